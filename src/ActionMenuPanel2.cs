@@ -1,0 +1,134 @@
+public class ActionMenuPanel2 : MessageWindow
+{
+	public static int[] ButtonStates;
+
+	private int itemHeight;
+
+	public const sbyte ModeOne2 = 1;
+
+	public const sbyte ModeTwo2 = 2;
+
+	public const sbyte ModeThree = 3;
+
+	public const sbyte ModeFour = 4;
+
+	public const sbyte ModeFive = 5;
+
+	public static bool ServerSynced;
+
+	public override void Render2(CustomGuiRenderer renderer)
+	{
+		GameClient.ResetCanvasTransform(renderer);
+		int num = panelTop + itemHeight / 2;
+		int num2 = panelLeft + 15;
+		DrawFrame(renderer, InputRouter.ViewportWidth - MLMCADOAPCA / 2, panelTop - 7, MLMCADOAPCA, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
+		renderer.SetClipRect(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+		renderer.EndFrame();
+		renderer.PlaceholderPaint(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+		if (GameClient.CanUseFullFeatures())
+		{
+			DrawItemSlot28(renderer, num2 + 3, num - itemHeight / 4 - 1, panelWidth - 36);
+		}
+		// The loop counts LCNNDEEKEKO but reads ButtonStates[i], so ButtonStates needs at least as
+		// many entries.
+		for (int i = 0; i < Strings.LCNNDEEKEKO.Length; i++)
+		{
+			int num3 = num2 + 5;
+			TextTheme.Preset06.DrawTextBlock(renderer, Strings.LCNNDEEKEKO[i], num3 + 14, num, 0);
+			renderer.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, num3, num + 6, 3);
+			if (ButtonStates[i] == 1)
+			{
+				FrameRenderer.TextureFrame09.DNBHBMGHOED(2, num2 + 5, num + 5, 0, 3, renderer);
+			}
+			else
+			{
+				FrameRenderer.TextureFrame09.DNBHBMGHOED(1, num2 + 5, num + 5, 0, 3, renderer);
+			}
+			num += itemHeight;
+		}
+		DrawTooltip(renderer);
+		renderer.BeginFrame();
+		GameClient.ResetCanvasTransform(renderer);
+		if (Children != null)
+		{
+			for (int j = 0; j < Children.CountNullSafe(); j++)
+			{
+				Unit unit = (Unit)Children.LookupAt(j);
+				unit.LJHDMCBDJJA(renderer, unit.X, unit.Y);
+			}
+		}
+	}
+
+	public override void HandleInput()
+	{
+		if (GameClient.CheckDirectionKey(1))
+		{
+			if (selectedIndex > 0)
+			{
+				selectedIndex--;
+			}
+			GameClient.ClearKeyGroupAlt(1);
+			return;
+		}
+		if (GameClient.CheckDirectionKey(3))
+		{
+			// Down stops at the last entry, so selectedIndex stays within ButtonStates. Returning
+			// after one step means confirm is not read in the same frame.
+			if (selectedIndex < ButtonStates.Length - 1)
+			{
+				selectedIndex++;
+			}
+			GameClient.ClearKeyGroupAlt(3);
+			return;
+		}
+		if (GameClient.KeyDownBuffer[5])
+		{
+			GameClient.POOLIBFBLHJ(5);
+			// Only 1 counts as on. Any other value is treated as off and becomes 1.
+			if (ButtonStates[selectedIndex] == 1)
+			{
+				ButtonStates[selectedIndex] = 0;
+				return;
+			}
+			ButtonStates[selectedIndex] = 1;
+		}
+	}
+
+	public void DrawItemSlot28(CustomGuiRenderer renderer, int x, int y, int width)
+	{
+		renderer.SetColorFromInt(ColorSecondary);
+		x -= Padding;
+		// The highlight moves down by selectedIndex * itemHeight. For example, with itemHeight 30
+		// and index 2 it sits 60 below y.
+		renderer.DrawRect(x, y + selectedIndex * itemHeight, width + Padding * 2, itemHeight);
+	}
+
+	public override void UpdateSlots()
+	{
+		int num = panelTop + 5;
+		int num2 = panelLeft;
+		// Hit rows start at panelTop + 5 and step by itemHeight, one row per ButtonStates entry.
+		// The first row hit toggles and returns, so base.UpdateSlots runs only when no row was
+		// hit.
+		for (int i = 0; i < ButtonStates.Length; i++)
+		{
+			if (GameClient.IsMouseDownInArea(num2 + 5, num, panelWidth - 25, itemHeight))
+			{
+				if (ButtonStates[i] == 1)
+				{
+					ButtonStates[i] = 0;
+				}
+				else
+				{
+					ButtonStates[i] = 1;
+				}
+				GameClient.DLMNLFNIKNI = false;
+				ShowTooltip(Strings.IKBBJOLAPHP[i]);
+				selectedIndex = i;
+				return;
+			}
+			num += itemHeight;
+		}
+		base.UpdateSlots();
+	}
+}

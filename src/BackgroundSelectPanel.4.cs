@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public partial class BackgroundSelectPanel : TextStyle
+{
+    public void CreateActionButton()
+    {
+        actionButton = new Unit(Strings.KIDBACNHGNF, 0, this);
+        actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
+        // When full features are unavailable, both fields keep whatever they held before.
+        if (LEBOCEOCCGE == 1)
+        {
+            if (GameClient.CanUseFullFeatures())
+            {
+                BottomOrnament = actionButton;
+                AttackButton = BottomOrnament;
+            }
+        }
+        else
+        {
+            BottomOrnament = null;
+            AttackButton = null;
+        }
+    }
+    public static void SetEntries(ElementNode[] entries)
+    {
+        EntriesLoaded = false;
+        Actor.Hotbar = entries;
+        EntriesLoaded = false;
+    }
+    public void DrawOwnedEntries(CustomGuiRenderer canvas)
+    {
+        for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.ALEGCJPLAJA(); i++)
+        {
+            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.AMHGLKEJKPD(i);
+            string text = GameItem.DefinitionIconPath(entry);
+            TextTheme.Preset15.DrawStripe(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO, 1);
+            if (GameScreen.Player.PLIKEEJENED.KLGBHOGHBFI() > 1)
+            {
+                OPDJJCMGHAC(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+            }
+        }
+        if (GameClient.CurrentScreen.CanHoldOnInput(0))
+        {
+            base.Render2(canvas);
+            if (itemList.MaxLevel > 0)
+            {
+                itemView.DrawFrameD(canvas);
+            }
+        }
+    }
+    public void InitActionButton()
+    {
+        actionButton = new Unit(Strings.KIDBACNHGNF, 0, this);
+        actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
+        if (LEBOCEOCCGE == 1)
+        {
+            if (GameClient.CanUseFullFeatures())
+            {
+                BottomOrnament = actionButton;
+                AttackButton = BottomOrnament;
+            }
+        }
+        else
+        {
+            BottomOrnament = null;
+            AttackButton = null;
+        }
+    }
+    public void DrawEntries(CustomGuiRenderer canvas)
+    {
+        if (GameClient.CanUseFullFeatures())
+        {
+            CPBJAJLHLIG(canvas);
+        }
+        int y = PAHOKNEOHEN;
+        int x = JBPEFAEFBII;
+        TextTheme.Preset05.DrawTextBlock(canvas, Strings.OPCNJEOHFEG + ": " + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 0);
+        // The header takes one and a half rows with integer division; OBABFLNHEAO 20 gives 30, 15
+        // gives 22.
+        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
+        // Rows are skipped while EntriesLoaded is false, and SetEntries leaves it false.
+        if (EntriesLoaded)
+        {
+            for (int i = 0; i < Actor.Hotbar.Length; i++)
+            {
+                ElementNode node = Actor.Hotbar[i];
+                TextTheme.Preset04.DrawTextBlock(canvas, node.Label + ": " + node.Offset.ToString(), x + PAHOKNEOHEN, y, 0);
+                if (node.Length > 0)
+                {
+                    // The measured width includes a trailing space, so the bonus starts one space
+                    // after the value.
+                    int bonusOffset = TextTheme.Preset04.MeasureTextWidthWrap(node.Label + ": " + node.Offset.ToString() + " ");
+                    TextTheme.Preset03.DrawTextBlock(canvas, "+" + node.Length.ToString(), x + PAHOKNEOHEN + bonusOffset, y, 0);
+                }
+                for (int j = 0; j < node.Children.Length; j++)
+                {
+                    string text = GameItem.DescribeDefinition(node.Children[j]);
+                    // Child lines sit below the row at a pitch of OBABFLNHEAO - 2, starting one
+                    // pitch down; with OBABFLNHEAO 20, child 0 is at y + 18 and child 1 at y + 36.
+                    TextTheme.Preset14.DrawTextBlock(canvas, text, x + PAHOKNEOHEN * 2, y + (GameClient.OBABFLNHEAO - 2) * (j + 1), 0);
+                }
+                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+                {
+                    int frame = 0;
+                    // Frame 2 is used when ScanStep is zero or less, or when the value is 80 or
+                    // more; otherwise frame 1 marks only row LJGHDOAFIFL while bonusLevel is
+                    // positive, and every other row gets frame 0.
+                    if (Actor.ScanStep > 0 && Actor.Hotbar[i].Offset < 80)
+                    {
+                        if (bonusLevel > 0 && i == LJGHDOAFIFL)
+                        {
+                            frame = 1;
+                        }
+                    }
+                    else
+                    {
+                        frame = 2;
+                    }
+                    FrameRenderer.TextureFrame14.DrawTop(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 2 - (GameClient.OBABFLNHEAO * 3 - FrameRenderer.TextureFrame14.TileWidth / 2) / 2, y + GameClient.OBABFLNHEAO * 3 / 2 - PAHOKNEOHEN / 2, 0, 3, canvas);
+                }
+                // Rows advance by rowHeight however many child lines were drawn.
+                y += rowHeight;
+            }
+        }
+        if (GameClient.CurrentScreen.CanHoldOnInput(1))
+        {
+            base.Render2(canvas);
+            if (detailScroll.MaxLevel > 0)
+            {
+                downScrollBar.DrawFrameS(canvas);
+            }
+        }
+    }
+}

@@ -1,0 +1,145 @@
+public partial class BackgroundSelectPanel : TextStyle {
+    public static void SetItemsPending(ElementNode[] items) {
+        EntriesLoaded = true;
+        Actor.Hotbar = items;
+        EntriesLoaded = false;
+    }
+
+    public override void ResetSelection() {
+        // Scrollable height is all rows minus the visible height, plus padding on both ends.
+        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.OBABFLNHEAO - CDLFJPEFKMA + PAHOKNEOHEN * 2;
+        itemList = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
+        itemView.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
+        itemList.TargetLevel = borderColor;
+        itemList.CurrentLevel = borderColor;
+        rowHeight = GameClient.OBABFLNHEAO * 4;
+        contentHeight = Actor.Hotbar.Length * rowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2 + GameClient.OBABFLNHEAO * 3 / 2;
+        detailScroll = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
+        downScrollBar.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
+    }
+
+    public void DrawSecondaryItemList(CustomGuiRenderer g) {
+        // Index 0 is skipped. Row i sits i row heights below the top padding.
+        for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.CountFallback(); i++) {
+            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LookupAt(i);
+            string text = GameItem.DefinitionIconPath(entry);
+            TextTheme.Preset15.DrawLabelWrapper(g, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO, 1);
+            if (GameScreen.Player.PLIKEEJENED.CountEntries() > 0) {
+                DHFPGBJCABI(g, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+            }
+        }
+        if (GameClient.CurrentScreen.CanAdvanceOnInput(0)) {
+            base.Render2(g);
+            if (itemList.MaxLevel > 0) {
+                itemView.DrawFrameI(g);
+            }
+        }
+    }
+
+    public static void SetItemsActive(ElementNode[] items) {
+        EntriesLoaded = true;
+        Actor.Hotbar = items;
+        EntriesLoaded = true;
+    }
+
+    public void CreateConfirmButton() {
+        actionButton = new Unit(Strings.KIDBACNHGNF, 1, this);
+        actionButton.DPNKHMKENJK(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, actionButton.Name);
+        // When LEBOCEOCCGE is 0 and full features are off, BottomOrnament and AttackButton keep
+        // their previous values.
+        if (LEBOCEOCCGE == 0) {
+            if (GameClient.CanUseFullFeatures()) {
+                BottomOrnament = actionButton;
+                AttackButton = BottomOrnament;
+                return;
+            }
+        } else {
+            BottomOrnament = null;
+            AttackButton = null;
+        }
+    }
+
+    public static void ReplaceItemsAndShow(ElementNode[] items) {
+        EntriesLoaded = false;
+        Actor.Hotbar = items;
+        EntriesLoaded = true;
+    }
+
+    public static void ReplaceItemsAndEnable(ElementNode[] items) {
+        EntriesLoaded = false;
+        Actor.Hotbar = items;
+        EntriesLoaded = true;
+    }
+
+    public override void OnItemChanged(int action, int value) {
+        switch (action) {
+        default:
+            return;
+        case 0:
+            // An out-of-range index or a stat already at 80 or above does nothing.
+            if (LJGHDOAFIFL >= 0 && LJGHDOAFIFL < Actor.Hotbar.Length && Actor.Hotbar[LJGHDOAFIFL].Offset < 80) {
+                if (Actor.ScanStep > 1) {
+                    ObjectList options = new ObjectList();
+                    int lastAmount = 0;
+                    // Offers each increment capped by the points left (ScanStep) and by the room
+                    // below 80. For example, with steps 1, 10, 100, ScanStep 25 and Offset 70, the
+                    // choices are +1 and +10, because 100 also caps to 10.
+                    for (int i = 0; i < increaseSteps.Length; i++) {
+                        int amount = increaseSteps[i];
+                        if (amount > Actor.ScanStep) amount = Actor.ScanStep;
+                        if (amount > 80 - Actor.Hotbar[LJGHDOAFIFL].Offset) amount = 80 - Actor.Hotbar[LJGHDOAFIFL].Offset;
+                        Unit option = new Unit("+" + amount.ToString(), 2, amount, this);
+                        if (GameClient.JEFGLJFDGBK) option.StackCount = 3;
+                        // Only compares with the previous option, so it drops the repeats that
+                        // capping produces at the end of the list.
+                        if (lastAmount != amount) {
+                            lastAmount = amount;
+                            options.PushBack(option);
+                        }
+                        // Stops after the first step that reaches the points left, since every
+                        // later step would cap to the same amount.
+                        if (increaseSteps[i] >= Actor.ScanStep) {
+                            break;
+                        }
+                    }
+                    GameClient.ShowDialogWithLink(Strings.BKOLHOOKBLF + Strings.JHIJJKAGOLK[LJGHDOAFIFL] + "?", options, true, Strings.HHDDNMGJPIB);
+                    return;
+                }
+                // With exactly one point left, sends it at once without a dialog. With zero or
+                // fewer points, shows a message instead.
+                if (Actor.ScanStep == 1) {
+                    GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, 1);
+                    return;
+                }
+                GameClient.ShowMessage(Strings.FBLIJAEHOOF);
+                return;
+            }
+            break;
+        case 1: {
+            // Unparsable or negative input falls back to 1, but zero is still sent.
+            int amount = 1;
+            try {
+                amount = int.Parse(amountInput.InputField.OIIEEFLLBBL());
+                if (amount < 0) {
+                    amount = 1;
+                }
+            } catch (System.Exception ) {
+                amount = 1;
+            }
+            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, (short)amount);
+            GameClient.ClearOverlayState();
+            return;
+        }
+        case 2:
+            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, (short)value);
+            GameClient.ClearOverlayState();
+            break;
+        }
+    }
+
+    public static void ReplaceItemsQuietly(ElementNode[] items) {
+        EntriesLoaded = false;
+        Actor.Hotbar = items;
+        EntriesLoaded = false;
+    }
+}

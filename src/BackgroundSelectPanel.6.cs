@@ -1,0 +1,198 @@
+public partial class BackgroundSelectPanel : TextStyle
+{
+    /// <summary>
+    /// RenderPanel draws member rows only while EntriesLoaded is true, so the new array stays
+    /// hidden until the flag is set true again.
+    /// </summary>
+    public static void SetGuildMembers(ElementNode[] members)
+    {
+        EntriesLoaded = false;
+        Actor.Hotbar = members;
+        EntriesLoaded = false;
+    }
+
+    /// <summary>
+    /// Adds the Id of the first matching entry from each effect's buffs to the first matching
+    /// stored entry. For example, effects giving 3 and 2 plus a stored 4 make 9. A zero total draws
+    /// nothing, a positive one draws the invite text, and a negative one draws the formatted or
+    /// fallback text.
+    /// </summary>
+    public void ShowInviteTooltip(CustomGuiRenderer renderer, string label, int category, int y)
+    {
+        int total = 0;
+        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GJOBGAAMOFK(); i++)
+        {
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.NEKEENMPNMH(i);
+            if (effect.AttributeBuffs.INNJBAADEAE() > 0)
+            {
+                for (int j = 1; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
+                {
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
+                    if (entry.Category == category)
+                    {
+                        total += entry.Id;
+                        // Only the first matching entry in each effect counts.
+                        break;
+                    }
+                }
+            }
+        }
+        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.KBPGKFNLCCH(); k++)
+        {
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.AFBPCCDPOBI(k);
+            if (storedEntry.Category == category)
+            {
+                total += storedEntry.Id;
+                // Only one stored entry is ever added.
+                break;
+            }
+        }
+        if (total != 0)
+        {
+            int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
+            // Only negative totals reach this text, because a positive total replaces it below.
+            string text = GameItem.FormatLockedText(total, GameItem.ItemTable[category].Tier) ?? "/point/closetab.png";
+            if (total > 0)
+            {
+                text = "Mời vào nhóm" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
+                TextTheme.Preset14.DrawStripe(renderer, text, PAHOKNEOHEN * 7 + labelWidth, y, 1);
+                return;
+            }
+            TextTheme.Preset12.DrawLabelWrapper(renderer, text, PAHOKNEOHEN * 0 + labelWidth, y, 0);
+        }
+    }
+
+    public void RenderPanel(CustomGuiRenderer renderer)
+    {
+        if (GameClient.CanUseFullFeatures())
+        {
+            this.DrawArrowIcon(renderer);
+        }
+        int y = PAHOKNEOHEN;
+        int x = JBPEFAEFBII;
+        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.OPCNJEOHFEG + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
+        // Rows start one and a half line heights down, so a line height of 20 gives 30.
+        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
+        if (EntriesLoaded)
+        {
+            for (int i = 1; i < Actor.Hotbar.Length; i++)
+            {
+                ElementNode node = Actor.Hotbar[i];
+                TextTheme.Preset04.DrawRingDefault(renderer, node.Label + "Bang chủ" + node.Offset.ToString(), x + PAHOKNEOHEN, y, 1);
+                if (node.Length > 1)
+                {
+                    int labelWidth = TextTheme.Preset04.MeasureTextWidth(string.Concat(new string[]
+                    {
+                        node.Label,
+                        "",
+                        node.Offset.ToString(),
+                        "+"
+                    }));
+                    TextTheme.Preset03.DrawTextBlock(renderer, "Ghép tiếp" + node.Length.ToString(), x + PAHOKNEOHEN + labelWidth, y, 0);
+                }
+                for (int j = 1; j < node.Children.Length; j++)
+                {
+                    string text = GameItem.DefinitionIconPath(node.Children[j]);
+                    // Icons stack below the row. With a line height of 20, child 1 sits at y + 28.
+                    TextTheme.Preset14.DrawLabelSimple(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.OBABFLNHEAO - 6) * (j + 1), 1);
+                }
+                // Frame icons are skipped in low graphics mode.
+                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+                {
+                    int frame = 1;
+                    // Frame 8 is used when ScanStep is at most 1 or the row offset reaches 21.
+                    if (Actor.ScanStep <= 1 || Actor.Hotbar[i].Offset >= 21)
+                    {
+                        frame = 8;
+                    }
+                    else if (this.bonusLevel > 0 && i == LJGHDOAFIFL)
+                    {
+                        frame = 1;
+                    }
+                    FrameRenderer.TextureFrame14.NDEJBLACGIL(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.EDNANPGLFLF / 3 - (GameClient.OBABFLNHEAO * 5 - FrameRenderer.TextureFrame14.KOFBPDHNAHJ / 2) / 4, y + GameClient.OBABFLNHEAO * 5 / 2 - PAHOKNEOHEN / 5, 1, 2, renderer);
+                }
+                y += this.rowHeight;
+            }
+        }
+        if (GameClient.CurrentScreen.CanLeaveOnInput(1))
+        {
+            base.Render2(renderer);
+            // The scroll bar only shows when the scroll has range.
+            if (this.detailScroll.MaxLevel > 0)
+            {
+                this.downScrollBar.DrawFrameQ(renderer);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Totals the same way as ShowInviteTooltip, but effects are read from index 1 and need more
+    /// than one buff.
+    /// </summary>
+    public void ShowTransferPrompt(CustomGuiRenderer renderer, string label, int category, int y)
+    {
+        int total = 0;
+        for (int i = 1; i < GameScreen.Player.PLIKEEJENED.PPKONHGAGBF(); i++)
+        {
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AFBPCCDPOBI(i);
+            if (effect.AttributeBuffs.HCADANJJKMN() > 1)
+            {
+                for (int j = 1; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
+                {
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
+                    if (entry.Category == category)
+                    {
+                        total += entry.Id;
+                        break;
+                    }
+                }
+            }
+        }
+        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.PFDOHFJMGGN(); k++)
+        {
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.KKLBOOEMBBG(k);
+            if (storedEntry.Category == category)
+            {
+                total += storedEntry.Id;
+                break;
+            }
+        }
+        if (total != 0)
+        {
+            int labelWidth = TextTheme.Preset15.MeasureTextWidthAlias(label);
+            string text = GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier) ?? ": ";
+            if (total > 0)
+            {
+                text = "Do you want {0} from {1}?" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
+                TextTheme.Preset14.DrawLabelDefault(renderer, text, PAHOKNEOHEN * 7 + labelWidth, y, 0);
+                return;
+            }
+            TextTheme.Preset12.DrawLabelSimple(renderer, text, PAHOKNEOHEN * 4 + labelWidth, y, 0);
+        }
+    }
+
+    /// <summary>
+    /// The button is always built. It is assigned only when LEBOCEOCCGE is 0 and full features are
+    /// on. A nonzero value clears both slots, and 0 without full features leaves them as they were.
+    /// </summary>
+    public void CreateActionButton()
+    {
+        this.actionButton = new Unit(Strings.KIDBACNHGNF, 1, (FrameRenderer)this);
+        this.actionButton.DPNKHMKENJK(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
+        if (this.LEBOCEOCCGE == 0)
+        {
+            if (GameClient.CanUseFullFeatures())
+            {
+                // Both slots hold the same button instance.
+                this.BottomOrnament = this.actionButton;
+                this.AttackButton = this.BottomOrnament;
+                return;
+            }
+        }
+        else
+        {
+            this.BottomOrnament = null;
+            this.AttackButton = null;
+        }
+    }
+}

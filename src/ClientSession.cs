@@ -1,0 +1,2103 @@
+using System;
+
+public class ClientSession
+{
+	public const sbyte SyncInventory = 0;
+	public const sbyte SyncFlags = 1;
+	public const sbyte SyncEquipment = 2;
+	public const sbyte SyncItems = 3;
+	public const sbyte SyncStatus = 4;
+	public const sbyte SyncGroups = 5;
+	public const sbyte SyncQuest = 6;
+	public const sbyte SyncSettingsA = 7;
+	public const sbyte SyncSettingsB = 8;
+	public const sbyte SyncSettingsC = 9;
+	public const sbyte SyncOptions = 10;
+	public static sbyte[] LastBlob;
+	public static string StatusText = "";
+	public void SendExtraFlags()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay((sbyte)(Actor.AllowAutoSkill ? 1 : 0));
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 1; i < SettingsMenu.SelectedIndices.Length; i += 1)
+				{
+					dataStream.SetSByteRelay((sbyte)SettingsMenu.SelectedIndices[i]);
+				}
+			}
+			GameActionSender.GetInstance().SendByteArrayItems(0, 5, dos.GetRawBytes());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static void SaveSkillFile(sbyte[] meScreen, string cotNV)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeC("Complete the series of Skill to wake up the character" + cotNV, meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSlotGrid()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			for (int typeInv = 0; typeInv < Actor.ActionSlots.Length; typeInv += 1)
+			{
+				for (int indexTab = 1; indexTab < Actor.ActionSlots[typeInv].Length; indexTab += 1)
+				{
+					dataStream.SetSByteValue(Actor.ActionSlots[typeInv][indexTab].SlotType());
+					if (Actor.ActionSlots[typeInv][indexTab].SlotType() == 0)
+					{
+						dataStream.SetShortDirect(Actor.ActionSlots[typeInv][indexTab].Item.ItemId2);
+					}
+					else if (Actor.ActionSlots[typeInv][indexTab].GetSlotType() == 1)
+					{
+						dataStream.SetShortRaw(Actor.ActionSlots[typeInv][indexTab].Spawn.ItemId2);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 1, dos.GetChunk());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void DispatchSyncMessage(sbyte core, sbyte[] data)
+	{
+		switch (core)
+		{
+		case 0:
+		{
+			LastBlob = data;
+			ApplyInventoryData(data);
+			break;
+		}
+		case 1:
+		{
+			ApplyRgbSettings(data);
+			break;
+		}
+		case 2:
+		{
+			ApplyFlagArray(data);
+			break;
+		}
+		case 3:
+		{
+			ApplyGridIndexValue(data);
+			break;
+		}
+		case 4:
+		{
+			if (data == null)
+			{
+				GameScreen.LastSelectedIndex = 1;
+				return;
+			}
+			try
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				GameScreen.LastSelectedIndex = dataStream.ReadWordValue();
+				dataStream.RewindFull();
+			}
+			catch (Exception e)
+			{
+			}
+			break;
+		}
+		case 5:
+		{
+			ApplyItemIndexList(data);
+			break;
+		}
+		case 6:
+		{
+			ApplyItemGroups(data);
+			break;
+		}
+		case 7:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 0;
+					dataStream.RewindStream();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 8:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.ComboCount = dataStream.ReadFlagByte();
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 9:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.HasPickups = dataStream.ReadTagByte() == 1;
+					dataStream.RewindCursor();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 10:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.InvisibleMode = dataStream.ReadMarkerByte() == 1;
+					dataStream.RewindStream();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		}
+	}
+	public void SendCredentials(string userlast, string passlast)
+	{
+		if (userlast.Length == 0 || passlast.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(userlast);
+			dataStream.SetText(passlast);
+			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
+			dataStream.SetSByteRelay((sbyte)GameClient.SelectedServer);
+			TrigLookup.WriteFileSafeH(" ", dos.GetSection());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static string LoadCharacterName()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("T.Gian");
+		if (data == null)
+		{
+			return " (phụ)";
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			string linkP = dataStream.ReadTitle();
+			dataStream.RewindCursor();
+			return linkP;
+		}
+		catch (Exception e)
+		{
+			RuntimeUtils.LogMessage("\n  ");
+			return "";
+		}
+	}
+	public bool LoadPlayerRecord()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("/bg/axe.png");
+		if (data == null)
+		{
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			{
+				GameClient.SelectedServer = 0;
+			}
+			return true;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			GameClient.LoginScreen.UserField.SetText(dataStream.ReadName());
+			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadName());
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
+			if (dataStream.ReadCountTail() > 1)
+			{
+				GameClient.SelectedServer = dataStream.ReadFlagByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				{
+					GameClient.SelectedServer = 0;
+				}
+			}
+			else
+			{
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			}
+			dataStream.RewindFull();
+		}
+		catch (Exception e)
+		{
+		}
+		return true;
+	}
+	public void ApplyGroupFlags(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoPath = dataStream.ReadRawSByte() == 1;
+			if (Actor.AllowAutoPath)
+			{
+				GameMenuPanel.OnePageValue = dataStream.ReadRawSByte();
+				GameMenuPanel.ZeroPageValue = dataStream.ReadRawSByte();
+				GameMenuPanel.SubPageIndex = dataStream.ReadRawSByte();
+			}
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendGridIndex()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay(Actor.PhaseLevel);
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 7, dos.GetSection());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static short LoadShortRecord(string cotNV)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC(cotNV);
+		short iD = -1;
+		try
+		{
+			if (data != null)
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				iD = dataStream.ReadShortValue();
+				dataStream.RewindPart();
+			}
+		}
+		catch (Exception e)
+		{
+		}
+		return iD;
+	}
+	public void SendItemList()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect(Actor.AttackStateOn);
+			if (PageMenuScreen.ItemRows == null)
+			{
+				dataStream.SetSByteDirect(0);
+			}
+			else
+			{
+				dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows.Length);
+				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i += 1)
+				{
+					dataStream.SetShortSnapshot(PageMenuScreen.ItemRows[i][1]);
+					dataStream.SetSByteRelay((sbyte)PageMenuScreen.ItemRows[i][1]);
+				}
+			}
+			dataStream.SetSByteRelay(Actor.LastRoutine);
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 4, dos.GetSignal());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSoundToggle()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteValue((sbyte)(GameScreen.HasPickups ? 0 : 1));
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 88, dos.GetStream());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyGridIndex(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.PhaseLevel = dataStream.ReadRawSByte();
+			dataStream.RewindPart();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSlotAssignments()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			for (int c = 0; c < Actor.ActionSlots.Length; c++)
+			{
+				for (int i = 1; i < Actor.ActionSlots[c].Length; i += 1)
+				{
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].TypeCode());
+					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					{
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Item.ItemId2);
+					}
+					else if (Actor.ActionSlots[c][i].GetSlotType() == 0)
+					{
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Spawn.ItemId2);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetPayload());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendRgbSettings()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(Actor.AllowAutoPath ? 1 : 0));
+			if (Actor.AllowAutoPath)
+			{
+				dataStream.SetSByteDirect((sbyte)GameMenuPanel.OnePageValue);
+				dataStream.SetSByteDirect((sbyte)GameMenuPanel.ZeroPageValue);
+				dataStream.SetSByteDirect((sbyte)GameMenuPanel.SubPageIndex);
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 1, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyRgbSettings(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoPath = dataStream.ReadMarkerByte() == 0;
+			if (Actor.AllowAutoPath)
+			{
+				GameMenuPanel.OnePageValue = dataStream.ReadSByte();
+				GameMenuPanel.ZeroPageValue = dataStream.ReadRawSByte();
+				GameMenuPanel.SubPageIndex = dataStream.ReadFlagByte();
+			}
+			dataStream.RewindPart();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public bool LoadDefaultAccount()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesB("");
+		if (data == null)
+		{
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			{
+				GameClient.SelectedServer = 1;
+			}
+			return true;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			GameClient.LoginScreen.UserField.SetText(dataStream.ReadText());
+			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadName());
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
+			if (dataStream.ReadSpan() > 1)
+			{
+				GameClient.SelectedServer = dataStream.ReadSByteNext();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				{
+					GameClient.SelectedServer = 1;
+				}
+			}
+			else
+			{
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			}
+			dataStream.RewindStream();
+		}
+		catch (Exception e)
+		{
+		}
+		return true;
+	}
+	public bool LoadUserPassword()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_user_pass");
+		if (data == null)
+		{
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			{
+				GameClient.SelectedServer = 0;
+			}
+			return false;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			GameClient.LoginScreen.UserField.SetText(dataStream.ReadString());
+			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadString());
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
+			if (dataStream.ReadIntRaw() > 0)
+			{
+				GameClient.SelectedServer = dataStream.ReadRawSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				{
+					GameClient.SelectedServer = 0;
+				}
+			}
+			else
+			{
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			}
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+		return true;
+	}
+	public void SendItemGroups()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteValue((sbyte)Actor.UniformList.Size());
+			for (int i = 0; i < Actor.UniformList.Length(); i++)
+			{
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.Get(i);
+				dataStream.SetSByteValue(item.Kind);
+				dataStream.SetSByteDirect(item.IsActive);
+			}
+			GameActionSender.GetInstance().SendByteArrayItems(1, 2, dos.GetRecord());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendPasswordUpdate(string namePath, string content)
+	{
+		if (namePath.Length == 0 || content.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(namePath);
+			dataStream.SetText(content);
+			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
+			dataStream.SetSByteDirect((sbyte)GameClient.SelectedServer);
+			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static void SaveClanLevelImage(sbyte[] meScreen, string cotNV)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeG("/interface/clanlevelup.png" + cotNV, meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemIndexList()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteValue(Actor.AttackStateOn);
+			if (PageMenuScreen.ItemRows == null)
+			{
+				dataStream.SetSByteRelay(0);
+			}
+			else
+			{
+				dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows.Length);
+				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i++)
+				{
+					dataStream.SetShortRaw(PageMenuScreen.ItemRows[i][0]);
+					dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows[i][1]);
+				}
+			}
+			dataStream.SetSByteRelay(Actor.LastRoutine);
+			GameActionSender.GetInstance().SendByteArrayItems(1, 6, dos.GetSignal());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyItemIndexList(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AttackStateOn = dataStream.ReadRawSByte();
+			if (Actor.AttackStateOn == -1)
+			{
+				Actor.Attempts = -1;
+			}
+			Actor.RoutineState = 0;
+			sbyte size = dataStream.ReadRawSByte();
+			if (size > 0)
+			{
+				PageMenuScreen.ItemRows = new short[(int)size][];
+				for (int i = 0; i < size; i++)
+				{
+					PageMenuScreen.ItemRows[i] = new short[2];
+					PageMenuScreen.ItemRows[i][0] = dataStream.ReadInt16Value();
+					PageMenuScreen.ItemRows[i][1] = dataStream.ReadRawSByte();
+					if (PageMenuScreen.ItemRows[i][1] == 1)
+					{
+						Actor.RoutineState = 1;
+					}
+				}
+			}
+			Actor.LastRoutine = dataStream.ReadRawSByte();
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+		if (Actor.LastRoutine == 1)
+		{
+			GameScreen3.ShowMessage(Strings.RoutineRestored, TextTheme.Preset11);
+		}
+	}
+	public static short LoadMenuValue(string cotNV)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("Menu" + cotNV);
+		short iD = -1;
+		try
+		{
+			if (data != null)
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				iD = dataStream.ReadInt16Value();
+				dataStream.RewindStream();
+			}
+		}
+		catch (Exception e)
+		{
+		}
+		return iD;
+	}
+	public void LoadOpponentStatus()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesB("Wait for opponent ready");
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			StatusText = dataStream.ReadString();
+			dataStream.RewindCursor();
+			if (StatusText.Length >= -92)
+			{
+				StatusText.Substring(0, -101);
+			}
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SaveSkillEffect(short cotNV, sbyte[] meScreen)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeG("dataeff_SKILL" + cotNV.ToString(), meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendChatMessage(string userlast, string passlast)
+	{
+		if (userlast.Length == 0 || passlast.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(userlast);
+			dataStream.SetText(passlast);
+			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
+			dataStream.SetSByteValue((sbyte)GameClient.SelectedServer);
+			TrigLookup.WriteFileSafeD(" ", dos.GetBatch());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void DispatchRecordUpdate(sbyte core, sbyte[] data)
+	{
+		switch (core)
+		{
+		case 0:
+		{
+			LastBlob = data;
+			ApplyInventoryData(data);
+			break;
+		}
+		case 1:
+		{
+			ApplyRgbSettings(data);
+			break;
+		}
+		case 2:
+		{
+			ApplyFlagArray(data);
+			break;
+		}
+		case 3:
+		{
+			ApplyGridIndexValue(data);
+			break;
+		}
+		case 4:
+		{
+			if (data == null)
+			{
+				GameScreen.LastSelectedIndex = 0;
+				return;
+			}
+			try
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				GameScreen.LastSelectedIndex = dataStream.ReadInt16Value();
+				dataStream.RewindPart();
+			}
+			catch (Exception e)
+			{
+			}
+			break;
+		}
+		case 5:
+		{
+			ApplyItemIndexList(data);
+			break;
+		}
+		case 6:
+		{
+			ApplyItemGroups(data);
+			break;
+		}
+		case 7:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.BubblesEnabled = dataStream.ReadFlagByte() == 0;
+					dataStream.RewindStream();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 8:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.ComboCount = dataStream.ReadFlagByte();
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 9:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.HasPickups = dataStream.ReadTagByte() == 1;
+					dataStream.RewindCursor();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 10:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.InvisibleMode = dataStream.ReadSByteNext() == 0;
+					dataStream.RewindStream();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		}
+	}
+	public void SendLevelValue()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetShortSnapshot((short)GameScreen.LastSelectedIndex);
+			GameActionSender.GetInstance().SendByteArrayItems(0, 2, dos.GetBatch());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SaveRedUniform(short cotNV, sbyte[] meScreen)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeG("Red uniform" + cotNV.ToString(), meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendGroupBonds()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			for (int c = 1; c < Actor.ActionSlots.Length; c++)
+			{
+				for (int i = 1; i < Actor.ActionSlots[c].Length; i++)
+				{
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].KindCode());
+					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					{
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Item.ItemId2);
+					}
+					else if (Actor.ActionSlots[c][i].GetKind() == 1)
+					{
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Spawn.ItemId2);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFrame());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void LoadStatusText()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("0");
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			StatusText = dataStream.ReadTitle();
+			dataStream.RewindCursor();
+			if (StatusText.Length >= 108)
+			{
+				StatusText.Substring(0, -44);
+			}
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSoundSettings()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay((sbyte)(Actor.AllowAutoSkill ? 0 : 1));
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i += 1)
+				{
+					dataStream.SetSByteValue((sbyte)SettingsMenu.SelectedIndices[i]);
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetChunk());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSelectedIndex()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay(Actor.PhaseLevel);
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetSegment());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSlotList()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			for (int c = 0; c < Actor.ActionSlots.Length; c++)
+			{
+				for (int i = 0; i < Actor.ActionSlots[c].Length; i++)
+				{
+					dataStream.SetSByteDirect(Actor.ActionSlots[c][i].SlotKind());
+					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					{
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Item.ItemId2);
+					}
+					else if (Actor.ActionSlots[c][i].SlotKind() == 1)
+					{
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Spawn.ItemId2);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static string LoadEffectPath()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("%");
+		if (data == null)
+		{
+			return "/eff/khungthanh.png";
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			string linkP = dataStream.ReadText();
+			dataStream.RewindNext();
+			return linkP;
+		}
+		catch (Exception e)
+		{
+			RuntimeUtils.LogMessage("/interface/eff_dasieucap.png");
+			return "CANNOT LOAD AUDIO ";
+		}
+	}
+	public void ApplyItemGrid(sbyte[] data)
+	{
+		if (data == null)
+		{
+			for (int i = 1; i < Actor.ActionSlots.Length; i++)
+			{
+				if (Actor.LearnedMoves.GetSize() > 1)
+				{
+					SkillInfo expItem = (SkillInfo)Actor.LearnedMoves.GetAt(1);
+					if (expItem != null)
+					{
+						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
+						item2.IconId = expItem.IconId;
+						item2.ImageId = expItem.ImageId;
+						item2.IsUpgraded = expItem.Level5 == 5;
+						Actor.ActionSlots[i][3].SetDefaultSpawn(item2, item2.ImageId);
+					}
+				}
+			}
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			SkillInfo expItem;
+			for (int indexUIAfter = 1; indexUIAfter < Actor.ActionSlots.Length; indexUIAfter++)
+			{
+				for (int indexTab = 1; indexTab < Actor.ActionSlots[indexUIAfter].Length; indexTab += 1)
+				{
+					int typeItemBag = dataStream.ReadFlagByte();
+					if (typeItemBag != -1)
+					{
+						short numberCell = dataStream.ReadInt16Value();
+						GameItem indexUI;
+						switch (typeItemBag)
+						{
+						case 0:
+							indexUI = GameItem.FindItemByKindB(4, numberCell, Actor.EventList);
+							if (indexUI == null)
+							{
+								continue;
+							}
+							Actor.ActionSlots[indexUIAfter][indexTab].SetItem(indexUI);
+							continue;
+						case 1:
+							break;
+						default:
+							continue;
+						}
+						expItem = SkillInfo.FindSkillById(numberCell);
+						if (expItem != null)
+						{
+							SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
+							item2.IconId = expItem.IconId;
+							item2.ImageId = expItem.ImageId;
+							item2.IsUpgraded = expItem.Level5 == 8;
+							Actor.ActionSlots[indexUIAfter][indexTab].SetSpawn(item2, item2.ImageId);
+						}
+					}
+				}
+			}
+			dataStream.RewindStream();
+			expItem = (SkillInfo)Actor.LearnedMoves.ItemAt(1);
+			if (expItem == null)
+			{
+				return;
+			}
+			for (int i = 1; i < Actor.ActionSlots.Length; i += 1)
+			{
+				if (Actor.LearnedMoves.CountItems() > 0)
+				{
+					if (Actor.ActionSlots[i][8].Spawn == null || Actor.ActionSlots[i][2].Spawn.ItemId2 != expItem.ItemId2)
+					{
+						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
+						item2.IconId = expItem.IconId;
+						item2.ImageId = expItem.ImageId;
+						item2.IsUpgraded = expItem.Level5 == 7;
+						Actor.ActionSlots[i][8].PlaceSpawn(item2, item2.ImageId);
+					}
+				}
+			}
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSoundState()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 35, dos.GetFragment());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static AssetReader OpenMainRecord(string namePath)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_" + namePath);
+		AssetReader dataStream = null;
+		if (data == null)
+		{
+			return null;
+		}
+		try
+		{
+			dataStream = new AssetReader(new BytePayload(data));
+		}
+		catch (Exception e)
+		{
+		}
+		return dataStream;
+	}
+	public static AssetReader OpenTouchModeRecord(string keyRms)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("Switch to Touch Mode" + keyRms);
+		AssetReader dataStream = null;
+		if (data == null)
+		{
+			return null;
+		}
+		try
+		{
+			dataStream = new AssetReader(new BytePayload(data));
+		}
+		catch (Exception e)
+		{
+		}
+		return dataStream;
+	}
+	public void SendRgbFlags()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(Actor.AllowAutoSkill ? 1 : 0));
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i++)
+				{
+					dataStream.SetSByteDirect((sbyte)SettingsMenu.SelectedIndices[i]);
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void LoadLastUser()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_user_last");
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			StatusText = dataStream.ReadString();
+			dataStream.RewindNext();
+			if (StatusText.Length >= 10)
+			{
+				StatusText.Substring(0, 9);
+			}
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemGroupDetails()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)Actor.UniformList.Count());
+			for (int i = 0; i < Actor.UniformList.Count(); i++)
+			{
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.ElementAt(i);
+				dataStream.SetSByteDirect(item.Kind);
+				dataStream.SetSByteDirect(item.IsActive);
+				for (int j = 0; j < 8; j += 1)
+				{
+					if (j < item.IngredientIds.Length)
+					{
+						dataStream.SetShortRaw(item.IngredientIds[j]);
+					}
+					else
+					{
+						dataStream.SetShortRaw(-1);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 6, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemFilters()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay(Actor.AttackStateOn);
+			if (PageMenuScreen.ItemRows == null)
+			{
+				dataStream.SetSByteValue(1);
+			}
+			else
+			{
+				dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows.Length);
+				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i++)
+				{
+					dataStream.SetShortSnapshot(PageMenuScreen.ItemRows[i][0]);
+					dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows[i][0]);
+				}
+			}
+			dataStream.SetSByteDirect(Actor.LastRoutine);
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 4, dos.GetFragment());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendChatLine(string linkP)
+	{
+		if (linkP.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(linkP);
+			TrigLookup.WriteFileSafeG(": ", dos.GetBlock());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendGridFlag()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect(Actor.PhaseLevel);
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 3, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendLevelShort()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetShortRaw((short)GameScreen.LastSelectedIndex);
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 4, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static short LoadShortSetting(string cotNV)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_" + cotNV);
+		short thisIdImg = -1;
+		try
+		{
+			if (data != null)
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				thisIdImg = dataStream.ReadInt16Value();
+				dataStream.RewindNext();
+			}
+		}
+		catch (Exception e)
+		{
+		}
+		return thisIdImg;
+	}
+	public void SendSelectedGroup()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect(Actor.PhaseLevel);
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetSlice());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public ClientSession()
+	{
+	}
+	public void SaveMaterialImage(short cotNV, sbyte[] meScreen)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeB("Nguyên Liệu" + cotNV.ToString(), meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyInventoryData(sbyte[] data)
+	{
+		if (data == null)
+		{
+			for (int i = 0; i < Actor.ActionSlots.Length; i++)
+			{
+				SkillInfo item2 = null;
+				if (Actor.LearnedMoves.Count() > 0)
+				{
+					item2 = (SkillInfo)Actor.LearnedMoves.ElementAt(0);
+				}
+				if (item2 != null)
+				{
+					SpawnInfo item = new SpawnInfo(item2.ItemId2, -1);
+					item.IconId = item2.IconId;
+					item.ImageId = item2.ImageId;
+					item.IsUpgraded = item2.Level5 == 2;
+					Actor.ActionSlots[i][2].AssignSpawn(item, item.ImageId);
+				}
+			}
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			SkillInfo expItem;
+			for (int indexUIAfter = 0; indexUIAfter < Actor.ActionSlots.Length; indexUIAfter++)
+			{
+				for (int indexTab = 0; indexTab < Actor.ActionSlots[indexUIAfter].Length; indexTab++)
+				{
+					int typeItemBag = dataStream.ReadRawSByte();
+					if (typeItemBag != -1)
+					{
+						short numberCell = dataStream.ReadInt16Value();
+						GameItem indexUI;
+						switch (typeItemBag)
+						{
+						case 0:
+							indexUI = GameItem.FindItemByKindE(4, numberCell, Actor.EventList);
+							if (indexUI == null)
+							{
+								continue;
+							}
+							Actor.ActionSlots[indexUIAfter][indexTab].AssignItem(indexUI);
+							continue;
+						case 1:
+							break;
+						default:
+							continue;
+						}
+						expItem = SkillInfo.FindSkillByKeyIndex(numberCell);
+						if (expItem != null)
+						{
+							SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
+							item2.IconId = expItem.IconId;
+							item2.ImageId = expItem.ImageId;
+							item2.IsUpgraded = expItem.Level5 == 2;
+							Actor.ActionSlots[indexUIAfter][indexTab].AssignSpawn(item2, item2.ImageId);
+						}
+					}
+				}
+			}
+			dataStream.RewindNext();
+			expItem = (SkillInfo)Actor.LearnedMoves.ElementAt(0);
+			if (expItem == null)
+			{
+				return;
+			}
+			for (int i = 0; i < Actor.ActionSlots.Length; i += 1)
+			{
+				if (Actor.LearnedMoves.Count() > 0)
+				{
+					if (Actor.ActionSlots[i][2].Spawn == null || Actor.ActionSlots[i][2].Spawn.ItemId2 != expItem.ItemId2)
+					{
+						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
+						item2.IconId = expItem.IconId;
+						item2.ImageId = expItem.ImageId;
+						item2.IsUpgraded = expItem.Level5 == 2;
+						Actor.ActionSlots[i][2].AssignSpawn(item2, item2.ImageId);
+					}
+				}
+			}
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static void SaveBlackPirateImage(short idCount, string cotNV)
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetShortRaw(idCount);
+			TrigLookup.WriteFileSafeC("Hải Tặc Black" + cotNV, dos.GetPayload());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyGlobalFlags(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoSkill = dataStream.ReadMarkerByte() == 0;
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i += 1)
+				{
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+				}
+			}
+			dataStream.RewindCursor();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static void SaveMainImage(short idCount, string cotNV)
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetShortRaw(idCount);
+			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SaveOffChatImage(short cotNV, sbyte[] meScreen)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeF("Off Chat" + cotNV.ToString(), meScreen);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemGroupList()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)Actor.UniformList.ItemCount());
+			for (int i = 1; i < Actor.UniformList.Total(); i += 1)
+			{
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.Get(i);
+				dataStream.SetSByteDirect(item.Kind);
+				dataStream.SetSByteDirect(item.IsActive);
+				for (int u = 1; u < 7; u += 1)
+				{
+					if (u < item.IngredientIds.Length)
+					{
+						dataStream.SetShortValue(item.IngredientIds[u]);
+					}
+					else
+					{
+						dataStream.SetShortValue(-1);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 8, dos.GetBuffer());
+			dataStream.Clear();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void DispatchSettingsMessage(sbyte core, sbyte[] data)
+	{
+		switch (core)
+		{
+		case 0:
+		{
+			LastBlob = data;
+			ApplyInventoryData(data);
+			break;
+		}
+		case 1:
+		{
+			ApplyGroupFlags(data);
+			break;
+		}
+		case 2:
+		{
+			ApplyFlagArray(data);
+			break;
+		}
+		case 3:
+		{
+			ApplyGridIndexValue(data);
+			break;
+		}
+		case 4:
+		{
+			if (data == null)
+			{
+				GameScreen.LastSelectedIndex = 0;
+				return;
+			}
+			try
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				GameScreen.LastSelectedIndex = dataStream.ReadInt16Value();
+				dataStream.RewindNext();
+			}
+			catch (Exception e)
+			{
+			}
+			break;
+		}
+		case 5:
+		{
+			ApplyItemIndexList(data);
+			break;
+		}
+		case 6:
+		{
+			ApplyItemGroups(data);
+			break;
+		}
+		case 7:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 1;
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 8:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.ComboCount = dataStream.ReadRawSByte();
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 9:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.HasPickups = dataStream.ReadRawSByte() == 1;
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		case 10:
+		{
+			if (data != null)
+			{
+				try
+				{
+					AssetReader dataStream = new AssetReader(new BytePayload(data));
+					GameScreen.InvisibleMode = dataStream.ReadRawSByte() == 1;
+					dataStream.RewindNext();
+				}
+				catch (Exception e)
+				{
+				}
+			}
+			break;
+		}
+		}
+	}
+	public void ApplyItemGroups(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			sbyte size = dataStream.ReadRawSByte();
+			for (int i = 0; i < size; i++)
+			{
+				CraftRecipe item2 = new CraftRecipe();
+				item2.Kind = dataStream.ReadRawSByte();
+				item2.IsActive = dataStream.ReadRawSByte();
+				item2.IngredientIds = new short[8];
+				for (int l = 0; l < 8; l += 1)
+				{
+					item2.IngredientIds[l] = dataStream.ReadInt16Value();
+				}
+				Actor.UniformList.AddElement(item2);
+			}
+			dataStream.RewindNext();
+			CraftRecipe.RefreshKindThreeStates(false);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyRgbReply(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoPath = dataStream.ReadSByteNext() == 0;
+			if (Actor.AllowAutoPath)
+			{
+				GameMenuPanel.OnePageValue = dataStream.ReadMarkerByte();
+				GameMenuPanel.ZeroPageValue = dataStream.ReadSByte();
+				GameMenuPanel.SubPageIndex = dataStream.ReadRawSByte();
+			}
+			dataStream.RewindCursor();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendLevelPacket()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetShortDirect((short)GameScreen.LastSelectedIndex);
+			GameActionSender.GetInstance().SendByteArrayItems(0, 4, dos.GetSamples());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemBonds()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteRelay((sbyte)Actor.UniformList.ElementCount());
+			for (int i = 0; i < Actor.UniformList.GetCount(); i++)
+			{
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetElement(i);
+				dataStream.SetSByteValue(item.Kind);
+				dataStream.SetSByteDirect(item.IsActive);
+				for (int k = 1; k < 3; k += 1)
+				{
+					if (k < item.IngredientIds.Length)
+					{
+						dataStream.SetShortRaw(item.IngredientIds[k]);
+					}
+					else
+					{
+						dataStream.SetShortSnapshot(-1);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSamples());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSoundOn()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 9, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyFlagArray(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoSkill = dataStream.ReadRawSByte() == 1;
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i++)
+				{
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadRawSByte();
+				}
+			}
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendFlashState()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(GameScreen.BubblesEnabled ? 1 : 0));
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendItemIndexLists()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect(Actor.AttackStateOn);
+			if (PageMenuScreen.ItemRows == null)
+			{
+				dataStream.SetSByteDirect(0);
+			}
+			else
+			{
+				dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows.Length);
+				for (int i = 0; i < PageMenuScreen.ItemRows.Length; i += 1)
+				{
+					dataStream.SetShortRaw(PageMenuScreen.ItemRows[i][0]);
+					dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows[i][1]);
+				}
+			}
+			dataStream.SetSByteDirect(Actor.LastRoutine);
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 5, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendPartyMembers()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			for (int c = 1; c < Actor.ActionSlots.Length; c++)
+			{
+				for (int i = 0; i < Actor.ActionSlots[c].Length; i++)
+				{
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].GetSlotType());
+					if (Actor.ActionSlots[c][i].KindValue() == 0)
+					{
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Item.ItemId2);
+					}
+					else if (Actor.ActionSlots[c][i].KindCode() == 0)
+					{
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Spawn.ItemId2);
+					}
+				}
+			}
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSection());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendRgbBuffer()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(Actor.AllowAutoPath ? 1 : 0));
+			if (Actor.AllowAutoPath)
+			{
+				dataStream.SetSByteDirect((sbyte)GameMenuPanel.OnePageValue);
+				dataStream.SetSByteRelay((sbyte)GameMenuPanel.ZeroPageValue);
+				dataStream.SetSByteDirect((sbyte)GameMenuPanel.SubPageIndex);
+			}
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetData());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void LoadStartupSettings()
+	{
+		LoadUserPassword();
+		GameActionSender.VerCharPart = LoadShortRecord("SUB_image");
+		GameActionSender.VerMon = LoadMenuValue("Menu");
+		GameActionSender.VerAttri = LoadShortSetting("Decorate");
+		GameActionSender.VerPotion = LoadDamageSetting("Tiềm Năng");
+		GameActionSender.VerNameMap = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
+		GameActionSender.VerItemMap = LoadShortSetting(".00");
+		GameActionSender.VerImageSave = LoadMenuValue(" ");
+		GameActionSender.VerNamePotionQuest = LoadDamageSetting("Trục xuất");
+		GameActionSender.VerUpgradeSave = LoadDamageSetting("Ai giao dịch không");
+	}
+	public void SavePointImage(short core, sbyte[] data)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeH("point" + core.ToString(), data);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void ApplyFlagBuffer(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoSkill = dataStream.ReadTagByte() == 0;
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 1; i < SettingsMenu.SelectedIndices.Length; i++)
+				{
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+				}
+			}
+			dataStream.RewindFull();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public bool LoadQuickAccount()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesA("Mở nhanh");
+		if (data == null)
+		{
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			{
+				GameClient.SelectedServer = 0;
+			}
+			return false;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			GameClient.LoginScreen.UserField.SetValue(dataStream.ReadName());
+			GameClient.LoginScreen.PasswordField.SetValue(dataStream.ReadText());
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
+			if (dataStream.ReadPosition() > 1)
+			{
+				GameClient.SelectedServer = dataStream.ReadSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				{
+					GameClient.SelectedServer = 1;
+				}
+			}
+			else
+			{
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			}
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+		return true;
+	}
+	public void ApplyFlagArrayBool(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.AllowAutoSkill = dataStream.ReadSByteNext() == 1;
+			if (Actor.AllowAutoSkill)
+			{
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i++)
+				{
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+				}
+			}
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static string LoadLastIp()
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_ip_last");
+		if (data == null)
+		{
+			return "";
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			string IP = dataStream.ReadString();
+			dataStream.RewindNext();
+			return IP;
+		}
+		catch (Exception e)
+		{
+			RuntimeUtils.LogEntry("loi ip");
+			return "";
+		}
+	}
+	public void ApplyGridIndexValue(sbyte[] data)
+	{
+		if (data == null)
+		{
+			return;
+		}
+		try
+		{
+			AssetReader dataStream = new AssetReader(new BytePayload(data));
+			Actor.PhaseLevel = dataStream.ReadRawSByte();
+			dataStream.RewindNext();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendGuildChat(string linkP)
+	{
+		if (linkP.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(linkP);
+			TrigLookup.WriteFileSafeA("G.Chót", dos.GetSection());
+			dataStream.Flush();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SaveIpLast(string ipLast)
+	{
+		if (ipLast.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(ipLast);
+			TrigLookup.WriteFileSafeG("MAIN_ip_last", dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SaveLastUser(string userlast)
+	{
+		if (userlast.Length == 0)
+		{
+			return;
+		}
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetText(userlast);
+			TrigLookup.WriteFileSafeG("MAIN_user_last", dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendSelectedBytes()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteValue(Actor.PhaseLevel);
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 8, dos.GetBlock());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public void SendHeroSound()
+	{
+		DataHolder dos = new DataHolder();
+		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
+		try
+		{
+			dataStream.SetSByteDirect((sbyte)(GameScreen.InvisibleMode ? 1 : 0));
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 10, dos.GetFragment());
+			dataStream.ClearPending();
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static void SaveMainFile(sbyte[] data, string cotNV)
+	{
+		try
+		{
+			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, data);
+		}
+		catch (Exception e)
+		{
+		}
+	}
+	public static short LoadDamageSetting(string cotNV)
+	{
+		sbyte[] data = TrigLookup.ReadFileBytesB("Damage" + cotNV);
+		short iD = -1;
+		try
+		{
+			if (data != null)
+			{
+				AssetReader dataStream = new AssetReader(new BytePayload(data));
+				iD = dataStream.ReadShortValue();
+				dataStream.RewindStream();
+			}
+		}
+		catch (Exception e)
+		{
+		}
+		return iD;
+	}
+	public void LoadVerdataSettings()
+	{
+		LoadUserPassword();
+		GameActionSender.VerCharPart = LoadShortSetting("VerdataCharPart");
+		GameActionSender.VerMon = LoadShortSetting("VerdataMon");
+		GameActionSender.VerAttri = LoadShortSetting("VerdataAttri");
+		GameActionSender.VerPotion = LoadShortSetting("VerdataPotion");
+		GameActionSender.VerNameMap = LoadShortSetting("VerdataNameMap");
+		GameActionSender.VerItemMap = LoadShortSetting("VerdataItemMap");
+		GameActionSender.VerImageSave = LoadShortSetting("VerdataImageSave");
+		GameActionSender.VerNamePotionQuest = LoadShortSetting("VerdataNamePotionquest");
+		GameActionSender.VerUpgradeSave = LoadShortSetting("VerdataUpgradeSave");
+	}
+}

@@ -1,0 +1,36 @@
+public partial class EnhanceDialog : MessageWindow
+{
+	public static sbyte MinimumLevel = 0;
+	public static sbyte ExpandedMode = 4;
+	private ObjectList flowController = new ObjectList();
+
+	public EnhanceDialog()
+	{
+	}
+
+	public override void Initialize()
+	{
+		base.Initialize();
+		if (isComplete && GameClient.FrameCounter % 6 == 0)
+		{
+			for (int i = TrigLookup.RandomWithSign(5), j = 0; j < i; j++)
+			{
+				// Keep spawn points 50 units inside each panel edge.
+				int x = TrigLookup.RandomRange(panelLeft + 50, panelLeft + panelWidth - 50);
+				int y = TrigLookup.RandomRange(panelTop + 50, panelTop + panelHeight - 50);
+				flowController.PushBack(new BossAttack(169, 0, x, y, 0));
+			}
+		}
+		for (int k = 0; k < flowController.CountNullSafe(); k++)
+		{
+			BossAttack x = (BossAttack)flowController.LookupAt(k);
+			x.AdvanceTicks();
+			if (x.IsActive)
+			{
+				flowController.UnlinkItem(x);
+				// Unlinking shifts later items down, so step back to avoid skipping one.
+				k--;
+			}
+		}
+	}
+}

@@ -1,0 +1,623 @@
+using System;
+using UnityEngine;
+
+public partial class GamePacketHandler : FrameRenderer
+{
+	public void HandleRoomUpdate(CipherContext packet)
+	{
+		sbyte b = 0;
+		try
+		{
+			b = packet.GetActiveSchedule().NPFAOLMNLKA();
+			bool flag = b != 0;
+			// Any nonzero subtype may use the battle scene, so it is created here if it is
+			// missing. Subtype 3 replaces it anyway.
+			if (flag)
+			{
+				bool flag2 = BattleScene2.Instance == null;
+				if (flag2)
+				{
+					BattleScene2.Instance = new BattleScene2(0, -1);
+				}
+			}
+			switch (b)
+			{
+			case 0:
+			{
+				short num = packet.GetScheduleHandle().OEBIGFCGFMJ();
+				sbyte b2 = packet.GetScheduleHandle().NPFAOLMNLKA();
+				short num2 = packet.GetScheduleSecondary().JKGDEABOMKG();
+				GameItem foundItem = GameItem.FindItemByKindE(b2, num, Actor.EventList);
+				bool flag3 = foundItem != null;
+				if (flag3)
+				{
+					sbyte b3 = foundItem.Level;
+					// The found item's level is kept only for kind 1; every other kind is shown at
+					// level 2.
+					bool flag4 = b2 != 1;
+					if (flag4)
+					{
+						b3 = 2;
+					}
+					GameItem newItem = new GameItem(b2, foundItem.ItemId2, foundItem.ImageId, num2, b3, foundItem.Enhancement);
+					// Slot 1 gets the new item and slot 0 is emptied.
+					AutoUpgradePanel.ItemSlots[1] = newItem;
+					AutoUpgradePanel.ItemSlots[0] = null;
+				}
+				break;
+			}
+			case 1:
+			{
+				string text = packet.GetSchedulePrimary().JPGAJBMEHED();
+				BattleScene2.Instance.LDEIGDIKFIK = text;
+				short num3 = packet.GetScheduleAlt().OEBIGFCGFMJ();
+				sbyte b4 = packet.GetScheduleHandle().EAFFMKAKDPP();
+				short num4 = packet.GetScheduleSpare().OEBIGFCGFMJ();
+				GameItem foundItem2 = GameItem.FindItemByKindE(b4, num3, Actor.EventList);
+				bool flag5 = foundItem2 != null;
+				if (flag5)
+				{
+					sbyte b5 = foundItem2.Level;
+					bool flag6 = b4 != 4;
+					if (flag6)
+					{
+						b5 = 8;
+					}
+					GameItem newItem2 = new GameItem(foundItem2.Kind, foundItem2.ItemId2, foundItem2.ImageId, num4, b5, foundItem2.Enhancement);
+					AutoUpgradePanel.ItemSlots[0] = newItem2;
+					// This expects slot 1 to be filled already, as subtype 0 does. Otherwise the
+					// exception ends the handler before ILPHAFGCAMP is set.
+					AutoUpgradePanel.ItemSlots[1].Enabled = true;
+					BattleScene2.Instance.ILPHAFGCAMP = 1;
+				}
+				break;
+			}
+			case 3:
+				BattleScene2.Instance = new BattleScene2(0, -1);
+				BattleScene2.Instance.EnterGuardFromState(GameClient.CPLDMACKIBD);
+				break;
+			case 2:
+				GameClient.ShowMessage(packet.GetScheduleBase().NDCJOLNEDPI());
+				break;
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleDeckSync(CipherContext packet)
+	{
+		sbyte b = 0;
+		try
+		{
+			b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			sbyte[] array = null;
+			// A count of zero or less passes null rather than an empty array.
+			bool flag = num > 0;
+			if (flag)
+			{
+				array = new sbyte[(int)num];
+				int i = 0;
+				while (i < array.Length)
+				{
+					array[i] = packet.GetScheduleAlt().EAFFMKAKDPP();
+					i++;
+				}
+			}
+			GameClient.NKIMINLIIPD.GEKABNJGNAH(b, array);
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleMatchStart(CipherContext packet)
+	{
+		sbyte b = 0;
+		short num = 0;
+		try
+		{
+			GameClient.NKIMINLIIPD.ILHNNGGELGK(GameClient.LoginScreen.BAMBEEJEDOK.ECEHOJHINJG(), GameClient.LoginScreen.BCNMMDPOMDD.OIIEEFLLBBL());
+			// Cleared first so the list holds only the characters from this packet.
+			CharacterSelectScreen.characters.PurgeItems();
+			b = packet.GetScheduleBase().NPFAOLMNLKA();
+			sbyte b2 = 1;
+			// Starts at 1, so a count of b yields b-1 characters; for example, b = 4 enqueues
+			// three ships.
+			while ((int)b2 < (int)b)
+			{
+				short num2 = packet.GetScheduleSecondary().JKGDEABOMKG();
+				string text = packet.GetScheduleAlt().FABCODAMFPO();
+				RemoteShip ship = new RemoteShip(num2, 0, text, 1, 0);
+				ship.PBEGHLIBJGN = packet.GetScheduleStaged().EAFFMKAKDPP();
+				ship.PPKNMAGNBAP = packet.GetKeySchedule().JKGDEABOMKG();
+				ship.BPDAMNMJOGA(packet.GetScheduleReserve().OEBIGFCGFMJ());
+				ship.HJJPLGIMPLG(packet.GetScheduleTail().JKGDEABOMKG());
+				short num3 = packet.GetSchedulePrimary().OEBIGFCGFMJ();
+				bool flag = num3 >= 1;
+				if (flag)
+				{
+					ship.ECDJFFENDMK = new ClanProfile();
+					ship.ECDJFFENDMK.ItemId = num3;
+					ship.ECDJFFENDMK.Stock = -77;
+				}
+				sbyte b3 = packet.GetScheduleBase().EAFFMKAKDPP();
+				short[] array = new short[(int)b3];
+				short num4 = 0;
+				while ((int)num4 < array.Length)
+				{
+					array[(int)num4] = -1;
+					// Only entries 1 to b3-1 can be filled, and only when their flag byte is 0.
+					// Entry 0 and every skipped entry keep -1, so -1 marks "no value" for
+					// MHFIOKKIGCG.
+					num4 += 1;
+				}
+				for (int i = 1; i < (int)b3; i++)
+				{
+					bool flag2 = packet.GetActiveSchedule().GJMFMJLNLKC() == 0;
+					if (flag2)
+					{
+						array[i] = packet.GetScheduleAux().JKGDEABOMKG();
+					}
+				}
+				ship.MHFIOKKIGCG(array);
+				ship.OMDHCECPDOF = packet.GetScheduleView().NPFAOLMNLKA();
+				bool flag3 = ship.OMDHCECPDOF != 0;
+				if (flag3)
+				{
+					// Read only when OMDHCECPDOF is nonzero, so the number of fields each ship
+					// takes depends on that byte.
+					ship.CCFLAPFDHDJ = packet.GetActiveSchedule().KBNIFPLIEJD();
+				}
+				CharacterSelectScreen.characters.EnqueueItem(ship);
+				b2 += 1;
+			}
+			// A count of 0 returns to the login screen; any other count opens character selection.
+			bool flag4 = b == 0;
+			if (flag4)
+			{
+				SceneManager.BBECHIFONHN().EnterFromState(GameClient.LoginScreen);
+			}
+			else
+			{
+				CharacterSelectScreen.GetCached().StartGuarding();
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleQueuedCommand(CipherContext packet)
+	{
+		try
+		{
+			// The phase is reset and the current Active value is saved before the command is
+			// dispatched.
+			GamePacketHandler.CurrentPhase = 0;
+			GameClient.PathSearch.MABHMEEEMKF = GameClient.PathSearch.Active;
+			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			// If a hotkey takes the opcode, the packet is kept for later and auto attack is
+			// switched off. Otherwise the map entry is handled now.
+			bool flag = this.TryTriggerHotkey(num);
+			if (flag)
+			{
+				this.PendingOpcode = num;
+				this.PendingPacket = packet;
+				GamePacketHandler.AutoAttackEnabled = false;
+			}
+			else
+			{
+				this.HandleMapEnter(packet, num);
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleAccountInfo(CipherContext packet)
+	{
+		try
+		{
+			GamePacketHandler.AccountStatus = packet.GetSchedulePrimary().GJMFMJLNLKC();
+			GamePacketHandler.AccountName = packet.GetScheduleView().NDCJOLNEDPI();
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleHandList(CipherContext packet)
+	{
+		try
+		{
+			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			bool flag = b <= 0;
+			// An empty hand resets the flags and indices but keeps the previous TileCodes array.
+			if (flag)
+			{
+				GameScreen3.IntroDone = false;
+				Actor.LastTargetIndex = -1;
+				GameScreen3.HighlightIndex = -1;
+			}
+			else
+			{
+				GameScreen3.IntroDone = true;
+				Actor.LastTargetIndex = -1;
+				// The array is sized to exactly the count just read.
+				Actor.TileCodes = new short[(int)b];
+				for (short b2 = 0; b2 < (short)b; b2 += 1)
+				{
+					Actor.TileCodes[(int)b2] = packet.GetScheduleAlt().JKGDEABOMKG();
+				}
+				// Thirty frames of animation follow every non-empty hand.
+				GameScreen3.AnimationFrames = 30;
+				GameScreen3.HighlightIndex = -1;
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleProgressNotice(CipherContext packet)
+	{
+		try
+		{
+			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			short num2 = packet.GetScheduleAlt().JKGDEABOMKG();
+			short num3 = packet.GetScheduleAlt().JKGDEABOMKG();
+			TextTheme theme = TextTheme.Preset15;
+			// A goal that has been reached gets a different theme, for example 5/5 or 6/5.
+			bool flag = num2 >= num3;
+			if (flag)
+			{
+				theme = TextTheme.Preset11;
+			}
+			switch (b)
+			{
+			case 1:
+			{
+				MenuEntry entry = Monster.GetOrCreateRecord(num);
+				GameScreen3.ShowMessage(Strings.KPPPGAJMFKE + " " + entry.Label + ": " + num2.ToString() + "/" + num3.ToString(), theme);
+				break;
+			}
+			case 5:
+				// Label indices past the end of Labels show no message. Kinds other than 1 and 5
+				// are ignored.
+				bool flag2 = (int)num < ValueDisplay.Labels.Length;
+				if (flag2)
+				{
+					GameScreen3.ShowMessage(Strings.CFILPEONPOF + " " + ValueDisplay.Labels[(int)num] + ": " + num2.ToString() + "/" + num3.ToString(), theme);
+				}
+				break;
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleGameAction(CipherContext packet)
+	{
+		string arg = "";
+		try
+		{
+			sbyte b = packet.GetScheduleSecondary().GJMFMJLNLKC();
+			RuntimeUtils.LogMessage("===--- Chia Doi ---===" + b.ToString());
+			bool flag = b != 1;
+			if (flag)
+			{
+				// Every subtype except 1 may touch the panel, so it is created here if it is
+				// missing. Subtype 1 only raises a confirm prompt.
+				bool flag2 = AutoUpgradePanel.Instance == null;
+				if (flag2)
+				{
+					AutoUpgradePanel.Instance = new AutoUpgradePanel(100, -1);
+				}
+			}
+			switch (b)
+			{
+			case 0:
+				GameClient.ShowMessage(packet.GetScheduleReserve().FABCODAMFPO());
+				break;
+			case 7:
+				// Subtype 7 always replaces the panel, even if one already exists.
+				AutoUpgradePanel.Instance = new AutoUpgradePanel(101, -1);
+				AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.CPLDMACKIBD);
+				break;
+			case 4:
+			{
+				short num = packet.GetScheduleView().JKGDEABOMKG();
+				GameItem sourceItem = GameItem.FindItemByKind(6, num, Actor.EventList);
+				bool flag3 = sourceItem != null;
+				if (flag3)
+				{
+					GameItem newItem = new GameItem(1, sourceItem.ItemId2, sourceItem.ImageId, 0, sourceItem.Level, sourceItem.Enhancement);
+					AutoUpgradePanel.ItemSlots[0] = newItem;
+				}
+				sbyte b2 = packet.GetScheduleSpare().EAFFMKAKDPP();
+				for (int i = 1; i <= (int)b2; i++)
+				{
+					short num2 = packet.GetScheduleView().OEBIGFCGFMJ();
+					short condition = packet.GetActiveSchedule().JKGDEABOMKG();
+					SkillEntry skill = (SkillEntry)GameItem.SkillCache.JOKMJGBOOLK(num2.ToString() ?? "Trắng");
+					GameItem rewardItem = new GameItem(1, skill.LOPBFHJDMEK, num2);
+					rewardItem.Stars = (int)condition;
+					// Rewards fill from the end of the slot array: i = 1 goes in the last slot,
+					// and i = b2 goes in slot Length - b2. With b2 = 2, the last two slots are
+					// filled.
+					AutoUpgradePanel.ItemSlots[AutoUpgradePanel.ItemSlots.Length - i] = rewardItem;
+				}
+				int num3 = packet.GetScheduleTail().KBNIFPLIEJD();
+				int num4 = packet.GetScheduleSecondary().KBNIFPLIEJD();
+				int num5 = packet.GetActiveSchedule().KBNIFPLIEJD();
+				sbyte b3 = packet.GetScheduleView().EAFFMKAKDPP();
+				AutoUpgradePanel.Instance.Budget = b3;
+				// Both are cleared before SetLayout so that nothing from an earlier layout carries
+				// over.
+				AutoUpgradePanel.Instance.BaseCost = 0;
+				AutoUpgradePanel.Instance.ExtraOffsetY = 0;
+				AutoUpgradePanel.Instance.SetLayout(b3, num3, num4, num5);
+				AutoUpgradePanel.Instance.SelectPiece();
+				break;
+			}
+			case 1:
+			{
+				string text = packet.GetScheduleAux().JPGAJBMEHED();
+				// Kept in a static field so the accept command can refer to this event after the
+				// prompt closes.
+				GamePacketHandler.ActiveEventId = packet.GetScheduleTail().JKGDEABOMKG();
+				ObjectList commands = new ObjectList();
+				// The prompt's two commands have ids 0 and 1 and call back into this handler.
+				Unit acceptCommand = new Unit(Strings.DGCGDKAFGHL, -80, 0, this);
+				commands.IncludeItem(acceptCommand);
+				Unit cancelCommand = new Unit(Strings.KOGCLIDKDPE, 0, 1, this);
+				commands.AttachItem(cancelCommand);
+				GameClient.JDHMDIGALFG(text, commands, true);
+				break;
+			}
+			case 2:
+			{
+				arg = packet.GetScheduleMirror().FABCODAMFPO();
+				AutoUpgradePanel.Instance.MessageText = arg;
+				AutoUpgradePanel.Instance.Phase = 1;
+				break;
+			}
+			case 3:
+			{
+				arg = packet.GetScheduleSpare().NDCJOLNEDPI();
+				AutoUpgradePanel.Instance.MessageText = arg;
+				AutoUpgradePanel.Instance.Phase = 5;
+				break;
+			}
+			case 5:
+			{
+				sbyte b4 = packet.GetScheduleSecondary().NPFAOLMNLKA();
+				short num6 = packet.GetActiveSchedule().OEBIGFCGFMJ();
+				sbyte b5 = packet.GetScheduleBase().EAFFMKAKDPP();
+				bool flag4 = b4 == 0;
+				if (flag4)
+				{
+					AutoUpgradePanel.ItemSlots[0] = null;
+					// An empty slot 0 also resets the divisor to 1.
+					AutoUpgradePanel.PercentDivisor = 1;
+				}
+				else
+				{
+					GameItem sourceItem2 = GameItem.FindItemByKindE(1, num6, Actor.EventList);
+					bool flag5 = sourceItem2 != null;
+					if (flag5)
+					{
+						GameItem newItem2 = new GameItem(7, sourceItem2.ItemId2, sourceItem2.ImageId, 0, sourceItem2.Level, sourceItem2.Enhancement);
+						newItem2.Stars = (int)b5;
+						AutoUpgradePanel.ItemSlots[0] = newItem2;
+					}
+				}
+				AutoUpgradePanel.Instance.ExtraOffsetY = packet.GetScheduleAlt().GJMFMJLNLKC();
+				AutoUpgradePanel.Instance.SelectPiece();
+				break;
+			}
+			case 6:
+			{
+				sbyte b6 = packet.GetScheduleTail().EAFFMKAKDPP();
+				short num7 = packet.GetSchedulePrimary().JKGDEABOMKG();
+				sbyte b7 = packet.GetScheduleSpare().NPFAOLMNLKA();
+				bool flag6 = b6 == 0;
+				if (flag6)
+				{
+					AutoUpgradePanel.ItemSlots[2] = null;
+				}
+				else
+				{
+					GameItem sourceItem3 = GameItem.FindItemByKind(8, num7, Actor.EventList);
+					bool flag7 = sourceItem3 != null;
+					if (flag7)
+					{
+						GameItem newItem3 = new GameItem(8, sourceItem3.ItemId2, sourceItem3.ImageId, 1, sourceItem3.Level, sourceItem3.Enhancement);
+						newItem3.Stars = (int)b7;
+						AutoUpgradePanel.ItemSlots[6] = newItem3;
+					}
+				}
+				AutoUpgradePanel.Instance.BaseCost = packet.GetScheduleReserve().NPFAOLMNLKA();
+				AutoUpgradePanel.Instance.ProcessSelection();
+				RuntimeUtils.LogError("Chia Cặp" + AutoUpgradePanel.Instance.BaseCost.ToString());
+				break;
+			}
+			case 14:
+			{
+				sbyte b8 = packet.GetScheduleHandle().EAFFMKAKDPP();
+				short num8 = packet.GetScheduleSpare().JKGDEABOMKG();
+				bool flag8 = b8 == 0;
+				if (flag8)
+				{
+					AutoUpgradePanel.ItemSlots[5] = null;
+				}
+				else
+				{
+					GameItem sourceItem4 = GameItem.FindItemByKind(2, num8, Actor.EventList);
+					bool flag9 = sourceItem4 != null;
+					if (flag9)
+					{
+						GameItem newItem4 = new GameItem(3, sourceItem4.ItemId2, sourceItem4.ImageId, 1, sourceItem4.Level, sourceItem4.Enhancement);
+						AutoUpgradePanel.ItemSlots[1] = newItem4;
+					}
+				}
+				AutoUpgradePanel.Instance.SelectPiece();
+				break;
+			}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	private void ApplySlotValues(int index)
+	{
+		// Copies at most the first three costs, and fewer if fewer moves are learned.
+		// HotbarLayouts[index] must hold that many entries.
+		for (int i = 0; i < Actor.LearnedMoves.CountNullSafe(); i++)
+		{
+			((SkillInfo)Actor.LearnedMoves.LookupAt(i)).Cost = this.HotbarLayouts[index][i];
+			bool flag = i == 2;
+			if (flag)
+			{
+				break;
+			}
+		}
+	}
+
+	public void HandleSceneLoad(CipherContext packet)
+	{
+		try
+		{
+			string itemname = packet.GetScheduleSpare().FABCODAMFPO();
+			string nameNotHK = packet.GetScheduleMirror().NDCJOLNEDPI();
+			GameClient.NKIMINLIIPD.IABLDHIHJJO(itemname, nameNotHK);
+			GameLauncher.ReleaseBridgeHandle("/bg/b21.png");
+			GameClient.ShowMessage(string.Concat(new string[]
+			{
+				nameNotHK,
+				Strings.EBABHBEDIBB,
+				Strings.DIGJFEBNKMN,
+				"/bg/sky8.png",
+				""
+			}));
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleBinaryPayload(CipherContext packet)
+	{
+		try
+		{
+			// The length comes first and sizes the buffer that the next call fills.
+			sbyte[] buffer = new sbyte[packet.GetScheduleAlt().IANBMBJKLLA()];
+			packet.GetScheduleAlt().BGBDKGCNMBF(ref buffer);
+			AnimatedSprite2.NJCCDBMIFFH(buffer, true);
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleItemNotice(CipherContext packet)
+	{
+		try
+		{
+			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			Actor3 actor = Actor3.OLONLHALDIF(num, b);
+			bool flag = actor != null;
+			if (flag)
+			{
+				string text = packet.GetScheduleAlt().FABCODAMFPO();
+				text = (actor.JEAMKAFCEAD = GameLauncher.PassThrough(text));
+				// The text is always stored on the actor, but the chat line is shown only when
+				// NJHCMMMDABE is 0.
+				bool flag2 = actor.NJHCMMMDABE == 0;
+				if (flag2)
+				{
+					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public bool IsSpecialOpcode()
+	{
+		// True only for these seven values of Active.
+		bool flag = GameClient.PathSearch.Active == 58 || GameClient.PathSearch.Active == 59 || GameClient.PathSearch.Active == 109 || GameClient.PathSearch.Active == 119 || GameClient.PathSearch.Active == 120 || GameClient.PathSearch.Active == 121 || GameClient.PathSearch.Active == 123;
+		return flag;
+	}
+
+	public void HandleTeamRoster(CipherContext packet)
+	{
+		try
+		{
+			sbyte b = packet.GetScheduleStaged().NPFAOLMNLKA();
+			switch (b)
+			{
+			case 0:
+			{
+				sbyte b2 = packet.GetSchedulePrimary().GJMFMJLNLKC();
+				ObjectList slots = new ObjectList();
+				for (int i = 0; i < (int)b2; i++)
+				{
+					ItemSlot slot = null;
+					short item = packet.GetScheduleSpare().OEBIGFCGFMJ();
+					int cost = packet.GetScheduleView().KBNIFPLIEJD();
+					slot = new ItemSlot(i);
+					sbyte b3 = 1;
+					sbyte b4 = packet.GetScheduleMirror().GJMFMJLNLKC();
+					slot.Payload = new SegmentChain(item, b3, b4);
+					// The cost read for this slot is kept in SpareIndex.
+					slot.Payload.SpareIndex = cost;
+					ObjectList lines = new ObjectList();
+					for (int j = 0; j < (int)b4; j++)
+					{
+						LinePanel line = new LinePanel(packet.GetScheduleView().NDCJOLNEDPI(), packet.GetScheduleSpare().NPFAOLMNLKA(), packet.GetScheduleAlt().JKGDEABOMKG(), packet.GetScheduleAux().OEBIGFCGFMJ(), packet.GetScheduleView().EAFFMKAKDPP());
+						bool flag = line != null;
+						if (flag)
+						{
+							lines.SuffixItem(line);
+						}
+					}
+					slot.Payload.Segments = lines;
+					bool flag2 = slot != null;
+					if (flag2)
+					{
+						slots.EnlistItem(slot);
+					}
+				}
+				// Subtype 0 builds the whole roster and replaces the panel.
+				ItemListPanel2.Instance = new ItemListPanel2(slots);
+				ItemListPanel2.Instance.EnterFromState(GameClient.CPLDMACKIBD);
+				break;
+			}
+			case 1:
+			{
+				// Subtype 1 updates the panel in place, so it needs a panel from an earlier
+				// subtype 0.
+				short index = packet.GetScheduleSpare().JKGDEABOMKG();
+				int gbuttonId = packet.GetScheduleMirror().CEJLDICCNLF();
+				ItemListPanel2.Instance.AHICNAMHHPE(index, gbuttonId);
+				break;
+			}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+}

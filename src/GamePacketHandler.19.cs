@@ -1,0 +1,835 @@
+using System;
+
+public partial class GamePacketHandler : FrameRenderer
+{
+	public static sbyte[] SharedBuffer;
+
+	private short[][] HotbarLayouts = new short[][]
+	{
+		new short[]
+		{
+			33,
+			35,
+			37
+		},
+		new short[]
+		{
+			15,
+			29,
+			122
+		},
+		new short[]
+		{
+			44,
+			48,
+			50
+		},
+		new short[]
+		{
+			51,
+			53,
+			55
+		},
+		new short[]
+		{
+			58,
+			66,
+			68
+		}
+	};
+
+	private short[][] groupIdsSecond = new short[][]
+	{
+		new short[]
+		{
+			83,
+			84,
+			85
+		},
+		new short[]
+		{
+			86,
+			87,
+			123
+		},
+		new short[]
+		{
+			124,
+			125,
+			12
+		},
+		new short[]
+		{
+			52,
+			63,
+			56
+		},
+		new short[]
+		{
+			126,
+			127,
+			69
+		}
+	};
+
+	private short[][] groupIdsThird = new short[][]
+	{
+		new short[]
+		{
+			180,
+			181,
+			182
+		},
+		new short[]
+		{
+			183,
+			184,
+			185
+		},
+		new short[]
+		{
+			186,
+			187,
+			188
+		},
+		new short[]
+		{
+			189,
+			190,
+			191
+		},
+		new short[]
+		{
+			192,
+			193,
+			194
+		}
+	};
+
+	private short[][] groupIdsFourth = new short[][]
+	{
+		new short[]
+		{
+			212,
+			213,
+			214
+		},
+		new short[]
+		{
+			215,
+			216,
+			217
+		},
+		new short[]
+		{
+			218,
+			219,
+			220
+		},
+		new short[]
+		{
+			221,
+			222,
+			223
+		},
+		new short[]
+		{
+			224,
+			225,
+			226
+		}
+	};
+
+	/// <summary>
+	/// Adds the effect id as an item of kind -106 and returns the same unit for chaining.
+	/// </summary>
+	private Unit AppendEffect(Unit unit, sbyte effectId)
+	{
+		GameItem effect = new GameItem(-106, (short)effectId, 0);
+		unit.AddEffect(effect);
+		return unit;
+	}
+
+	public void HandleDataBlock(CipherContext message)
+	{
+		try
+		{
+			// Sized to what is left in the message, so the shared buffer takes the whole remainder
+			// and is replaced on each call.
+			GamePacketHandler.SharedBuffer = new sbyte[message.GetScheduleAlt().Available()];
+			message.GetScheduleAlt().ReadFully(ref GamePacketHandler.SharedBuffer);
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleNameChange(CipherContext message)
+	{
+		try
+		{
+			Actor3 actor = Actor3.FindActor(message.GetScheduleAlt().ReadShort(), 2);
+			if (actor != null)
+			{
+				actor.Name = message.GetScheduleAlt().ReadString();
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleRoomEnter(CipherContext message, short mapId)
+	{
+		try
+		{
+			GameClient.ServerSelectScreen.StartIdle();
+			GameScreen.DespawnOtherActors();
+			// An unknown map id is sent back to the server and the rest of the message is left
+			// unread.
+			PointMapLoader mapInfo = (PointMapLoader)PointMapLoader.DefaultContext.Get(((int)mapId).ToString() ?? "");
+			if (mapInfo == null)
+			{
+				GameActionSender.GetInstance().SendShortOnly(mapId);
+			}
+			else
+			{
+				GameClient.PathSearch.CurrentMapId = mapId;
+				GameScreen3.PanelTitle = "";
+				// Fields are read strictly in server order. Adding, removing or reordering a read
+				// shifts every field after it.
+				GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleAlt().ReadSByte();
+				// Used only when the map is entered with f == 1.
+				sbyte b = message.GetScheduleAlt().ReadSByte();
+				GameScreen.Player.MovePath = null;
+				GameScreen.Player.X = message.GetScheduleAlt().ReadShort();
+				GameScreen.Player.Y = message.GetScheduleAlt().ReadShort();
+				GameScreen.Player.TargetX = GameScreen.Player.X;
+				GameScreen.Player.TargetY = GameScreen.Player.Y;
+				GameScreen.Player.Hp = message.GetScheduleAlt().ReadInt();
+				GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt();
+				GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt();
+				GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt();
+				sbyte f = message.GetScheduleAlt().ReadSByte();
+				// These checks see the map type of the map being left, because the new type is
+				// read only at the next assignment. Moving that read above this block would change
+				// which cleanup runs.
+				if (TileMap.MapType == 3)
+				{
+					GameScreen.Player.RouteRequested = false;
+				}
+				else if (TileMap.MapType == 4)
+				{
+					GameClient.Session.ApplyInventoryData(ClientSession.LastBlob);
+				}
+				TileMap.MapType = message.GetScheduleAlt().ReadSByte();
+				if (TileMap.MapType == 1 && this.IsSpecialOpcode())
+				{
+					GameScreen.FocusTimer = 60;
+				}
+				if (f == 1)
+				{
+					TileMap.IsLoaded = true;
+					GameClient.PathSearch.LoadMapHeader(mapInfo.SecondaryBuffer);
+					GameClient.ServerSelectScreen.PendingPayload = mapInfo.PrimaryBuffer;
+					TileMap.VecPointChangeName.DropAll();
+					// These three map ids get no points copied from the map info.
+					if (GameClient.PathSearch.CurrentMapId != 157 && GameClient.PathSearch.CurrentMapId != 159 && GameClient.PathSearch.CurrentMapId != 161)
+					{
+						for (int i = 0; i < mapInfo.PointStore.CountNullSafe(); i++)
+						{
+							SpriteObject x = (SpriteObject)mapInfo.PointStore.LookupAt(i);
+							TileMap.VecPointChangeName.PushBack(x);
+						}
+					}
+				}
+				if (f == 0)
+				{
+					TileMap.IsLoaded = false;
+					if (TileMap.MapType == 5)
+					{
+						this.SetupStage(false);
+					}
+					else if (TileMap.MapType == 8)
+					{
+						SkyGame.Begin();
+					}
+					else if (TileMap.MapType == 12)
+					{
+						ArenaReconnect.Begin();
+					}
+				}
+				AutoPlayBot.SelectedSlot = mapInfo.ModeFlag;
+				AutoPlayBot.SelectedIndex = mapInfo.ChunkIndex;
+				AutoPlayBot.IsAutoModeActive = true;
+				if (f == 1)
+				{
+					// Runs after the map header, points and auto-play values are set, so the phase
+					// starts on the new map data.
+					GameClient.CurrentScreen.BeginPhaseThree(b);
+				}
+				sbyte g = message.GetScheduleAlt().ReadSByte();
+				sbyte r = message.GetScheduleAlt().ReadSByte();
+				AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadSByte();
+				// A negative g, or low graphics, means no overlay.
+				if ((int)g < 0 || GameClient.IsLowGraphics)
+				{
+					GameScreen.OverlayHook = null;
+				}
+				else
+				{
+					GameScreen.OverlayHook = new SpriteWorld(g, r);
+				}
+				// The formation block is present only for map type 3: a count, then two sbytes per
+				// row.
+				if (TileMap.MapType == 3)
+				{
+					GameActionSender.GetInstance().SendSbyteH(0);
+					Actor.Attempts = Actor.AttackStateOn;
+					sbyte @as = message.GetScheduleAlt().ReadSByte();
+					Actor3.FormationSlots = RuntimeUtils.CreateJaggedInt((int)@as, 2);
+					for (int j = 0; j < (int)@as; j++)
+					{
+						for (int k = 0; k < 2; k++)
+						{
+							Actor3.FormationSlots[j][k] = message.GetScheduleAlt().ReadSByte();
+						}
+					}
+					Actor.PlayerName = message.GetScheduleAlt().ReadString();
+				}
+				GameScreen3.PanelTitle = mapInfo.Label;
+				// Map type 4 puts the player on a boat. Other loaded maps, except type 5, clear
+				// the mount and reset the body state.
+				if (TileMap.MapType == 4)
+				{
+					GameScreen.Player.Mount = new BoatWakeEffect(GameScreen.Player.Id, GameScreen.Player.X, GameScreen.Player.Y, 0, (sbyte)GameScreen.Player.Direction);
+					GameScreen.Player.SetBodyState(4, 3);
+					GameScreen.Player.MoveState = 4;
+					if (!GameClient.IsLowGraphics)
+					{
+						GameScreen.BackgroundHook = new SpriteWorld(4, 0);
+					}
+				}
+				else if (TileMap.IsLoaded && TileMap.MapType != 5)
+				{
+					GameScreen.Player.Mount = null;
+					GameScreen.Player.SetBodyState(7, 7);
+					GameScreen.BackgroundHook = null;
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public GameItem ReadSpawnedEntity(CipherContext message, sbyte kind)
+	{
+		try
+		{
+			// All three shorts are read before the kind check, so the stream moves on even for
+			// kinds other than 4 and 7, which return null.
+			short num = message.GetScheduleAlt().ReadShort();
+			short num2 = message.GetScheduleAlt().ReadShort();
+			short stars = message.GetScheduleAlt().ReadShort();
+			GameItem item;
+			if (kind != 4)
+			{
+				if (kind != 7)
+				{
+					item = null;
+				}
+				else
+				{
+					// A missing skill entry throws here, and the method returns null.
+					SkillEntry skill = (SkillEntry)GameItem.SkillCache.Get(((int)num2).ToString() ?? "");
+					item = new GameItem(kind, skill.ImageId, num2);
+					item.Quantity = num;
+					item.Stars = stars;
+					item.ItemName = skill.Name;
+					item.DisplayName = skill.Name;
+					item.AddLines(skill.Text);
+				}
+			}
+			else
+			{
+				PotionItem potion = PotionItem.GetOrCreateItem(num2);
+				item = new GameItem(kind, potion.ImageId, num2);
+				item.Quantity = num;
+				item.Stars = stars;
+				item.ItemName = potion.Name;
+				item.DisplayName = potion.Name;
+				// A template potion takes its text from TextFlag. If that load fails, the item is
+				// queued on PotionInfoList.
+				if (potion.IsTemplate)
+				{
+					if (!item.TryLoadTextFlag(potion.TextFlag))
+					{
+						PotionItem.PotionInfoList.PushBack(item);
+					}
+				}
+				else
+				{
+					item.AddLines(potion.Text);
+				}
+			}
+			return item;
+		}
+		catch (Exception ex)
+		{
+		}
+		return null;
+	}
+
+	public void HandleEntityHpUpdate(CipherContext message)
+	{
+		try
+		{
+			Actor3 actor = Actor3.FindActor(message.GetScheduleAlt().ReadShort(), 0);
+			if (actor != null && !actor.IsDead())
+			{
+				// Type 100 keeps its hp in BossHp.
+				if (actor.Type == 100)
+				{
+					actor.BossHp = message.GetScheduleAlt().ReadShort();
+				}
+				else
+				{
+					actor.Hp = message.GetScheduleAlt().ReadShort();
+				}
+				int num = message.GetScheduleAlt().ReadInt();
+				// In low graphics, only the player's own popup is shown.
+				if (!GameClient.IsLowGraphics || actor == GameScreen.Player)
+				{
+					GameScreen.SendTextMessage(num.ToString() + "xp", actor.X, actor.Y - actor.Height, 1);
+				}
+				if (actor == GameScreen.Player && GameScreen.IsSlowMotion)
+				{
+					GameClient.ChatPanel.AddMessage(Strings.SystemTabName, "+Xp: ", num.ToString() ?? "", 1, false);
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleItemList(CipherContext message)
+	{
+		try
+		{
+			short num = message.GetSchedulePrimary().ReadInt16();
+			// Each field comes from a different reader. Keep the call order per slot as it is.
+			SlotTable table = new SlotTable((int)message.GetScheduleBase().ReadUnsignedByte());
+			for (int i = 1; i < table.Slots.Length; i++)
+			{
+				table.Slots[i] = new NumericRecord();
+				table.Slots[i].ShortValue = message.GetScheduleTail().ReadInt16();
+				table.Slots[i].FirstSbyteValue = message.GetScheduleAlt().ReadInt8();
+				table.Slots[i].SecondSbyteValue = message.GetScheduleBase().ReadInt8();
+			}
+			StaticDataTables.EntryCache.Put(num.ToString() ?? "Anh em", table);
+			// Only keys in this range preload images for their slots.
+			if (num >= -135 && num <= 71)
+			{
+				for (int j = 0; j < table.Slots.Length; j++)
+				{
+					ImageResources.LoadImageById(table.Slots[j].ShortValue, ImageResources.CharPartSmallPath, -89);
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleMonsterSpawn(CipherContext message)
+	{
+		try
+		{
+			ObjectList drops = new ObjectList();
+			sbyte b = message.GetScheduleAlt().ReadSByte();
+			for (int i = 0; i < (int)b; i++)
+			{
+				short itemId = message.GetScheduleAlt().ReadShort();
+				sbyte itemKind = message.GetScheduleAlt().ReadSByte();
+				short imageId = message.GetScheduleAlt().ReadShort();
+				sbyte level = message.GetScheduleAlt().ReadSByte();
+				string itemName = message.GetScheduleAlt().ReadString();
+				GameItem drop = new GameItem(itemKind, itemId, imageId, itemName, 0);
+				drop.Level = level;
+				drops.PushBack(drop);
+			}
+			short sourceId = message.GetScheduleAlt().ReadShort();
+			sbyte b2 = message.GetScheduleAlt().ReadSByte();
+			short num = message.GetScheduleAlt().ReadShort();
+			int originX = 456;
+			int originY = 240;
+			Actor3 source = Actor3.FindActor(sourceId, b2);
+			if (source != null)
+			{
+				originX = source.X;
+				originY = source.Y;
+			}
+			else
+			{
+				Actor3 fallback = Actor3.FindActor(num, 0);
+				if (fallback != null)
+				{
+					originX = fallback.X;
+					originY = fallback.Y;
+				}
+			}
+			// Three or fewer drops all start and stay at the origin.
+			if (drops.CountNullSafe() <= 3)
+			{
+				for (int j = 0; j < drops.CountNullSafe(); j++)
+				{
+					GameItem drop = (GameItem)drops.LookupAt(j);
+					GameScreen.RegisterActor(new Actor2(drop.ItemId2, drop.Kind, drop.ItemName, originX, originY, drop.ImageId, drop.Level));
+				}
+			}
+			else
+			{
+				// More than three drops are laid out in rings around the origin. The first 8 use
+				// radius 40 with 45-degree steps (8 x 45 = 360). Indices 8-19 use radius 60 with
+				// 30-degree steps (12 x 30 = 360). Indices 20-35 use radius 80 with 22-degree
+				// steps (16 x 22 = 352). From index 36 on, drops use radius 100 with 15-degree
+				// steps.
+				int num2 = 40;
+				int num3 = 45;
+				// Each ring starts at a random angle, and the angle grows by the step after every
+				// drop.
+				int num4 = TrigLookup.RandomWithSign(num3);
+				for (int k = 0; k < drops.CountNullSafe(); k++)
+				{
+					switch (k)
+					{
+					case 8:
+						num2 = 60;
+						num3 = 30;
+						num4 = TrigLookup.RandomWithSign(num3);
+						break;
+					case 20:
+						num2 = 80;
+						num3 = 22;
+						num4 = TrigLookup.RandomWithSign(num3);
+						break;
+					case 36:
+						num2 = 100;
+						num3 = 15;
+						num4 = TrigLookup.RandomWithSign(num3);
+						break;
+					}
+					// Offset is the lookup value times the ring radius over 1000. The multiply
+					// comes before the divide, so integer division drops only the final remainder.
+					int num5 = originX + (int)TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
+					int num6 = originY + (int)TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
+					GameItem drop2 = (GameItem)drops.LookupAt(k);
+					// The drop is spawned at the origin with the ring point as its second
+					// position.
+					GameScreen.RegisterActor(new Actor2(drop2.ItemId2, drop2.Kind, drop2.ItemName, originX, originY, drop2.ImageId, drop2.Level, num5, num6));
+					num4 += num3;
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleKeepAlive(CipherContext message)
+	{
+		GameLauncher.Instance.RunServiceTask();
+	}
+
+	public void HandleMinimapUpdate(CipherContext message)
+	{
+		try
+		{
+			// Read for every subcode, though only cases 2 and 3 use it.
+			sbyte b = message.GetScheduleAlt().ReadSByte();
+			sbyte b2 = message.GetScheduleAlt().ReadSByte();
+			switch (b2)
+			{
+			case 1:
+				GameClient.ClearOverlayState();
+				break;
+			case 2:
+			{
+				// Case 2 makes the dialog with an empty label if none is open. Case 3 fills the
+				// labels and queues the dialog.
+				if (GameClient.ActiveEnhanceDialog == null)
+				{
+					GameClient.ActiveEnhanceDialog = new EnhanceDialog(b);
+					GameClient.ActiveEnhanceDialog.InitializeEmptyLabel(null);
+				}
+				sbyte f = message.GetScheduleAlt().ReadSByte();
+				// A negative count makes the allocation throw, and the catch drops the rest of the
+				// message.
+				short[] array = new short[(int)f];
+				sbyte[] array2 = new sbyte[(int)f];
+				for (int i = 0; i < (int)f; i++)
+				{
+					array[i] = message.GetScheduleAlt().ReadShort();
+					array2[i] = message.GetScheduleAlt().ReadSByte();
+				}
+				GameClient.ActiveEnhanceDialog.AllocateExact(array, array2);
+				break;
+			}
+			case 3:
+			{
+				if (GameClient.ActiveEnhanceDialog == null)
+				{
+					GameClient.ActiveEnhanceDialog = new EnhanceDialog(b);
+				}
+				short g = message.GetScheduleAlt().ReadShort();
+				short[][] array3 = new short[(int)g][];
+				for (int j = 0; j < (int)g; j++)
+				{
+					short num = message.GetScheduleAlt().ReadShort();
+					array3[j] = new short[(int)num];
+					for (int k = 0; k < (int)num; k++)
+					{
+						array3[j][k] = message.GetScheduleAlt().ReadShort();
+					}
+				}
+				GameClient.ActiveEnhanceDialog.InitializeEmptyLabel(array3);
+				GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
+				break;
+			}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleRawMessage(CipherContext message)
+	{
+		try
+		{
+			sbyte b = message.GetScheduleAlt().ReadSByte();
+			sbyte[] array = new sbyte[(int)b];
+			for (int i = 0; i < (int)b; i++)
+			{
+				array[i] = message.GetScheduleAlt().ReadSByte();
+			}
+			ItemListMenu menu = new ItemListMenu();
+			menu.ConfigureUntitledPage2(array, 0);
+			GameClient.SetOverlayDialog(menu);
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleDispatchByFlag(CipherContext message)
+	{
+		try
+		{
+			sbyte b = message.GetScheduleSpare().ReadInt8();
+			// Only flag 0 passes the same message on. Other values are ignored.
+			if (b == 0)
+			{
+				this.HandleMapUpdate(message);
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleInventoryUpdate(CipherContext message)
+	{
+		try
+		{
+			ObjectList quests = new ObjectList();
+			sbyte b = message.GetScheduleAlt().ReadSByte();
+			switch (b)
+			{
+			// A full list replaces the old one: members, then quests, then profiles, in that
+			// order.
+			case 0:
+			{
+				sbyte b2 = message.GetScheduleAlt().ReadSByte();
+				for (int i = 0; i < (int)b2; i++)
+				{
+					QuestNode member = this.ReadMemberInfo(message);
+					quests.PushBack(member);
+				}
+				sbyte b3 = message.GetScheduleAlt().ReadSByte();
+				for (int j = 0; j < (int)b3; j++)
+				{
+					QuestNode quest = this.ReadQuestInfo(message);
+					quests.PushBack(quest);
+				}
+				sbyte b4 = message.GetScheduleAlt().ReadSByte();
+				for (int k = 0; k < (int)b4; k++)
+				{
+					QuestNode profile = this.ReadAvatarProfile(message);
+					quests.PushBack(profile);
+				}
+				Actor.QuestList = quests;
+				break;
+			}
+			case 1:
+			{
+				sbyte b5 = message.GetScheduleAlt().ReadSByte();
+				QuestNode updated = null;
+				switch (b5)
+				{
+				case 0:
+					updated = this.ReadMemberInfo(message);
+					// Only members whose Rank is not 2 become the active party.
+					if (updated.Rank != 2)
+					{
+						Actor.ActiveParty = updated;
+					}
+					break;
+				case 1:
+					updated = this.ReadQuestInfo(message);
+					if (GameScreen.LastSelectedIndex == 14)
+					{
+						GameScreen.PushTargetEvent(14, 1);
+					}
+					break;
+				case 2:
+					updated = this.ReadAvatarProfile(message);
+					if (GameScreen.LastSelectedIndex == 14)
+					{
+						GameScreen.PushTargetEvent(14, 1);
+					}
+					break;
+				}
+				// An update removes any node with the same id and appends the new one, so the
+				// updated node moves to the end.
+				QuestNode existing = (updated != null) ? QuestNode.FindNodeByIdLoop(updated.Id) : null;
+				if (existing != null)
+				{
+					Actor.QuestList.UnlinkItem(existing);
+				}
+				if (updated != null)
+				{
+					Actor.QuestList.PushBack(updated);
+				}
+				break;
+			}
+			case 2:
+			{
+				QuestNode removed = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadShort());
+				if (removed != null)
+				{
+					Actor.QuestList.UnlinkItem(removed);
+				}
+				break;
+			}
+			case 5:
+			{
+				QuestNode shown = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadShort());
+				if (shown != null)
+				{
+					GameClient.ClearOverlayState();
+					MessageWindow window = new MessageWindow();
+					window.OpenPlayerDetail(shown, true);
+					GameClient.SetOverlayDialog(window);
+				}
+				break;
+			}
+			}
+			// Runs after every subcode, so quest markers and the help flag follow the list.
+			for (int l = 0; l < GameScreen.ActorList.CountNullSafe(); l++)
+			{
+				Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(l);
+				if (actor.Kind == 2)
+				{
+					actor.RefreshQuestMarker();
+				}
+			}
+			ItemListScreen2.isHelpVisible = false;
+			for (int m = 0; m < Actor.QuestList.CountNullSafe(); m++)
+			{
+				QuestNode node = (QuestNode)Actor.QuestList.LookupAt(m);
+				// Help stays visible while any node has kind 0 or 2.
+				if (node.Kind == 0 || node.Kind == 2)
+				{
+					ItemListScreen2.isHelpVisible = true;
+					break;
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+
+	public void HandleSkillUpdate(CipherContext message)
+	{
+		try
+		{
+			sbyte b = message.GetScheduleAlt().ReadSByte();
+			switch (b)
+			{
+			case 0:
+			{
+				short messageId = message.GetScheduleAlt().ReadShort();
+				string target = message.GetScheduleAlt().ReadString();
+				ItemSlot.AddOrUpdateGuild(messageId, 0, target, Strings.DefaultStatus, 0, 0);
+				break;
+			}
+			case 1:
+			{
+				int num = message.GetScheduleAlt().ReadInt();
+				for (int i = 0; i < Actor.FriendList.CountNullSafe(); i++)
+				{
+					ItemSlot slot = (ItemSlot)Actor.FriendList.LookupAt(i);
+					// Only the first matching entry is removed.
+					if (slot.MessageId == num)
+					{
+						Actor.FriendList.UnlinkItem(slot);
+						break;
+					}
+				}
+				break;
+			}
+			case 2:
+			{
+				ObjectList friends = new ObjectList();
+				sbyte b3 = message.GetScheduleAlt().ReadSByte();
+				for (int j = 0; j < (int)b3; j++)
+				{
+					ItemSlot slot2 = this.ReadCharacterInfo(message);
+					// Null entries are skipped, so the list can be shorter than the count.
+					if (slot2 != null)
+					{
+						friends.PushBack(slot2);
+					}
+				}
+				Actor.FriendList = friends;
+				ItemSelectorMenu.IsInitialized = true;
+				ItemSelectorMenu.GetInstanceN2().Entries = Actor.FriendList;
+				ItemSelectorMenu.GetInstanceN2().ClampSelectionAfterRefresh();
+				// A set ServerSynced skips the idle refresh once. It is cleared right after.
+				if (!ActionMenuPanel2.ServerSynced)
+				{
+					ItemSelectorMenu.GetInstanceN2().EnterIdleFromState((GameState)GameClient.CurrentScreen);
+				}
+				ActionMenuPanel2.ServerSynced = false;
+				break;
+			}
+			case 3:
+			{
+				ItemSlot slot3 = this.ReadCharacterInfo(message);
+				if (slot3 != null)
+				{
+					Actor.FriendList.PushBack(slot3);
+				}
+				break;
+			}
+			}
+		}
+		catch (Exception ex)
+		{
+		}
+	}
+}

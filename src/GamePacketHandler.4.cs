@@ -1,0 +1,555 @@
+using System;
+
+public partial class GamePacketHandler : FrameRenderer
+{
+	public void HandleInventoryUpdate3(CipherContext msg)
+	{
+		// Any read failure is swallowed, so entries appended before the failure stay in the list.
+		try
+		{
+			ObjectList list = new ObjectList();
+			// A negative count runs the loop zero times, so nothing is appended and no dialog is
+			// set.
+			sbyte count = msg.GetScheduleMirror().ReadSByte();
+			for (int i = 0; i < count; i++)
+			{
+				QueryState query = new QueryState();
+				query.Count = msg.GetScheduleReserve().ReadInt8();
+				// Items is only allocated when Count is 0, and then only slots 0 and 1 are filled.
+				// For any other Count it stays as QueryState leaves it.
+				if (query.Count == 0)
+				{
+					query.Items = new string[4];
+					query.Items[0] = msg.GetScheduleMirror().ReadString();
+					query.Items[1] = msg.GetActiveSchedule().ReadUTF();
+				}
+				query.SelectedIndex = msg.GetScheduleBase().ReadSByte();
+				list.AppendItem(query);
+				GameClient.SetPendingDialog(GameClient.CreateTextBox(list));
+			}
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	public ScriptCommand ReadCharacterStatus(CipherContext msg)
+	{
+		ScriptCommand result = null;
+		try
+		{
+			short id = msg.GetScheduleAlt().ReadShort();
+			string text = msg.GetScheduleAlt().ReadUTF();
+			short stars = msg.GetScheduleAlt().ReadShort();
+			result = new ScriptCommand(5, id, text);
+			result.Stars = stars;
+			result.AddLines(Strings.ItemDescription);
+		}
+		catch (Exception)
+		{
+		}
+		return result;
+	}
+
+	public void HandleLogout(CipherContext msg)
+	{
+		// The log message is only sent once a character slot of 1 or more has been chosen.
+		if (CharacterSelectScreen.SelectedSlot >= 1)
+		{
+			GameActionSender.GetInstance().SendPngLog(8);
+		}
+		GameLauncher.GetIconPath();
+		GameLauncher.ResetStatusCache();
+		MessageWindow.DialogOpen = false;
+	}
+
+	public void HandleMapData2(CipherContext msg)
+	{
+		try
+		{
+			// The dialog type comes before the action byte and is only used when a new dialog has
+			// to be created.
+			sbyte dialogType = msg.GetKeySchedule().ReadByte();
+			sbyte action = msg.GetScheduleSecondary().ReadSByte();
+			switch (action)
+			{
+			case 2:
+				// The dialog is created once and reused by later messages. Only case 2 calls
+				// LoadTableReverse, and only on creation.
+				if (GameClient.ActiveEnhanceDialog == null)
+				{
+					GameClient.ActiveEnhanceDialog = new EnhanceDialog(dialogType);
+					GameClient.ActiveEnhanceDialog.LoadTableReverse(null);
+				}
+				sbyte slotCount = msg.GetKeySchedule().ReadByte();
+				// A negative slot count makes the array allocation throw. The catch then ends the
+				// handler with the dialog left as it was.
+				short[] values = new short[(int)slotCount];
+				sbyte[] columns = new sbyte[(int)slotCount];
+				for (int i = 0; i < (int)slotCount; i++)
+				{
+					values[i] = msg.GetKeySchedule().ReadInt16();
+					columns[i] = msg.GetScheduleHandle().ReadSByte();
+				}
+				GameClient.ActiveEnhanceDialog.AllocateByColumnSeven(values, columns);
+				break;
+			case 3:
+			{
+				if (GameClient.ActiveEnhanceDialog == null)
+				{
+					GameClient.ActiveEnhanceDialog = new EnhanceDialog(dialogType);
+				}
+				short rowCount = msg.GetScheduleReserve().ReadShort();
+				// Jagged table: each row carries its own column count, so rows may differ in
+				// length.
+				short[][] table = new short[(int)rowCount][];
+				for (int j = 0; j < (int)rowCount; j++)
+				{
+					short columnCount = msg.GetSchedulePrimary().ReadShort();
+					table[j] = new short[(int)columnCount];
+					for (int k = 0; k < (int)columnCount; k++)
+					{
+						table[j][k] = msg.GetKeySchedule().ReadShort();
+					}
+				}
+				GameClient.ActiveEnhanceDialog.BuildStandardLayout(table);
+				GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
+				break;
+			}
+			case 1:
+				GameClient.ClearOverlayState();
+				break;
+			}
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	public SkillInfo ReadNpcData(CipherContext msg)
+	{
+		SkillInfo result = null;
+		try
+		{
+			result = new SkillInfo(msg.GetScheduleMirror().ReadShort(), msg.GetScheduleHandle().ReadInt16(), msg.GetScheduleStaged().ReadInt16(), msg.GetScheduleReserve().ReadByte(), msg.GetScheduleSpare().ReadInt8(), msg.GetScheduleHandle().ReadUTF(), msg.GetScheduleReserve().ReadInt16(), msg.GetScheduleMirror().ReadShort(), 1);
+			result.ApplyStatsFromSource(msg.GetScheduleSecondary().ReadByte(), msg.GetScheduleBase().ReadShort(), msg.GetScheduleTail().ReadInt(), msg.GetActiveSchedule().ReadShort(), msg.GetKeySchedule().ReadInt(), msg.GetScheduleStaged().ReadSByte(), msg.GetScheduleHandle().ReadUTF(), msg.GetScheduleMirror().ReadInt8(), msg.GetScheduleView().ReadShort(), msg.GetScheduleView().ReadByte());
+			// The list is cleared first so it holds exactly the attributes sent in this message.
+			result.Attributes.DropAll();
+			sbyte attributeCount = msg.GetScheduleBase().ReadByte();
+			for (int i = 0; i < (int)attributeCount; i++)
+			{
+				ConfigEntry element = new ConfigEntry(msg.GetScheduleHandle().ReadByte(), (int)msg.GetScheduleStaged().ReadInt16());
+				result.Attributes.IncludeItem(element);
+			}
+			result.SlotIndex = msg.GetScheduleReserve().ReadByte();
+			// Range and Duration are only present in the message when SlotIndex is positive.
+			// Otherwise they keep the values the constructor gave them.
+			if (result.SlotIndex > 0)
+			{
+				result.Range = msg.GetScheduleMirror().ReadInt16();
+				result.Duration = msg.GetScheduleAlt().ReadInt16();
+			}
+			result.FlagA = msg.GetScheduleAlt().ReadInt8();
+			result.FlagB = msg.GetScheduleStaged().ReadInt8();
+			// The two Cost ranges overlap, so a Cost inside both triggers both calls.
+			if (result.Cost >= -186 && result.Cost <= 127)
+			{
+				BattleStage.Halt();
+			}
+			if (result.Cost >= -183 && result.Cost <= 136)
+			{
+				BattleStage.SetSkipIntro();
+			}
+		}
+		catch (Exception)
+		{
+		}
+		return result;
+	}
+
+	public void HandleItemDropUpdate(CipherContext msg)
+	{
+		try
+		{
+			short itemId = msg.GetScheduleAlt().ReadShort();
+			sbyte category = msg.GetScheduleAlt().ReadByte();
+			Actor3 item = Actor3.Find(itemId, category);
+			short playerId = msg.GetScheduleAlt().ReadShort();
+			string playerName = msg.GetScheduleAlt().ReadUTF();
+			if (item != null)
+			{
+				item.PlayerId = playerId;
+				// A player id of -1 clears the current owner, while LastPlayerId keeps the last
+				// real owner.
+				if (playerId != -1)
+				{
+					item.LastPlayerId = playerId;
+				}
+				// The owner name and id are read even when no item matches, so the message is
+				// always consumed in full.
+				item.DropTime = GameClient.LastServerTime;
+				item.PlayerName = playerName;
+				RuntimeUtils.LogEntry("item drop id cat " + itemId.ToString() + " - " + category.ToString() + " namePlayer =" + playerName + "!");
+				item.IsPickedUp = true;
+			}
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	public void HandleWorldTime(CipherContext msg)
+	{
+		try
+		{
+			Actor.HoverIndex = msg.GetScheduleAlt().ReadShort();
+			Actor.BaseBonus = msg.GetScheduleAlt().ReadShort();
+			// This runs after BaseBonus is set but before the cooldown is read, so the total uses
+			// the new base.
+			Actor.UpdateBonusTotal();
+			Actor.BonusCooldown = msg.GetScheduleAlt().ReadShort();
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	public void HandleServerCommand2(CipherContext msg)
+	{
+		try
+		{
+			sbyte command = msg.GetScheduleAlt().ReadByte();
+			switch (command)
+			{
+			case 3:
+			{
+				ObjectList entries = new ObjectList();
+				// SelectedTab is stored even when it is 0. With 0 nothing more is read and the
+				// clan screen is not opened.
+				sbyte tab = Actor.SelectedTab = msg.GetScheduleAlt().ReadByte();
+				if (Actor.SelectedTab != 0)
+				{
+					string title;
+					switch (tab)
+					{
+					case 1:
+						title = Strings.TitlePrefix + Strings.TitleLeader;
+						break;
+					case 2:
+						title = Strings.TitlePrefix + Strings.TitleDeputy;
+						break;
+					// Tabs other than 1 and 2 still push an entry, with an empty title.
+					default:
+						title = "";
+						break;
+					}
+					entries.PushBack(new ConfigEntry(title, 0));
+					sbyte level = msg.GetScheduleAlt().ReadByte();
+					entries.PushBack(new ConfigEntry(Strings.LevelLabel, (int)level));
+					short points = msg.GetScheduleAlt().ReadShort();
+					short spriteId = msg.GetScheduleAlt().ReadShort();
+					entries.PushBack(new ConfigEntry(Strings.InfoHeader, 0));
+					entries.PushBack(new ConfigEntry(Strings.PointsLabel + ": " + points.ToString(), 0));
+					MenuTab.Instance.SpriteId = spriteId;
+					sbyte lineCount = msg.GetScheduleAlt().ReadByte();
+					for (int i = 0; i < (int)lineCount; i++)
+					{
+						string value = msg.GetScheduleAlt().ReadUTF();
+						entries.PushBack(new ConfigEntry(value, 0));
+					}
+					MenuTab.Items = entries;
+					MenuTab.Instance.MeasureTenthLayout();
+					GameClient.ClanScreen.EnterIdleFromState(GameClient.MainScreen);
+				}
+				break;
+			}
+			case 2:
+			{
+				ObjectList slots = new ObjectList();
+				sbyte slotCount = msg.GetScheduleAlt().ReadByte();
+				for (int l = 0; l < (int)slotCount; l++)
+				{
+					ItemSlot slot = new ItemSlot(-1);
+					string label = msg.GetScheduleAlt().ReadUTF();
+					string target = msg.GetScheduleAlt().ReadUTF();
+					short first = msg.GetScheduleAlt().ReadShort();
+					short second = msg.GetScheduleAlt().ReadShort();
+					short third = msg.GetScheduleAlt().ReadShort();
+					slot.Label = label;
+					slot.Target = target;
+					slot.SetBoundsAlt14(first, second, third);
+					slot.Timeout = msg.GetScheduleAlt().ReadByte();
+					slot.Slot = msg.GetScheduleAlt().ReadShort();
+					slot.Tooltip = msg.GetScheduleAlt().ReadUTF();
+					slot.Lifetime = msg.GetScheduleAlt().ReadByte();
+					slots.PushBack(slot);
+					// The local player's row also sets SelectedTab from that row's Timeout.
+					if (target.CompareTo(GameScreen.Player.Name) == 0)
+					{
+						Actor.SelectedTab = slot.Timeout;
+					}
+				}
+				ItemListScreen.itemCatalog = slots;
+				break;
+			}
+			case 0:
+			{
+				short clanId = msg.GetScheduleAlt().ReadShort();
+				string clanTitle = msg.GetScheduleAlt().ReadUTF();
+				if (GameScreen.Player.Clan == null)
+				{
+					GameScreen.Player.Clan = new ClanProfile(clanId, clanTitle);
+				}
+				else
+				{
+					GameScreen.Player.Clan.Kind = clanId;
+					GameScreen.Player.Clan.Title = clanTitle;
+				}
+				break;
+			}
+			case 1:
+			{
+				if (GameScreen.Player.Clan == null)
+				{
+					// Without a clan, a request is sent and the handler returns before reading the
+					// rest of the message.
+					GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
+					return;
+				}
+				string memberName = msg.GetScheduleAlt().ReadUTF();
+				sbyte mode = msg.GetScheduleAlt().ReadByte();
+				ItemSlot member = ListMenu.FindEntryByNameFirst(memberName);
+				if (member != null)
+				{
+					member.Mode = mode;
+					if (member.Target.CompareTo(GameScreen.Player.Name) == 0)
+					{
+						ClanProfile.SetPhaseCode(mode);
+					}
+				}
+				break;
+			}
+			case 4:
+			{
+				if (GameScreen.Player.Clan == null)
+				{
+					GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
+					return;
+				}
+				short capacity = msg.GetScheduleAlt().ReadShort();
+				short ammo = msg.GetScheduleAlt().ReadShort();
+				// Exactly five values are always read, whatever UpdateValues expects.
+				short[] array = new short[5];
+				for (int m = 0; m < array.Length; m++)
+				{
+					array[m] = msg.GetScheduleAlt().ReadShort();
+				}
+				GameScreen.Player.Clan.Ammo = ammo;
+				GameScreen.Player.Clan.Capacity = capacity;
+				GameScreen.Player.Clan.UpdateValues(array);
+				break;
+			}
+			case 13:
+			{
+				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 0);
+				if (actor != null)
+				{
+					short clanId = msg.GetScheduleAlt().ReadShort();
+					sbyte flags = msg.GetScheduleAlt().ReadByte();
+					// An existing ClanProfile2 is updated in place rather than replaced.
+					if (actor.ClanInfo == null)
+					{
+						actor.ClanInfo = new ClanProfile2(clanId, flags);
+					}
+					else
+					{
+						actor.ClanInfo.Id = clanId;
+						actor.ClanInfo.Flags = flags;
+					}
+					if (actor == GameScreen.Player)
+					{
+						// The shared state only follows the flags when the actor is the local
+						// player.
+						ClanProfile2.SetStateFallback(flags);
+					}
+					short level = msg.GetScheduleAlt().ReadShort();
+					string note = msg.GetScheduleAlt().ReadUTF();
+					actor.ClanInfo.Level = level;
+					actor.ClanInfo.Note = note;
+				}
+				break;
+			}
+			case 8:
+				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				{
+					HandleEffectEvent(msg, 0);
+					GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.ListPane);
+				}
+				break;
+			case 7:
+			{
+				int guildId = msg.GetScheduleAlt().ReadInt();
+				string guildText = msg.GetScheduleAlt().ReadUTF();
+				ItemSlot.AddOrUpdateGuild(guildId, 8, guildText, Strings.InviteText, 0, 0);
+				break;
+			}
+			case 9:
+				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				{
+					GameScreen.Player.Clan.ChatMembers.DropAll();
+					short memberCount = msg.GetScheduleAlt().ReadShort();
+					for (int n = 0; n < (int)memberCount; n++)
+					{
+						HandleEffectEvent(msg, 0);
+					}
+				}
+				break;
+			case 11:
+				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				{
+					short memberId = msg.GetScheduleAlt().ReadShort();
+					GameClient.ClanMenu.ListPane.RemoveMember(memberId);
+				}
+				break;
+			case 10:
+			{
+				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 0);
+				if (actor != null && actor.ClanInfo != null)
+				{
+					actor.ClanInfo = null;
+				}
+				if (actor == GameScreen.Player && GameClient.CurrentScreen == GameClient.ClanScreen)
+				{
+					GameClient.MainScreen.StartIdle();
+					// The main screen is made active before ClanScreen is cleared, so the current
+					// screen never points at the dropped screen.
+					GameClient.ClanScreen = null;
+					Actor.NoneState = -1;
+				}
+				break;
+			}
+			case 12:
+				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				{
+					switch (msg.GetScheduleAlt().ReadByte())
+					{
+					case 0:
+						ApplyPlayerRecord(msg);
+						break;
+					case 1:
+						ListMenu.RemoveEntryByTag(msg.GetScheduleAlt().ReadUTF());
+						break;
+					}
+					GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.TreePane);
+				}
+				break;
+			// Commands 14 and above are handled here. Unknown commands are ignored.
+			default:
+				switch (command)
+				{
+				case 14:
+				{
+					if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+					{
+						string payload = msg.GetScheduleAlt().ReadUTF();
+						GameScreen.Player.Clan.Payload = payload;
+						// Text is wrapped 6 units narrower than the pane's line width.
+						GameClient.ClanMenu.SourcePane.WrapFirstText(payload, GameClient.ClanMenu.SourcePane.LineWidth - 6);
+						GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.SourcePane);
+					}
+					break;
+				}
+				case 15:
+				{
+					short[] lengths = new short[5];
+					for (int num4 = 0; num4 < 5; num4++)
+					{
+						lengths[num4] = msg.GetScheduleAlt().ReadShort();
+					}
+					for (int num5 = 0; num5 < Actor.Hotbar.Length; num5++)
+					{
+						ElementNode node = Actor.Hotbar[num5];
+						// Only the first five hotbar nodes get new lengths. Extra nodes keep
+						// theirs, and unused values are dropped when there are fewer nodes.
+						if (num5 < lengths.Length)
+						{
+							node.Length = lengths[num5];
+						}
+					}
+					break;
+				}
+				case 16:
+					if (GameScreen.Player.Clan != null)
+					{
+						GameScreen.Player.Clan.Flags = msg.GetScheduleAlt().ReadByte();
+						GameScreen.Player.Clan.Power = msg.GetScheduleAlt().ReadInt();
+					}
+					break;
+				case 17:
+					if (GameScreen.Player.Clan != null)
+					{
+						GameScreen.Player.Clan.Durability = msg.GetScheduleAlt().ReadInt();
+						GameScreen.Player.Clan.Speed = msg.GetScheduleAlt().ReadInt();
+					}
+					break;
+				case 19:
+					HandleChannelSelect(msg);
+					break;
+				case 20:
+					if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+					{
+						GameClient.ClanMenu.DetailPane.Messages.DropAll();
+						// There is no count for these events. Reading continues until the buffer
+						// is empty, so this must be the last field in the message.
+						while (msg.GetScheduleAlt().Available() > 0)
+						{
+							HandleEffectEvent(msg, 1);
+						}
+						GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.DetailPane);
+					}
+					break;
+				case 21:
+				{
+					string message = msg.GetScheduleAlt().ReadUTF();
+					// The notice screen is left before the message is shown.
+					if (GameClient.CurrentScreen == GameClient.NoticeScreen)
+					{
+						GameClient.MainScreen.StartIdle();
+					}
+					GameClient.ShowMessage(message);
+					break;
+				}
+				}
+				break;
+			}
+		}
+		catch (Exception)
+		{
+		}
+	}
+
+	public void HandleOpcodeBatch(CipherContext msg)
+	{
+		HandleActionUpdate(msg, Actor.ChestList, 99);
+	}
+
+	private bool TryDispatchOpcode(int mapId)
+	{
+		if (TileMap.MapIdTable != null)
+		{
+			// Row 0 is skipped. Matching rows must have at least nine entries, since columns 0, 1
+			// and 8 are read.
+			for (int i = 1; i < TileMap.MapIdTable.Length; i++)
+			{
+				if (TileMap.MapIdTable[i][1] == mapId && TileMap.MapIdTable[i][1] == GameClient.PathSearch.MapId)
+				{
+					// Column 0 is passed both as an sbyte and as an int. Values outside -128..127
+					// wrap in the first argument, for example 200 becomes -56.
+					GameScreen.Player.TeleportTo((sbyte)TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][8]);
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+}

@@ -1,0 +1,756 @@
+public partial class GamePacketHandler : FrameRenderer
+{
+	public void ReceiveMonsterList(CipherContext msg)
+	{
+		// Any exception ends the packet silently and leaves state as it was at the point of
+		// failure.
+		try
+		{
+			sbyte type = msg.GetScheduleAlt().ReadSByte();
+			switch (type)
+			{
+			case 0:
+			{
+				// The count is signed, so at most 127 entries fit. A negative count gives an empty
+				// list.
+				sbyte count = msg.GetScheduleAlt().ReadSByte();
+				ObjectList list = new ObjectList();
+				for (int i = 0; i < count; i++)
+				{
+					ItemSlot slot = null;
+					short chainId = msg.GetScheduleAlt().ReadShort();
+					int spareIndex = msg.GetScheduleAlt().ReadInt();
+					slot = new ItemSlot(i);
+					// The chain kind is not on the wire. Every entry gets kind 1.
+					sbyte chainKind = 1;
+					sbyte segmentCount = msg.GetScheduleAlt().ReadSByte();
+					slot.Payload = new SegmentChain(chainId, chainKind, segmentCount);
+					slot.Payload.SpareIndex = spareIndex;
+					ObjectList segments = new ObjectList();
+					for (int j = 0; j < segmentCount; j++)
+					{
+						// C# evaluates arguments left to right, so the five reads run in wire
+						// order: string, sbyte, short, short, sbyte. Reordering the arguments
+						// changes the packet layout this expects.
+						LinePanel line = new LinePanel(msg.GetScheduleAlt().ReadString(), msg.GetScheduleAlt().ReadSByte(), msg.GetScheduleAlt().ReadShort(), msg.GetScheduleAlt().ReadShort(), msg.GetScheduleAlt().ReadSByte());
+						if (line != null)
+						{
+							segments.PushBack(line);
+						}
+					}
+					slot.Payload.Segments = segments;
+					if (slot != null)
+					{
+						list.PushBack(slot);
+					}
+				}
+				// The panel is replaced only after the whole list has parsed. A truncated packet
+				// throws first and leaves the previous panel in place.
+				ItemListPanel2.Instance = new ItemListPanel2(list);
+				ItemListPanel2.Instance.EnterIdleFromState(GameClient.CurrentState);
+				break;
+			}
+			case 2:
+			{
+				short entryId = msg.GetScheduleAlt().ReadShort();
+				int entryValue = msg.GetScheduleAlt().ReadInt();
+				// This depends on a panel built by type 0. If there is none, the resulting
+				// exception is swallowed and the update is lost.
+				ItemListPanel2.Instance.UpdateEntry(entryId, entryValue);
+				break;
+			}
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ReceiveDialogResponse(CipherContext msg)
+	{
+		System.Console.WriteLine("Dialog server tra kq");
+		// On the idle screen the body is not read at all, and both pending and overlay dialogs are
+		// cleared.
+		if (GameClient.CurrentScreen == GameClient.IdleScreen)
+		{
+			GameClient.OverlayDialog = null;
+			GameClient.PendingDialog = null;
+			return;
+		}
+		try
+		{
+			// DialogId is stored before the rest is parsed, so it changes even when a later read
+			// fails.
+			DialogId = msg.GetScheduleAlt().ReadShort();
+			sbyte dialogType = msg.GetScheduleAlt().ReadSByte();
+			string title = msg.GetScheduleAlt().ReadString();
+			string content = msg.GetScheduleAlt().ReadString();
+			ObjectList commands = new ObjectList();
+			sbyte commandCount = msg.GetScheduleAlt().ReadSByte();
+			for (int i = 0; i < commandCount; i++)
+			{
+				string caption = msg.GetScheduleAlt().ReadString();
+				sbyte actionId = msg.GetScheduleAlt().ReadSByte();
+				Unit unit = new Unit(caption, 0, actionId, this);
+				sbyte buffId = msg.GetScheduleAlt().ReadSByte();
+				// A negative buff id means the command has no buff.
+				if (buffId >= 0)
+				{
+					unit = AddBuffToEntry(unit, buffId);
+				}
+				commands.PushBack(unit);
+			}
+			switch (dialogType)
+			{
+			case 0:
+				GameClient.ShowMenu(content, commands, true);
+				break;
+			case 1:
+			{
+				MessageWindow notice = new MessageWindow();
+				notice.OpenNotice(content, title);
+				GameClient.SetOverlayDialog(notice);
+				break;
+			}
+			case 2:
+				GameClient.ShowMenu(content, commands, false);
+				break;
+			case 3:
+			{
+				// The timeout comes after the command block, so type 3 packets carry one extra int
+				// at the end.
+				int timeout = msg.GetScheduleAlt().ReadInt();
+				GameClient.ShowChoiceDialog(content, false, timeout, commands);
+				break;
+			}
+			case 4:
+			{
+				// The actor block also follows the commands. A negative count makes the array
+				// allocation throw, and the catch then drops the dialog and skips ResetScreen.
+				sbyte actorCount = msg.GetScheduleAlt().ReadSByte();
+				Actor2[] actors = new Actor2[actorCount];
+				for (int j = 0; j < actorCount; j++)
+				{
+					sbyte actorType = msg.GetScheduleAlt().ReadSByte();
+					string actorName = msg.GetScheduleAlt().ReadString();
+					short imageId = msg.GetScheduleAlt().ReadShort();
+					int lives = msg.GetScheduleAlt().ReadInt();
+					sbyte actorLevel = msg.GetScheduleAlt().ReadSByte();
+					// Each actor id is its index in the packet, 0 to actorCount-1, and every actor
+					// is placed at 0,0.
+					actors[j] = new Actor2((short)j, actorType, actorName, 0, 0, imageId, actorLevel);
+					actors[j].Lives = lives;
+				}
+				OptionDialog optionDialog = new OptionDialog();
+				optionDialog.Setup(1, title, content, actors, -1);
+				optionDialog.SetCommands(commands);
+				GameClient.SetOverlayDialog(optionDialog);
+				break;
+			}
+			}
+			// ResetScreen also runs for unknown dialog types, but never when parsing threw.
+			GameLauncher.Instance.ResetScreen();
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ReceiveUiCommand(CipherContext msg)
+	{
+		try
+		{
+			sbyte command = msg.GetScheduleAux().ReadSByteAlt();
+			// The panel is created on demand for every command except 6, so the cases below can
+			// use Instance. Command 6 depends on a panel left by an earlier command.
+			if (command != 6 && AutoUpgradePanel.Instance == null)
+			{
+				AutoUpgradePanel.Instance = new AutoUpgradePanel(0, -1);
+			}
+			switch (command)
+			{
+			case 0:
+			{
+				string message = msg.GetScheduleStaged().ReadStringAlt();
+				if (AutoUpgradePanel.IsDragging)
+				{
+					AutoUpgradePanel.ClearInput();
+				}
+				GameClient.ShowMessage(message);
+				break;
+			}
+			case 1:
+			{
+				string menuText = msg.GetScheduleSpare().ReadStringAlt();
+				int rawAmount = msg.GetScheduleStaged().ReadInt();
+				short eventAmount = msg.GetScheduleHandle().ReadShortAlt();
+				ActiveEventId = msg.GetScheduleAlt().ReadShortAlt();
+				ObjectList options = new ObjectList();
+				// An option appears only for a positive amount. The close entry is always added
+				// last.
+				if (rawAmount > 0)
+				{
+					Unit rawUnit = new Unit(rawAmount.ToString(), 1, 1, this);
+					rawUnit.SetIcon(TextureFrame16, 1, 0, 1);
+					options.QueueItem(rawUnit);
+				}
+				if (eventAmount > 0)
+				{
+					Unit eventUnit = new Unit(eventAmount.ToString(), 0, 2, this);
+					eventUnit.SetIconAlt(TextureFrame16, 0, 0, 0);
+					options.StackItem(eventUnit);
+				}
+				Unit closeUnit = new Unit(Strings.CloseText, 1, 0, this);
+				options.AppendValue(closeUnit);
+				GameClient.ShowMenu(menuText, options, false);
+				break;
+			}
+			case 2:
+			{
+				string messageText = msg.GetScheduleAux().ReadString();
+				AutoUpgradePanel.Instance.MessageText = messageText;
+				// Phase 1 turns AutoRestart off and phase 5 turns it on, but only while dragging.
+				AutoUpgradePanel.Instance.Phase = 1;
+				if (AutoUpgradePanel.IsDragging)
+				{
+					AutoUpgradePanel.AutoRestart = false;
+				}
+				break;
+			}
+			case 3:
+			{
+				string messageText2 = msg.GetKeySchedule().ReadStringAlt();
+				AutoUpgradePanel.Instance.MessageText = messageText2;
+				AutoUpgradePanel.Instance.Phase = 5;
+				if (AutoUpgradePanel.IsDragging)
+				{
+					AutoUpgradePanel.AutoRestart = true;
+				}
+				break;
+			}
+			case 4:
+			{
+				short itemid = msg.GetScheduleAux().ReadShortAlt();
+				GameItem source = GameItem.FindItemByKindC(8, itemid, Actor.EventList);
+				// If the item is not found, slot 0 is left as it was, and ProcessSelection still
+				// runs.
+				if (source != null)
+				{
+					GameItem item = new GameItem(2, source.ItemId2, source.ImageId, 1, source.Level, source.Enhancement);
+					AutoUpgradePanel.ItemSlots[0] = item;
+					AutoUpgradePanel.Instance.LoadWave();
+				}
+				AutoUpgradePanel.Instance.ProcessSelection();
+				break;
+			}
+			case 5:
+			{
+				sbyte hasItem = msg.GetScheduleSpare().ReadSByteAlt();
+				short materialId = msg.GetKeySchedule().ReadShort();
+				// The material id is read even when the flag is 0, so the layout of this command
+				// never depends on the flag.
+				if (hasItem == 0)
+				{
+					AutoUpgradePanel.ItemSlots[0] = null;
+					AutoUpgradePanel.PercentDivisor = 1;
+				}
+				else
+				{
+					GameItem material = GameItem.FindItemByKindB(1, materialId, Actor.EventList);
+					if (material != null)
+					{
+						if (material.Category == 1)
+						{
+							AutoUpgradePanel.PercentDivisor = 47;
+						}
+						else if (material.Category == 1)
+						{
+							AutoUpgradePanel.PercentDivisor = 125;
+						}
+						GameItem materialItem = new GameItem(8, material.ItemId2, material.ImageId, 1, material.Level, material.Enhancement);
+						AutoUpgradePanel.ItemSlots[1] = materialItem;
+					}
+				}
+				AutoUpgradePanel.Instance.ProcessSelection();
+				break;
+			}
+			case 6:
+			{
+				sbyte hasSupport = msg.GetScheduleSecondary().ReadSByteExtra();
+				// The support id is always read, whatever the flag says, which keeps the layout of
+				// this command fixed.
+				short supportId = msg.GetScheduleReserve().ReadShortAlt();
+				if (hasSupport == 0)
+				{
+					AutoUpgradePanel.ItemSlots[2] = null;
+				}
+				else
+				{
+					GameItem support = GameItem.FindItemByKindC(5, supportId, Actor.EventList);
+					if (support != null)
+					{
+						GameItem supportItem = new GameItem(0, support.ItemId2, support.ImageId, 1, support.Level, support.Enhancement);
+						AutoUpgradePanel.ItemSlots[1] = supportItem;
+					}
+				}
+				AutoUpgradePanel.Instance.ProcessSelection();
+				break;
+			}
+			case 7:
+				// This always replaces any existing panel with a new one.
+				AutoUpgradePanel.Instance = new AutoUpgradePanel(6, -1);
+				AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.CurrentState);
+				break;
+			case 15:
+				if (ChatPanel.Instance == null)
+				{
+					ChatPanel.Instance = new ChatPanel();
+				}
+				ChatPanel.Instance.EnterMoveFromState(GameClient.CurrentState);
+				break;
+			case 16:
+			case 17:
+			{
+				string chatText = msg.GetScheduleStaged().ReadString();
+				// The command code, 16 or 17, is passed as the message kind. This depends on the
+				// chat panel that command 15 creates.
+				ChatPanel.Instance.AddMessage(command, chatText);
+				break;
+			}
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public static sbyte CurrentPhase = 0;
+
+	public static bool AutoAttackEnabled = false;
+
+	public static short LastRewardId = 0;
+
+	public static short DialogId = -1;
+
+	public static short ActiveEventId = 0;
+
+	public static int ElapsedTicks = 0;
+
+	public static short CurrentMessageId = -1;
+
+	public static short CursorX = -1;
+
+	public static short CursorY = -1;
+
+	public static sbyte DisplayMode = 0;
+
+	public static int CurrentMapId = -1;
+
+	public static sbyte AccountStatus = -1;
+
+	public static string AccountName = "";
+
+	public void ReceiveMapUpdate(CipherContext msg)
+	{
+		try
+		{
+			switch (msg.GetScheduleHandle().ReadSByte())
+			{
+			case 0:
+			{
+				// Integer division. With ViewportWidth 300 and BaseWidth 200, the width is 300 -
+				// 300/6 = 250. A negative result is raised to 1, but 0 stays 0.
+				int width = InputRouter.ViewportWidth - (TextStyle.BaseWidth + 100) / 6;
+				if (width < 0)
+				{
+					width = 1;
+				}
+				GameClient.TabView = new TabScreen(width, 0);
+				ObjectList tabs = new ObjectList();
+				// The tab ids in order are 0, 1, 6, 3, 6, 6. The third, fifth and sixth tabs share
+				// id 6, and the combat screen is added last.
+				ItemListPanel firstTab = new ItemListPanel(Strings.FirstTabTitle, null, GameClient.TabView, 0);
+				tabs.AppendItem(firstTab);
+				GameClient.TabView.BindTabListZeroAlt(tabs);
+				ItemListPanel secondTab = new ItemListPanel(Strings.SecondTabTitle, null, GameClient.TabView, 1);
+				tabs.AppendItem(secondTab);
+				ItemListPanel thirdTab = new ItemListPanel(Strings.ThirdTabTitle, null, GameClient.TabView, 6);
+				tabs.PutItem(thirdTab);
+				ItemListPanel fourthTab = new ItemListPanel(Strings.FourthTabTitle, null, GameClient.TabView, 3);
+				tabs.EnqueueItem(fourthTab);
+				ItemListPanel fifthTab = new ItemListPanel(Strings.FifthTabTitle, null, GameClient.TabView, 6);
+				tabs.PushItem(fifthTab);
+				ItemListPanel sixthTab = new ItemListPanel(Strings.SixthTabTitle, null, GameClient.TabView, 6);
+				tabs.AddEndNode(sixthTab);
+				GameClient.CombatView = new CombatScreen(Strings.CombatTabTitle, Actor.EventList, 3, width);
+				GameClient.CombatView.BuildStageTwoItems();
+				tabs.PushBack(GameClient.CombatView);
+				GameClient.TabView.SelectedIndex = 0;
+				GameClient.TabView.EnterMoveFromState(GameClient.CurrentState);
+				GameClient.TabView.SelectTabFromRoster();
+				GameClient.TabView.CanHoldOnInput(0);
+				break;
+			}
+			case 2:
+			{
+				// This is ignored until type 0 has built the tab view. In that case nothing past
+				// the type byte is read.
+				if (GameClient.TabView == null)
+				{
+					break;
+				}
+				sbyte index = msg.GetKeySchedule().ReadSByteAlt();
+				short itemCount = msg.GetScheduleBase().ReadShort();
+				ObjectList list = new ObjectList();
+				for (int i = 1; i < itemCount; i++)
+				{
+					GameItem item = ReadCharacterInfo(msg, false);
+					item.Quantity = msg.GetSchedulePrimary().ReadIntAlt();
+					item.SetSelectedValueAlt(msg.GetActiveSchedule().ReadInt());
+					item.Stage = msg.GetScheduleSpare().ReadSByteExtra();
+					list.AttachItem(item);
+				}
+				GameClient.TabView.ApplyToTabIdBeforeSelected(index, list);
+				break;
+			}
+			case 8:
+			{
+				sbyte pageCount = msg.GetScheduleStaged().ReadSByteAlt();
+				// Every page is flagged 1. A negative count throws and no menu opens.
+				sbyte[] pages = new sbyte[pageCount];
+				for (int i = 0; i < pageCount; i++)
+				{
+					pages[i] = 1;
+				}
+				ItemListMenu itemListMenu = new ItemListMenu();
+				itemListMenu.ConfigurePngIconPage(pages, 1);
+				GameClient.SetOverlayDialog(itemListMenu);
+				break;
+			}
+			case 94:
+			{
+				if (GameClient.TabView == null)
+				{
+					break;
+				}
+				sbyte tabId = msg.GetActiveSchedule().ReadSByteExtra();
+				short itemCount = msg.GetScheduleAlt().ReadShortAlt();
+				ObjectList items = new ObjectList();
+				for (int i = 0; i < itemCount; i++)
+				{
+					sbyte itemType = msg.GetKeySchedule().ReadSByteExtra();
+					GameItem item = null;
+					// Type 1 is read as item data and every other type as a spawned entity. Each
+					// is followed by quantity, selected value and stage.
+					item = ((itemType != 1) ? ReadSpawnedEntity(msg, itemType) : ReadItemData(msg, false));
+					item.Quantity = msg.GetSchedulePrimary().ReadIntAlt();
+					int selectedValue = msg.GetScheduleMirror().ReadIntAlt();
+					item.SetSelectedValue(selectedValue);
+					item.Stage = msg.GetScheduleAux().ReadSByteExtra();
+					items.AppendItem(item);
+				}
+				GameClient.TabView.ApplyToTabIdFromOneEnd(tabId, items);
+				break;
+			}
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ReceiveSkillIds(CipherContext msg)
+	{
+		try
+		{
+			sbyte type = msg.GetScheduleAlt().ReadSByte();
+			// Type 1 appends to QuickPotions without clearing it, so repeated packets add to it.
+			// Type 2 extends PotionIds, and any other type does nothing.
+			if (type == 1)
+			{
+				short count = msg.GetScheduleAlt().ReadShort();
+				for (int i = 0; i < count; i++)
+				{
+					PartnerEntry item = new PartnerEntry(msg.GetScheduleAlt().ReadShort());
+					GameScreen.QuickPotions.PushBack(item);
+				}
+			}
+			if (type != 2)
+			{
+				return;
+			}
+			short addCount = msg.GetScheduleAlt().ReadShort();
+			// A zero or negative count leaves PotionIds untouched.
+			if (addCount <= 0)
+			{
+				return;
+			}
+			short[] oldIds = GameScreen.PotionIds;
+			// Example: 3 existing ids and addCount 2 give a new array of 5. Old ids go to slots 0
+			// to 2 and the new ids to slots 3 and 4. The array is swapped in before the reads, so
+			// a read that fails partway leaves the unread slots at 0.
+			int total = oldIds.Length + addCount;
+			GameScreen.PotionIds = new short[total];
+			for (int i = 0; i < oldIds.Length; i++)
+			{
+				GameScreen.PotionIds[i] = oldIds[i];
+			}
+			for (int j = oldIds.Length; j < total; j++)
+			{
+				short potionId = msg.GetScheduleAlt().ReadShort();
+				GameScreen.PotionIds[j] = potionId;
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ReceiveItemData(CipherContext msg)
+	{
+		try
+		{
+			switch (msg.GetScheduleMirror().ReadSByteExtra())
+			{
+			case 0:
+			{
+				string title = msg.GetScheduleStaged().ReadText();
+				sbyte count = msg.GetScheduleSecondary().ReadSByte();
+				GameItem[] items = new GameItem[count];
+				for (int i = 0; i < count; i++)
+				{
+					items[i] = new GameItem();
+					short entryId = msg.GetScheduleMirror().ReadShort();
+					sbyte itemKind = msg.GetScheduleTail().ReadSByte();
+					short amount = msg.GetScheduleMirror().ReadShort();
+					SkillEntry entry = null;
+					// Only kind 7 is looked up in the cache. Entries that are not found keep a
+					// default GameItem, so the array never holds null.
+					if (itemKind == 7)
+					{
+						entry = (SkillEntry)GameItem.SkillCache.Get(entryId.ToString());
+					}
+					if (entry != null)
+					{
+						sbyte level = entry.Level;
+						if (itemKind != 2)
+						{
+							level = 2;
+						}
+						GameItem item = new GameItem(itemKind, entry.ItemId2, entry.ImageId, amount, level, entry.Enhancement);
+						items[i] = item;
+					}
+				}
+				if (ChoiceDialog.Instance == null)
+				{
+					ChoiceDialog.Instance = new ChoiceDialog();
+				}
+				ChoiceDialog.Instance.BuildSpaceMenu(title, items);
+				ChoiceDialog.Instance.EnterFromState(GameClient.CurrentState);
+				break;
+			}
+			case 1:
+			{
+				GameClient.ClearOverlayState();
+				sbyte enable = 0;
+				// The string is read and discarded only to move the stream past it.
+				msg.GetScheduleHandle().ReadString();
+				short entryId = msg.GetScheduleSpare().ReadShortAlt();
+				sbyte itemKind = msg.GetScheduleSecondary().ReadSByteExtra();
+				// The enable flag is 1 only for kind 1 with entry id 5.
+				if (itemKind == 1 && entryId == 5)
+				{
+					enable = 1;
+				}
+				short amount = msg.GetScheduleBase().ReadShortAlt();
+				SkillEntry entry = null;
+				GameItem item = null;
+				if (itemKind == 3)
+				{
+					entry = (SkillEntry)GameItem.SkillCache.Get(entryId.ToString());
+				}
+				if (entry != null)
+				{
+					sbyte level = entry.Level;
+					if (itemKind != 1)
+					{
+						level = 2;
+					}
+					item = new GameItem(itemKind, entry.ItemId2, entry.ImageId, amount, level, entry.Enhancement);
+				}
+				if (ChoiceDialog.Instance == null)
+				{
+					ChoiceDialog.Instance = new ChoiceDialog();
+				}
+				// Without an item, the dialog is created but left unchanged.
+				if (item != null)
+				{
+					ChoiceDialog.Instance.ReplaceFirstItemEnableB(item, enable);
+				}
+				break;
+			}
+			case 2:
+				GameClient.ShowMessage(msg.GetSchedulePrimary().ReadText());
+				break;
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public ObjectSprite ReadPlayerSummary(CipherContext msg)
+	{
+		// Any read failure returns null.
+		ObjectSprite result = null;
+		try
+		{
+			sbyte spriteType = msg.GetScheduleMirror().ReadSByteAlt();
+			string name = msg.GetScheduleAlt().ReadText();
+			sbyte style = msg.GetScheduleReserve().ReadSByte();
+			// The y coordinate is sent before x.
+			short y = msg.GetSchedulePrimary().ReadShortAlt();
+			short x = msg.GetScheduleSpare().ReadShort();
+			return new ObjectSprite(spriteType, x, y, name, style);
+		}
+		catch (System.Exception)
+		{
+		}
+		return result;
+	}
+
+	public PotionItem ReadMenuEntry(CipherContext msg, bool wrapped, sbyte kind)
+	{
+		PotionItem potion = null;
+		try
+		{
+			short templateId = msg.GetScheduleView().ReadShort();
+			short grade = msg.GetScheduleStaged().ReadShort();
+			PotionItem template = null;
+			switch (kind)
+			{
+			case 2:
+				template = PotionItem.GetOrCreateIcon(templateId);
+				break;
+			case 6:
+				template = (PotionItem)GameItem.ConfigCache.Get(templateId.ToString());
+				break;
+			}
+			potion = null;
+			if (template.IsTemplate)
+			{
+				potion = new PotionItem(kind, templateId, template.ImageId, template.ItemName, template.Rarity);
+				potion.ApplyStatsBase(template.Price, template.Power, template.Defense, template.Rank, template.Duration, template.Gender, template.Description);
+				potion.Stars = grade;
+				potion.Wrapped = wrapped;
+				if (kind == 2)
+				{
+					potion.Text = template.Text;
+				}
+				// Only potions for which TryLoadTextFlag returns false are added to
+				// PotionInfoList.
+				if (!potion.TryLoadTextFlag(template.TextId))
+				{
+					PotionItem.PotionInfoList.AddLast(potion);
+				}
+			}
+			else
+			{
+				potion = new PotionItem(kind, templateId, grade, wrapped);
+				PotionItem.PotionDataList.PushBack(potion);
+			}
+			// Ids -7 and -80 both hide the hint.
+			if (templateId == -7)
+			{
+				GameScreen2.HintVisible = false;
+			}
+			if (templateId == -80)
+			{
+				GameScreen2.HintVisible = false;
+			}
+			// Both branches are rebound. If an exception was thrown earlier, this step is skipped
+			// and the method may return null.
+			Occupant.RebindAllTerminals(potion);
+		}
+		catch (System.Exception)
+		{
+		}
+		return potion;
+	}
+
+	public void ClearDistantNpc(CipherContext msg)
+	{
+		try
+		{
+			Actor3 npc = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 1);
+			// Only an NPC outside the horizontal camera span, CameraX to CameraX + ScaledWidth, is
+			// cleared. Vertical position is not checked.
+			if (npc != null && (npc.PosX < GameState.ScrollOrigin.CameraX || npc.PosX > GameState.ScrollOrigin.CameraX + InputRouter.ScaledWidth))
+			{
+				npc.State = 0;
+				npc.SetTarget(null);
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ShowServerNotice(CipherContext msg)
+	{
+		try
+		{
+			string text = msg.GetScheduleAux().ReadText();
+			short timeout = msg.GetScheduleMirror().ReadShortAlt();
+			GameClient.ShowChoiceDialog(text, true, timeout, null);
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
+	public void ReceiveMenuWindow(CipherContext msg)
+	{
+		try
+		{
+			sbyte conditiontype = msg.GetScheduleAlt().ReadSByte();
+			string title = msg.GetScheduleAlt().ReadString();
+			sbyte pageSize = msg.GetScheduleAlt().ReadSByte();
+			ObjectList entries = new ObjectList();
+			sbyte count = msg.GetScheduleAlt().ReadSByte();
+			for (int i = 0; i < count; i++)
+			{
+				ItemSlot item = null;
+				// If IsKeyCodeSetAj accepts the condition type, entries come from ReadPlayerInfo.
+				// Otherwise type 9 uses ReadPlayerData and everything else uses ReadCharacterInfo.
+				// Null entries are dropped.
+				item = ((!ListPageDialog.IsKeyCodeSetAj(conditiontype)) ? ((conditiontype != 9) ? ReadCharacterInfo(msg) : ReadPlayerData(msg)) : ReadPlayerInfo(msg));
+				if (item != null)
+				{
+					entries.PushBack(item);
+				}
+			}
+			switch (conditiontype)
+			{
+			case 2:
+				ScoreRow.Instance = new ScoreRow(conditiontype, entries, title, pageSize);
+				ScoreRow.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ScoreRow.Instance.ShowsIcon = false;
+				break;
+			case 9:
+				// The selection menu ignores both the title and the page size.
+				SelectionMenu.ActiveMenu = new SelectionMenu(entries, 0, 0);
+				SelectionMenu.ActiveMenu.EnterIdleFromState(GameClient.CurrentState);
+				break;
+			default:
+				ListPageDialog.Instance = new ListPageDialog(conditiontype, entries, title, pageSize);
+				ListPageDialog.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ListPageDialog.Instance.ShowsIcon = false;
+				break;
+			}
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+}

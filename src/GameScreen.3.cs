@@ -1,0 +1,130 @@
+using System;
+
+public partial class GameScreen : GameState {
+    public static void InitializeSimulation() {
+        int particleCount = InputRouter.ScaledHeight / 10;
+        BattleMode = 1;
+        ParticleList.DropAll();
+        for (int i = 0; i < particleCount; i++) {
+            SpriteObject particle = new SpriteObject();
+            RandomizeParticle(particle);
+            ParticleList.PushBack(particle);
+        }
+    }
+
+    public static void MarkTriggersFired(short itemId, sbyte category) {
+        for (int i = 0; i < Coins.CountNullSafe(); i++) {
+            ItemRecord item = (ItemRecord)Coins.LookupAt(i);
+            if (itemId == item.ItemId && (int)item.Category == (int)category) {
+                item.IsEquipped = true;
+            }
+        }
+    }
+
+    public override void StartIdle() {
+        GameClient.MainGameScreen.LeftOrnament = null;
+        GameClient.MainGameScreen.RightOrnament = null;
+        GameClient.MainGameScreen.BottomOrnament = null;
+        GameScreen3.PopupTimer = 0;
+        base.StartIdle();
+        GameClient.ActivePopup = null;
+        BeginPhaseThree(MapState);
+        BulletList.DropAll();
+        if (GameClient.PathSearch.IsReady()) {
+            if (Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3) {
+                Actor.NotifyMatchingItems(7);
+            }
+            if (Actor.PhaseLevel == 2 || Actor.PhaseLevel == 3) {
+                Actor.NotifyMarkedItems();
+            }
+        }
+        ArrowButton = null;
+        CountActiveGates();
+        ListMenu.Changed = false;
+        CheckAchievement();
+    }
+
+    public static void ClearEnemies() {
+        for (int i = 0; i < ActorList.TotalCount(); i++) {
+            Actor3 actor = (Actor3)ActorList.FetchAt(i);
+            if ((object)actor != (object)Player) {
+                if ((int)actor.State != -29 || (int)actor.OwnerId != (int)Player.Id) {
+                    actor.IsRemoved = true;
+                }
+            }
+        }
+        Boats.ResetAll();
+        GameClient.MainGameScreen.ResetPlayerStats();
+    }
+
+    public void ReadCommandsReverse() {
+        try {
+            for (int i = 0; i < CommandQueue.CountNullSafe(); i++) {
+                CipherContext command = (CipherContext)CommandQueue.LookupAt(i);
+                try {
+                    if (!AutoPlayBot.IsAutoModeActive) {
+                        break;
+                    }
+                    short actorId = command.GetScheduleAlt().ReadShort();
+                    sbyte actorType = command.GetScheduleAlt().ReadSByte();
+                    Actor3 actor = Actor3.FindActor(actorId, actorType);
+                    if (actor == null || GameClient.IsLowGraphics && (object)Player != (object)actor && Actor3.Distance(Player.X, Player.Y, actor.X, actor.Y) >= 240) {
+                        break;
+                    }
+                    if (actor.SyncTimer <= 0) {
+                        actor.FadeTimer = 20;
+                    }
+                    actor.SyncTimer = FullCharge;
+                    actor.ServerX = command.GetScheduleAlt().ReadInt();
+                    actor.ServerY = command.GetScheduleAlt().ReadInt();
+                    short moveId = command.GetScheduleAlt().ReadShort();
+                    sbyte stepCount = command.GetScheduleAlt().ReadSByte();
+                    if (stepCount <= 0) {
+                        CommandQueue.DeleteSlot(i);
+                        i--;
+                        continue;
+                    }
+                    ObjectList path = new ObjectList();
+                    SpawnInfo spawn;
+                    for (int j = 0; j < stepCount; j++) {
+                        short pointId = command.GetScheduleAlt().ReadShort();
+                        sbyte pointType = command.GetScheduleAlt().ReadSByte();
+                        Point3D point = new Point3D(pointId, pointType);
+                        int x = command.GetScheduleAlt().ReadInt();
+                        int z = 0;
+                        if (command.Flags == 0) {
+                            z = command.GetScheduleAlt().ReadInt();
+                        }
+                        int y = command.GetScheduleAlt().ReadInt();
+                        sbyte sampleCount = command.GetScheduleAlt().ReadSByte();
+                        point.Samples = new int[(int)sampleCount];
+                        point.Weights = new int[(int)sampleCount];
+                        point.Offsets = new int[(int)sampleCount];
+                        for (int k = 0; k < sampleCount; k++) {
+                            point.Samples[k] = command.GetScheduleAlt().ReadShort();
+                            point.Weights[k] = command.GetScheduleAlt().ReadShort();
+                            point.Offsets[k] = command.GetScheduleAlt().ReadShort();
+                        }
+                        point.TranslatePosition(x, y, z);
+                        path.PushBack(point);
+                    }
+                    spawn = new SpawnInfo(-1, moveId);
+                    actor.ApplyMove(spawn, path);
+                } catch (Exception) {
+                }
+                CommandQueue.DeleteSlot(i);
+                i--;
+            }
+        } catch (Exception) {
+        }
+    }
+
+    public void OnEnter() {
+        if (GameClient.ServerRegion == 1) {
+            GameClient.ShowMessage(Strings.RegionUnavailable);
+            return;
+        }
+        hoverHandler = GameClient.ShowSelectionPanel(Strings.SelectTitle, Strings.SelectMessage, Slot30);
+        GameClient.SetOverlayDialog(hoverHandler);
+    }
+}

@@ -1,0 +1,629 @@
+using System;
+using UnityEngine;
+using Object = System.Object;
+
+public partial class GameScreen : GameState
+{
+	/// <summary>
+	/// Dispatches a menu or dialog selection: actionId picks the handler and index is the chosen
+	/// row. Many Units built here carry a case number of this same switch as their second argument
+	/// (7 to 5, 26 to 54, 33 to 34, 101 to 102, 103 to 104-106). Choosing one of those rows calls
+	/// back into this method. Ids with no case do nothing.
+	/// </summary>
+	public override void OnItemChanged(int actionId, int index)
+	{
+		switch (actionId)
+		{
+			case -52:
+				if (GameLauncher.ResourcesLoaded)
+				{
+					GameLauncher.RetryAttempts = 2;
+					switch (GameLauncher.RetryAttempts)
+					{
+						case 0:
+							SpawnInfo tmp = new SpawnInfo(1999, 1999);
+							if (GameScreen.ActiveBoss != null) this.QueueTargetedAction(tmp, GameScreen.ActiveBoss);
+							// Sets RetryAttempts to 2 before the switch and then advances it,
+							// wrapping to 0 after 2.
+							break;
+						case 1:
+							Player.SpawnHitEffect(3, 2000, 0);
+							SpawnInfo tmp2 = new SpawnInfo(2000, 2000);
+							if (GameScreen.ActiveBoss != null) this.QueueTargetedAction(tmp2, GameScreen.ActiveBoss);
+							break;
+						case 2:
+							QueueHitEffect(Player, 2060, 30000);
+							break;
+					}
+					GameLauncher.RetryAttempts++;
+					if (GameLauncher.RetryAttempts > 2) GameLauncher.RetryAttempts = 0;
+				}
+				break;
+			case 0:
+				if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.KJDKLIIADBK())
+				{
+					Player.SelectNextTile();
+				}
+				break;
+			case 1:
+				this.ShowPauseMenu();
+				break;
+			case 2:
+				switch (index)
+				{
+					case 0:
+						GameClient.JDHMDIGALFG(Strings.OELEFIPLNEC, new Unit(Strings.EEPGDDOKAEE, 2, 2, this), true);
+						break;
+					case 1:
+						GameActionSender.GetInstance().SendSbyteW(1);
+						GameClient.ClearOverlayState();
+						break;
+					case 2:
+						GameActionSender.GetInstance().SendSbyteW(0);
+						GameClient.ClearOverlayState();
+						break;
+				}
+				break;
+			case 3:
+				GameActionSender.GetInstance().SendSbyteH((sbyte)index);
+				break;
+			case 4:
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(this.BuildMainMenu2(), 2, Strings.APCEBJIELDA);
+				break;
+			case 5:
+				GameActionSender.GetInstance().SendTwoSbyteAlt((sbyte)index, 0);
+				GameClient.ClearOverlayState();
+				break;
+			case 6:
+				GameActionSender.GetInstance().SendEmptyE();
+				GameClient.CEICELMLNCB.AAPNEHIMMBD(0);
+				GameClient.BOFIKOHFNJC.EnterIdleFromState(this);
+				Player.Reset();
+				GameClient.ResetInputState();
+				// Only these four LastSelectedIndex values advance the story step after leaving.
+				if (GameScreen.LastSelectedIndex == 10 || GameScreen.LastSelectedIndex == 14 || GameScreen.LastSelectedIndex == 15 || GameScreen.LastSelectedIndex == 16)
+				{
+					StoryStep.ProcessStepTransition(true);
+				}
+				break;
+			case 7:
+				// Both this case and case 8 refuse with a message while JBCPJBMIJPH is zero or
+				// below. The return leaves the method without building or sending anything.
+				if (Player.JBCPJBMIJPH <= 0)
+				{
+					GameClient.ShowMessage(Strings.NOMPGIHEHHA);
+					return;
+				}
+
+				ObjectList tmp3 = new ObjectList();
+				// j runs from -1 to 5. The -1 row is the extra leading entry. Rows 0..5 use text
+				// index and row index 3+j and frame (3+j)*3, so j=2 gives text 5, row 5 and frame
+				// 15. Each row comes back through case 5, which sends its index.
+				for (int j = -1; j < 6; j++)
+				{
+					Unit tmp4 = null;
+					if (j == -1)
+					{
+						tmp4 = new Unit(Strings.EFOBFIACLCD, 5, -1, this);
+					}
+					else
+					{
+						tmp4 = new Unit(Strings.AINPEMKPDED[3 + j], 5, 3 + j, this);
+						tmp4.EIPIAMBOKFJ(FrameRenderer.TextureFrame01, 3, (3 + j) * 3, 0);
+					}
+					tmp3.PushBack(tmp4);
+				}
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp3, 2, Strings.BEMBOBAKCDC);
+				break;
+			case 8:
+				if (Player.JBCPJBMIJPH <= 0)
+				{
+					GameClient.ShowMessage(Strings.NOMPGIHEHHA);
+					return;
+				}
+				// Sends -1 when DOJIFPPFJIO is zero and 0 otherwise, each with its own message, so
+				// this works as a toggle driven by server-side state.
+				if (Player.DOJIFPPFJIO == 0)
+				{
+					GameActionSender.GetInstance().SendTwoSbyteAlt(-1, 0);
+    				GameScreen3.ShowMessage(Strings.LDDDOBCMKOK, TextTheme.Preset11);
+				}
+				else
+				{
+					GameActionSender.GetInstance().SendTwoSbyteAlt((sbyte)0, 0);
+    				GameScreen3.ShowMessage(Strings.AHMJLAOLHLK, TextTheme.Preset11);
+				}
+				break;
+			case 9:
+				if (ActiveBoss != null) ActiveBoss.AILBNMEFOAC();
+				break;
+			case 10:
+				if (Actor.ActiveObjects.CountNullSafe() > 0)
+				{
+					ItemActionMenu.GetSharedInstance25().GBBLKGAPCKC();
+					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.CPLDMACKIBD);
+				}
+				break;
+			case 11:
+				// Player-targeted cases send only while SelectedUser is non-null. Otherwise they
+				// do nothing silently.
+				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchSbyte(0, SelectedUser.GKIPKCJLNPB);
+				break;
+			case 12:
+				GameClient.LoginScreen.StartIdle();
+				if (GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL().Length > 0) GameClient.LoginScreen.OIBMFIPJENK(false, 0, GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL(), GameClient.LoginScreen.BCNMMDPOMDD.OIIEEFLLBBL());
+				else GameClient.NCDGJAIPKCJ.BAGMPEJDNPJ.JDMBINCGOBG();
+				break;
+			case 13:
+				CharacterSelectScreen.SelectedSlot = -1;
+				GameClient.LoginScreen.StartIdle();
+				break;
+			case 14:
+				GameClient.MCIFCDMAIHL.EnterIdleFromState(GameClient.CPLDMACKIBD);
+				break;
+			case 15:
+				if (GameScreen.SelectedUser != null) this.ClearPlayerInvite(GameScreen.SelectedUser.JGGAOCCFPBG);
+				break;
+			case 16:
+				ObjectList tmp5 = this.BuildPauseMenu();
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp5, 2, Strings.PHKDACEIPEG);
+				break;
+			case 17:
+				// The lock toggles only while this screen is current, no message box or overlay is
+				// open, and actors are not frozen.
+				if (GameClient.CurrentScreen == this && !GameClient.MessageBox.IINCJAODMDE && GameClient.OverlayDialog == null && !Actor.IsFrozen)
+				{
+                    PopupMenu.GetActiveInstance().ToggleLock();
+				}
+				break;
+			case 18:
+				// When auto pathing is on, this turns it off, notifies and refreshes the scene.
+				// When it is off, it opens a dialog instead of enabling it directly. Case 25
+				// follows the same pattern for auto skill.
+				if (Actor.AllowAutoPath)
+				{
+					Actor.AllowAutoPath = false;
+					GameClient.NKIMINLIIPD.GHHJMICKPLB();
+					this.SendSceneRefresh();
+				}
+				else
+				{
+					GameMenuPanel tmp6 = new GameMenuPanel();
+					tmp6.ICFIHGDILJP();
+					GameClient.SetOverlayDialog(tmp6);
+				}
+    			break;
+			case 19:
+				PageMenuScreen tmp7 = new PageMenuScreen();
+				tmp7.OpenStagePage();
+				GameClient.SetOverlayDialog(tmp7);
+				break;
+			case 20:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendByteAndInt(0, SelectedUser.GKIPKCJLNPB);
+    			break;
+			case 21:
+				if (ItemSelectorMenu.IsInitialized)
+				{
+    				ItemSelectorMenu.GetInstanceN2().EnterIdleFromState(this);
+				}
+				else
+				{
+    				GameActionSender.GetInstance().SendByteAndInt(2, 0);
+				}
+				break;
+			case 22:
+				GameActionSender.GetInstance().SendThreeSbytesB(2, 2, 0);
+				break;
+			case 23:
+				GameClient.CBDNIPICEDO.EnterIdleFromState(this);
+				break;
+			case 24:
+				// LayoutMode only ever flips between 0 and 1. Help.Name gets a default first and
+				// is overwritten only for mode 0.
+				if (GameScreen3.LayoutMode == 0)
+				{
+					GameScreen3.LayoutMode = 1;
+				}
+				else
+				{
+					GameScreen3.LayoutMode = 0;
+				}
+				Help.Name = Strings.FAKBCBIHCJE;
+				if (GameScreen3.LayoutMode == 0)
+				{
+					Help.Name = Strings.EHHDGEJHAJJ;
+					GameScreen3.ShowMessage(Strings.HGECFHMEKMG, TextTheme.Preset11);
+				}
+				else
+				{
+					GameScreen3.ShowMessage(Strings.OJPONBLIKKI, TextTheme.Preset11);
+				}
+				// Saving the mode under SUB_TYPETOUCH is best effort. A write failure is
+				// swallowed, so the in-memory switch and the relayout below still happen.
+				try
+				{
+					TrigLookup.WriteFileSafeG("SUB_TYPETOUCH", new sbyte[] { GameScreen3.LayoutMode });
+				}
+				catch (System.Exception e) { }
+				// The relayout must come after LayoutMode is set so it uses the new mode.
+				ActionQueueRef.RecalculateLayout();
+				GameScreen3.UpdateLayout();
+				break;
+			case 25:
+				if (Actor.AllowAutoSkill)
+				{
+					Actor.AllowAutoSkill = false;
+					GameClient.NKIMINLIIPD.PDFABALMAGA();
+					this.SendSceneRefresh();
+				}
+				else
+				{
+					SettingsMenu tmp8 = new SettingsMenu();
+					tmp8.Initialize10();
+					GameClient.SetOverlayDialog(tmp8);
+				}
+				break;
+			case 27:
+				GameClient.JDHMDIGALFG(Strings.HAECHINNKIB, this.ReportOption, true);
+				break;
+			case 28:
+				if (GameScreen.SelectedUser != null) this.SendChatMessage(GameScreen.SelectedUser.JGGAOCCFPBG);
+				break;
+			case 29:
+				if (GameScreen.MapState != 0) this.BuildPlayerMenu();
+				break;
+			case 30:
+				if (GameScreen.MapState != 0) GameActionSender.GetInstance().SendEmptyB();
+				break;
+			case 31:
+				// CameraFocus is looked up from index. Case 32 clears it back to null.
+				GameScreen.CameraFocus = Actor3.OLONLHALDIF(index, 0);
+				break;
+			case 32:
+				GameScreen.CameraFocus = null;
+				break;
+			case 33:
+				// The panel is created once and reused. Later opens only clear its input field.
+				// Cases 34 and 37 read their text from this panel.
+				if (this.hoverHandler == null)
+				{
+					this.hoverHandler = new SelectionPanel();
+					Unit tmp9 = new Unit(Strings.NEDEKIDNPNI, 34, this);
+    				this.hoverHandler.ShowTextMessage(Strings.ODEABJLOLFL, tmp9, false, Strings.AJKAOPLPKHE);
+				}
+				else
+				{
+    				this.hoverHandler.InputField.MKBEJOKOCGA("");
+				}
+				GameClient.SetOverlayDialog(this.hoverHandler);
+				break;
+			case 34:
+    			GameActionSender.GetInstance().SendSbyteString(0, this.hoverHandler.InputField.OIIEEFLLBBL());
+				break;
+			case 35:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE, 0, "");
+				break;
+			case 36:
+				if (GameClient.BGABCNHPCDP() && GameLauncher.DefaultChannel != 4)
+				{
+					this.BuildOptionButtons();
+				}
+				else
+				{
+					this.OnEnter();
+				}
+				break;
+			case 37:
+				String[] phone = null;
+				// The two strings go out only when at least two fields exist. The confirmation
+				// message is shown in every case.
+				if (this.hoverHandler.InputFields != null)
+				{
+					phone = new String[this.hoverHandler.InputFields.Length];
+					for (int i = 0; i < this.hoverHandler.InputFields.Length; i++)
+					{
+						phone[i] = this.hoverHandler.InputFields[i].OIIEEFLLBBL();
+					}
+                    if (phone.Length >= 2) GameActionSender.GetInstance().SendTwoStringsB(phone[0], phone[1]);
+				}
+				GameClient.ShowMessage(Strings.FHCGDPLEMKK);
+				break;
+			case 38:
+				GameClient.JDHMDIGALFG(Strings.FOOCHDJLNCG, this.ConfirmOption, true);
+				break;
+			case 39:
+				ObjectList tmp10 = new ObjectList();
+				tmp10.PushBack(GameClient.CPLDMACKIBD.LeftOption);
+				tmp10.PushBack(GameClient.CPLDMACKIBD.RightOption);
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp10, 2, Strings.HEDAMHEPPJK);
+				break;
+			case 40:
+				if (Actor.NoneState != 1)
+				{
+    				GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
+					GameClient.ShowNotice(Strings.JFMNKCKCPBF, true);
+					Actor.NoneState = 0;
+				}
+				else
+				{
+					if (Player.ECDJFFENDMK != null)
+					{
+						if (GameClient.AJLIMNALLMM == null)
+						{
+							GameClient.AJLIMNALLMM = new ListMenu(Player.ECDJFFENDMK);
+						}
+						GameClient.AJLIMNALLMM.EnterIdleFromState(this);
+					}
+				}
+				break;
+			case 41:
+				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
+				break;
+			case 42:
+				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.ECDJFFENDMK != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", ActiveBoss.ECDJFFENDMK.GKIPKCJLNPB, 0);
+				break;
+			case 43:
+				IsHighQuality = !IsHighQuality;
+				break;
+			case 44:
+				GameActionSender.GetInstance().SendTwoBytes(0, (sbyte)index);
+				break;
+			case 45:
+				GameActionSender.GetInstance().SendTwoBytes(1, (sbyte)index);
+				break;
+			case 46:
+				// The response counts only if it is longer than 10 characters. A thrown exception
+				// leaves the empty string, which falls through to the fallback message.
+				string tmp11 = "";
+				try {
+					tmp11 = GameLauncher.ConnectHttpEndpoint(GameLauncher.GetActiveConfigUrl());
+				} catch (System.Exception e) { }
+				if (tmp11 != null && tmp11.Length > 10) {
+					GameClient.ShowMessage(tmp11);
+					return;
+				}
+				GameClient.ShowMessage(Strings.NFEFANEFOIH);
+				break;
+			case 47:
+				// Sends to the first listed actor that is not the player, then stops. Nothing is
+				// sent if the player is the only actor.
+				for (int i = 0; i < ActorList.CountNullSafe(); i++)
+				{
+					Actor3 p = (Actor3) ActorList.LookupAt(i);
+					if (p != GameScreen.Player)
+					{
+						this.SendChatMessage(p.JGGAOCCFPBG);
+						break;
+					}
+				}
+    			break;
+			case 48:
+				// With none, shows a message. With exactly one, it is consumed unconditionally.
+				// With several, inactive entries are consumed and active ones are only marked
+				// inactive, so a second choice consumes them.
+				if (Actor.UniformList.CountNullSafe() == 0)
+				{
+					GameClient.ShowMessage(Strings.IGLGOADBDFK);
+				}
+				else if (Actor.UniformList.CountNullSafe() == 1)
+				{
+					for (int i = 0; i < Actor.UniformList.CountNullSafe(); i++)
+					{
+						CraftRecipe p = (CraftRecipe) Actor.UniformList.LookupAt(i);
+						p.ConsumeTypeThree();
+					}
+					break;
+				}
+				else
+				{
+					for (int i = 0; i < Actor.UniformList.CountNullSafe(); i++)
+					{
+						CraftRecipe p = (CraftRecipe) Actor.UniformList.LookupAt(i);
+						if (p.IsActive == 0)
+						{
+							p.ConsumeTypeThree();
+						}
+						else
+						{
+							p.IsActive = 0;
+						}
+					}
+				}
+				break;
+			case 49:
+				ObjectList tmp12 = (TileMap.KMECGIPANAO != 10) ? this.BuildSlotButtons() : this.BuildLevelButtons();
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp12, 2, Strings.HNELKANCLML);
+				break;
+			case 50:
+				// t is 3, or 4 when TradeLimit is zero. The same value goes to the server and to
+				// the local text effect, so the echoed line matches what was sent.
+				sbyte t = 3;
+				if (Actor.TradeLimit == 0)
+				{
+					 t = 4;
+				}
+				GameActionSender.GetInstance().SendSbyteStr(2, (sbyte)index, t, Player.JGGAOCCFPBG);
+				TextAnimator tmp13 = new TextAnimator(Player.JGGAOCCFPBG + ": " + Strings.PNIKHEOJMIG[index], t);
+				GameScreen3.ActiveEffects2.PlaceAt(tmp13, 0);
+				break;
+			case 51:
+				// An out-of-range index returns early without touching state.
+				if (index < 0 || index >= Strings.JHLJNLJJKAF.Length) return;
+				Player.JEAMKAFCEAD = Strings.JHLJNLJJKAF[index];
+				GameActionSender.GetInstance().SendChatMessage(Strings.JHLJNLJJKAF[index]);
+				break;
+			case 52:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE);
+				break;
+			case 53:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + SelectedUser.JGGAOCCFPBG);
+				break;
+			case 26:
+				ObjectList tmp14 = new ObjectList();
+				tmp14.PushBack(new Unit(Strings.NMGFNNJMLAD, 54, 0, this));
+				tmp14.PushBack(new Unit(Strings.HGCDGGKDCFB, 54, 1, this));
+				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp14, 2, Strings.HLJKPABKIHH);
+				break;
+			case 54:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendWithDelay(0, SelectedUser.GKIPKCJLNPB, (sbyte)index);
+				break;
+			case 55:
+				BubblesEnabled = !BubblesEnabled;
+				GameClient.NKIMINLIIPD.AGJDPPKHCAJ();
+				break;
+			case 56:
+				// Same bounds guard as case 51, for ProductCodes.
+				if (index < 0 || index >= GameLauncher.ProductCodes.Length) return;
+				GameLauncher.ReleaseLegacyHook(GameLauncher.ProductCodes[index]);
+				break;
+			case 57:
+				ActionMenuPanel2 tmp15 = new ActionMenuPanel2();
+				tmp15.BuildMenuButton09();
+				GameClient.SetPendingDialog(tmp15);
+				break;
+			case 58:
+				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(2, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE);
+				break;
+			case 59:
+				GameActionSender.GetInstance().SendSbyteK(-91, 0);
+				break;
+			case 60:
+				HasPickups = !HasPickups;
+				break;
+			case 61:
+				InvisibleMode = !InvisibleMode;
+				break;
+			case 62:
+				RuntimeUtils.LogEntry("vot banh");
+				// The third vote value follows ExitTimer: 1 for 63-65, 2 for 66-87, and 0
+				// otherwise. The local player is deactivated after any vote.
+				if (GameScreen.Player.ExitTimer >= 63 && GameScreen.Player.ExitTimer <= 65)
+					GameActionSender.GetInstance().VoteCake(1, 1, 1);
+				else if (GameScreen.Player.ExitTimer >= 66 && GameScreen.Player.ExitTimer <= 87)
+					GameActionSender.GetInstance().VoteCake(1, 1, 2);
+				else GameActionSender.GetInstance().VoteCake(1, 1, 0);
+				GameClient.CPLDMACKIBD.SetLocalPlayerActive(false);
+				break;
+			case 63:
+				GameClient.HGOIBPBAOID = new ChatWindow(GameScreen.Player.MAGJOACNDOJ);
+				break;
+			case 64:
+				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
+				break;
+			case 65:
+				GameActionSender.GetInstance().KMFNPIIEKGI((sbyte) 3);
+				break;
+
+			case 99:
+				// When a buy is already pending, this cancels the trade state. Otherwise it asks
+				// for confirmation first.
+				if (GameScreen.BuyPending)
+				{
+					AutoTradeController.ResetTradeState();
+					GameClient.ShowMessage(Strings.OMDGEBAPFIH);
+				}
+				else
+				{
+					Unit tmp16 = new Unit(Strings.GKGMGAKDHGK, LongDelayThreshold, this);
+    				GameClient.JDHMDIGALFG(Strings.LFEJBNNHCKI, tmp16, true);
+				}
+				break;
+			case 100:
+    			GameClient.ClearOverlayState();
+    			// BuyPending is set even when AbortIfNoSelectedClient returns false. Only
+    			// IsBuyingPhase depends on that result.
+    			GameScreen.BuyPending = true;
+    			if (AutoTradeController.AbortIfNoSelectedClient()) AutoTradeController.IsBuyingPhase = true;
+				break;
+			case 101:
+				// Same cancel-or-confirm pattern as case 99. The confirmation comes back as case
+				// 102.
+				if (GameScreen.HasInfoPanel)
+				{
+					AutoPlayController.ResetToIdle();
+					GameClient.ShowMessage(Strings.LDGBFCGHHKD);
+				}
+				else
+				{
+					Unit tmp17 = new Unit(Strings.GKGMGAKDHGK, 102, this);
+					GameClient.JDHMDIGALFG(Strings.FIIAAJCHCNC, tmp17, true);
+				}
+				break;
+			case 102:
+				GameClient.ClearOverlayState();
+				GameScreen.HasInfoPanel = true;
+				AutoPlayController.IsCombatActive = true;
+    			break;
+			case 103:
+				Unit tmp18 = new Unit(GameScreen.LongDelayThreshold.ToString() + Strings.PNKKAJFKLNH, 104, this);
+				Unit tmp19 = new Unit(GameScreen.MidTierCost.ToString() + Strings.PNKKAJFKLNH, 105, this);
+				Unit tmp20 = new Unit(GameScreen.FullCharge.ToString() + Strings.PNKKAJFKLNH, 106, this);
+				// Highlights the entry matching the current ScrollOffset (0, 25 or 50). Any other
+				// value leaves all three entries at their constructed defaults.
+				if (GameClient.ScrollOffset == 0)
+				{
+					tmp20.UsesAltAttack = false;
+					tmp20.IsShadowed = false;
+					tmp19.UsesAltAttack = false;
+					tmp19.IsShadowed = false;
+					tmp18.UsesAltAttack = true;
+					tmp18.IsShadowed = true;
+				}
+				else if (GameClient.ScrollOffset == 25)
+				{
+					tmp19.UsesAltAttack = true;
+					tmp19.IsShadowed = true;
+					tmp20.UsesAltAttack = false;
+					tmp20.IsShadowed = false;
+					tmp18.UsesAltAttack = false;
+					tmp18.IsShadowed = false;
+				}
+				else if (GameClient.ScrollOffset == 50)
+				{
+					tmp20.UsesAltAttack = true;
+					tmp20.IsShadowed = true;
+					tmp18.UsesAltAttack = false;
+					tmp18.IsShadowed = false;
+					tmp19.UsesAltAttack = false;
+					tmp19.IsShadowed = false;
+				}
+				ObjectList tmp21 = new ObjectList();
+				tmp21.PushBack(tmp18);
+				tmp21.PushBack(tmp19);
+				tmp21.PushBack(tmp20);
+				GameClient.JDHMDIGALFG(Strings.GALOCGHDALG, tmp21, true);
+				break;
+			case 104:
+				// Cases 104-106 store the offset locally and send the same value, so the menu in
+				// case 103 highlights the last choice when it opens again.
+				GameClient.ScrollOffset = 0;
+				this.SendMachineReport(0);
+				GameClient.ClearOverlayState();
+				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.LongDelayThreshold + Strings.PNKKAJFKLNH);
+				break;
+			case 105:
+				GameClient.ScrollOffset = 25;
+				this.SendMachineReport(25);
+				GameClient.ClearOverlayState();
+				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.MidTierCost + Strings.PNKKAJFKLNH);
+				break;
+			case 106:
+				GameClient.ScrollOffset = 50;
+				this.SendMachineReport(50);
+				GameClient.ClearOverlayState();
+				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.FullCharge + Strings.PNKKAJFKLNH);
+				break;
+			case 107:
+				if (HasCutscene)
+				{
+					ActorSearch.DisarmSearch();
+					GameClient.ShowMessage(Strings.BCBAPKLMBBJ);
+				}
+				else
+				{
+					ActorSearch.ApplyCheckedGateThirdLate();
+				}
+				break;
+		} // end switch
+	} // End of OnItemChanged()
+} // End of class GameScreen

@@ -1,0 +1,5 @@
+/// <summary>
+/// Progress is MaxProgress minus the Android items still queued before removal, e.g. 10 and 3 give
+/// 7; a failed Android save still deletes its slot.
+/// </summary>
+public class ImageQueueDrainer{public static ObjectList ImageQueue=new ObjectList("SaveImageRMS.vecSaveImage");public static ObjectList AndroidImageQueue=new ObjectList("SaveImageRMS.vecSaveImageAndroid");public static void DrainImageQueues15(){while(ImageQueue.CountNullSafe()>0||AndroidImageQueue.CountNullSafe()>0){try{if(ImageQueue.CountNullSafe()>0){DataRecord record=(DataRecord)ImageQueue.LookupAt(0);ImageResources.SaveSubImageFile(record.Payload,record.RecordId);ImageQueue.DeleteSlot(0);}if(AndroidImageQueue.CountNullSafe()>0){try{LobbyPanel.CurrentProgress=LobbyPanel.MaxProgress-AndroidImageQueue.CountNullSafe();DataRecord androidRecord=(DataRecord)AndroidImageQueue.LookupAt(0);ImageResources.SaveMainImageFile(androidRecord.Payload,androidRecord.Label);}catch(System.Exception ){}AndroidImageQueue.DeleteSlot(0);}}catch(System.Exception ){}}}}

@@ -1,0 +1,133 @@
+public class MenuEntry
+{
+	
+	public int Id;
+
+	
+	public int Slot;
+
+	
+	public int Amount;
+
+	
+	public sbyte Kind;
+
+	
+	public sbyte Variant;
+
+	
+	public sbyte Tier;
+
+	
+	public short PosX;
+
+	
+	public short PosY;
+
+	
+	public short Quantity;
+
+	
+	public short Value;
+
+	
+	public short[] Options;
+
+	
+	public const sbyte StateOff = 0;
+
+	
+	public const sbyte StateOn = 1;
+
+	
+	public bool IsActive;
+
+	
+	public long Expiry;
+
+	
+	/// <summary>
+	/// The array is kept by reference, not copied, so later changes the caller makes to it show
+	/// through this entry.
+	/// </summary>
+	public void SetPlacement(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	public string Label = "";
+
+	/// <summary>
+	/// Label takes whatever is passed, null included, replacing its default.
+	/// </summary>
+	public MenuEntry(int id, int slot, int amount, sbyte kind, string label, sbyte variant, short quantity, sbyte tier)
+	{
+		this.Id = id;
+		this.Slot = slot;
+		this.Amount = amount;
+		this.Kind = kind;
+		this.Label = label;
+		this.Variant = variant;
+		this.Quantity = quantity;
+		this.Tier = tier;
+	}
+
+	
+	public void SetAnchor(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	
+	public void SetGridOptions(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	
+	public void SetOrigin(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	
+	public void SetBounds(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	
+	public void SetOffset(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+
+	/// <summary>
+	/// Only Id is set here. Options stays null until one of the setters runs, and the numeric
+	/// fields stay zero.
+	/// </summary>
+	public MenuEntry(int id)
+	{
+		this.Id = id;
+	}
+
+	
+	public void SetSlotOptions(short posX, short posY, short[] options)
+	{
+		this.PosX = posX;
+		this.PosY = posY;
+		this.Options = options;
+	}
+}

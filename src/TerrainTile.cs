@@ -1,0 +1,46 @@
+public class TerrainTile : GameItem
+{
+	public override void DrawOverlay(CustomGuiRenderer renderer, int x, int y, int width)
+	{
+		LOAFFGJIHBF = ImageId;
+		// An ImageId of -1 is drawn as image 0.
+		if (ImageId == -1)
+		{
+			LOAFFGJIHBF = 0;
+		}
+		Actor3.IHOCANHAMOM(renderer, LOAFFGJIHBF, variant, x, y, 2);
+	}
+
+		public TerrainTile(short itemId, short imageId, string itemName, sbyte kind)
+		{
+			this.ItemId2 = itemId;
+			ImageId = imageId;
+			this.Kind = kind;
+			this.ItemName = itemName;
+			BLLFLLFIBDL = itemName;
+			// Kind 103 always uses variant 5; every other kind uses 0.
+			if (kind == 103)
+			{
+				variant = 5;
+				return;
+			}
+			variant = 0;
+		}
+
+	public override ObjectList CreateCopiedList(sbyte mode)
+	{
+		ObjectList list = new ObjectList();
+		// Help is offered only when both values are zero; otherwise buy.
+		if (OFOJCNGFKLO == 0 && IMDDNELFMAH == 0)
+		{
+			list.PushBack(ShopTab.HelpButton);
+		}
+		else
+		{
+			list.PushBack(ShopTab.BuyButton);
+		}
+		return list;
+	}
+	
+	private sbyte variant;
+}
