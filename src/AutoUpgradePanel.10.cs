@@ -175,13 +175,6 @@ public partial class AutoUpgradePanel : GameState
 		return false;
 	}
 
-	public void SetLayout(int layoutLeft, int layoutTop, int gold, int layoutHeight)
-	{
-		AutoUpgradePanel.LayoutLeft = layoutLeft;
-		AutoUpgradePanel.LayoutTop = layoutTop;
-		AutoUpgradePanel.Gold = gold;
-		AutoUpgradePanel.LayoutHeight = layoutHeight;
-	}
 
 	public void HandleTouch()
 	{

@@ -1,51 +1,5 @@
 public partial class AutoUpgradePanel : GameState
 {
-    public int Width;
-    public int Height;
-    public int CellSize;
-    public int OriginX;
-    public int OriginY;
-    public int SelectedIndex;
-    public int PanelX;
-    public int PanelY;
-    public int BorderWidth;
-    public int PanelHeight;
-    public int Columns;
-    public int[][] Waypoints;
-    public bool IsAnimating;
-    public LevelTracker Camera;
-    public GameItem SelectedItem;
-    public Unit ActionButton;
-    public Unit CancelButton2;
-    public Unit DefaultButton;
-    public int SelectionMode;
-    public int InfoTextX;
-    public sbyte Mode;
-    public static AutoUpgradePanel Instance;
-    public int AutoX;
-    public int AutoY;
-    public int AutoButtonWidth;
-    public int AutoTextHeight;
-    public int TouchX;
-    public int TouchY;
-    public int TouchWidth;
-    public int TouchHeight;
-    public LoadedImage BackgroundImage;
-    public LoadedImage HoverImage;
-    public static GameItem[] ItemSlots;
-    public static short[] ItemPrices;
-    public static bool EffectsEnabled;
-    public static bool IsDragging;
-    public static bool AutoUpgradeEnabled;
-    public static bool IsAutoMode;
-    public static int PercentDivisor;
-    public static int CurrentLevel;
-    public static int LayoutLeft;
-    public static int LayoutTop;
-    public static int Gold;
-    public static int LayoutHeight;
-    public string TitleText;
-    public ObjectList TileList;
 
     public virtual void ResolveMatches()
     {

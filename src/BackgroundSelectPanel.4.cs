@@ -21,12 +21,6 @@ public partial class BackgroundSelectPanel : TextStyle
             AttackButton = null;
         }
     }
-    public static void SetEntries(ElementNode[] entries)
-    {
-        EntriesLoaded = false;
-        Actor.Hotbar = entries;
-        EntriesLoaded = false;
-    }
     public void DrawOwnedEntries(CustomGuiRenderer canvas)
     {
         for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.ALEGCJPLAJA(); i++)

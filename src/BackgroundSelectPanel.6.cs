@@ -171,28 +171,4 @@ public partial class BackgroundSelectPanel : TextStyle
         }
     }
 
-    /// <summary>
-    /// The button is always built. It is assigned only when LEBOCEOCCGE is 0 and full features are
-    /// on. A nonzero value clears both slots, and 0 without full features leaves them as they were.
-    /// </summary>
-    public void CreateActionButton()
-    {
-        this.actionButton = new Unit(Strings.KIDBACNHGNF, 1, (FrameRenderer)this);
-        this.actionButton.DPNKHMKENJK(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
-        if (this.LEBOCEOCCGE == 0)
-        {
-            if (GameClient.CanUseFullFeatures())
-            {
-                // Both slots hold the same button instance.
-                this.BottomOrnament = this.actionButton;
-                this.AttackButton = this.BottomOrnament;
-                return;
-            }
-        }
-        else
-        {
-            this.BottomOrnament = null;
-            this.AttackButton = null;
-        }
-    }
 }

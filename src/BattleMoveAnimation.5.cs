@@ -1,4 +1,4 @@
-public class BattleMoveAnimation : GameItem
+public partial class BattleMoveAnimation : GameItem
 {
     public void PlayAnimationSequence(ConfigEntry[] entries)
     {

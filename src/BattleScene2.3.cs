@@ -5,19 +5,10 @@ using UnityEngine;
 /// depend on Mode, and the Advance*Sequence methods run frame-driven animations that change what
 /// the slots hold.
 /// </summary>
-public class BattleScene2 : AutoUpgradePanel
+public partial class BattleScene2 : AutoUpgradePanel
 {
-	/// <summary>
-	/// When set, the start of a sequence queues one extra effect for it and then clears it.
-	/// </summary>
-	public GameItem PendingTarget;
 
-	private bool canHit;
 
-	/// <summary>
-	/// Compared with ItemId2 when a sequence rebuilds a slot from TileList.
-	/// </summary>
-	public short ItemId;
 
 	private void QueuePhaseTwoActions()
 	{

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class EnhanceDialog : MessageWindow
+public partial class EnhanceDialog : MessageWindow
 {
 	/// <summary>
 	/// Sets up a 151x63 panel and its buttons, and starts in the completed state, so the highlight
@@ -336,7 +336,5 @@ public class EnhanceDialog : MessageWindow
 
 	private bool isComplete;
 
-	public static sbyte ExpandedMode = 0;
 
-	private ObjectList flowController;
 }

@@ -170,7 +170,6 @@ public partial class FrameRenderer
     public const sbyte SizeOne = 1;
     public const sbyte SizeTwo = 2;
     public const sbyte SizeZero = 0;
-    public static sbyte AlternateVariant;
     /// <summary>
     /// Side 1 places the unit at the left edge and side 2 at the right, with different offsets when
     /// the layout is compact; side 0 places it at the viewport width. Any other side leaves the

@@ -591,7 +591,7 @@ public partial class GamePacketHandler : FrameRenderer
           }
      }
 
-     public void HandleActorUpdate(CipherContext packet)
+     public void HandleActorHpMpUpdate(CipherContext packet)
      {
           try
           {

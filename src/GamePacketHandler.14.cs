@@ -4,8 +4,7 @@ using System;
 /// Every handler here reads its fields in a fixed order and swallows any exception. A short or
 /// malformed message therefore leaves whatever was applied before the failing read in place.
 /// </summary>
-public class GamePacketHandler : FrameRenderer {
-	public static short ActiveEventId;
+public partial class GamePacketHandler : FrameRenderer {
 
 	/// <summary>
 	/// The actor lookup happens before the marker fields are read. When no valid actor is found,

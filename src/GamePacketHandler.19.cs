@@ -2,7 +2,6 @@ using System;
 
 public partial class GamePacketHandler : FrameRenderer
 {
-	public static sbyte[] SharedBuffer;
 
 	private short[][] HotbarLayouts = new short[][]
 	{

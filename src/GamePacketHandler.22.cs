@@ -3,17 +3,9 @@
 /// skipping a read shifts every later field. Every exception is swallowed, so a short or malformed
 /// packet leaves whatever was applied before the failure in place.
 /// </summary>
-public class GamePacketHandler : FrameRenderer
+public partial class GamePacketHandler : FrameRenderer
 {
-	/// <summary>
-	/// Stays 0 until HandleSetServerInfo runs.
-	/// </summary>
-	public static sbyte AccountStatus;
 
-	/// <summary>
-	/// Stays null until HandleSetServerInfo runs.
-	/// </summary>
-	public static string AccountName;
 
 	public void HandleCreateObjects(CipherContext packet)
 	{

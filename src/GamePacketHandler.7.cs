@@ -1,10 +1,7 @@
 using System;
 
-public class GamePacketHandler : FrameRenderer
+public partial class GamePacketHandler : FrameRenderer
 {
-	public static short CursorX;
-	public static short CursorY;
-	public static sbyte DisplayMode;
 
 	public void HandleArmyOrder(CipherContext context)
 	{

@@ -1,34 +1,19 @@
 public partial class MainMenuScreen : GameState
 {
-    public sbyte ActiveFrame;
     
-    public TextInputField LeftMenuButton;
     
-    public TextInputField Bounds;
     
-    private int CurrentMode;
     
-    private int ItemCount;
     
-    private int ScrollOffset;
     
-    public static int CameraX;
     
-    private int ContentOffset;
     
-    public static bool IsConnected;
     
-    public static ObjectList Bullets;
     
-    public static ObjectList ActiveSprites;
     
-    private static bool SpawnPending;
     
-    private static bool AutoFightEnabled;
     
-    public static int BonusHeight;
     
-    public static short NextItemId;
     
     public void InitializeMenu()
     {

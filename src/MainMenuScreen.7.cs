@@ -4,20 +4,7 @@ using UnityEngine;
 /// Main menu state that draws the server list for the current region and stores the chosen server
 /// in GameClient.SelectedServer.
 /// </summary>
-public class MainMenuScreen : GameState {
-	public sbyte ActiveFrame;
-	public TextInputField Bounds;
-	private Unit NormalTexture;
-	private Unit AltTexture;
-	private int CurrentMode;
-	private int ItemCount;
-	private int ScrollOffset;
-	private int PanelWidth;
-	public static int AnimationFrame;
-	private int ContentOffset;
-	private static bool SpawnPending;
-	public static int BonusHeight;
-	public static int ButtonState;
+public partial class MainMenuScreen : GameState {
 	public void DrawRows(CustomGuiRenderer canvas) {
 		// BonusHeight is static and only set while it is still zero, so the first list of more
 		// than three servers fixes it for every instance; five servers give 8 * 5 = 40.

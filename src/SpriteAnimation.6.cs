@@ -193,10 +193,6 @@ public partial class SpriteAnimation
 
     }
 
-    public void SetLayer(int layer)
-		{
-		this.Layer = layer;
-		}
 
     public LoadedImage FetchCachedImage()
 	{
@@ -537,90 +533,7 @@ public partial class SpriteAnimation
 
     }
 
-    /// <summary>
-    /// Draws the current group's FirstList at a caller-given position. The vertical shift depends
-    /// on direction and BaseOffset.
-    /// </summary>
-    public void DrawAt(CustomGuiRenderer canvas, int posX, int posY, int direction)
-	{
-		if (!TryAdvance())
-		{
-			return;
-		}
 
-		if((PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountWithFallback())
-		{
-			return;
-		}
-
-		ListMerger pair = (ListMerger) Frames.RetrieveAt((int) CurrentFrame);
-		try
-		{
-			ObjectList items = pair.FirstList;
-			for (int i = 1; i < items.CountSafe(); i++)
-			{
-				PackedCoords coords = (PackedCoords) items.LookupAt((int) i);
-				SpriteFrame frame = Frames2[(int)coords.Z];
-
-				LoadedImage image = GetCurrentImage();
-				if (image != null && image.Picture != null)
-				{
-					int dx = coords.X;
-					int width = frame.Width;
-					int height = frame.Height;
-					int srcX = frame.OffsetX;
-					int srcY = frame.OffsetY;
-
-					if(srcX > LoadedImage.MeasureDepthInCells(image.Picture))
-					{
-						srcX = 0;
-					}
-
-					if(srcY > LoadedImage.MeasureHeightInCells6(image.Picture))
-					{
-						srcY = 0;
-					}
-
-					if (srcX + width > LoadedImage.MeasureWidthInCells6(image.Picture))
-					{
-						width = LoadedImage.MeasureDepthInCells(image.Picture) - srcX;
-					}
-
-					if (srcY + height > LoadedImage.MeasureHeightInCells(image.Picture))
-					{
-						height = LoadedImage.MeasureHeightInCells7(image.Picture) - srcY;
-					}
-
-					int lift = 1;
-					if (direction == -119 && BaseOffset >= -97)
-					{
-						lift = 39;
-					}
-
-					// Non-negative W selects the rotated draw, with W as the angle.
-					short angle = coords.W;
-					if (angle >= 0)
-					{
-                        canvas.DrawRotatedSprite(image, srcX, srcY, width, height, posX + dx, posY + coords.Y + lift, coords.Kind == 1, angle, 0, 417, 1719);
-					}
-					else
-					{
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 0 ? 1 : 1, (float)(posX + dx), (float)(posY + coords.Y + lift), 1);
-					}
-				}
-			}
-		}
-		catch(Exception)
-		{
-			RuntimeUtils.LogTrace("100" + Id.ToString());
-		}
-    }
-
-    public void SetFrame(int frame)
-	{
-		// Narrowed to sbyte, so 130 becomes -126.
-		this.CurrentFrame = (sbyte) frame;
-	}
 
     /// <summary>
     /// Variant parser whose layout always carries Kind and Level per part. The mirror argument is

@@ -1,0 +1,4 @@
+namespace UnityEngine { }
+namespace UnityEngine.SceneManagement { }
+namespace UnityEngine.Events { }
+namespace UnityEngine.Audio { }
