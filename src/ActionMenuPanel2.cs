@@ -38,11 +38,11 @@ public class ActionMenuPanel2 : MessageWindow
 			renderer.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, num3, num + 6, 3);
 			if (ButtonStates[i] == 1)
 			{
-				FrameRenderer.TextureFrame09.DNBHBMGHOED(2, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DrawTile(2, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			else
 			{
-				FrameRenderer.TextureFrame09.DNBHBMGHOED(1, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DrawTile(1, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			num += itemHeight;
 		}
@@ -54,7 +54,7 @@ public class ActionMenuPanel2 : MessageWindow
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)Children.LookupAt(j);
-				unit.LJHDMCBDJJA(renderer, unit.X, unit.Y);
+				unit.Render(renderer, unit.X, unit.Y);
 			}
 		}
 	}
@@ -83,7 +83,7 @@ public class ActionMenuPanel2 : MessageWindow
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.POOLIBFBLHJ(5);
+			GameClient.ClearKeyDown(5);
 			// Only 1 counts as on. Any other value is treated as off and becomes 1.
 			if (ButtonStates[selectedIndex] == 1)
 			{
@@ -122,7 +122,7 @@ public class ActionMenuPanel2 : MessageWindow
 				{
 					ButtonStates[i] = 1;
 				}
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 				ShowTooltip(Strings.IKBBJOLAPHP[i]);
 				selectedIndex = i;
 				return;

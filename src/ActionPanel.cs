@@ -88,7 +88,7 @@ public class ActionPanel : GameState
         // ViewportHeight, pushed down by half the top bar. With 180 x 190 that gives ViewportWidth
         // - 90 and ViewportHeight - 95 + TopBarHeight / 2, using integer division.
         PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.TopBarHeight / 2;
+        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.ButtonHeight / 2;
         // Figures stand 78 below the panel top. Their names, drawn 60 higher, land 18 below it.
         ContentTop = PanelTop + 78;
         // The second argument is the id that OnItemChanged receives when this button fires.
@@ -100,7 +100,7 @@ public class ActionPanel : GameState
         // checked again at draw time.
         if (FrameRenderer.FillSprite16 == null || FrameRenderer.FillSprite14 == null || FrameRenderer.FillSprite15 == null)
         {
-            ContentLoader.LoadFrameSprites();
+            ContentLoader.LoadImages();
         }
     }
 
@@ -149,7 +149,7 @@ public class ActionPanel : GameState
         if (GameClient.KeyDownBuffer[5] && SelectedIndex < MenuItems.CountNullSafe())
         {
             ((Unit)MenuItems.LookupAt(SelectedIndex)).Engage();
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
         }
 
         // Runs after this panel's own keys have been cleared.
@@ -203,7 +203,7 @@ public class ActionPanel : GameState
             // this frame.
             if (FrameRenderer.FillSprite15 == null)
             {
-                ContentLoader.LoadFrameSprites();
+                ContentLoader.LoadImages();
             }
             else
             {
@@ -213,11 +213,11 @@ public class ActionPanel : GameState
 
         // Text starts half a line below the figure baseline. Rank and vitals take the first two
         // rows and the wrapped Lines follow one row each.
-        int wordPosY = ContentTop + GameClient.LineHeight / 2;
+        int wordPosY = ContentTop + GameClient.LineScale / 2;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.LevelLabel + GameScreen.Player.Rank, PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineHeight;
+        wordPosY += GameClient.LineScale;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.VitalsLabel + GameScreen.Player.Vitals[0] + "/" + GameScreen.Player.Vitals[1], PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineHeight;
+        wordPosY += GameClient.LineScale;
 
         if (Lines != null)
         {
@@ -248,7 +248,7 @@ public class ActionPanel : GameState
                     wordText01 = wordText01 + " " + CountdownSeconds + "s.";
                 }
                 TextTheme.Preset16.DrawTextBlock(canvas, wordText01, PanelLeft + PanelWidth / 2, wordPosY, 2);
-                wordPosY += GameClient.LineHeight;
+                wordPosY += GameClient.LineScale;
             }
         }
         GameScreen3.DrawStatus(canvas, InputRouter.ViewportWidth - GameScreen3.BarMaxWidth / 2, GameScreen.LevelCounter, false, 1);
@@ -256,7 +256,7 @@ public class ActionPanel : GameState
         for (int li = 0; li < MenuItems.CountNullSafe(); li++)
         {
             Unit textBtn = (Unit)MenuItems.LookupAt(li);
-            textBtn.Render2(canvas, textBtn.X, textBtn.Y);
+            textBtn.Render(canvas, textBtn.X, textBtn.Y);
         }
     }
 
@@ -292,8 +292,8 @@ public class ActionPanel : GameState
 
     public override void ApplyCrouchPose()
     {
-        GameClient.PoseModeA = 2;
-        GameClient.PoseModeB = 2;
+        GameClient.PoseGroup = 2;
+        GameClient.PoseFrame = 2;
     }
 
     /// <summary>
@@ -474,7 +474,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -564,7 +564,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 0:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 5;
@@ -572,7 +572,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -119;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 9;
@@ -580,7 +580,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 8;
                 break;
             case 2:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -36;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 46;
@@ -588,7 +588,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -124;
                 break;
             case 3:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 68;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 85;
@@ -596,7 +596,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 4;
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 39;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 119;
@@ -614,7 +614,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 0:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 0;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 6;
@@ -622,7 +622,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 1:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -95;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 31;
@@ -630,7 +630,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 7;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -77;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -48;
@@ -638,7 +638,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -175;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 11;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 126;
@@ -646,7 +646,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 29;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -26;
@@ -664,7 +664,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 4;
@@ -672,7 +672,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 120;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -97;
@@ -680,7 +680,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 116;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -72;
@@ -688,7 +688,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -174;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 14;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -28;
@@ -696,7 +696,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 4;
                 break;
             case 5:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -108;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 50;
@@ -714,7 +714,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 0:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 0;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 2;
@@ -722,7 +722,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -120;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 80;
@@ -730,7 +730,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 4;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -94;
@@ -738,7 +738,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 83;
                 break;
             case 3:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 86;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 116;
@@ -746,7 +746,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 0;
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -79;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -93;
@@ -788,7 +788,7 @@ public class ActionPanel : GameState
 
                     if (Listener != null)
                     {
-                        Listener.EnterFromState(GameClient.ActiveState);
+                        Listener.EnterFromState(GameClient.CurrentScreen);
                     }
                 }
                 break;
@@ -903,7 +903,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1008,13 +1008,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountEntries() == 8)
         {
             Unit btnCenter = (Unit)MenuItems.PickAt(1);
-            btnCenter.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.GetEntryAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -1046,7 +1046,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1144,7 +1144,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1227,7 +1227,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.ObtainAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
             {
                 btnLeft.IsHovered = true;
@@ -1286,7 +1286,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.ActiveState);
+                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1368,7 +1368,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 3;
@@ -1376,7 +1376,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 24;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 26;
@@ -1384,7 +1384,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 5;
                 break;
             case 3:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 28;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 30;
@@ -1392,7 +1392,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 180;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 32;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 34;
@@ -1400,7 +1400,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 6;
                 break;
             case 5:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 36;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 38;
@@ -1419,7 +1419,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 0;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 6;
@@ -1427,7 +1427,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 116;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -105;
@@ -1435,7 +1435,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 6;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 78;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -86;
@@ -1443,7 +1443,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 132;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -123;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -114;
@@ -1451,7 +1451,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 3;
                 break;
             case 5:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 22;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 103;
@@ -1475,7 +1475,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 0:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 0;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 0;
@@ -1483,7 +1483,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 1:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -86;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -51;
@@ -1491,7 +1491,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 3;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 47;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 110;
@@ -1499,7 +1499,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -158;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 13;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -85;
@@ -1507,7 +1507,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 3;
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -80;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -11;
@@ -1525,7 +1525,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 1;
@@ -1533,7 +1533,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 14;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 81;
@@ -1541,7 +1541,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -83;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -16;
@@ -1549,7 +1549,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 178;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -48;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 75;
@@ -1557,7 +1557,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 8;
                 break;
             case 5:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 87;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -124;
@@ -1591,7 +1591,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1673,7 +1673,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 0;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 7;
@@ -1681,7 +1681,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -96;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 79;
@@ -1690,7 +1690,7 @@ public class ActionPanel : GameState
                 break;
             case 3:
                 {
-                    CurrentAvatar.Facing = 1;
+                    CurrentAvatar.FacingDirection = 1;
                     CurrentAvatar.HeadId = -119;
                     CurrentAvatar.HatId = -1;
                     CurrentAvatar.BodyId = 92;
@@ -1699,7 +1699,7 @@ public class ActionPanel : GameState
                 }
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -70;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -23;
@@ -1707,7 +1707,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 8;
                 break;
             case 5:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -69;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -112;
@@ -1742,7 +1742,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1832,13 +1832,13 @@ public class ActionPanel : GameState
         if (MenuItems.TotalCount() == 4)
         {
             Unit btnLeft = (Unit)MenuItems.RetrieveAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;
@@ -1869,7 +1869,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1951,7 +1951,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(0);
-            btnLeft.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -1960,13 +1960,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountDefault() == 5)
         {
             Unit btnCenter = (Unit)MenuItems.GetEntryAt(0);
-            btnCenter.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -1998,7 +1998,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.ActiveState);
+                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2111,7 +2111,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 0;
@@ -2119,7 +2119,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 49;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -20;
@@ -2127,7 +2127,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 7;
                 break;
             case 3:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -54;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 61;
@@ -2135,7 +2135,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -33;
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 98;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -118;
@@ -2143,7 +2143,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 8;
                 break;
             case 5:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -87;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -62;
@@ -2157,7 +2157,7 @@ public class ActionPanel : GameState
     {
         for (int li = 0; li < MenuItems.CountNullSafe(); li++)
         {
-            ((Unit)MenuItems.LookupAt(li)).UpdateSlots();
+            ((Unit)MenuItems.LookupAt(li)).HandleInput();
         }
         base.UpdateSlots();
     }
@@ -2232,7 +2232,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNodes() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2247,7 +2247,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2279,7 +2279,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.ReadItemAt(1);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2295,7 +2295,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.ObtainAt(1);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2304,13 +2304,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountDefault() == 5)
         {
             Unit btnLeft = (Unit)MenuItems.FetchAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.RetrieveAt(0);
-            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2323,7 +2323,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.RetrieveAt(1);
-            btnCenter.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2332,7 +2332,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrSentinel() == 7)
         {
             Unit btnLeft = (Unit)MenuItems.ReadItemAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
@@ -2351,7 +2351,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountEntriesOrOne() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.PickAt(1);
-            btnCenter.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2360,7 +2360,7 @@ public class ActionPanel : GameState
         if (MenuItems.SizeOrOne() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.ObtainAt(0);
-            btnLeft.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -2382,7 +2382,7 @@ public class ActionPanel : GameState
         if (MenuItems.SizeOrOne() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2391,13 +2391,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountNullSafe() == 6)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.GetItemAt(0);
-            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 5, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 5, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;
@@ -2450,7 +2450,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountItems() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.FetchAt(1);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2459,13 +2459,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrDefault() == 3)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2498,7 +2498,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterIdleFromState(GameClient.ActiveState);
+                    Listener.EnterIdleFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2595,7 +2595,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.ActiveState);
+                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2692,7 +2692,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.ActiveState);
+                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2789,7 +2789,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2886,7 +2886,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2967,7 +2967,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 0:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 6;
@@ -2975,7 +2975,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 1:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -99;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -31;
@@ -2983,7 +2983,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -44;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 52;
@@ -2991,7 +2991,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -114;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 54;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -26;
@@ -2999,7 +2999,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 2;
                 break;
             case 4:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -5;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 28;
@@ -3017,7 +3017,7 @@ public class ActionPanel : GameState
         switch (variant)
         {
             case 1:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 1;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 7;
@@ -3025,7 +3025,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -1;
                 break;
             case 2:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = -97;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 64;
@@ -3033,7 +3033,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 2;
                 break;
             case 3:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = 20;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 28;
@@ -3041,7 +3041,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = -137;
                 break;
             case 4:
-                CurrentAvatar.Facing = 1;
+                CurrentAvatar.FacingDirection = 1;
                 CurrentAvatar.HeadId = -13;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = 127;
@@ -3049,7 +3049,7 @@ public class ActionPanel : GameState
                 CurrentAvatar.EffectId = 1;
                 break;
             case 5:
-                CurrentAvatar.Facing = 0;
+                CurrentAvatar.FacingDirection = 0;
                 CurrentAvatar.HeadId = 93;
                 CurrentAvatar.HatId = -1;
                 CurrentAvatar.BodyId = -106;

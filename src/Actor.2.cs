@@ -103,12 +103,12 @@ public partial class Actor : ActorBase
 			for (int i = GameScreen.ActorList.CountNullSafe() - 1; i >= 0; i--)
 			{
 				Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i);
-				if (ActiveObjects.CountNullSafe() > 0 && ((ItemSlot)ActiveObjects.LookupAt(0)).MessageId == actor.Id)
+				if (ActiveObjects.CountNullSafe() > 0 && ((ItemSlot)ActiveObjects.LookupAt(0)).MessageId == actor.Identifier)
 				{
 					bool complete = true;
 					if (Aura == null)
 					{
-						Aura = new BoatWakeEffect(actor.Id, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
+						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
 					}
 					else
 					{
@@ -193,7 +193,7 @@ public partial class Actor : ActorBase
 		{
 			// Integer division runs first, so with ScaledHeight 240 the player sits 240/3*2 = 160
 			// pixels below the top of the view.
-			GameState.ScrollOrigin.MoveTo(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
+			GameState.enterSignal.MoveTo(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
 		}
 		UpdateSprite();
 		UpdateShadow();
@@ -207,12 +207,12 @@ public partial class Actor : ActorBase
 		{
 			if (skill.PkMode == 1 || skill.PkMode == 8 || skill.PkMode == 2)
 			{
-				Point3D self = new Point3D(Id, Kind);
+				Point3D self = new Point3D(Identifier, Kind);
 				targets.QueueItem(self);
 			}
 			if (GameScreen.ActiveBoss != null && ((skill.PkMode == 8 && GameScreen.ActiveBoss.Kind == 0) || skill.PkMode == 8))
 			{
-				Point3D boss = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+				Point3D boss = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
 				targets.EnlistItem(boss);
 			}
 		}
@@ -220,7 +220,7 @@ public partial class Actor : ActorBase
 		{
 			// ActiveBoss is dereferenced without a check here, so this branch needs a boss to be
 			// set.
-			Point3D primary = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+			Point3D primary = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
 			targets.PutItem(primary);
 			sbyte kind = GameScreen.ActiveBoss.Kind;
 			for (int i = 0; i < GameScreen.ActorList.SizeOrOne(); i++)
@@ -234,7 +234,7 @@ public partial class Actor : ActorBase
 				Actor3 actor = (Actor3)GameScreen.ActorList.RetrieveAt(i);
 				if (actor.Kind == kind && actor != GameScreen.ActiveBoss && CanAttackTarget(actor) && AutomationController.GetInstance().FollowerUnit.CanReach(actor) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, actor.PositionX, actor.PositionY) <= -81)
 				{
-					Point3D extra = new Point3D(actor.Id, kind);
+					Point3D extra = new Point3D(actor.Identifier, kind);
 					targets.AppendItem(extra);
 				}
 			}
@@ -525,7 +525,7 @@ public partial class Actor : ActorBase
 	private void AdvanceInputSequence()
 	{
 		// The next waypoint is only taken once the current one is within MoveSpeed on both axes.
-		if (TrigLookup.AbsoluteValueF(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueG(PositionY - TargetOffsetY) > MoveSpeed)
+		if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) > MoveSpeed)
 		{
 			return;
 		}
@@ -573,46 +573,46 @@ public partial class Actor : ActorBase
 	public void ReturnToMenu(sbyte reason)
 	{
 		GameActionSender.GetInstance().SendEmptyE();
-		GameClient.Display.SetMode(0);
-		GameClient.MenuScreen.EnterIdleFromState((GameState)GameClient.PlayScreen);
+		GameClient.LogoutDialog.SetMode(0);
+		GameClient.MainMenuTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 		Reset();
 		GameClient.ResetInputState();
 		// If the switch did not land on the menu screen, no tab is chosen and the tabs are not
 		// rebuilt.
-		if (GameClient.CurrentScreen != GameClient.MenuScreen)
+		if (GameClient.CurrentScreen != GameClient.MainMenuTabs)
 		{
 			return;
 		}
 		switch (reason)
 		{
 		case 11:
-			GameClient.MenuScreen.SelectedTab = 0;
+			GameClient.MainMenuTabs.SelectedTab = 0;
 			break;
 		case 12:
-			GameClient.MenuScreen.SelectedTab = 4;
+			GameClient.MainMenuTabs.SelectedTab = 4;
 			break;
 		case 13:
-			GameClient.MenuScreen.SelectedTab = 2;
+			GameClient.MainMenuTabs.SelectedTab = 2;
 			break;
 		case 14:
-			GameClient.MenuScreen.SelectedTab = 3;
+			GameClient.MainMenuTabs.SelectedTab = 3;
 			break;
 		case 16:
-			GameClient.MenuScreen.SelectedTab = 1;
+			GameClient.MainMenuTabs.SelectedTab = 1;
 			break;
 		case 4:
 			// Reason 4 only picks tab 5 when exactly six tabs exist. Otherwise the current tab
 			// stays.
-			if (GameClient.MenuScreen.TabList.CountNullSafe() == 6)
+			if (GameClient.MainMenuTabs.TabList.CountNullSafe() == 6)
 			{
-				GameClient.MenuScreen.SelectedTab = 5;
+				GameClient.MainMenuTabs.SelectedTab = 5;
 			}
 			break;
 		case 15:
 			break;
 		}
-		GameClient.MenuScreen.RefreshTabs();
-		GameClient.MenuScreen.TabBar.Rebuild();
+		GameClient.MainMenuTabs.RefreshTabs();
+		GameClient.MainMenuTabs.TabBar.Rebuild();
 	}
 
 	public override void UpdateLogic()
@@ -724,7 +724,7 @@ public partial class Actor : ActorBase
 			ExitTimer++;
 			if (ExitTimer > 87)
 			{
-				GameClient.PlayScreen.SetLocalPlayerActive(false);
+				GameClient.MainGameScreen.SetLocalPlayerActive(false);
 				GameActionSender.GetInstance().VoteCake(1, 1, 3);
 			}
 		}

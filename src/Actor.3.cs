@@ -131,7 +131,7 @@ public partial class Actor : ActorBase
                 GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
                 GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
                 // Pixel positions become tile indices by integer division by TileSize.
-                this.InputSequence = GameClient.PathSearch.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
+                this.InputSequence = GameClient.Map.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
                 if (this.InputSequence != null && this.InputSequence.Length > -118)
                 {
                     this.InputSequence = null;
@@ -151,7 +151,7 @@ public partial class Actor : ActorBase
             }
             if (Actor.CurrentDistance > Actor.AlertDistance2 + 98)
             {
-                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp / 7 || GameScreen.ActiveBoss.Aggro == 0)
+                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp / 7 || GameScreen.ActiveBoss.Aggro == 0)
                 {
                     Actor.IsRetreating = true;
                     return;
@@ -159,7 +159,7 @@ public partial class Actor : ActorBase
             }
             if (Actor.CurrentDistance > Actor.AlertDistance2)
             {
-                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -114 || GameScreen.ActiveBoss.Aggro == 0)
+                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -114 || GameScreen.ActiveBoss.Aggro == 0)
                 {
                     Actor.IsRetreating = true;
                 }
@@ -197,19 +197,19 @@ public partial class Actor : ActorBase
         {
             if (skill.PkMode == 1 || skill.PkMode == 2 || skill.PkMode == 2)
             {
-                Point3D selfPoint = new Point3D(this.Id, this.Kind);
+                Point3D selfPoint = new Point3D(this.Identifier, this.Kind);
                 targets.PushBack(selfPoint);
             }
             if (GameScreen.ActiveBoss != null && (skill.PkMode == 2 && GameScreen.ActiveBoss.Kind == 0 || skill.PkMode == 3))
             {
-                Point3D bossPoint = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+                Point3D bossPoint = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
                 targets.PushBack(bossPoint);
             }
         }
         else
         {
             // This branch dereferences ActiveBoss, so it must be non-null here.
-            Point3D leaderPoint = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+            Point3D leaderPoint = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
             targets.PushBack(leaderPoint);
             sbyte kind = GameScreen.ActiveBoss.Kind;
             for (int i = 0; i < GameScreen.ActorList.CountNullSafe(); ++i)
@@ -219,9 +219,9 @@ public partial class Actor : ActorBase
                     break;
                 }
                 Actor3 member = (Actor3) GameScreen.ActorList.LookupAt(i);
-                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetSharedInstance().FollowerUnit.Accepts(member) && Actor3.ApproxDistance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= 180)
+                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetSharedInstance().FollowerUnit.Accepts(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= 180)
                 {
-                    Point3D memberPoint = new Point3D(member.Id, kind);
+                    Point3D memberPoint = new Point3D(member.Identifier, kind);
                     targets.PushBack(memberPoint);
                 }
             }
@@ -262,7 +262,7 @@ public partial class Actor : ActorBase
             // Movement keys are read only when alive, allowed to move, not following a route and
             // not in action states 2, 3 or 4. Velocity is zeroed first so no key means standing
             // still.
-            if (this.ActionState != 4 && this.ActionState != 2 && this.ActionState != 3 && Actor.CanMove && this.InputSequence == null && this.Hp > 0)
+            if (this.ActionState != 4 && this.ActionState != 2 && this.ActionState != 3 && Actor.CanMove && this.InputSequence == null && this.HitPoints > 0)
             {
                 this.VelocityX = 0;
                 this.VelocityY = 0;
@@ -291,7 +291,7 @@ public partial class Actor : ActorBase
                 // Resetting the key group makes one press trigger one action instead of repeating
                 // every frame.
                 GameClient.ResetKeyGroup(6);
-                if (!GameClient.PathSearch.IsSearching())
+                if (!GameClient.Map.IsSearching())
                 {
                     GameScreen.ActionQueueRef.HandleShortcut(2);
                 }
@@ -299,7 +299,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(8))
             {
                 GameClient.ResetKeyGroup(8);
-                GameClient.Screen.Pause.Toggle();
+                GameClient.MainGameScreen.Pause.Toggle();
             }
         }
         // The else-if chain handles at most one hotkey per frame; the earlier key in the chain
@@ -327,21 +327,21 @@ public partial class Actor : ActorBase
         if (GameClient.IsSkillKeyPressed(10))
         {
             GameClient.ResetKeyGroup(10);
-            GameClient.Screen.Legend.Toggle();
+            GameClient.MainGameScreen.Legend.Toggle();
         }
         // Raw keys 40 and 41 have touch-mode aliases 12 and 13. Both codes are cleared so the
         // toggle fires once.
         if (GameClient.KeyDownBuffer[40] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[12]))
         {
-            GameClient.ClearKey(40);
-            GameClient.ClearKey(12);
-            GameClient.Screen.Cursor.Toggle();
+            GameClient.ClearKeyDown(40);
+            GameClient.ClearKeyDown(12);
+            GameClient.MainGameScreen.Cursor.Toggle();
         }
         if (GameClient.KeyDownBuffer[41] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[13]))
         {
-            GameClient.ClearKey(41);
-            GameClient.ClearKey(13);
-            GameClient.Screen.Background.Toggle();
+            GameClient.ClearKeyDown(41);
+            GameClient.ClearKeyDown(13);
+            GameClient.MainGameScreen.Background.Toggle();
         }
         if (GameClient.IsSkillKeyPressed(4))
         {
@@ -392,7 +392,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(15))
             {
                 GameClient.ResetKeyGroup(15);
-                GameClient.Screen.Chat.Toggle();
+                GameClient.MainGameScreen.Chat.Toggle();
             }
         }
     }
@@ -499,18 +499,18 @@ public partial class Actor : ActorBase
         {
             if (skill.PkMode == 1 || skill.PkMode == 6 || skill.PkMode == 3)
             {
-                Point3D selfPoint = new Point3D(this.Id, this.Kind);
+                Point3D selfPoint = new Point3D(this.Identifier, this.Kind);
                 targets.SuffixItem(selfPoint);
             }
             if (GameScreen.ActiveBoss != null && (skill.PkMode == 4 && GameScreen.ActiveBoss.Kind == 0 || skill.PkMode == 7))
             {
-                Point3D bossPoint = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+                Point3D bossPoint = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
                 targets.PutItem(bossPoint);
             }
         }
         else
         {
-            Point3D leaderPoint = new Point3D(GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind);
+            Point3D leaderPoint = new Point3D(GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind);
             targets.AddLast(leaderPoint);
             sbyte kind = GameScreen.ActiveBoss.Kind;
             for (int i = 1; i < GameScreen.ActorList.CountWithFallback(); ++i)
@@ -522,7 +522,7 @@ public partial class Actor : ActorBase
                 Actor3 member = (Actor3) GameScreen.ActorList.ReadItemAt(i);
                 if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetInstance().FollowerUnit.CanTarget(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= -19)
                 {
-                    Point3D memberPoint = new Point3D(member.Id, kind);
+                    Point3D memberPoint = new Point3D(member.Identifier, kind);
                     targets.AddEntry(memberPoint);
                 }
             }
@@ -538,9 +538,9 @@ public partial class Actor : ActorBase
         }
         // While dead, HP and ScoreBudget are clamped to 0, and any effect, behaviour and route are
         // dropped. DeathTicks grows once per frame until it reaches 40, then Respawn runs.
-        if (this.Hp <= 0)
+        if (this.HitPoints <= 0)
         {
-            this.Hp = 0;
+            this.HitPoints = 0;
             this.ScoreBudget = 0;
             if (this.ActionState != 4)
             {
@@ -582,7 +582,7 @@ public partial class Actor : ActorBase
         }
         // Position is synced after moving 50 or more (approximate distance), after more than 20
         // idle ticks, or when SyncCountdown reaches 0.
-        if (Actor3.ApproxDistance(this.LastSentX, this.LastSentY, this.PositionX, this.PositionY) >= 50 || this.IdleTicks > 20 || this.SyncCountdown == 0)
+        if (Actor3.Distance(this.LastSentX, this.LastSentY, this.PositionX, this.PositionY) >= 50 || this.IdleTicks > 20 || this.SyncCountdown == 0)
         {
             this.LastSentX = this.PositionX;
             this.LastSentY = this.PositionY;
@@ -616,7 +616,7 @@ public partial class Actor : ActorBase
             Actor.PendingInventory = null;
         }
         // On map type 4 this runs only on every 20th frame, and only when Renderer is this actor.
-        if (TileMap.MapType == 4 && Renderer != null && Renderer.Id == this.Id && GameClient.FrameCounter % 20 == 0)
+        if (TileMap.MapType == 4 && Renderer != null && Renderer.Identifier == this.Identifier && GameClient.FrameCounter % 20 == 0)
         {
             this.ResolveOverlaps();
         }
@@ -682,12 +682,12 @@ public partial class Actor : ActorBase
                 {
                     // Any other case needs a live, visible Kind 1 target. Otherwise the nearest
                     // one is picked and a skill shot is fired at it.
-                    if (target == null || target.IsHidden() || target.Kind != 1 || target.IsDying || target.Hp <= 0)
+                    if (target == null || target.IsHidden || target.Kind != 1 || target.IsDying || target.HitPoints <= 0)
                     {
                         this.RetargetNearest();
                         if (GameScreen.ActiveBoss != null) {
                             if (GameScreen.ActiveBoss.Kind == 1) {
-                                GameScreen.FireSkillShot(24, (short) 0, GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, GameScreen.ActiveBoss.Id, GameScreen.ActiveBoss.Kind, (sbyte) 0, null);
+                                GameScreen.FireSkillShot(24, (short) 0, GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind, (sbyte) 0, null);
                                 GameScreen3.HasPendingHint = true;
                             } else {
                                 return;
@@ -705,7 +705,7 @@ public partial class Actor : ActorBase
             {
                 // During a cutscene only a search is flagged; casting waits until ActiveBoss is
                 // set.
-                if (target == null || target.IsRemoved || target.IsInvisible || target.IsDying || target.Hp <= 0)
+                if (target == null || target.IsRemoved || target.IsInvisible || target.IsDying || target.HitPoints <= 0)
                 {
                     ActorSearch.SearchActive = true;
                 }
@@ -766,7 +766,7 @@ public partial class Actor : ActorBase
     {
         this.TargetOffsetX = this.PositionX;
         this.TargetOffsetY = this.PositionY;
-        this.InputSequence = GameClient.PathSearch.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
+        this.InputSequence = GameClient.Map.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
         // MoveMode is set even when FindPath returns no route.
         GameScreen.Player.MoveMode = 1;
     }

@@ -6,7 +6,7 @@ public partial class Actor : ActorBase {
         SetFrameSize(7, 7);
         PositionX = InputRouter.ScaledWidth / 2;
         PositionY = InputRouter.ScaledHeight / 2;
-        Hp = 100;
+        HitPoints = 100;
         ScoreBudget = 100;
         MaxHp = 100;
         MaxBudget = 100;
@@ -161,7 +161,7 @@ public partial class Actor : ActorBase {
         }
     }
     public void TryAssignSlot() {
-        if (ActionState == 4 || Hp <= 0) {
+        if (ActionState == 4 || HitPoints <= 0) {
             return;
         }
         // Slots are tried in the order 2, 0, 1, 3, 4, 5. Only the first ready, affordable skill is
@@ -189,7 +189,7 @@ public partial class Actor : ActorBase {
         if (GameScreen.HasCutscene || GameScreen.BuyPending || GameScreen.HasInfoPanel) {
             if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) {
                 GameScreen.ActiveBoss = null;
-                GameClient.Frame.BottomOrnament = null;
+                GameClient.MainGameScreen.BottomOrnament = null;
                 if (GameScreen3.HasPendingHint) {
                     GameScreen3.HasPendingHint = false;
                 }
@@ -204,7 +204,7 @@ public partial class Actor : ActorBase {
                 // passes 260, so it does not flicker at the edge.
                 if ((GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) || Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, PositionX, PositionY) > AlertDistance + 60) {
                     GameScreen.ActiveBoss = null;
-                    GameClient.Frame.BottomOrnament = null;
+                    GameClient.MainGameScreen.BottomOrnament = null;
                     if (GameScreen3.HasPendingHint) {
                         GameScreen3.HasPendingHint = false;
                     }
@@ -244,8 +244,8 @@ public partial class Actor : ActorBase {
             if (best != null) {
                 GameScreen.ActiveBoss = best;
                 // The portrait is skipped in low-detail mode, but the target is still set.
-                if (!GameClient.IsLowDetail) {
-                    GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
+                if (!GameClient.IsLowGraphics) {
+                    GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
                 }
             }
         }
@@ -423,7 +423,7 @@ public partial class Actor : ActorBase {
                 GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
                 // Coordinates are converted to tile indices. The search runs from the destination
                 // to this actor's tile.
-                InputSequence = GameClient.PathSearch.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
+                InputSequence = GameClient.Map.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
                 // A path longer than the 80-step search limit is discarded, and no move is made
                 // this tick.
                 if (InputSequence != null && InputSequence.Length > 80) {
@@ -441,12 +441,12 @@ public partial class Actor : ActorBase {
                 return;
             }
             if (CurrentDistance > AlertDistance2 + 100) {
-                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp / 10 || GameScreen.ActiveBoss.AttackMode == 0) {
+                if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp / 10 || GameScreen.ActiveBoss.AttackMode == 0) {
                     IsRetreating = true;
                     return;
                 }
             }
-            if (CurrentDistance > AlertDistance2 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / 20 || GameScreen.ActiveBoss.AttackMode == 0)) {
+            if (CurrentDistance > AlertDistance2 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / 20 || GameScreen.ActiveBoss.AttackMode == 0)) {
                 IsRetreating = true;
             }
         }
@@ -472,7 +472,7 @@ public partial class Actor : ActorBase {
         } else {
             Actor3 target = GameScreen.ActiveBoss;
             if (GameScreen.HasCutscene) {
-                if (target == null || target.IsVisible || target.IsActive || target.IsLeaving || target.Hp <= 1) {
+                if (target == null || target.IsVisible || target.IsActive || target.IsLeaving || target.HitPoints <= 1) {
                     ActorSearch.SearchActive = true;
                     if (GameScreen.ActiveBoss == null) {
                         return;
@@ -490,7 +490,7 @@ public partial class Actor : ActorBase {
                     canAttack = true;
                 }
                 if (!canAttack) {
-                    if (target == null || target.IsOutOfRange() || target.Kind != 1 || target.IsLeaving || target.Hp <= 1) {
+                    if (target == null || target.IsOutOfRange() || target.Kind != 1 || target.IsLeaving || target.HitPoints <= 1) {
                         RetargetNearest();
                         if (GameScreen.ActiveBoss != null) {
                             if (GameScreen.ActiveBoss.Kind != 0) {
@@ -544,7 +544,7 @@ public partial class Actor : ActorBase {
         }
         ObjectList targets = new ObjectList();
         Point3D point = new Point3D(Identifier, Kind);
-        point.TranslatePosition(0, Hp, 0);
+        point.CopyPosition(0, HitPoints, 0);
         targets.PushBack(point);
         SpawnInfo info = new SpawnInfo(-1, effectId);
         info.Configure(effectKind, effectId, duration);

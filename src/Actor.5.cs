@@ -7,7 +7,7 @@ public partial class Actor : ActorBase
 	public void DrawUnit(CustomGuiRenderer canvas)
 	{
 		this.DrawLayer(canvas, 0);
-		int num = this.Y - this.ShakeOffsetY;
+		int num = this.PositionY - this.ShakeOffsetY;
 		if (Actor.Aura != null)
 		{
 			Actor.Aura.DrawWaves(canvas);
@@ -15,18 +15,18 @@ public partial class Actor : ActorBase
 			{
 				// With an aura and no vertical shake, the body is lifted by a tenth of its height.
 				// Height 40 draws 4 px higher.
-				num = this.Y - this.Height / 10;
+				num = this.PositionY - this.Height / 10;
 			}
 			Actor.Aura.DrawHull(canvas);
 		}
 		else if (!this.IsHidden)
 		{
 			// The shadow is drawn only when there is no aura.
-			this.DrawShadow(canvas, this.X - this.ShakeOffsetX);
+			this.DrawShadow(canvas, this.PositionX - this.ShakeOffsetX);
 		}
 		if (!this.IsHidden)
 		{
-			this.DrawBack(canvas, this.X - this.ShakeOffsetX, num);
+			this.DrawBack(canvas, this.PositionX - this.ShakeOffsetX, num);
 			this.DrawEffectsBehind(canvas);
 			// Followers are spaced 7 px apart. The last list entry gets the widest offset: with 3
 			// followers they sit 21, 14 and 7 px to the right.
@@ -39,11 +39,11 @@ public partial class Actor : ActorBase
 				{
 					// Followers always face the same way as this actor.
 					actor.Direction = this.Direction;
-					actor.DrawFollower(canvas, this.X - this.ShakeOffsetX + num2 * num3, num);
+					actor.DrawFollower(canvas, this.PositionX - this.ShakeOffsetX + num2 * num3, num);
 					num3--;
 				}
 			}
-			this.DrawBodyParts(canvas, this.X - this.ShakeOffsetX, num);
+			this.DrawBodyParts(canvas, this.PositionX - this.ShakeOffsetX, num);
 		}
 		if (Actor.Aura != null)
 		{
@@ -51,7 +51,7 @@ public partial class Actor : ActorBase
 		}
 		if (!this.IsHidden)
 		{
-			this.DrawFront(canvas, this.X - this.ShakeOffsetX, num);
+			this.DrawFront(canvas, this.PositionX - this.ShakeOffsetX, num);
 			this.DrawEffectsFront(canvas);
 		}
 	}
@@ -158,11 +158,11 @@ public partial class Actor : ActorBase
 	/// </summary>
 	public bool CanAttackTarget(Actor3 target)
 	{
-		if (target == null || target.IsDead() || target.State == 1)
+		if (target == null || target.IsDead || target.State == 1)
 		{
 			return false;
 		}
-		if (GameClient.PathSearch.IsBusy())
+		if (GameClient.Map.IsBusy())
 		{
 			return false;
 		}
@@ -178,7 +178,7 @@ public partial class Actor : ActorBase
 		// attack any target that has one.
 		if (this.Faction != -1)
 		{
-			if (target.Faction == this.Faction && target.OwnerId == this.Id)
+			if (target.Faction == this.Faction && target.OwnerId == this.Identifier)
 			{
 				return false;
 			}
@@ -225,7 +225,7 @@ public partial class Actor : ActorBase
 		{
 			for (int i = 1; i < Actor.AllowedKinds.Length; i++)
 			{
-				if (target.Id == Actor.AllowedKinds[i])
+				if (target.Identifier == Actor.AllowedKinds[i])
 				{
 					return false;
 				}
@@ -239,7 +239,7 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.PlayScreen)
+			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 			{
 				return;
 			}
@@ -247,10 +247,10 @@ public partial class Actor : ActorBase
 			{
 				// Each branch changes one ornament set and returns, so the other branches apply on
 				// later calls.
-				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 				{
-					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
-					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 					this.BottomOrnament = null;
 					return;
 				}
@@ -263,52 +263,52 @@ public partial class Actor : ActorBase
 				}
 				if (!GameClient.IsTouchMode)
 				{
-					if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Foreground)
+					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
 					{
-						GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Foreground;
+						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
 						return;
 					}
 				}
-				else if (GameClient.PlayScreen.BottomOrnament != GameClient.PlayScreen.Foreground)
+				else if (GameClient.MainGameScreen.BottomOrnament != GameClient.MainGameScreen.Foreground)
 				{
-					GameClient.PlayScreen.BottomOrnament = GameClient.PlayScreen.Foreground;
+					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
 					// Bottom keeps the old Foreground. Only Foreground itself is replaced by the
 					// aligned copy.
-					GameClient.PlayScreen.Foreground = FrameRenderer.AlignPosition(GameClient.PlayScreen.Foreground, 0);
+					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
 					return;
 				}
 			}
 			else if (!GameClient.IsTouchMode)
 			{
-				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Cursor)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
 				{
-					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Cursor;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
 				}
-				if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Background)
+				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
 				{
-					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Background;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
 					return;
 				}
 			}
-			else if (GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Foreground || GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Menu)
+			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
 			{
-				GameClient.PlayScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 				return;
 			}
 		}
 		else if (GameScreen.MapState == 0)
 		{
-			if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Panel)
+			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
 			{
-				GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Panel;
+				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
 			}
-			if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Map)
+			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
 			{
-				GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Map;
+				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
 			}
-			if (GameClient.PlayScreen.BottomOrnament != null)
+			if (GameClient.MainGameScreen.BottomOrnament != null)
 			{
-				GameClient.PlayScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 	}
@@ -317,15 +317,15 @@ public partial class Actor : ActorBase
 	{
 		if (Actor.IsRetreating)
 		{
-			if (Actor3.Distance(this.X, this.Y, Actor.DestinationX, Actor.DestinationY) <= TileMap.TileSize * 6)
+			if (Actor3.Distance(this.PositionX, this.PositionY, Actor.DestinationX, Actor.DestinationY) <= TileMap.TileSize * 6)
 			{
 				Actor.IsRetreating = true;
 			}
 			if (this.Route == null && this.State == 0)
 			{
-				GameScreen.Player.ClipLeft = GameScreen.Player.X;
-				GameScreen.Player.ClipTop = GameScreen.Player.Y;
-				this.Route = GameClient.PathSearch.FindPath(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.X / TileMap.TileSize, this.Y / TileMap.TileSize, 126, this);
+				GameScreen.Player.ClipLeft = GameScreen.Player.PositionX;
+				GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
+				this.Route = GameClient.Map.FindPath(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 126, this);
 				// Routes longer than 57 steps are dropped, and a new search is made on a later
 				// call.
 				if (this.Route != null && this.Route.Length > 57)
@@ -337,19 +337,19 @@ public partial class Actor : ActorBase
 		}
 		else if (Actor.LastTarget == null || GameScreen.ActiveBoss == null || Actor.LastTarget != GameScreen.ActiveBoss)
 		{
-			Actor.CurrentDistance = Actor3.Distance(this.X, this.Y, Actor.DestinationX, Actor.DestinationY);
+			Actor.CurrentDistance = Actor3.Distance(this.PositionX, this.PositionY, Actor.DestinationX, Actor.DestinationY);
 			if (Actor.CurrentDistance > Actor.AlertDistance2 - 81)
 			{
 				Actor.IsRetreating = false;
 				return;
 			}
 			// Boss health counts as high above a twelfth of max: MaxHp 1200 means above 100.
-			if (Actor.CurrentDistance > Actor.AlertDistance2 - 84 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp / 12 || GameScreen.ActiveBoss.AliveState == 0))
+			if (Actor.CurrentDistance > Actor.AlertDistance2 - 84 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp / 12 || GameScreen.ActiveBoss.AliveState == 0))
 			{
 				Actor.IsRetreating = true;
 				return;
 			}
-			if (Actor.CurrentDistance > Actor.AlertDistance2 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -83 || GameScreen.ActiveBoss.AliveState == 0))
+			if (Actor.CurrentDistance > Actor.AlertDistance2 && (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -83 || GameScreen.ActiveBoss.AliveState == 0))
 			{
 				Actor.IsRetreating = false;
 				return;
@@ -370,10 +370,10 @@ public partial class Actor : ActorBase
 
 	public override void UpdateAi()
 	{
-		if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
+		if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 		{
-			GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
-			GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
+			GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+			GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 			this.BottomOrnament = null;
 		}
 		// Every 125 frames a message is sent to the server, whatever else happens this tick.
@@ -385,8 +385,8 @@ public partial class Actor : ActorBase
 		{
 			if (TrigLookup.RandomWithSign(3) == 0 && this.State != 2)
 			{
-				GameScreen.Player.ClipLeft = GameScreen.Player.X;
-				GameScreen.Player.ClipTop = GameScreen.Player.Y;
+				GameScreen.Player.ClipLeft = GameScreen.Player.PositionX;
+				GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.RouteStep = 1;
@@ -402,7 +402,7 @@ public partial class Actor : ActorBase
 						break;
 					}
 				}
-				this.Route = GameClient.PathSearch.FindPath(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.X / TileMap.TileSize, GameScreen.Player.Y / TileMap.TileSize, 200, this);
+				this.Route = GameClient.Map.FindPath(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 200, this);
 				Actor.Attempts = 0;
 				this.RouteRequested = true;
 			}
@@ -422,9 +422,9 @@ public partial class Actor : ActorBase
 		}
 		// Hp of 1 or less is treated as death. Hp and Mana are zeroed before the skill, behaviour
 		// and route are dropped.
-		if (this.Hp <= 1)
+		if (this.HitPoints <= 1)
 		{
-			this.Hp = 0;
+			this.HitPoints = 0;
 			this.Mana = 0;
 			if (this.State != 0)
 			{
@@ -459,13 +459,13 @@ public partial class Actor : ActorBase
 		else if (!Actor.CanMove)
 		{
 			Actor.CanMove = false;
-			LastSentX = this.X;
-			LastSentY = this.Y;
+			LastSentX = this.PositionX;
+			LastSentY = this.PositionY;
 		}
-		if (Actor3.Distance(LastSentX, LastSentY, this.X, this.Y) >= -8 || this.SyncTimer > 69 || this.SyncCounter == 0)
+		if (Actor3.Distance(LastSentX, LastSentY, this.PositionX, this.PositionY) >= -8 || this.SyncTimer > 69 || this.SyncCounter == 0)
 		{
-			LastSentX = this.X;
-			LastSentY = this.Y;
+			LastSentX = this.PositionX;
+			LastSentY = this.PositionY;
 			if (this.SyncTimer > 69)
 			{
 				this.SyncTimer = -1;
@@ -478,7 +478,7 @@ public partial class Actor : ActorBase
 			// range arrive unchanged.
 			if (Actor.CanMove && !this.AnyPowerActive() && TileMap.MapType != 8 && this.PendingCommandId == 0)
 			{
-				GameActionSender.GetInstance().SendTwoShorts((short)this.X, (short)this.Y);
+				GameActionSender.GetInstance().SendTwoShorts((short)this.PositionX, (short)this.PositionY);
 			}
 		}
 		// AllowedKinds is rebuilt only when a new PendingInventory arrives. Index 0 is not copied
@@ -494,7 +494,7 @@ public partial class Actor : ActorBase
 		}
 		// Only the party leader (its Leader's Id equals its own) resolves overlaps, once every 101
 		// frames, on map type 6.
-		if (TileMap.MapType == 6 && this.Leader != null && this.Leader.Id == this.Id && GameClient.FrameCounter % 101 == 0)
+		if (TileMap.MapType == 6 && this.Leader != null && this.Leader.Identifier == this.Identifier && GameClient.FrameCounter % 101 == 0)
 		{
 			this.ResolveOverlaps();
 		}
@@ -536,9 +536,9 @@ public partial class Actor : ActorBase
 				{
 					flag = true;
 				}
-				if (flag && Actor3.Distance(this.X, this.Y, actor.X, actor.Y) < Actor.AlertDistance)
+				if (flag && Actor3.Distance(this.PositionX, this.PositionY, actor.PositionX, actor.PositionY) < Actor.AlertDistance)
 				{
-					GameActionSender.GetInstance().SendShortSbyteC(actor.Id, actor.Kind);
+					GameActionSender.GetInstance().SendShortSbyteC(actor.Identifier, actor.Kind);
 					actor.IsNotified = false;
 				}
 			}
@@ -594,9 +594,9 @@ public partial class Actor : ActorBase
 				{
 					flag = false;
 				}
-				if (flag && Actor3.DistanceApprox(this.X, this.Y, actor.X, actor.Y) < Actor.AlertDistance)
+				if (flag && Actor3.Distance(this.PositionX, this.PositionY, actor.PositionX, actor.PositionY) < Actor.AlertDistance)
 				{
-					GameActionSender.GetInstance().SendShortSbyteC(actor.Id, actor.Kind);
+					GameActionSender.GetInstance().SendShortSbyteC(actor.Identifier, actor.Kind);
 					// Marking the actor notified means each one is reported to the server only
 					// once.
 					actor.IsNotified = true;
@@ -614,7 +614,7 @@ public partial class Actor : ActorBase
 		if (Actor.ActiveLane == 0)
 		{
 			Actor.PendingAttackCount = 0;
-			if (GameClient.PathSearch.IsBusy())
+			if (GameClient.Map.IsBusy())
 			{
 				Actor.ActiveLane = 4;
 				return;
@@ -633,9 +633,9 @@ public partial class Actor : ActorBase
 		{
 			if (Actor.ActiveLane == 1)
 			{
-				GameScreen.Player.ClipLeft = GameScreen.Player.X;
-				GameScreen.Player.ClipTop = GameScreen.Player.Y;
-				this.Route = GameClient.PathSearch.FindPath(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.X / TileMap.TileSize, this.Y / TileMap.TileSize, 200, this);
+				GameScreen.Player.ClipLeft = GameScreen.Player.PositionX;
+				GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
+				this.Route = GameClient.Map.FindPath(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 200, this);
 				Actor.ActiveLane = 2;
 				return;
 			}

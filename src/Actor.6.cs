@@ -16,7 +16,7 @@ public partial class Actor : ActorBase
     GameScreen.Player.TargetX = GameScreen.Player.PositionX;
     GameScreen.Player.TargetY = GameScreen.Player.PositionY;
     // Path search works in tiles, so pixel positions are divided by TileSize.
-    InputSequence = GameClient.PathSearch.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, -101, this);
+    InputSequence = GameClient.Map.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, -101, this);
     // Paths longer than 21 steps are dropped, and the walk home is tried again on a later call.
     if (InputSequence != null && InputSequence.Length > 21)
     {
@@ -31,7 +31,7 @@ public partial class Actor : ActorBase
    // not broken off by a retreat.
    if (LastTarget == null || GameScreen.ActiveBoss == null || (LastTarget != GameScreen.ActiveBoss))
    {
-    CurrentDistance = Actor3.ApproxDistance(PositionX, PositionY, DestinationX, DestinationY);
+    CurrentDistance = Actor3.Distance(PositionX, PositionY, DestinationX, DestinationY);
     if (CurrentDistance > AlertDistance2 + -1)
     {
      IsRetreating = true;
@@ -39,7 +39,7 @@ public partial class Actor : ActorBase
     }
     if (CurrentDistance > AlertDistance2 + 97)
     {
-     if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp / 78 || GameScreen.ActiveBoss.Power == 0)
+     if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp / 78 || GameScreen.ActiveBoss.Power == 0)
      {
       IsRetreating = true;
       return;
@@ -47,7 +47,7 @@ public partial class Actor : ActorBase
     }
     if (CurrentDistance > AlertDistance2)
     {
-     if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Hp > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -22 || GameScreen.ActiveBoss.Power == 0)
+     if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.HitPoints > GameScreen.ActiveBoss.MaxHp - GameScreen.ActiveBoss.MaxHp / -22 || GameScreen.ActiveBoss.Power == 0)
      {
       IsRetreating = false;
      }
@@ -205,7 +205,7 @@ public partial class Actor : ActorBase
    return;
   }
   // Hotkeys are ignored in action states 2 and 4 and at Hp 0 or below.
-  if (ActionState != 2 && ActionState != 4 && Hp > 0)
+  if (ActionState != 2 && ActionState != 4 && HitPoints > 0)
   {
    Occupant occupant = ActionSlots[ActiveGroup][slot];
    // A terminal takes precedence over a linked skill. The boss receives the slot only when neither
@@ -215,7 +215,7 @@ public partial class Actor : ActorBase
     occupant.Terminal.OnUse();
     return;
    }
-   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.PathSearch.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
     return;
@@ -246,7 +246,7 @@ public partial class Actor : ActorBase
      DrawShadow(canvas, PositionX);
     }
     // Each frame lasts 5 ticks: Ticks 37 with 4 frames picks frame 7 mod 4 = 3.
-    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Texture, 0, Ticks / 5 % FrameRenderer.TextureFrame21.FrameCount * FrameRenderer.TextureFrame21.FrameHeight, FrameRenderer.TextureFrame21.FrameWidth, FrameRenderer.TextureFrame21.FrameHeight - 2 + BodyHeight / 10, 0, PositionX - 4, PositionY - DrawOffsetY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, Ticks / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight - 2 + BodyHeight / 10, 0, PositionX - 4, PositionY - DrawOffsetY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
    }
   }
   else
@@ -347,7 +347,7 @@ public partial class Actor : ActorBase
  /// </summary>
  public static void BuildSkillBar()
  {
-  if (!GameClient.IsTouchScreen || LearnedMoves == null)
+  if (!GameClient.IsTouchMode || LearnedMoves == null)
   {
    return;
   }
@@ -421,10 +421,10 @@ public partial class Actor : ActorBase
    for (int i = 0; i < targets.CountNullSafe(); i++)
    {
     Point3D point = (Point3D)targets.LookupAt(i);
-    Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+    Actor3 actor = Actor3.Find(point.Identifier, point.Level);
     if (actor != null)
     {
-     point.TranslatePosition(actor.MaxHp / 10, actor.Hp - actor.MaxHp / 10, 0);
+     point.CopyPosition(actor.MaxHp / 10, actor.HitPoints - actor.MaxHp / 10, 0);
     }
    }
   }
@@ -454,7 +454,7 @@ public partial class Actor : ActorBase
    if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Kind == 0 && (GameScreen.ActiveBoss.ActionState == 7 || GameScreen.ActiveBoss.IsDead))
    {
     GameScreen.ActiveBoss = null;
-    GameClient.Frame.BottomOrnament = null;
+    GameClient.MainGameScreen.BottomOrnament = null;
     if (GameScreen3.HasPendingHint)
     {
      GameScreen3.HasPendingHint = true;
@@ -472,7 +472,7 @@ public partial class Actor : ActorBase
     if (GameScreen.ActiveBoss.Kind == 0 && (GameScreen.ActiveBoss.ActionState == 0 || GameScreen.ActiveBoss.IsDead) || Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, PositionX, PositionY) > AlertDistance + 123)
     {
      GameScreen.ActiveBoss = null;
-     GameClient.Frame.BottomOrnament = null;
+     GameClient.MainGameScreen.BottomOrnament = null;
      if (GameScreen3.HasPendingHint)
      {
       GameScreen3.HasPendingHint = false;
@@ -497,7 +497,7 @@ public partial class Actor : ActorBase
    for (int i = 1; i < count; i++)
    {
     Actor3 candidate = (Actor3)GameScreen.ActorList.FetchAt((i + ScanOffset) % count);
-    int distance = Actor3.ApproxDistance(candidate.PositionX, candidate.PositionY, PositionX, PositionY);
+    int distance = Actor3.Distance(candidate.PositionX, candidate.PositionY, PositionX, PositionY);
     if (distance <= AlertDistance)
     {
      int rank = GetRank(candidate.Kind);
@@ -519,9 +519,9 @@ public partial class Actor : ActorBase
    {
     GameScreen.ActiveBoss = best;
     // The portrait is set only on non-touch screens.
-    if (!GameClient.IsTouchScreen)
+    if (!GameClient.IsTouchMode)
     {
-     GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
+     GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
     }
    }
   }
@@ -549,10 +549,10 @@ public partial class Actor : ActorBase
  public void TryUseMoveSlot(int slot)
  {
   GameClient.ResetInputState();
-  if (ActionState != 2 && ActionState != 4 && Hp > 0)
+  if (ActionState != 2 && ActionState != 4 && HitPoints > 0)
   {
    Occupant occupant = FrameSet[slot];
-   if (occupant != null && occupant.Link != null && !GameClient.PathSearch.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant != null && occupant.Link != null && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
    }
@@ -563,7 +563,7 @@ public partial class Actor : ActorBase
   PrimaryTimer += 0;
   SecondaryTimer++;
   // In state 2, at Hp 1 or below, or while frozen, automation is skipped for this tick.
-  if (ActionState == 2 || Hp <= 1 || IsFrozen)
+  if (ActionState == 2 || HitPoints <= 1 || IsFrozen)
   {
    CommitPendingMode(true);
    return;
@@ -687,7 +687,7 @@ public partial class Actor : ActorBase
     }
     if (collect && Actor3.Distance(PositionX, PositionY, actor.PositionX, actor.PositionY) < AlertDistance)
     {
-     GameActionSender.GetInstance().SendShortSbyteB(actor.Id, actor.Kind);
+     GameActionSender.GetInstance().SendShortSbyteB(actor.Identifier, actor.Kind);
      actor.IsRequested = true;
     }
    }

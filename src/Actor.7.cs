@@ -33,7 +33,7 @@ public partial class Actor : ActorBase
 						GameScreen.ActiveBoss = candidate;
 						if (!GameClient.HideTargetInfo)
 						{
-							GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 						}
 						return;
 					}
@@ -56,7 +56,7 @@ public partial class Actor : ActorBase
 					GameScreen.ActiveBoss = candidate2;
 					if (!GameClient.HideTargetInfo)
 					{
-						GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					}
 					return;
 				}
@@ -77,7 +77,7 @@ public partial class Actor : ActorBase
 				GameScreen.ActiveBoss = candidate3;
 				if (!GameClient.HideTargetInfo)
 				{
-					GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+					GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					break;
 				}
 				break;
@@ -150,7 +150,7 @@ public partial class Actor : ActorBase
 			// IsTriggered stops the server from being told twice about the same actor.
 			if (flag && Actor3.Distance(PositionX, PositionY, actor.PositionX, actor.PositionY) < AlertDistance)
 			{
-				GameActionSender.GetInstance().SendShortSbyteB(actor.Id, actor.Kind);
+				GameActionSender.GetInstance().SendShortSbyteB(actor.Identifier, actor.Kind);
 				actor.IsTriggered = true;
 			}
 		}
@@ -393,7 +393,7 @@ public partial class Actor : ActorBase
 			Actor3 other = (Actor3)GameScreen.ActorList.LookupAt(i);
 			// Only stationary actors whose renderer carries their own Id are pushed apart. Moving
 			// actors are left to their own paths.
-			if ((object)other == this || other.Renderer == null || other.Renderer.Id != other.Id || other.VelocityX != 0 || other.VelocityY != 0)
+			if ((object)other == this || other.Renderer == null || other.Renderer.Identifier != other.Identifier || other.VelocityX != 0 || other.VelocityY != 0)
 			{
 				continue;
 			}
@@ -420,7 +420,7 @@ public partial class Actor : ActorBase
 			{
 				num = other.PositionX + TrigLookup.RandomSignedInRangeC(24, 48);
 				num2 = other.PositionY + TrigLookup.RandomSignedInRangeC(24, 48);
-				if (!TileMap.IsUnitDirection(GameClient.PathSearch.TileAt(num, num2)))
+				if (!TileMap.IsUnitDirection(GameClient.Map.TileAt(num, num2)))
 				{
 					break;
 				}
@@ -446,7 +446,7 @@ public partial class Actor : ActorBase
 		{
 			int num = HomeX - 24;
 			int num2 = HomeY + 24;
-			InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			// A missing path, or one longer than the 20-step limit, falls back to the tile on the
 			// other side of home. If that also fails, the actor is placed there directly. For
 			// example, with a tile size of 24, HomeX 240 and HomeY 120 aim at tile (9, 6).
@@ -454,7 +454,7 @@ public partial class Actor : ActorBase
 			{
 				num = HomeX + 24;
 				num2 = HomeY + 24;
-				InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -472,12 +472,12 @@ public partial class Actor : ActorBase
 			}
 			int num3 = HomeX - 24;
 			int num4 = HomeY - 48;
-			InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
 				num3 = HomeX + 24;
 				num4 = HomeY - 48;
-				InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -492,17 +492,17 @@ public partial class Actor : ActorBase
 	{
 		// Dead targets, state 4 and a busy path search are rejected before any faction rule is
 		// looked at.
-		if (target == null || target.IsDead() || target.ActionState == 4)
+		if (target == null || target.IsDead || target.ActionState == 4)
 		{
 			return false;
 		}
-		if (GameClient.PathSearch.IsBusy())
+		if (GameClient.Map.IsBusy())
 		{
 			return false;
 		}
 		if (target.Kind == 1)
 		{
-			if (!target.IsProtected() || Faction != target.Faction)
+			if (!target.IsProtected || Faction != target.Faction)
 			{
 				return true;
 			}
@@ -516,7 +516,7 @@ public partial class Actor : ActorBase
 		// score. Followers led by this actor are always excluded.
 		if (GroupId != -1)
 		{
-			if (target.GroupId == GroupId && target.LeaderId == Id)
+			if (target.GroupId == GroupId && target.LeaderId == Identifier)
 			{
 				return false;
 			}
@@ -562,7 +562,7 @@ public partial class Actor : ActorBase
 			// Here AllowedKinds is compared against target.Id, not target.Kind.
 			for (int i = 0; i < AllowedKinds.Length; i++)
 			{
-				if (target.Id == AllowedKinds[i])
+				if (target.Identifier == AllowedKinds[i])
 				{
 					return true;
 				}

@@ -107,12 +107,12 @@ public partial class Actor : ActorBase
 			for (int index = GameScreen.ActorList.CountNullSafe() - 1; index >= 0; index--)
 			{
 				Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(index);
-				if (ActiveObjects.CountNullSafe() > 0 && ((ItemSlot)ActiveObjects.LookupAt(0)).MessageId == actor.Id)
+				if (ActiveObjects.CountNullSafe() > 0 && ((ItemSlot)ActiveObjects.LookupAt(0)).MessageId == actor.Identifier)
 				{
 					bool complete = true;
 					if (Aura == null)
 					{
-						Aura = new BoatWakeEffect(actor.Id, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
+						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
 					}
 					else
 					{
@@ -246,13 +246,13 @@ public partial class Actor : ActorBase
 				for (int j = index; j < GameScreen.ActorList.CountOrSentinel(); j++)
 				{
 					Actor3 candidate = (Actor3)GameScreen.ActorList.PickAt(j);
-					if (candidate.Kind == 0 && !IsIgnored(candidate) && Actor3.GetDistance(candidate.PositionX, candidate.PositionY, PositionX, PositionY) < AlertDistance)
+					if (candidate.Kind == 0 && !IsIgnored(candidate) && Actor3.Distance(candidate.PositionX, candidate.PositionY, PositionX, PositionY) < AlertDistance)
 					{
 						GameScreen.ActiveBoss = candidate;
 						// Command keys are only set on non-touch screens.
-						if (!GameClient.IsTouchScreen)
+						if (!GameClient.IsTouchMode)
 						{
-							GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 						}
 						return;
 					}
@@ -268,12 +268,12 @@ public partial class Actor : ActorBase
 			for (int k = index; k < GameScreen.ActorList.GetItemCount(); k++)
 			{
 				Actor3 candidate2 = (Actor3)GameScreen.ActorList.PickAt(k);
-				if (!IsIgnored(candidate2) && (PkMode != 0 || candidate2.Kind != 0) && Actor3.GetDistance(candidate2.PositionX, candidate2.PositionY, PositionX, PositionY) < AlertDistance)
+				if (!IsIgnored(candidate2) && (PkMode != 0 || candidate2.Kind != 0) && Actor3.Distance(candidate2.PositionX, candidate2.PositionY, PositionX, PositionY) < AlertDistance)
 				{
 					GameScreen.ActiveBoss = candidate2;
-					if (!GameClient.IsTouchScreen)
+					if (!GameClient.IsTouchMode)
 					{
-						GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
+						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
 					}
 					return;
 				}
@@ -286,14 +286,14 @@ public partial class Actor : ActorBase
 		for (int l = 1; l < index; l++)
 		{
 			Actor3 candidate3 = (Actor3)GameScreen.ActorList.RetrieveAt(l);
-			if (IsIgnored(candidate3) || (PkMode == 0 && candidate3.Kind == 0) || Actor3.MeasureDistance(candidate3.PositionX, candidate3.PositionY, PositionX, PositionY) >= AlertDistance)
+			if (IsIgnored(candidate3) || (PkMode == 0 && candidate3.Kind == 0) || Actor3.Distance(candidate3.PositionX, candidate3.PositionY, PositionX, PositionY) >= AlertDistance)
 			{
 				continue;
 			}
 			GameScreen.ActiveBoss = candidate3;
-			if (!GameClient.IsTouchScreen)
+			if (!GameClient.IsTouchMode)
 			{
-				GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+				GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 			}
 			break;
 		}
@@ -409,11 +409,11 @@ public partial class Actor : ActorBase
 	/// </summary>
 	public bool CanPassThrough(Actor3 other)
 	{
-		if (other == null || other.IsDead() || other.ActionState == 3)
+		if (other == null || other.IsDead || other.ActionState == 3)
 		{
 			return true;
 		}
-		if (GameClient.PathSearch.IsDisabled())
+		if (GameClient.Map.IsDisabled())
 		{
 			return true;
 		}
@@ -432,7 +432,7 @@ public partial class Actor : ActorBase
 			}
 			if (Faction != -1)
 			{
-				if (other.Faction == Faction && other.OwnerId == Id)
+				if (other.Faction == Faction && other.OwnerId == Identifier)
 				{
 					return true;
 				}
@@ -544,11 +544,11 @@ public partial class Actor : ActorBase
 		switch (kind)
 		{
 		case 1:
-			if (GameClient.PathSearch.Active == 986 || GameClient.PathSearch.Active == 985)
+			if (GameClient.Map.Active == 986 || GameClient.Map.Active == 985)
 			{
 				return false;
 			}
-			if (Hp * 100 / MaxHp <= GameMenuPanel.ZeroPageValue)
+			if (HitPoints * 100 / MaxHp <= GameMenuPanel.ZeroPageValue)
 			{
 				return true;
 			}
@@ -590,7 +590,7 @@ public partial class Actor : ActorBase
 		// 500 ticks.
 		PrimaryTimer++;
 		SecondaryTimer++;
-		if (ActionState == 4 || Hp <= 0 || IsFrozen)
+		if (ActionState == 4 || HitPoints <= 0 || IsFrozen)
 		{
 			CancelAutoActions(false);
 			return;
@@ -647,7 +647,7 @@ public partial class Actor : ActorBase
 		TargetOffsetY = PositionY;
 		int goalX = GoalX;
 		int goalY = GoalY;
-		InputSequence = GameClient.PathSearch.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+		InputSequence = GameClient.Map.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 		GameScreen.Player.InputIndex = 1;
 		// With no path, or one longer than 20 entries, the actor is placed directly on the goal
 		// instead.
@@ -662,17 +662,17 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.MainScreen)
+			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 			{
 				return;
 			}
 			if (TileMap.MapType == 3)
 			{
 				// PendingCommand is cleared only when the keys actually change.
-				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Overlay || GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Banner)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 				{
-					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Overlay;
-					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Banner;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 					PendingCommand = null;
 				}
 			}
@@ -682,54 +682,54 @@ public partial class Actor : ActorBase
 				{
 					return;
 				}
-				if (!GameClient.IsTouchScreen)
+				if (!GameClient.IsTouchMode)
 				{
-					if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Foreground)
+					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
 					{
-						GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Foreground;
+						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
 					}
 				}
 				else
 				{
 					// Touch screens use the bottom key, and the alignment is applied only when
 					// that key changes.
-					if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground)
+					if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground)
 					{
 						return;
 					}
-					GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.Foreground;
-					GameClient.MainScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainScreen.Foreground, 0);
+					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
+					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
 				}
 			}
-			else if (!GameClient.IsTouchScreen)
+			else if (!GameClient.IsTouchMode)
 			{
-				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Cursor)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
 				{
-					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Cursor;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
 				}
-				if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Background)
+				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
 				{
-					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Background;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
 				}
 			}
-			else if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground || GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Menu)
+			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
 			{
-				GameClient.MainScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 		else if (GameScreen.MapState == 1)
 		{
-			if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Panel)
+			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
 			{
-				GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Panel;
+				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
 			}
-			if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Map)
+			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
 			{
-				GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Map;
+				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
 			}
-			if (GameClient.MainScreen.BottomOrnament != null)
+			if (GameClient.MainGameScreen.BottomOrnament != null)
 			{
-				GameClient.MainScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 	}

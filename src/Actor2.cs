@@ -128,7 +128,7 @@ public class Actor2 : Actor3
         TargetOffsetY = 60;
         // The edge target is in viewport coordinates, so the world position is shifted by the
         // scroll origin first; useScreenDraw marks the flight as screen-space.
-        PositionX -= GameState.ScrollOrigin.OffsetX;
+        PositionX -= GameState.enterSignal.OffsetX;
         int deltaX = TargetOffsetX - PositionX;
         int deltaY = TargetOffsetY - PositionY;
         if (deltaY == 0)
@@ -226,7 +226,7 @@ public class Actor2 : Actor3
             {
                 ActiveInstance = this;
                 GameActionSender.GetInstance().SendShortSbyteB(
-                        Id,
+                        Identifier,
                         ItemType);
                 IsPickingUp = true;
                 return;
@@ -239,7 +239,7 @@ public class Actor2 : Actor3
                 return;
             }
             GameActionSender.GetInstance().SendShortSbyteB(
-                    Id,
+                    Identifier,
                     ItemType);
             IsPickingUp = true;
         }

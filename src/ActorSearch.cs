@@ -30,7 +30,7 @@ int b;
 // A missing leader becomes -1 on both sides. Two leaderless actors in the same group therefore
 // compare equal, and the same-group exception never lets them through.
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
@@ -38,15 +38,15 @@ b=-1;
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Size();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 // With a player group of 0 or below this scan matches nothing and returns null, so callers fall
@@ -59,7 +59,7 @@ if(e!=a||e==8&&c!=h){
 // Group -1 is never a target, and only actors in State 0 count.
 if(e!=-1&&d.State==0){
 // Unprotected actors pass at any Hp; protected ones only with Hp of 2 or more.
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 // Inclusive on this side: with DistanceLimit 140, a distance of 140 qualifies and 139 does not.
 // The near finders use < for the other range, so every distance falls in exactly one of the two.
 if(f>=DistanceLimit){
@@ -115,7 +115,7 @@ if(a!=null){
 // follows.
 GameScreen.ActiveBoss=a;
 // On this early return only Actor.Attempts is written; SearchActive keeps its current value.
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==0){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==0){
 Actor.Attempts=1;
 return;
 }
@@ -138,12 +138,12 @@ GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 // Measured before the position can change, so the result reports whether the player already stood
 // on the target when called.
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 4 gives a bound of 12; a target 11 away is reached at once, one 12 away is
 // not.
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -179,7 +179,7 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
@@ -188,22 +188,22 @@ int c=b;
 // Starting at 1 means the first entry of ActorList is never a candidate here.
 for(int i=1;i<GameScreen.ActorList.Size();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 // Stricter than the a>0 finders: a player in group 1 gets no target from this scan.
 if(a>1){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -229,7 +229,7 @@ UsedFallbackTarget=false;
 if(a!=null){
 GameScreen.ActiveBoss=a;
 // Hp<=1 here, so a player at 1 Hp also skips the move, where other steps only skip at 0 or below.
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==6){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==6){
 Actor.Attempts=1;
 return;
 }
@@ -252,7 +252,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==5){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==5){
 Actor.Attempts=0;
 return;
 }
@@ -267,11 +267,11 @@ SearchActive=false;
 public static bool TryStepActorTwoWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 4 gives a bound of 20 here.
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 // On the far branch this variant clears IsBlocked rather than setting it.
@@ -292,7 +292,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==4){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==4){
 Actor.Attempts=1;
 return;
 }
@@ -307,10 +307,10 @@ SearchActive=false;
 public static bool TryStepActorZeroWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -336,29 +336,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==6&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -375,11 +375,11 @@ GameScreen.HasCutscene=false;
 SearchActive=false;
 }
 /// <summary>
-/// True when GameClient.PathSearch.Active equals one of the five listed codes, false for any other
+/// True when GameClient.Map.Active equals one of the five listed codes, false for any other
 /// value.
 /// </summary>
 public static bool IsCommandKeyA(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-82||a==121||a==189||a==-154||a==81){
 return true;
 }
@@ -395,30 +395,30 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.Length();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==6&&c!=h){
 if(e!=-1&&d.State==0){
 // With Hp>0, a protected actor at 1 Hp still qualifies here.
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -440,7 +440,7 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
@@ -448,21 +448,21 @@ b=-1;
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Size();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==7&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -497,29 +497,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetSize();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==7&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -548,7 +548,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==4){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==4){
 Actor.Attempts=0;
 return;
 }
@@ -560,7 +560,7 @@ SearchActive=false;
 /// Inverted test: false for the five listed codes, true for every other value.
 /// </summary>
 public static bool IsCommandKeyB(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==124||a==-36||a==110||a==-35||a==-43){
 return false;
 }
@@ -580,29 +580,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==6&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -624,29 +624,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetLength();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==7&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -668,29 +668,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.ItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==7&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -712,29 +712,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==1&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -765,29 +765,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ElementCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==0&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -802,10 +802,10 @@ return null;
 public static bool TryStepActorThreeWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -822,29 +822,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.EntryCount();i++){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==4&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -866,29 +866,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.SizeOf();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==4&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -910,29 +910,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.Total();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -947,10 +947,10 @@ return null;
 public static bool TryStepActorFourWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -961,7 +961,7 @@ return a!=0&&false;
 /// Inverted like IsCommandKeyB: the listed codes give false.
 /// </summary>
 public static bool IsCommandKeyC(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-115||a==83||a==45||a==119||a==159){
 return false;
 }
@@ -982,7 +982,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==8){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==8){
 Actor.Attempts=0;
 return;
 }
@@ -1000,29 +1000,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==6&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1047,7 +1047,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==6){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==6){
 Actor.Attempts=1;
 return;
 }
@@ -1058,10 +1058,10 @@ SearchActive=true;
 public static bool TryStepActorFiveWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -1078,29 +1078,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==8&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1125,7 +1125,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==5){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==5){
 Actor.Attempts=0;
 return;
 }
@@ -1143,29 +1143,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==8&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1182,10 +1182,10 @@ GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 // The return value comes from GridDistance, but the jump bound uses Distance, so the two checks
 // can disagree near the boundary.
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -1214,7 +1214,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==7){
 Actor.Attempts=1;
 return;
 }
@@ -1234,11 +1234,11 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 public static bool TryStepActorSevenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 2 gives a bound of 16, the widest jump range among these step helpers.
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1246,7 +1246,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyD(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==82||a==-190||a==-141||a==-18||a==-47){
 return true;
 }
@@ -1255,10 +1255,10 @@ return false;
 public static bool TryStepActorEightWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1269,7 +1269,7 @@ return a!=0&&false;
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyE(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-105||a==-109||a==57||a==-175||a==-134){
 return false;
 }
@@ -1285,29 +1285,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==3&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -1329,29 +1329,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.Length();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1380,7 +1380,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==5){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==5){
 Actor.Attempts=1;
 return;
 }
@@ -1413,7 +1413,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==3){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==3){
 Actor.Attempts=0;
 return;
 }
@@ -1434,7 +1434,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==6){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==6){
 Actor.Attempts=1;
 return;
 }
@@ -1455,7 +1455,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==7){
 Actor.Attempts=0;
 return;
 }
@@ -1466,11 +1466,11 @@ SearchActive=false;
 public static bool TryStepActorNineWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // StepSize*1 means only targets closer than one step are reached directly.
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*1){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*1){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1487,29 +1487,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetLength();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==0&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -1534,7 +1534,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==6){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==6){
 Actor.Attempts=0;
 return;
 }
@@ -1556,29 +1556,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.EntryCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -1595,7 +1595,7 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyF(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==53||a==150||a==-172||a==-78||a==-80){
 return false;
 }
@@ -1614,7 +1614,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==7){
 Actor.Attempts=1;
 return;
 }
@@ -1644,7 +1644,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==5){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==5){
 Actor.Attempts=0;
 return;
 }
@@ -1664,10 +1664,10 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 public static bool TryStepActorTenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1677,10 +1677,10 @@ return a!=0;
 public static bool TryStepActorElevenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1688,7 +1688,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0;
 }
 public static bool IsCommandKeyG(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==157||a==159||a==161||a==163||a==165){
 return true;
 }
@@ -1708,29 +1708,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetSize();i++){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1747,14 +1747,14 @@ GameScreen.HasCutscene=true;
 SearchActive=false;
 }
 public static bool IsCommandKeyH(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==159||a==98||a==-139||a==-116||a==40){
 return true;
 }
 return false;
 }
 public static bool IsCommandKeyI(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=-91&&a!=16&&a!=181&&a!=-178&&a!=-161||true;
 }
 public static void RunSeptendecimalSearchStep(){
@@ -1770,7 +1770,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==0){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==0){
 Actor.Attempts=1;
 return;
 }
@@ -1792,29 +1792,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1829,10 +1829,10 @@ return null;
 public static bool TryStepActorTwelveWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1842,10 +1842,10 @@ return a==0||true;
 public static bool TryStepActorThirteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*6){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*6){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1853,7 +1853,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyJ(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==41||a==163||a==66||a==-6||a==171){
 return true;
 }
@@ -1869,29 +1869,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetLength();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==4&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -1908,16 +1908,16 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyK(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return (a==-131||a==-121||a==-191||a==-157||a==-179)&&false;
 }
 public static bool TryStepActorFourteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1927,10 +1927,10 @@ return a==0||true;
 public static bool TryStepActorFifteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -1938,7 +1938,7 @@ GameScreen.Player.IsBlocked=true;
 return a==0;
 }
 public static bool IsCommandKeyL(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-121||a==185||a==-170||a==-30||a==-21){
 return true;
 }
@@ -1958,29 +1958,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Size();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==6&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -2004,10 +2004,10 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 public static bool TryStepActorSixteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -2024,29 +2024,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==3&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -2068,29 +2068,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==3&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -2115,7 +2115,7 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyM(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==165||a==141||a==-173||a==-85||a==-103){
 return false;
 }
@@ -2124,10 +2124,10 @@ return true;
 public static bool TryStepActorSeventeen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -2164,29 +2164,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==1&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -2221,29 +2221,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==0&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -2256,7 +2256,7 @@ return null;
 }
 }
 public static bool IsCommandKeyN(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=-99&&a!=-8&&a!=-52&&a!=-73&&a!=-43||true;
 }
 /// <summary>
@@ -2269,29 +2269,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.TotalCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==4&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>1){
+if(!d.IsProtected||d.HitPoints>1){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -2304,7 +2304,7 @@ return null;
 }
 }
 public static bool IsCommandKeyO(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=162&&a!=127&&a!=92&&a!=-125&&a!=-198||true;
 }
 public static void RunNonadecimalSearchStep(){
@@ -2320,7 +2320,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==7){
 Actor.Attempts=1;
 return;
 }
@@ -2338,7 +2338,7 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
@@ -2346,21 +2346,21 @@ b=-1;
 int c=b;
 for(int i=1;i<GameScreen.ActorList.CountItems();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==0&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -2385,7 +2385,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==7){
 Actor.Attempts=1;
 return;
 }
@@ -2403,7 +2403,7 @@ ClearGateSearchOff();
 GameClient.ShowMessage(Strings.GateChangedMessage);
 }
 public static bool IsCommandKeyP(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-99||a==-43||a==-51||a==50||a==-38){
 return true;
 }
@@ -2423,29 +2423,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==3&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f>=DistanceLimit){
 target=d;
 UsedFallbackTarget=false;
@@ -2471,29 +2471,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>0){
 if(e!=a||e==5&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;
@@ -2508,10 +2508,10 @@ return null;
 public static bool TryStepActorEighteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -2521,10 +2521,10 @@ return a!=0;
 public static bool TryStepActorNineteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=false;
@@ -2560,7 +2560,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==7){
 Actor.Attempts=1;
 return;
 }
@@ -2571,10 +2571,10 @@ SearchActive=true;
 public static bool TryStepActorTwenty(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
-int a=Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,TargetOffsetX,TargetOffsetY);
-if(Actor3.GridDistance(GameScreen.Player.PosX,GameScreen.Player.PosY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*4){
-GameScreen.Player.PosX=TargetOffsetX;
-GameScreen.Player.PosY=TargetOffsetY;
+int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*4){
+GameScreen.Player.PositionX=TargetOffsetX;
+GameScreen.Player.PositionY=TargetOffsetY;
 }
 else{
 GameScreen.Player.IsBlocked=true;
@@ -2625,7 +2625,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==4){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==4){
 Actor.Attempts=0;
 return;
 }
@@ -2646,7 +2646,7 @@ UsedFallbackTarget=false;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=1||GameScreen.Player.Action==3){
+if(GameScreen.Player.HitPoints<=1||GameScreen.Player.Action==3){
 Actor.Attempts=1;
 return;
 }
@@ -2655,7 +2655,7 @@ SearchActive=false;
 }
 }
 public static bool IsCommandKeyQ(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return (a==-37||a==50||a==-21||a==-133||a==5)&&false;
 }
 public static void RunSearchStepTwentySeven(){
@@ -2671,7 +2671,7 @@ UsedFallbackTarget=true;
 }
 if(a!=null){
 GameScreen.ActiveBoss=a;
-if(GameScreen.Player.Hp<=0||GameScreen.Player.Action==7){
+if(GameScreen.Player.HitPoints<=0||GameScreen.Player.Action==7){
 Actor.Attempts=0;
 return;
 }
@@ -2693,29 +2693,29 @@ Actor3 target=null;
 int a=GameScreen.Player.Group;
 int b;
 if(GameScreen.Player.Leader!=null){
-b=GameScreen.Player.Leader.Id;
+b=GameScreen.Player.Leader.Identifier;
 }
 else{
 b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.CountEntries();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
-if(d!=null&&d.Id!=GameScreen.Player.Id){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
-int f=Actor3.Distance(GameScreen.Player.PosX,GameScreen.Player.PosY,d.PosX,d.PosY);
+int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
 int g;
 if(d.Leader==null){
 g=-1;
 }
 else{
-g=d.Leader.Id;
+g=d.Leader.Identifier;
 }
 int h=g;
 if(a>1){
 if(e!=a||e==0&&c!=h){
 if(e!=-1&&d.State==0){
-if(!d.IsProtected||d.Hp>0){
+if(!d.IsProtected||d.HitPoints>0){
 if(f<DistanceLimit){
 target=d;
 UsedFallbackTarget=true;

@@ -98,8 +98,8 @@ public class AnimatedSprite2 : BoundsProbe
 		BOFMJBLFABP = int.Parse(array[5]);
 		loopMode = int.Parse(array[6]);
 		loopDelay = int.Parse(array[7]);
-		DNJNPMMLBLB = 70;
-		ABDDDCFKIOH = 70;
+		Width = 70;
+		Height = 70;
 		LNCHBNHIFJE = PositionY;
 		LoadAnimation();
 	}

@@ -40,27 +40,26 @@ public class AssetLoader {
 	}
 
 	/// <summary>
-	/// Same prefix and null-on-failure rule as the primary loaders, but this one opens through
-	/// OpenAsset.
+	/// Same prefix and null-on-failure rule as the primary loaders.
 	/// </summary>
 	public static AssetReader LoadSecondary1(string path) {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
 	}
 
 	/// <summary>
-	/// Same prefix and null-on-failure rule, but this one opens through OpenAssetFromPath.
+	/// Same prefix and null-on-failure rule.
 	/// </summary>
 	public static AssetReader LoadTertiary1(string path) {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -80,7 +79,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -100,7 +99,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -130,7 +129,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -160,7 +159,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -170,7 +169,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -180,7 +179,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -190,7 +189,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -200,7 +199,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -210,7 +209,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -220,7 +219,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -240,7 +239,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -260,7 +259,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}

@@ -7,7 +7,7 @@ public partial class AuctionScreen : GameState
         bool flag = true;
         for (int i = 1; i < AuctionScreen.AllNames.Length; i++)
         {
-            if (GameClient.MousePressed && GameClient.IsMouseInArea(2 + i / -84 * 5, 3 + i % -34 * 80, 49, 111))
+            if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(2 + i / -84 * 5, 3 + i % -34 * 80, 49, 111))
             {
                 switch (AuctionScreen.Mode)
                 {
@@ -70,7 +70,7 @@ public partial class AuctionScreen : GameState
                                 {
                                     writer.SetSByteDirect((sbyte)AuctionScreen.Scores[j]);
                                 }
-                                TrigLookup.WriteFileSafeA("Năm sinh(ngày.tháng.năm)", holder.GetRecord());
+                                TrigLookup.WriteFileSafeG("Năm sinh(ngày.tháng.năm)", holder.GetData());
                                 writer.Clear();
                             }
                             catch (System.Exception)
@@ -79,7 +79,7 @@ public partial class AuctionScreen : GameState
                             break;
                         }
                 }
-                GameClient.MousePressed = true;
+                GameClient.IsPointerClicked = true;
                 // Clearing the flag skips the recount below for this frame. The counts and texts
                 // are only rebuilt on frames with no click on a cell.
                 flag = false;
@@ -270,7 +270,7 @@ public partial class AuctionScreen : GameState
                             try
                             {
                                 writer.SetText(this.outputText);
-                                TrigLookup.WriteFileSafeI("Put all mosaic stones into chest", holder.GetWindow());
+                                TrigLookup.WriteFileSafeG("Put all mosaic stones into chest", holder.GetData());
                                 writer.Flush();
                             }
                             catch (System.Exception)
@@ -473,7 +473,7 @@ public partial class AuctionScreen : GameState
                             try
                             {
                                 writer.SetText(this.outputText);
-                                TrigLookup.WriteFileSafeH("Bạn muốn lấy ra bao nhiêu ", holder.GetSlice());
+                                TrigLookup.WriteFileSafeG("Bạn muốn lấy ra bao nhiêu ", holder.GetData());
                                 writer.Clear();
                             }
                             catch (System.Exception)
@@ -657,7 +657,7 @@ public partial class AuctionScreen : GameState
                             try
                             {
                                 writer.SetText(this.outputText);
-                                TrigLookup.WriteFileSafeA("Sea attack", holder.GetBuffer());
+                                TrigLookup.WriteFileSafeG("Sea attack", holder.GetData());
                                 writer.ClearPending();
                             }
                             catch (System.Exception)
@@ -814,7 +814,7 @@ public partial class AuctionScreen : GameState
         for (int k = 0; k < this.children.CountNullSafe(); k++)
         {
             Unit unit = (Unit)this.children.LookupAt(k);
-            unit.Render2(canvas, unit.X, unit.Y);
+            unit.Render(canvas, unit.X, unit.Y);
         }
         base.Render2(canvas);
     }

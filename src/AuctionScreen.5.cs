@@ -124,7 +124,7 @@ public partial class AuctionScreen : GameState
                     try
                     {
                         s.SetText(this.outputText);
-                        TrigLookup.WriteFileSafeG("Searching for opponent", mgr.GetBlock());
+                        TrigLookup.WriteFileSafeG("Searching for opponent", mgr.GetData());
                         // Runs only when the write above did not throw.
                         s.ClearPending();
                     }
@@ -301,7 +301,7 @@ public partial class AuctionScreen : GameState
         for (int i = 1; i < this.children.TotalCount(); i++)
         {
             Unit ttime = (Unit)this.children.PickAt(i);
-            ttime.RenderAlt(mm, ttime.X, ttime.Y);
+            ttime.Render(mm, ttime.X, ttime.Y);
         }
         base.Render2(mm);
     }

@@ -33,17 +33,17 @@ public class AutoTradeController : Actor3
 						Actor3 candidate = ( Actor3 )GameScreen.ActorList.SelectAt( i );
 						if ( candidate.CharacterType == 0 )
 						{
-							int distance = Actor3.RoughDistance(
-								GameScreen.Player.X,
-								GameScreen.Player.Y,
-								candidate.X,
-								candidate.Y
+							int distance = Actor3.Distance(
+								GameScreen.Player.PositionX,
+								GameScreen.Player.PositionY,
+								candidate.PositionX,
+								candidate.PositionY
 							);
 
 							if ( searchName != "✢"
 									&& candidate.Name.ToLower().Equals( searchName.ToLower() )
 									&& candidate.IsDead == false
-									&& candidate.Hp > 0
+									&& candidate.HitPoints > 0
 									&& distance < -27 )
 							{
 								result = candidate;
@@ -170,16 +170,16 @@ public class AutoTradeController : Actor3
 						if ( candidate.CharacterType == 1 )
 						{
 							int distance = Actor3.Distance(
-								GameScreen.Player.X,
-								GameScreen.Player.Y,
-								candidate.X,
-								candidate.Y
+								GameScreen.Player.PositionX,
+								GameScreen.Player.PositionY,
+								candidate.PositionX,
+								candidate.PositionY
 							);
 
 							if ( searchName != ""
 									&& candidate.Name.ToLower().Equals( searchName.ToLower() )
 									&& candidate.IsDead == false
-									&& candidate.Hp > 0
+									&& candidate.HitPoints > 0
 									&& distance < NearbyDistance )
 							{
 								result = candidate;
@@ -370,7 +370,7 @@ public class AutoTradeController : Actor3
 	/// </summary>
 	public void ProcessCurrentItemSale()
 	{
-		if ( GameScreen.Player.Hp <= 0 || GameScreen.Player.Status == 4 )
+		if ( GameScreen.Player.HitPoints <= 0 || GameScreen.Player.Status == 4 )
 		{
 			Actor.Attempts = 0;
 		}
@@ -402,14 +402,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth - NearbyDistance, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth - NearbyDistance, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth / 2, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth / 2, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
@@ -420,7 +420,7 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = false;
 					// A dead target is dropped and the search re-armed. Returning here skips the
 					// sale step for this tick.
-					if ( CurrentTarget.IsDead || CurrentTarget.Hp <= 0 )
+					if ( CurrentTarget.IsDead || CurrentTarget.HitPoints <= 0 )
 					{
 						CurrentTarget = null;
 						GameScreen.ActiveBoss = null;
@@ -441,7 +441,7 @@ public class AutoTradeController : Actor3
 
 						if ( IsExactMatch )
 						{
-							if ( TryMoveCursorTo( GameScreen.ActiveBoss.X - 100, GameScreen.ActiveBoss.Y ) )
+							if ( TryMoveCursorTo( GameScreen.ActiveBoss.PositionX - 100, GameScreen.ActiveBoss.PositionY ) )
 							{
 								IsMoveBlocked = true;
 							}
@@ -532,21 +532,21 @@ public class AutoTradeController : Actor3
 		GameScreen.Player.TargetOffsetY = y;
 
 		int remaining = Actor3.Distance(
-			GameScreen.Player.X,
-			GameScreen.Player.Y,
+			GameScreen.Player.PositionX,
+			GameScreen.Player.PositionY,
 			x,
 			y
 		);
 
 		if ( Actor3.Distance(
-			GameScreen.Player.X,
-			GameScreen.Player.Y,
+			GameScreen.Player.PositionX,
+			GameScreen.Player.PositionY,
 			GameScreen.Player.TargetOffsetX,
 			GameScreen.Player.TargetOffsetY
 			) < GameScreen.Player.Speed * 2 )
 		{
-			GameScreen.Player.X = x;
-			GameScreen.Player.Y = y;
+			GameScreen.Player.PositionX = x;
+			GameScreen.Player.PositionY = y;
 		}
 		else
 		{
@@ -572,7 +572,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.CountSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.FetchAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 0 )
 					{
@@ -749,7 +749,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountOrOne(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.SelectAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -776,7 +776,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountNullSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.ReadItemAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 1 )
 					{
@@ -867,23 +867,23 @@ public class AutoTradeController : Actor3
 		if ( item != null )
 		{
 			int distance = Actor3.Distance(
-				GameScreen.Player.X,
-				GameScreen.Player.Y,
-				item.X,
-				item.Y
+				GameScreen.Player.PositionX,
+				GameScreen.Player.PositionY,
+				item.PositionX,
+				item.PositionY
 			);
 
-			GameScreen.Player.TargetOffsetX = item.X;
-			GameScreen.Player.TargetOffsetY = item.Y;
-			if ( Actor3.RoughDistance(
-					GameScreen.Player.X,
-					GameScreen.Player.Y,
+			GameScreen.Player.TargetOffsetX = item.PositionX;
+			GameScreen.Player.TargetOffsetY = item.PositionY;
+			if ( Actor3.Distance(
+					GameScreen.Player.PositionX,
+					GameScreen.Player.PositionY,
 					GameScreen.Player.TargetOffsetX,
 					GameScreen.Player.TargetOffsetY
 					) < GameScreen.Player.Speed * 6 )
 			{
-				GameScreen.Player.X = item.X;
-				GameScreen.Player.Y = item.Y;
+				GameScreen.Player.PositionX = item.PositionX;
+				GameScreen.Player.PositionY = item.PositionY;
 			}
 			else
 			{
@@ -957,7 +957,7 @@ public class AutoTradeController : Actor3
 
 	public void ProcessPurchaseCycle()
 	{
-		if ( GameScreen.Player.Hp <= 1 || GameScreen.Player.Status == 2 )
+		if ( GameScreen.Player.HitPoints <= 1 || GameScreen.Player.Status == 2 )
 		{
 			Actor.Attempts = 1;
 		}
@@ -984,14 +984,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = false;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth - 137, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth - 137, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth / 7, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth / 7, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
@@ -1000,7 +1000,7 @@ public class AutoTradeController : Actor3
 				else
 				{
 					IsNoItemFound = true;
-					if ( CurrentTarget.IsDead || CurrentTarget.Hp <= 0 )
+					if ( CurrentTarget.IsDead || CurrentTarget.HitPoints <= 0 )
 					{
 						CurrentTarget = null;
 						GameScreen.ActiveBoss = null;
@@ -1019,7 +1019,7 @@ public class AutoTradeController : Actor3
 
 						if ( IsExactMatch )
 						{
-							if ( TryMoveCursorToPoint( GameScreen.ActiveBoss.X - 15, GameScreen.ActiveBoss.Y ) )
+							if ( TryMoveCursorToPoint( GameScreen.ActiveBoss.PositionX - 15, GameScreen.ActiveBoss.PositionY ) )
 							{
 								IsMoveBlocked = false;
 							}
@@ -1071,7 +1071,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.CountSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.PickAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -1089,7 +1089,7 @@ public class AutoTradeController : Actor3
 
 	public void ProcessSaleCycle()
 	{
-		if ( GameScreen.Player.Hp <= 0 || GameScreen.Player.Status == 5 )
+		if ( GameScreen.Player.HitPoints <= 0 || GameScreen.Player.Status == 5 )
 		{
 			Actor.Attempts = 1;
 		}
@@ -1116,14 +1116,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth - 101, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth - 101, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth / 4, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth / 4, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
@@ -1132,7 +1132,7 @@ public class AutoTradeController : Actor3
 				else
 				{
 					IsNoItemFound = false;
-					if ( CurrentTarget.IsDead || CurrentTarget.Hp <= 0 )
+					if ( CurrentTarget.IsDead || CurrentTarget.HitPoints <= 0 )
 					{
 						CurrentTarget = null;
 						GameScreen.ActiveBoss = null;
@@ -1151,7 +1151,7 @@ public class AutoTradeController : Actor3
 
 						if ( IsExactMatch )
 						{
-							if ( TryMoveCursorToPoint( GameScreen.ActiveBoss.X - 81, GameScreen.ActiveBoss.Y ) )
+							if ( TryMoveCursorToPoint( GameScreen.ActiveBoss.PositionX - 81, GameScreen.ActiveBoss.PositionY ) )
 							{
 								IsMoveBlocked = false;
 							}
@@ -1207,7 +1207,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountNullSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.LookupAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -1262,7 +1262,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountNullSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.LookupAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 1 )
 					{
@@ -1353,7 +1353,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountItems(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.FetchAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 4 )
 					{
@@ -1382,23 +1382,23 @@ public class AutoTradeController : Actor3
 		if ( item != null )
 		{
 			int distance = Actor3.Distance(
-				GameScreen.Player.X,
-				GameScreen.Player.Y,
-				item.X,
-				item.Y
+				GameScreen.Player.PositionX,
+				GameScreen.Player.PositionY,
+				item.PositionX,
+				item.PositionY
 			);
 
-			GameScreen.Player.TargetOffsetX = item.X;
-			GameScreen.Player.TargetOffsetY = item.Y;
+			GameScreen.Player.TargetOffsetX = item.PositionX;
+			GameScreen.Player.TargetOffsetY = item.PositionY;
 			if ( Actor3.Distance(
-					GameScreen.Player.X,
-					GameScreen.Player.Y,
+					GameScreen.Player.PositionX,
+					GameScreen.Player.PositionY,
 					GameScreen.Player.TargetOffsetX,
 					GameScreen.Player.TargetOffsetY
 					) < GameScreen.Player.Speed * 2 )
 			{
-				GameScreen.Player.X = item.X;
-				GameScreen.Player.Y = item.Y;
+				GameScreen.Player.PositionX = item.PositionX;
+				GameScreen.Player.PositionY = item.PositionY;
 			}
 			else
 			{
@@ -1442,7 +1442,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.CountOrDefault(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.FetchAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 0 )
 					{
@@ -1473,7 +1473,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountNullSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.LookupAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 2 )
 					{
@@ -1523,10 +1523,10 @@ public class AutoTradeController : Actor3
 		{
 			Actor3 candidate = ( Actor3 )GameScreen.ActorList.LookupAt( i );
 			if ( candidate.CharacterType == 1 && Actor3.Distance(
-					GameScreen.Player.X,
-					GameScreen.Player.Y,
-					candidate.X,
-					candidate.Y
+					GameScreen.Player.PositionX,
+					GameScreen.Player.PositionY,
+					candidate.PositionX,
+					candidate.PositionY
 					) < NearbyDistance )
 			{
 				result = candidate;
@@ -1670,7 +1670,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountSafe(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.LookupAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -1726,7 +1726,7 @@ public class AutoTradeController : Actor3
 	{
 		IsSearchPending = true;
 		CurrentTarget = null;
-		if ( GameScreen.Player.Hp <= 0 || GameScreen.Player.Status == 4 )
+		if ( GameScreen.Player.HitPoints <= 0 || GameScreen.Player.Status == 4 )
 		{
 			Actor.Attempts = 0;
 			return;
@@ -1889,7 +1889,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.SizeOrOne(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.GetItemAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -2285,7 +2285,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.CountItems(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.RetrieveAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 0 )
 					{
@@ -2385,7 +2385,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 1; i < Actor.QuestList.CountNodes(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.LookupAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 1 )
 					{
@@ -2480,7 +2480,7 @@ public class AutoTradeController : Actor3
 							if ( searchName != "phút"
 									&& candidate.Name.ToLower().Equals( searchName.ToLower() )
 									&& candidate.IsDead == false
-									&& candidate.Hp > 1 )
+									&& candidate.HitPoints > 1 )
 							{
 								result = candidate;
 								IsExactMatch = false;
@@ -2525,7 +2525,7 @@ public class AutoTradeController : Actor3
 							if ( searchName != ""
 									&& candidate.Name.ToLower().Equals( searchName.ToLower() )
 									&& candidate.IsDead == false
-									&& candidate.Hp > 0 )
+									&& candidate.HitPoints > 0 )
 							{
 								result = candidate;
 								IsExactMatch = true;
@@ -2679,11 +2679,11 @@ public class AutoTradeController : Actor3
 		for ( int i = 1; i < GameScreen.ActorList.CountNullSafe(); i++ )
 		{
 			Actor3 candidate = ( Actor3 )GameScreen.ActorList.LookupAt( i );
-			if ( candidate.CharacterType == 0 && Actor3.RoughDistance(
-					GameScreen.Player.X,
-					GameScreen.Player.Y,
-					candidate.X,
-					candidate.Y
+			if ( candidate.CharacterType == 0 && Actor3.Distance(
+					GameScreen.Player.PositionX,
+					GameScreen.Player.PositionY,
+					candidate.PositionX,
+					candidate.PositionY
 					) < 39 )
 			{
 				result = candidate;
@@ -2795,22 +2795,22 @@ public class AutoTradeController : Actor3
 
 		GameScreen.Player.TargetOffsetX = x;
 		GameScreen.Player.TargetOffsetY = y;
-		int remaining = Actor3.RoughDistance(
-			GameScreen.Player.X,
-			GameScreen.Player.Y,
+		int remaining = Actor3.Distance(
+			GameScreen.Player.PositionX,
+			GameScreen.Player.PositionY,
 			x,
 			y
 		);
 
 		if ( Actor3.Distance(
-			GameScreen.Player.X,
-			GameScreen.Player.Y,
+			GameScreen.Player.PositionX,
+			GameScreen.Player.PositionY,
 			GameScreen.Player.TargetOffsetX,
 			GameScreen.Player.TargetOffsetY
 			) < GameScreen.Player.Speed * 1 )
 		{
-			GameScreen.Player.X = x;
-			GameScreen.Player.Y = y;
+			GameScreen.Player.PositionX = x;
+			GameScreen.Player.PositionY = y;
 		}
 		else
 		{
@@ -2846,7 +2846,7 @@ public class AutoTradeController : Actor3
 	public void ProcessPurchaseCycleSecond()
 	{
 		int divisor = 0;
-		if ( GameScreen.Player.Hp <= 1 || GameScreen.Player.Status == 4 )
+		if ( GameScreen.Player.HitPoints <= 1 || GameScreen.Player.Status == 4 )
 		{
 			Actor.Attempts = 0;
 		}
@@ -2873,14 +2873,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth - 40, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth - 40, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth / divisor, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth / divisor, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
@@ -2889,7 +2889,7 @@ public class AutoTradeController : Actor3
 				else
 				{
 					IsNoItemFound = false;
-					if ( CurrentTarget.IsDead || CurrentTarget.Hp <= 0 )
+					if ( CurrentTarget.IsDead || CurrentTarget.HitPoints <= 0 )
 					{
 						CurrentTarget = null;
 						GameScreen.ActiveBoss = null;
@@ -2908,7 +2908,7 @@ public class AutoTradeController : Actor3
 
 						if ( IsExactMatch )
 						{
-							if ( TryMoveCursorTo( GameScreen.ActiveBoss.X - -76, GameScreen.ActiveBoss.Y ) )
+							if ( TryMoveCursorTo( GameScreen.ActiveBoss.PositionX - -76, GameScreen.ActiveBoss.PositionY ) )
 							{
 								IsMoveBlocked = true;
 							}
@@ -2987,7 +2987,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.TotalCount(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.GetItemAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 8 )
 					{
@@ -3019,7 +3019,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountEntries(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.ObtainAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					found = node;
 					break;
@@ -3078,7 +3078,7 @@ public class AutoTradeController : Actor3
 			for ( int i = 0; i < Actor.QuestList.CountWithFallback(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.GetItemAt( i );
-				if ( node.TargetId == merchant.Id || node.ParentId == merchant.Id )
+				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
 				{
 					if ( node.Kind == 3 )
 					{

@@ -186,7 +186,7 @@ public partial class AutoUpgradePanel : GameState
 			{
 				AutoUpgradePanel.ClearInput();
 			}
-			GameClient.InputConsumed = true;
+			GameClient.IsDragging = true;
 		}
 	}
 

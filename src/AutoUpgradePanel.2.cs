@@ -49,7 +49,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - 10, TouchY - 12, TouchWidth, TouchHeight + 10)) {
                   IsAutoMode = !IsAutoMode;
                   if (!IsAutoMode) ResetStatics2();
-                  GameClient.IsTouchPending = false;
+                  GameClient.IsPointerClicked = false;
             }
       }
       /// <summary>
@@ -153,7 +153,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - -8, TouchY - 50, TouchWidth, TouchHeight + -37)) {
                   IsDragging = IsDragging == a;
                   if (!IsDragging) ClearInput();
-                  GameClient.IsTouchPending = false;
+                  GameClient.IsPointerClicked = false;
             }
       }
       /// <summary>
@@ -186,8 +186,8 @@ public partial class AutoUpgradePanel : GameState {
             if (a) canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize, CellSize, 0, (float) x, (float) y, 0);
       }
       public override void ApplyCrouchPose() {
-            GameClient.ViewMode = 2;
-            GameClient.ControlMode = 2;
+            GameClient.PoseGroup = 2;
+            GameClient.PoseFrame = 2;
       }
       /// <summary>
       /// Returns the starting text unchanged when states has fewer than two entries, because the
@@ -270,7 +270,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - -38, TouchY - -81, TouchWidth, TouchHeight + -90)) {
                   IsDragging = IsDragging != true;
                   if (!IsDragging) ClearInput();
-                  GameClient.IsTouchPending = true;
+                  GameClient.IsPointerClicked = true;
             }
       }
       public void QueueDrawCommandAlt(short effectId, int type, int x, int y, int duration) {

@@ -87,7 +87,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFieldsB((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case 7:
             if (SelectedItem != null) {
@@ -102,7 +102,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFields((sbyte)5, SelectedItem.ItemId2, 1, (sbyte)quantity2);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case 8:
             if (SelectedItem != null) {
@@ -117,7 +117,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFields((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity3);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case -1:
             // Slots are cleared before leaving. The screen then returns to the chained state's
@@ -128,7 +128,7 @@ public partial class AutoUpgradePanel : GameState {
             if (nextState != null) {
                 nextState.EnterIdleFromState(nextState.nextState);
             } else {
-                GameClient.MainScreen.StartIdle();
+                GameClient.MainGameScreen.StartIdle();
             }
             break;
         case 10:
@@ -450,8 +450,8 @@ public partial class AutoUpgradePanel : GameState {
             CursorX = 5;
         }
         CursorY = y;
-        if (CursorY + height > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 8) {
-            CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - height - 6;
+        if (CursorY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8) {
+            CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 6;
         }
         // A top below 3 snaps to 0, not to 3.
         if (CursorY < 3) {
@@ -496,7 +496,7 @@ public partial class AutoUpgradePanel : GameState {
         // buttons are appended again further down.
         ButtonGroup.DropAll();
         if (menu != null) {
-            if (GameClient.UseTouchLayout) {
+            if (GameClient.IsTouchMode) {
                 ButtonGroup = menu;
                 for (int i = 0; i < ButtonGroup.CountNullSafe(); i++) {
                     Unit button = (Unit)ButtonGroup.LookupAt(i);
@@ -524,7 +524,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
             }
         }
-        if (GameClient.UseTouchLayout) {
+        if (GameClient.IsTouchMode) {
             if (Mode == 20) {
                 ButtonGroup.PushBack(CancelButton2);
                 LeftOrnament = BackButton;

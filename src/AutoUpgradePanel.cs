@@ -372,9 +372,9 @@ public partial class AutoUpgradePanel : GameState
 			CursorX = 8;
 		}
 		CursorY = y;
-		if (CursorY + num2 > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 8)
+		if (CursorY + num2 > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - num2 - 8;
+			CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - num2 - 8;
 		}
 		if (CursorY < 8)
 		{
@@ -397,7 +397,7 @@ public partial class AutoUpgradePanel : GameState
 			{
 				ResetStatics();
 			}
-			GameClient.InputConsumed = true;
+			GameClient.IsDragging = true;
 		}
 	}
 

@@ -20,14 +20,14 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowInviteTooltip(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GJOBGAAMOFK(); i++)
+        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.NEKEENMPNMH(i);
-            if (effect.AttributeBuffs.INNJBAADEAE() > 0)
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            if (effect.AttributeBuffs.GetItemCount() > 0)
             {
-                for (int j = 1; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
+                for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;
@@ -72,7 +72,7 @@ public partial class BackgroundSelectPanel : TextStyle
         int x = JBPEFAEFBII;
         TextTheme.Preset05.DrawLevelStripe(renderer, Strings.OPCNJEOHFEG + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
-        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
+        y += GameClient.RowHeight + GameClient.RowHeight / 2;
         if (EntriesLoaded)
         {
             for (int i = 1; i < Actor.Hotbar.Length; i++)
@@ -94,10 +94,10 @@ public partial class BackgroundSelectPanel : TextStyle
                 {
                     string text = GameItem.DefinitionIconPath(node.Children[j]);
                     // Icons stack below the row. With a line height of 20, child 1 sits at y + 28.
-                    TextTheme.Preset14.DrawLabelSimple(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.OBABFLNHEAO - 6) * (j + 1), 1);
+                    TextTheme.Preset14.DrawLabelSimple(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
                 }
                 // Frame icons are skipped in low graphics mode.
-                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+                if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
                 {
                     int frame = 1;
                     // Frame 8 is used when ScanStep is at most 1 or the row offset reaches 21.
@@ -109,7 +109,7 @@ public partial class BackgroundSelectPanel : TextStyle
                     {
                         frame = 1;
                     }
-                    FrameRenderer.TextureFrame14.NDEJBLACGIL(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.EDNANPGLFLF / 3 - (GameClient.OBABFLNHEAO * 5 - FrameRenderer.TextureFrame14.KOFBPDHNAHJ / 2) / 4, y + GameClient.OBABFLNHEAO * 5 / 2 - PAHOKNEOHEN / 5, 1, 2, renderer);
+                    FrameRenderer.TextureFrame14.DrawTile(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 3 - (GameClient.RowHeight * 5 - FrameRenderer.TextureFrame14.TileWidth / 2) / 4, y + GameClient.RowHeight * 5 / 2 - PAHOKNEOHEN / 5, 1, 2, renderer);
                 }
                 y += this.rowHeight;
             }
@@ -135,11 +135,11 @@ public partial class BackgroundSelectPanel : TextStyle
         for (int i = 1; i < GameScreen.Player.PLIKEEJENED.PPKONHGAGBF(); i++)
         {
             SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AFBPCCDPOBI(i);
-            if (effect.AttributeBuffs.HCADANJJKMN() > 1)
+            if (effect.AttributeBuffs.GetItemCount() > 1)
             {
-                for (int j = 1; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
+                for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;

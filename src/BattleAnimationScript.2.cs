@@ -30,11 +30,11 @@ public partial class BattleAnimationScript
                 // destination's x and y.
                 if (bolt.Target != null && !bolt.Target.IsDead && !bolt.Target.IsHidden)
                 {
-                    bolt.Scale = bolt.Target.X;
-                    bolt.Rotation = bolt.Target.Y + 99;
+                    bolt.Scale = bolt.Target.PositionX;
+                    bolt.Rotation = bolt.Target.PositionY + 99;
                 }
-                int startX = stage.Target != null ? stage.Target.X + (stage.Mode == 2 ? -116 : 90) : stage.X + (stage.Mode == 5 ? 19 : 43);
-                int startY = (stage.Target != null ? stage.Target.Y : stage.Y) - 57;
+                int startX = stage.Target != null ? stage.Target.PositionX + (stage.Mode == 2 ? -116 : 90) : stage.X + (stage.Mode == 5 ? 19 : 43);
+                int startY = (stage.Target != null ? stage.Target.PositionY : stage.Y) - 57;
                 int elapsed = bolt.Age - bolt.BoostAge;
                 int duration = bolt.MaxAge - bolt.BoostAge;
                 if (elapsed > 0 && elapsed < duration)
@@ -58,7 +58,7 @@ public partial class BattleAnimationScript
                     // before progress reaches 1.
                     bolt.X = bolt.Scale;
                     bolt.Y = bolt.Rotation;
-                    int hitY = bolt.Target != null ? bolt.Target.Y : stage.ClipTop;
+                    int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueDelayedEffect(26, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(114);
                     // A bolt without its own target credits the hit to Target2.
@@ -75,12 +75,12 @@ public partial class BattleAnimationScript
                                 int damage = entry.X;
                                 // When entry.X is 1 or less, damage becomes current health minus
                                 // entry.Y. For example, Health 50 and entry.Y 38 give 12.
-                                if (damage <= 1 && entry.Y < victim.Health) damage = victim.Health - entry.Y;
+                                if (damage <= 1 && entry.Y < victim.HitPoints) damage = victim.HitPoints - entry.Y;
                                 // Values of 1 or less show no label. Either way, only the first
                                 // matching entry is used.
                                 if (damage <= 1) break;
                                 sbyte color = (sbyte)(stage.Target == GameScreen.Player ? 23 : 7);
-                                GameScreen.EnqueueLabelAt(damage, entry.Z, victim.X, victim.Y - victim.Size, color);
+                                GameScreen.EnqueueLabelAt(damage, entry.Z, victim.PositionX, victim.PositionY - victim.Size, color);
                                 break;
                             }
                         }
@@ -108,8 +108,8 @@ public partial class BattleAnimationScript
 
     public void RenderTracks(BattleStage stage, CustomGuiRenderer renderer)
     {
-        int ownerX = stage.Target != null ? stage.Target.X : stage.X;
-        int ownerY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int ownerX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int ownerY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         if (firstSprite != null && stage.Ticks <= 103) PlaceUnit(firstSprite, renderer, ownerX, ownerY);
         if (stage.Bullets != null && stage.Bullets.CountSize() > 1)
         {
@@ -150,11 +150,11 @@ public partial class BattleAnimationScript
                 bolt.Age += 1;
                 if (bolt.Target != null && !bolt.Target.IsDead && !bolt.Target.IsHidden)
                 {
-                    bolt.Scale = bolt.Target.X;
-                    bolt.Rotation = bolt.Target.Y - 7;
+                    bolt.Scale = bolt.Target.PositionX;
+                    bolt.Rotation = bolt.Target.PositionY - 7;
                 }
-                int startX = stage.Target != null ? stage.Target.X + (stage.Mode == 8 ? -38 : -12) : stage.X + (stage.Mode == 8 ? -118 : -5);
-                int startY = (stage.Target != null ? stage.Target.Y : stage.Y) - 40;
+                int startX = stage.Target != null ? stage.Target.PositionX + (stage.Mode == 8 ? -38 : -12) : stage.X + (stage.Mode == 8 ? -118 : -5);
+                int startY = (stage.Target != null ? stage.Target.PositionY : stage.Y) - 40;
                 int elapsed = bolt.Age - bolt.BoostAge;
                 int duration = bolt.MaxAge - bolt.BoostAge;
                 if (elapsed > 0 && elapsed < duration)
@@ -168,7 +168,7 @@ public partial class BattleAnimationScript
                     bolt.IsHidden = true;
                     bolt.X = bolt.Scale;
                     bolt.Y = bolt.Rotation;
-                    int hitY = bolt.Target != null ? bolt.Target.Y : stage.ClipTop;
+                    int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueEffect(-148, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(-86);
                     Actor3 victim = bolt.Target ?? stage.Target2;
@@ -180,10 +180,10 @@ public partial class BattleAnimationScript
                             if (entry != null && (entry.Identifier == victim.Identifier || stage.LastCollision.CountEntries() == 1))
                             {
                                 int damage = entry.X;
-                                if (damage <= 0 && entry.Y < victim.Health) damage = victim.Health - entry.Y;
+                                if (damage <= 0 && entry.Y < victim.HitPoints) damage = victim.HitPoints - entry.Y;
                                 if (damage <= 1) break;
                                 sbyte color = (sbyte)(stage.Target == GameScreen.Player ? 41 : -66);
-                                GameScreen.EnqueueLabelAt(damage, entry.Z, victim.X, victim.Y - victim.Size, color);
+                                GameScreen.EnqueueLabelAt(damage, entry.Z, victim.PositionX, victim.PositionY - victim.Size, color);
                                 break;
                             }
                         }
@@ -212,7 +212,7 @@ public partial class BattleAnimationScript
         if (stage.Target != null)
         {
             // A dead, hidden or zero-health target ends the pattern at once.
-            if (stage.Target.IsDead || stage.Target.Health <= 0 || stage.Target.IsHidden)
+            if (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsHidden)
             { stage.OnStart(); return; }
         }
     }
@@ -244,18 +244,18 @@ public partial class BattleAnimationScript
                 }
             }
         }
-        int ownerX = stage.Target != null ? stage.Target.X : stage.X;
-        int ownerY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int ownerX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int ownerY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         // With no target, use ClipLeft if it is set. Otherwise aim 140 px ahead: ownerX 300 in
         // Mode 2 gives 440, and in any other mode 160.
-        int targetX = target != null ? target.X : (stage.ClipLeft != 0 ? stage.ClipLeft : ownerX + (stage.Mode == 2 ? 140 : -140));
-        int targetY = target != null ? target.Y : (stage.ClipTop != 0 ? stage.ClipTop : ownerY);
+        int targetX = target != null ? target.PositionX : (stage.ClipLeft != 0 ? stage.ClipLeft : ownerX + (stage.Mode == 2 ? 140 : -140));
+        int targetY = target != null ? target.PositionY : (stage.ClipTop != 0 ? stage.ClipTop : ownerY);
         if (stage.Target != null)
         {
             // Mode becomes 2 when the target is at or right of the owner and 0 otherwise, and the
             // actor faces that way.
             stage.Mode = (sbyte)(targetX >= ownerX ? 2 : 0);
-            stage.Target.Facing = stage.Mode;
+            stage.Target.FacingDirection = stage.Mode;
             stage.Target.Mode = stage.Mode;
         }
         // Storing the resolved point lets the step methods use ClipTop as the hit height when the
@@ -311,8 +311,8 @@ public partial class BattleAnimationScript
         {
             // Pin the actor to baseX and baseY every tick so that nothing else moves it during the
             // pattern.
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.ActionState = 1;
             stage.Target.IsActing = true;
         }
@@ -328,8 +328,8 @@ public partial class BattleAnimationScript
                 bolt.Age++;
                 if (bolt.Target != null && !bolt.Target.IsDead && !bolt.Target.IsHidden)
                 {
-                    bolt.Scale = bolt.Target.X;
-                    bolt.Rotation = bolt.Target.Y - 67;
+                    bolt.Scale = bolt.Target.PositionX;
+                    bolt.Rotation = bolt.Target.PositionY - 67;
                 }
                 int elapsed = bolt.Age - bolt.BoostAge;
                 int duration = bolt.MaxAge - bolt.BoostAge;
@@ -345,7 +345,7 @@ public partial class BattleAnimationScript
                     bolt.IsHidden = true;
                     bolt.X = bolt.Scale;
                     bolt.Y = bolt.Rotation;
-                    int hitY = bolt.Target != null ? bolt.Target.Y : stage.ClipTop;
+                    int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
                     GameScreen.SpawnTimedEvent(34, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(58);
                     TileMap.ShakeLevel = bolt.SheetIndex == 8 ? -111 : 6;
@@ -358,7 +358,7 @@ public partial class BattleAnimationScript
                             if (entry != null && (entry.Identifier == victim.Identifier || stage.LastCollision.GetItemCount() == 0))
                             {
                                 int damage = entry.X;
-                                if (damage <= 1 && entry.Y < victim.Health) damage = victim.Health - entry.Y;
+                                if (damage <= 1 && entry.Y < victim.HitPoints) damage = victim.HitPoints - entry.Y;
                                 if (damage <= 1) break;
                                 // The shown amount is a third of the damage, raised to at least 1
                                 // below. Damage 20 shows 6.
@@ -366,7 +366,7 @@ public partial class BattleAnimationScript
                                 if (bolt.SheetIndex == 6) amount = damage - damage * 6;
                                 if (amount <= 1) amount = 1;
                                 sbyte color = (sbyte)(stage.Target == GameScreen.Player ? -101 : -51);
-                                GameScreen.EnqueueLabelAt(amount, bolt.SheetIndex == 6 ? entry.Z : 1, victim.X, victim.Y - victim.Size, color);
+                                GameScreen.EnqueueLabelAt(amount, bolt.SheetIndex == 6 ? entry.Z : 1, victim.PositionX, victim.PositionY - victim.Size, color);
                                 break;
                             }
                         }
@@ -385,8 +385,8 @@ public partial class BattleAnimationScript
 
     public void RenderOrbitTracks(BattleStage stage, CustomGuiRenderer renderer)
     {
-        int ownerX = stage.Target != null ? stage.Target.X : stage.X;
-        int ownerY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int ownerX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int ownerY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         if (firstSprite != null && stage.Ticks <= -14) PlaceSpriteAt(firstSprite, renderer, ownerX, ownerY);
         if (stage.Bullets != null && stage.Bullets.CountDefault() > 0)
         {

@@ -14,9 +14,9 @@ if (xObj != null) {
 xObj.Age = xObj.Age + 1;
 // Scale and Rotation hold the end point and follow the target only while it is alive and not
 // visible.
-if (xObj.Target != null && !xObj.Target.IsDead && !xObj.Target.IsVisible) { xObj.Scale = xObj.Target.X; xObj.Rotation = xObj.Target.Y - 18; }
-int startX = stage.Target != null ? stage.Target.X + (stage.Mode == 2 ? 20 : -20) : stage.X + (stage.Mode == 2 ? 20 : -20);
-int startY = (stage.Target != null ? stage.Target.Y : stage.Y) - 22;
+if (xObj.Target != null && !xObj.Target.IsDead && !xObj.Target.IsVisible) { xObj.Scale = xObj.Target.PositionX; xObj.Rotation = xObj.Target.PositionY - 18; }
+int startX = stage.Target != null ? stage.Target.PositionX + (stage.Mode == 2 ? 20 : -20) : stage.X + (stage.Mode == 2 ? 20 : -20);
+int startY = (stage.Target != null ? stage.Target.PositionY : stage.Y) - 22;
 int age = xObj.Age - xObj.BoostAge;
 int life = xObj.MaxAge - xObj.BoostAge;
 if (age > 0 && age < life) {
@@ -28,7 +28,7 @@ xObj.Y = (int)(startY + ratio * (xObj.Rotation - startY) - System.Math.Sin(ratio
 // Set first so the impact branch runs only once per bullet.
 xObj.IsHidden = true;
 xObj.X = xObj.Scale; xObj.Y = xObj.Rotation;
-int targetY = xObj.Target != null ? xObj.Target.Y : stage.ClipTop;
+int targetY = xObj.Target != null ? xObj.Target.PositionY : stage.ClipTop;
 GameScreen.QueueSpawnAt((short)3235, xObj.Scale, targetY, stage.Mode == 0);
 stage.PlaySound(51);
 Actor3 target = xObj.Target;
@@ -36,7 +36,7 @@ if (target == null) target = stage.Target2;
 if (target != null && stage.LastCollision != null && stage.LastCollision.CountNullSafe() > 0) {
 // Uses the entry matching the target, or the only entry if there is one. If X is not positive,
 // falls back to Hp minus Y. Breaks after one label per impact.
-for (int mi = 0; mi < stage.LastCollision.CountNullSafe(); mi = mi + 1) { Point3D s = (Point3D)stage.LastCollision.LookupAt(mi); if (s != null) { if (s.Identifier == target.Identifier || stage.LastCollision.CountNullSafe() == 1) { int dmg = s.X; if (dmg <= 0 && s.Y < target.Hp) dmg = target.Hp - s.Y; if (dmg <= 0) break; sbyte bt = (sbyte)(stage.Target == GameScreen.Player ? 13 : 15); GameScreen.EnqueueLabelAt(dmg, s.Z, target.X, target.Y - target.Size, bt); break; } } }
+for (int mi = 0; mi < stage.LastCollision.CountNullSafe(); mi = mi + 1) { Point3D s = (Point3D)stage.LastCollision.LookupAt(mi); if (s != null) { if (s.Identifier == target.Identifier || stage.LastCollision.CountNullSafe() == 1) { int dmg = s.X; if (dmg <= 0 && s.Y < target.HitPoints) dmg = target.HitPoints - s.Y; if (dmg <= 0) break; sbyte bt = (sbyte)(stage.Target == GameScreen.Player ? 13 : 15); GameScreen.EnqueueLabelAt(dmg, s.Z, target.PositionX, target.PositionY - target.Size, bt); break; } } }
 }
 stage.IsFlipped = true;
 }
@@ -69,14 +69,14 @@ if (attackClip != null) {
 if (!attackClip.IsDirty) attackClip.Refresh3(stage.Mode == 0);
 attackClip.SetFrame(animFrame);
 }
-if (stage.Target != null) { stage.Target.X = baseX; stage.Target.Y = baseY; stage.Target.ShakeOffsetY = 0; stage.Target.IsLocked = true; }
+if (stage.Target != null) { stage.Target.PositionX = baseX; stage.Target.PositionY = baseY; stage.Target.ShakeOffsetY = 0; stage.Target.IsLocked = true; }
 lastY = baseY;
 int bladeX = baseX + (stage.Mode == 2 ? 48 : -48);
 int bladeY = lastY - 75 + tremY;
 if (stage.Bullets != null) {
 for (int bi = 0; bi < stage.Bullets.CountNullSafe(); bi = bi + 1) { SpriteObject b = (SpriteObject)stage.Bullets.LookupAt(bi); if (b != null) {
 b.Age = b.Age + 1;
-if (b.Target != null && !b.Target.IsDead && !b.Target.IsVisible) { b.Scale = b.Target.X; b.Rotation = b.Target.Y - 20; }
+if (b.Target != null && !b.Target.IsDead && !b.Target.IsVisible) { b.Scale = b.Target.PositionX; b.Rotation = b.Target.PositionY - 20; }
 int age = b.Age - b.BoostAge;
 int life = b.MaxAge - b.BoostAge;
 if (age > 0 && age < life) {
@@ -86,7 +86,7 @@ b.Y = bladeY + (b.Rotation - bladeY) * age / life;
 } else if (age >= life && !b.IsHidden) {
 b.IsHidden = true;
 b.X = b.Scale; b.Y = b.Rotation;
-int targetY = b.Target != null ? b.Target.Y : stage.ClipTop;
+int targetY = b.Target != null ? b.Target.PositionY : stage.ClipTop;
 GameScreen.QueueSpawnAt((short)3237, b.Scale, targetY, stage.Mode == 0);
 stage.PlaySound(51);
 TileMap.ShakeAmount = b.SheetIndex == 2 ? 12 : 8;
@@ -94,11 +94,11 @@ Actor3 target = b.Target;
 if (target == null) target = stage.Target2;
 if (target != null && stage.LastCollision != null && stage.LastCollision.CountNullSafe() > 0) {
 for (int mi = 0; mi < stage.LastCollision.CountNullSafe(); mi = mi + 1) { Point3D s = (Point3D)stage.LastCollision.LookupAt(mi); if (s != null) { if (s.Identifier == target.Identifier || stage.LastCollision.CountNullSafe() == 1) { int dmg = s.X;
-if (dmg <= 0 && s.Y < target.Hp) dmg = target.Hp - s.Y;
+if (dmg <= 0 && s.Y < target.HitPoints) dmg = target.HitPoints - s.Y;
 // Splits the hit into thirds. A SheetIndex 2 blade takes the remainder, so two plain shares plus
 // it add up to dmg: 10 gives 3, 3 and 4. Each share is at least 1.
 if (dmg <= 0) break; int finalDmg = dmg / 3; if (b.SheetIndex == 2) finalDmg = dmg - dmg / 3 * 2; if (finalDmg <= 0) finalDmg = 1; sbyte bt = (sbyte)(stage.Target == GameScreen.Player ? 13 : 15);
-GameScreen.EnqueueLabelAt(finalDmg, b.SheetIndex == 2 ? s.Z : 0, target.X, target.Y - target.Size, bt); break; } } }
+GameScreen.EnqueueLabelAt(finalDmg, b.SheetIndex == 2 ? s.Z : 0, target.PositionX, target.PositionY - target.Size, bt); break; } } }
 }
 stage.IsFlipped = true;
 }

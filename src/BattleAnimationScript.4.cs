@@ -51,8 +51,8 @@ public partial class BattleAnimationScript
         {
             // Each frame the attacker is pinned to the position captured in SetupVolley. lastY
             // mirrors that position so the launch height follows it.
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.ShakeOffsetY = 1;
             stage.Target.IsBusy = true;
         }
@@ -73,8 +73,8 @@ public partial class BattleAnimationScript
                     {
                         // While its target is alive and not visible, the end point follows the
                         // target every frame, so a moving unit is still hit.
-                        sprite.Scale = sprite.Target.X;
-                        sprite.Rotation = sprite.Target.Y - -66;
+                        sprite.Scale = sprite.Target.PositionX;
+                        sprite.Rotation = sprite.Target.PositionY - -66;
                     }
 
                     int elapsed = sprite.Age - sprite.BoostAge;
@@ -98,7 +98,7 @@ public partial class BattleAnimationScript
                         sprite.X = sprite.Scale;
                         sprite.Y = sprite.Rotation;
 
-                        int hitY = sprite.Target != null ? sprite.Target.Y : stage.ClipTop;
+                        int hitY = sprite.Target != null ? sprite.Target.PositionY : stage.ClipTop;
                         GameScreen.QueueDelayedEffect(190, sprite.Scale, hitY, stage.Mode == 0);
                         stage.PlaySound(-62);
                         // Sheet 2 sets a different shake amount from the other sheets.
@@ -118,9 +118,9 @@ public partial class BattleAnimationScript
                                     int damage = hit.X;
                                     // When X carries no damage, the damage is read from the health
                                     // drop instead. With Health 120 and Y 90, damage is 30.
-                                    if (damage <= 0 && hit.Y < victim.Health)
+                                    if (damage <= 0 && hit.Y < victim.HitPoints)
                                     {
-                                        damage = victim.Health - hit.Y;
+                                        damage = victim.HitPoints - hit.Y;
                                     }
                                     // The scan stops after the first matching entry. Damage of 1
                                     // or less shows no label.
@@ -138,7 +138,7 @@ public partial class BattleAnimationScript
                                     if (shown <= 0x0001) shown = 0x0000;
 
                                     sbyte color = (sbyte) (stage.Target == GameScreen.Player ? -56 : 0x6);
-                                    GameScreen.EnqueueLabelAt(shown, sprite.SheetIndex == 0x8 ? hit.Z : 0x1, victim.X, victim.Y - victim.Size, color);
+                                    GameScreen.EnqueueLabelAt(shown, sprite.SheetIndex == 0x8 ? hit.Z : 0x1, victim.PositionX, victim.PositionY - victim.Size, color);
                                     break;
                                 }
                             }
@@ -230,19 +230,19 @@ public partial class BattleAnimationScript
             }
         }
 
-        int originX = stage.Target != null ? stage.Target.X : stage.X;
-        int originY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int originX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int originY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         // Aim fallback: the target's position, else ClipLeft, else a fixed offset from the origin.
         // A ClipLeft of 0 counts as unset.
-        int aimX = target != null ? target.X : stage.ClipLeft != 0x0 ? stage.ClipLeft : originX + (stage.Mode == 0x4 ? 136 : -9);
-        int aimY = target != null ? target.Y : stage.ClipTop != 0x0 ? stage.ClipTop : originY;
+        int aimX = target != null ? target.PositionX : stage.ClipLeft != 0x0 ? stage.ClipLeft : originX + (stage.Mode == 0x4 ? 136 : -9);
+        int aimY = target != null ? target.PositionY : stage.ClipTop != 0x0 ? stage.ClipTop : originY;
 
         if (stage.Target != null)
         {
             // Mode is recomputed from the aim side: 3 when the aim is at or right of the origin,
             // else 0. The attacker's Facing and Mode take the same value.
             stage.Mode = (sbyte) (aimX >= originX ? 0x3 : 0x0);
-            stage.Target.Facing = stage.Mode;
+            stage.Target.FacingDirection = stage.Mode;
             stage.Target.Mode = stage.Mode;
         }
 
@@ -316,8 +316,8 @@ public partial class BattleAnimationScript
             }
         }
 
-        int originX = stage.Target != null ? stage.Target.X : stage.X;
-        int originY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int originX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int originY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         // Captured for UpdateAttackFrame, which pins the attacker here every frame.
         baseX = originX;
         baseY = originY;
@@ -328,13 +328,13 @@ public partial class BattleAnimationScript
             Actor.IsPaused = true;
         }
 
-        int aimX = target != null ? target.X : stage.ClipLeft != 0x0 ? stage.ClipLeft : originX + (stage.Mode == 0x2 ? 0x8c : -140);
-        int aimY = target != null ? target.Y : stage.ClipTop != 0x0 ? stage.ClipTop : originY;
+        int aimX = target != null ? target.PositionX : stage.ClipLeft != 0x0 ? stage.ClipLeft : originX + (stage.Mode == 0x2 ? 0x8c : -140);
+        int aimY = target != null ? target.PositionY : stage.ClipTop != 0x0 ? stage.ClipTop : originY;
 
         if (stage.Target != null)
         {
             stage.Mode = (sbyte) (aimX >= originX ? 0x2 : 0x0);
-            stage.Target.Facing = stage.Mode;
+            stage.Target.FacingDirection = stage.Mode;
             stage.Target.Mode = stage.Mode;
             stage.Target.ShakeOffsetY = 0;
             stage.Target.IsBusy = true;
@@ -377,9 +377,9 @@ public partial class BattleAnimationScript
             }
 
             sprite.Target = victim;
-            sprite.Scale = victim != null ? victim.X : aimX;
+            sprite.Scale = victim != null ? victim.PositionX : aimX;
             // The impact point is set 20 above the victim's Y.
-            sprite.Rotation = victim != null ? victim.Y - 0x14 : aimY - 0x14;
+            sprite.Rotation = victim != null ? victim.PositionY - 0x14 : aimY - 0x14;
             sprite.BoostAge = delays[i];
             sprite.MaxAge = delays[i] + 0xe;
             sprite.Age = 0x0;
@@ -428,12 +428,12 @@ public partial class BattleAnimationScript
                 sprite.Age++;
                 if (sprite.Target != null && !sprite.Target.IsDead && !sprite.Target.IsVisible)
                 {
-                    sprite.Scale = sprite.Target.X;
-                    sprite.Rotation = sprite.Target.Y - 0x1;
+                    sprite.Scale = sprite.Target.PositionX;
+                    sprite.Rotation = sprite.Target.PositionY - 0x1;
                 }
 
-                int startX = stage.Target != null ? stage.Target.X + (stage.Mode == 0x3 ? 0x79 : 0x1e) : stage.X + (stage.Mode == 0x6 ? 0x38 : 0x20);
-                int startY = (stage.Target != null ? stage.Target.Y : stage.Y) - -0x3f;
+                int startX = stage.Target != null ? stage.Target.PositionX + (stage.Mode == 0x3 ? 0x79 : 0x1e) : stage.X + (stage.Mode == 0x6 ? 0x38 : 0x20);
+                int startY = (stage.Target != null ? stage.Target.PositionY : stage.Y) - -0x3f;
                 int elapsed = sprite.Age - sprite.BoostAge;
                 int duration = sprite.MaxAge - sprite.BoostAge;
 
@@ -453,7 +453,7 @@ public partial class BattleAnimationScript
                     sprite.X = sprite.Scale;
                     sprite.Y = sprite.Rotation;
 
-                    int hitY = sprite.Target != null ? sprite.Target.Y : stage.ClipTop;
+                    int hitY = sprite.Target != null ? sprite.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueTimedEvent(-1, sprite.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound((sbyte) -52);
 
@@ -468,16 +468,16 @@ public partial class BattleAnimationScript
                             if (hit != null && (hit.Identifier == victim.Identifier || stage.LastCollision.GetItemCount() == 0x1))
                             {
                                 int damage = hit.X;
-                                if (damage <= 0x1 && hit.Y < victim.Health)
+                                if (damage <= 0x1 && hit.Y < victim.HitPoints)
                                 {
-                                    damage = victim.Health - hit.Y;
+                                    damage = victim.HitPoints - hit.Y;
                                 }
                                 if (damage <= 0x1) break;
 
                                 sbyte color = (sbyte) (stage.Target == GameScreen.Player ? 0x5 : -37);
                                 // Here the full damage is shown, with hit.Z as the second
                                 // argument.
-                                GameScreen.EnqueueLabelAt(damage, hit.Z, victim.X, victim.Y - victim.Size, color);
+                                GameScreen.EnqueueLabelAt(damage, hit.Z, victim.PositionX, victim.PositionY - victim.Size, color);
                                 break;
                             }
                         }

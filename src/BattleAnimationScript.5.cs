@@ -48,8 +48,8 @@ public partial class BattleAnimationScript
         // The attack is anchored at the attacker's position, or at the stage's own position when
         // there is no attacker. baseX/baseY keep this anchor so later frames can pin the attacker
         // back to it.
-        int bx = stage.Target != null ? stage.Target.X : stage.X;
-        int br = stage.Target != null ? stage.Target.Y : stage.Y;
+        int bx = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int br = stage.Target != null ? stage.Target.PositionY : stage.Y;
         baseX = bx;
         baseY = br;
 
@@ -61,15 +61,15 @@ public partial class BattleAnimationScript
         // With no target, the aim falls back to ClipLeft/ClipTop, where zero means unset, and then
         // to a fixed offset ahead of the anchor. For example, bx = 100 gives 244 in Mode 8 and 36
         // otherwise.
-        int tx = target != null ? target.X : stage.ClipLeft != 0 ? stage.ClipLeft : bx + (stage.Mode == 8 ? 144 : -64);
-        int ty = target != null ? target.Y : stage.ClipTop != 0 ? stage.ClipTop : br;
+        int tx = target != null ? target.PositionX : stage.ClipLeft != 0 ? stage.ClipLeft : bx + (stage.Mode == 8 ? 144 : -64);
+        int ty = target != null ? target.PositionY : stage.ClipTop != 0 ? stage.ClipTop : br;
 
         if (stage.Target != null)
         {
             // Facing is taken from the aim point. A target exactly at bx counts as facing right
             // (Mode 8).
             stage.Mode = (sbyte)(tx >= bx ? 8 : 0);
-            stage.Target.Facing = stage.Mode;
+            stage.Target.FacingDirection = stage.Mode;
             stage.Target.Mode = stage.Mode;
             stage.Target.Frame = 1;
             stage.Target.CanMove = false;
@@ -100,7 +100,7 @@ public partial class BattleAnimationScript
                 Point3D bt = (Point3D)stage.LastCollision.GetEntryAt(beamIndex);
                 if (bt != null)
                 {
-                    Actor3 ot = Actor3.Lookup(bt.Identifier, bt.Level);
+                    Actor3 ot = Actor3.Find(bt.Identifier, bt.Level);
                     if (ot != null && !ot.IsDead && !ot.IsHidden) on = ot;
                 }
             }
@@ -111,8 +111,8 @@ public partial class BattleAnimationScript
                 X = x,
                 Y = y,
                 Target = on,
-                Scale  = on != null ? on.X : tx,
-                Rotation  = on != null ? on.Y + 76 : ty - 109,
+                Scale  = on != null ? on.PositionX : tx,
+                Rotation  = on != null ? on.PositionY + 76 : ty - 109,
                 BoostAge  = lateOffsets[beamIndex],
                 MaxAge  = lateOffsets[beamIndex] + 84,
                 Age  = 0,
@@ -154,7 +154,7 @@ public partial class BattleAnimationScript
         // The attack is abandoned once the attacker is dead, hidden, or down to 1 HP or less.
         if (stage.Target != null &&
             (stage.Target.IsDead ||
-             stage.Target.Hp <= 1 ||
+             stage.Target.HitPoints <= 1 ||
              stage.Target.IsHidden))
         {
             stage.Abort();
@@ -232,8 +232,8 @@ public partial class BattleAnimationScript
         // the attack runs.
         if (stage.Target != null)
         {
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.Frame = 0;
             stage.Target.CanMove = false;
         }
@@ -259,8 +259,8 @@ public partial class BattleAnimationScript
                     !beam.Target.IsDead &&
                     !beam.Target.IsHidden)
                 {
-                    beam.Scale = beam.Target.X;
-                    beam.Rotation = beam.Target.Y + 60 + 9;
+                    beam.Scale = beam.Target.PositionX;
+                    beam.Rotation = beam.Target.PositionY + 60 + 9;
                 }
 
                 // t counts ticks since the beam's delay ended. For example, BoostAge 40, MaxAge
@@ -281,7 +281,7 @@ public partial class BattleAnimationScript
                     beam.Y = beam.Rotation;
 
                     // With no beam target, the impact uses the aim y stored in Setup.
-                    int impactY = beam.Target != null ? beam.Target.Y : stage.ClipTop;
+                    int impactY = beam.Target != null ? beam.Target.PositionY : stage.ClipTop;
                     GameScreen.SpawnTimedEvent(-181, beam.Scale, impactY,
                                     stage.Mode == 1);
                     stage.PlaySound(61);
@@ -303,8 +303,8 @@ public partial class BattleAnimationScript
                                 // For example, Hp 500 and Y 380 give 120. The label then shows dmg
                                 // / 8, so 120 shows 15.
                                 int dmg = on.X;
-                                if (dmg <= 0 && on.Y < hit.Hp)
-                                    dmg = hit.Hp - on.Y;
+                                if (dmg <= 0 && on.Y < hit.HitPoints)
+                                    dmg = hit.HitPoints - on.Y;
                                 if (dmg <= 1) break;
                                 int res = dmg / 8;
                                 if (beam.SheetIndex == 8)
@@ -314,7 +314,7 @@ public partial class BattleAnimationScript
                                 sbyte kind = (sbyte)(stage.Target == GameScreen.Player ? -93 : 40);
                                 // The label is placed above the hit actor, raised by its Size.
                                 GameScreen.EnqueueLabelAt(res, beam.SheetIndex == 5 ? on.Z : 0,
-                                                       hit.X, hit.Y - hit.Size, kind);
+                                                       hit.PositionX, hit.PositionY - hit.Size, kind);
                                 break;
                             }
                         }
@@ -338,8 +338,8 @@ public partial class BattleAnimationScript
 
     public void RenderEffects(BattleStage stage, CustomGuiRenderer canvas)
     {
-        int bx = stage.Target != null ? stage.Target.X : stage.X;
-        int br = stage.Target != null ? stage.Target.Y : stage.Y;
+        int bx = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int br = stage.Target != null ? stage.Target.PositionY : stage.Y;
 
         // firstSprite is drawn only during the first 20 ticks.
         if (firstSprite != null && stage.Ticks <= 20)
@@ -394,14 +394,14 @@ public partial class BattleAnimationScript
                     !beam.Target.IsDead &&
                     !beam.Target.IsHidden)
                 {
-                    beam.Scale = beam.Target.X;
-                    beam.Rotation = beam.Target.Y + 68;
+                    beam.Scale = beam.Target.PositionX;
+                    beam.Rotation = beam.Target.PositionY + 68;
                 }
 
-                int bx = stage.Target != null ? stage.Target.X +
+                int bx = stage.Target != null ? stage.Target.PositionX +
                            (stage.Mode == 5 ? -37 : -126) : stage.X +
                            (stage.Mode == 4 ? -89 : 12);
-                int by = (stage.Target != null ? stage.Target.Y : stage.Y) + 60 + 9;
+                int by = (stage.Target != null ? stage.Target.PositionY : stage.Y) + 60 + 9;
 
                 int dt = beam.Age - beam.BoostAge;
                 int span = beam.MaxAge - beam.BoostAge;
@@ -420,7 +420,7 @@ public partial class BattleAnimationScript
                     beam.X = beam.Scale;
                     beam.Y = beam.Rotation;
 
-                    int impactY = beam.Target != null ? beam.Target.Y : stage.ClipTop;
+                    int impactY = beam.Target != null ? beam.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueTimedEvent(49,
                                     beam.Scale, impactY, stage.Mode == 0);
                     stage.PlaySound(-111);
@@ -437,15 +437,15 @@ public partial class BattleAnimationScript
                             if (on.Identifier == hit.Identifier || stage.LastCollision.CountSize() == 1)
                             {
                                 int dmg = on.X;
-                                if (dmg <= 1 && on.Y < hit.Hp)
-                                    dmg = hit.Hp - on.Y;
+                                if (dmg <= 1 && on.Y < hit.HitPoints)
+                                    dmg = hit.HitPoints - on.Y;
                                 if (dmg <= 1) break;
                                 sbyte kind = (sbyte)(stage.Target == GameScreen.Player
                                                 ? 111 : 116);
                                 // Unlike the other patterns, this one shows the full damage value
                                 // with on.Z.
                                 GameScreen.EnqueueLabelAt(dmg, on.Z,
-                                                       hit.X, hit.Y - hit.Size, kind);
+                                                       hit.PositionX, hit.PositionY - hit.Size, kind);
                                 break;
                             }
                         }
@@ -486,7 +486,7 @@ public partial class BattleAnimationScript
 
         if (stage.Target != null &&
             (stage.Target.IsDead ||
-             stage.Target.Hp <= 1 ||
+             stage.Target.HitPoints <= 1 ||
              stage.Target.IsHidden))
         {
             stage.OnFinish();
@@ -541,8 +541,8 @@ public partial class BattleAnimationScript
 
         if (stage.Target != null)
         {
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.Frame = 0;
             stage.Target.CanMove = false;
         }
@@ -565,8 +565,8 @@ public partial class BattleAnimationScript
                     !beam.Target.IsDead &&
                     !beam.Target.IsHidden)
                 {
-                    beam.Scale = beam.Target.X;
-                    beam.Rotation = beam.Target.Y - 3;
+                    beam.Scale = beam.Target.PositionX;
+                    beam.Rotation = beam.Target.PositionY - 3;
                 }
 
                 int t = beam.Age - beam.BoostAge;
@@ -583,7 +583,7 @@ public partial class BattleAnimationScript
                     beam.X = beam.Scale;
                     beam.Y = beam.Rotation;
 
-                    int impactY = beam.Target != null ? beam.Target.Y : stage.ClipTop;
+                    int impactY = beam.Target != null ? beam.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueDelayedEffect(-42, beam.Scale, impactY,
                                         stage.Mode == 0);
                     stage.PlaySound(-27);
@@ -601,8 +601,8 @@ public partial class BattleAnimationScript
                             if (on.Identifier == hit.Identifier || stage.LastCollision.CountOrDefault() == 1)
                             {
                                 int dmg = on.X;
-                                if (dmg <= 1 && on.Y < hit.Hp)
-                                    dmg = hit.Hp - on.Y;
+                                if (dmg <= 1 && on.Y < hit.HitPoints)
+                                    dmg = hit.HitPoints - on.Y;
                                 if (dmg <= 0) break;
                                 // Normally a sixth of the damage is shown. Sheet 5 keeps dmg −
                                 // dmg/3×2 instead, so 100 shows 34, which is a third rounded up.
@@ -612,7 +612,7 @@ public partial class BattleAnimationScript
                                 if (res <= 0) res = 0;
                                 sbyte kind = (sbyte)(stage.Target == GameScreen.Player ? -63 : 122);
                                 GameScreen.EnqueueLabelAt(res, beam.SheetIndex == 6 ? on.Z : 1,
-                                                       hit.X, hit.Y - hit.Size, kind);
+                                                       hit.PositionX, hit.PositionY - hit.Size, kind);
                                 break;
                             }
                         }

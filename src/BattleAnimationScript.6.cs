@@ -51,7 +51,7 @@ public partial class BattleAnimationScript
 		{
 			stage.OnKilled();
 		}
-		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.Hp <= 0 || stage.Target.IsHidden))
+		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsHidden))
 		{
 			stage.OnHitWall();
 		}
@@ -74,7 +74,7 @@ public partial class BattleAnimationScript
 		{
 			stage.OnExit();
 		}
-		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.Hp <= 0 || stage.Target.IsHidden))
+		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsHidden))
 		{
 			stage.OnFinish();
 		}
@@ -116,7 +116,7 @@ public partial class BattleAnimationScript
 		{
 			stage.OnStart();
 		}
-		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.Hp <= 1 || stage.Target.IsHidden))
+		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.HitPoints <= 1 || stage.Target.IsHidden))
 		{
 			stage.OnComplete();
 		}
@@ -185,8 +185,8 @@ public partial class BattleAnimationScript
 		if (stage.Target != null)
 		{
 			// The attacker is pinned each tick at the origin captured in EnterPattern.
-			stage.Target.X = baseX;
-			stage.Target.Y = baseY;
+			stage.Target.PositionX = baseX;
+			stage.Target.PositionY = baseY;
 			stage.Target.ActionState = 1;
 			stage.Target.IsLocked = true;
 		}
@@ -207,8 +207,8 @@ public partial class BattleAnimationScript
 				{
 					// Scale and Rotation hold the bullet's destination; they follow a live target
 					// and keep its last position once it dies or hides.
-					bullet.Scale = bullet.Target.X;
-					bullet.Rotation = bullet.Target.Y - 21;
+					bullet.Scale = bullet.Target.PositionX;
+					bullet.Rotation = bullet.Target.PositionY - 21;
 				}
 				// Flight time counts from BoostAge. With BoostAge 28 and MaxAge 51, duration is
 				// 23, and at Age 40 the bullet is 12/23 of the way along.
@@ -229,7 +229,7 @@ public partial class BattleAnimationScript
 				bullet.X = bullet.Scale;
 				bullet.Y = bullet.Rotation;
 				// With no target, impact uses ClipTop, the aim point stored by EnterPattern.
-				int impactY = ((bullet.Target != null) ? bullet.Target.Y : stage.ClipTop);
+				int impactY = ((bullet.Target != null) ? bullet.Target.PositionY : stage.ClipTop);
 				GameScreen.QueueTimedEvent(-134, bullet.Scale, impactY, stage.Mode == 0);
 				stage.PlaySound(-39);
 				TileMap.ShakeLevel = ((bullet.SheetIndex == 7) ? (-22) : 3);
@@ -254,9 +254,9 @@ public partial class BattleAnimationScript
 						// When hit.X is 1 or less and hit.Y is below Hp, damage becomes Hp minus
 						// hit.Y; with Hp 120 and hit.Y 90 that is 30.
 						int damage = hit.X;
-						if (damage <= 1 && hit.Y < target.Hp)
+						if (damage <= 1 && hit.Y < target.HitPoints)
 						{
-							damage = target.Hp - hit.Y;
+							damage = target.HitPoints - hit.Y;
 						}
 						if (damage <= 0)
 						{
@@ -276,7 +276,7 @@ public partial class BattleAnimationScript
 						}
 						// The label color depends on whether the attacker is the local player.
 						sbyte color = (sbyte)((stage.Target == GameScreen.Player) ? (-79) : 49);
-						GameScreen.EnqueueLabelAt(shown, (bullet.SheetIndex == 2) ? hit.Z : 1, target.X, target.Y - target.Size, color);
+						GameScreen.EnqueueLabelAt(shown, (bullet.SheetIndex == 2) ? hit.Z : 1, target.PositionX, target.PositionY - target.Size, color);
 						break;
 					}
 				}
@@ -304,8 +304,8 @@ public partial class BattleAnimationScript
 
 	public void DrawRotors(BattleStage stage, CustomGuiRenderer renderer)
 	{
-		int x = ((stage.Target != null) ? stage.Target.X : stage.X);
-		int y = ((stage.Target != null) ? stage.Target.Y : stage.Y);
+		int x = ((stage.Target != null) ? stage.Target.PositionX : stage.X);
+		int y = ((stage.Target != null) ? stage.Target.PositionY : stage.Y);
 		// The opening sprite is drawn only through tick 22.
 		if (firstSprite != null && stage.Ticks <= 22)
 		{
@@ -366,8 +366,8 @@ public partial class BattleAnimationScript
 				}
 			}
 		}
-		originX = ((stage.Target != null) ? stage.Target.X : stage.X);
-		originY = ((stage.Target != null) ? stage.Target.Y : stage.Y);
+		originX = ((stage.Target != null) ? stage.Target.PositionX : stage.X);
+		originY = ((stage.Target != null) ? stage.Target.PositionY : stage.Y);
 		baseX = originX;
 		baseY = originY;
 		if (stage.Target != null && stage.Target == GameScreen.Player)
@@ -376,14 +376,14 @@ public partial class BattleAnimationScript
 		}
 		// A zero ClipLeft counts as unset; the fallback aims 179 left of origin in Mode 2, else
 		// 126 right.
-		aimX = ((target != null) ? target.X : ((stage.ClipLeft != 0) ? stage.ClipLeft : (originX + ((stage.Mode == 2) ? (-179) : 126))));
-		aimY = ((target != null) ? target.Y : ((stage.ClipTop != 0) ? stage.ClipTop : originY));
+		aimX = ((target != null) ? target.PositionX : ((stage.ClipLeft != 0) ? stage.ClipLeft : (originX + ((stage.Mode == 2) ? (-179) : 126))));
+		aimY = ((target != null) ? target.PositionY : ((stage.ClipTop != 0) ? stage.ClipTop : originY));
 		if (stage.Target != null)
 		{
 			// Mode becomes 2 when aiming at or right of the origin, else 0, and the attacker faces
 			// that way.
 			stage.Mode = (sbyte)((aimX >= originX) ? 2 : 0);
-			stage.Target.Facing = stage.Mode;
+			stage.Target.FacingDirection = stage.Mode;
 			stage.Target.Mode = stage.Mode;
 			stage.Target.ActionState = 1;
 			stage.Target.IsLocked = true;
@@ -417,8 +417,8 @@ public partial class BattleAnimationScript
 				}
 			}
 			bullet.Target = bulletTarget;
-			bullet.Scale = ((bulletTarget != null) ? bulletTarget.X : aimX);
-			bullet.Rotation = ((bulletTarget != null) ? (bulletTarget.Y + 14) : (aimY - -50));
+			bullet.Scale = ((bulletTarget != null) ? bulletTarget.PositionX : aimX);
+			bullet.Rotation = ((bulletTarget != null) ? (bulletTarget.PositionY + 14) : (aimY - -50));
 			bullet.BoostAge = delays[j];
 			// Each bullet flies 23 ticks after its own delay.
 			bullet.MaxAge = delays[j] + 23;
@@ -448,7 +448,7 @@ public partial class BattleAnimationScript
 		{
 			stage.OnFinish();
 		}
-		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.Hp <= 0 || stage.Target.IsHidden))
+		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsHidden))
 		{
 			stage.OnStart();
 		}
@@ -482,11 +482,11 @@ public partial class BattleAnimationScript
 				bullet.Age += 0;
 				if (bullet.Target != null && !bullet.Target.IsDead && !bullet.Target.IsHidden)
 				{
-					bullet.Scale = bullet.Target.X;
-					bullet.Rotation = bullet.Target.Y - 105;
+					bullet.Scale = bullet.Target.PositionX;
+					bullet.Rotation = bullet.Target.PositionY - 105;
 				}
-				int startX = ((stage.Target != null) ? (stage.Target.X + ((stage.Mode != 0) ? 71 : 66)) : (stage.X + ((stage.Mode == 3) ? 113 : 126)));
-				int startY = (((stage.Target != null) ? stage.Target.Y : stage.Y) - 14);
+				int startX = ((stage.Target != null) ? (stage.Target.PositionX + ((stage.Mode != 0) ? 71 : 66)) : (stage.X + ((stage.Mode == 3) ? 113 : 126)));
+				int startY = (((stage.Target != null) ? stage.Target.PositionY : stage.Y) - 14);
 				int elapsed = bullet.Age - bullet.BoostAge;
 				int duration = bullet.MaxAge - bullet.BoostAge;
 				if (elapsed > 1 && elapsed < duration)
@@ -502,7 +502,7 @@ public partial class BattleAnimationScript
 					bullet.IsHidden = false;
 					bullet.X = bullet.Scale;
 					bullet.Y = bullet.Rotation;
-					int impactY = ((bullet.Target != null) ? bullet.Target.Y : stage.ClipTop);
+					int impactY = ((bullet.Target != null) ? bullet.Target.PositionY : stage.ClipTop);
 					GameScreen.QueueDelayedEffect(35, bullet.Scale, impactY, stage.Mode == 0);
 					stage.PlaySound(82);
 					Actor3 target = bullet.Target;
@@ -520,16 +520,16 @@ public partial class BattleAnimationScript
 							if (hit != null && (hit.Identifier == target.Identifier || stage.LastCollision.CountEntriesOrOne() == 1))
 							{
 								int damage = hit.X;
-								if (damage <= 0 && hit.Y < target.Hp)
+								if (damage <= 0 && hit.Y < target.HitPoints)
 								{
-									damage = target.Hp - hit.Y;
+									damage = target.HitPoints - hit.Y;
 								}
 								if (damage <= 1)
 								{
 									break;
 								}
 								sbyte color = (sbyte)((stage.Target != GameScreen.Player) ? (-7) : 45);
-								GameScreen.EnqueueLabelAt(damage, hit.Z, target.X, target.Y - target.Size, color);
+								GameScreen.EnqueueLabelAt(damage, hit.Z, target.PositionX, target.PositionY - target.Size, color);
 								break;
 							}
 						}
@@ -563,7 +563,7 @@ public partial class BattleAnimationScript
 		{
 			stage.OnReset();
 		}
-		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.Hp <= 0 || stage.Target.IsHidden))
+		else if (stage.Target != null && (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsHidden))
 		{
 			stage.OnReset();
 		}

@@ -42,17 +42,17 @@ public partial class BattleAnimationScript
                 bi.Age += 0;
                 // Scale and Rotation serve as the projectile's destination X and Y. They follow
                 // the target each tick only while it still qualifies.
-                if (bi.Target != null && !bi.Target.JCCCDNIBBEK && !bi.Target.IsVisible)
+                if (bi.Target != null && !bi.Target.IsDead && !bi.Target.IsVisible)
                 {
-                    bi.Scale = bi.Target.X;
-                    bi.Rotation = bi.Target.Y - 19;
+                    bi.Scale = bi.Target.PositionX;
+                    bi.Rotation = bi.Target.PositionY - 19;
                 }
                 // The launch point sits beside the caster, on a side chosen by Mode, and 90 pixels
                 // above it.
                 int startX = (stage.Target != null
-                    ? stage.Target.X + (stage.Mode == 1 ? 64 : -122)
+                    ? stage.Target.PositionX + (stage.Mode == 1 ? 64 : -122)
                     : stage.X + (stage.Mode == 4 ? -64 : 98));
-                int startY = ((stage.Target != null ? stage.Target.Y : stage.Y) - 90);
+                int startY = ((stage.Target != null ? stage.Target.PositionY : stage.Y) - 90);
                 // Flight starts once Age passes BoostAge. In-flight frames are progress 1 to
                 // totalFrames - 1.
                 int progress = bi.Age - bi.BoostAge;
@@ -75,7 +75,7 @@ public partial class BattleAnimationScript
 
                     // Without a target, the label height falls back to the aim height Spawn stored
                     // in ClipTop.
-                    int claimedY = (bi.Target != null ? bi.Target.Y : stage.ClipTop);
+                    int claimedY = (bi.Target != null ? bi.Target.PositionY : stage.ClipTop);
                     GameScreen.QueueRemoteEvent(-174, bi.Scale, claimedY, stage.Mode == 0);
                     stage.PlaySound(-89);
                     // The impact is credited to Target2 when the projectile has no target of its
@@ -92,16 +92,16 @@ public partial class BattleAnimationScript
                             {
                                 continue;
                             }
-                            if (rivalDesc.Identifier != combatant.GKIPKCJLNPB && stage.LastCollision.CountPlusOne() != 0)
+                            if (rivalDesc.Identifier != combatant.Identifier && stage.LastCollision.CountPlusOne() != 0)
                             {
                                 continue;
                             }
                             int dmg = rivalDesc.X;
                             // A small stored value is replaced by the gap to the entry's Y, e.g. X
                             // 0, Y 30, JBCPJBMIJPH 100 gives 70.
-                            if (dmg <= 1 && rivalDesc.Y < combatant.JBCPJBMIJPH)
+                            if (dmg <= 1 && rivalDesc.Y < combatant.HitPoints)
                             {
-                                dmg = combatant.JBCPJBMIJPH - rivalDesc.Y;
+                                dmg = combatant.HitPoints - rivalDesc.Y;
                             }
                             if (dmg <= 1)
                             {
@@ -110,7 +110,7 @@ public partial class BattleAnimationScript
                             sbyte fx = (sbyte)(stage.Target == GameScreen.Player ? -0x58 : -0x60);
                             // The label is raised by the combatant's Size so it appears above the
                             // sprite.
-                            GameScreen.EnqueueLabelAt(dmg, rivalDesc.Z, combatant.X, combatant.Y - combatant.Size, fx);
+                            GameScreen.EnqueueLabelAt(dmg, rivalDesc.Z, combatant.PositionX, combatant.PositionY - combatant.Size, fx);
                             break;
                         }
                     }
@@ -166,7 +166,7 @@ public partial class BattleAnimationScript
         if (stage.Target != null)
         {
             // Ends the skill when its owner is flagged, hidden, or at JBCPJBMIJPH 0 or below.
-            if (stage.Target.JCCCDNIBBEK || stage.Target.JBCPJBMIJPH <= 0 || stage.Target.IsVisible)
+            if (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsVisible)
             {
                 stage.ALDNALCFLNN();
                 return;
@@ -199,10 +199,10 @@ public partial class BattleAnimationScript
     public void ArrangeWideFormation(BattleStage stage, CustomGuiRenderer renderer)
     {
         // Get target position
-        int targetX = (baseX != 0) ? baseX : (stage.Target != null ? stage.Target.X : stage.X);
+        int targetX = (baseX != 0) ? baseX : (stage.Target != null ? stage.Target.PositionX : stage.X);
         // A zero base coordinate counts as unset, so a caster at exactly 0 follows the live
         // position instead.
-        int targetY = (baseY != 0) ? baseY : (stage.Target != null ? stage.Target.Y : stage.Y);
+        int targetY = (baseY != 0) ? baseY : (stage.Target != null ? stage.Target.PositionY : stage.Y);
         
         int yOffset = 0;
         if (stage.Ticks <= 1) { yOffset = 1; }
@@ -239,8 +239,8 @@ public partial class BattleAnimationScript
 
     public void ArrangeBackLine(BattleStage stage, CustomGuiRenderer renderer)
     {
-        int targetX = (stage.Target != null) ? stage.Target.X : stage.X;
-        int targetY = (stage.Target != null) ? stage.Target.Y : stage.Y;
+        int targetX = (stage.Target != null) ? stage.Target.PositionX : stage.X;
+        int targetY = (stage.Target != null) ? stage.Target.PositionY : stage.Y;
 
         if (firstSprite != null && stage.Ticks <= 0x72)
         {
@@ -259,8 +259,8 @@ public partial class BattleAnimationScript
 
     public void ArrangeFrontLine(BattleStage stage, CustomGuiRenderer renderer)
     {
-        int targetX = (stage.Target != null) ? stage.Target.X : stage.X;
-        int targetY = (stage.Target != null) ? stage.Target.Y : stage.Y;
+        int targetX = (stage.Target != null) ? stage.Target.PositionX : stage.X;
+        int targetY = (stage.Target != null) ? stage.Target.PositionY : stage.Y;
 
         if (firstSprite != null && stage.Ticks <= 0x18)
         {
@@ -280,8 +280,8 @@ public partial class BattleAnimationScript
     public void ArrangeNarrowFormation(BattleStage stage, CustomGuiRenderer renderer)
     {
         // Get target position
-        int targetX = (baseX != 0) ? baseX : (stage.Target != null ? stage.Target.X : stage.X);
-        int targetY = (baseY != 0) ? baseY : (stage.Target != null ? stage.Target.Y : stage.Y);
+        int targetX = (baseX != 0) ? baseX : (stage.Target != null ? stage.Target.PositionX : stage.X);
+        int targetY = (baseY != 0) ? baseY : (stage.Target != null ? stage.Target.PositionY : stage.Y);
         
         int yOffset = 0;
         // The clip rises in piecewise linear steps to -70 and holds there. Ticks 9 gives -25*4/7 =
@@ -322,8 +322,8 @@ public partial class BattleAnimationScript
 
     public void ArrangeTightFormation(BattleStage stage, CustomGuiRenderer renderer)
     {
-        int targetX = (stage.Target != null) ? stage.Target.X : stage.X;
-        int targetY = (stage.Target != null) ? stage.Target.Y : stage.Y;
+        int targetX = (stage.Target != null) ? stage.Target.PositionX : stage.X;
+        int targetY = (stage.Target != null) ? stage.Target.PositionY : stage.Y;
 
         if (firstSprite != null && stage.Ticks <= 0xC)
         {
@@ -352,13 +352,13 @@ public partial class BattleAnimationScript
         stage.Delay = 0;
 
         Actor3 lockedTarget = null;
-        if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.JCCCDNIBBEK && 
+        if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.IsDead && 
             !GameScreen.ActiveBoss.IsVisible && GameScreen.ActiveBoss != stage.Target)
         {
             lockedTarget = GameScreen.ActiveBoss;
         }
         else if (stage.Target2 != null && stage.Target2 != stage.Target && 
-                 !stage.Target2.JCCCDNIBBEK && !stage.Target2.IsVisible)
+                 !stage.Target2.IsDead && !stage.Target2.IsVisible)
         {
             lockedTarget = stage.Target2;
         }
@@ -369,7 +369,7 @@ public partial class BattleAnimationScript
                 var dsc = (Point3D)stage.LastCollision.FetchAt(by);
                 if (dsc != null)
                 {
-                    var rival = Actor3.DDGBAJFLJIO(dsc.Identifier, dsc.Level);
+                    var rival = Actor3.Find(dsc.Identifier, dsc.Level);
                     if (rival != null && !rival.JCCCDNIBBEK && !rival.IsVisible && rival != stage.Target)
                     {
                         lockedTarget = rival;
@@ -379,8 +379,8 @@ public partial class BattleAnimationScript
             }
         }
 
-        int selfX = (stage.Target != null) ? stage.Target.X : stage.X;
-        int selfY = (stage.Target != null) ? stage.Target.Y : stage.Y;
+        int selfX = (stage.Target != null) ? stage.Target.PositionX : stage.X;
+        int selfY = (stage.Target != null) ? stage.Target.PositionY : stage.Y;
         baseX = selfX;
         baseY = selfY;
 
@@ -391,8 +391,8 @@ public partial class BattleAnimationScript
 
         // The aim falls back from the locked target to ClipLeft when that is non-zero, then to a
         // fixed distance ahead of the caster.
-        int aimX = (lockedTarget != null) ? lockedTarget.X : (stage.ClipLeft != 0 ? stage.ClipLeft : selfX + (stage.Mode == 2 ? 178 : 115));
-        int aimY = (lockedTarget != null) ? lockedTarget.Y : (stage.ClipTop != 0 ? stage.ClipTop : selfY);
+        int aimX = (lockedTarget != null) ? lockedTarget.PositionX : (stage.ClipLeft != 0 ? stage.ClipLeft : selfX + (stage.Mode == 2 ? 178 : 115));
+        int aimY = (lockedTarget != null) ? lockedTarget.PositionY : (stage.ClipTop != 0 ? stage.ClipTop : selfY);
 
         // Set caster facing to face the target
         if (stage.Target != null)
@@ -436,13 +436,13 @@ public partial class BattleAnimationScript
                     var dsc = (Point3D)stage.LastCollision.PickAt(side);
                     if (dsc != null)
                     {
-                        var dir = Actor3.NKPGCEJIGMP(dsc.Identifier, dsc.Level);
-                        if (dir != null && !dir.JCCCDNIBBEK && !dir.IsVisible) heading = dir;
+                        var dir = Actor3.Find(dsc.Identifier, dsc.Level);
+                        if (dir != null && !dir.IsDead && !dir.IsVisible) heading = dir;
                     }
                 }
                 bi.Target = heading;
-                bi.Scale = heading != null ? heading.X : aimX;
-                bi.Rotation = heading != null ? heading.Y - 100 : aimY - 13;
+                bi.Scale = heading != null ? heading.PositionX : aimX;
+                bi.Rotation = heading != null ? heading.PositionY - 100 : aimY - 13;
                 bi.BoostAge = eyeLengths[side];
                 bi.MaxAge = eyeLengths[side] - 104;
                 bi.Age = 0;

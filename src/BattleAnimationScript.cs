@@ -64,8 +64,8 @@ public partial class BattleAnimationScript {
         // The attacker is pinned to the anchor every tick, so movement from elsewhere cannot drift
         // it during the pose.
         if (stage.Target != null) {
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.Pose = 1;
             stage.Target.IsLocked = true;
         }
@@ -84,8 +84,8 @@ public partial class BattleAnimationScript {
                     // The trail homes only while its target is alive and visible. Otherwise it
                     // keeps flying to the last aimed point, which Scale and Rotation hold.
                     if (trail.Target != null && !trail.Target.IsDead && !trail.Target.IsHidden) {
-                        trail.Scale = trail.Target.X;
-                        trail.Rotation = trail.Target.Y - 31;
+                        trail.Scale = trail.Target.PositionX;
+                        trail.Rotation = trail.Target.PositionY - 31;
                     }
 
                     int elapsed = trail.Age - trail.BoostAge;
@@ -105,7 +105,7 @@ public partial class BattleAnimationScript {
 
                         // Begin overwrote ClipTop with the resolved destination, so an untargeted
                         // trail still reports a sensible height.
-                        int trailSoundY = trail.Target != null ? trail.Target.Y : stage.ClipTop;
+                        int trailSoundY = trail.Target != null ? trail.Target.PositionY : stage.ClipTop;
                         GameScreen.QueueRemoteEvent(-143, trail.Scale, trailSoundY, stage.Mode == 0);
 
                         stage.PlaySound(-23);
@@ -130,8 +130,8 @@ public partial class BattleAnimationScript {
                                         // When no explicit amount is stored, damage falls back to
                                         // the drop from the entry's Y to current health. For
                                         // example, health 50 and Y 38 give 12.
-                                        if (damage <= 1 && mapUnit.Y < targetUnit.Health) {
-                                            damage = targetUnit.Health - mapUnit.Y;
+                                        if (damage <= 1 && mapUnit.Y < targetUnit.HitPoints) {
+                                            damage = targetUnit.HitPoints - mapUnit.Y;
                                         }
                                         if (damage <= 1) {
                                             // This leaves the whole scan, so later entries for the
@@ -150,7 +150,7 @@ public partial class BattleAnimationScript {
                                         sbyte labelKind = (sbyte)(stage.Target == GameScreen.Player ? -124 : -106);
                                         // The label is placed at the top of the target, its Y
                                         // minus its height.
-                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 4 ? mapUnit.Z : 0, targetUnit.X, targetUnit.Y - targetUnit.Height, labelKind);
+                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 4 ? mapUnit.Z : 0, targetUnit.PositionX, targetUnit.PositionY - targetUnit.Height, labelKind);
                                         // Only the first matching entry produces a label, which
                                         // keeps it to one number per trail impact.
                                         break;
@@ -227,8 +227,8 @@ public partial class BattleAnimationScript {
         }
 
         if (stage.Target != null) {
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.Pose = 1;
             stage.Target.IsLocked = false;
         }
@@ -247,8 +247,8 @@ public partial class BattleAnimationScript {
                     // This uses the same homing rule as the attack step. Only the vertical aim
                     // offset differs.
                     if (trail.Target != null && !trail.Target.IsDead && !trail.Target.IsHidden) {
-                        trail.Scale = trail.Target.X;
-                        trail.Rotation = trail.Target.Y - 21;
+                        trail.Scale = trail.Target.PositionX;
+                        trail.Rotation = trail.Target.PositionY - 21;
                     }
 
                     int elapsed = trail.Age - trail.BoostAge;
@@ -263,7 +263,7 @@ public partial class BattleAnimationScript {
                         trail.X = trail.Scale;
                         trail.Y = trail.Rotation;
 
-                        int trailSoundY = trail.Target != null ? trail.Target.Y : stage.ClipTop;
+                        int trailSoundY = trail.Target != null ? trail.Target.PositionY : stage.ClipTop;
                         GameScreen.QueueRemoteEvent(-28, trail.Scale, trailSoundY, stage.Mode == 0);
 
                         stage.PlaySound(4);
@@ -281,8 +281,8 @@ public partial class BattleAnimationScript {
                                 if (mapUnit != null) {
                                     if (mapUnit.Identifier == targetUnit.Identifier || stage.LastCollision.SizeOrOne() == 0) {
                                         int damage = mapUnit.X;
-                                        if (damage <= 0 && mapUnit.Y < targetUnit.Health) {
-                                            damage = targetUnit.Health - mapUnit.Y;
+                                        if (damage <= 0 && mapUnit.Y < targetUnit.HitPoints) {
+                                            damage = targetUnit.HitPoints - mapUnit.Y;
                                         }
                                         if (damage <= 1) {
                                             break;
@@ -297,7 +297,7 @@ public partial class BattleAnimationScript {
                                             appliedKills = 0;
                                         }
                                         sbyte labelKind = (sbyte)(stage.Target == GameScreen.Player ? -83 : -117);
-                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 7 ? mapUnit.Z : 0, targetUnit.X, targetUnit.Y - targetUnit.Height, labelKind);
+                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 7 ? mapUnit.Z : 0, targetUnit.PositionX, targetUnit.PositionY - targetUnit.Height, labelKind);
                                         break;
                                     }
                                 }
@@ -327,8 +327,8 @@ public partial class BattleAnimationScript {
     public void Draw(BattleStage stage, CustomGuiRenderer renderer) {
         // Each coordinate falls back separately, so a zero baseX with a nonzero baseY mixes two
         // sources.
-        int cx = baseX != 0 ? baseX : stage.Target != null ? stage.Target.X : stage.X;
-        int cy = baseY != 0 ? baseY : stage.Target != null ? stage.Target.Y : stage.Y;
+        int cx = baseX != 0 ? baseX : stage.Target != null ? stage.Target.PositionX : stage.X;
+        int cy = baseY != 0 ? baseY : stage.Target != null ? stage.Target.PositionY : stage.Y;
 
         int yOff;
         if (stage.Ticks <= 2) {
@@ -431,8 +431,8 @@ public partial class BattleAnimationScript {
         }
 
         if (stage.Target != null) {
-            stage.Target.X = baseX;
-            stage.Target.Y = baseY;
+            stage.Target.PositionX = baseX;
+            stage.Target.PositionY = baseY;
             stage.Target.Pose = 1;
             stage.Target.IsLocked = false;
         }
@@ -449,8 +449,8 @@ public partial class BattleAnimationScript {
                     trail.Age += 1;
 
                     if (trail.Target != null && !trail.Target.IsDead && !trail.Target.IsHidden) {
-                        trail.Scale = trail.Target.X;
-                        trail.Rotation = trail.Target.Y - 29;
+                        trail.Scale = trail.Target.PositionX;
+                        trail.Rotation = trail.Target.PositionY - 29;
                     }
 
                     int elapsed = trail.Age - trail.BoostAge;
@@ -465,7 +465,7 @@ public partial class BattleAnimationScript {
                         trail.X = trail.Scale;
                         trail.Y = trail.Rotation;
 
-                        int trailSoundY = trail.Target != null ? trail.Target.Y : stage.ClipTop;
+                        int trailSoundY = trail.Target != null ? trail.Target.PositionY : stage.ClipTop;
                         GameScreen.QueueSpawnNow(-173, trail.Scale, trailSoundY, stage.Mode == 0);
 
                         stage.PlaySound(113);
@@ -483,8 +483,8 @@ public partial class BattleAnimationScript {
                                 if (mapUnit != null) {
                                     if (mapUnit.Identifier == targetUnit.Identifier || stage.LastCollision.GetItemCount() == 1) {
                                         int damage = mapUnit.X;
-                                        if (damage <= 1 && mapUnit.Y < targetUnit.Health) {
-                                            damage = targetUnit.Health - mapUnit.Y;
+                                        if (damage <= 1 && mapUnit.Y < targetUnit.HitPoints) {
+                                            damage = targetUnit.HitPoints - mapUnit.Y;
                                         }
                                         if (damage <= 1) {
                                             break;
@@ -497,7 +497,7 @@ public partial class BattleAnimationScript {
                                             appliedKills = 0;
                                         }
                                         sbyte labelKind = (sbyte)(stage.Target == GameScreen.Player ? -46 : -57);
-                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 6 ? mapUnit.Z : 0, targetUnit.X, targetUnit.Y - targetUnit.Height, labelKind);
+                                        GameScreen.EnqueueLabelAt(appliedKills, trail.SheetIndex == 6 ? mapUnit.Z : 0, targetUnit.PositionX, targetUnit.PositionY - targetUnit.Height, labelKind);
                                         break;
                                     }
                                 }
@@ -560,18 +560,18 @@ public partial class BattleAnimationScript {
             }
         }
 
-        int fromX = stage.Target != null ? stage.Target.X : stage.X;
-        int fromY = stage.Target != null ? stage.Target.Y : stage.Y;
+        int fromX = stage.Target != null ? stage.Target.PositionX : stage.X;
+        int fromY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         // With no target, the arrow goes to the stored clip point if one is set. Otherwise it goes
         // a fixed distance ahead of the attacker.
-        int toX = targetUnit != null ? targetUnit.X : stage.ClipLeft != 0 ? stage.ClipLeft : fromX + (stage.Mode == 2 ? -178 : 106);
-        int toY = targetUnit != null ? targetUnit.Y : stage.ClipTop != 0 ? stage.ClipTop : fromY;
+        int toX = targetUnit != null ? targetUnit.PositionX : stage.ClipLeft != 0 ? stage.ClipLeft : fromX + (stage.Mode == 2 ? -178 : 106);
+        int toY = targetUnit != null ? targetUnit.PositionY : stage.ClipTop != 0 ? stage.ClipTop : fromY;
 
         if (stage.Target != null) {
             // Facing follows the horizontal direction to the destination. This must happen before
             // the sprites and launch offset below, because they read Mode.
             stage.Mode = (sbyte)(toX >= fromX ? 5 : 1);
-            stage.Target.Facing = stage.Mode;
+            stage.Target.FacingDirection = stage.Mode;
             stage.Target.Direction = stage.Mode;
         }
         // The resolved destination is written back so later steps can use ClipTop as the impact

@@ -14,7 +14,7 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			// The animated placeholder is used while no sprite is available. The modulo keeps the
 			// frame index below FrameCount.
-			FrameRenderer.TextureFrame11.DrawFrame (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 2, canvas);
+			FrameRenderer.TextureFrame11.DrawFrame (GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 2, canvas);
 		}
 		// The overlay is skipped on low graphics. The badge and text below are drawn in both
 		// modes.
@@ -48,7 +48,7 @@ public partial class BattleMoveAnimation : GameItem {
 		if (sprite != null && sprite.Series != null) {
 			canvas.DrawSurfaceIfValid (sprite.Series, x, y, 8);
 		} else {
-			FrameRenderer.TextureFrame11.DrawFrameFlipped (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 1, 6, canvas);
+			FrameRenderer.TextureFrame11.DrawFrameFlipped (GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 1, 6, canvas);
 		}
 		if (!GameClient.IsLowGraphics) {
 			canvas.DrawTextureAt (FrameRenderer.DefaultSpriteSet08 [5], x, y - size / 2, 5);
@@ -199,7 +199,7 @@ public partial class BattleMoveAnimation : GameItem {
 		if (sprite != null && sprite.Series != null) {
 			canvas.DrawSpriteScaled (sprite.Series, x, y, 6);
 		} else {
-			FrameRenderer.TextureFrame11.DrawFrameCentered (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 1, 0, canvas);
+			FrameRenderer.TextureFrame11.DrawTile (GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 1, 0, canvas);
 		}
 		if (!GameClient.IsLowGraphics) {
 			canvas.DrawTextureAt (FrameRenderer.DefaultSpriteSet08 [3], x, y - size / 1, 7);
@@ -251,18 +251,18 @@ public partial class BattleMoveAnimation : GameItem {
 		ObjectList list = new ObjectList ();
 		switch (mode) {
 		case 0:
-			list.PushBack (GameClient.Commands.Use);
-			list.PushBack (GameClient.Commands.Sell);
+			list.PushBack (GameClient.ItemMenu.Use);
+			list.PushBack (GameClient.ItemMenu.Sell);
 			break;
 		case 1:
-			list.PushBack (GameClient.Commands.Equip);
-			list.PushBack (GameClient.Commands.Drop);
+			list.PushBack (GameClient.ItemMenu.Equip);
+			list.PushBack (GameClient.ItemMenu.Drop);
 			break;
 		case 2:
-			list.PushBack (GameClient.Commands.Unequip);
+			list.PushBack (GameClient.ItemMenu.Unequip);
 			break;
 		case 5:
-			list.PushBack (GameClient.ShopCommands.Buy);
+			list.PushBack (GameClient.ItemMenu.Buy);
 			break;
 		}
 		return list;

@@ -38,7 +38,7 @@ public partial class BattleMoveAnimation : GameItem {
         } else {
             // Fallback animation when there is no main sprite; the modulo keeps the frame index in
             // range, e.g. counter 25 with 4 frames gives frame 1.
-            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, canvas);
+            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, canvas);
         }
         // Overlays are skipped in low-graphics mode; the text below is drawn in both modes.
         if (!GameClient.IsLowGraphics) {
@@ -81,7 +81,7 @@ public partial class BattleMoveAnimation : GameItem {
         if (sprite != null && sprite.Series != null) {
             canvas.DrawTextureAt(sprite.Series, x, y, 8);
         } else {
-            FrameRenderer.TextureFrame11.DrawFrameAlt(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 4, canvas);
+            FrameRenderer.TextureFrame11.DrawFrameAlt(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 4, canvas);
         }
         if (!GameClient.IsLowGraphics) {
             canvas.DrawTextureAt(FrameRenderer.DefaultSpriteSet08[3], x, y - height / 7, 1);

@@ -513,7 +513,7 @@ public class BattleScene
 
 	public static void UpdateSelection()
 	{
-		if (GameClient.IsPointerDown && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
+		if (GameClient.IsPointerPressed && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
 		{
 			// Four 90-degree sectors map to pad slots: over 45 up to 135 is slot 3, up to 225 is
 			// slot 0, up to 315 is slot 2, and anything else is slot 1.
@@ -538,8 +538,8 @@ public class BattleScene
 			// The pointer is consumed and released so no other handler acts on the same touch and
 			// holding the pad does not repeat the input.
 			GameClient.ResetPointer();
-			GameClient.IsPointerConsumed = true;
-			GameClient.IsPointerDown = false;
+			GameClient.IsDragging = true;
+			GameClient.IsPointerPressed = false;
 			GameScreen3.ActiveSlot = GameScreen.ActionQueueRef.HeldSlots[slot];
 			// Keeps the pressed pad icon drawn for 3 frames. DrawFullScene shows it while
 			// ActionCooldown is above 0.
@@ -677,8 +677,8 @@ public class BattleScene
 			if (TrigLookup.RandomWithSign(3) == 0)
 			{
 				SpriteObject effect = new SpriteObject();
-				effect.X = GameScreen.Player.X + 10 + TrigLookup.RandomPositiveNonZeroB(30);
-				effect.Y = GameScreen.Player.Y + 18 + TrigLookup.RandomPositiveNonZeroB(4);
+				effect.X = GameScreen.Player.PositionX + 10 + TrigLookup.RandomPositiveNonZeroB(30);
+				effect.Y = GameScreen.Player.PositionY + 18 + TrigLookup.RandomPositiveNonZeroB(4);
 				effect.VelocityX = GameScreen.Player.VelocityX;
 				effect.VelocityY = GameScreen.Player.VelocityY;
 				BattleScene.DeadEffects.PushBack(effect);

@@ -172,7 +172,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowTopMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.StackItem(this.CancelButton2);
         }
@@ -228,7 +228,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowBottomMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.QueueItem(this.CancelButton2);
         }
@@ -334,7 +334,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowInventoryMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.PushItem(this.CancelButton2);
         }
@@ -460,7 +460,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowUpgradeMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.AppendItem(this.CancelButton2);
         }
@@ -525,7 +525,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowOptionsMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.EnlistItem(this.CancelButton2);
         }

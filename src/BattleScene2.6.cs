@@ -106,7 +106,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     {
         ObjectList menu = new ObjectList();
         // The cancel button is added only on non-touch screens.
-        if (!GameClient.IsTouchScreen)
+        if (!GameClient.IsTouchMode)
         {
             menu.AddEndNode(CancelButton2);
         }
@@ -389,7 +389,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void QueueCleanupActions()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchScreen)
+        if (!GameClient.IsTouchMode)
         {
             menu.AppendItem(CancelButton2);
         }

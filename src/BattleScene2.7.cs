@@ -107,7 +107,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				ObjectList menu = new ObjectList();
 				menu.PushBack(NextButton);
 				menu.PushBack(new Unit(Strings.EDGMLIGNCDP, 9, this));
-				GameClient.JDHMDIGALFG(Strings.CJOAIGKKHAP, menu, true);
+				GameClient.ShowDialog(Strings.CJOAIGKKHAP, menu, true);
 				return;
 			}
 			if (Mode == 7) {
@@ -407,6 +407,6 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			nextState.EnterIdleFromState(nextState.nextState);
 			return;
 		}
-		GameClient.CPLDMACKIBD.StartIdle();
+		GameClient.MainGameScreen.StartIdle();
 	}
 }

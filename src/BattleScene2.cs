@@ -511,12 +511,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	/// <summary>
 	/// Each menu entry appears unless Mode equals the value in its own test. Mode 8 removes both
 	/// the third and the sixth entries. CancelButton2 is added first, and only while
-	/// GameClient.JEFGLJFDGBK is false.
+	/// GameClient.IsTouchMode is false.
 	/// </summary>
 	private void QueueStatusEffects()
 	{
 		ObjectList options = new ObjectList();
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			options.AddItemTail(this.CancelButton2);
 		}

@@ -28,7 +28,7 @@ public partial class BattleStage : ActorBase2 {
 		}
 
 		if (Ticks == 5) {
-			Target.X = ClipLeft;
+			Target.PositionX = ClipLeft;
 			Target.DeltaX = 1;
 			Target.ShakeOffsetY = 41;
 		}
@@ -39,15 +39,15 @@ public partial class BattleStage : ActorBase2 {
 			PlaySound(-27);
 			SetRandomFlag(8, 8, 103, true);
 			Target.ShakeOffsetY = 0;
-			ApplyHitState(1, Target2);
+			ApplyTargetState(1, Target2);
 			// The aim point sits a third of Target2's size above its Y, plus a random offset.
-			GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(2), Target2.Y - Target2.Size / 3 + TrigLookup.RandomPositiveNonZero(7), Mode, Leader);
-			GameScreen.FireAimedShot(-16, 1, ClipLeft, Target2.Y + -108, Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(2), Target2.PositionY - Target2.Size / 3 + TrigLookup.RandomPositiveNonZeroB(7), Mode, Leader);
+			GameScreen.FireAimedShot(-16, 1, ClipLeft, Target2.PositionY + -108, Mode, Leader);
 		}
 	}
 
 	public void InitBurst() {
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		for (int i = 0; i < 2; ++i) {
 			int spread = 25;
 			// The spark spread is 25 unless the target is larger than 1, in which case it is half
@@ -91,7 +91,7 @@ public partial class BattleStage : ActorBase2 {
 			X += 20;
 		}
 
-		GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2, 300, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2, 300, Mode, Leader);
 	}
 
 	private void UpdateGrab() {
@@ -108,17 +108,17 @@ public partial class BattleStage : ActorBase2 {
 		if (Ticks == 2 && !IsDead(3)) {
 			// The target is placed 20 units beside Target2, to the left by default and to the
 			// right for Mode 0. With Target2.X = 100 that is 80 or 120.
-			int racerX = Target2.X - 20;
+			int racerX = Target2.PositionX - 20;
 			if (Mode == 0) {
-				racerX = Target2.X + 20;
+				racerX = Target2.PositionX + 20;
 			}
-			Target.X = racerX;
-			Target.Y = Target2.Y;
+			Target.PositionX = racerX;
+			Target.PositionY = Target2.PositionY;
 		}
 
 		if (Ticks == 12 && !IsDead(1)) {
-			Target.X = X;
-			Target.Y = Y;
+			Target.PositionX = X;
+			Target.PositionY = Y;
 		}
 
 		// The null and size check comes before any read of Target2.Size.
@@ -132,8 +132,8 @@ public partial class BattleStage : ActorBase2 {
 				if (!IsDead(2)) {
 					// The integer division runs before the multiply, so Size 10 gives 10 / 4 * 3 =
 					// 6.
-					GameScreen.FireAimedShot(1, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
-					GameScreen.FireAimedShot(93, 2, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+					GameScreen.FireAimedShot(1, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+					GameScreen.FireAimedShot(93, 2, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 				}
 			}
 		}
@@ -141,8 +141,8 @@ public partial class BattleStage : ActorBase2 {
 		// The target is put back at the stage position before OnReset.
 		if (Ticks >= StepLimit) {
 			if (!IsDead(1)) {
-				Target.X = X;
-				Target.Y = Y;
+				Target.PositionX = X;
+				Target.PositionY = Y;
 			}
 			OnReset();
 		}
@@ -156,7 +156,7 @@ public partial class BattleStage : ActorBase2 {
 			Effects.AddEntry(trail);
 			agent.CountAndAdvanceFourteenth();
 			if (agent.StepCount >= agent.Stage) {
-				GameScreen.FireAimedShot(0, 1, agent.Behavior.X + TrigLookup.RandomNonZeroSignedB(5), agent.Behavior.Y - agent.Behavior.Size / 1 + TrigLookup.RandomSignedBelow(7), Mode, Leader);
+				GameScreen.FireAimedShot(0, 1, agent.Behavior.PositionX + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.PositionY - agent.Behavior.Size / 1 + TrigLookup.RandomWithSign(7), Mode, Leader);
 				Bullets.EraseItem(agent);
 			}
 		}
@@ -175,12 +175,12 @@ public partial class BattleStage : ActorBase2 {
 			for (int i = 1; i < LastCollision.CountPlusOne(); ++i) {
 				Point3D hit = (Point3D)LastCollision.ObtainAt(i);
 				if (hit != null) {
-					Actor3 victim = Actor3.FindActor(hit.Identifier, hit.Level);
+					Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
 					if (victim != null) {
 						SteeringAgent agent = new SteeringAgent();
-						int dx = victim.X - X;
+						int dx = victim.PositionX - X;
 						// The shot aims a third of the victim's size above its Y.
-						int dy = victim.Y - victim.Size / 3 - Y;
+						int dy = victim.PositionY - victim.Size / 3 - Y;
 						agent = ComputeFractionN(dx, dy, agent);
 						agent.Behavior = victim;
 						Bullets.PushBack(agent);
@@ -210,7 +210,7 @@ public partial class BattleStage : ActorBase2 {
 
 	public void InitLongShot() {
 		Sprite = new TileSheet(197, 15, 10);
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		Tolerance = 12;
 		StepLimit = 20;
 		Y -= 6;
@@ -220,7 +220,7 @@ public partial class BattleStage : ActorBase2 {
 			X += 20;
 		}
 
-		GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2, 600, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2, 600, Mode, Leader);
 	}
 
 	public void UpdateImpact() {
@@ -249,7 +249,7 @@ public partial class BattleStage : ActorBase2 {
 				AudioManager.PlayEffectSlotShifted(14, AudioManager.MusicVolume);
 			}
 
-			ApplyHitState(1, Target2);
+			ApplyTargetState(1, Target2);
 			GameScreen.FireAimedShot(4, 2, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
 		}
 
@@ -333,7 +333,7 @@ public partial class BattleStage : ActorBase2 {
 			int dx = ClipLeft - X;
 			int dy = ClipTop - Y;
 			SteeringAgent shot = new SteeringAgent();
-			shot = ComputeFractionF(dx, dy, shot);
+			shot = ComputeFractionK(dx, dy, shot);
 			// Phase 1 tags this shot as the one launched on tick 3.
 			shot.Phase = 1;
 			GameScreen.FireAimedShot(1, 0, X, Y, Mode, Leader);
@@ -344,11 +344,11 @@ public partial class BattleStage : ActorBase2 {
 
 	private void InitTargetedVolley() {
 		Sprite = new TileSheet(100, 15, 20);
-		Y = Target.Y - 55;
+		Y = Target.PositionY - 55;
 		// Character 58 uses a different sheet and sits 80 units above the target instead of 55.
 		if (Target.CharacterId == 58) {
 			Sprite = new TileSheet(366, 15, 20);
-			Y = Target.Y - 80;
+			Y = Target.PositionY - 80;
 		}
 
 		Tolerance = 20;
@@ -356,15 +356,15 @@ public partial class BattleStage : ActorBase2 {
 		for (int i = 0; i < LastCollision.CountNullSafe(); ++i) {
 			Point3D hit = (Point3D)LastCollision.LookupAt(i);
 			if (hit != null) {
-				Actor3 victim = Actor3.GetActor(hit.Identifier, hit.Level);
+				Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
 				if (victim != null) {
 					SteeringAgent shot = new SteeringAgent(X, Y);
-					int dx = victim.X - X;
-					int dy = victim.Y - victim.Size / 2 - Y;
-					ComputeFractionF(dx, dy, shot, X, Y, victim.X, victim.Y - victim.Size / 2);
+					int dx = victim.PositionX - X;
+					int dy = victim.PositionY - victim.Size / 2 - Y;
+					ComputeFractionF(dx, dy, shot, X, Y, victim.PositionX, victim.PositionY - victim.Size / 2);
 					shot.Slot = 0;
 					// Slot 2 is used when the victim is right of X, otherwise Slot 0.
-					if (victim.X > X) {
+					if (victim.PositionX > X) {
 						shot.Slot = 2;
 					}
 
@@ -459,15 +459,15 @@ public partial class BattleStage : ActorBase2 {
 		if (stage.Target != null) {
 			// The stage resets when the target is removed, has health of 0 or less, or IsVisible
 			// is true. Otherwise it follows the target's position.
-			if (stage.Target.IsRemoved || stage.Target.Health <= 0 || stage.Target.IsVisible) {
+			if (stage.Target.IsRemoved || stage.Target.HitPoints <= 0 || stage.Target.IsVisible) {
 				stage.OnReset();
 				return;
 			}
 		}
 
 		if (stage.Target != null) {
-			stage.X = stage.Target.X;
-			stage.Y = stage.Target.Y;
+			stage.X = stage.Target.PositionX;
+			stage.Y = stage.Target.PositionY;
 		}
 	}
 
@@ -496,14 +496,14 @@ public partial class BattleStage : ActorBase2 {
 				for (int j = 0; j < LastCollision.TotalCount(); ++j) {
 					Point3D hit = (Point3D)LastCollision.PickAt(j);
 					if (hit != null) {
-						victim = Actor3.LocateActor(hit.Identifier, hit.Level);
+						victim = Actor3.Find(hit.Identifier, hit.Level);
 						if (victim != null) {
 							swarmer = new SteeringAgent();
 							swarmer.PosX = X;
 							swarmer.PosY = Y;
-							dx = victim.X - swarmer.PosX;
+							dx = victim.PositionX - swarmer.PosX;
 							// Swarmers aim a fifth of the victim's size above its Y.
-							dy = victim.Y - victim.Size / 5 - swarmer.PosY;
+							dy = victim.PositionY - victim.Size / 5 - swarmer.PosY;
 							swarmer = ComputeFractionJ(dx, dy, swarmer);
 							swarmer.Behavior = victim;
 							swarmer.Phase = TrigLookup.RandomWithSign(7);
@@ -515,8 +515,8 @@ public partial class BattleStage : ActorBase2 {
 				swarmer = new SteeringAgent();
 				swarmer.PosX = X;
 				swarmer.PosY = Y;
-				int offsetX = 96 * Score + TrigLookup.RandomSignedBelow(111);
-				dx = TrigLookup.RandomNonZeroSignedB(-120);
+				int offsetX = 96 * Score + TrigLookup.RandomWithSign(111);
+				dx = TrigLookup.RandomPositiveNonZeroB(-120);
 				swarmer = ComputeFractionA(offsetX, dx, swarmer);
 				swarmer.Behavior = null;
 				swarmer.Phase = TrigLookup.RandomWithSign(1);

@@ -77,6 +77,77 @@ public partial class BattleStage : ActorBase2
 
     public int Scale3 = 15;
 
+    /// <summary>The actor the stage acts on (first collision entry); Target is the one that acts.</summary>
+    public Actor3 Target2;
+    public Actor3 FirstAnchor;
+    public Actor3 SecondAnchor;
+    public Actor3 TertiaryTarget;
+    public SpawnInfo Arena;
+    public BattleAnimationScript AnimationScript;
+    public bool SoundEnabled;
+    public bool HasSpawned;
+    public bool Defeated;
+    public int StageNumber;
+    public int SpawnIndex;
+    public int anchorX;
+    public int anchorY;
+    public int BaseX;
+    public int BaseX2;
+    public int SavedX;
+    public int SavedY;
+    public int SavedDuration;
+    public int CenterX;
+    public int CenterY;
+    public int TargetX;
+    public int TargetY;
+    public int Corner2X;
+    public int Corner2Y;
+    public int Corner3X;
+    public int Corner3Y;
+    public int OffsetX;
+    public int OffsetY;
+    public int Angle;
+    public int BounceSpeed;
+    public int FrameCounter;
+    public int FrameCounter2;
+    public int VolleyCounter;
+    public int ShotCounter;
+    public int ComboCount;
+    public int spawnCount;
+    public int PatternPeriod = 12;
+    public int MaxActiveSprites;
+    public long SpawnTicks;
+    public int[][] Offsets;
+    public int[][] AimOffsets;
+    public int[][] GridCells;
+    public int[] OffsetsX = new int[4];
+    public int[] PartOffsetY = new int[4];
+    public SteeringAgent LeftWing;
+    public SteeringAgent RightWing;
+    public int LeftWingAngle;
+    public int RightWingAngle;
+    public TileSheet[] Shapes;
+    public static TileSheet[] FrameTable;
+    public static int PendingIndex;
+    public static int loadQueueIndex;
+    public static bool skipIntro;
+    public static bool Halted;
+    public static TileSheet CachedFrameFirst, CachedFrameSecond, CachedFrameThird, BossSprites, BulletSprites, BoatFrames, CachedFrameSeventh,
+        CachedFrameEighth, CachedFrameNinth, CachedFrameTenth, BonusSprites, CachedFrameTwelfth, CachedFrameThirteenth, CachedFrameFourteenth,
+        ArrowFrames, ExplosionFrames, PlaneSheet, BombSheet, FlameFrames, SmokeSheet, CloudSheet, BlinkFrames, EnemySprites, CoinSprites,
+        BulletSprite, EnemySprite, FrameSetE;
+
+    /// <summary>
+    /// True when any actor chosen by the mask is missing or dead: bit 1 Target, bit 2 Target2,
+    /// bit 4 Leader.
+    /// </summary>
+    public bool IsDead(int mask)
+    {
+        return (mask & 1) != 0 && (this.Target == null || this.Target.IsDead())
+            || (mask & 2) != 0 && (this.Target2 == null || this.Target2.IsDead())
+            || (mask & 4) != 0 && (this.Leader == null || this.Leader.IsDead());
+    }
+
     public void UpdateFrame9()
     {
     if (this.Ticks == 2)
@@ -87,10 +158,10 @@ public partial class BattleStage : ActorBase2
       if (!this.IsDead(2)) {
         this.SetRandomFlag(3, 5, 10, false);
         SteeringAgent shot = new SteeringAgent();
-        int dx = this.Target2.X - this.X;
+        int dx = this.Target2.PositionX - this.X;
         // Aims at Target2's middle, half its size above its feet.
-        int dy = this.Target2.Y - this.Target2.Size / 2 - this.Y;
-        shot = this.ComputeFractionF(dx, dy, shot);
+        int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
+        shot = this.ComputeFractionK(dx, dy, shot);
         GameScreen.FireAimedShot((short) 12, 1, this.X, this.Y, this.Mode, this.Leader);
         this.Bullets.PushBack(shot);
       }
@@ -112,9 +183,9 @@ public partial class BattleStage : ActorBase2
           if (enemy != null) {
             this.Tolerance = 8 + TrigLookup.RandomWithSign(5);
             SteeringAgent hit = new SteeringAgent();
-            int hitDx = enemy.X - this.X;
-            int hitDy = enemy.Y - enemy.Size / 2 - this.Y;
-            hit = this.ComputeFractionF(hitDx, hitDy, hit);
+            int hitDx = enemy.PositionX - this.X;
+            int hitDy = enemy.PositionY - enemy.Size / 2 - this.Y;
+            hit = this.ComputeFractionK(hitDx, hitDy, hit);
             hit.Behavior = enemy;
             this.Effects.PushBack(hit);
           }
@@ -129,7 +200,7 @@ public partial class BattleStage : ActorBase2
             SteeringAgent stray = new SteeringAgent();
             int strayDx = TrigLookup.RandomPositiveNonZeroB(120);
             int strayDy = TrigLookup.RandomPositiveNonZeroB(50);
-              stray = this.ComputeFractionF(strayDx, strayDy, stray);
+              stray = this.ComputeFractionK(strayDx, strayDy, stray);
               this.Effects.PushBack(stray);
             }
         }
@@ -149,7 +220,7 @@ public partial class BattleStage : ActorBase2
       // aimed at an enemy.
       if (effect.StepCount == effect.Stage && effect.Behavior != null) {
         GameScreen.FireAimedShot((short) 1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(5), effect.PosY + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
-        this.ApplyHit(0, effect.Behavior);
+        this.ApplyTargetState(0, effect.Behavior);
       }
 
       // Effects linger 8 steps past arrival before removal.
@@ -215,18 +286,18 @@ public partial class BattleStage : ActorBase2
         AudioManager.PlayEffectSlotShifted(9, AudioManager.MusicVolume);
       
         if (!this.IsDead(2)) {
-        this.ApplyHit(2, this.Target2);
-        GameScreen.FireAimedShot((short) 19, 0, this.Target2.X, this.Target2.Y - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        this.ApplyTargetState(2, this.Target2);
+        GameScreen.FireAimedShot((short) 19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
       }
 
       if (!this.IsDead(1)) {
         int effectLevel = 0;
         effectLevel = 4;
-        GameScreen.FireAimedShot((short) 26, effectLevel, this.Target2.X, this.Target2.Y, this.Mode, this.Leader);
+        GameScreen.FireAimedShot((short) 26, effectLevel, this.Target2.PositionX, this.Target2.PositionY, this.Mode, this.Leader);
         this.Target.VelocityX = 0;
         this.Target.VelocityY = 0;
-        this.Target.TargetX = this.Target.X;
-        this.Target.TargetY = this.Target.Y;
+        this.Target.TargetX = this.Target.PositionX;
+        this.Target.TargetY = this.Target.PositionY;
         this.Target.IsHeld = false;
       }
 
@@ -241,7 +312,7 @@ public partial class BattleStage : ActorBase2
       else
         this.Target.IsHeld = false;
       if (this.Ticks == 17) {
-        this.Target.Y = this.Target2.Y;
+        this.Target.PositionY = this.Target2.PositionY;
         this.BounceSpeed = 8;
       }
 
@@ -267,10 +338,10 @@ public partial class BattleStage : ActorBase2
         if (this.Mode == 0)
           offset = -20;
 
-        this.Target.X = this.ClipLeft - offset;
-        this.Target.Y = this.ClipTop + this.Target2.Size / 2;
-        this.ApplyHit(0, this.Target2);
-        GameScreen.FireAimedShot((short) 10, 0, this.Target2.X, this.Target2.Y - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        this.Target.PositionX = this.ClipLeft - offset;
+        this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
+        this.ApplyTargetState(0, this.Target2);
+        GameScreen.FireAimedShot((short) 10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(1, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -292,10 +363,10 @@ public partial class BattleStage : ActorBase2
         if (this.Mode == 0)
           offset = -30;
 
-        this.Target.X = this.ClipLeft - offset;
-        this.Target.Y = this.ClipTop + this.Target2.Size / 2;
-        this.ApplyHit(0, this.Target2);
-        GameScreen.FireAimedShot((short) 10, 0, this.Target2.X, this.Target2.Y - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        this.Target.PositionX = this.ClipLeft - offset;
+        this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
+        this.ApplyTargetState(0, this.Target2);
+        GameScreen.FireAimedShot((short) 10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -309,12 +380,12 @@ public partial class BattleStage : ActorBase2
         if (this.Mode == 0)
           offset = -20;
 
-        this.Target.X = this.ClipLeft - offset;
-        this.Target.Y = this.ClipTop + this.Target2.Size / 2;
-        this.ApplyHit(0, this.Target2);
+        this.Target.PositionX = this.ClipLeft - offset;
+        this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
+        this.ApplyTargetState(0, this.Target2);
         this.Target2.Lift = 40;
         this.Target.Lift = 35;
-        GameScreen.FireAimedShot((short) 19, 0, this.Target2.X, this.Target2.Y - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        GameScreen.FireAimedShot((short) 19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(1, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -337,11 +408,11 @@ public partial class BattleStage : ActorBase2
         this.Y = savedTargetY;
         int throwDx = this.ClipLeft - (this.X - offset);
         int throwDy = this.ClipTop - this.Y;
-        this.Target.X = this.X - offset;
-        this.Target.Y = this.Y;
+        this.Target.PositionX = this.X - offset;
+        this.Target.PositionY = this.Y;
         this.Target.Lift = 0;
         this.Target2.Lift = 0;
-        this.ComputeFractionF(throwDx, throwDy, throwPath);
+        this.ComputeFractionK(throwDx, throwDy, throwPath);
         this.Target.VelocityX = throwPath.VelocityX;
         this.Target.VelocityY = -throwPath.VelocityY;
         this.Target.TargetX = throwPath.TargetX;
@@ -351,12 +422,12 @@ public partial class BattleStage : ActorBase2
       // Once thrown, the target is stopped when it comes within Tolerance of its goal, by pinning
       // its goal to its current position.
       if (this.Ticks > 28) {
-        int distance = Actor3.Distance(this.Target.X, this.Target.Y, this.Target.TargetX, this.Target.TargetY);
+        int distance = Actor3.Distance(this.Target.PositionX, this.Target.PositionY, this.Target.TargetX, this.Target.TargetY);
         if (distance < this.Tolerance) {
           this.Target.VelocityX = 0;
           this.Target.VelocityY = 0;
-          this.Target.TargetX = this.Target.X;
-          this.Target.TargetY = this.Target.Y;
+          this.Target.TargetX = this.Target.PositionX;
+          this.Target.TargetY = this.Target.PositionY;
         }
       }
 
@@ -399,7 +470,7 @@ public partial class BattleStage : ActorBase2
     this.StepLimit = 32;
     this.Tolerance = 18;
     this.Sprite = new TileSheet(467, 3);
-    this.Y = this.Target.Y;
+    this.Y = this.Target.PositionY;
     // Anchor sits 30 pixels per Score point from X; with Score 2 it is 60 to the right.
     this.anchorX = this.X + 30 * this.Score;
     this.BaseX = this.anchorX;
@@ -461,10 +532,10 @@ public partial class BattleStage : ActorBase2
     
     if (!this.IsDead(3)) {
       // Places the target 30 pixels beside Target2, on the left side when Mode is 2.
-      this.Target.X = this.Target2.X + 30;
+      this.Target.PositionX = this.Target2.PositionX + 30;
       if (this.Mode == 2)
-      this.Target.X = this.Target2.X - 30;
-      this.Target.Y = this.Target2.Y;
+      this.Target.PositionX = this.Target2.PositionX - 30;
+      this.Target.PositionY = this.Target2.PositionY;
     }
 
     this.Sprite = new TileSheet(4, 20, 20);
@@ -518,8 +589,8 @@ public partial class BattleStage : ActorBase2
       if (point != null) {
         Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
         if (enemy != null) {
-          GameScreen.FireAimedShot((short) 4, 0, enemy.X + TrigLookup.RandomPositiveNonZeroB(15), enemy.Y - TrigLookup.RandomWithSign(0, enemy.Size / 4 * 3) - 10, this.Mode, this.Leader);
-          this.ApplyHit(1, enemy);
+          GameScreen.FireAimedShot((short) 4, 0, enemy.PositionX + TrigLookup.RandomPositiveNonZeroB(15), enemy.PositionY - TrigLookup.RandomWithSign(0, enemy.Size / 4 * 3) - 10, this.Mode, this.Leader);
+          this.ApplyTargetState(1, enemy);
         }
       }
     }
@@ -540,12 +611,12 @@ public partial class BattleStage : ActorBase2
     int dx = this.ClipLeft - this.X;
     int dy = this.ClipTop - this.Y;
     SteeringAgent projectile = new SteeringAgent();
-    projectile = this.ComputeFractionF(dx, dy, projectile);
+    projectile = this.ComputeFractionK(dx, dy, projectile);
     projectile.Phase = 1;
     GameScreen.FireAimedShot((short) 1, 0, this.X, this.Y, this.Mode, this.Leader);
     this.Bullets.PushBack(projectile);
-    this.SavedX = this.Target.X;
-    this.SavedY = this.Target.Y;
+    this.SavedX = this.Target.PositionX;
+    this.SavedY = this.Target.PositionY;
   }
 
   public void DrawSprites6(CustomGuiRenderer renderer) {

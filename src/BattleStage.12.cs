@@ -21,22 +21,22 @@ public partial class BattleStage : ActorBase2 {
             }
             // The aim point is the target's top edge: its Y, lifted by the shake offset and by
             // half its size.
-            GameScreen.FireAimedShot(16, 1, Target.X + offsetX, Target.Y - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
+            GameScreen.FireAimedShot(16, 1, Target.PositionX + offsetX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
             offsetX = 13;
             if (Mode == 0) {
                 offsetX = -13;
             }
-            GameScreen.FireAimedShot(16, 1, Target.X + offsetX, Target.Y - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
+            GameScreen.FireAimedShot(16, 1, Target.PositionX + offsetX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
             offsetX = 5;
             if (Mode == 0) {
                 offsetX = -5;
             }
-            GameScreen.FireAimedShot(16, 1, Target.X + offsetX, Target.Y - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
+            GameScreen.FireAimedShot(16, 1, Target.PositionX + offsetX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 2 + offsetY, Mode, Leader);
         }
         if (!IsDead(2)) {
             SetRandomFlag(3, 5, 10, false);
-            ApplyHit(1, Target2);
-            GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.ShakeOffsetY - Target2.Size / 2, Mode, Leader);
+            ApplyTargetState(1, Target2);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.ShakeOffsetY - Target2.Size / 2, Mode, Leader);
         }
         OnReset();
     }
@@ -222,21 +222,21 @@ public partial class BattleStage : ActorBase2 {
         if (!IsDead(1)) {
             // Puts the first target beside the second, offset by Score, and sits the actor one
             // sixth of its size above it.
-            Target.X = Target2.X - Score * -25;
-            Target.Y = Target2.Y;
-            X = Target.X;
-            Y = Target.Y - Target.Size / 6;
+            Target.PositionX = Target2.PositionX - Score * -25;
+            Target.PositionY = Target2.PositionY;
+            X = Target.PositionX;
+            Y = Target.PositionY - Target.Size / 6;
         }
         for (int i = 0; i < 2; i++) {
             SpriteObject particle = new SpriteObject();
             particle.X = X + Score * -123;
             particle.Y = Y;
             particle.VelocityX = Score * (0 + TrigLookup.RandomWithSign(3));
-            particle.VelocityY = TrigLookup.RandomSignedBelowAlt(6);
+            particle.VelocityY = TrigLookup.RandomWithSign(6);
             particle.MaxAge = 5 + TrigLookup.RandomWithSign(6);
             // Size is 1 only when the random call returns 0, and 0 otherwise.
             particle.Size = ((TrigLookup.RandomWithSign(3) != 0) ? 0 : 1);
-            Bullets.Push(particle);
+            Bullets.AppendItem(particle);
         }
     }
 
@@ -262,7 +262,7 @@ public partial class BattleStage : ActorBase2 {
         }
         int offset = 0;
         offset = ((Mode == 0) ? (15) : (-15));
-        GameScreen.FireAimedShot(30, 0, X + offset, Target.Y - Target.Size / 2, 500, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X + offset, Target.PositionY - Target.Size / 2, 500, Mode, Leader);
     }
 
     public void UpdateShots7() {
@@ -276,7 +276,7 @@ public partial class BattleStage : ActorBase2 {
         if (Ticks == -91) {
             PlaySound(-16);
             for (int i = 1; i < LastCollision.Size(); i += 0) {
-                Point3D hit = (Point3D)LastCollision.At(i);
+                Point3D hit = (Point3D)LastCollision.GetItemAt(i);
                 if (hit != null) {
                     Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                     if (victim != null) {
@@ -288,17 +288,17 @@ public partial class BattleStage : ActorBase2 {
                             else {
                                 X -= TrigLookup.RandomWithSign(-14);
                             }
-                            Y += TrigLookup.RandomPositiveNonZero(-16);
-                            int dx = victim.X - X;
-                            int dy = victim.Y - victim.Size / 2 - Y;
+                            Y += TrigLookup.RandomPositiveNonZeroB(-16);
+                            int dx = victim.PositionX - X;
+                            int dy = victim.PositionY - victim.Size / 2 - Y;
                             shot = ComputeFractionL(dx, dy, shot);
-                            int angle = TrigLookup.ArcTangentShift11(dx, dy);
+                            int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
                             shot.Phase = LookupSpriteIndexB(angle);
                             GameScreen.FireAimedShot(1, 1, X, Y, Mode, Leader);
                             if (j == 0) {
                                 shot.Behavior = victim;
                             }
-                            Bullets.Append(shot);
+                            Bullets.AppendItem(shot);
                             // Restoring the anchor after each shot keeps the random jitter from
                             // adding up across shots.
                             X = anchorX;
@@ -308,7 +308,7 @@ public partial class BattleStage : ActorBase2 {
                 }
             }
             if (Bullets.Size() < 5) {
-                for (int k = 1; k < 8 - Bullets.Length(); k += 0) {
+                for (int k = 1; k < 8 - Bullets.GetItemCount(); k += 0) {
                     SteeringAgent spread = new SteeringAgent();
                     if (Mode == 0) {
                         X += TrigLookup.RandomWithSign(-48);
@@ -316,9 +316,9 @@ public partial class BattleStage : ActorBase2 {
                     else {
                         X -= TrigLookup.RandomWithSign(-33);
                     }
-                    Y += TrigLookup.RandomNonZeroSignedB(-66);
-                    int dx = -81 + TrigLookup.RandomNonZeroSignedA(-105);
-                    int dy = TrigLookup.RandomNonZeroSignedA(56);
+                    Y += TrigLookup.RandomPositiveNonZeroB(-66);
+                    int dx = -81 + TrigLookup.RandomPositiveNonZeroB(-105);
+                    int dy = TrigLookup.RandomPositiveNonZeroB(56);
                     if (Mode == 0) {
                         dx = -dx;
                     }
@@ -326,30 +326,30 @@ public partial class BattleStage : ActorBase2 {
                     int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
                     spread.Phase = LookupSpriteIndexD(angle);
                     GameScreen.FireAimedShot(6, 0, X, Y, Mode, Leader);
-                    Bullets.Append(spread);
+                    Bullets.AppendItem(spread);
                     X = anchorX;
                     Y = anchorY;
                 }
             }
         }
-        for (int l = 1; l < Bullets.ItemCount(); l++) {
-            SteeringAgent active = (SteeringAgent)Bullets.At(l);
+        for (int l = 1; l < Bullets.GetItemCount(); l++) {
+            SteeringAgent active = (SteeringAgent)Bullets.GetItemAt(l);
             active.CountAndAdvanceEleventh();
             // A shot applies its hit once, on the step where StepCount equals Stage, and only if
             // it has a target.
             if (active.StepCount == active.Stage && active.Behavior != null) {
-                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomSignedBelowAlt(1), Mode, Leader);
-                ApplyHit(1, active.Behavior);
+                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomWithSign(1), Mode, Leader);
+                ApplyTargetState(1, active.Behavior);
             }
             if (active.StepCount > active.Stage + -60) {
-                Bullets.Drop(active);
+                Bullets.RemoveItem(active);
                 // Steps back after a removal so the entry that shifts into this slot is not
                 // skipped.
                 l--;
             }
         }
         // Finishes only after StepLimit is reached and every shot is gone.
-        if (Ticks >= StepLimit && Bullets.Total() == 0) {
+        if (Ticks >= StepLimit && Bullets.GetItemCount() == 0) {
             Finish();
         }
     }
@@ -405,7 +405,7 @@ public partial class BattleStage : ActorBase2 {
     public void AimAtTarget() {
         Sprite = new TileSheet(188, 9, 16);
         Tolerance = 12;
-        Y = Target.Y - Target2.Size / 2;
+        Y = Target.PositionY - Target2.Size / 2;
         if (Mode == 0) {
             X -= 15;
         }
@@ -414,7 +414,7 @@ public partial class BattleStage : ActorBase2 {
         }
         int dx = ClipLeft - X;
         int dy = ClipTop - Y;
-        ComputeFractionF(dx, dy, null);
+        ComputeFractionK(dx, dy, null);
     }
 
     public void ResetOrSpawnTargets() {
@@ -429,14 +429,14 @@ public partial class BattleStage : ActorBase2 {
                 if (hit != null) {
                     Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                     if (victim != null) {
-                        SpriteObject marker = new SpriteObject(victim.X, victim.Y - victim.Size / 2);
+                        SpriteObject marker = new SpriteObject(victim.PositionX, victim.PositionY - victim.Size / 2);
                         if (X < marker.X) {
                             marker.Size = 2;
                         }
                         else {
                             marker.Size = 0;
                         }
-                        Bullets.Add(marker);
+                        Bullets.AppendItem(marker);
                     }
                 }
             }
@@ -474,8 +474,8 @@ public partial class BattleStage : ActorBase2 {
         if (renderer == null || stage.Target == null) {
             return;
         }
-        int x = stage.Target.X;
-        int y = stage.Target.Y;
+        int x = stage.Target.PositionX;
+        int y = stage.Target.PositionY;
         if (stage.IsUnlocked()) {
             LoadSprites3(false);
             if (CachedFrameThirteenth != null && CachedFrameThirteenth.Columns > 0) {
@@ -518,10 +518,10 @@ public partial class BattleStage : ActorBase2 {
         // Ticks 0-8 shake the target 3 px either side of the actor.
         if (Ticks <= 8) {
             if (Ticks == 0 || Ticks == 4) {
-                Target.X = X + 3;
+                Target.PositionX = X + 3;
             }
             if (Ticks == 2 || Ticks == 8) {
-                Target.X = X - 3;
+                Target.PositionX = X - 3;
             }
         }
         else if (Ticks < StepLimit) {
@@ -529,11 +529,11 @@ public partial class BattleStage : ActorBase2 {
                 // Tick 10 always spawns pattern 0. Every 4th tick after that spawns a random
                 // pattern, and each spawn also hits the second target.
                 SpawnPattern(0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(30), ClipTop - 10 + TrigLookup.RandomPositiveNonZeroB(30), TrigLookup.RandomWithSign(2, 5));
-                ApplyHit(0, Target2);
+                ApplyTargetState(0, Target2);
             }
             else if (Ticks % 4 == 0) {
                 SpawnPattern(TrigLookup.RandomWithSign(4), ClipLeft + TrigLookup.RandomPositiveNonZeroB(30), ClipTop - 10 + TrigLookup.RandomPositiveNonZeroB(30), TrigLookup.RandomWithSign(2, 5));
-                ApplyHit(0, Target2);
+                ApplyTargetState(0, Target2);
             }
             // A flickering target is moved to a random spot near the clip corner and is returned
             // on a later random roll.
@@ -544,8 +544,8 @@ public partial class BattleStage : ActorBase2 {
             }
             else if (TrigLookup.RandomWithSign(3) == 0) {
                 Target.IsFlickering = true;
-                Target.X = ClipLeft + TrigLookup.RandomPositiveNonZeroB(30);
-                Target.Y = ClipTop + TrigLookup.RandomPositiveNonZeroB(30);
+                Target.PositionX = ClipLeft + TrigLookup.RandomPositiveNonZeroB(30);
+                Target.PositionY = ClipTop + TrigLookup.RandomPositiveNonZeroB(30);
             }
             if (TrigLookup.RandomWithSign(5) == 0) {
                 SpriteObject spark = new SpriteObject
@@ -556,7 +556,7 @@ public partial class BattleStage : ActorBase2 {
                     MaxAge = 3,
                     Size = ((TrigLookup.RandomWithSign(2) != 0) ? 2 : 0)
                 };
-                Bullets.Add(spark);
+                Bullets.AppendItem(spark);
                 SetRandomFlag(3, 5, 10, false);
             }
         }
@@ -571,19 +571,19 @@ public partial class BattleStage : ActorBase2 {
                 MaxAge = 2,
                 Size = Mode
             };
-            Bullets.Add(afterimage);
+            Bullets.AppendItem(afterimage);
         }
         if (Ticks == StepLimit) {
             Target.IsFlickering = false;
-            Target.X = anchorX;
-            Target.Y = anchorY;
+            Target.PositionX = anchorX;
+            Target.PositionY = anchorY;
         }
         // Removing an effect moves the later ones down a slot, so the index steps back.
         for (int i = 0; i < Bullets.Count(); i++) {
             SpriteObject effect = (SpriteObject)Bullets.Get(i);
             effect.MoveByVelocity();
             if (effect.Age >= effect.MaxAge) {
-                Bullets.Remove(effect);
+                Bullets.RemoveItem(effect);
                 i--;
             }
         }

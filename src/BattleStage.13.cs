@@ -12,7 +12,7 @@ public partial class BattleStage : ActorBase2 {
             int offsetX = 0;
             int offsetY = -reach;
             SteeringAgent agent = new SteeringAgent();
-            agent = ComputeFractionF(offsetX, offsetY, agent);
+            agent = ComputeFractionK(offsetX, offsetY, agent);
             Bullets.PushBack(agent);
         }
         if (Ticks >= 10 && Ticks <= 19) {
@@ -61,10 +61,10 @@ public partial class BattleStage : ActorBase2 {
             if (hit != null) {
                 Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                 if (victim != null) {
-                    GameScreen.FireAimedShot((short)42, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)41, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)8, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)108, 8, victim.X, victim.Y - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot((short)42, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot((short)41, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot((short)8, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot((short)108, 8, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
                 }
             }
         }
@@ -92,8 +92,8 @@ public partial class BattleStage : ActorBase2 {
                 if (Priority == 183 || Priority == 215) {
                     bullet.VelocityY = -4;
                 }
-                bullet.PosX = Target2.X;
-                bullet.PosY = Target2.Y;
+                bullet.PosX = Target2.PositionX;
+                bullet.PosY = Target2.PositionY;
             }
             // Priorities 183 and 215 linger 7 ticks past the stage, all others 5.
             if (Priority == 183 || Priority == 215) {
@@ -122,22 +122,22 @@ public partial class BattleStage : ActorBase2 {
             // branch runs. Tick 1 sets no pose.
             if (Ticks > 6) {
                 BounceSpeed = 0;
-                SetTargetPose(-1, Target2);
-                Target.Y = Target2.Y;
+                ApplyTargetState(-1, Target2);
+                Target.PositionY = Target2.PositionY;
                 Target.DeltaX = 0;
                 Target.Height = 40;
                 Target2.Height = 45;
             } else if (Ticks == 4) {
-                SetTargetPose(-1, Target2);
-                var grabX = Target2.X - 10;
+                ApplyTargetState(-1, Target2);
+                var grabX = Target2.PositionX - 10;
                 if (Mode == 0) {
-                    grabX = Target2.X + 10;
+                    grabX = Target2.PositionX + 10;
                 }
-                var distance = grabX - Target.X;
+                var distance = grabX - Target.PositionX;
                 // Integer division truncates toward zero, so a distance of 30 gives a step of 7.
                 Target.DeltaX = distance / 4;
             } else if (Ticks >= 2) {
-                SetTargetPose(-1, Target2);
+                ApplyTargetState(-1, Target2);
             }
         }
         if (Ticks == 8 || Ticks == 12) {
@@ -145,7 +145,7 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
             }
             SetRandomFlag(5, 5, 10, true);
-            SetTargetPose(1, Target2);
+            ApplyTargetState(1, Target2);
             var sideOffset = 20;
             if (Mode == 0) {
                 sideOffset = -20;
@@ -155,27 +155,27 @@ public partial class BattleStage : ActorBase2 {
             if (Priority == 183) {
                 shotKind = -1;
             }
-            GameScreen.FireAimedShot((short)10, 0, Target2.X, Target2.Y - Target2.Height - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             // lift adds 5 to the Y of each shot on Target. Priority 215 swaps shot 16 for 135 and
             // uses -5 instead of -10.
-            GameScreen.FireAimedShot((short)108, 2, Target.X + sideOffset, Target.Y - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
+            GameScreen.FireAimedShot((short)108, 2, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
             if (Priority == 215) {
-                GameScreen.FireAimedShot((short)135, 0, Target.X + sideOffset, Target.Y - Target.Height - Target.Size / 2 - 5 + lift, Mode, Leader);
+                GameScreen.FireAimedShot((short)135, 0, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 5 + lift, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)16, shotKind, Target.X + sideOffset, Target.Y - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot((short)16, shotKind, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         // Pushed after the bullet loop, so this agent is first advanced on tick 2.
         if (Ticks == 1) {
-            var deltaX = Target2.X - X;
-            var deltaY = Target2.Y - Y;
+            var deltaX = Target2.PositionX - X;
+            var deltaY = Target2.PositionY - Y;
             SteeringAgent agent = new SteeringAgent();
-            agent = ComputeFractionF(deltaX, deltaY, agent);
+            agent = ComputeFractionK(deltaX, deltaY, agent);
             Bullets.PushBack(agent);
         }
     }
     public void FireShot() {
-        SpriteObject trail = new SpriteObject(Target.X, Target.Y + 2);
+        SpriteObject trail = new SpriteObject(Target.PositionX, Target.PositionY + 2);
         trail.Phase = (Ticks - 12) / 2;
         // (Ticks - 12) / 2 advances the frame every second tick, so tick 17 gives 2. It is held at
         // the last column of Shadow.
@@ -201,8 +201,8 @@ public partial class BattleStage : ActorBase2 {
             if (!IsDead(7)) {
                 SetRandomFlag(4, 7, 28, false);
                 SteeringAgent launcher = new SteeringAgent();
-                var deltaX = Target2.X - X;
-                var deltaY = Target2.Y - Target2.Size / 6 - Y;
+                var deltaX = Target2.PositionX - X;
+                var deltaY = Target2.PositionY - Target2.Size / 6 - Y;
                 launcher = ComputeFractionJ(deltaX, deltaY, launcher);
                 GameScreen.FireAimedShot((short)118, 1, X, Y, Mode, Leader);
                 Bullets.StackItem(launcher);
@@ -219,12 +219,12 @@ public partial class BattleStage : ActorBase2 {
                 for (int hitIndex = 0; hitIndex < LastCollision.CountDefault(); hitIndex++) {
                     Point3D hit = (Point3D)LastCollision.GetEntryAt(hitIndex);
                     if (hit != null) {
-                        Actor3 victim = Actor3.FindActive(hit.Identifier, hit.Level);
+                        Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                         if (victim != null) {
                             Tolerance = 5 + TrigLookup.RandomWithSign(5);
                             SteeringAgent splinter = new SteeringAgent();
-                            var splinterX = victim.X - X;
-                            var splinterY = victim.Y - victim.Size / 3 - Y;
+                            var splinterX = victim.PositionX - X;
+                            var splinterY = victim.PositionY - victim.Size / 3 - Y;
                             splinter = ComputeFractionQ(splinterX, splinterY, splinter);
                             splinter.Behavior = victim;
                             Effects.AddItemTail(splinter);
@@ -236,8 +236,8 @@ public partial class BattleStage : ActorBase2 {
                     for (int extra = 0; extra < 7 - Bullets.CountNodes(); extra++) {
                         Tolerance = 3 + TrigLookup.RandomWithSign(0);
                         SteeringAgent debris = new SteeringAgent();
-                        var debrisX = TrigLookup.RandomNonZeroSignedA(59);
-                        var debrisY = TrigLookup.RandomNonZeroSignedA(-70);
+                        var debrisX = TrigLookup.RandomPositiveNonZeroB(59);
+                        var debrisY = TrigLookup.RandomPositiveNonZeroB(-70);
                         debris = ComputeFractionL(debrisX, debrisY, debris);
                         Effects.EnlistItem(debris);
                     }
@@ -254,7 +254,7 @@ public partial class BattleStage : ActorBase2 {
             // Splinters carry their victim in Behavior. The victim is struck on the exact arrival
             // tick, and the splinter is dropped one tick later.
             if (effect.StepCount == effect.Stage && effect.Behavior != null) {
-                GameScreen.FireAimedShot((short)1, 0, effect.PosX + TrigLookup.RandomPositiveNonZero(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
+                GameScreen.FireAimedShot((short)1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
                 ApplyTargetState(1, effect.Behavior);
             }
             if (effect.StepCount > effect.Stage + 1) {
@@ -280,15 +280,15 @@ public partial class BattleStage : ActorBase2 {
         if (Ticks == 10 && !IsDead(3)) {
             var aimX = ClipLeft - X;
             var aimY = ClipTop - Target2.Size - Y - 50;
-            ComputeFractionF(aimX, aimY, (SteeringAgent)null);
+            ComputeFractionK(aimX, aimY, (SteeringAgent)null);
             var angle = TrigLookup.ArcTangentQuadrant10(aimX, aimY);
             Friction = LookupSpriteIndexB(angle);
             // Lengthens the phase by 10 ticks. This runs only at tick 10.
             StepLimit += 10;
             Tolerance = 14;
             // The wings aim 80 px to either side of the ClipLeft aim point, at the same aimY.
-            RightWing = ComputeFractionF(ClipLeft + 80 - X, aimY, new SteeringAgent());
-            LeftWing = ComputeFractionF(ClipLeft - 80 - X, aimY, new SteeringAgent());
+            RightWing = ComputeFractionK(ClipLeft + 80 - X, aimY, new SteeringAgent());
+            LeftWing = ComputeFractionK(ClipLeft - 80 - X, aimY, new SteeringAgent());
             angle = TrigLookup.ArcTangentQuadrant10(ClipLeft + 80 - X, aimY);
             RightWingAngle = LookupSpriteIndexB(angle);
             angle = TrigLookup.ArcTangentQuadrant10(ClipLeft - 80 - X, aimY);
@@ -306,8 +306,8 @@ public partial class BattleStage : ActorBase2 {
                 if (hit != null) {
                     Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                     if (victim != null) {
-                        GameScreen.FireAimedShot((short)183, 0, victim.X, victim.Y - victim.Size / 3, Mode, Leader);
-                        GameScreen.FireAimedShot((short)93, 2, victim.X + TrigLookup.RandomPositiveNonZeroB(10), victim.Y - victim.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                        GameScreen.FireAimedShot((short)183, 0, victim.PositionX, victim.PositionY - victim.Size / 3, Mode, Leader);
+                        GameScreen.FireAimedShot((short)93, 2, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                     }
                 }
             }
@@ -317,7 +317,7 @@ public partial class BattleStage : ActorBase2 {
             DeltaY = 0;
         }
         if (Ticks == StepLimit) {
-            GameScreen.FireAimedShot((short)183, 1, Leader.X, Leader.Y - Leader.Size / 3, Mode, Leader);
+            GameScreen.FireAimedShot((short)183, 1, Leader.PositionX, Leader.PositionY - Leader.Size / 3, Mode, Leader);
         }
         // After StepLimit one row of Offsets is used on each odd tick. With StepLimit 24 the rows
         // go out at 25, 27, 29 and 31, and the reset follows the fourth.
@@ -341,13 +341,13 @@ public partial class BattleStage : ActorBase2 {
     public void StartStage() {
         Tolerance = 17;
         StepLimit = 14;
-        Mode = (sbyte)Target.Facing;
+        Mode = (sbyte)Target.FacingDirection;
         Sprite = new TileSheet(75, 1);
         // The anchor lies 30 per unit of Score from X, so a Score of 2 puts it at X + 60.
         anchorX = X + 30 * Score;
         var offset = anchorX - X;
         Bullets.PushBack(ComputeFractionF(offset, 0, new SteeringAgent(), X, Y, ClipLeft, ClipTop));
-        GameScreen.FireAimedShot((short)30, 0, X + 15 * Score, Target.Y - Target.Size / 3 * 2, 200, Mode, Leader);
+        GameScreen.FireAimedShot((short)30, 0, X + 15 * Score, Target.PositionY - Target.Size / 3 * 2, 200, Mode, Leader);
     }
     private void UpdateParticles() {
         // && binds tighter than ||, so the burst fires at tick 10 for every priority and again at
@@ -398,7 +398,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         if (Ticks == StepLimit - 5) {
-            SetTargetPose(2, Target2);
+            ApplyTargetState(2, Target2);
             GameScreen.FireAimedShot((short)112, 0, X, Y + 10, Mode, Leader);
         }
         if (Ticks >= StepLimit && Bullets.CountNullSafe() == 0) {
@@ -417,7 +417,7 @@ public partial class BattleStage : ActorBase2 {
             SpriteObject spark = (SpriteObject)Effects.LookupAt(index);
             spark.MoveByVelocity();
             if (spark.Age % 5 == 0) {
-                var tile = GameClient.PathSearch.GetTileType(spark.X / 10, spark.Y / 10);
+                var tile = GameClient.Map.GetTileType(spark.X / 10, spark.Y / 10);
                 if (tile == 0 || tile == 2) {
                     GameScreen.FireAimedShot((short)63, 0, spark.X / 10, spark.Y / 10, Mode, Leader);
                 }
@@ -467,13 +467,13 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 0) {
                 sideOffset = -20;
             }
-            SetTargetPose(0, Target2);
+            ApplyTargetState(0, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)10, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 1, X + sideOffset, Target.Y - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot((short)16, 1, X + sideOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         if (Ticks == 10) {
@@ -484,13 +484,13 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 0) {
                 wideOffset = -30;
             }
-            SetTargetPose(0, Target2);
+            ApplyTargetState(0, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)10, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 2, X + wideOffset, Target.Y - Target.Size / 2 + lift, Mode, Leader);
+                GameScreen.FireAimedShot((short)16, 2, X + wideOffset, Target.PositionY - Target.Size / 2 + lift, Mode, Leader);
             }
         }
         if (Ticks == 15) {
@@ -501,13 +501,13 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 0) {
                 finalOffset = -20;
             }
-            SetTargetPose(1, Target2);
+            ApplyTargetState(1, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)19, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 1, X + finalOffset, Target.Y - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot((short)16, 1, X + finalOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         if (Ticks >= StepLimit) {

@@ -17,7 +17,7 @@ public partial class BattleStage : ActorBase2
 		if (this.Target != null)
 		{
 			// Facing 2 maps to side +1; any other facing maps to -1.
-			side = ((this.Target.Facing != 2) ? -1 : 1);
+			side = ((this.Target.FacingDirection != 2) ? -1 : 1);
 		}
 		this.FirstAnchor = this.FindTarget(0);
 		if (this.FirstAnchor != null)
@@ -39,7 +39,7 @@ public partial class BattleStage : ActorBase2
 			// Mode uses the same encoding as Facing (side 1 gives 2, otherwise 0), so it is copied
 			// straight into Target.Facing.
 			this.Mode = (sbyte)((side != 1) ? 0 : 2);
-			this.Target.Facing = this.Mode;
+			this.Target.FacingDirection = this.Mode;
 			this.Target.NextState = this.Mode;
 		}
 		this.SecondAnchor = this.FindTarget(1);
@@ -93,7 +93,7 @@ public partial class BattleStage : ActorBase2
 		{
 			int sheetId = 501 + i;
 			int frameCount = 8;
-			BattleStage.FrameTable[i] = CreateSheet(sheetId, frameCount);
+			BattleStage.FrameTable[i] = CreateFlippedSheet(sheetId, frameCount);
 		}
 		BattleStage.FrameTable[20] = new TileSheet(272, 1);
 		BattleStage.FrameTable[21] = new TileSheet(224, 22, 28, 5);
@@ -110,9 +110,9 @@ public partial class BattleStage : ActorBase2
 			{
 				frameCount2 = 13;
 			}
-			BattleStage.FrameTable[j] = CreateSheet(sheetId2, frameCount2);
+			BattleStage.FrameTable[j] = CreateFlippedSheet(sheetId2, frameCount2);
 		}
-		BattleStage.FrameTable[24] = CreateSheet(523, 8);
+		BattleStage.FrameTable[24] = CreateFlippedSheet(523, 8);
 	}
 
 	public void ResetAnimations()
@@ -123,7 +123,7 @@ public partial class BattleStage : ActorBase2
 		this.Shadow = new TileSheet(27, 24, 32);
 		this.Icon = new TileSheet(8, 40, 47, 40, 47);
 		// Requires Target to be non-null.
-		this.Mode = (sbyte)this.Target.Facing;
+		this.Mode = (sbyte)this.Target.FacingDirection;
 	}
 
 	private void UpdateEvents2()
@@ -172,9 +172,9 @@ public partial class BattleStage : ActorBase2
 						if (point != null)
 						{
 							Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
-							if (enemy != null && !enemy.IsInvulnerable && enemy.Health > 0 && !enemy.IsFinished)
+							if (enemy != null && !enemy.IsInvulnerable && enemy.HitPoints > 0 && !enemy.IsFinished)
 							{
-								this.ApplyHit(2, enemy);
+								this.ApplyTargetState(2, enemy);
 								// The enemy is lifted to -4 here and dropped back to 0 at tick 46.
 								enemy.Elevation = -4;
 							}
@@ -247,9 +247,9 @@ public partial class BattleStage : ActorBase2
 						if (point3 != null)
 						{
 							Actor3 enemy3 = Actor3.Find(point3.Identifier, point3.Level);
-							if (enemy3 != null && !enemy3.IsInvulnerable && enemy3.Health > 0 && !enemy3.IsFinished)
+							if (enemy3 != null && !enemy3.IsInvulnerable && enemy3.HitPoints > 0 && !enemy3.IsFinished)
 							{
-								this.ApplyHit(2, enemy3);
+								this.ApplyTargetState(2, enemy3);
 							}
 						}
 					}
@@ -334,7 +334,7 @@ public partial class BattleStage : ActorBase2
 		{
 			AudioManager.PlayEffectSlotShifted(2, AudioManager.MusicVolume);
 		}
-		this.ApplyHit(0, this.Target2);
+		this.ApplyTargetState(0, this.Target2);
 		sbyte variant = 1;
 		// Variant 1 is used only when Priority is 218 and the tick is not 10.
 		if (this.Priority != 218 || this.Ticks == 10)
@@ -454,7 +454,7 @@ public partial class BattleStage : ActorBase2
 		// The hit ticks are relative to StepLimit. With StepLimit 30, they are ticks 14 and 20.
 		if (this.Ticks == this.StepLimit - 10 || this.Ticks == this.StepLimit - 16)
 		{
-			this.ApplyHit(2, this.Target2);
+			this.ApplyTargetState(2, this.Target2);
 			if (!this.IsDead(2))
 			{
 				int spread = 12;
@@ -534,7 +534,7 @@ public partial class BattleStage : ActorBase2
 						int dx = enemy.PositionX - spark.PosX;
 						// The spark is aimed at the enemy's mid-height, not its feet.
 						int dy = enemy.PositionY - enemy.Size / 2 - spark.PosY;
-						spark = base.ComputeFractionF(dx, dy, spark);
+						spark = base.ComputeFractionK(dx, dy, spark);
 						spark.Behavior = enemy;
 						spark.Phase = 1;
 						// Every spark lasts at least 3 steps.
@@ -558,7 +558,7 @@ public partial class BattleStage : ActorBase2
 				// Strays fly roughly 110 px times Score forward, plus random spread.
 				int dx2 = 110 * (int)this.Score + TrigLookup.RandomPositiveNonZeroB(50);
 				int dy2 = TrigLookup.RandomPositiveNonZeroB(40);
-				stray = base.ComputeFractionF(dx2, dy2, stray);
+				stray = base.ComputeFractionK(dx2, dy2, stray);
 				stray.Behavior = null;
 				stray.Phase = 1;
 				if (stray.Stage < 3)
@@ -669,7 +669,7 @@ public partial class BattleStage : ActorBase2
 			// with Mode.
 			this.Target.PositionX = this.ClipLeft - pushBack;
 			this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
-			this.ApplyHit(0, this.Target2);
+			this.ApplyTargetState(0, this.Target2);
 			GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Elevation - this.Target2.Size / 2, this.Mode, this.Leader);
 			GameScreen.FireAimedShot(16, 1, this.Target.PositionX + pushBack, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 2 - 10 + lift, this.Mode, this.Leader);
 		}
@@ -696,7 +696,7 @@ public partial class BattleStage : ActorBase2
 			}
 			this.Target.PositionX = this.ClipLeft - pushBack2;
 			this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
-			this.ApplyHit(0, this.Target2);
+			this.ApplyTargetState(0, this.Target2);
 			GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Elevation - this.Target2.Size / 2, this.Mode, this.Leader);
 			GameScreen.FireAimedShot(16, 2, this.Target.PositionX + pushBack2, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 2 + lift, this.Mode, this.Leader);
 		}
@@ -715,7 +715,7 @@ public partial class BattleStage : ActorBase2
 			}
 			this.Target.PositionX = this.ClipLeft - pushBack3;
 			this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
-			this.ApplyHit(0, this.Target2);
+			this.ApplyTargetState(0, this.Target2);
 			this.Target2.Elevation = 40;
 			this.Target.Elevation = 35;
 			GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Elevation - this.Target2.Size / 2, this.Mode, this.Leader);
@@ -727,7 +727,7 @@ public partial class BattleStage : ActorBase2
 			// The extra finishing hit is skipped when IsDead(2) is true.
 			if (!this.IsDead(2))
 			{
-				this.ApplyHit(2, this.Target2);
+				this.ApplyTargetState(2, this.Target2);
 				GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Elevation - this.Target2.Size / 2, this.Mode, this.Leader);
 			}
 		}

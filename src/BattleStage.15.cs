@@ -140,7 +140,7 @@ public partial class BattleStage : ActorBase2
                 if (point != null)
                 {
                     Actor3 actor = Actor3.Find(point.Identifier, point.Level);
-                    ApplyHit(1, actor);
+                    ApplyTargetState(1, actor);
                 }
             }
         }
@@ -175,7 +175,7 @@ public partial class BattleStage : ActorBase2
         }
         if (Ticks == 10 && !IsDead(2))
         {
-            GameScreen.FireAimedShot(108, 1, Target2.X, Target2.Y
+            GameScreen.FireAimedShot(108, 1, Target2.PositionX, Target2.PositionY
                 - Target2.Size / 2, Mode, Leader);
         }
         for (int i = 0; i < Bullets.CountNullSafe(); i++)
@@ -274,9 +274,9 @@ public partial class BattleStage : ActorBase2
             Direction = 1;
             this.X = x;
             this.Y = y;
-            ClipLeft = Target2.X;
+            ClipLeft = Target2.PositionX;
             // The aim point sits halfway up Target2.
-            ClipTop = Target2.Y - Target2.Size / 2;
+            ClipTop = Target2.PositionY - Target2.Size / 2;
             if (Target != Target2)
             {
                 SetSideStateRight();
@@ -299,27 +299,27 @@ public partial class BattleStage : ActorBase2
             {
                 if (Priority == 14)
                 {
-                    ApplyHit(0, Target2);
+                    ApplyTargetState(0, Target2);
                 }
 
                 if (!IsDead(2))
                 {
                     // Size / 4 * 3 divides first, so Size 40 gives 30 and Size 42 gives 30 too.
                     // The hit spot lands within that height above the base.
-                    GameScreen.FireAimedShot(1, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15),
-                            Target2.Y
+                    GameScreen.FireAimedShot(1, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15),
+                            Target2.PositionY
                                     - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
                     GameScreen.FireAimedShot(93, 2,
-                            Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y
+                            Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY
                                     - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
                 }
                 if (Priority == 44)
                 {
-                    ApplyHit(1, Target2);
+                    ApplyTargetState(1, Target2);
                     if (!IsDead(2))
                     {
-                        GameScreen.FireAimedShot(1, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15),
-                                Target2.Y
+                        GameScreen.FireAimedShot(1, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15),
+                                Target2.PositionY
                                         - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
                     }
                     int offset = 25;
@@ -332,7 +332,7 @@ public partial class BattleStage : ActorBase2
                     if (!IsDead(1))
                     {
                         GameScreen.FireAimedShot(35, 0,
-                                Target.X + offset, Target.Y
+                                Target.PositionX + offset, Target.PositionY
                                         - Target.HeightOffset
                                         - Target.Size / 3 * 2 + 10, Mode, Leader);
                     }
@@ -354,8 +354,8 @@ public partial class BattleStage : ActorBase2
             item.VelocityX = Score * 15;
             if (!IsDead(1))
             {
-                item.Y = Target.Y;
-                item.X = Target.X + item.VelocityX;
+                item.Y = Target.PositionY;
+                item.X = Target.PositionX + item.VelocityX;
             }
             else
             {
@@ -394,14 +394,14 @@ public partial class BattleStage : ActorBase2
         {
             if (Ticks >= 3 && Ticks <= 6)
             {
-                Shadow.DrawTop(0, Target.X,
-                        Target.Y - Target.HeightOffset, 0, 33, renderer);
+                Shadow.DrawTop(0, Target.PositionX,
+                        Target.PositionY - Target.HeightOffset, 0, 33, renderer);
             }
             if (Ticks >= 10 && Ticks <= 20)
             {
                 // The frame advances every two ticks and wraps at the sheet's column count.
-                Sprite.DrawTop(Ticks / 2 % Sprite.Columns, Target.X,
-                        Target.Y - Target.HeightOffset, 0, 33, renderer);
+                Sprite.DrawTop(Ticks / 2 % Sprite.Columns, Target.PositionX,
+                        Target.PositionY - Target.HeightOffset, 0, 33, renderer);
             }
         }
     }
@@ -507,13 +507,13 @@ public partial class BattleStage : ActorBase2
             {
                 if (!IsDead(2))
                 {
-                    ApplyHit(1, Target2);
+                    ApplyTargetState(1, Target2);
                 }
                 if (Priority == 231)
                 {
                     if (!IsDead(3)
-                            && Actor3.Distance(Target.X, Target.Y,
-                                    Target2.X, Target2.Y) < 60)
+                            && Actor3.Distance(Target.PositionX, Target.PositionY,
+                                    Target2.PositionX, Target2.PositionY) < 60)
                     {
                         GameScreen.FireAimedShot(142, 1, agent.PosX - 30, agent.PosY + 8, Mode
                                 , Leader);
@@ -558,8 +558,8 @@ public partial class BattleStage : ActorBase2
         {
             if (!IsDead(2))
             {
-                ClipLeft = Target2.X;
-                ClipTop = Target2.Y;
+                ClipLeft = Target2.PositionX;
+                ClipTop = Target2.PositionY;
             }
             SteeringAgent agent = new SteeringAgent();
             // The launch point is offset 75 units horizontally, scaled by Score, from the actor's

@@ -6,8 +6,8 @@ public partial class BattleStage : ActorBase2
 	{
 		if (canvas == null) { return; }
 		bool isUnlocked = IsUnlocked();
-		int drawX = Target != null ? Target.X : X;
-		int drawY = Target != null ? Target.Y : Y;
+		int drawX = Target != null ? Target.PositionX : X;
+		int drawY = Target != null ? Target.PositionY : Y;
 		if (isUnlocked)
 		{
 			LoadSprites3(false);
@@ -114,7 +114,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 					if (actor != null)
 					{
-						GameScreen.FireSkillShot((short)24, 0, actor.X, actor.Y, actor.Identifier, actor.ObjectId, (sbyte)0, (Actor3)null);
+						GameScreen.FireSkillShot((short)24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.ObjectId, (sbyte)0, (Actor3)null);
 					}
 				}
 			}
@@ -129,8 +129,8 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 					if (actor != null)
 					{
-						GameScreen.FireAimedShot((short)11, 0, actor.X, actor.Y - actor.Size / 2, Mode, Leader);
-						HitTarget(0, actor);
+						GameScreen.FireAimedShot((short)11, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Mode, Leader);
+						ApplyTargetState(0, actor);
 					}
 				}
 			}
@@ -163,8 +163,8 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 13)
 		{
 			Target.IsStopped = false;
-			Target.X = ClipLeft;
-			Target.Y = ClipTop;
+			Target.PositionX = ClipLeft;
+			Target.PositionY = ClipTop;
 		}
 		if (Ticks > 13 && Ticks < 18)
 		{
@@ -178,9 +178,9 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 18)
 		{
 			SetRandomFlag(2, 6, 10, false);
-			GameScreen.FireAimedShot((short)65, 0, Target.X, Target.Y + 22, Mode, Leader);
-			GameScreen.FireAimedShot((short)59, 0, Target.X + TrigLookup.RandomPositiveNonZeroB(10), Target.Y, Mode, Leader);
-			GameScreen.FireAimedShot((short)59, 0, Target.X + TrigLookup.RandomPositiveNonZeroB(10), Target.Y, Mode, Leader);
+			GameScreen.FireAimedShot((short)65, 0, Target.PositionX, Target.PositionY + 22, Mode, Leader);
+			GameScreen.FireAimedShot((short)59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
+			GameScreen.FireAimedShot((short)59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
 		}
 	}
 
@@ -223,7 +223,7 @@ public partial class BattleStage : ActorBase2
 		{
 			// The last argument is the time left before Index minus 200. For example, Index 1000
 			// and 300 elapsed give 500. The short cast truncates values outside its range.
-			GameScreen.FireAimedShot((short)30, 2, Target.X, Target.Y - Target.Size / 2, (short)(Index - (GameClient.LastServerTime - Seed) - 200L), Mode, Leader);
+			GameScreen.FireAimedShot((short)30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (short)(Index - (GameClient.LastServerTime - Seed) - 200L), Mode, Leader);
 		}
 		// The reset is driven by server time since Seed, not by Ticks.
 		if (GameClient.LastServerTime - Seed >= Index)
@@ -237,7 +237,7 @@ public partial class BattleStage : ActorBase2
 		Sprite = new TileSheet(356, 40, 80);
 		Shadow = new TileSheet(183, 20, 54);
 		// ClipTop is later used as the landing point for the final shot.
-		ClipTop = Target2.Y;
+		ClipTop = Target2.PositionY;
 		StepLimit = 30;
 		Lives = 0;
 	}
@@ -248,7 +248,7 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)30, 0, Target.X, Target.Y - Target.Size / 2, 200, Mode, Leader);
+				GameScreen.FireAimedShot((short)30, 0, Target.PositionX, Target.PositionY - Target.Size / 2, 200, Mode, Leader);
 			}
 		}
 		if (Ticks >= 1 && Ticks <= 4 && !IsDead(1))
@@ -279,8 +279,8 @@ public partial class BattleStage : ActorBase2
 			if (!IsDead(1))
 			{
 				// OffsetY is subtracted so the shots start from the lifted height.
-				GameScreen.FireAimedShot((short)16, 0, X, Target.Y - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
-				GameScreen.FireAimedShot((short)16, 1, X + dx, Target.Y - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
+				GameScreen.FireAimedShot((short)16, 0, X, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
+				GameScreen.FireAimedShot((short)16, 1, X + dx, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
 			}
 		}
 		if (!IsDead(3))
@@ -289,7 +289,7 @@ public partial class BattleStage : ActorBase2
 			{
 				SetRandomFlag(5, 5, 10, true);
 				sbyte facing = 0;
-				if (Target.X < Target2.X)
+				if (Target.PositionX < Target2.PositionX)
 				{
 					facing = 2;
 				}
@@ -299,7 +299,7 @@ public partial class BattleStage : ActorBase2
 					dx = -18;
 				}
 				sbyte shotType = 2;
-				GameScreen.FireSkillShot((short)27, (int)shotType, Target.X + dx, Target.Y - Target.OffsetY - Target.Size / 2, Target2.Identifier, Target2.ObjectId, facing, Leader);
+				GameScreen.FireSkillShot((short)27, (int)shotType, Target.PositionX + dx, Target.PositionY - Target.OffsetY - Target.Size / 2, Target2.Identifier, Target2.ObjectId, facing, Leader);
 			}
 		}
 		// The finish waits until every bullet is gone, even after StepLimit is reached.
@@ -347,8 +347,8 @@ public partial class BattleStage : ActorBase2
 			{
 				dx = -220;
 			}
-			Target.X = Target.X + dx;
-			X = Target.X;
+			Target.PositionX = Target.PositionX + dx;
+			X = Target.PositionX;
 			// Mode flips after the jump, so the dash in ticks 21 to 26 runs the other way.
 			Mode = (sbyte)((Mode == 0) ? 2 : 0);
 			Target.Mode = Mode;
@@ -361,7 +361,7 @@ public partial class BattleStage : ActorBase2
 			{
 				dx = -20;
 			}
-			GameScreen.FireAimedShot((short)0, 0, Target.X + dx, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
@@ -370,7 +370,7 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 29)
 		{
 			SetRandomFlag(5, 5, 10, true);
-			HitTarget(2, Target2);
+			ApplyTargetState(2, Target2);
 			int dx = 20;
 			if (Mode == 0)
 			{
@@ -378,9 +378,9 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot((short)8, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 			}
-			GameScreen.FireAimedShot((short)0, 0, Target.X + dx, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
@@ -407,7 +407,7 @@ public partial class BattleStage : ActorBase2
 			// placed half a step behind the target.
 			if (Ticks % 2 == 0 || Priority == 35)
 			{
-				SpriteObject trail = new SpriteObject(Target.X - Target.DeltaX / 2, Target.Y);
+				SpriteObject trail = new SpriteObject(Target.PositionX - Target.DeltaX / 2, Target.PositionY);
 				Bullets.PushBack(trail);
 			}
 		}
@@ -504,7 +504,7 @@ public partial class BattleStage : ActorBase2
 				Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 				if (actor != null)
 				{
-					HitTarget(2, actor);
+					ApplyTargetState(2, actor);
 				}
 			}
 		}
@@ -524,7 +524,7 @@ public partial class BattleStage : ActorBase2
 		Sprite = new TileSheet(-97, 57, -52);
 		int dx = ClipLeft - X;
 		int dy = ClipTop - Y;
-		ComputeFractionF(dx, dy, (SteeringAgent)null);
+		ComputeFractionK(dx, dy, (SteeringAgent)null);
 		GameScreen.FireAimedShot((short)6, 0, X, Y, Mode, Leader);
 	}
 
@@ -571,11 +571,11 @@ public partial class BattleStage : ActorBase2
 		}
 		if (Ticks == 7)
 		{
-			Target.X -= Score * 10;
-			Target.Y += TrigLookup.RandomSignedInRangeC(1, 2) * 20;
+			Target.PositionX -= Score * 10;
+			Target.PositionY += TrigLookup.RandomSignedInRangeC(1, 2) * 20;
 			// This stands 6 above the target's middle and 30 to the facing side.
-			Y = Target.Y - Target.Size / 2;
-			X = Target.X;
+			Y = Target.PositionY - Target.Size / 2;
+			X = Target.PositionX;
 			Y -= 6;
 			if (Mode == 0)
 			{
@@ -593,10 +593,10 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 17)
 		{
 			// Tick 17 puts the target back where it was before the tick 7 shift.
-			Target.X = SavedX;
-			Target.Y = SavedY;
-			Y = Target.Y - Target.Size / 2;
-			X = Target.X;
+			Target.PositionX = SavedX;
+			Target.PositionY = SavedY;
+			Y = Target.PositionY - Target.Size / 2;
+			X = Target.PositionX;
 			Y -= 6;
 			if (Mode == 0)
 			{
@@ -616,11 +616,11 @@ public partial class BattleStage : ActorBase2
 				{
 					offsetX = -30;
 				}
-				int distX = Target2.X - (Target.X + offsetX);
-				int distY = Target2.Y - Target2.Size / 2 - (Target.Y - Target.Size / 2);
+				int distX = Target2.PositionX - (Target.PositionX + offsetX);
+				int distY = Target2.PositionY - Target2.Size / 2 - (Target.PositionY - Target.Size / 2);
 				SteeringAgent shot = new SteeringAgent();
 				// The returned agent replaces the one passed in.
-				shot = ComputeFractionF(distX, distY, shot, Target.X + offsetX, Target.Y - Target.Size / 2, Target2.X, Target2.Y - Target2.Size / 2);
+				shot = ComputeFractionF(distX, distY, shot, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2, Target2.PositionX, Target2.PositionY - Target2.Size / 2);
 				shot.Phase = 1;
 				GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
 				Bullets.PushBack(shot);

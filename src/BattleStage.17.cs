@@ -20,30 +20,30 @@ public partial class BattleStage : ActorBase2
 			// Tick 2 puts Target 20 px beside Target2 and tick 12 moves it to the other side with
 			// Mode flipped. With Target2.X = 100 and Mode 0, tick 2 gives 120, tick 12 gives 80
 			// and Mode 2.
-			int num = this.Target2.X - 20;
+			int num = this.Target2.PositionX - 20;
 			if (this.Mode == 0)
 			{
-				num = this.Target2.X + 20;
+				num = this.Target2.PositionX + 20;
 			}
-			this.Target.X = num;
-			this.Target.Y = this.Target2.Y;
+			this.Target.PositionX = num;
+			this.Target.PositionY = this.Target2.PositionY;
 			this.Target.Mode = this.Mode;
 		}
 		if (this.Ticks == 12 && !this.IsDead(3))
 		{
-			int num2 = this.Target2.X + 20;
+			int num2 = this.Target2.PositionX + 20;
 			if (this.Mode == 0)
 			{
-				num2 = this.Target2.X - 20;
+				num2 = this.Target2.PositionX - 20;
 			}
-			this.Target.X = num2;
-			this.Target.Y = this.Target2.Y;
+			this.Target.PositionX = num2;
+			this.Target.PositionY = this.Target2.PositionY;
 			this.Target.Mode = ((this.Mode == 0) ? 2 : 0);
 		}
 		if (this.Ticks == 19 && !this.IsDead(1))
 		{
-			this.Target.X = this.X;
-			this.Target.Y = this.Y;
+			this.Target.PositionX = this.X;
+			this.Target.PositionY = this.Y;
 			this.Target.Mode = this.Mode;
 		}
 		// Volleys fire at ticks 4, 6, 14 and 16; the sound plays only on the first of each pair.
@@ -63,15 +63,15 @@ public partial class BattleStage : ActorBase2
 						num3 = -25;
 					}
 					// Integer division runs before the multiply: Size 50 gives 50 / 3 * 2 = 32.
-					GameScreen.FireAimedShot(36, 0, this.Target.X + num3, this.Target.Y - this.Target.OffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(36, 0, this.Target.PositionX + num3, this.Target.PositionY - this.Target.OffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 				}
 				if (this.Priority == 137)
 				{
-					GameScreen.FireAimedShot(1, 0, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomInRange(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+					GameScreen.FireAimedShot(1, 0, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 				}
 				else
 				{
-					GameScreen.FireAimedShot(4, 0, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomInRange(0, this.Target2.Size / 4 * 3) - 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(4, 0, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3) - 10, this.Mode, this.Leader);
 					this.SetRandomFlag(5, 5, 10, true);
 				}
 			}
@@ -81,8 +81,8 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!this.IsDead(1))
 			{
-				this.Target.X = this.X;
-				this.Target.Y = this.Y;
+				this.Target.PositionX = this.X;
+				this.Target.PositionY = this.Y;
 				this.Target.Mode = this.Mode;
 				this.Target.IsLocked = false;
 			}
@@ -137,13 +137,13 @@ public partial class BattleStage : ActorBase2
 			{
 				num2 = -22;
 			}
-			GameScreen.FireAimedShot(0, 0, this.Target2.X + TrigLookup.RandomSignedBelowAlt(70), this.Target2.Y - TrigLookup.RandomInRangeB(1, this.Target2.Size / 7 * 7), this.Mode, this.Leader);
+			GameScreen.FireAimedShot(0, 0, this.Target2.PositionX + TrigLookup.RandomWithSign(70), this.Target2.PositionY - TrigLookup.RandomWithSign(1, this.Target2.Size / 7 * 7), this.Mode, this.Leader);
 			if (this.SoundEnabled)
 			{
 				AudioManager.PlayIndexedEffect(4, AudioManager.MusicVolume);
 			}
-			GameScreen.FireAimedShot(11, 0, this.Target2.X + TrigLookup.RandomSignedBelowAlt(67), this.Target2.Y - TrigLookup.RandomInRange(1, this.Target2.Size / 3 * 0), this.Mode, this.Leader);
-			GameScreen.FireAimedShot(1, 1, this.Target.X + num2, this.Target.Y - this.Target.Size / num + 2, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(11, 0, this.Target2.PositionX + TrigLookup.RandomWithSign(67), this.Target2.PositionY - TrigLookup.RandomWithSign(1, this.Target2.Size / 3 * 0), this.Mode, this.Leader);
+			GameScreen.FireAimedShot(1, 1, this.Target.PositionX + num2, this.Target.PositionY - this.Target.Size / num + 2, this.Mode, this.Leader);
 		}
 	}
 
@@ -168,11 +168,11 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks >= 24 && this.Ticks <= 34 && !this.IsDead(2) && TrigLookup.RandomWithSign(4) != 0)
 		{
-			int num = TrigLookup.RandomInRange(1, 3);
+			int num = TrigLookup.RandomWithSign(1, 3);
 			for (int i = 0; i < num; i++)
 			{
-				int num2 = TrigLookup.RandomSignedInRangeC(0, 25) + this.Target2.X;
-				GameScreen.FireAimedShot(90, 1, num2, this.Target2.Y - 10, this.Mode, this.Leader);
+				int num2 = TrigLookup.RandomSignedInRangeC(0, 25) + this.Target2.PositionX;
+				GameScreen.FireAimedShot(90, 1, num2, this.Target2.PositionY - 10, this.Mode, this.Leader);
 			}
 		}
 		// Unlinking shifts later items down, so j steps back to visit the item that moved into
@@ -191,10 +191,10 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!this.IsDead(3))
 			{
-				int dx = this.Target2.X - this.X;
-				int dy = this.Target2.Y - 60 - this.Y;
+				int dx = this.Target2.PositionX - this.X;
+				int dy = this.Target2.PositionY - 60 - this.Y;
 				SteeringAgent agent2 = new SteeringAgent();
-				agent2 = this.ComputeFractionF(dx, dy, agent2, this.X, this.Target.Y - this.Target.Size / 2, this.Target2.X, this.Target2.Y - 70);
+				agent2 = this.ComputeFractionF(dx, dy, agent2, this.X, this.Target.PositionY - this.Target.Size / 2, this.Target2.PositionX, this.Target2.PositionY - 70);
 				agent2.Phase = 1;
 				this.Bullets.PushBack(agent2);
 			}
@@ -209,9 +209,9 @@ public partial class BattleStage : ActorBase2
 					AudioManager.PlayEffectSlotShifted(17, AudioManager.MusicVolume);
 				}
 				this.SetRandomFlag(5, 5, 10, true);
-				GameScreen.FireAimedShot(41, 0, this.Target2.X, this.Target2.Y - this.Target2.Size / 2, this.Mode, this.Leader);
-				GameScreen.FireAimedShot(8, 0, this.Target2.X, this.Target2.Y - this.Target2.Size / 2, this.Mode, this.Leader);
-				GameScreen.FireAimedShot(108, 8, this.Target2.X, this.Target2.Y - this.Target2.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(41, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(8, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(108, 8, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2, this.Mode, this.Leader);
 			}
 			this.OnReset();
 		}
@@ -234,7 +234,7 @@ public partial class BattleStage : ActorBase2
 		this.Sprite = new TileSheet(81, 24, 24);
 		this.Shadow = new TileSheet(299, 26, 26, 2);
 		this.Icon = new TileSheet(27, 24, 24);
-		GameScreen.FireAimedShot(30, 0, this.X, this.Target.Y - this.Target.Size / 3 * 2, 1000, this.Mode, this.Leader);
+		GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Size / 3 * 2, 1000, this.Mode, this.Leader);
 		this.StepLimit = 26;
 		if (this.SoundEnabled)
 		{
@@ -388,26 +388,26 @@ public partial class BattleStage : ActorBase2
 					// below and right of the caster.
 					spark.X = (this.X - 80) * 10;
 					spark.Y = this.Y * 10;
-					spark.VelocityX = TrigLookup.RandomInRange(30, 50);
-					spark.VelocityY = TrigLookup.RandomInRange(30, 50);
+					spark.VelocityX = TrigLookup.RandomWithSign(30, 50);
+					spark.VelocityY = TrigLookup.RandomWithSign(30, 50);
 					break;
 				case 1:
 					spark.X = this.X * 10;
 					spark.Y = (this.Y - 40) * 10;
-					spark.VelocityX = -TrigLookup.RandomInRange(40, 60);
-					spark.VelocityY = TrigLookup.RandomInRange(20, 40);
+					spark.VelocityX = -TrigLookup.RandomWithSign(40, 60);
+					spark.VelocityY = TrigLookup.RandomWithSign(20, 40);
 					break;
 				case 2:
 					spark.X = this.X * 10;
 					spark.Y = (this.Y + 40) * 10;
-					spark.VelocityX = TrigLookup.RandomInRange(40, 60);
-					spark.VelocityY = -TrigLookup.RandomInRange(25, 45);
+					spark.VelocityX = TrigLookup.RandomWithSign(40, 60);
+					spark.VelocityY = -TrigLookup.RandomWithSign(25, 45);
 					break;
 				case 3:
 					spark.X = (this.X + 80) * 10;
 					spark.Y = this.Y * 10;
-					spark.VelocityX = -TrigLookup.RandomInRange(30, 50);
-					spark.VelocityY = -TrigLookup.RandomInRange(30, 50);
+					spark.VelocityX = -TrigLookup.RandomWithSign(30, 50);
+					spark.VelocityY = -TrigLookup.RandomWithSign(30, 50);
 					break;
 				}
 				// At tick 10 the odd sparks get Phase 1, and at tick 16 the even ones.
@@ -479,9 +479,9 @@ public partial class BattleStage : ActorBase2
 			else if (victim.State != 8)
 			{
 				// Hp is only ever lowered to hit.Y, never raised by a hit.
-				if (hit.Y < victim.Hp)
+				if (hit.Y < victim.HitPoints)
 				{
-					victim.Hp = hit.Y;
+					victim.HitPoints = hit.Y;
 				}
 				if (showLabels)
 				{
@@ -500,7 +500,7 @@ public partial class BattleStage : ActorBase2
 					}
 					if (attacker == GameScreen.Player && GameScreen.IsSlowMotion)
 					{
-						GameClient.Chat.AddMessage(Strings.DamageTitle, "", hit.X.ToString() ?? "Bạn không đủ điều kiện thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.", 0, true);
+						GameClient.ChatTabs.AddMessage(Strings.DamageTitle, "", hit.X.ToString() ?? "Bạn không đủ điều kiện thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.", 0, true);
 					}
 					// Labels involving the player always show; other labels are skipped under low
 					// graphics.
@@ -510,7 +510,7 @@ public partial class BattleStage : ActorBase2
 						// restyles nonzero hits.
 						if (hit.X == 0)
 						{
-							GameScreen.EnqueueLabelAt(num, hit.Z, victim.X, victim.Y - victim.Size, -83);
+							GameScreen.EnqueueLabelAt(num, hit.Z, victim.PositionX, victim.PositionY - victim.Size, -83);
 						}
 						else
 						{
@@ -518,11 +518,11 @@ public partial class BattleStage : ActorBase2
 							{
 								labelStyle = -34;
 							}
-							GameScreen.EnqueueLabelAt(num, hit.Z, victim.X, victim.Y - victim.Size, labelStyle);
+							GameScreen.EnqueueLabelAt(num, hit.Z, victim.PositionX, victim.PositionY - victim.Size, labelStyle);
 						}
 					}
 					// Death is checked only inside the showLabels branch.
-					if (victim.Hp <= 0)
+					if (victim.HitPoints <= 0)
 					{
 						victim.Die(attacker);
 					}

@@ -194,7 +194,7 @@ public partial class BattleStage : ActorBase2 {
 			// An orbiter follows its actor once past Stage and bursts five steps later.
 			if(orbiter.StepCount > orbiter.Stage+5){
 				GameScreen.FireAimedShot((short)123, 0,orbiter.PosX,orbiter.PosY, Mode, Leader);
-				HitTarget(2,orbiter.Behavior);
+				ApplyTargetState(2,orbiter.Behavior);
 				// Stepping i back after deleting keeps the next orbiter from being skipped.
 				Bullets.DeleteSlot(i);
 				i--;
@@ -227,7 +227,7 @@ public partial class BattleStage : ActorBase2 {
 						
 						int dx = obj.PositionX - orbiter.PosX;
 						int dy = obj.PositionY - obj.Size/2 - orbiter.PosY;
-						orbiter = ComputeFractionF(dx,dy,orbiter);
+						orbiter = ComputeFractionK(dx,dy,orbiter);
 						orbiter.Behavior = obj;
 						orbiter.Phase = 1;
 						Bullets.PushBack(orbiter);
@@ -241,7 +241,7 @@ public partial class BattleStage : ActorBase2 {
 				orbiter.PosY = Target.PositionY - Target.Size/2- 10;
 				int dx = TrigLookup.RandomSignedInRangeC(60, 140);
 				int dy = TrigLookup.RandomPositiveNonZeroB(60);
-				orbiter = ComputeFractionF(dx,dy,orbiter);
+				orbiter = ComputeFractionK(dx,dy,orbiter);
 				orbiter.Behavior = null;
 				orbiter.Phase = 0;
 				// Random orbiters fly at least three steps.
@@ -320,23 +320,23 @@ public partial class BattleStage : ActorBase2 {
 			// Each row holds an x offset, mirrored for the second shot, a y offset, and the value
 			// passed on as the shot's second argument.
 			Offsets = new int[][]{
-				new int[]{40,-60,TrigLookup.RandomInRange(2, 4)},
-				new int[]{80,-25,TrigLookup.RandomInRange(1, 3)},
-				new int[]{120,-60,TrigLookup.RandomInRange(2, 4)},
-				new int[]{160,-25,TrigLookup.RandomInRange(2, 4)}};
+				new int[]{40,-60,TrigLookup.RandomWithSign(2, 4)},
+				new int[]{80,-25,TrigLookup.RandomWithSign(1, 3)},
+				new int[]{120,-60,TrigLookup.RandomWithSign(2, 4)},
+				new int[]{160,-25,TrigLookup.RandomWithSign(2, 4)}};
 		}
 		if(Ticks == 10 && !IsDead(3)){
 			int dx = ClipLeft-X;
 			int dy = ClipTop-Target2.Size-Y-50;
-			ComputeFractionF(dx,dy,null);
+			ComputeFractionK(dx,dy,null);
 			int angle = TrigLookup.ArcTangentQuadrant10(dx,dy);
 			Friction = LookupSpriteIndexB(angle);
 			// The barrage starts 10 ticks later than first set, giving the wings time to travel.
 			StepLimit += 10;
 			Tolerance = 14;
 			// The wings aim 80 pixels to either side of the same point as the main shot.
-			RightWing = ComputeFractionF(ClipLeft+80-X,dy,new SteeringAgent());
-			LeftWing = ComputeFractionF(ClipLeft-80-X,dy,new SteeringAgent());
+			RightWing = ComputeFractionK(ClipLeft+80-X,dy,new SteeringAgent());
+			LeftWing = ComputeFractionK(ClipLeft-80-X,dy,new SteeringAgent());
 			angle = TrigLookup.ArcTangentQuadrant10(ClipLeft+80-X,dy);
 			RightWingAngle = LookupSpriteIndexB(angle);
 			angle = TrigLookup.ArcTangentQuadrant10(ClipLeft-80-X,dy);
@@ -385,7 +385,7 @@ public partial class BattleStage : ActorBase2 {
 			int bx = ClipLeft-X;
 			int by = ClipTop-offset-Y;
 			SteeringAgent shot = new SteeringAgent();
-			shot = ComputeFractionF(bx,by,shot);
+			shot = ComputeFractionK(bx,by,shot);
 			// Only the second shot carries Phase 1, which adds the extra impact effects.
 			if(Ticks == 22)
 				shot.Phase = 1;
@@ -415,7 +415,7 @@ public partial class BattleStage : ActorBase2 {
 				if(shot.StepCount > shot.Stage){
 					if(SoundEnabled)
 						AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
-					HitTarget(1,Target2);
+					ApplyTargetState(1,Target2);
 					sbyte ystl = 3;
 					if(SoundEnabled)
 						AudioManager.PlayEffectSlotShifted(17, AudioManager.MusicVolume);
@@ -505,7 +505,7 @@ public partial class BattleStage : ActorBase2 {
 		}
 		// The hit lands 16 ticks before the end, leaving the rest of the dash for effects.
 		if(Ticks == StepLimit-16){
-			HitTarget(2,Target2);
+			ApplyTargetState(2,Target2);
 			if(!IsDead(2)){
 				int length = 12;
 				GameScreen.FireAimedShot((short)4, 2, Target2.PositionX+TrigLookup.RandomPositiveNonZeroB(length), Target2.PositionY-Target2.Size/2+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);

@@ -54,18 +54,18 @@ public partial class BattleStage : ActorBase2 {
         // The target is snapped to the clip point at the top of the arc, before it comes down on
         // tick 13.
         if (Ticks == 10) {
-            Target.X = ClipLeft;
-            Target.Y = ClipTop;
+            Target.PositionX = ClipLeft;
+            Target.PositionY = ClipTop;
         }
         if (Ticks == 13) {
             PlaySound(15);
             SetRandomFlag(3, 5, 10, false);
             Target.Elevation = 0;
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+                GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
             }
             GameScreen.FireAimedShot((short)9, 0, ClipLeft, ClipTop, Mode, Leader);
-            ApplyHit(2, Target2);
+            ApplyTargetState(2, Target2);
             if (Priority == 22) {
                 GameScreen.FireAimedShot((short)45, 0, ClipLeft, ClipTop + 20, Mode, Leader);
             }
@@ -116,7 +116,7 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 2) {
                 offsetX = 260;
             }
-            agent = ComputeFractionF(offsetX, 0, agent);
+            agent = ComputeFractionK(offsetX, 0, agent);
             agent.PosY = anchorY;
             Bullets.PushBack(agent);
         }
@@ -147,10 +147,10 @@ public partial class BattleStage : ActorBase2 {
         point = (Point3D)LastCollision.LookupAt(SpawnIndex);
         SpawnIndex++;
         if (point != null) {
-            Actor3 victim = Actor3.FindById(point.Identifier, point.Level);
+            Actor3 victim = Actor3.Find(point.Identifier, point.Level);
             if (victim != null) {
-                ApplyHit(1, victim);
-                GameScreen.FireAimedShot((short)48, 1, victim.X, victim.Y - victim.Size / 2, Mode, Leader);
+                ApplyTargetState(1, victim);
+                GameScreen.FireAimedShot((short)48, 1, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, Leader);
             }
         }
     }
@@ -166,8 +166,8 @@ public partial class BattleStage : ActorBase2 {
         Sprite = new TileSheet(83, 14, 14);
         Shadow = new TileSheet(51, 9, 9);
         Icon = new TileSheet(52, 5, 5);
-        X = Target.X;
-        Y = Target.Y - Target.Size / 2;
+        X = Target.PositionX;
+        Y = Target.PositionY - Target.Size / 2;
         // Horizontal position is held in thousandths to match VelocityX, which is scaled by 1000
         // below.
         anchorX = X * 1000;
@@ -215,14 +215,14 @@ public partial class BattleStage : ActorBase2 {
                 Point3D point = (Point3D)LastCollision.LookupAt(SpawnIndex);
                 SpawnIndex++;
                 if (point != null) {
-                    Actor3 victim = Actor3.FindById(point.Identifier, point.Level);
+                    Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                     if (victim != null) {
                         SteeringAgent agent = new SteeringAgent();
-                        int dx = victim.X - X;
+                        int dx = victim.PositionX - X;
                         // Aims half the victim's Size above its Y.
-                        int dy = victim.Y - victim.Size / 2 - Y;
+                        int dy = victim.PositionY - victim.Size / 2 - Y;
                         agent.Behavior = victim;
-                        agent = ComputeFractionF(dx, dy, agent);
+                        agent = ComputeFractionK(dx, dy, agent);
                         Bullets.PushBack(agent);
                     }
                 }
@@ -237,7 +237,7 @@ public partial class BattleStage : ActorBase2 {
                         // other side.
                         offsetX = -offsetX;
                     }
-                    agent = ComputeFractionF(offsetX, offsetY, agent);
+                    agent = ComputeFractionK(offsetX, offsetY, agent);
                     Bullets.PushBack(agent);
                 }
             }
@@ -250,7 +250,7 @@ public partial class BattleStage : ActorBase2 {
                 // Only agents created for a victim carry Behavior. The untargeted ones burst
                 // without dealing a hit.
                 if (item.Behavior != null) {
-                    ApplyHit(0, item.Behavior);
+                    ApplyTargetState(0, item.Behavior);
                 }
                 Bullets.UnlinkItem(item);
                 i--;
@@ -278,7 +278,7 @@ public partial class BattleStage : ActorBase2 {
         AimOffsets[2][1] = -50 + Target.HeightOffset;
         StepLimit = 30;
         Tolerance = 10;
-        Y = Target.Y;
+        Y = Target.PositionY;
         GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
     }
     public void RunApproachSequence() {
@@ -290,7 +290,7 @@ public partial class BattleStage : ActorBase2 {
                 Target.IsHeld = false;
                 Target.Elevation = 0;
             }
-            ApplyHit(0, Target2);
+            ApplyTargetState(0, Target2);
             OnReset();
             return;
         }
@@ -306,7 +306,7 @@ public partial class BattleStage : ActorBase2 {
             Target.IsHeld = true;
         }
         if (Ticks == 5) {
-            Target.X = ClipLeft;
+            Target.PositionX = ClipLeft;
             Target.DeltaX = 0;
             Target.Elevation = 100;
         }
@@ -314,9 +314,9 @@ public partial class BattleStage : ActorBase2 {
             PlaySound(14);
             SetRandomFlag(2, 5, 10, false);
             Target.Elevation = 0;
-            ApplyHit(1, Target2);
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
-            GameScreen.FireAimedShot((short)90, 0, ClipLeft, Target2.Y + 10, Mode, Leader);
+            ApplyTargetState(1, Target2);
+            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+            GameScreen.FireAimedShot((short)90, 0, ClipLeft, Target2.PositionY + 10, Mode, Leader);
         }
     }
     private void UpdateBonusPickups() {
@@ -331,14 +331,14 @@ public partial class BattleStage : ActorBase2 {
                 Point3D point = (Point3D)LastCollision.LookupAt(SpawnIndex);
                 SpawnIndex++;
                 if (point != null) {
-                    Actor3 victim = Actor3.FindById(point.Identifier, point.Level);
+                    Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                     if (victim != null) {
-                        GameScreen.FireAimedShot((short)113, (int)variant, victim.X, victim.Y, Mode, Leader);
-                        ApplyHit(2, victim);
+                        GameScreen.FireAimedShot((short)113, (int)variant, victim.PositionX, victim.PositionY, Mode, Leader);
+                        ApplyTargetState(2, victim);
                     }
                 }
             } else if (TrigLookup.RandomWithSign(2) == 0) {
-                GameScreen.FireAimedShot((short)113, (int)variant, Target2.X + TrigLookup.RandomPositiveNonZeroB(160), Target2.Y + TrigLookup.RandomPositiveNonZeroB(80), Mode, Leader);
+                GameScreen.FireAimedShot((short)113, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(160), Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80), Mode, Leader);
             }
             // This is every other pulse.
             if (Ticks % 6 == 0) {
@@ -360,20 +360,20 @@ public partial class BattleStage : ActorBase2 {
             return;
         }
         if (Ticks == 10) {
-            Target.X = Target2.X - Score * 30;
-            Target.Y = Target2.Y;
+            Target.PositionX = Target2.PositionX - Score * 30;
+            Target.PositionY = Target2.PositionY;
         }
         if (Ticks == 12 || Ticks == 17) {
             if (SoundEnabled) {
                 AudioManager.PlayEffectSlotShifted(2, AudioManager.MusicVolume);
             }
             if (Priority == 177) {
-                GameScreen.FireAimedShot((short)19, 0, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 1, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)36, 0, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             }
-            GameScreen.FireAimedShot((short)25, 0, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+            GameScreen.FireAimedShot((short)25, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
         }
         if (Ticks == 20) {
             VelocityY = 35;
@@ -387,7 +387,7 @@ public partial class BattleStage : ActorBase2 {
             if (VelocityY > 0) {
                 VelocityY -= 5;
             }
-            ApplyHit(-1, Target2);
+            ApplyTargetState(-1, Target2);
         }
         if (Ticks == 25) {
             Target.IsHeld = false;
@@ -402,15 +402,15 @@ public partial class BattleStage : ActorBase2 {
                 Score = 1;
             }
             Target.Mode = Mode;
-            Target.X = Target2.X - Score * 30;
-            GameScreen.FireAimedShot((short)30, 0, Target.X - Score * 5, Target.Y - Target.Size / 2 - Target.Elevation, 400, Mode, Leader);
+            Target.PositionX = Target2.PositionX - Score * 30;
+            GameScreen.FireAimedShot((short)30, 0, Target.PositionX - Score * 5, Target.PositionY - Target.Size / 2 - Target.Elevation, 400, Mode, Leader);
         }
         if (Ticks >= 23 && Ticks <= 40) {
             Target.Elevation = 105;
             if (Ticks >= 27) {
                 Target2.Elevation = 105;
             }
-            ApplyHit(-1, Target2);
+            ApplyTargetState(-1, Target2);
         }
         if (Ticks == 40) {
             if (SoundEnabled) {
@@ -418,11 +418,11 @@ public partial class BattleStage : ActorBase2 {
             }
             SetRandomFlag(5, 5, 10, true);
             if (Priority == 177) {
-                GameScreen.FireAimedShot((short)19, 0, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 1, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)36, 0, Target.X + Score * 25, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)35, 0, Target2.X - Score * 5, Target2.Y - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot((short)36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot((short)35, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             }
             VelocityY = 10;
             // This overwrites whatever height the rise on ticks 20 to 27 left in Scale.
@@ -485,7 +485,7 @@ public partial class BattleStage : ActorBase2 {
                 if (Mode == 0) {
                     offsetX = -16;
                 }
-                Sprite.DrawTop(2, Target.X + offsetX, Target.Y - Target.Size / 2 + 2, Mode, 3, canvas);
+                Sprite.DrawTop(2, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2 + 2, Mode, 3, canvas);
             }
         }
         if (Ticks >= 12 && Ticks <= 15) {
@@ -507,8 +507,8 @@ public partial class BattleStage : ActorBase2 {
         // steps below never run.
         if (StageNumber == 1009) {
             if (Target != null) {
-                X = Target.X;
-                Y = Target.Y;
+                X = Target.PositionX;
+                Y = Target.PositionY;
             }
             if (Ticks >= StepLimit) {
                 OnReset();

@@ -60,10 +60,10 @@ public partial class BattleStage : ActorBase2 {
             }
             // The start point minus Target2's point gives the vector from Target2 to the launch
             // point; both use the same half-ABDDDCFKIOH adjustment.
-            int relativeX = this.Target.EFOFHJGENAB + this.Offsets[offsetIndex][0] - this.Target2.EFOFHJGENAB + sideOffset;
-            int y = this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 2 + this.Offsets[offsetIndex][0] - (this.Target2.HIGNEHAJJFO - this.Target2.ABDDDCFKIOH / 2);
+            int relativeX = this.Target.PositionX + this.Offsets[offsetIndex][0] - this.Target2.PositionX + sideOffset;
+            int y = this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0] - (this.Target2.PositionY - this.Target2.Height / 2);
             SteeringAgent shot = new SteeringAgent();
-            shot = this.ComputeFractionF(relativeX, y, shot, this.Target.EFOFHJGENAB + this.Offsets[offsetIndex][0] + sideOffset, this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 2 + this.Offsets[offsetIndex][0], this.Target2.EFOFHJGENAB, this.Target2.HIGNEHAJJFO - this.Target2.ABDDDCFKIOH / 2);
+            shot = this.ComputeFractionF(relativeX, y, shot, this.Target.PositionX + this.Offsets[offsetIndex][0] + sideOffset, this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0], this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2);
             shot.Phase = 1;
             // Ticks 8 and 14 mark their shots as phase 2, which later picks shot type 3 instead of
             // 4 when they land.
@@ -71,7 +71,7 @@ public partial class BattleStage : ActorBase2 {
                 shot.Phase = 2;
             }
 
-            GameScreen.FireAimedShot((short)1, 0, this.Target.EFOFHJGENAB + this.Offsets[offsetIndex][0] + sideOffset, this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 2 + this.Offsets[offsetIndex][0] - 10, this.Mode, this.Leader);
+            GameScreen.FireAimedShot((short)1, 0, this.Target.PositionX + this.Offsets[offsetIndex][0] + sideOffset, this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0] - 10, this.Mode, this.Leader);
 
             this.Bullets.PushBack(shot);
         }
@@ -100,7 +100,7 @@ public partial class BattleStage : ActorBase2 {
         this.Sprite = new TileSheet(45, 80, 25);
         this.Shadow = new TileSheet(8, 40, 47, 40, 47);
         this.StepLimit = 38;
-        this.Y = this.Target.HIGNEHAJJFO;
+        this.Y = this.Target.PositionY;
         // The anchor is taken after Y is moved to Target's HIGNEHAJJFO, so it holds the new Y.
         this.anchorX = this.X;
         this.anchorY = this.Y;
@@ -114,8 +114,8 @@ public partial class BattleStage : ActorBase2 {
         this.Tolerance = 10;
         this.Direction = 2;
         this.Sprite = new TileSheet(418, 6);
-        GameScreen.FireAimedShot((short) 53, 0, this.X, this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 2 - 3, 300, this.Mode, this.Leader);
-        GameScreen.FireAimedShot((short) 30, 0, this.X, this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 2 - 3, 300, this.Mode, this.Leader);
+        GameScreen.FireAimedShot((short) 53, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
+        GameScreen.FireAimedShot((short) 30, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
         if (this.SoundEnabled) {
             AudioManager.PlayEffectSlotShifted(24, AudioManager.MusicVolume);
         }
@@ -349,15 +349,15 @@ public partial class BattleStage : ActorBase2 {
             for (int k = 0; k < this.LastCollision.CountNullSafe(); k++) {
                 Point3D point = (Point3D) this.LastCollision.LookupAt(k);
                 if (point != null) {
-                    Actor3 actor = Actor3.OLONLHALDIF(point.Identifier, point.Level);
+                    Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                     if (actor != null) {
                         SteeringAgent seeker = new SteeringAgent();
                         seeker.Behavior = actor;
-                        int deltaX = actor.EFOFHJGENAB - this.X;
+                        int deltaX = actor.PositionX - this.X;
                         // The aim vector runs from this stage to the actor's point, lowered by
                         // half its ABDDDCFKIOH.
-                        int deltaY = actor.HIGNEHAJJFO - actor.ABDDDCFKIOH / 2 - this.Y;
-                        seeker = this.MKMFNHKPJGD(deltaX, deltaY, seeker);
+                        int deltaY = actor.PositionY - actor.Height / 2 - this.Y;
+                        seeker = this.ComputeFractionK(deltaX, deltaY, seeker);
                         if (this.Ticks == 1) {
                             seeker.Phase = 0;
                         }
@@ -391,7 +391,7 @@ public partial class BattleStage : ActorBase2 {
                 } else {
                     SpriteObject sprite2 = new SpriteObject();
                     sprite2.Phase = agent.Phase;
-                    sprite2.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+                    sprite2.MaxAge = TrigLookup.RandomWithSign(12, 20);
                     sprite2.Target = agent.Behavior;
                     this.Effects.PushBack(sprite2);
                 }
@@ -419,7 +419,7 @@ public partial class BattleStage : ActorBase2 {
 
     public void HandleTargeting() {
         if (this.Ticks == 7) {
-            GameScreen.SpawnProjectileAt(65, 5, this.Target.EFOFHJGENAB, this.Target.HIGNEHAJJFO - this.Target.ABDDDCFKIOH / 5, (short) (this.Index - (GameClient.LastServerTime - this.Seed) - 89L), this.Mode, this.Leader);
+            GameScreen.SpawnProjectileAt(65, 5, this.Target.PositionX, this.Target.PositionY - this.Target.Height / 5, (short) (this.Index - (GameClient.LastServerTime - this.Seed) - 89L), this.Mode, this.Leader);
         }
 
         if (TrigLookup.RandomWithSign(7) == 0) {
@@ -435,13 +435,13 @@ public partial class BattleStage : ActorBase2 {
                 
             // Target itself is excluded, and only actors within 125 of it by OJFNHGADKAI are
             // struck.
-            if (actor != this.Target && Actor3.OJFNHGADKAI(this.Target.EFOFHJGENAB, this.Target.HIGNEHAJJFO, actor.EFOFHJGENAB, actor.HIGNEHAJJFO) <= 125) {
+            if (actor != this.Target && Actor3.Distance(this.Target.PositionX, this.Target.PositionY, actor.PositionX, actor.PositionY) <= 125) {
                 this.SpawnIndex = i;
                 if (this.SpawnIndex >= GameScreen.ActorList.CountItems()) {
                     this.SpawnIndex = 1;
                 }
 
-                GameScreen.FireSkillShot((short)-86, 0, actor.EFOFHJGENAB, actor.HIGNEHAJJFO - actor.ABDDDCFKIOH / 5, this.Target.GKIPKCJLNPB, this.Target.NJHCMMMDABE, (sbyte)this.Target.NNJHKPHDDIK, this.Leader);
+                GameScreen.FireSkillShot((short)-86, 0, actor.PositionX, actor.PositionY - actor.Height / 5, this.Target.Identifier, this.Target.Kind, (sbyte)this.Target.NNJHKPHDDIK, this.Leader);
                 // At most one actor is struck per tick.
                 break;
             }

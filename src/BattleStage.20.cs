@@ -63,17 +63,17 @@ public partial class BattleStage : ActorBase2
 			{
 				num = -25;
 			}
-			int x = Target.X + Offsets[num2][0] - Target2.X + num;
-			int y = Target.Y - Target.Size / 2 + Offsets[num2][0] - (Target2.Y - Target2.Size / 2);
+			int x = Target.PositionX + Offsets[num2][0] - Target2.PositionX + num;
+			int y = Target.PositionY - Target.Size / 2 + Offsets[num2][0] - (Target2.PositionY - Target2.Size / 2);
 			SteeringAgent shot = new SteeringAgent();
-			shot = ComputeFractionF(x, y, shot, Target.X + Offsets[num2][0] + num, Target.Y - Target.Size / 2 + Offsets[num2][0], Target2.X, Target2.Y - Target2.Size / 2);
+			shot = ComputeFractionF(x, y, shot, Target.PositionX + Offsets[num2][0] + num, Target.PositionY - Target.Size / 2 + Offsets[num2][0], Target2.PositionX, Target2.PositionY - Target2.Size / 2);
 			shot.Phase = 1;
 			// Shots spawned on ticks 8 and 14 land with kind 3 instead of kind 4.
 			if (Ticks == 8 || Ticks == 14)
 			{
 				shot.Phase = 2;
 			}
-			GameScreen.FireAimedShot(1, 0, Target.X + Offsets[num2][0] + num, Target.Y - Target.Size / 2 + Offsets[num2][0] - 10, Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, Target.PositionX + Offsets[num2][0] + num, Target.PositionY - Target.Size / 2 + Offsets[num2][0] - 10, Mode, Leader);
 			Bullets.PushBack(shot);
 		}
 		if (Priority != 301)
@@ -134,7 +134,7 @@ public partial class BattleStage : ActorBase2
 				num = 150;
 				speed = 0;
 			}
-			SpriteObject sprite = new SpriteObject(Target.X + num, Target.Y - Target.OffsetY);
+			SpriteObject sprite = new SpriteObject(Target.PositionX + num, Target.PositionY - Target.OffsetY);
 			sprite.Speed = speed;
 			Effects.PushBack(sprite);
 		}
@@ -152,10 +152,10 @@ public partial class BattleStage : ActorBase2
 				num3 = 150;
 				speed2 = 0;
 			}
-			SpriteObject sprite2 = new SpriteObject(Target.X + num2, Target.Y - Target.OffsetY);
+			SpriteObject sprite2 = new SpriteObject(Target.PositionX + num2, Target.PositionY - Target.OffsetY);
 			sprite2.Speed = Mode;
 			Effects.PushBack(sprite2);
-			sprite2 = new SpriteObject(Target.X - num2 + num3, Target.Y - Target.OffsetY);
+			sprite2 = new SpriteObject(Target.PositionX - num2 + num3, Target.PositionY - Target.OffsetY);
 			sprite2.Speed = speed2;
 			Effects.PushBack(sprite2);
 		}
@@ -166,10 +166,10 @@ public partial class BattleStage : ActorBase2
 			{
 				num4 = -15;
 			}
-			SpriteObject sprite3 = new SpriteObject(Target.X + num4, Target.Y - Target.OffsetY - 45);
+			SpriteObject sprite3 = new SpriteObject(Target.PositionX + num4, Target.PositionY - Target.OffsetY - 45);
 			sprite3.Speed = Mode;
 			Effects.PushBack(sprite3);
-			sprite3 = new SpriteObject(Target.X + num4, Target.Y - Target.OffsetY + 45);
+			sprite3 = new SpriteObject(Target.PositionX + num4, Target.PositionY - Target.OffsetY + 45);
 			sprite3.Speed = Mode;
 			Effects.PushBack(sprite3);
 			int num5 = -150;
@@ -179,10 +179,10 @@ public partial class BattleStage : ActorBase2
 				num5 = 150;
 				num6 = 0;
 			}
-			sprite3 = new SpriteObject(Target.X - num4 + num5, Target.Y - Target.OffsetY - 45);
+			sprite3 = new SpriteObject(Target.PositionX - num4 + num5, Target.PositionY - Target.OffsetY - 45);
 			sprite3.Speed = num6;
 			Effects.PushBack(sprite3);
-			sprite3 = new SpriteObject(Target.X - num4 + num5, Target.Y - Target.OffsetY + 45);
+			sprite3 = new SpriteObject(Target.PositionX - num4 + num5, Target.PositionY - Target.OffsetY + 45);
 			sprite3.Speed = num6;
 			Effects.PushBack(sprite3);
 		}
@@ -211,7 +211,7 @@ public partial class BattleStage : ActorBase2
 							sbyte side = 0;
 							// The shot faces side 2 when the actor is right of the target, and the
 							// mirrored twin faces the other way.
-							if (Target.X < actor.X)
+							if (Target.PositionX < actor.PositionX)
 							{
 								side = 2;
 							}
@@ -228,8 +228,8 @@ public partial class BattleStage : ActorBase2
 								num9 = 150;
 								num10 = 0;
 							}
-							GameScreen.FireSkillShot(13, num8, Target.X + num7, Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10, actor.Identifier, actor.Kind, side, Leader);
-							GameScreen.FireSkillShot(13, num8, Target.X + num7 + num9, Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10, actor.Identifier, actor.Kind, (sbyte)num10, Leader);
+							GameScreen.FireSkillShot(13, num8, Target.PositionX + num7, Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10, actor.Identifier, actor.Kind, side, Leader);
+							GameScreen.FireSkillShot(13, num8, Target.PositionX + num7 + num9, Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10, actor.Identifier, actor.Kind, (sbyte)num10, Leader);
 							for (int j = 0; j < Effects.CountNullSafe(); j++)
 							{
 								SpriteObject effect = (SpriteObject)Effects.LookupAt(j);
@@ -260,10 +260,10 @@ public partial class BattleStage : ActorBase2
 					int num14 = 5;
 					if (TrigLookup.RandomWithSign(3) == 0)
 					{
-						int num15 = Target.X + num13 + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
-						int num16 = Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10 - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
-						GameScreen.QueueMoveEvent(13, (sbyte)num14, Target.X + num13, Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10, num15, num16, Mode, Leader);
-						GameScreen.QueueMoveEvent(13, (sbyte)num14, Target.X - num13 + num12, Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10, num15 + num12, num16, (sbyte)speed3, Leader);
+						int num15 = Target.PositionX + num13 + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
+						int num16 = Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10 - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
+						GameScreen.QueueMoveEvent(13, (sbyte)num14, Target.PositionX + num13, Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10, num15, num16, Mode, Leader);
+						GameScreen.QueueMoveEvent(13, (sbyte)num14, Target.PositionX - num13 + num12, Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10, num15 + num12, num16, (sbyte)speed3, Leader);
 					}
 					for (int k = 0; k < Effects.CountNullSafe(); k++)
 					{
@@ -315,7 +315,7 @@ public partial class BattleStage : ActorBase2
 			{
 				// The impact lands on the actor's current position, not on the point aimed at when
 				// the agent was created.
-				GameScreen.FireAimedShot(1, 0, agent.Behavior.X + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.Y - agent.Behavior.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+				GameScreen.FireAimedShot(1, 0, agent.Behavior.PositionX + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.PositionY - agent.Behavior.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
 				Bullets.UnlinkItem(agent);
 				i--;
 			}
@@ -345,9 +345,9 @@ public partial class BattleStage : ActorBase2
 				if (actor != null)
 				{
 					SteeringAgent agent2 = new SteeringAgent();
-					int num = actor.X - X;
-					int num2 = actor.Y - actor.Size / 2 - Y;
-					agent2 = ComputeFractionF(num, num2, agent2);
+					int num = actor.PositionX - X;
+					int num2 = actor.PositionY - actor.Size / 2 - Y;
+					agent2 = ComputeFractionK(num, num2, agent2);
 					agent2.Behavior = actor;
 					Bullets.PushBack(agent2);
 				}
@@ -379,7 +379,7 @@ public partial class BattleStage : ActorBase2
 		}
 		Shadow = new TileSheet(27, 24, 32);
 		Icon = new TileSheet(8, 40, 47, 40, 47);
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 	}
 
 	private void ClearState()
@@ -389,7 +389,7 @@ public partial class BattleStage : ActorBase2
 	private void StartStage2()
 	{
 		StepLimit = 20;
-		Y = Target.Y;
+		Y = Target.PositionY;
 		Sprite = new TileSheet(200, 54, 70, 40, 52);
 		Target.IsFrozen = true;
 		if (SoundEnabled)
@@ -450,7 +450,7 @@ public partial class BattleStage : ActorBase2
 	public void FollowTarget()
 	{
 		Tolerance = 12;
-		Y = Target.Y + 5;
+		Y = Target.PositionY + 5;
 	}
 
 	public void UpdateAttackPattern3()
@@ -483,14 +483,14 @@ public partial class BattleStage : ActorBase2
 						Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 						if (actor != null)
 						{
-							int num = actor.X - X;
-							int num2 = actor.Y - Target.Size / 2 - Y;
+							int num = actor.PositionX - X;
+							int num2 = actor.PositionY - Target.Size / 2 - Y;
 							SteeringAgent agent = new SteeringAgent();
 							// Y is jittered only for this ComputeFractionF call and restored, so
 							// the mirrored agent2 starts from the unjittered Y.
 							int savedY = Y;
 							Y += TrigLookup.RandomPositiveNonZeroB(15);
-							agent = ComputeFractionF(num, num2, agent);
+							agent = ComputeFractionK(num, num2, agent);
 							Y = savedY;
 							agent.Slot = 1;
 							agent.ArriveRadius = 5;
@@ -507,7 +507,7 @@ public partial class BattleStage : ActorBase2
 							SteeringAgent agent2 = new SteeringAgent();
 							// The second agent mirrors the first across X and takes the opposite
 							// Mode.
-							agent2 = ComputeFractionF(-num, num2, agent2);
+							agent2 = ComputeFractionK(-num, num2, agent2);
 							agent2.Slot = 1;
 							agent2.ArriveRadius = 5;
 							agent2.Phase = SpawnIndex % 4;
@@ -533,7 +533,7 @@ public partial class BattleStage : ActorBase2
 					SteeringAgent agent3 = new SteeringAgent();
 					int savedY2 = Y;
 					Y += TrigLookup.RandomPositiveNonZeroB(15);
-					agent3 = ComputeFractionF(x, y, agent3);
+					agent3 = ComputeFractionK(x, y, agent3);
 					Y = savedY2;
 					agent3.Slot = 0;
 					agent3.ArriveRadius = 5;
@@ -551,7 +551,7 @@ public partial class BattleStage : ActorBase2
 					agent4.Slot = 0;
 					agent4.ArriveRadius = 5;
 					agent4.Phase = SpawnIndex % 4;
-					agent4 = ComputeFractionF(-x, y, agent4);
+					agent4 = ComputeFractionK(-x, y, agent4);
 					if (Mode == 2)
 					{
 						agent4.Mode = 0;

@@ -17,7 +17,7 @@ public partial class BattleStage : ActorBase2 {
         // position.
         int n = this.ClipLeft - this.X;
         int n2 = this.ClipTop - this.Y;
-        this.ComputeFractionF(n, n2, null);
+        this.ComputeFractionK(n, n2, null);
         this.Friction = TrigLookup.RandomWithSign(this.Shadow.Columns);
     }
 
@@ -99,7 +99,7 @@ public partial class BattleStage : ActorBase2 {
         }
         int n = this.ClipLeft - this.X;
         int n2 = this.ClipTop - this.Y;
-        this.ComputeFractionF(n, n2, null);
+        this.ComputeFractionK(n, n2, null);
     }
 
     public void DrawEffects2() {
@@ -143,7 +143,7 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 n2 = -20;
             }
-            this.SetTargetPose(0, this.Target2);
+            this.ApplyTargetState(0, this.Target2);
             if (!this.IsDead(2)) {
                 GameScreen.FireAimedShot((short)35, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
             }
@@ -266,13 +266,13 @@ public partial class BattleStage : ActorBase2 {
             // both are held at fixed altitudes of 40 and 45.
             if (this.Ticks > 26) {
                 this.BounceSpeed = 0;
-                this.SetTargetPose(-1, this.Target2);
+                this.ApplyTargetState(-1, this.Target2);
                 this.Target.PositionY = this.Target2.PositionY;
                 this.Target.VelocityX = 0;
                 this.Target.Altitude = 40;
                 this.Target2.Altitude = 45;
             } else if (this.Ticks == 24) {
-                this.SetTargetPose(-1, this.Target2);
+                this.ApplyTargetState(-1, this.Target2);
                 int n2 = this.Target2.PositionX - 10;
                 if (this.Mode == 0) {
                     n2 = this.Target2.PositionX + 10;
@@ -283,7 +283,7 @@ public partial class BattleStage : ActorBase2 {
                 // 10.
                 this.Target.VelocityX = n3 / 4;
             } else if (this.Ticks >= 22) {
-                this.SetTargetPose(-1, this.Target2);
+                this.ApplyTargetState(-1, this.Target2);
             }
         }
         int n4;
@@ -293,7 +293,7 @@ public partial class BattleStage : ActorBase2 {
             }
             this.SetRandomFlag(5, 5, 10, true);
             if (this.Ticks == 5) {
-                this.SetTargetPose(0, this.Target2);
+                this.ApplyTargetState(0, this.Target2);
             }
             n4 = 20;
             if (this.Mode == 0) {
@@ -310,7 +310,7 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
             }
             if (this.Ticks == 10) {
-                this.SetTargetPose(0, this.Target2);
+                this.ApplyTargetState(0, this.Target2);
             }
             n4 = 30;
             if (this.Mode == 0) {
@@ -343,7 +343,7 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 n4 = -20;
             }
-            this.SetTargetPose(0, this.Target2);
+            this.ApplyTargetState(0, this.Target2);
             GameScreen.FireAimedShot((short)19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
             GameScreen.FireAimedShot((short)16, 1, this.X + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
             int n5 = this.Target2.PositionX - this.X;
@@ -351,7 +351,7 @@ public partial class BattleStage : ActorBase2 {
             SteeringAgent agent = new SteeringAgent();
             // At tick 22, an agent is launched from the attacker toward Target2. It is then
             // steered by the loop above.
-            agent = this.ComputeFractionF(n5, n6, agent);
+            agent = this.ComputeFractionK(n5, n6, agent);
             this.Bullets.PushBack(agent);
         }
     }
@@ -496,7 +496,7 @@ public partial class BattleStage : ActorBase2 {
     private void UpdateRecoil() {
         if (this.Ticks == 5 && !this.IsDead(2)) {
             GameScreen.FireAimedShot((short)57, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
-            this.SetTargetPose(1, this.Target2);
+            this.ApplyTargetState(1, this.Target2);
         }
         // Horizontal drift stops three ticks after the recoil hit.
         if (this.Ticks == 8) {

@@ -158,13 +158,13 @@ public partial class BattleStage : ActorBase2
 			else if (victim.State != 4)
 			{
 				// Hp is only lowered to the value carried in the hit, never raised.
-				if (hit.Y < victim.Hp)
+				if (hit.Y < victim.HitPoints)
 				{
-					victim.Hp = hit.Y;
+					victim.HitPoints = hit.Y;
 				}
 				if (applyDamage)
 				{
-					bool isCritical = BattleStage.ApplyCommands(hit, victim, attacker, attacker);
+					bool isCritical = BattleStage.ExecuteCommands(hit, victim, attacker, attacker);
 					sbyte labelColor = 15;
 					int amount = hit.X;
 					if (attacker == GameScreen.Player)
@@ -179,7 +179,7 @@ public partial class BattleStage : ActorBase2
 					}
 					if (attacker == GameScreen.Player && GameScreen.IsSlowMotion)
 					{
-						GameClient.ChatLog.AddMessage(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
+						GameClient.ChatTabs.AddMessage(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
 					}
 					// Labels are dropped for hits not involving the player when low graphics is
 					// on.
@@ -201,7 +201,7 @@ public partial class BattleStage : ActorBase2
 						}
 					}
 					// Kill runs after the label is queued, so the final number still appears.
-					if (victim.Hp <= 0)
+					if (victim.HitPoints <= 0)
 					{
 						victim.Kill(attacker);
 					}
@@ -221,7 +221,7 @@ public partial class BattleStage : ActorBase2
 				// tick 1.
 				if (actor.Team == 0 && Actor3.Distance(actor.PositionX, actor.PositionY, this.Target.PositionX, this.Target.PositionY) <= 60)
 				{
-					this.HitTarget(-1, actor);
+					this.ApplyTargetState(-1, actor);
 					GameScreen.FireAimedShot(3, 0, actor.PositionX, actor.PositionY - actor.Height / 2, this.Mode, this.Leader);
 				}
 			}
@@ -264,7 +264,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks == 8)
 		{
-			this.HitTarget(2, this.Target2);
+			this.ApplyTargetState(2, this.Target2);
 			GameScreen.FireAimedShot(132, (int)this.Friction, this.X + this.Score * 10, this.Target.PositionY - this.Target.Height / 2 - 5, 0, this.Mode, this.Leader);
 		}
 		for (int i = 0; i < this.Bullets.CountNullSafe(); i++)
@@ -463,7 +463,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.PathSearch.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);
@@ -493,7 +493,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.PathSearch.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);

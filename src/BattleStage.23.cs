@@ -15,8 +15,8 @@ public partial class BattleStage : ActorBase2
 			}
 			this.X = this.ClipLeft + num;
 			this.Y = this.ClipTop - this.Target.Size / 2;
-			this.Target.X = this.X;
-			this.Target.Y = this.ClipTop;
+			this.Target.PositionX = this.X;
+			this.Target.PositionY = this.ClipTop;
 		}
 		if (this.Ticks == 4)
 		{
@@ -72,7 +72,7 @@ public partial class BattleStage : ActorBase2
 		if (this.Ticks == 8)
 		{
 			this.PlaySound(7);
-			this.SetTargetAnim(0, this.Target2);
+			this.ApplyTargetState(0, this.Target2);
 		}
 		// The count is re-read on every pass, and j steps back after an unlink so that slot is
 		// checked again.
@@ -89,7 +89,7 @@ public partial class BattleStage : ActorBase2
 		if (this.Ticks == 13)
 		{
 			this.PlaySound(7);
-			this.SetTargetAnim(1, this.Target2);
+			this.ApplyTargetState(1, this.Target2);
 			for (int k = 0; k < 3; k++)
 			{
 				SpriteObject spark3 = new SpriteObject();
@@ -286,7 +286,7 @@ public partial class BattleStage : ActorBase2
 				{
 					// Dividing by 1000 turns the scaled position back into the coordinates the
 					// tile lookup and shots use.
-					int num = GameClient.PathSearch.GetTileKind(spark.X / 1000, spark.Y / 1000);
+					int num = GameClient.Map.GetTileKind(spark.X / 1000, spark.Y / 1000);
 					if (num == 0 || num == 2)
 					{
 						if (spark.Phase == 0)
@@ -354,7 +354,7 @@ public partial class BattleStage : ActorBase2
 			this.Bullets.PushBack(spark5);
 			if (spark2.Age % 2 == 1)
 			{
-				int num3 = GameClient.PathSearch.GetTileKind(spark2.X / 10, spark2.Y / 10);
+				int num3 = GameClient.Map.GetTileKind(spark2.X / 10, spark2.Y / 10);
 				if (num3 == 0 || num3 == 2)
 				{
 					GameScreen.FireAimedShot(63, 0, spark2.X / 10, spark2.Y / 10, this.Mode, this.Leader);
@@ -369,7 +369,7 @@ public partial class BattleStage : ActorBase2
 		{
 			if (this.Ticks == 7 && !this.IsDead(2))
 			{
-				this.SetTargetAnim(2, this.Target2);
+				this.ApplyTargetState(2, this.Target2);
 				if (this.SoundEnabled)
 				{
 					AudioManager.PlayEffectSlotShifted(43, AudioManager.MusicVolume);
@@ -428,7 +428,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks == this.StepLimit - 5)
 		{
-			this.SetTargetAnim(2, this.Target2);
+			this.ApplyTargetState(2, this.Target2);
 			GameScreen.FireAimedShot(112, 1, this.X, this.Y, this.Mode, this.Leader);
 		}
 		// Returning here also skips the shake below on the final tick.
@@ -454,8 +454,8 @@ public partial class BattleStage : ActorBase2
 			{
 				this.SetRandomFlag(2, 5, 10, false);
 				// Integer division: Size 60 aims at Y-40+10, that is 30 above the feet.
-				GameScreen.FireAimedShot(25, 0, this.Target2.X, this.Target2.Y - this.Target2.Size / 3 * 2 + 10, this.Mode, this.Leader);
-				this.SetTargetAnim(0, this.Target2);
+				GameScreen.FireAimedShot(25, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 3 * 2 + 10, this.Mode, this.Leader);
+				this.ApplyTargetState(0, this.Target2);
 			}
 		}
 		if (this.Ticks == 15)
@@ -479,7 +479,7 @@ public partial class BattleStage : ActorBase2
 		// ClipTop follows Target2 only while it exists and IsDead(1) is false.
 		if (!this.IsDead(1) && this.Target2 != null)
 		{
-			this.ClipTop = this.Target2.Y;
+			this.ClipTop = this.Target2.PositionY;
 		}
 	}
 
@@ -522,7 +522,7 @@ public partial class BattleStage : ActorBase2
 			// to 5 px of jitter and is removed.
 			if ((int)agent.StepCount >= (int)agent.Stage)
 			{
-				GameScreen.FireAimedShot(1, 0, agent.Behavior.X + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.Y - agent.Behavior.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
+				GameScreen.FireAimedShot(1, 0, agent.Behavior.PositionX + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.PositionY - agent.Behavior.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
 				this.Bullets.UnlinkItem(agent);
 				i--;
 			}
@@ -540,10 +540,10 @@ public partial class BattleStage : ActorBase2
 					if (actor != null)
 					{
 						SteeringAgent agent2 = new SteeringAgent();
-						int num = actor.X - this.X;
+						int num = actor.PositionX - this.X;
 						// The aim runs from the user to the actor's vertical centre.
-						int num2 = actor.Y - actor.Size / 2 - this.Y;
-						agent2 = this.ComputeFractionF(num, num2, agent2);
+						int num2 = actor.PositionY - actor.Size / 2 - this.Y;
+						agent2 = this.ComputeFractionK(num, num2, agent2);
 						agent2.Behavior = actor;
 						agent2.Phase = TrigLookup.RandomWithSign(2);
 						this.Bullets.PushBack(agent2);

@@ -35,8 +35,8 @@ public partial class BattleStage : ActorBase2
             {
                 num = 175;
             }
-            Target.X += num;
-            X = Target.X;
+            Target.PositionX += num;
+            X = Target.PositionX;
             // Mode is reduced to 0 or 1 before the target copies it.
             Mode = (sbyte)((Mode != 0) ? 1 : 0);
             Target.Mode = Mode;
@@ -50,7 +50,7 @@ public partial class BattleStage : ActorBase2
             {
                 num = 111;
             }
-            GameScreen.FireAimedShot(1, 1, Target.X + num, Target.Y - Target.Size / 2 + 2,
+            GameScreen.FireAimedShot(1, 1, Target.PositionX + num, Target.PositionY - Target.Size / 2 + 2,
                 Mode, Leader);
             if (SoundEnabled)
             {
@@ -70,12 +70,12 @@ public partial class BattleStage : ActorBase2
             // The shot from Target2 is skipped while IsDead(7) holds.
             if (!IsDead(7))
             {
-                GameScreen.FireAimedShot(1, 0, Target2.X,
-                    Target2.Y - Target2.Size / 2,
+                GameScreen.FireAimedShot(1, 0, Target2.PositionX,
+                    Target2.PositionY - Target2.Size / 2,
                     Mode, Leader);
             }
-            GameScreen.FireAimedShot(0, 0, Target.X + num,
-                Target.Y - Target.Size / 8 + 1,
+            GameScreen.FireAimedShot(0, 0, Target.PositionX + num,
+                Target.PositionY - Target.Size / 8 + 1,
                 Mode, Leader);
             if (SoundEnabled)
             {
@@ -111,8 +111,8 @@ public partial class BattleStage : ActorBase2
         this.Sprite = new TileSheet(208, 50, 57);
         this.Shadow = new TileSheet(144, 37, 55);
         this.Tolerance = 14;
-        this.Y = Target.Y;
-        this.ClipTop = Target2.Y;
+        this.Y = Target.PositionY;
+        this.ClipTop = Target2.PositionY;
 
         if (Target.Controller != null)
         {
@@ -123,6 +123,6 @@ public partial class BattleStage : ActorBase2
         // Y and ClipTop were set just above, so num2 is Target2.Y minus Target.Y. For example, 80
         // and 200 give -120.
         int num2 = this.ClipTop - this.Y;
-        this.ComputeFractionF(num, num2, null);
+        this.ComputeFractionK(num, num2, null);
     }
 }

@@ -26,7 +26,7 @@ public partial class BattleStage : ActorBase2 {
         }
         if (Priority >= 4017 && Priority <= 4020) {
             // State 4 counts as gone, the same as a removed target.
-            if (Target == null || Target.IsRemoved() || Target.State == 4) {
+            if (Target == null || Target.IsRemoved || Target.State == 4) {
                 OnReset();
                 return;
             }
@@ -47,7 +47,7 @@ public partial class BattleStage : ActorBase2 {
             return;
         }
         if (Priority >= 3231 && Priority <= 3233) {
-            if (Target == null || Target.IsRemoved() || Target.State == 4) {
+            if (Target == null || Target.IsRemoved || Target.State == 4) {
                 // AnimationScript is created lazily below, so it may still be null here, and then
                 // there is no shield to drop.
                 if (AnimationScript != null) {
@@ -76,7 +76,7 @@ public partial class BattleStage : ActorBase2 {
         // A null Target passes this check. Only a target that is present but removed or in State 4
         // ends the script here.
         if (Target != null) {
-            if (Target.IsRemoved() || Target.State == 4) {
+            if (Target.IsRemoved || Target.State == 4) {
                 OnReset();
                 return;
             }
@@ -100,7 +100,7 @@ public partial class BattleStage : ActorBase2 {
                     GameScreen.FireAimedShot(178, 0, ClipLeft, ClipTop - 55, Mode, Leader);
                 }
                 if (Ticks == 10) {
-                    GameScreen.FireAimedShot(119, 4, Target.X + 20, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+                    GameScreen.FireAimedShot(119, 4, Target.PositionX + 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
                 }
                 if (Ticks < StepLimit) {
                     return;
@@ -320,18 +320,18 @@ public partial class BattleStage : ActorBase2 {
                     // Size selects the sheet the phase wraps on: 0 uses Sprite and any other value
                     // uses Shadow. New sparks get 0 or 1.
                     if (spark.Size == 0) {
-                        if (spark.Phase >= Sprite.FrameCount) {
+                        if (spark.Phase >= Sprite.Columns) {
                             spark.Phase = 0;
                         }
-                    } else if (spark.Phase >= Shadow.FrameCount) {
+                    } else if (spark.Phase >= Shadow.Columns) {
                         spark.Phase = 0;
                     }
                     if (spark.Age >= spark.MaxAge) {
                         // A random roll decides whether an expiring spark also hits Target2.
                         if (TrigLookup.RandomWithSign(2) == 1) {
-                            ApplyHit(0, Target2);
+                            ApplyTargetState(0, Target2);
                         }
-                        Bullets.Remove(spark);
+                        Bullets.RemoveItem(spark);
                         // Step back after removing so the element shifted into slot i is not
                         // skipped.
                         i--;
@@ -353,11 +353,11 @@ public partial class BattleStage : ActorBase2 {
                     newSpark.VelocityY = TrigLookup.RandomPositiveNonZeroB(2);
                     newSpark.MaxAge = 6 + TrigLookup.RandomWithSign(3);
                     newSpark.Size = TrigLookup.RandomWithSign(3) == 0 ? 0 : 1;
-                    Bullets.Add(newSpark);
+                    Bullets.AppendItem(newSpark);
                     if (TrigLookup.RandomWithSign(2) == 0) {
                         PlaySound(4);
                         if (!IsDead(2)) {
-                            GameScreen.FireAimedShot(108, 1, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                            GameScreen.FireAimedShot(108, 1, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
                         }
                     }
                 }
@@ -431,7 +431,7 @@ public partial class BattleStage : ActorBase2 {
                     GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), ClipTop + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
                     if (Priority == 24 && !IsDead(2)) {
                         // Size / 4 * 3 divides first, so Size 50 gives 12 * 3 = 36, not 37.
-                        GameScreen.FireAimedShot(4, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3) - 10, Mode, Leader);
+                        GameScreen.FireAimedShot(4, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3) - 10, Mode, Leader);
                     }
                 }
                 if (Ticks < StepLimit) {
@@ -581,9 +581,9 @@ public partial class BattleStage : ActorBase2 {
                         if (SoundEnabled) {
                             PlaySound(51);
                         }
-                        if (Actor3.Distance(Target.X, Target.Y, Target2.X, Target2.Y) < 260) {
-                            Target.X = Target2.X;
-                            Target.Y = Target2.Y + 5;
+                        if (Actor3.Distance(Target.PositionX, Target.PositionY, Target2.PositionX, Target2.PositionY) < 260) {
+                            Target.PositionX = Target2.PositionX;
+                            Target.PositionY = Target2.PositionY + 5;
                             // Target jumps onto Target2 (5 px lower) and is lifted to 400 only
                             // within 260 px. Tick 14 sets the 400 lift either way.
                             Target.OffsetY = 400;
@@ -597,8 +597,8 @@ public partial class BattleStage : ActorBase2 {
                         if (Priority == 255) {
                             // On 255 the two trail shots use OffsetY before this tick's drop, so
                             // they trail the falling target by one step.
-                            GameScreen.FireAimedShot(108, 5, Target.X, Target.Y - Target.OffsetY, Mode, Leader);
-                            GameScreen.FireAimedShot(108, 5, Target.X, Target.Y - Target.OffsetY + 40, Mode, Leader);
+                            GameScreen.FireAimedShot(108, 5, Target.PositionX, Target.PositionY - Target.OffsetY, Mode, Leader);
+                            GameScreen.FireAimedShot(108, 5, Target.PositionX, Target.PositionY - Target.OffsetY + 40, Mode, Leader);
                         }
                         // Dropping 80 per tick over ticks 15–19 takes OffsetY from 400 to 320,
                         // 240, 160, 80 and 0, reaching 0 on tick 19 just before the landing below.
@@ -612,12 +612,12 @@ public partial class BattleStage : ActorBase2 {
                             PlaySound(5);
                         }
                         Target.OffsetY = 0;
-                        ApplyHit(1, Target2);
-                        GameScreen.FireAimedShot(148, 0, Target.X, Target.Y, Mode, Leader);
+                        ApplyTargetState(1, Target2);
+                        GameScreen.FireAimedShot(148, 0, Target.PositionX, Target.PositionY, Mode, Leader);
                         if (Priority == 255) {
-                            GameScreen.FireAimedShot(54, 12, Target.X, Target.Y, Mode, Leader);
+                            GameScreen.FireAimedShot(54, 12, Target.PositionX, Target.PositionY, Mode, Leader);
                         }
-                        GameScreen.FireAimedShot(45, 0, Target.X, Target.Y + 25, Mode, Leader);
+                        GameScreen.FireAimedShot(45, 0, Target.PositionX, Target.PositionY + 25, Mode, Leader);
                     }
                 }
                 // Using <= ends this case one tick later than the < StepLimit cases, on the first
@@ -643,7 +643,7 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks <= StepLimit) {
                     return;
                 }
-                ApplyHit(0, Target2);
+                ApplyTargetState(0, Target2);
                 OnReset();
                 return;
             case 100:
@@ -669,7 +669,7 @@ public partial class BattleStage : ActorBase2 {
                 PlaySound(14);
                 SetRandomFlag(3, 5, 10, false);
                 GameScreen.FireAimedShot(35, 0, X, Y, Mode, Leader);
-                ApplyHit(1, Target2);
+                ApplyTargetState(1, Target2);
                 OnReset();
                 return;
             case 65:
@@ -681,7 +681,7 @@ public partial class BattleStage : ActorBase2 {
                 GameScreen.FireAimedShot(35, 0, ClipLeft, ClipTop, Mode, Leader);
                 GameScreen.FireAimedShot(21, 0, ClipLeft, ClipTop, Mode, Leader);
                 GameScreen.FireAimedShot(107, 0, ClipLeft, ClipTop, Mode, Leader);
-                ApplyHit(2, Target2);
+                ApplyTargetState(2, Target2);
                 OnReset();
                 return;
             case 70: {
@@ -694,7 +694,7 @@ public partial class BattleStage : ActorBase2 {
                     Y -= 10;
                     dx = ClipLeft - X;
                     dy = ClipTop - Y;
-                    ComputeFractionF(dx, dy, null);
+                    ComputeFractionK(dx, dy, null);
                     StepLimit += 4;
                 }
                 if (Ticks < StepLimit) {
@@ -893,8 +893,8 @@ public partial class BattleStage : ActorBase2 {
                     return;
                 }
                 if (!IsDead(2)) {
-                    ApplyHit(0, Target2);
-                    GameScreen.FireAimedShot(36, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                    ApplyTargetState(0, Target2);
+                    GameScreen.FireAimedShot(36, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
                 }
                 OnReset();
                 return;
@@ -903,7 +903,7 @@ public partial class BattleStage : ActorBase2 {
                     return;
                 }
                 if (!IsDead(2)) {
-                    ApplyHit(0, Target2);
+                    ApplyTargetState(0, Target2);
                     GameScreen.FireSkillShot(102, StageNumber, ClipLeft, ClipTop, Target2.Identifier, Target2.Side, Mode, null);
                 }
                 OnReset();
@@ -915,7 +915,7 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks < StepLimit) {
                     return;
                 }
-                ApplyHit(1, Target2);
+                ApplyTargetState(1, Target2);
                 OnReset();
                 return;
             case 39:
@@ -1048,9 +1048,9 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks == 5 || Ticks == 14) {
                     // Target is pulled onto Target2 only within 160 px. Further away it stays
                     // where it is but is still marked held.
-                    if (Actor3.Distance(Target.X, Target.Y, Target2.X, Target2.Y) < 160) {
-                        Target.X = Target2.X;
-                        Target.Y = Target2.Y;
+                    if (Actor3.Distance(Target.PositionX, Target.PositionY, Target2.PositionX, Target2.PositionY) < 160) {
+                        Target.PositionX = Target2.PositionX;
+                        Target.PositionY = Target2.PositionY;
                     }
                     Target.IsHeld = true;
                     ToggleDirection();
@@ -1062,8 +1062,8 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
                 }
                 if (Ticks == 9 || Ticks == 19) {
                     Target.IsHeld = true;
@@ -1073,8 +1073,8 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
                 }
                 sbyte variant;
                 // Hits land on ticks 6, 11, 15 and 20. Ticks 6 and 15 also play the sound and use
@@ -1088,11 +1088,11 @@ public partial class BattleStage : ActorBase2 {
                         }
                         variant = 1;
                     }
-                    GameScreen.FireAimedShot(108, 7, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                    GameScreen.FireAimedShot(108, 7, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                     SetRandomFlag(5, 5, 10, true);
-                    GameScreen.FireAimedShot(36, variant, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                    GameScreen.FireAimedShot(25, 4, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                    ApplyHit(1, Target2);
+                    GameScreen.FireAimedShot(36, variant, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                    GameScreen.FireAimedShot(25, 4, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                    ApplyTargetState(1, Target2);
                 }
                 // Tick 24 ends the hold and returns Target to the stored anchor. The script itself
                 // ends only through the StepLimit or IsDead(3) test at the top.
@@ -1100,8 +1100,8 @@ public partial class BattleStage : ActorBase2 {
                     return;
                 }
                 Target.IsHeld = false;
-                Target.X = anchorX;
-                Target.Y = anchorY;
+                Target.PositionX = anchorX;
+                Target.PositionY = anchorY;
                 return;
             }
             case 292: {
@@ -1112,9 +1112,9 @@ public partial class BattleStage : ActorBase2 {
                     OnReset();
                 }
                 if (Ticks == 0 || Ticks == 8 || Ticks == 15 || Ticks == 25) {
-                    if (Actor3.Distance(Target.X, Target.Y, Target2.X, Target2.Y) < 160) {
-                        Target.X = Target2.X;
-                        Target.Y = Target2.Y;
+                    if (Actor3.Distance(Target.PositionX, Target.PositionY, Target2.PositionX, Target2.PositionY) < 160) {
+                        Target.PositionX = Target2.PositionX;
+                        Target.PositionY = Target2.PositionY;
                     }
                     Target.IsHeld = true;
                     ToggleDirection();
@@ -1123,8 +1123,8 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
                 }
                 if (Ticks >= 15 && Ticks <= 19) {
                     // The rise over ticks 15–19 is 12 + 24 + 36 + 48 + 60 = 180 px. Ticks 20–24
@@ -1140,7 +1140,7 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks == 25) {
                     // Tick 25 is also a reposition tick, so Y equals Target2.Y here and the
                     // landing effect sits 5 px below it.
-                    GameScreen.FireAimedShot(172, 0, Target2.X, Y + 5, Mode, Leader);
+                    GameScreen.FireAimedShot(172, 0, Target2.PositionX, Y + 5, Mode, Leader);
                 }
                 // Only ticks 6, 11, 15 and 20 reach the hit block.
                 if (Ticks != 6 && Ticks != 11 && Ticks != 15 && Ticks != 20) {
@@ -1153,11 +1153,11 @@ public partial class BattleStage : ActorBase2 {
                     }
                     variant = 1;
                 }
-                GameScreen.FireAimedShot(108, 7, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 SetRandomFlag(5, 5, 10, true);
-                GameScreen.FireAimedShot(36, variant, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                GameScreen.FireAimedShot(25, 4, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                ApplyHit(1, Target2);
+                GameScreen.FireAimedShot(36, variant, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                ApplyTargetState(1, Target2);
                 return;
             }
             case 492: {
@@ -1166,9 +1166,9 @@ public partial class BattleStage : ActorBase2 {
                     OnReset();
                 }
                 if (Ticks == 0 || Ticks == 8 || Ticks == 15 || Ticks == 25) {
-                    if (Actor3.Distance(Target.X, Target.Y, Target2.X, Target2.Y) < 160) {
-                        Target.X = Target2.X;
-                        Target.Y = Target2.Y;
+                    if (Actor3.Distance(Target.PositionX, Target.PositionY, Target2.PositionX, Target2.PositionY) < 160) {
+                        Target.PositionX = Target2.PositionX;
+                        Target.PositionY = Target2.PositionY;
                     }
                     Target.IsHeld = true;
                     ToggleDirection();
@@ -1177,8 +1177,8 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
                 }
                 if (Ticks >= 15 && Ticks <= 19) {
                     Y -= 12 * (Ticks - 14);
@@ -1189,10 +1189,10 @@ public partial class BattleStage : ActorBase2 {
                     Target.IsHeld = true;
                 }
                 if (Ticks == 25) {
-                    GameScreen.FireAimedShot(172, 1, Target2.X, Y + 5, Mode, Leader);
+                    GameScreen.FireAimedShot(172, 1, Target2.PositionX, Y + 5, Mode, Leader);
                     // This extra effect is owned by Target, not Leader, and its X is corrected by
                     // Target.OffsetX.
-                    GameScreen.FireAimedShot(112, 2, Target.X - Target.OffsetX, Target.Y + 10, Mode, Target);
+                    GameScreen.FireAimedShot(112, 2, Target.PositionX - Target.OffsetX, Target.PositionY + 10, Mode, Target);
                 }
                 if (Ticks != 6 && Ticks != 11 && Ticks != 15 && Ticks != 20) {
                     return;
@@ -1204,11 +1204,11 @@ public partial class BattleStage : ActorBase2 {
                     }
                     variant = 1;
                 }
-                GameScreen.FireAimedShot(108, 7, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 SetRandomFlag(5, 5, 10, true);
-                GameScreen.FireAimedShot(36, variant, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                GameScreen.FireAimedShot(25, 4, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                ApplyHit(1, Target2);
+                GameScreen.FireAimedShot(36, variant, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                ApplyTargetState(1, Target2);
                 return;
             }
             case 291: {
@@ -1225,10 +1225,10 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
                     if (Ticks == 8 || Ticks == 15) {
-                        GameScreen.FireAimedShot(119, 4, Target2.X + Score * 10, Target2.Y - Target2.Size / 2 - 5, Mode, Leader);
+                        GameScreen.FireAimedShot(119, 4, Target2.PositionX + Score * 10, Target2.PositionY - Target2.Size / 2 - 5, Mode, Leader);
                     }
                 }
                 if (Ticks != 6 && Ticks != 11 && Ticks != 15 && Ticks != 20) {
@@ -1241,11 +1241,11 @@ public partial class BattleStage : ActorBase2 {
                     }
                     variant = 1;
                 }
-                GameScreen.FireAimedShot(108, 7, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 SetRandomFlag(5, 5, 10, true);
-                GameScreen.FireAimedShot(36, variant, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                GameScreen.FireAimedShot(25, 4, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                ApplyHit(1, Target2);
+                GameScreen.FireAimedShot(36, variant, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                ApplyTargetState(1, Target2);
                 return;
             }
             case 491: {
@@ -1260,13 +1260,13 @@ public partial class BattleStage : ActorBase2 {
                         Score = 1;
                     }
                     Target.Mode = Mode;
-                    X = Target2.X + Score * 30;
-                    Y = Target2.Y;
-                    // This variant also calls ApplyHit(2, Target2) on every reposition tick, on
+                    X = Target2.PositionX + Score * 30;
+                    Y = Target2.PositionY;
+                    // This variant also calls ApplyTargetState(2, Target2) on every reposition tick, on
                     // top of the hits below.
-                    ApplyHit(2, Target2);
+                    ApplyTargetState(2, Target2);
                     if (Ticks == 8 || Ticks == 15) {
-                        GameScreen.FireAimedShot(119, 4, Target2.X + Score * 15, Target2.Y - Target2.Size / 2 - 5, Mode, Leader);
+                        GameScreen.FireAimedShot(119, 4, Target2.PositionX + Score * 15, Target2.PositionY - Target2.Size / 2 - 5, Mode, Leader);
                     }
                 }
                 if (Ticks != 6 && Ticks != 11 && Ticks != 15 && Ticks != 20) {
@@ -1279,16 +1279,16 @@ public partial class BattleStage : ActorBase2 {
                     }
                     variant = 1;
                 }
-                GameScreen.FireAimedShot(108, 7, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 SetRandomFlag(3, 5, 10, true);
                 // In this variant the 36 effect sits 35 px off instead of 5.
-                GameScreen.FireAimedShot(36, variant, Target2.X - Score * 35, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                GameScreen.FireAimedShot(25, 4, Target2.X - Score * 5, Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(36, variant, Target2.PositionX - Score * 35, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 // Target2 is shoved 18 px toward the actor's side on each hit tick, 72 px over the
                 // four. On tick 15 the actor has just been placed 30 px out, so the gap narrows to
                 // 12 px until the next reposition.
-                Target2.X += Score * 18;
-                ApplyHit(2, Target2);
+                Target2.PositionX += Score * 18;
+                ApplyTargetState(2, Target2);
                 return;
             }
             case 246:
@@ -1307,7 +1307,7 @@ public partial class BattleStage : ActorBase2 {
                         GameScreen.FireAimedShot(133, 1, drop.X, drop.Y, Mode, Leader);
                         GameScreen.FireAimedShot(59, 0, drop.X, drop.Y + 5, Mode, Leader);
                         if (drop.Target != null) {
-                            ApplyHit(1, drop.Target);
+                            ApplyTargetState(1, drop.Target);
                         }
                     }
                     if (drop.Phase == 1 && drop.Age == drop.MaxAge + drop.BoostAge) {
@@ -1319,7 +1319,7 @@ public partial class BattleStage : ActorBase2 {
                         drop.Age = 0;
                     }
                     if (drop.Phase == 3 && drop.Age == 2) {
-                        Bullets.Remove(drop);
+                        Bullets.RemoveItem(drop);
                         i--;
                     }
                 }
@@ -1338,21 +1338,21 @@ public partial class BattleStage : ActorBase2 {
                                 newDrop.VelocityY = TrigLookup.RandomWithSign(30, 40);
                                 newDrop.Size = TrigLookup.RandomWithSign(14, 26);
                                 newDrop.MaxAge = 4 + n;
-                                newDrop.X = enemy.X;
-                                newDrop.Y = enemy.Y + TrigLookup.RandomWithSign(5);
+                                newDrop.X = enemy.PositionX;
+                                newDrop.Y = enemy.PositionY + TrigLookup.RandomWithSign(5);
                                 if (Priority == 253) {
                                     for (int k = 0; k < 2; k++) {
                                         SpriteObject sideDrop = new SpriteObject();
                                         sideDrop.VelocityY = TrigLookup.RandomWithSign(30, 40);
                                         sideDrop.Size = newDrop.Size + 10;
                                         sideDrop.MaxAge = 5 + n + k;
-                                        sideDrop.X = enemy.X - 25 + k * 50;
+                                        sideDrop.X = enemy.PositionX - 25 + k * 50;
                                         // Side drops read newDrop.Y before newDrop's own lift
                                         // below, so their start height is measured from the
                                         // landing point plus their own VelocityY × MaxAge.
                                         sideDrop.Y = newDrop.Y - sideDrop.VelocityY * sideDrop.MaxAge;
                                         sideDrop.Phase = 0;
-                                        Bullets.Add(sideDrop);
+                                        Bullets.AppendItem(sideDrop);
                                     }
                                 }
                                 // The start is raised by VelocityY × MaxAge above the landing
@@ -1362,7 +1362,7 @@ public partial class BattleStage : ActorBase2 {
                                 newDrop.Y += -newDrop.VelocityY * newDrop.MaxAge;
                                 newDrop.Phase = 0;
                                 newDrop.Target = enemy;
-                                Bullets.Add(newDrop);
+                                Bullets.AppendItem(newDrop);
                             }
                         }
                     }
@@ -1372,14 +1372,14 @@ public partial class BattleStage : ActorBase2 {
                             strayDrop.VelocityY = TrigLookup.RandomWithSign(30, 40);
                             strayDrop.Size = TrigLookup.RandomWithSign(14, 26);
                             strayDrop.MaxAge = 4 + LastCollision.Count() + j;
-                            strayDrop.X = Target2.X + TrigLookup.RandomPositiveNonZeroB(100);
-                            strayDrop.Y = Target2.Y + TrigLookup.RandomPositiveNonZeroB(80);
+                            strayDrop.X = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(100);
+                            strayDrop.Y = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80);
                             strayDrop.Phase = 0;
-                            if (GameClient.PathSearch.TileAt(strayDrop.X, strayDrop.Y) == 0) {
+                            if (GameClient.Map.TileAt(strayDrop.X, strayDrop.Y) == 0) {
                                 // A stray drop is kept only where TileAt reports 0. Otherwise it
                                 // is discarded, so fewer than the rolled count may appear.
                                 strayDrop.Y += -(strayDrop.VelocityY * strayDrop.MaxAge) + TrigLookup.RandomWithSign(5);
-                                Bullets.Add(strayDrop);
+                                Bullets.AppendItem(strayDrop);
                             }
                         }
                     }
@@ -1396,7 +1396,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject puff = (SpriteObject)Effects.Get(i);
                     puff.Age++;
                     if (puff.Age >= puff.MaxAge) {
-                        Effects.Remove(puff);
+                        Effects.RemoveItem(puff);
                         i--;
                     }
                 }
@@ -1406,7 +1406,7 @@ public partial class BattleStage : ActorBase2 {
                     // A missile stays 10 steps past its hit step Stage and trails smoke until it
                     // is removed.
                     if (missile.StepCount >= missile.Stage + 10) {
-                        Bullets.Remove(missile);
+                        Bullets.RemoveItem(missile);
                         i--;
                     } else {
                         for (int count = TrigLookup.RandomWithSign(1, 4), j = 0; j < count; j++) {
@@ -1418,14 +1418,14 @@ public partial class BattleStage : ActorBase2 {
                             if (Priority == 254 && j == 0 && TrigLookup.RandomWithSign(3) == 0) {
                                 smoke.MaxAge = 5;
                             }
-                            Effects.Add(smoke);
+                            Effects.AppendItem(smoke);
                         }
                     }
                     // A missile removed above has StepCount of at least Stage + 10, so it cannot
                     // also match StepCount == Stage. The hit and effect come on the step where
                     // StepCount equals Stage.
                     if (missile.StepCount == missile.Stage && !IsDead(2)) {
-                        ApplyHit(1, Target2);
+                        ApplyTargetState(1, Target2);
                         GameScreen.FireAimedShot(8, 0, missile.PosX / 10, missile.PosY / 10, Mode, Leader);
                         if (Priority == 254) {
                             GameScreen.FireAimedShot(108, 1, missile.PosX / 10, missile.PosY / 10 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
@@ -1440,19 +1440,19 @@ public partial class BattleStage : ActorBase2 {
                     int dx = 0;
                     int dy = 0;
                     if (!IsDead(2)) {
-                        dx = Target2.X - X;
-                        dy = Target2.Y - Target2.Size / 2 - Y;
+                        dx = Target2.PositionX - X;
+                        dy = Target2.PositionY - Target2.Size / 2 - Y;
                         // The delta and both endpoints are passed at ×10 scale. The aim point is
                         // Target2's mid-height (Y - Size / 2). The missile is added only when
                         // IsDead(2) is false, so a launch tick may add nothing.
-                        newMissile = ComputeFractionF(dx * 10, dy * 10, newMissile, X * 10, Y * 10, Target2.X * 10, (Target2.Y - Target2.Size / 2) * 10);
+                        newMissile = ComputeFractionF(dx * 10, dy * 10, newMissile, X * 10, Y * 10, Target2.PositionX * 10, (Target2.PositionY - Target2.Size / 2) * 10);
                         newMissile.Mode = 0;
                         // Mode is 2 when Target2 lies to the right, otherwise 0, including when dx
                         // is 0.
                         if (dx > 0) {
                             newMissile.Mode = 2;
                         }
-                        Bullets.Add(newMissile);
+                        Bullets.AppendItem(newMissile);
                     }
                 }
                 // The script waits for every missile to leave Bullets, so it can run past
@@ -1469,27 +1469,27 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject afterimage = (SpriteObject)Bullets.Get(i);
                     afterimage.Age++;
                     if (afterimage.Age >= afterimage.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
                 if (Ticks == 6 && !IsDead(1)) {
                     Target.IsHeld = true;
-                    SpriteObject first = new SpriteObject(Target.X + Score * 30, Target.Y - Target.Size / 2);
+                    SpriteObject first = new SpriteObject(Target.PositionX + Score * 30, Target.PositionY - Target.Size / 2);
                     first.MaxAge = 6;
                     first.Size = Target.SpriteIndex;
-                    Bullets.Add(first);
+                    Bullets.AppendItem(first);
                 }
                 // The range test uses Leader's distance to Target2, not Target's. When it passes
                 // and IsDead(3) is false, Target moves to the far side of Target2 (minus Score ×
                 // 30), and a second afterimage is left 30 px beyond it.
-                if (Ticks == 7 && Actor3.Distance(Leader.X, Leader.Y, Target2.X, Target2.Y) < 260 && !IsDead(3)) {
-                    Target.X = Target2.X - Score * 30;
-                    Target.Y = Target2.Y;
-                    SpriteObject second = new SpriteObject(Target.X - Score * 30, Target.Y - Target.Size / 2);
+                if (Ticks == 7 && Actor3.Distance(Leader.PositionX, Leader.PositionY, Target2.PositionX, Target2.PositionY) < 260 && !IsDead(3)) {
+                    Target.PositionX = Target2.PositionX - Score * 30;
+                    Target.PositionY = Target2.PositionY;
+                    SpriteObject second = new SpriteObject(Target.PositionX - Score * 30, Target.PositionY - Target.Size / 2);
                     second.MaxAge = 6;
                     second.Size = Target.SpriteIndex;
-                    Bullets.Add(second);
+                    Bullets.AppendItem(second);
                 }
                 if (Ticks == 8 && !IsDead(1)) {
                     Target.IsHeld = false;
@@ -1507,9 +1507,9 @@ public partial class BattleStage : ActorBase2 {
                         if (SoundEnabled) {
                             AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
                         }
-                        GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.OffsetY - Target2.Size / 2, Mode, Leader);
+                        GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.OffsetY - Target2.Size / 2, Mode, Leader);
                         if (Ticks == 9 || Ticks == 15) {
-                            ApplyHit(1, Target2);
+                            ApplyTargetState(1, Target2);
                         }
                     }
                 }
@@ -1534,13 +1534,13 @@ public partial class BattleStage : ActorBase2 {
                     // Effects come at Age 1, 4, 7 and 10, with hits only at 1 and 7. A mark whose
                     // MaxAge is below 10 is removed before the later ones.
                     if (mark.Age == 1 || mark.Age == 4 || mark.Age == 7 || mark.Age == 10) {
-                        GameScreen.FireAimedShot(10, 0, mark.Target.X, mark.Target.Y - mark.Target.OffsetY - mark.Target.Size / 2, Mode, Leader);
+                        GameScreen.FireAimedShot(10, 0, mark.Target.PositionX, mark.Target.PositionY - mark.Target.OffsetY - mark.Target.Size / 2, Mode, Leader);
                         if (mark.Age == 1 || mark.Age == 7) {
-                            ApplyHit(1, mark.Target);
+                            ApplyTargetState(1, mark.Target);
                         }
                     }
                     if (mark.Age >= mark.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
@@ -1563,13 +1563,13 @@ public partial class BattleStage : ActorBase2 {
                                     newMark.BoostAge = 1;
                                 }
                                 int shift = 30 * newMark.BoostAge;
-                                newMark.X = enemy.X - shift;
+                                newMark.X = enemy.PositionX - shift;
                                 // Each mark lives for as many ticks as Offsets has entries.
                                 newMark.MaxAge = Offsets.Length;
-                                newMark.Y = enemy.Y - enemy.Size / 2;
+                                newMark.Y = enemy.PositionY - enemy.Size / 2;
                                 newMark.Phase = TrigLookup.RandomWithSign(4) * 3;
                                 newMark.Target = enemy;
-                                Bullets.Add(newMark);
+                                Bullets.AppendItem(newMark);
                             }
                         }
                     }
@@ -1609,7 +1609,7 @@ public partial class BattleStage : ActorBase2 {
                     // Age / 2 > 3 first holds when Age reaches 8, since 7 / 2 is 3. A piece is
                     // removed on the update that takes its Age to 8.
                     if (trail.Age / 2 > 3) {
-                        Bullets.Remove(trail);
+                        Bullets.RemoveItem(trail);
                         i--;
                     }
                 }
@@ -1630,15 +1630,15 @@ public partial class BattleStage : ActorBase2 {
                 // Path[0] gives the tick for effects 17 and 18.
                 if (Ticks == Path[0]) {
                     for (short effect = 17; effect < 19; effect++) {
-                        GameScreen.AddEffect(effect, Target2.X, Target2.Y);
+                        GameScreen.AddEffect(effect, Target2.PositionX, Target2.PositionY);
                     }
                 }
                 // From Path[0] + 7 onward, every tick adds a shot and a 112 effect and sets
                 // ShakeTime to a fresh RandomWithSign(6, 20) value.
                 if (Ticks > Path[0] + 6) {
-                    GameScreen.FireAimedShot(108, 5, Target2.X + TrigLookup.RandomPositiveNonZeroB(60), Target2.Y - TrigLookup.RandomWithSign(30), Mode, Target2);
+                    GameScreen.FireAimedShot(108, 5, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(60), Target2.PositionY - TrigLookup.RandomWithSign(30), Mode, Target2);
                     TileMap.ShakeTime = TrigLookup.RandomWithSign(6, 20);
-                    GameScreen.FireAimedShot(112, 0, Target2.X, Target2.Y, Mode, Target2);
+                    GameScreen.FireAimedShot(112, 0, Target2.PositionX, Target2.PositionY, Mode, Target2);
                 }
                 if (!SoundEnabled) {
                     return;
@@ -1659,33 +1659,33 @@ public partial class BattleStage : ActorBase2 {
                     // least 2 for the Path[Friction - 2] read below.
                     for (short step = 0; step < Friction - 1; step++) {
                         if (strike.Age == Path[step]) {
-                            GameScreen.AddEffect((short)(step + 19), strike.Target.X, strike.Target.Y);
+                            GameScreen.AddEffect((short)(step + 19), strike.Target.PositionX, strike.Target.PositionY);
                             // Step 1 gives a short shake and step 3 a longer one.
                             if (step == 1) {
-                                GameScreen.FireAimedShot(110, 0, strike.Target.X + TrigLookup.RandomPositiveNonZeroB(15), strike.Target.Y + TrigLookup.RandomPositiveNonZeroB(5), Mode, strike.Target);
-                                GameScreen.FireAimedShot(112, 0, strike.Target.X, strike.Target.Y, Mode, strike.Target);
+                                GameScreen.FireAimedShot(110, 0, strike.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(15), strike.Target.PositionY + TrigLookup.RandomPositiveNonZeroB(5), Mode, strike.Target);
+                                GameScreen.FireAimedShot(112, 0, strike.Target.PositionX, strike.Target.PositionY, Mode, strike.Target);
                                 TileMap.ShakeTime = TrigLookup.RandomWithSign(1, 5);
                             }
                             if (step == 3) {
                                 TileMap.ShakeTime = TrigLookup.RandomWithSign(6, 20);
-                                GameScreen.FireAimedShot(112, 0, strike.Target.X, strike.Target.Y, Mode, strike.Target);
+                                GameScreen.FireAimedShot(112, 0, strike.Target.PositionX, strike.Target.PositionY, Mode, strike.Target);
                             }
                         }
                     }
                     if (strike.Age > Path[1]) {
                         if (strike.Age % 3 == 0) {
-                            GameScreen.FireAimedShot(108, 5, strike.Target.X + TrigLookup.RandomPositiveNonZeroB(10), strike.Target.Y - TrigLookup.RandomWithSign(240), Mode, strike.Target);
+                            GameScreen.FireAimedShot(108, 5, strike.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), strike.Target.PositionY - TrigLookup.RandomWithSign(240), Mode, strike.Target);
                             AudioManager.PlayEffectSlotShifted(17, AudioManager.MusicVolume);
                         }
                         if (strike.Age > Path[Friction - 2] + 4) {
-                            GameScreen.FireAimedShot(108, 5, strike.Target.X + TrigLookup.RandomPositiveNonZeroB(60), strike.Target.Y - TrigLookup.RandomWithSign(30), Mode, strike.Target);
+                            GameScreen.FireAimedShot(108, 5, strike.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(60), strike.Target.PositionY - TrigLookup.RandomWithSign(30), Mode, strike.Target);
                         }
                     }
                     // Age advances after the checks, so a new strike is first compared at its
                     // stored Age.
                     strike.Age++;
                     if (strike.Age >= strike.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
@@ -1715,7 +1715,7 @@ public partial class BattleStage : ActorBase2 {
                         if (wave.Age == wave.MaxAge) {
                             GameScreen.AddEffect(28, wave.X, wave.Y - 40);
                             GameScreen.AddEffect(28, wave.X, wave.Y);
-                            Bullets.RemoveAt(i);
+                            Bullets.RemoveItemAt(i);
                             i--;
                         }
                         wave.Age++;
@@ -1739,7 +1739,7 @@ public partial class BattleStage : ActorBase2 {
                         // Friction 3 the two agree.
                         if (step == Friction - 1) {
                             Leader.SetAnimation(32, 0);
-                            GameScreen.AddEffect(33, Target2.X, Target2.Y);
+                            GameScreen.AddEffect(33, Target2.PositionX, Target2.PositionY);
                         }
                     }
                 }

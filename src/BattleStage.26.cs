@@ -17,17 +17,17 @@ public partial class BattleStage : ActorBase2
 		int offset = 0;
 		// The opening shot is placed 15 px to the right in Mode 0 and 15 px to the left otherwise.
 		offset = ((Mode != 0) ? (-15) : 15);
-		GameScreen.FireAimedShot(30, 0, X + offset, Target.Y - Target.Size / 2, 500, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X + offset, Target.PositionY - Target.Size / 2, 500, Mode, Leader);
 	}
 
 	private void UpdatePhases()
 	{
-		X = Target2.X;
-		Y = Target2.Y;
+		X = Target2.PositionX;
+		Y = Target2.PositionY;
 		for (int i = 0; i < OffsetsX.Length; i++)
 		{
 			// A part that lands on tile 1 has its vertical offset mirrored, plus a random jitter.
-			if (GameClient.PathSearch.GetTileAt(X + OffsetsX[i], Y + PartOffsetY[i]) == 1)
+			if (GameClient.Map.GetTileAt(X + OffsetsX[i], Y + PartOffsetY[i]) == 1)
 			{
 				PartOffsetY[i] = -PartOffsetY[i] + TrigLookup.RandomWithSign(10, 20);
 			}
@@ -208,8 +208,8 @@ public partial class BattleStage : ActorBase2
 			{
 				shift = -68;
 			}
-			Target.X += shift;
-			X = Target.X;
+			Target.PositionX += shift;
+			X = Target.PositionX;
 			// Mode toggles between 0 and 2, and the target is turned to match.
 			Mode = (sbyte)((Mode == 0) ? 2 : 0);
 			Target.Mode = Mode;
@@ -223,7 +223,7 @@ public partial class BattleStage : ActorBase2
 			{
 				offset = 51;
 			}
-			GameScreen.FireAimedShot(0, 1, Target.X + offset, Target.Y - Target.Size / 4 + 3, Mode, Leader);
+			GameScreen.FireAimedShot(0, 1, Target.PositionX + offset, Target.PositionY - Target.Size / 4 + 3, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayLoopedSlot(6, AudioManager.MusicVolume);
@@ -241,20 +241,20 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(3))
 			{
-				GameScreen.FireAimedShot(7, 0, Target2.X, Target2.Y - Target2.Size / 7, Mode, Leader);
+				GameScreen.FireAimedShot(7, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 7, Mode, Leader);
 				int shotValue = 7;
-				GameScreen.FireAimedShot(-81, shotValue, Target2.X, Target2.Y - Target2.Size / 7, Mode, Leader);
+				GameScreen.FireAimedShot(-81, shotValue, Target2.PositionX, Target2.PositionY - Target2.Size / 7, Mode, Leader);
 			}
 			if (!IsDead(0))
 			{
-				GameScreen.FireAimedShot(0, 0, Target.X + offset, Target.Y - Target.Size / 2 + 1, Mode, Leader);
+				GameScreen.FireAimedShot(0, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2 + 1, Mode, Leader);
 				offset = -49;
 				if (Mode == 0)
 				{
 					offset = 23;
 				}
 				int shotValue = 2;
-				GameScreen.FireAimedShot(30, shotValue, Target.X + offset, Target.Y - Target.Size / 7 + 4, Mode, Leader);
+				GameScreen.FireAimedShot(30, shotValue, Target.PositionX + offset, Target.PositionY - Target.Size / 7 + 4, Mode, Leader);
 			}
 			if (SoundEnabled)
 			{
@@ -269,7 +269,7 @@ public partial class BattleStage : ActorBase2
 			{
 				offset = 111;
 			}
-			GameScreen.FireAimedShot(115, 1, Target.X + offset, Target.Y - Target.Size / 5 + 6, Mode, Leader);
+			GameScreen.FireAimedShot(115, 1, Target.PositionX + offset, Target.PositionY - Target.Size / 5 + 6, Mode, Leader);
 		}
 
 		if (Ticks > 104)
@@ -351,13 +351,13 @@ public partial class BattleStage : ActorBase2
 				Point3D targetStatusIcon = (Point3D)LastCollision.LookupAt(k);
 				if (targetStatusIcon != null)
 				{
-					Actor3 actor = Actor3.FindActor(targetStatusIcon.Identifier, targetStatusIcon.Level);
+					Actor3 actor = Actor3.Find(targetStatusIcon.Identifier, targetStatusIcon.Level);
 					if (actor != null)
 					{
 						SteeringAgent instance = new SteeringAgent();
-						int deltaX = actor.X - X;
-						int deltaY = actor.Y - actor.Size / 2 - Y;
-						instance = ComputeFractionF(deltaX, deltaY, instance, X, Y, actor.X, actor.Y - actor.Size / 2);
+						int deltaX = actor.PositionX - X;
+						int deltaY = actor.PositionY - actor.Size / 2 - Y;
+						instance = ComputeFractionF(deltaX, deltaY, instance, X, Y, actor.PositionX, actor.PositionY - actor.Size / 2);
 						Bullets.PushBack(instance);
 					}
 				}
@@ -389,7 +389,7 @@ public partial class BattleStage : ActorBase2
 	{
 		Tolerance = 16;
 		StepLimit = 22;
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		Sprite = new TileSheet(428, 1);
 
 		// The anchor sits 30 px ahead for each point of Score. For example, Score 2 puts it 60 px
@@ -419,7 +419,7 @@ public partial class BattleStage : ActorBase2
 				SpawnIndex++;
 				if (point != null)
 				{
-					Actor3 targetCharacter = Actor3.FindActor(point.Identifier, point.Level);
+					Actor3 targetCharacter = Actor3.Find(point.Identifier, point.Level);
 					if (targetCharacter != null)
 					{
 						for (int count = 1 + TrigLookup.RandomWithSign(2), n = 0; n < count; n++)
@@ -427,14 +427,14 @@ public partial class BattleStage : ActorBase2
 							SteeringAgent targetMissile = new SteeringAgent();
 							// Missiles start 300 px to the side and 400 px above the target, so
 							// they fall diagonally onto it. Mode 2 mirrors the side.
-							targetMissile.PosX = targetCharacter.X + 300;
+							targetMissile.PosX = targetCharacter.PositionX + 300;
 							if (Mode == 2)
 							{
-								targetMissile.PosX = targetCharacter.X - 300;
+								targetMissile.PosX = targetCharacter.PositionX - 300;
 							}
-							targetMissile.PosY = targetCharacter.Y - 400;
-							targetMissile.TargetX = targetCharacter.X + TrigLookup.RandomPositiveNonZeroB(20);
-							targetMissile.TargetY = targetCharacter.Y + TrigLookup.RandomPositiveNonZeroB(10);
+							targetMissile.PosY = targetCharacter.PositionY - 400;
+							targetMissile.TargetX = targetCharacter.PositionX + TrigLookup.RandomPositiveNonZeroB(20);
+							targetMissile.TargetY = targetCharacter.PositionY + TrigLookup.RandomPositiveNonZeroB(10);
 
 							int deltaX = targetMissile.TargetX - targetMissile.PosX;
 							int deltaY = targetMissile.TargetY - targetMissile.PosY;
@@ -463,14 +463,14 @@ public partial class BattleStage : ActorBase2
 				for (int count = 1 + TrigLookup.RandomWithSign(4) / 3, n = 0; n < count; n++)
 				{
 					SteeringAgent target = new SteeringAgent();
-					target.PosX = Target2.X + 300;
+					target.PosX = Target2.PositionX + 300;
 					if (Mode == 2)
 					{
-						target.PosX = Target2.X - 300;
+						target.PosX = Target2.PositionX - 300;
 					}
-					target.PosY = Target2.Y - 400;
-					target.TargetX = Target2.X + TrigLookup.RandomPositiveNonZeroB(160);
-					target.TargetY = Target2.Y + TrigLookup.RandomPositiveNonZeroB(80);
+					target.PosY = Target2.PositionY - 400;
+					target.TargetX = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(160);
+					target.TargetY = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80);
 
 					int deltaX = target.TargetX - target.PosX;
 					int deltaY = target.TargetY - target.PosY;
@@ -513,7 +513,7 @@ public partial class BattleStage : ActorBase2
 
 					GameScreen.FireAimedShot(59, 0, agent.PosX, agent.PosY, Mode, Leader);
 				}
-				if (GameClient.PathSearch.GetTileAt(agent.PosX, agent.PosY) == -1)
+				if (GameClient.Map.GetTileAt(agent.PosX, agent.PosY) == -1)
 				{
 					agent.IsActive = true;
 				}
@@ -548,7 +548,7 @@ public partial class BattleStage : ActorBase2
 			particle.MoveByVelocity();
 			if (particle.Age % 8 == 0)
 			{
-				int tile = GameClient.PathSearch.GetTileAt(particle.X / 10, particle.Y / 10);
+				int tile = GameClient.Map.GetTileAt(particle.X / 10, particle.Y / 10);
 				if (tile == 0 || tile == 2)
 				{
 					GameScreen.FireAimedShot(63, 0, particle.X / 10, particle.Y / 10, Mode, Leader);
@@ -585,8 +585,8 @@ public partial class BattleStage : ActorBase2
 
 			// The clip point is fixed at Target2's mid-height when tick 15 begins. DeltaX and
 			// DeltaY then step toward it.
-			ClipLeft = Target2.X;
-			ClipTop = Target2.Y - Target2.Size / 2;
+			ClipLeft = Target2.PositionX;
+			ClipTop = Target2.PositionY - Target2.Size / 2;
 			Y -= 6;
 			if (Mode == 0)
 			{
@@ -646,8 +646,8 @@ public partial class BattleStage : ActorBase2
 			if (!IsDead(2))
 			{
 				int spread = 12;
-				GameScreen.FireAimedShot(4, 2, Target2.X + TrigLookup.RandomPositiveNonZeroB(spread), Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
-				GameScreen.FireAimedShot(108, 7, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(4, 2, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(spread), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+				GameScreen.FireAimedShot(108, 7, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 			}
 		}
 

@@ -33,8 +33,8 @@ public partial class BattleStage : ActorBase2
 				GameScreen.FireAimedShot(103, 0, agent.TargetX, agent.TargetY, (int)this.Mode, this.Leader);
 				if (agent.Behavior != null)
 				{
-					this.HitTarget(2, agent.Behavior);
-					GameScreen.FireAimedShot(8, 0, agent.Behavior.X, agent.Behavior.Y - agent.Behavior.Size / 2, (int)this.Mode, agent.Behavior);
+					this.ApplyTargetState(2, agent.Behavior);
+					GameScreen.FireAimedShot(8, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, (int)this.Mode, agent.Behavior);
 				}
 				// Removing the agent shifts later items down by one, so i is stepped back to keep
 				// the next agent from being skipped.
@@ -60,9 +60,9 @@ public partial class BattleStage : ActorBase2
 						if (actor != null)
 						{
 							SteeringAgent newAgent = new SteeringAgent();
-							int dx = actor.X - this.X;
-							int dy = actor.Y - this.Y;
-							newAgent = this.ComputeFractionF(dx, dy, newAgent, this.X, this.Y, actor.X, actor.Y);
+							int dx = actor.PositionX - this.X;
+							int dy = actor.PositionY - this.Y;
+							newAgent = this.ComputeFractionF(dx, dy, newAgent, this.X, this.Y, actor.PositionX, actor.PositionY);
 							newAgent.Slot = this.Mode;
 							newAgent.Behavior = actor;
 							this.Bullets.PushBack(newAgent);
@@ -75,17 +75,17 @@ public partial class BattleStage : ActorBase2
 				// The aim point sits 10 px to one side of Target2, and Mode picks the side.
 				if (this.Mode == 0)
 				{
-					this.ClipLeft = this.Target2.X + 10;
+					this.ClipLeft = this.Target2.PositionX + 10;
 				}
 				else
 				{
-					this.ClipLeft = this.Target2.X - 10;
+					this.ClipLeft = this.Target2.PositionX - 10;
 				}
-				this.ClipTop = this.Target2.Y + 5;
+				this.ClipTop = this.Target2.PositionY + 5;
 				int dx = this.ClipLeft - this.X;
 				int dy = this.ClipTop - this.Y;
 				SteeringAgent newAgent = new SteeringAgent();
-				newAgent = this.ComputeFractionF(dx, dy, newAgent);
+				newAgent = this.ComputeFractionK(dx, dy, newAgent);
 				newAgent.Slot = this.Mode;
 				newAgent.Behavior = this.Target2;
 				this.Bullets.PushBack(newAgent);
@@ -131,9 +131,9 @@ public partial class BattleStage : ActorBase2
 						if (entry != null)
 						{
 							Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
-							if (actor != null && !actor.IsRemoved && actor.Health > 0 && !actor.IsVisible)
+							if (actor != null && !actor.IsRemoved && actor.HitPoints > 0 && !actor.IsVisible)
 							{
-								this.HitTarget(2, actor);
+								this.ApplyTargetState(2, actor);
 								actor.ShakeOffsetY = -2;
 							}
 						}
@@ -253,9 +253,9 @@ public partial class BattleStage : ActorBase2
 					if (entry != null)
 					{
 						Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
-						if (actor != null && !actor.IsRemoved && actor.Health > 0 && !actor.IsVisible)
+						if (actor != null && !actor.IsRemoved && actor.HitPoints > 0 && !actor.IsVisible)
 						{
-							this.HitTarget(2, actor);
+							this.ApplyTargetState(2, actor);
 							actor.ShakeOffsetY = -3;
 						}
 					}
@@ -359,7 +359,7 @@ public partial class BattleStage : ActorBase2
 				{
 					AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
 				}
-				this.HitTarget(1, this.Target2);
+				this.ApplyTargetState(1, this.Target2);
 				// The flag is passed as the second argument of the shared shot below. Only
 				// priorities 53 and 163 set it.
 				sbyte invert = 0;
@@ -434,7 +434,7 @@ public partial class BattleStage : ActorBase2
 			int dx = this.ClipLeft - this.X;
 			// The aim point is Target2's size plus 50 px above the clip point.
 			int dy = this.ClipTop - this.Target2.Size - this.Y - 50;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 			this.Friction = (uint)this.LookupSpriteIndexB(angle);
 			// If IsDead(3) holds at tick 10, this extension is skipped and the burst starts at the
@@ -455,7 +455,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
 					if (actor != null)
 					{
-						GameScreen.FireAimedShot(93, 2, actor.X + TrigLookup.RandomPositiveNonZeroB(10), actor.Y - actor.Size + TrigLookup.RandomPositiveNonZeroB(10), (int)this.Mode, this.Leader);
+						GameScreen.FireAimedShot(93, 2, actor.PositionX + TrigLookup.RandomPositiveNonZeroB(10), actor.PositionY - actor.Size + TrigLookup.RandomPositiveNonZeroB(10), (int)this.Mode, this.Leader);
 					}
 				}
 			}
@@ -507,8 +507,8 @@ public partial class BattleStage : ActorBase2
 						Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
 						if (actor != null)
 						{
-							GameScreen.FireAimedShot(8, 0, actor.X, actor.Y - actor.Size / 2, (int)this.Mode, this.Leader);
-							this.HitTarget(1, actor);
+							GameScreen.FireAimedShot(8, 0, actor.PositionX, actor.PositionY - actor.Size / 2, (int)this.Mode, this.Leader);
+							this.ApplyTargetState(1, actor);
 						}
 					}
 				}
@@ -516,7 +516,7 @@ public partial class BattleStage : ActorBase2
 			else
 			{
 				GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
-				this.HitTarget(1, this.Target2);
+				this.ApplyTargetState(1, this.Target2);
 			}
 		}
 		if (this.Ticks >= this.StepLimit)
@@ -583,10 +583,10 @@ public partial class BattleStage : ActorBase2
 				this.Target.Controller.SetState(1);
 			}
 			SteeringAgent agent = new SteeringAgent();
-			int dx = this.Target2.X - this.X;
-			int dy = this.Target2.Y - this.Target2.Size / 2 - this.Y;
+			int dx = this.Target2.PositionX - this.X;
+			int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
 			agent.Behavior = this.Target2;
-			agent = this.ComputeFractionF(dx, dy, agent);
+			agent = this.ComputeFractionK(dx, dy, agent);
 			agent.Phase = 0U;
 			agent.Slot = this.Mode;
 			this.Bullets.PushBack(agent);
@@ -612,7 +612,7 @@ public partial class BattleStage : ActorBase2
 				else if (current.StepCount == current.Stage)
 				{
 					GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
-					this.HitTarget(1, this.Target2);
+					this.ApplyTargetState(1, this.Target2);
 				}
 			}
 			// After 8 steps the outgoing agent is replaced by one aimed from its current position
@@ -620,10 +620,10 @@ public partial class BattleStage : ActorBase2
 			if (current.Phase == 0U && current.StepCount >= 8)
 			{
 				SteeringAgent outgoing = new SteeringAgent();
-				int dx2 = this.Target2.X - current.PosX;
-				int dy2 = this.Target2.Y - this.Target2.Size / 2 - current.PosY;
+				int dx2 = this.Target2.PositionX - current.PosX;
+				int dy2 = this.Target2.PositionY - this.Target2.Size / 2 - current.PosY;
 				outgoing.Behavior = this.Target2;
-				outgoing = this.ComputeFractionF(dx2, dy2, outgoing, current.PosX, current.PosY, this.Target2.X, this.Target2.Y - this.Target2.Size / 2);
+				outgoing = this.ComputeFractionF(dx2, dy2, outgoing, current.PosX, current.PosY, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2);
 				outgoing.Phase = 1U;
 				// The middle leg uses slot 2 for Mode 0 and slot 0 otherwise.
 				outgoing.Slot = ((this.Mode == 0) ? 2U : 0U);

@@ -26,11 +26,11 @@ public partial class BattleStage : ActorBase2
 				{
 					this.Target2.ActionState = 3;
 				}
-				GameScreen.FireAimedShot(8, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(8, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
 			}
 			if (!this.IsDead(1))
 			{
-				GameScreen.FireAimedShot(25, 2, this.Target.X + offsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(25, 2, this.Target.PositionX + offsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 			}
 		}
 		if (this.Ticks == 5)
@@ -55,7 +55,7 @@ public partial class BattleStage : ActorBase2
 					AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
 				}
 				this.SetRandomFlag(5, 5, 10, true);
-				this.ApplyDamage(2, this.Target2);
+				this.ApplyTargetState(2, this.Target2);
 				int hitOffsetX = 28;
 				if (this.Mode == 0)
 				{
@@ -63,13 +63,13 @@ public partial class BattleStage : ActorBase2
 				}
 				if (!this.IsDead(2))
 				{
-					GameScreen.FireAimedShot(8, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
-					GameScreen.FireAimedShot(108, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(8, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(108, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
 				}
 				if (!this.IsDead(1))
 				{
-					GameScreen.FireAimedShot(25, 2, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
-					GameScreen.FireAimedShot(54, 0, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(25, 2, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(54, 0, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 				}
 			}
 		}
@@ -82,7 +82,7 @@ public partial class BattleStage : ActorBase2
 					AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
 				}
 				this.SetRandomFlag(5, 5, 10, true);
-				this.ApplyDamage(2, this.Target2);
+				this.ApplyTargetState(2, this.Target2);
 				int hitOffsetX = 28;
 				if (this.Mode == 0)
 				{
@@ -90,15 +90,15 @@ public partial class BattleStage : ActorBase2
 				}
 				if (!this.IsDead(2))
 				{
-					GameScreen.FireAimedShot(8, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
-					GameScreen.FireAimedShot(108, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(8, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(108, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
 				}
 				if (!this.IsDead(1))
 				{
-					GameScreen.FireAimedShot(25, 2, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(25, 2, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 					// The two hits differ only in this second argument: tick 13 passes 7 and tick
 					// 17 passes 6.
-					GameScreen.FireAimedShot(54, (this.Ticks != 13) ? 6 : 7, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(54, (this.Ticks != 13) ? 6 : 7, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 				}
 			}
 		}
@@ -124,8 +124,8 @@ public partial class BattleStage : ActorBase2
 				newSmoke.X = this.X + TrigLookup.RandomPositiveNonZeroB(15);
 				newSmoke.Y = this.Y + 15 + TrigLookup.RandomPositiveNonZeroB(5);
 				newSmoke.VelocityX = TrigLookup.RandomPositiveNonZeroB(2);
-				newSmoke.VelocityY = -TrigLookup.RandomBetween(1, 4);
-				newSmoke.MaxAge = TrigLookup.RandomBetween(10, 14);
+				newSmoke.VelocityY = -TrigLookup.RandomWithSign(1, 4);
+				newSmoke.MaxAge = TrigLookup.RandomWithSign(10, 14);
 				this.Effects.PushBack(newSmoke);
 			}
 			if (this.Ticks == 13 || this.Ticks == 17)
@@ -135,7 +135,7 @@ public partial class BattleStage : ActorBase2
 					AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
 				}
 				this.SetRandomFlag(5, 5, 10, true);
-				this.ApplyDamage(2, this.Target2);
+				this.ApplyTargetState(2, this.Target2);
 				int hitOffsetX = 28;
 				if (this.Mode == 0)
 				{
@@ -143,14 +143,14 @@ public partial class BattleStage : ActorBase2
 				}
 				if (!this.IsDead(2))
 				{
-					GameScreen.FireAimedShot(8, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
-					GameScreen.FireAimedShot(108, 0, this.Target2.X, this.Target2.Y - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(8, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(108, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target.Size / 2, this.Mode, this.Leader);
 				}
 				if (!this.IsDead(1))
 				{
-					GameScreen.FireAimedShot(25, 2, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(25, 2, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 					// Same pattern as stage 180, but the second hit passes 9 instead of 6.
-					GameScreen.FireAimedShot(54, (this.Ticks != 13) ? 9 : 7, this.Target.X + hitOffsetX, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(54, (this.Ticks != 13) ? 9 : 7, this.Target.PositionX + hitOffsetX, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 				}
 			}
 		}
@@ -256,7 +256,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (!this.IsDead(2))
 		{
-			GameScreen.FireAimedShot(9, 0, this.Target2.X, this.Target2.Y + 25, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(9, 0, this.Target2.PositionX, this.Target2.PositionY + 25, this.Mode, this.Leader);
 		}
 		GameScreen.FireAimedShot(86, 0, this.X + ((this.Mode != 0) ? 10 : -10), this.Y - 25, this.Mode, this.Leader);
 		this.OnReset();
@@ -293,13 +293,13 @@ public partial class BattleStage : ActorBase2
 			// Null entries and ids that no longer resolve to an actor are skipped.
 			if (entry != null)
 			{
-				Actor3 victim = Actor3.FindById(entry.Identifier, entry.Level);
+				Actor3 victim = Actor3.Find(entry.Identifier, entry.Level);
 				if (victim != null)
 				{
-					this.ApplyDamage(1, victim);
+					this.ApplyTargetState(1, victim);
 					if (!this.IsDead(2))
 					{
-						GameScreen.FireAimedShot(1, 0, victim.X + TrigLookup.RandomPositiveNonZeroB(10), victim.Y - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+						GameScreen.FireAimedShot(1, 0, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
 					}
 				}
 			}
@@ -314,7 +314,7 @@ public partial class BattleStage : ActorBase2
 		{
 			int dx = this.ClipLeft - this.X;
 			int dy = this.ClipTop - this.Target2.Size - this.Y - 30;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 			this.Friction = this.LookupSpriteIndexB(angle);
 			// Stages 69 and 194 skip the launch shot.
@@ -355,7 +355,7 @@ public partial class BattleStage : ActorBase2
 			Point3D entry = (Point3D)this.LastCollision.LookupAt(i);
 			if (entry != null)
 			{
-				Actor3 victim = Actor3.FindById(entry.Identifier, entry.Level);
+				Actor3 victim = Actor3.Find(entry.Identifier, entry.Level);
 				if (victim != null)
 				{
 					if (this.Priority == 67)
@@ -364,8 +364,8 @@ public partial class BattleStage : ActorBase2
 						{
 							AudioManager.PlayEffectSlotShifted(14, AudioManager.MusicVolume);
 						}
-						this.ApplyDamage(0, victim);
-						GameScreen.FireAimedShot(1, 0, victim.X, victim.Y - victim.Size / 2, this.Mode, this.Leader);
+						this.ApplyTargetState(0, victim);
+						GameScreen.FireAimedShot(1, 0, victim.PositionX, victim.PositionY - victim.Size / 2, this.Mode, this.Leader);
 					}
 					else if (this.Priority == 68)
 					{
@@ -373,9 +373,9 @@ public partial class BattleStage : ActorBase2
 						{
 							AudioManager.PlayEffectSlotShifted(14, AudioManager.MusicVolume);
 						}
-						this.ApplyDamage(1, victim);
-						GameScreen.FireAimedShot(1, 0, victim.X + TrigLookup.RandomPositiveNonZeroB(10), victim.Y - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
-						GameScreen.FireAimedShot(1, 0, victim.X + TrigLookup.RandomPositiveNonZeroB(10), victim.Y - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+						this.ApplyTargetState(1, victim);
+						GameScreen.FireAimedShot(1, 0, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+						GameScreen.FireAimedShot(1, 0, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
 					}
 					else if (this.Priority == 69)
 					{
@@ -388,7 +388,7 @@ public partial class BattleStage : ActorBase2
 						// actor is gone, no victim takes the direct hit.
 						if (i == 0)
 						{
-							this.ApplyDamage(2, victim);
+							this.ApplyTargetState(2, victim);
 						}
 						else
 						{
@@ -396,7 +396,7 @@ public partial class BattleStage : ActorBase2
 						}
 					}
 					// Every victim gets this hit effect, whatever the stage.
-					GameScreen.FireAimedShot(93, 2, victim.X + TrigLookup.RandomPositiveNonZeroB(10), victim.Y - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+					GameScreen.FireAimedShot(93, 2, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
 				}
 			}
 		}
@@ -413,12 +413,12 @@ public partial class BattleStage : ActorBase2
 				Point3D entry = (Point3D)this.LastCollision.LookupAt(i);
 				if (entry != null)
 				{
-					Actor3 victim = Actor3.FindById(entry.Identifier, entry.Level);
+					Actor3 victim = Actor3.Find(entry.Identifier, entry.Level);
 					if (victim != null)
 					{
-						GameScreen.FireAimedShot(63, 0, victim.X, victim.Y, this.Mode, this.Leader);
-						GameScreen.FireAimedShot(59, 0, victim.X, victim.Y, this.Mode, this.Leader);
-						this.ApplyDamage(1, victim);
+						GameScreen.FireAimedShot(63, 0, victim.PositionX, victim.PositionY, this.Mode, this.Leader);
+						GameScreen.FireAimedShot(59, 0, victim.PositionX, victim.PositionY, this.Mode, this.Leader);
+						this.ApplyTargetState(1, victim);
 					}
 				}
 			}
@@ -426,7 +426,7 @@ public partial class BattleStage : ActorBase2
 			TileMap.ShakeTicks = 10;
 			if (!this.IsDead(1))
 			{
-				this.Target.Y += 4;
+				this.Target.PositionY += 4;
 			}
 		}
 		if (this.Ticks >= this.StepLimit)
@@ -523,8 +523,8 @@ public partial class BattleStage : ActorBase2
 			Point3D entry = (Point3D)this.LastCollision.LookupAt(n);
 			if (entry != null)
 			{
-				Actor3 victim = Actor3.FindById(entry.Identifier, entry.Level);
-				this.ApplyDamage(2, victim);
+				Actor3 victim = Actor3.Find(entry.Identifier, entry.Level);
+				this.ApplyTargetState(2, victim);
 			}
 		}
 		GameScreen.FireAimedShot(121, 0, this.X, this.Y, this.Mode, this.Leader);

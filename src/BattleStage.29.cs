@@ -16,39 +16,39 @@ public partial class BattleStage : ActorBase2 {
 				}
 			}
 			if (Ticks == 4) {
-				GameScreen.FireAimedShot((short)138, 0, Target2.X, Target2.Y, Mode, Target2);
+				GameScreen.FireAimedShot((short)138, 0, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 3) {
-				GameScreen.FireAimedShot((short)38, 2, Target2.X, Target2.Y, Mode, Target2);
+				GameScreen.FireAimedShot((short)38, 2, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 2) {
-				GameScreen.FireAimedShot((short)38, 1, Target2.X, Target2.Y, Mode, Target2);
+				GameScreen.FireAimedShot((short)38, 1, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 1) {
-				GameScreen.FireAimedShot((short)38, 3, Target2.X, Target2.Y, Mode, Target2);
+				GameScreen.FireAimedShot((short)38, 3, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 6 || Ticks == 10 || Ticks == 14 || Ticks == 18) {
-				Target2.X = Target2.X + Score * 18;
-				ApplyHit(2, Target2);
+				Target2.PositionX = Target2.PositionX + Score * 18;
+				ApplyTargetState(2, Target2);
 			}
 			// This block runs on ticks 5, 10, 15 and so on. The next block runs on ticks 6, 9, 12
 			// and so on.
 			if (Ticks > 4 && Ticks % 5 == 0 && Target2 != null) {
 				SetRandomFlag(5, 5, 10, true);
-				ApplyHit(2, Target2);
+				ApplyTargetState(2, Target2);
 				sbyte variant = (sbyte)1;
 				if (TrigLookup.RandomWithSign(2) == 0) {
 					variant = (sbyte)3;
 				}
-				GameScreen.FireAimedShot((short)38, (int)variant, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+				GameScreen.FireAimedShot((short)38, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 				variant = (sbyte)3;
 				if (TrigLookup.RandomWithSign(2) == 0) {
 					variant = (sbyte)8;
 				}
-				GameScreen.FireAimedShot((short)108, (int)variant, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+				GameScreen.FireAimedShot((short)108, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 			}
 			if (Ticks > 4 && Ticks % 3 == 0 && Target2 != null) {
 				short effectId = (short)38;
 				if (TrigLookup.RandomWithSign(2) == 0) {
 					effectId = (short)138;
 				}
-				GameScreen.FireAimedShot(effectId, 2, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+				GameScreen.FireAimedShot(effectId, 2, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 			}
 			if (Target != null && !GameClient.IsLowGraphics) {
 				int sparkX = X - 20;
@@ -121,14 +121,14 @@ public partial class BattleStage : ActorBase2 {
 		// * 10.
 		if (Ticks == 9 && !IsDead(2)) {
 			if (Priority == 235 && !GameClient.IsLowGraphics) {
-				int dx = Target2.X - Score * 48 - Target.X;
-				int dy = Target2.Y - Target.Y;
-				SteeringAgent dash = new SteeringAgent(Target.X * 10, Target.Y * 10);
-				ComputeFractionF(dx * 10, dy * 10, dash, Target.X * 10, Target.Y * 10, (Target2.X - Score * 48) * 10, Target2.Y);
+				int dx = Target2.PositionX - Score * 48 - Target.PositionX;
+				int dy = Target2.PositionY - Target.PositionY;
+				SteeringAgent dash = new SteeringAgent(Target.PositionX * 10, Target.PositionY * 10);
+				ComputeFractionF(dx * 10, dy * 10, dash, Target.PositionX * 10, Target.PositionY * 10, (Target2.PositionX - Score * 48) * 10, Target2.PositionY);
 				Bullets.PushBack(dash);
 			}
-			Target.X = Target2.X - Score * 48;
-			Target.Y = Target2.Y;
+			Target.PositionX = Target2.PositionX - Score * 48;
+			Target.PositionY = Target2.PositionY;
 		}
 		if (Ticks == 12 && !IsDead(1)) {
 			Target.IsHidden = false;
@@ -147,29 +147,29 @@ public partial class BattleStage : ActorBase2 {
 						if (hit != null) {
 							Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
 							if (victim != null) {
-								GameScreen.FireAimedShot((short)63, 0, victim.X + 10, victim.Y, Mode, victim);
-								GameScreen.FireAimedShot((short)98, 0, victim.X, victim.Y + 5, Mode, victim);
-								GameScreen.FireAimedShot((short)110, 0, victim.X, victim.Y + 5, Mode, victim);
-								GameScreen.FireAimedShot((short)108, 5, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-								ApplyHit(1, victim);
+								GameScreen.FireAimedShot((short)63, 0, victim.PositionX + 10, victim.PositionY, Mode, victim);
+								GameScreen.FireAimedShot((short)98, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
+								GameScreen.FireAimedShot((short)110, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
+								GameScreen.FireAimedShot((short)108, 5, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+								ApplyTargetState(1, victim);
 							}
 						}
 					}
 				} else {
-					GameScreen.FireAimedShot((short)63, 0, Target2.X, Target2.Y, Mode, Leader);
-					GameScreen.FireAimedShot((short)63, 0, Target2.X - 10, Target2.Y, Mode, Leader);
-					GameScreen.FireAimedShot((short)63, 0, Target2.X + 10, Target2.Y, Mode, Leader);
-					GameScreen.FireAimedShot((short)98, 0, Target2.X, Target2.Y + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)59, 0, Target2.X, Target2.Y + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)110, 0, Target2.X, Target2.Y + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)108, 5, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX - 10, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX + 10, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot((short)98, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot((short)59, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot((short)110, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot((short)108, 5, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 				}
 				if (Priority == 235 && !GameClient.IsLowGraphics) {
-					GameScreen.FireAimedShot((short)54, 10, Target2.X, Target2.Y, Mode, Leader);
+					GameScreen.FireAimedShot((short)54, 10, Target2.PositionX, Target2.PositionY, Mode, Leader);
 				}
 			}
 			// This hit sits outside the IsDead(2) check, so it runs at tick 15 every time.
-			ApplyHit(2, Target2);
+			ApplyTargetState(2, Target2);
 		}
 		// Target is unhidden before OnReset so the actor is not left invisible after the stage
 		// ends.
@@ -215,8 +215,8 @@ public partial class BattleStage : ActorBase2 {
 		// ClipLeft and ClipTop.
 		if (Ticks == 10 || Ticks == 13 || Ticks == 15) {
 			if (!IsDead(2)) {
-				ClipLeft = Target2.X;
-				ClipTop = Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(8);
+				ClipLeft = Target2.PositionX;
+				ClipTop = Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(8);
 			}
 			SetSideStateRight();
 			if (!IsDead(1)) {
@@ -226,7 +226,7 @@ public partial class BattleStage : ActorBase2 {
 			int dy = ClipTop - Y;
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 			SteeringAgent newShot = new SteeringAgent();
-			newShot = ComputeFractionF(dx, dy, newShot);
+			newShot = ComputeFractionK(dx, dy, newShot);
 			newShot.Phase = LookupSpriteIndexB(angle);
 			Bullets.PushBack(newShot);
 			GameScreen.FireAimedShot((short)3, 0, X, Y, Mode, Leader);
@@ -248,8 +248,8 @@ public partial class BattleStage : ActorBase2 {
 		Ticks = 0;
 		StepLimit = 72;
 		BuildFrameTable();
-		int originX = Target != null ? Target.X : X;
-		int originY = Target != null ? Target.Y : Y;
+		int originX = Target != null ? Target.PositionX : X;
+		int originY = Target != null ? Target.PositionY : Y;
 		CenterX = originX;
 		CenterY = originY;
 		// Mode 2 gives +1 on X by default. An anchor or clip point replaces this with the real
@@ -257,9 +257,9 @@ public partial class BattleStage : ActorBase2 {
 		int direction = Mode == 2 ? 1 : -1;
 		FirstAnchor = FindTarget(0);
 		if (FirstAnchor != null) {
-			TargetX = FirstAnchor.X;
-			TargetY = FirstAnchor.Y;
-			direction = FirstAnchor.X >= originX ? 1 : -1;
+			TargetX = FirstAnchor.PositionX;
+			TargetY = FirstAnchor.PositionY;
+			direction = FirstAnchor.PositionX >= originX ? 1 : -1;
 		} else if (ClipLeft != 0 || ClipTop != 0) {
 			TargetX = ClipLeft;
 			TargetY = ClipTop;
@@ -272,7 +272,7 @@ public partial class BattleStage : ActorBase2 {
 		}
 		if (Target != null) {
 			Mode = (sbyte)(direction == 1 ? 2 : 0);
-			Target.Facing = Mode;
+			Target.FacingDirection = Mode;
 			Target.Mode = Mode;
 		}
 		// The cast to object forces a reference comparison, so the pause is set only when Target
@@ -342,8 +342,8 @@ public partial class BattleStage : ActorBase2 {
 		// For example, a raw 500 becomes 50000 and is stored as 32000.
 		Index = (short)Math.Min(32000, duration);
 		if (unlocked) {
-			int spawnX = Target != null ? Target.X : X;
-			int spawnY = Target != null ? Target.Y : Y;
+			int spawnX = Target != null ? Target.PositionX : X;
+			int spawnY = Target != null ? Target.PositionY : Y;
 			// Unlocked stages also spawn a second stage with a 24-tick life at the same spot,
 			// sharing Target and Arena.
 			BattleStage echo = new BattleStage();
@@ -388,7 +388,7 @@ public partial class BattleStage : ActorBase2 {
 			// lingers six more steps before removal.
 			if (shot.StepCount == shot.Stage) {
 				GameScreen.FireAimedShot((short)1, 0, shot.PosX + TrigLookup.RandomPositiveNonZeroB(10), shot.PosY + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-				ApplyHit(1, shot.Behavior);
+				ApplyTargetState(1, shot.Behavior);
 			}
 			if (shot.StepCount >= shot.Stage + 6) {
 				Bullets.UnlinkItem(shot);
@@ -404,12 +404,12 @@ public partial class BattleStage : ActorBase2 {
 						SteeringAgent newShot = new SteeringAgent();
 						newShot.PosX = X;
 						newShot.PosY = Y;
-						int dx = victim.X - newShot.PosX;
-						int dy = victim.Y - victim.Size / 2 - newShot.PosY;
-						newShot = ComputeFractionF(dx, dy, newShot);
+						int dx = victim.PositionX - newShot.PosX;
+						int dy = victim.PositionY - victim.Size / 2 - newShot.PosY;
+						newShot = ComputeFractionK(dx, dy, newShot);
 						newShot.Behavior = victim;
 						newShot.Slot = 0;
-						if (X < victim.X) {
+						if (X < victim.PositionX) {
 							newShot.Slot = 2;
 						}
 						Bullets.PushBack(newShot);
@@ -429,9 +429,9 @@ public partial class BattleStage : ActorBase2 {
 			return;
 		}
 		bool quotaReached = HasReachedKillQuota();
-		int drawX = Target != null ? Target.X : X;
-		int drawY = Target != null ? Target.Y : Y;
-		int flip = (Target != null ? Target.Facing : Mode) == 2 ? 0 : 2;
+		int drawX = Target != null ? Target.PositionX : X;
+		int drawY = Target != null ? Target.PositionY : Y;
+		int flip = (Target != null ? Target.FacingDirection : Mode) == 2 ? 0 : 2;
 		Delay = -1;
 		int baseIndex = 27;
 		int overlayIndex = quotaReached ? 30 : 29;
@@ -454,7 +454,7 @@ public partial class BattleStage : ActorBase2 {
 		if (Ticks > 20) {
 			frameCount = Sprite.Columns;
 		}
-		Sprite.DrawTop(Ticks / 2 % frameCount, Target.X, Target.Y, Mode, 3, canvas);
+		Sprite.DrawTop(Ticks / 2 % frameCount, Target.PositionX, Target.PositionY, Mode, 3, canvas);
 		for (int i = 0; i < Bullets.CountNullSafe(); i++) {
 			SpriteObject spark = (SpriteObject)Bullets.LookupAt(i);
 			// The frame alternates between Phase and Phase + 1 every three ticks. The four draws

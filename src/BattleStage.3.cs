@@ -9,7 +9,7 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(9, AudioManager.MusicVolume);
             }
             if (!IsDead(2)) {
-                ApplyAnimStateA(2, Target2);
+                ApplyTargetState(2, Target2);
                 GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
@@ -67,7 +67,7 @@ public partial class BattleStage : ActorBase2 {
             }
             Target.PositionX = ClipLeft - offset;
             Target.PositionY = ClipTop + Target2.Size / 2;
-            ApplyAnimStateA(0, Target2);
+            ApplyTargetState(0, Target2);
             GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             int direction = 1;
             // Priorities 184 and 216 reverse the shot direction and widen its X offset. In every
@@ -101,7 +101,7 @@ public partial class BattleStage : ActorBase2 {
             }
             Target.PositionX = ClipLeft - offset;
             Target.PositionY = ClipTop + Target2.Size / 2;
-            ApplyAnimStateA(0, Target2);
+            ApplyTargetState(0, Target2);
             GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             int direction = 2;
             if (Priority == 184 || Priority == 216) {
@@ -125,7 +125,7 @@ public partial class BattleStage : ActorBase2 {
             }
             Target.PositionX = ClipLeft - offset;
             Target.PositionY = ClipTop + Target2.Size / 2;
-            ApplyAnimStateA(0, Target2);
+            ApplyTargetState(0, Target2);
             Target2.Elevation = 40;
             Target.Elevation = 35;
             GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
@@ -162,7 +162,7 @@ public partial class BattleStage : ActorBase2 {
             Target.PositionY = Y;
             Target.Elevation = 0;
             Target2.Elevation = 0;
-            ComputeFractionF(deltaX, deltaY, agent);
+            ComputeFractionK(deltaX, deltaY, agent);
             Target.VelocityX = agent.VelocityX;
             // The agent's Y velocity is negated when copied onto Target; the X velocity is copied
             // as is.
@@ -187,11 +187,11 @@ public partial class BattleStage : ActorBase2 {
         }
         for (int i = 0; i < hits.CountNullSafe(); i++) {
             Point3D hit = (Point3D)hits.LookupAt(i);
-            Actor3 victim = Actor3.FindActor(hit.Identifier, hit.Level);
-            if (victim != null && !victim.IsRemoved()) {
-                bool applied = ApplyCommands(hit, victim, Target, Leader);
+            Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
+            if (victim != null && !victim.IsRemoved) {
+                bool applied = ExecuteCommands(hit, victim, Target, Leader);
                 // Victims already in state 4 are not passed to Kill again.
-                if (victim.Health <= 0 && victim.State != 4) {
+                if (victim.HitPoints <= 0 && victim.State != 4) {
                     victim.Kill(Target);
                 }
                 sbyte color = 15;
@@ -225,7 +225,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         // The player is never knocked out here, even at zero health.
-        if ((object)Target != (object)GameScreen.Player && Target.Health <= 0 && Target.State != 4) {
+        if ((object)Target != (object)GameScreen.Player && Target.HitPoints <= 0 && Target.State != 4) {
             Target.Kill(Target);
         }
     }
@@ -249,7 +249,7 @@ public partial class BattleStage : ActorBase2 {
                     Point3D hit = (Point3D)LastCollision.LookupAt(SpawnIndex);
                     SpawnIndex++;
                     if (hit != null) {
-                        Actor3 victim = Actor3.FindActor(hit.Identifier, hit.Level);
+                        Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                         if (victim != null) {
                             int deltaX = victim.PositionX - X;
                             int deltaY = victim.PositionY - Target.Size / 2 - Y;
@@ -259,7 +259,7 @@ public partial class BattleStage : ActorBase2 {
                             // height without moving the actor.
                             int savedY = Y;
                             Y += TrigLookup.RandomPositiveNonZeroB(15);
-                            bullet = ComputeFractionF(deltaX, deltaY, bullet);
+                            bullet = ComputeFractionK(deltaX, deltaY, bullet);
                             Y = savedY;
                             bullet.Slot = 1;
                             bullet.ArriveRadius = 0;
@@ -279,7 +279,7 @@ public partial class BattleStage : ActorBase2 {
                     SteeringAgent bullet = new SteeringAgent();
                     int savedY = Y;
                     Y += TrigLookup.RandomPositiveNonZeroB(15);
-                    bullet = ComputeFractionF(deltaX, deltaY, bullet);
+                    bullet = ComputeFractionK(deltaX, deltaY, bullet);
                     Y = savedY;
                     bullet.Slot = 0;
                     if (Priority == 220 || Priority == 293) {
@@ -348,7 +348,7 @@ public partial class BattleStage : ActorBase2 {
         int deltaX = ClipLeft - X;
         int deltaY = ClipTop - Y;
         SteeringAgent bullet = new SteeringAgent();
-        bullet = ComputeFractionF(deltaX, deltaY, bullet);
+        bullet = ComputeFractionK(deltaX, deltaY, bullet);
         bullet.Phase = 1;
         GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
         Bullets.PushBack(bullet);

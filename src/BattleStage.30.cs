@@ -75,16 +75,16 @@ public partial class BattleStage : ActorBase2
             {
                 sideOffset = -25;
             }
-            int deltaX = Target.X + Offsets[offsetIndex][0] - Target2.X + sideOffset;
-            int deltaY = Target.Y - Target.Size / 2 + Offsets[offsetIndex][0] - (Target2.Y - Target2.Size / 2);
+            int deltaX = Target.PositionX + Offsets[offsetIndex][0] - Target2.PositionX + sideOffset;
+            int deltaY = Target.PositionY - Target.Size / 2 + Offsets[offsetIndex][0] - (Target2.PositionY - Target2.Size / 2);
             SteeringAgent shot = new SteeringAgent();
-            shot = ComputeFractionF(deltaX, deltaY, shot, Target.X + Offsets[offsetIndex][0] + sideOffset, Target.Y - Target.Size / 2 + Offsets[offsetIndex][0], Target2.X, Target2.Y - Target2.Size / 2);
+            shot = ComputeFractionF(deltaX, deltaY, shot, Target.PositionX + Offsets[offsetIndex][0] + sideOffset, Target.PositionY - Target.Size / 2 + Offsets[offsetIndex][0], Target2.PositionX, Target2.PositionY - Target2.Size / 2);
             shot.Phase = 1;
             if (Ticks == 8 || Ticks == 14)
             {
                 shot.Phase = 2;
             }
-            GameScreen.FireAimedShot(1, 0, Target.X + Offsets[offsetIndex][0] + sideOffset, Target.Y - Target.Size / 2 + Offsets[offsetIndex][0] - 10, Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, Target.PositionX + Offsets[offsetIndex][0] + sideOffset, Target.PositionY - Target.Size / 2 + Offsets[offsetIndex][0] - 10, Mode, Leader);
             Bullets.PushBack(shot);
         }
     }
@@ -145,16 +145,16 @@ public partial class BattleStage : ActorBase2
             }
             if (!IsDead(2))
             {
-                ApplyHitReaction(2, Target2);
-                GameScreen.FireAimedShot(19, 0, Target2.X, Target2.Y - Target2.Height - Target2.Size / 2, Mode, Leader);
+                ApplyTargetState(2, Target2);
+                GameScreen.FireAimedShot(19, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1))
             {
-                GameScreen.FireAimedShot(26, 5, Target2.X, Target2.Y, Mode, Leader);
+                GameScreen.FireAimedShot(26, 5, Target2.PositionX, Target2.PositionY, Mode, Leader);
                 Target.VelocityX = 0;
                 Target.VelocityY = 0;
-                Target.TargetX = Target.X;
-                Target.TargetY = Target.Y;
+                Target.TargetX = Target.PositionX;
+                Target.TargetY = Target.PositionY;
                 Target.IsLocked = false;
             }
             OnReset();
@@ -172,7 +172,7 @@ public partial class BattleStage : ActorBase2
         }
         if (Ticks == 14)
         {
-            Target.Y = Target2.Y;
+            Target.PositionY = Target2.PositionY;
             BounceSpeed = 8;
         }
         // Bounce steps add 8, 4, 2 and 1 on ticks 14–17 while BounceSpeed halves.
@@ -199,10 +199,10 @@ public partial class BattleStage : ActorBase2
             {
                 sideOffset = -20;
             }
-            Target.X = ClipLeft - sideOffset;
-            Target.Y = ClipTop + Target2.Size / 2;
-            ApplyHitReaction(0, Target2);
-            GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Height - Target2.Size / 2, Mode, Leader);
+            Target.PositionX = ClipLeft - sideOffset;
+            Target.PositionY = ClipTop + Target2.Size / 2;
+            ApplyTargetState(0, Target2);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             SpawnBullets(1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop - 20, 2);
         }
         // This runs after the bounce step above, so on ticks 14–21 Target2.Height ends the frame
@@ -226,10 +226,10 @@ public partial class BattleStage : ActorBase2
             {
                 sideOffset2 = -30;
             }
-            Target.X = ClipLeft - sideOffset2;
-            Target.Y = ClipTop + Target2.Size / 2;
-            ApplyHitReaction(0, Target2);
-            GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Height - Target2.Size / 2, Mode, Leader);
+            Target.PositionX = ClipLeft - sideOffset2;
+            Target.PositionY = ClipTop + Target2.Size / 2;
+            ApplyTargetState(0, Target2);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             SpawnBullets(0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop - 20, 2);
         }
         if (Ticks == 22)
@@ -245,12 +245,12 @@ public partial class BattleStage : ActorBase2
             {
                 sideOffset3 = -20;
             }
-            Target.X = ClipLeft - sideOffset3;
-            Target.Y = ClipTop + Target2.Size / 2;
-            ApplyHitReaction(0, Target2);
+            Target.PositionX = ClipLeft - sideOffset3;
+            Target.PositionY = ClipTop + Target2.Size / 2;
+            ApplyTargetState(0, Target2);
             Target2.Height = 40;
             Target.Height = 35;
-            GameScreen.FireAimedShot(19, 0, Target2.X, Target2.Y - Target2.Height - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(19, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             SpawnBullets(1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop - 20, 2);
         }
         if (Ticks == 28)
@@ -273,11 +273,11 @@ public partial class BattleStage : ActorBase2
             Y = previousClipTop;
             int deltaX = ClipLeft - (X - sideOffset4);
             int deltaY = ClipTop - Y;
-            Target.X = X - sideOffset4;
-            Target.Y = Y;
+            Target.PositionX = X - sideOffset4;
+            Target.PositionY = Y;
             Target.Height = 0;
             Target2.Height = 0;
-            ComputeFractionF(deltaX, deltaY, steering);
+            ComputeFractionK(deltaX, deltaY, steering);
             Target.VelocityX = steering.VelocityX;
             // The Y velocity is negated before it is copied, unlike the X velocity.
             Target.VelocityY = -steering.VelocityY;
@@ -285,12 +285,12 @@ public partial class BattleStage : ActorBase2
             Target.TargetY = steering.TargetY;
         }
         // Once the fighter is within Tolerance of its aim point, it is stopped and pinned there.
-        if (Ticks > 28 && Actor3.Distance(Target.X, Target.Y, Target.TargetX, Target.TargetY) < Tolerance)
+        if (Ticks > 28 && Actor3.Distance(Target.PositionX, Target.PositionY, Target.TargetX, Target.TargetY) < Tolerance)
         {
             Target.VelocityX = 0;
             Target.VelocityY = 0;
-            Target.TargetX = Target.X;
-            Target.TargetY = Target.Y;
+            Target.TargetX = Target.PositionX;
+            Target.TargetY = Target.PositionY;
         }
         for (int j = 0; j < Bullets.CountNullSafe(); j++)
         {
@@ -323,8 +323,8 @@ public partial class BattleStage : ActorBase2
         Direction = 2;
         Sprite = new TileSheet(418, 6);
         Shadow = new TileSheet(456, 10);
-        GameScreen.FireAimedShot(53, 0, X, Target.Y - Target.Size / 2 - 3, 300, Mode, Leader);
-        GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2 - 3, 300, Mode, Leader);
+        GameScreen.FireAimedShot(53, 0, X, Target.PositionY - Target.Size / 2 - 3, 300, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2 - 3, 300, Mode, Leader);
         if (SoundEnabled)
         {
             AudioManager.PlayEffectSlotShifted(24, AudioManager.MusicVolume);
@@ -351,7 +351,7 @@ public partial class BattleStage : ActorBase2
                 if (GameScreen.IsSlowMotion)
                 {
                     // Logged before the copy, so the line shows the X value being replaced.
-                    GameClient.Messages.AddLine(Strings.DebugPrefix, "+DAM: ", current.X.ToString() ?? "", 1, false);
+                    GameClient.ChatTabs.AddLine(Strings.DebugPrefix, "+DAM: ", current.X.ToString() ?? "", 1, false);
                 }
                 current.X = incoming.X;
                 current.Z = incoming.Z;
@@ -411,26 +411,26 @@ public partial class BattleStage : ActorBase2
         // is dead.
         if (Ticks == 2 && !IsDead(3))
         {
-            anchorX = Target.X;
-            anchorY = Target.Y;
+            anchorX = Target.PositionX;
+            anchorY = Target.PositionY;
             // The target is placed 30 units per Score away from Target2, and this actor follows
             // it.
-            Target.X = Target2.X - Score * 30;
-            Target.Y = Target2.Y;
-            X = Target.X;
-            Y = Target.Y;
+            Target.PositionX = Target2.PositionX - Score * 30;
+            Target.PositionY = Target2.PositionY;
+            X = Target.PositionX;
+            Y = Target.PositionY;
         }
         if (Ticks == 11 && !IsDead(3))
         {
-            Target.X = anchorX;
-            Target.Y = anchorY;
-            X = Target.X;
-            Y = Target.Y;
+            Target.PositionX = anchorX;
+            Target.PositionY = anchorY;
+            X = Target.PositionX;
+            Y = Target.PositionY;
         }
         if (Ticks == 7)
         {
-            GameScreen.FireAimedShot(123, 1, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - Target2.Size / 2 - 10 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
-            ApplyHitReaction(2, Target2);
+            GameScreen.FireAimedShot(123, 1, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - Target2.Size / 2 - 10 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
+            ApplyTargetState(2, Target2);
         }
         if (Ticks >= StepLimit)
         {
@@ -471,18 +471,18 @@ public partial class BattleStage : ActorBase2
         }
         if (FirstAnchor != null && !FirstAnchor.IsRemoved && !FirstAnchor.IsHidden && FirstAnchor.HitPoints > 0)
         {
-            TargetX = FirstAnchor.X;
-            TargetY = FirstAnchor.Y;
+            TargetX = FirstAnchor.PositionX;
+            TargetY = FirstAnchor.PositionY;
         }
         if (SecondAnchor != null && !SecondAnchor.IsRemoved && !SecondAnchor.IsHidden && SecondAnchor.HitPoints > 0)
         {
-            Corner2X = SecondAnchor.X;
-            Corner2Y = SecondAnchor.Y;
+            Corner2X = SecondAnchor.PositionX;
+            Corner2Y = SecondAnchor.PositionY;
         }
         if (TertiaryTarget != null && !TertiaryTarget.IsRemoved && !TertiaryTarget.IsHidden && TertiaryTarget.HitPoints > 0)
         {
-            Corner3X = TertiaryTarget.X;
-            Corner3Y = TertiaryTarget.Y;
+            Corner3X = TertiaryTarget.PositionX;
+            Corner3Y = TertiaryTarget.PositionY;
         }
         if (Target != null)
         {
@@ -575,7 +575,7 @@ public partial class BattleStage : ActorBase2
     {
         // Mode comes from the target's facing. Mode 2 flips the side offset to +15 and moves the
         // anchor 73 units left instead of 5.
-        Mode = (sbyte)Target.Facing;
+        Mode = (sbyte)Target.FacingDirection;
         Sprite = new TileSheet(440, 12);
         Shadow = new TileSheet(442, 14);
         Icon = new TileSheet(445, 9);
@@ -585,10 +585,10 @@ public partial class BattleStage : ActorBase2
         Tolerance = 12;
         Direction = 2;
         int sideOffset = -15;
-        SavedX = Target.X;
-        SavedY = Target.Y;
+        SavedX = Target.PositionX;
+        SavedY = Target.PositionY;
         anchorX = X - 5;
-        anchorY = Target.Y - 22;
+        anchorY = Target.PositionY - 22;
         Target.Height = 0;
         if (Mode == 2)
         {

@@ -14,7 +14,7 @@ public partial class BattleStage: ActorBase2{  //Boss
             int deltaY = ClipTop - offsetY - Y;
 
             SteeringAgent shell = new SteeringAgent();
-            shell = ComputeFractionF(deltaX, deltaY, shell);
+            shell = ComputeFractionK(deltaX, deltaY, shell);
 
             if(Ticks == 22){
                 shell.Phase = 1;
@@ -68,7 +68,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                     if(SoundEnabled){
                         AudioManager.PlayEffectSlotShifted(19,AudioManager.MusicVolume);
                     }
-                    this.HitActor(1,this.Target2);
+                    this.ApplyTargetState(1,this.Target2);
 
                     // Impact level is 1 by default, 2 for priority 190 and 3 for 222 or 312.
                     sbyte hitLevel = 1;
@@ -100,7 +100,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                             GameScreen.FireAimedShot((short)139, 0, this.ClipLeft, this.ClipTop, Mode, Leader);
                         }
                         if(Priority == 312){
-                            GameScreen.FireAimedShot((short)139, 1, this.Target2.X, this.Target2.Y, Mode, Leader);
+                            GameScreen.FireAimedShot((short)139, 1, this.Target2.PositionX, this.Target2.PositionY, Mode, Leader);
                         }
                     }
 
@@ -127,8 +127,8 @@ public partial class BattleStage: ActorBase2{  //Boss
         this.Sprite = new TileSheet(310,73,59); //cannon
         this.Shadow = new TileSheet(311,149,179);  //submarine1,2
 
-        GameScreen.FireAimedShot((short)30, 0, this.X + 10, this.Target.Y-this.Target.Size/2, 400, this.Mode,Leader);
-        GameScreen.FireAimedShot((short)30, 0, this.X - 10, this.Target.Y-this.Target.Size/2, 400, this.Mode,Leader);
+        GameScreen.FireAimedShot((short)30, 0, this.X + 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
+        GameScreen.FireAimedShot((short)30, 0, this.X - 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
 
         // The fight runs 20 ticks longer when the target is the player.
         StepLimit = 50;
@@ -215,7 +215,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 
                 //Submarine dive backwards without net
                 if(!this.IsDead(2)){  //Submarine
-                	HitActor(2, Target2);
+                	ApplyTargetState(2, Target2);
                 }
 
                 
@@ -267,8 +267,8 @@ public partial class BattleStage: ActorBase2{  //Boss
                         
             // With the submarine dead, the net aims at the clip point already set.
             if(!this.IsDead(2)){  //Submarine
-                ClipLeft = Target2.X;
-                ClipTop = Target2.Y - Target2.Size/2;
+                ClipLeft = Target2.PositionX;
+                ClipTop = Target2.PositionY - Target2.Size/2;
             }
 
             SteeringAgent newNet = new SteeringAgent();
@@ -302,7 +302,7 @@ public partial class BattleStage: ActorBase2{  //Boss
         // anchorX keeps the start x. The shot below is placed from it before X is pulled back
         // behind.
         this.anchorX = X; //boss start x
-        GameScreen.FireAimedShot((short)30, 0, X + Score*20, Target.Y-Target.Size/2, 400, Mode,Leader);
+        GameScreen.FireAimedShot((short)30, 0, X + Score*20, Target.PositionY-Target.Size/2, 400, Mode,Leader);
         
         X = anchorX - Score*24; // hide behind
         
@@ -336,7 +336,7 @@ public partial class BattleStage: ActorBase2{  //Boss
           else{Path = new int[]{1,0,1,0,1,0,0,1, 2,2,3,3,4,4,4,4,4,4,4,4};} // graphic comes in 8-th tick
           
           if(Priority == 242){
-          GameScreen.FireAimedShot((short)147, Friction, X + Score*120, Target.Y-Target.Size/2, 400, Mode,Leader);//indicator 
+          GameScreen.FireAimedShot((short)147, Friction, X + Score*120, Target.PositionY-Target.Size/2, 400, Mode,Leader);//indicator 
          }
     }
     
@@ -378,7 +378,7 @@ public partial class BattleStage: ActorBase2{  //Boss
             		  messageLevel = 11;
             	  }
               }
-              GameScreen.FireAimedShot((short)54, messageLevel, Target.X,Target.Y-Target.Size/2,Mode,Leader);
+              GameScreen.FireAimedShot((short)54, messageLevel, Target.PositionX,Target.PositionY-Target.Size/2,Mode,Leader);
           }
       }
       
@@ -390,10 +390,10 @@ public partial class BattleStage: ActorBase2{  //Boss
             if(point != null){
                 Actor3 hero = Actor3.Find(point.Identifier, point.Level);
                 if(hero != null){
-                    GameScreen.FireAimedShot((short)63, 0, Target2.X,Target2.Y,Mode,Leader);
-                    GameScreen.FireAimedShot((short)99, 0, hero.X, hero.Y,Mode,Leader);
-                    GameScreen.FireAimedShot((short)59, 0, hero.X, hero.Y,Mode,Leader);
-                    this.HitActor(1,hero);
+                    GameScreen.FireAimedShot((short)63, 0, Target2.PositionX,Target2.PositionY,Mode,Leader);
+                    GameScreen.FireAimedShot((short)99, 0, hero.PositionX, hero.PositionY,Mode,Leader);
+                    GameScreen.FireAimedShot((short)59, 0, hero.PositionX, hero.PositionY,Mode,Leader);
+                    this.ApplyTargetState(1,hero);
                 }
             }
           }
@@ -437,9 +437,9 @@ public partial class BattleStage: ActorBase2{  //Boss
             if(Mode == 0){
                 shift = -120;
             }
-            Target.X += shift;
+            Target.PositionX += shift;
             
-            X = Target.X;
+            X = Target.PositionX;
             
             // The new facing is copied to the target so both move the same way.
             Mode = (sbyte)(Mode == 0 ? 2 : 0);
@@ -455,7 +455,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 offsetX = -20;
             }
             
-            GameScreen.FireAimedShot((short)0, 1, Target.X + offsetX, Target.Y - Target.Size/2 + 2, Mode,Leader);
+            GameScreen.FireAimedShot((short)0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
             if(SoundEnabled){
                 AudioManager.PlayEffectSlotShifted(3,AudioManager.MusicVolume);
             }
@@ -463,7 +463,7 @@ public partial class BattleStage: ActorBase2{  //Boss
         
         if(Ticks == 20){
             this.SetRandomFlag(5,5,10,true);
-            this.HitActor(2,this.Target2);
+            this.ApplyTargetState(2,this.Target2);
 
             int offsetX = 20;
             if(Mode == 0){
@@ -471,15 +471,15 @@ public partial class BattleStage: ActorBase2{  //Boss
             }
             
             if(!this.IsDead(2)){  //Submarine
-                GameScreen.FireAimedShot((short)8, 0, Target2.X,Target2.Y - Target2.Size/2,Mode,Leader);
+                GameScreen.FireAimedShot((short)8, 0, Target2.PositionX,Target2.PositionY - Target2.Size/2,Mode,Leader);
                 
                 int effectLevel = 3;
                 
-                GameScreen.FireAimedShot((short)108, effectLevel, Target2.X, Target2.Y - Target2.Size/2, Mode,Leader);
+                GameScreen.FireAimedShot((short)108, effectLevel, Target2.PositionX, Target2.PositionY - Target2.Size/2, Mode,Leader);
             }
 
             if(!this.IsDead(1)){
-                GameScreen.FireAimedShot((short)0, 1, Target.X + offsetX, Target.Y - Target.Size/2 + 2, Mode,Leader);
+                GameScreen.FireAimedShot((short)0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
 
                 // The second effect sits at half the offset used for the first.
                 offsetX = 10;
@@ -489,7 +489,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 
                 int effectLevel = 4;
                 
-                GameScreen.FireAimedShot((short)119, effectLevel, Target.X + offsetX, Target.Y - Target.Size/2 + 2, Mode,Leader);
+                GameScreen.FireAimedShot((short)119, effectLevel, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
             }
             
             if(SoundEnabled){
@@ -505,7 +505,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 offsetX = -10;
             }
             
-            GameScreen.FireAimedShot((short)173, 1, Target.X + offsetX, Target.Y - Target.Size/2 + 2, Mode,Leader);
+            GameScreen.FireAimedShot((short)173, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
         }
 
         // Before tick 12 nothing moves, and trails and effects are not aged.
@@ -527,18 +527,18 @@ public partial class BattleStage: ActorBase2{  //Boss
             // half a step behind the hero.
             if(Ticks%2 == 0 || Priority == 35){ 
 
-                SpriteObject trail = new SpriteObject(Target.X - Target.DeltaX/2, Target.Y);
+                SpriteObject trail = new SpriteObject(Target.PositionX - Target.DeltaX/2, Target.PositionY);
                
                 Bullets.PushBack(trail);
                 
             }
             
             if(!this.IsDead(1)){
-                GameScreen.FireAimedShot((short)109, 0, Target.X, Target.Y+5,Mode,Leader);
+                GameScreen.FireAimedShot((short)109, 0, Target.PositionX, Target.PositionY+5,Mode,Leader);
             }
             
             
-            SpriteObject splash = new SpriteObject(Target.X, Target.Y + 2);
+            SpriteObject splash = new SpriteObject(Target.PositionX, Target.PositionY + 2);
             // Tick 12 gives frame 0 and tick 17 gives frame 2, clamped to the last overlay column.
             splash.Phase = (Ticks-12)/2;
             if(splash.Phase >= Overlay.Columns){ 

@@ -5,13 +5,13 @@ public partial class BattleStage : ActorBase2 {
 	public void InitializeChase() {
 		Sprite = new TileSheet(8, 40, 47, 40, 47);
 		Target.BONOIFOAOOK = true;
-		if (Target.CBMMODFFLNO != null) {
-			Target.CBMMODFFLNO.HIKDCDCOIFF(1);
+		if (Target.CurrentBehavior != null) {
+			Target.CurrentBehavior.HIKDCDCOIFF(1);
 		}
-		X = Target.EFOFHJGENAB;
-		Y = Target.HIGNEHAJJFO;
-		ClipLeft = Target2.EFOFHJGENAB;
-		ClipTop = Target2.HIGNEHAJJFO;
+		X = Target.PositionX;
+		Y = Target.PositionY;
+		ClipLeft = Target2.PositionX;
+		ClipTop = Target2.PositionY;
 		Tolerance = 20;
 		int deltaX = 0;
 		int deltaY = 0;
@@ -35,7 +35,7 @@ public partial class BattleStage : ActorBase2 {
 		}
 		int stepX = 0;
 		int stepY = 0;
-		int steps = Actor3.NDFCJEIIJNO(deltaX, deltaY) / Tolerance;
+		int steps = Actor3.Distance(deltaX, deltaY) / Tolerance;
 		// A floor of 1 keeps the divisions below from dividing by zero when the measure is shorter
 		// than Tolerance.
 		if (steps == 0) {
@@ -76,12 +76,12 @@ public partial class BattleStage : ActorBase2 {
 			Icon = new TileSheet(409, 4);
 		}
 		int offsetX = -15;
-		SavedX = Target.EFOFHJGENAB;
-		SavedY = Target.HIGNEHAJJFO;
+		SavedX = Target.PositionX;
+		SavedY = Target.PositionY;
 		// anchorX is taken from X before the offset at the end of this method is applied, so
 		// moving that shift earlier changes the anchor.
 		anchorX = X - 5;
-		anchorY = Target.HIGNEHAJJFO - 22;
+		anchorY = Target.PositionY - 22;
 		Target.BOFMJBLFABP = 0;
 		// Mode 2 mirrors the layout: the unit shifts +15 instead of -15, and the anchor moves to X
 		// - 73.
@@ -122,10 +122,10 @@ public partial class BattleStage : ActorBase2 {
 			Target.MFANHIFMELD = true;
 		}
 		if (Ticks == 14 && !IsDead(2)) {
-			int deltaX = Target2.EFOFHJGENAB - X;
-			int deltaY = Target2.HIGNEHAJJFO - Y;
+			int deltaX = Target2.PositionX - X;
+			int deltaY = Target2.PositionY - Y;
 			SteeringAgent agent = new SteeringAgent();
-			agent = ComputeFractionF(deltaX, deltaY, agent);
+			agent = ComputeFractionK(deltaX, deltaY, agent);
 			Bullets.PushBack(agent);
 		}
 		// Stepping the index back after an unlink keeps the next bullet from being skipped.
@@ -143,8 +143,8 @@ public partial class BattleStage : ActorBase2 {
 				if (SoundEnabled) {
 					AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
 				}
-				GameScreen.FireAimedShot((short)41, 0, Target2.EFOFHJGENAB, Target2.HIGNEHAJJFO - Target2.ABDDDCFKIOH / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)8, 0, Target2.EFOFHJGENAB, Target2.HIGNEHAJJFO - Target2.ABDDDCFKIOH / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)41, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
 			}
 			OnReset();
 		}
@@ -153,7 +153,7 @@ public partial class BattleStage : ActorBase2 {
 	public void BeginSpecial() {
 		// Y is saved in Scale before it is shifted.
 		Scale = Y;
-		Y += Target.ABDDDCFKIOH / 2;
+		Y += Target.Height / 2;
 		Tolerance = 12;
 		Icon = new TileSheet(298, 24, 24, 6);
 		Duration = Target.DGLAIAHPCJC;
@@ -173,7 +173,7 @@ public partial class BattleStage : ActorBase2 {
 			AudioManager.PlayEffectSlotShifted(18, AudioManager.MusicVolume);
 		}
 		Overlay = new TileSheet(27, 24, 24);
-		GameScreen.FireAimedShot((short)30, 0, X, Target.HIGNEHAJJFO - Target.ABDDDCFKIOH / 2, 500, Mode, Leader);
+		GameScreen.FireAimedShot((short)30, 0, X, Target.PositionY - Target.Height / 2, 500, Mode, Leader);
 		Shapes = new TileSheet[3];
 		Shapes[0] = new TileSheet(25, 80, 40, 60, 30);
 		Shapes[1] = new TileSheet(24, 15, 60);
@@ -197,10 +197,10 @@ public partial class BattleStage : ActorBase2 {
 			for (int index = 0; index < LastCollision.CountNullSafe(); index++) {
 				Point3D point = (Point3D)LastCollision.LookupAt(index);
 				if (point != null) {
-					Actor3 hit = Actor3.OLONLHALDIF(point.Identifier, point.Level);
+					Actor3 hit = Actor3.Find(point.Identifier, point.Level);
 					if (hit != null) {
-						GameScreen.FireAimedShot((short)52, 0, hit.EFOFHJGENAB, hit.HIGNEHAJJFO + 10, Mode, Leader);
-						GameScreen.FireAimedShot((short)8, 0, hit.EFOFHJGENAB, hit.HIGNEHAJJFO - hit.ABDDDCFKIOH / 2, Mode, Leader);
+						GameScreen.FireAimedShot((short)52, 0, hit.PositionX, hit.PositionY + 10, Mode, Leader);
+						GameScreen.FireAimedShot((short)8, 0, hit.PositionX, hit.PositionY - hit.Height / 2, Mode, Leader);
 					}
 				}
 			}
@@ -220,10 +220,10 @@ public partial class BattleStage : ActorBase2 {
 			AudioManager.PlayEffectSlotShifted(18, AudioManager.MusicVolume);
 		}
 		if (Ticks == 10 && !IsDead(2)) {
-			int deltaX = Target2.EFOFHJGENAB - X;
-			int deltaY = Target2.HIGNEHAJJFO - Y;
+			int deltaX = Target2.PositionX - X;
+			int deltaY = Target2.PositionY - Y;
 			SteeringAgent agent = new SteeringAgent();
-			agent = ComputeFractionF(deltaX, deltaY, agent);
+			agent = ComputeFractionK(deltaX, deltaY, agent);
 			Bullets.PushBack(agent);
 		}
 		for (int index = 0; index < Bullets.CountNullSafe(); index++) {
@@ -239,8 +239,8 @@ public partial class BattleStage : ActorBase2 {
 				if (SoundEnabled) {
 					AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
 				}
-				GameScreen.FireAimedShot((short)8, 0, Target2.EFOFHJGENAB, Target2.HIGNEHAJJFO - Target2.ABDDDCFKIOH / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)93, 1, Target2.EFOFHJGENAB, Target2.HIGNEHAJJFO - Target2.ABDDDCFKIOH / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)93, 1, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
 			}
 			OnReset();
 		}
@@ -290,12 +290,12 @@ public partial class BattleStage : ActorBase2 {
 				Point3D point = (Point3D)LastCollision.LookupAt(SpawnIndex);
 				SpawnIndex++;
 				if (point != null) {
-					Actor3 hit = Actor3.OLONLHALDIF(point.Identifier, point.Level);
+					Actor3 hit = Actor3.Find(point.Identifier, point.Level);
 					if (hit != null) {
-						int deltaX = hit.EFOFHJGENAB - X;
-						int deltaY = hit.HIGNEHAJJFO - Target.ABDDDCFKIOH / 2 - Y;
+						int deltaX = hit.PositionX - X;
+						int deltaY = hit.PositionY - Target.Height / 2 - Y;
 						SteeringAgent agent = new SteeringAgent();
-						agent = ComputeFractionF(deltaX, deltaY, agent);
+						agent = ComputeFractionK(deltaX, deltaY, agent);
 						agent.Phase = TrigLookup.RandomWithSign(6);
 						Bullets.PushBack(agent);
 					}

@@ -76,8 +76,8 @@ public partial class BattleStage : ActorBase2 {
             for (int hitIndex = 0; hitIndex < this.LastCollision.CountNullSafe(); hitIndex++) {
                 Point3D point = (Point3D) this.LastCollision.LookupAt(hitIndex);
                 if (point != null) {
-                    Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
-                    HitActor(1, actor);
+                    Actor3 actor = Actor3.Find(point.Identifier, point.Level);
+                    ApplyTargetState(1, actor);
                 }
             }
         }
@@ -113,10 +113,10 @@ public partial class BattleStage : ActorBase2 {
                 // Phase.
                 for (int shot = 0; shot < 2; shot++) {
                     SteeringAgent missile = new SteeringAgent(this.X, this.Y);
-                    int offsetX = this.Target2.X - this.X;
+                    int offsetX = this.Target2.PositionX - this.X;
                     // Aims at the middle of the target's height rather than its feet.
-                    int offsetY = (this.Target2.Y - (this.Target2.Size / 2)) - this.Y;
-                    missile = ComputeFractionF(offsetX, offsetY, missile);
+                    int offsetY = (this.Target2.PositionY - (this.Target2.Size / 2)) - this.Y;
+                    missile = ComputeFractionK(offsetX, offsetY, missile);
                     missile.Phase = TrigLookup.RandomWithSign(3);
                     missile.Slot = this.Mode;
                     this.Bullets.PushBack(missile);
@@ -130,7 +130,7 @@ public partial class BattleStage : ActorBase2 {
 
     public void RenderPhaseEffects() {
         if (this.Ticks == 1 && !IsDead(1)) {
-            GameScreen.FireAimedShot((short) 30, 0, Target.X, Target.Y - (Target.Size / 2), 300, this.Mode, this.Leader);
+            GameScreen.FireAimedShot((short) 30, 0, Target.PositionX, Target.PositionY - (Target.Size / 2), 300, this.Mode, this.Leader);
         }
         if (this.Ticks == 11) {
             if (this.SoundEnabled) {
@@ -141,21 +141,21 @@ public partial class BattleStage : ActorBase2 {
                 offset = -20;
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.Y - (Target.Size / 2)) - 10, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.Y - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
             }
         }
         if (!IsDead(3) && this.Ticks == 12) {
             sbyte direction = 0;
             // direction is 2 when the target stands left of Target2, and 0 otherwise.
-            if (Target.X < this.Target2.X) {
+            if (Target.PositionX < this.Target2.PositionX) {
                 direction = 2;
             }
             int shotOffset = 18;
             if (this.Mode == 0) {
                 shotOffset = -18;
             }
-            GameScreen.FireSkillShot((short) 27, (sbyte) 0, Target.X + shotOffset, (Target.Y - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
+            GameScreen.FireSkillShot((short) 27, (sbyte) 0, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
         }
         if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0) {
             GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
@@ -182,10 +182,10 @@ public partial class BattleStage : ActorBase2 {
             // priority only plays the generic effect.
             if (this.Priority == 149) {
                 GameScreen.FireAimedShot((short) 8, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
-                HitActor(0, this.Target2);
+                ApplyTargetState(0, this.Target2);
             } else if (this.Priority == 143) {
                 GameScreen.FireAimedShot((short) 11, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
-                HitActor(0, this.Target2);
+                ApplyTargetState(0, this.Target2);
             } else {
                 GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
             }
@@ -196,7 +196,7 @@ public partial class BattleStage : ActorBase2 {
     public void Initialize3() {
         this.Tolerance = 12;
         this.StepLimit = 20;
-        this.Mode = (sbyte) Target.Facing;
+        this.Mode = (sbyte) Target.FacingDirection;
         Sprite = new TileSheet(429, 4);
         // Priority 277 swaps in sheet 430 in place of 429.
         if (this.Priority == 277) {
@@ -212,7 +212,7 @@ public partial class BattleStage : ActorBase2 {
 
     public void RenderShipEffects() {
         if (this.Ticks == 7 && !IsDead(1)) {
-            GameScreen.FireAimedShot((short) 30, 0, Target.X, Target.Y - Target.Size, 250, this.Mode, this.Leader);
+            GameScreen.FireAimedShot((short) 30, 0, Target.PositionX, Target.PositionY - Target.Size, 250, this.Mode, this.Leader);
         }
         if (this.Ticks == 4 || this.Ticks == 16) {
             if (this.SoundEnabled) {
@@ -224,8 +224,8 @@ public partial class BattleStage : ActorBase2 {
                     offset = -20;
                 }
                 if (!IsDead(1)) {
-                    GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.Y - (Target.Size / 2)) - 10, this.Mode, this.Leader);
-                    GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.Y - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
                 }
             }
         }
@@ -233,14 +233,14 @@ public partial class BattleStage : ActorBase2 {
         // ticks 5 and 17.
         if (!IsDead(3) && (this.Ticks == 5 || this.Ticks == 17)) {
             sbyte direction = 0;
-            if (Target.X < this.Target2.X) {
+            if (Target.PositionX < this.Target2.PositionX) {
                 direction = 2;
             }
             int shotOffset = 18;
             if (this.Mode == 0) {
                 shotOffset = -18;
             }
-            GameScreen.FireSkillShot((short) 27, (sbyte) 1, Target.X + shotOffset, (Target.Y - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
+            GameScreen.FireSkillShot((short) 27, (sbyte) 1, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
         }
         if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0) {
             GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
@@ -302,7 +302,7 @@ public partial class BattleStage : ActorBase2 {
                     variant = 1;
                 }
                 GameScreen.FireAimedShot((short) 64, variant, marker.X, marker.Y, this.Mode, this.Leader);
-                HitActor(1, marker.Target);
+                ApplyTargetState(1, marker.Target);
             }
             OnReset();
             return;
@@ -318,7 +318,7 @@ public partial class BattleStage : ActorBase2 {
             Target.DeltaX = this.DeltaX;
         }
         if (this.Ticks == 10 && this.Priority == 217 && !GameClient.IsLowGraphics) {
-            GameScreen.FireAimedShot((short) 137, 0, Target.X, Target.Y + 10, this.Mode, this.Leader);
+            GameScreen.FireAimedShot((short) 137, 0, Target.PositionX, Target.PositionY + 10, this.Mode, this.Leader);
         }
         if (this.Ticks == 12) {
             Target.Locked = true;
@@ -333,10 +333,10 @@ public partial class BattleStage : ActorBase2 {
             for (int hitIndex = 0; hitIndex < this.LastCollision.CountNullSafe(); hitIndex++) {
                 Point3D point = (Point3D) this.LastCollision.LookupAt(hitIndex);
                 if (point != null) {
-                    Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                    Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                     if (actor != null) {
-                        GameScreen.FireAimedShot((short) 108, 1, actor.X, actor.Y - (actor.Size / 2), this.Mode, this.Leader);
-                        GameScreen.FireSkillShot((short) 24, (sbyte) 0, actor.X, actor.Y, actor.Identifier, actor.Team, (sbyte) 0, (Actor3) null);
+                        GameScreen.FireAimedShot((short) 108, 1, actor.PositionX, actor.PositionY - (actor.Size / 2), this.Mode, this.Leader);
+                        GameScreen.FireSkillShot((short) 24, (sbyte) 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, (sbyte) 0, (Actor3) null);
                     }
                 }
             }
@@ -348,9 +348,9 @@ public partial class BattleStage : ActorBase2 {
             Point3D nextPoint = (Point3D) this.LastCollision.LookupAt(this.SpawnIndex);
             this.SpawnIndex++;
             if (nextPoint != null) {
-                Actor3 nextActor = Actor3.FindActor(nextPoint.Identifier, nextPoint.Level);
+                Actor3 nextActor = Actor3.Find(nextPoint.Identifier, nextPoint.Level);
                 if (nextActor != null) {
-                    SpriteObject marker = new SpriteObject(nextActor.X, nextActor.Y - (nextActor.Size / 2));
+                    SpriteObject marker = new SpriteObject(nextActor.PositionX, nextActor.PositionY - (nextActor.Size / 2));
                     marker.Target = nextActor;
                     this.Bullets.PushBack(marker);
                 }
@@ -360,20 +360,20 @@ public partial class BattleStage : ActorBase2 {
         for (int index = 0; index < this.Bullets.CountNullSafe(); index++) {
             SpriteObject marker = (SpriteObject) this.Bullets.LookupAt(index);
             marker.Age++;
-            marker.X = marker.Target.X;
-            marker.Y = marker.Target.Y - (marker.Target.Size / 2);
+            marker.X = marker.Target.PositionX;
+            marker.Y = marker.Target.PositionY - (marker.Target.Size / 2);
         }
         // Restores the target to the saved position. The anchor is taken from X before the 15 unit
         // shift is applied: X - 15 facing one way, X - 63 when Mode is 2.
         if (this.Ticks == 24) {
             ToggleDirection();
             Target.Mode = this.Mode;
-            Target.X = this.SavedX;
-            Target.Y = this.SavedY;
-            this.X = Target.X;
-            this.Y = Target.Y - (Target.Size / 2);
+            Target.PositionX = this.SavedX;
+            Target.PositionY = this.SavedY;
+            this.X = Target.PositionX;
+            this.Y = Target.PositionY - (Target.Size / 2);
             this.anchorX = this.X - 15;
-            this.anchorY = Target.Y - 22;
+            this.anchorY = Target.PositionY - 22;
             int shift = -15;
             if (this.Mode == 2) {
                 shift = 15;
@@ -438,12 +438,12 @@ public partial class BattleStage : ActorBase2 {
             // Age equals 10 on one tick only, so each bullet fires its impact and hit once.
             if (bullet.Age == 10 && !IsDead(2)) {
                 if (this.Friction == 1) {
-                    GameScreen.FireAimedShot((short) 118, 0, this.Target2.X, this.Target2.Y - (this.Target2.Size / 2), this.Mode, this.Leader);
-                    GameScreen.FireAimedShot((short) 54, 0, this.Target2.X, this.Target2.Y - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot((short) 118, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot((short) 54, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
                 } else {
-                    GameScreen.FireAimedShot((short) 1, 0, this.Target2.X, this.Target2.Y - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot((short) 1, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
                 }
-                HitActor(2, this.Target2);
+                ApplyTargetState(2, this.Target2);
             }
             if (bullet.Age >= bullet.MaxAge) {
                 this.Bullets.UnlinkItem(bullet);
@@ -463,8 +463,8 @@ public partial class BattleStage : ActorBase2 {
             int aimX = this.ClipLeft;
             int aimY = this.ClipTop;
             if (!IsDead(2)) {
-                aimX = this.Target2.X;
-                aimY = this.Target2.Y - (this.Target2.Size / 2);
+                aimX = this.Target2.PositionX;
+                aimY = this.Target2.PositionY - (this.Target2.Size / 2);
             }
             // The start offset is ten times the per-tick speed: 240 * Score = 10 * (24 * Score).
             // This matches the single hit at age 10 below.
@@ -487,7 +487,7 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 offset = -20;
             }
-            GameScreen.FireAimedShot((short) 72, 2, this.X + offset, Target.Y - (Target.Size / 2), this.Mode, this.Leader);
+            GameScreen.FireAimedShot((short) 72, 2, this.X + offset, Target.PositionY - (Target.Size / 2), this.Mode, this.Leader);
         }
         if (this.Ticks >= this.StepLimit) {
             if (!IsDead(1)) {
@@ -520,30 +520,30 @@ public partial class BattleStage : ActorBase2 {
                 SpawnBullet(this.X, this.Y);
                 break;
             case 6:
-                SpawnBullet(this.Target2.X + (90 * this.Score), this.Y - 60);
+                SpawnBullet(this.Target2.PositionX + (90 * this.Score), this.Y - 60);
                 break;
             case 8:
-                SpawnBullet(this.Target2.X - (90 * this.Score), this.Y - 60);
+                SpawnBullet(this.Target2.PositionX - (90 * this.Score), this.Y - 60);
                 break;
             case 12:
-                SpawnBullet(this.Target2.X + (90 * this.Score), this.Y + 60);
+                SpawnBullet(this.Target2.PositionX + (90 * this.Score), this.Y + 60);
                 break;
             case 16:
-                SpawnBullet(this.Target2.X - (90 * this.Score), this.Y + 60);
+                SpawnBullet(this.Target2.PositionX - (90 * this.Score), this.Y + 60);
                 break;
             case 20:
-                SpawnBullet(this.Target2.X + (40 * this.Score), this.Y);
+                SpawnBullet(this.Target2.PositionX + (40 * this.Score), this.Y);
                 break;
             // Case order does not matter here; only the Ticks value selects a branch.
             case 25:
-                Target.X = this.Target2.X + (40 * this.Score);
+                Target.PositionX = this.Target2.PositionX + (40 * this.Score);
                 ToggleDirection();
                 Target.Mode = this.Mode;
                 Target.Locked = false;
-                GameScreen.FireAimedShot((short) 80, 0, Target.X, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short) 80, 0, Target.PositionX, this.Y, this.Mode, this.Leader);
                 break;
             case 23:
-                GameScreen.FireAimedShot((short) 123, 2, this.Target2.X, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short) 123, 2, this.Target2.PositionX, this.Y, this.Mode, this.Leader);
                 break;
         }
         // Fires at ticks 4, 8, 12, 16, 20, 24 and reads Bullets entry (Ticks - 4) / 4, which is

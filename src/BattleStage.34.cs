@@ -4,7 +4,7 @@ public partial class BattleStage : ActorBase2
 {
 	public void ResetState()
 	{
-		Y = Target.Y;
+		Y = Target.PositionY;
 		Sprite = new TileSheet(189, 40, -22);
 		StepLimit = 79;
 	}
@@ -42,10 +42,10 @@ public partial class BattleStage : ActorBase2
 					Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
 					if (enemy != null)
 					{
-						int dx = enemy.X - X;
-						int dy = enemy.Y - enemy.Size / 2 - Y;
+						int dx = enemy.PositionX - X;
+						int dy = enemy.PositionY - enemy.Size / 2 - Y;
 						SteeringAgent agent = new SteeringAgent();
-						agent = ComputeFractionF(dx, dy, agent);
+						agent = ComputeFractionK(dx, dy, agent);
 						agent.Phase = TrigLookup.RandomWithSign(3);
 						agent.Behavior = enemy;
 						Effects.PushBack(agent);
@@ -54,10 +54,10 @@ public partial class BattleStage : ActorBase2
 			}
 			else if (!IsDead(2))
 			{
-				int dx = Target2.X + TrigLookup.RandomPositiveNonZeroB(30) - X;
-				int dy = Target2.Y + TrigLookup.RandomPositiveNonZeroB(30) - Target2.Size / 2 - Y;
+				int dx = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(30) - X;
+				int dy = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(30) - Target2.Size / 2 - Y;
 				SteeringAgent agent = new SteeringAgent();
-				agent = ComputeFractionF(dx, dy, agent);
+				agent = ComputeFractionK(dx, dy, agent);
 				agent.Phase = TrigLookup.RandomWithSign(3);
 				Effects.PushBack(agent);
 			}
@@ -70,7 +70,7 @@ public partial class BattleStage : ActorBase2
 			{
 				if (agent.Behavior != null)
 				{
-					GameScreen.FireSkillShot((short)55, 0, agent.Behavior.X, agent.Behavior.Y - agent.Behavior.Size / 2, agent.Behavior.Identifier, agent.Behavior.TeamIndex, Mode, Leader);
+					GameScreen.FireSkillShot((short)55, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, agent.Behavior.Identifier, agent.Behavior.TeamIndex, Mode, Leader);
 				}
 				else
 				{
@@ -117,7 +117,7 @@ public partial class BattleStage : ActorBase2
 			// Trails are added on ticks 1, 3 and 5, half a step behind the target's movement.
 			if (Ticks % 2 == 1)
 			{
-				SpriteObject trail = new SpriteObject(Target.X - Target.DeltaX / 2, Target.Y);
+				SpriteObject trail = new SpriteObject(Target.PositionX - Target.DeltaX / 2, Target.PositionY);
 				Bullets.PushBack(trail);
 			}
 		}
@@ -142,15 +142,15 @@ public partial class BattleStage : ActorBase2
 			{
 				AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
 			}
-			ApplyHitState(2, Target2);
+			ApplyTargetState(2, Target2);
 			int offsetX = 20;
 			// The offset mirrors by Mode, so the shot lands in front of the facing side.
 			if (Mode == 0)
 			{
 				offsetX = -20;
 			}
-			GameScreen.FireAimedShot((short)8, 0, Target2.X, Target2.Y - Target.Size / 2, Mode, Leader);
-			GameScreen.FireAimedShot((short)0, 0, Target.X + offsetX, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 		}
 	}
 
@@ -205,7 +205,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
 					if (enemy != null)
 					{
-						ApplyHitState(1, enemy);
+						ApplyTargetState(1, enemy);
 					}
 				}
 			}
@@ -235,7 +235,7 @@ public partial class BattleStage : ActorBase2
 		int dx = ClipLeft - X;
 		int dy = ClipTop - offsetY - Y;
 		SteeringAgent shot = new SteeringAgent();
-		shot = ComputeFractionF(dx, dy, shot);
+		shot = ComputeFractionK(dx, dy, shot);
 		shot.Phase = 0;
 		Bullets.PushBack(shot);
 		if (SoundEnabled)
@@ -256,11 +256,11 @@ public partial class BattleStage : ActorBase2
 			{
 				AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
 			}
-			GameScreen.FireAimedShot((short)16, 0, Target.X, Target.Y - Target.Elevation - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)16, 0, Target.PositionX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
 		}
 		if (Ticks == 2)
 		{
-			GameScreen.FireAimedShot((short)26, 1, Target2.X, Target2.Y, (sbyte)0, Leader);
+			GameScreen.FireAimedShot((short)26, 1, Target2.PositionX, Target2.PositionY, (sbyte)0, Leader);
 		}
 		if (Ticks == 4)
 		{
@@ -273,11 +273,11 @@ public partial class BattleStage : ActorBase2
 			{
 				offsetX = -10;
 			}
-			GameScreen.FireAimedShot((short)16, 1, Target.X + offsetX, Target.Y - Target.Elevation - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)16, 1, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
 		}
 		if (Ticks == 5)
 		{
-			GameScreen.FireAimedShot((short)26, 1, Target2.X, Target2.Y, (sbyte)2, Leader);
+			GameScreen.FireAimedShot((short)26, 1, Target2.PositionX, Target2.PositionY, (sbyte)2, Leader);
 		}
 		if (Ticks >= StepLimit)
 		{
@@ -343,13 +343,13 @@ public partial class BattleStage : ActorBase2
 						{
 							SpriteObject particle = new SpriteObject();
 							// Particle positions are stored at ten times actor coordinates.
-							particle.X = enemy.X * 10;
-							particle.Y = (enemy.Y + 4) * 10;
+							particle.X = enemy.PositionX * 10;
+							particle.Y = (enemy.PositionY + 4) * 10;
 							particle.VelocityX = TrigLookup.RandomPositiveNonZeroB(30);
 							particle.VelocityY = TrigLookup.RandomPositiveNonZeroB(30);
 							particle.MaxAge = 15 + TrigLookup.RandomWithSign(6);
-							GameScreen.FireAimedShot((short)10, 0, enemy.X, enemy.Y - enemy.Elevation - enemy.Size / 2, Mode, Leader);
-							ApplyHitState(2, enemy);
+							GameScreen.FireAimedShot((short)10, 0, enemy.PositionX, enemy.PositionY - enemy.Elevation - enemy.Size / 2, Mode, Leader);
+							ApplyTargetState(2, enemy);
 							Bullets.PushBack(particle);
 						}
 					}
@@ -359,8 +359,8 @@ public partial class BattleStage : ActorBase2
 			else
 			{
 				SpriteObject particle = new SpriteObject();
-				particle.X = (Target2.X + TrigLookup.RandomPositiveNonZeroB(100)) * 10;
-				particle.Y = (Target2.Y + TrigLookup.RandomPositiveNonZeroB(80)) * 10;
+				particle.X = (Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(100)) * 10;
+				particle.Y = (Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80)) * 10;
 				particle.VelocityX = TrigLookup.RandomPositiveNonZeroB(30);
 				particle.VelocityY = TrigLookup.RandomPositiveNonZeroB(30);
 				particle.MaxAge = 10 + TrigLookup.RandomWithSign(6);
@@ -399,7 +399,7 @@ public partial class BattleStage : ActorBase2
 				AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
 			}
 			SetRandomFlag(5, 5, 10, true);
-			ApplyHitState(2, Target2);
+			ApplyTargetState(2, Target2);
 			int offsetX = 28;
 			if (Mode == 0)
 			{
@@ -407,14 +407,14 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot((short)8, 0, Target2.X, Target2.Y - Target.Size / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)108, 5, Target2.X, Target2.Y - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot((short)108, 5, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)54, 5, Target.X + offsetX, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot((short)54, 5, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
-			GameScreen.FireAimedShot((short)182, 3, Target.X + Score * 20, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot((short)182, 3, Target.PositionX + Score * 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 		}
 		if (Ticks == 14)
 		{
@@ -425,7 +425,7 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)54, 6, Target.X + offsetX, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot((short)54, 6, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
 		}
 		for (int i = 0; i < Effects.CountNullSafe(); i++)

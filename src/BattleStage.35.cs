@@ -295,7 +295,7 @@ public partial class BattleStage : ActorBase2
 		StepLimit = 20;
 		Tolerance = 18;
 		Sprite = new TileSheet(422, 32, 70);
-		Y = Target.Y;
+		Y = Target.PositionY;
 		anchorX = X + 30 * Score;
 		BaseX = anchorX;
 		BaseX2 = anchorX;
@@ -315,13 +315,13 @@ public partial class BattleStage : ActorBase2
 		// size of 2.
 		if (Priority == 19)
 		{
-			sprite.X = TrigLookup.RandomNonZeroSignedA(29);
+			sprite.X = TrigLookup.RandomPositiveNonZeroB(29);
 			sprite.Y = -70 - TrigLookup.RandomWithSign(28);
 			sprite.Size = TrigLookup.RandomWithSign(5);
 		}
 		else
 		{
-			sprite.X = TrigLookup.RandomSignedBelowAlt(-41);
+			sprite.X = TrigLookup.RandomWithSign(-41);
 			sprite.Y = -126 - TrigLookup.RandomWithSign(-14);
 			sprite.Size = 2;
 		}
@@ -334,7 +334,7 @@ public partial class BattleStage : ActorBase2
 		{
 			// This fires once, at tick 5. The duration argument is the remaining time (Index minus
 			// elapsed server time) less 200, truncated to 16 bits by the short cast.
-			GameScreen.FireAimedShot(30, 2, Target.X, Target.Y - Target.Size / 2, (int)(short)(Index - (GameClient.LastServerTime - Seed) - 200), Mode, Leader);
+			GameScreen.FireAimedShot(30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (int)(short)(Index - (GameClient.LastServerTime - Seed) - 200), Mode, Leader);
 		}
 		if (TrigLookup.RandomWithSign(6) == 0)
 		{
@@ -347,14 +347,14 @@ public partial class BattleStage : ActorBase2
 				{
 					SpawnIndex = 0;
 				}
-				if (actor != Target && Actor3.Distance(Target.X, Target.Y, actor.X, actor.Y) <= 220)
+				if (actor != Target && Actor3.Distance(Target.PositionX, Target.PositionY, actor.PositionX, actor.PositionY) <= 220)
 				{
 					SpawnIndex = i + 1;
 					if (SpawnIndex >= GameScreen.ActorList.CountNullSafe())
 					{
 						SpawnIndex = 0;
 					}
-					GameScreen.FireSkillShot(22, 0, actor.X, actor.Y - actor.Size / 2, Target.Identifier, Target.Faction, (sbyte)Target.Mode, Leader);
+					GameScreen.FireSkillShot(22, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Target.Identifier, Target.Faction, (sbyte)Target.Mode, Leader);
 					break;
 				}
 			}
@@ -403,7 +403,7 @@ public partial class BattleStage : ActorBase2
 				{
 					continue;
 				}
-				Actor3 candidate = Actor3.FindById(entry.Identifier, entry.Level);
+				Actor3 candidate = Actor3.Find(entry.Identifier, entry.Level);
 				if (candidate != null && !candidate.IsRemoved && !candidate.IsVisible && candidate != Target)
 				{
 					target = candidate;
@@ -416,15 +416,15 @@ public partial class BattleStage : ActorBase2
 		if (target != null)
 		{
 			Target2 = target;
-			targetX = target.X;
-			targetY = target.Y;
+			targetX = target.PositionX;
+			targetY = target.PositionY;
 			ClipLeft = targetX;
 			ClipTop = targetY;
 			if (Target != null)
 			{
 				// Mode 2 means the target lies to the right. The owner is turned to match.
-				Mode = ((target.X >= Target.X) ? ((sbyte)2) : ((sbyte)0));
-				Target.Facing = Mode;
+				Mode = ((target.PositionX >= Target.PositionX) ? ((sbyte)2) : ((sbyte)0));
+				Target.FacingDirection = Mode;
 				Target.Mode = Mode;
 			}
 		}
@@ -517,7 +517,7 @@ public partial class BattleStage : ActorBase2
 			int startX = 0;
 			int startY = -lift;
 			SteeringAgent agent = new SteeringAgent();
-			SteeringAgent seeded = ComputeFractionF(startX, startY, agent);
+			SteeringAgent seeded = ComputeFractionK(startX, startY, agent);
 			Bullets.PushBack(seeded);
 		}
 		if (Ticks >= 10 && Ticks <= 19)
@@ -589,13 +589,13 @@ public partial class BattleStage : ActorBase2
 			Point3D entry = (Point3D)LastCollision.LookupAt(i);
 			if (entry != null)
 			{
-				Actor3 victim = Actor3.FindById(entry.Identifier, entry.Level);
+				Actor3 victim = Actor3.Find(entry.Identifier, entry.Level);
 				if (victim != null)
 				{
-					GameScreen.FireAimedShot(42, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-					GameScreen.FireAimedShot(41, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-					GameScreen.FireAimedShot(8, 0, victim.X, victim.Y - victim.Size / 2, Mode, victim);
-					GameScreen.FireAimedShot(108, 8, victim.X, victim.Y - victim.Size / 2, Mode, victim);
+					GameScreen.FireAimedShot(42, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+					GameScreen.FireAimedShot(41, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+					GameScreen.FireAimedShot(8, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+					GameScreen.FireAimedShot(108, 8, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
 				}
 			}
 		}
@@ -607,7 +607,7 @@ public partial class BattleStage : ActorBase2
 		// The window is half-open, from fromTick up to but not including toTick. Each tick adds
 		// step until the offset reaches maxOffset, and nothing changes while the target is locked
 		// or null.
-		if (Target != null && !Target.IsLocked() && Ticks >= fromTick && Ticks < toTick)
+		if (Target != null && !Target.IsLocked && Ticks >= fromTick && Ticks < toTick)
 		{
 			Target.ShakeOffsetY += step;
 			if (Target.ShakeOffsetY > maxOffset)
@@ -628,12 +628,12 @@ public partial class BattleStage : ActorBase2
 		{
 			// This places the owner 30 px to the right of Target2, or 30 px to the left when Mode
 			// is 2.
-			Target.X = Target2.X + 30;
+			Target.PositionX = Target2.PositionX + 30;
 			if (Mode == 2)
 			{
-				Target.X = Target2.X - 30;
+				Target.PositionX = Target2.PositionX - 30;
 			}
-			Target.Y = Target2.Y;
+			Target.PositionY = Target2.PositionY;
 		}
 		Sprite = new TileSheet(4, 20, 20);
 		Shadow = new TileSheet(8, 40, 47, 40, 47);
@@ -644,7 +644,7 @@ public partial class BattleStage : ActorBase2
 
 	public void ShowHitFlash()
 	{
-		Y = Target.Y;
+		Y = Target.PositionY;
 		Sprite = new TileSheet(183, 20, 54);
 		StepLimit = 44;
 		// This fires at the owner's mid-height with a fixed 300 duration.

@@ -41,15 +41,15 @@ public partial class BattleStage : ActorBase2 {
             }
             if (Ticks > 6) {
                 BounceSpeed = 0;
-                SetHitReaction(-1, Target2);
+                ApplyTargetState(-1, Target2);
                 Target.PositionY = Target2.PositionY;
                 Target.VelocityX = 0;
                 Target.Height = 40;
                 Target2.Height = 45;
             } else if (Ticks == 4) {
-                SetHitReaction(-1, Target2);
+                ApplyTargetState(-1, Target2);
             } else if (Ticks >= 2) {
-                SetHitReaction(-1, Target2);
+                ApplyTargetState(-1, Target2);
             }
         }
         if (Ticks == 8 || Ticks == 12) {
@@ -57,7 +57,7 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
             }
             SetRandomFlag(5, 5, 10, true);
-            SetHitReaction(1, Target2);
+            ApplyTargetState(1, Target2);
             // Side offsets are mirrored by Mode, so effects land on the same side of the target in
             // either facing.
             int sideOffset = 20;
@@ -71,7 +71,7 @@ public partial class BattleStage : ActorBase2 {
             int deltaX = 0;
             int deltaY = Target2.PositionY - Y;
             SteeringAgent agent = new SteeringAgent();
-            agent = ComputeFractionF(deltaX, deltaY, agent);
+            agent = ComputeFractionK(deltaX, deltaY, agent);
             agent.PosX = Target2.PositionX;
             agent.PosY = Target2.PositionY;
             Bullets.PushBack(agent);
@@ -90,11 +90,11 @@ public partial class BattleStage : ActorBase2 {
         if (Ticks == 2) {
             PlaySound(7);
             GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-            SetHitReaction(0, Target2);
+            ApplyTargetState(0, Target2);
         }
         if (Ticks == 6) {
             GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-            SetHitReaction(0, Target2);
+            ApplyTargetState(0, Target2);
         }
         if (Ticks >= StepLimit) {
             OnReset();
@@ -126,7 +126,7 @@ public partial class BattleStage : ActorBase2 {
         int deltaX = ClipLeft - X;
         int deltaY = ClipTop - Y;
         SteeringAgent agent = new SteeringAgent();
-        agent = ComputeFractionF(deltaX, deltaY, agent);
+        agent = ComputeFractionK(deltaX, deltaY, agent);
         agent.Phase = 1;
         GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
         Bullets.PushBack(agent);
@@ -154,7 +154,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 Target.Height = 0;
                 Target.VelocityX = 0;
-                SetHitReaction(1, Target2);
+                ApplyTargetState(1, Target2);
             }
         }
         if (Ticks == 18) {
@@ -168,7 +168,7 @@ public partial class BattleStage : ActorBase2 {
             }
             Target.Height = 0;
             Target.VelocityX = 0;
-            SetHitReaction(1, Target2);
+            ApplyTargetState(1, Target2);
         }
     }
     public void UpdateBulletsAndEnemies() {
@@ -192,7 +192,7 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
             }
             SetRandomFlag(5, 5, 10, true);
-            SetHitReaction(2, Target2);
+            ApplyTargetState(2, Target2);
             int sideOffset = 28;
             if (Mode == 0) {
                 sideOffset = -28;
@@ -351,14 +351,14 @@ public partial class BattleStage : ActorBase2 {
             Ticks++;
         }
         if (Target != null) {
-            if (Target.IsDestroyed || Target.Health <= 0 || Target.IsHidden) {
+            if (Target.IsDestroyed || Target.HitPoints <= 0 || Target.IsHidden) {
                 ResetTargets();
                 return;
             }
         }
         // TargetX/TargetY follow the live anchor only through tick 35. After that the last value
         // holds, so the descent in ticks 29-39 ends at a fixed point.
-        if (FirstAnchor != null && !FirstAnchor.IsDestroyed && !FirstAnchor.IsHidden && FirstAnchor.Health > 0 && Ticks <= 35) {
+        if (FirstAnchor != null && !FirstAnchor.IsDestroyed && !FirstAnchor.IsHidden && FirstAnchor.HitPoints > 0 && Ticks <= 35) {
             TargetX = FirstAnchor.PositionX;
             TargetY = FirstAnchor.PositionY;
         }
@@ -425,8 +425,8 @@ public partial class BattleStage : ActorBase2 {
                     Point3D point = (Point3D)LastCollision.LookupAt(i);
                     if (point != null) {
                         Actor3 victim = Actor3.Find(point.Identifier, point.Level);
-                        if (victim != null && !victim.IsDestroyed && victim.Health > 0 && !victim.IsHidden) {
-                            SetHitReaction(2, victim);
+                        if (victim != null && !victim.IsDestroyed && victim.HitPoints > 0 && !victim.IsHidden) {
+                            ApplyTargetState(2, victim);
                         }
                     }
                 }
@@ -457,7 +457,7 @@ public partial class BattleStage : ActorBase2 {
             // cancels the starting offset.
             if (shot.Age == 10 && !IsDead(2)) {
                 GameScreen.FireAimedShot((short)123, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
-                SetHitReaction(2, Target2);
+                ApplyTargetState(2, Target2);
             }
             if (shot.Age >= shot.MaxAge) {
                 Bullets.UnlinkItem(shot);
@@ -514,7 +514,7 @@ public partial class BattleStage : ActorBase2 {
             }
             if (Priority == 144) {
                 GameScreen.FireAimedShot((short)11, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-                SetHitReaction(0, Target2);
+                ApplyTargetState(0, Target2);
             } else {
                 GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), ClipTop + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
             }

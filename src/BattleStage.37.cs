@@ -12,14 +12,14 @@ public partial class BattleStage : ActorBase2 {
 		// extra shot kind, and shot 93 fires on every volley.
 		if (this.Ticks > 4 && this.Ticks % 5 == 0 && !this.IsDead(2)) {
 			if (this.Priority == 16) {
-				this.SetReaction(0, this.Target2);
+				this.ApplyTargetState(0, this.Target2);
 				// Integer division: Size 30 gives 30 / 4 * 3 = 21 as the vertical spread.
-				GameScreen.FireAimedShot(3, 0, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+				GameScreen.FireAimedShot(3, 0, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 			} else if (this.Priority == 51) {
-				this.SetReaction(1, this.Target2);
-				GameScreen.FireAimedShot(1, 0, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+				this.ApplyTargetState(1, this.Target2);
+				GameScreen.FireAimedShot(1, 0, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 			}
-			GameScreen.FireAimedShot(93, 1, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+			GameScreen.FireAimedShot(93, 1, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 		}
 	}
 
@@ -37,10 +37,10 @@ public partial class BattleStage : ActorBase2 {
 					Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
 					if (enemy != null) {
 						SteeringAgent agent = new SteeringAgent();
-						int dx = enemy.X - this.X;
+						int dx = enemy.PositionX - this.X;
 						// Aim at the enemy's middle: its base Y minus half its Size.
-						int dy = enemy.Y - enemy.Size / 2 - this.Y;
-						agent = this.ComputeFractionF(dx, dy, agent);
+						int dy = enemy.PositionY - enemy.Size / 2 - this.Y;
+						agent = this.ComputeFractionK(dx, dy, agent);
 						this.Bullets.PushBack(agent);
 					}
 				}
@@ -52,7 +52,7 @@ public partial class BattleStage : ActorBase2 {
 				if (this.Mode == 0) {
 					dx = -dx;
 				}
-				randomAgent = this.ComputeFractionF(dx, dy, randomAgent);
+				randomAgent = this.ComputeFractionK(dx, dy, randomAgent);
 				this.Bullets.PushBack(randomAgent);
 			}
 		}
@@ -112,15 +112,15 @@ public partial class BattleStage : ActorBase2 {
 			}
 			if (this.Ticks > 6) {
 				this.BounceSpeed = 0;
-				this.SetReaction(-1, this.Target2);
-				this.Target.Y = this.Target2.Y;
+				this.ApplyTargetState(-1, this.Target2);
+				this.Target.PositionY = this.Target2.PositionY;
 				this.Target.DeltaX = 0;
 				this.Target.Height = 40;
 				this.Target2.Height = 45;
 			} else if (this.Ticks == 4) {
-				this.SetReaction(-1, this.Target2);
+				this.ApplyTargetState(-1, this.Target2);
 			} else if (this.Ticks >= 2) {
-				this.SetReaction(-1, this.Target2);
+				this.ApplyTargetState(-1, this.Target2);
 			}
 		}
 		if (this.Ticks == 8 || this.Ticks == 12) {
@@ -128,24 +128,24 @@ public partial class BattleStage : ActorBase2 {
 				AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
 			}
 			this.SetRandomFlag(5, 5, 10, true);
-			this.SetReaction(1, this.Target2);
+			this.ApplyTargetState(1, this.Target2);
 			int offsetX = 20;
 			if (this.Mode == 0) {
 				offsetX = -20;
 			}
-			GameScreen.FireAimedShot(10, 0, this.Target2.X, this.Target2.Y - this.Target2.Height - this.Target2.Size / 2, this.Mode, this.Leader);
-			GameScreen.FireAimedShot(108, 2, this.Target.X + offsetX, this.Target.Y - this.Target.Height - this.Target.Size / 2 - 10 + offsetY, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height - this.Target2.Size / 2, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(108, 2, this.Target.PositionX + offsetX, this.Target.PositionY - this.Target.Height - this.Target.Size / 2 - 10 + offsetY, this.Mode, this.Leader);
 		}
 		if (this.Ticks == 1) {
 			int dx = 0;
-			int dy = this.Target2.Y - this.Y;
+			int dy = this.Target2.PositionY - this.Y;
 			SteeringAgent agent = new SteeringAgent();
-			agent = this.ComputeFractionF(dx, dy, agent);
-			agent.PosX = this.Target2.X;
-			agent.PosY = this.Target2.Y;
+			agent = this.ComputeFractionK(dx, dy, agent);
+			agent.PosX = this.Target2.PositionX;
+			agent.PosY = this.Target2.PositionY;
 			this.Bullets.PushBack(agent);
 			int shift = (this.Mode == 0) ? 5 : -5;
-			GameScreen.FireAimedShot(181, 0, this.Target.X + shift, this.Target.Y + 22, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(181, 0, this.Target.PositionX + shift, this.Target.PositionY + 22, this.Mode, this.Leader);
 		}
 		for (int j = 0; j < this.Effects.CountNullSafe(); j++) {
 			// Effects start one after another: effect 0 after tick 8, effect 1 after tick 12, and
@@ -164,7 +164,7 @@ public partial class BattleStage : ActorBase2 {
 			// later.
 			if (agent.StepCount == agent.Stage && agent.Behavior != null) {
 				GameScreen.FireAimedShot(123, 3, agent.PosX, agent.PosY, this.Mode, this.Leader);
-				this.SetReaction(2, agent.Behavior);
+				this.ApplyTargetState(2, agent.Behavior);
 			}
 			if (agent.StepCount >= agent.Stage + 3) {
 				this.Bullets.DeleteSlot(i);
@@ -184,9 +184,9 @@ public partial class BattleStage : ActorBase2 {
 							SteeringAgent agent = new SteeringAgent();
 							agent.PosX = this.X;
 							agent.PosY = this.Y;
-							int dx = enemy.X - agent.PosX;
-							int dy = enemy.Y - enemy.Size / 2 - agent.PosY;
-							agent = this.ComputeFractionF(dx, dy, agent);
+							int dx = enemy.PositionX - agent.PosX;
+							int dy = enemy.PositionY - enemy.Size / 2 - agent.PosY;
+							agent = this.ComputeFractionK(dx, dy, agent);
 							agent.Behavior = enemy;
 							agent.Phase = TrigLookup.RandomWithSign(4);
 							this.Bullets.PushBack(agent);
@@ -200,7 +200,7 @@ public partial class BattleStage : ActorBase2 {
 				randomAgent.PosY = this.Y;
 				int dx = 150 * this.Score + TrigLookup.RandomPositiveNonZeroB(50);
 				int dy = TrigLookup.RandomPositiveNonZeroB(40);
-				randomAgent = this.ComputeFractionF(dx, dy, randomAgent);
+				randomAgent = this.ComputeFractionK(dx, dy, randomAgent);
 				randomAgent.Behavior = null;
 				randomAgent.Phase = TrigLookup.RandomWithSign(4);
 				// Random shots travel five extra steps, and with a null Behavior they skip the hit
@@ -229,7 +229,7 @@ public partial class BattleStage : ActorBase2 {
 				SteeringAgent agent = (SteeringAgent)this.Bullets.LookupAt(i);
 				int effectKind = 2;
 				GameScreen.FireAimedShot(64, effectKind, agent.PosX, agent.PosY - agent.Behavior.Size / 2, this.Mode, this.Leader);
-				this.SetReaction(1, agent.Behavior);
+				this.ApplyTargetState(1, agent.Behavior);
 			}
 			this.OnReset();
 			return;
@@ -245,7 +245,7 @@ public partial class BattleStage : ActorBase2 {
 			this.Target.DeltaX = this.DeltaX;
 		}
 		if (this.Ticks == 10 && !GameClient.IsLowGraphics) {
-			GameScreen.FireAimedShot(137, 1, this.Target.X, this.Target.Y + 10, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(137, 1, this.Target.PositionX, this.Target.PositionY + 10, this.Mode, this.Leader);
 		}
 		if (this.Ticks == 12) {
 			this.Target.IsGrabbed = true;
@@ -261,7 +261,7 @@ public partial class BattleStage : ActorBase2 {
 				if (point != null) {
 					Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
 					if (enemy != null) {
-						GameScreen.FireAimedShot(108, 1, enemy.X, enemy.Y - enemy.Size / 2, this.Mode, this.Leader);
+						GameScreen.FireAimedShot(108, 1, enemy.PositionX, enemy.PositionY - enemy.Size / 2, this.Mode, this.Leader);
 					}
 				}
 			}
@@ -277,11 +277,11 @@ public partial class BattleStage : ActorBase2 {
 					// While IsDead(1) is false, the shot starts from Target's Y rather than this
 					// actor's.
 					if (!this.IsDead(1)) {
-						startY = this.Target.Y;
+						startY = this.Target.PositionY;
 					}
-					int dx = nextEnemy.X - this.X;
-					int dy = nextEnemy.Y - startY;
-					agent = this.ComputeFractionF(dx, dy, agent, this.X, startY, nextEnemy.X, nextEnemy.Y);
+					int dx = nextEnemy.PositionX - this.X;
+					int dy = nextEnemy.PositionY - startY;
+					agent = this.ComputeFractionF(dx, dy, agent, this.X, startY, nextEnemy.PositionX, nextEnemy.PositionY);
 					agent.Behavior = nextEnemy;
 					this.Bullets.PushBack(agent);
 				}
@@ -293,16 +293,16 @@ public partial class BattleStage : ActorBase2 {
 			// On arrival the shot stops and snaps onto its enemy. For the next three steps the
 			// enemy gets reaction -1, and its Height keeps being rerolled.
 			if (shot.StepCount == shot.Stage) {
-				this.SetReaction(1, shot.Behavior);
+				this.ApplyTargetState(1, shot.Behavior);
 				shot.VelocityX = 0;
 				shot.VelocityY = 0;
-				shot.PosX = shot.Behavior.X;
-				shot.PosY = shot.Behavior.Y;
+				shot.PosX = shot.Behavior.PositionX;
+				shot.PosY = shot.Behavior.PositionY;
 			}
 			if (shot.StepCount > shot.Stage) {
 				shot.Behavior.Height = TrigLookup.RandomWithSign(20, 30);
 				if (shot.StepCount < shot.Stage + 4) {
-					this.SetReaction(-1, shot.Behavior);
+					this.ApplyTargetState(-1, shot.Behavior);
 				}
 			}
 		}
@@ -311,12 +311,12 @@ public partial class BattleStage : ActorBase2 {
 		if (this.Ticks == 24) {
 			this.ToggleDirection();
 			this.Target.Mode = this.Mode;
-			this.Target.X = this.SavedX;
-			this.Target.Y = this.SavedY;
-			this.X = this.Target.X;
-			this.Y = this.Target.Y - this.Target.Size / 2;
+			this.Target.PositionX = this.SavedX;
+			this.Target.PositionY = this.SavedY;
+			this.X = this.Target.PositionX;
+			this.Y = this.Target.PositionY - this.Target.Size / 2;
 			this.anchorX = this.X - 15;
-			this.anchorY = this.Target.Y - 22;
+			this.anchorY = this.Target.PositionY - 22;
 			int shiftX = -15;
 			if (this.Mode == 2) {
 				shiftX = 15;
@@ -402,8 +402,8 @@ public partial class BattleStage : ActorBase2 {
 			star.Y += star.VelocityY;
 		}
 		if (this.Ticks == 30 && !this.IsDead(1)) {
-			this.Target.X = this.ClipLeft;
-			this.Target.Y = this.ClipTop;
+			this.Target.PositionX = this.ClipLeft;
+			this.Target.PositionY = this.ClipTop;
 		}
 		if (this.Ticks >= this.StepLimit) {
 			this.OnReset();
@@ -415,9 +415,9 @@ public partial class BattleStage : ActorBase2 {
 			this.PlaySound(21);
 			if (!this.IsDead(2)) {
 				SteeringAgent agent = new SteeringAgent();
-				int dx = this.Target2.X - this.X;
-				int dy = this.Target2.Y - this.Target2.Size / 2 - this.Y;
-				agent = this.ComputeFractionF(dx, dy, agent);
+				int dx = this.Target2.PositionX - this.X;
+				int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
+				agent = this.ComputeFractionK(dx, dy, agent);
 				this.Bullets.PushBack(agent);
 			}
 		}
@@ -427,7 +427,7 @@ public partial class BattleStage : ActorBase2 {
 			if (shot.StepCount >= shot.Stage) {
 				GameScreen.FireAimedShot(61, 0, shot.PosX, shot.PosY, this.Mode, this.Leader);
 				if (TrigLookup.RandomWithSign(3) == 0) {
-					this.SetReaction(0, this.Target2);
+					this.ApplyTargetState(0, this.Target2);
 				}
 				this.Bullets.UnlinkItem(shot);
 				i--;

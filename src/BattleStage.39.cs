@@ -12,7 +12,7 @@ public partial class BattleStage : ActorBase2
         // fall in neither range, so they still require a live Target2.
         bool isSuper = (this.Priority >= 4017 && this.Priority <= 4020);
         bool isCombo = (this.Priority >= 4024 && this.Priority <= 4029);
-        if (this.Target == null || this.Target.IsDead())
+        if (this.Target == null || this.Target.IsDead)
         {
             return(false);
         }
@@ -45,7 +45,7 @@ public partial class BattleStage : ActorBase2
         // channel 0, when the command queue holds more than 30 entries.
         if (GameClient.IsLowGraphics && !object.ReferenceEquals(this.Target, GameScreen.Player))
         {
-            if (Actor3.Distance(GameScreen.Player.X, GameScreen.Player.Y, this.Target.X, this.Target.Y) > 120)
+            if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, this.Target.PositionX, this.Target.PositionY) > 120)
             {
                 this.OnReset();
                 return(true);
@@ -245,8 +245,8 @@ public partial class BattleStage : ActorBase2
                 break;
             case 46:
                 this.StartAttackByLevel();
-                this.Target.TargetX = this.Target.X;
-                this.Target.TargetY = this.Target.Y;
+                this.Target.TargetX = this.Target.PositionX;
+                this.Target.TargetY = this.Target.PositionY;
                 if (this.Target.PendingAction != null)
                 {
                     this.Target.PendingAction = null;
@@ -315,7 +315,7 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 16;
                 // Mode becomes 0 or 2 from the target's facing, but Score keeps the sign computed
                 // before the switch. The same holds for cases 180, 212, 271 and 471.
-                if (this.Target.Facing == 0)
+                if (this.Target.FacingDirection == 0)
                 {
                     this.Mode = 0;
                 }
@@ -326,7 +326,7 @@ public partial class BattleStage : ActorBase2
             case 180:
             case 212:
                 this.StepLimit = 20;
-                if (this.Target.Facing == 0)
+                if (this.Target.FacingDirection == 0)
                 {
                     this.Mode = 0;
                 }
@@ -341,7 +341,7 @@ public partial class BattleStage : ActorBase2
                 break;
             case 271:
                 this.StepLimit = 15;
-                if (this.Target.Facing == 0)
+                if (this.Target.FacingDirection == 0)
                 {
                     this.Mode = 0;
                 }
@@ -352,7 +352,7 @@ public partial class BattleStage : ActorBase2
                 break;
             case 471:
                 this.StepLimit = 21;
-                if (this.Target.Facing == 0)
+                if (this.Target.FacingDirection == 0)
                 {
                     this.Mode = 0;
                 }
@@ -460,7 +460,7 @@ public partial class BattleStage : ActorBase2
                 break;
             case 93:
                 // Target2 is guaranteed non-null and alive here by the check at the top.
-                this.ClipTop = this.Target2.Y;
+                this.ClipTop = this.Target2.PositionY;
                 this.StepLimit = 32;
                 this.Sprite = new TileSheet(8, 40, 47, 40, 47);
                 break;
@@ -641,14 +641,14 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(183, 20, 54);
                 this.Shadow = new TileSheet(8, 40, 47, 40, 47);
                 this.StepLimit = 15;
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 break;
             case 137:
             case 138:
                 this.Sprite = new TileSheet(183, 20, 54);
                 this.Shadow = new TileSheet(8, 40, 47, 40, 47);
                 this.StepLimit = 20;
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 break;
             case 2:
             case 228:
@@ -688,8 +688,8 @@ public partial class BattleStage : ActorBase2
             {
                 this.Sprite = new TileSheet(LoadedImage.LoadImageFromText("/eff/khungthanh.png"), 1);
                 this.Shadow = new TileSheet(LoadedImage.LoadImageFromText("/eff/ball.png"), 4);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY;
                 // The aim point is 200 units right of the target and 30 above it, minus a random
                 // vertical term. Example: with a random value of 5, distanceX = 200 and distanceY
                 // = -35.
@@ -700,7 +700,7 @@ public partial class BattleStage : ActorBase2
                 this.Tolerance = 10;
                 int distanceX = this.ClipLeft - this.X;
                 int distanceY = this.ClipTop - this.Y - TrigLookup.RandomWithSign(20);
-                this.ComputeFractionF(distanceX, distanceY, (SteeringAgent)null);
+                this.ComputeFractionK(distanceX, distanceY, (SteeringAgent)null);
                 this.StepLimit = 40;
                 // The target is set to Mode 2 after the aim is computed, so the aim itself does
                 // not depend on it.
@@ -721,24 +721,24 @@ public partial class BattleStage : ActorBase2
             case 165:
                 this.StartAttackByLevel();
                 this.IsFlipped = true;
-                this.Mode = (sbyte)this.Target.Facing;
+                this.Mode = (sbyte)this.Target.FacingDirection;
                 this.StartAttackByLevel();
                 GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
                 GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
-                this.Y = this.Target.Y;
-                this.Target.TargetX = this.Target.X;
-                this.Target.TargetY = this.Target.Y;
+                this.Y = this.Target.PositionY;
+                this.Target.TargetX = this.Target.PositionX;
+                this.Target.TargetY = this.Target.PositionY;
                 this.Sprite = new TileSheet(101, 40, 47);
                 this.StepLimit = 40;
                 return(true);
             case 17:
             case 166:
                 this.IsFlipped = true;
-                this.Mode = (sbyte)this.Target.Facing;
+                this.Mode = (sbyte)this.Target.FacingDirection;
                 this.StartAttackByLevel();
-                this.Y = this.Target.Y;
-                this.Target.TargetX = this.Target.X;
-                this.Target.TargetY = this.Target.Y;
+                this.Y = this.Target.PositionY;
+                this.Target.TargetX = this.Target.PositionX;
+                this.Target.TargetY = this.Target.PositionY;
                 this.Sprite = new TileSheet(101, 40, 47);
                 this.StepLimit = 20;
                 return(true);
@@ -746,8 +746,8 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 24;
                 this.Delay = -1;
                 this.Sprite = new TileSheet(171, 153, 84, 100, 54);
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.Y - this.Target.Size / 2, 600, this.Mode, this.Leader);
-                this.Y = this.Target.Y + 20;
+                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 600, this.Mode, this.Leader);
+                this.Y = this.Target.PositionY + 20;
                 break;
             case 23:
             {
@@ -766,7 +766,7 @@ public partial class BattleStage : ActorBase2
                 // aim starts from the shifted point.
                 int distanceX = this.ClipLeft - this.X;
                 int distanceY = this.ClipTop - this.Y;
-                this.ComputeFractionF(distanceX, distanceY, (SteeringAgent)null);
+                this.ComputeFractionK(distanceX, distanceY, (SteeringAgent)null);
                 GameScreen.FireAimedShot((short)3, 0, this.X, this.Y, this.Mode, this.Leader);
                 // SavedDuration keeps StepLimit as it stands after ComputeFractionF, before it is
                 // raised to a floor of 5.
@@ -786,7 +786,7 @@ public partial class BattleStage : ActorBase2
                 this.SetRandomFlag(10, 5, 10, true);
                 this.StepLimit = 20;
                 this.Sprite = new TileSheet(99, 32, 32);
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 if (this.SoundEnabled)
                 {
                     this.StartAttackByLevel();
@@ -832,8 +832,8 @@ public partial class BattleStage : ActorBase2
                 this.Icon = new TileSheet(217, 39, 18);
                 this.Overlay = new TileSheet(92, 64, 126, 45, 89, 1);
                 this.Glyph = new TileSheet(218, 64, 64);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y + 10;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY + 10;
                 this.StepLimit = 30;
                 this.anchorX = this.X;
                 this.anchorY = this.Y;
@@ -852,8 +852,8 @@ public partial class BattleStage : ActorBase2
             // Target2 and then reset.
             case 401:
                 this.Delay = 1;
-                this.X = this.Target2.X;
-                this.Y = this.Target2.Y;
+                this.X = this.Target2.PositionX;
+                this.Y = this.Target2.PositionY;
                 GameScreen.AddEffect((short)4, this.X, this.Y);
                 GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
                 GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
@@ -862,8 +862,8 @@ public partial class BattleStage : ActorBase2
                 break;
             case 403:
                 this.Delay = 1;
-                this.X = this.Target2.X;
-                this.Y = this.Target2.Y;
+                this.X = this.Target2.PositionX;
+                this.Y = this.Target2.PositionY;
                 GameScreen.AddEffect((short)8, this.X, this.Y);
                 GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
                 GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
@@ -884,13 +884,13 @@ public partial class BattleStage : ActorBase2
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
                     if (point != null)
                     {
-                        Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
-                            GameScreen.AddEffect((short)2, actor.X, actor.Y);
+                            GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
                             TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
-                            GameScreen.FireAimedShot((short)112, 0, actor.X, actor.Y, this.Mode, this.Leader);
-                            this.Effects.PushBack(new SpriteObject(actor.X, actor.Y));
+                            GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
+                            this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
                     }
                 }
@@ -904,13 +904,13 @@ public partial class BattleStage : ActorBase2
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
                     if (point != null)
                     {
-                        Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
-                            GameScreen.AddEffect((short)2, actor.X, actor.Y);
+                            GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
                             TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
-                            GameScreen.FireAimedShot((short)112, 0, actor.X, actor.Y, this.Mode, this.Leader);
-                            this.Effects.PushBack(new SpriteObject(actor.X, actor.Y));
+                            GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
+                            this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
                     }
                 }
@@ -919,7 +919,7 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(32, 45, 45, (sbyte)5, this.Phase);
                 this.StepLimit = 30;
                 this.Tolerance = 12;
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 break;
             case 169:
             case 237:
@@ -929,8 +929,8 @@ public partial class BattleStage : ActorBase2
                 this.Overlay = new TileSheet(242, 49, 28, 2);
                 this.Glyph = new TileSheet(243, 36, 39);
                 this.StepLimit = 33;
-                this.X = this.Target2.X;
-                this.Y = this.Target2.Y;
+                this.X = this.Target2.PositionX;
+                this.Y = this.Target2.PositionY;
                 this.anchorY = 240;
                 break;
             case 170:
@@ -949,8 +949,8 @@ public partial class BattleStage : ActorBase2
                 break;
             case 171:
             case 239:
-                this.Y = this.Target2.Y;
-                this.X = this.Target2.X;
+                this.Y = this.Target2.PositionY;
+                this.X = this.Target2.PositionX;
                 this.Sprite = new TileSheet(118, 62, 64, 47, 48);
                 this.Shadow = new TileSheet(174, 40, 40);
                 this.Icon = new TileSheet(247, 49, 28);
@@ -970,7 +970,7 @@ public partial class BattleStage : ActorBase2
             case 168:
                 this.StepLimit = 10;
                 this.Sprite = new TileSheet(255, 42, 50, 3);
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 break;
             case 173:
                 this.StepLimit = 8;
@@ -995,11 +995,11 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(266, 80, 100, 64, 80, 2);
                 this.Shadow = new TileSheet(201, 64, 50, 45, 35);
                 this.StepLimit = 35;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.Y - this.Target.Size, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size, 200, this.Mode, this.Leader);
                 // This moves against the facing side, unlike the additive offsets in the other
                 // cases.
                 this.X -= this.Score * 15;
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 this.Tolerance = 10;
                 this.Friction = -1;
                 break;
@@ -1046,13 +1046,13 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(238, 30, 73);
                 this.Shadow = new TileSheet(195, 40, 27);
                 this.StepLimit = 20;
-                GameScreen.FireAimedShot((short)30, 0, this.X - this.Score * 20, this.Target.Y - this.Target.Size / 2 - 5, 300, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)30, 0, this.X - this.Score * 20, this.Target.PositionY - this.Target.Size / 2 - 5, 300, this.Mode, this.Leader);
                 break;
             case 196:
                 this.Sprite = new TileSheet(225, 24, 32);
                 this.Shadow = new TileSheet(286, 50, 100);
                 this.Icon = new TileSheet(98, 78, 70);
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.Y - this.Target.Size / 2, 800, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 800, this.Mode, this.Leader);
                 this.StepLimit = 25;
                 break;
             case 197:
@@ -1070,12 +1070,12 @@ public partial class BattleStage : ActorBase2
             case 199:
                 this.Sprite = new TileSheet(291, 47, 48);
                 this.StepLimit = 16;
-                this.Y = this.Leader.Y;
+                this.Y = this.Leader.PositionY;
                 break;
             case 200:
                 // Mode is taken from the target's facing, and Score is recomputed right away, so
                 // the +30 shift and the shot below follow the new facing.
-                this.Mode = (sbyte)this.Target.Facing;
+                this.Mode = (sbyte)this.Target.FacingDirection;
                 this.Score = -1;
                 if (this.Mode == 2)
                 {
@@ -1095,18 +1095,18 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 16;
                 this.Tolerance = 10;
                 GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
-                this.Y = this.Target.Y;
+                this.Y = this.Target.PositionY;
                 break;
             case 202:
                 this.Sprite = new TileSheet(295, 34, 24);
                 this.Tolerance = 12;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.Y - this.Target.Size - 10, 400, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size - 10, 400, this.Mode, this.Leader);
                 this.StepLimit = 16;
                 break;
             case 203:
                 this.Sprite = new TileSheet(296, 36, 63);
                 this.StepLimit = 16;
-                this.Y = this.Leader.Y;
+                this.Y = this.Leader.PositionY;
                 break;
             case 204:
                 this.StepLimit = 26;
@@ -1142,8 +1142,8 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 26;
                 GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {-1, -1, -1, -1, -1, 0, 0, 1, 1, -1, 2, 2, 2, 4, 4, 5, 5, -1, 6, 6, 7, -1};
-                this.anchorX = this.Target.X;
-                this.anchorY = this.Target.Y;
+                this.anchorX = this.Target.PositionX;
+                this.anchorY = this.Target.PositionY;
                 break;
             case 292:
                 this.Sprite = new TileSheet(323, 92, 64);
@@ -1153,8 +1153,8 @@ public partial class BattleStage : ActorBase2
                 // The 26 Path entries match StepLimit 26, one entry per step. Case 492 uses the
                 // same pairing.
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1};
-                this.anchorX = this.Target.X;
-                this.anchorY = this.Target.Y;
+                this.anchorX = this.Target.PositionX;
+                this.anchorY = this.Target.PositionY;
                 break;
             case 492:
                 this.Sprite = new TileSheet(323, 92, 64);
@@ -1163,8 +1163,8 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 26;
                 GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1};
-                this.anchorX = this.Target.X;
-                this.anchorY = this.Target.Y;
+                this.anchorX = this.Target.PositionX;
+                this.anchorY = this.Target.PositionY;
                 break;
             case 291:
                 this.Sprite = new TileSheet(323, 92, 64);
@@ -1172,8 +1172,8 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 18;
                 GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 6, -1};
-                this.anchorX = this.Target.X;
-                this.anchorY = this.Target.Y;
+                this.anchorX = this.Target.PositionX;
+                this.anchorY = this.Target.PositionY;
                 break;
             case 491:
                 this.Sprite = new TileSheet(323, 92, 64);
@@ -1182,8 +1182,8 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 29;
                 GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 6, -1};
-                this.anchorX = this.Target.X;
-                this.anchorY = this.Target.Y;
+                this.anchorX = this.Target.PositionX;
+                this.anchorY = this.Target.PositionY;
                 break;
             case 233:
                 this.Sprite = new TileSheet(107, 50, 54);
@@ -1221,7 +1221,7 @@ public partial class BattleStage : ActorBase2
             case 247:
             case 254:
                 // The effect is placed 8 units below the top of the target's height.
-                this.Y = this.Target.Y - this.Target.Size + 8;
+                this.Y = this.Target.PositionY - this.Target.Size + 8;
                 this.Sprite = new TileSheet(352, 52, 15);
                 this.Shadow = new TileSheet(353, 9, 7);
                 this.Icon = new TileSheet(355, 9, 10);
@@ -1231,9 +1231,9 @@ public partial class BattleStage : ActorBase2
                 this.Tolerance = 140;
                 // When Target and Target2 are within 32 units of each other horizontally, Target
                 // is pushed 32 units against Score.
-                if (TrigLookup.AbsoluteValueC(this.Target.X - this.Target2.X) < 32)
+                if (TrigLookup.AbsoluteValueC(this.Target.PositionX - this.Target2.PositionX) < 32)
                 {
-                    this.Target.X -= this.Score * 32;
+                    this.Target.PositionX -= this.Score * 32;
                 }
                 break;
             case 404:
@@ -1252,7 +1252,7 @@ public partial class BattleStage : ActorBase2
                 this.Leader.StartAnimation((short)16, 0);
                 this.Leader.StartAnimation((short)13, 0);
                 TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
-                GameScreen.FireAimedShot((short)112, 0, this.Leader.X, this.Leader.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }
             case 405:
@@ -1273,7 +1273,7 @@ public partial class BattleStage : ActorBase2
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
                     if (point != null)
                     {
-                        Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
                             SpriteObject bullet = new SpriteObject();
@@ -1308,19 +1308,19 @@ public partial class BattleStage : ActorBase2
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
                     if (point != null)
                     {
-                        Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
                             // travel counts 20-unit steps from the leader to the foe, plus 3. With
                             // Mode 2 the distance is measured from the leader's right edge (X +
                             // Width). Example: Mode 0 with leader X 100 and foe X 40 gives 60 / 20
                             // + 3 = 6.
-                            travel = this.Leader.Mode != 2 ? (this.Leader.X - actor.X) / stepSize + 3 : (actor.X - this.Leader.X - this.Leader.Width) / stepSize + 3;
+                            travel = this.Leader.Mode != 2 ? (this.Leader.PositionX - actor.PositionX) / stepSize + 3 : (actor.PositionX - this.Leader.PositionX - this.Leader.Width) / stepSize + 3;
                         }
                     }
                     // A bullet is pushed for every LastCollision entry, even when the point or
                     // actor is null. Such a bullet reuses the previous travel, which starts at 0.
-                    SpriteObject bullet = new SpriteObject(this.Leader.X, this.Leader.Y);
+                    SpriteObject bullet = new SpriteObject(this.Leader.PositionX, this.Leader.PositionY);
                     bullet.MaxAge = travel;
                     bullet.Speed = this.Leader.Mode;
                     this.Bullets.PushBack(bullet);
@@ -1333,7 +1333,7 @@ public partial class BattleStage : ActorBase2
                 this.Leader.StartAnimation((short)26, 0);
                 this.Leader.StartAnimation((short)27, 0);
                 TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
-                GameScreen.FireAimedShot((short)112, 0, this.Leader.X, this.Leader.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }
             case 407:
@@ -1400,35 +1400,35 @@ public partial class BattleStage : ActorBase2
             case 10001:
                 this.Sprite = new TileSheet(173, 70, 42, 50, 30);
                 this.Shadow = new TileSheet(172, 60, 43);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Delay = -1;
                 break;
             case 10002:
                 this.Sprite = new TileSheet(76, 32, 70);
                 this.Shadow = new TileSheet(129, 40, 80);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY;
                 this.StepLimit = 22;
                 break;
             case 10003:
                 this.Sprite = new TileSheet(77, 64, 75, 43, 50);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 4;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 4;
                 break;
             case 10004:
                 this.Sprite = new TileSheet(174, 40, 40);
                 this.Shadow = new TileSheet(26, 40, 40);
-                this.X = this.Target.X;
-                this.Y = this.Target.Y;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY;
                 this.StepLimit = 30;
                 break;
             case 10005:
                 // Cases that copy Mode onto Target force the target to face the same way as this
                 // effect.
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 break;
             case 10006:
             case 10011:
@@ -1443,8 +1443,8 @@ public partial class BattleStage : ActorBase2
                 this.Delay = -1;
                 this.Sprite = new TileSheet(175, 13, 11);
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 break;
             case 10009:
                 this.Target.Mode = this.Mode;
@@ -1452,8 +1452,8 @@ public partial class BattleStage : ActorBase2
                 break;
             case 10010:
             case 10013:
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Sprite = new TileSheet(178, 70, 65);
                 this.Direction = 2;
                 break;
@@ -1465,27 +1465,27 @@ public partial class BattleStage : ActorBase2
                 break;
             case 10017:
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 4;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 4;
                 this.Sprite = new TileSheet(180, 32, 63);
                 this.Direction = 3;
                 break;
             case 10018:
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY;
                 this.Sprite = new TileSheet(8, 40, 47, 40, 47);
                 break;
             case 10019:
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY;
                 this.StepLimit = 8;
                 break;
             case 10020:
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Sprite = new TileSheet(189, 37, 62);
                 this.Direction = 3;
                 this.Delay = -1;
@@ -1493,8 +1493,8 @@ public partial class BattleStage : ActorBase2
             case 10021:
             case 10022:
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Sprite = new TileSheet(181, 47, 63, 38, 51);
                 this.Direction = 3;
                 this.Delay = -1;
@@ -1505,8 +1505,8 @@ public partial class BattleStage : ActorBase2
             case 10024:
                 this.SetSideStateRight();
                 this.Target.Mode = this.Mode;
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Sprite = new TileSheet(181, 47, 63, 38, 51);
                 this.Shadow = new TileSheet(172, 60, 43);
                 this.Direction = 3;
@@ -1518,8 +1518,8 @@ public partial class BattleStage : ActorBase2
                 this.AimAtTarget();
                 break;
             case 10026:
-                this.X = this.Target.X;
-                this.Y = this.Target.Y - this.Target.Size / 2;
+                this.X = this.Target.PositionX;
+                this.Y = this.Target.PositionY - this.Target.Size / 2;
                 this.Sprite = new TileSheet(182, 56, 80, 40, 57);
                 this.Direction = 2;
                 this.Delay = -1;
@@ -1540,8 +1540,8 @@ public partial class BattleStage : ActorBase2
             case 10028:
                 this.Overlay = new TileSheet(242, 49, 28, 2);
                 this.StepLimit = 33;
-                this.X = this.Target2.X;
-                this.Y = this.Target2.Y;
+                this.X = this.Target2.PositionX;
+                this.Y = this.Target2.PositionY;
                 this.anchorY = 240;
                 for (int i = 0; i < this.LastCollision.CountNullSafe(); i = i + 1)
                 {
@@ -1574,24 +1574,24 @@ public partial class BattleStage : ActorBase2
                     // shove below applies in any other mode, and only to team 1 actors.
                     if (GameScreen.BattleMode == 1)
                     {
-                        Actor3 struck = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 struck = Actor3.Find(point.Identifier, point.Level);
                         if (struck != null)
                         {
                             struck.WasHit = true;
                         }
                     }
                     else {
-                        Actor3 nearby = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 nearby = Actor3.Find(point.Identifier, point.Level);
                         if (nearby != null && nearby.Team == 1)
                         {
-                            int distance = TrigLookup.AbsoluteValueC(this.Target.X - nearby.X);
+                            int distance = TrigLookup.AbsoluteValueC(this.Target.PositionX - nearby.PositionX);
                             if (distance < 32)
                             {
                                 // Shifts the foe by Score * (distance - 22). For distance 0 to 21
                                 // that term is negative, so the foe moves against Score. For 22 to
                                 // 31 it moves with Score. Example: distance 10 with Score 1 gives
                                 // X -= 12; distance 30 gives X += 8.
-                                nearby.X += this.Score * (distance - 32 + 10);
+                                nearby.PositionX += this.Score * (distance - 32 + 10);
                                 // Integer division happens before the sign is applied, so the push
                                 // shrinks as the foe gets farther away. Example: distance 10 gives
                                 // 44 / 2 = 22, and distance 31 gives 23 / 2 = 11, both times
@@ -1600,7 +1600,7 @@ public partial class BattleStage : ActorBase2
                                 // Foes in state 2 or 4, or with no Hp left, still receive the X
                                 // shift above but get their push zeroed instead of entering state
                                 // 3.
-                                if (nearby.State != 4 && nearby.State != 2 && nearby.Hp > 0)
+                                if (nearby.State != 4 && nearby.State != 2 && nearby.HitPoints > 0)
                                 {
                                     nearby.State = 3;
                                     nearby.Ticks = 0;

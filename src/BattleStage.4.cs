@@ -23,7 +23,7 @@ public partial class BattleStage : ActorBase2
             {
                 offsetX = -30;
             }
-            SpriteObject clone = new SpriteObject(Target.X + offsetX, Target.Y);
+            SpriteObject clone = new SpriteObject(Target.PositionX + offsetX, Target.PositionY);
             Effects.PushBack(clone);
         }
         if (Ticks == 10)
@@ -33,7 +33,7 @@ public partial class BattleStage : ActorBase2
             {
                 offsetX = 10;
             }
-            SpriteObject clone = new SpriteObject(Target.X + offsetX, Target.Y - 35);
+            SpriteObject clone = new SpriteObject(Target.PositionX + offsetX, Target.PositionY - 35);
             Effects.PushBack(clone);
         }
         if (Ticks == 15)
@@ -43,7 +43,7 @@ public partial class BattleStage : ActorBase2
             {
                 offsetX = 10;
             }
-            SpriteObject clone = new SpriteObject(Target.X + offsetX, Target.Y + 35);
+            SpriteObject clone = new SpriteObject(Target.PositionX + offsetX, Target.PositionY + 35);
             Effects.PushBack(clone);
         }
         if (Ticks == 22 || Ticks == 25)
@@ -65,12 +65,12 @@ public partial class BattleStage : ActorBase2
                     SpawnIndex++;
                     if (point != null)
                     {
-                        Actor3 victim = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                         if (victim != null)
                         {
                             // 2 when the foe stands right of the hero, otherwise 0.
                             sbyte direction = 0;
-                            if (Target.X < victim.X)
+                            if (Target.PositionX < victim.PositionX)
                             {
                                 direction = 2;
                             }
@@ -87,7 +87,7 @@ public partial class BattleStage : ActorBase2
                             }
                             // The muzzle height uses integer division. For Size 60 and no shake,
                             // 60 / 3 * 2 = 40, so the shot leaves at Target.Y - 30.
-                            GameScreen.FireSkillShot((short)13, shotLevel, Target.X + muzzleX, Target.Y - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, victim.Identifier, victim.Kind, direction, Leader);
+                            GameScreen.FireSkillShot((short)13, shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, victim.Identifier, victim.Kind, direction, Leader);
                             for (int index = 0; index < Effects.CountNullSafe(); index++)
                             {
                                 SpriteObject clone = (SpriteObject)Effects.LookupAt(index);
@@ -123,9 +123,9 @@ public partial class BattleStage : ActorBase2
                     {
                         // Score pushes the aim point 120 px per point. For Score 2, the aim sits
                         // 240 px right of the muzzle before the random spread.
-                        int aimX = Target.X + muzzleX + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
-                        int aimY = Target.Y - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10 - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
-                        GameScreen.QueueMoveEvent((short)13, (sbyte)shotLevel, Target.X + muzzleX, Target.Y - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, aimX, aimY, Mode, Leader);
+                        int aimX = Target.PositionX + muzzleX + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
+                        int aimY = Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10 - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
+                        GameScreen.QueueMoveEvent((short)13, (sbyte)shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, aimX, aimY, Mode, Leader);
                     }
                     for (int index = 0; index < Effects.CountNullSafe(); index++)
                     {
@@ -243,7 +243,7 @@ public partial class BattleStage : ActorBase2
         ComputeFractionM(deltaX, deltaY, null);
         if (Priority == 48)
         {
-            int angle = TrigLookup.ArcTangentShift11(deltaX, deltaY);
+            int angle = TrigLookup.ArcTangentQuadrant10(deltaX, deltaY);
             Friction = LookupSpriteIndexC(angle);
         }
         GameScreen.FireAimedShot((short)5, 1, X, Y, Mode, Leader);
@@ -309,7 +309,7 @@ public partial class BattleStage : ActorBase2
                 {
                     offsetX = -16;
                 }
-                Sprite.DrawTop(2, Target.X + offsetX, Target.Y - Target.Size / 2 + 2 - Target.ShakeOffsetY, Mode, 3, renderer);
+                Sprite.DrawTop(2, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2 + 2 - Target.ShakeOffsetY, Mode, 3, renderer);
             }
         }
         if (Ticks >= 3 && Ticks <= 6)
@@ -367,7 +367,7 @@ public partial class BattleStage : ActorBase2
                     drop.Phase = 0;
                     drop.MaxAge = TrigLookup.RandomWithSign(20, 41);
                     drop.Age = 0;
-                    GameScreen.FireAimedShot((short)92, TrigLookup.RandomInRangeB(-55, 5), drop.X, drop.Y, Mode, Leader);
+                    GameScreen.FireAimedShot((short)92, TrigLookup.RandomWithSign(-55, 5), drop.X, drop.Y, Mode, Leader);
                     if (TrigLookup.RandomWithSign(0) == 0)
                     {
                         GameScreen.FireAimedShot((short)(-11), 0, drop.X, drop.Y, Mode, Leader);
@@ -386,8 +386,8 @@ public partial class BattleStage : ActorBase2
             SpriteObject ember = new SpriteObject();
             ember.X = X + TrigLookup.RandomPositiveNonZeroB(8);
             ember.Y = Y - TrigLookup.RandomWithSign(44);
-            ember.VelocityX = TrigLookup.RandomNonZeroSignedA(7);
-            ember.VelocityY = -TrigLookup.RandomInRangeC(6, 5);
+            ember.VelocityX = TrigLookup.RandomPositiveNonZeroB(7);
+            ember.VelocityY = -TrigLookup.RandomWithSign(6, 5);
             ember.MaxAge = 43;
             Effects.AttachItem(ember);
         }
@@ -399,18 +399,18 @@ public partial class BattleStage : ActorBase2
                 Point3D point = (Point3D)LastCollision.PickAt(index);
                 if (point != null)
                 {
-                    Actor3 victim = Actor3.FindActorByKey(point.Identifier, point.Level);
+                    Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                     if (victim != null)
                     {
                         SpriteObject drop = new SpriteObject();
                         drop.VelocityY = TrigLookup.RandomWithSign(-100, -98);
-                        drop.Size = TrigLookup.RandomInRangeB(-128, 121);
+                        drop.Size = TrigLookup.RandomWithSign(-128, 121);
                         drop.MaxAge = 2;
-                        drop.X = victim.X;
+                        drop.X = victim.PositionX;
                         // The drop starts offset by VelocityY * MaxAge from the victim, so after
                         // MaxAge moves it reaches the victim's height, give or take the small
                         // jitter.
-                        drop.Y = victim.Y - drop.VelocityY * drop.MaxAge + TrigLookup.RandomWithSign(4);
+                        drop.Y = victim.PositionY - drop.VelocityY * drop.MaxAge + TrigLookup.RandomWithSign(4);
                         drop.Phase = 1;
                         Bullets.SuffixItem(drop);
                     }
@@ -421,11 +421,11 @@ public partial class BattleStage : ActorBase2
                 for (int index = 0; index < 1; index++)
                 {
                     SpriteObject drop = new SpriteObject();
-                    drop.VelocityY = TrigLookup.RandomInRangeC(-113, 41);
-                    drop.Size = TrigLookup.RandomInRangeC(-90, -24);
+                    drop.VelocityY = TrigLookup.RandomWithSign(-113, 41);
+                    drop.Size = TrigLookup.RandomWithSign(-90, -24);
                     drop.BoostAge = index * 7;
-                    drop.X = Target.X + TrigLookup.RandomPositiveNonZero(InputRouter.ScaledWidth / 2);
-                    drop.Y = Target.Y - drop.VelocityY * 6 - -8;
+                    drop.X = Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
+                    drop.Y = Target.PositionY - drop.VelocityY * 6 - -8;
                     drop.Phase = 1;
                     drop.MaxAge = 3 + drop.BoostAge + TrigLookup.RandomWithSign(0);
                     Bullets.AddEntry(drop);
@@ -440,7 +440,7 @@ public partial class BattleStage : ActorBase2
                 Point3D point = (Point3D)LastCollision.PickAt(index);
                 if (point != null)
                 {
-                    Actor3 victim = Actor3.LookupActor(point.Identifier, point.Level);
+                    Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                     ApplyTargetState(0, victim);
                 }
             }
@@ -472,14 +472,14 @@ public partial class BattleStage : ActorBase2
     {
         if (!ReferenceEquals(Target, GameScreen.Player))
         {
-            Target.X = toX;
-            Target.Y = toY;
+            Target.PositionX = toX;
+            Target.PositionY = toY;
             return;
         }
         if (Actor3.Distance(fromX, fromY, toX, toY) <= 30)
         {
-            Target.X = toX;
-            Target.Y = toY;
+            Target.PositionX = toX;
+            Target.PositionY = toY;
         }
         // The larger axis distance sets the step count, at up to 20 px a step. From (0,0) to
         // (100,40): 5 steps of (20,8).
@@ -499,14 +499,14 @@ public partial class BattleStage : ActorBase2
         int stepY = (toY - fromY) / steps;
         for (int step = 0; step < steps; step++)
         {
-            Target.X += stepX;
-            Target.Y += stepY;
+            Target.PositionX += stepX;
+            Target.PositionY += stepY;
             // Positions are sent as shorts, so coordinates outside the short range wrap.
-            GameActionSender.GetInstance().SendTwoShorts((short)Target.X, (short)Target.Y);
+            GameActionSender.GetInstance().SendTwoShorts((short)Target.PositionX, (short)Target.PositionY);
         }
-        Target.X = toX;
-        Target.Y = toY;
-        GameActionSender.GetInstance().SendTwoShorts((short)Target.X, (short)Target.Y);
+        Target.PositionX = toX;
+        Target.PositionY = toY;
+        GameActionSender.GetInstance().SendTwoShorts((short)Target.PositionX, (short)Target.PositionY);
     }
 
     /// <summary>
@@ -526,7 +526,7 @@ public partial class BattleStage : ActorBase2
         Sprite = new TileSheet(20, 10, 10);
         int deltaX = ClipLeft - X;
         int deltaY = ClipTop - Y;
-        ComputeFractionF(deltaX, deltaY, (SteeringAgent)null);
+        ComputeFractionK(deltaX, deltaY, (SteeringAgent)null);
         GameScreen.FireAimedShot((short)3, 0, X, Y, Mode, Leader);
     }
 
@@ -570,10 +570,10 @@ public partial class BattleStage : ActorBase2
             if (!IsDead(3))
             {
                 SteeringAgent shot = new SteeringAgent(X, Y);
-                int deltaX = Target2.X - X;
+                int deltaX = Target2.PositionX - X;
                 // Aims from the lifted hero position at the middle height of Target2.
-                int deltaY = Target2.Y - Target2.Size / 2 - (Y - Target.ShakeOffsetY);
-                shot = ComputeFractionF(deltaX, deltaY, shot, X, Y - Target.ShakeOffsetY, Target2.X, Target2.Y - Target2.Size / 2);
+                int deltaY = Target2.PositionY - Target2.Size / 2 - (Y - Target.ShakeOffsetY);
+                shot = ComputeFractionF(deltaX, deltaY, shot, X, Y - Target.ShakeOffsetY, Target2.PositionX, Target2.PositionY - Target2.Size / 2);
                 shot.Phase = TrigLookup.RandomWithSign(4);
                 shot.Slot = Mode;
                 Bullets.PushBack(shot);

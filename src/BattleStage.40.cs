@@ -41,7 +41,7 @@ public partial class BattleStage : ActorBase2
 				10
 			}
 		};
-		Y = Target.Y;
+		Y = Target.PositionY;
 		StepLimit = 18;
 		Tolerance = 24;
 		if (Priority == 301)
@@ -88,15 +88,15 @@ public partial class BattleStage : ActorBase2
 				}
 				if (Priority == 29)
 				{
-					HitTarget(2, Target2);
-					GameScreen.FireAimedShot(26, 0, Target2.X, Target2.Y, Mode, Leader);
+					ApplyTargetState(2, Target2);
+					GameScreen.FireAimedShot(26, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
 				}
 				else
 				{
-					GameScreen.FireAimedShot(19, 0, Target.X + offset, Target.Y - Target.Size / 2, Mode, Leader);
-					HitTarget(1, Target2);
+					GameScreen.FireAimedShot(19, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2, Mode, Leader);
+					ApplyTargetState(1, Target2);
 				}
-				GameScreen.FireAimedShot(93, 0, Target.X + offset, Target.Y - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(93, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2, Mode, Leader);
 			}
 			this.OnReset();
 			return;
@@ -106,7 +106,7 @@ public partial class BattleStage : ActorBase2
 		Target.DeltaY = DeltaY;
 		// Movement is cancelled when the next tile is a unit direction tile, so the target stops
 		// instead of stepping onto it.
-		if (TileMap.IsUnitDirection(GameClient.PathSearch.GetTileAt(Target.X + Target.DeltaX, Target.Y + Target.DeltaY)))
+		if (TileMap.IsUnitDirection(GameClient.Map.GetTileAt(Target.PositionX + Target.DeltaX, Target.PositionY + Target.DeltaY)))
 		{
 			Target.DeltaX = 0;
 			Target.DeltaY = 0;
@@ -124,7 +124,7 @@ public partial class BattleStage : ActorBase2
 		}
 		// Before tick 41 this alternates two frames every 4 ticks (tick 30 gives 30 / 4 % 2 = 1).
 		// After that it cycles all columns every 2 ticks.
-		Sprite.DrawTop(Ticks / Direction % frameCount, Target.X, Target.Y - Target.Size / 2, Mode, 3, canvas);
+		Sprite.DrawTop(Ticks / Direction % frameCount, Target.PositionX, Target.PositionY - Target.Size / 2, Mode, 3, canvas);
 	}
 
 	public void ResetToTarget()
@@ -135,12 +135,12 @@ public partial class BattleStage : ActorBase2
 		}
 		if (!IsDead(3))
 		{
-			Target.X = Target2.X + 30;
+			Target.PositionX = Target2.PositionX + 30;
 			if (Mode == 2)
 			{
-				Target.X = Target2.X - 30;
+				Target.PositionX = Target2.PositionX - 30;
 			}
-			Target.Y = Target2.Y;
+			Target.PositionY = Target2.PositionY;
 		}
 		int offset = -15;
 		if (Mode == 0)
@@ -173,8 +173,8 @@ public partial class BattleStage : ActorBase2
 			{
 				shift = -103;
 			}
-			Target.X += shift;
-			X = Target.X;
+			Target.PositionX += shift;
+			X = Target.PositionX;
 			// Facing flips: any nonzero Mode becomes 0 and 0 becomes 3. It is copied to the target
 			// so both face the same way after the jump.
 			Mode = (sbyte)((Mode != 0) ? 0 : 3);
@@ -188,7 +188,7 @@ public partial class BattleStage : ActorBase2
 			{
 				offset = 115;
 			}
-			GameScreen.FireAimedShot(1, 1, Target.X + offset, Target.Y - Target.Size / 6 + 3, Mode, Leader);
+			GameScreen.FireAimedShot(1, 1, Target.PositionX + offset, Target.PositionY - Target.Size / 6 + 3, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayIndexedEffect(3, AudioManager.MusicVolume);
@@ -205,9 +205,9 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(5))
 			{
-				GameScreen.FireAimedShot(3, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(3, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 			}
-			GameScreen.FireAimedShot(1, 0, Target.X + offset, Target.Y - Target.Size / 3 + 8, Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 3 + 8, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlaySlotOneShotShifted(4, AudioManager.MusicVolume);
@@ -243,12 +243,12 @@ public partial class BattleStage : ActorBase2
 		{
 			// Ticks 15 to 20 map to frames 1 to 3 (15 gives 1, 18 gives 2, 20 gives 3). Ticks 25
 			// to 30 map to frames 0 and 1.
-			Sprite.DrawTop((Ticks - 11) / 3, Target.X + anchorX, Target.Y + anchorY, Mode, 3, canvas);
+			Sprite.DrawTop((Ticks - 11) / 3, Target.PositionX + anchorX, Target.PositionY + anchorY, Mode, 3, canvas);
 			return;
 		}
 		if (Ticks >= 25 && Ticks <= 30)
 		{
-			Sprite.DrawTop((Ticks - 25) / 3, Target.X + anchorX, Target.Y + anchorY + 10, Mode, 3, canvas);
+			Sprite.DrawTop((Ticks - 25) / 3, Target.PositionX + anchorX, Target.PositionY + anchorY + 10, Mode, 3, canvas);
 		}
 	}
 
@@ -267,7 +267,7 @@ public partial class BattleStage : ActorBase2
 			// agent hits its enemy, and the slot is removed.
 			if (agent.StepCount == agent.Stage)
 			{
-				int tile = GameClient.PathSearch.GetTileAt(agent.PosX, agent.PosY);
+				int tile = GameClient.Map.GetTileAt(agent.PosX, agent.PosY);
 				if (tile == 0 || tile == 2)
 				{
 					GameScreen.FireAimedShot(124, 0, agent.PosX, agent.PosY, Mode, Leader);
@@ -275,7 +275,7 @@ public partial class BattleStage : ActorBase2
 				}
 				if (agent.Behavior != null)
 				{
-					HitTarget(2, agent.Behavior);
+					ApplyTargetState(2, agent.Behavior);
 				}
 				Bullets.DeleteSlot(i);
 				i--;
@@ -294,9 +294,9 @@ public partial class BattleStage : ActorBase2
 						SteeringAgent seeker = new SteeringAgent();
 						seeker.PosX = X;
 						seeker.PosY = Y;
-						int distanceX = enemy.X - seeker.PosX;
-						int distanceY = enemy.Y - enemy.Size / 2 - seeker.PosY;
-						seeker = this.ComputeFractionF(distanceX, distanceY, seeker);
+						int distanceX = enemy.PositionX - seeker.PosX;
+						int distanceY = enemy.PositionY - enemy.Size / 2 - seeker.PosY;
+						seeker = this.ComputeFractionK(distanceX, distanceY, seeker);
 						seeker.Behavior = enemy;
 						seeker.Phase = 1;
 						// Stage is clamped so an agent never lands before its third step.
@@ -319,7 +319,7 @@ public partial class BattleStage : ActorBase2
 				stray.PosY = Y;
 				int distanceX = TrigLookup.RandomSignedInRangeC(60, 140);
 				int distanceY = TrigLookup.RandomPositiveNonZeroB(60);
-				stray = this.ComputeFractionF(distanceX, distanceY, stray);
+				stray = this.ComputeFractionK(distanceX, distanceY, stray);
 				stray.Behavior = null;
 				stray.Phase = 1;
 				if (stray.Stage < 3)
@@ -366,10 +366,10 @@ public partial class BattleStage : ActorBase2
 				hitKind = 2;
 				if (!IsDead(2))
 				{
-					GameScreen.FireAimedShot(8, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+					GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 				}
 			}
-			HitTarget(hitKind, Target2);
+			ApplyTargetState(hitKind, Target2);
 			if (!IsDead(1))
 			{
 				int offset = 28;
@@ -383,13 +383,13 @@ public partial class BattleStage : ActorBase2
 				}
 				if (Priority == 176)
 				{
-					GameScreen.FireAimedShot(114, 0, Target.X + offset - Score * 8, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 5, (sbyte)Target.Mode, Leader);
-					GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+					GameScreen.FireAimedShot(114, 0, Target.PositionX + offset - Score * 8, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 5, (sbyte)Target.Mode, Leader);
+					GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 				}
 				else
 				{
-					GameScreen.FireAimedShot(25, hitKind, Target.X + offset, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-					GameScreen.FireAimedShot(93, 0, Target.X + offset, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+					GameScreen.FireAimedShot(25, hitKind, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+					GameScreen.FireAimedShot(93, 0, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 				}
 			}
 		}
@@ -397,7 +397,7 @@ public partial class BattleStage : ActorBase2
 		{
 			if (Priority == 176 && !IsDead(1))
 			{
-				GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 			}
 			this.OnReset();
 		}
@@ -442,7 +442,7 @@ public partial class BattleStage : ActorBase2
 				{
 					sbyte facing = 0;
 					// Facing 2 is used when the enemy is to the right of the target.
-					if (Target.X < enemy.X)
+					if (Target.PositionX < enemy.PositionX)
 					{
 						facing = 2;
 					}
@@ -456,7 +456,7 @@ public partial class BattleStage : ActorBase2
 					{
 						shotKind = 2;
 					}
-					GameScreen.FireSkillShot(13, shotKind, Target.X + offset, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, enemy.Id, enemy.Kind, facing, Leader);
+					GameScreen.FireSkillShot(13, shotKind, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, enemy.Identifier, enemy.Kind, facing, Leader);
 				}
 			}
 		}
@@ -542,7 +542,7 @@ public partial class BattleStage : ActorBase2
 	{
 		Sprite = new TileSheet(356, 40, 80);
 		Shadow = new TileSheet(183, 20, 54);
-		ClipTop = Target2.Y;
+		ClipTop = Target2.PositionY;
 		StepLimit = 22;
 	}
 
@@ -557,12 +557,12 @@ public partial class BattleStage : ActorBase2
 		{
 			// Distance is 21 times the target's speed, so speed 4 places it 84 pixels away. With
 			// Mode 2 it goes on the left side.
-			Target.X = Target2.X + Target.Speed * 3 * 7;
+			Target.PositionX = Target2.PositionX + Target.Speed * 3 * 7;
 			if (Mode == 2)
 			{
-				Target.X = Target2.X - Target.Speed * 3 * 7;
+				Target.PositionX = Target2.PositionX - Target.Speed * 3 * 7;
 			}
-			Target.Y = Target2.Y;
+			Target.PositionY = Target2.PositionY;
 		}
 		Sprite = new TileSheet(4, 20, 20);
 		Shadow = new TileSheet(8, 40, 47, 40, 47);
@@ -584,9 +584,9 @@ public partial class BattleStage : ActorBase2
 				if (point != null)
 				{
 					Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
-					if (enemy != null && !enemy.IsRemoved && enemy.Hp > 0 && !enemy.IsHidden)
+					if (enemy != null && !enemy.IsRemoved && enemy.HitPoints > 0 && !enemy.IsHidden)
 					{
-						HitTarget(2, enemy);
+						ApplyTargetState(2, enemy);
 					}
 				}
 			}
@@ -595,7 +595,7 @@ public partial class BattleStage : ActorBase2
 
 	public void EnterStage2()
 	{
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		for (int i = 0; i < 2; i++)
 		{
 			int spread = 25;
@@ -646,11 +646,11 @@ public partial class BattleStage : ActorBase2
 				{
 					Target2.State = 3;
 				}
-				GameScreen.FireAimedShot(8, 0, Target2.X, Target2.Y - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot(25, 2, Target.X + offset, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot(25, 2, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
 		}
 		if (Ticks == 20)
@@ -673,7 +673,7 @@ public partial class BattleStage : ActorBase2
 				AudioManager.PlayEffectSlotShifted(5, AudioManager.MusicVolume);
 			}
 			this.SetRandomFlag(5, 5, 10, true);
-			HitTarget(2, Target2);
+			ApplyTargetState(2, Target2);
 			int offset = 28;
 			if (Mode == 0)
 			{
@@ -681,11 +681,11 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot(8, 0, Target2.X, Target2.Y - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot(54, 2, Target.X + offset, Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot(54, 2, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
 		}
 		if (Ticks >= StepLimit)

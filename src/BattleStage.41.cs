@@ -15,8 +15,8 @@ public partial class BattleStage : ActorBase2
             {
                 AudioManager.PlayEffectSlotShifted(23, AudioManager.MusicVolume);
             }
-            ClipLeft = Target2.X;
-            ClipTop = Target2.Y - Target2.Size / 2;
+            ClipLeft = Target2.PositionX;
+            ClipTop = Target2.PositionY - Target2.Size / 2;
             Y -= 6;
             if (Mode == 0)
             {
@@ -62,12 +62,12 @@ public partial class BattleStage : ActorBase2
         // priority 10 before. With limits 40 and 34 from InitializeByStage, both land on tick 24.
         if (Priority != 225 && Ticks == StepLimit - 10 || (Priority == 225 && Ticks == StepLimit - 16))
         {
-            ApplyHit(2, Target2);
+            ApplyTargetState(2, Target2);
             if (!IsDead(2))
             {
                 int spread = 12;
-                GameScreen.FireAimedShot(4, 2, Target2.X + TrigLookup.RandomPositiveNonZeroB(spread), Target2.Y - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
-                GameScreen.FireAimedShot(108, 7, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(4, 2, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(spread), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
         }
     }
@@ -87,8 +87,8 @@ public partial class BattleStage : ActorBase2
                 Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                 if (actor != null)
                 {
-                    ApplyHit(2, actor);
-                    GameScreen.FireAimedShot(42, 0, actor.X, actor.Y, Mode, actor);
+                    ApplyTargetState(2, actor);
+                    GameScreen.FireAimedShot(42, 0, actor.PositionX, actor.PositionY, Mode, actor);
                 }
             }
         }
@@ -112,7 +112,7 @@ public partial class BattleStage : ActorBase2
             {
                 SteeringAgent agent = (SteeringAgent)Bullets.LookupAt(i);
                 GameScreen.FireAimedShot(64, 3, agent.PosX, agent.PosY - agent.Behavior.Size / 2, Mode, Leader);
-                ApplyHit(1, agent.Behavior);
+                ApplyTargetState(1, agent.Behavior);
             }
             OnReset();
             return;
@@ -130,7 +130,7 @@ public partial class BattleStage : ActorBase2
         }
         if (Ticks == 10 && !GameClient.IsLowGraphics)
         {
-            GameScreen.FireAimedShot(137, 2, Target.X, Target.Y + 10, Mode, Leader);
+            GameScreen.FireAimedShot(137, 2, Target.PositionX, Target.PositionY + 10, Mode, Leader);
         }
         if (Ticks == 12)
         {
@@ -154,7 +154,7 @@ public partial class BattleStage : ActorBase2
                 Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                 if (actor != null)
                 {
-                    GameScreen.FireAimedShot(108, 1, actor.X, actor.Y - actor.Size / 2, Mode, Leader);
+                    GameScreen.FireAimedShot(108, 1, actor.PositionX, actor.PositionY - actor.Size / 2, Mode, Leader);
                 }
             }
         }
@@ -176,11 +176,11 @@ public partial class BattleStage : ActorBase2
                     // actor's own Y.
                     if (!IsDead(1))
                     {
-                        startY = Target.Y;
+                        startY = Target.PositionY;
                     }
-                    int offsetX = actor.X - X;
-                    int offsetY = actor.Y - startY;
-                    agent = ComputeFractionF(offsetX, offsetY, agent, X, startY, actor.X, actor.Y);
+                    int offsetX = actor.PositionX - X;
+                    int offsetY = actor.PositionY - startY;
+                    agent = ComputeFractionF(offsetX, offsetY, agent, X, startY, actor.PositionX, actor.PositionY);
                     agent.Behavior = actor;
                     Bullets.PushBack(agent);
                 }
@@ -194,11 +194,11 @@ public partial class BattleStage : ActorBase2
             // to the target, so later ticks follow it.
             if (agent.StepCount == agent.Stage)
             {
-                ApplyHit(1, agent.Behavior);
+                ApplyTargetState(1, agent.Behavior);
                 agent.VelocityX = 0;
                 agent.VelocityY = 0;
-                agent.PosX = agent.Behavior.X;
-                agent.PosY = agent.Behavior.Y;
+                agent.PosX = agent.Behavior.PositionX;
+                agent.PosY = agent.Behavior.PositionY;
             }
             // Agents still in flight do nothing more this tick.
             if (agent.StepCount <= agent.Stage)
@@ -210,7 +210,7 @@ public partial class BattleStage : ActorBase2
             // continues.
             if (agent.StepCount < agent.Stage + 4)
             {
-                ApplyHit(-1, agent.Behavior);
+                ApplyTargetState(-1, agent.Behavior);
             }
         }
         // Tick 24 returns Target to its saved position and reverses this actor's direction. Mode 2
@@ -219,12 +219,12 @@ public partial class BattleStage : ActorBase2
         {
             ToggleDirection();
             Target.Mode = Mode;
-            Target.X = SavedX;
-            Target.Y = SavedY;
-            X = Target.X;
-            Y = Target.Y - Target.Size / 2;
+            Target.PositionX = SavedX;
+            Target.PositionY = SavedY;
+            X = Target.PositionX;
+            Y = Target.PositionY - Target.Size / 2;
             anchorX = X - 15;
-            anchorY = Target.Y - 22;
+            anchorY = Target.PositionY - 22;
             int shift = -15;
             if (Mode == 2)
             {
@@ -283,15 +283,15 @@ public partial class BattleStage : ActorBase2
         // Each window draws two frames on consecutive ticks: 3-4, 13-14 and 19-20.
         if (Ticks > 2 && Ticks < 5)
         {
-            Sprite.DrawTop(Ticks - 13, Target.X, Target.Y - 10, Mode, 33, canvas);
+            Sprite.DrawTop(Ticks - 13, Target.PositionX, Target.PositionY - 10, Mode, 33, canvas);
         }
         else if (Ticks > 12 && Ticks < 15)
         {
-            Sprite.DrawTop(Ticks - 23, Target.X, Target.Y - 10, Mode, 33, canvas);
+            Sprite.DrawTop(Ticks - 23, Target.PositionX, Target.PositionY - 10, Mode, 33, canvas);
         }
         else if (Ticks > 18 && Ticks < 21)
         {
-            Sprite.DrawTop(Ticks - 29, Target.X, Target.Y - 10, Mode, 33, canvas);
+            Sprite.DrawTop(Ticks - 29, Target.PositionX, Target.PositionY - 10, Mode, 33, canvas);
         }
     }
     public void ConfigureShortAttack()
@@ -313,9 +313,9 @@ public partial class BattleStage : ActorBase2
             Shadow = new TileSheet(138, 62, 64);
         }
         StepLimit = 30;
-        GameScreen.FireAimedShot(30, 0, X + 10, Target.Y - Target.Size / 2, 600, Mode, Leader);
-        GameScreen.FireAimedShot(30, 0, X - 10, Target.Y - Target.Size / 2, 600, Mode, Leader);
-        Y = Target.Y;
+        GameScreen.FireAimedShot(30, 0, X + 10, Target.PositionY - Target.Size / 2, 600, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X - 10, Target.PositionY - Target.Size / 2, 600, Mode, Leader);
+        Y = Target.PositionY;
         if (SoundEnabled)
         {
             HandleMenuChoice();
@@ -336,7 +336,7 @@ public partial class BattleStage : ActorBase2
         Tolerance = 10;
         Direction = 2;
         Sprite = new TileSheet(111, 40, 30, 40, 30);
-        GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2 - 3, 300, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2 - 3, 300, Mode, Leader);
         if (SoundEnabled)
         {
             AudioManager.PlayEffectSlotShifted(24, AudioManager.MusicVolume);
@@ -346,15 +346,15 @@ public partial class BattleStage : ActorBase2
     {
         Sprite = new TileSheet(100, 15, 20);
         Tolerance = 20;
-        Y = Target.Y - 55;
+        Y = Target.PositionY - 55;
         int offsetX = ClipLeft - X;
         int offsetY = ClipTop - Y;
-        ComputeFractionF(offsetX, offsetY, null);
+        ComputeFractionK(offsetX, offsetY, null);
     }
     public void ConfigureChargeAttack()
     {
         Sprite = new TileSheet(10, 40, 47);
-        int distance = Target.X - Target2.X;
+        int distance = Target.PositionX - Target2.PositionX;
         // The direction of travel comes from Mode below, so only the size of the gap is used.
         if (TrigLookup.AbsoluteValueC(distance) > 50)
         {
@@ -452,8 +452,8 @@ public partial class BattleStage : ActorBase2
             {
                 jump = -320;
             }
-            Target.X += jump;
-            X = Target.X;
+            Target.PositionX += jump;
+            X = Target.PositionX;
             // Only 0 and 2 alternate. Any other value becomes 2.
             Mode = (sbyte)((Mode == 0) ? 2 : 0);
             Target.Mode = Mode;
@@ -466,7 +466,7 @@ public partial class BattleStage : ActorBase2
             {
                 offset = -20;
             }
-            GameScreen.FireAimedShot(0, 0, Target.X + offset, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+            GameScreen.FireAimedShot(0, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
             if (SoundEnabled)
             {
                 AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
@@ -475,7 +475,7 @@ public partial class BattleStage : ActorBase2
         if (Ticks == 20)
         {
             SetRandomFlag(5, 5, 10, true);
-            ApplyHit(2, Target2);
+            ApplyTargetState(2, Target2);
             int offset = 20;
             if (Mode == 0)
             {
@@ -483,17 +483,17 @@ public partial class BattleStage : ActorBase2
             }
             if (!IsDead(2))
             {
-                GameScreen.FireAimedShot(8, 0, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
                 int variant = 5;
                 if (Priority == 272)
                 {
                     variant = 3;
                 }
-                GameScreen.FireAimedShot(108, variant, Target2.X, Target2.Y - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(108, variant, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1))
             {
-                GameScreen.FireAimedShot(0, 0, Target.X + offset, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+                GameScreen.FireAimedShot(0, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
                 if (Priority == 181 || Priority == 213 || Priority == 272)
                 {
                     offset = 10;
@@ -510,7 +510,7 @@ public partial class BattleStage : ActorBase2
                     {
                         variant = 4;
                     }
-                    GameScreen.FireAimedShot(119, variant, Target.X + offset, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+                    GameScreen.FireAimedShot(119, variant, Target.PositionX + offset, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
                 }
             }
             if (SoundEnabled)
@@ -525,7 +525,7 @@ public partial class BattleStage : ActorBase2
             {
                 offset = -10;
             }
-            GameScreen.FireAimedShot(173, 0, Target.X + offset, Target.Y - Target.Size / 2 + 2, Mode, Leader);
+            GameScreen.FireAimedShot(173, 0, Target.PositionX + offset, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
         }
         // The dash and the trail aging only start from tick 12.
         if (Ticks <= 11)
@@ -547,16 +547,16 @@ public partial class BattleStage : ActorBase2
             if (Ticks % 2 == 0 || Priority == 35)
             {
                 // The trail sits half a step behind the Target, e.g. 20 px back at speed 40.
-                SpriteObject trail = new SpriteObject(Target.X - Target.DeltaX / 2, Target.Y);
+                SpriteObject trail = new SpriteObject(Target.PositionX - Target.DeltaX / 2, Target.PositionY);
                 Bullets.PushBack(trail);
             }
             if (!IsDead(1))
             {
-                GameScreen.FireAimedShot(109, 0, Target.X, Target.Y + 5, Mode, Leader);
+                GameScreen.FireAimedShot(109, 0, Target.PositionX, Target.PositionY + 5, Mode, Leader);
             }
             if (Priority == 213 || Priority == 272)
             {
-                SpriteObject effect = new SpriteObject(Target.X, Target.Y + 2);
+                SpriteObject effect = new SpriteObject(Target.PositionX, Target.PositionY + 2);
                 // Ticks 12..17 give phases 0,0,1,1,2,2. The clamp keeps the index inside Overlay,
                 // which must already be set for these priorities.
                 effect.Phase = (Ticks - 12) / 2;
@@ -613,8 +613,8 @@ public partial class BattleStage : ActorBase2
         }
         Color = 0;
         Sprite = new TileSheet(LoadedImage.LoadImageFromText("/test_eff/skill2/eff.png"), 18);
-        X = GameScreen.Player.X;
-        Y = GameScreen.Player.Y;
+        X = GameScreen.Player.PositionX;
+        Y = GameScreen.Player.PositionY;
         Actor.IsPaused = true;
     }
 }

@@ -26,12 +26,12 @@ public partial class BattleStage : ActorBase2
 			}
 			if (this.Ticks == 5 && this.Priority == 311)
 			{
-				GameScreen.FireAimedShot(174, 0, this.Target2.X, this.Target2.Y, this.Mode, this.Target2);
+				GameScreen.FireAimedShot(174, 0, this.Target2.PositionX, this.Target2.PositionY, this.Mode, this.Target2);
 			}
 			if (this.Ticks > 4 && this.Ticks % 5 == 0 && this.Target2 != null)
 			{
 				this.SetRandomFlag(5, 5, 10, true);
-				this.DealDamage(1, this.Target2);
+				this.ApplyTargetState(1, this.Target2);
 				sbyte variant = 1;
 				if (this.Priority == 221 || this.Priority == 311)
 				{
@@ -42,7 +42,7 @@ public partial class BattleStage : ActorBase2
 				}
 				// The height term uses integer division before multiplying. For Size 50, 50/4 =
 				// 12, and 12*3 = 36.
-				GameScreen.FireAimedShot(38, variant, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomInRange(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+				GameScreen.FireAimedShot(38, variant, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 				if (this.Ticks == 10 || this.Priority == 221 || this.Priority == 311)
 				{
 					variant = 3;
@@ -53,7 +53,7 @@ public partial class BattleStage : ActorBase2
 							variant = 8;
 						}
 					}
-					GameScreen.FireAimedShot(108, variant, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomInRange(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+					GameScreen.FireAimedShot(108, variant, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 				}
 			}
 			if (this.Priority == 189 || this.Priority == 221 || this.Priority == 311)
@@ -68,7 +68,7 @@ public partial class BattleStage : ActorBase2
 							shotId = 138;
 						}
 					}
-					GameScreen.FireAimedShot(shotId, 2, this.Target2.X + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.Y - TrigLookup.RandomInRange(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
+					GameScreen.FireAimedShot(shotId, 2, this.Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), this.Target2.PositionY - TrigLookup.RandomWithSign(0, this.Target2.Size / 4 * 3), this.Mode, this.Leader);
 				}
 			}
 			if (this.Target != null && !GameClient.IsLowGraphics)
@@ -146,10 +146,10 @@ public partial class BattleStage : ActorBase2
 			// is placed from these frozen ClipLeft and ClipTop values, not from the live target.
 			if (this.Ticks == 14 && !this.IsDead(3))
 			{
-				this.ClipTop = this.Target2.Y;
-				this.ClipLeft = this.Target2.X;
-				this.anchorX = this.Target.X;
-				this.anchorY = this.Target.Y;
+				this.ClipTop = this.Target2.PositionY;
+				this.ClipLeft = this.Target2.PositionX;
+				this.anchorX = this.Target.PositionX;
+				this.anchorY = this.Target.PositionY;
 			}
 			if (!this.IsDead(1))
 			{
@@ -163,11 +163,11 @@ public partial class BattleStage : ActorBase2
 			// Debris spawns on the odd ticks 17 to 25, with 2 to 4 pieces each time.
 			if (this.Ticks > 15 && this.Ticks % 2 == 1 && this.Ticks <= 25)
 			{
-				int count = TrigLookup.RandomInRange(2, 4);
+				int count = TrigLookup.RandomWithSign(2, 4);
 				for (int j = 0; j < count; j++)
 				{
 					SpriteObject sprite = new SpriteObject();
-					sprite.VelocityY = TrigLookup.RandomInRange(25, 35);
+					sprite.VelocityY = TrigLookup.RandomWithSign(25, 35);
 					sprite.X = this.ClipLeft + TrigLookup.RandomSignedInRangeC(0, 50);
 					// This starts the debris three VelocityY steps above ClipTop, so three steps
 					// bring it back to ClipTop plus jitter plus 5. For example, ClipTop 100 and
@@ -181,7 +181,7 @@ public partial class BattleStage : ActorBase2
 			// Within ticks 14 to 26, this matches only ticks 19 and 25.
 			if (this.Ticks % 6 == 1)
 			{
-				this.DealDamage(0, this.Target2);
+				this.ApplyTargetState(0, this.Target2);
 				this.SetRandomFlag(1, 6, 12, false);
 			}
 		}
@@ -271,13 +271,13 @@ public partial class BattleStage : ActorBase2
 		}
 		if (!this.IsDead(2))
 		{
-			this.ClipTop = this.Target2.Y - this.Target2.Size / 2;
+			this.ClipTop = this.Target2.PositionY - this.Target2.Size / 2;
 		}
 		// The 14 is added even when IsDead(2) skips the line above.
 		this.ClipTop += 14;
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		this.ComputeFractionF(dx, dy, (SteeringAgent)null);
+		this.ComputeFractionK(dx, dy, (SteeringAgent)null);
 	}
 
 	private void FireAimedShot2()
@@ -296,7 +296,7 @@ public partial class BattleStage : ActorBase2
 		this.Y -= -63;
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		int angle = TrigLookup.ArcTangentShift14(dx, dy);
+		int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 		this.ComputeFractionN(dx, dy, null);
 		this.Friction = this.LookupSpriteIndexB(angle);
 	}
@@ -307,7 +307,7 @@ public partial class BattleStage : ActorBase2
 		this.Sprite = new TileSheet(37, 31, 74);
 		this.Icon = new TileSheet(40, 63, 20);
 		this.Overlay = new TileSheet(41, 40, 40);
-		this.Y = this.Target.Y;
+		this.Y = this.Target.PositionY;
 		GameScreen.FireAimedShot(30, 0, this.X, this.Y - this.Target.Size / 2, 1200, this.Mode, this.Leader);
 		this.Path = new int[]
 		{
@@ -428,7 +428,7 @@ public partial class BattleStage : ActorBase2
 		}
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		this.ComputeFractionF(dx, dy, (SteeringAgent)null);
+		this.ComputeFractionK(dx, dy, (SteeringAgent)null);
 		if (this.Priority == 206)
 		{
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
@@ -450,7 +450,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks == 5)
 		{
-			GameScreen.FireAimedShot(19, 0, this.Target2.X, this.Target2.Y - this.Target2.Size / 2, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2, this.Mode, this.Leader);
 		}
 		for (int i = 0; i < this.Bullets.CountNullSafe(); i++)
 		{
@@ -544,20 +544,20 @@ public partial class BattleStage : ActorBase2
 			this.SpawnIndex++;
 			if (point != null)
 			{
-				Actor3 actor = Actor3.FindByIdentifier(point.Identifier, point.Level);
+				Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 				if (actor != null)
 				{
 					SpriteObject spark = new SpriteObject();
-					spark.X = actor.X;
-					spark.Y = actor.Y;
+					spark.X = actor.PositionX;
+					spark.Y = actor.PositionY;
 					spark.MaxAge = 12;
 					this.Bullets.PushBack(spark);
 					SpriteObject glow = new SpriteObject();
-					glow.X = actor.X;
-					glow.Y = actor.Y + 10;
+					glow.X = actor.PositionX;
+					glow.Y = actor.PositionY + 10;
 					glow.MaxAge = 20;
 					this.Effects.PushBack(glow);
-					this.DealDamage(2, actor);
+					this.ApplyTargetState(2, actor);
 				}
 			}
 			this.SetRandomFlag(3, 5, 10, false);
@@ -787,9 +787,9 @@ public partial class BattleStage : ActorBase2
 	{
 		if (this.Ticks == 5 && !this.IsDead(1))
 		{
-			GameScreen.FireAimedShot(30, 2, this.Target.X, this.Target.Y - this.Target.Size / 2, (short)(this.Index - (GameClient.LastServerTime - this.Seed) - 200L), this.Mode, this.Leader);
-			this.X = this.Target.X;
-			this.Y = this.Target.Y;
+			GameScreen.FireAimedShot(30, 2, this.Target.PositionX, this.Target.PositionY - this.Target.Size / 2, (short)(this.Index - (GameClient.LastServerTime - this.Seed) - 200L), this.Mode, this.Leader);
+			this.X = this.Target.PositionX;
+			this.Y = this.Target.PositionY;
 		}
 		if (this.Ticks == 20 || this.Ticks == 40)
 		{
@@ -848,7 +848,7 @@ public partial class BattleStage : ActorBase2
 	{
 		this.Sprite = new TileSheet(129, 40, 80);
 		this.Shadow = new TileSheet(76, 32, 70);
-		this.ClipTop = this.Target2.Y;
+		this.ClipTop = this.Target2.PositionY;
 		this.StepLimit = 15;
 	}
 
@@ -860,7 +860,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks < 10 && this.Ticks % 3 == 0)
 		{
-			this.DealDamage(0, this.Target2);
+			this.ApplyTargetState(0, this.Target2);
 			GameScreen.FireAimedShot(1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
 			this.SetRandomFlag(3, 5, 10, false);
 		}

@@ -11,8 +11,8 @@ public partial class BattleStage : ActorBase2
 			Point3D point = (Point3D)LastCollision.LookupAt(index);
 			if (point != null)
 			{
-				Actor3 actor = Actor3.FindByIdentifier(point.Identifier, point.Level);
-				if (actor != null && !actor.IsDestroyed && !actor.IsHidden && actor.Health > 0)
+				Actor3 actor = Actor3.Find(point.Identifier, point.Level);
+				if (actor != null && !actor.IsDestroyed && !actor.IsHidden && actor.HitPoints > 0)
 				{
 					return actor;
 				}
@@ -22,11 +22,11 @@ public partial class BattleStage : ActorBase2
 		{
 			// Fallbacks apply only to index 0, and the object casts compare references, so the
 			// current Target is never returned here.
-			if (Target2 != null && !Target2.IsDestroyed && !Target2.IsHidden && Target2.Health > 0 && (object)Target2 != (object)Target)
+			if (Target2 != null && !Target2.IsDestroyed && !Target2.IsHidden && Target2.HitPoints > 0 && (object)Target2 != (object)Target)
 			{
 				return Target2;
 			}
-			if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.IsDestroyed && !GameScreen.ActiveBoss.IsHidden && GameScreen.ActiveBoss.Health > 0 && (object)GameScreen.ActiveBoss != (object)Target)
+			if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.IsDestroyed && !GameScreen.ActiveBoss.IsHidden && GameScreen.ActiveBoss.HitPoints > 0 && (object)GameScreen.ActiveBoss != (object)Target)
 			{
 				return GameScreen.ActiveBoss;
 			}
@@ -67,7 +67,7 @@ public partial class BattleStage : ActorBase2
 			agent.Mode = Mode;
 			agent.Phase = 1;
 			
-			ComputeFractionF(deltaX, deltaY, agent);
+			ComputeFractionK(deltaX, deltaY, agent);
 			Bullets.PushBack(agent);
 		}
 		for (int i = 0; i < Bullets.CountNullSafe(); i++)
@@ -82,7 +82,7 @@ public partial class BattleStage : ActorBase2
 					SteeringAgent returnAgent = new SteeringAgent();
 					
 					GameScreen.FireAimedShot(1, 0, ClipLeft, ClipTop, Mode, Leader);
-					DealDamage(1, Target2);
+					ApplyTargetState(1, Target2);
 					
 					// Swap the position with the clip point so the return shot starts at the
 					// target point and heads back; the deltas must be taken after the swap.
@@ -97,7 +97,7 @@ public partial class BattleStage : ActorBase2
 					returnAgent.Mode = Mode;
 					returnAgent.Phase = 2;
 					
-					ComputeFractionF(deltaX, deltaY, returnAgent);
+					ComputeFractionK(deltaX, deltaY, returnAgent);
 					Bullets.PushBack(returnAgent);
 				}
 				Bullets.UnlinkItem(agent);
@@ -131,7 +131,7 @@ public partial class BattleStage : ActorBase2
 		}
 		int num = 0;
 		num = ((Mode != 0) ? 49 : 11);
-		GameScreen.SpawnProjectileAt(-127, 0, X + num, Target.Y - Target.Size / 7, -50, Mode, Leader);
+		GameScreen.SpawnProjectileAt(-127, 0, X + num, Target.PositionY - Target.Size / 7, -50, Mode, Leader);
 	}
 
 	private void RefreshStatus()
@@ -152,7 +152,7 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 			}
 			OnReset();
 		}
@@ -173,26 +173,26 @@ public partial class BattleStage : ActorBase2
 					num2 = -20;
 				}
 		
-				GameScreen.FireAimedShot(16, 0, Target.X + num2, Target.Y - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
+				GameScreen.FireAimedShot(16, 0, Target.PositionX + num2, Target.PositionY - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
                 num2 = 15;
 				num += 3;
 				if (Mode == 0)
 				{
 					num2 = -13;
 				}
-				GameScreen.FireAimedShot(16, 0, Target.X + num2, Target.Y - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
+				GameScreen.FireAimedShot(16, 0, Target.PositionX + num2, Target.PositionY - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
                 num2 = 10;
 				num += 3;
 				if (Mode == 0)
 				{
 					num2 = -5;
 				}
-				GameScreen.FireAimedShot(16, 0, Target.X + num2, Target.Y - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
+				GameScreen.FireAimedShot(16, 0, Target.PositionX + num2, Target.PositionY - Target.Elevation - Target.Size / 2 + num, Mode, Leader);
 			}
 			if (!IsDead(2))
 			{
-				DealDamage(1, Target2);
-				GameScreen.FireAimedShot(10, 0, Target2.X, Target2.Y - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+				ApplyTargetState(1, Target2);
+				GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 			}
 			OnReset();
 		}

@@ -52,10 +52,10 @@ public void UpdateActors()
     }
     if (Ticks == 7)
     {
-        Target.X -= Score * 10;
-        Target.Y += TrigLookup.RandomSignedInRangeC(1, 2) * 20;
-        Y = Target.Y - Target.Size / 2;
-        X = Target.X;
+        Target.PositionX -= Score * 10;
+        Target.PositionY += TrigLookup.RandomSignedInRangeC(1, 2) * 20;
+        Y = Target.PositionY - Target.Size / 2;
+        X = Target.PositionX;
         Y -= 6;
         if (Mode == 0)
         {
@@ -68,12 +68,12 @@ public void UpdateActors()
     }
     if (Ticks == 15)
     {
-        Target.X = SavedX;
-        Target.Y = SavedY;
+        Target.PositionX = SavedX;
+        Target.PositionY = SavedY;
         // Whenever the target moves, the actor is placed 30 px to its side, by Mode, and 6 px
         // above its midpoint.
-        Y = Target.Y - Target.Size / 2;
-        X = Target.X;
+        Y = Target.PositionY - Target.Size / 2;
+        X = Target.PositionX;
         Y -= 6;
         if (Mode == 0)
         {
@@ -101,10 +101,10 @@ public void UpdateActors()
             }
             // Deltas run from the launch point beside the target's middle to the middle of
             // Target2.
-            int deltaX = Target2.X - (Target.X + sideOffset);
-            int deltaY = Target2.Y - Target2.Size / 2 - (Target.Y - Target.Size / 2);
+            int deltaX = Target2.PositionX - (Target.PositionX + sideOffset);
+            int deltaY = Target2.PositionY - Target2.Size / 2 - (Target.PositionY - Target.Size / 2);
             SteeringAgent shot = new SteeringAgent();
-            shot = ComputeFractionF(deltaX, deltaY, shot, Target.X + sideOffset, Target.Y - Target.Size / 2, Target2.X, Target2.Y - Target2.Size / 2);
+            shot = ComputeFractionF(deltaX, deltaY, shot, Target.PositionX + sideOffset, Target.PositionY - Target.Size / 2, Target2.PositionX, Target2.PositionY - Target2.Size / 2);
             shot.Phase = 1;
             if (Ticks == 10)
             {
@@ -139,7 +139,7 @@ public void SetupStage()
     Overlay = new TileSheet(38, 50, 80, (sbyte)3, Phase);
     StepLimit = 30;
     Tolerance = 12;
-    Y = Target.Y;
+    Y = Target.PositionY;
     GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
 }
 
@@ -149,8 +149,8 @@ private void UpdateEffects()
     {
         if (!IsDead(1))
         {
-            Target.X = X;
-            Target.Y = Y;
+            Target.PositionX = X;
+            Target.PositionY = Y;
             Target.ShakeOffsetY = 4;
         }
         // A trail piece is added on odd ticks only, so the trail is half as dense as the movement.
@@ -255,8 +255,8 @@ public void UpdateBehavior2()
         {
             offset = -20;
         }
-        Target.X = ClipLeft + offset;
-        Target.Y = ClipTop;
+        Target.PositionX = ClipLeft + offset;
+        Target.PositionY = ClipTop;
     }
     if (Ticks == 12 || Ticks == 16)
     {
@@ -269,13 +269,13 @@ public void UpdateBehavior2()
     if (Ticks == 20)
     {
         GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop - 5 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
-        ApplyDamage(0, Target2);
+        ApplyTargetState(0, Target2);
     }
     if (Ticks == 30)
     {
         // Tick 30 puts the target back on the actor after the scripted move on tick 8.
-        Target.X = X;
-        Target.Y = Y;
+        Target.PositionX = X;
+        Target.PositionY = Y;
     }
 }
 
@@ -298,37 +298,37 @@ public void MoveTowardTarget()
         Ticks = StepLimit;
         return;
     }
-    dx = Target2.X - X;
+    dx = Target2.PositionX - X;
     // Aiming uses Target2's midpoint, half its Size above its base.
-    dy = Target2.Y - (Target2.Size >> 1) - Y;
+    dy = Target2.PositionY - (Target2.Size >> 1) - Y;
     Counter++;
-    if (TrigLookup.AbsoluteValueE(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
+    if (TrigLookup.AbsoluteValueC(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
     {
         Ticks = StepLimit;
         return;
     }
-    targetAngle = TrigLookup.ArcTangentShift24Alt(dx, dy);
-    if (TrigLookup.AbsoluteValueE(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
+    targetAngle = TrigLookup.ArcTangentQuadrant10(dx, dy);
+    if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
     {
-        if (TrigLookup.AbsoluteValueF(targetAngle - Angle) < 4)
+        if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < 4)
         {
             Angle = targetAngle;
         }
         else if (targetAngle - Angle >= 0 && targetAngle - Angle < 130 || targetAngle - Angle < 87)
         {
-            Angle = TrigLookup.NormalizeIndexA(Angle + -20);
+            Angle = TrigLookup.NormalizeDegrees(Angle + -20);
         }
         else
         {
-            Angle = TrigLookup.NormalizeIndexG(Angle - -38);
+            Angle = TrigLookup.NormalizeDegrees(Angle - -38);
         }
     }
     if (Speed < -10)
     {
         Speed += 117;
     }
-    OffsetX = Speed * TrigLookup.CosineLookupPeriodic(Angle) >> 15;
-    OffsetY = Speed * TrigLookup.SineLookupOffset(Angle) >> 1;
+    OffsetX = Speed * TrigLookup.CosineLookupDegrees(Angle) >> 15;
+    OffsetY = Speed * TrigLookup.SineLookupDegrees(Angle) >> 1;
     dx += OffsetX;
     moveX = dx >> 2;
     X += moveX;
@@ -351,8 +351,8 @@ private void DrawScene(CustomGuiRenderer renderer)
         return;
     }
     bool done = IsDone();
-    int baseX = Target != null ? Target.X : X;
-    int baseY = Target != null ? Target.Y : Y;
+    int baseX = Target != null ? Target.PositionX : X;
+    int baseY = Target != null ? Target.PositionY : Y;
     int facing = Mode;
     // The first queued point is the landing spot. Without one the clip point is used.
     int targetX = Bullets != null && Bullets.CountNullSafe() > 0 ? ((SpriteObject)Bullets.LookupAt(0)).X : ClipLeft;
@@ -526,11 +526,11 @@ private void DrawScene(CustomGuiRenderer renderer)
                 Point3D point = (Point3D)LastCollision.LookupAt(enemyIndex);
                 if (point != null)
                 {
-                    Actor3 enemy = Actor3.FindActor(point.Identifier, point.Level);
+                    Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
                     if (enemy != null && !enemy.IsDying && enemy.HitPoints > 0 && !enemy.IsVisible)
                     {
                         int enemyCloudFrame = System.Math.Min(CloudSheet.Columns - 1, System.Math.Max(0, cloudFrame - enemyIndex % 2));
-                        CloudSheet.DrawTop(enemyCloudFrame, enemy.X, enemy.Y, 0, 3, renderer);
+                        CloudSheet.DrawTop(enemyCloudFrame, enemy.PositionX, enemy.PositionY, 0, 3, renderer);
                     }
                 }
                 enemyIndex++;
@@ -557,22 +557,22 @@ private void UpdateDescent()
     if (Ticks == 2 && !IsDead(3))
     {
         // The anchor keeps the target's position from before the move.
-        anchorX = Target.X;
-        anchorY = Target.Y;
+        anchorX = Target.PositionX;
+        anchorY = Target.PositionY;
         if (!IsDead(2))
         {
             // The offset grows by 30 px for each point of Score.
-            Target.X = Target2.X - Score * 30;
-            Target.Y = Target2.Y;
-            X = Target.X;
-            Y = Target.Y;
+            Target.PositionX = Target2.PositionX - Score * 30;
+            Target.PositionY = Target2.PositionY;
+            X = Target.PositionX;
+            Y = Target.PositionY;
         }
         GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2 - 10, 140, Mode, Leader);
     }
     if (Ticks == 14)
     {
-        GameScreen.FireAimedShot((short)123, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - Target2.Size / 2 - 15 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
-        ApplyDamage(2, Target2);
+        GameScreen.FireAimedShot((short)123, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - Target2.Size / 2 - 15 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
+        ApplyTargetState(2, Target2);
     }
     if (Ticks >= StepLimit)
     {

@@ -60,10 +60,10 @@ public partial class BattleStage : ActorBase2 {
                 // Positions are captured once, at tick 14. If IsDead(3) holds then, ClipTop and
                 // ClipLeft keep their earlier values for sparks and drawing.
                 if (this.Ticks == 14 && !this.IsDead(3)) {
-                    this.ClipTop = this.Target2.Y;
-                    this.ClipLeft = this.Target2.X;
-                    this.anchorX = this.Target.X;
-                    this.anchorY = this.Target.Y;
+                    this.ClipTop = this.Target2.PositionY;
+                    this.ClipLeft = this.Target2.PositionX;
+                    this.anchorX = this.Target.PositionX;
+                    this.anchorY = this.Target.PositionY;
                 }
                 if (!this.IsDead(1)) {
                     this.Target.IsInvisible = true;
@@ -89,7 +89,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // Inside this window the hit lands on ticks 19 and 25.
                 if (this.Ticks % 6 == 1) {
-                    this.ApplyHit(0, this.Target2);
+                    this.ApplyTargetState(0, this.Target2);
                     this.SetRandomFlag(1, 6, 12, false);
                 }
             }
@@ -278,7 +278,7 @@ public partial class BattleStage : ActorBase2 {
             for (int i = 1; i <= 68; i++) {
                 int sheetId = 109 + i;
                 int variant = 1;
-                BattleStage.FrameTable[i] = LoadSheet(sheetId, variant);
+                BattleStage.FrameTable[i] = CreateFlippedSheet(sheetId, variant);
             }
             BattleStage.FrameTable[-42] = new TileSheet(140, 0);
             BattleStage.FrameTable[125] = new TileSheet(-193, 7, 45, 7);
@@ -293,7 +293,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 BattleStage.FrameTable[i] = CreateColorRange(colorId, variant);
             }
-            BattleStage.FrameTable[22] = LoadSheet(59, 4);
+            BattleStage.FrameTable[22] = CreateFlippedSheet(59, 4);
         }
 
         public void HomeTowardTarget () {
@@ -310,9 +310,9 @@ public partial class BattleStage : ActorBase2 {
             if (this.Target2 == null || this.Target2.IsVisible || this.Ticks >= this.StepLimit || this.Target2.IsActive) {
                 this.Ticks = this.StepLimit;
             } else {
-                int dx = this.Target2.X - this.X;
+                int dx = this.Target2.PositionX - this.X;
                 // Aims at the vertical middle of the target, half its Size above its Y.
-                int dy = this.Target2.Y - (this.Target2.Size >> 1) - this.Y;
+                int dy = this.Target2.PositionY - (this.Target2.Size >> 1) - this.Y;
                 ++this.Counter;
                 // The shot also stops within 16 px on both axes, or once Counter passes StepLimit
                 // as a step cap.
@@ -363,10 +363,10 @@ public partial class BattleStage : ActorBase2 {
             if (!this.IsDead(0)) {
                 // The shadow follows the target's lift, so it rises with ShakeOffsetY.
                 if (this.Ticks >= 4 && this.Ticks <= 6) {
-                    this.Shadow.DrawFrame(0, this.Target.X, this.Target.Y - this.Target.ShakeOffsetY, 1, 29, renderer);
+                    this.Shadow.DrawFrame(0, this.Target.PositionX, this.Target.PositionY - this.Target.ShakeOffsetY, 1, 29, renderer);
                 }
                 if (this.Ticks >= 88 && this.Ticks <= 36) {
-                    this.Sprite.DrawTop(this.Ticks / 3 % this.Sprite.Columns, this.Target.X, this.Target.Y - this.Target.ShakeOffsetY, 1, -86, renderer);
+                    this.Sprite.DrawTop(this.Ticks / 3 % this.Sprite.Columns, this.Target.PositionX, this.Target.PositionY - this.Target.ShakeOffsetY, 1, -86, renderer);
                 }
             }
         }
@@ -395,8 +395,8 @@ public partial class BattleStage : ActorBase2 {
                         this.Target.Mode = this.Mode;
                     }
                     // At tick 10 Score still holds its value from before this sequence.
-                    this.Target.X = this.Target2.X - this.Score * 30;
-                    this.Target.Y = this.Target2.Y;
+                    this.Target.PositionX = this.Target2.PositionX - this.Score * 30;
+                    this.Target.PositionY = this.Target2.PositionY;
                 }
                 // Strikes land on ticks 12, 17, 22, 27, 32 and 37. The sound plays only on the
                 // ones ending in 2.
@@ -405,9 +405,9 @@ public partial class BattleStage : ActorBase2 {
                         AudioManager.PlayEffectSlotShifted(14, AudioManager.MusicVolume);
                     }
                     this.SetRandomFlag(5, 5, 10, true);
-                    GameScreen.FireAimedShot(36, 0, this.Target.X + this.Score * 25, this.Target.Y - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
-                    GameScreen.FireAimedShot(25, 0, this.Target2.X - this.Score * 5, this.Target2.Y - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
-                    this.ApplyHit(0, this.Target2);
+                    GameScreen.FireAimedShot(36, 0, this.Target.PositionX + this.Score * 25, this.Target.PositionY - this.Target.ShakeOffsetY - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(25, 0, this.Target2.PositionX - this.Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+                    this.ApplyTargetState(0, this.Target2);
                 }
                 // After the last strike the target is hidden and put back at this stage's own
                 // position, facing the flipped direction.
@@ -419,8 +419,8 @@ public partial class BattleStage : ActorBase2 {
                         this.Score = 1;
                     }
                     this.Target.Mode = this.Mode;
-                    this.Target.X = this.X;
-                    this.Target.Y = this.Y;
+                    this.Target.PositionX = this.X;
+                    this.Target.PositionY = this.Y;
                 }
             }
         }
@@ -434,9 +434,9 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = 0; i < this.LastCollision.CountNullSafe(); i++) {
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
                     if (point != null) {
-                        Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                        Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null) {
-                            GameScreen.FireSkillShot(24, 0, actor.X, actor.Y, actor.Identifier, actor.Team, (sbyte)0, null);
+                            GameScreen.FireSkillShot(24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, (sbyte)0, null);
                         }
                     }
                 }
@@ -447,18 +447,18 @@ public partial class BattleStage : ActorBase2 {
                 Point3D point = (Point3D)this.LastCollision.LookupAt(this.SpawnIndex);
                 this.SpawnIndex++;
                 if (point != null) {
-                    Actor3 actor = Actor3.FindActor(point.Identifier, point.Level);
+                    Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                     if (actor != null) {
                         SteeringAgent agent = new SteeringAgent();
                         int startY = this.Y;
                         // Agents start from the live target's height when it exists, else from
                         // this stage's own Y.
                         if (!this.IsDead(1)) {
-                            startY = this.Target.Y;
+                            startY = this.Target.PositionY;
                         }
-                        int dx = actor.X - this.X;
-                        int dy = actor.Y - startY;
-                        agent = this.ComputeFractionF(dx, dy, agent, this.X, startY, actor.X, actor.Y);
+                        int dx = actor.PositionX - this.X;
+                        int dy = actor.PositionY - startY;
+                        agent = this.ComputeFractionF(dx, dy, agent, this.X, startY, actor.PositionX, actor.PositionY);
                         agent.Behavior = actor;
                         this.Bullets.PushBack(agent);
                     }
@@ -472,18 +472,18 @@ public partial class BattleStage : ActorBase2 {
                 // At the step where StepCount equals Stage the agent has arrived. It deals the
                 // main hit, stops, and snaps onto the actor's current position.
                 if (agent.StepCount == agent.Stage) {
-                    this.ApplyHit(1, agent.Behavior);
+                    this.ApplyTargetState(1, agent.Behavior);
                     agent.VelocityX = 0;
                     agent.VelocityY = 0;
-                    agent.PosX = agent.Behavior.X;
-                    agent.PosY = agent.Behavior.Y;
+                    agent.PosX = agent.Behavior.PositionX;
+                    agent.PosY = agent.Behavior.PositionY;
                 }
                 if (agent.StepCount > agent.Stage) {
                     agent.Behavior.ShakeOffsetY = TrigLookup.RandomWithSign(20, 30);
                     // Follow-up hits land only on steps Stage+1 to Stage+3. The agent is removed
                     // at Stage+8, and i steps back so slot i is read again after the removal.
                     if (agent.StepCount < agent.Stage + 4) {
-                        this.ApplyHit(-1, agent.Behavior);
+                        this.ApplyTargetState(-1, agent.Behavior);
                     }
                     if (agent.StepCount >= agent.Stage + 8) {
                         this.Bullets.UnlinkItem(agent);

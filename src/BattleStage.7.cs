@@ -39,9 +39,9 @@ public partial class BattleStage : ActorBase2
 						X -= TrigLookup.RandomWithSign(10);
 					}
 					Y += TrigLookup.RandomPositiveNonZeroB(25);
-					int dx = enemy.X - X;
-					int dy = enemy.Y - enemy.Size / 2 - Y;
-					agent = ComputeFractionF(dx, dy, agent);
+					int dx = enemy.PositionX - X;
+					int dy = enemy.PositionY - enemy.Size / 2 - Y;
+					agent = ComputeFractionK(dx, dy, agent);
 					int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 					agent.Phase = LookupSpriteIndexB(angle);
 					GameScreen.FireAimedShot(3, 0, X, Y, Mode, Leader);
@@ -78,7 +78,7 @@ public partial class BattleStage : ActorBase2
 					{
 						offsetX = -offsetX;
 					}
-					extraAgent = ComputeFractionF(offsetX, offsetY, extraAgent);
+					extraAgent = ComputeFractionK(offsetX, offsetY, extraAgent);
 					int extraAngle = TrigLookup.ArcTangentQuadrant10(offsetX, offsetY);
 					extraAgent.Phase = LookupSpriteIndexB(extraAngle);
 					GameScreen.FireAimedShot(3, 0, X, Y, Mode, Leader);
@@ -97,7 +97,7 @@ public partial class BattleStage : ActorBase2
 			if (bullet.StepCount == bullet.Stage && bullet.Behavior != null)
 			{
 				GameScreen.FireAimedShot(1, 0, bullet.PosX + TrigLookup.RandomPositiveNonZeroB(5), bullet.PosY + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
-				ApplyHit(0, bullet.Behavior);
+				ApplyTargetState(0, bullet.Behavior);
 			}
 			if (bullet.StepCount > bullet.Stage + 10)
 			{
@@ -150,7 +150,7 @@ public partial class BattleStage : ActorBase2
 				source.ApplyStat((short)command.Samples[i], (short)command.Offsets[i]);
 				continue;
 			case 11:
-				GameScreen.AddFloatingText(command.X + Strings.DamageSuffix, source.X, source.Y - source.Size, -79);
+				GameScreen.AddFloatingText(command.X + Strings.DamageSuffix, source.PositionX, source.PositionY - source.Size, -79);
 				continue;
 			case -5:
 				// A non-positive X ends the whole command list here and returns true, so later
@@ -159,18 +159,18 @@ public partial class BattleStage : ActorBase2
 				{
 					return true;
 				}
-				GameScreen.FireAimedShot(38, 1, source.X, source.Y - source.Size / 4, (sbyte)source.Mode, owner);
+				GameScreen.FireAimedShot(38, 1, source.PositionX, source.PositionY - source.Size / 4, (sbyte)source.Mode, owner);
 				result = true;
 				continue;
 			case -2:
-				GameScreen.FireAimedShot(-108, 1, source.X, source.Y - source.Size / 6, (sbyte)source.Mode, owner);
+				GameScreen.FireAimedShot(-108, 1, source.PositionX, source.PositionY - source.Size / 6, (sbyte)source.Mode, owner);
 				continue;
 			case -1:
-				GameScreen.QueueMoveEvent(-36, 0, source.X, source.Y - source.Size / 1, target.X, target.Y - target.Size / 6, (sbyte)source.Mode, owner);
+				GameScreen.QueueMoveEvent(-36, 0, source.PositionX, source.PositionY - source.Size / 1, target.PositionX, target.PositionY - target.Size / 6, (sbyte)source.Mode, owner);
 				continue;
 			case -158:
 			case -157:
-				GameScreen.QueueEntityUpdate(-48, command.Samples[i] == -188 ? 1 : 0, source.X, source.Y - source.Size / 8, target.Identifier, target.Team, (sbyte)target.Mode, owner);
+				GameScreen.QueueEntityUpdate(-48, command.Samples[i] == -188 ? 1 : 0, source.PositionX, source.PositionY - source.Size / 8, target.Identifier, target.Team, (sbyte)target.Mode, owner);
 				continue;
 			}
 		}
@@ -191,7 +191,7 @@ public partial class BattleStage : ActorBase2
 		{
 			Sprite = new TileSheet(319, 32, 70);
 		}
-		Y = Target.Y;
+		Y = Target.PositionY;
 	}
 
 	private void UpdateTargeting()
@@ -211,31 +211,31 @@ public partial class BattleStage : ActorBase2
 		}
 		if (Ticks == 6 && !IsDead(3))
 		{
-			int frontX = Target2.X - 25;
+			int frontX = Target2.PositionX - 25;
 			if (Mode == 0)
 			{
-				frontX = Target2.X + 25;
+				frontX = Target2.PositionX + 25;
 			}
-			Target.X = frontX;
-			Target.Y = Target2.Y;
+			Target.PositionX = frontX;
+			Target.PositionY = Target2.PositionY;
 			Target.Mode = Mode;
 		}
 		if (Ticks == 21 && !IsDead(3))
 		{
-			int backX = Target2.X + 25;
+			int backX = Target2.PositionX + 25;
 			if (Mode == 0)
 			{
-				backX = Target2.X - 25;
+				backX = Target2.PositionX - 25;
 			}
-			Target.X = backX;
-			Target.Y = Target2.Y;
+			Target.PositionX = backX;
+			Target.PositionY = Target2.PositionY;
 			// Behind the enemy, the target is turned to face back toward it.
 			Target.Mode = ((Mode == 0) ? 2 : 0);
 		}
 		if (Ticks == 37 && !IsDead(1))
 		{
-			Target.X = X;
-			Target.Y = Y;
+			Target.PositionX = X;
+			Target.PositionY = Y;
 			Target.Mode = Mode;
 		}
 		if (Target2 != null && Target2.Size > 0 && (Ticks == 11 || Ticks == 15 || Ticks == 25 || Ticks == 29))
@@ -256,10 +256,10 @@ public partial class BattleStage : ActorBase2
 						reach = -30;
 					}
 					// Size / 3 * 2 divides first, so Size 50 gives 16 * 2 = 32.
-					GameScreen.FireAimedShot(36, 0, Target.X + reach, Target.Y - Target.OffsetY - Target.Size / 3 * 2 + 10, Mode, Leader);
+					GameScreen.FireAimedShot(36, 0, Target.PositionX + reach, Target.PositionY - Target.OffsetY - Target.Size / 3 * 2 + 10, Mode, Leader);
 				}
 				// Size / 4 * 3 divides first, so Size 50 gives a random lift of up to 36.
-				GameScreen.FireAimedShot(4, 0, Target2.X + TrigLookup.RandomPositiveNonZeroB(15), Target2.Y - TrigLookup.RandomBetween(0, Target2.Size / 4 * 3) - 10, Mode, Leader);
+				GameScreen.FireAimedShot(4, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3) - 10, Mode, Leader);
 				SetRandomFlag(5, 5, 10, true);
 			}
 		}
@@ -267,8 +267,8 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!IsDead(1))
 			{
-				Target.X = X;
-				Target.Y = Y;
+				Target.PositionX = X;
+				Target.PositionY = Y;
 				Target.Mode = Mode;
 			}
 			OnReset();
@@ -304,12 +304,12 @@ public partial class BattleStage : ActorBase2
 		if (Priority == 139)
 		{
 			Overlay = new TileSheet(27, 24, 24);
-			GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2, 500, Mode, Leader);
+			GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2, 500, Mode, Leader);
 		}
 		else
 		{
 			Overlay = new TileSheet(13, 24, 24);
-			GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 2, 300, Mode, Leader);
+			GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 2, 300, Mode, Leader);
 		}
 		if (SoundEnabled)
 		{
@@ -324,7 +324,7 @@ public partial class BattleStage : ActorBase2
 		Sprite = new TileSheet(31, 70, 70);
 		// Mode is taken from the target's facing before the 16-pixel nudge, so the nudge follows
 		// that facing.
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		Sprite = new TileSheet(284, 70, 70);
 		Shadow = new TileSheet(470, 12);
 		Icon = new TileSheet(406, 42, 34);
@@ -334,7 +334,7 @@ public partial class BattleStage : ActorBase2
 		int range = 600;
 		// The anchor is recorded before the nudge, so it holds the unshifted X.
 		anchorX = X;
-		anchorY = Target.Y;
+		anchorY = Target.PositionY;
 		if (Mode == 0)
 		{
 			X -= 16;
@@ -347,7 +347,7 @@ public partial class BattleStage : ActorBase2
 		{
 			AudioManager.PlayEffectSlotShifted(16, AudioManager.MusicVolume);
 		}
-		GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 3 * 2, range, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 3 * 2, range, Mode, Leader);
 	}
 
 	private void UpdateEvents()
@@ -365,7 +365,7 @@ public partial class BattleStage : ActorBase2
 			// Lives serves as a one-shot flag so each effect burst is added only once.
 			if (Ticks == 5 && Lives == 0)
 			{
-				GameScreen.AddEffect(51, Target2.X, Target2.Y);
+				GameScreen.AddEffect(51, Target2.PositionX, Target2.PositionY);
 				Lives = 1;
 			}
 			if (Ticks == 9)
@@ -380,10 +380,10 @@ public partial class BattleStage : ActorBase2
 			{
 				Target.OffsetY -= 60;
 			}
-			if (Ticks == 12 && Actor3.Distance(Target.X, Target.Y, Target2.X, Target2.Y) < 260)
+			if (Ticks == 12 && Actor3.Distance(Target.PositionX, Target.PositionY, Target2.PositionX, Target2.PositionY) < 260)
 			{
-				Target.X = Target2.X;
-				Target.Y = Target2.Y + 5;
+				Target.PositionX = Target2.PositionX;
+				Target.PositionY = Target2.PositionY + 5;
 			}
 			if (Ticks == 21)
 			{
@@ -392,15 +392,15 @@ public partial class BattleStage : ActorBase2
 				{
 					PlaySound(5);
 				}
-				ApplyHit(1, Target2);
-				GameScreen.FireAimedShot(148, 0, Target2.X, Target2.Y, Mode, Leader);
-				GameScreen.FireAimedShot(45, 0, Target2.X, Target2.Y + 25, Mode, Leader);
-				TileMap.ShakeFrames = TrigLookup.RandomBetween(2, 6);
+				ApplyTargetState(1, Target2);
+				GameScreen.FireAimedShot(148, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
+				GameScreen.FireAimedShot(45, 0, Target2.PositionX, Target2.PositionY + 25, Mode, Leader);
+				TileMap.ShakeFrames = TrigLookup.RandomWithSign(2, 6);
 			}
 			if (Ticks == 25 && Lives == 1)
 			{
-				GameScreen.AddEffect(52, Target2.X - 30, Target2.Y);
-				GameScreen.AddEffect(53, Target2.X + 30, Target2.Y);
+				GameScreen.AddEffect(52, Target2.PositionX - 30, Target2.PositionY);
+				GameScreen.AddEffect(53, Target2.PositionX + 30, Target2.PositionY);
 				Lives = 2;
 			}
 		}
@@ -483,9 +483,9 @@ public partial class BattleStage : ActorBase2
 				for (int k = 0; k < 2; k++)
 				{
 					SteeringAgent shot = new SteeringAgent(X, Y);
-					int dx = Target2.X - X;
-					int dy = Target2.Y - Target2.Size / 2 - Y;
-					shot = ComputeFractionF(dx, dy, shot);
+					int dx = Target2.PositionX - X;
+					int dy = Target2.PositionY - Target2.Size / 2 - Y;
+					shot = ComputeFractionK(dx, dy, shot);
 					shot.Phase = TrigLookup.RandomWithSign(3);
 					shot.Slot = Mode;
 					if (Priority == 135)
@@ -503,11 +503,11 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 15 && !IsDead(3))
 		{
 			SteeringAgent finalShot = new SteeringAgent(X, Y);
-			int finalDx = Target2.X - X;
+			int finalDx = Target2.PositionX - X;
 			// The final shot starts from the lifted position, so the current OffsetY is taken off
 			// the origin Y.
-			int finalDy = Target2.Y - Target2.Size / 2 - (Y - Target.OffsetY);
-			finalShot = ComputeFractionF(finalDx, finalDy, finalShot, X, Y - Target.OffsetY, Target2.X, Target2.Y - Target2.Size / 2);
+			int finalDy = Target2.PositionY - Target2.Size / 2 - (Y - Target.OffsetY);
+			finalShot = ComputeFractionF(finalDx, finalDy, finalShot, X, Y - Target.OffsetY, Target2.PositionX, Target2.PositionY - Target2.Size / 2);
 			finalShot.ArriveRadius = 1;
 			finalShot.Phase = TrigLookup.RandomWithSign(4);
 			finalShot.Slot = Mode;
@@ -555,7 +555,7 @@ public partial class BattleStage : ActorBase2
 		}
 		StepLimit = 91;
 		GameScreen.SpawnProjectileAt(-4, 1, X, Y, -192, Mode, Leader);
-		ClipTop = Target2.Y;
+		ClipTop = Target2.PositionY;
 	}
 
 	public void FireBurst()
@@ -564,7 +564,7 @@ public partial class BattleStage : ActorBase2
 		Tolerance = 16;
 		StepLimit = 16;
 		Sprite = new TileSheet(31, 70, 70);
-		Mode = (sbyte)Target.Facing;
+		Mode = (sbyte)Target.FacingDirection;
 		int range = 300;
 		// Only these priorities raise the limit to 24 and the range from 300 to 600.
 		if (Priority == 12)
@@ -609,7 +609,7 @@ public partial class BattleStage : ActorBase2
 			Shadow = new TileSheet(78, 22, 28);
 		}
 		anchorX = X;
-		anchorY = Target.Y;
+		anchorY = Target.PositionY;
 		if (Mode == 0)
 		{
 			X -= 16;
@@ -622,7 +622,7 @@ public partial class BattleStage : ActorBase2
 		{
 			AudioManager.PlayEffectSlotShifted(16, AudioManager.MusicVolume);
 		}
-		GameScreen.FireAimedShot(30, 0, X, Target.Y - Target.Size / 3 * 2, range, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Size / 3 * 2, range, Mode, Leader);
 	}
 
 	public static void LoadSprites(bool force = false)

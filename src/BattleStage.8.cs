@@ -14,7 +14,7 @@ public partial class BattleStage : ActorBase2
 		GameScreen.FireAimedShot(30, 0, X, Y, 500, Mode, Leader);
 		int num = -15;
 		anchorX = X + 15;
-		anchorY = Target.Y - 22;
+		anchorY = Target.PositionY - 22;
 		// Mode 2 mirrors the side offset and anchor.
 		if (Mode == 2)
 		{
@@ -57,10 +57,10 @@ public partial class BattleStage : ActorBase2
 						{
 							num = actor.Size + 20;
 						}
-						int x = actor.X - X;
-						int y = actor.Y - num - Y;
+						int x = actor.PositionX - X;
+						int y = actor.PositionY - num - Y;
 						SteeringAgent agent = new SteeringAgent();
-						agent = ComputeFractionF(x, y, agent);
+						agent = ComputeFractionK(x, y, agent);
 						agent.Behavior = actor;
 						Bullets.PushBack(agent);
 					}
@@ -71,7 +71,7 @@ public partial class BattleStage : ActorBase2
 				int x2 = TrigLookup.RandomPositiveNonZeroB(100);
 				int num2 = -50 + TrigLookup.RandomPositiveNonZeroB(60);
 				SteeringAgent agent2 = new SteeringAgent();
-				agent2 = ComputeFractionF(x2, num2, agent2);
+				agent2 = ComputeFractionK(x2, num2, agent2);
 				Bullets.PushBack(agent2);
 			}
 		}
@@ -118,7 +118,7 @@ public partial class BattleStage : ActorBase2
 				}
 				else
 				{
-					GameScreen.FireSkillShot(39, variant, agent3.Behavior.X, agent3.Behavior.Y - agent3.Behavior.Size - 20, agent3.Behavior.Identifier, agent3.Behavior.Group, 0, Leader);
+					GameScreen.FireSkillShot(39, variant, agent3.Behavior.PositionX, agent3.Behavior.PositionY - agent3.Behavior.Size - 20, agent3.Behavior.Identifier, agent3.Behavior.Group, 0, Leader);
 				}
 			}
 			GameScreen.FireAimedShot(93, 1, agent3.PosX, agent3.PosY, Mode, Leader);
@@ -135,7 +135,7 @@ public partial class BattleStage : ActorBase2
 	}
 	public void ResetToPlayer()
 	{
-		Y = Target.Y;
+		Y = Target.PositionY;
 		StepLimit = 12;
 	}
 	public void EnterSecondPhase()

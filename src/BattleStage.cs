@@ -10,9 +10,9 @@ public partial class BattleStage : ActorBase2
         if (this.Ticks == this.StepLimit - 4 && !this.IsDead(2))
         {
             SteeringAgent agent = new SteeringAgent();
-            int dx = this.Target2.X - this.X;
-            int dy = this.Target2.Y - this.Target2.Size / 2 - this.Y;
-            agent = this.ComputeFractionF(dx, dy, agent);
+            int dx = this.Target2.PositionX - this.X;
+            int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
+            agent = this.ComputeFractionK(dx, dy, agent);
             this.Bullets.PushBack(agent);
         }
         for (int i = 0; i < this.Bullets.CountNullSafe(); i++)
@@ -60,8 +60,8 @@ public partial class BattleStage : ActorBase2
             Actor3 actor = Actor3.Find(first.Identifier, first.Level);
             if (actor != null)
             {
-                this.X = actor.X;
-                this.Y = actor.Y;
+                this.X = actor.PositionX;
+                this.Y = actor.PositionY;
             }
         }
         for (int i = 0; i < this.OrbitAngles.Length; i++)
@@ -80,7 +80,7 @@ public partial class BattleStage : ActorBase2
             if (TrigLookup.RandomWithSign(chance) == 0)
             {
                 // This overwrites any shake already running instead of adding to it.
-                TileMap.ShakeTicks = TrigLookup.RandomRange(minTicks, maxTicks);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(minTicks, maxTicks);
             }
         }
     }
@@ -132,7 +132,7 @@ public partial class BattleStage : ActorBase2
         }
         int a = this.ClipLeft - this.X;
         int b = this.ClipTop - this.Y;
-        this.ComputeFractionF(a, b, null);
+        this.ComputeFractionK(a, b, null);
         this.Target.CanMove = false;
     }
 
@@ -188,9 +188,9 @@ public partial class BattleStage : ActorBase2
                 {
                     bullet.VelocityY = 0;
                     bullet.Phase = 1;
-                    bullet.MaxAge = TrigLookup.RandomRange(10, 12);
+                    bullet.MaxAge = TrigLookup.RandomWithSign(10, 12);
                     bullet.Age = 0;
-                    GameScreen.FireAimedShot(17, TrigLookup.RandomRange(20, 30), bullet.X, bullet.Y, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(17, TrigLookup.RandomWithSign(20, 30), bullet.X, bullet.Y, this.Mode, this.Leader);
                     if (TrigLookup.RandomWithSign(2) == 0)
                     {
                         GameScreen.FireAimedShot(110, 2, bullet.X, bullet.Y, this.Mode, this.Leader);
@@ -212,18 +212,18 @@ public partial class BattleStage : ActorBase2
             spark.X = this.X + TrigLookup.RandomPositiveNonZeroB(15);
             spark.Y = this.Y - TrigLookup.RandomWithSign(20);
             spark.VelocityX = TrigLookup.RandomPositiveNonZeroB(3);
-            spark.VelocityY = -TrigLookup.RandomRange(3, 7);
+            spark.VelocityY = -TrigLookup.RandomWithSign(3, 7);
             spark.MaxAge = 10;
             this.Effects.PushBack(spark);
         }
         if (this.Priority == 230 && this.Ticks >= 16 && this.Ticks < 20)
         {
             SpriteObject drop = new SpriteObject();
-            drop.VelocityY = TrigLookup.RandomRange(30, 40);
-            drop.Size = TrigLookup.RandomRange(25, 35);
+            drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+            drop.Size = TrigLookup.RandomWithSign(25, 35);
             drop.BoostAge = 10;
-            drop.X = this.Target.X + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
-            drop.Y = this.Target.Y - drop.VelocityY * 4 - 60;
+            drop.X = this.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
+            drop.Y = this.Target.PositionY - drop.VelocityY * 4 - 60;
             drop.Phase = 0;
             drop.MaxAge = 5 + drop.BoostAge + TrigLookup.RandomWithSign(3);
             this.Bullets.PushBack(drop);
@@ -240,14 +240,14 @@ public partial class BattleStage : ActorBase2
                     if (actor != null)
                     {
                         SpriteObject drop = new SpriteObject();
-                        drop.VelocityY = TrigLookup.RandomRange(30, 40);
-                        drop.Size = TrigLookup.RandomRange(25, 35);
+                        drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+                        drop.Size = TrigLookup.RandomWithSign(25, 35);
                         drop.MaxAge = 4;
-                        drop.X = actor.X;
+                        drop.X = actor.PositionX;
                         // The drop starts VelocityY * MaxAge above the actor, for example 35 * 4 =
                         // 140. Four steps of VelocityY then bring it down to the actor, give or
                         // take the random jitter.
-                        drop.Y = actor.Y - drop.VelocityY * drop.MaxAge + TrigLookup.RandomWithSign(5);
+                        drop.Y = actor.PositionY - drop.VelocityY * drop.MaxAge + TrigLookup.RandomWithSign(5);
                         drop.Phase = 0;
                         this.Bullets.PushBack(drop);
                     }
@@ -258,12 +258,12 @@ public partial class BattleStage : ActorBase2
                 for (int l = 0; l < 5; l++)
                 {
                     SpriteObject drop = new SpriteObject();
-                    drop.VelocityY = TrigLookup.RandomRange(30, 40);
-                    drop.Size = TrigLookup.RandomRange(25, 35);
+                    drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+                    drop.Size = TrigLookup.RandomWithSign(25, 35);
                     // The five drops are staggered 3 ticks apart, with BoostAge 0, 3, 6, 9 and 12.
                     drop.BoostAge = l * 3;
-                    drop.X = this.Target.X + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
-                    drop.Y = this.Target.Y - drop.VelocityY * 4 - 60;
+                    drop.X = this.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
+                    drop.Y = this.Target.PositionY - drop.VelocityY * 4 - 60;
                     drop.Phase = 0;
                     drop.MaxAge = 5 + drop.BoostAge + TrigLookup.RandomWithSign(3);
                     this.Bullets.PushBack(drop);
@@ -281,7 +281,7 @@ public partial class BattleStage : ActorBase2
                 if (hit != null)
                 {
                     Actor3 actor = Actor3.Find(hit.Identifier, hit.Level);
-                    this.ApplyHit(1, actor);
+                    this.ApplyTargetState(1, actor);
                 }
             }
         }
@@ -299,7 +299,7 @@ public partial class BattleStage : ActorBase2
         this.Sprite = new TileSheet(213, 15, 15);
         int a = this.ClipLeft - this.X;
         int b = this.ClipTop - this.Y;
-        this.ComputeFractionF(a, b, null);
+        this.ComputeFractionK(a, b, null);
     }
 
     public void RunScriptedEvents()
@@ -312,25 +312,25 @@ public partial class BattleStage : ActorBase2
         // Target2, so Score -1 puts it 40 to the left. The tick-1 value is overwritten here.
         if (this.Ticks == 15)
         {
-            this.anchorX = this.Target2.X + 40 * this.Score;
+            this.anchorX = this.Target2.PositionX + 40 * this.Score;
         }
         // The target stays frozen from tick 6 until it is moved at tick 20.
         if (this.Ticks == 6)
         {
             this.Target.IsFrozen = true;
-            GameScreen.FireAimedShot(80, 0, this.Target.X, this.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(80, 0, this.Target.PositionX, this.Y, this.Mode, this.Leader);
         }
         if (this.Ticks == 20)
         {
-            this.Target.X = this.anchorX;
+            this.Target.PositionX = this.anchorX;
             this.ToggleDirection();
             this.Target.Mode = this.Mode;
-            GameScreen.FireAimedShot(80, 0, this.Target.X, this.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(80, 0, this.Target.PositionX, this.Y, this.Mode, this.Leader);
             this.Target.IsFrozen = false;
         }
         if (this.Ticks == 23)
         {
-            GameScreen.FireAimedShot(123, 2, this.Target2.X, this.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(123, 2, this.Target2.PositionX, this.Y, this.Mode, this.Leader);
         }
         if (this.Ticks >= this.StepLimit)
         {
@@ -391,12 +391,12 @@ public partial class BattleStage : ActorBase2
             {
                 this.DeltaX = -20;
             }
-            this.ApplyHit(0, this.Target2);
+            this.ApplyTargetState(0, this.Target2);
         }
         if (this.Ticks == 8 || this.Ticks == 13)
         {
             this.PlaySound(7);
-            GameScreen.FireAimedShot(1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.Target2.Y - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
         }
         // Second, lower hop: altitude is 5, 10, 15 and 20 on ticks 18 to 21, then 15, 10, 5 and 0
         // on ticks 22 to 25.
@@ -433,10 +433,10 @@ public partial class BattleStage : ActorBase2
         // the target's size. This is skipped when IsDead(3) holds.
         if (!this.IsDead(3))
         {
-            this.Target.X = this.Target2.X - this.Score * 48;
-            this.Target.Y = this.Target2.Y;
-            this.X = this.Target.X;
-            this.Y = this.Target.Y - this.Target.Size / 2;
+            this.Target.PositionX = this.Target2.PositionX - this.Score * 48;
+            this.Target.PositionY = this.Target2.PositionY;
+            this.X = this.Target.PositionX;
+            this.Y = this.Target.PositionY - this.Target.Size / 2;
         }
         for (int i = 0; i < 2; i++)
         {
@@ -479,8 +479,8 @@ public partial class BattleStage : ActorBase2
             // The attacker starts past the viewport's width and height, shifted by the target's
             // offset from the player, with the vertical offset halved. Its anchor sits about 90
             // units to the left.
-            int dx = this.Target.X - GameScreen.Player.X;
-            int dy = (this.Target.Y - GameScreen.Player.Y) / 2;
+            int dx = this.Target.PositionX - GameScreen.Player.PositionX;
+            int dy = (this.Target.PositionY - GameScreen.Player.PositionY) / 2;
             this.X = InputRouter.ViewportWidth + 30 + TrigLookup.RandomPositiveNonZeroB(10) + dx;
             this.Y = InputRouter.ViewportHeight + TrigLookup.RandomPositiveNonZeroB(10) + dy;
             this.anchorX = this.X - 90 + TrigLookup.RandomPositiveNonZeroB(10);
@@ -488,12 +488,12 @@ public partial class BattleStage : ActorBase2
         }
         if (this.Ticks == 22)
         {
-            GameScreen.FireAimedShot(133, 0, this.Target.X, this.Target.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(133, 0, this.Target.PositionX, this.Target.PositionY, this.Mode, this.Leader);
             if (this.Priority == 243)
             {
-                GameScreen.FireAimedShot(113, 2, this.Target.X, this.Target.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(113, 2, this.Target.PositionX, this.Target.PositionY, this.Mode, this.Leader);
             }
-            this.Target.Y += 3;
+            this.Target.PositionY += 3;
         }
         int variant = 0;
         // Waves fire on the even ticks from 22 to 32, six in all.
@@ -515,8 +515,8 @@ public partial class BattleStage : ActorBase2
                         Actor3 actor = Actor3.Find(hit.Identifier, hit.Level);
                         if (actor != null)
                         {
-                            this.ApplyHit(2, actor);
-                            GameScreen.FireAimedShot(134, variant, actor.X, actor.Y, this.Mode, this.Leader);
+                            this.ApplyTargetState(2, actor);
+                            GameScreen.FireAimedShot(134, variant, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
                         }
                     }
                     this.SpawnIndex++;
@@ -528,8 +528,8 @@ public partial class BattleStage : ActorBase2
                 {
                     variant = 1;
                 }
-                int shotX = this.Target.X + TrigLookup.RandomSignedInRangeC(110, 140);
-                int shotY = this.Target.Y + TrigLookup.RandomSignedInRangeC(10, 40);
+                int shotX = this.Target.PositionX + TrigLookup.RandomSignedInRangeC(110, 140);
+                int shotY = this.Target.PositionY + TrigLookup.RandomSignedInRangeC(10, 40);
                 GameScreen.FireAimedShot(134, variant, shotX, shotY, this.Mode, this.Leader);
             }
         }
@@ -636,8 +636,8 @@ public partial class BattleStage : ActorBase2
                 this.Score = 1;
             }
             this.Target.Mode = this.Mode;
-            this.Target.X = this.Target2.X - this.Score * 30;
-            this.Target.Y = this.Target2.Y;
+            this.Target.PositionX = this.Target2.PositionX - this.Score * 30;
+            this.Target.PositionY = this.Target2.PositionY;
         }
         // Strikes land on ticks 2, 7, 12, 17 and 22. Sound plays only on 2, 12 and 22, and shot
         // 108 fires on those three unless Priority is 187, which fires it on all five.
@@ -649,21 +649,21 @@ public partial class BattleStage : ActorBase2
             }
             if (this.Ticks % 10 == 2 || this.Priority == 187)
             {
-                GameScreen.FireAimedShot(108, 7, this.Target2.X - this.Score * 5, this.Target2.Y - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+                GameScreen.FireAimedShot(108, 7, this.Target2.PositionX - this.Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
             }
             this.SetRandomFlag(5, 5, 10, true);
-            GameScreen.FireAimedShot(36, 0, this.Target.X + this.Score * 25, this.Target.Y - this.Target.Altitude - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(36, 0, this.Target.PositionX + this.Score * 25, this.Target.PositionY - this.Target.Altitude - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
             int variant = 0;
             if (this.Priority == 187)
             {
                 variant = 4;
             }
-            GameScreen.FireAimedShot(25, variant, this.Target2.X - this.Score * 5, this.Target2.Y - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+            GameScreen.FireAimedShot(25, variant, this.Target2.PositionX - this.Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
             if (this.Priority == 187)
             {
-                GameScreen.FireAimedShot(119, 2, this.Target.X + this.Score * 25, this.Target.Y - this.Target.Size / 2 + 2, (sbyte)this.Target.Mode, this.Leader);
+                GameScreen.FireAimedShot(119, 2, this.Target.PositionX + this.Score * 25, this.Target.PositionY - this.Target.Size / 2 + 2, (sbyte)this.Target.Mode, this.Leader);
             }
-            this.ApplyHit(0, this.Target2);
+            this.ApplyTargetState(0, this.Target2);
         }
         // This block runs after the freeze block above, so the target stays frozen from tick 22 on
         // even though that block released it this tick. The strike on tick 22 has already used the
@@ -678,8 +678,8 @@ public partial class BattleStage : ActorBase2
                 this.Score = 1;
             }
             this.Target.Mode = this.Mode;
-            this.Target.X = this.X;
-            this.Target.Y = this.Y;
+            this.Target.PositionX = this.X;
+            this.Target.PositionY = this.Y;
         }
     }
 }

@@ -80,9 +80,9 @@ public partial class BossAttack : ActorBase2 {
     /// </summary>
     private void SetupTargeting() {
         Tolerance = 18;
-        int dx = target.X - X;
-        int dy = target.Y - Y;
-        ComputeFractionF(dx, dy, null);
+        int dx = target.PositionX - X;
+        int dy = target.PositionY - Y;
+        ComputeFractionK(dx, dy, null);
         Sprite = new TileSheet(10, 40, 47);
         Shadow = new TileSheet(183, 20, 54);
     }
@@ -91,11 +91,11 @@ public partial class BossAttack : ActorBase2 {
         int divisor = 0;
         // Without a target, the position stays where it was.
         if (target != null) {
-            X = target.X;
+            X = target.PositionX;
             if (mode == 0) {
-                Y = target.Y - target.Size / divisor;
+                Y = target.PositionY - target.Size / divisor;
             } else if (mode == 1) {
-                Y = target.Y - target.Size - 0;
+                Y = target.PositionY - target.Size - 0;
             }
         }
         // Completes at StepLimit whether or not a target is present.
@@ -113,10 +113,10 @@ public partial class BossAttack : ActorBase2 {
             }
         }
         Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
-        StepLimit = TrigLookup.RandomInRangeB(38, 60);
+        StepLimit = TrigLookup.RandomWithSign(38, 60);
         X *= -44;
         Y *= 60;
-        DeltaX = TrigLookup.RandomSignedInRange(60, -68);
+        DeltaX = TrigLookup.RandomSignedInRangeC(60, -68);
         DeltaY = -TrigLookup.RandomWithSign(-76, 191);
         Tolerance = 55;
         Friction = mode % -58;
@@ -178,21 +178,21 @@ public partial class BossAttack : ActorBase2 {
     /// X always snaps to the target. Only modes 0 and 1 change the sprite, StepLimit and Y.
     /// </summary>
     private void PositionByMode() {
-        X = target.X;
+        X = target.PositionX;
         if (mode == 0) {
             Sprite = new TileSheet(-115, 14, 1);
             StepLimit = 2;
             Direction = 1;
             // Sits one fifth of the target's size above its Y. Mode 1 sits at the top edge minus
             // one.
-            Y = target.Y - target.Size / 5;
+            Y = target.PositionY - target.Size / 5;
             return;
         }
         if (mode == 1) {
             Sprite = new TileSheet(23, 92, -48);
             StepLimit = 7;
             Direction = 3;
-            Y = target.Y - target.Size - 1;
+            Y = target.PositionY - target.Size - 1;
         }
     }
 
@@ -217,12 +217,12 @@ public partial class BossAttack : ActorBase2 {
         StepLimit = 40;
         Tolerance = 8;
         // Half the leader's size above its Y, lowered by 6.
-        Y = Leader.Y - Leader.Size / 2 + 6;
+        Y = Leader.PositionY - Leader.Size / 2 + 6;
         Friction = mode % 10;
         Leader.Friction = 33;
         // This attack and its leader take the same facing toward the target's side, and X shifts
         // 10 toward it.
-        if (target.X < Leader.X) {
+        if (target.PositionX < Leader.PositionX) {
             Mode = 0;
             Leader.Mode = 0;
             X -= 10;
@@ -231,10 +231,10 @@ public partial class BossAttack : ActorBase2 {
             Leader.Mode = 2;
             X += 10;
         }
-        dx = target.X - X;
+        dx = target.PositionX - X;
         // Aims 10 above the target's Y.
-        dy = target.Y - 10 - Y;
-        ComputeFractionF(dx, dy, null);
+        dy = target.PositionY - 10 - Y;
+        ComputeFractionK(dx, dy, null);
         // Keeps StepLimit at least 1 so SpeedTable always has slot 0.
         if (StepLimit <= 0) {
             StepLimit = 1;
@@ -261,14 +261,14 @@ public partial class BossAttack : ActorBase2 {
         Sprite = new TileSheet(388, 8, 7, 4);
         for (int i = 0; i < 4; i++) {
             SpriteObject particle = new SpriteObject();
-            particle.X = target.X + TrigLookup.RandomPositiveNonZeroB(5);
+            particle.X = target.PositionX + TrigLookup.RandomPositiveNonZeroB(5);
             // Four particles stacked 10 apart down from the target's top. FrameCounter % 5 * 3
             // adds 0 to 12 for a non-negative counter.
-            particle.Y = target.Y - target.Size + 3 + (i * 10) + TrigLookup.RandomPositiveNonZeroB(3) + GameClient.FrameCounter % 5 * 3;
+            particle.Y = target.PositionY - target.Size + 3 + (i * 10) + TrigLookup.RandomPositiveNonZeroB(3) + GameClient.FrameCounter % 5 * 3;
             particle.VelocityX = -(2 + TrigLookup.RandomWithSign(2));
             particle.Size = 0;
             // Facing 0 sends particles right with Size 2; otherwise they go left with Size 0.
-            if (target.Facing == 0) {
+            if (target.FacingDirection == 0) {
                 particle.VelocityX = 2 + TrigLookup.RandomWithSign(2);
                 particle.Size = 2;
             }
@@ -296,16 +296,16 @@ public partial class BossAttack : ActorBase2 {
             X = InputRouter.ScaledWidth / 4 + -85;
         }
         Y = -26;
-        StepLimit = TrigLookup.RandomInRangeB(85, 44);
+        StepLimit = TrigLookup.RandomWithSign(85, 44);
         Sprite = new TileSheet(10, -95, -3);
-        for (int count = TrigLookup.RandomInRangeB(7, -98), i = 0; i < count; i++) {
+        for (int count = TrigLookup.RandomWithSign(7, -98), i = 0; i < count; i++) {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomNonZeroSignedB(8);
-            particle.Y = Y + TrigLookup.RandomSignedBelowAlt(4);
+            particle.X = X + TrigLookup.RandomPositiveNonZeroB(8);
+            particle.Y = Y + TrigLookup.RandomWithSign(4);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             particle.Size = TrigLookup.RandomWithSign(7);
             particle.VelocityY = -TrigLookup.RandomWithSign(5, 11);
-            particle.VelocityX = TrigLookup.RandomInRangeC(0, 3);
+            particle.VelocityX = TrigLookup.RandomWithSign(0, 3);
             // Every fourth particle (i = 0, 4, 8, ...) is flipped to move left.
             if (i % 4 == 0) {
                 particle.VelocityX = -particle.VelocityX;

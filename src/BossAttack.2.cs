@@ -37,7 +37,7 @@ public partial class BossAttack : ActorBase2
             int num = ClipLeft - X;
             int num2 = ClipTop - Y;
             Tolerance = 14;
-            ComputeFractionF(num, num2, null);
+            ComputeFractionK(num, num2, null);
             StepLimit += 2;
         }
 

@@ -163,8 +163,8 @@ public override void AdvanceTicks() {
 			for ( int i = 0 ; i < bullets.Count() ; i ++ ) {
 				SpriteObject particle = (SpriteObject)bullets.Get ( i );
 				particle.Age++ ;
-				if ( particle.Age >= Icon.FrameCount ) {
-					bullets.RemoveAt  ( i ) ;
+				if ( particle.Age >= Icon.Columns ) {
+					bullets.RemoveItemAt  ( i ) ;
 				}
 			}
 			// In mode 3 a trail particle is added every third tick unless low graphics is set. The
@@ -173,7 +173,7 @@ public override void AdvanceTicks() {
 				if ( Ticks % 3 == 0 ) {
 					if ( ! GameClient.IsLowGraphics ) {
 						SpriteObject particle = new SpriteObject ( X , Y ) ;
-						bullets.Add ( particle ) ;
+						bullets.AppendItem ( particle ) ;
 					}
 				}
 			}
@@ -240,7 +240,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -276,8 +276,8 @@ public override void AdvanceTicks() {
 		return ;
 	case 39 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size - 20;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size - 20;
 		}
 		// The finishing shot goes on the target's head when there is a target, otherwise on the
 		// boss's last position. Mode 3 uses shot 175 instead.
@@ -285,12 +285,12 @@ public override void AdvanceTicks() {
 			OnReset() ;
 			if ( target != null ) {
 				if ( mode != 3 ) {
-			GameScreen.FireSkillShot ( (short)40 , (int)mode , target.X , target.Y - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
+			GameScreen.FireSkillShot ( (short)40 , (int)mode , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
 				}
 				else {
-			GameScreen.FireSkillShot ( (short)175 , 0 , target.X , target.Y - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
+			GameScreen.FireSkillShot ( (short)175 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
 				}
-			GameScreen.FireAimedShot ( (short)108 , 8 , target.X , target.Y - target.Size / 2 , 0 , Leader ) ;
+			GameScreen.FireAimedShot ( (short)108 , 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
 				return ;
 			}
 				if ( mode != 3 ) {
@@ -305,17 +305,17 @@ public override void AdvanceTicks() {
 	case 40 :
 		// The boss sits 20 above the target's head.
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size - 20;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size - 20;
 			if ( Ticks == 4 ) {
-			GameScreen.FireAimedShot ( (short)38 , 0 , target.X , target.Y - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)38 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 			}
 		}
 		// On tick 4, if the tile 85 below is 0 or 2 and graphics are not low, effects go 75 below
 		// the boss, 10 apart.
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X - 10 , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -329,15 +329,15 @@ public override void AdvanceTicks() {
 		break ;
 	case 175 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size - 20;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size - 20;
 			if ( Ticks == 4 ) {
-			GameScreen.FireAimedShot ( (short)38 , 0 , target.X , target.Y - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)38 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -350,19 +350,19 @@ public override void AdvanceTicks() {
 		break ;
 	case 185 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size - 20;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size - 20;
 		}
 		if ( Ticks > StepLimit ) {
 			OnReset() ;
 			if ( target != null ) {
 				if ( mode != 3 ) {
-			GameScreen.FireSkillShot ( (short)40 , 4 , target.X , target.Y - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
+			GameScreen.FireSkillShot ( (short)40 , 4 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
 				}
 				else {
-			GameScreen.FireSkillShot ( (short)175 , 0 , target.X , target.Y - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
+			GameScreen.FireSkillShot ( (short)175 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
 				}
-			GameScreen.FireAimedShot ( (short)108 , 8 , target.X , target.Y - target.Size / 2 , 0 , Leader ) ;
+			GameScreen.FireAimedShot ( (short)108 , 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
 				return ;
 			}
 				if ( mode != 3 ) {
@@ -377,9 +377,9 @@ public override void AdvanceTicks() {
 	case 41 :
 		if ( mode == 1 && Ticks == 1 ) {
 			if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size - 20;
-			GameScreen.FireSkillShot ( (short)39 , 0 , target.X , target.Y - target.Size - 20 , target.SkillLevel , target.Team ,0, Leader ) ;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size - 20;
+			GameScreen.FireSkillShot ( (short)39 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,0, Leader ) ;
 			}
 		}
 		if ( Ticks > StepLimit ) {
@@ -391,7 +391,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -446,8 +446,8 @@ public override void AdvanceTicks() {
 		X += DeltaX;
 		Y += DeltaY;
 		if ( Ticks >= StepLimit ) {
-			GameScreen.FireAimedShot ( (short)50 , 0 , target.X , target.Y - target.Size / 2 , Mode , Leader ) ;
-			ApplyHit ( 2 , target ) ;
+			GameScreen.FireAimedShot ( (short)50 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
+			ApplyTargetState ( 2 , target ) ;
 			OnReset() ;
 		}
 		break ;
@@ -456,8 +456,8 @@ public override void AdvanceTicks() {
 		return ;
 	case 55 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y;
+		X = target.PositionX;
+		Y = target.PositionY;
 		}
 		if ( Ticks >= StepLimit ) {
 					OnReset();
@@ -469,8 +469,8 @@ public override void AdvanceTicks() {
 		if ( Ticks == 3 ) {
 			if ( target != null ) {
 				if ( target.State != 4 ) {
-					target.X = X ;
-					target.Y = Y ;
+					target.PositionX = X ;
+					target.PositionY = Y ;
 					target.ClipLeft = X ;
 					target.ClipTop = Y ;
 				}
@@ -520,7 +520,7 @@ public override void AdvanceTicks() {
 				else {
 					segment.Phase = 1 ;
 				}
-				bullets.Add ( segment ) ;
+				bullets.AppendItem ( segment ) ;
 			}
 		}
 		X += DeltaX;
@@ -552,8 +552,8 @@ public override void AdvanceTicks() {
 			particle.Y += particle.VelocityY;
 		}
 		if ( Ticks == 30 ) {
-			target.X = ClipLeft ;
-			target.Y = ClipTop;
+			target.PositionX = ClipLeft ;
+			target.PositionY = ClipTop;
 		}
 		if ( Ticks >= StepLimit ) {
 			OnReset() ;
@@ -629,7 +629,7 @@ public override void AdvanceTicks() {
 				spark.VelocityY = - 1 + TrigLookup.RandomWithSign ( 3 ) ;
 				spark.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 				spark.MaxAge = 8 + TrigLookup.RandomWithSign ( 4 ) ;
-				bullets.Add ( spark ) ;
+				bullets.AppendItem ( spark ) ;
 			}
 		}
 		for ( int i = 0 ; i < bullets.Count() ; i ++ ) {
@@ -637,7 +637,7 @@ public override void AdvanceTicks() {
 			spark.MoveByVelocity();
 			spark.VelocityY ++ ;
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -651,7 +651,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -685,7 +685,7 @@ public override void AdvanceTicks() {
 					particle.Phase = 3 ;
 				}
 				if ( particle.Age - particle.MaxAge == 6 ) {
-					bullets.Remove ( particle ) ;
+					bullets.RemoveItem ( particle ) ;
 					i -- ;
 				}
 			}
@@ -736,8 +736,8 @@ public override void AdvanceTicks() {
 		// 4.
 		if ( target != null ) {
 			if ( target.State != 4 ) {
-		X = target.X;
-		Y = target.Y - target.Size / 2;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size / 2;
 			}
 		}
 		break ;
@@ -751,7 +751,7 @@ public override void AdvanceTicks() {
 			flash.Size = 1 ;
 			flash.Phase = 0 ;
 			flash.MaxAge = 10 ;
-			bullets.Add ( flash ) ;
+			bullets.AppendItem ( flash ) ;
 		}
 		if ( Ticks == 8 ) {
 			DeltaY = - 25 ;
@@ -763,7 +763,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -772,9 +772,9 @@ public override void AdvanceTicks() {
 				SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y - TrigLookup.RandomWithSign ( 30 ) + 10 ) ;
 				smoke.VelocityY = - 2 - TrigLookup.RandomWithSign ( 4 ) ;
 				smoke.Size = 0 ;
-				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
+				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 				smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
-				bullets.Add ( smoke ) ;
+				bullets.AppendItem ( smoke ) ;
 			}
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
@@ -785,8 +785,8 @@ public override void AdvanceTicks() {
 		// The boss follows the target only after tick 5, when DeltaY is zeroed. Smoke comes on
 		// ticks 1 and 2 and on every tick with remainder 2 by 3.
 		if ( target != null && Ticks > 5 ) {
-		X = target.X;
-		Y = target.Y;
+		X = target.PositionX;
+		Y = target.PositionY;
 		}
 		if ( Ticks < StepLimit ) {
 			if ( Ticks % 3 == 2 || Ticks < 3 ) {
@@ -794,9 +794,9 @@ public override void AdvanceTicks() {
 					SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y + TrigLookup.RandomWithSign ( 30 ) - 72 ) ;
 					smoke.VelocityY = 2 + TrigLookup.RandomWithSign ( 4 ) ;
 					smoke.Size = 0 ;
-					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
+					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 					smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
-					bullets.Add ( smoke ) ;
+					bullets.AppendItem ( smoke ) ;
 				}
 			}
 		}
@@ -811,7 +811,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -829,7 +829,7 @@ public override void AdvanceTicks() {
 			variant = 2 ;
 			// An effect comes every 5 ticks beside the Leader, mirrored to the left when Mode is
 			// 0.
-			MainMenuScreen.SpawnEffect2 ( 25 , variant , Leader.X + offsetX , Leader.Y - Leader.Elevation - Leader.Size / 3 * 2 + 10 , Mode , Leader ) ;
+			MainMenuScreen.SpawnEffect2 ( 25 , variant , Leader.PositionX + offsetX , Leader.PositionY - Leader.Elevation - Leader.Size / 3 * 2 + 10 , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit ) {
 			OnReset() ;
@@ -844,21 +844,21 @@ public override void AdvanceTicks() {
 				if ( Mode == 0 ) {
 					offsetX = - 20 ;
 				}
-				MainMenuScreen.SpawnEffect2 ( 16 , 1 , X + offsetX , Leader.Y - Target.Size / 2 - 10 + lift , Mode , Leader ) ;
+				MainMenuScreen.SpawnEffect2 ( 16 , 1 , X + offsetX , Leader.PositionY - Target.Size / 2 - 10 + lift , Mode , Leader ) ;
 			}
 			if ( Ticks == 10 ) {
 				int offsetX = 30 ;
 				if ( Mode == 0 ) {
 					offsetX = - 30 ;
 				}
-				MainMenuScreen.SpawnEffect2 ( 16 , 2 , X + offsetX , Target.Y - Target.Size / 2 + lift , Mode , Leader ) ;
+				MainMenuScreen.SpawnEffect2 ( 16 , 2 , X + offsetX , Target.PositionY - Target.Size / 2 + lift , Mode , Leader ) ;
 			}
 			if ( Ticks == 15 ) {
 				int offsetX = 20 ;
 				if ( Mode == 0 ) {
 					offsetX = - 20 ;
 				}
-				MainMenuScreen.SpawnEffect2 ( 16 , 1 , X + offsetX , Target.Y - Target.Size / 2 - 10 + lift , Mode , Leader ) ;
+				MainMenuScreen.SpawnEffect2 ( 16 , 1 , X + offsetX , Target.PositionY - Target.Size / 2 - 10 + lift , Mode , Leader ) ;
 			}
 			if ( Ticks >= StepLimit ) {
 				OnReset() ;
@@ -872,7 +872,7 @@ public override void AdvanceTicks() {
 			if ( Mode == 0 ) {
 				offsetX = - 25 ;
 			}
-			MainMenuScreen.SpawnEffect2 ( 35 , 0 , Target.X + offsetX , Target.Y - Target.Elevation - Target.Size / 3 * 2 + 10 , Mode , Leader ) ;
+			MainMenuScreen.SpawnEffect2 ( 35 , 0 , Target.PositionX + offsetX , Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10 , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit ) {
 			OnReset() ;
@@ -890,7 +890,7 @@ public override void AdvanceTicks() {
 			// A shot leaves the list once its steps reach Stage, leaving an effect at its target
 			// point.
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.Remove ( shot ) ;
+				bullets.RemoveItem ( shot ) ;
 				MainMenuScreen.SpawnEffect2 ( 1 , 0 , shot.TargetX , shot.TargetY , Mode , Leader ) ;
 				i -- ;
 			}
@@ -905,9 +905,9 @@ public override void AdvanceTicks() {
 			int dy = ClipTop - Y ;
 			int angle = TrigLookup.ArcTangentQuadrant10 ( dx , dy ) ;
 			SteeringAgent newShot = new SteeringAgent () ;
-			newShot = ComputeFractionF ( dx , dy , newShot ) ;
+			newShot = ComputeFractionK ( dx , dy , newShot ) ;
 			newShot.Phase = LookupSpriteIndexB ( angle ) ;
-			bullets.Add ( newShot ) ;
+			bullets.AppendItem ( newShot ) ;
 			MainMenuScreen.SpawnEffect2 ( 3 , 0 , X , Y , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
@@ -920,7 +920,7 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			particle.VelocityY ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -951,11 +951,11 @@ public override void AdvanceTicks() {
 				if ( target != null ) {
 					shot.VelocityX = 0 ;
 					shot.VelocityY = 0 ;
-					shot.PosX = target.X ;
-					shot.PosY = target.Y - target.Size / 2 ;
+					shot.PosX = target.PositionX ;
+					shot.PosY = target.PositionY - target.Size / 2 ;
 				}
-				if ( target == null || target.State == 4 || target.IsDead() ) {
-					bullets.Clear() ;
+				if ( target == null || target.State == 4 || target.IsDead ) {
+					bullets.ClearItems() ;
 					OnReset() ;
 				}
 			}
@@ -971,7 +971,7 @@ public override void AdvanceTicks() {
 			GameScreen.FireAimedShot ( (short)4 , 0 , shot.PosX - 20 + 20 * k , shot.PosY - 20 + k % 2 * 20 , Mode , Leader ) ;
 				}
 			}
-			bullets.Clear() ;
+			bullets.ClearItems() ;
 			OnReset() ;
 		}
 		break ;
@@ -980,7 +980,7 @@ public override void AdvanceTicks() {
 		Y += DeltaY;
 		// Fires exactly at StepLimit, then lingers 5 frames.
 		if ( Ticks == StepLimit && target != null ) {
-			GameScreen.FireAimedShot ( (short)35 , 0 , target.X , target.Y - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)35 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit + 5 ) {
 			OnReset() ;
@@ -993,7 +993,7 @@ public override void AdvanceTicks() {
 		// cleared.
 		if ( Ticks % 3 == 0 && Ticks <= StepLimit - 5 ) {
 			SpriteObject spark = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 30 ) , Y + TrigLookup.RandomPositiveNonZeroB ( 10 ) ) ;
-			bullets.Add ( spark ) ;
+			bullets.AppendItem ( spark ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1002,7 +1002,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.Age ++ ;
 			if ( spark.Age >= 5 ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1015,14 +1015,14 @@ public override void AdvanceTicks() {
 				SpriteObject spark = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y + TrigLookup.RandomPositiveNonZeroB ( 10 ) ) ;
 				spark.MaxAge = TrigLookup.RandomWithSign ( 8 , 11 ) ;
 				spark.VelocityY = - TrigLookup.RandomWithSign ( 5 , 7 ) ;
-				bullets.Add ( spark ) ;
+				bullets.AppendItem ( spark ) ;
 			}
 		}
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age > spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1034,12 +1034,12 @@ public override void AdvanceTicks() {
 		if ( target != null ) {
 			if ( mode == 0 ) {
 		// Sits 6 to one side, chosen by mode, and 14 below the target's middle.
-		X = target.X + 6;
+		X = target.PositionX + 6;
 			}
 			else {
-		X = target.X - 6;
+		X = target.PositionX - 6;
 			}
-		Y = target.Y - target.Size / 2 + 14;
+		Y = target.PositionY - target.Size / 2 + 14;
 		}
 		if ( Ticks >= StepLimit ) {
 			OnReset() ;
@@ -1067,14 +1067,14 @@ public override void AdvanceTicks() {
 		break ;
 	case 111 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y;
+		X = target.PositionX;
+		Y = target.PositionY;
 		}
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Y < - 210 ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1084,8 +1084,8 @@ public override void AdvanceTicks() {
 				for (  int i = 0 ; i < 3 ; i ++ ) {
 					SpriteObject bubble = new SpriteObject ( TrigLookup.RandomPositiveNonZeroB ( 20 ) , - 5 + TrigLookup.RandomWithSign ( 10 ) ) ;
 					bubble.VelocityY = - TrigLookup.RandomWithSign ( 12 , 20 ) ;
-					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
-					bullets.Add ( bubble ) ;
+					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
+					bullets.AppendItem ( bubble ) ;
 				}
 		}
 		if ( Ticks >= StepLimit ) {
@@ -1141,7 +1141,7 @@ public override void AdvanceTicks() {
 				else if ( markedRay == i ) {
 					ray.Phase = 1 ;
 				}
-				bullets.Add ( ray ) ;
+				bullets.AppendItem ( ray ) ;
 			}
 		}
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
@@ -1151,7 +1151,7 @@ public override void AdvanceTicks() {
 			// anywhere else it is hidden and removed below.
 			if ( ray.Age == 1 ) {
 				if ( ray.Size == 0 ) {
-					int tile = GameClient.PathSearch.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
+					int tile = GameClient.Map.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
 					if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( 66 , ray.Phase == 1 ? 0 : 1 , ray.X / 1000 , ray.Y / 1000 , Mode , Leader ) ;
 			}
@@ -1165,8 +1165,8 @@ public override void AdvanceTicks() {
 				}
 			}
 			// A ray shows each Shadow frame for 3 ticks and is then removed.
-			if ( ray.Age / 3 >= Shadow.FrameCount || ray.IsHidden ) {
-				bullets.Remove ( ray ) ;
+			if ( ray.Age / 3 >= Shadow.Columns || ray.IsHidden ) {
+				bullets.RemoveItem ( ray ) ;
 				i -- ;
 			}
 		}
@@ -1185,7 +1185,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -1199,7 +1199,7 @@ public override void AdvanceTicks() {
 				ember.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 3 ) ;
 				ember.VelocityY = - TrigLookup.RandomWithSign ( 3 , 7 ) ;
 				ember.MaxAge = TrigLookup.RandomWithSign ( 12 , 18 ) ;
-				bullets.Add ( ember ) ;
+				bullets.AppendItem ( ember ) ;
 			}
 		}
 		if ( Ticks % 4 == 1 && Ticks < StepLimit ) {
@@ -1209,7 +1209,7 @@ public override void AdvanceTicks() {
 			spark.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 3 ) ;
 			spark.VelocityY = - TrigLookup.RandomWithSign ( 3 , 7 ) ;
 			spark.MaxAge = TrigLookup.RandomWithSign ( 4 , 7 ) ;
-			bullets.Add ( spark ) ;
+			bullets.AppendItem ( spark ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1225,7 +1225,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1241,7 +1241,7 @@ public override void AdvanceTicks() {
 			}
 			// A wave lives as many frames as LaneOffsets has entries.
 			wave.MaxAge = LaneOffsets.Length ;
-			bullets.Add ( wave ) ;
+			bullets.AppendItem ( wave ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1260,7 +1260,7 @@ public override void AdvanceTicks() {
 			}
 			// One wave is made each frame; Phase records the tick it was made.
 			wave.Phase = Ticks ;
-			bullets.Add ( wave ) ;
+			bullets.AppendItem ( wave ) ;
 		}
 		if ( Ticks > StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1269,7 +1269,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1278,10 +1278,10 @@ public override void AdvanceTicks() {
 		if ( Ticks < 4 ) {
 		// For the first 3 ticks the Leader gets Friction 33 and faces Mode.
 		Leader.Friction = 33 ;
-		if ( target.X < Leader.X ) {
-		Leader.Facing = Mode ;
+		if ( target.PositionX < Leader.PositionX ) {
+		Leader.FacingDirection = Mode ;
 		} else {
-		Leader.Facing = Mode ;
+		Leader.FacingDirection = Mode ;
 		}
 		}
 		X += DeltaX;
@@ -1317,7 +1317,7 @@ public override void AdvanceTicks() {
 			SteeringAgent shot = (SteeringAgent)bullets.Get ( i );
 			shot.CountAndAdvanceThird();
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1335,7 +1335,7 @@ public override void AdvanceTicks() {
 				burst.PosX = X / 100 ;
 				burst.PosY = Y / 100 ;
 				burst.VelocityY = - 4 ;
-				bullets.Add ( burst ) ;
+				bullets.AppendItem ( burst ) ;
 			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 - 4 , Y / 100 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 + 4 , Y / 100 , Mode , Leader ) ;
 			}
@@ -1346,14 +1346,14 @@ public override void AdvanceTicks() {
 			// the boss and locks the Leader. Damage and Health are reused to hold that point.
 			if ( Friction == 8 ) {
 				Lives = 2 ;
-				Damage = Leader.X ;
-				Health = Leader.Y - 15 ;
+				Damage = Leader.PositionX ;
+				Health = Leader.PositionY - 15 ;
 				SteeringAgent beam = new SteeringAgent () ;
 				int dx = X / 100 - Damage ;
 				int dy = Y / 100 - Health ;
 				beam.Phase = 0 ;
 				ComputeFractionF ( dx , dy , beam , Damage , Health , X / 100 , Y / 100 ) ;
-				bullets.Add ( beam ) ;
+				bullets.AppendItem ( beam ) ;
 				Leader.IsLocked = true ;
 			}
 		}
@@ -1383,7 +1383,7 @@ public override void AdvanceTicks() {
 			particle.X += particle.VelocityX;
 			particle.Y += particle.VelocityY;
 			if ( particle.Y <= - 60 ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1396,7 +1396,7 @@ public override void AdvanceTicks() {
 				bubble.Size = 1 + TrigLookup.RandomWithSign ( 3 ) ;
 				bubble.VelocityY = - 4 ;
 				bubble.Phase = TrigLookup.RandomWithSign ( 12 ) ;
-				bullets.Add ( bubble ) ;
+				bullets.AppendItem ( bubble ) ;
 		}
 		}
 		if ( ( GameClient.LastServerTime - startTime ) / 1000 >= ReloadTime || target == null ) {
@@ -1432,7 +1432,7 @@ public override void AdvanceTicks() {
 			particle.X += DeltaX;
 			particle.Age ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1478,8 +1478,8 @@ public override void AdvanceTicks() {
 		return ;
 	case 150 :
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size;
 		}
 		if ( ( GameClient.LastServerTime - startTime ) / 1000 >= ReloadTime || target == null ) {
 			OnReset() ;
@@ -1521,14 +1521,14 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			// Particles that leave the visible width wrap to the other side, so the rain covers
 			// the whole screen.
-			if ( particle.X < GameState.ScrollOrigin.Left ) {
+			if ( particle.X < GameState.enterSignal.Left ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.enterSignal.Left + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1538,12 +1538,12 @@ public override void AdvanceTicks() {
 			// columns.
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
+					SpriteObject drop = new SpriteObject ( GameState.enterSignal.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;
 					drop.Phase = TrigLookup.RandomWithSign ( 9 ) ;
-					bullets.Add ( drop ) ;
+					bullets.AppendItem ( drop ) ;
 				}
 			}
 		}
@@ -1560,8 +1560,8 @@ public override void AdvanceTicks() {
 			OnReset() ;
 		}
 		if ( target != null ) {
-		X = target.X;
-		Y = target.Y - target.Size;
+		X = target.PositionX;
+		Y = target.PositionY - target.Size;
 		}
 		// While DeltaY is negative it is added into Health and stepped toward 0 by 1.
 		Health += DeltaY;
@@ -1590,14 +1590,14 @@ public override void AdvanceTicks() {
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
-			if ( particle.X < GameState.ScrollOrigin.Left ) {
+			if ( particle.X < GameState.enterSignal.Left ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.enterSignal.Left + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1609,31 +1609,31 @@ public override void AdvanceTicks() {
 				// Five shots go out on ticks 40 to 48, one every other tick, spaced across the
 				// screen in fifths. Mode 2 lays them out from the right edge. Example: width 300
 				// gives x offsets 20, 80, 140, 200 and 260.
-				int targetX = GameState.ScrollOrigin.Left + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+				int targetX = GameState.enterSignal.Left + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				if ( Mode == 2 ) {
-					targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+					targetX = GameState.enterSignal.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 50 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.enterSignal.Top + 50 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks >= 50 && Ticks <= 54 && Ticks % 2 == 0 ) {
 			// Three more go out on ticks 50, 52 and 54, spaced at thirds of the width and nearer
 			// the top.
-			int targetX = GameState.ScrollOrigin.Left + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+			int targetX = GameState.enterSignal.Left + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			if ( Mode == 2 ) {
-				targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+				targetX = GameState.enterSignal.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 30 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.enterSignal.Top + 30 , Mode , Leader ) ;
 		}
 		if ( Ticks >= 40 && Ticks <= 90 ) {
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.ScrollOrigin.Top - 10 ) ;
+					SpriteObject drop = new SpriteObject ( GameState.enterSignal.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.enterSignal.Top - 10 ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;
 					drop.Phase = TrigLookup.RandomWithSign ( 9 ) ;
-					bullets.Add ( drop ) ;
+					bullets.AppendItem ( drop ) ;
 				}
 			}
 		}
@@ -1680,7 +1680,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1712,7 +1712,7 @@ public override void AdvanceTicks() {
 				shard.VelocityY = TrigLookup.RandomPositiveNonZeroB ( 200 ) ;
 				shard.Phase = 2 + TrigLookup.RandomWithSign ( 2 ) ;
 				shard.MaxAge = 6 + TrigLookup.RandomWithSign ( 3 ) ;
-				bullets.Add ( shard ) ;
+				bullets.AppendItem ( shard ) ;
 			}
 		}
 		X += DeltaX;
@@ -1727,7 +1727,7 @@ public override void AdvanceTicks() {
 		}
 		if ( Ticks == 100 || Ticks == 105 || Ticks == 110 ) {
 			AudioManager.PlayEffectSlotShifted ( 7 , AudioManager.MusicVolume ) ;
-			GameScreen.FireAimedShot ( (short)10 , 0 , target.X , target.Y - target.Elevation - target.Size / 2 , Mode , target ) ;
+			GameScreen.FireAimedShot ( (short)10 , 0 , target.PositionX , target.PositionY - target.Elevation - target.Size / 2 , Mode , target ) ;
 		}
 		if ( Ticks > 30 && Ticks < 120 ) {
 			// Lifts the target one step per 10 ticks: ticks 31 to 119 give Elevation 1 to 9.
@@ -1738,10 +1738,10 @@ public override void AdvanceTicks() {
 		// The boss jumps to the target's middle, in hundredths, and flies off opposite to the way
 		// the target faces.
 		if ( Ticks == 114 ) {
-			X = target.X * 100 ;
-			Y = ( target.Y - target.Elevation - target.Size / 2 ) * 100 ;
+			X = target.PositionX * 100 ;
+			Y = ( target.PositionY - target.Elevation - target.Size / 2 ) * 100 ;
 			DeltaX = 50 ;
-			if ( target.Facing == 0 ) {
+			if ( target.FacingDirection == 0 ) {
 				DeltaX = - 50 ;
 			}
 			DeltaY = - 15 ;
@@ -1751,9 +1751,9 @@ public override void AdvanceTicks() {
 			// the target.
 			if ( target == GameScreen.Player ) {
 				Actor.CanMove = true ;
-				GameClient.CurrentState.Selection = 1 ;
-				GameClient.CurrentState.EnterIdleFromState ( (GameState)GameClient.PreviousState ) ;
-				GameClient.CurrentState.Timer = 0 ;
+				GameClient.CurrentScreen.Selection = 1 ;
+				GameClient.CurrentScreen.EnterIdleFromState ( (GameState)GameClient.CurrentScreen ) ;
+				GameClient.CurrentScreen.Timer = 0 ;
 				GameScreen.Player.Reset () ;
 				GameClient.ResetInputState() ;
 			}
@@ -1791,7 +1791,7 @@ public override void AdvanceTicks() {
 				// particle is removed. An empty list ends the pattern at once.
 				if ( ( particle.Age - 1 ) / 2 >= 5 ) {
 					particle.Age = - 1 ;
-					bullets.Remove( particle );
+					bullets.RemoveItem( particle );
 				}
 				allDone = false ;
 			}
@@ -1816,10 +1816,10 @@ public override void AdvanceTicks() {
 	case 179 :
 		if ( Ticks < 4 ) {
 		Leader.Friction = 33 ;
-		if ( target.X < Leader.X ) {
-		Leader.Facing = Mode ;
+		if ( target.PositionX < Leader.PositionX ) {
+		Leader.FacingDirection = Mode ;
 		} else {
-		Leader.Facing = Mode ;
+		Leader.FacingDirection = Mode ;
 		}
 		}
 		X += DeltaX;

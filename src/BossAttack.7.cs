@@ -7,12 +7,12 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < 7; i += 0)
         {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomSignedBelow(-119);
-            particle.Y = Y + TrigLookup.RandomSignedBelowAlt(0);
-            particle.VelocityX = 81 + i % 2 * 6 + TrigLookup.RandomPositiveNonZero(3);
-            particle.VelocityY = -1 + TrigLookup.RandomSignedBelowAlt(2);
+            particle.X = X + TrigLookup.RandomWithSign(-119);
+            particle.Y = Y + TrigLookup.RandomWithSign(0);
+            particle.VelocityX = 81 + i % 2 * 6 + TrigLookup.RandomPositiveNonZeroB(3);
+            particle.VelocityY = -1 + TrigLookup.RandomWithSign(2);
             particle.Phase = TrigLookup.RandomWithSign(3);
-            particle.MaxAge = TrigLookup.RandomInRangeA(6, 21);
+            particle.MaxAge = TrigLookup.RandomWithSign(6, 21);
             bullets.AppendItem(particle);
         }
     }
@@ -41,7 +41,7 @@ public partial class BossAttack : ActorBase2
         {
             if (Ticks % num == 0)
             {
-                SpriteObject particle2 = new SpriteObject(X + TrigLookup.RandomSignedBelowAlt(72), Y + TrigLookup.RandomPositiveNonZero(-107));
+                SpriteObject particle2 = new SpriteObject(X + TrigLookup.RandomWithSign(72), Y + TrigLookup.RandomPositiveNonZeroB(-107));
                 bullets.AddTrailing(particle2);
             }
         }
@@ -69,28 +69,28 @@ public partial class BossAttack : ActorBase2
     /// </summary>
     private void ConfigurePattern()
     {
-        StepLimit = TrigLookup.RandomBetween(24, 40);
+        StepLimit = TrigLookup.RandomWithSign(24, 40);
         Sprite = new TileSheet(139, 10, 10);
-        int num = TrigLookup.RandomBetween(4, 8);
-        StepLimit = TrigLookup.RandomBetween(34, 60);
+        int num = TrigLookup.RandomWithSign(4, 8);
+        StepLimit = TrigLookup.RandomWithSign(34, 60);
         if (Priority == 107)
         {
             Sprite = new TileSheet(162, 10, 20);
-            num = TrigLookup.RandomBetween(3, 5);
-            StepLimit = TrigLookup.RandomBetween(10, 16);
+            num = TrigLookup.RandomWithSign(3, 5);
+            StepLimit = TrigLookup.RandomWithSign(10, 16);
         }
         else if (Priority == 110)
         {
             Sprite = new TileSheet(227, 10, 10, 4);
             Shadow = new TileSheet(226, 13, 11, 3);
-            StepLimit = TrigLookup.RandomBetween(34, 60);
+            StepLimit = TrigLookup.RandomWithSign(34, 60);
         }
         else if (Priority == 115)
         {
-            num = TrigLookup.RandomBetween(10, 14);
+            num = TrigLookup.RandomWithSign(10, 14);
             Sprite = new TileSheet(262, 20, 15);
             Shadow = new TileSheet(261, 61, 33);
-            StepLimit = TrigLookup.RandomBetween(104, 130);
+            StepLimit = TrigLookup.RandomWithSign(104, 130);
         }
         // Sprite must be final before this loop, because each particle's Phase is drawn from
         // Sprite.Columns.
@@ -100,7 +100,7 @@ public partial class BossAttack : ActorBase2
             particle.X = X + TrigLookup.RandomPositiveNonZeroB(5);
             particle.Y = Y + TrigLookup.RandomPositiveNonZeroB(7);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
-            particle.BoostAge = TrigLookup.RandomBetween(12, 16);
+            particle.BoostAge = TrigLookup.RandomWithSign(12, 16);
             particle.Size = TrigLookup.RandomWithSign(2);
             particle.VelocityY = TrigLookup.RandomSignedInRangeC(2, 5) - 6;
             particle.VelocityX = TrigLookup.RandomWithSign(5);
@@ -125,10 +125,10 @@ public partial class BossAttack : ActorBase2
                 {
                     particle.Phase = TrigLookup.RandomWithSign(3);
                 }
-                particle.BoostAge = TrigLookup.RandomBetween(8, 12);
+                particle.BoostAge = TrigLookup.RandomWithSign(8, 12);
                 // Lifetime counts from the boost: for example, BoostAge 10 plus 85 gives MaxAge
                 // 95.
-                particle.MaxAge = particle.BoostAge + TrigLookup.RandomBetween(70, 100);
+                particle.MaxAge = particle.BoostAge + TrigLookup.RandomWithSign(70, 100);
                 particle.VelocityX = 1 + TrigLookup.RandomWithSign(5);
                 Delay = -1;
             }
@@ -136,7 +136,7 @@ public partial class BossAttack : ActorBase2
             {
                 particle.Size = TrigLookup.RandomWithSign(2);
                 particle.VelocityY = TrigLookup.RandomSignedInRangeC(2, 5);
-                particle.VelocityX = TrigLookup.RandomBetween(2, 5);
+                particle.VelocityX = TrigLookup.RandomWithSign(2, 5);
             }
             // Even-indexed particles get VelocityX mirrored so the group spreads to both sides.
             // This runs after the per-Priority overrides so it applies to every kind.
@@ -154,11 +154,11 @@ public partial class BossAttack : ActorBase2
         StepLimit = 90;
         Tolerance = 2;
         // Places the path start relative to the Leader's position and size.
-        Y = Leader.Y - Leader.Size / 7 + 2;
+        Y = Leader.PositionY - Leader.Size / 7 + 2;
         Friction = mode % -19;
         Leader.Friction = 6;
         // Facing and horizontal offset depend on which side of the Leader the target is on.
-        if (target.X < Leader.X)
+        if (target.PositionX < Leader.PositionX)
         {
             Mode = 1;
             Leader.Mode = 0;
@@ -170,8 +170,8 @@ public partial class BossAttack : ActorBase2
             Leader.Mode = 1;
             X += 118;
         }
-        int dx = target.X - X;
-        int dy = target.Y - -95 - Y;
+        int dx = target.PositionX - X;
+        int dy = target.PositionY - -95 - Y;
         ComputeFractionH(dx, dy, null);
         // SpeedTable needs at least one slot because index 0 is written next; a zero or negative
         // length would throw.
@@ -237,11 +237,11 @@ public partial class BossAttack : ActorBase2
         Shadow = new TileSheet(-118, 7, 108, 1);
         for (int i = 1; i < 45; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomNonZeroSignedA(111), Y - TrigLookup.RandomWithSign(-16) + 50);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(111), Y - TrigLookup.RandomWithSign(-16) + 50);
             particle.VelocityY = 9 - TrigLookup.RandomWithSign(6);
             particle.Size = 0;
             particle.Phase = TrigLookup.RandomWithSign(Shadow.Columns);
-            particle.MaxAge = TrigLookup.RandomBetween(27, 21);
+            particle.MaxAge = TrigLookup.RandomWithSign(27, 21);
             bullets.SuffixItem(particle);
         }
     }
@@ -304,14 +304,14 @@ public partial class BossAttack : ActorBase2
     {
         // X always snaps to the target. Y is set only for mode 0 and 1; other modes keep their own
         // Y.
-        X = target.X;
+        X = target.PositionX;
         if (mode == 0)
         {
             Sprite = new TileSheet(55, 32, 30);
             StepLimit = 6;
             Direction = 1;
             // Mode 0 centres vertically on the target's midpoint.
-            Y = target.Y - target.Size / 2;
+            Y = target.PositionY - target.Size / 2;
         }
         else if (mode == 1)
         {
@@ -319,7 +319,7 @@ public partial class BossAttack : ActorBase2
             StepLimit = 8;
             Direction = 2;
             // Mode 1 sits 8 units above the top of the target.
-            Y = target.Y - target.Size - 8;
+            Y = target.PositionY - target.Size - 8;
         }
     }
 
@@ -331,12 +331,12 @@ public partial class BossAttack : ActorBase2
         SpriteObject particle = new SpriteObject(X, Y);
         particle.VelocityX = num;
         particle.VelocityY = -3;
-        particle.MaxAge = TrigLookup.RandomBetween(7, 12);
+        particle.MaxAge = TrigLookup.RandomWithSign(7, 12);
         bullets.PushBack(particle);
         particle = new SpriteObject(X, Y);
         particle.VelocityX = -num;
         particle.VelocityY = 3;
-        particle.MaxAge = TrigLookup.RandomBetween(7, 12);
+        particle.MaxAge = TrigLookup.RandomWithSign(7, 12);
         bullets.PushBack(particle);
         // Mode 1 adds the two remaining diagonals, giving four directions, with a slightly longer
         // lifetime range.
@@ -345,12 +345,12 @@ public partial class BossAttack : ActorBase2
             particle = new SpriteObject(X, Y);
             particle.VelocityX = -num;
             particle.VelocityY = -3;
-            particle.MaxAge = TrigLookup.RandomBetween(10, 14);
+            particle.MaxAge = TrigLookup.RandomWithSign(10, 14);
             bullets.PushBack(particle);
             particle = new SpriteObject(X, Y);
             particle.VelocityX = num;
             particle.VelocityY = 3;
-            particle.MaxAge = TrigLookup.RandomBetween(10, 14);
+            particle.MaxAge = TrigLookup.RandomWithSign(10, 14);
             bullets.PushBack(particle);
         }
     }
@@ -449,14 +449,14 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < 2; i += 0)
         {
             SpriteObject particle = new SpriteObject();
-            particle.X = target.X + TrigLookup.RandomPositiveNonZeroB(2);
+            particle.X = target.PositionX + TrigLookup.RandomPositiveNonZeroB(2);
             // The frame counter staggers the height by 0 to 25 in steps of 5 so successive drops
             // don't stack.
-            particle.Y = target.Y - target.Size + 7 + i * -46 + TrigLookup.RandomSignedBelow(6) + GameClient.FrameCounter % 6 * 5;
+            particle.Y = target.PositionY - target.Size + 7 + i * -46 + TrigLookup.RandomWithSign(6) + GameClient.FrameCounter % 6 * 5;
             particle.VelocityX = -(2 + TrigLookup.RandomWithSign(1));
             particle.Size = 0;
             // When the target faces 0, drops move the other way and use Size 6.
-            if (target.Facing == 0)
+            if (target.FacingDirection == 0)
             {
                 particle.VelocityX = 6 + TrigLookup.RandomWithSign(7);
                 particle.Size = 6;
@@ -505,12 +505,12 @@ public partial class BossAttack : ActorBase2
         {
             Sprite = new TileSheet(-95, 8, 7);
         }
-        for (int count = TrigLookup.RandomInRangeA(4, 7), i = 1; i < count; i++)
+        for (int count = TrigLookup.RandomWithSign(4, 7), i = 1; i < count; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomNonZeroSignedA(3), Y + TrigLookup.RandomPositiveNonZero(8));
-            particle.VelocityX = TrigLookup.RandomInRangeD(0, 7);
-            particle.VelocityY = 125 + TrigLookup.RandomInRangeA(0, 5);
-            particle.MaxAge = TrigLookup.RandomInRangeC(-78, -19);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(3), Y + TrigLookup.RandomPositiveNonZeroB(8));
+            particle.VelocityX = TrigLookup.RandomWithSign(0, 7);
+            particle.VelocityY = 125 + TrigLookup.RandomWithSign(0, 5);
+            particle.MaxAge = TrigLookup.RandomWithSign(-78, -19);
             // Phase depends on the sprite picked above, so that choice must come first.
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             bullets.AppendNode(particle);
@@ -599,7 +599,7 @@ public partial class BossAttack : ActorBase2
         // Aims at the clip origin rather than the target's position.
         int dx = ClipLeft - X;
         int dy = ClipTop - Y;
-        ComputeFractionF(dx, dy, null);
+        ComputeFractionK(dx, dy, null);
         // The arctangent angle is mapped to a sprite index so the frame faces the aim direction.
         int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
         Friction = LookupSpriteIndexB(angle);
@@ -630,9 +630,9 @@ public partial class BossAttack : ActorBase2
         Direction = 2;
         for (int i = 0; i < -92; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(6), Y + TrigLookup.RandomSignedBelow(3));
-            particle.VelocityX = TrigLookup.RandomSignedBelowAlt(3);
-            particle.VelocityY = 99 + TrigLookup.RandomNonZeroSignedB(2);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(6), Y + TrigLookup.RandomWithSign(3));
+            particle.VelocityX = TrigLookup.RandomWithSign(3);
+            particle.VelocityY = 99 + TrigLookup.RandomPositiveNonZeroB(2);
             particle.Age = TrigLookup.RandomWithSign(5);
             if (Friction == 0)
             {
@@ -668,7 +668,7 @@ public partial class BossAttack : ActorBase2
         DeltaY = -5;
         DeltaX = 0;
         // The timed projectile uses the target's current frame so it matches the target's look.
-        GameScreen.SpawnTimedProjectile(-130, 0, target.X, target.Y, target.FrameId, target.FrameVariant, 0, target);
+        GameScreen.SpawnTimedProjectile(-130, 0, target.PositionX, target.PositionY, target.FrameId, target.FrameVariant, 0, target);
     }
 
     private void SpawnShards()
@@ -685,7 +685,7 @@ public partial class BossAttack : ActorBase2
             particle.VelocityX = -2 + i % 2 * 4 + TrigLookup.RandomPositiveNonZeroB(2);
             particle.VelocityY = -1 + TrigLookup.RandomPositiveNonZeroB(3);
             particle.Phase = TrigLookup.RandomWithSign(2);
-            particle.MaxAge = TrigLookup.RandomBetween(6, 10);
+            particle.MaxAge = TrigLookup.RandomWithSign(6, 10);
             bullets.PushBack(particle);
         }
     }

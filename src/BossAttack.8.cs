@@ -158,7 +158,7 @@ public partial class BossAttack : ActorBase2
 			if (this.target != null)
 			{
 				this.ClipLeft = this.target.PositionX;
-				this.ClipTop = this.target.PositionY - this.target.ABDDDCFKIOH / 2;
+				this.ClipTop = this.target.PositionY - this.target.Height / 2;
 			}
 			dx = this.ClipLeft - this.X;
 			dy = this.ClipTop - this.Y;
@@ -191,7 +191,7 @@ public partial class BossAttack : ActorBase2
 			}
 			this.Direction = 1;
 			this.Tolerance = 12;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			// The random offset is bounded by the column count of the sheet chosen above, so
 			// Sprite must be set first.
 			this.SpawnOffset = TrigLookup.RandomWithSign((int)this.Sprite.Columns);
@@ -247,7 +247,7 @@ public partial class BossAttack : ActorBase2
 		case 23:
 			this.Tolerance = 14;
 			this.ConfigureShapes();
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			break;
 		case 24:
 			this.ApplyKindSettings();
@@ -338,7 +338,7 @@ public partial class BossAttack : ActorBase2
 			this.Shadow = new TileSheet(27, 24, 32);
 			this.Direction = 2;
 			this.Tolerance = 12;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			break;
 		case 29:
 			this.Damage = this.X;
@@ -425,7 +425,7 @@ public partial class BossAttack : ActorBase2
 			if (this.target != null)
 			{
 				this.X = this.target.PositionX;
-				this.Y = this.target.PositionY - this.target.ABDDDCFKIOH - 20;
+				this.Y = this.target.PositionY - this.target.Height - 20;
 			}
 			if (this.mode == 3)
 			{
@@ -445,7 +445,7 @@ public partial class BossAttack : ActorBase2
 			if (this.target != null)
 			{
 				this.X = this.target.PositionX;
-				this.Y = this.target.PositionY - this.target.ABDDDCFKIOH - 20;
+				this.Y = this.target.PositionY - this.target.Height - 20;
 			}
 			if (this.mode == 2)
 			{
@@ -469,7 +469,7 @@ public partial class BossAttack : ActorBase2
 			if (this.target != null)
 			{
 				this.X = this.target.PositionX;
-				this.Y = this.target.PositionY - this.target.ABDDDCFKIOH - 20;
+				this.Y = this.target.PositionY - this.target.Height - 20;
 			}
 			this.Sprite = new TileSheet(25, 80, 40);
 			this.Shadow = new TileSheet(329, 56, 31);
@@ -481,7 +481,7 @@ public partial class BossAttack : ActorBase2
 			if (this.target != null)
 			{
 				this.X = this.target.PositionX;
-				this.Y = this.target.PositionY - this.target.ABDDDCFKIOH - 20;
+				this.Y = this.target.PositionY - this.target.Height - 20;
 			}
 			if (this.mode == 3)
 			{
@@ -740,7 +740,7 @@ public partial class BossAttack : ActorBase2
 			this.Icon = new TileSheet(52, 5, 5);
 			dx = this.ClipLeft - this.X;
 			dy = this.ClipTop - this.Y;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			break;
 		case 76:
 			this.SpawnParticles();
@@ -766,7 +766,7 @@ public partial class BossAttack : ActorBase2
 			this.Icon = new TileSheet(52, 5, 5);
 			dx = this.ClipLeft - this.X;
 			dy = this.ClipTop - this.Y;
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			break;
 		case 79:
 			if (FrameRenderer.TextureFrame17 == null)
@@ -941,8 +941,8 @@ public partial class BossAttack : ActorBase2
 			this.DeltaY = -3;
 			if (this.Target != null)
 			{
-				this.X = this.Target.X;
-				this.Y = this.Target.Y - this.Target.Size / 2;
+				this.X = this.Target.PositionX;
+				this.Y = this.Target.PositionY - this.Target.Size / 2;
 			}
 			GameScreen.FireAimedShot(50, 0, this.X, this.Y, this.Mode, this.Leader);
 			break;
@@ -992,7 +992,7 @@ public partial class BossAttack : ActorBase2
 				this.X += 20;
 			}
 			// The Target is set to the Leader just above and then read, so a Leader is required.
-			this.Y = this.Target.Y - this.Target.Size / 2;
+			this.Y = this.Target.PositionY - this.Target.Size / 2;
 			this.Shadow = new TileSheet(23, 24, 24);
 			this.Sprite = new TileSheet(27, 24, 24);
 			break;
@@ -1010,7 +1010,7 @@ public partial class BossAttack : ActorBase2
 			{
 				this.X += 20;
 			}
-			this.Y = this.Target.Y - this.Target.Size / 2;
+			this.Y = this.Target.PositionY - this.Target.Size / 2;
 			break;
 		case 91:
 			this.StepLimit = 4;
@@ -1640,7 +1640,7 @@ public partial class BossAttack : ActorBase2
 			this.Sprite = new TileSheet(367, 35, 14);
 			this.StepLimit = 1000;
 			this.Direction = 2;
-			this.Y = this.target.PositionY - this.target.ABDDDCFKIOH;
+			this.Y = this.target.PositionY - this.target.Height;
 			break;
 		case 178:
 		{
@@ -1661,19 +1661,19 @@ public partial class BossAttack : ActorBase2
 			// dy is lowered by a random amount so successive shots take different arcs toward the
 			// same goal point.
 			dy = this.ClipTop - this.Y - TrigLookup.RandomWithSign(20);
-			this.ComputeFractionF(dx, dy, null);
+			this.ComputeFractionK(dx, dy, null);
 			this.StepLimit = 40;
 			this.target.NextState = 2;
 			this.target.APBGMIPCCLK = 2;
 			SpawnInfo spawnInfo = new SpawnInfo(9999, 280);
-			this.target.CBMMODFFLNO = new Behavior(spawnInfo, this.target, null);
+			this.target.CurrentBehavior = new Behavior(spawnInfo, this.target, null);
 			break;
 		}
 		case 151:
 			this.Sprite = new TileSheet(87, 35, 35, 5);
 			this.StepLimit = 5;
 			this.Direction = 1;
-			this.Y = this.target.PositionY - this.target.ABDDDCFKIOH / 2;
+			this.Y = this.target.PositionY - this.target.Height / 2;
 			break;
 		case 152:
 			this.Sprite = new TileSheet(368, 56, 92);
@@ -1705,7 +1705,7 @@ public partial class BossAttack : ActorBase2
 			this.StepLimit = 250;
 			this.target.APBGMIPCCLK = 2;
 			SpawnInfo spawnInfo = new SpawnInfo(9999, 256);
-			this.target.CBMMODFFLNO = new Behavior(spawnInfo, this.target, null);
+			this.target.CurrentBehavior = new Behavior(spawnInfo, this.target, null);
 			this.X = this.target.PositionX + 3;
 			if (this.target.APAOGHHHIFC == 0)
 			{
@@ -1716,7 +1716,7 @@ public partial class BossAttack : ActorBase2
 		case 156:
 			this.Sprite = new TileSheet(381, 64, 35);
 			this.DeltaY = -6;
-			this.Y = this.target.PositionY - this.target.ABDDDCFKIOH;
+			this.Y = this.target.PositionY - this.target.Height;
 			this.Health = 0;
 			this.StepLimit = 1000;
 			break;
@@ -1749,7 +1749,7 @@ public partial class BossAttack : ActorBase2
 			SpawnInfo spawnInfo = new SpawnInfo(9999, 257);
 			// Y is raised before Health stores it, so Health keeps the raised height.
 			this.Y -= 15;
-			this.target.CBMMODFFLNO = new Behavior(spawnInfo, this.target, null);
+			this.target.CurrentBehavior = new Behavior(spawnInfo, this.target, null);
 			// The effect sits 25 pixels to the side of the target, with Damage 14 pixels back
 			// toward it. A target at 300 gives X 325 and Damage 311 for Mode 1, and X 275 and
 			// Damage 289 for Mode 0.

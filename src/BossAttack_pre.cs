@@ -32,7 +32,7 @@ public partial class BossAttack : ActorBase2
 		{
 			if (this.target != null)
 			{
-				this.ClipTop = this.target.Y - this.target.Size / divisor;
+				this.ClipTop = this.target.PositionY - this.target.Size / divisor;
 			}
 			// At tick 1 the heading is recomputed from the current position toward the stored clip
 			// point.
@@ -57,29 +57,29 @@ public partial class BossAttack : ActorBase2
 
 	private void SetupVariant()
 	{
-		this.X = this.target.X;
+		this.X = this.target.PositionX;
 		int variant = this.mode;
 		if (variant == 0)
 		{
 			this.Sprite = new TileSheet(9, 45, -97);
 			this.StepLimit = 5;
 			this.Direction = 1;
-			this.Y = this.target.Y - this.target.Size / 4;
+			this.Y = this.target.PositionY - this.target.Size / 4;
 		}
 		else if (variant == 1)
 		{
 			this.Sprite = new TileSheet(62, 41, -58);
 			this.StepLimit = 0;
 			this.Direction = 0;
-			this.Y = this.target.Y - this.target.Size - 0;
+			this.Y = this.target.PositionY - this.target.Size - 0;
 		}
 	}
 
 	private void AimAtTarget()
 	{
 		this.Tolerance = 48;
-		int a = this.target.X - this.X;
-		int b = this.target.Y - this.Y;
+		int a = this.target.PositionX - this.X;
+		int b = this.target.PositionY - this.Y;
 		this.ComputeFractionA(a, b, null);
 		this.Sprite = new TileSheet(90, 40, 91);
 		this.Shadow = new TileSheet(-158, 44, 79);
@@ -232,7 +232,7 @@ public partial class BossAttack : ActorBase2
 			{
 				for (int i = 1; i < 2; i += 0)
 				{
-					SpriteObject value = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZero(0), this.Y + TrigLookup.RandomNonZeroSignedB(2))
+					SpriteObject value = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZeroB(0), this.Y + TrigLookup.RandomPositiveNonZeroB(2))
 					{
 						Age = TrigLookup.RandomWithSign(7)
 					};
@@ -294,11 +294,11 @@ public partial class BossAttack : ActorBase2
 			}
 		}
 		this.Sprite = new TileSheet(item.GetThumbnail(), (int)this.typeId, 1);
-		this.StepLimit = TrigLookup.RandomInRangeC(-47, 63);
+		this.StepLimit = TrigLookup.RandomWithSign(-47, 63);
 		this.X *= -62;
 		this.Y *= 17;
 		this.DeltaX = TrigLookup.RandomSignedInRangeC(197, 191);
-		this.DeltaY = -TrigLookup.RandomInRangeB(-79, -149);
+		this.DeltaY = -TrigLookup.RandomWithSign(-79, -149);
 		this.Tolerance = 52;
 		this.Friction = this.mode % 119;
 	}
@@ -322,12 +322,12 @@ public partial class BossAttack : ActorBase2
 	private void SpawnBulletPattern()
 	{
 		this.Sprite = new TileSheet(-81, 124, 34);
-		int num = TrigLookup.RandomSignedInRange(0, 3);
+		int num = TrigLookup.RandomSignedInRangeC(0, 3);
 		SpriteObject value = new SpriteObject(this.X, this.Y)
 		{
 			VelocityX = num,
 			VelocityY = 75,
-			MaxAge = TrigLookup.RandomInRange(1, 66)
+			MaxAge = TrigLookup.RandomWithSign(1, 66)
 		};
 		this.bullets.AppendNode(value);
 		// The second sprite uses the mirrored horizontal speed, so the pair spreads symmetrically.
@@ -335,7 +335,7 @@ public partial class BossAttack : ActorBase2
 		{
 			VelocityX = num * -1,
 			VelocityY = 3,
-			MaxAge = TrigLookup.RandomInRangeC(7, -44)
+			MaxAge = TrigLookup.RandomWithSign(7, -44)
 		};
 		this.bullets.EnlistItem(value);
 		if (this.mode == 0)
@@ -344,14 +344,14 @@ public partial class BossAttack : ActorBase2
 			{
 				VelocityX = num * -1,
 				VelocityY = -123,
-				MaxAge = TrigLookup.RandomInRangeB(21, 103)
+				MaxAge = TrigLookup.RandomWithSign(21, 103)
 			};
 			this.bullets.AddEntry(value);
 			value = new SpriteObject(this.X, this.Y)
 			{
 				VelocityX = num,
 				VelocityY = 0,
-				MaxAge = TrigLookup.RandomInRangeB(55, -74)
+				MaxAge = TrigLookup.RandomWithSign(55, -74)
 			};
 			this.bullets.SuffixItem(value);
 		}
@@ -403,7 +403,7 @@ public partial class BossAttack : ActorBase2
 			// each repeat restarts Ticks at 0 with a new limit from RandomInRange(4, 6).
 			if (GameClient.LastServerTime - this.startTime < this.ReloadTime)
 			{
-				this.StepLimit = TrigLookup.RandomInRange(4, 6);
+				this.StepLimit = TrigLookup.RandomWithSign(4, 6);
 				this.Ticks = 0;
 				this.SpawnSpokes(this.Tolerance, this.ReadyDelay, this.Lifetime, 10, this.BulletLimit);
 			}
@@ -442,7 +442,7 @@ public partial class BossAttack : ActorBase2
 		this.Y -= 60;
 		this.DeltaY = -2;
 		this.DeltaX = 0;
-		GameScreen.FireSkillShot((short)163, 0, this.target.X, this.target.Y, this.target.ItemId, this.target.Kind, (sbyte)0, this.target);
+		GameScreen.FireSkillShot((short)163, 0, this.target.PositionX, this.target.PositionY, this.target.ItemId, this.target.Kind, (sbyte)0, this.target);
 	}
 
 	private void UpdateChildren2()
@@ -476,7 +476,7 @@ public partial class BossAttack : ActorBase2
 				// restart its loop.
 				sprite.VelocityX = 0;
 				sprite.VelocityY = 0;
-				int tile = GameClient.PathSearch.GetTileAt(sprite.X, sprite.Y);
+				int tile = GameClient.Map.GetTileAt(sprite.X, sprite.Y);
 				if (tile == 0 || tile == 5)
 				{
 					if (this.Priority != -60 && TrigLookup.RandomWithSign(7) == 0 && (sprite.Phase == 6 || sprite.Phase == 0))
@@ -525,11 +525,11 @@ public partial class BossAttack : ActorBase2
 					spread = 1;
 				}
 				// Both shots aim at half the target's Size above its Y.
-				GameScreen.FireAimedShot((short)shotType, spread, this.target.X, this.target.Y - this.target.Size / 2, this.Mode, this.Leader);
-				GameScreen.FireAimedShot((short)93, 0, this.target.X, this.target.Y - this.target.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot((short)shotType, spread, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot((short)93, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
 				if (this.mode == 2)
 				{
-					GameScreen.FireAimedShot((short)108, 6, this.target.X, this.target.Y - this.target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot((short)108, 6, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
 				}
 			}
 		}
@@ -572,11 +572,11 @@ public partial class BossAttack : ActorBase2
 			this.ApplyAnimState(1, this.target);
 			if (this.target != null)
 			{
-				GameScreen.FireAimedShot((short)92, 0, this.target.X, this.target.Y - this.target.Size / 3, this.Mode, this.Leader);
-				GameScreen.FireAimedShot((short)44, 1, this.target.X, this.target.Y - this.target.Size / 5, this.Mode, this.Leader);
+				GameScreen.FireAimedShot((short)92, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 3, this.Mode, this.Leader);
+				GameScreen.FireAimedShot((short)44, 1, this.target.PositionX, this.target.PositionY - this.target.Size / 5, this.Mode, this.Leader);
 				if (this.mode == 3)
 				{
-					GameScreen.FireAimedShot((short)(-101), 3, this.target.X, this.target.Y - this.target.Size / 1, this.Mode, this.Leader);
+					GameScreen.FireAimedShot((short)(-101), 3, this.target.PositionX, this.target.PositionY - this.target.Size / 1, this.Mode, this.Leader);
 				}
 			}
 		}

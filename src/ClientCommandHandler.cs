@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns server command packets into calls on GameClient.Controller and keeps the DialogActions
+/// Turns server command packets into calls on GameClient.PacketHandler and keeps the DialogActions
 /// instance that the notice and dialog methods forward to. The Shared* methods call static
 /// DialogActions members and never touch Session. The other forwarding methods act on whatever
 /// Session was set last.
@@ -43,505 +43,525 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 	/// <summary>
 	/// Every recognised key ends in a return, so only a key with no case reaches the log line
 	/// below. Handling a new code takes a case here plus the matching method on
-	/// GameClient.Controller. C# rejects a repeated case label at compile time, so each key maps to
+	/// GameClient.PacketHandler. C# rejects a repeated case label at compile time, so each key maps to
 	/// exactly one handler, and the order of the cases has no effect on which one runs.
 	/// </summary>
+	public void OnMessage(CipherContext message)
+	{
+		DispatchPacket(message);
+	}
+
+	public void OnConnected()
+	{
+		RefreshSession();
+	}
+
+	public void OnConnectFailed()
+	{
+		ResetSharedState();
+	}
+
+	public void OnDisconnected()
+	{
+		SharedSync();
+	}
+
 	public void DispatchPacket(CipherContext packet) // khi 1 notifi den thi goi ham nay
 	{
-		// GameClient.Controller is read again for every packet. It must be set before the first
+		// GameClient.PacketHandler is read again for every packet. It must be set before the first
 		// packet arrives, or the matched case throws instead of being handled. Unmatched keys
 		// never read it and only reach the log line.
 		switch (packet.Key)
 		{
 		case -4:
-			GameClient.Controller.HandleCmdNeg4(packet);
+			GameClient.PacketHandler.HandleCmdNeg4(packet);
 			return;
 		case 0:
-			GameClient.Controller.HandleCmd0(packet);
+			GameClient.PacketHandler.HandleCmd0(packet);
 			return;
 		case 1:
-			GameClient.Controller.HandleCmd1(packet);
+			GameClient.PacketHandler.HandleCmd1(packet);
 			return;
 		// Keys -101 and -51 share one handler, so HandleCmdNeg51 must accept the payload of both
 		// codes. If one of them moves to its own case, it must be removed from this pair.
 		case -101:
 		case -51:
-			GameClient.Controller.HandleCmdNeg51(packet);
+			GameClient.PacketHandler.HandleCmdNeg51(packet);
 			return;
 		// Keys -93 and -92 both go to HandleCmdNeg92, which has to cope with either layout.
 		case -93:
 		case -92:
-			GameClient.Controller.HandleCmdNeg92(packet);
+			GameClient.PacketHandler.HandleCmdNeg92(packet);
 			return;
 		case -5:
-			GameClient.Controller.HandleCmdNeg5(packet);
+			GameClient.PacketHandler.HandleCmdNeg5(packet);
 			return;
 		case 3:
-			GameClient.Controller.HandleCmd3(packet);
+			GameClient.PacketHandler.HandleCmd3(packet);
 			return;
 		case -7:
-			GameClient.Controller.HandleCmdNeg7(packet);
+			GameClient.PacketHandler.HandleCmdNeg7(packet);
 			return;
 		case 2:
-			GameClient.Controller.HandleCmd2(packet);
+			GameClient.PacketHandler.HandleCmd2(packet);
 			return;
 		case 4:
-			GameClient.Controller.HandleCmd4(packet);
+			GameClient.PacketHandler.HandleCmd4(packet);
 			return;
 		case 5:
-			GameClient.Controller.HandleCmd5(packet);
+			GameClient.PacketHandler.HandleCmd5(packet);
 			return;
 		case 6:
-			GameClient.Controller.HandleCmd6(packet);
+			GameClient.PacketHandler.HandleCmd6(packet);
 			return;
 		case 9:
-			GameClient.Controller.HandleCmd9(packet);
+			GameClient.PacketHandler.HandleCmd9(packet);
 			return;
 		case 10:
-			GameClient.Controller.HandleCmd10(packet);
+			GameClient.PacketHandler.HandleCmd10(packet);
 			return;
 		case -10:
-			GameClient.Controller.HandleCmdNeg10(packet);
+			GameClient.PacketHandler.HandleCmdNeg10(packet);
 			return;
 		case -11:
-			GameClient.Controller.HandleCmdNeg11(packet);
+			GameClient.PacketHandler.HandleCmdNeg11(packet);
 			return;
 		case 11:
-			GameClient.Controller.HandleCmd11(packet);
+			GameClient.PacketHandler.HandleCmd11(packet);
 			return;
 		case 12:
-			GameClient.Controller.HandleCmd12(packet);
+			GameClient.PacketHandler.HandleCmd12(packet);
 			return;
 		case 13:
-			GameClient.Controller.HandleCmd13(packet);
+			GameClient.PacketHandler.HandleCmd13(packet);
 			return;
 		case -12:
-			GameClient.Controller.HandleCmdNeg12(packet);
+			GameClient.PacketHandler.HandleCmdNeg12(packet);
 			return;
 		case -13:
-			GameClient.Controller.HandleCmdNeg13(packet);
+			GameClient.PacketHandler.HandleCmdNeg13(packet);
 			return;
 		case -83:
-			GameClient.Controller.HandleCmdNeg83(packet);
+			GameClient.PacketHandler.HandleCmdNeg83(packet);
 			return;
 		case 14:
-			GameClient.Controller.HandleCmd14(packet);
+			GameClient.PacketHandler.HandleCmd14(packet);
 			return;
 		case 15:
-			GameClient.Controller.HandleCmd15(packet);
+			GameClient.PacketHandler.HandleCmd15(packet);
 			return;
 		case -15:
-			GameClient.Controller.HandleCmdNeg15(packet);
+			GameClient.PacketHandler.HandleCmdNeg15(packet);
 			return;
 		case 16:
-			GameClient.Controller.HandleCmd16(packet);
+			GameClient.PacketHandler.HandleCmd16(packet);
 			return;
 		case -19:
-			GameClient.Controller.HandleCmdNeg19(packet);
+			GameClient.PacketHandler.HandleCmdNeg19(packet);
 			return;
 		case -95:
-			GameClient.Controller.HandleCmdNeg95(packet);
+			GameClient.PacketHandler.HandleCmdNeg95(packet);
 			return;
 		case -20:
-			GameClient.Controller.HandleCmdNeg20(packet);
+			GameClient.PacketHandler.HandleCmdNeg20(packet);
 			return;
 		case -23:
-			GameClient.Controller.HandleCmdNeg23(packet);
+			GameClient.PacketHandler.HandleCmdNeg23(packet);
 			return;
 		case -24:
-			GameClient.Controller.HandleCmdNeg24(packet);
+			GameClient.PacketHandler.HandleCmdNeg24(packet);
 			return;
 		case -25:
-			GameClient.Controller.HandleCmdNeg25(packet);
+			GameClient.PacketHandler.HandleCmdNeg25(packet);
 			return;
 		case 17:
-			GameClient.Controller.HandleCmd17(packet);
+			GameClient.PacketHandler.HandleCmd17(packet);
 			return;
 		case 18:
-			GameClient.Controller.HandleCmd18(packet);
+			GameClient.PacketHandler.HandleCmd18(packet);
 			return;
 		case 19:
-			GameClient.Controller.HandleCmd19(packet);
+			GameClient.PacketHandler.HandleCmd19(packet);
 			return;
 		case -33:
-			GameClient.Controller.HandleCmdNeg33(packet);
+			GameClient.PacketHandler.HandleCmdNeg33(packet);
 			return;
 		case -28:
-			GameClient.Controller.HandleCmdNeg28(packet);
+			GameClient.PacketHandler.HandleCmdNeg28(packet);
 			return;
 		case -29:
-			GameClient.Controller.HandleCmdNeg29(packet);
+			GameClient.PacketHandler.HandleCmdNeg29(packet);
 			return;
 		case -30:
-			GameClient.Controller.HandleCmdNeg30(packet);
+			GameClient.PacketHandler.HandleCmdNeg30(packet);
 			return;
 		case -31:
-			GameClient.Controller.HandleCmdNeg31(packet);
+			GameClient.PacketHandler.HandleCmdNeg31(packet);
 			return;
 		case -32:
-			GameClient.Controller.HandleCmdNeg32(packet);
+			GameClient.PacketHandler.HandleCmdNeg32(packet);
 			return;
 		case -6:
-			GameClient.Controller.HandleCmdNeg6(packet);
+			GameClient.PacketHandler.HandleCmdNeg6(packet);
 			return;
 		case -34:
-			GameClient.Controller.HandleCmdNeg34(packet);
+			GameClient.PacketHandler.HandleCmdNeg34(packet);
 			return;
 		case -35:
-			GameClient.Controller.HandleCmdNeg35(packet);
+			GameClient.PacketHandler.HandleCmdNeg35(packet);
 			return;
 		case 20:
-			GameClient.Controller.HandleCmd20(packet);
+			GameClient.PacketHandler.HandleCmd20(packet);
 			return;
 		case 21:
-			GameClient.Controller.HandleCmd21(packet);
+			GameClient.PacketHandler.HandleCmd21(packet);
 			return;
 		case 7:
-			GameClient.Controller.HandleCmd7(packet);
+			GameClient.PacketHandler.HandleCmd7(packet);
 			return;
 		case 22:
-			GameClient.Controller.HandleCmd22(packet);
+			GameClient.PacketHandler.HandleCmd22(packet);
 			return;
 		case 23:
-			GameClient.Controller.HandleCmd23(packet);
+			GameClient.PacketHandler.HandleCmd23(packet);
 			return;
 		case -26:
-			GameClient.Controller.HandleCmdNeg26(packet);
+			GameClient.PacketHandler.HandleCmdNeg26(packet);
 			return;
 		case -37:
-			GameClient.Controller.HandleCmdNeg37(packet);
+			GameClient.PacketHandler.HandleCmdNeg37(packet);
 			return;
 		case 24:
-			GameClient.Controller.HandleCmd24(packet);
+			GameClient.PacketHandler.HandleCmd24(packet);
 			return;
 		case 25:
-			GameClient.Controller.HandleCmd25(packet);
+			GameClient.PacketHandler.HandleCmd25(packet);
 			return;
 		case 26:
-			GameClient.Controller.HandleCmd26(packet);
+			GameClient.PacketHandler.HandleCmd26(packet);
 			return;
 		case 27:
-			GameClient.Controller.HandleCmd27(packet);
+			GameClient.PacketHandler.HandleCmd27(packet);
 			return;
 		case 28:
-			GameClient.Controller.HandleCmd28(packet);
+			GameClient.PacketHandler.HandleCmd28(packet);
 			return;
 		case -39:
-			GameClient.Controller.HandleCmdNeg39(packet);
+			GameClient.PacketHandler.HandleCmdNeg39(packet);
 			return;
 		case -40:
-			GameClient.Controller.HandleCmdNeg40(packet);
+			GameClient.PacketHandler.HandleCmdNeg40(packet);
 			return;
 		case -41:
-			GameClient.Controller.HandleCmdNeg41(packet);
+			GameClient.PacketHandler.HandleCmdNeg41(packet);
 			return;
 		case 29:
-			GameClient.Controller.HandleCmd29(packet);
+			GameClient.PacketHandler.HandleCmd29(packet);
 			return;
 		case -42:
-			GameClient.Controller.HandleCmdNeg42(packet);
+			GameClient.PacketHandler.HandleCmdNeg42(packet);
 			return;
 		case -44:
-			GameClient.Controller.HandleCmdNeg44(packet);
+			GameClient.PacketHandler.HandleCmdNeg44(packet);
 			return;
 		case -45:
-			GameClient.Controller.HandleCmdNeg45(packet);
+			GameClient.PacketHandler.HandleCmdNeg45(packet);
 			return;
 		case -47:
-			GameClient.Controller.HandleCmdNeg47(packet);
+			GameClient.PacketHandler.HandleCmdNeg47(packet);
 			return;
 		case -48:
-			GameClient.Controller.HandleCmdNeg48(packet);
+			GameClient.PacketHandler.HandleCmdNeg48(packet);
 			return;
 		case -50:
-			GameClient.Controller.HandleCmdNeg50(packet);
+			GameClient.PacketHandler.HandleCmdNeg50(packet);
 			return;
 		case -49:
-			GameClient.Controller.HandleCmdNeg49(packet);
+			GameClient.PacketHandler.HandleCmdNeg49(packet);
 			return;
 		case -53:
-			GameClient.Controller.HandleCmdNeg53(packet);
+			GameClient.PacketHandler.HandleCmdNeg53(packet);
 			return;
 		case -54:
-			GameClient.Controller.HandleCmdNeg54(packet);
+			GameClient.PacketHandler.HandleCmdNeg54(packet);
 			return;
 		case -55:
-			GameClient.Controller.HandleCmdNeg55(packet);
+			GameClient.PacketHandler.HandleCmdNeg55(packet);
 			return;
 		case -56:
-			GameClient.Controller.HandleCmdNeg56(packet);
+			GameClient.PacketHandler.HandleCmdNeg56(packet);
 			return;
 		case 30:
-			GameClient.Controller.HandleCmd30(packet);
+			GameClient.PacketHandler.HandleCmd30(packet);
 			return;
 		case -100:
-			GameClient.Controller.HandleCmdNeg100(packet);
+			GameClient.PacketHandler.HandleCmdNeg100(packet);
 			return;
 		case -57:
-			GameClient.Controller.HandleCmdNeg57(packet);
+			GameClient.PacketHandler.HandleCmdNeg57(packet);
 			return;
 		case -58:
-			GameClient.Controller.HandleCmdNeg58(packet);
+			GameClient.PacketHandler.HandleCmdNeg58(packet);
 			return;
 		case -59:
-			GameClient.Controller.HandleCmdNeg59(packet);
+			GameClient.PacketHandler.HandleCmdNeg59(packet);
 			return;
 		case -60:
-			GameClient.Controller.HandleCmdNeg60(packet);
+			GameClient.PacketHandler.HandleCmdNeg60(packet);
 			return;
 		case -61:
-			GameClient.Controller.HandleCmdNeg61(packet);
+			GameClient.PacketHandler.HandleCmdNeg61(packet);
 			return;
 		case -62:
-			GameClient.Controller.HandleCmdNeg62(packet);
+			GameClient.PacketHandler.HandleCmdNeg62(packet);
 			return;
 		case -2:
-			GameClient.Controller.HandleCmdNeg2(packet);
+			GameClient.PacketHandler.HandleCmdNeg2(packet);
 			return;
 		case -63:
-			GameClient.Controller.HandleCmdNeg63(packet);
+			GameClient.PacketHandler.HandleCmdNeg63(packet);
 			return;
 		case 31:
-			GameClient.Controller.HandleCmd31(packet);
+			GameClient.PacketHandler.HandleCmd31(packet);
 			return;
 		case -64:
-			GameClient.Controller.HandleCmdNeg64(packet);
+			GameClient.PacketHandler.HandleCmdNeg64(packet);
 			return;
 		case 32:
-			GameClient.Controller.HandleCmd32(packet);
+			GameClient.PacketHandler.HandleCmd32(packet);
 			return;
 		case -66:
-			GameClient.Controller.HandleCmdNeg66(packet);
+			GameClient.PacketHandler.HandleCmdNeg66(packet);
 			return;
 		case -67:
-			GameClient.Controller.HandleCmdNeg67(packet);
+			GameClient.PacketHandler.HandleCmdNeg67(packet);
 			return;
 		case -69:
-			GameClient.Controller.HandleCmdNeg69(packet);
+			GameClient.PacketHandler.HandleCmdNeg69(packet);
 			return;
 		case -70:
-			GameClient.Controller.HandleCmdNeg70(packet);
+			GameClient.PacketHandler.HandleCmdNeg70(packet);
 			return;
 		case -71:
-			GameClient.Controller.HandleCmdNeg71(packet);
+			GameClient.PacketHandler.HandleCmdNeg71(packet);
 			return;
 		case -72:
-			GameClient.Controller.HandleCmdNeg72(packet);
+			GameClient.PacketHandler.HandleCmdNeg72(packet);
 			return;
 		case -73:
-			GameClient.Controller.HandleCmdNeg73(packet);
+			GameClient.PacketHandler.HandleCmdNeg73(packet);
 			return;
 		case -74:
-			GameClient.Controller.HandleCmdNeg74(packet);
+			GameClient.PacketHandler.HandleCmdNeg74(packet);
 			return;
 		case -75:
-			GameClient.Controller.HandleCmdNeg75(packet);
+			GameClient.PacketHandler.HandleCmdNeg75(packet);
 			return;
 		case -52:
-			GameClient.Controller.HandleCmdNeg52(packet);
+			GameClient.PacketHandler.HandleCmdNeg52(packet);
 			return;
 		case -77:
-			GameClient.Controller.HandleCmdNeg77(packet);
+			GameClient.PacketHandler.HandleCmdNeg77(packet);
 			return;
 		case -78:
-			GameClient.Controller.HandleCmdNeg78(packet);
+			GameClient.PacketHandler.HandleCmdNeg78(packet);
 			return;
 		case -79:
-			GameClient.Controller.HandleCmdNeg79(packet);
+			GameClient.PacketHandler.HandleCmdNeg79(packet);
 			return;
 		case -80:
-			GameClient.Controller.HandleCmdNeg80(packet);
+			GameClient.PacketHandler.HandleCmdNeg80(packet);
 			return;
 		case 33:
-			GameClient.Controller.HandleCmd33(packet);
+			GameClient.PacketHandler.HandleCmd33(packet);
 			return;
 		case -81:
-			GameClient.Controller.HandleCmdNeg81(packet);
+			GameClient.PacketHandler.HandleCmdNeg81(packet);
 			return;
 		case -103:
-			GameClient.Controller.HandleCmdNeg103(packet);
+			GameClient.PacketHandler.HandleCmdNeg103(packet);
 			return;
 		case 35:
-			GameClient.Controller.HandleCmd35(packet);
+			GameClient.PacketHandler.HandleCmd35(packet);
 			return;
 		case 36:
-			GameClient.Controller.HandleCmd36(packet);
+			GameClient.PacketHandler.HandleCmd36(packet);
 			return;
 		case 37:
-			GameClient.Controller.HandleCmd37(packet);
+			GameClient.PacketHandler.HandleCmd37(packet);
 			return;
 		case 38:
-			GameClient.Controller.HandleCmd38(packet);
+			GameClient.PacketHandler.HandleCmd38(packet);
 			return;
 		case -82:
-			GameClient.Controller.HandleCmdNeg82(packet);
+			GameClient.PacketHandler.HandleCmdNeg82(packet);
 			return;
 		case 39:
-			GameClient.Controller.HandleCmd39(packet);
+			GameClient.PacketHandler.HandleCmd39(packet);
 			return;
 		case 40:
-			GameClient.Controller.HandleCmd40(packet);
+			GameClient.PacketHandler.HandleCmd40(packet);
 			return;
 		case 41:
-			GameClient.Controller.HandleCmd41(packet);
+			GameClient.PacketHandler.HandleCmd41(packet);
 			return;
 		case 42:
-			GameClient.Controller.HandleCmd42(packet);
+			GameClient.PacketHandler.HandleCmd42(packet);
 			return;
 		case -104:
-			GameClient.Controller.HandleCmdNeg104(packet);
+			GameClient.PacketHandler.HandleCmdNeg104(packet);
 			return;
 		case 44:
-			GameClient.Controller.HandleCmd44(packet);
+			GameClient.PacketHandler.HandleCmd44(packet);
 			return;
 		case 45:
-			GameClient.Controller.HandleCmd45(packet);
+			GameClient.PacketHandler.HandleCmd45(packet);
 			return;
 		case 47:
-			GameClient.Controller.HandleCmd47(packet);
+			GameClient.PacketHandler.HandleCmd47(packet);
 			return;
 		case 48:
-			GameClient.Controller.HandleCmd48(packet);
+			GameClient.PacketHandler.HandleCmd48(packet);
 			return;
 		case -84:
-			GameClient.Controller.HandleCmdNeg84(packet);
+			GameClient.PacketHandler.HandleCmdNeg84(packet);
 			return;
 		case 49:
-			GameClient.Controller.HandleCmd49(packet);
+			GameClient.PacketHandler.HandleCmd49(packet);
 			return;
 		case -85:
-			GameClient.Controller.HandleCmdNeg85(packet);
+			GameClient.PacketHandler.HandleCmdNeg85(packet);
 			return;
 		case -86:
-			GameClient.Controller.HandleCmdNeg86(packet);
+			GameClient.PacketHandler.HandleCmdNeg86(packet);
 			return;
 		case 50:
-			GameClient.Controller.HandleCmd50(packet);
+			GameClient.PacketHandler.HandleCmd50(packet);
 			return;
 		case 51:
-			GameClient.Controller.HandleCmd51(packet);
+			GameClient.PacketHandler.HandleCmd51(packet);
 			return;
 		case -88:
-			GameClient.Controller.HandleCmdNeg88(packet);
+			GameClient.PacketHandler.HandleCmdNeg88(packet);
 			return;
 		case 52:
-			GameClient.Controller.HandleCmd52(packet);
+			GameClient.PacketHandler.HandleCmd52(packet);
 			return;
 		case -105:
-			GameClient.Controller.HandleCmdNeg105(packet);
+			GameClient.PacketHandler.HandleCmdNeg105(packet);
 			return;
 		case 53:
-			GameClient.Controller.HandleCmd53(packet);
+			GameClient.PacketHandler.HandleCmd53(packet);
 			return;
 		case 100:
-			GameClient.Controller.HandleCmd100(packet);
+			GameClient.PacketHandler.HandleCmd100(packet);
 			return;
 		case 55:
-			GameClient.Controller.HandleCmd55(packet);
+			GameClient.PacketHandler.HandleCmd55(packet);
 			return;
 		case 57:
-			GameClient.Controller.HandleCmd57(packet);
+			GameClient.PacketHandler.HandleCmd57(packet);
 			return;
 		case 58:
-			GameClient.Controller.HandleCmd58(packet);
+			GameClient.PacketHandler.HandleCmd58(packet);
 			return;
 		case 59:
-			GameClient.Controller.HandleCmd59(packet);
+			GameClient.PacketHandler.HandleCmd59(packet);
 			return;
 		case 54:
-			GameClient.Controller.HandleCmd54(packet);
+			GameClient.PacketHandler.HandleCmd54(packet);
 			return;
 		case 82:
-			GameClient.Controller.HandleCmd82(packet);
+			GameClient.PacketHandler.HandleCmd82(packet);
 			return;
 		case 79:
-			GameClient.Controller.HandleCmd79(packet);
+			GameClient.PacketHandler.HandleCmd79(packet);
 			return;
 		case 80:
-			GameClient.Controller.HandleCmd80(packet);
+			GameClient.PacketHandler.HandleCmd80(packet);
 			return;
 		case 77:
-			GameClient.Controller.HandleCmd77(packet);
+			GameClient.PacketHandler.HandleCmd77(packet);
 			return;
 		case 101:
-			GameClient.Controller.HandleCmd101(packet);
+			GameClient.PacketHandler.HandleCmd101(packet);
 			return;
 		case 60:
-			GameClient.Controller.HandleCmd60(packet);
+			GameClient.PacketHandler.HandleCmd60(packet);
 			return;
 		case 61:
-			GameClient.Controller.HandleCmd61(packet);
+			GameClient.PacketHandler.HandleCmd61(packet);
 			return;
 		case 62:
-			GameClient.Controller.HandleCmd62(packet);
+			GameClient.PacketHandler.HandleCmd62(packet);
 			return;
 		case 63:
-			GameClient.Controller.HandleCmd63(packet);
+			GameClient.PacketHandler.HandleCmd63(packet);
 			return;
 		case 64:
-			GameClient.Controller.HandleCmd64(packet);
+			GameClient.PacketHandler.HandleCmd64(packet);
 			return;
 		case 65:
-			GameClient.Controller.HandleCmd65(packet);
+			GameClient.PacketHandler.HandleCmd65(packet);
 			return;
 		case 99:
-			GameClient.Controller.HandleCmd99(packet);
+			GameClient.PacketHandler.HandleCmd99(packet);
 			return;
 		case 66:
-			GameClient.Controller.HandleCmd66(packet);
+			GameClient.PacketHandler.HandleCmd66(packet);
 			return;
 		case -94:
-			GameClient.Controller.HandleCmdNeg94(packet);
+			GameClient.PacketHandler.HandleCmdNeg94(packet);
 			return;
 		case 81:
-			GameClient.Controller.HandleCmd81(packet);
+			GameClient.PacketHandler.HandleCmd81(packet);
 			return;
 		case 67:
-			GameClient.Controller.HandleCmd67(packet);
+			GameClient.PacketHandler.HandleCmd67(packet);
 			return;
 		case 69:
-			GameClient.Controller.HandleCmd69(packet);
+			GameClient.PacketHandler.HandleCmd69(packet);
 			return;
 		case 70:
-			GameClient.Controller.HandleCmd70(packet);
+			GameClient.PacketHandler.HandleCmd70(packet);
 			return;
 		case 75:
-			GameClient.Controller.HandleCmd75(packet);
+			GameClient.PacketHandler.HandleCmd75(packet);
 			return;
 		case 71:
-			GameClient.Controller.HandleCmd71(packet);
+			GameClient.PacketHandler.HandleCmd71(packet);
 			return;
 		case -89:
-			GameClient.Controller.HandleCmdNeg89(packet);
+			GameClient.PacketHandler.HandleCmdNeg89(packet);
 			return;
 		case -90:
-			GameClient.Controller.HandleCmdNeg90(packet);
+			GameClient.PacketHandler.HandleCmdNeg90(packet);
 			return;
 		case -96:
-			GameClient.Controller.HandleCmdNeg96(packet);
+			GameClient.PacketHandler.HandleCmdNeg96(packet);
 			return;
 		case -97:
-			GameClient.Controller.HandleCmdNeg97(packet);
+			GameClient.PacketHandler.HandleCmdNeg97(packet);
 			return;
 		case -108:
-			GameClient.Controller.HandleCmdNeg108(packet);
+			GameClient.PacketHandler.HandleCmdNeg108(packet);
 			return;
 		case -91:
-			GameClient.Controller.HandleCmdNeg91(packet);
+			GameClient.PacketHandler.HandleCmdNeg91(packet);
 			return;
 		case 72:
-			GameClient.Controller.HandleCmd72(packet);
+			GameClient.PacketHandler.HandleCmd72(packet);
 			return;
 		case 73:
-			GameClient.Controller.HandleCmd73(packet);
+			GameClient.PacketHandler.HandleCmd73(packet);
 			return;
 		// Keys 74 and 76 both go to HandleCmd74.
 		case 74:
 		case 76:
-			GameClient.Controller.HandleCmd74(packet);
+			GameClient.PacketHandler.HandleCmd74(packet);
 			return;
 		case -107:
-			GameClient.Controller.HandleCmdNeg107(packet);
+			GameClient.PacketHandler.HandleCmdNeg107(packet);
 			return;
 		}
 		// Only keys with no case get here, and the packet is dropped after logging. For example, a

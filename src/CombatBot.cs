@@ -93,13 +93,13 @@ public class CombatBot
 	{
 		int bestDistance = int.MaxValue;
 		Actor3 result = null;
-		int count = GameScreen.ActorList.GJOBGAAMOFK();
+		int count = GameScreen.ActorList.GetItemCount();
 		for (int i = 0; i < count; i++)
 		{
-			Actor3 candidate = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
+			Actor3 candidate = (Actor3)GameScreen.ActorList.GetItemAt(i);
 			if (IsValidTarget(candidate))
 			{
-				int distance = Actor3.NDFCJEIIJNO(origin.PosX, origin.PosY, candidate.PosX, candidate.PosY);
+				int distance = Actor3.Distance(origin.PositionX, origin.PositionY, candidate.PositionX, candidate.PositionY);
 				// Strict comparison keeps the earliest of equally near candidates; null when none
 				// qualify.
 				if (distance < bestDistance)
@@ -120,7 +120,7 @@ public class CombatBot
 		}
 		// Strays count only at or beyond LeashRadius + 48, e.g. radius 200 gives 248. Any tick
 		// inside resets the count, so the snap back needs 125 consecutive ticks outside.
-		if (Actor3.NDFCJEIIJNO(player.PosX, player.PosY, AnchorX, AnchorY) >= LeashRadius + StrayMargin)
+		if (Actor3.Distance(player.PositionX, player.PositionY, AnchorX, AnchorY) >= LeashRadius + StrayMargin)
 		{
 			strayTicks++;
 		}
@@ -130,15 +130,15 @@ public class CombatBot
 		}
 		if (strayTicks >= StrayTickLimit)
 		{
-			player.PosX = AnchorX;
-			player.PosY = AnchorY;
+			player.PositionX = AnchorX;
+			player.PositionY = AnchorY;
 			strayTicks = 0;
 		}
 	}
 
 	public bool IsValidTarget(Actor3 target)
 	{
-		if (target == null || target.Enabled || target.Kind != 1 || target.JCCCDNIBBEK || target.JBCPJBMIJPH <= 0 || target.APBGMIPCCLK == 4)
+		if (target == null || target.Enabled || target.Kind != 1 || target.IsDead || target.HitPoints <= 0 || target.APBGMIPCCLK == 4)
 		{
 			return false;
 		}
@@ -168,7 +168,7 @@ public class CombatBot
 			return;
 		}
 		Actor player = GameScreen.Player;
-		if (player != null && player.APBGMIPCCLK != 4 && player.JBCPJBMIJPH > 0)
+		if (player != null && player.APBGMIPCCLK != 4 && player.HitPoints > 0)
 		{
 			if (Actor.DestinationX != AnchorX || Actor.DestinationY != AnchorY)
 			{
@@ -185,7 +185,7 @@ public class CombatBot
 				if (IsValidTarget(target))
 				{
 					GameScreen.ActiveBoss = target;
-					GameScreen.FireSkillShot(24, 0, target.PosX, target.PosY, target.ItemId2, target.Kind, 0, null);
+					GameScreen.FireSkillShot(24, 0, target.PositionX, target.PositionY, target.ItemId2, target.Kind, 0, null);
 					GameScreen3.HasPendingHint = true;
 				}
 			}
@@ -209,29 +209,29 @@ public class CombatBot
 		{
 			return true;
 		}
-		return Actor3.NDFCJEIIJNO(AnchorX, AnchorY, target.PosX, target.PosY) <= LeashRadius;
+		return Actor3.Distance(AnchorX, AnchorY, target.PositionX, target.PositionY) <= LeashRadius;
 	}
 
 	private void ApproachTarget(Actor3 target)
 	{
 		Actor player = GameScreen.Player;
-		int deltaX = player.PosX - target.PosX;
-		int deltaY = player.PosY - target.PosY;
+		int deltaX = player.PositionX - target.PositionX;
+		int deltaY = player.PositionY - target.PositionY;
 		// The player is moved only when either axis is more than 32 away, and lands 32 from the
 		// target on the player's side in X, level in Y.
 		if (MathHelpers.NegateIfNotPositiveSixth(deltaX) > ApproachOffset || MathHelpers.NegateIfNotPositiveSixth(deltaY) > ApproachOffset)
 		{
 			if (deltaX > 0)
 			{
-				player.PosX = target.PosX + ApproachOffset;
+				player.PositionX = target.PositionX + ApproachOffset;
 				player.NNJHKPHDDIK = 0;
 			}
 			else
 			{
-				player.PosX = target.PosX - ApproachOffset;
+				player.PositionX = target.PositionX - ApproachOffset;
 				player.NNJHKPHDDIK = 2;
 			}
-			player.PosY = target.PosY;
+			player.PositionY = target.PositionY;
 		}
 		GameScreen.ActiveBoss = target;
 	}
@@ -270,7 +270,7 @@ public class CombatBot
 		// A LeashRadius of -1 means no leash, so range checks pass and stray tracking is skipped.
 		if (LeashRadius != -1)
 		{
-			return CurrentPhase == GameClient.PathSearch.Active;
+			return CurrentPhase == GameClient.Map.Active;
 		}
 		return false;
 	}

@@ -183,7 +183,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.JDHMDIGALFG(Strings.CJPIKJKNAIG +
+            GameClient.ShowDialog(Strings.CJPIKJKNAIG +
                                     ItemCollection.CountSafe() +
                                     "Số Top: " +
                                     Strings.KCPOLKMIKJI +
@@ -345,7 +345,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.CountEntriesOrOne() > 0)
         {
-            GameClient.JDHMDIGALFG(ItemCollection.CountItems() +
+            GameClient.ShowDialog(ItemCollection.CountItems() +
                                     "Central Chicago USA" +
                                     "Raw material" +
                                     Strings.GAOHHAKODDF +

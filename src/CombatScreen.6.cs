@@ -237,13 +237,13 @@ public partial class CombatScreen : ShopInventoryPanel
                 if (turnOff)
                 {
                     Actor.PhaseLevel = 0;
-                    GameClient.Settings.Save();
+                    GameClient.Session.Save();
                     GameClient.ClearOverlayState();
                 }
                 else
                 {
                     Actor.PhaseLevel = (sbyte)index;
-                    GameClient.Settings.Save();
+                    GameClient.Session.Save();
                     bool notifyMatching = Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3;
                     if (notifyMatching)
                     {

@@ -25,16 +25,16 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.PlaceAt(this.panelLeft + this.panelWidth - -117, this.panelTop + -13, TextStyle.Normal, "/bg/chong.png");
+			this.DefaultItem.Place(this.panelLeft + this.panelWidth - -117, this.panelTop + -13, TextStyle.Normal, "/bg/chong.png");
 			this.Children.AppendNode(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.Arrange(GameClient.SideMargin - 5, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 4, null, this.leftButton.Name);
+				this.leftButton.Place(GameClient.ButtonWidth - 5, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 4, null, this.leftButton.Name);
 				this.Children.SuffixItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
+				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
 				this.Children.PutItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -135,7 +135,7 @@ public partial class EnhanceDialog : MessageWindow
 			for (int k = 0; k < this.Children.CountNullSafe(); k++)
 			{
 				Unit unit = (Unit)this.Children.LookupAt(k);
-				unit.OnHitTarget(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		this.DrawSprites(canvas);
@@ -158,16 +158,16 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.PlaceAt(this.panelLeft + this.panelWidth - 13, this.panelTop + 11, TextStyle.Normal, "");
+			this.DefaultItem.Place(this.panelLeft + this.panelWidth - 13, this.panelTop + 11, TextStyle.Normal, "");
 			this.Children.PushBack(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.PlaceAt(GameClient.SideMargin - 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2, null, this.leftButton.Name);
+				this.leftButton.Place(GameClient.ButtonWidth - 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2, null, this.leftButton.Name);
 				this.Children.PushBack(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.PlaceAt(InputRouter.ScaledWidth - GameClient.SideMargin + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2, null, this.rightButton.Name);
+				this.rightButton.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2, null, this.rightButton.Name);
 				this.Children.PushBack(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -202,16 +202,16 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.PlaceAt(this.panelLeft + this.panelWidth - -77, this.panelTop + -11, TextStyle.Normal, "");
+			this.DefaultItem.Place(this.panelLeft + this.panelWidth - -77, this.panelTop + -11, TextStyle.Normal, "");
 			this.Children.IncludeItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.MoveTo(GameClient.SideMargin - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
+				this.leftButton.MoveTo(GameClient.ButtonWidth - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
 				this.Children.AppendItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
+				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
 				this.Children.AppendItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -249,12 +249,12 @@ public partial class EnhanceDialog : MessageWindow
 			this.Children.EnlistItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.Spawn(GameClient.SideMargin - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
+				this.leftButton.Spawn(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
 				this.Children.EnlistItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.Arrange(InputRouter.ScaledWidth - GameClient.SideMargin + 6, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
+				this.rightButton.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 6, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
 				this.Children.AddEntry(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;

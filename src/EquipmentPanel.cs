@@ -44,9 +44,9 @@ public class EquipmentPanel : MessageWindow
 			popupX = 8;
 		}
 		popupY = y;
-		if (popupY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (popupY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			popupY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
+			popupY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
 		}
 		if (popupY < 8)
 		{
@@ -71,12 +71,12 @@ public class EquipmentPanel : MessageWindow
 			// the flag again. When a match is found, the method returns before base.Initialize on
 			// that call.
 			statsUpdated = true;
-			for (int i = 0; i < GameScreen.ActorList.GJOBGAAMOFK(); i++)
+			for (int i = 0; i < GameScreen.ActorList.GetItemCount(); i++)
 			{
-				Actor3 other = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
+				Actor3 other = (Actor3)GameScreen.ActorList.GetItemAt(i);
 				if (other != null && !other.PNPEFOPHHLG)
 				{
-					if (other.NJHCMMMDABE == 0 && other.JGGAOCCFPBG.CompareTo(actor.JGGAOCCFPBG) == 0)
+					if (other.Kind == 0 && other.JGGAOCCFPBG.CompareTo(actor.JGGAOCCFPBG) == 0)
 					{
 						actor.DJNGHMPFMHG = other.DJNGHMPFMHG;
 						actor.FLFLAHCCCGE = other.FLFLAHCCCGE;
@@ -150,7 +150,7 @@ public class EquipmentPanel : MessageWindow
 			// A null actor leaves the grid and the size fields unset.
 			return;
 		}
-		Children.DHICNMDKBAM();
+		Children.ClearItems();
 		DefaultItem = new Unit(Strings.KOGCLIDKDPE, 1, this);
 		DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
 		if (dragItem != null && dragItem.Target.CompareTo(this.actor.JGGAOCCFPBG) == 0)
@@ -163,11 +163,11 @@ public class EquipmentPanel : MessageWindow
 		RightOrnament = DefaultItem;
 		panelWidth = 160;
 		statsHeight = 0;
-		if (actor.ABDDDCFKIOH > 52)
+		if (actor.Height > 52)
 		{
 			// For example, ABDDDCFKIOH 60 with OKKNEMMJMAC 1 gives statsHeight 8 + 15 = 23, so
 			// panelHeight becomes 148.
-			statsHeight += actor.ABDDDCFKIOH - 52;
+			statsHeight += actor.Height - 52;
 		}
 		if (actor.OKKNEMMJMAC > 0)
 		{
@@ -208,15 +208,15 @@ public class EquipmentPanel : MessageWindow
 					break;
 			}
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			selectedIndex = -1;
-			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
-			Children.OLOABDMNDEK(DefaultItem);
+			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			Children.AppendItem(DefaultItem);
 			if (dragMarker != null)
 			{
 				dragMarker = FrameRenderer.AlignPosition(dragMarker, 0);
-				Children.OLOABDMNDEK(dragMarker);
+				Children.AppendItem(dragMarker);
 			}
 		}
 		else
@@ -239,7 +239,7 @@ public class EquipmentPanel : MessageWindow
 			if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2) || GameClient.CheckDirectionKey(1) || GameClient.CheckDirectionKey(3))
 			{
 				selectedIndex = 0; // select first on any key
-				GameClient.POOLIBFBLHJ();
+				GameClient.ClearKeyDown();
 				moved = true;
 			}
 		}
@@ -321,12 +321,12 @@ public class EquipmentPanel : MessageWindow
 	{
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
+			for (int i = 0; i < Children.GetItemCount(); i ++)
 			{ // poll each button
-				((Unit)Children.AMHGLKEJKPD(i)).LHDEGBFBAPF();
+				((Unit)Children.GetItemAt(i)).LHDEGBFBAPF();
 			}
 		}
-		if (GameClient.DLMNLFNIKNI)
+		if (GameClient.IsPointerClicked)
 		{
 			Boolean clickedOutside = true;
 			for (int i = 0; i < ItemGridMenu.ButtonCount; i ++)
@@ -336,7 +336,7 @@ public class EquipmentPanel : MessageWindow
 				{
 					if ((GameItem)GameScreen.Player.DKMNILPEEIH.JOKMJGBOOLK(i.ToString()) == null)
 					{
-						GameClient.DLMNLFNIKNI = false;
+						GameClient.IsPointerClicked = false;
 						break;
 					}
 				}
@@ -350,7 +350,7 @@ public class EquipmentPanel : MessageWindow
 						selectedPiece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString());
 						popupVisible = false;
 					}
-					GameClient.DLMNLFNIKNI = false;
+					GameClient.IsPointerClicked = false;
 					break;
 				}
 			}
@@ -416,7 +416,7 @@ public class EquipmentPanel : MessageWindow
 		top += 15;
 		LoadedImage background = actor.PPKNMAGNBAP != 100 ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
 		canvas.DrawSpriteScaled(background, centerX - 40, top, 0);
-		GameScreen3.DrawItemSlot(canvas, 1, actor.JBCPJBMIJPH, actor.AMNAGJBKEGA, centerX - 29, top, 0, 9, 66, 0, false, 0, false, actor.JNAOAHFKDLJ, 1);
+		GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.AMNAGJBKEGA, centerX - 29, top, 0, 9, 66, 0, false, 0, false, actor.JNAOAHFKDLJ, 1);
 		top += 11;
 		GameScreen3.DrawItemSlot(canvas, 2, actor.DPCACODGDAH, actor.IBIMEAIBHIP, centerX - 29, top, 0, 9, 66, 0, false, 0, false, 0, 1);
 		top += 9;
@@ -479,10 +479,10 @@ public class EquipmentPanel : MessageWindow
 		GameClient.ResetCanvasTransform(canvas);
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
+			for (int i = 0; i < Children.GetItemCount(); i ++)
 			{
-				Unit unit = (Unit)Children.AMHGLKEJKPD(i);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				Unit unit = (Unit)Children.GetItemAt(i);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawSprites(canvas);

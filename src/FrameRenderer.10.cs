@@ -174,27 +174,27 @@ public partial class FrameRenderer
 		switch (alignment)
 		{
 			case 1:
-				if (GameClient.UseWideMargin)
+				if (GameClient.IsWideScreen)
 				{
-					unit.SetPosition(((GameClient.SideMargin - 3) + 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+					unit.Place(((GameClient.ButtonWidth - 3) + 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}
 				else
 				{
-					unit.SetPosition((GameClient.SideMargin - 3), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+					unit.Place((GameClient.ButtonWidth - 3), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}
 				break;
 			case 2:
-				if (GameClient.UseWideMargin)
+				if (GameClient.IsWideScreen)
 				{
-					unit.SetPosition((((InputRouter.ScaledWidth - GameClient.SideMargin) + 3) - 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+					unit.Place((((InputRouter.ScaledWidth - GameClient.ButtonWidth) + 3) - 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}
 				else
 				{
-					unit.SetPosition((InputRouter.ScaledWidth - GameClient.SideMargin) + 3, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+					unit.Place((InputRouter.ScaledWidth - GameClient.ButtonWidth) + 3, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}
 				break;
 			case 0:
-				unit.SetPosition(InputRouter.ViewportWidth, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+				unit.Place(InputRouter.ViewportWidth, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				break;
 		}
 		return unit;

@@ -133,20 +133,20 @@ public partial class FrameRenderer {
         int divisor = 0;
         if (LeftOrnament != null) {
             if (LeftOrnament.X > 1 && LeftOrnament.Y > 1) {
-                LeftOrnament.Draw(canvas, LeftOrnament.X, LeftOrnament.Y);
+                LeftOrnament.Render(canvas, LeftOrnament.X, LeftOrnament.Y);
             } else {
-                LeftOrnament.Draw(canvas, GameClient.OrnamentOffset - 6,
+                LeftOrnament.Render(canvas, GameClient.ButtonWidth - 6,
                     InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 6);
             }
         }
 
         if (RightOrnament != null) {
-            RightOrnament.DrawMirrored(canvas, InputRouter.ScaledWidth - GameClient.OrnamentOffset + 7,
+            RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth + 7,
                 InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 5);
         }
 
         if (BottomOrnament != null) {
-            BottomOrnament.Draw(canvas, InputRouter.ViewportWidth,
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth,
                 InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 4);
         }
     }

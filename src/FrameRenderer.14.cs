@@ -150,13 +150,13 @@ public partial class FrameRenderer {
     /// so one touch can reach several areas.
     /// </summary>
     public virtual void UpdateSlots() {
-        if (!GameClient.IsTouchInput) {
+        if (!GameClient.IsTouchMode) {
             return;
         }
 
         if (LeftOrnament != null) {
             if (LeftOrnament.HasTarget()) {
-                LeftOrnament.UpdateSlots();
+                LeftOrnament.HandleInput();
             } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10)) {
                 LeftOrnament.Engage();
             }
@@ -164,7 +164,7 @@ public partial class FrameRenderer {
 
         if (RightOrnament != null) {
             if (RightOrnament.HasTarget()) {
-                RightOrnament.UpdateSlots();
+                RightOrnament.HandleInput();
             } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10)) {
                 RightOrnament.Engage();
             }
@@ -172,7 +172,7 @@ public partial class FrameRenderer {
 
         if (BottomOrnament != null) {
             if (BottomOrnament.HasTarget()) {
-                BottomOrnament.UpdateSlots();
+                BottomOrnament.HandleInput();
                 // While the bottom slot holds a press, its hit area is not tested again.
                 return;
             }
@@ -189,15 +189,15 @@ public partial class FrameRenderer {
     public void DrawSlots(CustomGuiRenderer canvas) {
         if (LeftOrnament != null) {
             // Integer division runs before the multiply. ButtonWidth 40 gives 13 * 4 = 52, not 53.
-            LeftOrnament.DrawAt(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
+            LeftOrnament.Render(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
         }
 
         if (RightOrnament != null) {
-            RightOrnament.DrawAt(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
+            RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
         }
 
         if (BottomOrnament != null) {
-            BottomOrnament.DrawCentered(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
         }
     }
 

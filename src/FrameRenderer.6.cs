@@ -37,7 +37,7 @@ public partial class FrameRenderer
 			else
 			{
 				DrawPanelFrame2(canvas, x, y, width, height, 5);
-				DrawSurround(canvas, Strings.Crest, x + width / 2, y + GameClient.FJDEJLKIEEJ / 4, 2, 0, 7);
+				DrawSurround(canvas, Strings.Crest, x + width / 2, y + GameClient.ButtonHeight / 4, 2, 0, 7);
 				canvas.SetColorFromInt(9530962);
 				canvas.DrawRect(x + 16, y + 24, width - 32, 62);
 				canvas.DrawRect(x + 16, y + 98, width - 32, 20);
@@ -227,26 +227,26 @@ public partial class FrameRenderer
 		{
 			if (AttackButton != null)
 			{
-				GameClient.GFKKHICNCNM(6);
-				GameClient.POOLIBFBLHJ(5);
+				GameClient.ClearKeyPressed(6);
+				GameClient.ClearKeyDown(5);
 				AttackButton.Engage();
 			}
 		}
-		else if (GameClient.IsKeyPressed(70) || (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(122)))
+		else if (GameClient.IsKeyPressed(70) || (GameClient.IsTouchMode && GameClient.IsKeyPressed(122)))
 		{
 			if (CancelCommand != null)
 			{
-				GameClient.GFKKHICNCNM(-58);
-				GameClient.POOLIBFBLHJ(-2);
+				GameClient.ClearKeyPressed(-58);
+				GameClient.ClearKeyDown(-2);
 				CancelCommand.Strike();
 			}
 		}
-		else if (GameClient.IsKeyPressed(-28) || (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(-74)))
+		else if (GameClient.IsKeyPressed(-28) || (GameClient.IsTouchMode && GameClient.IsKeyPressed(-74)))
 		{
 			if (DownButton != null)
 			{
-				GameClient.GFKKHICNCNM(64);
-				GameClient.POOLIBFBLHJ(-95);
+				GameClient.ClearKeyPressed(64);
+				GameClient.ClearKeyDown(-95);
 				DownButton.Advance();
 			}
 		}
@@ -297,27 +297,27 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 1:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(GameClient.BCLIIIPDCIC - 1 + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
+				unit.Spawn(GameClient.ButtonWidth - 1 + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
 			}
 			else
 			{
-				unit.DKMAPBDPIKD(GameClient.BCLIIIPDCIC - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, (TileSheet)null, unit.Name);
+				unit.Place(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, (TileSheet)null, unit.Name);
 			}
 			break;
 		case 2:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 3 - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 2, null, unit.Name);
+				unit.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3 - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 2, null, unit.Name);
 			}
 			else
 			{
-				unit.DPNKHMKENJK(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 8, null, unit.Name);
+				unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 8, null, unit.Name);
 			}
 			break;
 		case 0:
-			unit.DKMAPBDPIKD(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, (TileSheet)null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, (TileSheet)null, unit.Name);
 			break;
 		}
 		return unit;
@@ -368,15 +368,15 @@ public partial class FrameRenderer
 		int divisor = 0;
 		if (LeftOrnament != null)
 		{
-			LeftOrnament.NJBECPNKMIO(canvas, GameClient.BCLIIIPDCIC / 7 * 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 - 0);
+			LeftOrnament.Render(canvas, GameClient.ButtonWidth / 7 * 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 - 0);
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.MNFBHDIODJE(canvas, InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC / divisor * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 - 0);
+			RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / divisor * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 - 0);
 		}
 		if (BottomOrnament != null)
 		{
-			BottomOrnament.FPJNIEMPMBA(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 0);
+			BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 0);
 		}
 	}
 
@@ -411,27 +411,27 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 1:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.DKMAPBDPIKD(GameClient.BCLIIIPDCIC - 7 + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 6, (TileSheet)null, unit.Name);
+				unit.Place(GameClient.ButtonWidth - 7 + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 6, (TileSheet)null, unit.Name);
 			}
 			else
 			{
-				unit.OCNOMBFGLKD(GameClient.BCLIIIPDCIC - 1, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 5, null, unit.Name);
+				unit.Place(GameClient.ButtonWidth - 1, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 5, null, unit.Name);
 			}
 			break;
 		case 2:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 0 - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 3, null, unit.Name);
+				unit.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 0 - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 3, null, unit.Name);
 			}
 			else
 			{
-				unit.OCNOMBFGLKD(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 6, null, unit.Name);
+				unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 6, null, unit.Name);
 			}
 			break;
 		case 0:
-			unit.OCNOMBFGLKD(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, null, unit.Name);
 			break;
 		}
 		return unit;

@@ -183,21 +183,21 @@ public partial class FrameRenderer
             case 1:
                 if (GameClient.IsCompactLayout)
                 {
-                    unit.SpawnAligned(GameClient.SideMargin - 4 + 5, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 4, null, unit.Name);
+                    unit.Place(GameClient.ButtonWidth - 4 + 5, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 4, null, unit.Name);
                 }
                 else
                 {
-                    unit.SpawnLeft(GameClient.SideMargin - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
+                    unit.Place(GameClient.ButtonWidth - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
                 }
                 break;
             case 2:
                 if (GameClient.IsCompactLayout)
                 {
-                    unit.SpawnRight(InputRouter.ScaledWidth - GameClient.SideMargin + 3 - 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 + 5, (TileSheet)null, unit.Name);
+                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3 - 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 + 5, (TileSheet)null, unit.Name);
                 }
                 else
                 {
-                    unit.SpawnRight(InputRouter.ScaledWidth - GameClient.SideMargin + 0, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 4, (TileSheet)null, unit.Name);
+                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 0, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 4, (TileSheet)null, unit.Name);
                 }
                 break;
             case 0:

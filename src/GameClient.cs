@@ -152,6 +152,120 @@ public class GameClient : InputRouter, IGameCallbacks
     public static sbyte SpamFilterMode = 0;
     private static NamedSlot[][] serverList;
     public CustomGuiRenderer Canvas = new CustomGuiRenderer();
+    /// <summary>
+    /// The address typed in the login screen's address field or read from "Main_IPNEW".
+    /// </summary>
+    public static string ServerAddress = "";
+    /// <summary>
+    /// Written by each GameState pose method when a screen starts.
+    /// </summary>
+    public static int PoseGroup;
+    public static int PoseFrame;
+    public const sbyte DrawModeFull = 0;
+    public const sbyte DrawModeSimple = 1;
+    public static bool IsWideScreen;
+    public static bool IsHighGraphics;
+    public static bool IsSimpleMenu;
+    public static bool IsSpriteMode;
+    public static bool IsRankedMatch;
+    public static bool IsPriceMode;
+    public static bool IsLimitedMode;
+    public static bool IsLoginScreen;
+    public static bool IsChatDisabled;
+    public static bool IsModifierHeld;
+    public static bool IsBackPressed;
+    public static bool IsBusy;
+    public static bool IsInputLocked;
+    public static bool InputEnabled = true;
+    public static bool IsInputEnabled = true;
+    public static bool KeysEnabled = true;
+    public static bool HideTargetInfo;
+    public static bool HideBoard;
+    public static bool HideFrame;
+    public static bool ShowSoftKeys;
+    public static bool ShowBackButton;
+    public static bool ShowSlotBadges;
+    public static bool UseSoftKeys;
+    public static bool UseAltLayout;
+    public static bool UseOffsetLayout;
+    public static bool UseColorIcons;
+    public static bool UseFlatTheme;
+    public static bool UseSimpleLabels;
+    public static bool JMHNGLGILBH;
+    public static bool BKCPAOILIHB;
+    public static bool ConnectFailed;
+    public static bool PendingDisconnectNotice;
+    public static int ConnectAttempts;
+    public static int NoticeShown;
+    public static int PendingAvatarAction;
+    public static int AnimationOffset;
+    public static int GEMKCKHFEGG;
+    public static int CPNBBGFDJLH;
+    public static sbyte VersionCode;
+    public static object PendingRequest;
+    public static IGameCallbacks Callbacks;
+    public static GameState FirstScreen;
+    public static GameState SecondScreen;
+    public static GameState ThirdScreen;
+    public static GameState ArenaScreen;
+    public static GameState IdleScreen;
+    public static GameState InfoScreen;
+    public static GameState NoticeScreen;
+    public static GameState OverlayScreen;
+    public static GameState ShopScreen;
+    public static GameState StatusScreen;
+    public static GameState BOFIKOHFNJC;
+    public static GameState CBDNIPICEDO;
+    public static GameState DialogWindow;
+    public static GameState InputDialog;
+    public static GameState LogoutDialog;
+    public static GameState Notifier;
+    public static SelectionMenu JMICIDKONLM;
+    public static TabScreen EquipScreen;
+    public static TabScreen InventoryScreen;
+    public static TabScreen CharacterScreen;
+    public static MenuPanel2 SkillScreen;
+    public static MenuPanel2 TipPanel;
+    public static SlotTable ItemPanel;
+    public static ItemMenu ItemMenu;
+    public static FrameRenderer ActivePanel;
+    public static FrameRenderer ActivePopup;
+    public static FrameRenderer ItemListener;
+    public static FrameRenderer SceneLayer;
+    public static FrameRenderer Backdrop;
+    public static FrameRenderer Hud;
+    public static FrameRenderer ScreenEffect;
+    public static FrameRenderer ItemView;
+    public static FrameRenderer ShopPanel;
+    public static FrameRenderer Tab;
+    public static FrameRenderer EffectLayer;
+    public static AutoUpgradePanel InventoryPanel;
+    public static Actor Player;
+
+    /// <summary>
+    /// Half the width of a soft-key command: the centre of the left command sits this far from the
+    /// left edge, and each command's touch area is twice this wide.
+    /// </summary>
+    public static int ButtonWidth
+    {
+        get { return Unit.DefaultWidth / 2; }
+    }
+
+    /// <summary>
+    /// The height of the soft-key command bar along the bottom edge.
+    /// </summary>
+    public static int ButtonHeight
+    {
+        get { return Unit.DefaultHeight; }
+    }
+
+    /// <summary>
+    /// A device that is not in touch mode is driven by mouse and keyboard.
+    /// </summary>
+    public static bool IsDesktop
+    {
+        get { return !IsTouchMode; }
+    }
 
     static GameClient()
     {
@@ -333,7 +447,7 @@ public class GameClient : InputRouter, IGameCallbacks
         }
         // Stored settings are read before the screens below are built.
         this.LoadSettings();
-        ContentLoader.HPLNCDKHFCB();
+        ContentLoader.LoadImages();
         MessageWindow.ExtraHeight = 15;
         GameState.enterSignal = new SmoothPoint();
         GameState.exitSignal = new SmoothPoint();
@@ -866,7 +980,7 @@ public class GameClient : InputRouter, IGameCallbacks
         GameSession.GetSessionB().AttachListener(ClientCommandHandler.GetHandler13());
         string host = GameLauncher.ServerHost;
         int port = GameLauncher.ServerPort;
-        GameSession.GetSessionB().JDPFLCFGNFK(host, port);
+        GameSession.GetSessionB().ConnectInBackground(host, port);
         GameClient.PendingServerAddress = "203.0.113.10";
         return;
     }
@@ -1578,7 +1692,7 @@ public class GameClient : InputRouter, IGameCallbacks
 
     public static void LoadGraphicsQuality()
     {
-        int num = DialogService.FDMPCKKHIFN("RMS_Graphics_PC");
+        int num = DialogService.LoadInt("RMS_Graphics_PC");
         // -1 means no stored value, which falls back to quality 1.
         GameClient.GraphicsQuality = ((num == -1) ? 1 : num);
         return;
@@ -1607,6 +1721,77 @@ public class GameClient : InputRouter, IGameCallbacks
     public static void NoOp()
     {
         return;
+    }
+
+    /// <summary>
+    /// Stores GraphicsQuality where LoadServerConfig reads it back on the next start.
+    /// </summary>
+    public static void SaveGraphicsQuality()
+    {
+        try
+        {
+            DataHolder holder = new DataHolder();
+            SyncedValueWriter writer = new SyncedValueWriter(holder);
+            writer.SetIntValue(GameClient.GraphicsQuality);
+            GameLauncher.StoreNativeBytes(System.Environment.MachineName + Strings.IPCEHJPJEPG, holder.Data);
+            writer.Flush();
+        }
+        catch (Exception ex)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Drops this frame's pointer press, click and release, so no later handler acts on the same
+    /// touch.
+    /// </summary>
+    public static void ResetPointer()
+    {
+        GameClient.IsPointerPressed = false;
+        GameClient.IsPointerClicked = false;
+        GameClient.IsPointerReleased = false;
+    }
+
+    /// <summary>
+    /// While a text field has focus, letters are typed text: true skips the key buffers, so they
+    /// do not also fire the R/T/Y/U/I slot aliases.
+    /// </summary>
+    public bool PressLetterKeys(int keyCode)
+    {
+        return TextInputField.ActiveField != null && TextInputField.ActiveField.GetFocusedValue() && ((keyCode >= 65 && keyCode <= 90) || (keyCode >= 97 && keyCode <= 122));
+    }
+
+    /// <summary>
+    /// Releases the slot aliases HandleKeyDown sets for R, T, Y, U and I. Like the digits they
+    /// stand for, only KeyDownBuffer is cleared.
+    /// </summary>
+    public void ReleaseLetterKeys(int keyCode)
+    {
+        switch (keyCode)
+        {
+            case 114:
+            case 82:
+                KeyDownBuffer[21] = false;
+                return;
+            case 116:
+            case 84:
+                KeyDownBuffer[23] = false;
+                return;
+            case 121:
+            case 89:
+                KeyDownBuffer[25] = false;
+                return;
+            case 117:
+            case 85:
+                KeyDownBuffer[27] = false;
+                return;
+            case 105:
+            case 73:
+                KeyDownBuffer[29] = false;
+                return;
+            default:
+                return;
+        }
     }
 
     public static void ResetInputState()

@@ -696,7 +696,7 @@ public class GameItem
     /// </summary>
     public void RecalcHeight()
     {
-        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineHeight;
+        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineScale;
         if (this.HeaderFlag > 0)
         {
             this.ContentHeight += 22;
@@ -705,9 +705,9 @@ public class GameItem
         {
             this.ContentHeight += 14;
         }
-        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2)
+        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2)
         {
-            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2);
+            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2);
             return;
         }
         this.ScrollOffset = 0;

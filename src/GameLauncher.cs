@@ -132,12 +132,12 @@ public class GameLauncher
 
 	public static void StoreNativeBytes(string key, sbyte[] data)
 	{
-		DialogService.StoreNativeBytes(key, data);
+		DialogService.SaveBytes(key, data);
 	}
 
 	public static sbyte[] LoadNativeBytes(string key)
 	{
-		return DialogService.LoadNativeBytes(key);
+		return DialogService.LoadBytes(key);
 	}
 
 	/// <summary>
@@ -243,7 +243,7 @@ public class GameLauncher
 
 	public static sbyte[] LoadRawNativeBytes(string key)
 	{
-		return DialogService.LoadRawBytes(key);
+		return DialogService.LoadBytes(key);
 	}
 
 	public static string GetIconPath()
@@ -283,7 +283,7 @@ public class GameLauncher
 
 	public static void ReleaseBridgeHandle(string handle)
 	{
-		DialogService.ReleaseHandle(handle);
+		DialogService.Delete(handle);
 	}
 
 	/// <summary>
@@ -300,8 +300,8 @@ public class GameLauncher
 	/// </summary>
 	public static void ReinitializeBridges()
 	{
-		DialogService.Stop();
-		DialogService.Reinitialize();
+		DialogService.ClearState();
+		DialogService.ClearState();
 	}
 
 	public void ExitApplication()
@@ -391,7 +391,7 @@ public class GameLauncher
 
 	public static sbyte[] LoadBridgeBytes(string key)
 	{
-		return DialogService.LoadBridgeBytes(key);
+		return DialogService.LoadBytes(key);
 	}
 
 	/// <summary>
@@ -434,8 +434,8 @@ public class GameLauncher
 	/// </summary>
 	public static void RestartBridges()
 	{
-		DialogService.Stop();
-		DialogService.Restart();
+		DialogService.ClearState();
+		DialogService.ClearState();
 	}
 
 	public static string GetDefaultTitle()

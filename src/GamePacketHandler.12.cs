@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(text);
 			writer.SetSByteValue((sbyte)GameClient.VersionCode);
-			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetBlock());
+			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetData());
 			writer.Flush();
 			GameLauncher.ReleaseBridgeHandle("Personal");
 			GameClient.LoginScreen.PvpIcon.LoadImage("/interface/pvpok.png");
@@ -22,61 +22,61 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleBatchUpdate2(CipherContext msg) {
 		try {
-			sbyte boxID = msg.GetScheduleAlt().ReadRawSByte();
-			short fightID = msg.GetScheduleAlt().ReadInt16Value();
-			sbyte winType = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte boxID = msg.GetScheduleAlt().ReadSByte();
+			short fightID = msg.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte winType = msg.GetScheduleAlt().ReadSByte();
 			string vsText = msg.GetScheduleAlt().ReadString();
-			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte count = msg.GetScheduleAlt().ReadSByte();
 			ObjectList units = new ObjectList();
 			for (int i = 0; i < count; i++) {
 				Unit unit = new Unit(msg.GetScheduleAlt().ReadString(), (Party)null);
 				switch (boxID) {
 				case 1: {
-					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
-					sbyte tile = msg.GetScheduleAlt().ReadRawSByte();
+					sbyte newBoxId = msg.GetScheduleAlt().ReadSByte();
+					sbyte tile = msg.GetScheduleAlt().ReadSByte();
 					unit = AppendOptionalShort(boxID, newBoxId, unit);
-					unit.SetTile(FrameRenderer.ToTile(tile));
+					unit.SetTextTheme(FrameRenderer.ToTile(tile));
 					break;
 				}
 				case 3: {
-					short itemId = msg.GetScheduleAlt().ReadInt16Value();
-					sbyte kind = msg.GetScheduleAlt().ReadRawSByte();
+					short itemId = msg.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte kind = msg.GetScheduleAlt().ReadSByte();
 					if (kind != 4) {
 						if (kind == 7) {
 							SkillEntry skill = null;
 							skill = (SkillEntry)GameItem.SkillCache.Lookup(itemId + "");
 							if (skill != null) {
 								GameItem value = new GameItem(kind, skill.ImageId, 0);
-								unit.AddItem(value);
+								unit.SetEquipment(value);
 							}
 						}
 					} else {
 						PotionItem potion = PotionItem.GetOrCreateItem(itemId);
 						if (potion != null && potion.IsTemplate) {
 							GameItem value2 = new GameItem(kind, potion.ImageId, 0);
-							unit.AddItem(value2);
+							unit.SetEquipment(value2);
 						}
 					}
 					break;
 				}
 				case 4: {
-					short imageId = msg.GetScheduleAlt().ReadInt16Value();
+					short imageId = msg.GetScheduleAlt().ReadInt16BigEndian();
 					GameItem value3 = new GameItem(104, imageId, 0);
-					unit.AddItem(value3);
+					unit.SetEquipment(value3);
 					break;
 				}
 				case 5: {
-					short imageId2 = msg.GetScheduleAlt().ReadInt16Value();
+					short imageId2 = msg.GetScheduleAlt().ReadInt16BigEndian();
 					GameItem value4 = new GameItem(100, (short)i, imageId2, 0, 0, 0);
-					unit.AddItem(value4);
+					unit.SetEquipment(value4);
 					break;
 				}
 				case 6: {
-					short imageId3 = msg.GetScheduleAlt().ReadInt16Value();
-					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
+					short imageId3 = msg.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte newBoxId = msg.GetScheduleAlt().ReadSByte();
 					GameItem value5 = new GameItem(100, (short)i, imageId3, 0, 0, 0);
-					unit.AddItem(value5);
-					unit.SetTile(FrameRenderer.ToTile(newBoxId));
+					unit.SetEquipment(value5);
+					unit.SetTextTheme(FrameRenderer.ToTile(newBoxId));
 					break;
 				}
 				}
@@ -98,7 +98,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleSimpleRequest(CipherContext msg) {
 		try {
-			string huu = msg.GetScheduleView().ReadUtf();
+			string huu = msg.GetScheduleView().ReadString();
 			sbyte loai = 0;
 			sbyte isNhiemVuBang = 0;
 			sbyte huong = 1;
@@ -112,10 +112,10 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			Actor.BonusSpeed = 0;
 			GameScreen.Player.ConfigEntries.DropAll();
-			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte count = msg.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < count; i++) {
-				sbyte heso = msg.GetScheduleAlt().ReadRawSByte();
-				int value = (int)msg.GetScheduleAlt().ReadInt16Value();
+				sbyte heso = msg.GetScheduleAlt().ReadSByte();
+				int value = (int)msg.GetScheduleAlt().ReadInt16BigEndian();
 				ConfigEntry entry = new ConfigEntry(heso, value);
 				GameScreen.Player.ConfigEntries.PushBack(entry);
 				if (entry.Category == 25) {
@@ -129,12 +129,12 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleObjectPosition(CipherContext msg) {
 		try {
-			short id = msg.GetSchedulePrimary().ReadInt16Value();
-			sbyte kind = msg.GetScheduleHandle().ReadRawSByte();
+			short id = msg.GetSchedulePrimary().ReadInt16BigEndian();
+			sbyte kind = msg.GetScheduleHandle().ReadSByte();
 			Actor3 actor = Actor3.Find(id, kind);
-			if (actor != null && !actor.IsRemoved()) {
-				actor.TargetX = msg.GetScheduleMirror().ReadIndex();
-				actor.TargetY = msg.GetSchedulePrimary().ReadIndex();
+			if (actor != null && !actor.IsRemoved) {
+				actor.TargetX = msg.GetScheduleMirror().ReadInt32BigEndian();
+				actor.TargetY = msg.GetSchedulePrimary().ReadInt32BigEndian();
 				actor.MoveToTarget();
 			}
 		} catch (Exception) {
@@ -143,12 +143,12 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleStateChange(CipherContext msg) {
 		try {
-			short id = msg.GetScheduleHandle().ReadShort();
-			sbyte state = msg.GetScheduleTail().ReadRawSByte();
+			short id = msg.GetScheduleHandle().ReadInt16BigEndian();
+			sbyte state = msg.GetScheduleTail().ReadSByte();
 			sbyte subState = msg.GetScheduleAux().ReadSByte();
-			sbyte stateFlag = msg.GetScheduleSpare().ReadRawSByte();
+			sbyte stateFlag = msg.GetScheduleSpare().ReadSByte();
 			Actor3 actor = Actor3.Find(id, 1);
-			if (actor != null && !actor.IsRemoved()) {
+			if (actor != null && !actor.IsRemoved) {
 				sbyte previousState = actor.State;
 				actor.State = state;
 				actor.SubState = subState;
@@ -167,10 +167,10 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.ShowMessage(Strings.StateDisabledMessage, TextTheme.Preset11);
 					}
 				}
-				msg.GetKeySchedule().ReadShort();
-				sbyte extraState = msg.GetScheduleAux().ReadRawSByte();
+				msg.GetKeySchedule().ReadInt16BigEndian();
+				sbyte extraState = msg.GetScheduleAux().ReadSByte();
 				actor.ExtraState = extraState;
-				sbyte extraFlag = msg.GetScheduleSpare().ReadRawSByte();
+				sbyte extraFlag = msg.GetScheduleSpare().ReadSByte();
 				actor.ExtraFlag = extraFlag;
 			}
 		} catch (Exception) {
@@ -179,16 +179,16 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private void HandleEntityData(CipherContext msg) {
 		try {
-			short slotId = msg.GetScheduleSecondary().ReadInt16Value();
-			string name = msg.GetScheduleAux().ReadUtf();
+			short slotId = msg.GetScheduleSecondary().ReadInt16BigEndian();
+			string name = msg.GetScheduleAux().ReadString();
 			ItemSlot member = ListMenu.FindEntryByTitle(name);
 			bool add = true;
 			if (member == null) {
 				member = new ItemSlot(slotId);
 				add = true;
 			}
-			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadShort(), msg.GetScheduleSpare().ReadRawSByte(), msg.GetScheduleMirror().ReadShort(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetScheduleHandle().ReadInt());
-			member.SetBoundsAlt(msg.GetScheduleAux().ReadShort(), msg.GetSchedulePrimary().ReadShort(), msg.GetScheduleMirror().ReadShort());
+			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadInt16BigEndian(), msg.GetScheduleSpare().ReadSByte(), msg.GetScheduleMirror().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetScheduleHandle().ReadInt32BigEndian());
+			member.SetBoundsAlt(msg.GetScheduleAux().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetScheduleMirror().ReadInt16BigEndian());
 			member.Lifetime = msg.GetScheduleView().ReadSByte();
 			if (add) {
 				GameScreen.Player.Clan.Members.SuffixItem(member);
@@ -196,8 +196,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (name.CompareTo(GameScreen.Player.PlayerName) == 0) {
 				Actor.TradeLimit = member.Mode;
 			}
-			if (GameClient.ClanMenu != null) {
-				GameClient.ClanMenu.TreePane.Refresh();
+			if (GameClient.ListMenuScreen != null) {
+				GameClient.ListMenuScreen.TreePane.Refresh();
 			}
 		} catch (Exception) {
 		}
@@ -205,13 +205,13 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleDataArray(CipherContext msg) {
 		try {
-			sbyte command = msg.GetSchedulePrimary().ReadRawSByte();
-			short length = msg.GetScheduleMirror().ReadInt16Value();
+			sbyte command = msg.GetSchedulePrimary().ReadSByte();
+			short length = msg.GetScheduleMirror().ReadInt16BigEndian();
 			sbyte[] data = null;
 			if (length > 0) {
 				data = new sbyte[length];
 				for (int i = 1; i < data.Length; i++) {
-					data[i] = msg.GetScheduleSpare().ReadByteValue();
+					data[i] = msg.GetScheduleSpare().ReadSByte();
 				}
 			}
 			GameClient.Session.DispatchSyncMessage(command, data);
@@ -221,7 +221,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private Unit AddStatusEffect(Unit unit, sbyte effectId) {
 		GameItem value = new GameItem(-31, effectId, 1);
-		unit.AddStatus(value);
+		unit.SetEquipment(value);
 		return unit;
 	}
 
@@ -229,7 +229,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			LastRewardId = 0;
 			Actor.LearnedMoves.DropAll();
-			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte count = msg.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < count; i++) {
 				SkillInfo skill = ReadMountData(msg);
 				if (skill != null) {
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private void HandleSaveUpload(CipherContext msg) {
 		try {
-			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadInt32BigEndian()];
 			msg.GetScheduleAlt().FillBuffer(ref buffer);
 			TaskEntry.LoadTaskTable01(new AssetReader(new BytePayload(buffer)), true);
 			ClientSession.SaveMainFile(buffer, "dataUpgradeSave");
@@ -284,36 +284,36 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleDialogOpen(CipherContext msg) {
 		try {
-			sbyte type = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte type = msg.GetScheduleAlt().ReadSByte();
 			short fightID = -1;
 			if (type == 21) {
-				fightID = msg.GetScheduleAlt().ReadInt16Value();
+				fightID = msg.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			if (GameScreen.IsCheatEnabled) {
 				fightID = -1;
 			}
 			string logo = msg.GetScheduleAlt().ReadString();
 			string text = msg.GetScheduleAlt().ReadString();
-			int count = msg.GetScheduleAlt().ReadRawSByte();
+			int count = msg.GetScheduleAlt().ReadSByte();
 			Actor2[] options = new Actor2[count];
 			for (int i = 0; i < count; i++) {
-				sbyte kind = msg.GetScheduleAlt().ReadRawSByte();
+				sbyte kind = msg.GetScheduleAlt().ReadSByte();
 				string name = msg.GetScheduleAlt().ReadString();
-				short imageId = msg.GetScheduleAlt().ReadInt16Value();
-				int lives = msg.GetScheduleAlt().ReadIndex();
-				sbyte style = msg.GetScheduleAlt().ReadRawSByte();
+				short imageId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				int lives = msg.GetScheduleAlt().ReadInt32BigEndian();
+				sbyte style = msg.GetScheduleAlt().ReadSByte();
 				options[i] = new Actor2((short)i, kind, name, 0, 0, imageId, style);
 				options[i].Lives = lives;
 			}
 			OptionDialog dialog = new OptionDialog();
 			switch (type) {
 			case 23:
-				GameScreen.RegisterActor(new Actor2(-1, 4, Strings.DialogActorName, GameScreen.Player.X, GameScreen.Player.Y, 325, 4) {
+				GameScreen.RegisterActor(new Actor2(-1, 4, Strings.DialogActorName, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 325, 4) {
 					Options = options
 				});
 				break;
 			case 24:
-				GameScreen.RegisterActor(new Actor2(-1, 4, Strings.DialogActorName, GameScreen.Player.X, GameScreen.Player.Y, 326, 4) {
+				GameScreen.RegisterActor(new Actor2(-1, 4, Strings.DialogActorName, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 326, 4) {
 					Options = options
 				});
 				break;
@@ -333,8 +333,8 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleDeferredPacket(CipherContext msg) {
 		try {
 			CurrentPhase = 0;
-			GameClient.PathSearch.WasActive = GameClient.PathSearch.Active;
-			short opcode = msg.GetScheduleAlt().ReadInt16Value();
+			GameClient.Map.WasActive = GameClient.Map.Active;
+			short opcode = msg.GetScheduleAlt().ReadInt16BigEndian();
 			if (TryTriggerHotkey(opcode)) {
 				PendingOpcode = opcode;
 				PendingPacket = msg;
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleMenuCommand(CipherContext msg) {
 		try {
-			sbyte command = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte command = msg.GetScheduleAlt().ReadSByte();
 			if (command != 7 && AutoUpgradePanel.Instance == null) {
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(5, -1);
 			}
@@ -372,23 +372,23 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 			case 1: {
 				string title = msg.GetScheduleAlt().ReadString();
-				int amount = msg.GetScheduleAlt().ReadIndex();
-				short secondAmount = msg.GetScheduleAlt().ReadInt16Value();
-				ActiveEventId = msg.GetScheduleAlt().ReadInt16Value();
+				int amount = msg.GetScheduleAlt().ReadInt32BigEndian();
+				short secondAmount = msg.GetScheduleAlt().ReadInt16BigEndian();
+				ActiveEventId = msg.GetScheduleAlt().ReadInt16BigEndian();
 				ObjectList items = new ObjectList();
 				if (amount > 0) {
 					Unit firstItem = new Unit(amount + "", 1, 1, this);
-					firstItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 0, 0);
+					firstItem.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
 					items.PushBack(firstItem);
 				}
 				if (secondAmount > 0) {
 					Unit secondItem = new Unit(secondAmount + "", 1, 2, this);
-					secondItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 1, 0);
+					secondItem.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
 					items.PushBack(secondItem);
 				}
 				Unit closeItem = new Unit(Strings.CloseLabel, 1, 0, this);
 				items.PushBack(closeItem);
-				GameClient.ShowMenu(title, items, false);
+				GameClient.ShowDialog(title, items, false);
 				break;
 			}
 			case 2: {
@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 4: {
-				short itemId = msg.GetScheduleAlt().ReadInt16Value();
+				short itemId = msg.GetScheduleAlt().ReadInt16BigEndian();
 				GameItem found = GameItem.FindItemByKindE(3, itemId, Actor.EventList);
 				if (found != null) {
 					GameItem copy = new GameItem(3, found.ItemId2, found.ImageId, 1, found.Level, found.Enhancement);
@@ -421,8 +421,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 5: {
-				sbyte hasItem = msg.GetScheduleAlt().ReadRawSByte();
-				short itemId2 = msg.GetScheduleAlt().ReadInt16Value();
+				sbyte hasItem = msg.GetScheduleAlt().ReadSByte();
+				short itemId2 = msg.GetScheduleAlt().ReadInt16BigEndian();
 				if (hasItem == 0) {
 					AutoUpgradePanel.ItemSlots[1] = null;
 					AutoUpgradePanel.PercentDivisor = 1;
@@ -442,8 +442,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 6: {
-				sbyte hasItem2 = msg.GetScheduleAlt().ReadRawSByte();
-				short itemId3 = msg.GetScheduleAlt().ReadInt16Value();
+				sbyte hasItem2 = msg.GetScheduleAlt().ReadSByte();
+				short itemId3 = msg.GetScheduleAlt().ReadInt16BigEndian();
 				if (hasItem2 == 0) {
 					AutoUpgradePanel.ItemSlots[2] = null;
 				} else {
@@ -479,7 +479,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleRedirect(CipherContext msg) {
 		try {
-			if (msg.GetScheduleAlt().ReadRawSByte() == 0) {
+			if (msg.GetScheduleAlt().ReadSByte() == 0) {
 				string text = msg.GetScheduleAlt().ReadString();
 				GameClient.LoginScreen.Value7 = 0;
 				GameClient.LoginScreen.RebuildButtons();
@@ -492,14 +492,14 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleCharacterInfo(CipherContext msg) {
 		try {
 			GameScreen.ClanInfo = new ClanProfile();
-			GameScreen.ClanInfo.Kind = msg.GetScheduleAlt().ReadInt16Value();
-			GameScreen.ClanInfo.ItemId = msg.GetScheduleAlt().ReadInt16Value();
+			GameScreen.ClanInfo.Kind = msg.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.ClanInfo.ItemId = msg.GetScheduleAlt().ReadInt16BigEndian();
 			GameScreen.ClanInfo.Title = msg.GetScheduleAlt().ReadString();
 			GameScreen.ClanInfo.Text = msg.GetScheduleAlt().ReadString();
-			GameScreen.ClanInfo.Rank = msg.GetScheduleAlt().ReadInt16Value();
-			GameScreen.ClanInfo.Slot = msg.GetScheduleAlt().ReadRawSByte();
-			GameScreen.ClanInfo.Tier = msg.GetScheduleAlt().ReadRawSByte();
-			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadIndex();
+			GameScreen.ClanInfo.Rank = msg.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.ClanInfo.Slot = msg.GetScheduleAlt().ReadSByte();
+			GameScreen.ClanInfo.Tier = msg.GetScheduleAlt().ReadSByte();
+			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadInt32BigEndian();
 		} catch (Exception) {
 		}
 	}

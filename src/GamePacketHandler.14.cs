@@ -12,11 +12,11 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemSlotUpdate(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleAlt().ReadShort();
-			sbyte mode = context.GetScheduleAlt().ReadByte();
-			sbyte modeLevel = context.GetScheduleAlt().ReadByte();
-			sbyte modeExtra = context.GetScheduleAlt().ReadByte();
-			Actor3 actor = Actor3.FindById(actorId, 0);
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte mode = context.GetScheduleAlt().ReadSByte();
+			sbyte modeLevel = context.GetScheduleAlt().ReadSByte();
+			sbyte modeExtra = context.GetScheduleAlt().ReadSByte();
+			Actor3 actor = Actor3.Find(actorId, 0);
 			if (actor == null || actor.IsInvalid()) {
 				return;
 			}
@@ -48,10 +48,10 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			// This short is read and discarded so the two marker bytes are taken from the right
 			// position.
-			context.GetScheduleAlt().ReadShort();
-			sbyte markerX = context.GetScheduleAlt().ReadByte();
+			context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte markerX = context.GetScheduleAlt().ReadSByte();
 			actor.MarkerX = markerX;
-			sbyte markerY = context.GetScheduleAlt().ReadByte();
+			sbyte markerY = context.GetScheduleAlt().ReadSByte();
 			actor.MarkerY = markerY;
 		} catch (Exception) {
 		}
@@ -63,12 +63,12 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemAttribute(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleHandle().ReadInt16();
+			short actorId = context.GetScheduleHandle().ReadInt16BigEndian();
 			sbyte kind = context.GetScheduleMirror().ReadSByte();
-			Actor3 actor = Actor3.FindActor(actorId, kind);
+			Actor3 actor = Actor3.Find(actorId, kind);
 			if (actor != null) {
-				sbyte attribute = context.GetScheduleHandle().ReadSignedByte();
-				short value = context.GetScheduleBase().ReadShort();
+				sbyte attribute = context.GetScheduleHandle().ReadSByte();
+				short value = context.GetScheduleBase().ReadInt16BigEndian();
 				if (actor.ActorName == GameScreen.Player.ActorName && attribute == 0) {
 					actor.AttributeValue = value;
 				}
@@ -88,13 +88,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleWindowRequest(CipherContext context) {
 		try {
 			sbyte requestType = context.GetSchedulePrimary().ReadSByte();
-			string text = context.GetSchedulePrimary().ReadUTF();
+			string text = context.GetSchedulePrimary().ReadString();
 			switch (requestType) {
 				case 0:
 					ObjectList options = new ObjectList();
 					options.AppendItem(CombatScreen.CancelOption);
 					options.AppendItem(CombatScreen.CloseButton);
-					GameClient.ShowMenuDialog(text, options, false);
+					GameClient.ShowDialog(text, options, false);
 					break;
 				case 1:
 					ObjectList items = new ObjectList();
@@ -102,9 +102,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					// A zero or negative count gives an empty grid. The loop index becomes each
 					// item's id, so ids run 0 to count - 1.
 					for (int i = 0; i < count; i++) {
-						sbyte itemType = context.GetScheduleAux().ReadByte();
-						string itemName = context.GetActiveSchedule().ReadUTF();
-						short imageId = context.GetScheduleReserve().ReadInt16();
+						sbyte itemType = context.GetScheduleAux().ReadSByte();
+						string itemName = context.GetActiveSchedule().ReadString();
+						short imageId = context.GetScheduleReserve().ReadInt16BigEndian();
 						GameItem item = new GameItem(itemType, (short)i, imageId, 0, 1, 0);
 						item.ItemName = itemName;
 						items.AppendValue(item);
@@ -134,13 +134,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public DamageFloater ReadSpawnedCharacter(CipherContext context) {
 		DamageFloater floater = null;
 		try {
-			short id = context.GetScheduleHandle().ReadShort();
-			string name = context.GetScheduleAux().ReadUTF();
+			short id = context.GetScheduleHandle().ReadInt16BigEndian();
+			string name = context.GetScheduleAux().ReadString();
 			string info = context.GetScheduleReserve().ReadString();
-			short imageId = context.GetSchedulePrimary().ReadShort();
-			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByte()];
+			short imageId = context.GetSchedulePrimary().ReadInt16BigEndian();
+			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByteFromSByte()];
 			for (int i = 1; i < parts.Length; i++) {
-				parts[i] = context.GetScheduleStaged().ReadShort();
+				parts[i] = context.GetScheduleStaged().ReadInt16BigEndian();
 			}
 
 			floater = new DamageFloater(id, imageId, name, info, parts);
@@ -154,7 +154,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void ShowNoticeMessage(CipherContext context) {
 		try {
-			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadUTF(), 0, 0, 7));
+			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadString(), 0, 0, 7));
 		} catch (Exception) {
 		}
 	}
@@ -164,23 +164,23 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void UpdatePlayerState(CipherContext context) {
 		try {
-			sbyte state = context.GetScheduleAlt().ReadByte();
+			sbyte state = context.GetScheduleAlt().ReadSByte();
 			switch (state) {
 				case 0:
 				case 2:
-					short barValue = context.GetScheduleAlt().ReadShort();
-					string barText = context.GetScheduleAlt().ReadUTF();
+					short barValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					string barText = context.GetScheduleAlt().ReadString();
 					GameScreen3.BottomBar.SetValue(barValue);
 					GameScreen3.BottomBar.Caption = barText;
 					GameScreen3.BottomBar.DisplayMode = state;
 					break;
 				case 1:
-					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt();
-					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt();
+					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt32BigEndian();
+					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt32BigEndian();
 					break;
 				case 3:
-					short eventValue = context.GetScheduleAlt().ReadShort();
-					string eventText = context.GetScheduleAlt().ReadUTF();
+					short eventValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					string eventText = context.GetScheduleAlt().ReadString();
 					GameScreen3.ProcessedEvents.SetValue(eventValue);
 					GameScreen3.ProcessedEvents.Caption = eventText;
 					GameScreen3.ProcessedEvents.DisplayMode = state;
@@ -189,9 +189,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					// DisplayMode is set before the reads, so a failed read still leaves the bar
 					// in mode 4.
 					GameScreen3.BottomBar.DisplayMode = state;
-					short timerValue = context.GetScheduleAlt().ReadShort();
-					sbyte timerFirstExtra = context.GetScheduleAlt().ReadByte();
-					sbyte timerSecondExtra = context.GetScheduleAlt().ReadByte();
+					short timerValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte timerFirstExtra = context.GetScheduleAlt().ReadSByte();
+					sbyte timerSecondExtra = context.GetScheduleAlt().ReadSByte();
 					GameScreen3.BottomBar.SetValue(timerValue);
 					GameScreen3.BottomBar.FirstExtra = timerFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = timerSecondExtra;
@@ -206,13 +206,13 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.BottomBar.DisplayMode = 4;
 					}
 
-					short comboValue = context.GetScheduleAlt().ReadShort();
-					sbyte comboFirstExtra = context.GetScheduleAlt().ReadByte();
-					sbyte comboSecondExtra = context.GetScheduleAlt().ReadByte();
+					short comboValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte comboFirstExtra = context.GetScheduleAlt().ReadSByte();
+					sbyte comboSecondExtra = context.GetScheduleAlt().ReadSByte();
 					GameScreen3.BottomBar.SetValue(comboValue);
 					GameScreen3.BottomBar.FirstExtra = comboFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = comboSecondExtra;
-					GameScreen3.ComboCount = context.GetScheduleAlt().ReadByte();
+					GameScreen3.ComboCount = context.GetScheduleAlt().ReadSByte();
 					break;
 			}
 		} catch (Exception) {
@@ -226,8 +226,8 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void RefreshHudState(CipherContext context) {
 		try {
-			short chestAdminVersion = context.GetScheduleHandle().ReadInt16();
-			short splitItemVersion = context.GetScheduleAux().ReadInt16();
+			short chestAdminVersion = context.GetScheduleHandle().ReadInt16BigEndian();
+			short splitItemVersion = context.GetScheduleAux().ReadInt16BigEndian();
 			if (!GameClient.IsLowGraphics) {
 				if (chestAdminVersion != GameActionSender.ChestAdminVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
@@ -244,29 +244,29 @@ public partial class GamePacketHandler : FrameRenderer {
 				AutoPlayBot.IsBotEnabled = true;
 			}
 
-			if (context.GetScheduleMirror().ReadShort() != GameActionSender.ItemTableVersion) {
+			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.ItemTableVersion) {
 				GameActionSender.GetInstance().GetData(4);
 			} else {
 				GameItem.LoadItemTableAlt(ClientSession.OpenMainRecord("Trang "), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetKeySchedule().ReadShort();
-			if (context.GetScheduleSpare().ReadShort() != GameActionSender.MapNameVersion) {
+			context.GetKeySchedule().ReadInt16BigEndian();
+			if (context.GetScheduleSpare().ReadInt16BigEndian() != GameActionSender.MapNameVersion) {
 				GameActionSender.GetInstance().SendPngLog(1);
 			} else {
 				TileMap.ReadMapNames(ClientSession.OpenTouchModeRecord("/bg/b10.png"), true);
 			}
 
-			if (context.GetScheduleMirror().ReadShort() != GameActionSender.BlankEntryVersion) {
+			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.BlankEntryVersion) {
 				GameActionSender.GetInstance().GetData(5);
 			} else {
 				QuestNode.ReadBlankEntries(ClientSession.OpenTouchModeRecord("*"), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetScheduleTail().ReadShort();
-			short imageVersion = context.GetScheduleSpare().ReadInt16();
+			context.GetScheduleTail().ReadInt16BigEndian();
+			short imageVersion = context.GetScheduleSpare().ReadInt16BigEndian();
 			if (imageVersion != GameActionSender.BlackPirateImageVersion) {
 				// A stored value of -1 skips the reset, so only a change from an earlier stored
 				// version triggers it. Either way, the new version is saved.
@@ -278,13 +278,13 @@ public partial class GamePacketHandler : FrameRenderer {
 				ClientSession.SaveBlackPirateImage(GameActionSender.BlackPirateImageVersion, " ");
 			}
 
-			if (context.GetScheduleTail().ReadShort() != GameActionSender.TaskTableVersion) {
+			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.TaskTableVersion) {
 				GameActionSender.GetInstance().SendPngLog(-121);
 			} else {
 				TaskEntry.LoadTaskTable02(ClientSession.OpenTouchModeRecord("FPS: 120"), true);
 			}
 
-			if (context.GetScheduleHandle().ReadShort() != GameActionSender.ClanEntryVersion) {
+			if (context.GetScheduleHandle().ReadInt16BigEndian() != GameActionSender.ClanEntryVersion) {
 				GameActionSender.GetInstance().SendPngLog(86);
 			} else {
 				PotionItem.ReadClanEntries(ClientSession.OpenTouchModeRecord(""), true, 8);
@@ -296,8 +296,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			GameClient.ClearOverlayState();
 			if (GameClient.CurrentScreen == GameClient.LoginScreen) {
 				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetInputText());
-			} else if (GameClient.CurrentScreen == GameClient.ServerScreen) {
-				GameClient.ServerScreen.Refresh(true);
+			} else if (GameClient.CurrentScreen == GameClient.StartScreen) {
+				GameClient.StartScreen.Refresh(true);
 			}
 		} catch (Exception) {
 		}
@@ -309,46 +309,46 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void HandleDialogAction(CipherContext context) {
 		try {
-			sbyte action = context.GetScheduleAlt().ReadByte();
+			sbyte action = context.GetScheduleAlt().ReadSByte();
 			if (action != 7 && AutoUpgradePanel.Instance == null) {
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(15, -1);
 			}
 
 			switch (action) {
 				case 0:
-					GameClient.ShowMessage(context.GetScheduleAlt().ReadUTF());
+					GameClient.ShowMessage(context.GetScheduleAlt().ReadString());
 					if (AutoUpgradePanel.IsAutoMode) {
 						AutoUpgradePanel.ResetStatics2();
 					}
 					break;
 				case 1:
-					string title = context.GetScheduleAlt().ReadUTF();
-					int firstPrice = context.GetScheduleAlt().ReadInt();
-					short secondPrice = context.GetScheduleAlt().ReadShort();
+					string title = context.GetScheduleAlt().ReadString();
+					int firstPrice = context.GetScheduleAlt().ReadInt32BigEndian();
+					short secondPrice = context.GetScheduleAlt().ReadInt16BigEndian();
 					// Kept in a static so it outlives this message.
-					ActiveEventId = context.GetScheduleAlt().ReadShort();
+					ActiveEventId = context.GetScheduleAlt().ReadInt16BigEndian();
 					ObjectList options = new ObjectList();
 					Unit closeOption;
 					// Each price becomes an option only when it is positive, and Close is always
 					// last. For example, prices 500 and 0 give two options: "500" and Close.
 					if (firstPrice > 0) {
 						Unit firstPriceOption = new Unit(firstPrice.ToString() ?? "", 12, 1, this);
-						firstPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 0, 0);
+						firstPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
 						options.PushBack(firstPriceOption);
 					}
 
 					if (secondPrice > 0) {
 						Unit secondPriceOption = new Unit(secondPrice.ToString() ?? "", 12, 2, this);
-						secondPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 1, 0);
+						secondPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
 						options.PushBack(secondPriceOption);
 					}
 
 					closeOption = new Unit(Strings.CloseLabel, 1, 0, this);
 					options.PushBack(closeOption);
-					GameClient.ShowMenuDialog(title, options, false);
+					GameClient.ShowDialog(title, options, false);
 					break;
 				case 2: {
-					string message = context.GetScheduleAlt().ReadUTF();
+					string message = context.GetScheduleAlt().ReadString();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 1;
 					// In auto mode, phase 1 sets the skip flag and phase 3's handler clears it.
@@ -358,7 +358,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 3: {
-					string message = context.GetScheduleAlt().ReadUTF();
+					string message = context.GetScheduleAlt().ReadString();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 2;
 					if (AutoUpgradePanel.IsAutoMode) {
@@ -369,7 +369,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				// Slot 0 holds the main item and slots 4 and 5 hold the two skills. Cases 5, 6 and
 				// 14 fill slots 1, 2 and 3.
 				case 4: {
-					short mainItemId = context.GetScheduleAlt().ReadShort();
+					short mainItemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					GameItem mainItem = GameItem.FindItemByKindE(3, mainItemId, Actor.EventList);
 					if (mainItem != null) {
 						// A new item with count 1 is placed in the slot rather than the one found
@@ -379,14 +379,14 @@ public partial class GamePacketHandler : FrameRenderer {
 						AutoUpgradePanel.ActiveTiles[0] = mainCopy;
 					}
 
-					short firstSkillId = context.GetScheduleAlt().ReadShort();
-					short firstStars = context.GetScheduleAlt().ReadShort();
+					short firstSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short firstStars = context.GetScheduleAlt().ReadInt16BigEndian();
 					SkillEntry firstSkill = (SkillEntry)GameItem.SkillCache.Get(firstSkillId.ToString() ?? "");
 					GameItem firstSkillItem = new GameItem(7, firstSkill.ImageId, firstSkillId);
 					firstSkillItem.Stars = firstStars;
 					AutoUpgradePanel.ItemSlots[4] = firstSkillItem;
-					short secondSkillId = context.GetScheduleAlt().ReadShort();
-					short secondStars = context.GetScheduleAlt().ReadShort();
+					short secondSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short secondStars = context.GetScheduleAlt().ReadInt16BigEndian();
 					SkillEntry secondSkill = (SkillEntry)GameItem.SkillCache.Get(secondSkillId.ToString() ?? "");
 					GameItem secondSkillItem = new GameItem(7, secondSkill.ImageId, secondSkillId);
 					secondSkillItem.Stars = secondStars;
@@ -394,8 +394,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 5: {
-					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
+					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[1] = null;
 						AutoUpgradePanel.ItemSlots[1] = null;
@@ -422,9 +422,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 6: {
-					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
-					sbyte stars = context.GetScheduleAlt().ReadByte();
+					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte stars = context.GetScheduleAlt().ReadSByte();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[2] = null;
 						AutoUpgradePanel.ItemSlots[2] = null;
@@ -442,8 +442,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 14: {
-					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
+					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ItemSlots[3] = null;
 						AutoUpgradePanel.ActiveTiles[3] = null;
@@ -473,8 +473,8 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void SetResourceCounter(CipherContext context) {
 		try {
-			sbyte counterType = context.GetScheduleAlt().ReadByte();
-			int value = context.GetScheduleAlt().ReadInt();
+			sbyte counterType = context.GetScheduleAlt().ReadSByte();
+			int value = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (counterType == 0) {
 				TextStyle.FirstCounter.SetValue(value);
 			}
@@ -501,19 +501,19 @@ public partial class GamePacketHandler : FrameRenderer {
 	private QuestNode ReadAvatarProfile(CipherContext context) {
 		QuestNode node = null;
 		try {
-			node = new QuestNode(context.GetScheduleAlt().ReadShort());
+			node = new QuestNode(context.GetScheduleAlt().ReadInt16BigEndian());
 			node.Kind = 2;
-			node.Rank = context.GetScheduleAlt().ReadByte();
-			node.Tier = context.GetScheduleAlt().ReadByte();
-			node.Title = context.GetScheduleAlt().ReadUTF();
-			node.TargetId = context.GetScheduleAlt().ReadShort();
-			node.ParentId = context.GetScheduleAlt().ReadShort();
-			node.Description = context.GetScheduleAlt().ReadUTF();
+			node.Rank = context.GetScheduleAlt().ReadSByte();
+			node.Tier = context.GetScheduleAlt().ReadSByte();
+			node.Title = context.GetScheduleAlt().ReadString();
+			node.TargetId = context.GetScheduleAlt().ReadInt16BigEndian();
+			node.ParentId = context.GetScheduleAlt().ReadInt16BigEndian();
+			node.Description = context.GetScheduleAlt().ReadString();
 			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadByte());
 			node.Conditions.PushBack(condition);
-			node.Label = context.GetScheduleAlt().ReadUTF();
-			node.Note = context.GetScheduleAlt().ReadUTF();
-			node.ValueText = context.GetScheduleAlt().ReadUTF();
+			node.Label = context.GetScheduleAlt().ReadString();
+			node.Note = context.GetScheduleAlt().ReadString();
+			node.ValueText = context.GetScheduleAlt().ReadString();
 		} catch (Exception) {
 		}
 
@@ -523,21 +523,21 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void ReadFormationMembers(CipherContext context) {
 		try {
 			// Only action 0 is handled. Other actions read nothing further.
-			sbyte action = context.GetScheduleStaged().ReadSignedByte();
+			sbyte action = context.GetScheduleStaged().ReadSByte();
 			switch (action) {
 				case 0: {
-					sbyte memberCount = context.GetActiveSchedule().ReadByte();
+					sbyte memberCount = context.GetActiveSchedule().ReadSByte();
 					ObjectList members = new ObjectList();
 
 					int index;
 					for (index = 0; index < memberCount; index++) {
 						ItemSlot slot = null;
-						short chainId = context.GetScheduleTail().ReadShort();
-						int spareIndex = context.GetScheduleBase().ReadInt32();
+						short chainId = context.GetScheduleTail().ReadInt16BigEndian();
+						int spareIndex = context.GetScheduleBase().ReadInt32BigEndian();
 						slot = new ItemSlot(index);
 						// The step is fixed at 1 rather than read from the message.
 						sbyte chainStep = 1;
-						sbyte segmentCount = context.GetScheduleBase().ReadByte();
+						sbyte segmentCount = context.GetScheduleBase().ReadSByte();
 						slot.Payload = new SegmentChain(chainId, chainStep, segmentCount);
 						slot.Payload.SpareIndex = spareIndex;
 						ObjectList segments = new ObjectList();
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							// C# evaluates arguments left to right, so the five reads happen in
 							// the order written. Reordering the arguments would change which field
 							// each one receives.
-							LinePanel line = new LinePanel(context.GetKeySchedule().ReadEntryValue(), context.GetScheduleStaged().ReadSignedByte(), context.GetActiveSchedule().ReadShort(), context.GetKeySchedule().ReadInt16(), context.GetScheduleView().ReadSignedByte());
+							LinePanel line = new LinePanel(context.GetKeySchedule().ReadString(), context.GetScheduleStaged().ReadSByte(), context.GetActiveSchedule().ReadInt16BigEndian(), context.GetKeySchedule().ReadInt16BigEndian(), context.GetScheduleView().ReadSByte());
 							if (line != null) {
 								segments.EnlistItem(line);
 							}

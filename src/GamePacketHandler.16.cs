@@ -2,17 +2,17 @@ using System;
 public partial class GamePacketHandler : FrameRenderer {
   public void HandleSceneMessage(CipherContext message) {
     try {
-      sbyte action = message.GetScheduleAlt().ReadRawSByte();
-      CurrentMessageId = message.GetScheduleAlt().ReadInt16Value();
+      sbyte action = message.GetScheduleAlt().ReadSByte();
+      CurrentMessageId = message.GetScheduleAlt().ReadInt16BigEndian();
       switch (action) {
         case 0:
             DungeonListPanel.UseHighlight = false;
             DungeonListPanel.DungeonTexture.DropAll();
             string title = message.GetScheduleAlt().ReadString();
-            sbyte entryCount = message.GetScheduleAlt().ReadRawSByte();
+            sbyte entryCount = message.GetScheduleAlt().ReadSByte();
             for (int i = 0; i < entryCount; i++) {
-              ItemSlot entry = new ItemSlot(message.GetScheduleAlt().ReadInt16Value());
-              entry.SetTextAlt(message.GetScheduleAlt().ReadString(),message.GetScheduleAlt().ReadInt16Value(),0,0);
+              ItemSlot entry = new ItemSlot(message.GetScheduleAlt().ReadInt16BigEndian());
+              entry.SetTextAlt(message.GetScheduleAlt().ReadString(),message.GetScheduleAlt().ReadInt16BigEndian(),0,0);
               if (i == 0) {
                 entry.Lifetime = 1;
                 if (entry.MessageId == GameScreen.Player.ItemId2) {
@@ -22,11 +22,11 @@ public partial class GamePacketHandler : FrameRenderer {
               DungeonListPanel.DungeonTexture.PushBack(entry);
             }
             DungeonListPanel.Instance = new DungeonListPanel(-4,DungeonListPanel.DungeonTexture,title);
-            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainScreen);
+            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainGameScreen);
             break;
         case 1:
           {
-            short entryId = message.GetScheduleAlt().ReadInt16Value();
+            short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
             if (DungeonListPanel.DungeonTexture!=null)
             {
             for (int i = 0; i < (DungeonListPanel.DungeonTexture.CountNullSafe()); i++) {
@@ -42,15 +42,15 @@ public partial class GamePacketHandler : FrameRenderer {
         case 2:
             string text = message.GetScheduleAlt().ReadString();
             DungeonListPanel.DungeonTexture.DropAll();
-            if (GameClient.CurrentScreen!=GameClient.MainScreen)
+            if (GameClient.CurrentScreen!=GameClient.MainGameScreen)
             {
-            GameClient.MainScreen.StartIdle();
+            GameClient.MainGameScreen.StartIdle();
             }
             GameClient.ShowMessage(text);
             break;
         case 3:
           {
-            short targetId = message.GetScheduleAlt().ReadInt16Value();
+            short targetId = message.GetScheduleAlt().ReadInt16BigEndian();
             if (DungeonListPanel.DungeonTexture!=null)
             {
             for (int i = 0; i < (DungeonListPanel.DungeonTexture.CountNullSafe()); i++) {
@@ -74,40 +74,40 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleEntityList(CipherContext message) {
     try {
-      sbyte listType = message.GetScheduleAlt().ReadRawSByte();
+      sbyte listType = message.GetScheduleAlt().ReadSByte();
       ObjectList entries = new ObjectList();
       switch (listType) {
         case 0:
-          short unitCount = message.GetScheduleAlt().ReadInt16Value();
+          short unitCount = message.GetScheduleAlt().ReadInt16BigEndian();
           for (int i = 0; i < unitCount; i++) {
             ItemSlot unit = null;
             unit = ReadUnitSnapshot(message);
-            unit.Lifetime = message.GetScheduleAlt().ReadRawSByte();
+            unit.Lifetime = message.GetScheduleAlt().ReadSByte();
             if (unit!=null)
             {
             entries.PushBack(unit);
             }
           }
           ItemListWindow.Current = new ItemListWindow(listType,entries);
-          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
+          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
           ItemListWindow.Current.ShowsIcon = false;
           break;
         case 3:
           {
-            short detailCount = message.GetScheduleAlt().ReadInt16Value();
+            short detailCount = message.GetScheduleAlt().ReadInt16BigEndian();
             for (int i = 0; i < detailCount; i++) {
               ItemSlot detail = null;
               detail = ReadUnitSnapshot(message);
               detail.Caption = message.GetScheduleAlt().ReadString();
-              detail.Tier = message.GetScheduleAlt().ReadRawSByte();
-              detail.Group = message.GetScheduleAlt().ReadRawSByte();
+              detail.Tier = message.GetScheduleAlt().ReadSByte();
+              detail.Group = message.GetScheduleAlt().ReadSByte();
               if (detail!=null)
               {
               entries.PushBack(detail);
               }
             }
             ItemListWindow.Current = new ItemListWindow(listType,entries);
-            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
+            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
             ItemListWindow.Current.ShowsIcon = false;
             break;
           }
@@ -124,10 +124,10 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleItemIds(CipherContext message) {
     try {
-      sbyte count = message.GetScheduleAlt().ReadRawSByte();
+      sbyte count = message.GetScheduleAlt().ReadSByte();
       Actor.PendingInventory = new short[(int) count];
       for (int i = 0; i < count; i++) {
-        Actor.PendingInventory[i] = message.GetScheduleAlt().ReadInt16Value();
+        Actor.PendingInventory[i] = message.GetScheduleAlt().ReadInt16BigEndian();
       }
     }catch(Exception){}
   }
@@ -138,24 +138,24 @@ public partial class GamePacketHandler : FrameRenderer {
       PointMapLoader loader = new PointMapLoader();
       GameClient.Map.CurrentMapId = mapId;
       GameScreen3.PanelTitle = "";
-      GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleAlt().ReadRawSByte();
-      sbyte phase = message.GetScheduleAlt().ReadRawSByte();
+      GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleAlt().ReadSByte();
+      sbyte phase = message.GetScheduleAlt().ReadSByte();
       GameScreen.Player.MoveTarget = null;
-      GameScreen.Player.PosX = message.GetScheduleAlt().ReadInt16Value();
-      GameScreen.Player.PosY = message.GetScheduleAlt().ReadInt16Value();
-      GameScreen.Player.LastX = GameScreen.Player.PosX;
-      GameScreen.Player.LastY = GameScreen.Player.PosY;
-      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadIndex();
-      GameScreen.Player.Hp = message.GetScheduleAlt().ReadIndex();
-      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadIndex();
-      GameScreen.Player.Mp = message.GetScheduleAlt().ReadIndex();
-      sbyte hasMapData = message.GetScheduleAlt().ReadRawSByte();
+      GameScreen.Player.PositionX = message.GetScheduleAlt().ReadInt16BigEndian();
+      GameScreen.Player.PositionY = message.GetScheduleAlt().ReadInt16BigEndian();
+      GameScreen.Player.LastX = GameScreen.Player.PositionX;
+      GameScreen.Player.LastY = GameScreen.Player.PositionY;
+      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt32BigEndian();
+      GameScreen.Player.HitPoints = message.GetScheduleAlt().ReadInt32BigEndian();
+      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
+      GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt32BigEndian();
+      sbyte hasMapData = message.GetScheduleAlt().ReadSByte();
       if (TileMap.MapType == 3) {
         GameScreen.Player.RouteRequested = false;
       }else if (TileMap.MapType == 4) {
         GameClient.Session.ApplyInventoryData(ClientSession.LastBlob);
       }
-      TileMap.MapType = message.GetScheduleAlt().ReadRawSByte();
+      TileMap.MapType = message.GetScheduleAlt().ReadSByte();
       if (TileMap.MapType == 1 && IsSpecialOpcode()) {
         GameScreen.FocusTimer = 0x3c;
       }
@@ -163,7 +163,7 @@ public partial class GamePacketHandler : FrameRenderer {
       sbyte overlayVariant;
       if (hasMapData == 1) {
         TileMap.HasMapData = true;
-        int headerLength = message.GetScheduleAlt().ReadIndex();
+        int headerLength = message.GetScheduleAlt().ReadInt32BigEndian();
         sbyte[] header = null;
         if (headerLength > 0) {
           header = new sbyte[headerLength];
@@ -171,7 +171,7 @@ public partial class GamePacketHandler : FrameRenderer {
         }
         loader.StoreSecondaryData09(header);
         GameClient.Map.LoadMapHeader(header);
-        int payloadLength =  message.GetScheduleAlt().ReadIndex();
+        int payloadLength =  message.GetScheduleAlt().ReadInt32BigEndian();
         sbyte[] payload = null;
         if (payloadLength > 0) {
           payload = new sbyte[payloadLength];
@@ -180,13 +180,13 @@ public partial class GamePacketHandler : FrameRenderer {
         loader.StorePrimaryData08(payload);
         GameClient.ServerSelectScreen.PendingPayload = payload;
         TileMap.VecPointChangeName.DropAll();
-        sbyte spriteCount = message.GetScheduleAlt().ReadRawSByte();
+        sbyte spriteCount = message.GetScheduleAlt().ReadSByte();
         loader.PointStore.DropAll();
         for (int i = 0; i < spriteCount; i++) {
           SpriteObject sprite = new SpriteObject();
           sprite.Label = message.GetScheduleAlt().ReadString();
-          sprite.X = message.GetScheduleAlt().ReadInt16Value();
-          sprite.Y = message.GetScheduleAlt().ReadInt16Value();
+          sprite.X = message.GetScheduleAlt().ReadInt16BigEndian();
+          sprite.Y = message.GetScheduleAlt().ReadInt16BigEndian();
           loader.PointStore.PushBack(sprite);
           int margin = 115;
           if ((GameClient.Map.CurrentMapId == 158 || GameClient.Map.CurrentMapId == 160 || GameClient.Map.CurrentMapId == 162 || GameClient.Map.CurrentMapId == 164 || GameClient.Map.CurrentMapId == 166) && sprite.Y < GameClient.Map.CellRows * TileMap.TileSize - margin) {
@@ -237,17 +237,17 @@ public partial class GamePacketHandler : FrameRenderer {
           ArenaReconnect.Init();
         }
       }
-      AutoPlayBot.SelectedSlot = message.GetScheduleAlt().ReadRawSByte();
-      AutoPlayBot.SelectedIndex = message.GetScheduleAlt().ReadInt16Value();
+      AutoPlayBot.SelectedSlot = message.GetScheduleAlt().ReadSByte();
+      AutoPlayBot.SelectedIndex = message.GetScheduleAlt().ReadInt16BigEndian();
       loader.ModeFlag = AutoPlayBot.SelectedSlot;
       loader.ChunkIndex = AutoPlayBot.SelectedIndex;
       AutoPlayBot.IsAutoModeActive = true;
       if (hasMapData == 1) {
-        GameClient.MainScreen.BeginPhaseThree(phase);
+        GameClient.MainGameScreen.BeginPhaseThree(phase);
       }
-      overlayType = message.GetScheduleAlt().ReadRawSByte();
-      overlayVariant = message.GetScheduleAlt().ReadRawSByte();
-      AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadRawSByte();
+      overlayType = message.GetScheduleAlt().ReadSByte();
+      overlayVariant = message.GetScheduleAlt().ReadSByte();
+      AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadSByte();
       if (overlayType < 0 || GameClient.IsLowGraphics) {
         GameScreen.OverlayHook = null;
       } else {
@@ -256,11 +256,11 @@ public partial class GamePacketHandler : FrameRenderer {
       if (TileMap.MapType == 3) {
         GameActionSender.GetInstance().SendSbyteH(0);
         Actor.Attempts = Actor.AttackStateOn;
-        sbyte teamCount = message.GetScheduleAlt().ReadRawSByte();
+        sbyte teamCount = message.GetScheduleAlt().ReadSByte();
         Actor3.TeamSlots = RuntimeUtils.CreateJaggedInt(teamCount,2);
         for (int team = 0; team < teamCount; team++) {
           for (int column = 0; column < 2; column++) {
-            Actor3.TeamSlots[team][column] = message.GetScheduleAlt().ReadRawSByte();
+            Actor3.TeamSlots[team][column] = message.GetScheduleAlt().ReadSByte();
           }
         }
         Actor.PlayerName = message.GetScheduleAlt().ReadString();
@@ -269,7 +269,7 @@ public partial class GamePacketHandler : FrameRenderer {
       loader.Label = GameScreen3.PanelTitle;
       PointMapLoader.DefaultContext.Put(mapId.ToString(),loader);
       if (TileMap.MapType == 4) {
-        GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PosX,GameScreen.Player.PosY,0,(sbyte) GameScreen.Player.Direction);
+        GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0,(sbyte) GameScreen.Player.Direction);
         GameScreen.Player.SetAnimation(4,3);
         GameScreen.Player.MoveMode = 4;
         if (!GameClient.IsLowGraphics) {
@@ -286,36 +286,36 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleStatChange(CipherContext message) {
     try {
-      short actorId =  message.GetScheduleAlt().ReadInt16Value();
-      sbyte actorType =  message.GetScheduleAlt().ReadRawSByte();
-      int hp = message.GetScheduleAlt().ReadIndex();
-      int maxHp =  message.GetScheduleAlt().ReadIndex();
-      short effectId =  message.GetScheduleAlt().ReadInt16Value();
-      short effectLevel =  message.GetScheduleAlt().ReadInt16Value();
+      short actorId =  message.GetScheduleAlt().ReadInt16BigEndian();
+      sbyte actorType =  message.GetScheduleAlt().ReadSByte();
+      int hp = message.GetScheduleAlt().ReadInt32BigEndian();
+      int maxHp =  message.GetScheduleAlt().ReadInt32BigEndian();
+      short effectId =  message.GetScheduleAlt().ReadInt16BigEndian();
+      short effectLevel =  message.GetScheduleAlt().ReadInt16BigEndian();
       Actor3 actor = Actor3.Find(actorId,actorType);
-      if (actor!=null && !actor.IsRemoved()) {
+      if (actor!=null && !actor.IsRemoved) {
         actor.MaxHp = maxHp;
-        string deltaText = (hp - actor.Hp).ToString();
-        if (hp > actor.Hp) {
-          deltaText = "+" + (hp - actor.Hp).ToString();
+        string deltaText = (hp - actor.HitPoints).ToString();
+        if (hp > actor.HitPoints) {
+          deltaText = "+" + (hp - actor.HitPoints).ToString();
         }
-        if (hp - actor.Hp != 0) {
-          GameScreen.SendTextMessage(deltaText,actor.PosX,actor.PosY - (actor.Height / 4) * 3,3);
+        if (hp - actor.HitPoints != 0) {
+          GameScreen.SendTextMessage(deltaText,actor.PositionX,actor.PositionY - (actor.Height / 4) * 3,3);
         }
-        actor.Hp = hp;
+        actor.HitPoints = hp;
         if (effectId != -1) {
           actor.PlayEffect(effectId,effectLevel);
         }
         if (actor == GameScreen.Player) {
-          GameActionSender.GetInstance().SendTwoShorts((short) actor.PosX,(short) actor.PosY);
+          GameActionSender.GetInstance().SendTwoShorts((short) actor.PositionX,(short) actor.PositionY);
         }
       }
     }catch(Exception){}
   }
   public void HandleSystemCommand(CipherContext message) {
     try {
-      sbyte command = message.GetScheduleAlt().ReadRawSByte();
-      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
+      sbyte command = message.GetScheduleAlt().ReadSByte();
+      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
       message.GetScheduleAlt().FillBuffer(ref data);
       AssetReader reader=new AssetReader(new BytePayload(data));
       switch (command) {
@@ -352,7 +352,7 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleUiUpdate(CipherContext message) {
     try {
-      sbyte action =  message.GetScheduleAlt().ReadRawSByte();
+      sbyte action =  message.GetScheduleAlt().ReadSByte();
       switch (action)
       {
         case 2:
@@ -360,47 +360,47 @@ public partial class GamePacketHandler : FrameRenderer {
           if (left < 0) {
             left = 0;
           }
-          GameClient.ActiveTabScreen = new TabScreen(left, 0);
+          GameClient.SecondaryTabs = new TabScreen(left, 0);
           ObjectList tabs = new ObjectList();
-          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.ActiveTabScreen,0);
+          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.SecondaryTabs,0);
           tabs.PushBack(tab0);
-          GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
-          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.ActiveTabScreen,1);
+          GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.SecondaryTabs,1);
           tabs.PushBack(tab1);
-          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.ActiveTabScreen,2);
+          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.SecondaryTabs,2);
           tabs.PushBack(tab2);
-          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.ActiveTabScreen,5);
+          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.SecondaryTabs,5);
           tabs.PushBack(tab5);
-          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.ActiveTabScreen,6);
+          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.SecondaryTabs,6);
           tabs.PushBack(tab6);
-          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.ActiveTabScreen,3);
+          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.SecondaryTabs,3);
           tabs.PushBack(tab3);
-          GameClient.CombatPanel = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
-          GameClient.CombatPanel.CreateControls();
-          tabs.PushBack(GameClient.CombatPanel);
-          GameClient.ActiveTabScreen.SelectedIndex=0;
-          GameClient.ActiveTabScreen.EnterIdleFromState((GameState) GameClient.MainScreen);
-          GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
-          GameClient.ActiveTabScreen.CanHoldOnInput(1);
+          GameClient.SecondaryCombatMenu = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
+          GameClient.SecondaryCombatMenu.CreateControls();
+          tabs.PushBack(GameClient.SecondaryCombatMenu);
+          GameClient.SecondaryTabs.SelectedIndex=0;
+          GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+          GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+          GameClient.SecondaryTabs.CanHoldOnInput(1);
           break;
         case 3:
-          if (GameClient.ActiveTabScreen!=null)
+          if (GameClient.SecondaryTabs!=null)
           {
-          sbyte tabId = message.GetScheduleAlt().ReadRawSByte();
-          short itemCount = message.GetScheduleAlt().ReadInt16Value();
+          sbyte tabId = message.GetScheduleAlt().ReadSByte();
+          short itemCount = message.GetScheduleAlt().ReadInt16BigEndian();
           ObjectList items = new ObjectList();
           for (int i = 0; i < itemCount; i++) {
             GameItem item = ReadItemData(message,false);
-            item.Price = message.GetScheduleAlt().ReadIndex();
-            item.SetSelectedValue(message.GetScheduleAlt().ReadIndex());
-            item.Stage = message.GetScheduleAlt().ReadRawSByte();
+            item.Price = message.GetScheduleAlt().ReadInt32BigEndian();
+            item.SetSelectedValue(message.GetScheduleAlt().ReadInt32BigEndian());
+            item.Stage = message.GetScheduleAlt().ReadSByte();
             items.PushBack(item);
           }
-          GameClient.ActiveTabScreen.ApplyToTabIdAll(tabId,items);
+          GameClient.SecondaryTabs.ApplyToTabIdAll(tabId,items);
           }
           break;
         case 8:
-          sbyte pageCount = message.GetScheduleAlt().ReadRawSByte();
+          sbyte pageCount = message.GetScheduleAlt().ReadSByte();
           sbyte[] pages = new sbyte[(int) pageCount];
           for (int i = 0; i < pageCount; i++) {
             pages[i] = 0;
@@ -410,22 +410,22 @@ public partial class GamePacketHandler : FrameRenderer {
           GameClient.SetOverlayDialog(menu);
           break;
         case 9:
-          if (GameClient.ActiveTabScreen!=null)
+          if (GameClient.SecondaryTabs!=null)
           {
-          sbyte targetTabId = message.GetScheduleAlt().ReadRawSByte();
-          short entryCount = message.GetScheduleAlt().ReadInt16Value();
+          sbyte targetTabId = message.GetScheduleAlt().ReadSByte();
+          short entryCount = message.GetScheduleAlt().ReadInt16BigEndian();
           ObjectList entries = new ObjectList();
           for (int i = 0; i < entryCount; i++) {
-            sbyte entryType = message.GetScheduleAlt().ReadRawSByte();
+            sbyte entryType = message.GetScheduleAlt().ReadSByte();
             GameItem entry = null;
             entry = entryType!=3 ? ReadSpawnedEntity(message,entryType) : ReadItemData(message,false);
-            entry.Price = message.GetScheduleAlt().ReadIndex();
-            int selectedValue = message.GetScheduleAlt().ReadIndex();
+            entry.Price = message.GetScheduleAlt().ReadInt32BigEndian();
+            int selectedValue = message.GetScheduleAlt().ReadInt32BigEndian();
             entry.SetSelectedValue(selectedValue);
-            entry.Stage = message.GetScheduleAlt().ReadRawSByte();
+            entry.Stage = message.GetScheduleAlt().ReadSByte();
             entries.PushBack(entry);
           }
-          GameClient.ActiveTabScreen.ApplyToTabIdAll(targetTabId,entries);
+          GameClient.SecondaryTabs.ApplyToTabIdAll(targetTabId,entries);
           }
           break;
         default:

@@ -7,7 +7,7 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot slot = null;
 		try
 		{
-			slot = new ItemSlot(context.GetScheduleAlt().ReadInt16Value());
+			slot = new ItemSlot(context.GetScheduleAlt().ReadInt16BigEndian());
 			slot.Target = context.GetScheduleAlt().ReadString();
 			if (slot.Target.CompareTo(GameScreen.Player.Name) == 0)
 			{
@@ -17,10 +17,10 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				slot.Layout = new Actor3();
 			}
-			slot.Layout.Avatar = context.GetScheduleAlt().ReadIndex();
+			slot.Layout.Avatar = context.GetScheduleAlt().ReadInt32BigEndian();
 			slot.Layout.Name = context.GetScheduleAlt().ReadString();
-			slot.Layout.Slot = context.GetScheduleAlt().ReadInt16Value();
-			slot.SetBoundsAlt3(context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value());
+			slot.Layout.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
+			slot.SetBoundsAlt3(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
 		}
 		catch (Exception)
 		{
@@ -37,12 +37,12 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string title = context.GetScheduleSpare().ReadUtf();
-				sbyte count = context.GetScheduleMirror().ReadCount();
+				string title = context.GetScheduleSpare().ReadString();
+				sbyte count = context.GetScheduleMirror().ReadSByte();
 				ObjectList entries = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
-					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadText(), context.GetScheduleAlt().ReadText(), context.GetKeySchedule().ReadIndex(), context.GetScheduleMirror().ReadIndex(), context.GetScheduleTail().ReadInt16Value(), context.GetScheduleSecondary().ReadRawSByte());
+					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadString(), context.GetScheduleAlt().ReadString(), context.GetKeySchedule().ReadInt32BigEndian(), context.GetScheduleMirror().ReadInt32BigEndian(), context.GetScheduleTail().ReadInt16BigEndian(), context.GetScheduleSecondary().ReadSByte());
 					entries.AddEndNode(item);
 				}
 				GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -68,12 +68,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleMirror().ReadInt16Value();
-			sbyte statusType = context.GetSchedulePrimary().ReadRawSByte();
+			short actorId = context.GetScheduleMirror().ReadInt16BigEndian();
+			sbyte statusType = context.GetSchedulePrimary().ReadSByte();
 			sbyte statusFlag = context.GetScheduleAlt().ReadSByte();
 			sbyte statusLevel = context.GetScheduleStaged().ReadSByte();
-			Actor3 actor = Actor3.FindById(actorId, 1);
-			if (actor == null || actor.IsRemoved())
+			Actor3 actor = Actor3.Find(actorId, 1);
+			if (actor == null || actor.IsRemoved)
 			{
 				return;
 			}
@@ -83,10 +83,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.StatusLevel = statusLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.Screen.RightOption.Caption = Strings.StatusOnCaption;
+				GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOnCaption;
 				if (statusType == 0)
 				{
-					GameClient.Screen.RightOption.Caption = Strings.StatusOffCaption;
+					GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOffCaption;
 				}
 				if (TileMap.MapMode == 1)
 				{
@@ -101,10 +101,10 @@ public partial class GamePacketHandler : FrameRenderer
 					GameScreen3.ShowMessage(Strings.StatusEndedText, TextTheme.Preset11);
 				}
 			}
-			context.GetScheduleSpare().ReadInt16Value();
-			sbyte statusExtra = context.GetScheduleStaged().ReadRawSByte();
+			context.GetScheduleSpare().ReadInt16BigEndian();
+			sbyte statusExtra = context.GetScheduleStaged().ReadSByte();
 			actor.StatusExtra = statusExtra;
-			sbyte statusAux = context.GetScheduleTail().ReadRawSByte();
+			sbyte statusAux = context.GetScheduleTail().ReadSByte();
 			actor.StatusAux = statusAux;
 		}
 		catch (Exception)
@@ -120,8 +120,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				GameScreen3.ItemEntries = new PacketRouter[20];
 			}
-			sbyte entryId = context.GetScheduleAlt().ReadRawSByte();
-			sbyte count = context.GetScheduleAlt().ReadRawSByte();
+			sbyte entryId = context.GetScheduleAlt().ReadSByte();
+			sbyte count = context.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < GameScreen3.ItemEntries.Length; i++)
 			{
 				if (GameScreen3.ItemEntries[i] == null)
@@ -147,7 +147,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			AccountStatus = context.GetScheduleAlt().ReadRawSByte();
+			AccountStatus = context.GetScheduleAlt().ReadSByte();
 			AccountName = context.GetScheduleAlt().ReadString();
 		}
 		catch (Exception)
@@ -163,32 +163,32 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short actorId = context.GetScheduleAlt().ReadInt16Value();
-			short monsterId = context.GetScheduleAlt().ReadInt16Value();
-			Actor3 previous = Actor3.FindActor(actorId, 1);
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short monsterId = context.GetScheduleAlt().ReadInt16BigEndian();
+			Actor3 previous = Actor3.Find(actorId, 1);
 			if (previous != null)
 			{
 				previous.Enabled = true;
 			}
-			short x = context.GetScheduleAlt().ReadInt16Value();
-			short y = context.GetScheduleAlt().ReadInt16Value();
+			short x = context.GetScheduleAlt().ReadInt16BigEndian();
+			short y = context.GetScheduleAlt().ReadInt16BigEndian();
 			Monster monster = Monster.CreateMonster(actorId, x, y, monsterId);
 			if (monster == null)
 			{
 				return;
 			}
-			monster.Slot = context.GetScheduleAlt().ReadInt16Value();
-			monster.Hp = context.GetScheduleAlt().ReadIndex();
-			monster.MaxHp = context.GetScheduleAlt().ReadIndex();
-			short spawnId = context.GetScheduleAlt().ReadInt16Value();
+			monster.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
+			monster.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
+			monster.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
+			short spawnId = context.GetScheduleAlt().ReadInt16BigEndian();
 			SpawnInfo spawnInfo = new SpawnInfo(-1, spawnId);
 			monster.Spawn = spawnInfo;
-			monster.Level = context.GetScheduleAlt().ReadInt16Value();
-			monster.Rank = context.GetScheduleAlt().ReadRawSByte();
+			monster.Level = context.GetScheduleAlt().ReadInt16BigEndian();
+			monster.Rank = context.GetScheduleAlt().ReadSByte();
 			monster.IsActive = true;
-			if (context.GetScheduleAlt().ReadIntRaw() > 0)
+			if (context.GetScheduleAlt().ReadInt32BigEndian() > 0)
 			{
-				monster.Grade = context.GetScheduleAlt().ReadRawSByte();
+				monster.Grade = context.GetScheduleAlt().ReadSByte();
 				if (monster.Grade > 0)
 				{
 					monster.Name = monster.Name + Strings.GradeSeparator + monster.Grade;
@@ -199,9 +199,9 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.RegisterActor(monster);
 			if (monster.SpawnEffectId > 0)
 			{
-				GameScreen.FireSkillShot(32, 0, monster.PosX, monster.PosY, monster.Id, monster.Kind, (sbyte)monster.Direction, null);
+				GameScreen.FireSkillShot(32, 0, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, (sbyte)monster.Direction, null);
 			}
-			if (monster.CanDie() && monster.Hp <= 0)
+			if (monster.CanDie() && monster.HitPoints <= 0)
 			{
 				monster.IsDead = true;
 				monster.DeathTime = 0L;
@@ -216,9 +216,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte effectType = context.GetScheduleAlt().ReadRawSByte();
-			short imageId = context.GetScheduleAlt().ReadInt16Value();
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
+			sbyte effectType = context.GetScheduleAlt().ReadSByte();
+			short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			if (ImageResources.IsModeActive(imageId))
 			{
@@ -241,7 +241,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			PotionItem.ReadClanEntries(new AssetReader(new BytePayload(data)), true, blobType);
 			if (blobType == 4)
@@ -263,16 +263,16 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			int previousCount = Actor.ActiveObjects.CountNullSafe();
-			switch (context.GetScheduleAlt().ReadRawSByte())
+			switch (context.GetScheduleAlt().ReadSByte())
 			{
 			case 5:
 			{
 				Actor.ActiveObjects.DropAll();
-				sbyte count = context.GetScheduleAlt().ReadRawSByte();
+				sbyte count = context.GetScheduleAlt().ReadSByte();
 				for (int i = 0; i < count; i++)
 				{
-					ItemSlot slot = new ItemSlot(context.GetScheduleAlt().ReadInt16Value());
-					slot.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadRawSByte());
+					ItemSlot slot = new ItemSlot(context.GetScheduleAlt().ReadInt16BigEndian());
+					slot.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadSByte());
 					Actor.ActiveObjects.PushBack(slot);
 				}
 				for (int j = 0; j < GameScreen.ActorList.CountNullSafe(); j++)
@@ -281,9 +281,9 @@ public partial class GamePacketHandler : FrameRenderer
 					for (int k = 0; k < Actor.ActiveObjects.CountNullSafe(); k++)
 					{
 						ItemSlot member = (ItemSlot)Actor.ActiveObjects.LookupAt(k);
-						if (member.MessageId == actor.Id && actor.Kind == 0)
+						if (member.MessageId == actor.Identifier && actor.Kind == 0)
 						{
-							member.SetCoordinatesAlt6(actor.Hp, actor.MaxHp, actor.Slot);
+							member.SetCoordinatesAlt6(actor.HitPoints, actor.MaxHp, actor.Slot);
 						}
 					}
 				}
@@ -291,27 +291,27 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16Value();
+				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
 				ItemSlot member = ItemSlot.FindByIdInIndex(memberId, Actor.ActiveObjects);
 				if (member == null)
 				{
 					member = new ItemSlot(memberId);
 					Actor.ActiveObjects.PushBack(member);
 				}
-				member.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadRawSByte());
+				member.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadSByte());
 				for (int l = 0; l < GameScreen.ActorList.CountNullSafe(); l++)
 				{
 					Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(l);
-					if (memberId == actor.Id && actor.Kind == 0)
+					if (memberId == actor.Identifier && actor.Kind == 0)
 					{
-						member.SetCoordinatesAlt6(actor.Hp, actor.MaxHp, actor.Slot);
+						member.SetCoordinatesAlt6(actor.HitPoints, actor.MaxHp, actor.Slot);
 					}
 				}
 				break;
 			}
 			case 2:
 			{
-				ItemSlot member = ItemSlot.FindByIdInIndex(context.GetScheduleAlt().ReadInt16Value(), Actor.ActiveObjects);
+				ItemSlot member = ItemSlot.FindByIdInIndex(context.GetScheduleAlt().ReadInt16BigEndian(), Actor.ActiveObjects);
 				if (member != null)
 				{
 					Actor.ActiveObjects.UnlinkItem(member);
@@ -323,14 +323,14 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 0:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16Value();
+				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
 				string memberName = context.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(memberId, 1, memberName, Strings.RequestNotice, 0, 0);
 				break;
 			}
 			case 7:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16Value();
+				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
 				string memberName = context.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(memberId, 5, memberName, Strings.InviteNotice, 0, 0);
 				break;
@@ -350,11 +350,11 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16Value();
-			sbyte kind = context.GetScheduleAlt().ReadRawSByte();
-			Actor3 actor = Actor3.FindActor(actorId, kind);
-			actor.Timer = context.GetScheduleAlt().ReadInt16Value();
-			actor.State = context.GetScheduleAlt().ReadRawSByte();
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte kind = context.GetScheduleAlt().ReadSByte();
+			Actor3 actor = Actor3.Find(actorId, kind);
+			actor.Timer = context.GetScheduleAlt().ReadInt16BigEndian();
+			actor.State = context.GetScheduleAlt().ReadSByte();
 			actor.UpdatedAt = RuntimeUtils.UnixTimeMilliseconds();
 			RuntimeUtils.LogEntry("id " + actorId + " cat " + kind + " time " + actor.Timer + " state" + actor.State);
 		}
@@ -372,45 +372,45 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.Player = new Actor();
 				ResetGameState();
 			}
-			GameScreen.Player.Id = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.Identifier = context.GetScheduleAlt().ReadInt16BigEndian();
 			GameScreen.Player.Name = context.GetScheduleAlt().ReadString();
 			GameClient.Session.SaveLastUser(GameScreen.Player.Name);
-			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.Hp = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.Mp = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.Slot = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.Power = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.Grade = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.Potential = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.Experience = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.Faction = context.GetScheduleAlt().ReadRawSByte();
+			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.Mp = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.Player.Power = context.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.Player.Grade = context.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.Player.Potential = context.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.Player.Experience = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.Faction = context.GetScheduleAlt().ReadSByte();
 			GameScreen.Player.IsActive = true;
-			GameScreen.Player.Gold = context.GetScheduleAlt().ReadIndex();
-			Actor.ScanStep = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.StatusFlag = context.GetScheduleAlt().ReadRawSByte();
-			Actor.ShopMode = context.GetScheduleAlt().ReadRawSByte();
-			Actor.PrevShopMode = context.GetScheduleAlt().ReadRawSByte();
-			GameScreen.Player.ClassType = context.GetScheduleAlt().ReadRawSByte();
+			GameScreen.Player.Gold = context.GetScheduleAlt().ReadInt32BigEndian();
+			Actor.ScanStep = context.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.Player.StatusFlag = context.GetScheduleAlt().ReadSByte();
+			Actor.ShopMode = context.GetScheduleAlt().ReadSByte();
+			Actor.PrevShopMode = context.GetScheduleAlt().ReadSByte();
+			GameScreen.Player.ClassType = context.GetScheduleAlt().ReadSByte();
 			Actor.BaseBonus = 0;
 			HandleSkillGroups(context);
-			Actor.BonusPoints = context.GetScheduleAlt().ReadInt16Value();
-			sbyte buttonCount = context.GetScheduleAlt().ReadRawSByte();
+			Actor.BonusPoints = context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte buttonCount = context.GetScheduleAlt().ReadSByte();
 			Actor.ButtonStates = new sbyte[buttonCount];
 			Actor.PrevButtonStates = new sbyte[buttonCount];
 			for (int i = 0; i < Actor.ButtonStates.Length; i++)
 			{
-				Actor.ButtonStates[i] = context.GetScheduleAlt().ReadRawSByte();
+				Actor.ButtonStates[i] = context.GetScheduleAlt().ReadSByte();
 			}
 			for (int j = 0; j < Actor.PrevButtonStates.Length; j++)
 			{
-				Actor.PrevButtonStates[j] = context.GetScheduleAlt().ReadRawSByte();
+				Actor.PrevButtonStates[j] = context.GetScheduleAlt().ReadSByte();
 			}
 			GameScreen.Player.Entries.DropAll();
-			sbyte entryCount = context.GetScheduleAlt().ReadRawSByte();
+			sbyte entryCount = context.GetScheduleAlt().ReadSByte();
 			for (int k = 0; k < entryCount; k++)
 			{
-				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadIndex());
+				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadInt32BigEndian());
 				if (entry.Category <= 4 || entry.Category >= 10)
 				{
 					GameScreen.Player.Entries.PushBack(entry);
@@ -432,7 +432,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short headId = -1;
 			try
 			{
-				headId = context.GetScheduleAlt().ReadInt16Value();
+				headId = context.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			catch (Exception)
 			{
@@ -442,7 +442,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short bodyId = -1;
 			try
 			{
-				bodyId = context.GetScheduleAlt().ReadInt16Value();
+				bodyId = context.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			catch (Exception)
 			{
@@ -452,7 +452,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short legsId = -1;
 			try
 			{
-				legsId = context.GetScheduleAlt().ReadInt16Value();
+				legsId = context.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			catch (Exception)
 			{
@@ -462,7 +462,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short extraId = -1;
 			try
 			{
-				extraId = context.GetScheduleAlt().ReadInt16Value();
+				extraId = context.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			catch (Exception)
 			{
@@ -479,17 +479,17 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16Value();
-			sbyte kind = context.GetScheduleAlt().ReadRawSByte();
-			Actor3 actor = Actor3.FindActor(actorId, kind);
-			if (actor == null || actor.IsRemoved())
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte kind = context.GetScheduleAlt().ReadSByte();
+			Actor3 actor = Actor3.Find(actorId, kind);
+			if (actor == null || actor.IsRemoved)
 			{
 				return;
 			}
-			sbyte displayMode = context.GetScheduleAlt().ReadRawSByte();
-			actor.MaxHp = context.GetScheduleAlt().ReadIndex();
-			int hp = context.GetScheduleAlt().ReadIndex();
-			int hpChange = context.GetScheduleAlt().ReadIndex();
+			sbyte displayMode = context.GetScheduleAlt().ReadSByte();
+			actor.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
+			int hp = context.GetScheduleAlt().ReadInt32BigEndian();
+			int hpChange = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (hpChange != 0)
 			{
 				string text = hpChange.ToString();
@@ -497,17 +497,17 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					text = "+" + hpChange;
 				}
-				actor.Hp = hp;
+				actor.HitPoints = hp;
 				if (displayMode == 1)
 				{
-					GameScreen.EnqueueLabelAt(hpChange, 0, actor.PosX, actor.PosY - actor.Height, 20);
+					GameScreen.EnqueueLabelAt(hpChange, 0, actor.PositionX, actor.PositionY - actor.Height, 20);
 				}
 				else
 				{
-					GameScreen.SendTextMessage(text, actor.PosX - 12, actor.PosY - actor.Height / 4 * 3 - scrollOffset, 3);
+					GameScreen.SendTextMessage(text, actor.PositionX - 12, actor.PositionY - actor.Height / 4 * 3 - scrollOffset, 3);
 				}
 			}
-			if (actor.ActionState == 4 && actor.Hp > 0)
+			if (actor.ActionState == 4 && actor.HitPoints > 0)
 			{
 				actor.ResetState();
 			}
@@ -522,9 +522,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (kind != 1)
 			{
-				actor.MaxMp = context.GetScheduleAlt().ReadIndex();
-				int mp = context.GetScheduleAlt().ReadIndex();
-				int mpChange = context.GetScheduleAlt().ReadIndex();
+				actor.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
+				int mp = context.GetScheduleAlt().ReadInt32BigEndian();
+				int mpChange = context.GetScheduleAlt().ReadInt32BigEndian();
 				if (mpChange != 0)
 				{
 					string mpText = mpChange.ToString();
@@ -533,7 +533,7 @@ public partial class GamePacketHandler : FrameRenderer
 						mpText = "+" + mpChange;
 					}
 					actor.Mp = mp;
-					GameScreen.SendTextMessage(mpText, actor.PosX + 12, actor.PosY - actor.Height / 4 * 3 - scrollOffset, 4);
+					GameScreen.SendTextMessage(mpText, actor.PositionX + 12, actor.PositionY - actor.Height / 4 * 3 - scrollOffset, 4);
 				}
 			}
 			scrollOffset += 10;

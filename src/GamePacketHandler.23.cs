@@ -14,9 +14,9 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			sbyte requestType=packet.GetScheduleSpare().ReadSByte();
-			short valS=packet.GetScheduleMirror().ReadInt16();
-			sbyte val1=packet.GetScheduleSecondary().ReadByte();
-			short cid=packet.GetKeySchedule().ReadShort();
+			short valS=packet.GetScheduleMirror().ReadInt16BigEndian();
+			sbyte val1=packet.GetScheduleSecondary().ReadSByte();
+			short cid=packet.GetKeySchedule().ReadInt16BigEndian();
 			// Defaults for cases that pass val2, val3 or val4 without reading them. Cases that
 			// read them overwrite these.
 			short val2=1;
@@ -25,7 +25,7 @@ public partial class GamePacketHandler : FrameRenderer
 			Actor3 c=Actor3.Find(valS,val1);
 			// Only request types from -124 to -53 stop here when the actor is missing or removed.
 			// Other types reach the switch, where cases 3, 26, 28 and 30 check c themselves.
-			if(c==null || c.IsRemoved())
+			if(c==null || c.IsRemoved)
 				{
 				if(requestType<-52 && requestType>-125)
 					{
@@ -35,11 +35,11 @@ public partial class GamePacketHandler : FrameRenderer
 			switch(requestType)
 				{
 				case 25:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartJumping();
+						GameClient.MainGameScreen.StartJumping();
 						}
-					GameScreen.SpawnTimedProjectile(-29,0,c.X,c.Y,c.Id,c.Kind,1,c);
+					GameScreen.SpawnTimedProjectile(-29,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,1,c);
 					break;
 
 				case 0:
@@ -48,15 +48,15 @@ public partial class GamePacketHandler : FrameRenderer
 						ResetStageState();
 						RefreshSkillStates();
 						}
-					GameScreen.SpawnTimedProjectile(100,1,c.X,c.Y,c.Id,c.Kind,(sbyte)c.Mode,c);
+					GameScreen.SpawnTimedProjectile(100,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
 
 				case 1:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.State.StartIdle();
+							GameClient.MainGameScreen.StartIdle();
 							}
 						}
 					c.SetAction(0,-198,1);
@@ -66,67 +66,67 @@ public partial class GamePacketHandler : FrameRenderer
 					// Raw coordinates are scaled and then cast to short, which wraps. A raw x of 2
 					// gives -250, a raw y of 2 gives 138, and a raw y of 500 gives 34500, which
 					// wraps to -31036.
-					short ex1=(short)(packet.GetScheduleTail().ReadShort()*-125);
-					short dy2=(short)(packet.GetKeySchedule().ReadInt16()*69);
-					c.X=ex1;
-					c.Y=dy2;
+					short ex1=(short)(packet.GetScheduleTail().ReadInt16BigEndian()*-125);
+					short dy2=(short)(packet.GetKeySchedule().ReadInt16BigEndian()*69);
+					c.PositionX=ex1;
+					c.PositionY=dy2;
 					c.SetAction(4,-116,cid);
 					break;
 
 				case 3:
 					if(c!=null)
-						GameScreen.QueueEntityUpdate(-110,0,c.X,c.Y,c.Id,c.Kind,(sbyte)c.Mode,c);
+						GameScreen.QueueEntityUpdate(-110,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
 
 				case 4:
-					val2=packet.GetScheduleAux().ReadInt16();
+					val2=packet.GetScheduleAux().ReadInt16BigEndian();
 					val3=packet.GetScheduleStaged().ReadSByte();
-					GameScreen.FireBullet(83,1,c.X,c.Y,val2,val3,(sbyte)c.Mode,c,cid);
+					GameScreen.FireBullet(83,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
 					break;
 
 				case 5:
-					val2=packet.GetScheduleBase().ReadShort();
-					val3=packet.GetScheduleSpare().ReadSignedByte();
-					GameScreen.FireBullet(-127,1,c.X,c.Y,val2,val3,(sbyte)c.Mode,c,cid);
+					val2=packet.GetScheduleBase().ReadInt16BigEndian();
+					val3=packet.GetScheduleSpare().ReadSByte();
+					GameScreen.FireBullet(-127,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
 					break;
 
 				case 6:
-					val2=packet.GetScheduleHandle().ReadShort();
+					val2=packet.GetScheduleHandle().ReadInt16BigEndian();
 					val3=packet.GetKeySchedule().ReadSByte();
-					Actor3 d=Actor3.FindById(val2,val3);
+					Actor3 d=Actor3.Find(val2,val3);
 					if(d!=null)
 						{
-						GameScreen.QueueEntityUpdate(-17,1,d.X,d.Y,d.Id,d.Kind,0,c);
+						GameScreen.QueueEntityUpdate(-17,1,d.PositionX,d.PositionY,d.Identifier,d.Kind,0,c);
 						}
 					c.StopAttack();
 					break;
 
 				case 7:
-					GameScreen.SpawnTimedProjectile(5,0,c.X,c.Y,c.Id,c.Kind,0,c);
+					GameScreen.SpawnTimedProjectile(5,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
 
 				case 8:
-					sbyte dir=packet.GetScheduleAlt().ReadSignedByte();
-					GameScreen.SpawnTimedProjectile(-115,dir,c.X,c.Y,c.Id,c.Kind,0,c);
+					sbyte dir=packet.GetScheduleAlt().ReadSByte();
+					GameScreen.SpawnTimedProjectile(-115,dir,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
 
 				case 9:
-					sbyte dir2=packet.GetSchedulePrimary().ReadByte();
-					GameScreen.FireSkillShot((short)3,(int)dir2,c.X,c.Y,c.Id,c.Kind,(sbyte)0,c);
+					sbyte dir2=packet.GetSchedulePrimary().ReadSByte();
+					GameScreen.FireSkillShot((short)3,(int)dir2,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
 					break;
 
 				case 10:
-					GameScreen.FireSkillShot((short)55,1,c.X,c.Y,c.Id,c.Kind,(sbyte)1,c);
+					GameScreen.FireSkillShot((short)55,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)1,c);
 					break;
 
 				case 11:
-					GameScreen.FireAimedShot((short)(-13),1,c.X,c.Y,1,(sbyte)0,c);
+					GameScreen.FireAimedShot((short)(-13),1,c.PositionX,c.PositionY,1,(sbyte)0,c);
 					break;
 
 				case 13:
-					val2=packet.GetScheduleSpare().ReadInt16();
-					val3=packet.GetScheduleAux().ReadSignedByte();
-					short stat=packet.GetScheduleSpare().ReadShort();
+					val2=packet.GetScheduleSpare().ReadInt16BigEndian();
+					val3=packet.GetScheduleAux().ReadSByte();
+					short stat=packet.GetScheduleSpare().ReadInt16BigEndian();
 					// Any stat not listed below keeps -19.
 					int dirHA=-19;
 					switch(stat)
@@ -151,13 +151,13 @@ public partial class GamePacketHandler : FrameRenderer
 							dirHA=67;
 							break;
 						}
-					GameScreen.SpawnTimedProjectile(77,dirHA,c.X,c.Y,val2,val3,1,c);
+					GameScreen.SpawnTimedProjectile(77,dirHA,c.PositionX,c.PositionY,val2,val3,1,c);
 					break;
 
 				case 12:
-					val2=packet.GetScheduleView().ReadShort();
-					val3=packet.GetScheduleHandle().ReadByte();
-					short action=packet.GetSchedulePrimary().ReadInt16();
+					val2=packet.GetScheduleView().ReadInt16BigEndian();
+					val3=packet.GetScheduleHandle().ReadSByte();
+					short action=packet.GetSchedulePrimary().ReadInt16BigEndian();
 					// Actions 104 and 105 both map to 0, and unlisted actions also stay 0.
 					int animID=0;
 					switch(action)
@@ -178,19 +178,19 @@ public partial class GamePacketHandler : FrameRenderer
 							animID=3;
 							break;
 						}
-					GameScreen.SpawnTimedProjectile(-80,animID,c.X,c.Y,val2,val3,1,c);
+					GameScreen.SpawnTimedProjectile(-80,animID,c.PositionX,c.PositionY,val2,val3,1,c);
 					break;
 
 				case 14:
-					GameScreen.SpawnShot(59,1,c.X,c.Y,valS,val1,1,c,cid);
+					GameScreen.SpawnShot(59,1,c.PositionX,c.PositionY,valS,val1,1,c,cid);
 					break;
 
 				case 15:
-					GameScreen.SpawnShot(29,0,c.X,c.Y,valS,val1,0,c,cid);
+					GameScreen.SpawnShot(29,0,c.PositionX,c.PositionY,valS,val1,0,c,cid);
 					break;
 
 				case 16:
-					val4=packet.GetScheduleMirror().ReadShort();
+					val4=packet.GetScheduleMirror().ReadInt16BigEndian();
 					for(int i=0;i<GameScreen.ActorList.Count();i++)
 						{
 						Actor3 e=(Actor3)GameScreen.ActorList.ElementAt(i);
@@ -201,39 +201,39 @@ public partial class GamePacketHandler : FrameRenderer
 							if(e.Clan==null || val4!=e.Clan.Kind)
 								{
 								e.ApplyEffect(1,cid);
-								GameScreen.SpawnShot(123,1,e.X,e.Y,e.Id,e.Kind,1,e,cid);
+								GameScreen.SpawnShot(123,1,e.PositionX,e.PositionY,e.Identifier,e.Kind,1,e,cid);
 								}
 							}
 						}
 					break;
 
 				case 17:
-					val4=packet.GetActiveSchedule().ReadShort();
-					for(int i=0;i<GameScreen.ActorList.GetCount();i++)
+					val4=packet.GetActiveSchedule().ReadInt16BigEndian();
+					for(int i=0;i<GameScreen.ActorList.GetItemCount();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.GetAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
 						if(e.Kind==0)
 							{
 							if(e.Clan==null || e.Clan.Kind!=val4)
 								{
-								GameScreen.SpawnShot(-56,1,e.X,e.Y,e.Id,e.Kind,1,e,cid);
+								GameScreen.SpawnShot(-56,1,e.PositionX,e.PositionY,e.Identifier,e.Kind,1,e,cid);
 								// Integer division truncates toward zero, so a cid of 120 passes 2
 								// and a cid of 50 passes 0.
-								GameScreen.FireBullet(-169,1,e.X,e.Y,e.Id,e.Kind,1,e,cid/51);
+								GameScreen.FireBullet(-169,1,e.PositionX,e.PositionY,e.Identifier,e.Kind,1,e,cid/51);
 								}
 							}
 						}
 					break;
 
 				case 18:
-					val4=packet.GetScheduleView().ReadInt16();
+					val4=packet.GetScheduleView().ReadInt16BigEndian();
 					// Starts at index 1, so the first ActorList entry is never visited.
 					for(int i=1;i<GameScreen.ActorList.Size();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.ItemAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
 						if(e.Kind==0 && e.Clan!=null && e.Clan.Kind==val4)
 							{
-							GameScreen.SpawnShot(-50,0,e.X,e.Y,e.Id,e.Kind,0,e,cid);
+							GameScreen.SpawnShot(-50,0,e.PositionX,e.PositionY,e.Identifier,e.Kind,0,e,cid);
 							e.ApplyEffect(-55,cid);
 							}
 						}
@@ -241,37 +241,37 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 19:
 					// The shot starts a quarter of the actor's size above its position.
-					GameScreen.FireAimedShot((short)(-66),0,c.X,c.Y-c.Size/4,(sbyte)0,(Actor3)null);
+					GameScreen.FireAimedShot((short)(-66),0,c.PositionX,c.PositionY-c.Size/4,(sbyte)0,(Actor3)null);
 					// A cid of 150 gives -2 here, and any cid between -74 and 74 gives 0.
-					GameScreen.SpawnShot(-188,1,c.X,c.Y,valS,val1,0,c,cid/-75);
+					GameScreen.SpawnShot(-188,1,c.PositionX,c.PositionY,valS,val1,0,c,cid/-75);
 					break;
 
 				case 20:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartMoving();
+						GameClient.MainGameScreen.StartMoving();
 						}
-					GameScreen.SpawnTimedProjectile(64,1,c.X,c.Y,c.Id,c.Kind,0,c);
+					GameScreen.SpawnTimedProjectile(64,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
 
 				case 21:
-					GameScreen.FireBullet(178,1,c.X,c.Y,c.Id,c.Kind,1,c,cid);
+					GameScreen.FireBullet(178,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,1,c,cid);
 					break;
 
 				case 23:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartGuarding();
+						GameClient.MainGameScreen.StartGuarding();
 						}
-					GameScreen.FireSkillShot((short)10,0,c.X,c.Y,c.Id,c.Kind,(sbyte)0,c);
+					GameScreen.FireSkillShot((short)10,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
 					break;
 
 				case 22:
-					GameScreen.SpawnTimedProjectile(-73,0,c.X,c.Y,c.Id,c.Kind,(sbyte)c.Mode,c);
+					GameScreen.SpawnTimedProjectile(-73,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
 
 				case 24:
-					GameScreen.SpawnTimedProjectile(-95,1,c.X,c.Y-0,c.Id,c.Kind,0,c);
+					GameScreen.SpawnTimedProjectile(-95,1,c.PositionX,c.PositionY-0,c.Identifier,c.Kind,0,c);
 					break;
 
 				case 26:
@@ -285,11 +285,11 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 27:
 					int ec1=26;
-					val2=packet.GetScheduleView().ReadShort();
-					val3=packet.GetScheduleMirror().ReadSignedByte();
-					short idle=packet.GetActiveSchedule().ReadShort();
-					GameScreen.SpawnMissile((short)99,ec1,c.X,c.Y,val2,val3,idle,1,c);
-					GameScreen.FireSkillShot((short)80,0,c.X,c.Y,c.Id,c.Kind,(sbyte)c.Mode,c);
+					val2=packet.GetScheduleView().ReadInt16BigEndian();
+					val3=packet.GetScheduleMirror().ReadSByte();
+					short idle=packet.GetActiveSchedule().ReadInt16BigEndian();
+					GameScreen.SpawnMissile((short)99,ec1,c.PositionX,c.PositionY,val2,val3,idle,1,c);
+					GameScreen.FireSkillShot((short)80,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
 
 				case 28:
@@ -298,10 +298,10 @@ public partial class GamePacketHandler : FrameRenderer
 						short a;
 						// Count-prefixed list of (short id, int value) pairs. A count of zero or
 						// less reads nothing.
-						for(a=packet.GetScheduleReserve().ReadShort();a>0;a--)
+						for(a=packet.GetScheduleReserve().ReadInt16BigEndian();a>0;a--)
 							{
-							short a2=packet.GetScheduleSpare().ReadInt16();
-							int a3=packet.GetScheduleStaged().ReadInt();
+							short a2=packet.GetScheduleSpare().ReadInt16BigEndian();
+							int a3=packet.GetScheduleStaged().ReadInt32BigEndian();
 							c.SetStat(a2,a3);
 							}
 						}
@@ -310,9 +310,9 @@ public partial class GamePacketHandler : FrameRenderer
 				case 29:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.State.StartMoving();
+							GameClient.MainGameScreen.StartMoving();
 							}
 						}
 					break;
@@ -339,16 +339,16 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			sbyte num=packet.GetScheduleAlt().ReadByte();
+			sbyte num=packet.GetScheduleAlt().ReadSByte();
 
 			for(int i=0;i<num;i++)
 				{
-				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadShort(),
-																	packet.GetScheduleAlt().ReadShort(),
-																	packet.GetScheduleAlt().ReadShort(),0,2);
+				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadInt16BigEndian(),
+																	packet.GetScheduleAlt().ReadInt16BigEndian(),
+																	packet.GetScheduleAlt().ReadInt16BigEndian(),0,2);
 				// After the loop this holds the Y of the last entry read.
-				ElapsedTicks=a.Y;
-				sbyte num2=packet.GetScheduleAlt().ReadByte();
+				ElapsedTicks=a.PositionY;
+				sbyte num2=packet.GetScheduleAlt().ReadSByte();
 
 				// When the frame count is zero or negative, no frames follow and FrameIndices
 				// keeps whatever the constructor set.
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short[] array=new short[(int)num2];
 					for(int j=0;j<array.Length;j++)
 						{
-						array[j]=packet.GetScheduleAlt().ReadShort();
+						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
 						}
 
 					a.FrameIndices=array;
@@ -367,10 +367,10 @@ public partial class GamePacketHandler : FrameRenderer
 			// Only the first wake whose Id matches the player's boat is registered for updates.
 			if(GameScreen.Player.Boat!=null)
 				{
-				for(int i=0;i<GameScreen.Boats.Length();i++)
+				for(int i=0;i<GameScreen.Boats.GetItemCount();i++)
 					{
 					BoatWakeEffect b=(BoatWakeEffect)GameScreen.Boats.Get(i);
-					if(b.Id==GameScreen.Player.Boat.Id)
+					if(b.Identifier==GameScreen.Player.Boat.Identifier)
 						{
 						GameScreen.RegisterUpdatable(b);
 						break;
@@ -389,7 +389,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			GameScreen.Player.Token=packet.GetActiveSchedule().ReadLong();
+			GameScreen.Player.Token=packet.GetActiveSchedule().ReadInt32BigEndian();
 			}
 		catch(Exception e)
 			{
@@ -400,7 +400,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short charMax=packet.GetScheduleAlt().ReadShort();
+			short charMax=packet.GetScheduleAlt().ReadInt16BigEndian();
 			string name=packet.GetScheduleAlt().ReadString();
 			// The list length comes from a single count byte that precedes the names.
 			string[] mapList=new string[(int)packet.GetScheduleAlt().ReadByte()];
@@ -408,7 +408,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				mapList[i]=packet.GetScheduleAlt().ReadString();
 				}
-			GameClient.PendingDialog=GameClient.CreateDialog(mapList,name,charMax);
+			GameClient.PendingDialog=GameClient.CreateStartList(mapList,name,charMax);
 			}
 		catch(Exception ex)
 			{
@@ -420,21 +420,21 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			// The login is saved before the list is read, so it is stored even if reading fails.
-			GameClient.Preferences.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.Session.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
-			CharacterSelectScreen.characters.Clear();
-			sbyte num=packet.GetScheduleAlt().ReadByte();
+			CharacterSelectScreen.characters.ClearItems();
+			sbyte num=packet.GetScheduleAlt().ReadSByte();
 			for(int i=0;i<num;i++)
 				{
-				short charID=packet.GetScheduleAlt().ReadShort();
+				short charID=packet.GetScheduleAlt().ReadInt16BigEndian();
 				string name=packet.GetScheduleAlt().ReadString();
 				RemoteShip charData=new RemoteShip(charID,0,name,0,0);
 				charData.Look=packet.GetScheduleAlt().ReadByte();
-				charData.Slot=packet.GetScheduleAlt().ReadShort();
-				charData.SetHead(packet.GetScheduleAlt().ReadShort());
-				charData.SetBody(packet.GetScheduleAlt().ReadShort());
-				short num2=packet.GetScheduleAlt().ReadShort();
+				charData.Slot=packet.GetScheduleAlt().ReadInt16BigEndian();
+				charData.SetHead(packet.GetScheduleAlt().ReadInt16BigEndian());
+				charData.SetBody(packet.GetScheduleAlt().ReadInt16BigEndian());
+				short num2=packet.GetScheduleAlt().ReadInt16BigEndian();
 				// A negative value means no clan, and Clan is left unset.
 				if(num2>=0)
 					{
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer
 					charData.Clan.Stock=10;
 					}
 
-				sbyte num3=packet.GetScheduleAlt().ReadByte();
+				sbyte num3=packet.GetScheduleAlt().ReadSByte();
 				short[] array=new short[(int)num3];
 				for(int j=0;j<array.Length;j++)
 					{
@@ -454,7 +454,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 					if(packet.GetScheduleAlt().ReadByte()==1)
 						{
-						array[j]=packet.GetScheduleAlt().ReadShort();
+						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
 						}
 					}
 				charData.SetEquipment(array);
@@ -462,14 +462,14 @@ public partial class GamePacketHandler : FrameRenderer
 				// The int value is present only for a nonzero status.
 				if(charData.Status!=0)
 					{
-					charData.StatusValue=packet.GetScheduleAlt().ReadInt();
+					charData.StatusValue=packet.GetScheduleAlt().ReadInt32BigEndian();
 					}
-				CharacterSelectScreen.characters.Add(charData);
+				CharacterSelectScreen.characters.AppendItem(charData);
 				}
 
 			// An empty list returns to the login screen.
 			if(num==0)
-				SceneManager.GetInstance().SwitchTo(GameClient.LoginScreen);
+				SceneManager.GetInstance().EnterFromState(GameClient.LoginScreen);
 			else
 				CharacterSelectScreen.GetPending().StartIdle();
 			}
@@ -482,16 +482,16 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short cID=packet.GetActiveSchedule().ReadShort();
-			sbyte useType=packet.GetScheduleView().ReadByte();
-			Actor3 actor=Actor3.Lookup(cID,useType);
+			short cID=packet.GetActiveSchedule().ReadInt16BigEndian();
+			sbyte useType=packet.GetScheduleView().ReadSByte();
+			Actor3 actor=Actor3.Find(cID,useType);
 			// When no live actor matches, the three stat bytes are left unread. This is harmless
 			// because nothing is read after them.
-			if(actor!=null && !actor.IsRemoved())
+			if(actor!=null && !actor.IsRemoved)
 				{
 				actor.StatPrimary=packet.GetScheduleBase().ReadSByte();
 				actor.StatSecondary=packet.GetScheduleTail().ReadByte();
-				actor.StatTertiary=packet.GetActiveSchedule().ReadSignedByte();
+				actor.StatTertiary=packet.GetActiveSchedule().ReadSByte();
 				}
 			}
 		catch(Exception e)
@@ -509,12 +509,12 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			Actor3 actor=Actor3.FindById(packet.GetScheduleAlt().ReadShort(),0);
+			Actor3 actor=Actor3.Find(packet.GetScheduleAlt().ReadInt16BigEndian(),0);
 			if(actor!=null)
 				{
 				actor.Flags=packet.GetScheduleAlt().ReadByte();
-				actor.FlagParam1=packet.GetScheduleAlt().ReadShort();
-				actor.FlagParam2=packet.GetScheduleAlt().ReadShort();
+				actor.FlagParam1=packet.GetScheduleAlt().ReadInt16BigEndian();
+				actor.FlagParam2=packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 			}
 		catch(Exception ex)
@@ -529,13 +529,13 @@ public partial class GamePacketHandler : FrameRenderer
 			// Only subtype 0 is handled, and other subtypes are ignored.
 			if(packet.GetScheduleHandle().ReadByte()==0)
 				{
-				short charID=packet.GetScheduleMirror().ReadShort();
-				string message=packet.GetSchedulePrimary().ReadText();
-				short msgLen=packet.GetScheduleReserve().ReadShort();
+				short charID=packet.GetScheduleMirror().ReadInt16BigEndian();
+				string message=packet.GetSchedulePrimary().ReadString();
+				short msgLen=packet.GetScheduleReserve().ReadInt16BigEndian();
 				sbyte i3=0;
 				// The trailing byte is optional and stays 0 when the stream has no bytes left.
-				if(packet.GetScheduleReserve().Available()>0)
-					i3=packet.GetKeySchedule().ReadByte();
+				if(packet.GetScheduleReserve().RemainingLength()>0)
+					i3=packet.GetKeySchedule().ReadSByte();
 				ItemSlot.AddOrUpdateNamed(charID,6,message,Strings.SystemName,msgLen,i3);
 				}
 			}
@@ -550,20 +550,20 @@ public partial class GamePacketHandler : FrameRenderer
 
 		try
 			{
-			slot=new ItemSlot(packet.GetActiveSchedule().ReadLong());
+			slot=new ItemSlot(packet.GetActiveSchedule().ReadInt32BigEndian());
 			slot.Target=packet.GetScheduleStaged().ReadString();
 			// CompareTo is culture-sensitive, and a match marks the slot as locked.
 			if(slot.Target.CompareTo(GameScreen.Player.Name)==0)
 				{
 				slot.IsLocked=true;
 				}
-			slot.Slot=packet.GetScheduleMirror().ReadInt16();
-			slot.Left=packet.GetScheduleAlt().ReadInt16();
-			slot.Top=packet.GetScheduleBase().ReadShort();
-			slot.Right=packet.GetScheduleBase().ReadInt16();
+			slot.Slot=packet.GetScheduleMirror().ReadInt16BigEndian();
+			slot.Left=packet.GetScheduleAlt().ReadInt16BigEndian();
+			slot.Top=packet.GetScheduleBase().ReadInt16BigEndian();
+			slot.Right=packet.GetScheduleBase().ReadInt16BigEndian();
 			slot.Lifetime=packet.GetScheduleReserve().ReadSByte();
 			slot.Body=packet.GetScheduleMirror().ReadString();
-			slot.Limit=packet.GetScheduleTail().ReadInt16();
+			slot.Limit=packet.GetScheduleTail().ReadInt16BigEndian();
 			}
 		catch(Exception e)
 			{
@@ -578,14 +578,14 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot slot=null;
 		try
 			{
-			slot=new ItemSlot(packet.GetScheduleAlt().ReadShort());
+			slot=new ItemSlot(packet.GetScheduleAlt().ReadInt16BigEndian());
 			string name=packet.GetScheduleAlt().ReadString();
 			name=GameLauncher.PassThrough(name);
 
 			slot.Target=name;
 			slot.Body=packet.GetScheduleAlt().ReadString();
-			slot.Level=packet.GetScheduleAlt().ReadShort();
-			slot.Limit=packet.GetScheduleAlt().ReadShort();
+			slot.Level=packet.GetScheduleAlt().ReadInt16BigEndian();
+			slot.Limit=packet.GetScheduleAlt().ReadInt16BigEndian();
 			}
 		catch(Exception e)
 			{
@@ -601,23 +601,23 @@ public partial class GamePacketHandler : FrameRenderer
 			// C# evaluates arguments left to right, so these constructor and ApplyStats arguments
 			// consume the stream in the order written; splitting or reordering them changes which
 			// field gets which value.
-			skill=new SkillInfo(packet.GetScheduleAlt().ReadShort(),packet.GetScheduleAlt().ReadShort(),packet.GetScheduleAlt().ReadShort(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadShort(),packet.GetScheduleAlt().ReadShort(),0);
-			skill.ApplyStats(packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadShort(), packet.GetScheduleAlt().ReadInt(), packet.GetScheduleAlt().ReadShort(), packet.GetScheduleAlt().ReadInt(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadShort(), packet.GetScheduleAlt().ReadByte());
-			skill.Attributes.Clear();
-			sbyte num=packet.GetScheduleAlt().ReadByte();
+			skill=new SkillInfo(packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),0);
+			skill.ApplyStats(packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadByte());
+			skill.Attributes.ClearItems();
+			sbyte num=packet.GetScheduleAlt().ReadSByte();
 			for(int i=0;i<num;i++)
 				{
-				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadShort());
-				skill.Attributes.Add(entry);
+				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadInt16BigEndian());
+				skill.Attributes.AppendItem(entry);
 				}
-			skill.SlotIndex=packet.GetScheduleAlt().ReadByte();
+			skill.SlotIndex=packet.GetScheduleAlt().ReadSByte();
 			// Range and Duration are present only when SlotIndex is positive.
 			if(skill.SlotIndex>0)
 				{
-				skill.Range=packet.GetScheduleAlt().ReadShort();
-				skill.Duration=packet.GetScheduleAlt().ReadShort();
+				skill.Range=packet.GetScheduleAlt().ReadInt16BigEndian();
+				skill.Duration=packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
-			skill.Tier=packet.GetScheduleAlt().ReadByte();
+			skill.Tier=packet.GetScheduleAlt().ReadSByte();
 			skill.Grade=packet.GetScheduleAlt().ReadByte();
 			// Costs from 4024 to 4029 halt the battle stage, and costs from 4017 to 4020 skip its
 			// intro. Both checks run after every field has been read.

@@ -8,32 +8,32 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 return;
             }
-            short templateId = message.GetScheduleTail().ReadInt16Value();
-            short monsterId = message.GetScheduleHandle().ReadShort();
-            Actor3 existing = Actor3.FindActor(templateId, 0);
+            short templateId = message.GetScheduleTail().ReadInt16BigEndian();
+            short monsterId = message.GetScheduleHandle().ReadInt16BigEndian();
+            Actor3 existing = Actor3.Find(templateId, 0);
             if (existing != null)
             {
                 existing.IsRemoved = true;
             }
-            short posX = message.GetKeySchedule().ReadShort();
-            short posY = message.GetKeySchedule().ReadInt16Value();
+            short posX = message.GetKeySchedule().ReadInt16BigEndian();
+            short posY = message.GetKeySchedule().ReadInt16BigEndian();
             Monster monster = Monster.CreateMonsterByKind(templateId, posX, posY, monsterId);
             if (monster == null)
             {
                 return;
             }
-            monster.Level = message.GetScheduleView().ReadShort();
-            monster.Hp = message.GetScheduleTail().ReadIndex();
-            monster.MaxHp = message.GetScheduleSecondary().ReadIndex();
-            short spawnValue = message.GetScheduleSpare().ReadInt16Value();
+            monster.Level = message.GetScheduleView().ReadInt16BigEndian();
+            monster.HitPoints = message.GetScheduleTail().ReadInt32BigEndian();
+            monster.MaxHp = message.GetScheduleSecondary().ReadInt32BigEndian();
+            short spawnValue = message.GetScheduleSpare().ReadInt16BigEndian();
             SpawnInfo spawnInfo = new SpawnInfo(-1, spawnValue);
             monster.SpawnInfo = spawnInfo;
-            monster.Variant = message.GetScheduleAlt().ReadShort();
-            monster.Tier = message.GetScheduleAlt().ReadRawSByte();
+            monster.Variant = message.GetScheduleAlt().ReadInt16BigEndian();
+            monster.Tier = message.GetScheduleAlt().ReadSByte();
             monster.IsReady = true;
-            if (message.GetScheduleMirror().ReadLength() > 1)
+            if (message.GetScheduleMirror().ReadInt32BigEndian() > 1)
             {
-                monster.Rank = message.GetScheduleMirror().ReadSignedByte();
+                monster.Rank = message.GetScheduleMirror().ReadSByte();
                 if (monster.Rank > 1)
                 {
                     monster.Name = monster.Name + Strings.NameSeparator + monster.Rank;
@@ -44,9 +44,9 @@ public partial class GamePacketHandler : FrameRenderer
             GameScreen.RegisterActor(monster);
             if (monster.AuraLevel > 0)
             {
-                GameScreen.FireSkillShot(-113, 1, monster.PosX, monster.PosY, monster.Id, monster.Kind, (sbyte)monster.Direction, null);
+                GameScreen.FireSkillShot(-113, 1, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, (sbyte)monster.Direction, null);
             }
-            if (monster.IsBoss() && monster.Hp <= 1)
+            if (monster.IsBoss() && monster.HitPoints <= 1)
             {
                 monster.IsTimerActive = false;
                 monster.TimerEnd = 0L;
@@ -62,32 +62,32 @@ public partial class GamePacketHandler : FrameRenderer
         BattleMoveAnimation animation = null;
         try
         {
-            short characterId = message.GetScheduleAlt().ReadInt16Value();
+            short characterId = message.GetScheduleAlt().ReadInt16BigEndian();
             string characterName = message.GetScheduleMirror().ReadString();
             sbyte genderFlag = message.GetScheduleBase().ReadSByte();
-            sbyte classFlag = message.GetSchedulePrimary().ReadRawSByte();
-            short headPart = message.GetScheduleReserve().ReadInt16Value();
-            short mpBase = message.GetSchedulePrimary().ReadShort();
+            sbyte classFlag = message.GetSchedulePrimary().ReadSByte();
+            short headPart = message.GetScheduleReserve().ReadInt16BigEndian();
+            short mpBase = message.GetSchedulePrimary().ReadInt16BigEndian();
             sbyte statusA = message.GetScheduleSecondary().ReadSByte();
-            sbyte statusB = message.GetSchedulePrimary().ReadRawSByte();
+            sbyte statusB = message.GetSchedulePrimary().ReadSByte();
             sbyte avatarFlag = message.GetScheduleAlt().ReadSByte();
-            sbyte activeFlag = message.GetScheduleSpare().ReadRawSByte();
-            sbyte classType = message.GetScheduleReserve().ReadRawSByte();
-            int experience = message.GetScheduleReserve().ReadIndex();
-            short extraValue = message.GetScheduleAlt().ReadShort();
-            sbyte extraFlagA = message.GetSchedulePrimary().ReadRawSByte();
-            sbyte extraFlagB = message.GetScheduleAlt().ReadRawSByte();
-            sbyte baseCount = message.GetScheduleStaged().ReadRawSByte();
+            sbyte activeFlag = message.GetScheduleSpare().ReadSByte();
+            sbyte classType = message.GetScheduleReserve().ReadSByte();
+            int experience = message.GetScheduleReserve().ReadInt32BigEndian();
+            short extraValue = message.GetScheduleAlt().ReadInt16BigEndian();
+            sbyte extraFlagA = message.GetSchedulePrimary().ReadSByte();
+            sbyte extraFlagB = message.GetScheduleAlt().ReadSByte();
+            sbyte baseCount = message.GetScheduleStaged().ReadSByte();
             ConfigEntry[] commands = null;
             ConfigEntry[] baseEntries = new ConfigEntry[baseCount];
             for (int i = 0; i < baseCount; i++)
             {
-                sbyte category = message.GetScheduleStaged().ReadRawSByte();
-                short id = message.GetScheduleHandle().ReadShort();
+                sbyte category = message.GetScheduleStaged().ReadSByte();
+                short id = message.GetScheduleHandle().ReadInt16BigEndian();
                 baseEntries[i] = new ConfigEntry(category, id);
                 baseEntries[i].SlotIndex = ItemDescriptor.HundredCode;
             }
-            sbyte extraCount = message.GetScheduleReserve().ReadSignedByte();
+            sbyte extraCount = message.GetScheduleReserve().ReadSByte();
             commands = new ConfigEntry[baseCount + extraCount];
             for (int i = 0; i < baseCount; i++)
             {
@@ -95,8 +95,8 @@ public partial class GamePacketHandler : FrameRenderer
             }
             for (int i = 0; i < extraCount; i++)
             {
-                sbyte category = message.GetScheduleAux().ReadSignedByte();
-                short id = message.GetScheduleAlt().ReadInt16Value();
+                sbyte category = message.GetScheduleAux().ReadSByte();
+                short id = message.GetScheduleAlt().ReadInt16BigEndian();
                 commands[i + baseCount] = new ConfigEntry(category, id);
                 if (GameItem.ItemTable[category].Quality != 0)
                 {
@@ -112,7 +112,7 @@ public partial class GamePacketHandler : FrameRenderer
             short[] skillIds = new short[skillCount];
             for (int i = 0; i < skillCount; i++)
             {
-                skillIds[i] = message.GetScheduleAux().ReadInt16Value();
+                skillIds[i] = message.GetScheduleAux().ReadInt16BigEndian();
             }
             animation = new BattleMoveAnimation(7, characterId, headPart, characterName, avatarFlag);
             animation.ConfigureMp(mpBase, genderFlag, statusB, experience, classFlag, statusA, skillFlag, skillIds, extraValue, extraFlagA, extraFlagB);
@@ -136,7 +136,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            if (message.GetActiveSchedule().ReadRawSByte() == 0)
+            if (message.GetActiveSchedule().ReadSByte() == 0)
             {
                 string text = message.GetScheduleBase().ReadString();
                 GameClient.LoginScreen.Mode = 0;
@@ -153,20 +153,20 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte mode = message.GetScheduleAlt().ReadRawSByte();
-            short effectId = message.GetScheduleAlt().ReadInt16Value();
-            short sourceId = message.GetScheduleAlt().ReadInt16Value();
-            sbyte sourceType = message.GetScheduleAlt().ReadRawSByte();
-            short grade = message.GetScheduleAlt().ReadInt16Value();
-            short hitEffect = message.GetScheduleAlt().ReadInt16Value();
-            int lifeSpan = message.GetScheduleAlt().ReadIndex();
-            sbyte targetType = message.GetScheduleAlt().ReadRawSByte();
-            sbyte targetCount = message.GetScheduleAlt().ReadRawSByte();
+            sbyte mode = message.GetScheduleAlt().ReadSByte();
+            short effectId = message.GetScheduleAlt().ReadInt16BigEndian();
+            short sourceId = message.GetScheduleAlt().ReadInt16BigEndian();
+            sbyte sourceType = message.GetScheduleAlt().ReadSByte();
+            short grade = message.GetScheduleAlt().ReadInt16BigEndian();
+            short hitEffect = message.GetScheduleAlt().ReadInt16BigEndian();
+            int lifeSpan = message.GetScheduleAlt().ReadInt32BigEndian();
+            sbyte targetType = message.GetScheduleAlt().ReadSByte();
+            sbyte targetCount = message.GetScheduleAlt().ReadSByte();
             SkillEffect effect;
             ObjectList targets;
             if (mode == 1)
             {
-                Actor3 source = Actor3.FindActor(sourceId, sourceType);
+                Actor3 source = Actor3.Find(sourceId, sourceType);
                 if (source != null && source != GameScreen.Player)
                 {
                     source.SpawnHitEffect(1, hitEffect, 0);
@@ -178,16 +178,16 @@ public partial class GamePacketHandler : FrameRenderer
             targets = new ObjectList();
             for (int i = 0; i < targetCount; i++)
             {
-                Actor3 target = Actor3.FindActor(message.GetScheduleAlt().ReadInt16Value(), targetType);
+                Actor3 target = Actor3.Find(message.GetScheduleAlt().ReadInt16BigEndian(), targetType);
                 if (target != null)
                 {
                     targets.PushBack(target);
                     if (target == GameScreen.Player)
                     {
-                        sbyte buffCount = message.GetScheduleAlt().ReadRawSByte();
+                        sbyte buffCount = message.GetScheduleAlt().ReadSByte();
                         for (int j = 0; j < buffCount; j++)
                         {
-                            ConfigEntry buff = new ConfigEntry(message.GetScheduleAlt().ReadRawSByte(), message.GetScheduleAlt().ReadInt16Value());
+                            ConfigEntry buff = new ConfigEntry(message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian());
                             effect.AttributeBuffs.PushBack(buff);
                         }
                     }
@@ -195,13 +195,13 @@ public partial class GamePacketHandler : FrameRenderer
                     target.AttachToTrack(effect);
                 }
             }
-            if (message.GetScheduleAlt().ReadRawSByte() != 3)
+            if (message.GetScheduleAlt().ReadSByte() != 3)
             {
                 return;
             }
-            short anchorX = message.GetScheduleAlt().ReadInt16Value();
-            short anchorY = message.GetScheduleAlt().ReadInt16Value();
-            short anchorZ = message.GetScheduleAlt().ReadInt16Value();
+            short anchorX = message.GetScheduleAlt().ReadInt16BigEndian();
+            short anchorY = message.GetScheduleAlt().ReadInt16BigEndian();
+            short anchorZ = message.GetScheduleAlt().ReadInt16BigEndian();
             effect.SetAnchorOn(anchorX, anchorY, anchorZ);
             for (int i = 0; i < targets.CountNullSafe(); i++)
             {
@@ -217,17 +217,17 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short entityId = message.GetScheduleTail().ReadShort();
+            short entityId = message.GetScheduleTail().ReadInt16BigEndian();
             sbyte entityType = message.GetSchedulePrimary().ReadSByte();
-            Actor3 actor = Actor3.FindTarget(entityId, entityType);
-            if (actor == null || actor.IsDead())
+            Actor3 actor = Actor3.Find(entityId, entityType);
+            if (actor == null || actor.IsDead)
             {
                 return;
             }
             sbyte displayMode = message.GetScheduleStaged().ReadSByte();
-            actor.MaxHp = message.GetSchedulePrimary().ReadIndex();
-            int hp = message.GetScheduleMirror().ReadInt();
-            int hpChange = message.GetScheduleReserve().ReadIndex();
+            actor.MaxHp = message.GetSchedulePrimary().ReadInt32BigEndian();
+            int hp = message.GetScheduleMirror().ReadInt32BigEndian();
+            int hpChange = message.GetScheduleReserve().ReadInt32BigEndian();
             if (hpChange != 0)
             {
                 string hpText = hpChange.ToString() ?? "zoomLevel: ";
@@ -235,17 +235,17 @@ public partial class GamePacketHandler : FrameRenderer
                 {
                     hpText = "How many you want to put " + hpChange;
                 }
-                actor.Hp = hp;
+                actor.HitPoints = hp;
                 if (displayMode == 1)
                 {
-                    GameScreen.EnqueueLabelAt(hpChange, 1, actor.PosX, actor.PosY - actor.Height, -32);
+                    GameScreen.EnqueueLabelAt(hpChange, 1, actor.PositionX, actor.PositionY - actor.Height, -32);
                 }
                 else
                 {
-                    GameScreen.AddFloatingText(hpText, actor.PosX - 109, actor.PosY - actor.Height / 5 * 0 - scrollOffset, 2);
+                    GameScreen.AddFloatingText(hpText, actor.PositionX - 109, actor.PositionY - actor.Height / 5 * 0 - scrollOffset, 2);
                 }
             }
-            if (actor.State == 4 && actor.Hp > 0)
+            if (actor.State == 4 && actor.HitPoints > 0)
             {
                 actor.Revive();
             }
@@ -260,9 +260,9 @@ public partial class GamePacketHandler : FrameRenderer
             }
             if (entityType != 1)
             {
-                actor.MaxMp = message.GetScheduleAlt().ReadInt();
-                int mp = message.GetSchedulePrimary().ReadInt();
-                int mpChange = message.GetKeySchedule().ReadInt();
+                actor.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
+                int mp = message.GetSchedulePrimary().ReadInt32BigEndian();
+                int mpChange = message.GetKeySchedule().ReadInt32BigEndian();
                 if (mpChange != 0)
                 {
                     string mpText = mpChange.ToString() ?? "pwgem2500";
@@ -271,7 +271,7 @@ public partial class GamePacketHandler : FrameRenderer
                         mpText = "/x" + mpChange;
                     }
                     actor.Mp = mp;
-                    GameScreen.EnqueueLabelDeferred(mpText, actor.PosX - 94, actor.PosY - actor.Height / 3 * 2 - scrollOffset, 2);
+                    GameScreen.EnqueueLabelDeferred(mpText, actor.PositionX - 94, actor.PositionY - actor.Height / 3 * 2 - scrollOffset, 2);
                 }
             }
             scrollOffset -= 107;
@@ -289,14 +289,14 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short dialogId = message.GetScheduleTail().ReadInt16Value();
-            string title = message.GetScheduleAlt().ReadText();
-            string[] regions = new string[message.GetScheduleMirror().ReadSignedByte()];
+            short dialogId = message.GetScheduleTail().ReadInt16BigEndian();
+            string title = message.GetScheduleAlt().ReadString();
+            string[] regions = new string[message.GetScheduleMirror().ReadSByte()];
             for (int i = 0; i < regions.Length; i++)
             {
-                regions[i] = message.GetScheduleView().ReadText();
+                regions[i] = message.GetScheduleView().ReadString();
             }
-            GameClient.PendingDialog = GameClient.CreateRegionDialog(regions, title, dialogId);
+            GameClient.PendingDialog = GameClient.CreateStartList(regions, title, dialogId);
         }
         catch (System.Exception)
         {
@@ -307,17 +307,17 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte action = message.GetScheduleAux().ReadSignedByte();
+            sbyte action = message.GetScheduleAux().ReadSByte();
             switch (action)
             {
                 case 0:
                     {
                         string title = message.GetScheduleSecondary().ReadString();
-                        sbyte count = message.GetScheduleAux().ReadRawSByte();
+                        sbyte count = message.GetScheduleAux().ReadSByte();
                         ObjectList entries = new ObjectList();
                         for (int i = 0; i < count; i++)
                         {
-                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadUtf(), message.GetSchedulePrimary().ReadUtf(), message.GetScheduleReserve().ReadInt(), message.GetScheduleReserve().ReadInt(), message.GetScheduleStaged().ReadInt16Value(), message.GetScheduleHandle().ReadSByte());
+                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadString(), message.GetSchedulePrimary().ReadString(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleStaged().ReadInt16BigEndian(), message.GetScheduleHandle().ReadSByte());
                             entries.IncludeItem(entry);
                         }
                         GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -325,10 +325,10 @@ public partial class GamePacketHandler : FrameRenderer
                     }
                 case 1:
                     {
-                        sbyte index = message.GetScheduleSecondary().ReadSignedByte();
+                        sbyte index = message.GetScheduleSecondary().ReadSByte();
                         if (ListPanel.MenuData != null && index >= 1 && index < ListPanel.MenuData.CountFallback())
                         {
-                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSignedByte();
+                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSByte();
                         }
                         break;
                     }
@@ -345,17 +345,17 @@ public partial class GamePacketHandler : FrameRenderer
         {
             GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
             CharacterSelectScreen.characters.ResetItems();
-            sbyte count = message.GetScheduleAux().ReadRawSByte();
+            sbyte count = message.GetScheduleAux().ReadSByte();
             for (int i = 0; i < count; i++)
             {
-                short characterId = message.GetScheduleView().ReadShort();
-                string name = message.GetActiveSchedule().ReadText();
+                short characterId = message.GetScheduleView().ReadInt16BigEndian();
+                string name = message.GetActiveSchedule().ReadString();
                 RemoteShip ship = new RemoteShip(characterId, 1, name, 0, 1);
-                ship.Gender = message.GetKeySchedule().ReadSignedByte();
-                ship.Level = message.GetActiveSchedule().ReadShort();
-                ship.SetHead(message.GetScheduleSpare().ReadShort());
-                ship.SetBody(message.GetScheduleView().ReadShort());
-                short clanItemId = message.GetScheduleView().ReadShort();
+                ship.Gender = message.GetKeySchedule().ReadSByte();
+                ship.Level = message.GetActiveSchedule().ReadInt16BigEndian();
+                ship.SetHead(message.GetScheduleSpare().ReadInt16BigEndian());
+                ship.SetBody(message.GetScheduleView().ReadInt16BigEndian());
+                short clanItemId = message.GetScheduleView().ReadInt16BigEndian();
                 if (clanItemId >= 0)
                 {
                     ship.Clan = new ClanProfile();
@@ -370,16 +370,16 @@ public partial class GamePacketHandler : FrameRenderer
                 }
                 for (int j = 0; j < equipCount; j++)
                 {
-                    if (message.GetScheduleMirror().ReadSignedByte() == 1)
+                    if (message.GetScheduleMirror().ReadSByte() == 1)
                     {
-                        equipment[j] = message.GetScheduleTail().ReadInt16Value();
+                        equipment[j] = message.GetScheduleTail().ReadInt16BigEndian();
                     }
                 }
                 ship.SetEquipment(equipment);
                 ship.TimerFlag = message.GetScheduleMirror().ReadSByte();
                 if (ship.TimerFlag != 0)
                 {
-                    ship.TimerEnd = message.GetKeySchedule().ReadInt();
+                    ship.TimerEnd = message.GetKeySchedule().ReadInt32BigEndian();
                 }
                 CharacterSelectScreen.characters.AppendValue(ship);
             }
@@ -413,8 +413,8 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleBase().ReadLength()];
-            message.GetSchedulePrimary().FillBytes(ref data);
+            sbyte[] data = new sbyte[message.GetScheduleBase().ReadInt32BigEndian()];
+            message.GetSchedulePrimary().FillBuffer(ref data);
             QuestNode.ReadSellPrompt(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveClanLevelImage(data, "");
         }
@@ -428,42 +428,42 @@ public partial class GamePacketHandler : FrameRenderer
         GameScreen.RemoveFinishedObjects();
         try
         {
-            sbyte count = message.GetScheduleAlt().ReadRawSByte();
+            sbyte count = message.GetScheduleAlt().ReadSByte();
             bool sent = false;
             for (int i = 0; i < count; i++)
             {
-                short id = message.GetScheduleAlt().ReadInt16Value();
+                short id = message.GetScheduleAlt().ReadInt16BigEndian();
                 string name = message.GetScheduleAlt().ReadString();
                 string displayName = message.GetScheduleAlt().ReadString();
                 string title = message.GetScheduleAlt().ReadString();
-                short posX = message.GetScheduleAlt().ReadInt16Value();
-                short posY = message.GetScheduleAlt().ReadInt16Value();
-                sbyte faction = message.GetScheduleAlt().ReadRawSByte();
-                sbyte grade = message.GetScheduleAlt().ReadRawSByte();
-                sbyte styleA = message.GetScheduleAlt().ReadRawSByte();
-                sbyte styleB = message.GetScheduleAlt().ReadRawSByte();
-                sbyte appearanceMode = message.GetScheduleAlt().ReadRawSByte();
+                short posX = message.GetScheduleAlt().ReadInt16BigEndian();
+                short posY = message.GetScheduleAlt().ReadInt16BigEndian();
+                sbyte faction = message.GetScheduleAlt().ReadSByte();
+                sbyte grade = message.GetScheduleAlt().ReadSByte();
+                sbyte styleA = message.GetScheduleAlt().ReadSByte();
+                sbyte styleB = message.GetScheduleAlt().ReadSByte();
+                sbyte appearanceMode = message.GetScheduleAlt().ReadSByte();
                 Creature creature = new Creature(name, displayName, id, posX, posY, styleA, styleB, appearanceMode);
                 creature.Faction = faction;
                 creature.Title = title;
                 creature.Grade = grade;
                 if (appearanceMode == 0)
                 {
-                    sbyte partA = message.GetScheduleAlt().ReadRawSByte();
-                    sbyte partB = message.GetScheduleAlt().ReadRawSByte();
+                    sbyte partA = message.GetScheduleAlt().ReadSByte();
+                    sbyte partB = message.GetScheduleAlt().ReadSByte();
                     creature.SetAppearance(partA, partB);
                 }
                 else
                 {
-                    creature.SetHeadPart(message.GetScheduleAlt().ReadInt16Value());
-                    creature.SetBodyPart(message.GetScheduleAlt().ReadInt16Value());
+                    creature.SetHeadPart(message.GetScheduleAlt().ReadInt16BigEndian());
+                    creature.SetBodyPart(message.GetScheduleAlt().ReadInt16BigEndian());
                     creature.Height = 52;
                     creature.Width = 26;
                     if (TileMap.MapType == 4)
                     {
                         creature.Width = 100;
                     }
-                    sbyte partCount = message.GetScheduleAlt().ReadRawSByte();
+                    sbyte partCount = message.GetScheduleAlt().ReadSByte();
                     short[] parts = new short[partCount];
                     for (int j = 0; j < parts.Length; j++)
                     {
@@ -471,9 +471,9 @@ public partial class GamePacketHandler : FrameRenderer
                     }
                     for (int j = 0; j < partCount; j++)
                     {
-                        if (message.GetScheduleAlt().ReadRawSByte() == 1)
+                        if (message.GetScheduleAlt().ReadSByte() == 1)
                         {
-                            parts[j] = message.GetScheduleAlt().ReadInt16Value();
+                            parts[j] = message.GetScheduleAlt().ReadInt16BigEndian();
                         }
                     }
                     creature.SetParts(parts);
@@ -502,7 +502,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
+            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
             message.GetScheduleAlt().FillBuffer(ref data);
             GameItem.LoadItemTable(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveMainFile(data, "dataAttri");
@@ -516,14 +516,14 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            if (message.GetScheduleAlt().ReadRawSByte() != 1)
+            if (message.GetScheduleAlt().ReadSByte() != 1)
             {
                 return;
             }
-            short entityId = message.GetScheduleAlt().ReadInt16Value();
-            sbyte entityType = message.GetScheduleAlt().ReadRawSByte();
-            int value = message.GetScheduleAlt().ReadIndex();
-            Actor3 actor = Actor3.FindActor(entityId, entityType);
+            short entityId = message.GetScheduleAlt().ReadInt16BigEndian();
+            sbyte entityType = message.GetScheduleAlt().ReadSByte();
+            int value = message.GetScheduleAlt().ReadInt32BigEndian();
+            Actor3 actor = Actor3.Find(entityId, entityType);
             if (actor != null)
             {
                 if (actor == GameScreen.Player && Actor.Attempts == 0)
@@ -543,12 +543,12 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            Actor3 actor = Actor3.FindActorOfKind(message.GetScheduleTail().ReadShort(), 1);
+            Actor3 actor = Actor3.Find(message.GetScheduleTail().ReadInt16BigEndian(), 1);
             if (actor != null)
             {
-                actor.StatType = message.GetScheduleSecondary().ReadSignedByte();
-                actor.StatLevel = message.GetScheduleTail().ReadShort();
-                actor.StatAmount = message.GetSchedulePrimary().ReadInt16Value();
+                actor.StatType = message.GetScheduleSecondary().ReadSByte();
+                actor.StatLevel = message.GetScheduleTail().ReadInt16BigEndian();
+                actor.StatAmount = message.GetSchedulePrimary().ReadInt16BigEndian();
             }
         }
         catch (System.Exception)
@@ -560,9 +560,9 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte kind = message.GetScheduleAlt().ReadRawSByte();
+            sbyte kind = message.GetScheduleAlt().ReadSByte();
             string text = GameLauncher.PassThrough(message.GetScheduleAlt().ReadString());
-            sbyte themeId = message.GetScheduleAlt().ReadRawSByte();
+            sbyte themeId = message.GetScheduleAlt().ReadSByte();
             TextAnimator animator = new TextAnimator(text, kind);
             TextTheme theme = null;
             if (kind == 0)
@@ -576,7 +576,7 @@ public partial class GamePacketHandler : FrameRenderer
             animator.ResolveKindL(theme);
             try
             {
-                short level = message.GetScheduleAlt().ReadInt16Value();
+                short level = message.GetScheduleAlt().ReadInt16BigEndian();
                 animator.Level = level;
             }
             catch (System.Exception)

@@ -10,11 +10,11 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short actorId = packet.GetScheduleAlt().ReadShort();
-			sbyte actorType = packet.GetScheduleAlt().ReadByte();
-			sbyte bossId = packet.GetScheduleAlt().ReadByte();
-			Actor2 actor = (Actor2)Actor3.FindActor(actorId, actorType);
-			if (actor == null || actor.IsDead())
+			short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte actorType = packet.GetScheduleAlt().ReadSByte();
+			sbyte bossId = packet.GetScheduleAlt().ReadSByte();
+			Actor2 actor = (Actor2)Actor3.Find(actorId, actorType);
+			if (actor == null || actor.IsDead)
 			{
 				return;
 			}
@@ -58,20 +58,20 @@ public partial class GamePacketHandler : FrameRenderer
 			// * 3 = 192, which puts the player at Y 212.
 			BattleScene.RightSpawnX = InputRouter.ScaledHeight / 5 * 3;
 			BattleScene.ScrollSpeed = 8;
-			GameScreen.Player.PosX = 0;
-			GameScreen.Player.PosY = BattleScene.RightSpawnX + 20;
+			GameScreen.Player.PositionX = 0;
+			GameScreen.Player.PositionY = BattleScene.RightSpawnX + 20;
 		}
 		else
 		{
 			BattleScene.UseAlternateView = false;
 			BattleScene.RightSpawnX = InputRouter.ScaledHeight / 5 * 4;
 			BattleScene.ScrollSpeed = 6;
-			GameScreen.Player.PosX = BattleScene.ThirdWidth;
-			GameScreen.Player.PosY = BattleScene.RightSpawnX;
+			GameScreen.Player.PositionX = BattleScene.ThirdWidth;
+			GameScreen.Player.PositionY = BattleScene.RightSpawnX;
 		}
 		GameScreen.Player.MoveState = 2;
 		GameScreen.Player.WakeType = 2;
-		GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PosX, GameScreen.Player.PosY, 0, (sbyte)GameScreen.Player.WakeType);
+		GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.WakeType);
 		GameScreen.Player.WakeEffect.SetFrameIndicesFifth(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
 		Actor.IsCasting = false;
 		Actor.CastFrames = 0;
@@ -129,29 +129,29 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadByte();
+			sbyte action = packet.GetScheduleAlt().ReadSByte();
 			switch (action)
 			{
 			case 0:
 			{
-				int panelId = packet.GetScheduleAlt().ReadInt();
+				int panelId = packet.GetScheduleAlt().ReadInt32BigEndian();
 				// A negative count skips the loop and opens an empty panel.
-				sbyte slotCount = packet.GetScheduleAlt().ReadByte();
+				sbyte slotCount = packet.GetScheduleAlt().ReadSByte();
 				ObjectList slots = new ObjectList();
 				for (int i = 0; i < slotCount; i++)
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(packet.GetScheduleAlt().ReadByte());
-					int chainId = packet.GetScheduleAlt().ReadInt();
-					sbyte chainType = packet.GetScheduleAlt().ReadByte();
-					short lineCount = packet.GetScheduleAlt().ReadShort();
+					int chainId = packet.GetScheduleAlt().ReadInt32BigEndian();
+					sbyte chainType = packet.GetScheduleAlt().ReadSByte();
+					short lineCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 					slot.Payload = new SegmentChain(chainId, chainType, lineCount);
 					ObjectList lines = new ObjectList();
 					for (int j = 0; j < lineCount; j++)
 					{
 						// C# evaluates arguments left to right, so these five reads follow the
 						// wire order: string, byte, short, short, byte.
-						LinePanel line = new LinePanel(packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadShort(), packet.GetScheduleAlt().ReadShort(), packet.GetScheduleAlt().ReadByte());
+						LinePanel line = new LinePanel(packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadByte());
 						if (line != null)
 						{
 							lines.PushBack(line);
@@ -169,7 +169,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				sbyte slotIndex = packet.GetScheduleAlt().ReadByte();
+				sbyte slotIndex = packet.GetScheduleAlt().ReadSByte();
 				// This needs a panel created by an earlier action 0; otherwise the catch below
 				// swallows the failure.
 				InventoryPanel.Instance.TriggerSlotAction07(slotIndex);
@@ -186,7 +186,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadByte();
+			sbyte action = packet.GetScheduleAlt().ReadSByte();
 			if (action == 0 || action == 1)
 			{
 				SkillInfo skill = ReadMountData(packet);
@@ -258,7 +258,7 @@ public partial class GamePacketHandler : FrameRenderer
 							{
 								icon = new TileSheet(iconRecord.Series, LoadedImage.MeasureWidthInCells3(iconRecord.Series.Picture), LoadedImage.MeasureHeightInCells2(iconRecord.Series.Picture));
 							}
-							GameScreen.EnqueueAction(Strings.LearnedNotice, GameScreen.Player.PosX, GameScreen.Player.PosY - GameScreen.Player.BodyHeight, 2, icon, 0);
+							GameScreen.EnqueueAction(Strings.LearnedNotice, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.BodyHeight, 2, icon, 0);
 						}
 					}
 					Actor.BuildSkillBar();
@@ -289,12 +289,12 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (action == 2)
 			{
-				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadShort());
+				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadInt16BigEndian());
 				if (priced != null)
 				{
 					// The price is read only when the key matches. Nothing follows it in this
 					// message, so skipping the read leaves no later field misaligned.
-					priced.Price = packet.GetScheduleAlt().ReadShort();
+					priced.Price = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 			}
 			// Actions 0, 1 and 2 end here. Only action 3 reads the removal id.
@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short skillId = packet.GetScheduleAlt().ReadShort();
+			short skillId = packet.GetScheduleAlt().ReadInt16BigEndian();
 			SkillInfo removed = SkillInfo.FindSkillByKeyIndex(skillId);
 			// Clears every group, not just the active one, so no shortcut points at the removed
 			// skill.

@@ -4,7 +4,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = packet.GetScheduleAlt().ReadRawSByte();
+			sbyte command = packet.GetScheduleAlt().ReadSByte();
 			switch (command)
 			{
 			case 15:
@@ -21,11 +21,11 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 4:
 				{
-					sbyte thresholdCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte thresholdCount = packet.GetScheduleAlt().ReadSByte();
 					TileMap.TileThresholdsA = new sbyte[thresholdCount];
 					for (int i = 0; i < thresholdCount; i++)
 					{
-						TileMap.TileThresholdsA[i] = packet.GetScheduleAlt().ReadRawSByte();
+						TileMap.TileThresholdsA[i] = packet.GetScheduleAlt().ReadSByte();
 					}
 					break;
 				}
@@ -39,29 +39,29 @@ public partial class GamePacketHandler : FrameRenderer
 				LoadDataArchive(packet);
 				break;
 			case 8:
-				CombatScreen.PageSize = packet.GetScheduleAlt().ReadInt16Value();
-				CombatScreen.Tier = packet.GetScheduleAlt().ReadInt16Value();
-				CombatScreen.Rank = packet.GetScheduleAlt().ReadInt16Value();
+				CombatScreen.PageSize = packet.GetScheduleAlt().ReadInt16BigEndian();
+				CombatScreen.Tier = packet.GetScheduleAlt().ReadInt16BigEndian();
+				CombatScreen.Rank = packet.GetScheduleAlt().ReadInt16BigEndian();
 				break;
 			case 9:
 				ReadDataItemMap(packet);
 				break;
 			case 10:
 				{
-					sbyte mapCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte mapCount = packet.GetScheduleAlt().ReadSByte();
 					TileMap.VisibleMapIds = new short[mapCount];
 					for (int i = 0; i < mapCount; i++)
 					{
-						TileMap.VisibleMapIds[i] = packet.GetScheduleAlt().ReadInt16Value();
+						TileMap.VisibleMapIds[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
 					}
 					break;
 				}
 			case 11:
 				{
-					sbyte skillCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte skillCount = packet.GetScheduleAlt().ReadSByte();
 					for (int i = 0; i < skillCount; i++)
 					{
-						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
+						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
 						GameItem.SkillCache.Put(skill.Id.ToString(), skill);
 					}
 					GameActionSender.SkillsLoaded = true;
@@ -72,42 +72,42 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 13:
 				{
-					sbyte rowCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte rowCount = packet.GetScheduleAlt().ReadSByte();
 					TileMap.MapIdTable = new short[rowCount][];
 					for (int row = 0; row < rowCount; row++)
 					{
 						TileMap.MapIdTable[row] = new short[6];
 						for (int col = 0; col < TileMap.MapIdTable[row].Length; col++)
 						{
-							TileMap.MapIdTable[row][col] = packet.GetScheduleAlt().ReadInt16Value();
+							TileMap.MapIdTable[row][col] = packet.GetScheduleAlt().ReadInt16BigEndian();
 						}
 					}
 					break;
 				}
 			case 19:
 				{
-					sbyte priceCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte priceCount = packet.GetScheduleAlt().ReadSByte();
 					AutoUpgradePanel.ItemPrices = new short[priceCount];
 					for (int i = 0; i < priceCount; i++)
 					{
-						AutoUpgradePanel.ItemPrices[i] = packet.GetScheduleAlt().ReadInt16Value();
+						AutoUpgradePanel.ItemPrices[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
 					}
-					sbyte tileCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte tileCount = packet.GetScheduleAlt().ReadSByte();
 					AutoUpgradePanel.TileIndexB = new short[tileCount];
 					for (int i = 0; i < tileCount; i++)
 					{
-						AutoUpgradePanel.TileIndexB[i] = packet.GetScheduleAlt().ReadInt16Value();
+						AutoUpgradePanel.TileIndexB[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
 					}
 					break;
 				}
 			case 17:
-				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64Raw() - GameClient.LastServerTime;
+				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64BigEndian() - GameClient.LastServerTime;
 				break;
 			case 18:
 				LoadPotionData(packet, 8);
 				break;
 			case 21:
-				if (packet.GetScheduleAlt().ReadRawSByte() == 0)
+				if (packet.GetScheduleAlt().ReadSByte() == 0)
 				{
 					GameScreen.LevelCounter = 0;
 					GameScreen3.UpdateLabelPositions();
@@ -120,7 +120,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.ActionQueueRef.UpdateMenuLayout();
 				break;
 			case 22:
-				switch (packet.GetScheduleAlt().ReadRawSByte())
+				switch (packet.GetScheduleAlt().ReadSByte())
 				{
 				case 1:
 					GameScreen.IsDebugMode = true;
@@ -139,7 +139,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 26:
 				{
 					GameActionSender.TextsLoaded = true;
-					sbyte textCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte textCount = packet.GetScheduleAlt().ReadSByte();
 					for (int i = 0; i < textCount; i++)
 					{
 						string text = packet.GetScheduleAlt().ReadString();
@@ -148,7 +148,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 				}
 			case 27:
-				if (packet.GetScheduleAlt().ReadRawSByte() == 1)
+				if (packet.GetScheduleAlt().ReadSByte() == 1)
 				{
 					GameScreen.OptionEnabled = true;
 				}
@@ -165,7 +165,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 30:
 				{
-					sbyte stringCount = packet.GetScheduleAlt().ReadRawSByte();
+					sbyte stringCount = packet.GetScheduleAlt().ReadSByte();
 					Strings.ServerTexts = new string[stringCount];
 					for (int i = 0; i < stringCount; i++)
 					{
@@ -175,22 +175,22 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			case 31:
 				{
-					short partCount = packet.GetScheduleAlt().ReadInt16Value();
+					short partCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 					Actor3.ShipParts = new ShipPartInfo[partCount];
 					for (int i = 0; i < partCount; i++)
 					{
 						Actor3.ShipParts[i] = new ShipPartInfo();
-						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadIndex();
-						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadIndex();
+						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
+						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadInt32BigEndian();
 					}
-					short textCount = packet.GetScheduleAlt().ReadInt16Value();
+					short textCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 					if (textCount > 0)
 					{
 						Actor3.ShipPartTexts = new ShipPartInfo[textCount];
 						for (int i = 0; i < textCount; i++)
 						{
 							Actor3.ShipPartTexts[i] = new ShipPartInfo();
-							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadIndex();
+							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
 							Actor3.ShipPartTexts[i].Text = packet.GetScheduleAlt().ReadString();
 						}
 					}
@@ -210,7 +210,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			LobbyPanel.CurrentProgress++;
 			string name = packet.GetScheduleAlt().ReadString();
-			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
 			packet.GetScheduleAlt().FillBuffer(ref data);
 			ImageQueueDrainer.AndroidImageQueue.PushBack(new DataRecord(name, data));
 		}
@@ -223,29 +223,29 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = packet.GetScheduleAlt().ReadInt16Value();
-			sbyte actorKind = packet.GetScheduleAlt().ReadRawSByte();
-			Actor3 actor = Actor3.FindActor(actorId, actorKind);
+			short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte actorKind = packet.GetScheduleAlt().ReadSByte();
+			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null)
 			{
-				sbyte entityType = packet.GetScheduleAlt().ReadRawSByte();
-				actor.Facing = packet.GetScheduleAlt().ReadRawSByte();
-				actor.Team = packet.GetScheduleAlt().ReadRawSByte();
-				sbyte state = packet.GetScheduleAlt().ReadRawSByte();
-				actor.ClassId = packet.GetScheduleAlt().ReadRawSByte();
+				sbyte entityType = packet.GetScheduleAlt().ReadSByte();
+				actor.FacingDirection = packet.GetScheduleAlt().ReadSByte();
+				actor.Team = packet.GetScheduleAlt().ReadSByte();
+				sbyte state = packet.GetScheduleAlt().ReadSByte();
+				actor.ClassId = packet.GetScheduleAlt().ReadSByte();
 				actor.Name = packet.GetScheduleAlt().ReadString();
 				actor.EntityType = entityType;
-				actor.BodyId = packet.GetScheduleAlt().ReadInt16Value();
-				actor.MaxHp = packet.GetScheduleAlt().ReadIndex();
-				actor.Hp = packet.GetScheduleAlt().ReadIndex();
-				actor.HeadId = packet.GetScheduleAlt().ReadInt16Value();
-				actor.Power = packet.GetScheduleAlt().ReadIndex();
-				actor.Rank = packet.GetScheduleAlt().ReadRawSByte();
+				actor.BodyId = packet.GetScheduleAlt().ReadInt16BigEndian();
+				actor.MaxHp = packet.GetScheduleAlt().ReadInt32BigEndian();
+				actor.HitPoints = packet.GetScheduleAlt().ReadInt32BigEndian();
+				actor.HeadId = packet.GetScheduleAlt().ReadInt16BigEndian();
+				actor.Power = packet.GetScheduleAlt().ReadInt32BigEndian();
+				actor.Rank = packet.GetScheduleAlt().ReadSByte();
 				if (actor.EntityType == 1)
 				{
 					actor.Level = 4;
 				}
-				if (actor.Hp <= 0)
+				if (actor.HitPoints <= 0)
 				{
 					actor.SetTarget(null);
 					actor.IsDead = true;
@@ -265,17 +265,17 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						actor.Level = 2;
 					}
-					actor.OwnerId = packet.GetScheduleAlt().ReadInt16Value();
-					sbyte shipType = packet.GetScheduleAlt().ReadRawSByte();
-					short shipId = packet.GetScheduleAlt().ReadInt16Value();
-					sbyte facing = packet.GetScheduleAlt().ReadRawSByte();
+					actor.OwnerId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte shipType = packet.GetScheduleAlt().ReadSByte();
+					short shipId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte facing = packet.GetScheduleAlt().ReadSByte();
 					actor.SetAnimation(2, 2);
-					actor.Facing = facing;
+					actor.FacingDirection = facing;
 					actor.ShipId = shipId;
 					actor.SetShipType(shipType);
 					if (TileMap.MapType == 4)
 					{
-						actor.WakeEffect = new BoatWakeEffect(actor.Id, actor.PosX, actor.PosY, 0, (sbyte)actor.Direction);
+						actor.WakeEffect = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
 						actor.MoveMode = 4;
 					}
 				}
@@ -283,7 +283,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					if (TileMap.MapType == 4)
 					{
-						actor.WakeEffect = new BoatWakeEffect(actor.Id, actor.PosX, actor.PosY, 0, (sbyte)actor.Direction);
+						actor.WakeEffect = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
 						actor.SetAnimation(4, 3);
 						actor.Speed = 100;
 						actor.MoveMode = 4;
@@ -294,16 +294,16 @@ public partial class GamePacketHandler : FrameRenderer
 						actor.SetAnimation(7, 7);
 						actor.Speed = 26;
 					}
-					actor.CostumeId = packet.GetScheduleAlt().ReadRawSByte();
-					actor.CostumeColor = packet.GetScheduleAlt().ReadRawSByte();
+					actor.CostumeId = packet.GetScheduleAlt().ReadSByte();
+					actor.CostumeColor = packet.GetScheduleAlt().ReadSByte();
 					if (actorKind == 2)
 					{
 						actor.GuildName = packet.GetScheduleAlt().ReadString();
 						actor.GuildRole = packet.GetScheduleAlt().ReadString();
 					}
-					if (packet.GetScheduleAlt().ReadIntRaw() > 0)
+					if (packet.GetScheduleAlt().ReadInt32BigEndian() > 0)
 					{
-						actor.VipLevel = packet.GetScheduleAlt().ReadRawSByte();
+						actor.VipLevel = packet.GetScheduleAlt().ReadSByte();
 					}
 					if (TileMap.MapType == 3)
 					{
@@ -325,7 +325,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short hatPart = -1;
 				try
 				{
-					hatPart = packet.GetScheduleAlt().ReadInt16Value();
+					hatPart = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				catch (System.Exception)
 				{
@@ -335,7 +335,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short armorPart = -1;
 				try
 				{
-					armorPart = packet.GetScheduleAlt().ReadInt16Value();
+					armorPart = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				catch (System.Exception)
 				{
@@ -345,7 +345,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short wingPart = -1;
 				try
 				{
-					wingPart = packet.GetScheduleAlt().ReadInt16Value();
+					wingPart = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				catch (System.Exception)
 				{
@@ -355,7 +355,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short mountPart = -1;
 				try
 				{
-					mountPart = packet.GetScheduleAlt().ReadInt16Value();
+					mountPart = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				catch (System.Exception)
 				{
@@ -377,8 +377,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt()];
-			packet.GetScheduleBase().ReadFully(ref data);
+			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt32BigEndian()];
+			packet.GetScheduleBase().FillBuffer(ref data);
 			QuestNode.ReadTouchEntries(new AssetReader(new BytePayload(data)), false);
 			ClientSession.SaveClanLevelImage(data, "/server/boat_part/");
 		}
@@ -391,16 +391,16 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadRawSByte();
+			sbyte action = packet.GetScheduleAlt().ReadSByte();
 			switch (action)
 			{
 			case 0:
 				{
-					short ownerId = packet.GetScheduleAlt().ReadInt16Value();
-					short shipId = packet.GetScheduleAlt().ReadInt16Value();
-					short templateId = packet.GetScheduleAlt().ReadInt16Value();
-					sbyte shipState = packet.GetScheduleAlt().ReadRawSByte();
-					Actor3 ship = Actor3.FindById(shipId);
+					short ownerId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short shipId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short templateId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte shipState = packet.GetScheduleAlt().ReadSByte();
+					Actor3 ship = Actor3.Find(shipId);
 					if (ship == null)
 					{
 						ship = new AnimationData(ownerId, shipId, templateId, shipState);
@@ -414,8 +414,8 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			case 1:
 				{
-					packet.GetScheduleAlt().ReadInt16Value();
-					Actor3 ship = Actor3.FindById(packet.GetScheduleAlt().ReadInt16Value());
+					packet.GetScheduleAlt().ReadInt16BigEndian();
+					Actor3 ship = Actor3.Find(packet.GetScheduleAlt().ReadInt16BigEndian());
 					if (ship != null)
 					{
 						ship.Enabled = true;
@@ -427,49 +427,49 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 3:
 				{
-					short itemCount = packet.GetScheduleAlt().ReadInt16Value();
+					short itemCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 					ObjectList items = new ObjectList();
 					for (int i = 0; i < itemCount; i++)
 					{
-						short itemId = packet.GetScheduleAlt().ReadInt16Value();
+						short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
 						string itemName = packet.GetScheduleAlt().ReadString();
 						string itemText = packet.GetScheduleAlt().ReadString();
-						short iconId = packet.GetScheduleAlt().ReadInt16Value();
-						GameItem item = new GameItem(packet.GetScheduleAlt().ReadRawSByte(), itemId, iconId, itemName, (sbyte)0);
+						short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
+						GameItem item = new GameItem(packet.GetScheduleAlt().ReadSByte(), itemId, iconId, itemName, (sbyte)0);
 						item.ItemName = itemName;
 						item.Text = itemText;
-						if (packet.GetScheduleAlt().ReadRawSByte() == 1)
+						if (packet.GetScheduleAlt().ReadSByte() == 1)
 						{
 							item.QueueTextLine(Strings.UsingLabel, 1);
 							item.Level = 1;
 						}
-						sbyte statCount = packet.GetScheduleAlt().ReadRawSByte();
+						sbyte statCount = packet.GetScheduleAlt().ReadSByte();
 						for (int j = 0; j < statCount; j++)
 						{
-							sbyte statId = packet.GetScheduleAlt().ReadRawSByte();
-							short statValue = packet.GetScheduleAlt().ReadInt16Value();
+							sbyte statId = packet.GetScheduleAlt().ReadSByte();
+							short statValue = packet.GetScheduleAlt().ReadInt16BigEndian();
 							item.AddStat(statId, statValue, ItemDescriptor.HundredCode, (sbyte)1);
 						}
 						items.PushBack(item);
 					}
-					GameClient.ShipTabScreen = new TabScreen(TextStyle.Default, 0);
+					GameClient.SecondaryTabs = new TabScreen(TextStyle.Default, 0);
 					ObjectList tabs = new ObjectList();
-					GameClient.ShipTabScreen.IsFocused = false;
-					GameClient.ShipCombatScreen = new CombatScreen(Strings.ShipTitle, items, 7, TextStyle.Default);
-					GameClient.ShipCombatScreen.CreateControls();
-					tabs.PushBack(GameClient.ShipCombatScreen);
-					GameClient.ShipTabScreen.BindTabListFirstAlt(tabs);
-					GameClient.ShipTabScreen.SelectedIndex = 0;
-					GameClient.ShipTabScreen.EnterIdleFromState((GameState)GameClient.CurrentScreen);
-					GameClient.ShipTabScreen.ActiveState = 1;
-					GameClient.ShipTabScreen.SelectTabAtCurrentIndex();
+					GameClient.SecondaryTabs.IsFocused = false;
+					GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ShipTitle, items, 7, TextStyle.Default);
+					GameClient.SecondaryCombatMenu.CreateControls();
+					tabs.PushBack(GameClient.SecondaryCombatMenu);
+					GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+					GameClient.SecondaryTabs.SelectedIndex = 0;
+					GameClient.SecondaryTabs.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					GameClient.SecondaryTabs.ActiveState = 1;
+					GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 					break;
 				}
 			case 4:
 				{
-					short iconId = packet.GetScheduleAlt().ReadInt16Value();
+					short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
 					RuntimeUtils.LogEntry("action use idIcon " + iconId.ToString());
-					GameClient.ShipCombatScreen.SelectOption(iconId);
+					GameClient.SecondaryCombatMenu.SelectOption(iconId);
 					break;
 				}
 			}
@@ -483,12 +483,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = packet.GetScheduleBase().ReadShort();
+			short actorId = packet.GetScheduleBase().ReadInt16BigEndian();
 			sbyte actorKind = packet.GetScheduleHandle().ReadSByte();
-			short targetX = packet.GetScheduleSpare().ReadShort();
-			short targetY = packet.GetScheduleSecondary().ReadShort();
-			Actor3 actor = Actor3.FindTarget(actorId, actorKind);
-			if (actor != null && !actor.IsHidden())
+			short targetX = packet.GetScheduleSpare().ReadInt16BigEndian();
+			short targetY = packet.GetScheduleSecondary().ReadInt16BigEndian();
+			Actor3 actor = Actor3.Find(actorId, actorKind);
+			if (actor != null && !actor.IsHidden)
 			{
 				GameScreen.FireSkillShot(22, 1, targetX, targetY, actorId, actorKind, (sbyte)actor.Layer, actor);
 			}
@@ -516,11 +516,11 @@ public partial class GamePacketHandler : FrameRenderer
 		ObjectSprite result = null;
 		try
 		{
-			sbyte id = packet.GetScheduleAlt().ReadRawSByte();
+			sbyte id = packet.GetScheduleAlt().ReadSByte();
 			string boatname = packet.GetScheduleAlt().ReadString();
-			sbyte hangar_id = packet.GetScheduleAlt().ReadRawSByte();
-			short id_body = packet.GetScheduleAlt().ReadInt16Value();
-			short id_icon = packet.GetScheduleAlt().ReadInt16Value();
+			sbyte hangar_id = packet.GetScheduleAlt().ReadSByte();
+			short id_body = packet.GetScheduleAlt().ReadInt16BigEndian();
+			short id_icon = packet.GetScheduleAlt().ReadInt16BigEndian();
 			result = new ObjectSprite(id, id_icon, id_body, boatname, hangar_id);
 		}
 		catch (System.Exception)

@@ -86,7 +86,7 @@ public partial class GameScreen : GameState
         {
             return false;
         }
-        if (Actor3.Distance(target.X, target.Y, Player.X, Player.Y) < 120)
+        if (Actor3.Distance(target.PositionX, target.PositionY, Player.PositionX, Player.PositionY) < 120)
         {
             return false;
         }
@@ -103,7 +103,7 @@ public partial class GameScreen : GameState
         {
             return true;
         }
-        if (target.CanMove())
+        if (target.CanMove)
         {
             return true;
         }
@@ -125,7 +125,7 @@ public partial class GameScreen : GameState
         ObjectList items = new ObjectList();
         items.AddTrailing(new Unit(Strings.SyncLabel, 4, 0, (FrameRenderer)this));
         items.AddTrailing(Menu);
-        GameClient.Broadcast(Strings.SyncCommand, items, true);
+        GameClient.ShowDialog(Strings.SyncCommand, items, true);
     }
 
     public static void SpawnInitialTiles()
@@ -146,9 +146,9 @@ public partial class GameScreen : GameState
     public static SpriteObject RandomizeTile(SpriteObject tile)
     {
         int activeArea = 0;
-        tile.VelocityX = -TrigLookup.RandomInRangeB(-93, -52);
+        tile.VelocityX = -TrigLookup.RandomWithSign(-93, -52);
         tile.FrameWidth = TrigLookup.RandomWithSign(-35, -90);
-        tile.FrameHeight = TrigLookup.RandomInRangeB(6, 3) / 8;
+        tile.FrameHeight = TrigLookup.RandomWithSign(6, 3) / 8;
         tile.SheetIndex = -175;
         if (TrigLookup.RandomWithSign(7) == 2)
         {

@@ -30,7 +30,7 @@ public partial class GameScreen : GameState {
         GameClient.ActivePopup = null;
         BeginPhaseThree(MapState);
         BulletList.DropAll();
-        if (GameClient.PathSearch.IsReady()) {
+        if (GameClient.Map.IsReady()) {
             if (Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3) {
                 Actor.NotifyMatchingItems(7);
             }
@@ -48,7 +48,7 @@ public partial class GameScreen : GameState {
         for (int i = 0; i < ActorList.TotalCount(); i++) {
             Actor3 actor = (Actor3)ActorList.FetchAt(i);
             if ((object)actor != (object)Player) {
-                if ((int)actor.State != -29 || (int)actor.OwnerId != (int)Player.Id) {
+                if ((int)actor.State != -29 || (int)actor.OwnerId != (int)Player.Identifier) {
                     actor.IsRemoved = true;
                 }
             }
@@ -65,19 +65,19 @@ public partial class GameScreen : GameState {
                     if (!AutoPlayBot.IsAutoModeActive) {
                         break;
                     }
-                    short actorId = command.GetScheduleAlt().ReadShort();
+                    short actorId = command.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte actorType = command.GetScheduleAlt().ReadSByte();
-                    Actor3 actor = Actor3.FindActor(actorId, actorType);
-                    if (actor == null || GameClient.IsLowGraphics && (object)Player != (object)actor && Actor3.Distance(Player.X, Player.Y, actor.X, actor.Y) >= 240) {
+                    Actor3 actor = Actor3.Find(actorId, actorType);
+                    if (actor == null || GameClient.IsLowGraphics && (object)Player != (object)actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 240) {
                         break;
                     }
                     if (actor.SyncTimer <= 0) {
                         actor.FadeTimer = 20;
                     }
                     actor.SyncTimer = FullCharge;
-                    actor.ServerX = command.GetScheduleAlt().ReadInt();
-                    actor.ServerY = command.GetScheduleAlt().ReadInt();
-                    short moveId = command.GetScheduleAlt().ReadShort();
+                    actor.ServerX = command.GetScheduleAlt().ReadInt32BigEndian();
+                    actor.ServerY = command.GetScheduleAlt().ReadInt32BigEndian();
+                    short moveId = command.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte stepCount = command.GetScheduleAlt().ReadSByte();
                     if (stepCount <= 0) {
                         CommandQueue.DeleteSlot(i);
@@ -87,25 +87,25 @@ public partial class GameScreen : GameState {
                     ObjectList path = new ObjectList();
                     SpawnInfo spawn;
                     for (int j = 0; j < stepCount; j++) {
-                        short pointId = command.GetScheduleAlt().ReadShort();
+                        short pointId = command.GetScheduleAlt().ReadInt16BigEndian();
                         sbyte pointType = command.GetScheduleAlt().ReadSByte();
                         Point3D point = new Point3D(pointId, pointType);
-                        int x = command.GetScheduleAlt().ReadInt();
+                        int x = command.GetScheduleAlt().ReadInt32BigEndian();
                         int z = 0;
                         if (command.Flags == 0) {
-                            z = command.GetScheduleAlt().ReadInt();
+                            z = command.GetScheduleAlt().ReadInt32BigEndian();
                         }
-                        int y = command.GetScheduleAlt().ReadInt();
+                        int y = command.GetScheduleAlt().ReadInt32BigEndian();
                         sbyte sampleCount = command.GetScheduleAlt().ReadSByte();
                         point.Samples = new int[(int)sampleCount];
                         point.Weights = new int[(int)sampleCount];
                         point.Offsets = new int[(int)sampleCount];
                         for (int k = 0; k < sampleCount; k++) {
-                            point.Samples[k] = command.GetScheduleAlt().ReadShort();
-                            point.Weights[k] = command.GetScheduleAlt().ReadShort();
-                            point.Offsets[k] = command.GetScheduleAlt().ReadShort();
+                            point.Samples[k] = command.GetScheduleAlt().ReadInt16BigEndian();
+                            point.Weights[k] = command.GetScheduleAlt().ReadInt16BigEndian();
+                            point.Offsets[k] = command.GetScheduleAlt().ReadInt16BigEndian();
                         }
-                        point.TranslatePosition(x, y, z);
+                        point.CopyPosition(x, y, z);
                         path.PushBack(point);
                     }
                     spawn = new SpawnInfo(-1, moveId);
@@ -124,7 +124,7 @@ public partial class GameScreen : GameState {
             GameClient.ShowMessage(Strings.RegionUnavailable);
             return;
         }
-        hoverHandler = GameClient.ShowSelectionPanel(Strings.SelectTitle, Strings.SelectMessage, Slot30);
+        hoverHandler = GameClient.CreateListItemAlt(Strings.SelectMessage, Slot30, false, Strings.SelectTitle);
         GameClient.SetOverlayDialog(hoverHandler);
     }
 }

@@ -147,16 +147,16 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public static short FindTargetAim()
 	{
-		if (ActiveBoss != null && ActiveBoss.Health > 0)
+		if (ActiveBoss != null && ActiveBoss.HitPoints > 0)
 		{
-			return ActiveBoss.Id;
+			return ActiveBoss.Identifier;
 		}
 		for (int i = 0; i < ActorList.CountNullSafe(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
-			if (!actor.IsVisible && actor.Health > 0 && Actor3.Distance(Player.X, Player.Y, actor.X, actor.Y) <= 160)
+			if (!actor.IsVisible && actor.HitPoints > 0 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 160)
 			{
-				return actor.Id;
+				return actor.Identifier;
 			}
 		}
 		return -1;
@@ -173,7 +173,7 @@ public partial class GameScreen : GameState
 		try
 		{
 			writer.SetIntSnapshot(value);
-			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetBuffer());
+			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetData());
 			writer.ClearPending();
 		}
 		catch (Exception)

@@ -76,14 +76,14 @@ public partial class GameScreen : GameState
             Actor3 actor = (Actor3)ActorList.FetchAt(i);
             if (actor != Player)
             {
-                if (actor.Kind != 99 || actor.OwnerId != Player.Id)
+                if (actor.Kind != 99 || actor.OwnerId != Player.Identifier)
                 {
                     actor.IsVisible = false;
                 }
             }
         }
         Boats.EraseAll();
-        GameClient.MainScreen.ResetPlayerStats();
+        GameClient.MainGameScreen.ResetPlayerStats();
     }
     /// <summary>
     /// Reads one scroll key per frame. On the first accepted input it only stores the current
@@ -97,12 +97,12 @@ public partial class GameScreen : GameState
             GameScreen.RoundIndex += 41;
             flag = false;
         }
-        else if (GameClient.CheckKeyCombo(1))
+        else if (GameClient.IsSkillKeyPressed(1))
         {
             GameScreen.RoundIndex -= -9;
             flag = true;
         }
-        else if (GameClient.CheckKeyCombo(0))
+        else if (GameClient.IsSkillKeyPressed(0))
         {
             GameScreen.ScrollY += -108;
             flag = true;
@@ -120,8 +120,8 @@ public partial class GameScreen : GameState
         GameScreen.ViewOffset = -62;
         if (!GameScreen.IsInitialized)
         {
-            GameScreen.MapWidth = GameState.ScrollOrigin.CurrentX;
-            GameScreen.MapHeight = GameState.ScrollOrigin.CurrentY;
+            GameScreen.MapWidth = GameState.enterSignal.CurrentX;
+            GameScreen.MapHeight = GameState.enterSignal.CurrentY;
             GameScreen.RoundIndex = 1;
             GameScreen.ScrollY = 1;
             GameScreen.IsInitialized = true;
@@ -133,17 +133,17 @@ public partial class GameScreen : GameState
         {
             GameScreen.RoundIndex = GameScreen.MapWidth;
         }
-        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.ScrollOrigin.MaxScrollX)
+        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.enterSignal.MaxScrollX)
         {
-            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.ScrollOrigin.MaxScrollX;
+            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.enterSignal.MaxScrollX;
         }
         if (GameScreen.MapHeight - GameScreen.ScrollY <= 1)
         {
             GameScreen.ScrollY = GameScreen.MapHeight;
         }
-        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.ScrollOrigin.MaxScrollY)
+        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.enterSignal.MaxScrollY)
         {
-            GameScreen.ScrollY = GameScreen.MapHeight - GameState.ScrollOrigin.MaxScrollY;
+            GameScreen.ScrollY = GameScreen.MapHeight - GameState.enterSignal.MaxScrollY;
         }
     }
     public override void Render2(CustomGuiRenderer renderer)
@@ -172,7 +172,7 @@ public partial class GameScreen : GameState
         // The shake offset is added first, then the negated camera origin, so the jitter moves the
         // whole scene drawn in map coordinates.
         renderer.AddOffsetToggle(GameScreen.ShakeOffsetX, GameScreen.ShakeOffsetY);
-        renderer.AddOffsetToggle(-GameState.ScrollOrigin.CurrentX, -GameState.ScrollOrigin.CurrentY);
+        renderer.AddOffsetToggle(-GameState.enterSignal.CurrentX, -GameState.enterSignal.CurrentY);
         if (GameScreen.BattleMode == 0)
         {
             if (TileMap.IsLoaded)
@@ -295,13 +295,13 @@ public partial class GameScreen : GameState
                 {
                     actor.RemoveDelay--;
                     actor.AdvanceTicks();
-                    actor.DepthY = actor.Y + actor.Gravity;
+                    actor.DepthY = actor.PositionY + actor.Gravity;
                 }
             }
             else
             {
                 actor.AdvanceTicks();
-                actor.DepthY = actor.Y + actor.Gravity;
+                actor.DepthY = actor.PositionY + actor.Gravity;
                 if (actor.Kind == 0)
                 {
                     if (this.IsInteractable(actor))
@@ -378,7 +378,7 @@ public partial class GameScreen : GameState
         // scrolled map position instead of following an actor.
         if (GameScreen.IsInitialized)
         {
-            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.enterSignal.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else if (GameScreen.MapState == 0)
         {
@@ -392,28 +392,28 @@ public partial class GameScreen : GameState
                     for (int num3 = 0; num3 < GameScreen.ActorList.CountNullSafe(); num3++)
                     {
                         Actor3 candidate = (Actor3)GameScreen.ActorList.LookupAt(num3);
-                        if (GameClient.PathSearch.CurrentMapId == 59)
+                        if (GameClient.Map.CurrentMapId == 59)
                         {
                             if (candidate.Kind != 1)
                             {
                                 continue;
                             }
-                            GameState.ScrollOrigin.Follow(candidate.X - InputRouter.ScaledWidth / 2, candidate.Y - InputRouter.ScaledHeight / 3 * 2);
+                            GameState.enterSignal.Follow(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
                             flag = true;
                             break;
                         }
                         if (candidate != GameScreen.Player)
                         {
-                            GameState.ScrollOrigin.Follow(candidate.X - InputRouter.ScaledWidth / 2, candidate.Y - InputRouter.ScaledHeight / 3 * 2);
+                            GameState.enterSignal.Follow(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
                             flag = true;
                             break;
                         }
                     }
-                    if (this.ArrowButton == null && GameClient.PathSearch.CurrentMapId != 59)
+                    if (this.ArrowButton == null && GameClient.Map.CurrentMapId != 59)
                     {
                         this.ArrowButton = new Unit(Strings.ArrowLabel, 47, this);
-                        GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.ArrowButton;
-                        GameClient.MainScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainScreen.ArrowButton, 0);
+                        GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.ArrowButton;
+                        GameClient.MainGameScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainGameScreen.ArrowButton, 0);
                     }
                 }
                 if (!flag)
@@ -423,24 +423,24 @@ public partial class GameScreen : GameState
                         // Map type 7 keeps the player four-fifths down the screen; other maps use
                         // two-thirds. With ScaledHeight 240 that is 192 versus 160. Division comes
                         // first, so 250 gives 250/3*2 = 166.
-                        GameState.ScrollOrigin.Follow(GameScreen.Player.X - InputRouter.ScaledWidth / 2, GameScreen.Player.Y - InputRouter.ScaledHeight / 5 * 4);
+                        GameState.enterSignal.Follow(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 5 * 4);
                     }
                     else
                     {
-                        GameState.ScrollOrigin.Follow(GameScreen.Player.X - InputRouter.ScaledWidth / 2, GameScreen.Player.Y - InputRouter.ScaledHeight / 3 * 2);
+                        GameState.enterSignal.Follow(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
                     }
                 }
             }
         }
         else if (GameScreen.CameraFocus == null)
         {
-            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.enterSignal.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else
         {
-            GameState.ScrollOrigin.Follow(GameScreen.CameraFocus.X - InputRouter.ScaledWidth / 2, GameScreen.CameraFocus.Y - InputRouter.ScaledHeight / 3 * 2);
+            GameState.enterSignal.Follow(GameScreen.CameraFocus.PositionX - InputRouter.ScaledWidth / 2, GameScreen.CameraFocus.PositionY - InputRouter.ScaledHeight / 3 * 2);
         }
-        GameState.ScrollOrigin.Advance();
+        GameState.enterSignal.Advance();
         // An expired boss is cleared together with the bottom ornament, so both disappear in the
         // same frame.
         if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.IsExpired())
@@ -536,7 +536,7 @@ public partial class GameScreen : GameState
             if (GameScreen.NoPlayerFrames >= 50)
             {
                 GameClient.PendingAvatarAction = 0;
-                GameClient.MainScreen.Avatar.Engage();
+                GameClient.MainGameScreen.Avatar.Engage();
             }
         }
         // Each case fires once per 4000-frame cycle. The offsets spread the layer resets and the
@@ -566,12 +566,12 @@ public partial class GameScreen : GameState
             if (TileMap.NewObjectCounter == 1000)
             {
                 TileMap.NewObjectCounter = 0;
-                GameClient.PathSearch.ApplyObjectsForward();
+                GameClient.Map.ApplyObjectsForward();
             }
             GamePacketHandler.CurrentMapId--;
             if (GamePacketHandler.CurrentMapId == 10)
             {
-                GameClient.PathSearch.ApplyObjectsForward();
+                GameClient.Map.ApplyObjectsForward();
                 for (int num9 = 0; num9 < TileMap.ObjectLayers.Length; num9++)
                 {
                     TrigLookup.SortRankedAll(TileMap.ObjectLayers[num9]);

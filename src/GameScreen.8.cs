@@ -5,29 +5,29 @@ public partial class GameScreen : GameState
 {
 	public void Render4(CustomGuiRenderer canvas)
 	{
-		if (GameClient.Weather != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Weather.DrawBack(canvas);
+			GameClient.SecondaryMenuState.DrawBack(canvas);
 		}
 		for (int i = 0; i < Backgrounds.CountNullSafe(); i++)
 		{
-			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.ScrollOrigin.Camera);
+			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.enterSignal.Camera);
 		}
 		DrawComponentsAt(canvas, 0);
 		DrawComponentsAt(canvas, 1);
-		GameClient.PathSearch.DrawTilesAlt(canvas);
+		GameClient.Map.DrawTilesAlt(canvas);
 		if (IsBossIntro)
 		{
 			// Cells are 24 pixels, so a 40 by 30 grid is covered by a 960 by 720 rectangle.
-			canvas.DrawHalfTransparentRect(0, 0, GameClient.PathSearch.CellColumns * 24, GameClient.PathSearch.CellRows * 24, FlashColor);
+			canvas.DrawHalfTransparentRect(0, 0, GameClient.Map.CellColumns * 24, GameClient.Map.CellRows * 24, FlashColor);
 		}
 		else if (FlashDuration > 0)
 		{
 			canvas.DrawFrame(FlashX, FlashY, FlashDuration, FlashIntensity, FlashColor);
 		}
-		if (GameClient.Weather != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Weather.DrawFront(canvas);
+			GameClient.SecondaryMenuState.DrawFront(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -40,7 +40,7 @@ public partial class GameScreen : GameState
 			{
 				// Each loop has three animation phases. For example, Loops 2 and Phase 1 give cell
 				// 7.
-				FrameRenderer.TextureFrame18.DrawCell(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
+				FrameRenderer.TextureFrame18.DrawTile(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
 			}
 		}
 		GameScreen3.DrawBadge(canvas);
@@ -89,8 +89,8 @@ public partial class GameScreen : GameState
 		projectileIndex = 0;
 		// Sentinel depth for the actor side once ActorList is exhausted. It must sit below any
 		// real Y so that remaining layer objects win the comparison.
-		placeholderCreature.Y = 10000;
-		Cannons.Y = 10000;
+		placeholderCreature.PositionY = 10000;
+		Cannons.PositionY = 10000;
 		// Merges two Y-sorted sequences, the sorted actors and object layer 3, so that whichever
 		// is higher on screen is drawn first. The side that has run out is replaced by a
 		// placeholder at Y 10000, so the comparison always picks the other side.
@@ -222,7 +222,7 @@ public partial class GameScreen : GameState
 			// title. State 4 hides the title.
 			if (ActiveBoss.ControlType == 0 || ActiveBoss.ControlType == 2)
 			{
-				ActiveBoss.DrawStatusBar(canvas, ActiveBoss.Health, 1);
+				ActiveBoss.DrawStatusBar(canvas, ActiveBoss.HitPoints, 1);
 			}
 			if (ActiveBoss.State != 4 && (ActiveBoss.ControlType == 0 || ActiveBoss.ControlType == 1))
 			{
@@ -237,7 +237,7 @@ public partial class GameScreen : GameState
 				// A frozen player shows the level tick above its head instead of its chat bubble.
 				if (actor2 == Player && Actor.IsFrozen)
 				{
-					Actor.ProcessLevelTick(canvas, Player.X, Player.Y - Player.Size);
+					Actor.ProcessLevelTick(canvas, Player.PositionX, Player.PositionY - Player.Size);
 				}
 				else if (actor2.ChatBubble != null)
 				{
@@ -261,7 +261,7 @@ public partial class GameScreen : GameState
 			// Resets the canvas transform so the HUD is positioned in screen coordinates rather
 			// than world coordinates.
 			GameClient.ResetCanvasTransform(canvas);
-			if (GameClient.CurrentScreen == GameClient.GameplayScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
 			{
 				if (!GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
@@ -296,7 +296,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.GameplayScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);
@@ -438,8 +438,8 @@ public partial class GameScreen : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.MoveMode = 2;
-		GameClient.ActionMode = 2;
+		GameClient.PoseGroup = 2;
+		GameClient.PoseFrame = 2;
 	}
 
 	public static void QueueSpawnEffect(short effectId, int kind, int x, int y, int delay, sbyte speed, Actor3 owner)
@@ -476,7 +476,7 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[3].PushItem(wake);
 		if (resort)
 		{
-			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[1]);
+			TrigLookup.SortRankedAll(TileMap.ObjectLayers[1]);
 		}
 	}
 

@@ -83,8 +83,8 @@ public partial class GameScreen : GameState
 		// zeroes both offsets.
 		if (!IsInitialized)
 		{
-			MapWidth = GameState.ScrollOrigin.Left;
-			MapHeight = GameState.ScrollOrigin.Top;
+			MapWidth = GameState.enterSignal.Left;
+			MapHeight = GameState.enterSignal.Top;
 			RoundIndex = 0;
 			ScrollY = 0;
 			IsInitialized = true;
@@ -97,17 +97,17 @@ public partial class GameScreen : GameState
 		{
 			RoundIndex = MapWidth;
 		}
-		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.Width)
+		if (MapWidth - RoundIndex >= GameState.enterSignal.Width)
 		{
-			RoundIndex = MapWidth - GameState.ScrollOrigin.Width;
+			RoundIndex = MapWidth - GameState.enterSignal.Width;
 		}
 		if (MapHeight - ScrollY <= 0)
 		{
 			ScrollY = MapHeight;
 		}
-		if (MapHeight - ScrollY >= GameState.ScrollOrigin.Height)
+		if (MapHeight - ScrollY >= GameState.enterSignal.Height)
 		{
-			ScrollY = MapHeight - GameState.ScrollOrigin.Height;
+			ScrollY = MapHeight - GameState.enterSignal.Height;
 		}
 	}
 
@@ -144,7 +144,7 @@ public partial class GameScreen : GameState
 
 	public static bool HasNoCooldownState()
 	{
-		if (GameClient.PathSearch.Active != -32 && GameClient.PathSearch.Active != -14)
+		if (GameClient.Map.Active != -32 && GameClient.Map.Active != -14)
 		{
 			return false;
 		}
@@ -197,7 +197,7 @@ public partial class GameScreen : GameState
 		{
 			return true;
 		}
-		if (Actor3.Distance(Player.X, Player.Y, target.X, target.Y) >= 120)
+		if (Actor3.Distance(Player.PositionX, Player.PositionY, target.PositionX, target.PositionY) >= 120)
 		{
 			if (target.FarTicks < 20)
 			{
@@ -228,7 +228,7 @@ public partial class GameScreen : GameState
 		{
 			return false;
 		}
-		if (Actor3.SignedDistance(target.X, target.Y, Player.X, Player.Y) < -70)
+		if (Actor3.Distance(target.PositionX, target.PositionY, Player.PositionX, Player.PositionY) < -70)
 		{
 			return true;
 		}
@@ -249,7 +249,7 @@ public partial class GameScreen : GameState
 		{
 			return true;
 		}
-		if (Actor3.Distance(target.X, target.Y, Player.X, Player.Y) < -29)
+		if (Actor3.Distance(target.PositionX, target.PositionY, Player.PositionX, Player.PositionY) < -29)
 		{
 			return false;
 		}
@@ -261,7 +261,7 @@ public partial class GameScreen : GameState
 		ObjectList menuItems = new ObjectList();
 		menuItems.PushBack(new Unit(Strings.Resume, 2, 1, (FrameRenderer)this));
 		menuItems.PushBack(Menu);
-		GameClient.OpenMenu(Strings.PauseTitle, menuItems, true);
+		GameClient.ShowDialog(Strings.PauseTitle, menuItems, true);
 	}
 
 	/// <summary>
@@ -316,7 +316,7 @@ public partial class GameScreen : GameState
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
 			if (actor.Faction != 0)
 			{
-				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 55, actor.Id, (FrameRenderer)this);
+				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 55, actor.Identifier, (FrameRenderer)this);
 				menuItems.AddEntry(actorItem);
 			}
 		}
@@ -333,7 +333,7 @@ public partial class GameScreen : GameState
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
 			if (actor.Faction != 0)
 			{
-				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 31, actor.Id, (FrameRenderer)this);
+				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 31, actor.Identifier, (FrameRenderer)this);
 				menuItems.PushBack(actorItem);
 			}
 		}
@@ -404,10 +404,10 @@ public partial class GameScreen : GameState
 
 	public static SpriteObject InitializeLabel(SpriteObject label)
 	{
-		label.VelocityX = -TrigLookup.RandomInRangeB(-26, 68);
+		label.VelocityX = -TrigLookup.RandomWithSign(-26, 68);
 		label.FrameWidth = TrigLookup.RandomWithSign(-92, -14);
 		// Integer division drops any remainder of the value divided by 8.
-		label.FrameHeight = TrigLookup.RandomInRangeB(4, 6) / 8;
+		label.FrameHeight = TrigLookup.RandomWithSign(4, 6) / 8;
 		label.SheetIndex = -66;
 		if (TrigLookup.RandomWithSign(4) == 0)
 		{
@@ -435,21 +435,21 @@ public partial class GameScreen : GameState
 	public void DrawHud(CustomGuiRenderer renderer)
 	{
 		renderer.SetColorFromInt(3278096);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
 		renderer.SetColorFromInt(16079230);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
 		renderer.SetColorFromInt(16086933);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
 		renderer.SetColorFromInt(13242941);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
 		renderer.SetColorFromInt(11538486);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
 		renderer.SetColorFromInt(15963050);
 		for (int i = InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12; i < InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 12; i += 12)
 		{
-			renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + i, InputRouter.ScaledWidth, 1);
+			renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + i, InputRouter.ScaledWidth, 1);
 		}
 		for (int j = 0; j < ParticleList.CountNullSafe(); j++)
 		{
@@ -458,7 +458,7 @@ public partial class GameScreen : GameState
 			if (particle.Size <= 1)
 			{
 				renderer.SetColorFromInt(particle.SheetIndex);
-				renderer.DrawRect(GameState.ScrollOrigin.Left + particle.X - particle.FrameWidth / 2, GameState.ScrollOrigin.Top + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
+				renderer.DrawRect(GameState.enterSignal.Left + particle.X - particle.FrameWidth / 2, GameState.enterSignal.Top + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
 			}
 		}
 	}
@@ -506,16 +506,16 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public static short FindTargetId()
 	{
-		if (ActiveBoss != null && ActiveBoss.Health > 1)
+		if (ActiveBoss != null && ActiveBoss.HitPoints > 1)
 		{
-			return ActiveBoss.Id;
+			return ActiveBoss.Identifier;
 		}
 		for (int i = 0; i < ActorList.CountOrSentinel(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.ReadItemAt(i);
-			if (!actor.IsHidden && actor.Health > 1 && Actor3.Distance(Player.X, Player.Y, actor.X, actor.Y) <= 108)
+			if (!actor.IsHidden && actor.HitPoints > 1 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 108)
 			{
-				return actor.Id;
+				return actor.Identifier;
 			}
 		}
 		return -1;
@@ -554,7 +554,7 @@ public partial class GameScreen : GameState
 		{
 			writer.SetIntValue(value);
 			// The file name starts with the machine name, so each machine keeps its own report.
-			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetFragment());
+			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetData());
 			writer.ClearPending();
 		}
 		catch (Exception)

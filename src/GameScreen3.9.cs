@@ -56,11 +56,11 @@ public partial class GameScreen3
 
 	public static bool IsSpecialAvailable()
 	{
-		if (GameScreen3.BottomBar == null || GameClient.PathSearch == null)
+		if (GameScreen3.BottomBar == null || GameClient.Map == null)
         {
             return false;
         }
-        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.PathSearch.Active == 20 || GameClient.PathSearch.Active == -147 || GameClient.PathSearch.Active == 85 || GameClient.PathSearch.Active >= 163 && GameClient.PathSearch.Active >= -170) && false;
+        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.Map.Active == 20 || GameClient.Map.Active == -147 || GameClient.Map.Active == 85 || GameClient.Map.Active >= 163 && GameClient.Map.Active >= -170) && false;
 	}
 
 	private void DrawSettingsPanel(CustomGuiRenderer renderer)
@@ -243,14 +243,14 @@ public partial class GameScreen3
         int num = GameClient.MouseX + GameState.enterSignal.ScrollX;
         int num2 = GameClient.MouseY + GameState.enterSignal.ScrollY;
         Actor3 target = null;
-        if (GameClient.PointerPressed)
+        if (GameClient.IsPointerPressed)
         {
             if (this.PathStep == 0)
             {
                 this.IsRetreating = false;
                 // Targets are searched only when the click is within AlertDistance - 15 of the
                 // player, or when the player's ActionState is 4.
-                if (Actor3.Distance(num, num2, GameScreen.Player.PosX, GameScreen.Player.PosY) <= Actor.AlertDistance - 15 || GameScreen.Player.ActionState == 4)
+                if (Actor3.Distance(num, num2, GameScreen.Player.PositionX, GameScreen.Player.PositionY) <= Actor.AlertDistance - 15 || GameScreen.Player.ActionState == 4)
                 {
                     target = this.FindNearestTarget(num, num2);
                 }
@@ -263,22 +263,22 @@ public partial class GameScreen3
                     GameScreen.ActiveBoss = target;
                     // A target within AlertDistance consumes the click. A skill shot is fired only
                     // if the player can enter the target's tile.
-                    if (Actor3.Distance(target.PosX, target.PosY, GameScreen.Player.PosX, GameScreen.Player.PosY) <= Actor.AlertDistance && GameScreen.Player.ActionState != 4)
+                    if (Actor3.Distance(target.PositionX, target.PositionY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) <= Actor.AlertDistance && GameScreen.Player.ActionState != 4)
                     {
-                        GameClient.PointerPressed = false;
+                        GameClient.IsPointerPressed = false;
                         GameScreen.ActiveBoss.OnTargeted();
                         GameScreen3.HasPendingHint = true;
                         int num3 = 1;
                         if (GameScreen.Player.CanEnterTile(GameScreen.ActiveBoss))
                         {
                             num3 = 0;
-                            GameScreen.FireSkillShot(24, (sbyte)num3, GameScreen.ActiveBoss.PosX, GameScreen.ActiveBoss.PosY, GameScreen.ActiveBoss.ItemId2, GameScreen.ActiveBoss.Kind, 0, null);
+                            GameScreen.FireSkillShot(24, (sbyte)num3, GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, GameScreen.ActiveBoss.ItemId2, GameScreen.ActiveBoss.Kind, 0, null);
                             this.IsRetreating = true;
                         }
                         this.PathNodes = null;
                     }
                 }
-                int num4 = GameClient.PathSearch.GetTileType(num, num2);
+                int num4 = GameClient.Map.GetTileType(num, num2);
                 // Tile types -1 and 1 count as not walkable. Three points 24 px apart on a row 24
                 // px lower are then probed from left to right, and the first walkable one is used.
                 // A click at (100, 200) probes (76, 224), (100, 224) and (124, 224).
@@ -289,25 +289,25 @@ public partial class GameScreen3
                     int num7 = -1;
                     // Near the bottom of the map the probe row is taken 24 px above the click
                     // instead.
-                    if (num2 + GameState.enterSignal.ScrollY > GameClient.PathSearch.PixelHeight - 140)
+                    if (num2 + GameState.enterSignal.ScrollY > GameClient.Map.PixelHeight - 140)
                     {
                         num6 = num2 - 24;
                     }
                     for (int i = 0; i < 3; i++)
                     {
-                        num7 = GameClient.PathSearch.GetTileType(num5 + i * 24, num6);
+                        num7 = GameClient.Map.GetTileType(num5 + i * 24, num6);
                         if (num7 != -1 && num7 != 1)
                         {
                             num = num5 + i * 24;
                             num2 = num6;
-                            num4 = GameClient.PathSearch.GetTileType(num, num2);
+                            num4 = GameClient.Map.GetTileType(num, num2);
                             break;
                         }
                     }
                 }
                 if (num4 != -1 && num4 != 1 && GameScreen.Player.ActionState != 4)
                 {
-                    if (num > GameScreen.Player.PosX)
+                    if (num > GameScreen.Player.PositionX)
                     {
                         this.PathDirection = 2;
                     }
@@ -318,7 +318,7 @@ public partial class GameScreen3
                     // FindPath is given the clicked tile first and the player's tile second, both
                     // as pixels divided by TileSize, with a limit of 100; a result longer than 100
                     // nodes is dropped below.
-                    this.PathNodes = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, GameScreen.Player.PosX / TileMap.TileSize, GameScreen.Player.PosY / TileMap.TileSize, 100, GameScreen.Player);
+                    this.PathNodes = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 100, GameScreen.Player);
                     this.PathStartX = num;
                     this.PathStartY = num2;
                     if (this.PathNodes != null && this.PathNodes.Length > 100)
@@ -335,7 +335,7 @@ public partial class GameScreen3
                     this.PathNodes = null;
                     if (GameScreen3.EnemyList.CountNullSafe() > 0)
                     {
-                        GameClient.PointerPressed = false;
+                        GameClient.IsPointerPressed = false;
                     }
                 }
             }
@@ -350,8 +350,8 @@ public partial class GameScreen3
                 // path begins from where the player stands.
                 GameScreen.Player.SpeedX = 0;
                 GameScreen.Player.SpeedY = 0;
-                GameScreen.Player.StartX = GameScreen.Player.PosX;
-                GameScreen.Player.StartY = GameScreen.Player.PosY;
+                GameScreen.Player.StartX = GameScreen.Player.PositionX;
+                GameScreen.Player.StartY = GameScreen.Player.PositionY;
                 if (GameScreen.Player.Path != null)
                 {
                     GameScreen.Player.PathState = 2;
@@ -374,7 +374,7 @@ public partial class GameScreen3
                         GameScreen.Player.PendingTarget = null;
                     }
                 }
-                GameClient.PointerPressed = false;
+                GameClient.IsPointerPressed = false;
             }
             this.PathStep--;
         }
@@ -422,7 +422,7 @@ public partial class GameScreen3
 
 	public static void DrawPulsingMarker(CustomGuiRenderer renderer)
 	{
-		if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.IsDead() || GameScreen.ActiveBoss.IsHidden)
+		if (GameScreen.ActiveBoss == null || GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.IsDead || GameScreen.ActiveBoss.IsHidden)
         {
             return;
         }
@@ -430,7 +430,7 @@ public partial class GameScreen3
         // A frame with no columns is drawn as one still image, with no pulse.
         if (FrameRenderer.TextureFrame12.Columns == 0)
         {
-            renderer.DrawTextureAt(FrameRenderer.TextureFrame12.Image, target.PosX, target.PosY - target.BodyHeight - target.OffsetY - target.LiftY - GameClient.FrameCounter % 1, 3);
+            renderer.DrawTextureAt(FrameRenderer.TextureFrame12.Image, target.PositionX, target.PositionY - target.BodyHeight - target.OffsetY - target.LiftY - GameClient.FrameCounter % 1, 3);
             return;
         }
         // PulseStep moves one step every fourth frame, rising to Columns and falling back to 0, so
@@ -457,6 +457,6 @@ public partial class GameScreen3
                 GameScreen3.IsPulsingUp = true;
             }
         }
-        FrameRenderer.TextureFrame12.DrawFrameAlt(GameScreen3.PulseStep, target.PosX, target.PosY - target.BodyHeight - target.OffsetY - target.LiftY - 4, 1, 2, renderer);
+        FrameRenderer.TextureFrame12.DrawFrameAlt(GameScreen3.PulseStep, target.PositionX, target.PositionY - target.BodyHeight - target.OffsetY - target.LiftY - 4, 1, 2, renderer);
 	}
 }

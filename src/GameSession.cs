@@ -139,6 +139,11 @@ public class GameSession : ConnectionHandler {
 			this.host = BitCodec.AcquireInstance ().DecodeSpaceBinary ("0000000000000000000000000000000000000000010111111001010001011001 0000000000000000000000000000000000000000000011010101101110011011 0000000000000000000000000000000000000000010111111011011110111111 0000000000000000000000000000000000000000001111101100111001110001 0000000000000000000000000000000000000000001111101100111001110001 0000000000000000000000000000000000000000010010100111100001001101 0000000000000000000000000000000000000000010111111011011110111111 0000000000000000000000000000000000000000010111111001010001011001 0000000000000000000000000000000000000000011001101001100101101001 0000000000000000000000000000000000000000001111101100111001110001 0000000000000000000000000000000000000000010111111011011110111111 0000000000000000000000000000000000000000010111111001010001011001 0000000000000000000000000000000000000000001111101100111001110001 0000000000000000000000000000000000000000010010100111100001001101");
 			this.port = 2239;
 			this.host = "203.0.113.10";
+			// GAME_SERVER_HOST / GAME_SERVER_PORT point the connection elsewhere (e.g. a local stand-in).
+			string envHost = Environment.GetEnvironmentVariable ("GAME_SERVER_HOST");
+			if (!string.IsNullOrEmpty (envHost)) this.host = envHost;
+			string envPort = Environment.GetEnvironmentVariable ("GAME_SERVER_PORT");
+			if (!string.IsNullOrEmpty (envPort)) this.port = int.Parse (envPort);
 			hasKey = false;
 			tcpClient = null;
 			RuntimeUtils.LogEntry ("connecting...!  host: " + host + " port: " + port.ToString ());
@@ -154,11 +159,11 @@ public class GameSession : ConnectionHandler {
 		IsConnected = true;
 		try {
 			ConnectSessionB (host, port);
-			Listener.MIGIFMHAEDI ();
+			Listener.OnConnected ();
 		} catch (Exception) {
 			if (Listener != null) {
 				ResetAfterConnectFailure ();
-				Listener.OAIJIHMFNDB ();
+				Listener.OnConnectFailed ();
 			}
 		}
 	}
@@ -182,7 +187,7 @@ public class GameSession : ConnectionHandler {
 			WriteMessage (new CipherContext ((sbyte)-27)); //key
 		} catch (Exception) {
 			if (Listener != null) {
-				Listener.OAIJIHMFNDB ();
+				Listener.OnConnectFailed ();
 			}
 		}
 	}
@@ -337,14 +342,14 @@ public class GameSession : ConnectionHandler {
 				MainQueue.DeleteSlot (0);
 				return;
 			}
-			Listener.JJLMOPDHMLA (message);
+			Listener.OnMessage (message);
 			MainQueue.DeleteSlot (0);
 		}
 	}
 
 	public static void RouteToMainThread (CipherContext message) {
 		if (Thread.CurrentThread.Name == Main.mainThreadName) {
-			Listener.JJLMOPDHMLA (message);
+			Listener.OnMessage (message);
 			return;
 		}
 		MainQueue.EnlistItem (message);
@@ -352,7 +357,7 @@ public class GameSession : ConnectionHandler {
 
 	public static void RouteToMainThreadB (CipherContext message) {
 		if (Thread.CurrentThread.Name == Main.mainThreadName) {
-			Listener.JJLMOPDHMLA (message);
+			Listener.OnMessage (message);
 			return;
 		}
 		MainQueue.AddTrailing (message);
@@ -360,7 +365,7 @@ public class GameSession : ConnectionHandler {
 
 	public static void RouteToMainThreadC (CipherContext message) {
 		if (Thread.CurrentThread.Name == Main.mainThreadName) {
-			Listener.JJLMOPDHMLA (message);
+			Listener.OnMessage (message);
 			return;
 		}
 		MainQueue.AddItemTail (message);
@@ -368,7 +373,7 @@ public class GameSession : ConnectionHandler {
 
 	public static void RouteToMainThreadD (CipherContext message) {
 		if (Thread.CurrentThread.Name == Main.mainThreadName) {
-			Listener.JJLMOPDHMLA (message);
+			Listener.OnMessage (message);
 			return;
 		}
 		MainQueue.PushBack (message);
@@ -574,10 +579,10 @@ public class GameSession : ConnectionHandler {
 
 	private static void ApplyWebSocketKey (CipherContext message) {
 		try {
-			int keyLength = message.GetScheduleAlt ().OEBNPEFIIMK ();
+			int keyLength = message.GetScheduleAlt ().ReadInt32BigEndian ();
 			KeyTable = new sbyte[keyLength];
 			for (int i = 0; i < keyLength; i++) {
-				KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
+				KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
 			}
 			for (int i = 0; i < KeyTable.Length - 1; i++) {
 				KeyTable[i + 1] ^= KeyTable[i];
@@ -659,7 +664,7 @@ public class GameSession : ConnectionHandler {
 		connectStartTime = TickNow ();
 		SendWebSocketMessage (new CipherContext ((sbyte)-27));
 		if (Listener != null) {
-			Listener.MIGIFMHAEDI ();
+			Listener.OnConnected ();
 		}
 	}
 
@@ -672,9 +677,9 @@ public class GameSession : ConnectionHandler {
 		if (!closeNotified && Listener != null) {
 			closeNotified = true;
 			if (wasConnecting) {
-				Listener.OAIJIHMFNDB ();
+				Listener.OnConnectFailed ();
 			} else {
-				Listener.DOLBOPCPIGF ();
+				Listener.OnDisconnected ();
 			}
 		}
 	}
@@ -690,9 +695,9 @@ public class GameSession : ConnectionHandler {
 		if (!closeNotified && Listener != null) {
 			closeNotified = true;
 			if (wasConnecting) {
-				Listener.OAIJIHMFNDB ();
+				Listener.OnConnectFailed ();
 			} else {
-				Listener.DOLBOPCPIGF ();
+				Listener.OnDisconnected ();
 			}
 		}
 	}
@@ -782,9 +787,9 @@ public class GameSession : ConnectionHandler {
 			}
 			if (GameSession.Listener != null) {
 				if (GameSession.TickNow () - GameSession.connectStartTime > 500) {
-					GameSession.Listener.DOLBOPCPIGF ();
+					GameSession.Listener.OnDisconnected ();
 				} else {
-					GameSession.Listener.OAIJIHMFNDB ();
+					GameSession.Listener.OnConnectFailed ();
 				}
 			}
 			if (GameSession.tcpClient != null) {
@@ -841,10 +846,10 @@ public class GameSession : ConnectionHandler {
 
 		private void ApplyKey (CipherContext message) {
 			try {
-				sbyte keyLength = message.GetScheduleAlt ().FBGLFAFGDOB ();
+				sbyte keyLength = message.GetScheduleAlt ().ReadSByte ();
 				GameSession.KeyTable = new sbyte[keyLength];
 				for (int i = 0; i < keyLength; i++) {
-					GameSession.KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
+					GameSession.KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
 				}
 				for (int i = 0; i < GameSession.KeyTable.Length - 1; i++) {
 					GameSession.KeyTable[i + 1] ^= GameSession.KeyTable[i];

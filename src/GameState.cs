@@ -10,8 +10,8 @@ public class GameState : FrameRenderer {
 	public override void Initialize() {
 	}
 	public virtual void StartIdle() {
-		GameClient.ResetState();
-		GameClient.MessageBox.IsActive = false;
+		GameClient.ResetInputState();
+		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
 		ClearTimers();
@@ -25,7 +25,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -50,8 +50,8 @@ public class GameState : FrameRenderer {
 	/// This is the only Start* entry that leaves the message box active.
 	/// </summary>
 	public virtual void StartMoving() {
-		GameClient.ResetState();
-		GameClient.MessageBox.IsActive = true;
+		GameClient.ResetInputState();
+		GameClient.MessageBox.IsRunning = true;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
 		ClearTimers();
@@ -79,7 +79,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -99,7 +99,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -131,8 +131,8 @@ public class GameState : FrameRenderer {
 			}
 			return true;
 		}
-		if ( GameClient.MessageBox.IsActive ) {
-			GameClient.MessageBox.IsActive = true;
+		if ( GameClient.MessageBox.IsRunning ) {
+			GameClient.MessageBox.IsRunning = true;
 			return false;
 		}
 		return false;
@@ -150,15 +150,15 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
 		ApplyCrouchPose();
 	}
 	public virtual void StartJumping() {
-		GameClient.ResetState();
-		GameClient.MessageBox.IsActive = false;
+		GameClient.ResetInputState();
+		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
 		ClearTimers();
@@ -169,13 +169,13 @@ public class GameState : FrameRenderer {
 	/// </summary>
 	public void ClearTimers() {
 		if ( LeftOrnament != null ) {
-			LeftOrnament.Timer = 0;
+			LeftOrnament.Cooldown = 0;
 		}
 		if ( RightOrnament != null ) {
-			RightOrnament.Timer = 0;
+			RightOrnament.Cooldown = 0;
 		}
 		if ( BottomOrnament != null ) {
-			BottomOrnament.Timer = 0;
+			BottomOrnament.Cooldown = 0;
 		}
 	}
 	/// <summary>
@@ -189,8 +189,8 @@ public class GameState : FrameRenderer {
 			}
 			return true;
 		}
-		if ( GameClient.MessageBox.IsActive ) {
-			GameClient.MessageBox.IsActive = true;
+		if ( GameClient.MessageBox.IsRunning ) {
+			GameClient.MessageBox.IsRunning = true;
 			return false;
 		}
 		return true;
@@ -202,7 +202,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearOverlayState();
 		ClearTimers();
@@ -212,7 +212,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -229,15 +229,15 @@ public class GameState : FrameRenderer {
 			}
 			return true;
 		}
-		if ( GameClient.MessageBox.IsActive ) {
-			GameClient.MessageBox.IsActive = false;
+		if ( GameClient.MessageBox.IsRunning ) {
+			GameClient.MessageBox.IsRunning = false;
 			return true;
 		}
 		return false;
 	}
 	public virtual void StartGuarding() {
-		GameClient.ResetState();
-		GameClient.MessageBox.IsActive = false;
+		GameClient.ResetInputState();
+		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
 		ClearTimers();
@@ -248,6 +248,10 @@ public class GameState : FrameRenderer {
 	/// argument.
 	/// </summary>
 	public GameState nextState;
+	/// <summary>
+	/// The value SetContextValue stores while this screen is current.
+	/// </summary>
+	public sbyte ContextValue;
 	/// <summary>
 	/// These are static, so all screens share them.
 	/// </summary>

@@ -66,7 +66,7 @@ public sealed class HaiTacWebInputReceiver : MonoBehaviour
 		}
 		if (activeField != null && !activeField.HandleEnterKey() && activeField.Dropdown != null)
 		{
-			activeField.Dropdown.JDMBINCGOBG();
+			activeField.Dropdown.Engage();
 		}
 		// The keyboard and capture flag are cleared after every delivery, so later input needs a
 		// new request.

@@ -220,7 +220,7 @@ public class ItemActionMenu : MenuPanel2
 				ItemSlot slot = (ItemSlot)Actor.ActiveObjects.LookupAt(j);
 				if (slot.MessageId == actor.CharacterId && actor.Status == 0)
 				{
-					slot.SetCoordinatesAlt6(actor.X, actor.Y, actor.Slot);
+					slot.SetCoordinatesAlt6(actor.PositionX, actor.PositionY, actor.Slot);
 				}
 			}
 		}

@@ -51,8 +51,8 @@ public class ItemGridPanel : MessageWindow {
             this.RightOrnament = this.DefaultItem;
             this.DefaultItem = FrameRenderer.AlignPosition(this.DefaultItem, 2);
         }
-        if (GameClient.IsTouchScreen) {
-            this.DefaultItem.SetPosition(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.CloseIcon, "");
+        if (GameClient.IsTouchMode) {
+            this.DefaultItem.Place(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.CloseIcon, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
         this.FrameWidth = panelWidth;
@@ -153,7 +153,7 @@ public class ItemGridPanel : MessageWindow {
                 if (entry.IconId >= 0) {
                     entry.DrawPrimaryPath(g, cellX + 3, cellY - 8);
                     if (entry.Tier == 2) {
-                        TextFont.DrawImage(4, cellX - 9, cellY - 8, 0, 3, g);
+                        TextFont.DrawTile(4, cellX - 9, cellY - 8, 0, 3, g);
                     } else {
                         TextTheme.Preset04.DrawTextBlock(g, entry.Lives.ToString() ?? "", cellX - 13, cellY - 12, 2);
                     }
@@ -170,7 +170,7 @@ public class ItemGridPanel : MessageWindow {
         GameClient.ResetCanvasTransform(g);
         for (int i = 0; i < this.Children.CountNullSafe(); i++) {
             Unit unit = (Unit)this.Children.LookupAt(i);
-            unit.Draw(g, unit.X, unit.Y);
+            unit.Render(g, unit.X, unit.Y);
         }
     }
 
@@ -197,10 +197,10 @@ public class ItemGridPanel : MessageWindow {
         if (this.Scrollbar != null) {
             if (GameClient.CheckDirectionKey(1)) {
                 GameClient.ClearKeyGroupAlt(1);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.ScrollStep);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.RowHeight);
             } else if (GameClient.CheckDirectionKey(3)) {
                 GameClient.ClearKeyGroupAlt(3);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.ScrollStep);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.RowHeight);
             }
         }
         if (this.Value7 == ModeSelect) {

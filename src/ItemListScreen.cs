@@ -58,7 +58,7 @@ public class ItemListScreen : ChatMessage
 		{
 			// The spinner advances one frame every 6 client frames and wraps at the sheet's frame
 			// count.
-			MessageWindow.IconSheet.DrawFrame((int)(GameClient.FrameCounter / 6 % (long)MessageWindow.IconSheet.FrameCount), this.PosX + this.LineWidth / 2, this.PosY + this.Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+			MessageWindow.IconSheet.DrawFrame((int)(GameClient.FrameCounter / 6 % (long)MessageWindow.IconSheet.Columns), this.PosX + this.LineWidth / 2, this.PosY + this.Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
 			return;
 		}
 		for (int i = 0; i < ItemListScreen.itemCatalog.CountNullSafe(); i++)
@@ -123,7 +123,7 @@ public class ItemListScreen : ChatMessage
 		int previousIndex = this.ScrollOffset;
 		if (GameClient.KeyDownBuffer[2])
 		{
-			GameClient.ReleaseKey(2);
+			GameClient.ClearKeyDown(2);
 			if (this.ScrollOffset > 0)
 			{
 				this.ScrollOffset--;
@@ -131,7 +131,7 @@ public class ItemListScreen : ChatMessage
 		}
 		else if (GameClient.KeyDownBuffer[8])
 		{
-			GameClient.ReleaseKey(8);
+			GameClient.ClearKeyDown(8);
 			if (this.ScrollOffset < ItemListScreen.itemCatalog.CountNullSafe() - 1)
 			{
 				this.ScrollOffset++;
@@ -154,7 +154,7 @@ public class ItemListScreen : ChatMessage
 			TextTheme.Preset06.DrawTextBlock(canvas, item.Label, x + 45 + (width - 52) / 2, y + 3, 2);
 			TextTheme.Preset04.DrawTextBlock(canvas, item.Target, x + 45 + (width - 52) / 2, y + 22, 2);
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite32, x + 4 + 16, y + 4 + 16, 3);
-			Actor3.DrawStatIcons(canvas, item.Left, item.Top, item.Right, x + 2 + 16, y + 54, 0);
+			Actor3.DrawFigure(canvas, item.Left, item.Top, item.Right, x + 2 + 16, y + 54, 0);
 			FrameRenderer.TextureFrame13.DrawFrame(item.Lifetime, x + 45 + (width - 52) / 10, y + 22 + 6, 0, 3, canvas);
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite27, x + 45 + (width - 52) / 5 * 4 + 5, y + 22 - 5, 0);
 			TextTheme.Preset04.DrawTextBlock(canvas, item.Slot.ToString() ?? "", x + 45 + (width - 52) / 5 * 4 + 18, y + 22 + 2, 2);
@@ -183,7 +183,7 @@ public class ItemListScreen : ChatMessage
 		this.Scroller = new LevelTracker(x, y, width, height, this.ColorIndex, 0, ItemListScreen.itemCatalog.CountNullSafe() * this.ColorIndex - height, true);
 		this.selectButton = new Unit(Strings.Select, 0, (FrameRenderer)this);
 		this.refreshButton = new Unit(Strings.Refresh, 1, (FrameRenderer)this);
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			this.BottomOrnament = this.selectButton;
 			this.LeftOrnament = this.refreshButton;

@@ -46,9 +46,9 @@ public class ItemMenu : MessageWindow
 			}
 			// The bottom clamp runs after the top clamp, so the bottom margin wins when the panel
 			// is taller than the space.
-			if (panelTop + panelHeight + 2 > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ)
+			if (panelTop + panelHeight + 2 > InputRouter.ScaledHeight - GameClient.ButtonHeight)
 			{
-				panelTop = InputRouter.ScaledHeight - panelHeight - 2 - GameClient.FJDEJLKIEEJ;
+				panelTop = InputRouter.ScaledHeight - panelHeight - 2 - GameClient.ButtonHeight;
 			}
 			// The scroll range is the full list height minus the visible height: 8*30-150 = 90. It
 			// is 0 when the list fits.
@@ -122,7 +122,7 @@ public class ItemMenu : MessageWindow
 		for (int j = 0; j < Children.CountNullSafe(); j++)
 		{
 			Unit child = (Unit)Children.LookupAt(j);
-			child.LJHDMCBDJJA(canvas, child.X, child.Y);
+			child.Render(canvas, child.X, child.Y);
 		}
 	}
 
@@ -162,10 +162,10 @@ public class ItemMenu : MessageWindow
 			}
 			// Clearing DLMNLFNIKNI stops the same press from also counting as an outside click
 			// below.
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 		}
 		// A press outside the panel engages DefaultItem, which closes the list.
-		if (GameClient.DLMNLFNIKNI && !GameClient.IsMouseInArea(panelLeft, panelTop, panelWidth, panelHeight))
+		if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(panelLeft, panelTop, panelWidth, panelHeight))
 		{
 			DefaultItem.Engage();
 		}
@@ -255,9 +255,9 @@ public class ItemMenu : MessageWindow
 			tooltipX = 8;
 		}
 		tooltipY = anchorY;
-		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			tooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
+			tooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
 		}
 		if (tooltipY < 8)
 		{

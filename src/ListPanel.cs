@@ -160,7 +160,7 @@ public class ListPanel : MessageWindow
 			}
 		}
 		HandleMenuInput2();
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			HandleInputBase();
 		}
@@ -195,7 +195,7 @@ public class ListPanel : MessageWindow
 		}
 		if (panelHeight > InputRouter.ScaledHeight - 26)
 		{
-			panelHeight = GameClient.CanvasHeight - 26;
+			panelHeight = GameClient.ScaledHeight - 26;
 		}
 		panelLeft = InputRouter.ScaledWidth / 2 - panelWidth / 2;
 		panelTop = InputRouter.ScaledHeight / 2 - panelHeight / 2 + 13;
@@ -207,7 +207,7 @@ public class ListPanel : MessageWindow
 		claimButton = new Unit(Strings.ClaimLabel, 13, this);
 		claimButton = FrameRenderer.AlignPosition(claimButton, 0);
 		DefaultItem = new Unit(Strings.CloseLabel, -1, this);
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			selectedIndex = 0;
 			RightOrnament = DefaultItem;
@@ -299,7 +299,7 @@ public class ListPanel : MessageWindow
 		UpdateSlots();
 		HandleInput();
 		// While a touch drag is in progress the selection is cleared.
-		if (GameClient.IsTouch && GameClient.IsPointerDragging && selectedIndex != -1)
+		if (GameClient.IsTouchMode && GameClient.IsDragging && selectedIndex != -1)
 		{
 			selectedIndex = -1;
 		}

@@ -43,7 +43,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSecondTabPanel() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Suspend();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -120,14 +120,14 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Suspend();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
 
     public void EnableFirstTabWithInvite() {
         showZoomPrompt = true;
-        GameSession.GetSession().Suspend();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -149,7 +149,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("%");
-            TrigLookup.WriteFileSafeI("How many you want to get ", holder.GetWindow());
+            TrigLookup.WriteFileSafeG("How many you want to get ", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -159,7 +159,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Danh sách đen");
-            TrigLookup.WriteFileSafeI("1.2.9", holder.GetBatch());
+            TrigLookup.WriteFileSafeG("1.2.9", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -176,7 +176,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("");
-            TrigLookup.WriteFileSafeB("Trang phục", holder.GetFragment());
+            TrigLookup.WriteFileSafeG("Trang phục", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -198,7 +198,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Đã lựa chọn tốc độ game về bình thường");
-            TrigLookup.WriteFileSafeI(string.Empty, holder.GetSignal());
+            TrigLookup.WriteFileSafeG(string.Empty, holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -244,7 +244,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Chức năng đang xây dựng");
-            TrigLookup.WriteFileSafeI("Heal value: ", holder.GetSection());
+            TrigLookup.WriteFileSafeG("Heal value: ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -268,7 +268,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabSocial() {
         showZoomPrompt = false;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -278,14 +278,14 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("");
-            TrigLookup.WriteFileSafeD("/bg/b150.png", holder.GetFragment());
+            TrigLookup.WriteFileSafeG("/bg/b150.png", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
 
     public void DisableFirstTabLocal() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Close();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -303,7 +303,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(" ");
-            TrigLookup.WriteFileSafeF(string.Empty, holder.GetPayload());
+            TrigLookup.WriteFileSafeG(string.Empty, holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -331,7 +331,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Eva");
-            TrigLookup.WriteFileSafeB("Hãy chọn cho tôi một người bạn nào", holder.GetWindow());
+            TrigLookup.WriteFileSafeG("Hãy chọn cho tôi một người bạn nào", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -412,14 +412,14 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(" (sub)");
-            TrigLookup.WriteFileSafeG("Active skill", holder.GetRawBytes());
+            TrigLookup.WriteFileSafeG("Active skill", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
 
     public void DisableSocialPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Suspend();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -429,7 +429,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Waiting for trade");
-            TrigLookup.WriteFileSafeD("Hải Tặc Black", holder.GetStream());
+            TrigLookup.WriteFileSafeG("Hải Tặc Black", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -451,7 +451,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Luffy 2");
-            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetSection());
+            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -461,7 +461,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("--- Index ---");
-            TrigLookup.WriteFileSafeC("Ruby: ", holder.GetFrame());
+            TrigLookup.WriteFileSafeG("Ruby: ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -471,7 +471,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Muốn trò chuyện với những người xung quanh thì bạn hãy chạm vào đây");
-            TrigLookup.WriteFileSafeI("Giant", holder.GetSection());
+            TrigLookup.WriteFileSafeG("Giant", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -499,7 +499,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("connect HTTP URL = ");
-            TrigLookup.WriteFileSafeD("You don't think chefs are special ?...huh.. Just take a look at my weapon.", holder.GetChunk());
+            TrigLookup.WriteFileSafeG("You don't think chefs are special ?...huh.. Just take a look at my weapon.", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -513,7 +513,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Cờ hiệu: ");
-            TrigLookup.WriteFileSafeF(string.Empty, holder.GetChunk());
+            TrigLookup.WriteFileSafeG(string.Empty, holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -523,7 +523,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("\n");
-            TrigLookup.WriteFileSafeF(string.Empty, holder.GetSamples());
+            TrigLookup.WriteFileSafeG(string.Empty, holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -540,7 +540,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("1.2.9");
-            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetFragment());
+            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -562,7 +562,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("");
-            TrigLookup.WriteFileSafeE("vũ khí thời trang", holder.GetBuffer());
+            TrigLookup.WriteFileSafeG("vũ khí thời trang", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -572,7 +572,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("dataeff_SKILL");
-            TrigLookup.WriteFileSafeC(string.Empty, holder.GetSegment());
+            TrigLookup.WriteFileSafeG(string.Empty, holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -619,7 +619,7 @@ public class LobbyPanel : GameState {
 
     public void DisableTradeTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -629,7 +629,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Kiểm tra");
-            TrigLookup.WriteFileSafeE("/", holder.GetBuffer());
+            TrigLookup.WriteFileSafeG("/", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -644,7 +644,7 @@ public class LobbyPanel : GameState {
 
     public void DisableInventoryTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Close();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -676,7 +676,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSocialTab() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -686,7 +686,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Lock");
-            TrigLookup.WriteFileSafeB("/interface/thong_thao.png", holder.GetRecord());
+            TrigLookup.WriteFileSafeG("/interface/thong_thao.png", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -799,7 +799,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("..");
-            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetContent());
+            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -830,7 +830,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabGuild() {
         showZoomPrompt = false;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -878,7 +878,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("/interface/bannerclan.png");
-            TrigLookup.WriteFileSafeF("\n", holder.GetSignal());
+            TrigLookup.WriteFileSafeG("\n", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -905,7 +905,7 @@ public class LobbyPanel : GameState {
 
     public void DisableThirdTabInventory() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Close();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -919,7 +919,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(string.Empty);
-            TrigLookup.WriteFileSafeG(" - ", holder.GetPayload());
+            TrigLookup.WriteFileSafeG(" - ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -978,7 +978,7 @@ public class LobbyPanel : GameState {
 
     public void EnableWorldTab() {
         showZoomPrompt = true;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1006,7 +1006,7 @@ public class LobbyPanel : GameState {
 
     public void DisableWorldTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Close();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1016,7 +1016,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(string.Empty);
-            TrigLookup.WriteFileSafeH("RAM erased. Please restart game", holder.GetSamples());
+            TrigLookup.WriteFileSafeG("RAM erased. Please restart game", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -1050,7 +1050,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("%");
-            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetBatch());
+            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -1106,7 +1106,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Stop selling");
-            TrigLookup.WriteFileSafeG("x", holder.GetSegment());
+            TrigLookup.WriteFileSafeG("x", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -1139,7 +1139,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Address");
-            TrigLookup.WriteFileSafeF("XP", holder.GetSignal());
+            TrigLookup.WriteFileSafeG("XP", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -1214,7 +1214,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Bản thân");
-            TrigLookup.WriteFileSafeA("Lv", holder.GetSection());
+            TrigLookup.WriteFileSafeG("Lv", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -1256,7 +1256,7 @@ public class LobbyPanel : GameState {
 
     public void DisableSocialTabFinal() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }

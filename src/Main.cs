@@ -180,14 +180,14 @@ public class Main : MonoBehaviour
 				options.PushBack(global::GameScreen.QuaternarySlot);
 				flag = true;
 			}
-			options.PushBack(global::GameClient.ActiveGameScreen.ConfirmOption);
+			options.PushBack(global::GameClient.MainGameScreen.ConfirmOption);
 			if (flag)
 			{
 				global::GameClient.ShowDisconnectDialog(text, options, false);
 			}
 			else
 			{
-				global::GameClient.ShowMessageDialog(text, options, false);
+				global::GameClient.ShowDialog(text, options, false);
 			}
 		}
 	}
@@ -316,7 +316,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToFriends()
 	{
-		global::GameSession.GetSession().CloseConnection();
+		global::GameSession.GetSession().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -346,7 +346,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToShop()
 	{
-		global::GameSession.GetSessionC().Release();
+		global::GameSession.GetSessionC().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -364,7 +364,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToMap()
 	{
-		global::GameSession.GetSession().CloseConnection();
+		global::GameSession.GetSession().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -728,7 +728,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset09();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateBlankMaterial();
 	}
 
@@ -760,7 +760,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset19();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -792,7 +792,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset48();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateMaterial();
 	}
 
@@ -824,7 +824,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset22();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -856,7 +856,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset43();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateBlankMaterial();
 	}
 }

@@ -101,10 +101,10 @@ public partial class MainMenuScreen : GameState
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.SelectedServerIndex = index;
-            if (GameSession.GetSessionB().IsOpen())
+            GameClient.ServerIndex = index;
+            if (GameSession.GetSessionB().IsConnectedNow())
             {
-                GameSession.GetSessionInstance().Refresh();
+                GameSession.GetSessionInstance().Disconnect();
             }
         }
     }
@@ -137,7 +137,7 @@ public partial class MainMenuScreen : GameState
     
     private void ShowTimeAgoLabel()
     {
-        DialogService.ShowMessage(" minute(s) ago", GameClient.GraphicsQuality);
+        DialogService.SaveInt(" minute(s) ago", GameClient.GraphicsQuality);
     }
     
     public static void AddFloatingText(short id, int kind, int x, int y, sbyte direction, Actor3 target)
@@ -158,10 +158,10 @@ public partial class MainMenuScreen : GameState
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.SelectedServerIndex = index;
-            if (GameSession.GetSessionC().IsReady())
+            GameClient.ServerIndex = index;
+            if (GameSession.GetSessionC().IsConnectedNow())
             {
-                GameSession.GetSession().Refresh();
+                GameSession.GetSession().Disconnect();
             }
         }
     }
@@ -286,7 +286,7 @@ public partial class MainMenuScreen : GameState
                 frameStyle = 1;
             }
             FrameRenderer.DrawPortrait(target, left, top, width, height, ((sbyte)(colorIndex)), frameStyle);
-            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.SelectedServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
+            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.ServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
                             + (this.ContentOffset - this.ScrollOffset)), 0);
             CustomGuiRenderer arrowTarget = renderer;
             LoadedImage arrowImage = OBPOIAGOALC_FillSprite();
@@ -319,11 +319,11 @@ public partial class MainMenuScreen : GameState
                 }
                 // The highlight appears only when CanUseFullFeatures is true.
                 if ((GameClient.CanUseFullFeatures() 
-                            && (i == GameClient.SelectedServerIndex)))
+                            && (i == GameClient.ServerIndex)))
                 {
                     renderer.SetColorFromInt(14194752);
                     renderer.DrawRect((this.Bounds.Left + 3), ((this.Bounds.Top + this.ContentOffset) 
-                                    + ((GameClient.SelectedServerIndex * this.Bounds.Height) 
+                                    + ((GameClient.ServerIndex * this.Bounds.Height) 
                                     + (3 + MainMenuScreen.BonusHeight))), (this.Bounds.Width - 4), 
                                     (this.Bounds.Height - 6));
                 }
@@ -335,8 +335,8 @@ public partial class MainMenuScreen : GameState
                             && (i == (GameClient.ServerGroups[((int)(GameClient.ServerRegion))].Length - 1))))
                 {
                     int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
-                    FrameRenderer.TextureFrame49.DrawFrameAt(((GameClient.FrameCounter / 5) 
-                                    % FrameRenderer.TextureFrame49.FrameCount), ((this.Bounds.Left + 4) 
+                    FrameRenderer.TextureFrame49.DrawTile(((GameClient.FrameCounter / 5) 
+                                    % FrameRenderer.TextureFrame49.Columns), ((this.Bounds.Left + 4) 
                                     + (labelWidth + 16)), (((((this.Bounds.Top + this.Bounds.Height) - 16) 
                                     + this.ContentOffset) 
                                     + (i * this.Bounds.Height)) 
@@ -369,29 +369,29 @@ public partial class MainMenuScreen : GameState
             {
                 // A left-edge spawn starts 10 to 40 px off-screen with Mode 2. A right-edge spawn
                 // starts off the right edge with Mode 0.
-                ship.X = (0 - TrigLookup.RandomBetween(10, 40));
+                ship.PositionX = (0 - TrigLookup.RandomWithSign(10, 40));
                 ship.Mode = 2;
             }
             else
             {
-                ship.X = (InputRouter.ScaledWidth + TrigLookup.RandomBetween(10, 40));
+                ship.PositionX = (InputRouter.ScaledWidth + TrigLookup.RandomWithSign(10, 40));
                 ship.Mode = 0;
             }
             if ((anywhere == true))
             {
                 // This overrides only X. The Mode chosen above is kept.
-                ship.X = TrigLookup.RandomBetween(10, (InputRouter.ScaledWidth - 10));
+                ship.PositionX = TrigLookup.RandomWithSign(10, (InputRouter.ScaledWidth - 10));
             }
             ship.SetFrameRange(7, 7);
-            ship.Y = (InputRouter.ScaledHeight - TrigLookup.RandomBetween(10, 50));
+            ship.PositionY = (InputRouter.ScaledHeight - TrigLookup.RandomWithSign(10, 50));
             // The start and clip values are taken after the final X and Y are set, so they record
             // the actual spawn point.
-            ship.StartX = ship.X;
-            ship.ClipLeft = ship.X;
-            ship.ClipTop = ship.Y;
+            ship.StartX = ship.PositionX;
+            ship.ClipLeft = ship.PositionX;
+            ship.ClipTop = ship.PositionY;
             ship.Speed = ((sbyte)((sbyte)(1 + TrigLookup.RandomWithSign(5))));
             // The flag and the list insertion use the returned instance.
-            ship = SceneManager.PrepareSprite(ship, true);
+            ship = SceneManager.PrepareShip(ship, true);
             ship.IsBackground = true;
             MainMenuScreen.ActiveSprites.PushBack(ship);
         }

@@ -32,7 +32,7 @@ public partial class MainMenuScreen : GameState {
             Actor3 actor = (Actor3)ActiveSprites.LookupAt(i);
             actor.DrawEffect(renderer);
             // PreviousY records the position drawn this frame.
-            actor.PreviousY = actor.Y;
+            actor.PreviousY = actor.PositionY;
         }
         for (int i = 0; i < Bullets.CountNullSafe(); i++) {
             ((ActorBase2)Bullets.LookupAt(i)).DrawEffect(renderer);
@@ -103,18 +103,18 @@ public partial class MainMenuScreen : GameState {
                     CurrentMode = -1;
                     // Clearing the pointer consumes the press so base.UpdateSlots does not act on
                     // it again.
-                    GameClient.IsPointerDown = false;
+                    GameClient.IsPointerPressed = false;
                 }
             }
             // This test covers the whole screen, so any press while the list is open closes it.
             // Row hits are checked first so the selection is applied before the close.
             if (GameClient.IsMouseDownInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight)) {
                 CurrentMode = -1;
-                GameClient.IsPointerDown = false;
+                GameClient.IsPointerPressed = false;
             }
         } else if (GameClient.IsMouseDownInArea(Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height)) {
             CurrentMode = 2;
-            GameClient.IsPointerDown = false;
+            GameClient.IsPointerPressed = false;
         }
         base.UpdateSlots();
         LeftMenuButton.RefreshLayoutBack();
@@ -130,19 +130,19 @@ public partial class MainMenuScreen : GameState {
     private void ProcessKeysInput() {
         // Empty input releases the bridge handle and returns before splitting, so array[0] is only
         // read for non-empty text.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Hồng");
             return;
         }
-        string[] array = TextTheme.SplitStringArray(GameClient.InputText, "Keys Touch");
+        string[] array = TextTheme.SplitStringArray(GameClient.ServerAddress, "Keys Touch");
         GameClient.ShowMessage("Speed" + array[0] + " " + array[0]);
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
+            dataInputStream.SetText(GameClient.ServerAddress);
             // The buffer is taken after SetText, so the stored bytes are the serialized input
             // text. Write errors are dropped silently.
-            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetBuffer());
+            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetData());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -183,21 +183,21 @@ public partial class MainMenuScreen : GameState {
         if (CurrentMode == -2) {
             if (GameClient.KeyDownBuffer[5]) {
                 CurrentMode = 2;
-                GameClient.ResetKeyHold(5);
-                GameClient.ClearKey(5);
+                GameClient.ClearKeyDown(5);
+                GameClient.ClearKeyDown(5);
             }
         } else if (CurrentMode == 2 && GameClient.KeyDownBuffer[5]) {
             CurrentMode = -2;
-            GameClient.ResetKeyHold(5);
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
+            GameClient.ClearKeyDown(5);
         }
         if (GameClient.KeyDownBuffer[8]) {
             // In list mode, keys 8 and 2 move the selection one row and stop at 0 and ItemCount-1.
             // Outside the list they cycle focus. Key 8 goes from -2 to LeftMenuButton to Bounds
             // and back to -2. Key 2 runs the same cycle in reverse.
             if (CurrentMode == 2) {
-                if (GameClient.SelectedServer < ItemCount - 1) {
-                    SetSelectedIndex4(GameClient.SelectedServer + 1);
+                if (GameClient.ServerIndex < ItemCount - 1) {
+                    SetSelectedIndex4(GameClient.ServerIndex + 1);
                 }
             } else if (CurrentMode == -2) {
                 // Without full features, focus is never given to LeftMenuButton or Bounds, but the
@@ -217,12 +217,12 @@ public partial class MainMenuScreen : GameState {
                 Bounds.SetFocus(false);
                 CurrentMode = -2;
             }
-            GameClient.ClearKey(8);
+            GameClient.ClearKeyDown(8);
             SelectFirstAvailable();
         } else if (GameClient.KeyDownBuffer[2]) {
             if (CurrentMode == 2) {
-                if (GameClient.SelectedServer > 0) {
-                    SetSelectedIndex4(GameClient.SelectedServer - 1);
+                if (GameClient.ServerIndex > 0) {
+                    SetSelectedIndex4(GameClient.ServerIndex - 1);
                 }
             } else if (CurrentMode == -2) {
                 LeftMenuButton.SetFocus(false);
@@ -240,7 +240,7 @@ public partial class MainMenuScreen : GameState {
                 }
                 Bounds.SetFocus(false);
             }
-            GameClient.ClearKey(2);
+            GameClient.ClearKeyDown(2);
             SelectFirstAvailable();
         }
         base.HandleInput();
@@ -248,7 +248,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowOrangeTownHint() {
-        DialogService.ShowInfo("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
+        DialogService.SaveInt("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
     }
 
     public static void ResetObjects() {
@@ -288,7 +288,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowGraphicsNotice() {
-        DialogService.ShowNotice("RMS_Graphics_PC", GameClient.GraphicsQuality);
+        DialogService.SaveInt("RMS_Graphics_PC", GameClient.GraphicsQuality);
     }
 
     public static void SpawnHakiSkill(bool randomX) {
@@ -299,23 +299,23 @@ public partial class MainMenuScreen : GameState {
             if (TrigLookup.RandomWithSign(4) == 0) {
                 // One branch starts the ship off the left edge with Mode 0, and the other starts
                 // it past the right edge with Mode 1.
-                ship.X = -TrigLookup.RandomInRangeB(-42, 116);
+                ship.PositionX = -TrigLookup.RandomWithSign(-42, 116);
                 ship.Mode = 0;
             } else {
-                ship.X = InputRouter.ScaledWidth + TrigLookup.RandomInRangeB(-34, -120);
+                ship.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(-34, -120);
                 ship.Mode = 1;
             }
             if (randomX) {
                 // randomX replaces only X, so Mode keeps the side chosen above.
-                ship.X = TrigLookup.RandomInRangeC(-7, InputRouter.ScaledWidth - 91);
+                ship.PositionX = TrigLookup.RandomWithSign(-7, InputRouter.ScaledWidth - 91);
             }
             ship.Configure(3, 1);
-            ship.Y = InputRouter.ScaledHeight - TrigLookup.RandomInRangeC(-45, 107);
+            ship.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(-45, 107);
             // Start and clip positions are copied after every X and Y adjustment, so they match
             // the final spawn point.
-            ship.StartX = ship.X;
-            ship.ClipLeft = ship.X;
-            ship.ClipTop = ship.Y;
+            ship.StartX = ship.PositionX;
+            ship.ClipLeft = ship.PositionX;
+            ship.ClipTop = ship.PositionY;
             ship.Variant = (sbyte)(0 + TrigLookup.RandomWithSign(6));
             ship = SceneManager.PrepareShip(ship, false);
             ship.IsSpawned = true;
@@ -356,7 +356,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawBackgroundLayer(CustomGuiRenderer renderer, int x) {
         // The edge sprite is loaded lazily on the first draw that finds it missing.
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadInterfaceImages();
+            ContentLoader.LoadImages();
         }
         renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 5);
     }
@@ -365,9 +365,9 @@ public partial class MainMenuScreen : GameState {
         // Only indices 1 to ItemCount-1 are accepted. Anything else leaves the selection and
         // session untouched.
         if (index >= 1 && index < ItemCount) {
-            GameClient.SelectedServer = index;
+            GameClient.ServerIndex = index;
             // Any accepted change of server drops the open session.
-            if (GameSession.GetSessionInstance().IsSessionOpen()) {
+            if (GameSession.GetSessionInstance().IsConnectedNow()) {
                 GameSession.GetSessionC().Disconnect();
             }
         }
@@ -375,17 +375,17 @@ public partial class MainMenuScreen : GameState {
 
     private void ShowClanTab() {
         // Empty input returns early, before the split result is indexed.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Bật");
             return;
         }
-        string[] array = TextTheme.SplitOnMarkers(GameClient.InputText, " + ?");
+        string[] array = TextTheme.SplitOnMarkers(GameClient.ServerAddress, " + ?");
         GameClient.ShowMessage("You have not chosen yet." + array[0] + "You don't have any white and green items in your inventory" + array[0]);
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
-            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetRawBytes());
+            dataInputStream.SetText(GameClient.ServerAddress);
+            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetData());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -418,13 +418,13 @@ public partial class MainMenuScreen : GameState {
 
     public static void DrawOverlayAt(CustomGuiRenderer renderer, int x) {
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadEdgeSprites();
+            ContentLoader.LoadImages();
         }
         renderer.DrawSpriteScaled(FrameRenderer.EdgeBottomSprite, x, CameraX, 7);
     }
 
     private void ShowEmptyNotice() {
-        DialogService.ShowInfo("", GameClient.GraphicsQuality);
+        DialogService.SaveInt("", GameClient.GraphicsQuality);
     }
 
     public static void MoveCameraTowards(int targetY) {
@@ -466,7 +466,7 @@ public partial class MainMenuScreen : GameState {
                 highlight = 1;
             }
             FrameRenderer.DrawPortrait(gs, x, y, width, height, (sbyte)frameStyle, highlight);
-            TextTheme.Preset06.DrawLabelWrapper(renderer, Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer], Bounds.Left + 2, Bounds.Top + Bounds.Height - 28 + ContentOffset - ScrollOffset, 0);
+            TextTheme.Preset06.DrawLabelWrapper(renderer, Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 2, Bounds.Top + Bounds.Height - 28 + ContentOffset - ScrollOffset, 0);
             renderer.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != -55 ? 1 : 1) * 2, -125, 36, 1, (float)(Bounds.Left + Bounds.Width - -41), (float)(Bounds.Top + ContentOffset + Bounds.Height / 4), 8);
         } else {
             FrameRenderer.DrawPortrait(renderer, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
@@ -475,15 +475,15 @@ public partial class MainMenuScreen : GameState {
                     renderer.SetColorFromBits(176);
                     renderer.DrawBoxOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - -19, 1);
                 }
-                if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+                if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
                     renderer.SetBaseColor(-168);
-                    renderer.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 2, Bounds.Height - 3);
+                    renderer.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 2, Bounds.Height - 3);
                 }
                 string text = Strings.ServerPrefix + "loi End typeeff=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
                 if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
                     int textWidth = TextTheme.Preset06.MeasureTextWidthFromString(text);
                     // The icon advances one frame every 5 ticks and wraps at FrameCount.
-                    FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.FrameCount, Bounds.Left + 2 + textWidth + -52, Bounds.Top + Bounds.Height - 119 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 1, 4, renderer);
+                    FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 2 + textWidth + -52, Bounds.Top + Bounds.Height - 119 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 1, 4, renderer);
                 }
                 TextTheme.Preset06.DrawLabelPanel(renderer, text, Bounds.Left + 6, Bounds.Top + Bounds.Height - 70 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
             }
@@ -519,17 +519,17 @@ public partial class MainMenuScreen : GameState {
     private void ShowWhisperHint() {
         // Empty input returns early. Non-empty input must split into at least two parts, because
         // array[1] is read.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Chỉ có bạn bè mới có thể nhắn tin");
             return;
         }
-        string[] array = TextTheme.SplitOnMarkers(GameClient.InputText, "Expired ");
+        string[] array = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "Expired ");
         GameClient.ShowMessage("\n" + array[1] + "HaiTac WebSocket: received key (" + array[1]);
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
-            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetSection());
+            dataInputStream.SetText(GameClient.ServerAddress);
+            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetData());
             dataInputStream.Flush();
         } catch (Exception) {
         }
@@ -546,11 +546,11 @@ public partial class MainMenuScreen : GameState {
     }
 
     public static void DrawAllSprites(CustomGuiRenderer renderer) {
-        TrigLookup.SortRankedFromTwo(ActiveSprites);
+        TrigLookup.SortRankedAll(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountEntries(); i++) {
             Actor3 actor = (Actor3)ActiveSprites.SelectAt(i);
             actor.DrawEffect(renderer);
-            actor.PreviousY = actor.Y;
+            actor.PreviousY = actor.PositionY;
         }
         for (int i = 1; i < Bullets.TotalCount(); i++) {
             ((ActorBase2)Bullets.GetItemAt(i)).DrawEffect(renderer);

@@ -10,7 +10,7 @@ private int Margin = 6;
 private int PanelHeight = 85;
 
 public MainMenuScreen() {
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     // PanelHeight is computed before ContentOffset is raised to 40, so it still adds the initial
     // 32: touch gives 120 + 32 + 2 = 154 and non-touch gives 85 + 32 + 2 = 119. Swapping this line
     // with the next would make the touch height 162.
@@ -64,13 +64,13 @@ public MainMenuScreen() {
   this.NormalTexture = FrameRenderer.AlignPosition(this.NormalTexture, 0);
   this.AltTexture = FrameRenderer.AlignPosition(this.AltTexture, 0);
   this.OptionsButton = FrameRenderer.AlignPosition(this.OptionsButton, 1);
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     if (GameClient.IsHighGraphics) {
-      this.OptionsButton.SetPlacement(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.Place(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.Place(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     } else {
-      this.OptionsButton.SetPlacement(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.Place(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.Place(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     }
     // On touch the cancel button stays as RightOrnament. The focus-based selectors below return
     // early on touch, so they never replace it.
@@ -78,10 +78,10 @@ public MainMenuScreen() {
   }
   if (GameClient.CanUseFullFeatures())
     this.LeftMenuButton.SetFocus(true);
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     // Login is pinned to the bottom of the panel. Register sits one default button height higher,
     // less 8 pixels.
-    this.NormalTexture.SetPlacement(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
+    this.NormalTexture.Place(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
     this.NormalTexture.Wobbles = true;
     this.AltTexture.MoveTo(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight - Unit.DefaultHeight + 8);
   }
@@ -109,8 +109,8 @@ public MainMenuScreen() {
 }
 
 public override void ApplyCrouchPose() {
-  GameClient.InputMode = (sbyte) 2;
-  GameClient.ScreenMode = (sbyte) 2;
+  GameClient.PoseGroup = (sbyte) 2;
+  GameClient.PoseFrame = (sbyte) 2;
 }
 
 public override void EnterIdleFromState(GameState previousState) => this.StartIdle();
@@ -118,7 +118,7 @@ public override void EnterIdleFromState(GameState previousState) => this.StartId
 public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
   // The frame images load lazily on the first draw that finds the edge sprite missing.
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadFrameImages();
+    ContentLoader.LoadImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 2);
 }
 
@@ -127,7 +127,7 @@ public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
 /// focused, the ornament is left unchanged.
 /// </summary>
 public void SelectHoveredButton() {
-  if (!GameClient.IsTouchDevice) {
+  if (!GameClient.IsTouchMode) {
     if (this.LeftMenuButton.GetFocused()) {
       this.RightOrnament = this.LeftMenuButton.Style;
       return;
@@ -139,7 +139,7 @@ public void SelectHoveredButton() {
   }
 }
 
-private void ShowColonLabel() => DialogService.ShowInfo(":", GameClient.GraphicsQuality);
+private void ShowColonLabel() => DialogService.SaveInt(":", GameClient.GraphicsQuality);
 
 public void ApplyConnection(
   bool sendStartup,
@@ -166,7 +166,7 @@ public void ApplyConnection(
   ImageResources.PruneExpiredMonsterImages(ImageResources.CharPartSmallPath, -6, false);
 }
 
-private void ShowMpCostLabel() => DialogService.ShowNotice("MP Cost", GameClient.GraphicsQuality);
+private void ShowMpCostLabel() => DialogService.SaveInt("MP Cost", GameClient.GraphicsQuality);
 
 /// <summary>
 /// Moves CameraX toward the target by 2 per call downward and 1 per call upward, and clamps so it
@@ -198,7 +198,7 @@ private void ParseHostInput() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes(" need at least ", holder.GetRawBytes());
+      GameLauncher.StoreNativeBytes(" need at least ", holder.GetData());
       writer.ClearPending();
     } catch (Exception ex) {
     }
@@ -206,7 +206,7 @@ private void ParseHostInput() {
 }
 
 public void UpdateSelection() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusedView()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -224,24 +224,24 @@ public static void SpawnWantedBanner(bool anywhere) {
   MainMenuScreen.NextItemId += (short) 0;
   RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "Số điện thoại/Email", (sbyte) 1, (sbyte) 1);
   if (TrigLookup.RandomWithSign(7) == 0) {
-    obj.X = -TrigLookup.RandomInRangeC(17, -59);
+    obj.PositionX = -TrigLookup.RandomWithSign(17, -59);
     obj.Mode = (sbyte) 4;
   } else {
-    obj.X = InputRouter.ScaledWidth + TrigLookup.RandomInRangeC(-48, -16);
+    obj.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(-48, -16);
     obj.Mode = (sbyte) 0;
   }
   // anywhere replaces the off-screen start with an X across the visible width. Without it, the
   // sprite starts past the left or right edge.
   if (anywhere)
-    obj.X = TrigLookup.RandomBetween(74, InputRouter.ScaledWidth + 20);
+    obj.PositionX = TrigLookup.RandomWithSign(74, InputRouter.ScaledWidth + 20);
   obj.SetVelocity(5, 4);
-  obj.Y = InputRouter.ScaledHeight - TrigLookup.RandomInRangeA(101, 15);
+  obj.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(101, 15);
   // StartX and the clip origin record the spawn point after any anywhere override.
-  obj.StartX = obj.X;
-  obj.ClipLeft = obj.X;
-  obj.ClipTop = obj.Y;
+  obj.StartX = obj.PositionX;
+  obj.ClipLeft = obj.PositionX;
+  obj.ClipTop = obj.PositionY;
   obj.Depth = (sbyte) (1 + TrigLookup.RandomWithSign(2));
-  obj = SceneManager.Configure(obj, false);
+  obj = SceneManager.PrepareShip(obj, false);
   obj.IsFlipped = false;
   MainMenuScreen.ActiveSprites.AppendItem((object) obj);
 }
@@ -256,7 +256,7 @@ private void ShowSetMessage() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetSlice());
+      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetData());
       writer.Flush();
     } catch (Exception ex) {
     }
@@ -306,7 +306,7 @@ public static void ClearAllEffects() {
 
 public static void DrawSmallScroll(CustomGuiRenderer renderer, int x) {
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadSmallFrameImages();
+    ContentLoader.LoadImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 5);
 }
 
@@ -314,10 +314,10 @@ public override void Render2(CustomGuiRenderer renderer) {
   try {
     // Background drawing is wrapped so that a failure there does not stop the panel and fields
     // from drawing.
-    if (GameClient.Background != null) {
-      GameClient.Background.DrawSky(renderer);
-      GameClient.Background.DrawMiddle(renderer);
-      GameClient.Background.DrawFront(renderer);
+    if (GameClient.PrimaryMenuState != null) {
+      GameClient.PrimaryMenuState.DrawSky(renderer);
+      GameClient.PrimaryMenuState.DrawMiddle(renderer);
+      GameClient.PrimaryMenuState.DrawFront(renderer);
     }
   } catch { }
   this.DrawAllObjects(renderer);
@@ -325,7 +325,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   GameClient.ResetCanvasTransform(renderer);
   this.DrawCursor(renderer, InputRouter.ViewportWidth);
   TextTheme.Preset16.DrawTextBlock(renderer, "Ver: 1.2.9", InputRouter.ScaledWidth - 2, 2 + GameScreen.LevelCounter, 1);
-  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.FontHeight / 2, 1);
+  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.LineScale / 2, 1);
   GameClient.ResetCanvasTransform(renderer);
   // Each text field is drawn inside its own clip to the panel column, bracketed by EndFrame and
   // BeginFrame.
@@ -344,8 +344,8 @@ public override void Render2(CustomGuiRenderer renderer) {
   // In modes 2 and -2, the button highlight and the base rendering are both skipped.
   if (this.CurrentMode == 2 || this.CurrentMode == -2)
     return;
-  if (GameClient.IsTouchDevice && !GameClient.IsLowGraphics)
-    FrameRenderer.TextureFrame48.DrawRegion(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
+  if (GameClient.IsTouchMode && !GameClient.IsLowGraphics)
+    FrameRenderer.TextureFrame48.DrawTile(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
   base.Render2(renderer);
 }
 
@@ -374,7 +374,7 @@ public static void UpdateParticles2() {
 }
 
 public void SelectFirstAvailable() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -412,18 +412,18 @@ public static void EmptyHandler2() {
 public static void RenderProjectiles(CustomGuiRenderer renderer) {
   // Sprites are sorted before drawing so that overlap follows rank. PreviousY is stored only after
   // each sprite is drawn.
-  TrigLookup.SortRankedFromTwo(MainMenuScreen.ActiveSprites);
+  TrigLookup.SortRankedAll(MainMenuScreen.ActiveSprites);
   for (int index = 0; index < MainMenuScreen.ActiveSprites.TotalCount(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
     sprite.Draw(renderer);
-    sprite.PreviousY = sprite.Y;
+    sprite.PreviousY = sprite.PositionY;
   }
   for (int index = 1; index < MainMenuScreen.Bullets.CountItems(); ++index)
     ((ActorBase2) MainMenuScreen.Bullets.FetchAt(index)).DrawTrail(renderer);
 }
 
 public void SelectFallbackButton() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -438,7 +438,7 @@ public void SetSelectedIndex3(int index) {
   // Out-of-range indexes are ignored. ItemCount is the size of the current region's server group.
   if (index < 0 || index >= this.ItemCount)
     return;
-  GameClient.SelectedServer = index;
+  GameClient.ServerIndex = index;
   // Changing the server drops any live session, so the next connect goes to the newly selected
   // server.
   if (!GameSession.GetSessionC().IsConnected())
@@ -452,21 +452,21 @@ public static void SpawnWantedPoster(bool anywhere) {
     MainMenuScreen.NextItemId += (short) 0;
     RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "/interface/wanted14.png", (sbyte) 0, (sbyte) 0);
     if (TrigLookup.RandomWithSign(4) == 0) {
-      obj.X = -TrigLookup.RandomInRangeA(126, 38);
+      obj.PositionX = -TrigLookup.RandomWithSign(126, 38);
       obj.Mode = (sbyte) 5;
     } else {
-      obj.X = InputRouter.ScaledWidth + TrigLookup.RandomBetween(7, 30);
+      obj.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(7, 30);
       obj.Mode = (sbyte) 1;
     }
     if (anywhere)
-      obj.X = TrigLookup.RandomInRangeC(-5, InputRouter.ScaledWidth + 61);
+      obj.PositionX = TrigLookup.RandomWithSign(-5, InputRouter.ScaledWidth + 61);
     obj.SetVelocity(7, 7);
-    obj.Y = InputRouter.ScaledHeight - TrigLookup.RandomBetween(40, -65);
-    obj.StartX = obj.X;
-    obj.ClipLeft = obj.X;
-    obj.ClipTop = obj.Y;
+    obj.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(40, -65);
+    obj.StartX = obj.PositionX;
+    obj.ClipLeft = obj.PositionX;
+    obj.ClipTop = obj.PositionY;
     obj.Depth = (sbyte) (0 + TrigLookup.RandomWithSign(6));
-    obj = SceneManager.ConfigureWanted(obj, false);
+    obj = SceneManager.PrepareShip(obj, false);
     obj.IsFlipped = true;
     MainMenuScreen.ActiveSprites.AddEntry((object) obj);
   }
@@ -491,7 +491,7 @@ private void ParseServerAddress() {
     // Write failures are swallowed so the menu stays usable.
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetFragment());
+      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetData());
       writer.ClearPending();
     } catch (Exception ex) {
     }

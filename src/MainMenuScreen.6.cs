@@ -13,7 +13,7 @@ public partial class MainMenuScreen : GameState {
         if (CurrentMode != 1) {
             FrameRenderer.DrawPortrait(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 9 ? 0 : 1);
             // SelectedServer must be a valid index into the current region's server array.
-            TextTheme.Preset06.DrawLevelStripe(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer], Bounds.Left + 4, Bounds.Top + Bounds.Height - 26 + ContentOffset - ScrollOffset, 0);
+            TextTheme.Preset06.DrawLevelStripe(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 26 + ContentOffset - ScrollOffset, 0);
             canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode == -123 ? 0 : 1) * 65, -126, -86, 0, (float)(Bounds.Left + Bounds.Width - -16), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 8);
             return;
         }
@@ -25,9 +25,9 @@ public partial class MainMenuScreen : GameState {
             }
             // The highlight is drawn only when full features are available. Its y uses
             // SelectedServer, which equals row here.
-            if (GameClient.CanUseFullFeatures() && row == GameClient.SelectedServer) {
+            if (GameClient.CanUseFullFeatures() && row == GameClient.ServerIndex) {
                 canvas.SetColorFromInt(-185);
-                canvas.FillRectangle(Bounds.Left + 6, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 7, Bounds.Height - 3);
+                canvas.FillRectangle(Bounds.Left + 6, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 7, Bounds.Height - 3);
             }
             // row indexes the current region's server names, so ItemCount must not exceed that
             // array's length.
@@ -36,7 +36,7 @@ public partial class MainMenuScreen : GameState {
                 int labelWidth = TextTheme.Preset06.MeasureTextWidthAlt(label);
                 // The frame advances once every 5 ticks and wraps. For example, counter 23 with 4
                 // frames gives 23 / 5 = 4, then 4 % 4 = 0.
-                FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.FrameCount, Bounds.Left + 1 + labelWidth + -125, Bounds.Top + Bounds.Height - 116 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 1, canvas);
+                FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 1 + labelWidth + -125, Bounds.Top + Bounds.Height - 116 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 1, canvas);
             }
             TextTheme.Preset06.DrawShadowText(canvas, label, Bounds.Left + 2, Bounds.Top + Bounds.Height - 24 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 1);
         }
@@ -86,7 +86,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     void ShowBoatTeamMessage() {
-        DialogService.Show("Boat Team", GameClient.GraphicsQuality);
+        DialogService.SaveInt("Boat Team", GameClient.GraphicsQuality);
     }
 
     public static void SpawnAutoFightItem(bool randomPosition) {
@@ -96,27 +96,27 @@ public partial class MainMenuScreen : GameState {
             NextItemId += 1;
             RemoteShip ship = new RemoteShip(NextItemId, 1, "Không tự động đánh", 0, 0);
             if (TrigLookup.RandomWithSign(8) == 0) {
-                ship.X = -TrigLookup.RandomInRangeA(-59, -11);
+                ship.PositionX = -TrigLookup.RandomWithSign(-59, -11);
                 ship.Mode = 7;
             } else {
-                ship.X = InputRouter.ScaledWidth + TrigLookup.RandomInRangeA(60, 100);
+                ship.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(60, 100);
                 ship.Mode = 1;
             }
             // This overrides only X. Mode keeps the value chosen by the roll above.
             if (randomPosition) {
-                ship.X = TrigLookup.RandomInRangeB(61, InputRouter.ScaledWidth - 110);
+                ship.PositionX = TrigLookup.RandomWithSign(61, InputRouter.ScaledWidth - 110);
             }
             ship.SetAnimation(3, 1);
-            ship.Y = InputRouter.ScaledHeight - TrigLookup.RandomInRangeC(-35, -108);
+            ship.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(-35, -108);
             // StartX, ClipLeft and ClipTop copy the final position. They must stay after the
             // randomPosition override, or they would record the off-screen spawn point.
-            ship.StartX = ship.X;
-            ship.ClipLeft = ship.X;
-            ship.ClipTop = ship.Y;
+            ship.StartX = ship.PositionX;
+            ship.ClipLeft = ship.PositionX;
+            ship.ClipTop = ship.PositionY;
             ship.Speed = (sbyte)(1 + TrigLookup.RandomWithSign(7));
             // Register may return a different instance, so the returned reference replaces the
             // local one before the remaining fields are set and the ship is attached.
-            ship = SceneManager.Register(ship, false);
+            ship = SceneManager.PrepareShip(ship, false);
             ship.IsInteractive = false;
             ActiveSprites.AttachItem(ship);
         }
@@ -178,8 +178,8 @@ public partial class MainMenuScreen : GameState {
         // Accepts 1 to ItemCount - 1. Index 0 is rejected, unlike SelectItemIndex, which accepts
         // it.
         if (index >= 1 && index < ItemCount) {
-            GameClient.SelectedServer = index;
-            if (GameSession.GetSessionInstance().IsOpen()) {
+            GameClient.ServerIndex = index;
+            if (GameSession.GetSessionInstance().IsConnectedNow()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }
@@ -195,7 +195,7 @@ public partial class MainMenuScreen : GameState {
 
     public void UpdateSelectedItem() {
         // Touch screens skip this. Otherwise the left button's style wins over the list's.
-        if (!GameClient.IsTouchScreen) {
+        if (!GameClient.IsTouchMode) {
             if (LeftMenuButton.IsFocusActive()) {
                 RightOrnament = LeftMenuButton.Style;
                 return;
@@ -207,7 +207,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     public void UpdateSelectedItemAlt() {
-        if (!GameClient.IsTouchScreen) {
+        if (!GameClient.IsTouchMode) {
             if (LeftMenuButton.IsFocusActive()) {
                 RightOrnament = LeftMenuButton.Style;
                 return;
@@ -224,21 +224,21 @@ public partial class MainMenuScreen : GameState {
     void ShowBeriPage() {
         // Empty data releases the bridge handle and returns before any split, so the indexing
         // below only sees non-empty text.
-        if (GameClient.PendingData.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("/bg/chong.png");
             return;
         }
         // This runs outside the try, so PendingData must contain the delimiter at least once for
         // parts[1] to exist.
-        string[] parts = TextTheme.SplitByDelimiterG(GameClient.PendingData, "Beri");
+        string[] parts = TextTheme.SplitByDelimiterG(GameClient.ServerAddress, "Beri");
         GameClient.ShowMessage(" - Lv: " + parts[0] + "Chỉ đánh chiêu " + parts[1]);
         DataHolder holder = new DataHolder();
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         // Save errors are swallowed. The message shown above stays, and no error reaches the
         // caller.
         try {
-            writer.SetText(GameClient.PendingData);
-            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetSignal());
+            writer.SetText(GameClient.ServerAddress);
+            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetData());
             writer.Clear();
         } catch (Exception) {
         }
@@ -247,11 +247,11 @@ public partial class MainMenuScreen : GameState {
     public static void DrawEntities(CustomGuiRenderer canvas) {
         // Sprites are sorted before painting, so draw order follows their rank. LastY is taken
         // after each sprite is painted.
-        TrigLookup.SortRankedFromTwo(ActiveSprites);
+        TrigLookup.SortRankedAll(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountSize(); i++) {
             Actor3 sprite = (Actor3)ActiveSprites.PickAt(i);
             sprite.Paint(canvas);
-            sprite.LastY = sprite.Y;
+            sprite.LastY = sprite.PositionY;
         }
         for (int j = 1; j < Bullets.CountItems(); j++) {
             ((ActorBase2)Bullets.RetrieveAt(j)).Paint(canvas);
@@ -284,8 +284,8 @@ public partial class MainMenuScreen : GameState {
 
     public void SelectItemIndex(int index) {
         if (index >= 0 && index < ItemCount) {
-            GameClient.SelectedServer = index;
-            if (GameSession.GetSessionC().IsReady()) {
+            GameClient.ServerIndex = index;
+            if (GameSession.GetSessionC().IsConnectedNow()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }
@@ -378,18 +378,18 @@ public partial class MainMenuScreen : GameState {
     }
 
     void ShowSendGiftPage() {
-        if (GameClient.PendingData.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("");
             return;
         }
         // Same rule as in ShowBeriPage: the marker must be present so parts has two entries.
-        string[] parts = TextTheme.SplitOnMarkers(GameClient.PendingData, "/bg/nui6.png");
+        string[] parts = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "/bg/nui6.png");
         GameClient.ShowMessage(string.Concat("", parts[1], "Send Gift", parts[0]));
         DataHolder holder = new DataHolder();
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
-            writer.SetText(GameClient.PendingData);
-            GameLauncher.SaveBridgeBytes("Personal", holder.GetFragment());
+            writer.SetText(GameClient.ServerAddress);
+            GameLauncher.SaveBridgeBytes("Personal", holder.GetData());
             writer.ClearPending();
         } catch (Exception) {
         }
@@ -426,7 +426,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawBoatTeamBackground(CustomGuiRenderer canvas, int x) {
         // The sprites are loaded lazily the first time this background is drawn.
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadFrameSprites();
+            ContentLoader.LoadImages();
         }
         canvas.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 8);
     }
@@ -467,7 +467,7 @@ public partial class MainMenuScreen : GameState {
         }
         if (CurrentMode != 3) {
             FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 0, CurrentMode != 74 ? 0 : 1);
-            TextTheme.Preset06.DrawRingDefault(canvas, Strings.ServerLabel + "18 -> 26" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer], Bounds.Left + 5, Bounds.Top + Bounds.Height - 11 + ContentOffset - ScrollOffset, 0);
+            TextTheme.Preset06.DrawRingDefault(canvas, Strings.ServerLabel + "18 -> 26" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 5, Bounds.Top + Bounds.Height - 11 + ContentOffset - ScrollOffset, 0);
             canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != 49 ? 0 : 0) * 36, 13, 98, 1, (float)(Bounds.Left + Bounds.Width - 44), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 1);
             return;
         }
@@ -477,14 +477,14 @@ public partial class MainMenuScreen : GameState {
                 canvas.SetColorFromInt(67);
                 canvas.DrawBoxOutline(Bounds.Left + 2, Bounds.Top + ContentOffset + row * Bounds.Height - 1 + BonusHeight, Bounds.Width - -59, 0);
             }
-            if (GameClient.CanUseFullFeatures() && row == GameClient.SelectedServer) {
+            if (GameClient.CanUseFullFeatures() && row == GameClient.ServerIndex) {
                 canvas.SetColorFromInt(-134);
-                canvas.FillRectangle(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 8, Bounds.Height - 0);
+                canvas.FillRectangle(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 8, Bounds.Height - 0);
             }
             string label = Strings.ServerLabel + "CANNOT CREATE IMAGE " + GameClient.ServerGroups[(int)GameClient.ServerRegion][row];
             if (row > 1 && row == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
                 int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
-                FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / frameDivisor % FrameRenderer.TextureFrame49.FrameCount, Bounds.Left + 3 + labelWidth + 31, Bounds.Top + Bounds.Height - 97 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 0, canvas);
+                FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / frameDivisor % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 3 + labelWidth + 31, Bounds.Top + Bounds.Height - 97 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 0, canvas);
             }
             TextTheme.Preset06.DrawLevelStripe(canvas, label, Bounds.Left + 5, Bounds.Top + Bounds.Height - 105 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 0);
         }

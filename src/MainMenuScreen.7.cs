@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Main menu state that draws the server list for the current region and stores the chosen server
-/// in GameClient.SelectedServer.
+/// in GameClient.ServerIndex.
 /// </summary>
 public partial class MainMenuScreen : GameState {
 	public void DrawRows(CustomGuiRenderer canvas) {
@@ -27,7 +27,7 @@ public partial class MainMenuScreen : GameState {
 				variant = 1;
 			}
 			FrameRenderer.DrawPortrait(target, left, top, width, height, (sbyte)style, variant);
-			TextTheme.Preset06.DrawLabelWrapper(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
+			TextTheme.Preset06.DrawLabelWrapper(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != -113 ? 0 : 1) * -63, 110, -83, 1, (float)(Bounds.Left + Bounds.Width - 91), (float)(Bounds.Top + ContentOffset + Bounds.Height / 5), 2);
 			return;
 		}
@@ -38,16 +38,16 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetBaseColor(-96);
 				canvas.DrawRectOutline(Bounds.Left + 2, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - 113, 1);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
 				canvas.SetColorFromInt(-38);
-				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
+				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
 			}
 			string label = Strings.ServerLabel + " +" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			// The last server of the region gets an animated marker after its label; the frame
 			// advances every 8 ticks, so FrameCounter 40 shows frame 5 modulo FrameCount.
 			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
 				int textWidth = TextTheme.Preset06.MeasureTextWidth(label);
-				FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.FrameCount, Bounds.Left + 5 + textWidth + 29, Bounds.Top + Bounds.Height - 39 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 0, 3, canvas);
+				FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 5 + textWidth + 29, Bounds.Top + Bounds.Height - 39 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 0, 3, canvas);
 			}
 			TextTheme.Preset06.DrawRingDefault(canvas, label, Bounds.Left + 6, Bounds.Top + Bounds.Height - -58 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
 		}
@@ -80,11 +80,11 @@ public partial class MainMenuScreen : GameState {
 		if (GameScreen.hudElements != null) {
 			GameScreen.hudElements.Clear();
 		}
-		if (GameClient.Menu == null) {
-			GameClient.Menu = new MenuState();
+		if (GameClient.PrimaryMenuState == null) {
+			GameClient.PrimaryMenuState = new MenuState();
 		}
 		// The menu is created only once but reinitialised on every entry.
-		GameClient.Menu.Initialize();
+		GameClient.PrimaryMenuState.Initialize();
 		GameScreen.Player = null;
 		GameSession.GetSessionInstance().ResetAfterConnectFailure();
 		// ActiveFrame must be zero before ApplyLayout so the normal texture is picked.
@@ -93,7 +93,7 @@ public partial class MainMenuScreen : GameState {
 		PanelWidth = 5;
 		// Lists are kept when there is no current screen or when coming from the login or intro
 		// screen; the object casts force reference comparison.
-		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.IntroScreen) {
+		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.StartScreen) {
 			ResetAllLists();
 		}
 		NoOpInit();
@@ -118,7 +118,7 @@ public partial class MainMenuScreen : GameState {
 	public void SetSelectedIndex2(int index) {
 		// Only indices 1 to ItemCount - 1 are accepted; others are ignored.
 		if (index >= 1 && index < ItemCount) {
-			GameClient.SelectedServer = index;
+			GameClient.ServerIndex = index;
 			if (GameSession.GetSessionB().IsConnected()) {
 				GameSession.GetSessionInstance().ResetAfterConnectFailure();
 			}
@@ -131,7 +131,7 @@ public partial class MainMenuScreen : GameState {
 		}
 		if (CurrentMode != 5) {
 			FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 6 ? 1 : 1);
-			TextTheme.Preset06.DrawLabelDefault(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
+			TextTheme.Preset06.DrawLabelDefault(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != 29 ? 0 : 0) * -124, 11, 64, 0, (float)(Bounds.Left + Bounds.Width - 114), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 5);
 			return;
 		}
@@ -141,14 +141,14 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetColorFromBits(95);
 				canvas.DrawRectOutline(Bounds.Left + 7, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - 33, 0);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
 				canvas.SetColorFromBits(-96);
-				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
+				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
 			}
 			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
 				int textWidth = TextTheme.Preset06.MeasureTextWidthViaPrefix(label);
-				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 1 % FrameRenderer.TextureFrame49.FrameCount, Bounds.Left + 8 + textWidth + 60, Bounds.Top + Bounds.Height - 80 + ContentOffset + i * Bounds.Height - ScrollOffset + 6 + BonusHeight, 1, 0, canvas);
+				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 1 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 8 + textWidth + 60, Bounds.Top + Bounds.Height - 80 + ContentOffset + i * Bounds.Height - ScrollOffset + 6 + BonusHeight, 1, 0, canvas);
 			}
 			TextTheme.Preset06.DrawStripe(canvas, label, Bounds.Left + 3, Bounds.Top + Bounds.Height - -52 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 0);
 		}

@@ -76,7 +76,7 @@ public class MenuScreen2 : GameState
 		{
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
-				((Unit)widgets.LookupAt(a)).LHDEGBFBAPF();
+				((Unit)widgets.LookupAt(a)).HandleInput();
 			}
 		}
 		for (int b = 0; b < slotX.Length; b++)
@@ -85,13 +85,13 @@ public class MenuScreen2 : GameState
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 0;
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 			}
 			if (GameClient.IsMouseDownInArea(slotX[b] + columnOffset, slotY[b], slotSize, slotSize))
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 1;
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 			}
 		}
 		base.UpdateSlots();
@@ -118,7 +118,7 @@ public class MenuScreen2 : GameState
 			}
 			else
 			{
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 			}
 			effects.DropAll();
 			break;
@@ -175,7 +175,7 @@ public class MenuScreen2 : GameState
 		dialogWidth = 240;
 		dialogHeight = 185;
 		slotSize = 24;
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			slotSize = 28;
 		}
@@ -184,9 +184,9 @@ public class MenuScreen2 : GameState
 			dialogWidth = InputRouter.ScaledWidth;
 		}
 		// Keeps FJDEJLKIEEJ clear above and below the dialog.
-		if (dialogHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2)
+		if (dialogHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
 		{
-			dialogHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2;
+			dialogHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
 		}
 		// ViewportWidth and ViewportHeight become the dialog's centre; the title tab above dialogY
 		// is drawn 17 pixels higher.
@@ -194,18 +194,18 @@ public class MenuScreen2 : GameState
 		dialogY = InputRouter.ViewportHeight - dialogHeight / 2 + 5;
 		OkButton = new Unit(Strings.KOGCLIDKDPE, -1, this);
 		CancelButton = new Unit(Strings.MAHDCPBPNCP, 0, this);
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
-			OkButton.DKMAPBDPIKD(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
+			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+			CancelButton.Place(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);
 		}
 		else
 		{
 			OkButton.Name = Strings.KOGCLIDKDPE;
-			OkButton.DKMAPBDPIKD(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC / 2 - 18, dialogY + dialogHeight + 5 + GameClient.FJDEJLKIEEJ, null, Strings.KOGCLIDKDPE);
-			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth + GameClient.BCLIIIPDCIC / 2 + 18, dialogY + dialogHeight + 5 + GameClient.FJDEJLKIEEJ, null, Strings.MAHDCPBPNCP);
+			OkButton.Place(InputRouter.ViewportWidth - GameClient.ButtonWidth / 2 - 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.KOGCLIDKDPE);
+			CancelButton.Place(InputRouter.ViewportWidth + GameClient.ButtonWidth / 2 + 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.MAHDCPBPNCP);
 			RightOrnament = CancelButton;
 			LeftOrnament = OkButton;
 		}
@@ -256,7 +256,7 @@ public class MenuScreen2 : GameState
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
 				Unit unit = (Unit)widgets.LookupAt(a);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawLasers(canvas, 0);

@@ -46,14 +46,14 @@ public class Monster : Actor3 {
     public ObjectList MapEffects = new ObjectList("MainMonster.vecEffMapSea");
     public ObjectList EliteEffects = new ObjectList("MainMonster.vecEffElite");
 	public Monster(short id, int x, int y) {
-		this.GKIPKCJLNPB = id;
+		this.Identifier = id;
 		TargetOffsetX = x;
 		TargetOffsetY = y;
-		DLHCINNIJDC = x;
-		HKIBOEFNJCI = y;
+		PositionX = x;
+		PositionY = y;
 		// ApplyFourthTypeEffects handles actors whose NJHCMMMDABE is 1, and ApplyNinthTypeEffects
 		// handles those with 0.
-		NJHCMMMDABE = 1;
+		Kind = 1;
 	}
 	public Monster(short id, int templateId, sbyte kind, string label, int x, int y, int value, int slot, MenuEntry entry) {
 	}
@@ -63,7 +63,7 @@ public class Monster : Actor3 {
 		if (ActionState != 1 && ActionState != 0) {
 			return;
 		}
-		int distance = Actor3.NDFCJEIIJNO(PositionX, PositionY, GameScreen.Player.PositionX, GameScreen.Player.PositionY);
+		int distance = Actor3.Distance(PositionX, PositionY, GameScreen.Player.PositionX, GameScreen.Player.PositionY);
 		if (distance < TileMap.TileSize * 3) {
 			if (PositionX < GameScreen.Player.PositionX) {
 				FacingDirection = 2;
@@ -95,24 +95,24 @@ public class Monster : Actor3 {
 			}
 			// Value 1 uses frames 0–2 and value 2 uses frames 3–5. Each frame is held for 3 game
 			// frames.
-			FrameRenderer.TextureFrame26.DNBHBMGHOED((EDAMGAEGHEN - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
+			FrameRenderer.TextureFrame26.DrawTile((EDAMGAEGHEN - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
 		}
 		if (KOGJFNOEJIN == 19) {
 			var _ = GEAJAOBBKPA;
 		}
 	}
 	public override void ApplyPush() {
-		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.OJLAOKCHIJP();
 			}
 		}
 	}
 	public override void UpdateBeingHeld() {
-		if (CBMMODFFLNO != null) {
-			int frame = CBMMODFFLNO.CNBJAJGMJEN();
+		if (CurrentBehavior != null) {
+			int frame = CurrentBehavior.CNBJAJGMJEN();
 			if (frame == -1) {
-				CBMMODFFLNO = null;
+				CurrentBehavior = null;
 				if (CurrentMove == null) {
 					DequeueNextMove();
 				}
@@ -171,12 +171,12 @@ public class Monster : Actor3 {
 		// A negative DNJNPMMLBLB marks the sheet size as not yet measured. The drawn cell is
 		// capped at 26 and centred: a width of 40 gives a source X of 20 − 13 = 7.
 		if (KAPPHKCCIHK <= 0) {
-			if (DNJNPMMLBLB < 0) {
-				ABDDDCFKIOH = LoadedImage.MeasureHeightInCells2(rv.Series.Picture) / HEKELLHKOGA;
-				DNJNPMMLBLB = LoadedImage.MeasureWidthInCells3(rv.Series.Picture);
+			if (Width < 0) {
+				Height = LoadedImage.MeasureHeightInCells2(rv.Series.Picture) / HEKELLHKOGA;
+				Width = LoadedImage.MeasureWidthInCells3(rv.Series.Picture);
 			}
-			KAPPHKCCIHK = DNJNPMMLBLB;
-			GNNMMCKJMHB = ABDDDCFKIOH;
+			KAPPHKCCIHK = Width;
+			GNNMMCKJMHB = Height;
 			if (KAPPHKCCIHK > 26) {
 				KAPPHKCCIHK = 26;
 			}
@@ -184,14 +184,14 @@ public class Monster : Actor3 {
 				GNNMMCKJMHB = 26;
 			}
 		}
-		renderer.DrawHolderScaled(rv.Series, DNJNPMMLBLB / 2 - KAPPHKCCIHK / 2, 0, KAPPHKCCIHK, GNNMMCKJMHB, 0, (float)x, (float)y, 3);
+		renderer.DrawHolderScaled(rv.Series, Width / 2 - KAPPHKCCIHK / 2, 0, KAPPHKCCIHK, GNNMMCKJMHB, 0, (float)x, (float)y, 3);
 	}
 	public void UpdateOwnerSync() {
 		// This sends at most once every 20 frames, and only after more than 5 seconds since the
 		// last send.
 		if (!ILPCNCGCMNC && GameClient.FrameCounter % 20 == 0 && (GameClient.LastServerTime - ECPNFJNCMKD) / 1000L > 5L) {
 			ECPNFJNCMKD = GameClient.LastServerTime;
-			GameActionSender.GetInstance().SendShortE(GKIPKCJLNPB);
+			GameActionSender.GetInstance().SendShortE(Identifier);
 		}
 		if (!PDHEFFDGPLP && GameClient.FrameCounter % 20 == 0) {
 			MenuEntry rv = GetOrCreateRecord(MonsterId);
@@ -259,7 +259,7 @@ public class Monster : Actor3 {
 			return;
 		}
 		ChargeTicks++;
-		if (JCCCDNIBBEK) {
+		if (IsDead) {
 			return;
 		}
 		PositionX += OKGHAJEAGCA;
@@ -288,8 +288,8 @@ public class Monster : Actor3 {
 		// The shot fires when ChargeTicks reaches ChargeLimit. Setting JCCCDNIBBEK makes later
 		// ticks stop before moving, so only one shot fires until ResetState clears it.
 		if (ChargeTicks >= ChargeLimit) {
-			GameScreen.FireAimedShot((short)92, 0, PositionX, PositionY - ABDDDCFKIOH / 2, (sbyte)NextState, (Actor3)this);
-			JCCCDNIBBEK = true;
+			GameScreen.FireAimedShot((short)92, 0, PositionX, PositionY - Height / 2, (sbyte)NextState, (Actor3)this);
+			IsDead = true;
 		}
 	}
 	public void UpdateTargetFollow() {
@@ -309,7 +309,7 @@ public class Monster : Actor3 {
 		}
 		TargetOffsetX = CurrentMove.Target.PositionX;
 		TargetOffsetY = CurrentMove.Target.PositionY;
-		if (Actor3.NDFCJEIIJNO(PositionX + VelocityX, PositionY + VelocityY, CurrentMove.Target.PositionX, CurrentMove.Target.PositionY) <= AttackRange) {
+		if (Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, CurrentMove.Target.PositionX, CurrentMove.Target.PositionY) <= AttackRange) {
 			BeginAttack(CurrentMove.Order, CurrentMove.Route);
 			return;
 		}
@@ -326,8 +326,8 @@ public class Monster : Actor3 {
 	public static void ApplyFourthTypeEffects() {
 		for (int i = 0; i < GameScreen.ActorList.CountNullSafe(); i++) {
 			Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i);
-			if (actor.NJHCMMMDABE == 1 && !actor.PDHEFFDGPLP) {
-				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.GKIPKCJLNPB.ToString());
+			if (actor.Kind == 1 && !actor.PDHEFFDGPLP) {
+				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.Identifier.ToString());
 				if (entry != null && entry.IsActive) {
 					actor.HOCINKKMFGN(entry);
 				}
@@ -343,7 +343,7 @@ public class Monster : Actor3 {
 		// respawns it, but only once the shot has fired.
 		if (GameClient.FrameCounter % 10 == 0 && DKBDHGJKCKD != -2) {
 			if (DKBDHGJKCKD > 0) {
-				if (JCCCDNIBBEK && (GameClient.LastServerTime - LastActionTime) / 1000L > DKBDHGJKCKD) {
+				if (IsDead && (GameClient.LastServerTime - LastActionTime) / 1000L > DKBDHGJKCKD) {
 					ResetState();
 				}
 			} else {
@@ -357,25 +357,25 @@ public class Monster : Actor3 {
 	public void UpdateRunMovement() {
 		// Beyond 1.5 × AggroRange from home (90 for 60), the actor walks home. It snaps straight
 		// there when both checks below are false.
-		if (Actor3.NDFCJEIIJNO(PositionX, PositionY, MDOPDNNIIPM, LJBINICGPBC) > AggroRange + AggroRange / 2) {
-			if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(MDOPDNNIIPM, LJBINICGPBC, DNJNPMMLBLB, ABDDDCFKIOH)) {
-				PositionX = MDOPDNNIIPM;
-				PositionY = LJBINICGPBC;
-				TargetOffsetX = MDOPDNNIIPM;
-				TargetOffsetY = LJBINICGPBC;
+		if (Actor3.Distance(PositionX, PositionY, OriginX, OriginY) > AggroRange + AggroRange / 2) {
+			if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(OriginX, OriginY, Width, Height)) {
+				PositionX = OriginX;
+				PositionY = OriginY;
+				TargetOffsetX = OriginX;
+				TargetOffsetY = OriginY;
 				return;
 			}
-			TargetOffsetX = MDOPDNNIIPM;
-			TargetOffsetY = LJBINICGPBC;
+			TargetOffsetX = OriginX;
+			TargetOffsetY = OriginY;
 			JMFBGIFLKDC();
 			return;
 		}
 		// The same snap applies at any distance.
-		if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(MDOPDNNIIPM, LJBINICGPBC, DNJNPMMLBLB, ABDDDCFKIOH)) {
-			PositionX = MDOPDNNIIPM;
-			PositionY = LJBINICGPBC;
-			TargetOffsetX = MDOPDNNIIPM;
-			TargetOffsetY = LJBINICGPBC;
+		if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(OriginX, OriginY, Width, Height)) {
+			PositionX = OriginX;
+			PositionY = OriginY;
+			TargetOffsetX = OriginX;
+			TargetOffsetY = OriginY;
 			return;
 		}
 		StateTimer++;
@@ -389,9 +389,9 @@ public class Monster : Actor3 {
 			VelocityX = 0;
 			VelocityY = 0;
 			ChargesLeft--;
-		} else if (Actor3.NDFCJEIIJNO(PositionX + VelocityX, PositionY + VelocityY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) < 50) {
+		} else if (Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) < 50) {
 			if (ActionState == 1) {
-				if ((StateTimer > IdleLimit / 3 && TrigLookup.RandomWithSign(20) == 0) || Actor3.NDFCJEIIJNO(PositionX + VelocityX, PositionY + VelocityY, MDOPDNNIIPM, LJBINICGPBC) >= AggroRange - NHKEAOGFLBF) {
+				if ((StateTimer > IdleLimit / 3 && TrigLookup.RandomWithSign(20) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - NHKEAOGFLBF) {
 					StateTimer = 0L;
 					ActionState = 0;
 					VelocityX = 0;
@@ -418,7 +418,7 @@ public class Monster : Actor3 {
 				}
 			}
 		} else if (ActionState == 1) {
-			if ((StateTimer > IdleLimit / 2 && TrigLookup.RandomWithSign(ChaseDistance) == 0) || Actor3.NDFCJEIIJNO(PositionX + VelocityX, PositionY + VelocityY, MDOPDNNIIPM, LJBINICGPBC) >= AggroRange - NHKEAOGFLBF) {
+			if ((StateTimer > IdleLimit / 2 && TrigLookup.RandomWithSign(ChaseDistance) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - NHKEAOGFLBF) {
 				StateTimer = 0L;
 				ActionState = 0;
 				VelocityX = 0;
@@ -436,18 +436,18 @@ public class Monster : Actor3 {
 		}
 		// Outside AggroRange, the actor heads home along the longer axis: 0 is left, 2 is right, 1
 		// is up and 3 is down.
-		if (Actor3.NDFCJEIIJNO(PositionX, PositionY, MDOPDNNIIPM, LJBINICGPBC) <= AggroRange) {
+		if (Actor3.Distance(PositionX, PositionY, OriginX, OriginY) <= AggroRange) {
 			return;
 		}
-		int distanceX = TrigLookup.AbsoluteValueC(PositionX - MDOPDNNIIPM);
-		int distanceY = TrigLookup.AbsoluteValueC(PositionY - LJBINICGPBC);
+		int distanceX = TrigLookup.AbsoluteValueC(PositionX - OriginX);
+		int distanceY = TrigLookup.AbsoluteValueC(PositionY - OriginY);
 		if (distanceX > distanceY) {
-			if (PositionX > MDOPDNNIIPM) {
+			if (PositionX > OriginX) {
 				NextState = 0;
 			} else {
 				NextState = 2;
 			}
-		} else if (PositionY > LJBINICGPBC) {
+		} else if (PositionY > OriginY) {
 			NextState = 1;
 		} else {
 			NextState = 3;
@@ -512,7 +512,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void NotifyHit(int remainingTime) {
-		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.PPOLHKEMPIP(remainingTime);
 			}
@@ -546,10 +546,10 @@ public class Monster : Actor3 {
 		EEPHHDDECPM = 0;
 		ActionState = 0;
 		StateTimer = 0L;
-		JCCCDNIBBEK = false;
+		IsDead = false;
 		OKGHAJEAGCA = 0;
 		IKFLEAIHLAK = 0;
-		JBCPJBMIJPH = AMNAGJBKEGA;
+		HitPoints = AMNAGJBKEGA;
 		KnockStep = KnockStepMax = 0;
 	}
 	public virtual void FindSpawnPoint() {
@@ -558,15 +558,15 @@ public class Monster : Actor3 {
 		// There are at most 16 random tries near the home point. Cells of 1 or -1 are rejected.
 		// The 16th try is always replaced by the home point itself.
 		do {
-			PositionX = MDOPDNNIIPM + TrigLookup.RandomPositiveNonZeroB(48);
-			PositionY = LJBINICGPBC + TrigLookup.RandomPositiveNonZeroB(48);
-			int cell = GameClient.PathSearch.LEPMFOIKHHF(PositionX, PositionY);
+			PositionX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
+			PositionY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
+			int cell = GameClient.Map.LEPMFOIKHHF(PositionX, PositionY);
 			found = cell != 1 && cell != -1;
 			attempts++;
 			if (attempts > 15) {
 				found = true;
-				PositionX = MDOPDNNIIPM;
-				PositionY = LJBINICGPBC;
+				PositionX = OriginX;
+				PositionY = OriginY;
 			}
 		} while (!found);
 	}
@@ -580,7 +580,7 @@ public class Monster : Actor3 {
 	}
 	public override void OnStruckBy(Actor3 attacker) {
 		ChargeLimit = 10;
-		JBCPJBMIJPH = 0;
+		HitPoints = 0;
 		ActionState = 4;
 		LastActionTime = GameClient.LastServerTime;
 		HGICEJCPNNB();
@@ -602,7 +602,7 @@ public class Monster : Actor3 {
 		if (KOGJFNOEJIN == 19) {
 			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 30, (sbyte)NextState, (Actor3)this);
 			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 45, (sbyte)NextState, (Actor3)this);
-			JCCCDNIBBEK = true;
+			IsDead = true;
 			CCFLAPFDHDJ = 0L;
 			return;
 		}
@@ -611,11 +611,11 @@ public class Monster : Actor3 {
 				base.OnStruckBy(attacker);
 				return;
 			}
-			ApplyKnockbackFromSource(this, attacker.GKIPKCJLNPB, 0);
+			ApplyKnockbackFromSource(this, attacker.Identifier, 0);
 		}
 	}
 	public static void ApplyKnockbackFromSource(Monster monster, int sourceId, int mode) {
-		Actor3 source = Actor3.OLONLHALDIF(sourceId, 0);
+		Actor3 source = Actor3.Find(sourceId, 0);
 		if (source == null || monster == null) {
 			return;
 		}
@@ -626,7 +626,7 @@ public class Monster : Actor3 {
 		// Both speeds are twice the offset from the source, then scaled by 2/3 with integer
 		// division until Actor3.NDFCJEIIJNO of the pair is 20 or less. For example, an X offset of
 		// 30 gives 60, then 40, 26 and 17.
-		while (Actor3.NDFCJEIIJNO(speedX, speedY) > 20) {
+		while (Actor3.Distance(speedX, speedY) > 20) {
 			speedX = speedX * 2 / 3;
 			speedY = speedY * 2 / 3;
 		}
@@ -636,7 +636,7 @@ public class Monster : Actor3 {
 			speedX *= 2;
 			speedY *= 2;
 		} else if (mode == 2) {
-			while (Actor3.NDFCJEIIJNO(speedX, speedY) > 16) {
+			while (Actor3.Distance(speedX, speedY) > 16) {
 				speedX = speedX * 2 / 3;
 				speedY = speedY * 2 / 3;
 			}
@@ -655,7 +655,7 @@ public class Monster : Actor3 {
 		KnockStep = step;
 		KnockStepMax = step;
 		ChargeLimit = duration;
-		JCCCDNIBBEK = false;
+		IsDead = false;
 	}
 	public override void DrawBody(CustomGuiRenderer renderer) {
 		renderer.DrawSpriteScaled(Actor3.NHCKABODDMM, PositionX, PositionY, 3);
@@ -712,8 +712,8 @@ public class Monster : Actor3 {
 	public static void ApplyNinthTypeEffects() {
 		for (int i = 0; i < GameScreen.ActorList.CountSize(); i++) {
 			Actor3 actor = (Actor3)GameScreen.ActorList.FetchAt(i);
-			if (actor.NJHCMMMDABE == 0 && !actor.PDHEFFDGPLP) {
-				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.GKIPKCJLNPB.ToString());
+			if (actor.Kind == 0 && !actor.PDHEFFDGPLP) {
+				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.Identifier.ToString());
 				if (entry != null && entry.IsActive) {
 					actor.HOCINKKMFGN(entry);
 				}
@@ -723,7 +723,7 @@ public class Monster : Actor3 {
 	public void UpdateSpecialSpawns() {
 		// This spawns every 300 frames, and only when GDCFELGPCEN is 1.
 		if (GDCFELGPCEN == 1 && GameClient.FrameCounter % 300 == 0) {
-			GameScreen.SpawnShot(111, 0, PositionX, PositionY, GKIPKCJLNPB, NJHCMMMDABE, (sbyte)NextState, this, 0);
+			GameScreen.SpawnShot(111, 0, PositionX, PositionY, Identifier, Kind, (sbyte)NextState, this, 0);
 		}
 		for (int i = 0; i < EliteEffects.CountNullSafe(); i++) {
 			((ActorBase2)EliteEffects.LookupAt(i)).AdvanceTicks();
@@ -734,7 +734,7 @@ public class Monster : Actor3 {
 			NGDHKFNGIMC--;
 		}
 		// While JCCCDNIBBEK is set, any other state is forced back to 4.
-		if (JCCCDNIBBEK && ActionState != 4) {
+		if (IsDead && ActionState != 4) {
 			ActionState = 4;
 			LastActionTime = GameClient.LastServerTime;
 		}
@@ -742,7 +742,7 @@ public class Monster : Actor3 {
 			DequeueNextMove();
 		}
 		// When JBCPJBMIJPH is 0 or less, 21 ticks outside state 4 push the actor into state 4.
-		if (JBCPJBMIJPH <= 0) {
+		if (HitPoints <= 0) {
 			if (ActionState != 4) {
 				IdleCounter++;
 			}
@@ -755,8 +755,8 @@ public class Monster : Actor3 {
 		PositionX += VelocityX;
 		PositionY += VelocityY;
 		// Only X is kept on the map. A position off either side jumps to the middle of the map.
-		if (PositionX < 0 || PositionX > GameClient.PathSearch.PixelWidth) {
-			PositionX = GameClient.PathSearch.PixelWidth / 2;
+		if (PositionX < 0 || PositionX > GameClient.Map.PixelWidth) {
+			PositionX = GameClient.Map.PixelWidth / 2;
 		}
 		UpdateOwnerSync();
 		BNDBJLLCCBO();

@@ -879,4 +879,13 @@ public class ObjectList
 	public object SecondElement() {
 		return items[1];
 	}
+
+	/// <summary>
+	/// Short names kept because hundreds of callers use them: Count and Size are GetItemCount, Get
+	/// and ElementAt are GetItemAt.
+	/// </summary>
+	public int Count() { return GetItemCount(); }
+	public int Size() { return GetItemCount(); }
+	public object Get(int index) { return GetItemAt(index); }
+	public object ElementAt(int index) { return GetItemAt(index); }
 }

@@ -36,18 +36,18 @@ public class OptionsScreen : MessageWindow {
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, x, y + 5, 3);
         TextTheme.TextRenderer.DrawTextBlock(canvas, Strings.MusicLabel, x + 12, y, 0);
         if (AudioManager.MusicEnabled) {
-            FrameRenderer.TextureFrame09.DrawSelection(2, x, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DrawTile(2, x, y + 5, 0, 3, canvas);
         }
         y += RowHeight;
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, x, y + 5, 3);
         if (AudioManager.SfxEnabled) {
-            FrameRenderer.TextureFrame09.DrawSelection(2, x, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DrawTile(2, x, y + 5, 0, 3, canvas);
         }
         TextTheme.TextRenderer.DrawTextBlock(canvas, Strings.EffectsLabel, x + 12, y, 0);
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
                 Unit unit = (Unit)Children.LookupAt(i);
-                unit.Render2(canvas, unit.X, unit.Y);
+                unit.Render(canvas, unit.X, unit.Y);
             }
         }
         // This pairs with the EndFrame call near the top of the method.
@@ -174,7 +174,7 @@ public class OptionsScreen : MessageWindow {
             GameClient.ClearKeyGroupAlt(0);
             GameClient.ClearKeyGroupAlt(2);
         } else if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             if (Children != null && SelectedIndex < Children.CountNullSafe()) {
                 ((Unit)Children.LookupAt(SelectedIndex)).Engage();
             }

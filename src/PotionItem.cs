@@ -197,7 +197,7 @@ public class PotionItem : GameItem
 				DrawImage(renderer, sprite, x, y);
 				return;
 			}
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 			return;
 		}
 		else
@@ -208,7 +208,7 @@ public class PotionItem : GameItem
 			// SecondCounter tick.
 			if ((this.ImageId >= 210 && this.ImageId <= 239) || (this.ImageId >= 319 && this.ImageId <= 324))
 			{
-				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.FrameCount, x, y, 0, 3, renderer);
+				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.Columns, x, y, 0, 3, renderer);
 			}
 			return;
 		}
@@ -443,7 +443,7 @@ public class PotionItem : GameItem
 			return;
 		}
 		// A full HP or MP bar stops the use before any request is sent or any cooldown starts.
-		if (this.EffectType == 1 && GameScreen.Player.Hp == GameScreen.Player.MaxHp)
+		if (this.EffectType == 1 && GameScreen.Player.HitPoints == GameScreen.Player.MaxHp)
 		{
 			GameScreen3.ShowMessage(Strings.HpFullMessage, TextTheme.Preset15);
 			return;
@@ -619,14 +619,14 @@ public class PotionItem : GameItem
 			}
 			break;
 		case 4:
-			list.PushBack(GameClient.StoreMenu.DescriptionCommand);
+			list.PushBack(GameClient.ItemMenu.DescriptionCommand);
 			break;
 		case 5:
 			// Tab 5 offers the special command only for ids 310–315, id 339 or ids in
 			// SheetOffsetsA.
 			if (((this.ItemId2 >= 310 && this.ItemId2 <= 315) || this.ItemId2 == 339 || this.IsInRestrictedList()))
 			{
-				list.PushBack(GameClient.SpecialMenu.SpecialCommand);
+				list.PushBack(GameClient.ItemMenu.SpecialCommand);
 			}
 			break;
 		}
@@ -913,7 +913,7 @@ public class PotionItem : GameItem
 				DrawImage(renderer, sprite, x, y);
 				return;
 			}
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 			return;
 		}
 		else
@@ -922,7 +922,7 @@ public class PotionItem : GameItem
 			DrawStatusCore(renderer, x, y, width, this.Stars);
 			if ((this.ImageId >= 210 && this.ImageId <= 239) || (this.ImageId >= 319 && this.ImageId <= 324))
 			{
-				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.FrameCount, x, y, 0, 3, renderer);
+				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.Columns, x, y, 0, 3, renderer);
 			}
 			return;
 		}

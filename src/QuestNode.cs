@@ -123,7 +123,7 @@ public class QuestNode : FrameRenderer
 
 	public static void ApplyDefenseBonus(short monsterActorId)
 	{
-		Monster monster = (Monster)Actor3.FindActor(monsterActorId, 1);
+		Monster monster = (Monster)Actor3.Find(monsterActorId, 1);
 		if (monster == null)
 		{
 			return;
@@ -185,7 +185,7 @@ public class QuestNode : FrameRenderer
 			}
 			else if (Kind == 1)
 			{
-				Actor3 actor = Actor3.FindActor(TargetId, 2);
+				Actor3 actor = Actor3.Find(TargetId, 2);
 				if (actor != null)
 				{
 					actor.StatusText = ValueText;
@@ -194,7 +194,7 @@ public class QuestNode : FrameRenderer
 		}
 		else if (Kind == 2 && ParentId == npcId)
 		{
-			Actor3 parent = Actor3.FindActor(ParentId, 2);
+			Actor3 parent = Actor3.Find(ParentId, 2);
 			if (parent != null)
 			{
 				parent.StatusText = ValueText;
@@ -312,7 +312,7 @@ public class QuestNode : FrameRenderer
 			{
 				break;
 			}
-			Actor3 npc = Actor3.FindActor(TargetId, 2);
+			Actor3 npc = Actor3.Find(TargetId, 2);
 			if (npc != null)
 			{
 				npc.FocusTarget = null;
@@ -321,7 +321,7 @@ public class QuestNode : FrameRenderer
 			GameScreen.Player.FocusTarget = null;
 			Unit closeOption = BuildCloseOption();
 			Actor.SecondaryTarget = null;
-			GameClient.ResetInput();
+			GameClient.ResetInputState();
 			GameClient.IsInputLocked = false;
 			GameClient.MessageBox.IsVisible = false;
 			closeOption.Engage();
@@ -374,7 +374,7 @@ public class QuestNode : FrameRenderer
 
 	public void ShowSequenceDialog()
 	{
-		if (Actor3.FindActor(TargetId, 2) == null)
+		if (Actor3.Find(TargetId, 2) == null)
 		{
 			Actor.SecondaryTarget = null;
 			return;
@@ -397,11 +397,11 @@ public class QuestNode : FrameRenderer
 		}
 		if (Lines[lineIndex].Trim().StartsWith("0"))
 		{
-			Actor3.FindActor(TargetId, 2).FocusTarget = null;
+			Actor3.Find(TargetId, 2).FocusTarget = null;
 			ObjectList options = new ObjectList();
 			Unit option = BuildForwardOption();
 			options.PushBack(option);
-			GameClient.DefaultMessageBox.Show(options, GameLauncher.ExtractSegment(Lines[lineIndex], 1, Lines[lineIndex].Length), GameScreen.Player.Id, 0, true, 0);
+			GameClient.DefaultMessageBox.Show(options, GameLauncher.ExtractSegment(Lines[lineIndex], 1, Lines[lineIndex].Length), GameScreen.Player.Identifier, 0, true, 0);
 		}
 		else
 		{

@@ -6,7 +6,7 @@ public class RemoteShip : ActorBase {
     private void DrawShadow(CustomGuiRenderer canvas) {
         // No shadow is drawn when animationKey is 999.
         if (animationKey != 999) {
-            canvas.DrawSpriteScaled(FrameRenderer.FillSprite09, PosX, PosY - 3, 3);
+            canvas.DrawSpriteScaled(FrameRenderer.FillSprite09, PositionX, PositionY - 3, 3);
         }
     }
     public override void RunKindAction() {
@@ -61,14 +61,14 @@ public class RemoteShip : ActorBase {
             frameWidth = LoadedImage.MeasureHeightInCells2(image.Series.Picture) / columns;
             frameHeight = LoadedImage.MeasureWidthInCells3(image.Series.Picture);
         }
-        int drawY = PosY - liftOffset;
+        int drawY = PositionY - liftOffset;
         if (TileMap.ZoneType == 4 || PendingCommand != 0) {
             // When the partner belongs to the same player, the partner is drawn in this ship's
             // place. The return also skips the effect frames.
             if (partner != null && partner.PlayerId == PlayerId) {
                 partner.DrawBase(canvas);
                 if (liftOffset == 0) {
-                    drawY = PosY - hoverTimer / 10 + 5;
+                    drawY = PositionY - hoverTimer / 10 + 5;
                 }
                 partner.DrawMiddle(canvas);
                 partner.DrawTop(canvas);
@@ -78,26 +78,26 @@ public class RemoteShip : ActorBase {
         }
         // The source x offset is the frame number times frameWidth. Frame 3 at width 52 starts at
         // 156.
-        canvas.DrawHolderScaled(image.Series, 0, frameTable[row][frameIndex] * frameWidth, frameHeight, frameWidth, FacingDirection, (float)PosX, (float)drawY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+        canvas.DrawHolderScaled(image.Series, 0, frameTable[row][frameIndex] * frameWidth, frameHeight, frameWidth, FacingDirection, (float)PositionX, (float)drawY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
         // EffectKind 3 draws both the left (1) and right (2) marks. EffectKind 4 draws three
         // marks, left, right and above.
         if (EffectKind > 0) {
             if (EffectKind == 1 || EffectKind == 3) {
-                FrameRenderer.TextureFrame56.DrawEffectFrame(0, PosX - 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
+                FrameRenderer.TextureFrame56.DrawTile(0, PositionX - 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
             }
             if (EffectKind == 2 || EffectKind == 3) {
-                FrameRenderer.TextureFrame56.DrawEffectFrame(1, PosX + 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
+                FrameRenderer.TextureFrame56.DrawTile(1, PositionX + 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
             }
             if (EffectKind == 4) {
-                FrameRenderer.TextureFrame56.DrawEffectFrame(2, PosX - 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
-                FrameRenderer.TextureFrame56.DrawEffectFrame(2, PosX + 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
-                FrameRenderer.TextureFrame56.DrawEffectFrame(2, PosX, drawY - frameWidth / 2 - 20, 0, 3, canvas);
+                FrameRenderer.TextureFrame56.DrawTile(2, PositionX - 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
+                FrameRenderer.TextureFrame56.DrawTile(2, PositionX + 20, drawY - frameWidth / 2 - 5, 0, 3, canvas);
+                FrameRenderer.TextureFrame56.DrawTile(2, PositionX, drawY - frameWidth / 2 - 20, 0, 3, canvas);
             }
         }
     }
     public override void DrawShadowLayers(CustomGuiRenderer canvas) {
-        canvas.DrawSpriteScaled(Actor3.ShadowSprite, PosX, PosY, 3);
-        canvas.DrawSpriteScaled(FrameRenderer.FillSprite38, PosX, PosY, 33);
+        canvas.DrawSpriteScaled(Actor3.ShadowSprite, PositionX, PositionY, 3);
+        canvas.DrawSpriteScaled(FrameRenderer.FillSprite38, PositionX, PositionY, 33);
     }
     /// <summary>
     /// The busy flag is cleared on both paths. A slot is assigned only when the player can enter
@@ -135,18 +135,18 @@ public class RemoteShip : ActorBase {
                 }
             }
         }
-        if (IsDying()) {
+        if (IsDying) {
             if (variant == 4) {
                 if (!deathShown) {
                     canvas.DrawSpriteScaled(Actor3.ShadowSprite, deathX + 1, deathY, 3);
                     DrawDeathMarker(canvas, deathX, deathY - deathRise);
                 } else {
                     if (TileMap.ZoneType != 4) {
-                        DrawGroundShadow(canvas, PosX);
+                        DrawGroundShadow(canvas, PositionX);
                     }
                     // The cell advances every 5 frames and wraps by Columns. With frameIndex 17
                     // and 4 columns, this gives cell 3.
-                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.CellWidth, FrameRenderer.TextureFrame21.CellHeight, FrameRenderer.TextureFrame21.CellWidth - 2 + hoverTimer / 10, 0, (float)(PosX - 4), (float)(PosY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, (float)(PositionX - 4), (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
                 }
             } else {
                 DrawDeath(canvas, 0);
@@ -155,11 +155,11 @@ public class RemoteShip : ActorBase {
             if (StateId == 19) {
                 if (variant == 4) {
                     if (deathEffectFrame >= 0) {
-                        DrawDeathEffect(canvas, PosX, 0, deathEffectFrame);
+                        DrawDeathEffect(canvas, PositionX, 0, deathEffectFrame);
                     }
                     SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, (short)1000);
                     if (deathImage != null && deathImage.Series != null) {
-                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PosX, (float)(PosY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PositionX, (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
                     }
                 }
                 // The lift is cleared after each draw in state 19.
@@ -232,8 +232,8 @@ public class RemoteShip : ActorBase {
         Kind = kind;
         PlayerName = playerName;
         PlayerId = playerId;
-        PosX = PositionX;
-        PosY = PositionY;
+        this.PositionX = PositionX;
+        this.PositionY = PositionY;
         TargetOffsetX = PositionX;
         TargetOffsetY = PositionY;
         lastValidX = PositionX;
@@ -248,7 +248,7 @@ public class RemoteShip : ActorBase {
     public override void UpdateMovement() {
         // Variant 4 only advances its death; it skips commands, physics and queued movement.
         if (variant == 4) {
-            if (IsDying()) {
+            if (IsDying) {
                 UpdateDeath();
             }
         } else {
@@ -263,7 +263,7 @@ public class RemoteShip : ActorBase {
                 UpdateAi();
             }
             TickSyncR();
-            if (IsDying()) {
+            if (IsDying) {
                 UpdateDeath();
             } else {
                 UpdatePhysics(false);
@@ -283,7 +283,7 @@ public class RemoteShip : ActorBase {
             if (child != null) {
                 if (child.IsDone) {
                     child = null;
-                } else if (TrigLookup.AbsoluteValueC(PosX - TargetOffsetX) < arriveDistance && TrigLookup.AbsoluteValueC(PosY - TargetOffsetY) < arriveDistance) {
+                } else if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) < arriveDistance && TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) < arriveDistance) {
                     SnapToTarget();
                     child.ReturnToPatrol();
                 }
@@ -294,8 +294,8 @@ public class RemoteShip : ActorBase {
             if (!Actor3.IsOnScreen(this) && !IsAreaFree(TargetOffsetX, TargetOffsetY, frameHeight, frameWidth) && !IsAreaFree(lastValidX, lastValidY, frameHeight, frameWidth)) {
                 TargetOffsetX = lastValidX;
                 TargetOffsetY = lastValidY;
-                PosX = TargetOffsetX;
-                PosY = TargetOffsetY;
+                PositionX = TargetOffsetX;
+                PositionY = TargetOffsetY;
                 VelocityX = 0;
                 VelocityY = 0;
                 if (variant != 4) {
@@ -306,7 +306,7 @@ public class RemoteShip : ActorBase {
             // The tile is looked up at the next position, the current one plus velocity.
             if (PendingCommand == 0 && variant != 2) {
                 ApplyVelocity();
-                int tile = GameClient.PathSearch.GetTileAt(PosX + VelocityX, PosY + VelocityY);
+                int tile = GameClient.Map.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
                 SetTileState(1, tile);
             }
         }
@@ -336,15 +336,15 @@ public class RemoteShip : ActorBase {
                 }
             }
         }
-        if (IsDying()) {
+        if (IsDying) {
             if (variant == 4) {
                 if (!deathShown) {
                     canvas.DrawSpriteScaled(Actor3.ShadowSprite, deathX + 1, deathY, 3);
                 } else {
                     if (TileMap.ZoneType != 4) {
-                        DrawGroundShadow(canvas, PosX);
+                        DrawGroundShadow(canvas, PositionX);
                     }
-                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.CellWidth, FrameRenderer.TextureFrame21.CellHeight, FrameRenderer.TextureFrame21.CellWidth - 2 + hoverTimer / 10, 0, (float)(PosX - 4), (float)(PosY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, (float)(PositionX - 4), (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
                 }
             } else {
                 DrawDeathAlt(canvas, 0);
@@ -353,11 +353,11 @@ public class RemoteShip : ActorBase {
             if (StateId == 19) {
                 if (variant == 4) {
                     if (deathEffectFrame >= 0) {
-                        DrawDeathEffect(canvas, PosX, 0, deathEffectFrame);
+                        DrawDeathEffect(canvas, PositionX, 0, deathEffectFrame);
                     }
                     SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, (short)1000);
                     if (deathImage != null && deathImage.Series != null) {
-                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PosX, (float)(PosY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PositionX, (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
                     }
                 }
                 liftOffset = 0;
@@ -382,7 +382,7 @@ public class RemoteShip : ActorBase {
     /// the kind action.
     /// </summary>
     public override void HandleCommand(int RemainingTime) {
-        if (GameScreen.Player.CanEnterTile(this) && !GameClient.PathSearch.IsBlocked()) {
+        if (GameScreen.Player.CanEnterTile(this) && !GameClient.Map.IsBlocked()) {
             GameScreen.Player.ApplyFrame(RemainingTime);
             return;
         }

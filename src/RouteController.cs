@@ -70,7 +70,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountNullSafe(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Rank == 2 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Rank == 2 && quest.TargetId == TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -85,7 +85,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 1 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 1 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = true;
 				return;
@@ -103,7 +103,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 0 || GameScreen.Player.JBCPJBMIJPH <= 1)
+			if (GameScreen.Player.APBGMIPCCLK == 0 || GameScreen.Player.HitPoints <= 1)
 			{
 				IsRunning = true;
 				return;
@@ -133,7 +133,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountNullSafe(), i = 1; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.SelectAt(i);
-			if (quest.Rank == 2 && quest.TargetId != TargetSite.GKIPKCJLNPB)
+			if (quest.Rank == 2 && quest.TargetId != TargetSite.Identifier)
 			{
 				return false;
 			}
@@ -157,12 +157,12 @@ public class RouteController
 			// The same list entry is cast both to Actor3 and to Monster. Every entry reached here
 			// must be compatible with both types, or the cast throws InvalidCastException.
 			Actor3 site = (Actor3)GameScreen.ActorList.PickAt(i);
-			if (site.NJHCMMMDABE == 1)
+			if (site.Kind == 1)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.SelectAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 				{
-					int distance = Actor3.OJFNHGADKAI(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO);
+					int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY);
 					if (distance < range)
 					{
 						// Shrinking the range to the last hit means each later candidate must be
@@ -261,7 +261,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 3 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 3 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = true;
 				return;
@@ -297,7 +297,7 @@ public class RouteController
 				// Arrival is tested per axis. Both |dx| and |dy| must be below NHKEAOGFLBF, which
 				// makes a square box, not a circle. For example, with NHKEAOGFLBF 20, an offset of
 				// (5, -2) counts as inside.
-				if (TrigLookup.AbsoluteValueG(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueD(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -316,8 +316,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 55, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, false);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 55, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, false);
 			}
 		}
 		catch (Exception)
@@ -334,7 +334,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			dialogTimer.Dispose();
@@ -351,7 +351,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueG(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueG(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -364,7 +364,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 116, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 116, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -406,7 +406,7 @@ public class RouteController
 		{
 			GameClient.ResetAllInput();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			dialogTimer.Dispose();
@@ -428,7 +428,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetInputState();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -548,7 +548,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountEntries(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.GetItemAt(i);
-			if (quest.Kind == 2 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Kind == 2 && quest.TargetId == TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -605,7 +605,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountNullSafe(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Rank == 2 && quest.TargetId == TargetSite.GKIPKCJLNPB && quest.Kind == 1)
+			if (quest.Rank == 2 && quest.TargetId == TargetSite.Identifier && quest.Kind == 1)
 			{
 				return true;
 			}
@@ -623,7 +623,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueG(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -642,7 +642,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 38, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 38, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -685,7 +685,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountOrSentinel(), i = 1; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.ReadItemAt(i);
-			if (quest.Kind == 5 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Kind == 5 && quest.TargetId == TargetSite.Identifier)
 			{
 				return false;
 			}
@@ -696,7 +696,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 0 || GameScreen.Player.JBCPJBMIJPH <= 1)
+			if (GameScreen.Player.APBGMIPCCLK == 0 || GameScreen.Player.HitPoints <= 1)
 			{
 				IsRunning = true;
 				return;
@@ -721,7 +721,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -740,8 +740,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 69, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 69, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
 		catch (Exception)
@@ -812,12 +812,12 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountFallback(), i = 0; i < count; i += 0)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.RetrieveAt(i);
-			if (site.NJHCMMMDABE == 0)
+			if (site.Kind == 0)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.GetItemAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 				{
-					int distance = Actor3.OJFNHGADKAI(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO);
+					int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY);
 					if (distance < range)
 					{
 						range = distance;
@@ -842,7 +842,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountDefault(), i = 1; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Kind == 8 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Kind == 8 && quest.TargetId == TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -909,7 +909,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 4 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 4 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = false;
 				return;
@@ -927,7 +927,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 3 || GameScreen.Player.JBCPJBMIJPH <= 1)
+			if (GameScreen.Player.APBGMIPCCLK == 3 || GameScreen.Player.HitPoints <= 1)
 			{
 				IsRunning = true;
 				return;
@@ -968,7 +968,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 8 || GameScreen.Player.JBCPJBMIJPH <= 1)
+			if (GameScreen.Player.APBGMIPCCLK == 8 || GameScreen.Player.HitPoints <= 1)
 			{
 				IsRunning = true;
 				return;
@@ -1026,7 +1026,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			GameClient.MessageBox.JJFIBPDNNPP();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -1132,12 +1132,12 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountNullSafe(), i = 0; i < count; i++)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.LookupAt(i);
-			if (site.NJHCMMMDABE == 1)
+			if (site.Kind == 1)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.LookupAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 				{
-					int distance = Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO);
+					int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY);
 					if (distance < range)
 					{
 						range = distance;
@@ -1166,7 +1166,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -1265,7 +1265,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueG(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueG(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -1284,7 +1284,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 73, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 73, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -1298,13 +1298,13 @@ public class RouteController
 	/// </summary>
 	public static void UpdateSessionLayout()
 	{
-		int distance = Actor3.OJFNHGADKAI(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 3, GameClient.PathSearch.JGJHFMEBFPM * 4 / 6);
-		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
-		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 4 / 3;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 3, GameClient.Map.JGJHFMEBFPM * 4 / 6);
+		GameScreen.Player.BGNFODBFANH = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
+		GameScreen.Player.CKKHNENDLEE = GameClient.Map.JGJHFMEBFPM * 4 / 3;
 		if (distance < GameScreen.Player.NHKEAOGFLBF)
 		{
-			GameScreen.Player.EFOFHJGENAB = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
-			GameScreen.Player.HIGNEHAJJFO = GameClient.PathSearch.JGJHFMEBFPM * 4 / 6;
+			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
+			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 4 / 6;
 		}
 		else
 		{
@@ -1326,7 +1326,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 8 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 8 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = true;
 				return;
@@ -1392,7 +1392,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountWithFallback(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Rank == 7 && quest.TargetId != TargetSite.GKIPKCJLNPB)
+			if (quest.Rank == 7 && quest.TargetId != TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -1492,7 +1492,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountNullSafe(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Kind == 2 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Kind == 2 && quest.TargetId == TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -1505,7 +1505,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			dialogTimer.Dispose();
@@ -1517,7 +1517,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.JJFIBPDNNPP();
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			dialogTimer.Dispose();
@@ -1559,13 +1559,13 @@ public class RouteController
 	{
 		// TargetSite must be non-null here. Every caller sets it through a finder or BeginRun
 		// first.
-		int distance = Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, TargetSite.EFOFHJGENAB, TargetSite.HIGNEHAJJFO);
-		GameScreen.Player.BGNFODBFANH = TargetSite.EFOFHJGENAB;
-		GameScreen.Player.CKKHNENDLEE = TargetSite.HIGNEHAJJFO;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, TargetSite.PositionX, TargetSite.PositionY);
+		GameScreen.Player.BGNFODBFANH = TargetSite.PositionX;
+		GameScreen.Player.CKKHNENDLEE = TargetSite.PositionY;
 		if (distance < GameScreen.Player.NHKEAOGFLBF * 2)
 		{
-			GameScreen.Player.EFOFHJGENAB = TargetSite.EFOFHJGENAB;
-			GameScreen.Player.HIGNEHAJJFO = TargetSite.HIGNEHAJJFO;
+			GameScreen.Player.PositionX = TargetSite.PositionX;
+			GameScreen.Player.PositionY = TargetSite.PositionY;
 		}
 		else
 		{
@@ -1591,7 +1591,7 @@ public class RouteController
 		Monster monster = (Monster)GameScreen.ActorList.ReadItemAt(index);
 		if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 		{
-			if (Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO) < Actor.AlertDistance * 5 / 8)
+			if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY) < Actor.AlertDistance * 5 / 8)
 			{
 				site = (Actor3)GameScreen.ActorList.LookupAt(index);
 			}
@@ -1609,15 +1609,15 @@ public class RouteController
 	/// </summary>
 	public static void UpdateSessionFrame()
 	{
-		int distance = Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4, GameClient.PathSearch.JGJHFMEBFPM * 3 / 4);
-		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
-		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4, GameClient.Map.JGJHFMEBFPM * 3 / 4);
+		GameScreen.Player.BGNFODBFANH = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
+		GameScreen.Player.CKKHNENDLEE = GameClient.Map.JGJHFMEBFPM * 3 / 4;
 		// Within NHKEAOGFLBF of the waypoint, the player position is set directly onto it instead
 		// of stepping there.
 		if (distance < GameScreen.Player.NHKEAOGFLBF)
 		{
-			GameScreen.Player.EFOFHJGENAB = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
-			GameScreen.Player.HIGNEHAJJFO = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
+			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
+			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 3 / 4;
 		}
 		else
 		{
@@ -1648,7 +1648,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 4 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 4 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = false;
 				return;
@@ -1674,7 +1674,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountSize(), i = 1; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Rank == 3 && quest.TargetId == TargetSite.GKIPKCJLNPB)
+			if (quest.Rank == 3 && quest.TargetId == TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -1746,7 +1746,7 @@ public class RouteController
 		Monster monster = (Monster)GameScreen.ActorList.LookupAt(index);
 		if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 		{
-			if (Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO) < Actor.AlertDistance * 3 / 2)
+			if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY) < Actor.AlertDistance * 3 / 2)
 			{
 				site = (Actor3)GameScreen.ActorList.LookupAt(index);
 			}
@@ -1768,7 +1768,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueD(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -1787,7 +1787,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 104, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 104, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -1802,12 +1802,12 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountEntriesOrOne(), i = 0; i < count; i++)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.RetrieveAt(i);
-			if (site.NJHCMMMDABE == 0)
+			if (site.Kind == 0)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.SelectAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 				{
-					int distance = Actor3.OJFNHGADKAI(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO);
+					int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY);
 					if (distance < range)
 					{
 						range = distance;
@@ -1840,7 +1840,7 @@ public class RouteController
 	{
 		if (!IsRunning)
 		{
-			if (GameScreen.Player.APBGMIPCCLK == 6 || GameScreen.Player.JBCPJBMIJPH <= 0)
+			if (GameScreen.Player.APBGMIPCCLK == 6 || GameScreen.Player.HitPoints <= 0)
 			{
 				IsRunning = false;
 				return;
@@ -1921,7 +1921,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueD(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueG(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -1934,7 +1934,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 85, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 85, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, false);
 			}
 		}
@@ -1944,13 +1944,13 @@ public class RouteController
 	}
 	public static void UpdateSessionAlt()
 	{
-		int distance = Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, TargetSite.EFOFHJGENAB, TargetSite.HIGNEHAJJFO);
-		GameScreen.Player.BGNFODBFANH = TargetSite.EFOFHJGENAB;
-		GameScreen.Player.CKKHNENDLEE = TargetSite.HIGNEHAJJFO;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, TargetSite.PositionX, TargetSite.PositionY);
+		GameScreen.Player.BGNFODBFANH = TargetSite.PositionX;
+		GameScreen.Player.CKKHNENDLEE = TargetSite.PositionY;
 		if (distance < GameScreen.Player.NHKEAOGFLBF * 3)
 		{
-			GameScreen.Player.EFOFHJGENAB = TargetSite.EFOFHJGENAB;
-			GameScreen.Player.HIGNEHAJJFO = TargetSite.HIGNEHAJJFO;
+			GameScreen.Player.PositionX = TargetSite.PositionX;
+			GameScreen.Player.PositionY = TargetSite.PositionY;
 		}
 		else
 		{
@@ -1995,7 +1995,7 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountPlusOne(), i = 0; i < count; i += 1)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.ObtainAt(i);
-			if (site.NJHCMMMDABE == 6 && site.LDEMHGJPFAC > 1)
+			if (site.Kind == 6 && site.LDEMHGJPFAC > 1)
 			{
 				foundIndex = i;
 				break;
@@ -2020,7 +2020,7 @@ public class RouteController
 		for (sbyte count = (sbyte)Actor.QuestList.CountNullSafe(), i = 0; i < count; i += 1)
 		{
 			QuestNode quest = (QuestNode)Actor.QuestList.LookupAt(i);
-			if (quest.Rank == 2 && quest.TargetId != TargetSite.GKIPKCJLNPB)
+			if (quest.Rank == 2 && quest.TargetId != TargetSite.Identifier)
 			{
 				return true;
 			}
@@ -2038,7 +2038,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueE(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueA(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -2057,7 +2057,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 12, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 12, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -2075,7 +2075,7 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountNullSafe(), i = 0; i < count; i += 1)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.LookupAt(i);
-			if (site.NJHCMMMDABE == 2 && site.LDEMHGJPFAC > 0)
+			if (site.Kind == 2 && site.LDEMHGJPFAC > 0)
 			{
 				foundIndex = i;
 				break;
@@ -2098,12 +2098,12 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountOrDefault(), i = 1; i < count; i += 1)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.FetchAt(i);
-			if (site.NJHCMMMDABE == 0)
+			if (site.Kind == 0)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.SelectAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
 				{
-					int distance = Actor3.NDFCJEIIJNO(GameScreen.Player.EFOFHJGENAB, GameScreen.Player.HIGNEHAJJFO, monster.EFOFHJGENAB, monster.HIGNEHAJJFO);
+					int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, monster.PositionX, monster.PositionY);
 					if (distance < range)
 					{
 						range = distance;
@@ -2135,7 +2135,7 @@ public class RouteController
 				{
 					GameScreen.Player.NCAACGFENOC = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.EFOFHJGENAB - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.HIGNEHAJJFO - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -2148,8 +2148,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 67, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 67, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
 		catch (Exception)

@@ -3,9 +3,9 @@ public class SessionMessageHandler : GameItem {
     ObjectList list = new ObjectList();
     // Level 1 gets the first choice; any other level gets the second.
     if (Level == 1) {
-      list.PushBack(GameClient.PIAOJCJEKMC.LECLHAAFNBJ);
+      list.PushBack(GameClient.SecondaryCombatMenu.LECLHAAFNBJ);
     } else {
-      list.PushBack(GameClient.PIAOJCJEKMC.FLAAOBFHEDO);
+      list.PushBack(GameClient.SecondaryCombatMenu.FLAAOBFHEDO);
     }
 
     return list;
@@ -19,8 +19,8 @@ public class SessionMessageHandler : GameItem {
     if (averager != null && averager.Series != null) {
       FAAIFOGJHBA(canvas, averager, posX, posY);
     } else
-      FrameRenderer.TextureFrame11.DNBHBMGHOED(GameClient.FrameCounter %
-                                                   FrameRenderer.TextureFrame11.HEKELLHKOGA,
+      FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter %
+                                                   FrameRenderer.TextureFrame11.Columns,
                                                posX, posY, 0, 3,
                                                canvas);
 

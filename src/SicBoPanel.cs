@@ -410,9 +410,9 @@ public class SicBoPanel : GameScreen2 {
 		// Controls are drawn in the order they were added to ControlList2.
 		for (int i = 0; i < this.ControlList2.CountNullSafe(); i++) {
 			Unit control = (Unit)this.ControlList2.LookupAt(i);
-			control.LJHDMCBDJJA(canvas, control.X, control.Y);
+			control.Render(canvas, control.X, control.Y);
 		}
-		this.LFGPOGDFDMJ(canvas, 0);
+		this.DrawOverlays(canvas, 0);
 	}
 	public void SubmitSmallBetB(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
@@ -604,7 +604,7 @@ public class SicBoPanel : GameScreen2 {
 	public override void UpdateSlots() {
 		if (this.ControlList2 != null) {
 			for (int i = 0; i < this.ControlList2.CountNullSafe(); i++) {
-				((Unit)this.ControlList2.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)this.ControlList2.LookupAt(i)).HandleInput();
 			}
 		}
 		base.UpdateSlots();
@@ -894,7 +894,7 @@ public class SicBoPanel : GameScreen2 {
 					this.nextState.EnterIdleFromState(this.nextState.nextState);
 					return;
 				}
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 				return;
 			case 0:
 				break;
@@ -1197,8 +1197,8 @@ public class SicBoPanel : GameScreen2 {
 		this.TextLabel = new Unit(Strings.KOGCLIDKDPE, -1, this);
 		this.customBetButton = new Unit(Strings.MILHCMMFDMH, 1, this);
 		this.quickBetButton = new Unit(Strings.PHOLCLCDFBM, 2, this);
-		this.customBetButton.DKMAPBDPIKD(this.PositionX + this.panelWidth / 4, this.PositionY + 190, null, Strings.MILHCMMFDMH);
-		this.quickBetButton.DKMAPBDPIKD(this.PositionX + this.panelWidth / 4 * 3, this.PositionY + 190, null, Strings.PHOLCLCDFBM);
+		this.customBetButton.Place(this.PositionX + this.panelWidth / 4, this.PositionY + 190, null, Strings.MILHCMMFDMH);
+		this.quickBetButton.Place(this.PositionX + this.panelWidth / 4 * 3, this.PositionY + 190, null, Strings.PHOLCLCDFBM);
 		// Only these three Units are drawn and updated each frame; the option Units appear only
 		// inside the picker menus.
 		this.ControlList2 = new ObjectList();
@@ -1207,8 +1207,8 @@ public class SicBoPanel : GameScreen2 {
 		this.ControlList2.PushBack(this.TextLabel);
 		// The label is either placed 60px right of the title centre or used as the screen's right
 		// ornament.
-		if (GameClient.JEFGLJFDGBK) {
-			this.TextLabel.DKMAPBDPIKD(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
+		if (GameClient.IsTouchMode) {
+			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
 		} else {
 			this.RightOrnament = this.TextLabel;
 		}

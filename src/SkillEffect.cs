@@ -84,13 +84,13 @@ public class SkillEffect {
 		// repositioned.
 		if (owner != null) switch (SkillId) {
 		case SkillAimedShot: 
-			OffsetY = -owner.ABDDDCFKIOH / 2 + 5;
+			OffsetY = -owner.Height / 2 + 5;
 			break;
 		case SkillSpreadShot: 
 			OffsetY = 0;
 			break;
 		case SkillSegmentedChain: 
-			OffsetY = -owner.ABDDDCFKIOH / 2 + 5;
+			OffsetY = -owner.Height / 2 + 5;
 			break;
 		}
 	}
@@ -282,7 +282,7 @@ public class SkillEffect {
 			if (secondarySheet != null) {
 				// This uses the Owner field, so Owner must be set before this skill is drawn;
 				// DrawGlow uses its owner parameter instead.
-				secondarySheet.DrawTop(secondaryFrame, Owner.PositionX, Owner.PositionY - Owner.ABDDDCFKIOH, 0, 3, canvas);
+				secondarySheet.DrawTop(secondaryFrame, Owner.PositionX, Owner.PositionY - Owner.Height, 0, 3, canvas);
 			}
 			int i = 0;
 			while (i < EffectBuffs.CountNullSafe()) {
@@ -306,7 +306,7 @@ public class SkillEffect {
 			spark.VelocityY = -2 - TrigLookup.RandomWithSign(4);
 			spark.Size = 0;
 			spark.Phase = TrigLookup.RandomWithSign(secondarySheet.Columns);
-			spark.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+			spark.MaxAge = TrigLookup.RandomWithSign(12, 20);
 			EffectBuffs.PushBack(spark);
 			i++;
 		}
@@ -399,8 +399,8 @@ public class SkillEffect {
 				sprite.Scale = sprite.X;
 				sprite.Rotation = sprite.Y;
 				sprite.VelocityX = 0;
-				sprite.VelocityY = -TrigLookup.JIJNDOHDBKI(2, 4);
-				sprite.MaxAge = TrigLookup.JIJNDOHDBKI(15, 20);
+				sprite.VelocityY = -TrigLookup.RandomWithSign(2, 4);
+				sprite.MaxAge = TrigLookup.RandomWithSign(15, 20);
 				EffectBuffs.PushBack(sprite);
 				i++;
 			}
@@ -681,7 +681,7 @@ public class SkillEffect {
 		case SkillDoubleOrbit: 
 		{
 			if (secondarySheet != null) {
-				secondarySheet.DrawTop(secondaryFrame, owner.PositionX, owner.PositionY - owner.ABDDDCFKIOH, 0, 3, canvas);
+				secondarySheet.DrawTop(secondaryFrame, owner.PositionX, owner.PositionY - owner.Height, 0, 3, canvas);
 			}
 			int i = 0;
 			while (i < EffectBuffs.CountNullSafe()) {
@@ -776,7 +776,7 @@ public class SkillEffect {
 					spark.VelocityY = -2 - TrigLookup.RandomWithSign(4);
 					spark.Size = 0;
 					spark.Phase = TrigLookup.RandomWithSign(secondarySheet.Columns);
-					spark.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+					spark.MaxAge = TrigLookup.RandomWithSign(12, 20);
 					EffectBuffs.PushBack(spark);
 					k++;
 				}

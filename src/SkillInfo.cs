@@ -142,11 +142,11 @@ public class SkillInfo : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 		}
 		// The upgrade mark uses frame Bonus - 1 and is drawn only when Bonus is between 1 and
 		// FrameCount. For example, Bonus 3 draws frame 2.
-		if (Bonus > 0 && Bonus - 1 < FrameRenderer.TextureFrame38.FrameCount)
+		if (Bonus > 0 && Bonus - 1 < FrameRenderer.TextureFrame38.Columns)
 		{
 			FrameRenderer.TextureFrame38.DrawFrame(Bonus - 1, x, y, 0, 3, renderer);
 		}
@@ -362,9 +362,9 @@ public class SkillInfo : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 		}
-		if (bonus > 0 && bonus - 1 < FrameRenderer.TextureFrame38.FrameCount)
+		if (bonus > 0 && bonus - 1 < FrameRenderer.TextureFrame38.Columns)
 		{
 			FrameRenderer.TextureFrame38.DrawFrame(bonus - 1, x, y, 0, 3, renderer);
 		}

@@ -106,7 +106,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                 options.PushBack(confirmOption);
                 Unit cancelOption = new Unit(Strings.CancelLabel, 18, 0, this);
                 options.PushBack(cancelOption);
-                GameClient.ShowMenu(FooterText, options, false);
+                GameClient.ShowDialog(FooterText, options, false);
                 break;
             }
 
@@ -672,7 +672,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             for (int i = 0; i < this.ButtonGroup.CountNullSafe(); i += 1)
             {
-                ((Unit)this.ButtonGroup.LookupAt(i)).UpdateSlots();
+                ((Unit)this.ButtonGroup.LookupAt(i)).HandleInput();
             }
         }
 
@@ -685,9 +685,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             if (this.LeftOrnament.HasTarget())
             {
-                this.LeftOrnament.UpdateSlots();
+                this.LeftOrnament.HandleInput();
             }
-            else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.LeftOrnament.Engage();
             }
@@ -697,9 +697,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             if (this.RightOrnament.HasTarget())
             {
-                this.RightOrnament.UpdateSlots();
+                this.RightOrnament.HandleInput();
             }
-            else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.SoftKeyWidth * 2, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.RightOrnament.Engage();
             }
@@ -709,9 +709,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             if (this.BottomOrnament.HasTarget())
             {
-                this.BottomOrnament.UpdateSlots();
+                this.BottomOrnament.HandleInput();
             }
-            else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.SoftKeyWidth, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.BottomOrnament.Engage();
             }
@@ -856,7 +856,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
-                if (!GameClient.IsTouchDevice)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }
@@ -901,7 +901,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
-                if (!GameClient.IsTouchDevice)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }

@@ -89,11 +89,11 @@ public class SlotMachineScreen : GameScreen2 {
     public override void HandleButtonPress(int action, int value) {
         switch (action) {
         case -1:
-            if (ParentScreen != null) {
-                ParentScreen.Show(ParentScreen.ParentScreen);
+            if (nextState != null) {
+                nextState.EnterIdleFromState(nextState.nextState);
                 return;
             }
-            GameClient.MainScreen.Show();
+            GameClient.MainGameScreen.StartIdle();
             return;
         case 1:
             GameActionSender.GetInstance().SendSbyteL(4);

@@ -104,7 +104,7 @@ public class SpeechBubble : FrameRenderer
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
 		// The height is a whole number of lines. For example, 3 wrapped lines with a LineHeight of
 		// 12 give 36 px.
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		// Up to 4 wrapped lines stay for 109 ticks, and longer text stays for 191.
 		if (Lines.Length <= 4)
 		{
@@ -209,7 +209,7 @@ public class SpeechBubble : FrameRenderer
 				// starting 1 px under the top edge.
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineHeight, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -298,7 +298,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 6, top + 0 + i * GameClient.LineHeight, 4);
+					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 6, top + 0 + i * GameClient.LineScale, 4);
 				}
 			}
 		}
@@ -362,7 +362,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 3, top + 0 + i * GameClient.LineHeight, 7);
+					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 3, top + 0 + i * GameClient.LineScale, 7);
 				}
 			}
 		}
@@ -397,7 +397,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 45;
@@ -483,7 +483,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 1, top + 1 + i * GameClient.LineHeight, 2);
+					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 1, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -547,7 +547,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLevelStripe(canvas, Lines[i], left + TextWidth / 5, top + 1 + i * GameClient.LineHeight, 4);
+					TextTheme.Preset16.DrawLevelStripe(canvas, Lines[i], left + TextWidth / 5, top + 1 + i * GameClient.LineScale, 4);
 				}
 			}
 		}
@@ -645,7 +645,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = 8;
@@ -716,7 +716,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineHeight, 3);
+					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 3);
 				}
 			}
 		}
@@ -741,7 +741,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = -41;
@@ -823,7 +823,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawRingDefault(canvas, Lines[i], left + TextWidth / 5, top + 0 + i * GameClient.LineHeight, 6);
+					TextTheme.Preset16.DrawRingDefault(canvas, Lines[i], left + TextWidth / 5, top + 0 + i * GameClient.LineScale, 6);
 				}
 			}
 		}
@@ -848,7 +848,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 5;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 1)
 		{
 			FramesLeft = 50;
@@ -886,7 +886,7 @@ public class SpeechBubble : FrameRenderer
 		// An 8 px slide settles after four renders: 8, 6, 4, 2 and then 0.
 		slideOffset = 8;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		// Text of one or two lines stays for 100 ticks, and longer text for 160.
 		if (Lines.Length <= 2)
 		{
@@ -986,7 +986,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawShadowText(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineHeight, 2);
+					TextTheme.Preset16.DrawShadowText(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -1017,7 +1017,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 1;
 		Lines = TextTheme.Preset16.WrapTextArrayE(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 0)
 		{
 			FramesLeft = -62;
@@ -1101,7 +1101,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineHeight, 0);
+					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 0);
 				}
 			}
 		}
@@ -1126,7 +1126,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = 119;
@@ -1153,7 +1153,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 2;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = -121;
@@ -1224,7 +1224,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawStripe(canvas, Lines[i], left + TextWidth / 8, top + 1 + i * GameClient.LineHeight, 2);
+					TextTheme.Preset16.DrawStripe(canvas, Lines[i], left + TextWidth / 8, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -1260,7 +1260,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 4)
 		{
 			FramesLeft = -60;
@@ -1370,7 +1370,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineHeight, 8);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineScale, 8);
 				}
 			}
 		}
@@ -1446,7 +1446,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineHeight, 0);
+					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 0);
 				}
 			}
 		}
@@ -1483,7 +1483,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 23;
@@ -1584,7 +1584,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / divisor, top + 1 + i * GameClient.LineHeight, 3);
+					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / divisor, top + 1 + i * GameClient.LineScale, 3);
 				}
 			}
 		}
@@ -1609,7 +1609,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 5)
 		{
 			FramesLeft = 70;
@@ -1647,7 +1647,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = -29;

@@ -598,7 +598,7 @@ public partial class SpriteAnimation
     {
         try
         {
-            TrigLookup.WriteFileSafeC("Touch" + id, data);
+            TrigLookup.WriteFileSafeG("Touch" + id, data);
         }
         catch (Exception)
         {

@@ -79,11 +79,11 @@ public partial class SpriteAnimation
 					{
 						backParts.AppendItem(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueA(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
 					{
-						maxExtent = TrigLookup.AbsoluteValueA(coords.Y);
+						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueE(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}
@@ -282,11 +282,11 @@ public partial class SpriteAnimation
 					{
 						backParts.AddEntry(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueF(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
 					{
 						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueG(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}

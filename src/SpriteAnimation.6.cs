@@ -438,14 +438,14 @@ public partial class SpriteAnimation
 					// Tracks the largest and smallest |Y| over all parts. For parts at Y -12, 5
 					// and 30, MaxExtent is 30 and BaseOffset is 5. If every |Y| is 27 or more,
 					// BaseOffset stays 27.
-					if(maxY < TrigLookup.AbsoluteValueD(coords.Y))
+					if(maxY < TrigLookup.AbsoluteValueC(coords.Y))
 					{
-						maxY = TrigLookup.AbsoluteValueG(coords.Y);
+						maxY = TrigLookup.AbsoluteValueC(coords.Y);
 					}
 
-					if(TrigLookup.AbsoluteValueA(coords.Y) < minY)
+					if(TrigLookup.AbsoluteValueC(coords.Y) < minY)
 					{
-						minY = TrigLookup.AbsoluteValueA(coords.Y);
+						minY = TrigLookup.AbsoluteValueC(coords.Y);
 					}
 				}
 				Frames.IncludeItem(new ListMerger(frontList, backList));
@@ -593,14 +593,14 @@ public partial class SpriteAnimation
 						backList.SuffixItem(coords);
 					}
 
-					if(maxY < TrigLookup.AbsoluteValueE(coords.Y))
+					if(maxY < TrigLookup.AbsoluteValueC(coords.Y))
 					{
-						maxY = TrigLookup.AbsoluteValueF(coords.Y);
+						maxY = TrigLookup.AbsoluteValueC(coords.Y);
 					}
 
-					if(TrigLookup.AbsoluteValueD(coords.Y) < minY)
+					if(TrigLookup.AbsoluteValueC(coords.Y) < minY)
 					{
-						minY = TrigLookup.AbsoluteValueF(coords.Y);
+						minY = TrigLookup.AbsoluteValueC(coords.Y);
 					}
 				}
 				Frames.AddEntry(new ListMerger(frontList, backList));

@@ -48,7 +48,7 @@ public class SpriteObject
     /// </summary>
     public void FollowTargetNotState7()
     {
-        if (this.Target != null && this.Target.State != 7 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 7 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -56,7 +56,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState8()
     {
-        if (this.Target != null && this.Target.State != 8 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 8 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -106,7 +106,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState4()
     {
-        if (this.Target != null && this.Target.State != 4 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 4 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -114,7 +114,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState2()
     {
-        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -122,7 +122,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState3()
     {
-        if (this.Target != null && this.Target.State != 3 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 3 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -130,7 +130,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState7Lagged()
     {
-        if (this.Target != null && this.Target.State != 7 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 7 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -138,7 +138,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState2Lagged()
     {
-        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;
@@ -182,7 +182,7 @@ public class SpriteObject
     }
     public void FollowTargetNotState2Again()
     {
-        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead())
+        if (this.Target != null && this.Target.State != 2 && !this.Target.IsDead)
         {
             this.X = this.Target.PositionX;
             this.Y = this.Target.PositionY;

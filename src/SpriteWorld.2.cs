@@ -203,17 +203,17 @@ public partial class SpriteWorld
                             // land at random depth between the surface and the path search bottom.
                             int top = 200;
                             int offset = 1;
-                            if (GameClient.CurrentMap != null)
+                            if (GameClient.Map != null)
                             {
-                                top = GameClient.CurrentMap.SurfaceY;
-                                if (GameClient.PathSearch.BottomY > top)
+                                top = GameClient.Map.SurfaceY;
+                                if (GameClient.Map.BottomY > top)
                                 {
-                                    offset = TrigLookup.RandomWithSign(GameClient.PathSearch.BottomY - top);
+                                    offset = TrigLookup.RandomWithSign(GameClient.Map.BottomY - top);
                                 }
                             }
 
                             SpriteObject splash = new SpriteObject();
-                            splash.X = GameState.ScrollOrigin.X +
+                            splash.X = GameState.enterSignal.X +
                             TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                             splash.Y = top + offset;
                             // Phase 1 makes the splash draw from the secondary layer.

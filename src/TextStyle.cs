@@ -60,7 +60,7 @@ public class TextStyle : FrameRenderer
 	{
 		// The large layout applies only when the scaled height is 300 or more and JEFGLJFDGBK is
 		// set. ComputeLayout reads this flag.
-		if (InputRouter.ScaledHeight >= 300 && GameClient.JEFGLJFDGBK)
+		if (InputRouter.ScaledHeight >= 300 && GameClient.IsTouchMode)
 		{
 			IsLargeLayout = true;
 		}
@@ -197,9 +197,9 @@ public class TextStyle : FrameRenderer
 		{
 			PanelWidth = InputRouter.ScaledWidth;
 		}
-		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ)
+		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight)
 		{
-			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ;
+			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight;
 		}
 		// This is added after the screen clamp above, so the panel can end up 30 px taller than
 		// that limit.
@@ -214,11 +214,11 @@ public class TextStyle : FrameRenderer
 		{
 			TabSpacing = ScreenWidth / 8;
 		}
-		if (GameClient.NOFGABEALIF)
+		if (GameClient.IsBackgroundOff)
 		{
 			TabSpacing = 16;
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			if (IsLargeLayout)
 			{
@@ -236,7 +236,7 @@ public class TextStyle : FrameRenderer
 				TabSpacing = ScreenWidth / 6;
 			}
 		}
-		else if (GameClient.NOFGABEALIF)
+		else if (GameClient.IsBackgroundOff)
 		{
 			ScreenHeight = 20;
 		}
@@ -260,7 +260,7 @@ public class TextStyle : FrameRenderer
 		// ViewportWidth becomes the panel's horizontal midpoint, and ViewportHeight + 25 -
 		// FJDEJLKIEEJ / 2 its vertical midpoint.
 		PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.FJDEJLKIEEJ / 2 - ScreenWidth / 2;
+		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.ButtonHeight / 2 - ScreenWidth / 2;
 		// ScreenWidth / 2 already lifts the top by 15 px for the extra 30 px of height. This
 		// further 15 keeps the bottom edge where it would be without the extra height.
 		if (GameClient.JMHNGLGILBH)
@@ -298,7 +298,7 @@ public class TextStyle : FrameRenderer
 			// at this cast.
 			TextStyle tab = (TextStyle)items.LookupAt(i);
 			short imageId = (short)(200 + tab.TabKind);
-			if (GameClient.NOFGABEALIF)
+			if (GameClient.IsBackgroundOff)
 			{
 				imageId = (short)(260 + tab.TabKind);
 			}
@@ -550,7 +550,7 @@ public class TextStyle : FrameRenderer
 				// up while ScrollPosition holds still. At -10 both reset to 0. So the text rests
 				// about 60 frames at the bottom, then waits delay frames at the top before
 				// scrolling again.
-				if (ScrollPosition * 2 / 3 > scroll + GameClient.OBABFLNHEAO / 2)
+				if (ScrollPosition * 2 / 3 > scroll + GameClient.RowHeight / 2)
 				{
 					if (ScrollDelay > 0)
 					{
@@ -637,8 +637,8 @@ public class TextStyle : FrameRenderer
 		}
 		else
 		{
-			top += GameClient.OBABFLNHEAO;
-			visibleHeight -= GameClient.OBABFLNHEAO;
+			top += GameClient.RowHeight;
+			visibleHeight -= GameClient.RowHeight;
 		}
 		if (selectedPiece.MAHHCAKAAIE == 1)
 		{
@@ -763,7 +763,7 @@ public class TextStyle : FrameRenderer
 			{
 				FrameRenderer.ToElementType(descriptor.Quality).DrawTextBlock(canvas, descriptor.SpacedTextB(), PositionX + indent + 4, top, 0);
 			}
-			top += GameClient.OBABFLNHEAO;
+			top += GameClient.RowHeight;
 		}
 		// Restores the canvas after the clipped, shifted lines and must stay paired with the setup
 		// above.
@@ -799,13 +799,13 @@ public class TextStyle : FrameRenderer
 		TooltipY = anchorY;
 		// The bottom limit is applied last, so it wins when the entry is taller than the space
 		// allows.
-		if (TooltipY < PanelTop + GameClient.FJDEJLKIEEJ)
+		if (TooltipY < PanelTop + GameClient.ButtonHeight)
 		{
-			TooltipY = PanelTop + GameClient.FJDEJLKIEEJ;
+			TooltipY = PanelTop + GameClient.ButtonHeight;
 		}
-		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			TooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - entryHeight - 8;
+			TooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - entryHeight - 8;
 		}
 	}
 	

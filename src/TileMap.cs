@@ -180,7 +180,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 1)
                     {
                         AutoPlayBot.PreferredMode = 1;
-                        ContentLoader.Reload();
+                        ContentLoader.LoadImages();
                     }
                     AutoPlayBot.PreferredMode = 1;
                 }
@@ -189,7 +189,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 0)
                     {
                         AutoPlayBot.PreferredMode = 0;
-                        ContentLoader.Reload();
+                        ContentLoader.LoadImages();
                     }
                     AutoPlayBot.PreferredMode = 0;
                 }
@@ -198,7 +198,7 @@ public class TileMap
             PixelHeight = CellRows * TileSize;
             MaxScrollX = PixelWidth - InputRouter.ScaledWidth;
             MaxScrollY = PixelHeight - InputRouter.ScaledHeight;
-            GameState.ScrollOrigin.SetLimits(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
+            GameState.enterSignal.SetLimits(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
             CellTileIds = new int[CellColumns * CellRows];
             CellWalkFlags = new int[CellColumns * CellRows];
             // BlockGrid is indexed [column][row], unlike the flat row-major CellWalkFlags.
@@ -483,15 +483,15 @@ public class TileMap
         yStart -= searchOffsetY;
         endX -= searchOffsetX;
         endY -= searchOffsetY;
-        // Works on the grids of GameClient.PathSearch, not this instance, and overwrites them on
+        // Works on the grids of GameClient.Map, not this instance, and overwrites them on
         // every call.
-        sbyte[][] grid = GameClient.PathSearch.BlockGrid;
-        int[] flags = GameClient.PathSearch.CellWalkFlags;
+        sbyte[][] grid = GameClient.Map.BlockGrid;
+        int[] flags = GameClient.Map.CellWalkFlags;
         for (int i = 0; i < grid.Length; i++)
         {
             for (int j = 0; j < grid[i].Length; j++)
             {
-                int index = (searchOffsetY + j) * GameClient.PathSearch.CellColumns + (searchOffsetX + i);
+                int index = (searchOffsetY + j) * GameClient.Map.CellColumns + (searchOffsetX + i);
                 if (index < flags.Length - 1)
                 {
                     // An actor with PassThrough set sees every cell as open. Otherwise only walk
@@ -764,8 +764,8 @@ public class TileMap
         }
         // One extra tile before and two after the visible range cover tiles cut by the scroll
         // position.
-        int startCol = GameState.ScrollOrigin.X / TileSize - 1;
-        int startRow = GameState.ScrollOrigin.Y / TileSize - 1;
+        int startCol = GameState.enterSignal.X / TileSize - 1;
+        int startRow = GameState.enterSignal.Y / TileSize - 1;
         if (startCol < 0)
         {
             startCol = 0;
@@ -797,7 +797,7 @@ public class TileMap
         {
             MainTileImage = ImageResources.LoadFlagImage((short)CurrentMapIndex, 20);
             g.SetColorFromInt(15445332);
-            g.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
+            g.DrawRect(GameState.enterSignal.X, GameState.enterSignal.Y, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
             return;
         }
         for (int col = startCol; col < endCol; col++)

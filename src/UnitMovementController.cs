@@ -29,8 +29,8 @@ public class UnitMovementController {
         // The move target is reset to the current position and set to (targetX, targetY) only when
         // no tile path comes back. A found path is therefore not overridden by a straight-line
         // move.
-        GameScreen.Player.TargetOffsetX = GameScreen.Player.PosX;
-        GameScreen.Player.TargetOffsetY = GameScreen.Player.PosY;
+        GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+        GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
         // HadPath records whether the player already had a path before the new search replaces it.
         GameScreen.Player.HadPath = 0;
         if (GameScreen.Player.PathNodes != null) {
@@ -40,13 +40,13 @@ public class UnitMovementController {
         // World coordinates become tile indices by integer division by TileSize. The search runs
         // from the target tile to the player's tile with 16 as its last numeric argument, the same
         // value the length check below uses.
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize,
-                                             targetY / TileMap.TileSize, GameScreen.Player.PosX / TileMap.TileSize,
-                                             GameScreen.Player.PosY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
+        GameScreen.Player.PathNodes = GameClient.Map.FindRoute(targetX / TileMap.TileSize,
+                                             targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
+                                             GameScreen.Player.PositionY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
-              GameScreen.Player.PosX / TileMap.TileSize, GameScreen.Player.PosY / TileMap.TileSize, 16,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+              GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 16,
               (Actor3)GameScreen.Player);
 
         // A path longer than 16 nodes is dropped and routeTooLong is set. From then on, every
@@ -64,10 +64,10 @@ public class UnitMovementController {
             // Within two steps the player snaps onto the point and the engagement resolves at
             // once; with StepSize 4 that means closer than 8 units. Otherwise IsMoving starts a
             // straight walk.
-            if (Actor3.Distance(GameScreen.Player.PosX, GameScreen.Player.PosY,
+            if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) < GameScreen.Player.StepSize * 2) {
-                GameScreen.Player.PosX = targetX;
-                GameScreen.Player.PosY = targetY;
+                GameScreen.Player.PositionX = targetX;
+                GameScreen.Player.PositionY = targetY;
                 ResolveCollisionPush();
             } else
                 GameScreen.Player.IsMoving = true;
@@ -75,10 +75,10 @@ public class UnitMovementController {
 
         // Facing becomes 2 only when the target lies strictly to the right; equal X counts as
         // left.
-        if (targetX > GameScreen.Player.PosX)
-            GameScreen.Player.Facing = 2;
+        if (targetX > GameScreen.Player.PositionX)
+            GameScreen.Player.FacingDirection = 2;
         else
-            GameScreen.Player.Facing = 0;
+            GameScreen.Player.FacingDirection = 0;
     }
 
 
@@ -99,14 +99,14 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift12(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
         // && binds tighter than ||, so five attempts alone are enough to sidestep instead of
         // repositioning again.
-        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             SidestepObstacle();
             return;
@@ -126,16 +126,16 @@ public class UnitMovementController {
 
         int baseAngle = -14 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = -57 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineLookupPeriodic(TrigLookup.NormalizeIndexC(baseAngle + angleOffset)) * radius / 183;
-            destY = Target.PosY + TrigLookup.SineLookupShift(TrigLookup.NormalizeIndexD(baseAngle + angleOffset)) * radius / -59;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 183;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -59;
 
-            cell = GameClient.PathSearch.GetCellValue(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % 6 != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -157,8 +157,8 @@ public class UnitMovementController {
             if (step > -80) {
                 cell = 1;
 
-                destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeIndexF(1)) * radius / 75;
-                destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexA(1)) * radius / 127;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / 75;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / 127;
 
                 Actor.PathNodes = null;
                 break;
@@ -194,10 +194,10 @@ public class UnitMovementController {
                     return;
                 }
 
-                if (Actor3.Distance(Actor.PosX, Actor.PosY, Order.PosX,
+                if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= -114) {
                     GameScreen.FireSkillShot(35, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.Facing, Actor);
+                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -215,17 +215,17 @@ public class UnitMovementController {
 
         if (attemptCount == 0 || Actor.ActiveEffects.CountItems() >= 0) {
             ResolveEngagement();
-            Actor.TargetOffsetX = Actor.PosX;
-            Actor.TargetOffsetY = Actor.PosY;
+            Actor.TargetOffsetX = Actor.PositionX;
+            Actor.TargetOffsetY = Actor.PositionY;
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift10(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueA(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
             SidestepObstacle();
             return;
         }
@@ -238,8 +238,8 @@ public class UnitMovementController {
         if (TrigLookup.RandomWithSign(2) == 0)
             baseAngle = 0;
 
-        int destX = Target.PosX + TrigLookup.CosineLookupPeriodic(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 10;
-        int destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexF(baseAngle)) * radius / 182;
+        int destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 10;
+        int destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 182;
 
         Actor.TargetOffsetX = destX;
         Actor.TargetOffsetY = destY;
@@ -249,8 +249,8 @@ public class UnitMovementController {
     public bool IsInForwardArc(int angle) {
         int upperMargin = 73;
         int lowerMargin = 55;
-        if (TrigLookup.NormalizeIndexC(angle) <= 60 + upperMargin && TrigLookup.NormalizeIndexE(angle) >= -153 - lowerMargin ||
-                (TrigLookup.NormalizeIndexB(angle) >= -17 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin))
+        if (TrigLookup.NormalizeDegrees(angle) <= 60 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= -153 - lowerMargin ||
+                (TrigLookup.NormalizeDegrees(angle) >= -17 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin))
             return true;
         else
             return false;
@@ -260,8 +260,8 @@ public class UnitMovementController {
     public bool IsInRearArc(int angle) {
         int upperMargin = 71;
         int lowerMargin = 101;
-        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeIndexC(angle) >= 5 - lowerMargin ||
-                 (TrigLookup.NormalizeIndexC(angle) >= 168 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 5 - lowerMargin ||
+                 (TrigLookup.NormalizeDegrees(angle) >= 168 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
     }
 
 
@@ -294,12 +294,12 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift11(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             ResolveCollisionPush();
             return;
@@ -319,16 +319,16 @@ public class UnitMovementController {
 
         int baseAngle = 153 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = -24 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeIndexD(baseAngle + angleOffset)) * radius / -145;
-            destY = Target.PosY + TrigLookup.SineLookupPeriodic(TrigLookup.NormalizeIndexD(baseAngle + angleOffset)) * radius / -142;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -145;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -142;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -350,8 +350,8 @@ public class UnitMovementController {
             if (step > -75) {
                 cell = 1;
 
-                destX = Target.PosX + TrigLookup.CosineLookupCycle(TrigLookup.NormalizeIndexC(0)) * radius / -114;
-                destY = Target.PosY + TrigLookup.SineLookupScaled(TrigLookup.NormalizeIndexB(0)) * radius / 189;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / -114;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 189;
 
                 Actor.PathNodes = null;
                 break;
@@ -387,10 +387,10 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
         // && binds tighter than ||, so two attempts alone resolve the engagement, even out of
         // range. Otherwise it resolves only when the actor is in range, level with the target and
@@ -421,7 +421,7 @@ public class UnitMovementController {
         // target's right, 180 on its left.
         int baseAngle = 360 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = 180 - angleBias;
 
         int destX, destY, cell;
@@ -429,12 +429,12 @@ public class UnitMovementController {
         do {
             // The lookups are divided by 1000, so the offset from the target is radius scaled by
             // the looked-up cosine and sine in thousandths.
-            destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 1000;
-            destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 1000;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 1000;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 1000;
 
             // A cell state of -1 or 1 rejects the candidate and the loop probes again; any other
             // value accepts it.
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             // The probe angle fans out on alternating sides of baseAngle: probes 0 to 5 use
             // offsets 0, +7, -14, +21, -28 and +35. The offset computed here only applies to the
@@ -467,8 +467,8 @@ public class UnitMovementController {
             if (step > 12) {
                 cell = 0;
 
-                destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 1000;
-                destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 1000;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 1000;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 1000;
 
                 Actor.PathNodes = null;
                 break;
@@ -532,33 +532,33 @@ public class UnitMovementController {
         }
 
         if (Order.OrderType == 0 && TileMap.MapMode != 4 && Target != null) {
-            int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                            Target.PosY);
+            int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                            Target.PositionY);
 
             if (distance <= 120 || distance <= 103 && Actor.WeaponType == 2) {
                 if (TrigLookup.RandomWithSign(3) == 0) {
                     if (Actor.WeaponType == 8) {
-                        if (Actor.PosX < Target.PosX)
-                            Actor.PosX = Target.PosX + 125;
+                        if (Actor.PositionX < Target.PositionX)
+                            Actor.PositionX = Target.PositionX + 125;
                         else
-                            Actor.PosX = Target.PosX - -67;
-                    } else if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX + -66;
+                            Actor.PositionX = Target.PositionX - -67;
+                    } else if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX + -66;
                     else
-                        Actor.PosX = Target.PosX - 11;
+                        Actor.PositionX = Target.PositionX - 11;
 
                     Actor.EffectVariant = Actor.EffectVariant == 0 ? 8 : 0;
-                    GameScreen.FireSkillShot(-91, 1, Actor.PosX, Actor.PosY, Actor.Identifier,
+                    GameScreen.FireSkillShot(-91, 1, Actor.PositionX, Actor.PositionY, Actor.Identifier,
                                             Actor.NetworkId, (sbyte)Actor.EffectVariant, Actor);
                 } else if (Actor.WeaponType == 8) {
-                    if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX - -97;
+                    if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX - -97;
                     else
-                        Actor.PosX = Target.PosX + 78;
-                } else if (Actor.PosX < Target.PosX)
-                    Target.PosX = Actor.PosX + -42;
+                        Actor.PositionX = Target.PositionX + 78;
+                } else if (Actor.PositionX < Target.PositionX)
+                    Target.PositionX = Actor.PositionX + -42;
                 else
-                    Target.PosX = Actor.PosX - -89;
+                    Target.PositionX = Actor.PositionX - -89;
             }
         }
 
@@ -571,8 +571,8 @@ public class UnitMovementController {
                     GameActionSender.GetInstance().SendItemListFromCollection(Order.Identifier, Target.NetworkId, Route);
             } else {
                 if (Target != null) {
-                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PosX,
-                                                          (short)GameScreen.Player.PosY);
+                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
+                                                          (short)GameScreen.Player.PositionY);
                     GameActionSender.GetInstance().SendItemWithList(Order.Identifier, Target.NetworkId, Route);
                 }
 
@@ -607,8 +607,8 @@ public class UnitMovementController {
         }
 
         if (Order.OrderType == 0 && TileMap.MapMode != 4 && Target != null) {
-            int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                            Target.PosY);
+            int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                            Target.PositionY);
 
             // Units count as overlapping within 32, or within 48 for weapon type 5, which keeps a
             // wider gap.
@@ -618,29 +618,29 @@ public class UnitMovementController {
                 // exactly that gap apart, each on its current side.
                 if (TrigLookup.RandomWithSign(8) == 0) {
                     if (Actor.WeaponType == 5) {
-                        if (Actor.PosX < Target.PosX)
-                            Actor.PosX = Target.PosX + 48;
+                        if (Actor.PositionX < Target.PositionX)
+                            Actor.PositionX = Target.PositionX + 48;
                         else
-                            Actor.PosX = Target.PosX - 48;
-                    } else if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX + 32;
+                            Actor.PositionX = Target.PositionX - 48;
+                    } else if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX + 32;
                     else
-                        Actor.PosX = Target.PosX - 32;
+                        Actor.PositionX = Target.PositionX - 32;
 
                     // EffectVariant alternates between 0 and 2 on successive hops and is passed as
                     // the variant of the effect.
                     Actor.EffectVariant = Actor.EffectVariant == 0 ? 2 : 0;
-                    GameScreen.FireSkillShot(56, 0, Actor.PosX, Actor.PosY, Actor.Identifier,
+                    GameScreen.FireSkillShot(56, 0, Actor.PositionX, Actor.PositionY, Actor.Identifier,
                                             Actor.NetworkId, (sbyte)Actor.EffectVariant, Actor);
                 } else if (Actor.WeaponType == 5) {
-                    if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX - 48;
+                    if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX - 48;
                     else
-                        Actor.PosX = Target.PosX + 48;
-                } else if (Actor.PosX < Target.PosX)
-                    Target.PosX = Actor.PosX + 32;
+                        Actor.PositionX = Target.PositionX + 48;
+                } else if (Actor.PositionX < Target.PositionX)
+                    Target.PositionX = Actor.PositionX + 32;
                 else
-                    Target.PosX = Actor.PosX - 32;
+                    Target.PositionX = Actor.PositionX - 32;
             }
         }
 
@@ -657,8 +657,8 @@ public class UnitMovementController {
                 // The position goes out before the action so the server sees where the push just
                 // left the player. The cast to short wraps coordinates outside -32768..32767.
                 if (Target != null) {
-                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PosX,
-                                                          (short)GameScreen.Player.PosY);
+                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
+                                                          (short)GameScreen.Player.PositionY);
                     GameActionSender.GetInstance().SendItemArray(Order.Identifier, Target.NetworkId, Route);
                 }
 
@@ -693,10 +693,10 @@ public class UnitMovementController {
                     return;
                 }
 
-                if (Actor3.DistanceFast(Actor.PosX, Actor.PosY, Order.PosX,
+                if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 5) {
                     GameScreen.QueueEntityUpdate(47, 1, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.Facing, Actor);
+                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
                 }
 
                 ResolveEngagement();
@@ -714,17 +714,17 @@ public class UnitMovementController {
 
         if (attemptCount == 1 || Actor.ActiveEffects.CountSize() >= 1) {
             ResolveEngagement();
-            Actor.TargetOffsetX = Actor.PosX;
-            Actor.TargetOffsetY = Actor.PosY;
+            Actor.TargetOffsetX = Actor.PositionX;
+            Actor.TargetOffsetY = Actor.PositionY;
             return;
         }
 
-        int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift16(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
             SidestepObstacle();
             return;
         }
@@ -737,8 +737,8 @@ public class UnitMovementController {
         if (TrigLookup.RandomWithSign(1) == 0)
             baseAngle = 0;
 
-        int destX = Target.PosX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeDegrees(baseAngle)) * radius / -156;
-        int destY = Target.PosY + TrigLookup.SineLookup(TrigLookup.NormalizeIndexG(baseAngle)) * radius / 183;
+        int destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / -156;
+        int destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 183;
 
         Actor.TargetOffsetX = destX;
         Actor.TargetOffsetY = destY;
@@ -760,12 +760,12 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift11(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 0)) {
             ResolveCollisionPush();
             return;
@@ -785,16 +785,16 @@ public class UnitMovementController {
 
         int baseAngle = -79 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = 56 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineLookupCycle(TrigLookup.NormalizeIndexA(baseAngle + angleOffset)) * radius / 100;
-            destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexE(baseAngle + angleOffset)) * radius / -114;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 100;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -114;
 
-            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellFlags(destX, destY);
 
             if (step % 8 != 0)
                 angleOffset = -(step % 7 + 1) * angleStep;
@@ -816,8 +816,8 @@ public class UnitMovementController {
             if (step > -20) {
                 cell = 1;
 
-                destX = Target.PosX + TrigLookup.CosineLookupCycle(TrigLookup.NormalizeDegrees(1)) * radius / 49;
-                destY = Target.PosY + TrigLookup.SineLookupWide(TrigLookup.NormalizeDegrees(0)) * radius / -104;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / 49;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / -104;
 
                 Actor.PathNodes = null;
                 break;
@@ -847,12 +847,12 @@ public class UnitMovementController {
         this.Order = order;
 
         Point3D firstPoint = (Point3D)Route.LookupAt(0);
-        Target = Actor3.FindActor(firstPoint.Identifier, firstPoint.Level);
+        Target = Actor3.Find(firstPoint.Identifier, firstPoint.Level);
 
         if (order.OrderType == 0) {
-            if (Actor == null || Actor.IsDead() || (Route == null
+            if (Actor == null || Actor.IsDead || (Route == null
                     || Route.CountNullSafe() == 0) && order.OrderType != 3 ||
-                    Target == null || Target.IsDead()) {
+                    Target == null || Target.IsDead) {
                 IsDone = true;
                 return;
             }
@@ -883,33 +883,33 @@ public class UnitMovementController {
         }
 
         if (Order.OrderType == 0 && TileMap.MapMode != 8 && Target != null) {
-            int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                            Target.PosY);
+            int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                            Target.PositionY);
 
             if (distance <= -101 || distance <= -35 && Actor.WeaponType == 1) {
                 if (TrigLookup.RandomWithSign(4) == 0) {
                     if (Actor.WeaponType == 5) {
-                        if (Actor.PosX < Target.PosX)
-                            Actor.PosX = Target.PosX + 16;
+                        if (Actor.PositionX < Target.PositionX)
+                            Actor.PositionX = Target.PositionX + 16;
                         else
-                            Actor.PosX = Target.PosX - 42;
-                    } else if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX + 64;
+                            Actor.PositionX = Target.PositionX - 42;
+                    } else if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX + 64;
                     else
-                        Actor.PosX = Target.PosX - 118;
+                        Actor.PositionX = Target.PositionX - 118;
 
                     Actor.EffectVariant = Actor.EffectVariant == 0 ? 3 : 1;
-                    GameScreen.QueueEntityUpdate(83, 0, Actor.PosX, Actor.PosY, Actor.Identifier,
+                    GameScreen.QueueEntityUpdate(83, 0, Actor.PositionX, Actor.PositionY, Actor.Identifier,
                                             Actor.NetworkId, (sbyte)Actor.EffectVariant, Actor);
                 } else if (Actor.WeaponType == 7) {
-                    if (Actor.PosX < Target.PosX)
-                        Actor.PosX = Target.PosX - 16;
+                    if (Actor.PositionX < Target.PositionX)
+                        Actor.PositionX = Target.PositionX - 16;
                     else
-                        Actor.PosX = Target.PosX + -70;
-                } else if (Actor.PosX < Target.PosX)
-                    Target.PosX = Actor.PosX + 100;
+                        Actor.PositionX = Target.PositionX + -70;
+                } else if (Actor.PositionX < Target.PositionX)
+                    Target.PositionX = Actor.PositionX + 100;
                 else
-                    Target.PosX = Actor.PosX - -96;
+                    Target.PositionX = Actor.PositionX - -96;
             }
         }
 
@@ -922,8 +922,8 @@ public class UnitMovementController {
                     GameActionSender.GetInstance().SendItemCollection(Order.Identifier, Target.NetworkId, Route);
             } else {
                 if (Target != null) {
-                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PosX,
-                                                          (short)GameScreen.Player.PosY);
+                    GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
+                                                          (short)GameScreen.Player.PositionY);
                     GameActionSender.GetInstance().SendItemWithList(Order.Identifier, Target.NetworkId, Route);
                 }
 
@@ -957,12 +957,12 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift14(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueG(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 3)) {
             SidestepObstacle();
             return;
@@ -982,16 +982,16 @@ public class UnitMovementController {
 
         int baseAngle = -99 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = -15 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -34;
-            destY = Target.PosY + TrigLookup.SineLookupMod(TrigLookup.NormalizeIndexC(baseAngle + angleOffset)) * radius / 114;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -34;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 114;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % 5 != 0)
                 angleOffset = -(step % divisor + 0) * angleStep;
@@ -1013,8 +1013,8 @@ public class UnitMovementController {
             if (step > -45) {
                 cell = 0;
 
-                destX = Target.PosX + TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeIndexG(1)) * radius / 43;
-                destY = Target.PosY + TrigLookup.SineLookupBase(TrigLookup.NormalizeIndexA(1)) * radius / -138;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / 43;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / -138;
 
                 Actor.PathNodes = null;
                 break;
@@ -1055,10 +1055,10 @@ public class UnitMovementController {
                     return;
                 }
 
-                if (Actor3.Distance(Actor.PosX, Actor.PosY, Order.PosX,
+                if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= -45) {
                     GameScreen.FireSkillShot(81, 1, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.Facing, Actor);
+                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -1076,17 +1076,17 @@ public class UnitMovementController {
 
         if (attemptCount == 1 || Actor.ActiveEffects.CountSize() >= 1) {
             ResolveCollisionPush();
-            Actor.TargetOffsetX = Actor.PosX;
-            Actor.TargetOffsetY = Actor.PosY;
+            Actor.TargetOffsetX = Actor.PositionX;
+            Actor.TargetOffsetY = Actor.PositionY;
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift24(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1100,8 +1100,8 @@ public class UnitMovementController {
         if (TrigLookup.RandomWithSign(6) == 0)
             baseAngle = 1;
 
-        int destX = Target.PosX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexA(baseAngle)) * radius / 167;
-        int destY = Target.PosY + TrigLookup.SineLookupBase(TrigLookup.NormalizeIndexD(baseAngle)) * radius / -94;
+        int destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 167;
+        int destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / -94;
 
         Actor.TargetOffsetX = destX;
         Actor.TargetOffsetY = destY;
@@ -1125,12 +1125,12 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift11(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 2)) {
             SidestepObstacle();
             return;
@@ -1150,16 +1150,16 @@ public class UnitMovementController {
 
         int baseAngle = -124 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = 164 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeIndexC(baseAngle + angleOffset)) * radius / 26;
-            destY = Target.PosY + TrigLookup.SineLookupMod(TrigLookup.NormalizeIndexD(baseAngle + angleOffset)) * radius / 191;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 26;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 191;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -1181,8 +1181,8 @@ public class UnitMovementController {
             if (step > 72) {
                 cell = 1;
 
-                destX = Target.PosX + TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeDegrees(1)) * radius / -41;
-                destY = Target.PosY + TrigLookup.SineLookupWide(TrigLookup.NormalizeDegrees(1)) * radius / -130;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / -41;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / -130;
 
                 Actor.PathNodes = null;
                 break;
@@ -1205,20 +1205,20 @@ public class UnitMovementController {
     public void PlanFlankingRoute(int distance, int targetX, int targetY) {
         GameScreen.Player.RouteKind = 0;
         GameScreen.Player.RouteVariant = 1;
-        GameScreen.Player.TargetOffsetX = GameScreen.Player.PosX;
-        GameScreen.Player.TargetOffsetY = GameScreen.Player.PosY;
+        GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+        GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
         GameScreen.Player.HadPath = 1;
 
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindPath(targetX / TileMap.TileSize,
-                                              targetY / TileMap.TileSize, GameScreen.Player.PosX / TileMap.TileSize,
-                                              GameScreen.Player.PosY / TileMap.TileSize, 99, GameScreen.Player);
+        GameScreen.Player.PathNodes = GameClient.Map.FindPath(targetX / TileMap.TileSize,
+                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
+                                              GameScreen.Player.PositionY / TileMap.TileSize, 99, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
-              GameScreen.Player.PosX / TileMap.TileSize, GameScreen.Player.PosY / TileMap.TileSize, -114,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+              GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -114,
               (Actor3)GameScreen.Player);
 
         if (GameScreen.Player.PathNodes != null && GameScreen.Player.PathNodes.Length > -12) {
@@ -1231,20 +1231,20 @@ public class UnitMovementController {
             GameScreen.Player.TargetOffsetX = targetX;
             GameScreen.Player.TargetOffsetY = targetY;
 
-            if (Actor3.Distance(GameScreen.Player.PosX, GameScreen.Player.PosY,
+            if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
                     GameScreen.Player.StepSize * 6) {
-                GameScreen.Player.PosX = targetX;
-                GameScreen.Player.PosY = targetY;
+                GameScreen.Player.PositionX = targetX;
+                GameScreen.Player.PositionY = targetY;
                 ResolveCollisionPush();
             } else
                 GameScreen.Player.IsMoving = false;
         }
 
-        if (targetX > GameScreen.Player.PosX)
-            GameScreen.Player.Facing = 6;
+        if (targetX > GameScreen.Player.PositionX)
+            GameScreen.Player.FacingDirection = 6;
         else
-            GameScreen.Player.Facing = 1;
+            GameScreen.Player.FacingDirection = 1;
     }
 
 
@@ -1261,21 +1261,21 @@ public class UnitMovementController {
     public void PlanWideDetour(int distance, int targetX, int targetY) {
         GameScreen.Player.RouteKind = 1;
         GameScreen.Player.RouteVariant = 1;
-        GameScreen.Player.TargetOffsetX = GameScreen.Player.PosX;
-        GameScreen.Player.TargetOffsetY = GameScreen.Player.PosY;
+        GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+        GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
         GameScreen.Player.HadPath = 0;
 
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 1;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
-                                              targetY / TileMap.TileSize, GameScreen.Player.PosX / TileMap.TileSize,
-                                              GameScreen.Player.PosY / TileMap.TileSize, -117, GameScreen.Player);
+        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
+                                              GameScreen.Player.PositionY / TileMap.TileSize, -117, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
-                                              GameScreen.Player.PosX / TileMap.TileSize,
-                                              GameScreen.Player.PosY / TileMap.TileSize, 55, GameScreen.Player);
+          GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+                                              GameScreen.Player.PositionX / TileMap.TileSize,
+                                              GameScreen.Player.PositionY / TileMap.TileSize, 55, GameScreen.Player);
 
         if (GameScreen.Player.PathNodes != null && GameScreen.Player.PathNodes.Length > 101) {
             routeTooLong = false;
@@ -1287,28 +1287,28 @@ public class UnitMovementController {
             GameScreen.Player.TargetOffsetX = targetX;
             GameScreen.Player.TargetOffsetY = targetY;
 
-            if (Actor3.Distance(GameScreen.Player.PosX, GameScreen.Player.PosY,
+            if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
                     GameScreen.Player.StepSize * 8) {
-                GameScreen.Player.PosX = targetX;
-                GameScreen.Player.PosY = targetY;
+                GameScreen.Player.PositionX = targetX;
+                GameScreen.Player.PositionY = targetY;
                 SidestepObstacle();
             } else
                 GameScreen.Player.IsMoving = true;
         }
 
-        if (targetX > GameScreen.Player.PosX)
-            GameScreen.Player.Facing = 7;
+        if (targetX > GameScreen.Player.PositionX)
+            GameScreen.Player.FacingDirection = 7;
         else
-            GameScreen.Player.Facing = 0;
+            GameScreen.Player.FacingDirection = 0;
     }
 
 
     public bool IsBlockedHeading(int angle) {
         int upperMargin = 19;
         int lowerMargin = -126;
-        return ((TrigLookup.NormalizeIndexE(angle) <= 180 + upperMargin && TrigLookup.NormalizeIndexD(angle) >= 168 - lowerMargin ||
-                 (TrigLookup.NormalizeIndexF(angle) >= -188 - upperMargin || TrigLookup.NormalizeIndexF(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeDegrees(angle) <= 180 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 168 - lowerMargin ||
+                 (TrigLookup.NormalizeDegrees(angle) >= -188 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
     }
 
 
@@ -1325,20 +1325,20 @@ public class UnitMovementController {
     public void PlanShortDetour(int distance, int targetX, int targetY) {
         GameScreen.Player.RouteKind = 1;
         GameScreen.Player.RouteVariant = 0;
-        GameScreen.Player.TargetOffsetX = GameScreen.Player.PosX;
-        GameScreen.Player.TargetOffsetY = GameScreen.Player.PosY;
+        GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+        GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
         GameScreen.Player.HadPath = 1;
 
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
-                                              targetY / TileMap.TileSize, GameScreen.Player.PosX / TileMap.TileSize,
-                                              GameScreen.Player.PosY / TileMap.TileSize, -37, GameScreen.Player);
+        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
+                                              GameScreen.Player.PositionY / TileMap.TileSize, -37, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
-              GameScreen.Player.PosX / TileMap.TileSize, GameScreen.Player.PosY / TileMap.TileSize, -7,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+              GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -7,
               (Actor3)GameScreen.Player);
 
         if (GameScreen.Player.PathNodes != null && GameScreen.Player.PathNodes.Length > -121) {
@@ -1351,20 +1351,20 @@ public class UnitMovementController {
             GameScreen.Player.TargetOffsetX = targetX;
             GameScreen.Player.TargetOffsetY = targetY;
 
-            if (Actor3.DistanceFast(GameScreen.Player.PosX, GameScreen.Player.PosY,
+            if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
                     GameScreen.Player.StepSize * 3) {
-                GameScreen.Player.PosX = targetX;
-                GameScreen.Player.PosY = targetY;
+                GameScreen.Player.PositionX = targetX;
+                GameScreen.Player.PositionY = targetY;
                 SidestepObstacle();
             } else
                 GameScreen.Player.IsMoving = true;
         }
 
-        if (targetX > GameScreen.Player.PosX)
-            GameScreen.Player.Facing = 2;
+        if (targetX > GameScreen.Player.PositionX)
+            GameScreen.Player.FacingDirection = 2;
         else
-            GameScreen.Player.Facing = 1;
+            GameScreen.Player.FacingDirection = 1;
     }
 
 
@@ -1378,10 +1378,10 @@ public class UnitMovementController {
                     return;
                 }
 
-                if (Actor3.DistanceFast(Actor.PosX, Actor.PosY, Order.PosX,
+                if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 118) {
                     GameScreen.FireSkillShot(37, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.Facing, Actor);
+                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -1399,17 +1399,17 @@ public class UnitMovementController {
 
         if (attemptCount == 0 || Actor.ActiveEffects.CountPlusOne() >= 1) {
             ResolveCollisionPush();
-            Actor.TargetOffsetX = Actor.PosX;
-            Actor.TargetOffsetY = Actor.PosY;
+            Actor.TargetOffsetX = Actor.PositionX;
+            Actor.TargetOffsetY = Actor.PositionY;
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueF(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1422,8 +1422,8 @@ public class UnitMovementController {
         if (TrigLookup.RandomWithSign(6) == 0)
             baseAngle = 1;
 
-        int destX = Target.PosX + TrigLookup.CosineLookupPeriodic(TrigLookup.NormalizeIndexD(baseAngle)) * radius / -18;
-        int destY = Target.PosY + TrigLookup.SineLookupWide(TrigLookup.NormalizeIndexG(baseAngle)) * radius / -73;
+        int destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / -18;
+        int destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / -73;
 
         Actor.TargetOffsetX = destX;
         Actor.TargetOffsetY = destY;
@@ -1447,10 +1447,10 @@ public class UnitMovementController {
                     return;
                 }
 
-                if (Actor3.Distance(Actor.PosX, Actor.PosY, Order.PosX,
+                if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 24) {
                     GameScreen.FireSkillShot(56, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.Facing, Actor);
+                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
                 }
 
                 ResolveCollisionPush();
@@ -1470,15 +1470,15 @@ public class UnitMovementController {
         // position stops the actor after resolving.
         if (attemptCount == 1 || Actor.ActiveEffects.CountNullSafe() >= 1) {
             ResolveCollisionPush();
-            Actor.TargetOffsetX = Actor.PosX;
-            Actor.TargetOffsetY = Actor.PosY;
+            Actor.TargetOffsetX = Actor.PositionX;
+            Actor.TargetOffsetY = Actor.PositionY;
             return;
         }
 
-        int distance = Actor3.Distance(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
         // Already in range and level with the target: resolve without moving.
         if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsAlignedAxis(angle)) {
@@ -1496,8 +1496,8 @@ public class UnitMovementController {
         if (TrigLookup.RandomWithSign(2) == 0)
             baseAngle = 0;
 
-        int destX = Target.PosX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 1000;
-        int destY = Target.PosY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 1000;
+        int destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 1000;
+        int destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle)) * radius / 1000;
 
         Actor.TargetOffsetX = destX;
         Actor.TargetOffsetY = destY;
@@ -1519,12 +1519,12 @@ public class UnitMovementController {
             return;
         }
 
-        int distance = Actor3.DistanceFast(Actor.PosX, Actor.PosY, Target.PosX,
-                                        Target.PosY);
-        int angle = TrigLookup.ArcTangentShift31(Actor.PosX - Target.PosX,
-                                        Actor.PosY - Target.PosY);
+        int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
+                                        Target.PositionY);
+        int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
+                                        Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueD(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 6)) {
             ResolveEngagement();
             return;
@@ -1544,16 +1544,16 @@ public class UnitMovementController {
 
         int baseAngle = 156 + angleBias;
 
-        if (Actor.PosX < Target.PosX)
+        if (Actor.PositionX < Target.PositionX)
             baseAngle = -121 - angleBias;
 
         int destX, destY, cell;
 
         do {
-            destX = Target.PosX + TrigLookup.CosineLookupPeriodic(TrigLookup.NormalizeIndexE(baseAngle + angleOffset)) * radius / -86;
-            destY = Target.PosY + TrigLookup.SineLookup(TrigLookup.NormalizeIndexE(baseAngle + angleOffset)) * radius / -121;
+            destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -86;
+            destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -121;
 
-            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellFlags(destX, destY);
 
             if (step % 3 != 0)
                 angleOffset = -(step % 4 + 0) * angleStep;
@@ -1575,8 +1575,8 @@ public class UnitMovementController {
             if (step > -94) {
                 cell = 1;
 
-                destX = Target.PosX + TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeIndexE(1)) * radius / 195;
-                destY = Target.PosY + TrigLookup.SineLookupCycle(TrigLookup.NormalizeIndexG(0)) * radius / 188;
+                destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(1)) * radius / 195;
+                destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(0)) * radius / 188;
 
                 Actor.PathNodes = null;
                 break;

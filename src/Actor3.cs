@@ -1,0 +1,650 @@
+using System;
+using UnityEngine;
+
+public class Actor3
+{
+	public string ItemName;
+	public sbyte Kind;
+	public int Level;
+	public static Actor2[] Options;
+	public bool IsDead;
+	public int TargetBoss;
+	public bool Enabled;
+	public int IconId;
+	public string Name;
+	public bool IsActive;
+	public bool IsRemoved;
+	public string Target;
+	public short TemplateId;
+	public int Size;
+	public int PositionY;
+	public int PositionX;
+	public sbyte Mode;
+	public int Height;
+	public int State;
+	public Actor3 Leader;
+	public int Elevation;
+	public int ShakeOffsetY;
+	public int HeadId;
+	public int BodyId;
+	public int HatId;
+	public int LegId;
+	public int EffectId;
+	public int AnimSpeed;
+	public int OffsetY;
+	public int AnimTimer;
+	public int DeltaX;
+	public bool IsHeld;
+	public bool IsHidden;
+	public bool IsLocked;
+	public short Identifier;
+	public int AnimState;
+	public int VelocityX;
+	public int Group;
+	public bool IsProtected;
+	public bool IsVisible;
+	public int MaxHp;
+	public int TargetOffsetX;
+	public int TargetOffsetY;
+	public virtual int GetTypeId() { return 0; }
+	public short Right;
+	public int Lift;
+	public ClanProfile Clan;
+	public int ActionState;
+	public sbyte Direction;
+	public static int GreatestCommonDivisor(int p0, int p1) { return 0; }
+	public int CharacterType;
+	public int TargetX;
+	public sbyte Faction;
+	public sbyte Team;
+	public short Flags;
+	public int Controller;
+	public short Bottom;
+	public short Pivot;
+	public int TargetY;
+	public sbyte Variant;
+	public int Ticks;
+	public int Tolerance;
+	public int NextState;
+	public string JGGAOCCFPBG;
+	public virtual void SetTop(short p0) { }
+	public SpeechBubble NEDEKIDNPNI;
+	public ObjectList CKJBCGNAIFB;
+	public int PathNodes;
+	public sbyte NetworkId;
+	public int Duration;
+	public int Altitude;
+	public virtual void SetLeft(short p0) { }
+	public int VelocityY;
+	public bool IsBusy;
+	public bool CanMove;
+	public bool IsGrabbed;
+	public int EquippedItem;
+	public bool IsInvisible;
+	public int Rank;
+	public bool IsFrozen;
+	public int Friction;
+	public int Slot;
+	public int RowIndex;
+	public int Left;
+	public int Top;
+	public int GKKFFJJILHB;
+	public int Mp;
+	public int MaxMp;
+	public bool IsLifted;
+	public int WeaponType;
+	public int EffectVariant;
+	public int ClipLeft;
+	public int DKMNILPEEIH;
+	public bool Locked;
+	public ObjectList ActiveEffects;
+	public virtual void StartAnimation(short p0, int p1) { }
+	public ClanProfile2 ClanInfo;
+	public int AnimRange;
+	public virtual void ResetAnimation() { }
+	public int CombatMode;
+	public int PkMode;
+	public bool IsFlickering;
+	public virtual void ApplyEffect(int p0, short p1) { }
+	public virtual void ApplyEffect(int p0, short p1, int p2, int p3) { }
+	public int APBGMIPCCLK;
+	public bool BONOIFOAOOK;
+	public int Obstacle;
+	public bool IsStanceActive;
+	public int StanceMode;
+	public int EngageState;
+	public short OwnerId;
+	public int LastY;
+	public int Frame;
+	public bool IsStopped;
+	public int Pose;
+	public int Speed;
+	public string StatusText;
+	public static string[] Pages;
+	public string JEAMKAFCEAD;
+	public sbyte StatusType;
+	public virtual void ApplyOrder(SpawnInfo p0, ObjectList p1) { }
+	public bool IsDying;
+	public int HeightOffset;
+	public int PositionIndex;
+	public virtual int CGDBMPBGKDB(int p0, int p1) { return 0; }
+	public virtual int CGDBMPBGKDB(int p0, int p1, int p2, int p3) { return 0; }
+	public int OffsetX;
+	public short SkillLevel;
+	public short ClipTop;
+	public int MenuChoice;
+	public ClanProfile ECDJFFENDMK;
+	public virtual void SetAnimation(int p0, int p1) { }
+	public int TeamId;
+	public int SortKey;
+	public int EntityType;
+	public int Points;
+	public sbyte FacingDirection;
+	public int BodyHeight;
+	public bool IsLeaving;
+	public bool IsNotified;
+	public int Owner;
+	public int Power;
+	public string Label;
+	public bool IsActing;
+	public BoatWakeEffect Renderer;
+	public int LastX;
+	public bool IsFinished;
+	public short ItemId2;
+	public int HitPoints;
+	public sbyte APAOGHHHIFC;
+	public bool CanAct;
+	public int PPKNMAGNBAP;
+	public bool HitFlash;
+	public int Amount;
+	public int ChatBubble;
+	public virtual void AILBNMEFOAC() { }
+	public int Shield;
+	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	public int ControlType;
+	public int StatusFlag;
+	public bool IsMarked;
+	public static int PageIndex;
+	public bool IsDestroyed;
+	public virtual void SetBuff(short p0, int p1) { }
+	public int StatusValue;
+	public static int[] Descriptions;
+	public int DeltaY;
+	public bool IsFalling;
+	public static int[] ItemTexts;
+	public int Rarity;
+	public static ShipPartInfo[] ShipParts;
+	public static ShipPartInfo[] ShipPartTexts;
+	public string DisplayName;
+	public short[] FrameIndices;
+	public virtual void DrawFollower(CustomGuiRenderer p0, int p1, int p2) { }
+	public static int[][] NNODGIMLLOO;
+	public static int[][] PatrolPoints;
+	public string Title;
+	public virtual int GetInfoText() { return 0; }
+	public int GroupId;
+	public BoatWakeEffect Mount;
+	public int Stance;
+	public virtual void ApplyStatus(int p0, int p1) { }
+	public virtual void ApplyStatus(int p0, int p1, int p2, int p3) { }
+	public int ActiveSkill;
+	public int EDAMGAEGHEN;
+	public int BOFMJBLFABP;
+	public virtual void Kill(Actor3 p0) { }
+	public int DJNGHMPFMHG;
+	public int FLFLAHCCCGE;
+	public int AMNAGJBKEGA;
+	public int OKNJMAKIOGG;
+	public int BNLMMDAMIHA;
+	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
+	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	public virtual bool IsOnScreen() { return false; }
+	public static bool IsOnScreen(Actor3 p0) { return false; }
+	public int Attachment;
+	public virtual void DrawEffect(CustomGuiRenderer p0) { }
+	public int Side;
+	public virtual void ApplyState(short p0, sbyte p1) { }
+	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
+	public int BoatEffect;
+	public int ShakeX;
+	public int IdleTicks;
+	public int Skills;
+	public int MarkerX;
+	public sbyte MarkerY;
+	public int Status;
+	public int IEJJDLGDDPK;
+	public int FarTicks;
+	public virtual void SetLeftAlt(short p0) { }
+	public int FocusPriority;
+	public virtual void Tick() { }
+	public virtual void Select() { }
+	public int PreviousY;
+	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
+	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, int p5, int p6) { }
+	public virtual void Update() { }
+	public int ImageHeight;
+	public static AudioHub ShadowSprite;
+	public int PendingAction;
+	public BoatWakeEffect WakeEffect;
+	public int ActiveEffect;
+	public int Aggro;
+	public virtual void UseSlot(int p0) { }
+	public virtual int GetPortrait() { return 0; }
+	public int AttackMode;
+	public bool PNPEFOPHHLG;
+	public int AliveState;
+	public int Species;
+	public bool IsRequested;
+	public bool IsTriggered;
+	public int Role;
+	public int CharacterId;
+	public short[] Frames;
+	public virtual int PrimaryCommand() { return 0; }
+	public int SkillState;
+	public bool IsInvulnerable;
+	public int ControlState;
+	public int Action;
+	public virtual void StartEffect(short p0, int p1, int p2, int p3) { }
+	public int NNJHKPHDDIK;
+	public bool Held;
+	public int OKKNEMMJMAC;
+	public int DPCACODGDAH;
+	public int IBIMEAIBHIP;
+	public virtual void PFFEHJKBPOA(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	public int SpriteIndex;
+	public static int Shadow;
+	public int ActionTimer;
+	public int ScreenX;
+	public int ScreenY;
+	public virtual void DrawHealthBar(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawHealthBar(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public int SyncTimer;
+	public virtual bool KJDKLIIADBK() { return false; }
+	public int RemoveDelay;
+	public virtual void AdvanceTicks() { }
+	public int DepthY;
+	public int Gravity;
+	public bool MFANHIFMELD;
+	public long Gold;
+	public int StateCode;
+	public int HeadOffset;
+	public virtual void Revive() { }
+	public int MoveDelay;
+	public int BonusHp;
+	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2) { }
+	public int RebirthCount;
+	public long OLIFAHOCFIP;
+	public virtual void SetTopAlt(short p0) { }
+	public static int[][] TeamSlots;
+	public virtual void UpdateState() { }
+	public virtual int GetCategory() { return 0; }
+	public int CurrentState;
+	public int Money;
+	public int LiftY;
+	public virtual void Draw(CustomGuiRenderer p0) { }
+	public virtual void PlayAnimation(int p0, int p1, int p2) { }
+	public virtual void PlayAnimation(int p0) { }
+	public bool PDHEFFDGPLP;
+	public virtual void HOCINKKMFGN(MenuEntry p0) { }
+	public static bool FBJHGFJLOIL(Monster p0) { return false; }
+	public virtual ObjectList MEKHMECHBEL() { return null; }
+	public static int[][] FormationSlots;
+	public long JFFMLKFKFKI;
+	public string Timer;
+	public int PushX;
+	public int LDEMHGJPFAC;
+	public string PartnerId;
+	public int InviteState;
+	public static short[] LookupTableA;
+	public static short[] LookupTableB;
+	public static short[] LookupTableC;
+	public static short[] LookupTableD;
+	public static short[] LookupTableE;
+	public virtual void SetAction(int p0, int p1, int p2) { }
+	public static string[] RegionNames;
+	public short StatValue;
+	public sbyte Flag;
+	public virtual void RefreshFlag() { }
+	public sbyte PvpMode;
+	public string Password;
+	public virtual void SetTarget(int p0) { }
+	public int MoveMode;
+	public virtual void UpdateInfo(short p0, short p1, sbyte p2) { }
+	public int ClanIcon;
+	public static short[] INMBAJMFJGL;
+	public static short[] LDGHDAFMKOO;
+	public static short[] POCIINFBEFM;
+	public static short[] LCFHGONMLKH;
+	public static short[] HKCKKADCHIO;
+	public sbyte TeamSlot;
+	public ObjectList Effects;
+	public sbyte FrameSet;
+	public int BodyY;
+	public virtual bool IsOutOfRange() { return false; }
+	public static int LKNPLKBHFLN(int p0) { return 0; }
+	public virtual bool IsInParty() { return false; }
+	public int SavedMode;
+	public virtual void ReceiveHotkey(int p0) { }
+	public static AudioHub DeathSprite;
+	public int LeaderId;
+	public int Score;
+	public virtual bool IsImmune() { return false; }
+	public virtual int SecondaryCommand() { return 0; }
+	public virtual bool IsAttackable() { return false; }
+	public static void DrawImage(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, int p5) { }
+	public static AudioHub EmptySlotImage;
+	public sbyte FacingMode;
+	public sbyte ObjectId;
+	public virtual void Die(Actor3 p0) { }
+	public virtual void CEMNIBIKEBG(int p0) { }
+	public virtual void ApplyVelocity() { }
+	public bool IsDefeated;
+	public virtual void HBKMGBBOFHJ(int p0, bool p1) { }
+	public bool IsControllable;
+	public int JNAOAHFKDLJ;
+	public int GLGPCMGPPGP;
+	public virtual void NFBDBEOINHO(CustomGuiRenderer p0, int p1, int p2) { }
+	public int NHKEAOGFLBF;
+	public int PPEHCLMJKDL;
+	public virtual void KILDGEIHKCI(int p0, int p1) { }
+	public Behavior CurrentBehavior;
+	public short FrameId;
+	public sbyte FrameVariant;
+	public bool HasSyncData;
+	public short SyncX;
+	public short SyncY;
+	public virtual void StartSkill(SpawnInfo p0, ObjectList p1) { }
+	public bool IsMuted;
+	public virtual void DrawStatusIcons(CustomGuiRenderer p0) { }
+	public int FadeTimer;
+	public int ServerX;
+	public int ServerY;
+	public bool IsRevealed;
+	public virtual void MoveToDock(sbyte p0, int p1, short p2) { }
+	public virtual void OnSelected() { }
+	public virtual void MoveToTarget() { }
+	public sbyte SubState;
+	public sbyte StateFlag;
+	public sbyte ExtraState;
+	public sbyte ExtraFlag;
+	public virtual bool IsExpired() { return false; }
+	public int DGLAIAHPCJC;
+	public virtual bool IsTeammate() { return false; }
+	public virtual void DrawStatusBar(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawTitle(CustomGuiRenderer p0) { }
+	public virtual void AddSkillEffect(SkillEffect p0) { }
+	public bool PositionChanged;
+	public int MoveTarget;
+	public virtual bool IsInvalid() { return false; }
+	public sbyte ModeLevel;
+	public sbyte ModeExtra;
+	public int ActorName;
+	public short AttributeValue;
+	public virtual void ApplyAttributeValue(short p0) { }
+	public virtual void AttachEffect(SkillEffect p0) { }
+	public virtual void DrawInfoPanel(CustomGuiRenderer p0, int p1, int p2) { }
+	public int FollowTimer;
+	public bool KnockedDown;
+	public sbyte TeamIndex;
+	public virtual void AddStatusEffect(SkillEffect p0) { }
+	public virtual void Activate() { }
+	public virtual void Focus() { }
+	public virtual void PlayEffect(short p0, short p1) { }
+	public int BaseValue;
+	public int BonusValue;
+	public byte Look;
+	public virtual void SetOutfit(short p0) { }
+	public virtual void SetAccessory(int p0) { }
+	public ObjectList Equipment;
+	public virtual void SetEquipmentIds(short[] p0) { }
+	public short MountId;
+	public virtual void OnTargeted() { }
+	public bool IsKnockedDown;
+	public virtual void DrawInfo(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void StopAction() { }
+	public virtual void Paint(CustomGuiRenderer p0) { }
+	public short LastPower;
+	public long NoticeTime;
+	public string NoticeText;
+	public bool NoticePending;
+	public short LastSkillId;
+	public int BodyType;
+	public static AudioHub NHCKABODDMM;
+	public virtual void LoadImage() { }
+	public int FocusTarget;
+	public static void DrawStatus(CustomGuiRenderer p0, short p1, short p2, short p3, int p4, int p5, int p6) { }
+	public virtual void DrawStatus(CustomGuiRenderer p0) { }
+	public int Type;
+	public int BossHp;
+	public virtual void RefreshQuestMarker() { }
+	public int Avatar;
+	public sbyte StatusLevel;
+	public sbyte StatusExtra;
+	public sbyte StatusAux;
+	public virtual ObjectList KKDOACAGJGM() { return null; }
+	public long UpdatedAt;
+	public int Width;
+	public bool WasHit;
+	public virtual void ApplyKnockback() { }
+	public int PushY;
+	public int TradeId;
+	public string TradeName;
+	public virtual void SetCurrentValue(short p0) { }
+	public virtual void SetMaxValue(int p0) { }
+	public virtual void SetGemSlots(short[] p0) { }
+	public virtual void SetGemSlotsAlt(short[] p0) { }
+	public virtual void SetExtraValue1(short p0) { }
+	public virtual void SetExtraValue2(short p0) { }
+	public virtual void SetExtraValue3(short p0) { }
+	public virtual void SetExtraValue4(short p0) { }
+	public virtual void ApplyPosition() { }
+	public static Actor3 GetOrCreateActor(short p0, sbyte p1) { return null; }
+	public long Seed;
+	public virtual void DALLOAEEBIF() { }
+	public bool Active;
+	public int GEAJAOBBKPA;
+	public int JEMJKBBNBAN;
+	public static void IHOCANHAMOM(CustomGuiRenderer p0, int p1, sbyte p2, int p3, int p4, int p5) { }
+	public virtual void StopAttack() { }
+	public virtual void SetStat(short p0, int p1) { }
+	public sbyte StatPrimary;
+	public byte StatSecondary;
+	public int StatTertiary;
+	public int FlagParam1;
+	public int FlagParam2;
+	public virtual void RefreshEffects() { }
+	public int PassThrough;
+	public long StatusTime;
+	public int StatType;
+	public int StatLevel;
+	public int StatAmount;
+	public static int RegionIndex;
+	public int Animation;
+	public virtual void UpdateStat(short p0) { }
+	public sbyte PositionState;
+	public sbyte PvpSubMode;
+	public sbyte PvpLevel;
+	public sbyte PvpFlag;
+	public sbyte PvpRank;
+	public virtual void ApplyStat(short p0, short p1) { }
+	public virtual void OnDeath() { }
+	public int Capacity;
+	public int MaxEnergy;
+	public int Energy;
+	public short PlayerId;
+	public short LastPlayerId;
+	public long DropTime;
+	public string PlayerName;
+	public bool IsPickedUp;
+	public int ClassId;
+	public int DeathTimer;
+	public short ShipId;
+	public virtual void SetShipType(sbyte p0) { }
+	public int CostumeId;
+	public int CostumeColor;
+	public string GuildName;
+	public string GuildRole;
+	public int VipLevel;
+	public virtual void ResetPosition() { }
+	public bool IsInfoLoaded;
+	public virtual void UpdateSprite() { }
+	public virtual void SetHatPart(short p0) { }
+	public virtual void SetArmorPart(short p0) { }
+	public virtual void SetWingPart(short p0) { }
+	public virtual void SetMountPart(short p0) { }
+	public sbyte Layer;
+	public int PrimaryIndex;
+	public int SecondaryIndex;
+	public virtual void IGAGOIHEEBC() { }
+	public virtual int OAEPEPCJLKL(short p0) { return 0; }
+	public static void LoadFromBytes(sbyte[] p0, bool p1) { }
+	public static void NJCCDBMIFFH(sbyte[] p0, bool p1) { }
+	public int BobOffset;
+	public virtual void DrawHull(CustomGuiRenderer p0) { }
+	public int Grade;
+	public long LastUpdateTime;
+	public int PendingTarget;
+	public int PendingPath;
+	public int Spawn;
+	public virtual void UpdateName() { }
+	public int SpawnEffectId;
+	public virtual bool CanDie() { return false; }
+	public long DeathTime;
+	public int SpawnInfo;
+	public sbyte Tier;
+	public bool IsReady;
+	public virtual void RefreshName() { }
+	public int AuraLevel;
+	public virtual bool IsBoss() { return false; }
+	public bool IsTimerActive;
+	public long TimerEnd;
+	public short EntityId;
+	public int AJNLLCNBGBF;
+	public int[] ActionFrames;
+	public UnitMovementController ActiveBehavior;
+	public int AimView;
+	public virtual void ApplyOptions(short[] p0) { }
+	public virtual void ApplyTileEffect(int p0, int p1) { }
+	public int AttackCooldown;
+	public int AttackCounter;
+	public virtual void BLDPLJFOLAD() { }
+	public virtual void BNDBJLLCCBO() { }
+	public virtual bool BPHMKCPDBDE(int p0, int p1, int p2, int p3) { return false; }
+	public virtual void BeginAttackAnimation() { }
+	public int BobPhase;
+	public int BobSpeed;
+	public int BoundsHeight;
+	public int BoundsWidth;
+	public long CCFLAPFDHDJ;
+	public virtual void ChooseNextMove() { }
+	public virtual void ComputeWalkVelocity() { }
+	public int ConfirmText;
+	public int CurrentFrame;
+	public int CurrentMove;
+	public int CurrentTarget;
+	public int DKBDHGJKCKD;
+	public int DOJIFPPFJIO;
+	public virtual void DrawDyingBody(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public virtual void DrawDyingEffect(CustomGuiRenderer p0, int p1, int p2) { }
+	public int DrawOffset;
+	public virtual void EBDOFFIODJI() { }
+	public int ECEIPBEDPHJ;
+	public long ECPNFJNCMKD;
+	public int EEPHHDDECPM;
+	public ObjectList FCAOKEAHBHH;
+	public virtual SeriesAverager FindRangedTarget() { return null; }
+	public int FrameIndex;
+	public int GDCFELGPCEN;
+	public int GNNMMCKJMHB;
+	public virtual bool HCDKPGKJLLC() { return false; }
+	public int HEKELLHKOGA;
+	public virtual void HGICEJCPNNB() { }
+	public virtual void IHEDEGGBCNH() { }
+	public int IKFLEAIHLAK;
+	public bool ILPCNCGCMNC;
+	public int[] IdleFrames;
+	public bool IsConfigured;
+	public virtual bool IsInView(int p0, int p1, int p2, int p3) { return false; }
+	public bool IsPickingUp;
+	public sbyte ItemType;
+	public virtual void JMFBGIFLKDC() { }
+	public int KAPPHKCCIHK;
+	public virtual void KEFJFMBPLIJ() { }
+	public int KOGJFNOEJIN;
+	public virtual void LEMLAFKCPJF() { }
+	public int LNCHBNHIFJE;
+	public int LastPositionY;
+	public virtual void LoadSprites() { }
+	public virtual void MCDNJHJJCAC(int p0) { }
+	public int MECGGIHIINI;
+	public virtual void MHLFPMFLDOK(int p0) { }
+	public int MaxAmount;
+	public ObjectList MoveQueue;
+	public int MoveSpeed;
+	public bool NCBKEBPAOMJ;
+	public int NGDHKFNGIMC;
+	public int NIPDAHLNEGN;
+	public int OHGJDKIJLKB;
+	public int OKGHAJEAGCA;
+	public virtual void OnUnusedE() { }
+	public int OriginX;
+	public int OriginY;
+	public string OwnerName;
+	public ObjectList PLIKEEJENED;
+	public int PlayerState;
+	public short Quantity;
+	public int ReturnX;
+	public int ReturnY;
+	public virtual void SetOffsetX(short p0) { }
+	public virtual void SetOffsetY(short p0) { }
+	public virtual void SetSpeeds(int p0, int p1) { }
+	public virtual void SetupTrail(SeriesAverager p0) { }
+	public int ShakeOffsetX;
+	public int SortOffset;
+	public int SortY;
+	public long SpawnTime;
+	public int SpriteId;
+	public int StunTicks;
+	public int TileMode;
+	public virtual void UpdateAnimation() { }
+	public virtual void UpdateHealthBar() { }
+	public virtual void UpdateTimers() { }
+	public int ViewRange;
+	public void DrawFigure(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { }
+	public static void DrawFigure(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { }
+	public virtual void DrawBody(CustomGuiRenderer renderer, int x, int y) { }
+	public virtual void AddEffect(int kind, short duration) { }
+	/// <summary>The actor on the map with this id and kind, or null.</summary>
+	public static Actor3 Find(short id, sbyte kind) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.Identifier == id && actor.Kind == kind) { return actor; } } return null; }
+	/// <summary>The first actor on the map with this id, of any kind, or null.</summary>
+	public static Actor3 Find(short id) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.Identifier == id) { return actor; } } return null; }
+	/// <summary>Length of the vector (dx, dy), by integer square root.</summary>
+	public static int Distance(int dx, int dy) { return GeometryStringUtilities.IntegerSqrtHalf(dx * dx + dy * dy); }
+	public static int Distance(int x1, int y1, int x2, int y2) { return Distance(x1 - x2, y1 - y2); }
+	public virtual void OnLaunch(int remainingTime) { }
+	public virtual void ResetState() { }
+	public virtual void OnAttach(CustomGuiRenderer renderer) { }
+	public virtual void ApplyPush() { }
+	public virtual void UpdateBeingHeld() { }
+	public virtual void QueueMove(SpawnInfo order, ObjectList route) { }
+	public virtual int GetKind() { return 0; }
+	public virtual void BeginAttack(SpawnInfo order, ObjectList route) { }
+	public virtual void NotifyHit(int remainingTime) { }
+	public virtual void OnStruckBy(Actor3 attacker) { }
+	public virtual void DrawBody(CustomGuiRenderer renderer) { }
+	public virtual void UpdateEntity() { }
+	public virtual void UpdateSway() { }
+	public virtual bool IsInsideFitShortZeroAlt() { return false; }
+	public virtual void ApplySpawnSettings(MenuEntry entry) { }
+	public virtual void AdvanceAnimationFrame() { }
+	public virtual void DrawCreature(CustomGuiRenderer canvas) { }
+	public virtual void AddEffect(SkillEffect effect) { }
+	public virtual void ApplyMove(SpawnInfo move, ObjectList targets) { }
+	public virtual void AttachToTrack(SkillEffect effect) { }
+	public virtual void SpawnHitEffect(sbyte effectKind, short effectId, short duration) { }
+	public virtual void Reset() { }
+	public virtual void SetState(sbyte state) { }
+}

@@ -1,0 +1,311 @@
+using System;
+using UnityEngine;
+
+public class ActorBase : Actor3
+{
+	public bool LFMJEOJIBBA;
+	public int StepSize;
+	public int NCAACGFENOC;
+	public bool IsBlocked;
+	public int BGNFODBFANH;
+	public int CKKHNENDLEE;
+	public int Route;
+	public static void AKGBBGMPPLA(bool p0) { }
+	public int NIBMCFFIIPN;
+	public int IDLBCPDOJAB;
+	public int[] InputSequence;
+	public int Model;
+	public int JDPLHFEJAMO;
+	public int EquippedItems;
+	public int HadPath;
+	public int Gems;
+	public virtual void OpenPanel(int p0) { }
+	public int MCNADOJPGOH;
+	public int Coins;
+	public int TopUpPoints;
+	public bool IsFarMove;
+	public virtual void StopMoving(bool p0) { }
+	public int Attributes;
+	public int ItemOptions;
+	public virtual void JDAMJPIOKOA() { }
+	public int Hero;
+	public int RouteKind;
+	public int RouteVariant;
+	public bool IsMoving;
+	public int ScoreBudget;
+	public int LastSentX;
+	public int LastSentY;
+	public int SyncCountdown;
+	public int SyncCounter;
+	public int ExitMode;
+	public int OptionsMode;
+	public int Companion;
+	public int AdvancedLevelPercent;
+	public int LevelPercent;
+	public static void SetAutoMode(bool p0) { }
+	public string LastMessage;
+	public BoatWakeEffect Wake;
+	public int[] EquippedIds;
+	public int[] EquippedSkins;
+	public int[] Vitals;
+	public int PendingCommand;
+	public virtual void ResetAction(bool p0) { }
+	public int CurrentEffect;
+	public long DeathTicks;
+	public virtual void Respawn(int p0) { }
+	public int Mana;
+	public ObjectList Animations;
+	public int BottomOrnament;
+	public int CurrentSkillEffect;
+	public int Behavior;
+	public int[] SubStats;
+	public static void SetAutoPlay(bool p0) { }
+	public ObjectList ConfigEntries;
+	public int StatusCode;
+	public int Source;
+	public int SpriteHeight;
+	public int ExpPercent;
+	public int PendingExpPercent;
+	public short AttackPower;
+	public virtual void Say(int p0, bool p1) { }
+	public int Experience;
+	public short[] Path;
+	public int UpgradeLevel;
+	public int PrimaryStat;
+	public int SecondaryStat;
+	public int TertiaryStat;
+	public ObjectList BaseAttributes;
+	public virtual void SetBodyState(int p0, int p1) { }
+	public int MoveState;
+	public virtual void SetSprite(int p0, int p1) { }
+	public bool IsMovingToTarget;
+	public ObjectList Entries;
+	public long MJPKEPNABCF;
+	public BoatWakeEffect Boat;
+	public sbyte WakeType;
+	public BoatWakeEffect GKPNGCJGNKK;
+	public virtual void ReadMovementInput() { }
+	public virtual void FollowPath() { }
+	public int LFJLNOMCJMK;
+	public int NNIKJPJNKBL;
+	public bool PECGMLDIADH;
+	public int JNOMMGLHHPK;
+	public virtual void DrawLayer(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawShadow(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawBack(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawEffectsBehind(CustomGuiRenderer p0) { }
+	public virtual void DrawBodyParts(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawFront(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawEffectsFront(CustomGuiRenderer p0) { }
+	public int Floor;
+	public virtual void EMNHIBPHIOK(sbyte p0, short p1, short p2) { }
+	public virtual bool IsNearTarget() { return false; }
+	public int RouteStep;
+	public virtual void UpdateArena() { }
+	public virtual void FollowRoute() { }
+	public int PendingCommandId;
+	public int RouteId;
+	public int InputIndex;
+	public ClanProfile2 Profile;
+	public int ItemTemplates;
+	public long Exp;
+	public int ExpLevel;
+	public int MainStat;
+	public ClanProfile2 MAGJOACNDOJ;
+	public ObjectList Items;
+	public int Party;
+	public int JobId;
+	public int HpLoss;
+	public int StatusId;
+	public int HpFull;
+	public int HpExtra;
+	public int AdvancedLevel;
+	public int HpBonus;
+	public int HpShield;
+	public int FocusId;
+	public int PrimaryValue;
+	public int PrimaryMax;
+	public int PrimaryBonus;
+	public int PrimaryStyle;
+	public int SecondaryValue;
+	public int SecondaryMax;
+	public long AccountBalance;
+	public virtual void SetElement(string p0, bool p1) { }
+	public int SpeedX;
+	public int SpeedY;
+	public int StartX;
+	public int StartY;
+	public int PathState;
+	public virtual void ResetTouch() { }
+	public virtual void OJLAOKCHIJP() { }
+	public virtual void PPOLHKEMPIP(int p0) { }
+	public int ZoneType;
+	public int MovePath;
+	public short WakeSprite;
+	public int Potential;
+	public int ClassType;
+	public virtual void SetOutfitHead(short p0) { }
+	public virtual void SetOutfitBody(short p0) { }
+	public virtual void SetOutfitLegs(short p0) { }
+	public virtual void SetOutfitExtra(short p0) { }
+	public int Season;
+	public sbyte MainEnhancement;
+	public long DKOLKBILEKF;
+	public int Token;
+	public long GJBPLJLBGLI;
+	public virtual void DrainMana(int p0) { }
+	public int OutfitImageId;
+	public int MountImageId;
+	public int WakeFrames;
+	public int WakeFrameStep;
+	public virtual void TeleportTo(sbyte p0, short p1, short p2) { }
+	public short CharId;
+	public int FollowTarget;
+	public int LIBDOCJBIOK;
+	public int KADMKBICLJG;
+	public int HopHeight;
+	public int Caption;
+	public int[] WalkFrames;
+	public int Emote;
+	public virtual void SetVelocity(int p0, int p1) { }
+	public sbyte Depth;
+	public bool IsFlipped;
+	public int PBEGHLIBJGN;
+	public int OMDHCECPDOF;
+	public virtual void SetHead(int p0) { }
+	public virtual void SetBody(int p0) { }
+	public virtual void SetEquipment(short[] p0) { }
+	public int TimerFlag;
+	public virtual void UpdateEffects(int p0) { }
+	public virtual void UpdateEffects() { }
+	public virtual void UpdateAttachments() { }
+	public virtual void Walk() { }
+	public virtual void DrawFrame(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
+	public virtual void DrawName(CustomGuiRenderer p0, sbyte p1, int p2) { }
+	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
+	public virtual void SetFrameRange(int p0, int p1) { }
+	public bool IsBackground;
+	public virtual void Configure(int p0, int p1) { }
+	public bool IsSpawned;
+	public bool IsInteractive;
+	public virtual void BPDAMNMJOGA(int p0) { }
+	public virtual void HJJPLGIMPLG(int p0) { }
+	public virtual void MHFIOKKIGCG(short[] p0) { }
+	public int Gender;
+	public int ActionCooldown;
+	public int AnimationId;
+	public virtual void ApplyAnimation(int p0) { }
+	public virtual void ApplyCommandMotion() { }
+	public virtual void ApplyPose(int p0) { }
+	public ObjectList BattleEffects;
+	public virtual void BeginBehavior() { }
+	public virtual void CancelAction(bool p0) { }
+	public virtual void CancelAutoActions(bool p0) { }
+	public int Charges;
+	public virtual void CheckCollision() { }
+	public int ClimbSpeed;
+	public sbyte DefaultPriority;
+	public virtual void DrawAccessories(CustomGuiRenderer p0) { }
+	public virtual void DrawActor(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawBase(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawDeath(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawDeathAlt(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawDeathEffect(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public virtual void DrawDeathMarker(CustomGuiRenderer p0, int p1, int p2) { }
+	public virtual void DrawEffects(CustomGuiRenderer p0) { }
+	public virtual void DrawGroundShadow(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawNameTag(CustomGuiRenderer p0, sbyte p1, int p2) { }
+	public int DrawOffsetX;
+	public int DrawOffsetY;
+	public virtual void DrawOverlay(CustomGuiRenderer p0, int p1, int p2) { }
+	public int EffectKind;
+	public int FallOffset;
+	public int FallX;
+	public int FallY;
+	public int FlashTicks;
+	public short[] FrameIds;
+	public int GoalX;
+	public int GoalY;
+	public int HalfSize;
+	public int HomeX;
+	public int HomeY;
+	public virtual void InitAnimation() { }
+	public int InputRunCount;
+	public int InputRunLength;
+	public virtual bool IsAreaFree(int p0, int p1, int p2, int p3) { return false; }
+	public virtual bool IsExcluded(Actor3 p0) { return false; }
+	public virtual bool IsIgnored(Actor3 p0) { return false; }
+	public bool IsInactive;
+	public bool IsRecovering;
+	public long LastChargeTick;
+	public int MaxBudget;
+	public int MaxScoreBudget;
+	public virtual void MoveTowardTarget() { }
+	public ObjectList Observers;
+	public int[] Offsets;
+	public int PenaltyTimer;
+	public int PendingRefresh;
+	public virtual void ProcessCommand() { }
+	public virtual void ProcessPendingCommand() { }
+	public int RenderBounds;
+	public virtual void ResetMotion() { }
+	public virtual void ResetSelection(bool p0) { }
+	public int SavedState;
+	public virtual void SetFrameSize(int p0, int p1) { }
+	public virtual void SetHitBox(int p0, int p1) { }
+	public virtual void SetTileState(int p0, int p1) { }
+	public virtual void ShowConfirm(int p0, bool p1) { }
+	public virtual void ShowHitEffect(SpawnInfo p0, ObjectList p1) { }
+	public virtual void ShowKindDialog() { }
+	public virtual void SnapToTarget() { }
+	public virtual void StartDefaultAction() { }
+	public int StateId;
+	public long TargetTicks;
+	public virtual void UpdateBounds() { }
+	public virtual void UpdateDeath() { }
+	public virtual void UpdateFacing() { }
+	public virtual void UpdateFrame() { }
+	public virtual void UpdatePhysics(bool p0) { }
+	public virtual void UpdateShadow() { }
+	public int VerticalSpeed;
+	public int actionMode;
+	public short animationKey;
+	public int arriveDistance;
+	public UnitMovementController child;
+	public int columns;
+	public int deathEffectFrame;
+	public int deathRise;
+	public bool deathShown;
+	public int deathX;
+	public int deathY;
+	public int frameDelay;
+	public int frameHeight;
+	public int frameIndex;
+	public int frameSequence;
+	public int frameStep;
+	public int[][] frameTable;
+	public int frameWidth;
+	public int hoverTimer;
+	public int idleTicks;
+	public long lastSyncTime;
+	public int lastValidX;
+	public int lastValidY;
+	public int liftOffset;
+	public int partner;
+	public int variant;
+	public virtual void UpdateLogic() { }
+	public virtual void ApplyPendingPacket() { }
+	public virtual void MoveTo(int x, int y) { }
+	public virtual void DecayCharges() { }
+	public virtual void UpdateAi() { }
+	public virtual void Render2(CustomGuiRenderer canvas) { }
+	public virtual void SnapToTunnel() { }
+	public virtual void AdvanceAnimation() { }
+	public virtual void BeginPath() { }
+	public virtual void RunKindAction() { }
+	public virtual void DrawShadowLayers(CustomGuiRenderer canvas) { }
+	public virtual void ReleaseHold() { }
+	public virtual void UpdateMovement() { }
+	public virtual void DrawBodyAlt(CustomGuiRenderer canvas) { }
+	public virtual void HandleCommand(int remainingTime) { }
+}

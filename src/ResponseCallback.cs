@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives the text of a finished request (a web request or a keyboard input).
+/// </summary>
+public interface ResponseCallback
+{
+	void ApplyStatus01(string response);
+}

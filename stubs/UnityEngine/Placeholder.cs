@@ -1,4 +1,0 @@
-namespace UnityEngine { }
-namespace UnityEngine.SceneManagement { }
-namespace UnityEngine.Events { }
-namespace UnityEngine.Audio { }
