@@ -38,11 +38,11 @@ public class ActionMenuPanel2 : MessageWindow
 			renderer.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, num3, num + 6, 3);
 			if (ButtonStates[i] == 1)
 			{
-				FrameRenderer.TextureFrame09.DrawTile(2, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DNBHBMGHOED(2, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			else
 			{
-				FrameRenderer.TextureFrame09.DrawTile(1, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DNBHBMGHOED(1, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			num += itemHeight;
 		}
@@ -54,7 +54,7 @@ public class ActionMenuPanel2 : MessageWindow
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)Children.LookupAt(j);
-				unit.Render(renderer, unit.X, unit.Y);
+				unit.LJHDMCBDJJA(renderer, unit.X, unit.Y);
 			}
 		}
 	}
@@ -83,7 +83,7 @@ public class ActionMenuPanel2 : MessageWindow
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ClearKeyDown(5);
+			GameClient.POOLIBFBLHJ(5);
 			// Only 1 counts as on. Any other value is treated as off and becomes 1.
 			if (ButtonStates[selectedIndex] == 1)
 			{
@@ -122,7 +122,7 @@ public class ActionMenuPanel2 : MessageWindow
 				{
 					ButtonStates[i] = 1;
 				}
-				GameClient.IsPointerClicked = false;
+				GameClient.DLMNLFNIKNI = false;
 				ShowTooltip(Strings.IKBBJOLAPHP[i]);
 				selectedIndex = i;
 				return;
@@ -131,4 +131,64 @@ public class ActionMenuPanel2 : MessageWindow
 		}
 		base.UpdateSlots();
 	}
+
+	/// <summary>
+	/// True while block option slot is on, so the action for name is refused.
+	/// </summary>
+	public static bool CanUseSlot(int slot, string name)
+	{
+		return ButtonStates != null && ButtonStates[slot] == 1;
+	}
+
+	/// <summary>
+	/// One row per block option, with a close button under them.
+	/// </summary>
+	public void BuildMenuButton09()
+	{
+		if (ButtonStates == null)
+		{
+			ButtonStates = new int[Strings.LCNNDEEKEKO.Length];
+		}
+		itemHeight = 24;
+		panelWidth = 200;
+		MLMCADOAPCA = panelWidth;
+		panelHeight = ButtonStates.Length * itemHeight + Unit.DefaultHeight + 20;
+		panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
+		panelTop = InputRouter.ViewportHeight - panelHeight / 2;
+		Unit close = new Unit(Strings.Close, -1, this);
+		close.Place(InputRouter.ViewportWidth, panelTop + panelHeight - Unit.DefaultHeight / 2 - 4, null, close.Name);
+		Children = new ObjectList();
+		Children.PushBack(close);
+	}
+
+	public static void ShowNotice43()
+	{
+		ActionMenuPanel2 panel = new ActionMenuPanel2();
+		panel.BuildMenuButton09();
+		GameClient.SetPendingDialog(panel);
+	}
+
+	// Names the callers use for CanUseSlot.
+	public static bool CanUseSlot01(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot02(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot03(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot05(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot07(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot08(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot09(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot13(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot14(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot15(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot17(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot20(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot21(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot22(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot23(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot25(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot26(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot27(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot28(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot29(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot30(int slot, string name) { return CanUseSlot(slot, name); }
+	public static bool CanUseSlot31(int slot, string name) { return CanUseSlot(slot, name); }
 }

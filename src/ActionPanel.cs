@@ -88,7 +88,7 @@ public class ActionPanel : GameState
         // ViewportHeight, pushed down by half the top bar. With 180 x 190 that gives ViewportWidth
         // - 90 and ViewportHeight - 95 + TopBarHeight / 2, using integer division.
         PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.ButtonHeight / 2;
+        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.TopBarHeight / 2;
         // Figures stand 78 below the panel top. Their names, drawn 60 higher, land 18 below it.
         ContentTop = PanelTop + 78;
         // The second argument is the id that OnItemChanged receives when this button fires.
@@ -100,7 +100,7 @@ public class ActionPanel : GameState
         // checked again at draw time.
         if (FrameRenderer.FillSprite16 == null || FrameRenderer.FillSprite14 == null || FrameRenderer.FillSprite15 == null)
         {
-            ContentLoader.LoadImages();
+            ContentLoader.LoadFrameSprites();
         }
     }
 
@@ -149,7 +149,7 @@ public class ActionPanel : GameState
         if (GameClient.KeyDownBuffer[5] && SelectedIndex < MenuItems.CountNullSafe())
         {
             ((Unit)MenuItems.LookupAt(SelectedIndex)).Engage();
-            GameClient.ClearKeyDown(5);
+            GameClient.ClearKey(5);
         }
 
         // Runs after this panel's own keys have been cleared.
@@ -203,7 +203,7 @@ public class ActionPanel : GameState
             // this frame.
             if (FrameRenderer.FillSprite15 == null)
             {
-                ContentLoader.LoadImages();
+                ContentLoader.LoadFrameSprites();
             }
             else
             {
@@ -213,11 +213,11 @@ public class ActionPanel : GameState
 
         // Text starts half a line below the figure baseline. Rank and vitals take the first two
         // rows and the wrapped Lines follow one row each.
-        int wordPosY = ContentTop + GameClient.LineScale / 2;
+        int wordPosY = ContentTop + GameClient.LineHeight / 2;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.LevelLabel + GameScreen.Player.Rank, PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineScale;
+        wordPosY += GameClient.LineHeight;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.VitalsLabel + GameScreen.Player.Vitals[0] + "/" + GameScreen.Player.Vitals[1], PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineScale;
+        wordPosY += GameClient.LineHeight;
 
         if (Lines != null)
         {
@@ -248,7 +248,7 @@ public class ActionPanel : GameState
                     wordText01 = wordText01 + " " + CountdownSeconds + "s.";
                 }
                 TextTheme.Preset16.DrawTextBlock(canvas, wordText01, PanelLeft + PanelWidth / 2, wordPosY, 2);
-                wordPosY += GameClient.LineScale;
+                wordPosY += GameClient.LineHeight;
             }
         }
         GameScreen3.DrawStatus(canvas, InputRouter.ViewportWidth - GameScreen3.BarMaxWidth / 2, GameScreen.LevelCounter, false, 1);
@@ -256,7 +256,7 @@ public class ActionPanel : GameState
         for (int li = 0; li < MenuItems.CountNullSafe(); li++)
         {
             Unit textBtn = (Unit)MenuItems.LookupAt(li);
-            textBtn.Render(canvas, textBtn.X, textBtn.Y);
+            textBtn.Render2(canvas, textBtn.X, textBtn.Y);
         }
     }
 
@@ -292,8 +292,8 @@ public class ActionPanel : GameState
 
     public override void ApplyCrouchPose()
     {
-        GameClient.PoseGroup = 2;
-        GameClient.PoseFrame = 2;
+        GameClient.PoseModeA = 2;
+        GameClient.PoseModeB = 2;
     }
 
     /// <summary>
@@ -474,7 +474,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
+                    Listener.EnterGuardFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -788,7 +788,7 @@ public class ActionPanel : GameState
 
                     if (Listener != null)
                     {
-                        Listener.EnterFromState(GameClient.CurrentScreen);
+                        Listener.EnterFromState(GameClient.ActiveState);
                     }
                 }
                 break;
@@ -903,7 +903,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
+                    Listener.EnterCrouchFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1008,13 +1008,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountEntries() == 8)
         {
             Unit btnCenter = (Unit)MenuItems.PickAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.GetEntryAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -1046,7 +1046,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
+                    Listener.EnterGuardFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1144,7 +1144,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
+                    Listener.EnterCrouchFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1227,7 +1227,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.ObtainAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
             {
                 btnLeft.IsHovered = true;
@@ -1286,7 +1286,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
+                    Listener.EnterMoveFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1591,7 +1591,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
+                    Listener.EnterCrouchFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1742,7 +1742,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
+                    Listener.EnterCrouchFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1832,13 +1832,13 @@ public class ActionPanel : GameState
         if (MenuItems.TotalCount() == 4)
         {
             Unit btnLeft = (Unit)MenuItems.RetrieveAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;
@@ -1869,7 +1869,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
+                    Listener.EnterGuardFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -1951,7 +1951,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -1960,13 +1960,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountDefault() == 5)
         {
             Unit btnCenter = (Unit)MenuItems.GetEntryAt(0);
-            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -1998,7 +1998,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
+                    Listener.EnterAttackFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -2157,7 +2157,7 @@ public class ActionPanel : GameState
     {
         for (int li = 0; li < MenuItems.CountNullSafe(); li++)
         {
-            ((Unit)MenuItems.LookupAt(li)).HandleInput();
+            ((Unit)MenuItems.LookupAt(li)).UpdateSlots();
         }
         base.UpdateSlots();
     }
@@ -2232,7 +2232,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNodes() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2247,7 +2247,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2279,7 +2279,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.ReadItemAt(1);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2295,7 +2295,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.ObtainAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2304,13 +2304,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountDefault() == 5)
         {
             Unit btnLeft = (Unit)MenuItems.FetchAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.RetrieveAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2323,7 +2323,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.RetrieveAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2332,7 +2332,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrSentinel() == 7)
         {
             Unit btnLeft = (Unit)MenuItems.ReadItemAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
@@ -2351,7 +2351,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountEntriesOrOne() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.PickAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.SetPosition(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2360,7 +2360,7 @@ public class ActionPanel : GameState
         if (MenuItems.SizeOrOne() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.ObtainAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -2382,7 +2382,7 @@ public class ActionPanel : GameState
         if (MenuItems.SizeOrOne() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2391,13 +2391,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountNullSafe() == 6)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.GetItemAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 5, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 5, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;
@@ -2450,7 +2450,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountItems() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.FetchAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2459,13 +2459,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrDefault() == 3)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2498,7 +2498,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterIdleFromState(GameClient.CurrentScreen);
+                    Listener.EnterIdleFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -2595,7 +2595,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
+                    Listener.EnterAttackFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -2692,7 +2692,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
+                    Listener.EnterMoveFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -2789,7 +2789,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
+                    Listener.EnterGuardFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:
@@ -2886,7 +2886,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
+                    Listener.EnterCrouchFromState(GameClient.ActiveState);
                 }
                 break;
             case 2:

@@ -193,7 +193,7 @@ public partial class Actor : ActorBase
 		{
 			// Integer division runs first, so with ScaledHeight 240 the player sits 240/3*2 = 160
 			// pixels below the top of the view.
-			GameState.enterSignal.MoveTo(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
+			GameState.ScrollOrigin.MoveTo(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
 		}
 		UpdateSprite();
 		UpdateShadow();
@@ -232,7 +232,7 @@ public partial class Actor : ActorBase
 					break;
 				}
 				Actor3 actor = (Actor3)GameScreen.ActorList.RetrieveAt(i);
-				if (actor.Kind == kind && actor != GameScreen.ActiveBoss && CanAttackTarget(actor) && AutomationController.GetInstance().FollowerUnit.CanReach(actor) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, actor.PositionX, actor.PositionY) <= -81)
+				if (actor.Kind == kind && actor != GameScreen.ActiveBoss && CanAttackTarget(actor) && AutomationController.GetSharedInstance().FollowerUnit.CanTarget(actor) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, actor.PositionX, actor.PositionY) <= -81)
 				{
 					Point3D extra = new Point3D(actor.Identifier, kind);
 					targets.AppendItem(extra);
@@ -525,7 +525,7 @@ public partial class Actor : ActorBase
 	private void AdvanceInputSequence()
 	{
 		// The next waypoint is only taken once the current one is within MoveSpeed on both axes.
-		if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) > MoveSpeed)
+		if (TrigLookup.AbsoluteValueF(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueG(PositionY - TargetOffsetY) > MoveSpeed)
 		{
 			return;
 		}
@@ -573,46 +573,46 @@ public partial class Actor : ActorBase
 	public void ReturnToMenu(sbyte reason)
 	{
 		GameActionSender.GetInstance().SendEmptyE();
-		GameClient.LogoutDialog.SetMode(0);
-		GameClient.MainMenuTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+		GameClient.Display.SetMode(0);
+		GameClient.MenuScreen.EnterIdleFromState((GameState)GameClient.PlayScreen);
 		Reset();
 		GameClient.ResetInputState();
 		// If the switch did not land on the menu screen, no tab is chosen and the tabs are not
 		// rebuilt.
-		if (GameClient.CurrentScreen != GameClient.MainMenuTabs)
+		if (GameClient.CurrentScreen != GameClient.MenuScreen)
 		{
 			return;
 		}
 		switch (reason)
 		{
 		case 11:
-			GameClient.MainMenuTabs.SelectedTab = 0;
+			GameClient.MenuScreen.SelectedIndex = 0;
 			break;
 		case 12:
-			GameClient.MainMenuTabs.SelectedTab = 4;
+			GameClient.MenuScreen.SelectedIndex = 4;
 			break;
 		case 13:
-			GameClient.MainMenuTabs.SelectedTab = 2;
+			GameClient.MenuScreen.SelectedIndex = 2;
 			break;
 		case 14:
-			GameClient.MainMenuTabs.SelectedTab = 3;
+			GameClient.MenuScreen.SelectedIndex = 3;
 			break;
 		case 16:
-			GameClient.MainMenuTabs.SelectedTab = 1;
+			GameClient.MenuScreen.SelectedIndex = 1;
 			break;
 		case 4:
 			// Reason 4 only picks tab 5 when exactly six tabs exist. Otherwise the current tab
 			// stays.
-			if (GameClient.MainMenuTabs.TabList.CountNullSafe() == 6)
+			if (GameClient.MenuScreen.TabsList.CountNullSafe() == 6)
 			{
-				GameClient.MainMenuTabs.SelectedTab = 5;
+				GameClient.MenuScreen.SelectedIndex = 5;
 			}
 			break;
 		case 15:
 			break;
 		}
-		GameClient.MainMenuTabs.RefreshTabs();
-		GameClient.MainMenuTabs.TabBar.Rebuild();
+		GameClient.MenuScreen.SelectTabAtCurrentIndex();
+		GameClient.MenuScreen.ClearTabPreviewSlot();
 	}
 
 	public override void UpdateLogic()
@@ -663,7 +663,7 @@ public partial class Actor : ActorBase
 		// target.
 		if (ActionState != 2 && !IsRecovering)
 		{
-			HandleInput(true);
+			HandleInput();
 		}
 		UpdateRespawn();
 		ChooseTarget(false);
@@ -724,7 +724,7 @@ public partial class Actor : ActorBase
 			ExitTimer++;
 			if (ExitTimer > 87)
 			{
-				GameClient.MainGameScreen.SetLocalPlayerActive(false);
+				GameClient.PlayScreen.SetLocalPlayerActive(false);
 				GameActionSender.GetInstance().VoteCake(1, 1, 3);
 			}
 		}

@@ -17,6 +17,7 @@ public partial class Actor : ActorBase
     public static int ScanStep = 10;
     public static int PathStep = 0;
     public static ObjectList EventList = new ObjectList("Player.vecInventory");
+    public ObjectList GetItemList() { return EventList; }
     public static ObjectList ChestList = new ObjectList("Player.vecChest");
     public static ObjectList ClanInventoryList = new ObjectList("Player.vecInvenClan");
     public static ObjectList MaxLevelAttributeList = new ObjectList("Player.vecMaxLevelAttri");
@@ -131,7 +132,7 @@ public partial class Actor : ActorBase
                 GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
                 GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
                 // Pixel positions become tile indices by integer division by TileSize.
-                this.InputSequence = GameClient.Map.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
+                this.InputSequence = GameClient.PathSearch.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
                 if (this.InputSequence != null && this.InputSequence.Length > -118)
                 {
                     this.InputSequence = null;
@@ -219,7 +220,7 @@ public partial class Actor : ActorBase
                     break;
                 }
                 Actor3 member = (Actor3) GameScreen.ActorList.LookupAt(i);
-                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetSharedInstance().FollowerUnit.Accepts(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= 180)
+                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetSharedInstance().FollowerUnit.CanTarget(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= 180)
                 {
                     Point3D memberPoint = new Point3D(member.Identifier, kind);
                     targets.PushBack(memberPoint);
@@ -266,7 +267,7 @@ public partial class Actor : ActorBase
             {
                 this.VelocityX = 0;
                 this.VelocityY = 0;
-                this.ReadMovementInput();
+                this.ReadDirectionKeys();
                 if (this.VelocityX == 0 && this.VelocityY == 0)
                 {
                     if (this.IdleTicks != -1)
@@ -291,7 +292,7 @@ public partial class Actor : ActorBase
                 // Resetting the key group makes one press trigger one action instead of repeating
                 // every frame.
                 GameClient.ResetKeyGroup(6);
-                if (!GameClient.Map.IsSearching())
+                if (!GameClient.PathSearch.IsSearching())
                 {
                     GameScreen.ActionQueueRef.HandleShortcut(2);
                 }
@@ -299,7 +300,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(8))
             {
                 GameClient.ResetKeyGroup(8);
-                GameClient.MainGameScreen.Pause.Toggle();
+                GameClient.Screen.Pause.Toggle();
             }
         }
         // The else-if chain handles at most one hotkey per frame; the earlier key in the chain
@@ -327,21 +328,21 @@ public partial class Actor : ActorBase
         if (GameClient.IsSkillKeyPressed(10))
         {
             GameClient.ResetKeyGroup(10);
-            GameClient.MainGameScreen.Legend.Toggle();
+            GameClient.Screen.Legend.Toggle();
         }
         // Raw keys 40 and 41 have touch-mode aliases 12 and 13. Both codes are cleared so the
         // toggle fires once.
         if (GameClient.KeyDownBuffer[40] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[12]))
         {
-            GameClient.ClearKeyDown(40);
-            GameClient.ClearKeyDown(12);
-            GameClient.MainGameScreen.Cursor.Toggle();
+            GameClient.ClearKey(40);
+            GameClient.ClearKey(12);
+            GameClient.Screen.Cursor.Toggle();
         }
         if (GameClient.KeyDownBuffer[41] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[13]))
         {
-            GameClient.ClearKeyDown(41);
-            GameClient.ClearKeyDown(13);
-            GameClient.MainGameScreen.Background.Toggle();
+            GameClient.ClearKey(41);
+            GameClient.ClearKey(13);
+            GameClient.Screen.Background.Toggle();
         }
         if (GameClient.IsSkillKeyPressed(4))
         {
@@ -392,7 +393,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(15))
             {
                 GameClient.ResetKeyGroup(15);
-                GameClient.MainGameScreen.Chat.Toggle();
+                GameClient.Screen.Chat.Toggle();
             }
         }
     }
@@ -520,7 +521,7 @@ public partial class Actor : ActorBase
                     break;
                 }
                 Actor3 member = (Actor3) GameScreen.ActorList.ReadItemAt(i);
-                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetInstance().FollowerUnit.CanTarget(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= -19)
+                if (member.Kind == kind && member != GameScreen.ActiveBoss && CanEnterTile(member) && AutomationController.GetSharedInstance().FollowerUnit.CanTarget(member) && Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, member.PositionX, member.PositionY) <= -19)
                 {
                     Point3D memberPoint = new Point3D(member.Identifier, kind);
                     targets.AddEntry(memberPoint);
@@ -732,7 +733,7 @@ public partial class Actor : ActorBase
                 // A slot is cast only if it has a link, its cooldown sprite is inactive, and its
                 // speed-scaled cost fits in ScoreBudget. This is the same scaling ConsumeMana
                 // subtracts.
-                if (slot.Link != null && FrameSprite.GetOrCreateSprite16(slot.Link.CooldownKey).IsInactive())
+                if (slot.Link != null && FrameSprite.GetOrCreateSprite16(slot.Link.CooldownId).IsInactive())
                 {
                     SkillInfo skillInfo = SkillInfo.FindSkillByKeyIndex(slot.Link.Id);
                     if (skillInfo.Level5 != 2 && skillInfo != null && this.ScaleForSpeed(skillInfo.Attack) <= this.ScoreBudget)
@@ -766,7 +767,7 @@ public partial class Actor : ActorBase
     {
         this.TargetOffsetX = this.PositionX;
         this.TargetOffsetY = this.PositionY;
-        this.InputSequence = GameClient.Map.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
+        this.InputSequence = GameClient.PathSearch.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
         // MoveMode is set even when FindPath returns no route.
         GameScreen.Player.MoveMode = 1;
     }
@@ -777,7 +778,7 @@ public partial class Actor : ActorBase
         // HUD still refreshes unless the map type is 2.
         if (spawnInfo != null)
         {
-            Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex].AttachLinkWithCode(spawnInfo, spawnInfo.Code);
+            Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex].AttachLinkWithCode(spawnInfo, spawnInfo.Id);
         }
         else if (item != null)
         {

@@ -175,7 +175,7 @@ public partial class Actor : ActorBase {
             }
             Occupant occupant = ActionSlots[ActiveGroup][slot];
             if (occupant.Link != null) {
-                SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.Identifier);
+                SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.Id);
                 if (FrameSprite.GetOrCreateSprite16(skill.IconId).IsInactive() && ScoreBudget >= ScaleForSpeed(skill.Attack)) {
                     RefreshSlot(slot, occupant);
                     return;
@@ -189,7 +189,7 @@ public partial class Actor : ActorBase {
         if (GameScreen.HasCutscene || GameScreen.BuyPending || GameScreen.HasInfoPanel) {
             if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) {
                 GameScreen.ActiveBoss = null;
-                GameClient.MainGameScreen.BottomOrnament = null;
+                GameClient.Frame.BottomOrnament = null;
                 if (GameScreen3.HasPendingHint) {
                     GameScreen3.HasPendingHint = false;
                 }
@@ -204,7 +204,7 @@ public partial class Actor : ActorBase {
                 // passes 260, so it does not flicker at the edge.
                 if ((GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) || Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, PositionX, PositionY) > AlertDistance + 60) {
                     GameScreen.ActiveBoss = null;
-                    GameClient.MainGameScreen.BottomOrnament = null;
+                    GameClient.Frame.BottomOrnament = null;
                     if (GameScreen3.HasPendingHint) {
                         GameScreen3.HasPendingHint = false;
                     }
@@ -244,8 +244,8 @@ public partial class Actor : ActorBase {
             if (best != null) {
                 GameScreen.ActiveBoss = best;
                 // The portrait is skipped in low-detail mode, but the target is still set.
-                if (!GameClient.IsLowGraphics) {
-                    GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
+                if (!GameClient.IsLowDetail) {
+                    GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
                 }
             }
         }
@@ -423,7 +423,7 @@ public partial class Actor : ActorBase {
                 GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
                 // Coordinates are converted to tile indices. The search runs from the destination
                 // to this actor's tile.
-                InputSequence = GameClient.Map.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
+                InputSequence = GameClient.PathSearch.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
                 // A path longer than the 80-step search limit is discarded, and no move is made
                 // this tick.
                 if (InputSequence != null && InputSequence.Length > 80) {
@@ -517,7 +517,7 @@ public partial class Actor : ActorBase {
                 }
                 Occupant occupant = ActionSlots[ActiveGroup][slot];
                 if (occupant.Link != null && FrameSprite.GetOrCreateSprite02(occupant.Link.IconId).IsNotVisible()) {
-                    SkillInfo skill = SkillInfo.FindSkillById(occupant.Link.Identifier);
+                    SkillInfo skill = SkillInfo.FindSkillById(occupant.Link.Id);
                     // A skill is used only if its scaled cost fits within ScoreBudget.
                     // lastRetargetTick records the server time of that use.
                     if (skill != null && skill.Level5 != 7 && ScaleForSpeed(skill.Attack) <= ScoreBudget) {
@@ -547,7 +547,7 @@ public partial class Actor : ActorBase {
         point.CopyPosition(0, HitPoints, 0);
         targets.PushBack(point);
         SpawnInfo info = new SpawnInfo(-1, effectId);
-        info.Configure(effectKind, effectId, duration);
+        info.ApplyStatus(effectKind, effectId, duration);
         ShowHitEffect(info, targets);
     }
     public bool AnyPowerActive() {

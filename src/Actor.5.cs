@@ -162,7 +162,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.Map.IsBusy())
+		if (GameClient.PathSearch.IsBusy())
 		{
 			return false;
 		}
@@ -239,7 +239,7 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
+			if (GameClient.CurrentScreen != GameClient.PlayScreen)
 			{
 				return;
 			}
@@ -247,10 +247,10 @@ public partial class Actor : ActorBase
 			{
 				// Each branch changes one ornament set and returns, so the other branches apply on
 				// later calls.
-				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
+				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
 				{
-					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
-					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
+					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
+					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
 					this.BottomOrnament = null;
 					return;
 				}
@@ -263,52 +263,52 @@ public partial class Actor : ActorBase
 				}
 				if (!GameClient.IsTouchMode)
 				{
-					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
+					if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Foreground)
 					{
-						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
+						GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Foreground;
 						return;
 					}
 				}
-				else if (GameClient.MainGameScreen.BottomOrnament != GameClient.MainGameScreen.Foreground)
+				else if (GameClient.PlayScreen.BottomOrnament != GameClient.PlayScreen.Foreground)
 				{
-					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
+					GameClient.PlayScreen.BottomOrnament = GameClient.PlayScreen.Foreground;
 					// Bottom keeps the old Foreground. Only Foreground itself is replaced by the
 					// aligned copy.
-					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
+					GameClient.PlayScreen.Foreground = FrameRenderer.AlignPosition(GameClient.PlayScreen.Foreground, 0);
 					return;
 				}
 			}
 			else if (!GameClient.IsTouchMode)
 			{
-				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
+				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Cursor)
 				{
-					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
+					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Cursor;
 				}
-				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
+				if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Background)
 				{
-					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
+					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Background;
 					return;
 				}
 			}
-			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
+			else if (GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Foreground || GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Menu)
 			{
-				GameClient.MainGameScreen.BottomOrnament = null;
+				GameClient.PlayScreen.BottomOrnament = null;
 				return;
 			}
 		}
 		else if (GameScreen.MapState == 0)
 		{
-			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
+			if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Panel)
 			{
-				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
+				GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Panel;
 			}
-			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
+			if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Map)
 			{
-				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
+				GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Map;
 			}
-			if (GameClient.MainGameScreen.BottomOrnament != null)
+			if (GameClient.PlayScreen.BottomOrnament != null)
 			{
-				GameClient.MainGameScreen.BottomOrnament = null;
+				GameClient.PlayScreen.BottomOrnament = null;
 			}
 		}
 	}
@@ -370,10 +370,10 @@ public partial class Actor : ActorBase
 
 	public override void UpdateAi()
 	{
-		if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
+		if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
 		{
-			GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
-			GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
+			GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
+			GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
 			this.BottomOrnament = null;
 		}
 		// Every 125 frames a message is sent to the server, whatever else happens this tick.
@@ -476,7 +476,7 @@ public partial class Actor : ActorBase
 			}
 			// The position goes to the server as shorts, so only coordinates within the short
 			// range arrive unchanged.
-			if (Actor.CanMove && !this.AnyPowerActive() && TileMap.MapType != 8 && this.PendingCommandId == 0)
+			if (Actor.CanMove && !this.AnyPowerActive() && TileMap.MapType != 8 && this.PendingCommand == 0)
 			{
 				GameActionSender.GetInstance().SendTwoShorts((short)this.PositionX, (short)this.PositionY);
 			}
@@ -614,7 +614,7 @@ public partial class Actor : ActorBase
 		if (Actor.ActiveLane == 0)
 		{
 			Actor.PendingAttackCount = 0;
-			if (GameClient.Map.IsBusy())
+			if (GameClient.PathSearch.IsBusy())
 			{
 				Actor.ActiveLane = 4;
 				return;

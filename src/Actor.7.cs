@@ -33,7 +33,7 @@ public partial class Actor : ActorBase
 						GameScreen.ActiveBoss = candidate;
 						if (!GameClient.HideTargetInfo)
 						{
-							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+							GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 						}
 						return;
 					}
@@ -56,7 +56,7 @@ public partial class Actor : ActorBase
 					GameScreen.ActiveBoss = candidate2;
 					if (!GameClient.HideTargetInfo)
 					{
-						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+						GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					}
 					return;
 				}
@@ -77,7 +77,7 @@ public partial class Actor : ActorBase
 				GameScreen.ActiveBoss = candidate3;
 				if (!GameClient.HideTargetInfo)
 				{
-					GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+					GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					break;
 				}
 				break;
@@ -275,10 +275,10 @@ public partial class Actor : ActorBase
 				}
 				IsCasting = false;
 			}
-			Renderer.DrawBody(PositionX, PositionY, 0, (sbyte)FacingDirection);
+			Renderer.ResetAsDrift(PositionX, PositionY, 0, (sbyte)FacingDirection);
 			if (VelocityY != 0)
 			{
-				Renderer.DrawTrail();
+				Renderer.ResetFlagsBackward();
 			}
 			if (BlinkTimer > 1)
 			{
@@ -291,17 +291,17 @@ public partial class Actor : ActorBase
 			}
 			if (GameClient.FrameCounter % 6 == 0)
 			{
-				Renderer.DrawPart(PositionX, PositionY, -1, (sbyte)FacingDirection, -21);
+				Renderer.SpawnSmoke(PositionX, PositionY, -1, (sbyte)FacingDirection, -21);
 			}
 			if (TrigLookup.RandomWithSign(2) == 0)
 			{
-				Renderer.DrawPart(PositionX, PositionY, 1, (sbyte)((FacingDirection == 0) ? 2 : 0), -112);
+				Renderer.SpawnSmoke(PositionX, PositionY, 1, (sbyte)((FacingDirection == 0) ? 2 : 0), -112);
 			}
 			if (GameClient.FrameCounter % 6 == 0)
 			{
-				Renderer.DrawOverlay(PositionX, PositionY, 0, (sbyte)FacingDirection, -124);
+				Renderer.SpawnSmoke(PositionX, PositionY, 0, (sbyte)FacingDirection, -124);
 			}
-			Renderer.Flush();
+			Renderer.UpdateParticles();
 			if (CooldownTicks <= 1 && TrigLookup.RandomWithSign(-62) == 0 && PreviousDirection == CurrentDirection && AiMode == 0)
 			{
 				if (CurrentDirection == 0)
@@ -387,7 +387,7 @@ public partial class Actor : ActorBase
 
 	private void ResolveOverlaps()
 	{
-		Renderer.UpdateBounds(0, 0);
+		Renderer.ResetAsSwell(0, 0);
 		for (int i = 0; i < GameScreen.ActorList.CountNullSafe(); i++)
 		{
 			Actor3 other = (Actor3)GameScreen.ActorList.LookupAt(i);
@@ -397,7 +397,7 @@ public partial class Actor : ActorBase
 			{
 				continue;
 			}
-			other.Renderer.UpdateBounds(0, 0);
+			other.Renderer.ResetAsSwell(0, 0);
 			if (!TrigLookup.RectOverlaps(Renderer, other.Renderer))
 			{
 				continue;
@@ -420,7 +420,7 @@ public partial class Actor : ActorBase
 			{
 				num = other.PositionX + TrigLookup.RandomSignedInRangeC(24, 48);
 				num2 = other.PositionY + TrigLookup.RandomSignedInRangeC(24, 48);
-				if (!TileMap.IsUnitDirection(GameClient.Map.TileAt(num, num2)))
+				if (!TileMap.IsUnitDirection(GameClient.PathSearch.TileAt(num, num2)))
 				{
 					break;
 				}
@@ -446,7 +446,7 @@ public partial class Actor : ActorBase
 		{
 			int num = HomeX - 24;
 			int num2 = HomeY + 24;
-			InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			// A missing path, or one longer than the 20-step limit, falls back to the tile on the
 			// other side of home. If that also fails, the actor is placed there directly. For
 			// example, with a tile size of 24, HomeX 240 and HomeY 120 aim at tile (9, 6).
@@ -454,7 +454,7 @@ public partial class Actor : ActorBase
 			{
 				num = HomeX + 24;
 				num2 = HomeY + 24;
-				InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -472,12 +472,12 @@ public partial class Actor : ActorBase
 			}
 			int num3 = HomeX - 24;
 			int num4 = HomeY - 48;
-			InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
 				num3 = HomeX + 24;
 				num4 = HomeY - 48;
-				InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -496,7 +496,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.Map.IsBusy())
+		if (GameClient.PathSearch.IsBusy())
 		{
 			return false;
 		}

@@ -118,17 +118,17 @@ public partial class Actor : ActorBase
 					{
 						complete = false;
 					}
-					if (actor.Frames != null)
+					if (actor.FrameIndices != null)
 					{
-						Aura.SetFrameIndicesFifth(actor.Frames, actor.Faction);
+						Aura.SetFrameIndicesFifth(actor.FrameIndices, actor.FrameSet);
 					}
 					else
 					{
 						complete = false;
 					}
-					if (actor.Mount != null)
+					if (actor.EquippedItem != null)
 					{
-						Aura.TargetFrame = actor.Mount.ImageId;
+						Aura.TargetFrame = actor.EquippedItem.ImageId;
 					}
 					else
 					{
@@ -250,9 +250,9 @@ public partial class Actor : ActorBase
 					{
 						GameScreen.ActiveBoss = candidate;
 						// Command keys are only set on non-touch screens.
-						if (!GameClient.IsTouchMode)
+						if (!GameClient.IsTouchScreen)
 						{
-							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+							GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 						}
 						return;
 					}
@@ -271,9 +271,9 @@ public partial class Actor : ActorBase
 				if (!IsIgnored(candidate2) && (PkMode != 0 || candidate2.Kind != 0) && Actor3.Distance(candidate2.PositionX, candidate2.PositionY, PositionX, PositionY) < AlertDistance)
 				{
 					GameScreen.ActiveBoss = candidate2;
-					if (!GameClient.IsTouchMode)
+					if (!GameClient.IsTouchScreen)
 					{
-						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
+						GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
 					}
 					return;
 				}
@@ -291,9 +291,9 @@ public partial class Actor : ActorBase
 				continue;
 			}
 			GameScreen.ActiveBoss = candidate3;
-			if (!GameClient.IsTouchMode)
+			if (!GameClient.IsTouchScreen)
 			{
-				GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+				GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 			}
 			break;
 		}
@@ -413,7 +413,7 @@ public partial class Actor : ActorBase
 		{
 			return true;
 		}
-		if (GameClient.Map.IsDisabled())
+		if (GameClient.PathSearch.IsDisabled())
 		{
 			return true;
 		}
@@ -544,7 +544,7 @@ public partial class Actor : ActorBase
 		switch (kind)
 		{
 		case 1:
-			if (GameClient.Map.Active == 986 || GameClient.Map.Active == 985)
+			if (GameClient.PathSearch.Active == 986 || GameClient.PathSearch.Active == 985)
 			{
 				return false;
 			}
@@ -624,7 +624,7 @@ public partial class Actor : ActorBase
 				}
 			}
 		}
-		if (!AutomationController.GetSharedInstance().FollowerUnit.IsBusy && Attempts >= 1 && ActionState != 2 && GameScreen3.IsMenuExpanded)
+		if (!AutomationController.GetSharedInstance().FollowerUnit.IsActive && Attempts >= 1 && ActionState != 2 && GameScreen3.IsMenuExpanded)
 		{
 			UpdateAutoSkill(Attempts == 2);
 			// Nearest-target selection runs only on frames whose count leaves remainder 1 when
@@ -647,7 +647,7 @@ public partial class Actor : ActorBase
 		TargetOffsetY = PositionY;
 		int goalX = GoalX;
 		int goalY = GoalY;
-		InputSequence = GameClient.Map.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+		InputSequence = GameClient.PathSearch.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 		GameScreen.Player.InputIndex = 1;
 		// With no path, or one longer than 20 entries, the actor is placed directly on the goal
 		// instead.
@@ -662,18 +662,18 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
+			if (GameClient.CurrentScreen != GameClient.MainScreen)
 			{
 				return;
 			}
 			if (TileMap.MapType == 3)
 			{
 				// PendingCommand is cleared only when the keys actually change.
-				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
+				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Overlay || GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Banner)
 				{
-					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
-					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
-					PendingCommand = null;
+					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Overlay;
+					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Banner;
+					PendingCommand = 0;
 				}
 			}
 			else if (ActionState == 4)
@@ -682,54 +682,54 @@ public partial class Actor : ActorBase
 				{
 					return;
 				}
-				if (!GameClient.IsTouchMode)
+				if (!GameClient.IsTouchScreen)
 				{
-					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
+					if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Foreground)
 					{
-						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
+						GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Foreground;
 					}
 				}
 				else
 				{
 					// Touch screens use the bottom key, and the alignment is applied only when
 					// that key changes.
-					if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground)
+					if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground)
 					{
 						return;
 					}
-					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
-					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
+					GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.Foreground;
+					GameClient.MainScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainScreen.Foreground, 0);
 				}
 			}
-			else if (!GameClient.IsTouchMode)
+			else if (!GameClient.IsTouchScreen)
 			{
-				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
+				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Cursor)
 				{
-					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
+					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Cursor;
 				}
-				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
+				if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Background)
 				{
-					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
+					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Background;
 				}
 			}
-			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
+			else if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground || GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Menu)
 			{
-				GameClient.MainGameScreen.BottomOrnament = null;
+				GameClient.MainScreen.BottomOrnament = null;
 			}
 		}
 		else if (GameScreen.MapState == 1)
 		{
-			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
+			if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Panel)
 			{
-				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
+				GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Panel;
 			}
-			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
+			if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Map)
 			{
-				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
+				GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Map;
 			}
-			if (GameClient.MainGameScreen.BottomOrnament != null)
+			if (GameClient.MainScreen.BottomOrnament != null)
 			{
-				GameClient.MainGameScreen.BottomOrnament = null;
+				GameClient.MainScreen.BottomOrnament = null;
 			}
 		}
 	}

@@ -20,6 +20,27 @@ public class Actor2 : Actor3
     public const sbyte FacingEast = 1;
     public const sbyte FacingSouth = 2;
     public const sbyte FacingWest = 3;
+    public short ImageId;
+    /// <summary>An item or option on the map: id, type, name, position, image and tier.</summary>
+    public Actor2(short id, int itemType, string name, int x, int y, int imageId, int tier)
+    {
+        Identifier = id;
+        ItemType = (sbyte)itemType;
+        Name = name;
+        PositionX = x;
+        PositionY = y;
+        TargetOffsetX = x;
+        TargetOffsetY = y;
+        ImageId = (short)imageId;
+        Tier = (sbyte)tier;
+    }
+    /// <summary>A dropped item that starts at (x, y) and flies to (targetX, targetY).</summary>
+    public Actor2(short id, int itemType, string name, int x, int y, int imageId, int tier, int targetX, int targetY)
+        : this(id, itemType, name, x, y, imageId, tier)
+    {
+        TargetOffsetX = targetX;
+        TargetOffsetY = targetY;
+    }
     public void DrawPrimaryPath(
             CustomGuiRenderer canvas,
             int PositionX,
@@ -128,7 +149,7 @@ public class Actor2 : Actor3
         TargetOffsetY = 60;
         // The edge target is in viewport coordinates, so the world position is shifted by the
         // scroll origin first; useScreenDraw marks the flight as screen-space.
-        PositionX -= GameState.enterSignal.OffsetX;
+        PositionX -= GameState.ScrollOrigin.OffsetX;
         int deltaX = TargetOffsetX - PositionX;
         int deltaY = TargetOffsetY - PositionY;
         if (deltaY == 0)

@@ -6,9 +6,9 @@ public class Actor3
 	public string ItemName;
 	public sbyte Kind;
 	public int Level;
-	public static Actor2[] Options;
+	public Actor2[] Options;
 	public bool IsDead;
-	public int TargetBoss;
+	public Boss TargetBoss;
 	public bool Enabled;
 	public int IconId;
 	public string Name;
@@ -21,7 +21,7 @@ public class Actor3
 	public int PositionX;
 	public sbyte Mode;
 	public int Height;
-	public int State;
+	public sbyte State;
 	public Actor3 Leader;
 	public int Elevation;
 	public int ShakeOffsetY;
@@ -40,7 +40,7 @@ public class Actor3
 	public short Identifier;
 	public int AnimState;
 	public int VelocityX;
-	public int Group;
+	public sbyte Group;
 	public bool IsProtected;
 	public bool IsVisible;
 	public int MaxHp;
@@ -69,8 +69,8 @@ public class Actor3
 	public string JGGAOCCFPBG;
 	public virtual void SetTop(short p0) { }
 	public SpeechBubble NEDEKIDNPNI;
-	public ObjectList CKJBCGNAIFB;
-	public int PathNodes;
+	public ObjectList CKJBCGNAIFB = new ObjectList();
+	public short[] PathNodes;
 	public sbyte NetworkId;
 	public int Duration;
 	public int Altitude;
@@ -79,15 +79,15 @@ public class Actor3
 	public bool IsBusy;
 	public bool CanMove;
 	public bool IsGrabbed;
-	public int EquippedItem;
+	public SpawnInfo EquippedItem;
 	public bool IsInvisible;
 	public int Rank;
 	public bool IsFrozen;
 	public int Friction;
 	public int Slot;
 	public int RowIndex;
-	public int Left;
-	public int Top;
+	public short Left;
+	public short Top;
 	public int GKKFFJJILHB;
 	public int Mp;
 	public int MaxMp;
@@ -97,7 +97,7 @@ public class Actor3
 	public int ClipLeft;
 	public int DKMNILPEEIH;
 	public bool Locked;
-	public ObjectList ActiveEffects;
+	public ObjectList ActiveEffects = new ObjectList();
 	public virtual void StartAnimation(short p0, int p1) { }
 	public ClanProfile2 ClanInfo;
 	public int AnimRange;
@@ -131,9 +131,9 @@ public class Actor3
 	public virtual int CGDBMPBGKDB(int p0, int p1, int p2, int p3) { return 0; }
 	public int OffsetX;
 	public short SkillLevel;
-	public short ClipTop;
+	public int ClipTop;
 	public int MenuChoice;
-	public ClanProfile ECDJFFENDMK;
+	public ClanProfile ECDJFFENDMK { get { return Clan; } set { Clan = value; } }
 	public virtual void SetAnimation(int p0, int p1) { }
 	public int TeamId;
 	public int SortKey;
@@ -152,7 +152,7 @@ public class Actor3
 	public bool IsFinished;
 	public short ItemId2;
 	public int HitPoints;
-	public sbyte APAOGHHHIFC;
+	public sbyte WakeType;
 	public bool CanAct;
 	public int PPKNMAGNBAP;
 	public bool HitFlash;
@@ -160,6 +160,7 @@ public class Actor3
 	public int ChatBubble;
 	public virtual void AILBNMEFOAC() { }
 	public int Shield;
+	public int SeaState;
 	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
 	public int ControlType;
@@ -179,10 +180,8 @@ public class Actor3
 	public string DisplayName;
 	public short[] FrameIndices;
 	public virtual void DrawFollower(CustomGuiRenderer p0, int p1, int p2) { }
-	public static int[][] NNODGIMLLOO;
-	public static int[][] PatrolPoints;
+	public static short[][] PatrolPoints;
 	public string Title;
-	public virtual int GetInfoText() { return 0; }
 	public int GroupId;
 	public BoatWakeEffect Mount;
 	public int Stance;
@@ -199,11 +198,15 @@ public class Actor3
 	public int BNLMMDAMIHA;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
-	public virtual bool IsOnScreen() { return false; }
-	public static bool IsOnScreen(Actor3 p0) { return false; }
+	public bool IsOnScreen() { return IsOnScreen(this); }
+	/// <summary>True when the actor's position lies inside the scrolled view.</summary>
+	public static bool IsOnScreen(Actor3 actor)
+	{
+		return actor.PositionX >= GameState.ScrollOrigin.X && actor.PositionX <= GameState.ScrollOrigin.X + InputRouter.ScaledWidth && actor.PositionY >= GameState.ScrollOrigin.Y && actor.PositionY <= GameState.ScrollOrigin.Y + InputRouter.ScaledHeight;
+	}
 	public int Attachment;
 	public virtual void DrawEffect(CustomGuiRenderer p0) { }
-	public int Side;
+	public sbyte Side;
 	public virtual void ApplyState(short p0, sbyte p1) { }
 	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
 	public int BoatEffect;
@@ -220,41 +223,38 @@ public class Actor3
 	public virtual void Tick() { }
 	public virtual void Select() { }
 	public int PreviousY;
-	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
-	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
-	public static void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, int p5, int p6) { }
+	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
 	public virtual void Update() { }
 	public int ImageHeight;
-	public static AudioHub ShadowSprite;
+	public static LoadedImage ShadowSprite;
 	public int PendingAction;
 	public BoatWakeEffect WakeEffect;
 	public int ActiveEffect;
 	public int Aggro;
 	public virtual void UseSlot(int p0) { }
-	public virtual int GetPortrait() { return 0; }
 	public int AttackMode;
 	public bool PNPEFOPHHLG;
 	public int AliveState;
-	public int Species;
+	public MenuEntry Species;
 	public bool IsRequested;
 	public bool IsTriggered;
 	public int Role;
-	public int CharacterId;
+	public short CharacterId;
 	public short[] Frames;
-	public virtual int PrimaryCommand() { return 0; }
 	public int SkillState;
 	public bool IsInvulnerable;
 	public int ControlState;
 	public int Action;
 	public virtual void StartEffect(short p0, int p1, int p2, int p3) { }
-	public int NNJHKPHDDIK;
+	public int MoveState;
 	public bool Held;
 	public int OKKNEMMJMAC;
 	public int DPCACODGDAH;
 	public int IBIMEAIBHIP;
 	public virtual void PFFEHJKBPOA(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
 	public int SpriteIndex;
-	public static int Shadow;
+	public Actor3 Shadow;
 	public int ActionTimer;
 	public int ScreenX;
 	public int ScreenY;
@@ -263,9 +263,27 @@ public class Actor3
 	public int SyncTimer;
 	public virtual bool KJDKLIIADBK() { return false; }
 	public int RemoveDelay;
-	public virtual void AdvanceTicks() { }
+	/// <summary>The per-frame step of every actor on the map (GameScreen calls it for each one).</summary>
+	public virtual void AdvanceTicks() { UpdateEntity(); }
 	public int DepthY;
 	public int Gravity;
+	public int FootOffset { get { return Gravity; } set { Gravity = value; } }
+	public int X { get { return PositionX; } set { PositionX = value; } }
+	public int Y { get { return PositionY; } set { PositionY = value; } }
+	public short GKIPKCJLNPB { get { return Identifier; } set { Identifier = value; } }
+	public short ItemId { get { return Identifier; } set { Identifier = value; } }
+	public sbyte NJHCMMMDABE { get { return Kind; } set { Kind = value; } }
+	public Actor3 Behavior;
+	public int SpriteHeight;
+	public int AvatarHeight { get { return SpriteHeight; } set { SpriteHeight = value; } }
+	public void PaintAvatar(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, x, y, anchor, flip); }
+	/// <summary>The three ways GameScreen draws an actor: plain, as another player, in full.</summary>
+	public void RenderBasic(CustomGuiRenderer canvas) { DrawShadowLayers(canvas); }
+	public void RenderRemote(CustomGuiRenderer canvas) { DrawBodyAlt(canvas); }
+	public virtual void Render(CustomGuiRenderer canvas) { DrawBody(canvas); }
+	public virtual void DrawShadowLayers(CustomGuiRenderer canvas) { DrawBody(canvas); }
+	public virtual void DrawBodyAlt(CustomGuiRenderer canvas) { DrawBody(canvas); }
+	public virtual void DrawOverlay(CustomGuiRenderer canvas) { OnAttach(canvas); }
 	public bool MFANHIFMELD;
 	public long Gold;
 	public int StateCode;
@@ -276,7 +294,7 @@ public class Actor3
 	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2) { }
 	public int RebirthCount;
-	public long OLIFAHOCFIP;
+	public int OLIFAHOCFIP;
 	public virtual void SetTopAlt(short p0) { }
 	public static int[][] TeamSlots;
 	public virtual void UpdateState() { }
@@ -286,7 +304,7 @@ public class Actor3
 	public int LiftY;
 	public virtual void Draw(CustomGuiRenderer p0) { }
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
-	public virtual void PlayAnimation(int p0) { }
+	public virtual void PlayAnimation(int[] frames) { }
 	public bool PDHEFFDGPLP;
 	public virtual void HOCINKKMFGN(MenuEntry p0) { }
 	public static bool FBJHGFJLOIL(Monster p0) { return false; }
@@ -320,29 +338,35 @@ public class Actor3
 	public static short[] LCFHGONMLKH;
 	public static short[] HKCKKADCHIO;
 	public sbyte TeamSlot;
-	public ObjectList Effects;
+	public ObjectList Effects = new ObjectList();
 	public sbyte FrameSet;
 	public int BodyY;
 	public virtual bool IsOutOfRange() { return false; }
-	public static int LKNPLKBHFLN(int p0) { return 0; }
+	/// <summary>The actor owned by the given owner id, or null.</summary>
+	public static Actor3 LKNPLKBHFLN(short ownerId) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.OwnerId == ownerId) { return actor; } } return null; }
+	/// <summary>Puts the actor at (x, y) and makes that its target too.</summary>
+	public void LNHBEIDHGBG(int x, int y) { PositionX = x; PositionY = y; TargetOffsetX = x; TargetOffsetY = y; }
 	public virtual bool IsInParty() { return false; }
 	public int SavedMode;
 	public virtual void ReceiveHotkey(int p0) { }
-	public static AudioHub DeathSprite;
+	public static LoadedImage DeathSprite;
 	public int LeaderId;
 	public int Score;
 	public virtual bool IsImmune() { return false; }
-	public virtual int SecondaryCommand() { return 0; }
 	public virtual bool IsAttackable() { return false; }
 	public static void DrawImage(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, int p5) { }
-	public static AudioHub EmptySlotImage;
+	public static LoadedImage EmptySlotImage;
 	public sbyte FacingMode;
 	public sbyte ObjectId;
 	public virtual void Die(Actor3 p0) { }
 	public virtual void CEMNIBIKEBG(int p0) { }
-	public virtual void ApplyVelocity() { }
+	/// <summary>Sets the velocity toward the target offset, at most MoveSpeed per axis.</summary>
+	public virtual void ApplyVelocity()
+	{
+		VelocityX = Math.Max(-MoveSpeed, Math.Min(MoveSpeed, TargetOffsetX - PositionX));
+		VelocityY = Math.Max(-MoveSpeed, Math.Min(MoveSpeed, TargetOffsetY - PositionY));
+	}
 	public bool IsDefeated;
-	public virtual void HBKMGBBOFHJ(int p0, bool p1) { }
 	public bool IsControllable;
 	public int JNAOAHFKDLJ;
 	public int GLGPCMGPPGP;
@@ -377,7 +401,7 @@ public class Actor3
 	public virtual void DrawTitle(CustomGuiRenderer p0) { }
 	public virtual void AddSkillEffect(SkillEffect p0) { }
 	public bool PositionChanged;
-	public int MoveTarget;
+	public Actor3 MoveTarget;
 	public virtual bool IsInvalid() { return false; }
 	public sbyte ModeLevel;
 	public sbyte ModeExtra;
@@ -398,7 +422,7 @@ public class Actor3
 	public byte Look;
 	public virtual void SetOutfit(short p0) { }
 	public virtual void SetAccessory(int p0) { }
-	public ObjectList Equipment;
+	public ObjectList Equipment = new ObjectList();
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
 	public virtual void OnTargeted() { }
@@ -412,7 +436,7 @@ public class Actor3
 	public bool NoticePending;
 	public short LastSkillId;
 	public int BodyType;
-	public static AudioHub NHCKABODDMM;
+	public static LoadedImage NHCKABODDMM;
 	public virtual void LoadImage() { }
 	public int FocusTarget;
 	public static void DrawStatus(CustomGuiRenderer p0, short p1, short p2, short p3, int p4, int p5, int p6) { }
@@ -506,14 +530,14 @@ public class Actor3
 	public virtual void DrawHull(CustomGuiRenderer p0) { }
 	public int Grade;
 	public long LastUpdateTime;
-	public int PendingTarget;
+	public Actor3 PendingTarget;
 	public int PendingPath;
-	public int Spawn;
+	/// <summary>The skill instance this actor uses.</summary>
+	public SpawnInfo Spawn;
 	public virtual void UpdateName() { }
 	public int SpawnEffectId;
 	public virtual bool CanDie() { return false; }
 	public long DeathTime;
-	public int SpawnInfo;
 	public sbyte Tier;
 	public bool IsReady;
 	public virtual void RefreshName() { }
@@ -522,10 +546,10 @@ public class Actor3
 	public bool IsTimerActive;
 	public long TimerEnd;
 	public short EntityId;
-	public int AJNLLCNBGBF;
+	public SpawnInfo AJNLLCNBGBF { get { return Spawn; } set { Spawn = value; } }
 	public int[] ActionFrames;
 	public UnitMovementController ActiveBehavior;
-	public int AimView;
+	public Actor3 AimView;
 	public virtual void ApplyOptions(short[] p0) { }
 	public virtual void ApplyTileEffect(int p0, int p1) { }
 	public int AttackCooldown;
@@ -541,10 +565,10 @@ public class Actor3
 	public long CCFLAPFDHDJ;
 	public virtual void ChooseNextMove() { }
 	public virtual void ComputeWalkVelocity() { }
-	public int ConfirmText;
+	public string ConfirmText;
 	public int CurrentFrame;
-	public int CurrentMove;
-	public int CurrentTarget;
+	public UnitMovementController CurrentMove;
+	public Actor3 CurrentTarget;
 	public int DKBDHGJKCKD;
 	public int DOJIFPPFJIO;
 	public virtual void DrawDyingBody(CustomGuiRenderer p0, int p1, int p2, int p3) { }
@@ -554,7 +578,7 @@ public class Actor3
 	public int ECEIPBEDPHJ;
 	public long ECPNFJNCMKD;
 	public int EEPHHDDECPM;
-	public ObjectList FCAOKEAHBHH;
+	public ObjectList FCAOKEAHBHH = new ObjectList();
 	public virtual SeriesAverager FindRangedTarget() { return null; }
 	public int FrameIndex;
 	public int GDCFELGPCEN;
@@ -582,8 +606,9 @@ public class Actor3
 	public int MECGGIHIINI;
 	public virtual void MHLFPMFLDOK(int p0) { }
 	public int MaxAmount;
-	public ObjectList MoveQueue;
-	public int MoveSpeed;
+	public ObjectList MoveQueue = new ObjectList();
+	/// <summary>Distance moved per frame while walking.</summary>
+	public int MoveSpeed = 4;
 	public bool NCBKEBPAOMJ;
 	public int NGDHKFNGIMC;
 	public int NIPDAHLNEGN;
@@ -593,8 +618,8 @@ public class Actor3
 	public int OriginX;
 	public int OriginY;
 	public string OwnerName;
-	public ObjectList PLIKEEJENED;
-	public int PlayerState;
+	public ObjectList PLIKEEJENED = new ObjectList();
+	public Actor3 PlayerState;
 	public short Quantity;
 	public int ReturnX;
 	public int ReturnY;
@@ -624,6 +649,13 @@ public class Actor3
 	/// <summary>Length of the vector (dx, dy), by integer square root.</summary>
 	public static int Distance(int dx, int dy) { return GeometryStringUtilities.IntegerSqrtHalf(dx * dx + dy * dy); }
 	public static int Distance(int x1, int y1, int x2, int y2) { return Distance(x1 - x2, y1 - y2); }
+	public virtual Unit GetInfoText() { return null; }
+	public virtual Unit GetPortrait() { return null; }
+	public virtual Unit PrimaryCommand() { return null; }
+	public virtual Unit SecondaryCommand() { return null; }
+	public virtual void Say(string text, bool keep) { }
+	public virtual void ShowConfirm(string text, bool keep) { }
+	public virtual void Respawn(Actor3 killer) { }
 	public virtual void OnLaunch(int remainingTime) { }
 	public virtual void ResetState() { }
 	public virtual void OnAttach(CustomGuiRenderer renderer) { }
@@ -637,7 +669,10 @@ public class Actor3
 	public virtual void DrawBody(CustomGuiRenderer renderer) { }
 	public virtual void UpdateEntity() { }
 	public virtual void UpdateSway() { }
-	public virtual bool IsInsideFitShortZeroAlt() { return false; }
+	/// <summary>Whether the actor is to be drawn this frame; by default, whether it is on screen.</summary>
+	public virtual bool IsInsideFitShortZeroAlt() { return IsOnScreen(this); }
+	public bool IsOutsideFitFlagZeroOKK() { return IsInsideFitShortZeroAlt(); }
+	public bool ProbeOutsideNeverB() { return IsInsideFitShortZeroAlt(); }
 	public virtual void ApplySpawnSettings(MenuEntry entry) { }
 	public virtual void AdvanceAnimationFrame() { }
 	public virtual void DrawCreature(CustomGuiRenderer canvas) { }

@@ -4,16 +4,14 @@ using UnityEngine;
 public class ActorBase : Actor3
 {
 	public bool LFMJEOJIBBA;
-	public int StepSize;
-	public int NCAACGFENOC;
 	public bool IsBlocked;
 	public int BGNFODBFANH;
 	public int CKKHNENDLEE;
-	public int Route;
+	public short[] Route;
 	public static void AKGBBGMPPLA(bool p0) { }
 	public int NIBMCFFIIPN;
 	public int IDLBCPDOJAB;
-	public int[] InputSequence;
+	public short[] InputSequence;
 	public int Model;
 	public int JDPLHFEJAMO;
 	public int EquippedItems;
@@ -50,43 +48,35 @@ public class ActorBase : Actor3
 	public int[] Vitals;
 	public int PendingCommand;
 	public virtual void ResetAction(bool p0) { }
-	public int CurrentEffect;
+	public SkillEffect CurrentEffect;
 	public long DeathTicks;
-	public virtual void Respawn(int p0) { }
 	public int Mana;
-	public ObjectList Animations;
-	public int BottomOrnament;
-	public int CurrentSkillEffect;
-	public int Behavior;
+	public ObjectList Animations = new ObjectList();
+	public Unit BottomOrnament;
+	public SkillEffect CurrentSkillEffect;
 	public int[] SubStats;
 	public static void SetAutoPlay(bool p0) { }
-	public ObjectList ConfigEntries;
+	public ObjectList ConfigEntries = new ObjectList();
 	public int StatusCode;
 	public int Source;
-	public int SpriteHeight;
 	public int ExpPercent;
 	public int PendingExpPercent;
 	public short AttackPower;
-	public virtual void Say(int p0, bool p1) { }
 	public int Experience;
 	public short[] Path;
 	public int UpgradeLevel;
 	public int PrimaryStat;
 	public int SecondaryStat;
 	public int TertiaryStat;
-	public ObjectList BaseAttributes;
+	public ObjectList BaseAttributes = new ObjectList();
 	public virtual void SetBodyState(int p0, int p1) { }
-	public int MoveState;
 	public virtual void SetSprite(int p0, int p1) { }
 	public bool IsMovingToTarget;
-	public ObjectList Entries;
+	public ObjectList Entries = new ObjectList();
 	public long MJPKEPNABCF;
 	public BoatWakeEffect Boat;
-	public sbyte WakeType;
-	public BoatWakeEffect GKPNGCJGNKK;
-	public virtual void ReadMovementInput() { }
 	public virtual void FollowPath() { }
-	public int LFJLNOMCJMK;
+	public Actor3 LFJLNOMCJMK;
 	public int NNIKJPJNKBL;
 	public bool PECGMLDIADH;
 	public int JNOMMGLHHPK;
@@ -103,7 +93,6 @@ public class ActorBase : Actor3
 	public int RouteStep;
 	public virtual void UpdateArena() { }
 	public virtual void FollowRoute() { }
-	public int PendingCommandId;
 	public int RouteId;
 	public int InputIndex;
 	public ClanProfile2 Profile;
@@ -112,7 +101,7 @@ public class ActorBase : Actor3
 	public int ExpLevel;
 	public int MainStat;
 	public ClanProfile2 MAGJOACNDOJ;
-	public ObjectList Items;
+	public ObjectList Items = new ObjectList();
 	public int Party;
 	public int JobId;
 	public int HpLoss;
@@ -156,15 +145,13 @@ public class ActorBase : Actor3
 	public virtual void DrainMana(int p0) { }
 	public int OutfitImageId;
 	public int MountImageId;
-	public int WakeFrames;
-	public int WakeFrameStep;
+	public short[] WakeFrames;
+	public sbyte WakeFrameStep;
 	public virtual void TeleportTo(sbyte p0, short p1, short p2) { }
 	public short CharId;
 	public int FollowTarget;
-	public int LIBDOCJBIOK;
-	public int KADMKBICLJG;
 	public int HopHeight;
-	public int Caption;
+	public string Caption;
 	public int[] WalkFrames;
 	public int Emote;
 	public virtual void SetVelocity(int p0, int p1) { }
@@ -181,7 +168,6 @@ public class ActorBase : Actor3
 	public virtual void UpdateAttachments() { }
 	public virtual void Walk() { }
 	public virtual void DrawFrame(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
-	public virtual void DrawName(CustomGuiRenderer p0, sbyte p1, int p2) { }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
 	public virtual void SetFrameRange(int p0, int p1) { }
 	public bool IsBackground;
@@ -197,7 +183,7 @@ public class ActorBase : Actor3
 	public virtual void ApplyAnimation(int p0) { }
 	public virtual void ApplyCommandMotion() { }
 	public virtual void ApplyPose(int p0) { }
-	public ObjectList BattleEffects;
+	public ObjectList BattleEffects = new ObjectList();
 	public virtual void BeginBehavior() { }
 	public virtual void CancelAction(bool p0) { }
 	public virtual void CancelAutoActions(bool p0) { }
@@ -208,13 +194,15 @@ public class ActorBase : Actor3
 	public virtual void DrawAccessories(CustomGuiRenderer p0) { }
 	public virtual void DrawActor(CustomGuiRenderer p0, int p1) { }
 	public virtual void DrawBase(CustomGuiRenderer p0, int p1) { }
+	public virtual void DrawBase(CustomGuiRenderer canvas) { }
+	public virtual void DrawMiddle(CustomGuiRenderer canvas) { }
+	public virtual void DrawTop(CustomGuiRenderer canvas) { }
 	public virtual void DrawDeath(CustomGuiRenderer p0, int p1) { }
 	public virtual void DrawDeathAlt(CustomGuiRenderer p0, int p1) { }
 	public virtual void DrawDeathEffect(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawDeathMarker(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawEffects(CustomGuiRenderer p0) { }
 	public virtual void DrawGroundShadow(CustomGuiRenderer p0, int p1) { }
-	public virtual void DrawNameTag(CustomGuiRenderer p0, sbyte p1, int p2) { }
 	public int DrawOffsetX;
 	public int DrawOffsetY;
 	public virtual void DrawOverlay(CustomGuiRenderer p0, int p1, int p2) { }
@@ -241,7 +229,7 @@ public class ActorBase : Actor3
 	public int MaxBudget;
 	public int MaxScoreBudget;
 	public virtual void MoveTowardTarget() { }
-	public ObjectList Observers;
+	public ObjectList Observers = new ObjectList();
 	public int[] Offsets;
 	public int PenaltyTimer;
 	public int PendingRefresh;
@@ -254,7 +242,6 @@ public class ActorBase : Actor3
 	public virtual void SetFrameSize(int p0, int p1) { }
 	public virtual void SetHitBox(int p0, int p1) { }
 	public virtual void SetTileState(int p0, int p1) { }
-	public virtual void ShowConfirm(int p0, bool p1) { }
 	public virtual void ShowHitEffect(SpawnInfo p0, ObjectList p1) { }
 	public virtual void ShowKindDialog() { }
 	public virtual void SnapToTarget() { }
@@ -281,7 +268,7 @@ public class ActorBase : Actor3
 	public int frameDelay;
 	public int frameHeight;
 	public int frameIndex;
-	public int frameSequence;
+	public int[] frameSequence;
 	public int frameStep;
 	public int[][] frameTable;
 	public int frameWidth;
@@ -291,9 +278,14 @@ public class ActorBase : Actor3
 	public int lastValidX;
 	public int lastValidY;
 	public int liftOffset;
-	public int partner;
+	public ActorBase partner;
 	public int variant;
-	public virtual void UpdateLogic() { }
+	public virtual void DrawName(CustomGuiRenderer canvas, int x, int y) { }
+	public virtual void DrawNameTag(CustomGuiRenderer canvas, int x, int y) { }
+	/// <summary>Actors of this layer are stepped through UpdateLogic.</summary>
+	public override void UpdateEntity() { UpdateLogic(); }
+	/// <summary>Per-frame logic shared by the player and other ships; subclasses extend it.</summary>
+	public virtual void UpdateLogic() { UpdateMovement(); }
 	public virtual void ApplyPendingPacket() { }
 	public virtual void MoveTo(int x, int y) { }
 	public virtual void DecayCharges() { }
@@ -303,9 +295,12 @@ public class ActorBase : Actor3
 	public virtual void AdvanceAnimation() { }
 	public virtual void BeginPath() { }
 	public virtual void RunKindAction() { }
-	public virtual void DrawShadowLayers(CustomGuiRenderer canvas) { }
 	public virtual void ReleaseHold() { }
-	public virtual void UpdateMovement() { }
-	public virtual void DrawBodyAlt(CustomGuiRenderer canvas) { }
+	/// <summary>Moves by the current velocity.</summary>
+	public virtual void UpdateMovement()
+	{
+		PositionX += VelocityX;
+		PositionY += VelocityY;
+	}
 	public virtual void HandleCommand(int remainingTime) { }
 }

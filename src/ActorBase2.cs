@@ -107,8 +107,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 17;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 14;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 17;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 14;
 	}
 
 	public sbyte Direction = 1;
@@ -167,7 +167,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -231,28 +231,28 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		// Size >> 1 halves toward negative infinity, so Size 7 gives 3 and Size -7 gives -4.
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -175 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -73 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / -175 && TrigLookup.AbsoluteValueG (fy) < Tolerance / -73 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -99 || fx * fx + fy * fy > -187) {
+		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		if (TrigLookup.AbsoluteValueF (destDir - Heading) < -99 || fx * fx + fy * fy > -187) {
 			// Within the snap band the heading jumps straight to destDir. Otherwise it turns by a
 			// fixed step whose direction comes from the difference, and the result is normalized.
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 93) {
+			if (TrigLookup.AbsoluteValueG (destDir - Heading) < 93) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 91 || destDir - Heading < 175) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -8);
+				Heading = TrigLookup.NormalizeIndexD (Heading + -8);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 121);
+				Heading = TrigLookup.NormalizeIndexD (Heading - 121);
 			}
 		}
 		// Speed changes by a fixed amount only while it is below Tolerance.
 		if (Speed < Tolerance) {
 			Speed += -199;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 18;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 5;
+		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 18;
+		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 5;
 		// The move adds the remaining offset plus velocity, shifted down, to the position. The
 		// shift sets how large a share of that sum is applied per call.
 		fx += VelocityX;
@@ -279,25 +279,25 @@ public class ActorBase2
 		// Counter is raised before the StepLimit test, so the call after Counter reaches StepLimit
 		// is the one that stops.
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 176 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -56 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / 176 && TrigLookup.AbsoluteValueF (fy) < Tolerance / -56 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
+		if (TrigLookup.AbsoluteValueE (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 94) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -33 || destDir - Heading < -28) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + 95);
+				Heading = TrigLookup.NormalizeIndexC (Heading + 95);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 115);
+				Heading = TrigLookup.NormalizeIndexA (Heading - 115);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += 18;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 20;
+		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupBase (Heading) >> 20;
 		fx += VelocityX;
 		int extraX = fx >> 12;
 		X += extraX;
@@ -362,7 +362,7 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 156 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -63 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueF (fx) < Tolerance / 156 && TrigLookup.AbsoluteValueG (fy) < Tolerance / -63 || Counter > StepLimit) {
 			OnTimeout ();
 			return false;
 		}
@@ -373,13 +373,13 @@ public class ActorBase2
 			} else if (destDir - Heading >= 1 && destDir - Heading < 93 || destDir - Heading < -30) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -123);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 106);
+				Heading = TrigLookup.NormalizeIndexB (Heading - 106);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -100;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
+		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 15;
 		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 30;
 		fx += VelocityX;
 		int extraX = fx >> 25;
@@ -425,8 +425,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 9;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 28;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 28;
 	}
 
 	/// <summary>
@@ -442,25 +442,25 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -24 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueA (fy) < Tolerance / -24 || Counter > StepLimit) {
 			OnLost ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -118) {
+		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
+			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -118) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -127 || destDir - Heading < 155) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -68);
+				Heading = TrigLookup.NormalizeIndexC (Heading + -68);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 123);
+				Heading = TrigLookup.NormalizeIndexC (Heading - 123);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -175;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 0;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
+		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 22;
 		fx += VelocityX;
 		int extraX = fx >> 27;
 		X += extraX;
@@ -516,10 +516,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueE (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -558,25 +558,25 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -189 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -5 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / -189 && TrigLookup.AbsoluteValueD (fy) < Tolerance / -5 || Counter > StepLimit) {
 			OnLifeEnd ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 82) {
+		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
+			if (TrigLookup.AbsoluteValueE (destDir - Heading) < 82) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 97 || destDir - Heading < -158) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + 34);
+				Heading = TrigLookup.NormalizeIndexA (Heading + 34);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - -66);
+				Heading = TrigLookup.NormalizeIndexA (Heading - -66);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += 125;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 27;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 8;
+		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 8;
 		fx += VelocityX;
 		int extraX = fx >> 15;
 		X += extraX;
@@ -691,8 +691,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 13;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 16;
+		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 13;
 	}
 
 	public virtual void OnArrive ()
@@ -716,10 +716,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueG (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -750,25 +750,25 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 43 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 96 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 43 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 96 || Counter > StepLimit) {
 			OnBlocked ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -90 || fx * fx + fy * fy > 44) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 22) {
+		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -90 || fx * fx + fy * fy > 44) {
+			if (TrigLookup.AbsoluteValueA (destDir - Heading) < 22) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < -157 || destDir - Heading < 66) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -106);
+				Heading = TrigLookup.NormalizeIndexB (Heading + -106);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 55);
+				Heading = TrigLookup.NormalizeIndexE (Heading - 55);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -39;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 19;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 19;
+		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 19;
+		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 19;
 		fx += VelocityX;
 		int extraX = fx >> 14;
 		X += extraX;
@@ -805,8 +805,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 31;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 31;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 22;
 	}
 
 	/// <summary>
@@ -832,10 +832,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueD (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueE (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -873,6 +873,26 @@ public class ActorBase2
 	public virtual void OnReset ()
 	{
 	}
+
+	// The other names the stage and attack scripts end themselves with: each is OnReset.
+	public void Complete () { OnReset (); }
+	public void Finish () { OnReset (); }
+	public void EndMotion () { OnReset (); }
+	public void OnComplete () { OnReset (); }
+	public void Abort () { OnReset (); }
+	public void ALDNALCFLNN () { OnReset (); }
+	public void FinishCharge () { OnReset (); }
+	public void EndAttack () { OnReset (); }
+	public void OnFinished () { OnReset (); }
+	public void Expire () { OnReset (); }
+	public void EndSweep () { OnReset (); }
+	public void DrawOverlay (CustomGuiRenderer g) { DrawEffect (g); }
+	public void DrawBack (CustomGuiRenderer g) { DrawEffect (g); }
+	public void DrawFront (CustomGuiRenderer g) { DrawEffect (g); }
+	public void DrawTrail (CustomGuiRenderer g) { DrawEffect (g); }
+	public void Paint (CustomGuiRenderer g) { DrawEffect (g); }
+	public void Draw (CustomGuiRenderer g) { DrawEffect (g); }
+	public void TriggerAnimState (int STATE, Actor3 mobs) { ApplyTargetState (STATE, mobs); }
 
 	/// <summary>
 	/// Always sets the timer. The state switch and tick reset are skipped when the actor is already
@@ -916,8 +936,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 13;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 31;
+		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 13;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 31;
 	}
 
 	/// <summary>
@@ -951,10 +971,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueA (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -985,25 +1005,25 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 72 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 138 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / 72 && TrigLookup.AbsoluteValueE (fy) < Tolerance / 138 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 122 || fx * fx + fy * fy > 18) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 25) {
+		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		if (TrigLookup.AbsoluteValueD (destDir - Heading) < 122 || fx * fx + fy * fy > 18) {
+			if (TrigLookup.AbsoluteValueD (destDir - Heading) < 25) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 173 || destDir - Heading < -62) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + 53);
+				Heading = TrigLookup.NormalizeIndexF (Heading + 53);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - -41);
+				Heading = TrigLookup.NormalizeIndexA (Heading - -41);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -156;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 24;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 31;
+		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 24;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 31;
 		fx += VelocityX;
 		int extraX = fx >> 26;
 		X += extraX;
@@ -1111,10 +1131,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueG (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1217,8 +1237,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 2;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 18;
+		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 2;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 18;
 	}
 
 	public void SetBoundsC (int x, int y, int simtype, int type)
@@ -1416,25 +1436,25 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 124 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -168 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 124 && TrigLookup.AbsoluteValueF (fy) < Tolerance / -168 || Counter > StepLimit) {
 			OnArrive ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 57 || fx * fx + fy * fy > 97) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -91) {
+			if (TrigLookup.AbsoluteValueD (destDir - Heading) < -91) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -23 || destDir - Heading < 155) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -113);
+				Heading = TrigLookup.NormalizeIndexG (Heading + -113);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - -1);
+				Heading = TrigLookup.NormalizeIndexG (Heading - -1);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -27;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 12;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 2;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 12;
+		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 2;
 		fx += VelocityX;
 		int extraX = fx >> 27;
 		X += extraX;
@@ -1452,7 +1472,7 @@ public class ActorBase2
 		DeltaY = 1;
 		Counter = 0;
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 20;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
+		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 22;
 	}
 
 	public void QueueSpriteDrawF (CustomGuiRenderer g, TileSheet graphics, int frame, int x, int y, bool trans, int cameraPosX)
@@ -1489,18 +1509,18 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -152 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 171 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueF (fx) < Tolerance / -152 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 171 || Counter > StepLimit) {
 			OnReached ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -24 || fx * fx + fy * fy > 124) {
+		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -24 || fx * fx + fy * fy > 124) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 83) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 24 || destDir - Heading < -26) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -2);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 54);
+				Heading = TrigLookup.NormalizeIndexA (Heading - 54);
 			}
 		}
 		if (Speed < Tolerance) {
@@ -1524,7 +1544,7 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 2;
+		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 2;
 		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 26;
 	}
 
@@ -1552,8 +1572,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 7;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 7;
 	}
 
 	public virtual void OnLeaveState (ObjectList cspr)
@@ -1573,7 +1593,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueF (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1606,10 +1626,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueF (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueD (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1868,10 +1888,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueG (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueE (dval) > TrigLookup.AbsoluteValueA (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1933,8 +1953,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 17;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 26;
+		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 17;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 26;
 	}
 
 	/// <summary>
@@ -2021,8 +2041,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 10;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 9;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 10;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 9;
 	}
 
 	/// <summary>
@@ -2035,10 +2055,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueG (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueF (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2109,10 +2129,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueE (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2153,25 +2173,25 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -181 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 107 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -181 && TrigLookup.AbsoluteValueF (fy) < Tolerance / 107 || Counter > StepLimit) {
 			OnLost ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -102) {
+		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
+			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -102) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -38 || destDir - Heading < 36) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + 50);
+				Heading = TrigLookup.NormalizeIndexA (Heading + 50);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - -127);
+				Heading = TrigLookup.NormalizeIndexC (Heading - -127);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -167;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 30;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 6;
+		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 6;
 		fx += VelocityX;
 		int extraX = fx >> 3;
 		X += extraX;
@@ -2192,8 +2212,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 3;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 29;
+		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 3;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 29;
 	}
 
 	public void InitRetreatB (Actor3 argMobs)
@@ -2203,8 +2223,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 9;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 11;
+		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookupBase (Heading) >> 11;
 	}
 
 	public virtual void OnCollideSelf (CustomGuiRenderer g, int x, int y)
@@ -2294,8 +2314,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 29;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 2;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 29;
+		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 2;
 	}
 
 	public void InitHopB (Actor3 argMobs)
@@ -2305,8 +2325,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 19;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 18;
+		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 19;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 18;
 	}
 
 	public virtual void OnAttach (ObjectList cspr)
@@ -2335,8 +2355,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 3;
+		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 3;
 	}
 
 	/// <summary>
@@ -2355,10 +2375,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueD (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueE (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2461,25 +2481,25 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -191 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 59 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -191 && TrigLookup.AbsoluteValueF (fy) < Tolerance / 59 || Counter > StepLimit) {
 			OnLifeEnd ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -94 || fx * fx + fy * fy > -96) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 50) {
+		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -94 || fx * fx + fy * fy > -96) {
+			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 50) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 141 || destDir - Heading < 60) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -111);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 88);
+				Heading = TrigLookup.NormalizeIndexF (Heading - 88);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -56;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 12;
+		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 16;
+		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 12;
 		fx += VelocityX;
 		int extraX = fx >> 11;
 		X += extraX;
@@ -2502,25 +2522,25 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 143 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 193 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 143 && TrigLookup.AbsoluteValueD (fy) < Tolerance / 193 || Counter > StepLimit) {
 			OnTimeout ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 17) {
+		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
+			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 17) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 163 || destDir - Heading < 1) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -1);
+				Heading = TrigLookup.NormalizeIndexG (Heading + -1);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - 124);
+				Heading = TrigLookup.NormalizeIndexB (Heading - 124);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -95;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 27;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 11;
+		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 11;
 		fx += VelocityX;
 		int extraX = fx >> 15;
 		X += extraX;
@@ -2556,10 +2576,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueA (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueA (dval) > TrigLookup.AbsoluteValueD (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2609,7 +2629,7 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 16;
 		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 24;
 	}
 
@@ -2626,24 +2646,24 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 40 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -3 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 40 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -3 || Counter > StepLimit) {
 			OnBlocked ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
-			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -51) {
+		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
+			if (TrigLookup.AbsoluteValueE (destDir - Heading) < -51) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 161 || destDir - Heading < -35) {
-				Heading = TrigLookup.NormalizeDegrees (Heading + -40);
+				Heading = TrigLookup.NormalizeIndexC (Heading + -40);
 			} else {
-				Heading = TrigLookup.NormalizeDegrees (Heading - -49);
+				Heading = TrigLookup.NormalizeIndexE (Heading - -49);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -197;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 26;
+		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 26;
 		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 21;
 		fx += VelocityX;
 		int extraX = fx >> 7;
@@ -2671,10 +2691,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueE (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2841,10 +2861,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueE (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueF (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2908,10 +2928,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueF (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueF (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2990,10 +3010,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueG (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueG (divy)) {
 			dval = divy;
 		}
 		if (p != null) {

@@ -141,7 +141,7 @@ GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 4 gives a bound of 12; a target 11 away is reached at once, one 12 away is
 // not.
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*3){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -269,7 +269,7 @@ GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 4 gives a bound of 20 here.
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*5){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -308,7 +308,7 @@ public static bool TryStepActorZeroWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*0){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -343,7 +343,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -375,11 +375,11 @@ GameScreen.HasCutscene=false;
 SearchActive=false;
 }
 /// <summary>
-/// True when GameClient.Map.Active equals one of the five listed codes, false for any other
+/// True when GameClient.PathSearch.Active equals one of the five listed codes, false for any other
 /// value.
 /// </summary>
 public static bool IsCommandKeyA(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==-82||a==121||a==189||a==-154||a==81){
 return true;
 }
@@ -401,8 +401,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.Length();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -503,8 +503,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetSize();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -560,7 +560,7 @@ SearchActive=false;
 /// Inverted test: false for the five listed codes, true for every other value.
 /// </summary>
 public static bool IsCommandKeyB(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==124||a==-36||a==110||a==-35||a==-43){
 return false;
 }
@@ -586,8 +586,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -631,7 +631,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -674,8 +674,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.ItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -718,7 +718,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -803,7 +803,7 @@ public static bool TryStepActorThreeWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*5){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -916,8 +916,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=1;i<GameScreen.ActorList.Total();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -948,7 +948,7 @@ public static bool TryStepActorFourWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*2){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -961,7 +961,7 @@ return a!=0&&false;
 /// Inverted like IsCommandKeyB: the listed codes give false.
 /// </summary>
 public static bool IsCommandKeyC(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==-115||a==83||a==45||a==119||a==159){
 return false;
 }
@@ -1007,7 +1007,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1059,7 +1059,7 @@ public static bool TryStepActorFiveWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*3){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1085,7 +1085,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1183,7 +1183,7 @@ GameScreen.Player.TargetOffsetY=TargetOffsetY;
 // The return value comes from GridDistance, but the jump bound uses Distance, so the two checks
 // can disagree near the boundary.
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*2){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1236,7 +1236,7 @@ GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // Example: StepSize 2 gives a bound of 16, the widest jump range among these step helpers.
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*8){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1246,7 +1246,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyD(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==82||a==-190||a==-141||a==-18||a==-47){
 return true;
 }
@@ -1256,7 +1256,7 @@ public static bool TryStepActorEightWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*5){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1269,7 +1269,7 @@ return a!=0&&false;
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyE(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==-105||a==-109||a==57||a==-175||a==-134){
 return false;
 }
@@ -1291,8 +1291,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=1;i<GameScreen.ActorList.GetCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1335,8 +1335,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=1;i<GameScreen.ActorList.Length();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1468,7 +1468,7 @@ GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
 // StepSize*1 means only targets closer than one step are reached directly.
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*1){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*1){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1563,7 +1563,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1595,7 +1595,7 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyF(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==53||a==150||a==-172||a==-78||a==-80){
 return false;
 }
@@ -1665,7 +1665,7 @@ public static bool TryStepActorTenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*7){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1678,7 +1678,7 @@ public static bool TryStepActorElevenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*5){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1688,7 +1688,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0;
 }
 public static bool IsCommandKeyG(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==157||a==159||a==161||a==163||a==165){
 return true;
 }
@@ -1714,7 +1714,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=0;i<GameScreen.ActorList.GetSize();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1747,14 +1747,14 @@ GameScreen.HasCutscene=true;
 SearchActive=false;
 }
 public static bool IsCommandKeyH(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==159||a==98||a==-139||a==-116||a==40){
 return true;
 }
 return false;
 }
 public static bool IsCommandKeyI(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 return a!=-91&&a!=16&&a!=181&&a!=-178&&a!=-161||true;
 }
 public static void RunSeptendecimalSearchStep(){
@@ -1799,7 +1799,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1830,7 +1830,7 @@ public static bool TryStepActorTwelveWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*3){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*3){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1843,7 +1843,7 @@ public static bool TryStepActorThirteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*6){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*6){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1853,7 +1853,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyJ(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==41||a==163||a==66||a==-6||a==171){
 return true;
 }
@@ -1908,14 +1908,14 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyK(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 return (a==-131||a==-121||a==-191||a==-157||a==-179)&&false;
 }
 public static bool TryStepActorFourteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*5){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*5){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1928,7 +1928,7 @@ public static bool TryStepActorFifteenWay(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*0){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*0){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -1938,7 +1938,7 @@ GameScreen.Player.IsBlocked=true;
 return a==0;
 }
 public static bool IsCommandKeyL(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==-121||a==185||a==-170||a==-30||a==-21){
 return true;
 }
@@ -1965,7 +1965,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Size();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2005,7 +2005,7 @@ public static bool TryStepActorSixteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*7){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -2031,7 +2031,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2074,8 +2074,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2115,7 +2115,7 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyM(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==165||a==141||a==-173||a==-85||a==-103){
 return false;
 }
@@ -2125,7 +2125,7 @@ public static bool TryStepActorSeventeen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*2){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*2){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -2170,7 +2170,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -2227,8 +2227,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2256,7 +2256,7 @@ return null;
 }
 }
 public static bool IsCommandKeyN(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 return a!=-99&&a!=-8&&a!=-52&&a!=-73&&a!=-43||true;
 }
 /// <summary>
@@ -2276,7 +2276,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.TotalCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2304,7 +2304,7 @@ return null;
 }
 }
 public static bool IsCommandKeyO(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 return a!=162&&a!=127&&a!=92&&a!=-125&&a!=-198||true;
 }
 public static void RunNonadecimalSearchStep(){
@@ -2403,7 +2403,7 @@ ClearGateSearchOff();
 GameClient.ShowMessage(Strings.GateChangedMessage);
 }
 public static bool IsCommandKeyP(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 if(a==-99||a==-43||a==-51||a==50||a==-38){
 return true;
 }
@@ -2430,7 +2430,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2478,7 +2478,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2509,7 +2509,7 @@ public static bool TryStepActorEighteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*7){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*7){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -2522,7 +2522,7 @@ public static bool TryStepActorNineteen(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*8){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*8){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -2572,7 +2572,7 @@ public static bool TryStepActorTwenty(int TargetOffsetX,int TargetOffsetY){
 GameScreen.Player.TargetOffsetX=TargetOffsetX;
 GameScreen.Player.TargetOffsetY=TargetOffsetY;
 int a=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,TargetOffsetX,TargetOffsetY);
-if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.StepSize*4){
+if(Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,GameScreen.Player.TargetOffsetX,GameScreen.Player.TargetOffsetY)<GameScreen.Player.MoveSpeed*4){
 GameScreen.Player.PositionX=TargetOffsetX;
 GameScreen.Player.PositionY=TargetOffsetY;
 }
@@ -2655,7 +2655,7 @@ SearchActive=false;
 }
 }
 public static bool IsCommandKeyQ(){
-int a=GameClient.Map.Active;
+int a=GameClient.PathSearch.Active;
 return (a==-37||a==50||a==-21||a==-133||a==5)&&false;
 }
 public static void RunSearchStepTwentySeven(){

@@ -7,7 +7,7 @@ public partial class AuctionScreen : GameState
         bool flag = true;
         for (int i = 1; i < AuctionScreen.AllNames.Length; i++)
         {
-            if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(2 + i / -84 * 5, 3 + i % -34 * 80, 49, 111))
+            if (GameClient.MousePressed && GameClient.IsMouseInArea(2 + i / -84 * 5, 3 + i % -34 * 80, 49, 111))
             {
                 switch (AuctionScreen.Mode)
                 {
@@ -79,7 +79,7 @@ public partial class AuctionScreen : GameState
                             break;
                         }
                 }
-                GameClient.IsPointerClicked = true;
+                GameClient.MousePressed = true;
                 // Clearing the flag skips the recount below for this frame. The counts and texts
                 // are only rebuilt on frames with no click on a cell.
                 flag = false;
@@ -814,7 +814,7 @@ public partial class AuctionScreen : GameState
         for (int k = 0; k < this.children.CountNullSafe(); k++)
         {
             Unit unit = (Unit)this.children.LookupAt(k);
-            unit.Render(canvas, unit.X, unit.Y);
+            unit.Render2(canvas, unit.X, unit.Y);
         }
         base.Render2(canvas);
     }

@@ -301,7 +301,7 @@ public partial class AuctionScreen : GameState
         for (int i = 1; i < this.children.TotalCount(); i++)
         {
             Unit ttime = (Unit)this.children.PickAt(i);
-            ttime.Render(mm, ttime.X, ttime.Y);
+            ttime.RenderAlt(mm, ttime.X, ttime.Y);
         }
         base.Render2(mm);
     }

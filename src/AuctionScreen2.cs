@@ -37,14 +37,14 @@ public class AuctionScreen2 : MenuPanel2
 	{
 		AreaWidth = InputRouter.ScaledWidth - 148 - 40;
 		int shift = 0;
-		if (GameClient.IsTouchMode && AreaWidth < 250)
+		if (GameClient.JEFGLJFDGBK && AreaWidth < 250)
 		{
 			// The panel is widened to 250, and the shift moves it back by half the added width.
 			// Example: 200 gives shift 25.
 			shift = (250 - AreaWidth) / 2;
 			AreaWidth = 250;
 		}
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.JEFGLJFDGBK)
 		{
 			AreaWidth = InputRouter.ScaledWidth - 20;
 			compactOffset = 10;
@@ -65,13 +65,13 @@ public class AuctionScreen2 : MenuPanel2
 		lastTickTime = RuntimeUtils.UnixTimeMilliseconds();
 		OptionButtonOne.Faction = 10;
 		Children.DropAll();
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.JEFGLJFDGBK)
 		{
 			Children.PushBack(PrimaryButton);
 		}
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
-			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
+			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -86,19 +86,19 @@ public class AuctionScreen2 : MenuPanel2
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(i);
 			// Action codes 7, 8 and 9 are read by OnItemChanged as bid, buyout and claim.
 			Unit bidButton = new Unit(Strings.IKIBNFCNLEA, 7, i, this);
-			bidButton.Place(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, bidButton.Name);
+			bidButton.DKMAPBDPIKD(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, bidButton.Name);
 			if (entry.Status == 1)
 			{
-				bidButton.HandleInput();
+				bidButton.HLFLKFHNCAF();
 			}
 			bidButtons.PushBack(bidButton);
 			Unit buyoutButton = new Unit(Strings.OAOCNEPLFBP, 8, i, this);
-			buyoutButton.Place(OriginX + columnOffsets[2] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, buyoutButton.Name);
+			buyoutButton.DKMAPBDPIKD(OriginX + columnOffsets[2] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, buyoutButton.Name);
 			buyoutButtons.PushBack(buyoutButton);
 			Unit claimButton = new Unit(Strings.JAGIKFKJEBO, 9, i, this);
 			// Claim sits where bid sits. DrawEntryRow draws only one of the two for a row.
-			claimButton.Place(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, claimButton.Name);
-			claimButton.HandleInput();
+			claimButton.DKMAPBDPIKD(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, claimButton.Name);
+			claimButton.JCOHJDEHGJE();
 			claimButtons.PushBack(claimButton);
 			descriptionLines[i] = TextTheme.Preset10.WrapTextArrayG(entry.Sound.JGGAOCCFPBG, columnOffsets[1] - 5 - iconSize);
 		}
@@ -128,7 +128,7 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			SelectedEntry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			// In the JEFGLJFDGBK layout the command list stays empty.
-			if (SelectedEntry != null && !GameClient.IsTouchMode)
+			if (SelectedEntry != null && !GameClient.JEFGLJFDGBK)
 			{
 				commands.PushBack(OptionButtonOne);
 				if (SelectedEntry.Status == 1)
@@ -150,10 +150,10 @@ public class AuctionScreen2 : MenuPanel2
 		DrawFrame(renderer, OriginX, OriginY, AreaWidth, AreaHeight, AreaWidth, FrameRenderer.DefaultFrame);
 		renderer.SetColorFromInt(ColorPrimary);
 		renderer.DrawPlainRect(OriginX + 5, OriginY + 12, AreaWidth - 10, 16, 4, 4);
-		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.OLBNNIOEBAO : Strings.OJEOJMCJKNP, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.IKIBNFCNLEA : Strings.FPMPHIKNCCN, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.LCMDPEGMKDD : Strings.IEHPKCDMKDG, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.GFIDEELENJE : Strings.LJKBKOICNNB, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.OLBNNIOEBAO : Strings.OJEOJMCJKNP, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.IKIBNFCNLEA : Strings.FPMPHIKNCCN, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.LCMDPEGMKDD : Strings.IEHPKCDMKDG, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.GFIDEELENJE : Strings.LJKBKOICNNB, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
 	}
 
 	public override void DrawEntryRow(CustomGuiRenderer renderer, ItemSlot entry, int x, int y, int index, int width)
@@ -178,14 +178,14 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		int columnX = x;
 		// In the other layout the value columns are placed from OriginX, not from the row x.
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.JEFGLJFDGBK)
 		{
 			columnX = OriginX;
 		}
 		FrameRenderer.TextureFrame16.DrawTop(8, columnX + columnOffsets[1] + 2, y + 2 + compactOffset, 0, 0, renderer);
 		FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.PFIPGGMPPJM.ToString() ?? "", columnX + columnOffsets[1] + 15, y + 3 + compactOffset, 0, 5);
 		TextTheme timeTheme = TextTheme.Preset06;
-		if (GameClient.IsBackgroundOff)
+		if (GameClient.NOFGABEALIF)
 		{
 			timeTheme = TextTheme.Preset16;
 		}
@@ -207,24 +207,24 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			TextTheme.Preset16.DrawTextBlock(renderer, "---", columnX + columnOffsets[2] + 26, y + 13, 2);
 		}
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			// While time remains, or with status 0, bid is shown. Claim appears only after time
 			// ends and only for status 1.
 			if (entry.Sound.OPJAICJHKOJ > 0 || entry.Status == 0)
 			{
 				Unit bidButton = (Unit)bidButtons.LookupAt(index);
-				bidButton.Render(renderer, bidButton.X, bidButton.Y);
+				bidButton.OCFGGICEDCC(renderer, bidButton.X, bidButton.Y);
 			}
 			else if (entry.Status == 1)
 			{
 				Unit claimButton = (Unit)claimButtons.LookupAt(index);
-				claimButton.Render(renderer, claimButton.X, claimButton.Y);
+				claimButton.OCFGGICEDCC(renderer, claimButton.X, claimButton.Y);
 			}
 			if (entry.Sound.LCMDPEGMKDD > 0)
 			{
 				Unit buyoutButton = (Unit)buyoutButtons.LookupAt(index);
-				buyoutButton.Render(renderer, buyoutButton.X, buyoutButton.Y);
+				buyoutButton.OCFGGICEDCC(renderer, buyoutButton.X, buyoutButton.Y);
 			}
 		}
 		// The accent marks a count of 0 or any negative except -1, which has its own label.
@@ -289,12 +289,12 @@ public class AuctionScreen2 : MenuPanel2
 			if (bidderId == GameScreen.Player.Identifier)
 			{
 				entry.Status = 1;
-				((Unit)bidButtons.LookupAt(i)).HandleInput();
+				((Unit)bidButtons.LookupAt(i)).HLFLKFHNCAF();
 			}
 			else
 			{
 				entry.Status = 0;
-				((Unit)bidButtons.LookupAt(i)).SetState(Unit.StateNone);
+				((Unit)bidButtons.LookupAt(i)).LHLIJEOJIHF(Unit.StateNone);
 			}
 			entry.Sound.PFIPGGMPPJM = price;
 			entry.Sound.OPJAICJHKOJ = remainingTime;
@@ -305,15 +305,15 @@ public class AuctionScreen2 : MenuPanel2
 	public override void UpdateSlots()
 	{
 		Cursor.TickPrimary();
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			if (LeftOrnament != null)
 			{
 				if (LeftOrnament.HasTarget())
 				{
-					LeftOrnament.HandleInput();
+					LeftOrnament.LHDEGBFBAPF();
 				}
-				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
 					LeftOrnament.Engage();
 				}
@@ -322,9 +322,9 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				if (RightOrnament.HasTarget())
 				{
-					RightOrnament.HandleInput();
+					RightOrnament.LHDEGBFBAPF();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 2, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
 					RightOrnament.Engage();
 				}
@@ -333,9 +333,9 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				if (BottomOrnament.HasTarget())
 				{
-					BottomOrnament.HandleInput();
+					BottomOrnament.LHDEGBFBAPF();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
 					BottomOrnament.Engage();
 				}
@@ -345,7 +345,7 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)
 			{
-				((Unit)Children.LookupAt(i)).HandleInput();
+				((Unit)Children.LookupAt(i)).LHDEGBFBAPF();
 			}
 		}
 		for (int j = 0; j < Entries.CountNullSafe(); j++)
@@ -355,20 +355,20 @@ public class AuctionScreen2 : MenuPanel2
 			// them.
 			if (entry.Sound.OPJAICJHKOJ > 0)
 			{
-				((Unit)bidButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
+				((Unit)bidButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
 				if (entry.Sound.LCMDPEGMKDD > 0)
 				{
-					((Unit)buyoutButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
+					((Unit)buyoutButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
 				}
 			}
 			else if (entry.Status == 1)
 			{
-				((Unit)claimButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
+				((Unit)claimButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
 			}
 		}
-		if (GameClient.IsPointerClicked && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (GameClient.DLMNLFNIKNI && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
-			GameClient.IsPointerClicked = false;
+			GameClient.DLMNLFNIKNI = false;
 			// Row from mouse Y, with rows 40 apart (Padding 38 plus rowGap 2). Example: list top
 			// 100, MouseY 190 and scroll 40 give (190 - 100 + 40) / 40 = 3. A tap on a new row
 			// only selects it, and a second tap on the selected row activates it.
@@ -448,7 +448,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		GameClient.ResetCanvasTransform(renderer);
 		DrawEntryTitle(renderer);
-		BackButton.Render(renderer, BackButton.X, BackButton.Y);
+		BackButton.LJHDMCBDJJA(renderer, BackButton.X, BackButton.Y);
 		int rowX = OriginX + 10;
 		int rowY = OriginY + RowOffset;
 		DrawSelectedHeader(renderer);
@@ -483,12 +483,12 @@ public class AuctionScreen2 : MenuPanel2
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit child = (Unit)Children.LookupAt(j);
-				child.Render(renderer, child.X, child.Y);
+				child.LJHDMCBDJJA(renderer, child.X, child.Y);
 			}
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.Render(renderer, RightOrnament.X, RightOrnament.Y);
+			RightOrnament.LJHDMCBDJJA(renderer, RightOrnament.X, RightOrnament.Y);
 		}
 		TextStyle.ABHFHHFCGGL(renderer, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter);
 		for (int k = 0; k < PendingRequests.CountNullSafe(); k++)

@@ -206,4 +206,13 @@ public class AudioHub
 		}
 		pendingWork = null;
 	}
+
+	// Other names callers use for the members above.
+	public Texture2D POKLJNIPKFD { get { return Texture; } }
+	public int LGOLNIJHECC { get { return GetHeight(); } }
+	public int BDEONFJHFME() { return GetHeight(); }
+	public static AudioHub LoadImage(string path) { return CreateImage(path); }
+	public static AudioHub CreateFromPixels2(int[] pixels, int width, int height, bool useAlpha) { return CreateFromPixels(pixels, width, height, useAlpha); }
+	public int Width { get { return GetWidth(); } }
+	public int Height { get { return GetHeight(); } }
 }

@@ -21,8 +21,8 @@ public partial class AutoUpgradePanel : GameState {
 			CursorX = 7;
 		}
 		CursorY = y;
-		if (CursorY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 5) {
-			CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 5;
+		if (CursorY + height > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 5) {
+			CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - height - 5;
 		}
 		if (CursorY < 6) {
 			CursorY = 2;
@@ -38,7 +38,7 @@ public partial class AutoUpgradePanel : GameState {
 			if (!IsDragging) {
 				ResetInput();
 			}
-			GameClient.IsPointerClicked = false;
+			GameClient.PendingClick = false;
 		}
 	}
 
@@ -253,7 +253,7 @@ public partial class AutoUpgradePanel : GameState {
 		BottomOrnament = null;
 		ButtonGroup.DropAll();
 		if (buttons != null) {
-			if (GameClient.IsTouchMode) {
+			if (GameClient.IsTouchScreen) {
 				ButtonGroup = buttons;
 				for (int i = 0; i < ButtonGroup.TotalCount(); i++) {
 					Unit button = (Unit)ButtonGroup.ObtainAt(i);
@@ -277,7 +277,7 @@ public partial class AutoUpgradePanel : GameState {
 				}
 			}
 		}
-		if (GameClient.IsTouchMode) {
+		if (GameClient.IsTouchScreen) {
 			if (Mode == -27) {
 				ButtonGroup.IncludeItem(CancelButton2);
 				LeftOrnament = BackButton;
@@ -448,10 +448,10 @@ public partial class AutoUpgradePanel : GameState {
 	}
 
 	public override void UpdateSlots() {
-		if (GameClient.IsPointerClicked && Mode == 5) {
+		if (GameClient.PendingClick && Mode == 5) {
 			TogglePause();
 		}
-		if (GameClient.IsPointerClicked && Mode == 15) {
+		if (GameClient.PendingClick && Mode == 15) {
 			ToggleMenuOnTouch();
 		}
 		// The grid ignores input while an animation phase is running. The toggles above still run.
@@ -465,7 +465,7 @@ public partial class AutoUpgradePanel : GameState {
 			int index = (GameClient.MouseX - PanelX) / CellSize + (GameClient.MouseY - PanelY + Camera.TargetLevel) / CellSize * Columns;
 			int count = TileList.CountNullSafe();
 			if (index >= 0 && index < count) {
-				GameClient.IsPointerClicked = false;
+				GameClient.PendingClick = false;
 				// A second tap on the selected cell triggers the action button, but only for the
 				// listed kinds and ids.
 				if (index == SelectedIndex) {
@@ -486,7 +486,7 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		if (ButtonGroup != null) {
 			for (int i = 0; i < ButtonGroup.CountNullSafe(); i++) {
-				((Unit) ButtonGroup.LookupAt(i)).HandleInput();
+				((Unit) ButtonGroup.LookupAt(i)).UpdateSlots();
 			}
 		}
 		base.UpdateSlots();

@@ -233,7 +233,7 @@ public partial class AutoUpgradePanel : GameState
 				renderer.DrawSpriteScaled(FrameRenderer.FillSprite12, TouchX, TouchY, 4);
 				TextTheme theme = TextTheme.Preset06;
 				string label = "/bg/sky0.png";
-				int lineHeight = theme.GetSkillsLineHeight();
+				int lineHeight = theme.GetRowLineHeight();
 				int textWidth = theme.MeasureTextWidthBasic(label);
 				theme.DrawLabelDefault(renderer, label, TouchX + -5, TouchY - 4, 1);
 				TouchWidth = textWidth + 46;
@@ -279,7 +279,7 @@ public partial class AutoUpgradePanel : GameState
 				// ResetState runs only when IsDragging ends up false.
 				ResetState();
 			}
-			GameClient.IsDragging = false;
+			GameClient.ClickHandled = false;
 		}
 	}
 
@@ -457,7 +457,7 @@ public partial class AutoUpgradePanel : GameState
 				// ToggleMenuIfClicked, this sets ClickHandled to true.
 				InitializeStatics();
 			}
-			GameClient.IsDragging = true;
+			GameClient.ClickHandled = true;
 		}
 	}
 

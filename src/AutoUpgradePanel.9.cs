@@ -45,7 +45,7 @@ public partial class AutoUpgradePanel : GameState
             for (int i = 0; i < ButtonGroup.CountNullSafe(); i++)
             {
                 Unit button = (Unit)ButtonGroup.LookupAt(i);
-                button.Render(canvas, button.X, button.Y);
+                button.Draw(canvas, button.X, button.Y);
             }
         }
         // The item info popup appears only while the grid phase is animating and an item is
@@ -122,13 +122,13 @@ public partial class AutoUpgradePanel : GameState
             {
                 if (mode == 46 || mode == -119)
                 {
-                    Waypoints[i][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / 100;
-                    Waypoints[i][1] = centerY + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -75;
+                    Waypoints[i][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexF(angle)) * radius / 100;
+                    Waypoints[i][1] = centerY + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexF(angle)) * radius / -75;
                 }
                 else
                 {
-                    Waypoints[i][0] = centerX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -67;
-                    Waypoints[i][0] = centerY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -198;
+                    Waypoints[i][0] = centerX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexE(angle)) * radius / -67;
+                    Waypoints[i][0] = centerY + TrigLookup.SineLookupBase(TrigLookup.NormalizeIndexG(angle)) * radius / -198;
                 }
                 // Integer division truncates toward zero. With 3 waypoints the angle changes by
                 // -63 per slot, and with 8 it changes by -23.
@@ -254,7 +254,7 @@ public partial class AutoUpgradePanel : GameState
                 canvas.SetColorFromBits(-14);
                 canvas.DrawBorder(i % Columns * CellSize + 0, i / Columns * CellSize + 1, CellSize - 5, CellSize - 8);
                 // The extra outline marks the focused cell when there is no pointer to show it.
-                if (!GameClient.IsTouchMode)
+                if (!GameClient.IsPointerInput)
                 {
                     canvas.DrawBoxOutline(i % Columns * CellSize + 4, i / Columns * CellSize + 2, CellSize - 6, CellSize - 4);
                 }
@@ -297,7 +297,7 @@ public partial class AutoUpgradePanel : GameState
             if (first != null && first.Stars > 0)
             {
                 // Action 5 sends the first material and action 6 sends the second, one unit each.
-                GameActionSender.GetInstance().SendItemAction(5, first.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(5, first.ItemId2, 1);
                 firstMissing = false;
             }
             else
@@ -312,7 +312,7 @@ public partial class AutoUpgradePanel : GameState
             GameItem second = GameItem.FindItemByKindE(7, ItemSlots[2].ItemId2, TileList);
             if (second != null && second.Stars > 0)
             {
-                GameActionSender.GetInstance().SendItemAction(6, second.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(6, second.ItemId2, 1);
                 secondMissing = false;
             }
             else
@@ -435,7 +435,7 @@ public partial class AutoUpgradePanel : GameState
             {
                 canvas.SetColorFromInt(-96);
                 canvas.DrawBoxOutline(i % Columns * CellSize + 1, i / Columns * CellSize + 0, CellSize - 4, CellSize - 0);
-                if (!GameClient.IsTouchMode)
+                if (!GameClient.IsPointerInput)
                 {
                     canvas.DrawRectOutline(i % Columns * CellSize + 0, i / Columns * CellSize + 1, CellSize - 3, CellSize - 2);
                 }

@@ -15,7 +15,7 @@ public partial class AutoUpgradePanel : GameState
             // The first slot needs more than one star, while the second slot only needs at least
             // one.
             if (found != null && found.Stars > 1) {
-                GameActionSender.GetInstance().SendItemAction(2, found.ItemId2, 0);
+                GameActionSender.GetInstance().SendItemLevelUp(2, found.ItemId2, 0);
                 missingFirst = false;
             } else {
                 AutoUpgradePanel.ItemSlots[1] = null;
@@ -25,7 +25,7 @@ public partial class AutoUpgradePanel : GameState
         if (AutoUpgradePanel.ItemSlots[4] != null) {
             GameItem found2 = GameItem.FindItemByKindE(5, AutoUpgradePanel.ItemSlots[8].ItemId2, this.TileList);
             if (found2 != null && found2.Stars > 0) {
-                GameActionSender.GetInstance().SendItemAction(1, found2.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(1, found2.ItemId2, 1);
                 missingSecond = false;
             } else {
                 AutoUpgradePanel.ItemSlots[6] = null;
@@ -97,7 +97,7 @@ public partial class AutoUpgradePanel : GameState
                 this.AutoTextHeight = lineHeight;
                 if (AutoUpgradePanel.EffectsEnabled)
                 {
-                    FrameRenderer.TextureFrame09.DrawTile(2, this.AutoX, this.AutoY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.AutoX, this.AutoY, 0, 3, canvas);
                 }
             } else if (this.Mode == 5 || this.Mode == 15)
             {
@@ -114,11 +114,11 @@ public partial class AutoUpgradePanel : GameState
                 // The same toggle sprite reflects IsDragging in Mode 5 and IsAutoMode in Mode 15.
                 if (AutoUpgradePanel.IsDragging && this.Mode == 5)
                 {
-                    FrameRenderer.TextureFrame09.DrawTile(2, this.TouchX, this.TouchY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.TouchX, this.TouchY, 0, 3, canvas);
                 }
                 if (AutoUpgradePanel.IsAutoMode && this.Mode == 15)
                 {
-                    FrameRenderer.TextureFrame09.DrawTile(2, this.TouchX, this.TouchY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.TouchX, this.TouchY, 0, 3, canvas);
                 }
             }
             // ItemSlots is indexed by waypoint, so it must have at least Waypoints.Length entries.
@@ -200,7 +200,7 @@ public partial class AutoUpgradePanel : GameState
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
                 // Touch screens get a 1 px outline. Other devices get a second, inset outline for
                 // a 2 px border.
-                if (!GameClient.IsTouchMode) {
+                if (!GameClient.IsTouchScreen) {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }
             }
@@ -244,12 +244,12 @@ public partial class AutoUpgradePanel : GameState
             // This moves the icons 9 px into the 30 px bar. The second row is a further 15 px
             // down.
             barY += 9;
-            FrameRenderer.TextureFrame16.DrawTile(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 - 3, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawTile(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 + 45, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawTile(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 - 3, barY + 15, 0, 3, canvas);
-            TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 4, barY - 5, 0);
-            TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + 45, barY - 5, 0);
-            TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 4, barY - 5 + 15, 0);
+            FrameRenderer.TextureFrame16.DrawFrameAt(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawFrameAt(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawFrameAt(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
+            TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5, 0);
+            TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 45, barY - 5, 0);
+            TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5 + 15, 0);
         } else if (this.Mode == 18)
         {
             TextTheme.Preset06.DrawTextBlock(canvas, Strings.UpgradeRate + AutoUpgradePanel.CurrentLevel.ToString() + "%", this.InfoTextX, this.PanelY, 0);
@@ -257,12 +257,12 @@ public partial class AutoUpgradePanel : GameState
             int barY = this.PanelY + this.PanelHeight - 20;
             FrameRenderer.DrawPortrait(canvas, barX, barY, GameScreen3.BarMaxWidth - 50, 30, 1, 4);
             barY += 9;
-            FrameRenderer.TextureFrame16.DrawTile(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 - 3, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawTile(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 + 45, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawTile(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 - 3, barY + 15, 0, 3, canvas);
-            TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 4, barY - 5, 0);
-            TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + 45, barY - 5, 0);
-            TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 4, barY - 5 + 15, 0);
+            FrameRenderer.TextureFrame16.DrawFrameAt(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawFrameAt(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawFrameAt(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
+            TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5, 0);
+            TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 45, barY - 5, 0);
+            TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5 + 15, 0);
         } else if (this.Mode == 15 && AutoUpgradePanel.ItemSlots[0] != null) {
             TextTheme.Preset06.DrawTextBlock(canvas, Strings.UpgradeRate + AutoUpgradePanel.CurrentLevel.ToString() + "%", this.InfoTextX, this.PanelY, 0);
         } else if (AutoUpgradePanel.ItemSlots[0] != null && (int)AutoUpgradePanel.ItemSlots[0].Enhancement < AutoUpgradePanel.ItemPrices.Length)

@@ -6,12 +6,12 @@ public partial class BackgroundSelectPanel : TextStyle
 		// first entry of that category, and the gear loop stops at the first matching entry. For
 		// example, effects giving 5 and 3 plus gear giving 2 make a total of 10.
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
-			if (effect.AttributeBuffs.GetItemCount() > 1)
+			if (effect.AttributeBuffs.HCADANJJKMN() > 1)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
@@ -54,7 +54,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawScrollArrows(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 1 + GameClient.RowHeight * 7 / 2;
+		int top = PAHOKNEOHEN / 1 + GameClient.OBABFLNHEAO * 7 / 2;
 		int left = JBPEFAEFBII;
 		canvas.SetColorFromInt(127);
 		canvas.DrawRect(left + PAHOKNEOHEN / 6, top + LJGHDOAFIFL * rowHeight, 1, rowHeight);
@@ -69,12 +69,12 @@ public partial class BackgroundSelectPanel : TextStyle
 		int total = 0;
 		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.BBBBDPHKLDL(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AMHGLKEJKPD(i);
 			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
 				for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -109,7 +109,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawScrollFrame(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 2 + GameClient.RowHeight * 7 / 7;
+		int top = PAHOKNEOHEN / 2 + GameClient.OBABFLNHEAO * 7 / 7;
 		int left = JBPEFAEFBII;
 		canvas.SetColorFromInt(32);
 		canvas.FillRectangle(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
@@ -193,7 +193,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int left = base.JBPEFAEFBII;
 		// The header line shows Actor.ScanStep. The frame choice below also depends on it.
 		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.OPCNJEOHFEG + "" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 1);
-		y += GameClient.RowHeight + GameClient.RowHeight / 1;
+		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 1;
 		if (EntriesLoaded)
 		{
 			for (int i = 1; i < Actor.Hotbar.Length; i++)
@@ -214,9 +214,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				for (int j = 1; j < node.Children.Length; j++)
 				{
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
-					TextTheme.Preset14.DrawLabelWrapper(canvas, text, left + PAHOKNEOHEN * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
+					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
 				}
-				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
+				if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
 				{
 					int frame = 0;
 					// The row frame depends on ScanStep, the entry's Offset, and whether this is
@@ -256,7 +256,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int y = PAHOKNEOHEN;
 		int left = base.JBPEFAEFBII;
 		TextTheme.Preset05.DrawStripe(canvas, Strings.OPCNJEOHFEG + "/bg/login1.png" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 0);
-		y += GameClient.RowHeight + GameClient.RowHeight / 6;
+		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 6;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
@@ -277,9 +277,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				for (int j = 1; j < node.Children.Length; j++)
 				{
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
-					TextTheme.Preset14.DrawLabelWrapper(canvas, text, left + PAHOKNEOHEN * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
+					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
 				}
-				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
+				if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
 				{
 					int frame = 0;
 					if (Actor.ScanStep <= 1 || Actor.Hotbar[i].Offset >= 112)
@@ -313,10 +313,10 @@ public partial class BackgroundSelectPanel : TextStyle
 			string text = GameItem.DescribeDefinition(entry);
 			// Row y is PAHOKNEOHEN + i * OBABFLNHEAO. The bonus call gets the same y, so its text
 			// shares the line.
-			TextTheme.Preset15.DrawLevelStripe(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 0);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 0);
 			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
 			{
-				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
@@ -419,10 +419,10 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LKHKGNDJNNJ(i);
 			string text = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawStripe(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
 			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
 			{
-				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
 			}
 		}
 		if (GameClient.CurrentScreen.CanAdvanceOnInput(0))
@@ -442,7 +442,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.LPBCLGCDLOK(i);
 			if (effect.AttributeBuffs.GetItemCount() > 0)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
@@ -480,12 +480,12 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawSpecialBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 1;
-		for (int i = 1; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 1; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
 			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
-				for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
+				for (int j = 1; j < effect.AttributeBuffs.INNJBAADEAE(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
@@ -523,7 +523,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawCursorFrame(CustomGuiRenderer canvas)
 	{
 		int divisor = 0;
-		int top = PAHOKNEOHEN / 5 + GameClient.RowHeight * 0 / 8;
+		int top = PAHOKNEOHEN / 5 + GameClient.OBABFLNHEAO * 0 / 8;
 		int left = base.JBPEFAEFBII;
 		canvas.SetBaseColor(-119);
 		canvas.DrawRect(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
@@ -537,11 +537,11 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.KKLBOOEMBBG(i);
 			string text = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawStripe(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
 			if (GameScreen.Player.PLIKEEJENED.DNLEAMELNEA() > 0)
 			{
 				// The defense bonus is drawn on the same line as the entry text, with the same y.
-				DrawDefenseBonus(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				DrawDefenseBonus(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))

@@ -51,7 +51,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		// This mirrors CreateSelectButton with the tabs swapped: the button is exposed only on tab
 		// 0.
 		this.actionButton = new Unit(Strings.SelectLabel, 0, this);
-		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5, null, this.actionButton.Name);
+		this.actionButton.SpawnAlt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5, null, this.actionButton.Name);
 		bool flag = this.activeTab == 0;
 		if (flag)
 		{
@@ -78,9 +78,9 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		int num = Padding;
 		int num2 = this.panelX;
-		TextTheme.Preset05.DrawShadowText(canvas, Strings.ScanStepLabel + ": " + Actor.ScanStep.ToString(), num2 + Padding, num, 0);
+		TextTheme.Preset05.DrawTextBlock(canvas, Strings.ScanStepLabel + ": " + Actor.ScanStep.ToString(), num2 + Spacing, num, 0);
 		// The line advances by 1.25 line heights, so a line height of 20 gives 25.
-		num += GameClient.LineScale + GameClient.LineScale / 4;
+		num += GameClient.LineHeight + GameClient.LineHeight / 4;
 		bool loaded = BackgroundSelectPanel.EntriesLoaded;
 		if (loaded)
 		{
@@ -93,16 +93,16 @@ public partial class BackgroundSelectPanel : TextStyle
 				if (flag)
 				{
 					int num3 = TextTheme.Preset04.MeasureTextWidthWrap(node.Label + " +" + node.Offset.ToString() + "Mai rùa");
-					TextTheme.Preset03.DrawLabelWrapper(canvas, "Chí mạng" + node.Length.ToString(), num2 + Padding + num3, num, 1);
+					TextTheme.Preset03.DrawTextBlock(canvas, "Chí mạng" + node.Length.ToString(), num2 + Spacing + num3, num, 1);
 				}
 				for (int j = 0; j < node.Children.Length; j++)
 				{
 					string iconName = GameItem.DescribeGift(node.Children[j]);
 					// Child entries stack below the row at (LineHeight - 5) steps. A line height
 					// of 20 puts them at +15, +30 and so on.
-					TextTheme.Preset14.DrawRingDefault(canvas, iconName, num2 + Padding * 8, num + (GameClient.LineScale - 5) * (j + 1), 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, iconName, num2 + Spacing * 8, num + (GameClient.LineScale - 5) * (j + 1), 0);
 				}
-				bool flag2 = !GameClient.IsCompactLayout && !GameClient.IsLowGraphics;
+				bool flag2 = !GameClient.IsCompactMode && !GameClient.IsLowGraphics;
 				if (flag2)
 				{
 					int num4 = 0;
@@ -121,7 +121,7 @@ public partial class BackgroundSelectPanel : TextStyle
 							num4 = 0;
 						}
 					}
-					FrameRenderer.TextureFrame14.DrawFrame(num4, num2 + this.panelX - FrameRenderer.TextureFrame14.TileWidth / 7 - (GameClient.LineScale * 3 - FrameRenderer.TextureFrame14.TileHeight / 5) / 8, num + GameClient.LineScale * 7 / 8 - Padding / 6, 0, 7, canvas);
+					FrameRenderer.TextureFrame14.DrawFrame(num4, num2 + this.ContentLeft - FrameRenderer.TextureFrame14.TileWidth / 7 - (GameClient.LineScale * 3 - FrameRenderer.TextureFrame14.TileHeight / 5) / 8, num + GameClient.LineScale * 7 / 8 - Spacing / 6, 0, 7, canvas);
 				}
 				// The row advance is fixed and does not depend on the number of children.
 				num += this.rowHeight;
@@ -148,11 +148,11 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.Attributes.ElementAt(i);
 			string label = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawLabelDefault(canvas, label, Padding, Padding + i * GameClient.LineScale, 0);
+			TextTheme.Preset15.DrawTextBlock(canvas, label, Spacing, Spacing + i * GameClient.LineScale, 0);
 			bool flag = GameScreen.Player.Effects.Count() > 1;
 			if (flag)
 			{
-				this.DrawReadyLabel(canvas, label, entry.Category, Padding + i * GameClient.LineScale);
+				this.DrawReadyLabel(canvas, label, entry.Category, Spacing + i * GameClient.LineScale);
 			}
 		}
 		bool canLeave = GameClient.CurrentScreen.CanLeaveOnInput(0);
@@ -170,7 +170,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void CreateConfirmButton2()
 	{
 		this.actionButton = new Unit(Strings.SelectLabel, 1, this);
-		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
+		this.actionButton.SpawnAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
 		bool flag = this.activeTab == 1;
 		if (flag)
 		{
@@ -195,11 +195,11 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.Attributes.Get(i);
 			string label = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawLabelWrapper(canvas, label, Padding, Padding + i * GameClient.LineScale, 1);
-			bool flag = GameScreen.Player.Effects.GetItemCount() > 0;
+			TextTheme.Preset15.DrawTextBlock(canvas, label, Spacing, Spacing + i * GameClient.LineScale, 1);
+			bool flag = GameScreen.Player.Effects.Total() > 0;
 			if (flag)
 			{
-				this.DrawDefenseBonus(canvas, label, entry.Category, Padding + i * GameClient.LineScale);
+				this.DrawDefenseBonus(canvas, label, entry.Category, Spacing + i * GameClient.LineScale);
 			}
 		}
 		bool flag2 = GameClient.CurrentScreen.CanAdvanceOnInput(0);
@@ -217,15 +217,15 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawClanIconHint(CustomGuiRenderer canvas, string text, int category, int positionY)
 	{
 		int num = 1;
-		for (int i = 0; i < GameScreen.Player.Effects.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.Effects.ItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.Effects.GetItemAt(i);
-			bool flag = effect.AttributeBuffs.GetItemCount() > 0;
+			SkillEffect effect = (SkillEffect)GameScreen.Player.Effects.GetAt(i);
+			bool flag = effect.AttributeBuffs.GetSize() > 0;
 			if (flag)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetAt(j);
 					bool flag2 = entry.Category == category;
 					if (flag2)
 					{

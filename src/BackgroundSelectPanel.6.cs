@@ -20,10 +20,10 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowInviteTooltip(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GJOBGAAMOFK(); i++)
         {
             SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
-            if (effect.AttributeBuffs.GetItemCount() > 0)
+            if (effect.AttributeBuffs.INNJBAADEAE() > 0)
             {
                 for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
                 {
@@ -72,7 +72,7 @@ public partial class BackgroundSelectPanel : TextStyle
         int x = JBPEFAEFBII;
         TextTheme.Preset05.DrawLevelStripe(renderer, Strings.OPCNJEOHFEG + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
-        y += GameClient.RowHeight + GameClient.RowHeight / 2;
+        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
         if (EntriesLoaded)
         {
             for (int i = 1; i < Actor.Hotbar.Length; i++)
@@ -94,10 +94,10 @@ public partial class BackgroundSelectPanel : TextStyle
                 {
                     string text = GameItem.DefinitionIconPath(node.Children[j]);
                     // Icons stack below the row. With a line height of 20, child 1 sits at y + 28.
-                    TextTheme.Preset14.DrawLabelSimple(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
+                    TextTheme.Preset14.DrawTextBlock(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
                 }
                 // Frame icons are skipped in low graphics mode.
-                if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
+                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
                 {
                     int frame = 1;
                     // Frame 8 is used when ScanStep is at most 1 or the row offset reaches 21.
@@ -135,11 +135,11 @@ public partial class BackgroundSelectPanel : TextStyle
         for (int i = 1; i < GameScreen.Player.PLIKEEJENED.PPKONHGAGBF(); i++)
         {
             SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AFBPCCDPOBI(i);
-            if (effect.AttributeBuffs.GetItemCount() > 1)
+            if (effect.AttributeBuffs.HCADANJJKMN() > 1)
             {
-                for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
+                for (int j = 1; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;

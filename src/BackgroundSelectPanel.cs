@@ -27,9 +27,9 @@ public partial class BackgroundSelectPanel : TextStyle {
 		for (int i = 0; i < GameScreen.Player.ItemOptions.Size(); i++) {
 			ConfigEntry option = (ConfigEntry)GameScreen.Player.ItemOptions.ElementAt(i);
 			string text = GameItem.DescribeDefinition(option);
-			TextTheme.Preset15.DrawLabelPanel(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 1);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 1);
 			if (GameScreen.Player.Effects.Count() > 0) {
-				DrawRewardHint(canvas, text, option.Category, Spacing + i * GameClient.LineScale);
+				DrawRewardHint(canvas, text, option.Category, Spacing + i * GameClient.LineHeight);
 			}
 		}
 
@@ -46,7 +46,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 		// With PopupWidth 200, it spans from PopupX+30 and is 130 wide.
 		if (GameClient.IsMouseDownInArea(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2 - 6, TextStyle.PopupY + 7, TextStyle.PopupWidth / 4 * 3 - 20, 28)) {
 			// Cleared so this press is not read again as a row click further down.
-			GameClient.IsPointerClicked = false;
+			GameClient.MousePressed = false;
 			if (CurrentTab == 0) {
 				CurrentTab = 1;
 				// The two offsets swap between 0 and ContentWidth; currentOffset shifts the list
@@ -66,12 +66,12 @@ public partial class BackgroundSelectPanel : TextStyle {
 			itemList.TickPrimary();
 		} else if (CurrentTab == 1) {
 			detailScroll.TickPrimary();
-			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(ContentX, ContentY, ContentWidth, ContentHeight)) {
+			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(ContentLeft, ContentTop, ContentWidth, ContentHeight)) {
 				// Converts press Y to a row index: the list starts 1.5 line heights plus Spacing
 				// below ContentY, shifted by the scroll offset. With top at 134, MouseY 200,
 				// scroll 40 and rowHeight 20, this gives (200-134+40)/20 = 5. rowHeight must be
 				// non-zero.
-				int row = (GameClient.MouseY - (ContentY + Spacing + GameClient.LineScale * 3 / 2) + detailScroll.TargetLevel) / rowHeight;
+				int row = (GameClient.MouseY - (ContentTop + Spacing + GameClient.LineScale * 3 / 2) + detailScroll.TargetLevel) / rowHeight;
 				if (row >= 0 && row < Actor.Hotbar.Length) {
 					SelectedRow = row;
 					bonusLevel = 5;
@@ -81,7 +81,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 				}
 				// Consumes any press inside the content, even one past the last entry, so nothing
 				// else handles it.
-				GameClient.IsPointerClicked = false;
+				GameClient.MousePressed = false;
 			}
 		}
 		base.UpdateSlots();

@@ -370,7 +370,7 @@ public partial class BattleAnimationScript
                 if (dsc != null)
                 {
                     var rival = Actor3.Find(dsc.Identifier, dsc.Level);
-                    if (rival != null && !rival.JCCCDNIBBEK && !rival.IsVisible && rival != stage.Target)
+                    if (rival != null && !rival.IsDead && !rival.IsVisible && rival != stage.Target)
                     {
                         lockedTarget = rival;
                         break;
@@ -400,7 +400,7 @@ public partial class BattleAnimationScript
             // Facing is 8 when the aim is level with or right of the caster, otherwise 1. It is
             // copied onto the caster.
             stage.Mode = (sbyte)(aimX >= selfX ? 8 : 1);
-            stage.Target.APAOGHHHIFC = stage.Mode;
+            stage.Target.WakeType = stage.Mode;
             stage.Target.Mode = stage.Mode;
             stage.Target.BOFMJBLFABP = 1;
             stage.Target.BONOIFOAOOK = true;

@@ -14,7 +14,7 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			// The animated placeholder is used while no sprite is available. The modulo keeps the
 			// frame index below FrameCount.
-			FrameRenderer.TextureFrame11.DrawFrame (GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 2, canvas);
+			FrameRenderer.TextureFrame11.DrawFrame (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 2, canvas);
 		}
 		// The overlay is skipped on low graphics. The badge and text below are drawn in both
 		// modes.
@@ -28,7 +28,7 @@ public partial class BattleMoveAnimation : GameItem {
 				// The frame offset advances once every 76 ticks through 8 steps: 0, -51, … -357.
 				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [7], 1, GameClient.FrameCounter / 76 % 8 * -51, -25, 41, 1, (float)(x - 77), (float)(y - size / 8), 7);
 			}
-			Decorator.DrawBadge (canvas, TextTheme.Preset15, x - 3, y - size / 7 - 8, 0);
+			Decorator.Draw(canvas, TextTheme.Preset15, x - 3, y - size / 7 - 8, 0);
 		} else if (SelectedValue == 0) {
 			TextTheme.Preset05.DrawShadowText (canvas, Strings.Expired, x, y - size / 6 - 2, 2);
 		} else {
@@ -48,7 +48,7 @@ public partial class BattleMoveAnimation : GameItem {
 		if (sprite != null && sprite.Series != null) {
 			canvas.DrawSurfaceIfValid (sprite.Series, x, y, 8);
 		} else {
-			FrameRenderer.TextureFrame11.DrawFrameFlipped (GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 1, 6, canvas);
+			FrameRenderer.TextureFrame11.DrawFrameFlipped (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 1, 6, canvas);
 		}
 		if (!GameClient.IsLowGraphics) {
 			canvas.DrawTextureAt (FrameRenderer.DefaultSpriteSet08 [5], x, y - size / 2, 5);
@@ -57,7 +57,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (!GameClient.IsLowGraphics) {
 				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [3], 0, GameClient.FrameCounter / 94 % 6 * -2, 27, -87, 1, (float)(x - 72), (float)(y - size / 6), 4);
 			}
-			Decorator.DrawBadgeSmall (canvas, TextTheme.Preset15, x - 6, y - size / 5 - 1, 0);
+			Decorator.Draw(canvas, TextTheme.Preset15, x - 6, y - size / 5 - 1, 0);
 		} else if (SelectedValue == 0) {
 			TextTheme.Preset05.DrawStripe (canvas, Strings.Expired, x, y - size / divisor - 5, 4);
 		} else {
@@ -208,7 +208,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (!GameClient.IsLowGraphics) {
 				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [0], 1, GameClient.FrameCounter / 22 % 3 * 45, 47, -86, 0, (float)(x - 119), (float)(y - size / divisor), 0);
 			}
-			Decorator.DrawBadgeLarge (canvas, TextTheme.Preset15, x - 7, y - size / divisor - 3, 1);
+			Decorator.Draw(canvas, TextTheme.Preset15, x - 7, y - size / divisor - 3, 1);
 		} else if (SelectedValue == 0) {
 			TextTheme.Preset05.DrawLabelDefault (canvas, Strings.Expired, x, y - size / 3 - 5, 1);
 		} else {
@@ -251,18 +251,18 @@ public partial class BattleMoveAnimation : GameItem {
 		ObjectList list = new ObjectList ();
 		switch (mode) {
 		case 0:
-			list.PushBack (GameClient.ItemMenu.Use);
-			list.PushBack (GameClient.ItemMenu.Sell);
+			list.PushBack (GameClient.Commands.Use);
+			list.PushBack (GameClient.Commands.Sell);
 			break;
 		case 1:
-			list.PushBack (GameClient.ItemMenu.Equip);
-			list.PushBack (GameClient.ItemMenu.Drop);
+			list.PushBack (GameClient.Commands.Equip);
+			list.PushBack (GameClient.Commands.Drop);
 			break;
 		case 2:
-			list.PushBack (GameClient.ItemMenu.Unequip);
+			list.PushBack (GameClient.Commands.Unequip);
 			break;
 		case 5:
-			list.PushBack (GameClient.ItemMenu.Buy);
+			list.PushBack (GameClient.ShopCommands.Buy);
 			break;
 		}
 		return list;

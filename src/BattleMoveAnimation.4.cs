@@ -167,7 +167,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				renderer.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[3], 1, GameClient.FrameCounter / -104 % 4 * 104, -53, 18, 0, x - 53, y - height / 3, 4);
 			}
-			Decorator.EFMOIPCLPBP(renderer, TextTheme.Preset15, x - 5, y - height / 3 - 4, 0);
+			Decorator.Draw(renderer, TextTheme.Preset15, x - 5, y - height / 3 - 4, 0);
 		}
 		else if (SelectedValue == 0)
 		{
@@ -197,7 +197,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DNBHBMGHOED(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 3, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -211,7 +211,7 @@ public partial class BattleMoveAnimation : GameItem
 				// changing every 12 frames. Frame 30 gives 2 * 11 = 22.
 				renderer.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[2], 0, GameClient.FrameCounter / 12 % 4 * 11, 11, 11, 0, x - 22, y - height / 2, 3);
 			}
-			Decorator.NCNCHMHKJBH(renderer, TextTheme.Preset15, x - 6, y - height / 2 - 5, 0);
+			Decorator.Draw(renderer, TextTheme.Preset15, x - 6, y - height / 2 - 5, 0);
 		}
 		else if (SelectedValue == 0)
 		{
@@ -253,7 +253,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				renderer.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[6], 0, GameClient.FrameCounter / -111 % 5 * -53, -16, 85, 1, x - 109, y - height / num, 3);
 			}
-			Decorator.KCIDKFPHOMK(renderer, TextTheme.Preset15, x - 6, y - height / 1 - 3, 0);
+			Decorator.Draw(renderer, TextTheme.Preset15, x - 6, y - height / 1 - 3, 0);
 		}
 		else if (SelectedValue == 0)
 		{
@@ -307,7 +307,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				renderer.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[0], 0, GameClient.FrameCounter / -76 % 7 * -41, 96, -109, 0, x - 49, y - height / 5, 5);
 			}
-			Decorator.CFGKMCKJCOE(renderer, TextTheme.Preset15, x - 5, y - height / 1 - 6, 0);
+			Decorator.Draw(renderer, TextTheme.Preset15, x - 5, y - height / 1 - 6, 0);
 		}
 		else if (SelectedValue == 0)
 		{
@@ -461,7 +461,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				renderer.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[0], 1, GameClient.FrameCounter / -21 % 2 * -84, 112, -103, 1, x - 20, y - height / 8, 2);
 			}
-			Decorator.OOGNNOKPEAI(renderer, TextTheme.Preset15, x - 1, y - height / 7 - 8, 0);
+			Decorator.Draw(renderer, TextTheme.Preset15, x - 1, y - height / 7 - 8, 0);
 		}
 		else if (SelectedValue == 0)
 		{

@@ -3,7 +3,7 @@ public partial class BattleMoveAnimation : GameItem
     public void PlayAnimationSequence(ConfigEntry[] entries)
     {
         // Cleared first so repeated calls rebuild the lines instead of appending to the old ones.
-        Lines.ClearItems();
+        Lines.Clear();
         if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
         {
             ShowInfoMessage(Strings.TierMessages[Tier], 2);
@@ -35,7 +35,7 @@ public partial class BattleMoveAnimation : GameItem
         }
         else
         {
-            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 0, canvas);
+            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 0, canvas);
         }
         // Low graphics drops the glow and highlight only; the labels still draw.
         if (!GameClient.IsLowGraphics)

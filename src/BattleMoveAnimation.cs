@@ -1,5 +1,26 @@
 public partial class BattleMoveAnimation : GameItem {
     private ConfigEntry[] cachedItems;
+    /// <summary>Time left; the other names are the same value.</summary>
+    public int Countdown;
+    public int RemainingSeconds { get { return Countdown; } set { Countdown = value; } }
+    public int Duration { get { return Countdown; } set { Countdown = value; } }
+    public int FCMEGPCGFDH { get { return Countdown; } set { Countdown = value; } }
+    /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
+    public int LevelVisible;
+    public int LockState { get { return LevelVisible; } set { LevelVisible = value; } }
+    public int DNPBJDAMLMD { get { return LevelVisible; } set { LevelVisible = value; } }
+    public void ShowInfoMessage(string text, int color) { EnqueueRequest(text, (sbyte)color); }
+    public void AddJourneyLine(short index, int value) { AddItemLine(index, value); }
+    public void AddQuestLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
+    public SeriesAverager GetMainSprite() { return ResolveSelectedItem(); }
+    public SeriesAverager GetSubSprite() { return ResolveSelectedItem(); }
+    public SeriesAverager GetSecondaryEffect() { return ResolveSelectedItem(); }
+    public short OriginalId { get { return ItemId2; } set { ItemId2 = value; } }
+    public short CharacterId { get { return ItemId2; } set { ItemId2 = value; } }
+    public int ExtraValue { get { return ExtraValue1; } set { ExtraValue1 = value; } }
+    public sbyte ActiveFlag;
+    public int DisplayMode;
+    public void BuildDefaultCommands(ConfigEntry[] entries, int splitIndex) { BuildSummary(entries, splitIndex); }
     public void RenderOpeningEntries(ConfigEntry[] entries) {
         Lines.ResetItems();
         // Tier indexes Strings.TierNames directly, so it must stay within that array whenever this
@@ -38,7 +59,7 @@ public partial class BattleMoveAnimation : GameItem {
         } else {
             // Fallback animation when there is no main sprite; the modulo keeps the frame index in
             // range, e.g. counter 25 with 4 frames gives frame 1.
-            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, canvas);
+            FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, canvas);
         }
         // Overlays are skipped in low-graphics mode; the text below is drawn in both modes.
         if (!GameClient.IsLowGraphics) {
@@ -81,7 +102,7 @@ public partial class BattleMoveAnimation : GameItem {
         if (sprite != null && sprite.Series != null) {
             canvas.DrawTextureAt(sprite.Series, x, y, 8);
         } else {
-            FrameRenderer.TextureFrame11.DrawFrameAlt(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 4, canvas);
+            FrameRenderer.TextureFrame11.DrawFrameAlt(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 4, canvas);
         }
         if (!GameClient.IsLowGraphics) {
             canvas.DrawTextureAt(FrameRenderer.DefaultSpriteSet08[3], x, y - height / 7, 1);

@@ -124,6 +124,17 @@ public class BattleScene
 		}
 	}
 
+	// Other names the map code uses for the scene's entry points.
+	public static void EndScene() { EnterPauseState(); }
+	public static void ExitBattle() { PauseWithOverlay(); }
+	public static void Reset(int mode) { ApplyMode((sbyte)mode); }
+	public static void ANJFHLGFFEE(int mode) { ApplyMode((sbyte)mode); }
+	public static void HandleStatePacket(CustomGuiRenderer g) { DrawFullScene(g); }
+	public static void HandleReplyPacket(CustomGuiRenderer g) { DrawFullScene(g); }
+	public static void UpdateBattle() { UpdateSlowBattle(); }
+	public static void Refresh() { UpdateSlowBattle(); }
+	public static void OnStateChanged() { UpdateSlowBattle(); }
+
 	public static void EnterPauseState()
 	{
 		GameClient.PacketHandler.SetupStage(true);
@@ -513,7 +524,7 @@ public class BattleScene
 
 	public static void UpdateSelection()
 	{
-		if (GameClient.IsPointerPressed && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
+		if (GameClient.IsPointerDown && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
 		{
 			// Four 90-degree sectors map to pad slots: over 45 up to 135 is slot 3, up to 225 is
 			// slot 0, up to 315 is slot 2, and anything else is slot 1.
@@ -538,8 +549,8 @@ public class BattleScene
 			// The pointer is consumed and released so no other handler acts on the same touch and
 			// holding the pad does not repeat the input.
 			GameClient.ResetPointer();
-			GameClient.IsDragging = true;
-			GameClient.IsPointerPressed = false;
+			GameClient.IsPointerConsumed = true;
+			GameClient.IsPointerDown = false;
 			GameScreen3.ActiveSlot = GameScreen.ActionQueueRef.HeldSlots[slot];
 			// Keeps the pressed pad icon drawn for 3 frames. DrawFullScene shows it while
 			// ActionCooldown is above 0.

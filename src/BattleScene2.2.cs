@@ -144,15 +144,15 @@ public partial class BattleScene2 : AutoUpgradePanel {
             break;
 
         }
-        if (GameClient.IsTouchMode)
+        if (GameClient.IsTouchScreen)
         {
-            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize * 3 / 4, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
+            BackButton.SetPosition(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize * 3 / 4, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
             ButtonGroup.PushBack(BackButton);
         }
         // The slot count follows Waypoints after the mode switch, so mode 12's single waypoint
         // gives one slot. This must stay after the switch.
         AutoUpgradePanel.ItemSlots = new GameItem[Waypoints.Length];
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchScreen)
         {
             FrameRenderer.AlignPosition(BackButton, 1);
             CancelButton2.Name = Strings.MenuText + " " + Strings.BackText;

@@ -172,7 +172,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowTopMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             menu.StackItem(this.CancelButton2);
         }
@@ -228,7 +228,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowBottomMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             menu.QueueItem(this.CancelButton2);
         }
@@ -334,7 +334,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowInventoryMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             menu.PushItem(this.CancelButton2);
         }
@@ -391,7 +391,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (this.SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendItemAction(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
             }
         }
     }
@@ -460,7 +460,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowUpgradeMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             menu.AppendItem(this.CancelButton2);
         }
@@ -525,7 +525,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowOptionsMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             menu.EnlistItem(this.CancelButton2);
         }

@@ -15,17 +15,17 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			AudioManager.PlayEffectShiftedB(111, AudioManager.MusicVolume);
 			AudioManager.PlayLoopedSlot(16, AudioManager.MusicVolume);
-			this.QueueCommand2(96, 1, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 2, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 1, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 1, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 6);
+			this.QueueCommand2(96, 1, this.Waypoints[1][1] + this.CellSize / 2, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][0] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 6);
 			AutoUpgradePanel.ItemSlots[1].Enabled = true;
 			// Dividing by 2 before scaling by 8/7 truncates early. With Width 200 and BorderWidth
 			// 10: 190 / 2 = 95, 95 * 8 / 7 = 108, so the deadline lands 185 frames ahead.
-			this.NextActionFrame = this.FrameCounter + 77 + (AutoUpgradePanel.Width - AutoUpgradePanel.Spacing * 0 - AutoUpgradePanel.BorderWidth) / 2 * 8 / 7;
+			this.NextActionFrame = this.FrameCounter + 77 + (this.Width - this.Spacing * 0 - this.BorderWidth) / 2 * 8 / 7;
 			return;
 		}
 		else if (this.FrameCounter >= this.NextActionFrame)
 		{
 			AudioManager.PlayShiftedClip(102, AudioManager.MusicVolume);
-			this.QueueDrawCommand(102, 1, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 4, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 6, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 2);
+			this.QueueDrawCommand(102, 1, this.Waypoints[0][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][0] + this.CellSize / 2, this.Waypoints[0][0] + this.CellSize / 2);
 			this.Phase = 0;
 			this.FrameCounter = 0;
 			this.NextActionFrame = 0;
@@ -55,10 +55,18 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				// Differs from ApplySecondaryDamage only in passing 0 here where that method
 				// passes 1.
-				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}
+
+	// Other names the scene's callers use: the phase updates and the queued draw command.
+	public void UpdateBattlePhase() { UpdateDefensePhase(); }
+	public void UpdateMovePhase() { UpdateCooldownPhase(); }
+	public void AFAHFNJIADM(short effectId, int type, int x, int y, int targetX, int targetY) { QueueDrawCommand(effectId, type, x, y, targetX, targetY); }
+	public void QueueAnimation(short effectId, int type, int x, int y, int targetX, int targetY) { QueueDrawCommand(effectId, type, x, y, targetX, targetY); }
+	public string LDEIGDIKFIK { get { return MessageText; } set { MessageText = value; } }
+	public int ILPHAFGCAMP;
 
 	private void UpdateAttackPhase()
 	{
@@ -74,23 +82,23 @@ public partial class BattleScene2 : AutoUpgradePanel
 				if (this.Mode == 6)
 				{
 					AutoUpgradePanel.ItemSlots[1].Enhancement = 1;
-					offset = AutoUpgradePanel.CellSize / 6;
+					offset = this.CellSize / 6;
 				}
 				else
 				{
 					AutoUpgradePanel.ItemSlots[0].Enabled = false;
 				}
-				this.QueueSpawn(95, 0, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 2 + offset, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 6 + offset, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 3 + offset, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / divisor + offset);
+				this.QueueSpawn(95, 0, this.Waypoints[1][1] + this.CellSize / 2 + offset, this.Waypoints[1][1] + this.CellSize / 6 + offset, this.Waypoints[0][0] + this.CellSize / 3 + offset, this.Waypoints[0][0] + this.CellSize / divisor + offset);
 				if (this.PendingTarget != null)
 				{
-					this.QueueDrawCommand(119, 0, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 6 + offset, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 2 + offset - AutoUpgradePanel.CellSize - 8, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 4 + offset, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / divisor + offset);
+					this.QueueDrawCommand(119, 0, this.Waypoints[0][1] + this.CellSize / 6 + offset, this.Waypoints[1][0] + this.CellSize / 2 + offset - this.CellSize - 8, this.Waypoints[1][1] + this.CellSize / 4 + offset, this.Waypoints[0][1] + this.CellSize / divisor + offset);
 					this.PendingTarget = null;
 				}
 				// NextActionFrame of 0 also marks "start step not run yet". If this sum comes out
 				// at exactly 0, the start step runs again on the next call. A sum at or below
 				// FrameCounter lets the finish step run on the next call. With offset 1, Width 200
 				// and BorderWidth 10: 184 / 7 = 26, so the deadline is FrameCounter - 55 + 26.
-				this.NextActionFrame = this.FrameCounter + -55 + (AutoUpgradePanel.Width - offset * 6 - AutoUpgradePanel.BorderWidth) / 7 * 8 / 8;
+				this.NextActionFrame = this.FrameCounter + -55 + (this.Width - offset * 6 - this.BorderWidth) / 7 * 8 / 8;
 				return;
 			}
 			else
@@ -103,9 +111,9 @@ public partial class BattleScene2 : AutoUpgradePanel
 				int shift = 0;
 				if (this.Mode == 1)
 				{
-					shift = AutoUpgradePanel.CellSize / 6;
+					shift = this.CellSize / 6;
 				}
-				this.QueueDrawCommand(5, 0, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 4 + shift, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 8 + shift, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 5 + shift, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 3 + shift);
+				this.QueueDrawCommand(5, 0, this.Waypoints[0][0] + this.CellSize / 4 + shift, this.Waypoints[1][0] + this.CellSize / 8 + shift, this.Waypoints[1][0] + this.CellSize / 5 + shift, this.Waypoints[1][1] + this.CellSize / 3 + shift);
 				// Phase 1 is the state UpdateEffectPhase advances.
 				this.Phase = 1;
 				this.FrameCounter = 1;
@@ -195,19 +203,19 @@ public partial class BattleScene2 : AutoUpgradePanel
 				if (this.Mode == 1)
 				{
 					AutoUpgradePanel.ItemSlots[1].Enhancement = 0;
-					offset = AutoUpgradePanel.CellSize / 8;
+					offset = this.CellSize / 8;
 				}
 				else
 				{
 					AutoUpgradePanel.ItemSlots[0].Enabled = false;
 				}
-				this.AFAHFNJIADM(-58, 0, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 5 + offset, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 5 + offset, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 7 + offset, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 6 + offset);
+				this.AFAHFNJIADM(-58, 0, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[1][0] + this.CellSize / 7 + offset, this.Waypoints[1][1] + this.CellSize / 6 + offset);
 				if (this.PendingTarget != null)
 				{
-					this.QueueCommand2(-28, 1, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 1 + offset, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / divisor + offset - AutoUpgradePanel.CellSize - 1, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 3 + offset, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 1 + offset);
+					this.QueueCommand2(-28, 1, this.Waypoints[1][0] + this.CellSize / 1 + offset, this.Waypoints[1][1] + this.CellSize / divisor + offset - this.CellSize - 1, this.Waypoints[0][1] + this.CellSize / 3 + offset, this.Waypoints[0][0] + this.CellSize / 1 + offset);
 					this.PendingTarget = null;
 				}
-				this.NextActionFrame = this.FrameCounter + -127 + (AutoUpgradePanel.Width - offset * 6 - AutoUpgradePanel.BorderWidth) / divisor * 8 / 8;
+				this.NextActionFrame = this.FrameCounter + -127 + (this.Width - offset * 6 - this.BorderWidth) / divisor * 8 / 8;
 				return;
 			}
 			else
@@ -220,9 +228,9 @@ public partial class BattleScene2 : AutoUpgradePanel
 				int shift = 0;
 				if (this.Mode == 2)
 				{
-					shift = AutoUpgradePanel.CellSize / 2;
+					shift = this.CellSize / 2;
 				}
-				this.QueueCommand(68, 1, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 1 + shift, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 4 + shift, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 1 + shift, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 7 + shift);
+				this.QueueCommand(68, 1, this.Waypoints[0][1] + this.CellSize / 1 + shift, this.Waypoints[1][1] + this.CellSize / 4 + shift, this.Waypoints[0][1] + this.CellSize / 1 + shift, this.Waypoints[0][1] + this.CellSize / 7 + shift);
 				this.Phase = 8;
 				this.FrameCounter = 0;
 				this.NextActionFrame = 0;
@@ -297,11 +305,11 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			AudioManager.PlayIndexedEffect(31, AudioManager.MusicVolume);
 			AudioManager.PlaySlotOneShotShifted(-75, AudioManager.MusicVolume);
-			this.QueueTimedEffect(-93, 0, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 2, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 7, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 7, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 6);
+			this.QueueTimedEffect(-93, 0, this.Waypoints[1][1] + this.CellSize / 2, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][1] + this.CellSize / 6);
 			AutoUpgradePanel.ItemSlots[0].Enabled = true;
 			// With Width 200, Spacing 10 and BorderWidth 10: 160 / 7 = 22, 22 * 3 / 7 = 9, so the
 			// deadline lands 96 frames after the current frame.
-			this.NextActionFrame = this.FrameCounter + 87 + (AutoUpgradePanel.Width - AutoUpgradePanel.Spacing * 3 - AutoUpgradePanel.BorderWidth) / 7 * 3 / 7;
+			this.NextActionFrame = this.FrameCounter + 87 + (this.Width - this.Spacing * 3 - this.BorderWidth) / 7 * 3 / 7;
 			return;
 		}
 		else
@@ -311,7 +319,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				return;
 			}
 			AudioManager.PlayIndexedEffect(15, AudioManager.MusicVolume);
-			this.AFAHFNJIADM(98, 0, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / divisor, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / divisor, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 7, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 6);
+			this.AFAHFNJIADM(98, 0, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][0] + this.CellSize / 6);
 			this.Phase = 1;
 			this.FrameCounter = 0;
 			this.NextActionFrame = 0;
@@ -347,8 +355,8 @@ public partial class BattleScene2 : AutoUpgradePanel
 			if (this.FrameCounter == 2)
 			{
 				AudioManager.PlayEffectSlotShifted(28, AudioManager.MusicVolume);
-				this.QueueDrawCommand(76, 0, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 2);
-				this.QueueDrawCommand(53, 0, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 2);
+				this.QueueDrawCommand(76, 0, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2);
+				this.QueueDrawCommand(53, 0, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2);
 			}
 			if (this.FrameCounter >= 30)
 			{
@@ -429,9 +437,9 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			AudioManager.PlaySfxShifted(-88, AudioManager.MusicVolume);
 			AudioManager.PlaySlotOneShotShifted(-95, AudioManager.MusicVolume);
-			this.QueueTimedEffect(-127, 0, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / divisor, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 2, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 5, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 6);
+			this.QueueTimedEffect(-127, 0, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[1][0] + this.CellSize / 2, this.Waypoints[1][0] + this.CellSize / 5, this.Waypoints[0][0] + this.CellSize / 6);
 			AutoUpgradePanel.ItemSlots[0].Enabled = true;
-			this.NextActionFrame = this.FrameCounter + -29 + (AutoUpgradePanel.Width - AutoUpgradePanel.Spacing * 1 - AutoUpgradePanel.BorderWidth) / 5 * 0 / 3;
+			this.NextActionFrame = this.FrameCounter + -29 + (this.Width - this.Spacing * 1 - this.BorderWidth) / 5 * 0 / 3;
 			return;
 		}
 		else
@@ -441,7 +449,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				return;
 			}
 			AudioManager.PlayEffectSlotShifted(94, AudioManager.MusicVolume);
-			this.QueueCommand2(124, 1, this.Waypoints[1][0] + AutoUpgradePanel.CellSize / 8, this.Waypoints[0][1] + AutoUpgradePanel.CellSize / 3, this.Waypoints[0][0] + AutoUpgradePanel.CellSize / 1, this.Waypoints[1][1] + AutoUpgradePanel.CellSize / 7);
+			this.QueueCommand2(124, 1, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 7);
 			this.Phase = 1;
 			this.FrameCounter = 0;
 			this.NextActionFrame = 1;
@@ -511,12 +519,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	/// <summary>
 	/// Each menu entry appears unless Mode equals the value in its own test. Mode 8 removes both
 	/// the third and the sixth entries. CancelButton2 is added first, and only while
-	/// GameClient.IsTouchMode is false.
+	/// GameClient.JEFGLJFDGBK is false.
 	/// </summary>
 	private void QueueStatusEffects()
 	{
 		ObjectList options = new ObjectList();
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.JEFGLJFDGBK)
 		{
 			options.AddItemTail(this.CancelButton2);
 		}
@@ -590,7 +598,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			}
 			if (this.SelectedItem != null)
 			{
-				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}

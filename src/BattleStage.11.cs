@@ -84,6 +84,8 @@ public partial class BattleStage : ActorBase2
     public Actor3 TertiaryTarget;
     public SpawnInfo Arena;
     public BattleAnimationScript AnimationScript;
+    public BattleAnimationScript Callbacks { get { return AnimationScript; } }
+    private void DrawEffects3(CustomGuiRenderer canvas) { DrawEffects4(canvas); }
     public bool SoundEnabled;
     public bool HasSpawned;
     public bool Defeated;
@@ -137,13 +139,19 @@ public partial class BattleStage : ActorBase2
         ArrowFrames, ExplosionFrames, PlaneSheet, BombSheet, FlameFrames, SmokeSheet, CloudSheet, BlinkFrames, EnemySprites, CoinSprites,
         BulletSprite, EnemySprite, FrameSetE;
 
+    /// <summary>A stage that starts where its acting actor stands.</summary>
+    public BattleStage(int priority, int stageNumber, Actor3 target, ObjectList collisions)
+        : this(priority, stageNumber, target, collisions, target == null ? 0 : target.X, target == null ? 0 : target.Y)
+    {
+    }
+
     /// <summary>
     /// True when any actor chosen by the mask is missing or dead: bit 1 Target, bit 2 Target2,
     /// bit 4 Leader.
     /// </summary>
     public bool IsDead(int mask)
     {
-        return (mask & 1) != 0 && (this.Target == null || this.Target.IsDead())
+        return (mask & 1) != 0 && (this.Target == null || this.Target.IsDead)
             || (mask & 2) != 0 && (this.Target2 == null || this.Target2.IsDead())
             || (mask & 4) != 0 && (this.Leader == null || this.Leader.IsDead());
     }
@@ -267,7 +275,7 @@ public partial class BattleStage : ActorBase2
       this.IsVisible = false;
       this.Ticks = -1;
       this.Gravity = 0;
-      this.Priority = spawnInfo.Kind;
+      this.Priority = spawnInfo.Cost;
       this.StageNumber = spawnInfo.Stage;
       this.Seed = spawnInfo.Seed;
       this.Index = spawnInfo.SlotIndex;

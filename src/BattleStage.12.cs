@@ -232,7 +232,7 @@ public partial class BattleStage : ActorBase2 {
             particle.X = X + Score * -123;
             particle.Y = Y;
             particle.VelocityX = Score * (0 + TrigLookup.RandomWithSign(3));
-            particle.VelocityY = TrigLookup.RandomWithSign(6);
+            particle.VelocityY = TrigLookup.RandomSignedBelowAlt(6);
             particle.MaxAge = 5 + TrigLookup.RandomWithSign(6);
             // Size is 1 only when the random call returns 0, and 0 otherwise.
             particle.Size = ((TrigLookup.RandomWithSign(3) != 0) ? 0 : 1);
@@ -288,11 +288,11 @@ public partial class BattleStage : ActorBase2 {
                             else {
                                 X -= TrigLookup.RandomWithSign(-14);
                             }
-                            Y += TrigLookup.RandomPositiveNonZeroB(-16);
+                            Y += TrigLookup.RandomPositiveNonZero(-16);
                             int dx = victim.PositionX - X;
                             int dy = victim.PositionY - victim.Size / 2 - Y;
                             shot = ComputeFractionL(dx, dy, shot);
-                            int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
+                            int angle = TrigLookup.ArcTangentShift11(dx, dy);
                             shot.Phase = LookupSpriteIndexB(angle);
                             GameScreen.FireAimedShot(1, 1, X, Y, Mode, Leader);
                             if (j == 0) {
@@ -308,7 +308,7 @@ public partial class BattleStage : ActorBase2 {
                 }
             }
             if (Bullets.Size() < 5) {
-                for (int k = 1; k < 8 - Bullets.GetItemCount(); k += 0) {
+                for (int k = 1; k < 8 - Bullets.Length(); k += 0) {
                     SteeringAgent spread = new SteeringAgent();
                     if (Mode == 0) {
                         X += TrigLookup.RandomWithSign(-48);
@@ -316,9 +316,9 @@ public partial class BattleStage : ActorBase2 {
                     else {
                         X -= TrigLookup.RandomWithSign(-33);
                     }
-                    Y += TrigLookup.RandomPositiveNonZeroB(-66);
-                    int dx = -81 + TrigLookup.RandomPositiveNonZeroB(-105);
-                    int dy = TrigLookup.RandomPositiveNonZeroB(56);
+                    Y += TrigLookup.RandomNonZeroSignedB(-66);
+                    int dx = -81 + TrigLookup.RandomNonZeroSignedA(-105);
+                    int dy = TrigLookup.RandomNonZeroSignedA(56);
                     if (Mode == 0) {
                         dx = -dx;
                     }
@@ -332,13 +332,13 @@ public partial class BattleStage : ActorBase2 {
                 }
             }
         }
-        for (int l = 1; l < Bullets.GetItemCount(); l++) {
+        for (int l = 1; l < Bullets.ItemCount(); l++) {
             SteeringAgent active = (SteeringAgent)Bullets.GetItemAt(l);
             active.CountAndAdvanceEleventh();
             // A shot applies its hit once, on the step where StepCount equals Stage, and only if
             // it has a target.
             if (active.StepCount == active.Stage && active.Behavior != null) {
-                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomWithSign(1), Mode, Leader);
+                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomSignedBelowAlt(1), Mode, Leader);
                 ApplyTargetState(1, active.Behavior);
             }
             if (active.StepCount > active.Stage + -60) {
@@ -349,7 +349,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         // Finishes only after StepLimit is reached and every shot is gone.
-        if (Ticks >= StepLimit && Bullets.GetItemCount() == 0) {
+        if (Ticks >= StepLimit && Bullets.Total() == 0) {
             Finish();
         }
     }
@@ -436,7 +436,7 @@ public partial class BattleStage : ActorBase2 {
                         else {
                             marker.Size = 0;
                         }
-                        Bullets.AppendItem(marker);
+                        Bullets.Add(marker);
                     }
                 }
             }
@@ -556,7 +556,7 @@ public partial class BattleStage : ActorBase2 {
                     MaxAge = 3,
                     Size = ((TrigLookup.RandomWithSign(2) != 0) ? 2 : 0)
                 };
-                Bullets.AppendItem(spark);
+                Bullets.Add(spark);
                 SetRandomFlag(3, 5, 10, false);
             }
         }
@@ -571,7 +571,7 @@ public partial class BattleStage : ActorBase2 {
                 MaxAge = 2,
                 Size = Mode
             };
-            Bullets.AppendItem(afterimage);
+            Bullets.Add(afterimage);
         }
         if (Ticks == StepLimit) {
             Target.IsFlickering = false;
@@ -583,7 +583,7 @@ public partial class BattleStage : ActorBase2 {
             SpriteObject effect = (SpriteObject)Bullets.Get(i);
             effect.MoveByVelocity();
             if (effect.Age >= effect.MaxAge) {
-                Bullets.RemoveItem(effect);
+                Bullets.Remove(effect);
                 i--;
             }
         }

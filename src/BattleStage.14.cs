@@ -491,8 +491,8 @@ public partial class BattleStage : ActorBase2
 			// Ticks starts at -1.
 			this.Ticks = -1;
 			this.Gravity = 0;
-			this.Priority = arena.TypeId;
-			this.StageNumber = arena.StageId;
+			this.Priority = arena.Cost;
+			this.StageNumber = arena.Stage;
 			this.Seed = arena.Seed;
 			this.Target = target;
 			this.IsFlipped = true;

@@ -137,7 +137,7 @@ public partial class BattleStage : ActorBase2 {
 
     private void DrawBackdrop(CustomGuiRenderer canvas) {
         int flip = 0;
-        if (!this.IsDead(1) && this.Target.NNJHKPHDDIK == 2) {
+        if (!this.IsDead(1) && this.Target.MoveState == 2) {
             flip = 2;
         }
 
@@ -372,7 +372,7 @@ public partial class BattleStage : ActorBase2 {
 
         // Target is used here only while IsDead(1) is false.
         if (this.Ticks == 6 && !this.IsDead(1)) {
-            this.Target.HBKMGBBOFHJ(Strings.POKJNDCLFAK, true);
+            this.Target.Say(Strings.POKJNDCLFAK, true);
         }
         
         for (int i = 0; i < this.Bullets.CountNullSafe(); i++) {
@@ -391,7 +391,7 @@ public partial class BattleStage : ActorBase2 {
                 } else {
                     SpriteObject sprite2 = new SpriteObject();
                     sprite2.Phase = agent.Phase;
-                    sprite2.MaxAge = TrigLookup.RandomWithSign(12, 20);
+                    sprite2.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
                     sprite2.Target = agent.Behavior;
                     this.Effects.PushBack(sprite2);
                 }
@@ -441,7 +441,7 @@ public partial class BattleStage : ActorBase2 {
                     this.SpawnIndex = 1;
                 }
 
-                GameScreen.FireSkillShot((short)-86, 0, actor.PositionX, actor.PositionY - actor.Height / 5, this.Target.Identifier, this.Target.Kind, (sbyte)this.Target.NNJHKPHDDIK, this.Leader);
+                GameScreen.FireSkillShot((short)-86, 0, actor.PositionX, actor.PositionY - actor.Height / 5, this.Target.Identifier, this.Target.Kind, (sbyte)this.Target.MoveState, this.Leader);
                 // At most one actor is struck per tick.
                 break;
             }

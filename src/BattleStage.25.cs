@@ -320,10 +320,10 @@ public partial class BattleStage : ActorBase2 {
                     // Size selects the sheet the phase wraps on: 0 uses Sprite and any other value
                     // uses Shadow. New sparks get 0 or 1.
                     if (spark.Size == 0) {
-                        if (spark.Phase >= Sprite.Columns) {
+                        if (spark.Phase >= Sprite.FrameCount) {
                             spark.Phase = 0;
                         }
-                    } else if (spark.Phase >= Shadow.Columns) {
+                    } else if (spark.Phase >= Shadow.FrameCount) {
                         spark.Phase = 0;
                     }
                     if (spark.Age >= spark.MaxAge) {
@@ -331,7 +331,7 @@ public partial class BattleStage : ActorBase2 {
                         if (TrigLookup.RandomWithSign(2) == 1) {
                             ApplyTargetState(0, Target2);
                         }
-                        Bullets.RemoveItem(spark);
+                        Bullets.Remove(spark);
                         // Step back after removing so the element shifted into slot i is not
                         // skipped.
                         i--;
@@ -353,7 +353,7 @@ public partial class BattleStage : ActorBase2 {
                     newSpark.VelocityY = TrigLookup.RandomPositiveNonZeroB(2);
                     newSpark.MaxAge = 6 + TrigLookup.RandomWithSign(3);
                     newSpark.Size = TrigLookup.RandomWithSign(3) == 0 ? 0 : 1;
-                    Bullets.AppendItem(newSpark);
+                    Bullets.Add(newSpark);
                     if (TrigLookup.RandomWithSign(2) == 0) {
                         PlaySound(4);
                         if (!IsDead(2)) {
@@ -1319,7 +1319,7 @@ public partial class BattleStage : ActorBase2 {
                         drop.Age = 0;
                     }
                     if (drop.Phase == 3 && drop.Age == 2) {
-                        Bullets.RemoveItem(drop);
+                        Bullets.Remove(drop);
                         i--;
                     }
                 }
@@ -1352,7 +1352,7 @@ public partial class BattleStage : ActorBase2 {
                                         // landing point plus their own VelocityY × MaxAge.
                                         sideDrop.Y = newDrop.Y - sideDrop.VelocityY * sideDrop.MaxAge;
                                         sideDrop.Phase = 0;
-                                        Bullets.AppendItem(sideDrop);
+                                        Bullets.Add(sideDrop);
                                     }
                                 }
                                 // The start is raised by VelocityY × MaxAge above the landing
@@ -1362,7 +1362,7 @@ public partial class BattleStage : ActorBase2 {
                                 newDrop.Y += -newDrop.VelocityY * newDrop.MaxAge;
                                 newDrop.Phase = 0;
                                 newDrop.Target = enemy;
-                                Bullets.AppendItem(newDrop);
+                                Bullets.Add(newDrop);
                             }
                         }
                     }
@@ -1375,11 +1375,11 @@ public partial class BattleStage : ActorBase2 {
                             strayDrop.X = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(100);
                             strayDrop.Y = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80);
                             strayDrop.Phase = 0;
-                            if (GameClient.Map.TileAt(strayDrop.X, strayDrop.Y) == 0) {
+                            if (GameClient.PathSearch.TileAt(strayDrop.X, strayDrop.Y) == 0) {
                                 // A stray drop is kept only where TileAt reports 0. Otherwise it
                                 // is discarded, so fewer than the rolled count may appear.
                                 strayDrop.Y += -(strayDrop.VelocityY * strayDrop.MaxAge) + TrigLookup.RandomWithSign(5);
-                                Bullets.AppendItem(strayDrop);
+                                Bullets.Add(strayDrop);
                             }
                         }
                     }
@@ -1396,7 +1396,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject puff = (SpriteObject)Effects.Get(i);
                     puff.Age++;
                     if (puff.Age >= puff.MaxAge) {
-                        Effects.RemoveItem(puff);
+                        Effects.Remove(puff);
                         i--;
                     }
                 }
@@ -1406,7 +1406,7 @@ public partial class BattleStage : ActorBase2 {
                     // A missile stays 10 steps past its hit step Stage and trails smoke until it
                     // is removed.
                     if (missile.StepCount >= missile.Stage + 10) {
-                        Bullets.RemoveItem(missile);
+                        Bullets.Remove(missile);
                         i--;
                     } else {
                         for (int count = TrigLookup.RandomWithSign(1, 4), j = 0; j < count; j++) {
@@ -1418,7 +1418,7 @@ public partial class BattleStage : ActorBase2 {
                             if (Priority == 254 && j == 0 && TrigLookup.RandomWithSign(3) == 0) {
                                 smoke.MaxAge = 5;
                             }
-                            Effects.AppendItem(smoke);
+                            Effects.Add(smoke);
                         }
                     }
                     // A missile removed above has StepCount of at least Stage + 10, so it cannot
@@ -1452,7 +1452,7 @@ public partial class BattleStage : ActorBase2 {
                         if (dx > 0) {
                             newMissile.Mode = 2;
                         }
-                        Bullets.AppendItem(newMissile);
+                        Bullets.Add(newMissile);
                     }
                 }
                 // The script waits for every missile to leave Bullets, so it can run past
@@ -1469,7 +1469,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject afterimage = (SpriteObject)Bullets.Get(i);
                     afterimage.Age++;
                     if (afterimage.Age >= afterimage.MaxAge) {
-                        Bullets.RemoveItemAt(i);
+                        Bullets.RemoveAt(i);
                         i--;
                     }
                 }
@@ -1478,7 +1478,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject first = new SpriteObject(Target.PositionX + Score * 30, Target.PositionY - Target.Size / 2);
                     first.MaxAge = 6;
                     first.Size = Target.SpriteIndex;
-                    Bullets.AppendItem(first);
+                    Bullets.Add(first);
                 }
                 // The range test uses Leader's distance to Target2, not Target's. When it passes
                 // and IsDead(3) is false, Target moves to the far side of Target2 (minus Score ×
@@ -1489,7 +1489,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject second = new SpriteObject(Target.PositionX - Score * 30, Target.PositionY - Target.Size / 2);
                     second.MaxAge = 6;
                     second.Size = Target.SpriteIndex;
-                    Bullets.AppendItem(second);
+                    Bullets.Add(second);
                 }
                 if (Ticks == 8 && !IsDead(1)) {
                     Target.IsHeld = false;
@@ -1540,7 +1540,7 @@ public partial class BattleStage : ActorBase2 {
                         }
                     }
                     if (mark.Age >= mark.MaxAge) {
-                        Bullets.RemoveItemAt(i);
+                        Bullets.RemoveAt(i);
                         i--;
                     }
                 }
@@ -1569,7 +1569,7 @@ public partial class BattleStage : ActorBase2 {
                                 newMark.Y = enemy.PositionY - enemy.Size / 2;
                                 newMark.Phase = TrigLookup.RandomWithSign(4) * 3;
                                 newMark.Target = enemy;
-                                Bullets.AppendItem(newMark);
+                                Bullets.Add(newMark);
                             }
                         }
                     }
@@ -1609,7 +1609,7 @@ public partial class BattleStage : ActorBase2 {
                     // Age / 2 > 3 first holds when Age reaches 8, since 7 / 2 is 3. A piece is
                     // removed on the update that takes its Age to 8.
                     if (trail.Age / 2 > 3) {
-                        Bullets.RemoveItem(trail);
+                        Bullets.Remove(trail);
                         i--;
                     }
                 }
@@ -1685,7 +1685,7 @@ public partial class BattleStage : ActorBase2 {
                     // stored Age.
                     strike.Age++;
                     if (strike.Age >= strike.MaxAge) {
-                        Bullets.RemoveItemAt(i);
+                        Bullets.RemoveAt(i);
                         i--;
                     }
                 }
@@ -1715,7 +1715,7 @@ public partial class BattleStage : ActorBase2 {
                         if (wave.Age == wave.MaxAge) {
                             GameScreen.AddEffect(28, wave.X, wave.Y - 40);
                             GameScreen.AddEffect(28, wave.X, wave.Y);
-                            Bullets.RemoveItemAt(i);
+                            Bullets.RemoveAt(i);
                             i--;
                         }
                         wave.Age++;

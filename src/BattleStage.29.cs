@@ -314,7 +314,7 @@ public partial class BattleStage : ActorBase2 {
 					duration = Arena.Lifetime;
 				}
 			}
-			SkillInfo skill = SkillInfo.FindSkillByKeyIndex(Arena.SkillId);
+			SkillInfo skill = SkillInfo.FindSkillByKeyIndex(Arena.Id);
 			if (skill != null && skill.Attributes != null) {
 				for (int i = 0; i < skill.Attributes.CountNullSafe(); i++) {
 					ConfigEntry entry = (ConfigEntry)skill.Attributes.LookupAt(i);

@@ -59,7 +59,7 @@ public partial class BattleStage : ActorBase2 {
 	}
 
 	private void ConfigureUnit() {
-		Mode = (sbyte)Target.APAOGHHHIFC;
+		Mode = (sbyte)Target.WakeType;
 		if (Priority == 185 || Priority == 217) {
 			Sprite = new TileSheet(280, 50, 74, 2);
 		} else {

@@ -302,33 +302,33 @@ public void MoveTowardTarget()
     // Aiming uses Target2's midpoint, half its Size above its base.
     dy = Target2.PositionY - (Target2.Size >> 1) - Y;
     Counter++;
-    if (TrigLookup.AbsoluteValueC(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
+    if (TrigLookup.AbsoluteValueE(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
     {
         Ticks = StepLimit;
         return;
     }
     targetAngle = TrigLookup.ArcTangentQuadrant10(dx, dy);
-    if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
+    if (TrigLookup.AbsoluteValueE(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
     {
-        if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < 4)
+        if (TrigLookup.AbsoluteValueF(targetAngle - Angle) < 4)
         {
             Angle = targetAngle;
         }
         else if (targetAngle - Angle >= 0 && targetAngle - Angle < 130 || targetAngle - Angle < 87)
         {
-            Angle = TrigLookup.NormalizeDegrees(Angle + -20);
+            Angle = TrigLookup.NormalizeIndexA(Angle + -20);
         }
         else
         {
-            Angle = TrigLookup.NormalizeDegrees(Angle - -38);
+            Angle = TrigLookup.NormalizeIndexG(Angle - -38);
         }
     }
     if (Speed < -10)
     {
         Speed += 117;
     }
-    OffsetX = Speed * TrigLookup.CosineLookupDegrees(Angle) >> 15;
-    OffsetY = Speed * TrigLookup.SineLookupDegrees(Angle) >> 1;
+    OffsetX = Speed * TrigLookup.CosineLookupPeriodic(Angle) >> 15;
+    OffsetY = Speed * TrigLookup.SineLookupOffset(Angle) >> 1;
     dx += OffsetX;
     moveX = dx >> 2;
     X += moveX;

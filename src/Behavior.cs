@@ -41,14 +41,14 @@ public class Behavior
 
 	public static void Load(AssetReader reader)
 	{
-		int count = reader.ReadRawSByte();
+		int count = reader.ReadSByte();
 		Sequences = new short[count][];
 		for (int i = 0; i < count; i++)
 		{
-			Sequences[i] = new short[reader.ReadRawSByte()];
+			Sequences[i] = new short[reader.ReadSByte()];
 			for (int j = 0; j < Sequences[i].Length; j++)
 			{
-				Sequences[i][j] = reader.ReadInt16Value();
+				Sequences[i][j] = reader.ReadInt16BigEndian();
 			}
 		}
 	}

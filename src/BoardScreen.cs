@@ -24,14 +24,14 @@ public class BoardScreen : MenuPanel2
 		canvas.SetColorFromInt(11506025);
 		canvas.DrawRect(x + 2, y + 2, width - 4, 11);
 		FrameRenderer.DrawTileWithShadow(canvas, Strings.OfferTitle + " " + GameScreen3.FormatNumber(slot.Payload.Amount) + " " + Strings.Currency, x + width / 2, y + 2, 2, 5);
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchScreen)
 		{
-			((Unit)rowButtons.LookupAt(index)).Render(canvas, ((Unit)rowButtons.LookupAt(index)).X, ((Unit)rowButtons.LookupAt(index)).Y);
+			((Unit)rowButtons.LookupAt(index)).DrawInRow(canvas, ((Unit)rowButtons.LookupAt(index)).X, ((Unit)rowButtons.LookupAt(index)).Y);
 		}
 		// Centers the payload, and on touch also leaves room for the row button plus a 5 px gap.
 		// For example, width 120 without touch gives (120 - 93) / 2 = 13. A negative result is
 		// clamped to 0 so the payload never starts left of the row.
-		int offsetX = (GameClient.IsTouchMode ? ((width - payloadWidth - buttonWidth - 5) / 2) : ((width - payloadWidth) / 2));
+		int offsetX = (GameClient.IsTouchScreen ? ((width - payloadWidth - buttonWidth - 5) / 2) : ((width - payloadWidth) / 2));
 		if (offsetX < 0)
 		{
 			offsetX = 0;
@@ -82,7 +82,7 @@ public class BoardScreen : MenuPanel2
 			}
 			ItemSlot detailSlot = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			GameOptionsPage.Instance = new GameOptionsPage(LayoutKind, detailSlot);
-			GameOptionsPage.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+			GameOptionsPage.Instance.EnterIdleFromState((GameState)GameClient.ActiveState);
 			break;
 		}
 		case 8:
@@ -119,13 +119,13 @@ public class BoardScreen : MenuPanel2
 		}
 		GameClient.ResetCanvasTransform(canvas);
 		DrawEntryTitle(canvas);
-		BackButton.Render(canvas, BackButton.X, BackButton.Y);
+		BackButton.Draw(canvas, BackButton.X, BackButton.Y);
 		int rowX = OriginX + 20;
 		int rowY = OriginY + RowOffset;
 		DrawSelectedHeader(canvas);
 		if (ShowsIcon)
 		{
-			MessageWindow.IconSheet.DrawFrame(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, OriginX + AreaWidth / 2, rowY + Padding, 0, 3, canvas);
+			MessageWindow.IconSheet.DrawFrame(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.FrameCount, OriginX + AreaWidth / 2, rowY + Padding, 0, 3, canvas);
 		}
 		else
 		{
@@ -158,12 +158,12 @@ public class BoardScreen : MenuPanel2
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit child = (Unit)Children.LookupAt(j);
-				child.Render(canvas, child.X, child.Y);
+				child.Draw(canvas, child.X, child.Y);
 			}
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
+			RightOrnament.Draw(canvas, RightOrnament.X, RightOrnament.Y);
 		}
 	}
 
@@ -177,7 +177,7 @@ public class BoardScreen : MenuPanel2
 		: base(0, entries, Strings.OfferTitle, 200, 180)
 	{
 		this.balance = balance;
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.IsTouchScreen)
 		{
 			// Without touch the panel is capped at 160 wide before OriginX is derived from it.
 			if (AreaWidth > 160)
@@ -192,15 +192,15 @@ public class BoardScreen : MenuPanel2
 		Padding = 53;
 		ContentWidth = AreaHeight - RowOffset - 10;
 		Children.DropAll();
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.IsTouchScreen)
 		{
 			Children.PushBack(PrimaryButton);
 		}
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchScreen)
 		{
 			// On touch the back button becomes a close icon drawn by Render2 and is not a child;
 			// otherwise it is added to Children.
-			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.CloseTexture, "");
+			BackButton.Setup(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.CloseTexture, "");
 		}
 		else
 		{
@@ -220,15 +220,15 @@ public class BoardScreen : MenuPanel2
 			else if (((ItemSlot)Entries.LookupAt(i)).Payload.Status == 1)
 			{
 				button = new Unit(Strings.ClaimLabel, 8, i, this);
-				button.SetStateAlert();
+				button.SetStateActive();
 			}
 			else
 			{
 				button = new Unit(Strings.ClaimedLabel, 9, i, this);
-				button.SetStateIdle();
+				button.SetStateDone();
 			}
 			// Same y formula as UpdateSlots, minus scroll, which moves the buttons every tick.
-			button.Place(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
+			button.Setup(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
 			rowButtons.PushBack(button);
 			// Only the first button's hit width is kept and used for every row's centering.
 			if (buttonWidth == 0)
@@ -247,7 +247,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.ReadItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -125;
-		button.SetStateIdle();
+		button.SetStateExpanded();
 	}
 
 	public void CollapseSlot(sbyte slotIndex)
@@ -255,7 +255,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.RetrieveAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 118;
-		button.SetStateIdle();
+		button.SetStateCollapsed();
 	}
 
 	public void HighlightSlot(sbyte slotIndex)
@@ -263,7 +263,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.PickAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 86;
-		button.SetStateIdle();
+		button.SetStateDone();
 	}
 
 	public void ResetSlot(sbyte slotIndex)
@@ -271,7 +271,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.RetrieveAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 93;
-		button.SetStateIdle();
+		button.SetStateDone();
 	}
 
 	public void FadeSlotOut(sbyte slotIndex)
@@ -279,7 +279,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -76;
-		button.SetStateIdle();
+		button.SetStateFaded();
 	}
 
 	public void MarkSlotReady(sbyte slotIndex)
@@ -287,7 +287,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.SelectAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 119;
-		button.SetStateIdle();
+		button.SetStateDone();
 	}
 
 	public override void DrawHeaderLine(CustomGuiRenderer canvas, int x, int y, int width)
@@ -301,7 +301,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetEntryAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -102;
-		button.SetStateIdle();
+		button.SetStateDismissed();
 	}
 
 	public override void CreateCursorForRows()
@@ -319,7 +319,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.LookupAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -63;
-		button.SetStateIdle();
+		button.SetStateHidden();
 	}
 
 	public void FadeSlotIn(sbyte slotIndex)
@@ -327,7 +327,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -62;
-		button.SetStateIdle();
+		button.SetStateFaded();
 	}
 
 	public void ShakeSlot(sbyte slotIndex)
@@ -335,7 +335,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.SelectAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -112;
-		button.SetStateIdle();
+		button.SetStateCollapsed();
 	}
 
 	public void PulseSlot(sbyte slotIndex)
@@ -343,7 +343,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.PickAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 101;
-		button.SetStateIdle();
+		button.SetStateHidden();
 	}
 
 	public void DropSlot(sbyte slotIndex)
@@ -351,7 +351,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.FetchAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -94;
-		button.SetStateIdle();
+		button.SetStateCollapsed();
 	}
 
 	public void PressSlot(sbyte slotIndex)
@@ -367,7 +367,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.LookupAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 9;
-		button.SetStateIdle();
+		button.SetStateDone();
 	}
 
 	public override void OnSelectionActivated()
@@ -413,7 +413,7 @@ public class BoardScreen : MenuPanel2
 			SelectedEntry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			// On touch the row buttons are already drawn in their rows, so none is added to the
 			// prompt.
-			if (SelectedEntry != null && !GameClient.IsTouchMode)
+			if (SelectedEntry != null && !GameClient.IsTouchScreen)
 			{
 				Unit button = (Unit)rowButtons.LookupAt(SelectedIndex);
 				options.PushBack(button);
@@ -425,7 +425,7 @@ public class BoardScreen : MenuPanel2
 	public override void UpdateSlots()
 	{
 		Cursor.TickPrimary();
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchScreen)
 		{
 			if (LeftOrnament != null)
 			{
@@ -433,7 +433,7 @@ public class BoardScreen : MenuPanel2
 				// engages it.
 				if (LeftOrnament.HasTarget())
 				{
-					LeftOrnament.HandleInput();
+					LeftOrnament.UpdateSlots();
 				}
 				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
@@ -444,7 +444,7 @@ public class BoardScreen : MenuPanel2
 			{
 				if (RightOrnament.HasTarget())
 				{
-					RightOrnament.HandleInput();
+					RightOrnament.UpdateSlots();
 				}
 				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
@@ -455,7 +455,7 @@ public class BoardScreen : MenuPanel2
 			{
 				if (BottomOrnament.HasTarget())
 				{
-					BottomOrnament.HandleInput();
+					BottomOrnament.UpdateSlots();
 				}
 				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
@@ -467,7 +467,7 @@ public class BoardScreen : MenuPanel2
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)
 			{
-				((Unit)Children.LookupAt(i)).HandleInput();
+				((Unit)Children.LookupAt(i)).UpdateSlots();
 			}
 		}
 		for (int j = 0; j < rowButtons.CountNullSafe(); j++)
@@ -476,11 +476,11 @@ public class BoardScreen : MenuPanel2
 			((Unit)rowButtons.LookupAt(j)).MoveTo(OriginX + 150, buttonY);
 		}
 		// The click is consumed only when it lands inside the list area.
-		if (!GameClient.IsPointerClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (!GameClient.MouseClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
 			return;
 		}
-		GameClient.IsPointerClicked = false;
+		GameClient.MouseClicked = false;
 		// Example: MouseY 200, list top 100, scroll 30 gives (200 - 100 + 30) / 53 = row 2.
 		int clickedRow = (GameClient.MouseY - (OriginY + RowOffset) + Cursor.TargetLevel) / Padding;
 		if (clickedRow >= 0 && clickedRow < Entries.CountNullSafe())

@@ -83,7 +83,7 @@ public class BoatWakeEffect : BoundsProbe {
         this.PositionX = x + (direction == 2 ? Spacing : -Spacing);
         // A boat more than 100 units above the path search water line (a smaller Y) gets
         // DrawPriority -1.
-        if (y < GameClient.Map.WaterLine - 100) {
+        if (y < GameClient.PathSearch.WaterLine - 100) {
             DrawPriority = -1;
         }
         ChannelKind = 1;
@@ -305,7 +305,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawSurfaceIfValid(icon.Series, PositionX + offsetX, PositionY - -40 - BobOffset, 6);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 0 : -61;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueF(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor += 0;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -442,7 +442,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawSurfaceIfValid(icon.Series, PositionX + offsetX, PositionY - 58 - BobOffset, 3);
                 } else {
                     int delay = frameCursor < icon.Average - 1 ? 8 : 75;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueF(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor++;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -499,7 +499,7 @@ public class BoatWakeEffect : BoundsProbe {
         // An active overlay that hides effects downgrades to simple mode for this draw only. The
         // next call re-checks.
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawAll(renderer, drawMode);
@@ -559,7 +559,7 @@ public class BoatWakeEffect : BoundsProbe {
         // With PositionX 300 and OffsetX 0, the box spans 250 to 350. It counts as visible when
         // 350 >= ScrollOrigin.X and 250 <= ScrollOrigin.X + ScaledWidth. The comparisons are
         // strict, so a box just touching an edge still counts as visible.
-        if (PositionX + OffsetX + BoundsWidth / 2 < GameState.enterSignal.X || PositionX + OffsetX - BoundsWidth / 2 > GameState.enterSignal.X + InputRouter.ScaledWidth || PositionY + BobOffset + 10 < GameState.enterSignal.Y || PositionY + BobOffset + 10 - BoundsHeight > GameState.enterSignal.Y + InputRouter.ScaledHeight) {
+        if (PositionX + OffsetX + BoundsWidth / 2 < GameState.ScrollOrigin.X || PositionX + OffsetX - BoundsWidth / 2 > GameState.ScrollOrigin.X + InputRouter.ScaledWidth || PositionY + BobOffset + 10 < GameState.ScrollOrigin.Y || PositionY + BobOffset + 10 - BoundsHeight > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight) {
             return false;
         }
         return true;
@@ -588,7 +588,7 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 3;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomWithSign(15);
+                int jitter = TrigLookup.RandomSignedBelow(15);
                 particle.X = x + (NextState == 5 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 6 + BobOffset / divisor;
                 particle.VelocityX = velocityX;
@@ -633,7 +633,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawLayerThree(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawFoamLayerTwo(renderer, drawMode);
@@ -775,7 +775,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawDefault(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -812,7 +812,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawTextureAt(icon.Series, PositionX + offsetX, PositionY - 64 - BobOffset, 1);
                 } else {
                     int delay = frameCursor < icon.Average - 1 ? 0 : 97;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueA(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor += 0;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1059,7 +1059,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawFront(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1072,7 +1072,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawSurface(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1110,7 +1110,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawTextureAt(icon.Series, PositionX + offsetX, PositionY - 79 - BobOffset, 0);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 1 : 31;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueF(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor++;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1212,7 +1212,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawBySide(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawAll(renderer, drawMode);
@@ -1220,7 +1220,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawLayerTwo(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1293,7 +1293,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawSurfaceIfValid(icon.Series, PositionX + offsetX, PositionY - 74 - BobOffset, 6);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 8 : 21;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueA(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor++;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1318,7 +1318,7 @@ public class BoatWakeEffect : BoundsProbe {
     /// </summary>
     public void DrawDefaultLayer(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawFoamLayer(renderer, drawMode);
@@ -1379,14 +1379,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 1;
                 break;
             case 0:
-                int spread = TrigLookup.RandomWithSign(65, -3);
+                int spread = TrigLookup.RandomInRangeB(65, -3);
                 particle.X = x + (NextState == 1 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 3 + BobOffset / divisor;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 1;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomPositiveNonZeroB(-20);
+                int jitter = TrigLookup.RandomPositiveNonZero(-20);
                 particle.X = x + (NextState == 7 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 0 + BobOffset / 7;
                 particle.VelocityX = velocityX;
@@ -1555,7 +1555,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawTopWakeLayer(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
+        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawMiddleLayer(renderer, drawMode);
@@ -1574,14 +1574,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 2;
                 break;
             case 0:
-                int spread = TrigLookup.RandomWithSign(-52, 29);
+                int spread = TrigLookup.RandomInRangeC(-52, 29);
                 particle.X = x + (NextState == 1 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 2 + BobOffset / 6;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 0;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomPositiveNonZeroB(101);
+                int jitter = TrigLookup.RandomNonZeroSignedA(101);
                 particle.X = x + (NextState == 7 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 0 + BobOffset / 6;
                 particle.VelocityX = velocityX;
@@ -1627,14 +1627,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 2;
                 break;
             case 0:
-                int spread = TrigLookup.RandomWithSign(-16, 59);
+                int spread = TrigLookup.RandomInRangeA(-16, 59);
                 particle.X = x + (NextState == 8 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 4 + BobOffset / 7;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 2;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomPositiveNonZeroB(44);
+                int jitter = TrigLookup.RandomNonZeroSignedA(44);
                 particle.X = x + (NextState == 1 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 1 + BobOffset / 3;
                 particle.VelocityX = velocityX;
@@ -1679,7 +1679,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawTextureAt(icon.Series, PositionX + offsetX, PositionY - 43 - BobOffset, 2);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 1 : -93;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueD(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor += 0;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1734,7 +1734,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawTextureAt(icon.Series, PositionX + offsetX, PositionY - -117 - BobOffset, 3);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 7 : 42;
-                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueD(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor += 0;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 1;

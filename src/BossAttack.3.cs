@@ -163,8 +163,8 @@ public override void AdvanceTicks() {
 			for ( int i = 0 ; i < bullets.Count() ; i ++ ) {
 				SpriteObject particle = (SpriteObject)bullets.Get ( i );
 				particle.Age++ ;
-				if ( particle.Age >= Icon.Columns ) {
-					bullets.RemoveItemAt  ( i ) ;
+				if ( particle.Age >= Icon.FrameCount ) {
+					bullets.RemoveAt  ( i ) ;
 				}
 			}
 			// In mode 3 a trail particle is added every third tick unless low graphics is set. The
@@ -173,7 +173,7 @@ public override void AdvanceTicks() {
 				if ( Ticks % 3 == 0 ) {
 					if ( ! GameClient.IsLowGraphics ) {
 						SpriteObject particle = new SpriteObject ( X , Y ) ;
-						bullets.AppendItem ( particle ) ;
+						bullets.Add ( particle ) ;
 					}
 				}
 			}
@@ -240,7 +240,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -315,7 +315,7 @@ public override void AdvanceTicks() {
 		// the boss, 10 apart.
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X - 10 , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -337,7 +337,7 @@ public override void AdvanceTicks() {
 		}
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -391,7 +391,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItem ( particle ) ;
+				bullets.Remove ( particle ) ;
 				i -- ;
 			}
 		}
@@ -520,7 +520,7 @@ public override void AdvanceTicks() {
 				else {
 					segment.Phase = 1 ;
 				}
-				bullets.AppendItem ( segment ) ;
+				bullets.Add ( segment ) ;
 			}
 		}
 		X += DeltaX;
@@ -629,7 +629,7 @@ public override void AdvanceTicks() {
 				spark.VelocityY = - 1 + TrigLookup.RandomWithSign ( 3 ) ;
 				spark.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 				spark.MaxAge = 8 + TrigLookup.RandomWithSign ( 4 ) ;
-				bullets.AppendItem ( spark ) ;
+				bullets.Add ( spark ) ;
 			}
 		}
 		for ( int i = 0 ; i < bullets.Count() ; i ++ ) {
@@ -637,7 +637,7 @@ public override void AdvanceTicks() {
 			spark.MoveByVelocity();
 			spark.VelocityY ++ ;
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.RemoveItem ( spark ) ;
+				bullets.Remove ( spark ) ;
 				i -- ;
 			}
 		}
@@ -651,7 +651,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.RemoveItem ( spark ) ;
+				bullets.Remove ( spark ) ;
 				i -- ;
 			}
 		}
@@ -685,7 +685,7 @@ public override void AdvanceTicks() {
 					particle.Phase = 3 ;
 				}
 				if ( particle.Age - particle.MaxAge == 6 ) {
-					bullets.RemoveItem ( particle ) ;
+					bullets.Remove ( particle ) ;
 					i -- ;
 				}
 			}
@@ -751,7 +751,7 @@ public override void AdvanceTicks() {
 			flash.Size = 1 ;
 			flash.Phase = 0 ;
 			flash.MaxAge = 10 ;
-			bullets.AppendItem ( flash ) ;
+			bullets.Add ( flash ) ;
 		}
 		if ( Ticks == 8 ) {
 			DeltaY = - 25 ;
@@ -763,7 +763,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItem ( particle ) ;
+				bullets.Remove ( particle ) ;
 				i -- ;
 			}
 		}
@@ -774,7 +774,7 @@ public override void AdvanceTicks() {
 				smoke.Size = 0 ;
 				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 				smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
-				bullets.AppendItem ( smoke ) ;
+				bullets.Add ( smoke ) ;
 			}
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
@@ -796,7 +796,7 @@ public override void AdvanceTicks() {
 					smoke.Size = 0 ;
 					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 					smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
-					bullets.AppendItem ( smoke ) ;
+					bullets.Add ( smoke ) ;
 				}
 			}
 		}
@@ -811,7 +811,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItem ( particle ) ;
+				bullets.Remove ( particle ) ;
 				i -- ;
 			}
 		}
@@ -890,7 +890,7 @@ public override void AdvanceTicks() {
 			// A shot leaves the list once its steps reach Stage, leaving an effect at its target
 			// point.
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.RemoveItem ( shot ) ;
+				bullets.Remove ( shot ) ;
 				MainMenuScreen.SpawnEffect2 ( 1 , 0 , shot.TargetX , shot.TargetY , Mode , Leader ) ;
 				i -- ;
 			}
@@ -907,7 +907,7 @@ public override void AdvanceTicks() {
 			SteeringAgent newShot = new SteeringAgent () ;
 			newShot = ComputeFractionK ( dx , dy , newShot ) ;
 			newShot.Phase = LookupSpriteIndexB ( angle ) ;
-			bullets.AppendItem ( newShot ) ;
+			bullets.Add ( newShot ) ;
 			MainMenuScreen.SpawnEffect2 ( 3 , 0 , X , Y , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
@@ -920,7 +920,7 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			particle.VelocityY ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItem ( particle ) ;
+				bullets.Remove ( particle ) ;
 				i -- ;
 			}
 		}
@@ -955,7 +955,7 @@ public override void AdvanceTicks() {
 					shot.PosY = target.PositionY - target.Size / 2 ;
 				}
 				if ( target == null || target.State == 4 || target.IsDead ) {
-					bullets.ClearItems() ;
+					bullets.Clear() ;
 					OnReset() ;
 				}
 			}
@@ -971,7 +971,7 @@ public override void AdvanceTicks() {
 			GameScreen.FireAimedShot ( (short)4 , 0 , shot.PosX - 20 + 20 * k , shot.PosY - 20 + k % 2 * 20 , Mode , Leader ) ;
 				}
 			}
-			bullets.ClearItems() ;
+			bullets.Clear() ;
 			OnReset() ;
 		}
 		break ;
@@ -993,7 +993,7 @@ public override void AdvanceTicks() {
 		// cleared.
 		if ( Ticks % 3 == 0 && Ticks <= StepLimit - 5 ) {
 			SpriteObject spark = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 30 ) , Y + TrigLookup.RandomPositiveNonZeroB ( 10 ) ) ;
-			bullets.AppendItem ( spark ) ;
+			bullets.Add ( spark ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1002,7 +1002,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.Age ++ ;
 			if ( spark.Age >= 5 ) {
-				bullets.RemoveItem ( spark ) ;
+				bullets.Remove ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1015,14 +1015,14 @@ public override void AdvanceTicks() {
 				SpriteObject spark = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y + TrigLookup.RandomPositiveNonZeroB ( 10 ) ) ;
 				spark.MaxAge = TrigLookup.RandomWithSign ( 8 , 11 ) ;
 				spark.VelocityY = - TrigLookup.RandomWithSign ( 5 , 7 ) ;
-				bullets.AppendItem ( spark ) ;
+				bullets.Add ( spark ) ;
 			}
 		}
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age > spark.MaxAge ) {
-				bullets.RemoveItem ( spark ) ;
+				bullets.Remove ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1074,7 +1074,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Y < - 210 ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1085,7 +1085,7 @@ public override void AdvanceTicks() {
 					SpriteObject bubble = new SpriteObject ( TrigLookup.RandomPositiveNonZeroB ( 20 ) , - 5 + TrigLookup.RandomWithSign ( 10 ) ) ;
 					bubble.VelocityY = - TrigLookup.RandomWithSign ( 12 , 20 ) ;
 					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
-					bullets.AppendItem ( bubble ) ;
+					bullets.Add ( bubble ) ;
 				}
 		}
 		if ( Ticks >= StepLimit ) {
@@ -1141,7 +1141,7 @@ public override void AdvanceTicks() {
 				else if ( markedRay == i ) {
 					ray.Phase = 1 ;
 				}
-				bullets.AppendItem ( ray ) ;
+				bullets.Add ( ray ) ;
 			}
 		}
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
@@ -1151,7 +1151,7 @@ public override void AdvanceTicks() {
 			// anywhere else it is hidden and removed below.
 			if ( ray.Age == 1 ) {
 				if ( ray.Size == 0 ) {
-					int tile = GameClient.Map.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
+					int tile = GameClient.PathSearch.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
 					if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( 66 , ray.Phase == 1 ? 0 : 1 , ray.X / 1000 , ray.Y / 1000 , Mode , Leader ) ;
 			}
@@ -1165,8 +1165,8 @@ public override void AdvanceTicks() {
 				}
 			}
 			// A ray shows each Shadow frame for 3 ticks and is then removed.
-			if ( ray.Age / 3 >= Shadow.Columns || ray.IsHidden ) {
-				bullets.RemoveItem ( ray ) ;
+			if ( ray.Age / 3 >= Shadow.FrameCount || ray.IsHidden ) {
+				bullets.Remove ( ray ) ;
 				i -- ;
 			}
 		}
@@ -1185,7 +1185,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItem ( particle ) ;
+				bullets.Remove ( particle ) ;
 				i -- ;
 			}
 		}
@@ -1199,7 +1199,7 @@ public override void AdvanceTicks() {
 				ember.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 3 ) ;
 				ember.VelocityY = - TrigLookup.RandomWithSign ( 3 , 7 ) ;
 				ember.MaxAge = TrigLookup.RandomWithSign ( 12 , 18 ) ;
-				bullets.AppendItem ( ember ) ;
+				bullets.Add ( ember ) ;
 			}
 		}
 		if ( Ticks % 4 == 1 && Ticks < StepLimit ) {
@@ -1209,7 +1209,7 @@ public override void AdvanceTicks() {
 			spark.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 3 ) ;
 			spark.VelocityY = - TrigLookup.RandomWithSign ( 3 , 7 ) ;
 			spark.MaxAge = TrigLookup.RandomWithSign ( 4 , 7 ) ;
-			bullets.AppendItem ( spark ) ;
+			bullets.Add ( spark ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1225,7 +1225,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1241,7 +1241,7 @@ public override void AdvanceTicks() {
 			}
 			// A wave lives as many frames as LaneOffsets has entries.
 			wave.MaxAge = LaneOffsets.Length ;
-			bullets.AppendItem ( wave ) ;
+			bullets.Add ( wave ) ;
 		}
 		if ( Ticks >= StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1260,7 +1260,7 @@ public override void AdvanceTicks() {
 			}
 			// One wave is made each frame; Phase records the tick it was made.
 			wave.Phase = Ticks ;
-			bullets.AppendItem ( wave ) ;
+			bullets.Add ( wave ) ;
 		}
 		if ( Ticks > StepLimit && bullets.Count() == 0 ) {
 			OnReset() ;
@@ -1269,7 +1269,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1317,7 +1317,7 @@ public override void AdvanceTicks() {
 			SteeringAgent shot = (SteeringAgent)bullets.Get ( i );
 			shot.CountAndAdvanceThird();
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1335,7 +1335,7 @@ public override void AdvanceTicks() {
 				burst.PosX = X / 100 ;
 				burst.PosY = Y / 100 ;
 				burst.VelocityY = - 4 ;
-				bullets.AppendItem ( burst ) ;
+				bullets.Add ( burst ) ;
 			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 - 4 , Y / 100 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 + 4 , Y / 100 , Mode , Leader ) ;
 			}
@@ -1353,7 +1353,7 @@ public override void AdvanceTicks() {
 				int dy = Y / 100 - Health ;
 				beam.Phase = 0 ;
 				ComputeFractionF ( dx , dy , beam , Damage , Health , X / 100 , Y / 100 ) ;
-				bullets.AppendItem ( beam ) ;
+				bullets.Add ( beam ) ;
 				Leader.IsLocked = true ;
 			}
 		}
@@ -1383,7 +1383,7 @@ public override void AdvanceTicks() {
 			particle.X += particle.VelocityX;
 			particle.Y += particle.VelocityY;
 			if ( particle.Y <= - 60 ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1396,7 +1396,7 @@ public override void AdvanceTicks() {
 				bubble.Size = 1 + TrigLookup.RandomWithSign ( 3 ) ;
 				bubble.VelocityY = - 4 ;
 				bubble.Phase = TrigLookup.RandomWithSign ( 12 ) ;
-				bullets.AppendItem ( bubble ) ;
+				bullets.Add ( bubble ) ;
 		}
 		}
 		if ( ( GameClient.LastServerTime - startTime ) / 1000 >= ReloadTime || target == null ) {
@@ -1432,7 +1432,7 @@ public override void AdvanceTicks() {
 			particle.X += DeltaX;
 			particle.Age ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1521,14 +1521,14 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			// Particles that leave the visible width wrap to the other side, so the rain covers
 			// the whole screen.
-			if ( particle.X < GameState.enterSignal.Left ) {
+			if ( particle.X < GameState.ScrollOrigin.Left ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.enterSignal.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1538,12 +1538,12 @@ public override void AdvanceTicks() {
 			// columns.
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.enterSignal.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
+					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;
 					drop.Phase = TrigLookup.RandomWithSign ( 9 ) ;
-					bullets.AppendItem ( drop ) ;
+					bullets.Add ( drop ) ;
 				}
 			}
 		}
@@ -1590,14 +1590,14 @@ public override void AdvanceTicks() {
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
-			if ( particle.X < GameState.enterSignal.Left ) {
+			if ( particle.X < GameState.ScrollOrigin.Left ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.enterSignal.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1609,31 +1609,31 @@ public override void AdvanceTicks() {
 				// Five shots go out on ticks 40 to 48, one every other tick, spaced across the
 				// screen in fifths. Mode 2 lays them out from the right edge. Example: width 300
 				// gives x offsets 20, 80, 140, 200 and 260.
-				int targetX = GameState.enterSignal.Left + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+				int targetX = GameState.ScrollOrigin.Left + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				if ( Mode == 2 ) {
-					targetX = GameState.enterSignal.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+					targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.enterSignal.Top + 50 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 50 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks >= 50 && Ticks <= 54 && Ticks % 2 == 0 ) {
 			// Three more go out on ticks 50, 52 and 54, spaced at thirds of the width and nearer
 			// the top.
-			int targetX = GameState.enterSignal.Left + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+			int targetX = GameState.ScrollOrigin.Left + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			if ( Mode == 2 ) {
-				targetX = GameState.enterSignal.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+				targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.enterSignal.Top + 30 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 30 , Mode , Leader ) ;
 		}
 		if ( Ticks >= 40 && Ticks <= 90 ) {
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.enterSignal.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.enterSignal.Top - 10 ) ;
+					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.ScrollOrigin.Top - 10 ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;
 					drop.Phase = TrigLookup.RandomWithSign ( 9 ) ;
-					bullets.AppendItem ( drop ) ;
+					bullets.Add ( drop ) ;
 				}
 			}
 		}
@@ -1680,7 +1680,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveItemAt  ( i ) ;
+				bullets.RemoveAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1712,7 +1712,7 @@ public override void AdvanceTicks() {
 				shard.VelocityY = TrigLookup.RandomPositiveNonZeroB ( 200 ) ;
 				shard.Phase = 2 + TrigLookup.RandomWithSign ( 2 ) ;
 				shard.MaxAge = 6 + TrigLookup.RandomWithSign ( 3 ) ;
-				bullets.AppendItem ( shard ) ;
+				bullets.Add ( shard ) ;
 			}
 		}
 		X += DeltaX;
@@ -1751,9 +1751,9 @@ public override void AdvanceTicks() {
 			// the target.
 			if ( target == GameScreen.Player ) {
 				Actor.CanMove = true ;
-				GameClient.CurrentScreen.Selection = 1 ;
-				GameClient.CurrentScreen.EnterIdleFromState ( (GameState)GameClient.CurrentScreen ) ;
-				GameClient.CurrentScreen.Timer = 0 ;
+				GameClient.CurrentState.Selection = 1 ;
+				GameClient.CurrentState.EnterIdleFromState ( (GameState)GameClient.PreviousState ) ;
+				GameClient.CurrentState.Timer = 0 ;
 				GameScreen.Player.Reset () ;
 				GameClient.ResetInputState() ;
 			}
@@ -1791,7 +1791,7 @@ public override void AdvanceTicks() {
 				// particle is removed. An empty list ends the pattern at once.
 				if ( ( particle.Age - 1 ) / 2 >= 5 ) {
 					particle.Age = - 1 ;
-					bullets.RemoveItem( particle );
+					bullets.Remove( particle );
 				}
 				allDone = false ;
 			}

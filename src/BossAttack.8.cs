@@ -1707,7 +1707,7 @@ public partial class BossAttack : ActorBase2
 			SpawnInfo spawnInfo = new SpawnInfo(9999, 256);
 			this.target.CurrentBehavior = new Behavior(spawnInfo, this.target, null);
 			this.X = this.target.PositionX + 3;
-			if (this.target.APAOGHHHIFC == 0)
+			if (this.target.WakeType == 0)
 			{
 				this.X = this.target.PositionX - 3;
 			}
@@ -1739,7 +1739,7 @@ public partial class BossAttack : ActorBase2
 		{
 			// Mode is copied from the target, so the side offsets below follow it rather than the
 			// caller.
-			this.Mode = (sbyte)this.target.APAOGHHHIFC;
+			this.Mode = (sbyte)this.target.WakeType;
 			this.Sprite = new TileSheet(385, 15, 27);
 			this.Shadow = new TileSheet(386, 12, 22);
 			this.Icon = new TileSheet(221, 5, 5, 4);

@@ -22,6 +22,9 @@ public class BoundsProbe : Actor3 {
     }
     public override void OnAttach(CustomGuiRenderer renderer) {
     }
+    public override void Render(CustomGuiRenderer canvas) {
+        OnAttach(canvas);
+    }
     /// <summary>
     /// Cells and Target stay null here, yet IsLoaded stays true from its field initializer.
     /// </summary>

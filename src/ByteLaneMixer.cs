@@ -58,4 +58,60 @@ public class ByteLaneMixer
 	public static int MixTripleThorn(int first, int second, int third){
 		return (int)(((first & GreenMask) * 5L + (second & GreenMask) * 2L + (third & GreenMask) >> 3 & GreenMask | ((first & RedBlueMask) * 5L + (second & RedBlueMask) * 2L + (third & RedBlueMask) >> 3 & RedBlueMask | ((first & AlphaMask) >> 3) * 5L + ((second & AlphaMask) >> 3) * 2L + ((third & AlphaMask) >> 3) & AlphaMask)));
 	}
+	// The block transforms call the two mixes under these further names.
+	public static int BlendPairAmber(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairAsh(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairBasil(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairBirch(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairCedar(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairClover(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairDelta(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairDune(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairElm(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairEmber(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairFern(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairGale(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairHarbor(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairHeath(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairIvy(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairKelp(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairLark(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairLotus(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairMaple(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairNorth(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairNova(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairOnyx(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairOpal(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairPebble(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairPine(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairQuill(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairRain(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairReed(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairSable(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairSage(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairTide(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairUpland(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairVale(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int BlendPairWillow(int first, int second){ return BlendPairJuniper(first, second); }
+	public static int MixTripleAlder(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleCairn(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleCoral(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleEcho(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleHollow(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleIsle(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleLichen(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleMesa(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleNimbus(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleOre(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleQuince(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleRaven(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleRill(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleShale(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleSorrel(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleSpire(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleVesper(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleWren(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleXenon(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleYarn(int first, int second, int third){ return MixTripleUlna(first, second, third); }
+	public static int MixTripleZinnia(int first, int second, int third){ return MixTripleUlna(first, second, third); }
 }

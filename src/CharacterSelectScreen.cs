@@ -41,8 +41,8 @@ public class CharacterSelectScreen : GameState {
     private int bobStep = 4;
     private int bobOffset;
     public override void ApplyCrouchPose() {
-        GameClient.PoseGroup = 2;
-        GameClient.PoseFrame = 2;
+        GameClient.DisplayModeA = 2;
+        GameClient.DisplayModeB = 2;
     }
     /// <summary>
     /// Always returns false. When the base refuses, the exit button is engaged instead.
@@ -86,8 +86,8 @@ public class CharacterSelectScreen : GameState {
         }
         boat.ResetAsDrift(InputRouter.ScaledWidth / 7 * 4, InputRouter.ScaledHeight - 105, bobOffset / 10, (sbyte)boat.FacingDirection);
         UpdateBob();
-        if (GameClient.PrimaryMenuState != null) {
-            GameClient.PrimaryMenuState.Tick();
+        if (GameClient.Menu != null) {
+            GameClient.Menu.Tick();
         }
         // Caption refresh visits one slot per 100 calls, cycling 0, 1, 2 (tick 0, 100 and 200 give
         // slots 0, 1, 2; tick 300 gives 0 again). A slot with nothing to show adds 90, so the next
@@ -263,7 +263,7 @@ public class CharacterSelectScreen : GameState {
             // RebuildButtons, which carry action 4 and their own index. Otherwise the current
             // selection is deleted directly.
             if (IsConfirming) {
-                if (!GameClient.IsTouchMode) {
+                if (!GameClient.IsTouch) {
                     OnItemChanged(4, selectedIndex);
                 }
             } else {
@@ -299,16 +299,16 @@ public class CharacterSelectScreen : GameState {
     }
     public override void Render2(CustomGuiRenderer canvas) {
         try {
-            if (GameClient.PrimaryMenuState != null) {
-                GameClient.PrimaryMenuState.DrawBackground(canvas);
-                GameClient.PrimaryMenuState.DrawMiddle(canvas);
+            if (GameClient.Menu != null) {
+                GameClient.Menu.DrawBackground(canvas);
+                GameClient.Menu.DrawMiddle(canvas);
             }
         } catch (System.Exception) {
         }
         MainMenuScreen.DrawCursor(canvas, InputRouter.ViewportWidth);
         for (int i = 0; i < deleteButtons.CountNullSafe(); i++) {
             Unit button = (Unit)deleteButtons.LookupAt(i);
-            button.Render(canvas, button.X, button.Y);
+            button.Draw(canvas, button.X, button.Y);
         }
         // The boat's waves and hull are drawn before the characters and its foam after them, so a
         // character appears to stand in the boat.
@@ -348,8 +348,8 @@ public class CharacterSelectScreen : GameState {
                 }
             }
         }
-        if (GameClient.PrimaryMenuState != null) {
-            GameClient.PrimaryMenuState.DrawForeground(canvas);
+        if (GameClient.Menu != null) {
+            GameClient.Menu.DrawForeground(canvas);
         }
         // Names and captions are drawn after the menu foreground so they stay on top.
         for (int i = 0; i < characters.CountNullSafe(); i++) {
@@ -371,7 +371,7 @@ public class CharacterSelectScreen : GameState {
             }
         }
         if (RightOrnament != null) {
-            RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
+            RightOrnament.Draw(canvas, RightOrnament.X, RightOrnament.Y);
         }
     }
     /// <summary>
@@ -415,7 +415,7 @@ public class CharacterSelectScreen : GameState {
         exitButton = FrameRenderer.AlignPosition(exitButton, 1);
         skipButton = new Unit(Strings.Skip, 5, (FrameRenderer)this);
         skipButton = FrameRenderer.AlignPosition(skipButton, 0);
-        if (!GameClient.IsTouchMode) {
+        if (!GameClient.IsTouch) {
             // On non-touch devices the second alignment replaces the first.
             skipButton = FrameRenderer.AlignPosition(skipButton, 2);
         }
@@ -430,13 +430,13 @@ public class CharacterSelectScreen : GameState {
             ship.PositionY = ButtonPositions[i][1];
         }
         GameScreen.Player = null;
-        if (GameClient.PrimaryMenuState == null) {
-            GameClient.PrimaryMenuState = new MenuState();
+        if (GameClient.Menu == null) {
+            GameClient.Menu = new MenuState();
         }
         // The menu is reset unless the screen is being entered from the login screen or the scene
         // manager.
         if ((object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)SceneManager.GetInstance()) {
-            GameClient.PrimaryMenuState.Reset();
+            GameClient.Menu.Reset();
         }
         // The cursor returns to slot 0 only when coming from the login screen. Otherwise the
         // previous selection is kept.
@@ -455,7 +455,7 @@ public class CharacterSelectScreen : GameState {
         if (mode == 2) {
             return;
         }
-        if (GameClient.IsPointerPressed) {
+        if (GameClient.PointerPressed) {
             for (int i = 0; i < ButtonPositions.Length; i++) {
                 // The hit box is 40 wide and centered on the slot. It runs from 70 above the slot
                 // point to 10 below it.
@@ -470,13 +470,13 @@ public class CharacterSelectScreen : GameState {
                         mainButton.Engage();
                     }
                     // The press is consumed so a single tap triggers only one slot.
-                    GameClient.IsPointerPressed = false;
+                    GameClient.PointerPressed = false;
                     break;
                 }
             }
         }
         for (int i = 0; i < deleteButtons.CountNullSafe(); i++) {
-            ((Unit)deleteButtons.LookupAt(i)).HandleInput();
+            ((Unit)deleteButtons.LookupAt(i)).UpdatePointer();
         }
         base.UpdateSlots();
     }
@@ -500,7 +500,7 @@ public class CharacterSelectScreen : GameState {
             mainButton = FrameRenderer.AlignPosition(mainButton, 2);
             RightOrnament = mainButton;
             LeftOrnament = exitButton;
-            if (GameClient.IsTouchMode) {
+            if (GameClient.IsTouch) {
                 for (int i = 0; i < characters.CountNullSafe(); i++) {
                     RemoteShip ship = (RemoteShip)characters.LookupAt(i);
                     Unit button = new Unit(Strings.DeleteCharacter, 4, i, (FrameRenderer)this);

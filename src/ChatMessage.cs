@@ -180,7 +180,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (Mode == 0)
 		{
-			Input = new TextInputField(GameClient.ChatTabs.ICABMFHNNJD, GameClient.ChatTabs.CKPKBGOEKCE + GameClient.ChatTabs.ODFDJCJPDKG - TextInputField.PlatformOffsetSmall() - GameClient.ChatTabs.PAHOKNEOHEN / 2, GameClient.ChatTabs.CLBEPAPAHKP);
+			Input = new TextInputField(GameClient.MCIFCDMAIHL.ICABMFHNNJD, GameClient.MCIFCDMAIHL.CKPKBGOEKCE + GameClient.MCIFCDMAIHL.ODFDJCJPDKG - TextInputField.PlatformOffsetSmall() - GameClient.MCIFCDMAIHL.PAHOKNEOHEN / 2, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
 			Input.IsDirty = false;
 		}
 		else if (Mode == 2)
@@ -200,13 +200,13 @@ public class ChatMessage : FrameRenderer
 		{
 			systemChannel = 0;
 		}
-		Background.SetPlacement(GameClient.ChatTabs.ICABMFHNNJD + GameClient.ChatTabs.CLBEPAPAHKP + GameClient.ChatTabs.PAHOKNEOHEN * 2, GameClient.ChatTabs.CKPKBGOEKCE, GameClient.ChatTabs.ODFDJCJPDKG, 8809550);
+		Background.SetPlacement(GameClient.MCIFCDMAIHL.ICABMFHNNJD + GameClient.MCIFCDMAIHL.CLBEPAPAHKP + GameClient.MCIFCDMAIHL.PAHOKNEOHEN * 2, GameClient.MCIFCDMAIHL.CKPKBGOEKCE, GameClient.MCIFCDMAIHL.ODFDJCJPDKG, 8809550);
 	}
 
 	public void UpdateLinesWithBet()
 	{
 		// Unlike UpdateVisibleLines, a negative result becomes 1 here, not 0.
-		VisibleLines = Messages.CountSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
+		VisibleLines = Messages.CountSafe() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 1;
@@ -267,7 +267,7 @@ public class ChatMessage : FrameRenderer
 		// An empty input sends nothing, but the field below is still cleared.
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -280,9 +280,9 @@ public class ChatMessage : FrameRenderer
 			// The casts to object make these reference comparisons, bypassing any overloaded ==.
 			// The screen is told about the new lines only when this tab is the one shown on the
 			// current screen.
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 			{
-				GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
+				GameClient.MCIFCDMAIHL.FOGCCCCFAPB(lines.Length, 1);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -294,9 +294,9 @@ public class ChatMessage : FrameRenderer
 
 	public void UpdateVisibleLines()
 	{
-		// Example: 10 entries, GameClient.RowHeight of 12, a non-zero mode and ODFDJCJPDKG of
+		// Example: 10 entries, GameClient.OBABFLNHEAO of 12, a non-zero mode and ODFDJCJPDKG of
 		// 100 give 120 - 100 = 20. Fewer entries give a negative value, which is clamped to 0.
-		VisibleLines = Messages.CountNullSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
+		VisibleLines = Messages.CountNullSafe() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 0;
@@ -386,7 +386,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArray(GameScreen.Player.JGGAOCCFPBG + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -396,9 +396,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLines();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 			{
-				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.MCIFCDMAIHL.ALCGDCKPOIJ(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -434,7 +434,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayE(GameScreen.Player.JGGAOCCFPBG + "Bet" + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Bet" + message, GameClient.ChatTabs.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -444,9 +444,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateLinesWithBet();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 			{
-				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.MCIFCDMAIHL.ALCGDCKPOIJ(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -485,11 +485,11 @@ public class ChatMessage : FrameRenderer
 			int anchor = (current != 0 && current != Scroller.MaxLevel) ? ((current < Scroller.MaxLevel - Height) ? 1 : 0) : 1;
 			if (Scroller == null)
 			{
-				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.SizeOrOne() * GameClient.RowHeight - viewHeight, false);
+				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.SizeOrOne() * GameClient.OBABFLNHEAO - viewHeight, false);
 			}
 			else
 			{
-				Scroller.MaxLevel = Messages.CountEntriesOrOne() * GameClient.RowHeight - viewHeight;
+				Scroller.MaxLevel = Messages.CountEntriesOrOne() * GameClient.OBABFLNHEAO - viewHeight;
 				// MaxLevel is floored at 1 here, while UpdateScrollAnchor floors it at 0.
 				if (Scroller.MaxLevel < 1)
 				{
@@ -502,13 +502,13 @@ public class ChatMessage : FrameRenderer
 			}
 			else
 			{
-				Scroller.SetTargetOffsetFromIndex(current + count * GameClient.RowHeight);
+				Scroller.SetTargetOffsetFromIndex(current + count * GameClient.OBABFLNHEAO);
 			}
 			return;
 		}
 		// Mode 0 rebuilds the tracker and sets both the offset and TargetLevel to MaxLevel, so
 		// current and target agree at the bottom.
-		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 1, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, false);
+		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 1, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, false);
 		Scroller.SetOffset(Scroller.MaxLevel);
 		Scroller.TargetLevel = Scroller.MaxLevel;
 		ScrollOffset = Messages.CountEntries() - 0;
@@ -542,10 +542,10 @@ public class ChatMessage : FrameRenderer
 		// Corners come in order top-left, top-right, bottom-left, bottom-right. For slot 4 that is
 		// sprites 16..19, and for the blink slot 10 it is 40..43. Bottom corners sit 4 pixels
 		// above the bottom edge.
-		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4, x, y, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 1, x - Padding + width + 1, y, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 2, x, y + height - 4, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 3, x - Padding + width + 1, y + height - 4, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4, x, y, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 1, x - Padding + width + 1, y, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 2, x, y + height - 4, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 3, x - Padding + width + 1, y + height - 4, 0, 0, renderer);
 		// The edges are shortened by 4 pixels at each end so they meet the corner sprites without
 		// overlapping them.
 		renderer.DrawRect(x, top + 3, 1, height - 8);
@@ -584,7 +584,7 @@ public class ChatMessage : FrameRenderer
 		// More than one character is required, so a one-character entry is not sent.
 		if (message.Length > 1)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -594,9 +594,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLinesPlain();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 			{
-				GameClient.ChatTabs.EEANBLECDHA(lines.Length, 0);
+				GameClient.MCIFCDMAIHL.EEANBLECDHA(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -617,7 +617,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
 		sbyte style = 1;
 		// A level of 1 or more is used directly as the colour. 0 or below falls back to the
 		// sender-based pick.
@@ -631,16 +631,16 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLinesPlain();
-		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 		{
-			GameClient.ChatTabs.NDPLKENOIAK(lines.Length, 1);
+			GameClient.MCIFCDMAIHL.NDPLKENOIAK(lines.Length, 1);
 		}
 		// The tab is flagged only when another tab or another screen is showing. Channel
 		// PEFOIHNADNE is never flagged.
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
 		{
 			IsActive = false;
-			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 62);
+			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
 		}
 	}
 
@@ -779,16 +779,16 @@ public class ChatMessage : FrameRenderer
 			{
 				// anchor 0 means at the top or bottom and snaps to the maximum. anchor 1 means
 				// more than Height above the bottom and holds the position. anchor 2 means near
-				// the bottom and advances by count times GameClient.RowHeight.
+				// the bottom and advances by count times GameClient.OBABFLNHEAO.
 				anchor = ((current < Scroller.MaxLevel - Height) ? 1 : 2);
 			}
 			if (Scroller == null)
 			{
-				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, true);
+				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, true);
 			}
 			else
 			{
-				Scroller.MaxLevel = Messages.CountNullSafe() * GameClient.RowHeight - viewHeight;
+				Scroller.MaxLevel = Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight;
 				if (Scroller.MaxLevel < 0)
 				{
 					Scroller.MaxLevel = 0;
@@ -804,12 +804,12 @@ public class ChatMessage : FrameRenderer
 				Scroller.TargetLevel = current;
 				break;
 			default:
-				Scroller.SetLevelCeilingClamp(current + count * GameClient.RowHeight);
+				Scroller.SetLevelCeilingClamp(current + count * GameClient.OBABFLNHEAO);
 				break;
 			}
 			return;
 		}
-		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, true);
+		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, true);
 		Scroller.SetLevelCeilingClamp(Scroller.MaxLevel);
 		Scroller.TargetLevel = Scroller.MaxLevel;
 		// This is the index of the last entry, or -1 when the list is empty.
@@ -822,7 +822,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
 		sbyte style = 0;
 		// Here a level of 0 is already used directly, whereas the other receive paths need 1 or
 		// more.
@@ -836,14 +836,14 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 		{
-			GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
+			GameClient.MCIFCDMAIHL.FOGCCCCFAPB(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
 		{
 			IsActive = true;
-			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 11);
+			NextDelay = (sbyte)TrigLookup.JIJNDOHDBKI(1, 11);
 		}
 	}
 
@@ -870,7 +870,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayFromIndex(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.CLBEPAPAHKP);
 		sbyte style = 0;
 		style = ((level >= 1) ? ((sbyte)level) : PickQuestColor(senderName));
 		TimedNotice[] items = CreateItems(lines, style);
@@ -882,20 +882,20 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
 		{
-			GameClient.ChatTabs.OAADDJAAMGI(lines.Length, 1);
+			GameClient.MCIFCDMAIHL.OAADDJAAMGI(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
 		{
 			IsActive = true;
-			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, -10);
+			NextDelay = (sbyte)TrigLookup.RandomInRangeC(1, -10);
 		}
 	}
 
 	public void UpdateVisibleLinesPlain()
 	{
-		VisibleLines = Messages.CountWithFallback() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
+		VisibleLines = Messages.CountWithFallback() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
 		if (VisibleLines < 1)
 		{
 			VisibleLines = 0;

@@ -63,11 +63,11 @@ public class ChatTabScreen : GameState
 			PanelWidth = InputRouter.ScaledWidth;
 		}
 
-		if ( PanelHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 10 )
+		if ( PanelHeight > InputRouter.ScaledHeight - GameClient.FooterHeight - 10 )
 		{
 			// The height also leaves room for the footer plus 10 px. For example, a 200 px screen
 			// with a 20 px footer clamps 194 down to 170.
-			PanelHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight - 10;
+			PanelHeight = InputRouter.ScaledHeight - GameClient.FooterHeight - 10;
 		}
 
 		// Tọa độ Dialog.
@@ -80,7 +80,7 @@ public class ChatTabScreen : GameState
 		else
 		{
 			// On mobile the panel is raised a further half footer height.
-			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.ButtonHeight / 2;
+			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.FooterHeight / 2;
 		}
 
 		Padding = 24;
@@ -96,7 +96,7 @@ public class ChatTabScreen : GameState
 		// Two rows are added to the count that fits, to cover the two extra rows Render2 starts
 		// above the scroll position. For example, a height of 155 with LineHeight 13 gives 11 + 2
 		// = 13.
-		VisibleRows = ContentHeight / GameClient.LineScale + 2;
+		VisibleRows = ContentHeight / GameClient.LineHeight + 2;
 
 		messageScroll = new LevelTracker();
 		tabScroll = new LevelTracker();
@@ -110,7 +110,7 @@ public class ChatTabScreen : GameState
 
 		if ( GameClient.IsDesktop == true )
 		{
-			selectTabCommand.Place( 
+			selectTabCommand.SetPosition( 
 				PanelX + PanelWidth - Padding / 2 , 
 				PanelY + Padding / 10 + Spacing / 2 + Padding / 5 * 2 , 
 				TextStyle.ButtonStyle , 
@@ -257,7 +257,7 @@ public class ChatTabScreen : GameState
 		{
 			// The notice shows the first wrapped line, followed by a line break when the text
 			// wraps onto more lines.
-			string[] lines = TextTheme.Flat.WrapTextArrayB( content, PartyMenuPanel.SlotWidth - 110 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayB( content, PartyMenuPanel.SlotWidth - 110 );
 			string preview = lines[0];
 			if ( lines.Length > 1 ) 
 			{
@@ -374,7 +374,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				1 , 
 				1 , 
-				SelectedTab.Messages.CountItems() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountItems() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -678,7 +678,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 0 )
 		{
-			string[] lines = TextTheme.Flat.WrapTextArrayF( content, PartyMenuPanel.SlotWidth - 124 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayF( content, PartyMenuPanel.SlotWidth - 124 );
 			string preview = lines[0];
 			if ( lines.Length > 0 ) 
 			{
@@ -786,13 +786,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					1 , 
-					SelectedTab.Messages.CountOrOne() * GameClient.LineScale - visibleHeight , 
+					SelectedTab.Messages.CountOrOne() * GameClient.LineHeight - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountPlusOne() * GameClient.LineScale ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountPlusOne() * GameClient.LineHeight ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 1 )
 				{
 					messageScroll.MaxLevel = 1;
@@ -811,7 +811,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.SetCurrentLevelMin( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.SetCurrentLevelMin( currentLevel + ( addedLines * GameClient.LineHeight ) );
 						break;
 			}
 		}
@@ -824,7 +824,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				1 ,
-				SelectedTab.Messages.CountWithFallback() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountWithFallback() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -874,8 +874,8 @@ public class ChatTabScreen : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.PoseGroup = 2;
-		GameClient.PoseFrame = 2;
+		GameClient.LayoutModeX = 2;
+		GameClient.LayoutModeY = 2;
 	}
 
 	//-------------------------------------------------------------
@@ -1053,13 +1053,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
+					SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineScale ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight ) - visibleHeight;
 				// With fewer lines than fit in the view the difference is negative, so the range
 				// is held at 0.
 				if ( messageScroll.MaxLevel < 0 )
@@ -1082,7 +1082,7 @@ public class ChatTabScreen : GameState
 				default :
 						// The view moves down by exactly the new lines. For example, 2 lines at
 						// LineHeight 13 move it 26 px.
-						messageScroll.SetLevelCeilingClamp( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.SetLevelCeilingClamp( currentLevel + ( addedLines * GameClient.LineHeight ) );
 						break;
 			}
 		}
@@ -1095,7 +1095,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -1224,13 +1224,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.CountDefault() * GameClient.LineScale - visibleHeight , 
+					SelectedTab.Messages.CountDefault() * GameClient.LineHeight - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountOrDefault() * GameClient.LineScale ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountOrDefault() * GameClient.LineHeight ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 0 )
 				{
 					messageScroll.MaxLevel = 0;
@@ -1245,7 +1245,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineHeight ) );
 						break;
 			}
 		}
@@ -1258,7 +1258,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountWithFallback() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountWithFallback() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -1466,7 +1466,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 0 )
 		{
-			string[] lines = TextTheme.Flat.WrapTextArrayE( content, PartyMenuPanel.SlotWidth + 89 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayE( content, PartyMenuPanel.SlotWidth + 89 );
 			string preview = lines[0];
 			if ( lines.Length > 0 ) 
 			{
@@ -1838,7 +1838,7 @@ public class ChatTabScreen : GameState
 					}
 					else
 					{
-						GameClient.MainGameScreen.StartIdle();
+						GameClient.MainScreen.StartIdle();
 					}
 				}
 				break;
@@ -1985,13 +1985,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.TotalCount() * GameClient.LineScale - visibleHeight , 
+					SelectedTab.Messages.TotalCount() * GameClient.LineHeight - visibleHeight , 
 					false 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineScale ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 0 )
 				{
 					messageScroll.MaxLevel = 1;
@@ -2006,7 +2006,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.ApplyScrollOffset( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.ApplyScrollOffset( currentLevel + ( addedLines * GameClient.LineHeight ) );
 						break;
 			}
 		}
@@ -2019,7 +2019,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountNodes() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountNodes() * GameClient.LineHeight - visibleHeight , 
 				false 
 			);
 			
@@ -2087,7 +2087,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 1 )
 		{
-			string[] lines = TextTheme.Flat.WrapTextArrayC( content, PartyMenuPanel.SlotWidth - 70 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayC( content, PartyMenuPanel.SlotWidth - 70 );
 			string preview = lines[1];
 			if ( lines.Length > 1 ) 
 			{
@@ -2304,17 +2304,17 @@ public class ChatTabScreen : GameState
 			
 			// Vẽ icon mũi tên vào phần tên Tab.
 			int iconOffset = 0;
-			if ( SelectedIndex == 0 && GameClient.IsInFrozenState() == false )
+			if ( SelectedIndex == 0 && GameClient.IsIconHidden() == false )
 			{
 				// The system tab's icon takes 9 px, and the tab name is pushed right by the same
 				// amount.
 				iconOffset = 9;
-				int iconFrame = GameClient.ServerRegion;
+				int iconFrame = GameClient.LanguageIndex;
 				// Language indices from 3 upward map one frame higher, so frame 3 is never picked
 				// from the language. A non-zero ServerRegion always uses frame 3.
-				if ( GameClient.ServerRegion >= 3 )
+				if ( GameClient.LanguageIndex >= 3 )
 				{
-					iconFrame = GameClient.ServerRegion + 1;
+					iconFrame = GameClient.LanguageIndex + 1;
 				}
 				GameScreen3.HoverSlot.DrawFrame( ( GameClient.ServerRegion == 0 ) ? iconFrame : 3 , ContentX + RowHeight / 2 * SelectedIndex + 9 , this.PanelY + this.Padding / 10 + Spacing / 2 + 2 + 5, 0 , 3 , canvas );
 			}
@@ -2350,7 +2350,7 @@ public class ChatTabScreen : GameState
 			// Drawing starts two rows above the first row the scroll level reaches, so a partly
 			// scrolled row at the top is still painted. For example, level 130 with LineHeight 13
 			// gives row 10 - 2 = 8, clamped to 0 near the top.
-			firstVisibleRow = messageScroll.TargetLevel / GameClient.LineScale - 2;
+			firstVisibleRow = messageScroll.TargetLevel / GameClient.LineHeight - 2;
 			
 			if ( firstVisibleRow < 0 )
 			{
@@ -2372,7 +2372,7 @@ public class ChatTabScreen : GameState
 						canvas , 
 						line.Code , 
 						ContentX , 
-						this.ContentY + row * GameClient.LineScale , 
+						this.ContentY + row * GameClient.LineHeight , 
 						0 
 					);
 				}
@@ -2461,7 +2461,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.TotalCount() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.TotalCount() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -2496,7 +2496,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 , 
 				0 ,
-				SelectedTab.Messages.CountSafe() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountSafe() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -2516,7 +2516,7 @@ public class ChatTabScreen : GameState
 		{
 			// The key is released right away, so one press moves exactly one tab. Left stops at
 			// tab 0 and right stops at the last tab.
-			GameClient.ClearKeyDown( 4 );
+			GameClient.ReleaseKey( 4 );
 			if ( SelectedIndex > 0 )
 			{
 				SelectedIndex --;
@@ -2524,7 +2524,7 @@ public class ChatTabScreen : GameState
 		}
 		else if ( GameClient.KeyDownBuffer[ 6 ] == true )
 		{
-			GameClient.ClearKeyDown( 6 );
+			GameClient.ReleaseKey( 6 );
 			if ( SelectedIndex < Tabs.CountNullSafe() - 1 )
 			{
 				SelectedIndex ++;
@@ -2533,10 +2533,10 @@ public class ChatTabScreen : GameState
 		// Phím lên...
 		else if ( GameClient.KeyDownBuffer[ 2 ] == true )
 		{
-			GameClient.ClearKeyDown( 2 );
+			GameClient.ReleaseKey( 2 );
 			
 			// Up and down move the text one line at a time and are held within 0 to MaxLevel.
-			this.messageScroll.CurrentLevel -= GameClient.LineScale;
+			this.messageScroll.CurrentLevel -= GameClient.LineHeight;
 			if ( this.messageScroll.CurrentLevel < 0 )
 			{
 				this.messageScroll.CurrentLevel = 0;
@@ -2545,9 +2545,9 @@ public class ChatTabScreen : GameState
 		// Phím xuống...
 		else if ( GameClient.KeyDownBuffer[ 8 ] == true )
 		{
-			GameClient.ClearKeyDown( 8 );
+			GameClient.ReleaseKey( 8 );
 			
-			this.messageScroll.CurrentLevel += GameClient.LineScale;
+			this.messageScroll.CurrentLevel += GameClient.LineHeight;
 			if ( this.messageScroll.CurrentLevel > this.messageScroll.MaxLevel )
 			{
 				this.messageScroll.CurrentLevel = this.messageScroll.MaxLevel;
@@ -2644,13 +2644,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					1 ,
-					SelectedTab.Messages.CountSize() * GameClient.LineScale - visibleHeight , 
+					SelectedTab.Messages.CountSize() * GameClient.LineHeight - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountSafe() * GameClient.LineScale ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountSafe() * GameClient.LineHeight ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 1 )
 				{
 					messageScroll.MaxLevel = 0;
@@ -2669,7 +2669,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.ScrollToLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.ScrollToLevel( currentLevel + ( addedLines * GameClient.LineHeight ) );
 						break;
 			}
 		}
@@ -2682,7 +2682,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				1 ,
-				SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
+				SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
 				true 
 			);
 			
@@ -2690,4 +2690,37 @@ public class ChatTabScreen : GameState
 			messageScroll.TargetLevel = messageScroll.MaxLevel;
 		}
 	}
+
+	// Names other code uses for the members above.
+	public void AddMessage( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt2( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt3( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt4( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt5( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt6( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddChatLineAlt7( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void MDCCIEIMJOI( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void PostLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void MNOFGPDCLOP( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void LHIDPJDPLAC( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void KOEDJEACAIF( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddTab( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddPrivateMessage( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void AddNotice( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void OpenConversation( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void OpenPrivateChat( string channel ) { AddTabMessageDefault( channel , "" , "" , 0 , true ); }
+	public void FOGCCCCFAPB( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
+	public void ALCGDCKPOIJ( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
+	public void OAADDJAAMGI( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
+	public void NDPLKENOIAK( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
+	public void EEANBLECDHA( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
+	public ChatMessage NCOOOICEOHI { get { return SelectedTab; } set { SelectedTab = value; } }
+	public int CLBEPAPAHKP { get { return ContentWidth; } set { ContentWidth = value; } }
+	public int ICABMFHNNJD { get { return ContentX; } set { ContentX = value; } }
+	public int CKPKBGOEKCE { get { return ContentY; } set { ContentY = value; } }
+	public int ODFDJCJPDKG { get { return ContentHeight; } set { ContentHeight = value; } }
+	public int PAHOKNEOHEN { get { return Padding; } set { Padding = value; } }
 }

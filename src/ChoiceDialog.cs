@@ -85,7 +85,7 @@ public class ChoiceDialog : GameState {
             }
         }
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKeyDown(5);
+            GameClient.POOLIBFBLHJ(5);
             if (ControlList != null && selectedIndex < ControlList.CountNullSafe()) {
                 ((Unit)ControlList.LookupAt(selectedIndex)).Engage();
             }
@@ -110,10 +110,10 @@ public class ChoiceDialog : GameState {
         canvas.DrawPlainRect(panelLeft + 10, nY, panelWidth - 20, 16, 4, 4);
         nY += 3;
         TextTheme.Preset02.DrawTextBlock(canvas, Strings.FJGIMJIHMBP, panelLeft + panelWidth / 2, nY, 2);
-        nY += GameClient.RowHeight;
+        nY += GameClient.OBABFLNHEAO;
         for (int i = 0; i < messageLines.Length; i++) {
             TextTheme.Preset16.DrawTextBlock(canvas, messageLines[i], InputRouter.ScaledWidth / 2, nY + 10, 2);
-            nY += GameClient.RowHeight;
+            nY += GameClient.OBABFLNHEAO;
         }
         if (phase == 0) {
             // The arrow sprite is loaded on first use and drawn from the next frame on. It appears
@@ -136,7 +136,7 @@ public class ChoiceDialog : GameState {
         if (ControlList != null) {
             for (int i = 0; i < ControlList.CountNullSafe(); i++) {
                 Unit tmpOption = (Unit)ControlList.LookupAt(i);
-                tmpOption.Render(canvas, tmpOption.X, tmpOption.Y);
+                tmpOption.LJHDMCBDJJA(canvas, tmpOption.X, tmpOption.Y);
             }
         }
         canvas.BeginFrame();
@@ -172,7 +172,7 @@ public class ChoiceDialog : GameState {
     public override void UpdateSlots() {
         if (phase != 1 && ControlList != null) {
             for (int i = 0; i < ControlList.CountNullSafe(); i++) {
-                ((Unit)ControlList.LookupAt(i)).HandleInput();
+                ((Unit)ControlList.LookupAt(i)).LHDEGBFBAPF();
             }
         }
     }
@@ -240,12 +240,12 @@ public class ChoiceDialog : GameState {
             if (GameClient.CanUseFullFeatures() == false) {
                 // Without full features only the collect button is positioned, centred at the
                 // bottom.
-                collectButton.Place(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, collectButton.Name);
+                collectButton.DKMAPBDPIKD(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, collectButton.Name);
                 return;
             }
-            collectButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, collectButton.Name);
+            collectButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, collectButton.Name);
             collectButton.IsHovered = true;
-            TextLabel.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+            TextLabel.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
         }
     }
 
@@ -281,14 +281,14 @@ public class ChoiceDialog : GameState {
             messageLines = TextTheme.Preset16.WrapTextArrayG(text, panelWidth - 20);
             // Height covers the text lines plus the title row, one row gap per ingredient, the
             // button row and 40 pixels of margin. Full-feature mode adds one more button row.
-            panelHeight = (messageLines.Length + 1) * GameClient.RowHeight + (items.Length - 1) * rowSpacing + Unit.DefaultHeight + 40;
+            panelHeight = (messageLines.Length + 1) * GameClient.OBABFLNHEAO + (items.Length - 1) * rowSpacing + Unit.DefaultHeight + 40;
             if (GameClient.CanUseFullFeatures()) {
                 panelHeight += Unit.DefaultHeight;
             }
             panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
             panelTop = InputRouter.ViewportHeight - panelHeight / 2 - 5;
             int startX = panelLeft + panelWidth / 2;
-            int startY = panelTop + (messageLines.Length + 1) * GameClient.RowHeight + 15;
+            int startY = panelTop + (messageLines.Length + 1) * GameClient.OBABFLNHEAO + 15;
             slotPositions = RuntimeUtils.CreateJaggedInt(items.Length, 2);
             // The result slot sits right of centre and is vertically centred among the
             // ingredients. With 3 items and rowSpacing 40, the ingredients lie at startY+20 and
@@ -301,16 +301,16 @@ public class ChoiceDialog : GameState {
             }
             selectedIndex = 0;
             if (GameClient.CanUseFullFeatures() == false) {
-                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
-                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
-                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.NELJLMPPNMB, Strings.AKPECAPEFCD);
+                quantityButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
+                confirmButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
+                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.SheetA, Strings.AKPECAPEFCD);
             } else {
                 // In full-feature mode the buttons are raised one row, and the close label sits
                 // below them as the down-navigation target.
-                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, quantityButton.Name);
+                quantityButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, quantityButton.Name);
                 quantityButton.IsHovered = true;
-                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, confirmButton.Name);
-                TextLabel.Place(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+                confirmButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, confirmButton.Name);
+                TextLabel.DKMAPBDPIKD(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
                 quantityButton.IsHovered = true;
                 DownButton = TextLabel;
             }
@@ -354,7 +354,7 @@ public class ChoiceDialog : GameState {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.MainGameScreen.StartIdle();
+                    GameClient.CPLDMACKIBD.StartIdle();
                 }
                 break;
             case 3:

@@ -10,7 +10,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowSkillList(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesC("/server/skill/");
+		b = TrigLookup.ReadFileBytesB("/server/skill/");
 		// When force is true, the dialog still opens without packaged data and shows whichever
 		// fallback text applies.
 		if (b == null && !force)
@@ -31,7 +31,7 @@ public partial class ChoiceMenuScreen : GameState
 			{
 				// The server index comes straight from the payload. RebuildSelectionButtons clamps
 				// it to the group's last entry before using it as an index.
-				GameClient.ServerIndex = reader.ReadSByte();
+				GameClient.SelectedServer = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -58,7 +58,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadName();
 			if (reader.ReadSpan() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadMarkerByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -75,7 +75,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void ShowStartupChoices()
 	{
-		if (TrigLookup.ReadFileBytesC("") != null)
+		if (TrigLookup.ReadFileBytesA("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.SetCredentials(true, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -118,7 +118,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowReviveDialog(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesC("Skill level 20");
+		b = TrigLookup.ReadFileBytesA("Skill level 20");
 		if (b == null && !force)
 		{
 			return;
@@ -131,7 +131,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadName();
 			if (reader.ReadPackedCount() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadSByte();
+				GameClient.SelectedServer = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -145,7 +145,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowBoatSkills(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesC("Chiêu Trên Biển");
+		b = TrigLookup.ReadFileBytesB("Chiêu Trên Biển");
 		if (b == null && !force)
 		{
 			return;
@@ -158,7 +158,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadTitle();
 			if (reader.ReadPackedCount() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadMarkerByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -199,7 +199,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadTitle();
 			if (reader.ReadPackedCount() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadTagByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -221,9 +221,9 @@ public partial class ChoiceMenuScreen : GameState
 		}
 		// An index past the end falls back to the group's last server. For example, server 7 in a
 		// 5-server group becomes 4.
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 		}
 		// The header label only appears when there is status text, so the item count differs
 		// between the two branches.
@@ -238,10 +238,10 @@ public partial class ChoiceMenuScreen : GameState
 			PrimaryButton.LoadLines();
 			menuItems.AttachItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 1, 0, this);
-			ActionButton.Place(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
+			ActionButton.PlaceAt(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.PushItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - -82, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.QueueItem(DetailLabel);
@@ -249,15 +249,15 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			PrimaryButton = new Unit(Strings.OkText, 6, 1, this);
-			PrimaryButton.Place(InputRouter.ViewportWidth - 40, InputRouter.ScaledHeight - -13, null, PrimaryButton.Name);
+			PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 40, InputRouter.ScaledHeight - -13, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.IncludeItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 1, 1, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 69, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.EnlistItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
+			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.PlaceAt(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEndNode(DetailLabel);
 		}
@@ -265,7 +265,7 @@ public partial class ChoiceMenuScreen : GameState
 		// below also starts at 1 and never changes the header's hover state.
 		selectedIndex = 1;
 		// Touch mode with no keyboard skips hover highlighting entirely.
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+		if (GameClient.IsTouchMode && !GameClient.HasKeyboard())
 		{
 			return;
 		}
@@ -302,7 +302,7 @@ public partial class ChoiceMenuScreen : GameState
 					DisplayText = reader.ReadString();
 					if (reader.ReadIntRaw() > 0)
 					{
-						GameClient.ServerIndex = reader.ReadRawSByte();
+						GameClient.ServerIndex = reader.ReadSByte();
 					}
 				}
 				catch (Exception)
@@ -353,7 +353,7 @@ public partial class ChoiceMenuScreen : GameState
 				Unit unit = new Unit(Strings.ServerPrefix + "\n" + GameClient.ServerGroups[(int)GameClient.ServerRegion][j], 5, j, this);
 				// Entries sit 76 apart from ViewportWidth - itemOffset. For example, j = 2 is
 				// placed 152 to the right of the first entry.
-				unit.Place(InputRouter.ViewportWidth - itemOffset + j * 76, InputRouter.ScaledHeight - 60, null, unit.Name);
+				unit.Position(InputRouter.ViewportWidth - itemOffset + j * 76, InputRouter.ScaledHeight - 60, null, unit.Name);
 				unit.LoadLines();
 				menuItems.PushBack(unit);
 			}
@@ -361,7 +361,7 @@ public partial class ChoiceMenuScreen : GameState
 		case 5:
 			// The chosen position becomes the selected server before the layout is rebuilt, so the
 			// detail label shows the new pick.
-			GameClient.ServerIndex = index;
+			GameClient.SelectedServer = index;
 			BuildMessageLayout();
 			break;
 		}
@@ -384,7 +384,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadString();
 			if (reader.ReadIntRaw() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadRawSByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -404,41 +404,41 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			GameClient.ServerRegion = 1;
 		}
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
 			HeaderLabel.Name = Strings.HeaderPrefix + " " + ClientSession.StatusText;
-			HeaderLabel.Place(InputRouter.ViewportWidth - 19, InputRouter.ScaledHeight - -122, null, HeaderLabel.Name);
+			HeaderLabel.Position(InputRouter.ViewportWidth - 19, InputRouter.ScaledHeight - -122, null, HeaderLabel.Name);
 			HeaderLabel.LoadLines();
 			menuItems.AddEndNode(HeaderLabel);
 			PrimaryButton = new Unit(Strings.OkText, 1, 0, this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight - -62, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.PlaceAt(InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight - -62, null, PrimaryButton.Name);
+			PrimaryButton.RefreshLines();
 			menuItems.QueueItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			ActionButton.Place(InputRouter.ViewportWidth - 10, InputRouter.ScaledHeight - -92, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.StackItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
 			DetailLabel.Place(InputRouter.ViewportWidth + -33, InputRouter.ScaledHeight - 85, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.RefreshLines();
 			menuItems.AddItemTail(DetailLabel);
 		}
 		else
 		{
 			PrimaryButton = new Unit(Strings.OkText, 1, 1, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth - 57, InputRouter.ScaledHeight - 54, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.RefreshLines();
 			menuItems.AppendItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -74, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddLast(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
+			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.PlaceAt(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);
 		}
@@ -465,7 +465,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowFriendOptions()
 	{
-		if (TrigLookup.ReadFileBytesC("") != null)
+		if (TrigLookup.ReadFileBytesA("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.UpdateCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());
@@ -479,7 +479,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowLevelDialog()
 	{
-		if (TrigLookup.ReadFileBytesC("Level: ") != null)
+		if (TrigLookup.ReadFileBytesB("Level: ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
 			GameClient.LoginScreen.UpdateCredentials(true, 0, GameClient.LoginScreen.UserField.GetInput(), GameClient.LoginScreen.PasswordField.GetInput());
@@ -507,7 +507,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadString();
 			if (reader.ReadBytesCount() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadMarkerByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -534,7 +534,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowBlankChoices()
 	{
-		if (TrigLookup.ReadFileBytesC("    ") != null)
+		if (TrigLookup.ReadFileBytesA("    ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
 			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetValue(), GameClient.LoginScreen.PasswordField.GetContent());

@@ -19,13 +19,13 @@ public partial class ChoiceMenuScreen : GameState {
 			// that order.
 			HeaderLabel.Name = Strings.BackgroundPath + "/bg/b72.png" + ClientSession.StatusText;
 			HeaderLabel.Place(InputRouter.ViewportWidth - 77, InputRouter.ScaledHeight - -80, null, HeaderLabel.Name);
-			HeaderLabel.LoadLines();
+			HeaderLabel.Refresh();
 			menuItems.EnqueueItem(HeaderLabel);
 
 			// Buttons are created anew on every build, while the header and detail labels are the
 			// same objects with their Name overwritten.
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton.Position(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, (TileSheet)null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.IncludeItem(PrimaryButton);
 
@@ -37,8 +37,8 @@ public partial class ChoiceMenuScreen : GameState {
 			// The label ends with the name of the chosen server, so it depends on the clamping
 			// above.
 			DetailLabel.Name = Strings.ServerLabel + "Critical" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 75, InputRouter.ScaledHeight - -35, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.Arrange(InputRouter.ViewportWidth + 75, InputRouter.ScaledHeight - -35, null, DetailLabel.Name);
+			DetailLabel.Refresh();
 			menuItems.AddTrailing(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 7, 0, (FrameRenderer)this);
@@ -47,19 +47,19 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendValue(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
-			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, ActionButton.Name);
+			ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddEndNode(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Đục lỗ vật phẩm" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 108, InputRouter.ScaledHeight - -25, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.Arrange(InputRouter.ViewportWidth + 108, InputRouter.ScaledHeight - -25, null, DetailLabel.Name);
+			DetailLabel.Refresh();
 			menuItems.AttachItem(DetailLabel);
 		}
 		// This panel starts its selection at 1, while the other panels start at 0.
 		selectedIndex = 1;
 		// On a touch screen this check decides whether the hover states below are set at all.
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
+		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 1; i < menuItems.CountNodes(); i++) {
 			Unit cur = (Unit)menuItems.RetrieveAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = true;
@@ -80,23 +80,23 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddEntry(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, (TileSheet)null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.Position(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
-			ActionButton.Place(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, (TileSheet)null, ActionButton.Name);
+			ActionButton.Position(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, (TileSheet)null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.QueueItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Menu" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 4, InputRouter.ScaledHeight - -42, null, DetailLabel.Name);
+			DetailLabel.Arrange(InputRouter.ViewportWidth + 4, InputRouter.ScaledHeight - -42, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AttachItem(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, (FrameRenderer)this);
 			PrimaryButton.Place(InputRouter.ViewportWidth - -41, InputRouter.ScaledHeight - -88, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.Refresh();
 			menuItems.AddEndNode(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 0, (FrameRenderer)this);
@@ -105,13 +105,13 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.IncludeItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Phòng thủ" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Position(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, (TileSheet)null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddItemTail(DetailLabel);
 		}
 		selectedIndex = 0;
 		// This panel uses IsRestricted for the touch-screen check instead of HasPhysicalKeys.
-		if (GameClient.IsTouchMode && !GameClient.IsRestricted()) return;
+		if (GameClient.IsTouchScreen && !GameClient.IsRestricted()) return;
 		for (int i = 1; i < menuItems.CountOrOne(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = true;
@@ -125,13 +125,13 @@ public partial class ChoiceMenuScreen : GameState {
 
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.BackgroundPath + "New Quest" + ClientSession.StatusText;
-			HeaderLabel.Place(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, (TileSheet)null, HeaderLabel.Name);
-			HeaderLabel.LoadLines();
+			HeaderLabel.Position(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, (TileSheet)null, HeaderLabel.Name);
+			HeaderLabel.Refresh();
 			menuItems.SuffixItem(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, (FrameRenderer)this);
 			PrimaryButton.Place(InputRouter.ViewportWidth + -72, InputRouter.ScaledHeight - 31, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.Refresh();
 			menuItems.AddItemTail(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
@@ -140,13 +140,13 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.StackItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Nâng Cấp Thời Trang" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Position(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, (TileSheet)null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -119, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.Arrange(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -119, null, PrimaryButton.Name);
+			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
@@ -156,11 +156,11 @@ public partial class ChoiceMenuScreen : GameState {
 
 			DetailLabel.Name = Strings.ServerLabel + "  - Reduce Enemy Reflection 7%" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + 60, InputRouter.ScaledHeight - 64, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.Refresh();
 			menuItems.AddEndNode(DetailLabel);
 		}
 		selectedIndex = 0;
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
+		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 0; i < menuItems.CountItems(); i++) {
 			Unit cur = (Unit)menuItems.GetEntryAt(i);
 			if (i == selectedIndex) cur.IsHovered = false; else cur.IsHovered = true;
@@ -216,18 +216,18 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddLast(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 2, 1, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + 94, InputRouter.ScaledHeight - -26, null, PrimaryButton.Name);
-			PrimaryButton.LoadLines();
+			PrimaryButton.Arrange(InputRouter.ViewportWidth + 94, InputRouter.ScaledHeight - -26, null, PrimaryButton.Name);
+			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
 			ActionButton.Place(InputRouter.ViewportWidth - 43, InputRouter.ScaledHeight - -115, null, ActionButton.Name);
-			ActionButton.LoadLines();
+			ActionButton.Refresh();
 			menuItems.StackItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Giảm công" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + -37, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.Arrange(InputRouter.ViewportWidth + -37, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
+			DetailLabel.Refresh();
 			menuItems.IncludeItem(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 4, 0, (FrameRenderer)this);
@@ -237,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
 			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
-			ActionButton.LoadLines();
+			ActionButton.Refresh();
 			menuItems.EnlistItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
@@ -247,7 +247,7 @@ public partial class ChoiceMenuScreen : GameState {
 		}
 		selectedIndex = 0;
 		// This panel uses ShouldAlwaysRun for the touch-screen check.
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
+		if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) return;
 		for (int i = 1; i < menuItems.CountEntries(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
@@ -259,7 +259,7 @@ public partial class ChoiceMenuScreen : GameState {
 	/// password fields. Otherwise the resolution dialog and the selection buttons are rebuilt.
 	/// </summary>
 	public void RefreshAssetView() {
-		if (TrigLookup.ReadFileBytesC(".png") != null) {
+		if (TrigLookup.ReadFileBytesA(".png") != null) {
 			// StartMoving is called before SubmitLogin.
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitLogin(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetContent());
@@ -279,7 +279,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.BackgroundPath + "/interface/1.png" + ClientSession.StatusText;
 			HeaderLabel.Spawn(InputRouter.ViewportWidth - 56, InputRouter.ScaledHeight - 85, null, HeaderLabel.Name);
-			HeaderLabel.LoadLines();
+			HeaderLabel.Refresh();
 			menuItems.AppendValue(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 8, 0, (FrameRenderer)this);
@@ -294,7 +294,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 			DetailLabel.Name = Strings.ServerLabel + "Cài Đặt" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + -89, InputRouter.ScaledHeight - -48, null, DetailLabel.Name);
-			DetailLabel.LoadLines();
+			DetailLabel.Refresh();
 			menuItems.AddLast(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, (FrameRenderer)this);
@@ -303,17 +303,17 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.QueueItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
-			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, (TileSheet)null, ActionButton.Name);
-			ActionButton.LoadLines();
+			ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, (TileSheet)null, ActionButton.Name);
+			ActionButton.Refresh();
 			menuItems.PushItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + -76, InputRouter.ScaledHeight - 9, null, DetailLabel.Name);
+			DetailLabel.Arrange(InputRouter.ViewportWidth + -76, InputRouter.ScaledHeight - 9, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.PutItem(DetailLabel);
 		}
 		selectedIndex = 0;
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
+		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 0; i < menuItems.SizeOrOne(); i++) {
 			Unit cur = (Unit)menuItems.SelectAt(i);
 			if (i == selectedIndex) cur.IsHovered = false; else cur.IsHovered = false;
@@ -337,7 +337,7 @@ public partial class ChoiceMenuScreen : GameState {
 			DisplayText = reader.ReadTitle();
 			// As in ShowPersonalPoints, the stored index is not range-checked here and is only
 			// clamped when a panel is next built.
-			if (reader.ReadCountTail() > 1) GameClient.ServerIndex = reader.ReadTagByte();
+			if (reader.RemainingLength() > 1) GameClient.ServerIndex = reader.ReadSByte();
 		} catch (System.Exception) {
 			DisplayText = "/";
 		}

@@ -5,7 +5,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// skills and quantity prompt are shown instead.
     /// </summary>
     public void ShowTakeAllMaterials() {
-        if (TrigLookup.ReadFileBytesC("Lấy hết nguyên liệu") != null) {
+        if (TrigLookup.ReadFileBytesA("Lấy hết nguyên liệu") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.BeginLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetDisplayText());
             return;
@@ -18,7 +18,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// and no data opens the friend dialog and leave panel.
     /// </summary>
     public void ShowPvpArenaWelcome() {
-        if (TrigLookup.ReadFileBytesC("Welcome to PvP Arena") != null) {
+        if (TrigLookup.ReadFileBytesA("Welcome to PvP Arena") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetRawText());
             return;
@@ -27,7 +27,7 @@ public partial class ChoiceMenuScreen : GameState {
         BuildLeavePanel();
     }
     public void ShowOceanSkillOnly() {
-        if (TrigLookup.ReadFileBytesC("This skill can only be used on ocean") != null) {
+        if (TrigLookup.ReadFileBytesB("This skill can only be used on ocean") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.SendLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -50,34 +50,34 @@ public partial class ChoiceMenuScreen : GameState {
         // A status of zero or one character leaves the header out of the menu.
         if (ClientSession.StatusText.Length > 1) {
             HeaderLabel.Name = Strings.HeaderPrefix + "  - Giảm p/đ đối thủ 7%" + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - 123, InputRouter.ScaledHeight - -34, (TileSheet)null, HeaderLabel.Name);
+            HeaderLabel.SetBounds(InputRouter.ViewportWidth - 123, InputRouter.ScaledHeight - -34, (TileSheet)null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.AddEndNode(HeaderLabel);
             // Both buttons are created anew on every rebuild. HeaderLabel and DetailLabel are
             // reused objects whose text and bounds are overwritten here.
             PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 1, (FrameRenderer)this);
-            PrimaryButton.Place(InputRouter.ViewportWidth + -105, InputRouter.ScaledHeight - 27, null, PrimaryButton.Name);
+            PrimaryButton.Layout(InputRouter.ViewportWidth + -105, InputRouter.ScaledHeight - 27, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.EnlistItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 106, (TileSheet)null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.SetBounds(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 106, (TileSheet)null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.EnlistItem(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + "Currently" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight - -43, null, DetailLabel.Name);
+            DetailLabel.Layout(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight - -43, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushItem(DetailLabel);
         } else {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 5, 0, (FrameRenderer)this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 44, InputRouter.ScaledHeight - 110, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Layout(InputRouter.ViewportWidth - 44, InputRouter.ScaledHeight - 110, null, PrimaryButton.Name);
+            PrimaryButton.Refresh();
             menuItems.StackItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 64, null, ActionButton.Name);
+            ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 64, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AppendValue(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + " " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 41, InputRouter.ScaledHeight - -4, null, DetailLabel.Name);
+            DetailLabel.Layout(InputRouter.ViewportWidth + 41, InputRouter.ScaledHeight - -4, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AppendItem(DetailLabel);
         }
@@ -85,7 +85,7 @@ public partial class ChoiceMenuScreen : GameState {
         selectedIndex = 0;
         // On a touch screen this returns before any hover flag is set, unless IsRestricted holds.
         // The reused labels then keep whatever hover state they had from an earlier build.
-        if (GameClient.IsTouchMode && !GameClient.IsRestricted()) {
+        if (GameClient.IsTouchScreen && !GameClient.IsRestricted()) {
             return;
         }
         for (int index = 0; index < menuItems.GetItemCount(); index++) {
@@ -101,6 +101,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// This is the only credential handoff here that passes true with the plain texts of both
     /// inputs. No data opens the first-login dialog.
     /// </summary>
+    public void ShowSelectionPrompt(bool force) { ShowFirstLoginDialog(force); }
     public void ShowMainUserPass() {
         if (TrigLookup.ReadFileBytesC("MAIN_user_pass") != null) {
             GameClient.LoginScreen.StartIdle();
@@ -115,7 +116,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// reader is built on a null array, and any exception there ends in the fallback text.
     /// </summary>
     public void ShowNotification(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Notification");
+        sbyte[] data = TrigLookup.ReadFileBytesB("Notification");
         if (!(data != null | force)) {
             return;
         }
@@ -145,7 +146,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// </summary>
     public override void UpdateSlots() {
         for (int index = 0; index < menuItems.CountNullSafe(); index++) {
-            ((Unit)menuItems.LookupAt(index)).HandleInput();
+            ((Unit)menuItems.LookupAt(index)).UpdateSlots();
         }
         base.UpdateSlots();
     }
@@ -153,7 +154,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// This has the same read-or-fallback flow as ShowNotification, with a name instead of a title.
     /// </summary>
     public void ShowRepeatTaskLevelNotice(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Cấp độ của bạn không thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.");
+        sbyte[] data = TrigLookup.ReadFileBytesB("Cấp độ của bạn không thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.");
         if (!(data != null | force)) {
             return;
         }
@@ -197,7 +198,7 @@ public partial class ChoiceMenuScreen : GameState {
         GameClient.LoginScreen.ConnectLogin(true, 0, DisplayText, "Dừng");
     }
     public void ShowDefaultPrompt() {
-        if (TrigLookup.ReadFileBytesC("") != null) {
+        if (TrigLookup.ReadFileBytesA("") != null) {
             GameClient.LoginScreen.StartGuarding();
             GameClient.LoginScreen.RequestLogin(true, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
@@ -210,7 +211,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// rebuilt.
     /// </summary>
     public void ShowFirstPanel() {
-        if (TrigLookup.ReadFileBytesC("/bg/nui1.png") != null) {
+        if (TrigLookup.ReadFileBytesB("/bg/nui1.png") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.QueueLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -223,7 +224,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// built.
     /// </summary>
     public void ShowInterfaceRightPanel() {
-        if (TrigLookup.ReadFileBytesC("/interface/4_phai_") != null) {
+        if (TrigLookup.ReadFileBytesB("/interface/4_phai_") != null) {
             GameClient.LoginScreen.StartMoving();
             GameClient.LoginScreen.RequestLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -236,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// the second case it opens even when its data is missing.
     /// </summary>
     public void PromptTransferAmount(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Nhập số tiền bạn muốn chuyển");
+        sbyte[] data = TrigLookup.ReadFileBytesA("Nhập số tiền bạn muốn chuyển");
         if (!(data != null | force)) {
             return;
         }
@@ -269,16 +270,16 @@ public partial class ChoiceMenuScreen : GameState {
         // As in RebuildCurrentItemView, a status of one character or less omits the header.
         if (ClientSession.StatusText.Length > 1) {
             HeaderLabel.Name = Strings.HeaderPrefix + "Cần có đủ đá muốn đập siêu cấp và đá nguyên liệu để thực hiện thao tác này." + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - 65, InputRouter.ScaledHeight - -4, null, HeaderLabel.Name);
-            HeaderLabel.LoadLines();
+            HeaderLabel.Layout(InputRouter.ViewportWidth - 65, InputRouter.ScaledHeight - -4, null, HeaderLabel.Name);
+            HeaderLabel.Refresh();
             menuItems.AppendNode(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 0, (FrameRenderer)this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth + 67, InputRouter.ScaledHeight - -66, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AppendNode(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth - 53, InputRouter.ScaledHeight - -51, (TileSheet)null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.SetBounds(InputRouter.ViewportWidth - 53, InputRouter.ScaledHeight - -51, (TileSheet)null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.AddTrailing(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + "Bấm các phím điều hướng hoặc 2,4,6,8 để di chuyển" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Spawn(InputRouter.ViewportWidth + 125, InputRouter.ScaledHeight - 11, null, DetailLabel.Name);
@@ -286,21 +287,21 @@ public partial class ChoiceMenuScreen : GameState {
             menuItems.AddEntry(DetailLabel);
         } else {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 1, (FrameRenderer)this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 5, InputRouter.ScaledHeight - -2, (TileSheet)null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.SetBounds(InputRouter.ViewportWidth - 5, InputRouter.ScaledHeight - -2, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton.Refresh();
             menuItems.AppendItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 35, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.Layout(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 35, null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.AppendValue(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + "/bg/nui3.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 100, (TileSheet)null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.SetBounds(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 100, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.QueueItem(DetailLabel);
         }
         selectedIndex = 0;
         // The touch-screen early return here depends on ShouldAlwaysRun rather than IsRestricted.
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
+        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) {
             return;
         }
         for (int index = 0; index < menuItems.CountNodes(); index++) {
@@ -317,7 +318,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// force, so they show only if their own data exists, and then the cooking prompt follows.
     /// </summary>
     public void ShowOkDialog() {
-        if (TrigLookup.ReadFileBytesC("Ok") != null) {
+        if (TrigLookup.ReadFileBytesB("Ok") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.StartLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -330,7 +331,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// count is positive.
     /// </summary>
     public void ShowOutOfPotentialPoints(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC("You are out of Potential Points?");
+        sbyte[] data = TrigLookup.ReadFileBytesA("You are out of Potential Points?");
         if (!(data != null | force)) {
             return;
         }
@@ -353,7 +354,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// count.
     /// </summary>
     public void ShowPendingMessages(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC(" bytes), pending messages=");
+        sbyte[] data = TrigLookup.ReadFileBytesB(" bytes), pending messages=");
         if (!(data != null | force)) {
             return;
         }
@@ -375,7 +376,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// This has the same read-or-fallback flow, reading a plain string as the display text.
     /// </summary>
     public void ShowRangeInfo(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Range");
+        sbyte[] data = TrigLookup.ReadFileBytesA("Range");
         if (!(data != null | force)) {
             return;
         }
@@ -432,26 +433,26 @@ public partial class ChoiceMenuScreen : GameState {
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + "/bg/b23.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 112, (TileSheet)null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.SetBounds(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 112, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.AppendValue(DetailLabel);
         } else {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 1, (FrameRenderer)this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 85, InputRouter.ScaledHeight - -4, null, PrimaryButton.Name);
+            PrimaryButton.Layout(InputRouter.ViewportWidth - 85, InputRouter.ScaledHeight - -4, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AppendNode(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -46, (TileSheet)null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.SetBounds(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -46, (TileSheet)null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.PushItem(ActionButton);
             DetailLabel.Name = Strings.DetailPrefix + "gây" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 99, InputRouter.ScaledHeight - -46, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Layout(InputRouter.ViewportWidth + 99, InputRouter.ScaledHeight - -46, null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.EnqueueItem(DetailLabel);
         }
         // Selection starts at index 1 here rather than at index 0.
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
+        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) {
             return;
         }
         for (int index = 1; index < menuItems.CountNodes(); index++) {
@@ -468,7 +469,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// is built.
     /// </summary>
     public void ShowOverDialog() {
-        if (TrigLookup.ReadFileBytesC("Over") != null) {
+        if (TrigLookup.ReadFileBytesA("Over") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.ConnectLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetRawText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;

@@ -10,15 +10,15 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			GameScreen.hudElements.DropAll();
 		}
-		if (GameClient.PrimaryMenuState == null)
+		if (GameClient.MenuStateInstance == null)
 		{
-			GameClient.PrimaryMenuState = new MenuState();
+			GameClient.MenuStateInstance = new MenuState();
 		}
-		GameClient.PrimaryMenuState.Clear();
+		GameClient.MenuStateInstance.Clear();
 		GameScreen.Player = null;
 		GameSession.GetSessionInstance().ResetAfterConnectFailure();
 		selectedIndex = 0;
-		if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
+		if (!GameClient.IsTouch || GameClient.HasKeyboard())
 		{
 			for (int i = 0; i < this.menuItems.CountNullSafe(); i++)
 			{
@@ -56,7 +56,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + string.Empty + ClientSession.StatusText;
 			this.HeaderLabel.Place(InputRouter.ViewportWidth - -28, InputRouter.ScaledHeight - -114, default(TileSheet), HeaderLabel.Name);
-			this.HeaderLabel.LoadLines();
+			this.HeaderLabel.ReloadLines();
 			this.menuItems.AddItemTail(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 0, 1, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 117, default(TileSheet), this.PrimaryButton.Name);
@@ -64,7 +64,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AddLast(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 1, 0, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth - -79, InputRouter.ScaledHeight - -35, default(TileSheet), this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.ReloadLines();
 			this.menuItems.AppendNode(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -80, InputRouter.ScaledHeight - -8, default(TileSheet), DetailLabel.Name);
@@ -74,20 +74,20 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 5, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - -126, InputRouter.ScaledHeight - 15, null, PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.Position(InputRouter.ViewportWidth - -126, InputRouter.ScaledHeight - 15, null, PrimaryButton.Name);
+			this.PrimaryButton.ReloadLines();
 			this.menuItems.PushItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 1, 1, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 29, null, ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 29, null, ActionButton.Name);
+			this.ActionButton.ReloadLines();
 			this.menuItems.EnlistItem(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "SUB_dataeffauto" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 8, InputRouter.ScaledHeight - 124, null, DetailLabel.Name);
-			this.DetailLabel.LoadLines();
+			this.DetailLabel.ReloadLines();
 			this.menuItems.AppendValue(DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+		if (GameClient.IsTouch && !GameClient.HasKeyboard())
 		{
 			return;
 		}
@@ -136,7 +136,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void OpenTerrainMenu()
 	{
-		if (TrigLookup.ReadFileBytesC("Địa hình") != null)
+		if (TrigLookup.ReadFileBytesA("Địa hình") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.ShowResult(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
@@ -161,15 +161,15 @@ public partial class ChoiceMenuScreen : GameState
 		if (ClientSession.StatusText.Length > 1)
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + "\nMod Skill: " + ClientSession.StatusText;
-			this.HeaderLabel.Place(InputRouter.ViewportWidth - 61, InputRouter.ScaledHeight - 117, null, this.HeaderLabel.Name);
+			this.HeaderLabel.Layout(InputRouter.ViewportWidth - 61, InputRouter.ScaledHeight - 117, null, this.HeaderLabel.Name);
 			this.HeaderLabel.LoadLines();
 			this.menuItems.AddLast(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 1, 0, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth + -16, InputRouter.ScaledHeight - 10, default(TileSheet), PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.ReloadLines();
 			this.menuItems.AppendItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth - 74, InputRouter.ScaledHeight - 93, null, ActionButton.Name);
+			this.ActionButton.Position(InputRouter.ViewportWidth - 74, InputRouter.ScaledHeight - 93, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendNode(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Gift" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
@@ -180,12 +180,12 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 1, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - 103, InputRouter.ScaledHeight - -16, null, PrimaryButton.Name);
+			this.PrimaryButton.Position(InputRouter.ViewportWidth - 103, InputRouter.ScaledHeight - -16, null, PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PutItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 113, default(TileSheet), this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.ReloadLines();
 			this.menuItems.AddEntry(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "100$ - 1M Extol + 5k Ruby" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 28, InputRouter.ScaledHeight - -96, default(TileSheet), DetailLabel.Name);
@@ -193,7 +193,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.SuffixItem(DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
+		if (GameClient.IsTouch && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -212,7 +212,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowResolutionDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesC("");
+		sbyte[] array = TrigLookup.ReadFileBytesB("");
 		if (array == null && !force)
 		{
 			return;
@@ -237,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowAddFriendDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesC("");
+		sbyte[] array = TrigLookup.ReadFileBytesA("");
 		if (array == null && !force)
 		{
 			return;
@@ -278,11 +278,11 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.EnqueueItem(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 6, 1, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth + 9, InputRouter.ScaledHeight - -56, null, PrimaryButton.Name);
+			this.PrimaryButton.Layout(InputRouter.ViewportWidth + 9, InputRouter.ScaledHeight - -56, null, PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PushItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 1, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth - 90, InputRouter.ScaledHeight - -70, null, ActionButton.Name);
+			this.ActionButton.Layout(InputRouter.ViewportWidth - 90, InputRouter.ScaledHeight - -70, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.SuffixItem(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
@@ -294,11 +294,11 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 4, 1, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth - -89, InputRouter.ScaledHeight - -117, default(TileSheet), this.PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.ReloadLines();
 			this.menuItems.StackItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -94, null, ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -94, null, ActionButton.Name);
+			this.ActionButton.ReloadLines();
 			this.menuItems.PushBack(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Daily maintenance is from 5:00 AM to 6:00 AM (UTC+7). Please come back later." + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + -61, InputRouter.ScaledHeight - 86, null, DetailLabel.Name);
@@ -306,7 +306,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AddEntry(DetailLabel);
 		}
 		this.selectedIndex = 1;
-		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
+		if (GameClient.IsTouch && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -325,7 +325,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void OpenPromoteMenu()
 	{
-		if (TrigLookup.ReadFileBytesC("Promote") != null)
+		if (TrigLookup.ReadFileBytesA("Promote") != null)
 		{
 			GameClient.LoginScreen.StartIdle();
 			GameClient.LoginScreen.ApplyLogin(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
@@ -363,7 +363,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowLoadDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesC("Select");
+		sbyte[] array = TrigLookup.ReadFileBytesA("Select");
 		if (array == null && !force)
 		{
 			return;
@@ -389,7 +389,7 @@ public partial class ChoiceMenuScreen : GameState
 	public override void HandleInput()
 	{
 		int count = this.menuItems.CountNullSafe();
-		if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
+		if (!GameClient.IsTouch || GameClient.HasKeyboard())
 		{
 			if (count > 0)
 			{
@@ -402,13 +402,13 @@ public partial class ChoiceMenuScreen : GameState
 				else if (GameClient.CheckDirectionKey(2))
 				{
 					this.selectedIndex++;
-					GameClient.ResetKeyGroup(6);
+					GameClient.ClearKeyGroup(6);
 					GameClient.ClearKeyGroupAlt(2);
 				}
 				this.selectedIndex = FrameRenderer.ClampOrWrap2(this.selectedIndex, count - 1, false);
 				if (previousIndex != this.selectedIndex)
 				{
-					if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
+					if (!GameClient.IsTouch || GameClient.HasKeyboard())
 					{
 						for (int j = 0; j < count; j++)
 						{
@@ -428,7 +428,7 @@ public partial class ChoiceMenuScreen : GameState
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ResetKeyGroup(5);
+			GameClient.ClearKeyGroup(5);
 			if (this.menuItems != null && this.selectedIndex < this.menuItems.CountNullSafe())
 			{
 				((Unit)this.menuItems.LookupAt(this.selectedIndex)).Engage();
@@ -439,7 +439,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowInfoDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesC("Thông tin");
+		sbyte[] array = TrigLookup.ReadFileBytesA("Thông tin");
 		if (array == null && !force)
 		{
 			return;

@@ -8,7 +8,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowItemDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Delete character action is canceled");
+        sbyte[] data = TrigLookup.ReadFileBytesA("Delete character action is canceled");
         // This returns only when the file is missing and the call is not forced. Both operands are
         // plain bools, so the non-short-circuit | gives the same result as ||.
         if (!(data != null | force))
@@ -69,19 +69,19 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.QueueItem(HeaderLabel);
 
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 1, 0, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight + 71, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Position(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight + 71, null, PrimaryButton.Name);
+            PrimaryButton.Refresh();
             menuItems.AddItemTail(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 0, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight - 83, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.Position(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight - 83, null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.PushBack(ActionButton);
 
             // The detail label names the selected server. It relies on the two clamps above to
             // stay inside the group.
             DetailLabel.Name = Strings.DetailPrefix + "HT" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight + 126, null, DetailLabel.Name);
+            DetailLabel.Position(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight + 126, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AddItemTail(DetailLabel);
         }
@@ -89,7 +89,7 @@ public partial class ChoiceMenuScreen : GameState
         {
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 0, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth - 125, InputRouter.ScaledHeight - 74, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Refresh();
             menuItems.EnlistItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 1, this);
@@ -105,7 +105,7 @@ public partial class ChoiceMenuScreen : GameState
         // Starts the hover selection on item 1.
         selectedIndex = 1;
         // In touch mode with no pointer, hover flags are left exactly as they were.
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchMode && !GameClient.HasPointer())
         {
             return;
         }
@@ -131,7 +131,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowFriendRequestDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("-");
+        sbyte[] data = TrigLookup.ReadFileBytesA("-");
         if (!(data != null | force))
         {
             return;
@@ -176,22 +176,22 @@ public partial class ChoiceMenuScreen : GameState
         {
             HeaderLabel.Name = Strings.HeaderPrefix + "/bg/b72.png" + ClientSession.StatusText;
             HeaderLabel.Spawn(InputRouter.ViewportWidth + 92, InputRouter.ScaledHeight + 56, null, HeaderLabel.Name);
-            HeaderLabel.LoadLines();
+            HeaderLabel.Refresh();
             menuItems.QueueItem(HeaderLabel);
 
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 8, 1, this);
             PrimaryButton.Place(InputRouter.ViewportWidth + 83, InputRouter.ScaledHeight - 119, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Refresh();
             menuItems.AppendValue(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 1, this);
-            ActionButton.Place(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - 113, null, ActionButton.Name);
+            ActionButton.Arrange(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - 113, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddEntry(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "/bg/cloud1" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 107, InputRouter.ScaledHeight + 76, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Arrange(InputRouter.ViewportWidth + 107, InputRouter.ScaledHeight + 76, null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.AppendValue(DetailLabel);
         }
         else
@@ -202,17 +202,17 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.StackItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 0, 1, this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 36, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 36, null, ActionButton.Name);
+            ActionButton.Refresh();
             menuItems.EnqueueItem(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "===--- Chia Doi ---===" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Place(InputRouter.ViewportWidth + 67, InputRouter.ScaledHeight + 118, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Refresh();
             menuItems.StackItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchMode && !GameClient.ShouldAlwaysRun())
         {
             return;
         }
@@ -256,7 +256,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowQuestDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Bật");
+        sbyte[] data = TrigLookup.ReadFileBytesA("Bật");
         if (!(data != null | force))
         {
             return;
@@ -286,7 +286,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowPilotDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("4");
+        sbyte[] data = TrigLookup.ReadFileBytesA("4");
         if (!(data != null | force))
         {
             return;
@@ -350,21 +350,21 @@ public partial class ChoiceMenuScreen : GameState
         {
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 5, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth - 28, InputRouter.ScaledHeight + 56, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Refresh();
             menuItems.IncludeItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 0, 1, this);
             ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 114, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.Refresh();
             menuItems.EnqueueItem(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "Press left key to change focus" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth - 36, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Arrange(InputRouter.ViewportWidth - 36, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.AddEntry(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchMode && !GameClient.ShouldAlwaysRun())
         {
             return;
         }
@@ -389,7 +389,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void OnEnhanceClicked()
     {
-        if (TrigLookup.ReadFileBytesC("Please put in the stone that you want to enhance.") != null)
+        if (TrigLookup.ReadFileBytesB("Please put in the stone that you want to enhance.") != null)
         {
             GameClient.LoginScreen.StartGuarding();
             GameClient.LoginScreen.ShowInfo(false, 1, GameClient.LoginScreen.UserField.GetTrimmedText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -405,7 +405,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowPartyInviteDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("");
+        sbyte[] data = TrigLookup.ReadFileBytesA("");
         if (!(data != null | force))
         {
             return;
@@ -450,7 +450,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowNavigatorDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("/bg/sky1.png");
+        sbyte[] data = TrigLookup.ReadFileBytesA("/bg/sky1.png");
         if (!(data != null | force))
         {
             return;
@@ -493,43 +493,43 @@ public partial class ChoiceMenuScreen : GameState
         {
             HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
             HeaderLabel.Place(InputRouter.ViewportWidth + 10, InputRouter.ScaledHeight - 89, null, HeaderLabel.Name);
-            HeaderLabel.LoadLines();
+            HeaderLabel.Refresh();
             menuItems.StackItem(HeaderLabel);
 
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 3, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth - 104, InputRouter.ScaledHeight - 114, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Refresh();
             menuItems.QueueItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 1, this);
             ActionButton.Place(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - 70, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.Refresh();
             menuItems.AppendNode(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "30s to be ready.\nRemaining time is:" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Spawn(InputRouter.ViewportWidth - 87, InputRouter.ScaledHeight + 84, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Refresh();
             menuItems.AddTrailing(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 3, 1, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth + 36, InputRouter.ScaledHeight - 88, null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.Arrange(InputRouter.ViewportWidth + 36, InputRouter.ScaledHeight - 88, null, PrimaryButton.Name);
+            PrimaryButton.Refresh();
             menuItems.SuffixItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 110, null, ActionButton.Name);
+            ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 110, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.EnlistItem(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 114, InputRouter.ScaledHeight + 123, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.Arrange(InputRouter.ViewportWidth + 114, InputRouter.ScaledHeight + 123, null, DetailLabel.Name);
+            DetailLabel.Refresh();
             menuItems.EnqueueItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchMode && !GameClient.HasPointer())
         {
             return;
         }

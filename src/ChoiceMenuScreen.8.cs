@@ -76,30 +76,30 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.PutItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 8, 1, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -65, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Position(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -65, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.SuffixItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 0, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth - 73, InputRouter.ScaledHeight - -52, null, this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Position(InputRouter.ViewportWidth - 73, InputRouter.ScaledHeight - -52, null, this.ActionButton.Name);
+			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Danh Sách Lệnh Truy Nã" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -117, InputRouter.ScaledHeight - -105, null, this.DetailLabel.Name);
-			this.DetailLabel.LoadLines();
+			this.DetailLabel.Refresh();
 			this.menuItems.PushBack(this.DetailLabel);
 		}
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 2, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - -15, InputRouter.ScaledHeight - 28, null, this.PrimaryButton.Name);
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - -15, InputRouter.ScaledHeight - 28, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AddTrailing(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Place(InputRouter.ViewportWidth + 39, InputRouter.ScaledHeight - 122, null, this.DetailLabel.Name);
+			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + 39, InputRouter.ScaledHeight - 122, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AddEntry(this.DetailLabel);
 		}
@@ -108,7 +108,7 @@ public partial class ChoiceMenuScreen : GameState
 		this.selectedIndex = 0;
 		// In locked mode, hover flags are left as they were unless ShouldAlwaysRun allows the
 		// update.
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+		if (GameClient.LockedMode && !GameClient.ShouldAlwaysRun())
 		{
 			return;
 		}
@@ -200,10 +200,10 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + "" + ClientSession.StatusText;
 			this.HeaderLabel.Place(InputRouter.ViewportWidth - -42, InputRouter.ScaledHeight - 39, null, this.HeaderLabel.Name);
-			this.HeaderLabel.LoadLines();
+			this.HeaderLabel.Refresh();
 			this.menuItems.StackItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 0, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth + 20, InputRouter.ScaledHeight - -51, null, this.PrimaryButton.Name);
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + 20, InputRouter.ScaledHeight - -51, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PushItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 0, this);
@@ -218,22 +218,22 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 7, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - -7, InputRouter.ScaledHeight - -30, null, this.PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - -7, InputRouter.ScaledHeight - -30, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Refresh();
 			this.menuItems.PushBack(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 0, this);
 			this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -37, null, this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Refresh();
 			this.menuItems.IncludeItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Place(InputRouter.ViewportWidth + 109, InputRouter.ScaledHeight - 53, null, this.DetailLabel.Name);
+			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + 109, InputRouter.ScaledHeight - 53, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.EnqueueItem(this.DetailLabel);
 		}
 		this.selectedIndex = 1;
 		// This layout consults IsRestricted rather than ShouldAlwaysRun before touching hover
 		// flags.
-		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
+		if (GameClient.LockedMode && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -255,7 +255,7 @@ public partial class ChoiceMenuScreen : GameState
 	{
 		// This mirrors Show, but uses ReadFileBytesB and opens the prompt with false. When no data
 		// is found, it falls through to the load dialog and the super upgrade info.
-		if (TrigLookup.ReadFileBytesC("") != null)
+		if (TrigLookup.ReadFileBytesB("") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.PromptLogin(false, 0, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetText());
@@ -271,7 +271,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void LoadBirthData(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesC("/new/load.png");
+		sbyte[] array = TrigLookup.ReadFileBytesA("/new/load.png");
 		if (array == null && !force)
 		{
 			return;
@@ -312,31 +312,31 @@ public partial class ChoiceMenuScreen : GameState
 		if (ClientSession.StatusText.Length > 0)
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + "Bấm phím tương ứng để dùng" + ClientSession.StatusText;
-			this.HeaderLabel.Place(InputRouter.ViewportWidth - 122, InputRouter.ScaledHeight - -62, null, this.HeaderLabel.Name);
-			this.HeaderLabel.LoadLines();
+			this.HeaderLabel.SetBounds(InputRouter.ViewportWidth - 122, InputRouter.ScaledHeight - -62, null, this.HeaderLabel.Name);
+			this.HeaderLabel.Refresh();
 			this.menuItems.QueueItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 1, 1, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth + 102, InputRouter.ScaledHeight - 45, null, this.PrimaryButton.Name);
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + 102, InputRouter.ScaledHeight - 45, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AppendItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
-			this.ActionButton.Place(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - -16, null, this.ActionButton.Name);
+			this.ActionButton.Position(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - -16, null, this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Place(InputRouter.ViewportWidth + -60, InputRouter.ScaledHeight - -112, null, this.DetailLabel.Name);
-			this.DetailLabel.LoadLines();
+			this.DetailLabel.Position(InputRouter.ViewportWidth + -60, InputRouter.ScaledHeight - -112, null, this.DetailLabel.Name);
+			this.DetailLabel.Refresh();
 			this.menuItems.SuffixItem(this.DetailLabel);
 		}
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 8, 1, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 75, null, this.PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.Position(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 75, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Refresh();
 			this.menuItems.AddItemTail(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
 			this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 83, null, this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Refresh();
 			this.menuItems.AppendValue(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "/shadowsmall.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 60, InputRouter.ScaledHeight - 13, null, this.DetailLabel.Name);
@@ -344,7 +344,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.PushItem(this.DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+		if (GameClient.LockedMode && !GameClient.ShouldAlwaysRun())
 		{
 			return;
 		}
@@ -380,22 +380,22 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.QueueItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 7, 0, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -23, null, this.PrimaryButton.Name);
-			this.PrimaryButton.LoadLines();
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -23, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Refresh();
 			this.menuItems.AppendNode(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth - -12, InputRouter.ScaledHeight - 59, null, this.ActionButton.Name);
-			this.ActionButton.LoadLines();
+			this.ActionButton.Refresh();
 			this.menuItems.AddEndNode(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Trang " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Place(InputRouter.ViewportWidth + 103, InputRouter.ScaledHeight - -83, null, this.DetailLabel.Name);
+			this.DetailLabel.Position(InputRouter.ViewportWidth + 103, InputRouter.ScaledHeight - -83, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.QueueItem(this.DetailLabel);
 		}
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 4, 1, this);
-			this.PrimaryButton.Place(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - 63, null, this.PrimaryButton.Name);
+			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - 63, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AttachItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 1, this);
@@ -403,13 +403,13 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.LoadLines();
 			this.menuItems.AddItemTail(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Place(InputRouter.ViewportWidth + -10, InputRouter.ScaledHeight - -35, null, this.DetailLabel.Name);
-			this.DetailLabel.LoadLines();
+			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + -10, InputRouter.ScaledHeight - -35, null, this.DetailLabel.Name);
+			this.DetailLabel.Refresh();
 			this.menuItems.AppendValue(this.DetailLabel);
 		}
 		this.selectedIndex = 1;
 		// This layout consults CanOverrideLock before touching hover flags.
-		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+		if (GameClient.LockedMode && !GameClient.CanOverrideLock())
 		{
 			return;
 		}

@@ -15,7 +15,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// check last level
 		if (TrigLookup.ReadFileBytesC("MAIN_user_last") == null) {
 			// set default for new user
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		} else {
 			// load last level
 			GameClient.Session.LoadLastUser();
@@ -23,11 +23,11 @@ public partial class ChoiceMenuScreen : GameState {
 		// A level loaded from file can point past the current region's group list; without this
 		// clamp the index on the DetailLabel line would throw IndexOutOfRangeException. Only the
 		// upper bound is checked.
-		if (GameClient.ServerIndex >= GameClient.ServerGroups [(int)GameClient.ServerRegion].Length)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.SelectedLevel >= GameClient.ServerGroups [(int)GameClient.ServerRegion].Length)
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		//====
 		CurrentItem = new Unit(Strings.ItemCaption, 3, this);
-		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], 4, this);
+		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedLevel], 4, this);
 		// 38 per group beyond the first; with 4 groups this gives 3*38 = 114, and with an empty
 		// group list it gives -38.
 		itemOffset = (GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)*38;
@@ -44,7 +44,7 @@ public partial class ChoiceMenuScreen : GameState {
 	/// </summary>
 	public void LoadMainData(bool force)
 	{
-		sbyte[] vvv = TrigLookup.ReadFileBytesC("The right bar is showing all detail about potential points");
+		sbyte[] vvv = TrigLookup.ReadFileBytesB("The right bar is showing all detail about potential points");
 		if (vvv == null && force == false)
 			return;
 		// The slot is reset before reading, whatever the outcome of the read.
@@ -58,7 +58,7 @@ public partial class ChoiceMenuScreen : GameState {
 			// earlier level stays. The value is not clamped here, so the list builders clamp it
 			// later.
 			if (ooo.ReadSpan() > 1) {
-				GameClient.ServerIndex = ooo.ReadMarkerByte(); //level
+				GameClient.ServerIndex = ooo.ReadSByte(); //level
 			}
 		}
 		catch (System.Exception)
@@ -77,7 +77,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnSharePressed() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesC("mình + bạn");
+		sbyte[] vvv = TrigLookup.ReadFileBytesA("mình + bạn");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.ShowResultMessage(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetCaption());
@@ -106,7 +106,7 @@ public partial class ChoiceMenuScreen : GameState {
 			DisplayText = ooo.ReadName();
 			// The level is read only when ReadBytesCount is above 0.
 			if (ooo.ReadBytesCount() > 0) {
-				GameClient.ServerIndex = ooo.ReadFlagByte();
+				GameClient.ServerIndex = ooo.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -128,29 +128,29 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.EmptyList();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		// A one-character status counts here; the stone and master lists need at least two
 		// characters.
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"et13" + ClientSession.StatusText;
-			HeaderLabel.Place (InputRouter.ViewportWidth + 18, InputRouter.ScaledHeight + 103, null, HeaderLabel.Name);
+			HeaderLabel.SetupAt (InputRouter.ViewportWidth + 18, InputRouter.ScaledHeight + 103, null, HeaderLabel.Name);
 			HeaderLabel.UpdateLayout();
 			menuItems.EnlistItem (HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ButtonCaption, 3, 0, this);
-			PrimaryButton.Place (InputRouter.ViewportWidth + 95, InputRouter.ScaledHeight - 113, null, PrimaryButton.Name);
+			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + 95, InputRouter.ScaledHeight - 113, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.AddEntry (PrimaryButton);
 
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.Place (InputRouter.ViewportWidth + 27, InputRouter.ScaledHeight - 18, null, ActionButton.Name);
+			ActionButton.SetupAt (InputRouter.ViewportWidth + 27, InputRouter.ScaledHeight - 18, null, ActionButton.Name);
 			ActionButton.UpdateLayout();
 			
 			menuItems.EnlistItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 59, InputRouter.ScaledHeight - 120, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.IncludeItem (DetailLabel);
@@ -167,7 +167,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.PutItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
 			DetailLabel.MoveTo(InputRouter.ViewportWidth + 73, InputRouter.ScaledHeight - 17, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.SuffixItem (DetailLabel);
@@ -177,7 +177,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// PrimaryButton and ActionButton are new units on every rebuild, but HeaderLabel and
 		// DetailLabel are reused. When this gate returns, the reused labels keep their hover flags
 		// from earlier.
-		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
+		if (GameClient.LimitedMode && GameClient.ShouldAlwaysRun () == false)
 			return;
 		// Exactly one item ends up hovered: the header when status text is shown, otherwise the
 		// primary button.
@@ -197,7 +197,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnPurchaseClicked() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesC("Do you want to buy ");
+		sbyte[] vvv = TrigLookup.ReadFileBytesB("Do you want to buy ");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.HandleConnectionResult(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
@@ -217,8 +217,8 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.ClearContents();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"--- Inlay Stone ---" + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight + 125, null, HeaderLabel.Name);
@@ -226,25 +226,25 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.QueueItem (HeaderLabel);
 			
 			PrimaryButton = new Unit(Strings.ButtonCaption, 4, 1, this);
-			PrimaryButton.Place (InputRouter.ViewportWidth + 97, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
+			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + 97, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AddItemTail (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.Place (InputRouter.ViewportWidth + 111, InputRouter.ScaledHeight - 106, null, ActionButton.Name);
+			ActionButton.PlaceAt (InputRouter.ViewportWidth + 111, InputRouter.ScaledHeight - 106, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.PutItem (ActionButton);
 
 			
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
 			DetailLabel.MoveTo (InputRouter.ViewportWidth + 74, InputRouter.ScaledHeight - 43, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.AttachItem (DetailLabel);
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 0, 0, this);
-			PrimaryButton.Place (InputRouter.ViewportWidth - 7, InputRouter.ScaledHeight - 101, null, PrimaryButton.Name);
+			PrimaryButton.PlaceAt (InputRouter.ViewportWidth - 7, InputRouter.ScaledHeight - 101, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AppendItem (PrimaryButton);
 			
@@ -253,14 +253,14 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddEntry (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + -81, InputRouter.ScaledHeight - 60, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.PutItem (DetailLabel);
 		}
 		
 		selectedIndex = 1;
-		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
+		if (GameClient.LimitedMode && GameClient.ShouldAlwaysRun () == false)
 			return;
 		// Index 0 is never touched by this loop, so its hover flag stays as it was.
 		for (int covt = 1; covt < menuItems.CountSize (); covt+=1) {
@@ -275,7 +275,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnSelectPressed() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesC(" ");
+		sbyte[] vvv = TrigLookup.ReadFileBytesB(" ");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartIdle();
 			GameClient.LoginScreen.ApplyConnection(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
@@ -295,8 +295,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// entries for the next lines to index safely.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 1;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth - 70, InputRouter.ScaledHeight + 127, null, HeaderLabel.Name);
@@ -304,7 +304,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddTrailing (HeaderLabel);
 			
 			PrimaryButton = new Unit(Strings.ButtonCaption, 7, 1, this);
-			PrimaryButton.Place (InputRouter.ViewportWidth + -108, InputRouter.ScaledHeight + 104, null, PrimaryButton.Name);
+			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + -108, InputRouter.ScaledHeight + 104, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AddItemTail (PrimaryButton);
 			
@@ -313,24 +313,24 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddLast (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 51, InputRouter.ScaledHeight + 56, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.QueueItem (DetailLabel);
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 1, 1, this);
-			PrimaryButton.Place (InputRouter.ViewportWidth - 99, InputRouter.ScaledHeight - 41, null, PrimaryButton.Name);
+			PrimaryButton.SetupAt (InputRouter.ViewportWidth - 99, InputRouter.ScaledHeight - 41, null, PrimaryButton.Name);
 			PrimaryButton.UpdateLayout ();
 			menuItems.SuffixItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.Place (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 76, null, ActionButton.Name);
+			ActionButton.SetupAt (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 76, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.QueueItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.Place (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
+			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.SetupAt (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.AddTrailing (DetailLabel);
 		}
@@ -338,7 +338,7 @@ public partial class ChoiceMenuScreen : GameState {
 		selectedIndex = 0;
 		// This gate uses IsRestricted, whereas the other lists use ShouldAlwaysRun or
 		// CanShowItems.
-		if (GameClient.IsTouchMode && GameClient.IsRestricted () == false)
+		if (GameClient.LimitedMode && GameClient.IsRestricted () == false)
 			return;
 		// Every item ends up not hovered, whichever index is selected.
 		for (int covt = 0; covt < menuItems.GetItemCount (); covt++) {
@@ -356,11 +356,11 @@ public partial class ChoiceMenuScreen : GameState {
 		// The fallback region is 1, as in RebuildMasterList, so at least two groups are needed.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 1;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
-			HeaderLabel.Place (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
+			HeaderLabel.PlaceAt (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
 			HeaderLabel.UpdateLayout();
 			menuItems.PushBack (HeaderLabel);
 			
@@ -370,12 +370,12 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
-			ActionButton.Place (InputRouter.ViewportWidth + 52, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
+			ActionButton.PlaceAt (InputRouter.ViewportWidth + 52, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
 			ActionButton.UpdateLayout();
 			menuItems.PutItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.Place (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
+			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.SetupAt (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.AppendNode (DetailLabel);
 		} else
@@ -386,18 +386,18 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.QueueItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
-			ActionButton.Place (InputRouter.ViewportWidth, InputRouter.ScaledHeight - 31, null, ActionButton.Name);
+			ActionButton.SetupAt (InputRouter.ViewportWidth, InputRouter.ScaledHeight - 31, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.AddEndNode (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.Place (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
+			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.SetupAt (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.QueueItem (DetailLabel);
 		}
 		
 		selectedIndex = 0;
-		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
+		if (GameClient.LimitedMode && GameClient.CanShowItems () == false)
 			return;
 		for (int covt = 0; covt < menuItems.TotalCount (); covt+=1) {
 			Unit oo = (Unit)menuItems.GetEntryAt (covt);

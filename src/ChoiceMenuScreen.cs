@@ -47,7 +47,7 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 0)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "/bg/sea1.png" + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - -49, InputRouter.ScaledHeight - 103, (TileSheet)null, HeaderLabel.Name);
+            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - -49, InputRouter.ScaledHeight - 103, (TileSheet)null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.AppendItem(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 6, 1, this);
@@ -56,26 +56,26 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.AddEntry(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
             ActionButton.Spawn(InputRouter.ViewportWidth - 111, InputRouter.ScaledHeight - -36, null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.RefreshLines();
             menuItems.PushItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + " + ?" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Spawn(InputRouter.ViewportWidth + -1, InputRouter.ScaledHeight - 25, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.RefreshLines();
             menuItems.AppendItem(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 1, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - -46, InputRouter.ScaledHeight - 28, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - -46, InputRouter.ScaledHeight - 28, (TileSheet)null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AddEntry(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -80, (TileSheet)null, ActionButton.Name);
+            ActionButton.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -80, (TileSheet)null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "et14" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + -51, InputRouter.ScaledHeight - -23, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.SetupAt(InputRouter.ViewportWidth + -51, InputRouter.ScaledHeight - -23, null, DetailLabel.Name);
+            DetailLabel.RefreshLines();
             menuItems.AddEntry(DetailLabel);
         }
         // Index 1 means the primary button when the header is present, and the action button when
@@ -83,7 +83,7 @@ public partial class ChoiceMenuScreen : GameState
         selectedIndex = 1;
         // On touch screens this check can return early and skip the hover pass, which leaves each
         // item's hover state as it was.
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun())
         {
             return;
         }
@@ -118,40 +118,40 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 0)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "\n " + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 98, (TileSheet)null, HeaderLabel.Name);
+            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 98, (TileSheet)null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.PushBack(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 0, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 98, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton.PlaceAt(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 98, (TileSheet)null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.PushBack(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 46, (TileSheet)null, ActionButton.Name);
+            ActionButton.PlaceAt(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 46, (TileSheet)null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "\n" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 46, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 46, (TileSheet)null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 0, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 76, InputRouter.ScaledHeight - 60, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 76, InputRouter.ScaledHeight - 60, (TileSheet)null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.PushBack(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 60, (TileSheet)null, ActionButton.Name);
+            ActionButton.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 60, (TileSheet)null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "\n" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 76, InputRouter.ScaledHeight - 60, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 76, InputRouter.ScaledHeight - 60, (TileSheet)null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
         // Index 0 means the header when a status text exists, and the primary button otherwise.
         selectedIndex = 0;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchScreen && !GameClient.IsPointerActive())
         {
             return;
         }
@@ -175,7 +175,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void HandleRankingOption()
 	{
-		if (TrigLookup.ReadFileBytesC("Ranking: ") != null)
+		if (TrigLookup.ReadFileBytesA("Ranking: ") != null)
 		{
 			// Called before the login request is submitted.
 			GameClient.LoginScreen.StartGuarding();
@@ -221,14 +221,14 @@ public partial class ChoiceMenuScreen : GameState
         {
             HeaderLabel.Name = Strings.HeaderCaption + "Start Game" + ClientSession.StatusText;
             HeaderLabel.Spawn(InputRouter.ViewportWidth - 45, InputRouter.ScaledHeight - 51, null, HeaderLabel.Name);
-            HeaderLabel.LoadLines();
+            HeaderLabel.RefreshLines();
             menuItems.AddItemTail(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth + 49, InputRouter.ScaledHeight - 67, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AppendValue(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth - -38, InputRouter.ScaledHeight - -32, (TileSheet)null, ActionButton.Name);
+            ActionButton.PlaceAt(InputRouter.ViewportWidth - -38, InputRouter.ScaledHeight - -32, (TileSheet)null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.IncludeItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + " " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
@@ -239,7 +239,7 @@ public partial class ChoiceMenuScreen : GameState
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 8, 0, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - -14, InputRouter.ScaledHeight - -14, null, PrimaryButton.Name);
+            PrimaryButton.SetupAt(InputRouter.ViewportWidth - -14, InputRouter.ScaledHeight - -14, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AddTrailing(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
@@ -247,12 +247,12 @@ public partial class ChoiceMenuScreen : GameState
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "You are currently blocking messages from strangers." + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 32, InputRouter.ScaledHeight - -107, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 32, InputRouter.ScaledHeight - -107, (TileSheet)null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
         selectedIndex = 0;
-        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
+        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun())
         {
             return;
         }
@@ -275,7 +275,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void HandleSpeedOption()
     {
-        if (TrigLookup.ReadFileBytesC("Speed: 3") != null)
+        if (TrigLookup.ReadFileBytesA("Speed: 3") != null)
         {
             GameClient.LoginScreen.StartMoving();
             GameClient.LoginScreen.SendLogin(true, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetRawText());
@@ -292,7 +292,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowRelationship(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("/eff_inmap0.png");
+        sbyte[] data = TrigLookup.ReadFileBytesB("/eff_inmap0.png");
         // The non-short-circuit | still gives "data exists or force is set". A forced call
         // therefore reaches the reader even when data is null.
         if (! (data != null | force))
@@ -326,7 +326,7 @@ public partial class ChoiceMenuScreen : GameState
     }
     public void HandleStarMatchOption()
     {
-        if (TrigLookup.ReadFileBytesC("/interface/starmatch.png") != null)
+        if (TrigLookup.ReadFileBytesB("/interface/starmatch.png") != null)
         {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetValue());
@@ -343,7 +343,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowLevelUpNotice(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("Touch here to change focus");
+        sbyte[] data = TrigLookup.ReadFileBytesB("Touch here to change focus");
         if (! (data != null | force))
         {
             return;
@@ -372,7 +372,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowLoginPrompt(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesC("");
+        sbyte[] data = TrigLookup.ReadFileBytesB("");
         if (! (data != null | force))
         {
             return;
@@ -416,39 +416,39 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 1)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "info hair e::" + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - 106, InputRouter.ScaledHeight - 64, (TileSheet)null, HeaderLabel.Name);
-            HeaderLabel.LoadLines();
+            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - 106, InputRouter.ScaledHeight - 64, (TileSheet)null, HeaderLabel.Name);
+            HeaderLabel.RefreshLines();
             menuItems.AppendNode(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 1, this);
             PrimaryButton.MoveTo(InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 114, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.EnqueueItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 1, this);
-            ActionButton.Place(InputRouter.ViewportWidth - 49, InputRouter.ScaledHeight - -90, (TileSheet)null, ActionButton.Name);
-            ActionButton.LoadLines();
+            ActionButton.PlaceAt(InputRouter.ViewportWidth - 49, InputRouter.ScaledHeight - -90, (TileSheet)null, ActionButton.Name);
+            ActionButton.RefreshLines();
             menuItems.PutItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + ": " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 25, InputRouter.ScaledHeight - 127, null, DetailLabel.Name);
-            DetailLabel.LoadLines();
+            DetailLabel.SetupAt(InputRouter.ViewportWidth + 25, InputRouter.ScaledHeight - 127, null, DetailLabel.Name);
+            DetailLabel.RefreshLines();
             menuItems.AppendValue(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 0, this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 93, InputRouter.ScaledHeight - 49, (TileSheet)null, PrimaryButton.Name);
-            PrimaryButton.LoadLines();
+            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 93, InputRouter.ScaledHeight - 49, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton.RefreshLines();
             menuItems.AttachItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -21, null, ActionButton.Name);
+            ActionButton.SetupAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -21, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "Page " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - 125, null, DetailLabel.Name);
+            DetailLabel.SetupAt(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - 125, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AttachItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.IsRestricted())
+        if (GameClient.IsTouchScreen && !GameClient.IsRestricted())
         {
             return;
         }
@@ -470,8 +470,8 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public override void ApplyCrouchPose()
 	{
-        GameClient.PoseGroup = 2;
-        GameClient.PoseFrame = 2;
+        GameClient.LayoutMode = 2;
+        GameClient.ControlMode = 2;
     }
     /// <summary>
     /// When no data is found, the fallback path opens a dialog and a panel instead of rebuilding
@@ -479,7 +479,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void HandleSubImageOption()
 	{
-		if (TrigLookup.ReadFileBytesC("SUB_image") != null)
+		if (TrigLookup.ReadFileBytesA("SUB_image") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitCredentials(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -496,7 +496,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void HandlePkModeOption()
 	{
-		if (TrigLookup.ReadFileBytesC("Turn off PK Mode") != null)
+		if (TrigLookup.ReadFileBytesA("Turn off PK Mode") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitCredentials(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns server command packets into calls on GameClient.PacketHandler and keeps the DialogActions
+/// Turns server command packets into calls on GameClient.Controller and keeps the DialogActions
 /// instance that the notice and dialog methods forward to. The Shared* methods call static
 /// DialogActions members and never touch Session. The other forwarding methods act on whatever
 /// Session was set last.
@@ -40,12 +40,6 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 		DialogActions.LogLastRecord();
 	}
 
-	/// <summary>
-	/// Every recognised key ends in a return, so only a key with no case reaches the log line
-	/// below. Handling a new code takes a case here plus the matching method on
-	/// GameClient.PacketHandler. C# rejects a repeated case label at compile time, so each key maps to
-	/// exactly one handler, and the order of the cases has no effect on which one runs.
-	/// </summary>
 	public void OnMessage(CipherContext message)
 	{
 		DispatchPacket(message);
@@ -66,502 +60,510 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 		SharedSync();
 	}
 
+	/// <summary>
+	/// Every recognised key ends in a return, so only a key with no case reaches the log line
+	/// below. Handling a new code takes a case here plus the matching method on
+	/// GameClient.PacketHandler. C# rejects a repeated case label at compile time, so each key maps to
+	/// exactly one handler, and the order of the cases has no effect on which one runs. The handler of each
+	/// key is inferred from what the handler reads and does (and, for keys the client also sends, from that
+	/// request); only the login path (-2, -6, -7, -26, -39..-41, -57) rests on firm evidence.
+	/// </summary>
 	public void DispatchPacket(CipherContext packet) // khi 1 notifi den thi goi ham nay
 	{
-		// GameClient.PacketHandler is read again for every packet. It must be set before the first
+		// GameClient.Controller is read again for every packet. It must be set before the first
 		// packet arrives, or the matched case throws instead of being handled. Unmatched keys
 		// never read it and only reach the log line.
 		switch (packet.Key)
 		{
 		case -4:
-			GameClient.PacketHandler.HandleCmdNeg4(packet);
+			GameClient.PacketHandler.HandleKeepAlive(packet);
 			return;
 		case 0:
-			GameClient.PacketHandler.HandleCmd0(packet);
+			GameClient.PacketHandler.HandleSystemCommand(packet);
 			return;
 		case 1:
-			GameClient.PacketHandler.HandleCmd1(packet);
+			GameClient.PacketHandler.HandleUnitPosition(packet);
 			return;
-		// Keys -101 and -51 share one handler, so HandleCmdNeg51 must accept the payload of both
+		// Keys -101 and -51 share one handler, so HandleRawPacket2 must accept the payload of both
 		// codes. If one of them moves to its own case, it must be removed from this pair.
 		case -101:
 		case -51:
-			GameClient.PacketHandler.HandleCmdNeg51(packet);
+			GameClient.PacketHandler.HandleRawPacket2(packet);
 			return;
-		// Keys -93 and -92 both go to HandleCmdNeg92, which has to cope with either layout.
+		// Keys -93 and -92 both go to ReceiveFileChunk, which has to cope with either layout.
 		case -93:
 		case -92:
-			GameClient.PacketHandler.HandleCmdNeg92(packet);
+			GameClient.PacketHandler.ReceiveFileChunk(packet);
 			return;
 		case -5:
-			GameClient.PacketHandler.HandleCmdNeg5(packet);
+			GameClient.PacketHandler.HandleShipUpdate(packet);
 			return;
 		case 3:
-			GameClient.PacketHandler.HandleCmd3(packet);
+			GameClient.PacketHandler.LoadPlayerState(packet);
 			return;
 		case -7:
-			GameClient.PacketHandler.HandleCmdNeg7(packet);
+			GameClient.PacketHandler.ProcessServerOpcode(packet);
 			return;
 		case 2:
-			GameClient.PacketHandler.HandleCmd2(packet);
+			GameClient.PacketHandler.HandleEntityAction3(packet);
 			return;
 		case 4:
-			GameClient.PacketHandler.HandleCmd4(packet);
+			GameClient.PacketHandler.HandleSpawnEntity(packet);
 			return;
 		case 5:
-			GameClient.PacketHandler.HandleCmd5(packet);
+			GameClient.PacketHandler.HandleMonsterSpawn(packet);
 			return;
 		case 6:
-			GameClient.PacketHandler.HandleCmd6(packet);
+			GameClient.PacketHandler.HandleSkillUse2(packet);
 			return;
 		case 9:
-			GameClient.PacketHandler.HandleCmd9(packet);
+			GameClient.PacketHandler.HandleAttack(packet);
 			return;
 		case 10:
-			GameClient.PacketHandler.HandleCmd10(packet);
+			GameClient.PacketHandler.HandleEntityAttack(packet);
 			return;
 		case -10:
-			GameClient.PacketHandler.HandleCmdNeg10(packet);
+			GameClient.PacketHandler.HandleServerAddress(packet);
 			return;
 		case -11:
-			GameClient.PacketHandler.HandleCmdNeg11(packet);
+			GameClient.PacketHandler.HandleSkillNotice(packet);
 			return;
 		case 11:
-			GameClient.PacketHandler.HandleCmd11(packet);
+			GameClient.PacketHandler.ApplyDamageUpdate(packet);
 			return;
 		case 12:
-			GameClient.PacketHandler.HandleCmd12(packet);
+			GameClient.PacketHandler.HandleCreatureStats(packet);
 			return;
 		case 13:
-			GameClient.PacketHandler.HandleCmd13(packet);
+			GameClient.PacketHandler.HandleCreatureFlags(packet);
 			return;
 		case -12:
-			GameClient.PacketHandler.HandleCmdNeg12(packet);
+			GameClient.PacketHandler.HandleEntityRemoved(packet);
 			return;
 		case -13:
-			GameClient.PacketHandler.HandleCmdNeg13(packet);
+			GameClient.PacketHandler.HandleShopStock(packet);
 			return;
 		case -83:
-			GameClient.PacketHandler.HandleCmdNeg83(packet);
+			GameClient.PacketHandler.HandleUiUpdate(packet);
 			return;
 		case 14:
-			GameClient.PacketHandler.HandleCmd14(packet);
+			GameClient.PacketHandler.HandleTradeUpdate(packet);
 			return;
 		case 15:
-			GameClient.PacketHandler.HandleCmd15(packet);
+			GameClient.PacketHandler.HandleObjectPosition(packet);
 			return;
 		case -15:
-			GameClient.PacketHandler.HandleCmdNeg15(packet);
+			GameClient.PacketHandler.HandleHandList(packet);
 			return;
 		case 16:
-			GameClient.PacketHandler.HandleCmd16(packet);
+			GameClient.PacketHandler.HandleStatChange(packet);
 			return;
 		case -19:
-			GameClient.PacketHandler.HandleCmdNeg19(packet);
+			GameClient.PacketHandler.HandleItemRemoved(packet);
 			return;
 		case -95:
-			GameClient.PacketHandler.HandleCmdNeg95(packet);
+			GameClient.PacketHandler.HandleDialogPacket(packet);
 			return;
 		case -20:
-			GameClient.PacketHandler.HandleCmdNeg20(packet);
+			GameClient.PacketHandler.HandleClearAndLoad(packet);
 			return;
 		case -23:
-			GameClient.PacketHandler.HandleCmdNeg23(packet);
+			GameClient.PacketHandler.HandleServerDialog(packet);
 			return;
 		case -24:
-			GameClient.PacketHandler.HandleCmdNeg24(packet);
+			GameClient.PacketHandler.HandleDeferredPacket(packet);
 			return;
 		case -25:
-			GameClient.PacketHandler.HandleCmdNeg25(packet);
+			GameClient.PacketHandler.HandleSkillUpdate(packet);
 			return;
 		case 17:
-			GameClient.PacketHandler.HandleCmd17(packet);
+			GameClient.PacketHandler.HandleItemNotice(packet);
 			return;
 		case 18:
-			GameClient.PacketHandler.HandleCmd18(packet);
+			GameClient.PacketHandler.ApplyBackgroundSetting(packet);
 			return;
 		case 19:
-			GameClient.PacketHandler.HandleCmd19(packet);
+			GameClient.PacketHandler.HandleEntityHpUpdate(packet);
 			return;
 		case -33:
-			GameClient.PacketHandler.HandleCmdNeg33(packet);
+			GameClient.PacketHandler.HandleDialogOpen(packet);
 			return;
 		case -28:
-			GameClient.PacketHandler.HandleCmdNeg28(packet);
+			GameClient.PacketHandler.HandleMailList(packet);
 			return;
 		case -29:
-			GameClient.PacketHandler.HandleCmdNeg29(packet);
+			GameClient.PacketHandler.HandleCmdEvent(packet);
 			return;
 		case -30:
-			GameClient.PacketHandler.HandleCmdNeg30(packet);
+			GameClient.PacketHandler.HandleAuction(packet);
 			return;
 		case -31:
-			GameClient.PacketHandler.HandleCmdNeg31(packet);
+			GameClient.PacketHandler.HandleEnterWorld(packet);
 			return;
 		case -32:
-			GameClient.PacketHandler.HandleCmdNeg32(packet);
+			GameClient.PacketHandler.HandleInventoryUpdate(packet);
 			return;
 		case -6:
-			GameClient.PacketHandler.HandleCmdNeg6(packet);
+			GameClient.PacketHandler.ReceiveUserData(packet);
 			return;
 		case -34:
-			GameClient.PacketHandler.HandleCmdNeg34(packet);
+			GameClient.PacketHandler.HandlePlayerState(packet);
 			return;
 		case -35:
-			GameClient.PacketHandler.HandleCmdNeg35(packet);
+			GameClient.PacketHandler.HandleTeamRoster(packet);
 			return;
 		case 20:
-			GameClient.PacketHandler.HandleCmd20(packet);
+			GameClient.PacketHandler.HandleUnitCommand(packet);
 			return;
 		case 21:
-			GameClient.PacketHandler.HandleCmd21(packet);
+			GameClient.PacketHandler.HandleSpawnEntities(packet);
 			return;
 		case 7:
-			GameClient.PacketHandler.HandleCmd7(packet);
+			GameClient.PacketHandler.HandleQueuedCommand(packet);
 			return;
 		case 22:
-			GameClient.PacketHandler.HandleCmd22(packet);
+			GameClient.PacketHandler.HandlePetCommand(packet);
 			return;
 		case 23:
-			GameClient.PacketHandler.HandleCmd23(packet);
+			GameClient.PacketHandler.SetPlayerSlot(packet);
 			return;
 		case -26:
-			GameClient.PacketHandler.HandleCmdNeg26(packet);
+			GameClient.PacketHandler.HandleLoginSuccess(packet);
 			return;
 		case -37:
-			GameClient.PacketHandler.HandleCmdNeg37(packet);
+			GameClient.PacketHandler.HandleInventoryUpdate2(packet);
 			return;
 		case 24:
-			GameClient.PacketHandler.HandleCmd24(packet);
+			GameClient.PacketHandler.HandleWorldUpdate2(packet);
 			return;
 		case 25:
-			GameClient.PacketHandler.HandleCmd25(packet);
+			GameClient.PacketHandler.HandleEntityUpdate(packet);
 			return;
 		case 26:
-			GameClient.PacketHandler.HandleCmd26(packet);
+			GameClient.PacketHandler.HandleChatMessage(packet);
 			return;
 		case 27:
-			GameClient.PacketHandler.HandleCmd27(packet);
+			GameClient.PacketHandler.HandleSkillUpdate2(packet);
 			return;
 		case 28:
-			GameClient.PacketHandler.HandleCmd28(packet);
+			GameClient.PacketHandler.HandleMessageBatch(packet);
 			return;
 		case -39:
-			GameClient.PacketHandler.HandleCmdNeg39(packet);
+			GameClient.PacketHandler.ReceiveDataPacket(packet);
 			return;
 		case -40:
-			GameClient.PacketHandler.HandleCmdNeg40(packet);
+			GameClient.PacketHandler.HandleLocalizedText(packet);
 			return;
 		case -41:
-			GameClient.PacketHandler.HandleCmdNeg41(packet);
+			GameClient.PacketHandler.HandleSessionReset(packet);
 			return;
 		case 29:
-			GameClient.PacketHandler.HandleCmd29(packet);
+			GameClient.PacketHandler.HandleListUpdate2(packet);
 			return;
 		case -42:
-			GameClient.PacketHandler.HandleCmdNeg42(packet);
+			GameClient.PacketHandler.HandleChatMessage2(packet);
 			return;
 		case -44:
-			GameClient.PacketHandler.HandleCmdNeg44(packet);
+			GameClient.PacketHandler.HandleArrayUpdate(packet);
 			return;
 		case -45:
-			GameClient.PacketHandler.HandleCmdNeg45(packet);
+			GameClient.PacketHandler.HandleLogout(packet);
 			return;
 		case -47:
-			GameClient.PacketHandler.HandleCmdNeg47(packet);
+			GameClient.PacketHandler.HandleSkillUse(packet);
 			return;
 		case -48:
-			GameClient.PacketHandler.HandleCmdNeg48(packet);
+			GameClient.PacketHandler.HandleSetItemSlot(packet);
 			return;
 		case -50:
-			GameClient.PacketHandler.HandleCmdNeg50(packet);
+			GameClient.PacketHandler.HandleNotice(packet);
 			return;
 		case -49:
-			GameClient.PacketHandler.HandleCmdNeg49(packet);
+			GameClient.PacketHandler.HandleCharacterUpdate(packet);
 			return;
 		case -53:
-			GameClient.PacketHandler.HandleCmdNeg53(packet);
+			GameClient.PacketHandler.HandleModeUpdate(packet);
 			return;
 		case -54:
-			GameClient.PacketHandler.HandleCmdNeg54(packet);
+			GameClient.PacketHandler.HandleScreenFlash(packet);
 			return;
 		case -55:
-			GameClient.PacketHandler.HandleCmdNeg55(packet);
+			GameClient.PacketHandler.HandleSubCommand(packet);
 			return;
 		case -56:
-			GameClient.PacketHandler.HandleCmdNeg56(packet);
+			GameClient.PacketHandler.HandleObjectAction(packet);
 			return;
 		case 30:
-			GameClient.PacketHandler.HandleCmd30(packet);
+			GameClient.PacketHandler.HandleStatusCode(packet);
 			return;
 		case -100:
-			GameClient.PacketHandler.HandleCmdNeg100(packet);
+			GameClient.PacketHandler.HandleBossEvent(packet);
 			return;
 		case -57:
-			GameClient.PacketHandler.HandleCmdNeg57(packet);
+			GameClient.PacketHandler.HandleLogin(packet);
 			return;
 		case -58:
-			GameClient.PacketHandler.HandleCmdNeg58(packet);
+			GameClient.PacketHandler.HandleItemList(packet);
 			return;
 		case -59:
-			GameClient.PacketHandler.HandleCmdNeg59(packet);
+			GameClient.PacketHandler.HandleEffectQueue(packet);
 			return;
 		case -60:
-			GameClient.PacketHandler.HandleCmdNeg60(packet);
+			GameClient.PacketHandler.HandleUnitStatUpdate(packet);
 			return;
 		case -61:
-			GameClient.PacketHandler.HandleCmdNeg61(packet);
+			GameClient.PacketHandler.ReadPlayerStats(packet);
 			return;
 		case -62:
-			GameClient.PacketHandler.HandleCmdNeg62(packet);
+			GameClient.PacketHandler.HandleIdleCheck(packet);
 			return;
 		case -2:
-			GameClient.PacketHandler.HandleCmdNeg2(packet);
+			GameClient.PacketHandler.HandleBatchSpawn(packet);
 			return;
 		case -63:
-			GameClient.PacketHandler.HandleCmdNeg63(packet);
+			GameClient.PacketHandler.ReadWorldSettings(packet);
 			return;
 		case 31:
-			GameClient.PacketHandler.HandleCmd31(packet);
+			GameClient.PacketHandler.HandleServerTime(packet);
 			return;
 		case -64:
-			GameClient.PacketHandler.HandleCmdNeg64(packet);
+			GameClient.PacketHandler.HandleGameAction(packet);
 			return;
 		case 32:
-			GameClient.PacketHandler.HandleCmd32(packet);
+			GameClient.PacketHandler.HandleMenuRequest(packet);
 			return;
 		case -66:
-			GameClient.PacketHandler.HandleCmdNeg66(packet);
+			GameClient.PacketHandler.HandleDataArray(packet);
 			return;
 		case -67:
-			GameClient.PacketHandler.HandleCmdNeg67(packet);
+			GameClient.PacketHandler.HandleStatusUpdate(packet);
 			return;
 		case -69:
-			GameClient.PacketHandler.HandleCmdNeg69(packet);
+			GameClient.PacketHandler.HandleBatchUpdate2(packet);
 			return;
 		case -70:
-			GameClient.PacketHandler.HandleCmdNeg70(packet);
+			GameClient.PacketHandler.HandleUnitFlag(packet);
 			return;
 		case -71:
-			GameClient.PacketHandler.HandleCmdNeg71(packet);
+			GameClient.PacketHandler.HandleSessionState(packet);
 			return;
 		case -72:
-			GameClient.PacketHandler.HandleCmdNeg72(packet);
+			GameClient.PacketHandler.HandleEncounterPacket(packet);
 			return;
 		case -73:
-			GameClient.PacketHandler.HandleCmdNeg73(packet);
+			GameClient.PacketHandler.HandleTextMessage(packet);
 			return;
 		case -74:
-			GameClient.PacketHandler.HandleCmdNeg74(packet);
+			GameClient.PacketHandler.HandleSceneMessage(packet);
 			return;
 		case -75:
-			GameClient.PacketHandler.HandleCmdNeg75(packet);
+			GameClient.PacketHandler.HandleSkillEffect(packet);
 			return;
 		case -52:
-			GameClient.PacketHandler.HandleCmdNeg52(packet);
+			GameClient.PacketHandler.HandleClanMessage(packet);
 			return;
 		case -77:
-			GameClient.PacketHandler.HandleCmdNeg77(packet);
+			GameClient.PacketHandler.HandleAddEffect(packet);
 			return;
 		case -78:
-			GameClient.PacketHandler.HandleCmdNeg78(packet);
+			GameClient.PacketHandler.HandleQuestUpdate(packet);
 			return;
 		case -79:
-			GameClient.PacketHandler.HandleCmdNeg79(packet);
+			GameClient.PacketHandler.HandleRedirect(packet);
 			return;
 		case -80:
-			GameClient.PacketHandler.HandleCmdNeg80(packet);
+			GameClient.PacketHandler.HandleListUpdate(packet);
 			return;
 		case 33:
-			GameClient.PacketHandler.HandleCmd33(packet);
+			GameClient.PacketHandler.HandleCardAction(packet);
 			return;
 		case -81:
-			GameClient.PacketHandler.HandleCmdNeg81(packet);
+			GameClient.PacketHandler.ReadMemberList(packet);
 			return;
 		case -103:
-			GameClient.PacketHandler.HandleCmdNeg103(packet);
+			GameClient.PacketHandler.HandlePlaySound(packet);
 			return;
 		case 35:
-			GameClient.PacketHandler.HandleCmd35(packet);
+			GameClient.PacketHandler.ApplyEntityState(packet);
 			return;
 		case 36:
-			GameClient.PacketHandler.HandleCmd36(packet);
+			GameClient.PacketHandler.HandleItemIds(packet);
 			return;
 		case 37:
-			GameClient.PacketHandler.HandleCmd37(packet);
+			GameClient.PacketHandler.HandleRefresh(packet);
 			return;
 		case 38:
-			GameClient.PacketHandler.HandleCmd38(packet);
+			GameClient.PacketHandler.HandleSpecialEvent(packet);
 			return;
 		case -82:
-			GameClient.PacketHandler.HandleCmdNeg82(packet);
+			GameClient.PacketHandler.OpenSkillDetail(packet);
 			return;
 		case 39:
-			GameClient.PacketHandler.HandleCmd39(packet);
+			GameClient.PacketHandler.HandleCreateObjects(packet);
 			return;
 		case 40:
-			GameClient.PacketHandler.HandleCmd40(packet);
+			GameClient.PacketHandler.HandleProgressNotice(packet);
 			return;
 		case 41:
-			GameClient.PacketHandler.HandleCmd41(packet);
+			GameClient.PacketHandler.ClearDistantNpc(packet);
 			return;
 		case 42:
-			GameClient.PacketHandler.HandleCmd42(packet);
+			GameClient.PacketHandler.HandleOpcodeBatch(packet);
 			return;
 		case -104:
-			GameClient.PacketHandler.HandleCmdNeg104(packet);
+			GameClient.PacketHandler.HandleDialogPacket2(packet);
 			return;
 		case 44:
-			GameClient.PacketHandler.HandleCmd44(packet);
+			GameClient.PacketHandler.HandleDialogAction(packet);
 			return;
 		case 45:
-			GameClient.PacketHandler.HandleCmd45(packet);
+			GameClient.PacketHandler.HandleEntitySpawn(packet);
 			return;
 		case 47:
-			GameClient.PacketHandler.HandleCmd47(packet);
+			GameClient.PacketHandler.HandleStartMenu(packet);
 			return;
 		case 48:
-			GameClient.PacketHandler.HandleCmd48(packet);
+			GameClient.PacketHandler.HandleUnitCommand2(packet);
 			return;
 		case -84:
-			GameClient.PacketHandler.HandleCmdNeg84(packet);
+			GameClient.PacketHandler.HandleEntityStatusUpdate(packet);
 			return;
 		case 49:
-			GameClient.PacketHandler.HandleCmd49(packet);
+			GameClient.PacketHandler.HandleUpdateList(packet);
 			return;
 		case -85:
-			GameClient.PacketHandler.HandleCmdNeg85(packet);
+			GameClient.PacketHandler.HandleMovementPacket(packet);
 			return;
 		case -86:
-			GameClient.PacketHandler.HandleCmdNeg86(packet);
+			GameClient.PacketHandler.HandleDeckSync(packet);
 			return;
 		case 50:
-			GameClient.PacketHandler.HandleCmd50(packet);
+			GameClient.PacketHandler.HandleNameChange(packet);
 			return;
 		case 51:
-			GameClient.PacketHandler.HandleCmd51(packet);
+			GameClient.PacketHandler.HandleItemListUpdate(packet);
 			return;
 		case -88:
-			GameClient.PacketHandler.HandleCmdNeg88(packet);
+			GameClient.PacketHandler.HandleEntityUpdate2(packet);
 			return;
 		case 52:
-			GameClient.PacketHandler.HandleCmd52(packet);
+			GameClient.PacketHandler.HandleRemoveEntry(packet);
 			return;
 		case -105:
-			GameClient.PacketHandler.HandleCmdNeg105(packet);
+			GameClient.PacketHandler.HandleItemDropUpdate(packet);
 			return;
 		case 53:
-			GameClient.PacketHandler.HandleCmd53(packet);
+			GameClient.PacketHandler.HandleSetCoordinates(packet);
 			return;
 		case 100:
-			GameClient.PacketHandler.HandleCmd100(packet);
+			GameClient.PacketHandler.HandlePlayerToken(packet);
 			return;
 		case 55:
-			GameClient.PacketHandler.HandleCmd55(packet);
+			GameClient.PacketHandler.HandleGameDataCheck(packet);
 			return;
 		case 57:
-			GameClient.PacketHandler.HandleCmd57(packet);
+			GameClient.PacketHandler.HandleActorHpMpUpdate(packet);
 			return;
 		case 58:
-			GameClient.PacketHandler.HandleCmd58(packet);
+			GameClient.PacketHandler.HandleRegionJoin(packet);
 			return;
 		case 59:
-			GameClient.PacketHandler.HandleCmd59(packet);
+			GameClient.PacketHandler.HandlePartyInvite(packet);
 			return;
 		case 54:
-			GameClient.PacketHandler.HandleCmd54(packet);
+			GameClient.PacketHandler.HandleDispatchByFlag(packet);
 			return;
 		case 82:
-			GameClient.PacketHandler.HandleCmd82(packet);
+			GameClient.PacketHandler.HandleInventoryPacket(packet);
 			return;
 		case 79:
-			GameClient.PacketHandler.HandleCmd79(packet);
+			GameClient.PacketHandler.HandleWorldTime(packet);
 			return;
 		case 80:
-			GameClient.PacketHandler.HandleCmd80(packet);
+			GameClient.PacketHandler.HandleGameEvent(packet);
 			return;
 		case 77:
-			GameClient.PacketHandler.HandleCmd77(packet);
+			GameClient.PacketHandler.HandleItemUpdate(packet);
 			return;
 		case 101:
-			GameClient.PacketHandler.HandleCmd101(packet);
+			GameClient.PacketHandler.HandleActionResult2(packet);
 			return;
 		case 60:
-			GameClient.PacketHandler.HandleCmd60(packet);
+			GameClient.PacketHandler.ReadFormationMembers(packet);
 			return;
 		case 61:
-			GameClient.PacketHandler.HandleCmd61(packet);
+			GameClient.PacketHandler.HandleAccountInfo(packet);
 			return;
 		case 62:
-			GameClient.PacketHandler.HandleCmd62(packet);
+			GameClient.PacketHandler.HandleRawMessage(packet);
 			return;
 		case 63:
-			GameClient.PacketHandler.HandleCmd63(packet);
+			GameClient.PacketHandler.HandleUnitUpdate(packet);
 			return;
 		case 64:
-			GameClient.PacketHandler.HandleCmd64(packet);
+			GameClient.PacketHandler.HandleTablePacket(packet);
 			return;
 		case 65:
-			GameClient.PacketHandler.HandleCmd65(packet);
+			GameClient.PacketHandler.HandleTipMessage(packet);
 			return;
 		case 99:
-			GameClient.PacketHandler.HandleCmd99(packet);
+			GameClient.PacketHandler.HandleSetServerInfo(packet);
 			return;
 		case 66:
-			GameClient.PacketHandler.HandleCmd66(packet);
+			GameClient.PacketHandler.HandleRoomUpdate(packet);
 			return;
 		case -94:
-			GameClient.PacketHandler.HandleCmdNeg94(packet);
+			GameClient.PacketHandler.HandleAutoUpgrade(packet);
 			return;
 		case 81:
-			GameClient.PacketHandler.HandleCmd81(packet);
+			GameClient.PacketHandler.HandleWindowUpdate(packet);
 			return;
 		case 67:
-			GameClient.PacketHandler.HandleCmd67(packet);
+			GameClient.PacketHandler.HandleActionResult(packet);
 			return;
 		case 69:
-			GameClient.PacketHandler.HandleCmd69(packet);
+			GameClient.PacketHandler.HandleUnitMove(packet);
 			return;
 		case 70:
-			GameClient.PacketHandler.HandleCmd70(packet);
+			GameClient.PacketHandler.HandleBatchUpdate(packet);
 			return;
 		case 75:
-			GameClient.PacketHandler.HandleCmd75(packet);
+			GameClient.PacketHandler.HandleMapData(packet);
 			return;
 		case 71:
-			GameClient.PacketHandler.HandleCmd71(packet);
+			GameClient.PacketHandler.HandleSimpleRequest(packet);
 			return;
 		case -89:
-			GameClient.PacketHandler.HandleCmdNeg89(packet);
+			GameClient.PacketHandler.HandleEntityList(packet);
 			return;
 		case -90:
-			GameClient.PacketHandler.HandleCmdNeg90(packet);
+			GameClient.PacketHandler.DispatchSkillCast(packet);
 			return;
 		case -96:
-			GameClient.PacketHandler.HandleCmdNeg96(packet);
+			GameClient.PacketHandler.ReadQuestData(packet);
 			return;
 		case -97:
-			GameClient.PacketHandler.HandleCmdNeg97(packet);
+			GameClient.PacketHandler.ReceiveMenuWindow(packet);
 			return;
 		case -108:
-			GameClient.PacketHandler.HandleCmdNeg108(packet);
+			GameClient.PacketHandler.ReceiveDialogResponse(packet);
 			return;
 		case -91:
-			GameClient.PacketHandler.HandleCmdNeg91(packet);
+			GameClient.PacketHandler.ShowNoticeMessage(packet);
 			return;
 		case 72:
-			GameClient.PacketHandler.HandleCmd72(packet);
+			GameClient.PacketHandler.UpdateObjectStates(packet);
 			return;
 		case 73:
-			GameClient.PacketHandler.HandleCmd73(packet);
+			GameClient.PacketHandler.HandleCharacterInfo(packet);
 			return;
-		// Keys 74 and 76 both go to HandleCmd74.
+		// Keys 74 and 76 both go to HandleEffectPacket.
 		case 74:
 		case 76:
-			GameClient.PacketHandler.HandleCmd74(packet);
+			GameClient.PacketHandler.HandleEffectPacket(packet);
 			return;
 		case -107:
-			GameClient.PacketHandler.HandleCmdNeg107(packet);
+			GameClient.PacketHandler.HandleRegionList(packet);
 			return;
 		}
 		// Only keys with no case get here, and the packet is dropped after logging. For example, a

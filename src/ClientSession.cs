@@ -206,7 +206,7 @@ public class ClientSession
 			dataStream.SetText(userlast);
 			dataStream.SetText(passlast);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteRelay((sbyte)GameClient.ServerIndex);
+			dataStream.SetSByteRelay((sbyte)GameClient.SelectedServer);
 			TrigLookup.WriteFileSafeG(" ", dos.GetData());
 			dataStream.Clear();
 		}
@@ -216,7 +216,7 @@ public class ClientSession
 	}
 	public static string LoadCharacterName()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("T.Gian");
+		sbyte[] data = TrigLookup.ReadFileBytesA("T.Gian");
 		if (data == null)
 		{
 			return " (phụ)";
@@ -236,32 +236,32 @@ public class ClientSession
 	}
 	public bool LoadPlayerRecord()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("/bg/axe.png");
+		sbyte[] data = TrigLookup.ReadFileBytesA("/bg/axe.png");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.ServerIndex = 0;
+				GameClient.SelectedServer = 0;
 			}
 			return true;
 		}
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			GameClient.LoginScreen.UserField.SetText(dataStream.ReadName());
-			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadName());
+			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
+			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
-			if (dataStream.ReadCountTail() > 1)
+			if (dataStream.RemainingLength() > 1)
 			{
-				GameClient.ServerIndex = dataStream.ReadFlagByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				GameClient.ServerIndex = dataStream.ReadSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.ServerIndex = 0;
+					GameClient.SelectedServer = 0;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindFull();
 		}
@@ -454,32 +454,32 @@ public class ClientSession
 	}
 	public bool LoadDefaultAccount()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("");
+		sbyte[] data = TrigLookup.ReadFileBytesB("");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.ServerIndex = 1;
+				GameClient.SelectedServer = 1;
 			}
 			return true;
 		}
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			GameClient.LoginScreen.UserField.SetText(dataStream.ReadText());
-			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadName());
+			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
+			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
 			if (dataStream.ReadSpan() > 1)
 			{
-				GameClient.ServerIndex = dataStream.ReadSByteNext();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				GameClient.ServerIndex = dataStream.ReadSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.ServerIndex = 1;
+					GameClient.SelectedServer = 1;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindStream();
 		}
@@ -493,9 +493,9 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_user_pass");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.ServerIndex = 0;
+				GameClient.SelectedServer = 0;
 			}
 			return false;
 		}
@@ -507,15 +507,15 @@ public class ClientSession
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
 			if (dataStream.ReadIntRaw() > 0)
 			{
-				GameClient.ServerIndex = dataStream.ReadRawSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				GameClient.ServerIndex = dataStream.ReadSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.ServerIndex = 0;
+					GameClient.SelectedServer = 0;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}
@@ -531,7 +531,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteValue((sbyte)Actor.UniformList.Size());
-			for (int i = 0; i < Actor.UniformList.GetItemCount(); i++)
+			for (int i = 0; i < Actor.UniformList.Length(); i++)
 			{
 				CraftRecipe item = (CraftRecipe)Actor.UniformList.Get(i);
 				dataStream.SetSByteValue(item.Kind);
@@ -557,7 +557,7 @@ public class ClientSession
 			dataStream.SetText(namePath);
 			dataStream.SetText(content);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteDirect((sbyte)GameClient.ServerIndex);
+			dataStream.SetSByteDirect((sbyte)GameClient.SelectedServer);
 			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetData());
 			dataStream.ClearPending();
 		}
@@ -646,7 +646,7 @@ public class ClientSession
 	}
 	public static short LoadMenuValue(string cotNV)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("Menu" + cotNV);
+		sbyte[] data = TrigLookup.ReadFileBytesA("Menu" + cotNV);
 		short iD = -1;
 		try
 		{
@@ -664,7 +664,7 @@ public class ClientSession
 	}
 	public void LoadOpponentStatus()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("Wait for opponent ready");
+		sbyte[] data = TrigLookup.ReadFileBytesB("Wait for opponent ready");
 		if (data == null)
 		{
 			return;
@@ -706,7 +706,7 @@ public class ClientSession
 			dataStream.SetText(userlast);
 			dataStream.SetText(passlast);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteValue((sbyte)GameClient.ServerIndex);
+			dataStream.SetSByteValue((sbyte)GameClient.SelectedServer);
 			TrigLookup.WriteFileSafeG(" ", dos.GetData());
 			dataStream.Clear();
 		}
@@ -887,7 +887,7 @@ public class ClientSession
 	}
 	public void LoadStatusText()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("0");
+		sbyte[] data = TrigLookup.ReadFileBytesA("0");
 		if (data == null)
 		{
 			return;
@@ -971,7 +971,7 @@ public class ClientSession
 	}
 	public static string LoadEffectPath()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("%");
+		sbyte[] data = TrigLookup.ReadFileBytesA("%");
 		if (data == null)
 		{
 			return "/eff/khungthanh.png";
@@ -995,9 +995,9 @@ public class ClientSession
 		{
 			for (int i = 1; i < Actor.ActionSlots.Length; i++)
 			{
-				if (Actor.LearnedMoves.GetItemCount() > 1)
+				if (Actor.LearnedMoves.GetSize() > 1)
 				{
-					SkillInfo expItem = (SkillInfo)Actor.LearnedMoves.GetItemAt(1);
+					SkillInfo expItem = (SkillInfo)Actor.LearnedMoves.GetAt(1);
 					if (expItem != null)
 					{
 						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
@@ -1051,7 +1051,7 @@ public class ClientSession
 				}
 			}
 			dataStream.RewindStream();
-			expItem = (SkillInfo)Actor.LearnedMoves.GetItemAt(1);
+			expItem = (SkillInfo)Actor.LearnedMoves.ItemAt(1);
 			if (expItem == null)
 			{
 				return;
@@ -1108,7 +1108,7 @@ public class ClientSession
 	}
 	public static AssetReader OpenTouchModeRecord(string keyRms)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("Switch to Touch Mode" + keyRms);
+		sbyte[] data = TrigLookup.ReadFileBytesA("Switch to Touch Mode" + keyRms);
 		AssetReader dataStream = null;
 		if (data == null)
 		{
@@ -1469,8 +1469,8 @@ public class ClientSession
 		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
 		try
 		{
-			dataStream.SetSByteDirect((sbyte)Actor.UniformList.GetItemCount());
-			for (int i = 1; i < Actor.UniformList.GetItemCount(); i += 1)
+			dataStream.SetSByteDirect((sbyte)Actor.UniformList.ItemCount());
+			for (int i = 1; i < Actor.UniformList.Total(); i += 1)
 			{
 				CraftRecipe item = (CraftRecipe)Actor.UniformList.Get(i);
 				dataStream.SetSByteDirect(item.Kind);
@@ -1633,7 +1633,7 @@ public class ClientSession
 				{
 					item2.IngredientIds[l] = dataStream.ReadInt16Value();
 				}
-				Actor.UniformList.AppendItem(item2);
+				Actor.UniformList.AddElement(item2);
 			}
 			dataStream.RewindNext();
 			CraftRecipe.RefreshKindThreeStates(false);
@@ -1685,9 +1685,9 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteRelay((sbyte)Actor.UniformList.GetItemCount());
-			for (int i = 0; i < Actor.UniformList.GetItemCount(); i++)
+			for (int i = 0; i < Actor.UniformList.GetCount(); i++)
 			{
-				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetItemAt(i);
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetElement(i);
 				dataStream.SetSByteValue(item.Kind);
 				dataStream.SetSByteDirect(item.IsActive);
 				for (int k = 1; k < 3; k += 1)
@@ -1840,14 +1840,14 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortRecord("SUB_image");
-		GameActionSender.VerMon = LoadMenuValue("Menu");
-		GameActionSender.VerAttri = LoadShortSetting("Decorate");
-		GameActionSender.VerPotion = LoadDamageSetting("Tiềm Năng");
-		GameActionSender.VerNameMap = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
-		GameActionSender.VerItemMap = LoadShortSetting(".00");
-		GameActionSender.VerImageSave = LoadMenuValue(" ");
-		GameActionSender.VerNamePotionQuest = LoadDamageSetting("Trục xuất");
-		GameActionSender.VerUpgradeSave = LoadDamageSetting("Ai giao dịch không");
+		GameActionSender.MonDataVersion = LoadMenuValue("Menu");
+		GameActionSender.AttributeDataVersion = LoadShortSetting("Decorate");
+		GameActionSender.PotionDataVersion = LoadDamageSetting("Tiềm Năng");
+		GameActionSender.MapNameDataVersion = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
+		GameActionSender.ItemMapVersion = LoadShortSetting(".00");
+		GameActionSender.ImageDataVersion = LoadMenuValue(" ");
+		GameActionSender.PotionQuestDataVersion = LoadDamageSetting("Trục xuất");
+		GameActionSender.UpgradeDataVersion = LoadDamageSetting("Ai giao dịch không");
 	}
 	public void SavePointImage(short core, sbyte[] data)
 	{
@@ -1884,32 +1884,32 @@ public class ClientSession
 	}
 	public bool LoadQuickAccount()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("Mở nhanh");
+		sbyte[] data = TrigLookup.ReadFileBytesA("Mở nhanh");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.ServerIndex = 0;
+				GameClient.SelectedServer = 0;
 			}
 			return false;
 		}
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			GameClient.LoginScreen.UserField.SetValue(dataStream.ReadName());
-			GameClient.LoginScreen.PasswordField.SetValue(dataStream.ReadText());
+			GameClient.LoginScreen.LeftMenuButton.SetValue(dataStream.ReadString());
+			GameClient.LoginScreen.Bounds.SetValue(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
 			if (dataStream.ReadPosition() > 1)
 			{
-				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				GameClient.SelectedServer = dataStream.ReadSByte();
+				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.ServerIndex = 1;
+					GameClient.SelectedServer = 1;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}
@@ -2071,7 +2071,7 @@ public class ClientSession
 	}
 	public static short LoadDamageSetting(string cotNV)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesC("Damage" + cotNV);
+		sbyte[] data = TrigLookup.ReadFileBytesB("Damage" + cotNV);
 		short iD = -1;
 		try
 		{
@@ -2091,13 +2091,41 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortSetting("VerdataCharPart");
-		GameActionSender.VerMon = LoadShortSetting("VerdataMon");
-		GameActionSender.VerAttri = LoadShortSetting("VerdataAttri");
-		GameActionSender.VerPotion = LoadShortSetting("VerdataPotion");
-		GameActionSender.VerNameMap = LoadShortSetting("VerdataNameMap");
-		GameActionSender.VerItemMap = LoadShortSetting("VerdataItemMap");
-		GameActionSender.VerImageSave = LoadShortSetting("VerdataImageSave");
-		GameActionSender.VerNamePotionQuest = LoadShortSetting("VerdataNamePotionquest");
-		GameActionSender.VerUpgradeSave = LoadShortSetting("VerdataUpgradeSave");
+		GameActionSender.MonDataVersion = LoadShortSetting("VerdataMon");
+		GameActionSender.AttributeDataVersion = LoadShortSetting("VerdataAttri");
+		GameActionSender.PotionDataVersion = LoadShortSetting("VerdataPotion");
+		GameActionSender.MapNameDataVersion = LoadShortSetting("VerdataNameMap");
+		GameActionSender.ItemMapVersion = LoadShortSetting("VerdataItemMap");
+		GameActionSender.ImageDataVersion = LoadShortSetting("VerdataImageSave");
+		GameActionSender.PotionQuestDataVersion = LoadShortSetting("VerdataNamePotionquest");
+		GameActionSender.UpgradeDataVersion = LoadShortSetting("VerdataUpgradeSave");
 	}
+	/// <summary>
+	/// Saves the settings the server keeps for the player: the auto-skill choices, auto path, the
+	/// phase level and the uniform groups.
+	/// </summary>
+	public void Save()
+	{
+		SendExtraFlags();
+		SendRgbSettings();
+		SendSelectedIndex();
+		SendItemGroups();
+	}
+	public void Commit() { Save(); }
+	/// <summary>
+	/// Saves the tutorial step, GameScreen.LastSelectedIndex, so a restart resumes there.
+	/// </summary>
+	public void SaveProgress() { SendLevelValue(); }
+	/// <summary>
+	/// Stores the account and password under "MAIN_user_pass" for the next automatic login.
+	/// </summary>
+	public void SaveLogin(string userName, string password) { SendPasswordUpdate(userName, password); }
+	public void Login(string userName, string password) { SaveLogin(userName, password); }
+	public void ILHNNGGELGK(string userName, string password) { SaveLogin(userName, password); }
+	public void IABLDHIHJJO(string userName, string password) { SaveLogin(userName, password); }
+	public void GEKABNJGNAH(sbyte core, sbyte[] data) { DispatchSyncMessage(core, data); }
+	public void GHHJMICKPLB() { SendRgbSettings(); }
+	public void PDFABALMAGA() { SendExtraFlags(); }
+	public void AGJDPPKHCAJ() { SendFlashState(); }
+	public void JMIGDKNKKNO() { SendItemList(); }
 }

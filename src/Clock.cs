@@ -36,7 +36,7 @@ public class Clock : TextStyle {
 	}
 	public override void UpdateSlots() {
 		scroller.TickPrimary();
-		if (GameClient.IsPointerClicked && ItemCount > 0) {
+		if (GameClient.MouseClicked && ItemCount > 0) {
 			if (GameClient.IsMouseInArea(X, Y, Width, Height)) {
 				// Adds the scroll offset so that a click maps to a content row, not a screen row.
 				// Clicks on the first title or on a group header select nothing.
@@ -50,12 +50,12 @@ public class Clock : TextStyle {
 				}
 				// The click is consumed only when it lands inside the panel, so clicks outside
 				// still reach other handlers.
-				GameClient.IsPointerClicked = false;
+				GameClient.MouseClicked = false;
 			}
 		}
 		if (actionButtons != null) {
 			for (int i = 0; i < actionButtons.CountNullSafe(); i++) {
-				((Unit)actionButtons.LookupAt(i)).HandleInput();
+				((Unit)actionButtons.LookupAt(i)).UpdateState();
 			}
 		}
 		base.UpdateSlots();
@@ -145,20 +145,20 @@ public class Clock : TextStyle {
 				if (skill.Tier2 == 1) {
 					string tierLabel = "";
 					tierLabel = skill.Level5 == 1 ? Strings.Tier1KindOneLabel : (skill.Level5 == 3 ? Strings.Tier1KindThreeLabel : Strings.Tier1OtherLabel);
-					TextTheme.Preset14.DrawTextBlock(canvas, tierLabel, textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, tierLabel, textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
 				} else if (skill.Tier2 == 2) {
 					string tierLabel2 = "";
 					tierLabel2 = skill.Level5 == 1 ? Strings.Tier2KindOneLabel : (skill.Level5 == 3 ? Strings.Tier2KindThreeLabel : Strings.Tier2OtherLabel);
-					TextTheme.Preset14.DrawTextBlock(canvas, tierLabel2, textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, tierLabel2, textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
 				} else if (skill.Level5 == 3 || skill.Level5 == 2) {
-					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString() + " " + skill.GetKindName(), textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString() + " " + skill.GetKindName(), textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
 				} else if (skill.Level >= SkillInfo.MaxSlots) {
-					TextTheme.Preset14.DrawTextBlock(canvas, Strings.MaxLevelReached, textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, Strings.MaxLevelReached, textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
 				} else if (GameClient.IsPriceMode) {
-					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString() + "+" + GameItem.FormatValue(skill.Price, 1), textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
+					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString() + "+" + GameItem.FormatValue(skill.Price, 1), textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
 				} else {
-					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString(), textX + RowHeight + Padding, rowY + Padding / 2 + GameClient.LineScale + 1, 0);
-					GameScreen3.DrawItemSlot(canvas, 3, skill.Price, 100, textX + RowHeight * 2, rowY + Padding / 2 + GameClient.LineScale + 1, 0, Padding * 2, Width / 2, 1, false, 0, false, 0, 1L);
+					TextTheme.Preset14.DrawTextBlock(canvas, Strings.LevelLabel + ": " + skill.Level.ToString(), textX + RowHeight + Spacing, rowY + Spacing / 2 + GameClient.LineScale + 1, 0);
+					GameScreen3.DrawItemSlot(canvas, 3, skill.Price, 100, textX + RowHeight * 2, rowY + Spacing / 2 + GameClient.LineScale + 1, 0, Spacing * 2, ContentWidth / 2, 1, false, 0, false, 0, 1L);
 				}
 				if (skill.Cooldown > 0) {
 					var fillHeight = skill.Cooldown / 5;
@@ -193,7 +193,7 @@ public class Clock : TextStyle {
 				if (GameClient.IsIdle()) {
 					for (int i = 0; i < actionButtons.CountNullSafe(); i++) {
 						var button = (Unit)actionButtons.LookupAt(i);
-						button.Render(canvas, button.X, button.Y);
+						button.Draw(canvas, button.X, button.Y);
 					}
 				}
 			}
@@ -226,7 +226,7 @@ public class Clock : TextStyle {
 		}
 		// In touch mode the list itself becomes actionButtons. The first two buttons also serve as
 		// AttackButton and CancelCommand. Otherwise they become the bottom and left ornaments.
-		if (GameClient.IsTouchMode) {
+		if (GameClient.UseTouchButtons) {
 			actionButtons = buttons;
 			for (int i = 0; i < actionButtons.CountNullSafe(); i += 1) {
 				var button = (Unit)actionButtons.LookupAt(i);
@@ -338,7 +338,7 @@ public class Clock : TextStyle {
 			}
 			break;
 		case 2:
-			GameClient.ShowDialog(Strings.ConfirmLearn, new Unit(Strings.Ok, 1, 1, this), true);
+			GameClient.ShowConfirm(Strings.ConfirmLearn, new Unit(Strings.Ok, 1, 1, this), true);
 			break;
 		case 3:
 			if (selectedSkill != null && selectedSkill.Level > 0) {
@@ -352,11 +352,11 @@ public class Clock : TextStyle {
 				// option's index is the slot passed back to case 4.
 				for (int i = 0; i < 6; i += 1) {
 					if (i != 2) {
-						if (GameClient.IsTouchMode || i != 5) {
+						if (GameClient.UseTouchButtons || i != 5) {
 							Unit option = null;
 							// Labels are numbered i + 1 in touch mode, i * 2 + 1 when character
 							// input is off, and otherwise use the key from SlotKeys.
-							option = GameClient.IsTouchMode ? new Unit(Strings.Slot + " " + (i + 1).ToString(), 4, i, this) : (!TextInputField.AcceptCharacters ? new Unit(Strings.Slot + " " + (i * 2 + 1).ToString(), 4, i, this) : new Unit(Strings.Slot + " " + Strings.SlotKeys[i], 4, i, this));
+							option = GameClient.UseTouchButtons ? new Unit(Strings.Slot + " " + (i + 1).ToString(), 4, i, this) : (!TextInputField.AcceptCharacters ? new Unit(Strings.Slot + " " + (i * 2 + 1).ToString(), 4, i, this) : new Unit(Strings.Slot + " " + Strings.SlotKeys[i], 4, i, this));
 							slotOptions.PushBack(option);
 						}
 					}

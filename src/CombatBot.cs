@@ -60,9 +60,9 @@ public class CombatBot
 			// 3, 4, 0, 1, 2. LinearScan tries only LastAttemptIndex % slotCount, once.
 			int slotIndex = ((!LinearScan) ? ((i + Actor.LastAttemptIndex) % slotCount) : (Actor.LastAttemptIndex % slotCount));
 			Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex];
-			if (occupant.Link != null && FrameSprite.GetOrCreateSprite16(occupant.Link.LAJMDDOBMMK).IsInactive())
+			if (occupant.Link != null && FrameSprite.GetOrCreateSprite16(occupant.Link.CooldownId).IsInactive())
 			{
-				SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.ItemId2);
+				SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.Id);
 				if (skill != null && skill.Level5 != 2 && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.DPCACODGDAH)
 				{
 					ApproachTarget(target);
@@ -93,10 +93,10 @@ public class CombatBot
 	{
 		int bestDistance = int.MaxValue;
 		Actor3 result = null;
-		int count = GameScreen.ActorList.GetItemCount();
+		int count = GameScreen.ActorList.GJOBGAAMOFK();
 		for (int i = 0; i < count; i++)
 		{
-			Actor3 candidate = (Actor3)GameScreen.ActorList.GetItemAt(i);
+			Actor3 candidate = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
 			if (IsValidTarget(candidate))
 			{
 				int distance = Actor3.Distance(origin.PositionX, origin.PositionY, candidate.PositionX, candidate.PositionY);
@@ -224,12 +224,12 @@ public class CombatBot
 			if (deltaX > 0)
 			{
 				player.PositionX = target.PositionX + ApproachOffset;
-				player.NNJHKPHDDIK = 0;
+				player.MoveState = 0;
 			}
 			else
 			{
 				player.PositionX = target.PositionX - ApproachOffset;
-				player.NNJHKPHDDIK = 2;
+				player.MoveState = 2;
 			}
 			player.PositionY = target.PositionY;
 		}
@@ -270,7 +270,7 @@ public class CombatBot
 		// A LeashRadius of -1 means no leash, so range checks pass and stray tracking is skipped.
 		if (LeashRadius != -1)
 		{
-			return CurrentPhase == GameClient.Map.Active;
+			return CurrentPhase == GameClient.PathSearch.Active;
 		}
 		return false;
 	}

@@ -64,7 +64,7 @@ public partial class CombatScreen : ShopInventoryPanel
     }
 
     /// <summary>
-    /// Each pass consumes one pending action. A skipped send still counts, so when IsNearlyFull()
+    /// Each pass consumes one pending action. A skipped send still counts, so when IsNearCapacity()
     /// is true the count drains without anything being sent.
     /// </summary>
     public void RunRetryLoop()
@@ -88,7 +88,7 @@ public partial class CombatScreen : ShopInventoryPanel
                     break;
                 }
 
-                if (!IsNearlyFull())
+                if (!IsNearCapacity())
                 {
                     GameActionSender.GetInstance().SendShortOnlyC(TargetId);
                 }
@@ -156,7 +156,7 @@ public partial class CombatScreen : ShopInventoryPanel
         JEEMDLLHJEP = false;
 
         // Runs after all Levels are rewritten, so the slot list is built from the updated marks.
-        SetSlotItems(GetPrevItems());
+        SetItems(BuildCurrentItems());
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.ShowDialog(Strings.CJPIKJKNAIG +
+            GameClient.JDHMDIGALFG(Strings.CJPIKJKNAIG +
                                     ItemCollection.CountSafe() +
                                     "Số Top: " +
                                     Strings.KCPOLKMIKJI +
@@ -290,7 +290,7 @@ public partial class CombatScreen : ShopInventoryPanel
         JEEMDLLHJEP = true;
 
         // Must follow the loop so SetVisibleItems sees the final Levels.
-        SetVisibleItems(GetPrevItems());
+        SetItems(BuildCurrentItems());
     }
 
     /// <summary>
@@ -319,7 +319,7 @@ public partial class CombatScreen : ShopInventoryPanel
     /// </summary>
     public void StartWorkerThread3()
     {
-        new System.Threading.Thread(new System.Threading.ThreadStart(PollBuyQueue)).Start();
+        new System.Threading.Thread(new System.Threading.ThreadStart(RunRetryLoop)).Start();
     }
 
     /// <summary>
@@ -345,7 +345,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.CountEntriesOrOne() > 0)
         {
-            GameClient.ShowDialog(ItemCollection.CountItems() +
+            GameClient.JDHMDIGALFG(ItemCollection.CountItems() +
                                     "Central Chicago USA" +
                                     "Raw material" +
                                     Strings.GAOHHAKODDF +
@@ -505,7 +505,7 @@ public partial class CombatScreen : ShopInventoryPanel
                     break;
                 }
 
-                if (!HasSpaceAvailable())
+                if (!CanRetryConnection())
                 {
                     GameActionSender.GetInstance().SendShortG(TargetId);
                 }
@@ -567,12 +567,12 @@ public partial class CombatScreen : ShopInventoryPanel
         JEEMDLLHJEP = true;
         // Uses GetAltItems and SetDetailItems, unlike the other two selectors, which use
         // GetPrevItems.
-        SetDetailItems(GetAltItems());
+        SetItems(BuildCurrentItems());
     }
 
     public void StartSyncThread()
     {
-        new System.Threading.Thread(new System.Threading.ThreadStart(PollSellQueue)).Start();
+        new System.Threading.Thread(new System.Threading.ThreadStart(RunSecondaryLoop)).Start();
     }
 
     /// <summary>

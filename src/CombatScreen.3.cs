@@ -9,12 +9,12 @@ public partial class CombatScreen : ShopInventoryPanel
 
 	public void StartSecondWorker()
 	{
-		new System.Threading.Thread(ProcessQueue2).Start();
+		new System.Threading.Thread(ProcessQueueAlt).Start();
 	}
 
 	public void StartThirdWorker()
 	{
-		new System.Threading.Thread(PollSellQueue).Start();
+		new System.Threading.Thread(RunSecondaryLoop).Start();
 	}
 
 	public static void ShowPendingEntriesPrompt(ObjectList items)
@@ -33,7 +33,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		}
 		if (ItemCollection.CountNullSafe() > 0)
 		{
-			GameClient.ShowDialog(Strings.PendingCountPrefix + ItemCollection.CountNullSafe() + " " + Strings.ItemsLabel + " " + Strings.CancelText + "?", DefaultOption, true);
+			GameClient.ShowPromptDialog(Strings.PendingCountPrefix + ItemCollection.CountNullSafe() + " " + Strings.ItemsLabel + " " + Strings.CancelText + "?", DefaultOption, true);
 		}
 		else
 		{
@@ -95,4 +95,11 @@ public partial class CombatScreen : ShopInventoryPanel
 		// This is null when no shop item sits at the selected index.
 		return result;
 	}
+
+	// Names other code uses for members of this screen.
+	public void SetStageFromTab(sbyte value) { SetStage(value); }
+	public void InitializeSlotsMid() { CreateControls(); }
+	public void BuildPageButtons() { BuildStageControls(); }
+	public Unit LECLHAAFNBJ { get { return ConfirmButton; } }
+	public Unit FLAAOBFHEDO { get { return CancelButton; } }
 }

@@ -58,8 +58,8 @@ public partial class CombatScreen : ShopInventoryPanel
     public void StartWorkerThread2()
     {
         // A new Thread is a foreground thread by default. It keeps the process alive until
-        // PollSellQueue returns, and nothing here joins it.
-        new Thread(this.PollSellQueue).Start();
+        // RunSecondaryLoop returns, and nothing here joins it.
+        new Thread(this.RunSecondaryLoop).Start();
     }
 
     public void BuildStageThreeItems()
@@ -157,7 +157,7 @@ public partial class CombatScreen : ShopInventoryPanel
         }
         if (CombatScreen.ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.ShowDialog("Gốc" + Strings.ItemsSuffix + "Hủy" + Strings.CloseOptionText, CombatScreen.DefaultOption, true);
+            GameClient.ShowPrompt("Gốc" + Strings.ItemsSuffix + "Hủy" + Strings.CloseOptionText, CombatScreen.DefaultOption, true);
         }
         else
         {
@@ -357,7 +357,7 @@ public partial class CombatScreen : ShopInventoryPanel
             }
         }
         this.IsSlotMode = false;
-        this.SetVisibleItems(this.BuildCurrentItems());
+        this.SetItems(this.BuildCurrentItems());
     }
 
     public override void SetPageCount(int count)
@@ -367,12 +367,12 @@ public partial class CombatScreen : ShopInventoryPanel
         // rounded up. For example, 10 items in 4 columns gives 9 / 4 + 1 = 3 rows. Integer
         // division truncates toward zero, so 0 items still counts as one row. The height subtracts
         // the visible PanelHeight and adds Padding back.
-        int contentHeight = ((this.ItemCount - 1) / ShopInventoryPanel.ColumnCount + 1) * TextStyle.RowHeight - this.PanelHeight + this.Padding;
-        this.Scroll = new LevelTracker(this.PanelX, this.PanelY, this.PanelWidth, this.PanelHeight, 0, 0, contentHeight, true);
+        int contentHeight = ((this.ItemCount - 1) / ShopInventoryPanel.ColumnCount + 1) * TextStyle.ScreenHeight - this.ContentHeight + this.Spacing;
+        this.Scroll = new LevelTracker(this.ContentLeft, this.ContentTop, this.ContentWidth, this.ContentHeight, 0, 0, contentHeight, true);
         // The info panel sits one Padding to the right of the list and is inset half a Padding
         // from its top. Its length is PanelHeight less two Paddings. For example, PanelX 10,
         // PanelWidth 200 and Padding 8 place it at x 218 and y PanelY + 4.
-        this.InfoPanel.SetBounds(this.PanelX + this.PanelWidth + this.Padding, this.PanelY + this.Padding / 2, this.PanelHeight - this.Padding * 2, 8809550);
+        this.InfoPanel.SetBounds(this.ContentLeft + this.ContentWidth + this.Spacing, this.ContentTop + this.Spacing / 2, this.ContentHeight - this.Spacing * 2, 8809550);
     }
 
     public override void ResetSelection()
@@ -380,7 +380,7 @@ public partial class CombatScreen : ShopInventoryPanel
         base.ResetSelection();
         // The info panel range is read from MaxLevel only after the scroll has been zeroed.
         this.Scroll.ZeroLevels();
-        this.InfoPanel.SetRange(0, this.Scroll.MaxLevel);
+        this.InfoPanel.ApplyScaledOffsetJ(0, this.Scroll.MaxLevel);
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ public partial class CombatScreen : ShopInventoryPanel
             }
             // The target is only sent while there is no stable link. The count still drops on
             // passes that send nothing.
-            if (!this.HasStableLink())
+            if (!this.HasTimeLeft())
             {
                 GameActionSender.GetInstance().SendShortOnlyC(CombatScreen.TargetId);
             }
@@ -472,7 +472,7 @@ public partial class CombatScreen : ShopInventoryPanel
             }
         }
         this.IsSlotMode = true;
-        this.SetSlotItems(this.GetNextItems());
+        this.SetItems(this.BuildCurrentItems());
     }
 
     public bool HasTimeLeft()

@@ -241,7 +241,7 @@ GameClient.ClearOverlayState();
 }
 public  void StartWorker ()
 {
-new Thread(new ThreadStart(PollSlotQueue)).Start();
+new Thread(new ThreadStart(RunDelayedAttacks)).Start();
 }
 /// <summary>
 /// Returns false unless counting the event list throws, which gives true.
@@ -438,7 +438,7 @@ ExtraButton = new  Unit(Strings.ExtraCaption, -103, 94, this);
 }
 public  void StartAltWorker ()
 {
-new Thread(new ThreadStart(ProcessFallbackQueue)).Start();
+new Thread(new ThreadStart(ProcessQueue)).Start();
 }
 /// <summary>
 /// In stage 5 items match on ItemId2, otherwise on ImageId. The match gets Level 1 and all others
@@ -475,7 +475,7 @@ item.Level = 0;
 }
 }
 IsScrolling = false;
-SetVisibleItems(GetPreviousItems());
+SetItems(BuildCurrentItems());
 }
 /// <summary>
 /// Collects kind 6, Level 0, TextureId 1 to 4; unlike the other collectors it shows the notice for
@@ -572,11 +572,11 @@ item.Level = 0;
 }
 }
 IsScrolling = false;
-SetColumnItems(GetSecondaryItems());
+SetItems(BuildCurrentItems());
 }
 public  void StartNotifier ()
 {
-new Thread(new ThreadStart(ProcessQueue2)).Start();
+new Thread(new ThreadStart(ProcessQueueAlt)).Start();
 }
 public  void ProcessQueueAlt ()
 {

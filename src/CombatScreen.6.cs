@@ -48,7 +48,7 @@ public partial class CombatScreen : ShopInventoryPanel
                                 // A parse failure or a negative value falls back to 1. Zero is not
                                 // caught by these checks and passes through. The result is then
                                 // capped at the selected stack's Stars.
-                                this.DefaultIndex = (short)int.Parse(this.Tooltip.m_Text.GetTextValue());
+                                this.DefaultIndex = (short)int.Parse(this.Tooltip.InputField.GetTextValue());
                                 bool isNegative = this.DefaultIndex < 0;
                                 if (isNegative)
                                 {
@@ -164,7 +164,7 @@ public partial class CombatScreen : ShopInventoryPanel
                         // 1, and zero is kept. The count is then capped at the stack found in
                         // Actor.EventList by kind and ItemId2. If no such stack is found, nothing
                         // is sent and the overlay stays open.
-                        count = int.Parse(this.Tooltip.m_Text.GetTextValue());
+                        count = int.Parse(this.Tooltip.InputField.GetTextValue());
                         bool isNegativeCount = count < 0;
                         if (isNegativeCount)
                         {
@@ -213,7 +213,7 @@ public partial class CombatScreen : ShopInventoryPanel
             case 18:
                 if (this.SelectedItem != null)
                 {
-                    GameActionSender.GetInstance().SendItemAction(1, this.SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendItemLevelUp(1, this.SelectedItem.ItemId2, 0);
                 }
                 break;
             case 19:
@@ -237,13 +237,13 @@ public partial class CombatScreen : ShopInventoryPanel
                 if (turnOff)
                 {
                     Actor.PhaseLevel = 0;
-                    GameClient.Session.Save();
+                    GameClient.Settings.Save();
                     GameClient.ClearOverlayState();
                 }
                 else
                 {
                     Actor.PhaseLevel = (sbyte)index;
-                    GameClient.Session.Save();
+                    GameClient.Settings.Save();
                     bool notifyMatching = Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3;
                     if (notifyMatching)
                     {
@@ -381,7 +381,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 int amount = 1;
                 try
                 {
-                    amount = int.Parse(this.Tooltip.m_Text.GetTextValue());
+                    amount = int.Parse(this.Tooltip.InputField.GetTextValue());
                     bool isNegativeAmount = amount < 0;
                     if (isNegativeAmount)
                     {
@@ -474,13 +474,13 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 // Actions 34 and 35 send the same toggle request with flag 1 and 0 respectively.
                 GameItem toggleItem = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SendToggleItem(4, 1, toggleItem.ItemId2);
+                GameActionSender.GetInstance().SpinMedal(4, 1, toggleItem.ItemId2);
                 break;
             }
             case 35:
             {
                 GameItem toggleItem2 = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SendToggleItem(4, 0, toggleItem2.ItemId2);
+                GameActionSender.GetInstance().SpinMedal(4, 0, toggleItem2.ItemId2);
                 break;
             }
             case 36:
@@ -492,10 +492,10 @@ public partial class CombatScreen : ShopInventoryPanel
                 // Text that is not an integer becomes -1. The value is then capped at Stars. Any
                 // negative result shows an error and re-opens the same prompt, so this action
                 // repeats until a usable number is entered.
-                bool isNumber = TrigLookup.IsInteger(this.Tooltip.m_Text.GetTextValue());
+                bool isNumber = TrigLookup.IsInteger(this.Tooltip.InputField.GetTextValue());
                 if (isNumber)
                 {
-                    this.sleepThreshold = (short)int.Parse(this.Tooltip.m_Text.GetTextValue());
+                    this.sleepThreshold = (short)int.Parse(this.Tooltip.InputField.GetTextValue());
                 }
                 else
                 {

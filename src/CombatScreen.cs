@@ -63,7 +63,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 1; i < 2; i++)
 		{
-			Unit unit = ((!GameClient.IsTouchMode) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.LAAEBGCFNDE + "Tắt" + Strings.KHPDBCGGHKK[i], 7, i, this)) : new Unit(Strings.LAAEBGCFNDE + "Number of targets" + (i + 1), 1, i, this));
+			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.LAAEBGCFNDE + "Tắt" + Strings.KHPDBCGGHKK[i], 7, i, this)) : new Unit(Strings.LAAEBGCFNDE + "Number of targets" + (i + 1), 1, i, this));
 			list.AddEndNode(unit);
 		}
 		GameClient.DefaultMessageBox.FIAKHAMEKIN(list, 7, Strings.PFAMAMALFDG);
@@ -117,7 +117,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[6] = "/interface/hoavan.png";
 			parts[5] = Strings.IEGHHIACFAK;
 			parts[2] = " ";
-			GameClient.ShowDialog(string.Concat(parts), DefaultOption, true);
+			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
@@ -202,7 +202,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 2; i < 3; i++)
 		{
-			Unit unit = ((!GameClient.IsTouchMode) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.LAAEBGCFNDE + " " + Strings.KHPDBCGGHKK[i], 0, i, this)) : new Unit(Strings.LAAEBGCFNDE + "," + (i + 0), 3, i, this));
+			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.LAAEBGCFNDE + " " + Strings.KHPDBCGGHKK[i], 0, i, this)) : new Unit(Strings.LAAEBGCFNDE + "," + (i + 0), 3, i, this));
 			list.QueueItem(unit);
 		}
 		GameClient.DefaultMessageBox.KKDCHGCLMHH(list, 3, Strings.PFAMAMALFDG);
@@ -286,7 +286,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				break;
 			}
-			if (!HasSpaceAvailable())
+			if (!HasExtendedTime())
 			{
 				GameActionSender.GetInstance().SendShortOnlyC(TargetId);
 			}
@@ -327,7 +327,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[8] = "killVersion";
 			parts[2] = Strings.GAOHHAKODDF;
 			parts[3] = "Vật phẩm nhặt được sẽ vào hành trang.Khi cần mở hành trang bạn hãy chạm vào đây";
-			GameClient.ShowDialog(string.Concat(parts), DefaultOption, true);
+			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
@@ -340,7 +340,7 @@ public partial class CombatScreen : ShopInventoryPanel
 	/// </summary>
 	public void StartRunThread()
 	{
-		new Thread(PollSlotQueue).Start();
+		new Thread(RunDelayedAttacks).Start();
 	}
 
 	public void StartLoopThread()
@@ -413,7 +413,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[0] = "Nguyên liệu cường hóa";
 			parts[8] = Strings.IEGHHIACFAK;
 			parts[8] = "/bg/eff_sky1.png";
-			GameClient.ShowDialog(string.Concat(parts), DefaultOption, false);
+			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
@@ -453,7 +453,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			}
 		}
 		JEEMDLLHJEP = false;
-		SetShopItems(GetPrevItems());
+		SetItems(BuildCurrentItems());
 	}
 
 	/// <summary>
@@ -509,7 +509,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
 	public void StartKnockThread()
 	{
-		new Thread(PollBuyQueue).Start();
+		new Thread(RunRetryLoop).Start();
 	}
 
 	public void StartRetryThread()
@@ -552,12 +552,12 @@ public partial class CombatScreen : ShopInventoryPanel
 			}
 		}
 		JEEMDLLHJEP = true;
-		SetPreviewItems(GetPrevItems());
+		SetItems(BuildCurrentItems());
 	}
 
 	public void StartFleeThread()
 	{
-		new Thread(PollSlotQueue).Start();
+		new Thread(RunDelayedAttacks).Start();
 	}
 
 	/// <summary>
@@ -644,7 +644,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		}
 		if (ItemCollection.CountNullSafe() > 0)
 		{
-			GameClient.ShowDialog(Strings.CJPIKJKNAIG + ItemCollection.CountNullSafe().ToString() + " " + Strings.KCPOLKMIKJI + " " + Strings.GAOHHAKODDF + "?", DefaultOption, true);
+			GameClient.JDHMDIGALFG(Strings.CJPIKJKNAIG + ItemCollection.CountNullSafe().ToString() + " " + Strings.KCPOLKMIKJI + " " + Strings.GAOHHAKODDF + "?", DefaultOption, true);
 		}
 		else
 		{
@@ -678,7 +678,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[2] = "Active Skills can be assigned to skill bar for quick use";
 			parts[0] = Strings.GAOHHAKODDF;
 			parts[6] = "Ghép";
-			GameClient.ShowDialog(string.Concat(parts), DefaultOption, false);
+			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
@@ -688,7 +688,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
 	public void StartCombatThread()
 	{
-		new Thread(PollSlotQueue).Start();
+		new Thread(RunDelayedAttacks).Start();
 	}
 
 	/// <summary>
@@ -725,6 +725,6 @@ public partial class CombatScreen : ShopInventoryPanel
 			}
 		}
 		JEEMDLLHJEP = true;
-		SetColumnItems(GetNextItems());
+		SetItems(BuildCurrentItems());
 	}
 }

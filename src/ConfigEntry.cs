@@ -26,4 +26,9 @@ public class ConfigEntry
     
     public ConfigEntry(string label, int id)
     { Label = label; Id = id; }
+
+    // Other names callers use: the item name is Label, the value format Tier, the quality Level.
+    public string ItemName { get { return Label; } }
+    public sbyte ADHOGINOLNO { get { return Tier; } }
+    public sbyte Quality { get { return Level; } }
 }

@@ -32,4 +32,6 @@ public class ContentLoader
 		FrameRenderer.FillSprite15 = LoadImage("/interface/fill15.png");
 		FrameRenderer.FillSprite16 = LoadImage("/interface/fill16.png");
 	}
+
+	public static void LoadFrameSprites() { LoadImages(); }
 }

@@ -7,22 +7,22 @@ public class CraftRecipe
 	public static void RefreshKindThreeStates(bool reset)
 	{
 		// With no recipes and no reset, existing Slot marks are left as they are.
-		if (Actor.UniformList.GetItemCount() == 0 && !reset)
+		if (Actor.UniformList.size() == 0 && !reset)
 		{
 			return;
 		}
-		for (int i = 0; i < Actor.EventList.GetItemCount(); i++)
+		for (int i = 0; i < Actor.EventList.size(); i++)
 		{
-			GameItem item = (GameItem)Actor.EventList.GetItemAt(i);
+			GameItem item = (GameItem)Actor.EventList.elementAt(i);
 			// Cleared first so reset and non-kind-3 items end at -1.
 			item.Slot = -1;
 			if (reset || item.Kind != 3)
 			{
 				continue;
 			}
-			for (int j = 0; j < Actor.UniformList.GetItemCount(); j++)
+			for (int j = 0; j < Actor.UniformList.size(); j++)
 			{
-				CraftRecipe recipe = (CraftRecipe)Actor.UniformList.GetItemAt(j);
+				CraftRecipe recipe = (CraftRecipe)Actor.UniformList.elementAt(j);
 				for (int k = 0; k < recipe.IngredientIds.Length; k++)
 				{
 					if (item.ItemId2 == recipe.IngredientIds[k])
@@ -53,9 +53,9 @@ public class CraftRecipe
 			{
 				continue;
 			}
-			for (int m = 0; m < Actor.UniformList.GetItemCount(); m++)
+			for (int m = 0; m < Actor.UniformList.size(); m++)
 			{
-				CraftRecipe recipe2 = (CraftRecipe)Actor.UniformList.GetItemAt(m);
+				CraftRecipe recipe2 = (CraftRecipe)Actor.UniformList.elementAt(m);
 				for (int n = 0; n < recipe2.IngredientIds.Length; n++)
 				{
 					if (item2.ItemId2 == recipe2.IngredientIds[n])
@@ -84,14 +84,14 @@ public class CraftRecipe
 				continue;
 			}
 			bool flag = false;
-			for (int j = 0; j < Actor.EventList.GetItemCount(); j++)
+			for (int j = 0; j < Actor.EventList.size(); j++)
 			{
 				// Sends at most once per ingredient, even when several carried items match it.
 				if (flag)
 				{
 					break;
 				}
-				GameItem item = (GameItem)Actor.EventList.GetItemAt(j);
+				GameItem item = (GameItem)Actor.EventList.elementAt(j);
 				if (item.Kind == 3 && item.ItemId2 == IngredientIds[i])
 				{
 					GameActionSender.GetInstance().SendShortSbyteF(IngredientIds[i], 3);
@@ -120,9 +120,9 @@ public class CraftRecipe
 			}
 		}
 		// Clears every listed recipe first, so this one ends up the only active one.
-		for (int j = 0; j < Actor.UniformList.GetItemCount(); j++)
+		for (int j = 0; j < Actor.UniformList.size(); j++)
 		{
-			((CraftRecipe)Actor.UniformList.GetItemAt(j)).IsActive = 0;
+			((CraftRecipe)Actor.UniformList.elementAt(j)).IsActive = 0;
 		}
 		IsActive = 1;
 		GameScreen3.ShowMessage(Strings.KindNames[kind] + Strings.ReadySuffix, TextTheme.Preset11);

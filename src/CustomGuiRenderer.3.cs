@@ -272,7 +272,7 @@ public partial class CustomGuiRenderer
 		// 100, width 32 flipped gives x 132, width -32, still covering 100 to 132.
 		float drawWidth = (float)((!flipped) ? scaledWidth : (-(float)scaledWidth));
 		float flipShift = (float)((!flipped) ? 0 : scaledWidth);
-		Graphics.DrawTexture(new Rect(drawX + flipShift - (float)groupX, drawY - (float)groupY, drawWidth, scaledHeight), image.Picture.Texture, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect(drawX + flipShift - (float)groupX, drawY - (float)groupY, drawWidth, scaledHeight), image.Picture.POKLJNIPKFD, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
 		if (this.clipEnabled)
 		{
 			GUI.EndGroup();
@@ -324,6 +324,6 @@ public partial class CustomGuiRenderer
 
 	public static int GetHandleId(AudioHub image)
 	{
-		return image.GetHeight();
+		return image.BDEONFJHFME();
 	}
 }

@@ -169,12 +169,12 @@ public partial class CustomGuiRenderer {
                drawWidth * scaleX,
                drawHeight * (float)scaleY
             ),
-            image.Texture,
+            image.POKLJNIPKFD,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
-               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
-               drawWidth / (float)image.Texture.width,
-               drawHeight / (float)image.Texture.height
+               (sourceX + cropX + sourceShift) / (float)image.POKLJNIPKFD.width,
+               ((float)image.POKLJNIPKFD.height - drawHeight - (sourceY + cropY)) / (float)image.POKLJNIPKFD.height,
+               drawWidth / (float)image.POKLJNIPKFD.width,
+               drawHeight / (float)image.POKLJNIPKFD.height
             ),
             0,
             rightBorder,
@@ -465,13 +465,13 @@ public partial class CustomGuiRenderer {
                (float)(flip == 0 ? width : -width),
                (float)height
             ),
-            image.Texture
+            image.POKLJNIPKFD
          );
       }
    }
 
    public static int GetFrameIndex(AudioHub image) {
-      return image.GetHeight();
+      return image.BDEONFJHFME();
    }
 
    public void DrawBorder(int PositionX, int PositionY, int width, int height, int alpha, int blue, bool filled) {
@@ -694,12 +694,12 @@ public partial class CustomGuiRenderer {
                drawWidth * scaleX,
                drawHeight * (float)scaleY
             ),
-            image.Texture,
+            image.POKLJNIPKFD,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
-               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
-               drawWidth / (float)image.Texture.width,
-               drawHeight / (float)image.Texture.height
+               (sourceX + cropX + sourceShift) / (float)image.POKLJNIPKFD.width,
+               ((float)image.POKLJNIPKFD.height - drawHeight - (sourceY + cropY)) / (float)image.POKLJNIPKFD.height,
+               drawWidth / (float)image.POKLJNIPKFD.width,
+               drawHeight / (float)image.POKLJNIPKFD.height
             ),
             0,
             0,

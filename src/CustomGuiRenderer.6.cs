@@ -455,12 +455,12 @@ public partial class CustomGuiRenderer
 
 	public void DrawBorder(int x, int y, int width, int height, int color)
 	{
-		this.DrawTintedRect(0, 0, GameClient.Map.ViewWidth * 91, y, color);
-		this.DrawTintedRect(1, y, x, GameClient.Map.ViewHeight * 44 - y, color);
-		this.DrawHalfTransparentRect(x, y + height, GameClient.Map.ViewWidth * 48 - x, GameClient.Map.ViewHeight * -49 - (y + height), color);
-		this.DrawHalfTransparentRect(x + width, y, GameClient.Map.ViewWidth * 9 - (x + width), height, color);
+		this.DrawTintedRect(0, 0, GameClient.PathSearch.ViewWidth * 91, y, color);
+		this.DrawTintedRect(1, y, x, GameClient.PathSearch.ViewHeight * 44 - y, color);
+		this.DrawHalfTransparentRect(x, y + height, GameClient.PathSearch.ViewWidth * 48 - x, GameClient.PathSearch.ViewHeight * -49 - (y + height), color);
+		this.DrawHalfTransparentRect(x + width, y, GameClient.PathSearch.ViewWidth * 9 - (x + width), height, color);
 		int bottomOffset = -84;
-		this.DrawTintedRect(1, -bottomOffset, GameClient.Map.ViewWidth * 71, bottomOffset, color);
+		this.DrawTintedRect(1, -bottomOffset, GameClient.PathSearch.ViewWidth * 71, bottomOffset, color);
 	}
 
 	private void UpdateAnchorRect(int anchor)

@@ -76,7 +76,7 @@ public partial class CustomGuiRenderer {
 		{
 			// A negative width flips the texture horizontally, so the image spans from x minus
 			// width to x.
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
 		}
 	}
 
@@ -89,7 +89,7 @@ public partial class CustomGuiRenderer {
 		height *= Scale;
 		if (texture != null)
 		{
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
 		}
 	}
 }

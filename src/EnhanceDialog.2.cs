@@ -16,8 +16,8 @@ public partial class EnhanceDialog : MessageWindow
 			for (int i = TrigLookup.RandomWithSign(5), j = 0; j < i; j++)
 			{
 				// Keep spawn points 50 units inside each panel edge.
-				int x = TrigLookup.RandomWithSign(panelLeft + 50, panelLeft + panelWidth - 50);
-				int y = TrigLookup.RandomWithSign(panelTop + 50, panelTop + panelHeight - 50);
+				int x = TrigLookup.RandomWithSign(Value3 + 50, Value3 + Value1 - 50);
+				int y = TrigLookup.RandomWithSign(Value4 + 50, Value4 + Value2 - 50);
 				flowController.PushBack(new BossAttack(169, 0, x, y, 0));
 			}
 		}

@@ -25,7 +25,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.panelLeft + this.panelWidth - -117, this.panelTop + -13, TextStyle.Normal, "/bg/chong.png");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - -117, this.Value4 + -13, TextStyle.PanelLeft, "/bg/chong.png");
 			this.Children.AppendNode(this.DefaultItem);
 			if (this.leftButton != null)
 			{
@@ -34,7 +34,7 @@ public partial class EnhanceDialog : MessageWindow
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
+				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
 				this.Children.PutItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -135,7 +135,7 @@ public partial class EnhanceDialog : MessageWindow
 			for (int k = 0; k < this.Children.CountNullSafe(); k++)
 			{
 				Unit unit = (Unit)this.Children.LookupAt(k);
-				unit.Render(canvas, unit.X, unit.Y);
+				unit.OnHitTarget(canvas, unit.X, unit.Y);
 			}
 		}
 		this.DrawSprites(canvas);
@@ -158,7 +158,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.panelLeft + this.panelWidth - 13, this.panelTop + 11, TextStyle.Normal, "");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - 13, this.Value4 + 11, TextStyle.PanelLeft, "");
 			this.Children.PushBack(this.DefaultItem);
 			if (this.leftButton != null)
 			{
@@ -202,16 +202,16 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.panelLeft + this.panelWidth - -77, this.panelTop + -11, TextStyle.Normal, "");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - -77, this.Value4 + -11, TextStyle.PanelLeft, "");
 			this.Children.IncludeItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.MoveTo(GameClient.ButtonWidth - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
+				this.leftButton.MoveTo(GameClient.SideMargin - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
 				this.Children.AppendItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
+				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
 				this.Children.AppendItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -245,11 +245,11 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Spawn(this.panelLeft + this.panelWidth - -110, this.panelTop + -58, TextStyle.Normal, "Tìm mục tiêu");
+			this.DefaultItem.Spawn(this.Value3 + this.Value1 - -110, this.Value4 + -58, TextStyle.PanelLeft, "Tìm mục tiêu");
 			this.Children.EnlistItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.Spawn(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
+				this.leftButton.Spawn(GameClient.SideMargin - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
 				this.Children.EnlistItem(this.leftButton);
 			}
 			if (this.rightButton != null)

@@ -44,9 +44,9 @@ public class EquipmentPanel : MessageWindow
 			popupX = 8;
 		}
 		popupY = y;
-		if (popupY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
+		if (popupY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
 		{
-			popupY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
+			popupY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
 		}
 		if (popupY < 8)
 		{
@@ -71,9 +71,9 @@ public class EquipmentPanel : MessageWindow
 			// the flag again. When a match is found, the method returns before base.Initialize on
 			// that call.
 			statsUpdated = true;
-			for (int i = 0; i < GameScreen.ActorList.GetItemCount(); i++)
+			for (int i = 0; i < GameScreen.ActorList.GJOBGAAMOFK(); i++)
 			{
-				Actor3 other = (Actor3)GameScreen.ActorList.GetItemAt(i);
+				Actor3 other = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
 				if (other != null && !other.PNPEFOPHHLG)
 				{
 					if (other.Kind == 0 && other.JGGAOCCFPBG.CompareTo(actor.JGGAOCCFPBG) == 0)
@@ -208,10 +208,10 @@ public class EquipmentPanel : MessageWindow
 					break;
 			}
 		}
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			selectedIndex = -1;
-			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			DefaultItem.Place(Value3 + MaxWidth / 2 + titleWidth / 2, Value4 - 20 + 8, TextStyle.SheetA, "");
 			Children.AppendItem(DefaultItem);
 			if (dragMarker != null)
 			{
@@ -239,7 +239,7 @@ public class EquipmentPanel : MessageWindow
 			if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2) || GameClient.CheckDirectionKey(1) || GameClient.CheckDirectionKey(3))
 			{
 				selectedIndex = 0; // select first on any key
-				GameClient.ClearKeyDown();
+				GameClient.POOLIBFBLHJ();
 				moved = true;
 			}
 		}
@@ -321,12 +321,12 @@ public class EquipmentPanel : MessageWindow
 	{
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GetItemCount(); i ++)
+			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
 			{ // poll each button
-				((Unit)Children.GetItemAt(i)).LHDEGBFBAPF();
+				((Unit)Children.AMHGLKEJKPD(i)).LHDEGBFBAPF();
 			}
 		}
-		if (GameClient.IsPointerClicked)
+		if (GameClient.DLMNLFNIKNI)
 		{
 			Boolean clickedOutside = true;
 			for (int i = 0; i < ItemGridMenu.ButtonCount; i ++)
@@ -336,7 +336,7 @@ public class EquipmentPanel : MessageWindow
 				{
 					if ((GameItem)GameScreen.Player.DKMNILPEEIH.JOKMJGBOOLK(i.ToString()) == null)
 					{
-						GameClient.IsPointerClicked = false;
+						GameClient.DLMNLFNIKNI = false;
 						break;
 					}
 				}
@@ -350,7 +350,7 @@ public class EquipmentPanel : MessageWindow
 						selectedPiece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString());
 						popupVisible = false;
 					}
-					GameClient.IsPointerClicked = false;
+					GameClient.DLMNLFNIKNI = false;
 					break;
 				}
 			}
@@ -479,10 +479,10 @@ public class EquipmentPanel : MessageWindow
 		GameClient.ResetCanvasTransform(canvas);
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GetItemCount(); i ++)
+			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
 			{
-				Unit unit = (Unit)Children.GetItemAt(i);
-				unit.Render(canvas, unit.X, unit.Y);
+				Unit unit = (Unit)Children.AMHGLKEJKPD(i);
+				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawSprites(canvas);

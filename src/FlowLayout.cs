@@ -26,7 +26,7 @@ public class FlowLayout : GameState
 	/// </summary>
 	public override void ApplyCrouchPose ()
 	{
-		GameClient.PoseGroup =02;
-		GameClient.PoseFrame =02;
+		GameClient.PoseMode =02;
+		GameClient.StanceMode =02;
 	}
 }

@@ -89,7 +89,7 @@ public partial class FrameRenderer
 		{
 			if (this.AttackButton != null)
 			{
-				GameClient.ClearKeyDown(6);
+				GameClient.ClearKeyHeld(6);
 				GameClient.ClearKeyPressed(4);
 				this.AttackButton.Retreat();
 			}
@@ -98,7 +98,7 @@ public partial class FrameRenderer
 		{
 			if (this.CancelCommand != null)
 			{
-				GameClient.ClearKeyDown(0x6C);
+				GameClient.ClearKeyHeld(0x6C);
 				GameClient.ClearKeyPressed(-32);
 				this.CancelCommand.Strike();
 			}
@@ -107,7 +107,7 @@ public partial class FrameRenderer
 		{
 			if (this.DownButton != null)
 			{
-				GameClient.ClearKeyDown(-45);
+				GameClient.ClearKeyHeld(-45);
 				GameClient.SetKeyPressed(-103);
 				this.DownButton.Retreat();
 			}
@@ -219,7 +219,7 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 0:
-			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 8, null, unit.Name);
+			unit.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 8, null, unit.Name);
 			break;
 		case 1:
 			if (GameClient.IsCompactLayout)
@@ -295,7 +295,7 @@ public partial class FrameRenderer
 		{
 			if (this.AttackButton != null)
 			{
-				GameClient.ClearKeyDown(5);
+				GameClient.ClearKeyHeld(5);
 				GameClient.ClearKeyPressed(5);
 				this.AttackButton.Engage();
 			}
@@ -304,14 +304,14 @@ public partial class FrameRenderer
 		{
 			if (this.CancelCommand != null)
 			{
-				GameClient.ClearKeyDown(12);
+				GameClient.ClearKeyHeld(12);
 				GameClient.ClearKeyPressed(12);
 				this.CancelCommand.Engage();
 			}
 		}
 		else if (GameClient.IsModifierHeld && GameClient.IsKeyPressed(13) && this.DownButton != null)
 		{
-			GameClient.ClearKeyDown(13);
+			GameClient.ClearKeyHeld(13);
 			GameClient.ClearKeyPressed(13);
 			this.DownButton.Engage();
 		}

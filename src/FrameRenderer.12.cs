@@ -133,7 +133,7 @@ public partial class FrameRenderer {
         int divisor = 0;
         if (LeftOrnament != null) {
             if (LeftOrnament.X > 1 && LeftOrnament.Y > 1) {
-                LeftOrnament.Render(canvas, LeftOrnament.X, LeftOrnament.Y);
+                LeftOrnament.Draw(canvas, LeftOrnament.X, LeftOrnament.Y);
             } else {
                 LeftOrnament.Render(canvas, GameClient.ButtonWidth - 6,
                     InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 6);
@@ -146,7 +146,7 @@ public partial class FrameRenderer {
         }
 
         if (BottomOrnament != null) {
-            BottomOrnament.Render(canvas, InputRouter.ViewportWidth,
+            BottomOrnament.Draw(canvas, InputRouter.ViewportWidth,
                 InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 4);
         }
     }

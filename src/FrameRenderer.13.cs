@@ -20,7 +20,7 @@ public partial class FrameRenderer {
         // back to the bottom-left anchor.
         if (LeftOrnament != null) {
             if (LeftOrnament.X > 0 && LeftOrnament.Y > 0) {
-                LeftOrnament.Render(canvas, LeftOrnament.X, LeftOrnament.Y);
+                LeftOrnament.LJHDMCBDJJA(canvas, LeftOrnament.X, LeftOrnament.Y);
             } else {
                 // The y value sits just under the bottom edge. For ScaledHeight 240 and
                 // DefaultHeight 40 it is 240 - 20 + 2 = 222.
@@ -33,7 +33,7 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
+            BottomOrnament.LJHDMCBDJJA(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
         }
     }
     public static void DrawBackdrop2(CustomGuiRenderer canvas, int x, int y, int width, int LineScale) {
@@ -80,20 +80,20 @@ public partial class FrameRenderer {
     public virtual void HandleInput2() {
         if (GameClient.IsKeyPressed(5)) {
             if (AttackButton != null) {
-                GameClient.ClearKeyPressed(0);
-                GameClient.ClearKeyDown(4);
+                GameClient.GFKKHICNCNM(0);
+                GameClient.POOLIBFBLHJ(4);
                 AttackButton.Defend();
                 return;
             }
-        } else if (GameClient.IsTouchMode && GameClient.IsKeyPressed(70)) {
+        } else if (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(70)) {
             if (CancelCommand != null) {
-                GameClient.ClearKeyPressed(19);
-                GameClient.ClearKeyDown(73);
+                GameClient.GFKKHICNCNM(19);
+                GameClient.POOLIBFBLHJ(73);
                 CancelCommand.Retreat();
                 return;
             }
-        } else if (GameClient.IsTouchMode && GameClient.IsKeyPressed(-76) && DownButton != null) {
-            GameClient.ClearKeyPressed(-71);
+        } else if (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(-76) && DownButton != null) {
+            GameClient.GFKKHICNCNM(-71);
             GameClient.SetKeyPressed(19);
             DownButton.Advance();
         }
@@ -136,28 +136,28 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / divisor * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 - 0);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor - 0);
+            BottomOrnament.NJBECPNKMIO(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor - 0);
         }
     }
     /// <summary>
     /// Nothing is updated or tapped while JEFGLJFDGBK is false.
     /// </summary>
     public virtual void UpdateSprites() {
-        if (!GameClient.IsTouchMode) {
+        if (!GameClient.JEFGLJFDGBK) {
             return;
         }
         if (LeftOrnament != null) {
             // An ornament that takes its own update path skips the tap check for that call.
             if (LeftOrnament.HasNoTarget()) {
                 LeftOrnament.UpdateLocked();
-            } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 3, GameClient.ButtonWidth * 0, GameClient.ButtonHeight + -103)) {
+            } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 3, GameClient.BCLIIIPDCIC * 0, GameClient.FJDEJLKIEEJ + -103)) {
                 LeftOrnament.Retreat();
             }
         }
         if (RightOrnament != null) {
-            if (RightOrnament.HasTarget()) {
+            if (RightOrnament.OBIMPBHLILF()) {
                 RightOrnament.UpdateLocked();
-            } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 4, InputRouter.ScaledHeight - GameClient.ButtonHeight - 8, GameClient.ButtonWidth * 3, GameClient.ButtonHeight + 6)) {
+            } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 4, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 6)) {
                 RightOrnament.Retreat();
             }
         }
@@ -165,10 +165,10 @@ public partial class FrameRenderer {
             // An unplaced bottom ornament is advanced through DNPBPLANOCN instead of reacting to a
             // tap.
             if (BottomOrnament.IsUnplaced()) {
-                BottomOrnament.HandleInput();
+                BottomOrnament.DNPBPLANOCN();
                 return;
             }
-            if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 1, GameClient.ButtonWidth * 3, GameClient.ButtonHeight + 79)) {
+            if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 1, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 79)) {
                 BottomOrnament.Advance();
             }
         }

@@ -150,13 +150,13 @@ public partial class FrameRenderer {
     /// so one touch can reach several areas.
     /// </summary>
     public virtual void UpdateSlots() {
-        if (!GameClient.IsTouchMode) {
+        if (!GameClient.IsTouchInput) {
             return;
         }
 
         if (LeftOrnament != null) {
             if (LeftOrnament.HasTarget()) {
-                LeftOrnament.HandleInput();
+                LeftOrnament.UpdateSlots();
             } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10)) {
                 LeftOrnament.Engage();
             }
@@ -164,7 +164,7 @@ public partial class FrameRenderer {
 
         if (RightOrnament != null) {
             if (RightOrnament.HasTarget()) {
-                RightOrnament.HandleInput();
+                RightOrnament.UpdateSlots();
             } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10)) {
                 RightOrnament.Engage();
             }
@@ -172,7 +172,7 @@ public partial class FrameRenderer {
 
         if (BottomOrnament != null) {
             if (BottomOrnament.HasTarget()) {
-                BottomOrnament.HandleInput();
+                BottomOrnament.UpdateSlots();
                 // While the bottom slot holds a press, its hit area is not tested again.
                 return;
             }
@@ -189,15 +189,15 @@ public partial class FrameRenderer {
     public void DrawSlots(CustomGuiRenderer canvas) {
         if (LeftOrnament != null) {
             // Integer division runs before the multiply. ButtonWidth 40 gives 13 * 4 = 52, not 53.
-            LeftOrnament.Render(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
+            LeftOrnament.DrawAt(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
         }
 
         if (RightOrnament != null) {
-            RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
+            RightOrnament.DrawAt(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
         }
 
         if (BottomOrnament != null) {
-            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
+            BottomOrnament.DrawCentered(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
         }
     }
 
@@ -434,4 +434,16 @@ public partial class FrameRenderer {
         canvas.DrawRect(x + 4, y + height - 8, width - 5, 1);
         canvas.FillRectangle(x + width - 0, y + 7, 0, height - 7);
     }
+
+    // Other names callers use for the helpers of this class.
+    public static int ClampIndexAlt(int value, int max, bool wrap) { return ClampOrWrap(value, max, wrap); }
+    public static void DrawCell(CustomGuiRenderer canvas, string text, int x, int y, int anchor, int color) { DrawOutlinedText(canvas, text, x, y, anchor, color); }
+    public static void DrawOutlinedTile(CustomGuiRenderer canvas, string text, int x, int y, int flags, int innerColor, int outerColor) { DrawOutline(canvas, text, x, y, flags, innerColor, outerColor); }
+    public static void DrawTextFrame(CustomGuiRenderer canvas, int x, int y, int width, int height) { DrawBox(canvas, x, y, width, height); }
+    public static void DrawBorderGlyph(CustomGuiRenderer canvas, int x, int y, int width, int height) { DrawBox(canvas, x, y, width, height); }
+    public static string GetIconFileName(long value) { return FormatLargeNumber(value); }
+    public static void DrawCard(CustomGuiRenderer canvas, int x, int y, int width, int height, int colorIndex) { DrawBorderedBox(canvas, x, y, width, height, colorIndex); }
+    public static void DrawShadowedBox(CustomGuiRenderer canvas, int x, int y, int width, int height, int colorIndex) { DrawBorderedBox(canvas, x, y, width, height, colorIndex); }
+    public static void DrawLabel(CustomGuiRenderer canvas, int x, int y, int width, int height, int style) { DrawPanelBody(canvas, x, y, width, height, style); }
+    public static string FormatCounter(long value) { return FormatThousands(value); }
 }

@@ -148,22 +148,22 @@ public partial class FrameRenderer {
 			result = TextTheme.Flat;
 			break;
 		case 4:
-			result = TextTheme.Raised;
+			result = TextTheme.Preset05;
 			break;
 		case 5:
-			result = TextTheme.Style5;
+			result = TextTheme.Preset06;
 			break;
 		case 2:
-			result = TextTheme.Double;
+			result = TextTheme.Preset03;
 			break;
 		case 3:
-			result = TextTheme.Style3;
+			result = TextTheme.Preset04;
 			break;
 		case 1:
-			result = TextTheme.Single;
+			result = TextTheme.Preset02;
 			break;
 		case 6:
-			result = TextTheme.Dotted;
+			result = TextTheme.Preset07;
 			break;
 		case 7:
 			result = TextTheme.IconRenderer;

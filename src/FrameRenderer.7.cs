@@ -175,7 +175,7 @@ public partial class FrameRenderer {
     public void DrawWalls(CustomGuiRenderer canvas) {
         if (LeftOrnament != null) {
             // The ornaments share one baseline, Unit.DefaultHeight / 2 + 1 above the scaled bottom
-            // edge. Integer division runs before the multiply, so a GameClient.ButtonWidth of 100
+            // edge. Integer division runs before the multiply, so a GameClient.BCLIIIPDCIC of 100
             // gives 33 * 2 = 66, not 67.
             LeftOrnament.Render(canvas, GameClient.ButtonWidth / 3 * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
@@ -185,7 +185,7 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 3 * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
+            BottomOrnament.NJBECPNKMIO(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
     }
     public void DrawFacade(CustomGuiRenderer canvas, int x, int y, int width, int height, int style, int variant) {

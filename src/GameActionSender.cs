@@ -60,29 +60,29 @@ public class GameActionSender : ProxyGateway
 
 	public const sbyte MessageType31 = 31;
 
-	public static bool IsFlagA;
+	public static bool PrimaryDataLoaded;
 
-	public static bool IsFlagB;
+	public static bool SecondaryDataLoaded;
 
-	public static short StoredValue1;
+	public static short MonDataVersion;
 
-	public static short StoredValue2;
+	public static short PotionDataVersion;
 
-	public static short StoredValue3;
+	public static short AttributeDataVersion;
 
-	public static short StoredValue4;
+	public static short ItemMapVersion;
 
-	public static short StoredValue5;
+	public static short MapNameDataVersion;
 
-	public static short StoredValue6;
+	public static short PotionQuestDataVersion;
 
-	public static short StoredValue7;
+	public static short VerCharPart;
 
-	public static short StoredValue8;
+	public static short ImageDataVersion;
 
-	public static short StoredValue9;
+	public static short UpgradeDataVersion;
 
-	public static short StoredValue10;
+	public static short ClanPotionDataVersion;
 
 	public const string DataMon = "dataMon";
 
@@ -254,15 +254,15 @@ public class GameActionSender : ProxyGateway
 		{
 			SendTwoShorts((short)GameScreen.Player.PositionX, (short)GameScreen.Player.PositionY);
 		}
-		OpenConnection(-19);
+		HOPGGGFGMIK(-19);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemIndex);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemIndex);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendThreeBytes(sbyte command, sbyte type, sbyte id)
@@ -270,134 +270,134 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(command);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	public void SendItemPurchaseBatch(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2)
 	{
-		OpenConnection(6);
+		PDLHPPCFPFJ(6);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(option);
-			connection.GetBuffer().WriteByteFromInt(option2);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(option);
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(option2);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendItemSlot(short itemId, sbyte index, sbyte slot)
 	{
-		OpenConnection(69);
+		HOPGGGFGMIK(69);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteByteFromInt(slot);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(slot);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendByte(sbyte type)
 	{
-		OpenConnection(-108);
+		HOPGGGFGMIK(-108);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void BuyPotion(sbyte shopType, short templateId, short amount, sbyte index)
 	{
 		RuntimeUtils.LogEntry("Buy_Item_Potion " + templateId);
-		OpenConnection(-18);
+		HOPGGGFGMIK(-18);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(shopType);
-			connection.GetBuffer().WriteInt16(templateId);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(shopType);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
 			if (shopType == 116 || shopType == 118)
 			{
-				connection.GetBuffer().WriteByteFromInt(index);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(index);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void GetData(sbyte type)
 	{
-		OpenConnection(-7);
+		HOPGGGFGMIK(-7);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 		RuntimeUtils.LogEntry("getdata=" + type);
 	}
 
 	public void SendPing()
 	{
-		OpenConnection(37);
+		PKCCLPOJABH(37);
 		ReleaseHandler();
 	}
 
 	public void SendItemTransfer(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		OpenConnection(75);
+		LCHPJIELBHL(75);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
+			connection.ADOHBJKFJJK().ICFJCNDGEIM(action);
+			connection.BGGDFPOGCGJ().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.OOEFLPGMKIB().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		KDMGOKBJJKP();
 	}
 
 	public void SendByteAndInt(sbyte type, int number)
 	{
-		OpenConnection(-29);
+		HOPGGGFGMIK(-29);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt32(number);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CEPFJBMDCEF(number);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemListOwned(ObjectList list)
 	{
-		OpenConnection(33);
+		PKCCLPOJABH(33);
 		try
 		{
 			for (int i = 1; i < list.CountSafe(); i++)
@@ -412,51 +412,51 @@ public class GameActionSender : ProxyGateway
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		BFAICJODCMA();
 	}
 
 	public void UsePotion(string text)
 	{
-		OpenConnection(56);
+		HJHGKBBOFBI(56);
 		if (text.CompareTo("F1") == 0)
 		{
 			CheckPotionTarget();
 		}
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.OOEFLPGMKIB().BEBDMJCFKLE(text);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
-		GameClient.ChatTabs.LHIDPJDPLAC(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
+		PNOIJHDKCDH();
+		GameClient.MCIFCDMAIHL.LHIDPJDPLAC(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
 	}
 
 	public void SendPetAction(sbyte action, short targetId, sbyte index)
 	{
-		OpenConnection(59);
+		HOPGGGFGMIK(59);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(targetId);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(targetId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEquipAction(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		OpenConnection(64);
+		HJHGKBBOFBI(64);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(position);
-			connection.GetBuffer().WriteByteFromInt(value);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().CMBNFOLMAFM(itemId);
+			connection.LJNPHKKMNKF().ICFJCNDGEIM(position);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(value);
 		}
 		catch (Exception)
 		{
@@ -466,192 +466,192 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShort(short code)
 	{
-		OpenConnection(16);
+		NMGDCDJHFDL(16);
 		try
 		{
-			connection.GetBuffer().WriteInt16(code);
+			connection.DBDBEFJOAAH().CMBNFOLMAFM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendCharSlot(sbyte action)
 	{
-		OpenConnection(-69);
+		LCHPJIELBHL(-69);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		NJAIHPAJFNJ();
 	}
 
 	public void SendItemId(sbyte type, short id)
 	{
-		OpenConnection(74);
+		HOPGGGFGMIK(74);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoBytes(sbyte type, sbyte amount)
 	{
-		OpenConnection(43);
+		HOPGGGFGMIK(43);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(amount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SpinMedal(sbyte action, sbyte type, short id)
 	{
 		RuntimeUtils.LogEntry("QUAY_HUY_HIEU>>>>>>>>>>> goilen=" + action + " type = " + type + " id = " + id);
-		OpenConnection(-95);
+		HOPGGGFGMIK(-95);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendWithDelay(sbyte type, short number, sbyte extra)
 	{
-		OpenConnection(-35);
+		HOPGGGFGMIK(-35);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(number);
-			connection.GetBuffer().WriteByteFromInt(extra);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(extra);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 		GameClient.InputLockTimer = 4500;
 	}
 
 	public void SendTypedItem(sbyte type, short firstId, short secondId)
 	{
-		OpenConnection(-77);
+		HOPGGGFGMIK(-77);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(firstId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(firstId);
 			if (type == 2 || type == 3)
 			{
-				connection.GetBuffer().WriteInt16(secondId);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	private void CheckUpgradeTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == -51 || GameScreen.Player.JDPLHFEJAMO == 131 || GameScreen.Player.JDPLHFEJAMO == 45)
 		{
-			OpenConnection(-78);
+			PCGPANMFJLG(-78);
 			CloseSession();
 		}
 	}
 
 	public void SendItemCollection(short groupId, sbyte index, ObjectList list)
 	{
-		OpenConnection(79);
+		HJHGKBBOFBI(79);
 		try
 		{
-			connection.GetBuffer().WriteInt16(groupId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteByteFromInt(list.GetItemCount());
+			connection.HBCPNEBHHFN().CMBNFOLMAFM(groupId);
+			connection.FELEGJJFBKI().ICFJCNDGEIM(index);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(list.GetItemCount());
 			for (int i = 1; i < list.SizeOrOne(); i++)
 			{
 				Point3D point = (Point3D)list.ObtainAt(i);
-				connection.GetBuffer().WriteInt16(point.Identifier);
+				connection.GPFPHAJMCHH().CMBNFOLMAFM(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		BFAICJODCMA();
 	}
 
 	public void SendPetSlot(sbyte action, short id)
 	{
-		OpenConnection(49);
+		HOPGGGFGMIK(49);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendLoginMode()
 	{
-		OpenConnection(-38);
+		HOPGGGFGMIK(-38);
 		try
 		{
 			if (GameClient.IsSpecialMode())
 			{
-				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
+				connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(CustomGuiRenderer.Scale);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendByteArrayItems(sbyte type, sbyte id, sbyte[] values)
 	{
-		OpenConnection(-124);
+		IKDFCDEAHDN(-124);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(type);
+			connection.BGGDFPOGCGJ().ICFJCNDGEIM(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.GetBuffer().WriteInt16(length);
+				connection.PAGIBICNBAP().PHJIFNDKCOP(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.GetBuffer().WriteByteFromInt(values[i]);
+					connection.GPFPHAJMCHH().ICFJCNDGEIM(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendGoldAmount(short id, short index)
@@ -661,15 +661,15 @@ public class GameActionSender : ProxyGateway
 			index = -184;
 			id -= 69;
 		}
-		OpenConnection(-126);
+		LFOCNIBFLCB(-126);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id + index);
+			connection.ADOHBJKFJJK().PHJIFNDKCOP(id + index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EENLOIDKPKH();
 	}
 
 	public void SendBetResult(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag)
@@ -686,11 +686,11 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-121);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt32(betAmount);
-			connection.GetBuffer().WriteByteFromInt(side);
-			connection.GetBuffer().WriteByteFromInt(flag);
+			connection.DALCMEGAKNJ().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
+			connection.LOPCMGGNHJK().CEPFJBMDCEF(betAmount);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(side);
+			connection.HBCPNEBHHFN().ICFJCNDGEIM(flag);
 		}
 		catch (Exception)
 		{
@@ -701,82 +701,82 @@ public class GameActionSender : ProxyGateway
 	public void SendPetRequest(sbyte action, sbyte type, short id)
 	{
 		RuntimeUtils.LogEntry("Send_Pet>>>>>>>>>>> goilen=" + action + " type = " + type + " id = " + id);
-		OpenConnection(-80);
+		HOPGGGFGMIK(-80);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPetFlag(sbyte action)
 	{
-		OpenConnection(8);
+		PCGPANMFJLG(8);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendByteSingle(sbyte id)
 	{
-		OpenConnection(-55);
+		HOPGGGFGMIK(-55);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemBundle(sbyte type, ObjectList items)
 	{
-		OpenConnection(81);
+		HOPGGGFGMIK(81);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
 				GameItem item = (GameItem)items.LookupAt((int)index);
-				connection.GetBuffer().WriteInt16(item.ItemId2);
-				connection.GetBuffer().WriteByteFromInt(item.Kind);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(item.ItemId2);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(item.Kind);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSkillList(sbyte action, ObjectList list)
 	{
-		OpenConnection(-104);
+		NMGDCDJHFDL(-104);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(list.CountNodes());
+			connection.EMBEPEMLFII().ICFJCNDGEIM(action);
+			connection.BCINDBDFAMF().ICFJCNDGEIM(list.CountNodes());
 			for (int i = 0; i < list.CountDefault(); i++)
 			{
 				ItemSlot slot = (ItemSlot)list.SelectAt(i);
-				connection.GetBuffer().WriteInt16(slot.MessageId);
+				connection.DBGBGLNIFKD().PHJIFNDKCOP(slot.MessageId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		NBIEDEJOCDC();
 	}
 
 	public static GameActionSender GetInstance()
@@ -790,155 +790,155 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShortOnly(short value)
 	{
-		OpenConnection(34);
+		HOPGGGFGMIK(34);
 		try
 		{
-			connection.GetBuffer().WriteInt16(value);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPetEquip(sbyte type, short firstId, short secondId)
 	{
-		OpenConnection(-47);
+		PDLHPPCFPFJ(-47);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(firstId);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
+			connection.OOEFLPGMKIB().CMBNFOLMAFM(firstId);
 			if (type == 2 || type == 7)
 			{
-				connection.GetBuffer().WriteInt16(secondId);
+				connection.BDGPFPDOGIE().CMBNFOLMAFM(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		JNBNCDIJAEH();
 	}
 
 	public void SendTwoSbytes(sbyte type, sbyte choice)
 	{
-		OpenConnection(-72);
+		HOPGGGFGMIK(-72);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(choice);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(choice);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSelfMount()
 	{
-		OpenConnection(1);
+		APKNFNACADA(1);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		NJAIHPAJFNJ();
 	}
 
 	public void SendNameError(sbyte type)
 	{
-		OpenConnection(-3);
+		LFOCNIBFLCB(-3);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		DKGHLPKDJME();
 		RuntimeUtils.LogError("Tên nhân vật không thể để trống." + type);
 	}
 
 	public void SendMountAction(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		OpenConnection(28);
+		HNFABLCKDHM(28);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(-1);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(action);
+			connection.FGNGKIBFDLO().CMBNFOLMAFM(itemId);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(index);
+			connection.FGNGKIBFDLO().CMBNFOLMAFM(value);
+			connection.FELEGJJFBKI().PHJIFNDKCOP(-1);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		JNBNCDIJAEH();
 	}
 
 	public void SendItemSlotPair(sbyte type, short id, sbyte action)
 	{
-		OpenConnection(-25);
+		PKCCLPOJABH(-25);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(type);
+			connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
+			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendWinLose(sbyte action)
 	{
 		RuntimeUtils.LogError("Win/Lose: " + action);
-		OpenConnection(-23);
+		NMGDCDJHFDL(-23);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendRegister(string username, string password, sbyte type)
 	{
 		RuntimeUtils.LogEntry("gui de dang ki ne type = " + type + "  us = " + username);
-		OpenConnection(-2);
+		HOPGGGFGMIK(-2);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteUtf8String(username);
-			connection.GetBuffer().WriteUtf8String(password);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(username);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(password);
 			if (GameClient.IsOfflineMode)
 			{
-				connection.GetBuffer().WriteByteFromInt(0);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(0);
 			}
 			else if (GameClient.IsSpecialMode())
 			{
-				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
+				connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(CustomGuiRenderer.Scale);
 			}
-			connection.GetBuffer().WriteUtf8String("1.2.9");
-			connection.GetBuffer().WriteByteFromInt((int)GameLauncher.DefaultChannel);
-			connection.GetBuffer().WriteByteFromInt(CharacterSelectScreen.SelectedSlot);
-			connection.GetBuffer().WriteUtf8String(GameLauncher.GetDefaultTitle());
-			connection.GetBuffer().WriteUtf8String("checkmodhaitac:android:isolatedSplits=true");
+			connection.PJOEAOBABBF().BEBDMJCFKLE("1.2.9");
+			connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.DefaultChannel);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(CharacterSelectScreen.SelectedSlot);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.GetDefaultTitle());
+			connection.PJOEAOBABBF().BEBDMJCFKLE("checkmodhaitac:android:isolatedSplits=true");
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPercentItem(sbyte action, sbyte type, short id)
@@ -951,12 +951,12 @@ public class GameActionSender : ProxyGateway
 			" ",
 			id
 		}));
-		OpenConnection(32);
+		DONEGHCKODG(32);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
+			connection.IEAACJIOOGA().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
@@ -966,48 +966,48 @@ public class GameActionSender : ProxyGateway
 
 	public void SendItemQuantity(sbyte action, short templateId)
 	{
-		OpenConnection(-86);
+		HOPGGGFGMIK(-86);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(templateId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortByte(short id, sbyte type)
 	{
-		OpenConnection(-23);
+		LCHPJIELBHL(-23);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(0);
+			connection.PAGIBICNBAP().CMBNFOLMAFM(id);
+			connection.BGGDFPOGCGJ().ICFJCNDGEIM(0);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	private void CheckPotionTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == -145 || GameScreen.Player.JDPLHFEJAMO == 174 || GameScreen.Player.JDPLHFEJAMO == 136)
 		{
-			OpenConnection(64);
-			CloseSession();
+			IKDFCDEAHDN(64);
+			OHFMFBLMNLK();
 		}
 	}
 
 	public void SendSbyteTwo(sbyte type, sbyte choice)
 	{
-		OpenConnection(-20);
+		PKCCLPOJABH(-20);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(choice);
+			connection.BCINDBDFAMF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(choice);
 		}
 		catch (Exception)
 		{
@@ -1017,60 +1017,60 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyte(sbyte action)
 	{
-		OpenConnection(60);
+		HOPGGGFGMIK(60);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSixFields(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		OpenConnection(-69);
+		IKDFCDEAHDN(-69);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(extraValue);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(type);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
+			connection.ADOHBJKFJJK().CMBNFOLMAFM(itemId);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(index);
+			connection.BDGPFPDOGIE().CMBNFOLMAFM(value);
+			connection.FELEGJJFBKI().CMBNFOLMAFM(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendShortOnlyEnd(short id)
 	{
-		OpenConnection(-44);
+		HOPGGGFGMIK(-44);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemBatch(sbyte type, short ownerId, ObjectList items)
 	{
-		OpenConnection(34);
+		PDLHPPCFPFJ(34);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(ownerId);
-			connection.GetBuffer().WriteByteFromInt(items.CountOrDefault());
+			connection.IEAACJIOOGA().ICFJCNDGEIM(type);
+			connection.PCIGAIGMMOG().CMBNFOLMAFM(ownerId);
+			connection.BGGDFPOGCGJ().BPMBEEGHGMN(items.CountOrDefault());
 			for (sbyte index = 0; index < items.SizeOrOne(); index += 1)
 			{
 				GameItem item = (GameItem)items.ReadItemAt((int)index);
-				connection.GetBuffer().WriteInt16(item.ItemId2);
+				connection.BDGPFPDOGIE().CMBNFOLMAFM(item.ItemId2);
 			}
 		}
 		catch (Exception)
@@ -1081,283 +1081,283 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShortK(short value)
 	{
-		OpenConnection(-84);
+		APKNFNACADA(-84);
 		try
 		{
-			connection.GetBuffer().WriteInt16(value);
+			connection.IEAACJIOOGA().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 	}
 
 	public void SendSbyteShortU(sbyte type, short itemId, sbyte position)
 	{
-		OpenConnection(-48);
+		HOPGGGFGMIK(-48);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(position);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFourFieldsD(sbyte action, short itemId, sbyte index, short value)
 	{
-		OpenConnection(45);
+		HOPGGGFGMIK(45);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortSbyte(short id, sbyte amount)
 	{
-		OpenConnection(-11);
+		HOPGGGFGMIK(-11);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(amount);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteEnd(sbyte action)
 	{
-		OpenConnection(54);
+		HOPGGGFGMIK(54);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemCount(sbyte code, short amount)
 	{
-		OpenConnection(115);
+		NFPDJBJKDHI(115);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(code);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(code);
+			connection.GPGDKMNOFKC().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		NBIEDEJOCDC();
 	}
 
 	public void SendShortAlt(short number)
 	{
-		OpenConnection(22);
+		HOPGGGFGMIK(22);
 		try
 		{
-			connection.GetBuffer().WriteInt16(number);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteAlt(sbyte action)
 	{
-		OpenConnection(-63);
+		HOPGGGFGMIK(-63);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemListPets(sbyte action, ObjectList list)
 	{
-		OpenConnection(101);
+		HOPGGGFGMIK(101);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(list.CountNullSafe());
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(list.CountNullSafe());
 			for (int i = 0; i < list.CountNullSafe(); i++)
 			{
 				ItemSlot slot = (ItemSlot)list.LookupAt(i);
-				connection.GetBuffer().WriteInt16(slot.MessageId);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(slot.MessageId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTypeCodes()
 	{
-		OpenConnection(65);
+		PDLHPPCFPFJ(65);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
-			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
+			connection.PAGIBICNBAP().FFGHOBDJOHI(GameLauncher.PendingUrl);
+			connection.PCIGAIGMMOG().BEBDMJCFKLE(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendTypedOwner(sbyte type, short firstId, short secondId)
 	{
-		OpenConnection(14);
+		NMGDCDJHFDL(14);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(firstId);
+			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
+			connection.CFNFHFEHNHI().CMBNFOLMAFM(firstId);
 			if (type == 6 || type == 7)
 			{
-				connection.GetBuffer().WriteInt16(secondId);
+				connection.BDGPFPDOGIE().CMBNFOLMAFM(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IEOELFCLLGM();
 	}
 
 	public void SendSbyteNoReset(sbyte action)
 	{
-		OpenConnection(38);
+		IKDFCDEAHDN(38);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		DKGHLPKDJME();
 	}
 
 	public void SendDiceGame(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag)
 	{
 		RuntimeUtils.LogEntry("Tai Xiu >>>>>>>>>>> goilen=" + action + " tienDatCuoc = " + betAmount + " cua = " + side);
-		OpenConnection(80);
+		HOPGGGFGMIK(80);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt32(betAmount);
-			connection.GetBuffer().WriteByteFromInt(side);
-			connection.GetBuffer().WriteByteFromInt(flag);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CEPFJBMDCEF(betAmount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(side);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(flag);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoItems(sbyte type, sbyte action)
 	{
-		OpenConnection(125);
+		LCHPJIELBHL(125);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
+			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 	}
 
 	public void SendName(string name)
 	{
-		OpenConnection(-42);
+		HOPGGGFGMIK(-42);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(name);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void ShowModMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.KMFHGDBFMMM = new Unit("\nMod Skill: ", 5, 8, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.KMFHGDBFMMM = new Unit("\nMod Skill: ", 5, 8, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AddItemTail(GamePacketHandler.KMFHGDBFMMM);
-		GamePacketHandler.ENCCLNBOJFM = new Unit("FPS: 60", 2, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ENCCLNBOJFM = new Unit("FPS: 60", 2, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.QueueItem(GamePacketHandler.ENCCLNBOJFM);
-		GamePacketHandler.HNIGEJCNKFG = new Unit("\n", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.HNIGEJCNKFG = new Unit("\n", 5, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AddLast(GamePacketHandler.HNIGEJCNKFG);
-		GamePacketHandler.JEKBICHBGNK = new Unit("", 2, 2, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.JEKBICHBGNK = new Unit("", 2, 2, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AppendNode(GamePacketHandler.JEKBICHBGNK);
-		GamePacketHandler.LEGAFNJMOOC = new Unit("Vào đâyyyy 11111", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.LEGAFNJMOOC = new Unit("Vào đâyyyy 11111", 5, 3, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AddEndNode(GamePacketHandler.LEGAFNJMOOC);
-		GamePacketHandler.POGGINDPCEG = new Unit(" ", 2, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.POGGINDPCEG = new Unit(" ", 2, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AppendItem(GamePacketHandler.POGGINDPCEG);
-		GamePacketHandler.HFAFBAAONIL = new Unit("", 1, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.HFAFBAAONIL = new Unit("", 1, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushItem(GamePacketHandler.HFAFBAAONIL);
-		GamePacketHandler.EEEDDOACJIH = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.EEEDDOACJIH = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AddLast(GamePacketHandler.EEEDDOACJIH);
-		Unit entry = new Unit("Perfect Shop", -66, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry = new Unit("Perfect Shop", -66, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AttachItem(entry);
-		Unit entry2 = new Unit("VerdataUpgradeSave", 122, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry2 = new Unit("VerdataUpgradeSave", 122, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.AppendItem(entry2);
-		GamePacketHandler.JLJBBLDKPPF = new Unit("Super Upgrade", 5, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.JLJBBLDKPPF = new Unit("Super Upgrade", 5, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.IncludeItem(GamePacketHandler.JLJBBLDKPPF);
-		GamePacketHandler.IHPDBODKKLO = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.IHPDBODKKLO = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
 		GameClient.DefaultMessageBox.KKDCHGCLMHH(menuItems, 7, "");
 	}
 
 	public void SendTextMessage(string message)
 	{
-		OpenConnection(-57);
+		HOPGGGFGMIK(-57);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(message);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(message);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortAlt2(short id)
 	{
-		OpenConnection(-24);
+		HOPGGGFGMIK(-24);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendOwnedItems(ObjectList list)
 	{
-		OpenConnection(46);
+		HOPGGGFGMIK(46);
 		try
 		{
 			for (int i = 0; i < list.CountNullSafe(); i++)
@@ -1372,15 +1372,15 @@ public class GameActionSender : ProxyGateway
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteItem(sbyte type)
 	{
-		OpenConnection(4);
+		NMGDCDJHFDL(4);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.BDGPFPDOGIE().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
@@ -1390,76 +1390,76 @@ public class GameActionSender : ProxyGateway
 
 	public void SendLoginStrings()
 	{
-		OpenConnection(61);
+		HOPGGGFGMIK(61);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
-			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.PendingUrl);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void ResetConnection()
 	{
-		OpenConnection(-65);
-		CloseSession();
+		HOPGGGFGMIK(-65);
+		EEIDGPHEKHF();
 	}
 
 	public void SendEvent(sbyte action)
 	{
-		OpenConnection(47);
+		HOPGGGFGMIK(47);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 		RuntimeUtils.LogEntry("Send event=" + action);
 	}
 
 	public void SendShortSbyteTwo(short itemIndex, sbyte row, sbyte code)
 	{
-		OpenConnection(-20);
+		HOPGGGFGMIK(-20);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemIndex);
-			connection.GetBuffer().WriteByteFromInt(row);
-			connection.GetBuffer().WriteByteFromInt(code);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemIndex);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(row);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSwitchItem(sbyte action, short number, sbyte index, int value, string message)
 	{
-		OpenConnection(-49);
+		HOPGGGFGMIK(-49);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 			switch (action)
 			{
 			case 1:
 			case 6:
-				connection.GetBuffer().WriteInt16(number);
-				connection.GetBuffer().WriteByteFromInt(index);
-				connection.GetBuffer().WriteInt32(value);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(number);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(value);
 				break;
 			case 2:
-				connection.GetBuffer().WriteUtf8String(message);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemWithList(short collectionId, sbyte mode, ObjectList entries)
@@ -1468,10 +1468,10 @@ public class GameActionSender : ProxyGateway
 		sbyte count = 0;
 		try
 		{
-			connection.GetBuffer().WriteInt16(collectionId);
-			connection.GetBuffer().WriteByteFromInt(mode);
+			connection.GPFPHAJMCHH().CMBNFOLMAFM(collectionId);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(mode);
 			count = (sbyte)entries.CountEntries();
-			connection.GetBuffer().WriteByteFromInt(count);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(count);
 			if (count == 0)
 			{
 				return;
@@ -1479,161 +1479,161 @@ public class GameActionSender : ProxyGateway
 			for (int i = 0; i < (int)count; i++)
 			{
 				Point3D point = (Point3D)entries.ObtainAt(i);
-				connection.GetBuffer().WriteInt16(point.Identifier);
+				connection.OOEFLPGMKIB().CMBNFOLMAFM(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EENLOIDKPKH();
 	}
 
 	public void SendTwoSbyteAlt(sbyte type, sbyte action)
 	{
-		OpenConnection(14);
+		HOPGGGFGMIK(14);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFourFields(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		OpenConnection(-94);
+		HOPGGGFGMIK(-94);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(position);
-			connection.GetBuffer().WriteByteFromInt(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPetMount(sbyte action, short itemId)
 	{
-		OpenConnection(-70);
+		NFPDJBJKDHI(-70);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		BFAICJODCMA();
 	}
 
 	public void SendSbyteFinal(sbyte type)
 	{
-		OpenConnection(-22);
+		HJHGKBBOFBI(-22);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendShortAndSbyte(short id, sbyte quantity)
 	{
-		OpenConnection(63);
+		PCGPANMFJLG(63);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(quantity);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(id);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(quantity);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendSbyteItemPair(sbyte type, sbyte choice)
 	{
-		OpenConnection(9);
+		CBDIPLPBEMN(9);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(choice);
+			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(choice);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendMenuChoice(sbyte type)
 	{
-		OpenConnection(-74);
+		HOPGGGFGMIK(-74);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(GamePacketHandler.CurrentMessageId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(GamePacketHandler.CurrentMessageId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortSbyteB(short id, sbyte index)
 	{
-		OpenConnection(12);
+		HOPGGGFGMIK(12);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShort(sbyte type, short param)
 	{
-		OpenConnection(-97);
+		HOPGGGFGMIK(-97);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(param);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(param);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortOnlyB(short code)
 	{
-		OpenConnection(-82);
+		HOPGGGFGMIK(-82);
 		try
 		{
-			connection.GetBuffer().WriteInt16(code);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTypedReward(sbyte type, string content, int id, sbyte extraByte)
 	{
-		OpenConnection(-64);
+		NMGDCDJHFDL(-64);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 3:
@@ -1641,33 +1641,33 @@ public class GameActionSender : ProxyGateway
 			case 6:
 			case 16:
 			case 17:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.BDGPFPDOGIE().FFGHOBDJOHI(content);
+				connection.BGGDFPOGCGJ().ICFJCNDGEIM(extraByte);
 				break;
 			case 11:
 			case 13:
 			case 20:
-				connection.GetBuffer().WriteInt32(id);
+				connection.FELEGJJFBKI().CEPFJBMDCEF(id);
 				break;
 			case 7:
-				connection.GetBuffer().WriteByteFromInt(extraByte);
-				connection.GetBuffer().WriteByteFromInt(id);
+				connection.DALCMEGAKNJ().ICFJCNDGEIM(extraByte);
+				connection.FGNGKIBFDLO().BPMBEEGHGMN(id);
 				break;
 			case 19:
 			case 21:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteInt32(id);
+				connection.DBDBEFJOAAH().FFGHOBDJOHI(content);
+				connection.DBGBGLNIFKD().CEPFJBMDCEF(id);
 				break;
 			case 15:
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.BCINDBDFAMF().CMBNFOLMAFM(id);
+				connection.HBCPNEBHHFN().ICFJCNDGEIM(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		BFAICJODCMA();
 	}
 
 	public static short ParseEtCode(string message)
@@ -1745,224 +1745,224 @@ public class GameActionSender : ProxyGateway
 
 	public void SendTwoSbyteB(sbyte type, sbyte action)
 	{
-		OpenConnection(75);
+		HOPGGGFGMIK(75);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortOnlyC(short id)
 	{
-		OpenConnection(-13);
+		HOPGGGFGMIK(-13);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFourFieldsB(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		OpenConnection(66);
+		HOPGGGFGMIK(66);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(position);
-			connection.GetBuffer().WriteByteFromInt(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteSwap(sbyte code, sbyte type)
 	{
-		OpenConnection(-108);
+		PKCCLPOJABH(-108);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(code);
+			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
+			connection.LJNPHKKMNKF().ICFJCNDGEIM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		KDMGOKBJJKP();
 	}
 
 	public void SendSbyteItemB(sbyte type)
 	{
-		OpenConnection(-85);
+		PDLHPPCFPFJ(-85);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(GamePacketHandler.CurrentMessageId);
+			connection.ADOHBJKFJJK().ICFJCNDGEIM(type);
+			connection.HBCPNEBHHFN().CMBNFOLMAFM(GamePacketHandler.CurrentMessageId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		DKGHLPKDJME();
 	}
 
 	public void SendSlotItem()
 	{
-		OpenConnection(0);
+		HOPGGGFGMIK(0);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoShorts(short x, short y)
 	{
-		OpenConnection(1);
+		HOPGGGFGMIK(1);
 		try
 		{
-			connection.GetBuffer().WriteInt16(x);
-			connection.GetBuffer().WriteInt16(y);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(x);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(y);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteC(sbyte code)
 	{
-		OpenConnection(52);
+		HOPGGGFGMIK(52);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(code);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemSlotB()
 	{
-		OpenConnection(1);
+		HJHGKBBOFBI(1);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		BFAICJODCMA();
 	}
 
 	public void SendSbyteD(sbyte action)
 	{
-		OpenConnection(-85);
+		HOPGGGFGMIK(-85);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendGetMaster(sbyte action)
 	{
 		RuntimeUtils.LogWarning("Get Master" + action);
-		OpenConnection(-79);
+		APKNFNACADA(-79);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EENLOIDKPKH();
 	}
 
 	public void SendShortD(short id)
 	{
-		OpenConnection(74);
+		LCHPJIELBHL(74);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.HBCPNEBHHFN().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EENLOIDKPKH();
 	}
 
 	public void SendShortWithTwo(short id, sbyte type)
 	{
-		OpenConnection(41);
+		HOPGGGFGMIK(41);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(2);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(2);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemBundle(sbyte type, short ownerId, ObjectList items)
 	{
-		OpenConnection(81);
+		HOPGGGFGMIK(81);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(ownerId);
-			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(ownerId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
 				GameItem item = (GameItem)items.LookupAt((int)index);
-				connection.GetBuffer().WriteInt16(item.ItemId2);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(item.ItemId2);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortE(short id)
 	{
-		OpenConnection(4);
+		HOPGGGFGMIK(4);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemText(sbyte type, string text)
 	{
-		OpenConnection(99);
+		PCGPANMFJLG(99);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
+			connection.BCINDBDFAMF().BEBDMJCFKLE(text);
 		}
 		catch (Exception)
 		{
@@ -1972,10 +1972,10 @@ public class GameActionSender : ProxyGateway
 
 	public void SendTypedItemText(sbyte type, string content, int id, sbyte extraByte)
 	{
-		OpenConnection(95);
+		PCGPANMFJLG(95);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
@@ -1983,130 +1983,130 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.BDGPFPDOGIE().FFGHOBDJOHI(content);
+				connection.BGGDFPOGCGJ().ICFJCNDGEIM(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.GetBuffer().WriteInt32(id);
+				connection.IEAACJIOOGA().CEPFJBMDCEF(id);
 				break;
 			case 6:
-				connection.GetBuffer().WriteByteFromInt(extraByte);
-				connection.GetBuffer().WriteByteFromInt(id);
+				connection.HGDPJDDAOKE().ICFJCNDGEIM(extraByte);
+				connection.DBGBGLNIFKD().ICFJCNDGEIM(id);
 				break;
 			case 7:
 			case 16:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteInt32(id);
+				connection.LKNECEFJNJO().BEBDMJCFKLE(content);
+				connection.BDGPFPDOGIE().CEPFJBMDCEF(id);
 				break;
 			case 14:
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.PCIGAIGMMOG().CMBNFOLMAFM(id);
+				connection.PCIGAIGMMOG().ICFJCNDGEIM(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendTwoStrings(string name, string message)
 	{
-		OpenConnection(18);
+		HOPGGGFGMIK(18);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(name);
-			connection.GetBuffer().WriteUtf8String(message);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(message);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSixFieldsB(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		OpenConnection(-67);
+		HOPGGGFGMIK(-67);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(extraValue);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortB(sbyte type, short amount)
 	{
-		OpenConnection(48);
+		HOPGGGFGMIK(48);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPngLog(sbyte type)
 	{
-		OpenConnection(-128);
+		APKNFNACADA(-128);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 		RuntimeUtils.LogEntry(".png" + type);
 	}
 
 	public void SendSbyteShortC(sbyte action, short targetValue, sbyte extra)
 	{
-		OpenConnection(101);
+		HOPGGGFGMIK(101);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(targetValue);
-			connection.GetBuffer().WriteByteFromInt(extra);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(targetValue);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(extra);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortD(sbyte category, short entryId)
 	{
-		OpenConnection(40);
+		APKNFNACADA(40);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(category);
-			connection.GetBuffer().WriteInt16(entryId);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(category);
+			connection.GPGDKMNOFKC().CMBNFOLMAFM(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendTypedItemOwned(sbyte type, string content, int id, sbyte extraByte)
 	{
-		OpenConnection(125);
+		HNFABLCKDHM(125);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
@@ -2114,194 +2114,194 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.IEAACJIOOGA().FFGHOBDJOHI(content);
+				connection.EMBEPEMLFII().ICFJCNDGEIM(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.GetBuffer().WriteInt32(id);
+				connection.FGNGKIBFDLO().CEPFJBMDCEF(id);
 				break;
 			case 6:
-				connection.GetBuffer().WriteByteFromInt(extraByte);
-				connection.GetBuffer().WriteByteFromInt(id);
+				connection.DBDBEFJOAAH().ICFJCNDGEIM(extraByte);
+				connection.LKNECEFJNJO().ICFJCNDGEIM(id);
 				break;
 			case 7:
 			case 16:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteInt32(id);
+				connection.OOEFLPGMKIB().BEBDMJCFKLE(content);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
 				break;
 			case 14:
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
+				connection.PAGIBICNBAP().ICFJCNDGEIM(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendShortF(short id)
 	{
-		OpenConnection(41);
+		NFPDJBJKDHI(41);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.OOEFLPGMKIB().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendSbyteTriple(sbyte type, short id, sbyte action)
 	{
-		OpenConnection(-89);
+		HOPGGGFGMIK(-89);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmpty()
 	{
-		OpenConnection(-84);
-		CloseSession();
+		HOPGGGFGMIK(-84);
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortE(sbyte action, short id)
 	{
-		OpenConnection(-23);
+		HOPGGGFGMIK(-23);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFiveFields(sbyte type, sbyte subType, short templateId, sbyte index, short amount)
 	{
-		OpenConnection(44);
+		HOPGGGFGMIK(44);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(subType);
-			connection.GetBuffer().WriteInt16(templateId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(subType);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteF(sbyte id)
 	{
-		OpenConnection(-78);
+		PKCCLPOJABH(-78);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		KDMGOKBJJKP();
 	}
 
 	public void SendSbyteArrayB(sbyte type, sbyte id, sbyte[] values)
 	{
-		OpenConnection(39);
+		LCHPJIELBHL(39);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
+			connection.DALCMEGAKNJ().ICFJCNDGEIM(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.GetBuffer().WriteInt16(length);
+				connection.FELEGJJFBKI().CMBNFOLMAFM(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.GetBuffer().WriteByteFromInt(values[i]);
+					connection.FGNGKIBFDLO().ICFJCNDGEIM(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	private void CheckSuperTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == 772 || GameScreen.Player.JDPLHFEJAMO == 773 || GameScreen.Player.JDPLHFEJAMO == 774)
 		{
-			OpenConnection(68);
-			CloseSession();
+			HOPGGGFGMIK(68);
+			EEIDGPHEKHF();
 		}
 	}
 
 	public void SendSbyteShortF(sbyte type, short id)
 	{
-		OpenConnection(-39);
+		NFPDJBJKDHI(-39);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.DALCMEGAKNJ().ICFJCNDGEIM(type);
+			connection.OOEFLPGMKIB().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendEmptyB()
 	{
-		OpenConnection(-43);
-		CloseSession();
+		HOPGGGFGMIK(-43);
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyC()
 	{
-		OpenConnection(-62);
-		CloseSession();
+		HOPGGGFGMIK(-62);
+		EEIDGPHEKHF();
 	}
 
 	public void SendSwitchItemB(sbyte action, short number, sbyte index, int value, string message)
 	{
-		OpenConnection(-122);
+		PCGPANMFJLG(-122);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
 			switch (action)
 			{
 			case 1:
 			case 7:
-				connection.GetBuffer().WriteInt16(number);
-				connection.GetBuffer().WriteByteFromInt(index);
-				connection.GetBuffer().WriteInt32(value);
+				connection.DALCMEGAKNJ().CMBNFOLMAFM(number);
+				connection.FELEGJJFBKI().ICFJCNDGEIM(index);
+				connection.CFNFHFEHNHI().CEPFJBMDCEF(value);
 				break;
 			case 8:
-				connection.GetBuffer().WriteUtf8String(message);
+				connection.PCIGAIGMMOG().BEBDMJCFKLE(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendStatusPair()
@@ -2309,60 +2309,60 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-69);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
-			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
+			connection.CFNFHFEHNHI().FFGHOBDJOHI(GameLauncher.PendingUrl);
+			connection.PCIGAIGMMOG().FFGHOBDJOHI(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendItemLevelUp(sbyte type, short number, sbyte extra)
 	{
-		OpenConnection(-98);
+		HJHGKBBOFBI(-98);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(number);
-			connection.GetBuffer().WriteByteFromInt(extra);
+			connection.FELEGJJFBKI().ICFJCNDGEIM(type);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(number);
+			connection.BCINDBDFAMF().ICFJCNDGEIM(extra);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 		GameClient.InputLockTimer = 78;
 	}
 
 	public void SendSbyteG(sbyte type)
 	{
-		OpenConnection(-104);
+		GFILHGDCACP(-104);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendShortH(short id)
 	{
-		OpenConnection(-15);
+		CBDIPLPBEMN(-15);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.DBDBEFJOAAH().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		PNOIJHDKCDH();
 	}
 
 	public void SendEmptyD()
 	{
-		OpenConnection(-41);
+		IKDFCDEAHDN(-41);
 		ReleaseHandler();
 	}
 
@@ -2371,27 +2371,27 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-56);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(6);
+			connection.LOPCMGGNHJK().CMBNFOLMAFM(id);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(6);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		LKIPCFFNJLP();
 	}
 
 	public void SendTwoSbyteC(sbyte type, sbyte id)
 	{
-		OpenConnection(-90);
+		HOPGGGFGMIK(-90);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendLowEnergyNotice(sbyte action, sbyte type, short id)
@@ -2405,31 +2405,31 @@ public class GameActionSender : ProxyGateway
 			DataPotion,
 			id
 		}));
-		OpenConnection(45);
+		DONEGHCKODG(45);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
+			connection.BCINDBDFAMF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EENLOIDKPKH();
 	}
 
 	public void SendPlusChar(sbyte action)
 	{
 		RuntimeUtils.LogEntry("  +" + action);
-		OpenConnection(8);
+		APKNFNACADA(8);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		OHFMFBLMNLK();
 	}
 
 	public void SendTwoSbyteD(sbyte type, sbyte id)
@@ -2437,436 +2437,436 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(121);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	public void SendSignUp(string name, string password)
 	{
 		RuntimeUtils.LogEntry("đang ky day");
-		OpenConnection(-26);
+		HOPGGGFGMIK(-26);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(name);
-			connection.GetBuffer().WriteUtf8String(password);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(password);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemSlotC(short itemIndex, sbyte row, sbyte code)
 	{
-		OpenConnection(1);
+		NFPDJBJKDHI(1);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemIndex);
-			connection.GetBuffer().WriteByteFromInt(row);
-			connection.GetBuffer().WriteByteFromInt(code);
+			connection.PCIGAIGMMOG().CMBNFOLMAFM(itemIndex);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(row);
+			connection.FELEGJJFBKI().ICFJCNDGEIM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		NBIEDEJOCDC();
 	}
 
 	public void VoteCake(sbyte type, sbyte action, sbyte status)
 	{
 		RuntimeUtils.LogEntry("Vot banh >>>>>>>>>>> action=" + action + " status=" + status);
-		OpenConnection(80);
+		HOPGGGFGMIK(80);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(status);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(status);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendUpgradeCommand(string text)
 	{
-		OpenConnection(-10);
+		PKCCLPOJABH(-10);
 		if (text.CompareTo("Nâng cấp") == 0)
 		{
 			CheckUpgradeTarget();
 		}
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.GPFPHAJMCHH().FFGHOBDJOHI(text);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
-		GameClient.ChatTabs.KOEDJEACAIF(Strings.PEFOIHNADNE, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
+		EEIDGPHEKHF();
+		GameClient.MCIFCDMAIHL.KOEDJEACAIF(Strings.PEFOIHNADNE, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
 	}
 
 	public void SendStringArray(short number, string[] message)
 	{
-		OpenConnection(-58);
+		HOPGGGFGMIK(-58);
 		try
 		{
-			connection.GetBuffer().WriteInt16(number);
-			connection.GetBuffer().WriteByteFromInt(message.Length);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(message.Length);
 			for (int i = 0; i < message.Length; i++)
 			{
-				connection.GetBuffer().WriteUtf8String(message[i]);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(message[i]);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteTwoB(sbyte type, sbyte slot)
 	{
-		OpenConnection(23);
+		HOPGGGFGMIK(23);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(slot);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(slot);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 		GameClient.ShowNotice(Strings.JFMNKCKCPBF, true);
 	}
 
 	public void SendEmptyE()
 	{
-		OpenConnection(-45);
-		CloseSession();
+		HOPGGGFGMIK(-45);
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoSbyteE(sbyte type, sbyte action)
 	{
-		OpenConnection(-15);
+		NMGDCDJHFDL(-15);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.FELEGJJFBKI().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		PNOIJHDKCDH();
 	}
 
 	public void SendTwoShortsB(short templateId, short count)
 	{
-		OpenConnection(-87);
+		HOPGGGFGMIK(-87);
 		try
 		{
-			connection.GetBuffer().WriteInt16(templateId);
-			connection.GetBuffer().WriteInt16(count);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(count);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteH(sbyte type)
 	{
-		OpenConnection(9);
+		HOPGGGFGMIK(9);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteI(sbyte action)
 	{
 		RuntimeUtils.LogWarning(" " + action);
-		OpenConnection(-112);
+		APKNFNACADA(-112);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.LKNECEFJNJO().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		JNBNCDIJAEH();
 	}
 
 	public void SendStringFour(string name, sbyte kind, short left, short top)
 	{
-		OpenConnection(-8);
+		HOPGGGFGMIK(-8);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(name);
-			connection.GetBuffer().WriteByteFromInt(kind);
-			connection.GetBuffer().WriteInt16(left);
-			connection.GetBuffer().WriteInt16(top);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(kind);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(left);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(top);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteSwitch(sbyte type, short id)
 	{
-		OpenConnection(-66);
+		LCHPJIELBHL(-66);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
 			case 1:
 			case 3:
-				connection.GetBuffer().WriteInt16(id);
+				connection.ADOHBJKFJJK().CMBNFOLMAFM(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 	}
 
 	public void SendTwoSbyteF(sbyte code, sbyte type)
 	{
-		OpenConnection(37);
+		HOPGGGFGMIK(37);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(code);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFourFieldsC(sbyte type, short itemId, sbyte index, short value)
 	{
-		OpenConnection(-21);
+		HOPGGGFGMIK(-21);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemBundle(sbyte type, short itemId)
 	{
-		OpenConnection(81);
+		HOPGGGFGMIK(81);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyF()
 	{
-		OpenConnection(30);
-		CloseSession();
+		HOPGGGFGMIK(30);
+		EEIDGPHEKHF();
 	}
 
 	public void ShowAdminMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.KMFHGDBFMMM = new Unit("Off All", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.KMFHGDBFMMM = new Unit("Off All", 5, 3, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.KMFHGDBFMMM);
-		GamePacketHandler.ENCCLNBOJFM = new Unit("Off Interface", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ENCCLNBOJFM = new Unit("Off Interface", 5, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.ENCCLNBOJFM);
-		GamePacketHandler.HNIGEJCNKFG = new Unit("Off Chat", 5, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.HNIGEJCNKFG = new Unit("Off Chat", 5, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.HNIGEJCNKFG);
-		GamePacketHandler.JEKBICHBGNK = new Unit("Off Name", 5, 2, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.JEKBICHBGNK = new Unit("Off Name", 5, 2, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.JEKBICHBGNK);
-		GamePacketHandler.LEGAFNJMOOC = new Unit("Show Pos", 5, 4, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.LEGAFNJMOOC = new Unit("Show Pos", 5, 4, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.LEGAFNJMOOC);
-		GamePacketHandler.POGGINDPCEG = new Unit("Show Ip Local", 5, 6, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.POGGINDPCEG = new Unit("Show Ip Local", 5, 6, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.POGGINDPCEG);
-		GamePacketHandler.HFAFBAAONIL = new Unit("Show System Out", 5, 5, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.HFAFBAAONIL = new Unit("Show System Out", 5, 5, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.HFAFBAAONIL);
-		GamePacketHandler.EEEDDOACJIH = new Unit("Show Info Tab Admin", 5, 7, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.EEEDDOACJIH = new Unit("Show Info Tab Admin", 5, 7, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.EEEDDOACJIH);
-		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(entry);
-		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(entry2);
-		GamePacketHandler.JLJBBLDKPPF = new Unit("Xét hiệu ứng Skill 15", 7, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.JLJBBLDKPPF = new Unit("Xét hiệu ứng Skill 15", 7, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.JLJBBLDKPPF);
-		GamePacketHandler.IHPDBODKKLO = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.IHPDBODKKLO = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
 		GameClient.DefaultMessageBox.FIAKHAMEKIN(menuItems, 2, "Chest Admin");
 	}
 
 	public void SendThreeSbytes(sbyte type, sbyte first, sbyte second)
 	{
-		OpenConnection(-67);
+		PKCCLPOJABH(-67);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(first);
-			connection.GetBuffer().WriteByteFromInt(second);
+			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(first);
+			connection.LJNPHKKMNKF().ICFJCNDGEIM(second);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendSbyteString(sbyte type, string text)
 	{
-		OpenConnection(-46);
+		HOPGGGFGMIK(-46);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(text);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortG(sbyte type, short amount)
 	{
-		OpenConnection(75);
+		PDLHPPCFPFJ(75);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
+			connection.PAGIBICNBAP().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendShortSbyteC(short id, sbyte index)
 	{
-		OpenConnection(13);
+		NFPDJBJKDHI(13);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.LKNECEFJNJO().CMBNFOLMAFM(id);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	public void SendDiceGame(sbyte type, sbyte action)
 	{
 		RuntimeUtils.LogEntry("Tai Xiu >>>>>>>>>>> goilen=" + action);
-		OpenConnection(80);
+		HOPGGGFGMIK(80);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteSwitchB(sbyte type, short id)
 	{
-		OpenConnection(-44);
+		CBDIPLPBEMN(-44);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
 			case 3:
 			case 7:
-				connection.GetBuffer().WriteInt16(id);
+				connection.CFNFHFEHNHI().CMBNFOLMAFM(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		PNOIJHDKCDH();
 	}
 
 	public void SendSbyteShortH(sbyte category, short entryId)
 	{
-		OpenConnection(-81);
+		NMGDCDJHFDL(-81);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(category);
-			connection.GetBuffer().WriteInt16(entryId);
+			connection.PAGIBICNBAP().ICFJCNDGEIM(category);
+			connection.HBCPNEBHHFN().CMBNFOLMAFM(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendEmptyG()
 	{
-		OpenConnection(42);
-		CloseSession();
+		GFILHGDCACP(42);
+		IOEKJMPLJEJ();
 	}
 
 	public void SendSbyteArrayC(sbyte type, sbyte id, sbyte[] values)
 	{
-		OpenConnection(-33);
+		HOPGGGFGMIK(-33);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.GetBuffer().WriteInt16(length);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.GetBuffer().WriteByteFromInt(values[i]);
+					connection.PJOEAOBABBF().ICFJCNDGEIM(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemArray(short collectionId, sbyte mode, ObjectList entries)
 	{
-		OpenConnection(2);
+		HOPGGGFGMIK(2);
 		sbyte count = 0;
 		try
 		{
-			connection.GetBuffer().WriteInt16(collectionId);
-			connection.GetBuffer().WriteByteFromInt(mode);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(collectionId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(mode);
 			count = (sbyte)entries.CountNullSafe();
-			connection.GetBuffer().WriteByteFromInt(count);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(count);
 			if (count == 0)
 			{
 				return;
@@ -2874,39 +2874,39 @@ public class GameActionSender : ProxyGateway
 			for (int i = 0; i < (int)count; i++)
 			{
 				Point3D point = (Point3D)entries.LookupAt(i);
-				connection.GetBuffer().WriteInt16(point.Identifier);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortI(sbyte type, short firstId, short secondId)
 	{
-		OpenConnection(-16);
+		HKIMHOPDMAE(-16);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(firstId);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
+			connection.OOEFLPGMKIB().CMBNFOLMAFM(firstId);
 			if (type == 3 || type == 3)
 			{
-				connection.GetBuffer().WriteInt16(secondId);
+				connection.OOEFLPGMKIB().CMBNFOLMAFM(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 	}
 
 	public void SendTypedStringItem(sbyte type, string content, int id, sbyte extraByte)
 	{
-		OpenConnection(-108);
+		HOPGGGFGMIK(-108);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 2:
@@ -2914,44 +2914,44 @@ public class GameActionSender : ProxyGateway
 			case 5:
 			case 15:
 			case 16:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
 				break;
 			case 10:
 			case 12:
 			case 19:
-				connection.GetBuffer().WriteInt32(id);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
 				break;
 			case 6:
-				connection.GetBuffer().WriteByteFromInt(extraByte);
-				connection.GetBuffer().WriteByteFromInt(id);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 				break;
 			case 18:
 			case 20:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteInt32(id);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
 				break;
 			case 14:
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendStringList(string[] lines)
 	{
-		OpenConnection(-89);
+		HOPGGGFGMIK(-89);
 		try
 		{
 			int index = 1;
 			while (index < lines.Length)
 			{
-				connection.GetBuffer().WriteUtf8String(lines[index]);
+				connection.GPFPHAJMCHH().FFGHOBDJOHI(lines[index]);
 				index++;
 			}
 		}
@@ -2963,295 +2963,295 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyteShortJ(sbyte code, short amount)
 	{
-		OpenConnection(-16);
+		HOPGGGFGMIK(-16);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(code);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteK(sbyte command, sbyte type)
 	{
-		OpenConnection(command);
+		HOPGGGFGMIK(command);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteL(sbyte action)
 	{
 		RuntimeUtils.LogEntry("vao nao>>>>>>>>>>> goilen=" + action);
-		OpenConnection(82);
+		HOPGGGFGMIK(82);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortK(sbyte type, short itemId, sbyte index, short value)
 	{
-		OpenConnection(105);
+		PDLHPPCFPFJ(105);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
+			connection.FGNGKIBFDLO().CMBNFOLMAFM(itemId);
+			connection.ADOHBJKFJJK().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	public void SendSbyteShortL(sbyte type, short id)
 	{
-		OpenConnection(-37);
+		HOPGGGFGMIK(-37);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemListFromCollection(short groupId, sbyte index, ObjectList list)
 	{
-		OpenConnection(20);
+		HOPGGGFGMIK(20);
 		try
 		{
-			connection.GetBuffer().WriteInt16(groupId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteByteFromInt(list.CountNullSafe());
+			connection.PJOEAOBABBF().CMBNFOLMAFM(groupId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(list.CountNullSafe());
 			for (int i = 0; i < list.CountNullSafe(); i++)
 			{
 				Point3D point = (Point3D)list.LookupAt(i);
-				connection.GetBuffer().WriteInt16(point.Identifier);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSixFieldsE(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		OpenConnection(-67);
+		HOPGGGFGMIK(-67);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(-1);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(-1);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortM(sbyte type, short id)
 	{
-		OpenConnection(39);
+		IKDFCDEAHDN(39);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
+			connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendSbyteInt(sbyte type, int number)
 	{
-		OpenConnection(112);
+		IKDFCDEAHDN(112);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt32(number);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().CEPFJBMDCEF(number);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoSbyteG(sbyte type, sbyte id)
 	{
-		OpenConnection(-96);
+		HOPGGGFGMIK(-96);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendThreeSbyteB(sbyte command, sbyte type, sbyte id)
 	{
-		OpenConnection(command);
+		HOPGGGFGMIK(command);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteInt2(sbyte type, int templateId)
 	{
-		OpenConnection(-36);
+		HOPGGGFGMIK(-36);
 		try
 		{
-			connection.GetBuffer().WriteInt32(templateId);
+			connection.PJOEAOBABBF().CEPFJBMDCEF(templateId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendStringArrayB(string[] lines)
 	{
-		OpenConnection(-103);
+		HOPGGGFGMIK(-103);
 		try
 		{
 			for (int i = 0; i < lines.Length; i++)
 			{
-				connection.GetBuffer().WriteUtf8String(lines[i]);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(lines[i]);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendFiveFieldsB(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		OpenConnection(-50);
+		HOPGGGFGMIK(-50);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendChatCommand(string text)
 	{
-		OpenConnection(-6);
+		LCHPJIELBHL(-6);
 		if (text.CompareTo("hiển thị tên") == 0)
 		{
 			CheckUpgradeTarget();
 		}
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.LKNECEFJNJO().FFGHOBDJOHI(text);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
-		GameClient.ChatTabs.MNOFGPDCLOP(Strings.PEFOIHNADNE, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
+		AHOKKLCMHML();
+		GameClient.MCIFCDMAIHL.MNOFGPDCLOP(Strings.PEFOIHNADNE, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
 	}
 
 	public void SendShortSbyteD(sbyte action, short targetId, sbyte index)
 	{
-		OpenConnection(69);
+		LFOCNIBFLCB(69);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(targetId);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(action);
+			connection.BCINDBDFAMF().CMBNFOLMAFM(targetId);
+			connection.BCINDBDFAMF().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		DKGHLPKDJME();
 	}
 
 	public void SendSbyteM(sbyte action)
 	{
-		OpenConnection(77);
+		HOPGGGFGMIK(77);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortN(sbyte type, short id)
 	{
-		OpenConnection(-92);
+		HOPGGGFGMIK(-92);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().PMDJHMOIDCN(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteN(sbyte state)
 	{
-		OpenConnection(62);
+		PCGPANMFJLG(62);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(state);
+			connection.GPFPHAJMCHH().ICFJCNDGEIM(state);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendShortSbyteE(short itemId, sbyte index)
 	{
-		OpenConnection(122);
+		PCGPANMFJLG(122);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.DBGBGLNIFKD().CMBNFOLMAFM(itemId);
+			connection.HGDPJDDAOKE().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
@@ -3261,28 +3261,28 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSixFieldsE(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		OpenConnection(-67);
+		HOPGGGFGMIK(-67);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(extraValue);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteX(sbyte type)
 	{
-		OpenConnection(68);
+		IKDFCDEAHDN(68);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
@@ -3292,63 +3292,63 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyteShortO(sbyte type, short id)
 	{
-		OpenConnection(-89);
+		HOPGGGFGMIK(-89);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyH()
 	{
-		OpenConnection(-95);
-		CloseSession();
+		PDLHPPCFPFJ(-95);
+		NBIEDEJOCDC();
 	}
 
 	public void SendSbyteShortP(sbyte action, short itemId)
 	{
-		OpenConnection(79);
+		HOPGGGFGMIK(79);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortG(short id)
 	{
-		OpenConnection(19);
+		PCGPANMFJLG(19);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PCIGAIGMMOG().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendEmptyI()
 	{
-		OpenConnection(-70);
-		CloseSession();
+		HOPGGGFGMIK(-70);
+		EEIDGPHEKHF();
 	}
 
 	public void SendTypedStringItemB(sbyte type, string content, int id, sbyte extraByte)
 	{
-		OpenConnection(-52);
+		HOPGGGFGMIK(-52);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
@@ -3356,494 +3356,494 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.GetBuffer().WriteInt32(id);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
 				break;
 			case 6:
-				connection.GetBuffer().WriteByteFromInt(extraByte);
-				connection.GetBuffer().WriteByteFromInt(id);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(id);
 				break;
 			case 7:
 			case 16:
-				connection.GetBuffer().WriteUtf8String(content);
-				connection.GetBuffer().WriteInt32(id);
+				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
+				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
 				break;
 			case 14:
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteO(sbyte state)
 	{
-		OpenConnection(-107);
+		HOPGGGFGMIK(-107);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(state);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(state);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortSbyteF(short itemId, sbyte index)
 	{
-		OpenConnection(-22);
+		HOPGGGFGMIK(-22);
 		try
 		{
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemBundle(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2)
 	{
-		OpenConnection(81);
+		HOPGGGFGMIK(81);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(option);
-			connection.GetBuffer().WriteByteFromInt(option2);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(option);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(option2);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendPetRequest(sbyte action)
 	{
 		RuntimeUtils.LogEntry("Send_Pet>>>>>>>>>>> goilen=" + action);
-		OpenConnection(-80);
+		HOPGGGFGMIK(-80);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortQ(sbyte action, short id)
 	{
-		OpenConnection(-13);
+		LCHPJIELBHL(-13);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(id);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(action);
+			connection.LJNPHKKMNKF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
 
 	public void SendShortSbyteG(short id, sbyte quantity)
 	{
-		OpenConnection(-60);
+		HOPGGGFGMIK(-60);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
-			connection.GetBuffer().WriteByteFromInt(quantity);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(quantity);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendItemListPetsB(sbyte type, ObjectList items)
 	{
-		OpenConnection(-122);
+		PKCCLPOJABH(-122);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(items.CountOrOne());
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
+			connection.EMBEPEMLFII().BPMBEEGHGMN(items.CountOrOne());
 			for (sbyte index = 1; index < items.CountFallback(); index += 1)
 			{
 				GameItem item = (GameItem)items.GetEntryAt((int)index);
-				connection.GetBuffer().WriteInt16(item.ItemId2);
-				connection.GetBuffer().WriteByteFromInt(item.Kind);
+				connection.HBCPNEBHHFN().CMBNFOLMAFM(item.ItemId2);
+				connection.DBGBGLNIFKD().ICFJCNDGEIM(item.Kind);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendChestList(sbyte action, short number, sbyte index, int value)
 	{
 		RuntimeUtils.LogEntry("chestList " + action + " " + number + " " + index + " " + value);
-		OpenConnection(-32);
+		HOPGGGFGMIK(-32);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(number);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt32(value);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.PJOEAOBABBF().CEPFJBMDCEF(value);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteShortR(sbyte category, short entryId)
 	{
-		OpenConnection(-28);
+		HOPGGGFGMIK(-28);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(category);
-			connection.GetBuffer().WriteInt16(entryId);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(category);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendThreeSbytesB(sbyte type, sbyte first, sbyte second)
 	{
-		OpenConnection(-30);
+		HOPGGGFGMIK(-30);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(first);
-			connection.GetBuffer().WriteByteFromInt(second);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(first);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(second);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteInt3(sbyte type, int number)
 	{
-		OpenConnection(28);
+		HOPGGGFGMIK(28);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt32(number);
+			connection.DBGBGLNIFKD().ICFJCNDGEIM(type);
+			connection.DBGBGLNIFKD().CEPFJBMDCEF(number);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		PNOIJHDKCDH();
 	}
 
 	public void SendSbyteShortS(sbyte type, short id)
 	{
-		OpenConnection(-15);
+		PKCCLPOJABH(-15);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(id);
+			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendSbyteT(sbyte command, sbyte type)
 	{
-		OpenConnection(command);
+		GFILHGDCACP(command);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		PNOIJHDKCDH();
 	}
 
 	public void SendSbyteShortT(sbyte category, short entryId)
 	{
-		OpenConnection(66);
+		PCGPANMFJLG(66);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(category);
-			connection.GetBuffer().WriteInt16(entryId);
+			connection.GPGDKMNOFKC().ICFJCNDGEIM(category);
+			connection.LJNPHKKMNKF().CMBNFOLMAFM(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		MMLGADCDDEH();
 	}
 
 	public void SendShortH2(short code)
 	{
-		OpenConnection(-105);
+		HOPGGGFGMIK(-105);
 		try
 		{
-			connection.GetBuffer().WriteInt16(code);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendWithCooldown(short id, sbyte type, short delay)
 	{
 		if (GameClient.CPNBBGFDJLH <= 0)
 		{
-			OpenConnection(-9);
+			HOPGGGFGMIK(-9);
 			try
 			{
-				connection.GetBuffer().WriteInt16(id);
-				connection.GetBuffer().WriteByteFromInt(type);
-				connection.GetBuffer().WriteInt16(delay);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+				connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(delay);
 			}
 			catch (Exception)
 			{
 			}
-			CloseSession();
+			EEIDGPHEKHF();
 			GameClient.CPNBBGFDJLH = 100;
 		}
 	}
 
 	public void SendTwoStringsB(string oldValue, string newValue)
 	{
-		OpenConnection(-68);
+		HOPGGGFGMIK(-68);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(oldValue);
-			connection.GetBuffer().WriteUtf8String(newValue);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(oldValue);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(newValue);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoShortsC(short templateId, short amount)
 	{
-		OpenConnection(-17);
+		HOPGGGFGMIK(-17);
 		try
 		{
-			connection.GetBuffer().WriteInt16(templateId);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteU(sbyte type)
 	{
-		OpenConnection(-71);
+		HOPGGGFGMIK(-71);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendShortI(short id)
 	{
-		OpenConnection(-5);
+		HOPGGGFGMIK(-5);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteStr(sbyte action, sbyte code, sbyte level, string name)
 	{
-		OpenConnection(51);
+		HOPGGGFGMIK(51);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteByteFromInt(code);
-			connection.GetBuffer().WriteByteFromInt(level);
-			connection.GetBuffer().WriteUtf8String(name);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(level);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyJ()
 	{
-		OpenConnection(-6);
-		CloseSession();
+		HOPGGGFGMIK(-6);
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyK()
 	{
-		OpenConnection(63);
-		CloseSession();
+		HOPGGGFGMIK(63);
+		EEIDGPHEKHF();
 	}
 
 	public void SendTwoStringsC(string description, string id)
 	{
-		OpenConnection(-103);
+		HOPGGGFGMIK(-103);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(id);
-			connection.GetBuffer().WriteUtf8String(description);
+			connection.ADOHBJKFJJK().BEBDMJCFKLE(id);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(description);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		IOEKJMPLJEJ();
 	}
 
 	public void SendFiveFieldsC(sbyte type, sbyte subType, short templateId, sbyte index, short amount)
 	{
-		OpenConnection(18);
+		HJHGKBBOFBI(18);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(subType);
-			connection.GetBuffer().WriteInt16(templateId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(amount);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
+			connection.BCINDBDFAMF().ICFJCNDGEIM(subType);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(templateId);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(index);
+			connection.LOPCMGGNHJK().CMBNFOLMAFM(amount);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		ILIINKKONMB();
 	}
 
 	public void SendTypedItemB(sbyte type, short firstId, short secondId)
 	{
-		OpenConnection(-67);
+		HOPGGGFGMIK(-67);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteInt16(firstId);
+			connection.ADOHBJKFJJK().ICFJCNDGEIM(type);
+			connection.HGDPJDDAOKE().CMBNFOLMAFM(firstId);
 			if (type == 8 || type == 3)
 			{
-				connection.GetBuffer().WriteInt16(secondId);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		JNBNCDIJAEH();
 	}
 
 	public void SendShortJ(short code)
 	{
-		OpenConnection(-68);
+		NMGDCDJHFDL(-68);
 		try
 		{
-			connection.GetBuffer().WriteInt16(code);
+			connection.LOPCMGGNHJK().CMBNFOLMAFM(code);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		JNBNCDIJAEH();
 	}
 
 	public void SendLogin(string username, string password, sbyte type)
 	{
 		RuntimeUtils.LogError("Họ và tên" + type + "Increase 50% enhance rate " + username);
-		OpenConnection(55);
+		HJHGKBBOFBI(55);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteUtf8String(username);
-			connection.GetBuffer().WriteUtf8String(password);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
+			connection.PAGIBICNBAP().FFGHOBDJOHI(username);
+			connection.FELEGJJFBKI().FFGHOBDJOHI(password);
 			if (GameClient.IsOfflineMode)
 			{
-				connection.GetBuffer().WriteByteFromInt(0);
+				connection.OOEFLPGMKIB().ICFJCNDGEIM(0);
 			}
-			else if (GameClient.IsExtendedChannel())
+			else if (GameClient.NEMHDPPIFBH())
 			{
-				connection.GetBuffer().WriteByteFromInt(GameLauncher.FallbackChannel);
+				connection.DBDBEFJOAAH().BPMBEEGHGMN(GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
+				connection.FGNGKIBFDLO().BPMBEEGHGMN(CustomGuiRenderer.Scale);
 			}
-			connection.GetBuffer().WriteUtf8String(" ");
-			connection.GetBuffer().WriteByteFromInt(GameLauncher.DefaultChannel);
-			connection.GetBuffer().WriteByteFromInt(CharacterSelectScreen.SelectedSlot);
-			connection.GetBuffer().WriteUtf8String(GameLauncher.GetIconPath());
-			connection.GetBuffer().WriteUtf8String("Hải Tặc Black");
+			connection.LKNECEFJNJO().FFGHOBDJOHI(" ");
+			connection.ADOHBJKFJJK().BPMBEEGHGMN(GameLauncher.DefaultChannel);
+			connection.PCIGAIGMMOG().ICFJCNDGEIM(CharacterSelectScreen.SelectedSlot);
+			connection.DBDBEFJOAAH().FFGHOBDJOHI(GameLauncher.GetIconPath());
+			connection.FELEGJJFBKI().FFGHOBDJOHI("Hải Tặc Black");
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendTwoStringsD(string description, string id)
 	{
-		OpenConnection(99);
+		HOPGGGFGMIK(99);
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(id);
-			connection.GetBuffer().WriteUtf8String(description);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(id);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(description);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendEmptyL()
 	{
-		OpenConnection(-102);
-		CloseSession();
+		HOPGGGFGMIK(-102);
+		EEIDGPHEKHF();
 	}
 
 	public void SendSwitchItemC(sbyte action, short number, sbyte index, int value, string message)
 	{
-		OpenConnection(33);
+		NFPDJBJKDHI(33);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.DBDBEFJOAAH().ICFJCNDGEIM(action);
 			switch (action)
 			{
 			case 0:
 			case 2:
-				connection.GetBuffer().WriteInt16(number);
-				connection.GetBuffer().WriteByteFromInt(index);
-				connection.GetBuffer().WriteInt32(value);
+				connection.IEAACJIOOGA().CMBNFOLMAFM(number);
+				connection.CFNFHFEHNHI().ICFJCNDGEIM(index);
+				connection.DALCMEGAKNJ().CEPFJBMDCEF(value);
 				break;
 			case 8:
-				connection.GetBuffer().WriteUtf8String(message);
+				connection.GPFPHAJMCHH().BEBDMJCFKLE(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AMLGOFMFFMD();
 	}
 
 	public void SendGoldConvert(short id, short index)
@@ -3853,112 +3853,146 @@ public class GameActionSender : ProxyGateway
 			index = 26000;
 			id -= 10000;
 		}
-		OpenConnection(-51);
+		HOPGGGFGMIK(-51);
 		try
 		{
-			connection.GetBuffer().WriteInt16(id + index);
+			connection.PJOEAOBABBF().CMBNFOLMAFM(id + index);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendChatMessage(string text)
 	{
-		OpenConnection(17);
+		HOPGGGFGMIK(17);
 		if (text.CompareTo("super") == 0)
 		{
 			CheckSuperTarget();
 		}
 		try
 		{
-			connection.GetBuffer().WriteUtf8String(text);
+			connection.PJOEAOBABBF().BEBDMJCFKLE(text);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
-		GameClient.ChatTabs.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
+		EEIDGPHEKHF();
+		GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
 	}
 
 	public void SendSwitchSbyte(sbyte type, short id)
 	{
-		OpenConnection(-25);
+		HOPGGGFGMIK(-25);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 			switch (type)
 			{
 			case 0:
 			case 2:
 			case 4:
 			case 6:
-				connection.GetBuffer().WriteInt16(id);
+				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSbyteV(sbyte action)
 	{
-		OpenConnection(-53);
+		HOPGGGFGMIK(-53);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(action);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendThreeSbyteC(sbyte command, sbyte type, sbyte id)
 	{
-		OpenConnection(command);
+		LFOCNIBFLCB(command);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(id);
+			connection.LJNPHKKMNKF().ICFJCNDGEIM(type);
+			connection.FGNGKIBFDLO().ICFJCNDGEIM(id);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		DKGHLPKDJME();
 	}
 
 	public void SendSbyteW(sbyte type)
 	{
-		OpenConnection(6);
+		HOPGGGFGMIK(6);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
+			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		EEIDGPHEKHF();
 	}
 
 	public void SendSixFieldsD(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		OpenConnection(-56);
+		PDLHPPCFPFJ(-56);
 		try
 		{
-			connection.GetBuffer().WriteByteFromInt(type);
-			connection.GetBuffer().WriteByteFromInt(action);
-			connection.GetBuffer().WriteInt16(itemId);
-			connection.GetBuffer().WriteByteFromInt(index);
-			connection.GetBuffer().WriteInt16(value);
-			connection.GetBuffer().WriteInt16(extraValue);
+			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
+			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
+			connection.CFNFHFEHNHI().CMBNFOLMAFM(itemId);
+			connection.EMBEPEMLFII().ICFJCNDGEIM(index);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(value);
+			connection.DALCMEGAKNJ().CMBNFOLMAFM(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		CloseSession();
+		AHOKKLCMHML();
 	}
+	// The builders open and send their messages under these further names.
+	private void HOPGGGFGMIK(sbyte command) { OpenConnection(command); }
+	private void PDLHPPCFPFJ(sbyte command) { OpenConnection(command); }
+	private void PKCCLPOJABH(sbyte command) { OpenConnection(command); }
+	private void LCHPJIELBHL(sbyte command) { OpenConnection(command); }
+	private void NMGDCDJHFDL(sbyte command) { OpenConnection(command); }
+	private void PCGPANMFJLG(sbyte command) { OpenConnection(command); }
+	private void HJHGKBBOFBI(sbyte command) { OpenConnection(command); }
+	private void IKDFCDEAHDN(sbyte command) { OpenConnection(command); }
+	private void APKNFNACADA(sbyte command) { OpenConnection(command); }
+	private void NFPDJBJKDHI(sbyte command) { OpenConnection(command); }
+	private void LFOCNIBFLCB(sbyte command) { OpenConnection(command); }
+	private void CBDIPLPBEMN(sbyte command) { OpenConnection(command); }
+	private void GFILHGDCACP(sbyte command) { OpenConnection(command); }
+	private void DONEGHCKODG(sbyte command) { OpenConnection(command); }
+	private void HNFABLCKDHM(sbyte command) { OpenConnection(command); }
+	private void HKIMHOPDMAE(sbyte command) { OpenConnection(command); }
+	private void EEIDGPHEKHF() { CloseSession(); }
+	private void OHFMFBLMNLK() { CloseSession(); }
+	private void AHOKKLCMHML() { CloseSession(); }
+	private void AMLGOFMFFMD() { CloseSession(); }
+	private void BFAICJODCMA() { CloseSession(); }
+	private void DKGHLPKDJME() { CloseSession(); }
+	private void EENLOIDKPKH() { CloseSession(); }
+	private void IEOELFCLLGM() { CloseSession(); }
+	private void ILIINKKONMB() { CloseSession(); }
+	private void IOEKJMPLJEJ() { CloseSession(); }
+	private void JNBNCDIJAEH() { CloseSession(); }
+	private void KDMGOKBJJKP() { CloseSession(); }
+	private void LKIPCFFNJLP() { CloseSession(); }
+	private void MMLGADCDDEH() { CloseSession(); }
+	private void NBIEDEJOCDC() { CloseSession(); }
+	private void NJAIHPAJFNJ() { CloseSession(); }
+	private void PNOIJHDKCDH() { CloseSession(); }
 }

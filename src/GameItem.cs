@@ -278,8 +278,8 @@ public class GameItem
             }
             if (saveVersion)
             {
-                GameActionSender.AttributeVersion = reader.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.AttributeVersion, "VerdataAttri");
+                GameActionSender.AttributeDataVersion = reader.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.AttributeDataVersion, "VerdataAttri");
             }
             reader.RewindNext();
         }
@@ -696,7 +696,7 @@ public class GameItem
     /// </summary>
     public void RecalcHeight()
     {
-        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineScale;
+        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineHeight;
         if (this.HeaderFlag > 0)
         {
             this.ContentHeight += 22;
@@ -705,9 +705,9 @@ public class GameItem
         {
             this.ContentHeight += 14;
         }
-        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2)
+        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2)
         {
-            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2);
+            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2);
             return;
         }
         this.ScrollOffset = 0;
@@ -1364,4 +1364,52 @@ public class GameItem
     public virtual void OnClear()
     {
     }
+
+    // Values the server sends for some items, and names the callers use for members above.
+    public int Category, SubType, SubKind, Value, Quality, Grade, Refinement, Price, Amount, SlotType, ListingId, ItemType, SuccessRate, SocketCapacity, OwnerSlot, Position, EPADCHFCGKG, IHGAECCCCAP, MAHHCAKAAIE, HMDCOPHMBDD, OLGGOAJIIJC;
+    public short TemplateId, Index;
+    public bool IsSelected, IsRevealed, IsQuickSlotted;
+    public string Title, QuantityText, BLLFLLFIBDL;
+    public sbyte EffectType;
+    public int SocketLimit { get { return SocketCapacity; } set { SocketCapacity = value; } }
+    public int MaxSockets { get { return SocketCapacity; } set { SocketCapacity = value; } }
+    public short ItemId { get { return ItemId2; } set { ItemId2 = value; } }
+    public short SlotIndex { get { return ItemId2; } set { ItemId2 = value; } }
+    public bool IsVisible { get { return Visible; } set { Visible = value; } }
+    public static GameItem FindItemByKindA(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
+    public static GameItem FindItemByKindB(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
+    public static GameItem FindItemByKindD(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
+    public static string FormatLockedText(int value, sbyte format) { return FormatValue(value, format); }
+    public static string FormatBackText(int value, sbyte format) { return FormatValue(value, format); }
+    public static string FormatStatusText(int value, sbyte format) { return FormatValue(value, format); }
+    public static ObjectList BuildInfoList(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
+    public static ObjectList BuildInfoLines(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
+    public static ObjectList BuildInfoList(GameItem item) { return BuildStatDiff(item, item.Level); }
+    public static ObjectList BuildInfoLines(GameItem item) { return BuildStatDiff(item, item.Level); }
+    public static ObjectList BuildInfoItems(GameItem item) { return BuildStatDiff(item, item.Level); }
+    public static ObjectList JMAIMPCHLAA(GameItem item) { return BuildStatDiff(item, item.Level); }
+    public static string DescribeGift(ConfigEntry entry) { return DescribeDefinition(entry); }
+    public static string DefinitionIconPath(ConfigEntry entry) { return DescribeDefinition(entry); }
+    public static string LookupHelperText(BattleMoveAnimation animation) { return LookupLocalText(animation); }
+    public static void LoadItemTableAlt(AssetReader reader, bool saveVersion) { LoadItemTable(reader, saveVersion); }
+    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
+    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
+    public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
+    public void FLBAIOHKEFL(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
+    public void DrawFrame(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
+    public void HMOLNNJDCHI(CustomGuiRenderer canvas, int x, int y, int size) { DrawWithLevel(canvas, x, y, size); }
+    public void DrawSlotBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public void DrawUnderlay(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public void DrawMeter(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public void DrawBar(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public void DrawBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public void DrawItemWithLevel(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte level) { DrawItemWithFlag(canvas, x, y, size, mode, level); }
+    public void Activate() { OnSelect(); }
+    public bool TryLoadTextLines(short id) { return TryLoadTextFlag(id); }
+    public void ShowMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
+    public void ShowNotice(string text, int color) { QueueTextLine(text, (sbyte)color); }
+    public void ShowInfoMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
+    public void AddStat(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
+    public void AddOption(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
+    public void AddHpLine(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
 }

@@ -123,7 +123,7 @@ public class GameMenuPanel : MessageWindow {
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
                 Unit unit = (Unit)Children.LookupAt(i);
-                unit.Render(canvas, unit.X, unit.Y);
+                unit.Render2(canvas, unit.X, unit.Y);
             }
         }
         canvas.BeginFrame();
@@ -147,18 +147,18 @@ public class GameMenuPanel : MessageWindow {
         // This matches the row top in Render2: 12 + 3 + RowHeight, then lifted by RowHeight / 4.
         y += 15 + RowHeight - RowHeight / 4;
         if (GameClient.IsMouseInRect(x + 10, y, 90, RowHeight)) {
-            if (GameClient.IsPointerPressed || GameClient.IsPointerHeld) {
+            if (GameClient.IsMouseDown || GameClient.IsMouseHeld) {
                 // There are 9 pixels per ten-percent step, and +5 rounds to the nearest step. For
                 // example, an offset of 40 gives 45 / 9 = 5, which is 50.
                 ZeroPageValue = FrameRenderer.ClampOrWrap2((GameClient.MouseX - (x + 10) + 5) / 9 * 10, 90, false);
                 ShowTooltip(Strings.AutoPotionTexts[0] + ZeroPageValue.ToString() + "%");
             }
         } else if (GameClient.IsMouseInRect(x + 10, y + RowHeight, 90, RowHeight)) {
-            if (GameClient.IsPointerPressed || GameClient.IsPointerHeld) {
+            if (GameClient.IsMouseDown || GameClient.IsMouseHeld) {
                 OnePageValue = FrameRenderer.ClampOrWrap2((GameClient.MouseX - (x + 10) + 5) / 9 * 10, 90, false);
                 ShowTooltip(Strings.AutoPotionTexts[1] + OnePageValue.ToString() + "%");
             }
-        } else if (GameClient.IsMouseInArea(x + 55 - 15, y + RowHeight * 2, 60, RowHeight) && GameClient.IsPointerClicked) {
+        } else if (GameClient.IsMouseInArea(x + 55 - 15, y + RowHeight * 2, 60, RowHeight) && GameClient.IsMouseClicked) {
             // The 60-pixel hit area is split at x + 70, between the icons drawn at x + 55 and x +
             // 85.
             if (GameClient.MouseX < x + 55 + 15) {
@@ -167,7 +167,7 @@ public class GameMenuPanel : MessageWindow {
                 SubPageIndex = 1;
             }
             // The click is consumed so base.UpdateSlots does not handle it again.
-            GameClient.IsPointerClicked = false;
+            GameClient.IsMouseClicked = false;
             ShowTooltip(Strings.AutoPotionTexts[2 + SubPageIndex]);
         }
         base.UpdateSlots();

@@ -28,7 +28,7 @@ public class GameOptionsPage : FlowLayout {
         if (Children != null) {
             for (int a = 0; a < Children.CountNullSafe(); a++) {
                 Unit b = (Unit)Children.LookupAt(a);
-                b.Render(canvas, b.X, b.Y);
+                b.DrawAt(canvas, b.X, b.Y);
             }
         }
     }
@@ -56,7 +56,7 @@ public class GameOptionsPage : FlowLayout {
         Cursor.TickPrimary();
         if (Children != null) {
             for (int a = 0; a < Children.CountNullSafe(); a++) {
-                ((Unit)Children.LookupAt(a)).HandleInput();
+                ((Unit)Children.LookupAt(a)).Tick();
             }
         }
     }
@@ -68,7 +68,7 @@ public class GameOptionsPage : FlowLayout {
         } else {
             // Action -1 is the id given to the close button, which returns the board to idle. Only
             // action 0 sends a message, and any other action is ignored.
-            BoardScreen.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+            BoardScreen.Instance.EnterIdleFromState((GameState)GameClient.LastState);
             return;
         }
         GameActionSender.GetInstance().SendTwoSbyteG(1, (sbyte)Slot.MessageId);

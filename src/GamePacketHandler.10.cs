@@ -8,18 +8,18 @@ public partial class GamePacketHandler : FrameRenderer
 			ItemSlot itemSlot = null;
 			try
 			{
-				itemSlot = new ItemSlot(packet.GetScheduleAlt().ReadInt16BigEndian());
+				itemSlot = new ItemSlot(packet.GetScheduleAlt().ReadInt16Value());
 				itemSlot.Layout = new Actor3();
 				itemSlot.Layout.Label = packet.GetScheduleAlt().ReadString();
-				itemSlot.Layout.Amount = packet.GetScheduleAlt().ReadInt32BigEndian();
-				itemSlot.Layout.Slot = packet.GetScheduleAlt().ReadInt16BigEndian();
-				short placeX = packet.GetScheduleAlt().ReadInt16BigEndian();
-				short placeY = packet.GetScheduleAlt().ReadInt16BigEndian();
-				sbyte count = packet.GetScheduleAlt().ReadSByte();
+				itemSlot.Layout.Amount = packet.GetScheduleAlt().ReadIndex();
+				itemSlot.Layout.Slot = packet.GetScheduleAlt().ReadInt16Value();
+				short placeX = packet.GetScheduleAlt().ReadInt16Value();
+				short placeY = packet.GetScheduleAlt().ReadInt16Value();
+				sbyte count = packet.GetScheduleAlt().ReadRawSByte();
 				short[] array = new short[(int)count];
 				for (sbyte b = 0; b < count; b += (sbyte)1)
 				{
-					array[(int)b] = packet.GetScheduleAlt().ReadInt16BigEndian();
+					array[(int)b] = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				// The fixed indexes need at least six values in the list, and only entries 0, 1, 3
 				// and 5 are used. With a shorter list the read throws, the catch swallows it, and
@@ -29,16 +29,16 @@ public partial class GamePacketHandler : FrameRenderer
 				// These trailing fields must be read in exactly this order.
 				if (kind == 4 || kind == 5)
 				{
-					itemSlot.Tier = packet.GetScheduleAlt().ReadSByte();
+					itemSlot.Tier = packet.GetScheduleAlt().ReadRawSByte();
 				}
 				if (kind == 5)
 				{
-					itemSlot.Group = packet.GetScheduleAlt().ReadSByte();
+					itemSlot.Group = packet.GetScheduleAlt().ReadRawSByte();
 				}
 				// The menu is replaced only after every field has been read, so a malformed packet
 				// leaves the previous OptionsMenu.Instance in place.
 				OptionsMenu.Instance = new OptionsMenu(kind, itemSlot);
-				OptionsMenu.Instance.EnterIdleFromState(GameClient.CurrentScreen);
+				OptionsMenu.Instance.EnterIdleFromState(GameClient.ActiveState);
 			}
 			catch (Exception ex)
 			{
@@ -62,8 +62,8 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte[] data = new sbyte[packet.GetScheduleSecondary().ReadInt32BigEndian()];
-				packet.GetScheduleAux().FillBuffer(ref data);
+				sbyte[] data = new sbyte[packet.GetScheduleSecondary().ReadLength()];
+				packet.GetScheduleAux().ReadInto(ref data);
 				AnimatedSprite2.LoadFromBytes(data, false);
 			}
 			catch (Exception ex)
@@ -75,7 +75,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte[] array = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
+				sbyte[] array = new sbyte[packet.GetScheduleAlt().ReadIntRaw()];
 				packet.GetScheduleAlt().FillBuffer(ref array);
 				// The map is parsed before it is saved, so data that fails to parse is never
 				// written to the "dataNameMap" file.
@@ -91,14 +91,14 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte effectType = packet.GetScheduleAlt().ReadSByte();
-				short x = packet.GetScheduleAlt().ReadInt16BigEndian();
-				short y = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte effectType = packet.GetScheduleAlt().ReadRawSByte();
+				short x = packet.GetScheduleAlt().ReadInt16Value();
+				short y = packet.GetScheduleAlt().ReadInt16Value();
 				string text = packet.GetScheduleAlt().ReadString();
 				string text2 = packet.GetScheduleAlt().ReadString();
 				// The server timestamp is made relative to the last sync. For example, 5000 with
 				// LastSyncTime 1200 gives 3800.
-				long num = packet.GetScheduleAlt().ReadInt64BigEndian() - GameClient.LastSyncTime;
+				long num = packet.GetScheduleAlt().ReadInt64Raw() - GameClient.LastSyncTime;
 				// A target other than 0 or 1 still consumes all the fields above, but no effect is
 				// added.
 				switch (target)
@@ -126,19 +126,19 @@ public partial class GamePacketHandler : FrameRenderer
 				string text3 = "";
 				// The count is a signed byte. A negative value makes the array allocation throw,
 				// and nothing is shown.
-				int num = (int)packet.GetScheduleAlt().ReadSByte();
+				int num = (int)packet.GetScheduleAlt().ReadRawSByte();
 				Actor2[] array = new Actor2[num];
 				for (int i = 0; i < num; i++)
 				{
-					sbyte entryKind = packet.GetScheduleAlt().ReadSByte();
+					sbyte entryKind = packet.GetScheduleAlt().ReadRawSByte();
 					string text4 = packet.GetScheduleAlt().ReadString();
-					short icon = packet.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte tier = packet.GetScheduleAlt().ReadSByte();
+					short icon = packet.GetScheduleAlt().ReadInt16Value();
+					sbyte tier = packet.GetScheduleAlt().ReadRawSByte();
 					// The entry's position in the packet becomes its id. The tier read at the end
 					// of the loop overwrites the one passed to the constructor.
 					array[i] = new Actor2((short)i, entryKind, text4, 0, 0, icon, tier);
-					array[i].Lives = packet.GetScheduleAlt().ReadInt16BigEndian();
-					array[i].Tier = packet.GetScheduleAlt().ReadSByte();
+					array[i].Lives = packet.GetScheduleAlt().ReadInt16Value();
+					array[i].Tier = packet.GetScheduleAlt().ReadRawSByte();
 				}
 				panel.BuildPanelPageC(0, text, text3, array, 0, text2, null);
 				GameClient.SetOverlayDialog(panel);
@@ -152,17 +152,17 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte count = packet.GetScheduleAlt().ReadSByte();
+				sbyte count = packet.GetScheduleAlt().ReadRawSByte();
 				ElementNode[] array = new ElementNode[(int)count];
 				for (int i = 0; i < (int)count; i++)
 				{
 					string text = packet.GetScheduleAlt().ReadString();
-					short first = packet.GetScheduleAlt().ReadInt16BigEndian();
-					short second = packet.GetScheduleAlt().ReadInt16BigEndian();
-					ConfigEntry[] array2 = new ConfigEntry[(int)packet.GetScheduleAlt().ReadSByte()];
+					short first = packet.GetScheduleAlt().ReadInt16Value();
+					short second = packet.GetScheduleAlt().ReadInt16Value();
+					ConfigEntry[] array2 = new ConfigEntry[(int)packet.GetScheduleAlt().ReadRawSByte()];
 					for (int j = 0; j < array2.Length; j++)
 					{
-						array2[j] = new ConfigEntry(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt32BigEndian());
+						array2[j] = new ConfigEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex());
 					}
 					// Groups get ids 0 to count-1 in packet order, not ids sent by the server.
 					array[i] = new ElementNode((sbyte)i, first, second, text, array2);
@@ -178,8 +178,8 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte action = packet.GetScheduleAlt().ReadSByte();
-				sbyte itemKind = packet.GetScheduleAlt().ReadSByte();
+				sbyte action = packet.GetScheduleAlt().ReadRawSByte();
+				sbyte itemKind = packet.GetScheduleAlt().ReadRawSByte();
 				switch (action)
 				{
 				case 0:
@@ -188,7 +188,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// before the new entries are read, even for kinds with no reader below, which
 					// consume no entries.
 					GameItem.RemoveItemsByKind(itemKind, items);
-					sbyte count = packet.GetScheduleAlt().ReadSByte();
+					sbyte count = packet.GetScheduleAlt().ReadRawSByte();
 					bool flag = false;
 					switch (itemKind)
 					{
@@ -322,7 +322,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 2:
 				{
-					short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short itemId = packet.GetScheduleAlt().ReadInt16Value();
 					GameItem removed = GameItem.FindItemByKindE(itemKind, itemId, items);
 					if (removed != null)
 					{
@@ -348,7 +348,7 @@ public partial class GamePacketHandler : FrameRenderer
 							}
 						}
 					}
-					if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
+					if (GameClient.CurrentScreen == GameClient.BagScreen)
 					{
 						GameClient.ShopPanel.ScrollToSelectedTab();
 					}
@@ -356,8 +356,8 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 3:
 				{
-					long expValue = packet.GetScheduleAlt().ReadInt64BigEndian();
-					int expLevel = packet.GetScheduleAlt().ReadInt32BigEndian();
+					long expValue = packet.GetScheduleAlt().ReadInt64Raw();
+					int expLevel = packet.GetScheduleAlt().ReadIndex();
 					// Source 99 consumes only the two values above. Source 100 reads six more
 					// fields before the currencies, so the field layout depends on source.
 					if (source == 99)
@@ -368,28 +368,28 @@ public partial class GamePacketHandler : FrameRenderer
 					else if (source == 100)
 					{
 						bool flag3 = false;
-						short healBonus = packet.GetScheduleAlt().ReadInt16BigEndian();
+						short healBonus = packet.GetScheduleAlt().ReadInt16Value();
 						this.ShowStatDeltas(expValue, expLevel, healBonus);
 						GameScreen.Player.Exp = expValue;
 						GameScreen.Player.ExpLevel = expLevel;
 						Actor.HealBonus = healBonus;
-						Actor.CritBonus = packet.GetScheduleAlt().ReadInt16BigEndian();
-						sbyte speed = packet.GetScheduleAlt().ReadSByte();
+						Actor.CritBonus = packet.GetScheduleAlt().ReadInt16Value();
+						sbyte speed = packet.GetScheduleAlt().ReadRawSByte();
 						// The new speed is compared before SpeedBonus is overwritten. Swapping
 						// these lines would mean a change is never detected.
 						if (speed != Actor.SpeedBonus)
 						{
 							flag3 = true;
 						}
-						Actor.ResistBonus = packet.GetScheduleAlt().ReadSByte();
+						Actor.ResistBonus = packet.GetScheduleAlt().ReadRawSByte();
 						Actor.SpeedBonus = speed;
-						sbyte defense = packet.GetScheduleAlt().ReadSByte();
+						sbyte defense = packet.GetScheduleAlt().ReadRawSByte();
 						if (defense != Actor.DefenseBonus)
 						{
 							flag3 = true;
 						}
 						Actor.DefenseBonus = defense;
-						Actor.EvadeBonus = packet.GetScheduleAlt().ReadSByte();
+						Actor.EvadeBonus = packet.GetScheduleAlt().ReadRawSByte();
 						// The header only shakes when speed or defense actually changed, not on
 						// every stat packet.
 						if (flag3)
@@ -398,7 +398,7 @@ public partial class GamePacketHandler : FrameRenderer
 							GameScreen3.HeaderY = 1;
 						}
 					}
-					int coins = packet.GetScheduleAlt().ReadInt32BigEndian();
+					int coins = packet.GetScheduleAlt().ReadIndex();
 					if (coins != GameScreen.Player.Coins && GameClient.StatusScreen != null && GameClient.CurrentScreen == GameClient.StatusScreen)
 					{
 						// The delta text is signed from old to new. For example, old 150 and new
@@ -407,13 +407,13 @@ public partial class GamePacketHandler : FrameRenderer
 						TabScreen.SendTabPing((GameScreen.Player.Coins <= coins) ? ("+" + (coins - GameScreen.Player.Coins).ToString()) : ("-" + (GameScreen.Player.Coins - coins).ToString()), TextStyle.AnchorX - 20, TextStyle.AnchorY + 36, 10, FrameRenderer.TextureFrame16, 7);
 					}
 					GameScreen.Player.Coins = coins;
-					int gems = packet.GetScheduleAlt().ReadInt32BigEndian();
+					int gems = packet.GetScheduleAlt().ReadIndex();
 					if (gems != GameScreen.Player.Gems && GameClient.CurrentScreen == AuctionScreen2.Instance)
 					{
 						AuctionScreen2.QueueBuyRequest((GameScreen.Player.Gems <= gems) ? ("+" + (gems - GameScreen.Player.Gems).ToString()) : ("-" + (GameScreen.Player.Gems - gems).ToString()), TextStyle.AnchorX - 10, TextStyle.AnchorY + 36, 10, FrameRenderer.TextureFrame16, 8);
 					}
 					GameScreen.Player.Gems = gems;
-					int topUpPoints = packet.GetScheduleAlt().ReadInt32BigEndian();
+					int topUpPoints = packet.GetScheduleAlt().ReadIndex();
 					if (topUpPoints != GameScreen.Player.TopUpPoints && GameClient.CurrentScreen == AuctionScreen2.Instance)
 					{
 						string text = "";
@@ -427,7 +427,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 6:
 					if (source == 99)
 					{
-						Actor.AttackRange = packet.GetScheduleAlt().ReadInt16BigEndian();
+						Actor.AttackRange = packet.GetScheduleAlt().ReadInt16Value();
 						if (GameClient.CurrentScreen == GameClient.EquipScreen)
 						{
 							// Only tabs with StyleId 7 show the attack range, and every other tab
@@ -444,8 +444,8 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					else if (source == 100)
 					{
-						Actor.AggroRange = packet.GetScheduleAlt().ReadInt16BigEndian();
-						GameClient.MainMenuTabs.SelectedTab.SetPageCount(Actor.AggroRange);
+						Actor.AggroRange = packet.GetScheduleAlt().ReadInt16Value();
+						GameClient.BagScreen.SelectedTab.SetPageCount(Actor.AggroRange);
 					}
 					break;
 				}
@@ -461,7 +461,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				if (ShopInventoryPanel.ReloadPending)
 				{
-					if (GameClient.CurrentScreen == GameClient.MainMenuTabs || GameClient.CurrentScreen == GameClient.EquipScreen)
+					if (GameClient.CurrentScreen == GameClient.BagScreen || GameClient.CurrentScreen == GameClient.EquipScreen)
 					{
 						items = GameItem.SortItemsByKind(items);
 						ShopInventoryPanel.ReloadPending = false;
@@ -477,7 +477,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte step = packet.GetScheduleReserve().ReadSByte();
+				sbyte step = packet.GetScheduleReserve().ReadRawSByte();
 				// Every step except 4 makes sure a BattleScene2 exists, because step 1 writes to
 				// it directly.
 				if (step != 4)
@@ -491,9 +491,9 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				case 0:
 				{
-					short itemId = packet.GetKeySchedule().ReadInt16BigEndian();
+					short itemId = packet.GetKeySchedule().ReadInt16Value();
 					sbyte kind = packet.GetScheduleSpare().ReadSByteValue();
-					short amount = packet.GetScheduleView().ReadInt16BigEndian();
+					short amount = packet.GetScheduleView().ReadShortValue();
 					GameItem found = GameItem.FindItemByKindA(kind, itemId, Actor.EventList);
 					if (found != null)
 					{
@@ -514,9 +514,9 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					string messageText = packet.GetSchedulePrimary().ReadString();
 					BattleScene2.Instance.MessageText = messageText;
-					short itemId2 = packet.GetSchedulePrimary().ReadInt16BigEndian();
-					sbyte kind2 = packet.GetActiveSchedule().ReadSByte();
-					short amount2 = packet.GetScheduleHandle().ReadInt16BigEndian();
+					short itemId2 = packet.GetSchedulePrimary().ReadInt16Value();
+					sbyte kind2 = packet.GetActiveSchedule().ReadKindValue();
+					short amount2 = packet.GetScheduleHandle().ReadShortValue();
 					GameItem found2 = GameItem.FindItemByKindC(kind2, itemId2, Actor.EventList);
 					if (found2 != null)
 					{
@@ -536,7 +536,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 3:
 					BattleScene2.Instance = new BattleScene2(1, -1);
-					BattleScene2.Instance.EnterAttackFromState(GameClient.CurrentScreen);
+					BattleScene2.Instance.EnterAttackFromState(GameClient.ActiveState);
 					break;
 				case 2:
 					GameClient.ShowMessage(packet.GetScheduleReserve().ReadString());
@@ -576,7 +576,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				LobbyPanel.SetStatusScene(Strings.LoadingPrefix + text);
 				// The progress value follows the text in the packet, so it must be read after it.
-				LobbyPanel.SetProgressAndShowBar(0, packet.GetScheduleAlt().ReadInt16BigEndian());
+				LobbyPanel.SetProgressAndShowBar(0, packet.GetScheduleAlt().ReadInt16Value());
 			}
 			catch (Exception ex)
 			{

@@ -22,61 +22,61 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleBatchUpdate2(CipherContext msg) {
 		try {
-			sbyte boxID = msg.GetScheduleAlt().ReadSByte();
-			short fightID = msg.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte winType = msg.GetScheduleAlt().ReadSByte();
+			sbyte boxID = msg.GetScheduleAlt().ReadRawSByte();
+			short fightID = msg.GetScheduleAlt().ReadInt16Value();
+			sbyte winType = msg.GetScheduleAlt().ReadRawSByte();
 			string vsText = msg.GetScheduleAlt().ReadString();
-			sbyte count = msg.GetScheduleAlt().ReadSByte();
+			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
 			ObjectList units = new ObjectList();
 			for (int i = 0; i < count; i++) {
 				Unit unit = new Unit(msg.GetScheduleAlt().ReadString(), (Party)null);
 				switch (boxID) {
 				case 1: {
-					sbyte newBoxId = msg.GetScheduleAlt().ReadSByte();
-					sbyte tile = msg.GetScheduleAlt().ReadSByte();
+					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
+					sbyte tile = msg.GetScheduleAlt().ReadRawSByte();
 					unit = AppendOptionalShort(boxID, newBoxId, unit);
-					unit.SetTextTheme(FrameRenderer.ToTile(tile));
+					unit.SetTile(FrameRenderer.ToTile(tile));
 					break;
 				}
 				case 3: {
-					short itemId = msg.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte kind = msg.GetScheduleAlt().ReadSByte();
+					short itemId = msg.GetScheduleAlt().ReadInt16Value();
+					sbyte kind = msg.GetScheduleAlt().ReadRawSByte();
 					if (kind != 4) {
 						if (kind == 7) {
 							SkillEntry skill = null;
 							skill = (SkillEntry)GameItem.SkillCache.Lookup(itemId + "");
 							if (skill != null) {
 								GameItem value = new GameItem(kind, skill.ImageId, 0);
-								unit.SetEquipment(value);
+								unit.AddItem(value);
 							}
 						}
 					} else {
 						PotionItem potion = PotionItem.GetOrCreateItem(itemId);
 						if (potion != null && potion.IsTemplate) {
 							GameItem value2 = new GameItem(kind, potion.ImageId, 0);
-							unit.SetEquipment(value2);
+							unit.AddItem(value2);
 						}
 					}
 					break;
 				}
 				case 4: {
-					short imageId = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short imageId = msg.GetScheduleAlt().ReadInt16Value();
 					GameItem value3 = new GameItem(104, imageId, 0);
-					unit.SetEquipment(value3);
+					unit.AddItem(value3);
 					break;
 				}
 				case 5: {
-					short imageId2 = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short imageId2 = msg.GetScheduleAlt().ReadInt16Value();
 					GameItem value4 = new GameItem(100, (short)i, imageId2, 0, 0, 0);
-					unit.SetEquipment(value4);
+					unit.AddItem(value4);
 					break;
 				}
 				case 6: {
-					short imageId3 = msg.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte newBoxId = msg.GetScheduleAlt().ReadSByte();
+					short imageId3 = msg.GetScheduleAlt().ReadInt16Value();
+					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
 					GameItem value5 = new GameItem(100, (short)i, imageId3, 0, 0, 0);
-					unit.SetEquipment(value5);
-					unit.SetTextTheme(FrameRenderer.ToTile(newBoxId));
+					unit.AddItem(value5);
+					unit.SetTile(FrameRenderer.ToTile(newBoxId));
 					break;
 				}
 				}
@@ -98,7 +98,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleSimpleRequest(CipherContext msg) {
 		try {
-			string huu = msg.GetScheduleView().ReadString();
+			string huu = msg.GetScheduleView().ReadUtf();
 			sbyte loai = 0;
 			sbyte isNhiemVuBang = 0;
 			sbyte huong = 1;
@@ -112,10 +112,10 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			Actor.BonusSpeed = 0;
 			GameScreen.Player.ConfigEntries.DropAll();
-			sbyte count = msg.GetScheduleAlt().ReadSByte();
+			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
 			for (int i = 0; i < count; i++) {
-				sbyte heso = msg.GetScheduleAlt().ReadSByte();
-				int value = (int)msg.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte heso = msg.GetScheduleAlt().ReadRawSByte();
+				int value = (int)msg.GetScheduleAlt().ReadInt16Value();
 				ConfigEntry entry = new ConfigEntry(heso, value);
 				GameScreen.Player.ConfigEntries.PushBack(entry);
 				if (entry.Category == 25) {
@@ -129,12 +129,12 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleObjectPosition(CipherContext msg) {
 		try {
-			short id = msg.GetSchedulePrimary().ReadInt16BigEndian();
-			sbyte kind = msg.GetScheduleHandle().ReadSByte();
+			short id = msg.GetSchedulePrimary().ReadInt16Value();
+			sbyte kind = msg.GetScheduleHandle().ReadRawSByte();
 			Actor3 actor = Actor3.Find(id, kind);
 			if (actor != null && !actor.IsRemoved) {
-				actor.TargetX = msg.GetScheduleMirror().ReadInt32BigEndian();
-				actor.TargetY = msg.GetSchedulePrimary().ReadInt32BigEndian();
+				actor.TargetX = msg.GetScheduleMirror().ReadIndex();
+				actor.TargetY = msg.GetSchedulePrimary().ReadIndex();
 				actor.MoveToTarget();
 			}
 		} catch (Exception) {
@@ -143,10 +143,10 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleStateChange(CipherContext msg) {
 		try {
-			short id = msg.GetScheduleHandle().ReadInt16BigEndian();
-			sbyte state = msg.GetScheduleTail().ReadSByte();
+			short id = msg.GetScheduleHandle().ReadShort();
+			sbyte state = msg.GetScheduleTail().ReadRawSByte();
 			sbyte subState = msg.GetScheduleAux().ReadSByte();
-			sbyte stateFlag = msg.GetScheduleSpare().ReadSByte();
+			sbyte stateFlag = msg.GetScheduleSpare().ReadRawSByte();
 			Actor3 actor = Actor3.Find(id, 1);
 			if (actor != null && !actor.IsRemoved) {
 				sbyte previousState = actor.State;
@@ -154,9 +154,9 @@ public partial class GamePacketHandler : FrameRenderer {
 				actor.SubState = subState;
 				actor.StateFlag = stateFlag;
 				if ((object)actor == (object)GameScreen.Player) {
-					GameClient.CurrentScreen.RightOption.Name = Strings.StateOnLabel;
+					GameClient.MainGameScreen.RightOption.Name = Strings.StateOnLabel;
 					if (state == 0) {
-						GameClient.CurrentScreen.RightOption.Name = Strings.StateOffLabel;
+						GameClient.MainGameScreen.RightOption.Name = Strings.StateOffLabel;
 					}
 					if (TileMap.MapMode == 1) {
 						GameActionSender.GetInstance().SendTwoSbyteAlt(state, 1);
@@ -167,10 +167,10 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.ShowMessage(Strings.StateDisabledMessage, TextTheme.Preset11);
 					}
 				}
-				msg.GetKeySchedule().ReadInt16BigEndian();
-				sbyte extraState = msg.GetScheduleAux().ReadSByte();
+				msg.GetKeySchedule().ReadShort();
+				sbyte extraState = msg.GetScheduleAux().ReadRawSByte();
 				actor.ExtraState = extraState;
-				sbyte extraFlag = msg.GetScheduleSpare().ReadSByte();
+				sbyte extraFlag = msg.GetScheduleSpare().ReadRawSByte();
 				actor.ExtraFlag = extraFlag;
 			}
 		} catch (Exception) {
@@ -179,16 +179,16 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private void HandleEntityData(CipherContext msg) {
 		try {
-			short slotId = msg.GetScheduleSecondary().ReadInt16BigEndian();
-			string name = msg.GetScheduleAux().ReadString();
+			short slotId = msg.GetScheduleSecondary().ReadInt16Value();
+			string name = msg.GetScheduleAux().ReadUtf();
 			ItemSlot member = ListMenu.FindEntryByTitle(name);
 			bool add = true;
 			if (member == null) {
 				member = new ItemSlot(slotId);
 				add = true;
 			}
-			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadInt16BigEndian(), msg.GetScheduleSpare().ReadSByte(), msg.GetScheduleMirror().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetScheduleHandle().ReadInt32BigEndian());
-			member.SetBoundsAlt(msg.GetScheduleAux().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetScheduleMirror().ReadInt16BigEndian());
+			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadShort(), msg.GetScheduleSpare().ReadRawSByte(), msg.GetScheduleMirror().ReadShort(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetScheduleHandle().ReadInt());
+			member.SetBoundsAlt(msg.GetScheduleAux().ReadShort(), msg.GetSchedulePrimary().ReadShort(), msg.GetScheduleMirror().ReadShort());
 			member.Lifetime = msg.GetScheduleView().ReadSByte();
 			if (add) {
 				GameScreen.Player.Clan.Members.SuffixItem(member);
@@ -196,8 +196,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (name.CompareTo(GameScreen.Player.PlayerName) == 0) {
 				Actor.TradeLimit = member.Mode;
 			}
-			if (GameClient.ListMenuScreen != null) {
-				GameClient.ListMenuScreen.TreePane.Refresh();
+			if (GameClient.ClanMenu != null) {
+				GameClient.ClanMenu.TreePane.Refresh();
 			}
 		} catch (Exception) {
 		}
@@ -205,13 +205,13 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleDataArray(CipherContext msg) {
 		try {
-			sbyte command = msg.GetSchedulePrimary().ReadSByte();
-			short length = msg.GetScheduleMirror().ReadInt16BigEndian();
+			sbyte command = msg.GetSchedulePrimary().ReadRawSByte();
+			short length = msg.GetScheduleMirror().ReadInt16Value();
 			sbyte[] data = null;
 			if (length > 0) {
 				data = new sbyte[length];
 				for (int i = 1; i < data.Length; i++) {
-					data[i] = msg.GetScheduleSpare().ReadSByte();
+					data[i] = msg.GetScheduleSpare().ReadByteValue();
 				}
 			}
 			GameClient.Session.DispatchSyncMessage(command, data);
@@ -221,7 +221,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private Unit AddStatusEffect(Unit unit, sbyte effectId) {
 		GameItem value = new GameItem(-31, effectId, 1);
-		unit.SetEquipment(value);
+		unit.AddStatus(value);
 		return unit;
 	}
 
@@ -229,7 +229,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			LastRewardId = 0;
 			Actor.LearnedMoves.DropAll();
-			sbyte count = msg.GetScheduleAlt().ReadSByte();
+			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
 			for (int i = 0; i < count; i++) {
 				SkillInfo skill = ReadMountData(msg);
 				if (skill != null) {
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private void HandleSaveUpload(CipherContext msg) {
 		try {
-			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadIntRaw()];
 			msg.GetScheduleAlt().FillBuffer(ref buffer);
 			TaskEntry.LoadTaskTable01(new AssetReader(new BytePayload(buffer)), true);
 			ClientSession.SaveMainFile(buffer, "dataUpgradeSave");
@@ -284,24 +284,24 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleDialogOpen(CipherContext msg) {
 		try {
-			sbyte type = msg.GetScheduleAlt().ReadSByte();
+			sbyte type = msg.GetScheduleAlt().ReadRawSByte();
 			short fightID = -1;
 			if (type == 21) {
-				fightID = msg.GetScheduleAlt().ReadInt16BigEndian();
+				fightID = msg.GetScheduleAlt().ReadInt16Value();
 			}
 			if (GameScreen.IsCheatEnabled) {
 				fightID = -1;
 			}
 			string logo = msg.GetScheduleAlt().ReadString();
 			string text = msg.GetScheduleAlt().ReadString();
-			int count = msg.GetScheduleAlt().ReadSByte();
+			int count = msg.GetScheduleAlt().ReadRawSByte();
 			Actor2[] options = new Actor2[count];
 			for (int i = 0; i < count; i++) {
-				sbyte kind = msg.GetScheduleAlt().ReadSByte();
+				sbyte kind = msg.GetScheduleAlt().ReadRawSByte();
 				string name = msg.GetScheduleAlt().ReadString();
-				short imageId = msg.GetScheduleAlt().ReadInt16BigEndian();
-				int lives = msg.GetScheduleAlt().ReadInt32BigEndian();
-				sbyte style = msg.GetScheduleAlt().ReadSByte();
+				short imageId = msg.GetScheduleAlt().ReadInt16Value();
+				int lives = msg.GetScheduleAlt().ReadIndex();
+				sbyte style = msg.GetScheduleAlt().ReadRawSByte();
 				options[i] = new Actor2((short)i, kind, name, 0, 0, imageId, style);
 				options[i].Lives = lives;
 			}
@@ -333,8 +333,8 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleDeferredPacket(CipherContext msg) {
 		try {
 			CurrentPhase = 0;
-			GameClient.Map.WasActive = GameClient.Map.Active;
-			short opcode = msg.GetScheduleAlt().ReadInt16BigEndian();
+			GameClient.PathSearch.WasActive = GameClient.PathSearch.Active;
+			short opcode = msg.GetScheduleAlt().ReadInt16Value();
 			if (TryTriggerHotkey(opcode)) {
 				PendingOpcode = opcode;
 				PendingPacket = msg;
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleMenuCommand(CipherContext msg) {
 		try {
-			sbyte command = msg.GetScheduleAlt().ReadSByte();
+			sbyte command = msg.GetScheduleAlt().ReadRawSByte();
 			if (command != 7 && AutoUpgradePanel.Instance == null) {
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(5, -1);
 			}
@@ -372,23 +372,23 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 			case 1: {
 				string title = msg.GetScheduleAlt().ReadString();
-				int amount = msg.GetScheduleAlt().ReadInt32BigEndian();
-				short secondAmount = msg.GetScheduleAlt().ReadInt16BigEndian();
-				ActiveEventId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				int amount = msg.GetScheduleAlt().ReadIndex();
+				short secondAmount = msg.GetScheduleAlt().ReadInt16Value();
+				ActiveEventId = msg.GetScheduleAlt().ReadInt16Value();
 				ObjectList items = new ObjectList();
 				if (amount > 0) {
 					Unit firstItem = new Unit(amount + "", 1, 1, this);
-					firstItem.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
+					firstItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 0, 0);
 					items.PushBack(firstItem);
 				}
 				if (secondAmount > 0) {
 					Unit secondItem = new Unit(secondAmount + "", 1, 2, this);
-					secondItem.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
+					secondItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 1, 0);
 					items.PushBack(secondItem);
 				}
 				Unit closeItem = new Unit(Strings.CloseLabel, 1, 0, this);
 				items.PushBack(closeItem);
-				GameClient.ShowDialog(title, items, false);
+				GameClient.ShowMenu(title, items, false);
 				break;
 			}
 			case 2: {
@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 4: {
-				short itemId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				short itemId = msg.GetScheduleAlt().ReadInt16Value();
 				GameItem found = GameItem.FindItemByKindE(3, itemId, Actor.EventList);
 				if (found != null) {
 					GameItem copy = new GameItem(3, found.ItemId2, found.ImageId, 1, found.Level, found.Enhancement);
@@ -421,8 +421,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 5: {
-				sbyte hasItem = msg.GetScheduleAlt().ReadSByte();
-				short itemId2 = msg.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte hasItem = msg.GetScheduleAlt().ReadRawSByte();
+				short itemId2 = msg.GetScheduleAlt().ReadInt16Value();
 				if (hasItem == 0) {
 					AutoUpgradePanel.ItemSlots[1] = null;
 					AutoUpgradePanel.PercentDivisor = 1;
@@ -442,8 +442,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				break;
 			}
 			case 6: {
-				sbyte hasItem2 = msg.GetScheduleAlt().ReadSByte();
-				short itemId3 = msg.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte hasItem2 = msg.GetScheduleAlt().ReadRawSByte();
+				short itemId3 = msg.GetScheduleAlt().ReadInt16Value();
 				if (hasItem2 == 0) {
 					AutoUpgradePanel.ItemSlots[2] = null;
 				} else {
@@ -479,7 +479,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleRedirect(CipherContext msg) {
 		try {
-			if (msg.GetScheduleAlt().ReadSByte() == 0) {
+			if (msg.GetScheduleAlt().ReadRawSByte() == 0) {
 				string text = msg.GetScheduleAlt().ReadString();
 				GameClient.LoginScreen.Value7 = 0;
 				GameClient.LoginScreen.RebuildButtons();
@@ -492,14 +492,14 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleCharacterInfo(CipherContext msg) {
 		try {
 			GameScreen.ClanInfo = new ClanProfile();
-			GameScreen.ClanInfo.Kind = msg.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.ClanInfo.ItemId = msg.GetScheduleAlt().ReadInt16BigEndian();
+			GameScreen.ClanInfo.Kind = msg.GetScheduleAlt().ReadInt16Value();
+			GameScreen.ClanInfo.ItemId = msg.GetScheduleAlt().ReadInt16Value();
 			GameScreen.ClanInfo.Title = msg.GetScheduleAlt().ReadString();
 			GameScreen.ClanInfo.Text = msg.GetScheduleAlt().ReadString();
-			GameScreen.ClanInfo.Rank = msg.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.ClanInfo.Slot = msg.GetScheduleAlt().ReadSByte();
-			GameScreen.ClanInfo.Tier = msg.GetScheduleAlt().ReadSByte();
-			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.ClanInfo.Rank = msg.GetScheduleAlt().ReadInt16Value();
+			GameScreen.ClanInfo.Slot = msg.GetScheduleAlt().ReadRawSByte();
+			GameScreen.ClanInfo.Tier = msg.GetScheduleAlt().ReadRawSByte();
+			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadIndex();
 		} catch (Exception) {
 		}
 	}

@@ -12,7 +12,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemSlotUpdate(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short actorId = context.GetScheduleAlt().ReadShort();
 			sbyte mode = context.GetScheduleAlt().ReadSByte();
 			sbyte modeLevel = context.GetScheduleAlt().ReadSByte();
 			sbyte modeExtra = context.GetScheduleAlt().ReadSByte();
@@ -48,7 +48,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			// This short is read and discarded so the two marker bytes are taken from the right
 			// position.
-			context.GetScheduleAlt().ReadInt16BigEndian();
+			context.GetScheduleAlt().ReadShort();
 			sbyte markerX = context.GetScheduleAlt().ReadSByte();
 			actor.MarkerX = markerX;
 			sbyte markerY = context.GetScheduleAlt().ReadSByte();
@@ -63,12 +63,12 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemAttribute(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleHandle().ReadInt16BigEndian();
+			short actorId = context.GetScheduleHandle().ReadInt16();
 			sbyte kind = context.GetScheduleMirror().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, kind);
 			if (actor != null) {
-				sbyte attribute = context.GetScheduleHandle().ReadSByte();
-				short value = context.GetScheduleBase().ReadInt16BigEndian();
+				sbyte attribute = context.GetScheduleHandle().ReadSignedByte();
+				short value = context.GetScheduleBase().ReadShort();
 				if (actor.ActorName == GameScreen.Player.ActorName && attribute == 0) {
 					actor.AttributeValue = value;
 				}
@@ -88,13 +88,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleWindowRequest(CipherContext context) {
 		try {
 			sbyte requestType = context.GetSchedulePrimary().ReadSByte();
-			string text = context.GetSchedulePrimary().ReadString();
+			string text = context.GetSchedulePrimary().ReadUTF();
 			switch (requestType) {
 				case 0:
 					ObjectList options = new ObjectList();
 					options.AppendItem(CombatScreen.CancelOption);
 					options.AppendItem(CombatScreen.CloseButton);
-					GameClient.ShowDialog(text, options, false);
+					GameClient.ShowMenuDialog(text, options, false);
 					break;
 				case 1:
 					ObjectList items = new ObjectList();
@@ -103,8 +103,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					// item's id, so ids run 0 to count - 1.
 					for (int i = 0; i < count; i++) {
 						sbyte itemType = context.GetScheduleAux().ReadSByte();
-						string itemName = context.GetActiveSchedule().ReadString();
-						short imageId = context.GetScheduleReserve().ReadInt16BigEndian();
+						string itemName = context.GetActiveSchedule().ReadUTF();
+						short imageId = context.GetScheduleReserve().ReadInt16();
 						GameItem item = new GameItem(itemType, (short)i, imageId, 0, 1, 0);
 						item.ItemName = itemName;
 						items.AppendValue(item);
@@ -134,13 +134,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public DamageFloater ReadSpawnedCharacter(CipherContext context) {
 		DamageFloater floater = null;
 		try {
-			short id = context.GetScheduleHandle().ReadInt16BigEndian();
-			string name = context.GetScheduleAux().ReadString();
+			short id = context.GetScheduleHandle().ReadShort();
+			string name = context.GetScheduleAux().ReadUTF();
 			string info = context.GetScheduleReserve().ReadString();
-			short imageId = context.GetSchedulePrimary().ReadInt16BigEndian();
-			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByteFromSByte()];
+			short imageId = context.GetSchedulePrimary().ReadShort();
+			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByte()];
 			for (int i = 1; i < parts.Length; i++) {
-				parts[i] = context.GetScheduleStaged().ReadInt16BigEndian();
+				parts[i] = context.GetScheduleStaged().ReadShort();
 			}
 
 			floater = new DamageFloater(id, imageId, name, info, parts);
@@ -154,7 +154,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void ShowNoticeMessage(CipherContext context) {
 		try {
-			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadString(), 0, 0, 7));
+			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadUTF(), 0, 0, 7));
 		} catch (Exception) {
 		}
 	}
@@ -168,19 +168,19 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (state) {
 				case 0:
 				case 2:
-					short barValue = context.GetScheduleAlt().ReadInt16BigEndian();
-					string barText = context.GetScheduleAlt().ReadString();
+					short barValue = context.GetScheduleAlt().ReadShort();
+					string barText = context.GetScheduleAlt().ReadUTF();
 					GameScreen3.BottomBar.SetValue(barValue);
 					GameScreen3.BottomBar.Caption = barText;
 					GameScreen3.BottomBar.DisplayMode = state;
 					break;
 				case 1:
-					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt32BigEndian();
-					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt32BigEndian();
+					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt();
+					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt();
 					break;
 				case 3:
-					short eventValue = context.GetScheduleAlt().ReadInt16BigEndian();
-					string eventText = context.GetScheduleAlt().ReadString();
+					short eventValue = context.GetScheduleAlt().ReadShort();
+					string eventText = context.GetScheduleAlt().ReadUTF();
 					GameScreen3.ProcessedEvents.SetValue(eventValue);
 					GameScreen3.ProcessedEvents.Caption = eventText;
 					GameScreen3.ProcessedEvents.DisplayMode = state;
@@ -189,7 +189,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// DisplayMode is set before the reads, so a failed read still leaves the bar
 					// in mode 4.
 					GameScreen3.BottomBar.DisplayMode = state;
-					short timerValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					short timerValue = context.GetScheduleAlt().ReadShort();
 					sbyte timerFirstExtra = context.GetScheduleAlt().ReadSByte();
 					sbyte timerSecondExtra = context.GetScheduleAlt().ReadSByte();
 					GameScreen3.BottomBar.SetValue(timerValue);
@@ -206,7 +206,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.BottomBar.DisplayMode = 4;
 					}
 
-					short comboValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					short comboValue = context.GetScheduleAlt().ReadShort();
 					sbyte comboFirstExtra = context.GetScheduleAlt().ReadSByte();
 					sbyte comboSecondExtra = context.GetScheduleAlt().ReadSByte();
 					GameScreen3.BottomBar.SetValue(comboValue);
@@ -226,16 +226,16 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void RefreshHudState(CipherContext context) {
 		try {
-			short chestAdminVersion = context.GetScheduleHandle().ReadInt16BigEndian();
-			short splitItemVersion = context.GetScheduleAux().ReadInt16BigEndian();
+			short chestAdminVersion = context.GetScheduleHandle().ReadInt16();
+			short splitItemVersion = context.GetScheduleAux().ReadInt16();
 			if (!GameClient.IsLowGraphics) {
-				if (chestAdminVersion != GameActionSender.ChestAdminVersion) {
+				if (chestAdminVersion != GameActionSender.MonDataVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
 				} else {
 					MenuEntry.ReadChestAdminEntries(ClientSession.OpenTouchModeRecord("Tách đá"), false);
 				}
 
-				if (splitItemVersion != GameActionSender.SplitItemVersion) {
+				if (splitItemVersion != GameActionSender.PotionDataVersion) {
 					GameActionSender.GetInstance().SendNameError(81);
 				} else {
 					PotionItem.ReadSplitItems(ClientSession.OpenMainRecord("Upgrade fashion"), true, 6);
@@ -244,47 +244,47 @@ public partial class GamePacketHandler : FrameRenderer {
 				AutoPlayBot.IsBotEnabled = true;
 			}
 
-			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.ItemTableVersion) {
+			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.AttributeDataVersion) {
 				GameActionSender.GetInstance().GetData(4);
 			} else {
 				GameItem.LoadItemTableAlt(ClientSession.OpenMainRecord("Trang "), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetKeySchedule().ReadInt16BigEndian();
-			if (context.GetScheduleSpare().ReadInt16BigEndian() != GameActionSender.MapNameVersion) {
+			context.GetKeySchedule().ReadShort();
+			if (context.GetScheduleSpare().ReadInt16BigEndian() != GameActionSender.MapNameDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(1);
 			} else {
 				TileMap.ReadMapNames(ClientSession.OpenTouchModeRecord("/bg/b10.png"), true);
 			}
 
-			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.BlankEntryVersion) {
+			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.PotionQuestDataVersion) {
 				GameActionSender.GetInstance().GetData(5);
 			} else {
 				QuestNode.ReadBlankEntries(ClientSession.OpenTouchModeRecord("*"), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetScheduleTail().ReadInt16BigEndian();
-			short imageVersion = context.GetScheduleSpare().ReadInt16BigEndian();
-			if (imageVersion != GameActionSender.BlackPirateImageVersion) {
+			context.GetScheduleTail().ReadShort();
+			short imageVersion = context.GetScheduleSpare().ReadInt16();
+			if (imageVersion != GameActionSender.ImageDataVersion) {
 				// A stored value of -1 skips the reset, so only a change from an earlier stored
 				// version triggers it. Either way, the new version is saved.
-				if (GameActionSender.BlackPirateImageVersion != -1) {
+				if (GameActionSender.ImageDataVersion != -1) {
 					GameLauncher.ResetBridge();
 				}
 
-				GameActionSender.BlackPirateImageVersion = imageVersion;
-				ClientSession.SaveBlackPirateImage(GameActionSender.BlackPirateImageVersion, " ");
+				GameActionSender.ImageDataVersion = imageVersion;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, " ");
 			}
 
-			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.TaskTableVersion) {
+			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.UpgradeDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(-121);
 			} else {
 				TaskEntry.LoadTaskTable02(ClientSession.OpenTouchModeRecord("FPS: 120"), true);
 			}
 
-			if (context.GetScheduleHandle().ReadInt16BigEndian() != GameActionSender.ClanEntryVersion) {
+			if (context.GetScheduleHandle().ReadInt16BigEndian() != GameActionSender.ClanPotionDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(86);
 			} else {
 				PotionItem.ReadClanEntries(ClientSession.OpenTouchModeRecord(""), true, 8);
@@ -296,8 +296,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			GameClient.ClearOverlayState();
 			if (GameClient.CurrentScreen == GameClient.LoginScreen) {
 				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetInputText());
-			} else if (GameClient.CurrentScreen == GameClient.StartScreen) {
-				GameClient.StartScreen.Refresh(true);
+			} else if (GameClient.CurrentScreen == GameClient.ServerScreen) {
+				GameClient.ServerScreen.Refresh(true);
 			}
 		} catch (Exception) {
 		}
@@ -316,39 +316,39 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			switch (action) {
 				case 0:
-					GameClient.ShowMessage(context.GetScheduleAlt().ReadString());
+					GameClient.ShowMessage(context.GetScheduleAlt().ReadUTF());
 					if (AutoUpgradePanel.IsAutoMode) {
 						AutoUpgradePanel.ResetStatics2();
 					}
 					break;
 				case 1:
-					string title = context.GetScheduleAlt().ReadString();
-					int firstPrice = context.GetScheduleAlt().ReadInt32BigEndian();
-					short secondPrice = context.GetScheduleAlt().ReadInt16BigEndian();
+					string title = context.GetScheduleAlt().ReadUTF();
+					int firstPrice = context.GetScheduleAlt().ReadInt();
+					short secondPrice = context.GetScheduleAlt().ReadShort();
 					// Kept in a static so it outlives this message.
-					ActiveEventId = context.GetScheduleAlt().ReadInt16BigEndian();
+					ActiveEventId = context.GetScheduleAlt().ReadShort();
 					ObjectList options = new ObjectList();
 					Unit closeOption;
 					// Each price becomes an option only when it is positive, and Close is always
 					// last. For example, prices 500 and 0 give two options: "500" and Close.
 					if (firstPrice > 0) {
 						Unit firstPriceOption = new Unit(firstPrice.ToString() ?? "", 12, 1, this);
-						firstPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
+						firstPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 0, 0);
 						options.PushBack(firstPriceOption);
 					}
 
 					if (secondPrice > 0) {
 						Unit secondPriceOption = new Unit(secondPrice.ToString() ?? "", 12, 2, this);
-						secondPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
+						secondPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 1, 0);
 						options.PushBack(secondPriceOption);
 					}
 
 					closeOption = new Unit(Strings.CloseLabel, 1, 0, this);
 					options.PushBack(closeOption);
-					GameClient.ShowDialog(title, options, false);
+					GameClient.ShowMenuDialog(title, options, false);
 					break;
 				case 2: {
-					string message = context.GetScheduleAlt().ReadString();
+					string message = context.GetScheduleAlt().ReadUTF();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 1;
 					// In auto mode, phase 1 sets the skip flag and phase 3's handler clears it.
@@ -358,7 +358,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 3: {
-					string message = context.GetScheduleAlt().ReadString();
+					string message = context.GetScheduleAlt().ReadUTF();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 2;
 					if (AutoUpgradePanel.IsAutoMode) {
@@ -369,7 +369,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				// Slot 0 holds the main item and slots 4 and 5 hold the two skills. Cases 5, 6 and
 				// 14 fill slots 1, 2 and 3.
 				case 4: {
-					short mainItemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short mainItemId = context.GetScheduleAlt().ReadShort();
 					GameItem mainItem = GameItem.FindItemByKindE(3, mainItemId, Actor.EventList);
 					if (mainItem != null) {
 						// A new item with count 1 is placed in the slot rather than the one found
@@ -379,14 +379,14 @@ public partial class GamePacketHandler : FrameRenderer {
 						AutoUpgradePanel.ActiveTiles[0] = mainCopy;
 					}
 
-					short firstSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
-					short firstStars = context.GetScheduleAlt().ReadInt16BigEndian();
+					short firstSkillId = context.GetScheduleAlt().ReadShort();
+					short firstStars = context.GetScheduleAlt().ReadShort();
 					SkillEntry firstSkill = (SkillEntry)GameItem.SkillCache.Get(firstSkillId.ToString() ?? "");
 					GameItem firstSkillItem = new GameItem(7, firstSkill.ImageId, firstSkillId);
 					firstSkillItem.Stars = firstStars;
 					AutoUpgradePanel.ItemSlots[4] = firstSkillItem;
-					short secondSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
-					short secondStars = context.GetScheduleAlt().ReadInt16BigEndian();
+					short secondSkillId = context.GetScheduleAlt().ReadShort();
+					short secondStars = context.GetScheduleAlt().ReadShort();
 					SkillEntry secondSkill = (SkillEntry)GameItem.SkillCache.Get(secondSkillId.ToString() ?? "");
 					GameItem secondSkillItem = new GameItem(7, secondSkill.ImageId, secondSkillId);
 					secondSkillItem.Stars = secondStars;
@@ -395,7 +395,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 5: {
 					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
-					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short itemId = context.GetScheduleAlt().ReadShort();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[1] = null;
 						AutoUpgradePanel.ItemSlots[1] = null;
@@ -423,7 +423,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 6: {
 					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
-					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short itemId = context.GetScheduleAlt().ReadShort();
 					sbyte stars = context.GetScheduleAlt().ReadSByte();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[2] = null;
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 14: {
 					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
-					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short itemId = context.GetScheduleAlt().ReadShort();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ItemSlots[3] = null;
 						AutoUpgradePanel.ActiveTiles[3] = null;
@@ -474,7 +474,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void SetResourceCounter(CipherContext context) {
 		try {
 			sbyte counterType = context.GetScheduleAlt().ReadSByte();
-			int value = context.GetScheduleAlt().ReadInt32BigEndian();
+			int value = context.GetScheduleAlt().ReadInt();
 			if (counterType == 0) {
 				TextStyle.FirstCounter.SetValue(value);
 			}
@@ -501,19 +501,19 @@ public partial class GamePacketHandler : FrameRenderer {
 	private QuestNode ReadAvatarProfile(CipherContext context) {
 		QuestNode node = null;
 		try {
-			node = new QuestNode(context.GetScheduleAlt().ReadInt16BigEndian());
+			node = new QuestNode(context.GetScheduleAlt().ReadShort());
 			node.Kind = 2;
 			node.Rank = context.GetScheduleAlt().ReadSByte();
 			node.Tier = context.GetScheduleAlt().ReadSByte();
-			node.Title = context.GetScheduleAlt().ReadString();
-			node.TargetId = context.GetScheduleAlt().ReadInt16BigEndian();
-			node.ParentId = context.GetScheduleAlt().ReadInt16BigEndian();
-			node.Description = context.GetScheduleAlt().ReadString();
-			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadByte());
+			node.Title = context.GetScheduleAlt().ReadUTF();
+			node.TargetId = context.GetScheduleAlt().ReadShort();
+			node.ParentId = context.GetScheduleAlt().ReadShort();
+			node.Description = context.GetScheduleAlt().ReadUTF();
+			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadSByte());
 			node.Conditions.PushBack(condition);
-			node.Label = context.GetScheduleAlt().ReadString();
-			node.Note = context.GetScheduleAlt().ReadString();
-			node.ValueText = context.GetScheduleAlt().ReadString();
+			node.Label = context.GetScheduleAlt().ReadUTF();
+			node.Note = context.GetScheduleAlt().ReadUTF();
+			node.ValueText = context.GetScheduleAlt().ReadUTF();
 		} catch (Exception) {
 		}
 
@@ -523,7 +523,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void ReadFormationMembers(CipherContext context) {
 		try {
 			// Only action 0 is handled. Other actions read nothing further.
-			sbyte action = context.GetScheduleStaged().ReadSByte();
+			sbyte action = context.GetScheduleStaged().ReadSignedByte();
 			switch (action) {
 				case 0: {
 					sbyte memberCount = context.GetActiveSchedule().ReadSByte();
@@ -532,8 +532,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					int index;
 					for (index = 0; index < memberCount; index++) {
 						ItemSlot slot = null;
-						short chainId = context.GetScheduleTail().ReadInt16BigEndian();
-						int spareIndex = context.GetScheduleBase().ReadInt32BigEndian();
+						short chainId = context.GetScheduleTail().ReadShort();
+						int spareIndex = context.GetScheduleBase().ReadInt32();
 						slot = new ItemSlot(index);
 						// The step is fixed at 1 rather than read from the message.
 						sbyte chainStep = 1;
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							// C# evaluates arguments left to right, so the five reads happen in
 							// the order written. Reordering the arguments would change which field
 							// each one receives.
-							LinePanel line = new LinePanel(context.GetKeySchedule().ReadString(), context.GetScheduleStaged().ReadSByte(), context.GetActiveSchedule().ReadInt16BigEndian(), context.GetKeySchedule().ReadInt16BigEndian(), context.GetScheduleView().ReadSByte());
+							LinePanel line = new LinePanel(context.GetKeySchedule().ReadEntryValue(), context.GetScheduleStaged().ReadSignedByte(), context.GetActiveSchedule().ReadShort(), context.GetKeySchedule().ReadInt16(), context.GetScheduleView().ReadSignedByte());
 							if (line != null) {
 								segments.EnlistItem(line);
 							}

@@ -80,9 +80,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// -1 is sent when the tab screen is not current.
 			sbyte b = -1;
-			if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
+			if (GameClient.CurrentScreen == GameClient.TabScreen)
 			{
-				b = (sbyte)GameClient.MainMenuTabs.SelectedIndex;
+				b = (sbyte)GameClient.TabScreen.SelectedIndex;
 			}
 			GameActionSender.GetInstance().SendFiveFields(1, b, (short)index, 0, 1);
 			break;
@@ -174,8 +174,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short id = message.GetScheduleAlt().ReadInt16BigEndian();
-			string name = message.GetScheduleAlt().ReadString();
+			short id = message.GetScheduleAlt().ReadShort();
+			string name = message.GetScheduleAlt().ReadUtf();
 			// An existing member is matched by name, not by the id just read. A slot is appended
 			// only when no match was found, so a repeat record updates in place instead of
 			// duplicating.
@@ -189,8 +189,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// Arguments are evaluated left to right, so these reads consume the stream in exactly
 			// the order the server wrote the fields; reordering parameters would misalign every
 			// later read.
-			slot.SetProfileAlt7(name,message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt32BigEndian());
-			slot.SetBoundsAlt14(message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian());
+			slot.SetProfileAlt7(name,message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadInt());
+			slot.SetBoundsAlt14(message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort());
 			slot.Lifetime = message.GetScheduleAlt().ReadSByte();
 			if (flag)
 			{
@@ -200,9 +200,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				Actor.TradeLimit = slot.Mode;
 			}
-			if (GameClient.ListMenuScreen != null)
+			if (GameClient.MemberMenu != null)
 			{
-				GameClient.ListMenuScreen.TreePane.Refresh();
+				GameClient.MemberMenu.TreePane.Refresh();
 			}
 		}
 		catch (Exception)
@@ -266,12 +266,12 @@ public partial class GamePacketHandler : FrameRenderer
 		TerrainTile tile = null;
 		try
 		{
-			short id = message.GetScheduleAlt().ReadInt16BigEndian();
-			string name = message.GetScheduleAlt().ReadString();
+			short id = message.GetScheduleAlt().ReadShort();
+			string name = message.GetScheduleAlt().ReadUtf();
 			// These reads are discarded only to keep the stream aligned for the next field.
 			message.GetScheduleAlt().ReadSByte();
-			short maxItem = message.GetScheduleAlt().ReadInt16BigEndian();
-			message.GetScheduleAlt().ReadInt16BigEndian();
+			short maxItem = message.GetScheduleAlt().ReadShort();
+			message.GetScheduleAlt().ReadShort();
 			tile = new TerrainTile(id, maxItem, name, kind);
 		}
 		catch (Exception)
@@ -298,9 +298,9 @@ public partial class GamePacketHandler : FrameRenderer
 			for (int i = 0; i < (int)b; i++)
 			{
 				ClanProfile profile = new ClanProfile();
-				profile.Title = message.GetScheduleAlt().ReadString();
-				profile.ItemId = message.GetScheduleAlt().ReadInt16BigEndian();
-				profile.Power = message.GetScheduleAlt().ReadInt32BigEndian();
+				profile.Title = message.GetScheduleAlt().ReadUtf();
+				profile.ItemId = message.GetScheduleAlt().ReadShort();
+				profile.Power = message.GetScheduleAlt().ReadInt();
 				list.PushBack(profile);
 			}
 			// The old list is emptied before being replaced.
@@ -350,7 +350,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string text = message.GetScheduleAlt().ReadString();
+				string text = message.GetScheduleAlt().ReadUtf();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
 				GameItem[] array = new GameItem[(int)b];
 				for (int i = 0; i < (int)b; i++)
@@ -358,9 +358,9 @@ public partial class GamePacketHandler : FrameRenderer
 					// The slot is pre-filled so the array never holds nulls, even when no skill
 					// entry is found.
 					array[i] = new GameItem();
-					short num = message.GetScheduleAlt().ReadInt16BigEndian();
+					short num = message.GetScheduleAlt().ReadShort();
 					sbyte b2 = message.GetScheduleAlt().ReadSByte();
-					short lastDuration = message.GetScheduleAlt().ReadInt16BigEndian();
+					short lastDuration = message.GetScheduleAlt().ReadShort();
 					SkillEntry skill = null;
 					if (b2 == 7)
 					{
@@ -383,7 +383,7 @@ public partial class GamePacketHandler : FrameRenderer
 					ChoiceDialog.Instance = new ChoiceDialog();
 				}
 				ChoiceDialog.Instance.BuildBuyMenu(text, array);
-				ChoiceDialog.Instance.EnterIdleFromState(GameClient.CurrentScreen);
+				ChoiceDialog.Instance.EnterIdleFromState(GameClient.CurrentState);
 				break;
 			}
 			case 1:
@@ -392,15 +392,15 @@ public partial class GamePacketHandler : FrameRenderer
 				// fails.
 				GameClient.ClearOverlayState();
 				sbyte b2 = (sbyte)0;
-				string text = message.GetScheduleAlt().ReadString();
-				short num = message.GetScheduleAlt().ReadInt16BigEndian();
+				string text = message.GetScheduleAlt().ReadUtf();
+				short num = message.GetScheduleAlt().ReadShort();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
 				// The replacement flag is 1 only for type 7 with id 8.
 				if (b == 7 && num == 8)
 				{
 					b2 = (sbyte)1;
 				}
-				short lastDuration = message.GetScheduleAlt().ReadInt16BigEndian();
+				short lastDuration = message.GetScheduleAlt().ReadShort();
 				SkillEntry skill = null;
 				GameItem item = null;
 				if (b == 7)
@@ -427,7 +427,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 2:
-				GameClient.ShowMessage(message.GetScheduleAlt().ReadString());
+				GameClient.ShowMessage(message.GetScheduleAlt().ReadUtf());
 				break;
 			}
 		}
@@ -444,7 +444,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// The first row matching both this id and the current map wins. Column 2 is stored
 				// one higher than the value passed, hence the subtraction.
-				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.Map.MapId)
+				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.PathSearch.MapId)
 				{
 					GameScreen.Player.MoveTo((sbyte)(TileMap.MapIdTable[i][2] - 1), TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 					return true;
@@ -478,23 +478,23 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else
 			{
-				int level = message.GetScheduleAlt().ReadInt32BigEndian();
+				int level = message.GetScheduleAlt().ReadInt();
 				sbyte b2 = message.GetScheduleAlt().ReadSByte();
 				ObjectList list = new ObjectList();
 				for (int i = 0; i < (int)b2; i++)
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(message.GetScheduleAlt().ReadSByte());
-					int largeID = message.GetScheduleAlt().ReadInt32BigEndian();
+					int largeID = message.GetScheduleAlt().ReadInt();
 					sbyte smallID = message.GetScheduleAlt().ReadSByte();
-					short num = message.GetScheduleAlt().ReadInt16BigEndian();
+					short num = message.GetScheduleAlt().ReadShort();
 					// The segment count is stored before its lines are read and is the loop bound
 					// below.
 					slot.Payload = new SegmentChain(largeID, smallID, num);
 					ObjectList list2 = new ObjectList();
 					for (int j = 0; j < (int)num; j++)
 					{
-						LinePanel line = new LinePanel(message.GetScheduleAlt().ReadString(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte());
+						LinePanel line = new LinePanel(message.GetScheduleAlt().ReadUtf(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadSByte());
 						if (line != null)
 						{
 							list2.PushBack(line);
@@ -508,7 +508,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				// A new board replaces any previous instance.
 				BoardScreen.Instance = new BoardScreen(list, level);
-				BoardScreen.Instance.EnterIdleFromState(GameClient.CurrentScreen);
+				BoardScreen.Instance.EnterIdleFromState(GameClient.CurrentState);
 			}
 		}
 		catch (Exception)
@@ -520,7 +520,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short num = message.GetActiveSchedule().ReadInt16BigEndian();
+            short num = message.GetActiveSchedule().ReadShort();
             Actor3 actor = Actor3.Find((short)num, 4);
             if (actor != null && !actor.IsHidden)
             {

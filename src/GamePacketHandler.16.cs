@@ -2,17 +2,17 @@ using System;
 public partial class GamePacketHandler : FrameRenderer {
   public void HandleSceneMessage(CipherContext message) {
     try {
-      sbyte action = message.GetScheduleAlt().ReadSByte();
-      CurrentMessageId = message.GetScheduleAlt().ReadInt16BigEndian();
+      sbyte action = message.GetScheduleAlt().ReadRawSByte();
+      CurrentMessageId = message.GetScheduleAlt().ReadInt16Value();
       switch (action) {
         case 0:
             DungeonListPanel.UseHighlight = false;
             DungeonListPanel.DungeonTexture.DropAll();
             string title = message.GetScheduleAlt().ReadString();
-            sbyte entryCount = message.GetScheduleAlt().ReadSByte();
+            sbyte entryCount = message.GetScheduleAlt().ReadRawSByte();
             for (int i = 0; i < entryCount; i++) {
-              ItemSlot entry = new ItemSlot(message.GetScheduleAlt().ReadInt16BigEndian());
-              entry.SetTextAlt(message.GetScheduleAlt().ReadString(),message.GetScheduleAlt().ReadInt16BigEndian(),0,0);
+              ItemSlot entry = new ItemSlot(message.GetScheduleAlt().ReadInt16Value());
+              entry.SetTextAlt(message.GetScheduleAlt().ReadString(),message.GetScheduleAlt().ReadInt16Value(),0,0);
               if (i == 0) {
                 entry.Lifetime = 1;
                 if (entry.MessageId == GameScreen.Player.ItemId2) {
@@ -22,11 +22,11 @@ public partial class GamePacketHandler : FrameRenderer {
               DungeonListPanel.DungeonTexture.PushBack(entry);
             }
             DungeonListPanel.Instance = new DungeonListPanel(-4,DungeonListPanel.DungeonTexture,title);
-            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainScreen);
             break;
         case 1:
           {
-            short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
+            short entryId = message.GetScheduleAlt().ReadInt16Value();
             if (DungeonListPanel.DungeonTexture!=null)
             {
             for (int i = 0; i < (DungeonListPanel.DungeonTexture.CountNullSafe()); i++) {
@@ -42,15 +42,15 @@ public partial class GamePacketHandler : FrameRenderer {
         case 2:
             string text = message.GetScheduleAlt().ReadString();
             DungeonListPanel.DungeonTexture.DropAll();
-            if (GameClient.CurrentScreen!=GameClient.MainGameScreen)
+            if (GameClient.CurrentScreen!=GameClient.MainScreen)
             {
-            GameClient.MainGameScreen.StartIdle();
+            GameClient.MainScreen.StartIdle();
             }
             GameClient.ShowMessage(text);
             break;
         case 3:
           {
-            short targetId = message.GetScheduleAlt().ReadInt16BigEndian();
+            short targetId = message.GetScheduleAlt().ReadInt16Value();
             if (DungeonListPanel.DungeonTexture!=null)
             {
             for (int i = 0; i < (DungeonListPanel.DungeonTexture.CountNullSafe()); i++) {
@@ -74,40 +74,40 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleEntityList(CipherContext message) {
     try {
-      sbyte listType = message.GetScheduleAlt().ReadSByte();
+      sbyte listType = message.GetScheduleAlt().ReadRawSByte();
       ObjectList entries = new ObjectList();
       switch (listType) {
         case 0:
-          short unitCount = message.GetScheduleAlt().ReadInt16BigEndian();
+          short unitCount = message.GetScheduleAlt().ReadInt16Value();
           for (int i = 0; i < unitCount; i++) {
             ItemSlot unit = null;
             unit = ReadUnitSnapshot(message);
-            unit.Lifetime = message.GetScheduleAlt().ReadSByte();
+            unit.Lifetime = message.GetScheduleAlt().ReadRawSByte();
             if (unit!=null)
             {
             entries.PushBack(unit);
             }
           }
           ItemListWindow.Current = new ItemListWindow(listType,entries);
-          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
           ItemListWindow.Current.ShowsIcon = false;
           break;
         case 3:
           {
-            short detailCount = message.GetScheduleAlt().ReadInt16BigEndian();
+            short detailCount = message.GetScheduleAlt().ReadInt16Value();
             for (int i = 0; i < detailCount; i++) {
               ItemSlot detail = null;
               detail = ReadUnitSnapshot(message);
               detail.Caption = message.GetScheduleAlt().ReadString();
-              detail.Tier = message.GetScheduleAlt().ReadSByte();
-              detail.Group = message.GetScheduleAlt().ReadSByte();
+              detail.Tier = message.GetScheduleAlt().ReadRawSByte();
+              detail.Group = message.GetScheduleAlt().ReadRawSByte();
               if (detail!=null)
               {
               entries.PushBack(detail);
               }
             }
             ItemListWindow.Current = new ItemListWindow(listType,entries);
-            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
             ItemListWindow.Current.ShowsIcon = false;
             break;
           }
@@ -124,10 +124,10 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleItemIds(CipherContext message) {
     try {
-      sbyte count = message.GetScheduleAlt().ReadSByte();
+      sbyte count = message.GetScheduleAlt().ReadRawSByte();
       Actor.PendingInventory = new short[(int) count];
       for (int i = 0; i < count; i++) {
-        Actor.PendingInventory[i] = message.GetScheduleAlt().ReadInt16BigEndian();
+        Actor.PendingInventory[i] = message.GetScheduleAlt().ReadInt16Value();
       }
     }catch(Exception){}
   }
@@ -138,24 +138,24 @@ public partial class GamePacketHandler : FrameRenderer {
       PointMapLoader loader = new PointMapLoader();
       GameClient.Map.CurrentMapId = mapId;
       GameScreen3.PanelTitle = "";
-      GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleAlt().ReadSByte();
-      sbyte phase = message.GetScheduleAlt().ReadSByte();
+      GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleAlt().ReadRawSByte();
+      sbyte phase = message.GetScheduleAlt().ReadRawSByte();
       GameScreen.Player.MoveTarget = null;
       GameScreen.Player.PositionX = message.GetScheduleAlt().ReadInt16BigEndian();
       GameScreen.Player.PositionY = message.GetScheduleAlt().ReadInt16BigEndian();
       GameScreen.Player.LastX = GameScreen.Player.PositionX;
       GameScreen.Player.LastY = GameScreen.Player.PositionY;
-      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt32BigEndian();
+      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadIndex();
       GameScreen.Player.HitPoints = message.GetScheduleAlt().ReadInt32BigEndian();
-      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
-      GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt32BigEndian();
-      sbyte hasMapData = message.GetScheduleAlt().ReadSByte();
+      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadIndex();
+      GameScreen.Player.Mp = message.GetScheduleAlt().ReadIndex();
+      sbyte hasMapData = message.GetScheduleAlt().ReadRawSByte();
       if (TileMap.MapType == 3) {
         GameScreen.Player.RouteRequested = false;
       }else if (TileMap.MapType == 4) {
         GameClient.Session.ApplyInventoryData(ClientSession.LastBlob);
       }
-      TileMap.MapType = message.GetScheduleAlt().ReadSByte();
+      TileMap.MapType = message.GetScheduleAlt().ReadRawSByte();
       if (TileMap.MapType == 1 && IsSpecialOpcode()) {
         GameScreen.FocusTimer = 0x3c;
       }
@@ -163,7 +163,7 @@ public partial class GamePacketHandler : FrameRenderer {
       sbyte overlayVariant;
       if (hasMapData == 1) {
         TileMap.HasMapData = true;
-        int headerLength = message.GetScheduleAlt().ReadInt32BigEndian();
+        int headerLength = message.GetScheduleAlt().ReadIndex();
         sbyte[] header = null;
         if (headerLength > 0) {
           header = new sbyte[headerLength];
@@ -171,7 +171,7 @@ public partial class GamePacketHandler : FrameRenderer {
         }
         loader.StoreSecondaryData09(header);
         GameClient.Map.LoadMapHeader(header);
-        int payloadLength =  message.GetScheduleAlt().ReadInt32BigEndian();
+        int payloadLength =  message.GetScheduleAlt().ReadIndex();
         sbyte[] payload = null;
         if (payloadLength > 0) {
           payload = new sbyte[payloadLength];
@@ -180,13 +180,13 @@ public partial class GamePacketHandler : FrameRenderer {
         loader.StorePrimaryData08(payload);
         GameClient.ServerSelectScreen.PendingPayload = payload;
         TileMap.VecPointChangeName.DropAll();
-        sbyte spriteCount = message.GetScheduleAlt().ReadSByte();
+        sbyte spriteCount = message.GetScheduleAlt().ReadRawSByte();
         loader.PointStore.DropAll();
         for (int i = 0; i < spriteCount; i++) {
           SpriteObject sprite = new SpriteObject();
           sprite.Label = message.GetScheduleAlt().ReadString();
-          sprite.X = message.GetScheduleAlt().ReadInt16BigEndian();
-          sprite.Y = message.GetScheduleAlt().ReadInt16BigEndian();
+          sprite.X = message.GetScheduleAlt().ReadInt16Value();
+          sprite.Y = message.GetScheduleAlt().ReadInt16Value();
           loader.PointStore.PushBack(sprite);
           int margin = 115;
           if ((GameClient.Map.CurrentMapId == 158 || GameClient.Map.CurrentMapId == 160 || GameClient.Map.CurrentMapId == 162 || GameClient.Map.CurrentMapId == 164 || GameClient.Map.CurrentMapId == 166) && sprite.Y < GameClient.Map.CellRows * TileMap.TileSize - margin) {
@@ -234,20 +234,20 @@ public partial class GamePacketHandler : FrameRenderer {
         }else if (TileMap.MapType == 8) {
           SkyGame.Init();
         }else if (TileMap.MapType == 12) {
-          ArenaReconnect.Init();
+          ArenaReconnect.Initialize();
         }
       }
-      AutoPlayBot.SelectedSlot = message.GetScheduleAlt().ReadSByte();
-      AutoPlayBot.SelectedIndex = message.GetScheduleAlt().ReadInt16BigEndian();
+      AutoPlayBot.SelectedSlot = message.GetScheduleAlt().ReadRawSByte();
+      AutoPlayBot.SelectedIndex = message.GetScheduleAlt().ReadInt16Value();
       loader.ModeFlag = AutoPlayBot.SelectedSlot;
       loader.ChunkIndex = AutoPlayBot.SelectedIndex;
       AutoPlayBot.IsAutoModeActive = true;
       if (hasMapData == 1) {
-        GameClient.MainGameScreen.BeginPhaseThree(phase);
+        GameClient.MainScreen.BeginPhaseThree(phase);
       }
-      overlayType = message.GetScheduleAlt().ReadSByte();
-      overlayVariant = message.GetScheduleAlt().ReadSByte();
-      AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadSByte();
+      overlayType = message.GetScheduleAlt().ReadRawSByte();
+      overlayVariant = message.GetScheduleAlt().ReadRawSByte();
+      AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadRawSByte();
       if (overlayType < 0 || GameClient.IsLowGraphics) {
         GameScreen.OverlayHook = null;
       } else {
@@ -256,11 +256,11 @@ public partial class GamePacketHandler : FrameRenderer {
       if (TileMap.MapType == 3) {
         GameActionSender.GetInstance().SendSbyteH(0);
         Actor.Attempts = Actor.AttackStateOn;
-        sbyte teamCount = message.GetScheduleAlt().ReadSByte();
+        sbyte teamCount = message.GetScheduleAlt().ReadRawSByte();
         Actor3.TeamSlots = RuntimeUtils.CreateJaggedInt(teamCount,2);
         for (int team = 0; team < teamCount; team++) {
           for (int column = 0; column < 2; column++) {
-            Actor3.TeamSlots[team][column] = message.GetScheduleAlt().ReadSByte();
+            Actor3.TeamSlots[team][column] = message.GetScheduleAlt().ReadRawSByte();
           }
         }
         Actor.PlayerName = message.GetScheduleAlt().ReadString();
@@ -286,12 +286,12 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleStatChange(CipherContext message) {
     try {
-      short actorId =  message.GetScheduleAlt().ReadInt16BigEndian();
-      sbyte actorType =  message.GetScheduleAlt().ReadSByte();
-      int hp = message.GetScheduleAlt().ReadInt32BigEndian();
-      int maxHp =  message.GetScheduleAlt().ReadInt32BigEndian();
-      short effectId =  message.GetScheduleAlt().ReadInt16BigEndian();
-      short effectLevel =  message.GetScheduleAlt().ReadInt16BigEndian();
+      short actorId =  message.GetScheduleAlt().ReadInt16Value();
+      sbyte actorType =  message.GetScheduleAlt().ReadRawSByte();
+      int hp = message.GetScheduleAlt().ReadIndex();
+      int maxHp =  message.GetScheduleAlt().ReadIndex();
+      short effectId =  message.GetScheduleAlt().ReadInt16Value();
+      short effectLevel =  message.GetScheduleAlt().ReadInt16Value();
       Actor3 actor = Actor3.Find(actorId,actorType);
       if (actor!=null && !actor.IsRemoved) {
         actor.MaxHp = maxHp;
@@ -314,8 +314,8 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleSystemCommand(CipherContext message) {
     try {
-      sbyte command = message.GetScheduleAlt().ReadSByte();
-      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
+      sbyte command = message.GetScheduleAlt().ReadRawSByte();
+      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
       message.GetScheduleAlt().FillBuffer(ref data);
       AssetReader reader=new AssetReader(new BytePayload(data));
       switch (command) {
@@ -352,7 +352,7 @@ public partial class GamePacketHandler : FrameRenderer {
   }
   public void HandleUiUpdate(CipherContext message) {
     try {
-      sbyte action =  message.GetScheduleAlt().ReadSByte();
+      sbyte action =  message.GetScheduleAlt().ReadRawSByte();
       switch (action)
       {
         case 2:
@@ -360,47 +360,47 @@ public partial class GamePacketHandler : FrameRenderer {
           if (left < 0) {
             left = 0;
           }
-          GameClient.SecondaryTabs = new TabScreen(left, 0);
+          GameClient.ActiveTabScreen = new TabScreen(left, 0);
           ObjectList tabs = new ObjectList();
-          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.SecondaryTabs,0);
+          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.ActiveTabScreen,0);
           tabs.PushBack(tab0);
-          GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
-          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.SecondaryTabs,1);
+          GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
+          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.ActiveTabScreen,1);
           tabs.PushBack(tab1);
-          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.SecondaryTabs,2);
+          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.ActiveTabScreen,2);
           tabs.PushBack(tab2);
-          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.SecondaryTabs,5);
+          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.ActiveTabScreen,5);
           tabs.PushBack(tab5);
-          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.SecondaryTabs,6);
+          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.ActiveTabScreen,6);
           tabs.PushBack(tab6);
-          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.SecondaryTabs,3);
+          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.ActiveTabScreen,3);
           tabs.PushBack(tab3);
-          GameClient.SecondaryCombatMenu = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
-          GameClient.SecondaryCombatMenu.CreateControls();
-          tabs.PushBack(GameClient.SecondaryCombatMenu);
-          GameClient.SecondaryTabs.SelectedIndex=0;
-          GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.MainGameScreen);
-          GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
-          GameClient.SecondaryTabs.CanHoldOnInput(1);
+          GameClient.CombatPanel = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
+          GameClient.CombatPanel.CreateControls();
+          tabs.PushBack(GameClient.CombatPanel);
+          GameClient.ActiveTabScreen.SelectedIndex=0;
+          GameClient.ActiveTabScreen.EnterIdleFromState((GameState) GameClient.MainScreen);
+          GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
+          GameClient.ActiveTabScreen.CanHoldOnInput(1);
           break;
         case 3:
-          if (GameClient.SecondaryTabs!=null)
+          if (GameClient.ActiveTabScreen!=null)
           {
-          sbyte tabId = message.GetScheduleAlt().ReadSByte();
-          short itemCount = message.GetScheduleAlt().ReadInt16BigEndian();
+          sbyte tabId = message.GetScheduleAlt().ReadRawSByte();
+          short itemCount = message.GetScheduleAlt().ReadInt16Value();
           ObjectList items = new ObjectList();
           for (int i = 0; i < itemCount; i++) {
             GameItem item = ReadItemData(message,false);
-            item.Price = message.GetScheduleAlt().ReadInt32BigEndian();
-            item.SetSelectedValue(message.GetScheduleAlt().ReadInt32BigEndian());
-            item.Stage = message.GetScheduleAlt().ReadSByte();
+            item.Price = message.GetScheduleAlt().ReadIndex();
+            item.SetSelectedValue(message.GetScheduleAlt().ReadIndex());
+            item.Stage = message.GetScheduleAlt().ReadRawSByte();
             items.PushBack(item);
           }
-          GameClient.SecondaryTabs.ApplyToTabIdAll(tabId,items);
+          GameClient.ActiveTabScreen.ApplyToTabIdAll(tabId,items);
           }
           break;
         case 8:
-          sbyte pageCount = message.GetScheduleAlt().ReadSByte();
+          sbyte pageCount = message.GetScheduleAlt().ReadRawSByte();
           sbyte[] pages = new sbyte[(int) pageCount];
           for (int i = 0; i < pageCount; i++) {
             pages[i] = 0;
@@ -410,22 +410,22 @@ public partial class GamePacketHandler : FrameRenderer {
           GameClient.SetOverlayDialog(menu);
           break;
         case 9:
-          if (GameClient.SecondaryTabs!=null)
+          if (GameClient.ActiveTabScreen!=null)
           {
-          sbyte targetTabId = message.GetScheduleAlt().ReadSByte();
-          short entryCount = message.GetScheduleAlt().ReadInt16BigEndian();
+          sbyte targetTabId = message.GetScheduleAlt().ReadRawSByte();
+          short entryCount = message.GetScheduleAlt().ReadInt16Value();
           ObjectList entries = new ObjectList();
           for (int i = 0; i < entryCount; i++) {
-            sbyte entryType = message.GetScheduleAlt().ReadSByte();
+            sbyte entryType = message.GetScheduleAlt().ReadRawSByte();
             GameItem entry = null;
             entry = entryType!=3 ? ReadSpawnedEntity(message,entryType) : ReadItemData(message,false);
-            entry.Price = message.GetScheduleAlt().ReadInt32BigEndian();
-            int selectedValue = message.GetScheduleAlt().ReadInt32BigEndian();
+            entry.Price = message.GetScheduleAlt().ReadIndex();
+            int selectedValue = message.GetScheduleAlt().ReadIndex();
             entry.SetSelectedValue(selectedValue);
-            entry.Stage = message.GetScheduleAlt().ReadSByte();
+            entry.Stage = message.GetScheduleAlt().ReadRawSByte();
             entries.PushBack(entry);
           }
-          GameClient.SecondaryTabs.ApplyToTabIdAll(targetTabId,entries);
+          GameClient.ActiveTabScreen.ApplyToTabIdAll(targetTabId,entries);
           }
           break;
         default:

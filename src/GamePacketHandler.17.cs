@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleCharacterUpdate(CipherContext packet) {
 		try {
 			sbyte action = packet.GetScheduleMirror ().ReadSByte ();
-			sbyte side = packet.GetScheduleMirror ().ReadSByte ();
+			sbyte side = packet.GetScheduleMirror ().ReadSignedByte ();
 			// Any action except 0 may arrive with no trade screen open, so a blank one is made
 			// first. Cases 1 to 4 use Current without checking it.
 			if (action != 0) {
@@ -21,10 +21,10 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (action) {
 			// Action 0 always builds a fresh trade screen, replacing any existing one.
 			case 0: {
-					string partnerName = packet.GetScheduleAlt ().ReadString ();
+					string partnerName = packet.GetScheduleAlt ().ReadUtf ();
 					SelectionScreen.Current = new SelectionScreen (7, 1);
 					SelectionScreen.Current.SetLeftNameAndSelect (partnerName);
-					SelectionScreen.Current.EnterAttackFromState (GameClient.MainGameScreen);
+					SelectionScreen.Current.EnterAttackFromState (GameClient.MainScreen);
 					break;
 				}
 			case 1: {
@@ -32,7 +32,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// Type 2 carries a money amount as an int instead of an item. Side 0 sets the
 					// left panel, 1 the right, and any other side is ignored.
 					if (itemType == 2) {
-						int skillID = packet.GetScheduleAlt ().ReadInt32BigEndian ();
+						int skillID = packet.GetScheduleAlt ().ReadInt ();
 						switch (side) {
 						case 0: {
 								SelectionScreen.Current.LeftPanel.Money = skillID;
@@ -47,20 +47,20 @@ public partial class GamePacketHandler : FrameRenderer {
 						// Source 0 sends only a short item id, which becomes a bare GameItem.
 						// Otherwise full item data follows, read by the reader for type 7, 6 or 4.
 						// Any other type gives no item, and nothing is toggled.
-						sbyte source = packet.GetScheduleTail ().ReadSByte ();
+						sbyte source = packet.GetScheduleTail ().ReadFlag ();
 						GameItem khoBanHang = null;
 						if (source != 0) {
 							if (itemType == 7) {
 								khoBanHang = this.ReadItemData (packet, false);
 							}
 							if (itemType == 6) {
-								khoBanHang = this.ReadItemVariant (packet, true);
+								khoBanHang = this.ReadCharacterInfo (packet, true);
 							}
 							if (itemType == 4) {
 								khoBanHang = this.CreateItem (packet, true, itemType);
 							}
 						} else {
-							short itemId = packet.GetSchedulePrimary ().ReadInt16BigEndian ();
+							short itemId = packet.GetSchedulePrimary ().ReadShort ();
 							khoBanHang = new GameItem (itemType,itemId, 0, 1, 0, 0);
 						}
 						if (khoBanHang != null) {
@@ -114,13 +114,13 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 5: {
-					string text = packet.GetScheduleReserve ().ReadString ();
-					GameClient.MainGameScreen.StartMoving ();
+					string text = packet.GetScheduleReserve ().ReadText ();
+					GameClient.MainScreen.StartMoving ();
 					GameClient.ShowMessage (text);
 					break;
 				}
 			case 6: {
-					short feedId = packet.GetScheduleSpare ().ReadInt16BigEndian ();
+					short feedId = packet.GetScheduleSpare ().ReadShort ();
 					string feedText = packet.GetScheduleTail ().ReadString ();
 					ItemSlot.AddOrUpdateFeed (feedId, 4, feedText, Strings.TradeCaption, 0, 1);
 					break;
@@ -134,24 +134,24 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleEntitySpawn(CipherContext packet) {
 		try {
 			Actor3 actor = new Actor3 ();
-			actor.Name = packet.GetScheduleAlt ().ReadString();
-			actor.BaseValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
-			actor.BonusValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
+			actor.Name = packet.GetScheduleAlt ().ReadUtf();
+			actor.BaseValue = packet.GetScheduleAlt ().ReadInt();
+			actor.BonusValue = packet.GetScheduleAlt ().ReadInt();
 			actor.HitPoints = packet.GetScheduleAlt ().ReadInt32BigEndian();
-			actor.MaxHp = packet.GetScheduleAlt ().ReadInt32BigEndian();
-			actor.Slot = packet.GetScheduleAlt ().ReadInt16BigEndian();
-			actor.Look = packet.GetScheduleAlt ().ReadInt16BigEndian();
-			short outfit = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			actor.MaxHp = packet.GetScheduleAlt ().ReadInt();
+			actor.Slot = packet.GetScheduleAlt ().ReadShort();
+			actor.Look = packet.GetScheduleAlt ().ReadShort();
+			short outfit = packet.GetScheduleAlt ().ReadShort();
 			actor.SetOutfit(outfit);
-			actor.SetAccessory(packet.GetScheduleAlt ().ReadInt16BigEndian());
+			actor.SetAccessory(packet.GetScheduleAlt ().ReadShort());
 
-			short clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short clanKind = packet.GetScheduleAlt ().ReadShort();
 			// A negative clan kind means no clan block follows.
 			if (clanKind >= 0) {
 				actor.Clan = new ClanProfile ();
 				actor.Clan.Kind =clanKind;
-				actor.Clan.ItemId =packet.GetScheduleAlt ().ReadInt16BigEndian();
-				string text = packet.GetScheduleAlt ().ReadString();
+				actor.Clan.ItemId =packet.GetScheduleAlt ().ReadShort();
+				string text = packet.GetScheduleAlt ().ReadUtf();
 				text = GameLauncher.PassThrough (text);
 				actor.Clan.Title = text;
 			}
@@ -168,14 +168,14 @@ public partial class GamePacketHandler : FrameRenderer {
 				if (packet.GetScheduleAlt ().ReadByte() == 1) {
 					GameItem o = this.ReadItemData (packet, false);
 					actor.Equipment.Put (Convert.ToString (j), o);
-					array [j] = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					array [j] = packet.GetScheduleAlt ().ReadShort();
 				}
 			}
 			actor.SetEquipmentIds(array);
 			// Both fields are always read to keep the stream aligned. The mount is set only when
 			// the flag is 0.
 			sbyte mountFlag = packet.GetScheduleAlt ().ReadSByte();
-			short mountId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short mountId = packet.GetScheduleAlt ().ReadShort();
 			if (mountFlag == 0) {
 				actor.MountId = mountId;
 			}
@@ -190,9 +190,9 @@ public partial class GamePacketHandler : FrameRenderer {
 			// Every action starts with this four-field header. Target fields and extra values
 			// follow only for the cases that read them.
 			sbyte action = packet.GetScheduleAlt ().ReadSByte();
-			short actorId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short actorId = packet.GetScheduleAlt ().ReadShort();
 			sbyte actorKind = packet.GetScheduleAlt ().ReadSByte();
-			short duration = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short duration = packet.GetScheduleAlt ().ReadShort();
 
 			short targetId = 0;
 			sbyte targetKind = 0;
@@ -210,8 +210,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (action) {
 			case 25: {
 					// Idling is started only while the play or arena screen is current.
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainGameScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainScreen.StartIdle ();
 					}
 
 					GameScreen.FireSkillShot (178, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
@@ -221,7 +221,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// The stage and skill states reset only for the local player, and before the
 					// effect plays.
 					if ((object)actor == (object)GameScreen.Player) {
-						this.ResetStageState ();
+						this.RefreshDisplayValues ();
 						this.RefreshSkillStates ();
 					}
 
@@ -229,16 +229,16 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 1: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
-						GameClient.MainGameScreen.StartIdle ();
+					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+						GameClient.MainScreen.StartIdle ();
 					}
 					actor.PlayAnimation (3, 165, 0);
 					break;
 				}
 			case 2: {
 					// Packet coordinates are multiplied by 24 and cast to short, so 5 becomes 120.
-					short i = (short)(packet.GetScheduleAlt ().ReadInt16BigEndian() * 24);
-					short j = (short)(packet.GetScheduleAlt ().ReadInt16BigEndian() * 24);
+					short i = (short)(packet.GetScheduleAlt ().ReadShort() * 24);
+					short j = (short)(packet.GetScheduleAlt ().ReadShort() * 24);
 					actor.PositionX = i;
 					actor.PositionY = j;
 					actor.PlayAnimation (3, 17, duration);
@@ -251,19 +251,19 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 4: {
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind =packet.GetScheduleAlt ().ReadSByte();
 					GameScreen.SpawnShot (96, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 5: {
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind = packet.GetScheduleAlt ().ReadSByte();
 					GameScreen.SpawnShot (97, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 6: {
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind = packet.GetScheduleAlt ().ReadSByte();
 					Actor3 target = Actor3.Find(targetId, targetKind);
 					if (target != null) {
@@ -295,9 +295,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 13: {
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind = packet.GetScheduleAlt ().ReadSByte();
-					short skillId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					short skillId = packet.GetScheduleAlt ().ReadShort();
 					// This uses the same skill ids as action 12, but the indices start at 10: 180
 					// gives 10, 181 gives 11. Skill 611 gives 24 in both. Unlisted ids keep the
 					// default 10.
@@ -344,9 +344,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 12: {
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind = packet.GetScheduleAlt ().ReadSByte();
-					short skillId2 = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					short skillId2 = packet.GetScheduleAlt ().ReadShort();
 					// Unlisted skill ids keep index 0.
 					int effectIndex2 = 0;
 					switch (skillId2) {
@@ -399,7 +399,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 16: {
-					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					clanKind = packet.GetScheduleAlt ().ReadShort();
 					for (int k = 0; k < GameScreen.ActorList.Size(); k++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(k);
 						// This hits kind 0 actors outside the given clan, including actors with no
@@ -412,7 +412,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 17: {
-					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					clanKind = packet.GetScheduleAlt ().ReadShort();
 					for (int l = 0; l < GameScreen.ActorList.Size(); l++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(l);
 						if (member.Kind == 0 && (member.Clan == null || member.Clan.Kind != clanKind)) {
@@ -424,7 +424,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 18: {
-					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					clanKind = packet.GetScheduleAlt ().ReadShort();
 					for (int m = 0; m < GameScreen.ActorList.Size(); m++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(m);
 						if (member.Kind == 0 && member.Clan != null && member.Clan.Kind == clanKind) {
@@ -441,8 +441,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 20: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainGameScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (153, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
@@ -452,8 +452,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 23: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainGameScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (158, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
@@ -477,29 +477,29 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 27: {
 					int missileType = 10;
-					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					targetId = packet.GetScheduleAlt ().ReadShort();
 					targetKind = packet.GetScheduleAlt ().ReadSByte();
-					short missileId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+					short missileId = packet.GetScheduleAlt ().ReadShort();
 					GameScreen.SpawnMissile (179, missileType,actor.PositionX,actor.PositionY, targetId, targetKind, missileId, 0, actor);
 					GameScreen.FireSkillShot (159, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, actor.Direction, actor);
 					break;
 				}
 			case 28: {
 					if (actor != null) {
-						short buffCount = packet.GetScheduleAlt ().ReadInt16BigEndian();
+						short buffCount = packet.GetScheduleAlt ().ReadShort();
 						// A count is followed by that many pairs of a short buff id and an int
 						// amount.
 						for (short num = 0; num < buffCount; num+=1) {
-							short buffId = packet.GetScheduleAlt ().ReadInt16BigEndian();
-							int amount = packet.GetScheduleAlt ().ReadInt32BigEndian();
+							short buffId = packet.GetScheduleAlt ().ReadShort();
+							int amount = packet.GetScheduleAlt ().ReadInt();
 							actor.SetBuff(buffId,amount);
 						}
 					}
 					break;
 				}
 			case 29: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
-						GameClient.MainGameScreen.StartIdle ();
+					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+						GameClient.MainScreen.StartIdle ();
 					}
 					break;
 				}
@@ -535,19 +535,19 @@ public partial class GamePacketHandler : FrameRenderer {
 			// Returns null if this first read fails, or a partly filled node if a later one does.
 			// Reads must follow wire order: displayValue is read before Label although it is used
 			// after it.
-			node = new QuestNode (packet.GetScheduleMirror ().ReadInt16BigEndian());
+			node = new QuestNode (packet.GetScheduleMirror ().ReadShort());
 			node.Kind = 1;
-			node.Rank = packet.GetScheduleAux ().ReadSByte();
-			node.Tier = packet.GetScheduleSecondary ().ReadSByte();
+			node.Rank = packet.GetScheduleAux ().ReadSignedByte();
+			node.Tier = packet.GetScheduleSecondary ().ReadSignedByte();
 			node.Title = packet.GetScheduleAux ().ReadString();
-			node.TargetId = packet.GetScheduleView ().ReadInt32BigEndian();
-			node.Description = packet.GetScheduleAux ().ReadString();
-			sbyte displayValue = packet.GetScheduleMirror ().ReadSByte();
-			node.Label = packet.GetScheduleHandle ().ReadString();
+			node.TargetId = packet.GetScheduleView ().ReadValue();
+			node.Description = packet.GetScheduleAux ().ReadText();
+			sbyte displayValue = packet.GetScheduleMirror ().ReadSignedByte();
+			node.Label = packet.GetScheduleHandle ().ReadText();
 			ValueDisplay display = new ValueDisplay (displayValue);
-			node.Conditions.AppendItem(display);
-			node.Note = packet.GetKeySchedule ().ReadString();
-			node.Level = packet.GetScheduleMirror ().ReadInt16BigEndian();
+			node.Conditions.Add(display);
+			node.Note = packet.GetKeySchedule ().ReadUtf();
+			node.Level = packet.GetScheduleMirror ().ReadShort();
 		} catch (Exception exception) {
 		}
 		return node;
@@ -557,10 +557,10 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			// All fields are read before the result is checked, so the packet is consumed whether
 			// or not the actor is found.
-			short actorId = packet.GetScheduleTail ().ReadInt16BigEndian();
-			sbyte actorKind = packet.GetActiveSchedule ().ReadSByte();
+			short actorId = packet.GetScheduleTail ().ReadShort();
+			sbyte actorKind = packet.GetActiveSchedule ().ReadFlag();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
-			short power = packet.GetSchedulePrimary ().ReadInt16BigEndian();
+			short power = packet.GetSchedulePrimary ().ReadShort();
 			string text = packet.GetActiveSchedule ().ReadString();
 			if (actor != null) {
 				actor.LastPower = power;
@@ -588,7 +588,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		// The frame is added only when flag is 1 and value is non-negative. The same unit is
 		// returned either way.
 		if (flag == 1 && value >= 0) {
-			unit.SetSprite (FrameRenderer.TextureFrame09, 1, (int)value, 0);
+			unit.AddFrame (FrameRenderer.TextureFrame09, 1, (int)value, 0);
 		}
 		return unit;
 	}
@@ -597,7 +597,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 
 
-			short characterId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short characterId = packet.GetScheduleAlt ().ReadShort();
 			for (int i = 0; i < CharacterSelectScreen.characters.Size(); i++) {
 				Actor3 character = (Actor3)CharacterSelectScreen.characters.Get(i);
 				// The status bytes are read inside the match, so they are consumed once for each
@@ -605,7 +605,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				if (character.Identifier ==characterId) {
 					character.StatusFlag = packet.GetScheduleAlt ().ReadByte();
 					if (character.StatusFlag != 0) {
-						character.StatusValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
+						character.StatusValue = packet.GetScheduleAlt ().ReadInt();
 					} else {
 						character.StatusValue = (long)0;
 					}
@@ -618,11 +618,11 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleEntityAttack(CipherContext packet) {
 		try {
 
-			short attackerId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short attackerId = packet.GetScheduleAlt ().ReadShort();
 			sbyte attackerKind =packet.GetScheduleAlt ().ReadSByte();
-			short victimId =packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short victimId =packet.GetScheduleAlt ().ReadShort();
 			sbyte victimKind =packet.GetScheduleAlt ().ReadSByte();
-			short skillId =packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short skillId =packet.GetScheduleAlt ().ReadShort();
 			Actor3 victim = Actor3.Find(victimId, victimKind);
 			Actor3 attacker = Actor3.Find(attackerId, attackerKind);
 			// Only kind 0 attackers record their last skill.
@@ -653,7 +653,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandlePetCommand(CipherContext packet) {
 		try {
 
-			short monsterId =  packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short monsterId =  packet.GetScheduleAlt ().ReadShort();
 			// The lookup uses kind 1. A found actor that is not a Monster throws at the cast, and
 			// the catch ends handling.
 			Monster monster = (Monster)(object)Actor3.Find(monsterId, 1);

@@ -7,7 +7,7 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot slot = null;
 		try
 		{
-			slot = new ItemSlot(context.GetScheduleAlt().ReadInt16BigEndian());
+			slot = new ItemSlot(context.GetScheduleAlt().ReadInt16Value());
 			slot.Target = context.GetScheduleAlt().ReadString();
 			if (slot.Target.CompareTo(GameScreen.Player.Name) == 0)
 			{
@@ -17,10 +17,10 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				slot.Layout = new Actor3();
 			}
-			slot.Layout.Avatar = context.GetScheduleAlt().ReadInt32BigEndian();
+			slot.Layout.Avatar = context.GetScheduleAlt().ReadIndex();
 			slot.Layout.Name = context.GetScheduleAlt().ReadString();
-			slot.Layout.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
-			slot.SetBoundsAlt3(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
+			slot.Layout.Slot = context.GetScheduleAlt().ReadInt16Value();
+			slot.SetBoundsAlt3(context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value());
 		}
 		catch (Exception)
 		{
@@ -37,12 +37,12 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string title = context.GetScheduleSpare().ReadString();
-				sbyte count = context.GetScheduleMirror().ReadSByte();
+				string title = context.GetScheduleSpare().ReadUtf();
+				sbyte count = context.GetScheduleMirror().ReadCount();
 				ObjectList entries = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
-					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadString(), context.GetScheduleAlt().ReadString(), context.GetKeySchedule().ReadInt32BigEndian(), context.GetScheduleMirror().ReadInt32BigEndian(), context.GetScheduleTail().ReadInt16BigEndian(), context.GetScheduleSecondary().ReadSByte());
+					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadText(), context.GetScheduleAlt().ReadText(), context.GetKeySchedule().ReadIndex(), context.GetScheduleMirror().ReadIndex(), context.GetScheduleTail().ReadInt16Value(), context.GetScheduleSecondary().ReadRawSByte());
 					entries.AddEndNode(item);
 				}
 				GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -68,8 +68,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleMirror().ReadInt16BigEndian();
-			sbyte statusType = context.GetSchedulePrimary().ReadSByte();
+			short actorId = context.GetScheduleMirror().ReadInt16Value();
+			sbyte statusType = context.GetSchedulePrimary().ReadRawSByte();
 			sbyte statusFlag = context.GetScheduleAlt().ReadSByte();
 			sbyte statusLevel = context.GetScheduleStaged().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, 1);
@@ -83,10 +83,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.StatusLevel = statusLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOnCaption;
+				GameClient.Screen.RightOption.Caption = Strings.StatusOnCaption;
 				if (statusType == 0)
 				{
-					GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOffCaption;
+					GameClient.Screen.RightOption.Caption = Strings.StatusOffCaption;
 				}
 				if (TileMap.MapMode == 1)
 				{
@@ -101,10 +101,10 @@ public partial class GamePacketHandler : FrameRenderer
 					GameScreen3.ShowMessage(Strings.StatusEndedText, TextTheme.Preset11);
 				}
 			}
-			context.GetScheduleSpare().ReadInt16BigEndian();
-			sbyte statusExtra = context.GetScheduleStaged().ReadSByte();
+			context.GetScheduleSpare().ReadInt16Value();
+			sbyte statusExtra = context.GetScheduleStaged().ReadRawSByte();
 			actor.StatusExtra = statusExtra;
-			sbyte statusAux = context.GetScheduleTail().ReadSByte();
+			sbyte statusAux = context.GetScheduleTail().ReadRawSByte();
 			actor.StatusAux = statusAux;
 		}
 		catch (Exception)
@@ -120,8 +120,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				GameScreen3.ItemEntries = new PacketRouter[20];
 			}
-			sbyte entryId = context.GetScheduleAlt().ReadSByte();
-			sbyte count = context.GetScheduleAlt().ReadSByte();
+			sbyte entryId = context.GetScheduleAlt().ReadRawSByte();
+			sbyte count = context.GetScheduleAlt().ReadRawSByte();
 			for (int i = 0; i < GameScreen3.ItemEntries.Length; i++)
 			{
 				if (GameScreen3.ItemEntries[i] == null)
@@ -147,7 +147,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			AccountStatus = context.GetScheduleAlt().ReadSByte();
+			AccountStatus = context.GetScheduleAlt().ReadRawSByte();
 			AccountName = context.GetScheduleAlt().ReadString();
 		}
 		catch (Exception)
@@ -163,32 +163,32 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
-			short monsterId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short actorId = context.GetScheduleAlt().ReadInt16Value();
+			short monsterId = context.GetScheduleAlt().ReadInt16Value();
 			Actor3 previous = Actor3.Find(actorId, 1);
 			if (previous != null)
 			{
 				previous.Enabled = true;
 			}
-			short x = context.GetScheduleAlt().ReadInt16BigEndian();
-			short y = context.GetScheduleAlt().ReadInt16BigEndian();
+			short x = context.GetScheduleAlt().ReadInt16Value();
+			short y = context.GetScheduleAlt().ReadInt16Value();
 			Monster monster = Monster.CreateMonster(actorId, x, y, monsterId);
 			if (monster == null)
 			{
 				return;
 			}
-			monster.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
+			monster.Slot = context.GetScheduleAlt().ReadInt16Value();
 			monster.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
-			monster.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
-			short spawnId = context.GetScheduleAlt().ReadInt16BigEndian();
+			monster.MaxHp = context.GetScheduleAlt().ReadIndex();
+			short spawnId = context.GetScheduleAlt().ReadInt16Value();
 			SpawnInfo spawnInfo = new SpawnInfo(-1, spawnId);
 			monster.Spawn = spawnInfo;
-			monster.Level = context.GetScheduleAlt().ReadInt16BigEndian();
-			monster.Rank = context.GetScheduleAlt().ReadSByte();
+			monster.Level = context.GetScheduleAlt().ReadInt16Value();
+			monster.Rank = context.GetScheduleAlt().ReadRawSByte();
 			monster.IsActive = true;
-			if (context.GetScheduleAlt().ReadInt32BigEndian() > 0)
+			if (context.GetScheduleAlt().ReadIntRaw() > 0)
 			{
-				monster.Grade = context.GetScheduleAlt().ReadSByte();
+				monster.Grade = context.GetScheduleAlt().ReadRawSByte();
 				if (monster.Grade > 0)
 				{
 					monster.Name = monster.Name + Strings.GradeSeparator + monster.Grade;
@@ -216,9 +216,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte effectType = context.GetScheduleAlt().ReadSByte();
-			short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte effectType = context.GetScheduleAlt().ReadRawSByte();
+			short imageId = context.GetScheduleAlt().ReadInt16Value();
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			if (ImageResources.IsModeActive(imageId))
 			{
@@ -241,7 +241,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			PotionItem.ReadClanEntries(new AssetReader(new BytePayload(data)), true, blobType);
 			if (blobType == 4)
@@ -263,16 +263,16 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			int previousCount = Actor.ActiveObjects.CountNullSafe();
-			switch (context.GetScheduleAlt().ReadSByte())
+			switch (context.GetScheduleAlt().ReadRawSByte())
 			{
 			case 5:
 			{
 				Actor.ActiveObjects.DropAll();
-				sbyte count = context.GetScheduleAlt().ReadSByte();
+				sbyte count = context.GetScheduleAlt().ReadRawSByte();
 				for (int i = 0; i < count; i++)
 				{
-					ItemSlot slot = new ItemSlot(context.GetScheduleAlt().ReadInt16BigEndian());
-					slot.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadSByte());
+					ItemSlot slot = new ItemSlot(context.GetScheduleAlt().ReadInt16Value());
+					slot.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadRawSByte());
 					Actor.ActiveObjects.PushBack(slot);
 				}
 				for (int j = 0; j < GameScreen.ActorList.CountNullSafe(); j++)
@@ -291,14 +291,14 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
+				short memberId = context.GetScheduleAlt().ReadInt16Value();
 				ItemSlot member = ItemSlot.FindByIdInIndex(memberId, Actor.ActiveObjects);
 				if (member == null)
 				{
 					member = new ItemSlot(memberId);
 					Actor.ActiveObjects.PushBack(member);
 				}
-				member.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadSByte());
+				member.SetTextAlt(context.GetScheduleAlt().ReadString(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadRawSByte());
 				for (int l = 0; l < GameScreen.ActorList.CountNullSafe(); l++)
 				{
 					Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(l);
@@ -311,7 +311,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				ItemSlot member = ItemSlot.FindByIdInIndex(context.GetScheduleAlt().ReadInt16BigEndian(), Actor.ActiveObjects);
+				ItemSlot member = ItemSlot.FindByIdInIndex(context.GetScheduleAlt().ReadInt16Value(), Actor.ActiveObjects);
 				if (member != null)
 				{
 					Actor.ActiveObjects.UnlinkItem(member);
@@ -323,14 +323,14 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 0:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
+				short memberId = context.GetScheduleAlt().ReadInt16Value();
 				string memberName = context.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(memberId, 1, memberName, Strings.RequestNotice, 0, 0);
 				break;
 			}
 			case 7:
 			{
-				short memberId = context.GetScheduleAlt().ReadInt16BigEndian();
+				short memberId = context.GetScheduleAlt().ReadInt16Value();
 				string memberName = context.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(memberId, 5, memberName, Strings.InviteNotice, 0, 0);
 				break;
@@ -350,11 +350,11 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte kind = context.GetScheduleAlt().ReadSByte();
+			short actorId = context.GetScheduleAlt().ReadInt16Value();
+			sbyte kind = context.GetScheduleAlt().ReadRawSByte();
 			Actor3 actor = Actor3.Find(actorId, kind);
-			actor.Timer = context.GetScheduleAlt().ReadInt16BigEndian();
-			actor.State = context.GetScheduleAlt().ReadSByte();
+			actor.Timer = context.GetScheduleAlt().ReadInt16Value();
+			actor.State = context.GetScheduleAlt().ReadRawSByte();
 			actor.UpdatedAt = RuntimeUtils.UnixTimeMilliseconds();
 			RuntimeUtils.LogEntry("id " + actorId + " cat " + kind + " time " + actor.Timer + " state" + actor.State);
 		}
@@ -375,42 +375,42 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.Player.Identifier = context.GetScheduleAlt().ReadInt16BigEndian();
 			GameScreen.Player.Name = context.GetScheduleAlt().ReadString();
 			GameClient.Session.SaveLastUser(GameScreen.Player.Name);
-			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
-			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadIndex();
 			GameScreen.Player.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
-			GameScreen.Player.Mp = context.GetScheduleAlt().ReadInt32BigEndian();
-			GameScreen.Player.Slot = context.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.Player.Power = context.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.Player.Grade = context.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.Player.Potential = context.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.Player.Experience = context.GetScheduleAlt().ReadInt32BigEndian();
-			GameScreen.Player.Faction = context.GetScheduleAlt().ReadSByte();
+			GameScreen.Player.Mp = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.Slot = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.Power = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.Grade = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.Potential = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.Experience = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.Faction = context.GetScheduleAlt().ReadRawSByte();
 			GameScreen.Player.IsActive = true;
-			GameScreen.Player.Gold = context.GetScheduleAlt().ReadInt32BigEndian();
-			Actor.ScanStep = context.GetScheduleAlt().ReadInt16BigEndian();
-			GameScreen.Player.StatusFlag = context.GetScheduleAlt().ReadSByte();
-			Actor.ShopMode = context.GetScheduleAlt().ReadSByte();
-			Actor.PrevShopMode = context.GetScheduleAlt().ReadSByte();
-			GameScreen.Player.ClassType = context.GetScheduleAlt().ReadSByte();
+			GameScreen.Player.Gold = context.GetScheduleAlt().ReadIndex();
+			Actor.ScanStep = context.GetScheduleAlt().ReadInt16Value();
+			GameScreen.Player.StatusFlag = context.GetScheduleAlt().ReadRawSByte();
+			Actor.ShopMode = context.GetScheduleAlt().ReadRawSByte();
+			Actor.PrevShopMode = context.GetScheduleAlt().ReadRawSByte();
+			GameScreen.Player.ClassType = context.GetScheduleAlt().ReadRawSByte();
 			Actor.BaseBonus = 0;
 			HandleSkillGroups(context);
-			Actor.BonusPoints = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte buttonCount = context.GetScheduleAlt().ReadSByte();
+			Actor.BonusPoints = context.GetScheduleAlt().ReadInt16Value();
+			sbyte buttonCount = context.GetScheduleAlt().ReadRawSByte();
 			Actor.ButtonStates = new sbyte[buttonCount];
 			Actor.PrevButtonStates = new sbyte[buttonCount];
 			for (int i = 0; i < Actor.ButtonStates.Length; i++)
 			{
-				Actor.ButtonStates[i] = context.GetScheduleAlt().ReadSByte();
+				Actor.ButtonStates[i] = context.GetScheduleAlt().ReadRawSByte();
 			}
 			for (int j = 0; j < Actor.PrevButtonStates.Length; j++)
 			{
-				Actor.PrevButtonStates[j] = context.GetScheduleAlt().ReadSByte();
+				Actor.PrevButtonStates[j] = context.GetScheduleAlt().ReadRawSByte();
 			}
 			GameScreen.Player.Entries.DropAll();
-			sbyte entryCount = context.GetScheduleAlt().ReadSByte();
+			sbyte entryCount = context.GetScheduleAlt().ReadRawSByte();
 			for (int k = 0; k < entryCount; k++)
 			{
-				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadSByte(), context.GetScheduleAlt().ReadInt32BigEndian());
+				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadIndex());
 				if (entry.Category <= 4 || entry.Category >= 10)
 				{
 					GameScreen.Player.Entries.PushBack(entry);
@@ -432,7 +432,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short headId = -1;
 			try
 			{
-				headId = context.GetScheduleAlt().ReadInt16BigEndian();
+				headId = context.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (Exception)
 			{
@@ -442,7 +442,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short bodyId = -1;
 			try
 			{
-				bodyId = context.GetScheduleAlt().ReadInt16BigEndian();
+				bodyId = context.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (Exception)
 			{
@@ -452,7 +452,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short legsId = -1;
 			try
 			{
-				legsId = context.GetScheduleAlt().ReadInt16BigEndian();
+				legsId = context.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (Exception)
 			{
@@ -462,7 +462,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short extraId = -1;
 			try
 			{
-				extraId = context.GetScheduleAlt().ReadInt16BigEndian();
+				extraId = context.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (Exception)
 			{
@@ -479,17 +479,17 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte kind = context.GetScheduleAlt().ReadSByte();
+			short actorId = context.GetScheduleAlt().ReadInt16Value();
+			sbyte kind = context.GetScheduleAlt().ReadRawSByte();
 			Actor3 actor = Actor3.Find(actorId, kind);
 			if (actor == null || actor.IsRemoved)
 			{
 				return;
 			}
-			sbyte displayMode = context.GetScheduleAlt().ReadSByte();
-			actor.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
-			int hp = context.GetScheduleAlt().ReadInt32BigEndian();
-			int hpChange = context.GetScheduleAlt().ReadInt32BigEndian();
+			sbyte displayMode = context.GetScheduleAlt().ReadRawSByte();
+			actor.MaxHp = context.GetScheduleAlt().ReadIndex();
+			int hp = context.GetScheduleAlt().ReadIndex();
+			int hpChange = context.GetScheduleAlt().ReadIndex();
 			if (hpChange != 0)
 			{
 				string text = hpChange.ToString();
@@ -522,9 +522,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (kind != 1)
 			{
-				actor.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
-				int mp = context.GetScheduleAlt().ReadInt32BigEndian();
-				int mpChange = context.GetScheduleAlt().ReadInt32BigEndian();
+				actor.MaxMp = context.GetScheduleAlt().ReadIndex();
+				int mp = context.GetScheduleAlt().ReadIndex();
+				int mpChange = context.GetScheduleAlt().ReadIndex();
 				if (mpChange != 0)
 				{
 					string mpText = mpChange.ToString();

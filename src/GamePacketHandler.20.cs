@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short num = context.GetKeySchedule().ReadInt16BigEndian();
+            short num = context.GetKeySchedule().ReadShort();
             string text = context.GetKeySchedule().ReadString();
             ItemSlot itemSlot = ListMenu.FindEntryByTitle(text);
             bool flag = true;
@@ -23,8 +23,8 @@ public partial class GamePacketHandler : FrameRenderer
             // C# evaluates arguments left to right, so the seven reads here happen in the order
             // written. They must follow the record layout, and reordering the arguments shifts
             // every later field.
-            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16BigEndian(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSecondary().ReadInt16BigEndian(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSpare().ReadInt32BigEndian());
-            itemSlot.SetBounds(context.GetScheduleView().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
+            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16(), context.GetScheduleSecondary().ReadInt16(), context.GetScheduleMirror().ReadShort(), context.GetScheduleSpare().ReadInt());
+            itemSlot.SetBounds(context.GetScheduleView().ReadShort(), context.GetScheduleAlt().ReadInt16(), context.GetScheduleAlt().ReadInt16());
             itemSlot.Lifetime = context.GetActiveSchedule().ReadSByte();
             if (flag)
             {
@@ -36,9 +36,9 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 Actor.TradeLimit = itemSlot.Mode;
             }
-            if (GameClient.ListMenuScreen != null)
+            if (GameClient.ActiveListMenu != null)
             {
-                GameClient.ListMenuScreen.TreePane.Refresh();
+                GameClient.ActiveListMenu.TreePane.Refresh();
             }
         }
         catch (Exception)
@@ -61,16 +61,16 @@ public partial class GamePacketHandler : FrameRenderer
                 if (queryState.Count == 0 || queryState.Count == 2)
                 {
                     queryState.Items = new string[2];
-                    queryState.Items[0] = context.GetScheduleAlt().ReadString();
-                    queryState.Items[1] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[0] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[1] = context.GetScheduleAlt().ReadUTF();
                 }
                 else if (queryState.Count == 1)
                 {
                     queryState.Items = new string[4];
-                    queryState.Items[0] = context.GetScheduleAlt().ReadString();
-                    queryState.Items[1] = context.GetScheduleAlt().ReadString();
-                    queryState.Items[2] = context.GetScheduleAlt().ReadString();
-                    queryState.Items[3] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[0] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[1] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[2] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[3] = context.GetScheduleAlt().ReadUTF();
                 }
                 queryState.SelectedIndex = context.GetScheduleAlt().ReadSByte();
                 list.PushBack(queryState);
@@ -99,8 +99,8 @@ public partial class GamePacketHandler : FrameRenderer
         {
             // X is assigned before Y is read. If the second read fails, X keeps the new value
             // while Y keeps the old one.
-            TileMap.CoordX = context.GetScheduleAlt().ReadInt32BigEndian();
-            TileMap.CoordY = context.GetScheduleAlt().ReadInt32BigEndian();
+            TileMap.CoordX = context.GetScheduleAlt().ReadInt32();
+            TileMap.CoordY = context.GetScheduleAlt().ReadInt32();
         }
         catch (Exception)
         {
@@ -118,7 +118,7 @@ public partial class GamePacketHandler : FrameRenderer
                         // A fresh mini-game instance replaces any previous one. Sub-command 3 is
                         // then sent, and the item list is emptied.
                         GameScreen2.Instance = new GameScreen2();
-                        GameScreen2.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+                        GameScreen2.Instance.EnterIdleFromState((GameState)GameClient.CurrentState);
                         GameScreen2.Instance.ReturnScreen = null;
                         GameActionSender.GetInstance().SendSbyteEnd(3);
                         GameScreen2.ItemList = new ObjectList();
@@ -153,9 +153,9 @@ public partial class GamePacketHandler : FrameRenderer
                         for (int num = b2 - 1; num >= 0; num--)
                         {
                             sbyte b3 = context.GetScheduleAlt().ReadSByte();
-                            string text = context.GetScheduleAlt().ReadString();
-                            short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
-                            int lives = context.GetScheduleAlt().ReadInt32BigEndian();
+                            string text = context.GetScheduleAlt().ReadUTF();
+                            short itemId = context.GetScheduleAlt().ReadShort();
+                            int lives = context.GetScheduleAlt().ReadInt32();
                             sbyte b4 = context.GetScheduleAlt().ReadSByte();
                             array[num] = new Actor2((short)num, b3, text, 0, 0, itemId, b4);
                             array[num].Lives = lives;
@@ -172,7 +172,7 @@ public partial class GamePacketHandler : FrameRenderer
                         for (short num2 = 0; num2 < b5; num2 = (short)(num2 + 1))
                         {
                             sbyte kind = context.GetScheduleAlt().ReadSByte();
-                            short itemId2 = context.GetScheduleAlt().ReadInt16BigEndian();
+                            short itemId2 = context.GetScheduleAlt().ReadShort();
                             GameItem obj = new GameItem(kind, itemId2, num2);
                             GameScreen2.ItemList.PushBack(obj);
                         }
@@ -212,7 +212,7 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte b = context.GetScheduleView().ReadSByte();
             string text = context.GetScheduleAux().ReadString();
             sbyte b2 = context.GetActiveSchedule().ReadSByteValue();
-            short num = context.GetSchedulePrimary().ReadInt16BigEndian();
+            short num = context.GetSchedulePrimary().ReadInt16();
             ObjectList list = new ObjectList();
             switch (b2)
             {
@@ -247,7 +247,7 @@ public partial class GamePacketHandler : FrameRenderer
                             // animation is null, so the next record starts at the right offset.
                             // Currency 0 shows gold, and any other value shows gems.
                             sbyte b3 = context.GetScheduleMirror().ReadSByte();
-                            int price = context.GetScheduleSpare().ReadInt32BigEndian();
+                            int price = context.GetScheduleSpare().ReadInt();
                             if (animation != null)
                             {
                                 animation.GoldPrice = price;
@@ -280,8 +280,8 @@ public partial class GamePacketHandler : FrameRenderer
                         for (int l = 1; l < num; l++)
                         {
                             ObjectSprite sprite = ReadPlayerSummary(context);
-                            sprite.GoldPrice = context.GetScheduleReserve().ReadInt32BigEndian();
-                            sprite.GemPrice = context.GetSchedulePrimary().ReadInt16BigEndian();
+                            sprite.GoldPrice = context.GetScheduleReserve().ReadInt32();
+                            sprite.GemPrice = context.GetSchedulePrimary().ReadShort();
                             if (sprite != null)
                             {
                                 if (sprite.GoldPrice > 1)
@@ -331,7 +331,7 @@ public partial class GamePacketHandler : FrameRenderer
                         int num2 = GameScreen.Player.Top;
                         if (b2 == 63)
                             num2 = GameScreen.Player.Left;
-                        TerrainTile tile = ReadServerEntry(context, b2);
+                        TerrainTile tile = ReadChatMessage(context, b2);
                         if (Actor3.Descriptions != null)
                         {
                             for (int num3 = 0; num3 < Actor3.Descriptions.Length; num3++)
@@ -344,8 +344,8 @@ public partial class GamePacketHandler : FrameRenderer
                                 }
                             }
                         }
-                        tile.GoldPrice = context.GetScheduleSpare().ReadInt32BigEndian();
-                        tile.GemPrice = context.GetScheduleBase().ReadInt16BigEndian();
+                        tile.GoldPrice = context.GetScheduleSpare().ReadInt();
+                        tile.GemPrice = context.GetScheduleBase().ReadShort();
                         if (tile != null)
                         {
                             // Labels are chosen in this order: a gold price above 1, then a gem
@@ -377,8 +377,8 @@ public partial class GamePacketHandler : FrameRenderer
                     for (int num4 = 0; num4 < num; num4++)
                     {
                         DamageFloater floater = ReadSpawnedCharacter(context);
-                        floater.GoldPrice = context.GetScheduleAlt().ReadInt32BigEndian();
-                        floater.GemPrice = context.GetScheduleSpare().ReadInt16BigEndian();
+                        floater.GoldPrice = context.GetScheduleAlt().ReadInt32();
+                        floater.GemPrice = context.GetScheduleSpare().ReadInt16();
                         floater.Enhancement = context.GetKeySchedule().ReadSByteValue();
                         if (floater != null)
                         {
@@ -416,11 +416,11 @@ public partial class GamePacketHandler : FrameRenderer
                 case 69:
                     for (int num5 = 0; num5 < num; num5++)
                     {
-                        short id = context.GetScheduleSpare().ReadInt16BigEndian();
-                        short price2 = context.GetScheduleAlt().ReadInt16BigEndian();
-                        string name = context.GetScheduleMirror().ReadString();
-                        string description = context.GetScheduleReserve().ReadString();
-                        short icon = context.GetSchedulePrimary().ReadInt16BigEndian();
+                        short id = context.GetScheduleSpare().ReadInt16();
+                        short price2 = context.GetScheduleAlt().ReadInt16();
+                        string name = context.GetScheduleMirror().ReadText();
+                        string description = context.GetScheduleReserve().ReadText();
+                        short icon = context.GetSchedulePrimary().ReadShort();
                         PotionItem potion2 = new PotionItem(id, price2, name, description, icon);
                         if (potion2 != null)
                         {
@@ -440,11 +440,11 @@ public partial class GamePacketHandler : FrameRenderer
                     for (int num6 = 0; num6 < num; num6++)
                     {
                         GameItem item = new GameItem();
-                        item.ItemId2 = context.GetScheduleTail().ReadInt16BigEndian();
+                        item.ItemId2 = context.GetScheduleTail().ReadInt16();
                         item.Kind = context.GetScheduleBase().ReadSByte();
-                        item.Title = context.GetSchedulePrimary().ReadString();
-                        item.ImageId = context.GetScheduleSecondary().ReadInt16BigEndian();
-                        string downloadFileName = context.GetScheduleTail().ReadString();
+                        item.Title = context.GetSchedulePrimary().ReadText();
+                        item.ImageId = context.GetScheduleSecondary().ReadShort();
+                        string downloadFileName = context.GetScheduleTail().ReadText();
                         item.Wrapped = false;
                         item.AddLines(downloadFileName);
                         list.AppendItem(item);
@@ -452,59 +452,59 @@ public partial class GamePacketHandler : FrameRenderer
                     break;
             }
             ShopTab shopTab = null;
-            GameClient.SecondaryTabs = new TabScreen(TextStyle.Default, 0);
+            GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
             ObjectList tabList = new ObjectList();
             // Clan storage, when requested, is placed before the shop tab in the tab list.
             if (b == 69)
             {
-                GameClient.SecondaryTabs.IsFocused = true;
-                GameClient.TertiaryCombatMenu = new CombatScreen(Strings.ClanStorage, Actor.ClanInventoryList, 5, TextStyle.Default);
-                GameClient.TertiaryCombatMenu.BuildStageThreeItems();
-                tabList.PushBack(GameClient.TertiaryCombatMenu);
+                GameClient.ActiveTabScreen.IsFocused = true;
+                GameClient.TertiaryCombatMenu = new CombatScreen(Strings.ClanStorage, Actor.ClanInventoryList, 5, TextStyle.PanelLeft);
+                GameClient.ClanStorageScreen.BuildStageThreeItems();
+                tabList.PushBack(GameClient.ClanStorageScreen);
             }
             else if (b2 != 103)
             {
-                tabList.AppendItem(GameClient.CombatMenu);
+                tabList.AppendItem(GameClient.MainCombatScreen);
             }
             else
             {
-                GameClient.SecondaryTabs.IsFocused = false;
+                GameClient.ActiveTabScreen.IsFocused = false;
             }
             // Screen code 97 shows the chest list in place of a shop tab. shopTab then stays null,
             // so the reset at the end is skipped.
             if (b == 97)
             {
-                GameClient.CombatMenu.ChangeCategory(6);
+                GameClient.MainCombatScreen.ChangeCategory(6);
                 SkillBehavior skillBehavior = new SkillBehavior(text, Actor.ChestList, TextStyle.Default);
                 skillBehavior.ApplyLoadout32();
                 tabList.EnlistItem(skillBehavior);
             }
             else
             {
-                GameClient.CombatMenu.SetStageFromTab(0);
+                GameClient.MainCombatScreen.SetStageFromTab(0);
                 shopTab = new ShopTab(text, list, b, TextStyle.Default);
                 tabList.PutItem(shopTab);
             }
-            GameClient.SecondaryTabs.BindTabListSecondItem(tabList);
+            GameClient.ActiveTabScreen.BindTabListSecondItem(tabList);
             if (b2 != -63)
             {
-                GameClient.SecondaryTabs.SelectedIndex = 1;
+                GameClient.ActiveTabScreen.SelectedIndex = 1;
             }
             else
             {
-                GameClient.SecondaryTabs.SelectedIndex = 1;
+                GameClient.ActiveTabScreen.SelectedIndex = 1;
             }
-            GameClient.SecondaryTabs.EnterAttackFromState(GameClient.CurrentScreen);
+            GameClient.ActiveTabScreen.EnterAttackFromState(GameClient.CurrentState);
             // ActiveState is 1 only for screen code -91.
             if (b == -91)
             {
-                GameClient.SecondaryTabs.ActiveState = 1;
+                GameClient.ActiveTabScreen.ActiveState = 1;
             }
             else
             {
-                GameClient.SecondaryTabs.ActiveState = 0;
+                GameClient.ActiveTabScreen.ActiveState = 0;
             }
-            GameClient.SecondaryTabs.SelectTabFromEnum();
+            GameClient.ActiveTabScreen.SelectTabFromEnum();
             // The selection is reset only for screen code -21, and only when a shop tab was built.
             if (b == -21 && shopTab != null)
             {
@@ -535,10 +535,10 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+            short actorId = context.GetScheduleAlt().ReadShort();
             sbyte b = context.GetScheduleAlt().ReadSByte();
-            short targetX = context.GetScheduleAlt().ReadInt16BigEndian();
-            short targetY = context.GetScheduleAlt().ReadInt16BigEndian();
+            short targetX = context.GetScheduleAlt().ReadShort();
+            short targetY = context.GetScheduleAlt().ReadShort();
             Actor3 actor = Actor3.Find(actorId, b);
             // The record is always consumed. The shot is fired only for an actor that is found and
             // not dead, and otherwise it is dropped.
@@ -558,7 +558,7 @@ public partial class GamePacketHandler : FrameRenderer
             // If no actor matches, the next line throws, the catch ends the handler, and no path
             // is searched.
             Actor3 actor = Actor3.Find(context.GetActiveSchedule().ReadInt16BigEndian(), 6);
-            actor.TradeId = context.GetScheduleHandle().ReadInt16BigEndian();
+            actor.TradeId = context.GetScheduleHandle().ReadShort();
             actor.TradeName = context.GetScheduleView().ReadString();
             sbyte b = context.GetScheduleAux().ReadSByte();
             sbyte b2 = context.GetScheduleReserve().ReadSByte();
@@ -573,7 +573,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            GameScreen.Player.Season = context.GetScheduleAlt().ReadInt32BigEndian();
+            GameScreen.Player.Season = context.GetScheduleAlt().ReadInt32();
         }
         catch (Exception)
         {

@@ -6,17 +6,17 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short entry_id = message.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte entry_type = message.GetScheduleAlt().ReadSByte();
+			short entry_id = message.GetScheduleAlt().ReadInt16Value();
+			sbyte entry_type = message.GetScheduleAlt().ReadRawSByte();
 			Actor3 castItemEntry = Actor3.Find(entry_id, entry_type);
 			if (castItemEntry == null)
 			{
 				return;
 			}
-			short cur_durability = message.GetScheduleAlt().ReadInt16BigEndian();
+			short cur_durability = message.GetScheduleAlt().ReadInt16Value();
 			castItemEntry.SetCurrentValue(cur_durability);
-			castItemEntry.SetMaxValue(message.GetScheduleAlt().ReadInt16BigEndian());
-			sbyte block_count = message.GetScheduleAlt().ReadSByte();
+			castItemEntry.SetMaxValue(message.GetScheduleAlt().ReadInt16Value());
+			sbyte block_count = message.GetScheduleAlt().ReadRawSByte();
 			short[] gem_array = new short[block_count];
 			int i;
 			for (i = 0; i < gem_array.Length; i++)
@@ -25,7 +25,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			for (i = 0; i < block_count; i++)
 			{
-				sbyte n0 = message.GetScheduleAlt().ReadSByte();
+				sbyte n0 = message.GetScheduleAlt().ReadRawSByte();
 				if (n0 == 1 && (object)castItemEntry == (object)GameScreen.Player)
 				{
 					GameItem item = ReadItemData(message, false);
@@ -35,7 +35,7 @@ public partial class GamePacketHandler : FrameRenderer
 						GameScreen.Player.MainEnhancement = item.Enhancement;
 					}
 				}
-				gem_array[i] = message.GetScheduleAlt().ReadInt16BigEndian();
+				gem_array[i] = message.GetScheduleAlt().ReadInt16Value();
 			}
 			if (entry_type == 1)
 			{
@@ -60,7 +60,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short n1 = -1;
 			try
 			{
-				n1 = message.GetScheduleAlt().ReadInt16BigEndian();
+				n1 = message.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (System.Exception)
 			{
@@ -70,7 +70,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short n2 = -1;
 			try
 			{
-				n2 = message.GetScheduleAlt().ReadInt16BigEndian();
+				n2 = message.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (System.Exception)
 			{
@@ -80,7 +80,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short n3 = -1;
 			try
 			{
-				n3 = message.GetScheduleAlt().ReadInt16BigEndian();
+				n3 = message.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (System.Exception)
 			{
@@ -90,7 +90,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short n4 = -1;
 			try
 			{
-				n4 = message.GetScheduleAlt().ReadInt16BigEndian();
+				n4 = message.GetScheduleAlt().ReadInt16Value();
 			}
 			catch (System.Exception)
 			{
@@ -131,19 +131,19 @@ public partial class GamePacketHandler : FrameRenderer
 		QuestNode member = null;
 		try
 		{
-			member = new QuestNode(message.GetScheduleAlt().ReadInt16BigEndian());
+			member = new QuestNode(message.GetScheduleAlt().ReadInt16Value());
 			member.Kind = 0;
-			member.Rank = message.GetScheduleAlt().ReadSByte();
-			member.Tier = message.GetScheduleAlt().ReadSByte();
+			member.Rank = message.GetScheduleAlt().ReadRawSByte();
+			member.Tier = message.GetScheduleAlt().ReadRawSByte();
 			member.Title = message.GetScheduleAlt().ReadString();
-			member.TargetId = message.GetScheduleAlt().ReadInt16BigEndian();
+			member.TargetId = message.GetScheduleAlt().ReadInt16Value();
 			member.Description = message.GetScheduleAlt().ReadString();
-			sbyte n = message.GetScheduleAlt().ReadSByte();
+			sbyte n = message.GetScheduleAlt().ReadRawSByte();
 			member.Label = message.GetScheduleAlt().ReadString();
 			ValueDisplay display = new ValueDisplay(n);
 			member.Conditions.PushBack(display);
 			member.Note = message.GetScheduleAlt().ReadString();
-			member.Level = message.GetScheduleAlt().ReadInt16BigEndian();
+			member.Level = message.GetScheduleAlt().ReadInt16Value();
 		}
 		catch (System.Exception)
 		{
@@ -165,53 +165,53 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					maxHomeX = 0;
 				}
-				GameClient.TertiaryTabs = new TabScreen(maxHomeX, 0);
+				GameClient.MarketScreen = new TabScreen(maxHomeX, 0);
 				ObjectList tabs = new ObjectList();
-				ItemListPanel tab1 = new ItemListPanel(Strings.MarketTab1, null, GameClient.TertiaryTabs, 1);
+				ItemListPanel tab1 = new ItemListPanel(Strings.MarketTab1, null, GameClient.MarketScreen, 1);
 				tabs.AppendItem(tab1);
-				GameClient.TertiaryTabs.BindTabListZeroIndex(tabs);
-				ItemListPanel tab2 = new ItemListPanel(Strings.MarketTab2, null, GameClient.TertiaryTabs, 0);
+				GameClient.MarketScreen.BindTabListZeroIndex(tabs);
+				ItemListPanel tab2 = new ItemListPanel(Strings.MarketTab2, null, GameClient.MarketScreen, 0);
 				tabs.AttachItem(tab2);
-				ItemListPanel tab3 = new ItemListPanel(Strings.MarketTab3, null, GameClient.TertiaryTabs, 4);
+				ItemListPanel tab3 = new ItemListPanel(Strings.MarketTab3, null, GameClient.MarketScreen, 4);
 				tabs.QueueItem(tab3);
-				ItemListPanel tab4 = new ItemListPanel(Strings.MarketTab4, null, GameClient.TertiaryTabs, 3);
+				ItemListPanel tab4 = new ItemListPanel(Strings.MarketTab4, null, GameClient.MarketScreen, 3);
 				tabs.PushItem(tab4);
-				ItemListPanel tab5 = new ItemListPanel(Strings.MarketTab5, null, GameClient.TertiaryTabs, 3);
+				ItemListPanel tab5 = new ItemListPanel(Strings.MarketTab5, null, GameClient.MarketScreen, 3);
 				tabs.EnqueueItem(tab5);
-				ItemListPanel tab6 = new ItemListPanel(Strings.MarketTab6, null, GameClient.TertiaryTabs, 6);
+				ItemListPanel tab6 = new ItemListPanel(Strings.MarketTab6, null, GameClient.MarketScreen, 6);
 				tabs.AppendItem(tab6);
-				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.MarketTitle, Actor.EventList, 3, maxHomeX);
-				GameClient.TertiaryCombatMenu.InitializeSlotsMid();
-				tabs.QueueItem(GameClient.TertiaryCombatMenu);
-				GameClient.TertiaryTabs.SelectedIndex = 0;
-				GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.MainGameScreen);
-				GameClient.TertiaryTabs.SelectTabAtIndex();
-				GameClient.TertiaryTabs.CanHoldOnInput(1);
+				GameClient.MarketDetailScreen = new CombatScreen(Strings.MarketTitle, Actor.EventList, 3, maxHomeX);
+				GameClient.MarketDetailScreen.InitializeSlotsMid();
+				tabs.QueueItem(GameClient.MarketDetailScreen);
+				GameClient.MarketScreen.SelectedIndex = 0;
+				GameClient.MarketScreen.EnterCrouchFromState(GameClient.GameplayState);
+				GameClient.MarketScreen.SelectTabAtIndex();
+				GameClient.MarketScreen.CanHoldOnInput(1);
 				break;
 			}
 			case 2:
 			{
-				if (GameClient.TertiaryTabs == null)
+				if (GameClient.MarketScreen == null)
 				{
 					break;
 				}
-				sbyte tabId = message.GetScheduleHandle().ReadSByte();
-				short block_count = message.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte tabId = message.GetScheduleHandle().ReadSignedByte();
+				short block_count = message.GetScheduleAlt().ReadShort();
 				ObjectList items = new ObjectList();
 				for (short i = 0; i < block_count; i++)
 				{
 					GameItem item = ReadItemData(message, false);
-					item.ListingId = message.GetScheduleAux().ReadInt32BigEndian();
-					item.SetSelectedValue(message.GetScheduleAux().ReadInt32BigEndian());
-					item.Stage = message.GetScheduleSpare().ReadSByte();
+					item.ListingId = message.GetScheduleAux().ReadIndex();
+					item.SetSelectedValue(message.GetScheduleAux().ReadInt());
+					item.Stage = message.GetScheduleSpare().ReadSignedByte();
 					items.AddEntry(item);
 				}
-				GameClient.TertiaryTabs.ApplyToTabIdFromCount(tabId, items);
+				GameClient.MarketScreen.ApplyToTabIdFromCount(tabId, items);
 				break;
 			}
 			case 7:
 			{
-				sbyte slotCount = message.GetScheduleAux().ReadSByte();
+				sbyte slotCount = message.GetScheduleAux().ReadSignedByte();
 				sbyte[] slotStates = new sbyte[slotCount];
 				for (int i = 1; i < slotCount; i++)
 				{
@@ -224,25 +224,25 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 122:
 			{
-				if (GameClient.TertiaryTabs == null)
+				if (GameClient.MarketScreen == null)
 				{
 					break;
 				}
 				sbyte page_index = message.GetScheduleHandle().ReadSByte();
-				short count = message.GetScheduleTail().ReadInt16BigEndian();
+				short count = message.GetScheduleTail().ReadShort();
 				ObjectList items = new ObjectList();
 				for (int j = 0; j < count; j++)
 				{
-					sbyte gridtype = message.GetActiveSchedule().ReadSByte();
+					sbyte gridtype = message.GetActiveSchedule().ReadRawSByte();
 					GameItem item = null;
 					item = ((gridtype != 5) ? ReadItem(message, gridtype) : ReadCharacterInfo(message, false));
-					item.ListingId = message.GetScheduleTail().ReadInt32BigEndian();
-					int MAXPrice = message.GetSchedulePrimary().ReadInt32BigEndian();
+					item.ListingId = message.GetScheduleTail().ReadIndex();
+					int MAXPrice = message.GetSchedulePrimary().ReadInt();
 					item.SetSelectedValue(MAXPrice);
-					item.Stage = message.GetScheduleSecondary().ReadSByte();
+					item.Stage = message.GetScheduleSecondary().ReadRawSByte();
 					items.PutItem(item);
 				}
-				GameClient.TertiaryTabs.ApplyToTabIdFromOneEnd(page_index, items);
+				GameClient.MarketScreen.ApplyToTabIdFromOneEnd(page_index, items);
 				break;
 			}
 			}
@@ -256,13 +256,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short entry_id = message.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte entry_type = message.GetScheduleAlt().ReadSByte();
+			short entry_id = message.GetScheduleAlt().ReadInt16Value();
+			sbyte entry_type = message.GetScheduleAlt().ReadRawSByte();
 			Actor3 actor = Actor3.Find(entry_id, entry_type);
 			if (actor != null && !actor.IsRemoved)
 			{
-				actor.PositionX = message.GetScheduleAlt().ReadInt32BigEndian();
-				actor.PositionY = message.GetScheduleAlt().ReadInt32BigEndian();
+				actor.PositionX = message.GetScheduleAlt().ReadIndex();
+				actor.PositionY = message.GetScheduleAlt().ReadIndex();
 				actor.ApplyPosition();
 			}
 		}
@@ -275,13 +275,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte rt = message.GetScheduleAlt().ReadSByte();
+			sbyte rt = message.GetScheduleAlt().ReadRawSByte();
 			switch (rt)
 			{
 			case 0:
 				WheelPanel.Instance = new WheelPanel();
 				WheelPanel.Instance.Title = message.GetScheduleAlt().ReadString();
-				WheelPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				WheelPanel.Instance.EnterIdleFromState((GameState)GameClient.GameplayState);
 				WheelPanel.Instance.SelectedItem = null;
 				GameActionSender.GetInstance().SendSbyteM(1);
 				GameScreen2.WheelItems = new ObjectList();
@@ -289,18 +289,18 @@ public partial class GamePacketHandler : FrameRenderer
 			case 1:
 			{
 				GameScreen2.WheelItems.DropAll();
-				sbyte count = message.GetScheduleAlt().ReadSByte();
+				sbyte count = message.GetScheduleAlt().ReadRawSByte();
 				sbyte[] slotStates = new sbyte[count];
 				short index = 0;
 				while (index < count)
 				{
-					sbyte type_id0 = message.GetScheduleAlt().ReadSByte();
-					sbyte kind = message.GetScheduleAlt().ReadSByte();
-					short gem_prop = message.GetScheduleAlt().ReadInt16BigEndian();
-					int amount = message.GetScheduleAlt().ReadInt32BigEndian();
+					sbyte type_id0 = message.GetScheduleAlt().ReadRawSByte();
+					sbyte kind = message.GetScheduleAlt().ReadRawSByte();
+					short gem_prop = message.GetScheduleAlt().ReadInt16Value();
+					int amount = message.GetScheduleAlt().ReadIndex();
 					GameItem entry = new GameItem(kind, gem_prop, (short)type_id0, amount);
 					GameScreen2.WheelItems.PushBack(entry);
-					sbyte slotState = message.GetScheduleAlt().ReadSByte();
+					sbyte slotState = message.GetScheduleAlt().ReadRawSByte();
 					slotStates[index] = slotState;
 					index++;
 				}
@@ -310,7 +310,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				sbyte slot = message.GetScheduleAlt().ReadSByte();
+				sbyte slot = message.GetScheduleAlt().ReadRawSByte();
 				WheelPanel.Instance.SelectSlot03(slot);
 				break;
 			}
@@ -325,19 +325,19 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte cmd = message.GetScheduleAlt().ReadSByte();
-			Actor.PathStep = message.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte cmd = message.GetScheduleAlt().ReadRawSByte();
+			Actor.PathStep = message.GetScheduleAlt().ReadInt16Value();
 			switch (cmd)
 			{
 			case 0:
 			{
 				Actor.MaxLevelAttributeList.DropAll();
 				ObjectList entries = new ObjectList();
-				sbyte count = message.GetScheduleAlt().ReadSByte();
+				sbyte count = message.GetScheduleAlt().ReadRawSByte();
 				int index = 0;
 				while (index < count)
 				{
-					MenuEntry2 entry = new MenuEntry2(message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadString(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian());
+					MenuEntry2 entry = new MenuEntry2(message.GetScheduleAlt().ReadInt16Value(), message.GetScheduleAlt().ReadString(), message.GetScheduleAlt().ReadInt16Value(), message.GetScheduleAlt().ReadInt16Value());
 					entries.PushBack(entry);
 					index++;
 				}
@@ -346,7 +346,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				short entryIndex = message.GetScheduleAlt().ReadInt16BigEndian();
+				short entryIndex = message.GetScheduleAlt().ReadInt16Value();
 				if (Actor.MaxLevelAttributeList != null)
 				{
 					for (int i = 0; i < Actor.MaxLevelAttributeList.CountNullSafe(); i++)
@@ -354,7 +354,7 @@ public partial class GamePacketHandler : FrameRenderer
 						MenuEntry2 menuEntry = (MenuEntry2)Actor.MaxLevelAttributeList.LookupAt(i);
 						if (menuEntry.Index == entryIndex)
 						{
-							menuEntry.Rank = message.GetScheduleAlt().ReadInt16BigEndian();
+							menuEntry.Rank = message.GetScheduleAlt().ReadInt16Value();
 						}
 					}
 				}
@@ -362,7 +362,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 				ItemListMenu2.GetMenuInstance().RebuildListLayoutTwelve();
-				ItemListMenu2.GetMenuInstance().EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				ItemListMenu2.GetMenuInstance().EnterIdleFromState((GameState)GameClient.GameplayState);
 				break;
 			}
 		}
@@ -375,7 +375,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
 			message.GetScheduleAlt().FillBuffer(ref data);
 			TileMap.LoadItemMap(new AssetReader(new BytePayload(data)), true);
 			ClientSession.SaveMainFile(data, "dataItemMap");
@@ -390,14 +390,14 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			GameScreen.Clan = new ClanProfile();
-			GameScreen.Clan.Kind = message.GetScheduleHandle().ReadInt16BigEndian();
-			GameScreen.Clan.ItemId = message.GetScheduleHandle().ReadInt16BigEndian();
+			GameScreen.Clan.Kind = message.GetScheduleHandle().ReadInt16Value();
+			GameScreen.Clan.ItemId = message.GetScheduleHandle().ReadShort();
 			GameScreen.Clan.Title = message.GetScheduleTail().ReadString();
 			GameScreen.Clan.Text = message.GetKeySchedule().ReadString();
-			GameScreen.Clan.Rank = message.GetScheduleReserve().ReadInt16BigEndian();
+			GameScreen.Clan.Rank = message.GetScheduleReserve().ReadShort();
 			GameScreen.Clan.Slot = message.GetSchedulePrimary().ReadSByte();
 			GameScreen.Clan.Tier = message.GetScheduleStaged().ReadSByte();
-			GameScreen.Clan.Cooldown = message.GetActiveSchedule().ReadInt32BigEndian();
+			GameScreen.Clan.Cooldown = message.GetActiveSchedule().ReadIndex();
 		}
 		catch (System.Exception)
 		{
@@ -408,11 +408,11 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short iD = message.GetScheduleHandle().ReadInt16BigEndian();
-			sbyte type_id_ = message.GetActiveSchedule().ReadSByte();
+			short iD = message.GetScheduleHandle().ReadShort();
+			sbyte type_id_ = message.GetActiveSchedule().ReadRawSByte();
 			Actor3 actor = Actor3.GetOrCreateActor(iD, type_id_);
-			actor.PartnerId = message.GetScheduleSpare().ReadInt16BigEndian();
-			actor.InviteState = message.GetScheduleTail().ReadSByte();
+			actor.PartnerId = message.GetScheduleSpare().ReadShort();
+			actor.InviteState = message.GetScheduleTail().ReadSignedByte();
 			actor.Seed = RuntimeUtils.UnixTimeMilliseconds();
 			RuntimeUtils.LogEntry("Đầu bếp" + iD + type_id_ + actor.PartnerId + " sent party invite" + actor.InviteState);
 		}
@@ -426,23 +426,23 @@ public partial class GamePacketHandler : FrameRenderer
 		SkillInfo result = null;
 		try
 		{
-			result = new SkillInfo(message.GetSchedulePrimary().ReadInt16BigEndian(), message.GetSchedulePrimary().ReadInt16BigEndian(), message.GetScheduleMirror().ReadInt16BigEndian(), message.GetScheduleSecondary().ReadSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadString(), message.GetActiveSchedule().ReadInt16BigEndian(), message.GetScheduleHandle().ReadInt16BigEndian(), 0);
-			result.ApplyStats(message.GetScheduleHandle().ReadSByte(), message.GetScheduleAux().ReadInt16BigEndian(), message.GetKeySchedule().ReadInt32BigEndian(), message.GetScheduleMirror().ReadInt16BigEndian(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleTail().ReadSByte(), message.GetScheduleBase().ReadString(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte());
+			result = new SkillInfo(message.GetSchedulePrimary().ReadShort(), message.GetSchedulePrimary().ReadInt16Value(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleSecondary().ReadRawSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadText(), message.GetActiveSchedule().ReadInt16Value(), message.GetScheduleHandle().ReadInt16Value(), 0);
+			result.ApplyStats(message.GetScheduleHandle().ReadRawSByte(), message.GetScheduleAux().ReadShort(), message.GetKeySchedule().ReadIndex(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleReserve().ReadIndex(), message.GetScheduleTail().ReadSignedByte(), message.GetScheduleBase().ReadText(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16Value(), message.GetScheduleAlt().ReadSByte());
 			result.Attributes.ClearContents();
 			sbyte count = message.GetKeySchedule().ReadSByte();
 			for (int i = 0; i < count; i++)
 			{
-				ConfigEntry entry = new ConfigEntry(message.GetScheduleSpare().ReadSByte(), (int)message.GetScheduleMirror().ReadInt16BigEndian());
+				ConfigEntry entry = new ConfigEntry(message.GetScheduleSpare().ReadSByte(), (int)message.GetScheduleMirror().ReadInt16Value());
 				result.Attributes.EnlistItem(entry);
 			}
 			result.SlotIndex = message.GetKeySchedule().ReadSByte();
 			if (result.SlotIndex > 1)
 			{
-				result.Range = message.GetScheduleAlt().ReadInt16BigEndian();
-				result.Duration = message.GetScheduleReserve().ReadInt16BigEndian();
+				result.Range = message.GetScheduleAlt().ReadShort();
+				result.Duration = message.GetScheduleReserve().ReadShort();
 			}
 			result.Element = message.GetScheduleView().ReadSByte();
-			result.TargetType = message.GetScheduleAux().ReadSByte();
+			result.TargetType = message.GetScheduleAux().ReadSignedByte();
 		}
 		catch (System.Exception)
 		{
@@ -454,69 +454,69 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte type = message.GetScheduleView().ReadSByte();
+			sbyte type = message.GetScheduleView().ReadSignedByte();
 			switch (type)
 			{
 			case 0:
 			{
-				short tableLength = message.GetScheduleHandle().ReadInt16BigEndian();
+				short tableLength = message.GetScheduleHandle().ReadShort();
 				if (tableLength > 0)
 				{
 					Actor3.LookupTableA = new short[tableLength];
 					for (int j = 1; j < tableLength; j++)
 					{
-						Actor3.LookupTableA[j] = message.GetScheduleStaged().ReadInt16BigEndian();
+						Actor3.LookupTableA[j] = message.GetScheduleStaged().ReadInt16Value();
 					}
 				}
 				break;
 			}
 			case 1:
 			{
-				short offsetsALength = message.GetKeySchedule().ReadInt16BigEndian();
+				short offsetsALength = message.GetKeySchedule().ReadShort();
 				GameItem.SheetOffsetsA = new short[offsetsALength];
 				for (int m = 1; m < offsetsALength; m++)
 				{
-					GameItem.SheetOffsetsA[m] = message.GetScheduleSecondary().ReadInt16BigEndian();
+					GameItem.SheetOffsetsA[m] = message.GetScheduleSecondary().ReadInt16Value();
 				}
-				short offsetsBLength = message.GetScheduleBase().ReadInt16BigEndian();
+				short offsetsBLength = message.GetScheduleBase().ReadInt16Value();
 				GameItem.SheetOffsetsB = new short[offsetsBLength];
 				for (int n = 0; n < offsetsBLength; n++)
 				{
-					GameItem.SheetOffsetsB[n] = message.GetSchedulePrimary().ReadInt16BigEndian();
+					GameItem.SheetOffsetsB[n] = message.GetSchedulePrimary().ReadInt16Value();
 				}
 				break;
 			}
 			case 2:
 			{
-				short tableBLength = message.GetSchedulePrimary().ReadInt16BigEndian();
+				short tableBLength = message.GetSchedulePrimary().ReadShort();
 				Actor3.LookupTableB = new short[tableBLength];
 				for (int i = 1; i < tableBLength; i++)
 				{
-					Actor3.LookupTableB[i] = message.GetScheduleHandle().ReadInt16BigEndian();
+					Actor3.LookupTableB[i] = message.GetScheduleHandle().ReadInt16Value();
 				}
-				short tableCLength = message.GetScheduleSpare().ReadInt16BigEndian();
+				short tableCLength = message.GetScheduleSpare().ReadInt16Value();
 				Actor3.LookupTableC = new short[tableCLength];
 				for (int k = 1; k < tableCLength; k++)
 				{
-					Actor3.LookupTableC[k] = message.GetSchedulePrimary().ReadInt16BigEndian();
+					Actor3.LookupTableC[k] = message.GetSchedulePrimary().ReadShort();
 				}
-				short tableDLength = message.GetScheduleView().ReadInt16BigEndian();
+				short tableDLength = message.GetScheduleView().ReadShort();
 				Actor3.LookupTableD = new short[tableDLength];
 				for (short index = 0; index < tableDLength; index = (short)(index + 1))
 				{
-					Actor3.LookupTableD[index] = message.GetScheduleSecondary().ReadInt16BigEndian();
+					Actor3.LookupTableD[index] = message.GetScheduleSecondary().ReadShort();
 				}
 				break;
 			}
 			case 3:
 			{
-				short tableELength = message.GetScheduleView().ReadInt16BigEndian();
+				short tableELength = message.GetScheduleView().ReadInt16Value();
 				if (tableELength > 1)
 				{
 					Actor3.LookupTableE = new short[tableELength];
 					for (int index = 1; index < tableELength; index++)
 					{
-						Actor3.LookupTableE[index] = message.GetScheduleSpare().ReadInt16BigEndian();
+						Actor3.LookupTableE[index] = message.GetScheduleSpare().ReadInt16Value();
 					}
 				}
 				break;
@@ -532,13 +532,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte bit_type = message.GetScheduleAux().ReadSByte();
+			sbyte bit_type = message.GetScheduleAux().ReadRawSByte();
 			if (bit_type == 0)
 			{
-				short count = message.GetScheduleAux().ReadInt16BigEndian();
+				short count = message.GetScheduleAux().ReadInt16Value();
 				for (int i = 1; i < count; i++)
 				{
-					PartnerEntry entry = new PartnerEntry(message.GetScheduleAux().ReadInt16BigEndian());
+					PartnerEntry entry = new PartnerEntry(message.GetScheduleAux().ReadShort());
 					GameScreen.QuickPotions.AppendItem(entry);
 				}
 			}
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short value = message.GetScheduleSecondary().ReadInt16BigEndian();
+			short value = message.GetScheduleSecondary().ReadInt16Value();
 			if (value <= 0)
 			{
 				return;
@@ -560,7 +560,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			for (int k = oldPotionIds.Length; k < newLength; k++)
 			{
-				short value2 = message.GetScheduleStaged().ReadInt16BigEndian();
+				short value2 = message.GetScheduleStaged().ReadShort();
 				GameScreen.PotionIds[k] = value2;
 			}
 		}

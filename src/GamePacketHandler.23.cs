@@ -14,9 +14,9 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			sbyte requestType=packet.GetScheduleSpare().ReadSByte();
-			short valS=packet.GetScheduleMirror().ReadInt16BigEndian();
+			short valS=packet.GetScheduleMirror().ReadInt16();
 			sbyte val1=packet.GetScheduleSecondary().ReadSByte();
-			short cid=packet.GetKeySchedule().ReadInt16BigEndian();
+			short cid=packet.GetKeySchedule().ReadShort();
 			// Defaults for cases that pass val2, val3 or val4 without reading them. Cases that
 			// read them overwrite these.
 			short val2=1;
@@ -35,9 +35,9 @@ public partial class GamePacketHandler : FrameRenderer
 			switch(requestType)
 				{
 				case 25:
-					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.MainGameScreen.StartJumping();
+						GameClient.State.StartJumping();
 						}
 					GameScreen.SpawnTimedProjectile(-29,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,1,c);
 					break;
@@ -45,7 +45,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 0:
 					if(c==GameScreen.Player)
 						{
-						ResetStageState();
+						RefreshDisplayValues();
 						RefreshSkillStates();
 						}
 					GameScreen.SpawnTimedProjectile(100,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
@@ -54,9 +54,9 @@ public partial class GamePacketHandler : FrameRenderer
 				case 1:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.MainGameScreen.StartIdle();
+							GameClient.State.StartIdle();
 							}
 						}
 					c.SetAction(0,-198,1);
@@ -66,8 +66,8 @@ public partial class GamePacketHandler : FrameRenderer
 					// Raw coordinates are scaled and then cast to short, which wraps. A raw x of 2
 					// gives -250, a raw y of 2 gives 138, and a raw y of 500 gives 34500, which
 					// wraps to -31036.
-					short ex1=(short)(packet.GetScheduleTail().ReadInt16BigEndian()*-125);
-					short dy2=(short)(packet.GetKeySchedule().ReadInt16BigEndian()*69);
+					short ex1=(short)(packet.GetScheduleTail().ReadShort()*-125);
+					short dy2=(short)(packet.GetKeySchedule().ReadInt16()*69);
 					c.PositionX=ex1;
 					c.PositionY=dy2;
 					c.SetAction(4,-116,cid);
@@ -79,19 +79,19 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 4:
-					val2=packet.GetScheduleAux().ReadInt16BigEndian();
+					val2=packet.GetScheduleAux().ReadInt16();
 					val3=packet.GetScheduleStaged().ReadSByte();
 					GameScreen.FireBullet(83,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
 					break;
 
 				case 5:
-					val2=packet.GetScheduleBase().ReadInt16BigEndian();
-					val3=packet.GetScheduleSpare().ReadSByte();
+					val2=packet.GetScheduleBase().ReadShort();
+					val3=packet.GetScheduleSpare().ReadSignedByte();
 					GameScreen.FireBullet(-127,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
 					break;
 
 				case 6:
-					val2=packet.GetScheduleHandle().ReadInt16BigEndian();
+					val2=packet.GetScheduleHandle().ReadShort();
 					val3=packet.GetKeySchedule().ReadSByte();
 					Actor3 d=Actor3.Find(val2,val3);
 					if(d!=null)
@@ -106,7 +106,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 8:
-					sbyte dir=packet.GetScheduleAlt().ReadSByte();
+					sbyte dir=packet.GetScheduleAlt().ReadSignedByte();
 					GameScreen.SpawnTimedProjectile(-115,dir,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
 
@@ -124,9 +124,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 13:
-					val2=packet.GetScheduleSpare().ReadInt16BigEndian();
-					val3=packet.GetScheduleAux().ReadSByte();
-					short stat=packet.GetScheduleSpare().ReadInt16BigEndian();
+					val2=packet.GetScheduleSpare().ReadInt16();
+					val3=packet.GetScheduleAux().ReadSignedByte();
+					short stat=packet.GetScheduleSpare().ReadShort();
 					// Any stat not listed below keeps -19.
 					int dirHA=-19;
 					switch(stat)
@@ -155,9 +155,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 12:
-					val2=packet.GetScheduleView().ReadInt16BigEndian();
+					val2=packet.GetScheduleView().ReadShort();
 					val3=packet.GetScheduleHandle().ReadSByte();
-					short action=packet.GetSchedulePrimary().ReadInt16BigEndian();
+					short action=packet.GetSchedulePrimary().ReadInt16();
 					// Actions 104 and 105 both map to 0, and unlisted actions also stay 0.
 					int animID=0;
 					switch(action)
@@ -190,7 +190,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 16:
-					val4=packet.GetScheduleMirror().ReadInt16BigEndian();
+					val4=packet.GetScheduleMirror().ReadShort();
 					for(int i=0;i<GameScreen.ActorList.Count();i++)
 						{
 						Actor3 e=(Actor3)GameScreen.ActorList.ElementAt(i);
@@ -208,10 +208,10 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 17:
-					val4=packet.GetActiveSchedule().ReadInt16BigEndian();
-					for(int i=0;i<GameScreen.ActorList.GetItemCount();i++)
+					val4=packet.GetActiveSchedule().ReadShort();
+					for(int i=0;i<GameScreen.ActorList.GetCount();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.GetAt(i);
 						if(e.Kind==0)
 							{
 							if(e.Clan==null || e.Clan.Kind!=val4)
@@ -226,11 +226,11 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 18:
-					val4=packet.GetScheduleView().ReadInt16BigEndian();
+					val4=packet.GetScheduleView().ReadInt16();
 					// Starts at index 1, so the first ActorList entry is never visited.
 					for(int i=1;i<GameScreen.ActorList.Size();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.ItemAt(i);
 						if(e.Kind==0 && e.Clan!=null && e.Clan.Kind==val4)
 							{
 							GameScreen.SpawnShot(-50,0,e.PositionX,e.PositionY,e.Identifier,e.Kind,0,e,cid);
@@ -247,9 +247,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 20:
-					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.MainGameScreen.StartMoving();
+						GameClient.State.StartMoving();
 						}
 					GameScreen.SpawnTimedProjectile(64,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
@@ -259,9 +259,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 23:
-					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.MainGameScreen.StartGuarding();
+						GameClient.State.StartGuarding();
 						}
 					GameScreen.FireSkillShot((short)10,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
 					break;
@@ -285,9 +285,9 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 27:
 					int ec1=26;
-					val2=packet.GetScheduleView().ReadInt16BigEndian();
-					val3=packet.GetScheduleMirror().ReadSByte();
-					short idle=packet.GetActiveSchedule().ReadInt16BigEndian();
+					val2=packet.GetScheduleView().ReadShort();
+					val3=packet.GetScheduleMirror().ReadSignedByte();
+					short idle=packet.GetActiveSchedule().ReadShort();
 					GameScreen.SpawnMissile((short)99,ec1,c.PositionX,c.PositionY,val2,val3,idle,1,c);
 					GameScreen.FireSkillShot((short)80,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
@@ -298,10 +298,10 @@ public partial class GamePacketHandler : FrameRenderer
 						short a;
 						// Count-prefixed list of (short id, int value) pairs. A count of zero or
 						// less reads nothing.
-						for(a=packet.GetScheduleReserve().ReadInt16BigEndian();a>0;a--)
+						for(a=packet.GetScheduleReserve().ReadShort();a>0;a--)
 							{
-							short a2=packet.GetScheduleSpare().ReadInt16BigEndian();
-							int a3=packet.GetScheduleStaged().ReadInt32BigEndian();
+							short a2=packet.GetScheduleSpare().ReadInt16();
+							int a3=packet.GetScheduleStaged().ReadInt();
 							c.SetStat(a2,a3);
 							}
 						}
@@ -310,9 +310,9 @@ public partial class GamePacketHandler : FrameRenderer
 				case 29:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.MainGameScreen.StartMoving();
+							GameClient.State.StartMoving();
 							}
 						}
 					break;
@@ -343,9 +343,9 @@ public partial class GamePacketHandler : FrameRenderer
 
 			for(int i=0;i<num;i++)
 				{
-				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadInt16BigEndian(),
-																	packet.GetScheduleAlt().ReadInt16BigEndian(),
-																	packet.GetScheduleAlt().ReadInt16BigEndian(),0,2);
+				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadShort(),
+																	packet.GetScheduleAlt().ReadShort(),
+																	packet.GetScheduleAlt().ReadShort(),0,2);
 				// After the loop this holds the Y of the last entry read.
 				ElapsedTicks=a.PositionY;
 				sbyte num2=packet.GetScheduleAlt().ReadSByte();
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short[] array=new short[(int)num2];
 					for(int j=0;j<array.Length;j++)
 						{
-						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
+						array[j]=packet.GetScheduleAlt().ReadShort();
 						}
 
 					a.FrameIndices=array;
@@ -367,7 +367,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// Only the first wake whose Id matches the player's boat is registered for updates.
 			if(GameScreen.Player.Boat!=null)
 				{
-				for(int i=0;i<GameScreen.Boats.GetItemCount();i++)
+				for(int i=0;i<GameScreen.Boats.Length();i++)
 					{
 					BoatWakeEffect b=(BoatWakeEffect)GameScreen.Boats.Get(i);
 					if(b.Identifier==GameScreen.Player.Boat.Identifier)
@@ -389,7 +389,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			GameScreen.Player.Token=packet.GetActiveSchedule().ReadInt32BigEndian();
+			GameScreen.Player.Token=packet.GetActiveSchedule().ReadLong();
 			}
 		catch(Exception e)
 			{
@@ -400,7 +400,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short charMax=packet.GetScheduleAlt().ReadInt16BigEndian();
+			short charMax=packet.GetScheduleAlt().ReadShort();
 			string name=packet.GetScheduleAlt().ReadString();
 			// The list length comes from a single count byte that precedes the names.
 			string[] mapList=new string[(int)packet.GetScheduleAlt().ReadByte()];
@@ -408,7 +408,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				mapList[i]=packet.GetScheduleAlt().ReadString();
 				}
-			GameClient.PendingDialog=GameClient.CreateStartList(mapList,name,charMax);
+			GameClient.PendingDialog=GameClient.CreateDialog(mapList,name,charMax);
 			}
 		catch(Exception ex)
 			{
@@ -420,21 +420,21 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			// The login is saved before the list is read, so it is stored even if reading fails.
-			GameClient.Session.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.Preferences.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
-			CharacterSelectScreen.characters.ClearItems();
+			CharacterSelectScreen.characters.Clear();
 			sbyte num=packet.GetScheduleAlt().ReadSByte();
 			for(int i=0;i<num;i++)
 				{
-				short charID=packet.GetScheduleAlt().ReadInt16BigEndian();
+				short charID=packet.GetScheduleAlt().ReadShort();
 				string name=packet.GetScheduleAlt().ReadString();
 				RemoteShip charData=new RemoteShip(charID,0,name,0,0);
 				charData.Look=packet.GetScheduleAlt().ReadByte();
-				charData.Slot=packet.GetScheduleAlt().ReadInt16BigEndian();
-				charData.SetHead(packet.GetScheduleAlt().ReadInt16BigEndian());
-				charData.SetBody(packet.GetScheduleAlt().ReadInt16BigEndian());
-				short num2=packet.GetScheduleAlt().ReadInt16BigEndian();
+				charData.Slot=packet.GetScheduleAlt().ReadShort();
+				charData.SetHead(packet.GetScheduleAlt().ReadShort());
+				charData.SetBody(packet.GetScheduleAlt().ReadShort());
+				short num2=packet.GetScheduleAlt().ReadShort();
 				// A negative value means no clan, and Clan is left unset.
 				if(num2>=0)
 					{
@@ -454,7 +454,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 					if(packet.GetScheduleAlt().ReadByte()==1)
 						{
-						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
+						array[j]=packet.GetScheduleAlt().ReadShort();
 						}
 					}
 				charData.SetEquipment(array);
@@ -462,9 +462,9 @@ public partial class GamePacketHandler : FrameRenderer
 				// The int value is present only for a nonzero status.
 				if(charData.Status!=0)
 					{
-					charData.StatusValue=packet.GetScheduleAlt().ReadInt32BigEndian();
+					charData.StatusValue=packet.GetScheduleAlt().ReadInt();
 					}
-				CharacterSelectScreen.characters.AppendItem(charData);
+				CharacterSelectScreen.characters.Add(charData);
 				}
 
 			// An empty list returns to the login screen.
@@ -482,7 +482,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short cID=packet.GetActiveSchedule().ReadInt16BigEndian();
+			short cID=packet.GetActiveSchedule().ReadShort();
 			sbyte useType=packet.GetScheduleView().ReadSByte();
 			Actor3 actor=Actor3.Find(cID,useType);
 			// When no live actor matches, the three stat bytes are left unread. This is harmless
@@ -491,7 +491,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				actor.StatPrimary=packet.GetScheduleBase().ReadSByte();
 				actor.StatSecondary=packet.GetScheduleTail().ReadByte();
-				actor.StatTertiary=packet.GetActiveSchedule().ReadSByte();
+				actor.StatTertiary=packet.GetActiveSchedule().ReadSignedByte();
 				}
 			}
 		catch(Exception e)
@@ -513,8 +513,8 @@ public partial class GamePacketHandler : FrameRenderer
 			if(actor!=null)
 				{
 				actor.Flags=packet.GetScheduleAlt().ReadByte();
-				actor.FlagParam1=packet.GetScheduleAlt().ReadInt16BigEndian();
-				actor.FlagParam2=packet.GetScheduleAlt().ReadInt16BigEndian();
+				actor.FlagParam1=packet.GetScheduleAlt().ReadShort();
+				actor.FlagParam2=packet.GetScheduleAlt().ReadShort();
 				}
 			}
 		catch(Exception ex)
@@ -529,12 +529,12 @@ public partial class GamePacketHandler : FrameRenderer
 			// Only subtype 0 is handled, and other subtypes are ignored.
 			if(packet.GetScheduleHandle().ReadByte()==0)
 				{
-				short charID=packet.GetScheduleMirror().ReadInt16BigEndian();
-				string message=packet.GetSchedulePrimary().ReadString();
-				short msgLen=packet.GetScheduleReserve().ReadInt16BigEndian();
+				short charID=packet.GetScheduleMirror().ReadShort();
+				string message=packet.GetSchedulePrimary().ReadText();
+				short msgLen=packet.GetScheduleReserve().ReadShort();
 				sbyte i3=0;
 				// The trailing byte is optional and stays 0 when the stream has no bytes left.
-				if(packet.GetScheduleReserve().RemainingLength()>0)
+				if(packet.GetScheduleReserve().Available()>0)
 					i3=packet.GetKeySchedule().ReadSByte();
 				ItemSlot.AddOrUpdateNamed(charID,6,message,Strings.SystemName,msgLen,i3);
 				}
@@ -550,20 +550,20 @@ public partial class GamePacketHandler : FrameRenderer
 
 		try
 			{
-			slot=new ItemSlot(packet.GetActiveSchedule().ReadInt32BigEndian());
+			slot=new ItemSlot(packet.GetActiveSchedule().ReadLong());
 			slot.Target=packet.GetScheduleStaged().ReadString();
 			// CompareTo is culture-sensitive, and a match marks the slot as locked.
 			if(slot.Target.CompareTo(GameScreen.Player.Name)==0)
 				{
 				slot.IsLocked=true;
 				}
-			slot.Slot=packet.GetScheduleMirror().ReadInt16BigEndian();
-			slot.Left=packet.GetScheduleAlt().ReadInt16BigEndian();
-			slot.Top=packet.GetScheduleBase().ReadInt16BigEndian();
-			slot.Right=packet.GetScheduleBase().ReadInt16BigEndian();
+			slot.Slot=packet.GetScheduleMirror().ReadInt16();
+			slot.Left=packet.GetScheduleAlt().ReadInt16();
+			slot.Top=packet.GetScheduleBase().ReadShort();
+			slot.Right=packet.GetScheduleBase().ReadInt16();
 			slot.Lifetime=packet.GetScheduleReserve().ReadSByte();
 			slot.Body=packet.GetScheduleMirror().ReadString();
-			slot.Limit=packet.GetScheduleTail().ReadInt16BigEndian();
+			slot.Limit=packet.GetScheduleTail().ReadInt16();
 			}
 		catch(Exception e)
 			{
@@ -578,14 +578,14 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot slot=null;
 		try
 			{
-			slot=new ItemSlot(packet.GetScheduleAlt().ReadInt16BigEndian());
+			slot=new ItemSlot(packet.GetScheduleAlt().ReadShort());
 			string name=packet.GetScheduleAlt().ReadString();
 			name=GameLauncher.PassThrough(name);
 
 			slot.Target=name;
 			slot.Body=packet.GetScheduleAlt().ReadString();
-			slot.Level=packet.GetScheduleAlt().ReadInt16BigEndian();
-			slot.Limit=packet.GetScheduleAlt().ReadInt16BigEndian();
+			slot.Level=packet.GetScheduleAlt().ReadShort();
+			slot.Limit=packet.GetScheduleAlt().ReadShort();
 			}
 		catch(Exception e)
 			{
@@ -601,21 +601,21 @@ public partial class GamePacketHandler : FrameRenderer
 			// C# evaluates arguments left to right, so these constructor and ApplyStats arguments
 			// consume the stream in the order written; splitting or reordering them changes which
 			// field gets which value.
-			skill=new SkillInfo(packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),0);
-			skill.ApplyStats(packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadByte());
-			skill.Attributes.ClearItems();
+			skill=new SkillInfo(packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),0);
+			skill.ApplyStats(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
+			skill.Attributes.Clear();
 			sbyte num=packet.GetScheduleAlt().ReadSByte();
 			for(int i=0;i<num;i++)
 				{
-				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadInt16BigEndian());
-				skill.Attributes.AppendItem(entry);
+				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadShort());
+				skill.Attributes.Add(entry);
 				}
 			skill.SlotIndex=packet.GetScheduleAlt().ReadSByte();
 			// Range and Duration are present only when SlotIndex is positive.
 			if(skill.SlotIndex>0)
 				{
-				skill.Range=packet.GetScheduleAlt().ReadInt16BigEndian();
-				skill.Duration=packet.GetScheduleAlt().ReadInt16BigEndian();
+				skill.Range=packet.GetScheduleAlt().ReadShort();
+				skill.Duration=packet.GetScheduleAlt().ReadShort();
 				}
 			skill.Tier=packet.GetScheduleAlt().ReadSByte();
 			skill.Grade=packet.GetScheduleAlt().ReadByte();

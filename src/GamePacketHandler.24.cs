@@ -8,32 +8,32 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 return;
             }
-            short templateId = message.GetScheduleTail().ReadInt16BigEndian();
-            short monsterId = message.GetScheduleHandle().ReadInt16BigEndian();
+            short templateId = message.GetScheduleTail().ReadInt16Value();
+            short monsterId = message.GetScheduleHandle().ReadShort();
             Actor3 existing = Actor3.Find(templateId, 0);
             if (existing != null)
             {
                 existing.IsRemoved = true;
             }
-            short posX = message.GetKeySchedule().ReadInt16BigEndian();
-            short posY = message.GetKeySchedule().ReadInt16BigEndian();
+            short posX = message.GetKeySchedule().ReadShort();
+            short posY = message.GetKeySchedule().ReadInt16Value();
             Monster monster = Monster.CreateMonsterByKind(templateId, posX, posY, monsterId);
             if (monster == null)
             {
                 return;
             }
-            monster.Level = message.GetScheduleView().ReadInt16BigEndian();
+            monster.Level = message.GetScheduleView().ReadShort();
             monster.HitPoints = message.GetScheduleTail().ReadInt32BigEndian();
-            monster.MaxHp = message.GetScheduleSecondary().ReadInt32BigEndian();
-            short spawnValue = message.GetScheduleSpare().ReadInt16BigEndian();
+            monster.MaxHp = message.GetScheduleSecondary().ReadIndex();
+            short spawnValue = message.GetScheduleSpare().ReadInt16Value();
             SpawnInfo spawnInfo = new SpawnInfo(-1, spawnValue);
-            monster.SpawnInfo = spawnInfo;
-            monster.Variant = message.GetScheduleAlt().ReadInt16BigEndian();
-            monster.Tier = message.GetScheduleAlt().ReadSByte();
+            monster.Spawn = spawnInfo;
+            monster.Variant = message.GetScheduleAlt().ReadShort();
+            monster.Tier = message.GetScheduleAlt().ReadRawSByte();
             monster.IsReady = true;
-            if (message.GetScheduleMirror().ReadInt32BigEndian() > 1)
+            if (message.GetScheduleMirror().ReadLength() > 1)
             {
-                monster.Rank = message.GetScheduleMirror().ReadSByte();
+                monster.Rank = message.GetScheduleMirror().ReadSignedByte();
                 if (monster.Rank > 1)
                 {
                     monster.Name = monster.Name + Strings.NameSeparator + monster.Rank;
@@ -62,32 +62,32 @@ public partial class GamePacketHandler : FrameRenderer
         BattleMoveAnimation animation = null;
         try
         {
-            short characterId = message.GetScheduleAlt().ReadInt16BigEndian();
+            short characterId = message.GetScheduleAlt().ReadInt16Value();
             string characterName = message.GetScheduleMirror().ReadString();
             sbyte genderFlag = message.GetScheduleBase().ReadSByte();
-            sbyte classFlag = message.GetSchedulePrimary().ReadSByte();
-            short headPart = message.GetScheduleReserve().ReadInt16BigEndian();
-            short mpBase = message.GetSchedulePrimary().ReadInt16BigEndian();
+            sbyte classFlag = message.GetSchedulePrimary().ReadRawSByte();
+            short headPart = message.GetScheduleReserve().ReadInt16Value();
+            short mpBase = message.GetSchedulePrimary().ReadShort();
             sbyte statusA = message.GetScheduleSecondary().ReadSByte();
-            sbyte statusB = message.GetSchedulePrimary().ReadSByte();
+            sbyte statusB = message.GetSchedulePrimary().ReadRawSByte();
             sbyte avatarFlag = message.GetScheduleAlt().ReadSByte();
-            sbyte activeFlag = message.GetScheduleSpare().ReadSByte();
-            sbyte classType = message.GetScheduleReserve().ReadSByte();
-            int experience = message.GetScheduleReserve().ReadInt32BigEndian();
-            short extraValue = message.GetScheduleAlt().ReadInt16BigEndian();
-            sbyte extraFlagA = message.GetSchedulePrimary().ReadSByte();
-            sbyte extraFlagB = message.GetScheduleAlt().ReadSByte();
-            sbyte baseCount = message.GetScheduleStaged().ReadSByte();
+            sbyte activeFlag = message.GetScheduleSpare().ReadRawSByte();
+            sbyte classType = message.GetScheduleReserve().ReadRawSByte();
+            int experience = message.GetScheduleReserve().ReadIndex();
+            short extraValue = message.GetScheduleAlt().ReadShort();
+            sbyte extraFlagA = message.GetSchedulePrimary().ReadRawSByte();
+            sbyte extraFlagB = message.GetScheduleAlt().ReadRawSByte();
+            sbyte baseCount = message.GetScheduleStaged().ReadRawSByte();
             ConfigEntry[] commands = null;
             ConfigEntry[] baseEntries = new ConfigEntry[baseCount];
             for (int i = 0; i < baseCount; i++)
             {
-                sbyte category = message.GetScheduleStaged().ReadSByte();
-                short id = message.GetScheduleHandle().ReadInt16BigEndian();
+                sbyte category = message.GetScheduleStaged().ReadRawSByte();
+                short id = message.GetScheduleHandle().ReadShort();
                 baseEntries[i] = new ConfigEntry(category, id);
                 baseEntries[i].SlotIndex = ItemDescriptor.HundredCode;
             }
-            sbyte extraCount = message.GetScheduleReserve().ReadSByte();
+            sbyte extraCount = message.GetScheduleReserve().ReadSignedByte();
             commands = new ConfigEntry[baseCount + extraCount];
             for (int i = 0; i < baseCount; i++)
             {
@@ -95,8 +95,8 @@ public partial class GamePacketHandler : FrameRenderer
             }
             for (int i = 0; i < extraCount; i++)
             {
-                sbyte category = message.GetScheduleAux().ReadSByte();
-                short id = message.GetScheduleAlt().ReadInt16BigEndian();
+                sbyte category = message.GetScheduleAux().ReadSignedByte();
+                short id = message.GetScheduleAlt().ReadInt16Value();
                 commands[i + baseCount] = new ConfigEntry(category, id);
                 if (GameItem.ItemTable[category].Quality != 0)
                 {
@@ -112,7 +112,7 @@ public partial class GamePacketHandler : FrameRenderer
             short[] skillIds = new short[skillCount];
             for (int i = 0; i < skillCount; i++)
             {
-                skillIds[i] = message.GetScheduleAux().ReadInt16BigEndian();
+                skillIds[i] = message.GetScheduleAux().ReadInt16Value();
             }
             animation = new BattleMoveAnimation(7, characterId, headPart, characterName, avatarFlag);
             animation.ConfigureMp(mpBase, genderFlag, statusB, experience, classFlag, statusA, skillFlag, skillIds, extraValue, extraFlagA, extraFlagB);
@@ -136,11 +136,11 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            if (message.GetActiveSchedule().ReadSByte() == 0)
+            if (message.GetActiveSchedule().ReadRawSByte() == 0)
             {
                 string text = message.GetScheduleBase().ReadString();
                 GameClient.LoginScreen.Mode = 0;
-                GameClient.LoginScreen.Reset();
+                GameClient.LoginScreen.SelectTabByMode();
                 GameClient.ShowMessage(text);
             }
         }
@@ -153,15 +153,15 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte mode = message.GetScheduleAlt().ReadSByte();
-            short effectId = message.GetScheduleAlt().ReadInt16BigEndian();
-            short sourceId = message.GetScheduleAlt().ReadInt16BigEndian();
-            sbyte sourceType = message.GetScheduleAlt().ReadSByte();
-            short grade = message.GetScheduleAlt().ReadInt16BigEndian();
-            short hitEffect = message.GetScheduleAlt().ReadInt16BigEndian();
-            int lifeSpan = message.GetScheduleAlt().ReadInt32BigEndian();
-            sbyte targetType = message.GetScheduleAlt().ReadSByte();
-            sbyte targetCount = message.GetScheduleAlt().ReadSByte();
+            sbyte mode = message.GetScheduleAlt().ReadRawSByte();
+            short effectId = message.GetScheduleAlt().ReadInt16Value();
+            short sourceId = message.GetScheduleAlt().ReadInt16Value();
+            sbyte sourceType = message.GetScheduleAlt().ReadRawSByte();
+            short grade = message.GetScheduleAlt().ReadInt16Value();
+            short hitEffect = message.GetScheduleAlt().ReadInt16Value();
+            int lifeSpan = message.GetScheduleAlt().ReadIndex();
+            sbyte targetType = message.GetScheduleAlt().ReadRawSByte();
+            sbyte targetCount = message.GetScheduleAlt().ReadRawSByte();
             SkillEffect effect;
             ObjectList targets;
             if (mode == 1)
@@ -184,10 +184,10 @@ public partial class GamePacketHandler : FrameRenderer
                     targets.PushBack(target);
                     if (target == GameScreen.Player)
                     {
-                        sbyte buffCount = message.GetScheduleAlt().ReadSByte();
+                        sbyte buffCount = message.GetScheduleAlt().ReadRawSByte();
                         for (int j = 0; j < buffCount; j++)
                         {
-                            ConfigEntry buff = new ConfigEntry(message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian());
+                            ConfigEntry buff = new ConfigEntry(message.GetScheduleAlt().ReadRawSByte(), message.GetScheduleAlt().ReadInt16Value());
                             effect.AttributeBuffs.PushBack(buff);
                         }
                     }
@@ -195,13 +195,13 @@ public partial class GamePacketHandler : FrameRenderer
                     target.AttachToTrack(effect);
                 }
             }
-            if (message.GetScheduleAlt().ReadSByte() != 3)
+            if (message.GetScheduleAlt().ReadRawSByte() != 3)
             {
                 return;
             }
-            short anchorX = message.GetScheduleAlt().ReadInt16BigEndian();
-            short anchorY = message.GetScheduleAlt().ReadInt16BigEndian();
-            short anchorZ = message.GetScheduleAlt().ReadInt16BigEndian();
+            short anchorX = message.GetScheduleAlt().ReadInt16Value();
+            short anchorY = message.GetScheduleAlt().ReadInt16Value();
+            short anchorZ = message.GetScheduleAlt().ReadInt16Value();
             effect.SetAnchorOn(anchorX, anchorY, anchorZ);
             for (int i = 0; i < targets.CountNullSafe(); i++)
             {
@@ -217,7 +217,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short entityId = message.GetScheduleTail().ReadInt16BigEndian();
+            short entityId = message.GetScheduleTail().ReadShort();
             sbyte entityType = message.GetSchedulePrimary().ReadSByte();
             Actor3 actor = Actor3.Find(entityId, entityType);
             if (actor == null || actor.IsDead)
@@ -225,9 +225,9 @@ public partial class GamePacketHandler : FrameRenderer
                 return;
             }
             sbyte displayMode = message.GetScheduleStaged().ReadSByte();
-            actor.MaxHp = message.GetSchedulePrimary().ReadInt32BigEndian();
-            int hp = message.GetScheduleMirror().ReadInt32BigEndian();
-            int hpChange = message.GetScheduleReserve().ReadInt32BigEndian();
+            actor.MaxHp = message.GetSchedulePrimary().ReadIndex();
+            int hp = message.GetScheduleMirror().ReadInt();
+            int hpChange = message.GetScheduleReserve().ReadIndex();
             if (hpChange != 0)
             {
                 string hpText = hpChange.ToString() ?? "zoomLevel: ";
@@ -260,9 +260,9 @@ public partial class GamePacketHandler : FrameRenderer
             }
             if (entityType != 1)
             {
-                actor.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
-                int mp = message.GetSchedulePrimary().ReadInt32BigEndian();
-                int mpChange = message.GetKeySchedule().ReadInt32BigEndian();
+                actor.MaxMp = message.GetScheduleAlt().ReadInt();
+                int mp = message.GetSchedulePrimary().ReadInt();
+                int mpChange = message.GetKeySchedule().ReadInt();
                 if (mpChange != 0)
                 {
                     string mpText = mpChange.ToString() ?? "pwgem2500";
@@ -289,14 +289,14 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short dialogId = message.GetScheduleTail().ReadInt16BigEndian();
-            string title = message.GetScheduleAlt().ReadString();
-            string[] regions = new string[message.GetScheduleMirror().ReadSByte()];
+            short dialogId = message.GetScheduleTail().ReadInt16Value();
+            string title = message.GetScheduleAlt().ReadText();
+            string[] regions = new string[message.GetScheduleMirror().ReadSignedByte()];
             for (int i = 0; i < regions.Length; i++)
             {
-                regions[i] = message.GetScheduleView().ReadString();
+                regions[i] = message.GetScheduleView().ReadText();
             }
-            GameClient.PendingDialog = GameClient.CreateStartList(regions, title, dialogId);
+            GameClient.PendingDialog = GameClient.CreateRegionDialog(regions, title, dialogId);
         }
         catch (System.Exception)
         {
@@ -307,17 +307,17 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte action = message.GetScheduleAux().ReadSByte();
+            sbyte action = message.GetScheduleAux().ReadSignedByte();
             switch (action)
             {
                 case 0:
                     {
                         string title = message.GetScheduleSecondary().ReadString();
-                        sbyte count = message.GetScheduleAux().ReadSByte();
+                        sbyte count = message.GetScheduleAux().ReadRawSByte();
                         ObjectList entries = new ObjectList();
                         for (int i = 0; i < count; i++)
                         {
-                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadString(), message.GetSchedulePrimary().ReadString(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleStaged().ReadInt16BigEndian(), message.GetScheduleHandle().ReadSByte());
+                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadUtf(), message.GetSchedulePrimary().ReadUtf(), message.GetScheduleReserve().ReadInt(), message.GetScheduleReserve().ReadInt(), message.GetScheduleStaged().ReadInt16Value(), message.GetScheduleHandle().ReadSByte());
                             entries.IncludeItem(entry);
                         }
                         GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -325,10 +325,10 @@ public partial class GamePacketHandler : FrameRenderer
                     }
                 case 1:
                     {
-                        sbyte index = message.GetScheduleSecondary().ReadSByte();
+                        sbyte index = message.GetScheduleSecondary().ReadSignedByte();
                         if (ListPanel.MenuData != null && index >= 1 && index < ListPanel.MenuData.CountFallback())
                         {
-                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSByte();
+                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSignedByte();
                         }
                         break;
                     }
@@ -345,17 +345,17 @@ public partial class GamePacketHandler : FrameRenderer
         {
             GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
             CharacterSelectScreen.characters.ResetItems();
-            sbyte count = message.GetScheduleAux().ReadSByte();
+            sbyte count = message.GetScheduleAux().ReadRawSByte();
             for (int i = 0; i < count; i++)
             {
-                short characterId = message.GetScheduleView().ReadInt16BigEndian();
-                string name = message.GetActiveSchedule().ReadString();
+                short characterId = message.GetScheduleView().ReadShort();
+                string name = message.GetActiveSchedule().ReadText();
                 RemoteShip ship = new RemoteShip(characterId, 1, name, 0, 1);
-                ship.Gender = message.GetKeySchedule().ReadSByte();
-                ship.Level = message.GetActiveSchedule().ReadInt16BigEndian();
-                ship.SetHead(message.GetScheduleSpare().ReadInt16BigEndian());
-                ship.SetBody(message.GetScheduleView().ReadInt16BigEndian());
-                short clanItemId = message.GetScheduleView().ReadInt16BigEndian();
+                ship.Gender = message.GetKeySchedule().ReadSignedByte();
+                ship.Level = message.GetActiveSchedule().ReadShort();
+                ship.SetHead(message.GetScheduleSpare().ReadShort());
+                ship.SetBody(message.GetScheduleView().ReadShort());
+                short clanItemId = message.GetScheduleView().ReadShort();
                 if (clanItemId >= 0)
                 {
                     ship.Clan = new ClanProfile();
@@ -370,16 +370,16 @@ public partial class GamePacketHandler : FrameRenderer
                 }
                 for (int j = 0; j < equipCount; j++)
                 {
-                    if (message.GetScheduleMirror().ReadSByte() == 1)
+                    if (message.GetScheduleMirror().ReadSignedByte() == 1)
                     {
-                        equipment[j] = message.GetScheduleTail().ReadInt16BigEndian();
+                        equipment[j] = message.GetScheduleTail().ReadInt16Value();
                     }
                 }
                 ship.SetEquipment(equipment);
                 ship.TimerFlag = message.GetScheduleMirror().ReadSByte();
                 if (ship.TimerFlag != 0)
                 {
-                    ship.TimerEnd = message.GetKeySchedule().ReadInt32BigEndian();
+                    ship.TimerEnd = message.GetKeySchedule().ReadInt();
                 }
                 CharacterSelectScreen.characters.AppendValue(ship);
             }
@@ -413,8 +413,8 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleBase().ReadInt32BigEndian()];
-            message.GetSchedulePrimary().FillBuffer(ref data);
+            sbyte[] data = new sbyte[message.GetScheduleBase().ReadLength()];
+            message.GetSchedulePrimary().FillBytes(ref data);
             QuestNode.ReadSellPrompt(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveClanLevelImage(data, "");
         }
@@ -428,42 +428,42 @@ public partial class GamePacketHandler : FrameRenderer
         GameScreen.RemoveFinishedObjects();
         try
         {
-            sbyte count = message.GetScheduleAlt().ReadSByte();
+            sbyte count = message.GetScheduleAlt().ReadRawSByte();
             bool sent = false;
             for (int i = 0; i < count; i++)
             {
-                short id = message.GetScheduleAlt().ReadInt16BigEndian();
+                short id = message.GetScheduleAlt().ReadInt16Value();
                 string name = message.GetScheduleAlt().ReadString();
                 string displayName = message.GetScheduleAlt().ReadString();
                 string title = message.GetScheduleAlt().ReadString();
-                short posX = message.GetScheduleAlt().ReadInt16BigEndian();
-                short posY = message.GetScheduleAlt().ReadInt16BigEndian();
-                sbyte faction = message.GetScheduleAlt().ReadSByte();
-                sbyte grade = message.GetScheduleAlt().ReadSByte();
-                sbyte styleA = message.GetScheduleAlt().ReadSByte();
-                sbyte styleB = message.GetScheduleAlt().ReadSByte();
-                sbyte appearanceMode = message.GetScheduleAlt().ReadSByte();
+                short posX = message.GetScheduleAlt().ReadInt16Value();
+                short posY = message.GetScheduleAlt().ReadInt16Value();
+                sbyte faction = message.GetScheduleAlt().ReadRawSByte();
+                sbyte grade = message.GetScheduleAlt().ReadRawSByte();
+                sbyte styleA = message.GetScheduleAlt().ReadRawSByte();
+                sbyte styleB = message.GetScheduleAlt().ReadRawSByte();
+                sbyte appearanceMode = message.GetScheduleAlt().ReadRawSByte();
                 Creature creature = new Creature(name, displayName, id, posX, posY, styleA, styleB, appearanceMode);
                 creature.Faction = faction;
                 creature.Title = title;
                 creature.Grade = grade;
                 if (appearanceMode == 0)
                 {
-                    sbyte partA = message.GetScheduleAlt().ReadSByte();
-                    sbyte partB = message.GetScheduleAlt().ReadSByte();
+                    sbyte partA = message.GetScheduleAlt().ReadRawSByte();
+                    sbyte partB = message.GetScheduleAlt().ReadRawSByte();
                     creature.SetAppearance(partA, partB);
                 }
                 else
                 {
-                    creature.SetHeadPart(message.GetScheduleAlt().ReadInt16BigEndian());
-                    creature.SetBodyPart(message.GetScheduleAlt().ReadInt16BigEndian());
+                    creature.SetHeadPart(message.GetScheduleAlt().ReadInt16Value());
+                    creature.SetBodyPart(message.GetScheduleAlt().ReadInt16Value());
                     creature.Height = 52;
                     creature.Width = 26;
                     if (TileMap.MapType == 4)
                     {
                         creature.Width = 100;
                     }
-                    sbyte partCount = message.GetScheduleAlt().ReadSByte();
+                    sbyte partCount = message.GetScheduleAlt().ReadRawSByte();
                     short[] parts = new short[partCount];
                     for (int j = 0; j < parts.Length; j++)
                     {
@@ -471,9 +471,9 @@ public partial class GamePacketHandler : FrameRenderer
                     }
                     for (int j = 0; j < partCount; j++)
                     {
-                        if (message.GetScheduleAlt().ReadSByte() == 1)
+                        if (message.GetScheduleAlt().ReadRawSByte() == 1)
                         {
-                            parts[j] = message.GetScheduleAlt().ReadInt16BigEndian();
+                            parts[j] = message.GetScheduleAlt().ReadInt16Value();
                         }
                     }
                     creature.SetParts(parts);
@@ -502,7 +502,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
+            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
             message.GetScheduleAlt().FillBuffer(ref data);
             GameItem.LoadItemTable(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveMainFile(data, "dataAttri");
@@ -516,13 +516,13 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            if (message.GetScheduleAlt().ReadSByte() != 1)
+            if (message.GetScheduleAlt().ReadRawSByte() != 1)
             {
                 return;
             }
-            short entityId = message.GetScheduleAlt().ReadInt16BigEndian();
-            sbyte entityType = message.GetScheduleAlt().ReadSByte();
-            int value = message.GetScheduleAlt().ReadInt32BigEndian();
+            short entityId = message.GetScheduleAlt().ReadInt16Value();
+            sbyte entityType = message.GetScheduleAlt().ReadRawSByte();
+            int value = message.GetScheduleAlt().ReadIndex();
             Actor3 actor = Actor3.Find(entityId, entityType);
             if (actor != null)
             {
@@ -546,9 +546,9 @@ public partial class GamePacketHandler : FrameRenderer
             Actor3 actor = Actor3.Find(message.GetScheduleTail().ReadInt16BigEndian(), 1);
             if (actor != null)
             {
-                actor.StatType = message.GetScheduleSecondary().ReadSByte();
-                actor.StatLevel = message.GetScheduleTail().ReadInt16BigEndian();
-                actor.StatAmount = message.GetSchedulePrimary().ReadInt16BigEndian();
+                actor.StatType = message.GetScheduleSecondary().ReadSignedByte();
+                actor.StatLevel = message.GetScheduleTail().ReadShort();
+                actor.StatAmount = message.GetSchedulePrimary().ReadInt16Value();
             }
         }
         catch (System.Exception)
@@ -560,9 +560,9 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte kind = message.GetScheduleAlt().ReadSByte();
+            sbyte kind = message.GetScheduleAlt().ReadRawSByte();
             string text = GameLauncher.PassThrough(message.GetScheduleAlt().ReadString());
-            sbyte themeId = message.GetScheduleAlt().ReadSByte();
+            sbyte themeId = message.GetScheduleAlt().ReadRawSByte();
             TextAnimator animator = new TextAnimator(text, kind);
             TextTheme theme = null;
             if (kind == 0)
@@ -576,7 +576,7 @@ public partial class GamePacketHandler : FrameRenderer
             animator.ResolveKindL(theme);
             try
             {
-                short level = message.GetScheduleAlt().ReadInt16BigEndian();
+                short level = message.GetScheduleAlt().ReadInt16Value();
                 animator.Level = level;
             }
             catch (System.Exception)

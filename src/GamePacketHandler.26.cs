@@ -10,20 +10,20 @@ public partial class GamePacketHandler : FrameRenderer {
             switch (command) {
                 case 0: {
                     string title = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                    short count = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                    short count = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                     ObjectList items = new ObjectList();
                     // A negative count skips the loop, which leaves an empty shop tab.
                     for (int i = 0; i < (int)count; i++) {
-                        short itemId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short itemId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         string name = CMNAHNEEPNF.GetScheduleAlt().ReadString();
                         string description = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        short icon = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short icon = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         string extraText = CMNAHNEEPNF.GetScheduleAlt().ReadString();
                         PotionItem potion = new PotionItem(itemId, icon, name, description, 0);
                         sbyte optionCount = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
                         for (int j = 0; j < (int)optionCount; j++) {
                             sbyte stat = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                            short value = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                            short value = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                             // The signed stat byte is widened to short. Negative codes keep their
                             // sign.
                             potion.AddOption((short)stat, (int) value, ItemDescriptor.HundredCode, (sbyte)1);
@@ -49,29 +49,29 @@ public partial class GamePacketHandler : FrameRenderer {
                     ShopTab shopTab = null;
                     // Each message replaces the active tab screen with a new one holding a single
                     // tab.
-                    GameClient.SecondaryTabs = new TabScreen(TextStyle.Normal, 0);
+                    GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                     ObjectList tabs = new ObjectList();
-                    GameClient.SecondaryTabs.IsFocused = true;
-                    GameClient.CombatMenu.ApplyStageCode(1);
+                    GameClient.ActiveTabScreen.IsFocused = true;
+                    GameClient.MainCombatScreen.ApplyStageCode(1);
                     shopTab = new ShopTab(title, items, 107, TextStyle.Normal);
                     shopTab.IsInteractive = false;
                     tabs.PushBack(shopTab);
-                    GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+                    GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
                     // The index is set to 0 before selection so the only tab is the one shown.
-                    GameClient.SecondaryTabs.SelectedIndex = 0;
-                    GameClient.SecondaryTabs.EnterIdleFromState(GameClient.MainGameScreen);
-                    GameClient.SecondaryTabs.ActiveState = 1;
-                    GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+                    GameClient.ActiveTabScreen.SelectedIndex = 0;
+                    GameClient.ActiveTabScreen.EnterIdleFromState(GameClient.HomeScreen);
+                    GameClient.ActiveTabScreen.ActiveState = 1;
+                    GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
                     return;
                 }
                 case 1: {
-                    short entryCount = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                    short entryCount = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                     ObjectList entries = new ObjectList();
                     for (int k = 0; k < (int)entryCount; k++) {
-                        short entryId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short entryId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         string name2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
                         string description2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        short entryIcon = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short entryIcon = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         SessionMessageHandler entry = new SessionMessageHandler(entryId, entryIcon, name2, description2);
                         // Only the value 1 marks an entry; any other byte leaves it unmarked.
                         if (CMNAHNEEPNF.GetScheduleAlt().ReadSByte() == 1) {
@@ -81,31 +81,31 @@ public partial class GamePacketHandler : FrameRenderer {
                         sbyte statCount = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
                         for (int l = 0; l < (int)statCount; l++) {
                             sbyte stat2 = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                            short value2 = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                            short value2 = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                             entry.AddOption((short)stat2, (int) value2, ItemDescriptor.HundredCode, (sbyte)1);
                         }
                         entries.PushBack(entry);
                     }
-                    GameClient.SecondaryTabs = new TabScreen(TextStyle.Normal, 0);
+                    GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                     ObjectList screens = new ObjectList();
-                    GameClient.SecondaryTabs.IsFocused = true;
+                    GameClient.ActiveTabScreen.IsFocused = true;
                     // Stored on the client so a later case 2 message can select in this same
                     // screen.
-                    GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ListTitle, entries, 6, TextStyle.Normal);
-                    GameClient.SecondaryCombatMenu.CreateControls();
-                    screens.PushBack(GameClient.SecondaryCombatMenu);
-                    GameClient.SecondaryTabs.BindTabListFirstAlt(screens);
-                    GameClient.SecondaryTabs.SelectedIndex = 0;
-                    GameClient.SecondaryTabs.EnterIdleFromState(GameClient.ShopScreen);
-                    GameClient.SecondaryTabs.ActiveState = 1;
-                    GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+                    GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ListTitle, entries, 6, TextStyle.PanelLeft);
+                    GameClient.OptionScreen.CreateControls();
+                    screens.PushBack(GameClient.OptionScreen);
+                    GameClient.ActiveTabScreen.BindTabListFirstAlt(screens);
+                    GameClient.ActiveTabScreen.SelectedIndex = 0;
+                    GameClient.ActiveTabScreen.EnterIdleFromState(GameClient.ShopScreen);
+                    GameClient.ActiveTabScreen.ActiveState = 1;
+                    GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
                     return;
                 }
                 case 2: {
-                    short vendorId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                    short vendorId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                     // This relies on case 1 having created the option screen first. Without it the
                     // call fails inside the catch and nothing happens.
-                    GameClient.SecondaryCombatMenu.SelectOption(vendorId);
+                    GameClient.OptionScreen.SelectOption(vendorId);
                     return;
                 }
                 case 3: {
@@ -119,8 +119,8 @@ public partial class GamePacketHandler : FrameRenderer {
                         GameScreen3.ShowSecondaryPanel = false;
                         // The star count comes before the result id in the message, so these two
                         // reads must stay in this order.
-                        PotionSpinScreen.Instance.playerData.Stars = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
-                        short resultId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        PotionSpinScreen.Instance.playerData.Stars = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                        short resultId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         // -1 means no badge. Both branches restart the spin animation from step 1
                         // with the timer at zero.
                         if (resultId == -1) {
@@ -141,16 +141,16 @@ public partial class GamePacketHandler : FrameRenderer {
                         }
                     }
                     else {
-                        short potionId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
-                        short level = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short potionId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                        short level = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         sbyte position = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                        short imageId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                        short imageId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
                         PotionItem spinPotion = new PotionItem(position, potionId, level, false);
                         spinPotion.ImageId = imageId;
                         // A new spin screen replaces any previous one on every step 0.
                         PotionSpinScreen.Instance = new PotionSpinScreen();
                         PotionSpinScreen.Instance.playerData = spinPotion;
-                        PotionSpinScreen.Instance.EnterIdleFromState(GameClient.MainGameScreen);
+                        PotionSpinScreen.Instance.EnterIdleFromState(GameClient.HomeScreen);
                         return;
                     }
                     break;
@@ -168,15 +168,15 @@ public partial class GamePacketHandler : FrameRenderer {
     public DamageFloater ReadRequest(CipherContext CMNAHNEEPNF) {
         DamageFloater result = null;
         try {
-            short firstId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+            short firstId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
             string name = CMNAHNEEPNF.GetScheduleAlt().ReadString();
             string name2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-            short secondId = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+            short secondId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
             // The length comes from an unsigned byte, so it ranges from 0 to 255 and is never
             // negative.
             short[] array = new short[CMNAHNEEPNF.GetScheduleAlt().ReadByte()];
             for (int i = 0; i < array.Length; i++) {
-                array[i] = CMNAHNEEPNF.GetScheduleAlt().ReadInt16BigEndian();
+                array[i] = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
             }
             result = new DamageFloater(firstId, secondId, name, name2, array);
             // Wrapping is set before the text is split into lines.
@@ -190,15 +190,15 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void ApplyNameList(CipherContext CMNAHNEEPNF) {
         try {
-            short vendorId = CMNAHNEEPNF.GetActiveSchedule().ReadInt16BigEndian();
-            string description = CMNAHNEEPNF.GetScheduleMirror().ReadString();
+            short vendorId = CMNAHNEEPNF.GetActiveSchedule().ReadInt16();
+            string description = CMNAHNEEPNF.GetScheduleMirror().ReadText();
             // The count is signed. A negative value makes the array allocation throw, and the
             // catch skips the dialog.
             string[] array = new string[(int)CMNAHNEEPNF.GetScheduleStaged().ReadSByte()];
             for (int i = 0; i < array.Length; i++) {
-                array[i] = CMNAHNEEPNF.GetScheduleAux().ReadString();
+                array[i] = CMNAHNEEPNF.GetScheduleAux().ReadText();
             }
-            GameClient.PendingDialog = GameClient.CreateStartList(array, description, vendorId);
+            GameClient.PendingDialog = GameClient.CreateChoiceDialog(array, description, vendorId);
         }
         catch (System.Exception) {
         }
@@ -208,15 +208,15 @@ public partial class GamePacketHandler : FrameRenderer {
         try {
             // Only subtype 0 shows a notice. Other subtypes are read and ignored.
             if (CMNAHNEEPNF.GetActiveSchedule().ReadSByte() == 0) {
-                short iconId = CMNAHNEEPNF.GetActiveSchedule().ReadInt16BigEndian();
-                string msg = CMNAHNEEPNF.GetScheduleTail().ReadString();
-                short maxSec = CMNAHNEEPNF.GetActiveSchedule().ReadInt16BigEndian();
+                short iconId = CMNAHNEEPNF.GetActiveSchedule().ReadShort();
+                string msg = CMNAHNEEPNF.GetScheduleTail().ReadUtf();
+                short maxSec = CMNAHNEEPNF.GetActiveSchedule().ReadInt16();
                 sbyte type = 1;
                 // If the message ends after the seconds field, type stays 1. A trailing byte, when
                 // present, overrides it.
-                if (CMNAHNEEPNF.GetScheduleTail().RemainingLength() > 0)
+                if (CMNAHNEEPNF.GetScheduleTail().Available() > 0)
                 {
-                    type = CMNAHNEEPNF.GetScheduleMirror().ReadSByte();
+                    type = CMNAHNEEPNF.GetScheduleMirror().ReadKind();
                 }
                 ItemSlot.AddOrUpdateSystem((int) iconId, 2, msg, Strings.NoticeTitle, maxSec, type);
             }
@@ -247,7 +247,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			// The count is taken before the update so the menu check at the end can tell whether
 			// the list changed size.
 			int previousCount = Actor.ActiveObjects.CountWithFallback();
-			sbyte command = CMNAHNEEPNF.GetSchedulePrimary().ReadSByte();
+			sbyte command = CMNAHNEEPNF.GetSchedulePrimary().ReadCode();
 			switch (command) {
 				case 5: {
 					// A full replace: the list is cleared, refilled, and then entries whose id
@@ -255,11 +255,11 @@ public partial class GamePacketHandler : FrameRenderer {
 					Actor.ActiveObjects.ClearAllEntries();
 					sbyte count = CMNAHNEEPNF.GetScheduleTail().ReadSByte();
 					for (int i = 0; i < (int)count; i++) {
-						ItemSlot slot = new ItemSlot(CMNAHNEEPNF.GetScheduleSpare().ReadInt16BigEndian());
+						ItemSlot slot = new ItemSlot(CMNAHNEEPNF.GetScheduleSpare().ReadShort());
 						// C# evaluates arguments left to right, so the fields are read in the
 						// order written: text, short, sbyte, sbyte. Reordering the arguments
 						// changes the wire layout.
-						slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleBase().ReadString(), CMNAHNEEPNF.GetScheduleView().ReadInt16BigEndian(), CMNAHNEEPNF.GetScheduleStaged().ReadSByte(), CMNAHNEEPNF.GetScheduleTail().ReadSByte());
+						slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleBase().ReadUtf(), CMNAHNEEPNF.GetScheduleView().ReadInt16(), CMNAHNEEPNF.GetScheduleStaged().ReadSByte(), CMNAHNEEPNF.GetScheduleTail().ReadSByte());
 						Actor.ActiveObjects.EnqueueItem(slot);
                     }
                     for (int j = 0; j < GameScreen.ActorList.CountSafe(); j++) {
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
                 }
 				case 1: {
-					short vendorId = CMNAHNEEPNF.GetScheduleView().ReadInt16BigEndian();
+					short vendorId = CMNAHNEEPNF.GetScheduleView().ReadInt16();
 					// If an entry with this id exists it is updated in place. Otherwise a new one
 					// is appended.
 					ItemSlot slot = ItemSlot.FindByIdAt((int)vendorId, Actor.ActiveObjects);
@@ -282,7 +282,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						slot = new ItemSlot(vendorId);
 						Actor.ActiveObjects.PushBack(slot);
 					}
-                    slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleAlt().ReadString(), CMNAHNEEPNF.GetScheduleMirror().ReadInt16BigEndian(), CMNAHNEEPNF.GetScheduleSecondary().ReadSByte(), CMNAHNEEPNF.GetScheduleView().ReadSByte());
+                    slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleAlt().ReadText(), CMNAHNEEPNF.GetScheduleMirror().ReadShort(), CMNAHNEEPNF.GetScheduleSecondary().ReadSByte(), CMNAHNEEPNF.GetScheduleView().ReadCode());
 					for (int i = 1; i < GameScreen.ActorList.TotalCount (); i++) {
 						Actor3 actor = (Actor3)GameScreen.ActorList.SelectAt (i);
 						if (vendorId == actor.ItemId2 && (int)actor.Kind == 0) {
@@ -293,7 +293,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 2: {
 					// An id that is not in the list is ignored.
-					ItemSlot removed = ItemSlot.FindByIdInSlot((int)CMNAHNEEPNF.GetScheduleReserve().ReadInt16BigEndian(), Actor.ActiveObjects);
+					ItemSlot removed = ItemSlot.FindByIdInSlot((int)CMNAHNEEPNF.GetScheduleReserve().ReadShort(), Actor.ActiveObjects);
 					if (removed != null) {
 						Actor.ActiveObjects.RemoveFirstMatch(removed);
                     }
@@ -304,13 +304,13 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 0: {
-					short vendorId2 = CMNAHNEEPNF.GetScheduleBase().ReadInt16BigEndian();
+					short vendorId2 = CMNAHNEEPNF.GetScheduleBase().ReadInt16();
 					string description = CMNAHNEEPNF.GetScheduleAlt().ReadString();
 					ItemSlot.AddOrUpdateGuild ((int)vendorId2, 0, description, Strings.GuildTitle, 1, (sbyte)0);
                     break;
 				}
 				case 7: {
-					short questId = CMNAHNEEPNF.GetScheduleSpare().ReadInt16BigEndian();
+					short questId = CMNAHNEEPNF.GetScheduleSpare().ReadShort();
 					string description2 = CMNAHNEEPNF.GetActiveSchedule().ReadString();
 					ItemSlot.AddOrUpdateQuest ((int)questId, 0, description2, Strings.QuestTitle, (sbyte)0, (sbyte)0);
 					break;

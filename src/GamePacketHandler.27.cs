@@ -14,7 +14,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte shopType = context.GetScheduleAlt().ReadSByte();
 			string title = context.GetScheduleAlt().ReadString();
 			sbyte itemType = context.GetScheduleAlt().ReadSByte();
-			short count = context.GetScheduleAlt().ReadInt16BigEndian();
+			short count = context.GetScheduleAlt().ReadShort();
 			ObjectList items = new ObjectList();
 			switch (itemType)
 			{
@@ -44,7 +44,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// next record starts at the right offset.
 					BattleMoveAnimation animation = ReadItemData(context, true);
 					sbyte currency = context.GetScheduleAlt().ReadSByte();
-					int price = context.GetScheduleAlt().ReadInt32BigEndian();
+					int price = context.GetScheduleAlt().ReadInt();
 					if (animation != null)
 					{
 						animation.Price = price;
@@ -78,8 +78,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int l = 0; l < count; l++)
 				{
 					ObjectSprite sprite = ReadEntityInfo(context);
-					sprite.Price = context.GetScheduleAlt().ReadInt32BigEndian();
-					sprite.GemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
+					sprite.Price = context.GetScheduleAlt().ReadInt();
+					sprite.GemPrice = context.GetScheduleAlt().ReadShort();
 					if (sprite != null)
 					{
 						if (sprite.Price > 0)
@@ -143,8 +143,8 @@ public partial class GamePacketHandler : FrameRenderer
 							}
 						}
 					}
-					tile.Price = context.GetScheduleAlt().ReadInt32BigEndian();
-					tile.GemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
+					tile.Price = context.GetScheduleAlt().ReadInt();
+					tile.GemPrice = context.GetScheduleAlt().ReadShort();
 					if (tile != null)
 					{
 						if (tile.Price > 0)
@@ -173,8 +173,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int requestIndex = 0; requestIndex < count; requestIndex++)
 				{
 					DamageFloater floater = ReadRequest(context);
-					floater.Price = context.GetScheduleAlt().ReadInt32BigEndian();
-					floater.GemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
+					floater.Price = context.GetScheduleAlt().ReadInt();
+					floater.GemPrice = context.GetScheduleAlt().ReadShort();
 					floater.Enhancement = context.GetScheduleAlt().ReadSByte();
 					if (floater != null)
 					{
@@ -212,11 +212,11 @@ public partial class GamePacketHandler : FrameRenderer
 			case 107:
 				for (int potionIndex = 0; potionIndex < count; potionIndex++)
 				{
-					short firstValue = context.GetScheduleAlt().ReadInt16BigEndian();
-					short secondValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					short firstValue = context.GetScheduleAlt().ReadShort();
+					short secondValue = context.GetScheduleAlt().ReadShort();
 					string name = context.GetScheduleAlt().ReadString();
 					string description = context.GetScheduleAlt().ReadString();
-					short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short imageId = context.GetScheduleAlt().ReadShort();
 					// Price lines appear only if the constructor sets a price, because none is
 					// read from the message.
 					PotionItem potion2 = new PotionItem(firstValue, secondValue, name, description, imageId);
@@ -239,10 +239,10 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Type 11 entries carry text only and get no price or status line.
 					GameItem gameItem = new GameItem();
-					gameItem.ItemId2 = context.GetScheduleAlt().ReadInt16BigEndian();
+					gameItem.ItemId2 = context.GetScheduleAlt().ReadShort();
 					gameItem.Kind = context.GetScheduleAlt().ReadSByte();
 					gameItem.Description = context.GetScheduleAlt().ReadString();
-					gameItem.ImageId = context.GetScheduleAlt().ReadInt16BigEndian();
+					gameItem.ImageId = context.GetScheduleAlt().ReadShort();
 					string lines = context.GetScheduleAlt().ReadString();
 					gameItem.Wrapped = true;
 					gameItem.AddLines(lines);
@@ -252,61 +252,61 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			ShopTab shopTab = null;
 			// A new tab screen is created for every message, and the previous one is dropped.
-			GameClient.SecondaryTabs = new TabScreen(TextStyle.DefaultStyle, 0);
+			GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
 			ObjectList tabs = new ObjectList();
 			// Tab order: shop type 110 puts the clan inventory first, item type 107 puts nothing
 			// first, and every other case puts the main combat screen first.
 			if (shopType == 110)
 			{
-				GameClient.SecondaryTabs.IsFocused = true;
-				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.InventoryTitle, Actor.ClanInventoryList, 4, TextStyle.DefaultStyle);
+				GameClient.ShopTabScreen.IsFocused = true;
+				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.InventoryTitle, Actor.ClanInventoryList, 4, TextStyle.PanelLeft);
 				GameClient.TertiaryCombatMenu.CreateControls();
 				tabs.PushBack(GameClient.TertiaryCombatMenu);
 			}
 			else if (itemType != 107)
 			{
-				tabs.PushBack(GameClient.CombatMenu);
+				tabs.PushBack(GameClient.MainCombatScreen);
 			}
 			else
 			{
-				GameClient.SecondaryTabs.IsFocused = true;
+				GameClient.ShopTabScreen.IsFocused = true;
 			}
 			// Shop type 99 shows the chest list instead of the parsed items, and shopTab stays
 			// null.
 			if (shopType == 99)
 			{
-				GameClient.CombatMenu.ApplyStageCode(2);
+				GameClient.MainCombatScreen.ApplyStageCode(2);
 				SkillBehavior skillBehavior = new SkillBehavior(title, Actor.ChestList, TextStyle.DefaultStyle);
 				skillBehavior.ApplyLoadout10();
 				tabs.PushBack(skillBehavior);
 			}
 			else
 			{
-				GameClient.CombatMenu.ApplyStageCode(1);
+				GameClient.MainCombatScreen.ApplyStageCode(1);
 				shopTab = new ShopTab(title, items, shopType, TextStyle.DefaultStyle);
 				tabs.PushBack(shopTab);
 			}
-			GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+			GameClient.ShopTabScreen.BindTabListFirstAlt(tabs);
 			// Index 0 is the only tab when 107 adds nothing first. Otherwise the shop tab sits at
 			// index 1.
 			if (itemType == 107)
 			{
-				GameClient.SecondaryTabs.SelectedIndex = 0;
+				GameClient.ShopTabScreen.SelectedIndex = 0;
 			}
 			else
 			{
-				GameClient.SecondaryTabs.SelectedIndex = 1;
+				GameClient.ShopTabScreen.SelectedIndex = 1;
 			}
-			GameClient.SecondaryTabs.EnterIdleFromState(GameClient.MainGameScreen);
+			GameClient.ShopTabScreen.EnterIdleFromState(GameClient.GameScreenInstance);
 			if (shopType == 99)
 			{
-				GameClient.SecondaryTabs.ActiveState = 0;
+				GameClient.ShopTabScreen.ActiveState = 0;
 			}
 			else
 			{
-				GameClient.SecondaryTabs.ActiveState = 1;
+				GameClient.ShopTabScreen.ActiveState = 1;
 			}
-			GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+			GameClient.ShopTabScreen.SelectTabAtCurrentIndex();
 			// Only shop type 101 resets the selection. The null check covers shop type 99.
 			if (shopType == 101 && shopTab != null)
 			{
@@ -326,15 +326,15 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte[] array = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
-			context.GetScheduleAlt().FillBuffer(ref array);
+			short imageId = context.GetScheduleAlt().ReadShort();
+			sbyte[] array = new sbyte[context.GetScheduleAlt().ReadLength()];
+			context.GetScheduleAlt().ReadBytes(ref array);
 			if (ImageResources.IsModeActive(imageId))
 			{
 				ImageQueueDrainer.ImageQueue.PushBack(new DataRecord(imageId, array));
 			}
 			LoadedImage image = LoadedImage.FromEncodedBytes2(array, 0, array.Length);
-			ShowItemEffect(image, imageId);
+			LoadImageById(image, imageId);
 		}
 		catch (Exception)
 		{
@@ -348,7 +348,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short actorId = context.GetScheduleAlt().ReadShort();
 			sbyte actorKind = context.GetScheduleAlt().ReadSByte();
 			short skillId = 0;
 			ObjectList targets = new ObjectList();
@@ -358,9 +358,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			skillId = context.GetScheduleAlt().ReadInt16BigEndian();
+			skillId = context.GetScheduleAlt().ReadShort();
 			Point3D target = new Point3D(actor.Identifier, actor.Kind);
-			short effectValue = context.GetScheduleAlt().ReadInt16BigEndian();
+			short effectValue = context.GetScheduleAlt().ReadShort();
 			sbyte moveType = context.GetScheduleAlt().ReadSByte();
 			SpawnInfo spawnInfo;
 			switch (skillId)
@@ -372,12 +372,12 @@ public partial class GamePacketHandler : FrameRenderer
 			case 10016:
 			{
 				// Two shorts are skipped, then shotCount points follow, each fired as shot 70.
-				context.GetScheduleAlt().ReadInt16BigEndian();
-				context.GetScheduleAlt().ReadInt16BigEndian();
+				context.GetScheduleAlt().ReadShort();
+				context.GetScheduleAlt().ReadShort();
 				sbyte shotCount = context.GetScheduleAlt().ReadSByte();
 				for (int j = 0; j < shotCount; j++)
 				{
-					SteeringAgent agent = new SteeringAgent(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
+					SteeringAgent agent = new SteeringAgent(context.GetScheduleAlt().ReadShort(), context.GetScheduleAlt().ReadShort());
 					GameScreen.FireSkillShot(70, 0, agent.PosX, agent.PosY, actorId, actorKind, (sbyte)actor.Mode, actor);
 				}
 				return;
@@ -394,15 +394,15 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			spawnInfo = new SpawnInfo(-1, skillId);
-			spawnInfo.SetEffect(2, 0, effectValue);
+			spawnInfo.ApplyStatus(2, 0, effectValue);
 			// The path is a start point, then pointCount points. A negative count gives an empty
 			// path.
-			short startX = context.GetScheduleAlt().ReadInt16BigEndian();
-			short startY = context.GetScheduleAlt().ReadInt16BigEndian();
+			short startX = context.GetScheduleAlt().ReadShort();
+			short startY = context.GetScheduleAlt().ReadShort();
 			sbyte pointCount = context.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < pointCount; i++)
 			{
-				SteeringAgent value = new SteeringAgent(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
+				SteeringAgent value = new SteeringAgent(context.GetScheduleAlt().ReadShort(), context.GetScheduleAlt().ReadShort());
 				path.PushBack(value);
 			}
 			spawnInfo.SetTargets(startX, startY, path, moveType);
@@ -423,13 +423,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short actorId = context.GetScheduleAlt().ReadShort();
 			sbyte actorKind = context.GetScheduleAlt().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null)
 			{
 				sbyte statType = context.GetScheduleAlt().ReadSByte();
-				short statValue = context.GetScheduleAlt().ReadInt16BigEndian();
+				short statValue = context.GetScheduleAlt().ReadShort();
 				if (actor.Name == GameScreen.Player.Name && statType == 0)
 				{
 					actor.StatValue = statValue;
@@ -453,7 +453,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = context.GetScheduleHandle().ReadSByte();
+			sbyte command = context.GetScheduleHandle().ReadSByteAlt();
 			switch (command)
 			{
 			case 17:
@@ -461,8 +461,8 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 18:
 			{
-				sbyte result = context.GetScheduleView().ReadSByte();
-				string message = context.GetScheduleView().ReadString();
+				sbyte result = context.GetScheduleView().ReadSByteAlt();
+				string message = context.GetScheduleView().ReadStringAlt();
 				AutoUpgradePanel.Instance.MessageText = message;
 				// Result 1 gives phase 1; anything else gives phase 5.
 				if (result == 1)
@@ -477,14 +477,14 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 10:
 				BattleScene2.Instance = new BattleScene2(7, -1);
-				BattleScene2.Instance.EnterFromState(GameClient.MainGameScreen);
+				BattleScene2.Instance.EnterFromState(GameClient.GameScreenInstance);
 				break;
 			case 11:
 			{
 				sbyte slotIndex = context.GetActiveSchedule().ReadSByte();
-				short itemKey = context.GetScheduleSecondary().ReadInt16BigEndian();
-				sbyte itemKind = context.GetScheduleTail().ReadSByte();
-				short quantity = context.GetScheduleAux().ReadInt16BigEndian();
+				short itemKey = context.GetScheduleSecondary().ReadShortAlt();
+				sbyte itemKind = context.GetScheduleTail().ReadSByteAlt();
+				short quantity = context.GetScheduleAux().ReadShort();
 				GameItem foundItem = GameItem.FindItemByKindB(itemKind, itemKey, Actor.EventList);
 				if (foundItem != null)
 				{
@@ -510,7 +510,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 13:
-				GameClient.ShowMessage(context.GetScheduleTail().ReadString());
+				GameClient.ShowMessage(context.GetScheduleTail().ReadStringAlt());
 				break;
 			case 14:
 			{
@@ -531,21 +531,21 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 16:
 			{
-				sbyte percent = context.GetActiveSchedule().ReadSByte();
+				sbyte percent = context.GetActiveSchedule().ReadSByteAlt();
 				BattleScene2.Instance.Percent = percent;
 				break;
 			}
 			case 5:
 				SkillUpgradeScreen.Instance = new SkillUpgradeScreen();
 				SkillUpgradeScreen.Instance.ResetSlotsOnEnable();
-				SkillUpgradeScreen.Instance.EnterGuardFromState(GameClient.MainGameScreen);
+				SkillUpgradeScreen.Instance.EnterGuardFromState(GameClient.GameScreenInstance);
 				break;
 			case 6:
 			{
-				sbyte slotIndex2 = context.GetKeySchedule().ReadSByte();
-				short itemKey2 = context.GetScheduleReserve().ReadInt16BigEndian();
+				sbyte slotIndex2 = context.GetKeySchedule().ReadSByteAlt();
+				short itemKey2 = context.GetScheduleReserve().ReadShortAlt();
 				sbyte itemKind2 = context.GetSchedulePrimary().ReadSByte();
-				short quantity2 = context.GetSchedulePrimary().ReadInt16BigEndian();
+				short quantity2 = context.GetSchedulePrimary().ReadShortAlt();
 				// Kind -21 refers to a skill looked up by key index rather than an inventory item.
 				if (itemKind2 == -21)
 				{
@@ -579,12 +579,12 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 8:
-				GameClient.ShowMessage(context.GetScheduleSpare().ReadString());
+				GameClient.ShowMessage(context.GetScheduleSpare().ReadStringAlt());
 				break;
 			case 9:
 			{
-				sbyte result3 = context.GetKeySchedule().ReadSByte();
-				string message3 = context.GetScheduleAlt().ReadString();
+				sbyte result3 = context.GetKeySchedule().ReadSByte2();
+				string message3 = context.GetScheduleAlt().ReadString2();
 				SkillUpgradeScreen.Instance.MessageText = message3;
 				// Result 0 gives phase 1; anything else gives phase 4.
 				if (result3 == 0)
@@ -632,8 +632,8 @@ public partial class GamePacketHandler : FrameRenderer
 			if (actor != null)
 			{
 				actor.PositionState = context.GetScheduleAlt().ReadSByte();
-				actor.TargetX = context.GetScheduleView().ReadInt16BigEndian();
-				actor.TargetY = context.GetScheduleStaged().ReadInt16BigEndian();
+				actor.TargetX = context.GetScheduleView().ReadShort();
+				actor.TargetY = context.GetScheduleStaged().ReadShort();
 			}
 		}
 		catch (Exception)
@@ -671,7 +671,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			Actor3 actor = Actor3.Find(context.GetSchedulePrimary().ReadInt16BigEndian(), 4);
-			sbyte flag = context.GetScheduleHandle().ReadSByte();
+			sbyte flag = context.GetScheduleHandle().ReadSByte2();
 			if (actor != null)
 			{
 				actor.Flag = flag;
@@ -689,9 +689,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// The four mode fields are read before the lookup. A missing or dead actor leaves the
 			// later fields unread.
-			short actorId = context.GetScheduleSecondary().ReadInt16BigEndian();
-			sbyte pvpMode = context.GetScheduleSecondary().ReadSByte();
-			sbyte pvpSubMode = context.GetScheduleBase().ReadSByte();
+			short actorId = context.GetScheduleSecondary().ReadShortAlt();
+			sbyte pvpMode = context.GetScheduleSecondary().ReadSByte2();
+			sbyte pvpSubMode = context.GetScheduleBase().ReadSByte2();
 			sbyte pvpLevel = context.GetScheduleTail().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, 0);
 			if (actor == null || actor.IsDead)
@@ -704,10 +704,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.PvpLevel = pvpLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.MainGameScreen.RightOption.Caption = Strings.ModeCaption;
+				GameClient.GameScreenInstance.RightOption.Caption = Strings.ModeCaption;
 				if ((int)pvpMode == 0)
 				{
-					GameClient.MainGameScreen.RightOption.Caption = Strings.DefaultModeCaption;
+					GameClient.GameScreenInstance.RightOption.Caption = Strings.DefaultModeCaption;
 				}
 				// The new mode is sent back to the server only on map kind 0.
 				if (TileMap.MapKind == 0)
@@ -726,8 +726,8 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			}
 			// This short is read to keep the offset and is not used.
-			context.GetActiveSchedule().ReadInt16BigEndian();
-			sbyte pvpFlag = context.GetScheduleView().ReadSByte();
+			context.GetActiveSchedule().ReadShortAlt();
+			sbyte pvpFlag = context.GetScheduleView().ReadSByte2();
 			actor.PvpFlag = pvpFlag;
 			sbyte pvpRank = context.GetScheduleSpare().ReadSByte();
 			actor.PvpRank = pvpRank;

@@ -10,7 +10,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
+			short actorId = packet.GetScheduleAlt().ReadShort();
 			sbyte actorType = packet.GetScheduleAlt().ReadSByte();
 			sbyte bossId = packet.GetScheduleAlt().ReadSByte();
 			Actor2 actor = (Actor2)Actor3.Find(actorId, actorType);
@@ -22,7 +22,7 @@ public partial class GamePacketHandler : FrameRenderer
 			for (int i = 0; i < GameScreen.Backgrounds.CountNullSafe(); i++)
 			{
 				Boss candidate = (Boss)GameScreen.Backgrounds.LookupAt(i);
-				if (candidate.BossId == bossId)
+				if (candidate.Kind == bossId)
 				{
 					target = candidate;
 					break;
@@ -134,7 +134,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				int panelId = packet.GetScheduleAlt().ReadInt32BigEndian();
+				int panelId = packet.GetScheduleAlt().ReadInt();
 				// A negative count skips the loop and opens an empty panel.
 				sbyte slotCount = packet.GetScheduleAlt().ReadSByte();
 				ObjectList slots = new ObjectList();
@@ -142,16 +142,16 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(packet.GetScheduleAlt().ReadByte());
-					int chainId = packet.GetScheduleAlt().ReadInt32BigEndian();
+					int chainId = packet.GetScheduleAlt().ReadInt();
 					sbyte chainType = packet.GetScheduleAlt().ReadSByte();
-					short lineCount = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short lineCount = packet.GetScheduleAlt().ReadShort();
 					slot.Payload = new SegmentChain(chainId, chainType, lineCount);
 					ObjectList lines = new ObjectList();
 					for (int j = 0; j < lineCount; j++)
 					{
 						// C# evaluates arguments left to right, so these five reads follow the
 						// wire order: string, byte, short, short, byte.
-						LinePanel line = new LinePanel(packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadByte());
+						LinePanel line = new LinePanel(packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
 						if (line != null)
 						{
 							lines.PushBack(line);
@@ -258,7 +258,7 @@ public partial class GamePacketHandler : FrameRenderer
 							{
 								icon = new TileSheet(iconRecord.Series, LoadedImage.MeasureWidthInCells3(iconRecord.Series.Picture), LoadedImage.MeasureHeightInCells2(iconRecord.Series.Picture));
 							}
-							GameScreen.EnqueueAction(Strings.LearnedNotice, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.BodyHeight, 2, icon, 0);
+							GameScreen.QueueTargetedTextMessage(Strings.LearnedNotice, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.BodyHeight, 2, icon, 0);
 						}
 					}
 					Actor.BuildSkillBar();
@@ -289,12 +289,12 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (action == 2)
 			{
-				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadInt16BigEndian());
+				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadShort());
 				if (priced != null)
 				{
 					// The price is read only when the key matches. Nothing follows it in this
 					// message, so skipping the read leaves no later field misaligned.
-					priced.Price = packet.GetScheduleAlt().ReadInt16BigEndian();
+					priced.Price = packet.GetScheduleAlt().ReadShort();
 				}
 			}
 			// Actions 0, 1 and 2 end here. Only action 3 reads the removal id.
@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short skillId = packet.GetScheduleAlt().ReadInt16BigEndian();
+			short skillId = packet.GetScheduleAlt().ReadShort();
 			SkillInfo removed = SkillInfo.FindSkillByKeyIndex(skillId);
 			// Clears every group, not just the active one, so no shortcut points at the removed
 			// skill.
@@ -311,7 +311,7 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int l = 0; l < Actor.ActionSlots[k].Length; l++)
 				{
 					Occupant occupant = Actor.ActionSlots[k][l];
-					if (occupant.Link != null && occupant.Link.ItemId2 == skillId)
+					if (occupant.Link != null && occupant.Link.Id == skillId)
 					{
 						occupant.Link = null;
 					}

@@ -7,8 +7,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleAlt().ReadInt16BigEndian();
-			short num2 = msg.GetScheduleAlt().ReadInt16BigEndian();
+			short num = msg.GetScheduleAlt().ReadInt16Value();
+			short num2 = msg.GetScheduleAlt().ReadInt16Value();
 			if (!GameClient.IsLowGraphics)
 			{
 				if (num != GameActionSender.MonDataVersion)
@@ -32,7 +32,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				AutoPlayBot.IsBotEnabled = true;
 			}
-			if (msg.GetScheduleAlt().ReadInt16BigEndian() != GameActionSender.AttributeDataVersion)
+			if (msg.GetScheduleAlt().ReadInt16Value() != GameActionSender.AttributeDataVersion)
 			{
 				GameActionSender.GetInstance().GetData(2);
 			}
@@ -40,8 +40,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				GameItem.LoadItemTable(ClientSession.OpenMainRecord("dataAttri"), false);
 			}
-			msg.GetScheduleAlt().ReadInt16BigEndian();
-			if (msg.GetScheduleAlt().ReadInt16BigEndian() != GameActionSender.MapNameDataVersion)
+			msg.GetScheduleAlt().ReadInt16Value();
+			if (msg.GetScheduleAlt().ReadInt16Value() != GameActionSender.MapNameDataVersion)
 			{
 				GameActionSender.GetInstance().GetData(6);
 			}
@@ -49,7 +49,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				TileMap.ReadMapNamesV2(ClientSession.OpenMainRecord("dataNameMap"), false);
 			}
-			if (msg.GetScheduleAlt().ReadInt16BigEndian() != GameActionSender.PotionQuestDataVersion)
+			if (msg.GetScheduleAlt().ReadInt16Value() != GameActionSender.PotionQuestDataVersion)
 			{
 				GameActionSender.GetInstance().GetData(7);
 			}
@@ -57,8 +57,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				QuestNode.ReadPotionEntries(ClientSession.OpenMainRecord("dataNamePotionquest"), false);
 			}
-			msg.GetScheduleAlt().ReadInt16BigEndian();
-			short num3 = msg.GetScheduleAlt().ReadInt16BigEndian();
+			msg.GetScheduleAlt().ReadInt16Value();
+			short num3 = msg.GetScheduleAlt().ReadInt16Value();
 			if (num3 != GameActionSender.ImageDataVersion)
 			{
 				if (GameActionSender.ImageDataVersion != -1)
@@ -68,7 +68,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameActionSender.ImageDataVersion = num3;
 				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "VerdataImageSave");
 			}
-			if (msg.GetScheduleAlt().ReadInt16BigEndian() != GameActionSender.UpgradeDataVersion)
+			if (msg.GetScheduleAlt().ReadInt16Value() != GameActionSender.UpgradeDataVersion)
 			{
 				GameActionSender.GetInstance().GetData(12);
 			}
@@ -76,7 +76,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				TaskEntry.LoadTaskTable01(ClientSession.OpenMainRecord("dataUpgradeSave"), false);
 			}
-			if (msg.GetScheduleAlt().ReadInt16BigEndian() != GameActionSender.ClanPotionDataVersion)
+			if (msg.GetScheduleAlt().ReadInt16Value() != GameActionSender.ClanPotionDataVersion)
 			{
 				GameActionSender.GetInstance().GetData(29);
 			}
@@ -90,9 +90,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			}
-			else if (GameClient.CurrentScreen == GameClient.StartScreen)
+			else if (GameClient.CurrentScreen == GameClient.ServerListScreen)
 			{
-				GameClient.StartScreen.Refresh(true);
+				GameClient.ServerListScreen.Refresh(true);
 			}
 		}
 		catch (System.Exception)
@@ -104,13 +104,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleSpare().ReadInt16BigEndian();
+			short num = msg.GetScheduleSpare().ReadInt16();
 			GameItem item = GameItem.FindItemByKind(1, num, Actor.EventList);
 			if (item == null)
 			{
 				return;
 			}
-			short num2 = item.Stars = msg.GetScheduleMirror().ReadInt16BigEndian();
+			short num2 = item.Stars = msg.GetScheduleMirror().ReadInt16Value();
 			if (item.Category == 0 || item.Category == 6)
 			{
 				GameScreen.ActionQueueRef.ReplacePendingAction(item);
@@ -151,14 +151,14 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleAlt().ReadInt16BigEndian();
-			SlotTable table = new SlotTable((int)msg.GetScheduleAlt().ReadSByte());
+			short num = msg.GetScheduleAlt().ReadInt16Value();
+			SlotTable table = new SlotTable((int)msg.GetScheduleAlt().ReadRawSByte());
 			for (int i = 0; i < table.Slots.Length; i++)
 			{
 				table.Slots[i] = new NumericRecord();
-				table.Slots[i].ShortValue = msg.GetScheduleAlt().ReadInt16BigEndian();
-				table.Slots[i].FirstSbyteValue = msg.GetScheduleAlt().ReadSByte();
-				table.Slots[i].SecondSbyteValue = msg.GetScheduleAlt().ReadSByte();
+				table.Slots[i].ShortValue = msg.GetScheduleAlt().ReadInt16Value();
+				table.Slots[i].FirstSbyteValue = msg.GetScheduleAlt().ReadRawSByte();
+				table.Slots[i].SecondSbyteValue = msg.GetScheduleAlt().ReadRawSByte();
 			}
 			StaticDataTables.EntryCache.SetValue(string.Concat(num), table);
 			if (num >= 1115 && num <= 1117)
@@ -178,14 +178,14 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleAlt().ReadInt16BigEndian();
+			short num = msg.GetScheduleAlt().ReadInt16Value();
 			string text = msg.GetScheduleAlt().ReadString();
-			string[] array = new string[(int)msg.GetScheduleAlt().ReadSByte()];
+			string[] array = new string[(int)msg.GetScheduleAlt().ReadRawSByte()];
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i] = msg.GetScheduleAlt().ReadString();
 			}
-			GameClient.OverlayDialog = GameClient.CreateStartList(array, text, num);
+			GameClient.OverlayDialog = GameClient.CreateMenuDialog(array, text, num);
 		}
 		catch (System.Exception)
 		{
@@ -200,8 +200,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short num = msg.GetScheduleView().ReadInt16BigEndian();
-			sbyte b = msg.GetActiveSchedule().ReadSByte();
+			short num = msg.GetScheduleView().ReadInt16Value();
+			sbyte b = msg.GetActiveSchedule().ReadRawSByte();
 			sbyte monsterID = msg.GetScheduleMirror().ReadSByte();
 			Actor2 actor = (Actor2)Actor3.Find(num, b);
 			if (actor == null || actor.IsDead)
@@ -236,7 +236,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] array = new sbyte[msg.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[msg.GetScheduleAlt().ReadIntRaw()];
 			msg.GetScheduleAlt().FillBuffer(ref array);
 			StaticDataTables.ApplyReadValue21(new AssetReader(new BytePayload(array)), 1);
 			ClientSession.SaveMainFile(array, "dataCharPart");
@@ -250,7 +250,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			if (msg.GetScheduleAlt().ReadSByte() <= 0)
+			if (msg.GetScheduleAlt().ReadRawSByte() <= 0)
 			{
 				Actor.IsFrozen = false;
 				GameScreen.FireAimedShot(84, 0, GameScreen.Player.PositionX, GameScreen.Player.PositionY - 70, (sbyte)GameScreen.Player.Direction, GameScreen.Player);
@@ -288,35 +288,35 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (text.CompareTo(Strings.ServerSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, Strings.ServerLabel + ": ", text2, 1, false);
+				GameClient.ChatManager.AddMessage(text, Strings.ServerLabel + ": ", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.SystemSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.NoticeSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.EventSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.AlertSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.ClanSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 0, false);
 			}
 			else if (text.CompareTo(Strings.TeamSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatManager.AddMessage(text, "", text2, 0, false);
 			}
 			else
 			{
-				GameClient.ChatTabs.AddPrivateMessage(text, text + ": ", text2, 0, false);
+				GameClient.ChatManager.AddPrivateMessage(text, text + ": ", text2, 0, false);
 			}
 		}
 		catch (System.Exception)
@@ -329,27 +329,27 @@ public partial class GamePacketHandler : FrameRenderer
 		QuestNode quest = null;
 		try
 		{
-			quest = new QuestNode(msg.GetScheduleAlt().ReadInt16BigEndian());
+			quest = new QuestNode(msg.GetScheduleAlt().ReadInt16Value());
 			quest.Kind = 1;
-			quest.Rank = msg.GetScheduleAlt().ReadSByte();
-			quest.Tier = msg.GetScheduleAlt().ReadSByte();
+			quest.Rank = msg.GetScheduleAlt().ReadRawSByte();
+			quest.Tier = msg.GetScheduleAlt().ReadRawSByte();
 			quest.Title = msg.GetScheduleAlt().ReadString();
-			quest.TargetId = msg.GetScheduleAlt().ReadInt16BigEndian();
+			quest.TargetId = msg.GetScheduleAlt().ReadInt16Value();
 			quest.ValueText = msg.GetScheduleAlt().ReadString();
 			quest.Label = msg.GetScheduleAlt().ReadString();
-			sbyte b = msg.GetScheduleAlt().ReadSByte();
+			sbyte b = msg.GetScheduleAlt().ReadRawSByte();
 			for (int i = 0; i < b; i++)
 			{
-				sbyte b2 = msg.GetScheduleAlt().ReadSByte();
+				sbyte b2 = msg.GetScheduleAlt().ReadRawSByte();
 				ValueDisplay display = new ValueDisplay(b2);
 				if (b2 == 2 || b2 == 1)
 				{
-					display.SetValueLabelMode2WhenMode1(msg.GetScheduleAlt().ReadInt16BigEndian(), msg.GetScheduleAlt().ReadInt16BigEndian(), msg.GetScheduleAlt().ReadInt16BigEndian());
+					display.SetValueLabelMode2WhenMode1(msg.GetScheduleAlt().ReadInt16Value(), msg.GetScheduleAlt().ReadInt16Value(), msg.GetScheduleAlt().ReadInt16Value());
 				}
-				quest.Conditions.AppendItem(display);
+				quest.Conditions.AddElement(display);
 			}
 			quest.Note = msg.GetScheduleAlt().ReadString();
-			quest.MaxCount = msg.GetScheduleAlt().ReadInt16BigEndian();
+			quest.MaxCount = msg.GetScheduleAlt().ReadInt16Value();
 		}
 		catch (System.Exception)
 		{
@@ -365,8 +365,8 @@ public partial class GamePacketHandler : FrameRenderer
 			if (actor != null)
 			{
 				actor.StatusType = 0;
-				actor.StatusValue = msg.GetScheduleAlt().ReadInt32BigEndian();
-				sbyte b = msg.GetScheduleAlt().ReadSByte();
+				actor.StatusValue = msg.GetScheduleAlt().ReadIndex();
+				sbyte b = msg.GetScheduleAlt().ReadRawSByte();
 				if (b == 1)
 				{
 					actor.StatusType = 6;
@@ -405,8 +405,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte b = msg.GetScheduleAlt().ReadSByte();
-			sbyte b2 = msg.GetScheduleAlt().ReadSByte();
+			sbyte b = msg.GetScheduleAlt().ReadRawSByte();
+			sbyte b2 = msg.GetScheduleAlt().ReadRawSByte();
 			if (b != 0 && SelectionScreen.Current == null)
 			{
 				SelectionScreen.Current = new SelectionScreen(6, 1);
@@ -416,14 +416,14 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 				SelectionScreen.Current = new SelectionScreen(6, 1);
 				SelectionScreen.Current.SetRightName(msg.GetScheduleAlt().ReadString());
-				SelectionScreen.Current.EnterIdleFromState(GameClient.MainGameScreen);
+				SelectionScreen.Current.EnterIdleFromState(GameClient.MainState);
 				break;
 			case 1:
 			{
-				sbyte b3 = msg.GetScheduleAlt().ReadSByte();
+				sbyte b3 = msg.GetScheduleAlt().ReadRawSByte();
 				if (b3 == 6)
 				{
-					int duration = msg.GetScheduleAlt().ReadInt32BigEndian();
+					int duration = msg.GetScheduleAlt().ReadIndex();
 					switch (b2)
 					{
 					case 0:
@@ -435,11 +435,11 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					break;
 				}
-				sbyte b4 = msg.GetScheduleAlt().ReadSByte();
+				sbyte b4 = msg.GetScheduleAlt().ReadRawSByte();
 				GameItem blindDucer = null;
 				if (b4 == 0)
 				{
-					short key = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short key = msg.GetScheduleAlt().ReadInt16Value();
 					blindDucer = new GameItem(b3, key, 0, 1, 0, 0);
 				}
 				else if (b4 == 1)
@@ -450,7 +450,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					if (b3 == 7)
 					{
-						blindDucer = ReadOptionItem(msg, false);
+						blindDucer = ReadSkillEntry(msg, false);
 					}
 					if (b3 == 4)
 					{
@@ -504,13 +504,13 @@ public partial class GamePacketHandler : FrameRenderer
 			case 5:
 			{
 				string text2 = msg.GetScheduleAlt().ReadString();
-				GameClient.MainGameScreen.StartIdle();
+				GameClient.MainState.StartIdle();
 				GameClient.ShowMessage(text2);
 				break;
 			}
 			case 6:
 			{
-				short characterId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				short characterId = msg.GetScheduleAlt().ReadInt16Value();
 				string text = msg.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(characterId, 4, text, Strings.InviteText, 0, 0);
 				break;
@@ -539,7 +539,7 @@ public partial class GamePacketHandler : FrameRenderer
 			Actor.TileCodes = new short[(int)b];
 			for (int i = 1; i < b; i++)
 			{
-				Actor.TileCodes[i] = msg.GetScheduleMirror().ReadInt16BigEndian();
+				Actor.TileCodes[i] = msg.GetScheduleMirror().ReadInt16Value();
 			}
 			GameScreen3.AnimationFrames = -75;
 			GameScreen3.HighlightIndex = -1;
@@ -553,17 +553,17 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleView().ReadInt16BigEndian();
-			sbyte b = msg.GetScheduleAlt().ReadSByte();
+			short num = msg.GetScheduleView().ReadInt16Value();
+			sbyte b = msg.GetScheduleAlt().ReadSignedByte();
 			Actor3 actor = Actor3.Find(num, b);
 			if (actor == null || actor.IsDead)
 			{
 				return;
 			}
-			sbyte b2 = msg.GetScheduleView().ReadSByte();
-			actor.Amount = msg.GetScheduleSpare().ReadInt32BigEndian();
-			int num2 = msg.GetScheduleMirror().ReadInt32BigEndian();
-			int num3 = msg.GetScheduleBase().ReadInt32BigEndian();
+			sbyte b2 = msg.GetScheduleView().ReadSignedByte();
+			actor.Amount = msg.GetScheduleSpare().ReadInt32();
+			int num2 = msg.GetScheduleMirror().ReadInt32();
+			int num3 = msg.GetScheduleBase().ReadInt32();
 			if (num3 != 0)
 			{
 				string text = string.Concat(num3);
@@ -596,9 +596,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (b != 1)
 			{
-				actor.MaxEnergy = msg.GetScheduleAux().ReadInt32BigEndian();
-				int num4 = msg.GetSchedulePrimary().ReadInt32BigEndian();
-				int num5 = msg.GetSchedulePrimary().ReadInt32BigEndian();
+				actor.MaxEnergy = msg.GetScheduleAux().ReadIndex();
+				int num4 = msg.GetSchedulePrimary().ReadInt32();
+				int num5 = msg.GetSchedulePrimary().ReadIndex();
 				if (num5 != 0)
 				{
 					string text2 = string.Concat(num5);
@@ -625,33 +625,33 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte b = msg.GetScheduleAlt().ReadSByte();
+			sbyte b = msg.GetScheduleAlt().ReadRawSByte();
 			RuntimeUtils.LogEntry(" cmdEvent action = " + b);
 			switch (b)
 			{
 			case 2:
 			{
-				if (GameClient.Actions == null)
+				if (GameClient.CurrentActionQueue == null)
 				{
-					GameClient.Actions = new ActionQueue();
-					GameClient.Actions.Initialize();
+					GameClient.CurrentActionQueue = new ActionQueue();
+					GameClient.CurrentActionQueue.Initialize();
 				}
-				sbyte b2 = msg.GetScheduleAlt().ReadSByte();
+				sbyte b2 = msg.GetScheduleAlt().ReadRawSByte();
 				sbyte[] array = new sbyte[b2];
 				for (int i = 0; i < b2; i++)
 				{
-					array[i] = msg.GetScheduleAlt().ReadSByte();
+					array[i] = msg.GetScheduleAlt().ReadRawSByte();
 				}
-				GameClient.Actions.SetActions(array);
+				GameClient.CurrentActionQueue.SetActions(array);
 				break;
 			}
 			case 3:
-				if (GameClient.Actions == null)
+				if (GameClient.CurrentActionQueue == null)
 				{
-					GameClient.Actions = new ActionQueue();
+					GameClient.CurrentActionQueue = new ActionQueue();
 				}
-				GameClient.Actions.Initialize();
-				GameClient.SetPendingDialog(GameClient.Actions);
+				GameClient.CurrentActionQueue.Initialize();
+				GameClient.SetPendingDialog(GameClient.CurrentActionQueue);
 				break;
 			case 1:
 				GameClient.ClearOverlayState();
@@ -676,7 +676,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 3:
 			{
-				string showInfoServer = msg.GetKeySchedule().ReadString();
+				string showInfoServer = msg.GetKeySchedule().ReadText();
 				sbyte b2 = msg.GetActiveSchedule().ReadSByte();
 				RemoteShip ship = new RemoteShip(1, 1, showInfoServer, 1, 0);
 				ship.Variant = b2;
@@ -684,7 +684,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 4:
-				if (msg.GetScheduleStaged().ReadSByte() == 0)
+				if (msg.GetScheduleStaged().ReadSignedByte() == 0)
 				{
 					ActionPanel.Listener.IsFirstActive = true;
 				}
@@ -695,12 +695,12 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 6:
 			{
-				string showInfoServer = msg.GetScheduleTail().ReadString();
+				string showInfoServer = msg.GetScheduleTail().ReadText();
 				ActionPanel.Listener.SetMessageLines(showInfoServer);
 				break;
 			}
 			case 0:
-				ActionPanel.Listener.Level = msg.GetScheduleView().ReadInt16BigEndian();
+				ActionPanel.Listener.Level = msg.GetScheduleView().ReadInt16Value();
 				break;
 			}
 			ActionPanel.Listener.ApplyRemoveCommand(b);

@@ -1,17 +1,34 @@
 public partial class GamePacketHandler : FrameRenderer
 {
+	/// <summary>
+	/// The monster table (-7 type 15): parsed, then kept as "dataMon" for later starts.
+	/// </summary>
+	private void LoadMonsterCatalog(CipherContext packet)
+	{
+		try
+		{
+			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
+			packet.GetScheduleAlt().FillBuffer(ref data);
+			MenuEntry.ReadMonEntries(new AssetReader(new BytePayload(data)), true);
+			ClientSession.SaveMainFile(data, "dataMon");
+		}
+		catch (System.Exception)
+		{
+		}
+	}
+
 	public void ProcessServerOpcode(CipherContext packet)
 	{
 		try
 		{
-			sbyte command = packet.GetScheduleAlt().ReadSByte();
+			sbyte command = packet.GetScheduleAlt().ReadRawSByte();
 			switch (command)
 			{
 			case 15:
 				LoadMonsterCatalog(packet);
 				break;
 			case 25:
-				LoadPotionData(packet, 4);
+				StoreSaveBlob(packet, 4);
 				break;
 			case 2:
 				HandleDataAttributes(packet);
@@ -21,11 +38,11 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 4:
 				{
-					sbyte thresholdCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte thresholdCount = packet.GetScheduleAlt().ReadRawSByte();
 					TileMap.TileThresholdsA = new sbyte[thresholdCount];
 					for (int i = 0; i < thresholdCount; i++)
 					{
-						TileMap.TileThresholdsA[i] = packet.GetScheduleAlt().ReadSByte();
+						TileMap.TileThresholdsA[i] = packet.GetScheduleAlt().ReadRawSByte();
 					}
 					break;
 				}
@@ -39,32 +56,32 @@ public partial class GamePacketHandler : FrameRenderer
 				LoadDataArchive(packet);
 				break;
 			case 8:
-				CombatScreen.PageSize = packet.GetScheduleAlt().ReadInt16BigEndian();
-				CombatScreen.Tier = packet.GetScheduleAlt().ReadInt16BigEndian();
-				CombatScreen.Rank = packet.GetScheduleAlt().ReadInt16BigEndian();
+				CombatScreen.PageSize = packet.GetScheduleAlt().ReadInt16Value();
+				CombatScreen.Tier = packet.GetScheduleAlt().ReadInt16Value();
+				CombatScreen.Rank = packet.GetScheduleAlt().ReadInt16Value();
 				break;
 			case 9:
 				ReadDataItemMap(packet);
 				break;
 			case 10:
 				{
-					sbyte mapCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte mapCount = packet.GetScheduleAlt().ReadRawSByte();
 					TileMap.VisibleMapIds = new short[mapCount];
 					for (int i = 0; i < mapCount; i++)
 					{
-						TileMap.VisibleMapIds[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
+						TileMap.VisibleMapIds[i] = packet.GetScheduleAlt().ReadInt16Value();
 					}
 					break;
 				}
 			case 11:
 				{
-					sbyte skillCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte skillCount = packet.GetScheduleAlt().ReadRawSByte();
 					for (int i = 0; i < skillCount; i++)
 					{
-						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
+						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
 						GameItem.SkillCache.Put(skill.Id.ToString(), skill);
 					}
-					GameActionSender.SkillsLoaded = true;
+					GameActionSender.SecondaryDataLoaded = true;
 					break;
 				}
 			case 12:
@@ -72,42 +89,42 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 13:
 				{
-					sbyte rowCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte rowCount = packet.GetScheduleAlt().ReadRawSByte();
 					TileMap.MapIdTable = new short[rowCount][];
 					for (int row = 0; row < rowCount; row++)
 					{
 						TileMap.MapIdTable[row] = new short[6];
 						for (int col = 0; col < TileMap.MapIdTable[row].Length; col++)
 						{
-							TileMap.MapIdTable[row][col] = packet.GetScheduleAlt().ReadInt16BigEndian();
+							TileMap.MapIdTable[row][col] = packet.GetScheduleAlt().ReadInt16Value();
 						}
 					}
 					break;
 				}
 			case 19:
 				{
-					sbyte priceCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte priceCount = packet.GetScheduleAlt().ReadRawSByte();
 					AutoUpgradePanel.ItemPrices = new short[priceCount];
 					for (int i = 0; i < priceCount; i++)
 					{
-						AutoUpgradePanel.ItemPrices[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
+						AutoUpgradePanel.ItemPrices[i] = packet.GetScheduleAlt().ReadInt16Value();
 					}
-					sbyte tileCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte tileCount = packet.GetScheduleAlt().ReadRawSByte();
 					AutoUpgradePanel.TileIndexB = new short[tileCount];
 					for (int i = 0; i < tileCount; i++)
 					{
-						AutoUpgradePanel.TileIndexB[i] = packet.GetScheduleAlt().ReadInt16BigEndian();
+						AutoUpgradePanel.TileIndexB[i] = packet.GetScheduleAlt().ReadInt16Value();
 					}
 					break;
 				}
 			case 17:
-				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64BigEndian() - GameClient.LastServerTime;
+				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64Raw() - GameClient.LastServerTime;
 				break;
 			case 18:
-				LoadPotionData(packet, 8);
+				StoreSaveBlob(packet, 8);
 				break;
 			case 21:
-				if (packet.GetScheduleAlt().ReadSByte() == 0)
+				if (packet.GetScheduleAlt().ReadRawSByte() == 0)
 				{
 					GameScreen.LevelCounter = 0;
 					GameScreen3.UpdateLabelPositions();
@@ -120,7 +137,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.ActionQueueRef.UpdateMenuLayout();
 				break;
 			case 22:
-				switch (packet.GetScheduleAlt().ReadSByte())
+				switch (packet.GetScheduleAlt().ReadRawSByte())
 				{
 				case 1:
 					GameScreen.IsDebugMode = true;
@@ -138,8 +155,8 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 26:
 				{
-					GameActionSender.TextsLoaded = true;
-					sbyte textCount = packet.GetScheduleAlt().ReadSByte();
+					GameActionSender.PrimaryDataLoaded = true;
+					sbyte textCount = packet.GetScheduleAlt().ReadRawSByte();
 					for (int i = 0; i < textCount; i++)
 					{
 						string text = packet.GetScheduleAlt().ReadString();
@@ -148,7 +165,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 				}
 			case 27:
-				if (packet.GetScheduleAlt().ReadSByte() == 1)
+				if (packet.GetScheduleAlt().ReadRawSByte() == 1)
 				{
 					GameScreen.OptionEnabled = true;
 				}
@@ -165,7 +182,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 30:
 				{
-					sbyte stringCount = packet.GetScheduleAlt().ReadSByte();
+					sbyte stringCount = packet.GetScheduleAlt().ReadRawSByte();
 					Strings.ServerTexts = new string[stringCount];
 					for (int i = 0; i < stringCount; i++)
 					{
@@ -175,22 +192,22 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			case 31:
 				{
-					short partCount = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short partCount = packet.GetScheduleAlt().ReadInt16Value();
 					Actor3.ShipParts = new ShipPartInfo[partCount];
 					for (int i = 0; i < partCount; i++)
 					{
 						Actor3.ShipParts[i] = new ShipPartInfo();
-						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
-						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadInt32BigEndian();
+						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadIndex();
+						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadIndex();
 					}
-					short textCount = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short textCount = packet.GetScheduleAlt().ReadInt16Value();
 					if (textCount > 0)
 					{
 						Actor3.ShipPartTexts = new ShipPartInfo[textCount];
 						for (int i = 0; i < textCount; i++)
 						{
 							Actor3.ShipPartTexts[i] = new ShipPartInfo();
-							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
+							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadIndex();
 							Actor3.ShipPartTexts[i].Text = packet.GetScheduleAlt().ReadString();
 						}
 					}
@@ -210,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			LobbyPanel.CurrentProgress++;
 			string name = packet.GetScheduleAlt().ReadString();
-			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadIntRaw()];
 			packet.GetScheduleAlt().FillBuffer(ref data);
 			ImageQueueDrainer.AndroidImageQueue.PushBack(new DataRecord(name, data));
 		}
@@ -223,24 +240,24 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte actorKind = packet.GetScheduleAlt().ReadSByte();
+			short actorId = packet.GetScheduleAlt().ReadInt16Value();
+			sbyte actorKind = packet.GetScheduleAlt().ReadRawSByte();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null)
 			{
-				sbyte entityType = packet.GetScheduleAlt().ReadSByte();
+				sbyte entityType = packet.GetScheduleAlt().ReadRawSByte();
 				actor.FacingDirection = packet.GetScheduleAlt().ReadSByte();
-				actor.Team = packet.GetScheduleAlt().ReadSByte();
-				sbyte state = packet.GetScheduleAlt().ReadSByte();
-				actor.ClassId = packet.GetScheduleAlt().ReadSByte();
+				actor.Team = packet.GetScheduleAlt().ReadRawSByte();
+				sbyte state = packet.GetScheduleAlt().ReadRawSByte();
+				actor.ClassId = packet.GetScheduleAlt().ReadRawSByte();
 				actor.Name = packet.GetScheduleAlt().ReadString();
 				actor.EntityType = entityType;
-				actor.BodyId = packet.GetScheduleAlt().ReadInt16BigEndian();
-				actor.MaxHp = packet.GetScheduleAlt().ReadInt32BigEndian();
+				actor.BodyId = packet.GetScheduleAlt().ReadInt16Value();
+				actor.MaxHp = packet.GetScheduleAlt().ReadIndex();
 				actor.HitPoints = packet.GetScheduleAlt().ReadInt32BigEndian();
-				actor.HeadId = packet.GetScheduleAlt().ReadInt16BigEndian();
-				actor.Power = packet.GetScheduleAlt().ReadInt32BigEndian();
-				actor.Rank = packet.GetScheduleAlt().ReadSByte();
+				actor.HeadId = packet.GetScheduleAlt().ReadInt16Value();
+				actor.Power = packet.GetScheduleAlt().ReadIndex();
+				actor.Rank = packet.GetScheduleAlt().ReadRawSByte();
 				if (actor.EntityType == 1)
 				{
 					actor.Level = 4;
@@ -265,10 +282,10 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						actor.Level = 2;
 					}
-					actor.OwnerId = packet.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte shipType = packet.GetScheduleAlt().ReadSByte();
-					short shipId = packet.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte facing = packet.GetScheduleAlt().ReadSByte();
+					actor.OwnerId = packet.GetScheduleAlt().ReadInt16Value();
+					sbyte shipType = packet.GetScheduleAlt().ReadRawSByte();
+					short shipId = packet.GetScheduleAlt().ReadInt16Value();
+					sbyte facing = packet.GetScheduleAlt().ReadRawSByte();
 					actor.SetAnimation(2, 2);
 					actor.FacingDirection = facing;
 					actor.ShipId = shipId;
@@ -294,16 +311,16 @@ public partial class GamePacketHandler : FrameRenderer
 						actor.SetAnimation(7, 7);
 						actor.Speed = 26;
 					}
-					actor.CostumeId = packet.GetScheduleAlt().ReadSByte();
-					actor.CostumeColor = packet.GetScheduleAlt().ReadSByte();
+					actor.CostumeId = packet.GetScheduleAlt().ReadRawSByte();
+					actor.CostumeColor = packet.GetScheduleAlt().ReadRawSByte();
 					if (actorKind == 2)
 					{
 						actor.GuildName = packet.GetScheduleAlt().ReadString();
 						actor.GuildRole = packet.GetScheduleAlt().ReadString();
 					}
-					if (packet.GetScheduleAlt().ReadInt32BigEndian() > 0)
+					if (packet.GetScheduleAlt().ReadIntRaw() > 0)
 					{
-						actor.VipLevel = packet.GetScheduleAlt().ReadSByte();
+						actor.VipLevel = packet.GetScheduleAlt().ReadRawSByte();
 					}
 					if (TileMap.MapType == 3)
 					{
@@ -312,7 +329,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					if (GameScreen.MapState == 1)
 					{
-						RefreshView();
+						AssignTeamSlots();
 						if (GameScreen.IsRunning && GameScreen.CameraFocus == null)
 						{
 							GameScreen.CameraFocus = actor;
@@ -325,7 +342,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short hatPart = -1;
 				try
 				{
-					hatPart = packet.GetScheduleAlt().ReadInt16BigEndian();
+					hatPart = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				catch (System.Exception)
 				{
@@ -335,7 +352,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short armorPart = -1;
 				try
 				{
-					armorPart = packet.GetScheduleAlt().ReadInt16BigEndian();
+					armorPart = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				catch (System.Exception)
 				{
@@ -345,7 +362,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short wingPart = -1;
 				try
 				{
-					wingPart = packet.GetScheduleAlt().ReadInt16BigEndian();
+					wingPart = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				catch (System.Exception)
 				{
@@ -355,7 +372,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short mountPart = -1;
 				try
 				{
-					mountPart = packet.GetScheduleAlt().ReadInt16BigEndian();
+					mountPart = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				catch (System.Exception)
 				{
@@ -377,8 +394,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt32BigEndian()];
-			packet.GetScheduleBase().FillBuffer(ref data);
+			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt()];
+			packet.GetScheduleBase().ReadFully(ref data);
 			QuestNode.ReadTouchEntries(new AssetReader(new BytePayload(data)), false);
 			ClientSession.SaveClanLevelImage(data, "/server/boat_part/");
 		}
@@ -391,15 +408,15 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadSByte();
+			sbyte action = packet.GetScheduleAlt().ReadRawSByte();
 			switch (action)
 			{
 			case 0:
 				{
-					short ownerId = packet.GetScheduleAlt().ReadInt16BigEndian();
-					short shipId = packet.GetScheduleAlt().ReadInt16BigEndian();
-					short templateId = packet.GetScheduleAlt().ReadInt16BigEndian();
-					sbyte shipState = packet.GetScheduleAlt().ReadSByte();
+					short ownerId = packet.GetScheduleAlt().ReadInt16Value();
+					short shipId = packet.GetScheduleAlt().ReadInt16Value();
+					short templateId = packet.GetScheduleAlt().ReadInt16Value();
+					sbyte shipState = packet.GetScheduleAlt().ReadRawSByte();
 					Actor3 ship = Actor3.Find(shipId);
 					if (ship == null)
 					{
@@ -414,7 +431,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			case 1:
 				{
-					packet.GetScheduleAlt().ReadInt16BigEndian();
+					packet.GetScheduleAlt().ReadInt16Value();
 					Actor3 ship = Actor3.Find(packet.GetScheduleAlt().ReadInt16BigEndian());
 					if (ship != null)
 					{
@@ -427,49 +444,49 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 3:
 				{
-					short itemCount = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short itemCount = packet.GetScheduleAlt().ReadInt16Value();
 					ObjectList items = new ObjectList();
 					for (int i = 0; i < itemCount; i++)
 					{
-						short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
+						short itemId = packet.GetScheduleAlt().ReadInt16Value();
 						string itemName = packet.GetScheduleAlt().ReadString();
 						string itemText = packet.GetScheduleAlt().ReadString();
-						short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
-						GameItem item = new GameItem(packet.GetScheduleAlt().ReadSByte(), itemId, iconId, itemName, (sbyte)0);
+						short iconId = packet.GetScheduleAlt().ReadInt16Value();
+						GameItem item = new GameItem(packet.GetScheduleAlt().ReadRawSByte(), itemId, iconId, itemName, (sbyte)0);
 						item.ItemName = itemName;
 						item.Text = itemText;
-						if (packet.GetScheduleAlt().ReadSByte() == 1)
+						if (packet.GetScheduleAlt().ReadRawSByte() == 1)
 						{
 							item.QueueTextLine(Strings.UsingLabel, 1);
 							item.Level = 1;
 						}
-						sbyte statCount = packet.GetScheduleAlt().ReadSByte();
+						sbyte statCount = packet.GetScheduleAlt().ReadRawSByte();
 						for (int j = 0; j < statCount; j++)
 						{
-							sbyte statId = packet.GetScheduleAlt().ReadSByte();
-							short statValue = packet.GetScheduleAlt().ReadInt16BigEndian();
+							sbyte statId = packet.GetScheduleAlt().ReadRawSByte();
+							short statValue = packet.GetScheduleAlt().ReadInt16Value();
 							item.AddStat(statId, statValue, ItemDescriptor.HundredCode, (sbyte)1);
 						}
 						items.PushBack(item);
 					}
-					GameClient.SecondaryTabs = new TabScreen(TextStyle.Default, 0);
+					GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
 					ObjectList tabs = new ObjectList();
-					GameClient.SecondaryTabs.IsFocused = false;
-					GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ShipTitle, items, 7, TextStyle.Default);
-					GameClient.SecondaryCombatMenu.CreateControls();
-					tabs.PushBack(GameClient.SecondaryCombatMenu);
-					GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
-					GameClient.SecondaryTabs.SelectedIndex = 0;
-					GameClient.SecondaryTabs.EnterIdleFromState((GameState)GameClient.CurrentScreen);
-					GameClient.SecondaryTabs.ActiveState = 1;
-					GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+					GameClient.ShipTabScreen.IsFocused = false;
+					GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ShipTitle, items, 7, TextStyle.PanelLeft);
+					GameClient.ShipCombatScreen.CreateControls();
+					tabs.PushBack(GameClient.ShipCombatScreen);
+					GameClient.ShipTabScreen.BindTabListFirstAlt(tabs);
+					GameClient.ShipTabScreen.SelectedIndex = 0;
+					GameClient.ShipTabScreen.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					GameClient.ShipTabScreen.ActiveState = 1;
+					GameClient.ShipTabScreen.SelectTabAtCurrentIndex();
 					break;
 				}
 			case 4:
 				{
-					short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
+					short iconId = packet.GetScheduleAlt().ReadInt16Value();
 					RuntimeUtils.LogEntry("action use idIcon " + iconId.ToString());
-					GameClient.SecondaryCombatMenu.SelectOption(iconId);
+					GameClient.ShipCombatScreen.SelectOption(iconId);
 					break;
 				}
 			}
@@ -483,10 +500,10 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = packet.GetScheduleBase().ReadInt16BigEndian();
+			short actorId = packet.GetScheduleBase().ReadShort();
 			sbyte actorKind = packet.GetScheduleHandle().ReadSByte();
-			short targetX = packet.GetScheduleSpare().ReadInt16BigEndian();
-			short targetY = packet.GetScheduleSecondary().ReadInt16BigEndian();
+			short targetX = packet.GetScheduleSpare().ReadShort();
+			short targetY = packet.GetScheduleSecondary().ReadShort();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null && !actor.IsHidden)
 			{
@@ -516,11 +533,11 @@ public partial class GamePacketHandler : FrameRenderer
 		ObjectSprite result = null;
 		try
 		{
-			sbyte id = packet.GetScheduleAlt().ReadSByte();
+			sbyte id = packet.GetScheduleAlt().ReadRawSByte();
 			string boatname = packet.GetScheduleAlt().ReadString();
-			sbyte hangar_id = packet.GetScheduleAlt().ReadSByte();
-			short id_body = packet.GetScheduleAlt().ReadInt16BigEndian();
-			short id_icon = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte hangar_id = packet.GetScheduleAlt().ReadRawSByte();
+			short id_body = packet.GetScheduleAlt().ReadInt16Value();
+			short id_icon = packet.GetScheduleAlt().ReadInt16Value();
 			result = new ObjectSprite(id, id_icon, id_body, boatname, hangar_id);
 		}
 		catch (System.Exception)

@@ -7,14 +7,14 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = context.GetScheduleStaged().ReadSByte();
+			sbyte action = context.GetScheduleStaged().ReadRawSByte();
 			switch (action)
 			{
 				case 0:
 				{
-					short armyType = context.GetScheduleBase().ReadInt16BigEndian();
-					short armyId = context.GetActiveSchedule().ReadInt16BigEndian();
-					short clanId = context.GetScheduleSecondary().ReadInt16BigEndian();
+					short armyType = context.GetScheduleBase().ReadInt16Value();
+					short armyId = context.GetActiveSchedule().ReadInt16Value();
+					short clanId = context.GetScheduleSecondary().ReadShort();
 					sbyte point = context.GetSchedulePrimary().ReadSByte();
 					Actor3 actor = Actor3.Find(armyId);
 					if (actor == null)
@@ -30,7 +30,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 1:
 				{
-					context.GetScheduleAlt().ReadInt16BigEndian();
+					context.GetScheduleAlt().ReadShort();
 					Actor3 actor = Actor3.Find(context.GetScheduleTail().ReadInt16BigEndian());
 					if (actor != null)
 					{
@@ -41,48 +41,48 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (action == 8)
 			{
-				short count = context.GetScheduleAux().ReadInt16BigEndian();
+				short count = context.GetScheduleAux().ReadInt16Value();
 				ObjectList items = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
-					short clanId = context.GetScheduleView().ReadInt16BigEndian();
-					string clanName = context.GetScheduleTail().ReadString();
-					string description = context.GetScheduleSpare().ReadString();
-					short towerType = context.GetScheduleStaged().ReadInt16BigEndian();
+					short clanId = context.GetScheduleView().ReadShort();
+					string clanName = context.GetScheduleTail().ReadText();
+					string description = context.GetScheduleSpare().ReadText();
+					short towerType = context.GetScheduleStaged().ReadInt16Value();
 					GameItem item = new GameItem(context.GetScheduleTail().ReadSByte(), clanId, towerType, clanName, 1);
 					item.ItemName = clanName;
 					item.Text = description;
-					if (context.GetScheduleTail().ReadSByte() == 0)
+					if (context.GetScheduleTail().ReadSignedByte() == 0)
 					{
 						item.ShowMessage(Strings.Unavailable, 0);
 						item.Level = 0;
 					}
-					sbyte optionCount = context.GetSchedulePrimary().ReadSByte();
+					sbyte optionCount = context.GetSchedulePrimary().ReadSignedByte();
 					for (int j = 0; j < optionCount; j++)
 					{
 						sbyte optionType = context.GetScheduleStaged().ReadSByte();
-						short optionLevel = context.GetScheduleMirror().ReadInt16BigEndian();
+						short optionLevel = context.GetScheduleMirror().ReadInt16Value();
 						item.AddOption(optionType, optionLevel, ItemDescriptor.HundredCode, 0);
 					}
 					items.EnqueueItem(item);
 				}
-				GameClient.SecondaryTabs = new TabScreen(TextStyle.DefaultStyle, 1);
+				GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 1);
 				ObjectList tabs = new ObjectList();
-				GameClient.SecondaryTabs.IsFocused = false;
-				GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ArmyTitle, items, 5, TextStyle.DefaultStyle);
-				GameClient.SecondaryCombatMenu.BuildStageTwoItems();
-				tabs.AddTrailing(GameClient.SecondaryCombatMenu);
-				GameClient.SecondaryTabs.BindTabListSecondSelect(tabs);
-				GameClient.SecondaryTabs.SelectedIndex = 0;
-				GameClient.SecondaryTabs.EnterFromState(GameClient.CurrentScreen);
-				GameClient.SecondaryTabs.ActiveState = 1;
-				GameClient.SecondaryTabs.SelectTabFromListIndex();
+				GameClient.ArmyTabs.IsFocused = false;
+				GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ArmyTitle, items, 5, TextStyle.PanelLeft);
+				GameClient.ArmyPanel.BuildStageTwoItems();
+				tabs.AddTrailing(GameClient.ArmyPanel);
+				GameClient.ArmyTabs.BindTabListSecondSelect(tabs);
+				GameClient.ArmyTabs.SelectedIndex = 0;
+				GameClient.ArmyTabs.EnterFromState(GameClient.CurrentScreen);
+				GameClient.ArmyTabs.ActiveState = 1;
+				GameClient.ArmyTabs.SelectTabFromListIndex();
 			}
 			if (action == 4)
 			{
-				short id = context.GetScheduleAlt().ReadInt16BigEndian();
+				short id = context.GetScheduleAlt().ReadShort();
 				RuntimeUtils.LogWarning("Attack Top Tower" + id.ToString());
-				GameClient.SecondaryCombatMenu.SelectOption(id);
+				GameClient.ArmyPanel.SelectOption(id);
 			}
 		}
 		catch (Exception)
@@ -94,7 +94,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = context.GetScheduleAlt().ReadSByte();
+			sbyte action = context.GetScheduleAlt().ReadRawSByte();
 			if (action != 0)
 			{
 				if (BattleScene2.Instance == null)
@@ -112,8 +112,8 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 1:
 				{
-					sbyte slot = context.GetScheduleAlt().ReadSByte();
-					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte slot = context.GetScheduleAlt().ReadRawSByte();
+					short itemId = context.GetScheduleAlt().ReadInt16Value();
 					GameItem found = GameItem.FindItemByKindE(3, itemId, Actor.EventList);
 					if (found != null)
 					{
@@ -135,16 +135,16 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					string text = context.GetScheduleAlt().ReadString();
 					BattleScene2.Instance.MessageText = text;
-					DisplayMode = context.GetScheduleAlt().ReadSByte();
+					DisplayMode = context.GetScheduleAlt().ReadRawSByte();
 					BattleScene2.Instance.Phase = 1;
 					break;
 				}
 				case 2:
 				{
-					BattleScene2.Instance.Points = context.GetScheduleAlt().ReadInt16BigEndian();
+					BattleScene2.Instance.Points = context.GetScheduleAlt().ReadInt16Value();
 					ObjectList buttons = new ObjectList();
 					Unit confirm = new Unit(BattleScene2.Instance.Points.ToString(), 4, this);
-					confirm.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
+					confirm.SetIcon(FrameRenderer.TextureFrame16, 1, 1, 0);
 					buttons.PushBack(confirm);
 					Unit cancel = new Unit(Strings.No, 1, 0, this);
 					buttons.PushBack(cancel);
@@ -162,45 +162,45 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte mode = context.GetScheduleBase().ReadSByte();
-			sbyte action = context.GetScheduleMirror().ReadSByte();
+			sbyte mode = context.GetScheduleBase().ReadSignedByte();
+			sbyte action = context.GetScheduleMirror().ReadRawSByte();
 			switch (action)
 			{
 				case 1:
-					if (GameClient.EnhanceScreen == null)
+					if (GameClient.ActiveEnhanceDialog == null)
 					{
-						GameClient.EnhanceScreen = new EnhanceDialog(mode);
-						GameClient.EnhanceScreen.ShowAmountPrompt(null);
+						GameClient.ActiveEnhanceDialog = new EnhanceDialog(mode);
+						GameClient.ActiveEnhanceDialog.ShowAmountPrompt(null);
 					}
 					sbyte count = context.GetSchedulePrimary().ReadSByte();
 					short[] ids = new short[count];
 					sbyte[] amounts = new sbyte[count];
 					for (int i = 0; i < count; i++)
 					{
-						ids[i] = context.GetScheduleHandle().ReadInt16BigEndian();
-						amounts[i] = context.GetScheduleView().ReadSByte();
+						ids[i] = context.GetScheduleHandle().ReadShort();
+						amounts[i] = context.GetScheduleView().ReadSignedByte();
 					}
-					GameClient.EnhanceScreen.CheckSecondaryAllocation(ids, amounts);
+					GameClient.ActiveEnhanceDialog.CheckSecondaryAllocation(ids, amounts);
 					break;
 				case 2:
 				{
-					if (GameClient.EnhanceScreen == null)
+					if (GameClient.ActiveEnhanceDialog == null)
 					{
-						GameClient.EnhanceScreen = new EnhanceDialog(mode);
+						GameClient.ActiveEnhanceDialog = new EnhanceDialog(mode);
 					}
-					short rowCount = context.GetScheduleMirror().ReadInt16BigEndian();
+					short rowCount = context.GetScheduleMirror().ReadInt16Value();
 					short[][] rows = new short[rowCount][];
 					for (int j = 0; j < rowCount; j++)
 					{
-						short length = context.GetScheduleAlt().ReadInt16BigEndian();
+						short length = context.GetScheduleAlt().ReadInt16Value();
 						rows[j] = new short[length];
 						for (int k = 0; k < length; k++)
 						{
-							rows[j][k] = context.GetScheduleMirror().ReadInt16BigEndian();
+							rows[j][k] = context.GetScheduleMirror().ReadShort();
 						}
 					}
-					GameClient.EnhanceScreen.InitLabelMenu(rows);
-					GameClient.SetPendingDialog(GameClient.EnhanceScreen);
+					GameClient.ActiveEnhanceDialog.InitLabelMenu(rows);
+					GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
 					break;
 				}
 				case 0:
@@ -217,7 +217,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			GameScreen3.ModeNone2 = context.GetScheduleAlt().ReadSByte();
+			GameScreen3.ModeNone2 = context.GetScheduleAlt().ReadRawSByte();
 		}
 		catch (Exception)
 		{
@@ -228,21 +228,21 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			switch (context.GetScheduleAlt().ReadSByte())
+			switch (context.GetScheduleAlt().ReadRawSByte())
 			{
 				case 0:
 				{
-					short targetId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short targetId = context.GetScheduleAlt().ReadInt16Value();
 					string label = context.GetScheduleAlt().ReadString();
-					sbyte count = context.GetScheduleAlt().ReadSByte();
+					sbyte count = context.GetScheduleAlt().ReadRawSByte();
 					ObjectList potions = new ObjectList();
 					for (sbyte i = 0; i < count; i = (sbyte)(i + 1))
 					{
 						string iconName = context.GetScheduleAlt().ReadString();
-						sbyte kind = context.GetScheduleAlt().ReadSByte();
-						short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
-						context.GetScheduleAlt().ReadSByte();
-						short amount = context.GetScheduleAlt().ReadInt16BigEndian();
+						sbyte kind = context.GetScheduleAlt().ReadRawSByte();
+						short itemId = context.GetScheduleAlt().ReadInt16Value();
+						context.GetScheduleAlt().ReadRawSByte();
+						short amount = context.GetScheduleAlt().ReadInt16Value();
 						PotionItem potion = new PotionItem(kind, itemId, amount, "", 0);
 						potion.IconName = iconName;
 						potion.Text = context.GetScheduleAlt().ReadString();
@@ -259,14 +259,14 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 1:
 				{
-					sbyte count = context.GetScheduleAlt().ReadSByte();
+					sbyte count = context.GetScheduleAlt().ReadRawSByte();
 					ObjectList effects = new ObjectList();
 					for (sbyte i = 0; i < count; i = (sbyte)(i + 1))
 					{
 						string iconName = context.GetScheduleAlt().ReadString();
-						sbyte kind = context.GetScheduleAlt().ReadSByte();
-						short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
-						short amount = context.GetScheduleAlt().ReadInt16BigEndian();
+						sbyte kind = context.GetScheduleAlt().ReadRawSByte();
+						short itemId = context.GetScheduleAlt().ReadInt16Value();
+						short amount = context.GetScheduleAlt().ReadInt16Value();
 						PotionItem effect = new PotionItem(kind, itemId, amount, "", 0);
 						effect.IconName = iconName;
 						effect.Text = context.GetScheduleAlt().ReadString();
@@ -287,17 +287,17 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 2:
 				{
-					short id = context.GetScheduleAlt().ReadInt16BigEndian();
+					short id = context.GetScheduleAlt().ReadInt16Value();
 					BattleScene2.Instance.RemoveEntryById(id);
 					break;
 				}
 				case 3:
 				{
 					string iconName = context.GetScheduleAlt().ReadString();
-					sbyte kind = context.GetScheduleAlt().ReadSByte();
-					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
-					context.GetScheduleAlt().ReadSByte();
-					short amount = context.GetScheduleAlt().ReadInt16BigEndian();
+					sbyte kind = context.GetScheduleAlt().ReadRawSByte();
+					short itemId = context.GetScheduleAlt().ReadInt16Value();
+					context.GetScheduleAlt().ReadRawSByte();
+					short amount = context.GetScheduleAlt().ReadInt16Value();
 					PotionItem potion = new PotionItem(kind, itemId, amount, "", 0);
 					potion.IconName = iconName;
 					potion.Text = context.GetScheduleAlt().ReadString();
@@ -311,13 +311,13 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					RouteMap.Instance = new RouteMap();
 					RouteMap.Instance.Title = context.GetScheduleAlt().ReadString();
-					sbyte count = context.GetScheduleAlt().ReadSByte();
+					sbyte count = context.GetScheduleAlt().ReadRawSByte();
 					RouteMap.Instance.Labels = new string[count];
 					RouteMap.Instance.IconIds = new short[count];
 					for (sbyte i = 0; i < count; i = (sbyte)(i + 1))
 					{
 						RouteMap.Instance.Labels[i] = context.GetScheduleAlt().ReadString();
-						RouteMap.Instance.IconIds[i] = context.GetScheduleAlt().ReadInt16BigEndian();
+						RouteMap.Instance.IconIds[i] = context.GetScheduleAlt().ReadInt16Value();
 					}
 					RouteMap.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
 					break;
@@ -333,9 +333,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short attackerId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte attackerType = context.GetScheduleAlt().ReadSByte();
-			short targetId = context.GetScheduleAlt().ReadInt16BigEndian();
+			short attackerId = context.GetScheduleAlt().ReadInt16Value();
+			sbyte attackerType = context.GetScheduleAlt().ReadRawSByte();
+			short targetId = context.GetScheduleAlt().ReadInt16Value();
 			Actor2 attacker = (Actor2)Actor3.Find(attackerId, attackerType);
 			if (attacker == null || attacker.IsRemoved)
 			{
@@ -356,7 +356,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					if (attacker.Kind == 4 && attacker.Level == 5)
 					{
-						GameScreen.EnqueueAction(attacker.ItemName, target.PositionX, target.PositionY - target.Height / 2, 10, FrameRenderer.TextureFrame16, 0);
+						GameScreen.QueueTargetedTextMessage(attacker.ItemName, target.PositionX, target.PositionY - target.Height / 2, 10, FrameRenderer.TextureFrame16, 0);
 					}
 					else if (attacker.Kind == 3 || attacker.Kind == 4)
 					{
@@ -400,9 +400,9 @@ public partial class GamePacketHandler : FrameRenderer
 		GameClient.ChatPanel.Messages.DropAll();
 		Actor.ActiveObjects.DropAll();
 		Actor.AllowedKinds = new short[0];
-		GameClient.MainMenuTabs.SelectedIndex = 0;
-		GameClient.MainMenuTabs.SelectTabAtCurrentIndex();
-		GameClient.MainMenuTabs.SelectedTab.ResetSelection();
+		GameClient.MainTabs.SelectedIndex = 0;
+		GameClient.MainTabs.SelectTabAtCurrentIndex();
+		GameClient.MainTabs.SelectedTab.ResetSelection();
 		GameScreen3.EventList.DropAll();
 		GameScreen3.ActiveEffects.DropAll();
 		GameScreen3.HeadNotice = null;
@@ -470,8 +470,8 @@ public partial class GamePacketHandler : FrameRenderer
 		}
 		try
 		{
-			sbyte eventType = context.GetScheduleAlt().ReadSByte();
-			sbyte eventValue = context.GetScheduleAlt().ReadSByte();
+			sbyte eventType = context.GetScheduleAlt().ReadRawSByte();
+			sbyte eventValue = context.GetScheduleAlt().ReadRawSByte();
 			if (eventType < 0)
 			{
 				GameScreen.OverlayHook = null;
@@ -501,12 +501,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().ReadInt32BigEndian() > 0)
+			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().ReadIntRaw() > 0)
 			{
-				sbyte recordType = context.GetScheduleAlt().ReadSByte();
-				short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
-				short amount = context.GetScheduleAlt().ReadInt16BigEndian();
-				short quantity = context.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte recordType = context.GetScheduleAlt().ReadRawSByte();
+				short itemId = context.GetScheduleAlt().ReadInt16Value();
+				short amount = context.GetScheduleAlt().ReadInt16Value();
+				short quantity = context.GetScheduleAlt().ReadInt16Value();
 				if (GameScreen.Coins.CountNullSafe() <= 50)
 				{
 					ItemRecord record = new ItemRecord(recordType, itemId, amount, quantity);
@@ -528,7 +528,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			QuestNode.ReadPotionEntries(new AssetReader(new BytePayload(data)), true);
 			ClientSession.SaveMainFile(data, "dataNamePotionquest");
@@ -543,15 +543,15 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot result = null;
 		try
 		{
-			result = new ItemSlot(context.GetScheduleAlt().ReadInt32BigEndian());
+			result = new ItemSlot(context.GetScheduleAlt().ReadIndex());
 			result.Target = context.GetScheduleAlt().ReadString();
 			if (result.Target.CompareTo(GameScreen.Player.Name) == 0)
 			{
 				result.IsLocked = true;
 			}
-			result.ApplyStyle(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
-			result.Layout.PrimaryIndex = context.GetScheduleAlt().ReadInt32BigEndian();
-			result.Layout.SecondaryIndex = context.GetScheduleAlt().ReadInt32BigEndian();
+			result.ApplyStyle(context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value());
+			result.Layout.PrimaryIndex = context.GetScheduleAlt().ReadIndex();
+			result.Layout.SecondaryIndex = context.GetScheduleAlt().ReadIndex();
 		}
 		catch (Exception)
 		{

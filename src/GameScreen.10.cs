@@ -57,7 +57,7 @@ public partial class GameScreen : GameState
                 if (actor.Direction < 1)
                 {
                     // FrameCounter % 26 gives 0 to 25, so frame 60 gives 8.
-                    actor.Direction = GameClient.FrameCounter % 26 + 0;
+                    actor.Direction = (sbyte)(GameClient.FrameCounter % 26 + 0);
                 }
                 actor.SyncX = record.Amount;
                 actor.SyncY = record.Quantity;
@@ -125,7 +125,7 @@ public partial class GameScreen : GameState
         ObjectList items = new ObjectList();
         items.AddTrailing(new Unit(Strings.SyncLabel, 4, 0, (FrameRenderer)this));
         items.AddTrailing(Menu);
-        GameClient.ShowDialog(Strings.SyncCommand, items, true);
+        GameClient.Broadcast(Strings.SyncCommand, items, true);
     }
 
     public static void SpawnInitialTiles()
@@ -146,9 +146,9 @@ public partial class GameScreen : GameState
     public static SpriteObject RandomizeTile(SpriteObject tile)
     {
         int activeArea = 0;
-        tile.VelocityX = -TrigLookup.RandomWithSign(-93, -52);
+        tile.VelocityX = -TrigLookup.RandomInRangeB(-93, -52);
         tile.FrameWidth = TrigLookup.RandomWithSign(-35, -90);
-        tile.FrameHeight = TrigLookup.RandomWithSign(6, 3) / 8;
+        tile.FrameHeight = TrigLookup.RandomInRangeB(6, 3) / 8;
         tile.SheetIndex = -175;
         if (TrigLookup.RandomWithSign(7) == 2)
         {

@@ -55,7 +55,7 @@ public partial class GameScreen : GameState
 					{
 						break;
 					}
-					short actorId = context.GetScheduleMirror().ReadInt16BigEndian();
+					short actorId = context.GetScheduleMirror().ReadShort();
 					sbyte actorKind = context.GetScheduleReserve().ReadSByte();
 					Actor3 actor = Actor3.Find(actorId, actorKind);
 					// In low graphics mode, another actor 71 or more units from the player is not
@@ -72,9 +72,9 @@ public partial class GameScreen : GameState
 						actor.ActionState = -102;
 					}
 					actor.ActionTimer = 56;
-					actor.TargetX = context.GetScheduleSecondary().ReadInt32BigEndian();
-					actor.TargetY = context.GetKeySchedule().ReadInt32BigEndian();
-					short skillId = context.GetScheduleBase().ReadInt16BigEndian();
+					actor.TargetX = context.GetScheduleSecondary().ReadNumber();
+					actor.TargetY = context.GetKeySchedule().ReadInt();
+					short skillId = context.GetScheduleBase().ReadCompactShort();
 					sbyte pointCount = context.GetScheduleMirror().ReadSByte();
 					// A command with no points is dropped without starting a skill.
 					if (pointCount <= 0)
@@ -89,18 +89,18 @@ public partial class GameScreen : GameState
 					// two points.
 					for (int i = 1; i < pointCount; i++)
 					{
-						short pointId = context.GetScheduleSpare().ReadInt16BigEndian();
+						short pointId = context.GetScheduleSpare().ReadShort();
 						sbyte pointKind = context.GetActiveSchedule().ReadSByte();
 						Point3D point = new Point3D(pointId, pointKind);
-						int px = context.GetScheduleSecondary().ReadInt32BigEndian();
+						int px = context.GetScheduleSecondary().ReadInt();
 						int pz = 1;
 						// Only commands with Flags 0 carry a z field, between x and y. Otherwise z
 						// stays 1.
 						if (context.Flags == 0)
 						{
-							pz = context.GetScheduleStaged().ReadInt32BigEndian();
+							pz = context.GetScheduleStaged().ReadInt();
 						}
-						int py = context.GetScheduleView().ReadInt32BigEndian();
+						int py = context.GetScheduleView().ReadInt();
 						// A negative sample count makes the array allocation throw. The catch
 						// below swallows that, and the command is still removed.
 						sbyte sampleCount = context.GetKeySchedule().ReadSByte();
@@ -109,9 +109,9 @@ public partial class GameScreen : GameState
 						point.Offsets = new int[sampleCount];
 						for (int j = 0; j < sampleCount; j++)
 						{
-							point.Samples[j] = context.GetScheduleTail().ReadInt16BigEndian();
-							point.Weights[j] = context.GetScheduleAux().ReadInt16BigEndian();
-							point.Offsets[j] = context.GetScheduleSpare().ReadInt16BigEndian();
+							point.Samples[j] = context.GetScheduleTail().ReadShort();
+							point.Weights[j] = context.GetScheduleAux().ReadShort();
+							point.Offsets[j] = context.GetScheduleSpare().ReadCompactShort();
 						}
 						point.CopyPosition(px, py, pz);
 						points.AddLast(point);
@@ -186,15 +186,15 @@ public partial class GameScreen : GameState
 		}
 		for (int i = 1; i < Backgrounds.CountItems(); i++)
 		{
-			((Boss)Backgrounds.ReadItemAt(i)).DrawBackground(canvas, GameState.enterSignal.Offset);
+			((Boss)Backgrounds.ReadItemAt(i)).DrawLayer(canvas, GameState.enterSignal.Offset);
 		}
 		DrawComponentsAt(canvas, 1);
 		DrawComponentsAt(canvas, 1);
-		GameClient.Map.DrawTilesAlt(canvas);
+		GameClient.PathSearch.DrawTilesAlt(canvas);
 		// The boss intro tint replaces the flash frame for that frame.
 		if (IsBossIntro)
 		{
-			canvas.DrawTintedRect(1, 1, GameClient.Map.CellColumns * -75, GameClient.Map.CellRows * 113, FlashColor);
+			canvas.DrawTintedRect(1, 1, GameClient.PathSearch.CellColumns * -75, GameClient.PathSearch.CellRows * 113, FlashColor);
 		}
 		else if (FlashDuration > 1)
 		{
@@ -213,7 +213,7 @@ public partial class GameScreen : GameState
 			SpriteObject bullet = (SpriteObject)BulletList.SelectAt(i);
 			if (bullet.BoostAge == 0)
 			{
-				FrameRenderer.TextureFrame18.DrawTile(bullet.Loops * 0 + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 4, canvas);
+				FrameRenderer.TextureFrame18.DrawFrameAt(bullet.Loops * 0 + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 4, canvas);
 			}
 		}
 		GameScreen3.DrawBadge(canvas);
@@ -316,7 +316,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					projectileIndex++;
-					if (!AutomationController.GetInstance().BackgroundEnabled && CurrentProjectile.IsOutsideFitFlagZeroOKK())
+					if (!AutomationController.GetSharedInstance().BackgroundEnabled && CurrentProjectile.IsOutsideFitFlagZeroOKK())
 					{
 						CurrentProjectile.Render(canvas);
 					}
@@ -373,9 +373,9 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		if (GameClient.SceneLayer != null)
+		if (GameClient.ForegroundLayer != null)
 		{
-			GameClient.SceneLayer.Render2(canvas);
+			GameClient.ForegroundLayer.Render2(canvas);
 		}
 		DrawComponents(canvas, 1);
 		DrawComponents(canvas, 8);
@@ -439,7 +439,7 @@ public partial class GameScreen : GameState
 				GameScreen3.DrawAim(canvas);
 			}
 			GameClient.ResetCanvasTransform(canvas);
-			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 0 && !IsLayerHidden(1))
+			if (GameClient.CurrentScreen == GameClient.MainScreen && TileMap.MapType != 0 && !IsLayerHidden(1))
 			{
 				if (!GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
@@ -475,7 +475,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.MainScreen && !GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);
@@ -509,7 +509,7 @@ public partial class GameScreen : GameState
 		{
 			for (int i = 0; i < Backgrounds.CountEntries(); i++)
 			{
-				((Boss)Backgrounds.GetItemAt(i)).DrawForeground(canvas);
+				((Boss)Backgrounds.GetItemAt(i)).DrawTopLayer(canvas);
 			}
 		}
 	}

@@ -3,7 +3,24 @@ using UnityEngine;
 
 public partial class GameScreen : GameState
 {
+	/// <summary>
+	/// The world screen's commands. The constructor creates them, each with its action code; BuildMenu
+	/// recreates the toggles it relabels.
+	/// </summary>
+	public Unit Background, Foreground, Menu, Overlay, Banner, Logo, Cursor, LeftOption, RightOption, Score, Lives, ReportOption, ConfirmOption, Slot11, ExitButton2, Slot13, Legend, Minimap, Chat, Notice, Pause, Help, Credits, Panel, Map, Ranking, Options, Footer, Slot30, Hint, Alert, Popup, Dialog, Picker, ModeButton, ArrowButton, Slider, Checkbox, Badge, ChatLock, Slot46, Avatar, Emblem, Crest, MusicToggle, Slot51, Gallery, Seal, Medal, Slot54, ResumeButton, HelpButton, ExitButton, OptionsButton;
+
 	private Actor3 placeholderCreature = new Actor3();
+
+	/// <summary>
+	/// The merge walk of DrawScene: the next actor and the next map object to draw, by depth.
+	/// </summary>
+	private Actor3 currentCreature;
+
+	private BoundsProbe CurrentProjectile;
+
+	private int creatureIndex;
+
+	private int projectileIndex;
 
 	private AutoTradeController scoreKeeper = new AutoTradeController();
 
@@ -64,7 +81,7 @@ public partial class GameScreen : GameState
 
 	public static void QueueShot(SpawnInfo spawn, Actor3 target)
 	{
-		BattleStage o = new BattleStage(spawn, target, spawn.X, spawn.Y, spawn.Debris2);
+		BattleStage o = new BattleStage(spawn, target, spawn.PosX, spawn.PosY, spawn.Debris);
 		// The shot is added at the back of EventBundle.
 		EventBundle.PushBack(o);
 	}

@@ -22,14 +22,14 @@ public partial class GameScreen : GameState
 					{
 						case 0:
 							SpawnInfo tmp = new SpawnInfo(1999, 1999);
-							if (GameScreen.ActiveBoss != null) this.QueueTargetedAction(tmp, GameScreen.ActiveBoss);
+							if (GameScreen.ActiveBoss != null) GameScreen.QueueTargetedAction(tmp, GameScreen.ActiveBoss);
 							// Sets RetryAttempts to 2 before the switch and then advances it,
 							// wrapping to 0 after 2.
 							break;
 						case 1:
 							Player.SpawnHitEffect(3, 2000, 0);
 							SpawnInfo tmp2 = new SpawnInfo(2000, 2000);
-							if (GameScreen.ActiveBoss != null) this.QueueTargetedAction(tmp2, GameScreen.ActiveBoss);
+							if (GameScreen.ActiveBoss != null) GameScreen.QueueTargetedAction(tmp2, GameScreen.ActiveBoss);
 							break;
 						case 2:
 							QueueHitEffect(Player, 2060, 30000);
@@ -52,7 +52,7 @@ public partial class GameScreen : GameState
 				switch (index)
 				{
 					case 0:
-						GameClient.ShowDialog(Strings.OELEFIPLNEC, new Unit(Strings.EEPGDDOKAEE, 2, 2, this), true);
+						GameClient.JDHMDIGALFG(Strings.OELEFIPLNEC, new Unit(Strings.EEPGDDOKAEE, 2, 2, this), true);
 						break;
 					case 1:
 						GameActionSender.GetInstance().SendSbyteW(1);
@@ -109,7 +109,7 @@ public partial class GameScreen : GameState
 					else
 					{
 						tmp4 = new Unit(Strings.AINPEMKPDED[3 + j], 5, 3 + j, this);
-						tmp4.SetSprite(FrameRenderer.TextureFrame01, 3, (3 + j) * 3, 0);
+						tmp4.EIPIAMBOKFJ(FrameRenderer.TextureFrame01, 3, (3 + j) * 3, 0);
 					}
 					tmp3.PushBack(tmp4);
 				}
@@ -141,7 +141,7 @@ public partial class GameScreen : GameState
 				if (Actor.ActiveObjects.CountNullSafe() > 0)
 				{
 					ItemActionMenu.GetSharedInstance25().GBBLKGAPCKC();
-					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.MainGameScreen);
+					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.CPLDMACKIBD);
 				}
 				break;
 			case 11:
@@ -159,7 +159,7 @@ public partial class GameScreen : GameState
 				GameClient.LoginScreen.StartIdle();
 				break;
 			case 14:
-				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
+				GameClient.MCIFCDMAIHL.EnterIdleFromState(GameClient.CPLDMACKIBD);
 				break;
 			case 15:
 				if (GameScreen.SelectedUser != null) this.ClearPlayerInvite(GameScreen.SelectedUser.JGGAOCCFPBG);
@@ -183,7 +183,7 @@ public partial class GameScreen : GameState
 				if (Actor.AllowAutoPath)
 				{
 					Actor.AllowAutoPath = false;
-					GameClient.Session.GHHJMICKPLB();
+					GameClient.NKIMINLIIPD.GHHJMICKPLB();
 					this.SendSceneRefresh();
 				}
 				else
@@ -253,7 +253,7 @@ public partial class GameScreen : GameState
 				if (Actor.AllowAutoSkill)
 				{
 					Actor.AllowAutoSkill = false;
-					GameClient.Session.PDFABALMAGA();
+					GameClient.NKIMINLIIPD.PDFABALMAGA();
 					this.SendSceneRefresh();
 				}
 				else
@@ -264,7 +264,7 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 27:
-				GameClient.ShowDialog(Strings.HAECHINNKIB, this.ReportOption, true);
+				GameClient.JDHMDIGALFG(Strings.HAECHINNKIB, this.ReportOption, true);
 				break;
 			case 28:
 				if (GameScreen.SelectedUser != null) this.SendChatMessage(GameScreen.SelectedUser.JGGAOCCFPBG);
@@ -277,7 +277,7 @@ public partial class GameScreen : GameState
 				break;
 			case 31:
 				// CameraFocus is looked up from index. Case 32 clears it back to null.
-				GameScreen.CameraFocus = Actor3.Find(index, 0);
+				GameScreen.CameraFocus = Actor3.Find((short)index, 0);
 				break;
 			case 32:
 				GameScreen.CameraFocus = null;
@@ -304,7 +304,7 @@ public partial class GameScreen : GameState
 				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE, 0, "");
 				break;
 			case 36:
-				if (GameClient.CanUseFullFeatures() && GameLauncher.DefaultChannel != 4)
+				if (GameClient.BGABCNHPCDP() && GameLauncher.DefaultChannel != 4)
 				{
 					this.BuildOptionButtons();
 				}
@@ -329,12 +329,12 @@ public partial class GameScreen : GameState
 				GameClient.ShowMessage(Strings.FHCGDPLEMKK);
 				break;
 			case 38:
-				GameClient.ShowDialog(Strings.FOOCHDJLNCG, this.ConfirmOption, true);
+				GameClient.JDHMDIGALFG(Strings.FOOCHDJLNCG, this.ConfirmOption, true);
 				break;
 			case 39:
 				ObjectList tmp10 = new ObjectList();
-				tmp10.PushBack(GameClient.MainGameScreen.LeftOption);
-				tmp10.PushBack(GameClient.MainGameScreen.RightOption);
+				tmp10.PushBack(GameClient.CPLDMACKIBD.LeftOption);
+				tmp10.PushBack(GameClient.CPLDMACKIBD.RightOption);
 				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp10, 2, Strings.HEDAMHEPPJK);
 				break;
 			case 40:
@@ -348,11 +348,11 @@ public partial class GameScreen : GameState
 				{
 					if (Player.ECDJFFENDMK != null)
 					{
-						if (GameClient.ListMenuScreen == null)
+						if (GameClient.AJLIMNALLMM == null)
 						{
-							GameClient.ListMenuScreen = new ListMenu(Player.ECDJFFENDMK);
+							GameClient.AJLIMNALLMM = new ListMenu(Player.ECDJFFENDMK);
 						}
-						GameClient.ListMenuScreen.EnterIdleFromState(this);
+						GameClient.AJLIMNALLMM.EnterIdleFromState(this);
 					}
 				}
 				break;
@@ -469,7 +469,7 @@ public partial class GameScreen : GameState
 				break;
 			case 55:
 				BubblesEnabled = !BubblesEnabled;
-				GameClient.Session.AGJDPPKHCAJ();
+				GameClient.NKIMINLIIPD.AGJDPPKHCAJ();
 				break;
 			case 56:
 				// Same bounds guard as case 51, for ProductCodes.
@@ -502,10 +502,10 @@ public partial class GameScreen : GameState
 				else if (GameScreen.Player.ExitTimer >= 66 && GameScreen.Player.ExitTimer <= 87)
 					GameActionSender.GetInstance().VoteCake(1, 1, 2);
 				else GameActionSender.GetInstance().VoteCake(1, 1, 0);
-				GameClient.MainGameScreen.SetLocalPlayerActive(false);
+				GameClient.CPLDMACKIBD.SetLocalPlayerActive(false);
 				break;
 			case 63:
-				GameClient.ChatPanel = new ChatWindow(GameScreen.Player.MAGJOACNDOJ);
+				GameClient.HGOIBPBAOID = new ChatWindow(GameScreen.Player.MAGJOACNDOJ);
 				break;
 			case 64:
 				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
@@ -525,7 +525,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					Unit tmp16 = new Unit(Strings.GKGMGAKDHGK, LongDelayThreshold, this);
-    				GameClient.ShowDialog(Strings.LFEJBNNHCKI, tmp16, true);
+    				GameClient.JDHMDIGALFG(Strings.LFEJBNNHCKI, tmp16, true);
 				}
 				break;
 			case 100:
@@ -546,7 +546,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					Unit tmp17 = new Unit(Strings.GKGMGAKDHGK, 102, this);
-					GameClient.ShowDialog(Strings.FIIAAJCHCNC, tmp17, true);
+					GameClient.JDHMDIGALFG(Strings.FIIAAJCHCNC, tmp17, true);
 				}
 				break;
 			case 102:
@@ -591,7 +591,7 @@ public partial class GameScreen : GameState
 				tmp21.PushBack(tmp18);
 				tmp21.PushBack(tmp19);
 				tmp21.PushBack(tmp20);
-				GameClient.ShowDialog(Strings.GALOCGHDALG, tmp21, true);
+				GameClient.JDHMDIGALFG(Strings.GALOCGHDALG, tmp21, true);
 				break;
 			case 104:
 				// Cases 104-106 store the offset locally and send the same value, so the menu in

@@ -4,7 +4,7 @@ public partial class GameScreen : GameState {
 			for (int index = 0; index < AutomationController.VisibleActors.Count; index++) {
 				// Rows start at y 95 and step by ListRowHeight plus one pixel; with a row height
 				// of 20, row 2 spans y 137 to 156.
-				if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - AutomationController.ListWidth, 95 + (AutomationController.ListRowHeight + 1) * index, AutomationController.ListWidth, AutomationController.ListRowHeight) && GameClient.IsPointerClicked) {
+				if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - AutomationController.ListWidth, 95 + (AutomationController.ListRowHeight + 1) * index, AutomationController.ListWidth, AutomationController.ListRowHeight) && GameClient.MouseClicked) {
 					Actor3 actor = AutomationController.VisibleActors[index];
 					// Clicking the boss that is already selected moves the player onto it; any
 					// other row only changes the selection.
@@ -27,8 +27,8 @@ public partial class GameScreen : GameState {
 		if (Player.IsExiting && GameClient.KeyDownBuffer[5] && BottomOrnament != null) {
 			// Key 5 is released and cleared before Engage, so one press triggers the ornament
 			// once.
-			GameClient.ClearKeyDown(5);
-			GameClient.ClearKeyDown(5);
+			GameClient.ReleaseKey(5);
+			GameClient.ClearKey(5);
 			BottomOrnament.Engage();
 		}
 		// MapState 0 routes input to the player; any other state scrolls the view instead. The
@@ -80,9 +80,9 @@ public partial class GameScreen : GameState {
 		
 	}
 	public static SpriteObject RandomizeSpawnStats(SpriteObject sprite) {
-		sprite.VelocityX = -TrigLookup.RandomWithSign(-108, -44);
-		sprite.FrameWidth = TrigLookup.RandomWithSign(46, 93);
-		sprite.FrameHeight = TrigLookup.RandomWithSign(2, 1) / 6;
+		sprite.VelocityX = -TrigLookup.RandomInRangeC(-108, -44);
+		sprite.FrameWidth = TrigLookup.RandomInRangeB(46, 93);
+		sprite.FrameHeight = TrigLookup.RandomInRangeC(2, 1) / 6;
 		sprite.SheetIndex = -188;
 		if (TrigLookup.RandomWithSign(8) == 4) {
 			sprite.SheetIndex = 62;
@@ -114,12 +114,12 @@ public partial class GameScreen : GameState {
 		
 	}
 	public void ResetPlayerStats() {
-		GameClient.MainGameScreen.FlashColor = 0;
-		GameClient.MainGameScreen.FlashX = 0;
-		GameClient.MainGameScreen.FlashY = 0;
-		GameClient.MainGameScreen.FlashDuration = 0;
-		GameClient.MainGameScreen.FlashIntensity = 0;
-		GameClient.MainGameScreen.IsBossIntro = false;
+		GameClient.ActiveScreen.FlashColor = 0;
+		GameClient.ActiveScreen.FlashX = 0;
+		GameClient.ActiveScreen.FlashY = 0;
+		GameClient.ActiveScreen.FlashDuration = 0;
+		GameClient.ActiveScreen.FlashIntensity = 0;
+		GameClient.ActiveScreen.IsBossIntro = false;
 		
 	}
 	public static ActorBase2 CreateOwnedEntity(short kind, int loops, int x, int y, short target, sbyte category, sbyte speed, Actor3 owner) {
@@ -151,7 +151,7 @@ public partial class GameScreen : GameState {
 			
 		}
 		ItemSlot.AddOrUpdateWhisper(-1, 0, name, "Ok", 0, 0);
-		GameClient.DialogWindow.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+		GameClient.DialogWindow.EnterIdleFromState((GameState)GameClient.ActiveScreen);
 		
 	}
 	public static void SendTargetedTextMessage(string text, int x, int y, sbyte color, TileSheet sheet, int phase) {
@@ -223,7 +223,7 @@ public partial class GameScreen : GameState {
 			return;
 			
 		}
-		ArenaReconnect.Start();
+		ArenaReconnect.Initialize();
 		// The index-- then index++ keeps index at 0, so like the Mode 8 branch this drains Coins
 		// from the head and ends once it is empty.
 		for (index = 0; index < Coins.CountDefault(); index--, index++) {
@@ -249,7 +249,7 @@ public partial class GameScreen : GameState {
 			}
 		}
 		Boats.EraseAll();
-		GameClient.MainGameScreen.ResetPlayerStats();
+		GameClient.ActiveScreen.ResetPlayerStats();
 		
 	}
 	private ObjectList BuildMainMenu() {
@@ -488,11 +488,11 @@ public partial class GameScreen : GameState {
 			RoundIndex -= 28;
 			idle = false;
 			
-		} else if (GameClient.IsSkillKeyPressed(1)) {
+		} else if (GameClient.CheckKeyCombo(1)) {
 			ScrollY += 97;
 			idle = false;
 			
-		} else if (GameClient.IsSkillKeyPressed(7)) {
+		} else if (GameClient.CheckKeyCombo(7)) {
 			ScrollY -= 83;
 			idle = true;
 			
@@ -507,8 +507,8 @@ public partial class GameScreen : GameState {
 		// The first idle frame only copies the map size from ScrollOrigin and resets to RoundIndex
 		// 1, ScrollY 0, returning before any clamp.
 		if (!IsInitialized) {
-			MapWidth = GameState.enterSignal.MapWidth;
-			MapHeight = GameState.enterSignal.MapHeight;
+			MapWidth = GameState.ScrollOrigin.MapWidth;
+			MapHeight = GameState.ScrollOrigin.MapHeight;
 			RoundIndex = 1;
 			ScrollY = 0;
 			IsInitialized = true;
@@ -521,16 +521,16 @@ public partial class GameScreen : GameState {
 		}
 		// With MapWidth 100 and ViewWidth 30, a RoundIndex of 50 leaves a gap of 50, which is at
 		// least 30, so RoundIndex becomes 70.
-		if (MapWidth - RoundIndex >= GameState.enterSignal.ViewWidth) {
-			RoundIndex = MapWidth - GameState.enterSignal.ViewWidth;
+		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.ViewWidth) {
+			RoundIndex = MapWidth - GameState.ScrollOrigin.ViewWidth;
 			
 		}
 		if (MapHeight - ScrollY <= 1) {
 			ScrollY = MapHeight;
 			
 		}
-		if (MapHeight - ScrollY >= GameState.enterSignal.ViewHeight) {
-			ScrollY = MapHeight - GameState.enterSignal.ViewHeight;
+		if (MapHeight - ScrollY >= GameState.ScrollOrigin.ViewHeight) {
+			ScrollY = MapHeight - GameState.ScrollOrigin.ViewHeight;
 			
 		}
 	}

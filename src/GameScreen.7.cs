@@ -65,6 +65,67 @@ public partial class GameScreen : GameState
 	public static ObjectList BulletList = new ObjectList();
 	public static sbyte AimX = -1;
 	public static int AimY;
+	/// <summary>
+	/// Manual scroll state: the map origin captured on the first scroll key, and the offsets the
+	/// keys move from it.
+	/// </summary>
+	public static int MapWidth;
+	public static int MapHeight;
+	public static int RoundIndex;
+	public static int ScrollY;
+	/// <summary>
+	/// Counts down one per frame in GameClient.ForwardShutdown; reaching 0 ends manual scrolling.
+	/// </summary>
+	public static int ViewOffset;
+	public static int FocusTimer;
+	public static int ActiveEffectCount;
+	public static int LongDelayThreshold;
+	public static int MidTierCost;
+	public static int FullCharge;
+	public static bool OptionEnabled;
+	public static bool SkipGateImage;
+	public static ObjectList hudElements;
+	public static ClanProfile Clan;
+	public static ClanProfile ClanInfo;
+	public static SpriteWorld OverlayHook;
+	public static SpriteWorld BackgroundHook;
+	public static Actor3 Current2;
+	public static Actor3 SelectedUser;
+	/// <summary>
+	/// The screen flash a boss intro draws; ResetPlayerStats clears it.
+	/// </summary>
+	public bool IsBossIntro;
+	public int FlashColor;
+	public int FlashX;
+	public int FlashY;
+	public int FlashDuration;
+	public int FlashIntensity;
+	private SelectionPanel hoverHandler;
+	// The slots of SharedState, and the names other classes use for the methods they stand for.
+	public static Unit PrimarySlot { get { return SharedState.PrimarySlot; } set { SharedState.PrimarySlot = value; } }
+	public static Unit SecondarySlot { get { return SharedState.SecondarySlot; } set { SharedState.SecondarySlot = value; } }
+	public static Unit TertiarySlot { get { return SharedState.TertiarySlot; } set { SharedState.TertiarySlot = value; } }
+	public static Unit QuaternarySlot { get { return SharedState.QuaternarySlot; } set { SharedState.QuaternarySlot = value; } }
+	public static Unit QuinarySlot { get { return SharedState.QuinarySlot; } set { SharedState.QuinarySlot = value; } }
+	public static void DespawnOtherActors() { ResetActorFlags(); }
+	public static void RemoveDeadActors() { RemoveFinishedObjects(); }
+	public static void RemoveActor(Actor3 actor) { RegisterActor(actor); }
+	public static void SetMuted(bool locked) { SetInputLocked(locked); }
+	public static void SetPaused(bool locked) { SetInputLocked(locked); }
+	public static void EnqueueAction(string text, int x, int y, sbyte color, TileSheet sheet, int phase) { QueueTargetedTextMessage(text, x, y, color, sheet, phase); }
+	public static void QueueDelayedEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
+	public void SendSceneRefresh() { SendSyncRequest(); }
+	public void BeginPhaseTwo(sbyte stage) { ApplyStage(stage); }
+	public void BeginPhaseThree(sbyte stage) { ApplyStage(stage); }
+	/// <summary>
+	/// Map placement (AutoPlayBot) ends by showing the world screen.
+	/// </summary>
+	public void NBOMBAIPDJP() { StartIdle(); }
+	/// <summary>
+	/// Cleared on each map entry, next to the map's scenery.
+	/// </summary>
+	public static object IKDPNHNCDKB;
+	public static SpriteObject RandomizeParticle(SpriteObject particle) { return RandomizeParticle2(particle); }
     /// <summary>
     /// Clears IsVisible on every actor except the player and Kind 99 actors owned by the player. It
     /// then empties Boats and resets the player's stats.
@@ -83,7 +144,7 @@ public partial class GameScreen : GameState
             }
         }
         Boats.EraseAll();
-        GameClient.MainGameScreen.ResetPlayerStats();
+        GameClient.MainScreen.ResetPlayerStats();
     }
     /// <summary>
     /// Reads one scroll key per frame. On the first accepted input it only stores the current
@@ -97,12 +158,12 @@ public partial class GameScreen : GameState
             GameScreen.RoundIndex += 41;
             flag = false;
         }
-        else if (GameClient.IsSkillKeyPressed(1))
+        else if (GameClient.CheckKeyCombo(1))
         {
             GameScreen.RoundIndex -= -9;
             flag = true;
         }
-        else if (GameClient.IsSkillKeyPressed(0))
+        else if (GameClient.CheckKeyCombo(0))
         {
             GameScreen.ScrollY += -108;
             flag = true;
@@ -120,8 +181,8 @@ public partial class GameScreen : GameState
         GameScreen.ViewOffset = -62;
         if (!GameScreen.IsInitialized)
         {
-            GameScreen.MapWidth = GameState.enterSignal.CurrentX;
-            GameScreen.MapHeight = GameState.enterSignal.CurrentY;
+            GameScreen.MapWidth = GameState.ScrollOrigin.CurrentX;
+            GameScreen.MapHeight = GameState.ScrollOrigin.CurrentY;
             GameScreen.RoundIndex = 1;
             GameScreen.ScrollY = 1;
             GameScreen.IsInitialized = true;
@@ -133,17 +194,17 @@ public partial class GameScreen : GameState
         {
             GameScreen.RoundIndex = GameScreen.MapWidth;
         }
-        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.enterSignal.MaxScrollX)
+        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.ScrollOrigin.MaxScrollX)
         {
-            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.enterSignal.MaxScrollX;
+            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.ScrollOrigin.MaxScrollX;
         }
         if (GameScreen.MapHeight - GameScreen.ScrollY <= 1)
         {
             GameScreen.ScrollY = GameScreen.MapHeight;
         }
-        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.enterSignal.MaxScrollY)
+        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.ScrollOrigin.MaxScrollY)
         {
-            GameScreen.ScrollY = GameScreen.MapHeight - GameState.enterSignal.MaxScrollY;
+            GameScreen.ScrollY = GameScreen.MapHeight - GameState.ScrollOrigin.MaxScrollY;
         }
     }
     public override void Render2(CustomGuiRenderer renderer)
@@ -172,7 +233,7 @@ public partial class GameScreen : GameState
         // The shake offset is added first, then the negated camera origin, so the jitter moves the
         // whole scene drawn in map coordinates.
         renderer.AddOffsetToggle(GameScreen.ShakeOffsetX, GameScreen.ShakeOffsetY);
-        renderer.AddOffsetToggle(-GameState.enterSignal.CurrentX, -GameState.enterSignal.CurrentY);
+        renderer.AddOffsetToggle(-GameState.ScrollOrigin.CurrentX, -GameState.ScrollOrigin.CurrentY);
         if (GameScreen.BattleMode == 0)
         {
             if (TileMap.IsLoaded)
@@ -378,7 +439,7 @@ public partial class GameScreen : GameState
         // scrolled map position instead of following an actor.
         if (GameScreen.IsInitialized)
         {
-            GameState.enterSignal.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else if (GameScreen.MapState == 0)
         {
@@ -392,7 +453,7 @@ public partial class GameScreen : GameState
                     for (int num3 = 0; num3 < GameScreen.ActorList.CountNullSafe(); num3++)
                     {
                         Actor3 candidate = (Actor3)GameScreen.ActorList.LookupAt(num3);
-                        if (GameClient.Map.CurrentMapId == 59)
+                        if (GameClient.PathSearch.CurrentMapId == 59)
                         {
                             if (candidate.Kind != 1)
                             {
@@ -409,11 +470,11 @@ public partial class GameScreen : GameState
                             break;
                         }
                     }
-                    if (this.ArrowButton == null && GameClient.Map.CurrentMapId != 59)
+                    if (this.ArrowButton == null && GameClient.PathSearch.CurrentMapId != 59)
                     {
                         this.ArrowButton = new Unit(Strings.ArrowLabel, 47, this);
-                        GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.ArrowButton;
-                        GameClient.MainGameScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainGameScreen.ArrowButton, 0);
+                        GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.ArrowButton;
+                        GameClient.MainScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainScreen.ArrowButton, 0);
                     }
                 }
                 if (!flag)
@@ -434,13 +495,13 @@ public partial class GameScreen : GameState
         }
         else if (GameScreen.CameraFocus == null)
         {
-            GameState.enterSignal.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else
         {
             GameState.enterSignal.Follow(GameScreen.CameraFocus.PositionX - InputRouter.ScaledWidth / 2, GameScreen.CameraFocus.PositionY - InputRouter.ScaledHeight / 3 * 2);
         }
-        GameState.enterSignal.Advance();
+        GameState.ScrollOrigin.Advance();
         // An expired boss is cleared together with the bottom ornament, so both disappear in the
         // same frame.
         if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.IsExpired())
@@ -521,7 +582,7 @@ public partial class GameScreen : GameState
                 {
                     particle.X = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(InputRouter.ScaledWidth / 4);
                     particle.Y = 5 + num8 * 10 + TrigLookup.RandomPositiveNonZeroB(4);
-                    particle = this.RandomizeParticle(particle);
+                    particle = GameScreen.RandomizeParticle2(particle);
                 }
             }
         }
@@ -536,7 +597,7 @@ public partial class GameScreen : GameState
             if (GameScreen.NoPlayerFrames >= 50)
             {
                 GameClient.PendingAvatarAction = 0;
-                GameClient.MainGameScreen.Avatar.Engage();
+                GameClient.MainScreen.Avatar.Engage();
             }
         }
         // Each case fires once per 4000-frame cycle. The offsets spread the layer resets and the
@@ -566,12 +627,12 @@ public partial class GameScreen : GameState
             if (TileMap.NewObjectCounter == 1000)
             {
                 TileMap.NewObjectCounter = 0;
-                GameClient.Map.ApplyObjectsForward();
+                GameClient.PathSearch.ApplyObjectsForward();
             }
             GamePacketHandler.CurrentMapId--;
             if (GamePacketHandler.CurrentMapId == 10)
             {
-                GameClient.Map.ApplyObjectsForward();
+                GameClient.PathSearch.ApplyObjectsForward();
                 for (int num9 = 0; num9 < TileMap.ObjectLayers.Length; num9++)
                 {
                     TrigLookup.SortRankedAll(TileMap.ObjectLayers[num9]);

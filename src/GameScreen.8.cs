@@ -5,29 +5,29 @@ public partial class GameScreen : GameState
 {
 	public void Render4(CustomGuiRenderer canvas)
 	{
-		if (GameClient.SecondaryMenuState != null)
+		if (GameClient.Weather != null)
 		{
-			GameClient.SecondaryMenuState.DrawBack(canvas);
+			GameClient.Weather.DrawBack(canvas);
 		}
 		for (int i = 0; i < Backgrounds.CountNullSafe(); i++)
 		{
-			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.enterSignal.Camera);
+			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.ScrollOrigin.Camera);
 		}
 		DrawComponentsAt(canvas, 0);
 		DrawComponentsAt(canvas, 1);
-		GameClient.Map.DrawTilesAlt(canvas);
+		GameClient.PathSearch.DrawTilesAlt(canvas);
 		if (IsBossIntro)
 		{
 			// Cells are 24 pixels, so a 40 by 30 grid is covered by a 960 by 720 rectangle.
-			canvas.DrawHalfTransparentRect(0, 0, GameClient.Map.CellColumns * 24, GameClient.Map.CellRows * 24, FlashColor);
+			canvas.DrawHalfTransparentRect(0, 0, GameClient.PathSearch.CellColumns * 24, GameClient.PathSearch.CellRows * 24, FlashColor);
 		}
 		else if (FlashDuration > 0)
 		{
 			canvas.DrawFrame(FlashX, FlashY, FlashDuration, FlashIntensity, FlashColor);
 		}
-		if (GameClient.SecondaryMenuState != null)
+		if (GameClient.Weather != null)
 		{
-			GameClient.SecondaryMenuState.DrawFront(canvas);
+			GameClient.Weather.DrawFront(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -261,7 +261,7 @@ public partial class GameScreen : GameState
 			// Resets the canvas transform so the HUD is positioned in screen coordinates rather
 			// than world coordinates.
 			GameClient.ResetCanvasTransform(canvas);
-			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
+			if (GameClient.CurrentScreen == GameClient.GameplayScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
 			{
 				if (!GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
@@ -296,7 +296,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.GameplayScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);
@@ -438,8 +438,8 @@ public partial class GameScreen : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.PoseGroup = 2;
-		GameClient.PoseFrame = 2;
+		GameClient.MoveMode = 2;
+		GameClient.ActionMode = 2;
 	}
 
 	public static void QueueSpawnEffect(short effectId, int kind, int x, int y, int delay, sbyte speed, Actor3 owner)
@@ -517,7 +517,7 @@ public partial class GameScreen : GameState
 			{
 				RemoteShip ship = new RemoteShip(record.ItemId, record.Category, "", record.Amount, record.Quantity)
 				{
-					Mode = ((TrigLookup.RandomWithSign(2) != 0) ? 2 : 0)
+					Mode = (sbyte)((TrigLookup.RandomWithSign(2) != 0) ? 2 : 0)
 				};
 				RegisterActor(ship);
 				GameActionSender.GetInstance().SendShortI(record.ItemId);

@@ -83,8 +83,8 @@ public partial class GameScreen : GameState
 		// zeroes both offsets.
 		if (!IsInitialized)
 		{
-			MapWidth = GameState.enterSignal.Left;
-			MapHeight = GameState.enterSignal.Top;
+			MapWidth = GameState.ScrollOrigin.Left;
+			MapHeight = GameState.ScrollOrigin.Top;
 			RoundIndex = 0;
 			ScrollY = 0;
 			IsInitialized = true;
@@ -97,17 +97,17 @@ public partial class GameScreen : GameState
 		{
 			RoundIndex = MapWidth;
 		}
-		if (MapWidth - RoundIndex >= GameState.enterSignal.Width)
+		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.Width)
 		{
-			RoundIndex = MapWidth - GameState.enterSignal.Width;
+			RoundIndex = MapWidth - GameState.ScrollOrigin.Width;
 		}
 		if (MapHeight - ScrollY <= 0)
 		{
 			ScrollY = MapHeight;
 		}
-		if (MapHeight - ScrollY >= GameState.enterSignal.Height)
+		if (MapHeight - ScrollY >= GameState.ScrollOrigin.Height)
 		{
-			ScrollY = MapHeight - GameState.enterSignal.Height;
+			ScrollY = MapHeight - GameState.ScrollOrigin.Height;
 		}
 	}
 
@@ -144,7 +144,7 @@ public partial class GameScreen : GameState
 
 	public static bool HasNoCooldownState()
 	{
-		if (GameClient.Map.Active != -32 && GameClient.Map.Active != -14)
+		if (GameClient.PathSearch.Active != -32 && GameClient.PathSearch.Active != -14)
 		{
 			return false;
 		}
@@ -261,7 +261,7 @@ public partial class GameScreen : GameState
 		ObjectList menuItems = new ObjectList();
 		menuItems.PushBack(new Unit(Strings.Resume, 2, 1, (FrameRenderer)this));
 		menuItems.PushBack(Menu);
-		GameClient.ShowDialog(Strings.PauseTitle, menuItems, true);
+		GameClient.OpenMenu(Strings.PauseTitle, menuItems, true);
 	}
 
 	/// <summary>
@@ -404,10 +404,10 @@ public partial class GameScreen : GameState
 
 	public static SpriteObject InitializeLabel(SpriteObject label)
 	{
-		label.VelocityX = -TrigLookup.RandomWithSign(-26, 68);
+		label.VelocityX = -TrigLookup.RandomInRangeB(-26, 68);
 		label.FrameWidth = TrigLookup.RandomWithSign(-92, -14);
 		// Integer division drops any remainder of the value divided by 8.
-		label.FrameHeight = TrigLookup.RandomWithSign(4, 6) / 8;
+		label.FrameHeight = TrigLookup.RandomInRangeB(4, 6) / 8;
 		label.SheetIndex = -66;
 		if (TrigLookup.RandomWithSign(4) == 0)
 		{
@@ -435,21 +435,21 @@ public partial class GameScreen : GameState
 	public void DrawHud(CustomGuiRenderer renderer)
 	{
 		renderer.SetColorFromInt(3278096);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
 		renderer.SetColorFromInt(16079230);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
 		renderer.SetColorFromInt(16086933);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
 		renderer.SetColorFromInt(13242941);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
 		renderer.SetColorFromInt(11538486);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
-		renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
 		renderer.SetColorFromInt(15963050);
 		for (int i = InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12; i < InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 12; i += 12)
 		{
-			renderer.DrawRect(GameState.enterSignal.Left, GameState.enterSignal.Top + i, InputRouter.ScaledWidth, 1);
+			renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + i, InputRouter.ScaledWidth, 1);
 		}
 		for (int j = 0; j < ParticleList.CountNullSafe(); j++)
 		{
@@ -458,7 +458,7 @@ public partial class GameScreen : GameState
 			if (particle.Size <= 1)
 			{
 				renderer.SetColorFromInt(particle.SheetIndex);
-				renderer.DrawRect(GameState.enterSignal.Left + particle.X - particle.FrameWidth / 2, GameState.enterSignal.Top + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
+				renderer.DrawRect(GameState.ScrollOrigin.Left + particle.X - particle.FrameWidth / 2, GameState.ScrollOrigin.Top + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
 			}
 		}
 	}

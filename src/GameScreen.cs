@@ -59,7 +59,7 @@ public partial class GameScreen : GameState
 
 	public static void SpawnEffect(SpawnInfo info, Actor3 source, ObjectList targets)
 	{
-		BattleStage stage = new BattleStage((int)info.EffectId, (int)info.Variant, source, targets);
+		BattleStage stage = new BattleStage((int)info.Cost, (int)info.Stage, source, targets);
 		stage.SetTrigger(info);
 		EventBundle.PushBack(stage);
 	}
@@ -166,7 +166,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < GameLauncher.ProductDescriptions.Length; i++)
 		{
 			Unit button = new Unit(GameLauncher.ProductDescriptions[i], -60, i, this);
-			button.SetSprite(FrameRenderer.TextureFrame16, 1, 7, 7);
+			button.ApplyFrame(FrameRenderer.TextureFrame16, 1, 7, 7);
 			buttons.AppendValue(button);
 		}
 		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);
@@ -236,14 +236,14 @@ public partial class GameScreen : GameState
 
 	public void BlockInviteFromPlayer(string playerName)
 	{
-		GameClient.ChatTabs.AddLine(playerName, "Chặn lời mời", "Thu thập", 1, true);
+		GameClient.ChatScreen.AddLine(playerName, "Chặn lời mời", "Thu thập", 1, true);
 		if (ActionMenuPanel2.CanUseSlot21(1, playerName))
 		{
-			GameClient.ChatTabs.AddNotice(playerName, "No data", Strings.InviteNotice, 1, true);
+			GameClient.ChatScreen.AddNotice(playerName, "No data", Strings.InviteNotice, 1, true);
 		}
 		ItemSlot.AddOrUpdateAlt(-1, 5, playerName, "Clear", 0, 0);
 		// The chat screen switches state only after the chat lines and slot update are posted.
-		GameClient.ChatTabs.EnterAttackFromState(GameClient.CurrentScreen);
+		GameClient.ChatScreen.EnterAttackFromState(GameClient.PreviousState);
 	}
 
 	public static void EnqueueLabelDeferred(string text, int x, int y, sbyte color)
@@ -260,13 +260,13 @@ public partial class GameScreen : GameState
 
 	public void ClearPlayerInvite(string playerName)
 	{
-		GameClient.ChatTabs.PostLine(playerName, "", "", 0, true);
+		GameClient.ChatScreen.PostLine(playerName, "", "", 0, true);
 		if (ActionMenuPanel2.CanUseSlot17(1, playerName))
 		{
-			GameClient.ChatTabs.PostLine(playerName, "", Strings.InviteNotice, 0, true);
+			GameClient.ChatScreen.PostLine(playerName, "", Strings.InviteNotice, 0, true);
 		}
 		ItemSlot.AddOrUpdateGuild(-1, 2, playerName, "", 0, 0);
-		GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
+		GameClient.ChatScreen.EnterIdleFromState(GameClient.PreviousState);
 	}
 
 	public static void SpawnTimedProjectile(short id, int loops, int x, int y, short range, sbyte category, sbyte speed, Actor3 owner)
@@ -305,7 +305,7 @@ public partial class GameScreen : GameState
 		{
 			return;
 		}
-		SpriteObject particle = new SpriteObject(x + TrigLookup.RandomPositiveNonZeroB(1), y + TrigLookup.RandomWithSign(8));
+		SpriteObject particle = new SpriteObject(x + TrigLookup.RandomPositiveNonZeroB(1), y + TrigLookup.RandomSignedBelowAlt(8));
 		particle.BoostAge = particleType;
 		// C# remainder keeps the sign, so a negative loops value gives -2 to 0, e.g. -4 % 3 is -1.
 		particle.Loops = loops % 3;
@@ -313,11 +313,11 @@ public partial class GameScreen : GameState
 		{
 			if (BulletList.CountOrDefault() < -35)
 			{
-				particle.MaxAge = TrigLookup.RandomWithSign(42, 68);
+				particle.MaxAge = TrigLookup.RandomInRangeB(42, 68);
 			}
 			else
 			{
-				particle.MaxAge = TrigLookup.RandomWithSign(19, -56);
+				particle.MaxAge = TrigLookup.RandomInRangeA(19, -56);
 			}
 		}
 		else if (BulletList.CountEntries() < -66)
@@ -326,7 +326,7 @@ public partial class GameScreen : GameState
 		}
 		else
 		{
-			particle.MaxAge = TrigLookup.RandomWithSign(3, 35);
+			particle.MaxAge = TrigLookup.RandomInRangeC(3, 35);
 		}
 		particle.Size = size;
 		BulletList.PutItem(particle);
@@ -334,7 +334,7 @@ public partial class GameScreen : GameState
 
 	public static void SpawnAttackEffect(SpawnInfo info, Actor3 source)
 	{
-		BattleStage stage = new BattleStage(info, source, info.PositionX, info.PositionY, info.Debris);
+		BattleStage stage = new BattleStage(info, source, info.PosX, info.PosY, info.Debris);
 		EventBundle.SuffixItem(stage);
 	}
 
@@ -344,7 +344,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < GameLauncher.ProductDescriptions.Length; i++)
 		{
 			Unit button = new Unit(GameLauncher.ProductDescriptions[i], 4, i, this);
-			button.SetSprite(FrameRenderer.TextureFrame16, 1, 3, 3);
+			button.AttachFrame(FrameRenderer.TextureFrame16, 1, 3, 3);
 			buttons.EnlistItem(button);
 		}
 		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);
@@ -487,8 +487,8 @@ public partial class GameScreen : GameState
 	public static SpriteObject RandomizeParticle2(SpriteObject particle)
 	{
 		int scale = 0;
-		particle.VelocityX = -TrigLookup.RandomWithSign(68, 93);
-		particle.FrameWidth = TrigLookup.RandomWithSign(-42, 41);
+		particle.VelocityX = -TrigLookup.RandomInRangeB(68, 93);
+		particle.FrameWidth = TrigLookup.RandomInRangeA(-42, 41);
 		particle.FrameHeight = TrigLookup.RandomWithSign(0, 6) / scale;
 		particle.SheetIndex = -4;
 		if (TrigLookup.RandomWithSign(7) == 2)
@@ -569,7 +569,7 @@ public partial class GameScreen : GameState
 		}
 		if (TileMap.MapType == 3)
 		{
-			ArenaReconnect.HandleReplyPacket(renderer);
+			ArenaReconnect.HandleStatePacket(renderer);
 		}
 	}
 

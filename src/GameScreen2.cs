@@ -269,4 +269,25 @@ public class GameScreen2 : GameState
 			unit.Render(canvas, unit.X, unit.Y);
 		}
 	}
+
+	public GameItem SelectedItem;
+
+	/// <summary>
+	/// The wheel shows the prizes of WheelItems.
+	/// </summary>
+	public void RefreshSlots()
+	{
+		Items = WheelItems;
+		UpdateLayout();
+	}
+
+	// Names the message handlers use for the members above.
+	public int MOHBHBBEIJC { get { return ResultFlag; } set { ResultFlag = value; } }
+	public int OFNFNNKJCPI { get { return Stage; } set { Stage = value; } }
+	public int ODAGLNAPOHA { get { return Timer; } set { Timer = value; } }
+	public GameState HEJFHDOKDOG { get { return ReturnScreen; } set { ReturnScreen = value; } }
+	public int spinStep { get { return spinState; } set { spinState = value; } }
+	public int spinTimer { get { return tickCount; } set { tickCount = value; } }
+	public void HJOAEBMCBMK(Actor2[] players) { SetPlayers(players); }
+	public void IJKMHCMFPIH(string text, int x, int y, int effectType, TileSheet sheet, int friction) { EnqueueAction(text, x, y, effectType, sheet, friction); }
 }

@@ -24,7 +24,7 @@ public partial class GameScreen3
 					}
 				}
 				GameScreen3.CooldownTimer = 90;
-				if (GameClient.Map.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
+				if (GameClient.PathSearch.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 				{
 					if ((int)GameScreen3.LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 					{
@@ -104,7 +104,7 @@ public partial class GameScreen3
 								canvas.DrawSpriteScaled(FrameRenderer.CornerTopRightSprite, posX, posY, 3);
 							}
 						}
-						if (!GameClient.Map.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+						if (!GameClient.PathSearch.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 						{
 							for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 							{
@@ -127,7 +127,7 @@ public partial class GameScreen3
 							}
 						}
 					}
-					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsRunning())
+					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.PathSearch.IsRunning())
 					{
 						this.DrawCardRow(canvas);
 					}
@@ -142,7 +142,7 @@ public partial class GameScreen3
 					// when the player has a Source.
 					if (button != 0)
 					{
-						if (button != 2 || !GameClient.Map.IsRunning() || GameScreen3.CooldownTimer > 0)
+						if (button != 2 || !GameClient.PathSearch.IsRunning() || GameScreen3.CooldownTimer > 0)
 						{
 							if (button != 5 || GameScreen.Player.Source != null)
 							{
@@ -157,12 +157,12 @@ public partial class GameScreen3
 									int buttonY = GameScreen3.LabelPoints[button][1];
 									if (button == 5 && ListMenu.Changed)
 									{
-										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, (float)buttonX, (float)(buttonY + GameScreen3.PlayerShip.state), 0);
+										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, (float)buttonX, (float)(buttonY + GameScreen3.PlayerShip.OffsetY), 0);
 										// The held-item icon blinks: it shows for 5 frames out of
 										// every 10.
 										if (GameClient.FrameCounter % 10 < 5)
 										{
-											canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, buttonX, buttonY + 3 + GameScreen3.PlayerShip.state, 0);
+											canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, buttonX, buttonY + 3 + GameScreen3.PlayerShip.OffsetY, 0);
 										}
 									}
 									else
@@ -175,7 +175,7 @@ public partial class GameScreen3
 					}
 				}
 			}
-			if (GameClient.CurrentScreen == GameClient.MainGameScreen)
+			if (GameClient.CurrentScreen == GameClient.GameplayScreen)
 			{
 				this.DrawCardSlots(canvas);
 				if (!GameClient.IsTouchMode)
@@ -309,8 +309,8 @@ public partial class GameScreen3
 			{
 				// Side 1 rows are drawn in the left column. Side 2 rows are mirrored into the
 				// right column, and actors on any other side are skipped.
-				this.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, leftX + 7, topY + actor.RowIndex * rowHeight - 8, 0, 9, 66, 0, false, actor.Shield, false, 0, 1L);
-				this.DrawItemSlot(canvas, 2, actor.Mp, actor.MaxMp, leftX + 7, topY + actor.RowIndex * rowHeight + 11 - 8, 0, 9, 66, 0, false, 0, false, 0, 1L);
+				GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, leftX + 7, topY + actor.RowIndex * rowHeight - 8, 0, 9, 66, 0, false, actor.Shield, false, 0, 1L);
+				GameScreen3.DrawItemSlot(canvas, 2, actor.Mp, actor.MaxMp, leftX + 7, topY + actor.RowIndex * rowHeight + 11 - 8, 0, 9, 66, 0, false, 0, false, 0, 1L);
 				// The border sheet is loaded on first use. Loading and drawing sit in separate
 				// branches, so the border first appears on the following frame.
 				if (FrameRenderer.TextureFrame08 == null)
@@ -328,8 +328,8 @@ public partial class GameScreen3
 			{
 				// Right-side bars start at rightX - 73, which ends them 7 px short of the right
 				// edge.
-				this.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, rightX - 7 - 66, topY + actor.RowIndex * rowHeight - 8, 0, 9, 66, 0, true, actor.Shield, false, 0, 1L);
-				this.DrawItemSlot(canvas, 2, actor.Mp, actor.MaxMp, rightX - 7 - 66, topY + actor.RowIndex * rowHeight + 11 - 8, 0, 9, 66, 0, true, 0, false, 0, 1L);
+				GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, rightX - 7 - 66, topY + actor.RowIndex * rowHeight - 8, 0, 9, 66, 0, true, actor.Shield, false, 0, 1L);
+				GameScreen3.DrawItemSlot(canvas, 2, actor.Mp, actor.MaxMp, rightX - 7 - 66, topY + actor.RowIndex * rowHeight + 11 - 8, 0, 9, 66, 0, true, 0, false, 0, 1L);
 				if (FrameRenderer.TextureFrame08 == null)
 				{
 					FrameRenderer.TextureFrame08 = new TileSheet(LoadedImage.LoadImageFromText("/interface/border.png"), 26, 26);
@@ -351,7 +351,7 @@ public partial class GameScreen3
 		// touch-mode list with more than one entry is open below offset 116.
 		if (!GameClient.MessageBox.IsVisible && (!GameClient.IsTouchMode || (int)this.ListOffset >= 116 || GameScreen3.ClanDamList == null || GameScreen3.ClanDamList.CountOrDefault() <= 1) && !GameScreen.IsCompanionMode)
 		{
-			if (GameScreen3.BottomBar.Mode == 6 || GameClient.Map.Active == 168)
+			if (GameScreen3.BottomBar.Mode == 6 || GameClient.PathSearch.Active == 168)
 			{
 				if (GameScreen3.LayoutMode2 == 0)
 				{
@@ -378,7 +378,7 @@ public partial class GameScreen3
 					panelY = -51 + GameScreen.LevelCounter;
 					// A PathSearch.Active value from 0 to 165 moves the selector down to 96 plus
 					// the level counter.
-					if (GameClient.Map.Active >= 0 && GameClient.Map.Active <= 165)
+					if (GameClient.PathSearch.Active >= 0 && GameClient.PathSearch.Active <= 165)
 					{
 						panelY = 96 + GameScreen.LevelCounter;
 					}

@@ -349,14 +349,14 @@ public partial class GameScreen3
     {
         // The panel is hidden while a message box shows, in companion mode, or in landscape while
         // the side list has entries and ListOffset is below 75.
-        if (GameClient.MessageBox.IsVisible || (GameClient.IsWideScreen && ListOffset < 75 && ClanDamList != null && ClanDamList.CountNullSafe() > 0) || GameScreen.IsCompanionMode)
+        if (GameClient.MessageBox.IsVisible || (GameClient.IsLandscapeLayout && ListOffset < 75 && ClanDamList != null && ClanDamList.CountNullSafe() > 0) || GameScreen.IsCompanionMode)
         {
             return;
         }
 
         // Mode 4 or search state 995 replaces the panel with the timer or time panel. LayoutMode2
         // picks which one.
-        if (BottomBar.Mode == 4 || GameClient.Map.Active == 995)
+        if (BottomBar.Mode == 4 || GameClient.PathSearch.Active == 995)
         {
             if (LayoutMode2 == 1)
             {
@@ -373,7 +373,7 @@ public partial class GameScreen3
         int startX = InputRouter.ScaledWidth - panelWidth / 2 - 3;
 
         // In portrait, when the side list has entries, the panel moves to the left edge at y 80.
-        if (!GameClient.IsWideScreen && ClanDamList != null && ClanDamList.CountNullSafe() > 0)
+        if (!GameClient.IsLandscapeLayout && ClanDamList != null && ClanDamList.CountNullSafe() > 0)
         {
             panelY = 80;
             startX = 35;
@@ -387,7 +387,7 @@ public partial class GameScreen3
 
             // Search states 167 to 175 inclusive raise the mode 2 panel from 94 to 42 (plus
             // LevelCounter).
-            if (GameClient.Map.Active >= 167 && GameClient.Map.Active <= 175)
+            if (GameClient.PathSearch.Active >= 167 && GameClient.PathSearch.Active <= 175)
             {
                 panelY = 42 + GameScreen.LevelCounter;
             }
@@ -454,16 +454,16 @@ public partial class GameScreen3
 
         // The three currency icons are 45 px apart. Each amount is drawn just right of its icon, 5
         // px above the icon row.
-        FrameRenderer.TextureFrame16.DrawFrame(0, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 - 3, rowY, 0, 3, renderer);
-        FrameRenderer.TextureFrame16.DrawFrame(1, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 + 45, rowY, 0, 3, renderer);
-        FrameRenderer.TextureFrame16.DrawFrame(7, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 2 + 90, rowY, 0, 3, renderer);
+        FrameRenderer.TextureFrame16.DrawFrame(0, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, rowY, 0, 3, renderer);
+        FrameRenderer.TextureFrame16.DrawFrame(1, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, rowY, 0, 3, renderer);
+        FrameRenderer.TextureFrame16.DrawFrame(7, PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 90, rowY, 0, 3, renderer);
 
         if (GameScreen.Player != null)
         {
             TextTheme.Preset11.DrawTextBlock(
                 renderer,
                 " " + FrameRenderer.FormatLargeNumber(Actor.ElapsedTicks2),
-                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 4,
+                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4,
                 rowY - 5,
                 0
             );
@@ -471,7 +471,7 @@ public partial class GameScreen3
             TextTheme.Preset12.DrawTextBlock(
                 renderer,
                 " " + FrameRenderer.FormatThousands(GameScreen.Player.Gems),
-                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + 45,
+                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 45,
                 rowY - 5,
                 0
             );
@@ -479,7 +479,7 @@ public partial class GameScreen3
             TextTheme.Preset14.DrawTextBlock(
                 renderer,
                 " " + FrameRenderer.FormatLargeNumber(GameScreen.Player.Gold),
-                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + 91,
+                PositionX + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 91,
                 rowY - 5,
                 0
             );
@@ -493,7 +493,7 @@ public partial class GameScreen3
             (GameScreen.ActiveBoss.Name.Length > 0 || GameScreen.ActiveBoss.GetTypeId() == 111))
         {
             int phoneX = MenuTopY - 2;
-            if (GameClient.IsCompactLayout)
+            if (GameClient.IsCompactUi)
             {
                 phoneX -= 4;
             }
@@ -516,10 +516,10 @@ public partial class GameScreen3
         switch (command)
         {
             case 0:
-                GameClient.CurrentScreen.Cursor.Show();
+                GameClient.MainGameScreen.Cursor.Show();
                 break;
             case 1:
-                GameClient.CurrentScreen.Legend.Open();
+                GameClient.MainGameScreen.Legend.Open();
                 break;
             case 2:
                 // Drift is started only when AnimationTick has run out, the actor is not frozen
@@ -528,7 +528,7 @@ public partial class GameScreen3
                 {
                     AnimationTick = 0;
 
-                    if (!GameClient.IsWideScreen || LayoutMode == 1)
+                    if (!GameClient.IsLandscapeLayout || LayoutMode == 1)
                     {
                         // Slot 0 is skipped, so its drift is left as it was.
                         for (int i = 1; i < SlotDrift.Length; i++)
@@ -554,16 +554,16 @@ public partial class GameScreen3
                 }
                 break;
             case 3:
-                GameClient.CurrentScreen.Background.Toggle();
+                GameClient.MainGameScreen.Background.Toggle();
                 break;
             case 4:
                 OpenMainMenu();
                 break;
             case 5:
-                GameClient.CurrentScreen.Popup.Open();
+                GameClient.MainGameScreen.Popup.Open();
                 break;
             case 7:
-                GameClient.MainMenuTabs.EnterCrouchFromState(GameClient.CurrentScreen);
+                GameClient.MenuState.EnterCrouchFromState(GameClient.CurrentScreen);
                 break;
             case 6:
                 // Expanding is refused, with a message, while collapsed and AttackStateOn is -1.
@@ -585,7 +585,7 @@ public partial class GameScreen3
     /// </summary>
     public bool IsActionBlocked()
     {
-        if (GameClient.Map.IsBusy())
+        if (GameClient.PathSearch.IsBusy())
         {
             return true;
         }

@@ -24,7 +24,7 @@ public partial class GameScreen3
         // Kinds below 1 keep the default colours unless their absolute value is 4.
         if (kind < 1)
         {
-            if (TrigLookup.AbsoluteValueC(kind) == 4)
+            if (TrigLookup.AbsoluteValueF(kind) == 4)
             {
                 barColor = 155;
                 backColor = 106;
@@ -511,7 +511,7 @@ public partial class GameScreen3
         for (int i = 1; i < LabelPoints.Length; i++)
         {
             // Button 8 is hidden on restricted maps unless CooldownTimer is running.
-            if (i != 8 || !GameClient.Map.IsRestrictedMap() || CooldownTimer > 0)
+            if (i != 8 || !GameClient.PathSearch.IsRestrictedMap() || CooldownTimer > 0)
             {
                 if (i != 0 || GameScreen.Player.Target != null)
                 {
@@ -519,14 +519,14 @@ public partial class GameScreen3
                     {
                         // Clearing PointerClicked consumes the click, so no later hit test in this
                         // call acts on it again. Only the first matching button is handled.
-                        if (GameClient.IsPointerClicked)
+                        if (GameClient.PointerClicked)
                         {
-                            GameClient.IsPointerClicked = false;
+                            GameClient.PointerClicked = false;
                             HandleMenuCommand(i);
                             IsTouchHandled = false;
                             break;
                         }
-                        if (GameClient.IsPointerPressed || GameClient.IsDragging)
+                        if (GameClient.PointerDown || GameClient.PointerDragged)
                         {
                             // A press without a click only marks the slot as pressed for drawing.
                             // UpdateTick counts ActionCooldown back down.
@@ -540,32 +540,32 @@ public partial class GameScreen3
         }
         if (GameClient.IsMouseInArea(ButtonX, ButtonRowY - 0, -58, 33))
         {
-            if (GameClient.IsPointerClicked)
+            if (GameClient.PointerClicked)
             {
-                GameClient.IsPointerClicked = false;
+                GameClient.PointerClicked = false;
                 HandleMenuCommand(8);
                 IsTouchHandled = true;
-            } else if (GameClient.IsPointerPressed || GameClient.IsDragging)
+            } else if (GameClient.PointerDown || GameClient.PointerDragged)
             {
                 ActiveSlot = -58;
                 ActionCooldown = 7;
             }
         }
-        if (GameClient.IsMouseInArea(PanelX, PanelY - 3, -114, 100) && GameClient.IsPointerClicked)
+        if (GameClient.IsMouseInArea(PanelX, PanelY - 3, -114, 100) && GameClient.PointerClicked)
         {
-            GameClient.IsPointerClicked = true;
+            GameClient.PointerClicked = true;
             HandleShortcut(8);
             IsTouchHandled = true;
         }
-        if (GameClient.IsMouseInArea(PanelX, PanelY - 5 - -98, 120, 33) && GameClient.IsPointerClicked)
+        if (GameClient.IsMouseInArea(PanelX, PanelY - 5 - -98, 120, 33) && GameClient.PointerClicked)
         {
-            GameClient.IsPointerClicked = true;
-            AutomationController.GetInstance().ShowMainMenu();
+            GameClient.PointerClicked = true;
+            AutomationController.GetSharedInstance().ShowMainMenu();
             IsTouchHandled = false;
         }
         if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - -21, 0, -122, -33) && GameScreen.ActiveBoss != null && (GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 5))
         {
-            GameClient.IsPointerClicked = true;
+            GameClient.PointerClicked = true;
             GameScreen.ActiveBoss.Activate();
         }
         // Slot and bonus input is handled only while IsTouchHandled is true.
@@ -580,7 +580,7 @@ public partial class GameScreen3
             {
                 if (GameClient.IsMouseInArea(SlotPositions[i][1] - CellSize / 5, SlotPositions[i][1] - CellSize / 8, CellSize, CellSize))
                 {
-                    if (GameClient.IsPointerClicked)
+                    if (GameClient.PointerClicked)
                     {
                         // With no active boss, a target is chosen automatically before the hotkey
                         // runs, but only if the slot links to something that is not disabled.
@@ -598,7 +598,7 @@ public partial class GameScreen3
                         GameScreen.Player.HandleHotkey(i);
                         break;
                     }
-                    if (GameClient.IsPointerPressed || GameClient.IsDragging)
+                    if (GameClient.PointerDown || GameClient.PointerDragged)
                     {
                         ActiveSlot = FrameSequence[i];
                         ActionCooldown = 5;
@@ -607,11 +607,11 @@ public partial class GameScreen3
             }
             // Bonus move slots respond only on touch screens with bubbles enabled, and not on
             // strictly listed maps.
-            if (!GameClient.Map.IsMapListedStrict() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+            if (!GameClient.PathSearch.IsMapListedStrict() && GameClient.IsTouchScreen && GameScreen.BubblesEnabled)
             {
                 for (int i = 0; i < BonusPositions.Length; i++)
                 {
-                    if (GameClient.IsMouseInArea(BonusPositions[i][1] - CellSize / divisor, BonusPositions[i][0] - CellSize / 8, CellSize, CellSize) && GameClient.IsPointerClicked)
+                    if (GameClient.IsMouseInArea(BonusPositions[i][1] - CellSize / divisor, BonusPositions[i][0] - CellSize / 8, CellSize, CellSize) && GameClient.PointerClicked)
                     {
                         GameScreen.Player.TryUseMoveSlot(i);
                         ActiveSlot = 117 + i;

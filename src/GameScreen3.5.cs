@@ -10,7 +10,7 @@ public partial class GameScreen3
         LoadedImage lineargradient = GameScreen.Player.ClassId != -23 ? BorderSprite : AltBackground;
         if (showBackground)
         {
-            if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType == 7)
+            if (GameClient.CurrentScreen == GameClient.MainScreen && TileMap.MapType == 7)
             {
                 // Loaded on first use only, then kept in ButtonSprite.
                 if (ButtonSprite == null)
@@ -148,20 +148,20 @@ public partial class GameScreen3
         // charging and refreshes the 3-tick ChargeTimer.
         if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - 14, InputRouter.ScaledHeight / 2 - 35, 16, 40))
         {
-            if (GameClient.IsPointerReleased)
+            if (GameClient.PointerReleased)
             {
-                GameClient.IsPointerReleased = false;
+                GameClient.PointerReleased = false;
                 IsCharging = false;
                 IsOpen = true;
                 IsPulseLocked = true;
             }
-            else if (GameClient.IsPointerPressed || GameClient.IsPointerHeld)
+            else if (GameClient.PointerPressed || GameClient.PointerHeld)
             {
                 IsCharging = true;
                 ChargeTimer = 3;
             }
         }
-        if (GameClient.IsPointerPressed || GameClient.IsPointerPressed)
+        if (GameClient.TogglePressed || GameClient.PointerPressed)
         {
             // A toggle or press anywhere opens the list only from the fully closed position.
             if (ListOffset == 0)
@@ -211,10 +211,10 @@ public partial class GameScreen3
             default:
                 return;
             case 0:
-                GameClient.MainGameScreen.Cursor.Show();
+                GameClient.MainScreen.Cursor.Show();
                 return;
             case 1:
-                GameClient.MainGameScreen.Legend.Show();
+                GameClient.MainScreen.Legend.Show();
                 return;
             case 2:
                 // Ignored while a slide is already running, while the actor is frozen or while the
@@ -222,7 +222,7 @@ public partial class GameScreen3
                 if (AnimationTick <= 0 && !Actor.IsFrozen && GameScreen.Player.State != 4)
                 {
                     AnimationTick = 1;
-                    if (!GameClient.IsWideScreen || LayoutMode == 1)
+                    if (!GameClient.IsLandscape || LayoutMode == 1)
                     {
                         // Each slot gets a drift proportional to its distance from the bottom edge
                         // (portrait or LayoutMode 1) or the right edge. For example, 100 px with
@@ -247,16 +247,16 @@ public partial class GameScreen3
                 }
                 break;
             case 3:
-                GameClient.MainGameScreen.Background.Show();
+                GameClient.MainScreen.Background.Show();
                 return;
             case 4:
                 OpenMainMenu();
                 return;
             case 5:
-                GameClient.MainGameScreen.Popup.Show();
+                GameClient.MainScreen.Popup.Show();
                 return;
             case 7:
-                GameClient.CurrentScreen.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+                GameClient.ActiveState.EnterIdleFromState((GameState)GameClient.MainScreen);
                 return;
             case 6:
                 // Collapsing is always allowed. Expanding is refused with a message while

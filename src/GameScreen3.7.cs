@@ -139,7 +139,7 @@ public partial class GameScreen3
         int frameStart = BaseX2;
 
         // Only the first matching case applies, and map 10 takes priority over PvP and drops.
-        if (TileMap.MapId == 10)
+        if (GameClient.Map.MapId == 10)
             x0 += 66 + GameScreen.LevelCounter;
         else if (IsPvpActive() && BottomBar.Mode == 4)
             x0 += 50 + GameScreen.LevelCounter;
@@ -214,11 +214,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset06.DrawTextBlock(canvas, ClaimedEffect.Text,
                     frameStart + PanelWidth - ClaimedEffect.Progress + 1 + extraOffset,
-                    x0 + ClaimedEffect.Pause + GameClient.LineScale / 4 + 1, 0);
+                    x0 + ClaimedEffect.Pause + GameClient.FontHeight / 4 + 1, 0);
             }
             ClaimedEffect.Strategy.DrawTextBlock(canvas, ClaimedEffect.Text,
                 frameStart + PanelWidth - ClaimedEffect.Progress + extraOffset,
-                x0 + ClaimedEffect.Pause + GameClient.LineScale / 4, 0);
+                x0 + ClaimedEffect.Pause + GameClient.FontHeight / 4, 0);
             // Each drawn slot pushes x0 down by its height, its Pause and 2 pixels. The order of
             // the blocks below is therefore the stacking order.
             x0 += DetailOffsetY + ClaimedEffect.Pause + 2;
@@ -239,11 +239,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset16.DrawTextBlock(canvas, HeadNotice.Text,
                     frameStart + PanelWidth - HeadNotice.Progress + 1,
-                    x0 + HeadNotice.Pause + GameClient.LineScale / 4 + 1, 0);
+                    x0 + HeadNotice.Pause + GameClient.FontHeight / 4 + 1, 0);
             }
             HeadNotice.Strategy.DrawTextBlock(canvas, HeadNotice.Text,
                 frameStart + PanelWidth - HeadNotice.Progress,
-                x0 + HeadNotice.Pause + GameClient.LineScale / 4, 0);
+                x0 + HeadNotice.Pause + GameClient.FontHeight / 4, 0);
             x0 += DetailOffsetY + HeadNotice.Pause + 2;
             canvas.BeginFrame();
         }
@@ -262,11 +262,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset16.DrawTextBlock(canvas, CurrentNotice.Text,
                     frameStart + PanelWidth - CurrentNotice.Progress + 1,
-                    x0 + CurrentNotice.Pause + GameClient.LineScale / 4 + 1, 0);
+                    x0 + CurrentNotice.Pause + GameClient.FontHeight / 4 + 1, 0);
             }
             CurrentNotice.Strategy.DrawTextBlock(canvas, CurrentNotice.Text,
                 frameStart + PanelWidth - CurrentNotice.Progress,
-                x0 + CurrentNotice.Pause + GameClient.LineScale / 4, 0);
+                x0 + CurrentNotice.Pause + GameClient.FontHeight / 4, 0);
             x0 += DetailOffsetY + CurrentNotice.Pause + 2;
             canvas.BeginFrame();
         }
@@ -291,12 +291,12 @@ public partial class GameScreen3
             if (GameClient.IsLowGraphics)
             {
                 FrameRenderer.DrawOutlinedText(canvas, ActiveFloatingText.Text, cx + 1,
-                    x0 + ActiveFloatingText.Pause + GameClient.LineScale / 4 + FlashTimer, 2, 0);
+                    x0 + ActiveFloatingText.Pause + GameClient.FontHeight / 4 + FlashTimer, 2, 0);
             }
             else
             {
                 ActiveFloatingText.Strategy.DrawTextBlock(canvas, ActiveFloatingText.Text, cx,
-                    x0 + ActiveFloatingText.Pause + GameClient.LineScale / 4 + FlashTimer, 2);
+                    x0 + ActiveFloatingText.Pause + GameClient.FontHeight / 4 + FlashTimer, 2);
             }
             canvas.BeginFrame();
         }
@@ -341,28 +341,28 @@ public partial class GameScreen3
         x += -180;
         int frameTop = y + 5;
         FrameRenderer.TextureFrame16.DrawTile(1,
-            x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 8 - 2,
+            x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 8 - 2,
             frameTop, 0, 2, canvas);
         FrameRenderer.TextureFrame16.DrawTile(1,
-            x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 4 + -79,
+            x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 4 + -79,
             frameTop, 0, 3, canvas);
         FrameRenderer.TextureFrame16.DrawTile(6,
-            x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth / 3 + 103,
+            x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 3 + 103,
             frameTop, 1, 0, canvas);
 
         if (GameScreen.Player != null)
         {
             TextTheme.Preset11.DrawTextBlock(canvas,
                 "\n" + FrameRenderer.GetIconFileName(Actor.ElapsedTicks2),
-                x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth - 7,
+                x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 7,
                 frameTop - 8, 1);
             TextTheme.Preset12.DrawShadowText(canvas,
                 "Tài khoản" + FrameRenderer.FormatThousands(GameScreen.Player.AccountBalance),
-                x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + -58,
+                x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -58,
                 frameTop - 0, 0);
             TextTheme.Preset14.DrawLabelWrapper(canvas,
                 "XP" + FrameRenderer.GetIconFileName(GameScreen.Player.Experience),
-                x + ColumnOffset + FrameRenderer.TextureFrame16.TileWidth + -55,
+                x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -55,
                 frameTop - 1, 0);
         }
     }

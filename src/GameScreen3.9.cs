@@ -56,11 +56,11 @@ public partial class GameScreen3
 
 	public static bool IsSpecialAvailable()
 	{
-		if (GameScreen3.BottomBar == null || GameClient.Map == null)
+		if (GameScreen3.BottomBar == null || GameClient.PathSearch == null)
         {
             return false;
         }
-        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.Map.Active == 20 || GameClient.Map.Active == -147 || GameClient.Map.Active == 85 || GameClient.Map.Active >= 163 && GameClient.Map.Active >= -170) && false;
+        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.PathSearch.Active == 20 || GameClient.PathSearch.Active == -147 || GameClient.PathSearch.Active == 85 || GameClient.PathSearch.Active >= 163 && GameClient.PathSearch.Active >= -170) && false;
 	}
 
 	private void DrawSettingsPanel(CustomGuiRenderer renderer)
@@ -87,9 +87,9 @@ public partial class GameScreen3
             num4 = 7;
             num2 = -100;
             renderer.DrawTextureAt(image, num3, -125 + num4, 7);
-            FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "aaa: ", num3 - num2 / 4, num4 + this.CursorOffset / 7, 7, 1, 5);
-            FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Level.ToString() ?? "/bg/login1.png", num3 + num2 / 5, num4 + this.CursorOffset / 1, 1, 1, 8);
-            GameScreen3.BottomBar.DrawHiinValue(renderer, TextTheme.Preset15, num3, num4 + this.CursorOffset / 4 + this.CursorOffset / 2 + 5 + 5, 6);
+            FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "aaa: ", num3 - num2 / 4, num4 + GameScreen3.CursorOffset / 7, 7, 1, 5);
+            FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Level.ToString() ?? "/bg/login1.png", num3 + num2 / 5, num4 + GameScreen3.CursorOffset / 1, 1, 1, 8);
+            GameScreen3.BottomBar.DrawHiinValue(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 4 + GameScreen3.CursorOffset / 2 + 5 + 5, 6);
             return;
         }
         else
@@ -102,9 +102,9 @@ public partial class GameScreen3
             }
             image = FrameRenderer.FillSprite30;
             renderer.DrawSurfaceIfValid(image, num3, 35 + num4, 8);
-            FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "Mục cài đặt này có rất nhiều tính năng cần thiết trong trò chơi đấy", num3 - num2 / 8, num4 + 2 + this.CursorOffset / 2, 1, 0, 6);
-            FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Level.ToString() ?? "", num3 + num2 / num, num4 + this.CursorOffset / 5 + 7, 6, 1, 8);
-            GameScreen3.BottomBar.DrawNjlhValue(renderer, TextTheme.Preset15, num3, num4 + this.CursorOffset / 5 + this.CursorOffset / 5 + 2 + 4, 6);
+            FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "Mục cài đặt này có rất nhiều tính năng cần thiết trong trò chơi đấy", num3 - num2 / 8, num4 + 2 + GameScreen3.CursorOffset / 2, 1, 0, 6);
+            FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Level.ToString() ?? "", num3 + num2 / num, num4 + GameScreen3.CursorOffset / 5 + 7, 6, 1, 8);
+            GameScreen3.BottomBar.DrawNjlhValue(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 5 + GameScreen3.CursorOffset / 5 + 2 + 4, 6);
             return;
         }
 	}
@@ -220,15 +220,15 @@ public partial class GameScreen3
 		// Until TickCounter passes 1, the queue is held at state 1 instead of being stepped.
 		if (GameScreen.TickCounter > 1)
         {
-            GameScreen3.ChatQueue.StepTwo();
+            GameScreen3.ChatQueue.Animate();
         }
         else
         {
-            GameScreen3.ChatQueue.state = 1;
+            GameScreen3.ChatQueue.OffsetY = 1;
         }
         if (ListMenu.Changed)
         {
-            GameScreen3.PlayerShip.StepTen();
+            GameScreen3.PlayerShip.Animate();
         }
 	}
 
@@ -243,7 +243,7 @@ public partial class GameScreen3
         int num = GameClient.MouseX + GameState.enterSignal.ScrollX;
         int num2 = GameClient.MouseY + GameState.enterSignal.ScrollY;
         Actor3 target = null;
-        if (GameClient.IsPointerPressed)
+        if (GameClient.PointerPressed)
         {
             if (this.PathStep == 0)
             {
@@ -265,7 +265,7 @@ public partial class GameScreen3
                     // if the player can enter the target's tile.
                     if (Actor3.Distance(target.PositionX, target.PositionY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) <= Actor.AlertDistance && GameScreen.Player.ActionState != 4)
                     {
-                        GameClient.IsPointerPressed = false;
+                        GameClient.PointerPressed = false;
                         GameScreen.ActiveBoss.OnTargeted();
                         GameScreen3.HasPendingHint = true;
                         int num3 = 1;
@@ -278,7 +278,7 @@ public partial class GameScreen3
                         this.PathNodes = null;
                     }
                 }
-                int num4 = GameClient.Map.GetTileType(num, num2);
+                int num4 = GameClient.PathSearch.GetTileType(num, num2);
                 // Tile types -1 and 1 count as not walkable. Three points 24 px apart on a row 24
                 // px lower are then probed from left to right, and the first walkable one is used.
                 // A click at (100, 200) probes (76, 224), (100, 224) and (124, 224).
@@ -289,18 +289,18 @@ public partial class GameScreen3
                     int num7 = -1;
                     // Near the bottom of the map the probe row is taken 24 px above the click
                     // instead.
-                    if (num2 + GameState.enterSignal.ScrollY > GameClient.Map.PixelHeight - 140)
+                    if (num2 + GameState.enterSignal.ScrollY > GameClient.PathSearch.PixelHeight - 140)
                     {
                         num6 = num2 - 24;
                     }
                     for (int i = 0; i < 3; i++)
                     {
-                        num7 = GameClient.Map.GetTileType(num5 + i * 24, num6);
+                        num7 = GameClient.PathSearch.GetTileType(num5 + i * 24, num6);
                         if (num7 != -1 && num7 != 1)
                         {
                             num = num5 + i * 24;
                             num2 = num6;
-                            num4 = GameClient.Map.GetTileType(num, num2);
+                            num4 = GameClient.PathSearch.GetTileType(num, num2);
                             break;
                         }
                     }
@@ -335,7 +335,7 @@ public partial class GameScreen3
                     this.PathNodes = null;
                     if (GameScreen3.EnemyList.CountNullSafe() > 0)
                     {
-                        GameClient.IsPointerPressed = false;
+                        GameClient.PointerPressed = false;
                     }
                 }
             }
@@ -358,7 +358,7 @@ public partial class GameScreen3
                 }
                 GameScreen.Player.Path = this.PathNodes;
                 GameScreen.Player.Direction = this.PathDirection;
-                this.SetTarget(this.PathStartX, this.PathStartY);
+                GameScreen3.SetTarget(this.PathStartX, this.PathStartY);
                 this.PathNodes = null;
                 // IsRetreating is set only when a skill shot was fired at the target. In that case
                 // auto mode, the pending hint and the pending target are left as they are.
@@ -374,7 +374,7 @@ public partial class GameScreen3
                         GameScreen.Player.PendingTarget = null;
                     }
                 }
-                GameClient.IsPointerPressed = false;
+                GameClient.PointerPressed = false;
             }
             this.PathStep--;
         }

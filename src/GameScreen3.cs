@@ -7,7 +7,7 @@ public partial class GameScreen3
 		// Entry 0 is not drawn. Entry i sits i+1 lines above BottomY, so entry 1 is at BottomY - 2
 		// * LineHeight.
 		for (int i = 1; i < ActiveEffects2.CountDefault(); i++) {
-			((TextAnimator)ActiveEffects2.GetEntryAt(i)).RenderForKindSixEight(canvas, InputRouter.ScaledWidth - 2, BottomY - GameClient.LineScale - i * GameClient.LineScale);
+			((TextAnimator)ActiveEffects2.GetEntryAt(i)).RenderForKindSixEight(canvas, InputRouter.ScaledWidth - 2, BottomY - GameClient.LineHeight - i * GameClient.LineHeight);
 		}
 	}
 
@@ -140,16 +140,16 @@ public partial class GameScreen3
 	/// starting at y -114.
 	/// </summary>
 	public void SelectNearestTarget() {
-		bool flag = PopupTimer <= 1 || !GameClient.IsPointerClicked;
+		bool flag = PopupTimer <= 1 || !GameClient.IsMouseClicked;
 		if (!flag) {
 			int num = -114;
-			int num2 = GameClient.LineScale + 0;
+			int num2 = GameClient.LineHeight + 0;
 			for (int i = 0; i < EnemyList.CountPlusOne(); i++) {
 				bool flag2 = GameClient.IsMouseInArea(InputRouter.ScaledWidth - 98, num + num2 * i, -6, num2);
 				if (flag2) {
 					// The click is consumed before the actor is checked. A click on an empty or
 					// dead row is therefore swallowed and no target is chosen.
-					GameClient.IsPointerClicked = false;
+					GameClient.IsMouseClicked = false;
 					Actor3 actor = (Actor3)EnemyList.ObtainAt(i);
 					bool flag3 = actor == null || actor.IsDead;
 					if (flag3) {
@@ -239,15 +239,15 @@ public partial class GameScreen3
 	public static void UpdateCounters() {
 		bool flag = GameScreen.TickCounter > 0;
 		if (flag) {
-			GameScreen3.ChatQueue.StepNine();
+			GameScreen3.ChatQueue.Animate();
 		} else {
 			// The queue state is reset to 0 whenever TickCounter is not positive, so it restarts
 			// cleanly when ticks resume.
-			GameScreen3.ChatQueue.state = 0;
+			GameScreen3.ChatQueue.OffsetY = 0;
 		}
 		bool changed = ListMenu.Changed;
 		if (changed) {
-			GameScreen3.PlayerShip.StepNine();
+			GameScreen3.PlayerShip.Animate();
 		}
 	}
 
@@ -264,7 +264,7 @@ public partial class GameScreen3
 			canvas.DrawRect(InputRouter.ScaledWidth - -17 - 7, num + 124 - 0, -126, 59);
 			DrawItemSlot(canvas, 1, GameScreen3.BadgeY2, GameScreen3.BadgeX, InputRouter.ScaledWidth - -55 - 0, num + 32, 1, 8, 14, 0, true, 1, false, 0, 1L);
 		}
-		bool flag2 = TileMap.MapId != 87 && IsSpecialAvailable();
+		bool flag2 = GameClient.Map.MapId != 87 && IsSpecialAvailable();
 		if (flag2) {
 			DrawPanel2(canvas);
 		}
@@ -281,7 +281,7 @@ public partial class GameScreen3
 		if (flag5) {
 			DrawProgressIcon(canvas, InputRouter.ViewportWidth, 25);
 		}
-		bool flag6 = TileMap.MapId == 2;
+		bool flag6 = GameClient.Map.MapId == 2;
 		if (flag6) {
 			RenderPanel(canvas);
 		}
@@ -378,7 +378,7 @@ public partial class GameScreen3
 			canvas.DrawRect(InputRouter.ScaledWidth - 60 - 2, num + 36 - 1, 58, 12);
 			DrawItemSlot(canvas, 1, GameScreen3.BadgeY2, GameScreen3.BadgeX, InputRouter.ScaledWidth - 60 - 1, num + 36, 0, 10, 56, 0, false, 0, false, 0, 1L);
 		}
-		bool flag2 = TileMap.MapId != 10 && IsPvpActive();
+		bool flag2 = GameClient.Map.MapId != 10 && IsPvpActive();
 		if (flag2) {
 			DrawStatusPanel(canvas);
 		}
@@ -395,7 +395,7 @@ public partial class GameScreen3
 		if (flag5) {
 			DrawProgressIcon(canvas, InputRouter.ViewportWidth, 80);
 		}
-		bool flag6 = TileMap.MapId == 10;
+		bool flag6 = GameClient.Map.MapId == 10;
 		if (flag6) {
 			Render(canvas);
 		}
@@ -445,7 +445,7 @@ public partial class GameScreen3
 		if (!flag) {
 			int num = -101;
 			// Rows are LineHeight + 2 apart, and row i starts at y -101 + i * that spacing.
-			int num2 = GameClient.LineScale + 2;
+			int num2 = GameClient.LineHeight + 2;
 			for (int i = 1; i < GameScreen3.EnemyList.CountSafe(); i++) {
 				Actor3 actor = (Actor3)GameScreen3.EnemyList.ReadItemAt(i);
 				string text = actor.Name;
@@ -469,10 +469,10 @@ public partial class GameScreen3
 				// All other actors draw a plain text block.
 				bool flag5 = actor.GetTypeId() == 1 && actor.Status != 8 && actor.Status != 0;
 				if (flag5) {
-					TextTheme.Preset15.DrawLabelWrapper(canvas, text, num3 + 54, num + GameClient.LineScale / 3 + num2 * i, 0);
-					actor.DrawIcon(canvas, num3 + -31, num + GameClient.LineScale / 4 + num2 * i, 4);
+					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 54, num + GameClient.LineScale / 3 + num2 * i, 0);
+					actor.DrawIcon(canvas, num3 + -31, num + GameClient.LineHeight / 4 + num2 * i, 4);
 				} else {
-					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 12, num + GameClient.LineScale / 2 + num2 * i, 5);
+					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 12, num + GameClient.LineHeight / 2 + num2 * i, 5);
 				}
 			}
 		}
@@ -487,7 +487,7 @@ public partial class GameScreen3
 			bool flag2 = GameScreen.ActiveBoss.Name.Length > 0 || GameScreen.ActiveBoss.GetTypeId() == 110;
 			if (flag2) {
 				int num = MenuTopY - 4;
-				bool useCompactLayout = GameClient.IsCompactLayout;
+				bool useCompactLayout = GameClient.UseCompactLayout;
 				if (useCompactLayout) {
 					num -= 8;
 				}
@@ -502,7 +502,7 @@ public partial class GameScreen3
 		if (hasInfoPanel) {
 			TextTheme theme = TextTheme.Preset04;
 			string headerText = Strings.HeaderText;
-			int num = theme.GetSkillsLineHeight();
+			int num = theme.GetRowLineHeight();
 			int num2 = theme.MeasureTextWidthBasic(headerText);
 			int num3 = 5;
 			int num4 = 0;
@@ -562,7 +562,7 @@ public partial class GameScreen3
 	private int AnimationPeriod;
 	public short[] PathNodes;
 
-	private int PathDirection;
+	private sbyte PathDirection;
 	private bool IsCharging;
 	private int ChargeTimer;
 	public static bool HasPendingHint;

@@ -579,10 +579,10 @@ public class GameSession : ConnectionHandler {
 
 	private static void ApplyWebSocketKey (CipherContext message) {
 		try {
-			int keyLength = message.GetScheduleAlt ().ReadInt32BigEndian ();
+			int keyLength = message.GetScheduleAlt ().OEBNPEFIIMK ();
 			KeyTable = new sbyte[keyLength];
 			for (int i = 0; i < keyLength; i++) {
-				KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
+				KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
 			}
 			for (int i = 0; i < KeyTable.Length - 1; i++) {
 				KeyTable[i + 1] ^= KeyTable[i];
@@ -846,10 +846,10 @@ public class GameSession : ConnectionHandler {
 
 		private void ApplyKey (CipherContext message) {
 			try {
-				sbyte keyLength = message.GetScheduleAlt ().ReadSByte ();
+				sbyte keyLength = message.GetScheduleAlt ().FBGLFAFGDOB ();
 				GameSession.KeyTable = new sbyte[keyLength];
 				for (int i = 0; i < keyLength; i++) {
-					GameSession.KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
+					GameSession.KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
 				}
 				for (int i = 0; i < GameSession.KeyTable.Length - 1; i++) {
 					GameSession.KeyTable[i + 1] ^= GameSession.KeyTable[i];

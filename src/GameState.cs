@@ -10,7 +10,7 @@ public class GameState : FrameRenderer {
 	public override void Initialize() {
 	}
 	public virtual void StartIdle() {
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -25,7 +25,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -50,7 +50,7 @@ public class GameState : FrameRenderer {
 	/// This is the only Start* entry that leaves the message box active.
 	/// </summary>
 	public virtual void StartMoving() {
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.MessageBox.IsRunning = true;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -79,7 +79,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -99,7 +99,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -150,14 +150,14 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
 		ApplyCrouchPose();
 	}
 	public virtual void StartJumping() {
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -169,13 +169,13 @@ public class GameState : FrameRenderer {
 	/// </summary>
 	public void ClearTimers() {
 		if ( LeftOrnament != null ) {
-			LeftOrnament.Cooldown = 0;
+			LeftOrnament.Timer = 0;
 		}
 		if ( RightOrnament != null ) {
-			RightOrnament.Cooldown = 0;
+			RightOrnament.Timer = 0;
 		}
 		if ( BottomOrnament != null ) {
-			BottomOrnament.Cooldown = 0;
+			BottomOrnament.Timer = 0;
 		}
 	}
 	/// <summary>
@@ -202,7 +202,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearOverlayState();
 		ClearTimers();
@@ -212,7 +212,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -236,7 +236,7 @@ public class GameState : FrameRenderer {
 		return false;
 	}
 	public virtual void StartGuarding() {
-		GameClient.ResetInputState();
+		GameClient.ResetState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -252,6 +252,16 @@ public class GameState : FrameRenderer {
 	/// The value SetContextValue stores while this screen is current.
 	/// </summary>
 	public sbyte ContextValue;
+	/// <summary>
+	/// The camera's scroll origin, which is enterSignal.
+	/// </summary>
+	public static SmoothPoint ScrollOrigin { get { return enterSignal; } set { enterSignal = value; } }
+	// The names other classes use for the ContextValue tests and setter above.
+	public bool IsLayerActive(sbyte value) { return CanHoldOnInput(value); }
+	public bool IsFocused(sbyte value) { return CanHoldOnInput(value); }
+	public bool IsMode(sbyte value) { return CanHoldOnInput(value); }
+	public void SetActiveTab(sbyte value) { SetContextValue(value); }
+	public void SetFocus(sbyte value) { SetContextValue(value); }
 	/// <summary>
 	/// These are static, so all screens share them.
 	/// </summary>

@@ -1,6 +1,12 @@
 /// <summary>
-/// Marks the game client as the receiver of the host's callbacks. No member is called through it.
+/// Receives the special-event notices of the server (GamePacketHandler.HandleSpecialEvent, through
+/// GameClient.Callbacks): an event starts, shows a notice, or finishes.
 /// </summary>
 public interface IGameCallbacks
 {
+	void OnEventStarted();
+
+	void OnEventNotice();
+
+	void OnEventFinished();
 }

@@ -222,4 +222,21 @@ public class ImageResources {
         int height = (byte)data[20] << 24 | (byte)data[21] << 16 | (byte)data[22] << 8 | (byte)data[23];
         return width <= 1 && !(height > 1);
     }
+
+    // Other names callers use for the loaders and the pruning above.
+    public static SeriesAverager LoadShadowImageByKey(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadCombinedImageByKey(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadRewardImage(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadCachedImageByKey(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadChefImage(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadSeaImageById(int id, NamedTable table, int category) { return LoadImageById((short)id, table, (short)category); }
+    public static SeriesAverager LoadShadowImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
+    public static SeriesAverager LoadItemMapImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
+    public static SeriesAverager LoadFoodImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
+    public static SeriesAverager LoadAvatarImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
+    public static void PruneExpiredMonsterImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
+    public static void PruneExpiredStrengthImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
+    public static void PruneExpiredSeaImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
+    public static void PruneExpiredPotionImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
+    public static void PruneExpiredFlowImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
 }

@@ -57,7 +57,7 @@ public class InventoryPanel : MenuPanel2
 		}
 		if (GameClient.IsTouchMode)
 		{
-			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.Default, "");
+			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.PanelLeft, "");
 		}
 		else
 		{
@@ -80,14 +80,14 @@ public class InventoryPanel : MenuPanel2
 			else if (slot.Payload.Kind == 1)
 			{
 				button = new Unit(Strings.LinkedLabel, 8, i, this);
-				button.SetStateAlert();
+				button.SetStateLinked();
 			}
 			else
 			{
 				button = new Unit(Strings.LockedLabel, 9, i, this);
-				button.SetStateIdle();
+				button.SetStateLocked();
 			}
-			button.Place(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
+			button.Configure(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
 			rowButtons.PushBack(button);
 			// Only the first button's width is recorded. The touch layout assumes every row button
 			// has that width.
@@ -105,7 +105,7 @@ public class InventoryPanel : MenuPanel2
 		// The scroll range is the total row height minus the visible height. For example, 6 rows ×
 		// 53 − 115 + 2 = 205. With fewer rows than fit, the range is negative.
 		int scrollRange = Entries.CountNullSafe() * Padding - ContentWidth + 2;
-		Cursor = new LevelTracker(OriginX + 20, OriginY + GameClient.ButtonHeight, AreaWidth - 40, ContentWidth, 0, 0, scrollRange, true);
+		Cursor = new LevelTracker(OriginX + 20, OriginY + GameClient.BarHeight, AreaWidth - 40, ContentWidth, 0, 0, scrollRange, true);
 		// Caps the scroll so the selected row can be brought to the middle of the view.
 		Cursor.SetLevelCeilingClamp((SelectedIndex + 1) * Padding - ContentWidth / 2);
 	}
@@ -154,20 +154,20 @@ public class InventoryPanel : MenuPanel2
 		{
 			nextState.Render2(canvas);
 		}
-		if (GameClient.CurrentScreen == GameClient.ServerSelectScreen)
+		if (GameClient.CurrentScreen == GameClient.LoadingScreen)
 		{
 			return;
 		}
 		GameClient.ResetCanvasTransform(canvas);
 		DrawEntryTitle(canvas);
-		BackButton.Render(canvas, BackButton.X, BackButton.Y);
+		BackButton.Render2(canvas, BackButton.X, BackButton.Y);
 		int left = OriginX + 20;
 		int top = OriginY + RowOffset;
 		DrawSelectedHeader(canvas);
 		if (ShowsIcon)
 		{
 			// The icon advances one frame every 6 ticks and wraps around through the modulo.
-			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, OriginX + AreaWidth / 2, top + Padding, 0, 3, canvas);
+			MessageWindow.IconSheet.DrawFrameAt(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.FrameCount, OriginX + AreaWidth / 2, top + Padding, 0, 3, canvas);
 		}
 		else
 		{
@@ -200,12 +200,12 @@ public class InventoryPanel : MenuPanel2
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit child = (Unit)Children.LookupAt(j);
-				child.Render(canvas, child.X, child.Y);
+				child.Render2(canvas, child.X, child.Y);
 			}
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
+			RightOrnament.Render2(canvas, RightOrnament.X, RightOrnament.Y);
 		}
 	}
 
@@ -226,7 +226,7 @@ public class InventoryPanel : MenuPanel2
 			}
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			MatchLobby.Instance = new MatchLobby(LayoutKind, entry);
-			MatchLobby.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+			MatchLobby.Instance.EnterIdleFromState((GameState)GameClient.ActiveState);
 			break;
 		case 8:
 			SelectedIndex = index;
@@ -258,7 +258,7 @@ public class InventoryPanel : MenuPanel2
 		if (GameClient.IsTouchMode)
 		{
 			Unit button = (Unit)rowButtons.LookupAt(index);
-			button.Render(canvas, button.X, button.Y);
+			button.DrawInline(canvas, button.X, button.Y);
 		}
 		// Centres the item picture within the row, leaving room for the button in touch mode. For
 		// example, (120 − 93) / 2 = 13. A negative result is clamped to 0.
@@ -296,9 +296,9 @@ public class InventoryPanel : MenuPanel2
 			{
 				if (LeftOrnament.HasTarget())
 				{
-					LeftOrnament.HandleInput();
+					LeftOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
 				{
 					LeftOrnament.Engage();
 				}
@@ -307,9 +307,9 @@ public class InventoryPanel : MenuPanel2
 			{
 				if (RightOrnament.HasTarget())
 				{
-					RightOrnament.HandleInput();
+					RightOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BarButtonWidth * 2, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
 				{
 					RightOrnament.Engage();
 				}
@@ -318,9 +318,9 @@ public class InventoryPanel : MenuPanel2
 			{
 				if (BottomOrnament.HasTarget())
 				{
-					BottomOrnament.HandleInput();
+					BottomOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BarButtonWidth, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
 				{
 					BottomOrnament.Engage();
 				}
@@ -330,7 +330,7 @@ public class InventoryPanel : MenuPanel2
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)
 			{
-				((Unit)Children.LookupAt(i)).HandleInput();
+				((Unit)Children.LookupAt(i)).UpdateSlots();
 			}
 		}
 		for (int j = 0; j < rowButtons.CountNullSafe(); j++)
@@ -338,14 +338,14 @@ public class InventoryPanel : MenuPanel2
 			// Uses the same position as in the constructor, shifted by the scroll, so the buttons
 			// follow their rows.
 			int rowY = OriginY + RowOffset + Padding * j + 28 - Cursor.TargetLevel;
-			((Unit)rowButtons.LookupAt(j)).MoveTo(OriginX + 150, rowY);
+			((Unit)rowButtons.LookupAt(j)).SetPosition(OriginX + 150, rowY);
 		}
-		if (!GameClient.IsPointerClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (!GameClient.MouseClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
 			return;
 		}
 		// The click is consumed here so nothing else handles it in this frame.
-		GameClient.IsPointerClicked = false;
+		GameClient.MouseClicked = false;
 		// Converts the click to a row by undoing the scroll. For example, a click 120 px below the
 		// list top with TargetLevel 40 and Padding 53 gives (120 + 40) / 53 = row 3.
 		int row = (GameClient.MouseY - (OriginY + RowOffset) + Cursor.TargetLevel) / Padding;

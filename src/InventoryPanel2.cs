@@ -5,7 +5,7 @@ public class InventoryPanel2 : TextStyle {
         canvas.DrawRect(menu.OriginX + 8 + 1, menu.OriginY + 3 + menu.ItemHeight + index * menu.ItemHeight - 2, menu.Width - 16 - 2, 4);
     }
     public override void ResetSelection() {
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             // A value of -1 leaves no row selected and hides the highlight in Render2.
             menu.SelectedIndex = -1;
         } else {
@@ -54,12 +54,12 @@ public class InventoryPanel2 : TextStyle {
         }
         if (GameClient.CurrentScreen.IsMode(1) && menu.SelectedIndex > -1) {
             // On touch, the highlight shows only while Cooldown is above zero.
-            if (!GameClient.IsTouchMode || menu.Cooldown > 0) {
+            if (!GameClient.IsTouchInput || menu.Cooldown > 0) {
                 DrawBackground(canvas, menu.OriginX + 10, menu.OriginY + 7 + menu.SelectedIndex * menu.ItemHeight, menu.Width - 20, menu.ItemHeight - 8);
             }
         }
         for (int i = first; i < last; i++) {
-            ((Unit)menu.Items.LookupAt(i)).DrawLabel(canvas, menu.OriginX + menu.Width / 2, menu.OriginY + 4 + menu.ItemHeight / 4 + i * menu.ItemHeight, 2, false);
+            ((Unit)menu.Items.LookupAt(i)).Draw(canvas, menu.OriginX + menu.Width / 2, menu.OriginY + 4 + menu.ItemHeight / 4 + i * menu.ItemHeight, 2, false);
         }
         CustomGuiRenderer.Release(canvas);
         canvas.BeginFrame();
@@ -75,9 +75,9 @@ public class InventoryPanel2 : TextStyle {
     private MenuPanel menu = new MenuPanel();
     public InventoryPanel2(string title, ObjectList items) {
         Title = title;
-        RowHeight = GameClient.RowHeight;
+        RowHeight = GameClient.DefaultRowHeight;
         // Must be set before RowHeight is copied into menu.ItemHeight below.
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             RowHeight = 32;
         }
         menu.OriginX = PanelX;
@@ -87,7 +87,7 @@ public class InventoryPanel2 : TextStyle {
         menu.OriginY = PanelY;
         menu.TargetY = menu.OriginY;
         menu.OpenPanel(items);
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             menu.SelectedIndex = -1;
         } else {
             menu.SelectedIndex = 0;

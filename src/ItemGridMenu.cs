@@ -43,7 +43,7 @@ public class ItemGridMenu : TextStyle
 		}
 		thirdHeight = (Height / 3);
 		fifthWidth = (Width / 5);
-		statLineHeight = GameClient.LineScale;
+		statLineHeight = GameClient.LineHeight;
 		int labelOffset = Padding;
 		if (ButtonSize > (Height / 6 + 1)) {
 			ButtonSize = (Height / 6 + 1);
@@ -61,10 +61,10 @@ public class ItemGridMenu : TextStyle
 		if (ButtonSize % 2 == 0) {
 			ButtonSize -= 1;
 		}
-		labelLineHeight = GameClient.LineScale;
+		labelLineHeight = GameClient.LineHeight;
 		if (GameClient.IsCompactLayout) {
 			labelOffset = 2;
-			labelLineHeight = GameClient.LineScale - 4;
+			labelLineHeight = GameClient.LineHeight - 4;
 			verticalShift = 2;
 		}
 		labelsX = X + labelOffset;
@@ -252,7 +252,7 @@ public class ItemGridMenu : TextStyle
 					ItemMenu menu = new ItemMenu();
 					// The last argument opens the list away from the grid edge: 2 for the left
 					// column and 0 for the right.
-					menu.Open(items, buttonPositions[SelectedIndex][0], buttonPositions[SelectedIndex][1] + TextStyle.RowHeight / 2, ButtonSize, SelectedIndex % 2 == 0 ? 2 : 0);
+					menu.Open(items, buttonPositions[SelectedSlot][0], buttonPositions[SelectedSlot][1] + TextStyle.ScreenHeight / 2, ScreenHeight, SelectedSlot % 2 == 0 ? 2 : 0);
 					GameClient.SetOverlayDialog(menu);
 					return;
 				}
@@ -280,7 +280,7 @@ public class ItemGridMenu : TextStyle
 					if (recipe.Kind == index) {
 						recipe.InitEmptySlots(((sbyte) (index)));
 						CraftRecipe.RefreshKindThreeStates(false);
-						GameClient.Session.Save();
+						GameClient.Storage.Save();
 						return;
 					}
 				}
@@ -288,14 +288,14 @@ public class ItemGridMenu : TextStyle
 				created.InitEmptySlots(((sbyte) (index)));
 				Actor.UniformList.PushBack(created);
 				CraftRecipe.RefreshKindThreeStates(false);
-				GameClient.Session.Save();
+				GameClient.Storage.Save();
 				return;
 			}
 			case 3:
 			{
 				// Clearing saves before the refresh, while the cases above refresh first.
 				Actor.UniformList.DropAll();
-				GameClient.Session.Save();
+				GameClient.Storage.Save();
 				CraftRecipe.RefreshKindThreeStates(true);
 			}
 			break;
@@ -309,7 +309,7 @@ public class ItemGridMenu : TextStyle
 					// Pressing an empty extra slot uses up the press without selecting it.
 					if (slot == 8 || slot == 9) {
 						if ((GameItem) (GameScreen.Player.Equipment.Get(slot.ToString())) == null) {
-							GameClient.IsPointerPressed = false;
+							GameClient.MouseDown = false;
 							break;
 						}
 					}
@@ -325,7 +325,7 @@ public class ItemGridMenu : TextStyle
 					else {
 						equipButton.Engage();
 					}
-					GameClient.IsPointerPressed = false;
+					GameClient.MouseDown = false;
 					break;
 				}
 			}
@@ -418,7 +418,7 @@ public class ItemGridMenu : TextStyle
 				canvas.DrawBoxOutline(buttonPositions[slot][0] + 1, buttonPositions[slot][1] + 1, ButtonSize - 6, ButtonSize - 6);
 			}
 		}
-		canvas.DrawSpriteScaled(Actor3.Shadow, X + Width / 5 * 3 + 1 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 3);
+		canvas.DrawSpriteScaled(Actor3.ShadowSprite, ContentLeft + ContentWidth / 5 * 3 + 1 - offset, ContentTop + thirdHeight + GameScreen.Player.SpriteHeight / 4, 3);
 		GameScreen.Player.DrawAt(canvas, X + Width / 5 * 3 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 0, true);
 		FrameRenderer.DrawPortrait(canvas, X, Y + thirdHeight * 2, Width, thirdHeight - Padding, 0, 4);
 		if (GameClient.IsCompactLayout || rowsPerColumn == 2 && !GameClient.IsSpecialMode()) {

@@ -51,8 +51,8 @@ public class ItemGridPanel : MessageWindow {
             this.RightOrnament = this.DefaultItem;
             this.DefaultItem = FrameRenderer.AlignPosition(this.DefaultItem, 2);
         }
-        if (GameClient.IsTouchMode) {
-            this.DefaultItem.Place(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.CloseIcon, "");
+        if (GameClient.IsTouchScreen) {
+            this.DefaultItem.Place(Value3 + Value1 - 20, Value4 + 19, TextStyle.SheetA, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
         this.FrameWidth = panelWidth;
@@ -170,7 +170,7 @@ public class ItemGridPanel : MessageWindow {
         GameClient.ResetCanvasTransform(g);
         for (int i = 0; i < this.Children.CountNullSafe(); i++) {
             Unit unit = (Unit)this.Children.LookupAt(i);
-            unit.Render(g, unit.X, unit.Y);
+            unit.Draw(g, unit.X, unit.Y);
         }
     }
 
@@ -197,10 +197,10 @@ public class ItemGridPanel : MessageWindow {
         if (this.Scrollbar != null) {
             if (GameClient.CheckDirectionKey(1)) {
                 GameClient.ClearKeyGroupAlt(1);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.RowHeight);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.ScrollStep);
             } else if (GameClient.CheckDirectionKey(3)) {
                 GameClient.ClearKeyGroupAlt(3);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.RowHeight);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.ScrollStep);
             }
         }
         if (this.Value7 == ModeSelect) {

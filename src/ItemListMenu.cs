@@ -45,7 +45,7 @@ public class ItemListMenu : MessageWindow {
 					} else {
 						if (GameClient.KeyDownBuffer[5]) {
 							confirmButton.Engage();
-							GameClient.ClearKeyDown(5);
+							GameClient.POOLIBFBLHJ(5);
 						}
 					}
 				}
@@ -102,7 +102,7 @@ public class ItemListMenu : MessageWindow {
 		} else {
 			panelTop = InputRouter.ViewportHeight - panelHeight / 2 - 5;
 		}
-		if (!GameClient.IsTouchMode) {
+		if (!GameClient.JEFGLJFDGBK) {
 			RightOrnament = DefaultItem;
 			LeftOrnament = confirmButton;
 		} else {
@@ -111,11 +111,11 @@ public class ItemListMenu : MessageWindow {
 			} else {
 				selectedIndex = -1;
 			}
-			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			DefaultItem.Place(Value3 + MaxWidth / 2 + titleWidth / 2, Value4 - 20 + 8, TextStyle.SheetA, "");
 		}
 		DownButton = DefaultItem;
 		AttackButton = confirmButton;
-		GameClient.IsPointerClicked = false;
+		GameClient.DLMNLFNIKNI = false;
 	}
 
 	public override void Render2(CustomGuiRenderer canvas) {
@@ -146,14 +146,14 @@ public class ItemListMenu : MessageWindow {
 					}
 				}
 			}
-			FrameRenderer.DrawSurround(canvas, (slot + 1).ToString() + "", left + slot % columns * RowHeight + cellSize / 2, top + slot / columns * cellHeight + GameClient.RowHeight / 2, 2, color, 7);
+			FrameRenderer.DrawSurround(canvas, (slot + 1).ToString() + "", left + slot % columns * RowHeight + cellSize / 2, top + slot / columns * cellHeight + GameClient.OBABFLNHEAO / 2, 2, color, 7);
 		}
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
 		DrawSprites(canvas);
-		if (GameClient.IsTouchMode) {
-			DefaultItem.Render(canvas, DefaultItem.X, DefaultItem.Y);
+		if (GameClient.JEFGLJFDGBK) {
+			DefaultItem.LJHDMCBDJJA(canvas, DefaultItem.X, DefaultItem.Y);
 		}
 	}
 
@@ -170,15 +170,15 @@ public class ItemListMenu : MessageWindow {
 		// The hover selection lasts 10 ticks after the pointer leaves a slot, then it is cleared.
 		if (HoverTimer > 0) {
 			HoverTimer--;
-			if (GameClient.IsTouchMode && HoverTimer == 0) {
+			if (GameClient.JEFGLJFDGBK && HoverTimer == 0) {
 				selectedIndex = -1;
 			}
 		}
 	}
 
 	public override void UpdateSlots() {
-		DefaultItem.HandleInput();
-		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(panelLeft, panelTop, panelWidth, panelHeight)) {
+		DefaultItem.LHDEGBFBAPF();
+		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(Value3, Value4, Value1, Value2)) {
 			// Maps the pointer to a slot, adding the scroll offset to y. For example, an offset of
 			// (65, 40) at scroll 0 gives 65 / 30 = 2 and 40 / 30 = 1, so slot 2 + 1 * 5 = 7.
 			int slot = (GameClient.MouseX - panelLeft) / RowHeight + (GameClient.MouseY - panelTop + Scrollbar.TargetLevel) / cellHeight * columns;
@@ -187,7 +187,7 @@ public class ItemListMenu : MessageWindow {
 				HoverTimer = 10;
 			}
 		}
-		if (GameClient.IsPointerClicked) {
+		if (GameClient.GJBCNCNPBDI) {
 			HoverTimer = 0;
 			selectedIndex = -1;
 		}
@@ -196,7 +196,7 @@ public class ItemListMenu : MessageWindow {
 			if (slot >= 0 && slot < items.Length) {
 				confirmButton.Engage();
 			}
-			GameClient.IsPointerClicked = false;
+			GameClient.DLMNLFNIKNI = false;
 		}
 		Scrollbar.TickPrimary();
 		base.UpdateSlots();

@@ -90,7 +90,7 @@ public class ItemListPanel : TextStyle {
             FrameRenderer.ArrangeSecondaryButton(placeholderButton, 0);
             children.AttachItem(placeholderButton);
 
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -110,7 +110,7 @@ public class ItemListPanel : TextStyle {
             children.AppendNode(primaryButton);
             children.AddEndNode(secondaryButton);
 
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -151,7 +151,7 @@ public class ItemListPanel : TextStyle {
     public override void UpdateSlots() {
         // Update scroll position
         scroll.TickPrimary();
-        if (GameClient.IsPointerClicked && items != null && items.CountNullSafe() > 0 && GameClient.IsMouseInArea(panelX, panelY, panelWidth, panelHeight)) {
+        if (GameClient.IsPointerClicked && items != null && items.CountNullSafe() > 0 && GameClient.IsMouseInArea(ContentLeft, ContentTop, ContentWidth, ContentHeight)) {
             // Converts the click to a row in list space by adding the scroll level before the
             // integer division. With MouseY - panelY = 100 and TargetLevel 50, the row is 150 / 44
             // = 3. The row is not checked against the item count here; SelectCurrent passes it
@@ -167,15 +167,15 @@ public class ItemListPanel : TextStyle {
             }
             // The press is consumed here, so later code reading MousePressed in the same frame
             // does not act on it again.
-            GameClient.IsPointerClicked = false;
+            GameClient.MousePressed = false;
         }
         if (children != null) {
             for (int i = 0; i < children.CountNullSafe(); i++) {
-                ((Unit)children.LookupAt(i)).HandleInput();
+                ((Unit)children.LookupAt(i)).Update();
             }
         }
         if (showDetail && tooltip != null) {
-            tooltip.HandleInput();
+            tooltip.Update();
         }
         base.UpdateSlots();
     }
@@ -188,7 +188,7 @@ public class ItemListPanel : TextStyle {
         // below or matches the player's class id.
         if (selectedEntry == null || selectedEntry.Kind != 7 || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 0)) {
             if (tooltip != null) {
-                tooltip.Place(-56, 84, FrameRenderer.TextureFrame53, "Mức độ hoàn thành");
+                tooltip.SetLabel(-56, 84, FrameRenderer.TextureFrame53, "Mức độ hoàn thành");
             }
             return;
         }
@@ -199,9 +199,9 @@ public class ItemListPanel : TextStyle {
             // offset is the entry's content height minus its scroll offset. The label goes at
             // detailX + MaxWidth + 93 and detailY + offset - 70.
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.Place(detailX + selectedEntry.MaxWidth - -93, detailY + offset - 70, FrameRenderer.TextureFrame53, "Price:" + equipped.Enhancement.ToString());
+            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -93, detailY + offset - 70, FrameRenderer.TextureFrame53, "Price:" + equipped.Enhancement.ToString());
         } else {
-            tooltip.Place(84, -117, FrameRenderer.TextureFrame53, "*");
+            tooltip.SetHint(84, -117, FrameRenderer.TextureFrame53, "*");
         }
     }
     /// <summary>
@@ -212,7 +212,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshUpgradeActions() {
         if (mode == Upgrading) {
             children.DropAll();
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -220,7 +220,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 1) {
                     children.PushBack(removeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -230,7 +230,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 3) {
                         children.PushBack(detailButton);
                     }
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         if (selectedEntry.Kind == 3) {
                             LeftOrnament = detailButton;
                         }
@@ -243,7 +243,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 2) {
                     children.PushBack(upgradeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -342,7 +342,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 3, this);
             FrameRenderer.AlignPosition(placeholderButton, 0);
             children.StackItem(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -361,7 +361,7 @@ public class ItemListPanel : TextStyle {
 
             children.SuffixItem(primaryButton);
             children.PushBack(secondaryButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -372,7 +372,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshRepairActions() {
         if (mode == Repairing) {
             children.WipeAll();
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -380,7 +380,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.EnqueueItem(removeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -390,7 +390,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 7) {
                         children.AddEntry(detailButton);
                     }
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         if (selectedEntry.Kind == 4) {
                             LeftOrnament = detailButton;
                         }
@@ -403,7 +403,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 4) {
                     children.IncludeItem(upgradeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -426,7 +426,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 3, this);
             FrameRenderer.ArrangeButton(placeholderButton, 0);
             children.AttachItem(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -446,7 +446,7 @@ public class ItemListPanel : TextStyle {
             children.PutItem(primaryButton);
             children.PutItem(secondaryButton);
 
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -459,7 +459,7 @@ public class ItemListPanel : TextStyle {
         // Same gate as ShowCompletionTooltip, but for kind 6, and tiers of 1 or below also pass.
         if (selectedEntry == null || selectedEntry.Kind != 6 || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 1)) {
             if (tooltip != null) {
-                tooltip.SetSprite(-119, -41, FrameRenderer.TextureFrame53, "/interface/xclose.png");
+                tooltip.SetIcon(-119, -41, FrameRenderer.TextureFrame53, "/interface/xclose.png");
             }
             return;
         }
@@ -469,9 +469,9 @@ public class ItemListPanel : TextStyle {
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
             // Both offsets are subtracted negatives, so this is detailX + MaxWidth + 54 and
             // detailY + offset + 112.
-            tooltip.Place(detailX + selectedEntry.MaxWidth - -54, detailY + offset - -112, FrameRenderer.TextureFrame53, "" + equipped.Enhancement.ToString());
+            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -54, detailY + offset - -112, FrameRenderer.TextureFrame53, "" + equipped.Enhancement.ToString());
         } else {
-            tooltip.SetSprite(44, 22, FrameRenderer.TextureFrame53, "your character is locked, will be openned after");
+            tooltip.SetIcon(44, 22, FrameRenderer.TextureFrame53, "your character is locked, will be openned after");
         }
     }
     /// <summary>
@@ -501,7 +501,7 @@ public class ItemListPanel : TextStyle {
         // Gate on kind equal to the Upgrading constant (3). Tiers of 1 or below pass.
         if (selectedEntry == null || selectedEntry.Kind != Upgrading || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 1)) {
             if (tooltip != null) {
-                tooltip.Place(104, -18, FrameRenderer.TextureFrame53, "Character Name");
+                tooltip.SetHint(104, -18, FrameRenderer.TextureFrame53, "Character Name");
             }
             return;
         }
@@ -509,7 +509,7 @@ public class ItemListPanel : TextStyle {
         if (selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 4, 1, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.Place(detailX + selectedEntry.MaxWidth - -62, detailY + offset - 34, FrameRenderer.TextureFrame53, "/interface/4_trai_" + equipped.Enhancement.ToString());
+            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -62, detailY + offset - 34, FrameRenderer.TextureFrame53, "/interface/4_trai_" + equipped.Enhancement.ToString());
         } else {
             tooltip.Spawn(-59, 95, FrameRenderer.TextureFrame53, "");
         }
@@ -540,7 +540,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 4, this);
             FrameRenderer.ArrangeSecondaryButton(placeholderButton, 1);
             children.AddLast(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -560,7 +560,7 @@ public class ItemListPanel : TextStyle {
             children.PutItem(primaryButton);
             children.AppendNode(secondaryButton);
 
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -574,8 +574,8 @@ public class ItemListPanel : TextStyle {
     public override void LayoutEntry() {
         // The detail sits to the right of the list frame. Touch screens also get the price
         // tooltip, since they have no hover.
-        LayoutEntry(selectedEntry, panelX + TextStyle.FrameWidth + 24, panelY + 2);
-        if (GameClient.IsTouchMode) {
+        LayoutEntry(selectedEntry, ContentLeft + TextStyle.PanelWidth + 24, ContentTop + 2);
+        if (GameClient.IsTouchScreen) {
             ShowPriceTooltip();
         }
     }
@@ -599,7 +599,7 @@ public class ItemListPanel : TextStyle {
         // the preview at the entry's own values.
         if (selectedEntry == null || selectedEntry.Kind != Upgrading || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 0)) {
             if (tooltip != null) {
-                tooltip.Place(-50, -50, FrameRenderer.TextureFrame53, "");
+                tooltip.SetHint(-50, -50, FrameRenderer.TextureFrame53, "");
             }
             return;
         }
@@ -607,15 +607,15 @@ public class ItemListPanel : TextStyle {
         if (selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 8, 0, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.Place(detailX + selectedEntry.MaxWidth - 10, detailY + offset - 10, FrameRenderer.TextureFrame53, "  +" + equipped.Enhancement.ToString());
+            tooltip.SetHint(detailX + selectedEntry.MaxWidth - 10, detailY + offset - 10, FrameRenderer.TextureFrame53, "  +" + equipped.Enhancement.ToString());
         } else {
-            tooltip.Place(-50, -50, FrameRenderer.TextureFrame53, "");
+            tooltip.SetHint(-50, -50, FrameRenderer.TextureFrame53, "");
         }
     }
     private void RefreshIdleActions() {
         if (mode == 0) {
             children.ResetItems();
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -623,7 +623,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.AddEndNode(removeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -633,7 +633,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 8) {
                         children.AttachItem(detailButton);
                     }
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         if (selectedEntry.Kind == 7) {
                             LeftOrnament = detailButton;
                         }
@@ -646,7 +646,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 0) {
                     children.AddLast(upgradeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -676,7 +676,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshExtraActions() {
         if (mode == 7) {
             children.ResetAll();
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -684,7 +684,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.AppendItem(removeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -694,7 +694,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 2) {
                         children.StackItem(detailButton);
                     }
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         if (selectedEntry.Kind == 8) {
                             LeftOrnament = detailButton;
                         }
@@ -707,7 +707,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 8) {
                     children.EnlistItem(upgradeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -718,7 +718,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshDismantleActions() {
         if (mode == 6) {
             children.ClearItems();
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -726,7 +726,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.PushBack(removeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -736,7 +736,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 0) {
                         children.EnqueueItem(detailButton);
                     }
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         if (selectedEntry.Kind == 2) {
                             LeftOrnament = detailButton;
                         }
@@ -749,7 +749,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 8) {
                     children.IncludeItem(upgradeButton);
-                    if (!GameClient.IsTouchMode) {
+                    if (!GameClient.IsTouchScreen) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -793,7 +793,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 6, this);
             FrameRenderer.PlaceIndicator(placeholderButton, 0);
             children.AppendNode(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -813,7 +813,7 @@ public class ItemListPanel : TextStyle {
             children.AttachItem(primaryButton);
             children.AttachItem(secondaryButton);
 
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -893,10 +893,10 @@ public class ItemListPanel : TextStyle {
         // Action buttons are drawn only while the client is idle and the screen either holds input
         // on channel 1 or runs on a touch screen.
         if (children != null && GameClient.IsIdle()) {
-            if (GameClient.CurrentScreen.CanHoldOnInput(1) || GameClient.IsTouchMode) {
+            if (GameClient.CurrentScreen.CanHoldOnInput(1) || GameClient.IsTouchScreen) {
                 for (int i = 0; i < children.CountNullSafe(); i++) {
                     Unit button = (Unit)children.LookupAt(i);
-                    button.Render(canvas, button.X, button.Y);
+                    button.Draw(canvas, button.X, button.Y);
                 }
             }
         }
@@ -904,7 +904,7 @@ public class ItemListPanel : TextStyle {
         if (items == null) {
             // The empty-list text is drawn only when there is no list object. A list with zero
             // items draws no rows and no text.
-            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + panelWidth / 2, rowY + TextStyle.IconSize + 2, 2);
+            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + ContentWidth / 2, rowY + TextStyle.ScreenHeight + 2, 2);
             GameClient.ResetCanvasTransform(canvas);
         } else {
             DrawSelectionFrame(canvas);
@@ -942,16 +942,16 @@ public class ItemListPanel : TextStyle {
                         }
                         FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, label + " x " + item.ItemName, left + TextStyle.IconSize + 2, rowY + TextStyle.IconSize / 2 - 3, 0);
                     }
-                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + headerHeight, rowY + TextStyle.IconSize, 0);
+                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + ScreenHeight, rowY + TextStyle.ScreenHeight, 0);
                     // In mode 3, rows show their stage name, except stage 1, which shows its
                     // cooldown like every row in other modes. The range check keeps an unknown
                     // stage from indexing past StageNames.
                     if (mode == 3 && item.Stage != 1) {
                         if (item.Stage >= 0 && item.Stage < Strings.StageNames.Length) {
-                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + panelWidth - 6, rowY + TextStyle.IconSize, 1);
+                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + ContentWidth - 6, rowY + TextStyle.ScreenHeight, 1);
                         }
                     } else {
-                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + panelWidth - 32, rowY + TextStyle.IconSize, 0);
+                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + ContentWidth - 32, rowY + TextStyle.ScreenHeight, 0);
                     }
                 }
                 rowY += rowHeight;
@@ -982,7 +982,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 4, this);
             FrameRenderer.PlaceIndicator(placeholderButton, 0);
             children.PushBack(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -1001,7 +1001,7 @@ public class ItemListPanel : TextStyle {
 
             children.AddTrailing(primaryButton);
             children.AddItemTail(secondaryButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -1043,7 +1043,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 2, this);
             FrameRenderer.AlignPosition(placeholderButton, 0);
             children.PushBack(placeholderButton);
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchScreen) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -1065,7 +1065,7 @@ public class ItemListPanel : TextStyle {
 
         children.PushBack(primaryButton);
         children.PushBack(secondaryButton);
-        if (!GameClient.IsTouchMode) {
+        if (!GameClient.IsTouchScreen) {
             LeftOrnament = secondaryButton;
             BottomOrnament = primaryButton;
         }
@@ -1097,8 +1097,17 @@ public class ItemListPanel : TextStyle {
         scroll = new LevelTracker(panelX, panelY, panelWidth, panelHeight, 0, 0, maxScroll, true);
         // Centres the panel on the screen's frame and then moves it 10 right. With OriginX 0,
         // FrameWidth 400 and panelWidth 300, panelX is 0 + 200 - 150 + 10 = 60.
-        panelX = screen.OriginX + TextStyle.FrameWidth / 2 - panelWidth / 2 + 10;
+        ContentLeft = screen.OriginX + TextStyle.PanelWidth / 2 - ContentWidth / 2 + 10;
         ResetSelection();
         BuildDefaultButtons();
     }
+
+    // Names used in this panel for the TextStyle layout values.
+    public int panelX { get { return ContentLeft; } set { ContentLeft = value; } }
+    public int panelY { get { return ContentTop; } set { ContentTop = value; } }
+    public int panelWidth { get { return ContentWidth; } set { ContentWidth = value; } }
+    public int panelHeight { get { return ContentHeight; } set { ContentHeight = value; } }
+    public int selectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
+    public int headerHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
+    public int rowHeight { get { return RowHeight; } set { RowHeight = value; } }
 }

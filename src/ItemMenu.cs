@@ -46,9 +46,9 @@ public class ItemMenu : MessageWindow
 			}
 			// The bottom clamp runs after the top clamp, so the bottom margin wins when the panel
 			// is taller than the space.
-			if (panelTop + panelHeight + 2 > InputRouter.ScaledHeight - GameClient.ButtonHeight)
+			if (Value4 + Value2 + 2 > InputRouter.ScaledHeight - GameClient.ButtonHeight)
 			{
-				panelTop = InputRouter.ScaledHeight - panelHeight - 2 - GameClient.ButtonHeight;
+				Value4 = InputRouter.ScaledHeight - Value2 - 2 - GameClient.ButtonHeight;
 			}
 			// The scroll range is the full list height minus the visible height: 8*30-150 = 90. It
 			// is 0 when the list fits.
@@ -122,7 +122,7 @@ public class ItemMenu : MessageWindow
 		for (int j = 0; j < Children.CountNullSafe(); j++)
 		{
 			Unit child = (Unit)Children.LookupAt(j);
-			child.Render(canvas, child.X, child.Y);
+			child.LJHDMCBDJJA(canvas, child.X, child.Y);
 		}
 	}
 
@@ -162,10 +162,10 @@ public class ItemMenu : MessageWindow
 			}
 			// Clearing DLMNLFNIKNI stops the same press from also counting as an outside click
 			// below.
-			GameClient.IsPointerClicked = false;
+			GameClient.DLMNLFNIKNI = false;
 		}
 		// A press outside the panel engages DefaultItem, which closes the list.
-		if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(panelLeft, panelTop, panelWidth, panelHeight))
+		if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(Value3, Value4, Value1, Value2))
 		{
 			DefaultItem.Engage();
 		}
@@ -255,13 +255,38 @@ public class ItemMenu : MessageWindow
 			tooltipX = 8;
 		}
 		tooltipY = anchorY;
-		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
+		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
 		{
-			tooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
+			tooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
 		}
 		if (tooltipY < 8)
 		{
 			tooltipY = 8;
 		}
 	}
+
+	/// <summary>
+	/// The item commands offered in item menus. They have no renderer, so a press reaches the
+	/// open dialog or the current screen with the command's own action id.
+	/// </summary>
+	public Unit UseCommand = new Unit(Strings.Use, 20);
+	public Unit Use = new Unit(Strings.Use, 21);
+	public Unit UseAllCommand = new Unit(Strings.UseAllLabel, 22);
+	public Unit Sell = new Unit(Strings.SellLabel, 23);
+	public Unit Equip = new Unit(Strings.Equip, 24);
+	public Unit WearCommand = new Unit(Strings.Equip, 25);
+	public Unit Unequip = new Unit(Strings.Unequip, 26);
+	public Unit Drop = new Unit(Strings.DiscardLabel, 27);
+	public Unit DropCommand = new Unit(Strings.DiscardLabel, 28);
+	public Unit Buy = new Unit(Strings.BuyLabel, 29);
+	public Unit TakeCommand = new Unit(Strings.TakeAllLabel, 30);
+	public Unit StoreCommand = new Unit("", 31);
+	public Unit SplitCommand = new Unit("", 32);
+	public Unit SpecialCommand = new Unit("", 33);
+	public Unit HotkeyCommand = new Unit("", 34);
+	public Unit DescriptionCommand = new Unit(Strings.DescriptionHeader, 35);
+	public Unit BoundCommand = new Unit(Strings.BoundCaption, 36);
+	public Unit UpgradeCommand = new Unit(Strings.UpgradeLabel, 37);
+	public Unit Cooldown = new Unit(Strings.CooldownMessage, 38);
+	public Unit Open = new Unit(Strings.OpenLink, 39);
 }

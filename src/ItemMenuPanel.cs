@@ -38,9 +38,9 @@ public class ItemMenuPanel : ChatMessage
 	private void OpenSelectedItem()
 	{
 		// Guards against an empty list or a selection left past the end after the list shrank.
-		if (ScrollOffset >= 0 && ScrollOffset < Messages.GetItemCount())
+		if (ScrollOffset >= 0 && ScrollOffset < Messages.GJOBGAAMOFK())
 		{
-			GameClient.SetPendingDialog(new ActionMenuPanel3((ItemSlot)Messages.GetItemAt(ScrollOffset)));
+			GameClient.SetPendingDialog(new ActionMenuPanel3((ItemSlot)Messages.AMHGLKEJKPD(ScrollOffset)));
 		}
 	}
 
@@ -68,11 +68,11 @@ public class ItemMenuPanel : ChatMessage
 		Frame = frame;
 		// Row height in pixels. All scroll and hit-test math divides or multiplies by it.
 		ColorIndex = 30;
-		Scroller = new LevelTracker(x, y, width, height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - height, true);
+		Scroller = new LevelTracker(x, y, width, height, ColorIndex, 0, Messages.GJOBGAAMOFK() * ColorIndex - height, true);
 		// Ids 0 and 1 match the actions handled in OnItemChanged.
 		selectButton = new Unit(Strings.EILLEMCCADE, 0, this);
 		refreshButton = new Unit(Strings.CNBJAJGMJEN, 1, this);
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.JEFGLJFDGBK)
 		{
 			BottomOrnament = selectButton;
 			LeftOrnament = refreshButton;
@@ -102,7 +102,7 @@ public class ItemMenuPanel : ChatMessage
 		int previousIndex = ScrollOffset;
 		if (GameClient.KeyDownBuffer[2])
 		{
-			GameClient.ClearKeyDown(2);
+			GameClient.POOLIBFBLHJ(2);
 			if (ScrollOffset > 0)
 			{
 				ScrollOffset--;
@@ -110,9 +110,9 @@ public class ItemMenuPanel : ChatMessage
 		}
 		else if (GameClient.KeyDownBuffer[8])
 		{
-			GameClient.ClearKeyDown(8);
+			GameClient.POOLIBFBLHJ(8);
 			// Selection stays within 0 to count − 1.
-			if (ScrollOffset < Messages.GetItemCount() - 1)
+			if (ScrollOffset < Messages.GJOBGAAMOFK() - 1)
 			{
 				ScrollOffset++;
 			}
@@ -127,7 +127,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeFiltered()
 	{
-		int num = Messages.GetItemCount() * ColorIndex - Height;
+		int num = Messages.INNJBAADEAE() * ColorIndex - Height;
 		if (num > 1)
 		{
 			Scroller.MaxLevel = num;
@@ -138,10 +138,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.INNJBAADEAE() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
 		// Keeps a positive maximum even when the content is shorter than the panel.
 		if (Scroller.MaxLevel < 1)
 		{
@@ -160,23 +160,23 @@ public class ItemMenuPanel : ChatMessage
 		lastVisibleRow = 0;
 		if (Messages != null)
 		{
-			lastVisibleRow = Messages.GetItemCount();
+			lastVisibleRow = Messages.GJOBGAAMOFK();
 		}
 		// While the loading animation runs, no rows are drawn.
 		if (FlashFrames > 0)
 		{
 			// Advances one animation frame every 6 frames and wraps at the sheet length.
-			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, PosX + LineWidth / 2, PosY + Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, PosX + LineWidth / 2, PosY + Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
 			return;
 		}
 		// The bound is inclusive of the count, so the check below skips the one-past-end index.
 		for (int i = firstVisibleRow; i <= lastVisibleRow; i++)
 		{
-			if (i >= Messages.GetItemCount() || i < 0)
+			if (i >= Messages.GJOBGAAMOFK() || i < 0)
 			{
 				continue;
 			}
-			ItemSlot slot = (ItemSlot)Messages.GetItemAt(i);
+			ItemSlot slot = (ItemSlot)Messages.AMHGLKEJKPD(i);
 			int num = PosY + i * ColorIndex;
 			// Style 5 marks rows whose Target equals the current screen's value. Every other row
 			// uses 4.
@@ -189,7 +189,7 @@ public class ItemMenuPanel : ChatMessage
 			canvas.DrawRect(num2 + num3 - 51, num - 1 + 17, 22, 9);
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite27, num2 + num3 - 28, num - 1 + 1, 0);
 			FrameRenderer.DrawSurround(canvas, slot.Target, PosX + Padding * 2 + 16, num + Padding / 2, 0, 0, 7);
-			TextTheme.TextRenderer.DrawTextBlock(canvas, slot.GetKindLabel(slot.Mode), PosX + Padding * 2 + 16 + 6, num + GameClient.RowHeight - 1, 0);
+			TextTheme.Preset09.DrawTextBlock(canvas, slot.GetKindLabel(slot.Mode), PosX + Padding * 2 + 16 + 6, num + GameClient.RowHeight - 1, 0);
 			object obj = slot.Stock;
 			TextTheme.Flat.DrawTextBlock(canvas, ((obj != null) ? obj.ToString() : null) ?? "", PosX - 2 + LineWidth + 4 - 40, num + 15, 2);
 			obj = slot.Slot;
@@ -217,7 +217,7 @@ public class ItemMenuPanel : ChatMessage
 			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, false);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 0)
 		{
 			Scroller.MaxLevel = 0;
@@ -270,7 +270,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeAll()
 	{
-		int num = Messages.GetItemCount() * ColorIndex - Height;
+		int num = Messages.GJOBGAAMOFK() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -283,20 +283,20 @@ public class ItemMenuPanel : ChatMessage
 		if (GameClient.IsPointerClicked && Messages.GetItemCount() > 0 && GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height))
 		{
 			// Consumes the click so that other panels do not handle it again.
-			GameClient.IsPointerClicked = false;
+			GameClient.DLMNLFNIKNI = false;
 			// Converts screen Y to a row, e.g. (100 − 40 + 30) / 30 = row 3.
 			int num = (GameClient.MouseY - PosY + Scroller.TargetLevel) / ColorIndex;
-			if (num >= 0 && num < Messages.GetItemCount())
+			if (num >= 0 && num < Messages.GJOBGAAMOFK())
 			{
 				ScrollOffset = num;
 				selectButton.Engage();
 			}
 		}
 		// Fires only when the view is pulled more than one row above the top.
-		if (GameClient.IsPointerClicked && Scroller.TargetLevel < -ColorIndex && FlashFrames <= 0)
+		if (GameClient.CNKCINKMJIH && Scroller.TargetLevel < -ColorIndex && FlashFrames <= 0)
 		{
 			refreshButton.Engage();
-			GameClient.IsPointerClicked = false;
+			GameClient.CNKCINKMJIH = false;
 		}
 	}
 
@@ -318,10 +318,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GJOBGAAMOFK() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 0)
 		{
 			Scroller.MaxLevel = 0;

@@ -82,7 +82,7 @@ public class ListMenu : ChatTabScreen
 		int previousIndex = SelectedIndex;
 		if (GameClient.KeyDownBuffer[4])
 		{
-			GameClient.ClearKeyDown(4);
+			GameClient.POOLIBFBLHJ(4);
 			if (SelectedIndex > 0)
 			{
 				SelectedIndex--;
@@ -90,7 +90,7 @@ public class ListMenu : ChatTabScreen
 		}
 		else if (GameClient.KeyDownBuffer[6])
 		{
-			GameClient.ClearKeyDown(6);
+			GameClient.POOLIBFBLHJ(6);
 			if (SelectedIndex < Tabs.CountNullSafe() - 1)
 			{
 				SelectedIndex++;
@@ -134,20 +134,20 @@ public class ListMenu : ChatTabScreen
 			PanelWidth = InputRouter.ScaledWidth;
 		}
 		// Keeps FJDEJLKIEEJ plus 10 pixels free below the panel.
-		if (PanelHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 10)
+		if (PanelHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 10)
 		{
-			PanelHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight - 10;
+			PanelHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 10;
 		}
 		// ViewportWidth acts as the horizontal centre here. ViewportHeight plays the same role for
 		// PanelY.
 		PanelX = InputRouter.ViewportWidth - PanelWidth / 2;
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			PanelY = InputRouter.ViewportHeight - PanelHeight / 2;
 		}
 		else
 		{
-			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.ButtonHeight / 2;
+			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.FJDEJLKIEEJ / 2;
 		}
 		Padding = 24;
 		ContentX = PanelX + Padding + Spacing;
@@ -159,7 +159,7 @@ public class ListMenu : ChatTabScreen
 		// four tabs exactly fill it.
 		RowHeight = (ContentWidth + Spacing * 2) / 4;
 		ContentWidth = RowHeight * 4 - Spacing * 2;
-		VisibleRows = ContentHeight / GameClient.RowHeight + 2;
+		VisibleRows = ContentHeight / GameClient.OBABFLNHEAO + 2;
 		ListPane = new ChatLogPanel(Strings.NEDEKIDNPNI, 3);
 		ListPane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		// Tab order is fixed here: chat, list, status, achievements. Arrow keys, clicks and
@@ -180,9 +180,9 @@ public class ListMenu : ChatTabScreen
 		tabStartX = PanelX + PanelWidth / 2 - Tabs.CountNullSafe() * RowHeight / 2 - Tabs.CountNullSafe() % 2 * RowHeight / 2;
 		SelectedIndex = 0;
 		SearchBox = new Unit(Strings.KOGCLIDKDPE, 5, this);
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
-			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
+			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -217,7 +217,7 @@ public class ListMenu : ChatTabScreen
 		// 5 is the id given to SearchBox.
 		if (itemId == 5)
 		{
-			GameClient.MainGameScreen.StartIdle();
+			GameClient.CPLDMACKIBD.StartIdle();
 		}
 	}
 
@@ -270,7 +270,7 @@ public class ListMenu : ChatTabScreen
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite24, 0, selected * 19, 25, 19, 2, ContentX - Spacing + i * RowHeight + RowHeight - 25, PanelY + Padding - 18, 0);
 			// Each tab has two frames, normal then selected, so the frame index is i * 2 +
 			// selected.
-			FrameRenderer.TextureFrame27.DrawTile(i * 2 + selected, ContentX - Spacing + i * RowHeight + RowHeight / 2, PanelY + Padding / 2 + 3, 0, 3, canvas);
+			FrameRenderer.TextureFrame27.DNBHBMGHOED(i * 2 + selected, ContentX - Spacing + i * RowHeight + RowHeight / 2, PanelY + Padding / 2 + 3, 0, 3, canvas);
 			if (tab.IsActive)
 			{
 				canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, ContentX - Spacing + i * RowHeight + 5, PanelY + 7, 0);
@@ -291,7 +291,7 @@ public class ListMenu : ChatTabScreen
 			for (int j = 0; j < ControlList2.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)ControlList2.LookupAt(j);
-				unit.Render(canvas, unit.X, unit.Y);
+				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
 			}
 		}
 	}
@@ -302,14 +302,14 @@ public class ListMenu : ChatTabScreen
 		{
 			for (int i = 0; i < ControlList2.CountNullSafe(); i++)
 			{
-				((Unit)ControlList2.LookupAt(i)).HandleInput();
+				((Unit)ControlList2.LookupAt(i)).LHDEGBFBAPF();
 			}
 		}
 		if (SelectedTab != null)
 		{
 			SelectedTab.UpdateSlots();
 		}
-		if (GameClient.IsPointerClicked && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
+		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
 		{
 			// Integer division by RowHeight gives the tab column under the mouse. It matches the
 			// tab draw position ContentX - Spacing + i * RowHeight in Render2.
@@ -320,7 +320,7 @@ public class ListMenu : ChatTabScreen
 				SelectTab(SelectedIndex);
 			}
 			// Clears the click flag so one click switches tabs only once.
-			GameClient.IsPointerClicked = false;
+			GameClient.DLMNLFNIKNI = false;
 		}
 	}
 }

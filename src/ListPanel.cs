@@ -160,7 +160,7 @@ public class ListPanel : MessageWindow
 			}
 		}
 		HandleMenuInput2();
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.IsTouch)
 		{
 			HandleInputBase();
 		}
@@ -195,7 +195,7 @@ public class ListPanel : MessageWindow
 		}
 		if (panelHeight > InputRouter.ScaledHeight - 26)
 		{
-			panelHeight = GameClient.ScaledHeight - 26;
+			Value2 = GameClient.ScaledHeight - 26;
 		}
 		panelLeft = InputRouter.ScaledWidth / 2 - panelWidth / 2;
 		panelTop = InputRouter.ScaledHeight / 2 - panelHeight / 2 + 13;
@@ -207,7 +207,7 @@ public class ListPanel : MessageWindow
 		claimButton = new Unit(Strings.ClaimLabel, 13, this);
 		claimButton = FrameRenderer.AlignPosition(claimButton, 0);
 		DefaultItem = new Unit(Strings.CloseLabel, -1, this);
-		if (!GameClient.IsTouchMode)
+		if (!GameClient.IsTouch)
 		{
 			selectedIndex = 0;
 			RightOrnament = DefaultItem;
@@ -226,7 +226,7 @@ public class ListPanel : MessageWindow
 				// shown.
 				selectedIndex = -1;
 			}
-			DefaultItem.Place(panelLeft + panelWidth / 2 + 72, panelTop - 14, TextStyle.DefaultStyle, "");
+			DefaultItem.Place(Value3 + Value1 / 2 + 72, Value4 - 14, TextStyle.PanelLeft, "");
 			if (FrameRenderer.BodySprites == null)
 			{
 				// Keeps the close button level with the heading, which sits 19 pixels lower
@@ -299,7 +299,7 @@ public class ListPanel : MessageWindow
 		UpdateSlots();
 		HandleInput();
 		// While a touch drag is in progress the selection is cleared.
-		if (GameClient.IsTouchMode && GameClient.IsDragging && selectedIndex != -1)
+		if (GameClient.IsTouchMode && GameClient.IsDragging && SelectedIndex != -1)
 		{
 			selectedIndex = -1;
 		}

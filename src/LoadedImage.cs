@@ -51,7 +51,7 @@ public class LoadedImage
                 // and the first result is dropped.
                 if (path.Contains("Next is Equipment Tab. This show what you are wearing"))
                 {
-                    image.Picture = AudioHub.CreateImage("Tốc độ 2" + 0 + path);
+                    image.Picture = AudioHub.LoadImage("Tốc độ 2" + 0 + path);
                 }
             }
             catch (Exception)
@@ -123,7 +123,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.CreateImage(path);
+            image.Picture = AudioHub.LoadImage(path);
         }
         catch (Exception)
         {
@@ -165,7 +165,7 @@ public class LoadedImage
             }
             try
             {
-                image.Picture = AudioHub.CreateImage("Background" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.LoadImage("Background" + CustomGuiRenderer.Scale + path);
                 // On a match the fixed "1" segment replaces the scaled picture.
                 if (path.Contains(" để tự động bỏ nguyên liệu vào."))
                 {
@@ -190,7 +190,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
         };
     }
 
@@ -401,7 +401,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.CreateImage(path);
+            image.Picture = AudioHub.LoadImage(path);
         }
         catch (Exception)
         {
@@ -422,7 +422,7 @@ public class LoadedImage
             {
                 // Uses ReadFileBytesA and the shared ReplaceInterfaceNewPath helper instead of an
                 // inline Replace.
-                sbyte[] data = TrigLookup.ReadFileBytesC("" + ReplaceInterfaceNewPath(path));
+                sbyte[] data = TrigLookup.ReadFileBytesA("" + ReplaceInterfaceNewPath(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes4(data, 0, data.Length);
@@ -468,7 +468,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
         };
     }
 
@@ -504,7 +504,7 @@ public class LoadedImage
             {
                 // Unlike LoadEquipmentImage, this scaled stage goes through LoadImage, and only
                 // the override uses CreateImage.
-                image.Picture = AudioHub.CreateImage("\n" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.LoadImage("\n" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Thao tác xóa nhân vật đã được hủy."))
                 {
                     image.Picture = AudioHub.CreateImage("MD" + 0 + path);
@@ -565,7 +565,7 @@ public class LoadedImage
             if (GameLauncher.DefaultChannel != 0)
             {
                 // Uses ReadFileBytesB, and FromEncodedBytes, which decodes from index 1.
-                sbyte[] data = TrigLookup.ReadFileBytesC("null" + ReplaceGetKeyword(path));
+                sbyte[] data = TrigLookup.ReadFileBytesB("null" + ReplaceGetKeyword(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes(data, 0, data.Length);
@@ -575,10 +575,10 @@ public class LoadedImage
             try
             {
                 // Both the scaled load and the override go through LoadImage.
-                image.Picture = AudioHub.CreateImage("loi load map 3" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.LoadImage("loi load map 3" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Túi đồ của bạn phải trống ít nhất 3 ô."))
                 {
-                    image.Picture = AudioHub.CreateImage("Đầu bếp" + 1 + path);
+                    image.Picture = AudioHub.LoadImage("Đầu bếp" + 1 + path);
                 }
             }
             catch (Exception)
@@ -607,7 +607,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
         };
     }
 
@@ -674,7 +674,7 @@ public class LoadedImage
             {
                 // The fixed prefix and the rewritten path are joined directly, so the lookup key
                 // begins with that prefix followed by the rewritten path.
-                sbyte[] data = TrigLookup.ReadFileBytesC("/point/closetab.png" + ReplacePlusWithState(path));
+                sbyte[] data = TrigLookup.ReadFileBytesA("/point/closetab.png" + ReplacePlusWithState(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes3(data, 0, data.Length);
@@ -762,7 +762,7 @@ public class LoadedImage
             if (GameLauncher.DefaultChannel != 0)
             {
                 // Same key rewriting as LoadClosetabImage, with a different fixed prefix.
-                sbyte[] data = TrigLookup.ReadFileBytesC("/bg/b23.png" + ReplacePlusWithState(path));
+                sbyte[] data = TrigLookup.ReadFileBytesA("/bg/b23.png" + ReplacePlusWithState(path));
                 if (data != null)
                 {
                     // FromEncodedBytes2 decodes the whole array from index 0; the 1 passed here is
@@ -859,7 +859,7 @@ public class LoadedImage
             try
             {
                 // The scaled stage uses LoadImage, and the override uses CreateImage.
-                image.Picture = AudioHub.CreateImage(" want to join your party" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.LoadImage(" want to join your party" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Group Information"))
                 {
                     image.Picture = AudioHub.CreateImage("/interface/lol12.png" + 1 + path);
@@ -914,10 +914,10 @@ public class LoadedImage
             }
             try
             {
-                image.Picture = AudioHub.CreateImage("Personal ID" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.LoadImage("Personal ID" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Nhanh Nhẹn"))
                 {
-                    image.Picture = AudioHub.CreateImage("Tác dụng" + 1 + path);
+                    image.Picture = AudioHub.LoadImage("Tác dụng" + 1 + path);
                 }
             }
             catch (Exception)
@@ -946,7 +946,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
         };
     }
 
@@ -1003,7 +1003,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.CreateImage(path);
+            image.Picture = AudioHub.LoadImage(path);
         }
         catch (Exception)
         {
@@ -1059,7 +1059,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
         };
     }
 

@@ -180,14 +180,14 @@ public class Main : MonoBehaviour
 				options.PushBack(global::GameScreen.QuaternarySlot);
 				flag = true;
 			}
-			options.PushBack(global::GameClient.MainGameScreen.ConfirmOption);
+			options.PushBack(global::GameClient.ActiveGameScreen.ConfirmOption);
 			if (flag)
 			{
 				global::GameClient.ShowDisconnectDialog(text, options, false);
 			}
 			else
 			{
-				global::GameClient.ShowDialog(text, options, false);
+				global::GameClient.ShowMessageDialog(text, options, false);
 			}
 		}
 	}

@@ -17,61 +17,61 @@ public class MainMenuPage : MenuPanel {
                 return;
             case 0: {
                 ObjectList y = new ObjectList();
-                y.PushBack(GameClient.MainGameScreen.Chat);
-                y.PushBack(GameClient.MainGameScreen.Notice);
+                y.PushBack(GameClient.CPLDMACKIBD.Chat);
+                y.PushBack(GameClient.CPLDMACKIBD.Notice);
                 GameClient.DefaultMessageBox.OpenStandardMenu(y, 2, Strings.DLMHOFHOJNN);
                 break;
             }
             case 1:
-                GameClient.MainGameScreen.Notice.Engage();
+                GameClient.CPLDMACKIBD.Notice.Engage();
                 break;
             case 2:
-                GameClient.MainGameScreen.Slot13.Engage();
+                GameClient.CPLDMACKIBD.Slot13.Engage();
                 break;
             case 3: {
                 ObjectList z = new ObjectList();
-                z.PushBack(GameClient.MainGameScreen.LeftOption);
-                z.PushBack(GameClient.MainGameScreen.RightOption);
+                z.PushBack(GameClient.CPLDMACKIBD.LeftOption);
+                z.PushBack(GameClient.CPLDMACKIBD.RightOption);
                 GameClient.DefaultMessageBox.OpenStandardMenu(z, 2, Strings.HEDAMHEPPJK);
                 break;
             }
             case 4:
-                GameClient.MainGameScreen.RightOption.Engage();
+                GameClient.CPLDMACKIBD.RightOption.Engage();
                 break;
             case 5:
-                GameClient.MainGameScreen.Help.Engage();
+                GameClient.CPLDMACKIBD.Help.Engage();
                 break;
             case 6:
-                GameClient.MainGameScreen.Score.Engage();
+                GameClient.CPLDMACKIBD.Score.Engage();
                 break;
             case 7:
-                GameClient.MainGameScreen.Checkbox.Engage();
+                GameClient.CPLDMACKIBD.Checkbox.Engage();
                 break;
             case 8:
-                GameClient.MainGameScreen.ReportOption.Engage();
+                GameClient.CPLDMACKIBD.ReportOption.Engage();
                 break;
             case 9:
-                GameClient.MainGameScreen.Ranking.Engage();
+                GameClient.CPLDMACKIBD.Ranking.Engage();
                 break;
             case 10:
-                GameClient.MainGameScreen.Popup.Engage();
+                GameClient.CPLDMACKIBD.Popup.Engage();
                 break;
             case 11:
                 // In special mode, this entry is listed but does nothing.
                 if (!GameClient.IsSpecialMode())
-                    GameClient.MainGameScreen.Footer.Engage();
+                    GameClient.CPLDMACKIBD.Footer.Engage();
                 break;
             case 12:
-                GameClient.MainGameScreen.Slider.Engage();
+                GameClient.CPLDMACKIBD.Slider.Engage();
                 break;
             case 13:
-                GameClient.MainGameScreen.Crest.Engage();
+                GameClient.CPLDMACKIBD.Crest.Engage();
                 break;
             case 14:
-                GameClient.MainGameScreen.Seal.Engage();
+                GameClient.CPLDMACKIBD.Seal.Engage();
                 break;
             case 15:
-                GameClient.MainGameScreen.Slot54.Engage();
+                GameClient.CPLDMACKIBD.Slot54.Engage();
                 break;
         }
     }
@@ -83,7 +83,7 @@ public class MainMenuPage : MenuPanel {
         // 320 and Width 60, it draws 6 tiles covering 360 pixels.
         for (int f = 0; f <= InputRouter.ScaledHeight / Width; f++)
             canvas.DrawSpriteScaled(slotTexture, a, f * Width, 0);
-        if (GameClient.ClearScreenEachFrame) {
+        if (GameClient.ADBANFIEJHL) {
             for (int b = 0; b <= InputRouter.ScaledHeight / Width; b++)
                 canvas.DrawSpriteScaled(slotTexture, a - 60, b * Width, 0);
         }
@@ -109,7 +109,7 @@ public class MainMenuPage : MenuPanel {
             sbyte y = 0;
             if (SelectedIndex == r)
                 y = 1;
-            x.DrawFrame(canvas, a + Width / 2, OriginY + ItemHeight / 2 + r * ItemHeight - 5, y);
+            x.EJAAGENCJHM(canvas, a + Width / 2, OriginY + ItemHeight / 2 + r * ItemHeight - 5, y);
             TextTheme.Preset15.DrawTextBlock(canvas, x.Name, a + Width / 2, OriginY + ItemHeight / 2 + 7 + r * ItemHeight, 2);
         }
     }
@@ -128,7 +128,7 @@ public class MainMenuPage : MenuPanel {
         }
     }
     public override void UpdateSlots() {
-        if (GameClient.IsPointerClicked) {
+        if (GameClient.DLMNLFNIKNI) {
             // A click outside this area closes the menu instead of picking a row.
             if (!GameClient.IsMouseInArea(OriginX, OriginY, ItemHeight, InputRouter.ScaledHeight)) {
                 closing = true;
@@ -174,7 +174,7 @@ public class MainMenuPage : MenuPanel {
                 menuTable[a][0] == 9 || menuTable[a][0] == 12 || menuTable[a][0] == 11 || (menuTable[a][0] == 10 && GameScreen.Player.ECDJFFENDMK != null) ||
                 (menuTable[a][0] == 13 || menuTable[a][0] == 14 || menuTable[a][0] == 15)))) {
                 Unit x = new Unit(GetSourceText(menuTable[a][0]), menuTable[a][0], this);
-                x.SetSprite(itemTextures[menuTable[a][1]]);
+                x.EIPIAMBOKFJ(itemTextures[menuTable[a][1]]);
                 Items.PushBack(x);
             }
         }
@@ -184,7 +184,7 @@ public class MainMenuPage : MenuPanel {
         slideOffset = -40;
         ItemHeight = 50;
         OriginX = 0;
-        if (GameClient.ClearScreenEachFrame)
+        if (GameClient.ADBANFIEJHL)
             OriginX = 30;
         OriginY = 0;
         scroller = new LevelTracker(OriginX, OriginY, ItemHeight, InputRouter.ScaledHeight, 0, 0, Items.CountNullSafe() * ItemHeight - InputRouter.ScaledHeight, true);
@@ -217,7 +217,7 @@ public class MainMenuPage : MenuPanel {
         }
         SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, Items.CountNullSafe() - 1, false);
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKeyDown(5);
+            GameClient.POOLIBFBLHJ(5);
             // Engage runs only for a valid row, so a selection of -1 does nothing.
             if (SelectedIndex < Items.CountNullSafe() && SelectedIndex >= 0) {
                 ((Unit)Items.LookupAt(SelectedIndex)).Engage();

@@ -26,11 +26,11 @@ public partial class MainMenuScreen : GameState
         GameActionSender.GetInstance().SendSbyteO(0);
         GameActionSender.GetInstance().SendPngLog(121);
         this.LoadPersistedData();
-        if ((GameActionSender.FirstSyncDone == false))
+        if ((GameActionSender.PrimaryDataLoaded == false))
         {
             GameActionSender.GetInstance().SendNameError(-122);
         }
-        if ((GameActionSender.SecondSyncDone == false))
+        if ((GameActionSender.SecondaryDataLoaded == false))
         {
             GameActionSender.GetInstance().GetData(109);
         }
@@ -101,7 +101,7 @@ public partial class MainMenuScreen : GameState
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.ServerIndex = index;
+            GameClient.SelectedServerIndex = index;
             if (GameSession.GetSessionB().IsConnectedNow())
             {
                 GameSession.GetSessionInstance().Disconnect();
@@ -158,7 +158,7 @@ public partial class MainMenuScreen : GameState
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.ServerIndex = index;
+            GameClient.SelectedServerIndex = index;
             if (GameSession.GetSessionC().IsConnectedNow())
             {
                 GameSession.GetSession().Disconnect();
@@ -286,7 +286,7 @@ public partial class MainMenuScreen : GameState
                 frameStyle = 1;
             }
             FrameRenderer.DrawPortrait(target, left, top, width, height, ((sbyte)(colorIndex)), frameStyle);
-            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.ServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
+            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.SelectedServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
                             + (this.ContentOffset - this.ScrollOffset)), 0);
             CustomGuiRenderer arrowTarget = renderer;
             LoadedImage arrowImage = OBPOIAGOALC_FillSprite();
@@ -319,11 +319,11 @@ public partial class MainMenuScreen : GameState
                 }
                 // The highlight appears only when CanUseFullFeatures is true.
                 if ((GameClient.CanUseFullFeatures() 
-                            && (i == GameClient.ServerIndex)))
+                            && (i == GameClient.SelectedServerIndex)))
                 {
                     renderer.SetColorFromInt(14194752);
                     renderer.DrawRect((this.Bounds.Left + 3), ((this.Bounds.Top + this.ContentOffset) 
-                                    + ((GameClient.ServerIndex * this.Bounds.Height) 
+                                    + ((GameClient.SelectedServerIndex * this.Bounds.Height) 
                                     + (3 + MainMenuScreen.BonusHeight))), (this.Bounds.Width - 4), 
                                     (this.Bounds.Height - 6));
                 }
@@ -335,8 +335,8 @@ public partial class MainMenuScreen : GameState
                             && (i == (GameClient.ServerGroups[((int)(GameClient.ServerRegion))].Length - 1))))
                 {
                     int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
-                    FrameRenderer.TextureFrame49.DrawTile(((GameClient.FrameCounter / 5) 
-                                    % FrameRenderer.TextureFrame49.Columns), ((this.Bounds.Left + 4) 
+                    FrameRenderer.TextureFrame49.DrawFrameAt(((GameClient.FrameCounter / 5) 
+                                    % FrameRenderer.TextureFrame49.FrameCount), ((this.Bounds.Left + 4) 
                                     + (labelWidth + 16)), (((((this.Bounds.Top + this.Bounds.Height) - 16) 
                                     + this.ContentOffset) 
                                     + (i * this.Bounds.Height)) 
@@ -364,7 +364,7 @@ public partial class MainMenuScreen : GameState
         {
             // The cast to short wraps from 32767 to -32768.
             MainMenuScreen.NextItemId = ((short)((MainMenuScreen.NextItemId + 1)));
-            RemoteShip ship = new RemoteShip(MainMenuScreen.NextItemId, ((short)(0)), "", 0, 0);
+            RemoteShip ship = new RemoteShip(MainMenuScreen.NextItemId, ((sbyte)(0)), "", 0, 0);
             if ((TrigLookup.RandomWithSign(2) == 0))
             {
                 // A left-edge spawn starts 10 to 40 px off-screen with Mode 2. A right-edge spawn

@@ -10,7 +10,7 @@ private int Margin = 6;
 private int PanelHeight = 85;
 
 public MainMenuScreen() {
-  if (GameClient.IsTouchMode) {
+  if (GameClient.IsTouchDevice) {
     // PanelHeight is computed before ContentOffset is raised to 40, so it still adds the initial
     // 32: touch gives 120 + 32 + 2 = 154 and non-touch gives 85 + 32 + 2 = 119. Swapping this line
     // with the next would make the touch height 162.
@@ -64,13 +64,13 @@ public MainMenuScreen() {
   this.NormalTexture = FrameRenderer.AlignPosition(this.NormalTexture, 0);
   this.AltTexture = FrameRenderer.AlignPosition(this.AltTexture, 0);
   this.OptionsButton = FrameRenderer.AlignPosition(this.OptionsButton, 1);
-  if (GameClient.IsTouchMode) {
+  if (GameClient.IsTouchDevice) {
     if (GameClient.IsHighGraphics) {
-      this.OptionsButton.Place(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.Place(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.SetPlacement(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     } else {
-      this.OptionsButton.Place(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.Place(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.SetPlacement(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     }
     // On touch the cancel button stays as RightOrnament. The focus-based selectors below return
     // early on touch, so they never replace it.
@@ -78,10 +78,10 @@ public MainMenuScreen() {
   }
   if (GameClient.CanUseFullFeatures())
     this.LeftMenuButton.SetFocus(true);
-  if (GameClient.IsTouchMode) {
+  if (GameClient.IsTouchDevice) {
     // Login is pinned to the bottom of the panel. Register sits one default button height higher,
     // less 8 pixels.
-    this.NormalTexture.Place(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
+    this.NormalTexture.SetPlacement(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
     this.NormalTexture.Wobbles = true;
     this.AltTexture.MoveTo(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight - Unit.DefaultHeight + 8);
   }
@@ -109,8 +109,8 @@ public MainMenuScreen() {
 }
 
 public override void ApplyCrouchPose() {
-  GameClient.PoseGroup = (sbyte) 2;
-  GameClient.PoseFrame = (sbyte) 2;
+  GameClient.InputMode = (sbyte) 2;
+  GameClient.ScreenMode = (sbyte) 2;
 }
 
 public override void EnterIdleFromState(GameState previousState) => this.StartIdle();
@@ -127,7 +127,7 @@ public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
 /// focused, the ornament is left unchanged.
 /// </summary>
 public void SelectHoveredButton() {
-  if (!GameClient.IsTouchMode) {
+  if (!GameClient.IsTouchDevice) {
     if (this.LeftMenuButton.GetFocused()) {
       this.RightOrnament = this.LeftMenuButton.Style;
       return;
@@ -192,7 +192,7 @@ private void ParseHostInput() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("+");
   } else {
-    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "");
+    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "/bg/b23.png" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);
@@ -206,7 +206,7 @@ private void ParseHostInput() {
 }
 
 public void UpdateSelection() {
-  if (GameClient.IsTouchMode)
+  if (GameClient.IsTouchDevice)
     return;
   if (this.LeftMenuButton.IsFocusedView()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -250,7 +250,7 @@ private void ShowSetMessage() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("");
   } else {
-    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "hiện tại");
+    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "hiện tại");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "-" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);
@@ -314,18 +314,18 @@ public override void Render2(CustomGuiRenderer renderer) {
   try {
     // Background drawing is wrapped so that a failure there does not stop the panel and fields
     // from drawing.
-    if (GameClient.PrimaryMenuState != null) {
-      GameClient.PrimaryMenuState.DrawSky(renderer);
-      GameClient.PrimaryMenuState.DrawMiddle(renderer);
-      GameClient.PrimaryMenuState.DrawFront(renderer);
+    if (GameClient.Background != null) {
+      GameClient.Background.DrawSky(renderer);
+      GameClient.Background.DrawMiddle(renderer);
+      GameClient.Background.DrawFront(renderer);
     }
   } catch { }
-  this.DrawAllObjects(renderer);
+  MainMenuScreen.DrawAllObjects(renderer);
   this.DrawFrame(renderer, InputRouter.ViewportWidth - this.PanelWidth / 2, MainMenuScreen.ListTop, this.PanelWidth, this.PanelHeight, this.TitleHeight, FrameRenderer.DefaultFrame);
   GameClient.ResetCanvasTransform(renderer);
-  this.DrawCursor(renderer, InputRouter.ViewportWidth);
+  MainMenuScreen.DrawCursor(renderer, InputRouter.ViewportWidth);
   TextTheme.Preset16.DrawTextBlock(renderer, "Ver: 1.2.9", InputRouter.ScaledWidth - 2, 2 + GameScreen.LevelCounter, 1);
-  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.LineScale / 2, 1);
+  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.FontHeight / 2, 1);
   GameClient.ResetCanvasTransform(renderer);
   // Each text field is drawn inside its own clip to the panel column, bracketed by EndFrame and
   // BeginFrame.
@@ -344,7 +344,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   // In modes 2 and -2, the button highlight and the base rendering are both skipped.
   if (this.CurrentMode == 2 || this.CurrentMode == -2)
     return;
-  if (GameClient.IsTouchMode && !GameClient.IsLowGraphics)
+  if (GameClient.IsTouchDevice && !GameClient.IsLowGraphics)
     FrameRenderer.TextureFrame48.DrawTile(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
   base.Render2(renderer);
 }
@@ -374,7 +374,7 @@ public static void UpdateParticles2() {
 }
 
 public void SelectFirstAvailable() {
-  if (GameClient.IsTouchMode)
+  if (GameClient.IsTouchDevice)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -423,7 +423,7 @@ public static void RenderProjectiles(CustomGuiRenderer renderer) {
 }
 
 public void SelectFallbackButton() {
-  if (GameClient.IsTouchMode)
+  if (GameClient.IsTouchDevice)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -438,10 +438,10 @@ public void SetSelectedIndex3(int index) {
   // Out-of-range indexes are ignored. ItemCount is the size of the current region's server group.
   if (index < 0 || index >= this.ItemCount)
     return;
-  GameClient.ServerIndex = index;
+  GameClient.SelectedServer = index;
   // Changing the server drops any live session, so the next connect goes to the newly selected
   // server.
-  if (!GameSession.GetSessionC().IsConnected())
+  if (!GameSession.GetSessionC().IsConnectedNow())
     return;
   GameSession.GetSessionC().Disconnect();
 }

@@ -33,7 +33,7 @@ public partial class MainMenuScreen : GameState
                     // This is cleared first, so a non-empty value afterwards can only come from
                     // LoadLastUser.
                     ClientSession.StatusText = "";
-                    GameClient.Session.LoadLastUser();
+                    GameClient.NKIMINLIIPD.LoadLastUser();
                     // The last-user banner appears only when no "MAIN_user_pass" file is stored.
                     if (ClientSession.StatusText.Length > 0 && TrigLookup.ReadFileBytesC("MAIN_user_pass") == null)
                     {
@@ -47,7 +47,7 @@ public partial class MainMenuScreen : GameState
                     {
                         vector.PushBack(LogoSprite);
                     }
-                    if (!GameClient.IsTouchMode)
+                    if (!GameClient.JEFGLJFDGBK)
                     {
                         vector.PushBack(CancelButton);
                     }
@@ -58,7 +58,7 @@ public partial class MainMenuScreen : GameState
                         vector.PushBack(ExtraButton);
                     }
                     LogButton.Name = Strings.FFBPDOCNJOE + Strings.MBOFEHHFKBN;
-                    if (!GameClient.IsBackgroundOff)
+                    if (!GameClient.DEBLIPFAIHH)
                     {
                         LogButton.Name = Strings.MEBAFDPJHOF + Strings.MBOFEHHFKBN;
                     }
@@ -69,10 +69,10 @@ public partial class MainMenuScreen : GameState
                     {
                         vector.PushBack(RefreshButton);
                     }
-                    else if (GameClient.IsTouchMode)
+                    else if (GameClient.JEFGLJFDGBK)
                     {
                         HighlightSprite2.Name = Strings.FFBPDOCNJOE + Strings.MENJONPHGKP;
-                        if (GameClient.ClearScreenEachFrame)
+                        if (GameClient.ADBANFIEJHL)
                         {
                             HighlightSprite2.Name = Strings.MEBAFDPJHOF + Strings.MENJONPHGKP;
                         }
@@ -88,7 +88,7 @@ public partial class MainMenuScreen : GameState
                         vector.PushBack(new Unit("NHAP IP", 8, (FrameRenderer)this));
                         vector.PushBack(new Unit("MAY TEST 146 port 23", 17, (FrameRenderer)this));
                     }
-                    if (GameClient.ServerAddress.Length > 0)
+                    if (GameClient.KFCDEHIHNHE.Length > 0)
                     {
                         vector.PushBack(new Unit("XOA IP", 14, (FrameRenderer)this));
                     }
@@ -122,7 +122,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 4:
                 // The Unit carries id 5, so confirming this dialog reaches the quit case.
-                GameClient.ShowDialog(Strings.BHKDHAEIOFO, new Unit(Strings.PJENBKANONJ, 5, (FrameRenderer)this), true);
+                GameClient.JDHMDIGALFG(Strings.BHKDHAEIOFO, new Unit(Strings.PJENBKANONJ, 5, (FrameRenderer)this), true);
                 break;
             case 5:
                 GameLauncher.Instance.QuitApplication();
@@ -160,7 +160,7 @@ public partial class MainMenuScreen : GameState
             case 9:
                 // Camera is the panel created in case 8. Id 9 comes only from that panel's OK
                 // Unit.
-                GameClient.ServerAddress = Camera.InputField.GetTextValue().Trim();
+                GameClient.KFCDEHIHNHE = Camera.InputField.GetTextValue().Trim();
                 ParseServerAddress();
                 break;
             case 10:
@@ -198,12 +198,12 @@ public partial class MainMenuScreen : GameState
                 }
             case 14:
                 // Clears the entered address in memory and also releases the "Main_IPNEW" handle.
-                GameClient.ServerAddress = "";
+                GameClient.KFCDEHIHNHE = "";
                 GameLauncher.ReleaseBridgeHandle("Main_IPNEW");
                 break;
             case 15:
                 // Confirming this dialog sends id 16, which does the actual logout.
-                GameClient.ShowDialog(Strings.NNKDCAGIHLN, new Unit(Strings.HGJPNNDBACG, 16, (FrameRenderer)this), true);
+                GameClient.JDHMDIGALFG(Strings.NNKDCAGIHLN, new Unit(Strings.HGJPNNDBACG, 16, (FrameRenderer)this), true);
                 break;
             case 16:
                 // The bridges and overlays are reset before either path runs. Channel 2 starts an
@@ -213,8 +213,8 @@ public partial class MainMenuScreen : GameState
                 GameClient.ClearOverlayState();
                 if (GameLauncher.DefaultChannel == 2)
                 {
-                    GameClient.Lobby = new LobbyPanel();
-                    GameClient.Lobby.StartIdle();
+                    GameClient.JDDBCKCKJHA = new LobbyPanel();
+                    GameClient.JDDBCKCKJHA.StartIdle();
                 }
                 else
                 {
@@ -224,16 +224,16 @@ public partial class MainMenuScreen : GameState
             case 17:
                 // This uses the same parsing path as case 9, but with a fixed value instead of
                 // typed input.
-                GameClient.ServerAddress = "192.168.1.146-20123";
+                GameClient.KFCDEHIHNHE = "192.168.1.146-20123";
                 ParseServerAddress();
                 break;
             case 18:
-                GameClient.IsBackgroundOff = !GameClient.IsBackgroundOff;
+                GameClient.DEBLIPFAIHH = !GameClient.DEBLIPFAIHH;
                 try
                 {
                     TrigLookup.WriteFileSafeG("SUB_OFFBG", new sbyte[]
                     {
-                        (sbyte)(GameClient.IsBackgroundOff ? 1 : 0)
+                        (sbyte)(GameClient.DEBLIPFAIHH ? 1 : 0)
                     });
                 }
                 catch (Exception)
@@ -241,12 +241,12 @@ public partial class MainMenuScreen : GameState
                 }
                 break;
             case 19:
-                GameClient.ClearScreenEachFrame = !GameClient.ClearScreenEachFrame;
+                GameClient.ADBANFIEJHL = !GameClient.ADBANFIEJHL;
                 try
                 {
                     TrigLookup.WriteFileSafeG("SUB_TAITHO", new sbyte[]
                     {
-                        (sbyte)(GameClient.ClearScreenEachFrame ? 1 : 0)
+                        (sbyte)(GameClient.ADBANFIEJHL ? 1 : 0)
                     });
                 }
                 catch (Exception)
@@ -259,7 +259,7 @@ public partial class MainMenuScreen : GameState
                 {
                     // Case 21, which applies the change and quits, is reached only through this
                     // confirmation.
-                    GameClient.ShowDialog(Strings.BCMMMDIIEMF, new Unit(Strings.GKGMGAKDHGK, 21, (FrameRenderer)this), true);
+                    GameClient.JDHMDIGALFG(Strings.BCMMMDIIEMF, new Unit(Strings.GKGMGAKDHGK, 21, (FrameRenderer)this), true);
                 }
                 break;
             case 21:
@@ -269,7 +269,7 @@ public partial class MainMenuScreen : GameState
                     // quits right after, so the new value is used on the next launch.
                     GameClient.GraphicsQuality = ((GameClient.GraphicsQuality == 0) ? 1 : 0);
                     ShowGraphicsNotice();
-                    GameClient.SaveGraphicsQuality();
+                    GameClient.OAKNCGKPOKN();
                     Application.Quit();
                 }
                 break;
@@ -324,7 +324,7 @@ public partial class MainMenuScreen : GameState
                 }
             }
         }
-        if (GameClient.SecondaryMenuState != null)
+        if (GameClient.KFEPGFEJBCP != null)
         {
             GameClient.SecondaryMenuState.Tick();
         }
@@ -348,7 +348,7 @@ public partial class MainMenuScreen : GameState
                 }
                 ObjectList vector = new ObjectList();
                 vector.PushBack(GameScreen.QuaternarySlot);
-                vector.PushBack(GameClient.MainGameScreen.ConfirmOption);
+                vector.PushBack(GameClient.CPLDMACKIBD.ConfirmOption);
                 GameClient.ShowDisconnectDialog(text, vector, false);
             }
         }

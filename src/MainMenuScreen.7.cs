@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Main menu state that draws the server list for the current region and stores the chosen server
-/// in GameClient.ServerIndex.
+/// in GameClient.SelectedServer.
 /// </summary>
 public partial class MainMenuScreen : GameState {
 	public void DrawRows(CustomGuiRenderer canvas) {
@@ -27,7 +27,7 @@ public partial class MainMenuScreen : GameState {
 				variant = 1;
 			}
 			FrameRenderer.DrawPortrait(target, left, top, width, height, (sbyte)style, variant);
-			TextTheme.Preset06.DrawLabelWrapper(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != -113 ? 0 : 1) * -63, 110, -83, 1, (float)(Bounds.Left + Bounds.Width - 91), (float)(Bounds.Top + ContentOffset + Bounds.Height / 5), 2);
 			return;
 		}
@@ -38,9 +38,9 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetBaseColor(-96);
 				canvas.DrawRectOutline(Bounds.Left + 2, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - 113, 1);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
 				canvas.SetColorFromInt(-38);
-				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
+				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
 			}
 			string label = Strings.ServerLabel + " +" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			// The last server of the region gets an animated marker after its label; the frame
@@ -80,11 +80,11 @@ public partial class MainMenuScreen : GameState {
 		if (GameScreen.hudElements != null) {
 			GameScreen.hudElements.Clear();
 		}
-		if (GameClient.PrimaryMenuState == null) {
-			GameClient.PrimaryMenuState = new MenuState();
+		if (GameClient.Menu == null) {
+			GameClient.Menu = new MenuState();
 		}
 		// The menu is created only once but reinitialised on every entry.
-		GameClient.PrimaryMenuState.Initialize();
+		GameClient.Menu.Initialize();
 		GameScreen.Player = null;
 		GameSession.GetSessionInstance().ResetAfterConnectFailure();
 		// ActiveFrame must be zero before ApplyLayout so the normal texture is picked.
@@ -93,7 +93,7 @@ public partial class MainMenuScreen : GameState {
 		PanelWidth = 5;
 		// Lists are kept when there is no current screen or when coming from the login or intro
 		// screen; the object casts force reference comparison.
-		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.StartScreen) {
+		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.IntroScreen) {
 			ResetAllLists();
 		}
 		NoOpInit();
@@ -118,8 +118,8 @@ public partial class MainMenuScreen : GameState {
 	public void SetSelectedIndex2(int index) {
 		// Only indices 1 to ItemCount - 1 are accepted; others are ignored.
 		if (index >= 1 && index < ItemCount) {
-			GameClient.ServerIndex = index;
-			if (GameSession.GetSessionB().IsConnected()) {
+			GameClient.SelectedServer = index;
+			if (GameSession.GetSessionB().IsConnectedNow()) {
 				GameSession.GetSessionInstance().ResetAfterConnectFailure();
 			}
 		}
@@ -131,7 +131,7 @@ public partial class MainMenuScreen : GameState {
 		}
 		if (CurrentMode != 5) {
 			FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 6 ? 1 : 1);
-			TextTheme.Preset06.DrawLabelDefault(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != 29 ? 0 : 0) * -124, 11, 64, 0, (float)(Bounds.Left + Bounds.Width - 114), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 5);
 			return;
 		}
@@ -141,9 +141,9 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetColorFromBits(95);
 				canvas.DrawRectOutline(Bounds.Left + 7, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - 33, 0);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
 				canvas.SetColorFromBits(-96);
-				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
+				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
 			}
 			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
@@ -155,4 +155,45 @@ public partial class MainMenuScreen : GameState {
 	}
 	public static void Reset() {
 	}
+	// The names other screens use for the login fields and the login request above.
+	public TextInputField UserField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
+	public TextInputField UsernameInput { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
+	public TextInputField UserNameField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
+	public TextInputField BAMBEEJEDOK { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
+	public TextInputField PasswordField { get { return Bounds; } set { Bounds = value; } }
+	public TextInputField PasswordInput { get { return Bounds; } set { Bounds = value; } }
+	public TextInputField BCNMMDPOMDD { get { return Bounds; } set { Bounds = value; } }
+	public void SetCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void RequestLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void SendLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void OpenLoginDialog(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ApplyCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void UpdateCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void SubmitCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ConnectLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void BeginLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void SubmitLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void StartLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void QueueLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void PromptLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void StoreCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void FillCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void LoadCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void OIBMFIPJENK(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowResult(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowPrompt(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowInfo(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowResultMessage(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowAlert(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowPopup(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowLoginDialog(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowConfirm(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public void ShowNotice(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
+	public Unit ActiveStyle { get { return RightOrnament; } set { RightOrnament = value; } }
+	public Unit ActiveTexture { get { return BottomOrnament; } set { BottomOrnament = value; } }
+	public sbyte Value7 { get { return ActiveFrame; } set { ActiveFrame = value; } }
+	public sbyte Mode { get { return ActiveFrame; } set { ActiveFrame = value; } }
+	public void RebuildButtons() { SelectTabByMode(); }
+	public static void SpawnSideParticle(bool anywhere) { SpawnEdgeParticle(anywhere); }
+	public static void SpawnBonusSymbol(bool anywhere) { SpawnEdgeParticle(anywhere); }
 }

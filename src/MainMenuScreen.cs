@@ -114,9 +114,9 @@ public partial class MainMenuScreen : GameState
 		// The selection and session stay untouched.
 		if (index >= 0 && index < ItemCount)
 		{
-			GameClient.ServerIndex = index;
+			GameClient.SelectedServerIndex = index;
 			// A live session is reset once the selected server changes.
-			if (GameSession.GetSessionInstance().IsConnected())
+			if (GameSession.GetSessionInstance().IsConnectedNow())
 			{
 				GameSession.GetSessionInstance().ResetAfterConnectFailure();
 			}
@@ -335,7 +335,7 @@ public partial class MainMenuScreen : GameState
 		// The edge sprite is loaded lazily on the first draw that needs it.
 		if (FrameRenderer.EdgeBottomSprite == null)
 		{
-			ContentLoader.LoadImages();
+			ContentLoader.LoadFrameSprites();
 		}
 		canvas.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 7);
 	}
@@ -446,7 +446,7 @@ public partial class MainMenuScreen : GameState
 		if (CurrentMode != 2)
 		{
 			FrameRenderer.DrawPortrait(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 0, (CurrentMode != 81) ? 0 : 0);
-			TextTheme.Preset06.DrawLabelWrapper(canvas, Strings.ServerLabel + " " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 66 + ContentOffset - ScrollOffset, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + " " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 66 + ContentOffset - ScrollOffset, 0);
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, ((CurrentMode != -34) ? 1 : 1) * -10, -59, 118, 0, Bounds.Left + Bounds.Width - 95, Bounds.Top + ContentOffset + Bounds.Height / 3, 0);
 			return;
 		}
@@ -460,10 +460,10 @@ public partial class MainMenuScreen : GameState
 			}
 			// The highlight is drawn only when full features are available and the row is the
 			// selected server.
-			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex)
+			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServerIndex)
 			{
 				canvas.SetColorFromInt(-78);
-				canvas.FillRectangle(Bounds.Left + 0, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 8 + BonusHeight, Bounds.Width - 7, Bounds.Height - 2);
+				canvas.FillRectangle(Bounds.Left + 0, Bounds.Top + ContentOffset + GameClient.SelectedServerIndex * Bounds.Height + 8 + BonusHeight, Bounds.Width - 7, Bounds.Height - 2);
 			}
 			string text = Strings.ServerLabel + "Vượt liên ải nào anh em" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
@@ -484,20 +484,20 @@ public partial class MainMenuScreen : GameState
 	private void LoadBackgroundImage()
 	{
 		// With no background data, the bridge handle is released and nothing is written.
-		if (GameClient.ServerAddress.Length == 0)
+		if (GameClient.BackgroundData.Length == 0)
 		{
 			GameLauncher.ReleaseBridgeHandle("");
 			return;
 		}
 		// array[1] is read outside the try, so BackgroundData is expected to contain the
 		// delimiter.
-		string[] array = TextTheme.SplitByDelimiterG(GameClient.ServerAddress, "/bg/nui2.png");
+		string[] array = TextTheme.SplitStringArray(GameClient.ServerAddress, "/bg/nui2.png");
 		GameClient.ShowMessage("Luffy 1" + array[1] + "VerdataAttri" + array[1]);
 		DataHolder holder = new DataHolder();
 		SyncedValueWriter writer = new SyncedValueWriter(holder);
 		try
 		{
-			writer.SetText(GameClient.ServerAddress);
+			writer.SetText(GameClient.BackgroundData);
 			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetData());
 			writer.ClearPending();
 		}
@@ -532,7 +532,7 @@ public partial class MainMenuScreen : GameState
 			int mode = CurrentMode;
 			int style = ((mode == 56) ? 0 : 1);
 			FrameRenderer.DrawNumberBadge(target, left, top, width, height, 0, style);
-			TextTheme.Preset06.DrawRingDefault(canvas, Strings.ServerLabel + " VS" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - -76 + ContentOffset - ScrollOffset, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + " VS" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - -76 + ContentOffset - ScrollOffset, 1);
 			CustomGuiRenderer renderer = canvas;
 			LoadedImage image = FrameRenderer.FillSprite41;
 			int sourceX = 0;
@@ -548,10 +548,10 @@ public partial class MainMenuScreen : GameState
 				canvas.SetColorFromInt(-1);
 				canvas.DrawRectOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - -122, 0);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex)
+			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServerIndex)
 			{
 				canvas.SetBaseColor(130);
-				canvas.FillRectangle(Bounds.Left + 5, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 1 + BonusHeight, Bounds.Width - 1, Bounds.Height - 1);
+				canvas.FillRectangle(Bounds.Left + 5, Bounds.Top + ContentOffset + GameClient.SelectedServerIndex * Bounds.Height + 1 + BonusHeight, Bounds.Width - 1, Bounds.Height - 1);
 			}
 			string text = Strings.ServerLabel + "vao nao>>>>>>>>>>> goilen=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0)

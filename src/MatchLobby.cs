@@ -28,7 +28,7 @@ public class MatchLobby : FlowLayout
 			for (int i = 0; i < this.Children.CountNullSafe(); i++)
 			{
 				Unit unit = (Unit)this.Children.LookupAt(i);
-				unit.Render(canvas, unit.X, unit.Y);
+				unit.DrawAt(canvas, unit.X, unit.Y);
 			}
 		}
 	}
@@ -52,7 +52,7 @@ public class MatchLobby : FlowLayout
 		{
 			for (int i = 0; i < this.Children.CountNullSafe(); i++)
 			{
-				((Unit)this.Children.LookupAt(i)).HandleInput();
+				((Unit)this.Children.LookupAt(i)).UpdateSlots();
 			}
 		}
 	}
@@ -95,7 +95,7 @@ public class MatchLobby : FlowLayout
 		}
 		else
 		{
-			InventoryPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+			InventoryPanel.Instance.EnterIdleFromState((GameState)GameClient.MainState);
 			return;
 		}
 		GameActionSender.GetInstance().SendTwoSbyteC(1, (sbyte)this.Slot.MessageId);

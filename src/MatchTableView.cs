@@ -4,9 +4,9 @@ public class MatchTableView : MessageWindow
 	{
 		 Scrollbar.TickPrimary();
 		 // Leaving the panel with the pointer closes the overlay.
-		 if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(panelLeft, panelTop, panelWidth, panelHeight)) {
+		 if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(Value3, Value4, Value1, Value2)) {
 		 	GameClient.ClearOverlayState();
-		 	 GameClient.IsPointerClicked = false;
+		 	 GameClient.OverlayActive = false;
 		 }
 	}
 	public override void Render2(CustomGuiRenderer canvas)
@@ -21,7 +21,7 @@ public class MatchTableView : MessageWindow
 		for(int i = 0; i < rowTable.CountNullSafe(); i++)
 		{
 			QueryState state = (QueryState)rowTable.LookupAt(i);
-			FrameRenderer.TextureFrame34.DrawTile (state.Count, left + panelWidth / 2, rowY + 20, 0, 3, canvas);
+			FrameRenderer.TextureFrame34.DrawTile (state.Count, left + Value1 / 2, rowY + 20, 0, 3, canvas);
 			int itemCount = state.Items.Length;
 			int textY = rowY + 20 + 30;
 			if(state.Count == 1) {
@@ -33,11 +33,11 @@ public class MatchTableView : MessageWindow
 				if (state.Count == 2) {
 					if (j < itemCount / 2) {
 						// For Count 2, each item is drawn under the caption, half a line apart.
-						TextTheme.Preset02.DrawTextBlock(canvas, Strings.EntryCaption, left + panelWidth / 4, textY - GameClient.LineScale / 2, 2);
-						TextTheme.Preset02.DrawTextBlock(canvas, state.Items[j], left + panelWidth / 4, textY + GameClient.LineScale / 2, 2);
+						TextTheme.Preset02.DrawTextBlock(canvas, Strings.EntryCaption, left + Value1 / 4, textY - GameClient.LineScale / 2, 2);
+						TextTheme.Preset02.DrawTextBlock(canvas, state.Items[j], left + Value1 / 4, textY + GameClient.LineScale / 2, 2);
 					} else {
-						TextTheme.Preset03.DrawTextBlock(canvas, Strings.EntryCaption, left + panelWidth / 4 * 3, textY - GameClient.LineScale / 2, 2);
-						TextTheme.Preset03.DrawTextBlock(canvas, state.Items[j], left + panelWidth / 4 * 3, textY + GameClient.LineScale / 2, 2);
+						TextTheme.Preset03.DrawTextBlock(canvas, Strings.EntryCaption, left + Value1 / 4 * 3, textY - GameClient.LineScale / 2, 2);
+						TextTheme.Preset03.DrawTextBlock(canvas, state.Items[j], left + Value1 / 4 * 3, textY + GameClient.LineScale / 2, 2);
 					}
 				} else {
 					if (j < itemCount / 2) {
@@ -80,7 +80,7 @@ public class MatchTableView : MessageWindow
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
-		if(!GameClient.IsTouchMode && RightOrnament != null)
+		if(!GameClient.IsTouchInput && RightOrnament != null)
          RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
     }
 	public override void Initialize()
@@ -131,7 +131,7 @@ public class MatchTableView : MessageWindow
 				panelWidth = InputRouter.ScaledWidth;
 			}
 			if(panelHeight > InputRouter.ScaledHeight - 26) {
-				panelHeight = GameClient.ScaledHeight - 26;
+				Value2 = GameClient.ScaledHeight - 26;
 			}
 			// When every row fits, the panel shrinks to the rows plus 10 and the scroll range is
 			// 0. Otherwise the range is rows × RowHeight − (panelHeight − 15). For example, 3 rows
@@ -152,7 +152,7 @@ public class MatchTableView : MessageWindow
 				DownButton = DefaultItem;
 			}
 			if(FrameRenderer.FillSprite35 == null || FrameRenderer.FillSprite34 == null || FrameRenderer.TextureFrame34 == null) {
-				ContentLoader.LoadImages();
+				ContentLoader.LoadFrameSprites();
 			}
 		}
 	}

@@ -138,7 +138,7 @@ public class MenuPanel : FrameRenderer
 		}
 		IsRunning = true;
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchDevice)
 		{
 			ItemHeight = 32;
 		}
@@ -167,14 +167,14 @@ public class MenuPanel : FrameRenderer
 		}
 		// Title lines plus two, plus half a button's height. Two lines at TextLineHeight 12 with
 		// DefaultHeight 30 give 63.
-		ContentHeight = (lineCount + 2) * GameClient.LineScale + Unit.DefaultHeight / 2;
+		ContentHeight = (lineCount + 2) * GameClient.TextLineHeight + Unit.DefaultHeight / 2;
 		MaxScroll = 0;
 		// The box's middle sits at ViewportWidth. Its width is the screen less 10, at most 300.
 		OriginX = InputRouter.ViewportWidth - Width / 2;
 		OriginY = InputRouter.ScaledHeight - ContentHeight - 10;
 		TargetY = OriginY;
 		TitlePanel = new ScrollingText();
-		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.LineScale, Width - 20, TextTheme.Preset15);
+		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.TextLineHeight, Width - 20, TextTheme.Preset15);
 		for (int i = 0; i < Items.CountNullSafe(); i++)
 		{
 			Unit item = (Unit)Items.LookupAt(i);
@@ -203,7 +203,7 @@ public class MenuPanel : FrameRenderer
 	/// </summary>
 	public void UpdateSwipeInput()
 	{
-		if (GameClient.IsPointerPressed)
+		if (GameClient.IsPointerDown)
 		{
 			if (!isDragging && GameClient.IsMouseHeldInArea(OriginX, OriginY, Width, ContentHeight))
 			{
@@ -307,7 +307,7 @@ public class MenuPanel : FrameRenderer
 			holdFrames = 0;
 			GameClient.IsPointerReleased = false;
 		}
-		if (GameClient.IsPointerReleased && isDragging)
+		if (GameClient.IsPointerCancelled && isDragging)
 		{
 			isDragging = false;
 		}
@@ -330,7 +330,7 @@ public class MenuPanel : FrameRenderer
 			for (int i = 0; i < Items.CountNullSafe(); i++)
 			{
 				Unit item = (Unit)Items.LookupAt(i);
-				item.Render(canvas, item.X, item.Y);
+				item.Render2(canvas, item.X, item.Y);
 			}
 		}
 	}
@@ -344,7 +344,7 @@ public class MenuPanel : FrameRenderer
 		case 0:
 			OriginX = 2;
 			OriginY = InputRouter.ScaledHeight - GameClient.RowHeight - ContentHeight - 2;
-			if (GameClient.IsTouchMode)
+			if (GameClient.IsTouchDevice)
 			{
 				OriginY += GameClient.RowHeight;
 			}
@@ -352,7 +352,7 @@ public class MenuPanel : FrameRenderer
 		case 1:
 			OriginX = InputRouter.ScaledWidth - Width - 2;
 			OriginY = InputRouter.ScaledHeight - GameClient.RowHeight - ContentHeight - 2;
-			if (GameClient.IsTouchMode)
+			if (GameClient.IsTouchDevice)
 			{
 				OriginY += GameClient.RowHeight;
 			}
@@ -391,13 +391,13 @@ public class MenuPanel : FrameRenderer
 		case 2:
 			GameActionSender.GetInstance().SendShortSbyteTwo((short)ItemId, (sbyte)SourceId, (sbyte)SelectedIndex);
 			IsRunning = false;
-			GameClient.IsPointerClicked = false;
+			GameClient.HasPendingClick = false;
 			break;
 		// Action 3 comes from OpenListMenu with bindIndices and sends the item's own Index.
 		case 3:
 			GameActionSender.GetInstance().SendShortSbyteTwo((short)ItemId, (sbyte)SourceId, (sbyte)index);
 			IsRunning = false;
-			GameClient.IsPointerClicked = false;
+			GameClient.HasPendingClick = false;
 			break;
 		}
 		base.OnItemChanged(action, index);
@@ -418,7 +418,7 @@ public class MenuPanel : FrameRenderer
 		IsRunning = true;
 		Items = new ObjectList();
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchDevice)
 		{
 			ItemHeight = 32;
 		}
@@ -461,7 +461,7 @@ public class MenuPanel : FrameRenderer
 		Unit closeButton = null;
 		// On touch, BackItem is shown as a close icon at the right end of the title instead of as
 		// the last row.
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchDevice)
 		{
 			closeButton = BackItem;
 		}
@@ -556,14 +556,14 @@ public class MenuPanel : FrameRenderer
 			}
 			for (int i = 0; i < Items.CountNullSafe(); i++)
 			{
-				((Unit)Items.LookupAt(i)).HandleInput();
+				((Unit)Items.LookupAt(i)).UpdateSlots();
 			}
 		}
-		else if (StateKind == 2 && !GameClient.IsDragging && slideState == 0)
+		else if (StateKind == 2 && !GameClient.IsPointerDragging && slideState == 0)
 		{
 			for (int j = 0; j < Items.CountNullSafe(); j++)
 			{
-				((Unit)Items.LookupAt(j)).UpdateHover(ScrollTarget, 0);
+				((Unit)Items.LookupAt(j)).UpdateScroll(ScrollTarget, 0);
 			}
 		}
 		if (TargetY > OriginY)
@@ -612,10 +612,10 @@ public class MenuPanel : FrameRenderer
 					}
 					ActivateItem(item);
 					Cooldown = 5;
-					GameClient.ClearKeyDownBuffer();
-					GameClient.ResetPointer();
-					GameClient.IsDragging = true;
-					GameClient.IsPointerClicked = false;
+					GameClient.ClearKeys();
+					GameClient.ClearPointer();
+					GameClient.InputHandled = true;
+					GameClient.HasPendingClick = false;
 				}
 				else if (this == GameClient.MessageBox)
 				{
@@ -710,7 +710,7 @@ public class MenuPanel : FrameRenderer
 			{
 				GameClient.CurrentScreen.OnScrolled(item.Faction, item.Index);
 			}
-			GameClient.IsPointerClicked = false;
+			GameClient.HasPendingClick = false;
 			AudioManager.PlayEffectSlotShifted(0, AudioManager.MusicVolume);
 		}
 	}
@@ -791,19 +791,19 @@ public class MenuPanel : FrameRenderer
 			}
 			if (MenuKind == 2)
 			{
-				item.DrawLabel(canvas, OriginX + Width / 2, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 2, isSelected);
+				item.DrawItem(canvas, OriginX + Width / 2, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 2, isSelected);
 			}
 			else if (MenuKind == 0 || MenuKind == 3)
 			{
-				item.DrawLabel(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
+				item.DrawItem(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
 			}
 			else if (MenuKind == 1)
 			{
-				item.DrawLabel(canvas, OriginX + Width - 6, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 1, isSelected);
+				item.DrawItem(canvas, OriginX + Width - 6, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 1, isSelected);
 			}
 			else if (MenuKind == 4)
 			{
-				item.DrawLabel(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
+				item.DrawItem(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
 			}
 		}
 		CustomGuiRenderer.Release(canvas);
@@ -869,14 +869,14 @@ public class MenuPanel : FrameRenderer
 				item.Index = i;
 				item.Renderer = this;
 			}
-			if (i == 0 && !GameClient.IsTouchMode)
+			if (i == 0 && !GameClient.IsTouchDevice)
 			{
 				item.IsHovered = true;
 			}
 		}
 		IsRunning = true;
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchMode)
+		if (GameClient.IsTouchDevice)
 		{
 			ItemHeight = 32;
 		}
@@ -897,13 +897,13 @@ public class MenuPanel : FrameRenderer
 			backItem.LoadLines();
 		}
 		Items.PushBack(backItem);
-		ContentHeight = (lineCount + 2) * GameClient.LineScale + Unit.DefaultDepth + 5;
+		ContentHeight = (lineCount + 2) * GameClient.TextLineHeight + Unit.DefaultDepth + 5;
 		MaxScroll = 0;
 		OriginX = InputRouter.ViewportWidth - Width / 2;
 		OriginY = InputRouter.ScaledHeight - ContentHeight - 10;
 		TargetY = OriginY;
 		TitlePanel = new ScrollingText();
-		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.LineScale, Width - 20, TextTheme.Preset15);
+		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.TextLineHeight, Width - 20, TextTheme.Preset15);
 		LayoutItems(Unit.DefaultDepth);
 		if (GameClient.CanUseFullFeatures())
 		{
@@ -928,8 +928,8 @@ public class MenuPanel : FrameRenderer
 		// Keys 5 and 12 both activate the selected row.
 		if (GameClient.KeyPressedBuffer[5])
 		{
-			GameClient.ClearKeyDownBuffer();
-			GameClient.ResetPointer();
+			GameClient.ClearKeys();
+			GameClient.ClearPointer();
 			Unit item = (Unit)Items.LookupAt(SelectedIndex);
 			if (!item.KeepsMenuOpen)
 			{
@@ -939,8 +939,8 @@ public class MenuPanel : FrameRenderer
 		}
 		else if (GameClient.KeyPressedBuffer[12])
 		{
-			GameClient.ClearKeyDownBuffer();
-			GameClient.ResetPointer();
+			GameClient.ClearKeys();
+			GameClient.ClearPointer();
 			Unit selected = (Unit)Items.LookupAt(SelectedIndex);
 			if (!selected.KeepsMenuOpen)
 			{
@@ -948,7 +948,7 @@ public class MenuPanel : FrameRenderer
 			}
 			ActivateItem(selected);
 		}
-		if (GameClient.IsPointerPressed)
+		if (GameClient.IsPointerDown)
 		{
 			if (!isDragging && GameClient.IsMouseHeldInArea(OriginX, OriginY, Width, ContentHeight))
 			{
@@ -1000,7 +1000,7 @@ public class MenuPanel : FrameRenderer
 			int lastDelta = GameClient.MouseY - dragHistory[0];
 			GameClient.IsPointerReleased = false;
 			// Unlike the horizontal version, a tap here also needs a pending click.
-			if (TrigLookup.AbsoluteValueC(lastDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - pressStart) < 20 && !wasFlinging && GameClient.IsPointerClicked)
+			if (TrigLookup.AbsoluteValueC(lastDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - pressStart) < 20 && !wasFlinging && GameClient.HasPendingClick)
 			{
 				flingVelocity = 0;
 				ScrollPosition = ScrollTarget;
@@ -1036,11 +1036,11 @@ public class MenuPanel : FrameRenderer
 			holdFrames = 0;
 		}
 		// Holding on a selected row without dragging keeps Cooldown at 5.
-		if (SelectedIndex != -1 && GameClient.IsPointerPressed && !GameClient.IsDragging)
+		if (SelectedIndex != -1 && GameClient.IsPointerDown && !GameClient.IsPointerDragging)
 		{
 			Cooldown = 5;
 		}
-		if (GameClient.IsPointerReleased && isDragging)
+		if (GameClient.IsPointerCancelled && isDragging)
 		{
 			isDragging = false;
 		}
@@ -1093,9 +1093,9 @@ public class MenuPanel : FrameRenderer
 		{
 			IsRunning = false;
 		}
-		GameClient.IsPointerClicked = false;
+		GameClient.HasPendingClick = false;
 		GameClient.IsPointerReleased = false;
-		GameClient.IsDragging = true;
+		GameClient.InputHandled = true;
 	}
 
 	public void SetItemsOnly(ObjectList items)
@@ -1146,7 +1146,7 @@ public class MenuPanel : FrameRenderer
 				OriginX = 1;
 			}
 			OriginY = InputRouter.ScaledHeight - ContentHeight - (GameClient.RowHeight + 1);
-			if (GameClient.IsTouchMode)
+			if (GameClient.IsTouchDevice)
 			{
 				OriginY -= 3;
 			}
@@ -1166,7 +1166,7 @@ public class MenuPanel : FrameRenderer
 		else
 		{
 			ItemHeight = GameClient.RowHeight;
-			if (GameClient.IsTouchMode)
+			if (GameClient.IsTouchDevice)
 			{
 				ItemHeight = 32;
 			}
@@ -1203,7 +1203,7 @@ public class MenuPanel : FrameRenderer
 			ScrollPosition = 0;
 			ScrollTarget = 0;
 			Unit closeButton = null;
-			if (GameClient.IsTouchMode)
+			if (GameClient.IsTouchDevice)
 			{
 				closeButton = BackItem;
 			}
@@ -1289,7 +1289,7 @@ public class MenuPanel : FrameRenderer
             }
             if (GameClient.KeyDownBuffer[5])
             {
-                GameClient.ClearKeyDownBuffer(5);
+                GameClient.ClearKeys(5);
                 if (SelectedIndex < Items.CountNullSafe() && SelectedIndex >= 0)
                 {
                     ((Unit)Items.LookupAt(SelectedIndex)).Engage();
@@ -1383,7 +1383,7 @@ public class MenuPanel : FrameRenderer
             }
             // A click outside the box cancels it when it is the active message box. The area
             // checked adds a 5 px margin and the title strip above.
-            if (GameClient.IsPointerClicked && GameClient.MessageBox == this && !GameClient.IsMouseInArea(OriginX - 5, TargetY - 5 - TileSize, Width + 10, ContentHeight + 10 + TileSize))
+            if (GameClient.HasPendingClick && GameClient.MessageBox == this && !GameClient.IsMouseInArea(OriginX - 5, TargetY - 5 - TileSize, Width + 10, ContentHeight + 10 + TileSize))
             {
                 CancelSelection();
             }
@@ -1391,7 +1391,7 @@ public class MenuPanel : FrameRenderer
         else if (StateKind == 2)
         {
             UpdateSwipeInput();
-            if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(OriginX - 5, OriginY - 5, Width + 10, ContentHeight + 10))
+            if (GameClient.HasPendingClick && !GameClient.IsMouseInArea(OriginX - 5, OriginY - 5, Width + 10, ContentHeight + 10))
             {
                 // In swipe mode an outside click starts the slide-out, and UpdateMenu cancels once
                 // it ends.
@@ -1418,4 +1418,35 @@ public class MenuPanel : FrameRenderer
 			}
 		}
 	}
+
+	// Names the callers use for the members above.
+	public void ShowMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void FIAKHAMEKIN(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void Show(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowList(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void OpenMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowOptions(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowChoices(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void KKDCHGCLMHH(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowListMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowChoice(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void OpenMenuAlt(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
+	public void ShowList(ObjectList items, string text, int id, sbyte kind, bool linesLoaded, int align, bool bindIndices) { OpenListMenu(items, text, id, kind, linesLoaded, align, bindIndices); }
+	public void ShowReward(ObjectList entries, int menuKind, int sourceId, int itemId, string text) { OpenSubMenu(entries, menuKind, sourceId, itemId, text); }
+	public void ShowItems(ObjectList items) { OpenPanel(items); }
+	public void ShowCommands(ObjectList items) { OpenPanel(items); }
+	public void Post(ObjectList items) { OpenPanel(items); }
+	public void Hide() { CancelSelection(); }
+	public void JFDBCDBBOHG() { CancelSelection(); }
+	public void JJFIBPDNNPP() { CancelSelection(); }
+	public bool IsVisible { get { return IsRunning; } set { IsRunning = value; } }
+	public bool IsShowing { get { return IsRunning; } set { IsRunning = value; } }
+	public bool IINCJAODMDE { get { return IsRunning; } set { IsRunning = value; } }
+	public bool IsOpen { get { return IsRunning; } set { IsRunning = value; } }
+	public ScrollingText ActiveDialog { get { return TitlePanel; } set { TitlePanel = value; } }
+	/// <summary>
+	/// The outcome shown by a result list (see GamePacketHandler's result box).
+	/// </summary>
+	public int WinType;
+	public Unit PendingAction;
 }

@@ -6,7 +6,7 @@ public class MenuScreen : FlowLayout {
     public override void OnItemChanged(int itemId, int index) {
         // -1 is the id given to BackButton in the constructor, so engaging Back leads here.
         if (itemId == -1) {
-            AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+            AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.ActiveScreen);
         }
     }
     public override void Render2(CustomGuiRenderer canvas) {
@@ -19,7 +19,7 @@ public class MenuScreen : FlowLayout {
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
                 Unit unit = (Unit)Children.LookupAt(i);
-                unit.Render(canvas, unit.X, unit.Y);
+                unit.Render2(canvas, unit.X, unit.Y);
             }
         }
     }
@@ -51,7 +51,7 @@ public class MenuScreen : FlowLayout {
             }
         }
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKeyDown(5);
+            GameClient.ClearKey(5);
             // Guards the lookup when Children is empty or FocusIndex is outside the list.
             if (Children != null && FocusIndex < Children.CountNullSafe()) {
                 ((Unit)Children.LookupAt(FocusIndex)).Engage();
@@ -69,7 +69,7 @@ public class MenuScreen : FlowLayout {
         base.UpdateSlots();
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
-                ((Unit)Children.LookupAt(i)).HandleInput();
+                ((Unit)Children.LookupAt(i)).UpdateSlots();
             }
         }
     }

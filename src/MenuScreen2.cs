@@ -76,7 +76,7 @@ public class MenuScreen2 : GameState
 		{
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
-				((Unit)widgets.LookupAt(a)).HandleInput();
+				((Unit)widgets.LookupAt(a)).LHDEGBFBAPF();
 			}
 		}
 		for (int b = 0; b < slotX.Length; b++)
@@ -85,13 +85,13 @@ public class MenuScreen2 : GameState
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 0;
-				GameClient.IsPointerClicked = false;
+				GameClient.DLMNLFNIKNI = false;
 			}
 			if (GameClient.IsMouseDownInArea(slotX[b] + columnOffset, slotY[b], slotSize, slotSize))
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 1;
-				GameClient.IsPointerClicked = false;
+				GameClient.DLMNLFNIKNI = false;
 			}
 		}
 		base.UpdateSlots();
@@ -118,7 +118,7 @@ public class MenuScreen2 : GameState
 			}
 			else
 			{
-				GameClient.MainGameScreen.StartIdle();
+				GameClient.CPLDMACKIBD.StartIdle();
 			}
 			effects.DropAll();
 			break;
@@ -175,7 +175,7 @@ public class MenuScreen2 : GameState
 		dialogWidth = 240;
 		dialogHeight = 185;
 		slotSize = 24;
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			slotSize = 28;
 		}
@@ -184,9 +184,9 @@ public class MenuScreen2 : GameState
 			dialogWidth = InputRouter.ScaledWidth;
 		}
 		// Keeps FJDEJLKIEEJ clear above and below the dialog.
-		if (dialogHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
+		if (dialogHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2)
 		{
-			dialogHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
+			dialogHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2;
 		}
 		// ViewportWidth and ViewportHeight become the dialog's centre; the title tab above dialogY
 		// is drawn 17 pixels higher.
@@ -194,10 +194,10 @@ public class MenuScreen2 : GameState
 		dialogY = InputRouter.ViewportHeight - dialogHeight / 2 + 5;
 		OkButton = new Unit(Strings.KOGCLIDKDPE, -1, this);
 		CancelButton = new Unit(Strings.MAHDCPBPNCP, 0, this);
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
-			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-			CancelButton.Place(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
+			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.SheetA, "");
+			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);
 		}
@@ -256,7 +256,7 @@ public class MenuScreen2 : GameState
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
 				Unit unit = (Unit)widgets.LookupAt(a);
-				unit.Render(canvas, unit.X, unit.Y);
+				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawLasers(canvas, 0);

@@ -44,7 +44,7 @@ public class MenuScreen3 : TextStyle
 			{
 				text = text + " " + entry.Id;
 			}
-			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 0);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineHeight, 0);
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
 		{
@@ -91,7 +91,7 @@ public class MenuScreen3 : TextStyle
 	{
 		if (GameClient.IsMouseDownInArea(FrameX + 22 + (FrameWidth - 22) / 2 - FrameWidth / 4 * 3 / 2 - 6, FrameY + 7, FrameWidth / 4 * 3 - 20, 28))
 		{
-			GameClient.IsPointerClicked = false;
+			GameClient.MousePressed = false;
 			if (ViewState == 0)
 			{
 				ViewState = 1;
@@ -116,12 +116,12 @@ public class MenuScreen3 : TextStyle
 		else if (ViewState == 1)
 		{
 			heroScroller.TickPrimary();
-			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(PanelX, PanelY, PanelWidth, PanelHeight))
+			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(PanelLeft, PanelTop, PanelWidth, ScreenWidth))
 			{
 				// Converts the click to a list row: the distance below the list top (PanelY +
 				// Spacing + 1.5 line heights) plus the scroll offset, divided by the 48 px row
 				// height. Example: 100 px below the top with scroll 50 gives 150 / 48 = row 3.
-				int row = (GameClient.MouseY - (PanelY + Spacing + GameClient.LineScale * 3 / 2) + heroScroller.TargetLevel) / rowHeight;
+				int row = (GameClient.MouseY - (PanelTop + Spacing + GameClient.LineScale * 3 / 2) + heroScroller.TargetLevel) / rowHeight;
 				if (row >= 0 && row < HeroCards.CountNullSafe())
 				{
 					SelectedRow = row;
@@ -131,7 +131,7 @@ public class MenuScreen3 : TextStyle
 						actionButton.Engage();
 					}
 				}
-				GameClient.IsPointerClicked = false;
+				GameClient.MousePressed = false;
 			}
 		}
 		base.UpdateSlots();
@@ -203,7 +203,7 @@ public class MenuScreen3 : TextStyle
 			TextTheme.Preset06.DrawTextBlock(canvas, slot.Label, x + 45 + (width - 52) / 2, y + 3, 2);
 			TextTheme.Preset15.DrawTextBlock(canvas, slot.Target, x + 45 + (width - 52) / 2, y + 22, 2);
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite32, x + 4 + 16, y + 4 + 16, 3);
-			Actor3.DrawIcon(canvas, slot.Left, slot.Top, slot.Right, x + 2 + 16, y + 54, 0);
+			Actor3.DrawFigure(canvas, slot.Left, slot.Top, slot.Right, x + 2 + 16, y + 54, 0);
 		}
 	}
 
@@ -343,7 +343,7 @@ public class MenuScreen3 : TextStyle
 		// Maximum scroll is the list height minus the visible height plus padding. Example: 10
 		// rows of 20 px, PanelHeight 150 and Spacing 5 give 60. It goes zero or negative when the
 		// list fits, and then no scroll bar is drawn.
-		int contentHeight = StatEntries.CountNullSafe() * GameClient.LineScale - PanelHeight + Spacing * 2;
+		int contentHeight = StatEntries.CountNullSafe() * GameClient.LineScale - ScreenWidth + Spacing * 2;
 		statScroller = new LevelTracker(PanelX, PanelY, PanelWidth, PanelHeight, 0, 0, contentHeight, true);
 		statScrollBar.SetPlacement(PanelX + PanelWidth + Spacing, PanelY + Spacing / 2, PanelHeight - Spacing * 2, 8809550);
 		// Restores the stat list position across rebuilds; the hero list always starts from the
@@ -351,7 +351,7 @@ public class MenuScreen3 : TextStyle
 		statScroller.TargetLevel = savedScroll;
 		statScroller.CurrentLevel = savedScroll;
 		rowHeight = 48;
-		contentHeight = HeroCards.CountNullSafe() * rowHeight - PanelHeight + Spacing * 2 + GameClient.LineScale * 3 / 2;
+		contentHeight = HeroCards.CountNullSafe() * rowHeight - ScreenWidth + Spacing * 2 + GameClient.LineScale * 3 / 2;
 		heroScroller = new LevelTracker(PanelX, PanelY, PanelWidth, PanelHeight, 0, 0, contentHeight, true);
 		heroScrollBar.SetPlacement(PanelX + PanelWidth + Spacing, PanelY + Spacing / 2, PanelHeight - Spacing * 2, 8809550);
 	}
@@ -462,7 +462,7 @@ public class MenuScreen3 : TextStyle
 
 	public void DrawSubListFrame(CustomGuiRenderer canvas)
 	{
-		int top = Spacing / 2 + GameClient.LineScale * 3 / 2;
+		int top = Spacing / 2 + GameClient.LineHeight * 3 / 2;
 		int left = PanelWidth;
 		canvas.SetColorFromInt(16446420);
 		canvas.DrawRect(left + Spacing / 2, top + SelectedRow * rowHeight, 1, rowHeight);

@@ -110,4 +110,12 @@ public class MenuState
 			canvas.DrawRect(x, top + (WaveFrame / 16 % 2) * 2, 16, 2);
 		}
 	}
+
+	// Names other screens use for the layers.
+	public void DrawSky(CustomGuiRenderer canvas) { DrawBackground(canvas); }
+	public void DrawBack(CustomGuiRenderer canvas) { DrawBackground(canvas); }
+	public void DrawBase(CustomGuiRenderer canvas) { DrawBackground(canvas); }
+	public void DrawContent(CustomGuiRenderer canvas) { DrawMiddle(canvas); }
+	public void DrawFront(CustomGuiRenderer canvas) { DrawForeground(canvas); }
+	public void DrawEffects(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 }

@@ -95,14 +95,14 @@ public class Monster : Actor3 {
 			}
 			// Value 1 uses frames 0–2 and value 2 uses frames 3–5. Each frame is held for 3 game
 			// frames.
-			FrameRenderer.TextureFrame26.DrawTile((EDAMGAEGHEN - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
+			FrameRenderer.TextureFrame26.DNBHBMGHOED((EDAMGAEGHEN - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
 		}
 		if (KOGJFNOEJIN == 19) {
 			var _ = GEAJAOBBKPA;
 		}
 	}
 	public override void ApplyPush() {
-		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.OJLAOKCHIJP();
 			}
@@ -512,7 +512,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void NotifyHit(int remainingTime) {
-		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.PPOLHKEMPIP(remainingTime);
 			}
@@ -560,7 +560,7 @@ public class Monster : Actor3 {
 		do {
 			PositionX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			PositionY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int cell = GameClient.Map.LEPMFOIKHHF(PositionX, PositionY);
+			int cell = GameClient.PathSearch.LEPMFOIKHHF(PositionX, PositionY);
 			found = cell != 1 && cell != -1;
 			attempts++;
 			if (attempts > 15) {
@@ -615,7 +615,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public static void ApplyKnockbackFromSource(Monster monster, int sourceId, int mode) {
-		Actor3 source = Actor3.Find(sourceId, 0);
+		Actor3 source = Actor3.Find((short)sourceId, 0);
 		if (source == null || monster == null) {
 			return;
 		}
@@ -755,8 +755,8 @@ public class Monster : Actor3 {
 		PositionX += VelocityX;
 		PositionY += VelocityY;
 		// Only X is kept on the map. A position off either side jumps to the middle of the map.
-		if (PositionX < 0 || PositionX > GameClient.Map.PixelWidth) {
-			PositionX = GameClient.Map.PixelWidth / 2;
+		if (PositionX < 0 || PositionX > GameClient.PathSearch.PixelWidth) {
+			PositionX = GameClient.PathSearch.PixelWidth / 2;
 		}
 		UpdateOwnerSync();
 		BNDBJLLCCBO();

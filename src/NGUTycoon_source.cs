@@ -17,16 +17,16 @@ public partial class ChoiceMenuScreen : GameState {
    }
    if (ClientSession.StatusText.Length > 0) {
     HeaderLabel.Name = Strings.HeaderPrefix + "Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
-    HeaderLabel.Place ((InputRouter.ViewportWidth - -48), (InputRouter.ScaledHeight - 56), null, HeaderLabel.Name);
-    HeaderLabel.LoadLines ();
+    HeaderLabel.SpawnAt ((InputRouter.ViewportWidth - -48), (InputRouter.ScaledHeight - 56), null, HeaderLabel.Name);
+    HeaderLabel.PrepareLines ();
     menuItems.QueueItem (HeaderLabel);
     PrimaryButton = new Unit (Strings.PrimaryButtonText, 2, 1, (FrameRenderer)this);
     PrimaryButton.Spawn ((InputRouter.ViewportWidth - 109), (InputRouter.ScaledHeight - 30), null, PrimaryButton.Name);
     PrimaryButton.LoadLines ();
     menuItems.AttachItem (PrimaryButton);
     ActionButton = new Unit (Strings.ActionButtonText, 1, 1, (FrameRenderer)this);
-    ActionButton.Place ((InputRouter.ViewportWidth - -114), (InputRouter.ScaledHeight - -25), null, ActionButton.Name);
-    ActionButton.LoadLines ();
+    ActionButton.PositionAt ((InputRouter.ViewportWidth - -114), (InputRouter.ScaledHeight - -25), null, ActionButton.Name);
+    ActionButton.PrepareLines ();
     menuItems.EnqueueItem (ActionButton);
     DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
     DetailLabel.Spawn ((InputRouter.ViewportWidth - -42), (InputRouter.ScaledHeight - -119), null, DetailLabel.Name);
@@ -35,15 +35,15 @@ public partial class ChoiceMenuScreen : GameState {
    }
    else {
     PrimaryButton = new Unit (Strings.PrimaryButtonText, 0, 1, (FrameRenderer)this);
-    PrimaryButton.Place ((InputRouter.ViewportWidth - 94), (InputRouter.ScaledHeight - -84), null, PrimaryButton.Name);
-    PrimaryButton.LoadLines ();
+    PrimaryButton.SpawnAt ((InputRouter.ViewportWidth - 94), (InputRouter.ScaledHeight - -84), null, PrimaryButton.Name);
+    PrimaryButton.PrepareLines ();
     menuItems.AddItemTail (PrimaryButton);
     ActionButton = new Unit (Strings.ActionButtonText, 1, 0, (FrameRenderer)this);
     ActionButton.Spawn ((InputRouter.ViewportWidth - 0), (InputRouter.ScaledHeight - -102), null, ActionButton.Name);
     ActionButton.LoadLines ();
     menuItems.AppendValue (ActionButton);
     DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
-    DetailLabel.Place ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), (TileSheet)null, DetailLabel.Name);
+    DetailLabel.LayoutAt ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), (TileSheet)null, DetailLabel.Name);
     DetailLabel.LoadLines ();
     menuItems.QueueItem (DetailLabel);
    }
@@ -52,7 +52,7 @@ public partial class ChoiceMenuScreen : GameState {
    selectedIndex = 1;
    // With touch input, unless ShouldAlwaysRun() holds, hover flags are left as they are and
    // nothing is highlighted here.
-   if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
+   if (GameClient.IsTouchInput && !GameClient.ShouldAlwaysRun()) {
     return;
    }
    // Exactly one item ends up hovered and every other item is cleared.
@@ -108,6 +108,10 @@ public static class PlatformFlags
 
 public class DamageFloater : GameItem
 {
+    private void DrawBase(CustomGuiRenderer canvas, int x, int y, int size) { DrawLevelIcon(canvas, x, y, size); }
+
+    private void DrawSeries(CustomGuiRenderer canvas, SeriesAverager averager, int x, int y) { DrawAnimation(canvas, averager, x, y); }
+
     public override void DrawOverlay(CustomGuiRenderer canvas, int x, int y, int size)
     {
         SeriesAverager averager = ResolveDefaultSprite();

@@ -888,4 +888,28 @@ public class ObjectList
 	public int Size() { return GetItemCount(); }
 	public object Get(int index) { return GetItemAt(index); }
 	public object ElementAt(int index) { return GetItemAt(index); }
+
+	/// <summary>
+	/// Other names callers use for the members above.
+	/// </summary>
+	public void Add(object item) { AppendItem(item); }
+	public void AddElement(object item) { AppendItem(item); }
+	public void Remove(object item) { RemoveItem(item); }
+	public void RemoveAt(int index) { RemoveItemAt(index); }
+	public void Clear() { ClearItems(); }
+	public int GJOBGAAMOFK() { return GetItemCount(); }
+	public int GetCount() { return GetItemCount(); }
+	public int Length() { return GetItemCount(); }
+	public int ItemCount() { return GetItemCount(); }
+	public int size() { return GetItemCount(); }
+	public int GetSize() { return GetItemCount(); }
+	public int Total() { return GetItemCount(); }
+	public int HCADANJJKMN() { return GetItemCount(); }
+	public int INNJBAADEAE() { return GetItemCount(); }
+	public object AMHGLKEJKPD(int index) { return GetItemAt(index); }
+	public object GetAt(int index) { return GetItemAt(index); }
+	public object ItemAt(int index) { return GetItemAt(index); }
+	public object GetItem(int index) { return GetItemAt(index); }
+	public object GetElement(int index) { return GetItemAt(index); }
+	public object elementAt(int index) { return GetItemAt(index); }
 }

@@ -7,6 +7,36 @@ public class Occupant
 
 	public SpawnInfo Link;
 
+	public SpawnInfo Spawn { get { return Link; } set { Link = value; } }
+
+	public GameItem Item { get { return Terminal; } set { Terminal = value; } }
+
+	public sbyte SlotType() { return GetOccupantKind(); }
+
+	public sbyte SlotKind() { return GetOccupantKind(); }
+
+	public sbyte TypeCode() { return GetOccupantKind(); }
+
+	public sbyte GetSlotType() { return GetOccupantKind(); }
+
+	public sbyte KindCode() { return GetOccupantKind(); }
+
+	public sbyte KindValue() { return GetOccupantKind(); }
+
+	public sbyte GetKind() { return GetOccupantKind(); }
+
+	public void SetItem(GameItem item) { AttachTerminal(item); }
+
+	public void AssignItem(GameItem item) { AttachTerminal(item); }
+
+	public void SetSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
+
+	public void SetDefaultSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
+
+	public void PlaceSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
+
+	public void AssignSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
+
 	public sbyte GetOccupantKind()
 	{
 		if (Terminal != null)
@@ -84,7 +114,7 @@ public class Occupant
 		this.Link = link;
 		this.Link.ImageId = imageId;
 		Terminal = null;
-		SkillInfo skill = SkillInfo.FindSkillById(link.ItemId2);
+		SkillInfo skill = SkillInfo.FindSkillById(link.Id);
 		if (skill.Level5 == 4)
 		{
 			this.Link.ApplyStatus(0, 121, 1);
@@ -103,7 +133,7 @@ public class Occupant
 	{
 		if (Link != null)
 		{
-			Link.DrawOverlayMode(renderer, x, y, Link.DrawMode);
+			Link.DrawOverlay(renderer, x, y, Link.DrawMode);
 		}
 		else if (Terminal != null)
 		{
@@ -115,7 +145,7 @@ public class Occupant
 	{
 		if (Link != null)
 		{
-			Link.DrawOverlayGrouped(renderer, x, y, Link.DrawMode);
+			Link.DrawOverlay(renderer, x, y, Link.DrawMode);
 		}
 		else if (Terminal != null)
 		{
@@ -208,10 +238,10 @@ public class Occupant
 		this.Link = link;
 		this.Link.ImageId = imageId;
 		Terminal = null;
-		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.ItemId2);
+		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.Id);
 		if (skill.Level5 == 2)
 		{
-			this.Link.ApplyStatusAlt(1, 46, 0);
+			this.Link.ApplyStatus(1, 46, 0);
 		}
 		this.Link.DrawMode = skill.DrawMode;
 	}
@@ -221,10 +251,10 @@ public class Occupant
 		this.Link = link;
 		this.Link.ImageId = imageId;
 		Terminal = null;
-		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.ItemId2);
+		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.Id);
 		if (skill.Level5 == 4)
 		{
-			this.Link.ApplySpecialStatus(0, 15, 0);
+			this.Link.ApplyStatus(0, 15, 0);
 		}
 		this.Link.DrawMode = skill.DrawMode;
 	}
@@ -249,7 +279,7 @@ public class Occupant
 	{
 		if (Link != null)
 		{
-			Link.DrawOverlayAlternate(renderer, x, y, Link.DrawMode);
+			Link.DrawOverlay(renderer, x, y, Link.DrawMode);
 		}
 		else if (Terminal != null)
 		{
@@ -262,7 +292,7 @@ public class Occupant
 		this.Link = link;
 		this.Link.ImageId = imageId;
 		Terminal = null;
-		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.ItemId2);
+		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.Id);
 		if (skill.Level5 == 1)
 		{
 			this.Link.ApplyStatus(1, 68, 1);
@@ -288,10 +318,10 @@ public class Occupant
 		this.Link = link;
 		this.Link.ImageId = imageId;
 		Terminal = null;
-		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.ItemId2);
+		SkillInfo skill = SkillInfo.FindSkillByKeyIndex(link.Id);
 		if (skill.Level5 == 3)
 		{
-			this.Link.ApplyStatusCode(0, -117, 1);
+			this.Link.ApplyStatus(0, -117, 1);
 		}
 		this.Link.DrawMode = skill.DrawMode;
 	}

@@ -100,7 +100,7 @@ public class OptionsMenu : FlowLayout
 
 	private void DrawFrame(CustomGuiRenderer renderer, int x, int y)
 	{
-		if (GameClient.IsLowGraphics)
+		if (GameClient.IsLowDetail)
 		{
 			renderer.DrawSpriteScaled(FrameRenderer.AccentSprite02, x, y, 0);
 			return;
@@ -161,7 +161,7 @@ public class OptionsMenu : FlowLayout
 		{
 			for (int i = 0; i < this.items.CountNullSafe(); i++)
 			{
-				((Unit)this.items.LookupAt(i)).HandleInput();
+				((Unit)this.items.LookupAt(i)).UpdateSlots();
 			}
 		}
 	}
@@ -206,7 +206,7 @@ public class OptionsMenu : FlowLayout
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ClearKeyDown(5);
+			GameClient.ClearKey(5);
 			// Bounds check guards against a focus index past the end of the list.
 			if (this.items != null && this.focusIndex < this.items.CountNullSafe())
 			{
@@ -230,7 +230,7 @@ public class OptionsMenu : FlowLayout
 			for (int i = 0; i < this.items.CountNullSafe(); i++)
 			{
 				Unit unit = (Unit)this.items.LookupAt(i);
-				unit.Render(renderer, unit.X, unit.Y);
+				unit.Render2(renderer, unit.X, unit.Y);
 			}
 		}
 		this.DrawItemInfo(renderer, this.OriginX, this.OriginY, this.AreaWidth, this.AreaHeight);

@@ -47,7 +47,7 @@ public class OptionsScreen : MessageWindow {
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
                 Unit unit = (Unit)Children.LookupAt(i);
-                unit.Render(canvas, unit.X, unit.Y);
+                unit.Render2(canvas, unit.X, unit.Y);
             }
         }
         // This pairs with the EndFrame call near the top of the method.
@@ -174,7 +174,7 @@ public class OptionsScreen : MessageWindow {
             GameClient.ClearKeyGroupAlt(0);
             GameClient.ClearKeyGroupAlt(2);
         } else if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKeyDown(5);
+            GameClient.ClearKey(5);
             if (Children != null && SelectedIndex < Children.CountNullSafe()) {
                 ((Unit)Children.LookupAt(SelectedIndex)).Engage();
             }

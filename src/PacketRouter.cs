@@ -17,7 +17,7 @@ public class PacketRouter : GameItem
         dtex = GetThumbnail();
         // Missing thumbnail or series draws a looping placeholder frame instead.
         if (dtex != null && dtex.Series != null) canvas.DrawSpriteScaled(dtex.Series, PositionX, PositionY, 3);
-        else FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, PositionX, PositionY, 0, 3, canvas);
+        else FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, PositionX, PositionY, 0, 3, canvas);
     }
     public override SeriesAverager GetThumbnail()
     {

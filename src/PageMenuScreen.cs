@@ -193,7 +193,7 @@ public class PageMenuScreen : MessageWindow
                 // Only disabled skills get the overlay.
                 if (ItemRows[i][1] == 0)
                 {
-                    FrameRenderer.TextureFrame20.DrawTile(0, iconX, iconY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame20.DNBHBMGHOED(0, iconX, iconY, 0, 3, canvas);
                 }
             }
         }
@@ -202,7 +202,7 @@ public class PageMenuScreen : MessageWindow
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, textX + 5, y + 5, 3);
         if (toggleState == 1)
         {
-            FrameRenderer.TextureFrame09.DrawTile(2, textX + 5, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DNBHBMGHOED(2, textX + 5, y + 5, 0, 3, canvas);
         }
         TextTheme.Preset10.DrawTextBlock(canvas, Strings.JENCBHGBGBN, textX + 15, y, 0);
         DrawTooltip(canvas);
@@ -211,7 +211,7 @@ public class PageMenuScreen : MessageWindow
             for (int i = 0; i < Children.CountNullSafe(); i++)
             {
                 Unit child = (Unit)Children.LookupAt(i);
-                child.Render(canvas, child.X, child.Y);
+                child.LJHDMCBDJJA(canvas, child.X, child.Y);
             }
         }
         canvas.BeginFrame();
@@ -281,7 +281,7 @@ public class PageMenuScreen : MessageWindow
         }
         else if (GameClient.KeyDownBuffer[5])
         {
-            GameClient.ClearKeyDown(5);
+            GameClient.POOLIBFBLHJ(5);
             if (selectedIndex == 1)
             {
                 if (ItemRows != null)
@@ -317,7 +317,7 @@ public class PageMenuScreen : MessageWindow
         // The mouse hit rows are computed separately from Render2 and must stay in step with its
         // layout.
         y += 15 + RowHeight - RowHeight / 4;
-        if (GameClient.IsPointerClicked)
+        if (GameClient.DLMNLFNIKNI)
         {
             int itemsHeight;
             if (GameClient.IsMouseInArea(textX + 10, y, panelWidth, lineHeight))
@@ -329,7 +329,7 @@ public class PageMenuScreen : MessageWindow
                     optionIndex = 0;
                 }
                 string tooltip = Strings.MHFOMEBLHEA[optionIndex];
-                GameClient.IsPointerClicked = false;
+                GameClient.DLMNLFNIKNI = false;
                 if (optionIndex == 1)
                 {
                     SkillInfo skill = (SkillInfo)Actor.LearnedMoves.LookupAt(0);
@@ -369,7 +369,7 @@ public class PageMenuScreen : MessageWindow
                     }
                 }
                 // The click is taken by the grid area even when it falls between icons.
-                GameClient.IsPointerClicked = false;
+                GameClient.DLMNLFNIKNI = false;
             }
             if (GameClient.IsMouseInArea(textX, y + lineHeight + itemsHeight, panelWidth, lineHeight))
             {
@@ -382,7 +382,7 @@ public class PageMenuScreen : MessageWindow
                     toggleState = 0;
                 }
                 ShowTooltip(Strings.ADPFALAENDN);
-                GameClient.IsPointerClicked = false;
+                GameClient.DLMNLFNIKNI = false;
             }
         }
         base.UpdateSlots();
@@ -439,6 +439,6 @@ public class PageMenuScreen : MessageWindow
             }
         }
         Actor.LastRoutine = (sbyte)toggleState;
-        GameClient.Session.JMIGDKNKKNO();
+        GameClient.NKIMINLIIPD.JMIGDKNKKNO();
     }
 }

@@ -22,8 +22,8 @@ public class PartyMenuPanel : MenuPanel2
         : base(layoutKind, entries, Strings.PartyTitle, 180, 180)
     {
         // Non-touch layouts also reserve one button height for the command row.
-        ContentWidth = AreaHeight - GameClient.ButtonHeight - 10;
-        if (!GameClient.IsTouchMode)
+        ContentWidth = AreaHeight - GameClient.HeaderHeight - 10;
+        if (!GameClient.IsTouchDevice)
         {
             ContentWidth -= Unit.DefaultHeight;
         }
@@ -48,11 +48,11 @@ public class PartyMenuPanel : MenuPanel2
         // Drop the children the base added. On touch devices Select is not a child and Back
         // becomes the right ornament.
         Children.DropAll();
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             Children.PushBack(SelectCommand);
         }
-        if (GameClient.IsTouchMode)
+        if (GameClient.IsTouchDevice)
         {
             RightOrnament = BackButton;
         }
@@ -117,7 +117,7 @@ public class PartyMenuPanel : MenuPanel2
                     nextState.EnterIdleFromState(nextState.nextState);
                     return;
                 }
-                GameClient.MainGameScreen.StartIdle();
+                GameClient.MainScreen.StartIdle();
                 return;
             case 15:
                 // If the index is out of range, the previous SelectedEntry is kept and acted on.
@@ -185,15 +185,15 @@ public class PartyMenuPanel : MenuPanel2
             case 22:
                 if (SelectedEntry != null)
                 {
-                    GameClient.MainGameScreen.SendChatMessage(SelectedEntry.Target);
+                    GameClient.MainScreen.SendChatMessage(SelectedEntry.Target);
                     EquipmentPanel.dragItem = SelectedEntry;
                 }
                 break;
             case 23:
-                if (SelectedEntry != null && GameClient.CurrentScreen != GameClient.ChatTabs)
+                if (SelectedEntry != null && GameClient.CurrentScreen != GameClient.ChatScreen)
                 {
-                    GameClient.ChatTabs.OpenConversation(SelectedEntry.Target, "", "", 0, true);
-                    GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
+                    GameClient.ChatScreen.OpenConversation(SelectedEntry.Target, "", "", 0, true);
+                    GameClient.ChatScreen.EnterIdleFromState(GameClient.CurrentScreen);
                 }
                 return;
             case 24:
@@ -223,7 +223,7 @@ public class PartyMenuPanel : MenuPanel2
 
     public override void OnRefresh()
     {
-        if (!GameClient.IsTouchMode)
+        if (!GameClient.IsTouchDevice)
         {
             // Touch devices keep their focus index across refreshes.
             FocusIndex = 0;
@@ -243,7 +243,7 @@ public class PartyMenuPanel : MenuPanel2
             }
             if (slot.Channel == 2)
             {
-                GameClient.ChatTabs.OpenPrivateChat(slot.Target);
+                GameClient.ChatScreen.OpenPrivateChat(slot.Target);
             }
             Entries.UnlinkItem(slot);
             ClampSelectionAfterRefresh();
@@ -262,7 +262,7 @@ public class PartyMenuPanel : MenuPanel2
         {
             string title = slot.Target;
             TextTheme.TextRenderer.DrawTextBlock(renderer, title, x + 25, y, 0);
-            TextTheme.IconRenderer.DrawTextBlock(renderer, slot.Body, x + 30, y + GameClient.LineScale, 0);
+            TextTheme.Preset08.DrawTextBlock(renderer, slot.Body, x + 30, y + GameClient.LineScale, 0);
             Sprites.DrawTop(slot.Style, x + 10, y + Padding / 2, 0, 3, renderer);
             if (slot.IsBroadcast)
             {
@@ -275,7 +275,7 @@ public class PartyMenuPanel : MenuPanel2
             }
             // On touch devices every row except the first gets the corner sprite at its right
             // edge.
-            if (rowIndex != 0 && GameClient.IsTouchMode)
+            if (rowIndex != 0 && GameClient.IsTouchDevice)
             {
                 renderer.DrawSpriteScaled(FrameRenderer.CornerBottomLeftSprite, x + width, y + Padding / 2, 3);
             }

@@ -16,7 +16,7 @@ public class PopupMenu : FrameRenderer {
             // The box is refilled with a fixed string rather than cleared.
             Control.SetTextFromSource("Bật");
         }
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             // On touch input this locks the popup, unlike ConfirmAlternate and DeleteEntry, which
             // unlock it.
             IsLocked = true;
@@ -29,7 +29,7 @@ public class PopupMenu : FrameRenderer {
             // Clears the text and resets the caret so the next message starts empty.
             Control.SetTextAndCaret("");
         }
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             IsLocked = false;
         }
     }
@@ -90,7 +90,7 @@ public class PopupMenu : FrameRenderer {
             // Sends the text through UsePotion, then leaves "Delete" in the box.
             Control.SetTextAndCaret("Delete");
         }
-        if (GameClient.IsTouchMode) {
+        if (GameClient.IsTouchInput) {
             IsLocked = false;
         }
     }
@@ -164,7 +164,7 @@ public class PopupMenu : FrameRenderer {
             Control.SetTextAndCaret("");
             IsLocked = false;
             // Focus is restored only when input is not touch.
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.IsTouchInput) {
                 Control.SetFocus(true);
             }
             break;

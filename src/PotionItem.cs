@@ -138,13 +138,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
+					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -197,7 +197,7 @@ public class PotionItem : GameItem
 				DrawImage(renderer, sprite, x, y);
 				return;
 			}
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
 			return;
 		}
 		else
@@ -208,7 +208,7 @@ public class PotionItem : GameItem
 			// SecondCounter tick.
 			if ((this.ImageId >= 210 && this.ImageId <= 239) || (this.ImageId >= 319 && this.ImageId <= 324))
 			{
-				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.Columns, x, y, 0, 3, renderer);
+				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.FrameCount, x, y, 0, 3, renderer);
 			}
 			return;
 		}
@@ -337,13 +337,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
+					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -619,14 +619,14 @@ public class PotionItem : GameItem
 			}
 			break;
 		case 4:
-			list.PushBack(GameClient.ItemMenu.DescriptionCommand);
+			list.PushBack(GameClient.StoreMenu.DescriptionCommand);
 			break;
 		case 5:
 			// Tab 5 offers the special command only for ids 310–315, id 339 or ids in
 			// SheetOffsetsA.
 			if (((this.ItemId2 >= 310 && this.ItemId2 <= 315) || this.ItemId2 == 339 || this.IsInRestrictedList()))
 			{
-				list.PushBack(GameClient.ItemMenu.SpecialCommand);
+				list.PushBack(GameClient.SpecialMenu.SpecialCommand);
 			}
 			break;
 		}
@@ -707,13 +707,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 7)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "Nami 2");
+					GameActionSender.PotionDataVersion = reader.ReadInt16();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "Nami 2");
 				}
 				if (source == 3)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16();
-					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionVersion, "Navigator");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16();
+					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionDataVersion, "Navigator");
 				}
 			}
 			reader.RewindFull();
@@ -913,7 +913,7 @@ public class PotionItem : GameItem
 				DrawImage(renderer, sprite, x, y);
 				return;
 			}
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
 			return;
 		}
 		else
@@ -922,9 +922,30 @@ public class PotionItem : GameItem
 			DrawStatusCore(renderer, x, y, width, this.Stars);
 			if ((this.ImageId >= 210 && this.ImageId <= 239) || (this.ImageId >= 319 && this.ImageId <= 324))
 			{
-				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.Columns, x, y, 0, 3, renderer);
+				FrameRenderer.TextureFrame52.DrawFrame(GameClient.SecondCounter % FrameRenderer.TextureFrame52.FrameCount, x, y, 0, 3, renderer);
 			}
 			return;
 		}
 	}
+
+	// Potion values (see ApplyStatsBase), and the names other code uses for them.
+	public short RequiredLevel, RemainingTime, CooldownDuration, CooldownId, TextId;
+	public int GemPrice, DaysLeft, HoursLeft;
+	public string IconName;
+	public bool IsBound;
+	public int GoldPrice { get { return Price; } set { Price = value; } }
+	public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
+	public short Power { get { return RequiredLevel; } set { RequiredLevel = value; } }
+	public short IMDDNELFMAH { get { return RequiredLevel; } set { RequiredLevel = value; } }
+	public short Defense { get { return RemainingTime; } set { RemainingTime = value; } }
+	public short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
+	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
+	public short HOFKJJCOLMD { get { return CooldownDuration; } set { CooldownDuration = value; } }
+	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
+	public sbyte KNEOAJILBCE { get { return EffectType; } set { EffectType = value; } }
+	public short MOLDENEHCCC { get { return TextId; } set { TextId = value; } }
+	public short TextFlag { get { return TextId; } set { TextId = value; } }
+	public string Name { get { return ItemName; } set { ItemName = value; } }
+	public new short TemplateId { get { return TextId; } set { TextId = value; } }
+	public void AddWrappedLines(string text) { AddLines(text); }
 }

@@ -286,7 +286,7 @@ public class PotionSpinScreen : GameScreen2
 			}
 			else
 			{
-				GameClient.MainGameScreen.StartIdle();
+				GameClient.MainScreen.StartIdle();
 			}
 			break;
 		case 1:
@@ -368,7 +368,7 @@ public class PotionSpinScreen : GameScreen2
 		for (int i = 0; i < ControlList2.CountNullSafe(); i++)
 		{
 			Unit unit = (Unit)ControlList2.LookupAt(i);
-			unit.Render(Canvas, unit.X, unit.Y);
+			unit.Draw(Canvas, unit.X, unit.Y);
 		}
 		TextStyle.DrawStatusBar(Canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
 		DrawOverlays(Canvas, 0);
@@ -487,7 +487,7 @@ public class PotionSpinScreen : GameScreen2
 		ControlList2 = new ObjectList();
 		ControlList2.PushBack(TouchInput);
 		ControlList2.PushBack(closeButton);
-		if (GameClient.IsTouchMode)
+		if (GameClient.UseTouchLayout)
 		{
 			int num = panelX + panelWidth - 13;
 			if (num > InputRouter.ScaledWidth - 9)

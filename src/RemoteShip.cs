@@ -382,7 +382,7 @@ public class RemoteShip : ActorBase {
     /// the kind action.
     /// </summary>
     public override void HandleCommand(int RemainingTime) {
-        if (GameScreen.Player.CanEnterTile(this) && !GameClient.Map.IsBlocked()) {
+        if (GameScreen.Player.CanEnterTile(this) && !GameClient.PathSearch.IsBlocked()) {
             GameScreen.Player.ApplyFrame(RemainingTime);
             return;
         }

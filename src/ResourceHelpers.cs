@@ -18,10 +18,10 @@ public class ResourceHelpers
 		{
 			// A negative length makes the array allocation throw OverflowException. That lands in
 			// the catch below and yields null. A length of zero gives an empty array.
-			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadIndex()];
 			// The array is passed by ref, so the callee may replace it. The method returns
 			// whatever array the variable holds after the call.
-			source.GetScheduleAlt().FillBuffer(ref array);
+			source.GetScheduleAlt().ReadInto(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -114,8 +114,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadInt32BigEndian()];
-			source.GetScheduleReserve().FillBuffer(ref array);
+			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadIndex()];
+			source.GetScheduleReserve().ReadInto(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -253,8 +253,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadInt32BigEndian()];
-			source.GetKeySchedule().FillBuffer(ref array);
+			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadIndex()];
+			source.GetKeySchedule().ReadInto(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -286,7 +286,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadLength()];
 			source.GetScheduleAlt().FillBuffer(ref array);
 			return array;
 		}
@@ -404,8 +404,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleView().ReadInt32BigEndian()];
-			source.GetScheduleReserve().FillBuffer(ref array);
+			sbyte[] array = new sbyte[source.GetScheduleView().ReadLength()];
+			source.GetScheduleReserve().ReadInto(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -469,7 +469,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetByName(Main.res + name);
+			return AssetReader.OpenAssetFromPath(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -482,7 +482,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleTail().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetScheduleTail().ReadLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -519,7 +519,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleTail().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetScheduleTail().ReadLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -534,8 +534,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadInt32BigEndian()];
-			source.GetKeySchedule().FillBuffer(ref array);
+			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadLength()];
+			source.GetKeySchedule().ReadInto(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -550,7 +550,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[reader.ReadStartIndex()];
-			reader.WriteBufferChunk(ref array);
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -564,7 +564,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetByName(Main.res + name);
+			return AssetReader.OpenAssetFromPath(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -599,7 +599,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleSecondary().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetScheduleSecondary().ReadLength()];
 			source.GetScheduleStaged().FillBuffer(ref array);
 			return array;
 		}
@@ -623,7 +623,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetByName(Main.res + name);
+			return AssetReader.OpenAssetFromPath(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -649,7 +649,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleAlt().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetScheduleAlt().ReadIndex()];
 			source.GetScheduleAlt().FillBuffer(ref array);
 			return array;
 		}
@@ -664,8 +664,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadInt32BigEndian()];
-			source.GetScheduleReserve().FillBuffer(ref array);
+			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadLength()];
+			source.GetScheduleReserve().ReadIntoAlt(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -710,7 +710,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadInt32BigEndian()];
+			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadLength()];
 			source.GetScheduleMirror().FillBuffer(ref array);
 			return array;
 		}

@@ -290,9 +290,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.JDAMJPIOKOA();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				// Arrival is tested per axis. Both |dx| and |dy| must be below NHKEAOGFLBF, which
 				// makes a square box, not a circle. For example, with NHKEAOGFLBF 20, an offset of
@@ -316,8 +316,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 55, (FrameRenderer)GameClient.MainGameScreen);
-				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, false);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 55, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, false);
 			}
 		}
 		catch (Exception)
@@ -334,7 +334,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			dialogTimer.Dispose();
@@ -347,9 +347,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.JDAMJPIOKOA();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -364,7 +364,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 116, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 116, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -406,7 +406,7 @@ public class RouteController
 		{
 			GameClient.ResetAllInput();
 			GameClient.ClearDialogs();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			dialogTimer.Dispose();
@@ -428,7 +428,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.ClearOverlayState();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.ResetInputState();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -619,9 +619,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.JDAMJPIOKOA();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -642,7 +642,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 38, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 38, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -717,9 +717,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.EBDOFFIODJI();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -740,8 +740,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 69, (FrameRenderer)GameClient.MainGameScreen);
-				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 69, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
 		catch (Exception)
@@ -1026,7 +1026,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JFDBCDBBOHG();
 			GameClient.MessageBox.JJFIBPDNNPP();
 			GameClient.ClearOverlayState();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -1166,7 +1166,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.ClearDialogs();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.AILBNMEFOAC();
@@ -1261,9 +1261,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.JDAMJPIOKOA();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -1284,7 +1284,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 73, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 73, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -1299,8 +1299,8 @@ public class RouteController
 	public static void UpdateSessionLayout()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 3, GameClient.Map.JGJHFMEBFPM * 4 / 6);
-		GameScreen.Player.BGNFODBFANH = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
-		GameScreen.Player.CKKHNENDLEE = GameClient.Map.JGJHFMEBFPM * 4 / 3;
+		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
+		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 4 / 3;
 		if (distance < GameScreen.Player.NHKEAOGFLBF)
 		{
 			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
@@ -1505,7 +1505,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearDialogs();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.MessageBox.JFDBCDBBOHG();
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			dialogTimer.Dispose();
@@ -1517,7 +1517,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.SaveGraphicsQuality();
+			GameClient.OAKNCGKPOKN();
 			GameClient.MessageBox.JJFIBPDNNPP();
 			GameClient.DefaultMessageBox.JJFIBPDNNPP();
 			dialogTimer.Dispose();
@@ -1610,8 +1610,8 @@ public class RouteController
 	public static void UpdateSessionFrame()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4, GameClient.Map.JGJHFMEBFPM * 3 / 4);
-		GameScreen.Player.BGNFODBFANH = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
-		GameScreen.Player.CKKHNENDLEE = GameClient.Map.JGJHFMEBFPM * 3 / 4;
+		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
+		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
 		// Within NHKEAOGFLBF of the waypoint, the player position is set directly onto it instead
 		// of stepping there.
 		if (distance < GameScreen.Player.NHKEAOGFLBF)
@@ -1764,9 +1764,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.EBDOFFIODJI();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -1787,7 +1787,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 104, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, - 104, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -1917,9 +1917,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.EBDOFFIODJI();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -1934,7 +1934,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 85, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 85, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, false);
 			}
 		}
@@ -2034,9 +2034,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.EBDOFFIODJI();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -2057,7 +2057,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 12, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 12, (FrameRenderer)GameClient.CPLDMACKIBD);
 				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
@@ -2131,9 +2131,9 @@ public class RouteController
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
 				GameScreen.Player.EBDOFFIODJI();
-				if (GameScreen.Player.NCAACGFENOC != null)
+				if (GameScreen.Player.Route != null)
 				{
-					GameScreen.Player.NCAACGFENOC = null;
+					GameScreen.Player.Route = null;
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
 				{
@@ -2148,8 +2148,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 67, (FrameRenderer)GameClient.MainGameScreen);
-				GameClient.ShowDialog(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.EGJCMCECNGB, 67, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
 			}
 		}
 		catch (Exception)

@@ -10,7 +10,7 @@ public class RouteMap : GameState{
 	public override void  UpdateSlots(){
 		if(this.Children!=null){
 			for(int i=0;i<this.Children.CountNullSafe();i++){
-				((Unit)this.Children.LookupAt(i)).HandleInput();
+				((Unit)this.Children.LookupAt(i)).UpdateSlots();
 			}
 		}
 		base.UpdateSlots();
@@ -70,7 +70,7 @@ public class RouteMap : GameState{
 		}
 		for(int k=0;k<this.Children.CountNullSafe();k++){
 			Unit child=(Unit)this.Children.LookupAt(k);
-			child.Render(canvas,child.X,child.Y);
+			child.Render2(canvas,child.X,child.Y);
 		}
 	}
 	public ObjectList Children=new ObjectList();
@@ -80,7 +80,7 @@ public class RouteMap : GameState{
 			if(this.nextState!=null){
 				this.nextState.EnterIdleFromState(this.nextState.nextState);
 			}else{
-				GameClient.MainGameScreen.StartIdle();
+				GameClient.MainState.StartIdle();
 			}
 		}
 	}

@@ -63,17 +63,17 @@ public class ScrollingText
         // line does not shift when it finishes revealing.
         if (alignment == 2) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.RowHeight, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.OBABFLNHEAO, 2);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.RowHeight, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.OBABFLNHEAO, 2);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
             }
         }
     }
@@ -182,17 +182,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 8) {
             for (int i = 1; i < this.LineIndex; i++) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[i], this.OriginX + this.Width / 4, y + i * GameClient.RowHeight, 8);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 4, y + i * GameClient.RowHeight, 8);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawShadowText(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawLabelSimple(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
             }
         }
     }
@@ -244,10 +244,10 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 0; i < this.LineIndex; i += 0) {
-            this.theme.DrawShadowText(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawRingDefault(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
         }
     }
 
@@ -304,10 +304,10 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 1; i < this.LineIndex; i += 0) {
-            this.theme.DrawLabelPanel(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawLabelDefault(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
         }
     }
 
@@ -374,17 +374,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 7) {
             for (int i = 0; i < this.LineIndex; i += 0) {
-                this.theme.DrawRingDefault(canvas, this.Lines[i], this.OriginX + this.Width / divisor, y + i * GameClient.RowHeight, 3);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / divisor, y + i * GameClient.RowHeight, 3);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawStripe(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 7, y + this.LineIndex * GameClient.RowHeight, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 7, y + this.LineIndex * GameClient.RowHeight, 2);
             }
         } else {
             for (int i = 1; i < this.LineIndex; i++) {
-                this.theme.DrawLabelWrapper(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -465,17 +465,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 8) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawLabelDefault(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.RowHeight, 5);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.RowHeight, 5);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 7, y + this.LineIndex * GameClient.RowHeight, 6);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 7, y + this.LineIndex * GameClient.RowHeight, 6);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawRingDefault(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -484,12 +484,12 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 0; i < this.LineIndex; i++) {
-            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
         }
         // This guard keeps Substring away from a line index that does not exist once the text is
         // finished. While LineIndex equals Lines.Length, the value of CharIndex is never read.
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
         }
     }
 
@@ -497,10 +497,10 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 1; i < this.LineIndex; i += 0) {
-            this.theme.DrawLabelSimple(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawLevelStripe(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
         }
     }
 
@@ -509,17 +509,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 7) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawLabelPanel(canvas, this.Lines[i], this.OriginX + this.Width / 1, y + i * GameClient.RowHeight, 6);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 1, y + i * GameClient.RowHeight, 6);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 5, y + this.LineIndex * GameClient.RowHeight, 4);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 5, y + this.LineIndex * GameClient.RowHeight, 4);
             }
         } else {
             for (int i = 1; i < this.LineIndex; i++) {
-                this.theme.DrawStripe(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawShadowText(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -543,17 +543,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 6) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawShadowText(canvas, this.Lines[i], this.OriginX + this.Width / 6, y + i * GameClient.RowHeight, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 6, y + i * GameClient.RowHeight, 2);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLabelWrapper(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 6, y + this.LineIndex * GameClient.RowHeight, 5);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 6, y + this.LineIndex * GameClient.RowHeight, 5);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawLevelStripe(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLabelPanel(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
             }
         }
     }
@@ -599,10 +599,10 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 1; i < this.LineIndex; i += 0) {
-            this.theme.DrawLevelStripe(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
         }
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawLabelWrapper(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
         }
     }
 
@@ -611,17 +611,17 @@ public class ScrollingText
         y = this.Baseline;
         if (alignment == 4) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawStripe(canvas, this.Lines[i], this.OriginX + this.Width / 4, y + i * GameClient.RowHeight, 3);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 4, y + i * GameClient.RowHeight, 3);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLabelPanel(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 6, y + this.LineIndex * GameClient.RowHeight, 6);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX + this.Width / 6, y + this.LineIndex * GameClient.RowHeight, 6);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i += 0) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawLabelSimple(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -678,10 +678,10 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 0; i < this.LineIndex; i++) {
-            this.theme.DrawLabelSimple(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawShadowText(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 1);
         }
     }
 

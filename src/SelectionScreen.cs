@@ -134,25 +134,25 @@ public class SelectionScreen : AutoUpgradePanel {
         chatButton = new Unit(Strings.JFKBEBAAOLD, 6, this);
         menuButton = new Unit(Strings.APCEBJIELDA, 8, this);
         CancelButton2 = new Unit(Strings.KOGCLIDKDPE, -1, this);
-        if (GameClient.IsTouchMode) {
-            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-            lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
-            moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
+        if (GameClient.JEFGLJFDGBK) {
+            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
+            lockButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
+            moneyButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
             ButtonGroup.PushBack(lockButton);
             ButtonGroup.PushBack(moneyButton);
-            leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
-            acceptButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
+            leaveButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
+            acceptButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
             int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(LeftPanel.JGGAOCCFPBG);
             // The chat button sits just right of the own name, so it is placed after measuring
             // that name.
-            chatButton.Place(contentX + nameWidth + 13, contentY + 4, GameScreen3.ButtonSprites[1], "", 2);
+            chatButton.DKMAPBDPIKD(contentX + nameWidth + 13, contentY + 4, GameScreen3.ButtonSprites[1], "", 2);
             ButtonGroup.PushBack(chatButton);
             ResetButtonCounts();
         }
         // One entry per waypoint, eight in all.
         AutoUpgradePanel.ItemSlots = new GameItem[Waypoints.Length];
         TitleText = Strings.ENDKNDAPPHI;
-        if (!GameClient.IsTouchMode) {
+        if (!GameClient.JEFGLJFDGBK) {
             RightOrnament = CancelButton2;
             LeftOrnament = ActionButton;
         }
@@ -176,9 +176,9 @@ public class SelectionScreen : AutoUpgradePanel {
             }
         }
         // With only one button left, leave is recentred.
-        leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
+        leaveButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
         ButtonGroup.PushBack(leaveButton);
-        if (GameClient.IsTouchMode) {
+        if (GameClient.JEFGLJFDGBK) {
             ButtonGroup.PushBack(chatButton);
         }
         ResetButtonCounts();
@@ -197,7 +197,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.MainGameScreen.StartIdle();
+                    GameClient.CPLDMACKIBD.StartIdle();
                 }
                 GameActionSender.GetInstance().SendSwitchItem(5, 0, 0, 1, "");
                 break;
@@ -257,7 +257,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.MainGameScreen.StartIdle();
+                    GameClient.CPLDMACKIBD.StartIdle();
                 }
                 break;
             case 6:
@@ -383,7 +383,7 @@ public class SelectionScreen : AutoUpgradePanel {
         FlushPanelText(LeftPanel);
         FlushPanelText(RightPanel);
         // Clears the chat label when the message box flag is off.
-        if (GameClient.IsTouchMode && !GameClient.DefaultMessageBox.IINCJAODMDE && chatButton.Name.Length > 0) {
+        if (GameClient.JEFGLJFDGBK && !GameClient.DefaultMessageBox.IINCJAODMDE && chatButton.Name.Length > 0) {
             chatButton.Name = "";
         }
     }
@@ -400,7 +400,7 @@ public class SelectionScreen : AutoUpgradePanel {
         }
         ButtonGroup.PushBack(acceptButton);
         ButtonGroup.PushBack(leaveButton);
-        if (GameClient.IsTouchMode) {
+        if (GameClient.JEFGLJFDGBK) {
             ButtonGroup.PushBack(chatButton);
         }
         ResetButtonCounts();
@@ -481,7 +481,7 @@ public class SelectionScreen : AutoUpgradePanel {
             if (SelectedIndex == i) {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(Waypoints[i][0] + 1, Waypoints[i][1] + 1, CellSize - 2, CellSize - 2);
-                if (!GameClient.IsBackgroundOff) {
+                if (!GameClient.NOFGABEALIF) {
                     canvas.DrawBoxOutline(Waypoints[i][0] + 2, Waypoints[i][1] + 2, CellSize - 4, CellSize - 4);
                 }
             }
@@ -580,7 +580,7 @@ public class SelectionScreen : AutoUpgradePanel {
             // building the menu.
             SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, Actor.EventList.CountNullSafe() - 1, false);
             // The camera follows the selected row only when JEFGLJFDGBK is false.
-            if (!GameClient.IsTouchMode) {
+            if (!GameClient.JEFGLJFDGBK) {
                 Camera.SetLevelCeilingClamp((SelectedIndex / Columns + 1) * CellSize - Height / 2);
             }
         }
@@ -625,7 +625,7 @@ public class SelectionScreen : AutoUpgradePanel {
         BottomOrnament = null;
         ButtonGroup.DropAll();
         if (menu != null) {
-            if (GameClient.IsTouchMode) {
+            if (GameClient.JEFGLJFDGBK) {
                 ButtonGroup = menu;
                 for (int i = 0; i < ButtonGroup.CountNullSafe(); i++) {
                     Unit control = (Unit)ButtonGroup.LookupAt(i);
@@ -648,7 +648,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 }
             }
         }
-        if (GameClient.IsTouchMode) {
+        if (GameClient.JEFGLJFDGBK) {
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(chatButton);
             if (LeftPanel.GKKFFJJILHB == 0) {

@@ -3,23 +3,23 @@ public class SessionMessageHandler : GameItem {
     ObjectList list = new ObjectList();
     // Level 1 gets the first choice; any other level gets the second.
     if (Level == 1) {
-      list.PushBack(GameClient.SecondaryCombatMenu.LECLHAAFNBJ);
+      list.PushBack(GameClient.PIAOJCJEKMC.LECLHAAFNBJ);
     } else {
-      list.PushBack(GameClient.SecondaryCombatMenu.FLAAOBFHEDO);
+      list.PushBack(GameClient.PIAOJCJEKMC.FLAAOBFHEDO);
     }
 
     return list;
   }
 
   public override void DrawOverlay(CustomGuiRenderer canvas, int posX, int posY, int size) {
-    HMOLNNJDCHI(canvas, posX, posY, size);
+    DrawLevelIcon(canvas, posX, posY, size);
     SeriesAverager averager = PotionItem.LoadSpriteById(ImageId);
     // Without a sprite or its series, the shared animation plays instead; the counter modulo the
     // frame count keeps the index in range.
     if (averager != null && averager.Series != null) {
-      FAAIFOGJHBA(canvas, averager, posX, posY);
+      DrawAnimation(canvas, averager, posX, posY);
     } else
-      FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter %
+      FrameRenderer.TextureFrame11.DrawTop(GameClient.FrameCounter %
                                                    FrameRenderer.TextureFrame11.Columns,
                                                posX, posY, 0, 3,
                                                canvas);
@@ -35,6 +35,6 @@ public class SessionMessageHandler : GameItem {
     Kind = 107;
     this.ItemName = itemName;
     this.Text = text;
-    BLLFLLFIBDL = itemName;
+    DisplayName = itemName;
   }
 }

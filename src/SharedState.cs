@@ -1,10 +1,11 @@
 /// <summary>
-/// Static fields start null until assigned; every caller shares each slot.
+/// Commands shared by all screens. Static fields start null until assigned; every caller shares
+/// each slot.
 /// </summary>
 public class SharedState {
-    public static SharedHandle PrimarySlot;
-    public static SharedHandle SecondarySlot;
-    public static SharedHandle TertiarySlot;
-    public static SharedHandle QuaternarySlot;
-    public static SharedHandle QuinarySlot;
+    public static Unit PrimarySlot;
+    public static Unit SecondarySlot;
+    public static Unit TertiarySlot;
+    public static Unit QuaternarySlot;
+    public static Unit QuinarySlot;
 }

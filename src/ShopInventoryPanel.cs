@@ -20,7 +20,6 @@ public class ShopInventoryPanel : TextStyle
 	public ObjectList ShopItems;
 	public ObjectList InfoItems;
 	public GameItem SelectedItem;
-	public int SelectedIndex;
 	public int ItemCount;
 	public int Capacity;
 	public int Mode;
@@ -30,7 +29,6 @@ public class ShopInventoryPanel : TextStyle
 	public int HoverCount;
 	public int pendingCount;
 	public int sleepThreshold = 3;
-	public int LJGHDOAFIFL;
 	public bool JEEMDLLHJEP;
 	public int GJHGNKGDHGI;
 	public bool IsScrolling;
@@ -49,6 +47,8 @@ public class ShopInventoryPanel : TextStyle
 		ActionCode = style;
 		Instance = this;
 		ComputeLayout();
+		ContentLeft = PanelLeft + PanelWidth / 2 - ContentWidth / 2 + 10;
+		ContentTop = PanelTop + 32;
 	}
 
 	/// <summary>
@@ -62,11 +62,10 @@ public class ShopInventoryPanel : TextStyle
 	public override void ResetSelection()
 	{
 		base.ResetSelection();
-		SelectedIndex = 0;
 		SelectedItem = null;
-		if (ShopItems != null && ShopItems.CountNullSafe() > 0)
+		if (SelectedSlot >= 0 && ShopItems != null && SelectedSlot < ShopItems.CountNullSafe())
 		{
-			SelectedItem = (GameItem)ShopItems.LookupAt(0);
+			SelectedItem = (GameItem)ShopItems.LookupAt(SelectedSlot);
 		}
 		SetPageCount(ShopItems == null ? 0 : ShopItems.CountNullSafe());
 	}
@@ -76,27 +75,25 @@ public class ShopInventoryPanel : TextStyle
 		ItemCount = count;
 	}
 
+	/// <summary>
+	/// A press on a cell selects its item; a press on the selected cell runs action 10.
+	/// </summary>
 	public override void UpdateSlots()
 	{
-		if (ShopItems != null)
+		if (ShopItems != null && GameClient.IsMouseDownInArea(ContentLeft, ContentTop, ColumnCount * ScreenHeight, NextInstanceId * ScreenHeight))
 		{
-			int left = PanelLeft + 40;
-			int top = PanelTop + 30;
-			if (GameClient.IsMouseDownInArea(left, top, ColumnCount * ScreenHeight, NextInstanceId * ScreenHeight))
+			int index = (GameClient.MouseY - ContentTop) / ScreenHeight * ColumnCount + (GameClient.MouseX - ContentLeft) / ScreenHeight;
+			if (index >= 0 && index < ShopItems.CountNullSafe())
 			{
-				int index = (GameClient.MouseY - top) / ScreenHeight * ColumnCount + (GameClient.MouseX - left) / ScreenHeight;
-				if (index >= 0 && index < ShopItems.CountNullSafe())
+				GameClient.MouseDown = false;
+				if (index == SelectedSlot && SelectedItem != null)
 				{
-					GameClient.IsPointerPressed = false;
-					if (index == SelectedIndex && SelectedItem != null)
-					{
-						OnItemChanged(10, index);
-					}
-					else
-					{
-						SelectedIndex = index;
-						SelectedItem = (GameItem)ShopItems.LookupAt(index);
-					}
+					OnItemChanged(10, index);
+				}
+				else
+				{
+					SelectedSlot = index;
+					SelectedItem = (GameItem)ShopItems.LookupAt(index);
 				}
 			}
 		}
@@ -107,19 +104,17 @@ public class ShopInventoryPanel : TextStyle
 	{
 		if (ShopItems != null)
 		{
-			int left = PanelLeft + 40;
-			int top = PanelTop + 30;
 			for (int i = 0; i < ShopItems.CountNullSafe() && i < ColumnCount * NextInstanceId; i++)
 			{
 				GameItem item = (GameItem)ShopItems.LookupAt(i);
-				int x = left + i % ColumnCount * ScreenHeight;
-				int y = top + i / ColumnCount * ScreenHeight;
+				int x = ContentLeft + i % ColumnCount * ScreenHeight;
+				int y = ContentTop + i / ColumnCount * ScreenHeight;
 				FrameRenderer.DrawPortrait(canvas, x, y, ScreenHeight - 2, ScreenHeight - 2, 0, 3);
 				if (item != null)
 				{
 					item.DrawItem(canvas, x + ScreenHeight / 2 - 1, y + ScreenHeight / 2 - 1, ScreenHeight, 0, 0, 0);
 				}
-				if (i == SelectedIndex)
+				if (i == SelectedSlot)
 				{
 					canvas.SetColorFromInt(16777215);
 					canvas.DrawBoxOutline(x, y, ScreenHeight - 2, ScreenHeight - 2);
@@ -127,7 +122,7 @@ public class ShopInventoryPanel : TextStyle
 			}
 			if (SelectedItem != null)
 			{
-				FrameRenderer.DrawTileWithShadow(canvas, SelectedItem.ItemName, PanelLeft + PanelWidth / 2, PanelTop + 12, 2, 0);
+				FrameRenderer.DrawTileWithShadow(canvas, SelectedItem.ItemName, ContentLeft + ContentWidth / 2, ContentTop - 14, 2, 0);
 			}
 		}
 		base.Render2(canvas);

@@ -51,7 +51,7 @@ public class ShopTab : ShopInventoryPanel
 	/// </summary>
 	public override ObjectList BuildCurrentItems()
 	{
-		SelectedItem = (GameItem)ShopItems.LookupAt(SelectedIndex);
+		SelectedItem = (GameItem)ShopItems.LookupAt(SelectedSlot);
 		if (SelectedItem == null)
 		{
 			return null;
@@ -82,7 +82,7 @@ public class ShopTab : ShopInventoryPanel
 		case ActionRefresh:
 			if (SelectedItem != null)
 			{
-				GameActionSender.GetInstance().BuyPotion(ShopId, SelectedItem.ItemId2, 1, (sbyte)SelectedIndex);
+				GameActionSender.GetInstance().BuyPotion(ShopId, SelectedItem.ItemId2, 1, (sbyte)SelectedSlot);
 			}
 			break;
 		case ActionHelp:

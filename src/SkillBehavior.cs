@@ -62,7 +62,7 @@ public class SkillBehavior : ShopInventoryPanel
 				try
 				{
 					// Input that cannot be parsed, or is negative, falls back to taking one item.
-					quantity = System.Int32.Parse(Tooltip.TextField.GetText());
+					quantity = System.Int32.Parse(Tooltip.InputField.GetText());
 					if (quantity < 0)
 					{
 						quantity = 1;

@@ -12,6 +12,15 @@ public class SkillEntry : GameItem
 
 	public const sbyte Level7 = 7;
 
+	// Other names the callers use for GameItem's members.
+	public short Id { get { return ItemId2; } }
+	public short LOPBFHJDMEK { get { return ItemId2; } }
+	public string Name { get { return ItemName; } }
+	public sbyte Info { get { return Level; } }
+	public int GoldPrice { get { return Price; } set { Price = value; } }
+	public int GemPrice { get { return Price; } set { Price = value; } }
+	public void DrawDetails(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatusAlt(canvas, x, y, size); }
+
 	public override void DrawOverlay(CustomGuiRenderer canvas, int x, int y, int width)
 	{
 		// The base overlay is drawn first so the details land on top of it.
@@ -93,19 +102,19 @@ public class SkillEntry : GameItem
 		switch (menuType)
 		{
 		case 0:
-			list.PushBack(GameClient.ItemMenu.UseCommand);
+			list.PushBack(GameClient.ItemCommands.UseCommand);
 			break;
 		case 1:
-			list.PushBack(GameClient.ItemMenu.WearCommand);
+			list.PushBack(GameClient.ItemCommands.WearCommand);
 			break;
 		case 2:
-			list.PushBack(GameClient.ItemMenu.DropCommand);
-			list.PushBack(GameClient.ItemMenu.Cooldown);
+			list.PushBack(GameClient.ItemCommands.DropCommand);
+			list.PushBack(GameClient.ItemCommands.Cooldown);
 			break;
 		case 5:
 			if (ItemId2 == 4 || ItemId2 == 10 || ContainsGroupMemberOrFalse())
 			{
-				list.PushBack(GameClient.ItemMenu.UpgradeCommand);
+				list.PushBack(GameClient.ExtraCommands.UpgradeCommand);
 			}
 			break;
 		}

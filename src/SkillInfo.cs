@@ -58,6 +58,50 @@ public class SkillInfo : GameItem
 
 	public const sbyte ModeDouble = 2;
 
+	public sbyte BaseKind;
+	/// <summary>The upgrade level drawn as the mark on the icon, and its percent bonus.</summary>
+	public sbyte Bonus;
+	public int BonusPercent;
+	public int SerialId;
+	public int Grade;
+	public int Charges;
+	public sbyte Element;
+	public sbyte TargetType;
+	// Other names the callers use for the members above.
+	public short Id { get { return ItemId2; } }
+	public short GKIPKCJLNPB { get { return ItemId2; } }
+	public short LOPBFHJDMEK { get { return ImageId; } }
+	public string Title { get { return ItemName; } }
+	public int IconId { get { return GraphicId; } }
+	public int CooldownId { get { return GraphicId; } }
+	public int SpriteId { get { return GraphicId; } }
+	public int LAJMDDOBMMK { get { return GraphicId; } }
+	public sbyte DrawMode { get { return Bonus; } }
+	public sbyte LNOEDHCCPML { get { return Bonus; } set { Bonus = value; } }
+	public int MDPKHKKCHOM { get { return BonusPercent; } set { BonusPercent = value; } }
+	public int Index { get { return SerialId; } set { SerialId = value; } }
+	public int KillCount { get { return Grade; } }
+
+	public static SkillInfo FindSkillById(int key)
+	{
+		return FindSkillByKeyIndex((short)key);
+	}
+
+	public void ApplyStatsFromSource(int barIndex, short lampLevel, int capacity, short attack, int graphicId, sbyte rank, string text, sbyte requiredLevel, short price, int tier)
+	{
+		ApplyStats((sbyte)barIndex, lampLevel, capacity, attack, graphicId, rank, text, requiredLevel, price, (sbyte)tier);
+	}
+
+	public static void ShowEffect(CustomGuiRenderer renderer, int x, int y, short id, int bonus)
+	{
+		ShowHitEffect(renderer, x, y, id, (sbyte)bonus);
+	}
+
+	public static void ShowTargetEffect(CustomGuiRenderer renderer, int x, int y, short id, int bonus)
+	{
+		ShowHitEffect(renderer, x, y, id, (sbyte)bonus);
+	}
+
 	private static int Partition(ObjectList list, int left, int right, int pivot)
 	{
 		int num = left - 1;
@@ -68,6 +112,8 @@ public class SkillInfo : GameItem
 			{
 				if (((SkillInfo)list.LookupAt(++num)).Level5 >= pivot)
 				{
+					ObjectList current;
+					int index;
 					do
 					{
 						// The right scan stops at index 0, not at left.
@@ -75,8 +121,8 @@ public class SkillInfo : GameItem
 						{
 							break;
 						}
-						ObjectList current = list;
-						int index = num2 - 1;
+						current = list;
+						index = num2 - 1;
 						num2 = index;
 					}
 					while (((SkillInfo)current.LookupAt(index)).Level5 > pivot);
@@ -142,11 +188,11 @@ public class SkillInfo : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
 		}
 		// The upgrade mark uses frame Bonus - 1 and is drawn only when Bonus is between 1 and
 		// FrameCount. For example, Bonus 3 draws frame 2.
-		if (Bonus > 0 && Bonus - 1 < FrameRenderer.TextureFrame38.Columns)
+		if (Bonus > 0 && Bonus - 1 < FrameRenderer.TextureFrame38.FrameCount)
 		{
 			FrameRenderer.TextureFrame38.DrawFrame(Bonus - 1, x, y, 0, 3, renderer);
 		}
@@ -362,9 +408,9 @@ public class SkillInfo : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
 		}
-		if (bonus > 0 && bonus - 1 < FrameRenderer.TextureFrame38.Columns)
+		if (bonus > 0 && bonus - 1 < FrameRenderer.TextureFrame38.FrameCount)
 		{
 			FrameRenderer.TextureFrame38.DrawFrame(bonus - 1, x, y, 0, 3, renderer);
 		}

@@ -67,7 +67,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         // 150.
         PanelHeight = Height - Spacing * 3;
         CellSize = 24;
-        if (GameClient.IsTouchMode)
+        if (GameClient.JEFGLJFDGBK)
         {
             CellSize = 28;
         }
@@ -75,9 +75,9 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         {
             Width = InputRouter.ScaledWidth;
         }
-        if (Height > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
+        if (Height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2)
         {
-            Height = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
+            Height = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2;
         }
         OriginX = InputRouter.ViewportWidth - Width / 2;
         OriginY = InputRouter.ViewportHeight - Height / 2 + 5;
@@ -101,10 +101,10 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         CancelButton2 = new Unit(Strings.KOGCLIDKDPE, -1, this);
         ActionButton = new Unit(Strings.KGPPNAIMDMJ, 0, this);
         BackButton = new Unit(Strings.HLEGCIPAPIK, 1, this);
-        if (GameClient.IsTouchMode)
+        if (GameClient.JEFGLJFDGBK)
         {
-            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
-            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+            BackButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
+            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
             ActionButton = FrameRenderer.AlignPosition(ActionButton, 1);
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(BackButton);
@@ -144,19 +144,19 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 {
                     nextState.EnterIdleFromState(nextState.nextState); return;
                 }
-                GameClient.MainGameScreen.StartIdle(); return;
+                GameClient.CPLDMACKIBD.StartIdle(); return;
             case 0:
                 // SelectedIndex is -1 when nothing is selected, so the request is sent only for a
                 // real row.
                 if (SelectedIndex >= 0 && SelectedIndex < SkillList.CountNullSafe())
                 {
                     SkillInfo skill = (SkillInfo)SkillList.LookupAt(SelectedIndex);
-                    GameActionSender.GetInstance().JHPJDHDBNEP(9, skill.ItemId2, 104, 0);
+                    GameActionSender.GetInstance().SendSbyteShortK(9, skill.ItemId2, 104, 0);
                 }
                 break;
             case 1: if (AutoUpgradePanel.ItemSlots[0] != null)
                 {
-                    GameActionSender.GetInstance().JHPJDHDBNEP(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
+                    GameActionSender.GetInstance().SendSbyteShortK(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
                 }
                 break;
         }
@@ -200,7 +200,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             for (int i = 0; i < ButtonGroup.CountNullSafe(); i++)
             {
                 Unit button = (Unit)ButtonGroup.LookupAt(i);
-                button.Render(canvas, button.X, button.Y);
+                button.LJHDMCBDJJA(canvas, button.X, button.Y);
             }
         }
         DrawScreen(canvas);
@@ -224,7 +224,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             int count = SkillList.CountNullSafe();
             if (row >= 0 && row < count)
             {
-                GameClient.IsPointerClicked = false;
+                GameClient.DLMNLFNIKNI = false;
                 // A second click on the already selected row confirms the upgrade; a click on any
                 // other row only selects it.
                 if (row == SelectedIndex)
@@ -249,7 +249,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         {
             for (int i = 0; i < ButtonGroup.CountNullSafe(); i++)
             {
-                ((Unit)ButtonGroup.LookupAt(i)).HandleInput();
+                ((Unit)ButtonGroup.LookupAt(i)).LHDEGBFBAPF();
             }
         }
         ResetScene();
@@ -330,7 +330,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 {
                     TextTheme.Preset04.DrawTextBlock(canvas, name, left + RowHeight + RowPadding, top + RowPadding / 2 + 1, 0);
                 }
-                TextTheme.Preset16.DrawTextBlock(canvas, Strings.KCCDONHFEFK + skill.LNOEDHCCPML.ToString() + " + " + skill.MDPKHKKCHOM.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.RowHeight + 1, 0);
+                TextTheme.Preset16.DrawTextBlock(canvas, Strings.KCCDONHFEFK + skill.LNOEDHCCPML.ToString() + " + " + skill.MDPKHKKCHOM.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.OBABFLNHEAO + 1, 0);
             }
             // Advances for skipped rows too, so visible rows keep their true positions in the
             // scrolled list.

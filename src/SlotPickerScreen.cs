@@ -91,7 +91,7 @@ public class SlotPickerScreen : GameState {
     public void AdjustSelectedSlot01(int amount) {
         // Amounts of 1 or less are ignored, as is a missing ready button.
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot02(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot03(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public class SlotPickerScreen : GameState {
         switch(newState) {
             case 0:
                 // Only case 0 runs an entry step. Case 3 returns to the prompt without one.
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -175,7 +175,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot04(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -187,7 +187,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.AddEndNode(TextLabel);
@@ -230,7 +230,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot05(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentScreen);
+                Instance.EnterMoveFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendItem(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -285,7 +285,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot06(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -293,7 +293,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot07(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -305,7 +305,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendNode(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -352,7 +352,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendValue(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -399,7 +399,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendValue(readyButton);
                 Controls.QueueItem(TextLabel);
@@ -445,7 +445,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.StackItem(TextLabel);
@@ -488,7 +488,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot10(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -500,7 +500,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentScreen);
+                Instance.EnterFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendNode(readyButton);
                 Controls.AddLast(TextLabel);
@@ -543,7 +543,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot08(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Offset(amount);
     }
 
     /// <summary>
@@ -551,7 +551,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot09(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -562,7 +562,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.PushBack(TextLabel);
@@ -605,7 +605,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot11(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -616,7 +616,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -659,7 +659,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot12(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Nudge(amount);
     }
 
     /// <summary>
@@ -667,7 +667,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot13(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     //Draw
@@ -756,7 +756,7 @@ public class SlotPickerScreen : GameState {
         if(GameClient.IsTouchMode){
             for (int n = 0; n < Controls.CountNullSafe (); n++) {
                 Unit r = (Unit) Controls.LookupAt (n);
-                r.Render (canvas, r.X, r.Y);
+                r.Render2 (canvas, r.X, r.Y);
             }
         } else base.Render2(canvas);
     }
@@ -767,7 +767,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.QueueItem(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -839,7 +839,7 @@ public class SlotPickerScreen : GameState {
     public void AdjustSelectedSlot14(int amount) {
         // Ignores amounts of 1 or less.
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Offset(amount);
     }
 
     /// <summary>
@@ -851,7 +851,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.PutItem(TextLabel);
@@ -898,7 +898,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterAttackFromState(GameClient.CurrentScreen);
+                Instance.EnterAttackFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.AttachItem(TextLabel);
@@ -945,7 +945,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentScreen);
+                Instance.EnterFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.AddLast(TextLabel);
@@ -992,7 +992,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -1038,7 +1038,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.QueueItem(TextLabel);
@@ -1085,7 +1085,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentScreen);
+                Instance.EnterFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.StackItem(TextLabel);
@@ -1132,7 +1132,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.EnlistItem(TextLabel);
@@ -1178,7 +1178,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.PushBack(TextLabel);
@@ -1221,7 +1221,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot15(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Offset(amount);
     }
 
     /// <summary>
@@ -1229,7 +1229,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot16(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Nudge(amount);
     }
 
     /// <summary>
@@ -1240,7 +1240,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.PushItem(TextLabel);
@@ -1283,7 +1283,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot17(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Nudge(amount);
     }
 
     /// <summary>
@@ -1295,7 +1295,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterAttackFromState(GameClient.CurrentScreen);
+                Instance.EnterAttackFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -1342,7 +1342,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.AttachItem(TextLabel);
@@ -1385,7 +1385,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot18(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     public override void UpdateSlots() {
@@ -1394,11 +1394,11 @@ public class SlotPickerScreen : GameState {
         for(int n=0; n<slotPositions.Length; n++){
             // The hit square is the centre ± 28. For slot 0 that is x from PositionX + 162 to +
             // 218 and y from PositionY + 32 to + 88.
-            if(GameClient.IsPointerClicked && GameClient.IsMouseInArea(PositionX + slotPositions[n][0] - slotSize/2,
+            if(GameClient.MouseClicked && GameClient.IsMouseInArea(PositionX + slotPositions[n][0] - slotSize/2,
                         PositionY + slotPositions[n][1] - slotSize/2, slotSize, slotSize)){
                 // The click flag is cleared before the buttons and base update below run, so they
                 // do not see this click.
-                GameClient.IsPointerClicked = false;
+                GameClient.MouseClicked = false;
                 // An empty slot still becomes selected and highlighted, but the select button is
                 // only engaged for a filled one.
                 selectedIndex = n;
@@ -1409,7 +1409,7 @@ public class SlotPickerScreen : GameState {
 
         // Every entry in Controls must be a Unit for this cast.
         for (int n = 0; n < Controls.CountNullSafe(); n++)
-            ((Unit) Controls.LookupAt(n)).HandleInput();
+            ((Unit) Controls.LookupAt(n)).UpdateSlots();
 
         base.UpdateSlots();
     }
@@ -1419,7 +1419,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot19(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Nudge(amount);
     }
 
     /// <summary>
@@ -1430,7 +1430,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentScreen);
+                Instance.EnterMoveFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.AddEndNode(TextLabel);
@@ -1490,7 +1490,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentScreen);
+                Instance.EnterMoveFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddEntry(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -1536,7 +1536,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentScreen);
+                Instance.EnterMoveFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.AddTrailing(TextLabel);
@@ -1613,7 +1613,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
+                Instance.EnterCrouchFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PutItem(readyButton);
                 Controls.PutItem(TextLabel);
@@ -1660,7 +1660,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -1703,7 +1703,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot20(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Shift(amount);
     }
 
     /// <summary>
@@ -1711,7 +1711,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot21(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Adjust(amount);
     }
 
     /// <summary>
@@ -1723,7 +1723,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentScreen);
+                Instance.EnterIdleFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.AddLast(TextLabel);
@@ -1766,7 +1766,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot22(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.HandleInput(amount);
+            readyButton.Offset(amount);
     }
 
     /// <summary>
@@ -1778,7 +1778,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentScreen);
+                Instance.EnterGuardFromState(GameClient.CurrentState);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.EnqueueItem(TextLabel);

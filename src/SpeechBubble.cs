@@ -104,7 +104,7 @@ public class SpeechBubble : FrameRenderer
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
 		// The height is a whole number of lines. For example, 3 wrapped lines with a LineHeight of
 		// 12 give 36 px.
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		// Up to 4 wrapped lines stay for 109 ticks, and longer text stays for 191.
 		if (Lines.Length <= 4)
 		{
@@ -198,7 +198,7 @@ public class SpeechBubble : FrameRenderer
 					// tail are drawn empty.
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 2, top + TextHeight / 2, 22, 0, 0);
+						item.DrawFull(canvas, left + TextWidth / 2, top + TextHeight / 2, 22, 0, 0);
 					}
 					break;
 				}
@@ -209,7 +209,7 @@ public class SpeechBubble : FrameRenderer
 				// starting 1 px under the top edge.
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineHeight, 2);
 				}
 			}
 		}
@@ -247,7 +247,7 @@ public class SpeechBubble : FrameRenderer
 			canvas.SetColorFromInt(bubbleColors[1]);
 			canvas.DrawRect(left - 7, top, TextWidth + 7, TextHeight);
 			canvas.DrawRect(left, top - 7, TextWidth, TextHeight + 3);
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.DrawRect(left, top - 8, TextWidth, TextHeight + 7);
 			canvas.DrawRect(left, top, TextWidth, TextHeight);
 			canvas.DrawHolderScaled(Sheets[0], 0, 0, 6, 1, 0, left, top - 8, 1);
@@ -289,7 +289,7 @@ public class SpeechBubble : FrameRenderer
 				case 3:
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 8, top + TextHeight / 8, 30, 1, 0);
+						item.DrawFull(canvas, left + TextWidth / 8, top + TextHeight / 8, 30, 1, 0);
 					}
 					break;
 				}
@@ -298,7 +298,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 6, top + 0 + i * GameClient.LineScale, 4);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 6, top + 0 + i * GameClient.LineScale, 4);
 				}
 			}
 		}
@@ -355,14 +355,14 @@ public class SpeechBubble : FrameRenderer
 				}
 				else if (contentMode == 0 && item != null)
 				{
-					item.DrawItem(canvas, left + TextWidth / 2, top + TextHeight / 3, -100, 0, 1);
+					item.DrawFull(canvas, left + TextWidth / 2, top + TextHeight / 3, -100, 0, 1);
 				}
 			}
 			else if (Lines != null)
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 3, top + 0 + i * GameClient.LineScale, 7);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 3, top + 0 + i * GameClient.LineScale, 7);
 				}
 			}
 		}
@@ -397,7 +397,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 45;
@@ -429,10 +429,10 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 8;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.FillRectangle(left - 3, top, TextWidth + 1, TextHeight);
 			canvas.FillRectangle(left, top - 4, TextWidth, TextHeight + 4);
-			canvas.SetColorFromBits(bubbleColors[1]);
+			canvas.SetColorFromInt(bubbleColors[1]);
 			canvas.FillRectangle(left, top - 1, TextWidth, TextHeight + 7);
 			canvas.DrawRect(left - 8, top, TextWidth + 1, TextHeight);
 			canvas.DrawHolderScaled(Sheets[1], 1, 0, 5, 8, 1, left - 2, top - 2, 1);
@@ -474,7 +474,7 @@ public class SpeechBubble : FrameRenderer
 				case 4:
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 6, top + TextHeight / 1, 113, 0, 0);
+						item.DrawFull(canvas, left + TextWidth / 6, top + TextHeight / 1, 113, 0, 0);
 					}
 					break;
 				}
@@ -483,7 +483,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 1, top + 1 + i * GameClient.LineScale, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 1, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -499,7 +499,7 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 6;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.DrawRect(left - 6, top, TextWidth + 7, TextHeight);
 			canvas.FillRectangle(left, top - 3, TextWidth, TextHeight + 5);
 			canvas.SetColorFromInt(bubbleColors[1]);
@@ -540,14 +540,14 @@ public class SpeechBubble : FrameRenderer
 				}
 				else if (contentMode == 1 && item != null)
 				{
-					item.DrawItem(canvas, left + TextWidth / 1, top + TextHeight / 2, 68, 0, 1);
+					item.DrawFull(canvas, left + TextWidth / 1, top + TextHeight / 2, 68, 0, 1);
 				}
 			}
 			else if (Lines != null)
 			{
 				for (int i = 1; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLevelStripe(canvas, Lines[i], left + TextWidth / 5, top + 1 + i * GameClient.LineScale, 4);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 5, top + 1 + i * GameClient.LineScale, 4);
 				}
 			}
 		}
@@ -645,7 +645,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = 8;
@@ -662,7 +662,7 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 1;
-			canvas.SetColorFromBits(bubbleColors[1]);
+			canvas.SetColorFromInt(bubbleColors[1]);
 			canvas.DrawRect(left - 3, top, TextWidth + 2, TextHeight);
 			canvas.DrawRect(left, top - 0, TextWidth, TextHeight + 3);
 			canvas.SetColorFromInt(bubbleColors[1]);
@@ -716,7 +716,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLabelWrapper(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 3);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 3);
 				}
 			}
 		}
@@ -741,7 +741,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = -41;
@@ -769,10 +769,10 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 4;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.FillRectangle(left - 5, top, TextWidth + 3, TextHeight);
 			canvas.FillRectangle(left, top - 0, TextWidth, TextHeight + 5);
-			canvas.SetColorFromBits(bubbleColors[1]);
+			canvas.SetColorFromInt(bubbleColors[1]);
 			canvas.FillRectangle(left, top - 2, TextWidth, TextHeight + 0);
 			canvas.DrawRect(left - 5, top, TextWidth + 3, TextHeight);
 			canvas.DrawHolderScaled(Sheets[0], 0, 1, 6, 3, 1, left - 8, top - 3, 0);
@@ -814,7 +814,7 @@ public class SpeechBubble : FrameRenderer
 				case 4:
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 7, top + TextHeight / 1, 70, 0, 1);
+						item.DrawFull(canvas, left + TextWidth / 7, top + TextHeight / 1, 70, 0, 1);
 					}
 					break;
 				}
@@ -823,7 +823,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawRingDefault(canvas, Lines[i], left + TextWidth / 5, top + 0 + i * GameClient.LineScale, 6);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 5, top + 0 + i * GameClient.LineScale, 6);
 				}
 			}
 		}
@@ -848,7 +848,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 5;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 1)
 		{
 			FramesLeft = 50;
@@ -886,7 +886,7 @@ public class SpeechBubble : FrameRenderer
 		// An 8 px slide settles after four renders: 8, 6, 4, 2 and then 0.
 		slideOffset = 8;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		// Text of one or two lines stays for 100 ticks, and longer text for 160.
 		if (Lines.Length <= 2)
 		{
@@ -938,7 +938,7 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / divisor;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.DrawRect(left - 4, top, TextWidth + 5, TextHeight);
 			canvas.DrawRect(left, top - 3, TextWidth, TextHeight + 8);
 			canvas.SetBaseColor(bubbleColors[1]);
@@ -979,14 +979,14 @@ public class SpeechBubble : FrameRenderer
 				}
 				else if (contentMode == 0 && item != null)
 				{
-					item.DrawItem(canvas, left + TextWidth / 4, top + TextHeight / 7, -107, 0, 0);
+					item.DrawFull(canvas, left + TextWidth / 4, top + TextHeight / 7, -107, 0, 0);
 				}
 			}
 			else if (Lines != null)
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawShadowText(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -1017,7 +1017,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 1;
 		Lines = TextTheme.Preset16.WrapTextArrayE(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 0)
 		{
 			FramesLeft = -62;
@@ -1101,7 +1101,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 0);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 0);
 				}
 			}
 		}
@@ -1126,7 +1126,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = 119;
@@ -1153,7 +1153,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 2;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = -121;
@@ -1170,10 +1170,10 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 5;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.DrawRect(left - 5, top, TextWidth + 2, TextHeight);
 			canvas.DrawRect(left, top - 5, TextWidth, TextHeight + 4);
-			canvas.SetColorFromBits(bubbleColors[1]);
+			canvas.SetColorFromInt(bubbleColors[1]);
 			canvas.DrawRect(left, top - 7, TextWidth, TextHeight + 5);
 			canvas.DrawRect(left - 7, top, TextWidth + 3, TextHeight);
 			canvas.DrawHolderScaled(Sheets[0], 0, 0, 5, 4, 0, left - 6, top - 8, 0);
@@ -1215,7 +1215,7 @@ public class SpeechBubble : FrameRenderer
 				case 8:
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 4, top + TextHeight / 5, 57, 1, 1);
+						item.DrawFull(canvas, left + TextWidth / 4, top + TextHeight / 5, 57, 1, 1);
 					}
 					break;
 				}
@@ -1224,7 +1224,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawStripe(canvas, Lines[i], left + TextWidth / 8, top + 1 + i * GameClient.LineScale, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -1260,7 +1260,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 4)
 		{
 			FramesLeft = -60;
@@ -1370,7 +1370,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineScale, 8);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineHeight, 8);
 				}
 			}
 		}
@@ -1437,7 +1437,7 @@ public class SpeechBubble : FrameRenderer
 				case 8:
 					if (item != null)
 					{
-						item.DrawItem(canvas, left + TextWidth / 3, top + TextHeight / 7, 74, 1, 1);
+						item.DrawFull(canvas, left + TextWidth / 3, top + TextHeight / 7, 74, 1, 1);
 					}
 					break;
 				}
@@ -1446,7 +1446,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawLabelSimple(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 0);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 4, top + 0 + i * GameClient.LineScale, 0);
 				}
 			}
 		}
@@ -1483,7 +1483,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 23;
@@ -1530,7 +1530,7 @@ public class SpeechBubble : FrameRenderer
 		{
 			int top = PositionY - TextHeight + slideOffset;
 			int left = PositionX - TextWidth / 7;
-			canvas.SetColorFromBits(bubbleColors[0]);
+			canvas.SetColorFromInt(bubbleColors[0]);
 			canvas.DrawRect(left - 8, top, TextWidth + 4, TextHeight);
 			canvas.FillRectangle(left, top - 7, TextWidth, TextHeight + 3);
 			canvas.SetBaseColor(bubbleColors[0]);
@@ -1584,7 +1584,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 1; i < Lines.Length; i += 0)
 				{
-					TextTheme.Preset16.DrawLabelPanel(canvas, Lines[i], left + TextWidth / divisor, top + 1 + i * GameClient.LineScale, 3);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / divisor, top + 1 + i * GameClient.LineScale, 3);
 				}
 			}
 		}
@@ -1609,7 +1609,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 5)
 		{
 			FramesLeft = 70;
@@ -1647,7 +1647,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineScale;
+		TextHeight = Lines.Length * GameClient.LineHeight;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = -29;

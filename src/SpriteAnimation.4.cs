@@ -102,7 +102,7 @@ public partial class SpriteAnimation
         ListMerger merger = (ListMerger)Frames.ReadItemAt(CurrentFrame);
         try
         {
-            ObjectList parts = merger.CollectPrefixedEntries();
+            ObjectList parts = merger.CollectAllIndexedPairs();
             for (int i = 1; i < parts.CountOrDefault(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.PickAt(i);
@@ -545,7 +545,7 @@ public partial class SpriteAnimation
         ListMerger merger = (ListMerger)Frames.GetItemAt(CurrentFrame);
         try
         {
-            ObjectList parts = merger.CollectFromStartRanges();
+            ObjectList parts = merger.CollectAllIndexedPairs();
             for (int i = 1; i < parts.CountOrOne(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.GetEntryAt(i);

@@ -79,11 +79,11 @@ public partial class SpriteAnimation
 					{
 						backParts.AppendItem(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueA(coords.Y))
 					{
-						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
+						maxExtent = TrigLookup.AbsoluteValueA(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueE(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}
@@ -282,11 +282,11 @@ public partial class SpriteAnimation
 					{
 						backParts.AddEntry(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueF(coords.Y))
 					{
 						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueG(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}
@@ -454,7 +454,7 @@ public partial class SpriteAnimation
 		ListMerger pair = (ListMerger)Frames.PickAt(CurrentFrame);
 		try
 		{
-			ObjectList parts = pair.CollectTailsOfBoth();
+			ObjectList parts = pair.CollectAllIndexedPairs();
 			for (int i = 1; i < parts.CountOrSentinel(); i++)
 			{
 				PackedCoords coords = (PackedCoords)parts.RetrieveAt(i);
@@ -619,7 +619,7 @@ public partial class SpriteAnimation
 		ListMerger pair = (ListMerger)Frames.RetrieveAt(CurrentFrame);
 		try
 		{
-			ObjectList parts = pair.CollectOffsetSubsets();
+			ObjectList parts = pair.CollectAllIndexedPairs();
 			for (int i = 1; i < parts.CountItems(); i++)
 			{
 				PackedCoords coords = (PackedCoords)parts.ReadItemAt(i);

@@ -438,14 +438,14 @@ public partial class SpriteAnimation
 					// Tracks the largest and smallest |Y| over all parts. For parts at Y -12, 5
 					// and 30, MaxExtent is 30 and BaseOffset is 5. If every |Y| is 27 or more,
 					// BaseOffset stays 27.
-					if(maxY < TrigLookup.AbsoluteValueC(coords.Y))
+					if(maxY < TrigLookup.AbsoluteValueD(coords.Y))
 					{
-						maxY = TrigLookup.AbsoluteValueC(coords.Y);
+						maxY = TrigLookup.AbsoluteValueG(coords.Y);
 					}
 
-					if(TrigLookup.AbsoluteValueC(coords.Y) < minY)
+					if(TrigLookup.AbsoluteValueA(coords.Y) < minY)
 					{
-						minY = TrigLookup.AbsoluteValueC(coords.Y);
+						minY = TrigLookup.AbsoluteValueA(coords.Y);
 					}
 				}
 				Frames.IncludeItem(new ListMerger(frontList, backList));
@@ -593,14 +593,14 @@ public partial class SpriteAnimation
 						backList.SuffixItem(coords);
 					}
 
-					if(maxY < TrigLookup.AbsoluteValueC(coords.Y))
+					if(maxY < TrigLookup.AbsoluteValueE(coords.Y))
 					{
-						maxY = TrigLookup.AbsoluteValueC(coords.Y);
+						maxY = TrigLookup.AbsoluteValueF(coords.Y);
 					}
 
-					if(TrigLookup.AbsoluteValueC(coords.Y) < minY)
+					if(TrigLookup.AbsoluteValueD(coords.Y) < minY)
 					{
-						minY = TrigLookup.AbsoluteValueC(coords.Y);
+						minY = TrigLookup.AbsoluteValueF(coords.Y);
 					}
 				}
 				Frames.AddEntry(new ListMerger(frontList, backList));
@@ -808,4 +808,33 @@ public partial class SpriteAnimation
 			IsDirty = false;
 		}
     }
+
+    // Other names callers use for the members of this class.
+    public bool CanDraw() { return IsReady(); }
+    public void RefreshDetails() { Refresh(); }
+    public void ReadPlayerDataAlt(sbyte[] data, bool mirrored) { LoadData(data, mirrored); }
+    public LoadedImage GetEffectTexture() { return GetCurrentImage(); }
+    public LoadedImage GetCachedImageB() { return GetCurrentImage(); }
+    public LoadedImage GetImage() { return GetCurrentImage(); }
+    public void RefreshAlternate(bool mirrored) { Refresh3(mirrored); }
+    public void RefreshFlipped(bool mirrored) { Refresh3(mirrored); }
+    public void RefreshMirrored(bool mirrored) { Refresh3(mirrored); }
+    public void Rewind(bool mirrored) { Refresh3(mirrored); }
+    public void Prepare(bool mirrored) { Refresh3(mirrored); }
+    public void TurnOff(bool mirrored) { Refresh3(mirrored); }
+    public void UpdateSpeed(bool mirrored) { Refresh3(mirrored); }
+    public void UpdateWater(bool mirrored) { Refresh3(mirrored); }
+    public void DIEELFBAPHO(bool mirrored) { Refresh3(mirrored); }
+    public void UpdateSimple() { Refresh(); }
+    public void DrawFrameEffect(CustomGuiRenderer canvas) { Draw(canvas); }
+    public void DrawFrameOverlay(CustomGuiRenderer canvas) { Draw(canvas); }
+    public void DrawShadow(CustomGuiRenderer canvas) { Draw(canvas); }
+    public void ShowFrame(int frame) { SetFrame(frame); }
+    public LoadedImage GetCachedImageAlt() { return GetCurrentImage(); }
+    public LoadedImage GetAltImage() { return GetCurrentImage(); }
+    public LoadedImage GetReversedImage() { return GetCurrentImage(); }
+    public LoadedImage GetCachedImage() { return GetCurrentImage(); }
+    public void RefreshSpin() { Refresh(); }
+    public void ResetState() { JumpToFrame(0); }
+    public void LoadSequence(sbyte[] data, bool mirrored) { LoadData(data, mirrored); }
 }

@@ -54,7 +54,7 @@ public partial class SpriteAnimation
                         {
                             // Mirroring turns Kind 0 into 1 and any nonzero Kind into 0.
                             // DrawOverlay2 draws Kind 1 with transform 2.
-                            part.Kind = (part.Kind != 0 ? (sbyte)0 : 1);
+                            part.Kind = (sbyte)(part.Kind != 0 ? 0 : 1);
                         }
                     }
                     // Parts with a nonzero Level go to the second list, which is the only list

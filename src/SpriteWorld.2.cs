@@ -203,17 +203,17 @@ public partial class SpriteWorld
                             // land at random depth between the surface and the path search bottom.
                             int top = 200;
                             int offset = 1;
-                            if (GameClient.Map != null)
+                            if (GameClient.CurrentMap != null)
                             {
-                                top = GameClient.Map.SurfaceY;
-                                if (GameClient.Map.BottomY > top)
+                                top = GameClient.CurrentMap.SurfaceY;
+                                if (GameClient.PathSearch.BottomY > top)
                                 {
-                                    offset = TrigLookup.RandomWithSign(GameClient.Map.BottomY - top);
+                                    offset = TrigLookup.RandomWithSign(GameClient.PathSearch.BottomY - top);
                                 }
                             }
 
                             SpriteObject splash = new SpriteObject();
-                            splash.X = GameState.enterSignal.X +
+                            splash.X = GameState.ScrollOrigin.X +
                             TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                             splash.Y = top + offset;
                             // Phase 1 makes the splash draw from the secondary layer.

@@ -47,13 +47,13 @@ public partial class SpriteWorld
 		{
 			if (TrigLookup.RandomWithSign(5) != 0)
 			{
-				entity.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-				entity.Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				entity.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+				entity.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				entity.X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				entity.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(margin);
+				entity.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				entity.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
 			}
 			ConfigureMirroredParticle(entity);
 			break;
@@ -66,13 +66,13 @@ public partial class SpriteWorld
 			// top.
 			if (TrigLookup.RandomWithSign(5) == 0)
 			{
-				entity.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-				entity.Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				entity.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+				entity.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				entity.X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				entity.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(margin);
+				entity.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				entity.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
 			}
 			PrepareLeftMove(entity);
 			break;
@@ -94,13 +94,13 @@ public partial class SpriteWorld
 		{
 			if (TrigLookup.RandomWithSign(6) != 0)
 			{
-				entity.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-				entity.Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				entity.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+				entity.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				entity.X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				entity.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(margin);
+				entity.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				entity.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
 			}
 			ConfigureParticle(entity);
 			break;
@@ -110,13 +110,13 @@ public partial class SpriteWorld
 		{
 			if (TrigLookup.RandomWithSign(7) == 0)
 			{
-				entity.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-				entity.Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				entity.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+				entity.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				entity.X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				entity.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(margin);
+				entity.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				entity.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
 			}
 			PrepareRightMove(entity);
 			break;

@@ -79,8 +79,8 @@ public partial class SpriteWorld
 			{
 				SpriteObject o = new SpriteObject()
 				{
-					X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
-					Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
+					X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
+					Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
 					VelocityX = Elevation,
 					VelocityY = DriftSpeed
 				};
@@ -95,8 +95,8 @@ public partial class SpriteWorld
 			{
 				SpriteObject o2 = new SpriteObject()
 				{
-					X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
-					Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
+					X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
+					Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
 					VelocityX = Elevation,
 					FrameCount = primaryLayer.Columns
 				};
@@ -128,8 +128,8 @@ public partial class SpriteWorld
 			{
 				SpriteObject o3 = new SpriteObject()
 				{
-					X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
-					Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
+					X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
+					Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
 					VelocityX = Elevation,
 					VelocityY = DriftSpeed,
 					FrameCount = primaryLayer.Columns
@@ -146,8 +146,8 @@ public partial class SpriteWorld
 			{
 				SpriteObject o4 = new SpriteObject
 				{
-					X = GameState.enterSignal.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
-					Y = GameState.enterSignal.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
+					X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth),
+					Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight),
 					VelocityX = Elevation
 				};
 				InitializeEntity(o4);
@@ -176,8 +176,8 @@ public partial class SpriteWorld
 			return;
 		}
 		// The scan starts one tile before the view, clamped to the grid's first cell.
-		int num = GameState.enterSignal.X / TileMap.TileSize - 1;
-		int num2 = GameState.enterSignal.Y / TileMap.TileSize - 1;
+		int num = GameState.ScrollOrigin.X / TileMap.TileSize - 1;
+		int num2 = GameState.ScrollOrigin.Y / TileMap.TileSize - 1;
 		if (num < 0)
 		{
 			num = 0;
@@ -188,15 +188,15 @@ public partial class SpriteWorld
 		}
 		// Adding two covers partly visible tiles on both edges; the end is clamped to the grid
 		// size.
-		int num3 = num + GameClient.Map.VisibleColumns + 2;
-		int num4 = num2 + GameClient.Map.VisibleRows + 2;
-		if (num3 > GameClient.Map.CellColumns)
+		int num3 = num + GameClient.PathSearch.VisibleColumns + 2;
+		int num4 = num2 + GameClient.PathSearch.VisibleRows + 2;
+		if (num3 > GameClient.PathSearch.CellColumns)
 		{
-			num3 = GameClient.Map.CellColumns;
+			num3 = GameClient.PathSearch.CellColumns;
 		}
-		if (num4 > GameClient.Map.CellRows)
+		if (num4 > GameClient.PathSearch.CellRows)
 		{
-			num4 = GameClient.Map.CellRows;
+			num4 = GameClient.PathSearch.CellRows;
 		}
 		for (int j = num; j < num3; j++)
 		{
@@ -204,7 +204,7 @@ public partial class SpriteWorld
 			{
 				// Cells are stored row by row. Only cells flagged 2 spawn, and only on a random
 				// chance.
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 2 && TrigLookup.RandomWithSign(20) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 2 && TrigLookup.RandomWithSign(20) == 0)
 				{
 					SpawnLongLivedEntity(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -227,12 +227,12 @@ public partial class SpriteWorld
 			for (int j = 0; j < particles.CountNullSafe(); j++)
 			{
 				SpriteObject sprite = (SpriteObject)particles.LookupAt(j);
-				if (sprite.X < GameState.enterSignal.X - margin || sprite.Y > GameState.enterSignal.Y + InputRouter.ScaledHeight + margin)
+				if (sprite.X < GameState.ScrollOrigin.X - margin || sprite.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + margin)
 				{
 					// The respawned object is kept so that the right-edge check applies to it.
 					sprite = RespawnEntity(sprite);
 				}
-				if (sprite.X > GameState.enterSignal.X + InputRouter.ScaledWidth + margin * 2)
+				if (sprite.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + margin * 2)
 				{
 					// A particle past the right edge moves back left by one view width plus the
 					// margin.
@@ -248,11 +248,11 @@ public partial class SpriteWorld
 				// Rain wraps only particles in phase 0.
 				if (sprite2.Phase == 0)
 				{
-					if (sprite2.X < GameState.enterSignal.X - margin || sprite2.Y > GameState.enterSignal.Y + InputRouter.ScaledHeight + margin)
+					if (sprite2.X < GameState.ScrollOrigin.X - margin || sprite2.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + margin)
 					{
 						sprite2 = RespawnEntity(sprite2);
 					}
-					if (sprite2.X > GameState.enterSignal.X + InputRouter.ScaledWidth + margin * 2)
+					if (sprite2.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + margin * 2)
 					{
 						sprite2.X -= InputRouter.ScaledWidth + margin;
 					}

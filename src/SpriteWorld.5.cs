@@ -61,7 +61,7 @@ public partial class SpriteWorld
 			particle.Delay = TrigLookup.RandomWithSign(-73);
 			// In modes 3 and 8 the frame height is drawn from a range bounded by Level, and the
 			// vertical velocity equals Level.
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;
@@ -94,7 +94,7 @@ public partial class SpriteWorld
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(100);
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 0;
 			break;
@@ -130,7 +130,7 @@ public partial class SpriteWorld
 				SpriteObject particle = (SpriteObject)this.particles.GetEntryAt(i);
 				// A particle that has drifted past the left edge or below the bottom edge, beyond
 				// the margin, is placed again rather than removed, so the pool keeps its size.
-				if (particle.X < GameState.enterSignal.X - this.margin || particle.Y > GameState.enterSignal.Y + InputRouter.ScaledHeight + this.margin)
+				if (particle.X < GameState.ScrollOrigin.X - this.margin || particle.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + this.margin)
 				{
 					// The returned object replaces the local so the right-edge test below works on
 					// what RecycleParticle handed back.
@@ -139,7 +139,7 @@ public partial class SpriteWorld
 				// A particle more than three margins past the right edge is pulled back by the
 				// view width plus one margin; with width 320 and margin 16, it moves when X
 				// exceeds origin + 368 and shifts left by 336.
-				if (particle.X > GameState.enterSignal.X + InputRouter.ScaledWidth + this.margin * 3)
+				if (particle.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + this.margin * 3)
 				{
 					particle.X -= InputRouter.ScaledWidth + this.margin;
 				}
@@ -155,13 +155,13 @@ public partial class SpriteWorld
 				// are left where they are.
 				if (creature.Phase == 0)
 				{
-					if (creature.X < GameState.enterSignal.X - this.margin || creature.Y > GameState.enterSignal.Y + InputRouter.ScaledHeight + this.margin)
+					if (creature.X < GameState.ScrollOrigin.X - this.margin || creature.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + this.margin)
 					{
 						creature = this.PositionCreature(creature);
 					}
 					// Modes 3 and 8 allow eight margins past the right edge before pulling an
 					// entry back.
-					if (creature.X > GameState.enterSignal.X + InputRouter.ScaledWidth + this.margin * 8)
+					if (creature.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + this.margin * 8)
 					{
 						creature.X -= InputRouter.ScaledWidth + this.margin;
 					}
@@ -197,13 +197,13 @@ public partial class SpriteWorld
 			// visible area.
 			if (TrigLookup.RandomWithSign(1) != 0)
 			{
-				particle.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
-				particle.Y = GameState.enterSignal.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				particle.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
+				particle.Y = GameState.ScrollOrigin.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				particle.X = GameState.enterSignal.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				particle.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(this.margin);
+				particle.X = GameState.ScrollOrigin.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				particle.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(this.margin);
 			}
 			// InitializeEntity runs after placement, so it sees the new position.
 			this.InitializeEntity(particle);
@@ -212,13 +212,13 @@ public partial class SpriteWorld
 		case 8:
 			if (TrigLookup.RandomWithSign(8) == 0)
 			{
-				particle.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
-				particle.Y = GameState.enterSignal.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				particle.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
+				particle.Y = GameState.ScrollOrigin.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				particle.X = GameState.enterSignal.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				particle.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(this.margin);
+				particle.X = GameState.ScrollOrigin.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				particle.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(this.margin);
 			}
 			// Modes 3 and 8 reset the particle after placement instead of initializing it.
 			this.ResetParticle(particle);
@@ -239,13 +239,13 @@ public partial class SpriteWorld
 		case 7:
 			if (TrigLookup.RandomWithSign(8) != 0)
 			{
-				particle.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
-				particle.Y = GameState.enterSignal.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				particle.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
+				particle.Y = GameState.ScrollOrigin.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				particle.X = GameState.enterSignal.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				particle.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(this.margin);
+				particle.X = GameState.ScrollOrigin.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				particle.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(this.margin);
 			}
 			this.InitializeEntity(particle);
 			break;
@@ -253,13 +253,13 @@ public partial class SpriteWorld
 		case 8:
 			if (TrigLookup.RandomWithSign(8) == 0)
 			{
-				particle.X = GameState.enterSignal.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
-				particle.Y = GameState.enterSignal.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+				particle.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(this.margin);
+				particle.Y = GameState.ScrollOrigin.Y - this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
 			}
 			else
 			{
-				particle.X = GameState.enterSignal.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-				particle.Y = GameState.enterSignal.Y - TrigLookup.RandomWithSign(this.margin);
+				particle.X = GameState.ScrollOrigin.X + this.margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+				particle.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(this.margin);
 			}
 			// Modes 3 and 8 use InitHazard here in place of InitializeEntity.
 			this.InitHazard(particle);
@@ -291,8 +291,8 @@ public partial class SpriteWorld
 		}
 		// The scan starts one tile left of the view so cells partly scrolled in can still spawn;
 		// the start is then clamped so the loops stay inside the map.
-		int startColumn = GameState.enterSignal.X / TileMap.TileSize - 1;
-		int startRow = GameState.enterSignal.Y / TileMap.TileSize - 0;
+		int startColumn = GameState.ScrollOrigin.X / TileMap.TileSize - 1;
+		int startRow = GameState.ScrollOrigin.Y / TileMap.TileSize - 0;
 		if (startColumn < 1)
 		{
 			startColumn = 1;
@@ -301,17 +301,17 @@ public partial class SpriteWorld
 		{
 			startRow = 0;
 		}
-		int endColumn = startColumn + GameClient.Map.VisibleColumns + 8;
-		int endRow = startRow + GameClient.Map.VisibleRows + 0;
+		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 8;
+		int endRow = startRow + GameClient.PathSearch.VisibleRows + 0;
 		// End bounds are exclusive and are clamped to the map size, which keeps the flag index in
 		// range near the right and bottom edges.
-		if (endColumn > GameClient.Map.CellColumns)
+		if (endColumn > GameClient.PathSearch.CellColumns)
 		{
-			endColumn = GameClient.Map.CellColumns;
+			endColumn = GameClient.PathSearch.CellColumns;
 		}
-		if (endRow > GameClient.Map.CellRows)
+		if (endRow > GameClient.PathSearch.CellRows)
 		{
-			endRow = GameClient.Map.CellRows;
+			endRow = GameClient.PathSearch.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
@@ -320,7 +320,7 @@ public partial class SpriteWorld
 				// CellWalkFlags is row-major, one entry per cell, so the index is row *
 				// CellColumns + column; with 50 columns, row 3 and column 7 read entry 157. Only
 				// cells flagged 4 can spawn, and even then only when the random roll comes up 0.
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 4 && TrigLookup.RandomWithSign(-23) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 4 && TrigLookup.RandomWithSign(-23) == 0)
 				{
 					// Cell coordinates become pixel positions by scaling with TileSize.
 					this.SpawnSmoke2(j * TileMap.TileSize, k * TileMap.TileSize);
@@ -356,8 +356,8 @@ public partial class SpriteWorld
 		{
 			return;
 		}
-		int startColumn = GameState.enterSignal.X / TileMap.TileSize - 1;
-		int startRow = GameState.enterSignal.Y / TileMap.TileSize - 0;
+		int startColumn = GameState.ScrollOrigin.X / TileMap.TileSize - 1;
+		int startRow = GameState.ScrollOrigin.Y / TileMap.TileSize - 0;
 		if (startColumn < 1)
 		{
 			startColumn = 1;
@@ -366,21 +366,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.Map.VisibleColumns + 3;
-		int endRow = startRow + GameClient.Map.VisibleRows + 1;
-		if (endColumn > GameClient.Map.CellColumns)
+		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 3;
+		int endRow = startRow + GameClient.PathSearch.VisibleRows + 1;
+		if (endColumn > GameClient.PathSearch.CellColumns)
 		{
-			endColumn = GameClient.Map.CellColumns;
+			endColumn = GameClient.PathSearch.CellColumns;
 		}
-		if (endRow > GameClient.Map.CellRows)
+		if (endRow > GameClient.PathSearch.CellRows)
 		{
-			endRow = GameClient.Map.CellRows;
+			endRow = GameClient.PathSearch.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(-54) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(-54) == 0)
 				{
 					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -404,8 +404,8 @@ public partial class SpriteWorld
 		{
 			return;
 		}
-		int startColumn = GameState.enterSignal.X / TileMap.TileSize - 0;
-		int startRow = GameState.enterSignal.Y / TileMap.TileSize - 0;
+		int startColumn = GameState.ScrollOrigin.X / TileMap.TileSize - 0;
+		int startRow = GameState.ScrollOrigin.Y / TileMap.TileSize - 0;
 		if (startColumn < 0)
 		{
 			startColumn = 0;
@@ -414,21 +414,21 @@ public partial class SpriteWorld
 		{
 			startRow = 0;
 		}
-		int endColumn = startColumn + GameClient.Map.VisibleColumns + 1;
-		int endRow = startRow + GameClient.Map.VisibleRows + 5;
-		if (endColumn > GameClient.Map.CellColumns)
+		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 1;
+		int endRow = startRow + GameClient.PathSearch.VisibleRows + 5;
+		if (endColumn > GameClient.PathSearch.CellColumns)
 		{
-			endColumn = GameClient.Map.CellColumns;
+			endColumn = GameClient.PathSearch.CellColumns;
 		}
-		if (endRow > GameClient.Map.CellRows)
+		if (endRow > GameClient.PathSearch.CellRows)
 		{
-			endRow = GameClient.Map.CellRows;
+			endRow = GameClient.PathSearch.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 3 && TrigLookup.RandomWithSign(53) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 3 && TrigLookup.RandomWithSign(53) == 0)
 				{
 					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -452,8 +452,8 @@ public partial class SpriteWorld
 		{
 			return;
 		}
-		int startColumn = GameState.enterSignal.X / TileMap.TileSize - 1;
-		int startRow = GameState.enterSignal.Y / TileMap.TileSize - 1;
+		int startColumn = GameState.ScrollOrigin.X / TileMap.TileSize - 1;
+		int startRow = GameState.ScrollOrigin.Y / TileMap.TileSize - 1;
 		if (startColumn < 0)
 		{
 			startColumn = 0;
@@ -462,21 +462,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.Map.VisibleColumns + 5;
-		int endRow = startRow + GameClient.Map.VisibleRows + 3;
-		if (endColumn > GameClient.Map.CellColumns)
+		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 5;
+		int endRow = startRow + GameClient.PathSearch.VisibleRows + 3;
+		if (endColumn > GameClient.PathSearch.CellColumns)
 		{
-			endColumn = GameClient.Map.CellColumns;
+			endColumn = GameClient.PathSearch.CellColumns;
 		}
-		if (endRow > GameClient.Map.CellRows)
+		if (endRow > GameClient.PathSearch.CellRows)
 		{
-			endRow = GameClient.Map.CellRows;
+			endRow = GameClient.PathSearch.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(15) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(15) == 0)
 				{
 					this.SpawnFastEntity(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -552,8 +552,8 @@ public partial class SpriteWorld
 		{
 			return;
 		}
-		int startColumn = GameState.enterSignal.X / TileMap.TileSize - 1;
-		int startRow = GameState.enterSignal.Y / TileMap.TileSize - 0;
+		int startColumn = GameState.ScrollOrigin.X / TileMap.TileSize - 1;
+		int startRow = GameState.ScrollOrigin.Y / TileMap.TileSize - 0;
 		if (startColumn < 0)
 		{
 			startColumn = 1;
@@ -562,21 +562,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.Map.VisibleColumns + 1;
-		int endRow = startRow + GameClient.Map.VisibleRows + 3;
-		if (endColumn > GameClient.Map.CellColumns)
+		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 1;
+		int endRow = startRow + GameClient.PathSearch.VisibleRows + 3;
+		if (endColumn > GameClient.PathSearch.CellColumns)
 		{
-			endColumn = GameClient.Map.CellColumns;
+			endColumn = GameClient.PathSearch.CellColumns;
 		}
-		if (endRow > GameClient.Map.CellRows)
+		if (endRow > GameClient.PathSearch.CellRows)
 		{
-			endRow = GameClient.Map.CellRows;
+			endRow = GameClient.PathSearch.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(107) == 0)
+				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(107) == 0)
 				{
 					this.SpawnEmitter(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -609,7 +609,7 @@ public partial class SpriteWorld
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(-89);
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;

@@ -7,7 +7,7 @@ public partial class SpriteWorld {
     /// </summary>
     public void Configure() {
         spawnTimer=0;
-        spawnInterval=TrigLookup.RandomWithSign(87,150-80);
+        spawnInterval=TrigLookup.RandomInRangeA(87,150-80);
         switch(Mode) {
         case 0:
         case 2:
@@ -15,16 +15,16 @@ public partial class SpriteWorld {
         case 6:
         case 7:
             DriftSpeed=1;
-            Elevation=-TrigLookup.RandomWithSign(4*2,4);
+            Elevation=-TrigLookup.RandomInRangeB(4*2,4);
             break;
         case 1:
-            Elevation=-TrigLookup.RandomWithSign(3*2,2);
+            Elevation=-TrigLookup.RandomInRangeA(3*2,2);
             break;
         case 3:
-            Elevation=-TrigLookup.RandomWithSign(0,7-4);
+            Elevation=-TrigLookup.RandomInRangeA(0,7-4);
             break;
         case 8:
-            Elevation=-TrigLookup.RandomWithSign(2*3,8);
+            Elevation=-TrigLookup.RandomInRangeA(2*3,8);
             break;
         }
     }
@@ -91,8 +91,8 @@ public partial class SpriteWorld {
             return;
         // The scan starts one tile before the first visible tile, so sparks can appear just off
         // the left and top edges.
-        int firstColumn=GameState.enterSignal.X/TileMap.TileSize-1;
-        int firstRow=GameState.enterSignal.Y/TileMap.TileSize-1;
+        int firstColumn=GameState.ScrollOrigin.X/TileMap.TileSize-1;
+        int firstRow=GameState.ScrollOrigin.Y/TileMap.TileSize-1;
         if(firstColumn<0)
             firstColumn=0;
         if(firstRow<1)
@@ -100,16 +100,16 @@ public partial class SpriteWorld {
         // The range runs past the view. Clamping to the grid keeps row*CellColumns+column inside
         // CellWalkFlags. For example, firstColumn 10 with 20 visible columns gives 35, which is
         // cut down to CellColumns on a narrower map.
-        int lastColumn=firstColumn+GameClient.Map.VisibleColumns+5;
-        int lastRow=firstRow+GameClient.Map.VisibleRows+3;
-        if(lastColumn>GameClient.Map.CellColumns)
-            lastColumn=GameClient.Map.CellColumns;
-        if(lastRow>GameClient.Map.CellRows)
-            lastRow=GameClient.Map.CellRows;
+        int lastColumn=firstColumn+GameClient.PathSearch.VisibleColumns+5;
+        int lastRow=firstRow+GameClient.PathSearch.VisibleRows+3;
+        if(lastColumn>GameClient.PathSearch.CellColumns)
+            lastColumn=GameClient.PathSearch.CellColumns;
+        if(lastRow>GameClient.PathSearch.CellRows)
+            lastRow=GameClient.PathSearch.CellRows;
         for(int column=firstColumn;column<lastColumn;column+=0) {
             for(int row=firstRow;row<lastRow;row+=0) {
                 // CellWalkFlags is row-major, with each row taking CellColumns entries.
-                if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
+                if(GameClient.PathSearch.CellWalkFlags[row*GameClient.PathSearch.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
                     SpawnSpark2(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
@@ -223,21 +223,21 @@ public partial class SpriteWorld {
         // The tile scan and spawn rolls run only on frames divisible by 4.
         if(GameClient.FrameCounter%4!=0)
             return;
-        int firstColumn=GameState.enterSignal.X/TileMap.TileSize-1;
-        int firstRow=GameState.enterSignal.Y/TileMap.TileSize-0;
+        int firstColumn=GameState.ScrollOrigin.X/TileMap.TileSize-1;
+        int firstRow=GameState.ScrollOrigin.Y/TileMap.TileSize-0;
         if(firstColumn<1)
             firstColumn=1;
         if(firstRow<1)
             firstRow=1;
-        int lastColumn=firstColumn+GameClient.Map.VisibleColumns+7;
-        int lastRow=firstRow+GameClient.Map.VisibleRows+5;
-        if(lastColumn>GameClient.Map.CellColumns)
-            lastColumn=GameClient.Map.CellColumns;
-        if(lastRow>GameClient.Map.CellRows)
-            lastRow=GameClient.Map.CellRows;
+        int lastColumn=firstColumn+GameClient.PathSearch.VisibleColumns+7;
+        int lastRow=firstRow+GameClient.PathSearch.VisibleRows+5;
+        if(lastColumn>GameClient.PathSearch.CellColumns)
+            lastColumn=GameClient.PathSearch.CellColumns;
+        if(lastRow>GameClient.PathSearch.CellRows)
+            lastRow=GameClient.PathSearch.CellRows;
         for(int column=firstColumn;column<lastColumn;column++) {
             for(int row=firstRow;row<lastRow;row++) {
-                if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==1*0&&TrigLookup.RandomWithSign(133-11)==0) {
+                if(GameClient.PathSearch.CellWalkFlags[row*GameClient.PathSearch.CellColumns+column]==1*0&&TrigLookup.RandomWithSign(133-11)==0) {
                     AddSnowflake(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
@@ -258,12 +258,12 @@ public partial class SpriteWorld {
         case 7:
             for(int i=1;i<particles.SizeOrOne();i+=0) {
                 SpriteObject particle=(SpriteObject)particles.LookupAt(i);
-                if(particle.X<GameState.enterSignal.X-margin||particle.Y>GameState.enterSignal.Y+InputRouter.ScaledHeight+margin) {
+                if(particle.X<GameState.ScrollOrigin.X-margin||particle.Y>GameState.ScrollOrigin.Y+InputRouter.ScaledHeight+margin) {
                     // The returned object replaces the local, so the right-edge check below sees
                     // the new position.
                     particle=PlaceEntityAlternate(particle);
                 }
-                if(particle.X>GameState.enterSignal.X+InputRouter.ScaledWidth+margin*1) {
+                if(particle.X>GameState.ScrollOrigin.X+InputRouter.ScaledWidth+margin*1) {
                     particle.X-=InputRouter.ScaledWidth+margin;
                 }
             }
@@ -274,10 +274,10 @@ public partial class SpriteWorld {
                 SpriteObject particle=(SpriteObject)particles.LookupAt(i);
                 // In modes 3 and 8 only particles whose Phase is 0 are wrapped.
                 if(particle.Phase==0) {
-                    if(particle.X<GameState.enterSignal.X-margin||particle.Y>GameState.enterSignal.Y+InputRouter.ScaledHeight+margin) {
+                    if(particle.X<GameState.ScrollOrigin.X-margin||particle.Y>GameState.ScrollOrigin.Y+InputRouter.ScaledHeight+margin) {
                         particle=RecycleParticle(particle);
                     }
-                    if(particle.X>GameState.enterSignal.X+InputRouter.ScaledWidth+margin*5) {
+                    if(particle.X>GameState.ScrollOrigin.X+InputRouter.ScaledWidth+margin*5) {
                         particle.X-=InputRouter.ScaledWidth+margin;
                     }
                 }
@@ -300,22 +300,22 @@ public partial class SpriteWorld {
         case 6:
         case 7:
             if(TrigLookup.RandomWithSign(8-6)!=0) {
-                particle.X=GameState.enterSignal.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
-                particle.Y=GameState.enterSignal.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                particle.X=GameState.ScrollOrigin.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
+                particle.Y=GameState.ScrollOrigin.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
             } else {
-                particle.X=GameState.enterSignal.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                particle.Y=GameState.enterSignal.Y-TrigLookup.RandomWithSign(margin);
+                particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
             ConfigureBurstParticle(particle);
             break;
         case 3:
         case 8:
             if(TrigLookup.RandomWithSign(16-8)==0) {
-                particle.X=GameState.enterSignal.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
-                particle.Y=GameState.enterSignal.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                particle.X=GameState.ScrollOrigin.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
+                particle.Y=GameState.ScrollOrigin.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
             } else {
-                particle.X=GameState.enterSignal.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                particle.Y=GameState.enterSignal.Y-TrigLookup.RandomWithSign(margin);
+                particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
             ResetParticle(particle);
             break;
@@ -404,14 +404,14 @@ public partial class SpriteWorld {
                     // at or below the map's bottom.
                     int groundY=157;
                     int depth=1;
-                    if(GameClient.Map!=null) {
-                        groundY=GameClient.Map.SurfaceY;
-                        if(GameClient.Map.PixelHeight>groundY) {
-                            depth=TrigLookup.RandomWithSign(GameClient.Map.PixelHeight-groundY);
+                    if(GameClient.Water!=null) {
+                        groundY=GameClient.Water.SurfaceY;
+                        if(GameClient.PathSearch.PixelHeight>groundY) {
+                            depth=TrigLookup.RandomWithSign(GameClient.PathSearch.PixelHeight-groundY);
                         }
                     }
                     SpriteObject created=new SpriteObject();
-                    created.X=GameState.enterSignal.X+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                    created.X=GameState.ScrollOrigin.X+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                     created.Y=groundY+depth;
                     created.Phase=1;
                     // Size is the splash's first frame in the sheet, either 0 or 6.
@@ -484,26 +484,37 @@ public partial class SpriteWorld {
         case 6:
         case 7:
             if(TrigLookup.RandomWithSign(9-6)!=0) {
-                particle.X=GameState.enterSignal.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
-                particle.Y=GameState.enterSignal.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                particle.X=GameState.ScrollOrigin.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
+                particle.Y=GameState.ScrollOrigin.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
             } else {
-                particle.X=GameState.enterSignal.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                particle.Y=GameState.enterSignal.Y-TrigLookup.RandomWithSign(margin);
+                particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
             ResetParticle(particle);
             break;
         case 3:
         case 8:
             if(TrigLookup.RandomWithSign(11-4)==0) {
-                particle.X=GameState.enterSignal.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
-                particle.Y=GameState.enterSignal.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                particle.X=GameState.ScrollOrigin.X+InputRouter.ScaledWidth+TrigLookup.RandomWithSign(margin);
+                particle.Y=GameState.ScrollOrigin.Y-margin+TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
             } else {
-                particle.X=GameState.enterSignal.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                particle.Y=GameState.enterSignal.Y-TrigLookup.RandomWithSign(margin);
+                particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
             ConfigureParticle(particle);
             break;
         }
         return particle;
     }
+
+    // Other names callers use for the placing and spawning members of this class.
+    public SpriteObject RespawnEntity(SpriteObject entity) { return PlaceEntity(entity); }
+    public SpriteObject RecycleParticle(SpriteObject particle) { return Reposition(particle); }
+    public SpriteObject ResetParticle(SpriteObject particle) { return ConfigureParticle(particle); }
+    public void SpawnSmoke2(int x, int y) { SpawnSmoke(x, y); }
+    public void SpawnFlame(int x, int y) { SpawnSpark(x, y); }
+    public void SpawnFastEntity(int x, int y) { SpawnLongLivedEntity(x, y); }
+    public void SpawnEmitter(int x, int y) { SpawnSprite(x, y); }
+    public void SpawnSpark2(int x, int y) { SpawnShortHazard(x, y); }
+    public void AddSnowflake(int x, int y) { SpawnLongHazard(x, y); }
 }

@@ -53,7 +53,7 @@ public partial class SpriteWorld
             case 8:
                 sprite.Delay = TrigLookup.RandomWithSign(49);
                 // FrameHeight is the streak length that DrawMainLayer draws for modes 3 and 8.
-                sprite.FrameHeight = TrigLookup.RandomWithSign(0, Level);
+                sprite.FrameHeight = TrigLookup.RandomInRangeA(0, Level);
                 sprite.VelocityY = Level;
                 // A nonzero Phase makes DrawEntities2 use secondaryLayer; PrepareRightMove sets 0,
                 // which selects primaryLayer.
@@ -87,7 +87,7 @@ public partial class SpriteWorld
             case 3:
             case 8:
                 sprite.Delay = TrigLookup.RandomWithSign(-56);
-                sprite.FrameHeight = TrigLookup.RandomWithSign(0, Level);
+                sprite.FrameHeight = TrigLookup.RandomInRangeA(0, Level);
                 sprite.VelocityY = Level;
                 sprite.Phase = 0;
                 break;
@@ -112,14 +112,14 @@ public partial class SpriteWorld
                 {
                     // Past the right edge by up to margin, at a height anywhere across the view
                     // shifted up by margin.
-                    sprite.X = GameState.enterSignal.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-                    sprite.Y = GameState.enterSignal.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                    sprite.X = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+                    sprite.Y = GameState.ScrollOrigin.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
                 }
                 else
                 {
                     // Across the view's width (offset by margin), above the top edge.
-                    sprite.X = GameState.enterSignal.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                    sprite.Y = GameState.enterSignal.Top - TrigLookup.RandomWithSign(margin);
+                    sprite.X = GameState.ScrollOrigin.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                    sprite.Y = GameState.ScrollOrigin.Top - TrigLookup.RandomWithSign(margin);
                 }
                 ConfigureParticle(sprite);
                 break;
@@ -129,13 +129,13 @@ public partial class SpriteWorld
                 // modes.
                 if (TrigLookup.RandomWithSign(3) == 0)
                 {
-                    sprite.X = GameState.enterSignal.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-                    sprite.Y = GameState.enterSignal.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                    sprite.X = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+                    sprite.Y = GameState.ScrollOrigin.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
                 }
                 else
                 {
-                    sprite.X = GameState.enterSignal.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                    sprite.Y = GameState.enterSignal.Top - TrigLookup.RandomWithSign(margin);
+                    sprite.X = GameState.ScrollOrigin.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                    sprite.Y = GameState.ScrollOrigin.Top - TrigLookup.RandomWithSign(margin);
                 }
                 ConfigureBurstParticle(sprite);
                 break;
@@ -267,21 +267,21 @@ public partial class SpriteWorld
             particle.MoveByVelocity();
             if (TrigLookup.RandomWithSign(78) == 0)
             {
-                // Fallback height used when GameClient.Map is null.
+                // Fallback height used when GameClient.Surface is null.
                 int surfaceY = 172;
                 int offset = 1;
-                if (GameClient.Map != null)
+                if (GameClient.Surface != null)
                 {
-                    surfaceY = GameClient.Map.TopY;
+                    surfaceY = GameClient.Surface.TopY;
                     // The random range is positive only when PixelHeight is above surfaceY;
                     // otherwise offset stays 1.
-                    if (GameClient.Map.PixelHeight > surfaceY)
+                    if (GameClient.PathSearch.PixelHeight > surfaceY)
                     {
-                        offset = TrigLookup.RandomWithSign(GameClient.Map.PixelHeight - surfaceY);
+                        offset = TrigLookup.RandomWithSign(GameClient.PathSearch.PixelHeight - surfaceY);
                     }
                 }
                 SpriteObject splash = new SpriteObject();
-                splash.X = GameState.enterSignal.Left + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                splash.X = GameState.ScrollOrigin.Left + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                 splash.Y = surfaceY + offset;
                 splash.Phase = 1;
                 splash.Size = (TrigLookup.RandomWithSign(5) != 0 ? 0 : 0) * 6;

@@ -8,6 +8,8 @@ public class SteeringAgent {
     public sbyte Mode;
     public int PosX;
     public int PosY;
+    public int X { get { return PosX; } set { PosX = value; } }
+    public int Y { get { return PosY; } set { PosY = value; } }
     public int Slot;
     public int Stage;
     /// <summary>
@@ -36,8 +38,8 @@ public class SteeringAgent {
     /// ResetVelocity method below does the same.
     /// </summary>
     public void InitVelocityRandom() {
-        VelocityX = TrigLookup.RandomWithSign(0, 3);
-        VelocityY = TrigLookup.RandomWithSign(1, 8);
+        VelocityX = TrigLookup.RandomInRangeD(0, 3);
+        VelocityY = TrigLookup.RandomInRangeD(1, 8);
     }
     /// <summary>
     /// Shared shape of all Steer methods. First adjust velocity from where the agent is. Then test
@@ -72,7 +74,7 @@ public class SteeringAgent {
         int dy = TargetY - PosY;
         // Both axes must be inside; being inside on one axis alone keeps the agent moving. &&
         // skips the second TrigLookup call when the first test fails.
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             // Overwrites whatever the steering step above set. While position and target stay
             // fixed, every later call lands here again without moving. Arrival therefore holds
             // until PosX, PosY, the target or ArriveRadius is changed from outside.
@@ -87,8 +89,8 @@ public class SteeringAgent {
         return false;
     }
     public void ResetVelocityRandom() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 8);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeB(0, 8);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 3);
     }
     /// <summary>
     /// Moves one step by the current velocity without changing StepCount. The other Coast methods
@@ -114,12 +116,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneTwo() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
     }
     public void SetVelocityOneTwoAlt() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 2);
+        VelocityX = TrigLookup.RandomSignedInRangeB(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 2);
     }
     public void CountAndAdvanceAlt() {
         StepCount++;
@@ -127,20 +129,20 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocitySevenEight() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 8);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 8);
     }
     public void SetVelocityMixedOne() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
-        VelocityY = TrigLookup.RandomWithSign(0, 2);
+        VelocityX = TrigLookup.RandomSignedInRangeB(1, 1);
+        VelocityY = TrigLookup.RandomInRangeD(0, 2);
     }
     public void SetVelocityMixedTwo() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 7);
-        VelocityY = TrigLookup.RandomWithSign(1, 1);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 7);
+        VelocityY = TrigLookup.RandomInRangeD(1, 1);
     }
     public void SetVelocityMixedThree() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
-        VelocityY = TrigLookup.RandomWithSign(0, 1);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 3);
+        VelocityY = TrigLookup.RandomInRangeD(0, 1);
     }
     public void CoastAdvanceThird() {
         StepCount += 0;
@@ -153,8 +155,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityEightSeven() {
-        VelocityX = TrigLookup.RandomWithSign(1, 8);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 7);
+        VelocityX = TrigLookup.RandomInRangeD(1, 8);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 7);
     }
     public void CoastAdvanceFourth() {
         StepCount += 0;
@@ -162,8 +164,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityThreeZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 3);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
     }
     /// <summary>
     /// X rises to at most 6 while below the target and falls only while above 71. Y rises to at
@@ -188,7 +190,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -219,7 +221,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -265,15 +267,15 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneThree() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 1);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 3);
     }
     public void SetVelocityZeroSix() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 6);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 0);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 6);
     }
     public void SetVelocityFourSeven() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 4);
+        VelocityX = TrigLookup.RandomSignedInRangeB(0, 4);
         VelocityY = TrigLookup.RandomSignedInRangeC(1, 7);
     }
     public void CoastAdvanceFifth() {
@@ -303,7 +305,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -344,7 +346,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -375,7 +377,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -390,20 +392,20 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityZeroSeven() {
-        VelocityX = TrigLookup.RandomWithSign(0, 7);
-        VelocityY = TrigLookup.RandomWithSign(1, 7);
+        VelocityX = TrigLookup.RandomInRangeD(0, 7);
+        VelocityY = TrigLookup.RandomInRangeD(1, 7);
     }
     public void SetVelocitySixFive() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 5);
     }
     public void SetVelocityOneFive() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 1);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 5);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 1);
+        VelocityY = TrigLookup.RandomSignedInRangeB(0, 5);
     }
     public void SetVelocityTwoOne() {
-        VelocityX = TrigLookup.RandomWithSign(0, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
+        VelocityX = TrigLookup.RandomInRangeD(0, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeB(0, 1);
     }
     public void CoastAdvanceSeventh() {
         StepCount += 0;
@@ -417,11 +419,11 @@ public class SteeringAgent {
     }
     public void SetVelocitySixSix() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 6);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
     }
     public void SetVelocityFiveZero() {
-        VelocityX = TrigLookup.RandomWithSign(1, 5);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityX = TrigLookup.RandomInRangeD(1, 5);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 0);
     }
     public void CountAndAdvanceEighth() {
         StepCount++;
@@ -435,7 +437,7 @@ public class SteeringAgent {
     }
     public void SetVelocityFourZero() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 4);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
     }
     public void CoastAdvanceNinth() {
         StepCount += 0;
@@ -443,12 +445,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocitySevenFive() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 5);
     }
     public void SetVelocityOneOneFive() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
-        VelocityY = TrigLookup.RandomWithSign(1, 5);
+        VelocityY = TrigLookup.RandomInRangeD(1, 5);
     }
     /// <summary>
     /// X falls while above 112 at or past the target. Y rises to at most 7 below it and falls to
@@ -472,7 +474,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -508,7 +510,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -544,7 +546,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -575,7 +577,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -595,12 +597,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneSeven() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
-        VelocityY = TrigLookup.RandomWithSign(0, 0);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
+        VelocityY = TrigLookup.RandomInRangeD(0, 0);
     }
     public void SetVelocityOneThreeAlt() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 3);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 3);
+        VelocityY = TrigLookup.RandomSignedInRangeB(0, 3);
     }
     /// <summary>
     /// At or past the target, X falls to -67 and Y to -89. Arrival leaves velocity (0, 1). Returns
@@ -624,7 +626,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -655,7 +657,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -677,12 +679,12 @@ public class SteeringAgent {
     public SteeringAgent() {
     }
     public void SetVelocityOneSix() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
     }
     public void SetVelocitySevenSeven() {
-        VelocityX = TrigLookup.RandomWithSign(0, 7);
-        VelocityY = TrigLookup.RandomWithSign(0, 7);
+        VelocityX = TrigLookup.RandomInRangeD(0, 7);
+        VelocityY = TrigLookup.RandomInRangeD(0, 7);
     }
     /// <summary>
     /// X goes up to 6 below the target and down while above 12 otherwise. Y goes up to 2 below it
@@ -707,7 +709,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -738,7 +740,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -783,7 +785,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -793,8 +795,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityThreeFive() {
-        VelocityX = TrigLookup.RandomWithSign(0, 3);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 5);
+        VelocityX = TrigLookup.RandomInRangeD(0, 3);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 5);
     }
     /// <summary>
     /// Velocity is carried over unchanged on every path, so the agent moves in a straight line
@@ -818,7 +820,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -854,7 +856,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -864,8 +866,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityOneZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 8);
+        VelocityX = TrigLookup.RandomSignedInRangeB(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 8);
     }
     /// <summary>
     /// At or past the target, X falls to -67 and Y to -19. Arrival leaves velocity (1, 1). Returns
@@ -889,7 +891,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -920,7 +922,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -951,7 +953,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -987,7 +989,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1023,7 +1025,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1070,7 +1072,7 @@ public class SteeringAgent {
     }
     public void SetVelocityOneZeroAlt() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 6);
     }
     /// <summary>
     /// Only Y is adjusted, falling while above 104 at or past the target. Arrival leaves velocity
@@ -1094,7 +1096,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1139,7 +1141,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -1170,7 +1172,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1201,7 +1203,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1245,7 +1247,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1286,7 +1288,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -1296,11 +1298,11 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityZeroOneFour() {
-        VelocityX = TrigLookup.RandomWithSign(0, 1);
+        VelocityX = TrigLookup.RandomInRangeD(0, 1);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 4);
     }
     public void SetVelocityFiveOneZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeB(0, 5);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
     }
     public void CountAndAdvanceTwentieth() {
@@ -1330,7 +1332,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1345,8 +1347,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityThreeFiveOne() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
-        VelocityY = TrigLookup.RandomWithSign(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeB(0, 3);
+        VelocityY = TrigLookup.RandomInRangeD(1, 5);
     }
     /// <summary>
     /// Both axes use the same bound of 4, so a velocity starting within -4..4 stays there. Example:
@@ -1384,8 +1386,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocitySixSeven() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 7);
+        VelocityX = TrigLookup.RandomSignedInRange(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 7);
     }
     public void CountAndAdvanceTwentySecond() {
         StepCount++;
@@ -1414,7 +1416,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1445,7 +1447,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1455,8 +1457,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityFourZeroSeed() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 4);
-        VelocityY = TrigLookup.RandomWithSign(0, 0);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 4);
+        VelocityY = TrigLookup.RandomInRangeD(0, 0);
     }
     public void CountAndAdvanceTwentyThird() {
         StepCount++;
@@ -1464,8 +1466,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityTwoZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
+        VelocityX = TrigLookup.RandomSignedInRangeB(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeB(0, 1);
     }
     public void CountAndAdvanceTwentyFourth() {
         StepCount++;
@@ -1494,7 +1496,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -1530,7 +1532,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1562,7 +1564,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1572,8 +1574,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocitySixEight() {
-        VelocityX = TrigLookup.RandomWithSign(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 8);
+        VelocityX = TrigLookup.RandomInRangeD(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 8);
     }
     public void CountAndAdvanceTwentyFifth() {
         StepCount++;
@@ -1612,8 +1614,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocitySixSevenAlt() {
-        VelocityX = TrigLookup.RandomWithSign(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRangeC(0, 7);
+        VelocityX = TrigLookup.RandomInRangeD(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(0, 7);
     }
     /// <summary>
     /// Below the target X rises to at most 6 and Y to at most 2; at or past it neither changes.
@@ -1637,7 +1639,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1668,7 +1670,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1699,7 +1701,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -1730,7 +1732,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1740,12 +1742,12 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityEightEight() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(0, 8);
+        VelocityX = TrigLookup.RandomSignedInRangeB(0, 8);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 8);
     }
     public void SetVelocityFourTwo() {
-        VelocityX = TrigLookup.RandomWithSign(1, 4);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 2);
+        VelocityX = TrigLookup.RandomInRangeD(1, 4);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 2);
     }
     /// <summary>
     /// Only X is adjusted, falling to -10 at or past the target. Returns true on arrival, leaving
@@ -1769,7 +1771,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1779,8 +1781,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityEightSix() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 8);
-        VelocityY = TrigLookup.RandomWithSign(1, 6);
+        VelocityX = TrigLookup.RandomSignedInRange(1, 8);
+        VelocityY = TrigLookup.RandomInRangeD(1, 6);
     }
     /// <summary>
     /// X rises to at most 3 below the target. Y rises to at most 2 below it and falls while above
@@ -1804,7 +1806,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1835,7 +1837,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -1845,7 +1847,7 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityZeroOneAlt() {
-        VelocityX = TrigLookup.RandomWithSign(0, 8);
+        VelocityX = TrigLookup.RandomInRangeD(0, 8);
         VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     /// <summary>
@@ -1870,7 +1872,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1880,16 +1882,16 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityOneOneAlt() {
-        VelocityX = TrigLookup.RandomWithSign(1, 0);
-        VelocityY = TrigLookup.RandomWithSign(1, 1);
+        VelocityX = TrigLookup.RandomInRangeD(1, 0);
+        VelocityY = TrigLookup.RandomInRangeD(1, 1);
     }
     public void SetVelocityTwoSix() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
     }
     public void SetVelocityFiveThree() {
-        VelocityX = TrigLookup.RandomSignedInRangeC(1, 5);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeB(1, 5);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 3);
     }
     /// <summary>
     /// Only X is adjusted: up to 5 below the target, down to -80 otherwise. Returns true on
@@ -1913,7 +1915,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1923,8 +1925,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityZeroFour() {
-        VelocityX = TrigLookup.RandomWithSign(0, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeC(1, 4);
+        VelocityX = TrigLookup.RandomInRangeD(0, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeB(1, 4);
     }
     /// <summary>
     /// Only X is adjusted, raised to at most 8 below the target. Returns true on arrival, leaving
@@ -1948,7 +1950,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;

@@ -109,6 +109,7 @@ public static class Strings
 	public static string BuildLabel;
 	public static string ButtonCaption;
 	public static string[] ButtonNames;
+	public static string BuyLabel;
 	public static string CBIGMPNEFHM;
 	public static string CDFJOCAOIPE;
 	public static string CEICELMLNCB;
@@ -439,6 +440,7 @@ public static class Strings
 	public static string InviteMessage;
 	public static string InviteNotice;
 	public static string InviteText;
+	public static string ItemBadge;
 	public static string ItemCaption;
 	public static string ItemDescription;
 	public static string ItemDescriptionPrefix;
@@ -876,6 +878,7 @@ public static class Strings
 	public static string SelectedLabel;
 	public static string SelfActionLabel;
 	public static string SellConfirmFormat;
+	public static string SellLabel;
 	public static string SellPrompt;
 	public static string Send;
 	public static string SendLabel;
@@ -1075,7 +1078,7 @@ public static class Strings
 		ActionRowLabel = "Actions";
 		ActionText = "Actions";
 		ActorSearchLabel = "Auto search";
-		AddPointText = "Add friend";
+		AddPointText = "You received a point.";
 		AgilityCaption = "Agility";
 		AgilityText = "Agility";
 		AlertLabel = "Alerts";
@@ -1143,7 +1146,7 @@ public static class Strings
 		BackgroundError = "Error";
 		BackgroundLabel = "Background";
 		BackgroundNote = "Note";
-		BackgroundPath = "";
+		BackgroundPath = "Status: ";
 		BackgroundPercent = "Percent";
 		BackgroundPlain = "Plain";
 		BackgroundPreview = "Preview";
@@ -1176,6 +1179,7 @@ public static class Strings
 		BuildLabel = "Build";
 		ButtonCaption = "OK";
 		ButtonNames = new string[] { "", "Choice 1", "Choice 2", "Choice 3" };
+		BuyLabel = "Buy";
 		CBIGMPNEFHM = "Items for sale";
 		CDFJOCAOIPE = "Enter the amount of money";
 		CEICELMLNCB = "Events";
@@ -1322,8 +1326,8 @@ public static class Strings
 		DeleteModePrompt = "Choose the character to delete.";
 		DescriptionHeader = "Description";
 		Detail = "Details";
-		DetailCaption = "";
-		DetailPrefix = "";
+		DetailCaption = "Server: ";
+		DetailPrefix = "Server: ";
 		DetailsTitle = "Details";
 		DialogActorName = "Guide";
 		DialogLabel = "Dialog";
@@ -1567,8 +1571,8 @@ public static class Strings
 		HLEGCIPAPIK = "More";
 		HLJKPABKIHH = "Do you accept?";
 		HNELKANCLML = "Choose a slot";
-		HeaderCaption = "";
-		HeaderPrefix = "";
+		HeaderCaption = "Status: ";
+		HeaderPrefix = "Status: ";
 		HeaderText = "Please wait...";
 		HelpLabel = "Help";
 		HiddenEntryName = "Hidden";
@@ -1625,6 +1629,7 @@ public static class Strings
 		InviteMessage = "You have been invited.";
 		InviteNotice = "Invitation";
 		InviteText = "Invite";
+		ItemBadge = "Hot";
 		ItemCaption = "Choose";
 		ItemDescription = "No description.";
 		ItemDescriptionPrefix = "Description: ";
@@ -1677,7 +1682,7 @@ public static class Strings
 		KickTitle = "Kicked";
 		KindLabel = "Kind";
 		KindNames = new string[] { "Food", "Drink", "Potion", "Scroll", "Gear", "Other" };
-		LAAEBGCFNDE = "";
+		LAAEBGCFNDE = "Target ";
 		LABDNMIOCKH = "Keep";
 		LAOIFADHHNJ = "Cancel";
 		LBCCOLFODIJ = "Level up!";
@@ -1779,7 +1784,7 @@ public static class Strings
 		MenuLabel = "Menu";
 		MenuLockedMessage = "The menu is locked right now.";
 		MenuNames = new string[] { "1", "2", "3", "4", "5", "6", "7", "8" };
-		MenuPrefix = "";
+		MenuPrefix = "Entry ";
 		MenuSell = "Sell";
 		MenuSuffix = ": choose an action";
 		MenuSwap = "Swap";
@@ -2109,15 +2114,16 @@ public static class Strings
 		SelectedLabel = "Selected";
 		SelfActionLabel = "Leave";
 		SellConfirmFormat = "Sell {0} x {1} for {2} {3}?";
+		SellLabel = "Sell";
 		SellPrompt = "sell";
 		Send = "Send";
 		SendLabel = "Send";
 		Separator = ", ";
 		SeparatorLine = "----------";
 		ServerChannelName = "Server";
-		ServerLabel = "";
+		ServerLabel = "Server: ";
 		ServerName = "Server";
-		ServerPrefix = "";
+		ServerPrefix = "Server: ";
 		ServerSender = "Server";
 		SettingsLabel = "Settings";
 		SettingsTitle = "Settings";
@@ -2164,7 +2170,7 @@ public static class Strings
 		StatusFirst = "You block messages from strangers.";
 		StatusOffCaption = "Status off";
 		StatusOnCaption = "Status on";
-		StatusPrefix = "";
+		StatusPrefix = "Status: ";
 		StatusSecond = "You block party invites.";
 		StatusStartedText = "The effect has started.";
 		StatusTexts = new string[] { "Stunned", "Frozen", "Burning", "Poisoned", "Slowed", "Silenced", "Blinded", "Asleep" };
@@ -2223,7 +2229,7 @@ public static class Strings
 		TitleDeputy = " deputy";
 		TitleLeader = " leader";
 		TitlePrefix = "Guild";
-		TitleSuffix = "";
+		TitleSuffix = ".";
 		TitleVariantA = "Combine";
 		TitleVariantB = "Enchant";
 		TitleVariantC = "Refine";

@@ -265,8 +265,8 @@ public class TextInputField {
 		SetFocused(true);
 		IsFocusRequested = false;
 
-		GameClient.IsPointerClicked = true;
-		if (GameClient.IsTouchMode) {
+		GameClient.DLMNLFNIKNI = true;
+		if (GameClient.JEFGLJFDGBK) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -274,8 +274,8 @@ public class TextInputField {
 	public void ActivateField() {
 		Focused = true;
 		IsFocusRequested = true;
-		GameClient.IsPointerClicked = false;
-		if (GameClient.IsTouchMode) {
+		GameClient.DLMNLFNIKNI = false;
+		if (GameClient.JEFGLJFDGBK) {
 			ActivateKeyboard();
 		}
 	}
@@ -346,42 +346,42 @@ public class TextInputField {
 	}
 
 	public static int PlatformOffsetLow() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return -3;
 		}
 		return 81;
 	}
 
 	public static int PlatformOffsetHigh() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return 117;
 		}
 		return -106;
 	}
 
 	public static int PlatformOffsetMid() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return 2;
 		}
 		return -53;
 	}
 
 	public static int PlatformOffsetWide() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return 92;
 		}
 		return 98;
 	}
 
 	public static int PlatformOffsetAlt() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return -62;
 		}
 		return 87;
 	}
 
 	public static int PlatformOffsetSmall() {
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			return 28;
 		}
 		return 20;
@@ -441,49 +441,49 @@ public class TextInputField {
 
 	public void SetHeightLarge() {
 		Height = 77;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = 126;
 		}
 	}
 
 	public void SetDefaultHeight() {
 		Height = 20;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = 28;
 		}
 	}
 
 	public void SetCompactHeight() {
 		Height = -125;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = 28;
 		}
 	}
 
 	public void SetHeightSmall() {
 		Height = -80;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = 64;
 		}
 	}
 
 	public void SetHeightMedium() {
 		Height = -101;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = -45;
 		}
 	}
 
 	public void SetHeightDefault() {
 		Height = -66;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = 33;
 		}
 	}
 
 	public void SetHeightCustom() {
 		Height = 102;
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			Height = -15;
 		}
 	}
@@ -545,8 +545,8 @@ public class TextInputField {
 	public void Deactivate() {
 		SetFocusedInternal(false);
 		IsFocusRequested = false;
-		GameClient.IsPointerClicked = true;
-		if (GameClient.IsTouchMode) {
+		GameClient.DLMNLFNIKNI = true;
+		if (GameClient.JEFGLJFDGBK) {
 			HideKeyboard();
 		}
 	}
@@ -554,9 +554,9 @@ public class TextInputField {
 	public void DeactivateAndFreeze() {
 		SetFocusedInternal(false);
 		IsFocusRequested = true;
-		GameClient.IsPointerClicked = true;
+		GameClient.DLMNLFNIKNI = true;
 
-		if (GameClient.IsTouchMode) {
+		if (GameClient.JEFGLJFDGBK) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -565,8 +565,8 @@ public class TextInputField {
 		Focused = true;
 		IsFocusRequested = true;
 
-		GameClient.IsPointerClicked = false;
-		if (GameClient.IsTouchMode) {
+		GameClient.DLMNLFNIKNI = false;
+		if (GameClient.JEFGLJFDGBK) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -902,10 +902,10 @@ public class TextInputField {
 	}
 
 	public void RefreshLayoutCaret(int offset) {
-		// When GameClient.IsPointerClicked is set and the pointer is in the upper screen area, a click
+		// When GameClient.DLMNLFNIKNI is set and the pointer is in the upper screen area, a click
 		// inside the field, padded 6 px above and below, opens the keyboard. Any other click
 		// removes focus.
-		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight / 2)) {
+		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ / 2)) {
 			if (GameClient.IsMouseInArea(Left, Top - 6 - offset, Width, Height + 12)) {
 				ActivateKeyboardAlt();
 				return;
@@ -1435,7 +1435,7 @@ public class TextInputField {
 	}
 
 	public void InitDefaults() {
-		layerIndex = GameClient.RowHeight + 1;
+		layerIndex = GameClient.OBABFLNHEAO + 1;
 		Style = new Unit(Strings.HGJPNNDBACG, 1000);
 		if (GameLauncher.PageReady) {
 			TimerSpeedIndex = 0;
@@ -1606,14 +1606,14 @@ public class TextInputField {
 			GameClient.BKCPAOILIHB = true;
 			return true;
 		}
-		if (GameClient.CurrentScreen == GameClient.ChatTabs) {
-			if (GameClient.ChatTabs.NCOOOICEOHI.HBOMONKDDAD != null) {
-				GameClient.ChatTabs.NCOOOICEOHI.OCGLLKIAALI(GameScreen.Player.JGGAOCCFPBG);
+		if (GameClient.CurrentScreen == GameClient.MCIFCDMAIHL) {
+			if (GameClient.MCIFCDMAIHL.NCOOOICEOHI.HBOMONKDDAD != null) {
+				GameClient.MCIFCDMAIHL.NCOOOICEOHI.OCGLLKIAALI(GameScreen.Player.JGGAOCCFPBG);
 			}
 			return true;
 		}
-		if (GameClient.ListMenuScreen != null && GameClient.CurrentScreen == GameClient.ListMenuScreen && GameClient.ListMenuScreen.NCOOOICEOHI.HBOMONKDDAD != null) {
-			GameClient.ListMenuScreen.NCOOOICEOHI.COEHNNBALCP();
+		if (GameClient.AJLIMNALLMM != null && GameClient.CurrentScreen == GameClient.AJLIMNALLMM && GameClient.AJLIMNALLMM.NCOOOICEOHI.HBOMONKDDAD != null) {
+			GameClient.AJLIMNALLMM.NCOOOICEOHI.COEHNNBALCP();
 		}
 		return false;
 	}
@@ -1681,7 +1681,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.IsTouchMode && !focused) {
+		if (!GameClient.JEFGLJFDGBK && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
@@ -1724,7 +1724,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.IsTouchMode && !focused) {
+		if (!GameClient.JEFGLJFDGBK && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
@@ -1766,7 +1766,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.IsTouchMode && !focused) {
+		if (!GameClient.JEFGLJFDGBK && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
@@ -1789,4 +1789,28 @@ public class TextInputField {
 	public void RenderStubAlt(CustomGuiRenderer canvas, bool highlighted, int left, int top, int width, int height, int paddingX, int paddingY, string text, string hint) {
 	}
 
+	// Names the callers use for the members above.
+	public string OIIEEFLLBBL() { return GetText(); }
+	public string GetValue() { return GetText(); }
+	public string GetTrimmedText() { return GetText(); }
+	public string GetContent() { return GetText(); }
+	public string GetInput() { return GetText(); }
+	public string GetInputText() { return GetText(); }
+	public string GetDisplayText() { return GetText(); }
+	public string GetCaption() { return GetText(); }
+	public string ECEHOJHINJG() { return GetText(); }
+	public void SetText(string text) { SetTextAndCaret(text); }
+	public void SetValue(string text) { SetTextAndCaret(text); }
+	public void SetTextFromSource(string text) { SetTextAndCaret(text); }
+	public void SetTextOverride(string text) { SetTextAndCaret(text); }
+	public void MKBEJOKOCGA(string text) { SetTextAndCaret(text); }
+	public void SetEnabled(bool value) { SetFocus(value); }
+	public void SetVisible(bool value) { SetFocus(value); }
+	public void HandleKeyCode(int keyCode) { HandleKeyEvent(keyCode); }
+	public void HandleKeyAction(int keyCode) { HandleKeyEvent(keyCode); }
+	public void ForwardCursorDrag(int keyCode) { HandleKeyEvent(keyCode); }
+	public void Initialize() { InitDefaults(); }
+	public void UpdateSlots() { UpdateFrameAlt(); }
+	public void Render2(CustomGuiRenderer canvas) { DrawTextPlain(canvas); }
+	public int BoxHeight { get { return Height; } }
 }

@@ -43,6 +43,14 @@ public class TextStyle : FrameRenderer
 	public int Margin;
 	public bool IsLargeLayout;
 	public sbyte IdleTicks;
+	/// <summary>
+	/// The height of one list row in this panel.
+	/// </summary>
+	public int RowHeight = 24;
+	/// <summary>
+	/// Whether the tooltip of the selected entry is drawn.
+	/// </summary>
+	public bool ShowTooltip;
 	public static int StatsPanelX;
 	public static int StatsPanelPadding;
 	public static LoadedImage[] BorderImages;
@@ -60,7 +68,7 @@ public class TextStyle : FrameRenderer
 	{
 		// The large layout applies only when the scaled height is 300 or more and JEFGLJFDGBK is
 		// set. ComputeLayout reads this flag.
-		if (InputRouter.ScaledHeight >= 300 && GameClient.IsTouchMode)
+		if (InputRouter.ScaledHeight >= 300 && GameClient.JEFGLJFDGBK)
 		{
 			IsLargeLayout = true;
 		}
@@ -197,9 +205,9 @@ public class TextStyle : FrameRenderer
 		{
 			PanelWidth = InputRouter.ScaledWidth;
 		}
-		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight)
+		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ)
 		{
-			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight;
+			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ;
 		}
 		// This is added after the screen clamp above, so the panel can end up 30 px taller than
 		// that limit.
@@ -214,11 +222,11 @@ public class TextStyle : FrameRenderer
 		{
 			TabSpacing = ScreenWidth / 8;
 		}
-		if (GameClient.IsBackgroundOff)
+		if (GameClient.NOFGABEALIF)
 		{
 			TabSpacing = 16;
 		}
-		if (GameClient.IsTouchMode)
+		if (GameClient.JEFGLJFDGBK)
 		{
 			if (IsLargeLayout)
 			{
@@ -236,7 +244,7 @@ public class TextStyle : FrameRenderer
 				TabSpacing = ScreenWidth / 6;
 			}
 		}
-		else if (GameClient.IsBackgroundOff)
+		else if (GameClient.NOFGABEALIF)
 		{
 			ScreenHeight = 20;
 		}
@@ -260,7 +268,7 @@ public class TextStyle : FrameRenderer
 		// ViewportWidth becomes the panel's horizontal midpoint, and ViewportHeight + 25 -
 		// FJDEJLKIEEJ / 2 its vertical midpoint.
 		PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.ButtonHeight / 2 - ScreenWidth / 2;
+		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.FJDEJLKIEEJ / 2 - ScreenWidth / 2;
 		// ScreenWidth / 2 already lifts the top by 15 px for the extra 30 px of height. This
 		// further 15 keeps the bottom edge where it would be without the extra height.
 		if (GameClient.JMHNGLGILBH)
@@ -298,7 +306,7 @@ public class TextStyle : FrameRenderer
 			// at this cast.
 			TextStyle tab = (TextStyle)items.LookupAt(i);
 			short imageId = (short)(200 + tab.TabKind);
-			if (GameClient.IsBackgroundOff)
+			if (GameClient.NOFGABEALIF)
 			{
 				imageId = (short)(260 + tab.TabKind);
 			}
@@ -550,7 +558,7 @@ public class TextStyle : FrameRenderer
 				// up while ScrollPosition holds still. At -10 both reset to 0. So the text rests
 				// about 60 frames at the bottom, then waits delay frames at the top before
 				// scrolling again.
-				if (ScrollPosition * 2 / 3 > scroll + GameClient.RowHeight / 2)
+				if (ScrollPosition * 2 / 3 > scroll + GameClient.OBABFLNHEAO / 2)
 				{
 					if (ScrollDelay > 0)
 					{
@@ -637,8 +645,8 @@ public class TextStyle : FrameRenderer
 		}
 		else
 		{
-			top += GameClient.RowHeight;
-			visibleHeight -= GameClient.RowHeight;
+			top += GameClient.OBABFLNHEAO;
+			visibleHeight -= GameClient.OBABFLNHEAO;
 		}
 		if (selectedPiece.MAHHCAKAAIE == 1)
 		{
@@ -763,7 +771,7 @@ public class TextStyle : FrameRenderer
 			{
 				FrameRenderer.ToElementType(descriptor.Quality).DrawTextBlock(canvas, descriptor.SpacedTextB(), PositionX + indent + 4, top, 0);
 			}
-			top += GameClient.RowHeight;
+			top += GameClient.OBABFLNHEAO;
 		}
 		// Restores the canvas after the clipped, shifted lines and must stay paired with the setup
 		// above.
@@ -799,13 +807,13 @@ public class TextStyle : FrameRenderer
 		TooltipY = anchorY;
 		// The bottom limit is applied last, so it wins when the entry is taller than the space
 		// allows.
-		if (TooltipY < PanelTop + GameClient.ButtonHeight)
+		if (TooltipY < PanelTop + GameClient.FJDEJLKIEEJ)
 		{
-			TooltipY = PanelTop + GameClient.ButtonHeight;
+			TooltipY = PanelTop + GameClient.FJDEJLKIEEJ;
 		}
-		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
+		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
 		{
-			TooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - entryHeight - 8;
+			TooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - entryHeight - 8;
 		}
 	}
 	
@@ -858,4 +866,73 @@ public class TextStyle : FrameRenderer
 	{
 		base.UpdateSlots();
 	}
+
+	// Names the callers use for the layout values above.
+	public static int CellSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public static int IconSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public static int GlyphSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public static int PopupWidth { get { return PanelWidth; } set { PanelWidth = value; } }
+	public static int TabColumnWidth { get { return PanelWidth; } set { PanelWidth = value; } }
+	public static int BaseWidth { get { return PanelWidth; } set { PanelWidth = value; } }
+	public static int PopupX { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int PanelX { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int Default { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int DefaultStyle { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int Normal { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int KGMFLIHPLON { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int Panel { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int PanelStyle { get { return PanelLeft; } set { PanelLeft = value; } }
+	public static int PopupY { get { return PanelTop; } set { PanelTop = value; } }
+	public static int PanelY { get { return PanelTop; } set { PanelTop = value; } }
+	public static int PanelHeight { get { return ScreenWidth; } set { ScreenWidth = value; } }
+	public static int TabSize { get { return TabSpacing; } set { TabSpacing = value; } }
+	public static int AnchorX { get { return StatsPanelX; } set { StatsPanelX = value; } }
+	public static int IINEJJNEBCN { get { return StatsPanelX; } set { StatsPanelX = value; } }
+	public static int AnchorY { get { return StatsPanelPadding; } set { StatsPanelPadding = value; } }
+	public static int IKFJGMGGMKM { get { return StatsPanelPadding; } set { StatsPanelPadding = value; } }
+	public static int TickCount { get { return BlinkCounter; } set { BlinkCounter = value; } }
+	public static TileSheet CloseIcon { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet NELJLMPPNMB { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet ButtonSheet { get { return SheetA; } set { SheetA = value; } }
+	public static CountdownTimer HealCounter { get { return TimerA; } set { TimerA = value; } }
+	public static CountdownTimer FirstCounter { get { return TimerA; } set { TimerA = value; } }
+	public static CountdownTimer SpeedCounter { get { return TimerB; } set { TimerB = value; } }
+	public static CountdownTimer SecondCounter { get { return TimerB; } set { TimerB = value; } }
+	public static CountdownTimer DefenseCounter { get { return TimerC; } set { TimerC = value; } }
+	public static CountdownTimer ThirdCounter { get { return TimerC; } set { TimerC = value; } }
+	public static CountdownTimer TimeCounter { get { return TimerD; } set { TimerD = value; } }
+	public static CountdownTimer FourthCounter { get { return TimerD; } set { TimerD = value; } }
+	public static CountdownTimer Active { get { return TimerE; } set { TimerE = value; } }
+	public static CountdownTimer Current { get { return TimerE; } set { TimerE = value; } }
+	public static CountdownTimer HMAJGDCOHBG { get { return TimerE; } set { TimerE = value; } }
+	public int X { get { return ContentLeft; } set { ContentLeft = value; } }
+	public int AreaX { get { return ContentLeft; } set { ContentLeft = value; } }
+	public int FrameX { get { return ContentLeft; } set { ContentLeft = value; } }
+	public int ContentX { get { return ContentLeft; } set { ContentLeft = value; } }
+	public int Y { get { return ContentTop; } set { ContentTop = value; } }
+	public int AreaY { get { return ContentTop; } set { ContentTop = value; } }
+	public int FrameY { get { return ContentTop; } set { ContentTop = value; } }
+	public int ContentY { get { return ContentTop; } set { ContentTop = value; } }
+	public int Width { get { return ContentWidth; } set { ContentWidth = value; } }
+	public int AreaWidth { get { return ContentWidth; } set { ContentWidth = value; } }
+	public int FrameWidth { get { return ContentWidth; } set { ContentWidth = value; } }
+	public int Height { get { return ContentHeight; } set { ContentHeight = value; } }
+	public int AreaHeight { get { return ContentHeight; } set { ContentHeight = value; } }
+	public int FrameHeight { get { return ContentHeight; } set { ContentHeight = value; } }
+	public int Padding { get { return Spacing; } set { Spacing = value; } }
+	public int SelectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
+	public int SelectedRow { get { return SelectedSlot; } set { SelectedSlot = value; } }
+	public int selectedRow { get { return SelectedSlot; } set { SelectedSlot = value; } }
+	public int HeaderHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public int ButtonSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public sbyte FrameStyle { get { return TabKind; } set { TabKind = value; } }
+	public sbyte PanelKind { get { return TabKind; } set { TabKind = value; } }
+	public static void ResetCounters() { TickTimers(); }
+	public static void MMGPAINCICP(CustomGuiRenderer canvas, GameItem selectedPiece, ObjectList compareLines, sbyte headerMode, int PositionX, int PositionY, int width, int height, bool showId, Actor3 viewer, int enhancementOverride) { DrawItemTooltip(canvas, selectedPiece, compareLines, headerMode, PositionX, PositionY, width, height, showId, viewer, enhancementOverride); }
+	public static void ABHFHHFCGGL(CustomGuiRenderer canvas, int PositionX, int PositionY) { DrawStatsPanel(canvas, PositionX, PositionY); }
+	public static void ABHFHHFCGGL(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
+	public static void DrawStatusBar(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
+	public int LJGHDOAFIFL { get { return SelectedSlot; } set { SelectedSlot = value; } }
+	public int PAHOKNEOHEN { get { return Spacing; } set { Spacing = value; } }
+	public int JBPEFAEFBII { get { return ContentWidth; } set { ContentWidth = value; } }
 }

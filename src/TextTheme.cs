@@ -791,4 +791,31 @@ public class TextTheme
         this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
         this.StrokeColor = UnpackColorVariantThree((int)SecondaryPalette[index]);
     }
+    /// <summary>
+    /// Other names callers use: the label draws are DrawTextBlock, the width measures
+    /// MeasureTextWidthWrap, the wraps WrapTextArrayG.
+    /// </summary>
+    public void DrawLabelDefault(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawLabelWrapper(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawStripe(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawShadowText(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawLevelStripe(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawRingDefault(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawLabelPanel(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public void DrawLabelSimple(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
+    public int MeasureTextWidthAlt(String text) { return MeasureTextWidthWrap(text); }
+    public int MeasureTextWidthViaPrefix(String text) { return MeasureTextWidthWrap(text); }
+    public int MeasureTextWidthFromString(String text) { return MeasureTextWidthWrap(text); }
+    public int MeasureTextWidthAlias(String text) { return MeasureTextWidthWrap(text); }
+    public int MeasureTextWidth(String text) { return MeasureTextWidthWrap(text); }
+    public int MeasureTextWidthBasic(String text) { return MeasureTextWidthWrap(text); }
+    public String[] WrapTextArrayF(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public String[] WrapTextArray(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public String[] WrapTextArrayC(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public String[] WrapTextArrayB(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public String[] WrapTextArrayFromIndex(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public String[] WrapTextArrayE(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
+    public static TextTheme Flat { get { return Preset01; } }
+    public static TextTheme IconRenderer { get { return Preset08; } }
+    public static TextTheme TextRenderer { get { return Preset09; } }
 }

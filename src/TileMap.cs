@@ -198,7 +198,7 @@ public class TileMap
             PixelHeight = CellRows * TileSize;
             MaxScrollX = PixelWidth - InputRouter.ScaledWidth;
             MaxScrollY = PixelHeight - InputRouter.ScaledHeight;
-            GameState.enterSignal.SetLimits(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
+            GameState.ScrollOrigin.SetLimits(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
             CellTileIds = new int[CellColumns * CellRows];
             CellWalkFlags = new int[CellColumns * CellRows];
             // BlockGrid is indexed [column][row], unlike the flat row-major CellWalkFlags.
@@ -446,8 +446,8 @@ public class TileMap
             }
             if (getMapVer)
             {
-                GameActionSender.NameMapVersion = dos.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.NameMapVersion, "VerdataNameMap");
+                GameActionSender.MapNameDataVersion = dos.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.MapNameDataVersion, "VerdataNameMap");
             }
             dos.RewindNext();
         }
@@ -483,15 +483,15 @@ public class TileMap
         yStart -= searchOffsetY;
         endX -= searchOffsetX;
         endY -= searchOffsetY;
-        // Works on the grids of GameClient.Map, not this instance, and overwrites them on
+        // Works on the grids of GameClient.PathSearch, not this instance, and overwrites them on
         // every call.
-        sbyte[][] grid = GameClient.Map.BlockGrid;
-        int[] flags = GameClient.Map.CellWalkFlags;
+        sbyte[][] grid = GameClient.PathSearch.BlockGrid;
+        int[] flags = GameClient.PathSearch.CellWalkFlags;
         for (int i = 0; i < grid.Length; i++)
         {
             for (int j = 0; j < grid[i].Length; j++)
             {
-                int index = (searchOffsetY + j) * GameClient.Map.CellColumns + (searchOffsetX + i);
+                int index = (searchOffsetY + j) * GameClient.PathSearch.CellColumns + (searchOffsetX + i);
                 if (index < flags.Length - 1)
                 {
                     // An actor with PassThrough set sees every cell as open. Otherwise only walk
@@ -764,8 +764,8 @@ public class TileMap
         }
         // One extra tile before and two after the visible range cover tiles cut by the scroll
         // position.
-        int startCol = GameState.enterSignal.X / TileSize - 1;
-        int startRow = GameState.enterSignal.Y / TileSize - 1;
+        int startCol = GameState.ScrollOrigin.X / TileSize - 1;
+        int startRow = GameState.ScrollOrigin.Y / TileSize - 1;
         if (startCol < 0)
         {
             startCol = 0;
@@ -797,7 +797,7 @@ public class TileMap
         {
             MainTileImage = ImageResources.LoadFlagImage((short)CurrentMapIndex, 20);
             g.SetColorFromInt(15445332);
-            g.DrawRect(GameState.enterSignal.X, GameState.enterSignal.Y, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
+            g.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
             return;
         }
         for (int col = startCol; col < endCol; col++)
@@ -956,4 +956,101 @@ public class TileMap
             }
         }
     }
+
+    /// <summary>
+    /// The map type the map-enter message gives (for example 5 a map without its own picture data),
+    /// and the other names callers read it by.
+    /// </summary>
+    public static sbyte MapType;
+    public static sbyte MapKind { get { return MapType; } }
+    public static sbyte MapMode { get { return MapType; } }
+    public static sbyte KMECGIPANAO { get { return MapType; } }
+    public static sbyte ZoneType { get { return MapType; } }
+    public static sbyte StageType { get { return MapType; } }
+    public static sbyte Mode { get { return MapType; } }
+    public static sbyte CurrentMode { get { return MapType; } }
+    public static sbyte DisplayMode { get { return MapType; } }
+    /// <summary>
+    /// Ticks the screen still shakes for (GameScreen counts it down); the other names set the same.
+    /// </summary>
+    public static int ShakeTicks;
+    public static int ShakeAmount { get { return ShakeTicks; } set { ShakeTicks = value; } }
+    public static int ShakeLevel { get { return ShakeTicks; } set { ShakeTicks = value; } }
+    public static int ShakeTime { get { return ShakeTicks; } set { ShakeTicks = value; } }
+    public static int ShakeFrames { get { return ShakeTicks; } set { ShakeTicks = value; } }
+    /// <summary>
+    /// Map state the packets and screens keep here.
+    /// </summary>
+    public static bool IsLoaded;
+    public static bool HasMapData;
+    public static int FlashTicks;
+    public static int Progress;
+    public static int ProgressMax;
+    public static int CoordX;
+    public static int CoordY;
+    public static int ServerTick;
+    public static int ServerTime;
+    public static sbyte SettingPrimary;
+    public static sbyte SettingSecondary;
+    public static int LightLevel;
+    public static int LoadCounter;
+    public static int PendingEffect;
+    public static int ActiveLayer;
+    public int PreviousMapId;
+    public int WasActive;
+    public int MABHMEEEMKF;
+    public int Active { get { return CurrentMapId; } }
+    public int MapId { get { return CurrentMapId; } }
+    public int MapWidth { get { return CellColumns; } }
+    public int ViewWidth { get { return CellColumns; } }
+    public int MapHeight { get { return CellRows; } }
+    public int ViewHeight { get { return CellRows; } }
+    public int DDBGPBHKOFJ { get { return PixelWidth; } }
+    public int JGJHFMEBFPM { get { return PixelHeight; } }
+    public int BottomY { get { return PixelHeight; } }
+    public bool IsRunning() { return IsMapListed(); }
+    public bool IsBusy() { return IsMapListed(); }
+    public bool IsActive() { return IsMapListed(); }
+    public bool IsReady() { return IsMapListed(); }
+    public bool IsDisabled() { return IsMapListed(); }
+    public bool IsBlocked() { return IsMapListed(); }
+    public bool IsSearching() { return IsMapListed(); }
+    public bool IsMapListedStrict() { return IsMapListed(); }
+    public bool IsRestrictedMap() { return IsMapListed(); }
+    public bool JCBNCBBFPNJ() { return IsMapListed(); }
+    public int GetTileAt(int x, int y) { return GetCellValue(x, y); }
+    public int TileAt(int x, int y) { return GetCellValue(x, y); }
+    public int GetCellType(int x, int y) { return GetCellValue(x, y); }
+    public int GetTileType(int x, int y) { return GetCellValue(x, y); }
+    public int GetCellState(int x, int y) { return GetCellValue(x, y); }
+    public int GetTileKind(int x, int y) { return GetCellValue(x, y); }
+    public int GetTerrainAt(int x, int y) { return GetCellValue(x, y); }
+    public int GetCellFlags(int x, int y) { return GetCellValue(x, y); }
+    public int LEPMFOIKHHF(int x, int y) { return GetCellValue(x, y); }
+    public short[] FindRoute(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
+    public short[] FindRouteAlt(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
+    public short[] LGPAFKODJPC(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
+    public static void ReadMapNames(AssetReader dos, bool getMapVer) { ReadMapNamesV2(dos, getMapVer); }
+    public static void LoadItemMap(AssetReader ds, bool getMapVer) { ReadObjectTemplates(ds, getMapVer); }
+    public void ReadMapObjects(AssetReader ds) { ReadObjectTemplate(ds); }
+    /// <summary>
+    /// The water line: y in pixels of the first map row that has an open cell (walk flag 0), where
+    /// the sea the boats sail on begins. 0 before a map is loaded.
+    /// </summary>
+    public int WaterLine
+    {
+        get
+        {
+            for (int i = 0; CellWalkFlags != null && i < CellWalkFlags.Length; i++)
+            {
+                if (CellWalkFlags[i] == 0)
+                {
+                    return i / CellColumns * TileSize;
+                }
+            }
+            return 0;
+        }
+    }
+    public int SurfaceY { get { return WaterLine; } }
+    public int TopY { get { return WaterLine; } }
 }

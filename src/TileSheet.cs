@@ -1483,4 +1483,24 @@ public class TileSheet
         {
         }
     }
+
+    /// <summary>
+    /// Other names callers use: every draw is DrawTile, FrameCount the cell count (Columns),
+    /// ModulesPerRow the cells per column (Rows).
+    /// </summary>
+    public void DrawFrameAt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void PaintFrame(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void PaintModule(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawCellAt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DNBHBMGHOED(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawPiece(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawFrameDirect(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public int FrameCount { get { return Columns; } }
+    public int HEKELLHKOGA { get { return Columns; } }
+    public int ModulesPerRow { get { return Rows; } }
+    public int FrameWidth { get { return TileWidth; } }
+    public int CellWidth { get { return TileWidth; } }
+    public int FrameHeight { get { return TileHeight; } }
+    public int CellHeight { get { return TileHeight; } }
+    public LoadedImage GetTexture() { return GetImage(); }
 }

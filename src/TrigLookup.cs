@@ -406,4 +406,47 @@ public class TrigLookup {
 		}
 		return -SineTable[360 - angle];
 	}
+	/// <summary>
+	/// Other names callers use for the readings above.
+	/// </summary>
+	public static int AbsoluteValueE(int value) { return AbsoluteValueC(value); }
+	public static int AbsoluteValueF(int value) { return AbsoluteValueC(value); }
+	public static int AbsoluteValueG(int value) { return AbsoluteValueC(value); }
+	public static int AbsoluteValueD(int value) { return AbsoluteValueC(value); }
+	public static int AbsoluteValueA(int value) { return AbsoluteValueC(value); }
+	public static sbyte[] ReadFileBytesA(string fileName) { return ReadFileBytesC(fileName); }
+	public static sbyte[] ReadFileBytesB(string fileName) { return ReadFileBytesC(fileName); }
+	public static int RandomSignedInRange(int min, int max) { return RandomSignedInRangeC(min, max); }
+	public static int RandomSignedInRangeB(int min, int max) { return RandomSignedInRangeC(min, max); }
+	public static int RandomInRangeD(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomInRange(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomInRangeB(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomInRangeC(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomInRangeA(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomBetween(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomRange(int min, int max) { return RandomWithSign(min, max); }
+	public static int JIJNDOHDBKI(int min, int max) { return RandomWithSign(min, max); }
+	public static int RandomSignedBelowAlt(int value) { return RandomWithSign(value); }
+	public static int RandomSignedBelow(int value) { return RandomWithSign(value); }
+	public static int RandomPositiveNonZero(int value) { return RandomPositiveNonZeroB(value); }
+	public static int RandomNonZeroSignedA(int value) { return RandomPositiveNonZeroB(value); }
+	public static int RandomNonZeroSignedB(int value) { return RandomPositiveNonZeroB(value); }
+	public static int CosineLookupPeriodic(int angle) { return CosineLookupDegrees(angle); }
+	public static int CosineTableLookup(int angle) { return CosineLookupDegrees(angle); }
+	public static int CosineLookupCycle(int angle) { return CosineLookupDegrees(angle); }
+	public static int CosineTableLookupAlt(int angle) { return CosineLookupDegrees(angle); }
+	public static int SineLookupShift(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupMod(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupBase(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupOffset(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupCycle(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupWide(int angle) { return SineLookupDegrees(angle); }
+	public static int NormalizeIndexC(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexA(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexF(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexB(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexD(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexE(int angle) { return NormalizeDegrees(angle); }
+	public static int NormalizeIndexG(int angle) { return NormalizeDegrees(angle); }
+	public static int ArcTangentShift11(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
 }

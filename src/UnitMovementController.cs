@@ -9,6 +9,11 @@ public class UnitMovementController {
     public ObjectList Route;
     public SpawnInfo Order;
     public bool IsDone;
+
+    /// <summary>Stops this behaviour; its owner drops it on the next update.</summary>
+    public void Cancel() {
+        IsDone = true;
+    }
     private bool routeTooLong;
     private int attemptCount;
 
@@ -40,12 +45,12 @@ public class UnitMovementController {
         // World coordinates become tile indices by integer division by TileSize. The search runs
         // from the target tile to the player's tile with 16 as its last numeric argument, the same
         // value the length check below uses.
-        GameScreen.Player.PathNodes = GameClient.Map.FindRoute(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize,
                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                              GameScreen.Player.PositionY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 16,
               (Actor3)GameScreen.Player);
 
@@ -65,7 +70,7 @@ public class UnitMovementController {
             // once; with StepSize 4 that means closer than 8 units. Otherwise IsMoving starts a
             // straight walk.
             if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
-                                        GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) < GameScreen.Player.StepSize * 2) {
+                                        GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed * 2) {
                 GameScreen.Player.PositionX = targetX;
                 GameScreen.Player.PositionY = targetY;
                 ResolveCollisionPush();
@@ -106,7 +111,7 @@ public class UnitMovementController {
 
         // && binds tighter than ||, so five attempts alone are enough to sidestep instead of
         // repositioning again.
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             SidestepObstacle();
             return;
@@ -135,7 +140,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 183;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -59;
 
-            cell = GameClient.Map.GetCellValue(destX, destY);
+            cell = GameClient.PathSearch.GetCellValue(destX, destY);
 
             if (step % 6 != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -225,7 +230,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueA(distance) < Order.Range && IsInRearArc(angle)) {
             SidestepObstacle();
             return;
         }
@@ -249,8 +254,8 @@ public class UnitMovementController {
     public bool IsInForwardArc(int angle) {
         int upperMargin = 73;
         int lowerMargin = 55;
-        if (TrigLookup.NormalizeDegrees(angle) <= 60 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= -153 - lowerMargin ||
-                (TrigLookup.NormalizeDegrees(angle) >= -17 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin))
+        if (TrigLookup.NormalizeIndexC(angle) <= 60 + upperMargin && TrigLookup.NormalizeIndexE(angle) >= -153 - lowerMargin ||
+                (TrigLookup.NormalizeIndexB(angle) >= -17 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin))
             return true;
         else
             return false;
@@ -260,8 +265,8 @@ public class UnitMovementController {
     public bool IsInRearArc(int angle) {
         int upperMargin = 71;
         int lowerMargin = 101;
-        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 5 - lowerMargin ||
-                 (TrigLookup.NormalizeDegrees(angle) >= 168 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeIndexC(angle) >= 5 - lowerMargin ||
+                 (TrigLookup.NormalizeIndexC(angle) >= 168 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin)) && false);
     }
 
 
@@ -299,7 +304,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             ResolveCollisionPush();
             return;
@@ -328,7 +333,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -145;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -142;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.PathSearch.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -434,7 +439,7 @@ public class UnitMovementController {
 
             // A cell state of -1 or 1 rejects the candidate and the loop probes again; any other
             // value accepts it.
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.PathSearch.GetCellState(destX, destY);
 
             // The probe angle fans out on alternating sides of baseAngle: probes 0 to 5 use
             // offsets 0, +7, -14, +21, -28 and +35. The offset computed here only applies to the
@@ -568,12 +573,12 @@ public class UnitMovementController {
 
             if (Order.OrderType != 0) {
                 if (Target != null)
-                    GameActionSender.GetInstance().SendItemListFromCollection(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemListFromCollection(Order.Id, Target.NetworkId, Route);
             } else {
                 if (Target != null) {
                     GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
                                                           (short)GameScreen.Player.PositionY);
-                    GameActionSender.GetInstance().SendItemWithList(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemWithList(Order.Id, Target.NetworkId, Route);
                 }
 
                 if (Order.SilentMode == 0) {
@@ -652,14 +657,14 @@ public class UnitMovementController {
 
             if (Order.OrderType != 0) {
                 if (Target != null)
-                    GameActionSender.GetInstance().SendItemListFromCollection(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemListFromCollection(Order.Id, Target.NetworkId, Route);
             } else {
                 // The position goes out before the action so the server sees where the push just
                 // left the player. The cast to short wraps coordinates outside -32768..32767.
                 if (Target != null) {
                     GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
                                                           (short)GameScreen.Player.PositionY);
-                    GameActionSender.GetInstance().SendItemArray(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemArray(Order.Id, Target.NetworkId, Route);
                 }
 
                 // Unless the order is silent, the static LastTargetIndex shared by all actors is
@@ -724,7 +729,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
             SidestepObstacle();
             return;
         }
@@ -765,7 +770,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 0)) {
             ResolveCollisionPush();
             return;
@@ -794,7 +799,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 100;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -114;
 
-            cell = GameClient.Map.GetCellFlags(destX, destY);
+            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
 
             if (step % 8 != 0)
                 angleOffset = -(step % 7 + 1) * angleStep;
@@ -919,12 +924,12 @@ public class UnitMovementController {
 
             if (Order.OrderType != 0) {
                 if (Target != null)
-                    GameActionSender.GetInstance().SendItemCollection(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemCollection(Order.Id, Target.NetworkId, Route);
             } else {
                 if (Target != null) {
                     GameActionSender.GetInstance().SendTwoShorts((short)GameScreen.Player.PositionX,
                                                           (short)GameScreen.Player.PositionY);
-                    GameActionSender.GetInstance().SendItemWithList(Order.Identifier, Target.NetworkId, Route);
+                    GameActionSender.GetInstance().SendItemWithList(Order.Id, Target.NetworkId, Route);
                 }
 
                 if (Order.SilentMode == 0) {
@@ -962,7 +967,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueG(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 3)) {
             SidestepObstacle();
             return;
@@ -991,7 +996,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -34;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 114;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.PathSearch.GetCellState(destX, destY);
 
             if (step % 5 != 0)
                 angleOffset = -(step % divisor + 0) * angleStep;
@@ -1086,7 +1091,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1130,7 +1135,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 2)) {
             SidestepObstacle();
             return;
@@ -1159,7 +1164,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 26;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 191;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.PathSearch.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -1212,12 +1217,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.Map.FindPath(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.PathSearch.FindPath(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, 99, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -114,
               (Actor3)GameScreen.Player);
 
@@ -1233,7 +1238,7 @@ public class UnitMovementController {
 
             if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
-                    GameScreen.Player.StepSize * 6) {
+                    GameScreen.Player.MoveSpeed * 6) {
                 GameScreen.Player.PositionX = targetX;
                 GameScreen.Player.PositionY = targetY;
                 ResolveCollisionPush();
@@ -1268,12 +1273,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 1;
 
-        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -117, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
                                               GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, 55, GameScreen.Player);
 
@@ -1289,7 +1294,7 @@ public class UnitMovementController {
 
             if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
-                    GameScreen.Player.StepSize * 8) {
+                    GameScreen.Player.MoveSpeed * 8) {
                 GameScreen.Player.PositionX = targetX;
                 GameScreen.Player.PositionY = targetY;
                 SidestepObstacle();
@@ -1307,8 +1312,8 @@ public class UnitMovementController {
     public bool IsBlockedHeading(int angle) {
         int upperMargin = 19;
         int lowerMargin = -126;
-        return ((TrigLookup.NormalizeDegrees(angle) <= 180 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 168 - lowerMargin ||
-                 (TrigLookup.NormalizeDegrees(angle) >= -188 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeIndexE(angle) <= 180 + upperMargin && TrigLookup.NormalizeIndexD(angle) >= 168 - lowerMargin ||
+                 (TrigLookup.NormalizeIndexF(angle) >= -188 - upperMargin || TrigLookup.NormalizeIndexF(angle) <= lowerMargin)) && false);
     }
 
 
@@ -1332,12 +1337,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -37, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -7,
               (Actor3)GameScreen.Player);
 
@@ -1353,7 +1358,7 @@ public class UnitMovementController {
 
             if (Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY,
                                         GameScreen.Player.TargetOffsetX, GameScreen.Player.TargetOffsetY) <
-                    GameScreen.Player.StepSize * 3) {
+                    GameScreen.Player.MoveSpeed * 3) {
                 GameScreen.Player.PositionX = targetX;
                 GameScreen.Player.PositionY = targetY;
                 SidestepObstacle();
@@ -1409,7 +1414,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueF(distance) < Order.Range && IsInRearArc(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1524,7 +1529,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueD(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 6)) {
             ResolveEngagement();
             return;
@@ -1553,7 +1558,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -86;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -121;
 
-            cell = GameClient.Map.GetCellFlags(destX, destY);
+            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
 
             if (step % 3 != 0)
                 angleOffset = -(step % 4 + 0) * angleStep;

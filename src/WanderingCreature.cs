@@ -30,20 +30,20 @@ public class WanderingCreature : Monster
 				{
 					ComputeWalkVelocity();
 				}
-				if (ActiveBehavior.IsFinished)
+				if (ActiveBehavior.IsDone)
 				{
 					ActiveBehavior = null;
 				}
 				else if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) < MoveSpeed && TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) < MoveSpeed)
 				{
-					ActiveBehavior.OnArrived();
+					ActiveBehavior.ReturnToPatrol();
 				}
 			}
 			else if (ActionState != 2 && ActionState != 3 && CurrentBehavior == null)
 			{
 				// While unseen and not locked, it snaps to its target instead of walking. The
 				// return point then becomes the next target.
-				if (!Actor3.IsLocked(this) && !IsInView(TargetOffsetX, TargetOffsetY, ViewRange, Quantity) && TileMap.MapType != 6)
+				if (!IsLocked && !IsInView(TargetOffsetX, TargetOffsetY, ViewRange, Quantity) && TileMap.MapType != 6)
 				{
 					PositionX = TargetOffsetX;
 					PositionY = TargetOffsetY;
@@ -67,7 +67,7 @@ public class WanderingCreature : Monster
 			}
 			if (ActionState != 2 && ActionState != 3)
 			{
-				int tile = GameClient.Map.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
+				int tile = GameClient.PathSearch.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
 				ApplyTileEffect(TileMode, tile);
 			}
 		}
@@ -87,9 +87,9 @@ public class WanderingCreature : Monster
 	{
 		if (ActiveBehavior != null)
 		{
-			BeginAttack(ActiveBehavior.Spawn, ActiveBehavior.Targets);
+			BeginAttack(ActiveBehavior.Order, ActiveBehavior.Route);
 			// The next update clears the finished behavior.
-			ActiveBehavior.IsFinished = true;
+			ActiveBehavior.IsDone = true;
 		}
 	}
 
@@ -227,7 +227,7 @@ public class WanderingCreature : Monster
 		{
 			TargetOffsetX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			TargetOffsetY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int num2 = GameClient.Map.GetTileAt(TargetOffsetX, TargetOffsetY);
+			int num2 = GameClient.PathSearch.GetTileAt(TargetOffsetX, TargetOffsetY);
 			// Tiles 1 and -1 are rejected; after 16 failed tries the origin itself is used,
 			// whatever its tile.
 			found = num2 != 1 && num2 != -1;
@@ -242,20 +242,20 @@ public class WanderingCreature : Monster
 		while (!found);
 		if (TrigLookup.RandomWithSign(2) == 0)
 		{
-			PositionX = GameState.enterSignal.X - 30;
+			PositionX = GameState.ScrollOrigin.X - 30;
 		}
 		else
 		{
-			PositionX = GameState.enterSignal.X + InputRouter.ScaledWidth + 30;
+			PositionX = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + 30;
 		}
 		// Clamped so the off-screen start stays within the map's pixel width.
 		if (PositionX < 0)
 		{
 			PositionX = 0;
 		}
-		if (PositionX > GameClient.Map.PixelWidth)
+		if (PositionX > GameClient.PathSearch.PixelWidth)
 		{
-			PositionX = GameClient.Map.PixelWidth;
+			PositionX = GameClient.PathSearch.PixelWidth;
 		}
 		PositionY = TargetOffsetY;
 		// If the target is not in view, no walk-in is needed, so the creature appears there

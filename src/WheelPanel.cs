@@ -117,7 +117,7 @@ public class WheelPanel : GameScreen2
                 this.nextState.EnterIdleFromState(this.nextState.nextState);
                 return;
             }
-            GameClient.MainGameScreen.StartIdle();
+            GameClient.MainScreen.StartIdle();
         }
     }
 
@@ -604,7 +604,7 @@ public class WheelPanel : GameScreen2
         ControlList2.PushBack(this.singleButton);
         ControlList2.PushBack(TouchInput);
         ControlList2.PushBack(this.closeButton);
-        if (GameClient.IsTouchMode)
+        if (GameClient.IsTouchScreen)
         {
             int closeX = this.panelX + this.panelWidth - 13;
             // Keeps the touch close button at least 9 px inside the right edge.
@@ -657,7 +657,7 @@ public class WheelPanel : GameScreen2
         for (int i = 0; i < ControlList2.CountNullSafe(); i++)
         {
             Unit control = (Unit)ControlList2.LookupAt(i);
-            control.Render(canvas, control.X, control.Y);
+            control.Draw(canvas, control.X, control.Y);
         }
         TextStyle.DrawCurrency(canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
         this.DrawOverlays(canvas, 0);
