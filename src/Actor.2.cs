@@ -731,6 +731,21 @@ public partial class Actor : ActorBase
 		base.UpdateLogic();
 	}
 
+	public void OpenPanel(int reason)
+	{
+		ReturnToMenu((sbyte)reason);
+	}
+
+	public bool IsExcluded(Actor3 target)
+	{
+		return IsExcludedTarget(target);
+	}
+
+	public bool IsIgnored(Actor3 target)
+	{
+		return IsExcludedTarget(target);
+	}
+
 	private bool IsExcludedTarget(Actor3 target)
 	{
 		// Kind 0 actors stay targetable even when they are in state 4 or invisible.

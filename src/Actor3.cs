@@ -14,7 +14,7 @@ public class Actor3
 	public string Name;
 	public bool IsActive;
 	public bool IsRemoved;
-	public string Target;
+	public string Target { get { return Name; } set { Name = value; } }
 	public short TemplateId;
 	public int Size;
 	public int PositionY;
@@ -52,13 +52,22 @@ public class Actor3
 	public ClanProfile Clan;
 	public int ActionState;
 	public sbyte Direction;
-	public static int GreatestCommonDivisor(int p0, int p1) { return 0; }
+	public static int GreatestCommonDivisor(int a, int b)
+	{
+		while (b != 0)
+		{
+			int rest = a % b;
+			a = b;
+			b = rest;
+		}
+		return a;
+	}
 	public int CharacterType;
 	public int TargetX;
 	public sbyte Faction;
 	public sbyte Team;
 	public short Flags;
-	public int Controller;
+	public Boss Controller;
 	public short Bottom;
 	public short Pivot;
 	public int TargetY;
@@ -67,14 +76,14 @@ public class Actor3
 	public int Tolerance;
 	public int NextState;
 	public string JGGAOCCFPBG;
-	public virtual void SetTop(short p0) { }
-	public SpeechBubble NEDEKIDNPNI;
+	public virtual void SetTop(short top) { Top = top; }
+	public SpeechBubble NEDEKIDNPNI { get { return ChatBubble; } set { ChatBubble = value; } }
 	public ObjectList CKJBCGNAIFB = new ObjectList();
 	public short[] PathNodes;
 	public sbyte NetworkId;
 	public int Duration;
 	public int Altitude;
-	public virtual void SetLeft(short p0) { }
+	public virtual void SetLeft(short left) { Left = left; }
 	public int VelocityY;
 	public bool IsBusy;
 	public bool CanMove;
@@ -109,7 +118,7 @@ public class Actor3
 	public virtual void ApplyEffect(int p0, short p1, int p2, int p3) { }
 	public int APBGMIPCCLK;
 	public bool BONOIFOAOOK;
-	public int Obstacle;
+	public BoatWakeEffect Obstacle { get { return Renderer; } set { Renderer = value; } }
 	public bool IsStanceActive;
 	public int StanceMode;
 	public int EngageState;
@@ -123,7 +132,8 @@ public class Actor3
 	public static string[] Pages;
 	public string JEAMKAFCEAD;
 	public sbyte StatusType;
-	public virtual void ApplyOrder(SpawnInfo p0, ObjectList p1) { }
+	/// <summary>Carries out a skill order on its targets (UnitMovementController calls it on arrival).</summary>
+	public virtual void ApplyOrder(SpawnInfo order, ObjectList targets) { ApplyMove(order, targets); }
 	public bool IsDying;
 	public int HeightOffset;
 	public int PositionIndex;
@@ -157,7 +167,8 @@ public class Actor3
 	public int PPKNMAGNBAP;
 	public bool HitFlash;
 	public int Amount;
-	public int ChatBubble;
+	/// <summary>The speech bubble drawn over the actor.</summary>
+	public SpeechBubble ChatBubble;
 	public virtual void AILBNMEFOAC() { }
 	public int Shield;
 	public int SeaState;
@@ -170,10 +181,10 @@ public class Actor3
 	public bool IsDestroyed;
 	public virtual void SetBuff(short p0, int p1) { }
 	public int StatusValue;
-	public static int[] Descriptions;
+	public static ItemSlot[] Descriptions;
 	public int DeltaY;
 	public bool IsFalling;
-	public static int[] ItemTexts;
+	public static ShipPartInfo[] ItemTexts;
 	public int Rarity;
 	public static ShipPartInfo[] ShipParts;
 	public static ShipPartInfo[] ShipPartTexts;
@@ -187,7 +198,7 @@ public class Actor3
 	public int Stance;
 	public virtual void ApplyStatus(int p0, int p1) { }
 	public virtual void ApplyStatus(int p0, int p1, int p2, int p3) { }
-	public int ActiveSkill;
+	public UnitMovementController ActiveSkill;
 	public int EDAMGAEGHEN;
 	public int BOFMJBLFABP;
 	public virtual void Kill(Actor3 p0) { }
@@ -204,21 +215,21 @@ public class Actor3
 	{
 		return actor.PositionX >= GameState.ScrollOrigin.X && actor.PositionX <= GameState.ScrollOrigin.X + InputRouter.ScaledWidth && actor.PositionY >= GameState.ScrollOrigin.Y && actor.PositionY <= GameState.ScrollOrigin.Y + InputRouter.ScaledHeight;
 	}
-	public int Attachment;
+	public GameState Attachment;
 	public virtual void DrawEffect(CustomGuiRenderer p0) { }
 	public sbyte Side;
 	public virtual void ApplyState(short p0, sbyte p1) { }
 	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
-	public int BoatEffect;
+	public BoatWakeEffect BoatEffect { get { return Renderer; } set { Renderer = value; } }
 	public int ShakeX;
 	public int IdleTicks;
-	public int Skills;
+	public ObjectList Skills = new ObjectList();
 	public int MarkerX;
 	public sbyte MarkerY;
 	public int Status;
 	public int IEJJDLGDDPK;
 	public int FarTicks;
-	public virtual void SetLeftAlt(short p0) { }
+	public virtual void SetLeftAlt(short left) { Left = left; }
 	public int FocusPriority;
 	public virtual void Tick() { }
 	public virtual void Select() { }
@@ -230,7 +241,7 @@ public class Actor3
 	public static LoadedImage ShadowSprite;
 	public int PendingAction;
 	public BoatWakeEffect WakeEffect;
-	public int ActiveEffect;
+	public UnitMovementController ActiveEffect;
 	public int Aggro;
 	public virtual void UseSlot(int p0) { }
 	public int AttackMode;
@@ -273,7 +284,7 @@ public class Actor3
 	public short GKIPKCJLNPB { get { return Identifier; } set { Identifier = value; } }
 	public short ItemId { get { return Identifier; } set { Identifier = value; } }
 	public sbyte NJHCMMMDABE { get { return Kind; } set { Kind = value; } }
-	public Actor3 Behavior;
+	public Behavior Behavior { get { return CurrentBehavior; } set { CurrentBehavior = value; } }
 	public int SpriteHeight;
 	public int AvatarHeight { get { return SpriteHeight; } set { SpriteHeight = value; } }
 	public void PaintAvatar(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, x, y, anchor, flip); }
@@ -295,7 +306,7 @@ public class Actor3
 	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2) { }
 	public int RebirthCount;
 	public int OLIFAHOCFIP;
-	public virtual void SetTopAlt(short p0) { }
+	public virtual void SetTopAlt(short top) { Top = top; }
 	public static int[][] TeamSlots;
 	public virtual void UpdateState() { }
 	public virtual int GetCategory() { return 0; }
@@ -307,14 +318,14 @@ public class Actor3
 	public virtual void PlayAnimation(int[] frames) { }
 	public bool PDHEFFDGPLP;
 	public virtual void HOCINKKMFGN(MenuEntry p0) { }
-	public static bool FBJHGFJLOIL(Monster p0) { return false; }
+	public static bool FBJHGFJLOIL(Monster monster) { return IsOnScreen(monster); }
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;
 	public long JFFMLKFKFKI;
 	public string Timer;
 	public int PushX;
 	public int LDEMHGJPFAC;
-	public string PartnerId;
+	public short PartnerId;
 	public int InviteState;
 	public static short[] LookupTableA;
 	public static short[] LookupTableB;
@@ -331,7 +342,7 @@ public class Actor3
 	public virtual void SetTarget(int p0) { }
 	public int MoveMode;
 	public virtual void UpdateInfo(short p0, short p1, sbyte p2) { }
-	public int ClanIcon;
+	public SpriteAnimation ClanIcon;
 	public static short[] INMBAJMFJGL;
 	public static short[] LDGHDAFMKOO;
 	public static short[] POCIINFBEFM;
@@ -371,7 +382,7 @@ public class Actor3
 	public int JNAOAHFKDLJ;
 	public int GLGPCMGPPGP;
 	public virtual void NFBDBEOINHO(CustomGuiRenderer p0, int p1, int p2) { }
-	public int NHKEAOGFLBF;
+	public int NHKEAOGFLBF { get { return MoveSpeed; } set { MoveSpeed = value; } }
 	public int PPEHCLMJKDL;
 	public virtual void KILDGEIHKCI(int p0, int p1) { }
 	public Behavior CurrentBehavior;
@@ -380,7 +391,7 @@ public class Actor3
 	public bool HasSyncData;
 	public short SyncX;
 	public short SyncY;
-	public virtual void StartSkill(SpawnInfo p0, ObjectList p1) { }
+	public virtual void StartSkill(SpawnInfo skill, ObjectList targets) { ApplyMove(skill, targets); }
 	public bool IsMuted;
 	public virtual void DrawStatusIcons(CustomGuiRenderer p0) { }
 	public int FadeTimer;
@@ -389,7 +400,7 @@ public class Actor3
 	public bool IsRevealed;
 	public virtual void MoveToDock(sbyte p0, int p1, short p2) { }
 	public virtual void OnSelected() { }
-	public virtual void MoveToTarget() { }
+	public virtual void MoveToTarget() { ApplyVelocity(); }
 	public sbyte SubState;
 	public sbyte StateFlag;
 	public sbyte ExtraState;
@@ -419,10 +430,12 @@ public class Actor3
 	public virtual void PlayEffect(short p0, short p1) { }
 	public int BaseValue;
 	public int BonusValue;
-	public byte Look;
+	public sbyte Look;
 	public virtual void SetOutfit(short p0) { }
 	public virtual void SetAccessory(int p0) { }
-	public ObjectList Equipment = new ObjectList();
+	/// <summary>The equipped items keyed by slot.</summary>
+	public NamedTable EquippedItems = new NamedTable();
+	public NamedTable Equipment { get { return EquippedItems; } set { EquippedItems = value; } }
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
 	public virtual void OnTargeted() { }
@@ -439,7 +452,7 @@ public class Actor3
 	public static LoadedImage NHCKABODDMM;
 	public virtual void LoadImage() { }
 	public int FocusTarget;
-	public static void DrawStatus(CustomGuiRenderer p0, short p1, short p2, short p3, int p4, int p5, int p6) { }
+	public static void DrawStatus(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { DrawFigure(renderer, head, body, leg, x, y, anchor); }
 	public virtual void DrawStatus(CustomGuiRenderer p0) { }
 	public int Type;
 	public int BossHp;
@@ -465,7 +478,7 @@ public class Actor3
 	public virtual void SetExtraValue3(short p0) { }
 	public virtual void SetExtraValue4(short p0) { }
 	public virtual void ApplyPosition() { }
-	public static Actor3 GetOrCreateActor(short p0, sbyte p1) { return null; }
+	public static Actor3 GetOrCreateActor(short id, sbyte kind) { return Find(id, kind); }
 	public long Seed;
 	public virtual void DALLOAEEBIF() { }
 	public bool Active;
@@ -475,7 +488,7 @@ public class Actor3
 	public virtual void StopAttack() { }
 	public virtual void SetStat(short p0, int p1) { }
 	public sbyte StatPrimary;
-	public byte StatSecondary;
+	public sbyte StatSecondary;
 	public int StatTertiary;
 	public int FlagParam1;
 	public int FlagParam2;
@@ -486,7 +499,7 @@ public class Actor3
 	public int StatLevel;
 	public int StatAmount;
 	public static int RegionIndex;
-	public int Animation;
+	public SpriteAnimation Animation;
 	public virtual void UpdateStat(short p0) { }
 	public sbyte PositionState;
 	public sbyte PvpSubMode;
@@ -524,8 +537,6 @@ public class Actor3
 	public int SecondaryIndex;
 	public virtual void IGAGOIHEEBC() { }
 	public virtual int OAEPEPCJLKL(short p0) { return 0; }
-	public static void LoadFromBytes(sbyte[] p0, bool p1) { }
-	public static void NJCCDBMIFFH(sbyte[] p0, bool p1) { }
 	public int BobOffset;
 	public virtual void DrawHull(CustomGuiRenderer p0) { }
 	public int Grade;
@@ -564,7 +575,7 @@ public class Actor3
 	public int BoundsWidth;
 	public long CCFLAPFDHDJ;
 	public virtual void ChooseNextMove() { }
-	public virtual void ComputeWalkVelocity() { }
+	public virtual void ComputeWalkVelocity() { ApplyVelocity(); }
 	public string ConfirmText;
 	public int CurrentFrame;
 	public UnitMovementController CurrentMove;
@@ -625,7 +636,8 @@ public class Actor3
 	public int ReturnY;
 	public virtual void SetOffsetX(short p0) { }
 	public virtual void SetOffsetY(short p0) { }
-	public virtual void SetSpeeds(int p0, int p1) { }
+	/// <summary>Sets the walking step and the second speed value.</summary>
+	public virtual void SetSpeeds(int moveSpeed, int speed) { MoveSpeed = moveSpeed; Speed = speed; }
 	public virtual void SetupTrail(SeriesAverager p0) { }
 	public int ShakeOffsetX;
 	public int SortOffset;
@@ -638,9 +650,33 @@ public class Actor3
 	public virtual void UpdateHealthBar() { }
 	public virtual void UpdateTimers() { }
 	public int ViewRange;
-	public void DrawFigure(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { }
-	public static void DrawFigure(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { }
+	/// <summary>Draws this actor's figure (head, body and leg parts) at (x, y).</summary>
+	public void DrawFigure(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, (short)HeadId, (short)BodyId, (short)LegId, x, y, anchor); }
+	/// <summary>Draws a figure from its leg, body and head part ids, back to front. Each part's first
+	/// frame gives the image id and its offset from (x, y); parts not loaded yet are skipped.</summary>
+	public static void DrawFigure(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor)
+	{
+		DrawPart(renderer, leg, x, y, anchor);
+		DrawPart(renderer, body, x, y, anchor);
+		DrawPart(renderer, head, x, y, anchor);
+	}
+
+	private static void DrawPart(CustomGuiRenderer renderer, short partId, int x, int y, int anchor)
+	{
+		SlotTable part = StaticDataTables.GetOrCreateEntry(partId);
+		if (part.Slots == null || part.Slots.Length == 0)
+		{
+			return;
+		}
+		NumericRecord frame = part.Slots[0];
+		SeriesAverager image = ImageResources.LoadImageById(frame.ShortValue, ImageResources.CharPartSmallPath, 10000);
+		if (image.Series != null)
+		{
+			renderer.DrawSpriteScaled(image.Series, x + frame.FirstSbyteValue, y + frame.SecondSbyteValue, anchor);
+		}
+	}
 	public virtual void DrawBody(CustomGuiRenderer renderer, int x, int y) { }
+	public virtual void DrawBody(CustomGuiRenderer renderer, int offset) { }
 	public virtual void AddEffect(int kind, short duration) { }
 	/// <summary>The actor on the map with this id and kind, or null.</summary>
 	public static Actor3 Find(short id, sbyte kind) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.Identifier == id && actor.Kind == kind) { return actor; } } return null; }
@@ -677,7 +713,7 @@ public class Actor3
 	public virtual void AdvanceAnimationFrame() { }
 	public virtual void DrawCreature(CustomGuiRenderer canvas) { }
 	public virtual void AddEffect(SkillEffect effect) { }
-	public virtual void ApplyMove(SpawnInfo move, ObjectList targets) { }
+	public virtual void ApplyMove(SpawnInfo move, ObjectList targets) { BeginAttack(move, targets); }
 	public virtual void AttachToTrack(SkillEffect effect) { }
 	public virtual void SpawnHitEffect(sbyte effectKind, short effectId, short duration) { }
 	public virtual void Reset() { }

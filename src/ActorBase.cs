@@ -5,24 +5,36 @@ public class ActorBase : Actor3
 {
 	public bool LFMJEOJIBBA;
 	public bool IsBlocked;
-	public int BGNFODBFANH;
-	public int CKKHNENDLEE;
+	public int BGNFODBFANH { get { return TargetOffsetX; } set { TargetOffsetX = value; } }
+	public int CKKHNENDLEE { get { return TargetOffsetY; } set { TargetOffsetY = value; } }
 	public short[] Route;
-	public static void AKGBBGMPPLA(bool p0) { }
+	public static void AKGBBGMPPLA(bool enabled) { Actor.SetAttackState(enabled); }
 	public int NIBMCFFIIPN;
 	public int IDLBCPDOJAB;
 	public short[] InputSequence;
 	public int Model;
 	public int JDPLHFEJAMO;
-	public int EquippedItems;
 	public int HadPath;
 	public int Gems;
-	public virtual void OpenPanel(int p0) { }
 	public int MCNADOJPGOH;
 	public int Coins;
 	public int TopUpPoints;
 	public bool IsFarMove;
-	public virtual void StopMoving(bool p0) { }
+	/// <summary>Stands still; with resetTarget the target point becomes the current position.</summary>
+	public virtual void StopMoving(bool resetTarget)
+	{
+		VelocityX = 0;
+		VelocityY = 0;
+		if (ActionState == 1)
+		{
+			ActionState = 0;
+		}
+		if (resetTarget)
+		{
+			TargetOffsetX = PositionX;
+			TargetOffsetY = PositionY;
+		}
+	}
 	public int Attributes;
 	public int ItemOptions;
 	public virtual void JDAMJPIOKOA() { }
@@ -40,7 +52,7 @@ public class ActorBase : Actor3
 	public int Companion;
 	public int AdvancedLevelPercent;
 	public int LevelPercent;
-	public static void SetAutoMode(bool p0) { }
+	public static void SetAutoMode(bool enabled) { Actor.SetAttackState(enabled); }
 	public string LastMessage;
 	public BoatWakeEffect Wake;
 	public int[] EquippedIds;
@@ -55,7 +67,7 @@ public class ActorBase : Actor3
 	public Unit BottomOrnament;
 	public SkillEffect CurrentSkillEffect;
 	public int[] SubStats;
-	public static void SetAutoPlay(bool p0) { }
+	public static void SetAutoPlay(bool enabled) { Actor.SetAttackState(enabled); }
 	public ObjectList ConfigEntries = new ObjectList();
 	public int StatusCode;
 	public int Source;
@@ -75,7 +87,15 @@ public class ActorBase : Actor3
 	public ObjectList Entries = new ObjectList();
 	public long MJPKEPNABCF;
 	public BoatWakeEffect Boat;
-	public virtual void FollowPath() { }
+	/// <summary>Walks toward the current route point (AdvanceRoute sets it).</summary>
+	public virtual void FollowPath()
+	{
+		ApplyVelocity();
+		if (VelocityX != 0 || VelocityY != 0)
+		{
+			ActionState = 1;
+		}
+	}
 	public Actor3 LFJLNOMCJMK;
 	public int NNIKJPJNKBL;
 	public bool PECGMLDIADH;
@@ -153,7 +173,7 @@ public class ActorBase : Actor3
 	public int HopHeight;
 	public string Caption;
 	public int[] WalkFrames;
-	public int Emote;
+	public SpeechBubble Emote;
 	public virtual void SetVelocity(int p0, int p1) { }
 	public sbyte Depth;
 	public bool IsFlipped;
@@ -221,14 +241,13 @@ public class ActorBase : Actor3
 	public int InputRunCount;
 	public int InputRunLength;
 	public virtual bool IsAreaFree(int p0, int p1, int p2, int p3) { return false; }
-	public virtual bool IsExcluded(Actor3 p0) { return false; }
-	public virtual bool IsIgnored(Actor3 p0) { return false; }
 	public bool IsInactive;
 	public bool IsRecovering;
 	public long LastChargeTick;
 	public int MaxBudget;
 	public int MaxScoreBudget;
-	public virtual void MoveTowardTarget() { }
+	/// <summary>Heads for the target point; the move itself happens in UpdateMovement.</summary>
+	public virtual void MoveTowardTarget() { ApplyVelocity(); }
 	public ObjectList Observers = new ObjectList();
 	public int[] Offsets;
 	public int PenaltyTimer;
@@ -287,10 +306,13 @@ public class ActorBase : Actor3
 	/// <summary>Per-frame logic shared by the player and other ships; subclasses extend it.</summary>
 	public virtual void UpdateLogic() { UpdateMovement(); }
 	public virtual void ApplyPendingPacket() { }
-	public virtual void MoveTo(int x, int y) { }
+	/// <summary>Makes (x, y) the point to walk to.</summary>
+	public virtual void MoveTo(int x, int y) { TargetOffsetX = x; TargetOffsetY = y; }
 	public virtual void DecayCharges() { }
 	public virtual void UpdateAi() { }
 	public virtual void Render2(CustomGuiRenderer canvas) { }
+	/// <summary>The player layer draws through Render2.</summary>
+	public override void DrawBody(CustomGuiRenderer canvas) { Render2(canvas); }
 	public virtual void SnapToTunnel() { }
 	public virtual void AdvanceAnimation() { }
 	public virtual void BeginPath() { }

@@ -893,6 +893,8 @@ public class ActorBase2
 	public void Paint (CustomGuiRenderer g) { DrawEffect (g); }
 	public void Draw (CustomGuiRenderer g) { DrawEffect (g); }
 	public void TriggerAnimState (int STATE, Actor3 mobs) { ApplyTargetState (STATE, mobs); }
+	public void LinkTarget (int STATE, Actor3 mobs) { ApplyTargetState (STATE, mobs); }
+	public void LockOnTarget (int STATE, Actor3 mobs) { ApplyTargetState (STATE, mobs); }
 
 	/// <summary>
 	/// Always sets the timer. The state switch and tick reset are skipped when the actor is already

@@ -59,6 +59,10 @@ public class AnimatedSprite2 : BoundsProbe
 		return data;
 	}
 
+	public static void LoadFromBytes(sbyte[] bytes, bool save) { ParseAnimationData(bytes, save); }
+
+	public static void NJCCDBMIFFH(sbyte[] bytes, bool save) { ParseAnimationData(bytes, save); }
+
 	public static GameDataLoader ParseAnimationData(sbyte[] bytes, bool save)
 	{
 		GameDataLoader data = null;
@@ -117,13 +121,13 @@ public class AnimatedSprite2 : BoundsProbe
 		{
 			// Values maps the current step to the section that is drawn.
 			int frameIndex = animationData.Values[EEPHHDDECPM];
-			int partCount = animationData.Sections[frameIndex].HDKMIFJJAHL.Length;
+			int partCount = animationData.Sections[frameIndex].Items.Length;
 			for (int i = 0; i < partCount; i++)
 			{
-				SbyteQuintet part = (SbyteQuintet)animationData.Records.JOKMJGBOOLK(animationData.Sections[frameIndex].HDKMIFJJAHL[i].MBLOJNBKGDF.ToString() ?? "");
+				SbyteQuintet part = (SbyteQuintet)animationData.Records.JOKMJGBOOLK(animationData.Sections[frameIndex].Items[i].SignedByteValue.ToString() ?? "");
 				if (part != null)
 				{
-					canvas.DrawHolderScaled(animationData.RawData, part.Secondary, part.Tertiary, part.Quaternary, part.Quinary, 0, PositionX + IEJJDLGDDPK + animationData.Sections[frameIndex].HDKMIFJJAHL[i].PositionX, PositionY + BOFMJBLFABP + animationData.Sections[frameIndex].HDKMIFJJAHL[i].PositionY, 0);
+					canvas.DrawHolderScaled(animationData.RawData, part.Secondary, part.Tertiary, part.Quaternary, part.Quinary, 0, PositionX + IEJJDLGDDPK + animationData.Sections[frameIndex].Items[i].FirstShortValue, PositionY + BOFMJBLFABP + animationData.Sections[frameIndex].Items[i].SecondShortValue, 0);
 				}
 			}
 		}

@@ -173,7 +173,7 @@ public partial class AuctionScreen : GameState
 					try
 					{
 						writer.SetText(this.outputText);
-						TrigLookup.WriteFileSafeG("SUB_BILAK", dataHolder.GetData());
+						TrigLookup.WriteFileSafeG("SUB_BILAK", dataHolder.GetFragment());
 						writer.ClearPending();
 					}
 					catch (Exception)

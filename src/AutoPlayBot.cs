@@ -94,6 +94,9 @@ public class AutoPlayBot : GameState
 	private int waitTicks;
 
 	public sbyte[] PendingPayload;
+	public sbyte[] ObjectLayers { get { return PendingPayload; } set { PendingPayload = value; } }
+
+	public sbyte[] ONEOMHEBPMI { get { return PendingPayload; } set { PendingPayload = value; } }
 
 	public static sbyte SelectedSlot;
 

@@ -717,7 +717,7 @@ public class AutoTradeController : Actor3
 					quest.Title + ( quest.Rank == 0 ? quest.GetFactionLabel() : "" ),
 					1,
 					( int )quest.Id,
-					( FrameRenderer )this
+					( FrameRenderer )null
 				);
 				options.PushBack( option );
 				GameClient.DefaultMessageBox.Show(

@@ -122,7 +122,7 @@ public partial class AutoUpgradePanel : GameState {
                   return;
             } else if (Mode == 33) {
                   ProcessPendingActions();
-                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendFourFields(-13, ItemSlots[1].ItemId2, ItemSlots[0].Kind, 1);
+                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendItemAction(-13, ItemSlots[1].ItemId2, ItemSlots[0].Kind, 1);
                   ItemSlots[0] = null;
                   ItemSlots[0] = null;
                   return;
@@ -133,7 +133,7 @@ public partial class AutoUpgradePanel : GameState {
             // found there.
             GameItem o = GameItem.FindItemByKindC(ItemSlots[0].Kind, ItemSlots[0].ItemId2, TileList);
             if (Mode == 108 || Mode == -19) {
-                  if (o != null && Phase == 3) GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
+                  if (o != null && Phase == 3) GameActionSender.GetInstance().SendUpgradeAction(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
                   else ItemSlots[0] = null;
                   return;
             }

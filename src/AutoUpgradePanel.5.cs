@@ -199,7 +199,7 @@ public partial class AutoUpgradePanel : GameState {
 				return;
 			} else if (this.Mode != -72) {
 				// Any other mode sends the request for slot 0 and then resolves the turn.
-				GameActionSender.GetInstance().SendItemLevelUp(2, AutoUpgradePanel.ItemSlots[0].ItemId2, 0);
+				GameActionSender.GetInstance().SendThreeFields(2, AutoUpgradePanel.ItemSlots[0].ItemId2, 0);
 				this.ResolveTurn();
 			}
 		}

@@ -7,14 +7,14 @@ public partial class AutoUpgradePanel : GameState {
         case 0:
             if (SelectedItem != null) {
                 if (SelectedItem.Kind == 3) {
-                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)4, SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendThreeFields((sbyte)4, SelectedItem.ItemId2, 0);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.IsSpecialStateTwoOrFour()) {
-                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)5, SelectedItem.ItemId2, (sbyte)option);
+                    GameActionSender.GetInstance().SendThreeFields((sbyte)5, SelectedItem.ItemId2, (sbyte)option);
                     break;
                 } else {
                     if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 3) {
-                        GameActionSender.GetInstance().SendItemLevelUp((sbyte)6, SelectedItem.ItemId2, (sbyte)option);
+                        GameActionSender.GetInstance().SendThreeFields((sbyte)6, SelectedItem.ItemId2, (sbyte)option);
                     }
                     break;
                 }
@@ -25,11 +25,11 @@ public partial class AutoUpgradePanel : GameState {
             if (ItemSlots[0] == null) {
                 GameClient.ShowMessage(Strings.NoItemChosen);
             } else {
-                GameActionSender.GetInstance().SendItemLevelUp((sbyte)1, ItemSlots[0].ItemId2, 0);
+                GameActionSender.GetInstance().SendThreeFields((sbyte)1, ItemSlots[0].ItemId2, 0);
             }
             break;
         case 2:
-            GameActionSender.GetInstance().SendItemLevelUp((sbyte)8, 0, 0);
+            GameActionSender.GetInstance().SendThreeFields((sbyte)8, 0, 0);
             break;
         case 3:
             ShowOkCancel();
@@ -392,7 +392,7 @@ public partial class AutoUpgradePanel : GameState {
             // Slots 1 and 2 send one request and then turn auto-upgrade off. Any other slot resets
             // input. Nothing happens before the interval has passed.
             if (ActiveSlot == 1 || ActiveSlot == 2) {
-                GameActionSender.GetInstance().SendItemLevelUp((sbyte)2, GamePacketHandler.ActiveEventId, ActiveSlot);
+                GameActionSender.GetInstance().SendThreeFields((sbyte)2, GamePacketHandler.ActiveEventId, ActiveSlot);
                 AutoUpgradeEnabled = false;
                 return;
             }

@@ -297,7 +297,7 @@ public partial class AutoUpgradePanel : GameState
             if (first != null && first.Stars > 0)
             {
                 // Action 5 sends the first material and action 6 sends the second, one unit each.
-                GameActionSender.GetInstance().SendItemLevelUp(5, first.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemAction(5, first.ItemId2, 1);
                 firstMissing = false;
             }
             else
@@ -312,7 +312,7 @@ public partial class AutoUpgradePanel : GameState
             GameItem second = GameItem.FindItemByKindE(7, ItemSlots[2].ItemId2, TileList);
             if (second != null && second.Stars > 0)
             {
-                GameActionSender.GetInstance().SendItemLevelUp(6, second.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemAction(6, second.ItemId2, 1);
                 secondMissing = false;
             }
             else

@@ -262,7 +262,7 @@ public partial class AutoUpgradePanel : GameState
 			GameItem item = GameItem.FindItemByKindA(7, ItemSlots[0].ItemId2, TileList);
 			if (item != null && item.Stars > 0)
 			{
-				GameActionSender.GetInstance().SendItemLevelUp(3, item.ItemId2, 0);
+				GameActionSender.GetInstance().SendItemAction(3, item.ItemId2, 0);
 				flag2 = false;
 			}
 			else
@@ -276,7 +276,7 @@ public partial class AutoUpgradePanel : GameState
 			GameItem item2 = GameItem.FindItemByKindB(3, ItemSlots[2].ItemId2, TileList);
 			if (item2 != null && item2.Stars > 1)
 			{
-				GameActionSender.GetInstance().SendItemLevelUp(5, item2.ItemId2, 1);
+				GameActionSender.GetInstance().SendItemAction(5, item2.ItemId2, 1);
 				flag = false;
 			}
 			else
@@ -321,7 +321,7 @@ public partial class AutoUpgradePanel : GameState
 		{
 			if (ActiveSlot == 0 || ActiveSlot == 3)
 			{
-				GameActionSender.GetInstance().SendItemLevelUp(4, GamePacketHandler.ActiveEventId, ActiveSlot);
+				GameActionSender.GetInstance().SendItemAction(4, GamePacketHandler.ActiveEventId, ActiveSlot);
 				AutoUpgradeEnabled = true;
 			}
 			else

@@ -15,7 +15,7 @@ public partial class AutoUpgradePanel : GameState
             // The first slot needs more than one star, while the second slot only needs at least
             // one.
             if (found != null && found.Stars > 1) {
-                GameActionSender.GetInstance().SendItemLevelUp(2, found.ItemId2, 0);
+                GameActionSender.GetInstance().SendItemAction(2, found.ItemId2, 0);
                 missingFirst = false;
             } else {
                 AutoUpgradePanel.ItemSlots[1] = null;
@@ -25,7 +25,7 @@ public partial class AutoUpgradePanel : GameState
         if (AutoUpgradePanel.ItemSlots[4] != null) {
             GameItem found2 = GameItem.FindItemByKindE(5, AutoUpgradePanel.ItemSlots[8].ItemId2, this.TileList);
             if (found2 != null && found2.Stars > 0) {
-                GameActionSender.GetInstance().SendItemLevelUp(1, found2.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemAction(1, found2.ItemId2, 1);
                 missingSecond = false;
             } else {
                 AutoUpgradePanel.ItemSlots[6] = null;

@@ -162,4 +162,32 @@ public partial class BackgroundSelectPanel : TextStyle {
 		Actor.Hotbar = entries;
 		EntriesLoaded = true;
 	}
+
+	/// <summary>
+	/// True once the server has sent the entries of this panel.
+	/// </summary>
+	public static bool EntriesLoaded;
+	/// <summary>
+	/// 0 shows the item list, 1 the entry list.
+	/// </summary>
+	public int CurrentTab;
+	public int activeTab { get { return CurrentTab; } set { CurrentTab = value; } }
+	public int LEBOCEOCCGE { get { return CurrentTab; } set { CurrentTab = value; } }
+	public int panelX { get { return ContentLeft; } set { ContentLeft = value; } }
+	// Names used in this panel for its helpers.
+	public void OPDJJCMGHAC(CustomGuiRenderer canvas, string label, int category, int y) { ShowTransferPrompt(canvas, label, category, y); }
+	public void GOIPPPLGLGH(CustomGuiRenderer canvas, string label, int category, int y) { DrawSupportBonus(canvas, label, category, y); }
+	public void DrawRewardHint(CustomGuiRenderer canvas, string label, int category, int y) { DrawSpecialBonus(canvas, label, category, y); }
+	public void DrawChatTip(CustomGuiRenderer canvas, string label, int category, int y) { DrawAttackBonus(canvas, label, category, y); }
+	public void DHFPGBJCABI(CustomGuiRenderer canvas, string label, int category, int y) { ShowInviteTooltip(canvas, label, category, y); }
+	public void DrawReadyLabel(CustomGuiRenderer canvas, string label, int category, int y) { DrawClanIconHint(canvas, label, category, y); }
+	public void KODIGACGKJA(CustomGuiRenderer canvas) { DrawScrollArrows(canvas); }
+	public void DrawArrowIcon(CustomGuiRenderer canvas) { DrawScrollArrows(canvas); }
+	public void DrawHighlightFrame(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
+	public void DrawSelectionBar(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
+	public void CPBJAJLHLIG(CustomGuiRenderer canvas) { DrawScrollFrame(canvas); }
+	public void DrawEntryList(CustomGuiRenderer canvas) { DrawRightItemList(canvas); }
+	public void DrawBackpackItems(CustomGuiRenderer canvas) { DrawLeftList(canvas); }
+	public void OpenMenuWindow() { CreateMenu(); }
+	public void JCACAHGLKAP() { InitActionButton(); }
 }

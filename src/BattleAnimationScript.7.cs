@@ -98,7 +98,7 @@ public partial class BattleAnimationScript
                             }
                             int dmg = rivalDesc.X;
                             // A small stored value is replaced by the gap to the entry's Y, e.g. X
-                            // 0, Y 30, JBCPJBMIJPH 100 gives 70.
+                            // 0, Y 30, HitPoints 100 gives 70.
                             if (dmg <= 1 && rivalDesc.Y < combatant.HitPoints)
                             {
                                 dmg = combatant.HitPoints - rivalDesc.Y;
@@ -165,7 +165,7 @@ public partial class BattleAnimationScript
 
         if (stage.Target != null)
         {
-            // Ends the skill when its owner is flagged, hidden, or at JBCPJBMIJPH 0 or below.
+            // Ends the skill when its owner is flagged, hidden, or at HitPoints 0 or below.
             if (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsVisible)
             {
                 stage.ALDNALCFLNN();

@@ -9,16 +9,33 @@ public partial class BattleMoveAnimation : GameItem {
     public int LevelVisible;
     public int LockState { get { return LevelVisible; } set { LevelVisible = value; } }
     public int DNPBJDAMLMD { get { return LevelVisible; } set { LevelVisible = value; } }
-    public void ShowInfoMessage(string text, int color) { EnqueueRequest(text, (sbyte)color); }
     public void AddJourneyLine(short index, int value) { AddItemLine(index, value); }
     public void AddQuestLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
+    public void AddNavigatorLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
+    public void AddEnhanceLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
+    public void AddHourLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
+    public void AddChallengeLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
     public SeriesAverager GetMainSprite() { return ResolveSelectedItem(); }
     public SeriesAverager GetSubSprite() { return ResolveSelectedItem(); }
     public SeriesAverager GetSecondaryEffect() { return ResolveSelectedItem(); }
+    public SeriesAverager FindLoadItem() { return ResolveSelectedItem(); }
+    public SeriesAverager FindUpItem() { return ResolveSelectedItem(); }
+    public int AnimationStep { get { return LevelVisible; } set { LevelVisible = value; } }
     public short OriginalId { get { return ItemId2; } set { ItemId2 = value; } }
     public short CharacterId { get { return ItemId2; } set { ItemId2 = value; } }
     public int ExtraValue { get { return ExtraValue1; } set { ExtraValue1 = value; } }
     public sbyte ActiveFlag;
+    // The parallel Configure methods store the same argument under these names (GameItem holds it).
+    public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
+    public int Flags { get { return EPADCHFCGKG; } set { EPADCHFCGKG = value; } }
+    public int Option { get { return MAHHCAKAAIE; } set { MAHHCAKAAIE = value; } }
+    public int DescriptionIndex { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
+    public int DescriptionMode { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
+    public int Element { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
+    public sbyte ClassType;
+    public sbyte BindType;
+    public sbyte BindState { get { return BindType; } set { BindType = value; } }
+    public int GoldPrice { get { return Price; } set { Price = value; } }
     public int DisplayMode;
     public void BuildDefaultCommands(ConfigEntry[] entries, int splitIndex) { BuildSummary(entries, splitIndex); }
     public void RenderOpeningEntries(ConfigEntry[] entries) {

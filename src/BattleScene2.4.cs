@@ -391,7 +391,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (this.SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendItemAction(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
             }
         }
     }

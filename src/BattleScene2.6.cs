@@ -702,7 +702,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendSixFieldsE(Mode, 0, SelectedItem.ItemId2, SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendItemAction(Mode, 0, SelectedItem.ItemId2, SelectedItem.Kind, (short)amount);
             }
         }
     }

@@ -55,7 +55,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				// Differs from ApplySecondaryDamage only in passing 0 here where that method
 				// passes 1.
-				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}
@@ -341,7 +341,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			return null;
 		}
-		return AutoUpgradePanel.CancelButton3;
+		return this.CancelButton3;
 	}
 
 	private void UpdateEffectPhase()
@@ -598,7 +598,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			}
 			if (this.SelectedItem != null)
 			{
-				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}

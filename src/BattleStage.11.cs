@@ -139,6 +139,36 @@ public partial class BattleStage : ActorBase2
         ArrowFrames, ExplosionFrames, PlaneSheet, BombSheet, FlameFrames, SmokeSheet, CloudSheet, BlinkFrames, EnemySprites, CoinSprites,
         BulletSprite, EnemySprite, FrameSetE;
 
+    // The setup and update dispatches (BattleStage.39, BattleStage.25) name some steps otherwise
+    // than their bodies; each name below is the step whose state and drawing match that Priority.
+    private void UpdateProjectiles() { UpdateShots7(); }
+    private void UpdateSpecialAttack() { UpdateImpact(); }
+    private void UpdateBlastSequence() { UpdateGeneral(); }
+    private void UpdateMotion() { UpdateMotion2(); }
+    private void UpdateCharge2() { UpdateDebris(); }
+    private void UpdateChildren2() { UpdateWaves(); }
+    private void UpdateSkillPhase() { UpdateSwarm(); }
+    private void UpdateGroundAttack() { UpdateTargeting(); }
+    private void TickTimer() { UpdatePhases(); }
+    private static void RunScriptedStage(BattleStage stage) { FollowTarget(stage); }
+    private void AimShot() { FireAimedShot2(); }
+    private void StartSweep() { InitTargetedVolley(); }
+    private void StartLunge() { EnterStage(); }
+    private void LaunchStrike() { InitBurst(); }
+    private void LoadResources() { ConfigureHitboxes(); }
+    private void InitPhase() { StartLevel(); }
+    private void SpawnCrossfire() { SetupIntro2(); }
+    private void BuildStage() { Setup(this); }
+    private void BindOwner(BattleStage stage) { Setup(stage); }
+
+    /// <summary>A homing shot starts at rest, heading the way it faces (Mode 0 is left).</summary>
+    private void InitVelocity()
+    {
+        this.Angle = this.Mode == 0 ? 180 : 0;
+        this.Speed = 0;
+        this.Counter = 0;
+    }
+
     /// <summary>A stage that starts where its acting actor stands.</summary>
     public BattleStage(int priority, int stageNumber, Actor3 target, ObjectList collisions)
         : this(priority, stageNumber, target, collisions, target == null ? 0 : target.X, target == null ? 0 : target.Y)
@@ -152,8 +182,8 @@ public partial class BattleStage : ActorBase2
     public bool IsDead(int mask)
     {
         return (mask & 1) != 0 && (this.Target == null || this.Target.IsDead)
-            || (mask & 2) != 0 && (this.Target2 == null || this.Target2.IsDead())
-            || (mask & 4) != 0 && (this.Leader == null || this.Leader.IsDead());
+            || (mask & 2) != 0 && (this.Target2 == null || this.Target2.IsDead)
+            || (mask & 4) != 0 && (this.Leader == null || this.Leader.IsDead);
     }
 
     public void UpdateFrame9()

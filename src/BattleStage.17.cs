@@ -38,7 +38,7 @@ public partial class BattleStage : ActorBase2
 			}
 			this.Target.PositionX = num2;
 			this.Target.PositionY = this.Target2.PositionY;
-			this.Target.Mode = ((this.Mode == 0) ? 2 : 0);
+			this.Target.Mode = (sbyte)((this.Mode == 0) ? 2 : 0);
 		}
 		if (this.Ticks == 19 && !this.IsDead(1))
 		{

@@ -59,7 +59,7 @@ public partial class BattleStage : ActorBase2 {
                 sideOffset = -25;
             }
             // The start point minus Target2's point gives the vector from Target2 to the launch
-            // point; both use the same half-ABDDDCFKIOH adjustment.
+            // point; both use the same half-Height adjustment.
             int relativeX = this.Target.PositionX + this.Offsets[offsetIndex][0] - this.Target2.PositionX + sideOffset;
             int y = this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0] - (this.Target2.PositionY - this.Target2.Height / 2);
             SteeringAgent shot = new SteeringAgent();
@@ -101,7 +101,7 @@ public partial class BattleStage : ActorBase2 {
         this.Shadow = new TileSheet(8, 40, 47, 40, 47);
         this.StepLimit = 38;
         this.Y = this.Target.PositionY;
-        // The anchor is taken after Y is moved to Target's HIGNEHAJJFO, so it holds the new Y.
+        // The anchor is taken after Y is moved to Target's PositionY, so it holds the new Y.
         this.anchorX = this.X;
         this.anchorY = this.Y;
     }
@@ -161,7 +161,7 @@ public partial class BattleStage : ActorBase2 {
             return;
         }
         if (this.IsUnlocked()) {
-            this.LoadSprites3(true);
+            LoadSprites3(true);
             // This stage number has its own drawing set and returns before the general effects
             // below.
             if (this.StageNumber == -129) {
@@ -249,7 +249,7 @@ public partial class BattleStage : ActorBase2 {
             }
             return;
         }
-        this.LoadSprites2(false);
+        LoadSprites2(false);
         
         if (this.StageNumber == -95) {
             if (FrameSetE != null && FrameSetE.Columns > 0) {
@@ -355,7 +355,7 @@ public partial class BattleStage : ActorBase2 {
                         seeker.Behavior = actor;
                         int deltaX = actor.PositionX - this.X;
                         // The aim vector runs from this stage to the actor's point, lowered by
-                        // half its ABDDDCFKIOH.
+                        // half its Height.
                         int deltaY = actor.PositionY - actor.Height / 2 - this.Y;
                         seeker = this.ComputeFractionK(deltaX, deltaY, seeker);
                         if (this.Ticks == 1) {

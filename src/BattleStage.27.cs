@@ -30,11 +30,11 @@ public partial class BattleStage : ActorBase2
 			agent.CountAndAdvanceThird();
 			if (agent.StepCount >= agent.Stage)
 			{
-				GameScreen.FireAimedShot(103, 0, agent.TargetX, agent.TargetY, (int)this.Mode, this.Leader);
+				GameScreen.FireAimedShot(103, 0, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
 				if (agent.Behavior != null)
 				{
 					this.ApplyTargetState(2, agent.Behavior);
-					GameScreen.FireAimedShot(8, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, (int)this.Mode, agent.Behavior);
+					GameScreen.FireAimedShot(8, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, this.Mode, agent.Behavior);
 				}
 				// Removing the agent shifts later items down by one, so i is stepped back to keep
 				// the next agent from being skipped.
@@ -287,8 +287,8 @@ public partial class BattleStage : ActorBase2
 				SpriteObject segment = new SpriteObject();
 				segment.SheetIndex = BattleStage.SegmentTemplates[j][0] + TrigLookup.RandomPositiveNonZeroB(4);
 				segment.Loops = BattleStage.SegmentTemplates[j][1] + TrigLookup.RandomPositiveNonZeroB(2);
-				segment.Size = (uint)BattleStage.SegmentTemplates[j][2];
-				segment.Phase = (uint)BattleStage.SegmentTemplates[j][3];
+				segment.Size = BattleStage.SegmentTemplates[j][2];
+				segment.Phase = BattleStage.SegmentTemplates[j][3];
 				segment.BoostAge = BattleStage.SegmentTemplates[j][4];
 				stage2.Effects.PushBack(segment);
 			}
@@ -365,11 +365,11 @@ public partial class BattleStage : ActorBase2
 				sbyte invert = 0;
 				if (this.Priority == 9)
 				{
-					GameScreen.FireAimedShot(3, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+					GameScreen.FireAimedShot(3, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 				}
 				else if (this.Priority == 53)
 				{
-					GameScreen.FireAimedShot(38, 1, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+					GameScreen.FireAimedShot(38, 1, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 					invert = 1;
 				}
 				else if (this.Priority == 163)
@@ -379,11 +379,11 @@ public partial class BattleStage : ActorBase2
 						AudioManager.PlayEffectSlotShifted(17, AudioManager.MusicVolume);
 					}
 					this.SetRandomFlag(5, 5, 10, true);
-					GameScreen.FireAimedShot(42, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+					GameScreen.FireAimedShot(42, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 					invert = 1;
 				}
-				GameScreen.FireAimedShot(6, (int)invert, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
-				GameScreen.FireAimedShot(93, 1, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+				GameScreen.FireAimedShot(6, (int)invert, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(93, 1, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 				this.Bullets.UnlinkItem(agent);
 				i--;
 			}
@@ -436,7 +436,7 @@ public partial class BattleStage : ActorBase2
 			int dy = this.ClipTop - this.Target2.Size - this.Y - 50;
 			this.ComputeFractionK(dx, dy, null);
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
-			this.Friction = (uint)this.LookupSpriteIndexB(angle);
+			this.Friction = this.LookupSpriteIndexB(angle);
 			// If IsDead(3) holds at tick 10, this extension is skipped and the burst starts at the
 			// old limit.
 			this.StepLimit += 10;
@@ -446,7 +446,7 @@ public partial class BattleStage : ActorBase2
 		if (this.Ticks == this.StepLimit)
 		{
 			this.SetRandomFlag(5, 5, 10, true);
-			GameScreen.FireAimedShot(120, 0, this.X, this.Y, (int)this.Mode, this.Leader);
+			GameScreen.FireAimedShot(120, 0, this.X, this.Y, this.Mode, this.Leader);
 			for (int i = 0; i < this.LastCollision.CountNullSafe(); i++)
 			{
 				Point3D entry = (Point3D)this.LastCollision.LookupAt(i);
@@ -455,7 +455,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
 					if (actor != null)
 					{
-						GameScreen.FireAimedShot(93, 2, actor.PositionX + TrigLookup.RandomPositiveNonZeroB(10), actor.PositionY - actor.Size + TrigLookup.RandomPositiveNonZeroB(10), (int)this.Mode, this.Leader);
+						GameScreen.FireAimedShot(93, 2, actor.PositionX + TrigLookup.RandomPositiveNonZeroB(10), actor.PositionY - actor.Size + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
 					}
 				}
 			}
@@ -471,7 +471,7 @@ public partial class BattleStage : ActorBase2
 			{
 				for (int j = 0; j < 2; j++)
 				{
-					GameScreen.FireAimedShot(120, this.Offsets[this.SpawnIndex][2], this.X + this.Offsets[this.SpawnIndex][0] * ((j == 0) ? 1 : -1), this.Y + this.Offsets[this.SpawnIndex][1], (int)this.Mode, this.Leader);
+					GameScreen.FireAimedShot(120, this.Offsets[this.SpawnIndex][2], this.X + this.Offsets[this.SpawnIndex][0] * ((j == 0) ? 1 : -1), this.Y + this.Offsets[this.SpawnIndex][1], this.Mode, this.Leader);
 				}
 			}
 			// SpawnIndex advances even with low graphics, so the attack lasts the same time with
@@ -507,7 +507,7 @@ public partial class BattleStage : ActorBase2
 						Actor3 actor = Actor3.Find(entry.Identifier, entry.Level);
 						if (actor != null)
 						{
-							GameScreen.FireAimedShot(8, 0, actor.PositionX, actor.PositionY - actor.Size / 2, (int)this.Mode, this.Leader);
+							GameScreen.FireAimedShot(8, 0, actor.PositionX, actor.PositionY - actor.Size / 2, this.Mode, this.Leader);
 							this.ApplyTargetState(1, actor);
 						}
 					}
@@ -515,7 +515,7 @@ public partial class BattleStage : ActorBase2
 			}
 			else
 			{
-				GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+				GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 				this.ApplyTargetState(1, this.Target2);
 			}
 		}
@@ -587,7 +587,7 @@ public partial class BattleStage : ActorBase2
 			int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
 			agent.Behavior = this.Target2;
 			agent = this.ComputeFractionK(dx, dy, agent);
-			agent.Phase = 0U;
+			agent.Phase = 0;
 			agent.Slot = this.Mode;
 			this.Bullets.PushBack(agent);
 		}
@@ -611,7 +611,7 @@ public partial class BattleStage : ActorBase2
 				}
 				else if (current.StepCount == current.Stage)
 				{
-					GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, (int)this.Mode, this.Leader);
+					GameScreen.FireAimedShot(8, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 					this.ApplyTargetState(1, this.Target2);
 				}
 			}
@@ -624,9 +624,9 @@ public partial class BattleStage : ActorBase2
 				int dy2 = this.Target2.PositionY - this.Target2.Size / 2 - current.PosY;
 				outgoing.Behavior = this.Target2;
 				outgoing = this.ComputeFractionF(dx2, dy2, outgoing, current.PosX, current.PosY, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Size / 2);
-				outgoing.Phase = 1U;
+				outgoing.Phase = 1;
 				// The middle leg uses slot 2 for Mode 0 and slot 0 otherwise.
-				outgoing.Slot = ((this.Mode == 0) ? 2U : 0U);
+				outgoing.Slot = ((this.Mode == 0) ? 2 : 0);
 				this.Bullets.PushBack(outgoing);
 				this.Bullets.UnlinkItem(current);
 				i--;
@@ -638,7 +638,7 @@ public partial class BattleStage : ActorBase2
 				int dx3 = this.X - current.PosX;
 				int dy3 = this.Y - current.PosY;
 				returning = this.ComputeFractionF(dx3, dy3, returning, current.PosX, current.PosY, this.X, this.Y);
-				returning.Phase = 2U;
+				returning.Phase = 2;
 				returning.Slot = this.Mode;
 				this.Bullets.PushBack(returning);
 				this.Bullets.UnlinkItem(current);

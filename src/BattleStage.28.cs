@@ -172,7 +172,7 @@ public partial class BattleStage : ActorBase2
 		// becomes 18000.
 		this.Index = (short)Math.Min(32000, a);
 		this.Seed = GameClient.LastServerTime;
-		this.BuildFrameTable();
+		BuildFrameTable();
 		this.Delay = -1;
 		if (this.Target != null)
 		{

@@ -18,7 +18,7 @@ public partial class BattleStage : ActorBase2
         }
         // Every Priority outside the super and combo ranges needs a live Target2. Cases such as
         // 93, 169, 171, 401, 403 and 10028 read Target2 with no further null check.
-        if (!isSuper && !isCombo && (this.Target2 == null || this.Target2.IsDead()))
+        if (!isSuper && !isCombo && (this.Target2 == null || this.Target2.IsDead))
         {
             // Mode is copied from the target's facing before StartAttackByLevel runs, so the
             // attack uses that facing.
@@ -249,7 +249,7 @@ public partial class BattleStage : ActorBase2
                 this.Target.TargetY = this.Target.PositionY;
                 if (this.Target.PendingAction != null)
                 {
-                    this.Target.PendingAction = null;
+                    this.Target.PendingAction = -1;
                 }
                 GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 500, this.Mode, this.Leader);
                 this.IsFlipped = true;
@@ -1621,7 +1621,7 @@ public partial class BattleStage : ActorBase2
         // checks.
         if (!this.IsFlipped)
         {
-            this.ResolveHits(this.LastCollision, this.Target, false);
+            ResolveHits(this.LastCollision, this.Target, false);
             // The count is read after ResolveHits, so it reflects whatever ResolveHits leaves in
             // LastCollision.
             if (this.LastCollision.CountNullSafe() == 0)

@@ -115,7 +115,7 @@ public partial class BattleStage : ActorBase2 {
                 return;
             }
             if (this.IsUnlocked()) {
-                this.LoadSprites3(false);
+                LoadSprites3(false);
                 if (this.StageNumber == 1008) {
                     if (this.Ticks >= 4) {
                         if (BattleStage.CachedFrameNinth != null && BattleStage.CachedFrameNinth.Columns > 0) {
@@ -199,7 +199,7 @@ public partial class BattleStage : ActorBase2 {
                     }
                 }
             } else {
-                this.LoadFrameSets(false);
+                LoadFrameSets(false);
                 if (this.StageNumber == 1008) {
                     if (BattleStage.FrameSetE != null && BattleStage.FrameSetE.Columns > 0) {
                         if (this.Effects != null && this.Effects.CountNullSafe() > 0) {

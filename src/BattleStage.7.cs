@@ -230,7 +230,7 @@ public partial class BattleStage : ActorBase2
 			Target.PositionX = backX;
 			Target.PositionY = Target2.PositionY;
 			// Behind the enemy, the target is turned to face back toward it.
-			Target.Mode = ((Mode == 0) ? 2 : 0);
+			Target.Mode = (sbyte)((Mode == 0) ? 2 : 0);
 		}
 		if (Ticks == 37 && !IsDead(1))
 		{

@@ -348,7 +348,7 @@ public partial class BattleStage : ActorBase2
         // Ids 4017 to 4020 inclusive skip the intro. A null info is stored without skipping.
         if (info != null && info.Id >= 4017 && info.Id <= 4020)
         {
-            this.SetSkipIntro();
+            SetSkipIntro();
         }
     }
 
@@ -385,7 +385,7 @@ public partial class BattleStage : ActorBase2
         // (+20), Mode 0 moves left.
         if (this.Ticks == 17)
         {
-            this.Target.Mode = ((this.Target.Mode == 0) ? 2 : 0);
+            this.Target.Mode = (sbyte)((this.Target.Mode == 0) ? 2 : 0);
             this.DeltaX = 20;
             if (this.Target.Mode == 0)
             {
@@ -547,7 +547,7 @@ public partial class BattleStage : ActorBase2
     /// </summary>
     private void UpdateTimer()
     {
-        this.RunPendingInits();
+        RunPendingInits();
         long now = RuntimeUtils.UnixTimeMilliseconds();
         long elapsed = now - this.SpawnTicks;
         if (elapsed < 0L)

@@ -13,6 +13,7 @@ public class Behavior
 	public ObjectList Targets;
 	public short[] Frames;
 	public int Step;
+	public bool IsFinished;
 
 	public Behavior(SpawnInfo skill, Actor3 owner, ObjectList targets)
 	{
@@ -26,7 +27,7 @@ public class Behavior
 	/// <summary>The next frame of the sequence, or -1 once it has played.</summary>
 	public int CNBJAJGMJEN()
 	{
-		if (Frames == null || Step >= Frames.Length)
+		if (IsFinished || Frames == null || Step >= Frames.Length)
 		{
 			return -1;
 		}

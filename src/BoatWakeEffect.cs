@@ -733,6 +733,13 @@ public class BoatWakeEffect : BoundsProbe {
     /// Target X is PositionX minus the facing gap minus 30. At PositionX 200, facing 2 gives 200 -
     /// 2 - 30 = 168 and other facings give 200 + 2 - 30 = 172.
     /// </summary>
+    public short Id { get { return Identifier; } set { Identifier = value; } }
+
+    /// <summary>Recomputes the blocking box from the current position.</summary>
+    public void RefreshBounds() {
+        ResetAsSwell(0, 0);
+    }
+
     public void ResetAsSwell(int offsetX, int offsetY) {
         MoveTargetX = PositionX - (NextState == 2 ? Spacing - 10 : -Spacing + 10) - 30 + offsetX;
         MoveSpeed = 60;

@@ -18,12 +18,10 @@ public class Boss
 	public int DropValue;
 	public int State;
 	public int Ticks;
-	public TileSheet Sprite;
 
 	public Boss(sbyte kind)
 	{
 		Kind = kind;
-		Sprite = new TileSheet(1000 + kind, 96, 96);
 	}
 
 	public void SetState(int state)
@@ -53,14 +51,18 @@ public class Boss
 		}
 	}
 
-	/// <summary>The body, behind the map objects; a dying boss blinks.</summary>
+	/// <summary>The body (the monster image of its kind), behind the map objects; a dying boss blinks.</summary>
 	public void DrawLayer(CustomGuiRenderer canvas, int cameraX)
 	{
-		if (State == StateGone || Sprite == null || Sprite.Columns <= 0 || State == StateDying && Ticks % 2 != 0)
+		if (State == StateGone || State == StateDying && Ticks % 2 != 0)
 		{
 			return;
 		}
-		Sprite.DrawTop(Ticks / 3 % Sprite.Columns, PosX, PosY, 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, canvas);
+		SeriesAverager image = ImageResources.LoadImageById((short)Kind, ImageResources.MonsterPath, (short)1000);
+		if (image != null && image.Series != null)
+		{
+			canvas.DrawSpriteScaled(image.Series, PosX, PosY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+		}
 	}
 
 	/// <summary>The health bar above the body, over the map objects.</summary>

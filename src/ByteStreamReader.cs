@@ -24,8 +24,8 @@ public class ByteStreamReader {
 		Data = null;
 	}
 
-	public byte ReadByte () {
-		return ToByteShift163 (ReadSByteStrict ());
+	public sbyte ReadByte () {
+		return ReadSByteStrict ();
 	}
 
 	public bool NextIsOneOrLess () {

@@ -27,4 +27,9 @@ public class ChannelBinding : GameItem {
         }
         Actor3.DrawImage(renderer, this.RemainingTime, 5, PositionX, PositionY, 2);
     }
+
+    // Counts of the channel's pending and active entries, and the value drawn as the image id.
+    public short PendingCount;
+    public short ActiveCount;
+    public int RemainingTime;
 }

@@ -480,6 +480,8 @@ public class CharacterSelectScreen : GameState {
         }
         base.UpdateSlots();
     }
+    public static CharacterSelectScreen GetCached() { return GetPending(); }
+    public static CharacterSelectScreen GetScreen() { return GetPending(); }
     public static CharacterSelectScreen GetPending() {
         if (GameClient.CharacterSelect == null) {
             GameClient.CharacterSelect = new CharacterSelectScreen();

@@ -2723,4 +2723,5 @@ public class ChatTabScreen : GameState
 	public int CKPKBGOEKCE { get { return ContentY; } set { ContentY = value; } }
 	public int ODFDJCJPDKG { get { return ContentHeight; } set { ContentHeight = value; } }
 	public int PAHOKNEOHEN { get { return Padding; } set { Padding = value; } }
+	public ObjectList Messages { get { return Tabs; } set { Tabs = value; } }
 }

@@ -102,6 +102,10 @@ public partial class ChoiceMenuScreen : GameState {
     /// inputs. No data opens the first-login dialog.
     /// </summary>
     public void ShowSelectionPrompt(bool force) { ShowFirstLoginDialog(force); }
+    /// <summary>
+    /// Once the server has answered the connect, the quick login of this screen is sent again.
+    /// </summary>
+    public void Refresh(bool force) { ShowFirstLoginDialog(force); }
     public void ShowMainUserPass() {
         if (TrigLookup.ReadFileBytesC("MAIN_user_pass") != null) {
             GameClient.LoginScreen.StartIdle();

@@ -29,7 +29,7 @@ public class ClientSession
 					dataStream.SetSByteRelay((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendByteArrayItems(0, 5, dos.GetData());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 5, dos.GetRawBytes());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -67,7 +67,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 1, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 1, dos.GetChunk());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -299,7 +299,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteRelay(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 7, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 7, dos.GetSection());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -345,7 +345,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteRelay(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 4, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 4, dos.GetSignal());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -359,7 +359,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteValue((sbyte)(GameScreen.HasPickups ? 0 : 1));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 88, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 88, dos.GetStream());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -403,7 +403,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetPayload());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -423,7 +423,7 @@ public class ClientSession
 				dataStream.SetSByteDirect((sbyte)GameMenuPanel.ZeroPageValue);
 				dataStream.SetSByteDirect((sbyte)GameMenuPanel.SubPageIndex);
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 1, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 1, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -537,7 +537,7 @@ public class ClientSession
 				dataStream.SetSByteValue(item.Kind);
 				dataStream.SetSByteDirect(item.IsActive);
 			}
-			GameActionSender.GetInstance().SendByteArrayItems(1, 2, dos.GetData());
+			GameActionSender.GetInstance().SendByteArrayItems(1, 2, dos.GetRecord());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -558,7 +558,7 @@ public class ClientSession
 			dataStream.SetText(content);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
 			dataStream.SetSByteDirect((sbyte)GameClient.SelectedServer);
-			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetData());
+			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -596,7 +596,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteRelay(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendByteArrayItems(1, 6, dos.GetData());
+			GameActionSender.GetInstance().SendByteArrayItems(1, 6, dos.GetSignal());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -840,7 +840,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortSnapshot((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendByteArrayItems(0, 2, dos.GetData());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 2, dos.GetBatch());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -878,7 +878,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFrame());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -920,7 +920,7 @@ public class ClientSession
 					dataStream.SetSByteValue((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetChunk());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -934,7 +934,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteRelay(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetSegment());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -962,7 +962,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1082,7 +1082,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 35, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 35, dos.GetFragment());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1137,7 +1137,7 @@ public class ClientSession
 					dataStream.SetSByteDirect((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1189,7 +1189,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 6, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 6, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1217,7 +1217,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteDirect(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 4, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 4, dos.GetFragment());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1235,7 +1235,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(linkP);
-			TrigLookup.WriteFileSafeG(": ", dos.GetData());
+			TrigLookup.WriteFileSafeG(": ", dos.GetBlock());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1249,7 +1249,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 3, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 3, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1263,7 +1263,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortRaw((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 4, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 4, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1295,7 +1295,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetSlice());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1446,7 +1446,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortRaw(idCount);
-			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, dos.GetData());
+			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1487,7 +1487,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 8, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 8, dos.GetBuffer());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1671,7 +1671,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortDirect((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendByteArrayItems(0, 4, dos.GetData());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 4, dos.GetSamples());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1702,7 +1702,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSamples());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1716,7 +1716,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 9, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 9, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1753,7 +1753,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.BubblesEnabled ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1781,7 +1781,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteDirect(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 5, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 5, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1809,7 +1809,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSection());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1840,14 +1840,14 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortRecord("SUB_image");
-		GameActionSender.MonDataVersion = LoadMenuValue("Menu");
-		GameActionSender.AttributeDataVersion = LoadShortSetting("Decorate");
-		GameActionSender.PotionDataVersion = LoadDamageSetting("Tiềm Năng");
-		GameActionSender.MapNameDataVersion = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
-		GameActionSender.ItemMapVersion = LoadShortSetting(".00");
-		GameActionSender.ImageDataVersion = LoadMenuValue(" ");
-		GameActionSender.PotionQuestDataVersion = LoadDamageSetting("Trục xuất");
-		GameActionSender.UpgradeDataVersion = LoadDamageSetting("Ai giao dịch không");
+		GameActionSender.VerMon = LoadMenuValue("Menu");
+		GameActionSender.VerAttri = LoadShortSetting("Decorate");
+		GameActionSender.VerPotion = LoadDamageSetting("Tiềm Năng");
+		GameActionSender.VerNameMap = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
+		GameActionSender.VerItemMap = LoadShortSetting(".00");
+		GameActionSender.VerImageSave = LoadMenuValue(" ");
+		GameActionSender.VerNamePotionQuest = LoadDamageSetting("Trục xuất");
+		GameActionSender.VerUpgradeSave = LoadDamageSetting("Ai giao dịch không");
 	}
 	public void SavePointImage(short core, sbyte[] data)
 	{
@@ -2006,7 +2006,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(ipLast);
-			TrigLookup.WriteFileSafeG("MAIN_ip_last", dos.GetData());
+			TrigLookup.WriteFileSafeG("MAIN_ip_last", dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2024,7 +2024,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(userlast);
-			TrigLookup.WriteFileSafeG("MAIN_user_last", dos.GetData());
+			TrigLookup.WriteFileSafeG("MAIN_user_last", dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2038,7 +2038,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteValue(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 8, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 8, dos.GetBlock());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2052,7 +2052,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.InvisibleMode ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 10, dos.GetData());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 10, dos.GetFragment());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2091,14 +2091,14 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortSetting("VerdataCharPart");
-		GameActionSender.MonDataVersion = LoadShortSetting("VerdataMon");
-		GameActionSender.AttributeDataVersion = LoadShortSetting("VerdataAttri");
-		GameActionSender.PotionDataVersion = LoadShortSetting("VerdataPotion");
-		GameActionSender.MapNameDataVersion = LoadShortSetting("VerdataNameMap");
-		GameActionSender.ItemMapVersion = LoadShortSetting("VerdataItemMap");
-		GameActionSender.ImageDataVersion = LoadShortSetting("VerdataImageSave");
-		GameActionSender.PotionQuestDataVersion = LoadShortSetting("VerdataNamePotionquest");
-		GameActionSender.UpgradeDataVersion = LoadShortSetting("VerdataUpgradeSave");
+		GameActionSender.VerMon = LoadShortSetting("VerdataMon");
+		GameActionSender.VerAttri = LoadShortSetting("VerdataAttri");
+		GameActionSender.VerPotion = LoadShortSetting("VerdataPotion");
+		GameActionSender.VerNameMap = LoadShortSetting("VerdataNameMap");
+		GameActionSender.VerItemMap = LoadShortSetting("VerdataItemMap");
+		GameActionSender.VerImageSave = LoadShortSetting("VerdataImageSave");
+		GameActionSender.VerNamePotionQuest = LoadShortSetting("VerdataNamePotionquest");
+		GameActionSender.VerUpgradeSave = LoadShortSetting("VerdataUpgradeSave");
 	}
 	/// <summary>
 	/// Saves the settings the server keeps for the player: the auto-skill choices, auto path, the

@@ -213,7 +213,7 @@ public partial class CombatScreen : ShopInventoryPanel
             case 18:
                 if (this.SelectedItem != null)
                 {
-                    GameActionSender.GetInstance().SendItemLevelUp(1, this.SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendItemAction(1, this.SelectedItem.ItemId2, 0);
                 }
                 break;
             case 19:
@@ -441,13 +441,13 @@ public partial class CombatScreen : ShopInventoryPanel
                     switch (index)
                     {
                         case 0:
-                            this.HoverCount = template.Enhancement;
-                            this.InfoItems = GameItem.BuildInfoLines(this.SelectedItem, this.HoverCount);
+                            HoverCount = template.Enhancement;
+                            this.InfoItems = GameItem.BuildInfoLines(this.SelectedItem, HoverCount);
                             this.SubPanel.Name = "  +" + this.SelectedItem.Enhancement.ToString();
                             this.SubPanel.Index = 1;
                             break;
                         case 1:
-                            this.HoverCount = 0;
+                            HoverCount = 0;
                             this.InfoItems = GameItem.BuildInfoLines(this.SelectedItem);
                             this.SubPanel.Name = "  +" + template.Enhancement.ToString();
                             this.SubPanel.Index = 0;
@@ -474,13 +474,13 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 // Actions 34 and 35 send the same toggle request with flag 1 and 0 respectively.
                 GameItem toggleItem = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SpinMedal(4, 1, toggleItem.ItemId2);
+                GameActionSender.GetInstance().SendToggleItem(4, 1, toggleItem.ItemId2);
                 break;
             }
             case 35:
             {
                 GameItem toggleItem2 = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SpinMedal(4, 0, toggleItem2.ItemId2);
+                GameActionSender.GetInstance().SendToggleItem(4, 0, toggleItem2.ItemId2);
                 break;
             }
             case 36:

@@ -165,7 +165,7 @@ public class EquipmentPanel : MessageWindow
 		statsHeight = 0;
 		if (actor.Height > 52)
 		{
-			// For example, ABDDDCFKIOH 60 with OKKNEMMJMAC 1 gives statsHeight 8 + 15 = 23, so
+			// For example, Height 60 with OKKNEMMJMAC 1 gives statsHeight 8 + 15 = 23, so
 			// panelHeight becomes 148.
 			statsHeight += actor.Height - 52;
 		}

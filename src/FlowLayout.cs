@@ -29,4 +29,21 @@ public class FlowLayout : GameState
 		GameClient.PoseMode =02;
 		GameClient.StanceMode =02;
 	}
+	/// <summary>
+	/// Spreads the buttons evenly along the bottom edge of the area, offset pixels higher, so the
+	/// row is symmetric about the area's centre.
+	/// </summary>
+	public virtual void ArrangeItemsMirrored (int offset, ObjectList items)
+	{
+		int count = items.CountNullSafe ();
+		for (int i = 0; i < count; i++)
+		{
+			Unit unit = (Unit)items.LookupAt (i);
+			unit.Place (OriginX + (i + 1) * AreaWidth / (count + 1), OriginY + AreaHeight - Unit.DefaultHeight / 2 - 4 - offset, unit.BodySprite, unit.Name);
+		}
+	}
+	public void ArrangeItemsBottomEdge (ObjectList items)
+	{
+		ArrangeItemsMirrored (0, items);
+	}
 }

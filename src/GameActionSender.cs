@@ -3995,4 +3995,55 @@ public class GameActionSender : ProxyGateway
 	private void NBIEDEJOCDC() { CloseSession(); }
 	private void NJAIHPAJFNJ() { CloseSession(); }
 	private void PNOIJHDKCDH() { CloseSession(); }
+	
+	// Other classes read and set the data versions and load flags under these further names.
+	public static short VerMon { get { return MonDataVersion; } set { MonDataVersion = value; } }
+	public static short ChestAdminVersion { get { return MonDataVersion; } set { MonDataVersion = value; } }
+	public static short VerPotion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
+	public static short PotionVersion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
+	public static short SplitItemVersion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
+	public static short VerAttri { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
+	public static short AttributeVersion { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
+	public static short ItemTableVersion { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
+	public static short VerItemMap { get { return ItemMapVersion; } set { ItemMapVersion = value; } }
+	public static short VerNameMap { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
+	public static short NameMapVersion { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
+	public static short MapNameVersion { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
+	public static short VerNamePotionQuest { get { return PotionQuestDataVersion; } set { PotionQuestDataVersion = value; } }
+	public static short BlankEntryVersion { get { return PotionQuestDataVersion; } set { PotionQuestDataVersion = value; } }
+	public static short VerImageSave { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
+	public static short CurrentImageId { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
+	public static short BlackPirateImageVersion { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
+	public static short VerUpgradeSave { get { return UpgradeDataVersion; } set { UpgradeDataVersion = value; } }
+	public static short TaskTableVersion { get { return UpgradeDataVersion; } set { UpgradeDataVersion = value; } }
+	public static short ClanPotionVersion { get { return ClanPotionDataVersion; } set { ClanPotionDataVersion = value; } }
+	public static short ClanEntryVersion { get { return ClanPotionDataVersion; } set { ClanPotionDataVersion = value; } }
+	public static bool TextsLoaded { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
+	public static bool HasPrimaryData { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
+	public static bool FirstSyncDone { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
+	public static bool NamesLoaded { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
+	public static bool SkillsLoaded { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
+	public static bool HasSecondaryData { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
+	public static bool SecondSyncDone { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
+	public static bool ImagesLoaded { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
+	// Other classes send through these further names of the builders above.
+	public void NNDNDKGODLG(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
+	public void NNDNDKGODLG(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue) { SendSixFieldsE(type, action, itemId, index, value, extraValue); }
+	public void SendUpgradeAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
+	public void SendSocketAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
+	public void SendItemAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
+	public void SendItemAction(sbyte type, short itemId, sbyte position, sbyte value) { SendFourFields(type, itemId, position, value); }
+	public void SendItemAction(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
+	public void SendThreeFields(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
+	public void JHPJDHDBNEP(sbyte type, short itemId, sbyte index, short value) { SendSbyteShortK(type, itemId, index, value); }
+	public void SendSlotAction(sbyte type, short itemId, sbyte index, short value) { SendSbyteShortK(type, itemId, index, value); }
+	public void CBGEDJBIOLO(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag) { SendDiceGame(type, action, betAmount, side, flag); }
+	public void CBGEDJBIOLO(sbyte type, sbyte action) { SendDiceGame(type, action); }
+	public void SendSkinUpgrade(sbyte type, ObjectList items) { SendItemBundle(type, items); }
+	public void SendSkinUpgrade(sbyte type, short ownerId, ObjectList items) { SendItemBundle(type, ownerId, items); }
+	public void SendSkinUpgrade(sbyte type, short itemId) { SendItemBundle(type, itemId); }
+	public void SendSkinUpgrade(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2) { SendItemBundle(type, index, itemId, option, option2); }
+	public void SendToggleItem(sbyte action, sbyte type, short id) { SpinMedal(action, type, id); }
+	public void SendMenuChoice(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
+	public void HGMDAEGMHCK(sbyte type, int first, int second) { SendThreeSbytes(type, (sbyte)first, (sbyte)second); }
 }

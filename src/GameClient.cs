@@ -170,7 +170,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool IsRankedMatch;
     public static bool IsPriceMode;
     public static bool IsLimitedMode;
-    public static bool IsLoginScreen;
+    public static bool IsLoginScreen { get { return CurrentScreen == LoginScreen; } }
     public static bool IsChatDisabled;
     public static bool IsModifierHeld;
     public static bool IsBackPressed;
@@ -193,7 +193,10 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool UseSimpleLabels;
     public static bool JMHNGLGILBH;
     public static bool BKCPAOILIHB;
-    public static bool ConnectFailed;
+    /// <summary>
+    /// Set by SendCurrentState when a connection fails on channel 2; LobbyPanel retries then.
+    /// </summary>
+    public static bool ConnectFailed { get { return IsRequestDeferred; } set { IsRequestDeferred = value; } }
     public static bool PendingDisconnectNotice;
     public static int ConnectAttempts;
     public static int NoticeShown;
@@ -203,7 +206,10 @@ public class GameClient : InputRouter, IGameCallbacks
     public static int CPNBBGFDJLH;
     public static sbyte VersionCode;
     public static object PendingRequest;
-    public static IGameCallbacks Callbacks;
+    /// <summary>
+    /// Receives the server's special-event notices; the client itself.
+    /// </summary>
+    public static IGameCallbacks Callbacks { get { return Instance; } }
     /// <summary>
     /// The three tab screens whose ContextValue GameState.SetContextValue and CanHoldOnInput use.
     /// </summary>
@@ -217,27 +223,30 @@ public class GameClient : InputRouter, IGameCallbacks
     public static GameState OverlayScreen;
     public static GameState ShopScreen;
     public static GameState StatusScreen;
-    public static GameState BOFIKOHFNJC;
+    /// <summary>
+    /// The main menu tabs, whose first tab is CombatMenu (titled Strings.CEICELMLNCB).
+    /// </summary>
+    public static TabScreen BOFIKOHFNJC { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
+    public static CombatScreen CEICELMLNCB { get { return CombatMenu; } set { CombatMenu = value; } }
     public static GameState CBDNIPICEDO;
     public static GameState DialogWindow;
     public static GameState InputDialog;
     public static GameState LogoutDialog;
-    public static GameState Notifier;
+    public static GameState Notifier { get { return CurrentScreen; } }
     public static SelectionMenu JMICIDKONLM;
     public static TabScreen EquipScreen;
     public static TabScreen InventoryScreen;
     public static TabScreen CharacterScreen;
     public static MenuPanel2 SkillScreen;
-    public static MenuPanel2 TipPanel;
-    public static SlotTable ItemPanel;
+    public static PartyMenuPanel TipPanel { get { return PartyMenu; } set { PartyMenu = value; } }
     public static ItemMenu ItemMenu;
-    public static FrameRenderer ActivePanel;
-    public static FrameRenderer ActivePopup;
+    public static Unit ActivePanel;
+    public static Unit ActivePopup;
     public static FrameRenderer ItemListener;
     public static FrameRenderer SceneLayer;
     public static FrameRenderer Backdrop;
     public static FrameRenderer Hud;
-    public static FrameRenderer ScreenEffect;
+    public static ScrollingText ScreenEffect;
     public static FrameRenderer ItemView;
     public static FrameRenderer ShopPanel;
     public static FrameRenderer Tab;
@@ -387,6 +396,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static void ClearKeyGroup(int slot) { ResetKeyGroup(slot); }
     public static bool CheckKeyCombo(int slot) { return IsSkillKeyPressed(slot); }
     public static void ClearKeys() { ClearKeyDownBuffer(); }
+    public static void ClearKeys(int keyIndex) { ClearKeyDown(keyIndex); }
     public static void ResetKeys() { ClearKeyPressedBuffer(); }
     public static void ClearPointer() { ResetPointer(); }
     public static void ResetState() { ResetInputState(); }
@@ -1266,7 +1276,7 @@ public class GameClient : InputRouter, IGameCallbacks
         GameSession.GetSessionB().AttachListener(ClientCommandHandler.GetHandler13());
         string host = GameLauncher.ServerHost;
         int port = GameLauncher.ServerPort;
-        GameSession.GetSessionB().ConnectInBackground(host, port);
+        GameSession.GetSessionB().JDPFLCFGNFK(host, port);
         GameClient.PendingServerAddress = "203.0.113.10";
         return;
     }
@@ -1501,6 +1511,15 @@ public class GameClient : InputRouter, IGameCallbacks
         window.Initialize(message, null, isClosable, 8, 0);
         GameClient.OverlayDialog = window;
         return;
+    }
+
+    public static void ShowNotice(string message, Unit target, bool isClosable)
+    {
+        ObjectList items = new ObjectList();
+        items.PushBack(target);
+        MessageWindow window = new MessageWindow();
+        window.Initialize(message, items, isClosable, 1, 0);
+        GameClient.OverlayDialog = window;
     }
 
     public static void ShowNotice(string message, bool isClosable)
@@ -1930,6 +1949,11 @@ public class GameClient : InputRouter, IGameCallbacks
         return panel;
     }
 
+    public static void ShowConfirmDialog(string message, ObjectList commands, bool isClosable)
+    {
+        GameClient.ShowDialog(message, commands, isClosable);
+    }
+
     public static void ShowConfirmDialog(string message, Unit target, bool isClosable)
     {
         ObjectList items = new ObjectList();
@@ -1974,6 +1998,20 @@ public class GameClient : InputRouter, IGameCallbacks
     public void HandleCallback(int actionId, object data)
     {
         return;
+    }
+
+    // The special-event handler has already set GameScreen.OverlayHook from the event, which is all
+    // the client shows of an event; the notices need nothing more here.
+    public void OnEventStarted()
+    {
+    }
+
+    public void OnEventNotice()
+    {
+    }
+
+    public void OnEventFinished()
+    {
     }
 
     public static void LoadGraphicsQuality()

@@ -278,8 +278,8 @@ public class GameItem
             }
             if (saveVersion)
             {
-                GameActionSender.AttributeDataVersion = reader.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.AttributeDataVersion, "VerdataAttri");
+                GameActionSender.AttributeVersion = reader.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.AttributeVersion, "VerdataAttri");
             }
             reader.RewindNext();
         }
@@ -1366,11 +1366,27 @@ public class GameItem
     }
 
     // Values the server sends for some items, and names the callers use for members above.
-    public int Category, SubType, SubKind, Value, Quality, Grade, Refinement, Price, Amount, SlotType, ListingId, ItemType, SuccessRate, SocketCapacity, OwnerSlot, Position, EPADCHFCGKG, IHGAECCCCAP, MAHHCAKAAIE, HMDCOPHMBDD, OLGGOAJIIJC;
-    public short TemplateId, Index;
+    public int Category, SubType, SubKind, Value, Quality, Refinement, Price, GemPrice, Amount, SlotType, ListingId, ItemType, SuccessRate, SocketCapacity, OwnerSlot, Position, OLGGOAJIIJC, OGHHILJAKOD, LOAFFGJIHBF;
+    public short TemplateId, Index, RequiredLevel, SkinId;
+    public sbyte EffectType, Flags, Option, DescriptionIndex;
     public bool IsSelected, IsRevealed, IsQuickSlotted;
-    public string Title, QuantityText, BLLFLLFIBDL;
-    public sbyte EffectType;
+    public string Title, QuantityText;
+    public int Grade { get { return Flags; } set { Flags = (sbyte)value; } }
+    public int EPADCHFCGKG { get { return Flags; } set { Flags = (sbyte)value; } }
+    public int MAHHCAKAAIE { get { return Option; } set { Option = (sbyte)value; } }
+    public int IHGAECCCCAP { get { return DescriptionIndex; } set { DescriptionIndex = (sbyte)value; } }
+    public short HMDCOPHMBDD { get { return RequiredLevel; } set { RequiredLevel = value; } }
+    public string BLLFLLFIBDL { get { return DisplayName; } set { DisplayName = value; } }
+    public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
+    public int ItemValue { get { return Value; } set { Value = value; } }
+    public int GoldPrice { get { return Price; } set { Price = value; } }
+    public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
+    public int UpgradeCount { get { return Price; } set { Price = value; } }
+    public short IMDDNELFMAH { get { return RequiredLevel; } set { RequiredLevel = value; } }
+    public short UpgradeProgress { get { return RequiredLevel; } set { RequiredLevel = value; } }
+    public int PremiumPrice { get { return GemPrice; } set { GemPrice = value; } }
+    public void AddWrappedLines(string text) { AddLines(text); }
+    public void ShowQueuedMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public int SocketLimit { get { return SocketCapacity; } set { SocketCapacity = value; } }
     public int MaxSockets { get { return SocketCapacity; } set { SocketCapacity = value; } }
     public short ItemId { get { return ItemId2; } set { ItemId2 = value; } }

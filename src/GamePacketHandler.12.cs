@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(text);
 			writer.SetSByteValue((sbyte)GameClient.VersionCode);
-			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetData());
+			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetBlock());
 			writer.Flush();
 			GameLauncher.ReleaseBridgeHandle("Personal");
 			GameClient.LoginScreen.PvpIcon.LoadImage("/interface/pvpok.png");

@@ -13,9 +13,9 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void ApplyItemSlotUpdate(CipherContext context) {
 		try {
 			short actorId = context.GetScheduleAlt().ReadShort();
-			sbyte mode = context.GetScheduleAlt().ReadSByte();
-			sbyte modeLevel = context.GetScheduleAlt().ReadSByte();
-			sbyte modeExtra = context.GetScheduleAlt().ReadSByte();
+			sbyte mode = context.GetScheduleAlt().ReadByte();
+			sbyte modeLevel = context.GetScheduleAlt().ReadByte();
+			sbyte modeExtra = context.GetScheduleAlt().ReadByte();
 			Actor3 actor = Actor3.Find(actorId, 0);
 			if (actor == null || actor.IsInvalid()) {
 				return;
@@ -49,9 +49,9 @@ public partial class GamePacketHandler : FrameRenderer {
 			// This short is read and discarded so the two marker bytes are taken from the right
 			// position.
 			context.GetScheduleAlt().ReadShort();
-			sbyte markerX = context.GetScheduleAlt().ReadSByte();
+			sbyte markerX = context.GetScheduleAlt().ReadByte();
 			actor.MarkerX = markerX;
-			sbyte markerY = context.GetScheduleAlt().ReadSByte();
+			sbyte markerY = context.GetScheduleAlt().ReadByte();
 			actor.MarkerY = markerY;
 		} catch (Exception) {
 		}
@@ -102,7 +102,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// A zero or negative count gives an empty grid. The loop index becomes each
 					// item's id, so ids run 0 to count - 1.
 					for (int i = 0; i < count; i++) {
-						sbyte itemType = context.GetScheduleAux().ReadSByte();
+						sbyte itemType = context.GetScheduleAux().ReadByte();
 						string itemName = context.GetActiveSchedule().ReadUTF();
 						short imageId = context.GetScheduleReserve().ReadInt16();
 						GameItem item = new GameItem(itemType, (short)i, imageId, 0, 1, 0);
@@ -164,7 +164,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void UpdatePlayerState(CipherContext context) {
 		try {
-			sbyte state = context.GetScheduleAlt().ReadSByte();
+			sbyte state = context.GetScheduleAlt().ReadByte();
 			switch (state) {
 				case 0:
 				case 2:
@@ -190,8 +190,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					// in mode 4.
 					GameScreen3.BottomBar.DisplayMode = state;
 					short timerValue = context.GetScheduleAlt().ReadShort();
-					sbyte timerFirstExtra = context.GetScheduleAlt().ReadSByte();
-					sbyte timerSecondExtra = context.GetScheduleAlt().ReadSByte();
+					sbyte timerFirstExtra = context.GetScheduleAlt().ReadByte();
+					sbyte timerSecondExtra = context.GetScheduleAlt().ReadByte();
 					GameScreen3.BottomBar.SetValue(timerValue);
 					GameScreen3.BottomBar.FirstExtra = timerFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = timerSecondExtra;
@@ -207,12 +207,12 @@ public partial class GamePacketHandler : FrameRenderer {
 					}
 
 					short comboValue = context.GetScheduleAlt().ReadShort();
-					sbyte comboFirstExtra = context.GetScheduleAlt().ReadSByte();
-					sbyte comboSecondExtra = context.GetScheduleAlt().ReadSByte();
+					sbyte comboFirstExtra = context.GetScheduleAlt().ReadByte();
+					sbyte comboSecondExtra = context.GetScheduleAlt().ReadByte();
 					GameScreen3.BottomBar.SetValue(comboValue);
 					GameScreen3.BottomBar.FirstExtra = comboFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = comboSecondExtra;
-					GameScreen3.ComboCount = context.GetScheduleAlt().ReadSByte();
+					GameScreen3.ComboCount = context.GetScheduleAlt().ReadByte();
 					break;
 			}
 		} catch (Exception) {
@@ -229,13 +229,13 @@ public partial class GamePacketHandler : FrameRenderer {
 			short chestAdminVersion = context.GetScheduleHandle().ReadInt16();
 			short splitItemVersion = context.GetScheduleAux().ReadInt16();
 			if (!GameClient.IsLowGraphics) {
-				if (chestAdminVersion != GameActionSender.MonDataVersion) {
+				if (chestAdminVersion != GameActionSender.ChestAdminVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
 				} else {
 					MenuEntry.ReadChestAdminEntries(ClientSession.OpenTouchModeRecord("Tách đá"), false);
 				}
 
-				if (splitItemVersion != GameActionSender.PotionDataVersion) {
+				if (splitItemVersion != GameActionSender.SplitItemVersion) {
 					GameActionSender.GetInstance().SendNameError(81);
 				} else {
 					PotionItem.ReadSplitItems(ClientSession.OpenMainRecord("Upgrade fashion"), true, 6);
@@ -267,15 +267,15 @@ public partial class GamePacketHandler : FrameRenderer {
 			// This value is read only to stay aligned with the fields that follow.
 			context.GetScheduleTail().ReadShort();
 			short imageVersion = context.GetScheduleSpare().ReadInt16();
-			if (imageVersion != GameActionSender.ImageDataVersion) {
+			if (imageVersion != GameActionSender.BlackPirateImageVersion) {
 				// A stored value of -1 skips the reset, so only a change from an earlier stored
 				// version triggers it. Either way, the new version is saved.
-				if (GameActionSender.ImageDataVersion != -1) {
+				if (GameActionSender.BlackPirateImageVersion != -1) {
 					GameLauncher.ResetBridge();
 				}
 
-				GameActionSender.ImageDataVersion = imageVersion;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, " ");
+				GameActionSender.BlackPirateImageVersion = imageVersion;
+				ClientSession.SaveBlackPirateImage(GameActionSender.BlackPirateImageVersion, " ");
 			}
 
 			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.UpgradeDataVersion) {
@@ -309,7 +309,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void HandleDialogAction(CipherContext context) {
 		try {
-			sbyte action = context.GetScheduleAlt().ReadSByte();
+			sbyte action = context.GetScheduleAlt().ReadByte();
 			if (action != 7 && AutoUpgradePanel.Instance == null) {
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(15, -1);
 			}
@@ -394,7 +394,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 5: {
-					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					sbyte hasItem = context.GetScheduleAlt().ReadByte();
 					short itemId = context.GetScheduleAlt().ReadShort();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[1] = null;
@@ -422,9 +422,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 6: {
-					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					sbyte hasItem = context.GetScheduleAlt().ReadByte();
 					short itemId = context.GetScheduleAlt().ReadShort();
-					sbyte stars = context.GetScheduleAlt().ReadSByte();
+					sbyte stars = context.GetScheduleAlt().ReadByte();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[2] = null;
 						AutoUpgradePanel.ItemSlots[2] = null;
@@ -442,7 +442,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 14: {
-					sbyte hasItem = context.GetScheduleAlt().ReadSByte();
+					sbyte hasItem = context.GetScheduleAlt().ReadByte();
 					short itemId = context.GetScheduleAlt().ReadShort();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ItemSlots[3] = null;
@@ -473,7 +473,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void SetResourceCounter(CipherContext context) {
 		try {
-			sbyte counterType = context.GetScheduleAlt().ReadSByte();
+			sbyte counterType = context.GetScheduleAlt().ReadByte();
 			int value = context.GetScheduleAlt().ReadInt();
 			if (counterType == 0) {
 				TextStyle.FirstCounter.SetValue(value);
@@ -503,13 +503,13 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			node = new QuestNode(context.GetScheduleAlt().ReadShort());
 			node.Kind = 2;
-			node.Rank = context.GetScheduleAlt().ReadSByte();
-			node.Tier = context.GetScheduleAlt().ReadSByte();
+			node.Rank = context.GetScheduleAlt().ReadByte();
+			node.Tier = context.GetScheduleAlt().ReadByte();
 			node.Title = context.GetScheduleAlt().ReadUTF();
 			node.TargetId = context.GetScheduleAlt().ReadShort();
 			node.ParentId = context.GetScheduleAlt().ReadShort();
 			node.Description = context.GetScheduleAlt().ReadUTF();
-			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadSByte());
+			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadByte());
 			node.Conditions.PushBack(condition);
 			node.Label = context.GetScheduleAlt().ReadUTF();
 			node.Note = context.GetScheduleAlt().ReadUTF();
@@ -526,7 +526,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte action = context.GetScheduleStaged().ReadSignedByte();
 			switch (action) {
 				case 0: {
-					sbyte memberCount = context.GetActiveSchedule().ReadSByte();
+					sbyte memberCount = context.GetActiveSchedule().ReadByte();
 					ObjectList members = new ObjectList();
 
 					int index;
@@ -537,7 +537,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						slot = new ItemSlot(index);
 						// The step is fixed at 1 rather than read from the message.
 						sbyte chainStep = 1;
-						sbyte segmentCount = context.GetScheduleBase().ReadSByte();
+						sbyte segmentCount = context.GetScheduleBase().ReadByte();
 						slot.Payload = new SegmentChain(chainId, chainStep, segmentCount);
 						slot.Payload.SpareIndex = spareIndex;
 						ObjectList segments = new ObjectList();

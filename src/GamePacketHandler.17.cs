@@ -8,7 +8,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void HandleCharacterUpdate(CipherContext packet) {
 		try {
-			sbyte action = packet.GetScheduleMirror ().ReadSByte ();
+			sbyte action = packet.GetScheduleMirror ().ReadByte ();
 			sbyte side = packet.GetScheduleMirror ().ReadSignedByte ();
 			// Any action except 0 may arrive with no trade screen open, so a blank one is made
 			// first. Cases 1 to 4 use Current without checking it.
@@ -28,7 +28,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 1: {
-					sbyte itemType = packet.GetScheduleStaged ().ReadSByte ();
+					sbyte itemType = packet.GetScheduleStaged ().ReadByte ();
 					// Type 2 carries a money amount as an int instead of an item. Side 0 sets the
 					// left panel, 1 the right, and any other side is ignored.
 					if (itemType == 2) {
@@ -155,7 +155,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				text = GameLauncher.PassThrough (text);
 				actor.Clan.Title = text;
 			}
-			sbyte slotCount = packet.GetScheduleAlt ().ReadSByte();
+			sbyte slotCount = packet.GetScheduleAlt ().ReadByte();
 			// A negative count makes the allocation throw, the catch swallows it, and no panel is
 			// shown. Slots start at -1, so an empty slot keeps -1 in the id list.
 			short[] array = new short[slotCount];
@@ -174,7 +174,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			actor.SetEquipmentIds(array);
 			// Both fields are always read to keep the stream aligned. The mount is set only when
 			// the flag is 0.
-			sbyte mountFlag = packet.GetScheduleAlt ().ReadSByte();
+			sbyte mountFlag = packet.GetScheduleAlt ().ReadByte();
 			short mountId = packet.GetScheduleAlt ().ReadShort();
 			if (mountFlag == 0) {
 				actor.MountId = mountId;
@@ -189,9 +189,9 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			// Every action starts with this four-field header. Target fields and extra values
 			// follow only for the cases that read them.
-			sbyte action = packet.GetScheduleAlt ().ReadSByte();
+			sbyte action = packet.GetScheduleAlt ().ReadByte();
 			short actorId = packet.GetScheduleAlt ().ReadShort();
-			sbyte actorKind = packet.GetScheduleAlt ().ReadSByte();
+			sbyte actorKind = packet.GetScheduleAlt ().ReadByte();
 			short duration = packet.GetScheduleAlt ().ReadShort();
 
 			short targetId = 0;
@@ -252,19 +252,19 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 4: {
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind =packet.GetScheduleAlt ().ReadSByte();
+					targetKind =packet.GetScheduleAlt ().ReadByte();
 					GameScreen.SpawnShot (96, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 5: {
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind = packet.GetScheduleAlt ().ReadSByte();
+					targetKind = packet.GetScheduleAlt ().ReadByte();
 					GameScreen.SpawnShot (97, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 6: {
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind = packet.GetScheduleAlt ().ReadSByte();
+					targetKind = packet.GetScheduleAlt ().ReadByte();
 					Actor3 target = Actor3.Find(targetId, targetKind);
 					if (target != null) {
 						GameScreen.FireSkillShot (101, 0, target.PositionX, target.PositionY, target.Identifier, target.Kind, 0, actor);
@@ -277,12 +277,12 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 8: {
-					sbyte effectLevel = packet.GetScheduleAlt ().ReadSByte();
+					sbyte effectLevel = packet.GetScheduleAlt ().ReadByte();
 					GameScreen.FireSkillShot (104, (int)effectLevel, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
 				}
 			case 9: {
-					sbyte level = packet.GetScheduleAlt ().ReadSByte();
+					sbyte level = packet.GetScheduleAlt ().ReadByte();
 					GameScreen.FireSkillShot (105, (int)level, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
 				}
@@ -296,7 +296,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 13: {
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind = packet.GetScheduleAlt ().ReadSByte();
+					targetKind = packet.GetScheduleAlt ().ReadByte();
 					short skillId = packet.GetScheduleAlt ().ReadShort();
 					// This uses the same skill ids as action 12, but the indices start at 10: 180
 					// gives 10, 181 gives 11. Skill 611 gives 24 in both. Unlisted ids keep the
@@ -345,7 +345,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 12: {
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind = packet.GetScheduleAlt ().ReadSByte();
+					targetKind = packet.GetScheduleAlt ().ReadByte();
 					short skillId2 = packet.GetScheduleAlt ().ReadShort();
 					// Unlisted skill ids keep index 0.
 					int effectIndex2 = 0;
@@ -478,7 +478,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			case 27: {
 					int missileType = 10;
 					targetId = packet.GetScheduleAlt ().ReadShort();
-					targetKind = packet.GetScheduleAlt ().ReadSByte();
+					targetKind = packet.GetScheduleAlt ().ReadByte();
 					short missileId = packet.GetScheduleAlt ().ReadShort();
 					GameScreen.SpawnMissile (179, missileType,actor.PositionX,actor.PositionY, targetId, targetKind, missileId, 0, actor);
 					GameScreen.FireSkillShot (159, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, actor.Direction, actor);
@@ -619,9 +619,9 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 
 			short attackerId = packet.GetScheduleAlt ().ReadShort();
-			sbyte attackerKind =packet.GetScheduleAlt ().ReadSByte();
+			sbyte attackerKind =packet.GetScheduleAlt ().ReadByte();
 			short victimId =packet.GetScheduleAlt ().ReadShort();
-			sbyte victimKind =packet.GetScheduleAlt ().ReadSByte();
+			sbyte victimKind =packet.GetScheduleAlt ().ReadByte();
 			short skillId =packet.GetScheduleAlt ().ReadShort();
 			Actor3 victim = Actor3.Find(victimId, victimKind);
 			Actor3 attacker = Actor3.Find(attackerId, attackerKind);

@@ -25,7 +25,7 @@ public partial class GamePacketHandler : FrameRenderer
             // every later field.
             itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16(), context.GetScheduleSecondary().ReadInt16(), context.GetScheduleMirror().ReadShort(), context.GetScheduleSpare().ReadInt());
             itemSlot.SetBounds(context.GetScheduleView().ReadShort(), context.GetScheduleAlt().ReadInt16(), context.GetScheduleAlt().ReadInt16());
-            itemSlot.Lifetime = context.GetActiveSchedule().ReadSByte();
+            itemSlot.Lifetime = context.GetActiveSchedule().ReadByte();
             if (flag)
             {
                 GameScreen.Player.Clan.Members.StackItem(itemSlot);
@@ -209,7 +209,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte b = context.GetScheduleView().ReadSByte();
+            sbyte b = context.GetScheduleView().ReadByte();
             string text = context.GetScheduleAux().ReadString();
             sbyte b2 = context.GetActiveSchedule().ReadSByteValue();
             short num = context.GetSchedulePrimary().ReadInt16();
@@ -246,7 +246,7 @@ public partial class GamePacketHandler : FrameRenderer
                             // The currency byte and the price are read for every record, even when
                             // animation is null, so the next record starts at the right offset.
                             // Currency 0 shows gold, and any other value shows gems.
-                            sbyte b3 = context.GetScheduleMirror().ReadSByte();
+                            sbyte b3 = context.GetScheduleMirror().ReadByte();
                             int price = context.GetScheduleSpare().ReadInt();
                             if (animation != null)
                             {
@@ -441,7 +441,7 @@ public partial class GamePacketHandler : FrameRenderer
                     {
                         GameItem item = new GameItem();
                         item.ItemId2 = context.GetScheduleTail().ReadInt16();
-                        item.Kind = context.GetScheduleBase().ReadSByte();
+                        item.Kind = context.GetScheduleBase().ReadByte();
                         item.Title = context.GetSchedulePrimary().ReadText();
                         item.ImageId = context.GetScheduleSecondary().ReadShort();
                         string downloadFileName = context.GetScheduleTail().ReadText();

@@ -113,7 +113,7 @@ public partial class GamePacketHandler : FrameRenderer
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(str);
 			writer.SetSByteDirect((sbyte)GameClient.ServerIndex);
-			TrigLookup.WriteFileSafeG("MAIN_frist_login", holder.GetData());
+			TrigLookup.WriteFileSafeG("MAIN_frist_login", holder.GetFragment());
 			writer.ClearPending();
 			GameLauncher.ReleaseBridgeHandle("MAIN_user_pass");
 			GameClient.LoginScreen.UserField.SetText(string.Empty);

@@ -15,7 +15,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			sbyte requestType=packet.GetScheduleSpare().ReadSByte();
 			short valS=packet.GetScheduleMirror().ReadInt16();
-			sbyte val1=packet.GetScheduleSecondary().ReadSByte();
+			sbyte val1=packet.GetScheduleSecondary().ReadByte();
 			short cid=packet.GetKeySchedule().ReadShort();
 			// Defaults for cases that pass val2, val3 or val4 without reading them. Cases that
 			// read them overwrite these.
@@ -111,7 +111,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 9:
-					sbyte dir2=packet.GetSchedulePrimary().ReadSByte();
+					sbyte dir2=packet.GetSchedulePrimary().ReadByte();
 					GameScreen.FireSkillShot((short)3,(int)dir2,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
 					break;
 
@@ -156,7 +156,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 12:
 					val2=packet.GetScheduleView().ReadShort();
-					val3=packet.GetScheduleHandle().ReadSByte();
+					val3=packet.GetScheduleHandle().ReadByte();
 					short action=packet.GetSchedulePrimary().ReadInt16();
 					// Actions 104 and 105 both map to 0, and unlisted actions also stay 0.
 					int animID=0;
@@ -339,7 +339,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			sbyte num=packet.GetScheduleAlt().ReadSByte();
+			sbyte num=packet.GetScheduleAlt().ReadByte();
 
 			for(int i=0;i<num;i++)
 				{
@@ -348,7 +348,7 @@ public partial class GamePacketHandler : FrameRenderer
 																	packet.GetScheduleAlt().ReadShort(),0,2);
 				// After the loop this holds the Y of the last entry read.
 				ElapsedTicks=a.PositionY;
-				sbyte num2=packet.GetScheduleAlt().ReadSByte();
+				sbyte num2=packet.GetScheduleAlt().ReadByte();
 
 				// When the frame count is zero or negative, no frames follow and FrameIndices
 				// keeps whatever the constructor set.
@@ -424,7 +424,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
 			CharacterSelectScreen.characters.Clear();
-			sbyte num=packet.GetScheduleAlt().ReadSByte();
+			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
 				short charID=packet.GetScheduleAlt().ReadShort();
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer
 					charData.Clan.Stock=10;
 					}
 
-				sbyte num3=packet.GetScheduleAlt().ReadSByte();
+				sbyte num3=packet.GetScheduleAlt().ReadByte();
 				short[] array=new short[(int)num3];
 				for(int j=0;j<array.Length;j++)
 					{
@@ -483,7 +483,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			short cID=packet.GetActiveSchedule().ReadShort();
-			sbyte useType=packet.GetScheduleView().ReadSByte();
+			sbyte useType=packet.GetScheduleView().ReadByte();
 			Actor3 actor=Actor3.Find(cID,useType);
 			// When no live actor matches, the three stat bytes are left unread. This is harmless
 			// because nothing is read after them.
@@ -535,7 +535,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte i3=0;
 				// The trailing byte is optional and stays 0 when the stream has no bytes left.
 				if(packet.GetScheduleReserve().Available()>0)
-					i3=packet.GetKeySchedule().ReadSByte();
+					i3=packet.GetKeySchedule().ReadByte();
 				ItemSlot.AddOrUpdateNamed(charID,6,message,Strings.SystemName,msgLen,i3);
 				}
 			}
@@ -604,20 +604,20 @@ public partial class GamePacketHandler : FrameRenderer
 			skill=new SkillInfo(packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),0);
 			skill.ApplyStats(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
 			skill.Attributes.Clear();
-			sbyte num=packet.GetScheduleAlt().ReadSByte();
+			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
 				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadShort());
 				skill.Attributes.Add(entry);
 				}
-			skill.SlotIndex=packet.GetScheduleAlt().ReadSByte();
+			skill.SlotIndex=packet.GetScheduleAlt().ReadByte();
 			// Range and Duration are present only when SlotIndex is positive.
 			if(skill.SlotIndex>0)
 				{
 				skill.Range=packet.GetScheduleAlt().ReadShort();
 				skill.Duration=packet.GetScheduleAlt().ReadShort();
 				}
-			skill.Tier=packet.GetScheduleAlt().ReadSByte();
+			skill.Tier=packet.GetScheduleAlt().ReadByte();
 			skill.Grade=packet.GetScheduleAlt().ReadByte();
 			// Costs from 4024 to 4029 halt the battle stage, and costs from 4017 to 4020 skip its
 			// intro. Both checks run after every field has been read.

@@ -168,7 +168,7 @@ public partial class GamePacketHandler : FrameRenderer {
             // Both fields are read on every call, but they are applied only while the skill screen
             // is showing.
             short skillId = context.GetScheduleAlt ().ReadShort();
-            sbyte state = context.GetScheduleAlt ().ReadSByte();
+            sbyte state = context.GetScheduleAlt ().ReadByte();
             if ( GameClient.CurrentScreen == GameClient.SkillScreen ) {
                 for ( int index = 0; index < GameClient.SkillScreen.Entries.CountNullSafe(); index++ ) {
                     (( TextStyle )GameClient.SkillScreen.Entries.LookupAt( index )).ResetItemState( skillId, state );
@@ -182,12 +182,12 @@ public partial class GamePacketHandler : FrameRenderer {
         try {
             // The first byte selects the sub-message. Each case below must read its fields in
             // exactly the server's order.
-            sbyte action = context.GetScheduleAlt ().ReadSByte();
+            sbyte action = context.GetScheduleAlt ().ReadByte();
             switch ( action ) {
             case 0:
                 // This value is overwritten by each reward record before anyone uses it.
-                sbyte kind = context.GetScheduleAlt ().ReadSByte();
-                sbyte count = context.GetScheduleAlt ().ReadSByte();
+                sbyte kind = context.GetScheduleAlt ().ReadByte();
+                sbyte count = context.GetScheduleAlt ().ReadByte();
                 ObjectList offers = new ObjectList ();
                 ObjectList rewards;
                 for ( int i = 0; i < count; i++ ) {
@@ -195,7 +195,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     string offerName = context.GetScheduleAlt ().ReadUTF();
                     string offerText = context.GetScheduleAlt ().ReadUTF();
                     short offerValue = context.GetScheduleAlt ().ReadShort();
-                    sbyte offerEnhancement = context.GetScheduleAlt ().ReadSByte();
+                    sbyte offerEnhancement = context.GetScheduleAlt ().ReadByte();
                     DamageFloater offer = new DamageFloater ( offerId, offerValue, offerName, offerText, null );
                     offer.Wrapped = false;
                     offer.Enhancement = offerEnhancement;
@@ -211,13 +211,13 @@ public partial class GamePacketHandler : FrameRenderer {
                     }
                     offers.PushBack( offer );
                 }
-                count = context.GetScheduleAlt ().ReadSByte();
+                count = context.GetScheduleAlt ().ReadByte();
                 RuntimeUtils.LogEntry( "size da kham " + count.ToString() );
                 rewards = new ObjectList ();
                 for ( int j = 0; j < count; j++ ) {
                     // All five reward fields are read before the kind is checked, so skipped kinds
                     // still leave the stream aligned.
-                    kind = context.GetScheduleAlt ().ReadSByte();
+                    kind = context.GetScheduleAlt ().ReadByte();
                     short rewardId = context.GetScheduleAlt ().ReadShort();
                     short rewardAmount = context.GetScheduleAlt ().ReadShort();
                     string rewardName = context.GetScheduleAlt ().ReadUTF();
@@ -249,10 +249,10 @@ public partial class GamePacketHandler : FrameRenderer {
                 SkinUpgradeScreen.Instance.EnterIdleFromState ((GameState) GameClient.MainGameScreen );
                 break;
             case 1:
-                sbyte itemKind = context.GetScheduleAlt ().ReadSByte();
+                sbyte itemKind = context.GetScheduleAlt ().ReadByte();
                 short slotItemId = context.GetScheduleAlt ().ReadShort();
-                sbyte position = context.GetScheduleAlt ().ReadSByte();
-                sbyte slotIndex = context.GetScheduleAlt ().ReadSByte();
+                sbyte position = context.GetScheduleAlt ().ReadByte();
+                sbyte slotIndex = context.GetScheduleAlt ().ReadByte();
                 // A flag byte of 0 empties the slot. Otherwise the item is looked up in the lists
                 // stored by case 5.
                 if ( context.GetScheduleAlt ().ReadByte() == 0 ) {
@@ -292,7 +292,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 GameClient.ShowConfirm( message, options, false );
                 break;
             case 3:
-                sbyte result = context.GetScheduleAlt ().ReadSByte();
+                sbyte result = context.GetScheduleAlt ().ReadByte();
                 // These two fields are read and discarded only to move the stream past them.
                 context.GetScheduleAlt ().ReadShort();
                 context.GetScheduleAlt ().ReadByte();
@@ -317,8 +317,8 @@ public partial class GamePacketHandler : FrameRenderer {
             case 5:
                 // Same wire format as case 0. Here the lists are stored for case 1 lookups instead
                 // of opening the screen.
-                itemKind = context.GetScheduleAlt ().ReadSByte();
-                sbyte listCount = context.GetScheduleAlt ().ReadSByte();
+                itemKind = context.GetScheduleAlt ().ReadByte();
+                sbyte listCount = context.GetScheduleAlt ().ReadByte();
                 ObjectList primaryList = new ObjectList ();
                 ObjectList secondaryList;
                 for ( int i = 0; i < listCount; i++ ) {
@@ -326,7 +326,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     string offerName = context.GetScheduleAlt ().ReadUTF();
                     string offerText = context.GetScheduleAlt ().ReadUTF();
                     short offerValue = context.GetScheduleAlt ().ReadShort();
-                    sbyte offerEnhancement = context.GetScheduleAlt ().ReadSByte();
+                    sbyte offerEnhancement = context.GetScheduleAlt ().ReadByte();
                     DamageFloater offer = new DamageFloater ( offerId, offerValue, offerName, offerText, null );
                     offer.Wrapped = false;
                     offer.Enhancement = offerEnhancement;
@@ -340,10 +340,10 @@ public partial class GamePacketHandler : FrameRenderer {
                     }
                     primaryList.PushBack( offer );
                 }
-                listCount = context.GetScheduleAlt ().ReadSByte();
+                listCount = context.GetScheduleAlt ().ReadByte();
                 secondaryList = new ObjectList ();
                 for ( int j = 0; j < listCount; j++ ) {
-                    itemKind = context.GetScheduleAlt ().ReadSByte();
+                    itemKind = context.GetScheduleAlt ().ReadByte();
                     short rewardId = context.GetScheduleAlt ().ReadShort();
                     short rewardAmount = context.GetScheduleAlt ().ReadShort();
                     string rewardName = context.GetScheduleAlt ().ReadUTF();

@@ -11,8 +11,8 @@ public partial class GamePacketHandler : FrameRenderer
 				return;
 			}
 			short actorId = packet.GetScheduleAlt().ReadShort();
-			sbyte actorType = packet.GetScheduleAlt().ReadSByte();
-			sbyte bossId = packet.GetScheduleAlt().ReadSByte();
+			sbyte actorType = packet.GetScheduleAlt().ReadByte();
+			sbyte bossId = packet.GetScheduleAlt().ReadByte();
 			Actor2 actor = (Actor2)Actor3.Find(actorId, actorType);
 			if (actor == null || actor.IsDead)
 			{
@@ -129,21 +129,21 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadSByte();
+			sbyte action = packet.GetScheduleAlt().ReadByte();
 			switch (action)
 			{
 			case 0:
 			{
 				int panelId = packet.GetScheduleAlt().ReadInt();
 				// A negative count skips the loop and opens an empty panel.
-				sbyte slotCount = packet.GetScheduleAlt().ReadSByte();
+				sbyte slotCount = packet.GetScheduleAlt().ReadByte();
 				ObjectList slots = new ObjectList();
 				for (int i = 0; i < slotCount; i++)
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(packet.GetScheduleAlt().ReadByte());
 					int chainId = packet.GetScheduleAlt().ReadInt();
-					sbyte chainType = packet.GetScheduleAlt().ReadSByte();
+					sbyte chainType = packet.GetScheduleAlt().ReadByte();
 					short lineCount = packet.GetScheduleAlt().ReadShort();
 					slot.Payload = new SegmentChain(chainId, chainType, lineCount);
 					ObjectList lines = new ObjectList();
@@ -169,7 +169,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				sbyte slotIndex = packet.GetScheduleAlt().ReadSByte();
+				sbyte slotIndex = packet.GetScheduleAlt().ReadByte();
 				// This needs a panel created by an earlier action 0; otherwise the catch below
 				// swallows the failure.
 				InventoryPanel.Instance.TriggerSlotAction07(slotIndex);
@@ -186,7 +186,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte action = packet.GetScheduleAlt().ReadSByte();
+			sbyte action = packet.GetScheduleAlt().ReadByte();
 			if (action == 0 || action == 1)
 			{
 				SkillInfo skill = ReadMountData(packet);

@@ -69,7 +69,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// The dialog type comes before the action byte and is only used when a new dialog has
 			// to be created.
-			sbyte dialogType = msg.GetKeySchedule().ReadSByte();
+			sbyte dialogType = msg.GetKeySchedule().ReadByte();
 			sbyte action = msg.GetScheduleSecondary().ReadSByte();
 			switch (action)
 			{
@@ -81,7 +81,7 @@ public partial class GamePacketHandler : FrameRenderer
 					GameClient.ActiveEnhanceDialog = new EnhanceDialog(dialogType);
 					GameClient.ActiveEnhanceDialog.LoadTableReverse(null);
 				}
-				sbyte slotCount = msg.GetKeySchedule().ReadSByte();
+				sbyte slotCount = msg.GetKeySchedule().ReadByte();
 				// A negative slot count makes the array allocation throw. The catch then ends the
 				// handler with the dialog left as it was.
 				short[] values = new short[(int)slotCount];
@@ -135,13 +135,13 @@ public partial class GamePacketHandler : FrameRenderer
 			result.ApplyStatsFromSource(msg.GetScheduleSecondary().ReadByte(), msg.GetScheduleBase().ReadShort(), msg.GetScheduleTail().ReadInt(), msg.GetActiveSchedule().ReadShort(), msg.GetKeySchedule().ReadInt(), msg.GetScheduleStaged().ReadSByte(), msg.GetScheduleHandle().ReadUTF(), msg.GetScheduleMirror().ReadInt8(), msg.GetScheduleView().ReadShort(), msg.GetScheduleView().ReadByte());
 			// The list is cleared first so it holds exactly the attributes sent in this message.
 			result.Attributes.DropAll();
-			sbyte attributeCount = msg.GetScheduleBase().ReadSByte();
+			sbyte attributeCount = msg.GetScheduleBase().ReadByte();
 			for (int i = 0; i < (int)attributeCount; i++)
 			{
 				ConfigEntry element = new ConfigEntry(msg.GetScheduleHandle().ReadSByte(), (int)msg.GetScheduleStaged().ReadInt16BigEndian());
 				result.Attributes.IncludeItem(element);
 			}
-			result.SlotIndex = msg.GetScheduleReserve().ReadSByte();
+			result.SlotIndex = msg.GetScheduleReserve().ReadByte();
 			// Range and Duration are only present in the message when SlotIndex is positive.
 			// Otherwise they keep the values the constructor gave them.
 			if (result.SlotIndex > 0)
@@ -172,7 +172,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			short itemId = msg.GetScheduleAlt().ReadShort();
-			sbyte category = msg.GetScheduleAlt().ReadSByte();
+			sbyte category = msg.GetScheduleAlt().ReadByte();
 			Actor3 item = Actor3.Find(itemId, category);
 			short playerId = msg.GetScheduleAlt().ReadShort();
 			string playerName = msg.GetScheduleAlt().ReadUTF();
@@ -218,7 +218,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = msg.GetScheduleAlt().ReadSByte();
+			sbyte command = msg.GetScheduleAlt().ReadByte();
 			switch (command)
 			{
 			case 3:
@@ -226,7 +226,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ObjectList entries = new ObjectList();
 				// SelectedTab is stored even when it is 0. With 0 nothing more is read and the
 				// clan screen is not opened.
-				sbyte tab = Actor.SelectedTab = msg.GetScheduleAlt().ReadSByte();
+				sbyte tab = Actor.SelectedTab = msg.GetScheduleAlt().ReadByte();
 				if (Actor.SelectedTab != 0)
 				{
 					string title;
@@ -244,14 +244,14 @@ public partial class GamePacketHandler : FrameRenderer
 						break;
 					}
 					entries.PushBack(new ConfigEntry(title, 0));
-					sbyte level = msg.GetScheduleAlt().ReadSByte();
+					sbyte level = msg.GetScheduleAlt().ReadByte();
 					entries.PushBack(new ConfigEntry(Strings.LevelLabel, (int)level));
 					short points = msg.GetScheduleAlt().ReadShort();
 					short spriteId = msg.GetScheduleAlt().ReadShort();
 					entries.PushBack(new ConfigEntry(Strings.InfoHeader, 0));
 					entries.PushBack(new ConfigEntry(Strings.PointsLabel + ": " + points.ToString(), 0));
 					MenuTab.Instance.SpriteId = spriteId;
-					sbyte lineCount = msg.GetScheduleAlt().ReadSByte();
+					sbyte lineCount = msg.GetScheduleAlt().ReadByte();
 					for (int i = 0; i < (int)lineCount; i++)
 					{
 						string value = msg.GetScheduleAlt().ReadUTF();
@@ -266,7 +266,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 2:
 			{
 				ObjectList slots = new ObjectList();
-				sbyte slotCount = msg.GetScheduleAlt().ReadSByte();
+				sbyte slotCount = msg.GetScheduleAlt().ReadByte();
 				for (int l = 0; l < (int)slotCount; l++)
 				{
 					ItemSlot slot = new ItemSlot(-1);
@@ -278,10 +278,10 @@ public partial class GamePacketHandler : FrameRenderer
 					slot.Label = label;
 					slot.Target = target;
 					slot.SetBoundsAlt14(first, second, third);
-					slot.Timeout = msg.GetScheduleAlt().ReadSByte();
+					slot.Timeout = msg.GetScheduleAlt().ReadByte();
 					slot.Slot = msg.GetScheduleAlt().ReadShort();
 					slot.Tooltip = msg.GetScheduleAlt().ReadUTF();
-					slot.Lifetime = msg.GetScheduleAlt().ReadSByte();
+					slot.Lifetime = msg.GetScheduleAlt().ReadByte();
 					slots.PushBack(slot);
 					// The local player's row also sets SelectedTab from that row's Timeout.
 					if (target.CompareTo(GameScreen.Player.Name) == 0)
@@ -317,7 +317,7 @@ public partial class GamePacketHandler : FrameRenderer
 					return;
 				}
 				string memberName = msg.GetScheduleAlt().ReadUTF();
-				sbyte mode = msg.GetScheduleAlt().ReadSByte();
+				sbyte mode = msg.GetScheduleAlt().ReadByte();
 				ItemSlot member = ListMenu.FindEntryByNameFirst(memberName);
 				if (member != null)
 				{
@@ -355,7 +355,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (actor != null)
 				{
 					short clanId = msg.GetScheduleAlt().ReadShort();
-					sbyte flags = msg.GetScheduleAlt().ReadSByte();
+					sbyte flags = msg.GetScheduleAlt().ReadByte();
 					// An existing ClanProfile2 is updated in place rather than replaced.
 					if (actor.ClanInfo == null)
 					{
@@ -481,7 +481,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 16:
 					if (GameScreen.Player.Clan != null)
 					{
-						GameScreen.Player.Clan.Flags = msg.GetScheduleAlt().ReadSByte();
+						GameScreen.Player.Clan.Flags = msg.GetScheduleAlt().ReadByte();
 						GameScreen.Player.Clan.Power = msg.GetScheduleAlt().ReadInt();
 					}
 					break;

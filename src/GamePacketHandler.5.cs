@@ -81,7 +81,7 @@ public partial class GamePacketHandler : FrameRenderer
 						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
 						GameItem.SkillCache.Put(skill.Id.ToString(), skill);
 					}
-					GameActionSender.SecondaryDataLoaded = true;
+					GameActionSender.SkillsLoaded = true;
 					break;
 				}
 			case 12:
@@ -155,7 +155,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 26:
 				{
-					GameActionSender.PrimaryDataLoaded = true;
+					GameActionSender.TextsLoaded = true;
 					sbyte textCount = packet.GetScheduleAlt().ReadRawSByte();
 					for (int i = 0; i < textCount; i++)
 					{

@@ -11,7 +11,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = message.GetScheduleAlt().ReadSByte();
+			sbyte command = message.GetScheduleAlt().ReadByte();
 			switch (command)
 			{
 			case 0:
@@ -35,7 +35,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 				}
 				string nicknameStr = message.GetScheduleAlt().ReadString();
-				sbyte mode = message.GetScheduleAlt().ReadSByte();
+				sbyte mode = message.GetScheduleAlt().ReadByte();
 				ItemSlot member = ListMenu.FindEntryByNameFirst(nicknameStr);
 				if (member != null)
 				{
@@ -68,7 +68,7 @@ public partial class GamePacketHandler : FrameRenderer
 					Actor.NoneState = 1;
 				}
 				// These two reads must stay after the FillEntry reads to match the stream order.
-				GameScreen.Player.Clan.Facing = message.GetScheduleAlt().ReadSByte();
+				GameScreen.Player.Clan.Facing = message.GetScheduleAlt().ReadByte();
 				GameScreen.Player.Clan.Health = message.GetScheduleAlt().ReadInt();
 				break;
 			case 3:
@@ -116,7 +116,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					short kind = message.GetScheduleAlt().ReadShort();
 					short itemId = message.GetScheduleAlt().ReadShort();
-					sbyte stock = message.GetScheduleAlt().ReadSByte();
+					sbyte stock = message.GetScheduleAlt().ReadByte();
 					if (actor.Clan == null)
 					{
 						actor.Clan = new ClanProfile(kind, itemId, stock);
@@ -132,7 +132,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						ClanProfile.SetPhaseCode(stock);
 					}
-					sbyte phase = message.GetScheduleAlt().ReadSByte();
+					sbyte phase = message.GetScheduleAlt().ReadByte();
 					actor.Clan.Phase = phase;
 				}
 				if (actor != null && actor.ClanIcon != null)
@@ -252,7 +252,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 16:
 				if (GameScreen.Player.Clan != null)
 				{
-					GameScreen.Player.Clan.Flags = message.GetScheduleAlt().ReadSByte();
+					GameScreen.Player.Clan.Flags = message.GetScheduleAlt().ReadByte();
 					GameScreen.Player.Clan.Power = message.GetScheduleAlt().ReadInt();
 				}
 				break;
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				sbyte kind = message.GetKeySchedule().ReadSByte();
+				sbyte kind = message.GetKeySchedule().ReadByte();
 				int hp = message.GetScheduleMirror().ReadIntB();
 				int maxHp = message.GetKeySchedule().ReadIntB();
 				Boss obj = new Boss(kind)
@@ -475,7 +475,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				sbyte kind2 = message.GetScheduleBase().ReadSByte();
+				sbyte kind2 = message.GetScheduleBase().ReadByte();
 				int dropValue = message.GetScheduleAux().ReadInt();
 				for (int j = 0; j < GameScreen.Backgrounds.Size(); j++)
 				{
@@ -493,7 +493,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 3:
 			{
-				sbyte kind3 = message.GetScheduleMirror().ReadSByte();
+				sbyte kind3 = message.GetScheduleMirror().ReadByte();
 				for (int k = 0; k < GameScreen.Backgrounds.Length(); k++)
 				{
 					Boss boss3 = (Boss)GameScreen.Backgrounds.Get(k);
@@ -516,7 +516,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte step = message.GetScheduleAlt().ReadSByte();
+			sbyte step = message.GetScheduleAlt().ReadByte();
 			// Every step except 3 reuses the existing scene or creates one, so case 1 can use
 			// Instance without a null check.
 			if (step != 3 && BattleScene2.Instance == null)
@@ -528,7 +528,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 			{
 				short itemId = message.GetScheduleAlt().ReadShort();
-				sbyte kind = message.GetScheduleAlt().ReadSByte();
+				sbyte kind = message.GetScheduleAlt().ReadByte();
 				short amount = message.GetScheduleAlt().ReadShort();
 				GameItem template = GameItem.FindItemByKindE(kind, itemId, Actor.EventList);
 				if (template != null)
@@ -554,7 +554,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// result item is built.
 				BattleScene2.Instance.MessageText = messageText;
 				short itemId2 = message.GetScheduleAlt().ReadShort();
-				sbyte kind2 = message.GetScheduleAlt().ReadSByte();
+				sbyte kind2 = message.GetScheduleAlt().ReadByte();
 				short amount2 = message.GetScheduleAlt().ReadShort();
 				GameItem template2 = GameItem.FindItemByKindE(kind2, itemId2, Actor.EventList);
 				if (template2 != null)

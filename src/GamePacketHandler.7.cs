@@ -374,7 +374,7 @@ public partial class GamePacketHandler : FrameRenderer
 						GameScreen.SendTextMessage(attacker.ItemName, target.PositionX, target.PositionY - target.Height / 2, 5);
 					}
 				}
-				attacker.Target = target;
+				attacker.CurrentTarget = target;
 				if (target == GameScreen.Player)
 				{
 					if (attackerType == 5)

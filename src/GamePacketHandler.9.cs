@@ -85,7 +85,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 }
                 else
                 {
-                    // The division happens before the multiply. With ABDDDCFKIOH = 20, 20 / 8 * 6
+                    // The division happens before the multiply. With Height = 20, 20 / 8 * 6
                     // is 2 * 6 = 12, not 15.
                     GameScreen.SendTextMessage(primaryText, creature.PositionX - 126, creature.PositionY - creature.Height / 8 * 6 - scrollOffset, 5);
                 }

@@ -162,7 +162,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.FireAimedShot(143, effectType, caster.PositionX, caster.PositionY - 50, 0, caster);
 				if (caster == GameScreen.Player)
 				{
-					// The cooldown key is 400 plus the effect type, so type 5 gives 405. The
+					// The cooldown key is the effect type plus 1500, so type 5 gives 1505. The
 					// duration arrives in seconds, so 3 becomes 3000 ms.
 					PacketRouter cooldown = new PacketRouter((short)(400 + effectType), effectType, 1500);
 					GameScreen.ActionQueueRef.Add(cooldown);

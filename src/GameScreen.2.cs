@@ -56,7 +56,7 @@ public partial class GameScreen : GameState
 						break;
 					}
 					short actorId = context.GetScheduleMirror().ReadShort();
-					sbyte actorKind = context.GetScheduleReserve().ReadSByte();
+					sbyte actorKind = context.GetScheduleReserve().ReadByte();
 					Actor3 actor = Actor3.Find(actorId, actorKind);
 					// In low graphics mode, another actor 71 or more units from the player is not
 					// replayed. The break keeps its command queued.
@@ -75,7 +75,7 @@ public partial class GameScreen : GameState
 					actor.TargetX = context.GetScheduleSecondary().ReadNumber();
 					actor.TargetY = context.GetKeySchedule().ReadInt();
 					short skillId = context.GetScheduleBase().ReadCompactShort();
-					sbyte pointCount = context.GetScheduleMirror().ReadSByte();
+					sbyte pointCount = context.GetScheduleMirror().ReadByte();
 					// A command with no points is dropped without starting a skill.
 					if (pointCount <= 0)
 					{
@@ -90,7 +90,7 @@ public partial class GameScreen : GameState
 					for (int i = 1; i < pointCount; i++)
 					{
 						short pointId = context.GetScheduleSpare().ReadShort();
-						sbyte pointKind = context.GetActiveSchedule().ReadSByte();
+						sbyte pointKind = context.GetActiveSchedule().ReadByte();
 						Point3D point = new Point3D(pointId, pointKind);
 						int px = context.GetScheduleSecondary().ReadInt();
 						int pz = 1;

@@ -87,7 +87,7 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 7:
-				// Both this case and case 8 refuse with a message while JBCPJBMIJPH is zero or
+				// Both this case and case 8 refuse with a message while HitPoints is zero or
 				// below. The return leaves the method without building or sending anything.
 				if (Player.HitPoints <= 0)
 				{

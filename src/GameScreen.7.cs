@@ -114,6 +114,24 @@ public partial class GameScreen : GameState
 	public static void SetPaused(bool locked) { SetInputLocked(locked); }
 	public static void EnqueueAction(string text, int x, int y, sbyte color, TileSheet sheet, int phase) { QueueTargetedTextMessage(text, x, y, color, sheet, phase); }
 	public static void QueueDelayedEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
+	public static void QueueEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
+	private void DrawSpecialEffects(CustomGuiRenderer canvas) { DrawScene(canvas); }
+	private bool IsStateDefeated() { return Player.IsDefeated; }
+	/// <summary>
+	/// Recounts the unread broadcasts after a chat line is added.
+	/// </summary>
+	public static void ResetLevelCounter() { CountActiveGates(); }
+	/// <summary>
+	/// A missile aimed at the actor (targetId, targetSlot); like the other shots, only the player's
+	/// own always spawn. It has no reload delay.
+	/// </summary>
+	public static void SpawnMissile(short type, int mode, int x, int y, short targetId, sbyte targetSlot, short typeId, int nextState, Actor3 owner)
+	{
+		if (owner == Player || CanSpawnMore())
+		{
+			EventBundle.PushBack(new BossAttack(type, (sbyte)mode, x, y, targetId, targetSlot, typeId, (sbyte)nextState, owner, 0));
+		}
+	}
 	public void SendSceneRefresh() { SendSyncRequest(); }
 	public void BeginPhaseTwo(sbyte stage) { ApplyStage(stage); }
 	public void BeginPhaseThree(sbyte stage) { ApplyStage(stage); }

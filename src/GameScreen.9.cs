@@ -389,13 +389,13 @@ public partial class GameScreen : GameState
 	{
 		// The counter is cleared before the null checks, so a missing panel or slot list yields 0.
 		TickCounter = 0;
-		if (GameClient.ItemPanel == null || GameClient.ItemPanel.Slots == null)
+		if (GameClient.PartyMenu == null || GameClient.PartyMenu.Entries == null)
 		{
 			return;
 		}
-		for (int i = 0; i < GameClient.ItemPanel.Slots.CountNullSafe(); i++)
+		for (int i = 0; i < GameClient.PartyMenu.Entries.CountNullSafe(); i++)
 		{
-			if (((ItemSlot)GameClient.ItemPanel.Slots.LookupAt(i)).IsBroadcast)
+			if (((ItemSlot)GameClient.PartyMenu.Entries.LookupAt(i)).IsBroadcast)
 			{
 				TickCounter++;
 			}
@@ -554,7 +554,7 @@ public partial class GameScreen : GameState
 		{
 			writer.SetIntValue(value);
 			// The file name starts with the machine name, so each machine keeps its own report.
-			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetData());
+			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetFragment());
 			writer.ClearPending();
 		}
 		catch (Exception)

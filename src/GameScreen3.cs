@@ -574,6 +574,24 @@ public partial class GameScreen3
 	private int fadeTicks;
 	public static TileSheet[] ChampionSlots;
 	public static PacketRouter[] ItemEntries;
+	/// <summary>
+	/// Puts a cooldown entry in the first free ItemEntries slot, as the item-entry handler does.
+	/// </summary>
+	public void Add(PacketRouter entry)
+	{
+		if (ItemEntries == null)
+		{
+			ItemEntries = new PacketRouter[20];
+		}
+		for (int i = 0; i < ItemEntries.Length; i++)
+		{
+			if (ItemEntries[i] == null)
+			{
+				ItemEntries[i] = entry;
+				return;
+			}
+		}
+	}
 	public static int AnimationFrames;
 	public static int CursorFrame;
 	public static int HeaderX;

@@ -859,4 +859,14 @@ public class GameSession : ConnectionHandler {
 			}
 		}
 	}
+	// Callers close and query the session under these further names.
+	public void JDPFLCFGNFK (string host, int port) { ConnectInBackground (host, port); }
+	public void Close () { Disconnect (); }
+	public void Suspend () { Disconnect (); }
+	public void CloseConnection () { Disconnect (); }
+	public void Release () { Disconnect (); }
+	public void Refresh () { Disconnect (); }
+	public bool IsOpen () { return IsConnectedNow (); }
+	public bool IsReady () { return IsConnectedNow (); }
+	public bool IsSessionOpen () { return IsConnectedNow (); }
 }

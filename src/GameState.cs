@@ -253,6 +253,23 @@ public class GameState : FrameRenderer {
 	/// </summary>
 	public sbyte ContextValue;
 	/// <summary>
+	/// The screen's selected entry and its timer; a boss hold on the player resets both when it ends.
+	/// </summary>
+	public int Selection;
+	public int Timer;
+	/// <summary>
+	/// Shows a titled notice over this screen: the name (or text) under the title, in the client's
+	/// notice dialog.
+	/// </summary>
+	public void ShowInfo(string title, string text, string name, int kind, bool modal)
+	{
+		GameClient.ShowNotice(title + "\n" + name + text, !modal);
+	}
+	public void ShowNotice(string title, string text, string name, int kind, bool modal)
+	{
+		ShowInfo(title, text, name, kind, modal);
+	}
+	/// <summary>
 	/// The camera's scroll origin, which is enterSignal.
 	/// </summary>
 	public static SmoothPoint ScrollOrigin { get { return enterSignal; } set { enterSignal = value; } }
@@ -262,6 +279,7 @@ public class GameState : FrameRenderer {
 	public bool IsMode(sbyte value) { return CanHoldOnInput(value); }
 	public void SetActiveTab(sbyte value) { SetContextValue(value); }
 	public void SetFocus(sbyte value) { SetContextValue(value); }
+	public void SetMode(sbyte value) { SetContextValue(value); }
 	/// <summary>
 	/// These are static, so all screens share them.
 	/// </summary>

@@ -183,4 +183,8 @@ public class HookableComponent : FrameRenderer
   public virtual void HookSlot39(int arg)
   {
   }
+  /// <summary>
+  /// True while this overlay hides the map effects.
+  /// </summary>
+  public bool HidesEffects;
 }

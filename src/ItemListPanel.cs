@@ -1110,4 +1110,9 @@ public class ItemListPanel : TextStyle {
     public int selectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
     public int headerHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
     public int rowHeight { get { return RowHeight; } set { RowHeight = value; } }
+    private sbyte mode;
+    private bool showDetail, largeIcons;
+    private int iconId, detailX, detailY, idleFrames;
+    public string title { get { return Title; } set { Title = value; } }
+    public void DrawItemDetail(CustomGuiRenderer canvas, GameItem item, ObjectList lines, sbyte headerMode, int x, int y, bool showId, Actor3 viewer, int enhancement) { DrawTooltip(canvas, item, lines, headerMode, x, y, showId, viewer, enhancement); }
 }

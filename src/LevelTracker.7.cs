@@ -70,13 +70,17 @@ public partial class LevelTracker
     public void CACCONNEFOF(int level) { SetCurrentLevel(level); }
     public long Position { get { return CurrentLevel; } set { CurrentLevel = (int)value; } }
     public long Target { get { return TargetLevel; } set { TargetLevel = (int)value; } }
-    public int Limit { get { return MaxLevel; } }
+    public int Limit { get { return MaxLevel; } set { MaxLevel = value; } }
     public int MaxScroll { get { return MaxLevel; } }
-    public int DKNDFLJLPKH { get { return MaxLevel; } }
+    public int DKNDFLJLPKH { get { return MaxLevel; } set { MaxLevel = value; } }
     public int LIMDFGMHOBG { get { return CurrentLevel; } }
     public int OffsetY { get { return CurrentLevel; } }
     public void ApplyMomentumSpring() { GlideTowardTarget(); }
     public void HandleReverseButtons() { HandleDirectionInput(); }
     public void HandleMirrorButtons() { HandleDirectionInput(); }
     public void TrackSwipeFive() { ProcessSampleFive(); }
+    /// <summary>
+    /// An empty tracker; the owner sets its region, spacing and MaxLevel afterwards.
+    /// </summary>
+    public LevelTracker() { }
 }

@@ -29,4 +29,18 @@ public class LinePanel : GameItem {
         Stars = stars;
         Level = level;
     }
+
+    public void SetGridPosition(int cellX, int cellY, int layer) {
+        CellX = cellX;
+        CellY = cellY;
+        Layer = layer;
+    }
+    // Names other code uses for the item values.
+    public string JGGAOCCFPBG { get { return ItemName; } set { ItemName = value; } }
+    public string Target { get { return ItemName; } set { ItemName = value; } }
+    public short OPJAICJHKOJ { get { return ImageId; } set { ImageId = value; } }
+    public short PFIPGGMPPJM { get { return Stars; } set { Stars = value; } }
+    public sbyte LCMDPEGMKDD { get { return Level; } set { Level = value; } }
+    public string[] WrappedLines { get { return Lines2; } set { Lines2 = value; } }
+    public void DrawIcon(CustomGuiRenderer canvas, int x, int y) { DrawOverlay(canvas, x, y, 20); }
 }

@@ -323,4 +323,9 @@ public class ListMenu : ChatTabScreen
 			GameClient.DLMNLFNIKNI = false;
 		}
 	}
+	public static ItemSlot FindEntryByTitle(string name) { return FindEntryByNameFirst(name); }
+	/// <summary>
+	/// Shows the given pane as the open tab.
+	/// </summary>
+	public void MarkItemVisible(ChatMessage pane) { SelectedTab = pane; }
 }

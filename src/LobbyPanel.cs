@@ -43,7 +43,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSecondTabPanel() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Disconnect();
+        GameSession.GetSessionC().Suspend();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -120,14 +120,14 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Disconnect();
+        GameSession.GetSessionB().Suspend();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
 
     public void EnableFirstTabWithInvite() {
         showZoomPrompt = true;
-        GameSession.GetSession().Disconnect();
+        GameSession.GetSession().Suspend();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -268,7 +268,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabSocial() {
         showZoomPrompt = false;
-        GameSession.GetSession().Disconnect();
+        GameSession.GetSession().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -285,7 +285,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabLocal() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Disconnect();
+        GameSession.GetSessionInstance().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -412,14 +412,14 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(" (sub)");
-            TrigLookup.WriteFileSafeG("Active skill", holder.GetData());
+            TrigLookup.WriteFileSafeG("Active skill", holder.GetRawBytes());
             writer.ClearPending();
         } catch (Exception) { }
     }
 
     public void DisableSocialPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Disconnect();
+        GameSession.GetSessionInstance().Suspend();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -451,7 +451,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Luffy 2");
-            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetData());
+            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetSection());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -540,7 +540,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("1.2.9");
-            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetData());
+            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetFragment());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -619,7 +619,7 @@ public class LobbyPanel : GameState {
 
     public void DisableTradeTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Disconnect();
+        GameSession.GetSessionC().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -644,7 +644,7 @@ public class LobbyPanel : GameState {
 
     public void DisableInventoryTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Disconnect();
+        GameSession.GetSessionB().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -676,7 +676,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSocialTab() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Disconnect();
+        GameSession.GetSessionC().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -799,7 +799,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("..");
-            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetData());
+            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetContent());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -830,7 +830,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabGuild() {
         showZoomPrompt = false;
-        GameSession.GetSession().Disconnect();
+        GameSession.GetSession().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -905,7 +905,7 @@ public class LobbyPanel : GameState {
 
     public void DisableThirdTabInventory() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Disconnect();
+        GameSession.GetSessionInstance().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -919,7 +919,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(string.Empty);
-            TrigLookup.WriteFileSafeG(" - ", holder.GetData());
+            TrigLookup.WriteFileSafeG(" - ", holder.GetPayload());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -978,7 +978,7 @@ public class LobbyPanel : GameState {
 
     public void EnableWorldTab() {
         showZoomPrompt = true;
-        GameSession.GetSession().Disconnect();
+        GameSession.GetSession().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1006,7 +1006,7 @@ public class LobbyPanel : GameState {
 
     public void DisableWorldTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Disconnect();
+        GameSession.GetSessionB().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1050,7 +1050,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("%");
-            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetData());
+            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetBatch());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -1106,7 +1106,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Stop selling");
-            TrigLookup.WriteFileSafeG("x", holder.GetData());
+            TrigLookup.WriteFileSafeG("x", holder.GetSegment());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -1256,7 +1256,7 @@ public class LobbyPanel : GameState {
 
     public void DisableSocialTabFinal() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Disconnect();
+        GameSession.GetSessionC().Close();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }

@@ -316,7 +316,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToFriends()
 	{
-		global::GameSession.GetSession().Disconnect();
+		global::GameSession.GetSession().CloseConnection();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -346,7 +346,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToShop()
 	{
-		global::GameSession.GetSessionC().Disconnect();
+		global::GameSession.GetSessionC().Release();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -364,7 +364,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToMap()
 	{
-		global::GameSession.GetSession().Disconnect();
+		global::GameSession.GetSession().CloseConnection();
 		global::PlatformUtility.QuitApplication();
 	}
 

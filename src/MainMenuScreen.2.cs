@@ -26,11 +26,11 @@ public partial class MainMenuScreen : GameState
         GameActionSender.GetInstance().SendSbyteO(0);
         GameActionSender.GetInstance().SendPngLog(121);
         this.LoadPersistedData();
-        if ((GameActionSender.PrimaryDataLoaded == false))
+        if ((GameActionSender.FirstSyncDone == false))
         {
             GameActionSender.GetInstance().SendNameError(-122);
         }
-        if ((GameActionSender.SecondaryDataLoaded == false))
+        if ((GameActionSender.SecondSyncDone == false))
         {
             GameActionSender.GetInstance().GetData(109);
         }
@@ -102,9 +102,9 @@ public partial class MainMenuScreen : GameState
                     && (index < this.ItemCount)))
         {
             GameClient.SelectedServerIndex = index;
-            if (GameSession.GetSessionB().IsConnectedNow())
+            if (GameSession.GetSessionB().IsOpen())
             {
-                GameSession.GetSessionInstance().Disconnect();
+                GameSession.GetSessionInstance().Refresh();
             }
         }
     }
@@ -159,9 +159,9 @@ public partial class MainMenuScreen : GameState
                     && (index < this.ItemCount)))
         {
             GameClient.SelectedServerIndex = index;
-            if (GameSession.GetSessionC().IsConnectedNow())
+            if (GameSession.GetSessionC().IsReady())
             {
-                GameSession.GetSession().Disconnect();
+                GameSession.GetSession().Refresh();
             }
         }
     }

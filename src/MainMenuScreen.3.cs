@@ -74,10 +74,10 @@ public partial class MainMenuScreen : GameState {
         // Saved data is loaded before the checks below, so only values still missing after loading
         // are requested from the server.
         LoadSavedData();
-        if (!GameActionSender.PrimaryDataLoaded) {
+        if (!GameActionSender.HasPrimaryData) {
             GameActionSender.GetInstance().GetData(-9);
         }
-        if (!GameActionSender.SecondaryDataLoaded) {
+        if (!GameActionSender.HasSecondaryData) {
             GameActionSender.GetInstance().SendPngLog(63);
         }
         if (TileMap.MapIdTable == null) {
@@ -142,7 +142,7 @@ public partial class MainMenuScreen : GameState {
             dataInputStream.SetText(GameClient.InputText);
             // The buffer is taken after SetText, so the stored bytes are the serialized input
             // text. Write errors are dropped silently.
-            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetData());
+            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetBuffer());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -367,7 +367,7 @@ public partial class MainMenuScreen : GameState {
         if (index >= 1 && index < ItemCount) {
             GameClient.SelectedServer = index;
             // Any accepted change of server drops the open session.
-            if (GameSession.GetSessionInstance().IsConnectedNow()) {
+            if (GameSession.GetSessionInstance().IsSessionOpen()) {
                 GameSession.GetSessionC().Disconnect();
             }
         }
@@ -385,7 +385,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
             dataInputStream.SetText(GameClient.InputText);
-            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetData());
+            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetRawBytes());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -529,7 +529,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
             dataInputStream.SetText(GameClient.InputText);
-            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetData());
+            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetSection());
             dataInputStream.Flush();
         } catch (Exception) {
         }

@@ -198,7 +198,7 @@ private void ParseHostInput() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes(" need at least ", holder.GetData());
+      GameLauncher.StoreNativeBytes(" need at least ", holder.GetRawBytes());
       writer.ClearPending();
     } catch (Exception ex) {
     }
@@ -256,7 +256,7 @@ private void ShowSetMessage() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetData());
+      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetSlice());
       writer.Flush();
     } catch (Exception ex) {
     }
@@ -491,7 +491,7 @@ private void ParseServerAddress() {
     // Write failures are swallowed so the menu stays usable.
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetData());
+      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetFragment());
       writer.ClearPending();
     } catch (Exception ex) {
     }

@@ -179,7 +179,7 @@ public partial class MainMenuScreen : GameState {
         // it.
         if (index >= 1 && index < ItemCount) {
             GameClient.SelectedServer = index;
-            if (GameSession.GetSessionInstance().IsConnectedNow()) {
+            if (GameSession.GetSessionInstance().IsOpen()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }
@@ -238,7 +238,7 @@ public partial class MainMenuScreen : GameState {
         // caller.
         try {
             writer.SetText(GameClient.PendingData);
-            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetData());
+            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetSignal());
             writer.Clear();
         } catch (Exception) {
         }
@@ -285,7 +285,7 @@ public partial class MainMenuScreen : GameState {
     public void SelectItemIndex(int index) {
         if (index >= 0 && index < ItemCount) {
             GameClient.SelectedServer = index;
-            if (GameSession.GetSessionC().IsConnectedNow()) {
+            if (GameSession.GetSessionC().IsReady()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }
@@ -316,10 +316,10 @@ public partial class MainMenuScreen : GameState {
         // The cache checks below run after LoadPersistedData, so they see whatever it filled in.
         // Each request is sent only for data that is still missing.
         LoadPersistedData();
-        if (!GameActionSender.PrimaryDataLoaded) {
+        if (!GameActionSender.NamesLoaded) {
             GameActionSender.GetInstance().SendNameError(-121);
         }
-        if (!GameActionSender.SecondaryDataLoaded) {
+        if (!GameActionSender.ImagesLoaded) {
             GameActionSender.GetInstance().SendPngLog(51);
         }
         if (TileMap.MapIdTable == null) {
@@ -389,7 +389,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(GameClient.PendingData);
-            GameLauncher.SaveBridgeBytes("Personal", holder.GetData());
+            GameLauncher.SaveBridgeBytes("Personal", holder.GetFragment());
             writer.ClearPending();
         } catch (Exception) {
         }

@@ -498,7 +498,7 @@ public partial class MainMenuScreen : GameState
 		try
 		{
 			writer.SetText(GameClient.BackgroundData);
-			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetData());
+			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetBatch());
 			writer.ClearPending();
 		}
 		catch (Exception)

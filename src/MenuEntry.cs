@@ -130,4 +130,5 @@ public class MenuEntry
 		this.PosY = posY;
 		this.Options = options;
 	}
+	public string Name { get { return Label; } set { Label = value; } }
 }

@@ -574,4 +574,6 @@ public class MenuScreen3 : TextStyle
 			}
 		}
 	}
+	public int ViewState, TabCount;
+	public int ScrollStep { get { return ScreenHeight; } set { ScreenHeight = value; } }
 }

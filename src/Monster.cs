@@ -168,7 +168,7 @@ public class Monster : Actor3 {
 		if (rv.Series == null) {
 			return;
 		}
-		// A negative DNJNPMMLBLB marks the sheet size as not yet measured. The drawn cell is
+		// A negative Width marks the sheet size as not yet measured. The drawn cell is
 		// capped at 26 and centred: a width of 40 gives a source X of 20 − 13 = 7.
 		if (KAPPHKCCIHK <= 0) {
 			if (Width < 0) {
@@ -285,7 +285,7 @@ public class Monster : Actor3 {
 			OKGHAJEAGCA >>= 1;
 			IKFLEAIHLAK >>= 1;
 		}
-		// The shot fires when ChargeTicks reaches ChargeLimit. Setting JCCCDNIBBEK makes later
+		// The shot fires when ChargeTicks reaches ChargeLimit. Setting IsDead makes later
 		// ticks stop before moving, so only one shot fires until ResetState clears it.
 		if (ChargeTicks >= ChargeLimit) {
 			GameScreen.FireAimedShot((short)92, 0, PositionX, PositionY - Height / 2, (sbyte)NextState, (Actor3)this);
@@ -733,7 +733,7 @@ public class Monster : Actor3 {
 		if (NGDHKFNGIMC >= 0) {
 			NGDHKFNGIMC--;
 		}
-		// While JCCCDNIBBEK is set, any other state is forced back to 4.
+		// While IsDead is set, any other state is forced back to 4.
 		if (IsDead && ActionState != 4) {
 			ActionState = 4;
 			LastActionTime = GameClient.LastServerTime;
@@ -741,7 +741,7 @@ public class Monster : Actor3 {
 		if (CurrentMove == null) {
 			DequeueNextMove();
 		}
-		// When JBCPJBMIJPH is 0 or less, 21 ticks outside state 4 push the actor into state 4.
+		// When HitPoints is 0 or less, 21 ticks outside state 4 push the actor into state 4.
 		if (HitPoints <= 0) {
 			if (ActionState != 4) {
 				IdleCounter++;

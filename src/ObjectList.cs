@@ -912,4 +912,12 @@ public class ObjectList
 	public object GetItem(int index) { return GetItemAt(index); }
 	public object GetElement(int index) { return GetItemAt(index); }
 	public object elementAt(int index) { return GetItemAt(index); }
+	public object OMAMADNKIAJ(int index) { return GetItemAt(index); }
+	public object LPBCLGCDLOK(int index) { return GetItemAt(index); }
+	public object AFBPCCDPOBI(int index) { return GetItemAt(index); }
+	public int DNLEAMELNEA() { return GetItemCount(); }
+	public int BBBBDPHKLDL() { return GetItemCount(); }
+	public int KLGBHOGHBFI() { return GetItemCount(); }
+	public int PPKONHGAGBF() { return GetItemCount(); }
+	public void RemoveAll() { ClearItems(); }
 }

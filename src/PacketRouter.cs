@@ -23,4 +23,10 @@ public class PacketRouter : GameItem
     {
         return ImageResources.LoadImageById(ImageId, ImageResources.SmallSkillPath, 4500);
     }
+    // The item code plus the offset: the key of the item's cooldown timer (see the constructor).
+    private short packetLength { get { return TemplateId; } set { TemplateId = value; } }
+    public short Key { get { return TemplateId; } }
+    public short Result { get { return TemplateId; } }
+    // The id the entries are matched by: the item code.
+    public short Id { get { return ItemId2; } }
 }

@@ -138,13 +138,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
+					GameActionSender.PotionVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -337,13 +337,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
+					GameActionSender.PotionVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -707,13 +707,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 7)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16();
-					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "Nami 2");
+					GameActionSender.PotionVersion = reader.ReadInt16();
+					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "Nami 2");
 				}
 				if (source == 3)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16();
-					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionDataVersion, "Navigator");
+					GameActionSender.ClanPotionVersion = reader.ReadInt16();
+					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionVersion, "Navigator");
 				}
 			}
 			reader.RewindFull();
@@ -929,16 +929,13 @@ public class PotionItem : GameItem
 	}
 
 	// Potion values (see ApplyStatsBase), and the names other code uses for them.
-	public short RequiredLevel, RemainingTime, CooldownDuration, CooldownId, TextId;
-	public int GemPrice, DaysLeft, HoursLeft;
+	public short RemainingTime, CooldownDuration, CooldownId, TextId;
+	public int DaysLeft, HoursLeft;
 	public string IconName;
 	public bool IsBound;
-	public int GoldPrice { get { return Price; } set { Price = value; } }
-	public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
 	public short Power { get { return RequiredLevel; } set { RequiredLevel = value; } }
-	public short IMDDNELFMAH { get { return RequiredLevel; } set { RequiredLevel = value; } }
 	public short Defense { get { return RemainingTime; } set { RemainingTime = value; } }
-	public short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
+	public new short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
 	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
 	public short HOFKJJCOLMD { get { return CooldownDuration; } set { CooldownDuration = value; } }
 	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
@@ -947,5 +944,4 @@ public class PotionItem : GameItem
 	public short TextFlag { get { return TextId; } set { TextId = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }
 	public new short TemplateId { get { return TextId; } set { TextId = value; } }
-	public void AddWrappedLines(string text) { AddLines(text); }
 }

@@ -426,4 +426,10 @@ public class QuestNode : FrameRenderer
 		}
 		return new Unit(Strings.Next + " >>", 2, this);
 	}
+	public void ChooseTenthOption(short npcId) { ChooseThirdOption(npcId); }
+	public Unit GetEmptyMenuOption() { return BuildCloseOption(); }
+	/// <summary>
+	/// The text shown after the quest's title.
+	/// </summary>
+	public string GetFactionLabel() { return Note; }
 }

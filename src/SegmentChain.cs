@@ -1016,4 +1016,22 @@ public class SegmentChain {
             waiting = false;
         }
     }
+
+    /// <summary>
+    /// The offer this row shows in a shop slot (ItemSlot.Payload): its numbers, state and highlight.
+    /// </summary>
+    public int Total;
+    public int Price;
+    public int Amount;
+    public int Status;
+    public int Kind;
+    public bool Highlighted;
+    public bool IsSelected;
+    // Other names callers use: the panels are Segments, the per-frame step is StepSway01.
+    public ObjectList Items { get { return Segments; } }
+    public ObjectList Entries { get { return Segments; } }
+    public int ItemCount { get { return Segments.GetItemCount(); } }
+    public int EntryCount { get { return Segments.GetItemCount(); } }
+    public void Initialize() { StepSway01(); }
+    public void Render2(CustomGuiRenderer canvas, int x, int y) { Draw(canvas, x, y); }
 }

@@ -37,4 +37,7 @@ public class SessionMessageHandler : GameItem {
     this.Text = text;
     DisplayName = itemName;
   }
+
+  // The handlers add the entry's options under this further name.
+  public void CMOLDBGPPID(short index, int value, sbyte colorOverride, sbyte format) { AddOption(index, value, colorOverride, format); }
 }

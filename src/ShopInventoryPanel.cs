@@ -26,11 +26,10 @@ public class ShopInventoryPanel : TextStyle
 	public sbyte ShopId;
 	public short TargetId = -1;
 	public short DefaultIndex = 1;
-	public int HoverCount;
+	public static int HoverCount;
 	public int pendingCount;
 	public int sleepThreshold = 3;
 	public bool JEEMDLLHJEP;
-	public int GJHGNKGDHGI;
 	public bool IsScrolling;
 	public bool IsSlotMode;
 	public Unit SelectedEntry;

@@ -149,6 +149,17 @@ public class SkillBehavior : ShopInventoryPanel
 		}
 	}
 
+	/// <summary>Fills the panel's menu for the selected chest item, as a new shop tab does.</summary>
+	public void ApplyLoadout32()
+	{
+		SetItems(BuildCurrentItems());
+	}
+
+	public void ApplyLoadout10()
+	{
+		SetItems(BuildCurrentItems());
+	}
+
 	public override ObjectList BuildCurrentItems()
 	{
 		ObjectList result = null;

@@ -63,7 +63,6 @@ public class SkillInfo : GameItem
 	public sbyte Bonus;
 	public int BonusPercent;
 	public int SerialId;
-	public int Grade;
 	public int Charges;
 	public sbyte Element;
 	public sbyte TargetType;

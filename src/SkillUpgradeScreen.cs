@@ -151,12 +151,12 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 if (SelectedIndex >= 0 && SelectedIndex < SkillList.CountNullSafe())
                 {
                     SkillInfo skill = (SkillInfo)SkillList.LookupAt(SelectedIndex);
-                    GameActionSender.GetInstance().SendSbyteShortK(9, skill.ItemId2, 104, 0);
+                    GameActionSender.GetInstance().JHPJDHDBNEP(9, skill.ItemId2, 104, 0);
                 }
                 break;
             case 1: if (AutoUpgradePanel.ItemSlots[0] != null)
                 {
-                    GameActionSender.GetInstance().SendSbyteShortK(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
+                    GameActionSender.GetInstance().JHPJDHDBNEP(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
                 }
                 break;
         }

@@ -59,7 +59,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
 
                     if (slot >= 0)
                     {
-                        GameActionSender.GetInstance().SendItemBundle(1, SelectedItem.Kind, SelectedItem.ItemId2, slot, (sbyte)index);
+                        GameActionSender.GetInstance().SendSkinUpgrade(1, SelectedItem.Kind, SelectedItem.ItemId2, slot, (sbyte)index);
                     }
                 }
                 break;
@@ -73,7 +73,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     return;
                 }
 
-                GameActionSender.GetInstance().SendItemBundle(4, AutoUpgradePanel.ItemSlots[0].ItemId2);
+                GameActionSender.GetInstance().SendSkinUpgrade(4, AutoUpgradePanel.ItemSlots[0].ItemId2);
                 break;
             }
 
@@ -88,7 +88,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     }
                 }
 
-                GameActionSender.GetInstance().SendItemBundle(2, slotItems);
+                GameActionSender.GetInstance().SendSkinUpgrade(2, slotItems);
                 GameClient.ClearOverlayState();
                 break;
             }
@@ -121,7 +121,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     }
                 }
 
-                GameActionSender.GetInstance().SendItemBundle(2, slotItems);
+                GameActionSender.GetInstance().SendSkinUpgrade(2, slotItems);
                 GameClient.ClearOverlayState();
                 break;
             }
@@ -158,7 +158,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
 
         if (slotItems.CountNullSafe() == 4)
         {
-            GameActionSender.GetInstance().SendItemBundle(6, AutoUpgradePanel.ItemSlots[0].ItemId2, slotItems);
+            GameActionSender.GetInstance().SendSkinUpgrade(6, AutoUpgradePanel.ItemSlots[0].ItemId2, slotItems);
         }
         else
         {
@@ -420,7 +420,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             }
         }
 
-        GameActionSender.GetInstance().SendItemBundle(2, tiles);
+        GameActionSender.GetInstance().SendSkinUpgrade(2, tiles);
         AutoUpgradePanel.ShowHints = false;
     }
 
@@ -534,7 +534,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     GameClient.ShowMessage(this.MessageText);
                 }
 
-                GameActionSender.GetInstance().SendItemBundle(1, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].ItemId2, 0, 1);
+                GameActionSender.GetInstance().SendSkinUpgrade(1, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].ItemId2, 0, 1);
                 if (AutoUpgradePanel.FastForward)
                 {
                     AutoUpgradePanel.ActiveTiles = new GameItem[AutoUpgradePanel.ItemSlots.Length];
@@ -553,7 +553,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                         {
                             if (AutoUpgradePanel.ActiveTiles[j] != null)
                             {
-                                GameActionSender.GetInstance().SendItemBundle(1, AutoUpgradePanel.ActiveTiles[j].Kind, AutoUpgradePanel.ActiveTiles[j].ItemId2, (sbyte)j, 1);
+                                GameActionSender.GetInstance().SendSkinUpgrade(1, AutoUpgradePanel.ActiveTiles[j].Kind, AutoUpgradePanel.ActiveTiles[j].ItemId2, (sbyte)j, 1);
                                 AutoUpgradePanel.ShowHints = true;
                                 this.LastUpdateTicks = RuntimeUtils.UnixTimeMilliseconds();
                             }

@@ -856,4 +856,13 @@ public class SkyGame
             Actor.LastSkillIndex++;
         }
     }
+
+    // Names the map code uses for the members above.
+    public static void Begin() { Create(); }
+    public static void Init() { Create(); }
+    public static void Initialize() { Create(); }
+    public static void AJJAAHJGHHA() { Create(); }
+    public static void JICPFACFGEN(int mode) { SetMoveMode((sbyte)mode); }
+    public static void HandleStatePacket(CustomGuiRenderer g) { Render2(g); }
+    public static void HandleReplyPacket(CustomGuiRenderer g) { Render2(g); }
 }

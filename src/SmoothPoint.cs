@@ -186,4 +186,8 @@ public class SmoothPoint
 	public void Advance() { AdvanceSettle(); }
 	public void SetLimits(int maxX, int maxY, int x, int y) { ConfigureBoundsLoose(maxX, maxY, x, y); }
 	public void SetBounds(int maxX, int maxY, int x, int y) { ConfigureBoundsLoose(maxX, maxY, x, y); }
+	public int Offset { get { return X; } }
+	public int Camera { get { return X; } }
+	public int KJLDAFMMFCN { get { return X; } set { X = value; } }
+	public int EKEAANFNGMJ { get { return Y; } set { Y = value; } }
 }

@@ -44,6 +44,7 @@ public class SpawnInfo
 	public bool IsDisabled;
 
 	// Other names the callers use for the members above.
+	public short ItemId2 { get { return Id; } set { Id = value; } }
 	public int CooldownId { get { return IconId; } set { IconId = value; } }
 	public int LAJMDDOBMMK { get { return IconId; } set { IconId = value; } }
 	public short LOPBFHJDMEK { get { return ImageId; } set { ImageId = value; } }

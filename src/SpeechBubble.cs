@@ -226,6 +226,11 @@ public class SpeechBubble : FrameRenderer
 	/// <summary>
 	/// This is the per-frame entry point: it advances the slide, then draws with the large layout.
 	/// </summary>
+	public void Draw(CustomGuiRenderer canvas)
+	{
+		Render2(canvas);
+	}
+
 	public override void Render2(CustomGuiRenderer canvas)
 	{
 		// The slide is applied before drawing, so a bubble started at offset 6 is first drawn at

@@ -517,4 +517,7 @@ public partial class SpriteWorld {
     public void SpawnEmitter(int x, int y) { SpawnSprite(x, y); }
     public void SpawnSpark2(int x, int y) { SpawnShortHazard(x, y); }
     public void AddSnowflake(int x, int y) { SpawnLongHazard(x, y); }
+    public int Value7 { get { return Mode; } }
+    public void DrawFront(CustomGuiRenderer canvas) { DrawParticlesOverlay(canvas); }
+    public void DrawUnderlay(CustomGuiRenderer canvas) { DrawShadows2(canvas); }
 }

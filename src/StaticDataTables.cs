@@ -103,8 +103,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Họ và tên");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Họ và tên");
 			}
 		}
 		catch (Exception)
@@ -222,8 +222,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "\n");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "\n");
 			}
 		}
 		catch (Exception)
@@ -515,8 +515,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "");
 			}
 		}
 		catch (Exception)
@@ -565,8 +565,8 @@ public class StaticDataTables
 			reader.RewindCursor();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Không tự động");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Không tự động");
 			}
 		}
 		catch (Exception)
@@ -612,8 +612,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "/interface/icontrade2.png");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "/interface/icontrade2.png");
 			}
 		}
 		catch (Exception)
@@ -679,8 +679,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Amount (1000 - 500.000)");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Amount (1000 - 500.000)");
 			}
 		}
 		catch (Exception)
@@ -842,8 +842,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "/bg/b140.png");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "/bg/b140.png");
 			}
 		}
 		catch (Exception)
@@ -942,8 +942,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, " ");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, " ");
 			}
 		}
 		catch (Exception)
@@ -1666,8 +1666,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
 			}
 		}
 		catch (Exception)
@@ -1694,8 +1694,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "VerdataCharPart");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "VerdataCharPart");
 			}
 		}
 		catch (Exception)
@@ -1974,8 +1974,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "\n");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "\n");
 			}
 		}
 		catch (Exception)
@@ -2109,8 +2109,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "VerdataPotionClan");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "VerdataPotionClan");
 			}
 		}
 		catch (Exception)
@@ -2211,8 +2211,8 @@ public class StaticDataTables
 			reader.RewindCursor();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
 			}
 		}
 		catch (Exception)
@@ -2501,8 +2501,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "/interface/infolock.png");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "/interface/infolock.png");
 			}
 		}
 		catch (Exception)
@@ -2587,8 +2587,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Navigators lead the ship in the right way and can also control the weather");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Navigators lead the ship in the right way and can also control the weather");
 			}
 		}
 		catch (Exception)
@@ -2615,8 +2615,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Chiêu ác quỷ nội tại");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Chiêu ác quỷ nội tại");
 			}
 		}
 		catch (Exception)
@@ -2665,8 +2665,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "3750 Gems ($49.99)");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "3750 Gems ($49.99)");
 			}
 		}
 		catch (Exception)
@@ -2693,8 +2693,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Tách vật phẩm");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Tách vật phẩm");
 			}
 		}
 		catch (Exception)
@@ -2831,8 +2831,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "/bg/cloud");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "/bg/cloud");
 			}
 		}
 		catch (Exception)
@@ -2859,8 +2859,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Data download done. Good luck have fun.");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Data download done. Good luck have fun.");
 			}
 		}
 		catch (Exception)
@@ -2904,8 +2904,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
 			}
 		}
 		catch (Exception)
@@ -2966,8 +2966,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 1)
 			{
-				GameActionSender.ImageDataVersion = id;
-				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Get Master");
+				GameActionSender.CurrentImageId = id;
+				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Get Master");
 			}
 		}
 		catch (Exception)

@@ -364,4 +364,6 @@ public class StatusPanel : ChatMessage
         if (ScrollOffset == 3) if (Actor.TradeLimit == 0 || Actor.TradeLimit == 1)
             { BottomOrnament = ConfirmButton; }
     }
+    public void SetText(string text, int width) { SetWrappedLinesA(text, width); }
+    public void WrapFirstText(string text, int width) { SetWrappedLinesA(text, width); }
 }

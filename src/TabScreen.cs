@@ -336,4 +336,28 @@ public class TabScreen : GameState
     public int OriginX;
     public static bool RefreshPending = false;
     public static ObjectList EffectsList = new ObjectList("TabScreen.vecEff");
+
+    // Names the callers use for the members above.
+    public void BindTabListFirstItem(ObjectList tabs) { BindTabListFirstAlt(tabs); }
+    public void BindTabListZeroIndex(ObjectList tabs) { BindTabListFirstAlt(tabs); }
+    public void BindTabListZeroAlt(ObjectList tabs) { BindTabListFirstAlt(tabs); }
+    public void BindTabListSecondSelect(ObjectList tabs) { BindTabListFirstAlt(tabs); }
+    public void BindTabListSecondItem(ObjectList tabs) { BindTabListFirstAlt(tabs); }
+    public void ApplyToTabIdFromOneEnd(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
+    public void ApplyToTabIdFromCount(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
+    public void ApplyToTabIdBeforeSelected(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
+    public void SelectTabFromRoster() { SelectTabAtCurrentIndex(); }
+    public void SelectTabFromListIndex() { SelectTabAtCurrentIndex(); }
+    public void SelectTabFromIndexReadonly() { SelectTabAtCurrentIndex(); }
+    public void SelectTabFromEnum() { SelectTabAtCurrentIndex(); }
+    public void SelectTabAtIndex() { SelectTabAtCurrentIndex(); }
+    public void ReloadSelectedTabByIndex() { SelectTabAtCurrentIndex(); }
+    public void RefreshTab() { RefreshCurrentTab(); }
+    public void RefreshTabs() { RefreshCurrentTab(); }
+    public void Rebuild() { ClearTabPreviewSlot(); }
+    public TextStyle TabPanel { get { return SelectedTab; } set { SelectedTab = value; } }
+    public TextStyle Style { get { return SelectedTab; } set { SelectedTab = value; } }
+    public ObjectList TabList { get { return TabsList; } set { TabsList = value; } }
+    public ObjectList Slots { get { return TabsList; } set { TabsList = value; } }
+    public TabScreen TabBar { get { return this; } }
 }

@@ -935,4 +935,10 @@ public class TextStyle : FrameRenderer
 	public int LJGHDOAFIFL { get { return SelectedSlot; } set { SelectedSlot = value; } }
 	public int PAHOKNEOHEN { get { return Spacing; } set { Spacing = value; } }
 	public int JBPEFAEFBII { get { return ContentWidth; } set { ContentWidth = value; } }
+	public int PAKDLOKIECH { get { return ContentLeft; } set { ContentLeft = value; } }
+	public int LFFAACOCMEG { get { return ContentTop; } set { ContentTop = value; } }
+	public int CDLFJPEFKMA { get { return ContentHeight; } set { ContentHeight = value; } }
+	public int GJHGNKGDHGI { get { return TabKind; } set { TabKind = (sbyte)value; } }
+	public string BINIKIMKDMG { get { return Title; } set { Title = value; } }
+	public static int OKCMEKHKFEL { get { return ScreenHeight; } set { ScreenHeight = value; } }
 }

@@ -446,8 +446,8 @@ public class TileMap
             }
             if (getMapVer)
             {
-                GameActionSender.MapNameDataVersion = dos.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.MapNameDataVersion, "VerdataNameMap");
+                GameActionSender.NameMapVersion = dos.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.NameMapVersion, "VerdataNameMap");
             }
             dos.RewindNext();
         }
@@ -1053,4 +1053,26 @@ public class TileMap
     }
     public int SurfaceY { get { return WaterLine; } }
     public int TopY { get { return WaterLine; } }
+    /// <summary>
+    /// More map state the screens keep here: the zone (area) the player is in, the skill points shown
+    /// with it, the frame and colour of each marker size, and codes the screens set.
+    /// </summary>
+    public static int AreaId;
+    public static int SkillPoints;
+    public static int[] FrameIndices = { 0, 0, 0, 0 };
+    public static int[] MarkerColors = { 0, 0, 0, 0 };
+    public static bool LCJCAMIOBPO;
+    public static int NHPFICGALDP;
+    public static int KDHBCOIJHPM;
+    /// <summary>
+    /// The numbers as shown: area, points and quantity are displayed as they are stored.
+    /// </summary>
+    public static int GetAreaNumber(int areaId) { return areaId; }
+    public static int GetValue(int value) { return value; }
+    public static int FormatQuantity(sbyte quantity) { return quantity; }
+    /// <summary>
+    /// A path with the search limit the long map walks use (200 steps) and no acting actor.
+    /// </summary>
+    public short[] FindPath(int xStart, int yStart, int endX, int endY) { return FindPath(xStart, yStart, endX, endY, 200, null); }
+    public short[] IFAHJKPDDDN(int xStart, int yStart, int endX, int endY) { return FindPath(xStart, yStart, endX, endY); }
 }

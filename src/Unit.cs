@@ -659,8 +659,10 @@ public class Unit
     public void LHLIJEOJIHF(sbyte value) { SetState(value); }
     public int Timer { get { return Cooldown; } set { Cooldown = value; } }
     public bool IsChecked;
-    public void Toggle() { IsChecked = !IsChecked; }
+    public void Toggle() { Engage(); }
     public void Show() { SetFrozenState(false); }
     public void UpdateLayout() { LoadLines(); }
     public string Caption { get { return Name; } set { Name = value; } }
+    public void MoveTo(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
+    public void SetFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
 }

@@ -10,6 +10,14 @@ public class UnitMovementController {
     public SpawnInfo Order;
     public bool IsDone;
 
+    public bool IsFinished() {
+        return IsDone;
+    }
+
+    public bool IsRunning() {
+        return !IsDone;
+    }
+
     /// <summary>Stops this behaviour; its owner drops it on the next update.</summary>
     public void Cancel() {
         IsDone = true;
