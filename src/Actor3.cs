@@ -1,6 +1,12 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// The base of every object on the map (GameScreen.ActorList): the player, other ships, monsters,
+/// creatures and dropped items. It holds position and velocity, id and kind, hit points, body-part
+/// ids, animation and drawing state, and the per-frame, draw and hit hooks that subclasses override.
+/// Its statics look actors up by (id, kind) and measure distances.
+/// </summary>
 public class Actor3
 {
 	public string ItemName;
@@ -180,7 +186,7 @@ public class Actor3
 	public static int PageIndex;
 	public bool IsDestroyed;
 	public virtual void SetBuff(short p0, int p1) { }
-	public int StatusValue;
+	public long StatusValue;
 	public static ItemSlot[] Descriptions;
 	public int DeltaY;
 	public bool IsFalling;
@@ -218,7 +224,7 @@ public class Actor3
 	public GameState Attachment;
 	public virtual void DrawEffect(CustomGuiRenderer p0) { }
 	public sbyte Side;
-	public virtual void ApplyState(short p0, sbyte p1) { }
+	public virtual void ApplyState(sbyte p0, short p1) { }
 	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
 	public BoatWakeEffect BoatEffect { get { return Renderer; } set { Renderer = value; } }
 	public int ShakeX;
@@ -322,7 +328,7 @@ public class Actor3
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;
 	public long JFFMLKFKFKI;
-	public string Timer;
+	public short Timer;
 	public int PushX;
 	public int LDEMHGJPFAC;
 	public short PartnerId;
@@ -334,12 +340,12 @@ public class Actor3
 	public static short[] LookupTableE;
 	public virtual void SetAction(int p0, int p1, int p2) { }
 	public static string[] RegionNames;
-	public short StatValue;
+	public int StatValue;
 	public sbyte Flag;
 	public virtual void RefreshFlag() { }
 	public sbyte PvpMode;
 	public string Password;
-	public virtual void SetTarget(int p0) { }
+	public virtual void SetTarget(Actor3 target) { CurrentTarget = target; }
 	public int MoveMode;
 	public virtual void UpdateInfo(short p0, short p1, sbyte p2) { }
 	public SpriteAnimation ClanIcon;
@@ -430,7 +436,7 @@ public class Actor3
 	public virtual void PlayEffect(short p0, short p1) { }
 	public int BaseValue;
 	public int BonusValue;
-	public sbyte Look;
+	public short Look;
 	public virtual void SetOutfit(short p0) { }
 	public virtual void SetAccessory(int p0) { }
 	/// <summary>The equipped items keyed by slot.</summary>
@@ -451,7 +457,7 @@ public class Actor3
 	public int BodyType;
 	public static LoadedImage NHCKABODDMM;
 	public virtual void LoadImage() { }
-	public int FocusTarget;
+	public Actor3 FocusTarget;
 	public static void DrawStatus(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { DrawFigure(renderer, head, body, leg, x, y, anchor); }
 	public virtual void DrawStatus(CustomGuiRenderer p0) { }
 	public int Type;
@@ -483,7 +489,7 @@ public class Actor3
 	public virtual void DALLOAEEBIF() { }
 	public bool Active;
 	public int GEAJAOBBKPA;
-	public int JEMJKBBNBAN;
+	public string JEMJKBBNBAN;
 	public static void IHOCANHAMOM(CustomGuiRenderer p0, int p1, sbyte p2, int p3, int p4, int p5) { }
 	public virtual void StopAttack() { }
 	public virtual void SetStat(short p0, int p1) { }
@@ -542,7 +548,7 @@ public class Actor3
 	public int Grade;
 	public long LastUpdateTime;
 	public Actor3 PendingTarget;
-	public int PendingPath;
+	public short[] PendingPath;
 	/// <summary>The skill instance this actor uses.</summary>
 	public SpawnInfo Spawn;
 	public virtual void UpdateName() { }
@@ -598,7 +604,7 @@ public class Actor3
 	public int HEKELLHKOGA;
 	public virtual void HGICEJCPNNB() { }
 	public virtual void IHEDEGGBCNH() { }
-	public int IKFLEAIHLAK;
+	public int IKFLEAIHLAK { get { return PushY; } set { PushY = value; } }
 	public bool ILPCNCGCMNC;
 	public int[] IdleFrames;
 	public bool IsConfigured;
@@ -624,7 +630,7 @@ public class Actor3
 	public int NGDHKFNGIMC;
 	public int NIPDAHLNEGN;
 	public int OHGJDKIJLKB;
-	public int OKGHAJEAGCA;
+	public int OKGHAJEAGCA { get { return PushX; } set { PushX = value; } }
 	public virtual void OnUnusedE() { }
 	public int OriginX;
 	public int OriginY;

@@ -1,6 +1,11 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// The layer shared by the local player (Actor) and other players' ships (RemoteShip): movement
+/// input and routes, currencies and inventory fields, and the per-frame logic, movement and drawing
+/// hooks the two override.
+/// </summary>
 public class ActorBase : Actor3
 {
 	public bool LFMJEOJIBBA;
@@ -54,7 +59,7 @@ public class ActorBase : Actor3
 	public int LevelPercent;
 	public static void SetAutoMode(bool enabled) { Actor.SetAttackState(enabled); }
 	public string LastMessage;
-	public BoatWakeEffect Wake;
+	public BoatWakeEffect Wake { get { return WakeEffect; } set { WakeEffect = value; } }
 	public int[] EquippedIds;
 	public int[] EquippedSkins;
 	public int[] Vitals;
@@ -149,7 +154,7 @@ public class ActorBase : Actor3
 	public virtual void OJLAOKCHIJP() { }
 	public virtual void PPOLHKEMPIP(int p0) { }
 	public int ZoneType;
-	public int MovePath;
+	public short[] MovePath;
 	public short WakeSprite;
 	public int Potential;
 	public int ClassType;
@@ -169,7 +174,7 @@ public class ActorBase : Actor3
 	public sbyte WakeFrameStep;
 	public virtual void TeleportTo(sbyte p0, short p1, short p2) { }
 	public short CharId;
-	public int FollowTarget;
+	public Actor3 FollowTarget;
 	public int HopHeight;
 	public string Caption;
 	public int[] WalkFrames;
@@ -308,6 +313,8 @@ public class ActorBase : Actor3
 	public virtual void ApplyPendingPacket() { }
 	/// <summary>Makes (x, y) the point to walk to.</summary>
 	public virtual void MoveTo(int x, int y) { TargetOffsetX = x; TargetOffsetY = y; }
+	/// <summary>Moves to (x, y) of the given map area; the walk is the same as MoveTo(x, y).</summary>
+	public void MoveTo(sbyte area, int x, int y) { MoveTo(x, y); }
 	public virtual void DecayCharges() { }
 	public virtual void UpdateAi() { }
 	public virtual void Render2(CustomGuiRenderer canvas) { }

@@ -71,7 +71,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		if (GameClient.JEFGLJFDGBK)
 		{
-			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.SheetA, "");
+			BackButton.DKMAPBDPIKD(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
 		}
 		else
 		{

@@ -472,7 +472,7 @@ public partial class AutoUpgradePanel : GameState {
 		this.DefaultButton = new Unit(Strings.ConfirmText, 2, this);
 		this.CancelButton3 = new Unit(Strings.CancelText, 3, this);
 		if (GameClient.IsTouchMode) {
-			this.CancelButton2.Place(this.OriginX + this.Width / 2 + 60, this.OriginY - 15 + 10 + 8, TextStyle.PanelLeft, "");
+			this.CancelButton2.Place(this.OriginX + this.Width / 2 + 60, this.OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
 			this.ButtonGroup.PushBack(this.CancelButton2);
 			// The confirm button is aligned for modes other than 18 and 22. It joins the group
 			// only when the mode is also not 6 or 21.

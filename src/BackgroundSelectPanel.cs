@@ -190,4 +190,5 @@ public partial class BackgroundSelectPanel : TextStyle {
 	public void DrawBackpackItems(CustomGuiRenderer canvas) { DrawLeftList(canvas); }
 	public void OpenMenuWindow() { CreateMenu(); }
 	public void JCACAHGLKAP() { InitActionButton(); }
+	public static void ClearQuestList(ElementNode[] entries) { ResetEntries(entries); }
 }

@@ -302,4 +302,5 @@ public class ByteBufferWriter
     public void CEPFJBMDCEF(int value) { WriteInt32(value); }
     public void BEBDMJCFKLE(string value) { WriteUtf8String(value); }
     public void FFGHOBDJOHI(string value) { WriteUtf8String(value); }
+    public void WriteString(string value) { WriteUtf8String(value); }
 }

@@ -520,7 +520,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -552,7 +552,7 @@ public class ChatTabScreen : GameState
 		{
 			if ( GameClient.IsDesktop == false )
 			{
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 			
 			SelectedTab.Input.SetEnabled( true );
@@ -596,7 +596,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -646,7 +646,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -851,7 +851,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -904,7 +904,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -1406,7 +1406,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -1556,7 +1556,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -1727,7 +1727,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command
@@ -1899,7 +1899,7 @@ public class ChatTabScreen : GameState
 			if ( GameClient.IsDesktop == false )
 			{
 				// Update caption back -> CommandA....
-				RightOrnament = SelectedTab.Input.Caption;
+				RightOrnament = SelectedTab.Input.Style;
 			}
 
 			// Đổi nội dung Command

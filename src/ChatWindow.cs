@@ -178,7 +178,7 @@ public class ChatWindow : ChatTabScreen
 		InputBox = new Unit(Strings.CloseLabel, 5, this);
 		if (GameClient.IsTouchMode)
 		{
-			InputBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.SheetA, "");
+			InputBox.OnBoundsChanged(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.CloseIcon, "");
 		}
 		else
 		{

@@ -303,7 +303,7 @@ public class ChoiceDialog : GameState {
             if (GameClient.CanUseFullFeatures() == false) {
                 quantityButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
                 confirmButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
-                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.SheetA, Strings.AKPECAPEFCD);
+                TextLabel.DKMAPBDPIKD(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.NELJLMPPNMB, Strings.AKPECAPEFCD);
             } else {
                 // In full-feature mode the buttons are raised one row, and the close label sits
                 // below them as the down-navigation target.
@@ -381,4 +381,6 @@ public class ChoiceDialog : GameState {
         }
         return false;
     }
+    public void BuildSpaceMenu(string text, GameItem[] items) { BuildBuyMenu(text, items); }
+    public void ReplaceFirstItemEnableB(GameItem item, sbyte mode) { ReplaceFirstItem(item, mode); }
 }

@@ -102,4 +102,6 @@ public partial class CombatScreen : ShopInventoryPanel
 	public void BuildPageButtons() { BuildStageControls(); }
 	public Unit LECLHAAFNBJ { get { return ConfirmButton; } }
 	public Unit FLAAOBFHEDO { get { return CancelButton; } }
+	public void AOBOJIHOGKP(int code) { ApplyStageCode((sbyte)code); }
+	public void AAPNEHIMMBD(int code) { ApplyStageCode((sbyte)code); }
 }

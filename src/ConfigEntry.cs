@@ -31,4 +31,5 @@ public class ConfigEntry
     public string ItemName { get { return Label; } }
     public sbyte ADHOGINOLNO { get { return Tier; } }
     public sbyte Quality { get { return Level; } }
+    public ConfigEntry(int category, int id) : this((sbyte)category, id) { }
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public interface ConnectionHandler
 {
-	void SendPacket(CipherContext message);
+	void SendMessage(CipherContext message);
 
 	void ConnectInBackground(string host, int port);
 

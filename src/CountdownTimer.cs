@@ -224,4 +224,13 @@ public class CountdownTimer{
 	/// Read as a number, a countdown is its remaining seconds (for example "Cooldown > 0").
 	/// </summary>
 	public static implicit operator int(CountdownTimer timer) { return timer.RemainingSeconds; }
+	public void CastFirst(int seconds) { ResetTimerA(seconds); }
+	public void CastSecond(int seconds) { ResetTimerA(seconds); }
+	public void CastThird(int seconds) { ResetTimerA(seconds); }
+	public void CastSixth(int seconds) { ResetTimerA(seconds); }
+	public void SetScrollOffset(int seconds) { ResetTimerA(seconds); }
+	public void SetLevel(int seconds) { ResetTimerA(seconds); }
+	public void SetOffset(int seconds) { ResetTimerA(seconds); }
+	public void SetScale(int seconds) { ResetTimerA(seconds); }
+	public void SetMode(int seconds) { ResetTimerA(seconds); }
 }

@@ -25,7 +25,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.Value3 + this.Value1 - -117, this.Value4 + -13, TextStyle.PanelLeft, "/bg/chong.png");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - -117, this.Value4 + -13, TextStyle.SheetA, "/bg/chong.png");
 			this.Children.AppendNode(this.DefaultItem);
 			if (this.leftButton != null)
 			{
@@ -158,7 +158,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.Value3 + this.Value1 - 13, this.Value4 + 11, TextStyle.PanelLeft, "");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - 13, this.Value4 + 11, TextStyle.SheetA, "");
 			this.Children.PushBack(this.DefaultItem);
 			if (this.leftButton != null)
 			{
@@ -202,7 +202,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Place(this.Value3 + this.Value1 - -77, this.Value4 + -11, TextStyle.PanelLeft, "");
+			this.DefaultItem.Place(this.Value3 + this.Value1 - -77, this.Value4 + -11, TextStyle.SheetA, "");
 			this.Children.IncludeItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
@@ -245,7 +245,7 @@ public partial class EnhanceDialog : MessageWindow
 		this.DefaultItem = new Unit(Strings.MessageText, -1, this);
 		if (GameClient.IsTouchMode)
 		{
-			this.DefaultItem.Spawn(this.Value3 + this.Value1 - -110, this.Value4 + -58, TextStyle.PanelLeft, "Tìm mục tiêu");
+			this.DefaultItem.Spawn(this.Value3 + this.Value1 - -110, this.Value4 + -58, TextStyle.SheetA, "Tìm mục tiêu");
 			this.Children.EnlistItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{

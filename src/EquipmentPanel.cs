@@ -211,7 +211,7 @@ public class EquipmentPanel : MessageWindow
 		if (GameClient.JEFGLJFDGBK)
 		{
 			selectedIndex = -1;
-			DefaultItem.Place(Value3 + MaxWidth / 2 + titleWidth / 2, Value4 - 20 + 8, TextStyle.SheetA, "");
+			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
 			Children.AppendItem(DefaultItem);
 			if (dragMarker != null)
 			{

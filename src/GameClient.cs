@@ -243,8 +243,11 @@ public class GameClient : InputRouter, IGameCallbacks
     public static Unit ActivePanel;
     public static Unit ActivePopup;
     public static FrameRenderer ItemListener;
-    public static FrameRenderer SceneLayer;
-    public static FrameRenderer Backdrop;
+    /// <summary>
+    /// The map's scenery layers, which AutoPlayBot sets up on each map entry.
+    /// </summary>
+    public static MenuState SceneLayer { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
+    public static MenuState Backdrop { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
     public static FrameRenderer Hud;
     public static ScrollingText ScreenEffect;
     public static FrameRenderer ItemView;
@@ -548,8 +551,8 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool IsLandscape { get { return IsWideScreen; } set { IsWideScreen = value; } }
     public static bool IsLandscapeLayout { get { return IsWideScreen; } set { IsWideScreen = value; } }
     public static FrameRenderer Listener { get { return ItemListener; } set { ItemListener = value; } }
-    public static FrameRenderer BackgroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
-    public static FrameRenderer ForegroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
+    public static MenuState BackgroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
+    public static MenuState ForegroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
     public static AutoUpgradePanel InventoryView { get { return InventoryPanel; } set { InventoryPanel = value; } }
     public static ItemMenu StoreMenu { get { return ItemMenu; } set { ItemMenu = value; } }
     public static ItemMenu SpecialMenu { get { return ItemMenu; } set { ItemMenu = value; } }

@@ -174,4 +174,18 @@ public class GameMenuPanel : MessageWindow {
     }
     public GameMenuPanel() {
     }
+    /// <summary>
+    /// Lays out the three setting rows with a close button under them.
+    /// </summary>
+    public void ICFIHGDILJP() {
+        RowHeight = 30;
+        panelWidth = 180;
+        panelHeight = RowHeight * 3 + Unit.DefaultHeight + 20;
+        panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
+        panelTop = InputRouter.ViewportHeight - panelHeight / 2;
+        Unit close = new Unit(Strings.Close, -1, this);
+        close.Place(InputRouter.ViewportWidth, panelTop + panelHeight - Unit.DefaultHeight / 2 - 4, null, close.Name);
+        Children = new ObjectList();
+        Children.PushBack(close);
+    }
 }

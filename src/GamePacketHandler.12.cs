@@ -193,7 +193,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (add) {
 				GameScreen.Player.Clan.Members.SuffixItem(member);
 			}
-			if (name.CompareTo(GameScreen.Player.PlayerName) == 0) {
+			if (name.CompareTo(Actor.PlayerName) == 0) {
 				Actor.TradeLimit = member.Mode;
 			}
 			if (GameClient.ClanMenu != null) {

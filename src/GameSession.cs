@@ -110,6 +110,10 @@ public class GameSession : ConnectionHandler {
 		packetSender.Enqueue (message);
 	}
 
+	public void SendMessage (CipherContext message) {
+		SendPacket (message);
+	}
+
 	public void QueueOutboxA (CipherContext message) {
 		packetSender.EnqueueRaw (message);
 	}

@@ -187,4 +187,8 @@ public class HookableComponent : FrameRenderer
   /// True while this overlay hides the map effects.
   /// </summary>
   public bool HidesEffects;
+  /// <summary>
+  /// Whether the open dialog may be closed by the back key.
+  /// </summary>
+  public bool CanClose = true;
 }

@@ -57,7 +57,7 @@ public class InventoryPanel : MenuPanel2
 		}
 		if (GameClient.IsTouchMode)
 		{
-			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.PanelLeft, "");
+			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -363,4 +363,5 @@ public class InventoryPanel : MenuPanel2
 			}
 		}
 	}
+	public void TriggerSlotAction07(int slotIndex) { OnItemChanged(7, slotIndex); }
 }

@@ -52,7 +52,7 @@ public class ItemGridPanel : MessageWindow {
             this.DefaultItem = FrameRenderer.AlignPosition(this.DefaultItem, 2);
         }
         if (GameClient.IsTouchScreen) {
-            this.DefaultItem.Place(Value3 + Value1 - 20, Value4 + 19, TextStyle.SheetA, "");
+            this.DefaultItem.SetPosition(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.CloseIcon, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
         this.FrameWidth = panelWidth;

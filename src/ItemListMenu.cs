@@ -111,7 +111,7 @@ public class ItemListMenu : MessageWindow {
 			} else {
 				selectedIndex = -1;
 			}
-			DefaultItem.Place(Value3 + MaxWidth / 2 + titleWidth / 2, Value4 - 20 + 8, TextStyle.SheetA, "");
+			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
 		}
 		DownButton = DefaultItem;
 		AttackButton = confirmButton;
@@ -230,4 +230,6 @@ public class ItemListMenu : MessageWindow {
 		}
 		base.OnItemChanged(action, index);
 	}
+	public void ConfigureAutoModeOff(sbyte[] values, sbyte kind) { ConfigureUntitledPage2(values, kind); }
+	public void ConfigurePngIconPage(sbyte[] values, sbyte kind) { ConfigureUntitledPage2(values, kind); }
 }

@@ -209,7 +209,7 @@ public class ItemListMenu2 : GameState {
         }
         TextLabel = new Unit(Strings.CloseLabel, 0, (FrameRenderer)this);
         if (GameClient.IsTouchMode) {
-            TextLabel.Place(PositionX - 14 + width, PositionY + 14, TextStyle.Default, "");
+            TextLabel.Place(PositionX - 14 + width, PositionY + 14, TextStyle.SheetA, "");
         }
         RightOrnament = TextLabel;
         DownButton = TextLabel;

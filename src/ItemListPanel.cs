@@ -904,7 +904,7 @@ public class ItemListPanel : TextStyle {
         if (items == null) {
             // The empty-list text is drawn only when there is no list object. A list with zero
             // items draws no rows and no text.
-            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + ContentWidth / 2, rowY + TextStyle.ScreenHeight + 2, 2);
+            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + panelWidth / 2, rowY + TextStyle.IconSize + 2, 2);
             GameClient.ResetCanvasTransform(canvas);
         } else {
             DrawSelectionFrame(canvas);
@@ -942,16 +942,16 @@ public class ItemListPanel : TextStyle {
                         }
                         FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, label + " x " + item.ItemName, left + TextStyle.IconSize + 2, rowY + TextStyle.IconSize / 2 - 3, 0);
                     }
-                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + ScreenHeight, rowY + TextStyle.ScreenHeight, 0);
+                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + headerHeight, rowY + TextStyle.IconSize, 0);
                     // In mode 3, rows show their stage name, except stage 1, which shows its
                     // cooldown like every row in other modes. The range check keeps an unknown
                     // stage from indexing past StageNames.
                     if (mode == 3 && item.Stage != 1) {
                         if (item.Stage >= 0 && item.Stage < Strings.StageNames.Length) {
-                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + ContentWidth - 6, rowY + TextStyle.ScreenHeight, 1);
+                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + panelWidth - 6, rowY + TextStyle.IconSize, 1);
                         }
                     } else {
-                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + ContentWidth - 32, rowY + TextStyle.ScreenHeight, 0);
+                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + panelWidth - 32, rowY + TextStyle.IconSize, 0);
                     }
                 }
                 rowY += rowHeight;

@@ -313,7 +313,7 @@ public class ItemListWindow : MenuPanel2
 		}
 		if (GameClient.JEFGLJFDGBK)
 		{
-			this.BackButton.Place(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.SheetA, "");
+			this.BackButton.DKMAPBDPIKD(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.NELJLMPPNMB, "");
 			this.RightOrnament = this.BackButton;
 		}
 		this.ArrangeItemsBottomEdge(this.Children);

@@ -182,7 +182,7 @@ public class ListMenu : ChatTabScreen
 		SearchBox = new Unit(Strings.KOGCLIDKDPE, 5, this);
 		if (GameClient.JEFGLJFDGBK)
 		{
-			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.SheetA, "");
+			SearchBox.DKMAPBDPIKD(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
 		}
 		else
 		{

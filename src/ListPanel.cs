@@ -226,7 +226,7 @@ public class ListPanel : MessageWindow
 				// shown.
 				selectedIndex = -1;
 			}
-			DefaultItem.Place(Value3 + Value1 / 2 + 72, Value4 - 14, TextStyle.PanelLeft, "");
+			DefaultItem.Place(Value3 + Value1 / 2 + 72, Value4 - 14, TextStyle.SheetA, "");
 			if (FrameRenderer.BodySprites == null)
 			{
 				// Keeps the close button level with the heading, which sits 19 pixels lower

@@ -1449,4 +1449,5 @@ public class MenuPanel : FrameRenderer
 	/// </summary>
 	public int WinType;
 	public Unit PendingAction;
+	public void Show(ObjectList items, string text, int id, int kind, bool linesLoaded, int align, bool bindIndices) { OpenListMenu(items, text, id, (sbyte)kind, linesLoaded, align, bindIndices); }
 }

@@ -196,7 +196,7 @@ public class MenuScreen2 : GameState
 		CancelButton = new Unit(Strings.MAHDCPBPNCP, 0, this);
 		if (GameClient.JEFGLJFDGBK)
 		{
-			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.SheetA, "");
+			OkButton.DKMAPBDPIKD(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
 			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);

@@ -118,4 +118,6 @@ public class MenuState
 	public void DrawContent(CustomGuiRenderer canvas) { DrawMiddle(canvas); }
 	public void DrawFront(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 	public void DrawEffects(CustomGuiRenderer canvas) { DrawForeground(canvas); }
+	public void Render2(CustomGuiRenderer canvas) { DrawBackground(canvas); DrawMiddle(canvas); }
+	public void RenderTop(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 }

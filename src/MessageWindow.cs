@@ -886,7 +886,7 @@ public class MessageWindow : HookableComponent
                 this.ClearSelection();
                 // The connection-lost message is shown only while connected and outside the login
                 // and server-select screens. Otherwise the state is sent instead.
-                if (GameSession.GetSessionInstance().IsConnected() && GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != GameClient.ServerSelectScreen)
+                if (GameSession.GetSessionInstance().IsConnectedNow() && GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != GameClient.ServerSelectScreen)
                 {
                     GameClient.ShowMessage(Strings.ConnectionLost);
                 }
@@ -1542,4 +1542,5 @@ public class MessageWindow : HookableComponent
     public int frameWidth { get { return Value1; } set { Value1 = value; } }
     public int FrameWidth { get { return Value1; } set { Value1 = value; } }
     public int MLMCADOAPCA;
+    public void OpenSkillList(string text, ObjectList buttons, bool withClose, sbyte kind, int countdownSeconds) { Initialize(text, buttons, withClose, kind, countdownSeconds); }
 }

@@ -165,4 +165,5 @@ public void RemoveNamedKey(string key)
     public void LoadImage(object key, object value) { SetValue(key, value); }
     public void Clear() { ClearAll(); }
     public IDictionaryEnumerator GetEnumerator() { return GetEntryEnumerator(); }
+    public object get(object key) { return GetValue(key); }
 }

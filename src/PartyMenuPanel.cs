@@ -281,4 +281,13 @@ public class PartyMenuPanel : MenuPanel2
             }
         }
     }
+    /// <summary>
+    /// A box centred on x with the name of the dropped item.
+    /// </summary>
+    public static void DrawItemInfo(CustomGuiRenderer canvas, int x, int y, ItemSlot slot) {
+        FrameRenderer.DrawPortrait(canvas, x - 60, y, 120, SlotHeight, 0, 4);
+        if (slot.Sound != null) {
+            FrameRenderer.DrawTileWithShadow(canvas, slot.Sound.ItemName, x, y + SlotHeight / 2 - 6, 2, 0);
+        }
+    }
 }

@@ -195,4 +195,5 @@ public class PopupMenu : FrameRenderer {
     public void HandleKeyEvent(int keyCode) {
         Control.HandleKeyEvent(keyCode);
     }
+    public void AJOHEIGBMLA(int keyCode) { HandleKeyEvent(keyCode); }
 }

@@ -215,7 +215,7 @@ public class ProxyGateway
         // called.
         try
         {
-            connection.GetBufferRing().WriteUtf8String(text);
+            connection.GetBufferRing().WriteString(text);
         }
         catch (Exception)
         {
@@ -228,7 +228,7 @@ public class ProxyGateway
         // its content still in place. The same connection object then stays in the field for the
         // next command. Without a prior OpenConnection, connection is null and this method ends in
         // an exception.
-        handler.SendPacket(connection);
+        handler.SendMessage(connection);
         connection.ClearCounters();
     }
 
@@ -238,7 +238,7 @@ public class ProxyGateway
         // buffer. Exceptions are caught and dropped in the same way.
         try
         {
-            connection.GetBufferQueued().WriteUtf8String(text);
+            connection.GetBufferQueued().WriteString(text);
         }
         catch (Exception)
         {
@@ -259,7 +259,7 @@ public class ProxyGateway
     {
         // Sends first and resets second, like CloseSession, but the reset here is ResetMain rather
         // than ClearCounters.
-        handler.SendPacket(connection);
+        handler.SendMessage(connection);
         connection.ResetMain();
     }
 

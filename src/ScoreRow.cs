@@ -21,14 +21,14 @@ public class ScoreRow : MenuPanel2
 		if (this.Entries.CountNullSafe() > 0)
 		{
 			this.SelectedEntry = (ItemSlot)this.Entries.LookupAt(this.SelectedIndex);
-			if (this.SelectedEntry != null && !GameClient.IsRestricted)
+			if (this.SelectedEntry != null && !GameClient.IsRestricted())
 			{
 				items.PushBack(this.OptionButtonOne);
 				title = this.SelectedEntry.Target;
 			}
 		}
 		items.PushBack(this.closeButton);
-		if (!GameClient.IsRestricted)
+		if (!GameClient.IsRestricted())
 		{
 			items.PushBack(this.ScrollUpButton);
 		}

@@ -346,7 +346,7 @@ public class SelectionPanel : HookableComponent
 		if (GameClient.IsTouchDevice)
 		{
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
-			this.closeButton.Place(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.SheetA, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.ButtonSheet, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			return;
@@ -424,7 +424,7 @@ public class SelectionPanel : HookableComponent
 		if (GameClient.IsTouchDevice)
 		{
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
-			this.closeButton.Place(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			this.InputField.Description = message;
@@ -519,7 +519,7 @@ public class SelectionPanel : HookableComponent
 		}
 		if (GameClient.IsTouchDevice)
 		{
-			this.closeButton.Place(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
 			this.RightOrnament = this.closeButton;
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, (TileSheet)null, okButton.Name);
 			this.LeftOrnament = okButton;
@@ -622,4 +622,7 @@ public class SelectionPanel : HookableComponent
 	private TextTheme textTheme = TextTheme.Preset15;
 
 	private string lastInputText;
+	public void ShowCriticalPrompt(string message, Unit okButton, bool numericOnly, int quantity, int unitPrice, string title, string currencyName) { ShowPricedPrompt(message, okButton, numericOnly, quantity, unitPrice, title, currencyName); }
+	public void ShowElectricPrompt(string message, Unit okButton, bool numericOnly, string title) { ShowTextMessage(message, okButton, numericOnly, title); }
+	public void ShowAttackList(string[] labels, string title, short actionKind, Unit okButton, string note) { ShowStartList(labels, title, actionKind, okButton, note); }
 }

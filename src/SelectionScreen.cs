@@ -135,7 +135,7 @@ public class SelectionScreen : AutoUpgradePanel {
         menuButton = new Unit(Strings.APCEBJIELDA, 8, this);
         CancelButton2 = new Unit(Strings.KOGCLIDKDPE, -1, this);
         if (GameClient.JEFGLJFDGBK) {
-            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
+            CancelButton2.DKMAPBDPIKD(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
             lockButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
             moneyButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
             ButtonGroup.PushBack(lockButton);
@@ -666,4 +666,11 @@ public class SelectionScreen : AutoUpgradePanel {
         }
         ResetButtonCounts();
     }
+    // Names the trade message handlers use.
+    public void LayoutPairRow() { LayoutLeftPair(); }
+    public void LayoutEmptyRow() { LayoutLeftPair(); }
+    public void LayoutCenteredRow() { LayoutLeftPair(); }
+    public void LayoutFirstAction() { LayoutLeftPair(); }
+    public void SetLeftNameAndSelect(string name) { SetRightName(name); }
+    public void ToggleItem(sbyte side, sbyte action, GameItem item) { UpdatePanelItems(side, action, item); }
 }

@@ -21,8 +21,8 @@ public class ShopInventoryPanel : TextStyle
 	public ObjectList InfoItems;
 	public GameItem SelectedItem;
 	public int ItemCount;
-	public int Capacity;
-	public int Mode;
+	public int Capacity { get { return DisplayValue; } set { DisplayValue = value; } }
+	public int Mode { get { return StyleId; } set { StyleId = value; } }
 	public sbyte ShopId;
 	public short TargetId = -1;
 	public short DefaultIndex = 1;

@@ -1208,7 +1208,7 @@ public class SicBoPanel : GameScreen2 {
 		// The label is either placed 60px right of the title centre or used as the screen's right
 		// ornament.
 		if (GameClient.JEFGLJFDGBK) {
-			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.SheetA, "");
+			this.TextLabel.DKMAPBDPIKD(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
 		} else {
 			this.RightOrnament = this.TextLabel;
 		}

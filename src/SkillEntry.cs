@@ -16,7 +16,7 @@ public class SkillEntry : GameItem
 	public short Id { get { return ItemId2; } }
 	public short LOPBFHJDMEK { get { return ItemId2; } }
 	public string Name { get { return ItemName; } }
-	public sbyte Info { get { return Level; } }
+	public string Info { get { return Description; } }
 	public int GoldPrice { get { return Price; } set { Price = value; } }
 	public int GemPrice { get { return Price; } set { Price = value; } }
 	public void DrawDetails(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatusAlt(canvas, x, y, size); }
@@ -153,6 +153,13 @@ public class SkillEntry : GameItem
 		{
 			DisplayName = itemName;
 		}
+	}
+
+	/// <summary>The same entry with a description in place of the level.</summary>
+	public SkillEntry(sbyte kind, sbyte itemId, string itemName, string description, sbyte imageId, short stars, int price, int requiredLevel, sbyte rarity)
+		: this(kind, itemId, itemName, (sbyte)0, imageId, stars, price, (short)requiredLevel, rarity)
+	{
+		Description = description;
 	}
 
 	public SkillEntry(sbyte itemId, string itemName, sbyte level, sbyte imageId, int price, short requiredLevel, sbyte rarity)

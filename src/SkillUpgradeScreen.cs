@@ -104,7 +104,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         if (GameClient.JEFGLJFDGBK)
         {
             BackButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
-            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
+            CancelButton2.DKMAPBDPIKD(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
             ActionButton = FrameRenderer.AlignPosition(ActionButton, 1);
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(BackButton);
@@ -374,4 +374,5 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         PDKIGHBJABK();
         HandleMenuInput2();
     }
+    public void ResetSlotsOnEnable() { ResetSlotsOnLayout(); }
 }

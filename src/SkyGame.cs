@@ -243,7 +243,7 @@ public class SkyGame
         GameScreen.Player.Frame = 2;
         GameScreen.Player.Direction = 2;
         GameScreen.Player.Wake = new BoatWakeEffect(GameScreen.Player.WakeSprite, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.Direction);
-        GameScreen.Player.Wake.SetFrameIndicesFifth(GameScreen.Player.FrameIndices, GameScreen.Player.FrameSet);
+        GameScreen.Player.Wake.SetFrameIndicesFifth(GameScreen.Player.FrameIndices, GameScreen.Player.WakeFrameStep);
         GameScreen.Player.TargetX = Checkpoints[CheckpointIndex][0];
         GameScreen.Player.TargetY = Checkpoints[CheckpointIndex][1];
         GameScreen.Player.IsMovingToTarget = true;

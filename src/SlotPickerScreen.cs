@@ -1477,7 +1477,7 @@ public class SlotPickerScreen : GameState {
         // An entry with a positive amount whose decorator totals zero has its amount forced to 0.
         // Null entries and entries already at 0 or below are untouched.
         for(int n=0; n<Actor.ShopStock.Length; n++)
-            if(Actor.ShopStock[n] != null && Actor.ShopStock[n].Amount > 0 && Actor.ShopStock[n].Decorator.GetTotal() == 0)
+            if(Actor.ShopStock[n] != null && Actor.ShopStock[n].Amount > 0 && Actor.ShopStock[n].Cooldown.RemainingSeconds == 0)
                 Actor.ShopStock[n].Amount = 0;
     }
 

@@ -190,4 +190,5 @@ public class SmoothPoint
 	public int Camera { get { return X; } }
 	public int KJLDAFMMFCN { get { return X; } set { X = value; } }
 	public int EKEAANFNGMJ { get { return Y; } set { Y = value; } }
+	public void MoveTo(int x, int y, bool clampToZero) { SetPositionRelaxed(x, y, clampToZero); }
 }

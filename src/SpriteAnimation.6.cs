@@ -837,4 +837,6 @@ public partial class SpriteAnimation
     public void RefreshSpin() { Refresh(); }
     public void ResetState() { JumpToFrame(0); }
     public void LoadSequence(sbyte[] data, bool mirrored) { LoadData(data, mirrored); }
+    public void SetPose(int index) { SetAnimationIndex(index); }
+    public SpriteAnimation(short id, int duration, bool mirror) : this(id, duration, 0, 0, mirror) { }
 }

@@ -1160,4 +1160,5 @@ public class StoryStep : FrameRenderer
             return;
         }
     }
+    public void RenderOverlay(CustomGuiRenderer g) { Render2(g); }
 }

@@ -70,4 +70,5 @@ public class TaskEntry
 	public TaskEntry()
 	{
 	}
+	public static void LoadTaskTable02(AssetReader reader, bool saveVersion) { LoadTaskTable01(reader, saveVersion); }
 }

@@ -941,4 +941,27 @@ public class TextStyle : FrameRenderer
 	public int GJHGNKGDHGI { get { return TabKind; } set { TabKind = (sbyte)value; } }
 	public string BINIKIMKDMG { get { return Title; } set { Title = value; } }
 	public static int OKCMEKHKFEL { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	/// <summary>
+	/// The kind of page (7 is the chest) and the number it shows (the capacity of a chest or bag).
+	/// </summary>
+	public int StyleId, DisplayValue;
+	/// <summary>
+	/// 2 shows the tab screen's button row under the page in touch mode.
+	/// </summary>
+	public int DisplayMode;
+	public sbyte TabId { get { return TabKind; } set { TabKind = value; } }
+	public virtual void Activate() { ResetSelectionReady(); }
+	public static CountdownTimer FirstListStyle { get { return TimerA; } set { TimerA = value; } }
+	public static CountdownTimer SecondListStyle { get { return TimerB; } set { TimerB = value; } }
+	public static CountdownTimer ThirdListStyle { get { return TimerC; } set { TimerC = value; } }
+	public static CountdownTimer FourthListStyle { get { return TimerD; } set { TimerD = value; } }
+	public static CountdownTimer Primary { get { return TimerA; } set { TimerA = value; } }
+	public static CountdownTimer Secondary { get { return TimerB; } set { TimerB = value; } }
+	public static CountdownTimer Highlight { get { return TimerC; } set { TimerC = value; } }
+	public static CountdownTimer Muted { get { return TimerD; } set { TimerD = value; } }
+	public static CountdownTimer SkillSlot0 { get { return TimerA; } set { TimerA = value; } }
+	public static CountdownTimer SkillSlot1 { get { return TimerB; } set { TimerB = value; } }
+	public static CountdownTimer SkillSlot2 { get { return TimerC; } set { TimerC = value; } }
+	public static CountdownTimer SkillSlot5 { get { return TimerD; } set { TimerD = value; } }
+	public void LCKOHKKALND() { ComputeLayout(); }
 }

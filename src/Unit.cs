@@ -665,4 +665,7 @@ public class Unit
     public string Caption { get { return Name; } set { Name = value; } }
     public void MoveTo(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SetFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
+    public void SetItem(GameItem equipment) { SetEquipment(equipment); }
+    public void Open() { Engage(); }
+    public void SetIcon(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
 }

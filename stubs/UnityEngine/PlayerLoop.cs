@@ -162,7 +162,8 @@ namespace UnityEngine
 				Event.current = e;
 				foreach (MonoBehaviour b in behaviours.ToArray())
 				{
-					if (Live(b) && b.started)
+					// As in Unity, a behaviour with useGUILayout off gets no Layout events.
+					if (Live(b) && b.started && (b.useGUILayout || e.type != EventType.Layout))
 					{
 						GUI.ResetFrameState();
 						Send(b, "OnGUI");
