@@ -173,7 +173,7 @@ public class ActionMenuPanel : ChatMessage
     public override void OnBlur()
     {
         // Losing focus scrolls back to the top immediately and refreshes the time labels.
-        Scroller.Position = 0L;
+        Scroller.Position = 0;
         Scroller.Target = 0L;
         this.ScrollOffset = 0;
         this.RefreshEntries();

@@ -110,7 +110,7 @@ public class Actor3
 	public int WeaponType;
 	public int EffectVariant;
 	public int ClipLeft;
-	public int DKMNILPEEIH;
+	public NamedTable DKMNILPEEIH { get { return EquippedItems; } set { EquippedItems = value; } }
 	public bool Locked;
 	public ObjectList ActiveEffects = new ObjectList();
 	public virtual void StartAnimation(short p0, int p1) { }
@@ -242,6 +242,8 @@ public class Actor3
 	public int PreviousY;
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
+	/// <summary>Draws the figure whose head, body and leg part ids this layout holds in Left, Top and Right.</summary>
+	public void DrawIcon(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, Left, Top, Right, x, y, anchor); }
 	public virtual void Update() { }
 	public int ImageHeight;
 	public static LoadedImage ShadowSprite;

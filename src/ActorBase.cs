@@ -17,7 +17,7 @@ public class ActorBase : Actor3
 	public int NIBMCFFIIPN;
 	public int IDLBCPDOJAB;
 	public short[] InputSequence;
-	public int Model;
+	public ClanProfile2 Model { get { return ClanInfo; } set { ClanInfo = value; } }
 	public int JDPLHFEJAMO;
 	public int HadPath;
 	public int Gems;
@@ -43,7 +43,7 @@ public class ActorBase : Actor3
 	public int Attributes;
 	public int ItemOptions;
 	public virtual void JDAMJPIOKOA() { }
-	public int Hero;
+	public ClanProfile Hero { get { return Clan; } set { Clan = value; } }
 	public int RouteKind;
 	public int RouteVariant;
 	public bool IsMoving;
@@ -120,12 +120,12 @@ public class ActorBase : Actor3
 	public virtual void FollowRoute() { }
 	public int RouteId;
 	public int InputIndex;
-	public ClanProfile2 Profile;
-	public int ItemTemplates;
+	public ClanProfile2 Profile { get { return ClanInfo; } set { ClanInfo = value; } }
+	public NamedTable ItemTemplates { get { return EquippedItems; } set { EquippedItems = value; } }
 	public long Exp;
 	public int ExpLevel;
 	public int MainStat;
-	public ClanProfile2 MAGJOACNDOJ;
+	public ClanProfile2 MAGJOACNDOJ { get { return ClanInfo; } set { ClanInfo = value; } }
 	public ObjectList Items = new ObjectList();
 	public int Party;
 	public int JobId;
@@ -250,7 +250,7 @@ public class ActorBase : Actor3
 	public bool IsRecovering;
 	public long LastChargeTick;
 	public int MaxBudget;
-	public int MaxScoreBudget;
+	public int MaxScoreBudget { get { return MaxBudget; } set { MaxBudget = value; } }
 	/// <summary>Heads for the target point; the move itself happens in UpdateMovement.</summary>
 	public virtual void MoveTowardTarget() { ApplyVelocity(); }
 	public ObjectList Observers = new ObjectList();

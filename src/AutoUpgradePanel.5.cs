@@ -150,7 +150,7 @@ public partial class AutoUpgradePanel : GameState {
 			// is switched off and the stop time is recorded.
 			if (this.Mode == 1 && AutoUpgradePanel.IsDragging) {
 				if (AutoUpgradePanel.AutoRestart) {
-					this.ResetState();
+					ResetState();
 				} else {
 					AutoUpgradePanel.AutoUpgradeEnabled = false;
 					this.LastActionTime = RuntimeUtils.UnixTimeMilliseconds();
@@ -158,7 +158,7 @@ public partial class AutoUpgradePanel : GameState {
 			}
 			if (this.Mode == 58 && AutoUpgradePanel.IsAutoMode) {
 				if (AutoUpgradePanel.SkipDialogue) {
-					this.ResetStatics2();
+					ResetStatics2();
 				} else {
 					AutoUpgradePanel.IsLocked = true;
 					this.CooldownTicks = RuntimeUtils.UnixTimeMilliseconds();
@@ -409,10 +409,10 @@ public partial class AutoUpgradePanel : GameState {
 			if (AutoUpgradePanel.ActiveTiles[1] != null && AutoUpgradePanel.ActiveSlot != -1) {
 				GameActionSender.GetInstance().SendFourFieldsB(1, AutoUpgradePanel.ActiveTiles[1].ItemId2, AutoUpgradePanel.ActiveSlot, 0);
 			} else {
-				this.ResetStatics();
+				ResetStatics();
 			}
 		} else {
-			this.ResetStatics();
+			ResetStatics();
 			GameClient.ShowMessage(text + Strings.RequirementText);
 		}
 		// Every path that gets past the throttle releases the lock.

@@ -52,7 +52,7 @@ public partial class AutoUpgradePanel : GameState
     // the notice run only when auto upgrade is on and at least one slot has cleared.
     if (!AutoUpgradePanel.AutoUpgradeEnabled | !secondCleared & !firstCleared)
       return;
-    this.ResetState();
+    ResetState();
     if (firstCleared & secondCleared)
       GameClient.ShowMessage(Strings.FirstSlotNotice + "Navigators lead the ship in the right way and can also control the weather" + Strings.SecondSlotNotice + Strings.NoticeSuffix);
     else if (firstCleared)

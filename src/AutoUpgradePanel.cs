@@ -454,4 +454,20 @@ public partial class AutoUpgradePanel : GameState
 		AutoUpgradePanel.Gold = gold;
 		AutoUpgradePanel.LayoutHeight = layoutHeight;
 	}
+	// Names the other pieces of this panel use for the members above.
+	public void QueueTrailEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
+	public void QueueEndEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
+	public void DrawLayer(CustomGuiRenderer canvas, int layer) { DrawEffectLayers(canvas, layer); }
+	public void LFGPOGDFDMJ(CustomGuiRenderer canvas, int layer) { DrawEffectLayers(canvas, layer); }
+	public bool CanUpgradeItem(short itemId, int minStars) { return HasMatchingTile(itemId, minStars); }
+	public int[] GetRankValues() { return ReadInventoryState(); }
+	public ObjectList CollectNodes() { return BuildSelectionMenu(); }
+	public void ResolveWins() { ProcessUpgrades(); }
+	public void ApplySelection() { UpdateSelection(); }
+	public void DrawHighlight(CustomGuiRenderer canvas, int x, int y, GameItem item) { DrawHighlight2(canvas, x, y, item); }
+	public void QueueImpact(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
+	public void QueueLinkEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
+	public bool CanUpgrade(short itemId, sbyte kind) { return IsNotInSlots(itemId, kind); }
+	public void ComputePayout() { ProcessUpgrades(); }
+	public void RunAutoMode() { RunAutoUpgrade(); }
 }

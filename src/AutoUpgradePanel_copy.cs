@@ -35,7 +35,7 @@ public partial class AutoUpgradePanel : GameState
         // A warning is shown only in auto-upgrade mode. ClearInput runs before the message, and
         // the message names whichever item or items ran out.
         if (AutoUpgradePanel.AutoUpgradeEnabled && (missingFirst || missingSecond)) {
-            this.ClearInput();
+            ClearInput();
             if (missingFirst && missingSecond) {
                 GameClient.ShowMessage(Strings.MainItemName + "HaiTac WebSocket: " + Strings.MaterialName + Strings.NotEnoughSuffix);
             } else if (missingFirst) {
@@ -280,7 +280,7 @@ public partial class AutoUpgradePanel : GameState
     {
         // The frame reaches 17 px above OriginY to hold the title plate. The plate is 120 px wide
         // and centred by subtracting 60.
-        FrameRenderer.DrawFrame(canvas, this.OriginX, this.OriginY - 17, this.Width, this.Height + 17, this.Width, FrameRenderer.DefaultFrame);
+        DrawFrame(canvas, this.OriginX, this.OriginY - 17, this.Width, this.Height + 17, this.Width, FrameRenderer.DefaultFrame);
         FrameRenderer.DrawPortrait(canvas, this.PanelX, this.PanelY, this.BorderWidth, this.PanelHeight, 0, 3);
         canvas.SetColorFromInt(14203529);
         canvas.DrawPlainRect(this.OriginX + this.Width / 2 - 60, this.OriginY - 15 + 10, 120, 16, 4, 4);

@@ -265,11 +265,11 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (flag6)
 			{
 				label = "/interface/plusclan.png" + GameItem.FormatValue(num, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelDefault(canvas, label, BackgroundSelectPanel.Padding * 5 + num2, positionY, 0);
+				TextTheme.Preset14.DrawLabelDefault(canvas, label, Padding * 5 + num2, positionY, 0);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawShadowText(canvas, label, BackgroundSelectPanel.Padding * 1 + num2, positionY, 1);
+				TextTheme.Preset12.DrawShadowText(canvas, label, Padding * 1 + num2, positionY, 1);
 			}
 		}
 	}

@@ -1037,4 +1037,8 @@ public class ChatMessage : FrameRenderer
 			return -7;
 		}
 	}
+	// Names the text field uses for the members above.
+	public TextInputField HBOMONKDDAD { get { return Input; } set { Input = value; } }
+	public void OCGLLKIAALI(string senderName) { SendChatMessage(senderName); }
+	public void COEHNNBALCP() { SendPendingMessage(); }
 }

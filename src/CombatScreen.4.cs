@@ -401,15 +401,15 @@ public partial class CombatScreen : ShopInventoryPanel
     {
         // Each pass uses up one pending count. A time-out zeroes the count before stopping. A
         // TargetId of -1 stops the loop but leaves the count as it is.
-        while (CombatScreen.pendingCount > 0)
+        while (pendingCount > 0)
         {
             if (this.IsTimeUp())
             {
-                CombatScreen.pendingCount = 0;
+                pendingCount = 0;
                 GameClient.ShowMessage(Strings.TimeUpMessage);
                 break;
             }
-            if (CombatScreen.TargetId == -1)
+            if (TargetId == -1)
             {
                 break;
             }
@@ -417,12 +417,12 @@ public partial class CombatScreen : ShopInventoryPanel
             // passes that send nothing.
             if (!this.HasTimeLeft())
             {
-                GameActionSender.GetInstance().SendShortOnlyC(CombatScreen.TargetId);
+                GameActionSender.GetInstance().SendShortOnlyC(TargetId);
             }
-            CombatScreen.pendingCount--;
+            pendingCount--;
             // Passes only sleep once the count is below sleepThreshold. Earlier passes run back to
             // back.
-            if (CombatScreen.pendingCount < CombatScreen.sleepThreshold)
+            if (pendingCount < sleepThreshold)
             {
                 try
                 {

@@ -77,18 +77,18 @@ public partial class CombatScreen : ShopInventoryPanel
                             // PageSize, capped at Tier. Refinement / 10 is integer division, so
                             // Level 5, Refinement 25 and PageSize 3 give 30 + (10 + 2 + 1) * 3 =
                             // 69.
-                            price = 30 + (this.SelectedItem.Level * 2 + this.SelectedItem.Refinement / 10 + 1) * this.PageSize;
-                            bool exceedsTier = price > this.Tier;
+                            price = 30 + (this.SelectedItem.Level * 2 + this.SelectedItem.Refinement / 10 + 1) * PageSize;
+                            bool exceedsTier = price > Tier;
                             if (exceedsTier)
                             {
-                                price = this.Tier;
+                                price = Tier;
                             }
                         }
                         else
                         {
                             // Other items are priced per unit, so a quantity of 4 at Rank 25 shows
                             // 100.
-                            price = this.DefaultIndex * this.Rank;
+                            price = this.DefaultIndex * Rank;
                         }
                         // Both confirm buttons route to action 9, with index 0 for sell and 1 for
                         // discard. That index is sent as the first field of the request.
@@ -191,13 +191,13 @@ public partial class CombatScreen : ShopInventoryPanel
                 break;
             }
             case 14:
-                this.ShowPendingEntriesPrompt(this.ShopItems);
+                ShowPendingEntriesPrompt(this.ShopItems);
                 break;
             case 15:
-                this.PromptSelectionCount(this.ShopItems);
+                PromptSelectionCount(this.ShopItems);
                 break;
             case 16:
-                this.PersistItems();
+                PersistItems();
                 break;
             case 17:
             {
@@ -205,8 +205,8 @@ public partial class CombatScreen : ShopInventoryPanel
                 // only by the default branch of BuildOptionMenus. With stage 3 or 7 they are not
                 // built by it.
                 ObjectList optionMenu = new ObjectList();
-                optionMenu.PushBack(this.CancelOption);
-                optionMenu.PushBack(this.CloseButton);
+                optionMenu.PushBack(CancelOption);
+                optionMenu.PushBack(CloseButton);
                 GameClient.DefaultMessageBox.ShowMenu(optionMenu, 2, Strings.OptionsTitle);
                 break;
             }
@@ -596,8 +596,8 @@ public partial class CombatScreen : ShopInventoryPanel
             this.BackButton = new Unit(Strings.BackLabel, 91, this);
             this.CancelButton2 = new Unit(Strings.CancelLabel, -96, this);
             this.CloseButton2 = new Unit(Strings.CancelLabel, 122, this);
-            this.CancelOption = new Unit(Strings.CancelOptionLabel, 34, this);
-            this.CloseButton = new Unit(Strings.CloseButtonLabel, -22, this);
+            CancelOption = new Unit(Strings.CancelOptionLabel, 34, this);
+            CloseButton = new Unit(Strings.CloseButtonLabel, -22, this);
             CombatScreen.DefaultOption = new Unit(Strings.OkLabel, 33, this);
             this.SubPanel = new Unit(Strings.EnhanceLabel, 9, this);
             this.ExtraButton = new Unit(Strings.ExtraLabel, 32, 111, this);

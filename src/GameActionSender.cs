@@ -4046,4 +4046,6 @@ public class GameActionSender : ProxyGateway
 	public void SendToggleItem(sbyte action, sbyte type, short id) { SpinMedal(action, type, id); }
 	public void SendMenuChoice(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
 	public void HGMDAEGMHCK(sbyte type, int first, int second) { SendThreeSbytes(type, (sbyte)first, (sbyte)second); }
+	public void KMFNPIIEKGI(sbyte action) { SendEvent(action); }
+	public void SendCommand(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
 }

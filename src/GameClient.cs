@@ -228,9 +228,9 @@ public class GameClient : InputRouter, IGameCallbacks
     /// </summary>
     public static TabScreen BOFIKOHFNJC { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     public static CombatScreen CEICELMLNCB { get { return CombatMenu; } set { CombatMenu = value; } }
-    public static GameState CBDNIPICEDO;
-    public static GameState DialogWindow;
-    public static GameState InputDialog;
+    public static PartyMenuPanel CBDNIPICEDO { get { return PartyMenu; } set { PartyMenu = value; } }
+    public static GameState DialogWindow { get { return CurrentScreen; } }
+    public static GameState InputDialog { get { return CurrentScreen; } }
     public static GameState LogoutDialog;
     public static GameState Notifier { get { return CurrentScreen; } }
     public static SelectionMenu JMICIDKONLM;

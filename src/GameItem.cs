@@ -1148,11 +1148,11 @@ public class GameItem
             ObjectList list = new ObjectList();
             if (this.Level == 1)
             {
-                list.PushBack(GameClient.Tab.InfoButton);
+                list.PushBack(ShopTab.InfoButton);
             }
             else
             {
-                list.PushBack(GameClient.Tab.UseButton);
+                list.PushBack(ShopTab.UseButton);
             }
             return list;
         }
@@ -1428,4 +1428,10 @@ public class GameItem
     public void AddStat(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
     public void AddOption(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
     public void AddHpLine(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
+    public void DrawItem(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
+    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
+    public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
+    public void DrawFrameDetails(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
+    public sbyte State { get { return Stage; } set { Stage = value; } }
+    public SeriesAverager ResolvePrimarySprite() { return ResolveDefaultSprite(); }
 }

@@ -270,6 +270,22 @@ public class GameState : FrameRenderer {
 		ShowInfo(title, text, name, kind, modal);
 	}
 	/// <summary>
+	/// The prompt forms (a title with its text) that the add-point and target prompts open; they
+	/// show as the same notice.
+	/// </summary>
+	public void Open(string title, string text, string name, int kind, bool modal)
+	{
+		ShowInfo(title, text, name, kind, modal);
+	}
+	public void SetContent(string title, string text, string name, int kind, bool modal)
+	{
+		ShowInfo(title, text, name, kind, modal);
+	}
+	public void SetIcon(string title, string text, string name, int kind, bool modal)
+	{
+		ShowInfo(title, name, "", kind, modal);
+	}
+	/// <summary>
 	/// The camera's scroll origin, which is enterSignal.
 	/// </summary>
 	public static SmoothPoint ScrollOrigin { get { return enterSignal; } set { enterSignal = value; } }

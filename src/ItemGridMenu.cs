@@ -446,7 +446,7 @@ public class ItemGridMenu : TextStyle
 		// overlay is open, and a slot is selected.
 		if (GameClient.CurrentScreen.CanHoldOnInput(1) && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null && SelectedIndex >= 0) {
 			if (ShowTooltip && selectedPiece != null) {
-				DrawItemTooltip(canvas, selectedPiece, null, 0, TooltipX, TooltipY, false, GameScreen.Player, 0);
+				DrawTooltip(canvas, selectedPiece, null, 0, TooltipX, TooltipY, false, GameScreen.Player, 0);
 			}
 			base.Render2(canvas);
 		}

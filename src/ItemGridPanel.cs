@@ -76,7 +76,7 @@ public class ItemGridPanel : MessageWindow {
     }
 
     private void DrawHeaderBar(CustomGuiRenderer g) {
-        g.SetColorFromInt(this.ColorPrimary);
+        g.SetColorFromInt(ColorPrimary);
         g.DrawPlainRect(this.panelLeft + 20, this.panelTop + 12, this.panelWidth - 40, 16, 4, 4);
     }
 
@@ -221,7 +221,7 @@ public class ItemGridPanel : MessageWindow {
                 }
             }
         }
-        this.HandleInputBase();
+        base.HandleInput();
     }
 
     public static sbyte ModeInfo = 0;

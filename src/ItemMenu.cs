@@ -288,5 +288,5 @@ public class ItemMenu : MessageWindow
 	public Unit BoundCommand = new Unit(Strings.BoundCaption, 36);
 	public Unit UpgradeCommand = new Unit(Strings.UpgradeLabel, 37);
 	public Unit Cooldown = new Unit(Strings.CooldownMessage, 38);
-	public Unit Open = new Unit(Strings.OpenLink, 39);
+	public void Open(ObjectList list, int x, int y, int rowHeight, int side) { Show(list, x, y, rowHeight, side); }
 }

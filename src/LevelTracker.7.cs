@@ -68,7 +68,7 @@ public partial class LevelTracker
     public void SnapToLevel(int level) { SetCurrentLevel(level); }
     public void JumpToLevel(int level) { SetCurrentLevel(level); }
     public void CACCONNEFOF(int level) { SetCurrentLevel(level); }
-    public long Position { get { return CurrentLevel; } set { CurrentLevel = (int)value; } }
+    public int Position { get { return CurrentLevel; } set { CurrentLevel = value; } }
     public long Target { get { return TargetLevel; } set { TargetLevel = (int)value; } }
     public int Limit { get { return MaxLevel; } set { MaxLevel = value; } }
     public int MaxScroll { get { return MaxLevel; } }

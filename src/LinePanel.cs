@@ -38,9 +38,20 @@ public class LinePanel : GameItem {
     // Names other code uses for the item values.
     public string JGGAOCCFPBG { get { return ItemName; } set { ItemName = value; } }
     public string Target { get { return ItemName; } set { ItemName = value; } }
-    public short OPJAICJHKOJ { get { return ImageId; } set { ImageId = value; } }
-    public short PFIPGGMPPJM { get { return Stars; } set { Stars = value; } }
+    public int OPJAICJHKOJ { get { return ImageId; } set { ImageId = (short)value; } }
+    public int PFIPGGMPPJM { get { return Stars; } set { Stars = (short)value; } }
     public sbyte LCMDPEGMKDD { get { return Level; } set { Level = value; } }
     public string[] WrappedLines { get { return Lines2; } set { Lines2 = value; } }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y) { DrawOverlay(canvas, x, y, 20); }
+    /// <summary>
+    /// The item's text, wrapped once into Lines2, one line every 12 pixels from (x, y).
+    /// </summary>
+    public void DrawInsetLines(CustomGuiRenderer canvas, int x, int y) {
+        if (Lines2 == null) {
+            Lines2 = TextTheme.Preset15.WrapTextArrayG(ItemName, 160);
+        }
+        for (int i = 0; i < Lines2.Length; i++) {
+            FrameRenderer.DrawTileWithShadow(canvas, Lines2[i], x, y + i * 12, 0, 0);
+        }
+    }
 }

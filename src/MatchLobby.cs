@@ -60,7 +60,7 @@ public class MatchLobby : FlowLayout
 	private void DrawEntryTitle(CustomGuiRenderer canvas, int x, int y)
 	{
 		this.DrawFrame(canvas, this.OriginX, this.OriginY, this.AreaWidth, this.AreaHeight, this.AreaWidth, FrameRenderer.DefaultFrame);
-		canvas.SetColorFromInt(this.ColorPrimary);
+		canvas.SetColorFromInt(ColorPrimary);
 		canvas.DrawPlainRect(this.OriginX + 10, this.OriginY + 16, this.AreaWidth - 20, 16, 4, 4);
 		FrameRenderer.DrawSurround(canvas, Strings.MatchTitle, this.OriginX + this.AreaWidth / 2, this.OriginY + 18, 2, 6, 5);
 		TextTheme.Preset16.DrawTextBlock(canvas, Strings.FeePrefix + " " + GameScreen3.FormatNumber(this.Slot.Payload.Total) + " " + Strings.FeeSuffix, x, y, 0);

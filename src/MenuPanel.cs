@@ -318,7 +318,7 @@ public class MenuPanel : FrameRenderer
 		int textX = OriginX + 6;
 		int textY = OriginY + 8;
 		FrameRenderer.DrawPortrait(canvas, OriginX, TargetY, Width, ContentHeight, 2, 4);
-		Actor3 speaker = Actor3.Find(ItemId, itemKind);
+		Actor3 speaker = Actor3.Find((short)ItemId, itemKind);
 		if (speaker != null)
 		{
 			FrameRenderer.DrawTextWithShadow(canvas, speaker.Title, textX + 10, textY, 0);
@@ -1450,4 +1450,5 @@ public class MenuPanel : FrameRenderer
 	public int WinType;
 	public Unit PendingAction;
 	public void Show(ObjectList items, string text, int id, int kind, bool linesLoaded, int align, bool bindIndices) { OpenListMenu(items, text, id, (sbyte)kind, linesLoaded, align, bindIndices); }
+	public void Show(ObjectList items, string text, int id, int kind, bool linesLoaded, int align) { OpenListMenu(items, text, id, (sbyte)kind, linesLoaded, align, false); }
 }

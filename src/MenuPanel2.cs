@@ -433,4 +433,6 @@ public class MenuPanel2 : FlowLayout
 	public virtual void DrawEntryRow(CustomGuiRenderer canvas, ItemSlot entry, int x, int y, int index, int width)
 	{
 	}
+	public void DrawSelectedHeader(CustomGuiRenderer canvas) { DrawEntryTitle(canvas); }
+	public ObjectList BOGAEOAAPLJ { get { return Entries; } set { Entries = value; } }
 }

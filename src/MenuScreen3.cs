@@ -184,7 +184,7 @@ public class MenuScreen3 : TextStyle
 		{
 			string text = "+";
 			int tier = GameItem.ItemTable[category].Tier;
-			valueText = text + GameItem.FormatValue(total, tier);
+			valueText = text + GameItem.FormatValue(total, (sbyte)tier);
 			TextTheme.Preset14.DrawTextBlock(canvas, valueText, Spacing * 2 + labelWidth, PositionY, 0);
 		}
 		else

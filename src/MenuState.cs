@@ -120,4 +120,5 @@ public class MenuState
 	public void DrawEffects(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 	public void Render2(CustomGuiRenderer canvas) { DrawBackground(canvas); DrawMiddle(canvas); }
 	public void RenderTop(CustomGuiRenderer canvas) { DrawForeground(canvas); }
+	public void Update() { Tick(); Step(); }
 }

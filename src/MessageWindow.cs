@@ -553,7 +553,7 @@ public class MessageWindow : HookableComponent
                 canvas.DrawPlainRect(this.Value3 + 10, this.Value4 + 12, this.Value1 - 20, 16, 4, 4);
                 if (this.skill != null)
                 {
-                    FrameRenderer.DrawLabeledIcon(canvas, this.skill.IconId, this.skill.Title, this.Value3 + this.Value1 / 2, this.Value4 + 15, 2, 3, 5);
+                    FrameRenderer.DrawLabeledIcon(canvas, (short)this.skill.IconId, this.skill.Title, this.Value3 + this.Value1 / 2, this.Value4 + 15, 2, 3, 5);
                     // The skill body is clipped to the area between the heading band and the
                     // button row. Its content is shifted up by the scroll target, so lines outside
                     // the range are hidden.
@@ -1543,4 +1543,8 @@ public class MessageWindow : HookableComponent
     public int FrameWidth { get { return Value1; } set { Value1 = value; } }
     public int MLMCADOAPCA;
     public void OpenSkillList(string text, ObjectList buttons, bool withClose, sbyte kind, int countdownSeconds) { Initialize(text, buttons, withClose, kind, countdownSeconds); }
+    /// <summary>
+    /// The input of the plain component, without the window's own keys.
+    /// </summary>
+    public void HandleInputBase() { base.HandleInput(); }
 }

@@ -944,4 +944,6 @@ public class PotionItem : GameItem
 	public short TextFlag { get { return TextId; } set { TextId = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }
 	public new short TemplateId { get { return TextId; } set { TextId = value; } }
+	public void DrawImage(CustomGuiRenderer renderer, SeriesAverager sprite, int x, int y) { DrawAnimation(renderer, sprite, x, y); }
+	public void DrawDecorations(CustomGuiRenderer renderer, int x, int y, int width) { DrawExtra(renderer, x, y, width); }
 }

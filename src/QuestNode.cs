@@ -185,7 +185,7 @@ public class QuestNode : FrameRenderer
 			}
 			else if (Kind == 1)
 			{
-				Actor3 actor = Actor3.Find(TargetId, 2);
+				Actor3 actor = Actor3.Find((short)TargetId, 2);
 				if (actor != null)
 				{
 					actor.StatusText = ValueText;
@@ -194,7 +194,7 @@ public class QuestNode : FrameRenderer
 		}
 		else if (Kind == 2 && ParentId == npcId)
 		{
-			Actor3 parent = Actor3.Find(ParentId, 2);
+			Actor3 parent = Actor3.Find((short)ParentId, 2);
 			if (parent != null)
 			{
 				parent.StatusText = ValueText;
@@ -312,7 +312,7 @@ public class QuestNode : FrameRenderer
 			{
 				break;
 			}
-			Actor3 npc = Actor3.Find(TargetId, 2);
+			Actor3 npc = Actor3.Find((short)TargetId, 2);
 			if (npc != null)
 			{
 				npc.FocusTarget = null;
@@ -374,7 +374,7 @@ public class QuestNode : FrameRenderer
 
 	public void ShowSequenceDialog()
 	{
-		if (Actor3.Find(TargetId, 2) == null)
+		if (Actor3.Find((short)TargetId, 2) == null)
 		{
 			Actor.SecondaryTarget = null;
 			return;
@@ -397,7 +397,7 @@ public class QuestNode : FrameRenderer
 		}
 		if (Lines[lineIndex].Trim().StartsWith("0"))
 		{
-			Actor3.Find(TargetId, 2).FocusTarget = null;
+			Actor3.Find((short)TargetId, 2).FocusTarget = null;
 			ObjectList options = new ObjectList();
 			Unit option = BuildForwardOption();
 			options.PushBack(option);

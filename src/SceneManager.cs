@@ -134,10 +134,15 @@ public class SceneManager : GameState
 	}
 
 	/// <summary>
-	/// Typed keys go to the name field.
+	/// Typed keys go to the name field; enter or fire creates the character.
 	/// </summary>
 	public override void OnTickB(int keyCode)
 	{
+		if (keyCode == -5 || keyCode == 10 || keyCode == 13)
+		{
+			OnItemChanged(0, 0);
+			return;
+		}
 		NameField.HandleKeyEvent(keyCode);
 	}
 
@@ -166,7 +171,7 @@ public class SceneManager : GameState
 		canvas.DrawRect(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
 		FrameRenderer.DrawTileWithShadow(canvas, Strings.NewCharacter, InputRouter.ViewportWidth, NameField.Top - 16, 2, 0);
 		NameField.DrawTextPlain(canvas);
-		Preview.DrawAt(canvas, Preview.PositionX, Preview.PositionY, 0, true);
+		Preview.DrawFrame(canvas, Preview.PositionX, Preview.PositionY, Preview.Direction, Preview.Frame);
 		for (int i = 0; i < Buttons.CountNullSafe(); i++)
 		{
 			Unit button = (Unit)Buttons.LookupAt(i);

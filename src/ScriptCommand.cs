@@ -26,4 +26,5 @@ public class ScriptCommand : GameItem {
         }
         return thumbnail;
     }
+    public void ODAMAGPEIPM(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
 }

@@ -155,5 +155,6 @@ public class SelectionMenu : GameState
 	//this stores how many pixels tall this gui is
 	private int height;
 	//this stores the index of the selected item
-	private int selectedIndex;
+	public int selectedIndex;
+	public ObjectList JBNMJHOIJBB { get { return entries; } set { entries = value; } }
 }

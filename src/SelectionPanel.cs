@@ -26,7 +26,7 @@ public class SelectionPanel : HookableComponent
 	{
 		GameClient.ResetCanvasTransform(canvas);
 		FrameRenderer.DrawPortrait(canvas, this.Value3, this.Value4, this.Value1, this.Value2, 2, 4);
-		canvas.SetColorFromInt(this.ColorPrimary);
+		canvas.SetColorFromInt(ColorPrimary);
 		canvas.DrawPlainRect(this.Value3 + 15, this.Value4 + 5, this.Value1 - 25, 16, 4, 4);
 		TextTheme.Preset06.DrawTextBlock(canvas, this.title, this.Value3 + this.Value1 / 2, this.Value4 + 7, 2);
 		int contentTop = this.Value4 + headerHeight + GameClient.ButtonHeight;

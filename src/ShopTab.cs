@@ -98,4 +98,5 @@ public class ShopTab : ShopInventoryPanel
 			break;
 		}
 	}
+	public static Unit UseButton { get { return BuyButton; } set { BuyButton = value; } }
 }

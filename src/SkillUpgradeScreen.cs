@@ -375,4 +375,6 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         HandleMenuInput2();
     }
     public void ResetSlotsOnEnable() { ResetSlotsOnLayout(); }
+    public void HIOLOKFGANK() { SpawnRandomEffects(); }
+    public void PDKIGHBJABK() { HandleActionKeys(); }
 }

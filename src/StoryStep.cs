@@ -618,7 +618,7 @@ public class StoryStep : FrameRenderer
             case 0:
                 if (GameClient.CurrentScreen == GameClient.MenuScreen)
                 {
-                    GameClient.MenuScreen.SelectedTab = 1;
+                    GameClient.MenuScreen.SelectedIndex = 1;
                     GameClient.MenuScreen.RefreshTab();
                     GameClient.MenuScreen.TabPanel.ResetSelection();
                 }
@@ -683,7 +683,7 @@ public class StoryStep : FrameRenderer
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 3, 0);
                 if (GameClient.CurrentScreen == GameClient.MenuScreen)
                 {
-                    GameClient.MenuScreen.SelectedTab = 3;
+                    GameClient.MenuScreen.SelectedIndex = 3;
                     GameClient.MenuScreen.RefreshTab();
                     GameClient.MenuScreen.TabPanel.ResetSelection();
                 }
@@ -707,7 +707,7 @@ public class StoryStep : FrameRenderer
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 2, 0);
                 if (GameClient.CurrentScreen == GameClient.MenuScreen)
                 {
-                    GameClient.MenuScreen.SelectedTab = 2;
+                    GameClient.MenuScreen.SelectedIndex = 2;
                     GameClient.MenuScreen.RefreshTab();
                     GameClient.MenuScreen.TabPanel.ResetSelection();
                 }
@@ -751,7 +751,7 @@ public class StoryStep : FrameRenderer
                     StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 5, 0);
                     if (GameClient.CurrentScreen == GameClient.MenuScreen)
                     {
-                        GameClient.MenuScreen.SelectedTab = 5;
+                        GameClient.MenuScreen.SelectedIndex = 5;
                         GameClient.MenuScreen.RefreshTab();
                         GameClient.MenuScreen.TabPanel.ResetSelection();
                     }
@@ -898,7 +898,7 @@ public class StoryStep : FrameRenderer
                 GameScreen.PushTargetEvent(14, 2);
                 if (GameClient.CurrentScreen == GameClient.MenuScreen)
                 {
-                    GameClient.MenuScreen.SelectedTab = 4;
+                    GameClient.MenuScreen.SelectedIndex = 4;
                     GameClient.MenuScreen.RefreshTab();
                     GameClient.MenuScreen.TabPanel.ResetSelection();
                     return;

@@ -360,4 +360,8 @@ public class TabScreen : GameState
     public ObjectList TabList { get { return TabsList; } set { TabsList = value; } }
     public ObjectList Slots { get { return TabsList; } set { TabsList = value; } }
     public TabScreen TabBar { get { return this; } }
+    /// <summary>
+    /// Closes the screen as its back button does.
+    /// </summary>
+    public void MFHOKOFHFMO() { OnItemChanged(0, 0); }
 }

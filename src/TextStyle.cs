@@ -964,4 +964,26 @@ public class TextStyle : FrameRenderer
 	public static CountdownTimer SkillSlot2 { get { return TimerC; } set { TimerC = value; } }
 	public static CountdownTimer SkillSlot5 { get { return TimerD; } set { TimerD = value; } }
 	public void LCKOHKKALND() { ComputeLayout(); }
+	public int Columns;
+	public static TileSheet ButtonStyle { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet CloseImage { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet CloseButtonStyle { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet CloseTexture { get { return SheetA; } set { SheetA = value; } }
+	public static TileSheet ButtonWidth { get { return SheetA; } set { SheetA = value; } }
+	public static void CKLEAJNBBBH(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) { DrawPanelBackground(canvas, PositionX, PositionY, width, height); }
+	public static void PaintPanel(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) { DrawPanelBackground(canvas, PositionX, PositionY, width, height); }
+	public static void DrawCurrency(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
+	public static void DrawItemInfo(CustomGuiRenderer canvas, GameItem selectedPiece, ObjectList compareLines, sbyte headerMode, int PositionX, int PositionY, int width, int height, bool showId, Actor3 viewer, int enhancementOverride) { DrawItemTooltip(canvas, selectedPiece, compareLines, headerMode, PositionX, PositionY, width, height, showId, viewer, enhancementOverride); }
+	public static int DefaultButtonSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public static int AnimationDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
+	public static int OpenDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
+	public bool IsLarge { get { return IsLargeLayout; } set { IsLargeLayout = value; } }
+	/// <summary>
+	/// How many menus are open over the panels, and the tooltip's x offset from its anchor.
+	/// </summary>
+	public static int NestingLevel, TooltipOffsetX;
+	public static int TooltipOffset { get { return TooltipOffsetX; } set { TooltipOffsetX = value; } }
+	public string Caption { get { return Title; } set { Title = value; } }
+	public static void DrawFrame(CustomGuiRenderer canvas, int left, bool showSummary, sbyte frameStyle) { DrawWindow(canvas, left, showSummary, frameStyle); }
+	public sbyte KAOOFFAIBJC { get { return TabKind; } set { TabKind = value; } }
 }
