@@ -316,7 +316,8 @@ public class Actor3
 	public int OLIFAHOCFIP;
 	public virtual void SetTopAlt(short top) { Top = top; }
 	public static int[][] TeamSlots;
-	public virtual void UpdateState() { }
+	/// <summary>A walking actor whose velocity has dropped to zero stands again.</summary>
+	public virtual void UpdateState() { if (ActionState == 1 && VelocityX == 0 && VelocityY == 0) { ActionState = 0; } }
 	public virtual int GetCategory() { return 0; }
 	public int CurrentState;
 	public int Money;

@@ -14,8 +14,8 @@ public class ActorBase : Actor3
 	public int CKKHNENDLEE { get { return TargetOffsetY; } set { TargetOffsetY = value; } }
 	public short[] Route;
 	public static void AKGBBGMPPLA(bool enabled) { Actor.SetAttackState(enabled); }
-	public int NIBMCFFIIPN;
-	public int IDLBCPDOJAB;
+	public ObjectList NIBMCFFIIPN = new ObjectList();
+	public ObjectList IDLBCPDOJAB = new ObjectList();
 	public short[] InputSequence;
 	public ClanProfile2 Model { get { return ClanInfo; } set { ClanInfo = value; } }
 	public int JDPLHFEJAMO;
@@ -40,8 +40,8 @@ public class ActorBase : Actor3
 			TargetOffsetY = PositionY;
 		}
 	}
-	public int Attributes;
-	public int ItemOptions;
+	public ObjectList Attributes = new ObjectList();
+	public ObjectList ItemOptions = new ObjectList();
 	public virtual void JDAMJPIOKOA() { }
 	public ClanProfile Hero { get { return Clan; } set { Clan = value; } }
 	public int RouteKind;
@@ -292,7 +292,7 @@ public class ActorBase : Actor3
 	public int frameDelay;
 	public int frameHeight;
 	public int frameIndex;
-	public int[] frameSequence;
+	public int[] frameSequence = EnemyShooter.IdleFrames[0];
 	public int frameStep;
 	public int[][] frameTable;
 	public int frameWidth;

@@ -229,10 +229,13 @@ public class GameClient : InputRouter, IGameCallbacks
     public static TabScreen BOFIKOHFNJC { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     public static CombatScreen CEICELMLNCB { get { return CombatMenu; } set { CombatMenu = value; } }
     public static PartyMenuPanel CBDNIPICEDO { get { return PartyMenu; } set { PartyMenu = value; } }
-    public static GameState DialogWindow { get { return CurrentScreen; } }
-    public static GameState InputDialog { get { return CurrentScreen; } }
+    public static ChatTabScreen DialogWindow { get { return ChatTabs; } }
+    public static ChatTabScreen InputDialog { get { return ChatTabs; } }
     public static GameState LogoutDialog;
-    public static GameState Notifier { get { return CurrentScreen; } }
+    /// <summary>
+    /// The chat screen, which the notices, the add-point prompt and the private chat open.
+    /// </summary>
+    public static ChatTabScreen Notifier { get { return ChatTabs; } }
     public static SelectionMenu JMICIDKONLM;
     public static TabScreen EquipScreen;
     public static TabScreen InventoryScreen;

@@ -104,10 +104,10 @@ public partial class GamePacketHandler : FrameRenderer
 				switch (target)
 				{
 				case 0:
-					GameClient.EffectLayer.TopEffects.AddEffect(x, y, text, text2, effectType, num);
+					GameClient.ClanScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
 					break;
 				case 1:
-					GameClient.EffectLayer.BottomEffects.AddEffect(x, y, text, text2, effectType, num);
+					GameClient.ClanScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
 					break;
 				}
 			}
@@ -350,7 +350,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					if (GameClient.CurrentScreen == GameClient.BagScreen)
 					{
-						GameClient.ShopPanel.ScrollToSelectedTab();
+						GameClient.BagScreen.RefreshCurrentTab();
 					}
 					break;
 				}

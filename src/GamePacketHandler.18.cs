@@ -347,7 +347,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short condition = packet.GetActiveSchedule().JKGDEABOMKG();
 					SkillEntry skill = (SkillEntry)GameItem.SkillCache.JOKMJGBOOLK(num2.ToString() ?? "Trắng");
 					GameItem rewardItem = new GameItem(1, skill.LOPBFHJDMEK, num2);
-					rewardItem.Stars = (int)condition;
+					rewardItem.Stars = (short)condition;
 					// Rewards fill from the end of the slot array: i = 1 goes in the last slot,
 					// and i = b2 goes in slot Length - b2. With b2 = 2, the last two slots are
 					// filled.
@@ -414,7 +414,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (flag5)
 					{
 						GameItem newItem2 = new GameItem(7, sourceItem2.ItemId2, sourceItem2.ImageId, 0, sourceItem2.Level, sourceItem2.Enhancement);
-						newItem2.Stars = (int)b5;
+						newItem2.Stars = (short)b5;
 						AutoUpgradePanel.ItemSlots[0] = newItem2;
 					}
 				}
@@ -439,7 +439,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (flag7)
 					{
 						GameItem newItem3 = new GameItem(8, sourceItem3.ItemId2, sourceItem3.ImageId, 1, sourceItem3.Level, sourceItem3.Enhancement);
-						newItem3.Stars = (int)b7;
+						newItem3.Stars = (short)b7;
 						AutoUpgradePanel.ItemSlots[6] = newItem3;
 					}
 				}

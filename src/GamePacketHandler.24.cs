@@ -28,7 +28,7 @@ public partial class GamePacketHandler : FrameRenderer
             short spawnValue = message.GetScheduleSpare().ReadInt16Value();
             SpawnInfo spawnInfo = new SpawnInfo(-1, spawnValue);
             monster.Spawn = spawnInfo;
-            monster.Variant = message.GetScheduleAlt().ReadShort();
+            monster.Variant = (sbyte)message.GetScheduleAlt().ReadShort();
             monster.Tier = message.GetScheduleAlt().ReadRawSByte();
             monster.IsReady = true;
             if (message.GetScheduleMirror().ReadLength() > 1)

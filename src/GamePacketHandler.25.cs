@@ -135,7 +135,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 }
             }
             if ( GameClient.CurrentScreen == GameClient.MainMenu ) {
-                GameClient.ItemView.Reload();
+                GameClient.MainMenu.RefreshCurrentTab();
             }
         } catch ( System.Exception ex) {
         }

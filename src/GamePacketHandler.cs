@@ -331,7 +331,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// A state of -1 means no state change.
 				if (state != -1)
 				{
-					actor.ApplyState(state, stateValue);
+					actor.ApplyState((sbyte)state, stateValue);
 				}
 				if (actor == GameScreen.Player)
 				{

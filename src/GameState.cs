@@ -258,34 +258,6 @@ public class GameState : FrameRenderer {
 	public int Selection;
 	public int Timer;
 	/// <summary>
-	/// Shows a titled notice over this screen: the name (or text) under the title, in the client's
-	/// notice dialog.
-	/// </summary>
-	public void ShowInfo(string title, string text, string name, int kind, bool modal)
-	{
-		GameClient.ShowNotice(title + "\n" + name + text, !modal);
-	}
-	public void ShowNotice(string title, string text, string name, int kind, bool modal)
-	{
-		ShowInfo(title, text, name, kind, modal);
-	}
-	/// <summary>
-	/// The prompt forms (a title with its text) that the add-point and target prompts open; they
-	/// show as the same notice.
-	/// </summary>
-	public void Open(string title, string text, string name, int kind, bool modal)
-	{
-		ShowInfo(title, text, name, kind, modal);
-	}
-	public void SetContent(string title, string text, string name, int kind, bool modal)
-	{
-		ShowInfo(title, text, name, kind, modal);
-	}
-	public void SetIcon(string title, string text, string name, int kind, bool modal)
-	{
-		ShowInfo(title, name, "", kind, modal);
-	}
-	/// <summary>
 	/// The camera's scroll origin, which is enterSignal.
 	/// </summary>
 	public static SmoothPoint ScrollOrigin { get { return enterSignal; } set { enterSignal = value; } }

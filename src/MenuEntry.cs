@@ -131,4 +131,36 @@ public class MenuEntry
 		this.Options = options;
 	}
 	public string Name { get { return Label; } set { Label = value; } }
+
+	/// <summary>
+	/// One monster template: [short id][UTF name][b kind][b variant][b tier][int amount][short quantity].
+	/// It replaces the cached record of that id (Monster.MonsterCacheStore), which becomes active.
+	/// </summary>
+	public static void ReadPlainEntry(AssetReader reader)
+	{
+		short id = reader.ReadInt16Value();
+		string label = reader.ReadString();
+		sbyte kind = reader.ReadRawSByte();
+		sbyte variant = reader.ReadRawSByte();
+		sbyte tier = reader.ReadRawSByte();
+		int amount = reader.ReadIntRaw();
+		short quantity = reader.ReadInt16Value();
+		MenuEntry entry = new MenuEntry(id, 0, amount, kind, label, variant, quantity, tier);
+		entry.IsActive = true;
+		Monster.MonsterCacheStore.SetValue(id.ToString(), entry);
+	}
+
+	/// <summary>
+	/// The monster table (dataMon): [short count], then count templates as in ReadPlainEntry.
+	/// </summary>
+	public static void ReadMonEntries(AssetReader reader, bool saveVersion)
+	{
+		short count = reader.ReadInt16Value();
+		for (int i = 0; i < count; i++)
+		{
+			ReadPlainEntry(reader);
+		}
+		reader.RewindNext();
+	}
+	public static void ReadChestAdminEntries(AssetReader reader, bool saveVersion) { ReadMonEntries(reader, saveVersion); }
 }

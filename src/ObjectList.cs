@@ -920,4 +920,5 @@ public class ObjectList
 	public int KLGBHOGHBFI() { return GetItemCount(); }
 	public int PPKONHGAGBF() { return GetItemCount(); }
 	public void RemoveAll() { ClearItems(); }
+	public void FEEDPDIIBHH(object item) { RemoveFirstMatch(item); }
 }

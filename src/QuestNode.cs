@@ -432,4 +432,28 @@ public class QuestNode : FrameRenderer
 	/// The text shown after the quest's title.
 	/// </summary>
 	public string GetFactionLabel() { return Note; }
+
+	/// <summary>
+	/// The quest titles of the name tables, one node per id.
+	/// </summary>
+	public static ObjectList Templates = new ObjectList();
+
+	/// <summary>
+	/// A quest name table (dataNamePotionquest): [short count], then count × [short id][UTF title].
+	/// </summary>
+	public static void ReadPotionEntries(AssetReader reader, bool saveVersion)
+	{
+		Templates.DropAll();
+		short count = reader.ReadInt16Value();
+		for (int i = 0; i < count; i++)
+		{
+			QuestNode node = new QuestNode(reader.ReadInt16Value());
+			node.Title = reader.ReadString();
+			Templates.PushBack(node);
+		}
+		reader.RewindNext();
+	}
+	public static void ReadBlankEntries(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
+	public static void ReadTouchEntries(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
+	public static void ReadSellPrompt(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
 }
