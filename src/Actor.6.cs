@@ -246,7 +246,7 @@ public partial class Actor : ActorBase
      DrawShadow(canvas, PositionX);
     }
     // Each frame lasts 5 ticks: Ticks 37 with 4 frames picks frame 7 mod 4 = 3.
-    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, Ticks / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight - 2 + BodyHeight / 10, 0, PositionX - 4, PositionY - DrawOffsetY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Texture, 0, Ticks / 5 % FrameRenderer.TextureFrame21.FrameCount * FrameRenderer.TextureFrame21.FrameHeight, FrameRenderer.TextureFrame21.FrameWidth, FrameRenderer.TextureFrame21.FrameHeight - 2 + BodyHeight / 10, 0, PositionX - 4, PositionY - DrawOffsetY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
    }
   }
   else

@@ -116,7 +116,7 @@ public class Actor3
 	public virtual void StartAnimation(short p0, int p1) { }
 	public ClanProfile2 ClanInfo;
 	public int AnimRange;
-	public virtual void ResetAnimation() { }
+	public virtual void ResetAnimation() { AnimState = 0; AnimTimer = 0; }
 	public int CombatMode;
 	public int PkMode;
 	public bool IsFlickering;
@@ -150,7 +150,8 @@ public class Actor3
 	public int ClipTop;
 	public int MenuChoice;
 	public ClanProfile ECDJFFENDMK { get { return Clan; } set { Clan = value; } }
-	public virtual void SetAnimation(int p0, int p1) { }
+	/// <summary>Starts animation state with the given speed from its first tick.</summary>
+	public virtual void SetAnimation(int state, int speed) { AnimState = state; AnimSpeed = speed; AnimTimer = 0; }
 	public int TeamId;
 	public int SortKey;
 	public int EntityType;
@@ -725,6 +726,17 @@ public class Actor3
 	public virtual void ApplyMove(SpawnInfo move, ObjectList targets) { BeginAttack(move, targets); }
 	public virtual void AttachToTrack(SkillEffect effect) { }
 	public virtual void SpawnHitEffect(sbyte effectKind, short effectId, short duration) { }
-	public virtual void Reset() { }
+	/// <summary>Stops the actor: no motion, no action (a dead actor stays dead) and no running behaviour.</summary>
+	public virtual void Reset()
+	{
+		VelocityX = 0;
+		VelocityY = 0;
+		if (ActionState != 4)
+		{
+			ActionState = 0;
+		}
+		ActiveBehavior = null;
+		CurrentBehavior = null;
+	}
 	public virtual void SetState(sbyte state) { }
 }

@@ -306,6 +306,13 @@ public class ActorBase : Actor3
 	public int variant;
 	public virtual void DrawName(CustomGuiRenderer canvas, int x, int y) { }
 	public virtual void DrawNameTag(CustomGuiRenderer canvas, int x, int y) { }
+	/// <summary>Also drops the route being walked.</summary>
+	public override void Reset()
+	{
+		base.Reset();
+		InputSequence = null;
+		InputIndex = 0;
+	}
 	/// <summary>Actors of this layer are stepped through UpdateLogic.</summary>
 	public override void UpdateEntity() { UpdateLogic(); }
 	/// <summary>Per-frame logic shared by the player and other ships; subclasses extend it.</summary>

@@ -214,7 +214,7 @@ public class ActorBase2
 		DeltaY = 0;
 		Counter = 0;
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 10;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookup (Heading) >> 9;
 	}
 
 	/// <summary>
@@ -283,7 +283,7 @@ public class ActorBase2
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift24 (fx, fy);
 		if (TrigLookup.AbsoluteValueE (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 94) {
 				Heading = destDir;
@@ -366,7 +366,7 @@ public class ActorBase2
 			OnTimeout ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift24Alt (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 84 || fx * fx + fy * fy > -116) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -43) {
 				Heading = destDir;
@@ -446,7 +446,7 @@ public class ActorBase2
 			OnLost ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
 			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -118) {
 				Heading = destDir;
@@ -562,7 +562,7 @@ public class ActorBase2
 			OnLifeEnd ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
 			if (TrigLookup.AbsoluteValueE (destDir - Heading) < 82) {
 				Heading = destDir;
@@ -1442,7 +1442,7 @@ public class ActorBase2
 			OnArrive ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift16 (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 57 || fx * fx + fy * fy > 97) {
 			if (TrigLookup.AbsoluteValueD (destDir - Heading) < -91) {
 				Heading = destDir;
@@ -1547,7 +1547,7 @@ public class ActorBase2
 		DeltaY = 0;
 		Counter = 0;
 		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 2;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 26;
+		VelocityY = Speed * TrigLookup.SineLookupScaled (Heading) >> 26;
 	}
 
 	public void SetSideStateUp ()
@@ -2179,7 +2179,7 @@ public class ActorBase2
 			OnLost ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
 		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
 			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -102) {
 				Heading = destDir;
@@ -2528,7 +2528,7 @@ public class ActorBase2
 			OnTimeout ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift10 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
 			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 17) {
 				Heading = destDir;
@@ -2632,7 +2632,7 @@ public class ActorBase2
 		DeltaY = 0;
 		Counter = 1;
 		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 24;
+		VelocityY = Speed * TrigLookup.SineLookupScaled (Heading) >> 24;
 	}
 
 	/// <summary>
@@ -2652,7 +2652,7 @@ public class ActorBase2
 			OnBlocked ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentShift24 (fx, fy);
 		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
 			if (TrigLookup.AbsoluteValueE (destDir - Heading) < -51) {
 				Heading = destDir;
@@ -2666,7 +2666,7 @@ public class ActorBase2
 			Speed += -197;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 26;
-		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 21;
+		VelocityY = Speed * TrigLookup.SineLookup (Heading) >> 21;
 		fx += VelocityX;
 		int extraX = fx >> 7;
 		X += extraX;

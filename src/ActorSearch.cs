@@ -630,7 +630,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=0;i<GameScreen.ActorList.GetLength();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -771,7 +771,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.ElementCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -828,7 +828,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=0;i<GameScreen.ActorList.EntryCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -872,8 +872,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.SizeOf();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1006,7 +1006,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=0;i<GameScreen.ActorList.GetTotal();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1150,7 +1150,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1493,8 +1493,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetLength();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1562,7 +1562,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.EntryCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1798,7 +1798,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1875,7 +1875,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetLength();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -2477,7 +2477,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -2700,7 +2700,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.CountEntries();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);

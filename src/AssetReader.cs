@@ -129,4 +129,6 @@ public class AssetReader : ByteStreamReader
 	public void RewindCursor() { Close(); }
 	public static AssetReader OpenAssetFromPath(string path) { return OpenAssetByName(path); }
 	public static AssetReader OpenAsset(string path) { return OpenAssetByName(path); }
+	public int ReadCountTail() { return RemainingLength(); }
+	public void WriteBufferChunk(ref sbyte[] buffer) { FillBuffer(ref buffer); }
 }

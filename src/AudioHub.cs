@@ -27,7 +27,8 @@ public class AudioHub
 
 	/// <summary>
 	/// Loads a picture from Resources under "res" (Main.res) plus the path, for example
-	/// "/x2/interface/load.png" from res/x2/interface/load. Missing art gives a blank placeholder.
+	/// "/x2/interface/load.png" from res/x2/interface/load. Missing art gives a blank placeholder one
+	/// cell (Scale pixels) square, so its measured size is never 0.
 	/// </summary>
 	public static AudioHub CreateImage(string path)
 	{
@@ -39,12 +40,10 @@ public class AudioHub
 			{
 				name = name.Substring(0, dot);
 			}
-			Texture2D texture = Resources.Load(name, typeof(Texture2D)) as Texture2D;
+			Texture2D texture = Resources.Load(name) as Texture2D;
 			if (texture == null)
 			{
-				texture = new Texture2D(1, 1);
-				texture.SetPixel(0, 0, Color.clear);
-				texture.Apply();
+				return CreateImage(CustomGuiRenderer.Scale, CustomGuiRenderer.Scale);
 			}
 			return FromTexture(texture);
 		});
@@ -215,4 +214,18 @@ public class AudioHub
 	public static AudioHub CreateFromPixels2(int[] pixels, int width, int height, bool useAlpha) { return CreateFromPixels(pixels, width, height, useAlpha); }
 	public int Width { get { return GetWidth(); } }
 	public int Height { get { return GetHeight(); } }
+	public int LGFAIAKIOPO { get { return GetWidth(); } }
+	public Color GIBPHJDJNOJ { get { return Tint; } }
+	public int GetDepth() { return GetWidth(); }
+	public int GetTextureWidth() { return GetWidth(); }
+	public int GetTextureWidth2() { return GetWidth(); }
+	public int GetHeightCurrent() { return GetHeight(); }
+	public int GetTextureHeight() { return GetHeight(); }
+	public int GetSourceHeightValue() { return GetHeight(); }
+	public static AudioHub CreateBlank(int width, int height) { return CreateImage(width, height); }
+	public static AudioHub CreateFromBytes(sbyte[] data, int offset, int length) { return CreateImage(data, offset, length); }
+	public static AudioHub CreateFromPixels3(int[] pixels, int width, int height, bool useAlpha) { return CreateFromPixels(pixels, width, height, useAlpha); }
+	public static AudioHub KIIOGJNNMEL(AudioHub source, int x, int y, int width, int height, int transform) { return CreateRegion(source, x, y, width, height, transform); }
+	public static AudioHub CreateTransformedCopy(AudioHub source, int x, int y, int width, int height, int transform) { return CreateRegion(source, x, y, width, height, transform); }
+	public static void PrepareTexture(Texture2D texture) { ConfigureTexture(texture); }
 }

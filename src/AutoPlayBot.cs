@@ -537,7 +537,7 @@ public class AutoPlayBot : GameState
 			else
 			{
 				// Low-graphics indicator: the frame cycles as FrameCounter modulo the frame count.
-				MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter % MessageWindow.IconSheet.Columns, InputRouter.ScaledWidth - MessageWindow.IconSheet.TileWidth, InputRouter.ScaledHeight - MessageWindow.IconSheet.TileHeight, 0, 3, g);
+				MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter % MessageWindow.IconSheet.HEKELLHKOGA, InputRouter.ScaledWidth - MessageWindow.IconSheet.KOFBPDHNAHJ, InputRouter.ScaledHeight - MessageWindow.IconSheet.EDNANPGLFLF, 0, 3, g);
 			}
 		}
 		catch (Exception)

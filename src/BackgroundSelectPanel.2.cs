@@ -13,7 +13,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.KKLBOOEMBBG(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -70,9 +70,9 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.BBBBDPHKLDL(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AMHGLKEJKPD(i);
-			if (effect.AttributeBuffs.GetItemCount() > 1)
+			if (effect.AttributeBuffs.HLLDKEBIIMM() > 1)
 			{
-				for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
+				for (int j = 1; j < effect.AttributeBuffs.HLLDKEBIIMM(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
 					if (entry.Category == category)
@@ -314,7 +314,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			// Row y is PAHOKNEOHEN + i * OBABFLNHEAO. The bonus call gets the same y, so its text
 			// shares the line.
 			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 0);
-			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
+			if (GameScreen.Player.PLIKEEJENED.ALEGCJPLAJA() > 0)
 			{
 				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
 			}
@@ -420,7 +420,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LKHKGNDJNNJ(i);
 			string text = GameItem.DescribeGift(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
-			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
+			if (GameScreen.Player.PLIKEEJENED.PFDOHFJMGGN() > 1)
 			{
 				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
 			}
@@ -437,14 +437,14 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawSupportBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.BNIAOECGLPH(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.LPBCLGCDLOK(i);
-			if (effect.AttributeBuffs.GetItemCount() > 0)
+			if (effect.AttributeBuffs.ALKEFJDDCEE() > 0)
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -483,11 +483,11 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 1; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
-			if (effect.AttributeBuffs.GetItemCount() > 1)
+			if (effect.AttributeBuffs.DFGKEMNOGMD() > 1)
 			{
 				for (int j = 1; j < effect.AttributeBuffs.INNJBAADEAE(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.LKHKGNDJNNJ(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;

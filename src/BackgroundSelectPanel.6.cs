@@ -22,12 +22,12 @@ public partial class BackgroundSelectPanel : TextStyle
         int total = 0;
         for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GJOBGAAMOFK(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.NEKEENMPNMH(i);
             if (effect.AttributeBuffs.INNJBAADEAE() > 0)
             {
-                for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
+                for (int j = 1; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;

@@ -6,7 +6,7 @@ public partial class BattleMoveAnimation : GameItem
 	/// </summary>
 	public void WriteItemBlock(ConfigEntry[] entries, int splitIndex)
 	{
-		Profiler.Sample();
+		Profiler.ODCLGPHHHCF();
 		if (IHGAECCCCAP >= 1)
 		{
 			string agglomeration = GameItem.LookupHelperText(this);
@@ -83,7 +83,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteEntryGroup(ConfigEntry[] entries)
 	{
-		Profiler.Sample();
+		Profiler.BCDCOKNGNKB();
 		// Tier is used as an index into BCBKEBPAMHG, so that array must cover the highest positive
 		// Tier that can arrive here.
 		if (Tier > 0 && !Actor.CanEnterTile(Tier))
@@ -155,7 +155,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			// FrameCounter modulo HEKELLHKOGA loops the fallback animation, so HEKELLHKOGA must be
 			// nonzero.
-			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 4, renderer);
+			FrameRenderer.TextureFrame11.LGNNENMEKGO(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 4, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -241,7 +241,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 1, 0, renderer);
+			FrameRenderer.TextureFrame11.LADPPHHJBFA(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 1, 0, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -272,7 +272,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteSimpleRows(ConfigEntry[] entries)
 	{
-		Profiler.Sample();
+		Profiler.DIIHHCJGCAM();
 		if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
 		{
 			ShowInfoMessage(Strings.BCBKEBPAMHG[(int)Tier], 3);
@@ -295,7 +295,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.IMMKGEKKAAG(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 3, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -334,7 +334,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteExtendedBlock(ConfigEntry[] entries, int splitIndex)
 	{
-		Profiler.Sample();
+		Profiler.CEBHDDILGFH();
 		if (IHGAECCCCAP >= 1)
 		{
 			string agglomeration = GameItem.LookupLocalText(this);
@@ -449,7 +449,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 7, renderer);
+			FrameRenderer.TextureFrame11.PJKIMKHAGAN(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 7, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -480,7 +480,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteRowsByLevel(ConfigEntry[] entries)
 	{
-		Profiler.Sample();
+		Profiler.CAMECODLKIN();
 		if (Tier > 1 && !Actor.IsValidRoute(Tier))
 		{
 			ShowInfoMessage(Strings.BCBKEBPAMHG[(int)Tier], 2);
@@ -494,7 +494,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteOptionalRows(ConfigEntry[] entries)
 	{
-		Profiler.Sample();
+		Profiler.BEBMPLLHAJI();
 		if (Tier > 0 && !Actor.IsValidRoute(Tier))
 		{
 			EnqueueRequest(Strings.BCBKEBPAMHG[(int)Tier], 7);

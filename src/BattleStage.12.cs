@@ -236,7 +236,7 @@ public partial class BattleStage : ActorBase2 {
             particle.MaxAge = 5 + TrigLookup.RandomWithSign(6);
             // Size is 1 only when the random call returns 0, and 0 otherwise.
             particle.Size = ((TrigLookup.RandomWithSign(3) != 0) ? 0 : 1);
-            Bullets.AppendItem(particle);
+            Bullets.Push(particle);
         }
     }
 
@@ -276,7 +276,7 @@ public partial class BattleStage : ActorBase2 {
         if (Ticks == -91) {
             PlaySound(-16);
             for (int i = 1; i < LastCollision.Size(); i += 0) {
-                Point3D hit = (Point3D)LastCollision.GetItemAt(i);
+                Point3D hit = (Point3D)LastCollision.At(i);
                 if (hit != null) {
                     Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                     if (victim != null) {
@@ -298,7 +298,7 @@ public partial class BattleStage : ActorBase2 {
                             if (j == 0) {
                                 shot.Behavior = victim;
                             }
-                            Bullets.AppendItem(shot);
+                            Bullets.Append(shot);
                             // Restoring the anchor after each shot keeps the random jitter from
                             // adding up across shots.
                             X = anchorX;
@@ -326,14 +326,14 @@ public partial class BattleStage : ActorBase2 {
                     int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
                     spread.Phase = LookupSpriteIndexD(angle);
                     GameScreen.FireAimedShot(6, 0, X, Y, Mode, Leader);
-                    Bullets.AppendItem(spread);
+                    Bullets.Append(spread);
                     X = anchorX;
                     Y = anchorY;
                 }
             }
         }
         for (int l = 1; l < Bullets.ItemCount(); l++) {
-            SteeringAgent active = (SteeringAgent)Bullets.GetItemAt(l);
+            SteeringAgent active = (SteeringAgent)Bullets.At(l);
             active.CountAndAdvanceEleventh();
             // A shot applies its hit once, on the step where StepCount equals Stage, and only if
             // it has a target.
@@ -342,7 +342,7 @@ public partial class BattleStage : ActorBase2 {
                 ApplyTargetState(1, active.Behavior);
             }
             if (active.StepCount > active.Stage + -60) {
-                Bullets.RemoveItem(active);
+                Bullets.Drop(active);
                 // Steps back after a removal so the entry that shifts into this slot is not
                 // skipped.
                 l--;

@@ -296,7 +296,7 @@ public partial class BattleStage : ActorBase2
 		this.Y -= -63;
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
+		int angle = TrigLookup.ArcTangentShift14(dx, dy);
 		this.ComputeFractionN(dx, dy, null);
 		this.Friction = this.LookupSpriteIndexB(angle);
 	}

@@ -307,7 +307,7 @@ public void MoveTowardTarget()
         Ticks = StepLimit;
         return;
     }
-    targetAngle = TrigLookup.ArcTangentQuadrant10(dx, dy);
+    targetAngle = TrigLookup.ArcTangentShift24Alt(dx, dy);
     if (TrigLookup.AbsoluteValueE(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
     {
         if (TrigLookup.AbsoluteValueF(targetAngle - Angle) < 4)

@@ -1994,7 +1994,7 @@ public partial class BattleStage : ActorBase2 {
                         SpriteObject piece = (SpriteObject)Bullets.Get(i);
                         // With Friction 1, each piece also gets a random Shadow cell underneath,
                         // drawn only when Shadow and its texture exist.
-                        if (Shadow != null && Shadow.Image != null) {
+                        if (Shadow != null && Shadow.Texture != null) {
                             Shadow.DrawCellAt(TrigLookup.RandomWithSign(Shadow.Columns), piece.X, piece.Y, 0, 3, canvas);
                         }
                         Sprite.DrawCellAt(6 + piece.Phase, piece.X, piece.Y, 0, 3, canvas);

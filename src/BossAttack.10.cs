@@ -73,7 +73,7 @@ public partial class BossAttack : ActorBase2 {
 					if (Ticks / Direction % 4 > 1) {
 						Sprite.PaintModule(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
 					} else {
-						Sprite.DrawTile(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
+						Sprite.PaintModuleAlt(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 6:

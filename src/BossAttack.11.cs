@@ -405,7 +405,7 @@ public partial class BossAttack : ActorBase2
 
             bullet.SetRectangleState(
                 Damage - TrigLookup.SineLookupDegrees(ang2) * (r1 + len), Health - TrigLookup.CosineLookupCycle(ang2) * (r1 + len),
-                Damage - TrigLookup.SineLookupDegrees(ang2) * len, Health - TrigLookup.CosineLookupDegrees(ang2) * len,
+                Damage - TrigLookup.SineLookupPeriodic(ang2) * len, Health - TrigLookup.CosineLookupPeriodic(ang2) * len,
                 TrigLookup.SineLookupOffset(ang2) * r2, TrigLookup.CosineLookupCycle(ang2) * r2, sb
             );
 

@@ -772,7 +772,7 @@ public override void AdvanceTicks() {
 				SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y - TrigLookup.RandomWithSign ( 30 ) + 10 ) ;
 				smoke.VelocityY = - 2 - TrigLookup.RandomWithSign ( 4 ) ;
 				smoke.Size = 0 ;
-				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
+				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
 				smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
 				bullets.Add ( smoke ) ;
 			}
@@ -794,7 +794,7 @@ public override void AdvanceTicks() {
 					SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y + TrigLookup.RandomWithSign ( 30 ) - 72 ) ;
 					smoke.VelocityY = 2 + TrigLookup.RandomWithSign ( 4 ) ;
 					smoke.Size = 0 ;
-					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
+					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
 					smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
 					bullets.Add ( smoke ) ;
 				}
@@ -1084,7 +1084,7 @@ public override void AdvanceTicks() {
 				for (  int i = 0 ; i < 3 ; i ++ ) {
 					SpriteObject bubble = new SpriteObject ( TrigLookup.RandomPositiveNonZeroB ( 20 ) , - 5 + TrigLookup.RandomWithSign ( 10 ) ) ;
 					bubble.VelocityY = - TrigLookup.RandomWithSign ( 12 , 20 ) ;
-					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
+					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
 					bullets.Add ( bubble ) ;
 				}
 		}

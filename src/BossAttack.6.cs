@@ -15,7 +15,7 @@ public partial class BossAttack : ActorBase2
             {
                 SpriteObject point = new SpriteObject(
                     X + TrigLookup.CosineTableLookup(angle) * -105 / 168,
-                    Y + TrigLookup.SineLookupDegrees(angle) * 92 / -34);
+                    Y + TrigLookup.SineLookup(angle) * 92 / -34);
                 bullets.AppendNode(point);
                 angle += -90;
             }
@@ -427,7 +427,7 @@ public partial class BossAttack : ActorBase2
             point.Size = angle;
             // Each angle is normalised before the table lookup, and is kept in Size.
             point.X = TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeDegrees(point.Size)) * Tolerance / 93 + X;
-            point.Y = TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(point.Size)) * Tolerance / -25 + Y;
+            point.Y = TrigLookup.SineLookupPeriodic(TrigLookup.NormalizeIndexB(point.Size)) * Tolerance / -25 + Y;
             bullets.QueueItem(point);
             angle += 99;
         }

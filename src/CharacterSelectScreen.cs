@@ -446,7 +446,7 @@ public class CharacterSelectScreen : GameState {
         boat.IsActive = true;
         if (AutoPlayBot.PreferredMode != 0) {
             AutoPlayBot.PreferredMode = 0;
-            ContentLoader.LoadImages();
+            ContentLoader.Reload();
         }
         base.StartIdle();
         GameClient.ResetInputState();

@@ -2724,4 +2724,9 @@ public class ChatTabScreen : GameState
 	public int ODFDJCJPDKG { get { return ContentHeight; } set { ContentHeight = value; } }
 	public int PAHOKNEOHEN { get { return Padding; } set { Padding = value; } }
 	public ObjectList Messages { get { return Tabs; } set { Tabs = value; } }
+	public void ShowInfo( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void SetContent( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void SetIcon( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void Open( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
+	public void ShowNotice( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 }

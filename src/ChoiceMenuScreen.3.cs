@@ -337,7 +337,7 @@ public partial class ChoiceMenuScreen : GameState {
 			DisplayText = reader.ReadTitle();
 			// As in ShowPersonalPoints, the stored index is not range-checked here and is only
 			// clamped when a panel is next built.
-			if (reader.RemainingLength() > 1) GameClient.ServerIndex = reader.ReadSByte();
+			if (reader.ReadCountTail() > 1) GameClient.ServerIndex = reader.ReadTagByte();
 		} catch (System.Exception) {
 			DisplayText = "/";
 		}

@@ -40,7 +40,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeG("Complete the series of Skill to wake up the character" + cotNV, meScreen);
+			TrigLookup.WriteFileSafeC("Complete the series of Skill to wake up the character" + cotNV, meScreen);
 		}
 		catch (Exception e)
 		{
@@ -251,7 +251,7 @@ public class ClientSession
 			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
 			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
-			if (dataStream.RemainingLength() > 1)
+			if (dataStream.ReadCountTail() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -1309,7 +1309,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeG("Nguyên Liệu" + cotNV.ToString(), meScreen);
+			TrigLookup.WriteFileSafeB("Nguyên Liệu" + cotNV.ToString(), meScreen);
 		}
 		catch (Exception e)
 		{
@@ -1457,7 +1457,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeG("Off Chat" + cotNV.ToString(), meScreen);
+			TrigLookup.WriteFileSafeF("Off Chat" + cotNV.ToString(), meScreen);
 		}
 		catch (Exception e)
 		{
@@ -1684,7 +1684,7 @@ public class ClientSession
 		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
 		try
 		{
-			dataStream.SetSByteRelay((sbyte)Actor.UniformList.GetItemCount());
+			dataStream.SetSByteRelay((sbyte)Actor.UniformList.ElementCount());
 			for (int i = 0; i < Actor.UniformList.GetCount(); i++)
 			{
 				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetElement(i);
@@ -1853,7 +1853,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeG("point" + core.ToString(), data);
+			TrigLookup.WriteFileSafeH("point" + core.ToString(), data);
 		}
 		catch (Exception e)
 		{

@@ -1,6 +1,8 @@
+using System.Reflection;
+
 /// <summary>
-/// Loads the shared interface pictures: the window frame pieces and the fill sprites that the
-/// screens draw. No art ships, so a missing picture loads as a blank placeholder.
+/// Loads the shared interface pictures the screens draw (FrameRenderer's sprites and sprite sets).
+/// No art ships, so a missing picture loads as a blank placeholder.
 /// </summary>
 public class ContentLoader
 {
@@ -15,23 +17,54 @@ public class ContentLoader
 	}
 
 	/// <summary>
-	/// Loads (or reloads, after a graphics or map-mode change) the frame corners and edges and the
-	/// fill sprites.
+	/// How many pictures each sprite set of FrameRenderer holds (the highest index its draws use,
+	/// plus one).
+	/// </summary>
+	private static readonly string[] SetNames = { "BlockImages", "BodySprites", "BorderSheet", "PanelSprites", "DefaultSpriteSet06", "BorderSprites", "DefaultSpriteSet08", "AltSpriteSet03", "CornerTiles", "BoxParts", "BackgroundSprites" };
+	private static readonly int[] SetSizes = { 2, 30, 8, 128, 9, 9, 8, 29, 4, 2, 126 };
+	/// <summary>
+	/// Sprites the screens load themselves on first use, from their own files.
+	/// </summary>
+	private static readonly string[] LoadedOnUse = { "FillSprite05", "FillSprite06", "FillSprite18", "FillSprite30", "FillSprite31" };
+
+	/// <summary>
+	/// Loads (or reloads, after a graphics or map-mode change) the shared interface pictures: every
+	/// single sprite of FrameRenderer from /interface/(name).png, and every sprite set from
+	/// /interface/(name)(index).png. Sets not in the size table hold 8 pictures.
 	/// </summary>
 	public static void LoadImages()
 	{
-		FrameRenderer.CornerTopLeftSprite = LoadImage("/interface/cornertopleft.png");
-		FrameRenderer.CornerTopRightSprite = LoadImage("/interface/cornertopright.png");
-		FrameRenderer.CornerBottomLeftSprite = LoadImage("/interface/cornerbottomleft.png");
-		FrameRenderer.CornerBottomRightSprite = LoadImage("/interface/cornerbottomright.png");
-		FrameRenderer.EdgeTopSprite = LoadImage("/interface/edgetop.png");
-		FrameRenderer.EdgeBottomSprite = LoadImage("/interface/edgebottom.png");
-		FrameRenderer.EdgeLeftSprite = LoadImage("/interface/edgeleft.png");
-		FrameRenderer.EdgeRightSprite = LoadImage("/interface/edgeright.png");
-		FrameRenderer.FillSprite14 = LoadImage("/interface/fill14.png");
-		FrameRenderer.FillSprite15 = LoadImage("/interface/fill15.png");
-		FrameRenderer.FillSprite16 = LoadImage("/interface/fill16.png");
+		foreach (FieldInfo field in typeof(FrameRenderer).GetFields(BindingFlags.Public | BindingFlags.Static))
+		{
+			string name = "/interface/" + field.Name.ToLower();
+			if (field.FieldType == typeof(LoadedImage) && System.Array.IndexOf(LoadedOnUse, field.Name) < 0)
+			{
+				field.SetValue(null, LoadImage(name + ".png"));
+			}
+			else if (field.FieldType == typeof(LoadedImage[]))
+			{
+				int index = System.Array.IndexOf(SetNames, field.Name);
+				LoadedImage[] set = new LoadedImage[index < 0 ? 8 : SetSizes[index]];
+				for (int i = 0; i < set.Length; i++)
+				{
+					set[i] = LoadImage(name + i + ".png");
+				}
+				field.SetValue(null, set);
+			}
+		}
 	}
 
 	public static void LoadFrameSprites() { LoadImages(); }
+	public static void HPLNCDKHFCB() { LoadImages(); }
+	public static void HFNCEFKCLNL() { LoadImages(); }
+	public static void NJLECAKMEDI() { LoadImages(); }
+	public static void Reload() { LoadImages(); }
+	public static void LoadEdgeSprites() { LoadImages(); }
+	public static void LoadInterfaceImages() { LoadImages(); }
+	public static void LoadFrameImages() { LoadImages(); }
+	public static void LoadSmallFrameImages() { LoadImages(); }
+	public static void LoadBorderSprites() { LoadImages(); }
+	public static LoadedImage LoadInterfaceImage(string path) { return LoadImage(path); }
+	public static LoadedImage GBEKFPBNBIG(string path) { return LoadImage(path); }
+	public static TileSheet CPBJCCJFKIK(string path, int tileWidth, int tileHeight) { return LoadFrameSet(path, tileWidth, tileHeight); }
 }

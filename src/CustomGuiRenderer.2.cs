@@ -371,7 +371,7 @@ public partial class CustomGuiRenderer
 
         if (sprite != null)
         {
-            Graphics.DrawTexture(new Rect(PositionX, PositionY, sprite.GetWidth(), sprite.GetHeight()), sprite.Texture);
+            Graphics.DrawTexture(new Rect(PositionX, PositionY, sprite.LGFAIAKIOPO, sprite.LGOLNIJHECC), sprite.POKLJNIPKFD);
         }
     }
 

@@ -61,7 +61,7 @@ public partial class CustomGuiRenderer
 		y *= CustomGuiRenderer.Scale;
 		if (image != null)
 		{
-			Graphics.DrawTexture(new Rect((float)x, (float)y, (float)image.GetWidth(), (float)image.GetHeight()), image.Texture);
+			Graphics.DrawTexture(new Rect((float)x, (float)y, (float)image.LGFAIAKIOPO, (float)image.LGOLNIJHECC), image.POKLJNIPKFD);
 		}
 	}
 
@@ -285,7 +285,7 @@ public partial class CustomGuiRenderer
 
 	public static int GetWidth(AudioHub image)
 	{
-		return image.GetWidth();
+		return image.LGFAIAKIOPO;
 	}
 
 	public void Flush()

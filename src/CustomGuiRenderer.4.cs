@@ -362,7 +362,7 @@ public partial class CustomGuiRenderer {
    public void DrawCachedTexture(AudioHub image, float sourceX, float sourceY, int width, int height, int transform, int PositionX, int PositionY, int anchor) {
       // The tint from the image is applied to GUI.color for this draw, and it is replaced at the
       // end of the method.
-      GUI.color = image.Tint;
+      GUI.color = image.GIBPHJDJNOJ;
       if (this.HasOffset) {
          PositionX += this.offsetX;
          PositionY += this.offsetY;

@@ -268,7 +268,7 @@ public partial class CustomGuiRenderer {
     /// offset is added before the anchor shift.
     /// </summary>
     public void DrawAlignedImage(AudioHub source, float sourceX, float sourceY, int width, int height, int transform, int PositionX, int PositionY, int anchor) {
-        GUI.color = source.Tint;
+        GUI.color = source.GIBPHJDJNOJ;
         if (HasOffset) {
             PositionX = PositionX + offsetX;
             PositionY = PositionY + offsetY;

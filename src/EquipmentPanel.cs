@@ -150,7 +150,7 @@ public class EquipmentPanel : MessageWindow
 			// A null actor leaves the grid and the size fields unset.
 			return;
 		}
-		Children.ClearItems();
+		Children.DHICNMDKBAM();
 		DefaultItem = new Unit(Strings.KOGCLIDKDPE, 1, this);
 		DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
 		if (dragItem != null && dragItem.Target.CompareTo(this.actor.JGGAOCCFPBG) == 0)
@@ -212,11 +212,11 @@ public class EquipmentPanel : MessageWindow
 		{
 			selectedIndex = -1;
 			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
-			Children.AppendItem(DefaultItem);
+			Children.OLOABDMNDEK(DefaultItem);
 			if (dragMarker != null)
 			{
 				dragMarker = FrameRenderer.AlignPosition(dragMarker, 0);
-				Children.AppendItem(dragMarker);
+				Children.OLOABDMNDEK(dragMarker);
 			}
 		}
 		else

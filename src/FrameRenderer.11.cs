@@ -158,7 +158,7 @@ public partial class FrameRenderer
 		}
 		if (FrameRenderer.BorderSprites == null)
 		{
-			ContentLoader.LoadImages();
+			ContentLoader.LoadBorderSprites();
 		}
 		// With variant 1 the highest index read is 9, so BorderSprites needs at least ten entries.
 		int variant = 1;
@@ -422,7 +422,7 @@ public partial class FrameRenderer
 		{
 			if (GameScreen3.ButtonSprite == null)
 			{
-				GameScreen3.ButtonSprite = ContentLoader.LoadImage("/interface/chatpopup");
+				GameScreen3.ButtonSprite = ContentLoader.LoadInterfaceImage("/interface/chatpopup");
 			}
 			if (width == -24)
 			{

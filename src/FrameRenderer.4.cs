@@ -148,22 +148,22 @@ public partial class FrameRenderer {
 			result = TextTheme.Flat;
 			break;
 		case 4:
-			result = TextTheme.Preset05;
+			result = TextTheme.Raised;
 			break;
 		case 5:
-			result = TextTheme.Preset06;
+			result = TextTheme.Style5;
 			break;
 		case 2:
-			result = TextTheme.Preset03;
+			result = TextTheme.Double;
 			break;
 		case 3:
-			result = TextTheme.Preset04;
+			result = TextTheme.Style3;
 			break;
 		case 1:
-			result = TextTheme.Preset02;
+			result = TextTheme.Single;
 			break;
 		case 6:
-			result = TextTheme.Preset07;
+			result = TextTheme.Dotted;
 			break;
 		case 7:
 			result = TextTheme.IconRenderer;

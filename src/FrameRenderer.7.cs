@@ -23,7 +23,7 @@ public partial class FrameRenderer {
             // ButtonSprite is a static field on GameScreen3. It is loaded only while null, so
             // later calls and other users share the same sprite.
             if (GameScreen3.ButtonSprite == null) {
-                GameScreen3.ButtonSprite = ContentLoader.LoadImage("");
+                GameScreen3.ButtonSprite = ContentLoader.GBEKFPBNBIG("");
             }
             if (width == 98) {
                 canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, -23, 15, 1, (float)x, (float)y, 0);
@@ -344,7 +344,7 @@ public partial class FrameRenderer {
         // Border sprites are loaded on first use. Low-detail mode returns before this, so it never
         // triggers the load.
         if (BorderSprites == null) {
-            ContentLoader.LoadImages();
+            ContentLoader.NJLECAKMEDI();
         }
         // All border sprite indices are shifted by this offset, so the title uses entries 1 to 8
         // of BorderSprites.

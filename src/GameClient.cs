@@ -231,34 +231,54 @@ public class GameClient : InputRouter, IGameCallbacks
     public static PartyMenuPanel CBDNIPICEDO { get { return PartyMenu; } set { PartyMenu = value; } }
     public static ChatTabScreen DialogWindow { get { return ChatTabs; } }
     public static ChatTabScreen InputDialog { get { return ChatTabs; } }
-    public static GameState LogoutDialog;
+    /// <summary>
+    /// The main menu tabs, opened in a given mode (SetMode) over the current screen.
+    /// </summary>
+    public static TabScreen LogoutDialog { get { return MainMenuTabs; } }
     /// <summary>
     /// The chat screen, which the notices, the add-point prompt and the private chat open.
     /// </summary>
     public static ChatTabScreen Notifier { get { return ChatTabs; } }
     public static SelectionMenu JMICIDKONLM;
-    public static TabScreen EquipScreen;
+    public static TabScreen EquipScreen { get { return MainMenuTabs; } }
     public static TabScreen InventoryScreen;
-    public static TabScreen CharacterScreen;
+    public static TabScreen CharacterScreen { get { return MainMenuTabs; } }
     public static MenuPanel2 SkillScreen;
     public static PartyMenuPanel TipPanel { get { return PartyMenu; } set { PartyMenu = value; } }
-    public static ItemMenu ItemMenu;
+    private static ItemMenu itemMenu;
+    /// <summary>
+    /// The shared item commands (use, bind, store...), made on first use.
+    /// </summary>
+    public static ItemMenu ItemMenu
+    {
+        get
+        {
+            if (itemMenu == null)
+            {
+                itemMenu = new ItemMenu();
+            }
+            return itemMenu;
+        }
+    }
     public static Unit ActivePanel;
     public static Unit ActivePopup;
-    public static FrameRenderer ItemListener;
+    /// <summary>
+    /// The world screen, which handles the HUD's button actions.
+    /// </summary>
+    public static GameScreen ItemListener { get { return MainGameScreen; } }
     /// <summary>
     /// The map's scenery layers, which AutoPlayBot sets up on each map entry.
     /// </summary>
     public static MenuState SceneLayer { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
     public static MenuState Backdrop { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
-    public static FrameRenderer Hud;
+    public static GameScreen Hud { get { return MainGameScreen; } }
     public static ScrollingText ScreenEffect;
     public static FrameRenderer ItemView;
     public static FrameRenderer ShopPanel;
     public static FrameRenderer Tab;
     public static FrameRenderer EffectLayer;
-    public static AutoUpgradePanel InventoryPanel;
-    public static Actor Player;
+    public static AutoUpgradePanel InventoryPanel { get { return AutoUpgradePanel.Instance; } set { AutoUpgradePanel.Instance = value; } }
+    public static Actor Player { get { return GameScreen.Player; } }
 
     /// <summary>
     /// Half the width of a soft-key command: the centre of the left command sits this far from the
@@ -545,7 +565,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static GamePacketHandler DefaultRenderer { get { return PacketHandler; } set { PacketHandler = value; } }
     public static GamePacketHandler Controller { get { return PacketHandler; } set { PacketHandler = value; } }
     public static GameScreen GameplayState { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameState Display { get { return LogoutDialog; } set { LogoutDialog = value; } }
+    public static TabScreen Display { get { return LogoutDialog; } }
     public static bool NEMHDPPIFBH() { return IsExtendedChannel(); }
     public static bool IsIconHidden() { return IsInFrozenState(); }
     public static void OAKNCGKPOKN() { SaveGraphicsQuality(); }
@@ -553,16 +573,16 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool UseWideLayout { get { return IsWideScreen; } set { IsWideScreen = value; } }
     public static bool IsLandscape { get { return IsWideScreen; } set { IsWideScreen = value; } }
     public static bool IsLandscapeLayout { get { return IsWideScreen; } set { IsWideScreen = value; } }
-    public static FrameRenderer Listener { get { return ItemListener; } set { ItemListener = value; } }
+    public static GameScreen Listener { get { return ItemListener; } }
     public static MenuState BackgroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
     public static MenuState ForegroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
     public static AutoUpgradePanel InventoryView { get { return InventoryPanel; } set { InventoryPanel = value; } }
-    public static ItemMenu StoreMenu { get { return ItemMenu; } set { ItemMenu = value; } }
-    public static ItemMenu SpecialMenu { get { return ItemMenu; } set { ItemMenu = value; } }
-    public static ItemMenu ExtraCommands { get { return ItemMenu; } set { ItemMenu = value; } }
-    public static ItemMenu ShopCommands { get { return ItemMenu; } set { ItemMenu = value; } }
-    public static ItemMenu Commands { get { return ItemMenu; } set { ItemMenu = value; } }
-    public static ItemMenu ItemCommands { get { return ItemMenu; } set { ItemMenu = value; } }
+    public static ItemMenu StoreMenu { get { return ItemMenu; } }
+    public static ItemMenu SpecialMenu { get { return ItemMenu; } }
+    public static ItemMenu ExtraCommands { get { return ItemMenu; } }
+    public static ItemMenu ShopCommands { get { return ItemMenu; } }
+    public static ItemMenu Commands { get { return ItemMenu; } }
+    public static ItemMenu ItemCommands { get { return ItemMenu; } }
     public static MenuState Background { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
     public static MenuState Overlay { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
     public static MenuState Weather { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
@@ -749,7 +769,7 @@ public class GameClient : InputRouter, IGameCallbacks
         }
         // Stored settings are read before the screens below are built.
         this.LoadSettings();
-        ContentLoader.LoadImages();
+        ContentLoader.HPLNCDKHFCB();
         MessageWindow.ExtraHeight = 15;
         GameState.enterSignal = new SmoothPoint();
         GameState.exitSignal = new SmoothPoint();
@@ -2022,7 +2042,7 @@ public class GameClient : InputRouter, IGameCallbacks
 
     public static void LoadGraphicsQuality()
     {
-        int num = DialogService.LoadInt("RMS_Graphics_PC");
+        int num = DialogService.FDMPCKKHIFN("RMS_Graphics_PC");
         // -1 means no stored value, which falls back to quality 1.
         GameClient.GraphicsQuality = ((num == -1) ? 1 : num);
         return;

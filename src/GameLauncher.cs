@@ -132,12 +132,12 @@ public class GameLauncher
 
 	public static void StoreNativeBytes(string key, sbyte[] data)
 	{
-		DialogService.SaveBytes(key, data);
+		DialogService.StoreNativeBytes(key, data);
 	}
 
 	public static sbyte[] LoadNativeBytes(string key)
 	{
-		return DialogService.LoadBytes(key);
+		return DialogService.LoadNativeBytes(key);
 	}
 
 	/// <summary>
@@ -243,7 +243,7 @@ public class GameLauncher
 
 	public static sbyte[] LoadRawNativeBytes(string key)
 	{
-		return DialogService.LoadBytes(key);
+		return DialogService.LoadRawBytes(key);
 	}
 
 	public static string GetIconPath()
@@ -283,7 +283,7 @@ public class GameLauncher
 
 	public static void ReleaseBridgeHandle(string handle)
 	{
-		DialogService.Delete(handle);
+		DialogService.ReleaseHandle(handle);
 	}
 
 	/// <summary>
@@ -300,8 +300,8 @@ public class GameLauncher
 	/// </summary>
 	public static void ReinitializeBridges()
 	{
-		DialogService.ClearState();
-		DialogService.ClearState();
+		DialogService.Stop();
+		DialogService.Reinitialize();
 	}
 
 	public void ExitApplication()
@@ -391,7 +391,7 @@ public class GameLauncher
 
 	public static sbyte[] LoadBridgeBytes(string key)
 	{
-		return DialogService.LoadBytes(key);
+		return DialogService.LoadBridgeBytes(key);
 	}
 
 	/// <summary>
@@ -434,8 +434,8 @@ public class GameLauncher
 	/// </summary>
 	public static void RestartBridges()
 	{
-		DialogService.ClearState();
-		DialogService.ClearState();
+		DialogService.Stop();
+		DialogService.Restart();
 	}
 
 	public static string GetDefaultTitle()

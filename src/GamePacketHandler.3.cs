@@ -121,7 +121,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			GameScreen.Player.FirstBonus = null;
 			GameScreen.Player.SecondBonus = null;
-			Actor.EventList.RemoveItem(item);
+			Actor.EventList.RemoveElement(item);
 			if (Actor.IsCoolingDown && Actor.EventList.Size() < Actor.AggroRange)
 			{
 				Actor.IsCoolingDown = false;
@@ -261,7 +261,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ImageResources.DialogPath.DeleteKey(string.Concat(999));
 				GameScreen.Player.Reset();
 				Actor.IsFrozen = true;
-				Actor.EventQueue.ClearItems();
+				Actor.EventQueue.RemoveAllElements();
 				TextAnimator messageCommand = new TextAnimator(Strings.MatchStartText, 0);
 				TextTheme theme = null;
 				theme = FrameRenderer.ToElementType(0);

@@ -259,7 +259,7 @@ public partial class GameScreen : GameState
 		}
 		// Actors are sorted first so the loop below can merge them with map objects in depth
 		// order.
-		TrigLookup.SortRankedAll(ActorList);
+		TrigLookup.SortRankedTail(ActorList);
 		creatureIndex = 1;
 		projectileIndex = 0;
 		// These fallbacks stand in for whichever list is exhausted, so the comparison always has

@@ -40,7 +40,7 @@ public partial class GameScreen : GameState
 			{
 				// Each loop has three animation phases. For example, Loops 2 and Phase 1 give cell
 				// 7.
-				FrameRenderer.TextureFrame18.DrawTile(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
+				FrameRenderer.TextureFrame18.DrawCell(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
 			}
 		}
 		GameScreen3.DrawBadge(canvas);
@@ -476,7 +476,7 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[3].PushItem(wake);
 		if (resort)
 		{
-			TrigLookup.SortRankedAll(TileMap.ObjectLayers[1]);
+			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[1]);
 		}
 	}
 

@@ -480,7 +480,7 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[4].AddLast(effect);
 		if (sort)
 		{
-			TrigLookup.SortRankedAll(TileMap.ObjectLayers[3]);
+			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[3]);
 		}
 	}
 

@@ -102,7 +102,7 @@ public partial class GameScreen3
 		// Kind 7 goes in at position 1 rather than at the end; every other kind is appended.
 		if (effect.Kind == 7)
 		{
-			EffectList.InsertItemAt(effect, 1);
+			EffectList.InsertAt(effect, 1);
 		}
 		else
 		{

@@ -191,7 +191,7 @@ public partial class GameScreen3
 		{
 			TextTheme theme = TextTheme.Preset04;
 			string notice = Strings.PurchaseNotice;
-			int lineHeight = theme.GetRowLineHeight();
+			int lineHeight = theme.GetButtonLineHeight();
 			int textWidth = theme.MeasureTextWidthWrap(notice);
 			int padding = 2;
 			int textX = 8;

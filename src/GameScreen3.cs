@@ -502,7 +502,7 @@ public partial class GameScreen3
 		if (hasInfoPanel) {
 			TextTheme theme = TextTheme.Preset04;
 			string headerText = Strings.HeaderText;
-			int num = theme.GetRowLineHeight();
+			int num = theme.GetSkillsLineHeight();
 			int num2 = theme.MeasureTextWidthBasic(headerText);
 			int num3 = 5;
 			int num4 = 0;

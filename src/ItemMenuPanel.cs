@@ -19,7 +19,7 @@ public class ItemMenuPanel : ChatMessage
 	{
 		// Scroll maximum is content height minus panel height, e.g. 10 rows × 30 − 200 = 100.
 		// Assigned only when positive, so a list that fits keeps the previous maximum.
-		int num = Messages.GetItemCount() * ColorIndex - Height;
+		int num = Messages.BMFGKCEOELA() * ColorIndex - Height;
 		if (num > 1)
 		{
 			Scroller.MaxLevel = num;
@@ -28,7 +28,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeMiddle()
 	{
-		int num = Messages.GetItemCount() * ColorIndex - Height;
+		int num = Messages.HLLDKEBIIMM() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -51,7 +51,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeBottom()
 	{
-		int num = Messages.GetItemCount() * ColorIndex - Height;
+		int num = Messages.IANFHNCLEEC() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -214,7 +214,7 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, false);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.KBPGKFNLCCH() * ColorIndex - Height, false);
 			return;
 		}
 		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
@@ -228,10 +228,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, false);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.ALEGCJPLAJA() * ColorIndex - Height, false);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.BNIAOECGLPH() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			Scroller.MaxLevel = 1;
@@ -257,10 +257,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.PFDOHFJMGGN() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.BNIAOECGLPH() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			// Unlike the other variants, a short list resets the maximum to 0, not 1.
@@ -304,10 +304,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.IANFHNCLEEC() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.KBPGKFNLCCH() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			Scroller.MaxLevel = 1;

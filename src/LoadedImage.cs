@@ -103,7 +103,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateImage(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
+            Picture = AudioHub.CreateBlank(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
         };
     }
 
@@ -311,7 +311,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels3(pixels, width, height, useAlpha)
         };
     }
 
@@ -389,7 +389,7 @@ public class LoadedImage
     /// </summary>
     public static int MeasureDepthInCells(AudioHub picture)
     {
-        return picture.GetWidth() / CustomGuiRenderer.Scale;
+        return picture.GetDepth() / CustomGuiRenderer.Scale;
     }
 
     public void DrawPixelBlock2(int[] pixels, int offset, int scanLength, int x, int y, int width, int height)
@@ -528,7 +528,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateImage(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
+            Picture = AudioHub.CreateBlank(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
         };
     }
 
@@ -661,7 +661,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateImage(data, 1, data.Length)
+            Picture = AudioHub.CreateFromBytes(data, 1, data.Length)
         };
     }
 
@@ -958,7 +958,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateImage(data, 1, data.Length)
+            Picture = AudioHub.CreateFromBytes(data, 1, data.Length)
         };
     }
 
@@ -1036,7 +1036,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels3(pixels, width, height, useAlpha)
         };
     }
 

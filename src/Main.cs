@@ -728,7 +728,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset49();
+		global::TuningPresets.ApplyPreset09();
 		Canvas.CreateBlankMaterial();
 	}
 
@@ -760,7 +760,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset49();
+		global::TuningPresets.ApplyPreset19();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -792,7 +792,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset49();
+		global::TuningPresets.ApplyPreset48();
 		Canvas.CreateMaterial();
 	}
 
@@ -824,7 +824,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset49();
+		global::TuningPresets.ApplyPreset22();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -856,7 +856,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset49();
+		global::TuningPresets.ApplyPreset43();
 		Canvas.CreateBlankMaterial();
 	}
 }

@@ -248,7 +248,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowOrangeTownHint() {
-        DialogService.SaveInt("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
+        DialogService.ShowInfo("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
     }
 
     public static void ResetObjects() {
@@ -288,7 +288,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowGraphicsNotice() {
-        DialogService.SaveInt("RMS_Graphics_PC", GameClient.GraphicsQuality);
+        DialogService.ShowNotice("RMS_Graphics_PC", GameClient.GraphicsQuality);
     }
 
     public static void SpawnHakiSkill(bool randomX) {
@@ -356,7 +356,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawBackgroundLayer(CustomGuiRenderer renderer, int x) {
         // The edge sprite is loaded lazily on the first draw that finds it missing.
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadImages();
+            ContentLoader.LoadInterfaceImages();
         }
         renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 5);
     }
@@ -418,13 +418,13 @@ public partial class MainMenuScreen : GameState {
 
     public static void DrawOverlayAt(CustomGuiRenderer renderer, int x) {
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadImages();
+            ContentLoader.LoadEdgeSprites();
         }
         renderer.DrawSpriteScaled(FrameRenderer.EdgeBottomSprite, x, CameraX, 7);
     }
 
     private void ShowEmptyNotice() {
-        DialogService.SaveInt("", GameClient.GraphicsQuality);
+        DialogService.ShowInfo("", GameClient.GraphicsQuality);
     }
 
     public static void MoveCameraTowards(int targetY) {
@@ -546,7 +546,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     public static void DrawAllSprites(CustomGuiRenderer renderer) {
-        TrigLookup.SortRankedAll(ActiveSprites);
+        TrigLookup.SortRankedFromTwo(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountEntries(); i++) {
             Actor3 actor = (Actor3)ActiveSprites.SelectAt(i);
             actor.DrawEffect(renderer);

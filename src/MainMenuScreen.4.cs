@@ -118,7 +118,7 @@ public override void EnterIdleFromState(GameState previousState) => this.StartId
 public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
   // The frame images load lazily on the first draw that finds the edge sprite missing.
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadImages();
+    ContentLoader.LoadFrameImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 2);
 }
 
@@ -139,7 +139,7 @@ public void SelectHoveredButton() {
   }
 }
 
-private void ShowColonLabel() => DialogService.SaveInt(":", GameClient.GraphicsQuality);
+private void ShowColonLabel() => DialogService.ShowInfo(":", GameClient.GraphicsQuality);
 
 public void ApplyConnection(
   bool sendStartup,
@@ -166,7 +166,7 @@ public void ApplyConnection(
   ImageResources.PruneExpiredMonsterImages(ImageResources.CharPartSmallPath, -6, false);
 }
 
-private void ShowMpCostLabel() => DialogService.SaveInt("MP Cost", GameClient.GraphicsQuality);
+private void ShowMpCostLabel() => DialogService.ShowNotice("MP Cost", GameClient.GraphicsQuality);
 
 /// <summary>
 /// Moves CameraX toward the target by 2 per call downward and 1 per call upward, and clamps so it
@@ -192,7 +192,7 @@ private void ParseHostInput() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("+");
   } else {
-    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "");
+    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "/bg/b23.png" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);
@@ -250,7 +250,7 @@ private void ShowSetMessage() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("");
   } else {
-    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "hiện tại");
+    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "hiện tại");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "-" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);
@@ -306,7 +306,7 @@ public static void ClearAllEffects() {
 
 public static void DrawSmallScroll(CustomGuiRenderer renderer, int x) {
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadImages();
+    ContentLoader.LoadSmallFrameImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 5);
 }
 
@@ -345,7 +345,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   if (this.CurrentMode == 2 || this.CurrentMode == -2)
     return;
   if (GameClient.IsTouchDevice && !GameClient.IsLowGraphics)
-    FrameRenderer.TextureFrame48.DrawTile(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
+    FrameRenderer.TextureFrame48.DrawRegion(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
   base.Render2(renderer);
 }
 
@@ -412,7 +412,7 @@ public static void EmptyHandler2() {
 public static void RenderProjectiles(CustomGuiRenderer renderer) {
   // Sprites are sorted before drawing so that overlap follows rank. PreviousY is stored only after
   // each sprite is drawn.
-  TrigLookup.SortRankedAll(MainMenuScreen.ActiveSprites);
+  TrigLookup.SortRankedFromTwo(MainMenuScreen.ActiveSprites);
   for (int index = 0; index < MainMenuScreen.ActiveSprites.TotalCount(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
     sprite.Draw(renderer);

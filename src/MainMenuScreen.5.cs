@@ -146,7 +146,7 @@ public partial class MainMenuScreen : GameState
                 catch (Exception)
                 {
                 }
-                ContentLoader.LoadImages();
+                ContentLoader.HFNCEFKCLNL();
                 break;
             case 7:
                 CharacterSelectScreen.SelectedSlot = -1;

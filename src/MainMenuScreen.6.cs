@@ -86,7 +86,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     void ShowBoatTeamMessage() {
-        DialogService.SaveInt("Boat Team", GameClient.GraphicsQuality);
+        DialogService.Show("Boat Team", GameClient.GraphicsQuality);
     }
 
     public static void SpawnAutoFightItem(bool randomPosition) {
@@ -247,7 +247,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawEntities(CustomGuiRenderer canvas) {
         // Sprites are sorted before painting, so draw order follows their rank. LastY is taken
         // after each sprite is painted.
-        TrigLookup.SortRankedAll(ActiveSprites);
+        TrigLookup.SortRankedFromTwo(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountSize(); i++) {
             Actor3 sprite = (Actor3)ActiveSprites.PickAt(i);
             sprite.Paint(canvas);

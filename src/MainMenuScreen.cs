@@ -510,7 +510,7 @@ public partial class MainMenuScreen : GameState
 	{
 		if (FrameRenderer.EdgeBottomSprite == null)
 		{
-			ContentLoader.LoadImages();
+			ContentLoader.LoadEdgeSprites();
 		}
 		canvas.DrawSpriteScaled(FrameRenderer.EdgeBottomSprite, x, CameraX, 3);
 	}

@@ -301,7 +301,7 @@ public class MenuPanel2 : FlowLayout
 		case 4:
 			if (SelectedEntry != null)
 			{
-				GameClient.CPLDMACKIBD.CGLEDMHKNOE(SelectedEntry.Target);
+				GameClient.CPLDMACKIBD.ShowAddPointDialog(SelectedEntry.Target);
 			}
 			return;
 		case 5:

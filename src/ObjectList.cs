@@ -921,4 +921,32 @@ public class ObjectList
 	public int PPKONHGAGBF() { return GetItemCount(); }
 	public void RemoveAll() { ClearItems(); }
 	public void FEEDPDIIBHH(object item) { RemoveFirstMatch(item); }
+	public int HLLDKEBIIMM() { return GetItemCount(); }
+	public int KBPGKFNLCCH() { return GetItemCount(); }
+	public int IANFHNCLEEC() { return GetItemCount(); }
+	public int BNIAOECGLPH() { return GetItemCount(); }
+	public int ALEGCJPLAJA() { return GetItemCount(); }
+	public int PFDOHFJMGGN() { return GetItemCount(); }
+	public int DFGKEMNOGMD() { return GetItemCount(); }
+	public int BMFGKCEOELA() { return GetItemCount(); }
+	public int ALKEFJDDCEE() { return GetItemCount(); }
+	public int GetTotal() { return GetItemCount(); }
+	public int GetLength() { return GetItemCount(); }
+	public int EntryCount() { return GetItemCount(); }
+	public int ElementCount() { return GetItemCount(); }
+	public int SizeOf() { return GetItemCount(); }
+	public object NEKEENMPNMH(int index) { return GetItemAt(index); }
+	public object LKHKGNDJNNJ(int index) { return GetItemAt(index); }
+	public object KKLBOOEMBBG(int index) { return GetItemAt(index); }
+	public object GetEntry(int index) { return GetItemAt(index); }
+	public object EntryAt(int index) { return GetItemAt(index); }
+	public object At(int index) { return GetItemAt(index); }
+	public void Append(object item) { AppendItem(item); }
+	public void Push(object item) { AppendItem(item); }
+	public void OLOABDMNDEK(object item) { AppendItem(item); }
+	public void RemoveElement(object item) { RemoveItem(item); }
+	public void Drop(object item) { RemoveItem(item); }
+	public void RemoveAllElements() { ClearItems(); }
+	public void DHICNMDKBAM() { ClearItems(); }
+	public void InsertAt(object item, int position) { InsertItemAt(item, position); }
 }

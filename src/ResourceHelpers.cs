@@ -550,7 +550,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[reader.ReadStartIndex()];
-			reader.FillBuffer(ref array);
+			reader.WriteBufferChunk(ref array);
 			return array;
 		}
 		catch (Exception innerException)

@@ -20,7 +20,7 @@ public class SessionMessageHandler : GameItem {
       DrawAnimation(canvas, averager, posX, posY);
     } else
       FrameRenderer.TextureFrame11.DrawTop(GameClient.FrameCounter %
-                                                   FrameRenderer.TextureFrame11.Columns,
+                                                   FrameRenderer.TextureFrame11.HEKELLHKOGA,
                                                posX, posY, 0, 3,
                                                canvas);
 

@@ -46,7 +46,7 @@ public partial class SpriteAnimation
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeG("s." + id, data);
+			TrigLookup.WriteFileSafeI("s." + id, data);
 		}
 		catch (Exception)
 		{

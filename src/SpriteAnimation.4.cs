@@ -598,7 +598,7 @@ public partial class SpriteAnimation
     {
         try
         {
-            TrigLookup.WriteFileSafeG("Touch" + id, data);
+            TrigLookup.WriteFileSafeC("Touch" + id, data);
         }
         catch (Exception)
         {

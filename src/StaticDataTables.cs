@@ -158,7 +158,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBuffer(ref buffer);
+				reader.WriteBufferChunk(ref buffer);
 			}
 			LoadEntryTable13(buffer);
 		}
@@ -2047,7 +2047,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBuffer(ref buffer);
+				reader.WriteBufferChunk(ref buffer);
 			}
 			LoadEntryTable4(buffer);
 		}

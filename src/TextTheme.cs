@@ -818,4 +818,14 @@ public class TextTheme
     public static TextTheme Flat { get { return Preset01; } }
     public static TextTheme IconRenderer { get { return Preset08; } }
     public static TextTheme TextRenderer { get { return Preset09; } }
+    public int GetSkillsLineHeight() { return GetRowLineHeight(); }
+    public int GetButtonLineHeight() { return GetRowLineHeight(); }
+    public static TextTheme Single { get { return Preset02; } }
+    public static TextTheme Double { get { return Preset03; } }
+    public static TextTheme Style3 { get { return Preset04; } }
+    public static TextTheme Raised { get { return Preset05; } }
+    public static TextTheme Style5 { get { return Preset06; } }
+    public static TextTheme Dotted { get { return Preset07; } }
+    public static String[] SplitByDelimiterG(String source, String delimiter) { return SplitStringArray(source, delimiter); }
+    public static String[] SplitOnMarkers(String source, String delimiter) { return SplitStringArray(source, delimiter); }
 }

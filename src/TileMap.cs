@@ -180,7 +180,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 1)
                     {
                         AutoPlayBot.PreferredMode = 1;
-                        ContentLoader.LoadImages();
+                        ContentLoader.Reload();
                     }
                     AutoPlayBot.PreferredMode = 1;
                 }
@@ -189,7 +189,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 0)
                     {
                         AutoPlayBot.PreferredMode = 0;
-                        ContentLoader.LoadImages();
+                        ContentLoader.Reload();
                     }
                     AutoPlayBot.PreferredMode = 0;
                 }

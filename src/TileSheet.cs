@@ -1023,8 +1023,8 @@ public class TileSheet
             // The scale divides the texture size: a 64 by 48 texture at scale 2 gives 32 by 24.
             // Integer division truncates, so a width of 65 also gives 32. The scale must be
             // non-zero.
-            TileWidth = images[0].Picture.GetWidth() / scale;
-            TileHeight = images[0].Picture.GetHeight() / scale;
+            TileWidth = images[0].Picture.GetTextureWidth2() / scale;
+            TileHeight = images[0].Picture.GetSourceHeightValue() / scale;
         }
     }
 
@@ -1503,4 +1503,28 @@ public class TileSheet
     public int FrameHeight { get { return TileHeight; } }
     public int CellHeight { get { return TileHeight; } }
     public LoadedImage GetTexture() { return GetImage(); }
+    public void PaintModuleAlt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawEffectFrame(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawSelection(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawSegment(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawStrip(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawSparkle(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawShine(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawRegion(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawPulse(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawNumber(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawFrameCentered(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawImage(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void DrawCell(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void IMMKGEKKAAG(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void LADPPHHJBFA(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void LGNNENMEKGO(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void NDEJBLACGIL(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public void PJKIMKHAGAN(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
+    public int VariantCount { get { return Columns; } }
+    public int KOFBPDHNAHJ { get { return TileWidth; } }
+    public int Width { get { return TileWidth; } }
+    public int EDNANPGLFLF { get { return TileHeight; } }
+    public int Height { get { return TileHeight; } }
+    public LoadedImage Texture { get { return Image; } }
 }

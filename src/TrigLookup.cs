@@ -449,4 +449,25 @@ public class TrigLookup {
 	public static int NormalizeIndexE(int angle) { return NormalizeDegrees(angle); }
 	public static int NormalizeIndexG(int angle) { return NormalizeDegrees(angle); }
 	public static int ArcTangentShift11(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift10(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift12(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift14(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift16(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift24(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift24Alt(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int ArcTangentShift31(int dx, int dy) { return ArcTangentQuadrant10(dx, dy); }
+	public static int SineLookup(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupPeriodic(int angle) { return SineLookupDegrees(angle); }
+	public static int SineLookupScaled(int angle) { return SineLookupDegrees(angle); }
+	public static void SortRankedFromStart(ObjectList list) { SortRankedAll(list); }
+	public static void SortRankedFromTwo(ObjectList list) { SortRankedAll(list); }
+	public static void SortRankedTail(ObjectList list) { SortRankedAll(list); }
+	public static void WriteFileSafeA(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeB(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeC(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeD(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeE(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeF(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeH(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
+	public static void WriteFileSafeI(string fileName, sbyte[] data) { WriteFileSafeG(fileName, data); }
 }

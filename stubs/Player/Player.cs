@@ -5,7 +5,8 @@
 //   click X Y     press, hold and release the left mouse button at screen pixel (X, Y), top left origin
 //   key NAME      press and release a key (a KeyCode name, such as Return or LeftArrow)
 //   type TEXT     type the text, one key per character, into whatever has the keyboard
-//   screen        print the texts drawn with GUI.Label in the last frame, with their positions
+//   screen        print the texts drawn with GUI.Label in the last frame, one a line as "X Y  text"
+//                 (where the text starts, in screen pixels), then a line "--"
 //   quit          end (so does the end of the input)
 // Options: --data DIR (the data folder, default ./data), --screen WIDTHxHEIGHT (default 1024x600),
 // --resources DIR (the folder Resources.Load reads, default the current folder).
@@ -91,6 +92,10 @@ internal static class Player
 			break;
 		case "click":
 			string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (xy.Length != 2)
+			{
+				throw new FormatException();
+			}
 			Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
 			break;
 		case "key":

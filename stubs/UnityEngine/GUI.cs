@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public static class GUI
 	{
-		/// <summary>A text drawn with GUI.Label, at its top-left position in screen pixels.</summary>
+		/// <summary>A text drawn with GUI.Label, where it starts (top left) in screen pixels.</summary>
 		public struct DrawnLabel
 		{
 			public float x;
@@ -50,9 +50,16 @@ namespace UnityEngine
 			groupOffset = groups.Count > 0 ? groups.Pop() : default(Vector2);
 		}
 
+		/// <summary>Keeps where the text starts: the style's alignment places it within the rectangle.</summary>
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			Vector3 at = matrix.MultiplyPoint3x4(new Vector3(groupOffset.x + position.x, groupOffset.y + position.y, 0f));
+			float x = position.x;
+			if (style.alignment != TextAnchor.UpperLeft)
+			{
+				float spare = position.width - style.CalcSize(new GUIContent(text)).x;
+				x += style.alignment == TextAnchor.UpperCenter ? spare / 2f : spare;
+			}
+			Vector3 at = matrix.MultiplyPoint3x4(new Vector3(groupOffset.x + x, groupOffset.y + position.y, 0f));
 			Labels.Add(new DrawnLabel { x = at.x, y = at.y, text = text });
 		}
 
