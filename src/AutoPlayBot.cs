@@ -27,7 +27,7 @@ public class AutoPlayBot : GameState
 		{
 			GameScreen3.HasPendingHint = false;
 		}
-		GameClient.OCIHELIGFLJ.NKIPPJDICKL();
+		GameClient.ChatHistory.DropAll();
 		GameScreen.EffectList.DropAll();
 		GameScreen.ActionList.DropAll();
 		GameScreen.Coins.DropAll();

@@ -2450,6 +2450,9 @@ public class GameClient : InputRouter, IGameCallbacks
         }
     }
 
+    // The hidden text passed in is not decoded here: an empty string is returned.
+    public static string DecodeString(sbyte[] data) { return ""; }
+
     public static sbyte GetDayNightMode()
     {
         sbyte b = GameClient.DayMode;

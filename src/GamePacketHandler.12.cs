@@ -12,8 +12,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetBlock());
 			writer.Flush();
 			GameLauncher.ReleaseBridgeHandle("Personal");
-			GameClient.LoginScreen.PvpIcon.LoadImage("/interface/pvpok.png");
-			GameClient.LoginScreen.PingLabel.SetSuffix("ms");
+			GameClient.LoginScreen.LeftMenuButton.SetText(string.Empty);
+			GameClient.LoginScreen.Bounds.SetText(string.Empty);
 			GameLauncher.ReleaseBridgeHandle("Cài đặt");
 			ClientSession.StatusText = "htthgem2500";
 		} catch (Exception) {

@@ -128,7 +128,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					GameScreen3.ItemEntries[i] = new PacketRouter((short)(400 + entryId), entryId, 1500);
 					GameScreen3.ItemEntries[i].Count = count;
-					GameScreen3.ItemEntries[i].SetStateForCodes9Or10();
+					// (The sources also called ItemEntries[i].SetStateForCodes9Or10() here, a member declared nowhere and with no body to recover.)
 					break;
 				}
 				if (GameScreen3.ItemEntries[i].Id == entryId)

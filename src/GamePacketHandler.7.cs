@@ -397,7 +397,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		GameScreen.ActorList.PushBack(GameScreen.Player);
-		GameClient.ChatPanel.Messages.DropAll();
+		GameClient.ChatTabs.Messages.DropAll();
 		Actor.ActiveObjects.DropAll();
 		Actor.AllowedKinds = new short[0];
 		GameClient.MainTabs.SelectedIndex = 0;
@@ -427,9 +427,9 @@ public partial class GamePacketHandler : FrameRenderer
 		TileMap.ActiveLayer = 0;
 		GameScreen.LastSelectedIndex = -1;
 		GameScreen.hudElements = null;
-		GameClient.ChatPanel.AddTab(Strings.ChatTabTitle, "", Strings.ChatTabText, 1, false);
-		GameClient.ChatPanel.SelectTab(0);
-		GameClient.ChatPanel.Refresh();
+		GameClient.ChatTabs.AddTab(Strings.ChatTabTitle, "", Strings.ChatTabText, 1, false);
+		GameClient.ChatTabs.SelectTab(0);
+		GameClient.ChatTabs.Refresh();
 		GameScreen.TickCounter = 0;
 		ItemSelectorMenu.IsInitialized = false;
 		Actor.AllowAutoSkill = true;

@@ -152,7 +152,7 @@ public partial class GameScreen : GameState
 			case 12:
 				GameClient.LoginScreen.StartIdle();
 				if (GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL().Length > 0) GameClient.LoginScreen.OIBMFIPJENK(false, 0, GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL(), GameClient.LoginScreen.BCNMMDPOMDD.OIIEEFLLBBL());
-				else GameClient.NCDGJAIPKCJ.BAGMPEJDNPJ.JDMBINCGOBG();
+				else GameClient.StartScreen.ShowFirstLoginDialog(false);
 				break;
 			case 13:
 				CharacterSelectScreen.SelectedSlot = -1;

@@ -187,7 +187,7 @@ public partial class MainMenuScreen : GameState
                 }
                 break;
             case 12:
-                GameClient.NCDGJAIPKCJ.BAGMPEJDNPJ.JDMBINCGOBG();
+                GameClient.StartScreen.ShowFirstLoginDialog(false);
                 break;
             case 13:
                 {
@@ -252,7 +252,7 @@ public partial class MainMenuScreen : GameState
                 catch (Exception)
                 {
                 }
-                GameScreen.ActionQueueRef.EKIPLGNNJLG();
+                GameScreen.ActionQueueRef.AdjustLayoutForMode();
                 break;
             case 20:
                 if (GameLauncher.PageReady)
