@@ -18,6 +18,9 @@ public partial class Actor : ActorBase
     public static int PathStep = 0;
     public static ObjectList EventList = new ObjectList("Player.vecInventory");
     public ObjectList GetItemList() { return EventList; }
+    /// <summary>Frames without movement input (-1 once an idle player has been synced). Not the
+    /// Actor3.IdleTicks that GameScreen counts for actors that are not interactable.</summary>
+    public new int IdleTicks;
     public static ObjectList ChestList = new ObjectList("Player.vecChest");
     public static ObjectList ClanInventoryList = new ObjectList("Player.vecInvenClan");
     public static ObjectList MaxLevelAttributeList = new ObjectList("Player.vecMaxLevelAttri");

@@ -577,7 +577,7 @@ public class Actor3
 	public int AttackCounter;
 	public virtual void BLDPLJFOLAD() { }
 	public virtual void BNDBJLLCCBO() { }
-	public virtual bool BPHMKCPDBDE(int p0, int p1, int p2, int p3) { return false; }
+	public bool BPHMKCPDBDE(int x, int y, int width, int height) { return IsInView(x, y, width, height); }
 	public virtual void BeginAttackAnimation() { }
 	public int BobPhase;
 	public int BobSpeed;
@@ -612,7 +612,11 @@ public class Actor3
 	public bool ILPCNCGCMNC;
 	public int[] IdleFrames;
 	public bool IsConfigured;
-	public virtual bool IsInView(int p0, int p1, int p2, int p3) { return false; }
+	/// <summary>True when a box of the given size centred on x and standing on y overlaps the scrolled view.</summary>
+	public virtual bool IsInView(int x, int y, int width, int height)
+	{
+		return x + width / 2 >= GameState.ScrollOrigin.X && x - width / 2 <= GameState.ScrollOrigin.X + InputRouter.ScaledWidth && y >= GameState.ScrollOrigin.Y && y - height <= GameState.ScrollOrigin.Y + InputRouter.ScaledHeight;
+	}
 	public bool IsPickingUp;
 	public sbyte ItemType;
 	public virtual void JMFBGIFLKDC() { }

@@ -260,7 +260,7 @@ public class ActorBase : Actor3
 	public virtual void ProcessCommand() { }
 	public virtual void ProcessPendingCommand() { }
 	public int RenderBounds;
-	public virtual void ResetMotion() { }
+	public virtual void ResetMotion() { VelocityX = 0; VelocityY = 0; }
 	public virtual void ResetSelection(bool p0) { }
 	public int SavedState;
 	public virtual void SetFrameSize(int p0, int p1) { }
@@ -268,13 +268,14 @@ public class ActorBase : Actor3
 	public virtual void SetTileState(int p0, int p1) { }
 	public virtual void ShowHitEffect(SpawnInfo p0, ObjectList p1) { }
 	public virtual void ShowKindDialog() { }
-	public virtual void SnapToTarget() { }
+	public virtual void SnapToTarget() { PositionX = TargetOffsetX; PositionY = TargetOffsetY; VelocityX = 0; VelocityY = 0; }
 	public virtual void StartDefaultAction() { }
 	public int StateId;
 	public long TargetTicks;
 	public virtual void UpdateBounds() { }
 	public virtual void UpdateDeath() { }
-	public virtual void UpdateFacing() { }
+	/// <summary>Faces the way the actor walks: 0 left, 2 right.</summary>
+	public virtual void UpdateFacing() { if (VelocityX < 0) { FacingDirection = 0; } else if (VelocityX > 0) { FacingDirection = 2; } }
 	public virtual void UpdateFrame() { }
 	public virtual void UpdatePhysics(bool p0) { }
 	public virtual void UpdateShadow() { }

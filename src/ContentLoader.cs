@@ -25,7 +25,7 @@ public class ContentLoader
 	/// <summary>
 	/// Sprites the screens load themselves on first use, from their own files.
 	/// </summary>
-	private static readonly string[] LoadedOnUse = { "FillSprite05", "FillSprite06", "FillSprite18", "FillSprite30", "FillSprite31" };
+	private static readonly string[] LoadedOnUse = { "FillSprite05", "FillSprite06", "FillSprite18", "FillSprite30", "FillSprite31", "TextureFrame08", "TextureFrame17", "TextureFrame31", "TextureFrame34", "TextureFrame37", "TextureFrame40" };
 
 	/// <summary>
 	/// Loads (or reloads, after a graphics or map-mode change) the shared interface pictures: every
@@ -50,6 +50,11 @@ public class ContentLoader
 					set[i] = LoadImage(name + i + ".png");
 				}
 				field.SetValue(null, set);
+			}
+			else if (field.FieldType == typeof(TileSheet) && System.Array.IndexOf(LoadedOnUse, field.Name) < 0)
+			{
+				// The frame sheets (LeftSpriteSet, TextureFrame48, ...): 8-pixel tiles from /interface/(name).png.
+				field.SetValue(null, LoadFrameSet(name + ".png", 8, 8));
 			}
 		}
 	}

@@ -1070,8 +1070,8 @@ public static class Strings
 		AccountHint = "Enter your account name";
 		AccountLabel = "Account";
 		ActionButtonLabel = "Apply";
-		ActionButtonText = "Go";
-		ActionCaption = "Go";
+		ActionButtonText = "Log in";
+		ActionCaption = "Log in";
 		ActionLabel = "Start";
 		ActionPromptOne = "Do you want to board this ship?";
 		ActionPromptTwo = "Do you want to leave this ship?";
@@ -2010,8 +2010,8 @@ public static class Strings
 		Price = "Price:";
 		PriceLabel = "Price: ";
 		PricePrefix = "Price:";
-		PrimaryButtonText = "OK";
-		PrimaryCaption = "OK";
+		PrimaryButtonText = "Play now";
+		PrimaryCaption = "Play now";
 		PrimaryLabel = "Badge";
 		ProductTitle = "Choose a product";
 		ProfileFileSuffix = "_profile";

@@ -1,0 +1,83 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StringsTests
+{
+	// The title screen builds its buttons from the text table, so the table must be loaded at start.
+	[Fact]
+	public void StartLoadsTheTableAndTheTitleShowsIt()
+	{
+		using (var peer = new TestPeer())
+		{
+			peer.Reply(-38, -40, "", (short)0);
+			peer.Reply(-38, -41);
+			Strings.PrimaryCaption = null;
+			Strings.ActionCaption = null;
+			var game = new GameRunner();
+			Assert.True(game.RunUntil(() => Strings.PrimaryCaption != null && game.Shows(Strings.PrimaryCaption), 400));
+			Assert.True(game.Shows(Strings.ActionCaption));
+			Assert.True(game.Shows(Strings.DetailCaption));
+		}
+	}
+
+	// A stored region of 1 takes the region loader, which must fill the same table.
+	[Fact]
+	public void RegionOneStartLoadsTheTable()
+	{
+		using (var peer = new TestPeer())
+		{
+			peer.Reply(-38, -40, "", (short)0);
+			peer.Reply(-38, -41);
+			Strings.ConnectionLost = null;
+			var game = new GameRunner();
+			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "rms_Main_IPWORLD"), new byte[] { 1 });
+			try
+			{
+				Assert.True(game.RunUntil(() => Strings.ConnectionLost != null, 100));
+				Assert.Equal(1, (int)GameClient.ServerRegion);
+				Assert.True(game.RunUntil(() => peer.First(-38) != null, 300));
+			}
+			finally
+			{
+				GameClient.ServerRegion = 0;
+			}
+		}
+	}
+
+	// Callers index these tables directly; each must reach the highest index its caller can use.
+	[Fact]
+	public void TablesCoverTheIndexesTheirCallersUse()
+	{
+		Strings.BJMCAMILCDO();
+		Assert.True(Strings.EnhancementLines.Length >= 98);   // Enhancement up to 126, line Enhancement - 29
+		Assert.True(Strings.DDOAMPNLBAH.Length >= 11);        // Enhancement up to 39, line Enhancement - 29
+		Assert.True(Strings.TutorialTexts.Length >= 45);      // StoryStep reads entries up to 44
+		Assert.True(Strings.IJJINJNNJPO.Length >= 8);         // StatusPanel reads entry 7
+		Assert.True(Strings.ClanStatLabels.Length >= 6);      // clan rows 1 to 5
+		Assert.True(Strings.OLHPOOBBIEE.Length >= 16);        // main menu ids 0 to 15
+		Assert.True(Strings.RewardNames.Length >= 7);         // reward rows up to 6
+		Assert.True(Strings.QuickChatPhrases.Length >= 7);    // CycleIndex % 6 + 1
+		Assert.True(Strings.AttackPowerNames.Length >= 6);    // CycleIndex % 5 + 1
+		Assert.True(Strings.BlockReasons.Length >= 9);        // chat block reasons 0 to 8
+		Assert.True(Strings.MHFOMEBLHEA.Length >= 5);         // 3 + a 0/1 state
+		Assert.True(Strings.PNIKHEOJMIG.Length >= Strings.LevelNames.Length);  // chosen from the LevelNames menu
+		Assert.True(Strings.JHLJNLJJKAF.Length >= Strings.SlotNames.Length);   // chosen from the SlotNames menu
+		Assert.Equal(new[] { 4, 4, 2 }, System.Array.ConvertAll(Strings.OptionTooltips, r => r.Length));
+	}
+
+	// Templates go through string.Format with the arguments their callers pass; a placeholder past
+	// them would turn the dialog into the fixed error text.
+	[Fact]
+	public void TemplatesFormatWithTheirCallersArguments()
+	{
+		Strings.BJMCAMILCDO();
+		Assert.Contains("3", GameLauncher.FormatTemplate(Strings.SellConfirmFormat, new[] { "3", "Sword", "30", Strings.CurrencyName }));
+		Assert.Contains("Sword", GameLauncher.FormatTemplate(Strings.DiscardConfirmFormat, new[] { "3", "Sword" }));
+		Assert.Contains("Sword", GameLauncher.FormatTemplate(Strings.ConfirmUseTemplate, new[] { "Gem", "Sword" }));
+		Assert.Contains("Sword", GameLauncher.FormatTemplate(Strings.ItemInfoTemplate, new[] { "5", "Sword" }));
+		Assert.Contains("Bob", GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new[] { "Bob", "2" }));
+		Assert.Contains("Bob", GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new[] { "Bob", "2" }));
+		Assert.Contains("east", GameLauncher.FormatTemplate(Strings.QuestNoteTemplate, "east"));
+	}
+}
