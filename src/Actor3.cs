@@ -69,14 +69,14 @@ public class Actor3
 		return a;
 	}
 	public int CharacterType;
-	public int TargetX;
+	public int TargetX { get { return TargetOffsetX; } set { TargetOffsetX = value; } }
 	public sbyte Faction;
 	public sbyte Team;
 	public short Flags;
 	public Boss Controller;
 	public short Bottom;
 	public short Pivot;
-	public int TargetY;
+	public int TargetY { get { return TargetOffsetY; } set { TargetOffsetY = value; } }
 	public sbyte Variant;
 	public int Ticks;
 	public int Tolerance;

@@ -216,6 +216,8 @@ public class RemoteShip : ActorBase {
         }
     }
     private ObjectList effectShips = new ObjectList("Other_Player.vecEffShip");
+    /// <summary>A ship's player id is its actor id, the one Actor3.Find looks it up by.</summary>
+    public new short PlayerId { get { return Identifier; } set { Identifier = value; } }
     /// <summary>
     /// Zone type 4 uses a taller frame and a smaller hit box. The target and last valid position
     /// start at the spawn point, so the out-of-bounds fallback always has a position.

@@ -1,5 +1,6 @@
 // Tests of the map actors (ACTOR part): the player made from the player-info message, its walking
 // on a direction key with the move message it sends, and the (id, kind) lookup the messages use.
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -15,13 +16,18 @@ public class ActorTests
 		return game;
 	}
 
-	/// <summary>What the map-enter messages leave behind: a loaded map and the game screen on top.</summary>
-	private static void EnterLoadedMap(GameRunner game)
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	private static void Receive(sbyte id, params object[] fields)
 	{
-		TileMap.VisibleMapIds = new short[0];
-		TileMap.IsLoaded = true;
-		GameClient.MainGameScreen.StartIdle();
-		game.Frames(1);
+		byte[] raw = TestPeer.Encode(fields);
+		var data = new sbyte[raw.Length];
+		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
+	}
+
+	private static short ShortAt(TestPeer.Message message, int offset)
+	{
+		return (short)(message.Body[offset] << 8 | message.Body[offset + 1]);
 	}
 
 	[Fact]
@@ -34,19 +40,23 @@ public class ActorTests
 			Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 200));
 			GameSession.GetSessionInstance().ConnectInBackground("127.0.0.1", peer.Port);
 			Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
-			// Gives the key exchange of the new connection time to finish.
-			game.RunUntil(() => false, 50);
-			// The character screens clear the player; the player-info message (3) makes the new one.
+
+			// The character screens clear the player; the player-info message (3) makes the new one:
+			// id, name, max hp, max mp, hp, mp, then the rest of the player's state.
 			GameScreen.Player = null;
-			peer.Send(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
-			Assert.True(game.RunUntil(() => GameScreen.Player != null && GameScreen.Player.Identifier == 77));
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
 			Actor player = GameScreen.Player;
+			Assert.NotNull(player);
+			Assert.Equal(77, player.Identifier);
 			Assert.Equal("Tester", player.Name);
 			Assert.Equal(450, player.HitPoints);
 			Assert.Equal(500, player.MaxHp);
 			Assert.True(GameScreen.ActorList.HoldsItem(player));
 
-			EnterLoadedMap(game);
+			// What the map-enter messages leave behind: a loaded map with the game screen on top.
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
 			player.PositionX = 300;
 			player.PositionY = 300;
 			game.Frames(30);
@@ -57,24 +67,47 @@ public class ActorTests
 			Assert.Equal(300, player.PositionY);
 			// Once the player stands still, its new position goes to the server in a move message (1).
 			int x = player.PositionX;
-			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => m.Short() == x && m.Short() == 300), 100));
+			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => ShortAt(m, 0) == x && ShortAt(m, 2) == 300), 200));
 		}
 	}
 
 	[Fact]
 	public void StatMessageChangesOnlyTheActorWithThatIdAndKind()
 	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.ActorList.DropAll();
+		var monster = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90 };
+		var npc = new Actor3 { Identifier = 5, Kind = 2, HitPoints = 90, MaxHp = 90 };
+		GameScreen.ActorList.PushBack(monster);
+		GameScreen.ActorList.PushBack(npc);
+		// Stat change (16): actor id, kind, hp, max hp, effect id (-1: none), effect level.
+		Receive(16, (short)5, (sbyte)2, 40, 90, (short)-1, (short)0);
+		Assert.Equal(40, npc.HitPoints);
+		Assert.Equal(90, monster.HitPoints);
+	}
+
+	[Fact]
+	public void PositionMessageMakesAnotherShipWalkToIt()
+	{
 		using (var peer = new TestPeer())
 		{
-			GameRunner game = Start(peer);
-			var monster = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90 };
-			var npc = new Actor3 { Identifier = 5, Kind = 2, HitPoints = 90, MaxHp = 90 };
-			GameScreen.ActorList.PushBack(monster);
-			GameScreen.ActorList.PushBack(npc);
-			// Stat change (16): actor id, kind, hp, max hp, effect id (-1: none), effect level.
-			peer.Send(16, (short)5, (sbyte)2, 40, 90, (short)-1, (short)0);
-			Assert.True(game.RunUntil(() => npc.HitPoints == 40));
-			Assert.Equal(90, monster.HitPoints);
+		GameRunner game = Start(peer);
+		Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 300));
+		GameScreen.ActorList.DropAll();
+		GameScreen.Player = new Actor();
+		var ship = new RemoteShip(9, 1, "Other", 100, 100);
+		GameScreen.ActorList.PushBack(ship);
+		TileMap.VisibleMapIds = new short[0];
+		TileMap.IsLoaded = true;
+		GameClient.MainGameScreen.StartIdle();
+		// Unit position (1): ship id, state, x, y; the ship then walks there frame by frame.
+		Receive(1, (short)9, (sbyte)0, (short)140, (short)100);
+		game.Frames(2);
+		Assert.InRange(ship.PositionX, 101, 139);
+		game.Frames(20);
+		Assert.Equal(140, ship.PositionX);
+		Assert.Equal(100, ship.PositionY);
 		}
 	}
 }

@@ -28,12 +28,28 @@ public class StoreTests
 		return runner;
 	}
 
-	/// <summary>Storage alone, on an empty folder of its own, served on this thread.</summary>
+	private static string mainThreadName;
+
+	/// <summary>
+	/// Storage alone, on an empty folder of its own, served on this thread (as the main thread, until
+	/// DropOwnStorage).
+	/// </summary>
 	private static void OwnStorage()
 	{
+		mainThreadName = Main.mainThreadName;
 		Main.mainThreadName = Thread.CurrentThread.Name;
 		DialogService.ClearState();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N"));
+	}
+
+	private static void DropOwnStorage()
+	{
+		Main.mainThreadName = mainThreadName;
+		DialogService.ClearState();
+		if (Directory.Exists(Application.persistentDataPath))
+		{
+			Directory.Delete(Application.persistentDataPath, true);
+		}
 	}
 
 	[Fact]
@@ -74,6 +90,9 @@ public class StoreTests
 		peer.Reply(-51, -51, (short)12, Png16x8.Length, Png16x8);
 		ImageResources.ItemMapPath.ClearAll();
 		var runner = StartPastDownload(peer);
+		// The download's connection is closed by then; the client connects again, as at login.
+		GameClient.ConnectToServer();
+		Assert.True(runner.RunUntil(() => peer.Connections == 2));
 		// A map object whose picture is nowhere yet asks the server for it: -51 [short id + category].
 		var gate = new GateScreen(0, 12, 0, 0, new int[][] { new int[] { 1 } }, 0);
 		Assert.Null(gate.CreateBaseSprite().Series);
@@ -113,7 +132,7 @@ public class StoreTests
 		}
 		finally
 		{
-			DialogService.ClearState();
+			DropOwnStorage();
 		}
 	}
 
@@ -133,7 +152,7 @@ public class StoreTests
 		}
 		finally
 		{
-			DialogService.ClearState();
+			DropOwnStorage();
 		}
 	}
 
@@ -153,18 +172,25 @@ public class StoreTests
 	[Fact]
 	public void RegionCutCopiesTurnedPixelsFromTheTopLeft()
 	{
-		Main.mainThreadName = Thread.CurrentThread.Name;
-		// 3x2 pixels, row by row from the top; red holds the pixel's number.
-		AudioHub source = AudioHub.CreateFromPixels(new int[] { 0x000000, 0x100000, 0x200000, 0x300000, 0x400000, 0x500000 }, 3, 2, false);
-		int Red(AudioHub image, int x, int y) => (int)Math.Round(image.Texture.GetPixel(x, image.Texture.height - 1 - y).r * 255f) / 16;
+		OwnStorage();
+		try
+		{
+			// 3x2 pixels, row by row from the top; red holds the pixel's number.
+			AudioHub source = AudioHub.CreateFromPixels(new int[] { 0x000000, 0x100000, 0x200000, 0x300000, 0x400000, 0x500000 }, 3, 2, false);
+			int Red(AudioHub image, int x, int y) => (int)Math.Round(image.Texture.GetPixel(x, image.Texture.height - 1 - y).r * 255f) / 16;
 
-		AudioHub plain = AudioHub.CreateRegion(source, 1, 0, 2, 2, 0);
-		Assert.Equal(new[] { 1, 2, 4, 5 }, new[] { Red(plain, 0, 0), Red(plain, 1, 0), Red(plain, 0, 1), Red(plain, 1, 1) });
-		AudioHub mirrored = AudioHub.CreateRegion(source, 1, 0, 2, 2, 2);
-		Assert.Equal(new[] { 2, 1, 5, 4 }, new[] { Red(mirrored, 0, 0), Red(mirrored, 1, 0), Red(mirrored, 0, 1), Red(mirrored, 1, 1) });
-		// Turned a quarter (transform 5), a row of two becomes a column of two.
-		AudioHub turned = AudioHub.CreateRegion(source, 1, 1, 2, 1, 5);
-		Assert.Equal(1, turned.GetWidth());
-		Assert.Equal(new[] { 4, 5 }, new[] { Red(turned, 0, 0), Red(turned, 0, 1) });
+			AudioHub plain = AudioHub.CreateRegion(source, 1, 0, 2, 2, 0);
+			Assert.Equal(new[] { 1, 2, 4, 5 }, new[] { Red(plain, 0, 0), Red(plain, 1, 0), Red(plain, 0, 1), Red(plain, 1, 1) });
+			AudioHub mirrored = AudioHub.CreateRegion(source, 1, 0, 2, 2, 2);
+			Assert.Equal(new[] { 2, 1, 5, 4 }, new[] { Red(mirrored, 0, 0), Red(mirrored, 1, 0), Red(mirrored, 0, 1), Red(mirrored, 1, 1) });
+			// Turned a quarter (transform 5), a row of two becomes a column of two.
+			AudioHub turned = AudioHub.CreateRegion(source, 1, 1, 2, 1, 5);
+			Assert.Equal(1, turned.GetWidth());
+			Assert.Equal(new[] { 4, 5 }, new[] { Red(turned, 0, 0), Red(turned, 0, 1) });
+		}
+		finally
+		{
+			DropOwnStorage();
+		}
 	}
 }

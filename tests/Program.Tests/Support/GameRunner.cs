@@ -90,7 +90,7 @@ public sealed class GameRunner
 		return null;
 	}
 
-	/// <summary>Press, hold and release the left button at screen pixel (x, y), top left origin.</summary>
+	/// <summary>Press, hold and release the left button at screen pixel (x, y), top left origin, then one more frame.</summary>
 	public void Click(float x, float y)
 	{
 		PlayerLoop.SetMouse(x, y);
@@ -99,7 +99,14 @@ public sealed class GameRunner
 		Frames(3);
 		PlayerLoop.SetMouseButton(0, false);
 		events.Add(new UnityEngine.Event { type = EventType.MouseUp, mousePosition = new Vector2(x, y) });
-		Frames(1);
+		// The release is seen in OnGUI; the game acts on it in the next frame's FixedUpdate.
+		Frames(2);
+	}
+
+	/// <summary>Clicks a point given in the game's canvas units (as Unit.X/Y and TextInputField.Left/Top are).</summary>
+	public void ClickCanvas(int x, int y)
+	{
+		Click(x * CustomGuiRenderer.Scale, (y - CustomGuiRenderer.BaseLine) * CustomGuiRenderer.Scale);
 	}
 
 	/// <summary>Key down (with shift if asked) for one frame, then key up the next.</summary>
@@ -144,5 +151,6 @@ public sealed class GameRunner
 				}
 			}
 		}
+		Frames(1);
 	}
 }
