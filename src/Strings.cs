@@ -1262,7 +1262,7 @@ public static class Strings
 		ConnectFailed = "Could not connect to the server.";
 		Connecting = "Connecting...";
 		ConnectingText = "Connecting to the server...";
-		ConnectionFailed = "Connection failed. Please try again.";
+		ConnectionFailed = "Not connected yet. Connecting to the server...";
 		ConnectionLost = "The connection to the server was lost.";
 		ContinueLabel = "Continue";
 		CooldownMessage = "Please wait a moment before doing that again.";
