@@ -81,7 +81,7 @@ public class Actor3
 	public int Ticks;
 	public int Tolerance;
 	public int NextState;
-	public string JGGAOCCFPBG;
+	public string JGGAOCCFPBG { get { return Name; } set { Name = value; } }
 	public virtual void SetTop(short top) { Top = top; }
 	public SpeechBubble NEDEKIDNPNI { get { return ChatBubble; } set { ChatBubble = value; } }
 	public ObjectList CKJBCGNAIFB = new ObjectList();
@@ -610,7 +610,7 @@ public class Actor3
 	public virtual void IHEDEGGBCNH() { }
 	public int IKFLEAIHLAK { get { return PushY; } set { PushY = value; } }
 	public bool ILPCNCGCMNC;
-	public int[] IdleFrames;
+	public int[] IdleFrames = EnemyShooter.IdleFrames[0];
 	public bool IsConfigured;
 	/// <summary>True when a box of the given size centred on x and standing on y overlaps the scrolled view.</summary>
 	public virtual bool IsInView(int x, int y, int width, int height)

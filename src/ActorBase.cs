@@ -173,11 +173,11 @@ public class ActorBase : Actor3
 	public short[] WakeFrames;
 	public sbyte WakeFrameStep;
 	public virtual void TeleportTo(sbyte p0, short p1, short p2) { }
-	public short CharId;
+	public short CharId { get { return Identifier; } set { Identifier = value; } }
 	public Actor3 FollowTarget;
 	public int HopHeight;
 	public string Caption;
-	public int[] WalkFrames;
+	public int[] WalkFrames = EnemyShooter.FastWalkFrames[0];
 	public SpeechBubble Emote;
 	public virtual void SetVelocity(int p0, int p1) { }
 	public sbyte Depth;
@@ -191,7 +191,7 @@ public class ActorBase : Actor3
 	public virtual void UpdateEffects(int p0) { }
 	public virtual void UpdateEffects() { }
 	public virtual void UpdateAttachments() { }
-	public virtual void Walk() { }
+	public virtual void Walk() { ApplyVelocity(); }
 	public virtual void DrawFrame(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
 	public virtual void SetFrameRange(int p0, int p1) { }

@@ -238,7 +238,7 @@ public class CharacterSelectScreen : GameState {
                     SelectedCharId = selected.CharId;
                     selected.ActionState = 2;
                     selected.FrameIndex = 0;
-                    mode = 2;
+                    mode = 1;
                     RebuildButtons();
                 } else if (mode == 1) {
                     if (selected.CharId != SelectedCharId) {

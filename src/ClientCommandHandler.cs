@@ -174,7 +174,7 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 			GameClient.PacketHandler.HandleDeferredPacket(packet);
 			return;
 		case -25:
-			GameClient.PacketHandler.HandleSkillUpdate(packet);
+			GameClient.PacketHandler.ApplyWorldUpdate(packet);
 			return;
 		case 17:
 			GameClient.PacketHandler.HandleItemNotice(packet);
@@ -192,7 +192,7 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 			GameClient.PacketHandler.HandleMailList(packet);
 			return;
 		case -29:
-			GameClient.PacketHandler.HandleCmdEvent(packet);
+			GameClient.PacketHandler.HandleSkillUpdate(packet);
 			return;
 		case -30:
 			GameClient.PacketHandler.HandleAuction(packet);
@@ -318,7 +318,7 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 			GameClient.PacketHandler.HandleIdleCheck(packet);
 			return;
 		case -2:
-			GameClient.PacketHandler.HandleBatchSpawn(packet);
+			GameClient.PacketHandler.HandleInventoryUpdate2(packet);
 			return;
 		case -63:
 			GameClient.PacketHandler.ReadWorldSettings(packet);

@@ -785,6 +785,7 @@ public class GameClient : InputRouter, IGameCallbacks
         {
             GameClient.IsCompactLayout = true;
         }
+        GameScreen.ActionQueueRef.InitializeLayout();
         GameClient.BuildMainMenu();
         GameClient.Session = new ClientSession();
         GameClient.Session.LoadVerdataSettings();

@@ -501,7 +501,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().ReadIntRaw() > 0)
+			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().Available() > 0)
 			{
 				sbyte recordType = context.GetScheduleAlt().ReadRawSByte();
 				short itemId = context.GetScheduleAlt().ReadInt16Value();

@@ -89,7 +89,7 @@ public partial class GameScreen : GameState
 	public static ClanProfile ClanInfo;
 	public static SpriteWorld OverlayHook;
 	public static SpriteWorld BackgroundHook;
-	public static Actor3 Current2;
+	public static Actor3 Current2 { get { return Player; } set { Player = (Actor)value; } }
 	public static Actor3 SelectedUser;
 	/// <summary>
 	/// The screen flash a boss intro draws; ResetPlayerStats clears it.

@@ -161,6 +161,8 @@ public class MenuEntry
 			ReadPlainEntry(reader);
 		}
 		reader.RewindNext();
+		// With the monster table in place the map-loading screen may place the player.
+		AutoPlayBot.IsBotEnabled = true;
 	}
 	public static void ReadChestAdminEntries(AssetReader reader, bool saveVersion) { ReadMonEntries(reader, saveVersion); }
 }

@@ -982,7 +982,7 @@ public class TileMap
     /// Map state the packets and screens keep here.
     /// </summary>
     public static bool IsLoaded;
-    public static bool HasMapData;
+    public static bool HasMapData { get { return IsLoaded; } set { IsLoaded = value; } }
     public static int FlashTicks;
     public static int Progress;
     public static int ProgressMax;

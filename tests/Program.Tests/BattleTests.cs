@@ -1,0 +1,109 @@
+// Tests of battle and skills (BATTLE part): a skill used from a hotkey on a target sends its attack
+// message, a hit message lowers the target's HP, and the hits a skill carries are applied through
+// BattleStage.ResolveHits by (id, kind) and only ever lower HP.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	private static void Receive(sbyte id, params object[] fields)
+	{
+		byte[] raw = TestPeer.Encode(fields);
+		var data = new sbyte[raw.Length];
+		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
+	}
+
+	private static short ShortAt(TestPeer.Message message, int offset)
+	{
+		return (short)(message.Body[offset] << 8 | message.Body[offset + 1]);
+	}
+
+	/// <summary>Starts the game past the first-run download and connects again, as the login does.</summary>
+	private static GameRunner Connect(TestPeer peer)
+	{
+		peer.Reply(-38, -40, "", (short)0);
+		peer.Reply(-38, -41);
+		GameClient.LoginScreen = null;
+		var game = new GameRunner();
+		Assert.True(game.RunUntil(() => GameClient.LoginScreen != null, 2000));
+		Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		GameClient.ConnectToServer();
+		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		return game;
+	}
+
+	[Fact]
+	public void SkillOnATargetSendsTheAttackAndTheHitMessageLowersItsHp()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Connect(peer);
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			Actor player = GameScreen.Player;
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			player.PositionX = 300;
+			player.PositionY = 300;
+			// A monster beside the player is the current target.
+			var monster = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 330, PositionY = 300 };
+			GameScreen.ActorList.PushBack(monster);
+			GameScreen.ActiveBoss = monster;
+			// A learned skill (key 7) of kind 2 aimed at the current target (PkMode 3), in reach, on the first hotkey.
+			var skill = new SkillInfo(1, 7, 0, 2, 3, "Bolt", 1, 1, 0);
+			skill.ApplyStats(1, 0, 0, 0, 0, 0, "", 0, 0, 0);
+			skill.Range = 100;
+			Actor.LearnedMoves.PushBack(skill);
+			Actor.ActionSlots[Actor.ActiveGroup][0].Link = new SpawnInfo(7, -1);
+			game.Frames(5);
+
+			player.HandleHotkey(0);
+			// The attack (2 or 6): skill key, target kind, count, then the target ids.
+			Assert.True(game.RunUntil(() => peer.All(2).Exists(m => ShortAt(m, 0) == 7) || peer.All(6).Exists(m => ShortAt(m, 0) == 7), 300));
+			TestPeer.Message attack = peer.All(6).Find(m => ShortAt(m, 0) == 7) ?? peer.All(2).Find(m => ShortAt(m, 0) == 7);
+			Assert.Equal(1, attack.Body[3]);
+			Assert.Equal(5, ShortAt(attack, 4));
+			// Sending the attack leaves the target's hp to the server.
+			Assert.Equal(90, monster.HitPoints);
+
+			// The server's hit (11): actor id, kind, display mode, max hp, hp, change.
+			Receive(11, (short)5, (sbyte)1, (sbyte)1, 90, 60, -30);
+			Assert.Equal(60, monster.HitPoints);
+			Actor.ActionSlots[Actor.ActiveGroup][0].Link = null;
+			Actor.LearnedMoves.UnlinkItem(skill);
+			GameScreen.ActiveBoss = null;
+		}
+	}
+
+	[Fact]
+	public void ServerHitsOnlyLowerHpAndDropTargetsThatAreGone()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.ActorList.DropAll();
+		var attacker = new Actor3 { Identifier = 1, Kind = 0, HitPoints = 100, MaxHp = 100 };
+		var monster = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90 };
+		GameScreen.ActorList.PushBack(attacker);
+		GameScreen.ActorList.PushBack(monster);
+		// Each hit names its victim by (id, kind) and carries the damage (X) and the hp left (Y).
+		var lower = new Point3D(5, 1);
+		lower.CopyPosition(30, 60, 0);
+		var gone = new Point3D(6, 1);
+		gone.CopyPosition(10, 5, 0);
+		var hits = new ObjectList();
+		hits.PushBack(lower);
+		hits.PushBack(gone);
+		BattleStage.ResolveHits(hits, attacker, false);
+		Assert.Equal(60, monster.HitPoints);
+		Assert.Equal(1, hits.CountNullSafe());
+		// A later hit that says more hp is left does not heal the target.
+		lower.CopyPosition(0, 80, 0);
+		BattleStage.ResolveHits(hits, attacker, false);
+		Assert.Equal(60, monster.HitPoints);
+	}
+}

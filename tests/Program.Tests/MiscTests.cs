@@ -1,0 +1,220 @@
+// Tests of the MISC jobs: the first-run download (a file stored, the version written), the typed
+// server address, the sync of monsters and players the client does not know, and quit/log out.
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+public class MiscTests
+{
+	private static string Stored(string key) => Path.Combine(Application.persistentDataPath, "rms_" + key);
+
+	/// <summary>A first start whose download (-38) brings no files; the client goes on to its screens.</summary>
+	private static GameRunner StartPastDownload(TestPeer peer)
+	{
+		peer.Reply(-38, -40, "", (short)0);
+		peer.Reply(-38, -41);
+		GameClient.LoginScreen = null;
+		var game = new GameRunner();
+		Assert.True(game.RunUntil(() => GameClient.LoginScreen != null, 2000));
+		return game;
+	}
+
+	/// <summary>After the download the client has closed; it connects again, as at login.</summary>
+	private static void Reconnect(GameRunner game, TestPeer peer)
+	{
+		Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		GameClient.ConnectToServer();
+		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+	}
+
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	private static void Receive(sbyte id, params object[] fields)
+	{
+		byte[] raw = TestPeer.Encode(fields);
+		var data = new sbyte[raw.Length];
+		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
+	}
+
+	[Fact]
+	public void FirstRunDownloadStoresTheFileWritesTheVersionAndShowsTheTitle()
+	{
+		using (var peer = new TestPeer())
+		{
+			byte[] file = { 1, 2, 3, 250, 5 };
+			// Status text and file count (-40), the file: name, length, bytes (-39), the end (-41).
+			peer.Reply(-38, -40, "", (short)1);
+			peer.Reply(-38, -39, "x2_new_load.png", file.Length, file);
+			peer.Reply(-38, -41);
+			var game = new GameRunner();
+			Assert.True(game.RunUntil(() => peer.First(-38) != null, 300));
+			Assert.Equal(CustomGuiRenderer.Scale, peer.First(-38).Byte());
+			Assert.True(game.RunUntil(() => game.Shows(Strings.DetailCaption), 2000));
+			Assert.Equal(file, File.ReadAllBytes(Stored("Main_Image_x2_new_load.png")));
+			byte[] version = File.ReadAllBytes(Stored("Main_Load_Image_Android_OK"));
+			Assert.EndsWith(GameClient.ClientVersion, Encoding.UTF8.GetString(version));
+		}
+	}
+
+	[Fact]
+	public void TypedServerAddressIsStoredAndReadBackWhileTheConnectionStaysLocal()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			// Login screen menu: enter an address (8), OK (9).
+			MainMenuScreen login = GameClient.LoginScreen;
+			login.OnItemChanged(8, 0);
+			SelectionPanel panel = Assert.IsType<SelectionPanel>(GameClient.OverlayDialog);
+			panel.InputField.SetText(" 10.0.0.5-2239 ");
+			login.OnItemChanged(9, 0);
+			Assert.Equal("10.0.0.5-2239", GameClient.ServerAddress);
+			byte[] stored = File.ReadAllBytes(Stored("Main_IPNEW"));
+			Assert.Equal(TestPeer.Encode("10.0.0.5-2239"), stored);
+			// A new login screen reads it back; the connection still goes to GAME_SERVER_HOST.
+			GameClient.ServerAddress = "";
+			new MainMenuScreen();
+			Assert.Equal("10.0.0.5-2239", GameClient.ServerAddress);
+			Reconnect(game, peer);
+			// Clearing it (14) drops the stored address.
+			login.OnItemChanged(14, 0);
+			Assert.False(File.Exists(Stored("Main_IPNEW")));
+		}
+	}
+
+	[Fact]
+	public void UnknownMonsterAndPlayerInPositionListAreAddedAndAskedFor()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
+			Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 300));
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = new Actor();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			AutoPlayBot.IsAutoModeActive = true;
+			GameClient.MainGameScreen.StartIdle();
+			// Positions (-59): records of kind, id, x, y; kind 1 is a monster, 0 a player's ship.
+			Receive(-59, (sbyte)1, (short)40, (short)120, (short)130, (sbyte)0, (short)41, (short)150, (short)160);
+			game.Frames(2);
+			Assert.IsType<Monster>(Actor3.Find(40, 1));
+			Assert.IsType<RemoteShip>(Actor3.Find(41, 0));
+			Assert.True(game.RunUntil(() => peer.First(4) != null && peer.First(-5) != null));
+			Assert.Equal(40, peer.First(4).Short());
+			Assert.Equal(41, peer.First(-5).Short());
+		}
+	}
+
+	[Fact]
+	public void AutoFightOnAttacksTheNearestMonsterWithAReadySkill()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			Actor player = GameScreen.Player;
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			player.PositionX = 300;
+			player.PositionY = 300;
+			// A monster near the player, nobody targeted yet; a learned attack skill (key 7, kind 1) on the first hotkey.
+			var monster = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 340, PositionY = 300 };
+			GameScreen.ActorList.PushBack(monster);
+			GameScreen.ActiveBoss = null;
+			var skill = new SkillInfo(1, 7, 0, 1, 3, "Bolt", 1, 1, 0);
+			skill.ApplyStats(1, 0, 0, 0, 0, 0, "", 0, 0, 0);
+			skill.Range = 100;
+			Actor.LearnedMoves.PushBack(skill);
+			Actor.ActionSlots[Actor.ActiveGroup][0].Link = new SpawnInfo(7, -1);
+			game.Frames(5);
+
+			// The auto button (shortcut 6) with the attack state on: the player picks the monster
+			// and attacks it with the skill, unasked.
+			GameScreen3.IsMenuExpanded = false;
+			GameScreen.ActionQueueRef.HandleShortcut(6);
+			Assert.True(GameScreen3.IsMenuExpanded);
+			Actor.SetAutoAttack(true);
+			Assert.True(game.RunUntil(() => peer.All(2).Exists(m => m.Body[1] == 7) || peer.All(6).Exists(m => m.Body[1] == 7), 300));
+			Assert.Same(monster, GameScreen.ActiveBoss);
+			TestPeer.Message attack = peer.All(6).Find(m => m.Body[1] == 7) ?? peer.All(2).Find(m => m.Body[1] == 7);
+			Assert.Equal(1, attack.Body[3]);
+			Assert.Equal(5, attack.Body[5]);
+			GameScreen3.IsMenuExpanded = false;
+			Actor.SetAutoAttack(false);
+		}
+	}
+
+	[Fact]
+	public void QuestBotTurnedOnFromTheMenuTalksToTheQuestGiverAndAsksForItsQuest()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
+			GameScreen.ActorList.DropAll();
+			Actor.QuestList.DropAll();
+			GameScreen.Player = new Actor { PositionX = 200, PositionY = 200, HitPoints = 100, MaxHp = 100 };
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			// The quest giver where the player stands, and a quest (id 12, kind 0) that it gives.
+			var giver = new Actor3 { Identifier = 60, Kind = 2, Name = Strings.MerchantLabel, CharacterType = 2, PositionX = 200, PositionY = 200 };
+			GameScreen.ActorList.PushBack(giver);
+			Actor.QuestList.PushBack(new QuestNode(12) { Kind = 0, TargetId = 60, Description = "1Ahoy" });
+			Actor.HealBonus = 5;
+			// Its steps wait 1 to 10 s, shortened by the speed setting.
+			GameClient.ScrollOffset = 9900;
+
+			// Auto quest on (menu 100): the bot talks to the giver, then asks for the quest (-23 [b 1][short id]).
+			GameClient.MainGameScreen.OnItemChanged(100, 0);
+			Assert.True(GameScreen.BuyPending);
+			Assert.True(game.RunUntil(() => peer.First(-23) != null, 500));
+			TestPeer.Message ask = peer.First(-23);
+			Assert.Equal(1, ask.Byte());
+			Assert.Equal(12, ask.Short());
+			// No dialog comes back here: the bot's later steps are left idle.
+			AutoTradeController.CurrentStage = -1;
+			AutoTradeController.ResetTradeState();
+			GameClient.ScrollOffset = 0;
+		}
+	}
+
+	[Fact]
+	public void SwitchCharacterLogOutAndQuitLeaveTheGameAsTheyShould()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
+			// Switch character from the game's menu (13): back to the login screen, no slot chosen.
+			Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null));
+			GameScreen.Player = new Actor();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			CharacterSelectScreen.SelectedSlot = 2;
+			GameClient.MainGameScreen.OnItemChanged(13, 0);
+			Assert.Equal(-1, CharacterSelectScreen.SelectedSlot);
+			Assert.Same(GameClient.LoginScreen, GameClient.CurrentScreen);
+			// Log out (15 asks, 16 does it): channel 2 starts the download screen again.
+			MainMenuScreen.IsConnected = true;
+			GameClient.LoginScreen.OnItemChanged(16, 0);
+			Assert.False(MainMenuScreen.IsConnected);
+			Assert.True(game.RunUntil(() => peer.All(-38).Count == 2, 1000));
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.StartScreen, 2000));
+			// Quit (4 asks, 5 does it).
+			GameClient.LoginScreen.OnItemChanged(4, 0);
+			GameClient.LoginScreen.OnItemChanged(5, 0);
+			Assert.True(Application.quitRequested);
+			Assert.False(GameSession.GetSessionInstance().IsConnectedNow());
+		}
+	}
+}

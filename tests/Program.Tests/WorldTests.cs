@@ -1,0 +1,173 @@
+// World jobs (WORLD part): the map-enter message loads the map and shows the world screen; quests
+// and NPC dialogue; dungeon lists and rankings; mail; character select and delete.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+	/// <summary>Starts the game against the peer, past the first-run download, up to its screens.</summary>
+	private static GameRunner Start(TestPeer peer)
+	{
+		peer.Reply(-38, -40, "", (short)0);
+		peer.Reply(-38, -41);
+		GameClient.MainGameScreen = null;
+		var game = new GameRunner();
+		Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 2000));
+		return game;
+	}
+
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	private static void Receive(sbyte id, params object[] fields)
+	{
+		byte[] raw = TestPeer.Encode(fields);
+		var data = new sbyte[raw.Length];
+		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
+	}
+
+	[Fact]
+	public void MapEnterLoadsTheMapAndShowsTheWorld()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			// Login data (-7): tile thresholds (type 4), the listed maps (type 10), the monster table (type 15).
+			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+			Receive(-7, (sbyte)10, (sbyte)0);
+			Receive(-7, (sbyte)15, 2, (short)0);
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			// Map enter (7): map 2, state, phase, x, y, max hp, hp, max mp, mp, has map, map type; the map
+			// header (3 columns, 2 rows, map index 0, 6 cells), no objects, no points; slot, index,
+			// overlay -1, variant, auto mode; the title.
+			byte[] header = { 3, 2, 0, 0, 12, 25, 5, 0, 0 };
+			Receive(7, (short)2, (sbyte)0, (sbyte)0, (short)48, (short)24, 600, 550, 100, 80, (sbyte)1, (sbyte)0,
+				header.Length, header, 0, (sbyte)0, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Harbor");
+			Assert.Same(GameClient.ServerSelectScreen, GameClient.CurrentScreen);
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+			Assert.True(TileMap.IsLoaded);
+			Assert.Equal(2, GameClient.Map.CurrentMapId);
+			Assert.Equal(3, GameClient.Map.CellColumns);
+			Assert.Equal(2, GameClient.Map.CellRows);
+			Assert.Equal("Harbor", GameScreen3.PanelTitle);
+			Assert.Equal(48, GameScreen.Player.PositionX);
+			Assert.Equal(550, GameScreen.Player.HitPoints);
+		}
+	}
+	/// <summary>Starts the game and connects its session to the peer again, as the login does.</summary>
+	private static GameRunner StartConnected(TestPeer peer)
+	{
+		GameRunner game = Start(peer);
+		Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 200));
+		GameSession.GetSessionInstance().ConnectInBackground("127.0.0.1", peer.Port);
+		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		return game;
+	}
+
+	[Fact]
+	public void CharacterListShowsTheSelectScreenWhoseSelectSendsTheChoice()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			// Character list (-2): one character: id, name, look, level, head, body, clan -1, no parts, status 0.
+			Receive(-2, (sbyte)1, (short)31, "Sailor", (sbyte)0, (short)5, (short)1, (short)2, (short)-1, (sbyte)0, (sbyte)0);
+			CharacterSelectScreen screen = CharacterSelectScreen.GetPending();
+			Assert.Same(screen, GameClient.CurrentScreen);
+			game.Key(KeyCode.Return);
+			// The character walks to its boat; on landing the choice goes out: -9 [id][type 0][id], then -7 [3].
+			Assert.True(game.RunUntil(() => peer.First(-9) != null && peer.First(-7) != null, 400));
+			TestPeer.Message select = peer.First(-9);
+			Assert.Equal(31, select.Short());
+			Assert.Equal(0, select.Byte());
+			Assert.Equal(31, select.Short());
+			Assert.Equal(3, peer.All(-7)[peer.All(-7).Count - 1].Byte());
+		}
+	}
+	[Fact]
+	public void QuestListFromTheServerOpensTheQuestWindow()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			// Quest list (-32, full list 0): no offers; one running quest: id 12, rank 1, tier 0, title,
+			// npc 4, value text, label, no conditions, note, max count; no profiles.
+			Receive(-32, (sbyte)0, (sbyte)0, (sbyte)1, (short)12, (sbyte)1, (sbyte)0, "Find the map", (short)4, "", "Old sailor", (sbyte)0, "Ask in the port", (short)1, (sbyte)0);
+			QuestNode quest = QuestNode.FindNodeByIdLoop(12);
+			Assert.NotNull(quest);
+			Assert.Equal("Find the map", quest.Title);
+			Assert.Equal("Ask in the port", quest.Note);
+			// Show (5) opens the quest's window over the screen.
+			Receive(-32, (sbyte)5, (short)12);
+			MessageWindow window = Assert.IsType<MessageWindow>(GameClient.OverlayDialog);
+			Assert.Same(quest, window.Target);
+		}
+	}
+	/// <summary>The player-info message (3) makes the player, as after a character is chosen.</summary>
+	private static void MakePlayer()
+	{
+		GameScreen.Player = null;
+		Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+	}
+
+	[Fact]
+	public void DungeonListFromTheServerShowsAndItsJoinSendsTheChoice()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			MakePlayer();
+			// Scene message (-74, list 0): message id 40, title, two dungeons {id, name, map}.
+			Receive(-74, (sbyte)0, (short)40, "Dungeons", (sbyte)2, (short)7, "Cave", (short)3, (short)8, "Reef", (short)5);
+			Assert.Same(DungeonListPanel.Instance, GameClient.CurrentScreen);
+			Assert.Equal(2, DungeonListPanel.DungeonTexture.CountNullSafe());
+			Assert.Equal("Reef", ((ItemSlot)DungeonListPanel.DungeonTexture.LookupAt(1)).Target);
+			// The panel's join command (fire) answers with -74 [1][message id].
+			game.Key(KeyCode.Return);
+			Assert.True(game.RunUntil(() => peer.First(-74) != null, 200));
+			TestPeer.Message join = peer.First(-74);
+			Assert.Equal(1, join.Byte());
+			Assert.Equal(40, join.Short());
+		}
+	}
+
+	[Fact]
+	public void RankingListFromTheServerOpensTheListWindow()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			MakePlayer();
+			// The window's filter column is drawn on an interface picture the game ships (none here):
+			// a 16x8 one stands in for it.
+			byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 16, 0, 0, 0, 8 };
+			FrameRenderer.BoxParts[0] = LoadedImage.FromEncodedBytes2((sbyte[])(Array)png, 16, 8);
+			// Entity list (-89, type 0): two rows {id, name, avatar, ship, slot, three values, mark}; the
+			// player's own row is marked as such.
+			Receive(-89, (sbyte)0, (short)2, (short)1, "Captain", 3, "Gale", (short)1, (short)90, (short)0, (short)0, (sbyte)1,
+				(short)2, "Tester", 4, "Wave", (short)2, (short)80, (short)0, (short)0, (sbyte)0);
+			Assert.Same(ItemListWindow.Current, GameClient.CurrentScreen);
+			Assert.Equal(2, ItemListWindow.Current.Entries.CountNullSafe());
+			ItemSlot own = (ItemSlot)ItemListWindow.Current.Entries.LookupAt(1);
+			Assert.True(own.IsLocked);
+			Assert.Equal("Wave", own.Layout.Name);
+		}
+	}
+
+	[Fact]
+	public void MailFromTheServerOpensTheGiftPanelWhoseClaimAnswers()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			// Mail list (-28): title, button label, one gift {kind, name, icon, tier, amount, tier}.
+			Receive(-28, "Gifts", "Claim", (sbyte)1, (sbyte)3, "Gold", (short)5, (sbyte)0, (short)100, (sbyte)1);
+			Assert.IsType<ItemGridPanel>(GameClient.OverlayDialog);
+			// Its claim button sends 60 [option 0].
+			game.Key(KeyCode.Return);
+			Assert.True(game.RunUntil(() => peer.First(60) != null, 200));
+			Assert.Equal(0, peer.First(60).Byte());
+		}
+	}
+}
