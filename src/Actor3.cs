@@ -138,8 +138,8 @@ public class Actor3
 	public static string[] Pages;
 	public string JEAMKAFCEAD;
 	public sbyte StatusType;
-	/// <summary>Carries out a skill order on its targets (UnitMovementController calls it on arrival).</summary>
-	public virtual void ApplyOrder(SpawnInfo order, ObjectList targets) { ApplyMove(order, targets); }
+	/// <summary>Starts a skill order locally (UnitMovementController calls it on arrival): the actor's own attack start; the hits come later from the server (ApplyMove).</summary>
+	public virtual void ApplyOrder(SpawnInfo order, ObjectList targets) { BeginAttack(order, targets); }
 	public bool IsDying;
 	public int HeightOffset;
 	public int PositionIndex;
@@ -252,7 +252,8 @@ public class Actor3
 	public BoatWakeEffect WakeEffect;
 	public UnitMovementController ActiveEffect;
 	public int Aggro;
-	public virtual void UseSlot(int p0) { }
+	/// <summary>Auto-fight on this target: the player uses the skill of that hotkey slot.</summary>
+	public virtual void UseSlot(int slot) { GameScreen.Player.RefreshSlot(slot, Actor.ActionSlots[Actor.ActiveGroup][slot]); }
 	public int AttackMode;
 	public bool PNPEFOPHHLG;
 	public int AliveState;

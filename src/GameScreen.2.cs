@@ -260,13 +260,13 @@ public partial class GameScreen : GameState
 		// Actors are sorted first so the loop below can merge them with map objects in depth
 		// order.
 		TrigLookup.SortRankedTail(ActorList);
-		creatureIndex = 1;
+		creatureIndex = 0;
 		projectileIndex = 0;
 		// These fallbacks stand in for whichever list is exhausted, so the comparison always has
 		// both sides.
 		placeholderCreature.PositionY = -4;
 		Cannons.PositionY = 130;
-		while (creatureIndex < ActorList.CountItems() || projectileIndex < TileMap.ObjectLayers[8].CountFallback())
+		while (creatureIndex < ActorList.CountItems() || projectileIndex < TileMap.ObjectLayers[3].CountFallback())
 		{
 			try
 			{
@@ -276,9 +276,9 @@ public partial class GameScreen : GameState
 				{
 					currentCreature = (Actor3)ActorList.ReadItemAt(creatureIndex);
 				}
-				if (projectileIndex < TileMap.ObjectLayers[6].SizeOrOne())
+				if (projectileIndex < TileMap.ObjectLayers[3].SizeOrOne())
 				{
-					CurrentProjectile = (BoundsProbe)TileMap.ObjectLayers[0].SelectAt(projectileIndex);
+					CurrentProjectile = (BoundsProbe)TileMap.ObjectLayers[3].SelectAt(projectileIndex);
 				}
 				// A creature is drawn before the object when its foot (Y + FootOffset) is above
 				// the object's Y. For objects with a non-zero ChannelKind, the threshold is pushed

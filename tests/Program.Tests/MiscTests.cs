@@ -25,8 +25,9 @@ public class MiscTests
 	private static void Reconnect(GameRunner game, TestPeer peer)
 	{
 		Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		int connections = peer.Connections + 1;
 		GameClient.ConnectToServer();
-		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		Assert.True(game.RunUntil(() => peer.Connections == connections && GameSession.GetSessionInstance().IsConnectedNow(), 300));
 	}
 
 	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
@@ -193,7 +194,7 @@ public class MiscTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartPastDownload(peer);
-			Reconnect(game, peer);
+			Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 300));
 			// Switch character from the game's menu (13): back to the login screen, no slot chosen.
 			Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null));
 			GameScreen.Player = new Actor();
@@ -210,7 +211,8 @@ public class MiscTests
 			Assert.False(MainMenuScreen.IsConnected);
 			Assert.True(game.RunUntil(() => peer.All(-38).Count == 2, 1000));
 			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.StartScreen, 2000));
-			// Quit (4 asks, 5 does it).
+			// Quit (4 asks, 5 does it) while connected.
+			Reconnect(game, peer);
 			GameClient.LoginScreen.OnItemChanged(4, 0);
 			GameClient.LoginScreen.OnItemChanged(5, 0);
 			Assert.True(Application.quitRequested);

@@ -53,6 +53,10 @@ public class WorldTests
 			Assert.Equal("Harbor", GameScreen3.PanelTitle);
 			Assert.Equal(48, GameScreen.Player.PositionX);
 			Assert.Equal(550, GameScreen.Player.HitPoints);
+			// Later tests walk on a map of their own: this small one is dropped.
+			GameClient.Map = new TileMap();
+			TileMap.IsLoaded = false;
+			AutoPlayBot.IsBotEnabled = false;
 		}
 	}
 	/// <summary>Starts the game and connects its session to the peer again, as the login does.</summary>
@@ -123,8 +127,8 @@ public class WorldTests
 			Assert.Same(DungeonListPanel.Instance, GameClient.CurrentScreen);
 			Assert.Equal(2, DungeonListPanel.DungeonTexture.CountNullSafe());
 			Assert.Equal("Reef", ((ItemSlot)DungeonListPanel.DungeonTexture.LookupAt(1)).Target);
-			// The panel's join command (fire) answers with -74 [1][message id].
-			game.Key(KeyCode.Return);
+			// The panel's join command (its first button) answers with -74 [1][message id].
+			((Unit)DungeonListPanel.Instance.Children.LookupAt(0)).Engage();
 			Assert.True(game.RunUntil(() => peer.First(-74) != null, 200));
 			TestPeer.Message join = peer.First(-74);
 			Assert.Equal(1, join.Byte());

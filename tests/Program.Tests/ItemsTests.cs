@@ -1,0 +1,152 @@
+// Tests of the item jobs (ITEMS part): inventory use and removal, upgrade, enhance, skill points and
+// stat points. Each drives the screen's own action against the test peer and checks the message it
+// sends, field by field; the server messages go through the client's own dispatch.
+using System;
+using Xunit;
+
+public class ItemsTests
+{
+	/// <summary>Starts the game, passes the first-run exchange and connects again to the peer, as the login does.</summary>
+	private static GameRunner Connect(TestPeer peer)
+	{
+		peer.Reply(-38, -40, "", (short)0);
+		peer.Reply(-38, -41);
+		var game = new GameRunner();
+		Assert.True(game.RunUntil(() => peer.First(-38) != null, 300));
+		Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 200));
+		GameSession.GetSessionInstance().ConnectInBackground("127.0.0.1", peer.Port);
+		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		return game;
+	}
+
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	private static void Receive(sbyte id, params object[] fields)
+	{
+		byte[] raw = TestPeer.Encode(fields);
+		var data = new sbyte[raw.Length];
+		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
+	}
+
+	/// <summary>
+	/// The player-info message (3) up to its potential points and skill groups: one stat group
+	/// "Str" at 5, `points` potential points, `skillPoints` skill points and 8 skill levels.
+	/// </summary>
+	private static void ReceivePlayer(short points, short skillPoints)
+	{
+		GameScreen.Player = null;
+		Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10,
+			points, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0,
+			(sbyte)1, "Str", (short)5, (short)0, (sbyte)0,
+			skillPoints, (sbyte)8, new byte[8], new byte[8], (sbyte)0);
+	}
+
+	private static TestPeer.Message Sent(GameRunner game, TestPeer peer, sbyte id)
+	{
+		Assert.True(game.RunUntil(() => peer.First(id) != null, 200));
+		return peer.First(id);
+	}
+
+	[Fact]
+	public void UsingAnItemSendsItAndItsRemovalDropsItFromTheInventory()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		ReceivePlayer(0, 0);
+		var potion = new GameItem(1, 40, 12);
+		Actor.EventList.DropAll();
+		Actor.EventList.PushBack(potion);
+		var list = new ObjectList();
+		list.PushBack(potion);
+		var menu = new ItemMenu();
+		menu.Show(list, 100, 100, 30, 1);
+		// Confirm (3) uses the selected item: -22 [short item id][b kind].
+		menu.OnItemChanged(3, 0);
+		TestPeer.Message use = Sent(game, peer, -22);
+		Assert.Equal(12, use.Short());
+		Assert.Equal(1, use.Byte());
+		// The server's item count (-19 [short id][short count]) at 0 takes it out of the inventory.
+		Receive(-19, (short)12, (short)0);
+		Assert.False(Actor.EventList.HoldsItem(potion));
+	}
+
+	[Fact]
+	public void UpgradeDialogSendsTheChosenItemAndTheServerStepSetsTheBaseItem()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		// The upgrade screen draws over the world; the world here is empty.
+		GameScreen.ActorList.DropAll();
+		var gear = new GameItem(3, 40, 21);
+		Actor.EventList.DropAll();
+		Actor.EventList.PushBack(gear);
+		// Upgrade dialog (-104) type 7 opens the upgrade screen on the inventory, first item chosen.
+		AutoUpgradePanel.Instance = null;
+		Receive(-104, (sbyte)7);
+		game.Frames(3);
+		Assert.Same(AutoUpgradePanel.Instance, GameClient.CurrentScreen);
+		// Its action (11) on gear (kind 3) sends -94 [b 4][short item id][b 0][b 0].
+		AutoUpgradePanel.Instance.OnItemChanged(11, 0);
+		TestPeer.Message upgrade = Sent(game, peer, -94);
+		Assert.Equal(4, upgrade.Byte());
+		Assert.Equal(21, upgrade.Short());
+		Assert.Equal(0, upgrade.Byte());
+		Assert.Equal(0, upgrade.Byte());
+		// Upgrade step 0 (-94 [b 0][short id][b kind][short amount]) puts the item in the base slot.
+		Receive(-94, (sbyte)0, (short)21, (sbyte)3, (short)5);
+		Assert.Equal(21, AutoUpgradePanel.ItemSlots[0].ItemId2);
+		Assert.Equal(5, AutoUpgradePanel.ItemSlots[0].Stars);
+	}
+
+	[Fact]
+	public void EnhanceDialogFromServerSendsItsModeAndTheChosenOption()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		// The server's enhance message (75 [b mode][b 2][short rows]{[short n][n short]}) opens the dialog.
+		GameClient.ActiveEnhanceDialog = null;
+		Receive(75, (sbyte)5, (sbyte)2, (short)1, (short)1, (short)7);
+		Assert.Same(GameClient.ActiveEnhanceDialog, GameClient.PendingDialog);
+		// Its second option (1) sends 75 [b mode][b option].
+		GameClient.ActiveEnhanceDialog.OnItemChanged(1, 0);
+		TestPeer.Message enhance = Sent(game, peer, 75);
+		Assert.Equal(5, enhance.Byte());
+		Assert.Equal(1, enhance.Byte());
+	}
+
+	[Fact]
+	public void LearningASkillWithOnePointSendsItAfterConfirm()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		ReceivePlayer(0, 1);
+		Assert.Equal(1, Actor.BonusPoints);
+		var clock = new Clock("Skills");
+		Clock.FlatItems = new ObjectList();
+		Clock.FlatItems.PushBack(new SkillInfo(3, 3, 3, 1, 0, "Slash", 1, 10, 1));
+		Clock.ItemCount = 1;
+		clock.SelectedIndex = 0;
+		clock.SelectCurrent();
+		// Upgrade (0) with one point left asks to confirm; the confirm's Ok is action 1, index 1.
+		clock.OnItemChanged(0, 0);
+		clock.OnItemChanged(1, 1);
+		TestPeer.Message learn = Sent(game, peer, -17);
+		Assert.Equal(3, learn.Short());
+		Assert.Equal(1, learn.Short());
+	}
+
+	[Fact]
+	public void LastPotentialPointGoesToTheSelectedStat()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		ReceivePlayer(1, 0);
+		Assert.Equal("Str", Actor.Hotbar[0].Label);
+		var panel = new BackgroundSelectPanel("Potential");
+		panel.LJGHDOAFIFL = 0;
+		panel.OnItemChanged(0, 0);
+		TestPeer.Message add = Sent(game, peer, -16);
+		Assert.Equal(0, add.Byte());
+		Assert.Equal(1, add.Short());
+	}
+}
