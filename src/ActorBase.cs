@@ -245,7 +245,19 @@ public class ActorBase : Actor3
 	public virtual void InitAnimation() { }
 	public int InputRunCount;
 	public int InputRunLength;
-	public virtual bool IsAreaFree(int p0, int p1, int p2, int p3) { return false; }
+	/// <summary>Whether no blocking tile (1 or -1) lies under the corners of the height x width box centred on x, y.</summary>
+	public virtual bool IsAreaFree(int x, int y, int height, int width)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			int tile = GameClient.Map.GetTileAt(x + (i % 2 == 0 ? -width : width) / 2, y + (i < 2 ? -height : height) / 2);
+			if (tile == 1 || tile == -1)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
 	public bool IsInactive;
 	public bool IsRecovering;
 	public long LastChargeTick;

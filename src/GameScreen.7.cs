@@ -115,7 +115,7 @@ public partial class GameScreen : GameState
 	public static void EnqueueAction(string text, int x, int y, sbyte color, TileSheet sheet, int phase) { QueueTargetedTextMessage(text, x, y, color, sheet, phase); }
 	public static void QueueDelayedEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
 	public static void QueueEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
-	private void DrawSpecialEffects(CustomGuiRenderer canvas) { DrawScene(canvas); }
+	private void DrawSpecialEffects(CustomGuiRenderer canvas) { Render4(canvas); }
 	private bool IsStateDefeated() { return Player.IsDefeated; }
 	/// <summary>
 	/// Recounts the unread broadcasts after a chat line is added.

@@ -183,7 +183,8 @@ public class GameSession : ConnectionHandler {
 			IsConnecting = false;
 			dataReader = new BinaryReader (dataStream, new UTF8Encoding ());
 			dataWriter = new BinaryWriter (dataStream, new UTF8Encoding ());
-			new Thread (packetSender.Run).Start ();
+			SendThread = new Thread (packetSender.Run);
+			SendThread.Start ();
 			ReadThread = new Thread (new PacketReader ().Run);
 			ReadThread.Start ();
 			connectStartTime = TickNow ();
@@ -725,7 +726,7 @@ public class GameSession : ConnectionHandler {
 		}
 
 		public void Run () {
-			while (GameSession.IsConnected) {
+			while (GameSession.IsConnected && Thread.CurrentThread == GameSession.SendThread) {
 				try {
 					if (GameSession.hasKey) {
 						while (Outbox.Count > 0) {

@@ -58,6 +58,9 @@ public class BattleTests
 			var skill = new SkillInfo(1, 7, 0, 2, 3, "Bolt", 1, 1, 0);
 			skill.ApplyStats(1, 0, 0, 0, 0, 0, "", 0, 0, 0);
 			skill.Range = 100;
+			// Skills and cooldowns left by other tests are dropped (both are statics).
+			Actor.LearnedMoves.DropAll();
+			Actor.SpriteTable = new NamedTable();
 			Actor.LearnedMoves.PushBack(skill);
 			Actor.ActionSlots[Actor.ActiveGroup][0].Link = new SpawnInfo(7, -1);
 			game.Frames(5);
