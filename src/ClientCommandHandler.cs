@@ -162,7 +162,7 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 			GameClient.PacketHandler.HandleItemRemoved(packet);
 			return;
 		case -95:
-			GameClient.PacketHandler.HandleDialogPacket(packet);
+			GameClient.PacketHandler.HandleRoomCommand(packet);
 			return;
 		case -20:
 			GameClient.PacketHandler.HandleClearAndLoad(packet);

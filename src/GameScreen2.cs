@@ -19,7 +19,7 @@ public class GameScreen2 : GameState
 	public static ObjectList Items = new ObjectList();
 	public static ObjectList ItemList = new ObjectList();
 	public static ObjectList WheelItems = new ObjectList();
-	public static ObjectList MABKDECNAAM = new ObjectList();
+	public static ObjectList MABKDECNAAM { get { return Items; } set { Items = value; } }
 	public static ObjectList glowFrames;
 	public static bool InventoryChanged;
 	public static bool HintVisible;
@@ -29,8 +29,8 @@ public class GameScreen2 : GameState
 	/// <summary>
 	/// Stage 1 runs the round; Timer counts its frames.
 	/// </summary>
-	public int Stage;
-	public int Timer;
+	public int Stage { get { return spinState; } set { spinState = value; } }
+	public int Timer { get { return tickCount; } set { tickCount = value; } }
 	public Actor2[] Players;
 	/// <summary>
 	/// Effects (floating texts, flying icons) drawn over the board and advanced each frame.
@@ -49,10 +49,10 @@ public class GameScreen2 : GameState
 	public int PanelX, PanelY, PanelWidth, PanelHeight, RowSpacing, ColumnX, ColumnTop, WheelCenterX, WheelCenterY;
 	public int centerX, centerY, timer, phase, cursor, lastAction;
 	public sbyte frameIndex;
-	public int[] openFrames, frameColumns, frameRows;
+	public int[] openFrames = { 0 }, frameColumns = { 0 }, frameRows = { 0 };
 	public TileSheet coinSheet, buttonSheetA, buttonSheetB, FrameSheet, FirstButtonSheet, SecondButtonSheet, spinButtonSheet;
 	public int tickCount, spinState, animationStep, rollCount, glowFrame, pointerSource;
-	public int[] spinColumnFrames, spinRowFrames, rollFrames;
+	public int[] spinColumnFrames = { 0 }, spinRowFrames = { 0 }, rollFrames = { 0 };
 	public int phaseTicks, roundPhase;
 
 	public GameScreen2()
@@ -129,16 +129,6 @@ public class GameScreen2 : GameState
 
 	public void InitControls()
 	{
-		ControlList2 = new ObjectList();
-		if (TouchInput != null)
-		{
-			ControlList2.PushBack(TouchInput);
-		}
-		if (CursorInput != null)
-		{
-			ControlList2.PushBack(CursorInput);
-		}
-		ControlList2.PushBack(closeButton);
 	}
 
 	/// <summary>
