@@ -1,8 +1,9 @@
-// The GAMES jobs: register an account, the lucky wheel, the auction list, trading with a player
+// The GAMES jobs: register an account, the lucky wheel, the slot machine, the lucky spin, the auction list, trading with a player
 // and the pet list, each through the client's own session talking to a loopback TestPeer: a screen
 // action sends its message, a scripted server message reaches its handler through the dispatch
 // and changes what the screen shows.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -74,7 +75,7 @@ public class GamesTests
 	}
 
 	[Fact]
-	public void WheelOpenedByTheServerAsksForItsPrizesAndShowsThem()
+	public void WheelOpenedByTheServerAsksForItsPrizesShowsThemAndSpinsFromBothButtons()
 	{
 		using (var peer = new TestPeer())
 		{
@@ -88,6 +89,57 @@ public class GamesTests
 			peer.Send(77, (sbyte)1, (sbyte)2, (sbyte)0, (sbyte)3, (short)12, 5, (sbyte)0, (sbyte)1, (sbyte)4, (short)40, 100, (sbyte)1);
 			Assert.True(game.RunUntil(() => GameScreen2.WheelItems.CountNullSafe() == 2));
 			Assert.Equal(100, ((GameItem)GameScreen2.WheelItems.LookupAt(1)).Quantity);
+			// The constructor lists the one-spin button (77 [4]) first, then the multi-spin one (77 [3]).
+			Unit one = (Unit)WheelPanel.Instance.ControlList2.LookupAt(0), many = (Unit)WheelPanel.Instance.ControlList2.LookupAt(1);
+			game.ClickCanvas(one.X, one.Y);
+			game.ClickCanvas(many.X, many.Y);
+			Assert.True(game.RunUntil(() => peer.All(77).Count == 3));
+			Assert.Equal(new[] { 4, 3 }, new int[] { peer.All(77)[1].Byte(), peer.All(77)[2].Byte() });
+		}
+	}
+
+	[Fact]
+	public void SlotMachinePrizesFromTheServerAreSetOnItsRing()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Connected(peer);
+			peer.Send(82, (sbyte)0);
+			Assert.True(game.RunUntil(() => peer.First(82) != null));
+			Assert.Same(SlotMachineScreen.Instance, GameClient.CurrentScreen);
+			// The prizes (case 3): count, then kind and id of each.
+			peer.Send(82, (sbyte)3, (sbyte)2, (sbyte)1, (short)10, (sbyte)2, (short)11);
+			Assert.True(game.RunUntil(() => GameScreen2.Items.CountNullSafe() == 2 && ((GameItem)GameScreen2.Items.LookupAt(1)).ImageId == 11));
+			// The second prize sits at 45 degrees on the ring around the wheel centre.
+			GameItem second = (GameItem)GameScreen2.Items.LookupAt(1);
+			Assert.True(second.PosX > SlotMachineScreen.Instance.WheelCenterX && second.PosY > SlotMachineScreen.Instance.WheelCenterY);
+		}
+	}
+
+	[Fact]
+	public void LuckySpinOfThreeSpinsAgainAfterEachEmptyAnswerAndShowsTheWonBadge()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Connected(peer);
+			// Opens the spin (step 0): potion id, potions held, position, image.
+			peer.Send(-95, (sbyte)3, (sbyte)0, (short)77, (short)5, (sbyte)4, (short)12);
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen is PotionSpinScreen));
+			PotionSpinScreen spin = PotionSpinScreen.Instance;
+			spin.OnItemChanged(1, 0);
+			spin.dialog.InputField.SetTextAndCaret("3");
+			spin.OnItemChanged(2, 0);
+			for (int n = 1; n <= 3; n++)
+			{
+				Assert.True(game.RunUntil(() => peer.All(-95).Count == n, 1000));
+				TestPeer.Message sent = peer.All(-95)[n - 1];
+				Assert.Equal(new[] { 3, 1, 77 }, new int[] { sent.Byte(), sent.Byte(), sent.Short() });
+				// The answer (step 1): potions left, badge image (-1: none), with a badge its kind.
+				peer.Send(-95, n < 3 ? new object[] { (sbyte)3, (sbyte)1, (short)(5 - n), (short)-1 } : new object[] { (sbyte)3, (sbyte)1, (short)2, (short)12, (sbyte)1 });
+			}
+			Assert.True(game.RunUntil(() => Enumerable.Range(0, spin.BetServer.CountNullSafe()).Any(i => spin.BetServer.LookupAt(i) is TimedEffect), 1000));
+			Assert.False(PotionSpinScreen.spinRunning);
+			Assert.Equal(3, peer.All(-95).Count);
 		}
 	}
 
