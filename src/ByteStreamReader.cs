@@ -633,7 +633,7 @@ public class ByteStreamReader {
 	public int ReadInt () { return ReadInt32BigEndian (); }
 	public int ReadIndex () { return ReadInt32BigEndian (); }
 	public int ReadIntRaw () { return ReadInt32BigEndian (); }
-	public int ReadLength () { return ReadInt32BigEndian (); }
+	public int ReadLength () { return RemainingLength (); }
 	public int ReadInt32 () { return ReadInt32BigEndian (); }
 	public int CEJLDICCNLF () { return ReadInt32BigEndian (); }
 	public int KBNIFPLIEJD () { return ReadInt32BigEndian (); }

@@ -300,7 +300,7 @@ public partial class ChoiceMenuScreen : GameState
 				{
 					AssetReader reader = new AssetReader(new BytePayload(b));
 					DisplayText = reader.ReadString();
-					if (reader.ReadIntRaw() > 0)
+					if (reader.ReadPackedCount() > 0)
 					{
 						GameClient.ServerIndex = reader.ReadSByte();
 					}
@@ -382,7 +382,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
 			DisplayText = reader.ReadString();
-			if (reader.ReadIntRaw() > 0)
+			if (reader.ReadPackedCount() > 0)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}

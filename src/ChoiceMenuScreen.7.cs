@@ -297,7 +297,7 @@ public partial class ChoiceMenuScreen : GameState
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
             DisplayText = reader.ReadText();
-            if (reader.ReadIntRaw() > 0)
+            if (reader.ReadLength() > 0)
             {
                 GameClient.ServerIndex = reader.ReadTagByte();
             }

@@ -139,9 +139,9 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
 			ChoiceMenuScreen.DisplayText = reader.ReadString();
-			// Here the threshold is greater than 1, not greater than 0. A stored value of exactly
-			// 1 leaves the current server unchanged.
-			if (reader.ReadIntRaw() > 1)
+			// Here the threshold is greater than 1, not greater than 0. With exactly 1 byte
+			// left, the current server stays unchanged.
+			if (reader.ReadLength() > 1)
 			{
 				GameClient.ServerIndex = reader.ReadFlagByte();
 			}

@@ -309,9 +309,9 @@ public partial class ChoiceMenuScreen : GameState
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
 			DisplayText = reader.ReadTitle();
-            // ServerIndex is only overwritten when the leading value is greater than 1. The new
+            // ServerIndex is only overwritten when more than 1 byte is left. The new
             // value is not range-checked here, and it is clamped only by the next layout build.
-            if (reader.ReadIntRaw() > 1)
+            if (reader.ReadLength() > 1)
             {
                 GameClient.ServerIndex = reader.ReadTagByte();
             }

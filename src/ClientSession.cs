@@ -505,7 +505,7 @@ public class ClientSession
 			GameClient.LoginScreen.UserField.SetText(dataStream.ReadString());
 			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
-			if (dataStream.ReadIntRaw() > 0)
+			if (dataStream.ReadLength() > 0)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)

@@ -186,7 +186,7 @@ public partial class GamePacketHandler : FrameRenderer
 			monster.Level = context.GetScheduleAlt().ReadInt16Value();
 			monster.Rank = context.GetScheduleAlt().ReadRawSByte();
 			monster.IsActive = true;
-			if (context.GetScheduleAlt().ReadIntRaw() > 0)
+			if (context.GetScheduleAlt().ReadLength() > 0)
 			{
 				monster.Grade = context.GetScheduleAlt().ReadRawSByte();
 				if (monster.Grade > 0)

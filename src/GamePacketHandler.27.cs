@@ -319,7 +319,7 @@ public partial class GamePacketHandler : FrameRenderer
 	}
 
 	/// <summary>
-	/// Reads an image id and length-prefixed bytes. The data is queued only when its mode is
+	/// Reads an image id and the rest of the message as bytes. The data is queued only when its mode is
 	/// active, but it is decoded and shown either way.
 	/// </summary>
 	public void HandleRawPacket2(CipherContext context)

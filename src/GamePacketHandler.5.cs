@@ -318,7 +318,7 @@ public partial class GamePacketHandler : FrameRenderer
 						actor.GuildName = packet.GetScheduleAlt().ReadString();
 						actor.GuildRole = packet.GetScheduleAlt().ReadString();
 					}
-					if (packet.GetScheduleAlt().ReadIntRaw() > 0)
+					if (packet.GetScheduleAlt().ReadLength() > 0)
 					{
 						actor.VipLevel = packet.GetScheduleAlt().ReadRawSByte();
 					}

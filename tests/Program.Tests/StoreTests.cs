@@ -87,7 +87,7 @@ public class StoreTests
 	public void MapImageAskedFromServerIsStoredAndDrawnFromStorage()
 	{
 		using var peer = new TestPeer();
-		peer.Reply(-51, -51, (short)12, Png16x8.Length, Png16x8);
+		peer.Reply(-51, -51, (short)12, Png16x8);
 		ImageResources.ItemMapPath.ClearAll();
 		var runner = StartPastDownload(peer);
 		// The download's connection is closed by then; the client connects again, as at login.
