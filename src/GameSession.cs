@@ -729,6 +729,7 @@ public class GameSession : ConnectionHandler {
 			while (GameSession.IsConnected && Thread.CurrentThread == GameSession.SendThread) {
 				try {
 					if (GameSession.hasKey) {
+						lock (GameSession.sendLock)
 						while (Outbox.Count > 0) {
 							GameSession.WriteMessage (Outbox[0]);
 							Outbox.RemoveAt (0);
@@ -746,15 +747,15 @@ public class GameSession : ConnectionHandler {
 		}
 
 		public void Enqueue (CipherContext message) {
-			Outbox.Add (message);
+			lock (GameSession.sendLock) Outbox.Add (message);
 		}
 
 		public void EnqueueRaw (CipherContext message) {
-			Outbox.Add (message);
+			lock (GameSession.sendLock) Outbox.Add (message);
 		}
 
 		public void EnqueueDirect (CipherContext message) {
-			Outbox.Add (message);
+			lock (GameSession.sendLock) Outbox.Add (message);
 		}
 	}
 
