@@ -692,6 +692,7 @@ public class Main : MonoBehaviour
 		// Canvas must exist before its material is set up on the last line.
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
+		global::HaiTacWebInputReceiver.Ensure();
 		global::TuningPresets.ApplyPreset49();
 		Canvas.EnsureLineMaterial();
 	}

@@ -7,6 +7,8 @@
 //   type TEXT     type the text, one key per character, into whatever has the keyboard
 //   screen        print the texts drawn with GUI.Label in the last frame, one a line as "X Y  text"
 //                 (where the text starts, in screen pixels), then a line "--"
+//   send OBJECT METHOD TEXT  call METHOD with TEXT on the named object, as a web page does through
+//                 the engine (SendMessage)
 //   quit          end (so does the end of the input)
 // Options: --data DIR (the data folder, default ./data), --screen WIDTHxHEIGHT (default 1024x600),
 // --resources DIR (the folder Resources.Load reads, default the current folder).
@@ -14,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -122,6 +125,17 @@ internal static class Player
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0,5} {1,5}  {2}", (int)Math.Round(label.x), (int)Math.Round(label.y), (label.text ?? "").Replace("\n", "\\n")));
 			}
 			Console.WriteLine("--");
+			break;
+		case "send":
+			string[] message = rest.Split(' ', 3);
+			MonoBehaviour target = GameObject.Find(message[0])?.GetComponent<MonoBehaviour>();
+			MethodInfo method = message.Length < 2 || target == null ? null : target.GetType().GetMethod(message[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (method == null)
+			{
+				Console.Error.WriteLine("no receiver: " + rest);
+				break;
+			}
+			method.Invoke(target, new object[] { message.Length > 2 ? message[2] : "" });
 			break;
 		default:
 			throw new FormatException();

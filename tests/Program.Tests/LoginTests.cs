@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Text;
+using UnityEngine;
 using Xunit;
 
 // The start, the login screen and the login exchange, through Main run frame by frame and the
@@ -84,6 +87,46 @@ public class LoginTests
 			Assert.True(login.AtEnd);
 			// The data versions (-6) are asked for and answered before the login goes out.
 			Assert.True(peer.Ids().IndexOf(-6) < peer.Ids().IndexOf(-2));
+		}
+	}
+
+	[Fact]
+	public void QuickPlayAfterRestartLogsInWithTheStoredName()
+	{
+		using (var peer = Peer())
+		{
+			peer.Reply(-6, -6, TenVersions);
+			peer.Reply(-2, -57, "guest77");
+			var game = StartAtTitle();
+			game.ClickCanvas(GameClient.StartScreen.PrimaryButton.X, GameClient.StartScreen.PrimaryButton.Y);
+			Assert.True(game.RunUntil(() => DialogService.LoadBytes("MAIN_frist_login") != null));
+			sbyte[] stored = DialogService.LoadBytes("MAIN_frist_login");
+			game = StartAtTitle(() => DialogService.SaveBytes("MAIN_frist_login", stored));
+			game.ClickCanvas(GameClient.StartScreen.PrimaryButton.X, GameClient.StartScreen.PrimaryButton.Y);
+			Assert.True(game.RunUntil(() => peer.All(-2).Count == 2));
+			TestPeer.Message login = peer.All(-2)[1];
+			Assert.Equal(1, login.Byte());
+			Assert.Equal("guest77", login.Utf());
+		}
+	}
+
+	[Fact]
+	public void WebPageFillsTheLoginFieldsThroughTheReceiverAndTheLoginSendsThem()
+	{
+		using (var peer = Peer())
+		{
+			peer.Reply(-6, -6, TenVersions);
+			var game = StartAtTitle();
+			game.ClickCanvas(GameClient.StartScreen.ActionButton.X, GameClient.StartScreen.ActionButton.Y);
+			var receiver = GameObject.Find(nameof(HaiTacWebInputReceiver)).GetComponent<HaiTacWebInputReceiver>();
+			receiver.OnWebLoginUser(Convert.ToBase64String(Encoding.UTF8.GetBytes("alice")));
+			receiver.OnWebLoginPass(Convert.ToBase64String(Encoding.UTF8.GetBytes("secret1")));
+			game.ClickCanvas(GameClient.LoginScreen.ActiveTexture.X, GameClient.LoginScreen.ActiveTexture.Y);
+			Assert.True(game.RunUntil(() => peer.First(-2) != null));
+			TestPeer.Message login = peer.First(-2);
+			login.Byte();
+			Assert.Equal("alice", login.Utf());
+			Assert.Equal("secret1", login.Utf());
 		}
 	}
 
