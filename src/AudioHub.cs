@@ -27,8 +27,8 @@ public class AudioHub
 
 	/// <summary>
 	/// Loads a picture from Resources under "res" (Main.res) plus the path, for example
-	/// "/x2/interface/load.png" from res/x2/interface/load. Missing art gives a blank placeholder one
-	/// cell (Scale pixels) square, so its measured size is never 0.
+	/// "/x2/interface/load.png" from res/x2/interface/load. Missing art gives a blank placeholder 60
+	/// cells square, so the sizes, tiles and frame counts the layouts divide it by never come out 0.
 	/// </summary>
 	public static AudioHub CreateImage(string path)
 	{
@@ -43,7 +43,7 @@ public class AudioHub
 			Texture2D texture = Resources.Load(name) as Texture2D;
 			if (texture == null)
 			{
-				return CreateImage(CustomGuiRenderer.Scale, CustomGuiRenderer.Scale);
+				return CreateImage(60 * CustomGuiRenderer.Scale, 60 * CustomGuiRenderer.Scale);
 			}
 			return FromTexture(texture);
 		});

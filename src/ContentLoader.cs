@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 
 /// <summary>
@@ -26,6 +27,11 @@ public class ContentLoader
 	/// Sprites the screens load themselves on first use, from their own files.
 	/// </summary>
 	private static readonly string[] LoadedOnUse = { "FillSprite05", "FillSprite06", "FillSprite18", "FillSprite30", "FillSprite31", "TextureFrame08", "TextureFrame17", "TextureFrame31", "TextureFrame34", "TextureFrame37", "TextureFrame40" };
+	/// <summary>
+	/// Sprites of the world screen, the boat and the wait spinner that the screens draw and nothing
+	/// else loads; they load like FrameRenderer's.
+	/// </summary>
+	private static readonly string[] OtherSprites = { "ButtonTexture", "BackgroundSprite", "BorderSprite", "BannerImage", "AltBackground", "OutlineSprite", "GlowSprite", "HoverSlot", "SideSprite", "FrontSprite", "AltSprite", "IconSheet" };
 
 	/// <summary>
 	/// Loads (or reloads, after a graphics or map-mode change) the shared interface pictures: every
@@ -34,7 +40,8 @@ public class ContentLoader
 	/// </summary>
 	public static void LoadImages()
 	{
-		foreach (FieldInfo field in typeof(FrameRenderer).GetFields(BindingFlags.Public | BindingFlags.Static))
+		System.Type[] others = { typeof(GameScreen3), typeof(BoatWakeEffect), typeof(MessageWindow) };
+		foreach (FieldInfo field in typeof(FrameRenderer).GetFields(BindingFlags.Public | BindingFlags.Static).Concat(others.SelectMany(type => type.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(field => System.Array.IndexOf(OtherSprites, field.Name) >= 0)))
 		{
 			string name = "/interface/" + field.Name.ToLower();
 			if (field.FieldType == typeof(LoadedImage) && System.Array.IndexOf(LoadedOnUse, field.Name) < 0)
