@@ -21,17 +21,17 @@ public class ContentLoader
 	/// How many pictures each sprite set of FrameRenderer holds (the highest index its draws use,
 	/// plus one).
 	/// </summary>
-	private static readonly string[] SetNames = { "BlockImages", "BodySprites", "BorderSheet", "PanelSprites", "DefaultSpriteSet06", "BorderSprites", "DefaultSpriteSet08", "AltSpriteSet03", "CornerTiles", "BoxParts", "BackgroundSprites" };
-	private static readonly int[] SetSizes = { 2, 30, 8, 128, 9, 9, 8, 29, 4, 2, 126 };
+	private static readonly string[] SetNames = { "BlockImages", "BodySprites", "BorderSheet", "PanelSprites", "DefaultSpriteSet06", "BorderSprites", "DefaultSpriteSet08", "AltSpriteSet03", "CornerTiles", "BoxParts", "BackgroundSprites", "BorderImages" };
+	private static readonly int[] SetSizes = { 2, 30, 8, 128, 9, 9, 8, 29, 4, 2, 126, 2 };
 	/// <summary>
 	/// Sprites the screens load themselves on first use, from their own files.
 	/// </summary>
 	private static readonly string[] LoadedOnUse = { "FillSprite05", "FillSprite06", "FillSprite18", "FillSprite30", "FillSprite31", "TextureFrame08", "TextureFrame17", "TextureFrame31", "TextureFrame34", "TextureFrame37", "TextureFrame40" };
 	/// <summary>
-	/// Sprites of the world screen, the boat and the wait spinner that the screens draw and nothing
-	/// else loads; they load like FrameRenderer's.
+	/// Sprites of the world screen, the boat, the wait spinner and the window border that the screens
+	/// draw and nothing else loads; they load like FrameRenderer's.
 	/// </summary>
-	private static readonly string[] OtherSprites = { "ButtonTexture", "BackgroundSprite", "BorderSprite", "BannerImage", "AltBackground", "OutlineSprite", "GlowSprite", "HoverSlot", "SideSprite", "FrontSprite", "AltSprite", "IconSheet" };
+	private static readonly string[] OtherSprites = { "ButtonTexture", "BackgroundSprite", "BorderSprite", "BannerImage", "AltBackground", "OutlineSprite", "GlowSprite", "HoverSlot", "SideSprite", "FrontSprite", "AltSprite", "IconSheet", "BorderImages" };
 
 	/// <summary>
 	/// Loads (or reloads, after a graphics or map-mode change) the shared interface pictures: every
@@ -40,7 +40,7 @@ public class ContentLoader
 	/// </summary>
 	public static void LoadImages()
 	{
-		System.Type[] others = { typeof(GameScreen3), typeof(BoatWakeEffect), typeof(MessageWindow) };
+		System.Type[] others = { typeof(GameScreen3), typeof(BoatWakeEffect), typeof(MessageWindow), typeof(TextStyle) };
 		foreach (FieldInfo field in typeof(FrameRenderer).GetFields(BindingFlags.Public | BindingFlags.Static).Concat(others.SelectMany(type => type.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(field => System.Array.IndexOf(OtherSprites, field.Name) >= 0)))
 		{
 			string name = "/interface/" + field.Name.ToLower();

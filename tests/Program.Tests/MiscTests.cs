@@ -222,4 +222,26 @@ public class MiscTests
 			Assert.False(GameSession.GetSessionInstance().IsConnectedNow());
 		}
 	}
+
+	/// <summary>No art ships: the world screen's HUD and the trade window still draw their texts.</summary>
+	[Fact]
+	public void WithoutArtTheWorldHudAndTheTradeWindowDraw()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+			Receive(-7, (sbyte)10, (sbyte)0);
+			Receive(-7, (sbyte)15, 2, (short)0);
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			byte[] header = { 3, 2, 0, 0, 12, 25, 5, 0, 0 };
+			Receive(7, (short)2, (sbyte)0, (sbyte)0, (short)48, (short)24, 600, 550, 100, 80, (sbyte)1, (sbyte)0,
+				header.Length, header, 0, (sbyte)0, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Harbor");
+			Assert.True(game.RunUntil(() => game.Shows("550/600"), 300));
+			// A trade request (-49 opens with the other's name) opens the trade window.
+			Receive(-49, (sbyte)0, (sbyte)0, "Bob");
+			Assert.True(game.RunUntil(() => game.Shows("Bob") && game.Shows(Strings.KKHNCAFLDPG), 100));
+		}
+	}
 }
