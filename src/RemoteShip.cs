@@ -392,4 +392,13 @@ public class RemoteShip : ActorBase {
             RunKindAction();
         }
     }
+    /// <summary>
+    /// The name (and below it the status caption) under the ship, in the colour of its tint.
+    /// </summary>
+    public void DrawName(CustomGuiRenderer canvas, sbyte tint, int offsetY) {
+        FrameRenderer.DrawTileWithShadow(canvas, PlayerName, PositionX, PositionY + 4 + offsetY, 2, tint);
+    }
+    public override void DrawCaption(CustomGuiRenderer canvas, sbyte tint) {
+        FrameRenderer.DrawTileWithShadow(canvas, Caption, PositionX, PositionY + 4 + GameClient.LineHeight, 2, tint);
+    }
 }

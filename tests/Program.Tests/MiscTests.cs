@@ -223,6 +223,18 @@ public class MiscTests
 		}
 	}
 
+	/// <summary>The character list (-2) opens the select screen, which draws each character's name.</summary>
+	[Fact]
+	public void CharacterSelectDrawsTheCharactersNames()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Receive(-2, (sbyte)1, (short)7, "Bob", (sbyte)0, (short)12, (short)1, (short)2, (short)-1, (sbyte)0, (sbyte)0);
+			Assert.True(game.RunUntil(() => game.Shows("Bob"), 100));
+		}
+	}
+
 	/// <summary>No art ships: the world screen's HUD and the trade window still draw their texts.</summary>
 	[Fact]
 	public void WithoutArtTheWorldHudAndTheTradeWindowDraw()
