@@ -120,7 +120,7 @@ public partial class GameScreen : GameState
 			Panel = FrameRenderer.AlignPosition(Panel, 1);
 		}
 		Map = new Unit(Strings.CommonLabel, 30, this);
-		Ranking = new Unit(Strings.RankingLabel, 33, this);
+		Ranking = new Unit(Strings.MessageAllLabel, 33, this);
 		Options = new Unit(Strings.OptionsLabel, 35, this);
 		Footer = new Unit(Strings.FooterPrefix + " " + Strings.FooterSuffix, 36, this);
 		Slot30 = new Unit(Strings.Slot30Label, 37, this);

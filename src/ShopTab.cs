@@ -37,13 +37,13 @@ public class ShopTab : ShopInventoryPanel
 	{
 		ShopId = (sbyte)shopType;
 		BuyButton = new Unit(Strings.BuyLabel, ActionBuy, this);
-		SellButton = new Unit(Strings.SellLabel, ActionSell, this);
+		SellButton = new Unit(Strings.BuyLabel, ActionSell, this);
 		HelpButton = new Unit(Strings.HelpLabel, ActionHelp, this);
 		InfoButton = new Unit(Strings.Info, ActionInfo, this);
 		UpgradeButton = new Unit(Strings.UpgradeLabel, ActionUpgrade, this);
 		ExitButton = new Unit(Strings.ExitLabel, ActionExit, this);
 		BackButton = new Unit(Strings.BackLabel, ActionBack, this);
-		RefreshButton = new Unit(Strings.Refresh, ActionRefresh, this);
+		RefreshButton = new Unit(Strings.BuyLabel, ActionRefresh, this);
 	}
 
 	/// <summary>

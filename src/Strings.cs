@@ -804,7 +804,7 @@ public static class Strings
 	public static string RankPrefix;
 	public static string RankSecond;
 	public static string RankThird;
-	public static string RankingLabel;
+	public static string MessageAllLabel;
 	public static string RareLabel;
 	public static string RarityNotice;
 	public static string ReadyLabel;
@@ -1180,7 +1180,7 @@ public static class Strings
 		ButtonCaption = "OK";
 		ButtonNames = new string[] { "", "Choice 1", "Choice 2", "Choice 3" };
 		BuyLabel = "Buy";
-		CBIGMPNEFHM = "Items for sale";
+		CBIGMPNEFHM = "Players";
 		CDFJOCAOIPE = "Enter the amount of money";
 		CEICELMLNCB = "Events";
 		CFFJENLBGFK = "Enter";
@@ -1354,7 +1354,7 @@ public static class Strings
 		EILCFFOIMFD = "Next";
 		EILLEMCCADE = "Menu";
 		ELCBNEGMJFF = "Details";
-		EMFNDHKCEOM = "Your items";
+		EMFNDHKCEOM = "Characters";
 		ENDKNDAPPHI = "Trade";
 		EditHint = "Type the new text here";
 		EditLabel = "Edit";
@@ -1532,14 +1532,14 @@ public static class Strings
 		GALOCGHDALG = "Choose the delay";
 		GAOHHAKODDF = "Close";
 		GBEGPCHLGAO = "You have no quest for this target.";
-		GCPMFHACEHJ = "This is not available right now.";
+		GCPMFHACEHJ = "Enter your account name and password.";
 		GEBDKDKGDDP = "No items found.";
 		GEMPCOFGHBG = "Auto trade stopped.";
 		GFIDEELENJE = "Time";
 		GGGGFKFBNJM = "Select";
 		GGJAMGGHOMH = "Option 1";
 		GGPKNDMJOOE = "Skills:";
-		GHAPALEIBCE = "Seller";
+		GHAPALEIBCE = "Player";
 		GKGMGAKDHGK = "Yes";
 		GKKLAMAGKGH = "Server 2";
 		GOIONDMHNAK = "The route is finished.";
@@ -1834,7 +1834,7 @@ public static class Strings
 		NAEFHDIFOKI = "Notice";
 		NALOLOGEPGK = "You cannot continue right now.";
 		NCNIAIJIECO = "Empty";
-		NECDCPFGJOL = "List";
+		NECDCPFGJOL = "The list is empty.";
 		NEDEKIDNPNI = "Send";
 		NFEFANEFOIH = "No reply from the server.";
 		NHPFICGALDP = "Your items";
@@ -1967,7 +1967,7 @@ public static class Strings
 		PHOLCLCDFBM = "Quick bet on";
 		PJENBKANONJ = "Exit";
 		PMCBLPEBKDF = "Durability: ";
-		PMKCFODBIIB = "Auction";
+		PMKCFODBIIB = "The list is empty.";
 		PNIKHEOJMIG = new string[]
 		{
 			"I am a beginner.",
@@ -2040,7 +2040,7 @@ public static class Strings
 		RankPrefix = "Rank ";
 		RankSecond = "Second";
 		RankThird = "Third";
-		RankingLabel = "Ranking";
+		MessageAllLabel = "Message to all";
 		RareLabel = "Rare";
 		RarityNotice = "Special item";
 		ReadyLabel = "Ready";
