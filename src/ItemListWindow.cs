@@ -296,7 +296,7 @@ public class ItemListWindow : MenuPanel2
 		this.nextPageButton = new Unit(Strings.APFHIEDINDJ, 12, this);
 		this.previousPageButton = new Unit(Strings.EAJOONHELFL, 13, this);
 		this.OptionButtonOne.Faction = 20;
-		this.firstFilterButton = new Unit(Strings.DLMHOFHOJNN, 14, this);
+		this.firstFilterButton = new Unit(Strings.CBIGMPNEFHM, 14, this);
 		this.secondFilterButton = new Unit(Strings.HDDBLCAAADL, 15, this);
 		this.thirdFilterButton = new Unit(Strings.NPMAKIJILNA, 16, this);
 		this.filterButtons.PushBack(this.firstFilterButton);

@@ -1303,7 +1303,7 @@ public static class Strings
 		DIKFHFNENOF = "Choose an option";
 		DJKHECPPAME = "This is the first page.";
 		DLDLHGGMJJD = "Info";
-		DLMHOFHOJNN = "Filter 1";
+		DLMHOFHOJNN = "Chat";
 		DMCCMLJLPKP = "Item list";
 		DNJMNFOCPMH = "Please wait, a request is being sent.";
 		DPGOFDCJKKF = "Mode:";
@@ -1559,7 +1559,7 @@ public static class Strings
 		HAECHINNKIB = "Do you want to report this player?";
 		HCIEPMOLAFC = "More";
 		HDCABKBBFIE = "none";
-		HDDBLCAAADL = "Filter 2";
+		HDDBLCAAADL = "Characters";
 		HEDAMHEPPJK = "Choose an option";
 		HGCDGGKDCFB = "No";
 		HGCOCJLIJFL = "Clock";
@@ -1910,7 +1910,7 @@ public static class Strings
 			"Score",
 			"Checkbox",
 			"Report",
-			"Ranking",
+			"Tell all",
 			"Popup",
 			"Shop",
 			"Slider",
