@@ -101,7 +101,7 @@ public partial class GameScreen : GameState
 		Score = new Unit(Strings.ScoreLabel, 10, 0, this);
 		Lives = new Unit(Strings.LivesLabel, 11, 0, this);
 		QuaternarySlot = new Unit(Strings.QuaternaryLabel, 12, 0, this);
-		ReportOption = new Unit(Strings.ReportLabel, 13, 0, this);
+		ReportOption = new Unit(Strings.LogOutLabel, 13, 0, this);
 		ConfirmOption = new Unit(Strings.CommonLabel, 13, 0, this);
 		Slot11 = new Unit(Strings.ExitLabel, 14, 0, this);
 		ExitButton2 = new Unit(Strings.ExitLabel, 15, 0, this);
@@ -131,8 +131,8 @@ public partial class GameScreen : GameState
 		Picker = new Unit(Strings.PickerLabel, 42, this);
 		ModeButton = new Unit(Strings.ModeLabel, 43, this);
 		ArrowButton = new Unit(Strings.LogoLabel, 47, this);
-		Slider = new Unit(Strings.SliderLabel, 48, this);
-		Checkbox = new Unit(Strings.CheckboxLabel, 49, this);
+		Slider = new Unit(Strings.CostumesLabel, 48, this);
+		Checkbox = new Unit(Strings.QuickChatLabel, 49, this);
 		Badge = new Unit(Strings.PrimaryLabel, 52, this);
 		ChatLock = new Unit("LockChat", 53, this);
 		Slot46 = new Unit(Strings.Slot46Label, 55, this);

@@ -152,7 +152,7 @@ public static class Strings
 	public static string ChatPrompt;
 	public static string ChatTabText;
 	public static string ChatTabTitle;
-	public static string CheckboxLabel;
+	public static string QuickChatLabel;
 	public static string ChooseLabel;
 	public static string ChooseQuantityLabel;
 	public static string ClaimLabel;
@@ -820,7 +820,7 @@ public static class Strings
 	public static string RemoveUniformLabel;
 	public static string ReplyLabel;
 	public static string ReportFileSuffix;
-	public static string ReportLabel;
+	public static string LogOutLabel;
 	public static string RequestLabel;
 	public static string RequestMessage;
 	public static string RequestNotice;
@@ -900,7 +900,7 @@ public static class Strings
 	public static string SkillNotAllowedHere;
 	public static string SkillPointsLabel;
 	public static string Skip;
-	public static string SliderLabel;
+	public static string CostumesLabel;
 	public static string Slot;
 	public static string Slot30Label;
 	public static string Slot46Label;
@@ -1222,7 +1222,7 @@ public static class Strings
 		ChatPrompt = "Type a message";
 		ChatTabText = "Welcome to the chat.";
 		ChatTabTitle = "Chat";
-		CheckboxLabel = "Checkbox";
+		QuickChatLabel = "Quick chat";
 		ChooseLabel = "Choose";
 		ChooseQuantityLabel = "Choose quantity";
 		ClaimLabel = "Claim";
@@ -1556,7 +1556,7 @@ public static class Strings
 		GraphicsLabelActive = "[x] Graphics: ";
 		GuildPrompt = " invited you to join a guild.";
 		GuildTitle = "Guild";
-		HAECHINNKIB = "Do you want to report this player?";
+		HAECHINNKIB = "Do you want to log out?";
 		HCIEPMOLAFC = "More";
 		HDCABKBBFIE = "none";
 		HDDBLCAAADL = "Characters";
@@ -1570,7 +1570,7 @@ public static class Strings
 		HHDDNMGJPIB = "Points";
 		HLEGCIPAPIK = "More";
 		HLJKPABKIHH = "Do you accept?";
-		HNELKANCLML = "Choose a slot";
+		HNELKANCLML = "Choose a phrase";
 		HeaderCaption = "Status: ";
 		HeaderPrefix = "Status: ";
 		HeaderText = "Please wait...";
@@ -1906,14 +1906,14 @@ public static class Strings
 			"Panel",
 			"Left",
 			"Right",
-			"Help",
+			"Layout",
 			"Score",
-			"Checkbox",
-			"Report",
+			"Quick chat",
+			"Log out",
 			"Tell all",
 			"Popup",
 			"Shop",
-			"Slider",
+			"Costumes",
 			"Crest",
 			"Seal",
 			"Extras"
@@ -2056,7 +2056,7 @@ public static class Strings
 		RemoveUniformLabel = "Take off costume";
 		ReplyLabel = "Reply";
 		ReportFileSuffix = "_report";
-		ReportLabel = "Report";
+		LogOutLabel = "Log out";
 		RequestLabel = "Request";
 		RequestMessage = "sent you a request.";
 		RequestNotice = "wants to join.";
@@ -2135,7 +2135,7 @@ public static class Strings
 		SkillNotAllowedHere = "You cannot use that skill here.";
 		SkillPointsLabel = ": ";
 		Skip = "Skip";
-		SliderLabel = "Slider";
+		CostumesLabel = "Costumes";
 		Slot = "Slot";
 		Slot30Label = "Hint";
 		Slot46Label = "Chat bubbles";
