@@ -1532,7 +1532,7 @@ public static class Strings
 		GALOCGHDALG = "Choose the delay";
 		GAOHHAKODDF = "Close";
 		GBEGPCHLGAO = "You have no quest for this target.";
-		GCPMFHACEHJ = "Enter your account name and password.";
+		GCPMFHACEHJ = "Enter your account and password.";
 		GEBDKDKGDDP = "No items found.";
 		GEMPCOFGHBG = "Auto trade stopped.";
 		GFIDEELENJE = "Time";
