@@ -152,7 +152,7 @@ public static class Strings
 	public static string ChatPrompt;
 	public static string ChatTabText;
 	public static string ChatTabTitle;
-	public static string CheckboxLabel;
+	public static string QuickChatLabel;
 	public static string ChooseLabel;
 	public static string ChooseQuantityLabel;
 	public static string ClaimLabel;
@@ -804,7 +804,7 @@ public static class Strings
 	public static string RankPrefix;
 	public static string RankSecond;
 	public static string RankThird;
-	public static string RankingLabel;
+	public static string MessageAllLabel;
 	public static string RareLabel;
 	public static string RarityNotice;
 	public static string ReadyLabel;
@@ -820,7 +820,7 @@ public static class Strings
 	public static string RemoveUniformLabel;
 	public static string ReplyLabel;
 	public static string ReportFileSuffix;
-	public static string ReportLabel;
+	public static string LogOutLabel;
 	public static string RequestLabel;
 	public static string RequestMessage;
 	public static string RequestNotice;
@@ -900,7 +900,7 @@ public static class Strings
 	public static string SkillNotAllowedHere;
 	public static string SkillPointsLabel;
 	public static string Skip;
-	public static string SliderLabel;
+	public static string CostumesLabel;
 	public static string Slot;
 	public static string Slot30Label;
 	public static string Slot46Label;
@@ -1180,7 +1180,7 @@ public static class Strings
 		ButtonCaption = "OK";
 		ButtonNames = new string[] { "", "Choice 1", "Choice 2", "Choice 3" };
 		BuyLabel = "Buy";
-		CBIGMPNEFHM = "Items for sale";
+		CBIGMPNEFHM = "Players";
 		CDFJOCAOIPE = "Enter the amount of money";
 		CEICELMLNCB = "Events";
 		CFFJENLBGFK = "Enter";
@@ -1222,7 +1222,7 @@ public static class Strings
 		ChatPrompt = "Type a message";
 		ChatTabText = "Welcome to the chat.";
 		ChatTabTitle = "Chat";
-		CheckboxLabel = "Checkbox";
+		QuickChatLabel = "Quick chat";
 		ChooseLabel = "Choose";
 		ChooseQuantityLabel = "Choose quantity";
 		ClaimLabel = "Claim";
@@ -1303,7 +1303,7 @@ public static class Strings
 		DIKFHFNENOF = "Choose an option";
 		DJKHECPPAME = "This is the first page.";
 		DLDLHGGMJJD = "Info";
-		DLMHOFHOJNN = "Filter 1";
+		DLMHOFHOJNN = "Chat";
 		DMCCMLJLPKP = "Item list";
 		DNJMNFOCPMH = "Please wait, a request is being sent.";
 		DPGOFDCJKKF = "Mode:";
@@ -1354,7 +1354,7 @@ public static class Strings
 		EILCFFOIMFD = "Next";
 		EILLEMCCADE = "Menu";
 		ELCBNEGMJFF = "Details";
-		EMFNDHKCEOM = "Your items";
+		EMFNDHKCEOM = "Characters";
 		ENDKNDAPPHI = "Trade";
 		EditHint = "Type the new text here";
 		EditLabel = "Edit";
@@ -1532,14 +1532,14 @@ public static class Strings
 		GALOCGHDALG = "Choose the delay";
 		GAOHHAKODDF = "Close";
 		GBEGPCHLGAO = "You have no quest for this target.";
-		GCPMFHACEHJ = "This is not available right now.";
+		GCPMFHACEHJ = "Enter your account and password.";
 		GEBDKDKGDDP = "No items found.";
 		GEMPCOFGHBG = "Auto trade stopped.";
 		GFIDEELENJE = "Time";
 		GGGGFKFBNJM = "Select";
 		GGJAMGGHOMH = "Option 1";
 		GGPKNDMJOOE = "Skills:";
-		GHAPALEIBCE = "Seller";
+		GHAPALEIBCE = "Player";
 		GKGMGAKDHGK = "Yes";
 		GKKLAMAGKGH = "Server 2";
 		GOIONDMHNAK = "The route is finished.";
@@ -1556,10 +1556,10 @@ public static class Strings
 		GraphicsLabelActive = "[x] Graphics: ";
 		GuildPrompt = " invited you to join a guild.";
 		GuildTitle = "Guild";
-		HAECHINNKIB = "Do you want to report this player?";
+		HAECHINNKIB = "Do you want to log out?";
 		HCIEPMOLAFC = "More";
 		HDCABKBBFIE = "none";
-		HDDBLCAAADL = "Filter 2";
+		HDDBLCAAADL = "Characters";
 		HEDAMHEPPJK = "Choose an option";
 		HGCDGGKDCFB = "No";
 		HGCOCJLIJFL = "Clock";
@@ -1570,7 +1570,7 @@ public static class Strings
 		HHDDNMGJPIB = "Points";
 		HLEGCIPAPIK = "More";
 		HLJKPABKIHH = "Do you accept?";
-		HNELKANCLML = "Choose a slot";
+		HNELKANCLML = "Choose a phrase";
 		HeaderCaption = "Status: ";
 		HeaderPrefix = "Status: ";
 		HeaderText = "Please wait...";
@@ -1834,7 +1834,7 @@ public static class Strings
 		NAEFHDIFOKI = "Notice";
 		NALOLOGEPGK = "You cannot continue right now.";
 		NCNIAIJIECO = "Empty";
-		NECDCPFGJOL = "List";
+		NECDCPFGJOL = "The list is empty.";
 		NEDEKIDNPNI = "Send";
 		NFEFANEFOIH = "No reply from the server.";
 		NHPFICGALDP = "Your items";
@@ -1906,14 +1906,14 @@ public static class Strings
 			"Panel",
 			"Left",
 			"Right",
-			"Help",
+			"Layout",
 			"Score",
-			"Checkbox",
-			"Report",
-			"Ranking",
+			"Quick chat",
+			"Log out",
+			"Tell all",
 			"Popup",
 			"Shop",
-			"Slider",
+			"Costumes",
 			"Crest",
 			"Seal",
 			"Extras"
@@ -1967,7 +1967,7 @@ public static class Strings
 		PHOLCLCDFBM = "Quick bet on";
 		PJENBKANONJ = "Exit";
 		PMCBLPEBKDF = "Durability: ";
-		PMKCFODBIIB = "Auction";
+		PMKCFODBIIB = "The list is empty.";
 		PNIKHEOJMIG = new string[]
 		{
 			"I am a beginner.",
@@ -2040,7 +2040,7 @@ public static class Strings
 		RankPrefix = "Rank ";
 		RankSecond = "Second";
 		RankThird = "Third";
-		RankingLabel = "Ranking";
+		MessageAllLabel = "Message to all";
 		RareLabel = "Rare";
 		RarityNotice = "Special item";
 		ReadyLabel = "Ready";
@@ -2056,7 +2056,7 @@ public static class Strings
 		RemoveUniformLabel = "Take off costume";
 		ReplyLabel = "Reply";
 		ReportFileSuffix = "_report";
-		ReportLabel = "Report";
+		LogOutLabel = "Log out";
 		RequestLabel = "Request";
 		RequestMessage = "sent you a request.";
 		RequestNotice = "wants to join.";
@@ -2135,7 +2135,7 @@ public static class Strings
 		SkillNotAllowedHere = "You cannot use that skill here.";
 		SkillPointsLabel = ": ";
 		Skip = "Skip";
-		SliderLabel = "Slider";
+		CostumesLabel = "Costumes";
 		Slot = "Slot";
 		Slot30Label = "Hint";
 		Slot46Label = "Chat bubbles";
