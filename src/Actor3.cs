@@ -332,7 +332,7 @@ public class Actor3
 	public static bool FBJHGFJLOIL(Monster monster) { return IsOnScreen(monster); }
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;
-	public long JFFMLKFKFKI;
+	public long JFFMLKFKFKI { get { return Money; } set { Money = (int)value; } }
 	public short Timer;
 	public int PushX;
 	public int LDEMHGJPFAC;
@@ -468,7 +468,7 @@ public class Actor3
 	public int Type;
 	public int BossHp;
 	public virtual void RefreshQuestMarker() { }
-	public int Avatar;
+	public int Avatar { get { return OLIFAHOCFIP; } set { OLIFAHOCFIP = value; } }
 	public sbyte StatusLevel;
 	public sbyte StatusExtra;
 	public sbyte StatusAux;

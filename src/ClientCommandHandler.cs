@@ -456,7 +456,7 @@ public class ClientCommandHandler : ProxyGateway, IClientLink
 			GameClient.PacketHandler.HandleSetCoordinates(packet);
 			return;
 		case 100:
-			GameClient.PacketHandler.HandlePlayerToken(packet);
+			GameClient.PacketHandler.HandleDefaultPacket(packet);
 			return;
 		case 55:
 			GameClient.PacketHandler.HandleGameDataCheck(packet);

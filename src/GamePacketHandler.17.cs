@@ -103,11 +103,11 @@ public partial class GamePacketHandler : FrameRenderer {
 					string name = packet.GetKeySchedule ().ReadString ();
 					switch (side) {
 					case 0: {
-							SelectionScreen.Current.LeftPanel.DisplayName = name;
+							SelectionScreen.Current.LeftPanel.JEAMKAFCEAD = name;
 							break;
 						}
 					case 1: {
-							SelectionScreen.Current.RightPanel.DisplayName = name;
+							SelectionScreen.Current.RightPanel.JEAMKAFCEAD = name;
 							break;
 						}
 					}
@@ -122,7 +122,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			case 6: {
 					short feedId = packet.GetScheduleSpare ().ReadShort ();
 					string feedText = packet.GetScheduleTail ().ReadString ();
-					ItemSlot.AddOrUpdateFeed (feedId, 4, feedText, Strings.TradeCaption, 0, 1);
+					ItemSlot.AddOrUpdateGuild (feedId, 4, feedText, Strings.TradeCaption, 0, 1);
 					break;
 				}
 			}

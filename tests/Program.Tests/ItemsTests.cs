@@ -47,27 +47,37 @@ public class ItemsTests
 		return peer.First(id);
 	}
 
+	/// <summary>A gear (kind 3) record of the inventory message: id, name, then its fixed fields.</summary>
+	private static byte[] Gear(short id, string name)
+	{
+		return TestPeer.Encode(id, name, new byte[2], (short)5, (short)5, new byte[5], 300, (short)0, new byte[6]);
+	}
+
 	[Fact]
-	public void UsingAnItemSendsItAndItsRemovalDropsItFromTheInventory()
+	public void InventoryFromTheServerListsItsItemsUsingOneSendsItAndItsRemovalDropsIt()
 	{
 		using var peer = new TestPeer();
 		GameRunner game = Connect(peer);
 		ReceivePlayer(0, 0);
-		var potion = new GameItem(1, 40, 12);
 		Actor.EventList.DropAll();
-		Actor.EventList.PushBack(potion);
+		// The inventory (100 [b 0][b kind 3][b n] n gear records) fills the bag list.
+		Receive(100, (sbyte)0, (sbyte)3, (sbyte)2, Gear(12, "Old sword"), Gear(13, "Gold ring"));
+		Assert.Equal(2, Actor.EventList.CountNullSafe());
+		var sword = (GameItem)Actor.EventList.LookupAt(0);
+		Assert.Equal("Old sword", sword.ItemName);
 		var list = new ObjectList();
-		list.PushBack(potion);
+		list.PushBack(sword);
 		var menu = new ItemMenu();
 		menu.Show(list, 100, 100, 30, 1);
 		// Confirm (3) uses the selected item: -22 [short item id][b kind].
 		menu.OnItemChanged(3, 0);
 		TestPeer.Message use = Sent(game, peer, -22);
 		Assert.Equal(12, use.Short());
-		Assert.Equal(1, use.Byte());
-		// The server's item count (-19 [short id][short count]) at 0 takes it out of the inventory.
-		Receive(-19, (short)12, (short)0);
-		Assert.False(Actor.EventList.HoldsItem(potion));
+		Assert.Equal(3, use.Byte());
+		// The server's removal (100 [b 2][b kind][short id]) takes it out of the inventory.
+		Receive(100, (sbyte)2, (sbyte)3, (short)12);
+		Assert.False(Actor.EventList.HoldsItem(sword));
+		Assert.Equal(1, Actor.EventList.CountNullSafe());
 	}
 
 	[Fact]

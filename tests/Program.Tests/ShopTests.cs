@@ -187,5 +187,36 @@ public class ShopTests
 			Assert.Null(peer.First(-8));
 		}
 	}
+	[Fact]
+	public void TradeRequestIsListedAcceptingItSendsTheAcceptAndThePartnersMoneyShows()
+	{
+		using (TestPeer peer = new TestPeer())
+		{
+			GameRunner runner = LogIn(peer, (sbyte)0);
+			Assert.True(runner.RunUntil(() => GameClient.CurrentScreen is SceneManager), Seen(peer, runner, "logged in"));
+			GameScreen.Player = new Actor { JGGAOCCFPBG = "Me" };
+			// The touch layout places picture buttons; the tests have no pictures.
+			GameClient.IsTouchMode = false;
+			Actor.EventList2.DropAll();
+			// -49 [b 6][b side][short id][UTF name]: a player asks to trade; the request list gets a row.
+			Dispatch(-49, new object[] { (sbyte)6, (sbyte)0, (short)44, "Bob" });
+			ItemSlot request = (ItemSlot)Actor.EventList2.LookupAt(0);
+			Assert.Equal("Bob", request.Target);
+			Assert.Equal(4, request.Channel);
+			// Its row's Confirm (20) sends -49 [b 6][short id][b 0][int 1].
+			PartyMenuPanel menu = GameClient.PartyMenu;
+			menu.SelectedIndex = menu.Entries.SearchIndex(request);
+			menu.OnItemChanged(15, 0);
+			menu.OnItemChanged(20, 0);
+			Assert.True(runner.RunUntil(() => peer.First(-49) != null), Seen(peer, runner, "accept"));
+			TestPeer.Message accept = peer.First(-49);
+			Assert.Equal(6, accept.Byte());
+			Assert.Equal(44, accept.Short());
+			// The partner's money offer (-49 [b 1][b 1][b 2][int]) is the amount the trade window draws.
+			Dispatch(-49, new object[] { (sbyte)0, (sbyte)0, "Bob" });
+			Dispatch(-49, new object[] { (sbyte)1, (sbyte)1, (sbyte)2, 300 });
+			Assert.Equal(300, SelectionScreen.Current.RightPanel.JFFMLKFKFKI);
+		}
+	}
 }
 
