@@ -9,7 +9,7 @@ public class ListMenu : ChatTabScreen
 
 	public ClanProfile Source;
 
-	public static ItemSlot ActiveEntry = null;
+	public static ItemSlot ActiveEntry { get { return GameClient.PartyMenu.SelectedEntry; } set { GameClient.PartyMenu.SelectedEntry = value; } }
 
 	public ChatLogPanel ListPane;
 

@@ -203,11 +203,9 @@ public class ShopTests
 			ItemSlot request = (ItemSlot)Actor.EventList2.LookupAt(0);
 			Assert.Equal("Bob", request.Target);
 			Assert.Equal(4, request.Channel);
-			// Its row's Confirm (20) sends -49 [b 6][short id][b 0][int 1].
-			PartyMenuPanel menu = GameClient.PartyMenu;
-			menu.SelectedIndex = menu.Entries.SearchIndex(request);
-			menu.OnItemChanged(15, 0);
-			menu.OnItemChanged(20, 0);
+			// Tapping its notice picks it (ListMenu.ActiveEntry); its menu's Confirm (20) sends -49 [b 6][short id][b 0][int 1].
+			ListMenu.ActiveEntry = request;
+			GameClient.PartyMenu.OnItemChanged(20, 0);
 			Assert.True(runner.RunUntil(() => peer.First(-49) != null), Seen(peer, runner, "accept"));
 			TestPeer.Message accept = peer.First(-49);
 			Assert.Equal(6, accept.Byte());
