@@ -214,6 +214,10 @@ public class ShopTests
 			Dispatch(-49, new object[] { (sbyte)0, (sbyte)0, "Bob" });
 			Dispatch(-49, new object[] { (sbyte)1, (sbyte)1, (sbyte)2, 300 });
 			Assert.Equal(300, SelectionScreen.Current.RightPanel.JFFMLKFKFKI);
+			// The partner's chat line (-49 [b 2][b 1][UTF]) becomes the bubble over the partner's side.
+			Dispatch(-49, new object[] { (sbyte)2, (sbyte)1, "hi" });
+			runner.Frames(2);
+			Assert.NotNull(SelectionScreen.Current.RightPanel.NEDEKIDNPNI);
 		}
 	}
 }
