@@ -585,7 +585,7 @@ public class Actor3
 	public int BoundsHeight;
 	public int BoundsWidth;
 	public long CCFLAPFDHDJ;
-	public virtual void ChooseNextMove() { }
+	public virtual void ChooseNextMove() { ComputeWalkVelocity(); }
 	public virtual void ComputeWalkVelocity() { ApplyVelocity(); }
 	public string ConfirmText;
 	public int CurrentFrame;

@@ -10,10 +10,11 @@ public partial class GamePacketHandler : FrameRenderer
             }
             short templateId = message.GetScheduleTail().ReadInt16Value();
             short monsterId = message.GetScheduleHandle().ReadShort();
-            Actor3 existing = Actor3.Find(templateId, 0);
+            Actor3 existing = Actor3.Find(templateId, 1);
             if (existing != null)
             {
                 existing.IsRemoved = true;
+                GameScreen.ActorList.UnlinkItem(existing);
             }
             short posX = message.GetKeySchedule().ReadShort();
             short posY = message.GetKeySchedule().ReadInt16Value();

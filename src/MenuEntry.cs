@@ -147,6 +147,7 @@ public class MenuEntry
 		short quantity = reader.ReadInt16Value();
 		MenuEntry entry = new MenuEntry(id, 0, amount, kind, label, variant, quantity, tier);
 		entry.IsActive = true;
+		entry.Expiry = GameClient.LastServerTime;
 		Monster.MonsterCacheStore.SetValue(id.ToString(), entry);
 	}
 

@@ -189,8 +189,8 @@ public class Monster : Actor3 {
 	public void UpdateOwnerSync() {
 		// This sends at most once every 20 frames, and only after more than 5 seconds since the
 		// last send.
-		if (!ILPCNCGCMNC && GameClient.FrameCounter % 20 == 0 && (GameClient.LastServerTime - ECPNFJNCMKD) / 1000L > 5L) {
-			ECPNFJNCMKD = GameClient.LastServerTime;
+		if (!IsReady && GameClient.FrameCounter % 20 == 0 && (GameClient.LastServerTime - LastUpdateTime) / 1000L > 5L) {
+			LastUpdateTime = GameClient.LastServerTime;
 			GameActionSender.GetInstance().SendShortE(Identifier);
 		}
 		if (!PDHEFFDGPLP && GameClient.FrameCounter % 20 == 0) {
