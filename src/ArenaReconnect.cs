@@ -27,14 +27,18 @@ public static class ArenaReconnect
 		Active = false;
 	}
 
-	/// <summary>Counts the frames of the scene and shows the elapsed seconds at the top of the screen.</summary>
+	public static void Update()
+	{
+		Ticks++;
+	}
+
+	/// <summary>Shows the elapsed seconds of the scene at the top of the screen.</summary>
 	public static void HandleStatePacket(CustomGuiRenderer renderer)
 	{
 		if (!Active)
 		{
 			return;
 		}
-		Ticks++;
-		TextTheme.Preset05.DrawTextBlock(renderer, (Ticks / 20).ToString(), InputRouter.ScaledWidth / 2, 10, 2);
+		TextTheme.Preset05.DrawTextBlock(renderer, (Ticks / 20).ToString(), GameState.ScrollOrigin.CurrentX + InputRouter.ScaledWidth / 2, GameState.ScrollOrigin.CurrentY + 10, 2);
 	}
 }

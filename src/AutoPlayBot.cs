@@ -364,7 +364,7 @@ public class AutoPlayBot : GameState
 					if (TileMap.KMECGIPANAO == 12)
 					{
 						ArenaReconnect.SetMode(0);
-						ArenaReconnect.End();
+						ArenaReconnect.Initialize();
 						Actor.Aura = null;
 					}
 					TileMap.NHPFICGALDP = this.LastStateCode;

@@ -575,7 +575,7 @@ public partial class GameScreen : GameState
 		int index;
 		if (TileMap.MapType == 8)
 		{
-			SkyGame.Initialize();
+			SkyGame.Update();
 			// The decrement and increment cancel out, so the index stays 0. Each pass deletes slot
 			// 0 until the list is empty.
 			for (int i = 0; i < Coins.CountNullSafe(); i--, i++)
@@ -592,7 +592,7 @@ public partial class GameScreen : GameState
 		{
 			return;
 		}
-		ArenaReconnect.Initialize();
+		ArenaReconnect.Update();
 		for (index = 0; index < Coins.CountNullSafe(); index--, index++)
 		{
 			ItemRecord record = (ItemRecord)Coins.LookupAt(index);

@@ -205,7 +205,7 @@ public partial class GameScreen : GameState {
 		}
 		int index;
 		if (TileMap.Mode == 8) {
-			SkyGame.Initialize();
+			SkyGame.Update();
 			// Position never advances: each pass reads the head, applies it unless it is equipped,
 			// then deletes it, so the loop drains Coins and ends once it is empty.
 			for (int position = 0; position < Coins.CountSafe(); position += 0) {
@@ -223,7 +223,7 @@ public partial class GameScreen : GameState {
 			return;
 			
 		}
-		ArenaReconnect.Initialize();
+		ArenaReconnect.Update();
 		// The index-- then index++ keeps index at 0, so like the Mode 8 branch this drains Coins
 		// from the head and ends once it is empty.
 		for (index = 0; index < Coins.CountDefault(); index--, index++) {

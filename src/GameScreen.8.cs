@@ -5,6 +5,7 @@ public partial class GameScreen : GameState
 {
 	public void Render4(CustomGuiRenderer canvas)
 	{
+		DispatchStatePacket(canvas);
 		if (GameClient.Weather != null)
 		{
 			GameClient.Weather.DrawBack(canvas);

@@ -43,15 +43,15 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public static void DispatchStatePacket(CustomGuiRenderer renderer)
 	{
-		if (TileMap.MapType == 4)
+		if (TileMap.MapType == 5)
 		{
 			BattleScene.HandleStatePacket(renderer);
 		}
-		if (TileMap.MapType == 7)
+		if (TileMap.MapType == 8)
 		{
 			SkyGame.HandleStatePacket(renderer);
 		}
-		if (TileMap.MapType == -38)
+		if (TileMap.MapType == 12)
 		{
 			ArenaReconnect.HandleStatePacket(renderer);
 		}
