@@ -110,4 +110,46 @@ public class ActorTests
 		Assert.Equal(100, ship.PositionY);
 		}
 	}
+
+	[Fact]
+	public void MonsterInfoReplacesThePlaceholderOnceAndTheMonsterWalksToTheNextList()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			Assert.True(game.RunUntil(() => !GameSession.GetSessionInstance().IsConnectedNow(), 200));
+			GameClient.ConnectToServer();
+			Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = new Actor();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			TileMap.MapType = 0;
+			GameClient.PathSearch.PixelWidth = 960;
+			AutoPlayBot.IsAutoModeActive = true;
+			GameClient.MainGameScreen.StartIdle();
+			// Monster table (-7 type 15): count, then id 3 "Crab", kind 1, variant 1 (walks), tier, amount, quantity.
+			Receive(-7, (sbyte)15, 19, (short)1, (short)3, "Crab", (sbyte)1, (sbyte)1, (sbyte)1, 100, (short)10);
+			// Monster info (4): id, template, x, y, level, hp, max hp, spawn value, variant, tier, rank length.
+			peer.Reply(4, 4, (short)9, (short)3, (short)100, (short)100, (short)2, 90, 100, (short)0, (short)0, (sbyte)0, 0);
+			// Position list (-59) with the unknown monster 9: a placeholder, then the request (4 [9]).
+			Receive(-59, (sbyte)1, (short)9, (short)100, (short)100);
+			Assert.True(game.RunUntil(() => Actor3.Find(9, 1) is WanderingCreature));
+			// In 300 frames the table's template 3 is not asked for (48 [1, template]).
+			Assert.False(game.RunUntil(() => peer.All(48).Exists(m => m.Body[2] == 3), 300));
+			int copies = 0;
+			for (int i = 0; i < GameScreen.ActorList.CountNullSafe(); i++)
+			{
+				copies += ((Actor3)GameScreen.ActorList.LookupAt(i)).Identifier == 9 ? 1 : 0;
+			}
+			Assert.Equal(1, copies);
+			Assert.Single(peer.All(4));
+			Actor3 monster = Actor3.Find(9, 1);
+			Receive(-59, (sbyte)1, (short)9, (short)140, (short)100);
+			game.Frames(3);
+			Assert.InRange(monster.PositionX, 101, 139);
+			game.Frames(20);
+			Assert.Equal(140, monster.PositionX);
+		}
+	}
 }
