@@ -109,4 +109,27 @@ public class BattleTests
 		BattleStage.ResolveHits(hits, attacker, false);
 		Assert.Equal(60, monster.HitPoints);
 	}
+	[Fact]
+	public void SkySceneAdvancesEachFrameAndTheArenaSceneDrawsItsSeconds()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Connect(peer);
+			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+			Receive(-7, (sbyte)10, (sbyte)0);
+			Receive(-7, (sbyte)15, 2, (short)0);
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			// Map enter (7) without map data, map type 8 (sky); slot, index, overlay -1, variant, auto mode, title.
+			Receive(7, (short)68, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, (sbyte)8, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Sky");
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+			int frame = SkyGame.FrameCount;
+			game.Frames(10);
+			Assert.True(SkyGame.FrameCount >= frame + 10);
+			// Map type 12 (arena): its draw shows the seconds it has run.
+			Receive(7, (short)72, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, (sbyte)12, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Arena");
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen && game.Texts.Contains("2"), 300));
+			TileMap.MapType = 0;
+		}
+	}
 }
