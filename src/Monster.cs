@@ -47,6 +47,7 @@ public class Monster : Actor3 {
     public ObjectList EliteEffects = new ObjectList("MainMonster.vecEffElite");
 	public Monster(short id, int x, int y) {
 		this.Identifier = id;
+		Name = "";
 		TargetOffsetX = x;
 		TargetOffsetY = y;
 		PositionX = x;

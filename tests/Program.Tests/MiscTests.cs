@@ -235,7 +235,7 @@ public class MiscTests
 		}
 	}
 
-	/// <summary>No art ships: the world screen's HUD and the trade window still draw their texts.</summary>
+	/// <summary>No art ships: the world screen's HUD (a monster placeholder targeted) and the trade window still draw their texts.</summary>
 	[Fact]
 	public void WithoutArtTheWorldHudAndTheTradeWindowDraw()
 	{
@@ -251,6 +251,12 @@ public class MiscTests
 			Receive(7, (short)2, (sbyte)0, (sbyte)0, (short)48, (short)24, 600, 550, 100, 80, (sbyte)1, (sbyte)0,
 				header.Length, header, 0, (sbyte)0, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Harbor");
 			Assert.True(game.RunUntil(() => game.Shows("550/600"), 300));
+			// A position list (-59) with an unknown monster: its placeholder, as the target, leaves the HUD drawing.
+			Receive(-59, (sbyte)1, (short)9, (short)100, (short)100);
+			Assert.True(game.RunUntil(() => Actor3.Find(9, 1) != null, 100));
+			GameScreen.ActiveBoss = Actor3.Find(9, 1);
+			game.Frames(2);
+			Assert.True(game.Shows("550/600"));
 			// A trade request (-49 opens with the other's name) opens the trade window.
 			Receive(-49, (sbyte)0, (sbyte)0, "Bob");
 			Assert.True(game.RunUntil(() => game.Shows("Bob") && game.Shows(Strings.KKHNCAFLDPG), 100));
