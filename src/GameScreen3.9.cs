@@ -348,15 +348,15 @@ public partial class GameScreen3
             {
                 // Speed is zeroed and the start point is reset to the current position so the new
                 // path begins from where the player stands.
-                GameScreen.Player.SpeedX = 0;
-                GameScreen.Player.SpeedY = 0;
-                GameScreen.Player.StartX = GameScreen.Player.PositionX;
-                GameScreen.Player.StartY = GameScreen.Player.PositionY;
-                if (GameScreen.Player.Path != null)
+                GameScreen.Player.VelocityX = 0;
+                GameScreen.Player.VelocityY = 0;
+                GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+                GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
+                if (GameScreen.Player.InputSequence != null)
                 {
                     GameScreen.Player.PathState = 2;
                 }
-                GameScreen.Player.Path = this.PathNodes;
+                GameScreen.Player.InputSequence = this.PathNodes;
                 GameScreen.Player.Direction = this.PathDirection;
                 GameScreen3.SetTarget(this.PathStartX, this.PathStartY);
                 this.PathNodes = null;
