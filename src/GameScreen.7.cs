@@ -90,7 +90,7 @@ public partial class GameScreen : GameState
 	public static SpriteWorld OverlayHook;
 	public static SpriteWorld BackgroundHook;
 	public static Actor3 Current2 { get { return Player; } set { Player = (Actor)value; } }
-	public static Actor3 SelectedUser;
+	public static Actor3 SelectedUser { get { return ActiveBoss; } set { ActiveBoss = value; } }
 	/// <summary>
 	/// The screen flash a boss intro draws; ResetPlayerStats clears it.
 	/// </summary>

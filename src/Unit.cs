@@ -660,7 +660,7 @@ public class Unit
     public int Timer { get { return Cooldown; } set { Cooldown = value; } }
     public bool IsChecked;
     public void Toggle() { Engage(); }
-    public void Show() { SetFrozenState(false); }
+    public void Show() { Engage(); }
     public void UpdateLayout() { LoadLines(); }
     public string Caption { get { return Name; } set { Name = value; } }
     public void MoveTo(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
