@@ -176,7 +176,28 @@ public class Actor3
 	public int Amount;
 	/// <summary>The speech bubble drawn over the actor.</summary>
 	public SpeechBubble ChatBubble;
-	public virtual void AILBNMEFOAC() { }
+	/// <summary>The target's own command: another player's actions (chat, friend, party, trade, clan), or an NPC's quest talk.</summary>
+	public virtual void AILBNMEFOAC()
+	{
+		if (Kind == 0 && this != GameScreen.Player)
+		{
+			GameScreen screen = GameClient.MainScreen;
+			ObjectList commands = new ObjectList();
+			commands.PushBack(screen.Logo);
+			commands.PushBack(screen.Minimap);
+			commands.PushBack(screen.Lives);
+			commands.PushBack(screen.Options);
+			commands.PushBack(screen.Dialog);
+			GameClient.DefaultMessageBox.FIAKHAMEKIN(commands, 2, Name);
+		}
+		else if (Kind == 2)
+		{
+			for (int i = 0; i < Actor.QuestList.CountNullSafe(); i++)
+			{
+				((QuestNode)Actor.QuestList.LookupAt(i)).ChooseThirdOption(Identifier);
+			}
+		}
+	}
 	public int Shield;
 	public int SeaState;
 	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3) { }
@@ -239,7 +260,7 @@ public class Actor3
 	public virtual void SetLeftAlt(short left) { Left = left; }
 	public int FocusPriority;
 	public virtual void Tick() { }
-	public virtual void Select() { }
+	public virtual void Select() { AILBNMEFOAC(); }
 	public int PreviousY;
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
@@ -410,7 +431,7 @@ public class Actor3
 	public int ServerY;
 	public bool IsRevealed;
 	public virtual void MoveToDock(sbyte p0, int p1, short p2) { }
-	public virtual void OnSelected() { }
+	public virtual void OnSelected() { AILBNMEFOAC(); }
 	public virtual void MoveToTarget() { ApplyVelocity(); }
 	public sbyte SubState;
 	public sbyte StateFlag;
@@ -436,8 +457,8 @@ public class Actor3
 	public bool KnockedDown;
 	public sbyte TeamIndex;
 	public virtual void AddStatusEffect(SkillEffect p0) { }
-	public virtual void Activate() { }
-	public virtual void Focus() { }
+	public virtual void Activate() { AILBNMEFOAC(); }
+	public virtual void Focus() { AILBNMEFOAC(); }
 	public virtual void PlayEffect(short p0, short p1) { }
 	public int BaseValue;
 	public int BonusValue;
@@ -449,7 +470,7 @@ public class Actor3
 	public NamedTable Equipment { get { return EquippedItems; } set { EquippedItems = value; } }
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
-	public virtual void OnTargeted() { }
+	public virtual void OnTargeted() { AILBNMEFOAC(); }
 	public bool IsKnockedDown;
 	public virtual void DrawInfo(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void StopAction() { }
@@ -702,7 +723,7 @@ public class Actor3
 	public static int Distance(int x1, int y1, int x2, int y2) { return Distance(x1 - x2, y1 - y2); }
 	public virtual Unit GetInfoText() { return null; }
 	public virtual Unit GetPortrait() { return null; }
-	public virtual Unit PrimaryCommand() { return null; }
+	public virtual Unit PrimaryCommand() { return GameScreen.PrimarySlot; }
 	public virtual Unit SecondaryCommand() { return null; }
 	public virtual void Say(string text, bool keep) { }
 	public virtual void ShowConfirm(string text, bool keep) { }

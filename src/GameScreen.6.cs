@@ -36,6 +36,7 @@ public partial class GameScreen : GameState {
 		if (MapState == 0) {
 			if (Player != null) {
 				Player.HandleInput();
+				ActionQueueRef.UpdateTick();
 				
 			}
 		} else {

@@ -555,7 +555,6 @@ public partial class GameScreen : GameState
         GameScreen3.UpdateCounters();
         GameScreen3.IncrementCombo();
         GameScreen.ActionQueueRef.UpdateFrame();
-        GameScreen.ActionQueueRef.UpdateTick();
         if (GameScreen.OverlayHook != null)
         {
             GameScreen.OverlayHook.Update();
