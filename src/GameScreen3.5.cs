@@ -256,7 +256,7 @@ public partial class GameScreen3
                 GameClient.MainScreen.Popup.Show();
                 return;
             case 7:
-                GameClient.ActiveState.EnterIdleFromState((GameState)GameClient.MainScreen);
+                GameClient.PartyMenu.EnterIdleFromState((GameState)GameClient.MainScreen);
                 return;
             case 6:
                 // Collapsing is always allowed. Expanding is refused with a message while
