@@ -174,4 +174,31 @@ public class WorldTests
 			Assert.Equal(0, peer.First(60).Byte());
 		}
 	}
+	[Fact]
+	public void ClickOnTheMapWalksThePlayerThereAndSendsItsMove()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+			Receive(-7, (sbyte)10, (sbyte)0);
+			Receive(-7, (sbyte)15, 2, (short)0);
+			MakePlayer();
+			// Map enter (7) as above, with a 40x25 map of open cells (5) and the player at (240, 240).
+			byte[] header = new byte[1003];
+			Array.Fill(header, (byte)5);
+			header[0] = 40; header[1] = 25; header[2] = 0;
+			Receive(7, (short)2, (sbyte)0, (sbyte)0, (short)240, (short)240, 600, 550, 100, 80, (sbyte)1, (sbyte)0,
+				header.Length, header, 0, (sbyte)0, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Harbor");
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+			game.Frames(30);
+			// A tap 100 px right of and 40 px below the player walks it there; its moves go out as 1 [x][y].
+			game.ClickCanvas(340 - GameState.enterSignal.ScrollX, 280 - GameState.enterSignal.ScrollY);
+			Assert.True(game.RunUntil(() => GameScreen.Player.PositionX > 320 && GameScreen.Player.PositionY > 260, 400));
+			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => (m.Body[0] << 8 | m.Body[1]) > 320), 100));
+			GameClient.Map = new TileMap();
+			TileMap.IsLoaded = false;
+			AutoPlayBot.IsBotEnabled = false;
+		}
+	}
 }
