@@ -161,4 +161,29 @@ public class SocialTests
 			Assert.Equal(777, GameScreen.Player.Clan.Health);
 		}
 	}
+	[Fact]
+	public void TappingAnotherPlayerShowsItsActionsWhoseFriendCommandSendsItsId()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			GameScreen.Player.PositionX = 300;
+			GameScreen.Player.PositionY = 300;
+			// Objects (39): Bob, id 41, 30 px right of the player.
+			peer.Send(39, (sbyte)1, (short)41, "k41", "Bob", "", (short)330, (short)300, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			Assert.True(game.RunUntil(() => Actor3.Find(41) != null));
+			game.Frames(20);
+			game.ClickCanvas(330 - GameState.enterSignal.ScrollX, 300 - GameState.enterSignal.ScrollY);
+			// The tap selects him and lists his actions; add-friend sends -29 [b 0][int id].
+			Assert.Same(Actor3.Find(41), GameScreen.SelectedUser);
+			Assert.True(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.MainGameScreen.Minimap));
+			GameClient.MainGameScreen.Minimap.Engage();
+			Assert.True(game.RunUntil(() => peer.First(-29) != null));
+			Assert.Equal(0, peer.First(-29).Byte());
+			Assert.Equal(41, peer.First(-29).Int());
+		}
+	}
 }
