@@ -186,4 +186,23 @@ public class SocialTests
 			Assert.Equal(41, peer.First(-29).Int());
 		}
 	}
+	[Fact]
+	public void WorldChatButtonOpensTheChatBoxAndRequestButtonTheRequestList()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			PopupMenu.IsLocked = false;
+			game.Frames(5);
+			// The world's chat button (HUD button 1) locks the chat box for typing.
+			game.ClickCanvas(GameScreen3.LabelPoints[1][0] + 2, GameScreen3.LabelPoints[1][1] + 15);
+			Assert.True(PopupMenu.IsLocked);
+			// The request button (shortcut 7) opens the request/invitation list.
+			GameScreen.ActionQueueRef.HandleShortcut(7);
+			Assert.Same(GameClient.PartyMenu, GameClient.CurrentScreen);
+		}
+	}
 }
