@@ -184,6 +184,7 @@ public class SocialTests
 			Assert.True(game.RunUntil(() => peer.First(-29) != null));
 			Assert.Equal(0, peer.First(-29).Byte());
 			Assert.Equal(41, peer.First(-29).Int());
+			TileMap.IsLoaded = false;
 		}
 	}
 	[Fact]
@@ -203,6 +204,8 @@ public class SocialTests
 			// The request button (shortcut 7) opens the request/invitation list.
 			GameScreen.ActionQueueRef.HandleShortcut(7);
 			Assert.Same(GameClient.PartyMenu, GameClient.CurrentScreen);
+			PopupMenu.IsLocked = false;
+			TileMap.IsLoaded = false;
 		}
 	}
 }
