@@ -167,6 +167,7 @@ public class SocialTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
 			GameClient.MainGameScreen.StartIdle();

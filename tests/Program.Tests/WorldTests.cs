@@ -207,12 +207,14 @@ public class WorldTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
 			MakePlayer();
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
 			GameClient.MainGameScreen.StartIdle();
 			GameScreen.Player.PositionX = 300;
 			GameScreen.Player.PositionY = 300;
+			GameScreen.Player.Level = 5;
 			// Quest list (-32): one offer, quest 20 of npc 4; then the npc (-59, category 2) beside the player.
 			Receive(-32, (sbyte)0, (sbyte)1, (short)20, (sbyte)1, (sbyte)0, "Help the harbor", (short)4, "Talk to the master", (sbyte)0, "Harbor master", "Offer note", (short)1, (sbyte)0, (sbyte)0);
 			AutoPlayBot.IsAutoModeActive = true;
@@ -221,9 +223,8 @@ public class WorldTests
 			Actor3 npc = Actor3.Find(4, 2);
 			game.ClickCanvas(npc.PositionX - GameState.enterSignal.ScrollX, npc.PositionY - GameState.enterSignal.ScrollY);
 			Assert.Same(npc, GameScreen.ActiveBoss);
-			// Its talk walks through the offer; accepting sends -23 [b 1][short quest].
-			game.Key(KeyCode.Return);
-			game.Key(KeyCode.Return);
+			// Its talk shows the offer, whose accept (the first option) sends -23 [b 1][short quest].
+			((Unit)GameClient.MessageBox.Items.LookupAt(0)).Engage();
 			Assert.True(game.RunUntil(() => peer.First(-23) != null, 200));
 			Assert.Equal(1, peer.First(-23).Byte());
 			Assert.Equal(20, peer.First(-23).Short());
