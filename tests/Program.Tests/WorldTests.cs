@@ -174,4 +174,62 @@ public class WorldTests
 			Assert.Equal(0, peer.First(60).Byte());
 		}
 	}
+	[Fact]
+	public void ClickOnTheMapWalksThePlayerThereAndSendsItsMove()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+			Receive(-7, (sbyte)10, (sbyte)0);
+			Receive(-7, (sbyte)15, 2, (short)0);
+			MakePlayer();
+			// Map enter (7) as above, with a 40x25 map of open cells (5) and the player at (240, 240).
+			byte[] header = new byte[1003];
+			Array.Fill(header, (byte)5);
+			header[0] = 40; header[1] = 25; header[2] = 0;
+			Receive(7, (short)2, (sbyte)0, (sbyte)0, (short)240, (short)240, 600, 550, 100, 80, (sbyte)1, (sbyte)0,
+				header.Length, header, 0, (sbyte)0, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Harbor");
+			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+			game.Frames(30);
+			// A tap 100 px right of and 40 px below the player walks it there; its moves go out as 1 [x][y].
+			game.ClickCanvas(340 - GameState.enterSignal.ScrollX, 280 - GameState.enterSignal.ScrollY);
+			Assert.True(game.RunUntil(() => GameScreen.Player.PositionX > 320 && GameScreen.Player.PositionY > 260, 400));
+			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => (m.Body[0] << 8 | m.Body[1]) > 320), 100));
+			GameClient.Map = new TileMap();
+			TileMap.IsLoaded = false;
+			AutoPlayBot.IsBotEnabled = false;
+		}
+	}
+	[Fact]
+	public void TappingAnNpcTalksThroughItsQuestWhoseAcceptSendsTheQuest()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
+			MakePlayer();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			GameScreen.Player.PositionX = 300;
+			GameScreen.Player.PositionY = 300;
+			GameScreen.Player.Level = 5;
+			// Quest list (-32): one offer, quest 20 of npc 4; then the npc (-59, category 2) beside the player.
+			Receive(-32, (sbyte)0, (sbyte)1, (short)20, (sbyte)1, (sbyte)0, "Help the harbor", (short)4, "Talk to the master", (sbyte)0, "Harbor master", "Offer note", (short)1, (sbyte)0, (sbyte)0);
+			AutoPlayBot.IsAutoModeActive = true;
+			Receive(-59, (sbyte)2, (short)4, (short)270, (short)300);
+			game.Frames(20);
+			Actor3 npc = Actor3.Find(4, 2);
+			game.ClickCanvas(npc.PositionX - GameState.enterSignal.ScrollX, npc.PositionY - GameState.enterSignal.ScrollY);
+			Assert.Same(npc, GameScreen.ActiveBoss);
+			// Its talk shows the offer, whose accept (the first option) sends -23 [b 1][short quest].
+			((Unit)GameClient.MessageBox.Items.LookupAt(0)).Engage();
+			Assert.True(game.RunUntil(() => peer.First(-23) != null, 200));
+			Assert.Equal(1, peer.First(-23).Byte());
+			Assert.Equal(20, peer.First(-23).Short());
+			TileMap.IsLoaded = false;
+			AutoPlayBot.IsAutoModeActive = false;
+		}
+	}
 }
