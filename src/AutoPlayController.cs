@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public class AutoPlayController
 {
-	public static bool IsCombatActive;
+	public static bool IsCombatActive { get { return AutomationController.GetSharedInstance().FollowerUnit.IsAutoEnabled; } set { AutomationController.GetSharedInstance().FollowerUnit.IsAutoEnabled = value; } }
 	/// <summary>
 	/// Frames to wait after a potion before the next one may be used.
 	/// </summary>

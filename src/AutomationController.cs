@@ -11,7 +11,7 @@ public class AutomationController : FrameRenderer
 	/// <summary>
 	/// The follow mode. While active, only the followed actor may be targeted.
 	/// </summary>
-	public class Follower
+	public class Follower : CombatBot
 	{
 		public bool IsActive;
 		public Actor3 Target;
@@ -73,6 +73,7 @@ public class AutomationController : FrameRenderer
 		if (GameClient.FrameCounter % 2 == 0)
 		{
 			RefreshGroupThenRestore();
+			FollowerUnit.TickGathering();
 		}
 	}
 

@@ -63,10 +63,10 @@ public class CombatBot
 			if (occupant.Link != null && FrameSprite.GetOrCreateSprite16(occupant.Link.CooldownId).IsInactive())
 			{
 				SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.Id);
-				if (skill != null && skill.Level5 != 2 && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.DPCACODGDAH)
+				if (skill != null && skill.Level5 != 2 && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.ScoreBudget)
 				{
 					ApproachTarget(target);
-					target.CEMNIBIKEBG(slotIndex);
+					target.UseSlot(slotIndex);
 					lastSkillTime = currentTime;
 					if (LinearScan)
 					{
@@ -253,7 +253,7 @@ public class CombatBot
 				continue;
 			}
 			SkillInfo skill = SkillInfo.FindSkillByKeyIndex(PageMenuScreen.ItemRows[i][0]);
-			if (skill != null && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.DPCACODGDAH && FrameSprite.GetOrCreateSprite16(skill.LAJMDDOBMMK).IsInactive() && GameScreen.Player.TryStartMove(skill))
+			if (skill != null && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.ScoreBudget && FrameSprite.GetOrCreateSprite16(skill.LAJMDDOBMMK).IsInactive() && GameScreen.Player.TryStartMove(skill))
 			{
 				// Using an item also stamps the skill clock, so a skill must then wait the full
 				// 750 ms.

@@ -153,6 +153,20 @@ public class MiscTests
 			Assert.Equal(5, attack.Body[5]);
 			GameScreen3.IsMenuExpanded = false;
 			Actor.SetAutoAttack(false);
+
+			// Auto play from the pause menu (101, Yes = 102) attacks the nearest monster; off again (101), no more attacks.
+			var nearer = new Actor3 { Identifier = 6, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 310, PositionY = 300 };
+			GameScreen.ActorList.PushBack(nearer);
+			GameScreen.ActiveBoss = null;
+			Actor.SpriteTable = new NamedTable();
+			GameClient.MainGameScreen.OnItemChanged(101, 0);
+			GameClient.MainGameScreen.OnItemChanged(102, 0);
+			Assert.True(game.RunUntil(() => peer.All(2).Exists(m => m.Body[5] == 6), 300));
+			Assert.Same(nearer, GameScreen.ActiveBoss);
+			GameClient.MainGameScreen.OnItemChanged(101, 0);
+			int attacks = peer.All(2).Count;
+			game.Frames(100);
+			Assert.Equal(attacks, peer.All(2).Count);
 		}
 	}
 
