@@ -104,4 +104,23 @@ public partial class CombatScreen : ShopInventoryPanel
 	public Unit FLAAOBFHEDO { get { return CancelButton; } }
 	public void AOBOJIHOGKP(int code) { ApplyStageCode((sbyte)code); }
 	public void AAPNEHIMMBD(int code) { ApplyStageCode((sbyte)code); }
+	public Unit Use { get { return CaptionText; } }
+	public Unit Equip { get { return CaptionText; } }
+	public Unit WearCommand { get { return CaptionText; } }
+	public Unit Sell { get { return BannerImage; } }
+	public Unit TakeCommand { get { return BannerImage; } }
+	public Unit Drop { get { return Agility; } }
+	public Unit DropCommand { get { return Agility; } }
+	public Unit UseCommand { get { return BackgroundSprite; } }
+	public Unit UseAllCommand { get { return BackgroundSprite; } }
+	public Unit StoreCommand { get { return CenterButton; } }
+	public Unit Cooldown { get { return CenterButton; } }
+	public Unit Unequip { get { return IconImage; } }
+	public Unit SplitCommand { get { return IconImage; } }
+	public Unit BoundCommand { get { return SelectedEntry; } }
+	public Unit DescriptionCommand { get { return SubPanel; } }
+	public Unit HotkeyCommand { get { return BottomButton; } }
+	public Unit Buy { get { return AlertButton; } }
+	public Unit SpecialCommand { get { return AlertButton; } }
+	public Unit UpgradeCommand { get { return AlertButton; } }
 }

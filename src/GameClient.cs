@@ -245,21 +245,10 @@ public class GameClient : InputRouter, IGameCallbacks
     public static TabScreen CharacterScreen { get { return MainMenuTabs; } }
     public static MenuPanel2 SkillScreen;
     public static PartyMenuPanel TipPanel { get { return PartyMenu; } set { PartyMenu = value; } }
-    private static ItemMenu itemMenu;
     /// <summary>
-    /// The shared item commands (use, bind, store...), made on first use.
+    /// The item commands (use, sell, store...) are the inventory screen's own buttons.
     /// </summary>
-    public static ItemMenu ItemMenu
-    {
-        get
-        {
-            if (itemMenu == null)
-            {
-                itemMenu = new ItemMenu();
-            }
-            return itemMenu;
-        }
-    }
+    public static CombatScreen ItemMenu { get { return CombatMenu; } }
     public static Unit ActivePanel;
     public static Unit ActivePopup;
     /// <summary>
@@ -577,12 +566,12 @@ public class GameClient : InputRouter, IGameCallbacks
     public static MenuState BackgroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
     public static MenuState ForegroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
     public static AutoUpgradePanel InventoryView { get { return InventoryPanel; } set { InventoryPanel = value; } }
-    public static ItemMenu StoreMenu { get { return ItemMenu; } }
-    public static ItemMenu SpecialMenu { get { return ItemMenu; } }
-    public static ItemMenu ExtraCommands { get { return ItemMenu; } }
-    public static ItemMenu ShopCommands { get { return ItemMenu; } }
-    public static ItemMenu Commands { get { return ItemMenu; } }
-    public static ItemMenu ItemCommands { get { return ItemMenu; } }
+    public static CombatScreen StoreMenu { get { return CombatMenu; } }
+    public static CombatScreen SpecialMenu { get { return SecondaryCombatMenu; } }
+    public static CombatScreen ExtraCommands { get { return SecondaryCombatMenu; } }
+    public static CombatScreen ShopCommands { get { return SecondaryCombatMenu; } }
+    public static CombatScreen Commands { get { return CombatMenu; } }
+    public static CombatScreen ItemCommands { get { return CombatMenu; } }
     public static MenuState Background { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
     public static MenuState Overlay { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
     public static MenuState Weather { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }

@@ -265,28 +265,5 @@ public class ItemMenu : MessageWindow
 		}
 	}
 
-	/// <summary>
-	/// The item commands offered in item menus. They have no renderer, so a press reaches the
-	/// open dialog or the current screen with the command's own action id.
-	/// </summary>
-	public Unit UseCommand = new Unit(Strings.Use, 20);
-	public Unit Use = new Unit(Strings.Use, 21);
-	public Unit UseAllCommand = new Unit(Strings.UseAllLabel, 22);
-	public Unit Sell = new Unit(Strings.SellLabel, 23);
-	public Unit Equip = new Unit(Strings.Equip, 24);
-	public Unit WearCommand = new Unit(Strings.Equip, 25);
-	public Unit Unequip = new Unit(Strings.Unequip, 26);
-	public Unit Drop = new Unit(Strings.DiscardLabel, 27);
-	public Unit DropCommand = new Unit(Strings.DiscardLabel, 28);
-	public Unit Buy = new Unit(Strings.BuyLabel, 29);
-	public Unit TakeCommand = new Unit(Strings.TakeAllLabel, 30);
-	public Unit StoreCommand = new Unit("", 31);
-	public Unit SplitCommand = new Unit("", 32);
-	public Unit SpecialCommand = new Unit("", 33);
-	public Unit HotkeyCommand = new Unit("", 34);
-	public Unit DescriptionCommand = new Unit(Strings.DescriptionHeader, 35);
-	public Unit BoundCommand = new Unit(Strings.BoundCaption, 36);
-	public Unit UpgradeCommand = new Unit(Strings.UpgradeLabel, 37);
-	public Unit Cooldown = new Unit(Strings.CooldownMessage, 38);
 	public void Open(ObjectList list, int x, int y, int rowHeight, int side) { Show(list, x, y, rowHeight, side); }
 }

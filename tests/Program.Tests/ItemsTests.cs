@@ -65,15 +65,28 @@ public class ItemsTests
 		Assert.Equal(2, Actor.EventList.CountNullSafe());
 		var sword = (GameItem)Actor.EventList.LookupAt(0);
 		Assert.Equal("Old sword", sword.ItemName);
-		var list = new ObjectList();
-		list.PushBack(sword);
-		var menu = new ItemMenu();
-		menu.Show(list, 100, 100, 30, 1);
-		// Confirm (3) uses the selected item: -22 [short item id][b kind].
-		menu.OnItemChanged(3, 0);
+		// The world's menu command (6) opens the main menu on the inventory tab; a second press on
+		// the chosen cell opens the item's menu of the tab's own buttons.
+		GameClient.MainGameScreen.Cursor.Engage();
+		Assert.Same(GameClient.MainMenuTabs, GameClient.CurrentScreen);
+		CombatScreen bag = GameClient.CombatMenu;
+		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
+		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
+		Assert.Same(sword, bag.SelectedItem);
+		Assert.True(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.Commands.Use));
+		// Use (7) sends -22 [short item id][b kind].
+		GameClient.Commands.Use.Engage();
 		TestPeer.Message use = Sent(game, peer, -22);
 		Assert.Equal(12, use.Short());
 		Assert.Equal(3, use.Byte());
+		// Sell (26, 0) asks to confirm; its Ok sends -21 [b 0][short item id][b kind][short 1].
+		GameClient.Commands.Sell.Engage();
+		((Unit)((MessageWindow)GameClient.OverlayDialog).Children.LookupAt(0)).Engage();
+		TestPeer.Message sell = Sent(game, peer, -21);
+		Assert.Equal(0, sell.Byte());
+		Assert.Equal(12, sell.Short());
+		Assert.Equal(3, sell.Byte());
+		Assert.Equal(1, sell.Short());
 		// The server's removal (100 [b 2][b kind][short id]) takes it out of the inventory.
 		Receive(100, (sbyte)2, (sbyte)3, (short)12);
 		Assert.False(Actor.EventList.HoldsItem(sword));
