@@ -67,20 +67,24 @@ public class ItemsTests
 		Assert.Equal("Old sword", sword.ItemName);
 		// The world's menu command (6) opens the main menu on the inventory tab; a second press on
 		// the chosen cell opens the item's menu of the tab's own buttons.
+		GameState before = GameClient.CurrentScreen;
 		GameClient.MainGameScreen.Cursor.Engage();
 		Assert.Same(GameClient.MainMenuTabs, GameClient.CurrentScreen);
 		CombatScreen bag = GameClient.CombatMenu;
 		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
 		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
 		Assert.Same(sword, bag.SelectedItem);
-		Assert.True(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.Commands.Use));
-		// Use (7) sends -22 [short item id][b kind].
-		GameClient.Commands.Use.Engage();
+		MenuPanel box = GameClient.DefaultMessageBox;
+		Assert.Same(GameClient.Commands.Use, box.Items.LookupAt(0));
+		// Its first entry, Use (7), sends -22 [short item id][b kind].
+		box.OnItemChanged(0, 0);
 		TestPeer.Message use = Sent(game, peer, -22);
 		Assert.Equal(12, use.Short());
 		Assert.Equal(3, use.Byte());
-		// Sell (26, 0) asks to confirm; its Ok sends -21 [b 0][short item id][b kind][short 1].
-		GameClient.Commands.Sell.Engage();
+		// Its second, Sell (26, 0), asks to confirm; its Ok sends -21 [b 0][short item id][b kind][short 1].
+		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
+		box.SelectedIndex = 1;
+		box.OnItemChanged(0, 0);
 		((Unit)((MessageWindow)GameClient.OverlayDialog).Children.LookupAt(0)).Engage();
 		TestPeer.Message sell = Sent(game, peer, -21);
 		Assert.Equal(0, sell.Byte());
@@ -91,6 +95,8 @@ public class ItemsTests
 		Receive(100, (sbyte)2, (sbyte)3, (short)12);
 		Assert.False(Actor.EventList.HoldsItem(sword));
 		Assert.Equal(1, Actor.EventList.CountNullSafe());
+		// Back to the screen before the menu, which the next start's disconnect notice still sees.
+		GameClient.CurrentScreen = before;
 	}
 
 	[Fact]
