@@ -95,7 +95,7 @@ public class ItemsTests
 		Receive(100, (sbyte)2, (sbyte)3, (short)12);
 		Assert.False(Actor.EventList.HoldsItem(sword));
 		Assert.Equal(1, Actor.EventList.CountNullSafe());
-		// Back to the screen before the menu, which the next start's disconnect notice still sees.
+		// Leaves the screen that was current before the menu for the tests that follow.
 		GameClient.CurrentScreen = before;
 	}
 
