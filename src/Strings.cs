@@ -56,6 +56,7 @@ public static class Strings
 	public static string AutoBuyLabel;
 	public static string AutoPathLabel;
 	public static string AutoPlayLabel;
+	public static string AutoUseLabel;
 	public static string AutoPotionModeLabel;
 	public static string[] AutoPotionTexts;
 	public static string AutoPotionTitle;
@@ -1100,6 +1101,7 @@ public static class Strings
 		AutoBuyLabel = "Auto buy";
 		AutoPathLabel = "Auto path";
 		AutoPlayLabel = "Auto play";
+		AutoUseLabel = "Auto use";
 		AutoPotionModeLabel = "Potion mode:";
 		AutoPotionTexts = new string[]
 		{
@@ -1130,13 +1132,13 @@ public static class Strings
 		};
 		BCMMMDIIEMF = "Do you want to log out?";
 		BEMBOBAKCDC = "Choose an option";
-		BFDLNDOMINM = "Icon";
+		BFDLNDOMINM = "Use";
 		BGDIKOGGKFA = "Put an item in the first slot first.";
 		BHHPELMEPPA = "Bonus: ";
 		BHKDHAEIOFO = "Do you want to exit the game?";
 		BKOLHOOKBLF = "Add a point to ";
 		BONHGGFCGOH = "Decline";
-		BOONKJMFCJK = "Slot";
+		BOONKJMFCJK = "Options";
 		Back = "Back";
 		BackCaption = "Back";
 		BackLabel = "Back";
@@ -1196,7 +1198,7 @@ public static class Strings
 		CMKJCFPPBHK = "You";
 		CNBJAJGMJEN = "Refresh";
 		CNEACPIKHHF = "Private";
-		CPIMDFBDEPE = "Background";
+		CPIMDFBDEPE = "Use";
 		Cancel = "Cancel";
 		CancelButtonLabel = "Cancel";
 		CancelCaption = "Cancel";
@@ -1495,7 +1497,7 @@ public static class Strings
 		FCECGHDNPBP = "Enter the quantity";
 		FCPBCBCGGPH = "Option 5";
 		FFBPDOCNJOE = "Off: ";
-		FFDCIPPCOGE = "Actions";
+		FFDCIPPCOGE = "Check marked items";
 		FHCGDPLEMKK = "Your details have been sent.";
 		FIIAAJCHCNC = "Start auto play?";
 		FJGIMJIHMBP = "Amount";
@@ -1588,7 +1590,7 @@ public static class Strings
 		IELBCPCPGCA = "Lock";
 		IFJEKBGPJLD = "Rebirths: ";
 		IGLGOADBDFK = "You have no costumes.";
-		IGOIHCAHKGP = "Agility";
+		IGOIHCAHKGP = "Discard";
 		IIAJLMCHEID = "Put items in both slots first.";
 		IJJBKEEFAHK = "Option 3";
 		IJJINJNNJPO = new string[] { "Name: ", "Title: ", "Crest: ", "Level: ", "Experience: ", "Grade: ", "Rebirth: ", "Description" };
@@ -1604,7 +1606,7 @@ public static class Strings
 		ILJFMPENBKO = "Option 2";
 		IOBKKEIPNLC = "Small";
 		IPCEHJPJEPG = "Low graphics";
-		IPHMJENCDHI = "Cancel";
+		IPHMJENCDHI = "Check matching items";
 		IconCaption = "Icon";
 		IconText = "Icon";
 		IdActionLabel = "Copy ID";
@@ -1831,7 +1833,7 @@ public static class Strings
 		MoreLabel = "More";
 		MpFullMessage = "Your MP is already full.";
 		MusicLabel = "Music";
-		NAEFHDIFOKI = "Notice";
+		NAEFHDIFOKI = "Sell";
 		NALOLOGEPGK = "You cannot continue right now.";
 		NCNIAIJIECO = "Empty";
 		NECDCPFGJOL = "The list is empty.";
@@ -1844,7 +1846,7 @@ public static class Strings
 		NNKDCAGIHLN = "Your session has ended. Please log in again.";
 		NODIBLCJBHJ = "Server";
 		NOMPGIHEHHA = "You cannot do that right now.";
-		NPHEKPCHCMG = "Confirm";
+		NPHEKPCHCMG = "Notifications";
 		NPKGONOOFKM = "Server 4";
 		NPMAKIJILNA = "Filter 3";
 		NPPBJFACDOB = "Server 5";
