@@ -1184,7 +1184,7 @@ public static class Strings
 		BuyLabel = "Buy";
 		CBIGMPNEFHM = "Players";
 		CDFJOCAOIPE = "Enter the amount of money";
-		CEICELMLNCB = "Events";
+		CEICELMLNCB = "Inventory";
 		CFFJENLBGFK = "Enter";
 		CFILPEONPOF = "Progress:";
 		CHLOFPJLMPB = "Confirm";
@@ -1306,7 +1306,7 @@ public static class Strings
 		DJKHECPPAME = "This is the first page.";
 		DLDLHGGMJJD = "Info";
 		DLMHOFHOJNN = "Chat";
-		DMCCMLJLPKP = "Item list";
+		DMCCMLJLPKP = "Quests";
 		DNJMNFOCPMH = "Please wait, a request is being sent.";
 		DPGOFDCJKKF = "Mode:";
 		DPHNIMPCCOM = "Auto search stopped.";
@@ -1564,7 +1564,7 @@ public static class Strings
 		HDDBLCAAADL = "Characters";
 		HEDAMHEPPJK = "Choose an option";
 		HGCDGGKDCFB = "No";
-		HGCOCJLIJFL = "Clock";
+		HGCOCJLIJFL = "Skills";
 		HGECFHMEKMG = "Classic layout selected.";
 		HGJPNNDBACG = "OK";
 		HHABDOJJDAE = "Server 6";
