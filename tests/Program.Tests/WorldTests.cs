@@ -180,6 +180,10 @@ public class WorldTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartConnected(peer);
+			// Actors an earlier test left would take the tap; its map index would keep this map's
+			// new TileMap from taking its walk thresholds.
+			GameScreen.ActorList.DropAll();
+			TileMap.CurrentMapIndex = -1;
 			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
 			Receive(-7, (sbyte)10, (sbyte)0);
 			Receive(-7, (sbyte)15, 2, (short)0);
@@ -208,6 +212,8 @@ public class WorldTests
 		{
 			GameRunner game = StartConnected(peer);
 			GameScreen.ActorList.DropAll();
+			// A talk an earlier test left unfinished would keep this one from opening.
+			GameClient.MessageBox.ActiveDialog = null;
 			MakePlayer();
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
