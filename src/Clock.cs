@@ -438,7 +438,7 @@ public class Clock : TextStyle {
 		// Groups are appended in the order first, second, fourth, fifth, third, sixth, not in name
 		// order. Render2, DrawSelectionFrame and HandleInput test the headers in this same order,
 		// so they must be changed together.
-		int headerRow = 0;
+		int headerRow = 1;
 		int itemStart = 0;
 		int headerCount = 0;
 		if (FirstGroupCount > 0) {

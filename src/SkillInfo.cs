@@ -202,6 +202,7 @@ public class SkillInfo : GameItem
 		ObjectList list = new ObjectList();
 		if (RequiredLevel >= 0)
 		{
+			list.PushBack(Clock.LeadingIcon);
 			switch (Level5)
 			{
 			case 1:
