@@ -401,4 +401,5 @@ public class RemoteShip : ActorBase {
     public override void DrawCaption(CustomGuiRenderer canvas, sbyte tint) {
         FrameRenderer.DrawTileWithShadow(canvas, Caption, PositionX, PositionY + 4 + GameClient.LineHeight, 2, tint);
     }
+    public new string PlayerName { get { return Name; } set { Name = value; } }
 }

@@ -238,4 +238,37 @@ public class WorldTests
 			AutoPlayBot.IsAutoModeActive = false;
 		}
 	}
+	[Fact]
+	public void WorldMenuButtonOpensTheTabsWhoseSkillsTabLearnsTheTappedSkill()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			// Player info (3) with one skill point; a skill list (-7, type 3) of two kind-2 skills, Bolt (1) and Blast (2).
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, 0,
+				(sbyte)1, "Str", (short)5, (short)0, (sbyte)0, (short)1, (sbyte)8, new byte[8], new byte[8], (sbyte)0);
+			byte[] tail = TestPeer.Encode((short)1, (short)1, (sbyte)1, (short)0, 0, (short)0, 0, (sbyte)0, "", (sbyte)0, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			Receive(-7, (sbyte)3, (sbyte)2, (short)1, (short)7, (short)0, (sbyte)2, (sbyte)3, "Bolt", tail, (short)2, (short)8, (short)0, (sbyte)2, (sbyte)3, "Blast", tail);
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			game.Frames(5);
+			// The avatar button (HUD button 0) sends -45 and opens the menu tabs; the skills tab is the fourth.
+			game.ClickCanvas(GameScreen3.LabelPoints[0][0] + 20, GameScreen3.LabelPoints[0][1] + 20);
+			Assert.True(game.RunUntil(() => peer.First(-45) != null, 100));
+			Assert.Same(GameClient.MainMenuTabs, GameClient.CurrentScreen);
+			game.ClickCanvas(GameClient.MainMenuTabs.OriginX + 22, TextStyle.PanelY + 36 + 3 * TextStyle.TabSize);
+			Clock clock = Assert.IsType<Clock>(GameClient.MainMenuTabs.SelectedTab);
+			// Below the title and the group's header, Blast's row; its learn button asks to confirm, whose Ok sends -17 [short id][short 1].
+			game.ClickCanvas(clock.X + 20, clock.Y + 3 * clock.RowHeight + 5);
+			Assert.Same(Clock.LeadingIcon, clock.AttackButton);
+			Clock.LeadingIcon.Engage();
+			game.Key(KeyCode.Return);
+			Assert.True(game.RunUntil(() => peer.First(-17) != null, 200));
+			Assert.Equal(2, peer.First(-17).Short());
+			Assert.Equal(1, peer.First(-17).Short());
+			TileMap.IsLoaded = false;
+		}
+	}
 }
