@@ -42,20 +42,20 @@ public partial class CombatScreen : ShopInventoryPanel
         // rule.
         BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 0, this);
         Level = new Unit(Strings.PFAMAMALFDG, 1, this);
-        CaptionText = new Unit(Strings.Equip, 7, this);
+        CaptionText = new Unit(Strings.CPIMDFBDEPE, 7, this);
         BannerImage = new Unit(Strings.NAEFHDIFOKI, 26, 0, this);
         Agility = new Unit(Strings.IGOIHCAHKGP, 26, 1, this);
         EighthSlot = new Unit(Strings.BOONKJMFCJK, 17, this);
         IconImage = new Unit(Strings.BFDLNDOMINM, 11, 0, this);
         CenterButton = new Unit(Strings.BFDLNDOMINM, 21, 0, this);
         SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
-        BottomButton = new Unit(Strings.AutoUseLabel, 18, this);
+        BottomButton = new Unit(Strings.HLEGCIPAPIK, 18, this);
         ConfirmButton = new Unit(Strings.NPHEKPCHCMG, 19, this);
         CancelButton = new Unit(Strings.IPHMJENCDHI, 28, 0, this);
         ActionRow = new Unit(Strings.FFDCIPPCOGE, 28, 1, this);
-        BackButton = new Unit(Strings.NPHEKPCHCMG, 23, this);
-        CancelButton2 = new Unit(Strings.IGOIHCAHKGP, 24, this);
-        CloseButton2 = new Unit(Strings.NAEFHDIFOKI, 25, this);
+        BackButton = new Unit(Strings.PBFEBEIBPPE, 23, this);
+        CancelButton2 = new Unit(Strings.GGGGFKFBNJM, 24, this);
+        CloseButton2 = new Unit(Strings.GGGGFKFBNJM, 25, this);
         CancelOption = new Unit(Strings.IEGHHIACFAK, 14, this);
         CloseButton = new Unit(Strings.GAOHHAKODDF, 15, this);
         DefaultOption = new Unit(Strings.NAEFHDIFOKI, 16, this);

@@ -56,7 +56,6 @@ public static class Strings
 	public static string AutoBuyLabel;
 	public static string AutoPathLabel;
 	public static string AutoPlayLabel;
-	public static string AutoUseLabel;
 	public static string AutoPotionModeLabel;
 	public static string[] AutoPotionTexts;
 	public static string AutoPotionTitle;
@@ -1101,7 +1100,6 @@ public static class Strings
 		AutoBuyLabel = "Auto buy";
 		AutoPathLabel = "Auto path";
 		AutoPlayLabel = "Auto play";
-		AutoUseLabel = "Auto use";
 		AutoPotionModeLabel = "Potion mode:";
 		AutoPotionTexts = new string[]
 		{
