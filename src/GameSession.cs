@@ -765,7 +765,7 @@ public class GameSession : ConnectionHandler {
 
 		public void Run () {
 			try {
-				while (GameSession.IsConnected) {
+				while (GameSession.IsConnected && Thread.CurrentThread == GameSession.ReadThread) {
 					CipherContext message = ReadMessage ();
 					if (message == null) {
 						break;
@@ -788,7 +788,7 @@ public class GameSession : ConnectionHandler {
 			} catch (Exception e) {
 				Debug.Log ("error read message!  e: " + e.Message.ToString ());
 			}
-			if (!GameSession.IsConnected) {
+			if (!GameSession.IsConnected || Thread.CurrentThread != GameSession.ReadThread) {
 				return;
 			}
 			if (GameSession.Listener != null) {
