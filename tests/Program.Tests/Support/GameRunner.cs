@@ -31,6 +31,12 @@ public sealed class GameRunner
 			UnityEngine.Object.Destroy(camera);
 			PlayerLoop.RunFrame(events);
 		}
+		// A fresh process has no connection of an earlier start and nothing waiting to be sent.
+		GameSession.ConnectThread?.Join();
+		Thread reader = GameSession.ReadThread;
+		GameSession.GetSessionInstance().Disconnect();
+		reader?.Join();
+		GameSession.GetSessionInstance().ClearPacketOutbox();
 		if (Directory.Exists(DataPath))
 		{
 			Directory.Delete(DataPath, true);
