@@ -31,12 +31,14 @@ public sealed class GameRunner
 			UnityEngine.Object.Destroy(camera);
 			PlayerLoop.RunFrame(events);
 		}
-		// A fresh process has no connection of an earlier start and nothing waiting to be sent.
+		// A fresh process has no connection of an earlier start, nothing waiting to be sent and no flags set.
 		GameSession.ConnectThread?.Join();
 		Thread reader = GameSession.ReadThread;
 		GameSession.GetSessionInstance().Disconnect();
 		reader?.Join();
 		GameSession.GetSessionInstance().ClearPacketOutbox();
+		GameClient.ConnectFailed = false;
+		AutoPlayBot.IsAutoModeActive = false;
 		if (Directory.Exists(DataPath))
 		{
 			Directory.Delete(DataPath, true);
