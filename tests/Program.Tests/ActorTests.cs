@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestPeer;
 
 public class ActorTests
 {
@@ -14,20 +15,6 @@ public class ActorTests
 		var game = new GameRunner();
 		Assert.True(game.RunUntil(() => peer.First(-38) != null, 300));
 		return game;
-	}
-
-	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
-	private static void Receive(sbyte id, params object[] fields)
-	{
-		byte[] raw = TestPeer.Encode(fields);
-		var data = new sbyte[raw.Length];
-		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
-	}
-
-	private static short ShortAt(TestPeer.Message message, int offset)
-	{
-		return (short)(message.Body[offset] << 8 | message.Body[offset + 1]);
 	}
 
 	[Fact]
@@ -67,7 +54,7 @@ public class ActorTests
 			Assert.Equal(300, player.PositionY);
 			// Once the player stands still, its new position goes to the server in a move message (1).
 			int x = player.PositionX;
-			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => ShortAt(m, 0) == x && ShortAt(m, 2) == 300), 200));
+			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => m.ShortAt(0) == x && m.ShortAt(2) == 300), 200));
 		}
 	}
 

@@ -4,23 +4,10 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestPeer;
 
 public class BattleTests
 {
-	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
-	private static void Receive(sbyte id, params object[] fields)
-	{
-		byte[] raw = TestPeer.Encode(fields);
-		var data = new sbyte[raw.Length];
-		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
-	}
-
-	private static short ShortAt(TestPeer.Message message, int offset)
-	{
-		return (short)(message.Body[offset] << 8 | message.Body[offset + 1]);
-	}
-
 	/// <summary>Starts the game past the first-run download and connects again, as the login does.</summary>
 	private static GameRunner Connect(TestPeer peer)
 	{
@@ -67,10 +54,10 @@ public class BattleTests
 
 			player.HandleHotkey(0);
 			// The attack (2 or 6): skill key, target kind, count, then the target ids.
-			Assert.True(game.RunUntil(() => peer.All(2).Exists(m => ShortAt(m, 0) == 7) || peer.All(6).Exists(m => ShortAt(m, 0) == 7), 300));
-			TestPeer.Message attack = peer.All(6).Find(m => ShortAt(m, 0) == 7) ?? peer.All(2).Find(m => ShortAt(m, 0) == 7);
+			Assert.True(game.RunUntil(() => peer.All(2).Exists(m => m.ShortAt(0) == 7) || peer.All(6).Exists(m => m.ShortAt(0) == 7), 300));
+			TestPeer.Message attack = peer.All(6).Find(m => m.ShortAt(0) == 7) ?? peer.All(2).Find(m => m.ShortAt(0) == 7);
 			Assert.Equal(1, attack.Body[3]);
-			Assert.Equal(5, ShortAt(attack, 4));
+			Assert.Equal(5, attack.ShortAt(4));
 			// Sending the attack leaves the target's hp to the server.
 			Assert.Equal(90, monster.HitPoints);
 

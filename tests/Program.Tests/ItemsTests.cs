@@ -3,6 +3,7 @@
 // sends, field by field; the server messages go through the client's own dispatch.
 using System;
 using Xunit;
+using static TestPeer;
 
 public class ItemsTests
 {
@@ -17,15 +18,6 @@ public class ItemsTests
 		GameSession.GetSessionInstance().ConnectInBackground("127.0.0.1", peer.Port);
 		Assert.True(game.RunUntil(() => peer.Connections == 2 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
 		return game;
-	}
-
-	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
-	private static void Receive(sbyte id, params object[] fields)
-	{
-		byte[] raw = TestPeer.Encode(fields);
-		var data = new sbyte[raw.Length];
-		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
 	}
 
 	/// <summary>

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using Xunit;
+using static TestPeer;
 
 public class MiscTests
 {
@@ -28,15 +29,6 @@ public class MiscTests
 		int connections = peer.Connections + 1;
 		GameClient.ConnectToServer();
 		Assert.True(game.RunUntil(() => peer.Connections == connections && GameSession.GetSessionInstance().IsConnectedNow(), 300));
-	}
-
-	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
-	private static void Receive(sbyte id, params object[] fields)
-	{
-		byte[] raw = TestPeer.Encode(fields);
-		var data = new sbyte[raw.Length];
-		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
 	}
 
 	[Fact]

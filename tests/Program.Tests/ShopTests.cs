@@ -4,6 +4,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestPeer;
 
 public class ShopTests
 {
@@ -22,11 +23,6 @@ public class ShopTests
 			fields.AddRange(record);
 		}
 		return fields.ToArray();
-	}
-
-	private static void Dispatch(sbyte id, object[] fields)
-	{
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, (sbyte[])(Array)TestPeer.Encode(fields)));
 	}
 
 	/// <summary>Starts the client against a peer that answers the login path with this character list, and presses quick play.</summary>
@@ -93,7 +89,7 @@ public class ShopTests
 		using (new TestPeer())
 		{
 			StartAtTitle();
-			Dispatch(ShopStock, Stock(14, 2, RedPotion, BluePotion));
+			Receive(ShopStock, Stock(14, 2, RedPotion, BluePotion));
 		}
 		ShopTab shop = OpenShop();
 		Assert.NotNull(shop);
@@ -156,7 +152,7 @@ public class ShopTests
 		using (new TestPeer())
 		{
 			StartAtTitle();
-			Dispatch(ShopStock, Stock(14, 2, RedPotion));
+			Receive(ShopStock, Stock(14, 2, RedPotion));
 			Assert.Same(GameClient.StartScreen, GameClient.CurrentScreen);
 		}
 	}
@@ -199,7 +195,7 @@ public class ShopTests
 			GameClient.IsTouchMode = false;
 			Actor.EventList2.DropAll();
 			// -49 [b 6][b side][short id][UTF name]: a player asks to trade; the request list gets a row.
-			Dispatch(-49, new object[] { (sbyte)6, (sbyte)0, (short)44, "Bob" });
+			Receive(-49, new object[] { (sbyte)6, (sbyte)0, (short)44, "Bob" });
 			ItemSlot request = (ItemSlot)Actor.EventList2.LookupAt(0);
 			Assert.Equal("Bob", request.Target);
 			Assert.Equal(4, request.Channel);
@@ -211,11 +207,11 @@ public class ShopTests
 			Assert.Equal(6, accept.Byte());
 			Assert.Equal(44, accept.Short());
 			// The partner's money offer (-49 [b 1][b 1][b 2][int]) is the amount the trade window draws.
-			Dispatch(-49, new object[] { (sbyte)0, (sbyte)0, "Bob" });
-			Dispatch(-49, new object[] { (sbyte)1, (sbyte)1, (sbyte)2, 300 });
+			Receive(-49, new object[] { (sbyte)0, (sbyte)0, "Bob" });
+			Receive(-49, new object[] { (sbyte)1, (sbyte)1, (sbyte)2, 300 });
 			Assert.Equal(300, SelectionScreen.Current.RightPanel.JFFMLKFKFKI);
 			// The partner's chat line (-49 [b 2][b 1][UTF]) becomes the bubble over the partner's side.
-			Dispatch(-49, new object[] { (sbyte)2, (sbyte)1, "hi" });
+			Receive(-49, new object[] { (sbyte)2, (sbyte)1, "hi" });
 			runner.Frames(2);
 			Assert.NotNull(SelectionScreen.Current.RightPanel.NEDEKIDNPNI);
 		}

@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestPeer;
 
 public class WorldTests
 {
@@ -15,15 +16,6 @@ public class WorldTests
 		var game = new GameRunner();
 		Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 2000));
 		return game;
-	}
-
-	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
-	private static void Receive(sbyte id, params object[] fields)
-	{
-		byte[] raw = TestPeer.Encode(fields);
-		var data = new sbyte[raw.Length];
-		Buffer.BlockCopy(raw, 0, data, 0, raw.Length);
-		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, data));
 	}
 
 	[Fact]
@@ -199,7 +191,7 @@ public class WorldTests
 			// A tap 100 px right of and 40 px below the player walks it there; its moves go out as 1 [x][y].
 			game.ClickCanvas(340 - GameState.enterSignal.ScrollX, 280 - GameState.enterSignal.ScrollY);
 			Assert.True(game.RunUntil(() => GameScreen.Player.PositionX > 320 && GameScreen.Player.PositionY > 260, 400));
-			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => (m.Body[0] << 8 | m.Body[1]) > 320), 100));
+			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => m.ShortAt(0) > 320), 100));
 			GameClient.Map = new TileMap();
 			TileMap.IsLoaded = false;
 			AutoPlayBot.IsBotEnabled = false;

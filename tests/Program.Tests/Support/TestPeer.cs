@@ -41,6 +41,8 @@ public sealed class TestPeer : IDisposable
 			return Encoding.UTF8.GetString(Body, pos - length, length);
 		}
 		public bool AtEnd => pos >= Body.Length;
+		/// <summary>The big-endian short at an offset of the body.</summary>
+		public short ShortAt(int offset) => (short)(Body[offset] << 8 | Body[offset + 1]);
 	}
 
 	private readonly TcpListener listener;
@@ -174,6 +176,12 @@ public sealed class TestPeer : IDisposable
 		b ^= key[readIndex] & 255;
 		readIndex = (readIndex + 1) % key.Length;
 		return (sbyte)b;
+	}
+
+	/// <summary>A server message handed to the client's own dispatch, as its session does on arrival.</summary>
+	public static void Receive(sbyte id, params object[] fields)
+	{
+		ClientCommandHandler.GetInstance().DispatchPacket(new CipherContext(id, (sbyte[])(Array)Encode(fields)));
 	}
 
 	/// <summary>Fields: sbyte or byte (1 byte), short, int, long, bool (1 byte), string (UTF: 2-byte length, UTF-8), byte[] (as is).</summary>
