@@ -402,7 +402,6 @@ public class Actor3
 	public sbyte FacingMode;
 	public sbyte ObjectId;
 	public virtual void Die(Actor3 p0) { }
-	public virtual void CEMNIBIKEBG(int p0) { }
 	/// <summary>Sets the velocity toward the target offset, at most MoveSpeed per axis.</summary>
 	public virtual void ApplyVelocity()
 	{
@@ -619,7 +618,6 @@ public class Actor3
 	public int DrawOffset;
 	public virtual void EBDOFFIODJI() { }
 	public int ECEIPBEDPHJ;
-	public long ECPNFJNCMKD;
 	public int EEPHHDDECPM;
 	public ObjectList FCAOKEAHBHH = new ObjectList();
 	public virtual SeriesAverager FindRangedTarget() { return null; }
@@ -631,7 +629,6 @@ public class Actor3
 	public virtual void HGICEJCPNNB() { }
 	public virtual void IHEDEGGBCNH() { }
 	public int IKFLEAIHLAK { get { return PushY; } set { PushY = value; } }
-	public bool ILPCNCGCMNC;
 	public int[] IdleFrames = EnemyShooter.IdleFrames[0];
 	public bool IsConfigured;
 	/// <summary>True when a box of the given size centred on x and standing on y overlaps the scrolled view.</summary>

@@ -80,7 +80,6 @@ public class ActorBase : Actor3
 	public int PendingExpPercent;
 	public short AttackPower;
 	public int Experience;
-	public short[] Path;
 	public int UpgradeLevel;
 	public int PrimaryStat;
 	public int SecondaryStat;
@@ -145,8 +144,6 @@ public class ActorBase : Actor3
 	public int SecondaryMax;
 	public long AccountBalance;
 	public virtual void SetElement(string p0, bool p1) { }
-	public int SpeedX;
-	public int SpeedY;
 	public int StartX;
 	public int StartY;
 	public int PathState;

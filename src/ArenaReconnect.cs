@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The scene of map type 12. The map messages start it when the map has no data of its own,
-/// GameScreen draws it every frame while on that map, and leaving the map ends it.
+/// GameScreen steps and draws it every frame while on that map.
 /// </summary>
 public static class ArenaReconnect
 {
@@ -20,11 +20,6 @@ public static class ArenaReconnect
 	public static void SetMode(sbyte mode)
 	{
 		Mode = mode;
-	}
-
-	public static void End()
-	{
-		Active = false;
 	}
 
 	public static void Update()
