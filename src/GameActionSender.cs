@@ -3607,7 +3607,7 @@ public class GameActionSender : ProxyGateway
 
 	public void SendWithCooldown(short id, sbyte type, short delay)
 	{
-		if (GameClient.CPNBBGFDJLH <= 0)
+		if (GameClient.CooldownTimer <= 0)
 		{
 			HOPGGGFGMIK(-9);
 			try
@@ -3620,7 +3620,7 @@ public class GameActionSender : ProxyGateway
 			{
 			}
 			EEIDGPHEKHF();
-			GameClient.CPNBBGFDJLH = 100;
+			GameClient.CooldownTimer = 100;
 		}
 	}
 

@@ -203,7 +203,6 @@ public class GameClient : InputRouter, IGameCallbacks
     public static int PendingAvatarAction;
     public static int AnimationOffset;
     public static int GEMKCKHFEGG;
-    public static int CPNBBGFDJLH;
     public static sbyte VersionCode;
     public static object PendingRequest;
     /// <summary>

@@ -229,6 +229,30 @@ public class MiscTests
 		}
 	}
 
+	/// <summary>A character picked, then switched (13) and picked again in the same process: both choices go out (-9).</summary>
+	[Fact]
+	public void CharacterPickedAgainAfterSwitchingSendsTheChoiceAgain()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			for (int pick = 1; pick <= 2; pick++)
+			{
+				// The login connects and the server answers with the character list.
+				Reconnect(game, peer);
+				Receive(-2, (sbyte)1, (short)31, "Sailor", (sbyte)0, (short)5, (short)1, (short)2, (short)-1, (sbyte)0, (sbyte)0);
+				game.Key(KeyCode.Return);
+				Assert.True(game.RunUntil(() => peer.All(-9).Count == pick, 400));
+				// The world's answer closes the "Please wait" notice; then the switch.
+				GameClient.ClearOverlayState();
+				GameClient.MainGameScreen.OnItemChanged(13, 0);
+				Assert.Same(GameClient.LoginScreen, GameClient.CurrentScreen);
+				// A second choice goes out only after the choice's cooldown (100 frames).
+				game.Frames(100);
+			}
+		}
+	}
+
 	/// <summary>The character list (-2) opens the select screen, which draws each character's name.</summary>
 	[Fact]
 	public void CharacterSelectDrawsTheCharactersNames()
