@@ -72,7 +72,7 @@ public partial class BackgroundSelectPanel : TextStyle
         // The header takes one and a half rows with integer division; OBABFLNHEAO 20 gives 30, 15
         // gives 22.
         y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
-        // Rows are skipped while EntriesLoaded is false, and SetEntries leaves it false.
+        // Rows are skipped while EntriesLoaded is false, until the player info's stat groups set it.
         if (EntriesLoaded)
         {
             for (int i = 0; i < Actor.Hotbar.Length; i++)

@@ -186,7 +186,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 	public void DrawHighlightFrame(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
 	public void DrawSelectionBar(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
 	public void CPBJAJLHLIG(CustomGuiRenderer canvas) { DrawScrollFrame(canvas); }
-	public void DrawEntryList(CustomGuiRenderer canvas) { DrawRightItemList(canvas); }
+	public void DrawEntryList(CustomGuiRenderer canvas) { DrawEntries(canvas); }
 	public void DrawBackpackItems(CustomGuiRenderer canvas) { DrawLeftList(canvas); }
 	public void OpenMenuWindow() { CreateMenu(); }
 	public void JCACAHGLKAP() { InitActionButton(); }
