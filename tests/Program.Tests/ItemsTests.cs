@@ -162,11 +162,22 @@ public class ItemsTests
 		using var peer = new TestPeer();
 		GameRunner game = Connect(peer);
 		ReceivePlayer(1, 0);
-		Assert.Equal("Str", Actor.Hotbar[0].Label);
-		var panel = new BackgroundSelectPanel("Potential");
-		panel.LJGHDOAFIFL = 0;
-		panel.OnItemChanged(0, 0);
+		// The world's menu, its stats tab (the third), then its page 1 (the header's band) draws the
+		// points left and each stat with its value.
+		GameState before = GameClient.CurrentScreen;
+		GameClient.MainGameScreen.Cursor.Engage();
+		TabScreen menu = GameClient.MainMenuTabs;
+		game.ClickCanvas(menu.OriginX + 22, TextStyle.PanelY + 36 + TextStyle.TabSize * 2);
+		var panel = (BackgroundSelectPanel)menu.SelectedTab;
+		game.ClickCanvas(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PopupY + 15);
+		Assert.Equal(1, panel.CurrentTab);
+		game.Frames(2);
+		Assert.True(game.Shows(Strings.OPCNJEOHFEG + ": 1"));
+		// A press on the stat's row with one point left sends it at once.
+		var row = game.Where("Str: 5").Value;
+		game.Click(row.x + 5, row.y + 5);
 		TestPeer.Message add = Sent(game, peer, -16);
+		GameClient.CurrentScreen = before;
 		Assert.Equal(0, add.Byte());
 		Assert.Equal(1, add.Short());
 	}
