@@ -349,7 +349,6 @@ public class Actor3
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
 	public virtual void PlayAnimation(int[] frames) { }
 	public bool PDHEFFDGPLP;
-	public virtual void HOCINKKMFGN(MenuEntry p0) { }
 	public static bool FBJHGFJLOIL(Monster monster) { return IsOnScreen(monster); }
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;
@@ -616,7 +615,6 @@ public class Actor3
 	public virtual void DrawDyingBody(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawDyingEffect(CustomGuiRenderer p0, int p1, int p2) { }
 	public int DrawOffset;
-	public virtual void EBDOFFIODJI() { }
 	public int ECEIPBEDPHJ;
 	public int EEPHHDDECPM;
 	public ObjectList FCAOKEAHBHH = new ObjectList();
@@ -638,17 +636,14 @@ public class Actor3
 	}
 	public bool IsPickingUp;
 	public sbyte ItemType;
-	public virtual void JMFBGIFLKDC() { }
 	public int KAPPHKCCIHK;
 	public virtual void KEFJFMBPLIJ() { }
 	public int KOGJFNOEJIN;
-	public virtual void LEMLAFKCPJF() { }
 	public int LNCHBNHIFJE;
 	public int LastPositionY;
 	public virtual void LoadSprites() { }
 	public virtual void MCDNJHJJCAC(int p0) { }
 	public int MECGGIHIINI;
-	public virtual void MHLFPMFLDOK(int p0) { }
 	public int MaxAmount;
 	public ObjectList MoveQueue = new ObjectList();
 	/// <summary>Distance moved per frame while walking.</summary>

@@ -119,7 +119,7 @@ public class Monster : Actor3 {
 				}
 				if (CurrentMove == null) {
 					ActionState = 0;
-					LEMLAFKCPJF();
+					ResetMoveToHome();
 					return;
 				}
 			} else {
@@ -128,7 +128,7 @@ public class Monster : Actor3 {
 			}
 		} else {
 			ActionState = 0;
-			LEMLAFKCPJF();
+			ResetMoveToHome();
 		}
 	}
 	public void UpdateIdleTimer() {
@@ -160,7 +160,7 @@ public class Monster : Actor3 {
 				StateTimer = 0L;
 				ActionState = 1;
 				NextState = TrigLookup.RandomWithSign(4);
-				MHLFPMFLDOK(NHKEAOGFLBF);
+				ChooseRetreatDirection(NHKEAOGFLBF);
 			}
 		}
 	}
@@ -194,10 +194,10 @@ public class Monster : Actor3 {
 			LastUpdateTime = GameClient.LastServerTime;
 			GameActionSender.GetInstance().SendShortE(Identifier);
 		}
-		if (!PDHEFFDGPLP && GameClient.FrameCounter % 20 == 0) {
+		if (!IsConfigured && GameClient.FrameCounter % 20 == 0) {
 			MenuEntry rv = GetOrCreateRecord(MonsterId);
 			if (rv.IsActive) {
-				HOCINKKMFGN(rv);
+				ApplySpawnSettings(rv);
 			}
 		}
 	}
@@ -316,7 +316,7 @@ public class Monster : Actor3 {
 		}
 		// Steering starts only when the actor is 4 or more pixels off on either axis.
 		if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) >= 4 || TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) >= 4) {
-			EBDOFFIODJI();
+			MoveToTarget();
 		}
 	}
 	public void DrawOverlays(CustomGuiRenderer renderer) {
@@ -327,10 +327,10 @@ public class Monster : Actor3 {
 	public static void ApplyFourthTypeEffects() {
 		for (int i = 0; i < GameScreen.ActorList.CountNullSafe(); i++) {
 			Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i);
-			if (actor.Kind == 1 && !actor.PDHEFFDGPLP) {
+			if (actor.Kind == 1 && !actor.IsConfigured) {
 				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.Identifier.ToString());
 				if (entry != null && entry.IsActive) {
-					actor.HOCINKKMFGN(entry);
+					actor.ApplySpawnSettings(entry);
 				}
 			}
 		}
@@ -368,7 +368,7 @@ public class Monster : Actor3 {
 			}
 			TargetOffsetX = OriginX;
 			TargetOffsetY = OriginY;
-			JMFBGIFLKDC();
+			MoveToTarget();
 			return;
 		}
 		// The same snap applies at any distance.
@@ -713,10 +713,10 @@ public class Monster : Actor3 {
 	public static void ApplyNinthTypeEffects() {
 		for (int i = 0; i < GameScreen.ActorList.CountSize(); i++) {
 			Actor3 actor = (Actor3)GameScreen.ActorList.FetchAt(i);
-			if (actor.Kind == 0 && !actor.PDHEFFDGPLP) {
+			if (actor.Kind == 0 && !actor.IsConfigured) {
 				MenuEntry entry = (MenuEntry)MonsterCacheStore.GetValue(actor.Identifier.ToString());
 				if (entry != null && entry.IsActive) {
-					actor.HOCINKKMFGN(entry);
+					actor.ApplySpawnSettings(entry);
 				}
 			}
 		}

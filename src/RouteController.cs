@@ -716,7 +716,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.EBDOFFIODJI();
+				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -1763,7 +1763,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.EBDOFFIODJI();
+				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -1916,7 +1916,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.EBDOFFIODJI();
+				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -2033,7 +2033,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.EBDOFFIODJI();
+				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -2130,7 +2130,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.EBDOFFIODJI();
+				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
