@@ -26,4 +26,18 @@ public class EnemyShooter : Monster
 			ApplySpawnSettings(entry);
 		}
 	}
+
+	/// <summary>
+	/// Walks to the position the server's list gave (GameScreen.ApplySpawnRecord) once the list's
+	/// delay has run out, unless attacking or dying; Monster.UpdateEntity counts the delay down and
+	/// adds the velocity.
+	/// </summary>
+	public override void UpdateEntity()
+	{
+		if (NGDHKFNGIMC < 0 && ActionState != StateAttack && ActionState != StateDie)
+		{
+			ChooseNextMove();
+		}
+		base.UpdateEntity();
+	}
 }

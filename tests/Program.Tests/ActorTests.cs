@@ -115,8 +115,9 @@ public class ActorTests
 			GameClient.PathSearch.PixelWidth = 960;
 			AutoPlayBot.IsAutoModeActive = true;
 			GameClient.MainGameScreen.StartIdle();
-			// Monster table (-7 type 15): count, then id 3 "Crab", kind 1, variant 1 (walks), tier, amount, quantity.
-			Receive(-7, (sbyte)15, 19, (short)1, (short)3, "Crab", (sbyte)1, (sbyte)1, (sbyte)1, 100, (short)10);
+			// Monster table (-7 type 15): byte length, count, then id 3 "Crab", kind 1, variant 1 (walks), tier, amount, quantity;
+			// then id 4 "Shark" of variant 0.
+			Receive(-7, (sbyte)15, 37, (short)2, (short)3, "Crab", (sbyte)1, (sbyte)1, (sbyte)1, 100, (short)10, (short)4, "Shark", (sbyte)1, (sbyte)0, (sbyte)1, 200, (short)20);
 			// Monster info (4): id, template, x, y, level, hp, max hp, spawn value, variant, tier, rank length.
 			peer.Reply(4, 4, (short)9, (short)3, (short)100, (short)100, (short)2, 90, 100, (short)0, (short)0, (sbyte)0, 0);
 			// Position list (-59) with the unknown monster 9: a placeholder, then the request (4 [9]).
@@ -137,6 +138,13 @@ public class ActorTests
 			Assert.InRange(monster.PositionX, 101, 139);
 			game.Frames(20);
 			Assert.Equal(140, monster.PositionX);
+			// A monster of variant 0 walks to the next list too, once the list's delay (1 to 10 frames) has run out.
+			Receive(4, (short)11, (short)4, (short)100, (short)120, (short)2, 90, 100, (short)0, (short)0, (sbyte)0, 0);
+			Actor3 shooter = Actor3.Find(11, 1);
+			Assert.IsType<EnemyShooter>(shooter);
+			Receive(-59, (sbyte)1, (short)11, (short)140, (short)150);
+			Assert.True(game.RunUntil(() => shooter.PositionX > 100, 15));
+			Assert.True(game.RunUntil(() => shooter.PositionX == 140 && shooter.PositionY == 150, 15));
 		}
 	}
 }
