@@ -255,7 +255,6 @@ public class ActorBase : Actor3
 		}
 		return true;
 	}
-	public bool IsInactive;
 	public bool IsRecovering;
 	public long LastChargeTick;
 	public int MaxBudget;
@@ -308,7 +307,6 @@ public class ActorBase : Actor3
 	public int frameWidth;
 	public int hoverTimer;
 	public int idleTicks;
-	public long lastSyncTime;
 	public int lastValidX;
 	public int lastValidY;
 	public int liftOffset;

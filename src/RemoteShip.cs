@@ -112,8 +112,8 @@ public class RemoteShip : ActorBase {
         GameClient.IsBusy = false;
     }
     public override void DrawBody(CustomGuiRenderer canvas) {
-        // When IsInactive is false, nothing is drawn; only RenderBounds is read.
-        if (!IsInactive) {
+        // When IsInfoLoaded is false, nothing is drawn; only RenderBounds is read.
+        if (!IsInfoLoaded) {
             _ = RenderBounds;
             return;
         }
@@ -169,7 +169,7 @@ public class RemoteShip : ActorBase {
                 DrawVariantF(canvas);
             }
         }
-        DrawNameTag(canvas, priority, 0);
+        DrawName(canvas, priority, 0);
     }
     public override void SetState(sbyte state) {
         // frameHeight 0 forces DrawVariantF to re-measure, because columns change per state.
@@ -318,7 +318,7 @@ public class RemoteShip : ActorBase {
     /// Same as DrawBody, except it uses DrawDeathAlt and draws no death marker.
     /// </summary>
     public override void DrawBodyAlt(CustomGuiRenderer canvas) {
-        if (!IsInactive) {
+        if (!IsInfoLoaded) {
             _ = RenderBounds;
             return;
         }
@@ -368,14 +368,14 @@ public class RemoteShip : ActorBase {
                 DrawVariantF(canvas);
             }
         }
-        DrawNameTag(canvas, priority, 0);
+        DrawName(canvas, priority, 0);
     }
     public void TickSyncR() {
-        // Checked every 20th frame, and sent only when IsInactive is false. Integer seconds must
+        // Checked every 20th frame, and sent only when IsInfoLoaded is false. Integer seconds must
         // exceed 10, so at least 11,000 ms must pass: a gap of 10,999 ms gives 10 and sends
         // nothing.
-        if (!IsInactive && GameClient.FrameCounter % 20 == 0 && (GameClient.LastServerTime - lastSyncTime) / 1000L > 10L) {
-            lastSyncTime = GameClient.LastServerTime;
+        if (!IsInfoLoaded && GameClient.FrameCounter % 20 == 0 && (GameClient.LastServerTime - LastUpdateTime) / 1000L > 10L) {
+            LastUpdateTime = GameClient.LastServerTime;
             GameActionSender.GetInstance().SendShortI(PlayerId);
         }
     }
