@@ -162,6 +162,33 @@ public class SocialTests
 		}
 	}
 	[Fact]
+	public void PlayerInThePositionListIsAskedForOnceAndDrawnByTheNameItsInfoGives()
+	{
+		using (var peer = new TestPeer())
+		{
+			// The client's -5 [id] is answered by the actor info 35: id 40, kind 0, ..., name Wren, ...
+			peer.Reply(-5, 35, (short)40, (sbyte)0, (sbyte)0, (sbyte)1, (sbyte)0, (sbyte)0, (sbyte)1, "Wren", (short)1, 300, 250, (short)1, 5, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)1);
+			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			AutoPlayBot.IsAutoModeActive = true;
+			GameClient.MainGameScreen.StartIdle();
+			GameScreen.Player.PositionX = 300;
+			GameScreen.Player.PositionY = 300;
+			// Positions (-59): player 40 (kind 0) beside us.
+			peer.Send(-59, (sbyte)0, (short)40, (short)330, (short)300);
+			Assert.True(game.RunUntil(() => game.Shows("Wren")));
+			// Asked at once when listed; the ask repeated 11 s on while he is unknown stays quiet once known.
+			Actor3.Find(40, 0).LastUpdateTime -= 11000;
+			game.Frames(40);
+			Assert.Single(peer.All(-5));
+			Assert.Equal(40, peer.First(-5).Short());
+			Assert.True(game.Shows("Wren"));
+			TileMap.IsLoaded = false;
+		}
+	}
+	[Fact]
 	public void TappingAnotherPlayerShowsItsActionsWhoseFriendCommandSendsItsId()
 	{
 		using (var peer = new TestPeer())
