@@ -469,7 +469,8 @@ public class Actor3
 	public NamedTable Equipment { get { return EquippedItems; } set { EquippedItems = value; } }
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
-	public virtual void OnTargeted() { AILBNMEFOAC(); }
+	/// <summary>A press on the target in the world: an NPC's talk opens at once, while another player only becomes the target; its actions open on a release (the target frame, the enemy list), as a menu opened on the press would be shut by the release that follows.</summary>
+	public virtual void OnTargeted() { if (Kind != 0) AILBNMEFOAC(); }
 	public bool IsKnockedDown;
 	public virtual void DrawInfo(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void StopAction() { }

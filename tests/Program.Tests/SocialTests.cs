@@ -204,9 +204,14 @@ public class SocialTests
 			peer.Send(39, (sbyte)1, (short)41, "k41", "Bob", "", (short)330, (short)300, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
 			Assert.True(game.RunUntil(() => Actor3.Find(41) != null));
 			game.Frames(20);
+			GameClient.DefaultMessageBox.Items.DropAll();
 			game.ClickCanvas(330 - GameState.enterSignal.ScrollX, 300 - GameState.enterSignal.ScrollY);
-			// The tap selects him and lists his actions; add-friend sends -29 [b 0][int id].
+			// The tap only selects him: no actions open on its press, where its release would shut them at once.
 			Assert.Same(Actor3.Find(41), GameScreen.SelectedUser);
+			Assert.False(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.MainGameScreen.Minimap));
+			// A tap on the target frame (top right) lists his actions; add-friend sends -29 [b 0][int id].
+			game.ClickCanvas(InputRouter.ScaledWidth - 37, 20);
+			Assert.True(GameClient.DefaultMessageBox.IsRunning);
 			Assert.True(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.MainGameScreen.Minimap));
 			GameClient.MainGameScreen.Minimap.Engage();
 			Assert.True(game.RunUntil(() => peer.First(-29) != null));
