@@ -459,7 +459,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte kind = message.GetKeySchedule().ReadByteB();
 				int posX = message.GetActiveSchedule().ReadIntB();
 				int posY = message.GetScheduleSecondary().ReadInt();
-				for (int i = 1; i < GameScreen.Backgrounds.Count(); i++)
+				for (int i = 0; i < GameScreen.Backgrounds.Count(); i++)
 				{
 					Boss boss = (Boss)GameScreen.Backgrounds.ItemAt(i);
 					// Only the first boss with this kind is moved. Later duplicates keep their

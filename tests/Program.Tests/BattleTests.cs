@@ -97,6 +97,23 @@ public class BattleTests
 		Assert.Equal(60, monster.HitPoints);
 	}
 	[Fact]
+	public void BossEventMovesTheBossOfItsKindTheFirstOneToo()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.Backgrounds.DropAll();
+		// Boss event (-100) type 0 [kind][hp][max hp] adds a boss; type 1 [kind][x][y] moves the one of that kind.
+		Receive(-100, (sbyte)0, (sbyte)1, 500, 1000);
+		Receive(-100, (sbyte)0, (sbyte)2, 700, 900);
+		Receive(-100, (sbyte)1, (sbyte)1, 300, 260);
+		Receive(-100, (sbyte)1, (sbyte)2, 350, 280);
+		Boss first = (Boss)GameScreen.Backgrounds.LookupAt(0);
+		Boss second = (Boss)GameScreen.Backgrounds.LookupAt(1);
+		Assert.Equal((300, 260), (first.PosX, first.PosY));
+		Assert.Equal((350, 280), (second.PosX, second.PosY));
+		GameScreen.Backgrounds.DropAll();
+	}
+	[Fact]
 	public void SkySceneAdvancesEachFrameAndTheArenaSceneDrawsItsSeconds()
 	{
 		using (var peer = new TestPeer())
