@@ -232,7 +232,7 @@ public class Actor3
 	public virtual void Kill(Actor3 p0) { }
 	public int DJNGHMPFMHG;
 	public int FLFLAHCCCGE;
-	public int AMNAGJBKEGA;
+	public int AMNAGJBKEGA { get { return MaxHp; } set { MaxHp = value; } }
 	public int OKNJMAKIOGG;
 	public int BNLMMDAMIHA;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
@@ -330,7 +330,6 @@ public class Actor3
 	public long Gold;
 	public int StateCode;
 	public int HeadOffset;
-	public virtual void Revive() { }
 	public int MoveDelay;
 	public int BonusHp;
 	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2, int p3) { }
@@ -538,7 +537,8 @@ public class Actor3
 	public sbyte PvpFlag;
 	public sbyte PvpRank;
 	public virtual void ApplyStat(short p0, short p1) { }
-	public virtual void OnDeath() { }
+	/// <summary>A dead actor given HP again: the same step as the hit message's revival (ResetState).</summary>
+	public virtual void OnDeath() { ResetState(); }
 	public int Capacity;
 	public int MaxEnergy;
 	public int Energy;

@@ -629,7 +629,7 @@ public partial class GamePacketHandler : FrameRenderer
                // An actor in action state 4 that gets positive health is revived.
                if (actor.ActionState == 4 && actor.HitPoints > 0)
                {
-                    actor.Revive();
+                    actor.ResetState();
                }
                // Only type 0 actors update matching entries in the active object list.
                if (actorType == 0)

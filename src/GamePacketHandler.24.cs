@@ -248,7 +248,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             if (actor.State == 4 && actor.HitPoints > 0)
             {
-                actor.Revive();
+                actor.ResetState();
             }
             for (int i = 0; i < Actor.ActiveObjects.CountEntriesOrOne(); i++)
             {

@@ -198,6 +198,41 @@ public class WorldTests
 		}
 	}
 	[Fact]
+	public void ADeadMonsterGivenHpAgainIsAlive()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
+			MakePlayer();
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			AutoPlayBot.IsAutoModeActive = true;
+			GameClient.MainGameScreen.StartIdle();
+			// Monster table (-7 type 15): template 3 "Crab"; the list (-59) places monster 6, whose info (4)
+			// is id, template, x, y, level, hp, max hp, spawn value, variant, tier, rank length.
+			Receive(-7, (sbyte)15, 19, (short)1, (short)3, "Crab", (sbyte)1, (sbyte)1, (sbyte)1, 100, (short)10);
+			Receive(-59, (sbyte)1, (short)6, (short)160, (short)240);
+			Receive(4, (short)6, (short)3, (short)160, (short)240, (short)3, 150, 150, (short)0, (short)0, (sbyte)0, 0);
+			Assert.IsType<WanderingCreature>(Actor3.Find(6, 1));
+			Actor3 monster = Actor3.Find(6, 1);
+			// The kill (10): attacker 77 (kind 0), victim 6 (kind 1), skill 7.
+			Receive(10, (short)77, (sbyte)0, (short)6, (sbyte)1, (short)7);
+			Assert.Equal(4, monster.ActionState);
+			// An HP update (57: id, kind, max hp, hp, change; a monster has no mana part) brings it back.
+			Receive(57, (short)6, (sbyte)1, 150, 150, 150);
+			Assert.NotEqual(4, monster.ActionState);
+			Assert.Equal(150, monster.HitPoints);
+			// Killed again, the hit message (11: id, kind, display mode, max hp, hp, change) does the same.
+			Receive(10, (short)77, (sbyte)0, (short)6, (sbyte)1, (short)7);
+			Receive(11, (short)6, (sbyte)1, (sbyte)0, 150, 150, 150);
+			Assert.NotEqual(4, monster.ActionState);
+			Assert.Equal(150, monster.HitPoints);
+			TileMap.IsLoaded = false;
+			AutoPlayBot.IsAutoModeActive = false;
+		}
+	}
+	[Fact]
 	public void TappingAnNpcTalksThroughItsQuestWhoseAcceptSendsTheQuest()
 	{
 		using (var peer = new TestPeer())
