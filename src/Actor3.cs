@@ -413,8 +413,10 @@ public class Actor3
 	public int GLGPCMGPPGP;
 	public virtual void NFBDBEOINHO(CustomGuiRenderer p0, int p1, int p2) { }
 	public int NHKEAOGFLBF { get { return MoveSpeed; } set { MoveSpeed = value; } }
-	public int PPEHCLMJKDL;
-	public virtual void KILDGEIHKCI(int p0, int p1) { }
+	public int PPEHCLMJKDL { get { return Speed; } set { Speed = value; } }
+	/// <summary>Sets both speeds from their unscaled values, scaled up by the game speed (GameClient.UpdateScrollOffset
+	/// divides the old scale out before it calls this).</summary>
+	public virtual void KILDGEIHKCI(int moveSpeed, int speed) { SetSpeeds(moveSpeed * (100 + GameClient.ScrollOffset) / 100, speed * (100 + GameClient.ScrollOffset) / 100); }
 	public Behavior CurrentBehavior;
 	public short FrameId;
 	public sbyte FrameVariant;
@@ -507,7 +509,8 @@ public class Actor3
 	public virtual void SetExtraValue2(short p0) { }
 	public virtual void SetExtraValue3(short p0) { }
 	public virtual void SetExtraValue4(short p0) { }
-	public virtual void ApplyPosition() { }
+	/// <summary>The server placed the actor: it stays at its new position instead of walking back to its old target.</summary>
+	public virtual void ApplyPosition() { LNHBEIDHGBG(PositionX, PositionY); }
 	public static Actor3 GetOrCreateActor(short id, sbyte kind) { return Find(id, kind); }
 	public long Seed;
 	public virtual void DALLOAEEBIF() { }

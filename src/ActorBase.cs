@@ -42,7 +42,8 @@ public class ActorBase : Actor3
 	}
 	public ObjectList Attributes = new ObjectList();
 	public ObjectList ItemOptions = new ObjectList();
-	public virtual void JDAMJPIOKOA() { }
+	/// <summary>The route runner's walk toward the target point (MoveTowardTarget).</summary>
+	public virtual void JDAMJPIOKOA() { MoveTowardTarget(); }
 	public ClanProfile Hero { get { return Clan; } set { Clan = value; } }
 	public int RouteKind;
 	public int RouteVariant;
@@ -85,8 +86,11 @@ public class ActorBase : Actor3
 	public int SecondaryStat;
 	public int TertiaryStat;
 	public ObjectList BaseAttributes = new ObjectList();
-	public virtual void SetBodyState(int p0, int p1) { }
-	public virtual void SetSprite(int p0, int p1) { }
+	/// <summary>The speeds of the map the player enters: 4 and 3 on water (map type 4, where monsters and other
+	/// ships get the same), 7 and 7 on land (SetSpeeds).</summary>
+	public virtual void SetBodyState(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
+	/// <summary>The sky scene's walk to its checkpoints, slower before the first (SetSpeeds).</summary>
+	public virtual void SetSprite(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsMovingToTarget;
 	public ObjectList Entries = new ObjectList();
 	public long MJPKEPNABCF;
@@ -112,11 +116,14 @@ public class ActorBase : Actor3
 	public virtual void DrawFront(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawEffectsFront(CustomGuiRenderer p0) { }
 	public int Floor;
-	public virtual void EMNHIBPHIOK(sbyte p0, short p1, short p2) { }
+	/// <summary>Walks to (x, y) of the given area, the map table's spawn point (MoveTo).</summary>
+	public virtual void EMNHIBPHIOK(sbyte area, short x, short y) { MoveTo(area, x, y); }
 	public virtual bool IsNearTarget() { return false; }
 	public int RouteStep;
-	public virtual void UpdateArena() { }
-	public virtual void FollowRoute() { }
+	/// <summary>The arena map's step (UpdateAi), as the other copy of the death-and-route step calls it.</summary>
+	public virtual void UpdateArena() { UpdateAi(); }
+	/// <summary>Walks the route AdvanceRoute set (FollowPath).</summary>
+	public virtual void FollowRoute() { FollowPath(); }
 	public int RouteId;
 	public int InputIndex;
 	public ClanProfile2 Profile { get { return ClanInfo; } set { ClanInfo = value; } }
@@ -169,14 +176,14 @@ public class ActorBase : Actor3
 	public int MountImageId;
 	public short[] WakeFrames;
 	public sbyte WakeFrameStep;
-	public virtual void TeleportTo(sbyte p0, short p1, short p2) { }
 	public short CharId { get { return Identifier; } set { Identifier = value; } }
 	public Actor3 FollowTarget;
 	public int HopHeight;
 	public string Caption;
 	public int[] WalkFrames = EnemyShooter.FastWalkFrames[0];
 	public SpeechBubble Emote;
-	public virtual void SetVelocity(int p0, int p1) { }
+	/// <summary>A login-screen ship's speeds (SetSpeeds).</summary>
+	public virtual void SetVelocity(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public sbyte Depth;
 	public bool IsFlipped;
 	public int PBEGHLIBJGN;
@@ -191,9 +198,9 @@ public class ActorBase : Actor3
 	public virtual void Walk() { ApplyVelocity(); }
 	public virtual void DrawFrame(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
-	public virtual void SetFrameRange(int p0, int p1) { }
+	public virtual void SetFrameRange(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsBackground;
-	public virtual void Configure(int p0, int p1) { }
+	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
 	public bool IsInteractive;
 	public virtual void BPDAMNMJOGA(int p0) { }
@@ -272,8 +279,9 @@ public class ActorBase : Actor3
 	public virtual void ResetMotion() { VelocityX = 0; VelocityY = 0; }
 	public virtual void ResetSelection(bool p0) { }
 	public int SavedState;
-	public virtual void SetFrameSize(int p0, int p1) { }
-	public virtual void SetHitBox(int p0, int p1) { }
+	/// <summary>The speeds a new player or ship starts with: 7 and 7, or 4 and 3 on water (SetSpeeds).</summary>
+	public virtual void SetFrameSize(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
+	public virtual void SetHitBox(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public virtual void SetTileState(int p0, int p1) { }
 	public virtual void ShowHitEffect(SpawnInfo p0, ObjectList p1) { }
 	public virtual void ShowKindDialog() { }

@@ -545,7 +545,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Column 0 is passed both as an sbyte and as an int. Values outside -128..127
 					// wrap in the first argument, for example 200 becomes -56.
-					GameScreen.Player.TeleportTo((sbyte)TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][8]);
+					GameScreen.Player.MoveTo((sbyte)TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][0], TileMap.MapIdTable[i][8]);
 					return true;
 				}
 			}
