@@ -200,8 +200,9 @@ public class Actor3
 	}
 	public int Shield;
 	public int SeaState;
-	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3) { }
-	public virtual void DrawAvatar(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	/// <summary>The actor's portrait in the battle HUD and the info panel: its figure, as PaintAvatar draws it.</summary>
+	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor) { DrawFigure(canvas, x, y, anchor, false); }
+	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
 	public int ControlType;
 	public int StatusFlag;
 	public bool IsMarked;
@@ -229,14 +230,16 @@ public class Actor3
 	public UnitMovementController ActiveSkill;
 	public int EDAMGAEGHEN;
 	public int BOFMJBLFABP;
-	public virtual void Kill(Actor3 p0) { }
+	/// <summary>A blow that left no HP: the same step as the server's kill message (OnStruckBy).</summary>
+	public virtual void Kill(Actor3 attacker) { OnStruckBy(attacker); }
 	public int DJNGHMPFMHG;
 	public int FLFLAHCCCGE;
 	public int AMNAGJBKEGA { get { return MaxHp; } set { MaxHp = value; } }
 	public int OKNJMAKIOGG;
 	public int BNLMMDAMIHA;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
-	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	/// <summary>The actor's figure at (x, y), as in the inventory's preview of the player.</summary>
+	public virtual void DrawAt(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
 	public bool IsOnScreen() { return IsOnScreen(this); }
 	/// <summary>True when the actor's position lies inside the scrolled view.</summary>
 	public static bool IsOnScreen(Actor3 actor)
@@ -244,7 +247,8 @@ public class Actor3
 		return actor.PositionX >= GameState.ScrollOrigin.X && actor.PositionX <= GameState.ScrollOrigin.X + InputRouter.ScaledWidth && actor.PositionY >= GameState.ScrollOrigin.Y && actor.PositionY <= GameState.ScrollOrigin.Y + InputRouter.ScaledHeight;
 	}
 	public GameState Attachment;
-	public virtual void DrawEffect(CustomGuiRenderer p0) { }
+	/// <summary>Draws the actor, as GameScreen's actor pass does (Render).</summary>
+	public virtual void DrawEffect(CustomGuiRenderer canvas) { Render(canvas); }
 	public sbyte Side;
 	public virtual void ApplyState(sbyte p0, short p1) { }
 	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
@@ -259,14 +263,16 @@ public class Actor3
 	public int FarTicks;
 	public virtual void SetLeftAlt(short left) { Left = left; }
 	public int FocusPriority;
-	public virtual void Tick() { }
+	/// <summary>The per-frame step (AdvanceTicks), as the login screen's sprite loop calls it.</summary>
+	public virtual void Tick() { AdvanceTicks(); }
 	public virtual void Select() { AILBNMEFOAC(); }
 	public int PreviousY;
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
 	/// <summary>Draws the figure whose head, body and leg part ids this layout holds in Left, Top and Right.</summary>
 	public void DrawIcon(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, Left, Top, Right, x, y, anchor); }
-	public virtual void Update() { }
+	/// <summary>The per-frame step (AdvanceTicks), as the sky scene calls it for the player.</summary>
+	public virtual void Update() { AdvanceTicks(); }
 	public int ImageHeight;
 	public static LoadedImage ShadowSprite;
 	public int PendingAction;
@@ -294,7 +300,8 @@ public class Actor3
 	public int OKKNEMMJMAC;
 	public int DPCACODGDAH;
 	public int IBIMEAIBHIP;
-	public virtual void PFFEHJKBPOA(CustomGuiRenderer p0, int p1, int p2, int p3, bool p4) { }
+	/// <summary>Draws the figure this layout holds (DrawIcon).</summary>
+	public virtual void PFFEHJKBPOA(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawIcon(canvas, x, y, anchor, flip); }
 	public int SpriteIndex;
 	public Actor3 Shadow;
 	public int ActionTimer;
@@ -332,7 +339,8 @@ public class Actor3
 	public int HeadOffset;
 	public int MoveDelay;
 	public int BonusHp;
-	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2, int p3) { }
+	/// <summary>Draws the actor's head part at (x, y).</summary>
+	public virtual void DrawHead(CustomGuiRenderer canvas, int x, int y, int anchor) { DrawPart(canvas, (short)HeadId, x, y, anchor); }
 	public virtual void DrawHead(CustomGuiRenderer p0, int p1, int p2) { }
 	public int RebirthCount;
 	public int OLIFAHOCFIP;
@@ -344,7 +352,8 @@ public class Actor3
 	public int CurrentState;
 	public int Money;
 	public int LiftY;
-	public virtual void Draw(CustomGuiRenderer p0) { }
+	/// <summary>Draws the actor (Render).</summary>
+	public virtual void Draw(CustomGuiRenderer canvas) { Render(canvas); }
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
 	public virtual void PlayAnimation(int[] frames) { }
 	public bool PDHEFFDGPLP;
@@ -400,7 +409,8 @@ public class Actor3
 	public static LoadedImage EmptySlotImage;
 	public sbyte FacingMode;
 	public sbyte ObjectId;
-	public virtual void Die(Actor3 p0) { }
+	/// <summary>A blow that left no HP: the same step as the server's kill message (OnStruckBy).</summary>
+	public virtual void Die(Actor3 attacker) { OnStruckBy(attacker); }
 	/// <summary>Sets the velocity toward the target offset, at most MoveSpeed per axis.</summary>
 	public virtual void ApplyVelocity()
 	{
@@ -442,7 +452,8 @@ public class Actor3
 	public virtual bool IsTeammate() { return false; }
 	public virtual void DrawStatusBar(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawTitle(CustomGuiRenderer p0) { }
-	public virtual void AddSkillEffect(SkillEffect p0) { }
+	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
+	public virtual void AddSkillEffect(SkillEffect effect) { AddEffect(effect); }
 	public bool PositionChanged;
 	public Actor3 MoveTarget;
 	public virtual bool IsInvalid() { return false; }
@@ -451,12 +462,14 @@ public class Actor3
 	public int ActorName;
 	public short AttributeValue;
 	public virtual void ApplyAttributeValue(short p0) { }
-	public virtual void AttachEffect(SkillEffect p0) { }
+	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
+	public virtual void AttachEffect(SkillEffect effect) { AddEffect(effect); }
 	public virtual void DrawInfoPanel(CustomGuiRenderer p0, int p1, int p2) { }
 	public int FollowTimer;
 	public bool KnockedDown;
 	public sbyte TeamIndex;
-	public virtual void AddStatusEffect(SkillEffect p0) { }
+	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
+	public virtual void AddStatusEffect(SkillEffect effect) { AddEffect(effect); }
 	public virtual void Activate() { AILBNMEFOAC(); }
 	public virtual void Focus() { AILBNMEFOAC(); }
 	public virtual void PlayEffect(short p0, short p1) { }
@@ -474,7 +487,8 @@ public class Actor3
 	public bool IsKnockedDown;
 	public virtual void DrawInfo(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void StopAction() { }
-	public virtual void Paint(CustomGuiRenderer p0) { }
+	/// <summary>Draws the actor (Render).</summary>
+	public virtual void Paint(CustomGuiRenderer canvas) { Render(canvas); }
 	public short LastPower;
 	public long NoticeTime;
 	public string NoticeText;
@@ -562,10 +576,10 @@ public class Actor3
 	public virtual void ResetPosition() { }
 	public bool IsInfoLoaded;
 	public virtual void UpdateSprite() { }
-	public virtual void SetHatPart(short p0) { }
+	public virtual void SetHatPart(short hat) { HatId = hat; }
 	public virtual void SetArmorPart(short p0) { }
 	public virtual void SetWingPart(short p0) { }
-	public virtual void SetMountPart(short p0) { }
+	public virtual void SetMountPart(short mount) { MountId = mount; }
 	public sbyte Layer;
 	public int PrimaryIndex;
 	public int SecondaryIndex;
@@ -670,8 +684,8 @@ public class Actor3
 	public short Quantity;
 	public int ReturnX;
 	public int ReturnY;
-	public virtual void SetOffsetX(short p0) { }
-	public virtual void SetOffsetY(short p0) { }
+	public virtual void SetOffsetX(short offset) { OffsetX = offset; }
+	public virtual void SetOffsetY(short offset) { OffsetY = offset; }
 	/// <summary>Sets the walking step and the second speed value.</summary>
 	public virtual void SetSpeeds(int moveSpeed, int speed) { MoveSpeed = moveSpeed; Speed = speed; }
 	public virtual void SetupTrail(SeriesAverager p0) { }
@@ -725,8 +739,18 @@ public class Actor3
 	public virtual Unit GetPortrait() { return null; }
 	public virtual Unit PrimaryCommand() { return GameScreen.PrimarySlot; }
 	public virtual Unit SecondaryCommand() { return null; }
-	public virtual void Say(string text, bool keep) { }
-	public virtual void ShowConfirm(string text, bool keep) { }
+	/// <summary>Shows the text in the speech bubble over the actor's head (GameScreen draws each actor's
+	/// ChatBubble), set up as SelectionScreen.ShowLeftText sets a side's bubble.</summary>
+	public virtual void Say(string text, bool autoClose)
+	{
+		if (ChatBubble == null)
+		{
+			ChatBubble = new SpeechBubble();
+		}
+		ChatBubble.SetLongText(text, autoClose);
+		ChatBubble.SetPivot(PositionX, PositionY - Size);
+	}
+	public virtual void ShowConfirm(string text, bool autoClose) { Say(text, autoClose); }
 	public virtual void Respawn(Actor3 killer) { }
 	public virtual void OnLaunch(int remainingTime) { }
 	public virtual void ResetState() { }

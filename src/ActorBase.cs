@@ -150,7 +150,8 @@ public class ActorBase : Actor3
 	public int SecondaryValue;
 	public int SecondaryMax;
 	public long AccountBalance;
-	public virtual void SetElement(string p0, bool p1) { }
+	/// <summary>Shows the element's name over the player (Say), as the quick-chat cycle shows its phrase.</summary>
+	public virtual void SetElement(string text, bool autoClose) { Say(text, autoClose); }
 	public int StartX;
 	public int StartY;
 	public int PathState;
@@ -188,23 +189,25 @@ public class ActorBase : Actor3
 	public bool IsFlipped;
 	public int PBEGHLIBJGN;
 	public int OMDHCECPDOF;
-	public virtual void SetHead(int p0) { }
-	public virtual void SetBody(int p0) { }
+	/// <summary>The head and body part ids of a listed character, which its figure is drawn from.</summary>
+	public virtual void SetHead(int head) { HeadId = head; }
+	public virtual void SetBody(int body) { BodyId = body; }
 	public virtual void SetEquipment(short[] p0) { }
 	public int TimerFlag;
 	public virtual void UpdateEffects(int p0) { }
 	public virtual void UpdateEffects() { }
 	public virtual void UpdateAttachments() { }
 	public virtual void Walk() { ApplyVelocity(); }
-	public virtual void DrawFrame(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
+	/// <summary>A listed character at (x, y): its figure (DrawFigure).</summary>
+	public virtual void DrawFrame(CustomGuiRenderer canvas, int x, int y, int direction, int frame) { DrawFigure(canvas, x, y, 0, false); }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
 	public virtual void SetFrameRange(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsBackground;
 	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
 	public bool IsInteractive;
-	public virtual void BPDAMNMJOGA(int p0) { }
-	public virtual void HJJPLGIMPLG(int p0) { }
+	public virtual void BPDAMNMJOGA(int head) { SetHead(head); }
+	public virtual void HJJPLGIMPLG(int body) { SetBody(body); }
 	public virtual void MHFIOKKIGCG(short[] p0) { }
 	public int Gender;
 	public int ActionCooldown;
@@ -283,8 +286,10 @@ public class ActorBase : Actor3
 	public virtual void SetFrameSize(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public virtual void SetHitBox(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public virtual void SetTileState(int p0, int p1) { }
-	public virtual void ShowHitEffect(SpawnInfo p0, ObjectList p1) { }
-	public virtual void ShowKindDialog() { }
+	/// <summary>The hit a skill carries onto its targets (ApplyMove).</summary>
+	public virtual void ShowHitEffect(SpawnInfo info, ObjectList targets) { ApplyMove(info, targets); }
+	/// <summary>An NPC's own command, its quest talk (AILBNMEFOAC).</summary>
+	public virtual void ShowKindDialog() { AILBNMEFOAC(); }
 	public virtual void SnapToTarget() { PositionX = TargetOffsetX; PositionY = TargetOffsetY; VelocityX = 0; VelocityY = 0; }
 	public virtual void StartDefaultAction() { }
 	public int StateId;
