@@ -337,7 +337,6 @@ public class Actor3
 	public long Gold;
 	public int StateCode;
 	public int HeadOffset;
-	public int MoveDelay;
 	public int BonusHp;
 	/// <summary>Draws the actor's head part at (x, y).</summary>
 	public virtual void DrawHead(CustomGuiRenderer canvas, int x, int y, int anchor) { DrawPart(canvas, (short)HeadId, x, y, anchor); }
@@ -356,7 +355,6 @@ public class Actor3
 	public virtual void Draw(CustomGuiRenderer canvas) { Render(canvas); }
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
 	public virtual void PlayAnimation(int[] frames) { }
-	public bool PDHEFFDGPLP;
 	public static bool FBJHGFJLOIL(Monster monster) { return IsOnScreen(monster); }
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;

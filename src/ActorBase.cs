@@ -172,7 +172,6 @@ public class ActorBase : Actor3
 	public long DKOLKBILEKF;
 	public int Token;
 	public long GJBPLJLBGLI;
-	public virtual void DrainMana(int p0) { }
 	public int OutfitImageId;
 	public int MountImageId;
 	public short[] WakeFrames;
@@ -343,6 +342,8 @@ public class ActorBase : Actor3
 	public virtual void MoveTo(int x, int y) { TargetOffsetX = x; TargetOffsetY = y; }
 	/// <summary>Moves to (x, y) of the given map area; the walk is the same as MoveTo(x, y).</summary>
 	public void MoveTo(sbyte area, int x, int y) { MoveTo(x, y); }
+	/// <summary>A ship walking to its dock, the map table's point for the boat it stands by (MoveTo).</summary>
+	public override void MoveToDock(sbyte area, int x, short y) { MoveTo(area, x, y); }
 	public virtual void DecayCharges() { }
 	public virtual void UpdateAi() { }
 	public virtual void Render2(CustomGuiRenderer canvas) { }

@@ -530,7 +530,7 @@ public class UnitMovementController {
 
     /// <summary>
     /// Same sequence as ResolveCollisionPush, with its own distances and effect. Mana goes through
-    /// DrainMana, and map mode 6 skips the player-only steps.
+    /// ConsumeMana, and map mode 6 skips the player-only steps.
     /// </summary>
     public void ResolveEngagement() {
         if (Actor == null) {
@@ -576,7 +576,7 @@ public class UnitMovementController {
         }
 
         if (Actor == GameScreen.Player && TileMap.MapMode != 6) {
-            GameScreen.Player.DrainMana(Order.ManaCost);
+            GameScreen.Player.ConsumeMana(Order.ManaCost);
             global::Actor.SetSpeciesStats(Order.SpeciesId, Order.SpeciesLevel, Order.IsElite, 0);
 
             if (Order.OrderType != 0) {
