@@ -1330,7 +1330,7 @@ public static class Strings
 		DetailPrefix = "Server: ";
 		DetailsTitle = "Details";
 		DialogActorName = "Guide";
-		DialogLabel = "Dialog";
+		DialogLabel = "Invite to clan";
 		DisablePrefix = "Turn off: ";
 		Discard = "Discard";
 		DiscardConfirmFormat = "Discard {0} x {1}?";
@@ -1719,7 +1719,7 @@ public static class Strings
 		LinkedLabel = "Linked";
 		ListSeparator = ", ";
 		ListTitle = "List";
-		LivesLabel = "Lives";
+		LivesLabel = "Invite to party";
 		Loading = "Loading...";
 		LoadingPrefix = "Loading: ";
 		Locked = "Locked";
@@ -1729,7 +1729,7 @@ public static class Strings
 		LoggingInMessage = "Logging in...";
 		LoggingInText = "Logging in, please wait...";
 		Login = "Log in";
-		LogoLabel = "Logo";
+		LogoLabel = "Chat";
 		LongAgo = "a long time ago";
 		LowQuality = "low quality";
 		MAFEPBOMFHM = "Put an item in the second slot first.";
@@ -1794,7 +1794,7 @@ public static class Strings
 		MerchantLabel = "Merchant";
 		MessageText = "Message";
 		MessagesTitle = "Messages";
-		MinimapLabel = "Minimap";
+		MinimapLabel = "Add friend";
 		Minute = "minutes";
 		MinutesAgo = " minutes ago";
 		MissingFirstItem = "First item";
@@ -1953,7 +1953,7 @@ public static class Strings
 		};
 		Options = "Options";
 		OptionsHeader = "Options";
-		OptionsLabel = "Options";
+		OptionsLabel = "Trade";
 		OptionsTitle = "Options";
 		OutOfStockSuffix = " is out of stock.";
 		OverlayLabel = "Overlay";
