@@ -1635,7 +1635,7 @@ public static class Strings
 		ItemDescriptionPrefix = "Description: ";
 		ItemInfo = "Item info";
 		ItemInfoTemplate = "Upgrade to {0} stars: {1}?";
-		ItemMenuTitle = "Items";
+		ItemMenuTitle = "Party";
 		ItemsFoundText = " items found.";
 		ItemsLabel = "items";
 		ItemsSuffix = " items";
@@ -1903,18 +1903,18 @@ public static class Strings
 		{
 			"Chat",
 			"Notices",
-			"Panel",
+			"Auto play",
 			"Left",
 			"Right",
 			"Layout",
-			"Score",
+			"Party",
 			"Quick chat",
 			"Log out",
 			"Tell all",
 			"Popup",
-			"Shop",
+			"Top up",
 			"Costumes",
-			"Crest",
+			"Auction",
 			"Seal",
 			"Extras"
 		};
