@@ -1711,7 +1711,7 @@ public static class Strings
 		LevelCaption = "Level";
 		LevelDescription = "Restores health. Level required.";
 		LevelFreeDescription = "Restores health. No level required.";
-		LevelLabel = "Level: ";
+		LevelLabel = "Lv";
 		LevelNames = new string[] { "Basic", "Intermediate", "Advanced", "Expert", "Master" };
 		LevelPrefix = " Lv.";
 		LevelText = "Level";
@@ -2018,7 +2018,7 @@ public static class Strings
 		ProfileKeySuffix = "_profile_key";
 		PromptText = "Choose an entry";
 		ProtectItemName = "Protection item";
-		PublicPrompt = " said something.";
+		PublicPrompt = "wants to be your friend.";
 		PurchaseNotice = "Thank you for your purchase!";
 		QualityLabel = "High quality";
 		Quantity = "Quantity";
