@@ -2060,7 +2060,8 @@ public static class Strings
 		RequestLabel = "Request";
 		RequestMessage = "sent you a request.";
 		RequestNotice = "wants to join.";
-		RequireLevel = "Requires level ";
+		// A quest talk line: its first character is the speaker code (1: the NPC speaks).
+		RequireLevel = "1Requires level ";
 		RequiredLevel = "Required level: ";
 		RequiredLevelLabel = "Required level: ";
 		RequirementText = " is required.";

@@ -45,6 +45,31 @@ public class StringsTests
 		}
 	}
 
+	// Each quest talk line starts with its speaker code, which the dialog drops before showing the
+	// line; the level check's line must carry one too, or the giver's sentence loses its first letter.
+	[Fact]
+	public void QuestLevelCheckIsSpokenByTheGiverInFull()
+	{
+		using (var peer = new TestPeer())
+		{
+			peer.Reply(-38, -40, "", (short)0);
+			peer.Reply(-38, -41);
+			GameClient.LoginScreen = null;
+			var game = new GameRunner();
+			Assert.True(game.RunUntil(() => GameClient.LoginScreen != null, 2000));
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = new Actor { PositionX = 200, PositionY = 200, HitPoints = 100, MaxHp = 100, Level = 5 };
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			GameScreen.ActorList.PushBack(new Actor3 { Identifier = 60, Kind = 2, Name = Strings.MerchantLabel, CharacterType = 2, PositionX = 200, PositionY = 200 });
+			// A level-50 quest of the giver (kind 0), opened by its talk (3) at level 5.
+			new QuestNode(12) { Kind = 0, TargetId = 60, Level = 50, Description = "1Ahoy" }.OnItemChanged(3, 0);
+			Assert.False(char.IsLetter(Strings.RequireLevel[0]));
+			Assert.True(game.RunUntil(() => game.Shows(Strings.RequireLevel.Substring(1) + "50."), 100));
+		}
+	}
+
 	// Callers index these tables directly; each must reach the highest index its caller can use.
 	[Fact]
 	public void TablesCoverTheIndexesTheirCallersUse()
