@@ -58,6 +58,7 @@ public class StringsTests
 			var game = new GameRunner();
 			Assert.True(game.RunUntil(() => GameClient.LoginScreen != null, 2000));
 			GameScreen.ActorList.DropAll();
+			GameScreen.ActiveBoss = null;
 			GameScreen.Player = new Actor { PositionX = 200, PositionY = 200, HitPoints = 100, MaxHp = 100, Level = 5 };
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
