@@ -1330,7 +1330,7 @@ public static class Strings
 		DetailPrefix = "Server: ";
 		DetailsTitle = "Details";
 		DialogActorName = "Guide";
-		DialogLabel = "Dialog";
+		DialogLabel = "Invite to clan";
 		DisablePrefix = "Turn off: ";
 		Discard = "Discard";
 		DiscardConfirmFormat = "Discard {0} x {1}?";
@@ -1635,7 +1635,7 @@ public static class Strings
 		ItemDescriptionPrefix = "Description: ";
 		ItemInfo = "Item info";
 		ItemInfoTemplate = "Upgrade to {0} stars: {1}?";
-		ItemMenuTitle = "Items";
+		ItemMenuTitle = "Party";
 		ItemsFoundText = " items found.";
 		ItemsLabel = "items";
 		ItemsSuffix = " items";
@@ -1711,7 +1711,7 @@ public static class Strings
 		LevelCaption = "Level";
 		LevelDescription = "Restores health. Level required.";
 		LevelFreeDescription = "Restores health. No level required.";
-		LevelLabel = "Level: ";
+		LevelLabel = "Lv";
 		LevelNames = new string[] { "Basic", "Intermediate", "Advanced", "Expert", "Master" };
 		LevelPrefix = " Lv.";
 		LevelText = "Level";
@@ -1719,7 +1719,7 @@ public static class Strings
 		LinkedLabel = "Linked";
 		ListSeparator = ", ";
 		ListTitle = "List";
-		LivesLabel = "Lives";
+		LivesLabel = "Invite to party";
 		Loading = "Loading...";
 		LoadingPrefix = "Loading: ";
 		Locked = "Locked";
@@ -1729,7 +1729,7 @@ public static class Strings
 		LoggingInMessage = "Logging in...";
 		LoggingInText = "Logging in, please wait...";
 		Login = "Log in";
-		LogoLabel = "Logo";
+		LogoLabel = "Chat";
 		LongAgo = "a long time ago";
 		LowQuality = "low quality";
 		MAFEPBOMFHM = "Put an item in the second slot first.";
@@ -1794,7 +1794,7 @@ public static class Strings
 		MerchantLabel = "Merchant";
 		MessageText = "Message";
 		MessagesTitle = "Messages";
-		MinimapLabel = "Minimap";
+		MinimapLabel = "Add friend";
 		Minute = "minutes";
 		MinutesAgo = " minutes ago";
 		MissingFirstItem = "First item";
@@ -1903,18 +1903,18 @@ public static class Strings
 		{
 			"Chat",
 			"Notices",
-			"Panel",
+			"Auto play",
 			"Left",
 			"Right",
 			"Layout",
-			"Score",
+			"Party",
 			"Quick chat",
 			"Log out",
 			"Tell all",
 			"Popup",
-			"Shop",
+			"Top up",
 			"Costumes",
-			"Crest",
+			"Auction",
 			"Seal",
 			"Extras"
 		};
@@ -1953,7 +1953,7 @@ public static class Strings
 		};
 		Options = "Options";
 		OptionsHeader = "Options";
-		OptionsLabel = "Options";
+		OptionsLabel = "Trade";
 		OptionsTitle = "Options";
 		OutOfStockSuffix = " is out of stock.";
 		OverlayLabel = "Overlay";
@@ -2018,7 +2018,7 @@ public static class Strings
 		ProfileKeySuffix = "_profile_key";
 		PromptText = "Choose an entry";
 		ProtectItemName = "Protection item";
-		PublicPrompt = " said something.";
+		PublicPrompt = "wants to be your friend.";
 		PurchaseNotice = "Thank you for your purchase!";
 		QualityLabel = "High quality";
 		Quantity = "Quantity";
@@ -2060,7 +2060,8 @@ public static class Strings
 		RequestLabel = "Request";
 		RequestMessage = "sent you a request.";
 		RequestNotice = "wants to join.";
-		RequireLevel = "Requires level ";
+		// A quest talk line: its first character is the speaker code (1: the NPC speaks).
+		RequireLevel = "1Requires level ";
 		RequiredLevel = "Required level: ";
 		RequiredLevelLabel = "Required level: ";
 		RequirementText = " is required.";
