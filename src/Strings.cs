@@ -1919,7 +1919,7 @@ public static class Strings
 			"Extras"
 		};
 		OMDGEBAPFIH = "Auto trade stopped.";
-		OPCNJEOHFEG = "Scan step";
+		OPCNJEOHFEG = "Points left";
 		OffPrefix = "Off: ";
 		OffText = "Off";
 		OfferTitle = "Offer";
