@@ -707,7 +707,7 @@ public class Actor3
 
 	private static void DrawPart(CustomGuiRenderer renderer, short partId, int x, int y, int anchor)
 	{
-		SlotTable part = StaticDataTables.GetOrCreateEntry(partId);
+		SlotTable part = StaticDataTables.GetOrCreateEntry12(partId);
 		if (part.Slots == null || part.Slots.Length == 0)
 		{
 			return;

@@ -2,6 +2,7 @@
 // server address, the sync of monsters and players the client does not know, and quit/log out.
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -260,8 +261,14 @@ public class MiscTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
 			Receive(-2, (sbyte)1, (short)7, "Bob", (sbyte)0, (short)12, (short)1, (short)2, (short)-1, (sbyte)0, (sbyte)0);
 			Assert.True(game.RunUntil(() => game.Shows("Bob"), 100));
+			// The figure's head (1) and body (2) part tables are asked for once (-82), not on each frame drawn.
+			game.Frames(150);
+			Assert.True(game.RunUntil(() => peer.All(-82).Exists(m => m.ShortAt(0) == 2), 100));
+			Assert.Equal(peer.All(-82).Count, peer.All(-82).ConvertAll(m => m.ShortAt(0)).Distinct().Count());
+			Assert.Contains(peer.All(-82), m => m.ShortAt(0) == 1);
 		}
 	}
 
