@@ -52,6 +52,8 @@ public class Monster : Actor3 {
 		TargetOffsetY = y;
 		PositionX = x;
 		PositionY = y;
+		OriginX = x;
+		OriginY = y;
 		// ApplyFourthTypeEffects handles actors whose NJHCMMMDABE is 1, and ApplyNinthTypeEffects
 		// handles those with 0.
 		Kind = 1;

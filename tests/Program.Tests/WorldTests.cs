@@ -211,10 +211,10 @@ public class WorldTests
 			GameClient.MainGameScreen.StartIdle();
 			// Monster table (-7 type 15): template 3 "Crab"; the list (-59) places monster 6, whose info (4)
 			// is id, template, x, y, level, hp, max hp, spawn value, variant, tier, rank length.
-			Receive(-7, (sbyte)15, 19, (short)1, (short)3, "Crab", (sbyte)1, (sbyte)1, (sbyte)1, 100, (short)10);
+			Receive(-7, (sbyte)15, 19, (short)1, (short)3, "Crab", (sbyte)1, (sbyte)0, (sbyte)1, 100, (short)10);
 			Receive(-59, (sbyte)1, (short)6, (short)160, (short)240);
 			Receive(4, (short)6, (short)3, (short)160, (short)240, (short)3, 150, 150, (short)0, (short)0, (sbyte)0, 0);
-			Assert.IsType<WanderingCreature>(Actor3.Find(6, 1));
+			Assert.IsType<EnemyShooter>(Actor3.Find(6, 1));
 			Actor3 monster = Actor3.Find(6, 1);
 			// The kill (10): attacker 77 (kind 0), victim 6 (kind 1), skill 7.
 			Receive(10, (short)77, (sbyte)0, (short)6, (sbyte)1, (short)7);
@@ -223,6 +223,9 @@ public class WorldTests
 			Receive(57, (short)6, (sbyte)1, 150, 150, 150);
 			Assert.NotEqual(4, monster.ActionState);
 			Assert.Equal(150, monster.HitPoints);
+			// It stands again within 48 pixels of where it was placed.
+			Assert.InRange(monster.PositionX, 112, 208);
+			Assert.InRange(monster.PositionY, 192, 288);
 			// Killed again, the hit message (11: id, kind, display mode, max hp, hp, change) does the same.
 			Receive(10, (short)77, (sbyte)0, (short)6, (sbyte)1, (short)7);
 			Receive(11, (short)6, (sbyte)1, (sbyte)0, 150, 150, 150);
