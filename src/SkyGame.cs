@@ -519,8 +519,8 @@ public class SkyGame
             DifficultyBonus = 20;
         }
 
-        // Checkpoints are advanced before Player.Update, so a newly set target is already used in
-        // this frame's movement. The camera then updates after the player has moved.
+        // Checkpoints are advanced before Player.UpdateRiding, so a newly set target is already used
+        // in this frame's movement. The camera then updates after the player has moved.
         UpdateObjects();
         UpdateCheckpoints();
 
@@ -529,7 +529,7 @@ public class SkyGame
             HandleSkillKeys();
         }
 
-        GameScreen.Player.Update();
+        GameScreen.Player.UpdateRiding();
 
         // camera
         GameState.enterSignal.Update();
