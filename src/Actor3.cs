@@ -276,7 +276,7 @@ public class Actor3
 	public int ImageHeight;
 	public static LoadedImage ShadowSprite;
 	public int PendingAction;
-	public BoatWakeEffect WakeEffect;
+	public BoatWakeEffect WakeEffect { get { return Renderer; } set { Renderer = value; } }
 	public UnitMovementController ActiveEffect;
 	public int Aggro;
 	/// <summary>Auto-fight on this target: the player uses the skill of that hotkey slot.</summary>

@@ -174,6 +174,7 @@ public class BattleScene
 		BattleScene.SpawnWallObject();
 		BattleScene.UpdateFallingRight();
 		GameScreen.Player.Tick();
+		GameScreen.Player.UpdateLaneRun();
 		BattleScene.HandleSkillKeys();
 		BattleScene.SpawnCastEffect();
 		BattleScene.SpawnEffect();

@@ -22,6 +22,21 @@ public class BattleTests
 		return game;
 	}
 
+	/// <summary>Connects, takes the tables and the player, then a map enter (7) without map data of that map type, as the server sends a scene.</summary>
+	private static GameRunner EnterScene(TestPeer peer, short mapId, sbyte mapType, string title)
+	{
+		GameRunner game = Connect(peer);
+		Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
+		Receive(-7, (sbyte)10, (sbyte)0);
+		Receive(-7, (sbyte)15, 2, (short)0);
+		GameScreen.Player = null;
+		Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+		// Slot, index, overlay -1, variant, auto mode, title.
+		Receive(7, mapId, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, mapType, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, title);
+		Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+		return game;
+	}
+
 	[Fact]
 	public void SkillOnATargetSendsTheAttackAndTheHitMessageLowersItsHp()
 	{
@@ -118,21 +133,29 @@ public class BattleTests
 	{
 		using (var peer = new TestPeer())
 		{
-			GameRunner game = Connect(peer);
-			Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
-			Receive(-7, (sbyte)10, (sbyte)0);
-			Receive(-7, (sbyte)15, 2, (short)0);
-			GameScreen.Player = null;
-			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
-			// Map enter (7) without map data, map type 8 (sky); slot, index, overlay -1, variant, auto mode, title.
-			Receive(7, (short)68, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, (sbyte)8, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Sky");
-			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
+			GameRunner game = EnterScene(peer, 68, 8, "Sky");
 			int frame = SkyGame.FrameCount;
 			game.Frames(10);
 			Assert.True(SkyGame.FrameCount >= frame + 10);
 			// Map type 12 (arena): its draw shows the seconds it has run.
 			Receive(7, (short)72, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, (sbyte)12, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Arena");
 			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen && game.Texts.Contains("2"), 300));
+			TileMap.MapType = 0;
+		}
+	}
+	[Fact]
+	public void BattlePlayerLeavesTheLaneOfAComingFaller()
+	{
+		using (var peer = new TestPeer())
+		{
+			// Map type 5 (battle, main view): the player starts in lane 2.
+			GameRunner game = EnterScene(peer, 65, 5, "Scene5");
+			int lane2 = BattleScene.RightSpawnX;
+			// A faller in the player's lane, placed as SpawnWallObject places one.
+			var faller = new SpriteObject { Size = 2, X = InputRouter.ScaledWidth + 48, Y = lane2 - (InputRouter.ScaledWidth - BattleScene.ThirdWidth) / 48 * 10 };
+			BattleScene.FallingObjects.PushBack(faller);
+			// The player moves to lane 1 or 3 (24 pixels from lane 2) before it comes.
+			Assert.True(game.RunUntil(() => GameScreen.Player.PositionY == lane2 - 24 || GameScreen.Player.PositionY == lane2 + 24, 100));
 			TileMap.MapType = 0;
 		}
 	}
