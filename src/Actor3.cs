@@ -271,7 +271,7 @@ public class Actor3
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
 	/// <summary>Draws the figure whose head, body and leg part ids this layout holds in Left, Top and Right.</summary>
 	public void DrawIcon(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, Left, Top, Right, x, y, anchor); }
-	/// <summary>The per-frame step (AdvanceTicks), as the sky scene calls it for the player.</summary>
+	/// <summary>The per-frame step (AdvanceTicks).</summary>
 	public virtual void Update() { AdvanceTicks(); }
 	public int ImageHeight;
 	public static LoadedImage ShadowSprite;

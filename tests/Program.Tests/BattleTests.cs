@@ -159,4 +159,24 @@ public class BattleTests
 			TileMap.MapType = 0;
 		}
 	}
+	[Fact]
+	public void SkyPlayerWalksItsCheckpointsAndThenItsArrowKeysSendTheSceneMove()
+	{
+		using (var peer = new TestPeer())
+		{
+			// Map type 8 (sky): the player starts at (50, 670).
+			GameRunner game = EnterScene(peer, 68, 8, "Sky");
+			// The five start checkpoints are walked, then the player drifts in MoveMode 1.
+			Assert.True(game.RunUntil(() => GameScreen.Player.MoveMode == 1, 400));
+			Assert.Equal(5, SkyGame.CheckpointIndex);
+			Assert.Equal(350, GameScreen.Player.PositionY);
+			// In MoveMode 1 an arrow key is the scene's move (-72): action 3, key 1 for Up.
+			game.Key(KeyCode.UpArrow);
+			Assert.True(game.RunUntil(() => peer.First(-72) != null));
+			TestPeer.Message move = peer.First(-72);
+			Assert.Equal(3, move.Byte());
+			Assert.Equal(1, move.Byte());
+			TileMap.MapType = 0;
+		}
+	}
 }

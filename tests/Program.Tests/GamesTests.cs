@@ -220,32 +220,4 @@ public class GamesTests
 			Assert.Equal(12, chosen.Short());
 		}
 	}
-
-	[Fact]
-	public void SkyPlayerWalksItsCheckpointsAndThenItsArrowKeysSendTheSceneMove()
-	{
-		using (var peer = new TestPeer())
-		{
-			GameRunner game = Connected(peer);
-			TestPeer.Receive(-7, (sbyte)4, (sbyte)2, (sbyte)10, (sbyte)20);
-			TestPeer.Receive(-7, (sbyte)10, (sbyte)0);
-			TestPeer.Receive(-7, (sbyte)15, 2, (short)0);
-			GameScreen.Player = null;
-			TestPeer.Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
-			// Map enter (7) without map data, map type 8 (sky): the player starts at (50, 670).
-			TestPeer.Receive(7, (short)68, (sbyte)0, (sbyte)0, (short)100, (short)100, 600, 550, 100, 80, (sbyte)0, (sbyte)8, (sbyte)0, (short)0, (sbyte)-1, (sbyte)0, (sbyte)0, "Sky");
-			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
-			// The five start checkpoints are walked, then the player drifts in MoveMode 1.
-			Assert.True(game.RunUntil(() => GameScreen.Player.MoveMode == 1, 400));
-			Assert.Equal(5, SkyGame.CheckpointIndex);
-			Assert.Equal(350, GameScreen.Player.PositionY);
-			// In MoveMode 1 an arrow key is the scene's move (-72): action 3, key 1 for Up.
-			game.Key(KeyCode.UpArrow);
-			Assert.True(game.RunUntil(() => peer.First(-72) != null));
-			TestPeer.Message move = peer.First(-72);
-			Assert.Equal(3, move.Byte());
-			Assert.Equal(1, move.Byte());
-			TileMap.MapType = 0;
-		}
-	}
 }
