@@ -1820,9 +1820,9 @@ public class ActionPanel : GameState
     public void LayoutItemsWide()
     {
         SelectedIndex = 0;
-        if (MenuItems.CountSafe() == 0)
+        if (MenuItems.CountSafe() == 1)
         {
-            Unit btnCenter = (Unit)MenuItems.FetchAt(1);
+            Unit btnCenter = (Unit)MenuItems.FetchAt(0);
             btnCenter.MoveTo(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = true;
@@ -1957,7 +1957,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
         }
 
-        if (MenuItems.CountDefault() == 5)
+        if (MenuItems.CountDefault() == 2)
         {
             Unit btnCenter = (Unit)MenuItems.GetEntryAt(0);
             btnCenter.SetPosition(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
@@ -1965,7 +1965,7 @@ public class ActionPanel : GameState
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
 
-            Unit btnRight = (Unit)MenuItems.LookupAt(0);
+            Unit btnRight = (Unit)MenuItems.LookupAt(1);
             btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
@@ -2087,7 +2087,7 @@ public class ActionPanel : GameState
             AttackButton = btnCenter;
         }
 
-        if (MenuItems.CountWithFallback() == 4)
+        if (MenuItems.CountWithFallback() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.PickAt(1);
             btnLeft.Spawn(InputRouter.ViewportWidth - Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
@@ -2229,16 +2229,16 @@ public class ActionPanel : GameState
     public void LayoutItemsCentered()
     {
         SelectedIndex = 1;
-        if (MenuItems.CountNodes() == 0)
+        if (MenuItems.CountNodes() == 1)
         {
-            Unit btnCenter = (Unit)MenuItems.LookupAt(1);
+            Unit btnCenter = (Unit)MenuItems.LookupAt(0);
             btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
         }
 
-        if (MenuItems.CountFallback() == 1)
+        if (MenuItems.CountFallback() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(0);
             btnLeft.MoveTo(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnLeft.Name);
@@ -2246,7 +2246,7 @@ public class ActionPanel : GameState
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
 
-            Unit btnRight = (Unit)MenuItems.FetchAt(0);
+            Unit btnRight = (Unit)MenuItems.FetchAt(1);
             btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
@@ -2263,14 +2263,14 @@ public class ActionPanel : GameState
         SelectedIndex = 0;
         if (MenuItems.CountDefault() == 1)
         {
-            Unit btnCenter = (Unit)MenuItems.RetrieveAt(1);
+            Unit btnCenter = (Unit)MenuItems.RetrieveAt(0);
             btnCenter.Spawn(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
         }
 
-        if (MenuItems.CountSafe() == 3)
+        if (MenuItems.CountSafe() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.GetItemAt(0);
             btnLeft.Spawn(InputRouter.ViewportWidth - Unit.DefaultWidth / 5, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
@@ -2294,14 +2294,14 @@ public class ActionPanel : GameState
         SelectedIndex = 1;
         if (MenuItems.CountOrOne() == 1)
         {
-            Unit btnCenter = (Unit)MenuItems.ObtainAt(1);
+            Unit btnCenter = (Unit)MenuItems.ObtainAt(0);
             btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
         }
 
-        if (MenuItems.CountDefault() == 5)
+        if (MenuItems.CountDefault() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.FetchAt(0);
             btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
@@ -2309,7 +2309,7 @@ public class ActionPanel : GameState
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
-            Unit btnRight = (Unit)MenuItems.RetrieveAt(0);
+            Unit btnRight = (Unit)MenuItems.RetrieveAt(1);
             btnRight.SetPosition(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
@@ -2388,7 +2388,7 @@ public class ActionPanel : GameState
             AttackButton = btnCenter;
         }
 
-        if (MenuItems.CountNullSafe() == 6)
+        if (MenuItems.CountNullSafe() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
             btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
@@ -2449,7 +2449,7 @@ public class ActionPanel : GameState
         SelectedIndex = 1;
         if (MenuItems.CountItems() == 1)
         {
-            Unit btnCenter = (Unit)MenuItems.FetchAt(1);
+            Unit btnCenter = (Unit)MenuItems.FetchAt(0);
             btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
