@@ -443,6 +443,7 @@ public partial class Actor : ActorBase
 		if ((TileMap.MapType == 7 && skill.Level5 == 0) || (TileMap.MapType != 1 && skill.Level5 == 6))
 		{
 			GameScreen3.ShowMessage(Strings.SkillNotAllowed, TextTheme.Preset15);
+			return true;
 		}
 		// This check uses the same ScaleForSpeed scaling as SpendBudget, so the check and the
 		// charge agree.
