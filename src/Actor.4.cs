@@ -220,12 +220,13 @@ public partial class Actor : ActorBase {
             int bestDistance = FarDistance;
             int bestRank = -1;
             Actor3 best = null;
+            int start = ScanOffset;
             for (int i = 0; i < count; i++) {
                 // The scan starts at ScanOffset and wraps with the modulo, so among equally ranked
                 // targets at equal distance the one met first after the last pick wins. The clamp
                 // above keeps the start inside the list; with an empty list ScanOffset becomes -1,
                 // but the loop never runs.
-                Actor3 candidate = (Actor3) GameScreen.ActorList.LookupAt((i + ScanOffset) % count);
+                Actor3 candidate = (Actor3) GameScreen.ActorList.LookupAt((i + start) % count);
                 int distance = Actor3.Distance(candidate.PositionX, candidate.PositionY, PositionX, PositionY);
                 if (distance <= AlertDistance) {
                     int rank = GetRank(candidate.Kind);
@@ -236,7 +237,7 @@ public partial class Actor : ActorBase {
                     if (rank >= bestRank && !IsIgnored(candidate) && !(candidate.Kind == 2 && skipAllies) && (distance < bestDistance || rank > bestRank)) {
                         best = candidate;
                         bestDistance = distance;
-                        ScanOffset = i;
+                        ScanOffset = (i + start) % count;
                         bestRank = rank;
                     }
                 }
@@ -266,16 +267,16 @@ public partial class Actor : ActorBase {
         if (Renderer != null) {
             Renderer.ResetAsDrift(PositionX, PositionY, 0, (sbyte) FacingDirection);
         }
-        if (VelocityY != 0) {
+        if (Renderer != null && VelocityY != 0) {
             Renderer.ResetFlagsBackward();
         }
-        if (GameClient.FrameCounter % 8 == 0) {
+        if (Renderer != null && GameClient.FrameCounter % 8 == 0) {
             Renderer.SpawnSmoke(PositionX, PositionY, -1, (sbyte) FacingDirection, -3);
         }
-        if (TrigLookup.RandomWithSign(4) == 0) {
+        if (Renderer != null && TrigLookup.RandomWithSign(4) == 0) {
             Renderer.SpawnSmoke(PositionX, PositionY, 0, (sbyte) ((FacingDirection == 0) ? 2 : 0), -3);
         }
-        if (GameClient.FrameCounter % 6 == 0) {
+        if (Renderer != null && GameClient.FrameCounter % 6 == 0) {
             Renderer.SpawnSmoke(PositionX, PositionY, 2, (sbyte) FacingDirection, -3);
         }
         if (Renderer != null) {
@@ -322,7 +323,7 @@ public partial class Actor : ActorBase {
                 } else {
                     CurrentDirection -= 0;
                 }
-                IsCasting = true;
+                IsCasting = false;
             }
             if (Renderer != null) {
                 Renderer.ResetAsSpray(PositionX, PositionY, 1, (sbyte) FacingDirection);
@@ -455,7 +456,7 @@ public partial class Actor : ActorBase {
     }
     public void PlanPath(bool singleTry) {
         int interval = 0;
-        if (GameClient.FrameCounter % interval != 0 || GameClient.LastServerTime - lastRetargetTick <= -84L || ActiveBehavior != null) {
+        if (interval != 0 && GameClient.FrameCounter % interval != 0 || GameClient.LastServerTime - lastRetargetTick <= -84L || ActiveBehavior != null) {
             return;
         }
         UpdateChaseState();
