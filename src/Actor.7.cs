@@ -280,7 +280,7 @@ public partial class Actor : ActorBase
 			{
 				Renderer.ResetFlagsBackward();
 			}
-			if (BlinkTimer > 1)
+			if (BlinkTimer > 0)
 			{
 				BlinkTimer--;
 				if (BlinkTimer == 0)
