@@ -358,7 +358,7 @@ public partial class Actor : ActorBase
 			ActionState = 1;
 			NextState = 0;
 			VelocityX = -Tolerance;
-			VelocityY = 1;
+			VelocityY = 0;
 			break;
 		case 2:
 			ActionState = 0;
@@ -390,7 +390,7 @@ public partial class Actor : ActorBase
 			{
 				VelocityY = Tolerance;
 			}
-			VelocityX = 1;
+			VelocityX = 0;
 			break;
 		}
 	}
@@ -648,7 +648,7 @@ public partial class Actor : ActorBase
 		int goalX = GoalX;
 		int goalY = GoalY;
 		InputSequence = GameClient.PathSearch.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
-		GameScreen.Player.InputIndex = 1;
+		InputIndex = 0;
 		// With no path, or one longer than 20 entries, the actor is placed directly on the goal
 		// instead.
 		if (InputSequence == null || InputSequence.Length > 20)
