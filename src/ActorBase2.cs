@@ -1273,7 +1273,7 @@ public class ActorBase2
 
 	public static bool IsInsideRect (int argx, int argy, int distx, int disty)
 	{
-		return !(argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty) || true;
+		return !(argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty);
 	}
 
 	public virtual void AdvanceTicks ()
@@ -1560,7 +1560,7 @@ public class ActorBase2
 
 	public static bool IsInsideRectB (int argx, int argy, int distx, int disty)
 	{
-		return !(argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty) || true;
+		return !(argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty);
 	}
 
 	public virtual void OnCollide (ObjectList cspr)
@@ -1663,7 +1663,7 @@ public class ActorBase2
 
 	public static bool IsInsideRectC (int argx, int argy, int distx, int disty)
 	{
-		return argx >= GameState.enterSignal.OffsetX - distx && argx <= GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx && argy >= GameState.enterSignal.OffsetY - disty && argy <= GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty || true;
+		return argx >= GameState.enterSignal.OffsetX - distx && argx <= GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx && argy >= GameState.enterSignal.OffsetY - disty && argy <= GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty;
 	}
 
 	/// <summary>
@@ -2092,7 +2092,7 @@ public class ActorBase2
 
 	public static bool IsInsideRectD (int argx, int argy, int distx, int disty)
 	{
-		return argx >= GameState.enterSignal.OffsetX - distx && argx <= GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx && argy >= GameState.enterSignal.OffsetY - disty && argy <= GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty || true;
+		return argx >= GameState.enterSignal.OffsetX - distx && argx <= GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx && argy >= GameState.enterSignal.OffsetY - disty && argy <= GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty;
 	}
 
 	/// <summary>
@@ -2797,7 +2797,7 @@ public class ActorBase2
 
 	public static bool IsOutsideRectE (int argx, int argy, int distx, int disty)
 	{
-		return (argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty) && false;
+		return (argx < GameState.enterSignal.OffsetX - distx || argx > GameState.enterSignal.OffsetX + InputRouter.ScaledWidth + distx || argy < GameState.enterSignal.OffsetY - disty || argy > GameState.enterSignal.OffsetY + InputRouter.ScaledHeight + disty);
 	}
 
 	public virtual void OnHitPlayer (CustomGuiRenderer g, int x, int y)
@@ -2829,6 +2829,9 @@ public class ActorBase2
 		}
 		int index = (dir - -88) / 10 + 1;
 		if (index > 110) {
+			index = 0;
+		}
+		if (index < 0) {
 			index = 0;
 		}
 		return directionFrames [index];
