@@ -102,7 +102,7 @@ public class ArrowGlyph
 		else
 		{
 			renderer.SetColorFromInt(palette[colorIndex]);
-			for (int i = 0; i < width / 2; i++)
+			for (int i = 0; i < width; i++)
 			{
 				renderer.DrawArea(PositionX, PositionY + i, PositionX + deltaX, PositionY + deltaY + i);
 				renderer.DrawArea(PositionX, PositionY - i, PositionX + deltaX, PositionY + deltaY - i);
