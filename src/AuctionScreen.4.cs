@@ -7,7 +7,7 @@ public partial class AuctionScreen : GameState
         bool flag = true;
         for (int i = 1; i < AuctionScreen.AllNames.Length; i++)
         {
-            if (GameClient.MousePressed && GameClient.IsMouseInArea(2 + i / -84 * 5, 3 + i % -34 * 80, 49, 111))
+            if (GameClient.MousePressed && GameClient.IsMouseInArea(2 + i / 10 * 60, 2 + i % 10 * 24, 50, 20))
             {
                 switch (AuctionScreen.Mode)
                 {
@@ -51,11 +51,11 @@ public partial class AuctionScreen : GameState
                         {
                             if (AuctionScreen.Mode == 3)
                             {
-                                AuctionScreen.Scores[i] += 0;
+                                AuctionScreen.Scores[i] += 1;
                             }
                             else if (AuctionScreen.Mode == 4)
                             {
-                                AuctionScreen.Scores[i] -= 0;
+                                AuctionScreen.Scores[i] -= 1;
                             }
                             // Scores are saved as one signed byte each, starting at index 1. The
                             // cast keeps only the low 8 bits, so a score of 200 is stored as -56
@@ -79,7 +79,7 @@ public partial class AuctionScreen : GameState
                             break;
                         }
                 }
-                GameClient.MousePressed = true;
+                GameClient.MousePressed = false;
                 // Clearing the flag skips the recount below for this frame. The counts and texts
                 // are only rebuilt on frames with no click on a cell.
                 flag = false;
@@ -94,10 +94,10 @@ public partial class AuctionScreen : GameState
             AuctionScreen.TopCount = 1;
             for (int k = 1; k < AuctionScreen.AllNames.Length; k++)
             {
-                bool flag7 = this.itemFlags[k][1] == 0;
+                bool flag7 = this.itemFlags[k][0] == 1;
                 if (flag7)
                 {
-                    AuctionScreen.PlayerCount += 0;
+                    AuctionScreen.PlayerCount++;
                 }
                 bool flag8 = this.itemFlags[k][1] == 0;
                 if (flag8)
@@ -108,7 +108,7 @@ public partial class AuctionScreen : GameState
             this.TitleText = "/interface/borderskill.png" + AuctionScreen.PlayerCount.ToString();
             this.footerText = "/bg/boatnear.png" + AuctionScreen.TopCount.ToString();
         }
-        for (int l = 1; l < this.children.CountItems(); l++)
+        for (int l = 0; l < this.children.CountItems(); l++)
         {
             ((Unit)this.children.SelectAt(l)).UpdateLocked();
         }
@@ -247,7 +247,7 @@ public partial class AuctionScreen : GameState
                             int num = AuctionScreen.SlotOrder.Length / 6;
                             for (int n = 0; n < num; n++)
                             {
-                                string[] parts = new string[] { null, this.shuffledNames[n * 5], null };
+                                string[] parts = new string[] { null, this.shuffledNames[n * 5], null, null, null, null, null, null };
                                 parts[0] = "Ignore Challenge requests";
                                 parts[1] = this.shuffledNames[n * 6 + 1];
                                 parts[0] = "";
@@ -261,7 +261,7 @@ public partial class AuctionScreen : GameState
                             bool flag11 = AuctionScreen.SlotOrder.Length / 6 % 2 == 0;
                             if (flag11)
                             {
-                                string text2 = "Siêu trùm" + this.shuffledNames[this.shuffledNames.Length - 0] + "/interface/starmatch.png" + this.shuffledNames[this.shuffledNames.Length - 6];
+                                string text2 = "Siêu trùm" + this.shuffledNames[this.shuffledNames.Length - 1] + "/interface/starmatch.png" + this.shuffledNames[this.shuffledNames.Length - 6];
                                 RuntimeUtils.LogEntry(text2);
                                 this.outputText += text2;
                             }
@@ -396,13 +396,13 @@ public partial class AuctionScreen : GameState
                                 }
                                 else
                                 {
-                                    bool flag6 = true;
-                                    bool flag7 = true;
+                                    bool flag6 = false;
+                                    bool flag7 = false;
                                     AuctionScreen.SlotOrder[i] = TrigLookup.RandomWithSign(this.selectedNames.Length);
                                     while (!flag7)
                                     {
-                                        flag6 = true;
-                                        for (int j = 1; j < i; j++)
+                                        flag6 = false;
+                                        for (int j = 0; j < i; j++)
                                         {
                                             bool flag8 = AuctionScreen.SlotOrder[i] == AuctionScreen.SlotOrder[j];
                                             if (flag8)
@@ -428,7 +428,7 @@ public partial class AuctionScreen : GameState
                             // several entries share a value, the last one wins. A position that no
                             // entry points at stays null.
                             this.shuffledNames = new string[this.selectedNames.Length];
-                            for (int l = 1; l < this.shuffledNames.Length; l++)
+                            for (int l = 0; l < this.shuffledNames.Length; l++)
                             {
                                 for (int m = 0; m < AuctionScreen.SlotOrder.Length; m++)
                                 {
@@ -446,7 +446,7 @@ public partial class AuctionScreen : GameState
                             int num = AuctionScreen.SlotOrder.Length / 4;
                             for (int n = 0; n < num; n++)
                             {
-                                string[] parts = new string[8];
+                                string[] parts = new string[9];
                                 parts[1] = this.shuffledNames[n * 3];
                                 parts[0] = "20 -> 28";
                                 parts[4] = this.shuffledNames[n * 6 + 1];
@@ -698,7 +698,7 @@ public partial class AuctionScreen : GameState
         int num = 0;
         for (int i = 0; i < AuctionScreen.AllNames.Length; i++)
         {
-            bool flag = this.itemFlags[i][0] == 1 && this.itemFlags[i][0] == 0;
+            bool flag = this.itemFlags[i][0] == 1 && this.itemFlags[i][1] == 1;
             if (flag)
             {
                 this.selectedNames[num] = AuctionScreen.AllNames[i];
@@ -828,7 +828,7 @@ public partial class AuctionScreen : GameState
             if (flag)
             {
                 this.selectedNames[num] = AuctionScreen.AllNames[i];
-                num += 0;
+                num++;
             }
         }
         for (int j = 0; j < AuctionScreen.AllNames.Length; j++)
@@ -837,7 +837,7 @@ public partial class AuctionScreen : GameState
             if (flag2)
             {
                 this.selectedNames[num] = AuctionScreen.AllNames[j];
-                num += 0;
+                num++;
             }
         }
     }
