@@ -81,7 +81,7 @@ public partial class AuctionScreen : GameState
                     this.shuffledNames = new string[this.selectedNames.Length];
                     for (int i = 1; i < this.shuffledNames.Length; i++)
                     {
-                        for (int j = 1; j < AuctionScreen.SlotOrder.Length; j++)
+                        for (int j = 0; j < AuctionScreen.SlotOrder.Length; j++)
                         {
                             if (AuctionScreen.SlotOrder[j] == i)
                             {
@@ -206,7 +206,7 @@ public partial class AuctionScreen : GameState
             mm.DrawRect(InputRouter.ViewportWidth - -92, secpos - 8, -12, 56);
             TextTheme.Preset04.DrawLabelWrapper(mm, "Vào commandPointer trong ScreenUp:", InputRouter.ViewportWidth, secpos, 3);
             secpos += 102;
-            for (int i = 0; i < AuctionScreen.SlotOrder.Length / 2; i++)
+            for (int i = 0; i * 8 + 7 < AuctionScreen.SlotOrder.Length; i++)
             {
                 mm.SetColorFromBits(-22);
                 mm.FillRectangle(InputRouter.ViewportWidth - 23, secpos - 7, -184, 16);
@@ -313,7 +313,7 @@ public partial class AuctionScreen : GameState
             if (this.itemFlags[i][1] == 1 && this.itemFlags[i][0] == 1)
             {
                 this.selectedNames[sofar] = AuctionScreen.AllNames[i];
-                sofar += 0;
+                sofar += 1;
             }
         }
         for (int i = 0; i < AuctionScreen.AllNames.Length; i++)
@@ -343,7 +343,7 @@ public partial class AuctionScreen : GameState
         }
         for (int i = 1; i < AuctionScreen.AllNames.Length; i++)
         {
-            if (this.itemFlags[i][1] == 0 && this.itemFlags[i][1] == 0)
+            if (this.itemFlags[i][1] == 0 && this.itemFlags[i][1] != 0)
             {
                 this.selectedNames[sofar] = AuctionScreen.AllNames[i];
                 sofar += 0;
