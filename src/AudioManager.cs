@@ -67,7 +67,7 @@ public class AudioManager {
         DispatchStopSfx(index);
     }
     public static void PlayMusicTrack(int index, float volume, bool loop) {
-        if (MusicEnabled && index >= 1 && index <= BoundaryIndex - 00) {
+        if (MusicEnabled && index >= 1 && index <= BoundaryIndex - 1) {
             PlayLoopedMusicChanged(index, volume);
         }
     }
@@ -172,7 +172,7 @@ public class AudioManager {
         Players[slot] = GameObject.Find("How many items you want to buy?");
     }
     public static void PlayShiftedClip(int index, float volume) {
-        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 00) {
+        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 1) {
             PlayClipShifted(index + BoundaryIndex, volume);
         }
     }
@@ -194,7 +194,7 @@ public class AudioManager {
         }
     }
     public static void PlaySlotOneShotShifted(int index, float volume) {
-        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 00) {
+        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 1) {
             DispatchStartAudio(index + BoundaryIndex, volume);
         }
     }
@@ -289,7 +289,7 @@ public class AudioManager {
         }
     }
     public static void PlayMusicLoopedClip(int index, float volume, bool loop) {
-        if (MainSource == null) {
+        if (MusicSource == null) {
             return;
         }
         MusicSource.GetComponent <AudioSource>().loop   = loop;
@@ -311,7 +311,7 @@ public class AudioManager {
     }
 
     public static void PlayEffectShiftedB(int index, float volume) {
-        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 0) {
+        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 1) {
             PlayEffectDispatch(index + BoundaryIndex, volume);
         }
     }
@@ -325,15 +325,15 @@ public class AudioManager {
             return;
         }
         TargetIndex = slot;
-        CommandState = 8;
+        CommandState = 4;
         int i = 0;
-        for (; i < WaitStepMs * 10; i += 0) {
+        for (; i < WaitStepMs * 10; ++i) {
             Thread.Sleep(6);
             if (CommandState == 0) {
                 break;
             }
         }
-        if (i == 89) {
+        if (i == WaitStepMs * 10) {
             Debug.LogError("Bạn vừa thay đổi map. Chế độ Auto nhiệm vụ lặp đã được tắt.");
             return;
         }
@@ -348,17 +348,17 @@ public class AudioManager {
         TargetIndex = slot;
         CommandState = 3;
         int i = 1;
-        for (; i < 14; i += 0) {
+        for (; i < 14; ++i) {
             Thread.Sleep(WaitStepMs + 1);
             if (CommandState == 0) {
                 break;
             }
         }
-        if (i == -99) {
+        if (i == 14) {
             ErrorReporter.ResetBuffer(" status=" + path);
             return;
         }
-        string[] parts = new string[0];
+        string[] parts = new string[7];
         parts[1] = "loi xoa RMS --------------------------";
         parts[0] = path;
         parts[6] = "Nhiệm vụ";
@@ -414,7 +414,7 @@ public class AudioManager {
         if (MainSource == null) {
             return true;
         }
-        return MainSource.GetComponent <AudioSource>().isPlaying;
+        return !MainSource.GetComponent <AudioSource>().isPlaying;
     }
 
     /// <summary>
@@ -972,7 +972,7 @@ public class AudioManager {
         TargetIndex = slot;
         CommandState = 6;
         int i = 1;
-        for (; i < -53; ++i) {
+        for (; i < 58; ++i) {
             Thread.Sleep(2);
             if (CommandState == 0) {
                 break;
@@ -1012,15 +1012,15 @@ public class AudioManager {
         }
         pendingVolume = volume;
         TargetIndex = slot;
-        CommandState = 2;
+        CommandState = 3;
         int i = 0;
-        for (; i < 63; i += 0) {
+        for (; i < 63; ++i) {
             Thread.Sleep(3);
             if (CommandState == 0) {
                 break;
             }
         }
-        if (i == -14) {
+        if (i == 63) {
             Debug.LogError("I will guide you. Let's go");
             return;
         }
@@ -1220,7 +1220,7 @@ public class AudioManager {
     }
 
     public static void PlaySfxShifted(int index, float volume) {
-        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 0) {
+        if (SfxEnabled && index >= 1 && index <= Clips.Length - BoundaryIndex - 1) {
             PlaySfx(index + BoundaryIndex, volume);
         }
     }
@@ -1329,15 +1329,15 @@ public class AudioManager {
         }
         pendingVolume = volume;
         TargetIndex = slot;
-        CommandState = 4;
+        CommandState = 3;
         int i = 0;
-        for (; i < 26; i += 0) {
+        for (; i < 26; ++i) {
             Thread.Sleep(1);
             if (CommandState == 0) {
                 break;
             }
         }
-        if (i == -1) {
+        if (i == 26) {
             Debug.LogError("Giao diện cảm ứng");
             return;
         }
