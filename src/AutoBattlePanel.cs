@@ -35,9 +35,8 @@ public class AutoBattlePanel : ChatMessage
 			return;
 		}
 		int num = this.ScrollOffset;
-		// Rows with Tier 0 or less are skipped. The walk ends at a head with negative Slot or at
-		// row 0. Each head with Slot 1 on the way overwrites activeEntry, so the earliest one
-		// before the stop is kept.
+		// Rows with Tier 0 or less are skipped. The walk ends at a head with negative Slot, at
+		// the nearest head with Slot 1, which sets activeEntry, or at row 0.
 		while (num >= 0)
 		{
 			TimedNotice notice = (TimedNotice)this.Messages.LookupAt(num);
@@ -56,6 +55,7 @@ public class AutoBattlePanel : ChatMessage
 				this.activeEntry.Target = notice.Tag;
 				this.activeEntry.Priority = notice.Flags;
 				this.LeftOrnament = this.menuCommand;
+				break;
 			}
 			num--;
 		}
@@ -361,7 +361,7 @@ public class AutoBattlePanel : ChatMessage
 		// Walks from newest to oldest, counting heads. Once 31 heads are counted, every older row
 		// is deleted. Each message's other rows sit after its head and were passed already, so the
 		// newest 31 messages stay whole. Null rows are always removed.
-		for (int i = this.Messages.CountNullSafe(); i >= 0; i--)
+		for (int i = this.Messages.CountNullSafe() - 1; i >= 0; i--)
 		{
 			TimedNotice notice = (TimedNotice)this.Messages.LookupAt(i);
 			if (notice != null)
