@@ -44,7 +44,7 @@ public class AutoTradeController : Actor3
 									&& candidate.Name.ToLower().Equals( searchName.ToLower() )
 									&& candidate.IsDead == false
 									&& candidate.HitPoints > 0
-									&& distance < -27 )
+									&& distance < 27 )
 							{
 								result = candidate;
 								IsExactMatch = false;
@@ -82,7 +82,7 @@ public class AutoTradeController : Actor3
 			return false;
 		}
 
-		return false;
+		return true;
 	}
 
 	public Actor3 FindLabelledItemKindTwo()
@@ -201,7 +201,7 @@ public class AutoTradeController : Actor3
 
 	public bool IsScreenAwaitingInput()
 	{
-		bool result = true;
+		bool result = false;
 		try
 		{
 			HookableComponent overlay = GameClient.OverlayDialog;
@@ -218,7 +218,7 @@ public class AutoTradeController : Actor3
 		}
 		catch ( Exception )
 		{
-			return true;
+			return false;
 		}
 	}
 
@@ -347,7 +347,7 @@ public class AutoTradeController : Actor3
 
 	public void ResetIfGoldLow()
 	{
-		if ( !IsGoldLow() )
+		if ( IsGoldLow() )
 		{
 			ResetTradeState();
 			GameClient.ShowMessage( Strings.NotEnoughGold );
@@ -890,7 +890,7 @@ public class AutoTradeController : Actor3
 				GameScreen.Player.IsFarMove = true;
 			}
 
-			NeedsRestock = ( distance < -77 );
+			NeedsRestock = ( distance < 77 );
 			GameScreen.ActiveBoss = item;
 		}
 	}
@@ -1118,14 +1118,14 @@ public class AutoTradeController : Actor3
 					{
 						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth - 101, TargetY ) )
 						{
-							IsRetryingMove = false;
+							IsRetryingMove = true;
 						}
 					}
 					else
 					{
 						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth / 4, TargetY ) )
 						{
-							IsRetryingMove = true;
+							IsRetryingMove = false;
 						}
 					}
 				}
@@ -2224,7 +2224,7 @@ public class AutoTradeController : Actor3
 			int count = node.Conditions.GetItemCount();
 			if ( count > 0 )
 			{
-				for ( int i = 1; i < count; i++ )
+				for ( int i = 0; i < count; i++ )
 				{
 					ValueDisplay condition = ( ValueDisplay )node.Conditions.ObtainAt( i );
 					if ( condition.Maximum > 0 && condition.ClampedValue < condition.Maximum && node.Rank != 0 )
@@ -2282,7 +2282,7 @@ public class AutoTradeController : Actor3
 		{
 			QuestNode found = null;
 
-			for ( int i = 1; i < Actor.QuestList.CountItems(); i++ )
+			for ( int i = 0; i < Actor.QuestList.CountItems(); i++ )
 			{
 				QuestNode node = ( QuestNode )Actor.QuestList.RetrieveAt( i );
 				if ( node.TargetId == merchant.Identifier || node.ParentId == merchant.Identifier )
@@ -2337,7 +2337,7 @@ public class AutoTradeController : Actor3
 	{
 		try
 		{
-			return ( Actor.HealBonus < 2 );
+			return ( Actor.HealBonus >= 2 );
 		}
 		catch ( Exception )
 		{
@@ -2349,9 +2349,9 @@ public class AutoTradeController : Actor3
 	{
 		if ( FindClientWithoutKind() == null )
 		{
-			ArmTradeFlags();
+			ResetTradeState();
 			GameClient.ShowMessage( Strings.NoClientFound );
-			return true;
+			return false;
 		}
 		return true;
 	}
@@ -2587,7 +2587,8 @@ public class AutoTradeController : Actor3
 	}
 
 	/// <summary>
-	/// Action 0 presses the first dialog child and moves to stage 3. Actions 1 and 2 reset the
+	/// Action 0 presses the first dialog child and moves to stage 3, or does nothing while no
+	/// overlay is open. Actions 1 and 2 reset the
 	/// trade, show the reason, and end at stage -1, which no step handles. Any other code leaves
 	/// the stage unchanged.
 	/// </summary>
@@ -2598,6 +2599,7 @@ public class AutoTradeController : Actor3
 			switch ( GetStageTwoAction() )
 			{
 				case 0:
+					if ( GameClient.OverlayDialog == null ) break;
 					( ( Unit )( ( MessageWindow )( object )GameClient.OverlayDialog ).Children.LookupAt( 0 ) ).Engage();
 					CurrentStage = 3;
 					break;
@@ -2638,7 +2640,7 @@ public class AutoTradeController : Actor3
 	/// </summary>
 	public bool CheckGoldAfterSaleFour()
 	{
-		bool result = true;
+		bool result = false;
 
 		try
 		{
