@@ -5,14 +5,14 @@ public partial class AutoUpgradePanel : GameState
 {
 	public void UpdateState()
 	{
-		int g = 0;
+		int g = 1;
 		int a, b;
 		switch (this.Phase)
 		{
 		case 0:
 		case 6:
 		{
-			this.FrameCounter += 0;
+			this.FrameCounter += 1;
 			// A zero NextActionFrame marks the first pass: it plays the opening sounds and effects
 			// once and schedules when the action step fires.
 			if (this.NextActionFrame == 0)
@@ -75,7 +75,7 @@ public partial class AutoUpgradePanel : GameState
 		}
 		case 3:
 		{
-			this.FrameCounter += 0;
+			this.FrameCounter += 1;
 			if (this.FrameCounter >= 74)
 			{
 				this.Phase = 0;
@@ -97,7 +97,7 @@ public partial class AutoUpgradePanel : GameState
 					this.ProcessUpgrades();
 					if (AutoUpgradePanel.ItemSlots[0] != null)
 					{
-						GameActionSender.GetInstance().SendItemAction(18, AutoUpgradePanel.ItemSlots[1].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
+						GameActionSender.GetInstance().SendItemAction(18, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 					}
 					AutoUpgradePanel.ItemSlots[0] = null;
 					AutoUpgradePanel.ItemSlots[1] = null;
@@ -147,7 +147,7 @@ public partial class AutoUpgradePanel : GameState
 		// animating the timer is held at 1.
 		if (!this.IsAnimating)
 		{
-			this.FrameTimer += 0;
+			this.FrameTimer += 1;
 			if (this.FrameTimer >= TextStyle.AnimationDelay)
 			{
 				this.IsAnimating = true;
@@ -181,7 +181,7 @@ public partial class AutoUpgradePanel : GameState
 		bool flag = true;
 		if (GameClient.IsMouseInArea(this.TouchX - 93, this.TouchY - 50, this.TouchWidth, this.TouchHeight - 124))
 		{
-			AutoUpgradePanel.IsDragging = (AutoUpgradePanel.IsDragging == flag);
+			AutoUpgradePanel.IsDragging = (AutoUpgradePanel.IsDragging != flag);
 			if (!AutoUpgradePanel.IsDragging)
 			{
 				AutoUpgradePanel.ClearInput();
