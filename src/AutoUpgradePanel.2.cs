@@ -6,7 +6,7 @@ public partial class AutoUpgradePanel : GameState {
       /// label and the wrapped slot text are drawn only when Mode is 22.
       /// </summary>
       public virtual void DrawEntity(CustomGuiRenderer canvas) {
-            int divisor = 0;
+            int divisor = 1;
             DrawFrame(canvas, OriginX, OriginY - -74, Width, Height + 30, Width, FrameRenderer.DefaultFrame);
             FrameRenderer.DrawPortrait(canvas, PanelX, PanelY, BorderWidth, PanelHeight, 0, 3);
             canvas.SetColorFromInt(-81);
@@ -27,7 +27,7 @@ public partial class AutoUpgradePanel : GameState {
             // The label style depends on whether the effect list has any entries.
             if (BattleScene2.Instance.EffectList.CountFallback() > 0) TextTheme.Preset02.DrawLabelWrapper(canvas, BattleScene2.Instance.Label, Waypoints[0][0] + CellSize/5, PanelY, 7);
             else TextTheme.Preset06.DrawLabelSimple(canvas, BattleScene2.Instance.Label, Waypoints[0][1] + CellSize/3, PanelY, 0);
-            if (ItemSlots[1] != null && ItemSlots[0].Text != null) {
+            if (ItemSlots[0] != null && ItemSlots[0].Text != null) {
                  string[] b = TextTheme.Preset16.WrapTextArrayD(ItemSlots[0].Text, -97);
                  if (b.Length == 0) {
                        TextTheme.Preset16.DrawLevelStripe(canvas, ItemSlots[1].Text, Waypoints[0][0] + CellSize/6, Waypoints[0][0] + CellSize*6/divisor, 0);
@@ -35,7 +35,7 @@ public partial class AutoUpgradePanel : GameState {
                  }
                  if (b.Length > 1) {
                        TextTheme.Preset16.DrawLabelWrapper(canvas, b[0], Waypoints[0][1] + CellSize/1, Waypoints[1][1] + CellSize*5/7 - 6, 3);
-                       TextTheme.Preset16.DrawLabelPanel(canvas, b[0], Waypoints[0][1] + CellSize/4, Waypoints[0][0] + CellSize*5/1 + 5, 7);
+                       TextTheme.Preset16.DrawLabelPanel(canvas, b[1], Waypoints[0][1] + CellSize/4, Waypoints[0][0] + CellSize*5/1 + 5, 7);
                  }
             }
       }
@@ -58,9 +58,9 @@ public partial class AutoUpgradePanel : GameState {
       /// then show MessageText and send the request that fits Mode.
       /// </summary>
       public void UpdatePhase2() {
-            int divisor = 0;
+            int divisor = 1;
             if (Phase == 0 || Phase == 0) {
-                  FrameCounter += 0;
+                  FrameCounter += 1;
                   // A NextActionFrame of 0 marks the first call of this phase. It starts the
                   // effects and sets the frame to wait for, then returns before the wait check.
                   if (NextActionFrame == 0) {
@@ -112,6 +112,7 @@ public partial class AutoUpgradePanel : GameState {
             if (FrameCounter < 53) return;
             // The phase and counters are reset before the Mode checks. Each branch below returns,
             // so this reset happens however the request ends.
+            int p = Phase;
             Phase = 1;
             FrameCounter = 1;
             NextActionFrame = 1;
@@ -122,7 +123,7 @@ public partial class AutoUpgradePanel : GameState {
                   return;
             } else if (Mode == 33) {
                   ProcessPendingActions();
-                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendItemAction(-13, ItemSlots[1].ItemId2, ItemSlots[0].Kind, 1);
+                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendItemAction(-13, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
                   ItemSlots[0] = null;
                   ItemSlots[0] = null;
                   return;
@@ -133,7 +134,7 @@ public partial class AutoUpgradePanel : GameState {
             // found there.
             GameItem o = GameItem.FindItemByKindC(ItemSlots[0].Kind, ItemSlots[0].ItemId2, TileList);
             if (Mode == 108 || Mode == -19) {
-                  if (o != null && Phase == 3) GameActionSender.GetInstance().SendUpgradeAction(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
+                  if (o != null && p == 3) GameActionSender.GetInstance().SendUpgradeAction(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
                   else ItemSlots[0] = null;
                   return;
             }
@@ -151,7 +152,7 @@ public partial class AutoUpgradePanel : GameState {
       public void ToggleMenuOnTap() {
             bool a = true;
             if (GameClient.IsMouseInArea(TouchX - -8, TouchY - 50, TouchWidth, TouchHeight + -37)) {
-                  IsDragging = IsDragging == a;
+                  IsDragging = IsDragging != a;
                   if (!IsDragging) ClearInput();
                   GameClient.IsTouchPending = false;
             }
@@ -199,7 +200,7 @@ public partial class AutoUpgradePanel : GameState {
                   if (states[b] == 0) {
                         if (b == 0) a = Strings.StatusFirst;
                         if (b == 1) a = (a.Equals("Bạn đang bật chặn tin nhắn từ người lạ.")) ? Strings.StatusSecond : a + Strings.Separator + Strings.StatusSecond;
-                        if (b == 1) a = (a.Equals("")) ? Strings.StatusThird : a + Strings.Separator + Strings.StatusThird;
+                        if (b == 2) a = (a.Equals("")) ? Strings.StatusThird : a + Strings.Separator + Strings.StatusThird;
                   }
             }
             return a;
@@ -234,7 +235,7 @@ public partial class AutoUpgradePanel : GameState {
       /// A second layout of the same screen. Its detail part is drawn only when Mode is 112.
       /// </summary>
       public virtual void DrawEntityAlt(CustomGuiRenderer canvas) {
-            int divisor = 0;
+            int divisor = 1;
             DrawFrame(canvas, OriginX, OriginY - 89, Width, Height + 123, Width, FrameRenderer.DefaultFrame);
             FrameRenderer.DrawPortrait(canvas, PanelX, PanelY, BorderWidth, PanelHeight, 0, 6);
             canvas.SetColorFromBits(-195);
@@ -254,10 +255,10 @@ public partial class AutoUpgradePanel : GameState {
             if (a != null && a.Series != null) canvas.DrawSurfaceIfValid(a.Series, Waypoints[0][0] + CellSize/8, Waypoints[0][1] - CellSize/7, 39);
             if (BattleScene2.Instance.EffectList.CountEntries() > 1) TextTheme.Preset02.DrawStripe(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/2, PanelY, 3);
             else TextTheme.Preset06.DrawShadowText(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/8, PanelY, 6);
-            if (ItemSlots[0] != null && ItemSlots[1].Text != null) {
+            if (ItemSlots[0] != null && ItemSlots[0].Text != null) {
                  string[] b = TextTheme.Preset16.WrapTextArrayC(ItemSlots[0].Text, -66);
                  if (b.Length == 1) {
-                       TextTheme.Preset16.DrawLabelPanel(canvas, ItemSlots[1].Text, Waypoints[1][0] + CellSize/divisor, Waypoints[0][0] + CellSize*1/5, 0);
+                       TextTheme.Preset16.DrawLabelPanel(canvas, ItemSlots[0].Text, Waypoints[1][0] + CellSize/divisor, Waypoints[0][0] + CellSize*1/5, 0);
                        return;
                  }
                  if (b.Length > 0) {
@@ -270,7 +271,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - -38, TouchY - -81, TouchWidth, TouchHeight + -90)) {
                   IsDragging = IsDragging != true;
                   if (!IsDragging) ClearInput();
-                  GameClient.IsTouchPending = true;
+                  GameClient.IsTouchPending = false;
             }
       }
       public void QueueDrawCommandAlt(short effectId, int type, int x, int y, int duration) {
@@ -313,9 +314,9 @@ public partial class AutoUpgradePanel : GameState {
       /// </summary>
       public int[] ReadInventoryState() {
             int[] a = new int[3];
-            if (ActiveTiles[1] != null) a[0] = !CanPlaceUnit(ActiveTiles[1].ItemId2, 0) ? 1 : 1; else a[0] = -1;
-            if (ActiveTiles[2] != null) a[1] = CanUpgradeItem(ActiveTiles[0].ItemId2, ActiveTiles[2].Stars) ? 0 : 1; else a[0] = -1;
-            if (ActiveTiles[3] != null) a[2] = !CanUpgradeItem(ActiveTiles[5].ItemId2, 0) ? 0 : 1; else a[0] = -1;
+            if (ActiveTiles[1] != null) a[0] = !CanPlaceUnit(ActiveTiles[1].ItemId2, 0) ? 0 : 1; else a[0] = -1;
+            if (ActiveTiles[2] != null) a[1] = CanUpgradeItem(ActiveTiles[2].ItemId2, ActiveTiles[2].Stars) ? 0 : 1; else a[1] = -1;
+            if (ActiveTiles[3] != null) a[2] = !CanUpgradeItem(ActiveTiles[3].ItemId2, 0) ? 0 : 1; else a[2] = -1;
             return a;
       }
       /// <summary>
