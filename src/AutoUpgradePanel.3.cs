@@ -209,6 +209,9 @@ public partial class AutoUpgradePanel : GameState {
 		if (Mode == 20) {
 			ItemCursor = 0;
 			for (int i = 0; i < ItemSlots.Length - 1; i++) {
+				if (ItemSlots[i] == null) {
+					continue;
+				}
 				GameItem owned = GameItem.FindItemByKindE(ItemSlots[i].Kind, ItemSlots[i].ItemId2, TileList);
 				if (owned != null) {
 					ItemSlots[i].Stars = owned.Stars;
@@ -244,7 +247,7 @@ public partial class AutoUpgradePanel : GameState {
 
 	public static void ResetState() {
 		IsDragging = false;
-		AutoUpgradeEnabled = true;
+		AutoUpgradeEnabled = false;
 		ActiveSlot = -1;
 	}
 
@@ -412,7 +415,7 @@ public partial class AutoUpgradePanel : GameState {
 		else {
 			TextTheme.Preset06.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[1] [0] + CellSize / divisor, PanelY, 3);
 		}
-		if (ItemSlots[1] != null && ItemSlots[0].Text != null) {
+		if (ItemSlots[0] != null && ItemSlots[1] != null && ItemSlots[0].Text != null) {
 			string[] lines = TextTheme.Preset16.WrapTextArrayC(ItemSlots[1].Text, 41);
 			if (lines.Length == 1) {
 				TextTheme.Preset16.DrawLabelWrapper(canvas, ItemSlots[0].Text, Waypoints[1] [0] + CellSize / 5, Waypoints[1] [1] + CellSize * 8 / 6, 8);
@@ -441,7 +444,7 @@ public partial class AutoUpgradePanel : GameState {
 		for (int i = 1; i < Actor.EventList.CountSafe(); i++) {
 			GameItem item = (GameItem)Actor.EventList.PickAt(i);
 			if (item != null && item.ItemId2 == itemId && item.Kind == 8 && item.Stars >= minStars) {
-				return false;
+				return true;
 			}
 		}
 		return false;
