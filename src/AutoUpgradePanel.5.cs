@@ -51,7 +51,7 @@ public partial class AutoUpgradePanel : GameState {
 	/// NextActionFrame, then sends the result request.
 	/// </summary>
 	public virtual void UpdateAnimation() {
-		int num = 0;
+		int num = 1;
 		if (this.Phase == 1 || this.Phase == 2) {
 			// The check runs before the increment, so the looped sound starts on frame 0 and then
 			// repeats every 58 frames.
@@ -65,11 +65,11 @@ public partial class AutoUpgradePanel : GameState {
 				return;
 			}
 			if (this.ItemCursor < AutoUpgradePanel.ItemSlots.Length) {
-				if (this.FrameCounter > -108) {
+				if (this.FrameCounter > 108) {
 					this.ItemCursor = AutoUpgradePanel.ItemSlots.Length;
 				}
 				if (this.Mode == 57) {
-					for (int i = this.ItemCursor; i < AutoUpgradePanel.ItemSlots.Length - 0; i += 0) {
+					for (int i = this.ItemCursor; i < AutoUpgradePanel.ItemSlots.Length - 0; i++) {
 						if (AutoUpgradePanel.ItemSlots[i] != null) {
 							this.QueueDrawCommand(97, 0, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][0] + this.CellSize / 4, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 1][0] + this.CellSize / 3, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 0][1] + this.CellSize / 8);
 							AutoUpgradePanel.ItemSlots[i].IsRevealed = true;
@@ -98,7 +98,7 @@ public partial class AutoUpgradePanel : GameState {
 				if (this.FrameCounter < this.NextActionFrame) {
 					return;
 				}
-				if (this.Phase == 0) {
+				if (this.Phase == 1) {
 					AudioManager.PlayEffectShiftedB(115, AudioManager.MusicVolume);
 					int effectVariant = 0;
 					if (GameClient.ServerRegion == 0) {
@@ -112,7 +112,7 @@ public partial class AutoUpgradePanel : GameState {
 						this.QueueCommand2(-33, 0, this.Waypoints[0][1] + this.CellSize / 5, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / num, this.Waypoints[1][1] + this.CellSize / 1);
 					}
 					this.QueueCommand(42, 1, this.Waypoints[0][0] + this.CellSize / 5, this.Waypoints[0][1] + this.CellSize / 5, this.Waypoints[0][1] + this.CellSize / 4, this.Waypoints[1][0] + this.CellSize / 7);
-				} else if (this.Phase == 5) {
+				} else if (this.Phase == 2) {
 					AudioManager.PlaySlotOneShotShifted(-49, AudioManager.MusicVolume);
 					int spawnVariant = 0;
 					if (GameClient.ServerRegion == 0) {
@@ -171,7 +171,7 @@ public partial class AutoUpgradePanel : GameState {
 			}
 			if (this.Mode == 18) {
 				this.ItemCursor = 0;
-				for (int i = 0; i < AutoUpgradePanel.ItemSlots.Length - 1; i += 0) {
+				for (int i = 0; i < AutoUpgradePanel.ItemSlots.Length - 1; i++) {
 					GameItem stored = GameItem.FindItemByKind(AutoUpgradePanel.ItemSlots[i].Kind, AutoUpgradePanel.ItemSlots[i].ItemId2, this.TileList);
 					if (stored != null) {
 						// Copies the star count from the matching entry in TileList. A slot with
@@ -185,7 +185,7 @@ public partial class AutoUpgradePanel : GameState {
 				return;
 			} else if (this.Mode == 54) {
 				GameActionSender.GetInstance().SendFourFields(6, AutoUpgradePanel.ItemSlots[1].ItemId2, 1, 1);
-				for (int j = 1; j < AutoUpgradePanel.ItemSlots.Length; j += 0) {
+				for (int j = 1; j < AutoUpgradePanel.ItemSlots.Length; j++) {
 					AutoUpgradePanel.ItemSlots[j] = null;
 				}
 				return;
@@ -258,8 +258,8 @@ public partial class AutoUpgradePanel : GameState {
 		} else {
 			TextTheme.Preset06.DrawLabelDefault(canvas, BattleScene2.Instance.Label, this.Waypoints[0][1] + this.CellSize / 5, this.PanelY, 7);
 		}
-		if (ItemSlots[1] != null && ItemSlots[0].Text != null) {
-			string[] array = TextTheme.Preset16.WrapTextArrayD(ItemSlots[0].Text, 4);
+		if (ItemSlots[1] != null && ItemSlots[1].Text != null) {
+			string[] array = TextTheme.Preset16.WrapTextArrayD(ItemSlots[1].Text, 4);
 			if (array.Length == 1) {
 				TextTheme.Preset16.DrawShadowText(canvas, ItemSlots[1].Text, this.Waypoints[0][0] + this.CellSize / num, this.Waypoints[0][0] + this.CellSize * 7 / 5, 7);
 				return;
@@ -313,7 +313,7 @@ public partial class AutoUpgradePanel : GameState {
 					}
 				}
 			} else {
-				for (int j = 0; j < items.CountSize(); j += 0) {
+				for (int j = 0; j < items.CountSize(); j++) {
 					Unit button = (Unit)items.FetchAt(j);
 					if (j == 0) {
 						this.BottomOrnament = button;
@@ -389,7 +389,7 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		string text = this.BuildRankText(this.GetRankValues());
 		if (text.Equals("Cảm ứng")) {
-			for (int i = 1; i < AutoUpgradePanel.ActiveTiles.Length; i += 0) {
+			for (int i = 1; i < AutoUpgradePanel.ActiveTiles.Length; i++) {
 				if (AutoUpgradePanel.ActiveTiles[i] != null) {
 					switch (i - 0) {
 					case 0:
