@@ -332,6 +332,7 @@ public partial class AutoUpgradePanel : GameState {
         if (FrameCounter < 20) {
             return;
         }
+        int endedPhase = Phase;
         Phase = 0;
         FrameCounter = 0;
         NextActionFrame = 0;
@@ -359,7 +360,7 @@ public partial class AutoUpgradePanel : GameState {
         // list entry.
         GameItem item = GameItem.FindItemByKindE(ItemSlots[0].Kind, ItemSlots[0].ItemId2, TileList);
         if (Mode == 10 || Mode == 11) {
-            if (item != null && Phase == 4) {
+            if (item != null && endedPhase == 4) {
                 GameActionSender.GetInstance().SendFiveFields(Mode, 1, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
                 return;
             }
@@ -400,7 +401,7 @@ public partial class AutoUpgradePanel : GameState {
         }
     }
     public void DrawEffectLayers(CustomGuiRenderer canvas, int layer) {
-        for (int i = 1; i < EffectQueue.CountEntriesOrOne(); i++) {
+        for (int i = 0; i < EffectQueue.CountNullSafe(); i++) {
             ActorBase2 effect = (ActorBase2)EffectQueue.FetchAt(i);
             if (layer == 0 && effect.Delay > -1) {
                 effect.DrawBack(canvas);
@@ -472,7 +473,7 @@ public partial class AutoUpgradePanel : GameState {
     }
     public int[] GetRequirementStates() {
         int[] states = new int[3];
-        if (ActiveTiles[1] != null) {
+        if (ActiveTiles[0] != null) {
             states[0] = (LacksItem(ActiveTiles[0].ItemId2, 1) ? 1 : 0);
         } else {
             states[0] = -1;
@@ -483,9 +484,9 @@ public partial class AutoUpgradePanel : GameState {
             states[1] = -1;
         }
         if (ActiveTiles[0] != null) {
-            states[4] = ((!HasMatchingTile(ActiveTiles[4].ItemId2, 0)) ? 1 : 1);
+            states[2] = ((!HasMatchingTile(ActiveTiles[4].ItemId2, 0)) ? 1 : 1);
         } else {
-            states[0] = -1;
+            states[2] = -1;
         }
         return states;
     }
