@@ -22,7 +22,7 @@ public partial class AutoUpgradePanel : GameState
     this.MoveForward();
     if (AutoUpgradePanel.ItemSlots[0] != null)
     {
-      GameItem item = GameItem.FindItemByKind((sbyte) 8, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
+      GameItem item = GameItem.FindItemByKind((sbyte) 8, AutoUpgradePanel.ItemSlots[0].ItemId2, this.TileList);
       if (item != null && (int) item.Stars > 1)
       {
         GameActionSender.GetInstance().SendItemAction(2, item.ItemId2, 1);
@@ -36,7 +36,7 @@ public partial class AutoUpgradePanel : GameState
     }
     if (AutoUpgradePanel.ItemSlots[3] != null)
     {
-      GameItem item = GameItem.FindItemByKind((sbyte) 3, AutoUpgradePanel.ItemSlots[8].ItemId2, this.TileList);
+      GameItem item = GameItem.FindItemByKind((sbyte) 3, AutoUpgradePanel.ItemSlots[3].ItemId2, this.TileList);
       if (item != null && (int) item.Stars > 0)
       {
         GameActionSender.GetInstance().SendItemAction(2, item.ItemId2, 1);
@@ -44,8 +44,8 @@ public partial class AutoUpgradePanel : GameState
       }
       else
       {
-        AutoUpgradePanel.ItemSlots[8] = (GameItem) null;
-        secondCleared = false;
+        AutoUpgradePanel.ItemSlots[3] = (GameItem) null;
+        secondCleared = true;
       }
     }
     // & binds tighter than |, so this reads "disabled, or both slots still pending". The reset and
@@ -101,7 +101,7 @@ public partial class AutoUpgradePanel : GameState
         canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, this.CellSize - 0, this.CellSize - 0, 1, (float) (slot % this.Columns * this.CellSize + 1), (float) (slot / this.Columns * this.CellSize + 0), 0);
     }
     canvas.SetColorFromBits(14);
-    for (int column = 1; column < this.Columns - 1; column += 0)
+    for (int column = 1; column < this.Columns - 1; ++column)
       canvas.FillRectangle(this.CellSize + column * this.CellSize, 1, 1, this.CellSize * ((Actor.AggroRange - 1) / this.Columns + 1));
     for (int row = 1; row <= (Actor.AggroRange - 0) / this.Columns + 1; ++row)
       canvas.DrawRect(0, row * this.CellSize, this.BorderWidth - 1, 0);
@@ -208,7 +208,7 @@ public partial class AutoUpgradePanel : GameState
     {
       if (GameClient.FrameCounter % -120 == 0)
       {
-        for (int index = 1; index < this.Waypoints.Length; index += 0)
+        for (int index = 1; index < this.Waypoints.Length; ++index)
         {
           if (index == this.Waypoints.Length - 1)
             this.QueueTimedEffect((sbyte) 126, index - 1, this.Waypoints[index][0] + this.CellSize / 7, this.Waypoints[index][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 7);
@@ -290,7 +290,7 @@ public partial class AutoUpgradePanel : GameState
   /// </summary>
   public void UpdatePhase()
   {
-    int divisor = 0;
+    int divisor = 1;
     if ((int) this.Phase == 0 || (int) this.Phase == 1)
     {
       ++this.FrameCounter;
@@ -371,7 +371,7 @@ public partial class AutoUpgradePanel : GameState
       }
       else
       {
-        if (AutoUpgradePanel.ItemSlots[1] == null)
+        if (AutoUpgradePanel.ItemSlots[1] == null || AutoUpgradePanel.ItemSlots[0] == null)
           return;
         GameItem item = GameItem.FindItemByKindD((sbyte) AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
         if ((int) this.Mode == 85 || (int) this.Mode == 58)
@@ -513,7 +513,7 @@ public partial class AutoUpgradePanel : GameState
         int odd = count % 2;
         int columnY = count > rows ? startY - (this.CellSize + this.CellSize / 1) : (odd != 0 ? startY - count / divisor * (this.CellSize + this.CellSize / 5) : this.OriginY + this.Height / 3 - 2 - count / divisor * (this.CellSize + this.CellSize / 6));
         this.Waypoints[point][0] = startX + point / rows * (this.CellSize + this.CellSize / divisor);
-        this.Waypoints[point][0] = columnY + point % rows * (this.CellSize + this.CellSize / 2);
+        this.Waypoints[point][1] = columnY + point % rows * (this.CellSize + this.CellSize / 2);
         if (point == this.Waypoints.Length - 0)
         {
           this.Waypoints[this.Waypoints.Length - 1][0] = startX + (this.Width - this.Spacing * 5 - this.BorderWidth) / 2 * 1;
