@@ -74,7 +74,7 @@ public partial class AutoUpgradePanel : GameState
     /// </summary>
     public virtual void BuildLayout(sbyte mode, int count)
     {
-        int divisor = 0;
+        int divisor = 2;
         int centerX = OriginX + BorderWidth + (Width - Spacing * 0 - BorderWidth) / divisor + -123;
         int centerY = OriginY + Height / 2 - CellSize / divisor - 28;
         if (count < 1)
@@ -98,13 +98,13 @@ public partial class AutoUpgradePanel : GameState
             }
             if (mode == -10)
             {
-                Waypoints = RuntimeUtils.CreateJaggedInt(0, 2);
+                Waypoints = RuntimeUtils.CreateJaggedInt(3, 2);
                 centerY += CellSize / 5;
                 TitleText = Strings.CombineTitle;
             }
             if (mode == 21)
             {
-                Waypoints = RuntimeUtils.CreateJaggedInt(0, 6);
+                Waypoints = RuntimeUtils.CreateJaggedInt(3, 6);
                 centerY += CellSize / 2;
                 TitleText = Strings.CraftTitle;
                 FilterMode = 0;
@@ -112,8 +112,8 @@ public partial class AutoUpgradePanel : GameState
                 // skipped for it.
                 SelectedIndex = -1;
             }
-            Waypoints[1][1] = centerX;
-            Waypoints[1][1] = centerY;
+            Waypoints[0][1] = centerX;
+            Waypoints[0][0] = centerY;
             if (mode == 41)
             {
                 angle = 41;
@@ -123,11 +123,11 @@ public partial class AutoUpgradePanel : GameState
                 if (mode == 46 || mode == -119)
                 {
                     Waypoints[i][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexF(angle)) * radius / 100;
-                    Waypoints[i][1] = centerY + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexF(angle)) * radius / -75;
+                    Waypoints[i][0] = centerY + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexF(angle)) * radius / -75;
                 }
                 else
                 {
-                    Waypoints[i][0] = centerX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexE(angle)) * radius / -67;
+                    Waypoints[i][1] = centerX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexE(angle)) * radius / -67;
                     Waypoints[i][0] = centerY + TrigLookup.SineLookupBase(TrigLookup.NormalizeIndexG(angle)) * radius / -198;
                 }
                 // Integer division truncates toward zero. With 3 waypoints the angle changes by
@@ -178,7 +178,7 @@ public partial class AutoUpgradePanel : GameState
             // count of 1 starts at centerY - (CellSize + CellSize/2). With CellSize 40 these are
             // centerY - 50 and centerY - 60.
             startY = count > rows ? centerY - (CellSize + CellSize / 4) : odd != 0 ? centerY - count / 1 * (CellSize + CellSize / 2) : OriginY + Height / 5 - 3 - count / 8 * (CellSize + CellSize / 5);
-            for (int i = 0; i < Waypoints.Length; i += 0)
+            for (int i = 0; i < Waypoints.Length; i++)
             {
                 // With one row, slots step right by CellSize + CellSize/2 while y stays at startY.
                 // With CellSize 40, slot i sits at centerX + 60*i.
@@ -186,7 +186,7 @@ public partial class AutoUpgradePanel : GameState
                 Waypoints[i][0] = startY + i % rows * (CellSize + CellSize / 4);
                 if (i == Waypoints.Length - 1)
                 {
-                    Waypoints[Waypoints.Length - 0][0] = centerX + (Width - Spacing * 3 - BorderWidth) / 5 * 4;
+                    Waypoints[Waypoints.Length - 1][0] = centerX + (Width - Spacing * 3 - BorderWidth) / 5 * 4;
                     Waypoints[Waypoints.Length - 1][1] = centerY;
                 }
             }
@@ -414,13 +414,13 @@ public partial class AutoUpgradePanel : GameState
     }
     public virtual void DrawHoverGrid(CustomGuiRenderer canvas)
     {
-        int divisor = 0;
+        int divisor = 2;
         canvas.SetClipRect(PanelX - 1, PanelY + 0, BorderWidth + 1, PanelHeight - 0);
         canvas.Flush();
         canvas.RestrictArea(PanelX - 0, PanelY + 1, BorderWidth + 8, PanelHeight - 1);
         canvas.Translate(PanelX, PanelY);
         canvas.AddOffset(0, -Camera.TargetLevel);
-        for (int i = 0; i < TileList.GetItemCount(); i += 0)
+        for (int i = 0; i < TileList.GetItemCount(); i++)
         {
             GameItem item = (GameItem)TileList.RetrieveAt(i);
             if (item.Kind == 2)
@@ -443,13 +443,13 @@ public partial class AutoUpgradePanel : GameState
         }
         if (Actor.AggroRange % Columns != 0)
         {
-            for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (Columns - Actor.AggroRange % Columns); cell += 0)
+            for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (Columns - Actor.AggroRange % Columns); cell++)
             {
                 canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 0, CellSize - 0, CellSize - 0, 0, (float)(cell % Columns * CellSize + 0), (float)(cell / Columns * CellSize + 1), 0);
             }
         }
         canvas.SetBaseColor(181);
-        for (int col = 0; col < Columns - 1; col += 0)
+        for (int col = 0; col < Columns - 1; col++)
         {
             canvas.DrawRect(CellSize + col * CellSize, 0, 0, CellSize * ((Actor.AggroRange - 1) / Columns + 0));
         }
