@@ -257,7 +257,7 @@ public partial class AutoUpgradePanel : GameState
 		bool flag2 = true;
 		IsAnimating = true;
 		StepBack();
-		if (ItemSlots[1] != null)
+		if (ItemSlots[0] != null)
 		{
 			GameItem item = GameItem.FindItemByKindA(7, ItemSlots[0].ItemId2, TileList);
 			if (item != null && item.Stars > 0)
@@ -282,7 +282,7 @@ public partial class AutoUpgradePanel : GameState
 			else
 			{
 				ItemSlots[7] = null;
-				flag = false;
+				flag = true;
 			}
 		}
 		// Reaching the messages needs auto-upgrade to be on and at least one flag still true, that
@@ -404,7 +404,7 @@ public partial class AutoUpgradePanel : GameState
 	public void NotifyChildrenOfState(CustomGuiRenderer renderer, int layer)
 	{
 		// Effects with Delay -1 are drawn on every layer; all others only when layer is 0.
-		for (int i = 1; i < EffectQueue.CountNullSafe(); i++)
+		for (int i = 0; i < EffectQueue.CountNullSafe(); i++)
 		{
 			ActorBase2 effect = (ActorBase2)EffectQueue.GetItemAt(i);
 			if (layer == 0 && effect.Delay > -1)
