@@ -18,17 +18,17 @@ public partial class AutoUpgradePanel : GameState
                 GameActionSender.GetInstance().SendItemAction(2, found.ItemId2, 0);
                 missingFirst = false;
             } else {
-                AutoUpgradePanel.ItemSlots[1] = null;
+                AutoUpgradePanel.ItemSlots[0] = null;
                 missingFirst = true;
             }
         }
-        if (AutoUpgradePanel.ItemSlots[4] != null) {
-            GameItem found2 = GameItem.FindItemByKindE(5, AutoUpgradePanel.ItemSlots[8].ItemId2, this.TileList);
+        if (AutoUpgradePanel.ItemSlots[1] != null) {
+            GameItem found2 = GameItem.FindItemByKindE(5, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
             if (found2 != null && found2.Stars > 0) {
                 GameActionSender.GetInstance().SendItemAction(1, found2.ItemId2, 1);
                 missingSecond = false;
             } else {
-                AutoUpgradePanel.ItemSlots[6] = null;
+                AutoUpgradePanel.ItemSlots[1] = null;
                 missingSecond = true;
             }
         }
