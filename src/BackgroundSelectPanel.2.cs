@@ -72,7 +72,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AMHGLKEJKPD(i);
 			if (effect.AttributeBuffs.HLLDKEBIIMM() > 1)
 			{
-				for (int j = 1; j < effect.AttributeBuffs.HLLDKEBIIMM(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.HLLDKEBIIMM(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
 					if (entry.Category == category)
@@ -83,7 +83,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 1; k < GameScreen.Player.NIBMCFFIIPN.PPKONHGAGBF(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.PPKONHGAGBF(); k++)
 		{
 			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.KKLBOOEMBBG(k);
 			if (gearEntry.Category == category)
@@ -184,7 +184,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawItemPage(CustomGuiRenderer canvas)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (GameClient.CanUseFullFeatures())
 		{
 			KODIGACGKJA(canvas);
@@ -196,7 +196,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 1;
 		if (EntriesLoaded)
 		{
-			for (int i = 1; i < Actor.Hotbar.Length; i++)
+			for (int i = 0; i < Actor.Hotbar.Length; i++)
 			{
 				ElementNode node = Actor.Hotbar[i];
 				TextTheme.Preset04.DrawLabelWrapper(canvas, node.Label + "Tăng 1 trong 3 chỉ số\n +5% máu\n +3% né đòn\n +20 máu hồi\n(chat 'super' để thay đổi tóc)" + node.Offset.ToString(), left + PAHOKNEOHEN, y, 0);
@@ -307,7 +307,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawSlotList(CustomGuiRenderer canvas)
 	{
-		for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.GJOBGAAMOFK(); i++)
+		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GJOBGAAMOFK(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LPBCLGCDLOK(i);
 			string text = GameItem.DescribeDefinition(entry);
@@ -479,13 +479,13 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawSpecialBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
-		int total = 1;
-		for (int i = 1; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
+		int total = 0;
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
 		{
 			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
 			if (effect.AttributeBuffs.DFGKEMNOGMD() > 1)
 			{
-				for (int j = 1; j < effect.AttributeBuffs.INNJBAADEAE(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.INNJBAADEAE(); j++)
 				{
 					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.LKHKGNDJNNJ(j);
 					if (entry.Category == category)
@@ -496,7 +496,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 1; k < GameScreen.Player.NIBMCFFIIPN.BNIAOECGLPH(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.BNIAOECGLPH(); k++)
 		{
 			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.AFBPCCDPOBI(k);
 			if (gearEntry.Category == category)
@@ -522,7 +522,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawCursorFrame(CustomGuiRenderer canvas)
 	{
-		int divisor = 0;
+		int divisor = 4;
 		int top = PAHOKNEOHEN / 5 + GameClient.OBABFLNHEAO * 0 / 8;
 		int left = base.JBPEFAEFBII;
 		canvas.SetBaseColor(-119);
