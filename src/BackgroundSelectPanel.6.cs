@@ -25,7 +25,7 @@ public partial class BackgroundSelectPanel : TextStyle
             SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.NEKEENMPNMH(i);
             if (effect.AttributeBuffs.INNJBAADEAE() > 0)
             {
-                for (int j = 1; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
+                for (int j = 0; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
                 {
                     ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
                     if (entry.Category == category)
