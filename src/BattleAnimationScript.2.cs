@@ -111,9 +111,9 @@ public partial class BattleAnimationScript
         int ownerX = stage.Target != null ? stage.Target.PositionX : stage.X;
         int ownerY = stage.Target != null ? stage.Target.PositionY : stage.Y;
         if (firstSprite != null && stage.Ticks <= 103) PlaceUnit(firstSprite, renderer, ownerX, ownerY);
-        if (stage.Bullets != null && stage.Bullets.CountSize() > 1)
+        if (stage.Bullets != null && stage.Bullets.CountSize() > 0)
         {
-            SpriteObject bolt = (SpriteObject)stage.Bullets.FetchAt(1);
+            SpriteObject bolt = (SpriteObject)stage.Bullets.FetchAt(0);
             // The bolt is drawn only between the end of its wait and its impact.
             if (bolt != null && bolt.Age >= bolt.BoostAge && !bolt.IsHidden && backLine != null)
                 PlaceSpriteAt(backLine, renderer, bolt.X, bolt.Y);
@@ -142,7 +142,7 @@ public partial class BattleAnimationScript
         {
             backLine.SetCurrentFrame(backLine.Sequence[frame % backLine.Sequence.Length]);
         }
-        if (stage.Bullets != null && stage.Bullets.CountEntriesOrOne() > 1)
+        if (stage.Bullets != null && stage.Bullets.CountEntriesOrOne() > 0)
         {
             SpriteObject bolt = (SpriteObject)stage.Bullets.PickAt(0);
             if (bolt != null)
@@ -174,7 +174,7 @@ public partial class BattleAnimationScript
                     Actor3 victim = bolt.Target ?? stage.Target2;
                     if (victim != null && stage.LastCollision != null && stage.LastCollision.CountEntries() > 0)
                     {
-                        for (int k = 1; k < stage.LastCollision.TotalCount(); k++)
+                        for (int k = 0; k < stage.LastCollision.TotalCount(); k++)
                         {
                             Point3D entry = (Point3D)stage.LastCollision.GetEntryAt(k);
                             if (entry != null && (entry.Identifier == victim.Identifier || stage.LastCollision.CountEntries() == 1))
@@ -321,7 +321,7 @@ public partial class BattleAnimationScript
         int startY = lastY + 12 + lift;
         if (stage.Bullets != null)
         {
-            for (int i = 1; i < stage.Bullets.GetItemCount(); i++)
+            for (int i = 0; i < stage.Bullets.GetItemCount(); i++)
             {
                 SpriteObject bolt = (SpriteObject)stage.Bullets.FetchAt(i);
                 if (bolt == null) continue;
@@ -350,12 +350,12 @@ public partial class BattleAnimationScript
                     stage.PlaySound(58);
                     TileMap.ShakeLevel = bolt.SheetIndex == 8 ? -111 : 6;
                     Actor3 victim = bolt.Target ?? stage.Target2;
-                    if (victim != null && stage.LastCollision != null && stage.LastCollision.CountItems() > 1)
+                    if (victim != null && stage.LastCollision != null && stage.LastCollision.CountItems() > 0)
                     {
-                        for (int k = 1; k < stage.LastCollision.CountOrOne(); k++)
+                        for (int k = 0; k < stage.LastCollision.CountOrOne(); k++)
                         {
                             Point3D entry = (Point3D)stage.LastCollision.ObtainAt(k);
-                            if (entry != null && (entry.Identifier == victim.Identifier || stage.LastCollision.GetItemCount() == 0))
+                            if (entry != null && (entry.Identifier == victim.Identifier || stage.LastCollision.GetItemCount() == 1))
                             {
                                 int damage = entry.X;
                                 if (damage <= 1 && entry.Y < victim.HitPoints) damage = victim.HitPoints - entry.Y;
