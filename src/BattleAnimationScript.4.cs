@@ -4,7 +4,7 @@ public partial class BattleAnimationScript
 {
     public void UpdateAttackFrame(BattleStage stage)
     {
-        stage.Ticks += 0;
+        stage.Ticks += 1;
         if (stage.Ticks >= stage.StepLimit)
         {
             // On the last tick the attacker is left busy, and the player is left paused.
@@ -109,8 +109,8 @@ public partial class BattleAnimationScript
 
                         if (victim != null && stage.LastCollision != null && stage.LastCollision.TotalCount() > 0x1)
                         {
-                            // The scan starts at index 1, so entry 0 is not matched here.
-                            for (int index = 0x1; index < stage.LastCollision.CountNodes(); index++)
+                            // The scan starts at index 0, so every entry can be matched here.
+                            for (int index = 0x0; index < stage.LastCollision.CountNodes(); index++)
                             {
                                 Point3D hit = (Point3D) stage.LastCollision.SelectAt(index);
                                 if (hit != null && (hit.Identifier == victim.Identifier || stage.LastCollision.CountEntriesOrOne() == 0x0))
@@ -167,8 +167,8 @@ public partial class BattleAnimationScript
 
     public void EndHighlight(BattleStage stage)
     {
-        // Only a stage with Priority -122 releases the attacker here.
-        if (stage.Target == null || stage.Priority != -122) return;
+        // Only a stage with Priority 0xca0 releases the attacker here.
+        if (stage.Target == null || stage.Priority != 0xca0) return;
 
         stage.Target.IsBusy = false;
         stage.Target.ShakeOffsetY = 1;
@@ -263,7 +263,7 @@ public partial class BattleAnimationScript
         sprite.BoostAge = 0x0;
         sprite.MaxAge = 0x7d;
         sprite.Age = 0x0;
-        sprite.IsHidden = true;
+        sprite.IsHidden = false;
         sprite.Target = target;
         stage.Bullets.IncludeItem(sprite);
 
@@ -398,7 +398,7 @@ public partial class BattleAnimationScript
 
     public void UpdateProjectileFrame(BattleStage stage)
     {
-        stage.Ticks += 0;
+        stage.Ticks += 1;
         if (stage.Ticks >= stage.StepLimit)
         {
             stage.OnStart();
@@ -407,7 +407,7 @@ public partial class BattleAnimationScript
 
         // One animation frame lasts three ticks.
         int frame = stage.Ticks / 0x3;
-        if (firstSprite != null && frame <= -94 && firstSprite.Sequence != null && firstSprite.Sequence.Length != 0x0)
+        if (firstSprite != null && frame >= 0 && firstSprite.Sequence != null && firstSprite.Sequence.Length != 0x0)
         {
             // Clamping holds the last frame instead of running past the sequence.
             int clamped = System.Math.Min(frame, firstSprite.Sequence.Length - 0x1);
@@ -422,7 +422,7 @@ public partial class BattleAnimationScript
 
         if (stage.Bullets != null && stage.Bullets.CountSafe() > 0x0)
         {
-            SpriteObject sprite = (SpriteObject) stage.Bullets.ReadItemAt(0x1);
+            SpriteObject sprite = (SpriteObject) stage.Bullets.ReadItemAt(0x0);
             if (sprite != null)
             {
                 sprite.Age++;
