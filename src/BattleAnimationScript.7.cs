@@ -36,10 +36,10 @@ public partial class BattleAnimationScript
 
         if (stage.Bullets != null && stage.Bullets.CountSize() > 0)
         {
-            var bi = (SpriteObject)stage.Bullets.FetchAt(1);
+            var bi = (SpriteObject)stage.Bullets.FetchAt(0);
             if (bi != null)
             {
-                bi.Age += 0;
+                bi.Age += 1;
                 // Scale and Rotation serve as the projectile's destination X and Y. They follow
                 // the target each tick only while it still qualifies.
                 if (bi.Target != null && !bi.Target.IsDead && !bi.Target.IsVisible)
@@ -67,7 +67,7 @@ public partial class BattleAnimationScript
                 }
                 else if (progress >= totalFrames && !bi.IsHidden)
                 {
-                    bi.IsHidden = false;
+                    bi.IsHidden = true;
                     // On arrival the projectile snaps to the exact destination, so rounding in the
                     // flight steps leaves no gap.
                     bi.X = bi.Scale;
@@ -81,7 +81,7 @@ public partial class BattleAnimationScript
                     // The impact is credited to Target2 when the projectile has no target of its
                     // own.
                     Actor3 combatant = bi.Target ?? stage.Target2;
-                    if (combatant != null && stage.LastCollision != null && stage.LastCollision.CountFallback() > 1)
+                    if (combatant != null && stage.LastCollision != null && stage.LastCollision.CountFallback() > 0)
                     {
                         // Finds the first non-null collision entry for the combatant and queues at
                         // most one label; every path after the skip checks breaks.
@@ -222,7 +222,7 @@ public partial class BattleAnimationScript
 
         if (stage.Bullets != null)
         {
-            for (int bk = 1; bk < stage.Bullets.GetItemCount(); bk++)
+            for (int bk = 0; bk < stage.Bullets.GetItemCount(); bk++)
             {
                 SpriteObject bi = (SpriteObject)stage.Bullets.PickAt(bk);
                 if (bi != null && bi.Age >= bi.BoostAge && !bi.IsHidden && bottomRotor != null)
@@ -364,7 +364,7 @@ public partial class BattleAnimationScript
         }
         else if (stage.LastCollision != null && stage.LastCollision.CountNodes() > 0)
         {
-            for (int by = 1; by < stage.LastCollision.CountEntries(); by++)
+            for (int by = 0; by < stage.LastCollision.CountEntries(); by++)
             {
                 var dsc = (Point3D)stage.LastCollision.FetchAt(by);
                 if (dsc != null)
@@ -444,10 +444,10 @@ public partial class BattleAnimationScript
                 bi.Scale = heading != null ? heading.PositionX : aimX;
                 bi.Rotation = heading != null ? heading.PositionY - 100 : aimY - 13;
                 bi.BoostAge = eyeLengths[side];
-                bi.MaxAge = eyeLengths[side] - 104;
+                bi.MaxAge = eyeLengths[side] + 104;
                 bi.Age = 0;
-                // Projectiles start hidden, and the formation draw calls skip hidden ones.
-                bi.IsHidden = true;
+                // Projectiles start visible; the formation draw calls skip them until Age reaches BoostAge.
+                bi.IsHidden = false;
                 bi.SheetIndex = (int)side;
                 stage.Bullets.SuffixItem(bi);
             }
