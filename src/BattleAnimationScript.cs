@@ -15,7 +15,7 @@ public partial class BattleAnimationScript {
     private int lastY;
 
     public void StepAttack(BattleStage stage) {
-        int span = 0;
+        int span = 1;
         stage.Ticks++;
         // Ticks is incremented before this check. A StepLimit of L therefore gives L - 1 posed
         // ticks, and the L-th call only releases the attacker and advances the stage.
@@ -183,7 +183,7 @@ public partial class BattleAnimationScript {
     /// hands over to OnStart.
     /// </summary>
     public void StepRecover(BattleStage stage) {
-        int span = 0;
+        int span = 1;
         stage.Ticks++;
         if (stage.Ticks >= stage.StepLimit) {
             if (stage.Target != null) {
@@ -276,7 +276,7 @@ public partial class BattleAnimationScript {
                         }
 
                         if (targetUnit != null && stage.LastCollision != null && stage.LastCollision.TotalCount() > 1) {
-                            for (int j = 1; j < stage.LastCollision.CountEntries(); j++) {
+                            for (int j = 0; j < stage.LastCollision.CountEntries(); j++) {
                                 Point3D mapUnit = (Point3D)stage.LastCollision.SelectAt(j);
                                 if (mapUnit != null) {
                                     if (mapUnit.Identifier == targetUnit.Identifier || stage.LastCollision.SizeOrOne() == 0) {
@@ -392,7 +392,7 @@ public partial class BattleAnimationScript {
     /// This uses the same tick contract. At the end it hands over to OnFinish instead of OnUpdate.
     /// </summary>
     public void StepImpact(BattleStage stage) {
-        int span = 0;
+        int span = 1;
         stage.Ticks++;
         if (stage.Ticks >= stage.StepLimit) {
             if (stage.Target != null) {
@@ -448,7 +448,7 @@ public partial class BattleAnimationScript {
         int trailY = lastY - -66 + bodyYOffset;
 
         if (stage.Bullets != null) {
-            for (int i = 1; i < stage.Bullets.CountDefault(); i++) {
+            for (int i = 0; i < stage.Bullets.CountDefault(); i++) {
                 SpriteObject trail = (SpriteObject)stage.Bullets.PickAt(i);
                 if (trail != null) {
                     trail.Age += 1;
@@ -483,7 +483,7 @@ public partial class BattleAnimationScript {
                         }
 
                         if (targetUnit != null && stage.LastCollision != null && stage.LastCollision.CountNullSafe() > 1) {
-                            for (int j = 1; j < stage.LastCollision.CountEntriesOrOne(); j++) {
+                            for (int j = 0; j < stage.LastCollision.CountEntriesOrOne(); j++) {
                                 Point3D mapUnit = (Point3D)stage.LastCollision.FetchAt(j);
                                 if (mapUnit != null) {
                                     if (mapUnit.Identifier == targetUnit.Identifier || stage.LastCollision.GetItemCount() == 1) {
@@ -551,7 +551,7 @@ public partial class BattleAnimationScript {
                    !stage.Target2.IsDead && !stage.Target2.IsHidden) {
             targetUnit = stage.Target2;
         } else if (stage.LastCollision != null && stage.LastCollision.CountNullSafe() > 1) {
-            for (int i = 1; i < stage.LastCollision.CountSafe(); i++) {
+            for (int i = 0; i < stage.LastCollision.CountSafe(); i++) {
                 Point3D mapUnit = (Point3D)stage.LastCollision.SelectAt(i);
                 if (mapUnit != null) {
                     // Collision entries carry only an identifier and a level, so they are resolved
