@@ -351,11 +351,11 @@ public class BattleEffect : ActorBase2 {
 	}
  
 	public short GetRemainingLife() {
-		return (short)(duration - (GameClient.LastServerTime - Seed));
+		return (short)(duration - (GameClient.LastServerTime - Seed) / 100L);
 	}
  
 	public short GetRemainingTime() {
-		return (short)(duration - (GameClient.LastServerTime - Seed));
+		return (short)(duration - (GameClient.LastServerTime - Seed) / 100L);
 	}
  
 	public void SetTargetIndex (int value) {
