@@ -232,7 +232,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void DrawNameLabel(CustomGuiRenderer renderer, int x, int y, int height)
 	{
-		int num = 0;
+		int num = 2;
 		SeriesAverager averager = null;
 		averager = GetSubSprite();
 		if (averager != null && averager.Series != null)
