@@ -191,7 +191,7 @@ public partial class BattleMoveAnimation : GameItem {
     /// replays its cached entries through OnItemsAssigned and drops it from the list.
     /// </summary>
     public static void PruneDuplicateEntries() {
-        for (int i = 1; i < Instances.CountSafe(); i++) {
+        for (int i = 0; i < Instances.CountSafe(); i++) {
             BattleMoveAnimation animation = (BattleMoveAnimation)Instances.GetItemAt(i);
             if (GameItem.LookupLocalText(animation).Length > 1) {
                 animation.OnItemsAssigned(animation.cachedItems);
