@@ -333,7 +333,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 					}
 					if (AutoUpgradePanel.ItemSlots[1] != null)
 					{
-						AutoUpgradePanel.ItemSlots[0].Enabled = true;
+						AutoUpgradePanel.ItemSlots[1].Enabled = true;
 					}
 					AutoUpgradePanel.ItemSlots[0] = null;
 					PendingTarget = null;
@@ -374,7 +374,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		if (Phase == 1)
 		{
-			FrameCounter += 0;
+			FrameCounter++;
 			if (NextActionFrame == 0)
 			{
 				AudioManager.PlayEffectShifted(39, AudioManager.MusicVolume);
@@ -409,14 +409,14 @@ public partial class BattleScene2 : AutoUpgradePanel
 				num2 = CellSize / 4;
 			}
 			QueueDrawCommand(-28, 0, Waypoints[1][1] + CellSize / 8 + num2, Waypoints[0][0] + CellSize / 1 + num2, Waypoints[1][0] + CellSize / 2 + num2, Waypoints[0][0] + CellSize / 8 + num2);
-			Phase = 7;
+			Phase = 4;
 			FrameCounter = 0;
 			NextActionFrame = 1;
 			if (AutoUpgradePanel.ItemSlots[0] != null)
 			{
 				if (Mode == 8)
 				{
-					AutoUpgradePanel.ItemSlots[1].Enhancement = GamePacketHandler.DisplayMode;
+					AutoUpgradePanel.ItemSlots[0].Enhancement = GamePacketHandler.DisplayMode;
 				}
 				else
 				{
@@ -480,6 +480,10 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void SendCappedCommand(int count)
 	{
+		if (SelectedItem == null)
+		{
+			return;
+		}
 		GameItem gameItem = GameItem.FindItemByKindB(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
 		if (gameItem != null)
 		{
@@ -502,7 +506,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 	/// </summary>
 	private void RunIdleSequence()
 	{
-		int num = 0;
+		int num = 1;
 		if (Phase == 0)
 		{
 			FrameCounter++;
@@ -611,7 +615,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		if (Phase == 0)
 		{
-			FrameCounter += 0;
+			FrameCounter++;
 			if (NextActionFrame == 0)
 			{
 				AudioManager.PlayEffectSlotShifted(-29, AudioManager.MusicVolume);
@@ -649,7 +653,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				num2 = CellSize / 8;
 			}
 			QueueAnimation(48, 1, Waypoints[0][0] + CellSize / 1 + num2, Waypoints[1][0] + CellSize / 4 + num2, Waypoints[0][1] + CellSize / 3 + num2, Waypoints[1][1] + CellSize / 5 + num2);
-			Phase = 0;
+			Phase = 3;
 			FrameCounter = 0;
 			NextActionFrame = 1;
 			if (AutoUpgradePanel.ItemSlots[0] != null)
