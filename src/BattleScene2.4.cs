@@ -63,7 +63,10 @@ public partial class BattleScene2 : AutoUpgradePanel
                 {
                     // Mode 2 marks slot 1 and moves every queued position by a quarter cell, e.g.
                     // 6 pixels when CellSize is 24.
-                    AutoUpgradePanel.ItemSlots[1].Enhancement = 1;
+                    if (AutoUpgradePanel.ItemSlots[1] != null)
+                    {
+                        AutoUpgradePanel.ItemSlots[1].Enhancement = 1;
+                    }
                     offset = CellSize / 4;
                 }
                 else
@@ -73,7 +76,7 @@ public partial class BattleScene2 : AutoUpgradePanel
                 this.QueueSpawn(-66, 1, this.Waypoints[0][1] + CellSize / 3 + offset, this.Waypoints[1][1] + CellSize / 8 + offset, this.Waypoints[0][1] + CellSize / 1 + offset, this.Waypoints[1][0] + CellSize / 5 + offset);
                 if (this.PendingTarget != null)
                 {
-                    this.QueueEffect(-44, 0, this.Waypoints[0][0] + CellSize / 4 + offset, this.Waypoints[1][0] + CellSize / 6 + offset - CellSize - 2, this.Waypoints[0][1] + CellSize / divisor + offset, this.Waypoints[0][0] + CellSize / 6 + offset);
+                    this.QueueEffect(-44, 0, this.Waypoints[0][0] + CellSize / 4 + offset, this.Waypoints[1][0] + CellSize / 6 + offset - CellSize - 2, this.Waypoints[0][1] + (divisor != 0 ? CellSize / divisor : 0) + offset, this.Waypoints[0][0] + CellSize / 6 + offset);
                     // Cleared after its effect is queued, so the effect is queued once and
                     // OnDrawOverlay2 stops drawing the item.
                     this.PendingTarget = null;
@@ -84,7 +87,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             {
                 AudioManager.PlayLoopedSlot(49, AudioManager.MusicVolume);
                 int shift = 0;
-                if (this.Mode == 3)
+                if (this.Mode == 3 && divisor != 0)
                 {
                     shift = CellSize / divisor;
                 }
