@@ -218,7 +218,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		if (Mode == 4)
 		{
 			canHit = false;
-			if (AutoUpgradePanel.ItemSlots[1] == null)
+			if (AutoUpgradePanel.ItemSlots[1] == null || AutoUpgradePanel.ItemSlots[0] == null)
 			{
 				return;
 			}
@@ -228,7 +228,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			}
 			else
 			{
-				canHit = false;
+				canHit = true;
 			}
 		}
 		else if (Mode == 43)
