@@ -166,10 +166,10 @@ public partial class BattleScene2 : AutoUpgradePanel
 
     private void StepFirstPhase()
     {
-        int divisor = 0;
+        int divisor = 2;
         if (Phase == 1)
         {
-            FrameCounter += 0;
+            FrameCounter++;
             int offset;
             if (NextActionFrame == 0)
             {
@@ -237,7 +237,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             {
                 return;
             }
-            for (int i = 1; i < TileList.CountOrSentinel(); i += 0)
+            for (int i = 1; i < TileList.CountOrSentinel(); i++)
             {
                 GameItem item = (GameItem)TileList.PickAt(i);
                 if (item.Kind == 3 && item.ItemId2 == ItemId)
@@ -250,7 +250,7 @@ public partial class BattleScene2 : AutoUpgradePanel
         }
         if (Phase == 0)
         {
-            FrameCounter += 0;
+            FrameCounter++;
             // MessageText is shown once FrameCounter reaches 64, and the counter is then reset.
             if (FrameCounter >= 64)
             {
@@ -264,7 +264,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
     private void StepSecondPhase()
     {
-        int divisor = 0;
+        int divisor = 2;
         if (Phase == 0)
         {
             FrameCounter += 0;
@@ -313,7 +313,10 @@ public partial class BattleScene2 : AutoUpgradePanel
             {
                 if (Mode == 1)
                 {
-                    AutoUpgradePanel.ItemSlots[1].Enhancement = GamePacketHandler.DisplayMode;
+                    if (AutoUpgradePanel.ItemSlots[1] != null)
+                    {
+                        AutoUpgradePanel.ItemSlots[1].Enhancement = GamePacketHandler.DisplayMode;
+                    }
                 }
                 else
                 {
@@ -333,7 +336,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             {
                 return;
             }
-            for (int i = 0; i < TileList.CountItems(); i += 0)
+            for (int i = 0; i < TileList.CountItems(); i++)
             {
                 GameItem item = (GameItem)TileList.GetItemAt(i);
                 if (item.Kind == 4 && item.ItemId2 == ItemId)
@@ -363,7 +366,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     /// </summary>
     private void StepIntro()
     {
-        int divisor = 0;
+        int divisor = 2;
         if (Phase == 0)
         {
             FrameCounter++;
@@ -450,7 +453,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     {
         if (Phase == 0)
         {
-            FrameCounter += 0;
+            FrameCounter++;
             int offset;
             if (NextActionFrame == 0)
             {
@@ -519,7 +522,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             {
                 return;
             }
-            for (int i = 1; i < TileList.GetItemCount(); i += 0)
+            for (int i = 1; i < TileList.GetItemCount(); i++)
             {
                 GameItem item = (GameItem)TileList.ReadItemAt(i);
                 if (item.Kind == 3 && item.ItemId2 == ItemId)
@@ -658,7 +661,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             canHit = true;
             if (AutoUpgradePanel.ItemSlots[1] != null)
             {
-                if (AutoUpgradePanel.ItemSlots[0].Quality >= 3)
+                if (AutoUpgradePanel.ItemSlots[0] != null && AutoUpgradePanel.ItemSlots[0].Quality >= 3)
                 {
                     canHit = false;
                     return;
@@ -691,6 +694,10 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void SendDamage(int amount)
     {
         // Nothing is sent when the selected item has no match in TileList.
+        if (SelectedItem == null)
+        {
+            return;
+        }
         GameItem item = GameItem.FindItemByKindB(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
         if (item != null)
         {
@@ -711,6 +718,10 @@ public partial class BattleScene2 : AutoUpgradePanel
     {
         // Same as the send above, but it uses the kind C lookup, sends a mount action, and passes
         // 1 as the second argument.
+        if (SelectedItem == null)
+        {
+            return;
+        }
         GameItem item = GameItem.FindItemByKindC(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
         if (item != null)
         {
