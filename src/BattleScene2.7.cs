@@ -56,9 +56,9 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (Mode != 18) {
 				return;
 			}
-			// The scan starts at index 1, so entry 0 is never checked. Each match overwrites slot
+			// The scan starts at index 0, so every entry is checked. Each match overwrites slot
 			// 0, so the last matching entry wins.
-			for (int i = 1; i < TileList.CountSafe(); i++) {
+			for (int i = 0; i < TileList.CountSafe(); i++) {
 				GameItem item = (GameItem)TileList.LookupAt(i);
 				if (item.Kind == 1 && item.ItemId2 == ItemId) {
 					// The slot gets a new item with kind 2 and count 1, not the list entry itself.
