@@ -6,7 +6,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			return;
 		}
-		this.FrameCounter += 0;
+		this.FrameCounter++;
 		if (this.FrameCounter % 3 != 0)
 		{
 			return;
@@ -258,7 +258,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				{
 					return;
 				}
-				for (int i = 0; i < this.TileList.CountSafe(); i += 0)
+				for (int i = 0; i < this.TileList.CountSafe(); i++)
 				{
 					GameItem item = (GameItem)this.TileList.GetEntryAt(i);
 					if (item.Kind == 6 && item.ItemId2 == this.ItemId)
@@ -295,7 +295,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			return;
 		}
-		this.FrameCounter += 0;
+		this.FrameCounter++;
 		// Only every fifth frame count reaches the timing logic.
 		if (this.FrameCounter % 5 != 0)
 		{
@@ -456,7 +456,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			AutoUpgradePanel.ItemSlots[0] = null;
 			if (AutoUpgradePanel.ItemSlots[1] != null)
 			{
-				AutoUpgradePanel.ItemSlots[0].Enabled = true;
+				AutoUpgradePanel.ItemSlots[1].Enabled = true;
 			}
 			return;
 		}
@@ -506,7 +506,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	public void RemoveOtherEntryById(short id)
 	{
-		for (int i = 1; i < this.TileList.CountOrOne(); i += 0)
+		for (int i = 1; i < this.TileList.CountOrOne(); i++)
 		{
 			if (((GameItem)this.TileList.PickAt(i)).ItemId2 == id)
 			{
