@@ -332,7 +332,7 @@ public partial class BattleStage : ActorBase2 {
                 }
             }
         }
-        for (int l = 1; l < Bullets.ItemCount(); l++) {
+        for (int l = 0; l < Bullets.ItemCount(); l++) {
             SteeringAgent active = (SteeringAgent)Bullets.At(l);
             active.CountAndAdvanceEleventh();
             // A shot applies its hit once, on the step where StepCount equals Stage, and only if
