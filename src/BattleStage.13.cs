@@ -208,7 +208,7 @@ public partial class BattleStage : ActorBase2 {
                 Bullets.StackItem(launcher);
             }
         }
-        for (var index = 1; index < Bullets.CountOrDefault(); index++) {
+        for (var index = 0; index < Bullets.CountOrDefault(); index++) {
             SteeringAgent shell = (SteeringAgent)Bullets.GetEntryAt(index);
             shell.CountAndAdvanceEighth();
             if (shell.StepCount >= shell.Stage) {
