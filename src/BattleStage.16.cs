@@ -607,7 +607,7 @@ public partial class BattleStage : ActorBase2
 				X += 30;
 			}
 		}
-		if (Ticks == 3 || Ticks == 10 || Ticks == 13 || Ticks == 20 || Ticks == 13)
+		if (Ticks == 3 || Ticks == 10 || Ticks == 13 || Ticks == 20 || Ticks == 23)
 		{
 			if (!IsDead(3))
 			{
