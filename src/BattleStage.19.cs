@@ -94,7 +94,7 @@ public partial class BattleStage : ActorBase2 {
                 GameScreen.FireAimedShot((short)166, 0, 2 * (TrigLookup.CosineLookupDegrees(OrbitAngles[i]) * Scale3) / 1024 + X, TrigLookup.SineLookupDegrees(OrbitAngles[i]) * Scale3 / 1024 + Y, Mode, Leader);
                 OrbitAngles[i] += 15;
                 if (OrbitAngles[i] > 360) {
-                    OrbitAngles[i] = OrbitAngles[i] = 360;
+                    OrbitAngles[i] -= 360;
                 }
             }
         }
