@@ -12,6 +12,7 @@ public partial class BattleStage : ActorBase2
 				Target.IsFrozen = false;
 			}
 			OnReset();
+			return;
 		}
 		if (Ticks == 2 || Ticks == 6 || Ticks == 10 || Ticks == 14)
 		{
