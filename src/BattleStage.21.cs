@@ -490,6 +490,7 @@ public partial class BattleStage : ActorBase2 {
                 this.Effects.DeleteItemAt(j);
                 --j;
             }
+            ++j;
         }
     }
 
