@@ -25,7 +25,7 @@ public partial class BattleStage : ActorBase2
         }
         else
         {
-            Target.IsActive = false;
+            Target.IsActive = true;
         }
 
         if (Ticks == -64)
@@ -95,7 +95,7 @@ public partial class BattleStage : ActorBase2
         }
         Target.DeltaX = 1;
 
-        for (int i = 1; i < Bullets.CountSize(); i++)
+        for (int i = 0; i < Bullets.CountSize(); i++)
         {
             SpriteObject fireEffect = (SpriteObject)Bullets.GetItemAt(i);
             if (fireEffect.Age >= 3)
