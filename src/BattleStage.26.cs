@@ -185,7 +185,7 @@ public partial class BattleStage : ActorBase2
 
 	public void UpdateAttackFrame()
 	{
-		int divisor = 0;
+		int divisor = 1;
 		// The stage ends at StepLimit once effects are empty, or at once if IsDead(1). The game
 		// pauses when the target is the player.
 		if ((Ticks >= StepLimit && Effects.CountSafe() == 0) || IsDead(1))
