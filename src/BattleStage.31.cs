@@ -411,8 +411,12 @@ public partial class BattleStage: ActorBase2{  //Boss
     //go back 
     if(Ticks >= StepLimit && Effects.CountNullSafe() == 0 || IsDead(1)){
             OnReset();
+            if(Target != null){
+                Target.IsHidden = false;
+            }
             if(Target == GameScreen.Player){ //player support
                 GameScreen.SetMuted(true);
+                Actor.CanMove = true;
             }
             return;
         }
