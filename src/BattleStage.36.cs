@@ -345,6 +345,7 @@ public partial class BattleStage : ActorBase2 {
             elapsed = 100L;
         }
         SpawnTicks = now;
+        int previousTicks = Ticks;
         FrameCounter2 += (int)elapsed;
         while (FrameCounter2 >= 42) {
             FrameCounter2 -= 42;
@@ -416,7 +417,7 @@ public partial class BattleStage : ActorBase2 {
         }
         // Landing impact: sound, 16 frames of screen shake, and a hit on every recorded collision
         // victim that is still alive and visible.
-        if (Ticks == 40) {
+        if (previousTicks < 40 && Ticks >= 40) {
             PlaySound(18);
             PlaySound(51);
             TileMap.ShakeFrames = 16;
