@@ -223,7 +223,7 @@ public partial class BattleStage : ActorBase2
 			Actor.CanMove = true;
 		}
 		Target.DeltaX = 0;
-		for (int i = 0; i < Bullets.CountEntriesOrOne(); i++)
+		for (int i = 0; i < Bullets.CountNullSafe(); i++)
 		{
 			SpriteObject trail = (SpriteObject)Bullets.GetItemAt(i);
 			trail.Age++;
@@ -395,7 +395,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (Ticks >= StepLimit)
 		{
-			if (Priority == 176 && !IsDead(1))
+			if (Priority == 176 && Target2 != null && !IsDead(1))
 			{
 				GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 			}
