@@ -221,6 +221,7 @@ public void BuildPath(int startX, int startY, int endX, int endY, int pointCount
         curve += curveStep;
         lastY = GridCells[index][1];
     }
+    GridCells[pointCount - 1] = new int[2];
     GridCells[pointCount - 1][0] = endX;
     GridCells[pointCount - 1][1] = endY;
 }
