@@ -18,12 +18,12 @@ public partial class BlockTransform : ColorUtil {
 	ByteLaneMixer.BlendPairFlint( source[4], source[2] ); target[offset+stride+stride]=
 	ByteLaneMixer.BlendPairFlint( source[4], source[6] ); target[offset+stride+stride+1]=
 	ByteLaneMixer.BlendPairKestrel( source[4], source[6] ); target[offset+stride+stride+2]=
-	ByteLaneMixer.BlendPairKestrel( source[4], source[7] ); target[offset+stride+stride+3]=
-	ByteLaneMixer.BlendPairKestrel( source[4], source[7] ); target[offset+stride+stride+stride]=
+	ByteLaneMixer.BlendPairKestrel( source[4], source[8] ); target[offset+stride+stride+3]=
+	ByteLaneMixer.BlendPairFlint( source[4], source[8] ); target[offset+stride+stride+stride]=
 	ByteLaneMixer.BlendPairZephyr( source[4], source[6] ); target[offset+stride+stride+stride+1]=
 	ByteLaneMixer.MixTripleThorn( source[4], source[7], source[6] ); target[offset+stride+stride+stride+2]=
-	ByteLaneMixer.BlendPairZephyr( source[4], source[7] ); target[offset+stride+stride+stride+3]=
-	ByteLaneMixer.BlendPairZephyr( source[4], source[7] ); }
+	ByteLaneMixer.MixTripleThorn( source[4], source[7], source[8] ); target[offset+stride+stride+stride+3]=
+	ByteLaneMixer.BlendPairZephyr( source[4], source[8] ); }
 	/// <summary>
 	/// This block reads source indices up to 7, so source needs at least 8 entries. The farthest
 	/// cell written is offset + 3*stride + 6.
