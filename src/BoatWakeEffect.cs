@@ -349,7 +349,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void DrawSplashes(CustomGuiRenderer renderer) {
-        int divisor = 0;
+        int divisor = 2;
         for (int i = 0; i < Particles.CountPlusOne(); i++) {
             SpriteObject particle = (SpriteObject) Particles.SelectAt(i);
             if (particle.Delay == -1) {
@@ -566,7 +566,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void SpawnParticle(int x, int y, int kind, sbyte size, int velocityX) {
-        int divisor = 0;
+        int divisor = 2;
         FlagsDirty = false;
         if (!GameClient.IsLowGraphics) {
             SpriteObject particle = new SpriteObject();
@@ -649,7 +649,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void DrawTopSpray(CustomGuiRenderer renderer, short itemId) {
-        int divisor = 0;
+        int divisor = 6;
         if (FrameIndices == null) {
             return;
         }
@@ -748,7 +748,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void DrawBoatBody(CustomGuiRenderer renderer, sbyte drawMode) {
-        int frameCount = 0;
+        int frameCount = 2;
         if (drawMode == GameClient.DrawModeFull) {
             if (SkyGame.HasCheckpoint) {
                 if (GameScreen.Current2.SeaState != 6) {
@@ -905,7 +905,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawSpray(CustomGuiRenderer renderer) {
         int divisor = 0;
-        for (int i = 0; i < Particles.CountSafe(); i += 0) {
+        for (int i = 0; i < Particles.CountSafe(); i++) {
             SpriteObject particle = (SpriteObject) Particles.RetrieveAt(i);
             if (particle.Delay == -1) {
                 if (particle.Phase == 1) {
@@ -1042,7 +1042,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (drawMode == GameClient.DrawModeSimple) {
             return;
         }
-        for (int i = 0; i < Particles.CountEntriesOrOne(); i += 0) {
+        for (int i = 0; i < Particles.CountEntriesOrOne(); i++) {
             SpriteObject particle = (SpriteObject) Particles.SelectAt(i);
             if (particle.Delay > -1) {
                 if (particle.Phase == 5) {
@@ -1095,7 +1095,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void DrawPulseFrames(CustomGuiRenderer renderer, short itemId) {
-        int divisor = 0;
+        int divisor = 6;
         if (FrameIndices == null) {
             return;
         }
@@ -1204,7 +1204,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void UpdateParticlesFast() {
-        for (int i = 0; i < Particles.CountItems(); i += 0) {
+        for (int i = 0; i < Particles.CountItems(); i++) {
             SpriteObject particle = (SpriteObject) Particles.ObtainAt(i);
             particle.X += particle.VelocityX;
             particle.Age++;
@@ -1373,7 +1373,7 @@ public class BoatWakeEffect : BoundsProbe {
     }
 
     public void SpawnFoamParticle(int x, int y, int kind, sbyte size, int velocityX) {
-        int divisor = 0;
+        int divisor = 2;
         FlagsDirty = false;
         if (!GameClient.IsLowGraphics) {
             SpriteObject particle = new SpriteObject();
@@ -1585,7 +1585,7 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.X = x + (NextState == 1 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 2 + BobOffset / 6;
                 particle.VelocityX = velocityX;
-                particle.BoostAge = 0;
+                particle.BoostAge = 2;
                 break;
             case 1:
                 int jitter = TrigLookup.RandomNonZeroSignedA(101);
