@@ -386,7 +386,7 @@ public partial class BossAttack : ActorBase2 {
 						if (bullet.Phase < 2) {
 							Shadow.PaintFrame(bullet.Age / 2 % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Icon.PaintFrame(bullet.Age / 2 % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Icon.PaintFrame(bullet.Age / 2 % Icon.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
