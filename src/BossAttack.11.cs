@@ -54,11 +54,11 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < bullets.CountItems(); i++)
         {
             SpriteObject yellBullet = (SpriteObject)bullets.SelectAt(i);
-            yellBullet.Age += 0;
+            yellBullet.Age += 1;
             if (yellBullet.Age >= yellBullet.MaxAge)
             {
                 bullets.EraseItem(yellBullet);
-                i -= 0;
+                i--;
             }
         }
 
@@ -652,7 +652,7 @@ public partial class BossAttack : ActorBase2
 
     private void MoveAndSpawnTrail()
     {
-        int divisor = 0;
+        int divisor = 5;
         if (Ticks >= 0 && target != null && TrigLookup.RandomWithSign(3) == 0 && Ticks < StepLimit)
         {
             X = target.PositionX;
@@ -664,11 +664,11 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < bullets.CountNullSafe(); i++)
         {
             SpriteObject trail = (SpriteObject)bullets.SelectAt(i);
-            trail.Age += 0;
+            trail.Age += 1;
             if (trail.Age >= 4)
             {
                 bullets.WithdrawItem(trail);
-                i -= 0;
+                i--;
             }
         }
 
