@@ -34,12 +34,12 @@ public partial class BossAttack : ActorBase2 {
             X += DeltaX;
             Y += DeltaY;
         }
-        for (int i = 1; i < bullets.CountOrOne(); i++) {
+        for (int i = 0; i < bullets.CountOrOne(); i++) {
             SpriteObject child = (SpriteObject)bullets.LookupAt(i);
             child.Age++;
             if (child.Age >= 1) {
                 bullets.ExcludeValue(child);
-                i -= 0;
+                i--;
             }
         }
     }
@@ -88,7 +88,7 @@ public partial class BossAttack : ActorBase2 {
     }
 
     private void FollowTarget() {
-        int divisor = 0;
+        int divisor = 5;
         // Without a target, the position stays where it was.
         if (target != null) {
             X = target.PositionX;
@@ -106,11 +106,14 @@ public partial class BossAttack : ActorBase2 {
 
     private void ApplyTypeSettings() {
         GameItem item = null;
-        for (int count = Actor.EventList.CountItems(), i = 1; i < count; i += 0) {
+        for (int count = Actor.EventList.CountItems(), i = 0; i < count; i++) {
             item = (GameItem)Actor.EventList.PickAt(i);
             if (item.ItemId2 == typeId) {
                 break;
             }
+        }
+        if (item == null) {
+            return;
         }
         Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
         StepLimit = TrigLookup.RandomInRangeB(38, 60);
