@@ -58,7 +58,7 @@ public partial class BossAttack : ActorBase2
 
     private void UpdateProjectiles2()
     {
-        for (int i = 0; i < bullets.CountOrSentinel(); i += 0)
+        for (int i = 0; i < bullets.CountOrSentinel(); i++)
         {
             SpriteObject particleEffect = (SpriteObject)bullets.ObtainAt(i);
             particleEffect.MoveByVelocityIdle();
