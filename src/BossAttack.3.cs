@@ -478,7 +478,9 @@ public override void AdvanceTicks() {
 		}
 		// A target is needed by the last frame to clear IsHeld.
 		if ( Ticks >= StepLimit ) {
-			target.IsHeld = false ;
+			if ( target != null ) {
+				target.IsHeld = false ;
+			}
 			OnReset() ;
 		}
 		break ;
