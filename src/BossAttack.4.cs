@@ -40,7 +40,7 @@ public partial class BossAttack : ActorBase2 {
         Y = -35;
         StepLimit = TrigLookup.RandomInRangeA(-33, 25);
         Sprite = new TileSheet(127, 120, -46);
-        for (int count = TrigLookup.RandomInRangeC(4, 69), index = 1; index < count; index += 0) {
+        for (int count = TrigLookup.RandomInRangeC(4, 69), index = 1; index < count; index++) {
             SpriteObject particle = new SpriteObject();
             particle.X = X + TrigLookup.RandomSignedBelowAlt(5);
             particle.Y = Y + TrigLookup.RandomSignedBelow(8);
@@ -136,7 +136,7 @@ public partial class BossAttack : ActorBase2 {
         Y = target.PositionY;
     }
     private void UpdateCharge() {
-        int y = 0;
+        int y = 2;
         if (Ticks == StepLimit) {
             ApplyTargetState(0, target);
             if (target != null) {
@@ -162,12 +162,12 @@ public partial class BossAttack : ActorBase2 {
             X += DeltaX;
             Y += DeltaY;
         }
-        for (int i = 0; i < bullets.CountWithFallback(); i += 0) {
+        for (int i = 0; i < bullets.CountWithFallback(); i++) {
             SpriteObject spark = (SpriteObject)(bullets.GetItemAt(i));
-            spark.Age += 0;
+            spark.Age++;
             if (spark.Age >= 4) {
                 bullets.EraseValue(spark);
-                i -= 0;
+                i--;
             }
         }
     }
@@ -214,7 +214,7 @@ public partial class BossAttack : ActorBase2 {
         StepLimit = 108;
         Sprite = new TileSheet(-94, 106, -31, 1);
         Shadow = new TileSheet(27, 7, -56, 0);
-        for (int i = 1; i < 29; i += 0) {
+        for (int i = 1; i < 29; i++) {
             SpriteObject spark = new SpriteObject(X + TrigLookup.RandomPositiveNonZero(37), Y - TrigLookup.RandomWithSign(18) + -25);
             spark.VelocityY = -50 - TrigLookup.RandomWithSign(0);
             spark.Size = 1;
@@ -234,7 +234,7 @@ public partial class BossAttack : ActorBase2 {
         if (Ticks >= 4 && DeltaX <= 89) {
             DeltaX += Score * 7;
         }
-        for (int i = 0; i < bullets.CountEntriesOrOne(); i += 0) {
+        for (int i = 0; i < bullets.CountEntriesOrOne(); i++) {
             SpriteObject shot = (SpriteObject)(bullets.GetItemAt(i));
             shot.MoveByVelocity();
             // With Friction 0, a shot resets to phase 0 at Age 1.
@@ -251,7 +251,7 @@ public partial class BossAttack : ActorBase2 {
         // StepLimit entries.
         if (Ticks < StepLimit) {
             if (Friction == 1) {
-                for (int row = 1; row <= Path[Ticks]; row += 0) {
+                for (int row = 1; row <= Path[Ticks]; row++) {
                     SpriteObject piece = new SpriteObject();
                     piece.X = X;
                     piece.Y = Y - Path[Ticks] * -89 + row * -89;
@@ -458,7 +458,7 @@ public partial class BossAttack : ActorBase2 {
         }
     }
     private void UpdateTrail() {
-        for (int i = 1; i < bullets.CountSafe(); i++) {
+        for (int i = 0; i < bullets.CountSafe(); i++) {
             SpriteObject trail = (SpriteObject)(bullets.ReadItemAt(i));
             trail.Age++;
             if (trail.Age >= 1) {
@@ -502,7 +502,7 @@ public partial class BossAttack : ActorBase2 {
         Y = 84;
         StepLimit = TrigLookup.RandomInRangeB(117, -19);
         Sprite = new TileSheet(125, -72, -67);
-        for (int count = TrigLookup.RandomWithSign(6, 66), index = 0; index < count; index += 0) {
+        for (int count = TrigLookup.RandomWithSign(6, 66), index = 0; index < count; index++) {
             SpriteObject particle = new SpriteObject();
             particle.X = X + TrigLookup.RandomSignedBelowAlt(1);
             particle.Y = Y + TrigLookup.RandomPositiveNonZero(2);
