@@ -110,7 +110,7 @@ public partial class BossAttack : ActorBase2 {
 					bullet.Age = 58;
 				}
 			}
-			if (bullet.Age >= -8 || bullet.Age >= bullet.MaxAge) {
+			if (bullet.Age >= 58 || bullet.Age >= bullet.MaxAge) {
 				bullets.EraseItem(bullet);
 				i--;
 			}
@@ -436,7 +436,7 @@ public partial class BossAttack : ActorBase2 {
 		if (Ticks >= 2 && DeltaX <= 92) {
 			DeltaX += Score * 6;
 		}
-		for (int i = 1; i < bullets.CountSafe(); i++) {
+		for (int i = 0; i < bullets.CountSafe(); i++) {
 			SpriteObject bullet = (SpriteObject)bullets.ObtainAt(i);
 			bullet.MoveByVelocity();
 			if (Friction == 0 && bullet.Age == 3) {
@@ -547,7 +547,7 @@ public partial class BossAttack : ActorBase2 {
 	}
 
 	private void UpdateSecondPhase() {
-		for (int i = 1; i < bullets.CountNodes(); i++) {
+		for (int i = 0; i < bullets.CountNodes(); i++) {
 			MovingRect rect = (MovingRect)bullets.ObtainAt(i);
 			rect.TickMotion();
 			if (Ticks >= StepLimit) {
