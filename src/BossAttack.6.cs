@@ -62,7 +62,7 @@ public partial class BossAttack : ActorBase2
             }
         }
 
-        for (int i = 1; i < bullets.CountPlusOne(); i++)
+        for (int i = 0; i < bullets.CountPlusOne(); i++)
         {
             SpriteObject point = (SpriteObject)bullets.GetItemAt(i);
             point.Age++;
@@ -75,7 +75,7 @@ public partial class BossAttack : ActorBase2
             }
         }
 
-        for (int i = 1; i < SafeBullets.CountFallback(); i++)
+        for (int i = 0; i < SafeBullets.CountFallback(); i++)
         {
             SpriteObject point = (SpriteObject)SafeBullets.GetItemAt(i);
             point.Age++;
@@ -355,7 +355,7 @@ public partial class BossAttack : ActorBase2
             bullets.AddItemTail(particle);
         }
 
-        for (int i = 1; i < bullets.SizeOrOne(); i++)
+        for (int i = 0; i < bullets.SizeOrOne(); i++)
         {
             SpriteObject particle = (SpriteObject)bullets.GetItemAt(i);
             particle.Age++;
@@ -440,7 +440,7 @@ public partial class BossAttack : ActorBase2
 
     private void LockOnTarget()
     {
-        int divisor = 0;
+        int divisor = 5;
         GameItem item = null;
         int count, offsetX, offsetY, rampLength;
         {
@@ -646,7 +646,7 @@ public partial class BossAttack : ActorBase2
             DeltaX += Score * 8;
         }
 
-        for (int i = 1; i < bullets.TotalCount(); i++)
+        for (int i = 0; i < bullets.TotalCount(); i++)
         {
             SpriteObject point = (SpriteObject)bullets.ReadItemAt(i);
             point.MoveByVelocity();
