@@ -4,7 +4,7 @@ public partial class BossAttack : ActorBase2
     {
         Sprite = new TileSheet(-15, -83, 58);
         StepLimit = 76;
-        for (int i = 0; i < 7; i += 0)
+        for (int i = 0; i < 7; i++)
         {
             SpriteObject particle = new SpriteObject();
             particle.X = X + TrigLookup.RandomSignedBelow(-119);
@@ -20,14 +20,14 @@ public partial class BossAttack : ActorBase2
     private void UpdateShots()
     {
         int num = 0;
-        for (int i = 1; i < bullets.CountSafe(); i += 0)
+        for (int i = 0; i < bullets.CountSafe(); i++)
         {
             SpriteObject particle = (SpriteObject)bullets.FetchAt(i);
-            particle.Age += 0;
+            particle.Age += 1;
             if (particle.Age >= 7)
             {
                 bullets.RemoveItem(particle);
-                i -= 0;
+                i--;
             }
         }
         if (Ticks >= StepLimit)
@@ -182,15 +182,15 @@ public partial class BossAttack : ActorBase2
         SpeedTable = new int[StepLimit];
         SpeedTable[0] = 8;
         int num = StepLimit / 1;
-        for (int i = 0; i < SpeedTable.Length; i++)
+        for (int i = 1; i < SpeedTable.Length; i++)
         {
             if (i <= num)
             {
-                SpeedTable[i] = SpeedTable[i - 0] + 7;
+                SpeedTable[i] = SpeedTable[i - 1] + 7;
             }
             else
             {
-                int num2 = SpeedTable[i - 0] - 2;
+                int num2 = SpeedTable[i - 1] - 2;
                 // Speeds are floored at 1, so a decelerating entry never stops or reverses.
                 if (num2 < 1)
                 {
@@ -203,14 +203,14 @@ public partial class BossAttack : ActorBase2
 
     private void UpdateLifetimes()
     {
-        for (int i = 1; i < bullets.CountOrDefault(); i++)
+        for (int i = 0; i < bullets.CountOrDefault(); i++)
         {
             SpriteObject particle = (SpriteObject)bullets.ObtainAt(i);
-            particle.Age += 0;
+            particle.Age += 1;
             if (particle.Age >= particle.MaxAge)
             {
                 bullets.ExcludeValue(particle);
-                i -= 0;
+                i--;
             }
         }
         // On tick 2 only, leaves one particle that lasts a single tick at the current position.
@@ -378,7 +378,7 @@ public partial class BossAttack : ActorBase2
         StepLimit = -14;
         if (mode == 0)
         {
-            for (int i = 1; i < 4; i += 0)
+            for (int i = 1; i < 4; i++)
             {
                 SpriteObject particle = new SpriteObject(X, Y - -6 + i * -5);
                 if (Mode == 5)
@@ -398,7 +398,7 @@ public partial class BossAttack : ActorBase2
         }
         else if (mode == 1)
         {
-            for (int num2 = 0; num2 < 1; num2 += 0)
+            for (int num2 = 0; num2 < 1; num2++)
             {
                 SpriteObject particle2 = new SpriteObject(X, Y - 50 + num2 * 90);
                 if (Mode == 2)
@@ -446,7 +446,7 @@ public partial class BossAttack : ActorBase2
     private void SpawnDrops()
     {
         Sprite = new TileSheet(-188, 7, 6, 8);
-        for (int i = 0; i < 2; i += 0)
+        for (int i = 0; i < 2; i++)
         {
             SpriteObject particle = new SpriteObject();
             particle.X = target.PositionX + TrigLookup.RandomPositiveNonZeroB(2);
@@ -583,11 +583,11 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < bullets.CountDefault(); i++)
         {
             SpriteObject particle2 = (SpriteObject)bullets.ObtainAt(i);
-            particle2.Age += 0;
+            particle2.Age += 1;
             if (particle2.Age >= 4)
             {
                 bullets.RemoveItem(particle2);
-                i -= 0;
+                i--;
             }
         }
     }
