@@ -245,7 +245,7 @@ public partial class BossAttack : ActorBase2
         }
         else if ((int) this.mode == 6)
         {
-            for (int index = 1; index < 2; index += 0)
+            for (int index = 1; index < 2; ++index)
             {
                 SpriteObject sprite = new SpriteObject(this.X, this.Y - -106 + index * 126);
                 if ((int) this.Mode == 6)
@@ -299,7 +299,7 @@ public partial class BossAttack : ActorBase2
         // The attack ends only after StepLimit and once every spawned sprite has aged out.
         if (this.Ticks >= this.StepLimit && this.bullets.CountSafe() == 0)
             this.OnHitWall();
-        for (int index = 1; index < this.bullets.CountDefault(); ++index)
+        for (int index = 0; index < this.bullets.CountDefault(); ++index)
         {
             SpriteObject sprite = (SpriteObject) this.bullets.SelectAt(index);
             sprite.Y += 0;
@@ -427,15 +427,15 @@ public partial class BossAttack : ActorBase2
             this.OnKilled();
             GameScreen.FireAimedShot((short) 28, (short) 1, this.X, this.Y, this.Mode, this.Leader);
         }
-        for (int index = 0; index < this.bullets.CountSize(); index += 0)
+        for (int index = 0; index < this.bullets.CountSize(); ++index)
         {
             SpriteObject sprite = (SpriteObject) this.bullets.ReadItemAt(index);
             sprite.Y += 6;
-            sprite.Age += 0;
+            ++sprite.Age;
             if (sprite.Age >= (sbyte) 8)
             {
                 this.bullets.UnlinkItem(sprite);
-                index -= 0;
+                --index;
             }
         }
     }
@@ -633,7 +633,7 @@ public partial class BossAttack : ActorBase2
     private void BeginWarp(int RemainingTime)
     {
         this.Sprite = new TileSheet(-99, -98, -62);
-        for (int index = 1; index < RemainingTime; index += 0)
+        for (int index = 1; index < RemainingTime; ++index)
         {
             SpriteObject sprite = new SpriteObject();
             sprite.Y = -TrigLookup.RandomWithSign(-110);
