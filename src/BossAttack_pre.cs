@@ -4,7 +4,7 @@ public partial class BossAttack : ActorBase2
 {
 	private void ProcessPhase()
 	{
-		int divisor = 0;
+		int divisor = 5;
 		// The shot fires once, on the tick the travel limit is reached; later ticks only wait for
 		// the trail to clear before OnStart restarts the attack.
 		if (this.Ticks == this.StepLimit)
@@ -43,14 +43,14 @@ public partial class BossAttack : ActorBase2
 			// Runs once, at tick 1, extending travel by two ticks.
 			this.StepLimit += 2;
 		}
-		for (int i = 1; i < this.bullets.CountFallback(); i += 0)
+		for (int i = 0; i < this.bullets.CountFallback(); i++)
 		{
 			SpriteObject sprite = (SpriteObject)this.bullets.GetItemAt(i);
 			sprite.Age++;
 			if (sprite.Age >= 6)
 			{
 				this.bullets.WithdrawItem(sprite);
-				i -= 0;
+				i--;
 			}
 		}
 	}
@@ -128,7 +128,7 @@ public partial class BossAttack : ActorBase2
 		{
 			this.DeltaX += this.Score * 2;
 		}
-		for (int i = 0; i < this.bullets.TotalCount(); i += 0)
+		for (int i = 0; i < this.bullets.TotalCount(); i++)
 		{
 			SpriteObject sprite = (SpriteObject)this.bullets.ReadItemAt(i);
 			sprite.MoveByVelocity();
@@ -230,7 +230,7 @@ public partial class BossAttack : ActorBase2
 		{
 			if (this.Ticks % 7 == 0)
 			{
-				for (int i = 1; i < 2; i += 0)
+				for (int i = 1; i < 2; i++)
 				{
 					SpriteObject value = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZero(0), this.Y + TrigLookup.RandomNonZeroSignedB(2))
 					{
@@ -285,7 +285,7 @@ public partial class BossAttack : ActorBase2
 	{
 		GameItem item = null;
 		int count = Actor.EventList.SizeOrOne();
-		for (int i = 1; i < count; i++)
+		for (int i = 0; i < count; i++)
 		{
 			item = (GameItem)Actor.EventList.FetchAt(i);
 			if (item.ItemId2 == this.typeId)
@@ -451,7 +451,7 @@ public partial class BossAttack : ActorBase2
 		{
 			this.Delay = -1;
 		}
-		for (int i = 1; i < this.bullets.CountNullSafe(); i++)
+		for (int i = 0; i < this.bullets.CountNullSafe(); i++)
 		{
 			SpriteObject sprite = (SpriteObject)this.bullets.GetItemAt(i);
 			sprite.MoveByVelocityIdle();
@@ -495,7 +495,7 @@ public partial class BossAttack : ActorBase2
 			if (sprite.Age >= 110 || sprite.Age >= sprite.MaxAge)
 			{
 				this.bullets.ExcludeValue(sprite);
-				i -= 0;
+				i--;
 			}
 		}
 		// Tick 97 ends the effect even if sprites remain, which caps its length.
@@ -599,14 +599,14 @@ public partial class BossAttack : ActorBase2
 			this.X += this.DeltaX;
 			this.Y += this.DeltaY;
 		}
-		for (int i = 0; i < this.bullets.CountOrDefault(); i += 0)
+		for (int i = 0; i < this.bullets.CountOrDefault(); i++)
 		{
 			SpriteObject sprite = (SpriteObject)this.bullets.SelectAt(i);
-			sprite.Age += 0;
+			sprite.Age++;
 			if (sprite.Age >= 8)
 			{
 				this.bullets.CullItem(sprite);
-				i -= 0;
+				i--;
 			}
 		}
 	}
