@@ -121,7 +121,7 @@ public class ChatLogPanel : ChatMessage {
     /// </summary>
     public void TrimOldMessages() {
         int kept = 0;
-        for (int i = Messages.CountNullSafe(); i >= 0; i--) {
+        for (int i = Messages.CountNullSafe() - 1; i >= 0; i--) {
             TimedNotice message = (TimedNotice)Messages.LookupAt(i);
             if (message != null) {
                 if (kept > 30) {
@@ -346,6 +346,7 @@ public class ChatLogPanel : ChatMessage {
                     // Unlike SelectSenderAndOpenMenu, this only offers the menu button instead of
                     // engaging it.
                     LeftOrnament = menuButton;
+                    break;
                 }
             }
         }
