@@ -478,7 +478,7 @@ public class ChatMessage : FrameRenderer
 			{
 				return;
 			}
-			int current = Scroller.CurrentLevel;
+			int current = (Scroller != null) ? Scroller.CurrentLevel : 0;
 			// anchor is 0 only when the view is between the top and the bottom but within Height
 			// of the bottom. That case snaps to the new maximum, and every other position moves by
 			// the added lines.
@@ -639,7 +639,7 @@ public class ChatMessage : FrameRenderer
 		// PEFOIHNADNE is never flagged.
 		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
 		{
-			IsActive = false;
+			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
 		}
 	}
@@ -773,7 +773,7 @@ public class ChatMessage : FrameRenderer
 			{
 				return;
 			}
-			int current = Scroller.CurrentLevel;
+			int current = (Scroller != null) ? Scroller.CurrentLevel : 0;
 			int anchor = 0;
 			if (current != 0 && current != Scroller.MaxLevel)
 			{
