@@ -402,7 +402,7 @@ public partial class ChoiceMenuScreen : GameState
 		// below indexes ServerGroups by region.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
-			GameClient.ServerRegion = 1;
+			GameClient.ServerRegion = 0;
 		}
 		if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
@@ -454,11 +454,11 @@ public partial class ChoiceMenuScreen : GameState
 			Unit unit = (Unit)menuItems.SelectAt(i);
 			if (i == selectedIndex)
 			{
-				unit.IsHovered = false;
+				unit.IsHovered = true;
 			}
 			else
 			{
-				unit.IsHovered = true;
+				unit.IsHovered = false;
 			}
 		}
 	}
