@@ -62,7 +62,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 1; i < menuItems.CountNodes(); i++) {
 			Unit cur = (Unit)menuItems.RetrieveAt(i);
-			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = true;
+			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
 		}
 	}
 
@@ -112,9 +112,9 @@ public partial class ChoiceMenuScreen : GameState {
 		selectedIndex = 0;
 		// This panel uses IsRestricted for the touch-screen check instead of HasPhysicalKeys.
 		if (GameClient.IsTouchScreen && !GameClient.IsRestricted()) return;
-		for (int i = 1; i < menuItems.CountOrOne(); i++) {
+		for (int i = 0; i < menuItems.CountOrOne(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
-			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = true;
+			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
 		}
 	}
 
@@ -163,7 +163,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 0; i < menuItems.CountItems(); i++) {
 			Unit cur = (Unit)menuItems.GetEntryAt(i);
-			if (i == selectedIndex) cur.IsHovered = false; else cur.IsHovered = true;
+			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
 		}
 	}
 
@@ -248,7 +248,7 @@ public partial class ChoiceMenuScreen : GameState {
 		selectedIndex = 0;
 		// This panel uses ShouldAlwaysRun for the touch-screen check.
 		if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) return;
-		for (int i = 1; i < menuItems.CountEntries(); i++) {
+		for (int i = 0; i < menuItems.CountEntries(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
 		}
@@ -316,7 +316,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
 		for (int i = 0; i < menuItems.SizeOrOne(); i++) {
 			Unit cur = (Unit)menuItems.SelectAt(i);
-			if (i == selectedIndex) cur.IsHovered = false; else cur.IsHovered = false;
+			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
 		}
 	}
 
