@@ -41,11 +41,11 @@ public partial class ChoiceMenuScreen : GameState {
     /// </summary>
     private void RebuildCurrentItemView() {
         menuItems.ResetAll();
-        if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 0) {
+        if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
             GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
         }
         // A status of zero or one character leaves the header out of the menu.
         if (ClientSession.StatusText.Length > 1) {
@@ -266,10 +266,10 @@ public partial class ChoiceMenuScreen : GameState {
     private void ShowSuperUpgradeInfo() {
         menuItems.DropAll();
         if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
-            GameClient.ServerRegion = 1;
+            GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
         }
         // As in RebuildCurrentItemView, a status of one character or less omits the header.
         if (ClientSession.StatusText.Length > 1) {
@@ -311,7 +311,7 @@ public partial class ChoiceMenuScreen : GameState {
         for (int index = 0; index < menuItems.CountNodes(); index++) {
             Unit item = (Unit)menuItems.LookupAt(index);
             if (index == selectedIndex) {
-                item.IsHovered = false;
+                item.IsHovered = true;
             } else {
                 item.IsHovered = false;
             }
@@ -418,10 +418,10 @@ public partial class ChoiceMenuScreen : GameState {
     private void RebuildPutView() {
         menuItems.FlushItems();
         if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
-            GameClient.ServerRegion = 1;
+            GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
         }
         if (ClientSession.StatusText.Length > 0) {
             HeaderLabel.Name = Strings.HeaderPrefix + "Put" + ClientSession.StatusText;
@@ -459,12 +459,12 @@ public partial class ChoiceMenuScreen : GameState {
         if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) {
             return;
         }
-        for (int index = 1; index < menuItems.CountNodes(); index++) {
+        for (int index = 0; index < menuItems.CountNodes(); index++) {
             Unit item = (Unit)menuItems.GetItemAt(index);
             if (index == selectedIndex) {
-                item.IsHovered = false;
-            } else {
                 item.IsHovered = true;
+            } else {
+                item.IsHovered = false;
             }
         }
     }
