@@ -154,7 +154,7 @@ public partial class ChoiceMenuScreen : GameState
       if (index == this.selectedIndex)
         unit.IsHovered = true;
       else
-        unit.IsHovered = true;
+        unit.IsHovered = false;
     }
   }
 
@@ -243,9 +243,9 @@ public partial class ChoiceMenuScreen : GameState
     {
       Unit unit = (Unit) this.menuItems.GetEntryAt(index);
       if (index == this.selectedIndex)
-        unit.IsHovered = false;
-      else
         unit.IsHovered = true;
+      else
+        unit.IsHovered = false;
     }
   }
 
@@ -300,13 +300,13 @@ public partial class ChoiceMenuScreen : GameState
     // On touch input the highlight pass runs only when IsRestricted returns true.
     if (GameClient.UseTouchInput && !GameClient.IsRestricted())
       return;
-    for (int index = 1; index < this.menuItems.CountEntriesOrOne(); ++index)
+    for (int index = 0; index < this.menuItems.CountEntriesOrOne(); ++index)
     {
       Unit unit = (Unit) this.menuItems.RetrieveAt(index);
       if (index == this.selectedIndex)
         unit.IsHovered = true;
       else
-        unit.IsHovered = true;
+        unit.IsHovered = false;
     }
   }
 
@@ -365,7 +365,7 @@ public partial class ChoiceMenuScreen : GameState
     {
       Unit unit = (Unit) this.menuItems.FetchAt(index);
       if (index == this.selectedIndex)
-        unit.IsHovered = false;
+        unit.IsHovered = true;
       else
         unit.IsHovered = false;
     }
