@@ -112,7 +112,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			return;
 		}
-		for (int i = 1; i < this.menuItems.CountOrDefault(); i++)
+		for (int i = 0; i < this.menuItems.CountOrDefault(); i++)
 		{
 			Unit item = (Unit)this.menuItems.FetchAt(i);
 			if (i == this.selectedIndex)
@@ -121,7 +121,7 @@ public partial class ChoiceMenuScreen : GameState
 			}
 			else
 			{
-				item.IsHovered = true;
+				item.IsHovered = false;
 			}
 		}
 	}
@@ -246,7 +246,7 @@ public partial class ChoiceMenuScreen : GameState
 			}
 			else
 			{
-				item.IsHovered = true;
+				item.IsHovered = false;
 			}
 		}
 	}
@@ -357,7 +357,7 @@ public partial class ChoiceMenuScreen : GameState
 			}
 			else
 			{
-				item.IsHovered = true;
+				item.IsHovered = false;
 			}
 		}
 	}
@@ -418,7 +418,7 @@ public partial class ChoiceMenuScreen : GameState
 			Unit item = (Unit)this.menuItems.ReadItemAt(i);
 			if (i == this.selectedIndex)
 			{
-				item.IsHovered = false;
+				item.IsHovered = true;
 			}
 			else
 			{
