@@ -262,13 +262,13 @@ public partial class ChoiceMenuScreen : GameState {
 		selectedIndex = 1;
 		if (GameClient.LimitedMode && GameClient.ShouldAlwaysRun () == false)
 			return;
-		// Index 0 is never touched by this loop, so its hover flag stays as it was.
-		for (int covt = 1; covt < menuItems.CountSize (); covt+=1) {
+		// Every item's hover flag is set by this loop, so only the selected item is hovered.
+		for (int covt = 0; covt < menuItems.CountSize (); covt+=1) {
 			Unit oo = (Unit)menuItems.SelectAt (covt);
 			if (covt == selectedIndex)
-				oo.IsHovered = false;
-			else
 				oo.IsHovered = true;
+			else
+				oo.IsHovered = false;
 		}
 	}
 
@@ -291,10 +291,9 @@ public partial class ChoiceMenuScreen : GameState {
 	void RebuildMasterList () 
 	{
 		menuItems.WipeAll();
-		// An out-of-range region falls back to index 1 here, so ServerGroups needs at least two
-		// entries for the next lines to index safely.
+		// An out-of-range region falls back to index 0 here, as in the other lists.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
-			GameClient.ServerRegion = 1;
+			GameClient.ServerRegion = 0;
 		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
 			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
@@ -340,11 +339,11 @@ public partial class ChoiceMenuScreen : GameState {
 		// CanShowItems.
 		if (GameClient.LimitedMode && GameClient.IsRestricted () == false)
 			return;
-		// Every item ends up not hovered, whichever index is selected.
+		// Only the selected item ends up hovered.
 		for (int covt = 0; covt < menuItems.GetItemCount (); covt++) {
 			Unit oo = (Unit)menuItems.PickAt (covt);
 			if (covt == selectedIndex)
-				oo.IsHovered = false;
+				oo.IsHovered = true;
 			else
 				oo.IsHovered = false;
 		}
@@ -353,9 +352,9 @@ public partial class ChoiceMenuScreen : GameState {
 	void RebuildPreviewList () 
 	{
 		menuItems.EmptyList();
-		// The fallback region is 1, as in RebuildMasterList, so at least two groups are needed.
+		// The fallback region is 0, as in RebuildMasterList.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
-			GameClient.ServerRegion = 1;
+			GameClient.ServerRegion = 0;
 		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
 			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 0) {
@@ -402,7 +401,7 @@ public partial class ChoiceMenuScreen : GameState {
 		for (int covt = 0; covt < menuItems.TotalCount (); covt+=1) {
 			Unit oo = (Unit)menuItems.GetEntryAt (covt);
 			if (covt == selectedIndex)
-				oo.IsHovered = false;
+				oo.IsHovered = true;
 			else
 				oo.IsHovered = false;
 		}
