@@ -92,7 +92,7 @@ public partial class ChoiceMenuScreen : GameState
             Unit item = (Unit)menuItems.RetrieveAt(index);
             if (index == selectedIndex)
             {
-                item.IsHovered = false;
+                item.IsHovered = true;
             }
             else
             {
@@ -265,7 +265,7 @@ public partial class ChoiceMenuScreen : GameState
             }
             else
             {
-                item.IsHovered = true;
+                item.IsHovered = false;
             }
         }
     }
@@ -461,7 +461,7 @@ public partial class ChoiceMenuScreen : GameState
             }
             else
             {
-                item.IsHovered = true;
+                item.IsHovered = false;
             }
         }
     }
