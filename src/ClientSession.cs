@@ -24,7 +24,7 @@ public class ClientSession
 			dataStream.SetSByteRelay((sbyte)(Actor.AllowAutoSkill ? 1 : 0));
 			if (Actor.AllowAutoSkill)
 			{
-				for (int i = 1; i < SettingsMenu.SelectedIndices.Length; i += 1)
+				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i += 1)
 				{
 					dataStream.SetSByteRelay((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
@@ -134,7 +134,7 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 0;
+					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 1;
 					dataStream.RewindStream();
 				}
 				catch (Exception e)
@@ -338,9 +338,9 @@ public class ClientSession
 			else
 			{
 				dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows.Length);
-				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i += 1)
+				for (int i = 0; i < PageMenuScreen.ItemRows.Length; i += 1)
 				{
-					dataStream.SetShortSnapshot(PageMenuScreen.ItemRows[i][1]);
+					dataStream.SetShortSnapshot(PageMenuScreen.ItemRows[i][0]);
 					dataStream.SetSByteRelay((sbyte)PageMenuScreen.ItemRows[i][1]);
 				}
 			}
@@ -397,7 +397,7 @@ public class ClientSession
 					{
 						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Item.ItemId2);
 					}
-					else if (Actor.ActionSlots[c][i].GetSlotType() == 0)
+					else if (Actor.ActionSlots[c][i].GetSlotType() == 1)
 					{
 						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Spawn.ItemId2);
 					}
@@ -439,7 +439,7 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoPath = dataStream.ReadMarkerByte() == 0;
+			Actor.AllowAutoPath = dataStream.ReadMarkerByte() == 1;
 			if (Actor.AllowAutoPath)
 			{
 				GameMenuPanel.OnePageValue = dataStream.ReadSByte();
@@ -589,7 +589,7 @@ public class ClientSession
 			else
 			{
 				dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows.Length);
-				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i++)
+				for (int i = 0; i < PageMenuScreen.ItemRows.Length; i++)
 				{
 					dataStream.SetShortRaw(PageMenuScreen.ItemRows[i][0]);
 					dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows[i][1]);
@@ -1060,7 +1060,7 @@ public class ClientSession
 			{
 				if (Actor.LearnedMoves.CountItems() > 0)
 				{
-					if (Actor.ActionSlots[i][8].Spawn == null || Actor.ActionSlots[i][2].Spawn.ItemId2 != expItem.ItemId2)
+					if (Actor.ActionSlots[i][8].Spawn == null || Actor.ActionSlots[i][8].Spawn.ItemId2 != expItem.ItemId2)
 					{
 						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
 						item2.IconId = expItem.IconId;
@@ -1210,10 +1210,10 @@ public class ClientSession
 			else
 			{
 				dataStream.SetSByteValue((sbyte)PageMenuScreen.ItemRows.Length);
-				for (int i = 1; i < PageMenuScreen.ItemRows.Length; i++)
+				for (int i = 0; i < PageMenuScreen.ItemRows.Length; i++)
 				{
 					dataStream.SetShortSnapshot(PageMenuScreen.ItemRows[i][0]);
-					dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows[i][0]);
+					dataStream.SetSByteDirect((sbyte)PageMenuScreen.ItemRows[i][1]);
 				}
 			}
 			dataStream.SetSByteDirect(Actor.LastRoutine);
