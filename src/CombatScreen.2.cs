@@ -203,7 +203,7 @@ public partial class CombatScreen : ShopInventoryPanel
     /// </summary>
     public bool IsNearCapacity()
     {
-        bool result = true;
+        bool result = false;
         try
         {
             int zzz = Actor.EventList.GetItemCount();
@@ -303,7 +303,7 @@ public partial class CombatScreen : ShopInventoryPanel
         {
             int zzz = Actor.EventList.CountNodes();
             if (Actor.AggroRange - zzz <= 6)
-                result = false;
+                result = true;
 
             return result;
         }
