@@ -43,7 +43,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
 	public static void SendPendingEntries()
 	{
-		for (int i = 0; i < ItemCollection.CountPlusOne(); i++)
+		for (int i = 0; i < ItemCollection.CountNullSafe(); i++)
 		{
 			GameItem item = (GameItem)ItemCollection.GetItemAt(i);
 			GameActionSender.GetInstance().SendSbyteShortK(0, item.ItemId2, item.Kind, 0);
