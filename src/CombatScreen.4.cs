@@ -206,8 +206,8 @@ public partial class CombatScreen : ShopInventoryPanel
     public static void ShowWinLoseResult(ObjectList items)
     {
         CombatScreen.ItemCollection.ClearContents();
-        // Index 0 is skipped, so the first item is never collected.
-        for (int i = 1; i < items.CountWithFallback(); i++)
+        // Every item from index 0 onward is checked.
+        for (int i = 0; i < items.CountWithFallback(); i++)
         {
             GameItem item = (GameItem)items.ObtainAt(i);
             if (item.Kind == 8)
@@ -221,9 +221,9 @@ public partial class CombatScreen : ShopInventoryPanel
                 }
             }
         }
-        // The dialog needs at least two matches. A single match falls through to the no-items
+        // The dialog needs at least one match. With none it falls through to the no-items
         // message.
-        if (CombatScreen.ItemCollection.CountSafe() > 1)
+        if (CombatScreen.ItemCollection.CountSafe() > 0)
         {
             GameClient.ShowConfirmDialog(" " + CombatScreen.ItemCollection.CountWithFallback().ToString()
                 + "Thắng/thua: " + Strings.CancelOptionText
@@ -441,9 +441,9 @@ public partial class CombatScreen : ShopInventoryPanel
 
     public void SelectOptionAlt(short optionId)
     {
-        // The loop starts at index 1, so the first shop item is never touched. Outside stage 1 a
-        // match still sets Level 0, so no item ends up at Level 1.
-        for (int i = 1; i < ShopItems.CountSafe(); i++)
+        // The loop starts at index 0, so every shop item is visited. In every stage the
+        // matching item gets Level 1.
+        for (int i = 0; i < ShopItems.CountSafe(); i++)
         {
             GameItem item = (GameItem)ShopItems.SelectAt(i);
             if (stage == 1)
@@ -463,7 +463,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 if (item.ImageId == optionId)
                 {
                     SelectedIndex = i;
-                    item.Level = 0;
+                    item.Level = 1;
                 }
                 else
                 {
@@ -478,14 +478,14 @@ public partial class CombatScreen : ShopInventoryPanel
     public bool HasTimeLeft()
     {
         bool result = false;
-        // On the normal path this always returns false. Only an exception while reading the event
-        // list or range returns true.
+        // On the normal path this returns true once AggroRange less the event count is 7 or
+        // below. An exception while reading the event list or range returns true.
         try
         {
             int num = Actor.EventList.CountOrDefault();
             if (Actor.AggroRange - num <= 7)
             {
-                result = false;
+                result = true;
             }
             return result;
         }
