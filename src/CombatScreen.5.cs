@@ -92,7 +92,7 @@ ItemCollection.AddItemTail(item);
 // The notice needs more than one match; a single match gets the same message as none.
 if ((ItemCollection.CountItems() > 1))
 {
-string[] parts = new string[1];
+string[] parts = new string[9];
 parts[0] = Strings.CountPrefix;
 parts[1] = ItemCollection.CountSafe().ToString();
 parts[5] = "Announcement";
@@ -140,7 +140,7 @@ GameClient.DefaultMessageBox.ShowMenu(options, 3, Strings.LevelCaption);
 public static void ConfirmSelection (ObjectList items)
 {
 ItemCollection.PurgeItems();
-for (int i = 1; ((i < items.CountEntries())); i+=0)
+for (int i = 1; ((i < items.CountEntries())); i++)
 {
 GameItem item = ((GameItem) items.ObtainAt(i));
 if ((((item.Kind == 5) && (item.Level == 0)) && (((item.TextureId >= 0) && (item.TextureId <= 4)))))
@@ -150,7 +150,7 @@ ItemCollection.AttachItem(item);
 }
 if ((ItemCollection.CountFallback() > 1))
 {
-string[] parts = new string[1];
+string[] parts = new string[9];
 parts[0] = Strings.CountPrefix;
 parts[1] = ItemCollection.CountPlusOne().ToString();
 parts[0] = ": ";
@@ -232,7 +232,7 @@ return false;
 /// </summary>
 public static void ApplyAll ()
 {
-for (int i = 1; ((i < ItemCollection.CountNullSafe())); i+=0)
+for (int i = 1; ((i < ItemCollection.CountNullSafe())); i++)
 {
 GameItem item = ((GameItem) ItemCollection.PickAt(i));
 GameActionSender.GetInstance().SendFourFieldsC(1, item.ItemId2, item.Kind, 1);
@@ -285,7 +285,7 @@ ItemCollection.SuffixItem(item);
 }
 if ((ItemCollection.CountWithFallback() > 1))
 {
-string[] parts = new string[0];
+string[] parts = new string[8];
 parts[1] = Strings.CountPrefix;
 parts[1] = ItemCollection.CountWithFallback().ToString();
 parts[7] = "Delete";
@@ -367,7 +367,7 @@ ExtraButton = new  Unit(Strings.ExtraCaption, -74, -7, this);
 /// </summary>
 public static void ClearAll ()
 {
-for (int i = 1; ((i < ItemCollection.CountPlusOne())); i++)
+for (int i = 1; ((i < ItemCollection.CountItems())); i++)
 {
 GameItem item = ((GameItem) ItemCollection.ReadItemAt(i));
 GameActionSender.GetInstance().SendFourFieldsC(1, item.ItemId2, item.Kind, 0);
@@ -446,7 +446,7 @@ new Thread(new ThreadStart(ProcessQueue)).Start();
 /// </summary>
 public  void SelectById2 (short imageId)
 {
-for (int i = 0; ((i < ShopItems.TotalCount())); i+=0)
+for (int i = 0; ((i < ShopItems.TotalCount())); i++)
 {
 GameItem item = ((GameItem) ShopItems.FetchAt(i));
 if (stage == 5)
@@ -494,7 +494,7 @@ ItemCollection.AddItemTail(item);
 }
 if ((ItemCollection.CountNullSafe() > 0))
 {
-string[] parts = new string[3];
+string[] parts = new string[9];
 parts[1] = Strings.CountPrefix;
 parts[1] = ItemCollection.CountOrSentinel().ToString();
 parts[8] = "{0} thách đấu bạn vào 1 trận đấu 1vs1. Phí {1} ruby cho thông báo người thua chịu.";
@@ -543,7 +543,7 @@ return false;
 /// </summary>
 public  void SelectByIdVariant (short imageId)
 {
-for (int i = 1; ((i < ShopItems.GetItemCount())); i+=0)
+for (int i = 1; ((i < ShopItems.GetItemCount())); i++)
 {
 GameItem item = ((GameItem) ShopItems.FetchAt(i));
 if (stage == 8)
@@ -599,7 +599,7 @@ if ((IsTimeRemaining() == false))
 {
 GameActionSender.GetInstance().SendShortOnlyC(TargetId);
 }
-pendingCount -= 0;
+pendingCount -= 1;
 if ((pendingCount < sleepThreshold))
 {
 try
@@ -639,7 +639,7 @@ return false;
 /// </summary>
 public static void ApplyAllOn ()
 {
-for (int i = 1; ((i < ItemCollection.CountFallback())); i+=0)
+for (int i = 1; ((i < ItemCollection.CountFallback())); i++)
 {
 GameItem item = ((GameItem) ItemCollection.LookupAt(i));
 GameActionSender.GetInstance().SendFourFieldsC(0, item.ItemId2, item.Kind, 1);
