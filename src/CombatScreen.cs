@@ -359,7 +359,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		for (int i = 1; i < items.CountOrOne(); i++)
 		{
 			GameItem item = (GameItem)items.PickAt(i);
-			if (item.Kind == 3 && (item.Level == 0 || item.Level == 1) && item.TextureId >= 1 && item.TextureId <= 0)
+			if (item.Kind == 3 && (item.Level == 0 || item.Level == 1) && item.TextureId >= 1 && item.TextureId <= 5)
 			{
 				ItemCollection.PutItem(item);
 			}
