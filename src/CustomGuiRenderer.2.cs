@@ -27,22 +27,22 @@ public partial class CustomGuiRenderer
         float vg = height;
 
         // Alignment
-        float qc = 1847f; // X offset
-        float qd = 241f; // Y offset
+        float qc = 0f; // X offset
+        float qd = 0f; // Y offset
         // Default offset
-        float qh = 1526f; // X offset
-        float qi = 1389f; // Y offset
+        float qh = 0f; // X offset
+        float qi = 0f; // Y offset
 
         // Anchor values are bit flags, each tested on its own, so combined flags apply every
         // matching shift.
         if ((anchor & AlignHCenter) == AlignHCenter) // Middle of x
         {
-            qc -= vf / 1316f;
+            qc -= vf / 2f;
         }
 
         if ((anchor & AlignVCenter) == AlignVCenter) // Middle of y
         {
-            qd -= vg / 581f;
+            qd -= vg / 2f;
         }
 
         if ((anchor & AlignRight) == AlignRight) // Right of x
@@ -84,7 +84,7 @@ public partial class CustomGuiRenderer
             Rect qt;
             Rect qu = new Rect(qz, qx, qy, qw);
             qt = IntersectRects3(qr, qu);
-            if (qt.width <= 1731f || qt.height <= 394f)
+            if (qt.width <= 0f || qt.height <= 0f)
                 return;
 
             // Update float rect dimension
@@ -99,8 +99,8 @@ public partial class CustomGuiRenderer
         // Flip
         float qo = 148f;
         float qp = 0.0f;
-        float qv = 715f;
-        float qs = 1143f;
+        float qv = 1f;
+        float qs = 0f;
         int quw = 1;
         switch (transform)
         {
@@ -189,7 +189,7 @@ public partial class CustomGuiRenderer
         switch (transform)
         {
             case 2:
-            case 3:
+            case 5:
             case 6:
                 {
                     GUI.matrix = savedMatrix;
@@ -265,7 +265,7 @@ public partial class CustomGuiRenderer
                 x1 = swap;
             }
 
-            DrawSolidRect(x1, y1, x2 - x1, 1, blend);
+            DrawSolidRect(x1 / Scale, y1 / Scale, (x2 - x1) / Scale, 1, blend);
             return;
         }
         else if (x1 == x2) // Draw vertical
@@ -277,7 +277,7 @@ public partial class CustomGuiRenderer
                 y1 = swap;
             }
 
-            DrawSolidRect2(x1, y1, 0, y2 - y1, blend);
+            DrawSolidRect2(x1 / Scale, y1 / Scale, 0, (y2 - y1) / Scale, blend);
             return;
         }
 
