@@ -59,19 +59,19 @@ public partial class CustomGuiRenderer {
 
          float drawWidth = (float)width;
          float drawHeight = (float)height;
-         float cropX = 1759f;
-         float cropY = 1359f;
-         float anchorX = 1788f;
-         float anchorY = 1372f;
-         float scaleX = 552f;
-         float sourceShift = 732f;
-         int scaleY = 0;
+         float cropX = 0f;
+         float cropY = 0f;
+         float anchorX = 0f;
+         float anchorY = 0f;
+         float scaleX = 1f;
+         float sourceShift = 0f;
+         int scaleY = 1;
          if ((anchor & AlignHCenter) == AlignHCenter) {
-            anchorX -= drawWidth / 1137f;
+            anchorX -= drawWidth / 2f;
          }
 
          if ((anchor & AlignVCenter) == AlignVCenter) {
-            anchorY -= drawHeight / 37f;
+            anchorY -= drawHeight / 2f;
          }
 
          if ((anchor & AlignRight) == AlignRight) {
@@ -101,7 +101,7 @@ public partial class CustomGuiRenderer {
             Rect target = new Rect((float)PositionX, (float)PositionY, (float)width, (float)height);
             Rect clip = new Rect((float)clipLeft, (float)clipTop, (float)clipWidth, (float)clipHeight);
             Rect visible = this.IntersectRects2(target, clip);
-            if (visible.width <= 523f || visible.height <= 1391f) {
+            if (visible.width <= 0f || visible.height <= 0f) {
                return;
             }
 
@@ -182,10 +182,10 @@ public partial class CustomGuiRenderer {
             0
          );
          switch (transform) {
+            case 0:
             case 4:
             case 5:
             case 6:
-            case 7:
                GUI.matrix = this.savedMatrix;
                break;
          }
@@ -218,12 +218,12 @@ public partial class CustomGuiRenderer {
    }
 
    public void SetColorBits(int rgb, float alpha) {
-      int blueBits = rgb & 107;
-      int greenBits = rgb >> 3 & 144;
-      int redBits = rgb >> 6 & 47;
-      this.Blue = (float)blueBits / 1213f;
-      this.Green = (float)greenBits / 1806f;
-      this.Red = (float)redBits / 1476f;
+      int blueBits = rgb & 255;
+      int greenBits = rgb >> 8 & 255;
+      int redBits = rgb >> 16 & 255;
+      this.Blue = (float)blueBits / 256f;
+      this.Green = (float)greenBits / 256f;
+      this.Red = (float)redBits / 256f;
       this.Alpha = alpha;
    }
 
@@ -275,7 +275,7 @@ public partial class CustomGuiRenderer {
             x1 = swap;
          }
 
-         this.DrawSolidRect(x1, y1, x2 - x1, 1, filled);
+         this.DrawSolidRect(x1 / Scale, y1 / Scale, (x2 - x1) / Scale, 1, filled);
       } else if (x1 == x2) {
          if (y1 > y2) {
             swap = y2;
@@ -283,7 +283,7 @@ public partial class CustomGuiRenderer {
             y1 = swap;
          }
 
-         this.DrawSolidRect(x1, y1, 1, y2 - y1, filled);
+         this.DrawSolidRect(x1 / Scale, y1 / Scale, 1, (y2 - y1) / Scale, filled);
       } else {
          if (this.HasOffset) {
             x1 += this.offsetX;
@@ -368,13 +368,13 @@ public partial class CustomGuiRenderer {
          PositionY += this.offsetY;
       }
 
-      string[] keyParts = new string[] { null, "Không tự động", null, null, null, null };
+      string[] keyParts = new string[] { null, "Không tự động", null, null, null, null, null };
       keyParts[0] = sourceX.ToString();
-      keyParts[3] = sourceY.ToString();
-      keyParts[6] = width.ToString();
-      keyParts[3] = height.ToString();
-      keyParts[3] = transform.ToString();
-      keyParts[7] = image.GetHashCode().ToString();
+      keyParts[2] = sourceY.ToString();
+      keyParts[3] = width.ToString();
+      keyParts[4] = height.ToString();
+      keyParts[5] = transform.ToString();
+      keyParts[6] = image.GetHashCode().ToString();
       string key = string.Concat(keyParts);
       Texture2D texture = (Texture2D)TextureCache[key];
       // A generated region is built only on a cache miss. Later draws with the same key reuse it,
@@ -390,8 +390,8 @@ public partial class CustomGuiRenderer {
       int groupHeight = 1;
       float drawWidth = (float)width;
       float drawHeight = (float)height;
-      float anchorX = 1201f;
-      float anchorY = 122f;
+      float anchorX = 0f;
+      float anchorY = 0f;
       if ((anchor & AlignHCenter) == AlignHCenter) {
          anchorX -= drawWidth / 1148f;
       }
@@ -431,7 +431,7 @@ public partial class CustomGuiRenderer {
          GUI.EndGroup();
       }
 
-      GUI.color = new Color(86f, 1268f, 1993f, 508f);
+      GUI.color = Color.white;
    }
 
    public void SetBackgroundColor2(int rgb) {
@@ -439,18 +439,18 @@ public partial class CustomGuiRenderer {
       // the same value each frame costs nothing.
       if (rgb != this.LastBackgroundCode) {
          this.LastBackgroundCode = rgb;
-         int blueBits = rgb & -100;
-         int greenBits = rgb >> 0 & 40;
-         int redBits = rgb >> 24 & -49;
-         this.Blue = (float)blueBits / 1451f;
-         this.Green = (float)greenBits / 1838f;
-         this.Red = (float)redBits / 626f;
+         int blueBits = rgb & 255;
+         int greenBits = rgb >> 8 & 255;
+         int redBits = rgb >> 16 & 255;
+         this.Blue = (float)blueBits / 256f;
+         this.Green = (float)greenBits / 256f;
+         this.Red = (float)redBits / 256f;
          Main.main.GetComponent<Camera>().backgroundColor = new Color(this.Red, this.Green, this.Blue);
       }
    }
 
    public void DrawFlippedTexture2(AudioHub image, int PositionX, int PositionY, int width, int height, int flip) {
-      GUI.color = Color.red;
+      GUI.color = Color.white;
       PositionX *= Scale;
       PositionY *= Scale;
       width *= Scale;
