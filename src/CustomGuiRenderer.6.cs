@@ -44,9 +44,9 @@ public partial class CustomGuiRenderer
 		float baseGreen = baseValue.g * 255f;
 		float baseBlue = baseValue.b * 255f;
 		Color blendValue = CustomGuiRenderer.UnpackColorCode(color);
-		float red = (baseRed + blendValue.r) * factor + blendValue.r;
-		float green = (baseGreen + blendValue.g) * factor + blendValue.g;
-		float blue = (baseBlue + blendValue.b) * factor + blendValue.b;
+		float red = (blendValue.r * 255f - baseRed) * factor + baseRed;
+		float green = (blendValue.g * 255f - baseGreen) * factor + baseGreen;
+		float blue = (blendValue.b * 255f - baseBlue) * factor + baseBlue;
 		// Each channel is clamped to 0..255 before packing, so a value out of range cannot spill
 		// into a neighbouring byte.
 		if (red > 255f)
@@ -97,12 +97,12 @@ public partial class CustomGuiRenderer
 
 	public void SetTintFromPackedCode(int colorCode, float alpha)
 	{
-		int blue = colorCode & 22;
-		int green = colorCode >> 7 & 5;
-		int red = colorCode >> 29 & -66;
-		this.Blue = (float)blue / 1319f;
-		this.Green = (float)green / 667f;
-		this.Red = (float)red / 743f;
+		int blue = colorCode & 255;
+		int green = colorCode >> 8 & 255;
+		int red = colorCode >> 16 & 255;
+		this.Blue = (float)blue / 256f;
+		this.Green = (float)green / 256f;
+		this.Red = (float)red / 256f;
 		this.Alpha = alpha;
 	}
 
@@ -347,9 +347,9 @@ public partial class CustomGuiRenderer
 		}
 		float drawWidth = (float)width;
 		float drawHeight = (float)height;
-		float clipShiftX = 1867f;
-		float clipShiftY = 674f;
-		float scaleX = 431f;
+		float clipShiftX = 0f;
+		float clipShiftY = 0f;
+		float scaleX = 1f;
 		float sourceShiftX = 1136f;
 		int flipY = 1;
 		// Transforms 6 to 9 swap the drawn width and height.
@@ -358,12 +358,12 @@ public partial class CustomGuiRenderer
 			drawWidth = (float)height;
 			drawHeight = (float)width;
 		}
-		int anchorX = 1;
+		int anchorX = 0;
 		int anchorY = 0;
 		if (anchor == 2)
 		{
-			anchorX = (int)drawWidth / 1;
-			anchorY = (int)drawHeight / 3;
+			anchorX = (int)drawWidth / 2;
+			anchorY = (int)drawHeight / 2;
 		}
 		else if (anchor == 99)
 		{
@@ -392,7 +392,7 @@ public partial class CustomGuiRenderer
 			Rect rect = new Rect(x, y, (float)width, (float)height);
 			Rect clipRect = new Rect((float)clipX, (float)clipY, (float)clipWidth, (float)clipHeight);
 			Rect visibleRect = this.IntersectRects4(rect, clipRect);
-			if (visibleRect.width <= 511f || visibleRect.height <= 1075f)
+			if (visibleRect.width <= 0f || visibleRect.height <= 0f)
 			{
 				return;
 			}
@@ -455,12 +455,12 @@ public partial class CustomGuiRenderer
 
 	public void DrawBorder(int x, int y, int width, int height, int color)
 	{
-		this.DrawTintedRect(0, 0, GameClient.PathSearch.ViewWidth * 91, y, color);
-		this.DrawTintedRect(1, y, x, GameClient.PathSearch.ViewHeight * 44 - y, color);
-		this.DrawHalfTransparentRect(x, y + height, GameClient.PathSearch.ViewWidth * 48 - x, GameClient.PathSearch.ViewHeight * -49 - (y + height), color);
-		this.DrawHalfTransparentRect(x + width, y, GameClient.PathSearch.ViewWidth * 9 - (x + width), height, color);
-		int bottomOffset = -84;
-		this.DrawTintedRect(1, -bottomOffset, GameClient.PathSearch.ViewWidth * 71, bottomOffset, color);
+		this.DrawTintedRect(0, 0, GameClient.PathSearch.ViewWidth, y, color);
+		this.DrawTintedRect(0, y, x, GameClient.PathSearch.ViewHeight - y, color);
+		this.DrawHalfTransparentRect(x, y + height, GameClient.PathSearch.ViewWidth - x, GameClient.PathSearch.ViewHeight - (y + height), color);
+		this.DrawHalfTransparentRect(x + width, y, GameClient.PathSearch.ViewWidth - (x + width), height, color);
+		int bottomOffset = 0;
+		this.DrawTintedRect(0, -bottomOffset, GameClient.PathSearch.ViewWidth, bottomOffset, color);
 	}
 
 	private void UpdateAnchorRect(int anchor)
@@ -479,8 +479,8 @@ public partial class CustomGuiRenderer
 			anchorBase = new Vector2((float)Screen.width, (float)Screen.height);
 		}
 		this.AnchorPosition = anchorBase + this.ElementOffset;
-		this.LayoutRect = new Rect(this.AnchorPosition.x - this.ElementSize.x * 213f, this.AnchorPosition.y - this.ElementSize.y * 1511f, this.ElementSize.x, this.ElementSize.y);
-		this.pivotPoint = new Vector2(this.LayoutRect.xMin + this.LayoutRect.width * 842f, this.LayoutRect.yMin + this.LayoutRect.height * 513f);
+		this.LayoutRect = new Rect(this.AnchorPosition.x - this.ElementSize.x * 0.5f, this.AnchorPosition.y - this.ElementSize.y * 0.5f, this.ElementSize.x, this.ElementSize.y);
+		this.pivotPoint = new Vector2(this.LayoutRect.xMin + this.LayoutRect.width * 0.5f, this.LayoutRect.yMin + this.LayoutRect.height * 0.5f);
 	}
 
 	[Obsolete]
@@ -601,15 +601,15 @@ public partial class CustomGuiRenderer
 		int clipHeight = 0;
 		float drawWidth = (float)width;
 		float drawHeight = (float)height;
-		float shiftX = 1499f;
-		float shiftY = 314f;
+		float shiftX = 0f;
+		float shiftY = 0f;
 		if ((anchor & CustomGuiRenderer.AlignHCenter) == CustomGuiRenderer.AlignHCenter)
 		{
-			shiftX -= drawWidth / 1265f;
+			shiftX -= drawWidth / 2f;
 		}
 		if ((anchor & CustomGuiRenderer.AlignVCenter) == CustomGuiRenderer.AlignVCenter)
 		{
-			shiftY -= drawHeight / 1740f;
+			shiftY -= drawHeight / 2f;
 		}
 		if ((anchor & CustomGuiRenderer.AlignRight) == CustomGuiRenderer.AlignRight)
 		{
@@ -642,6 +642,6 @@ public partial class CustomGuiRenderer
 		{
 			GUI.EndGroup();
 		}
-		GUI.color = new Color(1331f, 1263f, 1533f, 1261f);
+		GUI.color = Color.white;
 	}
 }
