@@ -208,7 +208,7 @@ public partial class CustomGuiRenderer
                 x2 = x1;
                 x1 = swap;
             }
-            DrawSolidRect(x1, y1, x2 - x1, 0, filled);
+            DrawSolidRect(x1 / Scale, y1 / Scale, (x2 - x1) / Scale, 0, filled);
             return;
         }
         if (x1 == x2)
@@ -219,7 +219,7 @@ public partial class CustomGuiRenderer
                 y2 = y1;
                 y1 = swap2;
             }
-            DrawSolidRect2(x1, y1, 0, y2 - y1, filled);
+            DrawSolidRect2(x1 / Scale, y1 / Scale, 0, (y2 - y1) / Scale, filled);
             return;
         }
         // Only diagonal lines get the offset here, because the straight cases return before it.
@@ -295,7 +295,7 @@ public partial class CustomGuiRenderer
         ClipY = y;
         ClipWidth = width;
         ClipHeight = height;
-        clipEnabled = false;
+        clipEnabled = true;
     }
 
     public void DrawTextureRegion2(AudioHub texture, float sourceX, float sourceY, int width, int height, int transform, int x, int y, int anchor)
