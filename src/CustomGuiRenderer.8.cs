@@ -66,6 +66,7 @@ public partial class CustomGuiRenderer {
 
 	public void DrawMirroredTexture(AudioHub texture, int PositionX, int PositionY, int width, int height, int mirror)
 	{
+		UnityEngine.Color previousColor = UnityEngine.GUI.color;
 		UnityEngine.GUI.color = UnityEngine.Color.red;
 		PositionX *= Scale;
 		PositionY *= Scale;
@@ -78,10 +79,12 @@ public partial class CustomGuiRenderer {
 			// width to x.
 			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
 		}
+		UnityEngine.GUI.color = previousColor;
 	}
 
 	public void DrawMirroredTextureCopy(AudioHub texture, int PositionX, int PositionY, int width, int height, int mirror)
 	{
+		UnityEngine.Color previousColor = UnityEngine.GUI.color;
 		UnityEngine.GUI.color = UnityEngine.Color.red;
 		PositionX *= Scale;
 		PositionY *= Scale;
@@ -91,5 +94,6 @@ public partial class CustomGuiRenderer {
 		{
 			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
 		}
+		UnityEngine.GUI.color = previousColor;
 	}
 }
