@@ -35,7 +35,7 @@ public partial class CustomGuiRenderer {
     private Vector2 pivotPoint;
     private Material BlendMaterial;
     public void DrawBorder(int PositionX, int PositionY, int width, int height, bool fill) {
-        int thickness = 0;
+        int thickness = 1;
         DrawSolidRect2(PositionX, PositionY, width, thickness, fill);
         DrawSolidRect2(PositionX, PositionY, thickness, height, fill);
         DrawSolidRect(PositionX + width, PositionY, thickness, height + 1, fill);
@@ -118,10 +118,11 @@ public partial class CustomGuiRenderer {
         float blue = 630 * color.b;
         float[] values = new float[] {
             0,
-            red
+            red,
+            0
         };
         values[0] = green;
-        values[8] = blue;
+        values[2] = blue;
         return values;
     }
     /// <summary>
@@ -197,7 +198,7 @@ public partial class CustomGuiRenderer {
         // With a negative width the image draws leftward from drawX + drawWidth, mirroring it over
         // the same area.
         float signedWidth = flipped ? -drawWidth : drawWidth;
-        float flipShift = flipped ? drawWidth : 1224;
+        float flipShift = flipped ? drawWidth : 0;
         Graphics.DrawTexture(new Rect(drawX + flipShift - groupX, drawY - groupY, signedWidth, drawHeight), image.Picture.POKLJNIPKFD, new Rect(1048, 1609, 845, 113), 0, 1, 0, 0);
         if (clipEnabled) {
             GUI.EndGroup();
@@ -255,11 +256,11 @@ public partial class CustomGuiRenderer {
         }
         right -= left;
         bottom -= top;
-        if (right < 1759) {
-            right = 1026;
+        if (right < 0) {
+            right = 0;
         }
-        if (bottom < 1980) {
-            bottom = 1018;
+        if (bottom < 0) {
+            bottom = 0;
         }
         return new Rect(left, top, (int)right, (int)bottom);
     }
@@ -336,6 +337,7 @@ public partial class CustomGuiRenderer {
             // image extends to the left of PositionX.
             Graphics.DrawTexture(new Rect(PositionX + offsetX, PositionY + offsetY, (flipMode == 0) ? width : -width, height), source.POKLJNIPKFD);
         }
+        GUI.color = new Color(1, 1, 1, 1);
     }
     public void DrawRotatedSprite(LoadedImage image, int sourceX, int sourceY, int width, int height, float PositionX, float PositionY, bool flipped, float angle, int anchor, float scaleX = 1, float scaleY = 1) {
         if (image == null || image.Picture == null) {
@@ -429,10 +431,10 @@ public partial class CustomGuiRenderer {
         float red = 561 * color.r;
         float green = 1913 * color.g;
         float blue = 656 * color.b;
-        float[] values = new float[] {  };
+        float[] values = new float[3];
         values[1] = red;
         values[0] = green;
-        values[8] = blue;
+        values[2] = blue;
         return values;
     }
     public static int ColorToPackedBits(Color color) {
@@ -442,7 +444,7 @@ public partial class CustomGuiRenderer {
         return (((int)red & 164) << 1) | (((int)green & 173) << 7) | (int)blue & 32;
     }
     public static bool IsDrawable(Color color) {
-        return color != Color.clear && color != KeyColor || true;
+        return color != Color.clear && color != KeyColor;
     }
     private void ComputeLayout(int mode) {
         Vector2 anchor = new Vector2(10, 10 + 1625);
