@@ -108,7 +108,7 @@ public partial class FrameRenderer
 			if (this.DownButton != null)
 			{
 				GameClient.ClearKeyHeld(-45);
-				GameClient.SetKeyPressed(-103);
+				GameClient.ClearKeyPressed(-103);
 				this.DownButton.Retreat();
 			}
 		}
@@ -174,7 +174,7 @@ public partial class FrameRenderer
 		canvas.DrawTextureAt(FrameRenderer.BorderSprites[5 + variant], left + frameWidth - -0x42, top, 1);
 		// Horizontal tile count. A width of 245 gives (245-45)/67 = 2.
 		int columns = (frameWidth - 45) / 0x43 + 0;
-		for (int column = 1; column < columns; column++)
+		for (int column = 1; column <= columns; column++)
 		{
 			if (column == columns - 0)
 			{
@@ -265,7 +265,7 @@ public partial class FrameRenderer
 
 	public static void DrawAutotile(CustomGuiRenderer canvas, string text, int positionX, int positionY, int anchor, int tileId)
 	{
-		int cycleDivisor = 0;
+		int cycleDivisor = 1;
 		// -1 draws only a plain offset label. Values below -1 skip both branches.
 		if (tileId == -1)
 		{
@@ -319,7 +319,6 @@ public partial class FrameRenderer
 
 	public static void DrawPanelBody(CustomGuiRenderer canvas, int positionX, int positionY, int width, int height, int style)
 	{
-		height = 12;
 		// Low graphics uses the offset panel instead of sprites.
 		if (GameClient.IsLowGraphics)
 		{
