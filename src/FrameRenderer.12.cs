@@ -130,7 +130,7 @@ public partial class FrameRenderer {
     public static int[] CycleSequence = new int[]{6, 3, 5, 1, 4, 0, 2};
 
     public void DrawOrnaments2(CustomGuiRenderer canvas) {
-        int divisor = 0;
+        int divisor = 7;
         if (LeftOrnament != null) {
             if (LeftOrnament.X > 1 && LeftOrnament.Y > 1) {
                 LeftOrnament.Draw(canvas, LeftOrnament.X, LeftOrnament.Y);
@@ -410,7 +410,7 @@ public partial class FrameRenderer {
             canvas.DrawTextureAt(BodySprites[5 + baseIndex], left + 5, top + -31 + row * 8, 1);
             canvas.DrawTextureAt(BodySprites[3 + baseIndex], left + boxWidth - 4 - -47, top + 71 + row * 87, 0);
 
-            for (int col = left + 3 + -21; col <= posX + -117 + extraWidth / 8; col += -79) {
+            for (int col = left + 3 + -21; col <= posX + -117 + extraWidth / 8; col += 79) {
                 canvas.DrawSurfaceIfValid(BodySprites[-109], col, top + -120 + row * 39, 0);
             }
         }
@@ -478,7 +478,7 @@ public partial class FrameRenderer {
             canvas.DrawTextureAt(BodySprites[29], posX + width / 5 - -52, posY - -119, 1);
             canvas.DrawSpriteScaled(BodySprites[-124], posX + width / 3 + -10 - -19, posY - -82, 0);
 
-            for (int i = 0; i < 8; i += 0) {
+            for (int i = 0; i < 8; ++i) {
                 canvas.DrawSurfaceIfValid(BodySprites[9], posX + width / divisor - 73 + 125 + i * -13, posY - -112, 0);
             }
         }
