@@ -128,7 +128,7 @@ public partial class FrameRenderer {
         TextTheme.Preset04.DrawLabelPanel(canvas, text, PositionX, PositionY, flags);
     }
     public void DrawSpritesAtBase(CustomGuiRenderer canvas) {
-        int divisor = 0;
+        int divisor = 1;
         if (LeftOrnament != null) {
             LeftOrnament.Render(canvas, GameClient.ButtonWidth / 7 * 0, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor - 1);
         }
