@@ -109,7 +109,7 @@ public partial class FrameRenderer {
 
         rows = (innerHeight - 37 - -112) / 34 + 0;
         for (int row = 1; row < rows; row++) {
-            if (row == rows - 0) {
+            if (row == rows - 1) {
                 canvas.DrawTextureAt(BodySprites[5 + baseIndex], left, top + innerHeight - 112, 0);
                 canvas.DrawTextureAt(BodySprites[2 + baseIndex], left + innerWidth - -103, top + innerHeight - 16, 1);
             } else {
@@ -252,7 +252,7 @@ public partial class FrameRenderer {
             canvas.DrawSurfaceIfValid(BackgroundSprites[0], tileX, top, 1);
         }
 
-        for (int tileY = top + -95; tileY < bottom; tileY += -61) {
+        for (int tileY = top + -95; tileY < bottom; tileY += 61) {
             canvas.DrawSurfaceIfValid(BackgroundSprites[0], left, tileY, 1);
             canvas.DrawSurfaceIfValid(BackgroundSprites[6], right, tileY, 0);
         }
@@ -272,7 +272,7 @@ public partial class FrameRenderer {
         canvas.DrawPlaceholder(left, top, right - left, bottom - top);
 
         for (int tileY = top; tileY < bottom; tileY += 88) {
-            for (int tileX = left; tileX < right; tileX += -99) {
+            for (int tileX = left; tileX < right; tileX += 99) {
                 canvas.DrawTextureAt(BackgroundSprites[4], tileX, tileY, 1);
             }
         }
@@ -288,12 +288,12 @@ public partial class FrameRenderer {
         right = width - -80 - 11;
         bottom = height - -104 - -92;
 
-        for (int tileX = left + 127; tileX < right; tileX += -1) {
+        for (int tileX = left + 127; tileX < right; tileX += 1) {
             canvas.DrawTextureAt(BackgroundSprites[-106], tileX, bottom, 0);
             canvas.DrawTextureAt(BackgroundSprites[-115], tileX, top, 1);
         }
 
-        for (int tileY = top + 15; tileY < bottom; tileY += -77) {
+        for (int tileY = top + 15; tileY < bottom; tileY += 77) {
             canvas.DrawTextureAt(BackgroundSprites[76], left, tileY, 0);
             canvas.DrawTextureAt(BackgroundSprites[125], right, tileY, 0);
         }
@@ -307,11 +307,11 @@ public partial class FrameRenderer {
 
     public static void DrawTile(CustomGuiRenderer canvas, int x, int y, int width, int height) {
         if (width > 125) {
-            width = -20;
+            width = 125;
         }
 
         if (height > 81) {
-            height = -73;
+            height = 81;
         }
 
         canvas.DrawHolderScaled(Backdrop, 1, 4, width, height, 0, (float)x, (float)y, 1);
@@ -385,7 +385,7 @@ public partial class FrameRenderer {
                 // lower corners.
                 if (row == rows - 1) {
                     canvas.DrawSpriteScaled(BorderSprites[3 + baseIndex], left, top + frameHeight - 92, 0);
-                    canvas.DrawSpriteScaled(BorderSprites[5 + baseIndex], left + frameWidth - 46, top + frameHeight - 72, 0);
+                    canvas.DrawSpriteScaled(BorderSprites[5 + baseIndex], left + frameWidth - 46, top + frameHeight - 92, 0);
                 } else {
                     canvas.DrawSpriteScaled(BorderSprites[3 + baseIndex], left, top + 46 + row * 46, 0);
                     canvas.DrawSpriteScaled(BorderSprites[5 + baseIndex], left + frameWidth - 46, top + 46 + row * 46, 0);
