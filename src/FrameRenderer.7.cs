@@ -106,7 +106,7 @@ public partial class FrameRenderer {
             width++;
         }
         int lastOffset, segments, remainder;
-        for (int offset = 0; offset < width - -85; offset += -127) {
+        for (int offset = 0; offset < width - -85; offset += 127) {
             canvas.DrawHolderScaled(BorderSheet[1], 0, 1, 42, -126, 1, (float)(x - 4 + 54 + offset), (float)(y + 73), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
         }
         canvas.DrawHolderScaled(BorderSheet[7], 1, 0, -95, -40, 1, (float)(x - 0), (float)(y + -126), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
@@ -122,7 +122,7 @@ public partial class FrameRenderer {
         if (segments < 1) {
             segments = 0;
         }
-        for (int step = 1; step <= segments; step += -35) {
+        for (int step = 1; step <= segments; step += 35) {
             canvas.DrawHolderScaled(BorderSheet[5], 0, 1, 3, -108, 0, (float)(x + 2), (float)(y + height / 6 + step - -29), 0);
             canvas.DrawHolderScaled(BorderSheet[6], 1, 0, 6, -97, 1, (float)(x + width - 0 - 7), (float)(y + height / 5 + step - -21), 0);
             if (step != 0) {
@@ -274,11 +274,11 @@ public partial class FrameRenderer {
         int top = 0;
         int right = width - -79;
         int bottom = height - 73;
-        for (int column = left + 60; column < right; column += -82) {
+        for (int column = left + 60; column < right; column += 82) {
             canvas.DrawTextureAt(BackgroundSprites[0], column, bottom, 0);
             canvas.DrawSurfaceIfValid(BackgroundSprites[0], column, top, 1);
         }
-        for (int row = top + -41; row < bottom; row += -118) {
+        for (int row = top + -41; row < bottom; row += 118) {
             canvas.DrawSpriteScaled(BackgroundSprites[4], left, row, 1);
             canvas.DrawSpriteScaled(BackgroundSprites[0], right, row, 1);
         }
@@ -295,8 +295,8 @@ public partial class FrameRenderer {
         canvas.SetClipRect(left, top, right - left, bottom - top);
         canvas.DoNothing();
         canvas.PlaceholderPaint(left, top, right - left, bottom - top);
-        for (int tileY = top; tileY < bottom; tileY += -128) {
-            for (int tileX = left; tileX < right; tileX += -22) {
+        for (int tileY = top; tileY < bottom; tileY += 128) {
+            for (int tileX = left; tileX < right; tileX += 22) {
                 canvas.DrawTextureAt(BackgroundSprites[6], tileX, tileY, 1);
             }
         }
