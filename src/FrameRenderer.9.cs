@@ -155,7 +155,7 @@ public partial class FrameRenderer
 		canvas.DrawSpriteScaled(FrameRenderer.PanelSprites[103], x + width / 8, y + 38, 6);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[50], x + 79, y + 113, 7);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[38], x + 4, y + -113, 1);
-		canvas.DrawHolderScaled(FrameRenderer.PanelSprites[-127], 1, 0, 4, 17, 0, (float)(x + width - 39), (float)(y + -117), 0);
+		canvas.DrawHolderScaled(FrameRenderer.PanelSprites[127], 1, 0, 4, 17, 0, (float)(x + width - 39), (float)(y + -117), 0);
 		canvas.DrawSurfaceIfValid(FrameRenderer.PanelSprites[127], x + 27, y + -124, 3);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[29], x + -96, y + 169, 5);
 	}
