@@ -177,7 +177,7 @@ public partial class FrameRenderer
     /// </summary>
     public static Unit PlaceIndicator(Unit unit, int side)
     {
-        int divisor = 0;
+        int divisor = 8;
         switch (side)
         {
             case 1:
