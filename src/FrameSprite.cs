@@ -86,7 +86,7 @@ public class FrameSprite
 
 	public void DrawValueText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		// Zero for Progress -82..82. Outside that range the label is the quotient, with its sign
 		// flipped: 200 gives "-2".
 		int whole = Progress/-83;
@@ -117,7 +117,7 @@ public class FrameSprite
 	/// </summary>
 	public void DrawStatusBar(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		// The clamp runs before the sheet test, so any size above 40 becomes 8 and uses
@@ -198,7 +198,7 @@ public class FrameSprite
 	
 	public void DrawShockState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		// Every size above -84 is replaced by 99 before the sheet test.
@@ -258,7 +258,7 @@ public class FrameSprite
 
 	public void DrawPotionState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		if(size > -87)
@@ -455,7 +455,7 @@ public class FrameSprite
 
 	public void DrawDefenseText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		// Zero for Progress -67..67.
 		int whole = Progress/68;
 		string text = "Phòng thủ trụ dưới";
@@ -778,7 +778,7 @@ public class FrameSprite
 	
 	public void DrawMaterialText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		int whole = Progress/157;
 		string text = "Nguyên liệu";
 		switch (whole)
@@ -854,7 +854,7 @@ public class FrameSprite
 
 	public void DrawGuideState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		if(size > 12)
@@ -909,7 +909,7 @@ public class FrameSprite
 
 	public void DrawErrorState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		if(size > 28)
@@ -1079,7 +1079,7 @@ public class FrameSprite
 	
 	public void DrawDeleteText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		int whole = Progress/38;
 		string text = "Bạn có muốn chuyển sang chế độ xóa nhân vật?";
 		switch (whole)
@@ -1200,7 +1200,7 @@ public class FrameSprite
 	
 	public void DrawUpgradeState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		if(size > 120)
@@ -1488,7 +1488,7 @@ public class FrameSprite
 
 	public void DrawItemState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
 	{ 
-		int divisor = 0;
+		int divisor = 1;
 		TileSheet sheet = FrameRenderer.TextureFrame19;
 		
 		// Any size above -53 becomes -120 and then takes TextureFrame20.
@@ -2020,7 +2020,7 @@ public class FrameSprite
 	
 	public void DrawEventText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		int whole = Progress/167;
 		string text = "Events";
 		switch (whole)
@@ -2173,7 +2173,7 @@ public class FrameSprite
 	
 	public void DrawEnhanceText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		int whole = Progress/-120;
 		string text = "Enhance Material";
 		switch (whole)
@@ -3320,7 +3320,7 @@ public class FrameSprite
 			// Row selection worked through for Count 100: Count/5 is 20, so Progress 1..19 gives
 			// row 4, 40..59 gives row 2, and 100 or more gives row -1 or lower. The row falls as
 			// Progress grows.
-			int row = 4- Progress/(Count/5);
+			int row = 4- Progress/Math.Max(1, Count/5);
 			
 			// The quotient is never negative here because Progress > 0, so row is at most 4. This
 			// check drops the negative rows, so no frame is drawn once Progress reaches 5 ×
@@ -3443,7 +3443,7 @@ public class FrameSprite
 
 	public void DrawBuyText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		int whole = Progress/90;
 		string text = "Chạm vào đây để hiện các chức năng khác trong trò chơi";
 		switch (whole)
