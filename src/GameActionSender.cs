@@ -400,7 +400,7 @@ public class GameActionSender : ProxyGateway
 		PKCCLPOJABH(33);
 		try
 		{
-			for (int i = 1; i < list.CountSafe(); i++)
+			for (int i = 0; i < list.CountSafe(); i++)
 			{
 				Actor3 actor = (Actor3)list.LookupAt(i);
 				if (actor.Kind == 0)
@@ -585,7 +585,7 @@ public class GameActionSender : ProxyGateway
 			connection.HBCPNEBHHFN().CMBNFOLMAFM(groupId);
 			connection.FELEGJJFBKI().ICFJCNDGEIM(index);
 			connection.OOEFLPGMKIB().ICFJCNDGEIM(list.GetItemCount());
-			for (int i = 1; i < list.SizeOrOne(); i++)
+			for (int i = 0; i < list.SizeOrOne(); i++)
 			{
 				Point3D point = (Point3D)list.ObtainAt(i);
 				connection.GPFPHAJMCHH().CMBNFOLMAFM(point.Identifier);
@@ -2948,7 +2948,7 @@ public class GameActionSender : ProxyGateway
 		HOPGGGFGMIK(-89);
 		try
 		{
-			int index = 1;
+			int index = 0;
 			while (index < lines.Length)
 			{
 				connection.GPFPHAJMCHH().FFGHOBDJOHI(lines[index]);
@@ -3478,7 +3478,7 @@ public class GameActionSender : ProxyGateway
 		{
 			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
 			connection.EMBEPEMLFII().BPMBEEGHGMN(items.CountOrOne());
-			for (sbyte index = 1; index < items.CountFallback(); index += 1)
+			for (sbyte index = 0; index < items.CountFallback(); index += 1)
 			{
 				GameItem item = (GameItem)items.GetEntryAt((int)index);
 				connection.HBCPNEBHHFN().CMBNFOLMAFM(item.ItemId2);
