@@ -1443,7 +1443,10 @@ public class GameClient : InputRouter, IGameCallbacks
         if (GameClient.IsDragging)
         {
             // Requires PageCache, which LoadStartupSettings only allocates in touch mode.
-            GameClient.PageCache.PushBack(new RangeChecker(x, y));
+            if (GameClient.PageCache != null)
+            {
+                GameClient.PageCache.PushBack(new RangeChecker(x, y));
+            }
             return;
         }
         // Movement under 15 pixels on both axes from the press point is not a drag. For a press at
