@@ -16,12 +16,12 @@ public class GameLifecycle : MonoBehaviour
     private void Awake() { if (instance != null && instance != this) { 
         Destroy(gameObject); return; } instance = this; }
     
-    private void OnApplicationPause(bool pauseStatus) { isPaused = pauseStatus; 
+    private void OnApplicationPause(bool pauseStatus) { if (isPaused == pauseStatus) return; isPaused = pauseStatus; 
         if (pauseStatus) Paused?.Invoke(); else Resumed?.Invoke(); }
     
     private void OnApplicationFocus(bool hasFocus) { 
-        // Focus gain resumes only after a pause set isPaused; focus loss leaves it unset.
+        // Focus gain resumes only after a pause or focus loss set isPaused.
         if (PlatformFlags.IsReady || PlatformFlags.IsFullScreen) { 
-            if (!hasFocus && !isPaused) Paused?.Invoke();
+            if (!hasFocus && !isPaused) { isPaused = true; Paused?.Invoke(); }
             else if (hasFocus && isPaused) { isPaused = false; Resumed?.Invoke(); } } }
 }
