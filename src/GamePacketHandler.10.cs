@@ -506,7 +506,7 @@ public partial class GamePacketHandler : FrameRenderer
 						}
 						GameItem copy = new GameItem(kind, found.ItemId2, found.ImageId, amount, level, found.Enhancement);
 						AutoUpgradePanel.ItemSlots[0] = copy;
-						AutoUpgradePanel.ItemSlots[0] = null;
+						AutoUpgradePanel.ItemSlots[1] = null;
 					}
 					break;
 				}
