@@ -119,7 +119,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				ConfigEntry entry = new ConfigEntry(heso, value);
 				GameScreen.Player.ConfigEntries.PushBack(entry);
 				if (entry.Category == 25) {
-					Actor.BonusSpeed = 0;
+					Actor.BonusSpeed = (short)value;
 				}
 			}
 			Actor.UpdateBonusTotal();
@@ -182,7 +182,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			short slotId = msg.GetScheduleSecondary().ReadInt16Value();
 			string name = msg.GetScheduleAux().ReadUtf();
 			ItemSlot member = ListMenu.FindEntryByTitle(name);
-			bool add = true;
+			bool add = false;
 			if (member == null) {
 				member = new ItemSlot(slotId);
 				add = true;
@@ -210,7 +210,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte[] data = null;
 			if (length > 0) {
 				data = new sbyte[length];
-				for (int i = 1; i < data.Length; i++) {
+				for (int i = 0; i < data.Length; i++) {
 					data[i] = msg.GetScheduleSpare().ReadByteValue();
 				}
 			}
