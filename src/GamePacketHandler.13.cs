@@ -499,7 +499,7 @@ public partial class GamePacketHandler : FrameRenderer
                          GameItem item = null;
                          if (source != 0)
                          {
-                              if (source == 0)
+                              if (source != 0)
                               {
                                    if (kind == 3)
                                    {
