@@ -139,7 +139,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			string info = context.GetScheduleReserve().ReadString();
 			short imageId = context.GetSchedulePrimary().ReadShort();
 			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByte()];
-			for (int i = 1; i < parts.Length; i++) {
+			for (int i = 0; i < parts.Length; i++) {
 				parts[i] = context.GetScheduleStaged().ReadShort();
 			}
 
