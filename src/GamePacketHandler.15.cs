@@ -524,14 +524,13 @@ public partial class GamePacketHandler : FrameRenderer
             Actor3 actor = Actor3.Find((short)num, 4);
             if (actor != null && !actor.IsHidden)
             {
-                // Page 1 is displayed, so the text must split into at least two parts. Otherwise
-                // the index throws, the exception is swallowed and nothing is shown.
+                // The first page is displayed; Next advances through any further pages.
                 Actor3.Pages = TextTheme.SplitStringArray(message.GetScheduleReserve().ReadString(), " - Lv: ");
                 Actor3.PageIndex = 0;
                 ObjectList list = new ObjectList();
-                Unit unit = new Unit(Strings.Next, 4, (int)num, (FrameRenderer)this);
+                Unit unit = new Unit(Strings.Next, 3, (int)num, (FrameRenderer)this);
                 list.AddItemTail(unit);
-                GameClient.DefaultMessageBox.Show(list, Actor3.Pages[1], num, 8, true, 8, false);
+                GameClient.DefaultMessageBox.Show(list, Actor3.Pages[0], num, 8, true, 8, false);
             }
         }
         catch (Exception)
