@@ -440,7 +440,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						GameItem newItem3 = new GameItem(8, sourceItem3.ItemId2, sourceItem3.ImageId, 1, sourceItem3.Level, sourceItem3.Enhancement);
 						newItem3.Stars = (short)b7;
-						AutoUpgradePanel.ItemSlots[6] = newItem3;
+						AutoUpgradePanel.ItemSlots[2] = newItem3;
 					}
 				}
 				AutoUpgradePanel.Instance.BaseCost = packet.GetScheduleReserve().NPFAOLMNLKA();
@@ -455,7 +455,7 @@ public partial class GamePacketHandler : FrameRenderer
 				bool flag8 = b8 == 0;
 				if (flag8)
 				{
-					AutoUpgradePanel.ItemSlots[5] = null;
+					AutoUpgradePanel.ItemSlots[1] = null;
 				}
 				else
 				{
