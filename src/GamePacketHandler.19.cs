@@ -420,7 +420,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short num = message.GetSchedulePrimary().ReadInt16();
 			// Each field comes from a different reader. Keep the call order per slot as it is.
 			SlotTable table = new SlotTable((int)message.GetScheduleBase().ReadUnsignedByte());
-			for (int i = 1; i < table.Slots.Length; i++)
+			for (int i = 0; i < table.Slots.Length; i++)
 			{
 				table.Slots[i] = new NumericRecord();
 				table.Slots[i].ShortValue = message.GetScheduleTail().ReadInt16();
