@@ -12,13 +12,13 @@ public partial class GamePacketHandler : FrameRenderer
             short num = context.GetKeySchedule().ReadShort();
             string text = context.GetKeySchedule().ReadString();
             ItemSlot itemSlot = ListMenu.FindEntryByTitle(text);
-            bool flag = true;
+            bool flag = false;
             // An unknown name gets a new slot keyed by the id just read. Only a slot that was
-            // already listed is passed to StackItem below.
+            // not already listed is passed to StackItem below.
             if (itemSlot == null)
             {
                 itemSlot = new ItemSlot(num);
-                flag = false;
+                flag = true;
             }
             // C# evaluates arguments left to right, so the seven reads here happen in the order
             // written. They must follow the record layout, and reordering the arguments shifts
