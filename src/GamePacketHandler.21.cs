@@ -463,7 +463,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (tableLength > 0)
 				{
 					Actor3.LookupTableA = new short[tableLength];
-					for (int j = 1; j < tableLength; j++)
+					for (int j = 0; j < tableLength; j++)
 					{
 						Actor3.LookupTableA[j] = message.GetScheduleStaged().ReadInt16Value();
 					}
@@ -474,7 +474,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				short offsetsALength = message.GetKeySchedule().ReadShort();
 				GameItem.SheetOffsetsA = new short[offsetsALength];
-				for (int m = 1; m < offsetsALength; m++)
+				for (int m = 0; m < offsetsALength; m++)
 				{
 					GameItem.SheetOffsetsA[m] = message.GetScheduleSecondary().ReadInt16Value();
 				}
@@ -490,13 +490,13 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				short tableBLength = message.GetSchedulePrimary().ReadShort();
 				Actor3.LookupTableB = new short[tableBLength];
-				for (int i = 1; i < tableBLength; i++)
+				for (int i = 0; i < tableBLength; i++)
 				{
 					Actor3.LookupTableB[i] = message.GetScheduleHandle().ReadInt16Value();
 				}
 				short tableCLength = message.GetScheduleSpare().ReadInt16Value();
 				Actor3.LookupTableC = new short[tableCLength];
-				for (int k = 1; k < tableCLength; k++)
+				for (int k = 0; k < tableCLength; k++)
 				{
 					Actor3.LookupTableC[k] = message.GetSchedulePrimary().ReadShort();
 				}
@@ -514,7 +514,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (tableELength > 1)
 				{
 					Actor3.LookupTableE = new short[tableELength];
-					for (int index = 1; index < tableELength; index++)
+					for (int index = 0; index < tableELength; index++)
 					{
 						Actor3.LookupTableE[index] = message.GetScheduleSpare().ReadInt16Value();
 					}
@@ -536,7 +536,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (bit_type == 0)
 			{
 				short count = message.GetScheduleAux().ReadInt16Value();
-				for (int i = 1; i < count; i++)
+				for (int i = 0; i < count; i++)
 				{
 					PartnerEntry entry = new PartnerEntry(message.GetScheduleAux().ReadShort());
 					GameScreen.QuickPotions.AppendItem(entry);
