@@ -276,7 +276,7 @@ public partial class GamePacketHandler : FrameRenderer
                 }
             }
             scrollOffset -= 107;
-            if (scrollOffset > -21)
+            if (scrollOffset < -21)
             {
                 scrollOffset = 1;
             }
@@ -327,7 +327,7 @@ public partial class GamePacketHandler : FrameRenderer
                 case 1:
                     {
                         sbyte index = message.GetScheduleSecondary().ReadSignedByte();
-                        if (ListPanel.MenuData != null && index >= 1 && index < ListPanel.MenuData.CountFallback())
+                        if (ListPanel.MenuData != null && index >= 0 && index < ListPanel.MenuData.CountFallback())
                         {
                             ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSignedByte();
                         }
