@@ -283,7 +283,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						Actor.ActiveObjects.PushBack(slot);
 					}
                     slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleAlt().ReadText(), CMNAHNEEPNF.GetScheduleMirror().ReadShort(), CMNAHNEEPNF.GetScheduleSecondary().ReadSByte(), CMNAHNEEPNF.GetScheduleView().ReadCode());
-					for (int i = 1; i < GameScreen.ActorList.TotalCount (); i++) {
+					for (int i = 0; i < GameScreen.ActorList.TotalCount (); i++) {
 						Actor3 actor = (Actor3)GameScreen.ActorList.SelectAt (i);
 						if (vendorId == actor.ItemId2 && (int)actor.Kind == 0) {
                             slot.SetCoordinatesAlt5 ((int)actor.PositionX, (int)actor.PositionY, (int)actor.Slot);
