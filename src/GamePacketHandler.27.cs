@@ -78,10 +78,12 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int l = 0; l < count; l++)
 				{
 					ObjectSprite sprite = ReadEntityInfo(context);
-					sprite.Price = context.GetScheduleAlt().ReadInt();
-					sprite.GemPrice = context.GetScheduleAlt().ReadShort();
+					int skinPrice = context.GetScheduleAlt().ReadInt();
+					short skinGemPrice = context.GetScheduleAlt().ReadShort();
 					if (sprite != null)
 					{
+						sprite.Price = skinPrice;
+						sprite.GemPrice = skinGemPrice;
 						if (sprite.Price > 0)
 						{
 							sprite.QueueTextLine(Strings.Price + " " + sprite.Price.ToString() + " " + Strings.Gold, 5);
@@ -132,7 +134,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					TerrainTile tile = ReadChatMessage(context, itemType);
 					// Adds text from the first ItemTexts entry whose id matches.
-					if (Actor3.ItemTexts != null)
+					if (tile != null && Actor3.ItemTexts != null)
 					{
 						for (int textIndex = 0; textIndex < Actor3.ItemTexts.Length; textIndex++)
 						{
@@ -143,10 +145,12 @@ public partial class GamePacketHandler : FrameRenderer
 							}
 						}
 					}
-					tile.Price = context.GetScheduleAlt().ReadInt();
-					tile.GemPrice = context.GetScheduleAlt().ReadShort();
+					int tilePrice = context.GetScheduleAlt().ReadInt();
+					short tileGemPrice = context.GetScheduleAlt().ReadShort();
 					if (tile != null)
 					{
+						tile.Price = tilePrice;
+						tile.GemPrice = tileGemPrice;
 						if (tile.Price > 0)
 						{
 							tile.QueueTextLine(Strings.Price + " " + tile.Price.ToString() + " " + Strings.Gold, 5);
@@ -173,11 +177,14 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int requestIndex = 0; requestIndex < count; requestIndex++)
 				{
 					DamageFloater floater = ReadRequest(context);
-					floater.Price = context.GetScheduleAlt().ReadInt();
-					floater.GemPrice = context.GetScheduleAlt().ReadShort();
-					floater.Enhancement = context.GetScheduleAlt().ReadSByte();
+					int floaterPrice = context.GetScheduleAlt().ReadInt();
+					short floaterGemPrice = context.GetScheduleAlt().ReadShort();
+					sbyte floaterEnhancement = context.GetScheduleAlt().ReadSByte();
 					if (floater != null)
 					{
+						floater.Price = floaterPrice;
+						floater.GemPrice = floaterGemPrice;
+						floater.Enhancement = floaterEnhancement;
 						if (floater.Price > 0)
 						{
 							floater.QueueTextLine(Strings.Price + " " + floater.Price.ToString() + " " + Strings.Gold, 5);
