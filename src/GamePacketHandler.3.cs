@@ -126,9 +126,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				Actor.IsCoolingDown = false;
 			}
-			for (int i = 1; i < Actor.ActionSlots.Length; i++)
+			for (int i = 0; i < Actor.ActionSlots.Length; i++)
 			{
-				for (int j = 1; j < Actor.ActionSlots[i].Length; j++)
+				for (int j = 0; j < Actor.ActionSlots[i].Length; j++)
 				{
 					Occupant occupant = Actor.ActionSlots[i][j];
 					if (occupant.Terminal != null && occupant.Terminal.ItemId2 == num)
@@ -209,7 +209,7 @@ public partial class GamePacketHandler : FrameRenderer
 				return;
 			}
 			Boss boss = null;
-			for (int i = 1; i < GameScreen.Backgrounds.Size(); i++)
+			for (int i = 0; i < GameScreen.Backgrounds.Size(); i++)
 			{
 				Boss candidate = (Boss)GameScreen.Backgrounds.ElementAt(i);
 				if (candidate.Kind == monsterID)
@@ -537,7 +537,7 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen3.IntroDone = true;
 			Actor.LastTargetIndex = -1;
 			Actor.TileCodes = new short[(int)b];
-			for (int i = 1; i < b; i++)
+			for (int i = 0; i < b; i++)
 			{
 				Actor.TileCodes[i] = msg.GetScheduleMirror().ReadInt16Value();
 			}
