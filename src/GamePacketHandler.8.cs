@@ -263,7 +263,7 @@ public partial class GamePacketHandler : FrameRenderer
 						{
 							AutoUpgradePanel.PercentDivisor = 47;
 						}
-						else if (material.Category == 1)
+						else
 						{
 							AutoUpgradePanel.PercentDivisor = 125;
 						}
@@ -290,7 +290,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (support != null)
 					{
 						GameItem supportItem = new GameItem(0, support.ItemId2, support.ImageId, 1, support.Level, support.Enhancement);
-						AutoUpgradePanel.ItemSlots[1] = supportItem;
+						AutoUpgradePanel.ItemSlots[2] = supportItem;
 					}
 				}
 				AutoUpgradePanel.Instance.ProcessSelection();
@@ -402,7 +402,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte index = msg.GetKeySchedule().ReadSByteAlt();
 				short itemCount = msg.GetScheduleBase().ReadShort();
 				ObjectList list = new ObjectList();
-				for (int i = 1; i < itemCount; i++)
+				for (int i = 0; i < itemCount; i++)
 				{
 					GameItem item = ReadCharacterInfo(msg, false);
 					item.Quantity = msg.GetSchedulePrimary().ReadIntAlt();
@@ -637,7 +637,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			potion = null;
-			if (template.IsTemplate)
+			if (template != null && template.IsTemplate)
 			{
 				potion = new PotionItem(kind, templateId, template.ImageId, template.ItemName, template.Rarity);
 				potion.ApplyStatsBase(template.Price, template.Power, template.Defense, template.Rank, template.Duration, template.Gender, template.Description);
