@@ -24,7 +24,7 @@ public partial class GamePacketHandler : FrameRenderer {
             // Template-backed items copy image, name, rarity, stats and description from the
             // template. The others carry only type, id, stars and the wrapped flag, and go to
             // PotionDataList instead.
-            if (template.IsTemplate) {
+            if (template != null && template.IsTemplate) {
                 item = new PotionItem(itemType, itemId, template.ImageId, template.ItemName, template.Rarity);
                 item.ApplyStatsBase(template.OFOJCNGFKLO, template.IMDDNELFMAH, template.LOAFFGJIHBF, template.Rank, template.HOFKJJCOLMD, template.KNEOAJILBCE, template.Description);
                 item.Stars = stars;
