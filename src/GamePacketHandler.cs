@@ -192,7 +192,7 @@ public partial class GamePacketHandler : FrameRenderer
 					System.Collections.IDictionaryEnumerator enumerator = Actor.SpriteTable.GetEnumerator();
 					while (((System.Collections.IEnumerator)enumerator).MoveNext())
 					{
-						string key = (string)enumerator.Value;
+						string key = (string)enumerator.Key;
 						FrameSprite sprite = (FrameSprite)Actor.SpriteTable.Get(key);
 						if (sprite.Opacity == 1)
 						{
