@@ -28,7 +28,7 @@ public partial class GameScreen : GameState
                 {
                     ship.NextState = 1;
                 }
-                RemoveActor(ship);
+                RegisterActor(ship);
                 GameActionSender.GetInstance().SendShortI(record.ItemId);
                 ship.LastUpdateTime = GameClient.LastServerTime;
                 return;
