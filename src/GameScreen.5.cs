@@ -360,7 +360,7 @@ public partial class GameScreen : GameState
 				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
 				break;
 			case 42:
-				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.ECDJFFENDMK != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", ActiveBoss.ECDJFFENDMK.GKIPKCJLNPB, 0);
+				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.ECDJFFENDMK != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.SelectedUser.ECDJFFENDMK.GKIPKCJLNPB, 0);
 				break;
 			case 43:
 				IsHighQuality = !IsHighQuality;
@@ -524,7 +524,7 @@ public partial class GameScreen : GameState
 				}
 				else
 				{
-					Unit tmp16 = new Unit(Strings.GKGMGAKDHGK, LongDelayThreshold, this);
+					Unit tmp16 = new Unit(Strings.GKGMGAKDHGK, 100, this);
     				GameClient.JDHMDIGALFG(Strings.LFEJBNNHCKI, tmp16, true);
 				}
 				break;
