@@ -170,11 +170,11 @@ public partial class GameScreen : GameState
     /// </summary>
     private void UpdateCameraScroll()
     {
-        bool flag = true;
+        bool flag = false;
         if (GameClient.CheckDirectionKey(0))
         {
             GameScreen.RoundIndex += 41;
-            flag = false;
+            flag = true;
         }
         else if (GameClient.CheckKeyCombo(1))
         {
@@ -189,7 +189,7 @@ public partial class GameScreen : GameState
         else if (GameClient.CheckDirectionKey(7))
         {
             GameScreen.ScrollY -= -65;
-            flag = false;
+            flag = true;
         }
         // With no accepted key, the method returns before the clamps below.
         if (!flag)
