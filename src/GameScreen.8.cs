@@ -477,7 +477,7 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[3].PushItem(wake);
 		if (resort)
 		{
-			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[1]);
+			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[3]);
 		}
 	}
 
