@@ -394,12 +394,12 @@ public partial class GameScreen : GameState
 	{
 		BattleMode = 1;
 		ParticleList.WipeAll();
-		for (int i = 1; i < ActorList.CountOrDefault(); i++)
+		for (int i = 0; i < ActorList.CountOrDefault(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
 			if (actor.IsMarked)
 			{
-				actor.IsMarked = true;
+				actor.IsMarked = false;
 			}
 		}
 	}
@@ -477,7 +477,7 @@ public partial class GameScreen : GameState
 	public static void SetUpdatableActive(BoatWakeEffect effect, bool sort)
 	{
 		Boats.EnqueueItem(effect);
-		TileMap.ObjectLayers[4].AddLast(effect);
+		TileMap.ObjectLayers[3].AddLast(effect);
 		if (sort)
 		{
 			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[3]);
@@ -486,7 +486,7 @@ public partial class GameScreen : GameState
 
 	public static SpriteObject RandomizeParticle2(SpriteObject particle)
 	{
-		int scale = 0;
+		int scale = 1;
 		particle.VelocityX = -TrigLookup.RandomInRangeB(68, 93);
 		particle.FrameWidth = TrigLookup.RandomInRangeA(-42, 41);
 		particle.FrameHeight = TrigLookup.RandomWithSign(0, 6) / scale;
