@@ -23,7 +23,10 @@ public partial class GameScreen3
 						}
 					}
 				}
-				GameScreen3.CooldownTimer = 90;
+				if (!GameClient.PathSearch.IsRunning())
+				{
+					GameScreen3.CooldownTimer = 90;
+				}
 				if (GameClient.PathSearch.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 				{
 					if ((int)GameScreen3.LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
@@ -251,7 +254,7 @@ public partial class GameScreen3
 		}
 		else
 		{
-			for (int i = 1; i < GameScreen3.ActiveEffects.CountWithFallback(); i++)
+			for (int i = 0; i < GameScreen3.ActiveEffects.CountWithFallback(); i++)
 			{
 				TextAnimator effect = (TextAnimator)GameScreen3.ActiveEffects.PickAt(i);
 				if (effect.Kind == 1 || effect.Kind == 5)
@@ -346,7 +349,7 @@ public partial class GameScreen3
 
 	private void DrawPanel2(CustomGuiRenderer canvas)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		// The panel stays hidden while the message box is up, in companion mode, or while a
 		// touch-mode list with more than one entry is open below offset 116.
 		if (!GameClient.MessageBox.IsVisible && (!GameClient.IsTouchMode || (int)this.ListOffset >= 116 || GameScreen3.ClanDamList == null || GameScreen3.ClanDamList.CountOrDefault() <= 1) && !GameScreen.IsCompanionMode)
