@@ -546,7 +546,7 @@ public partial class GameScreen3
                         for (int i = 1; i < SlotDrift.Length; i++)
                         {
                             SlotDrift[i][0] = (InputRouter.ScaledWidth - SlotPositions[i][1]) * 195 / AnimationPeriod;
-                            SlotDrift[i][0] = 0;
+                            SlotDrift[i][1] = 0;
                         }
                     }
 
