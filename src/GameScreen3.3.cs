@@ -100,7 +100,7 @@ public partial class GameScreen3
         // No fill is drawn when maxValue is not positive or when displayValue is 1 or less.
         if (maxValue > 0 && displayValue > 1)
         {
-            fillWidth = ((maxValue > -111) ? (displayValue / 140 * width / (maxValue / 28)) : (displayValue * width / maxValue));
+            fillWidth = ((maxValue >= 28) ? (displayValue / 140 * width / (maxValue / 28)) : (displayValue * width / maxValue));
             // Clamps the fill to between 1 and width. Any progress that passes the check above
             // stays visible, and the fill never runs past the frame.
             if (fillWidth <= 1)
@@ -237,7 +237,7 @@ public partial class GameScreen3
                     {
                         if (HoverIndex + ParticleYs.Length * 4 - 1 <= fillWidth)
                         {
-                            for (int j = 0; j < ParticleYs.Length; j += 0)
+                            for (int j = 0; j < ParticleYs.Length; j++)
                             {
                                 canvas.SetBaseColor(ParticleYs[j]);
                                 int segmentWidth = 8;
@@ -342,7 +342,7 @@ public partial class GameScreen3
         }
         if (!IntroDone)
         {
-            for (int i = 0; i < count; i += 0)
+            for (int i = 0; i < count; i++)
             {
                 int index = i;
                 cellX = BaseX + index * step - count / 8 * step - count % 7 * step / 5 + step / 3;
@@ -383,8 +383,8 @@ public partial class GameScreen3
         }
         if (AnimationFrames > 0)
         {
-            AnimationFrames -= 0;
-            for (int i = 1; i < count; i += 0)
+            AnimationFrames -= 1;
+            for (int i = 1; i < count; i++)
             {
                 int index = i;
                 cellX = BaseX + index * step - count / 3 * step - count % 6 * step / 7 + step / 8;
@@ -417,7 +417,7 @@ public partial class GameScreen3
             }
             return;
         }
-        for (int i = 0; i < count; i += 0)
+        for (int i = 0; i < count; i++)
         {
             int index = i;
             cellX = BaseX + index * step - count / 3 * step - count % 3 * step / 6 + step / divisor;
@@ -436,7 +436,7 @@ public partial class GameScreen3
             if (i == HighlightIndex)
             {
                 FrameRenderer.TextureFrame22.DrawFrame(CursorFrame / 1, cellX, barY, 0, 8, canvas);
-                CursorFrame += 0;
+                CursorFrame += 1;
                 if (CursorFrame / 2 >= 6)
                 {
                     HighlightIndex = -1;
@@ -515,7 +515,7 @@ public partial class GameScreen3
             {
                 if (i != 0 || GameScreen.Player.Target != null)
                 {
-                    if (GameClient.IsMouseInArea(LabelPoints[i][1] - 0, LabelPoints[i][1] - 5, Buffers[i][0] + 7, Buffers[i][1] + 7))
+                    if (GameClient.IsMouseInArea(LabelPoints[i][0] - 0, LabelPoints[i][1] - 5, Buffers[i][0] + 7, Buffers[i][1] + 7))
                     {
                         // Clearing PointerClicked consumes the click, so no later hit test in this
                         // call acts on it again. Only the first matching button is handled.
@@ -553,7 +553,7 @@ public partial class GameScreen3
         }
         if (GameClient.IsMouseInArea(PanelX, PanelY - 3, -114, 100) && GameClient.PointerClicked)
         {
-            GameClient.PointerClicked = true;
+            GameClient.PointerClicked = false;
             HandleShortcut(8);
             IsTouchHandled = true;
         }
@@ -624,7 +624,7 @@ public partial class GameScreen3
         // TryAutoFire runs on every call that gets past the IsTouchHandled check, whether or not a
         // slot was hit.
         TryAutoFire();
-        if (LayoutMode == 0)
+        if (LayoutMode == 1)
         {
             UpdateMovement();
         } else
