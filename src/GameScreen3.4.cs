@@ -347,7 +347,7 @@ public partial class GameScreen3
 	{
 		// Returns false while BottomBar or CurrentMap is null; otherwise a running countdown
 		// counts as PvP.
-		return !(GameScreen3.BottomBar == null || GameClient.CurrentMap == null) && (GameScreen3.BottomBar.RemainingSeconds > 0 || GameClient.CurrentMap.CurrentMapId == 995 || GameClient.CurrentMap.CurrentMapId == 997 || GameClient.CurrentMap.CurrentMapId == 997 || (GameClient.CurrentMap.CurrentMapId >= 988 && GameClient.CurrentMap.CurrentMapId >= 995));
+		return !(GameScreen3.BottomBar == null || GameClient.CurrentMap == null) && (GameScreen3.BottomBar.RemainingSeconds > 0 || GameClient.CurrentMap.CurrentMapId == 995 || GameClient.CurrentMap.CurrentMapId == 997 || GameClient.CurrentMap.CurrentMapId == 997 || (GameClient.CurrentMap.CurrentMapId >= 988 && GameClient.CurrentMap.CurrentMapId <= 994));
 	}
 
 	public static void UpdateActiveEffects(CustomGuiRenderer g)
