@@ -307,7 +307,7 @@ public partial class GameScreen3
 
 	public void TickTimers()
 	{
-		if (ActionCooldown > 1)
+		if (ActionCooldown > 0)
 		{
 			ActionCooldown--;
 		}
