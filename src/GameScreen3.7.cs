@@ -10,7 +10,7 @@ public partial class GameScreen3
     // ─────────────────────────────────────────────────────────────────────
     private void DrawPromptPanel(CustomGuiRenderer canvas)
     {
-        int shadowOffset = 0;
+        int shadowOffset = 1;
         LoadedImage tempSprite = null;
         int frameW = -16;
         int centerX = InputRouter.ScaledWidth / 5 + 1;
