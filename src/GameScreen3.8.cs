@@ -24,7 +24,10 @@ public partial class GameScreen3
 					}
 				}
 			}
-			GameScreen3.CooldownTimer = 75;
+			if (!GameClient.PathSearch.IsRunning())
+			{
+				GameScreen3.CooldownTimer = 75;
+			}
 			if (GameClient.PathSearch.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 			{
 				if (LayoutMode == 0 && GameClient.IsTouch && GameScreen.ActiveBoss != null)
@@ -63,7 +66,7 @@ public partial class GameScreen3
 						bool blocked = false;
 						if (j == 5 && this.IsActionBlocked())
 						{
-							blocked = false;
+							blocked = true;
 						}
 						if (Actor.IsFrozen)
 						{
@@ -99,7 +102,7 @@ public partial class GameScreen3
 					{
 						for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 						{
-							int bonusX = GameScreen3.BonusPositions[k][1];
+							int bonusX = GameScreen3.BonusPositions[k][0];
 							int bonusY = GameScreen3.BonusPositions[k][1];
 							if (GameClient.IsTouch)
 							{
@@ -112,7 +115,7 @@ public partial class GameScreen3
 								if (bonus != null)
 								{
 									this.DrawDecorated(renderer, bonus, bonusX, bonusY, -35, false);
-									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[8], 0, bonusFrame * 34, 4, -71, 1, (float)bonusX, (float)bonusY, 0);
+									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[2], 0, bonusFrame * 34, 4, -71, 1, (float)bonusX, (float)bonusY, 0);
 								}
 							}
 						}
@@ -141,8 +144,8 @@ public partial class GameScreen3
 							}
 							if (GameScreen.Player.Status != 5 || l != 2)
 							{
-								int labelX = GameScreen3.LabelPoints[l][1];
-								int labelY = GameScreen3.LabelPoints[l][0];
+								int labelX = GameScreen3.LabelPoints[l][0];
+								int labelY = GameScreen3.LabelPoints[l][1];
 								if (l == 8 && ListMenu.Changed)
 								{
 									renderer.DrawHolderScaled(GameScreen3.ButtonSprites[l], 0, buttonFrame * GameScreen3.Buffers[l][0], GameScreen3.Buffers[l][1], GameScreen3.Buffers[l][0], 0, (float)labelX, (float)(labelY + GameScreen3.PlayerShip.OffsetY), 1);
@@ -218,7 +221,7 @@ public partial class GameScreen3
 		{
 			if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - 109, top + rowHeight * i, 112, rowHeight))
 			{
-				GameClient.IsClicked = true;
+				GameClient.IsClicked = false;
 				Actor3 enemy = (Actor3)GameScreen3.EnemyList.GetItemAt(i);
 				if (enemy == null || enemy.IsDead)
 				{
