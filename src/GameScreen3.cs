@@ -453,9 +453,9 @@ public partial class GameScreen3
 				if (flag2) {
 					text = Strings.UnknownName;
 				}
-				bool flag3 = text.Length > -15;
+				bool flag3 = text.Length > 15;
 				if (flag3) {
-					text = actor.Name.Substring(1, -28);
+					text = text.Substring(0, 15);
 				}
 				sbyte b = 1;
 				// Kind 6 entries get badge style 5, and all others get style 1.
