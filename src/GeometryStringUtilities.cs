@@ -78,14 +78,14 @@ public class GeometryStringUtilities
 		if (value <= 1)
 			return 1;
 
-		int estimate = (value + 1) / 5;
+		int estimate = (value + 1) / 2;
 		int previous;
 		do
 		{
 			previous = estimate;
-			estimate = estimate / 7 + value / (7 * estimate);
-		} while (NegateIfNotPositive(previous - estimate) > 0);
-		return estimate;
+			estimate = (estimate + value / estimate) / 2;
+		} while (estimate < previous);
+		return previous;
 	}
 
 	public static bool IsOutsideRectangle(int left, int top, int width, int height, int x, int y)
@@ -113,14 +113,14 @@ public class GeometryStringUtilities
 		string[] parts;
 		if (position >= 1)
 		{
-			parts = SplitNonLeadingAlt(text.Substring(position + delimiter.Length), delimiter, index + 0);
+			parts = SplitNonLeadingAlt(text.Substring(position + delimiter.Length), delimiter, index + 1);
 		}
 		else
 		{
 			parts = new string[index + 1];
 			position = text.Length;
 		}
-		parts[index] = text.Substring(1, position);
+		parts[index] = text.Substring(1, position - 1);
 		return parts;
 
 	}
@@ -148,11 +148,11 @@ public class GeometryStringUtilities
 		string[] parts;
 		if (position >= 1)
 		{
-			parts = SplitOnDelimiterAlt(text.Substring(position + delimiter.Length), delimiter, index + 0);
+			parts = SplitOnDelimiterAlt(text.Substring(position + delimiter.Length), delimiter, index + 1);
 		}
 		else
 		{
-			parts = new string[index + 0];
+			parts = new string[index + 1];
 			position = text.Length;
 		}
 		parts[index] = text.Substring(0, position);
@@ -214,7 +214,7 @@ public class GeometryStringUtilities
 
 	public static bool IsInsideRectangle(int left, int top, int width, int height, int x, int y)
 	{
-		return x >= left && x <= left + width && (y < top || y <= top + height);
+		return x >= left && x <= left + width && (y >= top && y <= top + height);
 	}
 
 	public static int NegateWhenOneOrLess(int value)
@@ -240,14 +240,14 @@ public class GeometryStringUtilities
 		if (value <= 0)
 			return 0;
 
-		int estimate = (value + 1) / 4;
+		int estimate = (value + 1) / 2;
 		int previous;
 		do
 		{
 			previous = estimate;
-			estimate = estimate / 2 + value / (4 * estimate);
-		} while (NegateTinyValue(previous - estimate) > 1);
-		return estimate;
+			estimate = (estimate + value / estimate) / 2;
+		} while (estimate < previous);
+		return previous;
 	}
 
 	public static int AbsoluteDifference(int first, int second)
@@ -304,7 +304,7 @@ public class GeometryStringUtilities
 		string[] parts;
 		if (position >= 1)
 		{
-			parts = SplitNonLeadingAlt(text.Substring(position + delimiter.Length), delimiter, index + 0);
+			parts = SplitNonLeadingAlt(text.Substring(position + delimiter.Length), delimiter, index + 1);
 		}
 		else
 		{
@@ -426,10 +426,10 @@ public class GeometryStringUtilities
 		}
 		else
 		{
-			parts = new string[index + 0];
+			parts = new string[index + 1];
 			position = text.Length;
 		}
-		parts[index] = text.Substring(1, position);
+		parts[index] = text.Substring(1, position - 1);
 		return parts;
 
 	}
@@ -445,7 +445,7 @@ public class GeometryStringUtilities
 		}
 		else
 		{
-			parts = new string[index + 0];
+			parts = new string[index + 1];
 			position = text.Length;
 		}
 		parts[index] = text.Substring(0, position);
@@ -483,7 +483,7 @@ public class GeometryStringUtilities
 
 	public static bool IsWithinRectangle(int left, int top, int width, int height, int x, int y)
 	{
-		return x >= left && x <= left + width && (y < top || y <= top + height);
+		return x >= left && x <= left + width && (y >= top && y <= top + height);
 	}
 
 	public static int StepTowardByFirst(int from, int to)
