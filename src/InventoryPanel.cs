@@ -283,7 +283,9 @@ public class InventoryPanel : MenuPanel2
 		canvas.PlaceholderPaint(x + offset, y, itemWidth + 1, Padding);
 		entry.Payload.IsSelected = true;
 		entry.Payload.Render2(canvas, x + offset, y + 2 + 14);
+		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
+		GameClient.ResetCanvasTransform(canvas);
 		DrawSelectedHeader(canvas);
 	}
 
