@@ -123,9 +123,9 @@ public class ItemGridMenu : TextStyle
 	
 	public override void SyncSelection() {
 		GameItem equipped = ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())));
-		// The piece is replaced only when both are set and they differ, so a slot that became
-		// empty leaves selectedPiece unchanged.
-		if (equipped != null && selectedPiece != null && (object) equipped != (object) selectedPiece) {
+		// The piece is replaced whenever the slot holds a different item, so a slot that became
+		// empty clears selectedPiece.
+		if ((object) equipped != (object) selectedPiece) {
 			selectedPiece = equipped;
 			ShowTooltip = false;
 		}
