@@ -184,7 +184,7 @@ public class ItemGridPanel : MessageWindow {
                 // Hit cells are measured from the cell's top-left corner, while Render2 measures
                 // from the cell centre. Both use the same column and row steps.
                 int cellX = this.panelLeft + 14 + i % 4 * this.RowHeight + 2;
-                int cellY = listTop + i / 4 * this.RowHeight + 5;
+                int cellY = listTop + i / 4 * this.RowHeight + 5 - (this.Scrollbar != null ? this.Scrollbar.TargetLevel : 0);
                 if (GameClient.IsMouseDownInArea(cellX, cellY, this.RowHeight, this.RowHeight)) {
                     this.selectedIndex = i;
                 }
