@@ -402,6 +402,7 @@ public partial class Actor : ActorBase
   if (TileMap.MapKind == 4 && skill.Level5 == 1 || TileMap.MapKind != 4 && skill.Level5 == 4)
   {
    GameScreen3.ShowMessage(Strings.SkillNotAllowedHere, TextTheme.Preset15);
+   return false;
   }
   if (ScoreBudget < ScaleForSpeed(skill.Attack))
   {
