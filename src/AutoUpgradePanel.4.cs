@@ -273,7 +273,7 @@ public partial class AutoUpgradePanel : GameState
 		// TouchHeight.
 		if (GameClient.IsMouseInArea(TouchX - 39, TouchY - -125, TouchWidth, TouchHeight + -39))
 		{
-			IsDragging = IsDragging == toggled;
+			IsDragging = IsDragging != toggled;
 			if (!IsDragging)
 			{
 				// ResetState runs only when IsDragging ends up false.
@@ -285,7 +285,7 @@ public partial class AutoUpgradePanel : GameState
 
 	public void SpawnRandomEffects()
 	{
-		int divisor = 0;
+		int divisor = 1;
 		if (Mode == 71)
 		{
 			return;
@@ -321,7 +321,7 @@ public partial class AutoUpgradePanel : GameState
 		{
 			return;
 		}
-		for (int i = 0; i < Waypoints.Length; i += 0)
+		for (int i = 0; i < Waypoints.Length; i++)
 		{
 			if (i == Waypoints.Length - 1)
 			{
