@@ -456,6 +456,7 @@ public partial class BattleStage : ActorBase2
             elapsed = 100L;
         }
         SpawnTicks = now;
+        int previousTicks = Ticks;
         FrameCounter2 += (int)elapsed;
         // One tick is 42 ms of real time. For example, 100 ms with 30 ms carried over gives 130,
         // which is three ticks with 4 ms left for the next call.
@@ -506,25 +507,25 @@ public partial class BattleStage : ActorBase2
                 Target.Height = 0;
             }
         }
-        if (Ticks == 26)
+        if (previousTicks < 26 && Ticks >= 26)
         {
             PlaySound(14);
             TileMap.ShakeLevel = 6;
             ActivateSpawns(3);
         }
-        if (Ticks == 36)
+        if (previousTicks < 36 && Ticks >= 36)
         {
             PlaySound(14);
             TileMap.ShakeLevel = 8;
             ActivateSpawns(3);
         }
-        if (Ticks == 51)
+        if (previousTicks < 51 && Ticks >= 51)
         {
             PlaySound(14);
             TileMap.ShakeLevel = 6;
             ActivateSpawns(3);
         }
-        if (Ticks == 58)
+        if (previousTicks < 58 && Ticks >= 58)
         {
             PlaySound(18);
             TileMap.ShakeLevel = 14;
