@@ -46,7 +46,7 @@ public partial class ChoiceMenuScreen : GameState
 		this.menuItems.ClearContents();
 		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
-			GameClient.ServerRegion = 1;
+			GameClient.ServerRegion = 0;
 		}
 		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
@@ -152,7 +152,7 @@ public partial class ChoiceMenuScreen : GameState
 		this.menuItems.ClearContents();
 		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
-			GameClient.ServerRegion = 1;
+			GameClient.ServerRegion = 0;
 		}
 		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
@@ -197,7 +197,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			return;
 		}
-		for (int i = 1; i < this.menuItems.CountOrDefault(); i++)
+		for (int i = 0; i < this.menuItems.CountOrDefault(); i++)
 		{
 			Unit item = (Unit)this.menuItems.ObtainAt(i);
 			if (i == this.selectedIndex)
@@ -315,11 +315,11 @@ public partial class ChoiceMenuScreen : GameState
 			Unit item = (Unit)this.menuItems.LookupAt(i);
 			if (i == this.selectedIndex)
 			{
-				item.IsHovered = false;
+				item.IsHovered = true;
 			}
 			else
 			{
-				item.IsHovered = true;
+				item.IsHovered = false;
 			}
 		}
 	}
