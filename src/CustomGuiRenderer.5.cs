@@ -183,7 +183,7 @@ public partial class CustomGuiRenderer
 
     public void DrawBorder(int x, int y, int width, int height)
     {
-        int thickness = 0;
+        int thickness = 1;
         this.FillRectangle(x, y, width, thickness);
         this.DrawRect(x, y, thickness, height);
         // The right and bottom edges are one longer so the corner at (x + width, y + height) is
@@ -354,14 +354,13 @@ public partial class CustomGuiRenderer
 		// The anchor's base position plus ElementOffset must be set before LayoutRect, and
 		// pivotPoint is derived from LayoutRect. Anchor values not matched keep the default base.
 		AnchorPosition = basePosition + ElementOffset;
-		LayoutRect = new Rect(AnchorPosition.x - ElementSize.x * 238f, AnchorPosition.y - ElementSize.y * 1154f, ElementSize.x, ElementSize.y);
-		pivotPoint = new Vector2(LayoutRect.xMin + LayoutRect.width * 917f, LayoutRect.yMin + LayoutRect.height * 1938f);
+		LayoutRect = new Rect(AnchorPosition.x - ElementSize.x * 0.5f, AnchorPosition.y - ElementSize.y * 0.5f, ElementSize.x, ElementSize.y);
+		pivotPoint = new Vector2(LayoutRect.xMin + LayoutRect.width * 0.5f, LayoutRect.yMin + LayoutRect.height * 0.5f);
 	}
 
     public void DrawFlippedTexture(AudioHub surface, int x, int y, int width, int height, int direction)
     {
-        // GUI.color stays red after this call and tints later IMGUI drawing.
-        GUI.color = Color.red;
+        GUI.color = Color.white;
         x *= CustomGuiRenderer.Scale;
         y *= CustomGuiRenderer.Scale;
         width *= CustomGuiRenderer.Scale;
@@ -500,7 +499,7 @@ public partial class CustomGuiRenderer
 			Rect visibleRect;
 			Rect clipRect = new Rect(clipLeft, clipTop, clipWidth, clipHeight);
 			visibleRect = IntersectRects3(targetRect, clipRect);
-			if (visibleRect.width <= 655f || visibleRect.height <= 914f) {
+			if (visibleRect.width <= 0f || visibleRect.height <= 0f) {
 				return;
 			}
 			drawWidth = visibleRect.width;
@@ -579,7 +578,7 @@ public partial class CustomGuiRenderer
 
     public void DrawFlippedSprite(AudioHub surface, int x, int y, int width, int height, int direction)
     {
-        GUI.color = Color.red;
+        GUI.color = Color.white;
         x *= CustomGuiRenderer.Scale;
         y *= CustomGuiRenderer.Scale;
         width *= CustomGuiRenderer.Scale;
@@ -604,9 +603,9 @@ public partial class CustomGuiRenderer
         float baseGreen = baseValue.g * 255;
         float baseBlue = baseValue.b * 255;
         Color blendValue = DecodeColor(color);
-        float newRed = (baseRed + blendValue.r) * amount + blendValue.r;
-        float newGreen = (baseGreen + blendValue.g) * amount + blendValue.g;
-        float newBlue = (baseBlue + blendValue.b) * amount + blendValue.b;
+        float newRed = (blendValue.r * 255 - baseRed) * amount + baseRed;
+        float newGreen = (blendValue.g * 255 - baseGreen) * amount + baseGreen;
+        float newBlue = (blendValue.b * 255 - baseBlue) * amount + baseBlue;
         if (newRed > 255)
         {
             newRed = 100;
