@@ -86,6 +86,32 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void WithNoTargetThePlayerPicksTheNearestMonsterInReach()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Connect(peer);
+			GameScreen.ActorList.DropAll();
+			GameScreen.ActiveBoss = null;
+			GameScreen.Player = null;
+			Receive(3, (short)77, "Tester", 500, 100, 450, 90, (short)1, (short)2, (short)3, (short)4, 0, (sbyte)1, 10, (short)0, (sbyte)0, (sbyte)0, (sbyte)0, (sbyte)0);
+			GameScreen.Player.PositionX = 300;
+			GameScreen.Player.PositionY = 300;
+			// Two monsters in reach, the farther one listed first.
+			var far = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 400, PositionY = 300 };
+			var near = new Actor3 { Identifier = 6, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 330, PositionY = 300 };
+			GameScreen.ActorList.PushBack(far);
+			GameScreen.ActorList.PushBack(near);
+			TileMap.VisibleMapIds = new short[0];
+			TileMap.IsLoaded = true;
+			GameClient.MainGameScreen.StartIdle();
+			Assert.True(game.RunUntil(() => GameScreen.ActiveBoss != null, 50));
+			Assert.Same(near, GameScreen.ActiveBoss);
+			GameScreen.ActiveBoss = null;
+		}
+	}
+
+	[Fact]
 	public void ServerHitsOnlyLowerHpAndDropTargetsThatAreGone()
 	{
 		var game = new GameRunner();
