@@ -164,6 +164,40 @@ public class MiscTests
 	}
 
 	[Fact]
+	public void AutoSettingsSavedOnTheServerComeBackAsSaved()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartPastDownload(peer);
+			Reconnect(game, peer);
+			// Save sends the auto-skill choices (-124 [b 0][b 5]) and auto path (-33 [b 1][b 1]), each [short length][blob].
+			Actor.AllowAutoSkill = true;
+			SettingsMenu.SelectedIndices = new[] { 2, 1, 3 };
+			Actor.AllowAutoPath = true;
+			GameMenuPanel.OnePageValue = 40;
+			GameMenuPanel.ZeroPageValue = 50;
+			GameMenuPanel.SubPageIndex = 1;
+			GameClient.Session.Save();
+			Func<TestPeer.Message> skills = () => peer.All(-124).Find(m => m.Body[0] == 0 && m.Body[1] == 5);
+			Func<TestPeer.Message> path = () => peer.All(-33).Find(m => m.Body[0] == 1 && m.Body[1] == 1);
+			Assert.True(game.RunUntil(() => skills() != null && path() != null, 300));
+
+			// At the next login the server hands each blob back (-66 [b kind][short length][blob]): 2 the skills, 1 the path.
+			Actor.AllowAutoSkill = false;
+			SettingsMenu.SelectedIndices = new int[3];
+			Actor.AllowAutoPath = false;
+			GameMenuPanel.OnePageValue = GameMenuPanel.ZeroPageValue = GameMenuPanel.SubPageIndex = 0;
+			byte[] skillBlob = skills().Body.Skip(4).ToArray(), pathBlob = path().Body.Skip(4).ToArray();
+			Receive(-66, (sbyte)2, (short)skillBlob.Length, skillBlob);
+			Receive(-66, (sbyte)1, (short)pathBlob.Length, pathBlob);
+			Assert.True(Actor.AllowAutoSkill);
+			Assert.Equal(new[] { 2, 1, 3 }, SettingsMenu.SelectedIndices);
+			Assert.True(Actor.AllowAutoPath);
+			Assert.Equal(new[] { 40, 50, 1 }, new[] { GameMenuPanel.OnePageValue, GameMenuPanel.ZeroPageValue, GameMenuPanel.SubPageIndex });
+		}
+	}
+
+	[Fact]
 	public void QuestBotTurnedOnFromTheMenuTalksToTheQuestGiverAndAsksForItsQuest()
 	{
 		using (var peer = new TestPeer())
