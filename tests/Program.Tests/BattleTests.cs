@@ -112,6 +112,22 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void HotkeysFromTheServerPutTheSkillOnItsSlot()
+	{
+		using (var peer = new TestPeer())
+		{
+			Connect(peer);
+			Actor.LearnedMoves.DropAll();
+			Actor.LearnedMoves.PushBack(new SkillInfo(1, 7, 0, 2, 3, "Bolt", 1, 1, 0));
+			Actor.ActionSlots[0][0].Link = null;
+			// Hotkey sync (-66, sync 0): length, then per slot a kind (1 skill, -1 empty) and its key: skill 7 first.
+			byte[] slots = { 1, 0, 7, 255, 255, 255, 255, 255, 255, 255, 255, 255 };
+			Receive(-66, (sbyte)0, (short)slots.Length, slots);
+			Assert.Equal(7, Actor.ActionSlots[0][0].Link.ItemId2);
+		}
+	}
+
+	[Fact]
 	public void ServerHitsOnlyLowerHpAndDropTargetsThatAreGone()
 	{
 		var game = new GameRunner();
