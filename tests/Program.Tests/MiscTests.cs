@@ -218,6 +218,10 @@ public class MiscTests
 			// Its steps wait 1 to 10 s, shortened by the speed setting.
 			GameClient.ScrollOffset = 9900;
 
+			// Its menu entry (99) asks first; the dialog's Ok is menu 100.
+			GameClient.MainGameScreen.OnItemChanged(99, 0);
+			((Unit)((MessageWindow)GameClient.OverlayDialog).Children.LookupAt(0)).Engage();
+			Assert.True(GameScreen.BuyPending);
 			// Auto quest on (menu 100): the bot talks to the giver, then asks for the quest (-23 [b 1][short id]).
 			GameClient.MainGameScreen.OnItemChanged(100, 0);
 			Assert.True(GameScreen.BuyPending);
