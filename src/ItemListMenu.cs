@@ -53,7 +53,7 @@ public class ItemListMenu : MessageWindow {
 		}
 		if (moved) {
 			selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.Length - 1, true);
-			Scrollbar.SetLevelCeilingClamp(selectedIndex / 3 * cellHeight - panelHeight / 2);
+			Scrollbar.SetLevelCeilingClamp(selectedIndex / columns * cellHeight - panelHeight / 2);
 		}
 		base.HandleInput();
 	}
