@@ -93,6 +93,7 @@ public class ItemListMenu2 : GameState {
             if (last >= Actor.MaxLevelAttributeList.Size()) {
                 last = Actor.MaxLevelAttributeList.Size();
             }
+            y += first * rowHeight;
             for (int i = first; i < last; i++) {
                 MenuEntry2 entry = (MenuEntry2)Actor.MaxLevelAttributeList.ElementAt(i);
                 TextTheme.Preset06.DrawTextBlock(canvas, GameItem.ItemTable[entry.Index].ItemName + ": ", PositionX + 80, y - 4, 1);
