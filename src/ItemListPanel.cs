@@ -194,7 +194,7 @@ public class ItemListPanel : TextStyle {
         }
         GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? " ");
         // A separate tooltip is built only when the selected and equipped enhancements differ.
-        if (selectedEntry.Enhancement != equipped.Enhancement) {
+        if (equipped != null && selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 7, 0, this);
             // offset is the entry's content height minus its scroll offset. The label goes at
             // detailX + MaxWidth + 93 and detailY + offset - 70.
@@ -604,7 +604,7 @@ public class ItemListPanel : TextStyle {
             return;
         }
         GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? "");
-        if (selectedEntry.Enhancement != equipped.Enhancement) {
+        if (equipped != null && selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 8, 0, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
             tooltip.SetHint(detailX + selectedEntry.MaxWidth - 10, detailY + offset - 10, FrameRenderer.TextureFrame53, "  +" + equipped.Enhancement.ToString());
@@ -778,7 +778,7 @@ public class ItemListPanel : TextStyle {
     public void PageUp() {
         if (items != null) {
             showDetail = false;
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountItems(), true);
+            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountItems() - 1, true);
             selectedEntry = (GameItem)items.FetchAt(selectedIndex);
             if (mode == Upgrading) {
                 RefreshExtraActions();
