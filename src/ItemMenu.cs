@@ -212,7 +212,7 @@ public class ItemMenu : MessageWindow
 		{
 			selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountNullSafe() - 1, false);
 			SyncSelection();
-			Scrollbar.SetLevelCeilingClamp((selectedIndex + 1) * RowHeight - panelWidth / 2);
+			Scrollbar.SetLevelCeilingClamp((selectedIndex + 1) * RowHeight - panelHeight / 2);
 		}
 		base.HandleInput();
 		HandleMenuInput2();
