@@ -167,6 +167,9 @@ public class ItemMenuPanel : ChatMessage
 		{
 			// Advances one animation frame every 6 frames and wraps at the sheet length.
 			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, PosX + LineWidth / 2, PosY + Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+			CustomGuiRenderer.Release(canvas);
+			canvas.BeginFrame();
+			base.Render2(canvas);
 			return;
 		}
 		// The bound is inclusive of the count, so the check below skips the one-past-end index.
