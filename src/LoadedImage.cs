@@ -371,9 +371,8 @@ public class LoadedImage
     {
         if (Picture != null)
         {
-            // Width here is taken from GetDepth, not GetWidth; the other sync methods use
-            // GetWidth.
-            Width = MeasureDepthInCells(Picture);
+            // Width here is taken from GetWidth, as in the other sync methods.
+            Width = MeasureWidthInCells5(Picture);
             Height = MeasureHeightInCells(Picture);
         }
     }
@@ -1173,7 +1172,7 @@ public class LoadedImage
 
     /// <summary>
     /// Pairs MeasureWidthInCells3 with MeasureHeightInCells2. All of these helpers divide by the
-    /// same Scale, so the result matches the other sync methods except SyncSizeFromPicture6.
+    /// same Scale, so the result matches the other sync methods.
     /// </summary>
     public void SyncSizeFromPicture8()
     {
