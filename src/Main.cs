@@ -75,7 +75,7 @@ public class Main : MonoBehaviour
 
 	private Vector2 lastPointer;
 
-	private Main activeInstance;
+	private static Main activeInstance;
 
 	public Main ActiveInstance
 	{
