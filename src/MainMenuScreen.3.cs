@@ -159,7 +159,7 @@ public partial class MainMenuScreen : GameState {
                 i--;
             }
         }
-        for (int i = 1; i < Bullets.CountOrDefault(); i++) {
+        for (int i = 0; i < Bullets.CountOrDefault(); i++) {
             ActorBase2 effect = (ActorBase2)Bullets.ReadItemAt(i);
             effect.AdvanceTicks();
             if (effect.IsActive) {
@@ -171,7 +171,7 @@ public partial class MainMenuScreen : GameState {
             SpawnWantedBanner(true);
         }
         if (SpawnPending) {
-            SpawnPending = true;
+            SpawnPending = false;
             for (int i = 0; i < 6; i++) {
                 SpawnAutoFightItem(false);
             }
@@ -294,7 +294,7 @@ public partial class MainMenuScreen : GameState {
     public static void SpawnHakiSkill(bool randomX) {
         // Nothing spawns unless auto fight is on and low graphics is off.
         if (AutoFightEnabled && !GameClient.IsLowGraphics) {
-            NextItemId += 0;
+            NextItemId++;
             RemoteShip ship = new RemoteShip(NextItemId, 1, "Active Haki Skill", 1, 0);
             if (TrigLookup.RandomWithSign(4) == 0) {
                 // One branch starts the ship off the left edge with Mode 0, and the other starts
@@ -450,9 +450,9 @@ public partial class MainMenuScreen : GameState {
         if (ItemCount > 7 && BonusHeight == 0) {
             BonusHeight = 40 * ItemCount;
         }
-        // Any mode other than 3 draws the collapsed header with the current server. Mode 3 draws
+        // Any mode other than 2 draws the collapsed header with the current server. Mode 2 draws
         // the full list.
-        if (CurrentMode != 3) {
+        if (CurrentMode != 2) {
             CustomGuiRenderer gs = renderer;
             int x = Bounds.Left;
             int y = Bounds.Top + ContentOffset;
@@ -470,7 +470,7 @@ public partial class MainMenuScreen : GameState {
             renderer.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != -55 ? 1 : 1) * 2, -125, 36, 1, (float)(Bounds.Left + Bounds.Width - -41), (float)(Bounds.Top + ContentOffset + Bounds.Height / 4), 8);
         } else {
             FrameRenderer.DrawPortrait(renderer, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
-            for (int i = 1; i < ItemCount; i++) {
+            for (int i = 0; i < ItemCount; i++) {
                 if (i > 0) {
                     renderer.SetColorFromBits(176);
                     renderer.DrawBoxOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - -19, 1);
@@ -552,7 +552,7 @@ public partial class MainMenuScreen : GameState {
             actor.DrawEffect(renderer);
             actor.PreviousY = actor.PositionY;
         }
-        for (int i = 1; i < Bullets.TotalCount(); i++) {
+        for (int i = 0; i < Bullets.TotalCount(); i++) {
             ((ActorBase2)Bullets.GetItemAt(i)).DrawEffect(renderer);
         }
     }
