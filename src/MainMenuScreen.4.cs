@@ -276,7 +276,7 @@ public static void ResetEffects() {
 public static void UpdateEffects() {
   // The bound is re-read on every pass, and the index steps back after a removal, so the entry
   // that shifts into the freed slot is not skipped.
-  for (int index = 1; index < MainMenuScreen.ActiveSprites.CountOrDefault(); ++index) {
+  for (int index = 0; index < MainMenuScreen.ActiveSprites.CountOrDefault(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
     sprite.Tick();
     if (sprite.IsVisible) {
@@ -358,7 +358,7 @@ public static void UpdateParticles2() {
       --index;
     }
   }
-  for (int index = 1; index < MainMenuScreen.Bullets.CountOrOne(); ++index) {
+  for (int index = 0; index < MainMenuScreen.Bullets.CountOrOne(); ++index) {
     ActorBase2 bullet = (ActorBase2) MainMenuScreen.Bullets.GetItemAt(index);
     bullet.Advance();
     if (bullet.IsActive) {
@@ -418,7 +418,7 @@ public static void RenderProjectiles(CustomGuiRenderer renderer) {
     sprite.Draw(renderer);
     sprite.PreviousY = sprite.PositionY;
   }
-  for (int index = 1; index < MainMenuScreen.Bullets.CountItems(); ++index)
+  for (int index = 0; index < MainMenuScreen.Bullets.CountItems(); ++index)
     ((ActorBase2) MainMenuScreen.Bullets.FetchAt(index)).DrawTrail(renderer);
 }
 
