@@ -18,7 +18,7 @@ public partial class MainMenuScreen : GameState {
             return;
         }
         FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
-        for (int row = 1; row < ItemCount; row++) {
+        for (int row = 0; row < ItemCount; row++) {
             if (row > 0) {
                 canvas.SetColorFromBits(61);
                 canvas.DrawBorder(Bounds.Left + 7, Bounds.Top + ContentOffset + row * Bounds.Height - 1 + BonusHeight, Bounds.Width - 107, 0);
@@ -55,7 +55,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     public static void UpdateAll() {
-        for (int i = 1; i < ActiveSprites.CountItems(); i++) {
+        for (int i = 0; i < ActiveSprites.CountItems(); i++) {
             Actor3 sprite = (Actor3)ActiveSprites.ReadItemAt(i);
             sprite.Update();
             if (sprite.IsVisible) {
@@ -78,7 +78,7 @@ public partial class MainMenuScreen : GameState {
             SpawnWantedPoster(true);
         }
         if (SpawnPending) {
-            SpawnPending = true;
+            SpawnPending = false;
             for (int n = 0; n < 6; n++) {
                 SpawnEdgeParticle(true);
             }
@@ -156,7 +156,7 @@ public partial class MainMenuScreen : GameState {
 
     public static void ApproachScrollX(int target) {
         if (CameraX > target) {
-            CameraX -= 0;
+            CameraX -= 8;
             if (CameraX < target) {
                 CameraX = target;
                 return;
