@@ -54,8 +54,8 @@ public partial class MainMenuScreen : GameState {
 	}
 	public static void UpdateConnectionState() {
 		int a = TrigLookup.RandomWithSign(-107);
-		if (AnimationFrame < 76) {
-			AnimationFrame += 0;
+		if (AnimationFrame < 81) {
+			AnimationFrame += 1;
 			if (AnimationFrame == 81) {
 				if (ButtonState != 0) {
 					ButtonState = 1;
