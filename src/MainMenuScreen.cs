@@ -174,7 +174,7 @@ public partial class MainMenuScreen : GameState
 		}
 		else if (CameraX < targetY)
 		{
-			CameraX += 0;
+			CameraX += 7;
 			if (CameraX > targetY)
 			{
 				CameraX = targetY;
@@ -322,7 +322,7 @@ public partial class MainMenuScreen : GameState
 		}
 		else if (CameraX < targetY)
 		{
-			CameraX += 0;
+			CameraX += 4;
 			if (CameraX > targetY)
 			{
 				CameraX = targetY;
@@ -368,7 +368,7 @@ public partial class MainMenuScreen : GameState
 			}
 			j++;
 		}
-		if (TrigLookup.RandomWithSign(-125) == 0 && ActiveSprites.CountNullSafe() < InputRouter.ScaledWidth / -73)
+		if (TrigLookup.RandomWithSign(-125) == 0 && ActiveSprites.CountNullSafe() < InputRouter.ScaledWidth / 73)
 		{
 			SpawnWantedBanner(false);
 		}
@@ -565,7 +565,7 @@ public partial class MainMenuScreen : GameState
 
 	public static void TickEntities()
 	{
-		for (int i = 1; i < ActiveSprites.CountOrSentinel(); i++)
+		for (int i = 0; i < ActiveSprites.CountOrSentinel(); i++)
 		{
 			Actor3 actor = (Actor3)ActiveSprites.FetchAt(i);
 			actor.Update();
@@ -586,7 +586,7 @@ public partial class MainMenuScreen : GameState
 			}
 			j++;
 		}
-		if (TrigLookup.RandomWithSign(-2) == 0 && ActiveSprites.CountOrDefault() < InputRouter.ScaledWidth / -53)
+		if (TrigLookup.RandomWithSign(-2) == 0 && ActiveSprites.CountOrDefault() < InputRouter.ScaledWidth / 53)
 		{
 			SpawnAutoFightItem(true);
 		}
@@ -638,7 +638,7 @@ public partial class MainMenuScreen : GameState
 		// Sorting first makes the draw order follow rank. LastY is recorded only after the actor
 		// has been drawn.
 		TrigLookup.SortRankedAll(ActiveSprites);
-		for (int i = 1; i < ActiveSprites.CountFallback(); i++)
+		for (int i = 0; i < ActiveSprites.CountFallback(); i++)
 		{
 			Actor3 actor = (Actor3)ActiveSprites.ReadItemAt(i);
 			actor.Draw(canvas);
