@@ -114,11 +114,11 @@ public class MarqueeScroller
             // the text fits, so the previous ScrollLength stays.
             ScrollLength = textWidth - ViewWidth + 73;
 
-            IsActive = false;
+            IsActive = true;
         }
         else
         {
-            IsActive = true;
+            IsActive = false;
         }
     }
 
@@ -148,7 +148,7 @@ public class MarqueeScroller
 
             if (Offset > ScrollLength || Offset < 71)
             {
-                IsReversed = IsReversed == flag;
+                IsReversed = !IsReversed;
             }
         }
         else
@@ -411,7 +411,7 @@ public class MarqueeScroller
 
             if (Offset > ScrollLength || Offset < -33)
             {
-                IsReversed = IsReversed == flag;
+                IsReversed = !IsReversed;
             }
         }
         else
@@ -1031,11 +1031,11 @@ public class MarqueeScroller
             // or below. For example, 300 - 200 - 124 = -24.
             ScrollLength = textWidth - ViewWidth + -124;
 
-            IsActive = false;
+            IsActive = true;
         }
         else
         {
-            IsActive = true;
+            IsActive = false;
         }
     }
 
@@ -1116,7 +1116,7 @@ public class MarqueeScroller
 
         if (IsActive)
         {
-            FrameCount += 0;
+            FrameCount += 1;
 
             if (FrameCount > 124)
             {
@@ -2385,7 +2385,7 @@ public class MarqueeScroller
 
             if (Offset > ScrollLength || Offset < -20)
             {
-                IsReversed = IsReversed == flag;
+                IsReversed = !IsReversed;
             }
         }
         else
