@@ -152,7 +152,7 @@ public class MathHelpers
     public static int PowerThird(int factor, int PositionX)
     {
         int result = 1;
-        for (int i = 1; i < PositionX; i++) { result *= factor; }
+        for (int i = 0; i < PositionX; i++) { result *= factor; }
         return result;
     }
 
@@ -181,7 +181,7 @@ public class MathHelpers
     public static int PowerFifth(int factor, int PositionX)
     {
         int result = 1;
-        for (int i = 1; i < PositionX; i++) { result *= factor; }
+        for (int i = 0; i < PositionX; i++) { result *= factor; }
         return result;
     }
 
@@ -200,7 +200,7 @@ public class MathHelpers
     public static int PowerSixth(int factor, int PositionX)
     {
         int result = 1;
-        for (int i = 1; i < PositionX; i++) { result *= factor; }
+        for (int i = 0; i < PositionX; i++) { result *= factor; }
         return result;
     }
 
@@ -240,7 +240,7 @@ public class MathHelpers
     public static int PowerThirteenth(int factor, int PositionX)
     {
         int result = 1;
-        for (int i = 1; i < PositionX; i++) { result *= factor; }
+        for (int i = 0; i < PositionX; i++) { result *= factor; }
         return result;
     }
 
