@@ -89,9 +89,11 @@ public class MemberListItem : MessageWindow {
                 return;
             case 2:
                 ObjectList menu = new ObjectList();
+                menu.PushBack(inviteButton);
                 menu.PushBack(chatButton);
                 menu.PushBack(clearInviteButton);
                 menu.PushBack(inspectButton);
+                menu.PushBack(changeRoleButton);
                 // Kick is listed only when Actor.SelectedTab is 1.
                 if (Actor.SelectedTab == 1) {
                     menu.PushBack(kickButton);
