@@ -322,16 +322,16 @@ public class MenuPanel : FrameRenderer
 		if (speaker != null)
 		{
 			FrameRenderer.DrawTextWithShadow(canvas, speaker.Title, textX + 10, textY, 0);
-			if (TitlePanel != null)
-			{
-				TitlePanel.DrawAligned(canvas, titleAlign);
-			}
-			GameClient.ResetCanvasTransform(canvas);
-			for (int i = 0; i < Items.CountNullSafe(); i++)
-			{
-				Unit item = (Unit)Items.LookupAt(i);
-				item.Render2(canvas, item.X, item.Y);
-			}
+		}
+		if (TitlePanel != null)
+		{
+			TitlePanel.DrawAligned(canvas, titleAlign);
+		}
+		GameClient.ResetCanvasTransform(canvas);
+		for (int i = 0; i < Items.CountNullSafe(); i++)
+		{
+			Unit item = (Unit)Items.LookupAt(i);
+			item.Render2(canvas, item.X, item.Y);
 		}
 	}
 
@@ -931,7 +931,7 @@ public class MenuPanel : FrameRenderer
 			GameClient.ClearKeys();
 			GameClient.ClearPointer();
 			Unit item = (Unit)Items.LookupAt(SelectedIndex);
-			if (!item.KeepsMenuOpen)
+			if (item != null && !item.KeepsMenuOpen)
 			{
 				CancelSelection();
 			}
@@ -942,7 +942,7 @@ public class MenuPanel : FrameRenderer
 			GameClient.ClearKeys();
 			GameClient.ClearPointer();
 			Unit selected = (Unit)Items.LookupAt(SelectedIndex);
-			if (!selected.KeepsMenuOpen)
+			if (selected != null && !selected.KeepsMenuOpen)
 			{
 				CancelSelection();
 			}
