@@ -197,7 +197,7 @@ public class MenuScreen2 : GameState
 		if (GameClient.JEFGLJFDGBK)
 		{
 			OkButton.DKMAPBDPIKD(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogHeight + 8, null, Strings.MAHDCPBPNCP);
+			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogY + dialogHeight + 8, null, Strings.MAHDCPBPNCP);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);
 		}
