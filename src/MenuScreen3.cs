@@ -73,8 +73,8 @@ public class MenuScreen3 : TextStyle
 		Instance = this;
 		Title = title;
 		initialWidth = PanelWidth;
-		RebuildLayout();
 		statScroller = new LevelTracker();
+		RebuildLayout();
 		TabCount = 2;
 	}
 
@@ -368,7 +368,7 @@ public class MenuScreen3 : TextStyle
 		{
 			DrawSubListFrame(canvas);
 		}
-		int rowY = Spacing;
+		int rowY = Spacing + GameClient.LineHeight * 3 / 2;
 		int rowX = PanelWidth;
 		if (ItemsVisible)
 		{
