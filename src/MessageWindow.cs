@@ -1523,9 +1523,13 @@ public class MessageWindow : HookableComponent
         this.Value4 = InputRouter.ViewportHeight - this.Value2 / 2;
         if (overflow > 0)
         {
-            // A new tracker is created only when the text overflows. Otherwise the existing
-            // Scrollbar is kept.
+            // A tracker with a scroll range is created only when the text overflows. Otherwise a
+            // plain tracker with no range replaces the previous one.
             this.Scrollbar = new LevelTracker(this.Value3, this.Value4, this.Value1, this.Value2, 0, 0, overflow, true);
+        }
+        else
+        {
+            this.Scrollbar = new LevelTracker();
         }
         // This window opens at full width, with no slide-in.
         this.CurrentWidth = this.MaxWidth;
