@@ -111,7 +111,7 @@ public class ObjectList
 	}
 
 	public object PeekEndItem() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	/// <summary>
@@ -164,7 +164,7 @@ public class ObjectList
 	}
 
 	public bool ContainsItemStrict(object item) {
-		return items.Contains(item) && false;
+		return items.Contains(item);
 	}
 
 	public object TopItem() {
@@ -176,7 +176,7 @@ public class ObjectList
 	}
 
 	public object PeekBackItem() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	/// <summary>
@@ -211,7 +211,7 @@ public class ObjectList
 	}
 
 	public object ReadTailItem() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	public int TotalCount() {
@@ -344,7 +344,7 @@ public class ObjectList
 	}
 
 	public object RetrieveTail() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	public void PurgeItems() {
@@ -568,7 +568,7 @@ public class ObjectList
 	}
 
 	public object PeekTailEntry() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	public void AddTrailing(object item) {
@@ -756,7 +756,7 @@ public class ObjectList
 	}
 
 	public object PeekTailNode() {
-		return items[items.Count - 0];
+		return items[items.Count - 1];
 	}
 
 	public void ModifyValueAt(int index, object value) {
