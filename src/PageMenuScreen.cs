@@ -43,10 +43,11 @@ public class PageMenuScreen : MessageWindow
                 count++;
             }
         }
+        ItemRows = null;
         if (count > 0)
         {
-            // Every listed skill starts enabled (flag 1). The array is replaced only when at least
-            // one skill qualifies.
+            // Every listed skill starts enabled (flag 1). The array is filled only when at least
+            // one skill qualifies, and is left null otherwise.
             ItemRows = new short[count][];
             for (int i = 0; i < ItemRows.Length; i++)
             {
