@@ -9,7 +9,7 @@ public class PopupMenu : FrameRenderer {
     public static PopupMenu Instance;
     public static bool IsLocked;
     public void ConfirmEntry() {
-        // Empty text sends nothing, but the touch-input lock below still applies.
+        // Empty text sends nothing, but the touch-input unlock below still applies.
         if (Control.GetTextSnapshot().Length > 0) {
             GameScreen.Player.LastMessage = Control.GetRawText();
             GameActionSender.GetInstance().UsePotion(Control.GetText());
@@ -17,9 +17,8 @@ public class PopupMenu : FrameRenderer {
             Control.SetTextFromSource("Bật");
         }
         if (GameClient.IsTouchInput) {
-            // On touch input this locks the popup, unlike ConfirmAlternate and DeleteEntry, which
-            // unlock it.
-            IsLocked = true;
+            // On touch input this unlocks the popup, as ConfirmAlternate and DeleteEntry do.
+            IsLocked = false;
         }
     }
     public void ConfirmAlternate() {
