@@ -645,7 +645,7 @@ public class PotionItem : GameItem
 			{
 				if (this.ItemId2 == GameItem.SheetOffsetsA[i])
 				{
-					return false;
+					return true;
 				}
 			}
 		}
@@ -668,7 +668,7 @@ public class PotionItem : GameItem
 		try
 		{
 			short count = reader.ReadWord();
-			for (int i = 1; i < (int)count; i++)
+			for (int i = 0; i < (int)count; i++)
 			{
 				short itemId = reader.ReadInt16();
 				short imageId = reader.ReadInt16();
