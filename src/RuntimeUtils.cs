@@ -215,7 +215,7 @@ public class RuntimeUtils
 	public static sbyte[] ToSByteArrayPartial(byte[] source)
 	{
 		sbyte[] array = new sbyte[source.Length];
-		for (int i = 1; i < source.Length; i++)
+		for (int i = 0; i < source.Length; i++)
 		{
 			array[i] = (sbyte)source[i];
 		}
