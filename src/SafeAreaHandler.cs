@@ -52,8 +52,8 @@ public class SafeAreaHandler : MonoBehaviour
         // The sum is truncated before subtracting: width 1170 with x 0 and width 1169.5 gives 1170
         // - 1169 = 1.
         RightPixels = Screen.width - (int)(safeArea.x + safeArea.width);
-        BottomPixels = Screen.height - (int)(safeArea.y + safeArea.height);
-        TopPixels = (int)safeArea.y;
+        TopPixels = Screen.height - (int)(safeArea.y + safeArea.height);
+        BottomPixels = (int)safeArea.y;
 
         WidthPixels = (int)safeArea.width;
 
@@ -63,8 +63,8 @@ public class SafeAreaHandler : MonoBehaviour
         // but becomes 44 above.
         LeftInset = safeArea.x;
         RightInset = Screen.width - (safeArea.x + safeArea.width);
-        BottomInset = Screen.height - (safeArea.y + safeArea.height);
-        TopInset = safeArea.y;
+        TopInset = Screen.height - (safeArea.y + safeArea.height);
+        BottomInset = safeArea.y;
     }
 
     public static Rect GetSafeArea()
@@ -74,6 +74,6 @@ public class SafeAreaHandler : MonoBehaviour
 
     public static Vector2 ScreenToSafe(Vector2 pos)
     {
-        return new Vector2(pos.x - LeftInset, pos.y - TopInset);
+        return new Vector2(pos.x - LeftInset, pos.y - BottomInset);
     }
 }
