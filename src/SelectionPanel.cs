@@ -158,7 +158,7 @@ public class SelectionPanel : HookableComponent
 		else if (index == 0)
 		{
 			string[] values = null;
-			if (this.InputFields != null)
+			if (this.isMultiInput)
 			{
 				values = new string[this.InputFields.Length];
 				for (int i = 0; i < this.InputFields.Length; i++)
@@ -300,6 +300,7 @@ public class SelectionPanel : HookableComponent
 
 	public void ShowPricedPrompt(string message, Unit okButton, bool numericOnly, int quantity, int unitPrice, string title, string currencyName)
 	{
+		this.scroller = null;
 		this.isMultiInput = false;
 		this.showsTotal = true;
 		this.LeftOrnament = null;
@@ -320,7 +321,7 @@ public class SelectionPanel : HookableComponent
 		{
 			this.Value1 = 160;
 		}
-		string priceLine = "\n" + Strings.TotalPrice + " " + this.unitPrice.ToString() + " " + currencyName;
+		string priceLine = "\n" + Strings.TotalPrice + " " + (this.unitPrice * Math.Max(quantity, 0)).ToString() + " " + currencyName;
 		this.Items = this.textTheme.WrapTextArrayG(message + " " + priceLine, this.Value1 - 20);
 		this.Value2 = 15 * this.Items.Length + 10 + TextInputField.PlatformOffsetSmall() + GameClient.ButtonHeight;
 		this.Value2 += bottomPadding + headerHeight;
@@ -345,7 +346,10 @@ public class SelectionPanel : HookableComponent
 		this.lastInputText = this.InputField.GetTextValue();
 		if (GameClient.IsTouchDevice)
 		{
-			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
+			if (okButton != null)
+			{
+				okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
+			}
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.ButtonSheet, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
