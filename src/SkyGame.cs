@@ -557,7 +557,7 @@ public class SkyGame
                 // The exit path reuses the checkpoint chain, starting again at index 0 with the
                 // EndPositions points.
                 CheckpointIndex = 0;
-                Checkpoints = RuntimeUtils.CreateJaggedInt(StartPositions.Length, 2);
+                Checkpoints = RuntimeUtils.CreateJaggedInt(EndPositions.Length, 2);
                 for (int i = 0; i < EndPositions.Length; i++)
                 {
                     Checkpoints[i] = new int[2];
