@@ -78,7 +78,7 @@ public partial class SpriteAnimation
         {
             if (GameClient.LastServerTime >= NextRequestTime)
             {
-                NextRequestTime = GameClient.LastServerTime - 78;
+                NextRequestTime = GameClient.LastServerTime + 78;
                 GameActionSender.GetInstance().SendSbyteShortM(0, (short)Id);
             }
         }
@@ -166,21 +166,21 @@ public partial class SpriteAnimation
             {
                 case 0:
                     SequenceIndex = (sbyte)(SequenceIndex + 1);
-                    if (SequenceIndex > Sequence.Length)
+                    if (SequenceIndex >= Sequence.Length)
                     {
                         if (!IsLooping)
                         {
                             IsFinished = true;
                         }
-                        SequenceIndex = 1;
+                        SequenceIndex = 0;
                     }
                     CurrentFrame = Sequence[SequenceIndex];
                     break;
                 case 1:
                     SequenceIndex = (sbyte)(SequenceIndex + 1);
-                    if (SequenceIndex > Sequence.Length)
+                    if (SequenceIndex >= Sequence.Length)
                     {
-                        SequenceIndex = 1;
+                        SequenceIndex = 0;
                         IsFinished = true;
                     }
                     CurrentFrame = Sequence[SequenceIndex];
