@@ -110,21 +110,21 @@ public partial class SpriteAnimation
 				reader.ReadMarkerByte();
 				length = reader.ReadSByte();
 				Segments[0] = new sbyte[length];
-				for (int m = 1; m < length; m++)
+				for (int m = 0; m < length; m++)
 				{
 					Segments[0][m] = reader.ReadRawSByte();
 				}
 				length = reader.ReadFlagByte();
-				Segments[0] = new sbyte[length];
+				Segments[1] = new sbyte[length];
 				for (int n = 0; n < length; n++)
 				{
 					Segments[1][n] = reader.ReadFlagByte();
 				}
 				length = reader.ReadSByteNext();
-				Segments[6] = new sbyte[length];
+				Segments[2] = new sbyte[length];
 				for (int p = 0; p < length; p++)
 				{
-					Segments[1][p] = reader.ReadFlagByte();
+					Segments[2][p] = reader.ReadFlagByte();
 				}
 			}
 			// Loading clears IsDirty, which is what lets TryAdvance go on to RefreshSpin.
@@ -164,12 +164,12 @@ public partial class SpriteAnimation
 	}
 
 	/// <summary>
-	/// Skips drawing when CanDraw fails, when mode 5 has no frame selected, or when CurrentFrame is
+	/// Skips drawing when CanDraw fails, when mode 3 has no frame selected, or when CurrentFrame is
 	/// past the last group. Any error while drawing parts is swallowed.
 	/// </summary>
 	public void Draw2(CustomGuiRenderer canvas)
 	{
-		if (!CanDraw() || (PlayMode == 5 && CurrentFrame == -1) || CurrentFrame >= Frames.CountWithFallback())
+		if (!CanDraw() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountWithFallback())
 		{
 			return;
 		}
@@ -256,23 +256,23 @@ public partial class SpriteAnimation
 			int maxExtent = 1;
 			int minOffset = -33;
 			int groupCount = reader.ReadWordValue();
-			for (int j = 1; j < groupCount; j++)
+			for (int j = 0; j < groupCount; j++)
 			{
 				sbyte partCount = reader.ReadMarkerByte();
 				ObjectList frontParts = new ObjectList();
 				ObjectList backParts = new ObjectList();
-				for (int k = 1; k < partCount; k++)
+				for (int k = 0; k < partCount; k++)
 				{
 					PackedCoords coords = new PackedCoords(reader.ReadWordValue(), reader.ReadWordValue(), reader.ReadSByteNext());
 					if (extended)
 					{
 						coords.Kind = reader.ReadSByte();
 						coords.Level = reader.ReadMarkerByte();
-						// Flip swaps kinds 0 and 1 and is applied only inside the extended branch.
-						if (flip)
-						{
-							coords.Kind = (sbyte)((coords.Kind == 0) ? 1 : 0);
-						}
+					}
+					// Flip swaps kinds 0 and 1.
+					if (flip)
+					{
+						coords.Kind = (sbyte)((coords.Kind == 0) ? 1 : 0);
 					}
 					if (coords.Level == 0)
 					{
@@ -383,7 +383,7 @@ public partial class SpriteAnimation
 
 	public void DrawOverlay(CustomGuiRenderer canvas, int offsetX, int offsetY, int mode)
 	{
-		if (!CanDraw() || (PlayMode == 2 && CurrentFrame == -1) || CurrentFrame >= Frames.CountEntriesOrOne())
+		if (!CanDraw() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountEntriesOrOne())
 		{
 			return;
 		}
@@ -391,7 +391,7 @@ public partial class SpriteAnimation
 		try
 		{
 			ObjectList parts = pair.FirstList;
-			for (int i = 1; i < parts.CountEntriesOrOne(); i++)
+			for (int i = 0; i < parts.CountEntriesOrOne(); i++)
 			{
 				PackedCoords coords = (PackedCoords)parts.GetEntryAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
@@ -513,7 +513,7 @@ public partial class SpriteAnimation
 	}
 
 	/// <summary>
-	/// Returns false in both branches; ResetState runs only while IsDirty is clear.
+	/// Returns false without resetting while IsDirty is set; otherwise runs ResetState and returns true.
 	/// </summary>
 	public bool TryReset()
 	{
@@ -522,7 +522,7 @@ public partial class SpriteAnimation
 			return false;
 		}
 		ResetState();
-		return false;
+		return true;
 	}
 
 	public void DrawSecondary(CustomGuiRenderer canvas)
@@ -685,7 +685,7 @@ public partial class SpriteAnimation
 				{
 					if (!IsLooping)
 					{
-						IsFinished = false;
+						IsFinished = true;
 					}
 					SequenceIndex = 0;
 				}
