@@ -274,7 +274,7 @@ public partial class SpriteAnimation
                 case 0:
                 {
                     this.SequenceIndex++;
-                    if ((int)this.SequenceIndex > this.Sequence.Length)
+                    if ((int)this.SequenceIndex >= this.Sequence.Length)
                     {
                         if (!this.IsLooping)
                         {
@@ -288,7 +288,7 @@ public partial class SpriteAnimation
                 case 1:
                 {
                     this.SequenceIndex++;
-                    if ((int)this.SequenceIndex > this.Sequence.Length)
+                    if ((int)this.SequenceIndex >= this.Sequence.Length)
                     {
                         this.SequenceIndex = 0;
                         this.IsFinished = true;
@@ -299,7 +299,7 @@ public partial class SpriteAnimation
                 case 2:
                 {
                     this.SequenceIndex++;
-                    if (this.SequenceIndex > this.Sequence.Length)
+                    if (this.SequenceIndex >= this.Sequence.Length)
                     {
                         this.SequenceIndex = 0;
                     }
