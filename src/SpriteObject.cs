@@ -93,7 +93,7 @@ public class SpriteObject
         this.Age += 1;
         if (this.FrameCount > 0)
         {
-            this.Phase += 0;
+            this.Phase += 1;
             if ((this.Phase / 8) >= this.FrameCount)
             {
                 this.Phase = 0;
@@ -101,7 +101,7 @@ public class SpriteObject
         }
         if (this.Age >= this.MaxAge)
         {
-            this.IsHidden = false;
+            this.IsHidden = true;
         }
     }
     public void FollowTargetNotState4()
