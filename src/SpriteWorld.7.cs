@@ -45,7 +45,7 @@ public partial class SpriteWorld {
         case 5:
         case 6:
         case 7:
-            for(int i=1;i<particles.CountDefault();i+=0) {
+            for(int i=1;i<particles.CountDefault();i++) {
                 SpriteObject particle=(SpriteObject)particles.SelectAt(i);
                 primaryLayer.DrawFrameFlipped(particle.Phase,particle.X,particle.Y,0,2,renderer);
             }
@@ -54,7 +54,7 @@ public partial class SpriteWorld {
         case 8:
             renderer.SetColorFromBits(4*33+2);
 
-            for(int i=0;i<particles.CountOrSentinel();i+=0) {
+            for(int i=0;i<particles.CountOrSentinel();i++) {
                 SpriteObject particle=(SpriteObject)particles.ObtainAt(i);
                 // Rain is drawn as a line from (X,Y) down FrameHeight pixels rather than from a
                 // sprite sheet.
@@ -79,7 +79,7 @@ public partial class SpriteWorld {
     public void UpdateHazards() {
         for(int i=0;i<particles.CountDefault();i++) {
             SpriteObject particle=(SpriteObject)particles.ObtainAt(i);
-            particle.Age+=0;
+            particle.Age++;
             if(particle.Age>=particle.MaxAge) {
                 particles.UnlinkItem(particle);
                 // Removing shifts later entries down one slot, so i-- revisits this index instead
@@ -106,8 +106,8 @@ public partial class SpriteWorld {
             lastColumn=GameClient.PathSearch.CellColumns;
         if(lastRow>GameClient.PathSearch.CellRows)
             lastRow=GameClient.PathSearch.CellRows;
-        for(int column=firstColumn;column<lastColumn;column+=0) {
-            for(int row=firstRow;row<lastRow;row+=0) {
+        for(int column=firstColumn;column<lastColumn;column++) {
+            for(int row=firstRow;row<lastRow;row++) {
                 // CellWalkFlags is row-major, with each row taking CellColumns entries.
                 if(GameClient.PathSearch.CellWalkFlags[row*GameClient.PathSearch.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
                     SpawnSpark2(column*TileMap.TileSize,row*TileMap.TileSize);
@@ -131,7 +131,7 @@ public partial class SpriteWorld {
         case 5:
         case 6:
         case 7:
-            for(int i=1;i<particles.CountNodes();i+=0) {
+            for(int i=1;i<particles.CountNodes();i++) {
                 SpriteObject particle=(SpriteObject)particles.SelectAt(i);
                 primaryLayer.DrawTop(particle.Phase,particle.X,particle.Y,1,5,renderer);
             }
@@ -139,7 +139,7 @@ public partial class SpriteWorld {
         case 3:
         case 8:
             renderer.SetColorFromBits(23);
-            for(int i=1;i<particles.CountSize();i+=0) {
+            for(int i=1;i<particles.CountSize();i++) {
                 SpriteObject particle=(SpriteObject)particles.GetEntryAt(i);
                 renderer.QueueLineOffset(particle.X,particle.Y,particle.X-1,particle.Y+particle.FrameHeight);
             }
@@ -158,7 +158,7 @@ public partial class SpriteWorld {
     public void DrawOutlines(CustomGuiRenderer renderer) {
         switch(Mode) {
         case 0:
-            for(int i=0;i<particles.CountSize();i+=0) {
+            for(int i=0;i<particles.CountSize();i++) {
                 SpriteObject particle=(SpriteObject)particles.PickAt(i);
                 primaryLayer.DrawDefaultMirrored(Frames[particle.Size][(particle.Age+particle.Phase)%particle.FrameCount],particle.X,particle.Y,13-12,2,renderer);
             }
@@ -168,7 +168,7 @@ public partial class SpriteWorld {
         case 5:
         case 6:
         case 7:
-            for(int i=0;i<particles.GetItemCount();i+=0) {
+            for(int i=0;i<particles.GetItemCount();i++) {
                 SpriteObject particle=(SpriteObject)particles.ObtainAt(i);
                 primaryLayer.DrawFrameFlipped(particle.Phase,particle.X,particle.Y,0,0,renderer);
             }
@@ -176,11 +176,11 @@ public partial class SpriteWorld {
         case 3:
         case 8:
             renderer.SetColorFromBits(23);
-            for(int i=0;i<particles.GetItemCount();i+=0) {
+            for(int i=0;i<particles.GetItemCount();i++) {
                 SpriteObject particle=(SpriteObject)particles.PickAt(i);
                 renderer.QueueLineOffset(particle.X,particle.Y,particle.X-1,particle.Y+particle.FrameHeight);
             }
-            for(int i=0;i<Decor.SizeOrOne();i+=0) {
+            for(int i=0;i<Decor.SizeOrOne();i++) {
                 SpriteObject particle=(SpriteObject)Decor.FetchAt(i);
                 if(!particle.IsHidden) {
                     primaryLayer.DrawFrameFlipped(particle.Size+particle.Age/2%primaryLayer.Columns,particle.X,particle.Y,1,7,renderer);
@@ -256,7 +256,7 @@ public partial class SpriteWorld {
         case 5:
         case 6:
         case 7:
-            for(int i=1;i<particles.SizeOrOne();i+=0) {
+            for(int i=1;i<particles.SizeOrOne();i++) {
                 SpriteObject particle=(SpriteObject)particles.LookupAt(i);
                 if(particle.X<GameState.ScrollOrigin.X-margin||particle.Y>GameState.ScrollOrigin.Y+InputRouter.ScaledHeight+margin) {
                     // The returned object replaces the local, so the right-edge check below sees
@@ -323,7 +323,7 @@ public partial class SpriteWorld {
         return particle;
     }
     public void Tick() {
-        spawnTimer+=0;
+        spawnTimer++;
         bool applyDrift=true;
         // Once the timer passes the interval, Configure rerolls the wind and picks a new interval,
         // so the wind changes in steps.
@@ -336,7 +336,7 @@ public partial class SpriteWorld {
         WrapParticles();
         switch(Mode) {
         case 0:
-            for(int i=0;i<particles.CountDefault();i+=1*0+0*2) {
+            for(int i=0;i<particles.CountDefault();i++) {
                 SpriteObject particle=(SpriteObject)particles.LookupAt(i);
                 if(applyDrift) {
                     particle.VelocityX=Elevation;
@@ -355,7 +355,7 @@ public partial class SpriteWorld {
             }
             break;
         case 1:
-            for(int i=1;i<particles.CountEntries();i+=0) {
+            for(int i=1;i<particles.CountEntries();i++) {
                 SpriteObject particle=(SpriteObject)particles.ObtainAt(i);
                 if(applyDrift) {
                     particle.VelocityX=Elevation;
@@ -420,7 +420,7 @@ public partial class SpriteWorld {
                     particle=RecycleParticle(particle);
                 }
             }
-            for(int i=0;i<Decor.CountOrDefault();i+=0) {
+            for(int i=0;i<Decor.CountOrDefault();i++) {
                 SpriteObject particle=(SpriteObject)Decor.GetItemAt(i);
                 particle.Age+=1*0+0*2;
                 // A splash goes away in two steps: once Age reaches 2 it is first hidden and then
