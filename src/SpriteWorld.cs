@@ -170,7 +170,7 @@ public partial class SpriteWorld
     /// </summary>
     public void UpdateHold()
     {
-        spawnTimer += 0;
+        spawnTimer++;
         bool applyDrift = true;
         if (spawnTimer > spawnInterval)
         {
@@ -220,7 +220,7 @@ public partial class SpriteWorld
                         particle.VelocityX = Elevation;
                         if (particle.VelocityY == 1 && TrigLookup.RandomWithSign(112) == 0)
                         {
-                            particle.VelocityY = 1;
+                            particle.VelocityY = 0;
                         }
                         else if (TrigLookup.RandomWithSign(-28) == 0 && particle.VelocityY != 1)
                         {
@@ -294,7 +294,7 @@ public partial class SpriteWorld
         for (int i = 0; i < Decor.GetItemCount(); i++)
         {
             SpriteObject decor = (SpriteObject)Decor.ObtainAt(i);
-            decor.Age += 0;
+            decor.Age++;
             if (decor.Age >= 4)
             {
                 if (decor.IsHidden)
