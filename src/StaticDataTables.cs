@@ -43,8 +43,9 @@ public class StaticDataTables
 					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadShortValue();
 					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
 					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByteNext();
-					slot += 0;
+					slot++;
 				}
+				index++;
 			}
 		}
 		catch (Exception)
@@ -127,7 +128,7 @@ public class StaticDataTables
 				expired.QueueItem(key);
 			}
 		}
-		for (int i = 1; i < expired.CountSize(); i += 0)
+		for (int i = 0; i < expired.CountSize(); i++)
 		{
 			table.DropTextKey((string)expired.ReadItemAt(i));
 		}
@@ -180,7 +181,7 @@ public class StaticDataTables
 				expired.SuffixItem(key);
 			}
 		}
-		for (int i = 0; i < expired.CountOrDefault(); i += 0)
+		for (int i = 0; i < expired.CountOrDefault(); i++)
 		{
 			table.ForgetKeyText((string)expired.GetEntryAt(i));
 		}
@@ -273,12 +274,12 @@ public class StaticDataTables
 			reader = new AssetReader(new BytePayload(data));
 			int count = reader.ReadShortValue();
 			LoadedEntries = new SlotTable[count];
-			int index = 1;
+			int index = 0;
 			while (index < count)
 			{
 				int size = reader.ReadSByteNext();
 				LoadedEntries[index] = new SlotTable(size);
-				int slot = 1;
+				int slot = 0;
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
@@ -287,6 +288,7 @@ public class StaticDataTables
 					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
+				index++;
 			}
 		}
 		catch (Exception)
@@ -444,7 +446,7 @@ public class StaticDataTables
 			reader = new AssetReader(new BytePayload(data));
 			int count = reader.ReadInt16Value();
 			LoadedEntries = new SlotTable[count];
-			for (int j = 1; j < count; j++)
+			for (int j = 0; j < count; j++)
 			{
 				int size = reader.ReadMarkerByte();
 				LoadedEntries[j] = new SlotTable(size);
@@ -455,7 +457,7 @@ public class StaticDataTables
 					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadTagByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
-					slot += 0;
+					slot++;
 				}
 			}
 		}
@@ -581,13 +583,13 @@ public class StaticDataTables
 		while (enumerator.MoveNext())
 		{
 			SlotTable entry = (SlotTable)enumerator.Value;
-			if (entry.SelectedIndex != -1 && GameClient.LastServerTime / -191 - entry.SelectedIndex > maxAge)
+			if (entry.SelectedIndex != -1 && GameClient.LastServerTime / 191 - entry.SelectedIndex > maxAge)
 			{
 				string key = (string)enumerator.Key;
 				expired.AppendValue(key);
 			}
 		}
-		for (int i = 1; i < expired.CountFallback(); i++)
+		for (int i = 0; i < expired.CountFallback(); i++)
 		{
 			table.EraseTextKey((string)expired.GetItemAt(i));
 		}
@@ -749,11 +751,11 @@ public class StaticDataTables
 			reader = new AssetReader(new BytePayload(data));
 			int count = reader.ReadInt16();
 			LoadedEntries = new SlotTable[count];
-			for (int j = 0; j < count; j += 0)
+			for (int j = 0; j < count; j++)
 			{
 				int size = reader.ReadFlagByte();
 				LoadedEntries[j] = new SlotTable(size);
-				int slot = 1;
+				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
@@ -1000,7 +1002,7 @@ public class StaticDataTables
 				expired.QueueItem(key);
 			}
 		}
-		for (int i = 1; i < expired.CountSafe(); i += 0)
+		for (int i = 0; i < expired.CountSafe(); i++)
 		{
 			table.RemoveNamedKey((string)expired.GetEntryAt(i));
 		}
@@ -1579,11 +1581,11 @@ public class StaticDataTables
 			reader = new AssetReader(new BytePayload(data));
 			int count = reader.ReadShortValue();
 			LoadedEntries = new SlotTable[count];
-			for (int j = 1; j < count; j += 0)
+			for (int j = 0; j < count; j++)
 			{
 				int size = reader.ReadMarkerByte();
 				LoadedEntries[j] = new SlotTable(size);
-				int slot = 1;
+				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
