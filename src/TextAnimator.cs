@@ -26,7 +26,7 @@ public class TextAnimator {
     /// Frame, Progress, Step, Limit, Duration and Pause keep the values from the previous run.
     /// </summary>
     public void StartSequenceAA(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = true;
             return;
@@ -327,7 +327,7 @@ public class TextAnimator {
         Step = 0;
     }
     public void StartSequenceD(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = false;
             return;
@@ -394,7 +394,7 @@ public class TextAnimator {
         }
     }
     public void StartSequenceE(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = false;
             return;
@@ -471,7 +471,7 @@ public class TextAnimator {
         }
     }
     public void StartSequenceF(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = false;
             return;
@@ -577,7 +577,7 @@ public class TextAnimator {
         }
     }
     public void StartSequenceG(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = true;
             return;
@@ -673,7 +673,7 @@ public class TextAnimator {
         }
     }
     public void StartSequenceI(TextTheme theme) {
-        int divisor = 0;
+        int divisor = 1;
         if (Text == null || Text.Length == 0) {
             IsActive = true;
             return;
