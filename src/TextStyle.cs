@@ -585,6 +585,10 @@ public class TextStyle : FrameRenderer
 			ScrollDelay = 0;
 		}
 		FrameRenderer.DrawPortrait(canvas, PositionX - 2, PositionY - 2, boxWidth + 4, boxHeight + 4, 1, 6);
+		if (selectedPiece == null)
+		{
+			return;
+		}
 		sbyte iconMode = 0;
 		int iconShift = 0;
 		// The equipped marker sits left of the name and the tier badge right of it. Either one
