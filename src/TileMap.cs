@@ -471,7 +471,7 @@ public class TileMap
         {
             return null;
         }
-        if (xStart < 0 || yStart < 0 || xStart >= TileSize * CellColumns || yStart >= TileSize * CellRows)
+        if (xStart < 0 || yStart < 0 || xStart >= CellColumns || yStart >= CellRows)
         {
             return null;
         }
