@@ -104,7 +104,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 // In a strip, x stays fixed and y steps by TileHeight. With TileHeight 16, index 3
                 // is read from y 48.
@@ -311,7 +311,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, index / Rows * TileWidth, index % Rows * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
@@ -362,7 +362,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, 0, index * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
@@ -956,7 +956,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, index / Rows * TileWidth, index % Rows * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
@@ -1106,7 +1106,7 @@ public class TileSheet
     {
         if (frames != null)
         {
-            if (index >= 1 && index < frames.Length && frames[index] != null)
+            if (index >= 0 && index < frames.Length && frames[index] != null)
             {
                 renderer.DrawFramedTexture(frames[index], PositionX, PositionY, mode == 0, anchor, TileWidth, TileHeight);
             }
@@ -1133,7 +1133,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, 0, index * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
@@ -1144,7 +1144,7 @@ public class TileSheet
     {
         if (frames != null)
         {
-            if (index >= 1 && index < frames.Length && frames[index] != null)
+            if (index >= 0 && index < frames.Length && frames[index] != null)
             {
                 renderer.DrawMirroredTexture(frames[index], PositionX, PositionY, mode == 2, anchor, TileWidth, TileHeight);
             }
@@ -1323,7 +1323,7 @@ public class TileSheet
     {
         if (frames != null)
         {
-            if (index >= 1 && index < frames.Length && frames[index] != null)
+            if (index >= 0 && index < frames.Length && frames[index] != null)
             {
                 renderer.DrawRotatedTexture(frames[index], PositionX, PositionY, mode == 1, anchor, TileWidth, TileHeight);
             }
@@ -1414,7 +1414,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, index / Rows * TileWidth, index % Rows * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
@@ -1441,7 +1441,7 @@ public class TileSheet
         }
         else
         {
-            if (index >= 1 && index < Columns)
+            if (index >= 0 && index < Columns)
             {
                 renderer.DrawHolderScaled(Image, index / Rows * TileWidth, index % Rows * TileHeight, TileWidth, TileHeight, mode, PositionX, PositionY, anchor);
             }
