@@ -109,7 +109,7 @@ public class TrigLookup {
 	/// </summary>
 	public static int RandomPositiveNonZeroB(int value) {
 		if (value <= 1) {
-			value = 1;
+			value = 2;
 		}
 		int result = 0;
 		while (result == 0) {
