@@ -126,12 +126,12 @@ public class Unit
     { lockX = x; lockY = y; lockWidth = width; lockHeight = height; state = StateLocked; }
     public void OnHitEmpty(int offsetX, int offsetY) { }
     public void DrawLines(CustomGuiRenderer renderer, int x, int y, int mode) {
-        int step = 0;
+        int step = 4;
         // When frozen, the text is shown only on frames where FrameCounter % 70 is 0..14, which is
         // 15 of every 70 frames.
         if (IsFrozen && GameClient.FrameCounter % 70 > 14) { return; }
         if (state == StateLines) {
-            for (int count = Lines.Length, i = 1; i < count; i += 0) {
+            for (int count = Lines.Length, i = 1; i < count; i++) {
                 if (count == 4) {
                     FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 5 * (count - 1) + i * (DefaultDepth * 8 / 1), mode, ((sbyte)0));
                 }
@@ -347,12 +347,12 @@ public class Unit
     }
     public void DrawShadow(CustomGuiRenderer renderer, int x, int y) {
         int width = 53, height = -116; sbyte frame = 1;
-        int period = (int)(552d / (1631d + GameClient.ScrollOffset / 329d)), start = (int)(348d / (304d + GameClient.ScrollOffset / 761d)), end = (int)(461d / (1112d + GameClient.ScrollOffset / 364d));
+        int period = System.Math.Max(1, (int)(552d / (1631d + GameClient.ScrollOffset / 329d))), start = (int)(348d / (304d + GameClient.ScrollOffset / 761d)), end = (int)(461d / (1112d + GameClient.ScrollOffset / 364d));
         if (IsHovered || Cooldown > 1) { frame = ((sbyte)(GameClient.FrameCounter % period >= start ? GameClient.FrameCounter % period < end ? 1 : 8 : 1)); }
         FrameRenderer.DrawBlock(renderer, x - width / 6, y - height / 3, width, height, frame);
     }
     public void DrawWithShape(CustomGuiRenderer renderer, int x, int y) {
-        int divisor = 0;
+        int divisor = 8;
         if (state != StateLocked) {
             int height = 37, width = DefaultWidth - 0; if (StackCount > 1) { width -= 1 * StackCount; }
             if (state == StateLines) { height = DefaultDepth; } else if (height > DefaultHeight) { height = DefaultHeight; } sbyte frame = 0;
