@@ -216,5 +216,27 @@ public class ShopTests
 			Assert.NotNull(SelectionScreen.Current.RightPanel.NEDEKIDNPNI);
 		}
 	}
-}
 
+	[Fact]
+	public void PageListMovedDownByKeysKeepsTheSelectedPageInView()
+	{
+		using (new TestPeer())
+		{
+			GameRunner runner = StartAtTitle();
+			// -83 [b 8][b n]: a list of n pages, five a row, in a window 140 high that scrolls.
+			Receive(-83, (sbyte)8, (sbyte)60);
+			runner.Frames(2);
+			float top = PageLabelY("1");
+			for (int i = 0; i < 5; i++)
+			{
+				runner.Key(KeyCode.DownArrow);
+			}
+			runner.Frames(40);
+			// Page 26 (row 5) is selected; the list scrolls so that it stays inside the window.
+			float y = PageLabelY("26");
+			Assert.InRange(y, top, top + 140 * CustomGuiRenderer.Scale);
+		}
+	}
+
+	private static float PageLabelY(string page) => System.Linq.Enumerable.First(GUI.Labels, l => l.text == page).y;
+}
