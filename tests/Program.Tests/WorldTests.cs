@@ -129,6 +129,23 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void ChoiceListWhoseSpeakerIsNotOnTheMapStillDrawsItsOptions()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			GameScreen.ActorList.DropAll();
+			MakePlayer();
+			// Choice list (-69): box 2, fight 77 (no actor on the map), win type, text, two options.
+			Receive(-69, (sbyte)2, (short)77, (sbyte)0, "", (sbyte)2, "Take gold", "Take gems");
+			game.Frames(3);
+			Assert.True(game.Shows("Take gold"));
+			Assert.True(game.Shows("Take gems"));
+			GameClient.DefaultMessageBox.CancelSelection();
+		}
+	}
+
+	[Fact]
 	public void RankingListFromTheServerOpensTheListWindow()
 	{
 		using (var peer = new TestPeer())
