@@ -218,13 +218,7 @@ public partial class CustomGuiRenderer {
    }
 
    public void SetColorBits(int rgb, float alpha) {
-      int blueBits = rgb & 255;
-      int greenBits = rgb >> 8 & 255;
-      int redBits = rgb >> 16 & 255;
-      this.Blue = (float)blueBits / 256f;
-      this.Green = (float)greenBits / 256f;
-      this.Red = (float)redBits / 256f;
-      this.Alpha = alpha;
+      this.SetTintFromRgb(rgb, alpha);
    }
 
    public void DrawCompactLabel(string text, int PositionX, int PositionY, GUIStyle style, int width) {

@@ -97,13 +97,7 @@ public partial class CustomGuiRenderer
 
 	public void SetTintFromPackedCode(int colorCode, float alpha)
 	{
-		int blue = colorCode & 255;
-		int green = colorCode >> 8 & 255;
-		int red = colorCode >> 16 & 255;
-		this.Blue = (float)blue / 256f;
-		this.Green = (float)green / 256f;
-		this.Red = (float)red / 256f;
-		this.Alpha = alpha;
+		this.SetTintFromRgb(colorCode, alpha);
 	}
 
 	/// <summary>
