@@ -139,7 +139,7 @@ public partial class BattleStage : ActorBase2
         ArrowFrames, ExplosionFrames, PlaneSheet, BombSheet, FlameFrames, SmokeSheet, CloudSheet, BlinkFrames, EnemySprites, CoinSprites,
         BulletSprite, EnemySprite, FrameSetE;
 
-    // The setup and update dispatches (BattleStage.39, BattleStage.25) name some steps otherwise
+    // The setup and update dispatches (BattleStage.SetupDispatch.cs, BattleStage.TickDispatch.cs) name some steps otherwise
     // than their bodies; each name below is the step whose state and drawing match that Priority.
     private void UpdateProjectiles() { UpdateShots7(); }
     private void UpdateSpecialAttack() { UpdateImpact(); }
