@@ -21,20 +21,20 @@ public class ActionMenuPanel2 : MessageWindow
 		GameClient.ResetCanvasTransform(renderer);
 		int num = panelTop + itemHeight / 2;
 		int num2 = panelLeft + 15;
-		DrawFrame(renderer, InputRouter.ViewportWidth - MLMCADOAPCA / 2, panelTop - 7, MLMCADOAPCA, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
-		renderer.SetClipRect(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+		DrawFrame(renderer, InputRouter.ViewportWidth - frameDrawWidth / 2, panelTop - 7, frameDrawWidth, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
+		renderer.SetClipRect(InputRouter.ViewportWidth - frameDrawWidth / 2, 0, frameDrawWidth, InputRouter.ScaledHeight);
 		renderer.EndFrame();
-		renderer.PlaceholderPaint(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+		renderer.PlaceholderPaint(InputRouter.ViewportWidth - frameDrawWidth / 2, 0, frameDrawWidth, InputRouter.ScaledHeight);
 		if (GameClient.CanUseFullFeatures())
 		{
 			DrawItemSlot28(renderer, num2 + 3, num - itemHeight / 4 - 1, panelWidth - 36);
 		}
-		// The loop counts LCNNDEEKEKO but reads ButtonStates[i], so ButtonStates needs at least as
+		// The loop counts DisplayOptionNames but reads ButtonStates[i], so ButtonStates needs at least as
 		// many entries.
-		for (int i = 0; i < Strings.LCNNDEEKEKO.Length; i++)
+		for (int i = 0; i < Strings.DisplayOptionNames.Length; i++)
 		{
 			int num3 = num2 + 5;
-			TextTheme.Preset06.DrawTextBlock(renderer, Strings.LCNNDEEKEKO[i], num3 + 14, num, 0);
+			TextTheme.Preset06.DrawTextBlock(renderer, Strings.DisplayOptionNames[i], num3 + 14, num, 0);
 			renderer.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, num3, num + 6, 3);
 			if (ButtonStates[i] == 1)
 			{
@@ -54,7 +54,7 @@ public class ActionMenuPanel2 : MessageWindow
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)Children.LookupAt(j);
-				unit.LJHDMCBDJJA(renderer, unit.X, unit.Y);
+				unit.Render(renderer, unit.X, unit.Y);
 			}
 		}
 	}
@@ -123,7 +123,7 @@ public class ActionMenuPanel2 : MessageWindow
 					ButtonStates[i] = 1;
 				}
 				GameClient.DLMNLFNIKNI = false;
-				ShowTooltip(Strings.IKBBJOLAPHP[i]);
+				ShowTooltip(Strings.DisplayOptionTooltips[i]);
 				selectedIndex = i;
 				return;
 			}
@@ -147,11 +147,11 @@ public class ActionMenuPanel2 : MessageWindow
 	{
 		if (ButtonStates == null)
 		{
-			ButtonStates = new int[Strings.LCNNDEEKEKO.Length];
+			ButtonStates = new int[Strings.DisplayOptionNames.Length];
 		}
 		itemHeight = 24;
 		panelWidth = 200;
-		MLMCADOAPCA = panelWidth;
+		frameDrawWidth = panelWidth;
 		panelHeight = ButtonStates.Length * itemHeight + Unit.DefaultHeight + 20;
 		panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
 		panelTop = InputRouter.ViewportHeight - panelHeight / 2;

@@ -110,7 +110,6 @@ public class Actor3
 	public int WeaponType;
 	public int EffectVariant;
 	public int ClipLeft;
-	public NamedTable DKMNILPEEIH { get { return EquippedItems; } set { EquippedItems = value; } }
 	public bool Locked;
 	public ObjectList ActiveEffects = new ObjectList();
 	public virtual void StartAnimation(short p0, int p1) { }
@@ -123,7 +122,7 @@ public class Actor3
 	public virtual void ApplyEffect(int p0, short p1) { }
 	public virtual void ApplyEffect(int p0, short p1, int p2, int p3) { }
 	public int APBGMIPCCLK;
-	public bool BONOIFOAOOK;
+	public bool HideAura;
 	public BoatWakeEffect Obstacle { get { return Renderer; } set { Renderer = value; } }
 	public bool IsStanceActive;
 	public int StanceMode;
@@ -149,7 +148,6 @@ public class Actor3
 	public short SkillLevel;
 	public int ClipTop;
 	public int MenuChoice;
-	public ClanProfile ECDJFFENDMK { get { return Clan; } set { Clan = value; } }
 	/// <summary>Starts animation state with the given speed from its first tick.</summary>
 	public virtual void SetAnimation(int state, int speed) { AnimState = state; AnimSpeed = speed; AnimTimer = 0; }
 	public int TeamId;
@@ -177,7 +175,7 @@ public class Actor3
 	/// <summary>The speech bubble drawn over the actor.</summary>
 	public SpeechBubble ChatBubble;
 	/// <summary>The target's own command: another player's actions (chat, friend, party, trade, clan), or an NPC's quest talk.</summary>
-	public virtual void AILBNMEFOAC()
+	public virtual void OpenInteraction()
 	{
 		if (Kind == 0 && this != GameScreen.Player)
 		{
@@ -188,7 +186,7 @@ public class Actor3
 			commands.PushBack(screen.Lives);
 			commands.PushBack(screen.Options);
 			commands.PushBack(screen.Dialog);
-			GameClient.DefaultMessageBox.FIAKHAMEKIN(commands, 2, Name);
+			GameClient.DefaultMessageBox.OpenStandardMenu(commands, 2, Name);
 		}
 		else if (Kind == 2)
 		{
@@ -228,15 +226,14 @@ public class Actor3
 	public virtual void ApplyStatus(int p0, int p1) { }
 	public virtual void ApplyStatus(int p0, int p1, int p2, int p3) { }
 	public UnitMovementController ActiveSkill;
-	public int EDAMGAEGHEN;
+	public int MonsterCategory;
 	public int BOFMJBLFABP;
 	/// <summary>A blow that left no HP: the same step as the server's kill message (OnStruckBy).</summary>
 	public virtual void Kill(Actor3 attacker) { OnStruckBy(attacker); }
 	public int DJNGHMPFMHG;
 	public int FLFLAHCCCGE;
-	public int AMNAGJBKEGA { get { return MaxHp; } set { MaxHp = value; } }
 	public int OKNJMAKIOGG;
-	public int BNLMMDAMIHA;
+	public int LevelProgress;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
 	/// <summary>The actor's figure at (x, y), as in the inventory's preview of the player.</summary>
 	public virtual void DrawAt(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
@@ -265,7 +262,6 @@ public class Actor3
 	public int FocusPriority;
 	/// <summary>The per-frame step (AdvanceTicks), as the login screen's sprite loop calls it.</summary>
 	public virtual void Tick() { AdvanceTicks(); }
-	public virtual void Select() { AILBNMEFOAC(); }
 	public int PreviousY;
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
@@ -300,8 +296,6 @@ public class Actor3
 	public int OKKNEMMJMAC;
 	public int DPCACODGDAH;
 	public int IBIMEAIBHIP;
-	/// <summary>Draws the figure this layout holds (DrawIcon).</summary>
-	public virtual void PFFEHJKBPOA(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawIcon(canvas, x, y, anchor, flip); }
 	public int SpriteIndex;
 	public Actor3 Shadow;
 	public int ActionTimer;
@@ -321,7 +315,6 @@ public class Actor3
 	public int Y { get { return PositionY; } set { PositionY = value; } }
 	public short GKIPKCJLNPB { get { return Identifier; } set { Identifier = value; } }
 	public short ItemId { get { return Identifier; } set { Identifier = value; } }
-	public sbyte NJHCMMMDABE { get { return Kind; } set { Kind = value; } }
 	public Behavior Behavior { get { return CurrentBehavior; } set { CurrentBehavior = value; } }
 	public int SpriteHeight;
 	public int AvatarHeight { get { return SpriteHeight; } set { SpriteHeight = value; } }
@@ -355,7 +348,6 @@ public class Actor3
 	public virtual void Draw(CustomGuiRenderer canvas) { Render(canvas); }
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
 	public virtual void PlayAnimation(int[] frames) { }
-	public static bool FBJHGFJLOIL(Monster monster) { return IsOnScreen(monster); }
 	public virtual ObjectList MEKHMECHBEL() { return null; }
 	public static int[][] FormationSlots;
 	public long JFFMLKFKFKI { get { return Money; } set { Money = (int)value; } }
@@ -391,9 +383,9 @@ public class Actor3
 	public int BodyY;
 	public virtual bool IsOutOfRange() { return false; }
 	/// <summary>The actor owned by the given owner id, or null.</summary>
-	public static Actor3 LKNPLKBHFLN(short ownerId) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.OwnerId == ownerId) { return actor; } } return null; }
+	public static Actor3 FindByOwnerId(short ownerId) { for (int i = 0; i < GameScreen.ActorList.CountItems(); i++) { Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i); if (actor != null && actor.OwnerId == ownerId) { return actor; } } return null; }
 	/// <summary>Puts the actor at (x, y) and makes that its target too.</summary>
-	public void LNHBEIDHGBG(int x, int y) { PositionX = x; PositionY = y; TargetOffsetX = x; TargetOffsetY = y; }
+	public void SetPositionAndTarget(int x, int y) { PositionX = x; PositionY = y; TargetOffsetX = x; TargetOffsetY = y; }
 	public virtual bool IsInParty() { return false; }
 	public int SavedMode;
 	public virtual void ReceiveHotkey(int p0) { }
@@ -416,14 +408,12 @@ public class Actor3
 	}
 	public bool IsDefeated;
 	public bool IsControllable;
-	public int JNAOAHFKDLJ;
+	public int HpBarPercent;
 	public int GLGPCMGPPGP;
 	public virtual void NFBDBEOINHO(CustomGuiRenderer p0, int p1, int p2) { }
-	public int NHKEAOGFLBF { get { return MoveSpeed; } set { MoveSpeed = value; } }
-	public int PPEHCLMJKDL { get { return Speed; } set { Speed = value; } }
 	/// <summary>Sets both speeds from their unscaled values, scaled up by the game speed (GameClient.UpdateScrollOffset
 	/// divides the old scale out before it calls this).</summary>
-	public virtual void KILDGEIHKCI(int moveSpeed, int speed) { SetSpeeds(moveSpeed * (100 + GameClient.ScrollOffset) / 100, speed * (100 + GameClient.ScrollOffset) / 100); }
+	public virtual void SetScaledSpeeds(int moveSpeed, int speed) { SetSpeeds(moveSpeed * (100 + GameClient.ScrollOffset) / 100, speed * (100 + GameClient.ScrollOffset) / 100); }
 	public Behavior CurrentBehavior;
 	public short FrameId;
 	public sbyte FrameVariant;
@@ -438,7 +428,6 @@ public class Actor3
 	public int ServerY;
 	public bool IsRevealed;
 	public virtual void MoveToDock(sbyte p0, int p1, short p2) { }
-	public virtual void OnSelected() { AILBNMEFOAC(); }
 	public virtual void MoveToTarget() { ApplyVelocity(); }
 	public sbyte SubState;
 	public sbyte StateFlag;
@@ -467,8 +456,6 @@ public class Actor3
 	public sbyte TeamIndex;
 	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
 	public virtual void AddStatusEffect(SkillEffect effect) { AddEffect(effect); }
-	public virtual void Activate() { AILBNMEFOAC(); }
-	public virtual void Focus() { AILBNMEFOAC(); }
 	public virtual void PlayEffect(short p0, short p1) { }
 	public int BaseValue;
 	public int BonusValue;
@@ -481,7 +468,7 @@ public class Actor3
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
 	/// <summary>A press on the target in the world: an NPC's talk opens at once, while another player only becomes the target; its actions open on a release (the target frame, the enemy list), as a menu opened on the press would be shut by the release that follows.</summary>
-	public virtual void OnTargeted() { if (Kind != 0) AILBNMEFOAC(); }
+	public virtual void OnTargeted() { if (Kind != 0) OpenInteraction(); }
 	public bool IsKnockedDown;
 	public virtual void DrawInfo(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void StopAction() { }
@@ -493,7 +480,7 @@ public class Actor3
 	public bool NoticePending;
 	public short LastSkillId;
 	public int BodyType;
-	public static LoadedImage NHCKABODDMM;
+	public static LoadedImage MonsterBodySprite;
 	public virtual void LoadImage() { }
 	public Actor3 FocusTarget;
 	public static void DrawStatus(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { DrawFigure(renderer, head, body, leg, x, y, anchor); }
@@ -522,7 +509,7 @@ public class Actor3
 	public virtual void SetExtraValue3(short p0) { }
 	public virtual void SetExtraValue4(short p0) { }
 	/// <summary>The server placed the actor: it stays at its new position instead of walking back to its old target.</summary>
-	public virtual void ApplyPosition() { LNHBEIDHGBG(PositionX, PositionY); }
+	public virtual void ApplyPosition() { SetPositionAndTarget(PositionX, PositionY); }
 	public static Actor3 GetOrCreateActor(short id, sbyte kind) { return Find(id, kind); }
 	public long Seed;
 	public virtual void DALLOAEEBIF() { }
@@ -603,7 +590,6 @@ public class Actor3
 	public bool IsTimerActive;
 	public long TimerEnd;
 	public short EntityId;
-	public SpawnInfo AJNLLCNBGBF { get { return Spawn; } set { Spawn = value; } }
 	public int[] ActionFrames;
 	public UnitMovementController ActiveBehavior;
 	public Actor3 AimView;
@@ -613,7 +599,6 @@ public class Actor3
 	public int AttackCounter;
 	public virtual void BLDPLJFOLAD() { }
 	public virtual void BNDBJLLCCBO() { }
-	public bool BPHMKCPDBDE(int x, int y, int width, int height) { return IsInView(x, y, width, height); }
 	public virtual void BeginAttackAnimation() { }
 	public int BobPhase;
 	public int BobSpeed;
@@ -626,23 +611,22 @@ public class Actor3
 	public int CurrentFrame;
 	public UnitMovementController CurrentMove;
 	public Actor3 CurrentTarget;
-	public int DKBDHGJKCKD;
+	public int RespawnSeconds;
 	public int DOJIFPPFJIO;
 	public virtual void DrawDyingBody(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawDyingEffect(CustomGuiRenderer p0, int p1, int p2) { }
 	public int DrawOffset;
 	public int ECEIPBEDPHJ;
-	public int EEPHHDDECPM;
+	public int AnimStep;
 	public ObjectList FCAOKEAHBHH = new ObjectList();
 	public virtual SeriesAverager FindRangedTarget() { return null; }
 	public int FrameIndex;
 	public int GDCFELGPCEN;
-	public int GNNMMCKJMHB;
+	public int DrawnCellHeight;
 	public virtual bool HCDKPGKJLLC() { return false; }
 	public int HEKELLHKOGA;
 	public virtual void HGICEJCPNNB() { }
 	public virtual void IHEDEGGBCNH() { }
-	public int IKFLEAIHLAK { get { return PushY; } set { PushY = value; } }
 	public int[] IdleFrames = EnemyShooter.IdleFrames[0];
 	public bool IsConfigured;
 	/// <summary>True when a box of the given size centred on x and standing on y overlaps the scrolled view.</summary>
@@ -652,9 +636,9 @@ public class Actor3
 	}
 	public bool IsPickingUp;
 	public sbyte ItemType;
-	public int KAPPHKCCIHK;
+	public int DrawnCellWidth;
 	public virtual void KEFJFMBPLIJ() { }
-	public int KOGJFNOEJIN;
+	public int MonsterKind;
 	public int LNCHBNHIFJE;
 	public int LastPositionY;
 	public virtual void LoadSprites() { }
@@ -667,8 +651,7 @@ public class Actor3
 	public bool NCBKEBPAOMJ;
 	public int NGDHKFNGIMC;
 	public int NIPDAHLNEGN;
-	public int OHGJDKIJLKB;
-	public int OKGHAJEAGCA { get { return PushX; } set { PushX = value; } }
+	public int BehaviorFrame;
 	public virtual void OnUnusedE() { }
 	public int OriginX;
 	public int OriginY;

@@ -10,10 +10,7 @@ public class ActorBase : Actor3
 {
 	public bool LFMJEOJIBBA;
 	public bool IsBlocked;
-	public int BGNFODBFANH { get { return TargetOffsetX; } set { TargetOffsetX = value; } }
-	public int CKKHNENDLEE { get { return TargetOffsetY; } set { TargetOffsetY = value; } }
 	public short[] Route;
-	public static void AKGBBGMPPLA(bool enabled) { Actor.SetAttackState(enabled); }
 	public ObjectList NIBMCFFIIPN = new ObjectList();
 	public ObjectList IDLBCPDOJAB = new ObjectList();
 	public short[] InputSequence;
@@ -43,7 +40,6 @@ public class ActorBase : Actor3
 	public ObjectList Attributes = new ObjectList();
 	public ObjectList ItemOptions = new ObjectList();
 	/// <summary>The route runner's walk toward the target point (MoveTowardTarget).</summary>
-	public virtual void JDAMJPIOKOA() { MoveTowardTarget(); }
 	public ClanProfile Hero { get { return Clan; } set { Clan = value; } }
 	public int RouteKind;
 	public int RouteVariant;
@@ -117,7 +113,6 @@ public class ActorBase : Actor3
 	public virtual void DrawEffectsFront(CustomGuiRenderer p0) { }
 	public int Floor;
 	/// <summary>Walks to (x, y) of the given area, the map table's spawn point (MoveTo).</summary>
-	public virtual void EMNHIBPHIOK(sbyte area, short x, short y) { MoveTo(area, x, y); }
 	public virtual bool IsNearTarget() { return false; }
 	public int RouteStep;
 	/// <summary>The arena map's step (UpdateAi), as the other copy of the death-and-route step calls it.</summary>
@@ -131,7 +126,6 @@ public class ActorBase : Actor3
 	public long Exp;
 	public int ExpLevel;
 	public int MainStat;
-	public ClanProfile2 MAGJOACNDOJ { get { return ClanInfo; } set { ClanInfo = value; } }
 	public ObjectList Items = new ObjectList();
 	public int Party;
 	public int JobId;
@@ -205,8 +199,6 @@ public class ActorBase : Actor3
 	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
 	public bool IsInteractive;
-	public virtual void BPDAMNMJOGA(int head) { SetHead(head); }
-	public virtual void HJJPLGIMPLG(int body) { SetBody(body); }
 	public virtual void MHFIOKKIGCG(short[] p0) { }
 	public int Gender;
 	public int ActionCooldown;
@@ -286,8 +278,6 @@ public class ActorBase : Actor3
 	public virtual void SetTileState(int p0, int p1) { }
 	/// <summary>The hit a skill carries onto its targets (ApplyMove).</summary>
 	public virtual void ShowHitEffect(SpawnInfo info, ObjectList targets) { ApplyMove(info, targets); }
-	/// <summary>An NPC's own command, its quest talk (AILBNMEFOAC).</summary>
-	public virtual void ShowKindDialog() { AILBNMEFOAC(); }
 	public virtual void SnapToTarget() { PositionX = TargetOffsetX; PositionY = TargetOffsetY; VelocityX = 0; VelocityY = 0; }
 	public virtual void StartDefaultAction() { }
 	public int StateId;

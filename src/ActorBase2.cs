@@ -880,7 +880,6 @@ public class ActorBase2
 	public void EndMotion () { OnReset (); }
 	public void OnComplete () { OnReset (); }
 	public void Abort () { OnReset (); }
-	public void ALDNALCFLNN () { OnReset (); }
 	public void FinishCharge () { OnReset (); }
 	public void EndAttack () { OnReset (); }
 	public void OnFinished () { OnReset (); }

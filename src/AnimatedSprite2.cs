@@ -17,13 +17,13 @@ public class AnimatedSprite2 : BoundsProbe
 
 	public GameDataLoader GetAnimationData(short id)
 	{
-		GameDataLoader data = (GameDataLoader)GameDataLoader.SharedRecords.JOKMJGBOOLK(id.ToString() ?? "");
+		GameDataLoader data = (GameDataLoader)GameDataLoader.SharedRecords.GetValue(id.ToString() ?? "");
 		if (data == null)
 		{
 			data = LoadAnimationData(id);
 			// An empty placeholder is cached when the server was asked. The later reply replaces
 			// it under the same key.
-			GameDataLoader.SharedRecords.BODMBOHELAA(id.ToString() ?? "", data);
+			GameDataLoader.SharedRecords.SetValue(id.ToString() ?? "", data);
 		}
 		return data;
 	}
@@ -61,7 +61,6 @@ public class AnimatedSprite2 : BoundsProbe
 
 	public static void LoadFromBytes(sbyte[] bytes, bool save) { ParseAnimationData(bytes, save); }
 
-	public static void NJCCDBMIFFH(sbyte[] bytes, bool save) { ParseAnimationData(bytes, save); }
 
 	public static GameDataLoader ParseAnimationData(sbyte[] bytes, bool save)
 	{
@@ -76,7 +75,7 @@ public class AnimatedSprite2 : BoundsProbe
 			sbyte[] array2 = new sbyte[reader.ReadIntRaw()];
 			reader.FillBuffer(ref array2);
 			data = new GameDataLoader(frameReader, array2);
-			GameDataLoader.SharedRecords.BODMBOHELAA(id.ToString() ?? "", data);
+			GameDataLoader.SharedRecords.SetValue(id.ToString() ?? "", data);
 			if (GameLauncher.DefaultChannel != 0 & save)
 			{
 				SaveAnimationData(bytes, id);
@@ -120,11 +119,11 @@ public class AnimatedSprite2 : BoundsProbe
 		if (animationData != null && animationData.RawData != null && isVisible)
 		{
 			// Values maps the current step to the section that is drawn.
-			int frameIndex = animationData.Values[EEPHHDDECPM];
+			int frameIndex = animationData.Values[AnimStep];
 			int partCount = animationData.Sections[frameIndex].Items.Length;
 			for (int i = 0; i < partCount; i++)
 			{
-				SbyteQuintet part = (SbyteQuintet)animationData.Records.JOKMJGBOOLK(animationData.Sections[frameIndex].Items[i].SignedByteValue.ToString() ?? "");
+				SbyteQuintet part = (SbyteQuintet)animationData.Records.GetValue(animationData.Sections[frameIndex].Items[i].SignedByteValue.ToString() ?? "");
 				if (part != null)
 				{
 					canvas.DrawHolderScaled(animationData.RawData, part.Secondary, part.Tertiary, part.Quaternary, part.Quinary, 0, PositionX + IEJJDLGDDPK + animationData.Sections[frameIndex].Items[i].FirstShortValue, PositionY + BOFMJBLFABP + animationData.Sections[frameIndex].Items[i].SecondShortValue, 0);
@@ -147,7 +146,7 @@ public class AnimatedSprite2 : BoundsProbe
 			}
 			return;
 		}
-		if (EEPHHDDECPM >= animationData.Values.Length - 1)
+		if (AnimStep >= animationData.Values.Length - 1)
 		{
 			switch (loopMode)
 			{
@@ -160,11 +159,11 @@ public class AnimatedSprite2 : BoundsProbe
 				{
 					pauseCounter = 0;
 					isVisible = true;
-					EEPHHDDECPM = 0;
+					AnimStep = 0;
 				}
 				break;
 			case 1:
-				EEPHHDDECPM = 0;
+				AnimStep = 0;
 				break;
 			case 2:
 				isVisible = false;
@@ -174,14 +173,14 @@ public class AnimatedSprite2 : BoundsProbe
 				if (GameClient.FrameCounter % 5 == 0 && (GameClient.LastServerTime - lastLoopTime) / 1000 > loopDelay)
 				{
 					lastLoopTime = GameClient.LastServerTime;
-					EEPHHDDECPM = 0;
+					AnimStep = 0;
 					isVisible = true;
 				}
 				break;
 			case 4:
 				if (TrigLookup.RandomWithSign(loopDelay) == 0)
 				{
-					EEPHHDDECPM = 0;
+					AnimStep = 0;
 					if (soundId >= 0 && TrigLookup.RandomWithSign(soundChance) == 0 && IsInsideFitShortZeroAlt())
 					{
 						AudioManager.PlayEffectSlotShifted(soundId, AudioManager.MusicVolume);
@@ -192,7 +191,7 @@ public class AnimatedSprite2 : BoundsProbe
 		}
 		else
 		{
-			EEPHHDDECPM++;
+			AnimStep++;
 		}
 	}
 }

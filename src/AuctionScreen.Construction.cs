@@ -30,24 +30,24 @@ public partial class AuctionScreen : GameState {
 		}
 		
 		setTopButton = new Unit("Set Top", 0, this);
-		setTopButton.DKMAPBDPIKD(InputRouter.ViewportWidth, 15, null, setTopButton.Name);
+		setTopButton.Place(InputRouter.ViewportWidth, 15, null, setTopButton.Name);
 		setTopButton.IsHovered = true;
 		offButton = new Unit("Off", 1, this);
-		offButton.DKMAPBDPIKD(InputRouter.ViewportWidth, 45, null, offButton.Name);
+		offButton.Place(InputRouter.ViewportWidth, 45, null, offButton.Name);
 		fightButton = new Unit("Fight", 2, this);
-		fightButton.DKMAPBDPIKD(InputRouter.ViewportWidth, 75, null, fightButton.Name);
+		fightButton.Place(InputRouter.ViewportWidth, 75, null, fightButton.Name);
 		lastTimeButton = new Unit("Lần Trước", 3, this);
 		// Second column sits one button width plus a 5-pixel gap right of the first; rows are 30
 		// apart.
-		lastTimeButton.DKMAPBDPIKD(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 15, null, lastTimeButton.Name);
+		lastTimeButton.Place(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 15, null, lastTimeButton.Name);
 		widgetSlot5 = new Unit("+ Win", 4, this);
-		widgetSlot5.DKMAPBDPIKD(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 45, null, widgetSlot5.Name);
+		widgetSlot5.Place(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 45, null, widgetSlot5.Name);
 		widgetSlot6 = new Unit("- Win", 5, this);
-		widgetSlot6.DKMAPBDPIKD(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 75, null, widgetSlot6.Name);
+		widgetSlot6.Place(InputRouter.ViewportWidth + Unit.DefaultWidth + 5, 75, null, widgetSlot6.Name);
 		autoTop6Button = new Unit("Auto Top 6", 6, this);
-		autoTop6Button.DKMAPBDPIKD(InputRouter.ViewportWidth + Unit.DefaultWidth * 2 + 10, 15, null, autoTop6Button.Name);
+		autoTop6Button.Place(InputRouter.ViewportWidth + Unit.DefaultWidth * 2 + 10, 15, null, autoTop6Button.Name);
 		offTableButton = new Unit("Off Table", 7, this);
-		offTableButton.DKMAPBDPIKD(InputRouter.ViewportWidth + Unit.DefaultWidth * 2 + 10, 45, null, offTableButton.Name);
+		offTableButton.Place(InputRouter.ViewportWidth + Unit.DefaultWidth * 2 + 10, 45, null, offTableButton.Name);
 		children.PushBack(setTopButton);
 		children.PushBack(offButton);
 		children.PushBack(fightButton);

@@ -61,7 +61,7 @@ public class AuctionScreen2 : MenuPanel2
 		RowOffset = 35;
 		Padding = 38;
 		ContentWidth = AreaHeight - RowOffset - 10;
-		HeaderText = Strings.PMKCFODBIIB;
+		HeaderText = Strings.ListEmptyMessage;
 		lastTickTime = RuntimeUtils.UnixTimeMilliseconds();
 		OptionButtonOne.Faction = 10;
 		Children.DropAll();
@@ -71,7 +71,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		if (GameClient.JEFGLJFDGBK)
 		{
-			BackButton.DKMAPBDPIKD(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
+			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
 		}
 		else
 		{
@@ -85,22 +85,22 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(i);
 			// Action codes 7, 8 and 9 are read by OnItemChanged as bid, buyout and claim.
-			Unit bidButton = new Unit(Strings.IKIBNFCNLEA, 7, i, this);
-			bidButton.DKMAPBDPIKD(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, bidButton.Name);
+			Unit bidButton = new Unit(Strings.BidLabel, 7, i, this);
+			bidButton.Place(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, bidButton.Name);
 			if (entry.Status == 1)
 			{
-				bidButton.HLFLKFHNCAF();
+				bidButton.HandleInput();
 			}
 			bidButtons.PushBack(bidButton);
-			Unit buyoutButton = new Unit(Strings.OAOCNEPLFBP, 8, i, this);
-			buyoutButton.DKMAPBDPIKD(OriginX + columnOffsets[2] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, buyoutButton.Name);
+			Unit buyoutButton = new Unit(Strings.BuyNowLabel, 8, i, this);
+			buyoutButton.Place(OriginX + columnOffsets[2] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, buyoutButton.Name);
 			buyoutButtons.PushBack(buyoutButton);
-			Unit claimButton = new Unit(Strings.JAGIKFKJEBO, 9, i, this);
+			Unit claimButton = new Unit(Strings.ClaimButtonLabel, 9, i, this);
 			// Claim sits where bid sits. DrawEntryRow draws only one of the two for a row.
-			claimButton.DKMAPBDPIKD(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, claimButton.Name);
-			claimButton.JCOHJDEHGJE();
+			claimButton.Place(OriginX + columnOffsets[1] + 26 + 10, OriginY + RowOffset + (Padding + rowGap) * i + 26, FrameRenderer.TextureFrame54, claimButton.Name);
+			claimButton.HandleInput();
 			claimButtons.PushBack(claimButton);
-			descriptionLines[i] = TextTheme.Preset10.WrapTextArrayG(entry.Sound.JGGAOCCFPBG, columnOffsets[1] - 5 - iconSize);
+			descriptionLines[i] = TextTheme.Preset10.WrapTextArrayG(entry.Sound.ItemName, columnOffsets[1] - 5 - iconSize);
 		}
 	}
 
@@ -122,7 +122,7 @@ public class AuctionScreen2 : MenuPanel2
 
 	public override void OnConfirm()
 	{
-		string title = Strings.APCEBJIELDA;
+		string title = Strings.ChooseActionTitle;
 		ObjectList commands = new ObjectList();
 		if (Entries.CountNullSafe() > 0)
 		{
@@ -142,7 +142,7 @@ public class AuctionScreen2 : MenuPanel2
 				commands.PushBack(buyoutButton);
 			}
 		}
-		GameClient.DefaultMessageBox.FIAKHAMEKIN(commands, 2, title);
+		GameClient.DefaultMessageBox.OpenStandardMenu(commands, 2, title);
 	}
 
 	public override void DrawEntryTitle(CustomGuiRenderer renderer)
@@ -150,10 +150,10 @@ public class AuctionScreen2 : MenuPanel2
 		DrawFrame(renderer, OriginX, OriginY, AreaWidth, AreaHeight, AreaWidth, FrameRenderer.DefaultFrame);
 		renderer.SetColorFromInt(ColorPrimary);
 		renderer.DrawPlainRect(OriginX + 5, OriginY + 12, AreaWidth - 10, 16, 4, 4);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.OLBNNIOEBAO : Strings.OJEOJMCJKNP, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.IKIBNFCNLEA : Strings.FPMPHIKNCCN, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.LCMDPEGMKDD : Strings.IEHPKCDMKDG, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.GFIDEELENJE : Strings.LJKBKOICNNB, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.ItemColumnHeaderAlt : Strings.ItemColumnHeader, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.BidLabel : Strings.PriceColumnHeader, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.LCMDPEGMKDD : Strings.BuyoutColumnHeader, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.TimeColumnHeader : Strings.TimeLeftColumnHeader, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
 	}
 
 	public override void DrawEntryRow(CustomGuiRenderer renderer, ItemSlot entry, int x, int y, int index, int width)
@@ -183,19 +183,19 @@ public class AuctionScreen2 : MenuPanel2
 			columnX = OriginX;
 		}
 		FrameRenderer.TextureFrame16.DrawTop(8, columnX + columnOffsets[1] + 2, y + 2 + compactOffset, 0, 0, renderer);
-		FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.PFIPGGMPPJM.ToString() ?? "", columnX + columnOffsets[1] + 15, y + 3 + compactOffset, 0, 5);
+		FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.BidPrice.ToString() ?? "", columnX + columnOffsets[1] + 15, y + 3 + compactOffset, 0, 5);
 		TextTheme timeTheme = TextTheme.Preset06;
 		if (GameClient.NOFGABEALIF)
 		{
 			timeTheme = TextTheme.Preset16;
 		}
-		if (entry.Sound.OPJAICJHKOJ == -1)
+		if (entry.Sound.TimeLeft == -1)
 		{
-			TextTheme.Preset02.DrawTextBlock(renderer, Strings.CIOIPNPOFMD, columnX + columnOffsets[3] + (width - columnOffsets[3]) / 2, y + 13, 2);
+			TextTheme.Preset02.DrawTextBlock(renderer, Strings.AuctionEndedLabel, columnX + columnOffsets[3] + (width - columnOffsets[3]) / 2, y + 13, 2);
 		}
 		else
 		{
-			timeTheme.DrawTextBlock(renderer, GameScreen3.FormatTime(entry.Sound.OPJAICJHKOJ), columnX + columnOffsets[3] + (width - columnOffsets[3]) / 2, y + 13, 2);
+			timeTheme.DrawTextBlock(renderer, GameScreen3.FormatTime(entry.Sound.TimeLeft), columnX + columnOffsets[3] + (width - columnOffsets[3]) / 2, y + 13, 2);
 		}
 		// A buyout price of 0 or less means no buyout, so "---" is shown and no buyout button.
 		if (entry.Sound.LCMDPEGMKDD > 0)
@@ -211,24 +211,24 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			// While time remains, or with status 0, bid is shown. Claim appears only after time
 			// ends and only for status 1.
-			if (entry.Sound.OPJAICJHKOJ > 0 || entry.Status == 0)
+			if (entry.Sound.TimeLeft > 0 || entry.Status == 0)
 			{
 				Unit bidButton = (Unit)bidButtons.LookupAt(index);
-				bidButton.OCFGGICEDCC(renderer, bidButton.X, bidButton.Y);
+				bidButton.Render(renderer, bidButton.X, bidButton.Y);
 			}
 			else if (entry.Status == 1)
 			{
 				Unit claimButton = (Unit)claimButtons.LookupAt(index);
-				claimButton.OCFGGICEDCC(renderer, claimButton.X, claimButton.Y);
+				claimButton.Render(renderer, claimButton.X, claimButton.Y);
 			}
 			if (entry.Sound.LCMDPEGMKDD > 0)
 			{
 				Unit buyoutButton = (Unit)buyoutButtons.LookupAt(index);
-				buyoutButton.OCFGGICEDCC(renderer, buyoutButton.X, buyoutButton.Y);
+				buyoutButton.Render(renderer, buyoutButton.X, buyoutButton.Y);
 			}
 		}
 		// The accent marks a count of 0 or any negative except -1, which has its own label.
-		if (entry.Sound.OPJAICJHKOJ <= 0 && entry.Sound.OPJAICJHKOJ != -1)
+		if (entry.Sound.TimeLeft <= 0 && entry.Sound.TimeLeft != -1)
 		{
 			renderer.DrawSpriteScaled(FrameRenderer.AccentSprite03, x + iconSize + 8, y + 1, 0);
 		}
@@ -289,15 +289,15 @@ public class AuctionScreen2 : MenuPanel2
 			if (bidderId == GameScreen.Player.Identifier)
 			{
 				entry.Status = 1;
-				((Unit)bidButtons.LookupAt(i)).HLFLKFHNCAF();
+				((Unit)bidButtons.LookupAt(i)).HandleInput();
 			}
 			else
 			{
 				entry.Status = 0;
-				((Unit)bidButtons.LookupAt(i)).LHLIJEOJIHF(Unit.StateNone);
+				((Unit)bidButtons.LookupAt(i)).SetState(Unit.StateNone);
 			}
-			entry.Sound.PFIPGGMPPJM = price;
-			entry.Sound.OPJAICJHKOJ = remainingTime;
+			entry.Sound.BidPrice = price;
+			entry.Sound.TimeLeft = remainingTime;
 			break;
 		}
 	}
@@ -311,7 +311,7 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				if (LeftOrnament.HasTarget())
 				{
-					LeftOrnament.LHDEGBFBAPF();
+					LeftOrnament.HandleInput();
 				}
 				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
@@ -322,7 +322,7 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				if (RightOrnament.HasTarget())
 				{
-					RightOrnament.LHDEGBFBAPF();
+					RightOrnament.HandleInput();
 				}
 				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 2, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
@@ -333,7 +333,7 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				if (BottomOrnament.HasTarget())
 				{
-					BottomOrnament.LHDEGBFBAPF();
+					BottomOrnament.HandleInput();
 				}
 				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
 				{
@@ -345,7 +345,7 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)
 			{
-				((Unit)Children.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)Children.LookupAt(i)).HandleInput();
 			}
 		}
 		for (int j = 0; j < Entries.CountNullSafe(); j++)
@@ -353,17 +353,17 @@ public class AuctionScreen2 : MenuPanel2
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(j);
 			// Buttons are updated only under the same conditions under which DrawEntryRow draws
 			// them.
-			if (entry.Sound.OPJAICJHKOJ > 0)
+			if (entry.Sound.TimeLeft > 0)
 			{
-				((Unit)bidButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
+				((Unit)bidButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
 				if (entry.Sound.LCMDPEGMKDD > 0)
 				{
-					((Unit)buyoutButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
+					((Unit)buyoutButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
 				}
 			}
 			else if (entry.Status == 1)
 			{
-				((Unit)claimButtons.LookupAt(j)).GMMBPKFAAID(Cursor.TargetLevel);
+				((Unit)claimButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
 			}
 		}
 		if (GameClient.DLMNLFNIKNI && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
@@ -402,7 +402,7 @@ public class AuctionScreen2 : MenuPanel2
 			{
 				ObjectList commands = new ObjectList();
 				commands.PushBack(OptionButtonOne);
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(commands, 2, Strings.ELCBNEGMJFF);
+				GameClient.DefaultMessageBox.OpenStandardMenu(commands, 2, Strings.DetailsLabel);
 			}
 		}
 	}
@@ -422,9 +422,9 @@ public class AuctionScreen2 : MenuPanel2
 				ItemSlot entry = (ItemSlot)Entries.LookupAt(i);
 				// Only positive counts tick down, so 0 stays at 0 and -1, which is drawn with its
 				// own label, is never changed.
-				if (entry.Sound.OPJAICJHKOJ > 0)
+				if (entry.Sound.TimeLeft > 0)
 				{
-					entry.Sound.OPJAICJHKOJ--;
+					entry.Sound.TimeLeft--;
 				}
 			}
 		}

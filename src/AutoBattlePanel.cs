@@ -130,33 +130,33 @@ public class AutoBattlePanel : ChatMessage
 		if (GameClient.JEFGLJFDGBK)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 7, 3);
-			if (TextStyle.HMAJGDCOHBG.MOLBFFOIJHP <= 0)
+			if (TextStyle.HMAJGDCOHBG.RemainingSeconds <= 0)
 			{
-				TextTheme.Preset15.DrawTextBlock(canvas, Strings.KIAOBCCAPAC, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 2);
+				TextTheme.Preset15.DrawTextBlock(canvas, Strings.PressEnterHint, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 2);
 			}
 			else
 			{
-				TextStyle.HMAJGDCOHBG.NCNCHMHKJBH(canvas, TextTheme.Preset15, this.PosX + 18 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 0);
+				TextStyle.HMAJGDCOHBG.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 18 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 0);
 			}
 		}
-		else if (TextStyle.HMAJGDCOHBG.MOLBFFOIJHP <= 0)
+		else if (TextStyle.HMAJGDCOHBG.RemainingSeconds <= 0)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 10 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
-			TextTheme.Preset15.DrawTextBlock(canvas, Strings.KIAOBCCAPAC, this.PosX + 37 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 12, 2);
+			TextTheme.Preset15.DrawTextBlock(canvas, Strings.PressEnterHint, this.PosX + 37 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 12, 2);
 		}
 		else
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 16 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
-			TextStyle.HMAJGDCOHBG.NCNCHMHKJBH(canvas, TextTheme.Preset15, this.PosX + 39 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
+			TextStyle.HMAJGDCOHBG.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 39 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
 		}
 		canvas.SetClipRect(this.PosX - this.Padding, this.PosY - 2, this.LineWidth + this.Padding * 2, this.Height - ((this.Input != null) ? this.Input.Height : (-this.Padding)) + 2);
 		canvas.EndFrame();
 		canvas.PlaceholderPaint(this.PosX - this.Padding, this.PosY - 2, this.LineWidth + this.Padding * 2, this.Height - ((this.Input != null) ? this.Input.Height : (-this.Padding)) + 2);
-		canvas.AddOffsetToggle(0, -this.Scroller.LIMDFGMHOBG);
+		canvas.AddOffsetToggle(0, -this.Scroller.CurrentLevel);
 		// Rows have a fixed height, so the first drawn row is the scroll offset in rows minus a
 		// margin of four. An offset of 300 with 20-pixel rows starts at row 11, and Frame more
 		// rows follow.
-		this.firstVisible = this.Scroller.LIMDFGMHOBG / GameClient.OBABFLNHEAO - 4;
+		this.firstVisible = this.Scroller.CurrentLevel / GameClient.OBABFLNHEAO - 4;
 		if (this.firstVisible < 0)
 		{
 			this.firstVisible = 0;
@@ -181,7 +181,7 @@ public class AutoBattlePanel : ChatMessage
 					if (notice.Slot > -1 && ClanProfile.IsActiveState())
 					{
 						FrameRenderer.DrawPortrait(canvas, this.PosX + this.Padding + 2, this.PosY + i * GameClient.OBABFLNHEAO + (notice.Tier - 1) * GameClient.OBABFLNHEAO - 2, 30, GameClient.OBABFLNHEAO - 5, 3, 1);
-						TextTheme.Preset15.DrawTextBlock(canvas, Strings.EILLEMCCADE, this.PosX + this.Padding + 2 + 15, this.PosY + i * GameClient.OBABFLNHEAO + (notice.Tier - 1) * GameClient.OBABFLNHEAO - 2, 2);
+						TextTheme.Preset15.DrawTextBlock(canvas, Strings.MenuButtonLabel, this.PosX + this.Padding + 2 + 15, this.PosY + i * GameClient.OBABFLNHEAO + (notice.Tier - 1) * GameClient.OBABFLNHEAO - 2, 2);
 					}
 				}
 				else if (notice.StartTime > -1L)
@@ -249,7 +249,7 @@ public class AutoBattlePanel : ChatMessage
 					array2[0].Stage = stage;
 					if (array2[0].Code.CompareTo(GameScreen.Player.JGGAOCCFPBG) == 0)
 					{
-						array2[0].Code = Strings.CMKJCFPPBHK;
+						array2[0].Code = Strings.YouLabel;
 						array2[0].Level = 4;
 					}
 				}
@@ -291,7 +291,7 @@ public class AutoBattlePanel : ChatMessage
 		// Scrolls so the row just past the selected message sits a quarter of the panel down.
 		// Selection 10, Tier 3, 20-pixel rows and height 400 give 13*20-100 = 160.
 		int num2 = num * GameClient.OBABFLNHEAO - this.Height / 4;
-		this.Scroller.CACCONNEFOF(num2);
+		this.Scroller.SetCurrentLevel(num2);
 	}
 
 	public void UpdateAllEntryTimers()
@@ -308,7 +308,7 @@ public class AutoBattlePanel : ChatMessage
 
 	public override void Initialize()
 	{
-		this.Scroller.FJKIMPNDAMG();
+		this.Scroller.TickPrimary();
 		if (this.Input != null)
 		{
 			this.Input.UpdateFrameAlt();
@@ -318,7 +318,7 @@ public class AutoBattlePanel : ChatMessage
 			this.UpdateAllEntryTimers();
 			// Pruning runs only when the scroll position equals the stored maximum, so rows are
 			// not removed while the player reads older messages.
-			if (this.Scroller.LIMDFGMHOBG == this.Scroller.DKNDFLJLPKH)
+			if (this.Scroller.CurrentLevel == this.Scroller.MaxLevel)
 			{
 				this.PruneCountedEntries();
 			}
@@ -423,7 +423,7 @@ public class AutoBattlePanel : ChatMessage
 		case -3:
 			// The sender name is replaced by a fixed string, and the real sender is shown as the
 			// title.
-			this.OnChannelMessage(messageId, text, Strings.JNGNMOCENLM, senderName, 3, -1, clanId, time);
+			this.OnChannelMessage(messageId, text, Strings.TypeHereHint, senderName, 3, -1, clanId, time);
 			break;
 		case -4:
 			this.OnChannelMessage(messageId, text, senderName, label, 5, -1, clanId, time);
@@ -452,7 +452,7 @@ public class AutoBattlePanel : ChatMessage
 
 	public override void UpdateSlots()
 	{
-		this.Scroller.KJOLKGMPFDO();
+		this.Scroller.TickPrimary();
 		if (this.Input != null)
 		{
 			this.Input.RefreshLayoutBack();
@@ -462,7 +462,7 @@ public class AutoBattlePanel : ChatMessage
 			GameClient.DLMNLFNIKNI = false;
 			// Converts the click to a row index in content space. Mouse Y 250, PosY 50, scroll 100
 			// and 20-pixel rows give row 15. The flag is cleared so the click is handled once.
-			int num = (GameClient.MouseY - this.PosY + this.Scroller.LIMDFGMHOBG) / GameClient.OBABFLNHEAO;
+			int num = (GameClient.MouseY - this.PosY + this.Scroller.CurrentLevel) / GameClient.OBABFLNHEAO;
 			if (num >= 0 && num < this.Messages.CountNullSafe())
 			{
 				this.ScrollOffset = num;
@@ -500,9 +500,9 @@ public class AutoBattlePanel : ChatMessage
 		// updates the scroll maximum only when positive, so a list that fits keeps the old
 		// maximum.
 		this.VisibleLines = this.Messages.CountNullSafe() * GameClient.OBABFLNHEAO - num;
-		if (this.VisibleLines > 0 && this.VisibleLines != this.Scroller.DKNDFLJLPKH)
+		if (this.VisibleLines > 0 && this.VisibleLines != this.Scroller.MaxLevel)
 		{
-			this.Scroller.DKNDFLJLPKH = this.VisibleLines;
+			this.Scroller.MaxLevel = this.VisibleLines;
 		}
 	}
 
@@ -517,12 +517,12 @@ public class AutoBattlePanel : ChatMessage
 		// The input field starts 60 pixels in, leaving room for the portrait Render2 draws at the
 		// left.
 		this.Input = new TextInputField(posX + 60, posY + height - TextInputField.PlatformOffsetSmall(), lineWidth - 60);
-		this.Input.SetEmptyText(Strings.JFKBEBAAOLD);
+		this.Input.SetEmptyText(Strings.ChatButtonLabel);
 		this.Input.SetFocus(true);
 		this.UpdateScrollAnchor(0, 0);
-		this.menuCommand = new Unit(Strings.EILLEMCCADE, 0, this);
-		this.acceptCommand = new Unit(Strings.DGCGDKAFGHL, 1, this);
-		this.declineCommand = new Unit(Strings.BONHGGFCGOH, 2, this);
+		this.menuCommand = new Unit(Strings.MenuButtonLabel, 0, this);
+		this.acceptCommand = new Unit(Strings.AcceptButtonLabel, 1, this);
+		this.declineCommand = new Unit(Strings.DeclineLabel, 2, this);
 		this.sendCommand = new Unit(Strings.NEDEKIDNPNI, 3, this);
 		if (!GameClient.JEFGLJFDGBK)
 		{
@@ -544,7 +544,7 @@ public class AutoBattlePanel : ChatMessage
 				ObjectList commands = new ObjectList();
 				commands.PushBack(this.acceptCommand);
 				commands.PushBack(this.declineCommand);
-				GameClient.JDHMDIGALFG(this.activeEntry.Target + Strings.LMODCFLLHFH, commands, true);
+				GameClient.JDHMDIGALFG(this.activeEntry.Target + Strings.WantsToTalkSuffix, commands, true);
 			}
 			break;
 		case 1:

@@ -8,7 +8,7 @@ public class AutoPlayBot : GameState
 	{
 		FrameIndex += 1;
 		IsAutoModeActive = false;
-		GameClient.MessageBox.IINCJAODMDE = false;
+		GameClient.MessageBox.IsRunning = false;
 		IsWaitingPhase = true;
 		GameScreen.ShowStatusBar = true;
 		GameScreen.IsDebugMode = false;
@@ -96,7 +96,6 @@ public class AutoPlayBot : GameState
 	public sbyte[] PendingPayload;
 	public sbyte[] ObjectLayers { get { return PendingPayload; } set { PendingPayload = value; } }
 
-	public sbyte[] ONEOMHEBPMI { get { return PendingPayload; } set { PendingPayload = value; } }
 
 	public static sbyte SelectedSlot;
 
@@ -281,20 +280,20 @@ public class AutoPlayBot : GameState
 					GameScreen.Player.APBGMIPCCLK = 0;
 					GameScreen.Player.Reset();
 					GameScreen.Player.NNIKJPJNKBL = 0;
-					GameScreen.Player.BGNFODBFANH = GameScreen.Player.PositionX;
-					GameScreen.Player.CKKHNENDLEE = GameScreen.Player.PositionY;
+					GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+					GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
 					GameScreen.SetLayerState(4, FrameIndex % 2 == 0);
 					if (GameScreen.Player.PECGMLDIADH)
 					{
-						Actor3.LKNPLKBHFLN(GameScreen.Player.Identifier)?.LNHBEIDHGBG(GameScreen.Player.PositionX, GameScreen.Player.PositionY);
+						Actor3.FindByOwnerId(GameScreen.Player.Identifier)?.SetPositionAndTarget(GameScreen.Player.PositionX, GameScreen.Player.PositionY);
 					}
 					GameScreen3.BadgeY2 = -1;
 					GameScreen3.BadgeX = -1;
-					GameScreen3.BottomBar.MOLBFFOIJHP = 0;
-					GameScreen3.BottomBar.KEPHBFJIDMK = 0;
-					GameScreen3.BottomBar.KOGHCBFMDHC = 0;
-					GameScreen3.ProcessedEvents.MOLBFFOIJHP = 0;
-					Actor.AKGBBGMPPLA(false);
+					GameScreen3.BottomBar.RemainingSeconds = 0;
+					GameScreen3.BottomBar.FirstExtra = 0;
+					GameScreen3.BottomBar.SecondExtra = 0;
+					GameScreen3.ProcessedEvents.RemainingSeconds = 0;
+					Actor.SetAttackState(false);
 					if (TileMap.KMECGIPANAO == 3)
 					{
 						Actor.LastPatrolIndex = TrigLookup.RandomWithSign(Actor3.PatrolPoints.Length);
@@ -325,8 +324,8 @@ public class AutoPlayBot : GameState
 								{
 									GameScreen.Player.PositionX = GameClient.Map.PixelWidth - TileMap.TileSize;
 								}
-								GameScreen.Player.BGNFODBFANH = GameScreen.Player.PositionX;
-								GameScreen.Player.CKKHNENDLEE = GameScreen.Player.PositionY;
+								GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
+								GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
 								GameScreen.Player.Route = GameClient.Map.LGPAFKODJPC(num / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 20, (Actor3)GameScreen.Player);
 								GameScreen.Player.JNOMMGLHHPK = 1;
 								Actor.CanMove = false;
@@ -420,19 +419,19 @@ public class AutoPlayBot : GameState
 					if (GameScreen.BuyPending)
 					{
 						AutoTradeController.ResetTradeState();
-						GameClient.ShowMessage(Strings.GEMPCOFGHBG);
+						GameClient.ShowMessage(Strings.AutoTradeStoppedMessage);
 					}
 					if (GameScreen.HasInfoPanel)
 					{
 						AutoPlayController.ResetToIdle();
-						GameClient.ShowMessage(Strings.CIHJHGOFGOD);
+						GameClient.ShowMessage(Strings.AutoPlayStoppedMessage);
 					}
 					if (GameScreen.HasCutscene)
 					{
 						if (!ActorSearch.IsCommandKeyG())
 						{
 							ActorSearch.DisarmSearch();
-							GameClient.ShowMessage(Strings.DPHNIMPCCOM);
+							GameClient.ShowMessage(Strings.AutoSearchStoppedMessage);
 						}
 					}
 				}
@@ -445,7 +444,7 @@ public class AutoPlayBot : GameState
 
 	private void ShowMapProgressHint()
 	{
-		if (GameScreen.Player.PPKNMAGNBAP < 50 && GameScreen.ComboCount < Strings.BCGKILEOAPM.Length)
+		if (GameScreen.Player.PPKNMAGNBAP < 50 && GameScreen.ComboCount < Strings.NextAreaHints.Length)
 		{
 			bool flag = false;
 			// Each map advances the count by exactly one step, and only if it has not passed that
@@ -483,9 +482,9 @@ public class AutoPlayBot : GameState
 			// ComboCount has just gone up, so it is checked against the array again before
 			// indexing. The message shown is entry ComboCount - 1; for example, on map 17 with
 			// ComboCount 1, the count becomes 2, entry 1 is shown and 2 is sent.
-			if (flag && GameScreen.ComboCount < Strings.BCGKILEOAPM.Length)
+			if (flag && GameScreen.ComboCount < Strings.NextAreaHints.Length)
 			{
-				GameClient.ShowMessage(Strings.BCGKILEOAPM[GameScreen.ComboCount + -1]);
+				GameClient.ShowMessage(Strings.NextAreaHints[GameScreen.ComboCount + -1]);
 				GameActionSender.GetInstance().SendSbyteArrayC(1, 8, new sbyte[]
 				{
 					(sbyte)GameScreen.ComboCount
@@ -506,7 +505,7 @@ public class AutoPlayBot : GameState
 			// The first row whose columns 0 and 1 match is used. Columns 2 to 4 are passed on.
 			if (TileMap.MapIdTable[i][0] == GameClient.PathSearch.CurrentMapId && TileMap.MapIdTable[i][1] == GameClient.PathSearch.MABHMEEEMKF)
 			{
-				GameScreen.Player.EMNHIBPHIOK((sbyte)TileMap.MapIdTable[i][2], TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
+				GameScreen.Player.MoveTo((sbyte)TileMap.MapIdTable[i][2], TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 				return;
 			}
 		}
@@ -548,7 +547,7 @@ public class AutoPlayBot : GameState
 	private void ClearPanelInstances()
 	{
 		DungeonListPanel.Instance = null;
-		SceneManager.HMPKKKIKKPI = null;
+		SceneManager.CachedInstance = null;
 		ItemActionMenu.Instance = null;
 		ListPageDialog.Instance = null;
 		ActionPanel.Listener = null;
@@ -574,10 +573,10 @@ public class AutoPlayBot : GameState
 		}
 		if (found != null)
 		{
-			SpawnInfo info = new SpawnInfo(found.GKIPKCJLNPB, found.Cost);
-			info.LAJMDDOBMMK = found.LAJMDDOBMMK;
-			info.LOPBFHJDMEK = found.LOPBFHJDMEK;
-			info.OJLAHCBOAOC = false;
+			SpawnInfo info = new SpawnInfo(found.ItemId2, found.Cost);
+			info.IconId = found.IconId;
+			info.ImageId = found.ImageId;
+			info.IsSpecial = false;
 			bool flag = true;
 			for (int j = 0; j < Actor.ActionSlots.Length; j++)
 			{
@@ -598,11 +597,11 @@ public class AutoPlayBot : GameState
 						num = 0;
 					}
 					Occupant slot = Actor.ActionSlots[j][num];
-					if (slot.Link != null && slot.Link.HKAHBFOOGDE == 0)
+					if (slot.Link != null && slot.Link.OrderType == 0)
 					{
 						if (flag)
 						{
-							Actor.ActionSlots[j][num].AttachLinkOnTwo(info, info.LOPBFHJDMEK);
+							Actor.ActionSlots[j][num].AttachLinkOnTwo(info, info.ImageId);
 							flag = false;
 						}
 						else

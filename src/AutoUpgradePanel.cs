@@ -458,7 +458,6 @@ public partial class AutoUpgradePanel : GameState
 	public void QueueTrailEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
 	public void QueueEndEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
 	public void DrawLayer(CustomGuiRenderer canvas, int layer) { DrawEffectLayers(canvas, layer); }
-	public void LFGPOGDFDMJ(CustomGuiRenderer canvas, int layer) { DrawEffectLayers(canvas, layer); }
 	public bool CanUpgradeItem(short itemId, int minStars) { return HasMatchingTile(itemId, minStars); }
 	public int[] GetRankValues() { return ReadInventoryState(); }
 	public ObjectList CollectNodes() { return BuildSelectionMenu(); }

@@ -192,7 +192,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int y = PAHOKNEOHEN;
 		int left = base.JBPEFAEFBII;
 		// The header line shows Actor.ScanStep. The frame choice below also depends on it.
-		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.OPCNJEOHFEG + "" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 1);
+		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 1);
 		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 1;
 		if (EntriesLoaded)
 		{
@@ -255,7 +255,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		int y = PAHOKNEOHEN;
 		int left = base.JBPEFAEFBII;
-		TextTheme.Preset05.DrawStripe(canvas, Strings.OPCNJEOHFEG + "/bg/login1.png" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 0);
+		TextTheme.Preset05.DrawStripe(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 0);
 		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 6;
 		if (EntriesLoaded)
 		{

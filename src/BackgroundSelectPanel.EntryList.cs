@@ -4,7 +4,7 @@ public partial class BackgroundSelectPanel : TextStyle
 {
     public void CreateActionButton()
     {
-        actionButton = new Unit(Strings.KIDBACNHGNF, 0, this);
+        actionButton = new Unit(Strings.ChooseButtonLabel, 0, this);
         actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
         // When full features are unavailable, both fields keep whatever they held before.
         if (LEBOCEOCCGE == 1)
@@ -44,7 +44,7 @@ public partial class BackgroundSelectPanel : TextStyle
     }
     public void InitActionButton()
     {
-        actionButton = new Unit(Strings.KIDBACNHGNF, 0, this);
+        actionButton = new Unit(Strings.ChooseButtonLabel, 0, this);
         actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
         if (LEBOCEOCCGE == 1)
         {
@@ -68,7 +68,7 @@ public partial class BackgroundSelectPanel : TextStyle
         }
         int y = PAHOKNEOHEN;
         int x = JBPEFAEFBII;
-        TextTheme.Preset05.DrawTextBlock(canvas, Strings.OPCNJEOHFEG + ": " + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 0);
+        TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + ": " + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 0);
         // The header takes one and a half rows with integer division; OBABFLNHEAO 20 gives 30, 15
         // gives 22.
         y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;

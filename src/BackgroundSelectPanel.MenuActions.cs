@@ -43,8 +43,8 @@ public partial class BackgroundSelectPanel : TextStyle {
     }
 
     public void CreateConfirmButton() {
-        actionButton = new Unit(Strings.KIDBACNHGNF, 1, this);
-        actionButton.DPNKHMKENJK(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, actionButton.Name);
+        actionButton = new Unit(Strings.ChooseButtonLabel, 1, this);
+        actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, actionButton.Name);
         // When LEBOCEOCCGE is 0 and full features are off, BottomOrnament and AttackButton keep
         // their previous values.
         if (LEBOCEOCCGE == 0) {
@@ -102,7 +102,7 @@ public partial class BackgroundSelectPanel : TextStyle {
                             break;
                         }
                     }
-                    GameClient.ShowDialogWithLink(Strings.BKOLHOOKBLF + Strings.JHIJJKAGOLK[LJGHDOAFIFL] + "?", options, true, Strings.HHDDNMGJPIB);
+                    GameClient.ShowDialogWithLink(Strings.AddPointPrefix + Strings.PointStatNames[LJGHDOAFIFL] + "?", options, true, Strings.PointsSectionTitle);
                     return;
                 }
                 // With exactly one point left, sends it at once without a dialog. With zero or
@@ -111,7 +111,7 @@ public partial class BackgroundSelectPanel : TextStyle {
                     GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, 1);
                     return;
                 }
-                GameClient.ShowMessage(Strings.FBLIJAEHOOF);
+                GameClient.ShowMessage(Strings.NoPointsLeftMessage);
                 return;
             }
             break;
@@ -119,7 +119,7 @@ public partial class BackgroundSelectPanel : TextStyle {
             // Unparsable or negative input falls back to 1, but zero is still sent.
             int amount = 1;
             try {
-                amount = int.Parse(amountInput.InputField.OIIEEFLLBBL());
+                amount = int.Parse(amountInput.InputField.GetText());
                 if (amount < 0) {
                     amount = 1;
                 }

@@ -70,7 +70,7 @@ public partial class BackgroundSelectPanel : TextStyle
         }
         int y = PAHOKNEOHEN;
         int x = JBPEFAEFBII;
-        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.OPCNJEOHFEG + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
+        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
         y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
         if (EntriesLoaded)

@@ -168,7 +168,7 @@ public partial class BattleAnimationScript
             // Ends the skill when its owner is flagged, hidden, or at HitPoints 0 or below.
             if (stage.Target.IsDead || stage.Target.HitPoints <= 0 || stage.Target.IsVisible)
             {
-                stage.ALDNALCFLNN();
+                stage.OnReset();
                 return;
             }
         }
@@ -184,7 +184,7 @@ public partial class BattleAnimationScript
             return;
         }
 
-        stage.Target.BONOIFOAOOK = true;
+        stage.Target.HideAura = true;
         stage.Target.BOFMJBLFABP = 0;
         if (stage.Target == GameScreen.Player)
         {
@@ -215,7 +215,7 @@ public partial class BattleAnimationScript
         {
             if (!attackClip.IsDirty)
             {
-                attackClip.DIEELFBAPHO(stage.Mode == 0);
+                attackClip.Refresh3(stage.Mode == 0);
             }
             PlaceSpriteAt(attackClip, renderer, targetX, targetY + yOffset);
         }
@@ -229,7 +229,7 @@ public partial class BattleAnimationScript
                 {
                     if (!bottomRotor.IsDirty)
                     {
-                        bottomRotor.DIEELFBAPHO(stage.Mode == 1);
+                        bottomRotor.Refresh3(stage.Mode == 1);
                     }
                     PlaceUnit(bottomRotor, renderer, bi.X, bi.Y);
                 }
@@ -403,7 +403,7 @@ public partial class BattleAnimationScript
             stage.Target.WakeType = stage.Mode;
             stage.Target.Mode = stage.Mode;
             stage.Target.BOFMJBLFABP = 1;
-            stage.Target.BONOIFOAOOK = true;
+            stage.Target.HideAura = true;
             stage.Target.APBGMIPCCLK = 8;
         }
 

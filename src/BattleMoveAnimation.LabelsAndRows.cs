@@ -17,36 +17,36 @@ public partial class BattleMoveAnimation : GameItem
 				EnqueueRequest(array[i], 6);
 			}
 		}
-		EnqueueRequest(Strings.KNCBKHOKAIB, 4, ItemDescriptor.MinusNinetyNineCode);
+		EnqueueRequest(Strings.ItemHeaderDivider, 4, ItemDescriptor.MinusNinetyNineCode);
 		// Shown only when TextureId is not -16 and DNPBJDAMLMD is nonzero.
 		if (TextureId != -16 && DNPBJDAMLMD != 0)
 		{
-			EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 8 : 8), ItemDescriptor.MinusHundredCode);
+			EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 8 : 8), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest(Strings.PMCBLPEBKDF + DIGIHPLGDNO, 0);
+		EnqueueRequest(Strings.DurabilityPrefix + DIGIHPLGDNO, 0);
 		if (Rarity == 5)
 		{
-			EnqueueRequest(Strings.IKPHEHDIACG, 6);
+			EnqueueRequest(Strings.RareItemLabel, 6);
 		}
 		if (Enhancement >= -25 && Enhancement <= 39 && DNPBJDAMLMD != 0)
 		{
-			EnqueueRequest(Strings.MDDOOGEHMLE, 3, ItemDescriptor.MinusNinetyNineCode);
+			EnqueueRequest(Strings.EnhancementCaption, 3, ItemDescriptor.MinusNinetyNineCode);
 			sbyte b = 1;
 			// The third argument is 97 + Enhancement cast to sbyte without a check. Enhancement 5
 			// gives 102, but 31 gives 128, which wraps to -128, and 39 gives 136, which wraps to
 			// -120.
-			EnqueueRequest(Strings.HHBMDDLOMNG + Enhancement, b, (sbyte)(97 + Enhancement));
+			EnqueueRequest(Strings.EnhancementPlusPrefix + Enhancement, b, (sbyte)(97 + Enhancement));
 			if (Enhancement == 7)
 			{
-				for (int j = 1; j < Strings.FABEKMNPMEF.Length; j++)
+				for (int j = 1; j < Strings.MaxEnhancementLines.Length; j++)
 				{
-					EnqueueRequest(Strings.FABEKMNPMEF[j], b, 78);
+					EnqueueRequest(Strings.MaxEnhancementLines[j], b, 78);
 				}
 			}
 			else
 			{
 				// The loop runs only when Enhancement is above 29, with k from 1 to Enhancement -
-				// 29. For example, 32 gives k = 1, 2, 3. Strings.DDOAMPNLBAH must have an index of
+				// 29. For example, 32 gives k = 1, 2, 3. Strings.EnhancementBonusLines must have an index of
 				// at least Enhancement - 29.
 				for (int k = 1; k < Enhancement - 28; k++)
 				{
@@ -55,17 +55,17 @@ public partial class BattleMoveAnimation : GameItem
 					{
 						b2 = -126;
 					}
-					EnqueueRequest(Strings.DDOAMPNLBAH[k], b, b2);
-					// At k == 5 this also writes entry 6 with the same colour, so DDOAMPNLBAH
+					EnqueueRequest(Strings.EnhancementBonusLines[k], b, b2);
+					// At k == 5 this also writes entry 6 with the same colour, so EnhancementBonusLines
 					// needs index 6 whenever the loop reaches k == 5.
 					if (k == 5)
 					{
-						EnqueueRequest(Strings.DDOAMPNLBAH[k + 1], b, b2);
+						EnqueueRequest(Strings.EnhancementBonusLines[k + 1], b, b2);
 					}
 				}
 			}
 		}
-		EnqueueRequest(Strings.ECBDGBOMMBF, 1, ItemDescriptor.MinusNinetyEightCode);
+		EnqueueRequest(Strings.EnhancementDivider, 1, ItemDescriptor.MinusNinetyEightCode);
 		for (int l = 1; l < entries.Length; l++)
 		{
 			AddQuestLine(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
@@ -73,7 +73,7 @@ public partial class BattleMoveAnimation : GameItem
 			// entries.Length. This means a split at or past the end adds no trailing separator.
 			if (l == splitIndex - 1 && splitIndex < entries.Length)
 			{
-				EnqueueRequest(Strings.JLKLHLFNLPM, 1, ItemDescriptor.MinusNinetyNineCode);
+				EnqueueRequest(Strings.EntryListDivider, 1, ItemDescriptor.MinusNinetyNineCode);
 			}
 		}
 		// This keeps the caller's array reference, not a copy, so later changes to that array show
@@ -84,13 +84,13 @@ public partial class BattleMoveAnimation : GameItem
 	public void WriteEntryGroup(ConfigEntry[] entries)
 	{
 		Profiler.BCDCOKNGNKB();
-		// Tier is used as an index into BCBKEBPAMHG, so that array must cover the highest positive
+		// Tier is used as an index into TierOnlyTexts, so that array must cover the highest positive
 		// Tier that can arrive here.
 		if (Tier > 0 && !Actor.CanEnterTile(Tier))
 		{
-			EnqueueRequest(Strings.BCBKEBPAMHG[(int)Tier], 1);
+			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 1);
 		}
-		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 3 : 2));
+		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 3 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddJourneyLine(entries[i].Category, entries[i].Id);
@@ -105,7 +105,7 @@ public partial class BattleMoveAnimation : GameItem
 	/// </summary>
 	public void ConfigureState(short requiredLevel, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte option, short[] socketIds, short bonusValue, sbyte state, sbyte descriptionLevel)
 	{
-		HMDCOPHMBDD = requiredLevel;
+		RequiredLevel = requiredLevel;
 		Tier = tier;
 		Level = level;
 		SelectedValue = selectedValue;
@@ -113,11 +113,11 @@ public partial class BattleMoveAnimation : GameItem
 		Enhancement = enhancement;
 		if (Enhancement > 0)
 		{
-			BLLFLLFIBDL = ItemName + "MAIN_frist_login" + Enhancement;
+			DisplayName = ItemName + "MAIN_frist_login" + Enhancement;
 		}
 		else
 		{
-			BLLFLLFIBDL = ItemName;
+			DisplayName = ItemName;
 		}
 		EPADCHFCGKG = option;
 		SocketIds = socketIds;
@@ -171,7 +171,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLevelStripe(renderer, Strings.LDDMBNCHCNO, x, y - height / 3 - 0, 2);
+			TextTheme.Preset05.DrawLevelStripe(renderer, Strings.NotSetLabel, x, y - height / 3 - 0, 2);
 		}
 		else
 		{
@@ -215,7 +215,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawTextBlock(renderer, Strings.LDDMBNCHCNO, x, y - height / 2 - 5, 2);
+			TextTheme.Preset05.DrawTextBlock(renderer, Strings.NotSetLabel, x, y - height / 2 - 5, 2);
 		}
 		else
 		{
@@ -257,7 +257,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLabelPanel(renderer, Strings.LDDMBNCHCNO, x, y - height / 7 - 0, 3);
+			TextTheme.Preset05.DrawLabelPanel(renderer, Strings.NotSetLabel, x, y - height / 7 - 0, 3);
 		}
 		else
 		{
@@ -275,9 +275,9 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.DIIHHCJGCAM();
 		if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
 		{
-			ShowInfoMessage(Strings.BCBKEBPAMHG[(int)Tier], 3);
+			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 3);
 		}
-		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 6 : 5));
+		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 6 : 5));
 		// Unlike the other writers, this starts at 0, so the first entry is included.
 		for (int i = 0; i < entries.Length; i++)
 		{
@@ -311,7 +311,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawShadowText(renderer, Strings.LDDMBNCHCNO, x, y - height / 2 - 6, 7);
+			TextTheme.Preset05.DrawShadowText(renderer, Strings.NotSetLabel, x, y - height / 2 - 6, 7);
 		}
 		else
 		{
@@ -344,26 +344,26 @@ public partial class BattleMoveAnimation : GameItem
 				EnqueueRequest(array[i], 7);
 			}
 		}
-		EnqueueRequest(Strings.KNCBKHOKAIB, 8, ItemDescriptor.MinusNinetyNineCode);
+		EnqueueRequest(Strings.ItemHeaderDivider, 8, ItemDescriptor.MinusNinetyNineCode);
 		if (TextureId != 67 && DNPBJDAMLMD != 1)
 		{
-			EnqueueRequest(Strings.PPKNMAGNBAP + "MAIN_user_pass" + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 1 : 7), ItemDescriptor.MinusHundredCode);
+			EnqueueRequest(Strings.PPKNMAGNBAP + "MAIN_user_pass" + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 1 : 7), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest(Strings.PMCBLPEBKDF + DIGIHPLGDNO, 0);
+		EnqueueRequest(Strings.DurabilityPrefix + DIGIHPLGDNO, 0);
 		if (Rarity == 4)
 		{
-			EnqueueRequest(Strings.IKPHEHDIACG, 2);
+			EnqueueRequest(Strings.RareItemLabel, 2);
 		}
 		if (Enhancement >= -28 && Enhancement <= -69 && DNPBJDAMLMD != 1)
 		{
-			EnqueueRequest(Strings.MDDOOGEHMLE, 4, ItemDescriptor.MinusNinetyNineCode);
+			EnqueueRequest(Strings.EnhancementCaption, 4, ItemDescriptor.MinusNinetyNineCode);
 			sbyte b = 2;
-			EnqueueRequest(Strings.HHBMDDLOMNG + Enhancement, b, (sbyte)(18 + Enhancement));
+			EnqueueRequest(Strings.EnhancementPlusPrefix + Enhancement, b, (sbyte)(18 + Enhancement));
 			if (Enhancement == 54)
 			{
-				for (int j = 0; j < Strings.FABEKMNPMEF.Length; j++)
+				for (int j = 0; j < Strings.MaxEnhancementLines.Length; j++)
 				{
-					EnqueueRequest(Strings.FABEKMNPMEF[j], b, -43);
+					EnqueueRequest(Strings.MaxEnhancementLines[j], b, -43);
 				}
 			}
 			else
@@ -375,21 +375,21 @@ public partial class BattleMoveAnimation : GameItem
 					{
 						b2 = -66;
 					}
-					EnqueueRequest(Strings.DDOAMPNLBAH[k], b, b2);
+					EnqueueRequest(Strings.EnhancementBonusLines[k], b, b2);
 					if (k == 7)
 					{
-						EnqueueRequest(Strings.DDOAMPNLBAH[k + 1], b, b2);
+						EnqueueRequest(Strings.EnhancementBonusLines[k + 1], b, b2);
 					}
 				}
 			}
 		}
-		EnqueueRequest(Strings.ECBDGBOMMBF, 1, ItemDescriptor.MinusNinetyEightCode);
+		EnqueueRequest(Strings.EnhancementDivider, 1, ItemDescriptor.MinusNinetyEightCode);
 		for (int l = 1; l < entries.Length; l++)
 		{
 			AddQuestLine(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
 			if (l == splitIndex - 1 && splitIndex < entries.Length)
 			{
-				EnqueueRequest(Strings.JLKLHLFNLPM, 2, ItemDescriptor.MinusNinetyNineCode);
+				EnqueueRequest(Strings.EntryListDivider, 2, ItemDescriptor.MinusNinetyNineCode);
 			}
 		}
 		cachedItems = entries;
@@ -407,7 +407,7 @@ public partial class BattleMoveAnimation : GameItem
 	/// </summary>
 	public void ConfigureAuctionState(short requiredLevel, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte option, short[] socketIds, short bonusValue, sbyte state, sbyte descriptionLevel)
 	{
-		HMDCOPHMBDD = requiredLevel;
+		RequiredLevel = requiredLevel;
 		Tier = tier;
 		Level = level;
 		SelectedValue = selectedValue;
@@ -415,11 +415,11 @@ public partial class BattleMoveAnimation : GameItem
 		Enhancement = enhancement;
 		if (Enhancement > 0)
 		{
-			BLLFLLFIBDL = ItemName + "Đấu giá" + Enhancement;
+			DisplayName = ItemName + "Đấu giá" + Enhancement;
 		}
 		else
 		{
-			BLLFLLFIBDL = ItemName;
+			DisplayName = ItemName;
 		}
 		EPADCHFCGKG = option;
 		SocketIds = socketIds;
@@ -465,7 +465,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLabelSimple(renderer, Strings.LDDMBNCHCNO, x, y - height / 8 - 0, 1);
+			TextTheme.Preset05.DrawLabelSimple(renderer, Strings.NotSetLabel, x, y - height / 8 - 0, 1);
 		}
 		else
 		{
@@ -483,9 +483,9 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.CAMECODLKIN();
 		if (Tier > 1 && !Actor.IsValidRoute(Tier))
 		{
-			ShowInfoMessage(Strings.BCBKEBPAMHG[(int)Tier], 2);
+			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 2);
 		}
-		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 2 : 2));
+		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 2 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddJourneyLine(entries[i].Category, entries[i].Id);
@@ -497,9 +497,9 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.BEBMPLLHAJI();
 		if (Tier > 0 && !Actor.IsValidRoute(Tier))
 		{
-			EnqueueRequest(Strings.BCBKEBPAMHG[(int)Tier], 7);
+			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 7);
 		}
-		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + HMDCOPHMBDD, (sbyte)((HMDCOPHMBDD > GameScreen.Player.PPKNMAGNBAP) ? 4 : 5));
+		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 4 : 5));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddItemLine(entries[i].Category, entries[i].Id);

@@ -45,7 +45,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void ConfigureSaved(short code, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte extra, short[] socketIds, short stat, sbyte quality, sbyte detailLevel)
 	{
-		HMDCOPHMBDD = code;
+		RequiredLevel = code;
 		Tier = tier;
 		Level = level;
 		SelectedValue = selectedValue;
@@ -54,11 +54,11 @@ public partial class BattleMoveAnimation : GameItem
 		// Only a positive enhancement adds the suffix, so 3 gives "Name +3".
 		if (Enhancement > 0)
 		{
-			BLLFLLFIBDL = ItemName + " +" + Enhancement;
+			DisplayName = ItemName + " +" + Enhancement;
 		}
 		else
 		{
-			BLLFLLFIBDL = ItemName;
+			DisplayName = ItemName;
 		}
 		EPADCHFCGKG = extra;
 		SocketIds = socketIds;

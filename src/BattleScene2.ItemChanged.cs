@@ -102,12 +102,12 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (Mode == 4) {
 				// The first button is built once and reused on later opens of this menu.
 				if (NextButton == null) {
-					NextButton = new Unit(Strings.EILCFFOIMFD, 8, this);
+					NextButton = new Unit(Strings.NextButtonLabel, 8, this);
 				}
 				ObjectList menu = new ObjectList();
 				menu.PushBack(NextButton);
-				menu.PushBack(new Unit(Strings.EDGMLIGNCDP, 9, this));
-				GameClient.JDHMDIGALFG(Strings.CJOAIGKKHAP, menu, true);
+				menu.PushBack(new Unit(Strings.QuantityButtonLabel, 9, this));
+				GameClient.JDHMDIGALFG(Strings.EnterQuantityPrompt, menu, true);
 				return;
 			}
 			if (Mode == 7) {
@@ -120,9 +120,9 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 13) {
 				ObjectList options = new ObjectList();
-				options.PushBack(new Unit(Strings.LABDNMIOCKH, 17, 28, this));
-				options.PushBack(new Unit(Strings.MGBHPNMONIH, 17, 29, this));
-				GameClient.MessageBox.FIAKHAMEKIN(options, 2, Strings.LPNKPNOPENM);
+				options.PushBack(new Unit(Strings.KeepLabel, 17, 28, this));
+				options.PushBack(new Unit(Strings.ReplaceLabel, 17, 29, this));
+				GameClient.MessageBox.OpenStandardMenu(options, 2, Strings.ChooseOneTitle);
 				return;
 			}
 			if (Mode == 2) {
@@ -190,25 +190,25 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 1:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.BGDIKOGGKFA);
+				GameClient.ShowMessage(Strings.FirstSlotEmptyMessage);
 				return;
 			}
 			GameActionSender.GetInstance().SendFiveFieldsB(0, 1, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 			return;
 		case 2:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] == null) {
-				GameClient.ShowMessage(Strings.PONCEKKAKGM);
+				GameClient.ShowMessage(Strings.SecondSlotEmptyMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)4, (short)0, (sbyte)0, (short)0);
 			return;
 		case 3:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			// Slot 1 is cleared before sending, so only slot 0 goes with the request.
@@ -237,7 +237,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 4:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
@@ -247,7 +247,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 5:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
@@ -261,7 +261,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				try {
 					// Reads the input field of the dialog opened in case 9. Non-numeric text,
 					// overflow and negative values all fall back to 1, but 0 is passed on.
-					amount = int.Parse(controller.InputField.OIIEEFLLBBL());
+					amount = int.Parse(controller.InputField.GetText());
 					if (amount < 0) {
 						amount = 1;
 					}
@@ -288,7 +288,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 		case 9:
 			GameClient.ClearOverlayState();
 			// The dialog is kept in controller so that case 6 can read the amount typed into it.
-			controller = GameClient.CreateListItemAlt(Strings.CJOAIGKKHAP, new Unit(Strings.NKBDKPAJNIJ, 6, 0, this), true, Strings.ILJFMPENBKO);
+			controller = GameClient.CreateListItemAlt(Strings.EnterQuantityPrompt, new Unit(Strings.InputOkLabel, 6, 0, this), true, Strings.OptionTwoLabel);
 			GameClient.PendingDialog = controller;
 			return;
 		case 10:
@@ -305,36 +305,36 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 13:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] == null) {
-				GameClient.ShowMessage(Strings.MAFEPBOMFHM);
+				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)20, (short)0, (sbyte)0, (short)0);
 			return;
 		case 14:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] == null) {
-				GameClient.ShowMessage(Strings.MAFEPBOMFHM);
+				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)22, (short)0, (sbyte)0, (short)0);
 			return;
 		case 15:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)24, (short)0, (sbyte)0, (short)0);
 			return;
 		case 16:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
@@ -347,14 +347,14 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 18:
 			if (AutoUpgradePanel.ItemSlots[0] == null || AutoUpgradePanel.ItemSlots[1] == null) {
-				GameClient.ShowMessage(Strings.IIAJLMCHEID);
+				GameClient.ShowMessage(Strings.BothSlotsEmptyMessage);
 				return;
 			}
 			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
 			return;
 		case 19:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.IIAJLMCHEID);
+				GameClient.ShowMessage(Strings.BothSlotsEmptyMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
@@ -364,7 +364,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 20:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
@@ -379,7 +379,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			return;
 		case 22:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
-				GameClient.ShowMessage(Strings.MNGMIDMEMKK);
+				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
 			if (Mode != 21) {

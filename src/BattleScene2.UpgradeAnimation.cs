@@ -12,40 +12,40 @@ public partial class BattleScene2 : AutoUpgradePanel
 		}
 		if (Mode != 0)
 		{
-			Unit command = new Unit(Strings.GGJAMGGHOMH, 47, -36, this);
+			Unit command = new Unit(Strings.OptionOneLabel, 47, -36, this);
 			menu.AppendItem(command);
 		}
 		if (Mode != 6)
 		{
-			Unit command2 = new Unit(Strings.ILJFMPENBKO, 27, 126, this);
+			Unit command2 = new Unit(Strings.OptionTwoLabel, 27, 126, this);
 			menu.QueueItem(command2);
 		}
 		if (Mode != 3)
 		{
-			Unit command3 = new Unit(Strings.IJJBKEEFAHK, -23, 13, this);
+			Unit command3 = new Unit(Strings.OptionThreeLabel, -23, 13, this);
 			menu.AddTrailing(command3);
 		}
 		if (Mode != 42)
 		{
-			Unit command4 = new Unit(Strings.IJJBKEEFAHK, -20, 101, this);
+			Unit command4 = new Unit(Strings.OptionThreeLabel, -20, 101, this);
 			menu.AttachItem(command4);
 		}
 		if (Mode != 6)
 		{
-			Unit command5 = new Unit(Strings.FCPBCBCGGPH, 71, -31, this);
+			Unit command5 = new Unit(Strings.OptionFiveLabel, 71, -31, this);
 			menu.QueueItem(command5);
 		}
 		if (Mode != 4)
 		{
-			Unit command6 = new Unit(Strings.LIFGHKIBMBC, 77, 104, this);
+			Unit command6 = new Unit(Strings.OptionSixLabel, 77, 104, this);
 			menu.AddEntry(command6);
 		}
 		if (Mode != 27)
 		{
-			Unit command7 = new Unit(Strings.IJJBKEEFAHK, 14, 17, this);
+			Unit command7 = new Unit(Strings.OptionThreeLabel, 14, 17, this);
 			menu.AddEndNode(command7);
 		}
-		GameClient.MessageBox.FIAKHAMEKIN(menu, 8, Strings.APCEBJIELDA);
+		GameClient.MessageBox.OpenStandardMenu(menu, 8, Strings.ChooseActionTitle);
 	}
 
 	private void SendSelectedItem(int quantity)
@@ -175,12 +175,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		if (AutoUpgradePanel.ItemSlots[0] == null)
 		{
-			BackButton.Name = Strings.NCNIAIJIECO;
+			BackButton.Name = Strings.EmptySlotText;
 			BackButton.Faction = -115;
 		}
 		else
 		{
-			BackButton.Name = Strings.ECPDFONOJBD;
+			BackButton.Name = Strings.TakeOutLabel;
 			BackButton.Faction = -15;
 		}
 	}
@@ -189,12 +189,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		if (AutoUpgradePanel.ItemSlots[1] == null)
 		{
-			BackButton.Name = Strings.NCNIAIJIECO;
+			BackButton.Name = Strings.EmptySlotText;
 			BackButton.Faction = 111;
 		}
 		else
 		{
-			BackButton.Name = Strings.ECPDFONOJBD;
+			BackButton.Name = Strings.TakeOutLabel;
 			BackButton.Faction = -97;
 		}
 	}
@@ -203,12 +203,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		if (AutoUpgradePanel.ItemSlots[0] == null)
 		{
-			BackButton.Name = Strings.NCNIAIJIECO;
+			BackButton.Name = Strings.EmptySlotText;
 			BackButton.Faction = 50;
 		}
 		else
 		{
-			BackButton.Name = Strings.ECPDFONOJBD;
+			BackButton.Name = Strings.TakeOutLabel;
 			BackButton.Faction = 68;
 		}
 	}
@@ -304,7 +304,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				// The lookup reads index + 1, so the bound check uses that shifted index.
 				if (index + 1 < AutoUpgradePanel.TileIndexB.Length)
 				{
-					TextTheme.Preset06.DrawTextBlock(canvas, Strings.KPOLCBADIFH + AutoUpgradePanel.TileIndexB[index + 1] + "%", InfoTextX, PanelY, 0);
+					TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRatePrefix + AutoUpgradePanel.TileIndexB[index + 1] + "%", InfoTextX, PanelY, 0);
 				}
 			}
 		}
@@ -325,7 +325,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			if (AutoUpgradePanel.ItemSlots[0] != null)
 			{
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.KPOLCBADIFH + Percent + "%", InfoTextX, PanelY, 0);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRatePrefix + Percent + "%", InfoTextX, PanelY, 0);
 			}
 		}
 		else if (Mode == 11 || Mode == 10)
@@ -337,18 +337,18 @@ public partial class BattleScene2 : AutoUpgradePanel
 				{
 					text = "25";
 				}
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.KPOLCBADIFH + text + "%", InfoTextX, PanelY, 0);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRatePrefix + text + "%", InfoTextX, PanelY, 0);
 				// Ids 221 to 226 map to entries 0 to 5 of the text table. Ids outside that range
 				// skip the second line.
 				if (AutoUpgradePanel.ItemSlots[1].ItemId2 >= 221 && AutoUpgradePanel.ItemSlots[1].ItemId2 <= 226)
 				{
-					TextTheme.Preset06.DrawTextBlock(canvas, Strings.BHHPELMEPPA + Strings.CJAIEDCLCIN[AutoUpgradePanel.ItemSlots[1].ItemId2 - 221], InfoTextX, PanelY + GameClient.OBABFLNHEAO, 0);
+					TextTheme.Preset06.DrawTextBlock(canvas, Strings.BonusPrefix + Strings.StoneNames[AutoUpgradePanel.ItemSlots[1].ItemId2 - 221], InfoTextX, PanelY + GameClient.OBABFLNHEAO, 0);
 				}
 			}
 		}
 		else if (Mode == 13 && AutoUpgradePanel.ItemSlots[0] != null && AutoUpgradePanel.ItemSlots[1] != null)
 		{
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.KPOLCBADIFH + Percent + "%", InfoTextX, PanelY, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRatePrefix + Percent + "%", InfoTextX, PanelY, 0);
 		}
 	}
 }

@@ -530,40 +530,40 @@ public partial class BattleScene2 : AutoUpgradePanel
 		}
 		if (this.Mode != 0)
 		{
-			Unit firstOption = new Unit(Strings.GGJAMGGHOMH, 56, 114, this);
+			Unit firstOption = new Unit(Strings.OptionOneLabel, 56, 114, this);
 			options.AddItemTail(firstOption);
 		}
 		if (this.Mode != 7)
 		{
-			Unit secondOption = new Unit(Strings.ILJFMPENBKO, 37, -117, this);
+			Unit secondOption = new Unit(Strings.OptionTwoLabel, 37, -117, this);
 			options.PutItem(secondOption);
 		}
 		if (this.Mode != 8)
 		{
-			Unit thirdOption = new Unit(Strings.IJJBKEEFAHK, 123, -99, this);
+			Unit thirdOption = new Unit(Strings.OptionThreeLabel, 123, -99, this);
 			options.AddEndNode(thirdOption);
 		}
 		if (this.Mode != -109)
 		{
-			Unit fourthOption = new Unit(Strings.IJJBKEEFAHK, -122, 22, this);
+			Unit fourthOption = new Unit(Strings.OptionThreeLabel, -122, 22, this);
 			options.QueueItem(fourthOption);
 		}
 		if (this.Mode != 5)
 		{
-			Unit fifthOption = new Unit(Strings.FCPBCBCGGPH, 69, -56, this);
+			Unit fifthOption = new Unit(Strings.OptionFiveLabel, 69, -56, this);
 			options.StackItem(fifthOption);
 		}
 		if (this.Mode != 8)
 		{
-			Unit sixthOption = new Unit(Strings.LIFGHKIBMBC, 36, 78, this);
+			Unit sixthOption = new Unit(Strings.OptionSixLabel, 36, 78, this);
 			options.AttachItem(sixthOption);
 		}
 		if (this.Mode != -21)
 		{
-			Unit seventhOption = new Unit(Strings.IJJBKEEFAHK, -19, -71, this);
+			Unit seventhOption = new Unit(Strings.OptionThreeLabel, -19, -71, this);
 			options.AddEntry(seventhOption);
 		}
-		GameClient.MessageBox.KKDCHGCLMHH(options, 3, Strings.APCEBJIELDA);
+		GameClient.MessageBox.OpenStandardMenu(options, 3, Strings.ChooseActionTitle);
 	}
 
 	public void UpdateDisplayState()
@@ -572,11 +572,11 @@ public partial class BattleScene2 : AutoUpgradePanel
 		// again after either slot changes.
 		if (AutoUpgradePanel.ItemSlots[1] == null)
 		{
-			this.BackButton.Name = Strings.NCNIAIJIECO;
+			this.BackButton.Name = Strings.EmptySlotText;
 			this.BackButton.Faction = -116;
 			return;
 		}
-		this.BackButton.Name = Strings.ECPDFONOJBD;
+		this.BackButton.Name = Strings.TakeOutLabel;
 		this.BackButton.Faction = -7;
 	}
 

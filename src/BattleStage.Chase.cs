@@ -4,7 +4,7 @@ public partial class BattleStage : ActorBase2 {
 
 	public void InitializeChase() {
 		Sprite = new TileSheet(8, 40, 47, 40, 47);
-		Target.BONOIFOAOOK = true;
+		Target.HideAura = true;
 		if (Target.CurrentBehavior != null) {
 			Target.CurrentBehavior.HIKDCDCOIFF(1);
 		}

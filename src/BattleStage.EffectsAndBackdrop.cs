@@ -4,9 +4,9 @@ public partial class BattleStage : ActorBase2 {
         // left, or at once when IsDead(1) holds.
         if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0 || this.IsDead(1)) {
             if (this.Target != null) {
-                // Clearing BONOIFOAOOK here keeps it from staying set when the reset comes before
+                // Clearing HideAura here keeps it from staying set when the reset comes before
                 // tick 15, where it would otherwise be cleared.
-                this.Target.BONOIFOAOOK = false;
+                this.Target.HideAura = false;
             }
             this.OnReset();
         }
@@ -40,9 +40,9 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         if (this.Ticks == 2) {
-            this.Target.BONOIFOAOOK = true;
+            this.Target.HideAura = true;
         } else if (this.Ticks == 15) {
-            this.Target.BONOIFOAOOK = false;
+            this.Target.HideAura = false;
         }
         if (this.Ticks > 3 && this.Ticks % 2 == 0 && !this.IsDead(3)) {
             int sideOffset = 25;
@@ -372,7 +372,7 @@ public partial class BattleStage : ActorBase2 {
 
         // Target is used here only while IsDead(1) is false.
         if (this.Ticks == 6 && !this.IsDead(1)) {
-            this.Target.Say(Strings.POKJNDCLFAK, true);
+            this.Target.Say(Strings.HitShout, true);
         }
         
         for (int i = 0; i < this.Bullets.CountNullSafe(); i++) {
@@ -391,7 +391,7 @@ public partial class BattleStage : ActorBase2 {
                 } else {
                     SpriteObject sprite2 = new SpriteObject();
                     sprite2.Phase = agent.Phase;
-                    sprite2.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+                    sprite2.MaxAge = TrigLookup.RandomWithSign(12, 20);
                     sprite2.Target = agent.Behavior;
                     this.Effects.PushBack(sprite2);
                 }

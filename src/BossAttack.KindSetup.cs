@@ -571,7 +571,7 @@ public partial class BossAttack : ActorBase2
 			this.StepLimit = 4;
 			if (this.target != null && this.target.APBGMIPCCLK != 4)
 			{
-				this.target.BONOIFOAOOK = true;
+				this.target.HideAura = true;
 			}
 			break;
 		case 57:

@@ -188,11 +188,11 @@ public class ChatMessage : FrameRenderer
 			// For whispers, TargetName keeps the name passed in and Channel is replaced, so every
 			// send below goes out under the replaced Channel, not the whisper name.
 			TargetName = channel;
-			Channel = Strings.CNEACPIKHHF;
+			Channel = Strings.PrivateChannelName;
 		}
 		// These three channels set systemChannel to 1, which picks the other branch in every
 		// colour picker below.
-		if (channel.CompareTo(Strings.NODIBLCJBHJ) == 0 || channel.CompareTo(Strings.PEFOIHNADNE) == 0 || channel.CompareTo(Strings.DFAFJALKFGJ) == 0)
+		if (channel.CompareTo(Strings.ServerChannelLabel) == 0 || channel.CompareTo(Strings.SystemChannelName) == 0 || channel.CompareTo(Strings.NoticeChannelName) == 0)
 		{
 			systemChannel = 1;
 		}
@@ -636,8 +636,8 @@ public class ChatMessage : FrameRenderer
 			GameClient.MCIFCDMAIHL.NDPLKENOIAK(lines.Length, 1);
 		}
 		// The tab is flagged only when another tab or another screen is showing. Channel
-		// PEFOIHNADNE is never flagged.
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		// SystemChannelName is never flagged.
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
@@ -840,10 +840,10 @@ public class ChatMessage : FrameRenderer
 		{
 			GameClient.MCIFCDMAIHL.FOGCCCCFAPB(lines.Length, 1);
 		}
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
-			NextDelay = (sbyte)TrigLookup.JIJNDOHDBKI(1, 11);
+			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 11);
 		}
 	}
 
@@ -886,7 +886,7 @@ public class ChatMessage : FrameRenderer
 		{
 			GameClient.MCIFCDMAIHL.OAADDJAAMGI(lines.Length, 1);
 		}
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.PEFOIHNADNE) != 0)
+		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeC(1, -10);

@@ -109,7 +109,7 @@ public class ChoiceDialog : GameState {
         canvas.SetColorFromInt(14203529);
         canvas.DrawPlainRect(panelLeft + 10, nY, panelWidth - 20, 16, 4, 4);
         nY += 3;
-        TextTheme.Preset02.DrawTextBlock(canvas, Strings.FJGIMJIHMBP, panelLeft + panelWidth / 2, nY, 2);
+        TextTheme.Preset02.DrawTextBlock(canvas, Strings.AmountLabel, panelLeft + panelWidth / 2, nY, 2);
         nY += GameClient.OBABFLNHEAO;
         for (int i = 0; i < messageLines.Length; i++) {
             TextTheme.Preset16.DrawTextBlock(canvas, messageLines[i], InputRouter.ScaledWidth / 2, nY + 10, 2);
@@ -129,14 +129,14 @@ public class ChoiceDialog : GameState {
             // A slot's item is drawn only while its Enabled flag is false. The animation sets
             // Enabled to true to hide ingredients as they fly into the result.
             if (items[i] != null && items[i].Enabled == false) {
-                items[i].HMOLNNJDCHI(canvas, slotPositions[i][0] + ScreenHeight / 2, slotPositions[i][1] + ScreenHeight / 2, ScreenHeight - 1);
+                items[i].DrawWithLevel(canvas, slotPositions[i][0] + ScreenHeight / 2, slotPositions[i][1] + ScreenHeight / 2, ScreenHeight - 1);
                 items[i].DrawItemHighlighted(canvas, slotPositions[i][0] + ScreenHeight / 2, slotPositions[i][1] + ScreenHeight / 2, ScreenHeight, 0, items[i].Level, (short)(items[i].Stars * itemScale));
             }
         }
         if (ControlList != null) {
             for (int i = 0; i < ControlList.CountNullSafe(); i++) {
                 Unit tmpOption = (Unit)ControlList.LookupAt(i);
-                tmpOption.LJHDMCBDJJA(canvas, tmpOption.X, tmpOption.Y);
+                tmpOption.Render(canvas, tmpOption.X, tmpOption.Y);
             }
         }
         canvas.BeginFrame();
@@ -172,7 +172,7 @@ public class ChoiceDialog : GameState {
     public override void UpdateSlots() {
         if (phase != 1 && ControlList != null) {
             for (int i = 0; i < ControlList.CountNullSafe(); i++) {
-                ((Unit)ControlList.LookupAt(i)).LHDEGBFBAPF();
+                ((Unit)ControlList.LookupAt(i)).HandleInput();
             }
         }
     }
@@ -240,12 +240,12 @@ public class ChoiceDialog : GameState {
             if (GameClient.CanUseFullFeatures() == false) {
                 // Without full features only the collect button is positioned, centred at the
                 // bottom.
-                collectButton.DKMAPBDPIKD(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, collectButton.Name);
+                collectButton.Place(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, collectButton.Name);
                 return;
             }
-            collectButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, collectButton.Name);
+            collectButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, collectButton.Name);
             collectButton.IsHovered = true;
-            TextLabel.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+            TextLabel.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
         }
     }
 
@@ -257,13 +257,13 @@ public class ChoiceDialog : GameState {
         if (items != null && items.Length != 0) {
             this.items = items;
             ControlList = new ObjectList();
-            quantityButton = new Unit(Strings.EDGMLIGNCDP, 3, (FrameRenderer)this);
+            quantityButton = new Unit(Strings.QuantityButtonLabel, 3, (FrameRenderer)this);
             ControlList.PushBack(quantityButton);
-            confirmButton = new Unit(Strings.CHLOFPJLMPB, 1, (FrameRenderer)this);
+            confirmButton = new Unit(Strings.DialogConfirmLabel, 1, (FrameRenderer)this);
             ControlList.PushBack(confirmButton);
-            TextLabel = new Unit(Strings.KOGCLIDKDPE, 0, (FrameRenderer)this);
+            TextLabel = new Unit(Strings.CloseButtonText, 0, (FrameRenderer)this);
             ControlList.PushBack(TextLabel);
-            collectButton = new Unit(Strings.MHOJPKOLIMI, 4, (FrameRenderer)this);
+            collectButton = new Unit(Strings.CollectLabel, 4, (FrameRenderer)this);
             panelWidth = InputRouter.ScaledWidth;
             // The panel width is clamped to 190..210. Slots are 28 pixels at 210 and 20 below
             // that.
@@ -301,16 +301,16 @@ public class ChoiceDialog : GameState {
             }
             selectedIndex = 0;
             if (GameClient.CanUseFullFeatures() == false) {
-                quantityButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
-                confirmButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
-                TextLabel.DKMAPBDPIKD(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.NELJLMPPNMB, Strings.AKPECAPEFCD);
+                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
+                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
+                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.NELJLMPPNMB, Strings.DialogCloseLabel);
             } else {
                 // In full-feature mode the buttons are raised one row, and the close label sits
                 // below them as the down-navigation target.
-                quantityButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, quantityButton.Name);
+                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, quantityButton.Name);
                 quantityButton.IsHovered = true;
-                confirmButton.DKMAPBDPIKD(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, confirmButton.Name);
-                TextLabel.DKMAPBDPIKD(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, confirmButton.Name);
+                TextLabel.Place(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
                 quantityButton.IsHovered = true;
                 DownButton = TextLabel;
             }
@@ -324,11 +324,11 @@ public class ChoiceDialog : GameState {
             case 1:
                 // A quantity of zero or less is refused with a message instead of being sent.
                 if (itemScale <= 0) {
-                    GameClient.ShowMessage(Strings.KCGEHFBNILF);
+                    GameClient.ShowMessage(Strings.AmountAboveZeroMessage);
                     break;
                 }
                 GameClient.ClearOverlayState();
-                GameClient.ShowNotice(Strings.JFMNKCKCPBF, true);
+                GameClient.ShowNotice(Strings.RequestSentNotice, true);
                 // The combine request carries the result item's id and kind, with the chosen
                 // quantity.
                 GameActionSender.GetInstance().SendFiveFieldsB(1, 1, items[0].ItemId2, items[0].Kind, itemScale);
@@ -338,7 +338,7 @@ public class ChoiceDialog : GameState {
                     short nNum = 1;
                     try {
                         // A parse failure or a value of zero or less falls back to quantity 1.
-                        nNum = (short)int.Parse(InputProvider.InputField.OIIEEFLLBBL());
+                        nNum = (short)int.Parse(InputProvider.InputField.GetText());
                         if (nNum <= 0) {
                             nNum = 1;
                         }
@@ -360,7 +360,7 @@ public class ChoiceDialog : GameState {
             case 3:
                 // The prompt's confirm unit uses action 2, which reads the typed quantity back in
                 // case 2.
-                InputProvider = GameClient.CreateListItemAlt(Strings.ABIKMILOIPO, new Unit(Strings.NKBDKPAJNIJ, 2, 0, (FrameRenderer)this), true, Strings.FJGIMJIHMBP);
+                InputProvider = GameClient.CreateListItemAlt(Strings.EnterAmountPrompt, new Unit(Strings.InputOkLabel, 2, 0, (FrameRenderer)this), true, Strings.AmountLabel);
                 GameClient.OverlayDialog = InputProvider;
                 break;
             case 4:

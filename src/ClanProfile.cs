@@ -99,11 +99,8 @@ public class ClanProfile {
     /// </summary>
     public int Capacity = 20;
     public short ItemId = -1;
-    public short LOPBFHJDMEK { get { return ItemId; } set { ItemId = value; } }
     public string JGGAOCCFPBG { get { return Title; } set { Title = value; } }
     public short GKIPKCJLNPB { get { return Kind; } set { Kind = value; } }
-    public int JPJBPPLHOHC { get { return Cooldown; } set { Cooldown = value; } }
-    public int FBKFBKDCBHP { get { return Rank; } set { Rank = value; } }
     public int Priority { get { return Rank; } set { Rank = value; } }
     public ObjectList Members = new ObjectList("MainClan.vecMem");
     public ObjectList ChatMembers = new ObjectList("MainClan.vecChatClan");

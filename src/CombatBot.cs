@@ -146,15 +146,15 @@ public class CombatBot
 		{
 			return false;
 		}
-		if (!AllowCategoryZero && target.EDAMGAEGHEN == 0)
+		if (!AllowCategoryZero && target.MonsterCategory == 0)
 		{
 			return false;
 		}
-		if (!AllowCategoryOne && target.EDAMGAEGHEN == 1)
+		if (!AllowCategoryOne && target.MonsterCategory == 1)
 		{
 			return false;
 		}
-		if (!AllowCategoryTwo && target.EDAMGAEGHEN == 2)
+		if (!AllowCategoryTwo && target.MonsterCategory == 2)
 		{
 			return false;
 		}
@@ -253,7 +253,7 @@ public class CombatBot
 				continue;
 			}
 			SkillInfo skill = SkillInfo.FindSkillByKeyIndex(PageMenuScreen.ItemRows[i][0]);
-			if (skill != null && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.ScoreBudget && FrameSprite.GetOrCreateSprite16(skill.LAJMDDOBMMK).IsInactive() && GameScreen.Player.TryStartMove(skill))
+			if (skill != null && GameScreen.Player.ScaleForSpeed(skill.Attack) <= GameScreen.Player.ScoreBudget && FrameSprite.GetOrCreateSprite16(skill.GraphicId).IsInactive() && GameScreen.Player.TryStartMove(skill))
 			{
 				// Using an item also stamps the skill clock, so a skill must then wait the full
 				// 750 ms.

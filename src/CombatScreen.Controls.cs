@@ -9,58 +9,58 @@ public partial class CombatScreen : ShopInventoryPanel
     {
         if (stage == 7)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 34, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, 35, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 34, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, 35, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 10, this);
             return;
         }
 
         if (stage == 6)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 32, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, 33, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 32, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, 33, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 10, this);
             return;
         }
 
         if (stage == 4)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 0, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 0, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 10, this);
             return;
         }
 
         if (stage == 5)
         {
-            AlertButton = new Unit(Strings.NAEFHDIFOKI, 27, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
-            ConfirmButton2 = new Unit(Strings.FKLMGOELIKI, 29, this);
+            AlertButton = new Unit(Strings.SellButtonLabel, 27, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 10, this);
+            ConfirmButton2 = new Unit(Strings.ConfirmButtonCaption, 29, this);
             return;
         }
 
         // Any stage not handled above builds the full control set. All the builders follow this
         // rule.
-        BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 0, this);
-        Level = new Unit(Strings.PFAMAMALFDG, 1, this);
-        CaptionText = new Unit(Strings.CPIMDFBDEPE, 7, this);
-        BannerImage = new Unit(Strings.NAEFHDIFOKI, 26, 0, this);
-        Agility = new Unit(Strings.IGOIHCAHKGP, 26, 1, this);
-        EighthSlot = new Unit(Strings.BOONKJMFCJK, 17, this);
-        IconImage = new Unit(Strings.BFDLNDOMINM, 11, 0, this);
-        CenterButton = new Unit(Strings.BFDLNDOMINM, 21, 0, this);
-        SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 10, this);
-        BottomButton = new Unit(Strings.HLEGCIPAPIK, 18, this);
-        ConfirmButton = new Unit(Strings.NPHEKPCHCMG, 19, this);
-        CancelButton = new Unit(Strings.IPHMJENCDHI, 28, 0, this);
-        ActionRow = new Unit(Strings.FFDCIPPCOGE, 28, 1, this);
-        BackButton = new Unit(Strings.PBFEBEIBPPE, 23, this);
-        CancelButton2 = new Unit(Strings.GGGGFKFBNJM, 24, this);
-        CloseButton2 = new Unit(Strings.GGGGFKFBNJM, 25, this);
-        CancelOption = new Unit(Strings.IEGHHIACFAK, 14, this);
-        CloseButton = new Unit(Strings.GAOHHAKODDF, 15, this);
-        DefaultOption = new Unit(Strings.NAEFHDIFOKI, 16, this);
-        SubPanel = new Unit(Strings.OIDCJHLDLGP, 31, this);
-        ExtraButton = new Unit(Strings.HCIEPMOLAFC, 36, 10, this);
+        BackgroundSprite = new Unit(Strings.UseCaption, 0, this);
+        Level = new Unit(Strings.LevelButtonLabel, 1, this);
+        CaptionText = new Unit(Strings.UseCaption, 7, this);
+        BannerImage = new Unit(Strings.SellButtonLabel, 26, 0, this);
+        Agility = new Unit(Strings.DiscardButtonLabel, 26, 1, this);
+        EighthSlot = new Unit(Strings.OptionsButtonLabel, 17, this);
+        IconImage = new Unit(Strings.UseButtonLabel, 11, 0, this);
+        CenterButton = new Unit(Strings.UseButtonLabel, 21, 0, this);
+        SelectedEntry = new Unit(Strings.SelectButtonLabel, 10, this);
+        BottomButton = new Unit(Strings.MoreButtonCaption, 18, this);
+        ConfirmButton = new Unit(Strings.NotificationsLabel, 19, this);
+        CancelButton = new Unit(Strings.CheckMatchingItemsLabel, 28, 0, this);
+        ActionRow = new Unit(Strings.CheckMarkedItemsLabel, 28, 1, this);
+        BackButton = new Unit(Strings.BackButtonCaption, 23, this);
+        CancelButton2 = new Unit(Strings.SelectButtonLabel, 24, this);
+        CloseButton2 = new Unit(Strings.SelectButtonLabel, 25, this);
+        CancelOption = new Unit(Strings.CancelButtonCaption, 14, this);
+        CloseButton = new Unit(Strings.CloseButtonCaption, 15, this);
+        DefaultOption = new Unit(Strings.SellButtonLabel, 16, this);
+        SubPanel = new Unit(Strings.DetailsButtonLabel, 31, this);
+        ExtraButton = new Unit(Strings.MoreButtonLabel, 36, 10, this);
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public partial class CombatScreen : ShopInventoryPanel
             if (this.HasTimeLeft2())
             {
                 pendingCount = 1;
-                GameClient.ShowMessage(Strings.KGPMPPLPOCG);
+                GameClient.ShowMessage(Strings.RequestStillRunningMessage);
                 break;
             }
             else
@@ -183,18 +183,18 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.JDHMDIGALFG(Strings.CJPIKJKNAIG +
+            GameClient.JDHMDIGALFG(Strings.ItemsFoundPrefix +
                                     ItemCollection.CountSafe() +
                                     "Số Top: " +
-                                    Strings.KCPOLKMIKJI +
+                                    Strings.ItemsPrefix +
                                     " làm cờ hiệu cho Băng của mình?" +
-                                    Strings.IEGHHIACFAK +
+                                    Strings.CancelButtonCaption +
                                     "Show System Out",
                 DefaultOption, true);
         }
         else
         {
-            GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+            GameClient.ShowMessage(Strings.NoItemsFoundMessage);
         }
     }
 
@@ -238,17 +238,17 @@ public partial class CombatScreen : ShopInventoryPanel
         }
 
         // The dialog needs more than one collected entry. A single match falls through to the
-        // GEBDKDKGDDP message, the same as none.
+        // NoItemsFoundMessage message, the same as none.
         if (ItemCollection.CountSafe() > 1)
         {
-            GameClient.ShowConfirmDialog(Strings.CJPIKJKNAIG + ItemCollection.GetItemCount() + "Touch on the item to pick it up " +
-                                    Strings.KCPOLKMIKJI + "Bạn có thể thay thế 1 món bất kỳ bằng cách chọn vào nó." +
-                                    Strings.IEGHHIACFAK + "Mời vào nhóm",
+            GameClient.ShowConfirmDialog(Strings.ItemsFoundPrefix + ItemCollection.GetItemCount() + "Touch on the item to pick it up " +
+                                    Strings.ItemsPrefix + "Bạn có thể thay thế 1 món bất kỳ bằng cách chọn vào nó." +
+                                    Strings.CancelButtonCaption + "Mời vào nhóm",
                 DefaultOption, true);
         }
         else
         {
-            GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+            GameClient.ShowMessage(Strings.NoItemsFoundMessage);
         }
     }
 
@@ -348,13 +348,13 @@ public partial class CombatScreen : ShopInventoryPanel
             GameClient.JDHMDIGALFG(ItemCollection.CountItems() +
                                     "Central Chicago USA" +
                                     "Raw material" +
-                                    Strings.GAOHHAKODDF +
+                                    Strings.CloseButtonCaption +
                                     "/bg/b121.png",
                 DefaultOption, true);
         }
         else
         {
-            GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+            GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
         }
     }
 
@@ -392,18 +392,18 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.GetItemCount() > 1)
         {
-            GameClient.ShowConfirmDialog(Strings.CJPIKJKNAIG +
+            GameClient.ShowConfirmDialog(Strings.ItemsFoundPrefix +
                                     ItemCollection.CountNullSafe() +
                                     "/bg/sky11.png" +
-                                    Strings.KCPOLKMIKJI +
+                                    Strings.ItemsPrefix +
                                     "Không thể kết nối đến máy chủ.\nVui lòng kiểm tra lại kết nối mạng.\nChạm vào màn hình để thử lại." +
-                                    Strings.IEGHHIACFAK +
+                                    Strings.CancelButtonCaption +
                                     "Dừng",
                 DefaultOption, false);
         }
         else
         {
-            GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+            GameClient.ShowMessage(Strings.NoItemsFoundMessage);
         }
     }
 
@@ -415,48 +415,48 @@ public partial class CombatScreen : ShopInventoryPanel
     {
         if (stage == 1)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 91, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, 76, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 112, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 91, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, 76, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 112, this);
             return;
         }
 
         if (stage == 7)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, -33, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, -95, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 18, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, -33, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, -95, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 18, this);
             return;
         }
 
         if (stage == 3)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 1, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 109, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 1, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 109, this);
             return;
         }
 
-        BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 1, this);
-        Level = new Unit(Strings.PFAMAMALFDG, 1, this);
-        CaptionText = new Unit(Strings.CPIMDFBDEPE, 4, this);
-        BannerImage = new Unit(Strings.NAEFHDIFOKI, 45, 1, this);
-        Agility = new Unit(Strings.IGOIHCAHKGP, -72, 0, this);
-        EighthSlot = new Unit(Strings.BOONKJMFCJK, 122, this);
-        IconImage = new Unit(Strings.BFDLNDOMINM, 32, 1, this);
-        CenterButton = new Unit(Strings.BFDLNDOMINM, 17, 0, this);
-        SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -103, this);
-        BottomButton = new Unit(Strings.HLEGCIPAPIK, 67, this);
-        ConfirmButton = new Unit(Strings.NPHEKPCHCMG, 59, this);
-        CancelButton = new Unit(Strings.IPHMJENCDHI, -94, 0, this);
-        ActionRow = new Unit(Strings.FFDCIPPCOGE, -53, 0, this);
-        BackButton = new Unit(Strings.PBFEBEIBPPE, 47, this);
-        CancelButton2 = new Unit(Strings.GGGGFKFBNJM, 76, this);
-        CloseButton2 = new Unit(Strings.GGGGFKFBNJM, 29, this);
-        CancelOption = new Unit(Strings.IEGHHIACFAK, 21, this);
-        CloseButton = new Unit(Strings.GAOHHAKODDF, 4, this);
-        DefaultOption = new Unit(Strings.NAEFHDIFOKI, -111, this);
-        SubPanel = new Unit(Strings.OIDCJHLDLGP, 100, this);
-        ExtraButton = new Unit(Strings.HCIEPMOLAFC, -74, 86, this);
+        BackgroundSprite = new Unit(Strings.UseCaption, 1, this);
+        Level = new Unit(Strings.LevelButtonLabel, 1, this);
+        CaptionText = new Unit(Strings.UseCaption, 4, this);
+        BannerImage = new Unit(Strings.SellButtonLabel, 45, 1, this);
+        Agility = new Unit(Strings.DiscardButtonLabel, -72, 0, this);
+        EighthSlot = new Unit(Strings.OptionsButtonLabel, 122, this);
+        IconImage = new Unit(Strings.UseButtonLabel, 32, 1, this);
+        CenterButton = new Unit(Strings.UseButtonLabel, 17, 0, this);
+        SelectedEntry = new Unit(Strings.SelectButtonLabel, -103, this);
+        BottomButton = new Unit(Strings.MoreButtonCaption, 67, this);
+        ConfirmButton = new Unit(Strings.NotificationsLabel, 59, this);
+        CancelButton = new Unit(Strings.CheckMatchingItemsLabel, -94, 0, this);
+        ActionRow = new Unit(Strings.CheckMarkedItemsLabel, -53, 0, this);
+        BackButton = new Unit(Strings.BackButtonCaption, 47, this);
+        CancelButton2 = new Unit(Strings.SelectButtonLabel, 76, this);
+        CloseButton2 = new Unit(Strings.SelectButtonLabel, 29, this);
+        CancelOption = new Unit(Strings.CancelButtonCaption, 21, this);
+        CloseButton = new Unit(Strings.CloseButtonCaption, 4, this);
+        DefaultOption = new Unit(Strings.SellButtonLabel, -111, this);
+        SubPanel = new Unit(Strings.DetailsButtonLabel, 100, this);
+        ExtraButton = new Unit(Strings.MoreButtonLabel, -74, 86, this);
     }
 
     public void ApplyStageCode(sbyte code)
@@ -495,7 +495,7 @@ public partial class CombatScreen : ShopInventoryPanel
             if (this.HasTimeLeft())
             {
                 pendingCount = 0;
-                GameClient.ShowMessage(Strings.KGPMPPLPOCG);
+                GameClient.ShowMessage(Strings.RequestStillRunningMessage);
                 break;
             }
             else
@@ -583,56 +583,56 @@ public partial class CombatScreen : ShopInventoryPanel
     {
         if (stage == 2)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, -109, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, 72, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 63, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, -109, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, 72, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 63, this);
             return;
         }
 
         if (stage == 8)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, -61, this);
-            CloseButton3 = new Unit(Strings.PDFIJPCNCAO, -50, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 126, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, -61, this);
+            CloseButton3 = new Unit(Strings.ExitButtonLabel, -50, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, 126, this);
             return;
         }
 
         if (stage == 1)
         {
-            BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 0, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -84, this);
+            BackgroundSprite = new Unit(Strings.UseCaption, 0, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, -84, this);
             return;
         }
 
         if (stage == 6)
         {
-            AlertButton = new Unit(Strings.NAEFHDIFOKI, 57, this);
-            SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -14, this);
-            ConfirmButton2 = new Unit(Strings.FKLMGOELIKI, 68, this);
+            AlertButton = new Unit(Strings.SellButtonLabel, 57, this);
+            SelectedEntry = new Unit(Strings.SelectButtonLabel, -14, this);
+            ConfirmButton2 = new Unit(Strings.ConfirmButtonCaption, 68, this);
             return;
         }
 
-        BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 0, this);
-        Level = new Unit(Strings.PFAMAMALFDG, 0, this);
-        CaptionText = new Unit(Strings.CPIMDFBDEPE, 2, this);
-        BannerImage = new Unit(Strings.NAEFHDIFOKI, 125, 1, this);
-        Agility = new Unit(Strings.IGOIHCAHKGP, -65, 1, this);
-        EighthSlot = new Unit(Strings.BOONKJMFCJK, -93, this);
-        IconImage = new Unit(Strings.BFDLNDOMINM, 103, 0, this);
-        CenterButton = new Unit(Strings.BFDLNDOMINM, -40, 0, this);
-        SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -39, this);
-        BottomButton = new Unit(Strings.HLEGCIPAPIK, 123, this);
-        ConfirmButton = new Unit(Strings.NPHEKPCHCMG, -26, this);
-        CancelButton = new Unit(Strings.IPHMJENCDHI, -78, 1, this);
-        ActionRow = new Unit(Strings.FFDCIPPCOGE, 19, 0, this);
-        BackButton = new Unit(Strings.PBFEBEIBPPE, -49, this);
-        CancelButton2 = new Unit(Strings.GGGGFKFBNJM, 19, this);
-        CloseButton2 = new Unit(Strings.GGGGFKFBNJM, -56, this);
-        CancelOption = new Unit(Strings.IEGHHIACFAK, 34, this);
-        CloseButton = new Unit(Strings.GAOHHAKODDF, 65, this);
-        DefaultOption = new Unit(Strings.NAEFHDIFOKI, 12, this);
-        SubPanel = new Unit(Strings.OIDCJHLDLGP, -56, this);
-        ExtraButton = new Unit(Strings.HCIEPMOLAFC, 45, -123, this);
+        BackgroundSprite = new Unit(Strings.UseCaption, 0, this);
+        Level = new Unit(Strings.LevelButtonLabel, 0, this);
+        CaptionText = new Unit(Strings.UseCaption, 2, this);
+        BannerImage = new Unit(Strings.SellButtonLabel, 125, 1, this);
+        Agility = new Unit(Strings.DiscardButtonLabel, -65, 1, this);
+        EighthSlot = new Unit(Strings.OptionsButtonLabel, -93, this);
+        IconImage = new Unit(Strings.UseButtonLabel, 103, 0, this);
+        CenterButton = new Unit(Strings.UseButtonLabel, -40, 0, this);
+        SelectedEntry = new Unit(Strings.SelectButtonLabel, -39, this);
+        BottomButton = new Unit(Strings.MoreButtonCaption, 123, this);
+        ConfirmButton = new Unit(Strings.NotificationsLabel, -26, this);
+        CancelButton = new Unit(Strings.CheckMatchingItemsLabel, -78, 1, this);
+        ActionRow = new Unit(Strings.CheckMarkedItemsLabel, 19, 0, this);
+        BackButton = new Unit(Strings.BackButtonCaption, -49, this);
+        CancelButton2 = new Unit(Strings.SelectButtonLabel, 19, this);
+        CloseButton2 = new Unit(Strings.SelectButtonLabel, -56, this);
+        CancelOption = new Unit(Strings.CancelButtonCaption, 34, this);
+        CloseButton = new Unit(Strings.CloseButtonCaption, 65, this);
+        DefaultOption = new Unit(Strings.SellButtonLabel, 12, this);
+        SubPanel = new Unit(Strings.DetailsButtonLabel, -56, this);
+        ExtraButton = new Unit(Strings.MoreButtonLabel, 45, -123, this);
     }
 
     /// <summary>
@@ -656,18 +656,18 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.CountSafe() > 1)
         {
-            GameClient.ShowConfirmDialog(Strings.CJPIKJKNAIG +
+            GameClient.ShowConfirmDialog(Strings.ItemsFoundPrefix +
                                     ItemCollection.SizeOrOne() +
                                     "Manila" +
-                                    Strings.KCPOLKMIKJI +
+                                    Strings.ItemsPrefix +
                                     "00" +
-                                    Strings.IEGHHIACFAK +
+                                    Strings.CancelButtonCaption +
                                     "",
                 DefaultOption, false);
         }
         else
         {
-            GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+            GameClient.ShowMessage(Strings.NoItemsFoundMessage);
         }
     }
 }

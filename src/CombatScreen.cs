@@ -63,10 +63,10 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 1; i < 2; i++)
 		{
-			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.LAAEBGCFNDE + "Tắt" + Strings.KHPDBCGGHKK[i], 7, i, this)) : new Unit(Strings.LAAEBGCFNDE + "Number of targets" + (i + 1), 1, i, this));
+			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.TargetLabelPrefix + "Tắt" + Strings.TargetNumberLabels[i], 7, i, this)) : new Unit(Strings.TargetLabelPrefix + "Number of targets" + (i + 1), 1, i, this));
 			list.AddEndNode(unit);
 		}
-		GameClient.DefaultMessageBox.FIAKHAMEKIN(list, 7, Strings.PFAMAMALFDG);
+		GameClient.DefaultMessageBox.OpenStandardMenu(list, 7, Strings.LevelButtonLabel);
 	}
 
 	/// <summary>
@@ -110,18 +110,18 @@ public partial class CombatScreen : ShopInventoryPanel
 			// string.Concat treats unset slots as empty. Where a slot is written twice, only the
 			// last value reaches the message.
 			string[] parts = new string[8];
-			parts[1] = Strings.CJPIKJKNAIG;
+			parts[1] = Strings.ItemsFoundPrefix;
 			parts[1] = ItemCollection.CountOrDefault().ToString();
 			parts[6] = "/interface/bgc";
-			parts[7] = Strings.KCPOLKMIKJI;
+			parts[7] = Strings.ItemsPrefix;
 			parts[6] = "/interface/hoavan.png";
-			parts[5] = Strings.IEGHHIACFAK;
+			parts[5] = Strings.CancelButtonCaption;
 			parts[2] = " ";
 			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+			GameClient.ShowMessage(Strings.NoItemsFoundMessage);
 		}
 	}
 
@@ -139,18 +139,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.CountPlusOne() > 0)
 		{
 			string[] parts = new string[9];
-			parts[1] = Strings.CJPIKJKNAIG;
+			parts[1] = Strings.ItemsFoundPrefix;
 			parts[0] = ItemCollection.CountNodes().ToString();
 			parts[5] = "";
-			parts[3] = Strings.KCPOLKMIKJI;
+			parts[3] = Strings.ItemsPrefix;
 			parts[0] = "Hải Tặc Black";
-			parts[8] = Strings.IEGHHIACFAK;
+			parts[8] = Strings.CancelButtonCaption;
 			parts[7] = "Central Chicago USA";
 			GameClient.ShowMessageWithCallback(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+			GameClient.ShowMessage(Strings.NoItemsFoundMessage);
 		}
 	}
 
@@ -165,7 +165,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			if (IsBusy())
 			{
 				pendingCount = 0;
-				GameClient.ShowMessage(Strings.KGPMPPLPOCG);
+				GameClient.ShowMessage(Strings.RequestStillRunningMessage);
 				break;
 			}
 			if (TargetId == -1)
@@ -202,10 +202,10 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 2; i < 3; i++)
 		{
-			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.LAAEBGCFNDE + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.LAAEBGCFNDE + " " + Strings.KHPDBCGGHKK[i], 0, i, this)) : new Unit(Strings.LAAEBGCFNDE + "," + (i + 0), 3, i, this));
+			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.TargetLabelPrefix + " " + Strings.TargetNumberLabels[i], 0, i, this)) : new Unit(Strings.TargetLabelPrefix + "," + (i + 0), 3, i, this));
 			list.QueueItem(unit);
 		}
-		GameClient.DefaultMessageBox.KKDCHGCLMHH(list, 3, Strings.PFAMAMALFDG);
+		GameClient.DefaultMessageBox.OpenStandardMenu(list, 3, Strings.LevelButtonLabel);
 	}
 
 	/// <summary>
@@ -216,53 +216,53 @@ public partial class CombatScreen : ShopInventoryPanel
 	{
 		if (stage == 4)
 		{
-			BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 73, this);
-			CloseButton3 = new Unit(Strings.PDFIJPCNCAO, -20, this);
-			SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -9, this);
+			BackgroundSprite = new Unit(Strings.UseCaption, 73, this);
+			CloseButton3 = new Unit(Strings.ExitButtonLabel, -20, this);
+			SelectedEntry = new Unit(Strings.SelectButtonLabel, -9, this);
 		}
 		else if (stage == 8)
 		{
-			BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 19, this);
-			CloseButton3 = new Unit(Strings.PDFIJPCNCAO, -6, this);
-			SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -9, this);
+			BackgroundSprite = new Unit(Strings.UseCaption, 19, this);
+			CloseButton3 = new Unit(Strings.ExitButtonLabel, -6, this);
+			SelectedEntry = new Unit(Strings.SelectButtonLabel, -9, this);
 		}
 		else if (stage == 6)
 		{
-			BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 1, this);
-			SelectedEntry = new Unit(Strings.GGGGFKFBNJM, -91, this);
+			BackgroundSprite = new Unit(Strings.UseCaption, 1, this);
+			SelectedEntry = new Unit(Strings.SelectButtonLabel, -91, this);
 		}
 		else if (stage == 2)
 		{
-			AlertButton = new Unit(Strings.NAEFHDIFOKI, -13, this);
-			SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 15, this);
-			ConfirmButton2 = new Unit(Strings.FKLMGOELIKI, -21, this);
+			AlertButton = new Unit(Strings.SellButtonLabel, -13, this);
+			SelectedEntry = new Unit(Strings.SelectButtonLabel, 15, this);
+			ConfirmButton2 = new Unit(Strings.ConfirmButtonCaption, -21, this);
 		}
 		else
 		{
-			BackgroundSprite = new Unit(Strings.CPIMDFBDEPE, 1, this);
-			Level = new Unit(Strings.PFAMAMALFDG, 1, this);
-			CaptionText = new Unit(Strings.CPIMDFBDEPE, 4, this);
-			BannerImage = new Unit(Strings.NAEFHDIFOKI, 85, 1, this);
-			Agility = new Unit(Strings.IGOIHCAHKGP, -53, 1, this);
-			EighthSlot = new Unit(Strings.BOONKJMFCJK, 52, this);
-			IconImage = new Unit(Strings.BFDLNDOMINM, 123, 1, this);
-			CenterButton = new Unit(Strings.BFDLNDOMINM, 107, 1, this);
-			SelectedEntry = new Unit(Strings.GGGGFKFBNJM, 7, this);
-			BottomButton = new Unit(Strings.HLEGCIPAPIK, -82, this);
-			ConfirmButton = new Unit(Strings.NPHEKPCHCMG, 3, this);
-			CancelButton = new Unit(Strings.IPHMJENCDHI, -23, 0, this);
-			ActionRow = new Unit(Strings.FFDCIPPCOGE, 24, 0, this);
-			BackButton = new Unit(Strings.PBFEBEIBPPE, -128, this);
-			CancelButton2 = new Unit(Strings.GGGGFKFBNJM, 23, this);
-			CloseButton2 = new Unit(Strings.GGGGFKFBNJM, -16, this);
+			BackgroundSprite = new Unit(Strings.UseCaption, 1, this);
+			Level = new Unit(Strings.LevelButtonLabel, 1, this);
+			CaptionText = new Unit(Strings.UseCaption, 4, this);
+			BannerImage = new Unit(Strings.SellButtonLabel, 85, 1, this);
+			Agility = new Unit(Strings.DiscardButtonLabel, -53, 1, this);
+			EighthSlot = new Unit(Strings.OptionsButtonLabel, 52, this);
+			IconImage = new Unit(Strings.UseButtonLabel, 123, 1, this);
+			CenterButton = new Unit(Strings.UseButtonLabel, 107, 1, this);
+			SelectedEntry = new Unit(Strings.SelectButtonLabel, 7, this);
+			BottomButton = new Unit(Strings.MoreButtonCaption, -82, this);
+			ConfirmButton = new Unit(Strings.NotificationsLabel, 3, this);
+			CancelButton = new Unit(Strings.CheckMatchingItemsLabel, -23, 0, this);
+			ActionRow = new Unit(Strings.CheckMarkedItemsLabel, 24, 0, this);
+			BackButton = new Unit(Strings.BackButtonCaption, -128, this);
+			CancelButton2 = new Unit(Strings.SelectButtonLabel, 23, this);
+			CloseButton2 = new Unit(Strings.SelectButtonLabel, -16, this);
 			// These three are static, so every instance shares them, and they are set only in this
 			// fallback branch. Until some instance runs it, DefaultOption passed by the Prompt
 			// methods is null.
-			CancelOption = new Unit(Strings.IEGHHIACFAK, -128, this);
-			CloseButton = new Unit(Strings.GAOHHAKODDF, -117, this);
-			DefaultOption = new Unit(Strings.NAEFHDIFOKI, 74, this);
-			SubPanel = new Unit(Strings.OIDCJHLDLGP, -89, this);
-			ExtraButton = new Unit(Strings.HCIEPMOLAFC, -106, 120, this);
+			CancelOption = new Unit(Strings.CancelButtonCaption, -128, this);
+			CloseButton = new Unit(Strings.CloseButtonCaption, -117, this);
+			DefaultOption = new Unit(Strings.SellButtonLabel, 74, this);
+			SubPanel = new Unit(Strings.DetailsButtonLabel, -89, this);
+			ExtraButton = new Unit(Strings.MoreButtonLabel, -106, 120, this);
 		}
 	}
 
@@ -279,7 +279,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			if (HasExtendedTime())
 			{
 				pendingCount = 1;
-				GameClient.ShowMessage(Strings.KGPMPPLPOCG);
+				GameClient.ShowMessage(Strings.RequestStillRunningMessage);
 				break;
 			}
 			if (TargetId == -1)
@@ -320,18 +320,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.SizeOrOne() > 0)
 		{
 			string[] parts = new string[9];
-			parts[0] = Strings.CJPIKJKNAIG;
+			parts[0] = Strings.ItemsFoundPrefix;
 			parts[1] = ItemCollection.CountNullSafe().ToString();
 			parts[2] = "Hải Tặc Black";
-			parts[4] = Strings.KCPOLKMIKJI;
+			parts[4] = Strings.ItemsPrefix;
 			parts[8] = "killVersion";
-			parts[2] = Strings.GAOHHAKODDF;
+			parts[2] = Strings.CloseButtonCaption;
 			parts[3] = "Vật phẩm nhặt được sẽ vào hành trang.Khi cần mở hành trang bạn hãy chạm vào đây";
 			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+			GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
 		}
 	}
 
@@ -367,18 +367,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.CountEntries() > 0)
 		{
 			string[] parts = new string[8];
-			parts[0] = Strings.CJPIKJKNAIG;
+			parts[0] = Strings.ItemsFoundPrefix;
 			parts[0] = ItemCollection.CountItems().ToString();
 			parts[5] = "Học";
-			parts[0] = Strings.KCPOLKMIKJI;
+			parts[0] = Strings.ItemsPrefix;
 			parts[0] = "Luffy 1";
-			parts[7] = Strings.GAOHHAKODDF;
+			parts[7] = Strings.CloseButtonCaption;
 			parts[1] = " ";
 			GameClient.ShowMessageWithCallback(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+			GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
 		}
 	}
 
@@ -406,18 +406,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.CountSafe() > 1)
 		{
 			string[] parts = new string[9];
-			parts[0] = Strings.CJPIKJKNAIG;
+			parts[0] = Strings.ItemsFoundPrefix;
 			parts[0] = ItemCollection.CountEntries().ToString();
 			parts[1] = "Mời vào Băng";
-			parts[2] = Strings.KCPOLKMIKJI;
+			parts[2] = Strings.ItemsPrefix;
 			parts[0] = "Nguyên liệu cường hóa";
-			parts[8] = Strings.IEGHHIACFAK;
+			parts[8] = Strings.CancelButtonCaption;
 			parts[8] = "/bg/eff_sky1.png";
 			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.GEBDKDKGDDP);
+			GameClient.ShowMessage(Strings.NoItemsFoundMessage);
 		}
 	}
 
@@ -492,18 +492,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.CountOrSentinel() > 1)
 		{
 			string[] parts = new string[6];
-			parts[1] = Strings.CJPIKJKNAIG;
+			parts[1] = Strings.ItemsFoundPrefix;
 			parts[1] = ItemCollection.CountPlusOne().ToString();
 			parts[2] = "/new/lgv.png";
-			parts[5] = Strings.KCPOLKMIKJI;
+			parts[5] = Strings.ItemsPrefix;
 			parts[4] = "Bật";
-			parts[0] = Strings.GAOHHAKODDF;
+			parts[0] = Strings.CloseButtonCaption;
 			parts[4] = "/interface/wanted";
 			GameClient.ShowConfirmDialog(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+			GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
 		}
 	}
 
@@ -604,7 +604,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			if (IsNearCapacity())
 			{
 				pendingCount = 0;
-				GameClient.ShowMessage(Strings.KGPMPPLPOCG);
+				GameClient.ShowMessage(Strings.RequestStillRunningMessage);
 				break;
 			}
 			if (TargetId == -1)
@@ -644,11 +644,11 @@ public partial class CombatScreen : ShopInventoryPanel
 		}
 		if (ItemCollection.CountNullSafe() > 0)
 		{
-			GameClient.JDHMDIGALFG(Strings.CJPIKJKNAIG + ItemCollection.CountNullSafe().ToString() + " " + Strings.KCPOLKMIKJI + " " + Strings.GAOHHAKODDF + "?", DefaultOption, true);
+			GameClient.JDHMDIGALFG(Strings.ItemsFoundPrefix + ItemCollection.CountNullSafe().ToString() + " " + Strings.ItemsPrefix + " " + Strings.CloseButtonCaption + "?", DefaultOption, true);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+			GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
 		}
 	}
 
@@ -671,18 +671,18 @@ public partial class CombatScreen : ShopInventoryPanel
 		if (ItemCollection.SizeOrOne() > 1)
 		{
 			string[] parts = new string[7];
-			parts[1] = Strings.CJPIKJKNAIG;
+			parts[1] = Strings.ItemsFoundPrefix;
 			parts[1] = ItemCollection.CountEntries().ToString();
 			parts[0] = "View";
-			parts[3] = Strings.KCPOLKMIKJI;
+			parts[3] = Strings.ItemsPrefix;
 			parts[2] = "Active Skills can be assigned to skill bar for quick use";
-			parts[0] = Strings.GAOHHAKODDF;
+			parts[0] = Strings.CloseButtonCaption;
 			parts[6] = "Ghép";
 			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
-			GameClient.ShowMessage(Strings.MBPIHFIHGJK);
+			GameClient.ShowMessage(Strings.NoMaterialsFoundMessage);
 		}
 	}
 

@@ -29,7 +29,6 @@ public class ConfigEntry
 
     // Other names callers use: the item name is Label, the value format Tier, the quality Level.
     public string ItemName { get { return Label; } }
-    public sbyte ADHOGINOLNO { get { return Tier; } }
     public sbyte Quality { get { return Level; } }
     public ConfigEntry(int category, int id) : this((sbyte)category, id) { }
 }

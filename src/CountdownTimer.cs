@@ -192,12 +192,10 @@ public class CountdownTimer{
 	public void DrawHiinValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
 	public void DrawNjlhValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
 	public void DrawPrefixedValueB(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void NCNCHMHKJBH(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
 	public void DrawRemaining(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
 	public void DrawRemainingCompact(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
 	public void Tick() { CatchUpTicksE(); }
 	public void Refresh() { CatchUpTicksE(); }
-	public void ICDOKHHPMAC() { CatchUpTicksE(); }
 	public void CatchUpTicksB() { CatchUpTicksE(); }
 	public void CatchUpTicksF() { CatchUpTicksE(); }
 	public void CatchUpTicksH() { CatchUpTicksE(); }
@@ -210,14 +208,11 @@ public class CountdownTimer{
 	public int Remaining { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
 	public int RemainingFrames { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
 	public int Countdown { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
-	public int MOLBFFOIJHP { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
 	public string Caption { get { return StatusText; } set { StatusText = value; } }
 	public string Title { get { return StatusText; } set { StatusText = value; } }
 	public int DisplayMode { get { return Mode; } set { Mode = (sbyte)value; } }
 	public int LeftValue { get { return FirstExtra; } }
 	public int RightValue { get { return SecondExtra; } }
-	public int KEPHBFJIDMK { get { return FirstExtra; } set { FirstExtra = value; } }
-	public int KOGHCBFMDHC { get { return SecondExtra; } set { SecondExtra = value; } }
 	public static string BuildCloseLabel(int seconds) { return FormatClock(seconds); }
 	public void Start(int seconds) { ResetTimerA(seconds); }
 	/// <summary>

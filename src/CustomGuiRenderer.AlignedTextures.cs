@@ -214,7 +214,7 @@ public partial class CustomGuiRenderer {
       sourceHeight *= Scale;
       PositionX *= Scale;
       PositionY *= Scale;
-      this.CKBLMMODKDH(image, sourceX, sourceY, sourceWidth, sourceHeight, transform, PositionX, PositionY, anchor);
+      this.DrawScaledTexture(image, sourceX, sourceY, sourceWidth, sourceHeight, transform, PositionX, PositionY, anchor);
    }
 
    public void SetColorBits(int rgb, float alpha) {

@@ -51,7 +51,7 @@ public partial class CustomGuiRenderer
 
 	public void QueueLine(int x, int y, int width, int height)
 	{
-		this.NHLGAJAJEAP(x, y, width, height, false);
+		this.DrawLine(x, y, width, height, false);
 	}
 
 	public void DrawImage(AudioHub image, int x, int y)
@@ -133,7 +133,7 @@ public partial class CustomGuiRenderer
 
 	public void QueueLineOffset(int x, int y, int width, int height)
 	{
-		this.KAPDNPIILJG(x, y, width, height, true);
+		this.DrawLine(x, y, width, height, true);
 	}
 
 	public void QueueRect(int x, int y, int width, int height, int reservedA, int reservedB)
@@ -187,7 +187,7 @@ public partial class CustomGuiRenderer
 
 	public void QueueFilledLine(int x, int y, int width, int height)
 	{
-		this.KAPDNPIILJG(x, y, width, height, true);
+		this.DrawLine(x, y, width, height, true);
 	}
 
 	public void DrawLineScaled(int x, int y, int width, int height, int reservedA, int reservedB)
@@ -203,7 +203,7 @@ public partial class CustomGuiRenderer
 		sourceY *= CustomGuiRenderer.Scale;
 		sourceWidth *= CustomGuiRenderer.Scale;
 		sourceHeight *= CustomGuiRenderer.Scale;
-		this.CKBLMMODKDH(sprite, sourceX, sourceY, sourceWidth, sourceHeight, transform, x, y, anchor);
+		this.DrawScaledTexture(sprite, sourceX, sourceY, sourceWidth, sourceHeight, transform, x, y, anchor);
 	}
 
 	public void DrawAlignedTexture(LoadedImage image, int x, int y, bool flipped, int anchor, int width, int height)
@@ -310,7 +310,7 @@ public partial class CustomGuiRenderer
 		sourceY *= CustomGuiRenderer.Scale;
 		sourceWidth *= CustomGuiRenderer.Scale;
 		sourceHeight *= CustomGuiRenderer.Scale;
-		this.CKBLMMODKDH(sprite, sourceX, sourceY, sourceWidth, sourceHeight, transform, x, y, anchor);
+		this.DrawScaledTexture(sprite, sourceX, sourceY, sourceWidth, sourceHeight, transform, x, y, anchor);
 	}
 
 	public void ResetState()

@@ -722,11 +722,7 @@ public partial class CustomGuiRenderer
 
     // Other names callers use for the members of this renderer.
     public void SetColorFromBits(int rgb) { SetColorFromInt(rgb); }
-    public int CHIOEBJODEM() { return (int)offsetY / CustomGuiRenderer.Scale; }
-    public int GetOffsetY() { return CHIOEBJODEM(); }
-    public void CKBLMMODKDH(AudioHub sprite, int sourceX, int sourceY, int sourceWidth, int sourceHeight, int transform, int x, int y, int anchor) { DrawScaledTexture(sprite, sourceX, sourceY, sourceWidth, sourceHeight, transform, x, y, anchor); }
-    public void KAPDNPIILJG(int x1, int y1, int x2, int y2, bool filled) { DrawLine(x1, y1, x2, y2, filled); }
-    public void NHLGAJAJEAP(int x1, int y1, int x2, int y2, bool filled) { DrawLine(x1, y1, x2, y2, filled); }
+    public int GetOffsetY() { return (int)offsetY / CustomGuiRenderer.Scale; }
     public void DrawTriangles(ObjectList lines) { DrawLines(lines); }
     public void RestrictArea(int x, int y, int width, int height) { SetClip(x, y, width, height); }
     public Rect IntersectRects2(Rect first, Rect second) { return IntersectRects4(first, second); }

@@ -149,12 +149,10 @@ public class DialogService
 	public static sbyte[] LoadNativeBytes(string key) { return LoadBytes(key); }
 	public static sbyte[] LoadRawBytes(string key) { return LoadBytes(key); }
 	public static void StoreNativeBytes(string key, sbyte[] data) { SaveBytes(key, data); }
-	public static int FDMPCKKHIFN(string key) { return LoadInt(key); }
 	public static void ShowInfo(string key, int value) { SaveInt(key, value); }
 	public static void ShowNotice(string key, int value) { SaveInt(key, value); }
 	public static void ShowMessage(string key, int value) { SaveInt(key, value); }
 	public static void Show(string key, int value) { SaveInt(key, value); }
-	public static void ACFMAMCFAPP(string key) { Delete(key); }
 	public static void ReleaseHandle(string key) { Delete(key); }
 	public static void Stop() { ClearState(); }
 	public static void Reinitialize() { ClearState(); }

@@ -5,13 +5,13 @@ public class DungeonListPanel : MenuPanel2
 				180, 	
 				180)
 		{
-			primaryCommand = new Unit(Strings.CFFJENLBGFK, 0, this);
-			secondaryCommand = new Unit(Strings.ECKMAJBODLC, 1, this);
+			primaryCommand = new Unit(Strings.EnterDungeonLabel, 0, this);
+			secondaryCommand = new Unit(Strings.LeaveButtonLabel, 1, this);
 			// Children is emptied first so only the two commands below get arranged.
 			Children.DropAll();
 			if (UseHighlight)
 			{
-				primaryCommand.Name = Strings.NKIPPJDICKL;
+				primaryCommand.Name = Strings.EnterNowLabel;
 			}
 			RightOrnament = null;
 			Children.PushBack(primaryCommand);

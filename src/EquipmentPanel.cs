@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Character panel with a two-column slot grid. Items are looked up in actor.DKMNILPEEIH by the
+/// Character panel with a two-column slot grid. Items are looked up in actor.EquippedItems by the
 /// slot index as a string key.
 /// </summary>
 public class EquipmentPanel : MessageWindow
@@ -120,18 +120,18 @@ public class EquipmentPanel : MessageWindow
 				// The send happens before the local removal, and also when the removal finds
 				// nothing.
 				GameActionSender.GetInstance().SendWithDelay(1, (short)dragItem.MessageId, 0);
-				if (GameClient.CBDNIPICEDO.BOGAEOAAPLJ == null)
+				if (GameClient.CBDNIPICEDO.Entries == null)
 				{
 					return;
 				}
-				for (int i = 0; i < GameClient.CBDNIPICEDO.BOGAEOAAPLJ.GJOBGAAMOFK(); i ++)
+				for (int i = 0; i < GameClient.CBDNIPICEDO.Entries.GJOBGAAMOFK(); i ++)
 				{
-					ItemSlot slot = (ItemSlot)GameClient.CBDNIPICEDO.BOGAEOAAPLJ.AMHGLKEJKPD(i);
+					ItemSlot slot = (ItemSlot)GameClient.CBDNIPICEDO.Entries.AMHGLKEJKPD(i);
 					// The object casts force a reference comparison, so only this exact instance
 					// is removed, and only its first occurrence.
 					if ((object)slot == (object)dragItem)
 					{
-						GameClient.CBDNIPICEDO.BOGAEOAAPLJ.FEEDPDIIBHH(slot);
+						GameClient.CBDNIPICEDO.Entries.FEEDPDIIBHH(slot);
 						return;
 					}
 				}
@@ -151,11 +151,11 @@ public class EquipmentPanel : MessageWindow
 			return;
 		}
 		Children.DHICNMDKBAM();
-		DefaultItem = new Unit(Strings.KOGCLIDKDPE, 1, this);
+		DefaultItem = new Unit(Strings.CloseButtonText, 1, this);
 		DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
 		if (dragItem != null && dragItem.Target.CompareTo(this.actor.JGGAOCCFPBG) == 0)
 		{
-			dragMarker = new Unit(Strings.DGCGDKAFGHL, 2, this);
+			dragMarker = new Unit(Strings.AcceptButtonLabel, 2, this);
 			dragMarker = FrameRenderer.AlignPosition(dragMarker, 0);
 			dragMarker = FrameRenderer.AlignPosition(dragMarker, 1);
 			LeftOrnament = dragMarker;
@@ -211,7 +211,7 @@ public class EquipmentPanel : MessageWindow
 		if (GameClient.JEFGLJFDGBK)
 		{
 			selectedIndex = -1;
-			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
 			Children.OLOABDMNDEK(DefaultItem);
 			if (dragMarker != null)
 			{
@@ -223,7 +223,7 @@ public class EquipmentPanel : MessageWindow
 		{
 			panelHeight += 10;
 			popupVisible = false;
-			selectedPiece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString());
+			selectedPiece = (GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString());
 		}
 		DownButton = DefaultItem;
 		statsUpdated = false;
@@ -279,11 +279,11 @@ public class EquipmentPanel : MessageWindow
 		{
 			if (selectedIndex == 8)
 			{
-				if ((GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString()) == null)
+				if ((GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString()) == null)
 				{
 					// An empty slot 8 or 9 hands off to its partner. If both are empty, the
 					// previous index is restored and base.HandleInput is skipped for this call.
-					if ((GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(9.ToString()) == null)
+					if ((GameItem)actor.EquippedItems.GetValue(9.ToString()) == null)
 					{
 						selectedIndex = previous;
 						return;
@@ -293,9 +293,9 @@ public class EquipmentPanel : MessageWindow
 			}
 			else if (selectedIndex == 9)
 			{
-				if ((GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString()) == null)
+				if ((GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString()) == null)
 				{
-					if ((GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(8.ToString()) == null)
+					if ((GameItem)actor.EquippedItems.GetValue(8.ToString()) == null)
 					{
 						selectedIndex = previous;
 						return;
@@ -312,7 +312,7 @@ public class EquipmentPanel : MessageWindow
 			else if (previous != selectedIndex)
 			{
 				popupVisible = false;
-				selectedPiece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString());
+				selectedPiece = (GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString());
 			} // new target selected
 		}
 		base.HandleInput();
@@ -323,7 +323,7 @@ public class EquipmentPanel : MessageWindow
 		{
 			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
 			{ // poll each button
-				((Unit)Children.AMHGLKEJKPD(i)).LHDEGBFBAPF();
+				((Unit)Children.AMHGLKEJKPD(i)).HandleInput();
 			}
 		}
 		if (GameClient.DLMNLFNIKNI)
@@ -334,7 +334,7 @@ public class EquipmentPanel : MessageWindow
 				// Breaking here leaves clickedOutside true, so the selection is cleared.
 				if (i == 8 || i == 9)
 				{
-					if ((GameItem)GameScreen.Player.DKMNILPEEIH.JOKMJGBOOLK(i.ToString()) == null)
+					if ((GameItem)GameScreen.Player.EquippedItems.GetValue(i.ToString()) == null)
 					{
 						GameClient.DLMNLFNIKNI = false;
 						break;
@@ -347,7 +347,7 @@ public class EquipmentPanel : MessageWindow
 					if (i != selectedIndex)
 					{
 						selectedIndex = i;
-						selectedPiece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(selectedIndex.ToString());
+						selectedPiece = (GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString());
 						popupVisible = false;
 					}
 					GameClient.DLMNLFNIKNI = false;
@@ -377,12 +377,12 @@ public class EquipmentPanel : MessageWindow
 		int top = panelTop + 8;
 		int centerX = panelLeft + panelWidth / 2;
 		SeriesAverager sprite = null;
-		if (actor.ECDJFFENDMK != null)
+		if (actor.Clan != null)
 		{
-			sprite = PotionItem.LoadSpriteById(actor.ECDJFFENDMK.LOPBFHJDMEK);
+			sprite = PotionItem.LoadSpriteById(actor.Clan.ItemId);
 			if (sprite != null && sprite.Series != null)
 			{
-				int offset = -TextTheme.Preset06.MeasureTextWidthWrap(actor.ECDJFFENDMK.JGGAOCCFPBG) / 2;
+				int offset = -TextTheme.Preset06.MeasureTextWidthWrap(actor.Clan.JGGAOCCFPBG) / 2;
 				// -1 means not yet computed. The value is worked out once and then cached on the
 				// sprite.
 				if (sprite.Average == -1)
@@ -410,13 +410,13 @@ public class EquipmentPanel : MessageWindow
 					canvas.DrawHolderScaled(sprite.Series, 0, animationFrame * sprite.Count, sprite.Count, sprite.Count, 0, centerX + offset, top, 3);
 				}
 				offset = 9;
-				TextTheme.Preset06.DrawTextBlock(canvas, actor.ECDJFFENDMK.JGGAOCCFPBG, centerX + offset, top - 6, 2);
+				TextTheme.Preset06.DrawTextBlock(canvas, actor.Clan.JGGAOCCFPBG, centerX + offset, top - 6, 2);
 			}
 		}
 		top += 15;
 		LoadedImage background = actor.PPKNMAGNBAP != 100 ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
 		canvas.DrawSpriteScaled(background, centerX - 40, top, 0);
-		GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.AMNAGJBKEGA, centerX - 29, top, 0, 9, 66, 0, false, 0, false, actor.JNAOAHFKDLJ, 1);
+		GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, centerX - 29, top, 0, 9, 66, 0, false, 0, false, actor.HpBarPercent, 1);
 		top += 11;
 		GameScreen3.DrawItemSlot(canvas, 2, actor.DPCACODGDAH, actor.IBIMEAIBHIP, centerX - 29, top, 0, 9, 66, 0, false, 0, false, 0, 1);
 		top += 9;
@@ -431,9 +431,9 @@ public class EquipmentPanel : MessageWindow
 		}
 		else
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, actor.PPKNMAGNBAP.ToString() + " + " + (actor.BNLMMDAMIHA / 10).ToString() + "," + (actor.BNLMMDAMIHA % 10).ToString() + "%", centerX - 27, top, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, actor.PPKNMAGNBAP.ToString() + " + " + (actor.LevelProgress / 10).ToString() + "," + (actor.LevelProgress % 10).ToString() + "%", centerX - 27, top, 0);
 			top += 10;
-			progress = actor.BNLMMDAMIHA / 10 * 70 / 100;
+			progress = actor.LevelProgress / 10 * 70 / 100;
 		}
 		canvas.SetColorFromInt(0x133213);
 		canvas.DrawRect(centerX - 29, top, 65, 2);
@@ -456,10 +456,10 @@ public class EquipmentPanel : MessageWindow
 			{
 				FrameRenderer.DrawPortrait(canvas, buttonPositions[i][0] - 1, buttonPositions[i][1] - 1, RowHeight - 2, RowHeight - 2, 0, style);
 			}
-			GameItem piece = (GameItem)actor.DKMNILPEEIH.JOKMJGBOOLK(i.ToString());
+			GameItem piece = (GameItem)actor.EquippedItems.GetValue(i.ToString());
 			if (piece != null)
 			{
-				piece.HMOLNNJDCHI(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight - 3);
+				piece.DrawWithLevel(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight - 3);
 				piece.LJHDMCBDJJA(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight, 1);
 			}
 			if (selectedIndex == i)
@@ -471,7 +471,7 @@ public class EquipmentPanel : MessageWindow
 		}
 		actor.NFBDBEOINHO(canvas, top + 26 + statsHeight, panelLeft + panelWidth / 2);
 		top += 50 + statsHeight;
-		actor.PFFEHJKBPOA(canvas, panelLeft + panelWidth / 2, top, 0, true);
+		actor.DrawIcon(canvas, panelLeft + panelWidth / 2, top, 0, true);
 		CustomGuiRenderer.Release(canvas);
 		// Children and the preview are drawn after the clip region ends. The preview is drawn last
 		// so it lies on top.

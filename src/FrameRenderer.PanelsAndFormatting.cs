@@ -317,7 +317,7 @@ public partial class FrameRenderer
 			}
 			break;
 		case 0:
-			unit.DKMAPBDPIKD(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, (TileSheet)null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, (TileSheet)null, unit.Name);
 			break;
 		}
 		return unit;
@@ -376,7 +376,7 @@ public partial class FrameRenderer
 		}
 		if (BottomOrnament != null)
 		{
-			BottomOrnament.FPJNIEMPMBA(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 0);
+			BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 0);
 		}
 	}
 
@@ -431,7 +431,7 @@ public partial class FrameRenderer
 			}
 			break;
 		case 0:
-			unit.OCNOMBFGLKD(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, null, unit.Name);
 			break;
 		}
 		return unit;

@@ -185,7 +185,7 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 3 * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.NJBECPNKMIO(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
     }
     public void DrawFacade(CustomGuiRenderer canvas, int x, int y, int width, int height, int style, int variant) {
@@ -329,7 +329,7 @@ public partial class FrameRenderer {
         GameClient.ResetCanvasTransform(canvas);
         // Sprites are skipped while any overlay dialog, pending dialog or flagged message box is
         // up. The transform is still reset either way.
-        if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.MessageBox.IINCJAODMDE) {
+        if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.MessageBox.IsRunning) {
             DrawSprites(canvas);
         }
     }

@@ -20,7 +20,7 @@ public partial class FrameRenderer {
         // back to the bottom-left anchor.
         if (LeftOrnament != null) {
             if (LeftOrnament.X > 0 && LeftOrnament.Y > 0) {
-                LeftOrnament.LJHDMCBDJJA(canvas, LeftOrnament.X, LeftOrnament.Y);
+                LeftOrnament.Render(canvas, LeftOrnament.X, LeftOrnament.Y);
             } else {
                 // The y value sits just under the bottom edge. For ScaledHeight 240 and
                 // DefaultHeight 40 it is 240 - 20 + 2 = 222.
@@ -33,7 +33,7 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.LJHDMCBDJJA(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
         }
     }
     public static void DrawBackdrop2(CustomGuiRenderer canvas, int x, int y, int width, int LineScale) {
@@ -136,7 +136,7 @@ public partial class FrameRenderer {
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / divisor * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 - 0);
         }
         if (BottomOrnament != null) {
-            BottomOrnament.NJBECPNKMIO(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor - 0);
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor - 0);
         }
     }
     /// <summary>
@@ -155,17 +155,17 @@ public partial class FrameRenderer {
             }
         }
         if (RightOrnament != null) {
-            if (RightOrnament.OBIMPBHLILF()) {
+            if (RightOrnament.HasTarget()) {
                 RightOrnament.UpdateLocked();
             } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 4, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 6)) {
                 RightOrnament.Retreat();
             }
         }
         if (BottomOrnament != null) {
-            // An unplaced bottom ornament is advanced through DNPBPLANOCN instead of reacting to a
+            // An unplaced bottom ornament is advanced through HandleInput instead of reacting to a
             // tap.
             if (BottomOrnament.IsUnplaced()) {
-                BottomOrnament.DNPBPLANOCN();
+                BottomOrnament.HandleInput();
                 return;
             }
             if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 1, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 79)) {

@@ -32,7 +32,7 @@ public class FrameSprite
 	{ 
 		// The cast assumes anything stored under this key is a FrameSprite; any other stored type
 		// throws InvalidCastException.
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		// Only a miss sets the starting values. A cached entry is returned as it is, with no reset
 		// of Progress, Count or Timestamp.
@@ -49,7 +49,7 @@ public class FrameSprite
 			sprite.Timestamp = GameClient.LastServerTime;
 			// Stores the new entry so later calls with the same id get this same instance rather
 			// than a new one.
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -182,7 +182,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite02(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -190,7 +190,7 @@ public class FrameSprite
 			sprite.Progress = -47;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -325,7 +325,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite03(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -334,7 +334,7 @@ public class FrameSprite
 			// Count 1 gets past the Count <= 0 guards but not the Count <= 1 guards.
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -587,7 +587,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite04(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -597,7 +597,7 @@ public class FrameSprite
 			sprite.Progress = 182;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -633,7 +633,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite05(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -641,7 +641,7 @@ public class FrameSprite
 			sprite.Progress = -127;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);	
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);	
 		}
 		return sprite;
 	}
@@ -762,7 +762,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite06(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -770,7 +770,7 @@ public class FrameSprite
 			sprite.Progress = -138;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1063,7 +1063,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite07(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1071,7 +1071,7 @@ public class FrameSprite
 			sprite.Progress = 172;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1168,7 +1168,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite08(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1176,7 +1176,7 @@ public class FrameSprite
 			sprite.Progress = -179;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1184,7 +1184,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite09(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1192,7 +1192,7 @@ public class FrameSprite
 			sprite.Progress = -140;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1281,7 +1281,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite10(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1289,7 +1289,7 @@ public class FrameSprite
 			sprite.Progress = -49;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1303,7 +1303,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite11(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1311,7 +1311,7 @@ public class FrameSprite
 			sprite.Progress = -157;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1319,7 +1319,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite12(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1327,7 +1327,7 @@ public class FrameSprite
 			sprite.Progress = -7;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1546,7 +1546,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite13(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1554,7 +1554,7 @@ public class FrameSprite
 			sprite.Progress = 158;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1562,7 +1562,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite14(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1570,7 +1570,7 @@ public class FrameSprite
 			sprite.Progress = -144;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1696,7 +1696,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite15(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1704,7 +1704,7 @@ public class FrameSprite
 			sprite.Progress = 147;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -1821,7 +1821,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite39(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -1829,7 +1829,7 @@ public class FrameSprite
 			sprite.Progress = -79;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2003,7 +2003,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite16(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2011,7 +2011,7 @@ public class FrameSprite
 			sprite.Progress = -150;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 
 		}
 		return sprite;
@@ -2060,7 +2060,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite17(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2068,7 +2068,7 @@ public class FrameSprite
 			sprite.Progress = -181;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);		
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);		
 		}
 		return sprite;
 	}
@@ -2157,7 +2157,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite19(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2165,7 +2165,7 @@ public class FrameSprite
 			sprite.Progress = -114;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2253,7 +2253,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite41(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2261,7 +2261,7 @@ public class FrameSprite
 			sprite.Progress = -183;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2269,7 +2269,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite42(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2277,7 +2277,7 @@ public class FrameSprite
 			sprite.Progress = 14;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2340,7 +2340,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite20(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2348,7 +2348,7 @@ public class FrameSprite
 			sprite.Progress = -97;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2478,7 +2478,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite21(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2486,7 +2486,7 @@ public class FrameSprite
 			sprite.Progress = -14;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 
 		}
 		return sprite;
@@ -2550,7 +2550,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite22(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2558,7 +2558,7 @@ public class FrameSprite
 			sprite.Progress = 195;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2566,7 +2566,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite23(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2574,7 +2574,7 @@ public class FrameSprite
 			sprite.Progress = -161;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2806,7 +2806,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite36(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2814,7 +2814,7 @@ public class FrameSprite
 			sprite.Progress = 72;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -2933,7 +2933,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite37(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -2941,7 +2941,7 @@ public class FrameSprite
 			sprite.Progress = 141;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 
 		}
 		return sprite;
@@ -3062,7 +3062,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite18(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3070,7 +3070,7 @@ public class FrameSprite
 			sprite.Progress = 65;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3213,7 +3213,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite40(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3221,7 +3221,7 @@ public class FrameSprite
 			sprite.Progress = -162;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3370,7 +3370,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite24(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3378,7 +3378,7 @@ public class FrameSprite
 			sprite.Progress = 24;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3412,7 +3412,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite25(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3420,7 +3420,7 @@ public class FrameSprite
 			sprite.Progress = 90;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3530,7 +3530,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite26(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3538,7 +3538,7 @@ public class FrameSprite
 			sprite.Progress = -118;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3546,7 +3546,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite27(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3554,7 +3554,7 @@ public class FrameSprite
 			sprite.Progress = -83;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3617,7 +3617,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite28(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3625,7 +3625,7 @@ public class FrameSprite
 			sprite.Progress = -59;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3716,7 +3716,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite29(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3724,7 +3724,7 @@ public class FrameSprite
 			sprite.Progress = 147;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3739,7 +3739,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite30(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3747,7 +3747,7 @@ public class FrameSprite
 			sprite.Progress = 183;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3755,7 +3755,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite31(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3763,7 +3763,7 @@ public class FrameSprite
 			sprite.Progress = -38;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3771,7 +3771,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite32(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3779,7 +3779,7 @@ public class FrameSprite
 			sprite.Progress = -104;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);		
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);		
 		}
 		return sprite;
 	}
@@ -3787,7 +3787,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite33(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3795,7 +3795,7 @@ public class FrameSprite
 			sprite.Progress = 15;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3835,7 +3835,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite34(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3843,7 +3843,7 @@ public class FrameSprite
 			sprite.Progress = 96;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -3866,7 +3866,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite35(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -3874,7 +3874,7 @@ public class FrameSprite
 			sprite.Progress = 154;
 			sprite.Count = 1;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}
@@ -4084,7 +4084,7 @@ public class FrameSprite
 
 	public static FrameSprite GetOrCreateSprite38(int id)
 	{ 
-		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.JOKMJGBOOLK(Convert.ToString(id));
+		FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(Convert.ToString(id));
 		
 		if (sprite == null)
 		{
@@ -4092,7 +4092,7 @@ public class FrameSprite
 			sprite.Progress = 175;
 			sprite.Count = 0;
 			sprite.Timestamp = GameClient.LastServerTime;
-			Actor.SpriteTable.BODMBOHELAA(Convert.ToString(id), sprite);
+			Actor.SpriteTable.SetValue(Convert.ToString(id), sprite);
 		}
 		return sprite;
 	}

@@ -430,7 +430,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		PNOIJHDKCDH();
-		GameClient.MCIFCDMAIHL.LHIDPJDPLAC(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
+		GameClient.MCIFCDMAIHL.LHIDPJDPLAC(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
 	}
 
 	public void SendPetAction(sbyte action, short targetId, sbyte index)
@@ -1326,7 +1326,7 @@ public class GameActionSender : ProxyGateway
 		menuItems.IncludeItem(GamePacketHandler.JLJBBLDKPPF);
 		GamePacketHandler.IHPDBODKKLO = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
-		GameClient.DefaultMessageBox.KKDCHGCLMHH(menuItems, 7, "");
+		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 7, "");
 	}
 
 	public void SendTextMessage(string message)
@@ -2507,7 +2507,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		EEIDGPHEKHF();
-		GameClient.MCIFCDMAIHL.KOEDJEACAIF(Strings.PEFOIHNADNE, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
+		GameClient.MCIFCDMAIHL.KOEDJEACAIF(Strings.SystemChannelName, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
 	}
 
 	public void SendStringArray(short number, string[] message)
@@ -2540,7 +2540,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		EEIDGPHEKHF();
-		GameClient.ShowNotice(Strings.JFMNKCKCPBF, true);
+		GameClient.ShowNotice(Strings.RequestSentNotice, true);
 	}
 
 	public void SendEmptyE()
@@ -2718,7 +2718,7 @@ public class GameActionSender : ProxyGateway
 		menuItems.PushBack(GamePacketHandler.JLJBBLDKPPF);
 		GamePacketHandler.IHPDBODKKLO = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.BAICOJOLKOF);
 		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
-		GameClient.DefaultMessageBox.FIAKHAMEKIN(menuItems, 2, "Chest Admin");
+		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 2, "Chest Admin");
 	}
 
 	public void SendThreeSbytes(sbyte type, sbyte first, sbyte second)
@@ -3187,7 +3187,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		AHOKKLCMHML();
-		GameClient.MCIFCDMAIHL.MNOFGPDCLOP(Strings.PEFOIHNADNE, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
+		GameClient.MCIFCDMAIHL.MNOFGPDCLOP(Strings.SystemChannelName, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
 	}
 
 	public void SendShortSbyteD(sbyte action, short targetId, sbyte index)
@@ -3879,7 +3879,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		EEIDGPHEKHF();
-		GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
+		GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
 	}
 
 	public void SendSwitchSbyte(sbyte type, short id)

@@ -660,11 +660,11 @@ public class GameClient : InputRouter, IGameCallbacks
         }
         if (ServerRegion == 1)
         {
-            KDCLFAFNJME.OAAEOPOFEEG();
+            RegionOneStringLoader.LoadStrings();
         }
         else
         {
-            Strings.BJMCAMILCDO();
+            Strings.LoadDefaultTexts();
         }
         GameClient.Instance = this;
         TextInputField.LoadNumericLabels(TextInputField.CaseLower);
@@ -943,7 +943,7 @@ public class GameClient : InputRouter, IGameCallbacks
         }
         else if (PopupMenu.IsLocked)
         {
-            PopupMenu.GetActiveInstance().AJOHEIGBMLA(keyCode);
+            PopupMenu.GetActiveInstance().HandleKeyEvent(keyCode);
         }
         else
         {
@@ -1170,9 +1170,9 @@ public class GameClient : InputRouter, IGameCallbacks
                 Actor3 actor = (Actor3)GameScreen.ActorList.LookupAt(i);
                 // Both actor values are scaled by 100 / (100 + PrevScrollOffset), using the
                 // previous offset. With PrevScrollOffset 300, a value of 800 becomes 200.
-                int full = actor.NHKEAOGFLBF * 100 / (100 + GameClient.PrevScrollOffset);
-                int full2 = actor.PPEHCLMJKDL * 100 / (100 + GameClient.PrevScrollOffset);
-                actor.KILDGEIHKCI(full, full2);
+                int full = actor.MoveSpeed * 100 / (100 + GameClient.PrevScrollOffset);
+                int full2 = actor.Speed * 100 / (100 + GameClient.PrevScrollOffset);
+                actor.SetScaledSpeeds(full, full2);
             }
             if (GameClient.ScrollOffset == 0)
             {
@@ -1217,7 +1217,7 @@ public class GameClient : InputRouter, IGameCallbacks
                 }
                 if (TextTheme.Preset15 != null)
                 {
-                    TextTheme.Preset15.DrawTextBlock(this.Canvas, Strings.LBCCOLFODIJ, GameClient.BannerOffsetX + 13, 1, 0);
+                    TextTheme.Preset15.DrawTextBlock(this.Canvas, Strings.LevelUpBanner, GameClient.BannerOffsetX + 13, 1, 0);
                 }
             }
             // PendingDialog is drawn before OverlayDialog, so an overlay always appears on top.
@@ -1308,7 +1308,7 @@ public class GameClient : InputRouter, IGameCallbacks
             GameClient.IsRequestDeferred = false;
             return;
         }
-        string message = Strings.DNJMNFOCPMH;
+        string message = Strings.RequestSendingMessage;
         // Only a stored text longer than 58 characters replaces the default message. It is then
         // overwritten rather than cleared.
         if (GameClient.PendingServerAddress != null && GameClient.PendingServerAddress.Length > 58)
@@ -1348,7 +1348,7 @@ public class GameClient : InputRouter, IGameCallbacks
             IsRequestDeferred = true;
             return;
         }
-        string message = Strings.DNJMNFOCPMH;
+        string message = Strings.RequestSendingMessage;
         // A stored text longer than 10 characters replaces the default message and is consumed.
         if (PendingServerAddress != null && PendingServerAddress.Length > 10)
         {
@@ -2034,7 +2034,7 @@ public class GameClient : InputRouter, IGameCallbacks
 
     public static void LoadGraphicsQuality()
     {
-        int num = DialogService.FDMPCKKHIFN("RMS_Graphics_PC");
+        int num = DialogService.LoadInt("RMS_Graphics_PC");
         // -1 means no stored value, which falls back to quality 1.
         GameClient.GraphicsQuality = ((num == -1) ? 1 : num);
         return;
@@ -2044,7 +2044,7 @@ public class GameClient : InputRouter, IGameCallbacks
     {
         // The storage key includes the machine name, so this value is per machine. A failed read
         // keeps the current quality.
-        sbyte[] array = GameLauncher.LoadBridgeBytes(System.Environment.MachineName + Strings.IPCEHJPJEPG);
+        sbyte[] array = GameLauncher.LoadBridgeBytes(System.Environment.MachineName + Strings.LowGraphicsLabel);
         if (array != null)
         {
             try
@@ -2075,7 +2075,7 @@ public class GameClient : InputRouter, IGameCallbacks
             DataHolder holder = new DataHolder();
             SyncedValueWriter writer = new SyncedValueWriter(holder);
             writer.SetIntValue(GameClient.GraphicsQuality);
-            GameLauncher.StoreNativeBytes(System.Environment.MachineName + Strings.IPCEHJPJEPG, holder.Data);
+            GameLauncher.StoreNativeBytes(System.Environment.MachineName + Strings.LowGraphicsLabel, holder.Data);
             writer.Flush();
         }
         catch (Exception ex)
@@ -2397,7 +2397,7 @@ public class GameClient : InputRouter, IGameCallbacks
     {
         // Subtracting the current offsets brings the translation back to zero before the clip is
         // reset to the full screen.
-        canvas.AddOffsetToggle(-canvas.GetOffsetIndex(), -canvas.CHIOEBJODEM());
+        canvas.AddOffsetToggle(-canvas.GetOffsetIndex(), -canvas.GetOffsetY());
         canvas.SetClipRect(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
     }
 
@@ -2415,18 +2415,18 @@ public class GameClient : InputRouter, IGameCallbacks
         CombatMenu = new CombatScreen(Strings.CEICELMLNCB, Actor.EventList, 0, TextStyle.KGMFLIHPLON);
         CombatMenu.CreateControls();
         tabs.PushBack(CombatMenu);
-        ItemGridMenu itemGrid = new ItemGridMenu(Strings.ACMGBNGNALE);
+        ItemGridMenu itemGrid = new ItemGridMenu(Strings.ItemsCaption);
         tabs.PushBack(itemGrid);
-        BackgroundSelectPanel backgroundPanel = new BackgroundSelectPanel(Strings.DLDLHGGMJJD);
+        BackgroundSelectPanel backgroundPanel = new BackgroundSelectPanel(Strings.InfoSectionTitle);
         tabs.PushBack(backgroundPanel);
-        Clock clock = new Clock(Strings.HGCOCJLIJFL);
+        Clock clock = new Clock(Strings.SkillsTabTitle);
         tabs.PushBack(clock);
-        ItemListScreen2 itemList = new ItemListScreen2(Strings.DMCCMLJLPKP);
+        ItemListScreen2 itemList = new ItemListScreen2(Strings.QuestsTabTitle);
         tabs.PushBack(itemList);
         // The inventory tab is only added on devices that are not in touch mode.
         if (!IsTouchMode)
         {
-            InventoryPanel2 inventory = new InventoryPanel2(Strings.PHKDACEIPEG, MainGameScreen.BuildMainMenu2());
+            InventoryPanel2 inventory = new InventoryPanel2(Strings.MainMenuTitle, MainGameScreen.BuildMainMenu2());
             tabs.PushBack(inventory);
         }
         MainMenuTabs.BindTabListFirstAlt(tabs);

@@ -1375,14 +1375,11 @@ public class GameItem
     public int EPADCHFCGKG { get { return Flags; } set { Flags = (sbyte)value; } }
     public int MAHHCAKAAIE { get { return Option; } set { Option = (sbyte)value; } }
     public int IHGAECCCCAP { get { return DescriptionIndex; } set { DescriptionIndex = (sbyte)value; } }
-    public short HMDCOPHMBDD { get { return RequiredLevel; } set { RequiredLevel = value; } }
-    public string BLLFLLFIBDL { get { return DisplayName; } set { DisplayName = value; } }
     public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
     public int ItemValue { get { return Value; } set { Value = value; } }
     public int GoldPrice { get { return Price; } set { Price = value; } }
     public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
     public int UpgradeCount { get { return Price; } set { Price = value; } }
-    public short IMDDNELFMAH { get { return RequiredLevel; } set { RequiredLevel = value; } }
     public short UpgradeProgress { get { return RequiredLevel; } set { RequiredLevel = value; } }
     public int PremiumPrice { get { return GemPrice; } set { GemPrice = value; } }
     public void AddWrappedLines(string text) { AddLines(text); }
@@ -1411,9 +1408,7 @@ public class GameItem
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
     public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
-    public void FLBAIOHKEFL(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawFrame(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public void HMOLNNJDCHI(CustomGuiRenderer canvas, int x, int y, int size) { DrawWithLevel(canvas, x, y, size); }
     public void DrawSlotBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawUnderlay(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawMeter(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }

@@ -177,7 +177,7 @@ public class GameMenuPanel : MessageWindow {
     /// <summary>
     /// Lays out the three setting rows with a close button under them.
     /// </summary>
-    public void ICFIHGDILJP() {
+    public void LayoutSettingRows() {
         RowHeight = 30;
         panelWidth = 180;
         panelHeight = RowHeight * 3 + Unit.DefaultHeight + 20;

@@ -615,15 +615,15 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte b2 = packet.GetScheduleAlt().EAFFMKAKDPP();
 			Actor3 speaker = Actor3.Find(num, b);
 			// Both the speaker and the string index are checked before use.
-			if (speaker != null && (int)b2 >= 0 && (int)b2 < Strings.JHLJNLJJKAF.Length)
+			if (speaker != null && (int)b2 >= 0 && (int)b2 < Strings.ChatPhrases.Length)
 			{
-				string text = Strings.JHLJNLJJKAF[(int)b2];
+				string text = Strings.ChatPhrases[(int)b2];
 				// The text always becomes the speaker's bubble. It goes to the chat log with the
-				// speaker's name only when NJHCMMMDABE is 0.
+				// speaker's name only when Kind is 0.
 				text = (speaker.JEAMKAFCEAD = GameLauncher.PassThrough(text));
 				if (speaker.Kind == 0)
 				{
-					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}

@@ -18,7 +18,7 @@ public partial class GamePacketHandler : FrameRenderer {
             }
             if (itemType == 8) {
                 // The cache is keyed by the id as a decimal string, so id 57 looks up "57".
-                template = (PotionItem)GameItem.ConfigCache.JOKMJGBOOLK(itemId + "");
+                template = (PotionItem)GameItem.ConfigCache.GetValue(itemId + "");
             }
             item = null;
             // Template-backed items copy image, name, rarity, stats and description from the
@@ -26,14 +26,14 @@ public partial class GamePacketHandler : FrameRenderer {
             // PotionDataList instead.
             if (template != null && template.IsTemplate) {
                 item = new PotionItem(itemType, itemId, template.ImageId, template.ItemName, template.Rarity);
-                item.ApplyStatsBase(template.OFOJCNGFKLO, template.IMDDNELFMAH, template.LOAFFGJIHBF, template.Rank, template.HOFKJJCOLMD, template.KNEOAJILBCE, template.Description);
+                item.ApplyStatsBase(template.OFOJCNGFKLO, template.RequiredLevel, template.LOAFFGJIHBF, template.Rank, template.CooldownDuration, template.EffectType, template.Description);
                 item.Stars = stars;
                 item.Wrapped = wrapped;
                 if (itemType == 8) {
                     item.Text = template.Text;
                 }
                 // The item joins PotionInfoList only when TryLoadTextFlag returns false.
-                if (!item.TryLoadTextFlag(template.MOLDENEHCCC)) {
+                if (!item.TryLoadTextFlag(template.TextId)) {
                     PotionItem.PotionInfoList.PushBack(item);
                 }
             }
@@ -67,7 +67,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 return;
             }
             sbyte displayMode = message.GetScheduleBase().EAFFMKAKDPP();
-            creature.AMNAGJBKEGA = message.GetScheduleSpare().CEJLDICCNLF();
+            creature.MaxHp = message.GetScheduleSpare().CEJLDICCNLF();
             int primaryValue = message.GetScheduleReserve().CEJLDICCNLF();
             int primaryDelta = message.GetScheduleSpare().KBNIFPLIEJD();
             // A zero delta skips storing primaryValue on the creature, though the slot update
@@ -97,7 +97,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 ItemSlot slot = (ItemSlot)Actor.ActiveObjects.ObtainAt(index);
                 // Only kind 0 updates a slot, and only the first slot whose MessageId matches.
                 if (slot.MessageId == creatureId && creatureKind == 0) {
-                    slot.SetCoordinatesAlt4(primaryValue, creature.AMNAGJBKEGA, creature.PPKNMAGNBAP);
+                    slot.SetCoordinatesAlt4(primaryValue, creature.MaxHp, creature.PPKNMAGNBAP);
                     break;
                 }
             }
@@ -126,9 +126,9 @@ public partial class GamePacketHandler : FrameRenderer {
     public void BuildScene(bool alternateView) {
         int heightDivisor = 0;
         BattleScene.ANJFHLGFFEE(0);
-        GameClient.ServerSelectScreen.ONEOMHEBPMI = null;
-        GameState.enterSignal.KJLDAFMMFCN = 0;
-        GameState.enterSignal.EKEAANFNGMJ = 0;
+        GameClient.ServerSelectScreen.PendingPayload = null;
+        GameState.enterSignal.X = 0;
+        GameState.enterSignal.Y = 0;
         // This is integer division, so a scaled width of 640 gives 128.
         BattleScene.ThirdWidth = InputRouter.ScaledWidth / 5;
         if (alternateView) {
@@ -243,15 +243,15 @@ public partial class GamePacketHandler : FrameRenderer {
                                 lineParts[1] = "Bạn muốn mua ";
                                 lineParts[3] = item.OFOJCNGFKLO.ToString();
                                 lineParts[3] = "Không có gì";
-                                lineParts[5] = Strings.DFJEGLKKDPB;
+                                lineParts[5] = Strings.SpeedLabel;
                                 item.InsertTextLine(string.Concat(lineParts), 8);
                             }
-                            else if (item.IMDDNELFMAH > 1) {
+                            else if (item.RequiredLevel > 1) {
                                 string[] lineParts = new string[]{Strings.OFOJCNGFKLO, null, null, null, null};
                                 lineParts[0] = "..";
-                                lineParts[3] = item.IMDDNELFMAH.ToString();
+                                lineParts[3] = item.RequiredLevel.ToString();
                                 lineParts[2] = "/interface/4_giay_duoi_trai.png";
-                                lineParts[4] = Strings.KIFONFCOFDM;
+                                lineParts[4] = Strings.DoneMarkSuffix;
                                 item.QueueTextLine(string.Concat(lineParts), 0);
                             }
                             items.PushBack(item);
@@ -286,7 +286,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         // An entry flagged 1 gets an extra line and Level 1. This flag byte sits
                         // between the icon and the option count.
                         if (message.GetScheduleMirror().NPFAOLMNLKA() == 1) {
-                            entry.InsertTextLine(Strings.OLGFNMOGJFE, 0);
+                            entry.InsertTextLine(Strings.DoneLabel, 0);
                             entry.Level = 1;
                         }
                         sbyte optionCount = message.GetScheduleSpare().EAFFMKAKDPP();
@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     GameClient.LDEIPNEPAAA.IsFocused = false;
                     // Case 2 uses this stored screen. A case 2 message that arrives before any
                     // case 1 hits a null reference, which the catch swallows.
-                    GameClient.SecondaryCombatMenu = new CombatScreen(Strings.CMDHNHHODLN, entries, 4, TextStyle.PanelLeft);
+                    GameClient.SecondaryCombatMenu = new CombatScreen(Strings.RankingTitle, entries, 4, TextStyle.PanelLeft);
                     GameClient.PIAOJCJEKMC.AssignStatsByLevel();
                     tabs.StackItem(GameClient.PIAOJCJEKMC);
                     GameClient.LDEIPNEPAAA.BindTabListFirstItem(tabs);

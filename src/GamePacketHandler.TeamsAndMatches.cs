@@ -119,7 +119,7 @@ public partial class GamePacketHandler : FrameRenderer
 		short num = 0;
 		try
 		{
-			GameClient.NKIMINLIIPD.ILHNNGGELGK(GameClient.LoginScreen.BAMBEEJEDOK.ECEHOJHINJG(), GameClient.LoginScreen.BCNMMDPOMDD.OIIEEFLLBBL());
+			GameClient.NKIMINLIIPD.ILHNNGGELGK(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			// Cleared first so the list holds only the characters from this packet.
 			CharacterSelectScreen.characters.PurgeItems();
 			b = packet.GetScheduleBase().NPFAOLMNLKA();
@@ -133,15 +133,15 @@ public partial class GamePacketHandler : FrameRenderer
 				RemoteShip ship = new RemoteShip(num2, 0, text, 1, 0);
 				ship.PBEGHLIBJGN = packet.GetScheduleStaged().EAFFMKAKDPP();
 				ship.PPKNMAGNBAP = packet.GetKeySchedule().JKGDEABOMKG();
-				ship.BPDAMNMJOGA(packet.GetScheduleReserve().OEBIGFCGFMJ());
-				ship.HJJPLGIMPLG(packet.GetScheduleTail().JKGDEABOMKG());
+				ship.SetHead(packet.GetScheduleReserve().OEBIGFCGFMJ());
+				ship.SetBody(packet.GetScheduleTail().JKGDEABOMKG());
 				short num3 = packet.GetSchedulePrimary().OEBIGFCGFMJ();
 				bool flag = num3 >= 1;
 				if (flag)
 				{
-					ship.ECDJFFENDMK = new ClanProfile();
-					ship.ECDJFFENDMK.ItemId = num3;
-					ship.ECDJFFENDMK.Stock = -77;
+					ship.Clan = new ClanProfile();
+					ship.Clan.ItemId = num3;
+					ship.Clan.Stock = -77;
 				}
 				sbyte b3 = packet.GetScheduleBase().EAFFMKAKDPP();
 				short[] array = new short[(int)b3];
@@ -283,7 +283,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 1:
 			{
 				MenuEntry entry = Monster.GetOrCreateRecord(num);
-				GameScreen3.ShowMessage(Strings.KPPPGAJMFKE + " " + entry.Label + ": " + num2.ToString() + "/" + num3.ToString(), theme);
+				GameScreen3.ShowMessage(Strings.QuestProgressPrefix + " " + entry.Label + ": " + num2.ToString() + "/" + num3.ToString(), theme);
 				break;
 			}
 			case 5:
@@ -292,7 +292,7 @@ public partial class GamePacketHandler : FrameRenderer
 				bool flag2 = (int)num < ValueDisplay.Labels.Length;
 				if (flag2)
 				{
-					GameScreen3.ShowMessage(Strings.CFILPEONPOF + " " + ValueDisplay.Labels[(int)num] + ": " + num2.ToString() + "/" + num3.ToString(), theme);
+					GameScreen3.ShowMessage(Strings.ProgressPrefix + " " + ValueDisplay.Labels[(int)num] + ": " + num2.ToString() + "/" + num3.ToString(), theme);
 				}
 				break;
 			}
@@ -345,8 +345,8 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					short num2 = packet.GetScheduleView().OEBIGFCGFMJ();
 					short condition = packet.GetActiveSchedule().JKGDEABOMKG();
-					SkillEntry skill = (SkillEntry)GameItem.SkillCache.JOKMJGBOOLK(num2.ToString() ?? "Trắng");
-					GameItem rewardItem = new GameItem(1, skill.LOPBFHJDMEK, num2);
+					SkillEntry skill = (SkillEntry)GameItem.SkillCache.GetValue(num2.ToString() ?? "Trắng");
+					GameItem rewardItem = new GameItem(1, skill.ItemId2, num2);
 					rewardItem.Stars = (short)condition;
 					// Rewards fill from the end of the slot array: i = 1 goes in the last slot,
 					// and i = b2 goes in slot Length - b2. With b2 = 2, the last two slots are
@@ -374,9 +374,9 @@ public partial class GamePacketHandler : FrameRenderer
 				GamePacketHandler.ActiveEventId = packet.GetScheduleTail().JKGDEABOMKG();
 				ObjectList commands = new ObjectList();
 				// The prompt's two commands have ids 0 and 1 and call back into this handler.
-				Unit acceptCommand = new Unit(Strings.DGCGDKAFGHL, -80, 0, this);
+				Unit acceptCommand = new Unit(Strings.AcceptButtonLabel, -80, 0, this);
 				commands.IncludeItem(acceptCommand);
-				Unit cancelCommand = new Unit(Strings.KOGCLIDKDPE, 0, 1, this);
+				Unit cancelCommand = new Unit(Strings.CloseButtonText, 0, 1, this);
 				commands.AttachItem(cancelCommand);
 				GameClient.JDHMDIGALFG(text, commands, true);
 				break;
@@ -503,8 +503,8 @@ public partial class GamePacketHandler : FrameRenderer
 			GameClient.ShowMessage(string.Concat(new string[]
 			{
 				nameNotHK,
-				Strings.EBABHBEDIBB,
-				Strings.DIGJFEBNKMN,
+				Strings.ColonSeparator,
+				Strings.NotFoundSuffix,
 				"/bg/sky8.png",
 				""
 			}));
@@ -521,7 +521,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// The length comes first and sizes the buffer that the next call fills.
 			sbyte[] buffer = new sbyte[packet.GetScheduleAlt().IANBMBJKLLA()];
 			packet.GetScheduleAlt().BGBDKGCNMBF(ref buffer);
-			AnimatedSprite2.NJCCDBMIFFH(buffer, true);
+			AnimatedSprite2.ParseAnimationData(buffer, true);
 		}
 		catch (Exception ex)
 		{
@@ -541,11 +541,11 @@ public partial class GamePacketHandler : FrameRenderer
 				string text = packet.GetScheduleAlt().FABCODAMFPO();
 				text = (actor.JEAMKAFCEAD = GameLauncher.PassThrough(text));
 				// The text is always stored on the actor, but the chat line is shown only when
-				// NJHCMMMDABE is 0.
+				// Kind is 0.
 				bool flag2 = actor.Kind == 0;
 				if (flag2)
 				{
-					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.PEFOIHNADNE, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}

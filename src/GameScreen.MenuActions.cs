@@ -52,7 +52,7 @@ public partial class GameScreen : GameState
 				switch (index)
 				{
 					case 0:
-						GameClient.JDHMDIGALFG(Strings.OELEFIPLNEC, new Unit(Strings.EEPGDDOKAEE, 2, 2, this), true);
+						GameClient.JDHMDIGALFG(Strings.LeaveQuestion, new Unit(Strings.LeaveYesLabel, 2, 2, this), true);
 						break;
 					case 1:
 						GameActionSender.GetInstance().SendSbyteW(1);
@@ -68,7 +68,7 @@ public partial class GameScreen : GameState
 				GameActionSender.GetInstance().SendSbyteH((sbyte)index);
 				break;
 			case 4:
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(this.BuildMainMenu2(), 2, Strings.APCEBJIELDA);
+				GameClient.DefaultMessageBox.OpenStandardMenu(this.BuildMainMenu2(), 2, Strings.ChooseActionTitle);
 				break;
 			case 5:
 				GameActionSender.GetInstance().SendTwoSbyteAlt((sbyte)index, 0);
@@ -91,7 +91,7 @@ public partial class GameScreen : GameState
 				// below. The return leaves the method without building or sending anything.
 				if (Player.HitPoints <= 0)
 				{
-					GameClient.ShowMessage(Strings.NOMPGIHEHHA);
+					GameClient.ShowMessage(Strings.CannotDoThatNow);
 					return;
 				}
 
@@ -104,21 +104,21 @@ public partial class GameScreen : GameState
 					Unit tmp4 = null;
 					if (j == -1)
 					{
-						tmp4 = new Unit(Strings.EFOBFIACLCD, 5, -1, this);
+						tmp4 = new Unit(Strings.NoneOptionLabel, 5, -1, this);
 					}
 					else
 					{
-						tmp4 = new Unit(Strings.AINPEMKPDED[3 + j], 5, 3 + j, this);
-						tmp4.EIPIAMBOKFJ(FrameRenderer.TextureFrame01, 3, (3 + j) * 3, 0);
+						tmp4 = new Unit(Strings.NumberedOptionLabels[3 + j], 5, 3 + j, this);
+						tmp4.SetSprite(FrameRenderer.TextureFrame01, 3, (3 + j) * 3, 0);
 					}
 					tmp3.PushBack(tmp4);
 				}
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp3, 2, Strings.BEMBOBAKCDC);
+				GameClient.DefaultMessageBox.OpenStandardMenu(tmp3, 2, Strings.ChooseOptionTitle);
 				break;
 			case 8:
 				if (Player.HitPoints <= 0)
 				{
-					GameClient.ShowMessage(Strings.NOMPGIHEHHA);
+					GameClient.ShowMessage(Strings.CannotDoThatNow);
 					return;
 				}
 				// Sends -1 when DOJIFPPFJIO is zero and 0 otherwise, each with its own message, so
@@ -126,21 +126,21 @@ public partial class GameScreen : GameState
 				if (Player.DOJIFPPFJIO == 0)
 				{
 					GameActionSender.GetInstance().SendTwoSbyteAlt(-1, 0);
-    				GameScreen3.ShowMessage(Strings.LDDDOBCMKOK, TextTheme.Preset11);
+    				GameScreen3.ShowMessage(Strings.TurnedOnMessage, TextTheme.Preset11);
 				}
 				else
 				{
 					GameActionSender.GetInstance().SendTwoSbyteAlt((sbyte)0, 0);
-    				GameScreen3.ShowMessage(Strings.AHMJLAOLHLK, TextTheme.Preset11);
+    				GameScreen3.ShowMessage(Strings.TurnedOffMessage, TextTheme.Preset11);
 				}
 				break;
 			case 9:
-				if (ActiveBoss != null) ActiveBoss.AILBNMEFOAC();
+				if (ActiveBoss != null) ActiveBoss.OpenInteraction();
 				break;
 			case 10:
 				if (Actor.ActiveObjects.CountNullSafe() > 0)
 				{
-					ItemActionMenu.GetSharedInstance25().GBBLKGAPCKC();
+					ItemActionMenu.GetSharedInstance25().OnRefresh();
 					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.CPLDMACKIBD);
 				}
 				break;
@@ -151,7 +151,7 @@ public partial class GameScreen : GameState
 				break;
 			case 12:
 				GameClient.LoginScreen.StartIdle();
-				if (GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL().Length > 0) GameClient.LoginScreen.OIBMFIPJENK(false, 0, GameClient.LoginScreen.BAMBEEJEDOK.OIIEEFLLBBL(), GameClient.LoginScreen.BCNMMDPOMDD.OIIEEFLLBBL());
+				if (GameClient.LoginScreen.LeftMenuButton.GetText().Length > 0) GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 				else GameClient.StartScreen.ShowFirstLoginDialog(false);
 				break;
 			case 13:
@@ -166,12 +166,12 @@ public partial class GameScreen : GameState
 				break;
 			case 16:
 				ObjectList tmp5 = this.BuildPauseMenu();
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp5, 2, Strings.PHKDACEIPEG);
+				GameClient.DefaultMessageBox.OpenStandardMenu(tmp5, 2, Strings.MainMenuTitle);
 				break;
 			case 17:
 				// The lock toggles only while this screen is current, no message box or overlay is
 				// open, and actors are not frozen.
-				if (GameClient.CurrentScreen == this && !GameClient.MessageBox.IINCJAODMDE && GameClient.OverlayDialog == null && !Actor.IsFrozen)
+				if (GameClient.CurrentScreen == this && !GameClient.MessageBox.IsRunning && GameClient.OverlayDialog == null && !Actor.IsFrozen)
 				{
                     PopupMenu.GetActiveInstance().ToggleLock();
 				}
@@ -189,7 +189,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					GameMenuPanel tmp6 = new GameMenuPanel();
-					tmp6.ICFIHGDILJP();
+					tmp6.LayoutSettingRows();
 					GameClient.SetOverlayDialog(tmp6);
 				}
     			break;
@@ -228,15 +228,15 @@ public partial class GameScreen : GameState
 				{
 					GameScreen3.LayoutMode = 0;
 				}
-				Help.Name = Strings.FAKBCBIHCJE;
+				Help.Name = Strings.CompactLayoutLabel;
 				if (GameScreen3.LayoutMode == 0)
 				{
-					Help.Name = Strings.EHHDGEJHAJJ;
-					GameScreen3.ShowMessage(Strings.HGECFHMEKMG, TextTheme.Preset11);
+					Help.Name = Strings.ClassicLayoutLabel;
+					GameScreen3.ShowMessage(Strings.ClassicLayoutSelected, TextTheme.Preset11);
 				}
 				else
 				{
-					GameScreen3.ShowMessage(Strings.OJPONBLIKKI, TextTheme.Preset11);
+					GameScreen3.ShowMessage(Strings.CompactLayoutSelected, TextTheme.Preset11);
 				}
 				// Saving the mode under SUB_TYPETOUCH is best effort. A write failure is
 				// swallowed, so the in-memory switch and the relayout below still happen.
@@ -264,7 +264,7 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 27:
-				GameClient.JDHMDIGALFG(Strings.HAECHINNKIB, this.ReportOption, true);
+				GameClient.JDHMDIGALFG(Strings.GameLogOutQuestion, this.ReportOption, true);
 				break;
 			case 28:
 				if (GameScreen.SelectedUser != null) this.SendChatMessage(GameScreen.SelectedUser.JGGAOCCFPBG);
@@ -289,19 +289,19 @@ public partial class GameScreen : GameState
 				{
 					this.hoverHandler = new SelectionPanel();
 					Unit tmp9 = new Unit(Strings.NEDEKIDNPNI, 34, this);
-    				this.hoverHandler.ShowTextMessage(Strings.ODEABJLOLFL, tmp9, false, Strings.AJKAOPLPKHE);
+    				this.hoverHandler.ShowTextMessage(Strings.EnterMessagePrompt, tmp9, false, Strings.TypeMessageHereHint);
 				}
 				else
 				{
-    				this.hoverHandler.InputField.MKBEJOKOCGA("");
+    				this.hoverHandler.InputField.SetTextAndCaret("");
 				}
 				GameClient.SetOverlayDialog(this.hoverHandler);
 				break;
 			case 34:
-    			GameActionSender.GetInstance().SendSbyteString(0, this.hoverHandler.InputField.OIIEEFLLBBL());
+    			GameActionSender.GetInstance().SendSbyteString(0, this.hoverHandler.InputField.GetText());
 				break;
 			case 35:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE, 0, "");
+				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind, 0, "");
 				break;
 			case 36:
 				if (GameClient.BGABCNHPCDP() && GameLauncher.DefaultChannel != 4)
@@ -322,35 +322,35 @@ public partial class GameScreen : GameState
 					phone = new String[this.hoverHandler.InputFields.Length];
 					for (int i = 0; i < this.hoverHandler.InputFields.Length; i++)
 					{
-						phone[i] = this.hoverHandler.InputFields[i].OIIEEFLLBBL();
+						phone[i] = this.hoverHandler.InputFields[i].GetText();
 					}
                     if (phone.Length >= 2) GameActionSender.GetInstance().SendTwoStringsB(phone[0], phone[1]);
 				}
-				GameClient.ShowMessage(Strings.FHCGDPLEMKK);
+				GameClient.ShowMessage(Strings.DetailsSentMessage);
 				break;
 			case 38:
-				GameClient.JDHMDIGALFG(Strings.FOOCHDJLNCG, this.ConfirmOption, true);
+				GameClient.JDHMDIGALFG(Strings.ContinueQuestion, this.ConfirmOption, true);
 				break;
 			case 39:
 				ObjectList tmp10 = new ObjectList();
 				tmp10.PushBack(GameClient.CPLDMACKIBD.LeftOption);
 				tmp10.PushBack(GameClient.CPLDMACKIBD.RightOption);
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp10, 2, Strings.HEDAMHEPPJK);
+				GameClient.DefaultMessageBox.OpenStandardMenu(tmp10, 2, Strings.ChooseOptionCaption);
 				break;
 			case 40:
 				if (Actor.NoneState != 1)
 				{
     				GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
-					GameClient.ShowNotice(Strings.JFMNKCKCPBF, true);
+					GameClient.ShowNotice(Strings.RequestSentNotice, true);
 					Actor.NoneState = 0;
 				}
 				else
 				{
-					if (Player.ECDJFFENDMK != null)
+					if (Player.Clan != null)
 					{
 						if (GameClient.AJLIMNALLMM == null)
 						{
-							GameClient.AJLIMNALLMM = new ListMenu(Player.ECDJFFENDMK);
+							GameClient.AJLIMNALLMM = new ListMenu(Player.Clan);
 						}
 						GameClient.AJLIMNALLMM.EnterIdleFromState(this);
 					}
@@ -360,7 +360,7 @@ public partial class GameScreen : GameState
 				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
 				break;
 			case 42:
-				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.ECDJFFENDMK != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.SelectedUser.ECDJFFENDMK.GKIPKCJLNPB, 0);
+				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.Clan != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.SelectedUser.Clan.GKIPKCJLNPB, 0);
 				break;
 			case 43:
 				IsHighQuality = !IsHighQuality;
@@ -382,7 +382,7 @@ public partial class GameScreen : GameState
 					GameClient.ShowMessage(tmp11);
 					return;
 				}
-				GameClient.ShowMessage(Strings.NFEFANEFOIH);
+				GameClient.ShowMessage(Strings.NoServerReply);
 				break;
 			case 47:
 				// Sends to the first listed actor that is not the player, then stops. Nothing is
@@ -403,7 +403,7 @@ public partial class GameScreen : GameState
 				// inactive, so a second choice consumes them.
 				if (Actor.UniformList.CountNullSafe() == 0)
 				{
-					GameClient.ShowMessage(Strings.IGLGOADBDFK);
+					GameClient.ShowMessage(Strings.NoCostumesMessage);
 				}
 				else if (Actor.UniformList.CountNullSafe() == 1)
 				{
@@ -432,7 +432,7 @@ public partial class GameScreen : GameState
 				break;
 			case 49:
 				ObjectList tmp12 = (TileMap.KMECGIPANAO != 10) ? this.BuildSlotButtons() : this.BuildLevelButtons();
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp12, 2, Strings.HNELKANCLML);
+				GameClient.DefaultMessageBox.OpenStandardMenu(tmp12, 2, Strings.ChoosePhraseTitle);
 				break;
 			case 50:
 				// t is 3, or 4 when TradeLimit is zero. The same value goes to the server and to
@@ -443,26 +443,26 @@ public partial class GameScreen : GameState
 					 t = 4;
 				}
 				GameActionSender.GetInstance().SendSbyteStr(2, (sbyte)index, t, Player.JGGAOCCFPBG);
-				TextAnimator tmp13 = new TextAnimator(Player.JGGAOCCFPBG + ": " + Strings.PNIKHEOJMIG[index], t);
+				TextAnimator tmp13 = new TextAnimator(Player.JGGAOCCFPBG + ": " + Strings.SkillLevelPhrases[index], t);
 				GameScreen3.ActiveEffects2.PlaceAt(tmp13, 0);
 				break;
 			case 51:
 				// An out-of-range index returns early without touching state.
-				if (index < 0 || index >= Strings.JHLJNLJJKAF.Length) return;
-				Player.JEAMKAFCEAD = Strings.JHLJNLJJKAF[index];
-				GameActionSender.GetInstance().SendChatMessage(Strings.JHLJNLJJKAF[index]);
+				if (index < 0 || index >= Strings.ChatPhrases.Length) return;
+				Player.JEAMKAFCEAD = Strings.ChatPhrases[index];
+				GameActionSender.GetInstance().SendChatMessage(Strings.ChatPhrases[index]);
 				break;
 			case 52:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE);
+				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind);
 				break;
 			case 53:
 				if (SelectedUser != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + SelectedUser.JGGAOCCFPBG);
 				break;
 			case 26:
 				ObjectList tmp14 = new ObjectList();
-				tmp14.PushBack(new Unit(Strings.NMGFNNJMLAD, 54, 0, this));
-				tmp14.PushBack(new Unit(Strings.HGCDGGKDCFB, 54, 1, this));
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(tmp14, 2, Strings.HLJKPABKIHH);
+				tmp14.PushBack(new Unit(Strings.AcceptYesLabel, 54, 0, this));
+				tmp14.PushBack(new Unit(Strings.AcceptNoLabel, 54, 1, this));
+				GameClient.DefaultMessageBox.OpenStandardMenu(tmp14, 2, Strings.AcceptQuestion);
 				break;
 			case 54:
 				if (SelectedUser != null) GameActionSender.GetInstance().SendWithDelay(0, SelectedUser.GKIPKCJLNPB, (sbyte)index);
@@ -482,7 +482,7 @@ public partial class GameScreen : GameState
 				GameClient.SetPendingDialog(tmp15);
 				break;
 			case 58:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(2, SelectedUser.GKIPKCJLNPB, SelectedUser.NJHCMMMDABE);
+				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(2, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind);
 				break;
 			case 59:
 				GameActionSender.GetInstance().SendSbyteK(-91, 0);
@@ -505,7 +505,7 @@ public partial class GameScreen : GameState
 				GameClient.CPLDMACKIBD.SetLocalPlayerActive(false);
 				break;
 			case 63:
-				GameClient.HGOIBPBAOID = new ChatWindow(GameScreen.Player.MAGJOACNDOJ);
+				GameClient.HGOIBPBAOID = new ChatWindow(GameScreen.Player.ClanInfo);
 				break;
 			case 64:
 				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
@@ -520,12 +520,12 @@ public partial class GameScreen : GameState
 				if (GameScreen.BuyPending)
 				{
 					AutoTradeController.ResetTradeState();
-					GameClient.ShowMessage(Strings.OMDGEBAPFIH);
+					GameClient.ShowMessage(Strings.AutoTradeStoppedNotice);
 				}
 				else
 				{
-					Unit tmp16 = new Unit(Strings.GKGMGAKDHGK, 100, this);
-    				GameClient.JDHMDIGALFG(Strings.LFEJBNNHCKI, tmp16, true);
+					Unit tmp16 = new Unit(Strings.YesButtonLabel, 100, this);
+    				GameClient.JDHMDIGALFG(Strings.StartAutoTradeQuestion, tmp16, true);
 				}
 				break;
 			case 100:
@@ -541,12 +541,12 @@ public partial class GameScreen : GameState
 				if (GameScreen.HasInfoPanel)
 				{
 					AutoPlayController.ResetToIdle();
-					GameClient.ShowMessage(Strings.LDGBFCGHHKD);
+					GameClient.ShowMessage(Strings.AutoPlayStoppedNotice);
 				}
 				else
 				{
-					Unit tmp17 = new Unit(Strings.GKGMGAKDHGK, 102, this);
-					GameClient.JDHMDIGALFG(Strings.FIIAAJCHCNC, tmp17, true);
+					Unit tmp17 = new Unit(Strings.YesButtonLabel, 102, this);
+					GameClient.JDHMDIGALFG(Strings.StartAutoPlayQuestion, tmp17, true);
 				}
 				break;
 			case 102:
@@ -555,9 +555,9 @@ public partial class GameScreen : GameState
 				AutoPlayController.IsCombatActive = true;
     			break;
 			case 103:
-				Unit tmp18 = new Unit(GameScreen.LongDelayThreshold.ToString() + Strings.PNKKAJFKLNH, 104, this);
-				Unit tmp19 = new Unit(GameScreen.MidTierCost.ToString() + Strings.PNKKAJFKLNH, 105, this);
-				Unit tmp20 = new Unit(GameScreen.FullCharge.ToString() + Strings.PNKKAJFKLNH, 106, this);
+				Unit tmp18 = new Unit(GameScreen.LongDelayThreshold.ToString() + Strings.MillisecondsSuffix, 104, this);
+				Unit tmp19 = new Unit(GameScreen.MidTierCost.ToString() + Strings.MillisecondsSuffix, 105, this);
+				Unit tmp20 = new Unit(GameScreen.FullCharge.ToString() + Strings.MillisecondsSuffix, 106, this);
 				// Highlights the entry matching the current ScrollOffset (0, 25 or 50). Any other
 				// value leaves all three entries at their constructed defaults.
 				if (GameClient.ScrollOffset == 0)
@@ -591,7 +591,7 @@ public partial class GameScreen : GameState
 				tmp21.PushBack(tmp18);
 				tmp21.PushBack(tmp19);
 				tmp21.PushBack(tmp20);
-				GameClient.JDHMDIGALFG(Strings.GALOCGHDALG, tmp21, true);
+				GameClient.JDHMDIGALFG(Strings.ChooseDelayTitle, tmp21, true);
 				break;
 			case 104:
 				// Cases 104-106 store the offset locally and send the same value, so the menu in
@@ -599,25 +599,25 @@ public partial class GameScreen : GameState
 				GameClient.ScrollOffset = 0;
 				this.SendMachineReport(0);
 				GameClient.ClearOverlayState();
-				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.LongDelayThreshold + Strings.PNKKAJFKLNH);
+				GameClient.ShowMessage(Strings.DelaySetPrefix + GameScreen.LongDelayThreshold + Strings.MillisecondsSuffix);
 				break;
 			case 105:
 				GameClient.ScrollOffset = 25;
 				this.SendMachineReport(25);
 				GameClient.ClearOverlayState();
-				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.MidTierCost + Strings.PNKKAJFKLNH);
+				GameClient.ShowMessage(Strings.DelaySetPrefix + GameScreen.MidTierCost + Strings.MillisecondsSuffix);
 				break;
 			case 106:
 				GameClient.ScrollOffset = 50;
 				this.SendMachineReport(50);
 				GameClient.ClearOverlayState();
-				GameClient.ShowMessage(Strings.LENOIIKIKME + GameScreen.FullCharge + Strings.PNKKAJFKLNH);
+				GameClient.ShowMessage(Strings.DelaySetPrefix + GameScreen.FullCharge + Strings.MillisecondsSuffix);
 				break;
 			case 107:
 				if (HasCutscene)
 				{
 					ActorSearch.DisarmSearch();
-					GameClient.ShowMessage(Strings.BCBAPKLMBBJ);
+					GameClient.ShowMessage(Strings.AutoSearchOffMessage);
 				}
 				else
 				{

@@ -566,7 +566,7 @@ public partial class GameScreen3
         if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - -21, 0, -122, -33) && GameScreen.ActiveBoss != null && (GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 5))
         {
             GameClient.PointerClicked = true;
-            GameScreen.ActiveBoss.Activate();
+            GameScreen.ActiveBoss.OpenInteraction();
         }
         // Slot and bonus input is handled only while IsTouchHandled is true.
         if (!IsTouchHandled)

@@ -230,7 +230,7 @@ public partial class GameScreen3
 					break;
 				}
 				GameScreen.ActiveBoss = enemy;
-				GameScreen.ActiveBoss.Select();
+				GameScreen.ActiveBoss.OpenInteraction();
 				GameScreen3.HasPendingHint = true;
 				GameScreen3.PopupTimer = 1;
 				return;
@@ -306,7 +306,7 @@ public partial class GameScreen3
 		if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - 74, 0, 74, 40) && GameScreen.ActiveBoss != null && (GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 2))
 		{
 			GameClient.IsClicked = false;
-			GameScreen.ActiveBoss.Select();
+			GameScreen.ActiveBoss.OpenInteraction();
 		}
 		// Once any shortcut button has taken the tap, IsTouchHandled is false and this returns.
 		// Skill slots, bonus slots, auto-fire and movement then skip that frame.

@@ -62,7 +62,7 @@ public partial class GameScreen3
 				}
 
 				GameScreen.ActiveBoss = enemy;
-				GameScreen.ActiveBoss.Focus();
+				GameScreen.ActiveBoss.OpenInteraction();
 				HasPendingHint = true;
 				// Zeroing the timer makes AnimateHealthBar slide the panel back out.
 				PopupTimer = 0;

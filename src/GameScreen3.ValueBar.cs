@@ -444,7 +444,7 @@ public partial class GameScreen3
             if (target != null)
             {
                 GameScreen.ActiveBoss = target;
-                GameScreen.ActiveBoss.OnSelected();
+                GameScreen.ActiveBoss.OpenInteraction();
             }
         }
     }

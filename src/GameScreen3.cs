@@ -156,7 +156,7 @@ public partial class GameScreen3
 						break;
 					}
 					GameScreen.ActiveBoss = actor;
-					GameScreen.ActiveBoss.Select();
+					GameScreen.ActiveBoss.OpenInteraction();
 					GameScreen3.HasPendingHint = false;
 					// Setting PopupTimer to 1 blocks further selection until the timer is raised
 					// above 1 again.

@@ -88,8 +88,8 @@ public sealed class HaiTacWebInputReceiver : MonoBehaviour
 	{
 		if (!(GameClient.LoginScreen == null))
 		{
-			GameClient.LoginScreen.BAMBEEJEDOK.SetTextAndCaret(DecodeBase64(base64Text));
-			GameClient.LoginScreen.BAMBEEJEDOK.SetFocus(true);
+			GameClient.LoginScreen.LeftMenuButton.SetTextAndCaret(DecodeBase64(base64Text));
+			GameClient.LoginScreen.LeftMenuButton.SetFocus(true);
 		}
 	}
 
@@ -97,8 +97,8 @@ public sealed class HaiTacWebInputReceiver : MonoBehaviour
 	{
 		if (!(GameClient.LoginScreen == null))
 		{
-			GameClient.LoginScreen.BCNMMDPOMDD.SetTextAndCaret(DecodeBase64(base64Text));
-			GameClient.LoginScreen.BCNMMDPOMDD.SetFocus(true);
+			GameClient.LoginScreen.Bounds.SetTextAndCaret(DecodeBase64(base64Text));
+			GameClient.LoginScreen.Bounds.SetFocus(true);
 		}
 	}
 }

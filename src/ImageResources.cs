@@ -172,7 +172,7 @@ public class ImageResources {
             // "SUB_image2012".
             bytes = TrigLookup.ReadFileBytesC("SUB_image" + (id + category).ToString());
             if (IsBrokenImage(bytes, id, category)) {
-                DialogService.ACFMAMCFAPP("x" + CustomGuiRenderer.Scale.ToString() + "SUB_image" + (id + category).ToString());
+                DialogService.Delete("x" + CustomGuiRenderer.Scale.ToString() + "SUB_image" + (id + category).ToString());
                 bytes = null;
             }
         }

@@ -605,5 +605,4 @@ public class ItemActionMenu : MenuPanel2
 		return ItemActionMenu.Instance = new ItemActionMenu(-1, Actor.ActiveObjects);
 	}
 	public void ClampSelectionAfterSort() { ClampSelectionAfterRefresh(); }
-	public void GBBLKGAPCKC() { OnRefresh(); }
 }

@@ -28,7 +28,7 @@ public class ItemDescriptor {
 
         // The parentheses only group label and value, and the text is the same as joining left to
         // right. No separator is inserted, so name, label and value run together.
-        return GameItem.ItemTable[Index].ItemName + ("Bấm các phím điều hướng hoặc 2,4,6,8 để di chuyển" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Bấm các phím điều hướng hoặc 2,4,6,8 để di chuyển" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DisconnectDialogText()
@@ -38,7 +38,7 @@ public class ItemDescriptor {
 
         // This shares its label with DisconnectDialogAltText but formats Amount with FormatValue,
         // not FormatBackText. The two are not interchangeable.
-        return GameItem.ItemTable[Index].ItemName + ("disconect MsgDialog" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("disconect MsgDialog" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string MarkerXText()
@@ -46,7 +46,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("x" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("x" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string EyeIconPath()
@@ -54,7 +54,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("/interface/eye.png" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("/interface/eye.png" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string LockedCharacterText()
@@ -62,7 +62,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("nhân vật đang bị khóa, được mở sau" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("nhân vật đang bị khóa, được mở sau" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PercentText()
@@ -70,7 +70,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("%" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("%" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PlainValueText()
@@ -81,7 +81,7 @@ public class ItemDescriptor {
         // With an empty label the name is followed directly by the formatted value. PlainValueText
         // and PlainPrefixTextD build the same text; PlainPrefixTextE differs only in rendering
         // Index 0.
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PaymentPendingText()
@@ -89,7 +89,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Đã gởi yêu cầu thanh toán. Vui lòng chờ trong 1 ít phút." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Đã gởi yêu cầu thanh toán. Vui lòng chờ trong 1 ít phút." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SpacedText()
@@ -97,7 +97,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DisconnectDialogAltText()
@@ -105,7 +105,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("disconect MsgDialog" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("disconect MsgDialog" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string BlockAllPlayersText()
@@ -113,7 +113,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Block all players" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Block all players" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SkillEffectTenText()
@@ -121,7 +121,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Xét hiệu ứng Skill 10" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Xét hiệu ứng Skill 10" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string GroupInnatePointText()
@@ -129,7 +129,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Điểm nội tại nhóm" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Điểm nội tại nhóm" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string AgilityText()
@@ -137,7 +137,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Nhanh Nhẹn" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Nhanh Nhẹn" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SellBeriText()
@@ -145,7 +145,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Sell Beri" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Sell Beri" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -161,7 +161,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("You were disconnected from the server and auto re-logged in at: " + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("You were disconnected from the server and auto re-logged in at: " + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public static sbyte HundredCode = 100;
@@ -175,7 +175,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("vao nao>>>>>>>>>>> goilen=" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("vao nao>>>>>>>>>>> goilen=" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SlashText()
@@ -183,7 +183,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("/" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("/" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public static sbyte HundredFiveCode = 105;
@@ -193,7 +193,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (" (main)" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + (" (main)" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -211,7 +211,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -237,7 +237,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string RunToVillageHintText()
@@ -245,7 +245,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Now run to the right and see the head of village" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Now run to the right and see the head of village" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string ActivityLabelText()
@@ -253,7 +253,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Activity: " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Activity: " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -265,7 +265,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DefenseText()
@@ -273,7 +273,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Phòng thủ" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Phòng thủ" + GameItem.FormatBackText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string ColonText()
@@ -281,7 +281,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (":" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + (":" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string BackgroundImagePath()
@@ -289,7 +289,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("/bg/b72.png" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("/bg/b72.png" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -309,7 +309,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string GemCodeText()
@@ -317,7 +317,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("pwgem350" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("pwgem350" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string FullSetHeaderText()
@@ -325,7 +325,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("--- Full set ---" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("--- Full set ---" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SpacedTextB()
@@ -333,7 +333,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string IdCardText()
@@ -341,7 +341,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Chứng minh nhân dân" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Chứng minh nhân dân" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PoisonText()
@@ -349,7 +349,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Poison" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Poison" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DotSuffixText()
@@ -357,7 +357,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string LearnText()
@@ -365,7 +365,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Learn" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Learn" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DefendBottomTowerText()
@@ -373,7 +373,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Defend Bottom Tower" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("Defend Bottom Tower" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PlainPrefixTextD()
@@ -381,7 +381,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PlainPrefixTextE()
@@ -389,6 +389,6 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].ADHOGINOLNO));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
     }
 }

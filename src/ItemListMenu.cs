@@ -61,13 +61,13 @@ public class ItemListMenu : MessageWindow {
 	public void ConfigureUntitledPage2(sbyte[] values, sbyte kind) {
 		items = values;
 		listKind = kind;
-		Heading = Strings.NHPFICGALDP;
+		Heading = Strings.YourItemsHeading;
 		if (kind == 1) {
-			Heading = Strings.DEPLLDLKKPA;
+			Heading = Strings.PageLabelPrefix;
 		}
 		TextRenderer = TextTheme.Preset16;
 		ResetState();
-		MLMCADOAPCA = 5;
+		frameDrawWidth = 5;
 		RowHeight = 30;
 		cellHeight = 30;
 		cellSize = 24;
@@ -90,8 +90,8 @@ public class ItemListMenu : MessageWindow {
 		// Row count is rounded up. For example, 12 items in 5 columns give (11 / 5 + 1) = 3 rows,
 		// so the height is 90. values must not be empty, or columns is 0 here.
 		panelHeight = ((values.Length - 1) / columns + 1) * cellHeight;
-		confirmButton = new Unit(Strings.GGGGFKFBNJM, 0, this);
-		DefaultItem = new Unit(Strings.KOGCLIDKDPE, 1, this);
+		confirmButton = new Unit(Strings.SelectButtonLabel, 0, this);
+		DefaultItem = new Unit(Strings.CloseButtonText, 1, this);
 		// At most 140 pixels of the list are shown. The scroll range is the overflow: 30 items in
 		// 5 columns are 180 high, which leaves 40 to scroll.
 		if (panelHeight > 140) {
@@ -111,7 +111,7 @@ public class ItemListMenu : MessageWindow {
 			} else {
 				selectedIndex = -1;
 			}
-			DefaultItem.DKMAPBDPIKD(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
 		}
 		DownButton = DefaultItem;
 		AttackButton = confirmButton;
@@ -153,7 +153,7 @@ public class ItemListMenu : MessageWindow {
 		GameClient.ResetCanvasTransform(canvas);
 		DrawSprites(canvas);
 		if (GameClient.JEFGLJFDGBK) {
-			DefaultItem.LJHDMCBDJJA(canvas, DefaultItem.X, DefaultItem.Y);
+			DefaultItem.Render(canvas, DefaultItem.X, DefaultItem.Y);
 		}
 	}
 
@@ -177,7 +177,7 @@ public class ItemListMenu : MessageWindow {
 	}
 
 	public override void UpdateSlots() {
-		DefaultItem.LHDEGBFBAPF();
+		DefaultItem.HandleInput();
 		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(Value3, Value4, Value1, Value2)) {
 			// Maps the pointer to a slot, adding the scroll offset to y. For example, an offset of
 			// (65, 40) at scroll 0 gives 65 / 30 = 2 and 40 / 30 = 1, so slot 2 + 1 * 5 = 7.
@@ -216,7 +216,7 @@ public class ItemListMenu : MessageWindow {
 						// The category is read only from the JMICIDKONLM screen; otherwise -1 is
 						// sent.
 						if (GameClient.CurrentScreen == GameClient.JMICIDKONLM) {
-							category = ((TextStyle) GameClient.JMICIDKONLM.JBNMJHOIJBB.AMHGLKEJKPD(GameClient.JMICIDKONLM.selectedIndex)).KAOOFFAIBJC;
+							category = ((TextStyle) GameClient.JMICIDKONLM.EntryList.AMHGLKEJKPD(GameClient.JMICIDKONLM.selectedIndex)).KAOOFFAIBJC;
 						}
 						GameActionSender.GetInstance().SendFiveFields(1, category, (short) selectedIndex, 0, 1);
 					}

@@ -58,7 +58,7 @@ public class ItemListWindow : MenuPanel2
 		for (int i = 0; i < this.filterButtons.CountNullSafe(); i++)
 		{
 			Unit button = (Unit)this.filterButtons.LookupAt(i);
-			button.DKMAPBDPIKD(x + 39, buttonY + 11, FrameRenderer.BoxParts[0], button.Name, 2);
+			button.Place(x + 39, buttonY + 11, FrameRenderer.BoxParts[0], button.Name, 2);
 			buttonY += 30;
 		}
 	}
@@ -74,7 +74,7 @@ public class ItemListWindow : MenuPanel2
 		{
 			if (i != this.activeFilterIndex)
 			{
-				((Unit)this.filterButtons.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)this.filterButtons.LookupAt(i)).HandleInput();
 			}
 		}
 	}
@@ -103,7 +103,7 @@ public class ItemListWindow : MenuPanel2
 	public override void OnConfirm()
 	{
 		ObjectList buttons = new ObjectList();
-		string title = Strings.APCEBJIELDA;
+		string title = Strings.ChooseActionTitle;
 		if (Entries.CountNullSafe() > 0)
 		{
 			// Entries holds every page in one list, so the row index is offset by ten per page.
@@ -132,7 +132,7 @@ public class ItemListWindow : MenuPanel2
 				}
 			}
 		}
-		GameClient.DefaultMessageBox.FIAKHAMEKIN(buttons, 2, title);
+		GameClient.DefaultMessageBox.OpenStandardMenu(buttons, 2, title);
 	}
 
 	public override void DrawEntryRow(CustomGuiRenderer canvas, ItemSlot entry, int x, int y, int index, int width)
@@ -147,11 +147,11 @@ public class ItemListWindow : MenuPanel2
 		TextTheme.Preset06.DrawTextBlock(canvas, entry.Layout.Target, x, y + 1, 0);
 		if (this.LayoutKind == 0)
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, Strings.GHAPALEIBCE + ": " + entry.Target, x, y + GameClient.OBABFLNHEAO - 2, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, Strings.PlayerLabel + ": " + entry.Target, x, y + GameClient.OBABFLNHEAO - 2, 0);
 		}
 		else if (this.LayoutKind == 3)
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, Strings.JAGIKFKJEBO + ": " + entry.Caption, x, y + GameClient.OBABFLNHEAO - 2, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, Strings.ClaimButtonLabel + ": " + entry.Caption, x, y + GameClient.OBABFLNHEAO - 2, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawTile(0, x - 1, y + GameClient.RowHeight * 2 - 6, 0, 0, canvas);
 		TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(entry.Layout.OLIFAHOCFIP), x + 12, y + GameClient.OBABFLNHEAO * 2 - 5, 0);
@@ -191,7 +191,7 @@ public class ItemListWindow : MenuPanel2
 			{
 				ObjectList buttons = new ObjectList();
 				buttons.PushBack(this.OptionButtonOne);
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(buttons, 2, this.SelectedEntry.Layout.Target);
+				GameClient.DefaultMessageBox.OpenStandardMenu(buttons, 2, this.SelectedEntry.Layout.Target);
 			}
 		}
 	}
@@ -259,7 +259,7 @@ public class ItemListWindow : MenuPanel2
 			for (int j = 0; j < this.Children.CountNullSafe(); j++)
 			{
 				Unit child = (Unit)this.Children.LookupAt(j);
-				child.LJHDMCBDJJA(canvas, child.X, child.Y);
+				child.Render(canvas, child.X, child.Y);
 			}
 		}
 		if (GameLauncher.DefaultChannel != 0)
@@ -267,12 +267,12 @@ public class ItemListWindow : MenuPanel2
 			for (int k = 0; k < this.filterButtons.CountNullSafe(); k++)
 			{
 				Unit filterButton = (Unit)this.filterButtons.LookupAt(k);
-				filterButton.LJHDMCBDJJA(canvas, filterButton.X, filterButton.Y);
+				filterButton.Render(canvas, filterButton.X, filterButton.Y);
 			}
 		}
 		if (this.RightOrnament != null)
 		{
-			this.RightOrnament.LJHDMCBDJJA(canvas, this.RightOrnament.X, this.RightOrnament.Y);
+			this.RightOrnament.Render(canvas, this.RightOrnament.X, this.RightOrnament.Y);
 		}
 	}
 
@@ -282,23 +282,23 @@ public class ItemListWindow : MenuPanel2
 	{
 		if (kind == 0)
 		{
-			this.Label = Strings.CBIGMPNEFHM;
+			this.Label = Strings.PlayersLabel;
 		}
 		else if (kind == 3)
 		{
-			this.Label = Strings.EMFNDHKCEOM;
+			this.Label = Strings.CharactersLabel;
 		}
 		this.currentPage = 0;
 		this.Padding = 42;
-		this.HeaderText = Strings.PMKCFODBIIB;
+		this.HeaderText = Strings.ListEmptyMessage;
 		this.RecountPages();
 		this.SelectActiveFilter();
-		this.nextPageButton = new Unit(Strings.APFHIEDINDJ, 12, this);
-		this.previousPageButton = new Unit(Strings.EAJOONHELFL, 13, this);
+		this.nextPageButton = new Unit(Strings.NextPageButtonLabel, 12, this);
+		this.previousPageButton = new Unit(Strings.PreviousPageButtonLabel, 13, this);
 		this.OptionButtonOne.Faction = 20;
-		this.firstFilterButton = new Unit(Strings.CBIGMPNEFHM, 14, this);
-		this.secondFilterButton = new Unit(Strings.HDDBLCAAADL, 15, this);
-		this.thirdFilterButton = new Unit(Strings.NPMAKIJILNA, 16, this);
+		this.firstFilterButton = new Unit(Strings.PlayersLabel, 14, this);
+		this.secondFilterButton = new Unit(Strings.CharactersFilterLabel, 15, this);
+		this.thirdFilterButton = new Unit(Strings.ThirdFilterLabel, 16, this);
 		this.filterButtons.PushBack(this.firstFilterButton);
 		this.filterButtons.PushBack(this.secondFilterButton);
 		this.filterButtons.PushBack(this.thirdFilterButton);
@@ -313,7 +313,7 @@ public class ItemListWindow : MenuPanel2
 		}
 		if (GameClient.JEFGLJFDGBK)
 		{
-			this.BackButton.DKMAPBDPIKD(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.NELJLMPPNMB, "");
+			this.BackButton.Place(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.NELJLMPPNMB, "");
 			this.RightOrnament = this.BackButton;
 		}
 		this.ArrangeItemsBottomEdge(this.Children);
@@ -365,7 +365,7 @@ public class ItemListWindow : MenuPanel2
 			FrameRenderer.DrawListBox(canvas, this.OriginX - this.sidePanelWidth / 2, this.OriginY - 20, this.AreaWidth, this.AreaHeight + 20, 1, 100);
 		}
 		TextTheme.Preset10.DrawTextBlock(canvas, this.Label, this.OriginX + this.AreaWidth / 2, this.OriginY + GameClient.FJDEJLKIEEJ / 2 + 3, 2);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.DEPLLDLKKPA + (this.currentPage + 1).ToString() + "/" + this.pageCount.ToString(), this.OriginX + this.AreaWidth / 2, this.OriginY + this.AreaHeight - GameClient.FJDEJLKIEEJ / 2 - 20, 2);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.PageLabelPrefix + (this.currentPage + 1).ToString() + "/" + this.pageCount.ToString(), this.OriginX + this.AreaWidth / 2, this.OriginY + this.AreaHeight - GameClient.FJDEJLKIEEJ / 2 - 20, 2);
 	}
 
 	private void RecountPages()
@@ -397,7 +397,7 @@ public class ItemListWindow : MenuPanel2
 			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
 			if (previousPage == (int)this.currentPage)
 			{
-				GameClient.JDHMDIGALFG(Strings.MKHDKDMDMBF, new ObjectList(), true);
+				GameClient.JDHMDIGALFG(Strings.LastPageNotice, new ObjectList(), true);
 			}
 			else
 			{
@@ -409,7 +409,7 @@ public class ItemListWindow : MenuPanel2
 			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
 			if (previousPage == (int)this.currentPage)
 			{
-				GameClient.JDHMDIGALFG(Strings.DJKHECPPAME, new ObjectList(), true);
+				GameClient.JDHMDIGALFG(Strings.FirstPageNotice, new ObjectList(), true);
 			}
 			else
 			{

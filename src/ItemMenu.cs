@@ -22,9 +22,9 @@ public class ItemMenu : MessageWindow
 		items = list;
 		if (items != null && items.CountNullSafe() != 0)
 		{
-			DefaultItem = new Unit(Strings.KOGCLIDKDPE, -1, this);
+			DefaultItem = new Unit(Strings.CloseButtonText, -1, this);
 			DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
-			ConfirmItem = new Unit(Strings.ACMGBNGNALE, 3, this);
+			ConfirmItem = new Unit(Strings.ItemsCaption, 3, this);
 			ConfirmItem = FrameRenderer.AlignPosition(ConfirmItem, 0);
 			panelWidth = rowHeight;
 			panelHeight = items.CountNullSafe() * rowHeight;
@@ -90,9 +90,9 @@ public class ItemMenu : MessageWindow
 				continue;
 			}
 			GameItem item = (GameItem)items.LookupAt(i);
-			item.HMOLNNJDCHI(canvas, panelLeft + RowHeight / 2, panelTop + RowHeight / 2 + i * RowHeight, RowHeight - 3);
+			item.DrawWithLevel(canvas, panelLeft + RowHeight / 2, panelTop + RowHeight / 2 + i * RowHeight, RowHeight - 3);
 			item.DrawAnimatedItemFlat(canvas, panelLeft + RowHeight / 2, panelTop + RowHeight / 2 + i * RowHeight, RowHeight - 2, 1);
-			item.FLBAIOHKEFL(canvas, panelLeft + RowHeight / 2, panelTop + RowHeight / 2 + i * RowHeight, RowHeight - 2, 1);
+			item.DrawOverlay(canvas, panelLeft + RowHeight / 2, panelTop + RowHeight / 2 + i * RowHeight, RowHeight - 2, 1);
 			FrameRenderer.DrawOutline(canvas, panelLeft + 1, panelTop + 1 + RowHeight / 2 - RowHeight / 2 + i * RowHeight, RowHeight - 3, RowHeight - 3);
 			if (i == selectedIndex)
 			{
@@ -111,7 +111,7 @@ public class ItemMenu : MessageWindow
 		{
 			TextStyle.MMGPAINCICP(canvas, selectedPiece, details, 0, tooltipX, tooltipY, tooltipWidth, tooltipHeight, false, null, 0);
 		}
-		if (!GameClient.MessageBox.IINCJAODMDE)
+		if (!GameClient.MessageBox.IsRunning)
 		{
 			DrawSprites(canvas);
 		}
@@ -122,7 +122,7 @@ public class ItemMenu : MessageWindow
 		for (int j = 0; j < Children.CountNullSafe(); j++)
 		{
 			Unit child = (Unit)Children.LookupAt(j);
-			child.LJHDMCBDJJA(canvas, child.X, child.Y);
+			child.Render(canvas, child.X, child.Y);
 		}
 	}
 

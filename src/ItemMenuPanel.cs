@@ -70,8 +70,8 @@ public class ItemMenuPanel : ChatMessage
 		ColorIndex = 30;
 		Scroller = new LevelTracker(x, y, width, height, ColorIndex, 0, Messages.GJOBGAAMOFK() * ColorIndex - height, true);
 		// Ids 0 and 1 match the actions handled in OnItemChanged.
-		selectButton = new Unit(Strings.EILLEMCCADE, 0, this);
-		refreshButton = new Unit(Strings.CNBJAJGMJEN, 1, this);
+		selectButton = new Unit(Strings.MenuButtonLabel, 0, this);
+		refreshButton = new Unit(Strings.RefreshButtonLabel, 1, this);
 		if (!GameClient.JEFGLJFDGBK)
 		{
 			BottomOrnament = selectButton;

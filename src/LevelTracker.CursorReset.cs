@@ -55,8 +55,6 @@ public partial class LevelTracker
     public void Tick() { TickPrimary(); }
     public void Refresh() { TickPrimary(); }
     public void HandleDrag() { TickPrimary(); }
-    public void FJKIMPNDAMG() { TickPrimary(); }
-    public void KJOLKGMPFDO() { TickPrimary(); }
     public void MoveTo(int level) { SetCurrentLevel(level); }
     public void ScrollTo(int level) { SetCurrentLevel(level); }
     public void ScrollToSmooth(int level) { SetCurrentLevel(level); }
@@ -67,13 +65,10 @@ public partial class LevelTracker
     public void ScrollToLevel(int level) { SetCurrentLevel(level); }
     public void SnapToLevel(int level) { SetCurrentLevel(level); }
     public void JumpToLevel(int level) { SetCurrentLevel(level); }
-    public void CACCONNEFOF(int level) { SetCurrentLevel(level); }
     public int Position { get { return CurrentLevel; } set { CurrentLevel = value; } }
     public long Target { get { return TargetLevel; } set { TargetLevel = (int)value; } }
     public int Limit { get { return MaxLevel; } set { MaxLevel = value; } }
     public int MaxScroll { get { return MaxLevel; } }
-    public int DKNDFLJLPKH { get { return MaxLevel; } set { MaxLevel = value; } }
-    public int LIMDFGMHOBG { get { return CurrentLevel; } }
     public int OffsetY { get { return CurrentLevel; } }
     public void ApplyMomentumSpring() { GlideTowardTarget(); }
     public void HandleReverseButtons() { HandleDirectionInput(); }

@@ -36,10 +36,9 @@ public class LinePanel : GameItem {
         Layer = layer;
     }
     // Names other code uses for the item values.
-    public string JGGAOCCFPBG { get { return ItemName; } set { ItemName = value; } }
     public string Target { get { return ItemName; } set { ItemName = value; } }
-    public int OPJAICJHKOJ { get { return ImageId; } set { ImageId = (short)value; } }
-    public int PFIPGGMPPJM { get { return Stars; } set { Stars = (short)value; } }
+    public int TimeLeft { get { return ImageId; } set { ImageId = (short)value; } }
+    public int BidPrice { get { return Stars; } set { Stars = (short)value; } }
     public sbyte LCMDPEGMKDD { get { return Level; } set { Level = value; } }
     public string[] WrappedLines { get { return Lines2; } set { Lines2 = value; } }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y) { DrawOverlay(canvas, x, y, 20); }

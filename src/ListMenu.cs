@@ -25,13 +25,13 @@ public class ListMenu : ChatTabScreen
 
 	public static ItemSlot FindEntryByIdLast(short id)
 	{
-		if (GameScreen.Current2.ECDJFFENDMK == null)
+		if (GameScreen.Current2.Clan == null)
 		{
 			return null;
 		}
-		for (int i = 0; i < GameScreen.Current2.ECDJFFENDMK.Members.CountNullSafe(); i++)
+		for (int i = 0; i < GameScreen.Current2.Clan.Members.CountNullSafe(); i++)
 		{
-			ItemSlot entry = (ItemSlot)GameScreen.Current2.ECDJFFENDMK.Members.LookupAt(i);
+			ItemSlot entry = (ItemSlot)GameScreen.Current2.Clan.Members.LookupAt(i);
 			// An id of -1 never matches. The first matching entry in list order is returned.
 			if (entry.MessageId != -1 && entry.MessageId == id)
 			{
@@ -43,13 +43,13 @@ public class ListMenu : ChatTabScreen
 
 	public static ItemSlot FindEntryByNameFirst(string name)
 	{
-		if (GameScreen.Current2.ECDJFFENDMK == null)
+		if (GameScreen.Current2.Clan == null)
 		{
 			return null;
 		}
-		for (int i = 0; i < GameScreen.Current2.ECDJFFENDMK.Members.CountNullSafe(); i++)
+		for (int i = 0; i < GameScreen.Current2.Clan.Members.CountNullSafe(); i++)
 		{
-			ItemSlot entry = (ItemSlot)GameScreen.Current2.ECDJFFENDMK.Members.LookupAt(i);
+			ItemSlot entry = (ItemSlot)GameScreen.Current2.Clan.Members.LookupAt(i);
 			// name must not be null.
 			if (name.CompareTo(entry.Target) == 0)
 			{
@@ -61,15 +61,15 @@ public class ListMenu : ChatTabScreen
 
 	public static void RemoveEntryByTag(string name)
 	{
-		if (GameScreen.Current2.ECDJFFENDMK == null)
+		if (GameScreen.Current2.Clan == null)
 		{
 			return;
 		}
-		for (int i = 0; i < GameScreen.Current2.ECDJFFENDMK.Members.CountNullSafe(); i++)
+		for (int i = 0; i < GameScreen.Current2.Clan.Members.CountNullSafe(); i++)
 		{
-			if (((ItemSlot)GameScreen.Current2.ECDJFFENDMK.Members.LookupAt(i)).Target.CompareTo(name) == 0)
+			if (((ItemSlot)GameScreen.Current2.Clan.Members.LookupAt(i)).Target.CompareTo(name) == 0)
 			{
-				GameScreen.Current2.ECDJFFENDMK.Members.DeleteSlot(i);
+				GameScreen.Current2.Clan.Members.DeleteSlot(i);
 				// Only the first match is removed. Stopping also avoids stepping past the shifted
 				// slots.
 				break;
@@ -166,23 +166,23 @@ public class ListMenu : ChatTabScreen
 		// drawing all rely on these indices.
 		Tabs.DropAll();
 		Tabs.PushBack(ListPane);
-		TreePane = new ItemMenuPanel(Strings.EDHEBCIGBKN, 4);
+		TreePane = new ItemMenuPanel(Strings.ItemsPaneTitle, 4);
 		TreePane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		Tabs.PushBack(TreePane);
-		SourcePane = new StatusPanel(Strings.ELCBNEGMJFF, 5, GameScreen.Current2.ECDJFFENDMK);
+		SourcePane = new StatusPanel(Strings.DetailsLabel, 5, GameScreen.Current2.Clan);
 		SourcePane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		Tabs.PushBack(SourcePane);
-		DetailPane = new ActionMenuPanel(Strings.ELCBNEGMJFF, 5);
+		DetailPane = new ActionMenuPanel(Strings.DetailsLabel, 5);
 		DetailPane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		Tabs.PushBack(DetailPane);
 		// Centres the tab row on the panel. An odd tab count shifts it left by a further half tab.
 		// With four tabs there is no shift.
 		tabStartX = PanelX + PanelWidth / 2 - Tabs.CountNullSafe() * RowHeight / 2 - Tabs.CountNullSafe() % 2 * RowHeight / 2;
 		SelectedIndex = 0;
-		SearchBox = new Unit(Strings.KOGCLIDKDPE, 5, this);
+		SearchBox = new Unit(Strings.CloseButtonText, 5, this);
 		if (GameClient.JEFGLJFDGBK)
 		{
-			SearchBox.DKMAPBDPIKD(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
+			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
 		}
 		else
 		{
@@ -209,7 +209,7 @@ public class ListMenu : ChatTabScreen
 				SelectedTab.IsActive = false;
 			}
 		}
-		TextStyle.HMAJGDCOHBG.ICDOKHHPMAC();
+		TextStyle.HMAJGDCOHBG.CatchUpTicksE();
 	}
 
 	public override void OnItemChanged(int itemId, int index)
@@ -291,7 +291,7 @@ public class ListMenu : ChatTabScreen
 			for (int j = 0; j < ControlList2.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)ControlList2.LookupAt(j);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 	}
@@ -302,7 +302,7 @@ public class ListMenu : ChatTabScreen
 		{
 			for (int i = 0; i < ControlList2.CountNullSafe(); i++)
 			{
-				((Unit)ControlList2.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)ControlList2.LookupAt(i)).HandleInput();
 			}
 		}
 		if (SelectedTab != null)

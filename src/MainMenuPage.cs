@@ -19,7 +19,7 @@ public class MainMenuPage : MenuPanel {
                 ObjectList y = new ObjectList();
                 y.PushBack(GameClient.CPLDMACKIBD.Chat);
                 y.PushBack(GameClient.CPLDMACKIBD.Notice);
-                GameClient.DefaultMessageBox.OpenStandardMenu(y, 2, Strings.DLMHOFHOJNN);
+                GameClient.DefaultMessageBox.OpenStandardMenu(y, 2, Strings.ChatMenuTitle);
                 break;
             }
             case 1:
@@ -32,7 +32,7 @@ public class MainMenuPage : MenuPanel {
                 ObjectList z = new ObjectList();
                 z.PushBack(GameClient.CPLDMACKIBD.LeftOption);
                 z.PushBack(GameClient.CPLDMACKIBD.RightOption);
-                GameClient.DefaultMessageBox.OpenStandardMenu(z, 2, Strings.HEDAMHEPPJK);
+                GameClient.DefaultMessageBox.OpenStandardMenu(z, 2, Strings.ChooseOptionCaption);
                 break;
             }
             case 4:
@@ -109,7 +109,7 @@ public class MainMenuPage : MenuPanel {
             sbyte y = 0;
             if (SelectedIndex == r)
                 y = 1;
-            x.EJAAGENCJHM(canvas, a + Width / 2, OriginY + ItemHeight / 2 + r * ItemHeight - 5, y);
+            x.DrawFrame(canvas, a + Width / 2, OriginY + ItemHeight / 2 + r * ItemHeight - 5, y);
             TextTheme.Preset15.DrawTextBlock(canvas, x.Name, a + Width / 2, OriginY + ItemHeight / 2 + 7 + r * ItemHeight, 2);
         }
     }
@@ -168,13 +168,13 @@ public class MainMenuPage : MenuPanel {
         Items = new ObjectList();
         for (int a = 0; a < menuTable.Length; a++) {
             // Ids up to 5 are always listed. Id 6 is listed only while Actor.ActiveObjects is
-            // non-empty, and id 10 only while Player.ECDJFFENDMK is set. The other ids are always
+            // non-empty, and id 10 only while Player.Clan is set. The other ids are always
             // listed.
             if (menuTable[a][0] <= 5 || (menuTable[a][0] == 6 && Actor.ActiveObjects.CountNullSafe() > 0 || (menuTable[a][0] == 7 || menuTable[a][0] == 8 ||
-                menuTable[a][0] == 9 || menuTable[a][0] == 12 || menuTable[a][0] == 11 || (menuTable[a][0] == 10 && GameScreen.Player.ECDJFFENDMK != null) ||
+                menuTable[a][0] == 9 || menuTable[a][0] == 12 || menuTable[a][0] == 11 || (menuTable[a][0] == 10 && GameScreen.Player.Clan != null) ||
                 (menuTable[a][0] == 13 || menuTable[a][0] == 14 || menuTable[a][0] == 15)))) {
                 Unit x = new Unit(GetSourceText(menuTable[a][0]), menuTable[a][0], this);
-                x.EIPIAMBOKFJ(itemTextures[menuTable[a][1]]);
+                x.SetSprite(itemTextures[menuTable[a][1]]);
                 Items.PushBack(x);
             }
         }
@@ -199,10 +199,10 @@ public class MainMenuPage : MenuPanel {
         return instance = new MainMenuPage();
     }
     public string GetSourceText(int idx) {
-        if (idx >= 0 && idx < Strings.OLHPOOBBIEE.Length)
-            return Strings.OLHPOOBBIEE[idx];
+        if (idx >= 0 && idx < Strings.MainMenuEntryNames.Length)
+            return Strings.MainMenuEntryNames[idx];
         // An id outside the string table gets the fallback label.
-        return Strings.GGGGFKFBNJM;
+        return Strings.SelectButtonLabel;
     }
     public override void HandleNavigation() {
         int a = SelectedIndex;

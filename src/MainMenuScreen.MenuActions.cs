@@ -24,7 +24,7 @@ public partial class MainMenuScreen : GameState
                 }
                 else
                 {
-                    GameClient.ShowMessage(Strings.GCPMFHACEHJ);
+                    GameClient.ShowMessage(Strings.EnterAccountAndPassword);
                 }
                 break;
             case 1:
@@ -37,7 +37,7 @@ public partial class MainMenuScreen : GameState
                     // The last-user banner appears only when no "MAIN_user_pass" file is stored.
                     if (ClientSession.StatusText.Length > 0 && TrigLookup.ReadFileBytesC("MAIN_user_pass") == null)
                     {
-                        BannerSprite.Name = Strings.KCPCLJPNHGK + " " + ClientSession.StatusText;
+                        BannerSprite.Name = Strings.NotLoggedInText + " " + ClientSession.StatusText;
                         vector.PushBack(BannerSprite);
                     }
                     // The order of the PushBack calls is the order in which the entries appear in
@@ -54,13 +54,13 @@ public partial class MainMenuScreen : GameState
                     vector.PushBack(ConfirmButton);
                     if (GameLauncher.PageReady)
                     {
-                        ExtraButton.Name = GameClient.GraphicsQuality == 0 ? Strings.MEBAFDPJHOF + Strings.IPCEHJPJEPG : Strings.FFBPDOCNJOE + Strings.IPCEHJPJEPG;
+                        ExtraButton.Name = GameClient.GraphicsQuality == 0 ? Strings.OnLabelPrefix + Strings.LowGraphicsLabel : Strings.OffLabelPrefix + Strings.LowGraphicsLabel;
                         vector.PushBack(ExtraButton);
                     }
-                    LogButton.Name = Strings.FFBPDOCNJOE + Strings.MBOFEHHFKBN;
+                    LogButton.Name = Strings.OffLabelPrefix + Strings.BackgroundOptionLabel;
                     if (!GameClient.DEBLIPFAIHH)
                     {
-                        LogButton.Name = Strings.MEBAFDPJHOF + Strings.MBOFEHHFKBN;
+                        LogButton.Name = Strings.OnLabelPrefix + Strings.BackgroundOptionLabel;
                     }
                     vector.PushBack(LogButton);
                     // Channels 2 and 4 get RefreshButton instead. HighlightSprite2 is added only
@@ -71,10 +71,10 @@ public partial class MainMenuScreen : GameState
                     }
                     else if (GameClient.JEFGLJFDGBK)
                     {
-                        HighlightSprite2.Name = Strings.FFBPDOCNJOE + Strings.MENJONPHGKP;
+                        HighlightSprite2.Name = Strings.OffLabelPrefix + Strings.RedrawScreenLabel;
                         if (GameClient.ADBANFIEJHL)
                         {
-                            HighlightSprite2.Name = Strings.MEBAFDPJHOF + Strings.MENJONPHGKP;
+                            HighlightSprite2.Name = Strings.OnLabelPrefix + Strings.RedrawScreenLabel;
                         }
                         vector.PushBack(HighlightSprite2);
                     }
@@ -92,7 +92,7 @@ public partial class MainMenuScreen : GameState
                     {
                         vector.PushBack(new Unit("XOA IP", 14, (FrameRenderer)this));
                     }
-                    GameClient.DefaultMessageBox.FIAKHAMEKIN(vector, 0, Strings.APCEBJIELDA);
+                    GameClient.DefaultMessageBox.OpenStandardMenu(vector, 0, Strings.ChooseActionTitle);
                     break;
                 }
             case 2:
@@ -117,22 +117,22 @@ public partial class MainMenuScreen : GameState
                 }
                 else
                 {
-                    GameClient.ShowMessage(Strings.GCPMFHACEHJ);
+                    GameClient.ShowMessage(Strings.EnterAccountAndPassword);
                 }
                 break;
             case 4:
                 // The Unit carries id 5, so confirming this dialog reaches the quit case.
-                GameClient.JDHMDIGALFG(Strings.BHKDHAEIOFO, new Unit(Strings.PJENBKANONJ, 5, (FrameRenderer)this), true);
+                GameClient.JDHMDIGALFG(Strings.ExitGameQuestion, new Unit(Strings.ExitGameLabel, 5, (FrameRenderer)this), true);
                 break;
             case 5:
                 GameLauncher.Instance.QuitApplication();
                 break;
             case 6:
                 GameClient.IsLowGraphics = !GameClient.IsLowGraphics;
-                LogoSprite.Name = Strings.FFBPDOCNJOE + Strings.IPCEHJPJEPG;
+                LogoSprite.Name = Strings.OffLabelPrefix + Strings.LowGraphicsLabel;
                 if (GameClient.IsLowGraphics)
                 {
-                    LogoSprite.Name = Strings.MEBAFDPJHOF + Strings.IPCEHJPJEPG;
+                    LogoSprite.Name = Strings.OnLabelPrefix + Strings.LowGraphicsLabel;
                 }
                 // A failed write is ignored. The toggle still applies in memory, but it is not
                 // saved.
@@ -168,16 +168,16 @@ public partial class MainMenuScreen : GameState
                     ObjectList vector = new ObjectList();
                     // Every entry reports id 11, and its third argument sets which option was
                     // chosen.
-                    vector.PushBack(new Unit(Strings.LICNKCDBIPF, 11, 0, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.GKKLAMAGKGH, 11, 1, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.NPPBJFACDOB, 11, 4, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.OCBOCPHLEEL, 11, 2, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.NPKGONOOFKM, 11, 3, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerOneLabel, 11, 0, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerTwoLabel, 11, 1, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerFiveLabel, 11, 4, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerThreeLabel, 11, 2, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerFourLabel, 11, 3, (FrameRenderer)this));
                     if (GameLauncher.DefaultChannel == 6)
                     {
-                        vector.PushBack(new Unit(Strings.HHABDOJJDAE, 11, 5, (FrameRenderer)this));
+                        vector.PushBack(new Unit(Strings.ServerSixLabel, 11, 5, (FrameRenderer)this));
                     }
-                    GameClient.DefaultMessageBox.FIAKHAMEKIN(vector, 2, Strings.DIKFHFNENOF);
+                    GameClient.DefaultMessageBox.OpenStandardMenu(vector, 2, Strings.ServerMenuTitle);
                     break;
                 }
             case 11:
@@ -203,7 +203,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 15:
                 // Confirming this dialog sends id 16, which does the actual logout.
-                GameClient.JDHMDIGALFG(Strings.NNKDCAGIHLN, new Unit(Strings.HGJPNNDBACG, 16, (FrameRenderer)this), true);
+                GameClient.JDHMDIGALFG(Strings.SessionEndedMessage, new Unit(Strings.OkButtonCaption, 16, (FrameRenderer)this), true);
                 break;
             case 16:
                 // The bridges and overlays are reset before either path runs. Channel 2 starts an
@@ -259,7 +259,7 @@ public partial class MainMenuScreen : GameState
                 {
                     // Case 21, which applies the change and quits, is reached only through this
                     // confirmation.
-                    GameClient.JDHMDIGALFG(Strings.BCMMMDIIEMF, new Unit(Strings.GKGMGAKDHGK, 21, (FrameRenderer)this), true);
+                    GameClient.JDHMDIGALFG(Strings.LogOutQuestion, new Unit(Strings.YesButtonLabel, 21, (FrameRenderer)this), true);
                 }
                 break;
             case 21:
@@ -338,7 +338,7 @@ public partial class MainMenuScreen : GameState
         {
             if (GameClient.OverlayDialog == null || GameClient.OverlayDialog.Value7 != 9)
             {
-                string text = Strings.DNJMNFOCPMH;
+                string text = Strings.RequestSendingMessage;
                 // A pending address replaces the default text only when it is longer than 10
                 // characters. It is then cleared, so it is shown only once.
                 if (GameClient.PendingServerAddress != null && GameClient.PendingServerAddress.Length > 10)

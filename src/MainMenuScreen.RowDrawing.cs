@@ -159,10 +159,8 @@ public partial class MainMenuScreen : GameState {
 	public TextInputField UserField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
 	public TextInputField UsernameInput { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
 	public TextInputField UserNameField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
-	public TextInputField BAMBEEJEDOK { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
 	public TextInputField PasswordField { get { return Bounds; } set { Bounds = value; } }
 	public TextInputField PasswordInput { get { return Bounds; } set { Bounds = value; } }
-	public TextInputField BCNMMDPOMDD { get { return Bounds; } set { Bounds = value; } }
 	public void SetCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void RequestLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void SendLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
@@ -179,7 +177,6 @@ public partial class MainMenuScreen : GameState {
 	public void StoreCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void FillCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void LoadCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void OIBMFIPJENK(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void ShowResult(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void ShowPrompt(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
 	public void ShowInfo(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }

@@ -1421,13 +1421,11 @@ public class MenuPanel : FrameRenderer
 
 	// Names the callers use for the members above.
 	public void ShowMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void FIAKHAMEKIN(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void Show(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void ShowList(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void OpenMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void ShowOptions(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void ShowChoices(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void KKDCHGCLMHH(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void ShowListMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void ShowChoice(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
 	public void OpenMenuAlt(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
@@ -1437,11 +1435,8 @@ public class MenuPanel : FrameRenderer
 	public void ShowCommands(ObjectList items) { OpenPanel(items); }
 	public void Post(ObjectList items) { OpenPanel(items); }
 	public void Hide() { CancelSelection(); }
-	public void JFDBCDBBOHG() { CancelSelection(); }
-	public void JJFIBPDNNPP() { CancelSelection(); }
 	public bool IsVisible { get { return IsRunning; } set { IsRunning = value; } }
 	public bool IsShowing { get { return IsRunning; } set { IsRunning = value; } }
-	public bool IINCJAODMDE { get { return IsRunning; } set { IsRunning = value; } }
 	public bool IsOpen { get { return IsRunning; } set { IsRunning = value; } }
 	public ScrollingText ActiveDialog { get { return TitlePanel; } set { TitlePanel = value; } }
 	/// <summary>

@@ -46,7 +46,7 @@ public class MenuPanel2 : FlowLayout
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)
 			{
-				((Unit)Children.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)Children.LookupAt(i)).HandleInput();
 			}
 		}
 		if (GameClient.DLMNLFNIKNI && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + GameClient.FJDEJLKIEEJ, AreaWidth, ContentWidth))
@@ -215,7 +215,7 @@ public class MenuPanel2 : FlowLayout
 	public MenuPanel2(sbyte layoutKind, ObjectList entries, string label, int maxWidth, int maxHeight) : base(layoutKind)
 	{
 		Entries = entries;
-		HeaderText = Strings.NECDCPFGJOL;
+		HeaderText = Strings.ListEmptyText;
 		Label = label;
 		AreaWidth = InputRouter.ScaledWidth - 30;
 		Padding = 34;
@@ -233,10 +233,10 @@ public class MenuPanel2 : FlowLayout
 		// Despite its name, this is the list viewport's vertical extent: the area height minus the
 		// title band, a 10 px gap and the button row.
 		ContentWidth = AreaHeight - GameClient.FJDEJLKIEEJ - 10 - Unit.DefaultHeight;
-		PrimaryButton = new Unit(Strings.PBFEBEIBPPE, 0, 0, this);
-		BackButton = new Unit(Strings.KOGCLIDKDPE, 2, 0, this);
-		ScrollUpButton = new Unit(Strings.GOPGDOHHBLJ, -1, 0, this);
-		HiddenButton = new Unit(Strings.APCEBJIELDA, 100, 0, this);
+		PrimaryButton = new Unit(Strings.BackButtonCaption, 0, 0, this);
+		BackButton = new Unit(Strings.CloseButtonText, 2, 0, this);
+		ScrollUpButton = new Unit(Strings.ScrollUpLabel, -1, 0, this);
+		HiddenButton = new Unit(Strings.ChooseActionTitle, 100, 0, this);
 		Children.DropAll();
 		Children.PushBack(PrimaryButton);
 		// In this mode the back button sits at the right end of the title bar as an ornament. It
@@ -253,9 +253,9 @@ public class MenuPanel2 : FlowLayout
 		FocusIndex = 0;
 		Cursor = new LevelTracker();
 		ArrangeItemsMirrored(0, Children);
-		OptionButtonOne = new Unit(Strings.ELCBNEGMJFF, 4, 0, this);
+		OptionButtonOne = new Unit(Strings.DetailsLabel, 4, 0, this);
 		OptionButtonTwo = new Unit(Strings.NEDEKIDNPNI, 5, 0, this);
-		OptionButtonThree = new Unit(Strings.CNEACPIKHHF, 6, 0, this);
+		OptionButtonThree = new Unit(Strings.PrivateChannelName, 6, 0, this);
 		DownButton = BackButton;
 		AttackButton = HiddenButton;
 		CancelCommand = PrimaryButton;
@@ -390,12 +390,12 @@ public class MenuPanel2 : FlowLayout
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit unit = (Unit)Children.LookupAt(j);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.LJHDMCBDJJA(canvas, RightOrnament.X, RightOrnament.Y);
+			RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
 		}
 	}
 
@@ -420,7 +420,7 @@ public class MenuPanel2 : FlowLayout
 			nextState.Initialize();
 		}
 		// The timer pauses while a message box or overlay dialog is up.
-		if (!GameClient.MessageBox.IINCJAODMDE && GameClient.OverlayDialog == null && HighlightTimer > 0)
+		if (!GameClient.MessageBox.IsRunning && GameClient.OverlayDialog == null && HighlightTimer > 0)
 		{
 			HighlightTimer--;
 		}
@@ -434,5 +434,4 @@ public class MenuPanel2 : FlowLayout
 	{
 	}
 	public void DrawSelectedHeader(CustomGuiRenderer canvas) { DrawEntryTitle(canvas); }
-	public ObjectList BOGAEOAAPLJ { get { return Entries; } set { Entries = value; } }
 }

@@ -76,7 +76,7 @@ public class MenuScreen2 : GameState
 		{
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
-				((Unit)widgets.LookupAt(a)).LHDEGBFBAPF();
+				((Unit)widgets.LookupAt(a)).HandleInput();
 			}
 		}
 		for (int b = 0; b < slotX.Length; b++)
@@ -133,7 +133,7 @@ public class MenuScreen2 : GameState
 		DrawFrame(canvas, dialogX, dialogY - 17, dialogWidth, dialogHeight + 17, dialogWidth, FrameRenderer.DefaultFrame);
 		canvas.SetColorFromInt(14203529);
 		canvas.DrawPlainRect(dialogX + dialogWidth / 2 - 60, dialogY - 15 + 10, 120, 16, 4, 4);
-		FrameRenderer.DrawSurround(canvas, Strings.MAHDCPBPNCP, dialogX + dialogWidth / 2, dialogY - 15 + 12, 2, 6, 5);
+		FrameRenderer.DrawSurround(canvas, Strings.CancelDialogLabel, dialogX + dialogWidth / 2, dialogY - 15 + 12, 2, 6, 5);
 		for (int a = 0; a < slotX.Length; a++)
 		{
 			FrameRenderer.DrawPortrait(canvas, slotX[a], slotY[a], slotSize, slotSize, 1, 0);
@@ -152,8 +152,8 @@ public class MenuScreen2 : GameState
 			}
 		}
 		// Captions sit just below the third row.
-		FrameRenderer.DrawSurround(canvas, Strings.JCKLDPDAMJM, slotX[0] + slotSize + 1, slotY[2] + slotSize + 5, 2, 6, 7);
-		FrameRenderer.DrawSurround(canvas, Strings.LFAPBPFPHKO, slotX[0] + slotSize + 1 + columnOffset, slotY[2] + slotSize + 5, 2, 1, 7);
+		FrameRenderer.DrawSurround(canvas, Strings.ResultLabel, slotX[0] + slotSize + 1, slotY[2] + slotSize + 5, 2, 6, 7);
+		FrameRenderer.DrawSurround(canvas, Strings.ChanceCaption, slotX[0] + slotSize + 1 + columnOffset, slotY[2] + slotSize + 5, 2, 1, 7);
 	}
 
 	public void AddLaser(short kind, int variant, int startX, int startY, int endX, int endY)
@@ -192,20 +192,20 @@ public class MenuScreen2 : GameState
 		// is drawn 17 pixels higher.
 		dialogX = InputRouter.ViewportWidth - dialogWidth / 2;
 		dialogY = InputRouter.ViewportHeight - dialogHeight / 2 + 5;
-		OkButton = new Unit(Strings.KOGCLIDKDPE, -1, this);
-		CancelButton = new Unit(Strings.MAHDCPBPNCP, 0, this);
+		OkButton = new Unit(Strings.CloseButtonText, -1, this);
+		CancelButton = new Unit(Strings.CancelDialogLabel, 0, this);
 		if (GameClient.JEFGLJFDGBK)
 		{
-			OkButton.DKMAPBDPIKD(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-			CancelButton.DKMAPBDPIKD(InputRouter.ViewportWidth, dialogY + dialogHeight + 8, null, Strings.MAHDCPBPNCP);
+			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+			CancelButton.Place(InputRouter.ViewportWidth, dialogY + dialogHeight + 8, null, Strings.CancelDialogLabel);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);
 		}
 		else
 		{
-			OkButton.Name = Strings.KOGCLIDKDPE;
-			OkButton.Place(InputRouter.ViewportWidth - GameClient.ButtonWidth / 2 - 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.KOGCLIDKDPE);
-			CancelButton.Place(InputRouter.ViewportWidth + GameClient.ButtonWidth / 2 + 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.MAHDCPBPNCP);
+			OkButton.Name = Strings.CloseButtonText;
+			OkButton.Place(InputRouter.ViewportWidth - GameClient.ButtonWidth / 2 - 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.CloseButtonText);
+			CancelButton.Place(InputRouter.ViewportWidth + GameClient.ButtonWidth / 2 + 18, dialogY + dialogHeight + 5 + GameClient.ButtonHeight, null, Strings.CancelDialogLabel);
 			RightOrnament = CancelButton;
 			LeftOrnament = OkButton;
 		}
@@ -256,7 +256,7 @@ public class MenuScreen2 : GameState
 			for (int a = 0; a < widgets.CountNullSafe(); a++)
 			{
 				Unit unit = (Unit)widgets.LookupAt(a);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawLasers(canvas, 0);

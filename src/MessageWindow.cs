@@ -1545,7 +1545,7 @@ public class MessageWindow : HookableComponent
     public int panelTop { get { return Value4; } set { Value4 = value; } }
     public int frameWidth { get { return Value1; } set { Value1 = value; } }
     public int FrameWidth { get { return Value1; } set { Value1 = value; } }
-    public int MLMCADOAPCA;
+    public int frameDrawWidth;
     public void OpenSkillList(string text, ObjectList buttons, bool withClose, sbyte kind, int countdownSeconds) { Initialize(text, buttons, withClose, kind, countdownSeconds); }
     /// <summary>
     /// The input of the plain component, without the window's own keys.

@@ -54,7 +54,7 @@ public class Monster : Actor3 {
 		PositionY = y;
 		OriginX = x;
 		OriginY = y;
-		// ApplyFourthTypeEffects handles actors whose NJHCMMMDABE is 1, and ApplyNinthTypeEffects
+		// ApplyFourthTypeEffects handles actors whose Kind is 1, and ApplyNinthTypeEffects
 		// handles those with 0.
 		Kind = 1;
 	}
@@ -85,10 +85,10 @@ public class Monster : Actor3 {
 		}
 	}
 	public void DrawAura(CustomGuiRenderer renderer, int offsetY) {
-		if (BONOIFOAOOK || GameClient.IsLowGraphics) {
+		if (HideAura || GameClient.IsLowGraphics) {
 			return;
 		}
-		if (EDAMGAEGHEN == 1 || EDAMGAEGHEN == 2) {
+		if (MonsterCategory == 1 || MonsterCategory == 2) {
 			int shiftX = 0;
 			if (ECEIPBEDPHJ == 1) {
 				shiftX = 2;
@@ -98,9 +98,9 @@ public class Monster : Actor3 {
 			}
 			// Value 1 uses frames 0–2 and value 2 uses frames 3–5. Each frame is held for 3 game
 			// frames.
-			FrameRenderer.TextureFrame26.DNBHBMGHOED((EDAMGAEGHEN - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
+			FrameRenderer.TextureFrame26.DNBHBMGHOED((MonsterCategory - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
 		}
-		if (KOGJFNOEJIN == 19) {
+		if (MonsterKind == 19) {
 			var _ = GEAJAOBBKPA;
 		}
 	}
@@ -125,7 +125,7 @@ public class Monster : Actor3 {
 					return;
 				}
 			} else {
-				OHGJDKIJLKB = frame;
+				BehaviorFrame = frame;
 				return;
 			}
 		} else {
@@ -162,7 +162,7 @@ public class Monster : Actor3 {
 				StateTimer = 0L;
 				ActionState = 1;
 				NextState = TrigLookup.RandomWithSign(4);
-				ChooseRetreatDirection(NHKEAOGFLBF);
+				ChooseRetreatDirection(MoveSpeed);
 			}
 		}
 	}
@@ -173,21 +173,21 @@ public class Monster : Actor3 {
 		}
 		// A negative Width marks the sheet size as not yet measured. The drawn cell is
 		// capped at 26 and centred: a width of 40 gives a source X of 20 − 13 = 7.
-		if (KAPPHKCCIHK <= 0) {
+		if (DrawnCellWidth <= 0) {
 			if (Width < 0) {
 				Height = LoadedImage.MeasureHeightInCells2(rv.Series.Picture) / HEKELLHKOGA;
 				Width = LoadedImage.MeasureWidthInCells3(rv.Series.Picture);
 			}
-			KAPPHKCCIHK = Width;
-			GNNMMCKJMHB = Height;
-			if (KAPPHKCCIHK > 26) {
-				KAPPHKCCIHK = 26;
+			DrawnCellWidth = Width;
+			DrawnCellHeight = Height;
+			if (DrawnCellWidth > 26) {
+				DrawnCellWidth = 26;
 			}
-			if (GNNMMCKJMHB > 26) {
-				GNNMMCKJMHB = 26;
+			if (DrawnCellHeight > 26) {
+				DrawnCellHeight = 26;
 			}
 		}
-		renderer.DrawHolderScaled(rv.Series, Width / 2 - KAPPHKCCIHK / 2, 0, KAPPHKCCIHK, GNNMMCKJMHB, 0, (float)x, (float)y, 3);
+		renderer.DrawHolderScaled(rv.Series, Width / 2 - DrawnCellWidth / 2, 0, DrawnCellWidth, DrawnCellHeight, 0, (float)x, (float)y, 3);
 	}
 	public void UpdateOwnerSync() {
 		// This sends at most once every 20 frames, and only after more than 5 seconds since the
@@ -212,14 +212,14 @@ public class Monster : Actor3 {
 		Suspended = true;
 	}
 	public override int GetKind() {
-		return KOGJFNOEJIN;
+		return MonsterKind;
 	}
 	public virtual void EnterRetreat() {
 		if (CurrentMove != null && CurrentMove.Order != null && CurrentMove.Route != null) {
 			GameScreen.SpawnEffect(CurrentMove.Order, (Actor3)this, CurrentMove.Route);
 			// This matches ClearPendingAction, except that it ends in state 2 rather than 0.
 			ActionState = 2;
-			EEPHHDDECPM = 0;
+			AnimStep = 0;
 			CurrentMove = null;
 		}
 	}
@@ -251,7 +251,7 @@ public class Monster : Actor3 {
 			}
 		}
 		// Trail sprites spawn on every third tick while moving, on map type 4 only.
-		if (TileMap.KMECGIPANAO == 4 && !GameClient.IsLowGraphics && ActionState == 1 && EEPHHDDECPM % 3 == 0) {
+		if (TileMap.KMECGIPANAO == 4 && !GameClient.IsLowGraphics && ActionState == 1 && AnimStep % 3 == 0) {
 			SpriteObject trail = new SpriteObject(PositionX + VelocityX, PositionY + VelocityY);
 			trail.Size = NextState == 2 ? 2 : 0;
 			MapEffects.PushBack(trail);
@@ -265,8 +265,8 @@ public class Monster : Actor3 {
 		if (IsDead) {
 			return;
 		}
-		PositionX += OKGHAJEAGCA;
-		PositionY += IKFLEAIHLAK;
+		PositionX += PushX;
+		PositionY += PushY;
 		// With a step, each component loses 1 toward zero after every run of KnockStep (which
 		// drops by 3 per tick), and each run is 2 shorter. For example, a step of 18 gives 6
 		// ticks, then 16 gives 6, then 14 gives 5, and so on until KnockStepMax is 2 or less.
@@ -275,18 +275,18 @@ public class Monster : Actor3 {
 			if (KnockStep <= 0 && KnockStepMax > 2) {
 				KnockStepMax -= 2;
 				KnockStep = KnockStepMax;
-				if (TrigLookup.AbsoluteValueC(OKGHAJEAGCA) > 1) {
-					OKGHAJEAGCA -= OKGHAJEAGCA / TrigLookup.AbsoluteValueC(OKGHAJEAGCA);
+				if (TrigLookup.AbsoluteValueC(PushX) > 1) {
+					PushX -= PushX / TrigLookup.AbsoluteValueC(PushX);
 				}
-				if (TrigLookup.AbsoluteValueC(IKFLEAIHLAK) > 1) {
-					IKFLEAIHLAK -= IKFLEAIHLAK / TrigLookup.AbsoluteValueC(IKFLEAIHLAK);
+				if (TrigLookup.AbsoluteValueC(PushY) > 1) {
+					PushY -= PushY / TrigLookup.AbsoluteValueC(PushY);
 				}
 			}
 		} else {
 			// Without a step, the speed halves each tick. An arithmetic shift rounds toward
 			// negative infinity, so a positive component reaches 0 while -1 stays -1.
-			OKGHAJEAGCA >>= 1;
-			IKFLEAIHLAK >>= 1;
+			PushX >>= 1;
+			PushY >>= 1;
 		}
 		// The shot fires when ChargeTicks reaches ChargeLimit. Setting IsDead makes later
 		// ticks stop before moving, so only one shot fires until ResetState clears it.
@@ -300,9 +300,9 @@ public class Monster : Actor3 {
 			return;
 		}
 		// If no reply arrives within ReplyTimeout of dequeuing, the actor attacks anyway with
-		// AJNLLCNBGBF.
+		// Spawn.
 		if (GameClient.LastServerTime - ActionStartTime > ReplyTimeout) {
-			CurrentMove.Order = AJNLLCNBGBF;
+			CurrentMove.Order = Spawn;
 			BeginAttack(CurrentMove.Order, CurrentMove.Route);
 			return;
 		}
@@ -344,9 +344,9 @@ public class Monster : Actor3 {
 		// The check runs every 10 frames. A value of -2 skips it, and 0 or below finishes the
 		// actor. A positive value is the number of seconds after LastActionTime before ResetState
 		// respawns it, but only once the shot has fired.
-		if (GameClient.FrameCounter % 10 == 0 && DKBDHGJKCKD != -2) {
-			if (DKBDHGJKCKD > 0) {
-				if (IsDead && (GameClient.LastServerTime - LastActionTime) / 1000L > DKBDHGJKCKD) {
+		if (GameClient.FrameCounter % 10 == 0 && RespawnSeconds != -2) {
+			if (RespawnSeconds > 0) {
+				if (IsDead && (GameClient.LastServerTime - LastActionTime) / 1000L > RespawnSeconds) {
 					ResetState();
 				}
 			} else {
@@ -361,7 +361,7 @@ public class Monster : Actor3 {
 		// Beyond 1.5 × AggroRange from home (90 for 60), the actor walks home. It snaps straight
 		// there when both checks below are false.
 		if (Actor3.Distance(PositionX, PositionY, OriginX, OriginY) > AggroRange + AggroRange / 2) {
-			if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(OriginX, OriginY, Width, Height)) {
+			if (!Actor3.IsOnScreen(this) && !IsInView(OriginX, OriginY, Width, Height)) {
 				PositionX = OriginX;
 				PositionY = OriginY;
 				TargetOffsetX = OriginX;
@@ -374,7 +374,7 @@ public class Monster : Actor3 {
 			return;
 		}
 		// The same snap applies at any distance.
-		if (!Actor3.FBJHGFJLOIL(this) && !BPHMKCPDBDE(OriginX, OriginY, Width, Height)) {
+		if (!Actor3.IsOnScreen(this) && !IsInView(OriginX, OriginY, Width, Height)) {
 			PositionX = OriginX;
 			PositionY = OriginY;
 			TargetOffsetX = OriginX;
@@ -394,7 +394,7 @@ public class Monster : Actor3 {
 			ChargesLeft--;
 		} else if (Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) < 50) {
 			if (ActionState == 1) {
-				if ((StateTimer > IdleLimit / 3 && TrigLookup.RandomWithSign(20) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - NHKEAOGFLBF) {
+				if ((StateTimer > IdleLimit / 3 && TrigLookup.RandomWithSign(20) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - MoveSpeed) {
 					StateTimer = 0L;
 					ActionState = 0;
 					VelocityX = 0;
@@ -412,7 +412,7 @@ public class Monster : Actor3 {
 					StateTimer = 0L;
 					ActionState = 1;
 					NextState = TrigLookup.RandomWithSign(4);
-					ChooseRetreatDirection(NHKEAOGFLBF - 2);
+					ChooseRetreatDirection(MoveSpeed - 2);
 				}
 				if (PositionX > GameScreen.Player.PositionX) {
 					NextState = 0;
@@ -421,7 +421,7 @@ public class Monster : Actor3 {
 				}
 			}
 		} else if (ActionState == 1) {
-			if ((StateTimer > IdleLimit / 2 && TrigLookup.RandomWithSign(ChaseDistance) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - NHKEAOGFLBF) {
+			if ((StateTimer > IdleLimit / 2 && TrigLookup.RandomWithSign(ChaseDistance) == 0) || Actor3.Distance(PositionX + VelocityX, PositionY + VelocityY, OriginX, OriginY) >= AggroRange - MoveSpeed) {
 				StateTimer = 0L;
 				ActionState = 0;
 				VelocityX = 0;
@@ -434,7 +434,7 @@ public class Monster : Actor3 {
 				StateTimer = 0L;
 				ActionState = 1;
 				NextState = TrigLookup.RandomWithSign(4);
-				ChooseRetreatDirection(NHKEAOGFLBF);
+				ChooseRetreatDirection(MoveSpeed);
 			}
 		}
 		// Outside AggroRange, the actor heads home along the longer axis: 0 is left, 2 is right, 1
@@ -455,7 +455,7 @@ public class Monster : Actor3 {
 		} else {
 			NextState = 3;
 		}
-		ChooseRetreatDirection(NHKEAOGFLBF);
+		ChooseRetreatDirection(MoveSpeed);
 	}
 	public void ChooseRetreatDirection(int speed) {
 		// A drift larger than 1 in size lowers the speed by 1.
@@ -509,7 +509,7 @@ public class Monster : Actor3 {
 			MoveQueue.DeleteSlot(0);
 			ActionStartTime = GameClient.LastServerTime;
 			if (!Suspended) {
-				CurrentMove.Order = AJNLLCNBGBF;
+				CurrentMove.Order = Spawn;
 				BeginAttack(CurrentMove.Order, CurrentMove.Route);
 			}
 		}
@@ -528,7 +528,7 @@ public class Monster : Actor3 {
 		TargetOffsetY = PositionY;
 	}
 	public override void ResetState() {
-		if (KOGJFNOEJIN != 19) {
+		if (MonsterKind != 19) {
 			FindSpawnPoint();
 		}
 		Suspended = false;
@@ -546,13 +546,13 @@ public class Monster : Actor3 {
 		MECGGIHIINI = 0;
 		ChargeLimit = 10;
 		IdleCounter = 0;
-		EEPHHDDECPM = 0;
+		AnimStep = 0;
 		ActionState = 0;
 		StateTimer = 0L;
 		IsDead = false;
-		OKGHAJEAGCA = 0;
-		IKFLEAIHLAK = 0;
-		HitPoints = AMNAGJBKEGA;
+		PushX = 0;
+		PushY = 0;
+		HitPoints = MaxHp;
 		KnockStep = KnockStepMax = 0;
 	}
 	public virtual void FindSpawnPoint() {
@@ -577,7 +577,7 @@ public class Monster : Actor3 {
 		if (CurrentMove != null && CurrentMove.Order != null && CurrentMove.Route != null) {
 			GameScreen.SpawnEffect(CurrentMove.Order, (Actor3)this, CurrentMove.Route);
 			ActionState = 0;
-			EEPHHDDECPM = 0;
+			AnimStep = 0;
 			CurrentMove = null;
 		}
 	}
@@ -587,22 +587,22 @@ public class Monster : Actor3 {
 		ActionState = 4;
 		LastActionTime = GameClient.LastServerTime;
 		HGICEJCPNNB();
-		if (CurrentMove != null && CurrentMove.Route != null && AJNLLCNBGBF != null) {
-			GameScreen.SpawnEffect(AJNLLCNBGBF, (Actor3)this, CurrentMove.Route);
+		if (CurrentMove != null && CurrentMove.Route != null && Spawn != null) {
+			GameScreen.SpawnEffect(Spawn, (Actor3)this, CurrentMove.Route);
 		}
 		// Each queued move is made current in turn so its route gets the effect, and then the
 		// current move is cleared.
 		while (MoveQueue.CountNullSafe() > 0) {
 			CurrentMove = (UnitMovementController)MoveQueue.LookupAt(0);
-			if (CurrentMove != null && CurrentMove.Route != null && AJNLLCNBGBF != null) {
-				GameScreen.SpawnEffect(AJNLLCNBGBF, (Actor3)this, CurrentMove.Route);
+			if (CurrentMove != null && CurrentMove.Route != null && Spawn != null) {
+				GameScreen.SpawnEffect(Spawn, (Actor3)this, CurrentMove.Route);
 			}
 			MoveQueue.UnlinkItem(CurrentMove);
 		}
 		CurrentMove = null;
 		// Kind 19 fires two shots at different heights and returns before any knockback.
 		// ResetState also keeps its position.
-		if (KOGJFNOEJIN == 19) {
+		if (MonsterKind == 19) {
 			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 30, (sbyte)NextState, (Actor3)this);
 			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 45, (sbyte)NextState, (Actor3)this);
 			IsDead = true;
@@ -653,15 +653,15 @@ public class Monster : Actor3 {
 		ActionState = 4;
 		VelocityX = 0;
 		VelocityY = 0;
-		OKGHAJEAGCA = speedX;
-		IKFLEAIHLAK = speedY;
+		PushX = speedX;
+		PushY = speedY;
 		KnockStep = step;
 		KnockStepMax = step;
 		ChargeLimit = duration;
 		IsDead = false;
 	}
 	public override void DrawBody(CustomGuiRenderer renderer) {
-		renderer.DrawSpriteScaled(Actor3.NHCKABODDMM, PositionX, PositionY, 3);
+		renderer.DrawSpriteScaled(Actor3.MonsterBodySprite, PositionX, PositionY, 3);
 	}
 	/// <summary>
 	/// Records are keyed by the template id as a decimal string. A new record starts with Expiry

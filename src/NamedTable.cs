@@ -155,10 +155,8 @@ public void RemoveNamedKey(string key)
 
 
     // Other names callers use: reads are GetValue, stores (images and records) SetValue.
-    public object JOKMJGBOOLK(object key) { return GetValue(key); }
     public object Get(object key) { return GetValue(key); }
     public object Lookup(object key) { return GetValue(key); }
-    public void BODMBOHELAA(object key, object value) { SetValue(key, value); }
     public void Put(object key, object value) { SetValue(key, value); }
     public void Request(object key, object value) { SetValue(key, value); }
     public void RequestImage(object key, object value) { SetValue(key, value); }

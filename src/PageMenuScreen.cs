@@ -19,7 +19,7 @@ public class PageMenuScreen : MessageWindow
         ResetState();
         Children = new ObjectList();
         // Event id 9 here is the one OnItemChanged waits for before applying the choices.
-        confirmButton = new Unit(Strings.JOIMLHLEHNA, 9, (FrameRenderer)this);
+        confirmButton = new Unit(Strings.ConfirmButtonText, 9, (FrameRenderer)this);
         Children.PushBack(confirmButton);
         panelWidth = InputRouter.ScaledWidth;
         // The panel width is capped at 180 even on wider screens.
@@ -28,7 +28,7 @@ public class PageMenuScreen : MessageWindow
             panelWidth = 180;
         }
         MaxWidth = panelWidth;
-        MLMCADOAPCA = 5;
+        frameDrawWidth = 5;
         lineHeight = 28;
         RowHeight = 24;
         panelHeight = 160;
@@ -37,7 +37,7 @@ public class PageMenuScreen : MessageWindow
         for (int i = 0; i < Actor.LearnedMoves.CountNullSafe(); i++)
         {
             SkillInfo skill = (SkillInfo)Actor.LearnedMoves.LookupAt(i);
-            if (skill.HMDCOPHMBDD >= 0 && skill.Level5 == 2)
+            if (skill.RequiredLevel >= 0 && skill.Level5 == 2)
             {
                 skillIds[count] = skill.ItemId2;
                 count++;
@@ -67,8 +67,8 @@ public class PageMenuScreen : MessageWindow
         itemCursor = 0;
         // The flag starts from the stored value and is written back to LastRoutine on confirm.
         toggleState = Actor.LastRoutine;
-        firstLabelWidth = TextRenderer.MeasureTextWidthWrap(Strings.DPGOFDCJKKF);
-        secondLabelWidth = TextRenderer.MeasureTextWidthWrap(Strings.GGPKNDMJOOE);
+        firstLabelWidth = TextRenderer.MeasureTextWidthWrap(Strings.AttackModeLabel);
+        secondLabelWidth = TextRenderer.MeasureTextWidthWrap(Strings.SkillsPrefix);
         LayoutButtonRow(-2, false);
     }
 
@@ -83,11 +83,11 @@ public class PageMenuScreen : MessageWindow
             {
                 optionIndex = 0;
             }
-            if (optionIndex >= Strings.FJNOMBLPINC.Length)
+            if (optionIndex >= Strings.AttackModeNames.Length)
             {
-                optionIndex = Strings.FJNOMBLPINC.Length - 1;
+                optionIndex = Strings.AttackModeNames.Length - 1;
             }
-            string tooltip = Strings.MHFOMEBLHEA[optionIndex];
+            string tooltip = Strings.AttackModeTooltips[optionIndex];
             // Mode 1's tooltip names the first learned move, not a grid entry.
             if (optionIndex == 1)
             {
@@ -126,7 +126,7 @@ public class PageMenuScreen : MessageWindow
             {
                 toggleState = 0;
             }
-            ShowTooltip(Strings.ADPFALAENDN);
+            ShowTooltip(Strings.SettingChangedNotice);
         }
     }
 
@@ -135,15 +135,15 @@ public class PageMenuScreen : MessageWindow
         GameClient.ResetCanvasTransform(canvas);
         int y = panelTop;
         int textX = panelLeft + 15;
-        DrawFrame(canvas, InputRouter.ViewportWidth - MLMCADOAPCA / 2, y, MLMCADOAPCA, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
-        canvas.SetClipRect(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+        DrawFrame(canvas, InputRouter.ViewportWidth - frameDrawWidth / 2, y, frameDrawWidth, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
+        canvas.SetClipRect(InputRouter.ViewportWidth - frameDrawWidth / 2, 0, frameDrawWidth, InputRouter.ScaledHeight);
         canvas.EndFrame();
-        canvas.PlaceholderPaint(InputRouter.ViewportWidth - MLMCADOAPCA / 2, 0, MLMCADOAPCA, InputRouter.ScaledHeight);
+        canvas.PlaceholderPaint(InputRouter.ViewportWidth - frameDrawWidth / 2, 0, frameDrawWidth, InputRouter.ScaledHeight);
         y += 12;
         canvas.SetColorFromInt(ColorPrimary);
         canvas.DrawPlainRect(panelLeft + 10, y, panelWidth - 20, 16, 4, 4);
         y += 3;
-        FrameRenderer.DrawSurround(canvas, Strings.PHKDACEIPEG, panelLeft + panelWidth / 2, y, 2, 6, 5);
+        FrameRenderer.DrawSurround(canvas, Strings.MainMenuTitle, panelLeft + panelWidth / 2, y, 2, 6, 5);
         int extraRows = 0;
         // This is the number of icon rows beyond the first: 1–3 skills give 0, 4–6 give 1, 7–9
         // give 2.
@@ -165,13 +165,13 @@ public class PageMenuScreen : MessageWindow
             }
             DrawBackground(canvas, panelLeft, highlightY, panelWidth, highlightHeight);
         }
-        TextTheme.Preset10.DrawTextBlock(canvas, Strings.DPGOFDCJKKF, textX, y, 0);
-        FrameRenderer.DrawDoubleTile(canvas, " " + Strings.FJNOMBLPINC[optionIndex], textX + firstLabelWidth, y, 0, (sbyte)0, (sbyte)7);
+        TextTheme.Preset10.DrawTextBlock(canvas, Strings.AttackModeLabel, textX, y, 0);
+        FrameRenderer.DrawDoubleTile(canvas, " " + Strings.AttackModeNames[optionIndex], textX + firstLabelWidth, y, 0, (sbyte)0, (sbyte)7);
         y += lineHeight;
-        TextTheme.Preset10.DrawTextBlock(canvas, Strings.GGPKNDMJOOE, textX, y, 0);
+        TextTheme.Preset10.DrawTextBlock(canvas, Strings.SkillsPrefix, textX, y, 0);
         if (ItemRows == null)
         {
-            TextTheme.Preset16.DrawTextBlock(canvas, " " + Strings.HDCABKBBFIE, textX + secondLabelWidth, y, 0);
+            TextTheme.Preset16.DrawTextBlock(canvas, " " + Strings.NoneValueText, textX + secondLabelWidth, y, 0);
         }
         else
         {
@@ -190,7 +190,7 @@ public class PageMenuScreen : MessageWindow
                     canvas.SetColorFromInt(0);
                     canvas.DrawBoxOutline(iconX - lineHeight / 2, iconY - lineHeight / 2, lineHeight - 2 + 1, lineHeight - 2);
                 }
-                SkillInfo.ShowHitEffect(canvas, iconX, iconY, skill.ImageId, skill.LNOEDHCCPML);
+                SkillInfo.ShowHitEffect(canvas, iconX, iconY, skill.ImageId, skill.Bonus);
                 // Only disabled skills get the overlay.
                 if (ItemRows[i][1] == 0)
                 {
@@ -205,14 +205,14 @@ public class PageMenuScreen : MessageWindow
         {
             FrameRenderer.TextureFrame09.DNBHBMGHOED(2, textX + 5, y + 5, 0, 3, canvas);
         }
-        TextTheme.Preset10.DrawTextBlock(canvas, Strings.JENCBHGBGBN, textX + 15, y, 0);
+        TextTheme.Preset10.DrawTextBlock(canvas, Strings.AutoConfirmLabel, textX + 15, y, 0);
         DrawTooltip(canvas);
         if (Children != null)
         {
             for (int i = 0; i < Children.CountNullSafe(); i++)
             {
                 Unit child = (Unit)Children.LookupAt(i);
-                child.LJHDMCBDJJA(canvas, child.X, child.Y);
+                child.Render(canvas, child.X, child.Y);
             }
         }
         canvas.BeginFrame();
@@ -299,7 +299,7 @@ public class PageMenuScreen : MessageWindow
                     if (skill != null)
                     {
                         // The tooltip is picked by the new state: entry 3 when off, 4 when on.
-                        ShowTooltip(Strings.MHFOMEBLHEA[3 + ItemRows[itemCursor][1]] + skill.ItemName);
+                        ShowTooltip(Strings.AttackModeTooltips[3 + ItemRows[itemCursor][1]] + skill.ItemName);
                     }
                 }
             }
@@ -325,11 +325,11 @@ public class PageMenuScreen : MessageWindow
             {
                 // Clicking the mode wraps around to 0, unlike the keyboard, which clamps.
                 optionIndex++;
-                if (optionIndex >= Strings.FJNOMBLPINC.Length)
+                if (optionIndex >= Strings.AttackModeNames.Length)
                 {
                     optionIndex = 0;
                 }
-                string tooltip = Strings.MHFOMEBLHEA[optionIndex];
+                string tooltip = Strings.AttackModeTooltips[optionIndex];
                 GameClient.DLMNLFNIKNI = false;
                 if (optionIndex == 1)
                 {
@@ -365,7 +365,7 @@ public class PageMenuScreen : MessageWindow
                         SkillInfo skill = SkillInfo.FindSkillByKeyIndex(ItemRows[i][0]);
                         if (skill != null)
                         {
-                            ShowTooltip(Strings.MHFOMEBLHEA[3 + ItemRows[i][1]] + skill.ItemName);
+                            ShowTooltip(Strings.AttackModeTooltips[3 + ItemRows[i][1]] + skill.ItemName);
                         }
                     }
                 }
@@ -382,7 +382,7 @@ public class PageMenuScreen : MessageWindow
                 {
                     toggleState = 0;
                 }
-                ShowTooltip(Strings.ADPFALAENDN);
+                ShowTooltip(Strings.SettingChangedNotice);
                 GameClient.DLMNLFNIKNI = false;
             }
         }

@@ -194,5 +194,4 @@ public class PopupMenu : FrameRenderer {
     public void HandleKeyEvent(int keyCode) {
         Control.HandleKeyEvent(keyCode);
     }
-    public void AJOHEIGBMLA(int keyCode) { HandleKeyEvent(keyCode); }
 }

@@ -937,10 +937,7 @@ public class PotionItem : GameItem
 	public short Defense { get { return RemainingTime; } set { RemainingTime = value; } }
 	public new short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
 	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
-	public short HOFKJJCOLMD { get { return CooldownDuration; } set { CooldownDuration = value; } }
 	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
-	public sbyte KNEOAJILBCE { get { return EffectType; } set { EffectType = value; } }
-	public short MOLDENEHCCC { get { return TextId; } set { TextId = value; } }
 	public short TextFlag { get { return TextId; } set { TextId = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }
 	public new short TemplateId { get { return TextId; } set { TextId = value; } }

@@ -13,7 +13,7 @@ public class RemoteShip : ActorBase {
         // Kind 2 always opens its own dialog, whatever actionMode is. An actionMode outside 0 to 2
         // does nothing.
         if (Kind == 2) {
-            ShowKindDialog();
+            OpenInteraction();
             return;
         }
         if (actionMode == 0) {

@@ -141,7 +141,7 @@ public class RouteController
 		return true;
 	}
 	/// <summary>
-	/// Picks the closest actor with NJHCMMMDABE == 1 whose MonsterId is PrimaryTargetIndex,
+	/// Picks the closest actor with Kind == 1 whose MonsterId is PrimaryTargetIndex,
 	/// counting only those strictly closer than the range. A SecondaryTargetIndex match ends the
 	/// scan at once and wins, even over a nearer primary found earlier. Returns null when nothing
 	/// qualifies.
@@ -236,7 +236,7 @@ public class RouteController
 			if (!CanContinue())
 			{
 				IsRunning = true;
-				GameClient.ShowMessage(Strings.NALOLOGEPGK);
+				GameClient.ShowMessage(Strings.CannotContinueMessage);
 				return;
 			}
 			CurrentPhase = 0;
@@ -270,7 +270,7 @@ public class RouteController
 			CurrentPhase = 0;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 4;
-			Actor.AKGBBGMPPLA(true);
+			Actor.SetAttackState(true);
 			UpdateSessionFrame();
 		}
 		else
@@ -280,7 +280,7 @@ public class RouteController
 	}
 	/// <summary>
 	/// Movement step. While LFMJEOJIBBA is set the player keeps moving toward
-	/// BGNFODBFANH/CKKHNENDLEE. Once it is cleared, a reached waypoint selects new targets. Any
+	/// TargetOffsetX/TargetOffsetY. Once it is cleared, a reached waypoint selects new targets. Any
 	/// other outcome stops the run with a message.
 	/// </summary>
 	public static void StepWaypointPhase()
@@ -289,15 +289,15 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.JDAMJPIOKOA();
+				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
 				}
-				// Arrival is tested per axis. Both |dx| and |dy| must be below NHKEAOGFLBF, which
-				// makes a square box, not a circle. For example, with NHKEAOGFLBF 20, an offset of
+				// Arrival is tested per axis. Both |dx| and |dy| must be below MoveSpeed, which
+				// makes a square box, not a circle. For example, with MoveSpeed 20, an offset of
 				// (5, -2) counts as inside.
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -309,15 +309,15 @@ public class RouteController
 				GameScreen.ActiveBoss = FindNearestSiteFromTarget();
 				Actor.LastTarget = FindNearestNeighbourSite();
 				GameScreen.Player.APBGMIPCCLK = 0;
-				Actor.AKGBBGMPPLA(true);
+				Actor.SetAttackState(true);
 				GameScreen3.IsMenuExpanded = false;
 				PhaseCounter = 0;
 			}
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 55, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, false);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 55, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
 		catch (Exception)
@@ -335,8 +335,8 @@ public class RouteController
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
 			GameClient.OAKNCGKPOKN();
-			GameClient.MessageBox.JFDBCDBBOHG();
-			GameClient.DefaultMessageBox.JFDBCDBBOHG();
+			GameClient.MessageBox.CancelSelection();
+			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
 		}
 	}
@@ -346,12 +346,12 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.JDAMJPIOKOA();
+				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -364,8 +364,8 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 116, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 116, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -385,7 +385,7 @@ public class RouteController
 			waypointReached = false;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			UpdateSessionFrame();
 		}
 		else
@@ -393,7 +393,7 @@ public class RouteController
 			if (!CanContinue())
 			{
 				IsRunning = false;
-				GameClient.ShowMessage(Strings.NALOLOGEPGK);
+				GameClient.ShowMessage(Strings.CannotContinueMessage);
 				return;
 			}
 			CurrentPhase = 1;
@@ -407,8 +407,8 @@ public class RouteController
 			GameClient.ResetAllInput();
 			GameClient.ClearDialogs();
 			GameClient.OAKNCGKPOKN();
-			GameClient.MessageBox.JFDBCDBBOHG();
-			GameClient.DefaultMessageBox.JFDBCDBBOHG();
+			GameClient.MessageBox.CancelSelection();
+			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
 		}
 	}
@@ -425,13 +425,13 @@ public class RouteController
 			// cannot leak into this one.
 			ResetSessionState();
 			CurrentPhase = 4;
-			GameClient.DefaultMessageBox.JFDBCDBBOHG();
-			GameClient.MessageBox.JFDBCDBBOHG();
+			GameClient.DefaultMessageBox.CancelSelection();
+			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearOverlayState();
 			GameClient.OAKNCGKPOKN();
 			GameClient.ResetInputState();
 			GameScreen.ActiveBoss = TargetSite;
-			GameScreen.ActiveBoss.AILBNMEFOAC();
+			GameScreen.ActiveBoss.OpenInteraction();
 			Regions = TargetSite.MEKHMECHBEL();
 			// The first entry of the site's list becomes the active quest. The refresh methods
 			// later match it by Id against the player's quest list.
@@ -577,13 +577,13 @@ public class RouteController
 			if (!HasRankThreeQuestForTarget())
 			{
 				IsRunning = true;
-				GameClient.ShowMessage(Strings.GBEGPCHLGAO);
+				GameClient.ShowMessage(Strings.NoQuestForTarget);
 				return;
 			}
 			if (!CanContinue())
 			{
 				IsRunning = true;
-				GameClient.ShowMessage(Strings.NALOLOGEPGK);
+				GameClient.ShowMessage(Strings.CannotContinueMessage);
 				return;
 			}
 			GameScreen.ActiveBoss = TargetSite;
@@ -618,12 +618,12 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.JDAMJPIOKOA();
+				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -642,8 +642,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 38, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 38, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -721,7 +721,7 @@ public class RouteController
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -733,15 +733,15 @@ public class RouteController
 				GameScreen.ActiveBoss = FindNearestNeighbourSite();
 				Actor.LastTarget = FindNearestNeighbourSite();
 				GameScreen.Player.APBGMIPCCLK = 1;
-				Actor.AKGBBGMPPLA(true);
+				Actor.SetAttackState(true);
 				GameScreen3.IsMenuExpanded = true;
 				PhaseCounter = 0;
 			}
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 69, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 69, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -959,7 +959,7 @@ public class RouteController
 			targetReached = false;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 1;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			CurrentPhase = 1;
 			UpdateSessionAlt();
 		}
@@ -1023,13 +1023,13 @@ public class RouteController
 		{
 			ResetSessionState();
 			CurrentPhase = 5;
-			GameClient.DefaultMessageBox.JFDBCDBBOHG();
-			GameClient.MessageBox.JJFIBPDNNPP();
+			GameClient.DefaultMessageBox.CancelSelection();
+			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearOverlayState();
 			GameClient.OAKNCGKPOKN();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
-			GameScreen.ActiveBoss.AILBNMEFOAC();
+			GameScreen.ActiveBoss.OpenInteraction();
 			Regions = TargetSite.MEKHMECHBEL();
 			activeQuest = (QuestNode)Regions.LookupAt(0);
 			firstKeyTimer = new Timer(1034d);
@@ -1116,7 +1116,7 @@ public class RouteController
 			targetReached = false;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			CurrentPhase = 0;
 			UpdateSessionTrack();
 		}
@@ -1163,13 +1163,13 @@ public class RouteController
 		{
 			ResetSessionState();
 			CurrentPhase = 2;
-			GameClient.DefaultMessageBox.JJFIBPDNNPP();
-			GameClient.MessageBox.JFDBCDBBOHG();
+			GameClient.DefaultMessageBox.CancelSelection();
+			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearDialogs();
 			GameClient.OAKNCGKPOKN();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
-			GameScreen.ActiveBoss.AILBNMEFOAC();
+			GameScreen.ActiveBoss.OpenInteraction();
 			Regions = TargetSite.KKDOACAGJGM();
 			activeQuest = (QuestNode)Regions.PickAt(0);
 			firstKeyTimer = new Timer(1755d);
@@ -1260,12 +1260,12 @@ public class RouteController
 		{
 			if (GameScreen.Player.LFMJEOJIBBA)
 			{
-				GameScreen.Player.JDAMJPIOKOA();
+				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -1284,8 +1284,8 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 73, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 73, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -1294,14 +1294,14 @@ public class RouteController
 	}
 	/// <summary>
 	/// Waypoint step tied to LevelIndex. The distance is measured to one scaled point, while the
-	/// move target written to BGNFODBFANH/CKKHNENDLEE uses other scale factors.
+	/// move target written to TargetOffsetX/TargetOffsetY uses other scale factors.
 	/// </summary>
 	public static void UpdateSessionLayout()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 3, GameClient.Map.JGJHFMEBFPM * 4 / 6);
-		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
-		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 4 / 3;
-		if (distance < GameScreen.Player.NHKEAOGFLBF)
+		GameScreen.Player.TargetOffsetX = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
+		GameScreen.Player.TargetOffsetY = GameClient.PathSearch.JGJHFMEBFPM * 4 / 3;
+		if (distance < GameScreen.Player.MoveSpeed)
 		{
 			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
 			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 4 / 6;
@@ -1335,7 +1335,7 @@ public class RouteController
 			CurrentPhase = 3;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(true);
+			Actor.SetAttackState(true);
 			UpdateSessionFrame();
 		}
 		else
@@ -1418,19 +1418,19 @@ public class RouteController
 			if (!HasRankTwoQuestForTarget())
 			{
 				IsRunning = false;
-				GameClient.ShowMessage(Strings.GBEGPCHLGAO);
+				GameClient.ShowMessage(Strings.NoQuestForTarget);
 				return;
 			}
 			if (!CanContinue())
 			{
 				IsRunning = false;
-				GameClient.ShowMessage(Strings.NALOLOGEPGK);
+				GameClient.ShowMessage(Strings.CannotContinueMessage);
 				return;
 			}
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			UpdateSessionTrack();
 		}
 		catch (Exception)
@@ -1506,8 +1506,8 @@ public class RouteController
 			GameClient.ResetInputState();
 			GameClient.ClearDialogs();
 			GameClient.OAKNCGKPOKN();
-			GameClient.MessageBox.JFDBCDBBOHG();
-			GameClient.DefaultMessageBox.JJFIBPDNNPP();
+			GameClient.MessageBox.CancelSelection();
+			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
 		}
 	}
@@ -1518,8 +1518,8 @@ public class RouteController
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
 			GameClient.OAKNCGKPOKN();
-			GameClient.MessageBox.JJFIBPDNNPP();
-			GameClient.DefaultMessageBox.JJFIBPDNNPP();
+			GameClient.MessageBox.CancelSelection();
+			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
 		}
 	}
@@ -1551,7 +1551,7 @@ public class RouteController
 		}
 	}
 	/// <summary>
-	/// Moves toward TargetSite itself. Within 2 × NHKEAOGFLBF the player is placed directly on the
+	/// Moves toward TargetSite itself. Within 2 × MoveSpeed the player is placed directly on the
 	/// site. Within 15 units the target counts as reached, and LFMJEOJIBBA is cleared so the next
 	/// step takes the targetReached branch.
 	/// </summary>
@@ -1560,9 +1560,9 @@ public class RouteController
 		// TargetSite must be non-null here. Every caller sets it through a finder or BeginRun
 		// first.
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, TargetSite.PositionX, TargetSite.PositionY);
-		GameScreen.Player.BGNFODBFANH = TargetSite.PositionX;
-		GameScreen.Player.CKKHNENDLEE = TargetSite.PositionY;
-		if (distance < GameScreen.Player.NHKEAOGFLBF * 2)
+		GameScreen.Player.TargetOffsetX = TargetSite.PositionX;
+		GameScreen.Player.TargetOffsetY = TargetSite.PositionY;
+		if (distance < GameScreen.Player.MoveSpeed * 2)
 		{
 			GameScreen.Player.PositionX = TargetSite.PositionX;
 			GameScreen.Player.PositionY = TargetSite.PositionY;
@@ -1610,11 +1610,11 @@ public class RouteController
 	public static void UpdateSessionFrame()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4, GameClient.Map.JGJHFMEBFPM * 3 / 4);
-		GameScreen.Player.BGNFODBFANH = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
-		GameScreen.Player.CKKHNENDLEE = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
-		// Within NHKEAOGFLBF of the waypoint, the player position is set directly onto it instead
+		GameScreen.Player.TargetOffsetX = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
+		GameScreen.Player.TargetOffsetY = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
+		// Within MoveSpeed of the waypoint, the player position is set directly onto it instead
 		// of stepping there.
-		if (distance < GameScreen.Player.NHKEAOGFLBF)
+		if (distance < GameScreen.Player.MoveSpeed)
 		{
 			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
 			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 3 / 4;
@@ -1657,7 +1657,7 @@ public class RouteController
 			CurrentPhase = 3;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			UpdateSessionFrame();
 		}
 		else
@@ -1702,7 +1702,7 @@ public class RouteController
 			if (!CanContinue())
 			{
 				IsRunning = false;
-				GameClient.ShowMessage(Strings.NALOLOGEPGK);
+				GameClient.ShowMessage(Strings.CannotContinueMessage);
 				return;
 			}
 			CurrentPhase = 1;
@@ -1733,7 +1733,7 @@ public class RouteController
 			waypointReached = false;
 			GameScreen.Player.LFMJEOJIBBA = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
-			Actor.AKGBBGMPPLA(false);
+			Actor.SetAttackState(false);
 			UpdateSessionFrame();
 		}
 	}
@@ -1768,7 +1768,7 @@ public class RouteController
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -1780,15 +1780,15 @@ public class RouteController
 				GameScreen.ActiveBoss = FindNearestNeighbourSite();
 				Actor.LastTarget = FindNearestSecondarySite();
 				GameScreen.Player.APBGMIPCCLK = 1;
-				Actor.AKGBBGMPPLA(false);
+				Actor.SetAttackState(false);
 				GameScreen3.IsMenuExpanded = true;
 				PhaseCounter = 0;
 			}
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, - 104, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowConfirmDialog(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 104, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -1921,7 +1921,7 @@ public class RouteController
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = true;
 				}
@@ -1934,8 +1934,8 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 85, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, false);
+				Unit unit = new Unit(Strings.RouteOkLabel, 85, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
 		catch (Exception)
@@ -1945,9 +1945,9 @@ public class RouteController
 	public static void UpdateSessionAlt()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, TargetSite.PositionX, TargetSite.PositionY);
-		GameScreen.Player.BGNFODBFANH = TargetSite.PositionX;
-		GameScreen.Player.CKKHNENDLEE = TargetSite.PositionY;
-		if (distance < GameScreen.Player.NHKEAOGFLBF * 3)
+		GameScreen.Player.TargetOffsetX = TargetSite.PositionX;
+		GameScreen.Player.TargetOffsetY = TargetSite.PositionY;
+		if (distance < GameScreen.Player.MoveSpeed * 3)
 		{
 			GameScreen.Player.PositionX = TargetSite.PositionX;
 			GameScreen.Player.PositionY = TargetSite.PositionY;
@@ -1986,7 +1986,7 @@ public class RouteController
 		}
 	}
 	/// <summary>
-	/// Takes the first actor with NJHCMMMDABE == 6 and LDEMHGJPFAC &gt; 1 in list order, not the
+	/// Takes the first actor with Kind == 6 and LDEMHGJPFAC &gt; 1 in list order, not the
 	/// nearest one.
 	/// </summary>
 	private static Actor3 FindKindSixSite()
@@ -2038,7 +2038,7 @@ public class RouteController
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -2057,8 +2057,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 12, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.ShowMessageWithCallback(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 12, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -2066,7 +2066,7 @@ public class RouteController
 		}
 	}
 	/// <summary>
-	/// First match in list order with NJHCMMMDABE == 2 and LDEMHGJPFAC &gt; 0. When nothing
+	/// First match in list order with Kind == 2 and LDEMHGJPFAC &gt; 0. When nothing
 	/// matches, TargetSite keeps its previous value.
 	/// </summary>
 	private static Actor3 FindKindTwoSite()
@@ -2135,7 +2135,7 @@ public class RouteController
 				{
 					GameScreen.Player.Route = null;
 				}
-				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.BGNFODBFANH) < GameScreen.Player.NHKEAOGFLBF && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.CKKHNENDLEE) < GameScreen.Player.NHKEAOGFLBF)
+				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
 					GameScreen.Player.LFMJEOJIBBA = false;
 				}
@@ -2148,8 +2148,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.EGJCMCECNGB, 67, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.GOIONDMHNAK, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 67, (FrameRenderer)GameClient.CPLDMACKIBD);
+				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)

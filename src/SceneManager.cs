@@ -11,7 +11,7 @@ public class SceneManager : GameState
 	/// <summary>
 	/// The single instance; AutoPlayBot drops it on map entry so the next visit builds a new one.
 	/// </summary>
-	public static SceneManager HMPKKKIKKPI;
+	public static SceneManager CachedInstance;
 	/// <summary>
 	/// Starting part ids, one row per gender.
 	/// </summary>
@@ -31,11 +31,11 @@ public class SceneManager : GameState
 
 	public static SceneManager GetInstance()
 	{
-		if (HMPKKKIKKPI == null)
+		if (CachedInstance == null)
 		{
-			HMPKKKIKKPI = new SceneManager();
+			CachedInstance = new SceneManager();
 		}
-		return HMPKKKIKKPI;
+		return CachedInstance;
 	}
 
 	public SceneManager()

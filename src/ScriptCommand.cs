@@ -5,12 +5,12 @@ public class ScriptCommand : GameItem {
     public ScriptCommand(sbyte kind, short itemId2, string itemName) : base(kind, itemId2, itemId2, itemName, 0) {
         OGHHILJAKOD = 2;
         Rarity = 1;
-        BLLFLLFIBDL = itemName;
+        DisplayName = itemName;
     }
     public override void DrawOverlay(CustomGuiRenderer renderer, int x, int y, int count) {
         base.DrawOverlay (renderer, x, y, count);
         // Runs after the base overlay, so this extra layer is drawn last.
-        ODAMAGPEIPM (renderer,x,y,count);
+        DrawStatus (renderer,x,y,count);
     }
     public override void EnqueueRequest( string requestText, sbyte quality, sbyte priority){ 
         Lines.OLOABDMNDEK(new ItemDescriptor(-1,0,requestText,quality,priority));
@@ -26,5 +26,4 @@ public class ScriptCommand : GameItem {
         }
         return thumbnail;
     }
-    public void ODAMAGPEIPM(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
 }

@@ -100,7 +100,7 @@ public class SelectionMenu : GameState
 			FrameRenderer.DrawSurround(canvas, entry.Target, x + w / 2, y + 102, 2, 0, 8);
 			if (entry.Layout != null)
 			{
-				entry.Layout.PFFEHJKBPOA(canvas, x + w / 2, y + 80, 0, false);
+				entry.Layout.DrawIcon(canvas, x + w / 2, y + 80, 0, false);
 				NumberPainter.DrawTenBaseSeries(canvas, entry.Layout.OLIFAHOCFIP, x + w / 2 + 4, y + 130);
 			}
 		}
@@ -136,7 +136,7 @@ public class SelectionMenu : GameState
 		// The left edge is this value minus half the width, e.g. 400 and 200 give 300.
 		this.PositionX = InputRouter.ViewportWidth - this.width / 2;
 		this.PositionY = InputRouter.ViewportHeight - this.height / 2;
-		this.TextLabel = new Unit(Strings.KOGCLIDKDPE, -1, this);
+		this.TextLabel = new Unit(Strings.CloseButtonText, -1, this);
 		this.TextLabel = FrameRenderer.AlignPosition(this.TextLabel, 2);
 		this.RightOrnament = this.TextLabel;
 	}
@@ -156,5 +156,5 @@ public class SelectionMenu : GameState
 	private int height;
 	//this stores the index of the selected item
 	public int selectedIndex;
-	public ObjectList JBNMJHOIJBB { get { return entries; } set { entries = value; } }
+	public ObjectList EntryList { get { return entries; } set { entries = value; } }
 }

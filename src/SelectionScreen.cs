@@ -65,7 +65,7 @@ public class SelectionScreen : AutoUpgradePanel {
 
     public void ApplyUpMove() {
         ObjectList menu = new ObjectList();
-        chatButton.Name = Strings.JFKBEBAAOLD;
+        chatButton.Name = Strings.ChatButtonLabel;
         menu.PushBack(chatButton);
         // The trade state picks the buttons: 0 offers money and lock, 1 accept and leave, 2 leave
         // only. SetMenu builds the same set.
@@ -78,7 +78,7 @@ public class SelectionScreen : AutoUpgradePanel {
         } else if (LeftPanel.GKKFFJJILHB == 2) {
             menu.PushBack(leaveButton);
         }
-        GameClient.DefaultMessageBox.FIAKHAMEKIN(menu, 2, Strings.PBFEBEIBPPE);
+        GameClient.DefaultMessageBox.OpenStandardMenu(menu, 2, Strings.BackButtonCaption);
     }
 
     public override void BuildAlternateLayout(sbyte mode, int size) {
@@ -126,32 +126,32 @@ public class SelectionScreen : AutoUpgradePanel {
         }
         RightPanel = new Actor3();
         inputPanel = new SelectionPanel();
-        ActionButton = new Unit(Strings.KGPPNAIMDMJ, 0, this);
-        lockButton = new Unit(Strings.IELBCPCPGCA, 1, this);
-        moneyButton = new Unit(Strings.KKHNCAFLDPG, 2, this);
-        acceptButton = new Unit(Strings.ENDKNDAPPHI, 4, this);
-        leaveButton = new Unit(Strings.ECKMAJBODLC, 5, this);
-        chatButton = new Unit(Strings.JFKBEBAAOLD, 6, this);
-        menuButton = new Unit(Strings.APCEBJIELDA, 8, this);
-        CancelButton2 = new Unit(Strings.KOGCLIDKDPE, -1, this);
+        ActionButton = new Unit(Strings.UseActionLabel, 0, this);
+        lockButton = new Unit(Strings.LockButtonLabel, 1, this);
+        moneyButton = new Unit(Strings.MoneyLabel, 2, this);
+        acceptButton = new Unit(Strings.TradeTitle, 4, this);
+        leaveButton = new Unit(Strings.LeaveButtonLabel, 5, this);
+        chatButton = new Unit(Strings.ChatButtonLabel, 6, this);
+        menuButton = new Unit(Strings.ChooseActionTitle, 8, this);
+        CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
         if (GameClient.JEFGLJFDGBK) {
-            CancelButton2.DKMAPBDPIKD(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
-            lockButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
-            moneyButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
+            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+            lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
+            moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
             ButtonGroup.PushBack(lockButton);
             ButtonGroup.PushBack(moneyButton);
-            leaveButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
-            acceptButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
+            leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
+            acceptButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
             int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(LeftPanel.JGGAOCCFPBG);
             // The chat button sits just right of the own name, so it is placed after measuring
             // that name.
-            chatButton.DKMAPBDPIKD(contentX + nameWidth + 13, contentY + 4, GameScreen3.ButtonSprites[1], "", 2);
+            chatButton.Place(contentX + nameWidth + 13, contentY + 4, GameScreen3.ButtonSprites[1], "", 2);
             ButtonGroup.PushBack(chatButton);
             ResetButtonCounts();
         }
         // One entry per waypoint, eight in all.
         AutoUpgradePanel.ItemSlots = new GameItem[Waypoints.Length];
-        TitleText = Strings.ENDKNDAPPHI;
+        TitleText = Strings.TradeTitle;
         if (!GameClient.JEFGLJFDGBK) {
             RightOrnament = CancelButton2;
             LeftOrnament = ActionButton;
@@ -176,7 +176,7 @@ public class SelectionScreen : AutoUpgradePanel {
             }
         }
         // With only one button left, leave is recentred.
-        leaveButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
+        leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
         ButtonGroup.PushBack(leaveButton);
         if (GameClient.JEFGLJFDGBK) {
             ButtonGroup.PushBack(chatButton);
@@ -209,7 +209,7 @@ public class SelectionScreen : AutoUpgradePanel {
                     if (SelectedItem.Kind == 3 || HasItemInLeft(SelectedItem)) {
                         GameActionSender.GetInstance().SendSwitchItem(1, SelectedItem.ItemId2, SelectedItem.Kind, 1, "");
                     } else {
-                        inputPanel.ShowTextMessage(Strings.FCECGHDNPBP, new Unit(Strings.NKBDKPAJNIJ, 3, 1, this), true, Strings.KCPOLKMIKJI);
+                        inputPanel.ShowTextMessage(Strings.TradeQuantityPrompt, new Unit(Strings.InputOkLabel, 3, 1, this), true, Strings.ItemsPrefix);
                         GameClient.OverlayDialog = inputPanel;
                     }
                 }
@@ -218,7 +218,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 GameActionSender.GetInstance().SendSwitchItem(3, 0, 0, 1, "");
                 break;
             case 2:
-                inputPanel.ShowTextMessage(Strings.CDFJOCAOIPE, new Unit(Strings.NKBDKPAJNIJ, 3, 0, this), true, Strings.KKHNCAFLDPG);
+                inputPanel.ShowTextMessage(Strings.EnterMoneyPrompt, new Unit(Strings.InputOkLabel, 3, 0, this), true, Strings.MoneyLabel);
                 GameClient.OverlayDialog = inputPanel;
                 break;
             case 3:
@@ -226,7 +226,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 // int.Parse throw, so it also ends up as 0.
                 int amount = 0;
                 try {
-                    amount = int.Parse(inputPanel.InputField.OIIEEFLLBBL());
+                    amount = int.Parse(inputPanel.InputField.GetText());
                     if (amount < 0) {
                         amount = 0;
                     }
@@ -261,11 +261,11 @@ public class SelectionScreen : AutoUpgradePanel {
                 }
                 break;
             case 6:
-                inputPanel.ShowTextMessage(Strings.ODEABJLOLFL, new Unit(Strings.NEDEKIDNPNI, 7, this), false, Strings.JFKBEBAAOLD);
+                inputPanel.ShowTextMessage(Strings.EnterMessagePrompt, new Unit(Strings.NEDEKIDNPNI, 7, this), false, Strings.ChatButtonLabel);
                 GameClient.OverlayDialog = inputPanel;
                 break;
             case 7:
-                string message = inputPanel.InputField.OIIEEFLLBBL();
+                string message = inputPanel.InputField.GetText();
                 // An empty or null message sends nothing and only closes the dialog. The text is
                 // also kept locally so the next Initialize shows it as this player's bubble.
                 if (message != null && message.Length > 0) {
@@ -321,11 +321,11 @@ public class SelectionScreen : AutoUpgradePanel {
                 SelectedItem = item;
             }
             if (SelectedItem != null) {
-                ActionButton.Name = Strings.KGPPNAIMDMJ;
+                ActionButton.Name = Strings.UseActionLabel;
                 // The action label switches when the item is already offered, because command 0
                 // then sends it again without a quantity dialog.
                 if (HasItemInLeft(SelectedItem)) {
-                    ActionButton.Name = Strings.EDPKNEAJCMD;
+                    ActionButton.Name = Strings.TakeBackLabel;
                 }
                 menu = SelectedItem.CopySpriteList();
             }
@@ -383,7 +383,7 @@ public class SelectionScreen : AutoUpgradePanel {
         FlushPanelText(LeftPanel);
         FlushPanelText(RightPanel);
         // Clears the chat label when the message box flag is off.
-        if (GameClient.JEFGLJFDGBK && !GameClient.DefaultMessageBox.IINCJAODMDE && chatButton.Name.Length > 0) {
+        if (GameClient.JEFGLJFDGBK && !GameClient.DefaultMessageBox.IsRunning && chatButton.Name.Length > 0) {
             chatButton.Name = "";
         }
     }
@@ -463,14 +463,14 @@ public class SelectionScreen : AutoUpgradePanel {
         for (int i = 0; i < LeftPanel.CKJBCGNAIFB.CountNullSafe(); i++) {
             GameItem leftItem = (GameItem)LeftPanel.CKJBCGNAIFB.LookupAt(i);
             if (leftItem.Kind == 3) {
-                leftItem.HMOLNNJDCHI(canvas, Waypoints[i][0] + CellSize / 2, Waypoints[i][1] + CellSize / 2, CellSize);
+                leftItem.DrawWithLevel(canvas, Waypoints[i][0] + CellSize / 2, Waypoints[i][1] + CellSize / 2, CellSize);
             }
             leftItem.DrawOverlay(canvas, Waypoints[i][0] + CellSize / 2, Waypoints[i][1] + CellSize / 2, CellSize);
         }
         for (int i = 0; i < RightPanel.CKJBCGNAIFB.CountNullSafe(); i++) {
             GameItem rightItem = (GameItem)RightPanel.CKJBCGNAIFB.LookupAt(i);
             if (rightItem.Kind == 3) {
-                rightItem.HMOLNNJDCHI(canvas, Waypoints[4 + i][0] + CellSize / 2, Waypoints[4 + i][1] + CellSize / 2, CellSize);
+                rightItem.DrawWithLevel(canvas, Waypoints[4 + i][0] + CellSize / 2, Waypoints[4 + i][1] + CellSize / 2, CellSize);
             }
             rightItem.DrawOverlay(canvas, Waypoints[4 + i][0] + CellSize / 2, Waypoints[4 + i][1] + CellSize / 2, CellSize);
         }

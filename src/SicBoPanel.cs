@@ -363,16 +363,16 @@ public class SicBoPanel : GameScreen2 {
 		// right of its label.
 		int num4 = InputRouter.ViewportWidth + 2;
 		num2 = this.PositionY + 150;
-		TextTheme.Preset16.DrawTextBlock(canvas, Strings.KAFPPGCOEIO, num4, num2, 1);
+		TextTheme.Preset16.DrawTextBlock(canvas, Strings.YourBetTitle, num4, num2, 1);
 		TextTheme.Preset12.DrawTextBlock(canvas, FrameRenderer.FormatThousands(this.myBet), num4 + 2, num2, 0);
-		TextTheme.Preset16.DrawTextBlock(canvas, Strings.AGFEFFCAJAG, num4, num2 + 15, 1);
+		TextTheme.Preset16.DrawTextBlock(canvas, Strings.YourBetLabel, num4, num2 + 15, 1);
 		// A side of -1 shows "..."; 0 and 1 each get their own side label.
 		if (this.myChoice == -1) {
 			TextTheme.Preset12.DrawTextBlock(canvas, "...", num4 + 2, num2 + 15, 0);
 		} else if (this.myChoice == 0) {
-			TextTheme.Preset12.DrawTextBlock(canvas, Strings.IOBKKEIPNLC, num4 + 2, num2 + 15, 0);
+			TextTheme.Preset12.DrawTextBlock(canvas, Strings.SmallBetLabel, num4 + 2, num2 + 15, 0);
 		} else {
-			TextTheme.Preset12.DrawTextBlock(canvas, Strings.JFCNLNDBJFL, num4 + 2, num2 + 15, 0);
+			TextTheme.Preset12.DrawTextBlock(canvas, Strings.BigBetLabel, num4 + 2, num2 + 15, 0);
 		}
 		num4 = InputRouter.ViewportWidth;
 		num2 = this.PositionY + 60;
@@ -410,7 +410,7 @@ public class SicBoPanel : GameScreen2 {
 		// Controls are drawn in the order they were added to ControlList2.
 		for (int i = 0; i < this.ControlList2.CountNullSafe(); i++) {
 			Unit control = (Unit)this.ControlList2.LookupAt(i);
-			control.LJHDMCBDJJA(canvas, control.X, control.Y);
+			control.Render(canvas, control.X, control.Y);
 		}
 		this.DrawOverlays(canvas, 0);
 	}
@@ -604,7 +604,7 @@ public class SicBoPanel : GameScreen2 {
 	public override void UpdateSlots() {
 		if (this.ControlList2 != null) {
 			for (int i = 0; i < this.ControlList2.CountNullSafe(); i++) {
-				((Unit)this.ControlList2.LookupAt(i)).LHDEGBFBAPF();
+				((Unit)this.ControlList2.LookupAt(i)).HandleInput();
 			}
 		}
 		base.UpdateSlots();
@@ -903,7 +903,7 @@ public class SicBoPanel : GameScreen2 {
 				ObjectList options = new ObjectList();
 				options.PushBack(this.customBigOption);
 				options.PushBack(this.customSmallOption);
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(options, 2, Strings.MILHCMMFDMH);
+				GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, Strings.BetOnLabel);
 				return;
 			}
 			// Preset bet: the player picks a side first, and that choice arrives as 21 or 22.
@@ -911,7 +911,7 @@ public class SicBoPanel : GameScreen2 {
 				ObjectList options2 = new ObjectList();
 				options2.PushBack(this.quickBigOption);
 				options2.PushBack(this.quickSmallOption);
-				GameClient.DefaultMessageBox.FIAKHAMEKIN(options2, 2, Strings.PHOLCLCDFBM);
+				GameClient.DefaultMessageBox.OpenStandardMenu(options2, 2, Strings.QuickBetOnLabel);
 				return;
 			}
 			// Codes 3–10 have no action.
@@ -927,11 +927,11 @@ public class SicBoPanel : GameScreen2 {
 			// Opens the amount input for side 1 and keeps it in InputProvider so that 111 can read
 			// it back. Code 12 does the same for side 0 and leads to 121.
 			case 11:
-				this.InputProvider = GameClient.CreateListItemAlt(Strings.CLPLPJHCOBD, this.customBigConfirm, true, Strings.MILHCMMFDMH + " " + Strings.JFCNLNDBJFL);
+				this.InputProvider = GameClient.CreateListItemAlt(Strings.EnterBetPrompt, this.customBigConfirm, true, Strings.BetOnLabel + " " + Strings.BigBetLabel);
 				GameClient.PendingDialog = this.InputProvider;
 				return;
 			case 12:
-				this.InputProvider = GameClient.CreateListItemAlt(Strings.CLPLPJHCOBD, this.customSmallConfirm, true, Strings.MILHCMMFDMH + " " + Strings.IOBKKEIPNLC);
+				this.InputProvider = GameClient.CreateListItemAlt(Strings.EnterBetPrompt, this.customSmallConfirm, true, Strings.BetOnLabel + " " + Strings.SmallBetLabel);
 				GameClient.PendingDialog = this.InputProvider;
 				return;
 			default:
@@ -945,7 +945,7 @@ public class SicBoPanel : GameScreen2 {
 				// Text that is not a number, or that overflows int, makes int.Parse throw; it is
 				// then treated as 0, and so is any negative value.
 				try {
-					amount = int.Parse(this.InputProvider.InputField.OIIEEFLLBBL());
+					amount = int.Parse(this.InputProvider.InputField.GetText());
 					if (amount < 0) {
 						amount = 0;
 					}
@@ -963,13 +963,13 @@ public class SicBoPanel : GameScreen2 {
 					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, amount, 1, 0);
 					return;
 				}
-				GameClient.ShowMessage(Strings.PADCODNIDLI);
+				GameClient.ShowMessage(Strings.InvalidBetMessage);
 				return;
 			}
 			case 121: {
 				int amount2 = 0;
 				try {
-					amount2 = int.Parse(this.InputProvider.InputField.OIIEEFLLBBL());
+					amount2 = int.Parse(this.InputProvider.InputField.GetText());
 					if (amount2 < 0) {
 						amount2 = 0;
 					}
@@ -981,7 +981,7 @@ public class SicBoPanel : GameScreen2 {
 					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, amount2, 0, 0);
 					return;
 				}
-				GameClient.ShowMessage(Strings.PADCODNIDLI);
+				GameClient.ShowMessage(Strings.InvalidBetMessage);
 				return;
 			}
 			default:
@@ -996,7 +996,7 @@ public class SicBoPanel : GameScreen2 {
 					options3.PushBack(this.quickBig5M);
 					options3.PushBack(this.quickBig10M);
 					options3.PushBack(this.quickBig20M);
-					GameClient.DefaultMessageBox.FIAKHAMEKIN(options3, 2, Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL);
+					GameClient.DefaultMessageBox.OpenStandardMenu(options3, 2, Strings.QuickBetOnLabel + " " + Strings.BigBetLabel);
 					return;
 				}
 				case 22: {
@@ -1008,7 +1008,7 @@ public class SicBoPanel : GameScreen2 {
 					options4.PushBack(this.quickSmall5M);
 					options4.PushBack(this.quickSmall10M);
 					options4.PushBack(this.quickSmall20M);
-					GameClient.DefaultMessageBox.FIAKHAMEKIN(options4, 2, Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC);
+					GameClient.DefaultMessageBox.OpenStandardMenu(options4, 2, Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel);
 					return;
 				}
 				// Codes 23–30 and 38–40 have no action.
@@ -1194,11 +1194,11 @@ public class SicBoPanel : GameScreen2 {
 		// above.
 		this.PositionX = InputRouter.ViewportWidth - this.panelWidth / 2;
 		this.PositionY = InputRouter.ViewportHeight - this.panelHeight / 2;
-		this.TextLabel = new Unit(Strings.KOGCLIDKDPE, -1, this);
-		this.customBetButton = new Unit(Strings.MILHCMMFDMH, 1, this);
-		this.quickBetButton = new Unit(Strings.PHOLCLCDFBM, 2, this);
-		this.customBetButton.DKMAPBDPIKD(this.PositionX + this.panelWidth / 4, this.PositionY + 190, null, Strings.MILHCMMFDMH);
-		this.quickBetButton.DKMAPBDPIKD(this.PositionX + this.panelWidth / 4 * 3, this.PositionY + 190, null, Strings.PHOLCLCDFBM);
+		this.TextLabel = new Unit(Strings.CloseButtonText, -1, this);
+		this.customBetButton = new Unit(Strings.BetOnLabel, 1, this);
+		this.quickBetButton = new Unit(Strings.QuickBetOnLabel, 2, this);
+		this.customBetButton.Place(this.PositionX + this.panelWidth / 4, this.PositionY + 190, null, Strings.BetOnLabel);
+		this.quickBetButton.Place(this.PositionX + this.panelWidth / 4 * 3, this.PositionY + 190, null, Strings.QuickBetOnLabel);
 		// Only these three Units are drawn and updated each frame; the option Units appear only
 		// inside the picker menus.
 		this.ControlList2 = new ObjectList();
@@ -1208,7 +1208,7 @@ public class SicBoPanel : GameScreen2 {
 		// The label is either placed 60px right of the title centre or used as the screen's right
 		// ornament.
 		if (GameClient.JEFGLJFDGBK) {
-			this.TextLabel.DKMAPBDPIKD(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
+			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
 		} else {
 			this.RightOrnament = this.TextLabel;
 		}
@@ -1216,27 +1216,27 @@ public class SicBoPanel : GameScreen2 {
 		// sheet into 6 faces.
 		this.sideSheet = new TileSheet(LoadedImage.LoadImageFromText("/interface/taixiu.png"), 4);
 		this.diceSheet = new TileSheet(LoadedImage.LoadImageFromText("/interface/xucxac.png"), 6);
-		this.customBigOption = new Unit(Strings.MILHCMMFDMH + " " + Strings.JFCNLNDBJFL, 11, this);
-		this.customSmallOption = new Unit(Strings.MILHCMMFDMH + " " + Strings.IOBKKEIPNLC, 12, this);
+		this.customBigOption = new Unit(Strings.BetOnLabel + " " + Strings.BigBetLabel, 11, this);
+		this.customSmallOption = new Unit(Strings.BetOnLabel + " " + Strings.SmallBetLabel, 12, this);
 		// These confirm Units give the input dialog its 111 and 121 callbacks.
-		this.customBigConfirm = new Unit(Strings.MILHCMMFDMH, 111, this);
-		this.customSmallConfirm = new Unit(Strings.MILHCMMFDMH, 121, this);
-		this.quickBigOption = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL, 21, this);
-		this.quickBig1M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 1M", 31, this);
-		this.quickBig2M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 2M", 32, this);
-		this.quickBig3M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 3M", 33, this);
-		this.quickBig4M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 4M", 34, this);
-		this.quickBig5M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 5M", 35, this);
-		this.quickBig10M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 10M", 36, this);
-		this.quickBig20M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.JFCNLNDBJFL + " 20M", 37, this);
-		this.quickSmallOption = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC, 22, this);
-		this.quickSmall1M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 1M", 41, this);
-		this.quickSmall2M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 2M", 42, this);
-		this.quickSmall3M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 3M", 43, this);
-		this.quickSmall4M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 4M", 44, this);
-		this.quickSmall5M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 5M", 45, this);
-		this.quickSmall10M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 10M", 46, this);
-		this.quickSmall20M = new Unit(Strings.PHOLCLCDFBM + " " + Strings.IOBKKEIPNLC + " 20M", 47, this);
+		this.customBigConfirm = new Unit(Strings.BetOnLabel, 111, this);
+		this.customSmallConfirm = new Unit(Strings.BetOnLabel, 121, this);
+		this.quickBigOption = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel, 21, this);
+		this.quickBig1M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 1M", 31, this);
+		this.quickBig2M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 2M", 32, this);
+		this.quickBig3M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 3M", 33, this);
+		this.quickBig4M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 4M", 34, this);
+		this.quickBig5M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 5M", 35, this);
+		this.quickBig10M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 10M", 36, this);
+		this.quickBig20M = new Unit(Strings.QuickBetOnLabel + " " + Strings.BigBetLabel + " 20M", 37, this);
+		this.quickSmallOption = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel, 22, this);
+		this.quickSmall1M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 1M", 41, this);
+		this.quickSmall2M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 2M", 42, this);
+		this.quickSmall3M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 3M", 43, this);
+		this.quickSmall4M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 4M", 44, this);
+		this.quickSmall5M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 5M", 45, this);
+		this.quickSmall10M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 10M", 46, this);
+		this.quickSmall20M = new Unit(Strings.QuickBetOnLabel + " " + Strings.SmallBetLabel + " 20M", 47, this);
 		// Both timers start at construction, so the first countdown step comes after one second
 		// and the first poll after five.
 		this.lastCountdownTick = RuntimeUtils.UnixTimeMilliseconds();

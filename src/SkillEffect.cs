@@ -306,7 +306,7 @@ public class SkillEffect {
 			spark.VelocityY = -2 - TrigLookup.RandomWithSign(4);
 			spark.Size = 0;
 			spark.Phase = TrigLookup.RandomWithSign(secondarySheet.Columns);
-			spark.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+			spark.MaxAge = TrigLookup.RandomWithSign(12, 20);
 			EffectBuffs.PushBack(spark);
 			i++;
 		}
@@ -399,8 +399,8 @@ public class SkillEffect {
 				sprite.Scale = sprite.X;
 				sprite.Rotation = sprite.Y;
 				sprite.VelocityX = 0;
-				sprite.VelocityY = -TrigLookup.JIJNDOHDBKI(2, 4);
-				sprite.MaxAge = TrigLookup.JIJNDOHDBKI(15, 20);
+				sprite.VelocityY = -TrigLookup.RandomWithSign(2, 4);
+				sprite.MaxAge = TrigLookup.RandomWithSign(15, 20);
 				EffectBuffs.PushBack(sprite);
 				i++;
 			}
@@ -776,7 +776,7 @@ public class SkillEffect {
 					spark.VelocityY = -2 - TrigLookup.RandomWithSign(4);
 					spark.Size = 0;
 					spark.Phase = TrigLookup.RandomWithSign(secondarySheet.Columns);
-					spark.MaxAge = TrigLookup.JIJNDOHDBKI(12, 20);
+					spark.MaxAge = TrigLookup.RandomWithSign(12, 20);
 					EffectBuffs.PushBack(spark);
 					k++;
 				}

@@ -14,7 +14,6 @@ public class SkillEntry : GameItem
 
 	// Other names the callers use for GameItem's members.
 	public short Id { get { return ItemId2; } }
-	public short LOPBFHJDMEK { get { return ItemId2; } }
 	public string Name { get { return ItemName; } }
 	public string Info { get { return Description; } }
 	public int GoldPrice { get { return Price; } set { Price = value; } }

@@ -68,16 +68,11 @@ public class SkillInfo : GameItem
 	public sbyte TargetType;
 	// Other names the callers use for the members above.
 	public short Id { get { return ItemId2; } }
-	public short GKIPKCJLNPB { get { return ItemId2; } }
-	public short LOPBFHJDMEK { get { return ImageId; } }
 	public string Title { get { return ItemName; } }
 	public int IconId { get { return GraphicId; } }
 	public int CooldownId { get { return GraphicId; } }
 	public int SpriteId { get { return GraphicId; } }
-	public int LAJMDDOBMMK { get { return GraphicId; } }
 	public sbyte DrawMode { get { return Bonus; } }
-	public sbyte LNOEDHCCPML { get { return Bonus; } set { Bonus = value; } }
-	public int MDPKHKKCHOM { get { return BonusPercent; } set { BonusPercent = value; } }
 	public int Index { get { return SerialId; } set { SerialId = value; } }
 	public int KillCount { get { return Grade; } }
 

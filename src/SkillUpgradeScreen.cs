@@ -43,8 +43,8 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             {
                 // Copies the two values shown in the row text from the learned entry into the
                 // listed entry with the same ItemId2.
-                skill.LNOEDHCCPML = learned.LNOEDHCCPML;
-                skill.MDPKHKKCHOM = learned.MDPKHKKCHOM; return;
+                skill.Bonus = learned.Bonus;
+                skill.BonusPercent = learned.BonusPercent; return;
             }
         }
     }
@@ -57,7 +57,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
     public SkillUpgradeScreen()
     {
         Mode = 9;
-        TitleText = Strings.ANLLGEEDGCH;
+        TitleText = Strings.SkillUpgradeTitle;
         Phase = 0;
         Spacing = 10;
         Width = 290;
@@ -88,8 +88,8 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         for (int i = 0; i < Actor.LearnedMoves.CountNullSafe(); i++)
         {
             SkillInfo skill = (SkillInfo)Actor.LearnedMoves.LookupAt(i);
-            // Only learned moves with HMDCOPHMBDD of at least 0 and Level5 equal to 1 are offered.
-            if (skill.HMDCOPHMBDD >= 0 && skill.Level5 == 1)
+            // Only learned moves with RequiredLevel of at least 0 and Level5 equal to 1 are offered.
+            if (skill.RequiredLevel >= 0 && skill.Level5 == 1)
             {
                 SkillList.PushBack(skill);
             }
@@ -98,13 +98,13 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         // = 30, and it is negative when the rows fit in the panel.
         int scrollLimit = SkillList.CountNullSafe() * RowHeight - PanelHeight + 10;
         Camera = new LevelTracker(OriginX, OriginY + 30, Width, PanelHeight, 0, 0, scrollLimit, true);
-        CancelButton2 = new Unit(Strings.KOGCLIDKDPE, -1, this);
-        ActionButton = new Unit(Strings.KGPPNAIMDMJ, 0, this);
-        BackButton = new Unit(Strings.HLEGCIPAPIK, 1, this);
+        CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
+        ActionButton = new Unit(Strings.UseActionLabel, 0, this);
+        BackButton = new Unit(Strings.MoreButtonCaption, 1, this);
         if (GameClient.JEFGLJFDGBK)
         {
-            BackButton.DKMAPBDPIKD(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
-            CancelButton2.DKMAPBDPIKD(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
+            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
             ActionButton = FrameRenderer.AlignPosition(ActionButton, 1);
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(BackButton);
@@ -192,7 +192,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         DrawSkillList(canvas);
         GameClient.ResetCanvasTransform(canvas);
         GameScreen3.DrawSkillSlot(canvas, -GameScreen3.ButtonX + 8, -GameScreen3.ButtonRowY + 3);
-        LFGPOGDFDMJ(canvas, -1);
+        DrawEffectLayers(canvas, -1);
         DrawBoard(canvas);
         DrawStatus(canvas);
         if (ButtonGroup != null && GameClient.IsIdle())
@@ -200,12 +200,12 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             for (int i = 0; i < ButtonGroup.CountNullSafe(); i++)
             {
                 Unit button = (Unit)ButtonGroup.LookupAt(i);
-                button.LJHDMCBDJJA(canvas, button.X, button.Y);
+                button.Render(canvas, button.X, button.Y);
             }
         }
         DrawScreen(canvas);
         GameScreen3.DrawStatus(canvas, InputRouter.ViewportWidth - GameScreen3.BarMaxWidth / 2, GameScreen.LevelCounter, true, 0);
-        LFGPOGDFDMJ(canvas, 0);
+        DrawEffectLayers(canvas, 0);
     }
 
     public override void UpdateSlots()
@@ -249,7 +249,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         {
             for (int i = 0; i < ButtonGroup.CountNullSafe(); i++)
             {
-                ((Unit)ButtonGroup.LookupAt(i)).LHDEGBFBAPF();
+                ((Unit)ButtonGroup.LookupAt(i)).HandleInput();
             }
         }
         ResetScene();
@@ -257,12 +257,12 @@ public class SkillUpgradeScreen : AutoUpgradePanel
 
     public override void UpdateWave()
     {
-        HIOLOKFGANK();
+        SpawnRandomEffects();
     }
 
     public override void DrawStatus(CustomGuiRenderer canvas)
     {
-        TextTheme.Preset06.DrawTextBlock(canvas, Strings.KPOLCBADIFH + "50%", InfoTextX, PanelY, 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRatePrefix + "50%", InfoTextX, PanelY, 0);
     }
 
     public override void Initialize()
@@ -330,7 +330,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 {
                     TextTheme.Preset04.DrawTextBlock(canvas, name, left + RowHeight + RowPadding, top + RowPadding / 2 + 1, 0);
                 }
-                TextTheme.Preset16.DrawTextBlock(canvas, Strings.KCCDONHFEFK + skill.LNOEDHCCPML.ToString() + " + " + skill.MDPKHKKCHOM.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.OBABFLNHEAO + 1, 0);
+                TextTheme.Preset16.DrawTextBlock(canvas, Strings.EffectPrefix + skill.Bonus.ToString() + " + " + skill.BonusPercent.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.OBABFLNHEAO + 1, 0);
             }
             // Advances for skipped rows too, so visible rows keep their true positions in the
             // scrolled list.
@@ -371,10 +371,8 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             Camera.SetLevelCeilingClamp(scrollTarget);
             StepBack();
         }
-        PDKIGHBJABK();
+        HandleActionKeys();
         HandleMenuInput2();
     }
     public void ResetSlotsOnEnable() { ResetSlotsOnLayout(); }
-    public void HIOLOKFGANK() { SpawnRandomEffects(); }
-    public void PDKIGHBJABK() { HandleActionKeys(); }
 }

@@ -188,7 +188,5 @@ public class SmoothPoint
 	public void SetBounds(int maxX, int maxY, int x, int y) { ConfigureBoundsLoose(maxX, maxY, x, y); }
 	public int Offset { get { return X; } }
 	public int Camera { get { return X; } }
-	public int KJLDAFMMFCN { get { return X; } set { X = value; } }
-	public int EKEAANFNGMJ { get { return Y; } set { Y = value; } }
 	public void MoveTo(int x, int y, bool clampToZero) { SetPositionRelaxed(x, y, clampToZero); }
 }

@@ -46,11 +46,7 @@ public class SpawnInfo
 	// Other names the callers use for the members above.
 	public short ItemId2 { get { return Id; } set { Id = value; } }
 	public int CooldownId { get { return IconId; } set { IconId = value; } }
-	public int LAJMDDOBMMK { get { return IconId; } set { IconId = value; } }
-	public short LOPBFHJDMEK { get { return ImageId; } set { ImageId = value; } }
 	public bool IsSecondaryKind { get { return IsSpecial; } set { IsSpecial = value; } }
-	public bool OJLAHCBOAOC { get { return IsSpecial; } set { IsSpecial = value; } }
-	public int HKAHBFOOGDE { get { return OrderType; } }
 	public sbyte KillCount { get { return Tier2; } }
 
 	public SpawnInfo(int id, int level)

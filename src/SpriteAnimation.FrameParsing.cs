@@ -824,7 +824,6 @@ public partial class SpriteAnimation
     public void TurnOff(bool mirrored) { Refresh3(mirrored); }
     public void UpdateSpeed(bool mirrored) { Refresh3(mirrored); }
     public void UpdateWater(bool mirrored) { Refresh3(mirrored); }
-    public void DIEELFBAPHO(bool mirrored) { Refresh3(mirrored); }
     public void UpdateSimple() { Refresh(); }
     public void DrawFrameEffect(CustomGuiRenderer canvas) { Draw(canvas); }
     public void DrawFrameOverlay(CustomGuiRenderer canvas) { Draw(canvas); }

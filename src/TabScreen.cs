@@ -363,5 +363,5 @@ public class TabScreen : GameState
     /// <summary>
     /// Closes the screen as its back button does.
     /// </summary>
-    public void MFHOKOFHFMO() { OnItemChanged(0, 0); }
+    public void PressBackButton() { OnItemChanged(0, 0); }
 }

@@ -17,7 +17,7 @@ public class TerrainTile : GameItem
 			ImageId = imageId;
 			this.Kind = kind;
 			this.ItemName = itemName;
-			BLLFLLFIBDL = itemName;
+			DisplayName = itemName;
 			// Kind 103 always uses variant 5; every other kind uses 0.
 			if (kind == 103)
 			{
@@ -31,7 +31,7 @@ public class TerrainTile : GameItem
 	{
 		ObjectList list = new ObjectList();
 		// Help is offered only when both values are zero; otherwise buy.
-		if (OFOJCNGFKLO == 0 && IMDDNELFMAH == 0)
+		if (OFOJCNGFKLO == 0 && RequiredLevel == 0)
 		{
 			list.PushBack(ShopTab.HelpButton);
 		}

@@ -1436,7 +1436,7 @@ public class TextInputField {
 
 	public void InitDefaults() {
 		layerIndex = GameClient.OBABFLNHEAO + 1;
-		Style = new Unit(Strings.HGJPNNDBACG, 1000);
+		Style = new Unit(Strings.OkButtonCaption, 1000);
 		if (GameLauncher.PageReady) {
 			TimerSpeedIndex = 0;
 		}
@@ -1687,7 +1687,7 @@ public class TextInputField {
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
 		canvas.SetClipRect(Left + 2, Top + 2, Width - 4, Height - 3);
 		int savedX = canvas.GetOffsetIndex();
-		int savedY = canvas.CHIOEBJODEM();
+		int savedY = canvas.GetOffsetY();
 		canvas.AddOffsetToggle(-ViewOffset, 0);
 		if (displayText.Length == 0) {
 			textOffsetY = 0;
@@ -1732,7 +1732,7 @@ public class TextInputField {
 			canvas.SetClipRect(Left + 2, Top + 2, Width - 4, Height - 3);
 		}
 		int savedX = canvas.GetOffsetIndex();
-		int savedY = canvas.CHIOEBJODEM();
+		int savedY = canvas.GetOffsetY();
 		canvas.AddOffsetToggle(-ViewOffset, 0);
 		if (displayText.Length == 0) {
 			textOffsetY = 0;
@@ -1790,7 +1790,6 @@ public class TextInputField {
 	}
 
 	// Names the callers use for the members above.
-	public string OIIEEFLLBBL() { return GetText(); }
 	public string GetValue() { return GetText(); }
 	public string GetTrimmedText() { return GetText(); }
 	public string GetContent() { return GetText(); }
@@ -1798,12 +1797,10 @@ public class TextInputField {
 	public string GetInputText() { return GetText(); }
 	public string GetDisplayText() { return GetText(); }
 	public string GetCaption() { return GetText(); }
-	public string ECEHOJHINJG() { return GetText(); }
 	public void SetText(string text) { SetTextAndCaret(text); }
 	public void SetValue(string text) { SetTextAndCaret(text); }
 	public void SetTextFromSource(string text) { SetTextAndCaret(text); }
 	public void SetTextOverride(string text) { SetTextAndCaret(text); }
-	public void MKBEJOKOCGA(string text) { SetTextAndCaret(text); }
 	public void SetEnabled(bool value) { SetFocus(value); }
 	public void SetVisible(bool value) { SetFocus(value); }
 	public void HandleKeyCode(int keyCode) { HandleKeyEvent(keyCode); }

@@ -114,7 +114,7 @@ public class TextStyle : FrameRenderer
 	{
 		if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC)
 		{
-			GameClient.BOFIKOHFNJC.MFHOKOFHFMO();
+			GameClient.BOFIKOHFNJC.PressBackButton();
 		}
 	}
 	
@@ -472,12 +472,12 @@ public class TextStyle : FrameRenderer
 	{
 		if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC)
 		{
-			GameClient.BOFIKOHFNJC.MFHOKOFHFMO();
+			GameClient.BOFIKOHFNJC.PressBackButton();
 		}
 	}
 	
 	/// <summary>
-	/// Summary mode shows only two values, both taken from ECDJFFENDMK. When that is null the
+	/// Summary mode shows only two values, both taken from Clan. When that is null the
 	/// values are skipped, but the icons and separators are still drawn.
 	/// </summary>
 	public static void DrawStatsPanel(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary)
@@ -488,9 +488,9 @@ public class TextStyle : FrameRenderer
 		FrameRenderer.TextureFrame16.DrawTop(0, PositionX + 13, top + 7, 0, 3, canvas);
 		if (showSummary)
 		{
-			if (GameScreen.Player.ECDJFFENDMK != null)
+			if (GameScreen.Player.Clan != null)
 			{
-				TextTheme.Preset11.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.ECDJFFENDMK.JPJBPPLHOHC), PositionX + 20, top + 2, 0);
+				TextTheme.Preset11.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.Clan.Cooldown), PositionX + 20, top + 2, 0);
 			}
 		}
 		else
@@ -502,9 +502,9 @@ public class TextStyle : FrameRenderer
 		FrameRenderer.TextureFrame16.DrawTop(1, PositionX + 13, top + 7, 0, 3, canvas);
 		if (showSummary)
 		{
-			if (GameScreen.Player.ECDJFFENDMK != null)
+			if (GameScreen.Player.Clan != null)
 			{
-				TextTheme.Preset11.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.ECDJFFENDMK.FBKFBKDCBHP), PositionX + 20, top + 2, 0);
+				TextTheme.Preset11.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.Clan.Rank), PositionX + 20, top + 2, 0);
 			}
 		}
 		else
@@ -614,20 +614,20 @@ public class TextStyle : FrameRenderer
 		}
 		if (showId)
 		{
-			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.BLLFLLFIBDL + " " + Strings.PPKNMAGNBAP + "." + selectedPiece.HMDCOPHMBDD.ToString(), PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
+			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.DisplayName + " " + Strings.PPKNMAGNBAP + "." + selectedPiece.RequiredLevel.ToString(), PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
 		}
 		else if (selectedPiece.MAHHCAKAAIE == 1 && selectedPiece.IHGAECCCCAP >= 0 || selectedPiece.Level == 9)
 		{
-			FrameRenderer.DrawOutlinedText2(canvas, selectedPiece.BLLFLLFIBDL, PositionX + boxWidth / 2 + iconShift, top, 2, 7);
+			FrameRenderer.DrawOutlinedText2(canvas, selectedPiece.DisplayName, PositionX + boxWidth / 2 + iconShift, top, 2, 7);
 		}
 		else
 		{
-			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.BLLFLLFIBDL, PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
+			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.DisplayName, PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
 		}
 		int nameWidth = 0;
 		if (iconMode > 0)
 		{
-			nameWidth = TextTheme.Preset04.MeasureTextWidthWrap(selectedPiece.BLLFLLFIBDL);
+			nameWidth = TextTheme.Preset04.MeasureTextWidthWrap(selectedPiece.DisplayName);
 			iconShift = ((iconMode != 2) ? TrigLookup.AbsoluteValueC(iconShift) : 8);
 		}
 		if (selectedPiece.Equipped == 1)

@@ -425,7 +425,6 @@ public class TrigLookup {
 	public static int RandomInRangeA(int min, int max) { return RandomWithSign(min, max); }
 	public static int RandomBetween(int min, int max) { return RandomWithSign(min, max); }
 	public static int RandomRange(int min, int max) { return RandomWithSign(min, max); }
-	public static int JIJNDOHDBKI(int min, int max) { return RandomWithSign(min, max); }
 	public static int RandomSignedBelowAlt(int value) { return RandomWithSign(value); }
 	public static int RandomSignedBelow(int value) { return RandomWithSign(value); }
 	public static int RandomPositiveNonZero(int value) { return RandomPositiveNonZeroB(value); }

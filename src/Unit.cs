@@ -567,7 +567,6 @@ public class Unit
     public bool IsOffscreenAlt() { return X < 1 || Y < 1 || true; }
     // Names the callers use for the members above.
     public void PlaceAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void DKMAPBDPIKD(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void Position(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SetPosition(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void Arrange(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
@@ -579,8 +578,6 @@ public class Unit
     public void SetPlacement(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SetHint(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SetLabel(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void OCNOMBFGLKD(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void DPNKHMKENJK(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void Configure(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SpawnRight(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void Setup(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
@@ -593,7 +590,6 @@ public class Unit
     public void OnBoundsChanged(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void LayoutAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void SetBounds(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void DKMAPBDPIKD(int x, int y, LoadedImage image, string name, int frames) { Place(x, y, image, name, frames); }
     public void SetPosition(int x, int y) { MoveTo(x, y); }
     public void Refresh() { LoadLines(); }
     public void ReloadLines() { LoadLines(); }
@@ -604,42 +600,30 @@ public class Unit
     public void UpdateState() { HandleInput(); }
     public void Tick() { HandleInput(); }
     public void UpdatePointer() { HandleInput(); }
-    public void HLFLKFHNCAF() { HandleInput(); }
-    public void JCOHJDEHGJE() { HandleInput(); }
     public void UpdateUnplaced() { HandleInput(); }
-    public void LHDEGBFBAPF() { HandleInput(); }
-    public void DNPBPLANOCN() { HandleInput(); }
     public void Shift(int scrollY) { HandleInput(scrollY); }
     public void Adjust(int scrollY) { HandleInput(scrollY); }
     public void Offset(int scrollY) { HandleInput(scrollY); }
     public void Nudge(int scrollY) { HandleInput(scrollY); }
-    public void GMMBPKFAAID(int scrollY) { HandleInput(scrollY); }
     public void Draw(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void LJHDMCBDJJA(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void Render2(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void OCFGGICEDCC(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void RenderAlt(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void OnHitTarget(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void DrawInline(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void DrawInRow(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void DrawCentered(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void NJBECPNKMIO(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void DrawAt(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void MNFBHDIODJE(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void FPJNIEMPMBA(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void DrawMirrored(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void Draw(CustomGuiRenderer renderer, int x, int y, int mode, bool highlighted) { DrawLabel(renderer, x, y, mode, highlighted); }
     public void DrawItem(CustomGuiRenderer renderer, int x, int y, int mode, bool highlighted) { DrawLabel(renderer, x, y, mode, highlighted); }
-    public void EJAAGENCJHM(CustomGuiRenderer renderer, int x, int y, sbyte frame) { DrawFrame(renderer, x, y, frame); }
     public void UpdateScroll(int offsetX, int offsetY) { UpdateHover(offsetX, offsetY); }
     public void SetIcon(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
     public void SetIconFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void EIPIAMBOKFJ(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
     public void SetIconAlt(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
     public void AttachFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
     public void ApplyFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
     public void AddFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void EIPIAMBOKFJ(TileSheet sheet) { SetSprite(sheet); }
     public void SetStateActive() { SetStateAlert(); }
     public void SetStateLinked() { SetStateAlert(); }
     public void SetStateDone() { SetStateIdle(); }
@@ -655,8 +639,6 @@ public class Unit
     public void SetTile(TextTheme theme) { SetTextTheme(theme); }
     public void SetImageId(short itemId) { SetItemId(itemId); }
     public bool IsLocked() { return HasTarget(); }
-    public bool OBIMPBHLILF() { return HasTarget(); }
-    public void LHLIJEOJIHF(sbyte value) { SetState(value); }
     public int Timer { get { return Cooldown; } set { Cooldown = value; } }
     public bool IsChecked;
     public void Toggle() { Engage(); }

@@ -69,7 +69,7 @@ public class GamesTests
 			login.LeftMenuButton.SetTextAndCaret("carol");
 			login.Bounds.SetTextAndCaret(" ");
 			login.OnItemChanged(3, 0);
-			Assert.True(game.RunUntil(() => game.Shows(Strings.GCPMFHACEHJ)));
+			Assert.True(game.RunUntil(() => game.Shows(Strings.EnterAccountAndPassword)));
 			Assert.Null(peer.First(-26));
 		}
 	}
@@ -164,9 +164,9 @@ public class GamesTests
 			// A bid result (type 1): lot id, bidder, price, time left; the player's own bid marks the lot.
 			GameScreen.Player = new Actor { Identifier = 77 };
 			peer.Send(-30, (sbyte)1, (sbyte)9, (short)77, 1500, 60);
-			Assert.True(game.RunUntil(() => lot.Sound.PFIPGGMPPJM == 1500));
+			Assert.True(game.RunUntil(() => lot.Sound.BidPrice == 1500));
 			Assert.Equal(1, lot.Status);
-			Assert.Equal(60, lot.Sound.OPJAICJHKOJ);
+			Assert.Equal(60, lot.Sound.TimeLeft);
 		}
 	}
 

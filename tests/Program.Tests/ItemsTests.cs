@@ -172,7 +172,7 @@ public class ItemsTests
 		game.ClickCanvas(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PopupY + 15);
 		Assert.Equal(1, panel.CurrentTab);
 		game.Frames(2);
-		Assert.True(game.Shows(Strings.OPCNJEOHFEG + ": 1"));
+		Assert.True(game.Shows(Strings.PointsLeftLabel + ": 1"));
 		// A press on the stat's row with one point left sends it at once.
 		var row = game.Where("Str: 5").Value;
 		game.Click(row.x + 5, row.y + 5);

@@ -334,7 +334,7 @@ public class MiscTests
 			Assert.True(game.Shows("550/600"));
 			// A trade request (-49 opens with the other's name) opens the trade window.
 			Receive(-49, (sbyte)0, (sbyte)0, "Bob");
-			Assert.True(game.RunUntil(() => game.Shows("Bob") && game.Shows(Strings.KKHNCAFLDPG), 100));
+			Assert.True(game.RunUntil(() => game.Shows("Bob") && game.Shows(Strings.MoneyLabel), 100));
 		}
 	}
 }

@@ -38,7 +38,7 @@ public class ShopTests
 	/// <summary>A fresh start run to the title screen.</summary>
 	private static GameRunner StartAtTitle()
 	{
-		SceneManager.HMPKKKIKKPI = null;
+		SceneManager.CachedInstance = null;
 		ChoiceMenuScreen previous = GameClient.StartScreen;
 		GameRunner runner = new GameRunner();
 		// Stores the resource version as the first-run download (-38) does, so the start goes straight to the title screen.
@@ -121,7 +121,7 @@ public class ShopTests
 			GameRunner runner = LogIn(peer, (sbyte)0);
 			Assert.True(runner.RunUntil(() => runner.Shows(Strings.NewCharacter)), Seen(peer, runner, "create-character screen"));
 			runner.Type("hero");
-			runner.ClickCanvas(SceneManager.HMPKKKIKKPI.CreateButton.X, SceneManager.HMPKKKIKKPI.CreateButton.Y);
+			runner.ClickCanvas(SceneManager.CachedInstance.CreateButton.X, SceneManager.CachedInstance.CreateButton.Y);
 			Assert.True(runner.RunUntil(() => peer.First(-8) != null), "create message");
 			TestPeer.Message sent = peer.First(-8);
 			Assert.Equal("hero", sent.Utf());
@@ -168,7 +168,7 @@ public class ShopTests
 			runner.Key(KeyCode.Return);
 			runner.Frames(20);
 			Assert.Null(peer.First(-8));
-			Assert.Same(SceneManager.HMPKKKIKKPI, GameClient.CurrentScreen);
+			Assert.Same(SceneManager.CachedInstance, GameClient.CurrentScreen);
 		}
 	}
 

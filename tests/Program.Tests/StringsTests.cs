@@ -75,20 +75,20 @@ public class StringsTests
 	[Fact]
 	public void TablesCoverTheIndexesTheirCallersUse()
 	{
-		Strings.BJMCAMILCDO();
+		Strings.LoadDefaultTexts();
 		Assert.True(Strings.EnhancementLines.Length >= 98);   // Enhancement up to 126, line Enhancement - 29
-		Assert.True(Strings.DDOAMPNLBAH.Length >= 11);        // Enhancement up to 39, line Enhancement - 29
+		Assert.True(Strings.EnhancementBonusLines.Length >= 11);        // Enhancement up to 39, line Enhancement - 29
 		Assert.True(Strings.TutorialTexts.Length >= 45);      // StoryStep reads entries up to 44
-		Assert.True(Strings.IJJINJNNJPO.Length >= 8);         // StatusPanel reads entry 7
+		Assert.True(Strings.StatusInfoLabels.Length >= 8);         // StatusPanel reads entry 7
 		Assert.True(Strings.ClanStatLabels.Length >= 6);      // clan rows 1 to 5
-		Assert.True(Strings.OLHPOOBBIEE.Length >= 16);        // main menu ids 0 to 15
+		Assert.True(Strings.MainMenuEntryNames.Length >= 16);        // main menu ids 0 to 15
 		Assert.True(Strings.RewardNames.Length >= 7);         // reward rows up to 6
 		Assert.True(Strings.QuickChatPhrases.Length >= 7);    // CycleIndex % 6 + 1
 		Assert.True(Strings.AttackPowerNames.Length >= 6);    // CycleIndex % 5 + 1
 		Assert.True(Strings.BlockReasons.Length >= 9);        // chat block reasons 0 to 8
-		Assert.True(Strings.MHFOMEBLHEA.Length >= 5);         // 3 + a 0/1 state
-		Assert.True(Strings.PNIKHEOJMIG.Length >= Strings.LevelNames.Length);  // chosen from the LevelNames menu
-		Assert.True(Strings.JHLJNLJJKAF.Length >= Strings.SlotNames.Length);   // chosen from the SlotNames menu
+		Assert.True(Strings.AttackModeTooltips.Length >= 5);         // 3 + a 0/1 state
+		Assert.True(Strings.SkillLevelPhrases.Length >= Strings.LevelNames.Length);  // chosen from the LevelNames menu
+		Assert.True(Strings.ChatPhrases.Length >= Strings.SlotNames.Length);   // chosen from the SlotNames menu
 		Assert.Equal(new[] { 4, 4, 2 }, System.Array.ConvertAll(Strings.OptionTooltips, r => r.Length));
 	}
 
@@ -97,7 +97,7 @@ public class StringsTests
 	[Fact]
 	public void TemplatesFormatWithTheirCallersArguments()
 	{
-		Strings.BJMCAMILCDO();
+		Strings.LoadDefaultTexts();
 		Assert.Contains("3", GameLauncher.FormatTemplate(Strings.SellConfirmFormat, new[] { "3", "Sword", "30", Strings.CurrencyName }));
 		Assert.Contains("Sword", GameLauncher.FormatTemplate(Strings.DiscardConfirmFormat, new[] { "3", "Sword" }));
 		Assert.Contains("Sword", GameLauncher.FormatTemplate(Strings.ConfirmUseTemplate, new[] { "Gem", "Sword" }));
