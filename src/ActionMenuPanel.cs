@@ -72,7 +72,7 @@ public class ActionMenuPanel : ChatMessage
         // The sender's name goes on its own line, so the first wrapped row is always the name row
         // that carries the bubble.
         text = senderName + "\n" + message;
-        string[] lines = TextTheme.Preset04.WrapTextArrayG(text, GameClient.ChatScreen.ContentWidth - 12);
+        string[] lines = TextTheme.Preset04.WrapTextArrayG(text, GameClient.ChatTabs.ContentWidth - 12);
         TimedNotice[] items = this.CreateItems(lines, 0);
         if (items != null)
         {
@@ -119,7 +119,7 @@ public class ActionMenuPanel : ChatMessage
         int previousOffset = this.ScrollOffset;
         if (GameClient.KeyDownBuffer[2])
         {
-            GameClient.ClearKey(2);
+            GameClient.ClearKeyDown(2);
             if (this.ScrollOffset > 0)
             {
                 this.ScrollOffset--;
@@ -127,7 +127,7 @@ public class ActionMenuPanel : ChatMessage
         }
         else if (GameClient.KeyDownBuffer[8])
         {
-            GameClient.ClearKey(8);
+            GameClient.ClearKeyDown(8);
             // The offset never goes past the index of the last row.
             if (this.ScrollOffset < Messages.Size() - 1)
             {

@@ -83,7 +83,7 @@ public class ActionMenuPanel2 : MessageWindow
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.POOLIBFBLHJ(5);
+			GameClient.ClearKeyDown(5);
 			// Only 1 counts as on. Any other value is treated as off and becomes 1.
 			if (ButtonStates[selectedIndex] == 1)
 			{
@@ -122,7 +122,7 @@ public class ActionMenuPanel2 : MessageWindow
 				{
 					ButtonStates[i] = 1;
 				}
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 				ShowTooltip(Strings.DisplayOptionTooltips[i]);
 				selectedIndex = i;
 				return;

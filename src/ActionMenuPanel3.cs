@@ -54,10 +54,10 @@ public class ActionMenuPanel3 : MessageWindow
 			GameActionSender.GetInstance().SendTypedStringItemB(2, slot.Target, (short)slot.MessageId, 0);
 			return;
 		case 5:
-			GameClient.MainScreen.SendChatMessage(slot.Target);
+			GameClient.MainGameScreen.SendChatMessage(slot.Target);
 			return;
 		case 6:
-			GameClient.MainScreen.ClearPlayerInvite(slot.Target);
+			GameClient.MainGameScreen.ClearPlayerInvite(slot.Target);
 			return;
 		case 7:
 			GameActionSender.GetInstance().SendByteAndInt(0, slot.MessageId);
@@ -91,10 +91,10 @@ public class ActionMenuPanel3 : MessageWindow
 			GameClient.ClearOverlayState();
 			return;
 		case 10:
-			GameClient.ShowConfirm(Strings.ConfirmPrefix + slot.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.TargetActionLabel, 3, this), true);
+			GameClient.ShowDialog(Strings.ConfirmPrefix + slot.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.TargetActionLabel, 3, this), true);
 			return;
 		case 11:
-			GameClient.ShowConfirm(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.SelfActionLabel, 9, this), true);
+			GameClient.ShowDialog(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.SelfActionLabel, 9, this), true);
 			return;
 		case 12:
 			GameActionSender.GetInstance().SendTypedStringItemB(15, "", 0, 0);
@@ -111,15 +111,15 @@ public class ActionMenuPanel3 : MessageWindow
 			GameClient.ClearOverlayState();
 			GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
 			ObjectList tabs = new ObjectList();
-			GameClient.ActiveTabScreen.IsFocused = true;
+			GameClient.SecondaryTabs.IsFocused = true;
 			GameClient.SecondaryCombatMenu = new CombatScreen(Strings.InventoryTitle, Actor.ClanInventoryList, 4, TextStyle.PanelLeft);
-			GameClient.ListScreen.CreateControls();
-			tabs.PushBack(GameClient.ListScreen);
-			GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
-			GameClient.ActiveTabScreen.SelectedIndex = 0;
-			GameClient.ActiveTabScreen.EnterIdleFromState(GameClient.CurrentState);
-			GameClient.ActiveTabScreen.ActiveState = 1;
-			GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
+			GameClient.SecondaryCombatMenu.CreateControls();
+			tabs.PushBack(GameClient.SecondaryCombatMenu);
+			GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+			GameClient.SecondaryTabs.SelectedIndex = 0;
+			GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentState);
+			GameClient.SecondaryTabs.ActiveState = 1;
+			GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 			return;
 		}
 		case 15:
@@ -175,7 +175,7 @@ public class ActionMenuPanel3 : MessageWindow
 		}
 		else if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ClearKey(5);
+			GameClient.ClearKeyDown(5);
 			if (Children != null && SelectedIndex < Children.CountNullSafe())
 			{
 				((Unit)Children.LookupAt(SelectedIndex)).Engage();
@@ -273,7 +273,7 @@ public class ActionMenuPanel3 : MessageWindow
 		}
 		// Without touch the close entry is added before layout so it gets a normal row at the
 		// bottom.
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			Children.PushBack(DefaultItem);
 		}
@@ -284,7 +284,7 @@ public class ActionMenuPanel3 : MessageWindow
 		{
 			Value2 += GameClient.ButtonHeight + 10;
 		}
-		else if (!GameClient.IsTouchScreen)
+		else if (!GameClient.IsTouchMode)
 		{
 			Value2 += GameClient.ButtonHeight + 10;
 		}
@@ -295,7 +295,7 @@ public class ActionMenuPanel3 : MessageWindow
 		LayoutButtonRow(15, false);
 		// On touch screens the close entry joins after LayoutButtonRow, so it takes no row and is
 		// placed by hand beside the frame's top edge as an icon.
-		if (GameClient.IsTouchScreen)
+		if (GameClient.IsTouchMode)
 		{
 			Children.PushBack(DefaultItem);
 			DefaultItem.SetLayout(InputRouter.ViewportWidth + (Value1 - 50) / 2, Value4 - GameClient.ButtonHeight / 2, TextStyle.CloseIcon, "");
@@ -316,12 +316,12 @@ public class ActionMenuPanel3 : MessageWindow
 		FrameRenderer.DrawSurround(canvas, Strings.InfoTitle, Value3 + MaxWidth / 2, Value4 - 18, 2, 6, 5);
 		Actor3.DrawFigure(canvas, slot.Left, slot.Top, slot.Right, left + Padding * 2, top + Padding + 45, 2);
 		FrameRenderer.DrawSurround(canvas, slot.Target, left + Padding * 2 + 16, top + Padding / 2, 0, 0, 7);
-		TextTheme.Preset06.DrawTextBlock(canvas, slot.GetKindLabel(slot.Mode), left + Padding * 2 + 16, top + GameClient.LineHeight - 1, 0);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.SlotLabel + ": " + slot.Slot, left, top + GameClient.LineHeight * 2 - 1, 0);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.StockLabel + ": " + slot.Stock, left, top + GameClient.LineHeight * 3 - 1, 0);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.CostLabel + ": " + slot.Cost, left, top + GameClient.LineHeight * 4 - 1, 0);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.FrameLabel + ": " + slot.Frame + " " + Strings.FrameUnit, left, top + GameClient.LineHeight * 5 - 1, 0);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.TintLabel + ": " + slot.Tint + " " + Strings.TintUnit, left, top + GameClient.LineHeight * 6 - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, slot.GetKindLabel(slot.Mode), left + Padding * 2 + 16, top + GameClient.LineScale - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.SlotLabel + ": " + slot.Slot, left, top + GameClient.LineScale * 2 - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.StockLabel + ": " + slot.Stock, left, top + GameClient.LineScale * 3 - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.CostLabel + ": " + slot.Cost, left, top + GameClient.LineScale * 4 - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.FrameLabel + ": " + slot.Frame + " " + Strings.FrameUnit, left, top + GameClient.LineScale * 5 - 1, 0);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.TintLabel + ": " + slot.Tint + " " + Strings.TintUnit, left, top + GameClient.LineScale * 6 - 1, 0);
 		if (Children != null)
 		{
 			for (int i = 0; i < Children.CountNullSafe(); i++)

@@ -86,9 +86,9 @@ public class ActionPanel : GameState
         PanelHeight = 190;
         // PanelLeft is half a panel left of ViewportWidth. PanelTop is half a panel above
         // ViewportHeight, pushed down by half the top bar. With 180 x 190 that gives ViewportWidth
-        // - 90 and ViewportHeight - 95 + TopBarHeight / 2, using integer division.
+        // - 90 and ViewportHeight - 95 + ButtonHeight / 2, using integer division.
         PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.TopBarHeight / 2;
+        PanelTop = InputRouter.ViewportHeight - PanelHeight / 2 + GameClient.ButtonHeight / 2;
         // Figures stand 78 below the panel top. Their names, drawn 60 higher, land 18 below it.
         ContentTop = PanelTop + 78;
         // The second argument is the id that OnItemChanged receives when this button fires.
@@ -100,7 +100,7 @@ public class ActionPanel : GameState
         // checked again at draw time.
         if (FrameRenderer.FillSprite16 == null || FrameRenderer.FillSprite14 == null || FrameRenderer.FillSprite15 == null)
         {
-            ContentLoader.LoadFrameSprites();
+            ContentLoader.LoadImages();
         }
     }
 
@@ -149,7 +149,7 @@ public class ActionPanel : GameState
         if (GameClient.KeyDownBuffer[5] && SelectedIndex < MenuItems.CountNullSafe())
         {
             ((Unit)MenuItems.LookupAt(SelectedIndex)).Engage();
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
         }
 
         // Runs after this panel's own keys have been cleared.
@@ -203,7 +203,7 @@ public class ActionPanel : GameState
             // this frame.
             if (FrameRenderer.FillSprite15 == null)
             {
-                ContentLoader.LoadFrameSprites();
+                ContentLoader.LoadImages();
             }
             else
             {
@@ -213,11 +213,11 @@ public class ActionPanel : GameState
 
         // Text starts half a line below the figure baseline. Rank and vitals take the first two
         // rows and the wrapped Lines follow one row each.
-        int wordPosY = ContentTop + GameClient.LineHeight / 2;
+        int wordPosY = ContentTop + GameClient.LineScale / 2;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.LevelLabel + GameScreen.Player.Rank, PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineHeight;
+        wordPosY += GameClient.LineScale;
         TextTheme.Preset16.DrawTextBlock(canvas, Strings.VitalsLabel + GameScreen.Player.Vitals[0] + "/" + GameScreen.Player.Vitals[1], PanelLeft + 10, wordPosY, 0);
-        wordPosY += GameClient.LineHeight;
+        wordPosY += GameClient.LineScale;
 
         if (Lines != null)
         {
@@ -248,7 +248,7 @@ public class ActionPanel : GameState
                     wordText01 = wordText01 + " " + CountdownSeconds + "s.";
                 }
                 TextTheme.Preset16.DrawTextBlock(canvas, wordText01, PanelLeft + PanelWidth / 2, wordPosY, 2);
-                wordPosY += GameClient.LineHeight;
+                wordPosY += GameClient.LineScale;
             }
         }
         GameScreen3.DrawStatus(canvas, InputRouter.ViewportWidth - GameScreen3.BarMaxWidth / 2, GameScreen.LevelCounter, false, 1);
@@ -292,8 +292,8 @@ public class ActionPanel : GameState
 
     public override void ApplyCrouchPose()
     {
-        GameClient.PoseModeA = 2;
-        GameClient.PoseModeB = 2;
+        GameClient.PoseGroup = 2;
+        GameClient.PoseFrame = 2;
     }
 
     /// <summary>
@@ -474,7 +474,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -788,7 +788,7 @@ public class ActionPanel : GameState
 
                     if (Listener != null)
                     {
-                        Listener.EnterFromState(GameClient.ActiveState);
+                        Listener.EnterFromState(GameClient.CurrentScreen);
                     }
                 }
                 break;
@@ -903,7 +903,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1046,7 +1046,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1144,7 +1144,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1286,7 +1286,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.ActiveState);
+                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1591,7 +1591,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1742,7 +1742,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1869,7 +1869,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -1998,7 +1998,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.ActiveState);
+                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2498,7 +2498,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterIdleFromState(GameClient.ActiveState);
+                    Listener.EnterIdleFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2595,7 +2595,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterAttackFromState(GameClient.ActiveState);
+                    Listener.EnterAttackFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2692,7 +2692,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterMoveFromState(GameClient.ActiveState);
+                    Listener.EnterMoveFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2789,7 +2789,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterGuardFromState(GameClient.ActiveState);
+                    Listener.EnterGuardFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:
@@ -2886,7 +2886,7 @@ public class ActionPanel : GameState
 
                 if (Listener != null)
                 {
-                    Listener.EnterCrouchFromState(GameClient.ActiveState);
+                    Listener.EnterCrouchFromState(GameClient.CurrentScreen);
                 }
                 break;
             case 2:

@@ -162,7 +162,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.PathSearch.IsBusy())
+		if (GameClient.Map.IsBusy())
 		{
 			return false;
 		}
@@ -239,7 +239,7 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.PlayScreen)
+			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 			{
 				return;
 			}
@@ -247,10 +247,10 @@ public partial class Actor : ActorBase
 			{
 				// Each branch changes one ornament set and returns, so the other branches apply on
 				// later calls.
-				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 				{
-					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
-					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 					this.BottomOrnament = null;
 					return;
 				}
@@ -263,52 +263,52 @@ public partial class Actor : ActorBase
 				}
 				if (!GameClient.IsTouchMode)
 				{
-					if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Foreground)
+					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
 					{
-						GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Foreground;
+						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
 						return;
 					}
 				}
-				else if (GameClient.PlayScreen.BottomOrnament != GameClient.PlayScreen.Foreground)
+				else if (GameClient.MainGameScreen.BottomOrnament != GameClient.MainGameScreen.Foreground)
 				{
-					GameClient.PlayScreen.BottomOrnament = GameClient.PlayScreen.Foreground;
+					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
 					// Bottom keeps the old Foreground. Only Foreground itself is replaced by the
 					// aligned copy.
-					GameClient.PlayScreen.Foreground = FrameRenderer.AlignPosition(GameClient.PlayScreen.Foreground, 0);
+					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
 					return;
 				}
 			}
 			else if (!GameClient.IsTouchMode)
 			{
-				if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Cursor)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
 				{
-					GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Cursor;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
 				}
-				if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Background)
+				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
 				{
-					GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Background;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
 					return;
 				}
 			}
-			else if (GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Foreground || GameClient.PlayScreen.BottomOrnament == GameClient.PlayScreen.Menu)
+			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
 			{
-				GameClient.PlayScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 				return;
 			}
 		}
 		else if (GameScreen.MapState == 0)
 		{
-			if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Panel)
+			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
 			{
-				GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Panel;
+				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
 			}
-			if (GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Map)
+			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
 			{
-				GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Map;
+				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
 			}
-			if (GameClient.PlayScreen.BottomOrnament != null)
+			if (GameClient.MainGameScreen.BottomOrnament != null)
 			{
-				GameClient.PlayScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 	}
@@ -370,10 +370,10 @@ public partial class Actor : ActorBase
 
 	public override void UpdateAi()
 	{
-		if (GameClient.PlayScreen.LeftOrnament != GameClient.PlayScreen.Overlay || GameClient.PlayScreen.RightOrnament != GameClient.PlayScreen.Banner)
+		if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 		{
-			GameClient.PlayScreen.LeftOrnament = GameClient.PlayScreen.Overlay;
-			GameClient.PlayScreen.RightOrnament = GameClient.PlayScreen.Banner;
+			GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+			GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 			this.BottomOrnament = null;
 		}
 		// Every 125 frames a message is sent to the server, whatever else happens this tick.
@@ -614,7 +614,7 @@ public partial class Actor : ActorBase
 		if (Actor.ActiveLane == 0)
 		{
 			Actor.PendingAttackCount = 0;
-			if (GameClient.PathSearch.IsBusy())
+			if (GameClient.Map.IsBusy())
 			{
 				Actor.ActiveLane = 4;
 				return;

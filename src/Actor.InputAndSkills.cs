@@ -135,7 +135,7 @@ public partial class Actor : ActorBase
                 GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
                 GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
                 // Pixel positions become tile indices by integer division by TileSize.
-                this.InputSequence = GameClient.PathSearch.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
+                this.InputSequence = GameClient.Map.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
                 if (this.InputSequence != null && this.InputSequence.Length > -118)
                 {
                     this.InputSequence = null;
@@ -295,7 +295,7 @@ public partial class Actor : ActorBase
                 // Resetting the key group makes one press trigger one action instead of repeating
                 // every frame.
                 GameClient.ResetKeyGroup(6);
-                if (!GameClient.PathSearch.IsSearching())
+                if (!GameClient.Map.IsSearching())
                 {
                     GameScreen.ActionQueueRef.HandleShortcut(2);
                 }
@@ -303,7 +303,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(8))
             {
                 GameClient.ResetKeyGroup(8);
-                GameClient.Screen.Pause.Toggle();
+                GameClient.MainGameScreen.Pause.Toggle();
             }
         }
         // The else-if chain handles at most one hotkey per frame; the earlier key in the chain
@@ -331,21 +331,21 @@ public partial class Actor : ActorBase
         if (GameClient.IsSkillKeyPressed(10))
         {
             GameClient.ResetKeyGroup(10);
-            GameClient.Screen.Legend.Toggle();
+            GameClient.MainGameScreen.Legend.Toggle();
         }
         // Raw keys 40 and 41 have touch-mode aliases 12 and 13. Both codes are cleared so the
         // toggle fires once.
         if (GameClient.KeyDownBuffer[40] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[12]))
         {
-            GameClient.ClearKey(40);
-            GameClient.ClearKey(12);
-            GameClient.Screen.Cursor.Toggle();
+            GameClient.ClearKeyDown(40);
+            GameClient.ClearKeyDown(12);
+            GameClient.MainGameScreen.Cursor.Toggle();
         }
         if (GameClient.KeyDownBuffer[41] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[13]))
         {
-            GameClient.ClearKey(41);
-            GameClient.ClearKey(13);
-            GameClient.Screen.Background.Toggle();
+            GameClient.ClearKeyDown(41);
+            GameClient.ClearKeyDown(13);
+            GameClient.MainGameScreen.Background.Toggle();
         }
         if (GameClient.IsSkillKeyPressed(4))
         {
@@ -396,7 +396,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(15))
             {
                 GameClient.ResetKeyGroup(15);
-                GameClient.Screen.Chat.Toggle();
+                GameClient.MainGameScreen.Chat.Toggle();
             }
         }
     }
@@ -770,7 +770,7 @@ public partial class Actor : ActorBase
     {
         this.TargetOffsetX = this.PositionX;
         this.TargetOffsetY = this.PositionY;
-        this.InputSequence = GameClient.PathSearch.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
+        this.InputSequence = GameClient.Map.FindPath(x / TileMap.TileSize, y / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 30, this);
         // MoveMode is set even when FindPath returns no route.
         GameScreen.Player.MoveMode = 1;
     }
@@ -789,7 +789,7 @@ public partial class Actor : ActorBase
         }
         if (TileMap.MapType != 2)
         {
-            GameClient.Hud.Refresh();
+            GameClient.MainGameScreen.Refresh();
         }
     }
 }

@@ -189,7 +189,7 @@ public partial class Actor : ActorBase {
         if (GameScreen.HasCutscene || GameScreen.BuyPending || GameScreen.HasInfoPanel) {
             if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) {
                 GameScreen.ActiveBoss = null;
-                GameClient.Frame.BottomOrnament = null;
+                GameClient.MainGameScreen.BottomOrnament = null;
                 if (GameScreen3.HasPendingHint) {
                     GameScreen3.HasPendingHint = false;
                 }
@@ -204,7 +204,7 @@ public partial class Actor : ActorBase {
                 // passes 260, so it does not flicker at the edge.
                 if ((GameScreen.ActiveBoss.Kind == 1 && (GameScreen.ActiveBoss.ActionState == 4 || GameScreen.ActiveBoss.IsLeaving)) || Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, PositionX, PositionY) > AlertDistance + 60) {
                     GameScreen.ActiveBoss = null;
-                    GameClient.Frame.BottomOrnament = null;
+                    GameClient.MainGameScreen.BottomOrnament = null;
                     if (GameScreen3.HasPendingHint) {
                         GameScreen3.HasPendingHint = false;
                     }
@@ -245,8 +245,8 @@ public partial class Actor : ActorBase {
             if (best != null) {
                 GameScreen.ActiveBoss = best;
                 // The portrait is skipped in low-detail mode, but the target is still set.
-                if (!GameClient.IsLowDetail) {
-                    GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
+                if (!GameClient.IsLowGraphics) {
+                    GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
                 }
             }
         }
@@ -424,7 +424,7 @@ public partial class Actor : ActorBase {
                 GameScreen.Player.ClipTop = GameScreen.Player.PositionY;
                 // Coordinates are converted to tile indices. The search runs from the destination
                 // to this actor's tile.
-                InputSequence = GameClient.PathSearch.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
+                InputSequence = GameClient.Map.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 80, this);
                 // A path longer than the 80-step search limit is discarded, and no move is made
                 // this tick.
                 if (InputSequence != null && InputSequence.Length > 80) {

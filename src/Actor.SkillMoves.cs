@@ -16,7 +16,7 @@ public partial class Actor : ActorBase
     GameScreen.Player.TargetX = GameScreen.Player.PositionX;
     GameScreen.Player.TargetY = GameScreen.Player.PositionY;
     // Path search works in tiles, so pixel positions are divided by TileSize.
-    InputSequence = GameClient.PathSearch.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, -101, this);
+    InputSequence = GameClient.Map.FindPath(DestinationX / TileMap.TileSize, DestinationY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, -101, this);
     // Paths longer than 21 steps are dropped, and the walk home is tried again on a later call.
     if (InputSequence != null && InputSequence.Length > 21)
     {
@@ -215,7 +215,7 @@ public partial class Actor : ActorBase
     occupant.Terminal.OnUse();
     return;
    }
-   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.PathSearch.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
     return;
@@ -347,7 +347,7 @@ public partial class Actor : ActorBase
  /// </summary>
  public static void BuildSkillBar()
  {
-  if (!GameClient.IsTouchScreen || LearnedMoves == null)
+  if (!GameClient.IsTouchMode || LearnedMoves == null)
   {
    return;
   }
@@ -455,7 +455,7 @@ public partial class Actor : ActorBase
    if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Kind == 0 && (GameScreen.ActiveBoss.ActionState == 7 || GameScreen.ActiveBoss.IsDead))
    {
     GameScreen.ActiveBoss = null;
-    GameClient.Frame.BottomOrnament = null;
+    GameClient.MainGameScreen.BottomOrnament = null;
     if (GameScreen3.HasPendingHint)
     {
      GameScreen3.HasPendingHint = true;
@@ -473,7 +473,7 @@ public partial class Actor : ActorBase
     if (GameScreen.ActiveBoss.Kind == 0 && (GameScreen.ActiveBoss.ActionState == 0 || GameScreen.ActiveBoss.IsDead) || Actor3.Distance(GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, PositionX, PositionY) > AlertDistance + 123)
     {
      GameScreen.ActiveBoss = null;
-     GameClient.Frame.BottomOrnament = null;
+     GameClient.MainGameScreen.BottomOrnament = null;
      if (GameScreen3.HasPendingHint)
      {
       GameScreen3.HasPendingHint = false;
@@ -520,9 +520,9 @@ public partial class Actor : ActorBase
    {
     GameScreen.ActiveBoss = best;
     // The portrait is set only on non-touch screens.
-    if (!GameClient.IsTouchScreen)
+    if (!GameClient.IsTouchMode)
     {
-     GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
+     GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetPortrait();
     }
    }
   }
@@ -553,7 +553,7 @@ public partial class Actor : ActorBase
   if (ActionState != 2 && ActionState != 4 && HitPoints > 0)
   {
    Occupant occupant = FrameSet[slot];
-   if (occupant != null && occupant.Link != null && !GameClient.PathSearch.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant != null && occupant.Link != null && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
    }

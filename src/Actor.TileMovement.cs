@@ -33,7 +33,7 @@ public partial class Actor : ActorBase
 						GameScreen.ActiveBoss = candidate;
 						if (!GameClient.HideTargetInfo)
 						{
-							GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 						}
 						return;
 					}
@@ -56,7 +56,7 @@ public partial class Actor : ActorBase
 					GameScreen.ActiveBoss = candidate2;
 					if (!GameClient.HideTargetInfo)
 					{
-						GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					}
 					return;
 				}
@@ -77,7 +77,7 @@ public partial class Actor : ActorBase
 				GameScreen.ActiveBoss = candidate3;
 				if (!GameClient.HideTargetInfo)
 				{
-					GameClient.Frame.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
+					GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.GetInfoText();
 					break;
 				}
 				break;
@@ -420,7 +420,7 @@ public partial class Actor : ActorBase
 			{
 				num = other.PositionX + TrigLookup.RandomSignedInRangeC(24, 48);
 				num2 = other.PositionY + TrigLookup.RandomSignedInRangeC(24, 48);
-				if (!TileMap.IsUnitDirection(GameClient.PathSearch.TileAt(num, num2)))
+				if (!TileMap.IsUnitDirection(GameClient.Map.TileAt(num, num2)))
 				{
 					break;
 				}
@@ -446,7 +446,7 @@ public partial class Actor : ActorBase
 		{
 			int num = HomeX - 24;
 			int num2 = HomeY + 24;
-			InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			// A missing path, or one longer than the 20-step limit, falls back to the tile on the
 			// other side of home. If that also fails, the actor is placed there directly. For
 			// example, with a tile size of 24, HomeX 240 and HomeY 120 aim at tile (9, 6).
@@ -454,7 +454,7 @@ public partial class Actor : ActorBase
 			{
 				num = HomeX + 24;
 				num2 = HomeY + 24;
-				InputSequence = GameClient.PathSearch.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.Map.FindPath(num / TileMap.TileSize, num2 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -472,12 +472,12 @@ public partial class Actor : ActorBase
 			}
 			int num3 = HomeX - 24;
 			int num4 = HomeY - 48;
-			InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+			InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
 				num3 = HomeX + 24;
 				num4 = HomeY - 48;
-				InputSequence = GameClient.PathSearch.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+				InputSequence = GameClient.Map.FindPath(num3 / TileMap.TileSize, num4 / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 			}
 			if (InputSequence == null || InputSequence.Length > 20)
 			{
@@ -496,7 +496,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.PathSearch.IsBusy())
+		if (GameClient.Map.IsBusy())
 		{
 			return false;
 		}

@@ -574,46 +574,46 @@ public partial class Actor : ActorBase
 	public void ReturnToMenu(sbyte reason)
 	{
 		GameActionSender.GetInstance().SendEmptyE();
-		GameClient.Display.SetMode(0);
-		GameClient.MenuScreen.EnterIdleFromState((GameState)GameClient.PlayScreen);
+		GameClient.LogoutDialog.SetMode(0);
+		GameClient.MainMenuTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 		Reset();
 		GameClient.ResetInputState();
 		// If the switch did not land on the menu screen, no tab is chosen and the tabs are not
 		// rebuilt.
-		if (GameClient.CurrentScreen != GameClient.MenuScreen)
+		if (GameClient.CurrentScreen != GameClient.MainMenuTabs)
 		{
 			return;
 		}
 		switch (reason)
 		{
 		case 11:
-			GameClient.MenuScreen.SelectedIndex = 0;
+			GameClient.MainMenuTabs.SelectedIndex = 0;
 			break;
 		case 12:
-			GameClient.MenuScreen.SelectedIndex = 4;
+			GameClient.MainMenuTabs.SelectedIndex = 4;
 			break;
 		case 13:
-			GameClient.MenuScreen.SelectedIndex = 2;
+			GameClient.MainMenuTabs.SelectedIndex = 2;
 			break;
 		case 14:
-			GameClient.MenuScreen.SelectedIndex = 3;
+			GameClient.MainMenuTabs.SelectedIndex = 3;
 			break;
 		case 16:
-			GameClient.MenuScreen.SelectedIndex = 1;
+			GameClient.MainMenuTabs.SelectedIndex = 1;
 			break;
 		case 4:
 			// Reason 4 only picks tab 5 when exactly six tabs exist. Otherwise the current tab
 			// stays.
-			if (GameClient.MenuScreen.TabsList.CountNullSafe() == 6)
+			if (GameClient.MainMenuTabs.TabsList.CountNullSafe() == 6)
 			{
-				GameClient.MenuScreen.SelectedIndex = 5;
+				GameClient.MainMenuTabs.SelectedIndex = 5;
 			}
 			break;
 		case 15:
 			break;
 		}
-		GameClient.MenuScreen.SelectTabAtCurrentIndex();
-		GameClient.MenuScreen.ClearTabPreviewSlot();
+		GameClient.MainMenuTabs.SelectTabAtCurrentIndex();
+		GameClient.MainMenuTabs.ClearTabPreviewSlot();
 	}
 
 	public override void UpdateLogic()
@@ -725,7 +725,7 @@ public partial class Actor : ActorBase
 			ExitTimer++;
 			if (ExitTimer > 87)
 			{
-				GameClient.PlayScreen.SetLocalPlayerActive(false);
+				GameClient.MainGameScreen.SetLocalPlayerActive(false);
 				GameActionSender.GetInstance().VoteCake(1, 1, 3);
 			}
 		}

@@ -250,9 +250,9 @@ public partial class Actor : ActorBase
 					{
 						GameScreen.ActiveBoss = candidate;
 						// Command keys are only set on non-touch screens.
-						if (!GameClient.IsTouchScreen)
+						if (!GameClient.IsTouchMode)
 						{
-							GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+							GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 						}
 						return;
 					}
@@ -271,9 +271,9 @@ public partial class Actor : ActorBase
 				if (!IsIgnored(candidate2) && (PkMode != 0 || candidate2.Kind != 0) && Actor3.Distance(candidate2.PositionX, candidate2.PositionY, PositionX, PositionY) < AlertDistance)
 				{
 					GameScreen.ActiveBoss = candidate2;
-					if (!GameClient.IsTouchScreen)
+					if (!GameClient.IsTouchMode)
 					{
-						GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
+						GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.SecondaryCommand();
 					}
 					return;
 				}
@@ -291,9 +291,9 @@ public partial class Actor : ActorBase
 				continue;
 			}
 			GameScreen.ActiveBoss = candidate3;
-			if (!GameClient.IsTouchScreen)
+			if (!GameClient.IsTouchMode)
 			{
-				GameClient.MainScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
+				GameClient.MainGameScreen.BottomOrnament = GameScreen.ActiveBoss.PrimaryCommand();
 			}
 			break;
 		}
@@ -413,7 +413,7 @@ public partial class Actor : ActorBase
 		{
 			return true;
 		}
-		if (GameClient.PathSearch.IsDisabled())
+		if (GameClient.Map.IsDisabled())
 		{
 			return true;
 		}
@@ -509,7 +509,7 @@ public partial class Actor : ActorBase
 		}
 		if (TileMap.MapType != 4)
 		{
-			GameClient.Hud.Refresh();
+			GameClient.MainGameScreen.Refresh();
 		}
 	}
 	public static void OnTileEvent(CustomGuiRenderer renderer, int x, int y)
@@ -544,7 +544,7 @@ public partial class Actor : ActorBase
 		switch (kind)
 		{
 		case 1:
-			if (GameClient.PathSearch.Active == 986 || GameClient.PathSearch.Active == 985)
+			if (GameClient.Map.Active == 986 || GameClient.Map.Active == 985)
 			{
 				return false;
 			}
@@ -647,7 +647,7 @@ public partial class Actor : ActorBase
 		TargetOffsetY = PositionY;
 		int goalX = GoalX;
 		int goalY = GoalY;
-		InputSequence = GameClient.PathSearch.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
+		InputSequence = GameClient.Map.FindPath(goalX / TileMap.TileSize, goalY / TileMap.TileSize, PositionX / TileMap.TileSize, PositionY / TileMap.TileSize, 20, this);
 		InputIndex = 0;
 		// With no path, or one longer than 20 entries, the actor is placed directly on the goal
 		// instead.
@@ -662,17 +662,17 @@ public partial class Actor : ActorBase
 	{
 		if (GameScreen.MapState == 0)
 		{
-			if (GameClient.CurrentScreen != GameClient.MainScreen)
+			if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 			{
 				return;
 			}
 			if (TileMap.MapType == 3)
 			{
 				// PendingCommand is cleared only when the keys actually change.
-				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Overlay || GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Banner)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Overlay || GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Banner)
 				{
-					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Overlay;
-					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Banner;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Overlay;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Banner;
 					PendingCommand = 0;
 				}
 			}
@@ -682,54 +682,54 @@ public partial class Actor : ActorBase
 				{
 					return;
 				}
-				if (!GameClient.IsTouchScreen)
+				if (!GameClient.IsTouchMode)
 				{
-					if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Foreground)
+					if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Foreground)
 					{
-						GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Foreground;
+						GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Foreground;
 					}
 				}
 				else
 				{
 					// Touch screens use the bottom key, and the alignment is applied only when
 					// that key changes.
-					if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground)
+					if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground)
 					{
 						return;
 					}
-					GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.Foreground;
-					GameClient.MainScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainScreen.Foreground, 0);
+					GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.Foreground;
+					GameClient.MainGameScreen.Foreground = FrameRenderer.AlignPosition(GameClient.MainGameScreen.Foreground, 0);
 				}
 			}
-			else if (!GameClient.IsTouchScreen)
+			else if (!GameClient.IsTouchMode)
 			{
-				if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Cursor)
+				if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Cursor)
 				{
-					GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Cursor;
+					GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Cursor;
 				}
-				if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Background)
+				if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Background)
 				{
-					GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Background;
+					GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Background;
 				}
 			}
-			else if (GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Foreground || GameClient.MainScreen.BottomOrnament == GameClient.MainScreen.Menu)
+			else if (GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Foreground || GameClient.MainGameScreen.BottomOrnament == GameClient.MainGameScreen.Menu)
 			{
-				GameClient.MainScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 		else if (GameScreen.MapState == 1)
 		{
-			if (GameClient.MainScreen.LeftOrnament != GameClient.MainScreen.Panel)
+			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
 			{
-				GameClient.MainScreen.LeftOrnament = GameClient.MainScreen.Panel;
+				GameClient.MainGameScreen.LeftOrnament = GameClient.MainGameScreen.Panel;
 			}
-			if (GameClient.MainScreen.RightOrnament != GameClient.MainScreen.Map)
+			if (GameClient.MainGameScreen.RightOrnament != GameClient.MainGameScreen.Map)
 			{
-				GameClient.MainScreen.RightOrnament = GameClient.MainScreen.Map;
+				GameClient.MainGameScreen.RightOrnament = GameClient.MainGameScreen.Map;
 			}
-			if (GameClient.MainScreen.BottomOrnament != null)
+			if (GameClient.MainGameScreen.BottomOrnament != null)
 			{
-				GameClient.MainScreen.BottomOrnament = null;
+				GameClient.MainGameScreen.BottomOrnament = null;
 			}
 		}
 	}

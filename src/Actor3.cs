@@ -179,7 +179,7 @@ public class Actor3
 	{
 		if (Kind == 0 && this != GameScreen.Player)
 		{
-			GameScreen screen = GameClient.MainScreen;
+			GameScreen screen = GameClient.MainGameScreen;
 			ObjectList commands = new ObjectList();
 			commands.PushBack(screen.Logo);
 			commands.PushBack(screen.Minimap);

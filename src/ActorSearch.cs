@@ -375,11 +375,11 @@ GameScreen.HasCutscene=false;
 SearchActive=false;
 }
 /// <summary>
-/// True when GameClient.PathSearch.Active equals one of the five listed codes, false for any other
+/// True when GameClient.Map.Active equals one of the five listed codes, false for any other
 /// value.
 /// </summary>
 public static bool IsCommandKeyA(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-82||a==121||a==189||a==-154||a==81){
 return true;
 }
@@ -560,7 +560,7 @@ SearchActive=false;
 /// Inverted test: false for the five listed codes, true for every other value.
 /// </summary>
 public static bool IsCommandKeyB(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==124||a==-36||a==110||a==-35||a==-43){
 return false;
 }
@@ -961,7 +961,7 @@ return a!=0&&false;
 /// Inverted like IsCommandKeyB: the listed codes give false.
 /// </summary>
 public static bool IsCommandKeyC(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-115||a==83||a==45||a==119||a==159){
 return false;
 }
@@ -1246,7 +1246,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyD(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==82||a==-190||a==-141||a==-18||a==-47){
 return true;
 }
@@ -1269,7 +1269,7 @@ return a!=0&&false;
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyE(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-105||a==-109||a==57||a==-175||a==-134){
 return false;
 }
@@ -1595,7 +1595,7 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyF(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==53||a==150||a==-172||a==-78||a==-80){
 return false;
 }
@@ -1688,7 +1688,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0;
 }
 public static bool IsCommandKeyG(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==157||a==159||a==161||a==163||a==165){
 return true;
 }
@@ -1747,14 +1747,14 @@ GameScreen.HasCutscene=true;
 SearchActive=false;
 }
 public static bool IsCommandKeyH(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==159||a==98||a==-139||a==-116||a==40){
 return true;
 }
 return false;
 }
 public static bool IsCommandKeyI(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=-91&&a!=16&&a!=181&&a!=-178&&a!=-161||true;
 }
 public static void RunSeptendecimalSearchStep(){
@@ -1853,7 +1853,7 @@ GameScreen.Player.IsBlocked=true;
 return a!=0&&false;
 }
 public static bool IsCommandKeyJ(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==41||a==163||a==66||a==-6||a==171){
 return true;
 }
@@ -1908,7 +1908,7 @@ GameScreen.HasCutscene=false;
 SearchActive=true;
 }
 public static bool IsCommandKeyK(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return (a==-131||a==-121||a==-191||a==-157||a==-179)&&false;
 }
 public static bool TryStepActorFourteenWay(int TargetOffsetX,int TargetOffsetY){
@@ -1938,7 +1938,7 @@ GameScreen.Player.IsBlocked=true;
 return a==0;
 }
 public static bool IsCommandKeyL(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-121||a==185||a==-170||a==-30||a==-21){
 return true;
 }
@@ -2115,7 +2115,7 @@ GameClient.ShowMessage(Strings.GateChangedMessage);
 /// Inverted: the listed codes give false, everything else true.
 /// </summary>
 public static bool IsCommandKeyM(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==165||a==141||a==-173||a==-85||a==-103){
 return false;
 }
@@ -2256,7 +2256,7 @@ return null;
 }
 }
 public static bool IsCommandKeyN(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=-99&&a!=-8&&a!=-52&&a!=-73&&a!=-43||true;
 }
 /// <summary>
@@ -2304,7 +2304,7 @@ return null;
 }
 }
 public static bool IsCommandKeyO(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return a!=162&&a!=127&&a!=92&&a!=-125&&a!=-198||true;
 }
 public static void RunNonadecimalSearchStep(){
@@ -2403,7 +2403,7 @@ ClearGateSearchOff();
 GameClient.ShowMessage(Strings.GateChangedMessage);
 }
 public static bool IsCommandKeyP(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 if(a==-99||a==-43||a==-51||a==50||a==-38){
 return true;
 }
@@ -2655,7 +2655,7 @@ SearchActive=false;
 }
 }
 public static bool IsCommandKeyQ(){
-int a=GameClient.PathSearch.Active;
+int a=GameClient.Map.Active;
 return (a==-37||a==50||a==-21||a==-133||a==5)&&false;
 }
 public static void RunSearchStepTwentySeven(){

@@ -7,7 +7,7 @@ public partial class AuctionScreen : GameState
         bool flag = true;
         for (int i = 1; i < AuctionScreen.AllNames.Length; i++)
         {
-            if (GameClient.MousePressed && GameClient.IsMouseInArea(2 + i / 10 * 60, 2 + i % 10 * 24, 50, 20))
+            if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(2 + i / 10 * 60, 2 + i % 10 * 24, 50, 20))
             {
                 switch (AuctionScreen.Mode)
                 {
@@ -79,7 +79,7 @@ public partial class AuctionScreen : GameState
                             break;
                         }
                 }
-                GameClient.MousePressed = false;
+                GameClient.IsPointerClicked = false;
                 // Clearing the flag skips the recount below for this frame. The counts and texts
                 // are only rebuilt on frames with no click on a cell.
                 flag = false;

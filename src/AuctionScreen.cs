@@ -20,7 +20,7 @@ public partial class AuctionScreen : GameState {
 		bool landed = false;
 		for (int i = 0; i < AllNames.Length; i++) {
 			// Ten rows per column; i=13 sits at x=62, y=74.
-			if (GameClient.MousePressed && GameClient.IsMouseInArea(i / 10 * 60 + 2, i % 10 * 24 + 2, 50, 20)) {
+			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(i / 10 * 60 + 2, i % 10 * 24 + 2, 50, 20)) {
 				if (Mode == 1) {
 					// Top never stays set without player: Mode 1 clears top before toggling
 					// player, Mode 0 sets player before toggling top.
@@ -61,7 +61,7 @@ public partial class AuctionScreen : GameState {
 					}
 				}
 				// Clearing the press lets one click hit only one cell.
-				GameClient.MousePressed = false;
+				GameClient.IsPointerClicked = false;
 				landed = true;
 			}
 		}

@@ -37,14 +37,14 @@ public class AuctionScreen2 : MenuPanel2
 	{
 		AreaWidth = InputRouter.ScaledWidth - 148 - 40;
 		int shift = 0;
-		if (GameClient.JEFGLJFDGBK && AreaWidth < 250)
+		if (GameClient.IsTouchMode && AreaWidth < 250)
 		{
 			// The panel is widened to 250, and the shift moves it back by half the added width.
 			// Example: 200 gives shift 25.
 			shift = (250 - AreaWidth) / 2;
 			AreaWidth = 250;
 		}
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			AreaWidth = InputRouter.ScaledWidth - 20;
 			compactOffset = 10;
@@ -65,11 +65,11 @@ public class AuctionScreen2 : MenuPanel2
 		lastTickTime = RuntimeUtils.UnixTimeMilliseconds();
 		OptionButtonOne.Faction = 10;
 		Children.DropAll();
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			Children.PushBack(PrimaryButton);
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
 		}
@@ -127,8 +127,8 @@ public class AuctionScreen2 : MenuPanel2
 		if (Entries.CountNullSafe() > 0)
 		{
 			SelectedEntry = (ItemSlot)Entries.LookupAt(SelectedIndex);
-			// In the JEFGLJFDGBK layout the command list stays empty.
-			if (SelectedEntry != null && !GameClient.JEFGLJFDGBK)
+			// In the IsTouchMode layout the command list stays empty.
+			if (SelectedEntry != null && !GameClient.IsTouchMode)
 			{
 				commands.PushBack(OptionButtonOne);
 				if (SelectedEntry.Status == 1)
@@ -150,10 +150,10 @@ public class AuctionScreen2 : MenuPanel2
 		DrawFrame(renderer, OriginX, OriginY, AreaWidth, AreaHeight, AreaWidth, FrameRenderer.DefaultFrame);
 		renderer.SetColorFromInt(ColorPrimary);
 		renderer.DrawPlainRect(OriginX + 5, OriginY + 12, AreaWidth - 10, 16, 4, 4);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.ItemColumnHeaderAlt : Strings.ItemColumnHeader, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.BidLabel : Strings.PriceColumnHeader, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.LCMDPEGMKDD : Strings.BuyoutColumnHeader, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.JEFGLJFDGBK ? Strings.TimeColumnHeader : Strings.TimeLeftColumnHeader, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.ItemColumnHeaderAlt : Strings.ItemColumnHeader, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.BidLabel : Strings.PriceColumnHeader, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.LCMDPEGMKDD : Strings.BuyoutColumnHeader, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.TimeColumnHeader : Strings.TimeLeftColumnHeader, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
 	}
 
 	public override void DrawEntryRow(CustomGuiRenderer renderer, ItemSlot entry, int x, int y, int index, int width)
@@ -165,7 +165,7 @@ public class AuctionScreen2 : MenuPanel2
 		renderer.SetColorFromInt(14203529);
 		DrawCornerFrame(renderer, x, y, width, Padding);
 		entry.Sound.LJHDMCBDJJA(renderer, x + 4 + iconSize / 2, y + 4 + iconSize / 2, iconSize);
-		// Descriptions are drawn only when compactOffset is 0, which holds only in the JEFGLJFDGBK
+		// Descriptions are drawn only when compactOffset is 0, which holds only in the IsTouchMode
 		// layout.
 		if (compactOffset == 0 && descriptionLines[index] != null)
 		{
@@ -178,14 +178,14 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		int columnX = x;
 		// In the other layout the value columns are placed from OriginX, not from the row x.
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			columnX = OriginX;
 		}
 		FrameRenderer.TextureFrame16.DrawTop(8, columnX + columnOffsets[1] + 2, y + 2 + compactOffset, 0, 0, renderer);
 		FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.BidPrice.ToString() ?? "", columnX + columnOffsets[1] + 15, y + 3 + compactOffset, 0, 5);
 		TextTheme timeTheme = TextTheme.Preset06;
-		if (GameClient.NOFGABEALIF)
+		if (GameClient.IsBackgroundOff)
 		{
 			timeTheme = TextTheme.Preset16;
 		}
@@ -207,7 +207,7 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			TextTheme.Preset16.DrawTextBlock(renderer, "---", columnX + columnOffsets[2] + 26, y + 13, 2);
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			// While time remains, or with status 0, bid is shown. Claim appears only after time
 			// ends and only for status 1.
@@ -305,7 +305,7 @@ public class AuctionScreen2 : MenuPanel2
 	public override void UpdateSlots()
 	{
 		Cursor.TickPrimary();
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			if (LeftOrnament != null)
 			{
@@ -313,7 +313,7 @@ public class AuctionScreen2 : MenuPanel2
 				{
 					LeftOrnament.HandleInput();
 				}
-				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
+				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					LeftOrnament.Engage();
 				}
@@ -324,7 +324,7 @@ public class AuctionScreen2 : MenuPanel2
 				{
 					RightOrnament.HandleInput();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 2, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					RightOrnament.Engage();
 				}
@@ -335,7 +335,7 @@ public class AuctionScreen2 : MenuPanel2
 				{
 					BottomOrnament.HandleInput();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 5, GameClient.BCLIIIPDCIC * 2, GameClient.FJDEJLKIEEJ + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					BottomOrnament.Engage();
 				}
@@ -366,9 +366,9 @@ public class AuctionScreen2 : MenuPanel2
 				((Unit)claimButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
 			}
 		}
-		if (GameClient.DLMNLFNIKNI && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (GameClient.IsPointerClicked && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			// Row from mouse Y, with rows 40 apart (Padding 38 plus rowGap 2). Example: list top
 			// 100, MouseY 190 and scroll 40 give (190 - 100 + 40) / 40 = 3. A tap on a new row
 			// only selects it, and a second tap on the selected row activates it.

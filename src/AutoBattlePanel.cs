@@ -66,7 +66,7 @@ public class AutoBattlePanel : ChatMessage
 		int num = this.ScrollOffset;
 		if (GameClient.KeyDownBuffer[2])
 		{
-			GameClient.POOLIBFBLHJ(2);
+			GameClient.ClearKeyDown(2);
 			if (num > 0)
 			{
 				num--;
@@ -74,7 +74,7 @@ public class AutoBattlePanel : ChatMessage
 		}
 		else if (GameClient.KeyDownBuffer[8])
 		{
-			GameClient.POOLIBFBLHJ(8);
+			GameClient.ClearKeyDown(8);
 			if (num < this.Messages.CountNullSafe() - 1)
 			{
 				num++;
@@ -127,7 +127,7 @@ public class AutoBattlePanel : ChatMessage
 			this.Input.DrawTextPlain(canvas);
 		}
 		FrameRenderer.DrawPortrait(canvas, this.PosX, this.PosY + this.Height - TextInputField.PlatformOffsetSmall(), 60 - this.Padding, TextInputField.PlatformOffsetSmall() + 1, 0, 1);
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 7, 3);
 			if (TextStyle.HMAJGDCOHBG.RemainingSeconds <= 0)
@@ -156,7 +156,7 @@ public class AutoBattlePanel : ChatMessage
 		// Rows have a fixed height, so the first drawn row is the scroll offset in rows minus a
 		// margin of four. An offset of 300 with 20-pixel rows starts at row 11, and Frame more
 		// rows follow.
-		this.firstVisible = this.Scroller.CurrentLevel / GameClient.OBABFLNHEAO - 4;
+		this.firstVisible = this.Scroller.CurrentLevel / GameClient.RowHeight - 4;
 		if (this.firstVisible < 0)
 		{
 			this.firstVisible = 0;
@@ -169,34 +169,34 @@ public class AutoBattlePanel : ChatMessage
 				TimedNotice notice = (TimedNotice)this.Messages.LookupAt(i);
 				if (notice.Tier > 0)
 				{
-					this.DrawBubble(canvas, notice.Rank, notice.Priority, this.Padding, GameClient.OBABFLNHEAO * (int)notice.Tier - 2, this.PosY + i * GameClient.OBABFLNHEAO, i == this.ScrollOffset);
+					this.DrawBubble(canvas, notice.Rank, notice.Priority, this.Padding, GameClient.RowHeight * (int)notice.Tier - 2, this.PosY + i * GameClient.RowHeight, i == this.ScrollOffset);
 					if (notice.Rank == 2)
 					{
-						FrameRenderer.ToTile(notice.Level).DrawTextBlock(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.OBABFLNHEAO, 0);
+						FrameRenderer.ToTile(notice.Level).DrawTextBlock(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.RowHeight, 0);
 					}
 					else
 					{
-						FrameRenderer.DrawSurround(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.OBABFLNHEAO + 1, 0, notice.Level, 7);
+						FrameRenderer.DrawSurround(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.RowHeight + 1, 0, notice.Level, 7);
 					}
 					if (notice.Slot > -1 && ClanProfile.IsActiveState())
 					{
-						FrameRenderer.DrawPortrait(canvas, this.PosX + this.Padding + 2, this.PosY + i * GameClient.OBABFLNHEAO + (notice.Tier - 1) * GameClient.OBABFLNHEAO - 2, 30, GameClient.OBABFLNHEAO - 5, 3, 1);
-						TextTheme.Preset15.DrawTextBlock(canvas, Strings.MenuButtonLabel, this.PosX + this.Padding + 2 + 15, this.PosY + i * GameClient.OBABFLNHEAO + (notice.Tier - 1) * GameClient.OBABFLNHEAO - 2, 2);
+						FrameRenderer.DrawPortrait(canvas, this.PosX + this.Padding + 2, this.PosY + i * GameClient.RowHeight + (notice.Tier - 1) * GameClient.RowHeight - 2, 30, GameClient.RowHeight - 5, 3, 1);
+						TextTheme.Preset15.DrawTextBlock(canvas, Strings.MenuButtonLabel, this.PosX + this.Padding + 2 + 15, this.PosY + i * GameClient.RowHeight + (notice.Tier - 1) * GameClient.RowHeight - 2, 2);
 					}
 				}
 				else if (notice.StartTime > -1L)
 				{
 					// Rows that are not heads but have StartTime of 0 or more are timestamp rows,
 					// drawn from the right end of the line area.
-					TextTheme.Preset16.DrawTextBlock(canvas, notice.Text, this.PosX - this.Padding + this.LineWidth, this.PosY + i * GameClient.OBABFLNHEAO - 2, 1);
+					TextTheme.Preset16.DrawTextBlock(canvas, notice.Text, this.PosX - this.Padding + this.LineWidth, this.PosY + i * GameClient.RowHeight - 2, 1);
 				}
 				else
 				{
-					FrameRenderer.ToTile(notice.Level).DrawTextBlock(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.OBABFLNHEAO, 0);
+					FrameRenderer.ToTile(notice.Level).DrawTextBlock(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.RowHeight, 0);
 				}
 				if (notice.Title.Length > 0)
 				{
-					TextTheme.Preset15.DrawTextBlock(canvas, notice.Title, this.PosX + this.LineWidth - this.Padding, this.PosY + i * GameClient.OBABFLNHEAO + 1, 1);
+					TextTheme.Preset15.DrawTextBlock(canvas, notice.Title, this.PosX + this.LineWidth - this.Padding, this.PosY + i * GameClient.RowHeight + 1, 1);
 				}
 			}
 		}
@@ -214,7 +214,7 @@ public class AutoBattlePanel : ChatMessage
 		string line = "";
 		// Rank 2 puts sender and text on one line; other ranks give the sender its own line.
 		line = ((rank != 2) ? (senderName + "\n" + text) : (senderName + " " + text));
-		string[] array = TextTheme.Preset04.WrapTextArrayG(line, GameClient.MCIFCDMAIHL.CLBEPAPAHKP - 12);
+		string[] array = TextTheme.Preset04.WrapTextArrayG(line, GameClient.ChatTabs.CLBEPAPAHKP - 12);
 		TimedNotice[] array2 = this.CreateItems(array, 0);
 		if (array2 != null)
 		{
@@ -290,7 +290,7 @@ public class AutoBattlePanel : ChatMessage
 		}
 		// Scrolls so the row just past the selected message sits a quarter of the panel down.
 		// Selection 10, Tier 3, 20-pixel rows and height 400 give 13*20-100 = 160.
-		int num2 = num * GameClient.OBABFLNHEAO - this.Height / 4;
+		int num2 = num * GameClient.RowHeight - this.Height / 4;
 		this.Scroller.SetCurrentLevel(num2);
 	}
 
@@ -457,12 +457,12 @@ public class AutoBattlePanel : ChatMessage
 		{
 			this.Input.RefreshLayoutBack();
 		}
-		if (GameClient.DLMNLFNIKNI && this.Messages.CountNullSafe() > 0 && GameClient.IsMouseInArea(this.PosX, this.PosY, this.LineWidth, this.Height))
+		if (GameClient.IsPointerClicked && this.Messages.CountNullSafe() > 0 && GameClient.IsMouseInArea(this.PosX, this.PosY, this.LineWidth, this.Height))
 		{
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			// Converts the click to a row index in content space. Mouse Y 250, PosY 50, scroll 100
 			// and 20-pixel rows give row 15. The flag is cleared so the click is handled once.
-			int num = (GameClient.MouseY - this.PosY + this.Scroller.CurrentLevel) / GameClient.OBABFLNHEAO;
+			int num = (GameClient.MouseY - this.PosY + this.Scroller.CurrentLevel) / GameClient.RowHeight;
 			if (num >= 0 && num < this.Messages.CountNullSafe())
 			{
 				this.ScrollOffset = num;
@@ -499,7 +499,7 @@ public class AutoBattlePanel : ChatMessage
 		// Overflow in pixels is all rows times row height minus the area above the input field. It
 		// updates the scroll maximum only when positive, so a list that fits keeps the old
 		// maximum.
-		this.VisibleLines = this.Messages.CountNullSafe() * GameClient.OBABFLNHEAO - num;
+		this.VisibleLines = this.Messages.CountNullSafe() * GameClient.RowHeight - num;
 		if (this.VisibleLines > 0 && this.VisibleLines != this.Scroller.MaxLevel)
 		{
 			this.Scroller.MaxLevel = this.VisibleLines;
@@ -524,7 +524,7 @@ public class AutoBattlePanel : ChatMessage
 		this.acceptCommand = new Unit(Strings.AcceptButtonLabel, 1, this);
 		this.declineCommand = new Unit(Strings.DeclineLabel, 2, this);
 		this.sendCommand = new Unit(Strings.NEDEKIDNPNI, 3, this);
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			this.BottomOrnament = this.sendCommand;
 		}
@@ -544,7 +544,7 @@ public class AutoBattlePanel : ChatMessage
 				ObjectList commands = new ObjectList();
 				commands.PushBack(this.acceptCommand);
 				commands.PushBack(this.declineCommand);
-				GameClient.JDHMDIGALFG(this.activeEntry.Target + Strings.WantsToTalkSuffix, commands, true);
+				GameClient.ShowDialog(this.activeEntry.Target + Strings.WantsToTalkSuffix, commands, true);
 			}
 			break;
 		case 1:

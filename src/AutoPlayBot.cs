@@ -39,20 +39,20 @@ public class AutoPlayBot : GameState
 		this.updateCount = 0;
 		this.waitTicks = 0;
 		// Cleared here so a new MenuState is created for each map entry during placement.
-		GameClient.KFEPGFEJBCP = null;
+		GameClient.SecondaryMenuState = null;
 		GameScreen.IKDPNHNCDKB = null;
 		// The menu is created lazily and only outside the frozen state and channels 0 and 4.
 		// Initialize and Render2 use the same condition, plus IsWaitingPhase.
 		if (!GameClient.IsInFrozenState() && GameLauncher.DefaultChannel != 0 && GameLauncher.DefaultChannel != 4)
 		{
-			if (GameClient.GEONAAMAIEH == null)
+			if (GameClient.PrimaryMenuState == null)
 			{
-				GameClient.GEONAAMAIEH = new MenuState();
+				GameClient.PrimaryMenuState = new MenuState();
 			}
 			GameClient.PrimaryMenuState.Reset();
 		}
 		GameScreen.Backgrounds.DropAll();
-		if (GameClient.PathSearch.JCBNCBBFPNJ())
+		if (GameClient.Map.JCBNCBBFPNJ())
 		{
 			GameScreen3.ProgressIcons = null;
 			BattleScene.Sprites = null;
@@ -61,11 +61,11 @@ public class AutoPlayBot : GameState
 		}
 		// Ids 988 to 995 select layout 1, and 997, 999, 1000 and 1001 select layout 0. Every other
 		// id, including 996 and 998, keeps the current layout.
-		if (GameClient.PathSearch.CurrentMapId >= 988 && GameClient.PathSearch.CurrentMapId <= 995)
+		if (GameClient.Map.CurrentMapId >= 988 && GameClient.Map.CurrentMapId <= 995)
 		{
 			GameScreen3.LayoutMode2 = 1;
 		}
-		else if (GameClient.PathSearch.CurrentMapId == 999 || GameClient.PathSearch.CurrentMapId == 997 || GameClient.PathSearch.CurrentMapId == 1000 || GameClient.PathSearch.CurrentMapId == 1001)
+		else if (GameClient.Map.CurrentMapId == 999 || GameClient.Map.CurrentMapId == 997 || GameClient.Map.CurrentMapId == 1000 || GameClient.Map.CurrentMapId == 1001)
 		{
 			GameScreen3.LayoutMode2 = 0;
 		}
@@ -106,7 +106,7 @@ public class AutoPlayBot : GameState
 	private bool CanWrapAtEdge()
 	{
 		// Maps 157, 159 and 161 never take the edge handling.
-		if (GameClient.PathSearch.CurrentMapId == 157 || GameClient.PathSearch.CurrentMapId == 159 || GameClient.PathSearch.CurrentMapId == 161)
+		if (GameClient.Map.CurrentMapId == 157 || GameClient.Map.CurrentMapId == 159 || GameClient.Map.CurrentMapId == 161)
 		{
 			return false;
 		}
@@ -118,7 +118,7 @@ public class AutoPlayBot : GameState
 		try
 		{
 			int num = -1;
-			switch (GameClient.PathSearch.CurrentMapId)
+			switch (GameClient.Map.CurrentMapId)
 			{
 			case 1:
 			case 9:
@@ -235,7 +235,7 @@ public class AutoPlayBot : GameState
 			MainMenuScreen.AnimateAmountSlow(MainMenuScreen.DefaultScroll);
 			MainMenuScreen.RollModeUp();
 			this.updateCount++;
-			if (GameClient.GEONAAMAIEH != null && IsWaitingPhase && !GameClient.IsInFrozenState() && GameLauncher.DefaultChannel != 0 && GameLauncher.DefaultChannel != 4)
+			if (GameClient.PrimaryMenuState != null && IsWaitingPhase && !GameClient.IsInFrozenState() && GameLauncher.DefaultChannel != 0 && GameLauncher.DefaultChannel != 4)
 			{
 				GameClient.PrimaryMenuState.Tick();
 				GameClient.PrimaryMenuState.Step();
@@ -272,7 +272,7 @@ public class AutoPlayBot : GameState
 					}
 					if (this.PendingPayload != null)
 					{
-						GameClient.PathSearch.LoadObjects(this.PendingPayload);
+						GameClient.Map.LoadObjects(this.PendingPayload);
 					}
 					GameScreen.Player.Route = null;
 					GameScreen.Player.LFJLNOMCJMK = null;
@@ -345,12 +345,12 @@ public class AutoPlayBot : GameState
 					}
 					// Movement stays disabled when placement finishes, whichever branch ran above.
 					Actor.CanMove = false;
-					if (GameClient.KFEPGFEJBCP == null)
+					if (GameClient.SecondaryMenuState == null)
 					{
-						GameClient.KFEPGFEJBCP = new MenuState();
+						GameClient.SecondaryMenuState = new MenuState();
 					}
 					GameClient.SecondaryMenuState.SetScene(SelectedSlot, SelectedIndex);
-					if (GameScreen.OverlayHook != null && GameScreen.OverlayHook.Value7 == 1 && GameClient.KFEPGFEJBCP != null)
+					if (GameScreen.OverlayHook != null && GameScreen.OverlayHook.Value7 == 1 && GameClient.SecondaryMenuState != null)
 					{
 						GameClient.SecondaryMenuState.Clear();
 					}
@@ -367,11 +367,11 @@ public class AutoPlayBot : GameState
 						Actor.Aura = null;
 					}
 					TileMap.NHPFICGALDP = this.LastStateCode;
-					GameClient.CPLDMACKIBD.NBOMBAIPDJP();
+					GameClient.MainGameScreen.NBOMBAIPDJP();
 					GameScreen3.AnimationTicks = 0;
 					// Divides before multiplying; for example, a height of 250 gives 62 * 3 = 186.
 					GameClient.ShakeTimer = InputRouter.ScaledHeight / 4 * 3;
-					GameScreen3.BannerWidth = TextTheme.Preset04.MeasureTextWidthWrap(TileMap.GetMapNameOrEmpty(GameClient.PathSearch.CurrentMapId)) + 20;
+					GameScreen3.BannerWidth = TextTheme.Preset04.MeasureTextWidthWrap(TileMap.GetMapNameOrEmpty(GameClient.Map.CurrentMapId)) + 20;
 					// Text width plus 20, but never less than 100; for example, a width of 60
 					// gives 80, which is raised to 100.
 					if (GameScreen3.BannerWidth < 100)
@@ -388,19 +388,19 @@ public class AutoPlayBot : GameState
 							StoryStep.ProcessStepTransition(false);
 						}
 					}
-					if (GameClient.PathSearch.CurrentMapId == 1 && GameScreen.LastSelectedIndex == 14)
+					if (GameClient.Map.CurrentMapId == 1 && GameScreen.LastSelectedIndex == 14)
 					{
 						GameScreen.PushTargetEvent(14, 0);
 					}
 					LoadSoundSettings();
-					TileMap.MapNameList = TextTheme.Preset15.WrapTextArrayG(TileMap.GetMapNameOrEmpty(GameClient.PathSearch.CurrentMapId), 70);
+					TileMap.MapNameList = TextTheme.Preset15.WrapTextArrayG(TileMap.GetMapNameOrEmpty(GameClient.Map.CurrentMapId), 70);
 					GameActionSender.GetInstance().SendEmptyI();
-					if (GameClient.PathSearch.CurrentMapId == 130)
+					if (GameClient.Map.CurrentMapId == 130)
 					{
 						GameScreen.Player.MoveState = 0;
 						GameScreen.Player.WakeType = 0;
 					}
-					else if (GameClient.PathSearch.CurrentMapId == 129)
+					else if (GameClient.Map.CurrentMapId == 129)
 					{
 						GameScreen.Player.MoveState = 2;
 						GameScreen.Player.WakeType = 2;
@@ -409,7 +409,7 @@ public class AutoPlayBot : GameState
 					{
 						Actor.ActiveLane = 0;
 					}
-					if (GameClient.PathSearch.JCBNCBBFPNJ())
+					if (GameClient.Map.JCBNCBBFPNJ())
 					{
 						Actor.DestinationX = 0;
 						Actor.DestinationY = 0;
@@ -449,32 +449,32 @@ public class AutoPlayBot : GameState
 			bool flag = false;
 			// Each map advances the count by exactly one step, and only if it has not passed that
 			// step already, so a step is never shown twice.
-			if (GameClient.PathSearch.CurrentMapId == 9 && GameScreen.Player.PPKNMAGNBAP < 20 && GameScreen.ComboCount <= 0)
+			if (GameClient.Map.CurrentMapId == 9 && GameScreen.Player.PPKNMAGNBAP < 20 && GameScreen.ComboCount <= 0)
 			{
 				flag = true;
 				GameScreen.ComboCount = 1;
 			}
-			else if (GameClient.PathSearch.CurrentMapId == 17 && GameScreen.ComboCount <= 1 && GameScreen.Player.PPKNMAGNBAP < 30)
+			else if (GameClient.Map.CurrentMapId == 17 && GameScreen.ComboCount <= 1 && GameScreen.Player.PPKNMAGNBAP < 30)
 			{
 				flag = true;
 				GameScreen.ComboCount = 2;
 			}
-			else if (GameClient.PathSearch.CurrentMapId == 25 && GameScreen.ComboCount <= 2 && GameScreen.Player.PPKNMAGNBAP < 40)
+			else if (GameClient.Map.CurrentMapId == 25 && GameScreen.ComboCount <= 2 && GameScreen.Player.PPKNMAGNBAP < 40)
 			{
 				flag = true;
 				GameScreen.ComboCount = 3;
 			}
-			else if (GameClient.PathSearch.CurrentMapId == 33 && GameScreen.ComboCount <= 3)
+			else if (GameClient.Map.CurrentMapId == 33 && GameScreen.ComboCount <= 3)
 			{
 				flag = true;
 				GameScreen.ComboCount = 4;
 			}
-			else if (GameClient.PathSearch.CurrentMapId == 41 && GameScreen.ComboCount <= 4)
+			else if (GameClient.Map.CurrentMapId == 41 && GameScreen.ComboCount <= 4)
 			{
 				flag = true;
 				GameScreen.ComboCount = 5;
 			}
-			else if (GameClient.PathSearch.CurrentMapId == 49 && GameScreen.ComboCount <= 5)
+			else if (GameClient.Map.CurrentMapId == 49 && GameScreen.ComboCount <= 5)
 			{
 				flag = true;
 				GameScreen.ComboCount = 6;
@@ -503,7 +503,7 @@ public class AutoPlayBot : GameState
 		for (int i = 0; i < TileMap.MapIdTable.Length; i++)
 		{
 			// The first row whose columns 0 and 1 match is used. Columns 2 to 4 are passed on.
-			if (TileMap.MapIdTable[i][0] == GameClient.PathSearch.CurrentMapId && TileMap.MapIdTable[i][1] == GameClient.PathSearch.MABHMEEEMKF)
+			if (TileMap.MapIdTable[i][0] == GameClient.Map.CurrentMapId && TileMap.MapIdTable[i][1] == GameClient.Map.MABHMEEEMKF)
 			{
 				GameScreen.Player.MoveTo((sbyte)TileMap.MapIdTable[i][2], TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 				return;
@@ -520,7 +520,7 @@ public class AutoPlayBot : GameState
 			// Fills the whole screen with color 0 first, so nothing from the previous scene shows
 			// through.
 			g.DrawRect(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
-			if (GameClient.GEONAAMAIEH != null && IsWaitingPhase && !GameClient.IsInFrozenState() && GameLauncher.DefaultChannel != 0 && GameLauncher.DefaultChannel != 4)
+			if (GameClient.PrimaryMenuState != null && IsWaitingPhase && !GameClient.IsInFrozenState() && GameLauncher.DefaultChannel != 0 && GameLauncher.DefaultChannel != 4)
 			{
 				GameClient.PrimaryMenuState.DrawBackground(g);
 				GameClient.PrimaryMenuState.DrawMiddle(g);
@@ -627,7 +627,7 @@ public class AutoPlayBot : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.NBBKHKGAMOM = 2;
-		GameClient.CEHFDHOMOPA = 2;
+		GameClient.PoseGroup = 2;
+		GameClient.PoseFrame = 2;
 	}
 }

@@ -402,14 +402,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth - NearbyDistance, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth - NearbyDistance, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth / 2, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth / 2, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
@@ -984,14 +984,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = false;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth - 137, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth - 137, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth / 7, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth / 7, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
@@ -1116,14 +1116,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth - 101, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth - 101, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth / 4, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth / 4, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
@@ -2875,14 +2875,14 @@ public class AutoTradeController : Actor3
 					IsNoItemFound = true;
 					if ( IsRetryingMove == false )
 					{
-						if ( TryMoveCursorTo( GameClient.PathSearch.MapWidth - 40, TargetY ) )
+						if ( TryMoveCursorTo( GameClient.Map.MapWidth - 40, TargetY ) )
 						{
 							IsRetryingMove = false;
 						}
 					}
 					else
 					{
-						if ( TryMoveCursorToPoint( GameClient.PathSearch.MapWidth / divisor, TargetY ) )
+						if ( TryMoveCursorToPoint( GameClient.Map.MapWidth / divisor, TargetY ) )
 						{
 							IsRetryingMove = true;
 						}

@@ -86,14 +86,14 @@ public partial class AutoUpgradePanel : GameState
 				case 22:
 					break;
 				default:
-					if (GameClient.IsTouchScreen)
+					if (GameClient.IsTouchMode)
 					{
 						BackButton.PlaceAt(Waypoints[0][0] + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 10, (TileSheet)null, BackButton.Name);
 						ButtonGroup.PushBack(BackButton);
 					}
 					break;
 			}
-			if (!GameClient.IsTouchScreen)
+			if (!GameClient.IsTouchMode)
 			{
 				RightOrnament = CancelButton3;
 				LeftOrnament = BackButton;

@@ -15,7 +15,7 @@ public partial class AutoUpgradePanel : GameState
             // The first slot needs more than one star, while the second slot only needs at least
             // one.
             if (found != null && found.Stars > 1) {
-                GameActionSender.GetInstance().SendItemAction(2, found.ItemId2, 0);
+                GameActionSender.GetInstance().SendItemLevelUp(2, found.ItemId2, 0);
                 missingFirst = false;
             } else {
                 AutoUpgradePanel.ItemSlots[0] = null;
@@ -25,7 +25,7 @@ public partial class AutoUpgradePanel : GameState
         if (AutoUpgradePanel.ItemSlots[1] != null) {
             GameItem found2 = GameItem.FindItemByKindE(5, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
             if (found2 != null && found2.Stars > 0) {
-                GameActionSender.GetInstance().SendItemAction(1, found2.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(1, found2.ItemId2, 1);
                 missingSecond = false;
             } else {
                 AutoUpgradePanel.ItemSlots[1] = null;
@@ -200,7 +200,7 @@ public partial class AutoUpgradePanel : GameState
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
                 // Touch screens get a 1 px outline. Other devices get a second, inset outline for
                 // a 2 px border.
-                if (!GameClient.IsTouchScreen) {
+                if (!GameClient.IsTouchMode) {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }
             }

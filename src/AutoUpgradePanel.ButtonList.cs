@@ -279,7 +279,7 @@ public partial class AutoUpgradePanel : GameState
 				// ResetState runs only when IsDragging ends up false.
 				ResetState();
 			}
-			GameClient.ClickHandled = false;
+			GameClient.IsDragging = false;
 		}
 	}
 
@@ -454,10 +454,10 @@ public partial class AutoUpgradePanel : GameState
 			if (!IsAutoMode)
 			{
 				// InitializeStatics runs only when IsAutoMode ends up false. Unlike
-				// ToggleMenuIfClicked, this sets ClickHandled to true.
+				// ToggleMenuIfClicked, this sets IsDragging to true.
 				InitializeStatics();
 			}
-			GameClient.ClickHandled = true;
+			GameClient.IsDragging = true;
 		}
 	}
 

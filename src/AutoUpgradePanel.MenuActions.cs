@@ -7,14 +7,14 @@ public partial class AutoUpgradePanel : GameState {
         case 0:
             if (SelectedItem != null) {
                 if (SelectedItem.Kind == 3) {
-                    GameActionSender.GetInstance().SendThreeFields((sbyte)4, SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)4, SelectedItem.ItemId2, 0);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.IsSpecialStateTwoOrFour()) {
-                    GameActionSender.GetInstance().SendThreeFields((sbyte)5, SelectedItem.ItemId2, (sbyte)option);
+                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)5, SelectedItem.ItemId2, (sbyte)option);
                     break;
                 } else {
                     if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 3) {
-                        GameActionSender.GetInstance().SendThreeFields((sbyte)6, SelectedItem.ItemId2, (sbyte)option);
+                        GameActionSender.GetInstance().SendItemLevelUp((sbyte)6, SelectedItem.ItemId2, (sbyte)option);
                     }
                     break;
                 }
@@ -25,11 +25,11 @@ public partial class AutoUpgradePanel : GameState {
             if (ItemSlots[0] == null) {
                 GameClient.ShowMessage(Strings.NoItemChosen);
             } else {
-                GameActionSender.GetInstance().SendThreeFields((sbyte)1, ItemSlots[0].ItemId2, 0);
+                GameActionSender.GetInstance().SendItemLevelUp((sbyte)1, ItemSlots[0].ItemId2, 0);
             }
             break;
         case 2:
-            GameActionSender.GetInstance().SendThreeFields((sbyte)8, 0, 0);
+            GameActionSender.GetInstance().SendItemLevelUp((sbyte)8, 0, 0);
             break;
         case 3:
             ShowOkCancel();
@@ -87,7 +87,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFieldsB((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case 7:
             if (SelectedItem != null) {
@@ -102,7 +102,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFields((sbyte)5, SelectedItem.ItemId2, 1, (sbyte)quantity2);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case 8:
             if (SelectedItem != null) {
@@ -117,7 +117,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
                 GameActionSender.GetInstance().SendFourFields((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity3);
             }
-            GameClient.CloseOverlayDialog();
+            GameClient.CloseOverlay();
             break;
         case -1:
             // Slots are cleared before leaving. The screen then returns to the chained state's
@@ -128,7 +128,7 @@ public partial class AutoUpgradePanel : GameState {
             if (nextState != null) {
                 nextState.EnterIdleFromState(nextState.nextState);
             } else {
-                GameClient.MainScreen.StartIdle();
+                GameClient.MainGameScreen.StartIdle();
             }
             break;
         case 10:
@@ -393,7 +393,7 @@ public partial class AutoUpgradePanel : GameState {
             // Slots 1 and 2 send one request and then turn auto-upgrade off. Any other slot resets
             // input. Nothing happens before the interval has passed.
             if (ActiveSlot == 1 || ActiveSlot == 2) {
-                GameActionSender.GetInstance().SendThreeFields((sbyte)2, GamePacketHandler.ActiveEventId, ActiveSlot);
+                GameActionSender.GetInstance().SendItemLevelUp((sbyte)2, GamePacketHandler.ActiveEventId, ActiveSlot);
                 AutoUpgradeEnabled = false;
                 return;
             }
@@ -451,8 +451,8 @@ public partial class AutoUpgradePanel : GameState {
             CursorX = 5;
         }
         CursorY = y;
-        if (CursorY + height > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 8) {
-            CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - height - 6;
+        if (CursorY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8) {
+            CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 6;
         }
         // A top below 3 snaps to 0, not to 3.
         if (CursorY < 3) {
@@ -497,7 +497,7 @@ public partial class AutoUpgradePanel : GameState {
         // buttons are appended again further down.
         ButtonGroup.DropAll();
         if (menu != null) {
-            if (GameClient.UseTouchLayout) {
+            if (GameClient.IsTouchMode) {
                 ButtonGroup = menu;
                 for (int i = 0; i < ButtonGroup.CountNullSafe(); i++) {
                     Unit button = (Unit)ButtonGroup.LookupAt(i);
@@ -525,7 +525,7 @@ public partial class AutoUpgradePanel : GameState {
                 }
             }
         }
-        if (GameClient.UseTouchLayout) {
+        if (GameClient.IsTouchMode) {
             if (Mode == 20) {
                 ButtonGroup.PushBack(CancelButton2);
                 LeftOrnament = BackButton;

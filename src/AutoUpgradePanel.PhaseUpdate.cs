@@ -49,7 +49,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - 10, TouchY - 12, TouchWidth, TouchHeight + 10)) {
                   IsAutoMode = !IsAutoMode;
                   if (!IsAutoMode) ResetStatics2();
-                  GameClient.IsTouchPending = false;
+                  GameClient.IsPointerClicked = false;
             }
       }
       /// <summary>
@@ -123,7 +123,7 @@ public partial class AutoUpgradePanel : GameState {
                   return;
             } else if (Mode == 33) {
                   ProcessPendingActions();
-                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendItemAction(-13, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
+                  if (ItemSlots[0] != null) GameActionSender.GetInstance().SendFourFields(-13, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
                   ItemSlots[0] = null;
                   ItemSlots[0] = null;
                   return;
@@ -134,7 +134,7 @@ public partial class AutoUpgradePanel : GameState {
             // found there.
             GameItem o = GameItem.FindItemByKindC(ItemSlots[0].Kind, ItemSlots[0].ItemId2, TileList);
             if (Mode == 108 || Mode == -19) {
-                  if (o != null && p == 3) GameActionSender.GetInstance().SendUpgradeAction(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
+                  if (o != null && p == 3) GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
                   else ItemSlots[0] = null;
                   return;
             }
@@ -154,7 +154,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - -8, TouchY - 50, TouchWidth, TouchHeight + -37)) {
                   IsDragging = IsDragging != a;
                   if (!IsDragging) ClearInput();
-                  GameClient.IsTouchPending = false;
+                  GameClient.IsPointerClicked = false;
             }
       }
       /// <summary>
@@ -187,8 +187,8 @@ public partial class AutoUpgradePanel : GameState {
             if (a) canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize, CellSize, 0, (float) x, (float) y, 0);
       }
       public override void ApplyCrouchPose() {
-            GameClient.ViewMode = 2;
-            GameClient.ControlMode = 2;
+            GameClient.PoseGroup = 2;
+            GameClient.PoseFrame = 2;
       }
       /// <summary>
       /// Returns the starting text unchanged when states has fewer than two entries, because the
@@ -271,7 +271,7 @@ public partial class AutoUpgradePanel : GameState {
             if (GameClient.IsMouseInArea(TouchX - -38, TouchY - -81, TouchWidth, TouchHeight + -90)) {
                   IsDragging = IsDragging != true;
                   if (!IsDragging) ClearInput();
-                  GameClient.IsTouchPending = false;
+                  GameClient.IsPointerClicked = false;
             }
       }
       public void QueueDrawCommandAlt(short effectId, int type, int x, int y, int duration) {

@@ -23,8 +23,8 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		this.CursorY = y;
 		// The bottom limit leaves room for the header strip, so the popup never covers it.
-		if (this.CursorY + num2 > InputRouter.ScaledHeight - GameClient.HeaderHeight - 2) {
-			this.CursorY = InputRouter.ScaledHeight - GameClient.HeaderHeight - num2 - 8;
+		if (this.CursorY + num2 > InputRouter.ScaledHeight - GameClient.ButtonHeight - 2) {
+			this.CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - num2 - 8;
 		}
 		if (this.CursorY < 6) {
 			this.CursorY = 4;
@@ -199,7 +199,7 @@ public partial class AutoUpgradePanel : GameState {
 				return;
 			} else if (this.Mode != -72) {
 				// Any other mode sends the request for slot 0 and then resolves the turn.
-				GameActionSender.GetInstance().SendThreeFields(2, AutoUpgradePanel.ItemSlots[0].ItemId2, 0);
+				GameActionSender.GetInstance().SendItemLevelUp(2, AutoUpgradePanel.ItemSlots[0].ItemId2, 0);
 				this.ResolveTurn();
 			}
 		}
@@ -450,8 +450,8 @@ public partial class AutoUpgradePanel : GameState {
 			this.Width = InputRouter.ScaledWidth;
 		}
 		// The height is limited so the panel fits between two header heights.
-		if (this.Height > InputRouter.ScaledHeight - GameClient.HeaderHeight * 2) {
-			this.Height = InputRouter.ScaledHeight - GameClient.HeaderHeight * 2;
+		if (this.Height > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2) {
+			this.Height = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
 		}
 		this.OriginX = InputRouter.ViewportWidth - this.Width / 2;
 		this.OriginY = InputRouter.ViewportHeight - this.Height / 2 + 5;

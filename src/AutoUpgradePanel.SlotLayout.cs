@@ -254,7 +254,7 @@ public partial class AutoUpgradePanel : GameState
                 canvas.SetColorFromBits(-14);
                 canvas.DrawBorder(i % Columns * CellSize + 0, i / Columns * CellSize + 1, CellSize - 5, CellSize - 8);
                 // The extra outline marks the focused cell when there is no pointer to show it.
-                if (!GameClient.IsPointerInput)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawBoxOutline(i % Columns * CellSize + 4, i / Columns * CellSize + 2, CellSize - 6, CellSize - 4);
                 }
@@ -297,7 +297,7 @@ public partial class AutoUpgradePanel : GameState
             if (first != null && first.Stars > 0)
             {
                 // Action 5 sends the first material and action 6 sends the second, one unit each.
-                GameActionSender.GetInstance().SendItemAction(5, first.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(5, first.ItemId2, 1);
                 firstMissing = false;
             }
             else
@@ -312,7 +312,7 @@ public partial class AutoUpgradePanel : GameState
             GameItem second = GameItem.FindItemByKindE(7, ItemSlots[2].ItemId2, TileList);
             if (second != null && second.Stars > 0)
             {
-                GameActionSender.GetInstance().SendItemAction(6, second.ItemId2, 1);
+                GameActionSender.GetInstance().SendItemLevelUp(6, second.ItemId2, 1);
                 secondMissing = false;
             }
             else
@@ -435,7 +435,7 @@ public partial class AutoUpgradePanel : GameState
             {
                 canvas.SetColorFromInt(-96);
                 canvas.DrawBoxOutline(i % Columns * CellSize + 1, i / Columns * CellSize + 0, CellSize - 4, CellSize - 0);
-                if (!GameClient.IsPointerInput)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawRectOutline(i % Columns * CellSize + 0, i / Columns * CellSize + 1, CellSize - 3, CellSize - 2);
                 }

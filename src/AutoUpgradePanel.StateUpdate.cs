@@ -97,7 +97,7 @@ public partial class AutoUpgradePanel : GameState
 					this.ProcessUpgrades();
 					if (AutoUpgradePanel.ItemSlots[0] != null)
 					{
-						GameActionSender.GetInstance().SendItemAction(18, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
+						GameActionSender.GetInstance().SendFourFields(18, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 					}
 					AutoUpgradePanel.ItemSlots[0] = null;
 					AutoUpgradePanel.ItemSlots[1] = null;
@@ -122,7 +122,7 @@ public partial class AutoUpgradePanel : GameState
 					{
 						// Reached only when the item has a free socket, e.g. capacity 3 with 2
 						// socket ids.
-						GameActionSender.GetInstance().SendSocketAction(this.Mode, 0, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[1].Kind, 0);
+						GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 0, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[1].Kind, 0);
 					}
 					else
 					{
@@ -186,7 +186,7 @@ public partial class AutoUpgradePanel : GameState
 			{
 				AutoUpgradePanel.ClearInput();
 			}
-			GameClient.InputConsumed = true;
+			GameClient.IsDragging = true;
 		}
 	}
 

@@ -21,8 +21,8 @@ public partial class AutoUpgradePanel : GameState {
 			CursorX = 7;
 		}
 		CursorY = y;
-		if (CursorY + height > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 5) {
-			CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - height - 5;
+		if (CursorY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 5) {
+			CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 5;
 		}
 		if (CursorY < 6) {
 			CursorY = 2;
@@ -38,7 +38,7 @@ public partial class AutoUpgradePanel : GameState {
 			if (!IsDragging) {
 				ResetInput();
 			}
-			GameClient.PendingClick = false;
+			GameClient.IsPointerClicked = false;
 		}
 	}
 
@@ -240,7 +240,7 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		// Mode 12 ends without sending anything.
 		if (Mode != 12) {
-			GameActionSender.GetInstance().SendCommand(4, ItemSlots[0].ItemId2, 0);
+			GameActionSender.GetInstance().SendItemLevelUp(4, ItemSlots[0].ItemId2, 0);
 			ProcessUpgrades();
 		}
 	}
@@ -256,7 +256,7 @@ public partial class AutoUpgradePanel : GameState {
 		BottomOrnament = null;
 		ButtonGroup.DropAll();
 		if (buttons != null) {
-			if (GameClient.IsTouchScreen) {
+			if (GameClient.IsTouchMode) {
 				ButtonGroup = buttons;
 				for (int i = 0; i < ButtonGroup.TotalCount(); i++) {
 					Unit button = (Unit)ButtonGroup.ObtainAt(i);
@@ -280,7 +280,7 @@ public partial class AutoUpgradePanel : GameState {
 				}
 			}
 		}
-		if (GameClient.IsTouchScreen) {
+		if (GameClient.IsTouchMode) {
 			if (Mode == -27) {
 				ButtonGroup.IncludeItem(CancelButton2);
 				LeftOrnament = BackButton;
@@ -363,7 +363,7 @@ public partial class AutoUpgradePanel : GameState {
 			// After sending, the automatic repeat stays off until it is armed again. Any other
 			// ActiveSlot resets the state instead.
 			if (ActiveSlot == 0 || ActiveSlot == 1) {
-				GameActionSender.GetInstance().SendCommand(7, GamePacketHandler.ActiveEventId, ActiveSlot);
+				GameActionSender.GetInstance().SendItemLevelUp(7, GamePacketHandler.ActiveEventId, ActiveSlot);
 				AutoUpgradeEnabled = false;
 				return;
 			}
@@ -451,10 +451,10 @@ public partial class AutoUpgradePanel : GameState {
 	}
 
 	public override void UpdateSlots() {
-		if (GameClient.PendingClick && Mode == 5) {
+		if (GameClient.IsPointerClicked && Mode == 5) {
 			TogglePause();
 		}
-		if (GameClient.PendingClick && Mode == 15) {
+		if (GameClient.IsPointerClicked && Mode == 15) {
 			ToggleMenuOnTouch();
 		}
 		// The grid ignores input while an animation phase is running. The toggles above still run.
@@ -468,7 +468,7 @@ public partial class AutoUpgradePanel : GameState {
 			int index = (GameClient.MouseX - PanelX) / CellSize + (GameClient.MouseY - PanelY + Camera.TargetLevel) / CellSize * Columns;
 			int count = TileList.CountNullSafe();
 			if (index >= 0 && index < count) {
-				GameClient.PendingClick = false;
+				GameClient.IsPointerClicked = false;
 				// A second tap on the selected cell triggers the action button, but only for the
 				// listed kinds and ids.
 				if (index == SelectedIndex) {

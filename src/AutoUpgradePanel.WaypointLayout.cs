@@ -25,7 +25,7 @@ public partial class AutoUpgradePanel : GameState
       GameItem item = GameItem.FindItemByKind((sbyte) 8, AutoUpgradePanel.ItemSlots[0].ItemId2, this.TileList);
       if (item != null && (int) item.Stars > 1)
       {
-        GameActionSender.GetInstance().SendItemAction(2, item.ItemId2, 1);
+        GameActionSender.GetInstance().SendItemLevelUp(2, item.ItemId2, 1);
         firstCleared = false;
       }
       else
@@ -39,7 +39,7 @@ public partial class AutoUpgradePanel : GameState
       GameItem item = GameItem.FindItemByKind((sbyte) 3, AutoUpgradePanel.ItemSlots[3].ItemId2, this.TileList);
       if (item != null && (int) item.Stars > 0)
       {
-        GameActionSender.GetInstance().SendItemAction(2, item.ItemId2, 1);
+        GameActionSender.GetInstance().SendItemLevelUp(2, item.ItemId2, 1);
         secondCleared = false;
       }
       else
@@ -89,7 +89,7 @@ public partial class AutoUpgradePanel : GameState
       {
         canvas.SetColorFromInt(81);
         canvas.DrawRectOutline(index % this.Columns * this.CellSize + 1, index / this.Columns * this.CellSize + 0, this.CellSize - 6, this.CellSize - 1);
-        if (!GameClient.TouchMode)
+        if (!GameClient.IsTouchMode)
           canvas.DrawBoxOutline(index % this.Columns * this.CellSize + 1, index / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 1);
       }
     }
@@ -365,7 +365,7 @@ public partial class AutoUpgradePanel : GameState
       {
         this.ResolveWins();
         if (AutoUpgradePanel.ItemSlots[0] != null)
-          GameActionSender.GetInstance().SendSlotAction(20, AutoUpgradePanel.ItemSlots[0].ItemId2, (sbyte) AutoUpgradePanel.ItemSlots[1].Kind, (short) 0);
+          GameActionSender.GetInstance().SendSbyteShortK(20, AutoUpgradePanel.ItemSlots[0].ItemId2, (sbyte) AutoUpgradePanel.ItemSlots[1].Kind, (short) 0);
         AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
         AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
       }
@@ -377,7 +377,7 @@ public partial class AutoUpgradePanel : GameState
         if ((int) this.Mode == 85 || (int) this.Mode == 58)
         {
           if (item != null && this.Phase == (sbyte) 3)
-            GameActionSender.GetInstance().SendUpgradeAction(this.Mode, (sbyte) 1, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short) 0);
+            GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte) 1, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short) 0);
           else
             AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
         }

@@ -262,7 +262,7 @@ public partial class AutoUpgradePanel : GameState
 			GameItem item = GameItem.FindItemByKindA(7, ItemSlots[0].ItemId2, TileList);
 			if (item != null && item.Stars > 0)
 			{
-				GameActionSender.GetInstance().SendItemAction(3, item.ItemId2, 0);
+				GameActionSender.GetInstance().SendItemLevelUp(3, item.ItemId2, 0);
 				flag2 = false;
 			}
 			else
@@ -276,7 +276,7 @@ public partial class AutoUpgradePanel : GameState
 			GameItem item2 = GameItem.FindItemByKindB(3, ItemSlots[2].ItemId2, TileList);
 			if (item2 != null && item2.Stars > 1)
 			{
-				GameActionSender.GetInstance().SendItemAction(5, item2.ItemId2, 1);
+				GameActionSender.GetInstance().SendItemLevelUp(5, item2.ItemId2, 1);
 				flag = false;
 			}
 			else
@@ -321,7 +321,7 @@ public partial class AutoUpgradePanel : GameState
 		{
 			if (ActiveSlot == 0 || ActiveSlot == 3)
 			{
-				GameActionSender.GetInstance().SendItemAction(4, GamePacketHandler.ActiveEventId, ActiveSlot);
+				GameActionSender.GetInstance().SendItemLevelUp(4, GamePacketHandler.ActiveEventId, ActiveSlot);
 				AutoUpgradeEnabled = true;
 			}
 			else
@@ -372,9 +372,9 @@ public partial class AutoUpgradePanel : GameState
 			CursorX = 8;
 		}
 		CursorY = y;
-		if (CursorY + num2 > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 8)
+		if (CursorY + num2 > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			CursorY = InputRouter.ScaledHeight - GameClient.BottomBarHeight - num2 - 8;
+			CursorY = InputRouter.ScaledHeight - GameClient.ButtonHeight - num2 - 8;
 		}
 		if (CursorY < 8)
 		{
@@ -397,7 +397,7 @@ public partial class AutoUpgradePanel : GameState
 			{
 				ResetStatics();
 			}
-			GameClient.InputConsumed = true;
+			GameClient.IsDragging = true;
 		}
 	}
 

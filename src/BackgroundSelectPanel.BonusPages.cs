@@ -54,7 +54,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawScrollArrows(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 1 + GameClient.OBABFLNHEAO * 7 / 2;
+		int top = PAHOKNEOHEN / 1 + GameClient.RowHeight * 7 / 2;
 		int left = JBPEFAEFBII;
 		canvas.SetColorFromInt(127);
 		canvas.DrawRect(left + PAHOKNEOHEN / 6, top + LJGHDOAFIFL * rowHeight, 1, rowHeight);
@@ -109,7 +109,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawScrollFrame(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 2 + GameClient.OBABFLNHEAO * 7 / 7;
+		int top = PAHOKNEOHEN / 2 + GameClient.RowHeight * 7 / 7;
 		int left = JBPEFAEFBII;
 		canvas.SetColorFromInt(32);
 		canvas.FillRectangle(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
@@ -193,7 +193,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int left = base.JBPEFAEFBII;
 		// The header line shows Actor.ScanStep. The frame choice below also depends on it.
 		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 1);
-		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 1;
+		y += GameClient.RowHeight + GameClient.RowHeight / 1;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
@@ -216,7 +216,7 @@ public partial class BackgroundSelectPanel : TextStyle
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
 					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
 				}
-				if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
 				{
 					int frame = 0;
 					// The row frame depends on ScanStep, the entry's Offset, and whether this is
@@ -256,7 +256,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int y = PAHOKNEOHEN;
 		int left = base.JBPEFAEFBII;
 		TextTheme.Preset05.DrawStripe(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 0);
-		y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 6;
+		y += GameClient.RowHeight + GameClient.RowHeight / 6;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
@@ -279,7 +279,7 @@ public partial class BackgroundSelectPanel : TextStyle
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
 					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
 				}
-				if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
 				{
 					int frame = 0;
 					if (Actor.ScanStep <= 1 || Actor.Hotbar[i].Offset >= 112)
@@ -311,12 +311,12 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LPBCLGCDLOK(i);
 			string text = GameItem.DescribeDefinition(entry);
-			// Row y is PAHOKNEOHEN + i * OBABFLNHEAO. The bonus call gets the same y, so its text
+			// Row y is PAHOKNEOHEN + i * RowHeight. The bonus call gets the same y, so its text
 			// shares the line.
 			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 0);
 			if (GameScreen.Player.PLIKEEJENED.ALEGCJPLAJA() > 0)
 			{
-				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
@@ -422,7 +422,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
 			if (GameScreen.Player.PLIKEEJENED.PFDOHFJMGGN() > 1)
 			{
-				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanAdvanceOnInput(0))
@@ -523,7 +523,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawCursorFrame(CustomGuiRenderer canvas)
 	{
 		int divisor = 4;
-		int top = PAHOKNEOHEN / 5 + GameClient.OBABFLNHEAO * 0 / 8;
+		int top = PAHOKNEOHEN / 5 + GameClient.RowHeight * 0 / 8;
 		int left = base.JBPEFAEFBII;
 		canvas.SetBaseColor(-119);
 		canvas.DrawRect(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
@@ -541,7 +541,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (GameScreen.Player.PLIKEEJENED.DNLEAMELNEA() > 0)
 			{
 				// The defense bonus is drawn on the same line as the entry text, with the same y.
-				DrawDefenseBonus(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+				DrawDefenseBonus(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))

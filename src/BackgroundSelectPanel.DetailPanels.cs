@@ -80,7 +80,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		int num2 = this.panelX;
 		TextTheme.Preset05.DrawTextBlock(canvas, Strings.ScanStepLabel + ": " + Actor.ScanStep.ToString(), num2 + Spacing, num, 0);
 		// The line advances by 1.25 line heights, so a line height of 20 gives 25.
-		num += GameClient.LineHeight + GameClient.LineHeight / 4;
+		num += GameClient.LineScale + GameClient.LineScale / 4;
 		bool loaded = BackgroundSelectPanel.EntriesLoaded;
 		if (loaded)
 		{
@@ -98,11 +98,11 @@ public partial class BackgroundSelectPanel : TextStyle
 				for (int j = 0; j < node.Children.Length; j++)
 				{
 					string iconName = GameItem.DescribeGift(node.Children[j]);
-					// Child entries stack below the row at (LineHeight - 5) steps. A line height
+					// Child entries stack below the row at (LineScale - 5) steps. A line height
 					// of 20 puts them at +15, +30 and so on.
 					TextTheme.Preset14.DrawTextBlock(canvas, iconName, num2 + Spacing * 8, num + (GameClient.LineScale - 5) * (j + 1), 0);
 				}
-				bool flag2 = !GameClient.IsCompactMode && !GameClient.IsLowGraphics;
+				bool flag2 = !GameClient.IsCompactLayout && !GameClient.IsLowGraphics;
 				if (flag2)
 				{
 					int num4 = 0;

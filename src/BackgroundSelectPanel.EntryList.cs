@@ -30,7 +30,7 @@ public partial class BackgroundSelectPanel : TextStyle
             TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
             if (GameScreen.Player.PLIKEEJENED.KLGBHOGHBFI() > 1)
             {
-                OPDJJCMGHAC(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+                OPDJJCMGHAC(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
             }
         }
         if (GameClient.CurrentScreen.CanHoldOnInput(0))
@@ -69,9 +69,9 @@ public partial class BackgroundSelectPanel : TextStyle
         int y = PAHOKNEOHEN;
         int x = JBPEFAEFBII;
         TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + ": " + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 0);
-        // The header takes one and a half rows with integer division; OBABFLNHEAO 20 gives 30, 15
+        // The header takes one and a half rows with integer division; RowHeight 20 gives 30, 15
         // gives 22.
-        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
+        y += GameClient.RowHeight + GameClient.RowHeight / 2;
         // Rows are skipped while EntriesLoaded is false, until the player info's stat groups set it.
         if (EntriesLoaded)
         {
@@ -89,11 +89,11 @@ public partial class BackgroundSelectPanel : TextStyle
                 for (int j = 0; j < node.Children.Length; j++)
                 {
                     string text = GameItem.DescribeDefinition(node.Children[j]);
-                    // Child lines sit below the row at a pitch of OBABFLNHEAO - 2, starting one
-                    // pitch down; with OBABFLNHEAO 20, child 0 is at y + 18 and child 1 at y + 36.
-                    TextTheme.Preset14.DrawTextBlock(canvas, text, x + PAHOKNEOHEN * 2, y + (GameClient.OBABFLNHEAO - 2) * (j + 1), 0);
+                    // Child lines sit below the row at a pitch of RowHeight - 2, starting one
+                    // pitch down; with RowHeight 20, child 0 is at y + 18 and child 1 at y + 36.
+                    TextTheme.Preset14.DrawTextBlock(canvas, text, x + PAHOKNEOHEN * 2, y + (GameClient.RowHeight - 2) * (j + 1), 0);
                 }
-                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+                if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
                 {
                     int frame = 0;
                     // Frame 2 is used when ScanStep is zero or less, or when the value is 80 or
@@ -110,7 +110,7 @@ public partial class BackgroundSelectPanel : TextStyle
                     {
                         frame = 2;
                     }
-                    FrameRenderer.TextureFrame14.DrawTop(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 2 - (GameClient.OBABFLNHEAO * 3 - FrameRenderer.TextureFrame14.TileWidth / 2) / 2, y + GameClient.OBABFLNHEAO * 3 / 2 - PAHOKNEOHEN / 2, 0, 3, canvas);
+                    FrameRenderer.TextureFrame14.DrawTop(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 2 - (GameClient.RowHeight * 3 - FrameRenderer.TextureFrame14.TileWidth / 2) / 2, y + GameClient.RowHeight * 3 / 2 - PAHOKNEOHEN / 2, 0, 3, canvas);
                 }
                 // Rows advance by rowHeight however many child lines were drawn.
                 y += rowHeight;

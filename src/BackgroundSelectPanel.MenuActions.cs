@@ -7,13 +7,13 @@ public partial class BackgroundSelectPanel : TextStyle {
 
     public override void ResetSelection() {
         // Scrollable height is all rows minus the visible height, plus padding on both ends.
-        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.OBABFLNHEAO - CDLFJPEFKMA + PAHOKNEOHEN * 2;
+        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.RowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2;
         itemList = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
         itemView.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
         itemList.TargetLevel = borderColor;
         itemList.CurrentLevel = borderColor;
-        rowHeight = GameClient.OBABFLNHEAO * 4;
-        contentHeight = Actor.Hotbar.Length * rowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2 + GameClient.OBABFLNHEAO * 3 / 2;
+        rowHeight = GameClient.RowHeight * 4;
+        contentHeight = Actor.Hotbar.Length * rowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2 + GameClient.RowHeight * 3 / 2;
         detailScroll = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
         downScrollBar.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
     }
@@ -25,7 +25,7 @@ public partial class BackgroundSelectPanel : TextStyle {
             string text = GameItem.DefinitionIconPath(entry);
             TextTheme.Preset15.DrawTextBlock(g, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
             if (GameScreen.Player.PLIKEEJENED.CountEntries() > 0) {
-                DHFPGBJCABI(g, text, entry.Category, PAHOKNEOHEN + i * GameClient.OBABFLNHEAO);
+                DHFPGBJCABI(g, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
             }
         }
         if (GameClient.CurrentScreen.CanAdvanceOnInput(0)) {
@@ -89,7 +89,7 @@ public partial class BackgroundSelectPanel : TextStyle {
                         if (amount > Actor.ScanStep) amount = Actor.ScanStep;
                         if (amount > 80 - Actor.Hotbar[LJGHDOAFIFL].Offset) amount = 80 - Actor.Hotbar[LJGHDOAFIFL].Offset;
                         Unit option = new Unit("+" + amount.ToString(), 2, amount, this);
-                        if (GameClient.JEFGLJFDGBK) option.StackCount = 3;
+                        if (GameClient.IsTouchMode) option.StackCount = 3;
                         // Only compares with the previous option, so it drops the repeats that
                         // capping produces at the end of the list.
                         if (lastAmount != amount) {

@@ -72,7 +72,7 @@ public partial class BackgroundSelectPanel : TextStyle
         int x = JBPEFAEFBII;
         TextTheme.Preset05.DrawLevelStripe(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
-        y += GameClient.OBABFLNHEAO + GameClient.OBABFLNHEAO / 2;
+        y += GameClient.RowHeight + GameClient.RowHeight / 2;
         if (EntriesLoaded)
         {
             for (int i = 1; i < Actor.Hotbar.Length; i++)
@@ -97,7 +97,7 @@ public partial class BackgroundSelectPanel : TextStyle
                     TextTheme.Preset14.DrawTextBlock(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
                 }
                 // Frame icons are skipped in low graphics mode.
-                if (!GameClient.NOFGABEALIF && !GameClient.IsLowGraphics)
+                if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
                 {
                     int frame = 1;
                     // Frame 8 is used when ScanStep is at most 1 or the row offset reaches 21.

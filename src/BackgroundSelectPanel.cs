@@ -29,7 +29,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 			string text = GameItem.DescribeDefinition(option);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 1);
 			if (GameScreen.Player.Effects.Count() > 0) {
-				DrawRewardHint(canvas, text, option.Category, Spacing + i * GameClient.LineHeight);
+				DrawRewardHint(canvas, text, option.Category, Spacing + i * GameClient.LineScale);
 			}
 		}
 
@@ -46,7 +46,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 		// With PopupWidth 200, it spans from PopupX+30 and is 130 wide.
 		if (GameClient.IsMouseDownInArea(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2 - 6, TextStyle.PopupY + 7, TextStyle.PopupWidth / 4 * 3 - 20, 28)) {
 			// Cleared so this press is not read again as a row click further down.
-			GameClient.MousePressed = false;
+			GameClient.IsPointerClicked = false;
 			if (CurrentTab == 0) {
 				CurrentTab = 1;
 				// The two offsets swap between 0 and ContentWidth; currentOffset shifts the list
@@ -81,7 +81,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 				}
 				// Consumes any press inside the content, even one past the last entry, so nothing
 				// else handles it.
-				GameClient.MousePressed = false;
+				GameClient.IsPointerClicked = false;
 			}
 		}
 		base.UpdateSlots();

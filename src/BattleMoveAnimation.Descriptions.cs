@@ -251,18 +251,18 @@ public partial class BattleMoveAnimation : GameItem {
 		ObjectList list = new ObjectList ();
 		switch (mode) {
 		case 0:
-			list.PushBack (GameClient.Commands.Use);
-			list.PushBack (GameClient.Commands.Sell);
+			list.PushBack (GameClient.CombatMenu.Use);
+			list.PushBack (GameClient.CombatMenu.Sell);
 			break;
 		case 1:
-			list.PushBack (GameClient.Commands.Equip);
-			list.PushBack (GameClient.Commands.Drop);
+			list.PushBack (GameClient.CombatMenu.Equip);
+			list.PushBack (GameClient.CombatMenu.Drop);
 			break;
 		case 2:
-			list.PushBack (GameClient.Commands.Unequip);
+			list.PushBack (GameClient.CombatMenu.Unequip);
 			break;
 		case 5:
-			list.PushBack (GameClient.ShopCommands.Buy);
+			list.PushBack (GameClient.SecondaryCombatMenu.Buy);
 			break;
 		}
 		return list;

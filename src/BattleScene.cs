@@ -54,9 +54,9 @@ public class BattleScene
 
 	public static void DrawAlternateView(CustomGuiRenderer g)
 	{
-		if (GameClient.Backdrop != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Backdrop.Render2(g);
+			GameClient.SecondaryMenuState.Render2(g);
 		}
 		if (BattleScene.Sprites == null)
 		{
@@ -154,9 +154,9 @@ public class BattleScene
 			BattleScene.UpdateSlowAlt();
 			return;
 		}
-		if (GameClient.Backdrop != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Backdrop.Update();
+			GameClient.SecondaryMenuState.Update();
 		}
 		if (GameScreen3.ActionCooldown > 0)
 		{
@@ -201,9 +201,9 @@ public class BattleScene
 
 	public static void UpdateSlowAlt()
 	{
-		if (GameClient.Backdrop != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Backdrop.Update();
+			GameClient.SecondaryMenuState.Update();
 		}
 		BattleScene.ScrollTimer -= BattleScene.ScrollSpeed;
 		// In the alternate view the slope is reversed. ScrollOffset keeps the sign of ScrollTimer
@@ -409,9 +409,9 @@ public class BattleScene
 		{
 			BattleScene.LoadImages();
 		}
-		if (GameClient.Backdrop != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Backdrop.Render2(g);
+			GameClient.SecondaryMenuState.Render2(g);
 		}
 		// Two extra columns cover the partial tiles at each edge while the strip is shifted by up
 		// to 47 pixels.
@@ -525,7 +525,7 @@ public class BattleScene
 
 	public static void UpdateSelection()
 	{
-		if (GameClient.IsPointerDown && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
+		if (GameClient.IsPointerPressed && GameClient.IsMouseInRect(GameScreen3.CenterX - 2 * GameScreen3.ItemSpacing, GameScreen3.CenterY - 2 * GameScreen3.ItemSpacing, GameScreen3.ItemSpacing * 4, GameScreen3.ItemSpacing * 4))
 		{
 			// Four 90-degree sectors map to pad slots: over 45 up to 135 is slot 3, up to 225 is
 			// slot 0, up to 315 is slot 2, and anything else is slot 1.
@@ -550,8 +550,8 @@ public class BattleScene
 			// The pointer is consumed and released so no other handler acts on the same touch and
 			// holding the pad does not repeat the input.
 			GameClient.ResetPointer();
-			GameClient.IsPointerConsumed = true;
-			GameClient.IsPointerDown = false;
+			GameClient.IsDragging = true;
+			GameClient.IsPointerPressed = false;
 			GameScreen3.ActiveSlot = GameScreen.ActionQueueRef.HeldSlots[slot];
 			// Keeps the pressed pad icon drawn for 3 frames. DrawFullScene shows it while
 			// ActionCooldown is above 0.

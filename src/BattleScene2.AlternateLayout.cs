@@ -144,7 +144,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
             break;
 
         }
-        if (GameClient.IsTouchScreen)
+        if (GameClient.IsTouchMode)
         {
             BackButton.SetPosition(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize * 3 / 4, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
             ButtonGroup.PushBack(BackButton);
@@ -152,7 +152,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
         // The slot count follows Waypoints after the mode switch, so mode 12's single waypoint
         // gives one slot. This must stay after the switch.
         AutoUpgradePanel.ItemSlots = new GameItem[Waypoints.Length];
-        if (!GameClient.IsTouchScreen)
+        if (!GameClient.IsTouchMode)
         {
             FrameRenderer.AlignPosition(BackButton, 1);
             CancelButton2.Name = Strings.MenuText + " " + Strings.BackText;

@@ -107,7 +107,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				ObjectList menu = new ObjectList();
 				menu.PushBack(NextButton);
 				menu.PushBack(new Unit(Strings.QuantityButtonLabel, 9, this));
-				GameClient.JDHMDIGALFG(Strings.EnterQuantityPrompt, menu, true);
+				GameClient.ShowDialog(Strings.EnterQuantityPrompt, menu, true);
 				return;
 			}
 			if (Mode == 7) {
@@ -115,7 +115,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				return;
 			}
 			if (Mode == 8) {
-				GameActionSender.GetInstance().JHPJDHDBNEP(14, SelectedItem.ItemId2, SelectedItem.Kind, 1);
+				GameActionSender.GetInstance().SendSbyteShortK(14, SelectedItem.ItemId2, SelectedItem.Kind, 1);
 				return;
 			}
 			if (Mode == 13) {
@@ -127,7 +127,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 2) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				if (SelectedItem.Kind != 4) {
@@ -147,7 +147,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 19) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				if (SelectedItem.Kind != 4) {
@@ -166,7 +166,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 15) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				// Mode 15 accepts any item of kind -8 as the pending target, with no id filter.
@@ -182,7 +182,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			// Modes 2, 4 and 15 have already returned above, so only mode 3 reaches the slot 1
 			// clear below.
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 			if (Mode != 2 && Mode != 3 && Mode != 4 && Mode != 15 || AutoUpgradePanel.ItemSlots[1] == null) {
 				return;
 			}
@@ -204,7 +204,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotEmptyMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)4, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)4, (short)0, (sbyte)0, (short)0);
 			return;
 		case 3:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -219,21 +219,21 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			// sent with op 7 only in mode 19. In other modes that case sends nothing.
 			if (PendingTarget != null) {
 				if (PendingTarget.ItemId2 == 339) {
-					GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)33, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)33, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
 					return;
 				}
 				if (PendingTarget.ItemId2 == 323) {
-					GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)34, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)34, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
 					return;
 				}
 				if (Mode != 19) {
 					return;
 				}
 				RuntimeUtils.LogEntry(" potionBua id = " + PendingTarget.ItemId2.ToString());
-				GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1, PendingTarget.ItemId2);
+				GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1, PendingTarget.ItemId2);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
 			return;
 		case 4:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -243,7 +243,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1] = null;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)6, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)6, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
 			return;
 		case 5:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -253,7 +253,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1] = null;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)5, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)5, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
 			return;
 		case 6:
 			{
@@ -295,13 +295,13 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			QueuePhaseTwoActions();
 			return;
 		case 11:
-			GameActionSender.GetInstance().HGMDAEGMHCK((sbyte)index, 0, 0);
+			GameActionSender.GetInstance().SendThreeSbytesFromInts((sbyte)index, 0, 0);
 			return;
 		case 12:
 			if (AutoUpgradePanel.ItemSlots[0] == null || AutoUpgradePanel.ItemSlots[1] == null) {
 				return;
 			}
-			GameActionSender.GetInstance().JHPJDHDBNEP(17, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
+			GameActionSender.GetInstance().SendSbyteShortK(17, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
 			return;
 		case 13:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -312,7 +312,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)20, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)20, (short)0, (sbyte)0, (short)0);
 			return;
 		case 14:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -323,34 +323,34 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)22, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)22, (short)0, (sbyte)0, (short)0);
 			return;
 		case 15:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
 				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)24, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)24, (short)0, (sbyte)0, (short)0);
 			return;
 		case 16:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
 				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
 			return;
 		case 17:
 			if (SelectedItem == null) {
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)index, SelectedItem.ItemId2, SelectedItem.Kind, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)index, SelectedItem.ItemId2, SelectedItem.Kind, (short)0);
 			return;
 		case 18:
 			if (AutoUpgradePanel.ItemSlots[0] == null || AutoUpgradePanel.ItemSlots[1] == null) {
 				GameClient.ShowMessage(Strings.BothSlotsEmptyMessage);
 				return;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
 			return;
 		case 19:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -360,7 +360,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1].Enabled = true;
 			}
-			GameActionSender.GetInstance().NNDNDKGODLG(Mode, (sbyte)31, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)31, (short)0, (sbyte)0, (short)0);
 			return;
 		case 20:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -407,6 +407,6 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			nextState.EnterIdleFromState(nextState.nextState);
 			return;
 		}
-		GameClient.CPLDMACKIBD.StartIdle();
+		GameClient.MainGameScreen.StartIdle();
 	}
 }

@@ -175,7 +175,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowTopMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.StackItem(this.CancelButton2);
         }
@@ -231,7 +231,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowBottomMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.QueueItem(this.CancelButton2);
         }
@@ -337,7 +337,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowInventoryMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.PushItem(this.CancelButton2);
         }
@@ -381,7 +381,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
     /// <summary>
     /// Same cap as TryApplyDamage, but the lookup uses FindItemByKindA and the request goes out
-    /// through SendItemAction.
+    /// through SendSixFieldsE.
     /// </summary>
     private void TryApplyHeal(int amount)
     {
@@ -394,7 +394,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (this.SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendItemAction(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
             }
         }
     }
@@ -463,7 +463,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowUpgradeMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.AppendItem(this.CancelButton2);
         }
@@ -528,7 +528,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void ShowOptionsMenu()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             menu.EnlistItem(this.CancelButton2);
         }

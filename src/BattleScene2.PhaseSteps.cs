@@ -106,7 +106,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     {
         ObjectList menu = new ObjectList();
         // The cancel button is added only on non-touch screens.
-        if (!GameClient.IsTouchScreen)
+        if (!GameClient.IsTouchMode)
         {
             menu.AddEndNode(CancelButton2);
         }
@@ -392,7 +392,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     private void QueueCleanupActions()
     {
         ObjectList menu = new ObjectList();
-        if (!GameClient.IsTouchScreen)
+        if (!GameClient.IsTouchMode)
         {
             menu.AppendItem(CancelButton2);
         }
@@ -709,7 +709,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendItemAction(Mode, 0, SelectedItem.ItemId2, SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendSixFieldsE(Mode, 0, SelectedItem.ItemId2, SelectedItem.Kind, (short)amount);
             }
         }
     }

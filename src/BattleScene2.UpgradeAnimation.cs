@@ -6,7 +6,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 	{
 		ObjectList menu = new ObjectList();
 		// The cancel button is added only while this client flag is false.
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			menu.PutItem(CancelButton2);
 		}
@@ -342,7 +342,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				// skip the second line.
 				if (AutoUpgradePanel.ItemSlots[1].ItemId2 >= 221 && AutoUpgradePanel.ItemSlots[1].ItemId2 <= 226)
 				{
-					TextTheme.Preset06.DrawTextBlock(canvas, Strings.BonusPrefix + Strings.StoneNames[AutoUpgradePanel.ItemSlots[1].ItemId2 - 221], InfoTextX, PanelY + GameClient.OBABFLNHEAO, 0);
+					TextTheme.Preset06.DrawTextBlock(canvas, Strings.BonusPrefix + Strings.StoneNames[AutoUpgradePanel.ItemSlots[1].ItemId2 - 221], InfoTextX, PanelY + GameClient.RowHeight, 0);
 				}
 			}
 		}

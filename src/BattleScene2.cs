@@ -55,7 +55,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				// Differs from ApplySecondaryDamage only in passing 0 here where that method
 				// passes 1.
-				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}
@@ -519,12 +519,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	/// <summary>
 	/// Each menu entry appears unless Mode equals the value in its own test. Mode 8 removes both
 	/// the third and the sixth entries. CancelButton2 is added first, and only while
-	/// GameClient.JEFGLJFDGBK is false.
+	/// GameClient.IsTouchMode is false.
 	/// </summary>
 	private void QueueStatusEffects()
 	{
 		ObjectList options = new ObjectList();
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			options.AddItemTail(this.CancelButton2);
 		}
@@ -598,7 +598,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			}
 			if (this.SelectedItem != null)
 			{
-				GameActionSender.GetInstance().NNDNDKGODLG(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+				GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 1, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
 			}
 		}
 	}

@@ -179,7 +179,7 @@ public partial class BattleStage : ActorBase2
 					}
 					if (attacker == GameScreen.Player && GameScreen.IsSlowMotion)
 					{
-						GameClient.ChatLog.AddMessage(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
+						GameClient.ChatTabs.AddMessage(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
 					}
 					// Labels are dropped for hits not involving the player when low graphics is
 					// on.
@@ -463,7 +463,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.PathSearch.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);
@@ -493,7 +493,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.PathSearch.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);

@@ -1375,7 +1375,7 @@ public partial class BattleStage : ActorBase2 {
                             strayDrop.X = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(100);
                             strayDrop.Y = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80);
                             strayDrop.Phase = 0;
-                            if (GameClient.PathSearch.TileAt(strayDrop.X, strayDrop.Y) == 0) {
+                            if (GameClient.Map.TileAt(strayDrop.X, strayDrop.Y) == 0) {
                                 // A stray drop is kept only where TileAt reports 0. Otherwise it
                                 // is discarded, so fewer than the rolled count may appear.
                                 strayDrop.Y += -(strayDrop.VelocityY * strayDrop.MaxAge) + TrigLookup.RandomWithSign(5);

@@ -267,7 +267,7 @@ public partial class BattleStage : ActorBase2
 			// agent hits its enemy, and the slot is removed.
 			if (agent.StepCount == agent.Stage)
 			{
-				int tile = GameClient.PathSearch.GetTileAt(agent.PosX, agent.PosY);
+				int tile = GameClient.Map.GetTileAt(agent.PosX, agent.PosY);
 				if (tile == 0 || tile == 2)
 				{
 					GameScreen.FireAimedShot(124, 0, agent.PosX, agent.PosY, Mode, Leader);

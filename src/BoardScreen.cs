@@ -24,14 +24,14 @@ public class BoardScreen : MenuPanel2
 		canvas.SetColorFromInt(11506025);
 		canvas.DrawRect(x + 2, y + 2, width - 4, 11);
 		FrameRenderer.DrawTileWithShadow(canvas, Strings.OfferTitle + " " + GameScreen3.FormatNumber(slot.Payload.Amount) + " " + Strings.Currency, x + width / 2, y + 2, 2, 5);
-		if (GameClient.IsTouchScreen)
+		if (GameClient.IsTouchMode)
 		{
 			((Unit)rowButtons.LookupAt(index)).DrawInRow(canvas, ((Unit)rowButtons.LookupAt(index)).X, ((Unit)rowButtons.LookupAt(index)).Y);
 		}
 		// Centers the payload, and on touch also leaves room for the row button plus a 5 px gap.
 		// For example, width 120 without touch gives (120 - 93) / 2 = 13. A negative result is
 		// clamped to 0 so the payload never starts left of the row.
-		int offsetX = (GameClient.IsTouchScreen ? ((width - payloadWidth - buttonWidth - 5) / 2) : ((width - payloadWidth) / 2));
+		int offsetX = (GameClient.IsTouchMode ? ((width - payloadWidth - buttonWidth - 5) / 2) : ((width - payloadWidth) / 2));
 		if (offsetX < 0)
 		{
 			offsetX = 0;
@@ -82,7 +82,7 @@ public class BoardScreen : MenuPanel2
 			}
 			ItemSlot detailSlot = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			GameOptionsPage.Instance = new GameOptionsPage(LayoutKind, detailSlot);
-			GameOptionsPage.Instance.EnterIdleFromState((GameState)GameClient.ActiveState);
+			GameOptionsPage.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
 			break;
 		}
 		case 8:
@@ -177,7 +177,7 @@ public class BoardScreen : MenuPanel2
 		: base(0, entries, Strings.OfferTitle, 200, 180)
 	{
 		this.balance = balance;
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			// Without touch the panel is capped at 160 wide before OriginX is derived from it.
 			if (AreaWidth > 160)
@@ -192,11 +192,11 @@ public class BoardScreen : MenuPanel2
 		Padding = 53;
 		ContentWidth = AreaHeight - RowOffset - 10;
 		Children.DropAll();
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			Children.PushBack(PrimaryButton);
 		}
-		if (GameClient.IsTouchScreen)
+		if (GameClient.IsTouchMode)
 		{
 			// On touch the back button becomes a close icon drawn by Render2 and is not a child;
 			// otherwise it is added to Children.
@@ -413,7 +413,7 @@ public class BoardScreen : MenuPanel2
 			SelectedEntry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			// On touch the row buttons are already drawn in their rows, so none is added to the
 			// prompt.
-			if (SelectedEntry != null && !GameClient.IsTouchScreen)
+			if (SelectedEntry != null && !GameClient.IsTouchMode)
 			{
 				Unit button = (Unit)rowButtons.LookupAt(SelectedIndex);
 				options.PushBack(button);
@@ -425,7 +425,7 @@ public class BoardScreen : MenuPanel2
 	public override void UpdateSlots()
 	{
 		Cursor.TickPrimary();
-		if (GameClient.IsTouchScreen)
+		if (GameClient.IsTouchMode)
 		{
 			if (LeftOrnament != null)
 			{
@@ -476,11 +476,11 @@ public class BoardScreen : MenuPanel2
 			((Unit)rowButtons.LookupAt(j)).MoveTo(OriginX + 150, buttonY);
 		}
 		// The click is consumed only when it lands inside the list area.
-		if (!GameClient.MouseClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (!GameClient.IsPointerClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
 			return;
 		}
-		GameClient.MouseClicked = false;
+		GameClient.IsPointerClicked = false;
 		// Example: MouseY 200, list top 100, scroll 30 gives (200 - 100 + 30) / 53 = row 2.
 		int clickedRow = (GameClient.MouseY - (OriginY + RowOffset) + Cursor.TargetLevel) / Padding;
 		if (clickedRow >= 0 && clickedRow < Entries.CountNullSafe())

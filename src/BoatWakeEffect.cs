@@ -83,7 +83,7 @@ public class BoatWakeEffect : BoundsProbe {
         this.PositionX = x + (direction == 2 ? Spacing : -Spacing);
         // A boat more than 100 units above the path search water line (a smaller Y) gets
         // DrawPriority -1.
-        if (y < GameClient.PathSearch.WaterLine - 100) {
+        if (y < GameClient.Map.WaterLine - 100) {
             DrawPriority = -1;
         }
         ChannelKind = 1;
@@ -499,7 +499,7 @@ public class BoatWakeEffect : BoundsProbe {
         // An active overlay that hides effects downgrades to simple mode for this draw only. The
         // next call re-checks.
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawAll(renderer, drawMode);
@@ -633,7 +633,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawLayerThree(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawFoamLayerTwo(renderer, drawMode);
@@ -782,7 +782,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawDefault(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1066,7 +1066,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawFront(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1079,7 +1079,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawSurface(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1219,7 +1219,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawBySide(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawAll(renderer, drawMode);
@@ -1227,7 +1227,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawLayerTwo(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawLayer(renderer, drawMode);
@@ -1325,7 +1325,7 @@ public class BoatWakeEffect : BoundsProbe {
     /// </summary>
     public void DrawDefaultLayer(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawFoamLayer(renderer, drawMode);
@@ -1562,7 +1562,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawTopWakeLayer(CustomGuiRenderer renderer) {
         sbyte drawMode = GameClient.DrawModeFull;
-        if (GameClient.ActiveOverlay != null && GameClient.ActiveOverlay.HidesEffects) {
+        if (GameClient.OverlayDialog != null && GameClient.OverlayDialog.HidesEffects) {
             drawMode = GameClient.DrawModeSimple;
         }
         DrawMiddleLayer(renderer, drawMode);

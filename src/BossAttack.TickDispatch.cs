@@ -315,7 +315,7 @@ public override void AdvanceTicks() {
 		// the boss, 10 apart.
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X - 10 , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -337,7 +337,7 @@ public override void AdvanceTicks() {
 		}
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.PathSearch.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -1153,7 +1153,7 @@ public override void AdvanceTicks() {
 			// anywhere else it is hidden and removed below.
 			if ( ray.Age == 1 ) {
 				if ( ray.Size == 0 ) {
-					int tile = GameClient.PathSearch.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
+					int tile = GameClient.Map.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
 					if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( 66 , ray.Phase == 1 ? 0 : 1 , ray.X / 1000 , ray.Y / 1000 , Mode , Leader ) ;
 			}
@@ -1754,7 +1754,7 @@ public override void AdvanceTicks() {
 			if ( target == GameScreen.Player ) {
 				Actor.CanMove = true ;
 				GameClient.CurrentState.Selection = 1 ;
-				GameClient.CurrentState.EnterIdleFromState ( (GameState)GameClient.PreviousState ) ;
+				GameClient.CurrentState.EnterIdleFromState ( (GameState)GameClient.CurrentScreen ) ;
 				GameClient.CurrentState.Timer = 0 ;
 				GameScreen.Player.Reset () ;
 				GameClient.ResetInputState() ;

@@ -293,14 +293,4 @@ public class ByteBufferWriter
         for (var a = 0; a < value.Length; a++)
             StoreSByte((sbyte)value[a]);
     }
-    // GameActionSender writes through these further names.
-    public void ICFJCNDGEIM(int value) { WriteByteFromInt(value); }
-    public void BPMBEEGHGMN(int value) { WriteByteFromInt(value); }
-    public void PMDJHMOIDCN(int value) { WriteByteFromInt(value); }
-    public void CMBNFOLMAFM(int value) { WriteInt16(value); }
-    public void PHJIFNDKCOP(int value) { WriteInt16(value); }
-    public void CEPFJBMDCEF(int value) { WriteInt32(value); }
-    public void BEBDMJCFKLE(string value) { WriteUtf8String(value); }
-    public void FFGHOBDJOHI(string value) { WriteUtf8String(value); }
-    public void WriteString(string value) { WriteUtf8String(value); }
 }

@@ -605,62 +605,14 @@ public class ByteStreamReader {
 	}
 	// The handlers read through these further names of the readers above.
 	public sbyte ReadRawSByte () { return ReadSByte (); }
-	public sbyte EAFFMKAKDPP () { return ReadSByte (); }
-	public sbyte ReadSignedByte () { return ReadSByte (); }
-	public sbyte NPFAOLMNLKA () { return ReadSByte (); }
-	public sbyte GJMFMJLNLKC () { return ReadSByte (); }
-	public sbyte ReadSByteAlt () { return ReadSByte (); }
-	public sbyte ReadSByteExtra () { return ReadSByte (); }
-	public sbyte ReadInt8 () { return ReadSByte (); }
-	public sbyte ReadSByte2 () { return ReadSByte (); }
-	public sbyte ReadFlag () { return ReadSByte (); }
-	public sbyte FBGLFAFGDOB () { return ReadSByte (); }
-	public sbyte ReadCode () { return ReadSByte (); }
-	public sbyte ReadByteB () { return ReadSByte (); }
-	public sbyte ReadKindValue () { return ReadSByte (); }
-	public sbyte ReadKind () { return ReadSByte (); }
-	public sbyte ReadCount () { return ReadSByte (); }
 	public sbyte ReadByteValue () { return ReadSByte (); }
-	public sbyte ReadByteC () { return ReadSByte (); }
-	public short ReadShort () { return ReadInt16BigEndian (); }
 	public short ReadInt16Value () { return ReadInt16BigEndian (); }
-	public short JKGDEABOMKG () { return ReadInt16BigEndian (); }
 	public short ReadInt16 () { return ReadInt16BigEndian (); }
-	public short OEBIGFCGFMJ () { return ReadInt16BigEndian (); }
-	public short ReadShortAlt () { return ReadInt16BigEndian (); }
 	public short ReadShortValue () { return ReadInt16BigEndian (); }
-	public short ReadCompactShort () { return ReadInt16BigEndian (); }
-	public int ReadInt () { return ReadInt32BigEndian (); }
 	public int ReadIndex () { return ReadInt32BigEndian (); }
 	public int ReadIntRaw () { return ReadInt32BigEndian (); }
 	public int ReadLength () { return RemainingLength (); }
-	public int ReadInt32 () { return ReadInt32BigEndian (); }
-	public int CEJLDICCNLF () { return ReadInt32BigEndian (); }
-	public int KBNIFPLIEJD () { return ReadInt32BigEndian (); }
-	public int ReadIntAlt () { return ReadInt32BigEndian (); }
-	public int ReadIntB () { return ReadInt32BigEndian (); }
-	public int ReadLong () { return ReadInt32BigEndian (); }
-	public int IANBMBJKLLA () { return ReadInt32BigEndian (); }
-	public int ReadValue () { return ReadInt32BigEndian (); }
-	public int ReadSlot () { return ReadInt32BigEndian (); }
-	public int ReadNumber () { return ReadInt32BigEndian (); }
-	public int OEBNPEFIIMK () { return ReadInt32BigEndian (); }
-	public string ReadUTF () { return ReadString (); }
-	public string FABCODAMFPO () { return ReadString (); }
 	public string ReadText () { return ReadString (); }
-	public string ReadUtf () { return ReadString (); }
-	public string NDCJOLNEDPI () { return ReadString (); }
-	public string ReadStringAlt () { return ReadString (); }
-	public string JPGAJBMEHED () { return ReadString (); }
-	public string ReadString2 () { return ReadString (); }
-	public string ReadEntryValue () { return ReadString (); }
-	public long ReadInt64Raw () { return ReadInt64BigEndian (); }
-	public void ReadInto (ref sbyte[] buffer) { FillBuffer (ref buffer); }
-	public void ReadFully (ref sbyte[] buffer) { FillBuffer (ref buffer); }
-	public void BGBDKGCNMBF (ref sbyte[] buffer) { FillBuffer (ref buffer); }
-	public void ReadIntoAlt (ref sbyte[] buffer) { FillBuffer (ref buffer); }
-	public void ReadBytes (ref sbyte[] buffer) { FillBuffer (ref buffer); }
-	public void FillBytes (ref sbyte[] buffer) { FillBuffer (ref buffer); }
 	public int Available () { return RemainingLength (); }
 	public byte ReadUnsignedByte () { return ReadUnsignedByteFromSByte (); }
 }

@@ -41,8 +41,8 @@ public class CharacterSelectScreen : GameState {
     private int bobStep = 4;
     private int bobOffset;
     public override void ApplyCrouchPose() {
-        GameClient.DisplayModeA = 2;
-        GameClient.DisplayModeB = 2;
+        GameClient.PoseGroup = 2;
+        GameClient.PoseFrame = 2;
     }
     /// <summary>
     /// Always returns false. When the base refuses, the exit button is engaged instead.
@@ -86,8 +86,8 @@ public class CharacterSelectScreen : GameState {
         }
         boat.ResetAsDrift(InputRouter.ScaledWidth / 7 * 4, InputRouter.ScaledHeight - 105, bobOffset / 10, (sbyte)boat.FacingDirection);
         UpdateBob();
-        if (GameClient.Menu != null) {
-            GameClient.Menu.Tick();
+        if (GameClient.PrimaryMenuState != null) {
+            GameClient.PrimaryMenuState.Tick();
         }
         // Caption refresh visits one slot per 100 calls, cycling 0, 1, 2 (tick 0, 100 and 200 give
         // slots 0, 1, 2; tick 300 gives 0 again). A slot with nothing to show adds 90, so the next
@@ -263,7 +263,7 @@ public class CharacterSelectScreen : GameState {
             // RebuildButtons, which carry action 4 and their own index. Otherwise the current
             // selection is deleted directly.
             if (IsConfirming) {
-                if (!GameClient.IsTouch) {
+                if (!GameClient.IsTouchMode) {
                     OnItemChanged(4, selectedIndex);
                 }
             } else {
@@ -299,9 +299,9 @@ public class CharacterSelectScreen : GameState {
     }
     public override void Render2(CustomGuiRenderer canvas) {
         try {
-            if (GameClient.Menu != null) {
-                GameClient.Menu.DrawBackground(canvas);
-                GameClient.Menu.DrawMiddle(canvas);
+            if (GameClient.PrimaryMenuState != null) {
+                GameClient.PrimaryMenuState.DrawBackground(canvas);
+                GameClient.PrimaryMenuState.DrawMiddle(canvas);
             }
         } catch (System.Exception) {
         }
@@ -348,8 +348,8 @@ public class CharacterSelectScreen : GameState {
                 }
             }
         }
-        if (GameClient.Menu != null) {
-            GameClient.Menu.DrawForeground(canvas);
+        if (GameClient.PrimaryMenuState != null) {
+            GameClient.PrimaryMenuState.DrawForeground(canvas);
         }
         // Names and captions are drawn after the menu foreground so they stay on top.
         for (int i = 0; i < characters.CountNullSafe(); i++) {
@@ -415,7 +415,7 @@ public class CharacterSelectScreen : GameState {
         exitButton = FrameRenderer.AlignPosition(exitButton, 1);
         skipButton = new Unit(Strings.Skip, 5, (FrameRenderer)this);
         skipButton = FrameRenderer.AlignPosition(skipButton, 0);
-        if (!GameClient.IsTouch) {
+        if (!GameClient.IsTouchMode) {
             // On non-touch devices the second alignment replaces the first.
             skipButton = FrameRenderer.AlignPosition(skipButton, 2);
         }
@@ -430,13 +430,13 @@ public class CharacterSelectScreen : GameState {
             ship.PositionY = ButtonPositions[i][1];
         }
         GameScreen.Player = null;
-        if (GameClient.Menu == null) {
-            GameClient.Menu = new MenuState();
+        if (GameClient.PrimaryMenuState == null) {
+            GameClient.PrimaryMenuState = new MenuState();
         }
         // The menu is reset unless the screen is being entered from the login screen or the scene
         // manager.
         if ((object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)SceneManager.GetInstance()) {
-            GameClient.Menu.Reset();
+            GameClient.PrimaryMenuState.Reset();
         }
         // The cursor returns to slot 0 only when coming from the login screen. Otherwise the
         // previous selection is kept.
@@ -446,7 +446,7 @@ public class CharacterSelectScreen : GameState {
         boat.IsActive = true;
         if (AutoPlayBot.PreferredMode != 0) {
             AutoPlayBot.PreferredMode = 0;
-            ContentLoader.Reload();
+            ContentLoader.LoadImages();
         }
         base.StartIdle();
         GameClient.ResetInputState();
@@ -455,7 +455,7 @@ public class CharacterSelectScreen : GameState {
         if (mode == 2) {
             return;
         }
-        if (GameClient.PointerPressed) {
+        if (GameClient.IsPointerPressed) {
             for (int i = 0; i < ButtonPositions.Length; i++) {
                 // The hit box is 40 wide and centered on the slot. It runs from 70 above the slot
                 // point to 10 below it.
@@ -470,7 +470,7 @@ public class CharacterSelectScreen : GameState {
                         mainButton.Engage();
                     }
                     // The press is consumed so a single tap triggers only one slot.
-                    GameClient.PointerPressed = false;
+                    GameClient.IsPointerPressed = false;
                     break;
                 }
             }
@@ -502,7 +502,7 @@ public class CharacterSelectScreen : GameState {
             mainButton = FrameRenderer.AlignPosition(mainButton, 2);
             RightOrnament = mainButton;
             LeftOrnament = exitButton;
-            if (GameClient.IsTouch) {
+            if (GameClient.IsTouchMode) {
                 for (int i = 0; i < characters.CountNullSafe(); i++) {
                     RemoteShip ship = (RemoteShip)characters.LookupAt(i);
                     Unit button = new Unit(Strings.DeleteCharacter, 4, i, (FrameRenderer)this);

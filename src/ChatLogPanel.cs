@@ -22,7 +22,7 @@ public class ChatLogPanel : ChatMessage {
                 options.PushBack(firstActionButton);
                 options.PushBack(secondActionButton);
                 // Opens a menu titled with the sender, offering the two action buttons.
-                GameClient.OpenMenu(selectedSender.Target + Strings.MenuSuffix, options, true);
+                GameClient.ShowDialog(selectedSender.Target + Strings.MenuSuffix, options, true);
                 return;
             }
             break;
@@ -69,7 +69,7 @@ public class ChatLogPanel : ChatMessage {
         }
         string fullText = string.Empty;
         fullText = rank == 2 ? sender + " " + text : sender + "\n" + text;
-        string[] lines = TextTheme.Preset04.WrapTextArrayG(fullText, GameClient.ChatTab.ContentWidth - 12);
+        string[] lines = TextTheme.Preset04.WrapTextArrayG(fullText, GameClient.ChatTabs.ContentWidth - 12);
         TimedNotice[] items = CreateItems(lines, 0);
         if (items != null) {
             TimedNotice stamp;
@@ -150,8 +150,8 @@ public class ChatLogPanel : ChatMessage {
             row += selectedMessage.Tier;
         }
         // Places the selected row a quarter of the panel height below the top. For example, offset
-        // 10, Tier 3, LineHeight 20 and Height 200 give 13*20 - 200/4 = 210.
-        int target = row * GameClient.LineHeight - Height / 4;
+        // 10, Tier 3, LineScale 20 and Height 200 give 13*20 - 200/4 = 210.
+        int target = row * GameClient.LineScale - Height / 4;
         Scroller.ScrollTo(target);
     }
     public override void UpdateSlots() {
@@ -159,11 +159,11 @@ public class ChatLogPanel : ChatMessage {
         if (Input != null) {
             Input.RefreshLayoutBack();
         }
-        if (GameClient.MousePressed && Messages.CountNullSafe() > 0 && GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height)) {
-            GameClient.MousePressed = false;
-            // Converts the click into a list index using the scroll position. MousePressed is
+        if (GameClient.IsPointerClicked && Messages.CountNullSafe() > 0 && GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height)) {
+            GameClient.IsPointerClicked = false;
+            // Converts the click into a list index using the scroll position. IsPointerClicked is
             // cleared first so no other handler acts on the same click.
-            int row = (GameClient.MouseY - PosY + Scroller.Position) / GameClient.LineHeight;
+            int row = (GameClient.MouseY - PosY + Scroller.Position) / GameClient.LineScale;
             if (row >= 0 && row < Messages.CountNullSafe()) {
                 ScrollOffset = row;
                 SelectSenderAndOpenMenu();
@@ -185,7 +185,7 @@ public class ChatLogPanel : ChatMessage {
             Input.DrawTextPlain(canvas);
         }
         FrameRenderer.DrawPortrait(canvas, PosX, PosY + Height - TextInputField.PlatformOffsetSmall(), 60 - Padding, TextInputField.PlatformOffsetSmall() + 1, 0, 1);
-        if (GameClient.IsTouchScreen) {
+        if (GameClient.IsTouchMode) {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, PosX + 30 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 2 + 7, 3);
             if (TextStyle.Active.Amount <= 0) {
                 TextTheme.Preset15.DrawTextBlock(canvas, Strings.ChatKey, PosX + 30 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17, 2);
@@ -210,7 +210,7 @@ public class ChatLogPanel : ChatMessage {
         // Starts 4 rows above the first visible row, because a bubble is drawn only from its
         // header row. A header just above the view would otherwise leave its visible rows without
         // a bubble.
-        firstVisibleRow = Scroller.Position / GameClient.LineHeight - 4;
+        firstVisibleRow = Scroller.Position / GameClient.LineScale - 4;
         if (firstVisibleRow < 0) {
             firstVisibleRow = 0;
         }
@@ -220,23 +220,23 @@ public class ChatLogPanel : ChatMessage {
                 TimedNotice message = (TimedNotice)Messages.LookupAt(row);
                 if (message.Tier > 0) {
                     // The bubble spans every row of the message, minus 2 px.
-                    DrawBubble(canvas, message.Rank, message.Priority, Padding, GameClient.LineHeight * message.Tier - 2, PosY + row * GameClient.LineHeight, row == ScrollOffset);
+                    DrawBubble(canvas, message.Rank, message.Priority, Padding, GameClient.LineScale * message.Tier - 2, PosY + row * GameClient.LineScale, row == ScrollOffset);
                     if (message.Rank == 2) {
-                        FrameRenderer.ToTile(message.Level).DrawTextBlock(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineHeight, 0);
+                        FrameRenderer.ToTile(message.Level).DrawTextBlock(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineScale, 0);
                     } else {
-                        FrameRenderer.DrawSurround(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineHeight + 1, 0, message.Level, 7);
+                        FrameRenderer.DrawSurround(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineScale + 1, 0, message.Level, 7);
                     }
                     if (message.Slot > -1 && ClanProfile.IsActiveState()) {
-                        FrameRenderer.DrawPortrait(canvas, PosX + Padding + 2, PosY + row * GameClient.LineHeight + (message.Tier - 1) * GameClient.LineHeight - 2, 30, GameClient.LineHeight - 5, 3, 1);
-                        TextTheme.Preset15.DrawTextBlock(canvas, Strings.Menu, PosX + Padding + 2 + 15, PosY + row * GameClient.LineHeight + (message.Tier - 1) * GameClient.LineHeight - 2, 2);
+                        FrameRenderer.DrawPortrait(canvas, PosX + Padding + 2, PosY + row * GameClient.LineScale + (message.Tier - 1) * GameClient.LineScale - 2, 30, GameClient.LineScale - 5, 3, 1);
+                        TextTheme.Preset15.DrawTextBlock(canvas, Strings.Menu, PosX + Padding + 2 + 15, PosY + row * GameClient.LineScale + (message.Tier - 1) * GameClient.LineScale - 2, 2);
                     }
                 } else if (message.StartTime > -1L) {
-                    TextTheme.Preset16.DrawTextBlock(canvas, message.Text, PosX - Padding + LineWidth, PosY + row * GameClient.LineHeight - 2, 1);
+                    TextTheme.Preset16.DrawTextBlock(canvas, message.Text, PosX - Padding + LineWidth, PosY + row * GameClient.LineScale - 2, 1);
                 } else {
-                    FrameRenderer.ToTile(message.Level).DrawTextBlock(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineHeight, 0);
+                    FrameRenderer.ToTile(message.Level).DrawTextBlock(canvas, message.Code, PosX + Padding + 2, PosY + row * GameClient.LineScale, 0);
                 }
                 if (message.Title.Length > 0) {
-                    TextTheme.Preset15.DrawTextBlock(canvas, message.Title, PosX + LineWidth - Padding, PosY + row * GameClient.LineHeight + 1, 1);
+                    TextTheme.Preset15.DrawTextBlock(canvas, message.Title, PosX + LineWidth - Padding, PosY + row * GameClient.LineScale + 1, 1);
                 }
             }
         }
@@ -301,7 +301,7 @@ public class ChatLogPanel : ChatMessage {
         }
         // Content height minus the space left above the input. The scroll limit is updated only
         // when this is positive.
-        VisibleLines = Messages.CountNullSafe() * GameClient.LineHeight - available;
+        VisibleLines = Messages.CountNullSafe() * GameClient.LineScale - available;
         if (VisibleLines > 0 && VisibleLines != Scroller.Limit) {
             Scroller.Limit = VisibleLines;
         }
@@ -398,12 +398,12 @@ public class ChatLogPanel : ChatMessage {
     public override void HandleInput() {
         int target = ScrollOffset;
         if (GameClient.KeyDownBuffer[2]) {
-            GameClient.ConsumeKey(2);
+            GameClient.ClearKeyPressed(2);
             if (target > 0) {
                 target--;
             }
         } else if (GameClient.KeyDownBuffer[8]) {
-            GameClient.ConsumeKey(8);
+            GameClient.ClearKeyPressed(8);
             if (target < Messages.CountNullSafe() - 1) {
                 target++;
             }

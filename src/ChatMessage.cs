@@ -180,7 +180,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (Mode == 0)
 		{
-			Input = new TextInputField(GameClient.MCIFCDMAIHL.ICABMFHNNJD, GameClient.MCIFCDMAIHL.CKPKBGOEKCE + GameClient.MCIFCDMAIHL.ODFDJCJPDKG - TextInputField.PlatformOffsetSmall() - GameClient.MCIFCDMAIHL.PAHOKNEOHEN / 2, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
+			Input = new TextInputField(GameClient.ChatTabs.ICABMFHNNJD, GameClient.ChatTabs.CKPKBGOEKCE + GameClient.ChatTabs.ODFDJCJPDKG - TextInputField.PlatformOffsetSmall() - GameClient.ChatTabs.PAHOKNEOHEN / 2, GameClient.ChatTabs.CLBEPAPAHKP);
 			Input.IsDirty = false;
 		}
 		else if (Mode == 2)
@@ -200,13 +200,13 @@ public class ChatMessage : FrameRenderer
 		{
 			systemChannel = 0;
 		}
-		Background.SetPlacement(GameClient.MCIFCDMAIHL.ICABMFHNNJD + GameClient.MCIFCDMAIHL.CLBEPAPAHKP + GameClient.MCIFCDMAIHL.PAHOKNEOHEN * 2, GameClient.MCIFCDMAIHL.CKPKBGOEKCE, GameClient.MCIFCDMAIHL.ODFDJCJPDKG, 8809550);
+		Background.SetPlacement(GameClient.ChatTabs.ICABMFHNNJD + GameClient.ChatTabs.CLBEPAPAHKP + GameClient.ChatTabs.PAHOKNEOHEN * 2, GameClient.ChatTabs.CKPKBGOEKCE, GameClient.ChatTabs.ODFDJCJPDKG, 8809550);
 	}
 
 	public void UpdateLinesWithBet()
 	{
 		// Unlike UpdateVisibleLines, a negative result becomes 1 here, not 0.
-		VisibleLines = Messages.CountSafe() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
+		VisibleLines = Messages.CountSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 1;
@@ -267,7 +267,7 @@ public class ChatMessage : FrameRenderer
 		// An empty input sends nothing, but the field below is still cleared.
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.ChatTabs.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -280,9 +280,9 @@ public class ChatMessage : FrameRenderer
 			// The casts to object make these reference comparisons, bypassing any overloaded ==.
 			// The screen is told about the new lines only when this tab is the one shown on the
 			// current screen.
-			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 			{
-				GameClient.MCIFCDMAIHL.FOGCCCCFAPB(lines.Length, 1);
+				GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -294,9 +294,9 @@ public class ChatMessage : FrameRenderer
 
 	public void UpdateVisibleLines()
 	{
-		// Example: 10 entries, GameClient.OBABFLNHEAO of 12, a non-zero mode and ODFDJCJPDKG of
+		// Example: 10 entries, GameClient.RowHeight of 12, a non-zero mode and ODFDJCJPDKG of
 		// 100 give 120 - 100 = 20. Fewer entries give a negative value, which is clamped to 0.
-		VisibleLines = Messages.CountNullSafe() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
+		VisibleLines = Messages.CountNullSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 0;
@@ -396,9 +396,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLines();
-			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 			{
-				GameClient.MCIFCDMAIHL.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -444,9 +444,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateLinesWithBet();
-			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 			{
-				GameClient.MCIFCDMAIHL.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -485,11 +485,11 @@ public class ChatMessage : FrameRenderer
 			int anchor = (current != 0 && current != Scroller.MaxLevel) ? ((current < Scroller.MaxLevel - Height) ? 1 : 0) : 1;
 			if (Scroller == null)
 			{
-				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.SizeOrOne() * GameClient.OBABFLNHEAO - viewHeight, false);
+				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.SizeOrOne() * GameClient.RowHeight - viewHeight, false);
 			}
 			else
 			{
-				Scroller.MaxLevel = Messages.CountEntriesOrOne() * GameClient.OBABFLNHEAO - viewHeight;
+				Scroller.MaxLevel = Messages.CountEntriesOrOne() * GameClient.RowHeight - viewHeight;
 				// MaxLevel is floored at 1 here, while UpdateScrollAnchor floors it at 0.
 				if (Scroller.MaxLevel < 1)
 				{
@@ -502,13 +502,13 @@ public class ChatMessage : FrameRenderer
 			}
 			else
 			{
-				Scroller.SetTargetOffsetFromIndex(current + count * GameClient.OBABFLNHEAO);
+				Scroller.SetTargetOffsetFromIndex(current + count * GameClient.RowHeight);
 			}
 			return;
 		}
 		// Mode 0 rebuilds the tracker and sets both the offset and TargetLevel to MaxLevel, so
 		// current and target agree at the bottom.
-		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 1, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, false);
+		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 1, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, false);
 		Scroller.SetOffset(Scroller.MaxLevel);
 		Scroller.TargetLevel = Scroller.MaxLevel;
 		ScrollOffset = Messages.CountEntries() - 0;
@@ -584,7 +584,7 @@ public class ChatMessage : FrameRenderer
 		// More than one character is required, so a one-character entry is not sent.
 		if (message.Length > 1)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.ChatTabs.CLBEPAPAHKP);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -594,9 +594,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLinesPlain();
-			if ((object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 			{
-				GameClient.MCIFCDMAIHL.EEANBLECDHA(lines.Length, 0);
+				GameClient.ChatTabs.EEANBLECDHA(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -617,7 +617,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.ChatTabs.CLBEPAPAHKP);
 		sbyte style = 1;
 		// A level of 1 or more is used directly as the colour. 0 or below falls back to the
 		// sender-based pick.
@@ -631,13 +631,13 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLinesPlain();
-		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 		{
-			GameClient.MCIFCDMAIHL.NDPLKENOIAK(lines.Length, 1);
+			GameClient.ChatTabs.NDPLKENOIAK(lines.Length, 1);
 		}
 		// The tab is flagged only when another tab or another screen is showing. Channel
 		// SystemChannelName is never flagged.
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
@@ -675,7 +675,7 @@ public class ChatMessage : FrameRenderer
 		}
 		else
 		{
-			if (GameClient.GEMKCKHFEGG == 0)
+			if (GameClient.ChatColorMode == 0)
 			{
 				return 0;
 			}
@@ -779,16 +779,16 @@ public class ChatMessage : FrameRenderer
 			{
 				// anchor 0 means at the top or bottom and snaps to the maximum. anchor 1 means
 				// more than Height above the bottom and holds the position. anchor 2 means near
-				// the bottom and advances by count times GameClient.OBABFLNHEAO.
+				// the bottom and advances by count times GameClient.RowHeight.
 				anchor = ((current < Scroller.MaxLevel - Height) ? 1 : 2);
 			}
 			if (Scroller == null)
 			{
-				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, true);
+				Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, true);
 			}
 			else
 			{
-				Scroller.MaxLevel = Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight;
+				Scroller.MaxLevel = Messages.CountNullSafe() * GameClient.RowHeight - viewHeight;
 				if (Scroller.MaxLevel < 0)
 				{
 					Scroller.MaxLevel = 0;
@@ -804,12 +804,12 @@ public class ChatMessage : FrameRenderer
 				Scroller.TargetLevel = current;
 				break;
 			default:
-				Scroller.SetLevelCeilingClamp(current + count * GameClient.OBABFLNHEAO);
+				Scroller.SetLevelCeilingClamp(current + count * GameClient.RowHeight);
 				break;
 			}
 			return;
 		}
-		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.OBABFLNHEAO - viewHeight, true);
+		Scroller = new LevelTracker(PosX, PosY, LineWidth, viewHeight, 0, 0, Messages.CountNullSafe() * GameClient.RowHeight - viewHeight, true);
 		Scroller.SetLevelCeilingClamp(Scroller.MaxLevel);
 		Scroller.TargetLevel = Scroller.MaxLevel;
 		// This is the index of the last entry, or -1 when the list is empty.
@@ -822,7 +822,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.MCIFCDMAIHL.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.CLBEPAPAHKP);
 		sbyte style = 0;
 		// Here a level of 0 is already used directly, whereas the other receive paths need 1 or
 		// more.
@@ -836,11 +836,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 		{
-			GameClient.MCIFCDMAIHL.FOGCCCCFAPB(lines.Length, 1);
+			GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
 		}
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 11);
@@ -852,11 +852,11 @@ public class ChatMessage : FrameRenderer
 	}
 
 	/// <summary>
-	/// Returns 1 when GameClient.GEMKCKHFEGG is 1, and 5 otherwise.
+	/// Returns 1 when GameClient.ChatColorMode is 1, and 5 otherwise.
 	/// </summary>
 	private sbyte GetDefaultColor()
 	{
-		if (GameClient.GEMKCKHFEGG == 1)
+		if (GameClient.ChatColorMode == 1)
 		{
 			return 1;
 		}
@@ -882,11 +882,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.MCIFCDMAIHL && GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
 		{
-			GameClient.MCIFCDMAIHL.OAADDJAAMGI(lines.Length, 1);
+			GameClient.ChatTabs.OAADDJAAMGI(lines.Length, 1);
 		}
-		if (((GameClient.MCIFCDMAIHL.NCOOOICEOHI != null && (object)GameClient.MCIFCDMAIHL.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.MCIFCDMAIHL) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeC(1, -10);
@@ -895,7 +895,7 @@ public class ChatMessage : FrameRenderer
 
 	public void UpdateVisibleLinesPlain()
 	{
-		VisibleLines = Messages.CountWithFallback() * GameClient.OBABFLNHEAO - (GameClient.MCIFCDMAIHL.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
+		VisibleLines = Messages.CountWithFallback() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
 		if (VisibleLines < 1)
 		{
 			VisibleLines = 0;
@@ -938,7 +938,7 @@ public class ChatMessage : FrameRenderer
 		}
 		else
 		{
-			if (GameClient.GEMKCKHFEGG == 1)
+			if (GameClient.ChatColorMode == 1)
 			{
 				return 1;
 			}
@@ -995,7 +995,7 @@ public class ChatMessage : FrameRenderer
 		}
 		else
 		{
-			if (GameClient.GEMKCKHFEGG == 1)
+			if (GameClient.ChatColorMode == 1)
 			{
 				return 1;
 			}

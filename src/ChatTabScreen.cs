@@ -63,11 +63,11 @@ public class ChatTabScreen : GameState
 			PanelWidth = InputRouter.ScaledWidth;
 		}
 
-		if ( PanelHeight > InputRouter.ScaledHeight - GameClient.FooterHeight - 10 )
+		if ( PanelHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 10 )
 		{
 			// The height also leaves room for the footer plus 10 px. For example, a 200 px screen
 			// with a 20 px footer clamps 194 down to 170.
-			PanelHeight = InputRouter.ScaledHeight - GameClient.FooterHeight - 10;
+			PanelHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight - 10;
 		}
 
 		// Tọa độ Dialog.
@@ -80,7 +80,7 @@ public class ChatTabScreen : GameState
 		else
 		{
 			// On mobile the panel is raised a further half footer height.
-			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.FooterHeight / 2;
+			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.ButtonHeight / 2;
 		}
 
 		Padding = 24;
@@ -94,9 +94,9 @@ public class ChatTabScreen : GameState
 		ContentWidth = PanelWidth - Padding * 2 - Spacing * 2;
 
 		// Two rows are added to the count that fits, to cover the two extra rows Render2 starts
-		// above the scroll position. For example, a height of 155 with LineHeight 13 gives 11 + 2
+		// above the scroll position. For example, a height of 155 with LineScale 13 gives 11 + 2
 		// = 13.
-		VisibleRows = ContentHeight / GameClient.LineHeight + 2;
+		VisibleRows = ContentHeight / GameClient.LineScale + 2;
 
 		messageScroll = new LevelTracker();
 		tabScroll = new LevelTracker();
@@ -150,12 +150,12 @@ public class ChatTabScreen : GameState
 		SelectedTab = (ChatMessage) Tabs.ObtainAt( SelectedIndex );
 		
 		// Lật trạng thái của Tip -> [Thêm : Đổi nick] thành Tip [Tab Chat] hiện tại.
-		if ( GameClient.TipPanel != null && GameClient.TipPanel.Entries != null )
+		if ( GameClient.PartyMenu != null && GameClient.PartyMenu.Entries != null )
 		{
-			for ( int i = 1; i < GameClient.TipPanel.Entries.GetItemCount(); i ++ )
+			for ( int i = 1; i < GameClient.PartyMenu.Entries.GetItemCount(); i ++ )
 			{
 				// Lấy từng Tip và kiểm tra tiêu đề
-				ItemSlot tip = (ItemSlot) GameClient.TipPanel.Entries.FetchAt( i );
+				ItemSlot tip = (ItemSlot) GameClient.PartyMenu.Entries.FetchAt( i );
 				
 				if ( tip.Target.CompareTo( SelectedTab.Channel ) == 0 && 
 					 tip.Channel == 6  )
@@ -374,7 +374,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				1 , 
 				1 , 
-				SelectedTab.Messages.CountItems() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountItems() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -786,13 +786,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					1 , 
-					SelectedTab.Messages.CountOrOne() * GameClient.LineHeight - visibleHeight , 
+					SelectedTab.Messages.CountOrOne() * GameClient.LineScale - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountPlusOne() * GameClient.LineHeight ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountPlusOne() * GameClient.LineScale ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 1 )
 				{
 					messageScroll.MaxLevel = 1;
@@ -811,7 +811,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.SetCurrentLevelMin( currentLevel + ( addedLines * GameClient.LineHeight ) );
+						messageScroll.SetCurrentLevelMin( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -824,7 +824,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				1 ,
-				SelectedTab.Messages.CountWithFallback() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountWithFallback() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -874,8 +874,8 @@ public class ChatTabScreen : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.LayoutModeX = 2;
-		GameClient.LayoutModeY = 2;
+		GameClient.PoseGroup = 2;
+		GameClient.PoseFrame = 2;
 	}
 
 	//-------------------------------------------------------------
@@ -1053,13 +1053,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
+					SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineScale ) - visibleHeight;
 				// With fewer lines than fit in the view the difference is negative, so the range
 				// is held at 0.
 				if ( messageScroll.MaxLevel < 0 )
@@ -1081,8 +1081,8 @@ public class ChatTabScreen : GameState
 
 				default :
 						// The view moves down by exactly the new lines. For example, 2 lines at
-						// LineHeight 13 move it 26 px.
-						messageScroll.SetLevelCeilingClamp( currentLevel + ( addedLines * GameClient.LineHeight ) );
+						// LineScale 13 move it 26 px.
+						messageScroll.SetLevelCeilingClamp( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -1095,7 +1095,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -1121,12 +1121,12 @@ public class ChatTabScreen : GameState
 		SelectedTab = (ChatMessage) Tabs.FetchAt( SelectedIndex );
 		
 		// Lật trạng thái của Tip -> [Thêm : Đổi nick] thành Tip [Tab Chat] hiện tại.
-		if ( GameClient.TipPanel != null && GameClient.TipPanel.Entries != null )
+		if ( GameClient.PartyMenu != null && GameClient.PartyMenu.Entries != null )
 		{
-			for ( int i = 1; i < GameClient.TipPanel.Entries.SizeOrOne(); i ++ )
+			for ( int i = 1; i < GameClient.PartyMenu.Entries.SizeOrOne(); i ++ )
 			{
 				// Lấy từng Tip và kiểm tra tiêu đề
-				ItemSlot tip = (ItemSlot) GameClient.TipPanel.Entries.GetEntryAt( i );
+				ItemSlot tip = (ItemSlot) GameClient.PartyMenu.Entries.GetEntryAt( i );
 				
 				if ( tip.Target.CompareTo( SelectedTab.Channel ) == 0 && 
 					 tip.Channel == 3
@@ -1224,13 +1224,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.CountDefault() * GameClient.LineHeight - visibleHeight , 
+					SelectedTab.Messages.CountDefault() * GameClient.LineScale - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountOrDefault() * GameClient.LineHeight ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountOrDefault() * GameClient.LineScale ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 0 )
 				{
 					messageScroll.MaxLevel = 0;
@@ -1245,7 +1245,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineHeight ) );
+						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -1258,7 +1258,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountWithFallback() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountWithFallback() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -1638,12 +1638,12 @@ public class ChatTabScreen : GameState
 		SelectedTab = (ChatMessage) Tabs.LookupAt( SelectedIndex );
 		
 		// Lật trạng thái của Tip -> [Thêm : Đổi nick] thành Tip [Tab Chat] hiện tại.
-		if ( GameClient.TipPanel != null && GameClient.TipPanel.Entries != null )
+		if ( GameClient.PartyMenu != null && GameClient.PartyMenu.Entries != null )
 		{
-			for ( int i = 0; i < GameClient.TipPanel.Entries.CountNullSafe(); i ++ )
+			for ( int i = 0; i < GameClient.PartyMenu.Entries.CountNullSafe(); i ++ )
 			{
 				// Lấy từng Tip và kiểm tra tiêu đề
-				ItemSlot tip = (ItemSlot) GameClient.TipPanel.Entries.LookupAt( i );
+				ItemSlot tip = (ItemSlot) GameClient.PartyMenu.Entries.LookupAt( i );
 				
 				// Only the first notice whose target is this channel and whose kind is 2 is
 				// switched off.
@@ -1838,7 +1838,7 @@ public class ChatTabScreen : GameState
 					}
 					else
 					{
-						GameClient.MainScreen.StartIdle();
+						GameClient.MainGameScreen.StartIdle();
 					}
 				}
 				break;
@@ -1985,13 +1985,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					0 ,
-					SelectedTab.Messages.TotalCount() * GameClient.LineHeight - visibleHeight , 
+					SelectedTab.Messages.TotalCount() * GameClient.LineScale - visibleHeight , 
 					false 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountNullSafe() * GameClient.LineScale ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 0 )
 				{
 					messageScroll.MaxLevel = 1;
@@ -2006,7 +2006,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.ApplyScrollOffset( currentLevel + ( addedLines * GameClient.LineHeight ) );
+						messageScroll.ApplyScrollOffset( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -2019,7 +2019,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.CountNodes() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountNodes() * GameClient.LineScale - visibleHeight , 
 				false 
 			);
 			
@@ -2304,17 +2304,17 @@ public class ChatTabScreen : GameState
 			
 			// Vẽ icon mũi tên vào phần tên Tab.
 			int iconOffset = 0;
-			if ( SelectedIndex == 0 && GameClient.IsIconHidden() == false )
+			if ( SelectedIndex == 0 && GameClient.IsInFrozenState() == false )
 			{
 				// The system tab's icon takes 9 px, and the tab name is pushed right by the same
 				// amount.
 				iconOffset = 9;
-				int iconFrame = GameClient.LanguageIndex;
+				int iconFrame = GameClient.ServerRegion;
 				// Language indices from 3 upward map one frame higher, so frame 3 is never picked
 				// from the language. A non-zero ServerRegion always uses frame 3.
-				if ( GameClient.LanguageIndex >= 3 )
+				if ( GameClient.ServerRegion >= 3 )
 				{
-					iconFrame = GameClient.LanguageIndex + 1;
+					iconFrame = GameClient.ServerRegion + 1;
 				}
 				GameScreen3.HoverSlot.DrawFrame( ( GameClient.ServerRegion == 0 ) ? iconFrame : 3 , ContentX + RowHeight / 2 * SelectedIndex + 9 , this.PanelY + this.Padding / 10 + Spacing / 2 + 2 + 5, 0 , 3 , canvas );
 			}
@@ -2348,9 +2348,9 @@ public class ChatTabScreen : GameState
 			canvas.AddOffsetToggle( 0 , -messageScroll.TargetLevel ); 
 
 			// Drawing starts two rows above the first row the scroll level reaches, so a partly
-			// scrolled row at the top is still painted. For example, level 130 with LineHeight 13
+			// scrolled row at the top is still painted. For example, level 130 with LineScale 13
 			// gives row 10 - 2 = 8, clamped to 0 near the top.
-			firstVisibleRow = messageScroll.TargetLevel / GameClient.LineHeight - 2;
+			firstVisibleRow = messageScroll.TargetLevel / GameClient.LineScale - 2;
 			
 			if ( firstVisibleRow < 0 )
 			{
@@ -2372,7 +2372,7 @@ public class ChatTabScreen : GameState
 						canvas , 
 						line.Code , 
 						ContentX , 
-						this.ContentY + row * GameClient.LineHeight , 
+						this.ContentY + row * GameClient.LineScale , 
 						0 
 					);
 				}
@@ -2461,7 +2461,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				0 ,
-				SelectedTab.Messages.TotalCount() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.TotalCount() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -2496,7 +2496,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 , 
 				0 ,
-				SelectedTab.Messages.CountSafe() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountSafe() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			
@@ -2516,7 +2516,7 @@ public class ChatTabScreen : GameState
 		{
 			// The key is released right away, so one press moves exactly one tab. Left stops at
 			// tab 0 and right stops at the last tab.
-			GameClient.ReleaseKey( 4 );
+			GameClient.ClearKeyDown( 4 );
 			if ( SelectedIndex > 0 )
 			{
 				SelectedIndex --;
@@ -2524,7 +2524,7 @@ public class ChatTabScreen : GameState
 		}
 		else if ( GameClient.KeyDownBuffer[ 6 ] == true )
 		{
-			GameClient.ReleaseKey( 6 );
+			GameClient.ClearKeyDown( 6 );
 			if ( SelectedIndex < Tabs.CountNullSafe() - 1 )
 			{
 				SelectedIndex ++;
@@ -2533,10 +2533,10 @@ public class ChatTabScreen : GameState
 		// Phím lên...
 		else if ( GameClient.KeyDownBuffer[ 2 ] == true )
 		{
-			GameClient.ReleaseKey( 2 );
+			GameClient.ClearKeyDown( 2 );
 			
 			// Up and down move the text one line at a time and are held within 0 to MaxLevel.
-			this.messageScroll.CurrentLevel -= GameClient.LineHeight;
+			this.messageScroll.CurrentLevel -= GameClient.LineScale;
 			if ( this.messageScroll.CurrentLevel < 0 )
 			{
 				this.messageScroll.CurrentLevel = 0;
@@ -2545,9 +2545,9 @@ public class ChatTabScreen : GameState
 		// Phím xuống...
 		else if ( GameClient.KeyDownBuffer[ 8 ] == true )
 		{
-			GameClient.ReleaseKey( 8 );
+			GameClient.ClearKeyDown( 8 );
 			
-			this.messageScroll.CurrentLevel += GameClient.LineHeight;
+			this.messageScroll.CurrentLevel += GameClient.LineScale;
 			if ( this.messageScroll.CurrentLevel > this.messageScroll.MaxLevel )
 			{
 				this.messageScroll.CurrentLevel = this.messageScroll.MaxLevel;
@@ -2644,13 +2644,13 @@ public class ChatTabScreen : GameState
 					visibleHeight , 
 					0 , 
 					1 ,
-					SelectedTab.Messages.CountSize() * GameClient.LineHeight - visibleHeight , 
+					SelectedTab.Messages.CountSize() * GameClient.LineScale - visibleHeight , 
 					true 
 				);
 			}
 			else
 			{
-				messageScroll.MaxLevel = ( SelectedTab.Messages.CountSafe() * GameClient.LineHeight ) - visibleHeight;
+				messageScroll.MaxLevel = ( SelectedTab.Messages.CountSafe() * GameClient.LineScale ) - visibleHeight;
 				if ( messageScroll.MaxLevel < 1 )
 				{
 					messageScroll.MaxLevel = 0;
@@ -2669,7 +2669,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.ScrollToLevel( currentLevel + ( addedLines * GameClient.LineHeight ) );
+						messageScroll.ScrollToLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -2682,7 +2682,7 @@ public class ChatTabScreen : GameState
 				visibleHeight , 
 				0 ,
 				1 ,
-				SelectedTab.Messages.CountNullSafe() * GameClient.LineHeight - visibleHeight , 
+				SelectedTab.Messages.CountNullSafe() * GameClient.LineScale - visibleHeight , 
 				true 
 			);
 			

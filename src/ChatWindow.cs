@@ -71,7 +71,7 @@ public class ChatWindow : ChatTabScreen
 		{
 			SelectedTab.UpdateSlots();
 		}
-		if (GameClient.MouseClicked && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
+		if (GameClient.IsPointerClicked && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
 		{
 			// Tabs are RowHeight wide, starting at ContentX - Spacing, so the click x divided by
 			// RowHeight gives the tab index.
@@ -84,7 +84,7 @@ public class ChatWindow : ChatTabScreen
 			}
 			// The click is consumed even when it misses every tab, so nothing under the strip
 			// reacts to it.
-			GameClient.MouseClicked = false;
+			GameClient.IsPointerClicked = false;
 		}
 	}
 
@@ -135,9 +135,9 @@ public class ChatWindow : ChatTabScreen
 			PanelWidth = InputRouter.ScaledWidth;
 		}
 		// This keeps the panel above the bottom bar with a 10 pixel margin.
-		if (PanelHeight > InputRouter.ScaledHeight - GameClient.BottomBarHeight - 10)
+		if (PanelHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 10)
 		{
-			PanelHeight = InputRouter.ScaledHeight - GameClient.BottomBarHeight - 10;
+			PanelHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight - 10;
 		}
 		// The panel is centred on ViewportWidth.
 		PanelX = InputRouter.ViewportWidth - PanelWidth / 2;
@@ -147,7 +147,7 @@ public class ChatWindow : ChatTabScreen
 		}
 		else
 		{
-			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.BottomBarHeight / 2;
+			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.ButtonHeight / 2;
 		}
 		Padding = 24;
 		ContentX = PanelX + Padding + Spacing;
@@ -159,7 +159,7 @@ public class ChatWindow : ChatTabScreen
 		// ContentWidth loses 2 pixels.
 		RowHeight = (ContentWidth + Spacing * 2) / 4;
 		ContentWidth = RowHeight * 4 - Spacing * 2;
-		VisibleRows = ContentHeight / GameClient.ItemHeight + 2;
+		VisibleRows = ContentHeight / GameClient.RowHeight + 2;
 		TopicList = new AutoBattlePanel(Strings.TopicTabTitle, 3);
 		TopicList.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		ChannelList = new ItemListScreen(Strings.ChannelTabTitle, 4);
@@ -230,7 +230,7 @@ public class ChatWindow : ChatTabScreen
 		// This is the action id given to InputBox.
 		if (actionId == 5)
 		{
-			GameClient.MainScreen.StartIdle();
+			GameClient.MainGameScreen.StartIdle();
 		}
 	}
 
@@ -354,7 +354,7 @@ public class ChatWindow : ChatTabScreen
 		int previousIndex = SelectedIndex;
 		if (GameClient.KeyDownBuffer[4])
 		{
-			GameClient.ClearKey(4);
+			GameClient.ClearKeyDown(4);
 			if (SelectedIndex > 0)
 			{
 				SelectedIndex--;
@@ -362,7 +362,7 @@ public class ChatWindow : ChatTabScreen
 		}
 		else if (GameClient.KeyDownBuffer[6])
 		{
-			GameClient.ClearKey(6);
+			GameClient.ClearKeyDown(6);
 			// Left and right stop at the ends and do not wrap.
 			if (SelectedIndex < Tabs.CountNullSafe() - 1)
 			{

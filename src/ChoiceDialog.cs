@@ -85,7 +85,7 @@ public class ChoiceDialog : GameState {
             }
         }
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.POOLIBFBLHJ(5);
+            GameClient.ClearKeyDown(5);
             if (ControlList != null && selectedIndex < ControlList.CountNullSafe()) {
                 ((Unit)ControlList.LookupAt(selectedIndex)).Engage();
             }
@@ -110,10 +110,10 @@ public class ChoiceDialog : GameState {
         canvas.DrawPlainRect(panelLeft + 10, nY, panelWidth - 20, 16, 4, 4);
         nY += 3;
         TextTheme.Preset02.DrawTextBlock(canvas, Strings.AmountLabel, panelLeft + panelWidth / 2, nY, 2);
-        nY += GameClient.OBABFLNHEAO;
+        nY += GameClient.RowHeight;
         for (int i = 0; i < messageLines.Length; i++) {
             TextTheme.Preset16.DrawTextBlock(canvas, messageLines[i], InputRouter.ScaledWidth / 2, nY + 10, 2);
-            nY += GameClient.OBABFLNHEAO;
+            nY += GameClient.RowHeight;
         }
         if (phase == 0) {
             // The arrow sprite is loaded on first use and drawn from the next frame on. It appears
@@ -281,14 +281,14 @@ public class ChoiceDialog : GameState {
             messageLines = TextTheme.Preset16.WrapTextArrayG(text, panelWidth - 20);
             // Height covers the text lines plus the title row, one row gap per ingredient, the
             // button row and 40 pixels of margin. Full-feature mode adds one more button row.
-            panelHeight = (messageLines.Length + 1) * GameClient.OBABFLNHEAO + (items.Length - 1) * rowSpacing + Unit.DefaultHeight + 40;
+            panelHeight = (messageLines.Length + 1) * GameClient.RowHeight + (items.Length - 1) * rowSpacing + Unit.DefaultHeight + 40;
             if (GameClient.CanUseFullFeatures()) {
                 panelHeight += Unit.DefaultHeight;
             }
             panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
             panelTop = InputRouter.ViewportHeight - panelHeight / 2 - 5;
             int startX = panelLeft + panelWidth / 2;
-            int startY = panelTop + (messageLines.Length + 1) * GameClient.OBABFLNHEAO + 15;
+            int startY = panelTop + (messageLines.Length + 1) * GameClient.RowHeight + 15;
             slotPositions = RuntimeUtils.CreateJaggedInt(items.Length, 2);
             // The result slot sits right of centre and is vertically centred among the
             // ingredients. With 3 items and rowSpacing 40, the ingredients lie at startY+20 and
@@ -354,7 +354,7 @@ public class ChoiceDialog : GameState {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.CPLDMACKIBD.StartIdle();
+                    GameClient.MainGameScreen.StartIdle();
                 }
                 break;
             case 3:

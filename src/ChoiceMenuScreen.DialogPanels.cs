@@ -105,7 +105,7 @@ public partial class ChoiceMenuScreen : GameState
         // Starts the hover selection on item 1.
         selectedIndex = 1;
         // In touch mode with no pointer, hover flags are left exactly as they were.
-        if (GameClient.IsTouchMode && !GameClient.HasPointer())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -212,7 +212,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.StackItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.ShouldAlwaysRun())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -364,7 +364,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.AddEntry(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.ShouldAlwaysRun())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -529,7 +529,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.EnqueueItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchMode && !GameClient.HasPointer())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }

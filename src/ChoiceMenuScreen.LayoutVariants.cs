@@ -106,9 +106,9 @@ public partial class ChoiceMenuScreen : GameState
 		// selectedIndex is a position in menuItems. So which control it points at depends on
 		// whether the header branch added an item first.
 		this.selectedIndex = 0;
-		// In locked mode, hover flags are left as they were unless ShouldAlwaysRun allows the
+		// In locked mode, hover flags are left as they were unless HasFullAccess allows the
 		// update.
-		if (GameClient.LockedMode && !GameClient.ShouldAlwaysRun())
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
 		{
 			return;
 		}
@@ -231,9 +231,9 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.EnqueueItem(this.DetailLabel);
 		}
 		this.selectedIndex = 1;
-		// This layout consults IsRestricted rather than ShouldAlwaysRun before touching hover
+		// This layout consults IsRestricted rather than HasFullAccess before touching hover
 		// flags.
-		if (GameClient.LockedMode && !GameClient.IsRestricted())
+		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -344,7 +344,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.PushItem(this.DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.LockedMode && !GameClient.ShouldAlwaysRun())
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
 		{
 			return;
 		}
@@ -408,8 +408,8 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AppendValue(this.DetailLabel);
 		}
 		this.selectedIndex = 1;
-		// This layout consults CanOverrideLock before touching hover flags.
-		if (GameClient.LockedMode && !GameClient.CanOverrideLock())
+		// This layout consults HasFullAccess before touching hover flags.
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
 		{
 			return;
 		}

@@ -6,7 +6,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 	/// <summary>
 	/// The level has to be settled (default or loaded, then clamped) before DetailLabel is built,
-	/// because its text indexes ServerGroups with SelectedLevel.
+	/// because its text indexes ServerGroups with ServerIndex.
 	/// </summary>
 	public ChoiceMenuScreen () {
 		HeaderLabel = new Unit(Strings.HeaderPrefix, 0, 0, this);
@@ -15,7 +15,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// check last level
 		if (TrigLookup.ReadFileBytesC("MAIN_user_last") == null) {
 			// set default for new user
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		} else {
 			// load last level
 			GameClient.Session.LoadLastUser();
@@ -23,11 +23,11 @@ public partial class ChoiceMenuScreen : GameState {
 		// A level loaded from file can point past the current region's group list; without this
 		// clamp the index on the DetailLabel line would throw IndexOutOfRangeException. Only the
 		// upper bound is checked.
-		if (GameClient.SelectedLevel >= GameClient.ServerGroups [(int)GameClient.ServerRegion].Length)
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex >= GameClient.ServerGroups [(int)GameClient.ServerRegion].Length)
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		//====
 		CurrentItem = new Unit(Strings.ItemCaption, 3, this);
-		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedLevel], 4, this);
+		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], 4, this);
 		// 38 per group beyond the first; with 4 groups this gives 3*38 = 114, and with an empty
 		// group list it gives -38.
 		itemOffset = (GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)*38;
@@ -54,7 +54,7 @@ public partial class ChoiceMenuScreen : GameState {
 		{
 			AssetReader ooo = new AssetReader(new BytePayload(vvv));
 			DisplayText = ooo.ReadString();
-			// SelectedLevel is replaced only when ReadSpan returns more than 1; otherwise the
+			// ServerIndex is replaced only when ReadSpan returns more than 1; otherwise the
 			// earlier level stays. The value is not clamped here, so the list builders clamp it
 			// later.
 			if (ooo.ReadSpan() > 1) {
@@ -128,8 +128,8 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.EmptyList();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		// A one-character status counts here; the stone and master lists need at least two
 		// characters.
 		if (ClientSession.StatusText.Length > 0) {
@@ -150,7 +150,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.EnlistItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 59, InputRouter.ScaledHeight - 120, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.IncludeItem (DetailLabel);
@@ -167,7 +167,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.PutItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.MoveTo(InputRouter.ViewportWidth + 73, InputRouter.ScaledHeight - 17, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.SuffixItem (DetailLabel);
@@ -177,7 +177,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// PrimaryButton and ActionButton are new units on every rebuild, but HeaderLabel and
 		// DetailLabel are reused. When this gate returns, the reused labels keep their hover flags
 		// from earlier.
-		if (GameClient.LimitedMode && GameClient.ShouldAlwaysRun () == false)
+		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
 			return;
 		// Exactly one item ends up hovered: the header when status text is shown, otherwise the
 		// primary button.
@@ -217,8 +217,8 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.ClearContents();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"--- Inlay Stone ---" + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight + 125, null, HeaderLabel.Name);
@@ -237,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 			
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.MoveTo (InputRouter.ViewportWidth + 74, InputRouter.ScaledHeight - 43, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.AttachItem (DetailLabel);
@@ -253,14 +253,14 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddEntry (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + -81, InputRouter.ScaledHeight - 60, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.PutItem (DetailLabel);
 		}
 		
 		selectedIndex = 1;
-		if (GameClient.LimitedMode && GameClient.ShouldAlwaysRun () == false)
+		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
 			return;
 		// Every item's hover flag is set by this loop, so only the selected item is hovered.
 		for (int covt = 0; covt < menuItems.CountSize (); covt+=1) {
@@ -294,8 +294,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// An out-of-range region falls back to index 0 here, as in the other lists.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth - 70, InputRouter.ScaledHeight + 127, null, HeaderLabel.Name);
@@ -312,7 +312,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddLast (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 51, InputRouter.ScaledHeight + 56, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.QueueItem (DetailLabel);
@@ -328,16 +328,16 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.QueueItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.SetupAt (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.AddTrailing (DetailLabel);
 		}
 		
 		selectedIndex = 0;
-		// This gate uses IsRestricted, whereas the other lists use ShouldAlwaysRun or
-		// CanShowItems.
-		if (GameClient.LimitedMode && GameClient.IsRestricted () == false)
+		// This gate uses IsRestricted, whereas the other lists use HasFullAccess or
+		// HasFullAccess.
+		if (GameClient.IsTouchMode && GameClient.IsRestricted () == false)
 			return;
 		// Only the selected item ends up hovered.
 		for (int covt = 0; covt < menuItems.GetItemCount (); covt++) {
@@ -355,8 +355,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// The fallback region is 0, as in RebuildMasterList.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.SelectedLevel > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.SelectedLevel = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
 			HeaderLabel.PlaceAt (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
@@ -373,7 +373,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.UpdateLayout();
 			menuItems.PutItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.SetupAt (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.AppendNode (DetailLabel);
@@ -389,14 +389,14 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddEndNode (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.SelectedLevel];
+			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.SetupAt (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.UpdateLayout();
 			menuItems.QueueItem (DetailLabel);
 		}
 		
 		selectedIndex = 0;
-		if (GameClient.LimitedMode && GameClient.CanShowItems () == false)
+		if (GameClient.IsTouchMode && GameClient.HasFullAccess () == false)
 			return;
 		for (int covt = 0; covt < menuItems.TotalCount (); covt+=1) {
 			Unit oo = (Unit)menuItems.GetEntryAt (covt);

@@ -31,7 +31,7 @@ public partial class ChoiceMenuScreen : GameState
 			{
 				// The server index comes straight from the payload. RebuildSelectionButtons clamps
 				// it to the group's last entry before using it as an index.
-				GameClient.SelectedServer = reader.ReadSByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -131,7 +131,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = reader.ReadName();
 			if (reader.ReadPackedCount() > 0)
 			{
-				GameClient.SelectedServer = reader.ReadSByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -221,9 +221,9 @@ public partial class ChoiceMenuScreen : GameState
 		}
 		// An index past the end falls back to the group's last server. For example, server 7 in a
 		// 5-server group becomes 4.
-		if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 		}
 		// The header label only appears when there is status text, so the item count differs
 		// between the two branches.
@@ -241,7 +241,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.PlaceAt(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.PushItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - -82, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.QueueItem(DetailLabel);
@@ -256,7 +256,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 69, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.EnlistItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.PlaceAt(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEndNode(DetailLabel);
@@ -265,7 +265,7 @@ public partial class ChoiceMenuScreen : GameState
 		// below also starts at 1 and never changes the header's hover state.
 		selectedIndex = 1;
 		// Touch mode with no keyboard skips hover highlighting entirely.
-		if (GameClient.IsTouchMode && !GameClient.HasKeyboard())
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
 		{
 			return;
 		}
@@ -361,7 +361,7 @@ public partial class ChoiceMenuScreen : GameState
 		case 5:
 			// The chosen position becomes the selected server before the layout is rebuilt, so the
 			// detail label shows the new pick.
-			GameClient.SelectedServer = index;
+			GameClient.ServerIndex = index;
 			BuildMessageLayout();
 			break;
 		}
@@ -404,9 +404,9 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -422,7 +422,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Place(InputRouter.ViewportWidth - 10, InputRouter.ScaledHeight - -92, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.StackItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + -33, InputRouter.ScaledHeight - 85, null, DetailLabel.Name);
 			DetailLabel.RefreshLines();
 			menuItems.AddItemTail(DetailLabel);
@@ -437,7 +437,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -74, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddLast(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.SelectedServer];
+			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.PlaceAt(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);

@@ -10,15 +10,15 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			GameScreen.hudElements.DropAll();
 		}
-		if (GameClient.MenuStateInstance == null)
+		if (GameClient.PrimaryMenuState == null)
 		{
-			GameClient.MenuStateInstance = new MenuState();
+			GameClient.PrimaryMenuState = new MenuState();
 		}
-		GameClient.MenuStateInstance.Clear();
+		GameClient.PrimaryMenuState.Clear();
 		GameScreen.Player = null;
 		GameSession.GetSessionInstance().ResetAfterConnectFailure();
 		selectedIndex = 0;
-		if (!GameClient.IsTouch || GameClient.HasKeyboard())
+		if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
 		{
 			for (int i = 0; i < this.menuItems.CountNullSafe(); i++)
 			{
@@ -87,7 +87,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AppendValue(DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.IsTouch && !GameClient.HasKeyboard())
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
 		{
 			return;
 		}
@@ -193,7 +193,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.SuffixItem(DetailLabel);
 		}
 		this.selectedIndex = 0;
-		if (GameClient.IsTouch && !GameClient.IsRestricted())
+		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -306,7 +306,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AddEntry(DetailLabel);
 		}
 		this.selectedIndex = 1;
-		if (GameClient.IsTouch && !GameClient.IsRestricted())
+		if (GameClient.IsTouchMode && !GameClient.IsRestricted())
 		{
 			return;
 		}
@@ -389,7 +389,7 @@ public partial class ChoiceMenuScreen : GameState
 	public override void HandleInput()
 	{
 		int count = this.menuItems.CountNullSafe();
-		if (!GameClient.IsTouch || GameClient.HasKeyboard())
+		if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
 		{
 			if (count > 0)
 			{
@@ -402,13 +402,13 @@ public partial class ChoiceMenuScreen : GameState
 				else if (GameClient.CheckDirectionKey(2))
 				{
 					this.selectedIndex++;
-					GameClient.ClearKeyGroup(6);
+					GameClient.ResetKeyGroup(6);
 					GameClient.ClearKeyGroupAlt(2);
 				}
 				this.selectedIndex = FrameRenderer.ClampOrWrap2(this.selectedIndex, count - 1, false);
 				if (previousIndex != this.selectedIndex)
 				{
-					if (!GameClient.IsTouch || GameClient.HasKeyboard())
+					if (!GameClient.IsTouchMode || GameClient.HasFullAccess())
 					{
 						for (int j = 0; j < count; j++)
 						{
@@ -428,7 +428,7 @@ public partial class ChoiceMenuScreen : GameState
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ClearKeyGroup(5);
+			GameClient.ResetKeyGroup(5);
 			if (this.menuItems != null && this.selectedIndex < this.menuItems.CountNullSafe())
 			{
 				((Unit)this.menuItems.LookupAt(this.selectedIndex)).Engage();

@@ -50,9 +50,9 @@ public partial class ChoiceMenuScreen : GameState {
    // Index 1 is the primary button when the header occupies slot 0. Without a status text it is
    // the action button.
    selectedIndex = 1;
-   // With touch input, unless ShouldAlwaysRun() holds, hover flags are left as they are and
+   // With touch input, unless HasFullAccess() holds, hover flags are left as they are and
    // nothing is highlighted here.
-   if (GameClient.IsTouchInput && !GameClient.ShouldAlwaysRun()) {
+   if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
     return;
    }
    // Exactly one item ends up hovered and every other item is cleared.

@@ -59,7 +59,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// This panel starts its selection at 1, while the other panels start at 0.
 		selectedIndex = 1;
 		// On a touch screen this check decides whether the hover states below are set at all.
-		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
 		for (int i = 1; i < menuItems.CountNodes(); i++) {
 			Unit cur = (Unit)menuItems.RetrieveAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
@@ -110,8 +110,8 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddItemTail(DetailLabel);
 		}
 		selectedIndex = 0;
-		// This panel uses IsRestricted for the touch-screen check instead of HasPhysicalKeys.
-		if (GameClient.IsTouchScreen && !GameClient.IsRestricted()) return;
+		// This panel uses IsRestricted for the touch-screen check instead of HasFullAccess.
+		if (GameClient.IsTouchMode && !GameClient.IsRestricted()) return;
 		for (int i = 0; i < menuItems.CountOrOne(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
@@ -160,7 +160,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddEndNode(DetailLabel);
 		}
 		selectedIndex = 0;
-		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
 		for (int i = 0; i < menuItems.CountItems(); i++) {
 			Unit cur = (Unit)menuItems.GetEntryAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
@@ -246,8 +246,8 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendValue(DetailLabel);
 		}
 		selectedIndex = 0;
-		// This panel uses ShouldAlwaysRun for the touch-screen check.
-		if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) return;
+		// This panel uses HasFullAccess for the touch-screen check.
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
 		for (int i = 0; i < menuItems.CountEntries(); i++) {
 			Unit cur = (Unit)menuItems.FetchAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;
@@ -313,7 +313,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.PutItem(DetailLabel);
 		}
 		selectedIndex = 0;
-		if (GameClient.IsTouchScreen && !GameClient.HasPhysicalKeys()) return;
+		if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) return;
 		for (int i = 0; i < menuItems.SizeOrOne(); i++) {
 			Unit cur = (Unit)menuItems.SelectAt(i);
 			if (i == selectedIndex) cur.IsHovered = true; else cur.IsHovered = false;

@@ -63,7 +63,7 @@ public partial class ChoiceMenuScreen : GameState
     // On touch input the highlight pass is skipped unless IsRestricted returns true. The header
     // and detail labels are fields reused across layouts, so skipping it leaves their hover flag
     // from the previous layout.
-    if (GameClient.UseTouchInput && !GameClient.IsRestricted())
+    if (GameClient.IsTouchMode && !GameClient.IsRestricted())
       return;
     // Only the entry at selectedIndex is marked hovered; every other entry is cleared.
     for (int index = 0; index < this.menuItems.CountFallback(); ++index)
@@ -145,8 +145,8 @@ public partial class ChoiceMenuScreen : GameState
     }
     // Selection starts on the second entry added.
     this.selectedIndex = 1;
-    // On touch input the highlight pass runs only when AllowsHover returns true.
-    if (GameClient.UseTouchInput && !GameClient.AllowsHover())
+    // On touch input the highlight pass runs only when HasFullAccess returns true.
+    if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
       return;
     for (int index = 0; index < this.menuItems.CountOrDefault(); ++index)
     {
@@ -166,11 +166,11 @@ public partial class ChoiceMenuScreen : GameState
   {
     // The three overlay layers are drawn only when an overlay exists, in base, content, effects
     // order.
-    if (GameClient.Overlay != null)
+    if (GameClient.PrimaryMenuState != null)
     {
-      GameClient.Overlay.DrawBase(canvas);
-      GameClient.Overlay.DrawContent(canvas);
-      GameClient.Overlay.DrawEffects(canvas);
+      GameClient.PrimaryMenuState.DrawBase(canvas);
+      GameClient.PrimaryMenuState.DrawContent(canvas);
+      GameClient.PrimaryMenuState.DrawEffects(canvas);
     }
     MainMenuScreen.DrawAllObjects(canvas);
     MainMenuScreen.DrawCursor(canvas, (int) InputRouter.ViewportWidth);
@@ -236,8 +236,8 @@ public partial class ChoiceMenuScreen : GameState
     }
     // Selection starts on the first entry added.
     this.selectedIndex = 0;
-    // On touch input the highlight pass runs only when ShouldAlwaysRun returns true.
-    if (GameClient.UseTouchInput && !GameClient.ShouldAlwaysRun())
+    // On touch input the highlight pass runs only when HasFullAccess returns true.
+    if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
       return;
     for (int index = 0; index < this.menuItems.CountEntries(); ++index)
     {
@@ -298,7 +298,7 @@ public partial class ChoiceMenuScreen : GameState
     // Selection starts on the second entry added.
     this.selectedIndex = 1;
     // On touch input the highlight pass runs only when IsRestricted returns true.
-    if (GameClient.UseTouchInput && !GameClient.IsRestricted())
+    if (GameClient.IsTouchMode && !GameClient.IsRestricted())
       return;
     for (int index = 0; index < this.menuItems.CountEntriesOrOne(); ++index)
     {
@@ -358,8 +358,8 @@ public partial class ChoiceMenuScreen : GameState
     }
     // Selection starts on the second entry added.
     this.selectedIndex = 1;
-    // On touch input the highlight pass runs only when ShouldAlwaysRun returns true.
-    if (GameClient.UseTouchInput && !GameClient.ShouldAlwaysRun())
+    // On touch input the highlight pass runs only when HasFullAccess returns true.
+    if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
       return;
     for (int index = 0; index < this.menuItems.SizeOrOne(); ++index)
     {

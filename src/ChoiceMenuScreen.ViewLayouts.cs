@@ -85,7 +85,7 @@ public partial class ChoiceMenuScreen : GameState {
         selectedIndex = 0;
         // On a touch screen this returns before any hover flag is set, unless IsRestricted holds.
         // The reused labels then keep whatever hover state they had from an earlier build.
-        if (GameClient.IsTouchScreen && !GameClient.IsRestricted()) {
+        if (GameClient.IsTouchMode && !GameClient.IsRestricted()) {
             return;
         }
         for (int index = 0; index < menuItems.GetItemCount(); index++) {
@@ -304,8 +304,8 @@ public partial class ChoiceMenuScreen : GameState {
             menuItems.QueueItem(DetailLabel);
         }
         selectedIndex = 0;
-        // The touch-screen early return here depends on ShouldAlwaysRun rather than IsRestricted.
-        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) {
+        // The touch-screen early return here depends on HasFullAccess rather than IsRestricted.
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
             return;
         }
         for (int index = 0; index < menuItems.CountNodes(); index++) {
@@ -456,7 +456,7 @@ public partial class ChoiceMenuScreen : GameState {
         }
         // Selection starts at index 1 here rather than at index 0.
         selectedIndex = 1;
-        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun()) {
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess()) {
             return;
         }
         for (int index = 0; index < menuItems.CountNodes(); index++) {

@@ -83,7 +83,7 @@ public partial class ChoiceMenuScreen : GameState
         selectedIndex = 1;
         // On touch screens this check can return early and skip the hover pass, which leaves each
         // item's hover state as it was.
-        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -151,7 +151,7 @@ public partial class ChoiceMenuScreen : GameState
         }
         // Index 0 means the header when a status text exists, and the primary button otherwise.
         selectedIndex = 0;
-        if (GameClient.IsTouchScreen && !GameClient.IsPointerActive())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -252,7 +252,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.PushBack(DetailLabel);
         }
         selectedIndex = 0;
-        if (GameClient.IsTouchScreen && !GameClient.ShouldAlwaysRun())
+        if (GameClient.IsTouchMode && !GameClient.HasFullAccess())
         {
             return;
         }
@@ -448,7 +448,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.AttachItem(DetailLabel);
         }
         selectedIndex = 1;
-        if (GameClient.IsTouchScreen && !GameClient.IsRestricted())
+        if (GameClient.IsTouchMode && !GameClient.IsRestricted())
         {
             return;
         }
@@ -471,7 +471,7 @@ public partial class ChoiceMenuScreen : GameState
     public override void ApplyCrouchPose()
 	{
         GameClient.LayoutMode = 2;
-        GameClient.ControlMode = 2;
+        GameClient.PoseFrame = 2;
     }
     /// <summary>
     /// When no data is found, the fallback path opens a dialog and a panel instead of rebuilding

@@ -484,28 +484,4 @@ public class CipherContext
 	{
 		return writer;
 	}
-	// GameActionSender reaches the writer through these further names.
-	public ByteBufferWriter PJOEAOBABBF() { return writer; }
-	public ByteBufferWriter GPFPHAJMCHH() { return writer; }
-	public ByteBufferWriter CFNFHFEHNHI() { return writer; }
-	public ByteBufferWriter OOEFLPGMKIB() { return writer; }
-	public ByteBufferWriter DBGBGLNIFKD() { return writer; }
-	public ByteBufferWriter PCIGAIGMMOG() { return writer; }
-	public ByteBufferWriter LOPCMGGNHJK() { return writer; }
-	public ByteBufferWriter DALCMEGAKNJ() { return writer; }
-	public ByteBufferWriter PAGIBICNBAP() { return writer; }
-	public ByteBufferWriter HBCPNEBHHFN() { return writer; }
-	public ByteBufferWriter FGNGKIBFDLO() { return writer; }
-	public ByteBufferWriter FELEGJJFBKI() { return writer; }
-	public ByteBufferWriter LKNECEFJNJO() { return writer; }
-	public ByteBufferWriter EMBEPEMLFII() { return writer; }
-	public ByteBufferWriter IEAACJIOOGA() { return writer; }
-	public ByteBufferWriter GPGDKMNOFKC() { return writer; }
-	public ByteBufferWriter BCINDBDFAMF() { return writer; }
-	public ByteBufferWriter ADOHBJKFJJK() { return writer; }
-	public ByteBufferWriter BDGPFPDOGIE() { return writer; }
-	public ByteBufferWriter LJNPHKKMNKF() { return writer; }
-	public ByteBufferWriter DBDBEFJOAAH() { return writer; }
-	public ByteBufferWriter BGGDFPOGCGJ() { return writer; }
-	public ByteBufferWriter HGDPJDDAOKE() { return writer; }
 }

@@ -206,7 +206,7 @@ public class ClientSession
 			dataStream.SetText(userlast);
 			dataStream.SetText(passlast);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteRelay((sbyte)GameClient.SelectedServer);
+			dataStream.SetSByteRelay((sbyte)GameClient.ServerIndex);
 			TrigLookup.WriteFileSafeG(" ", dos.GetData());
 			dataStream.Clear();
 		}
@@ -239,9 +239,9 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesA("/bg/axe.png");
 		if (data == null)
 		{
-			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.SelectedServer = 0;
+				GameClient.ServerIndex = 0;
 			}
 			return true;
 		}
@@ -254,14 +254,14 @@ public class ClientSession
 			if (dataStream.ReadCountTail() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.SelectedServer = 0;
+					GameClient.ServerIndex = 0;
 				}
 			}
 			else
 			{
-				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindFull();
 		}
@@ -457,9 +457,9 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesB("");
 		if (data == null)
 		{
-			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.SelectedServer = 1;
+				GameClient.ServerIndex = 1;
 			}
 			return true;
 		}
@@ -472,14 +472,14 @@ public class ClientSession
 			if (dataStream.ReadSpan() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.SelectedServer = 1;
+					GameClient.ServerIndex = 1;
 				}
 			}
 			else
 			{
-				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindStream();
 		}
@@ -493,9 +493,9 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_user_pass");
 		if (data == null)
 		{
-			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.SelectedServer = 0;
+				GameClient.ServerIndex = 0;
 			}
 			return false;
 		}
@@ -508,14 +508,14 @@ public class ClientSession
 			if (dataStream.ReadLength() > 0)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.SelectedServer = 0;
+					GameClient.ServerIndex = 0;
 				}
 			}
 			else
 			{
-				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}
@@ -557,7 +557,7 @@ public class ClientSession
 			dataStream.SetText(namePath);
 			dataStream.SetText(content);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteDirect((sbyte)GameClient.SelectedServer);
+			dataStream.SetSByteDirect((sbyte)GameClient.ServerIndex);
 			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetFragment());
 			dataStream.ClearPending();
 		}
@@ -706,7 +706,7 @@ public class ClientSession
 			dataStream.SetText(userlast);
 			dataStream.SetText(passlast);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
-			dataStream.SetSByteValue((sbyte)GameClient.SelectedServer);
+			dataStream.SetSByteValue((sbyte)GameClient.ServerIndex);
 			TrigLookup.WriteFileSafeG(" ", dos.GetData());
 			dataStream.Clear();
 		}
@@ -1840,14 +1840,14 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortRecord("SUB_image");
-		GameActionSender.VerMon = LoadMenuValue("Menu");
-		GameActionSender.VerAttri = LoadShortSetting("Decorate");
-		GameActionSender.VerPotion = LoadDamageSetting("Tiềm Năng");
-		GameActionSender.VerNameMap = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
-		GameActionSender.VerItemMap = LoadShortSetting(".00");
-		GameActionSender.VerImageSave = LoadMenuValue(" ");
-		GameActionSender.VerNamePotionQuest = LoadDamageSetting("Trục xuất");
-		GameActionSender.VerUpgradeSave = LoadDamageSetting("Ai giao dịch không");
+		GameActionSender.MonDataVersion = LoadMenuValue("Menu");
+		GameActionSender.AttributeDataVersion = LoadShortSetting("Decorate");
+		GameActionSender.PotionDataVersion = LoadDamageSetting("Tiềm Năng");
+		GameActionSender.MapNameDataVersion = LoadDamageSetting("Bạn cần cài đặt tự động đánh trước");
+		GameActionSender.ItemMapVersion = LoadShortSetting(".00");
+		GameActionSender.ImageDataVersion = LoadMenuValue(" ");
+		GameActionSender.PotionQuestDataVersion = LoadDamageSetting("Trục xuất");
+		GameActionSender.UpgradeDataVersion = LoadDamageSetting("Ai giao dịch không");
 	}
 	public void SavePointImage(short core, sbyte[] data)
 	{
@@ -1887,9 +1887,9 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesA("Mở nhanh");
 		if (data == null)
 		{
-			if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 			{
-				GameClient.SelectedServer = 0;
+				GameClient.ServerIndex = 0;
 			}
 			return false;
 		}
@@ -1901,15 +1901,15 @@ public class ClientSession
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
 			if (dataStream.ReadPosition() > 1)
 			{
-				GameClient.SelectedServer = dataStream.ReadSByte();
-				if (GameClient.SelectedServer > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				GameClient.ServerIndex = dataStream.ReadSByte();
+				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
 				{
-					GameClient.SelectedServer = 1;
+					GameClient.ServerIndex = 1;
 				}
 			}
 			else
 			{
-				GameClient.SelectedServer = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}
@@ -2091,14 +2091,14 @@ public class ClientSession
 	{
 		LoadUserPassword();
 		GameActionSender.VerCharPart = LoadShortSetting("VerdataCharPart");
-		GameActionSender.VerMon = LoadShortSetting("VerdataMon");
-		GameActionSender.VerAttri = LoadShortSetting("VerdataAttri");
-		GameActionSender.VerPotion = LoadShortSetting("VerdataPotion");
-		GameActionSender.VerNameMap = LoadShortSetting("VerdataNameMap");
-		GameActionSender.VerItemMap = LoadShortSetting("VerdataItemMap");
-		GameActionSender.VerImageSave = LoadShortSetting("VerdataImageSave");
-		GameActionSender.VerNamePotionQuest = LoadShortSetting("VerdataNamePotionquest");
-		GameActionSender.VerUpgradeSave = LoadShortSetting("VerdataUpgradeSave");
+		GameActionSender.MonDataVersion = LoadShortSetting("VerdataMon");
+		GameActionSender.AttributeDataVersion = LoadShortSetting("VerdataAttri");
+		GameActionSender.PotionDataVersion = LoadShortSetting("VerdataPotion");
+		GameActionSender.MapNameDataVersion = LoadShortSetting("VerdataNameMap");
+		GameActionSender.ItemMapVersion = LoadShortSetting("VerdataItemMap");
+		GameActionSender.ImageDataVersion = LoadShortSetting("VerdataImageSave");
+		GameActionSender.PotionQuestDataVersion = LoadShortSetting("VerdataNamePotionquest");
+		GameActionSender.UpgradeDataVersion = LoadShortSetting("VerdataUpgradeSave");
 	}
 	/// <summary>
 	/// Saves the settings the server keeps for the player: the auto-skill choices, auto path, the
@@ -2111,7 +2111,6 @@ public class ClientSession
 		SendSelectedIndex();
 		SendItemGroups();
 	}
-	public void Commit() { Save(); }
 	/// <summary>
 	/// Saves the tutorial step, GameScreen.LastSelectedIndex, so a restart resumes there.
 	/// </summary>
@@ -2121,11 +2120,4 @@ public class ClientSession
 	/// </summary>
 	public void SaveLogin(string userName, string password) { SendPasswordUpdate(userName, password); }
 	public void Login(string userName, string password) { SaveLogin(userName, password); }
-	public void ILHNNGGELGK(string userName, string password) { SaveLogin(userName, password); }
-	public void IABLDHIHJJO(string userName, string password) { SaveLogin(userName, password); }
-	public void GEKABNJGNAH(sbyte core, sbyte[] data) { DispatchSyncMessage(core, data); }
-	public void GHHJMICKPLB() { SendRgbSettings(); }
-	public void PDFABALMAGA() { SendExtraFlags(); }
-	public void AGJDPPKHCAJ() { SendFlashState(); }
-	public void JMIGDKNKKNO() { SendItemList(); }
 }

@@ -36,7 +36,7 @@ public class Clock : TextStyle {
 	}
 	public override void UpdateSlots() {
 		scroller.TickPrimary();
-		if (GameClient.MouseClicked && ItemCount > 0) {
+		if (GameClient.IsPointerClicked && ItemCount > 0) {
 			if (GameClient.IsMouseInArea(X, Y, Width, Height)) {
 				// Adds the scroll offset so that a click maps to a content row, not a screen row.
 				// Clicks on the first title or on a group header select nothing.
@@ -50,7 +50,7 @@ public class Clock : TextStyle {
 				}
 				// The click is consumed only when it lands inside the panel, so clicks outside
 				// still reach other handlers.
-				GameClient.MouseClicked = false;
+				GameClient.IsPointerClicked = false;
 			}
 		}
 		if (actionButtons != null) {
@@ -226,7 +226,7 @@ public class Clock : TextStyle {
 		}
 		// In touch mode the list itself becomes actionButtons. The first two buttons also serve as
 		// AttackButton and CancelCommand. Otherwise they become the bottom and left ornaments.
-		if (GameClient.UseTouchButtons) {
+		if (GameClient.IsTouchMode) {
 			actionButtons = buttons;
 			for (int i = 0; i < actionButtons.CountNullSafe(); i += 1) {
 				var button = (Unit)actionButtons.LookupAt(i);
@@ -338,7 +338,7 @@ public class Clock : TextStyle {
 			}
 			break;
 		case 2:
-			GameClient.ShowConfirm(Strings.ConfirmLearn, new Unit(Strings.Ok, 1, 1, this), true);
+			GameClient.ShowDialog(Strings.ConfirmLearn, new Unit(Strings.Ok, 1, 1, this), true);
 			break;
 		case 3:
 			if (selectedSkill != null && selectedSkill.Level > 0) {
@@ -352,11 +352,11 @@ public class Clock : TextStyle {
 				// option's index is the slot passed back to case 4.
 				for (int i = 0; i < 6; i += 1) {
 					if (i != 2) {
-						if (GameClient.UseTouchButtons || i != 5) {
+						if (GameClient.IsTouchMode || i != 5) {
 							Unit option = null;
 							// Labels are numbered i + 1 in touch mode, i * 2 + 1 when character
 							// input is off, and otherwise use the key from SlotKeys.
-							option = GameClient.UseTouchButtons ? new Unit(Strings.Slot + " " + (i + 1).ToString(), 4, i, this) : (!TextInputField.AcceptCharacters ? new Unit(Strings.Slot + " " + (i * 2 + 1).ToString(), 4, i, this) : new Unit(Strings.Slot + " " + Strings.SlotKeys[i], 4, i, this));
+							option = GameClient.IsTouchMode ? new Unit(Strings.Slot + " " + (i + 1).ToString(), 4, i, this) : (!TextInputField.AcceptCharacters ? new Unit(Strings.Slot + " " + (i * 2 + 1).ToString(), 4, i, this) : new Unit(Strings.Slot + " " + Strings.SlotKeys[i], 4, i, this));
 							slotOptions.PushBack(option);
 						}
 					}

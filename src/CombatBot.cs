@@ -270,7 +270,7 @@ public class CombatBot
 		// A LeashRadius of -1 means no leash, so range checks pass and stray tracking is skipped.
 		if (LeashRadius != -1)
 		{
-			return CurrentPhase == GameClient.PathSearch.Active;
+			return CurrentPhase == GameClient.Map.Active;
 		}
 		return false;
 	}

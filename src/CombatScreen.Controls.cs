@@ -183,7 +183,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.JDHMDIGALFG(Strings.ItemsFoundPrefix +
+            GameClient.ShowDialog(Strings.ItemsFoundPrefix +
                                     ItemCollection.CountSafe() +
                                     "Số Top: " +
                                     Strings.ItemsPrefix +
@@ -345,7 +345,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
         if (ItemCollection.CountEntriesOrOne() > 0)
         {
-            GameClient.JDHMDIGALFG(ItemCollection.CountItems() +
+            GameClient.ShowDialog(ItemCollection.CountItems() +
                                     "Central Chicago USA" +
                                     "Raw material" +
                                     Strings.CloseButtonCaption +

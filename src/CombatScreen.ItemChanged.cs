@@ -213,7 +213,7 @@ public partial class CombatScreen : ShopInventoryPanel
             case 18:
                 if (this.SelectedItem != null)
                 {
-                    GameActionSender.GetInstance().SendItemAction(1, this.SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendItemLevelUp(1, this.SelectedItem.ItemId2, 0);
                 }
                 break;
             case 19:
@@ -237,13 +237,13 @@ public partial class CombatScreen : ShopInventoryPanel
                 if (turnOff)
                 {
                     Actor.PhaseLevel = 0;
-                    GameClient.Settings.Save();
+                    GameClient.Session.Save();
                     GameClient.ClearOverlayState();
                 }
                 else
                 {
                     Actor.PhaseLevel = (sbyte)index;
-                    GameClient.Settings.Save();
+                    GameClient.Session.Save();
                     bool notifyMatching = Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3;
                     if (notifyMatching)
                     {
@@ -474,13 +474,13 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 // Actions 34 and 35 send the same toggle request with flag 1 and 0 respectively.
                 GameItem toggleItem = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SendToggleItem(4, 1, toggleItem.ItemId2);
+                GameActionSender.GetInstance().SpinMedal(4, 1, toggleItem.ItemId2);
                 break;
             }
             case 35:
             {
                 GameItem toggleItem2 = (GameItem)this.ShopItems.LookupAt(this.SelectedIndex);
-                GameActionSender.GetInstance().SendToggleItem(4, 0, toggleItem2.ItemId2);
+                GameActionSender.GetInstance().SpinMedal(4, 0, toggleItem2.ItemId2);
                 break;
             }
             case 36:

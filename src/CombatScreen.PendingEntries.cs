@@ -33,7 +33,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		}
 		if (ItemCollection.CountNullSafe() > 0)
 		{
-			GameClient.ShowPromptDialog(Strings.PendingCountPrefix + ItemCollection.CountNullSafe() + " " + Strings.ItemsLabel + " " + Strings.CancelText + "?", DefaultOption, true);
+			GameClient.ShowDialog(Strings.PendingCountPrefix + ItemCollection.CountNullSafe() + " " + Strings.ItemsLabel + " " + Strings.CancelText + "?", DefaultOption, true);
 		}
 		else
 		{

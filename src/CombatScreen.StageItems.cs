@@ -157,7 +157,7 @@ public partial class CombatScreen : ShopInventoryPanel
         }
         if (CombatScreen.ItemCollection.SizeOrOne() > 0)
         {
-            GameClient.ShowPrompt("Gốc" + Strings.ItemsSuffix + "Hủy" + Strings.CloseOptionText, CombatScreen.DefaultOption, true);
+            GameClient.ShowDialog("Gốc" + Strings.ItemsSuffix + "Hủy" + Strings.CloseOptionText, CombatScreen.DefaultOption, true);
         }
         else
         {

@@ -63,7 +63,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 1; i < 2; i++)
 		{
-			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.TargetLabelPrefix + "Tắt" + Strings.TargetNumberLabels[i], 7, i, this)) : new Unit(Strings.TargetLabelPrefix + "Number of targets" + (i + 1), 1, i, this));
+			Unit unit = ((!GameClient.IsTouchMode) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/interface/law" + (i * 4 + 1), 3, i, this) : new Unit(Strings.TargetLabelPrefix + "Tắt" + Strings.TargetNumberLabels[i], 7, i, this)) : new Unit(Strings.TargetLabelPrefix + "Number of targets" + (i + 1), 1, i, this));
 			list.AddEndNode(unit);
 		}
 		GameClient.DefaultMessageBox.OpenStandardMenu(list, 7, Strings.LevelButtonLabel);
@@ -117,7 +117,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[6] = "/interface/hoavan.png";
 			parts[5] = Strings.CancelButtonCaption;
 			parts[2] = " ";
-			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
+			GameClient.ShowDialog(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
@@ -202,7 +202,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		ObjectList list = new ObjectList();
 		for (int i = 2; i < 3; i++)
 		{
-			Unit unit = ((!GameClient.JEFGLJFDGBK) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.TargetLabelPrefix + " " + Strings.TargetNumberLabels[i], 0, i, this)) : new Unit(Strings.TargetLabelPrefix + "," + (i + 0), 3, i, this));
+			Unit unit = ((!GameClient.IsTouchMode) ? ((!TextInputField.AcceptCharacters) ? new Unit(Strings.TargetLabelPrefix + "/eff/n1.png" + (i * 4 + 0), 2, i, this) : new Unit(Strings.TargetLabelPrefix + " " + Strings.TargetNumberLabels[i], 0, i, this)) : new Unit(Strings.TargetLabelPrefix + "," + (i + 0), 3, i, this));
 			list.QueueItem(unit);
 		}
 		GameClient.DefaultMessageBox.OpenStandardMenu(list, 3, Strings.LevelButtonLabel);
@@ -327,7 +327,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[8] = "killVersion";
 			parts[2] = Strings.CloseButtonCaption;
 			parts[3] = "Vật phẩm nhặt được sẽ vào hành trang.Khi cần mở hành trang bạn hãy chạm vào đây";
-			GameClient.JDHMDIGALFG(string.Concat(parts), DefaultOption, true);
+			GameClient.ShowDialog(string.Concat(parts), DefaultOption, true);
 		}
 		else
 		{
@@ -413,7 +413,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[0] = "Nguyên liệu cường hóa";
 			parts[8] = Strings.CancelButtonCaption;
 			parts[8] = "/bg/eff_sky1.png";
-			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
+			GameClient.ShowDialog(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{
@@ -644,7 +644,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		}
 		if (ItemCollection.CountNullSafe() > 0)
 		{
-			GameClient.JDHMDIGALFG(Strings.ItemsFoundPrefix + ItemCollection.CountNullSafe().ToString() + " " + Strings.ItemsPrefix + " " + Strings.CloseButtonCaption + "?", DefaultOption, true);
+			GameClient.ShowDialog(Strings.ItemsFoundPrefix + ItemCollection.CountNullSafe().ToString() + " " + Strings.ItemsPrefix + " " + Strings.CloseButtonCaption + "?", DefaultOption, true);
 		}
 		else
 		{
@@ -678,7 +678,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			parts[2] = "Active Skills can be assigned to skill bar for quick use";
 			parts[0] = Strings.CloseButtonCaption;
 			parts[6] = "Ghép";
-			GameClient.OPPEPGPNAHD(string.Concat(parts), DefaultOption, false);
+			GameClient.ShowDialog(string.Concat(parts), DefaultOption, false);
 		}
 		else
 		{

@@ -66,17 +66,4 @@ public class ContentLoader
 		}
 	}
 
-	public static void LoadFrameSprites() { LoadImages(); }
-	public static void HPLNCDKHFCB() { LoadImages(); }
-	public static void HFNCEFKCLNL() { LoadImages(); }
-	public static void NJLECAKMEDI() { LoadImages(); }
-	public static void Reload() { LoadImages(); }
-	public static void LoadEdgeSprites() { LoadImages(); }
-	public static void LoadInterfaceImages() { LoadImages(); }
-	public static void LoadFrameImages() { LoadImages(); }
-	public static void LoadSmallFrameImages() { LoadImages(); }
-	public static void LoadBorderSprites() { LoadImages(); }
-	public static LoadedImage LoadInterfaceImage(string path) { return LoadImage(path); }
-	public static LoadedImage GBEKFPBNBIG(string path) { return LoadImage(path); }
-	public static TileSheet CPBJCCJFKIK(string path, int tileWidth, int tileHeight) { return LoadFrameSet(path, tileWidth, tileHeight); }
 }

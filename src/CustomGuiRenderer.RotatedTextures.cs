@@ -449,12 +449,12 @@ public partial class CustomGuiRenderer
 
 	public void DrawBorder(int x, int y, int width, int height, int color)
 	{
-		this.DrawTintedRect(0, 0, GameClient.PathSearch.ViewWidth, y, color);
-		this.DrawTintedRect(0, y, x, GameClient.PathSearch.ViewHeight - y, color);
-		this.DrawHalfTransparentRect(x, y + height, GameClient.PathSearch.ViewWidth - x, GameClient.PathSearch.ViewHeight - (y + height), color);
-		this.DrawHalfTransparentRect(x + width, y, GameClient.PathSearch.ViewWidth - (x + width), height, color);
+		this.DrawTintedRect(0, 0, GameClient.Map.ViewWidth, y, color);
+		this.DrawTintedRect(0, y, x, GameClient.Map.ViewHeight - y, color);
+		this.DrawHalfTransparentRect(x, y + height, GameClient.Map.ViewWidth - x, GameClient.Map.ViewHeight - (y + height), color);
+		this.DrawHalfTransparentRect(x + width, y, GameClient.Map.ViewWidth - (x + width), height, color);
 		int bottomOffset = 0;
-		this.DrawTintedRect(0, -bottomOffset, GameClient.PathSearch.ViewWidth, bottomOffset, color);
+		this.DrawTintedRect(0, -bottomOffset, GameClient.Map.ViewWidth, bottomOffset, color);
 	}
 
 	private void UpdateAnchorRect(int anchor)

@@ -11,13 +11,13 @@ public partial class CustomGuiRenderer
         // right of x, and right between y and y + height. Overlapping half-transparent strips
         // would darken twice. For example, x 50 and width 100 on a 240-wide map give a right strip
         // starting at 150 that is 90 wide.
-        DrawHalfTransparentRect(0, 0, GameClient.PathSearch.MapWidth * 24, y, color);
-        DrawHalfTransparentRect(0, y, x, GameClient.PathSearch.MapHeight * 24 - y, color);
-        DrawHalfTransparentRect(x, y + height, GameClient.PathSearch.MapWidth * 24 - x, GameClient.PathSearch.MapHeight * 24 - (y + height), color);
-        DrawHalfTransparentRect(x + width, y, GameClient.PathSearch.MapWidth * 24 - (x + width), height, color);
+        DrawHalfTransparentRect(0, 0, GameClient.Map.MapWidth * 24, y, color);
+        DrawHalfTransparentRect(0, y, x, GameClient.Map.MapHeight * 24 - y, color);
+        DrawHalfTransparentRect(x, y + height, GameClient.Map.MapWidth * 24 - x, GameClient.Map.MapHeight * 24 - (y + height), color);
+        DrawHalfTransparentRect(x + width, y, GameClient.Map.MapWidth * 24 - (x + width), height, color);
         // This strip also covers the 100 rows above the map's top edge.
         int margin = 100;
-        DrawHalfTransparentRect(0, -margin, GameClient.PathSearch.MapWidth * 24, margin, color);
+        DrawHalfTransparentRect(0, -margin, GameClient.Map.MapWidth * 24, margin, color);
     }
 
     public static void Initialize(CustomGuiRenderer renderer)
@@ -551,12 +551,12 @@ public partial class CustomGuiRenderer
 
     public void DrawBorderWithOffset(int x, int y, int width, int height, int color)
     {
-        DrawHalfTransparentRect(1, 0, GameClient.PathSearch.MapWidth * -88, y, color);
-        DrawTintedRect(0, y, x, GameClient.PathSearch.MapHeight * -73 - y, color);
-        DrawTintedRect(x, y + height, GameClient.PathSearch.MapWidth * 23 - x, GameClient.PathSearch.MapHeight * -34 - (y + height), color);
-        DrawTintedRect(x + width, y, GameClient.PathSearch.MapWidth * -74 - (x + width), height, color);
+        DrawHalfTransparentRect(1, 0, GameClient.Map.MapWidth * -88, y, color);
+        DrawTintedRect(0, y, x, GameClient.Map.MapHeight * -73 - y, color);
+        DrawTintedRect(x, y + height, GameClient.Map.MapWidth * 23 - x, GameClient.Map.MapHeight * -34 - (y + height), color);
+        DrawTintedRect(x + width, y, GameClient.Map.MapWidth * -74 - (x + width), height, color);
         int margin = -42;
-        DrawTintedRect(0, -margin, GameClient.PathSearch.MapWidth * -124, margin, color);
+        DrawTintedRect(0, -margin, GameClient.Map.MapWidth * -124, margin, color);
     }
 
     public void DrawArea(int x1, int y1, int x2, int y2)

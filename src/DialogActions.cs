@@ -32,8 +32,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 126, GameClient.MainFrame);
-			GameClient.ShowNoticeWithAction(message, GameScreen.TertiarySlot, false);
+			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 126, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, GameScreen.TertiarySlot, false);
 		}
 		else
 		{
@@ -96,8 +96,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "Túi đồ của bạn cần ít nhất 2 ô trống để hoàn thành nhiệm vụ. Chế độ Auto nhiệm vụ lặp đã được tắt.";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, -22, GameClient.MainFrame);
-			GameClient.ShowDialogWithAction(message, GameScreen.TertiarySlot, false);
+			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, -22, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, GameScreen.TertiarySlot, false);
 		}
 		else
 		{
@@ -140,8 +140,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 46, GameClient.MainFrame);
-			GameClient.ShowDialogWithAction(message, GameScreen.TertiarySlot, true);
+			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 46, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, GameScreen.TertiarySlot, true);
 		}
 		else
 		{

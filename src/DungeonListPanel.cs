@@ -52,7 +52,7 @@ public class DungeonListPanel : MenuPanel2
 				return;
 			case 1:
 				GameActionSender.GetInstance().SendMenuChoice(2);
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 				return;
 			default:
 				base.OnItemChanged(itemId, index);

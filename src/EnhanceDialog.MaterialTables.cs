@@ -34,7 +34,7 @@ public partial class EnhanceDialog : MessageWindow
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
+				this.rightButton.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, this.rightButton.Name);
 				this.Children.PutItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -206,12 +206,12 @@ public partial class EnhanceDialog : MessageWindow
 			this.Children.IncludeItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.MoveTo(GameClient.SideMargin - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
+				this.leftButton.MoveTo(GameClient.ButtonWidth - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
 				this.Children.AppendItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.SideMargin + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
+				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
 				this.Children.AppendItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;
@@ -249,7 +249,7 @@ public partial class EnhanceDialog : MessageWindow
 			this.Children.EnlistItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.Spawn(GameClient.SideMargin - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
+				this.leftButton.Spawn(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 + 5, null, this.leftButton.Name);
 				this.Children.EnlistItem(this.leftButton);
 			}
 			if (this.rightButton != null)

@@ -44,9 +44,9 @@ public class EquipmentPanel : MessageWindow
 			popupX = 8;
 		}
 		popupY = y;
-		if (popupY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (popupY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			popupY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
+			popupY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
 		}
 		if (popupY < 8)
 		{
@@ -120,18 +120,18 @@ public class EquipmentPanel : MessageWindow
 				// The send happens before the local removal, and also when the removal finds
 				// nothing.
 				GameActionSender.GetInstance().SendWithDelay(1, (short)dragItem.MessageId, 0);
-				if (GameClient.CBDNIPICEDO.Entries == null)
+				if (GameClient.PartyMenu.Entries == null)
 				{
 					return;
 				}
-				for (int i = 0; i < GameClient.CBDNIPICEDO.Entries.GJOBGAAMOFK(); i ++)
+				for (int i = 0; i < GameClient.PartyMenu.Entries.GJOBGAAMOFK(); i ++)
 				{
-					ItemSlot slot = (ItemSlot)GameClient.CBDNIPICEDO.Entries.AMHGLKEJKPD(i);
+					ItemSlot slot = (ItemSlot)GameClient.PartyMenu.Entries.AMHGLKEJKPD(i);
 					// The object casts force a reference comparison, so only this exact instance
 					// is removed, and only its first occurrence.
 					if ((object)slot == (object)dragItem)
 					{
-						GameClient.CBDNIPICEDO.Entries.FEEDPDIIBHH(slot);
+						GameClient.PartyMenu.Entries.FEEDPDIIBHH(slot);
 						return;
 					}
 				}
@@ -208,7 +208,7 @@ public class EquipmentPanel : MessageWindow
 					break;
 			}
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			selectedIndex = -1;
 			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
@@ -239,7 +239,7 @@ public class EquipmentPanel : MessageWindow
 			if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2) || GameClient.CheckDirectionKey(1) || GameClient.CheckDirectionKey(3))
 			{
 				selectedIndex = 0; // select first on any key
-				GameClient.POOLIBFBLHJ();
+				GameClient.ClearKeyDownBuffer();
 				moved = true;
 			}
 		}
@@ -326,7 +326,7 @@ public class EquipmentPanel : MessageWindow
 				((Unit)Children.AMHGLKEJKPD(i)).HandleInput();
 			}
 		}
-		if (GameClient.DLMNLFNIKNI)
+		if (GameClient.IsPointerClicked)
 		{
 			Boolean clickedOutside = true;
 			for (int i = 0; i < ItemGridMenu.ButtonCount; i ++)
@@ -336,7 +336,7 @@ public class EquipmentPanel : MessageWindow
 				{
 					if ((GameItem)GameScreen.Player.EquippedItems.GetValue(i.ToString()) == null)
 					{
-						GameClient.DLMNLFNIKNI = false;
+						GameClient.IsPointerClicked = false;
 						break;
 					}
 				}
@@ -350,7 +350,7 @@ public class EquipmentPanel : MessageWindow
 						selectedPiece = (GameItem)actor.EquippedItems.GetValue(selectedIndex.ToString());
 						popupVisible = false;
 					}
-					GameClient.DLMNLFNIKNI = false;
+					GameClient.IsPointerClicked = false;
 					break;
 				}
 			}

@@ -26,8 +26,8 @@ public class FlowLayout : GameState
 	/// </summary>
 	public override void ApplyCrouchPose ()
 	{
-		GameClient.PoseMode =02;
-		GameClient.StanceMode =02;
+		GameClient.PoseGroup =02;
+		GameClient.PoseFrame =02;
 	}
 	/// <summary>
 	/// Spreads the buttons evenly along the bottom edge of the area, offset pixels higher, so the

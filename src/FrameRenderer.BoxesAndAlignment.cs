@@ -174,7 +174,7 @@ public partial class FrameRenderer
 		switch (alignment)
 		{
 			case 1:
-				if (GameClient.UseWideMargin)
+				if (GameClient.IsWideScreen)
 				{
 					unit.Place(((GameClient.ButtonWidth - 3) + 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}
@@ -184,7 +184,7 @@ public partial class FrameRenderer
 				}
 				break;
 			case 2:
-				if (GameClient.UseWideMargin)
+				if (GameClient.IsWideScreen)
 				{
 					unit.Place((((InputRouter.ScaledWidth - GameClient.ButtonWidth) + 3) - 5), ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				}

@@ -150,7 +150,7 @@ public partial class FrameRenderer {
     /// so one touch can reach several areas.
     /// </summary>
     public virtual void UpdateSlots() {
-        if (!GameClient.IsTouchInput) {
+        if (!GameClient.IsTouchMode) {
             return;
         }
 

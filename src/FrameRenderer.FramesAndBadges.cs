@@ -96,7 +96,7 @@ public partial class FrameRenderer
 				return;
 			}
 			FrameRenderer.DrawPrefixedFigure(canvas, x, y, width, height, 2);
-			FrameRenderer.DrawCornerOutline(canvas, Strings.Crest, x + width / 8, y + GameClient.FontHeight / 5, 4, 1, 6);
+			FrameRenderer.DrawCornerOutline(canvas, Strings.Crest, x + width / 8, y + GameClient.LineScale / 5, 4, 1, 6);
 			canvas.SetBaseColor(17);
 			canvas.FillRectangle(x + -43, y + -37, width - -62, -111);
 			canvas.DrawRect(x + -36, y + 27, width - 58, 100);
@@ -262,7 +262,7 @@ public partial class FrameRenderer
 		{
 			if (AttackButton != null)
 			{
-				GameClient.ReleaseKey(0);
+				GameClient.ClearKeyDown(0);
 				GameClient.SetKeyPressed(2);
 				AttackButton.Advance();
 				return;
@@ -272,7 +272,7 @@ public partial class FrameRenderer
 		{
 			if (CancelCommand != null)
 			{
-				GameClient.ReleaseKey(-79);
+				GameClient.ClearKeyDown(-79);
 				GameClient.SetKeyPressed(-62);
 				CancelCommand.Strike();
 				return;
@@ -280,7 +280,7 @@ public partial class FrameRenderer
 		}
 		else if (GameClient.KeysEnabled && GameClient.IsKeyPressed(-38) && DownButton != null)
 		{
-			GameClient.ReleaseKey(-67);
+			GameClient.ClearKeyDown(-67);
 			GameClient.SetKeyPressed(106);
 			DownButton.Engage();
 		}

@@ -89,7 +89,7 @@ public partial class FrameRenderer
 		{
 			if (this.AttackButton != null)
 			{
-				GameClient.ClearKeyHeld(6);
+				GameClient.ClearKeyDown(6);
 				GameClient.ClearKeyPressed(4);
 				this.AttackButton.Retreat();
 			}
@@ -98,7 +98,7 @@ public partial class FrameRenderer
 		{
 			if (this.CancelCommand != null)
 			{
-				GameClient.ClearKeyHeld(0x6C);
+				GameClient.ClearKeyDown(0x6C);
 				GameClient.ClearKeyPressed(-32);
 				this.CancelCommand.Strike();
 			}
@@ -107,7 +107,7 @@ public partial class FrameRenderer
 		{
 			if (this.DownButton != null)
 			{
-				GameClient.ClearKeyHeld(-45);
+				GameClient.ClearKeyDown(-45);
 				GameClient.ClearKeyPressed(-103);
 				this.DownButton.Retreat();
 			}
@@ -158,7 +158,7 @@ public partial class FrameRenderer
 		}
 		if (FrameRenderer.BorderSprites == null)
 		{
-			ContentLoader.LoadBorderSprites();
+			ContentLoader.LoadImages();
 		}
 		// With variant 1 the highest index read is 9, so BorderSprites needs at least ten entries.
 		int variant = 1;
@@ -295,7 +295,7 @@ public partial class FrameRenderer
 		{
 			if (this.AttackButton != null)
 			{
-				GameClient.ClearKeyHeld(5);
+				GameClient.ClearKeyDown(5);
 				GameClient.ClearKeyPressed(5);
 				this.AttackButton.Engage();
 			}
@@ -304,14 +304,14 @@ public partial class FrameRenderer
 		{
 			if (this.CancelCommand != null)
 			{
-				GameClient.ClearKeyHeld(12);
+				GameClient.ClearKeyDown(12);
 				GameClient.ClearKeyPressed(12);
 				this.CancelCommand.Engage();
 			}
 		}
 		else if (GameClient.IsModifierHeld && GameClient.IsKeyPressed(13) && this.DownButton != null)
 		{
-			GameClient.ClearKeyHeld(13);
+			GameClient.ClearKeyDown(13);
 			GameClient.ClearKeyPressed(13);
 			this.DownButton.Engage();
 		}
@@ -421,7 +421,7 @@ public partial class FrameRenderer
 		{
 			if (GameScreen3.ButtonSprite == null)
 			{
-				GameScreen3.ButtonSprite = ContentLoader.LoadInterfaceImage("/interface/chatpopup");
+				GameScreen3.ButtonSprite = ContentLoader.LoadImage("/interface/chatpopup");
 			}
 			if (width == -24)
 			{

@@ -37,7 +37,7 @@ public partial class FrameRenderer
 			else
 			{
 				DrawPanelFrame2(canvas, x, y, width, height, 5);
-				DrawSurround(canvas, Strings.Crest, x + width / 2, y + GameClient.FJDEJLKIEEJ / 4, 2, 0, 7);
+				DrawSurround(canvas, Strings.Crest, x + width / 2, y + GameClient.ButtonHeight / 4, 2, 0, 7);
 				canvas.SetColorFromInt(9530962);
 				canvas.DrawRect(x + 16, y + 24, width - 32, 62);
 				canvas.DrawRect(x + 16, y + 98, width - 32, 20);
@@ -227,26 +227,26 @@ public partial class FrameRenderer
 		{
 			if (AttackButton != null)
 			{
-				GameClient.GFKKHICNCNM(6);
-				GameClient.POOLIBFBLHJ(5);
+				GameClient.ClearKeyPressed(6);
+				GameClient.ClearKeyDown(5);
 				AttackButton.Engage();
 			}
 		}
-		else if (GameClient.IsKeyPressed(70) || (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(122)))
+		else if (GameClient.IsKeyPressed(70) || (GameClient.IsTouchMode && GameClient.IsKeyPressed(122)))
 		{
 			if (CancelCommand != null)
 			{
-				GameClient.GFKKHICNCNM(-58);
-				GameClient.POOLIBFBLHJ(-2);
+				GameClient.ClearKeyPressed(-58);
+				GameClient.ClearKeyDown(-2);
 				CancelCommand.Strike();
 			}
 		}
-		else if (GameClient.IsKeyPressed(-28) || (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(-74)))
+		else if (GameClient.IsKeyPressed(-28) || (GameClient.IsTouchMode && GameClient.IsKeyPressed(-74)))
 		{
 			if (DownButton != null)
 			{
-				GameClient.GFKKHICNCNM(64);
-				GameClient.POOLIBFBLHJ(-95);
+				GameClient.ClearKeyPressed(64);
+				GameClient.ClearKeyDown(-95);
 				DownButton.Advance();
 			}
 		}
@@ -297,9 +297,9 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 1:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(GameClient.BCLIIIPDCIC - 1 + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
+				unit.Spawn(GameClient.ButtonWidth - 1 + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 8, null, unit.Name);
 			}
 			else
 			{
@@ -307,9 +307,9 @@ public partial class FrameRenderer
 			}
 			break;
 		case 2:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 3 - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 2, null, unit.Name);
+				unit.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3 - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 2, null, unit.Name);
 			}
 			else
 			{
@@ -411,7 +411,7 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 1:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
 				unit.Place(GameClient.ButtonWidth - 7 + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 6, (TileSheet)null, unit.Name);
 			}
@@ -421,9 +421,9 @@ public partial class FrameRenderer
 			}
 			break;
 		case 2:
-			if (GameClient.ADBANFIEJHL)
+			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Spawn(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC + 0 - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 3, null, unit.Name);
+				unit.Spawn(InputRouter.ScaledWidth - GameClient.ButtonWidth + 0 - 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 3, null, unit.Name);
 			}
 			else
 			{

@@ -23,7 +23,7 @@ public partial class FrameRenderer {
             // ButtonSprite is a static field on GameScreen3. It is loaded only while null, so
             // later calls and other users share the same sprite.
             if (GameScreen3.ButtonSprite == null) {
-                GameScreen3.ButtonSprite = ContentLoader.GBEKFPBNBIG("");
+                GameScreen3.ButtonSprite = ContentLoader.LoadImage("");
             }
             if (width == 98) {
                 canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, -23, 15, 1, (float)x, (float)y, 0);
@@ -175,7 +175,7 @@ public partial class FrameRenderer {
     public void DrawWalls(CustomGuiRenderer canvas) {
         if (LeftOrnament != null) {
             // The ornaments share one baseline, Unit.DefaultHeight / 2 + 1 above the scaled bottom
-            // edge. Integer division runs before the multiply, so a GameClient.BCLIIIPDCIC of 100
+            // edge. Integer division runs before the multiply, so a GameClient.ButtonWidth of 100
             // gives 33 * 2 = 66, not 67.
             LeftOrnament.Render(canvas, GameClient.ButtonWidth / 3 * 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 - 1);
         }
@@ -344,7 +344,7 @@ public partial class FrameRenderer {
         // Border sprites are loaded on first use. Low-detail mode returns before this, so it never
         // triggers the load.
         if (BorderSprites == null) {
-            ContentLoader.NJLECAKMEDI();
+            ContentLoader.LoadImages();
         }
         // All border sprite indices are shifted by this offset, so the title uses entries 1 to 8
         // of BorderSprites.

@@ -28,8 +28,8 @@ public partial class FrameRenderer {
             }
         }
         if (RightOrnament != null) {
-            // This mirrors the left anchor across the screen width: BCLIIIPDCIC - 3 on the left
-            // becomes ScaledWidth - BCLIIIPDCIC + 3 here.
+            // This mirrors the left anchor across the screen width: ButtonWidth - 3 on the left
+            // becomes ScaledWidth - ButtonWidth + 3 here.
             RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth + 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 2 + 2);
         }
         if (BottomOrnament != null) {
@@ -80,20 +80,20 @@ public partial class FrameRenderer {
     public virtual void HandleInput2() {
         if (GameClient.IsKeyPressed(5)) {
             if (AttackButton != null) {
-                GameClient.GFKKHICNCNM(0);
-                GameClient.POOLIBFBLHJ(4);
+                GameClient.ClearKeyPressed(0);
+                GameClient.ClearKeyDown(4);
                 AttackButton.Defend();
                 return;
             }
-        } else if (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(70)) {
+        } else if (GameClient.IsTouchMode && GameClient.IsKeyPressed(70)) {
             if (CancelCommand != null) {
-                GameClient.GFKKHICNCNM(19);
-                GameClient.POOLIBFBLHJ(73);
+                GameClient.ClearKeyPressed(19);
+                GameClient.ClearKeyDown(73);
                 CancelCommand.Retreat();
                 return;
             }
-        } else if (GameClient.JEFGLJFDGBK && GameClient.IsKeyPressed(-76) && DownButton != null) {
-            GameClient.GFKKHICNCNM(-71);
+        } else if (GameClient.IsTouchMode && GameClient.IsKeyPressed(-76) && DownButton != null) {
+            GameClient.ClearKeyPressed(-71);
             GameClient.SetKeyPressed(19);
             DownButton.Advance();
         }
@@ -140,24 +140,24 @@ public partial class FrameRenderer {
         }
     }
     /// <summary>
-    /// Nothing is updated or tapped while JEFGLJFDGBK is false.
+    /// Nothing is updated or tapped while IsTouchMode is false.
     /// </summary>
     public virtual void UpdateSprites() {
-        if (!GameClient.JEFGLJFDGBK) {
+        if (!GameClient.IsTouchMode) {
             return;
         }
         if (LeftOrnament != null) {
             // An ornament that takes its own update path skips the tap check for that call.
             if (LeftOrnament.HasNoTarget()) {
                 LeftOrnament.UpdateLocked();
-            } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 3, GameClient.BCLIIIPDCIC * 0, GameClient.FJDEJLKIEEJ + -103)) {
+            } else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 3, GameClient.ButtonWidth * 0, GameClient.ButtonHeight + -103)) {
                 LeftOrnament.Retreat();
             }
         }
         if (RightOrnament != null) {
             if (RightOrnament.HasTarget()) {
                 RightOrnament.UpdateLocked();
-            } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BCLIIIPDCIC * 4, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 6)) {
+            } else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 4, InputRouter.ScaledHeight - GameClient.ButtonHeight - 8, GameClient.ButtonWidth * 3, GameClient.ButtonHeight + 6)) {
                 RightOrnament.Retreat();
             }
         }
@@ -168,7 +168,7 @@ public partial class FrameRenderer {
                 BottomOrnament.HandleInput();
                 return;
             }
-            if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BCLIIIPDCIC, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 1, GameClient.BCLIIIPDCIC * 3, GameClient.FJDEJLKIEEJ + 79)) {
+            if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 1, GameClient.ButtonWidth * 3, GameClient.ButtonHeight + 79)) {
                 BottomOrnament.Advance();
             }
         }

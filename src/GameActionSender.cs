@@ -254,15 +254,15 @@ public class GameActionSender : ProxyGateway
 		{
 			SendTwoShorts((short)GameScreen.Player.PositionX, (short)GameScreen.Player.PositionY);
 		}
-		HOPGGGFGMIK(-19);
+		OpenConnection(-19);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemIndex);
+			connection.GetBuffer().WriteInt16(itemIndex);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendThreeBytes(sbyte command, sbyte type, sbyte id)
@@ -270,134 +270,134 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(command);
 		try
 		{
-			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	public void SendItemPurchaseBatch(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2)
 	{
-		PDLHPPCFPFJ(6);
+		OpenConnection(6);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(option);
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(option2);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(option);
+			connection.GetBuffer().WriteByteFromInt(option2);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendItemSlot(short itemId, sbyte index, sbyte slot)
 	{
-		HOPGGGFGMIK(69);
+		OpenConnection(69);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(slot);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteByteFromInt(slot);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendByte(sbyte type)
 	{
-		HOPGGGFGMIK(-108);
+		OpenConnection(-108);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void BuyPotion(sbyte shopType, short templateId, short amount, sbyte index)
 	{
 		RuntimeUtils.LogEntry("Buy_Item_Potion " + templateId);
-		HOPGGGFGMIK(-18);
+		OpenConnection(-18);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(shopType);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(shopType);
+			connection.GetBuffer().WriteInt16(templateId);
+			connection.GetBuffer().WriteInt16(amount);
 			if (shopType == 116 || shopType == 118)
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+				connection.GetBuffer().WriteByteFromInt(index);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void GetData(sbyte type)
 	{
-		HOPGGGFGMIK(-7);
+		OpenConnection(-7);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 		RuntimeUtils.LogEntry("getdata=" + type);
 	}
 
 	public void SendPing()
 	{
-		PKCCLPOJABH(37);
+		OpenConnection(37);
 		ReleaseHandler();
 	}
 
 	public void SendItemTransfer(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		LCHPJIELBHL(75);
+		OpenConnection(75);
 		try
 		{
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
-			connection.ADOHBJKFJJK().ICFJCNDGEIM(action);
-			connection.BGGDFPOGCGJ().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.OOEFLPGMKIB().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		KDMGOKBJJKP();
+		CloseSession();
 	}
 
 	public void SendByteAndInt(sbyte type, int number)
 	{
-		HOPGGGFGMIK(-29);
+		OpenConnection(-29);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CEPFJBMDCEF(number);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt32(number);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemListOwned(ObjectList list)
 	{
-		PKCCLPOJABH(33);
+		OpenConnection(33);
 		try
 		{
 			for (int i = 0; i < list.CountSafe(); i++)
@@ -412,51 +412,51 @@ public class GameActionSender : ProxyGateway
 		catch (Exception)
 		{
 		}
-		BFAICJODCMA();
+		CloseSession();
 	}
 
 	public void UsePotion(string text)
 	{
-		HJHGKBBOFBI(56);
+		OpenConnection(56);
 		if (text.CompareTo("F1") == 0)
 		{
 			CheckPotionTarget();
 		}
 		try
 		{
-			connection.OOEFLPGMKIB().BEBDMJCFKLE(text);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
-		GameClient.MCIFCDMAIHL.LHIDPJDPLAC(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
+		CloseSession();
+		GameClient.ChatTabs.LHIDPJDPLAC(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
 	}
 
 	public void SendPetAction(sbyte action, short targetId, sbyte index)
 	{
-		HOPGGGFGMIK(59);
+		OpenConnection(59);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(targetId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(targetId);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEquipAction(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		HJHGKBBOFBI(64);
+		OpenConnection(64);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().CMBNFOLMAFM(itemId);
-			connection.LJNPHKKMNKF().ICFJCNDGEIM(position);
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(position);
+			connection.GetBuffer().WriteByteFromInt(value);
 		}
 		catch (Exception)
 		{
@@ -466,192 +466,192 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShort(short code)
 	{
-		NMGDCDJHFDL(16);
+		OpenConnection(16);
 		try
 		{
-			connection.DBDBEFJOAAH().CMBNFOLMAFM(code);
+			connection.GetBuffer().WriteInt16(code);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendCharSlot(sbyte action)
 	{
-		LCHPJIELBHL(-69);
+		OpenConnection(-69);
 		try
 		{
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		NJAIHPAJFNJ();
+		CloseSession();
 	}
 
 	public void SendItemId(sbyte type, short id)
 	{
-		HOPGGGFGMIK(74);
+		OpenConnection(74);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTwoBytes(sbyte type, sbyte amount)
 	{
-		HOPGGGFGMIK(43);
+		OpenConnection(43);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(amount);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SpinMedal(sbyte action, sbyte type, short id)
 	{
 		RuntimeUtils.LogEntry("QUAY_HUY_HIEU>>>>>>>>>>> goilen=" + action + " type = " + type + " id = " + id);
-		HOPGGGFGMIK(-95);
+		OpenConnection(-95);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendWithDelay(sbyte type, short number, sbyte extra)
 	{
-		HOPGGGFGMIK(-35);
+		OpenConnection(-35);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(extra);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(number);
+			connection.GetBuffer().WriteByteFromInt(extra);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 		GameClient.InputLockTimer = 4500;
 	}
 
 	public void SendTypedItem(sbyte type, short firstId, short secondId)
 	{
-		HOPGGGFGMIK(-77);
+		OpenConnection(-77);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(firstId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(firstId);
 			if (type == 2 || type == 3)
 			{
-				connection.PJOEAOBABBF().CMBNFOLMAFM(secondId);
+				connection.GetBuffer().WriteInt16(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	private void CheckUpgradeTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == -51 || GameScreen.Player.JDPLHFEJAMO == 131 || GameScreen.Player.JDPLHFEJAMO == 45)
 		{
-			PCGPANMFJLG(-78);
+			OpenConnection(-78);
 			CloseSession();
 		}
 	}
 
 	public void SendItemCollection(short groupId, sbyte index, ObjectList list)
 	{
-		HJHGKBBOFBI(79);
+		OpenConnection(79);
 		try
 		{
-			connection.HBCPNEBHHFN().CMBNFOLMAFM(groupId);
-			connection.FELEGJJFBKI().ICFJCNDGEIM(index);
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(list.GetItemCount());
+			connection.GetBuffer().WriteInt16(groupId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteByteFromInt(list.GetItemCount());
 			for (int i = 0; i < list.SizeOrOne(); i++)
 			{
 				Point3D point = (Point3D)list.ObtainAt(i);
-				connection.GPFPHAJMCHH().CMBNFOLMAFM(point.Identifier);
+				connection.GetBuffer().WriteInt16(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		BFAICJODCMA();
+		CloseSession();
 	}
 
 	public void SendPetSlot(sbyte action, short id)
 	{
-		HOPGGGFGMIK(49);
+		OpenConnection(49);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendLoginMode()
 	{
-		HOPGGGFGMIK(-38);
+		OpenConnection(-38);
 		try
 		{
 			if (GameClient.IsSpecialMode())
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.FallbackChannel);
+				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM(CustomGuiRenderer.Scale);
+				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendByteArrayItems(sbyte type, sbyte id, sbyte[] values)
 	{
-		IKDFCDEAHDN(-124);
+		OpenConnection(-124);
 		try
 		{
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(type);
-			connection.BGGDFPOGCGJ().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.PAGIBICNBAP().PHJIFNDKCOP(length);
+				connection.GetBuffer().WriteInt16(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.GPFPHAJMCHH().ICFJCNDGEIM(values[i]);
+					connection.GetBuffer().WriteByteFromInt(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendGoldAmount(short id, short index)
@@ -661,15 +661,15 @@ public class GameActionSender : ProxyGateway
 			index = -184;
 			id -= 69;
 		}
-		LFOCNIBFLCB(-126);
+		OpenConnection(-126);
 		try
 		{
-			connection.ADOHBJKFJJK().PHJIFNDKCOP(id + index);
+			connection.GetBuffer().WriteInt16(id + index);
 		}
 		catch (Exception)
 		{
 		}
-		EENLOIDKPKH();
+		CloseSession();
 	}
 
 	public void SendBetResult(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag)
@@ -686,11 +686,11 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-121);
 		try
 		{
-			connection.DALCMEGAKNJ().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
-			connection.LOPCMGGNHJK().CEPFJBMDCEF(betAmount);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(side);
-			connection.HBCPNEBHHFN().ICFJCNDGEIM(flag);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt32(betAmount);
+			connection.GetBuffer().WriteByteFromInt(side);
+			connection.GetBuffer().WriteByteFromInt(flag);
 		}
 		catch (Exception)
 		{
@@ -701,82 +701,82 @@ public class GameActionSender : ProxyGateway
 	public void SendPetRequest(sbyte action, sbyte type, short id)
 	{
 		RuntimeUtils.LogEntry("Send_Pet>>>>>>>>>>> goilen=" + action + " type = " + type + " id = " + id);
-		HOPGGGFGMIK(-80);
+		OpenConnection(-80);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPetFlag(sbyte action)
 	{
-		PCGPANMFJLG(8);
+		OpenConnection(8);
 		try
 		{
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendByteSingle(sbyte id)
 	{
-		HOPGGGFGMIK(-55);
+		OpenConnection(-55);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemBundle(sbyte type, ObjectList items)
 	{
-		HOPGGGFGMIK(81);
+		OpenConnection(81);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(items.CountNullSafe());
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
 				GameItem item = (GameItem)items.LookupAt((int)index);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(item.ItemId2);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(item.Kind);
+				connection.GetBuffer().WriteInt16(item.ItemId2);
+				connection.GetBuffer().WriteByteFromInt(item.Kind);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSkillList(sbyte action, ObjectList list)
 	{
-		NMGDCDJHFDL(-104);
+		OpenConnection(-104);
 		try
 		{
-			connection.EMBEPEMLFII().ICFJCNDGEIM(action);
-			connection.BCINDBDFAMF().ICFJCNDGEIM(list.CountNodes());
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(list.CountNodes());
 			for (int i = 0; i < list.CountDefault(); i++)
 			{
 				ItemSlot slot = (ItemSlot)list.SelectAt(i);
-				connection.DBGBGLNIFKD().PHJIFNDKCOP(slot.MessageId);
+				connection.GetBuffer().WriteInt16(slot.MessageId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		NBIEDEJOCDC();
+		CloseSession();
 	}
 
 	public static GameActionSender GetInstance()
@@ -790,155 +790,155 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShortOnly(short value)
 	{
-		HOPGGGFGMIK(34);
+		OpenConnection(34);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPetEquip(sbyte type, short firstId, short secondId)
 	{
-		PDLHPPCFPFJ(-47);
+		OpenConnection(-47);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
-			connection.OOEFLPGMKIB().CMBNFOLMAFM(firstId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(firstId);
 			if (type == 2 || type == 7)
 			{
-				connection.BDGPFPDOGIE().CMBNFOLMAFM(secondId);
+				connection.GetBuffer().WriteInt16(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		JNBNCDIJAEH();
+		CloseSession();
 	}
 
 	public void SendTwoSbytes(sbyte type, sbyte choice)
 	{
-		HOPGGGFGMIK(-72);
+		OpenConnection(-72);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(choice);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(choice);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSelfMount()
 	{
-		APKNFNACADA(1);
+		OpenConnection(1);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
+			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		NJAIHPAJFNJ();
+		CloseSession();
 	}
 
 	public void SendNameError(sbyte type)
 	{
-		LFOCNIBFLCB(-3);
+		OpenConnection(-3);
 		try
 		{
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		DKGHLPKDJME();
+		CloseSession();
 		RuntimeUtils.LogError("Tên nhân vật không thể để trống." + type);
 	}
 
 	public void SendMountAction(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		HNFABLCKDHM(28);
+		OpenConnection(28);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(action);
-			connection.FGNGKIBFDLO().CMBNFOLMAFM(itemId);
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(index);
-			connection.FGNGKIBFDLO().CMBNFOLMAFM(value);
-			connection.FELEGJJFBKI().PHJIFNDKCOP(-1);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(-1);
 		}
 		catch (Exception)
 		{
 		}
-		JNBNCDIJAEH();
+		CloseSession();
 	}
 
 	public void SendItemSlotPair(sbyte type, short id, sbyte action)
 	{
-		PKCCLPOJABH(-25);
+		OpenConnection(-25);
 		try
 		{
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(type);
-			connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
-			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendWinLose(sbyte action)
 	{
 		RuntimeUtils.LogError("Win/Lose: " + action);
-		NMGDCDJHFDL(-23);
+		OpenConnection(-23);
 		try
 		{
-			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendRegister(string username, string password, sbyte type)
 	{
 		RuntimeUtils.LogEntry("gui de dang ki ne type = " + type + "  us = " + username);
-		HOPGGGFGMIK(-2);
+		OpenConnection(-2);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(username);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(password);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteUtf8String(username);
+			connection.GetBuffer().WriteUtf8String(password);
 			if (GameClient.IsOfflineMode)
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM(0);
+				connection.GetBuffer().WriteByteFromInt(0);
 			}
 			else if (GameClient.IsSpecialMode())
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.FallbackChannel);
+				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.PJOEAOBABBF().ICFJCNDGEIM(CustomGuiRenderer.Scale);
+				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
 			}
-			connection.PJOEAOBABBF().BEBDMJCFKLE("1.2.9");
-			connection.PJOEAOBABBF().ICFJCNDGEIM((int)GameLauncher.DefaultChannel);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(CharacterSelectScreen.SelectedSlot);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.GetDefaultTitle());
-			connection.PJOEAOBABBF().BEBDMJCFKLE("checkmodhaitac:android:isolatedSplits=true");
+			connection.GetBuffer().WriteUtf8String("1.2.9");
+			connection.GetBuffer().WriteByteFromInt((int)GameLauncher.DefaultChannel);
+			connection.GetBuffer().WriteByteFromInt(CharacterSelectScreen.SelectedSlot);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.GetDefaultTitle());
+			connection.GetBuffer().WriteUtf8String("checkmodhaitac:android:isolatedSplits=true");
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPercentItem(sbyte action, sbyte type, short id)
@@ -951,12 +951,12 @@ public class GameActionSender : ProxyGateway
 			" ",
 			id
 		}));
-		DONEGHCKODG(32);
+		OpenConnection(32);
 		try
 		{
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
-			connection.IEAACJIOOGA().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
@@ -966,48 +966,48 @@ public class GameActionSender : ProxyGateway
 
 	public void SendItemQuantity(sbyte action, short templateId)
 	{
-		HOPGGGFGMIK(-86);
+		OpenConnection(-86);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(templateId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortByte(short id, sbyte type)
 	{
-		LCHPJIELBHL(-23);
+		OpenConnection(-23);
 		try
 		{
-			connection.PAGIBICNBAP().CMBNFOLMAFM(id);
-			connection.BGGDFPOGCGJ().ICFJCNDGEIM(0);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(0);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	private void CheckPotionTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == -145 || GameScreen.Player.JDPLHFEJAMO == 174 || GameScreen.Player.JDPLHFEJAMO == 136)
 		{
-			IKDFCDEAHDN(64);
-			OHFMFBLMNLK();
+			OpenConnection(64);
+			CloseSession();
 		}
 	}
 
 	public void SendSbyteTwo(sbyte type, sbyte choice)
 	{
-		PKCCLPOJABH(-20);
+		OpenConnection(-20);
 		try
 		{
-			connection.BCINDBDFAMF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(choice);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(choice);
 		}
 		catch (Exception)
 		{
@@ -1017,60 +1017,60 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyte(sbyte action)
 	{
-		HOPGGGFGMIK(60);
+		OpenConnection(60);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSixFields(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		IKDFCDEAHDN(-69);
+		OpenConnection(-69);
 		try
 		{
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(type);
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
-			connection.ADOHBJKFJJK().CMBNFOLMAFM(itemId);
-			connection.EMBEPEMLFII().ICFJCNDGEIM(index);
-			connection.BDGPFPDOGIE().CMBNFOLMAFM(value);
-			connection.FELEGJJFBKI().CMBNFOLMAFM(extraValue);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendShortOnlyEnd(short id)
 	{
-		HOPGGGFGMIK(-44);
+		OpenConnection(-44);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemBatch(sbyte type, short ownerId, ObjectList items)
 	{
-		PDLHPPCFPFJ(34);
+		OpenConnection(34);
 		try
 		{
-			connection.IEAACJIOOGA().ICFJCNDGEIM(type);
-			connection.PCIGAIGMMOG().CMBNFOLMAFM(ownerId);
-			connection.BGGDFPOGCGJ().BPMBEEGHGMN(items.CountOrDefault());
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(ownerId);
+			connection.GetBuffer().WriteByteFromInt(items.CountOrDefault());
 			for (sbyte index = 0; index < items.SizeOrOne(); index += 1)
 			{
 				GameItem item = (GameItem)items.ReadItemAt((int)index);
-				connection.BDGPFPDOGIE().CMBNFOLMAFM(item.ItemId2);
+				connection.GetBuffer().WriteInt16(item.ItemId2);
 			}
 		}
 		catch (Exception)
@@ -1081,283 +1081,283 @@ public class GameActionSender : ProxyGateway
 
 	public void SendShortK(short value)
 	{
-		APKNFNACADA(-84);
+		OpenConnection(-84);
 		try
 		{
-			connection.IEAACJIOOGA().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 	}
 
 	public void SendSbyteShortU(sbyte type, short itemId, sbyte position)
 	{
-		HOPGGGFGMIK(-48);
+		OpenConnection(-48);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(position);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFourFieldsD(sbyte action, short itemId, sbyte index, short value)
 	{
-		HOPGGGFGMIK(45);
+		OpenConnection(45);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortSbyte(short id, sbyte amount)
 	{
-		HOPGGGFGMIK(-11);
+		OpenConnection(-11);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(amount);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteEnd(sbyte action)
 	{
-		HOPGGGFGMIK(54);
+		OpenConnection(54);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemCount(sbyte code, short amount)
 	{
-		NFPDJBJKDHI(115);
+		OpenConnection(115);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(code);
-			connection.GPGDKMNOFKC().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(code);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		NBIEDEJOCDC();
+		CloseSession();
 	}
 
 	public void SendShortAlt(short number)
 	{
-		HOPGGGFGMIK(22);
+		OpenConnection(22);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
+			connection.GetBuffer().WriteInt16(number);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteAlt(sbyte action)
 	{
-		HOPGGGFGMIK(-63);
+		OpenConnection(-63);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemListPets(sbyte action, ObjectList list)
 	{
-		HOPGGGFGMIK(101);
+		OpenConnection(101);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(list.CountNullSafe());
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(list.CountNullSafe());
 			for (int i = 0; i < list.CountNullSafe(); i++)
 			{
 				ItemSlot slot = (ItemSlot)list.LookupAt(i);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(slot.MessageId);
+				connection.GetBuffer().WriteInt16(slot.MessageId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTypeCodes()
 	{
-		PDLHPPCFPFJ(65);
+		OpenConnection(65);
 		try
 		{
-			connection.PAGIBICNBAP().FFGHOBDJOHI(GameLauncher.PendingUrl);
-			connection.PCIGAIGMMOG().BEBDMJCFKLE(GameLauncher.LastUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendTypedOwner(sbyte type, short firstId, short secondId)
 	{
-		NMGDCDJHFDL(14);
+		OpenConnection(14);
 		try
 		{
-			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
-			connection.CFNFHFEHNHI().CMBNFOLMAFM(firstId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(firstId);
 			if (type == 6 || type == 7)
 			{
-				connection.BDGPFPDOGIE().CMBNFOLMAFM(secondId);
+				connection.GetBuffer().WriteInt16(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		IEOELFCLLGM();
+		CloseSession();
 	}
 
 	public void SendSbyteNoReset(sbyte action)
 	{
-		IKDFCDEAHDN(38);
+		OpenConnection(38);
 		try
 		{
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		DKGHLPKDJME();
+		CloseSession();
 	}
 
 	public void SendDiceGame(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag)
 	{
 		RuntimeUtils.LogEntry("Tai Xiu >>>>>>>>>>> goilen=" + action + " tienDatCuoc = " + betAmount + " cua = " + side);
-		HOPGGGFGMIK(80);
+		OpenConnection(80);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CEPFJBMDCEF(betAmount);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(side);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(flag);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt32(betAmount);
+			connection.GetBuffer().WriteByteFromInt(side);
+			connection.GetBuffer().WriteByteFromInt(flag);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTwoItems(sbyte type, sbyte action)
 	{
-		LCHPJIELBHL(125);
+		OpenConnection(125);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
-			connection.IEAACJIOOGA().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 	}
 
 	public void SendName(string name)
 	{
-		HOPGGGFGMIK(-42);
+		OpenConnection(-42);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
+			connection.GetBuffer().WriteUtf8String(name);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void ShowModMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.KMFHGDBFMMM = new Unit("\nMod Skill: ", 5, 8, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AddItemTail(GamePacketHandler.KMFHGDBFMMM);
-		GamePacketHandler.ENCCLNBOJFM = new Unit("FPS: 60", 2, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.QueueItem(GamePacketHandler.ENCCLNBOJFM);
-		GamePacketHandler.HNIGEJCNKFG = new Unit("\n", 5, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AddLast(GamePacketHandler.HNIGEJCNKFG);
-		GamePacketHandler.JEKBICHBGNK = new Unit("", 2, 2, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AppendNode(GamePacketHandler.JEKBICHBGNK);
-		GamePacketHandler.LEGAFNJMOOC = new Unit("Vào đâyyyy 11111", 5, 3, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AddEndNode(GamePacketHandler.LEGAFNJMOOC);
-		GamePacketHandler.POGGINDPCEG = new Unit(" ", 2, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AppendItem(GamePacketHandler.POGGINDPCEG);
-		GamePacketHandler.HFAFBAAONIL = new Unit("", 1, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushItem(GamePacketHandler.HFAFBAAONIL);
-		GamePacketHandler.EEEDDOACJIH = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.AddLast(GamePacketHandler.EEEDDOACJIH);
-		Unit entry = new Unit("Perfect Shop", -66, (FrameRenderer)GameClient.BAICOJOLKOF);
+		GamePacketHandler.ModMenuEntry1 = new Unit("\nMod Skill: ", 5, 8, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AddItemTail(GamePacketHandler.ModMenuEntry1);
+		GamePacketHandler.ModMenuEntry2 = new Unit("FPS: 60", 2, 0, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.QueueItem(GamePacketHandler.ModMenuEntry2);
+		GamePacketHandler.ModMenuEntry3 = new Unit("\n", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AddLast(GamePacketHandler.ModMenuEntry3);
+		GamePacketHandler.ModMenuEntry4 = new Unit("", 2, 2, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AppendNode(GamePacketHandler.ModMenuEntry4);
+		GamePacketHandler.ModMenuEntry5 = new Unit("Vào đâyyyy 11111", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AddEndNode(GamePacketHandler.ModMenuEntry5);
+		GamePacketHandler.ModMenuEntry6 = new Unit(" ", 2, 1, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AppendItem(GamePacketHandler.ModMenuEntry6);
+		GamePacketHandler.ModMenuEntry7 = new Unit("", 1, 1, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushItem(GamePacketHandler.ModMenuEntry7);
+		GamePacketHandler.ModMenuEntry8 = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.AddLast(GamePacketHandler.ModMenuEntry8);
+		Unit entry = new Unit("Perfect Shop", -66, (FrameRenderer)GameClient.PacketHandler);
 		menuItems.AttachItem(entry);
-		Unit entry2 = new Unit("VerdataUpgradeSave", 122, (FrameRenderer)GameClient.BAICOJOLKOF);
+		Unit entry2 = new Unit("VerdataUpgradeSave", 122, (FrameRenderer)GameClient.PacketHandler);
 		menuItems.AppendItem(entry2);
-		GamePacketHandler.JLJBBLDKPPF = new Unit("Super Upgrade", 5, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.IncludeItem(GamePacketHandler.JLJBBLDKPPF);
-		GamePacketHandler.IHPDBODKKLO = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
+		GamePacketHandler.ModMenuEntry9 = new Unit("Super Upgrade", 5, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.IncludeItem(GamePacketHandler.ModMenuEntry9);
+		GamePacketHandler.ModMenuEntry10 = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry10);
 		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 7, "");
 	}
 
 	public void SendTextMessage(string message)
 	{
-		HOPGGGFGMIK(-57);
+		OpenConnection(-57);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(message);
+			connection.GetBuffer().WriteUtf8String(message);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortAlt2(short id)
 	{
-		HOPGGGFGMIK(-24);
+		OpenConnection(-24);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendOwnedItems(ObjectList list)
 	{
-		HOPGGGFGMIK(46);
+		OpenConnection(46);
 		try
 		{
 			for (int i = 0; i < list.CountNullSafe(); i++)
@@ -1372,15 +1372,15 @@ public class GameActionSender : ProxyGateway
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteItem(sbyte type)
 	{
-		NMGDCDJHFDL(4);
+		OpenConnection(4);
 		try
 		{
-			connection.BDGPFPDOGIE().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
@@ -1390,76 +1390,76 @@ public class GameActionSender : ProxyGateway
 
 	public void SendLoginStrings()
 	{
-		HOPGGGFGMIK(61);
+		OpenConnection(61);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.PendingUrl);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(GameLauncher.LastUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void ResetConnection()
 	{
-		HOPGGGFGMIK(-65);
-		EEIDGPHEKHF();
+		OpenConnection(-65);
+		CloseSession();
 	}
 
 	public void SendEvent(sbyte action)
 	{
-		HOPGGGFGMIK(47);
+		OpenConnection(47);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 		RuntimeUtils.LogEntry("Send event=" + action);
 	}
 
 	public void SendShortSbyteTwo(short itemIndex, sbyte row, sbyte code)
 	{
-		HOPGGGFGMIK(-20);
+		OpenConnection(-20);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemIndex);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(row);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
+			connection.GetBuffer().WriteInt16(itemIndex);
+			connection.GetBuffer().WriteByteFromInt(row);
+			connection.GetBuffer().WriteByteFromInt(code);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSwitchItem(sbyte action, short number, sbyte index, int value, string message)
 	{
-		HOPGGGFGMIK(-49);
+		OpenConnection(-49);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 			switch (action)
 			{
 			case 1:
 			case 6:
-				connection.PJOEAOBABBF().CMBNFOLMAFM(number);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-				connection.PJOEAOBABBF().CEPFJBMDCEF(value);
+				connection.GetBuffer().WriteInt16(number);
+				connection.GetBuffer().WriteByteFromInt(index);
+				connection.GetBuffer().WriteInt32(value);
 				break;
 			case 2:
-				connection.PJOEAOBABBF().BEBDMJCFKLE(message);
+				connection.GetBuffer().WriteUtf8String(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemWithList(short collectionId, sbyte mode, ObjectList entries)
@@ -1468,10 +1468,10 @@ public class GameActionSender : ProxyGateway
 		sbyte count = 0;
 		try
 		{
-			connection.GPFPHAJMCHH().CMBNFOLMAFM(collectionId);
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(mode);
+			connection.GetBuffer().WriteInt16(collectionId);
+			connection.GetBuffer().WriteByteFromInt(mode);
 			count = (sbyte)entries.CountEntries();
-			connection.EMBEPEMLFII().ICFJCNDGEIM(count);
+			connection.GetBuffer().WriteByteFromInt(count);
 			if (count == 0)
 			{
 				return;
@@ -1479,161 +1479,161 @@ public class GameActionSender : ProxyGateway
 			for (int i = 0; i < (int)count; i++)
 			{
 				Point3D point = (Point3D)entries.ObtainAt(i);
-				connection.OOEFLPGMKIB().CMBNFOLMAFM(point.Identifier);
+				connection.GetBuffer().WriteInt16(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EENLOIDKPKH();
+		CloseSession();
 	}
 
 	public void SendTwoSbyteAlt(sbyte type, sbyte action)
 	{
-		HOPGGGFGMIK(14);
+		OpenConnection(14);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFourFields(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		HOPGGGFGMIK(-94);
+		OpenConnection(-94);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(position);
+			connection.GetBuffer().WriteByteFromInt(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPetMount(sbyte action, short itemId)
 	{
-		NFPDJBJKDHI(-70);
+		OpenConnection(-70);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(itemId);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		BFAICJODCMA();
+		CloseSession();
 	}
 
 	public void SendSbyteFinal(sbyte type)
 	{
-		HJHGKBBOFBI(-22);
+		OpenConnection(-22);
 		try
 		{
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendShortAndSbyte(short id, sbyte quantity)
 	{
-		PCGPANMFJLG(63);
+		OpenConnection(63);
 		try
 		{
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(id);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(quantity);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(quantity);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendSbyteItemPair(sbyte type, sbyte choice)
 	{
-		CBDIPLPBEMN(9);
+		OpenConnection(9);
 		try
 		{
-			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(choice);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(choice);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendMenuChoice(sbyte type)
 	{
-		HOPGGGFGMIK(-74);
+		OpenConnection(-74);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(GamePacketHandler.CurrentMessageId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(GamePacketHandler.CurrentMessageId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortSbyteB(short id, sbyte index)
 	{
-		HOPGGGFGMIK(12);
+		OpenConnection(12);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShort(sbyte type, short param)
 	{
-		HOPGGGFGMIK(-97);
+		OpenConnection(-97);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(param);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(param);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortOnlyB(short code)
 	{
-		HOPGGGFGMIK(-82);
+		OpenConnection(-82);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(code);
+			connection.GetBuffer().WriteInt16(code);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTypedReward(sbyte type, string content, int id, sbyte extraByte)
 	{
-		NMGDCDJHFDL(-64);
+		OpenConnection(-64);
 		try
 		{
-			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 3:
@@ -1641,33 +1641,33 @@ public class GameActionSender : ProxyGateway
 			case 6:
 			case 16:
 			case 17:
-				connection.BDGPFPDOGIE().FFGHOBDJOHI(content);
-				connection.BGGDFPOGCGJ().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			case 11:
 			case 13:
 			case 20:
-				connection.FELEGJJFBKI().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 7:
-				connection.DALCMEGAKNJ().ICFJCNDGEIM(extraByte);
-				connection.FGNGKIBFDLO().BPMBEEGHGMN(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GetBuffer().WriteByteFromInt(id);
 				break;
 			case 19:
 			case 21:
-				connection.DBDBEFJOAAH().FFGHOBDJOHI(content);
-				connection.DBGBGLNIFKD().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 15:
-				connection.BCINDBDFAMF().CMBNFOLMAFM(id);
-				connection.HBCPNEBHHFN().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		BFAICJODCMA();
+		CloseSession();
 	}
 
 	public static short ParseEtCode(string message)
@@ -1745,224 +1745,224 @@ public class GameActionSender : ProxyGateway
 
 	public void SendTwoSbyteB(sbyte type, sbyte action)
 	{
-		HOPGGGFGMIK(75);
+		OpenConnection(75);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortOnlyC(short id)
 	{
-		HOPGGGFGMIK(-13);
+		OpenConnection(-13);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFourFieldsB(sbyte type, short itemId, sbyte position, sbyte value)
 	{
-		HOPGGGFGMIK(66);
+		OpenConnection(66);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(position);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(position);
+			connection.GetBuffer().WriteByteFromInt(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteSwap(sbyte code, sbyte type)
 	{
-		PKCCLPOJABH(-108);
+		OpenConnection(-108);
 		try
 		{
-			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
-			connection.LJNPHKKMNKF().ICFJCNDGEIM(code);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(code);
 		}
 		catch (Exception)
 		{
 		}
-		KDMGOKBJJKP();
+		CloseSession();
 	}
 
 	public void SendSbyteItemB(sbyte type)
 	{
-		PDLHPPCFPFJ(-85);
+		OpenConnection(-85);
 		try
 		{
-			connection.ADOHBJKFJJK().ICFJCNDGEIM(type);
-			connection.HBCPNEBHHFN().CMBNFOLMAFM(GamePacketHandler.CurrentMessageId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(GamePacketHandler.CurrentMessageId);
 		}
 		catch (Exception)
 		{
 		}
-		DKGHLPKDJME();
+		CloseSession();
 	}
 
 	public void SendSlotItem()
 	{
-		HOPGGGFGMIK(0);
+		OpenConnection(0);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
+			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTwoShorts(short x, short y)
 	{
-		HOPGGGFGMIK(1);
+		OpenConnection(1);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(x);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(y);
+			connection.GetBuffer().WriteInt16(x);
+			connection.GetBuffer().WriteInt16(y);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteC(sbyte code)
 	{
-		HOPGGGFGMIK(52);
+		OpenConnection(52);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
+			connection.GetBuffer().WriteByteFromInt(code);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemSlotB()
 	{
-		HJHGKBBOFBI(1);
+		OpenConnection(1);
 		try
 		{
 			connection.GetBuffer().WriteInt16(GameClient.Map.Active);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(GamePacketHandler.CurrentPhase);
+			connection.GetBuffer().WriteByteFromInt(GamePacketHandler.CurrentPhase);
 		}
 		catch (Exception)
 		{
 		}
-		BFAICJODCMA();
+		CloseSession();
 	}
 
 	public void SendSbyteD(sbyte action)
 	{
-		HOPGGGFGMIK(-85);
+		OpenConnection(-85);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendGetMaster(sbyte action)
 	{
 		RuntimeUtils.LogWarning("Get Master" + action);
-		APKNFNACADA(-79);
+		OpenConnection(-79);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EENLOIDKPKH();
+		CloseSession();
 	}
 
 	public void SendShortD(short id)
 	{
-		LCHPJIELBHL(74);
+		OpenConnection(74);
 		try
 		{
-			connection.HBCPNEBHHFN().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EENLOIDKPKH();
+		CloseSession();
 	}
 
 	public void SendShortWithTwo(short id, sbyte type)
 	{
-		HOPGGGFGMIK(41);
+		OpenConnection(41);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(2);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(2);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemBundle(sbyte type, short ownerId, ObjectList items)
 	{
-		HOPGGGFGMIK(81);
+		OpenConnection(81);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(ownerId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(items.CountNullSafe());
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(ownerId);
+			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
 				GameItem item = (GameItem)items.LookupAt((int)index);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(item.ItemId2);
+				connection.GetBuffer().WriteInt16(item.ItemId2);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortE(short id)
 	{
-		HOPGGGFGMIK(4);
+		OpenConnection(4);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemText(sbyte type, string text)
 	{
-		PCGPANMFJLG(99);
+		OpenConnection(99);
 		try
 		{
-			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
-			connection.BCINDBDFAMF().BEBDMJCFKLE(text);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
@@ -1972,10 +1972,10 @@ public class GameActionSender : ProxyGateway
 
 	public void SendTypedItemText(sbyte type, string content, int id, sbyte extraByte)
 	{
-		PCGPANMFJLG(95);
+		OpenConnection(95);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
@@ -1983,130 +1983,130 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.BDGPFPDOGIE().FFGHOBDJOHI(content);
-				connection.BGGDFPOGCGJ().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.IEAACJIOOGA().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 6:
-				connection.HGDPJDDAOKE().ICFJCNDGEIM(extraByte);
-				connection.DBGBGLNIFKD().ICFJCNDGEIM(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GetBuffer().WriteByteFromInt(id);
 				break;
 			case 7:
 			case 16:
-				connection.LKNECEFJNJO().BEBDMJCFKLE(content);
-				connection.BDGPFPDOGIE().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 14:
-				connection.PCIGAIGMMOG().CMBNFOLMAFM(id);
-				connection.PCIGAIGMMOG().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendTwoStrings(string name, string message)
 	{
-		HOPGGGFGMIK(18);
+		OpenConnection(18);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(message);
+			connection.GetBuffer().WriteUtf8String(name);
+			connection.GetBuffer().WriteUtf8String(message);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSixFieldsB(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		HOPGGGFGMIK(-67);
+		OpenConnection(-67);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(extraValue);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortB(sbyte type, short amount)
 	{
-		HOPGGGFGMIK(48);
+		OpenConnection(48);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPngLog(sbyte type)
 	{
-		APKNFNACADA(-128);
+		OpenConnection(-128);
 		try
 		{
-			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 		RuntimeUtils.LogEntry(".png" + type);
 	}
 
 	public void SendSbyteShortC(sbyte action, short targetValue, sbyte extra)
 	{
-		HOPGGGFGMIK(101);
+		OpenConnection(101);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(targetValue);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(extra);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(targetValue);
+			connection.GetBuffer().WriteByteFromInt(extra);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortD(sbyte category, short entryId)
 	{
-		APKNFNACADA(40);
+		OpenConnection(40);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(category);
-			connection.GPGDKMNOFKC().CMBNFOLMAFM(entryId);
+			connection.GetBuffer().WriteByteFromInt(category);
+			connection.GetBuffer().WriteInt16(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendTypedItemOwned(sbyte type, string content, int id, sbyte extraByte)
 	{
-		HNFABLCKDHM(125);
+		OpenConnection(125);
 		try
 		{
-			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
@@ -2114,194 +2114,194 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.IEAACJIOOGA().FFGHOBDJOHI(content);
-				connection.EMBEPEMLFII().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.FGNGKIBFDLO().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 6:
-				connection.DBDBEFJOAAH().ICFJCNDGEIM(extraByte);
-				connection.LKNECEFJNJO().ICFJCNDGEIM(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GetBuffer().WriteByteFromInt(id);
 				break;
 			case 7:
 			case 16:
-				connection.OOEFLPGMKIB().BEBDMJCFKLE(content);
-				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 14:
-				connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
-				connection.PAGIBICNBAP().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendShortF(short id)
 	{
-		NFPDJBJKDHI(41);
+		OpenConnection(41);
 		try
 		{
-			connection.OOEFLPGMKIB().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendSbyteTriple(sbyte type, short id, sbyte action)
 	{
-		HOPGGGFGMIK(-89);
+		OpenConnection(-89);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEmpty()
 	{
-		HOPGGGFGMIK(-84);
-		EEIDGPHEKHF();
+		OpenConnection(-84);
+		CloseSession();
 	}
 
 	public void SendSbyteShortE(sbyte action, short id)
 	{
-		HOPGGGFGMIK(-23);
+		OpenConnection(-23);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFiveFields(sbyte type, sbyte subType, short templateId, sbyte index, short amount)
 	{
-		HOPGGGFGMIK(44);
+		OpenConnection(44);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(subType);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(subType);
+			connection.GetBuffer().WriteInt16(templateId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteF(sbyte id)
 	{
-		PKCCLPOJABH(-78);
+		OpenConnection(-78);
 		try
 		{
-			connection.EMBEPEMLFII().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		KDMGOKBJJKP();
+		CloseSession();
 	}
 
 	public void SendSbyteArrayB(sbyte type, sbyte id, sbyte[] values)
 	{
-		LCHPJIELBHL(39);
+		OpenConnection(39);
 		try
 		{
-			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
-			connection.DALCMEGAKNJ().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.FELEGJJFBKI().CMBNFOLMAFM(length);
+				connection.GetBuffer().WriteInt16(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.FGNGKIBFDLO().ICFJCNDGEIM(values[i]);
+					connection.GetBuffer().WriteByteFromInt(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	private void CheckSuperTarget()
 	{
 		if (GameScreen.Player.JDPLHFEJAMO == 772 || GameScreen.Player.JDPLHFEJAMO == 773 || GameScreen.Player.JDPLHFEJAMO == 774)
 		{
-			HOPGGGFGMIK(68);
-			EEIDGPHEKHF();
+			OpenConnection(68);
+			CloseSession();
 		}
 	}
 
 	public void SendSbyteShortF(sbyte type, short id)
 	{
-		NFPDJBJKDHI(-39);
+		OpenConnection(-39);
 		try
 		{
-			connection.DALCMEGAKNJ().ICFJCNDGEIM(type);
-			connection.OOEFLPGMKIB().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendEmptyB()
 	{
-		HOPGGGFGMIK(-43);
-		EEIDGPHEKHF();
+		OpenConnection(-43);
+		CloseSession();
 	}
 
 	public void SendEmptyC()
 	{
-		HOPGGGFGMIK(-62);
-		EEIDGPHEKHF();
+		OpenConnection(-62);
+		CloseSession();
 	}
 
 	public void SendSwitchItemB(sbyte action, short number, sbyte index, int value, string message)
 	{
-		PCGPANMFJLG(-122);
+		OpenConnection(-122);
 		try
 		{
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 			switch (action)
 			{
 			case 1:
 			case 7:
-				connection.DALCMEGAKNJ().CMBNFOLMAFM(number);
-				connection.FELEGJJFBKI().ICFJCNDGEIM(index);
-				connection.CFNFHFEHNHI().CEPFJBMDCEF(value);
+				connection.GetBuffer().WriteInt16(number);
+				connection.GetBuffer().WriteByteFromInt(index);
+				connection.GetBuffer().WriteInt32(value);
 				break;
 			case 8:
-				connection.PCIGAIGMMOG().BEBDMJCFKLE(message);
+				connection.GetBuffer().WriteUtf8String(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendStatusPair()
@@ -2309,60 +2309,60 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-69);
 		try
 		{
-			connection.CFNFHFEHNHI().FFGHOBDJOHI(GameLauncher.PendingUrl);
-			connection.PCIGAIGMMOG().FFGHOBDJOHI(GameLauncher.LastUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.PendingUrl);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.LastUrl);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendItemLevelUp(sbyte type, short number, sbyte extra)
 	{
-		HJHGKBBOFBI(-98);
+		OpenConnection(-98);
 		try
 		{
-			connection.FELEGJJFBKI().ICFJCNDGEIM(type);
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(number);
-			connection.BCINDBDFAMF().ICFJCNDGEIM(extra);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(number);
+			connection.GetBuffer().WriteByteFromInt(extra);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 		GameClient.InputLockTimer = 78;
 	}
 
 	public void SendSbyteG(sbyte type)
 	{
-		GFILHGDCACP(-104);
+		OpenConnection(-104);
 		try
 		{
-			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendShortH(short id)
 	{
-		CBDIPLPBEMN(-15);
+		OpenConnection(-15);
 		try
 		{
-			connection.DBDBEFJOAAH().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
+		CloseSession();
 	}
 
 	public void SendEmptyD()
 	{
-		IKDFCDEAHDN(-41);
+		OpenConnection(-41);
 		ReleaseHandler();
 	}
 
@@ -2371,27 +2371,27 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(-56);
 		try
 		{
-			connection.LOPCMGGNHJK().CMBNFOLMAFM(id);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(6);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(6);
 		}
 		catch (Exception)
 		{
 		}
-		LKIPCFFNJLP();
+		CloseSession();
 	}
 
 	public void SendTwoSbyteC(sbyte type, sbyte id)
 	{
-		HOPGGGFGMIK(-90);
+		OpenConnection(-90);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendLowEnergyNotice(sbyte action, sbyte type, short id)
@@ -2405,31 +2405,31 @@ public class GameActionSender : ProxyGateway
 			DataPotion,
 			id
 		}));
-		DONEGHCKODG(45);
+		OpenConnection(45);
 		try
 		{
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
-			connection.BCINDBDFAMF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EENLOIDKPKH();
+		CloseSession();
 	}
 
 	public void SendPlusChar(sbyte action)
 	{
 		RuntimeUtils.LogEntry("  +" + action);
-		APKNFNACADA(8);
+		OpenConnection(8);
 		try
 		{
-			connection.OOEFLPGMKIB().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		OHFMFBLMNLK();
+		CloseSession();
 	}
 
 	public void SendTwoSbyteD(sbyte type, sbyte id)
@@ -2437,436 +2437,436 @@ public class GameActionSender : ProxyGateway
 		OpenConnection(121);
 		try
 		{
-			connection.FGNGKIBFDLO().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	public void SendSignUp(string name, string password)
 	{
 		RuntimeUtils.LogEntry("đang ky day");
-		HOPGGGFGMIK(-26);
+		OpenConnection(-26);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(password);
+			connection.GetBuffer().WriteUtf8String(name);
+			connection.GetBuffer().WriteUtf8String(password);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemSlotC(short itemIndex, sbyte row, sbyte code)
 	{
-		NFPDJBJKDHI(1);
+		OpenConnection(1);
 		try
 		{
-			connection.PCIGAIGMMOG().CMBNFOLMAFM(itemIndex);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(row);
-			connection.FELEGJJFBKI().ICFJCNDGEIM(code);
+			connection.GetBuffer().WriteInt16(itemIndex);
+			connection.GetBuffer().WriteByteFromInt(row);
+			connection.GetBuffer().WriteByteFromInt(code);
 		}
 		catch (Exception)
 		{
 		}
-		NBIEDEJOCDC();
+		CloseSession();
 	}
 
 	public void VoteCake(sbyte type, sbyte action, sbyte status)
 	{
 		RuntimeUtils.LogEntry("Vot banh >>>>>>>>>>> action=" + action + " status=" + status);
-		HOPGGGFGMIK(80);
+		OpenConnection(80);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(status);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(status);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendUpgradeCommand(string text)
 	{
-		PKCCLPOJABH(-10);
+		OpenConnection(-10);
 		if (text.CompareTo("Nâng cấp") == 0)
 		{
 			CheckUpgradeTarget();
 		}
 		try
 		{
-			connection.GPFPHAJMCHH().FFGHOBDJOHI(text);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
-		GameClient.MCIFCDMAIHL.KOEDJEACAIF(Strings.SystemChannelName, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
+		CloseSession();
+		GameClient.ChatTabs.KOEDJEACAIF(Strings.SystemChannelName, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
 	}
 
 	public void SendStringArray(short number, string[] message)
 	{
-		HOPGGGFGMIK(-58);
+		OpenConnection(-58);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(message.Length);
+			connection.GetBuffer().WriteInt16(number);
+			connection.GetBuffer().WriteByteFromInt(message.Length);
 			for (int i = 0; i < message.Length; i++)
 			{
-				connection.PJOEAOBABBF().BEBDMJCFKLE(message[i]);
+				connection.GetBuffer().WriteUtf8String(message[i]);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteTwoB(sbyte type, sbyte slot)
 	{
-		HOPGGGFGMIK(23);
+		OpenConnection(23);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(slot);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(slot);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 		GameClient.ShowNotice(Strings.RequestSentNotice, true);
 	}
 
 	public void SendEmptyE()
 	{
-		HOPGGGFGMIK(-45);
-		EEIDGPHEKHF();
+		OpenConnection(-45);
+		CloseSession();
 	}
 
 	public void SendTwoSbyteE(sbyte type, sbyte action)
 	{
-		NMGDCDJHFDL(-15);
+		OpenConnection(-15);
 		try
 		{
-			connection.FELEGJJFBKI().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
+		CloseSession();
 	}
 
 	public void SendTwoShortsB(short templateId, short count)
 	{
-		HOPGGGFGMIK(-87);
+		OpenConnection(-87);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(count);
+			connection.GetBuffer().WriteInt16(templateId);
+			connection.GetBuffer().WriteInt16(count);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteH(sbyte type)
 	{
-		HOPGGGFGMIK(9);
+		OpenConnection(9);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteI(sbyte action)
 	{
 		RuntimeUtils.LogWarning(" " + action);
-		APKNFNACADA(-112);
+		OpenConnection(-112);
 		try
 		{
-			connection.LKNECEFJNJO().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		JNBNCDIJAEH();
+		CloseSession();
 	}
 
 	public void SendStringFour(string name, sbyte kind, short left, short top)
 	{
-		HOPGGGFGMIK(-8);
+		OpenConnection(-8);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(kind);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(left);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(top);
+			connection.GetBuffer().WriteUtf8String(name);
+			connection.GetBuffer().WriteByteFromInt(kind);
+			connection.GetBuffer().WriteInt16(left);
+			connection.GetBuffer().WriteInt16(top);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteSwitch(sbyte type, short id)
 	{
-		LCHPJIELBHL(-66);
+		OpenConnection(-66);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
 			case 1:
 			case 3:
-				connection.ADOHBJKFJJK().CMBNFOLMAFM(id);
+				connection.GetBuffer().WriteInt16(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 	}
 
 	public void SendTwoSbyteF(sbyte code, sbyte type)
 	{
-		HOPGGGFGMIK(37);
+		OpenConnection(37);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(code);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFourFieldsC(sbyte type, short itemId, sbyte index, short value)
 	{
-		HOPGGGFGMIK(-21);
+		OpenConnection(-21);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemBundle(sbyte type, short itemId)
 	{
-		HOPGGGFGMIK(81);
+		OpenConnection(81);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEmptyF()
 	{
-		HOPGGGFGMIK(30);
-		EEIDGPHEKHF();
+		OpenConnection(30);
+		CloseSession();
 	}
 
 	public void ShowAdminMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.KMFHGDBFMMM = new Unit("Off All", 5, 3, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.KMFHGDBFMMM);
-		GamePacketHandler.ENCCLNBOJFM = new Unit("Off Interface", 5, 0, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.ENCCLNBOJFM);
-		GamePacketHandler.HNIGEJCNKFG = new Unit("Off Chat", 5, 1, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.HNIGEJCNKFG);
-		GamePacketHandler.JEKBICHBGNK = new Unit("Off Name", 5, 2, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.JEKBICHBGNK);
-		GamePacketHandler.LEGAFNJMOOC = new Unit("Show Pos", 5, 4, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.LEGAFNJMOOC);
-		GamePacketHandler.POGGINDPCEG = new Unit("Show Ip Local", 5, 6, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.POGGINDPCEG);
-		GamePacketHandler.HFAFBAAONIL = new Unit("Show System Out", 5, 5, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.HFAFBAAONIL);
-		GamePacketHandler.EEEDDOACJIH = new Unit("Show Info Tab Admin", 5, 7, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.EEEDDOACJIH);
-		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, (FrameRenderer)GameClient.BAICOJOLKOF);
+		GamePacketHandler.ModMenuEntry1 = new Unit("Off All", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry1);
+		GamePacketHandler.ModMenuEntry2 = new Unit("Off Interface", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry2);
+		GamePacketHandler.ModMenuEntry3 = new Unit("Off Chat", 5, 1, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry3);
+		GamePacketHandler.ModMenuEntry4 = new Unit("Off Name", 5, 2, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry4);
+		GamePacketHandler.ModMenuEntry5 = new Unit("Show Pos", 5, 4, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry5);
+		GamePacketHandler.ModMenuEntry6 = new Unit("Show Ip Local", 5, 6, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry6);
+		GamePacketHandler.ModMenuEntry7 = new Unit("Show System Out", 5, 5, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry7);
+		GamePacketHandler.ModMenuEntry8 = new Unit("Show Info Tab Admin", 5, 7, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry8);
+		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, (FrameRenderer)GameClient.PacketHandler);
 		menuItems.PushBack(entry);
-		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, (FrameRenderer)GameClient.BAICOJOLKOF);
+		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, (FrameRenderer)GameClient.PacketHandler);
 		menuItems.PushBack(entry2);
-		GamePacketHandler.JLJBBLDKPPF = new Unit("Xét hiệu ứng Skill 15", 7, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.JLJBBLDKPPF);
-		GamePacketHandler.IHPDBODKKLO = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.BAICOJOLKOF);
-		menuItems.PushBack(GamePacketHandler.IHPDBODKKLO);
+		GamePacketHandler.ModMenuEntry9 = new Unit("Xét hiệu ứng Skill 15", 7, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry9);
+		GamePacketHandler.ModMenuEntry10 = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.PacketHandler);
+		menuItems.PushBack(GamePacketHandler.ModMenuEntry10);
 		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 2, "Chest Admin");
 	}
 
 	public void SendThreeSbytes(sbyte type, sbyte first, sbyte second)
 	{
-		PKCCLPOJABH(-67);
+		OpenConnection(-67);
 		try
 		{
-			connection.HBCPNEBHHFN().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(first);
-			connection.LJNPHKKMNKF().ICFJCNDGEIM(second);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(first);
+			connection.GetBuffer().WriteByteFromInt(second);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendSbyteString(sbyte type, string text)
 	{
-		HOPGGGFGMIK(-46);
+		OpenConnection(-46);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(text);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortG(sbyte type, short amount)
 	{
-		PDLHPPCFPFJ(75);
+		OpenConnection(75);
 		try
 		{
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(type);
-			connection.PAGIBICNBAP().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendShortSbyteC(short id, sbyte index)
 	{
-		NFPDJBJKDHI(13);
+		OpenConnection(13);
 		try
 		{
-			connection.LKNECEFJNJO().CMBNFOLMAFM(id);
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	public void SendDiceGame(sbyte type, sbyte action)
 	{
 		RuntimeUtils.LogEntry("Tai Xiu >>>>>>>>>>> goilen=" + action);
-		HOPGGGFGMIK(80);
+		OpenConnection(80);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteSwitchB(sbyte type, short id)
 	{
-		CBDIPLPBEMN(-44);
+		OpenConnection(-44);
 		try
 		{
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
 			case 3:
 			case 7:
-				connection.CFNFHFEHNHI().CMBNFOLMAFM(id);
+				connection.GetBuffer().WriteInt16(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
+		CloseSession();
 	}
 
 	public void SendSbyteShortH(sbyte category, short entryId)
 	{
-		NMGDCDJHFDL(-81);
+		OpenConnection(-81);
 		try
 		{
-			connection.PAGIBICNBAP().ICFJCNDGEIM(category);
-			connection.HBCPNEBHHFN().CMBNFOLMAFM(entryId);
+			connection.GetBuffer().WriteByteFromInt(category);
+			connection.GetBuffer().WriteInt16(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendEmptyG()
 	{
-		GFILHGDCACP(42);
-		IOEKJMPLJEJ();
+		OpenConnection(42);
+		CloseSession();
 	}
 
 	public void SendSbyteArrayC(sbyte type, sbyte id, sbyte[] values)
 	{
-		HOPGGGFGMIK(-33);
+		OpenConnection(-33);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 			if (values != null)
 			{
 				int length = values.Length;
-				connection.PJOEAOBABBF().CMBNFOLMAFM(length);
+				connection.GetBuffer().WriteInt16(length);
 				for (int i = 0; i < length; i++)
 				{
-					connection.PJOEAOBABBF().ICFJCNDGEIM(values[i]);
+					connection.GetBuffer().WriteByteFromInt(values[i]);
 				}
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemArray(short collectionId, sbyte mode, ObjectList entries)
 	{
-		HOPGGGFGMIK(2);
+		OpenConnection(2);
 		sbyte count = 0;
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(collectionId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(mode);
+			connection.GetBuffer().WriteInt16(collectionId);
+			connection.GetBuffer().WriteByteFromInt(mode);
 			count = (sbyte)entries.CountNullSafe();
-			connection.PJOEAOBABBF().ICFJCNDGEIM(count);
+			connection.GetBuffer().WriteByteFromInt(count);
 			if (count == 0)
 			{
 				return;
@@ -2874,39 +2874,39 @@ public class GameActionSender : ProxyGateway
 			for (int i = 0; i < (int)count; i++)
 			{
 				Point3D point = (Point3D)entries.LookupAt(i);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(point.Identifier);
+				connection.GetBuffer().WriteInt16(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortI(sbyte type, short firstId, short secondId)
 	{
-		HKIMHOPDMAE(-16);
+		OpenConnection(-16);
 		try
 		{
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(type);
-			connection.OOEFLPGMKIB().CMBNFOLMAFM(firstId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(firstId);
 			if (type == 3 || type == 3)
 			{
-				connection.OOEFLPGMKIB().CMBNFOLMAFM(secondId);
+				connection.GetBuffer().WriteInt16(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 	}
 
 	public void SendTypedStringItem(sbyte type, string content, int id, sbyte extraByte)
 	{
-		HOPGGGFGMIK(-108);
+		OpenConnection(-108);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 2:
@@ -2914,44 +2914,44 @@ public class GameActionSender : ProxyGateway
 			case 5:
 			case 15:
 			case 16:
-				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			case 10:
 			case 12:
 			case 19:
-				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 6:
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GetBuffer().WriteByteFromInt(id);
 				break;
 			case 18:
 			case 20:
-				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
-				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 14:
-				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendStringList(string[] lines)
 	{
-		HOPGGGFGMIK(-89);
+		OpenConnection(-89);
 		try
 		{
 			int index = 0;
 			while (index < lines.Length)
 			{
-				connection.GPFPHAJMCHH().FFGHOBDJOHI(lines[index]);
+				connection.GetBuffer().WriteUtf8String(lines[index]);
 				index++;
 			}
 		}
@@ -2963,295 +2963,295 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyteShortJ(sbyte code, short amount)
 	{
-		HOPGGGFGMIK(-16);
+		OpenConnection(-16);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(code);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteK(sbyte command, sbyte type)
 	{
-		HOPGGGFGMIK(command);
+		OpenConnection(command);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteL(sbyte action)
 	{
 		RuntimeUtils.LogEntry("vao nao>>>>>>>>>>> goilen=" + action);
-		HOPGGGFGMIK(82);
+		OpenConnection(82);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortK(sbyte type, short itemId, sbyte index, short value)
 	{
-		PDLHPPCFPFJ(105);
+		OpenConnection(105);
 		try
 		{
-			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
-			connection.FGNGKIBFDLO().CMBNFOLMAFM(itemId);
-			connection.ADOHBJKFJJK().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	public void SendSbyteShortL(sbyte type, short id)
 	{
-		HOPGGGFGMIK(-37);
+		OpenConnection(-37);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemListFromCollection(short groupId, sbyte index, ObjectList list)
 	{
-		HOPGGGFGMIK(20);
+		OpenConnection(20);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(groupId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(list.CountNullSafe());
+			connection.GetBuffer().WriteInt16(groupId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteByteFromInt(list.CountNullSafe());
 			for (int i = 0; i < list.CountNullSafe(); i++)
 			{
 				Point3D point = (Point3D)list.LookupAt(i);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(point.Identifier);
+				connection.GetBuffer().WriteInt16(point.Identifier);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSixFieldsE(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		HOPGGGFGMIK(-67);
+		OpenConnection(-67);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(-1);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(-1);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortM(sbyte type, short id)
 	{
-		IKDFCDEAHDN(39);
+		OpenConnection(39);
 		try
 		{
-			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
-			connection.GPFPHAJMCHH().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendSbyteInt(sbyte type, int number)
 	{
-		IKDFCDEAHDN(112);
+		OpenConnection(112);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().CEPFJBMDCEF(number);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt32(number);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTwoSbyteG(sbyte type, sbyte id)
 	{
-		HOPGGGFGMIK(-96);
+		OpenConnection(-96);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendThreeSbyteB(sbyte command, sbyte type, sbyte id)
 	{
-		HOPGGGFGMIK(command);
+		OpenConnection(command);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteInt2(sbyte type, int templateId)
 	{
-		HOPGGGFGMIK(-36);
+		OpenConnection(-36);
 		try
 		{
-			connection.PJOEAOBABBF().CEPFJBMDCEF(templateId);
+			connection.GetBuffer().WriteInt32(templateId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendStringArrayB(string[] lines)
 	{
-		HOPGGGFGMIK(-103);
+		OpenConnection(-103);
 		try
 		{
 			for (int i = 0; i < lines.Length; i++)
 			{
-				connection.PJOEAOBABBF().BEBDMJCFKLE(lines[i]);
+				connection.GetBuffer().WriteUtf8String(lines[i]);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendFiveFieldsB(sbyte type, sbyte action, short itemId, sbyte index, short value)
 	{
-		HOPGGGFGMIK(-50);
+		OpenConnection(-50);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendChatCommand(string text)
 	{
-		LCHPJIELBHL(-6);
+		OpenConnection(-6);
 		if (text.CompareTo("hiển thị tên") == 0)
 		{
 			CheckUpgradeTarget();
 		}
 		try
 		{
-			connection.LKNECEFJNJO().FFGHOBDJOHI(text);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
-		GameClient.MCIFCDMAIHL.MNOFGPDCLOP(Strings.SystemChannelName, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
+		CloseSession();
+		GameClient.ChatTabs.MNOFGPDCLOP(Strings.SystemChannelName, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
 	}
 
 	public void SendShortSbyteD(sbyte action, short targetId, sbyte index)
 	{
-		LFOCNIBFLCB(69);
+		OpenConnection(69);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(action);
-			connection.BCINDBDFAMF().CMBNFOLMAFM(targetId);
-			connection.BCINDBDFAMF().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(targetId);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
 		}
-		DKGHLPKDJME();
+		CloseSession();
 	}
 
 	public void SendSbyteM(sbyte action)
 	{
-		HOPGGGFGMIK(77);
+		OpenConnection(77);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortN(sbyte type, short id)
 	{
-		HOPGGGFGMIK(-92);
+		OpenConnection(-92);
 		try
 		{
-			connection.PJOEAOBABBF().PMDJHMOIDCN(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteN(sbyte state)
 	{
-		PCGPANMFJLG(62);
+		OpenConnection(62);
 		try
 		{
-			connection.GPFPHAJMCHH().ICFJCNDGEIM(state);
+			connection.GetBuffer().WriteByteFromInt(state);
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendShortSbyteE(short itemId, sbyte index)
 	{
-		PCGPANMFJLG(122);
+		OpenConnection(122);
 		try
 		{
-			connection.DBGBGLNIFKD().CMBNFOLMAFM(itemId);
-			connection.HGDPJDDAOKE().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
@@ -3261,28 +3261,28 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSixFieldsE(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		HOPGGGFGMIK(-67);
+		OpenConnection(-67);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(value);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(extraValue);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteX(sbyte type)
 	{
-		IKDFCDEAHDN(68);
+		OpenConnection(68);
 		try
 		{
-			connection.PAGIBICNBAP().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
@@ -3292,63 +3292,63 @@ public class GameActionSender : ProxyGateway
 
 	public void SendSbyteShortO(sbyte type, short id)
 	{
-		HOPGGGFGMIK(-89);
+		OpenConnection(-89);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEmptyH()
 	{
-		PDLHPPCFPFJ(-95);
-		NBIEDEJOCDC();
+		OpenConnection(-95);
+		CloseSession();
 	}
 
 	public void SendSbyteShortP(sbyte action, short itemId)
 	{
-		HOPGGGFGMIK(79);
+		OpenConnection(79);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortG(short id)
 	{
-		PCGPANMFJLG(19);
+		OpenConnection(19);
 		try
 		{
-			connection.PCIGAIGMMOG().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendEmptyI()
 	{
-		HOPGGGFGMIK(-70);
-		EEIDGPHEKHF();
+		OpenConnection(-70);
+		CloseSession();
 	}
 
 	public void SendTypedStringItemB(sbyte type, string content, int id, sbyte extraByte)
 	{
-		HOPGGGFGMIK(-52);
+		OpenConnection(-52);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
@@ -3356,494 +3356,494 @@ public class GameActionSender : ProxyGateway
 			case 2:
 			case 3:
 			case 5:
-				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			case 10:
 			case 11:
 			case 12:
-				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 6:
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
+				connection.GetBuffer().WriteByteFromInt(id);
 				break;
 			case 7:
 			case 16:
-				connection.PJOEAOBABBF().BEBDMJCFKLE(content);
-				connection.PJOEAOBABBF().CEPFJBMDCEF(id);
+				connection.GetBuffer().WriteUtf8String(content);
+				connection.GetBuffer().WriteInt32(id);
 				break;
 			case 14:
-				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(extraByte);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(extraByte);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteO(sbyte state)
 	{
-		HOPGGGFGMIK(-107);
+		OpenConnection(-107);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(state);
+			connection.GetBuffer().WriteByteFromInt(state);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortSbyteF(short itemId, sbyte index)
 	{
-		HOPGGGFGMIK(-22);
+		OpenConnection(-22);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemBundle(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2)
 	{
-		HOPGGGFGMIK(81);
+		OpenConnection(81);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(itemId);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(option);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(option2);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(option);
+			connection.GetBuffer().WriteByteFromInt(option2);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendPetRequest(sbyte action)
 	{
 		RuntimeUtils.LogEntry("Send_Pet>>>>>>>>>>> goilen=" + action);
-		HOPGGGFGMIK(-80);
+		OpenConnection(-80);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortQ(sbyte action, short id)
 	{
-		LCHPJIELBHL(-13);
+		OpenConnection(-13);
 		try
 		{
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(action);
-			connection.LJNPHKKMNKF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
 
 	public void SendShortSbyteG(short id, sbyte quantity)
 	{
-		HOPGGGFGMIK(-60);
+		OpenConnection(-60);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(quantity);
+			connection.GetBuffer().WriteInt16(id);
+			connection.GetBuffer().WriteByteFromInt(quantity);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendItemListPetsB(sbyte type, ObjectList items)
 	{
-		PKCCLPOJABH(-122);
+		OpenConnection(-122);
 		try
 		{
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(type);
-			connection.EMBEPEMLFII().BPMBEEGHGMN(items.CountOrOne());
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(items.CountOrOne());
 			for (sbyte index = 0; index < items.CountFallback(); index += 1)
 			{
 				GameItem item = (GameItem)items.GetEntryAt((int)index);
-				connection.HBCPNEBHHFN().CMBNFOLMAFM(item.ItemId2);
-				connection.DBGBGLNIFKD().ICFJCNDGEIM(item.Kind);
+				connection.GetBuffer().WriteInt16(item.ItemId2);
+				connection.GetBuffer().WriteByteFromInt(item.Kind);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendChestList(sbyte action, short number, sbyte index, int value)
 	{
 		RuntimeUtils.LogEntry("chestList " + action + " " + number + " " + index + " " + value);
-		HOPGGGFGMIK(-32);
+		OpenConnection(-32);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(number);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(index);
-			connection.PJOEAOBABBF().CEPFJBMDCEF(value);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(number);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt32(value);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteShortR(sbyte category, short entryId)
 	{
-		HOPGGGFGMIK(-28);
+		OpenConnection(-28);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(category);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(entryId);
+			connection.GetBuffer().WriteByteFromInt(category);
+			connection.GetBuffer().WriteInt16(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendThreeSbytesB(sbyte type, sbyte first, sbyte second)
 	{
-		HOPGGGFGMIK(-30);
+		OpenConnection(-30);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(first);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(second);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(first);
+			connection.GetBuffer().WriteByteFromInt(second);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteInt3(sbyte type, int number)
 	{
-		HOPGGGFGMIK(28);
+		OpenConnection(28);
 		try
 		{
-			connection.DBGBGLNIFKD().ICFJCNDGEIM(type);
-			connection.DBGBGLNIFKD().CEPFJBMDCEF(number);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt32(number);
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
+		CloseSession();
 	}
 
 	public void SendSbyteShortS(sbyte type, short id)
 	{
-		PKCCLPOJABH(-15);
+		OpenConnection(-15);
 		try
 		{
-			connection.LKNECEFJNJO().ICFJCNDGEIM(type);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendSbyteT(sbyte command, sbyte type)
 	{
-		GFILHGDCACP(command);
+		OpenConnection(command);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		PNOIJHDKCDH();
+		CloseSession();
 	}
 
 	public void SendSbyteShortT(sbyte category, short entryId)
 	{
-		PCGPANMFJLG(66);
+		OpenConnection(66);
 		try
 		{
-			connection.GPGDKMNOFKC().ICFJCNDGEIM(category);
-			connection.LJNPHKKMNKF().CMBNFOLMAFM(entryId);
+			connection.GetBuffer().WriteByteFromInt(category);
+			connection.GetBuffer().WriteInt16(entryId);
 		}
 		catch (Exception)
 		{
 		}
-		MMLGADCDDEH();
+		CloseSession();
 	}
 
 	public void SendShortH2(short code)
 	{
-		HOPGGGFGMIK(-105);
+		OpenConnection(-105);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(code);
+			connection.GetBuffer().WriteInt16(code);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendWithCooldown(short id, sbyte type, short delay)
 	{
 		if (GameClient.CooldownTimer <= 0)
 		{
-			HOPGGGFGMIK(-9);
+			OpenConnection(-9);
 			try
 			{
-				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
-				connection.PJOEAOBABBF().ICFJCNDGEIM(type);
-				connection.PJOEAOBABBF().CMBNFOLMAFM(delay);
+				connection.GetBuffer().WriteInt16(id);
+				connection.GetBuffer().WriteByteFromInt(type);
+				connection.GetBuffer().WriteInt16(delay);
 			}
 			catch (Exception)
 			{
 			}
-			EEIDGPHEKHF();
+			CloseSession();
 			GameClient.CooldownTimer = 100;
 		}
 	}
 
 	public void SendTwoStringsB(string oldValue, string newValue)
 	{
-		HOPGGGFGMIK(-68);
+		OpenConnection(-68);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(oldValue);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(newValue);
+			connection.GetBuffer().WriteUtf8String(oldValue);
+			connection.GetBuffer().WriteUtf8String(newValue);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendTwoShortsC(short templateId, short amount)
 	{
-		HOPGGGFGMIK(-17);
+		OpenConnection(-17);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(templateId);
-			connection.PJOEAOBABBF().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteInt16(templateId);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteU(sbyte type)
 	{
-		HOPGGGFGMIK(-71);
+		OpenConnection(-71);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendShortI(short id)
 	{
-		HOPGGGFGMIK(-5);
+		OpenConnection(-5);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+			connection.GetBuffer().WriteInt16(id);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteStr(sbyte action, sbyte code, sbyte level, string name)
 	{
-		HOPGGGFGMIK(51);
+		OpenConnection(51);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(code);
-			connection.PJOEAOBABBF().ICFJCNDGEIM(level);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(name);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteByteFromInt(code);
+			connection.GetBuffer().WriteByteFromInt(level);
+			connection.GetBuffer().WriteUtf8String(name);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEmptyJ()
 	{
-		HOPGGGFGMIK(-6);
-		EEIDGPHEKHF();
+		OpenConnection(-6);
+		CloseSession();
 	}
 
 	public void SendEmptyK()
 	{
-		HOPGGGFGMIK(63);
-		EEIDGPHEKHF();
+		OpenConnection(63);
+		CloseSession();
 	}
 
 	public void SendTwoStringsC(string description, string id)
 	{
-		HOPGGGFGMIK(-103);
+		OpenConnection(-103);
 		try
 		{
-			connection.ADOHBJKFJJK().BEBDMJCFKLE(id);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(description);
+			connection.GetBuffer().WriteUtf8String(id);
+			connection.GetBuffer().WriteUtf8String(description);
 		}
 		catch (Exception)
 		{
 		}
-		IOEKJMPLJEJ();
+		CloseSession();
 	}
 
 	public void SendFiveFieldsC(sbyte type, sbyte subType, short templateId, sbyte index, short amount)
 	{
-		HJHGKBBOFBI(18);
+		OpenConnection(18);
 		try
 		{
-			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
-			connection.BCINDBDFAMF().ICFJCNDGEIM(subType);
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(templateId);
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(index);
-			connection.LOPCMGGNHJK().CMBNFOLMAFM(amount);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(subType);
+			connection.GetBuffer().WriteInt16(templateId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(amount);
 		}
 		catch (Exception)
 		{
 		}
-		ILIINKKONMB();
+		CloseSession();
 	}
 
 	public void SendTypedItemB(sbyte type, short firstId, short secondId)
 	{
-		HOPGGGFGMIK(-67);
+		OpenConnection(-67);
 		try
 		{
-			connection.ADOHBJKFJJK().ICFJCNDGEIM(type);
-			connection.HGDPJDDAOKE().CMBNFOLMAFM(firstId);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteInt16(firstId);
 			if (type == 8 || type == 3)
 			{
-				connection.PJOEAOBABBF().CMBNFOLMAFM(secondId);
+				connection.GetBuffer().WriteInt16(secondId);
 			}
 		}
 		catch (Exception)
 		{
 		}
-		JNBNCDIJAEH();
+		CloseSession();
 	}
 
 	public void SendShortJ(short code)
 	{
-		NMGDCDJHFDL(-68);
+		OpenConnection(-68);
 		try
 		{
-			connection.LOPCMGGNHJK().CMBNFOLMAFM(code);
+			connection.GetBuffer().WriteInt16(code);
 		}
 		catch (Exception)
 		{
 		}
-		JNBNCDIJAEH();
+		CloseSession();
 	}
 
 	public void SendLogin(string username, string password, sbyte type)
 	{
 		RuntimeUtils.LogError("Họ và tên" + type + "Increase 50% enhance rate " + username);
-		HJHGKBBOFBI(55);
+		OpenConnection(55);
 		try
 		{
-			connection.EMBEPEMLFII().ICFJCNDGEIM(type);
-			connection.PAGIBICNBAP().FFGHOBDJOHI(username);
-			connection.FELEGJJFBKI().FFGHOBDJOHI(password);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteUtf8String(username);
+			connection.GetBuffer().WriteUtf8String(password);
 			if (GameClient.IsOfflineMode)
 			{
-				connection.OOEFLPGMKIB().ICFJCNDGEIM(0);
+				connection.GetBuffer().WriteByteFromInt(0);
 			}
-			else if (GameClient.NEMHDPPIFBH())
+			else if (GameClient.IsExtendedChannel())
 			{
-				connection.DBDBEFJOAAH().BPMBEEGHGMN(GameLauncher.FallbackChannel);
+				connection.GetBuffer().WriteByteFromInt(GameLauncher.FallbackChannel);
 			}
 			else
 			{
-				connection.FGNGKIBFDLO().BPMBEEGHGMN(CustomGuiRenderer.Scale);
+				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
 			}
-			connection.LKNECEFJNJO().FFGHOBDJOHI(" ");
-			connection.ADOHBJKFJJK().BPMBEEGHGMN(GameLauncher.DefaultChannel);
-			connection.PCIGAIGMMOG().ICFJCNDGEIM(CharacterSelectScreen.SelectedSlot);
-			connection.DBDBEFJOAAH().FFGHOBDJOHI(GameLauncher.GetIconPath());
-			connection.FELEGJJFBKI().FFGHOBDJOHI("Hải Tặc Black");
+			connection.GetBuffer().WriteUtf8String(" ");
+			connection.GetBuffer().WriteByteFromInt(GameLauncher.DefaultChannel);
+			connection.GetBuffer().WriteByteFromInt(CharacterSelectScreen.SelectedSlot);
+			connection.GetBuffer().WriteUtf8String(GameLauncher.GetIconPath());
+			connection.GetBuffer().WriteUtf8String("Hải Tặc Black");
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendTwoStringsD(string description, string id)
 	{
-		HOPGGGFGMIK(99);
+		OpenConnection(99);
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(id);
-			connection.PJOEAOBABBF().BEBDMJCFKLE(description);
+			connection.GetBuffer().WriteUtf8String(id);
+			connection.GetBuffer().WriteUtf8String(description);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendEmptyL()
 	{
-		HOPGGGFGMIK(-102);
-		EEIDGPHEKHF();
+		OpenConnection(-102);
+		CloseSession();
 	}
 
 	public void SendSwitchItemC(sbyte action, short number, sbyte index, int value, string message)
 	{
-		NFPDJBJKDHI(33);
+		OpenConnection(33);
 		try
 		{
-			connection.DBDBEFJOAAH().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 			switch (action)
 			{
 			case 0:
 			case 2:
-				connection.IEAACJIOOGA().CMBNFOLMAFM(number);
-				connection.CFNFHFEHNHI().ICFJCNDGEIM(index);
-				connection.DALCMEGAKNJ().CEPFJBMDCEF(value);
+				connection.GetBuffer().WriteInt16(number);
+				connection.GetBuffer().WriteByteFromInt(index);
+				connection.GetBuffer().WriteInt32(value);
 				break;
 			case 8:
-				connection.GPFPHAJMCHH().BEBDMJCFKLE(message);
+				connection.GetBuffer().WriteUtf8String(message);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		AMLGOFMFFMD();
+		CloseSession();
 	}
 
 	public void SendGoldConvert(short id, short index)
@@ -3853,199 +3853,115 @@ public class GameActionSender : ProxyGateway
 			index = 26000;
 			id -= 10000;
 		}
-		HOPGGGFGMIK(-51);
+		OpenConnection(-51);
 		try
 		{
-			connection.PJOEAOBABBF().CMBNFOLMAFM(id + index);
+			connection.GetBuffer().WriteInt16(id + index);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendChatMessage(string text)
 	{
-		HOPGGGFGMIK(17);
+		OpenConnection(17);
 		if (text.CompareTo("super") == 0)
 		{
 			CheckSuperTarget();
 		}
 		try
 		{
-			connection.PJOEAOBABBF().BEBDMJCFKLE(text);
+			connection.GetBuffer().WriteUtf8String(text);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
-		GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
+		CloseSession();
+		GameClient.ChatTabs.MDCCIEIMJOI(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
 	}
 
 	public void SendSwitchSbyte(sbyte type, short id)
 	{
-		HOPGGGFGMIK(-25);
+		OpenConnection(-25);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 			switch (type)
 			{
 			case 0:
 			case 2:
 			case 4:
 			case 6:
-				connection.PJOEAOBABBF().CMBNFOLMAFM(id);
+				connection.GetBuffer().WriteInt16(id);
 				break;
 			}
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSbyteV(sbyte action)
 	{
-		HOPGGGFGMIK(-53);
+		OpenConnection(-53);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(action);
+			connection.GetBuffer().WriteByteFromInt(action);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendThreeSbyteC(sbyte command, sbyte type, sbyte id)
 	{
-		LFOCNIBFLCB(command);
+		OpenConnection(command);
 		try
 		{
-			connection.LJNPHKKMNKF().ICFJCNDGEIM(type);
-			connection.FGNGKIBFDLO().ICFJCNDGEIM(id);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(id);
 		}
 		catch (Exception)
 		{
 		}
-		DKGHLPKDJME();
+		CloseSession();
 	}
 
 	public void SendSbyteW(sbyte type)
 	{
-		HOPGGGFGMIK(6);
+		OpenConnection(6);
 		try
 		{
-			connection.PJOEAOBABBF().ICFJCNDGEIM(type);
+			connection.GetBuffer().WriteByteFromInt(type);
 		}
 		catch (Exception)
 		{
 		}
-		EEIDGPHEKHF();
+		CloseSession();
 	}
 
 	public void SendSixFieldsD(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue)
 	{
-		PDLHPPCFPFJ(-56);
+		OpenConnection(-56);
 		try
 		{
-			connection.LOPCMGGNHJK().ICFJCNDGEIM(type);
-			connection.CFNFHFEHNHI().ICFJCNDGEIM(action);
-			connection.CFNFHFEHNHI().CMBNFOLMAFM(itemId);
-			connection.EMBEPEMLFII().ICFJCNDGEIM(index);
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(value);
-			connection.DALCMEGAKNJ().CMBNFOLMAFM(extraValue);
+			connection.GetBuffer().WriteByteFromInt(type);
+			connection.GetBuffer().WriteByteFromInt(action);
+			connection.GetBuffer().WriteInt16(itemId);
+			connection.GetBuffer().WriteByteFromInt(index);
+			connection.GetBuffer().WriteInt16(value);
+			connection.GetBuffer().WriteInt16(extraValue);
 		}
 		catch (Exception)
 		{
 		}
-		AHOKKLCMHML();
+		CloseSession();
 	}
-	// The builders open and send their messages under these further names.
-	private void HOPGGGFGMIK(sbyte command) { OpenConnection(command); }
-	private void PDLHPPCFPFJ(sbyte command) { OpenConnection(command); }
-	private void PKCCLPOJABH(sbyte command) { OpenConnection(command); }
-	private void LCHPJIELBHL(sbyte command) { OpenConnection(command); }
-	private void NMGDCDJHFDL(sbyte command) { OpenConnection(command); }
-	private void PCGPANMFJLG(sbyte command) { OpenConnection(command); }
-	private void HJHGKBBOFBI(sbyte command) { OpenConnection(command); }
-	private void IKDFCDEAHDN(sbyte command) { OpenConnection(command); }
-	private void APKNFNACADA(sbyte command) { OpenConnection(command); }
-	private void NFPDJBJKDHI(sbyte command) { OpenConnection(command); }
-	private void LFOCNIBFLCB(sbyte command) { OpenConnection(command); }
-	private void CBDIPLPBEMN(sbyte command) { OpenConnection(command); }
-	private void GFILHGDCACP(sbyte command) { OpenConnection(command); }
-	private void DONEGHCKODG(sbyte command) { OpenConnection(command); }
-	private void HNFABLCKDHM(sbyte command) { OpenConnection(command); }
-	private void HKIMHOPDMAE(sbyte command) { OpenConnection(command); }
-	private void EEIDGPHEKHF() { CloseSession(); }
-	private void OHFMFBLMNLK() { CloseSession(); }
-	private void AHOKKLCMHML() { CloseSession(); }
-	private void AMLGOFMFFMD() { CloseSession(); }
-	private void BFAICJODCMA() { CloseSession(); }
-	private void DKGHLPKDJME() { CloseSession(); }
-	private void EENLOIDKPKH() { CloseSession(); }
-	private void IEOELFCLLGM() { CloseSession(); }
-	private void ILIINKKONMB() { CloseSession(); }
-	private void IOEKJMPLJEJ() { CloseSession(); }
-	private void JNBNCDIJAEH() { CloseSession(); }
-	private void KDMGOKBJJKP() { CloseSession(); }
-	private void LKIPCFFNJLP() { CloseSession(); }
-	private void MMLGADCDDEH() { CloseSession(); }
-	private void NBIEDEJOCDC() { CloseSession(); }
-	private void NJAIHPAJFNJ() { CloseSession(); }
-	private void PNOIJHDKCDH() { CloseSession(); }
 	
-	// Other classes read and set the data versions and load flags under these further names.
-	public static short VerMon { get { return MonDataVersion; } set { MonDataVersion = value; } }
-	public static short ChestAdminVersion { get { return MonDataVersion; } set { MonDataVersion = value; } }
-	public static short VerPotion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
-	public static short PotionVersion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
-	public static short SplitItemVersion { get { return PotionDataVersion; } set { PotionDataVersion = value; } }
-	public static short VerAttri { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
-	public static short AttributeVersion { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
-	public static short ItemTableVersion { get { return AttributeDataVersion; } set { AttributeDataVersion = value; } }
-	public static short VerItemMap { get { return ItemMapVersion; } set { ItemMapVersion = value; } }
-	public static short VerNameMap { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
-	public static short NameMapVersion { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
-	public static short MapNameVersion { get { return MapNameDataVersion; } set { MapNameDataVersion = value; } }
-	public static short VerNamePotionQuest { get { return PotionQuestDataVersion; } set { PotionQuestDataVersion = value; } }
-	public static short BlankEntryVersion { get { return PotionQuestDataVersion; } set { PotionQuestDataVersion = value; } }
-	public static short VerImageSave { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
-	public static short CurrentImageId { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
-	public static short BlackPirateImageVersion { get { return ImageDataVersion; } set { ImageDataVersion = value; } }
-	public static short VerUpgradeSave { get { return UpgradeDataVersion; } set { UpgradeDataVersion = value; } }
-	public static short TaskTableVersion { get { return UpgradeDataVersion; } set { UpgradeDataVersion = value; } }
-	public static short ClanPotionVersion { get { return ClanPotionDataVersion; } set { ClanPotionDataVersion = value; } }
-	public static short ClanEntryVersion { get { return ClanPotionDataVersion; } set { ClanPotionDataVersion = value; } }
-	public static bool TextsLoaded { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
-	public static bool HasPrimaryData { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
-	public static bool FirstSyncDone { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
-	public static bool NamesLoaded { get { return PrimaryDataLoaded; } set { PrimaryDataLoaded = value; } }
-	public static bool SkillsLoaded { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
-	public static bool HasSecondaryData { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
-	public static bool SecondSyncDone { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
-	public static bool ImagesLoaded { get { return SecondaryDataLoaded; } set { SecondaryDataLoaded = value; } }
 	// Other classes send through these further names of the builders above.
-	public void NNDNDKGODLG(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
-	public void NNDNDKGODLG(sbyte type, sbyte action, short itemId, sbyte index, short value, short extraValue) { SendSixFieldsE(type, action, itemId, index, value, extraValue); }
-	public void SendUpgradeAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
-	public void SendSocketAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
-	public void SendItemAction(sbyte type, sbyte action, short itemId, sbyte index, short value) { SendSixFieldsE(type, action, itemId, index, value); }
-	public void SendItemAction(sbyte type, short itemId, sbyte position, sbyte value) { SendFourFields(type, itemId, position, value); }
-	public void SendItemAction(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
-	public void SendThreeFields(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
-	public void JHPJDHDBNEP(sbyte type, short itemId, sbyte index, short value) { SendSbyteShortK(type, itemId, index, value); }
-	public void SendSlotAction(sbyte type, short itemId, sbyte index, short value) { SendSbyteShortK(type, itemId, index, value); }
-	public void CBGEDJBIOLO(sbyte type, sbyte action, int betAmount, sbyte side, sbyte flag) { SendDiceGame(type, action, betAmount, side, flag); }
-	public void CBGEDJBIOLO(sbyte type, sbyte action) { SendDiceGame(type, action); }
-	public void SendSkinUpgrade(sbyte type, ObjectList items) { SendItemBundle(type, items); }
-	public void SendSkinUpgrade(sbyte type, short ownerId, ObjectList items) { SendItemBundle(type, ownerId, items); }
-	public void SendSkinUpgrade(sbyte type, short itemId) { SendItemBundle(type, itemId); }
-	public void SendSkinUpgrade(sbyte type, sbyte index, short itemId, sbyte option, sbyte option2) { SendItemBundle(type, index, itemId, option, option2); }
-	public void SendToggleItem(sbyte action, sbyte type, short id) { SpinMedal(action, type, id); }
-	public void SendMenuChoice(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
-	public void HGMDAEGMHCK(sbyte type, int first, int second) { SendThreeSbytes(type, (sbyte)first, (sbyte)second); }
-	public void KMFNPIIEKGI(sbyte action) { SendEvent(action); }
-	public void SendCommand(sbyte type, short number, sbyte extra) { SendItemLevelUp(type, number, extra); }
+	public void SendThreeSbytesFromInts(sbyte type, int first, int second) { SendThreeSbytes(type, (sbyte)first, (sbyte)second); }
 }

@@ -191,8 +191,8 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool UseColorIcons;
     public static bool UseFlatTheme;
     public static bool UseSimpleLabels;
-    public static bool JMHNGLGILBH;
-    public static bool BKCPAOILIHB;
+    public static bool ShowPlayerBanner;
+    public static bool PopupEnterHandled;
     /// <summary>
     /// Set by SendCurrentState when a connection fails on channel 2; LobbyPanel retries then.
     /// </summary>
@@ -202,7 +202,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static int NoticeShown;
     public static int PendingAvatarAction;
     public static int AnimationOffset;
-    public static int GEMKCKHFEGG;
+    public static int ChatColorMode;
     public static sbyte VersionCode;
     public static object PendingRequest;
     /// <summary>
@@ -213,8 +213,6 @@ public class GameClient : InputRouter, IGameCallbacks
     /// The three tab screens whose ContextValue GameState.SetContextValue and CanHoldOnInput use.
     /// </summary>
     public static TabScreen FirstScreen { get { return MainMenuTabs; } }
-    public static TabScreen SecondScreen { get { return SecondaryTabs; } }
-    public static TabScreen ThirdScreen { get { return TertiaryTabs; } }
     public static GameState ArenaScreen;
     public static GameState IdleScreen;
     public static GameState InfoScreen;
@@ -227,9 +225,6 @@ public class GameClient : InputRouter, IGameCallbacks
     /// </summary>
     public static TabScreen BOFIKOHFNJC { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     public static CombatScreen CEICELMLNCB { get { return CombatMenu; } set { CombatMenu = value; } }
-    public static PartyMenuPanel CBDNIPICEDO { get { return PartyMenu; } set { PartyMenu = value; } }
-    public static ChatTabScreen DialogWindow { get { return ChatTabs; } }
-    public static ChatTabScreen InputDialog { get { return ChatTabs; } }
     /// <summary>
     /// The main menu tabs, opened in a given mode (SetMode) over the current screen.
     /// </summary>
@@ -238,12 +233,9 @@ public class GameClient : InputRouter, IGameCallbacks
     /// The chat screen, which the notices, the add-point prompt and the private chat open.
     /// </summary>
     public static ChatTabScreen Notifier { get { return ChatTabs; } }
-    public static SelectionMenu JMICIDKONLM;
-    public static TabScreen EquipScreen { get { return MainMenuTabs; } }
+    public static SelectionMenu CategorySelectionMenu;
     public static TabScreen InventoryScreen;
-    public static TabScreen CharacterScreen { get { return MainMenuTabs; } }
     public static MenuPanel2 SkillScreen;
-    public static PartyMenuPanel TipPanel { get { return PartyMenu; } set { PartyMenu = value; } }
     /// <summary>
     /// The item commands (use, sell, store...) are the inventory screen's own buttons.
     /// </summary>
@@ -258,8 +250,6 @@ public class GameClient : InputRouter, IGameCallbacks
     /// The map's scenery layers, which AutoPlayBot sets up on each map entry.
     /// </summary>
     public static MenuState SceneLayer { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
-    public static MenuState Backdrop { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
-    public static GameScreen Hud { get { return MainGameScreen; } }
     public static ScrollingText ScreenEffect;
     public static FrameRenderer ItemView;
     public static FrameRenderer ShopPanel;
@@ -294,287 +284,14 @@ public class GameClient : InputRouter, IGameCallbacks
     }
 
     // The names other classes use for the members above: each forwards to the one it stands for.
-    public static bool IsMouseReleased { get { return IsPointerReleased; } set { IsPointerReleased = value; } }
-    public static bool MouseReleased { get { return IsPointerReleased; } set { IsPointerReleased = value; } }
-    public static bool PointerReleased { get { return IsPointerReleased; } set { IsPointerReleased = value; } }
-    public static bool IKAGHGIPMAJ { get { return IsPointerReleased; } set { IsPointerReleased = value; } }
-    public static bool IsPointerCancelled { get { return IsPointerReleased; } set { IsPointerReleased = value; } }
-    public static bool MouseClicked { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool IsClicked { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool PointerClicked { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool IsMouseClicked { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool DLMNLFNIKNI { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool ClickConsumed { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool HasPendingClick { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool PendingClick { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool CNKCINKMJIH { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool NLIKCGCFJLC { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool OverlayActive { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool IsTouchPending { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool MousePressed { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool GJBCNCNPBDI { get { return IsPointerClicked; } set { IsPointerClicked = value; } }
-    public static bool IsMouseDown { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool IsPointerDown { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool PointerPressed { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool IsMousePressed { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool MouseDown { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool PointerDown { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool IsPressed { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool TogglePressed { get { return IsPointerPressed; } set { IsPointerPressed = value; } }
-    public static bool IsMouseHeld { get { return IsPointerHeld; } set { IsPointerHeld = value; } }
-    public static bool PointerHeld { get { return IsPointerHeld; } set { IsPointerHeld = value; } }
-    public static bool IsPointerDragging { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool PointerDragged { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool InputHandled { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool IsPointerConsumed { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool InputConsumed { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool ClickHandled { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool MouseDragEnabled { get { return IsDragging; } set { IsDragging = value; } }
-    public static bool IsTouchScreen { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsTouchDevice { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsTouch { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsTouchInput { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool UseTouchInput { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool TouchMode { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool TouchEnabled { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool UseTouchLayout { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool UseTouchButtons { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsTouchLayout { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsPointerInput { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool LockedMode { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool LimitedMode { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsMouseMode { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsTapEnabled { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool TapEnabled { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool JEFGLJFDGBK { get { return IsTouchMode; } set { IsTouchMode = value; } }
-    public static bool IsPointerMode { get { return IsDesktop; } }
-    public static bool HasKeyboard() { return HasFullAccess(); }
-    public static bool HasPhysicalKeys() { return HasFullAccess(); }
-    public static bool HasPointer() { return HasFullAccess(); }
-    public static bool ShouldAlwaysRun() { return HasFullAccess(); }
-    public static bool CanOverrideLock() { return HasFullAccess(); }
-    public static bool CanShowItems() { return HasFullAccess(); }
-    public static bool IsPointerActive() { return HasFullAccess(); }
-    public static bool AllowsHover() { return HasFullAccess(); }
-    public static bool IsKeyboardNavigation() { return HasFullAccess(); }
-    public static bool BGABCNHPCDP() { return CanUseFullFeatures(); }
-    public static bool IsSpecialServer() { return IsSpecialMode(); }
-    public static bool DEBLIPFAIHH { get { return IsBackgroundOff; } set { IsBackgroundOff = value; } }
-    public static bool NOFGABEALIF { get { return IsBackgroundOff; } set { IsBackgroundOff = value; } }
-    public static bool ADBANFIEJHL { get { return ClearScreenEachFrame; } set { ClearScreenEachFrame = value; } }
-    public static bool IsLowDetail { get { return IsLowGraphics; } set { IsLowGraphics = value; } }
-    public static bool IsShortScreen { get { return IsCompactLayout; } set { IsCompactLayout = value; } }
-    public static bool UseCompactLayout { get { return IsCompactLayout; } set { IsCompactLayout = value; } }
-    public static bool IsCompactUi { get { return IsCompactLayout; } set { IsCompactLayout = value; } }
-    public static bool IsCompactHud { get { return IsCompactLayout; } set { IsCompactLayout = value; } }
-    public static bool IsCompactMode { get { return IsCompactLayout; } set { IsCompactLayout = value; } }
-    public static int FJDEJLKIEEJ { get { return ButtonHeight; } }
-    public static int BarHeight { get { return ButtonHeight; } }
-    public static int SoftKeyHeight { get { return ButtonHeight; } }
-    public static int CommandHeight { get { return ButtonHeight; } }
-    public static int BottomBarHeight { get { return ButtonHeight; } }
-    public static int HeaderHeight { get { return ButtonHeight; } }
-    public static int MenuHeight { get { return ButtonHeight; } }
-    public static int TopBarHeight { get { return ButtonHeight; } }
-    public static int FooterHeight { get { return ButtonHeight; } }
-    public static int HudBottomInset { get { return ButtonHeight; } }
-    public static int BCLIIIPDCIC { get { return ButtonWidth; } }
-    public static int BarButtonWidth { get { return ButtonWidth; } }
-    public static int SoftKeyWidth { get { return ButtonWidth; } }
-    public static int SideMargin { get { return ButtonWidth; } }
-    public static int OrnamentOffset { get { return ButtonWidth; } }
-    public static int LineHeight { get { return LineScale; } set { LineScale = value; } }
-    public static int TextLineHeight { get { return LineScale; } set { LineScale = value; } }
-    public static int FontHeight { get { return LineScale; } set { LineScale = value; } }
-    public static int FontLineHeight { get { return LineScale; } set { LineScale = value; } }
-    public static int LineSpacing { get { return LineScale; } set { LineScale = value; } }
-    public static int OBABFLNHEAO { get { return RowHeight; } set { RowHeight = value; } }
-    public static int ItemHeight { get { return RowHeight; } set { RowHeight = value; } }
-    public static int DefaultRowHeight { get { return RowHeight; } set { RowHeight = value; } }
-    public static int UnitSize { get { return RowHeight; } set { RowHeight = value; } }
-    public static int ScrollStep { get { return RowHeight; } set { RowHeight = value; } }
-    public static int CanvasHeight { get { return ScaledHeight; } set { ScaledHeight = value; } }
     public static int ViewHeight { get { return ScaledHeight; } set { ScaledHeight = value; } }
-    public static sbyte LanguageIndex { get { return ServerRegion; } set { ServerRegion = value; } }
-    public static int SelectedServer { get { return ServerIndex; } set { ServerIndex = value; } }
-    public static int SelectedLevel { get { return ServerIndex; } set { ServerIndex = value; } }
-    public static int SelectedServerIndex { get { return ServerIndex; } set { ServerIndex = value; } }
-    public static void ClearKey(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void ReleaseKey(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void POOLIBFBLHJ(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void POOLIBFBLHJ() { ClearKeyDownBuffer(); }
-    public static void ClearKeyHeld(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void ResetKeyHold(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void ConsumeKey(int keyIndex) { ClearKeyPressed(keyIndex); }
-    public static void GFKKHICNCNM(int keyIndex) { ClearKeyPressed(keyIndex); }
-    public static void ClearKeyGroup(int slot) { ResetKeyGroup(slot); }
-    public static bool CheckKeyCombo(int slot) { return IsSkillKeyPressed(slot); }
     public static void ClearKeys() { ClearKeyDownBuffer(); }
     public static void ClearKeys(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static void ResetKeys() { ClearKeyPressedBuffer(); }
-    public static void ClearPointer() { ResetPointer(); }
-    public static void ResetState() { ResetInputState(); }
-    public static void ResetInput() { ResetInputState(); }
-    public static void ClearKeyStates() { ResetInputState(); }
-    public static void CloseOverlayDialog() { CloseOverlay(); }
-    public static void CloseDialogs() { ClearDialogs(); }
-    public static void OpenCommandMenu(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void OpenCommandMenu(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowMenu(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowMenu(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void OpenMenu(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void OpenMenu(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void JDHMDIGALFG(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void JDHMDIGALFG(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowMenuDialog(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowMenuDialog(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowMessageDialog(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowMessageDialog(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowOptionDialog(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowOptionDialog(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void Broadcast(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void Broadcast(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowConfirm(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowConfirm(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void OPPEPGPNAHD(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void OPPEPGPNAHD(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowPrompt(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowPrompt(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowPromptDialog(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowPromptDialog(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowNoticeWithAction(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowNoticeWithAction(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static void ShowDialogWithAction(string message, ObjectList commands, bool isClosable) { ShowDialog(message, commands, isClosable); }
-    public static void ShowDialogWithAction(string message, Unit target, bool isClosable) { ShowDialog(message, target, isClosable); }
-    public static SelectionPanel CreateDialog(string[] entries, string title, short listId) { return CreateStartList(entries, title, listId); }
-    public static SelectionPanel CreateRegionDialog(string[] entries, string title, short listId) { return CreateStartList(entries, title, listId); }
-    public static SelectionPanel CreateChoiceDialog(string[] entries, string title, short listId) { return CreateStartList(entries, title, listId); }
-    public static SelectionPanel CreateMenuDialog(string[] entries, string title, short listId) { return CreateStartList(entries, title, listId); }
-    public static GameScreen MainScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen PlayScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen GameScreenInstance { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen ActiveScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen GameplayScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen ActiveGameScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen CPLDMACKIBD { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen Screen { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen Frame { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen MainState { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen State { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static GameScreen HomeScreen { get { return MainGameScreen; } set { MainGameScreen = value; } }
     public static GameState CurrentState { get { return CurrentScreen; } set { CurrentScreen = value; } }
-    public static GameState ActiveState { get { return CurrentScreen; } set { CurrentScreen = value; } }
-    public static GameState LastState { get { return CurrentScreen; } set { CurrentScreen = value; } }
-    public static GameState PreviousState { get { return CurrentScreen; } set { CurrentScreen = value; } }
-    public static ChatTabScreen ChatScreen { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen ChatTab { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen MCIFCDMAIHL { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen ChatManager { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen Chat { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen ChatLog { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatTabScreen Messages { get { return ChatTabs; } set { ChatTabs = value; } }
-    public static ChatWindow HGOIBPBAOID { get { return ChatPanel; } set { ChatPanel = value; } }
-    public static ListMenu ChatList { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
-    public static ListMenu ClanMenu { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
-    public static ListMenu MemberMenu { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
-    public static ListMenu ActiveListMenu { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
-    public static ListMenu AJLIMNALLMM { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
-    public static TabScreen MenuScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static TabScreen MainTabs { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static TabScreen MainMenu { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     public static TabScreen TabScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static TabScreen BagScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     public static TabScreen MenuState { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static TabScreen ActiveTabScreen { get { return SecondaryTabs; } set { SecondaryTabs = value; } }
-    public static TabScreen ShopTabScreen { get { return SecondaryTabs; } set { SecondaryTabs = value; } }
-    public static TabScreen ShipTabScreen { get { return SecondaryTabs; } set { SecondaryTabs = value; } }
-    public static TabScreen ArmyTabs { get { return SecondaryTabs; } set { SecondaryTabs = value; } }
-    public static TabScreen TabView { get { return TertiaryTabs; } set { TertiaryTabs = value; } }
-    public static TabScreen MarketScreen { get { return TertiaryTabs; } set { TertiaryTabs = value; } }
-    public static TabScreen LDEIPNEPAAA { get { return TertiaryTabs; } set { TertiaryTabs = value; } }
-    public static CombatScreen MainCombatScreen { get { return CombatMenu; } set { CombatMenu = value; } }
-    public static CombatScreen PIAOJCJEKMC { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen ShipCombatScreen { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen OptionScreen { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen ArmyPanel { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen CombatPanel { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen CombatView { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen ListScreen { get { return SecondaryCombatMenu; } set { SecondaryCombatMenu = value; } }
-    public static CombatScreen ClanInventoryScreen { get { return TertiaryCombatMenu; } set { TertiaryCombatMenu = value; } }
-    public static CombatScreen ClanStorageScreen { get { return TertiaryCombatMenu; } set { TertiaryCombatMenu = value; } }
-    public static CombatScreen MarketDetailScreen { get { return TertiaryCombatMenu; } set { TertiaryCombatMenu = value; } }
-    public static EnhanceDialog ActiveEnhanceDialog { get { return EnhanceScreen; } set { EnhanceScreen = value; } }
-    public static ActionQueue CurrentActionQueue { get { return Actions; } set { Actions = value; } }
-    public static MenuState Menu { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
-    public static MenuState GEONAAMAIEH { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
-    public static MenuState MenuStateInstance { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
-    public static MenuState KFEPGFEJBCP { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
-    public static TileMap PathSearch { get { return Map; } set { Map = value; } }
-    public static TileMap CurrentMap { get { return Map; } set { Map = value; } }
-    public static TileMap Water { get { return Map; } set { Map = value; } }
-    public static TileMap Surface { get { return Map; } set { Map = value; } }
-    public static LobbyPanel JDDBCKCKJHA { get { return Lobby; } set { Lobby = value; } }
-    public static ClientSession NKIMINLIIPD { get { return Session; } set { Session = value; } }
-    public static ClientSession Preferences { get { return Session; } set { Session = value; } }
-    public static ClientSession Settings { get { return Session; } set { Session = value; } }
-    public static ClientSession Config { get { return Session; } set { Session = value; } }
-    public static ClientSession Storage { get { return Session; } set { Session = value; } }
-    public static ClientSession ProgressStore { get { return Session; } set { Session = value; } }
-    public static AutoPlayBot LoadingScreen { get { return ServerSelectScreen; } set { ServerSelectScreen = value; } }
-    public static ChoiceMenuScreen IntroScreen { get { return StartScreen; } set { StartScreen = value; } }
-    public static ChoiceMenuScreen ServerScreen { get { return StartScreen; } set { StartScreen = value; } }
-    public static ChoiceMenuScreen ServerListScreen { get { return StartScreen; } set { StartScreen = value; } }
-    public static int InputMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int ScreenMode { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int DisplayModeA { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int DisplayModeB { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int LayoutModeX { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int LayoutModeY { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int PanelModeX { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int PanelModeY { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int ViewMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int ControlMode { get { return PoseFrame; } set { PoseFrame = value; } }
     public static int LayoutMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int MoveMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int ActionMode { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int PoseMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int StanceMode { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int PoseModeA { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int PoseModeB { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static int NBBKHKGAMOM { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static int CEHFDHOMOPA { get { return PoseFrame; } set { PoseFrame = value; } }
-    public static string KFCDEHIHNHE { get { return ServerAddress; } set { ServerAddress = value; } }
-    public static string InputText { get { return ServerAddress; } set { ServerAddress = value; } }
-    public static string PendingData { get { return ServerAddress; } set { ServerAddress = value; } }
-    public static string BackgroundData { get { return ServerAddress; } set { ServerAddress = value; } }
-    public static HookableComponent ActiveOverlay { get { return OverlayDialog; } set { OverlayDialog = value; } }
-    public static GamePacketHandler BAICOJOLKOF { get { return PacketHandler; } set { PacketHandler = value; } }
-    public static GamePacketHandler MainFrame { get { return PacketHandler; } set { PacketHandler = value; } }
-    public static GamePacketHandler DefaultRenderer { get { return PacketHandler; } set { PacketHandler = value; } }
     public static GamePacketHandler Controller { get { return PacketHandler; } set { PacketHandler = value; } }
-    public static GameScreen GameplayState { get { return MainGameScreen; } set { MainGameScreen = value; } }
-    public static TabScreen Display { get { return LogoutDialog; } }
-    public static bool NEMHDPPIFBH() { return IsExtendedChannel(); }
-    public static bool IsIconHidden() { return IsInFrozenState(); }
-    public static void OAKNCGKPOKN() { SaveGraphicsQuality(); }
-    public static bool UseWideMargin { get { return IsWideScreen; } set { IsWideScreen = value; } }
-    public static bool UseWideLayout { get { return IsWideScreen; } set { IsWideScreen = value; } }
-    public static bool IsLandscape { get { return IsWideScreen; } set { IsWideScreen = value; } }
-    public static bool IsLandscapeLayout { get { return IsWideScreen; } set { IsWideScreen = value; } }
-    public static GameScreen Listener { get { return ItemListener; } }
-    public static MenuState BackgroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
-    public static MenuState ForegroundLayer { get { return SceneLayer; } set { SceneLayer = value; } }
-    public static AutoUpgradePanel InventoryView { get { return InventoryPanel; } set { InventoryPanel = value; } }
-    public static CombatScreen StoreMenu { get { return CombatMenu; } }
-    public static CombatScreen SpecialMenu { get { return SecondaryCombatMenu; } }
-    public static CombatScreen ExtraCommands { get { return SecondaryCombatMenu; } }
-    public static CombatScreen ShopCommands { get { return SecondaryCombatMenu; } }
-    public static CombatScreen Commands { get { return CombatMenu; } }
-    public static CombatScreen ItemCommands { get { return CombatMenu; } }
-    public static MenuState Background { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
-    public static MenuState Overlay { get { return PrimaryMenuState; } set { PrimaryMenuState = value; } }
-    public static MenuState Weather { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
-    public static ListMenu ClanScreen { get { return ListMenuScreen; } set { ListMenuScreen = value; } }
 
 
     static GameClient()
@@ -757,7 +474,7 @@ public class GameClient : InputRouter, IGameCallbacks
         }
         // Stored settings are read before the screens below are built.
         this.LoadSettings();
-        ContentLoader.HPLNCDKHFCB();
+        ContentLoader.LoadImages();
         MessageWindow.ExtraHeight = 15;
         GameState.enterSignal = new SmoothPoint();
         GameState.exitSignal = new SmoothPoint();
@@ -1291,7 +1008,7 @@ public class GameClient : InputRouter, IGameCallbacks
         GameSession.GetSessionB().AttachListener(ClientCommandHandler.GetHandler13());
         string host = GameLauncher.ServerHost;
         int port = GameLauncher.ServerPort;
-        GameSession.GetSessionB().JDPFLCFGNFK(host, port);
+        GameSession.GetSessionB().ConnectInBackground(host, port);
         GameClient.PendingServerAddress = "203.0.113.10";
         return;
     }

@@ -278,8 +278,8 @@ public class GameItem
             }
             if (saveVersion)
             {
-                GameActionSender.AttributeVersion = reader.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.AttributeVersion, "VerdataAttri");
+                GameActionSender.AttributeDataVersion = reader.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.AttributeDataVersion, "VerdataAttri");
             }
             reader.RewindNext();
         }
@@ -690,13 +690,13 @@ public class GameItem
     }
 
     /// <summary>
-    /// Height is one line more than the line count, times LineHeight, plus 22 for a header and 14
+    /// Height is one line more than the line count, times LineScale, plus 22 for a header and 14
     /// for a footer. Any excess over the screen height minus 1.5 menu heights becomes ScrollOffset.
     /// Example: 10 lines at 16 px give 176.
     /// </summary>
     public void RecalcHeight()
     {
-        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineHeight;
+        this.ContentHeight = (this.Lines.CountNullSafe() + 1) * GameClient.LineScale;
         if (this.HeaderFlag > 0)
         {
             this.ContentHeight += 22;
@@ -705,9 +705,9 @@ public class GameItem
         {
             this.ContentHeight += 14;
         }
-        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2)
+        if (this.ContentHeight > TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2)
         {
-            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.MenuHeight * 3 / 2);
+            this.ScrollOffset = this.ContentHeight - (TextStyle.ScreenHeight - GameClient.ButtonHeight * 3 / 2);
             return;
         }
         this.ScrollOffset = 0;

@@ -83,7 +83,7 @@ public class GameMenuPanel : MessageWindow {
             IsClosing = true;
             GameScreen.Player.FirstBonus = null;
             GameScreen.Player.SecondBonus = null;
-            GameClient.Session.Commit();
+            GameClient.Session.Save();
         }
     }
     public override void Render2(CustomGuiRenderer canvas) {
@@ -147,18 +147,18 @@ public class GameMenuPanel : MessageWindow {
         // This matches the row top in Render2: 12 + 3 + RowHeight, then lifted by RowHeight / 4.
         y += 15 + RowHeight - RowHeight / 4;
         if (GameClient.IsMouseInRect(x + 10, y, 90, RowHeight)) {
-            if (GameClient.IsMouseDown || GameClient.IsMouseHeld) {
+            if (GameClient.IsPointerPressed || GameClient.IsPointerHeld) {
                 // There are 9 pixels per ten-percent step, and +5 rounds to the nearest step. For
                 // example, an offset of 40 gives 45 / 9 = 5, which is 50.
                 ZeroPageValue = FrameRenderer.ClampOrWrap2((GameClient.MouseX - (x + 10) + 5) / 9 * 10, 90, false);
                 ShowTooltip(Strings.AutoPotionTexts[0] + ZeroPageValue.ToString() + "%");
             }
         } else if (GameClient.IsMouseInRect(x + 10, y + RowHeight, 90, RowHeight)) {
-            if (GameClient.IsMouseDown || GameClient.IsMouseHeld) {
+            if (GameClient.IsPointerPressed || GameClient.IsPointerHeld) {
                 OnePageValue = FrameRenderer.ClampOrWrap2((GameClient.MouseX - (x + 10) + 5) / 9 * 10, 90, false);
                 ShowTooltip(Strings.AutoPotionTexts[1] + OnePageValue.ToString() + "%");
             }
-        } else if (GameClient.IsMouseInArea(x + 55 - 15, y + RowHeight * 2, 60, RowHeight) && GameClient.IsMouseClicked) {
+        } else if (GameClient.IsMouseInArea(x + 55 - 15, y + RowHeight * 2, 60, RowHeight) && GameClient.IsPointerClicked) {
             // The 60-pixel hit area is split at x + 70, between the icons drawn at x + 55 and x +
             // 85.
             if (GameClient.MouseX < x + 55 + 15) {
@@ -167,7 +167,7 @@ public class GameMenuPanel : MessageWindow {
                 SubPageIndex = 1;
             }
             // The click is consumed so base.UpdateSlots does not handle it again.
-            GameClient.IsMouseClicked = false;
+            GameClient.IsPointerClicked = false;
             ShowTooltip(Strings.AutoPotionTexts[2 + SubPageIndex]);
         }
         base.UpdateSlots();

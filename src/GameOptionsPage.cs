@@ -68,7 +68,7 @@ public class GameOptionsPage : FlowLayout {
         } else {
             // Action -1 is the id given to the close button, which returns the board to idle. Only
             // action 0 sends a message, and any other action is ignored.
-            BoardScreen.Instance.EnterIdleFromState((GameState)GameClient.LastState);
+            BoardScreen.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
             return;
         }
         GameActionSender.GetInstance().SendTwoSbyteG(1, (sbyte)Slot.MessageId);

@@ -14,7 +14,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					short armyType = context.GetScheduleBase().ReadInt16Value();
 					short armyId = context.GetActiveSchedule().ReadInt16Value();
-					short clanId = context.GetScheduleSecondary().ReadShort();
+					short clanId = context.GetScheduleSecondary().ReadInt16BigEndian();
 					sbyte point = context.GetSchedulePrimary().ReadSByte();
 					Actor3 actor = Actor3.Find(armyId);
 					if (actor == null)
@@ -30,7 +30,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 1:
 				{
-					context.GetScheduleAlt().ReadShort();
+					context.GetScheduleAlt().ReadInt16BigEndian();
 					Actor3 actor = Actor3.Find(context.GetScheduleTail().ReadInt16BigEndian());
 					if (actor != null)
 					{
@@ -45,19 +45,19 @@ public partial class GamePacketHandler : FrameRenderer
 				ObjectList items = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
-					short clanId = context.GetScheduleView().ReadShort();
+					short clanId = context.GetScheduleView().ReadInt16BigEndian();
 					string clanName = context.GetScheduleTail().ReadText();
 					string description = context.GetScheduleSpare().ReadText();
 					short towerType = context.GetScheduleStaged().ReadInt16Value();
 					GameItem item = new GameItem(context.GetScheduleTail().ReadSByte(), clanId, towerType, clanName, 1);
 					item.ItemName = clanName;
 					item.Text = description;
-					if (context.GetScheduleTail().ReadSignedByte() == 0)
+					if (context.GetScheduleTail().ReadSByte() == 0)
 					{
 						item.ShowMessage(Strings.Unavailable, 0);
 						item.Level = 0;
 					}
-					sbyte optionCount = context.GetSchedulePrimary().ReadSignedByte();
+					sbyte optionCount = context.GetSchedulePrimary().ReadSByte();
 					for (int j = 0; j < optionCount; j++)
 					{
 						sbyte optionType = context.GetScheduleStaged().ReadSByte();
@@ -68,21 +68,21 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 1);
 				ObjectList tabs = new ObjectList();
-				GameClient.ArmyTabs.IsFocused = false;
+				GameClient.SecondaryTabs.IsFocused = false;
 				GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ArmyTitle, items, 5, TextStyle.PanelLeft);
-				GameClient.ArmyPanel.BuildStageTwoItems();
-				tabs.AddTrailing(GameClient.ArmyPanel);
-				GameClient.ArmyTabs.BindTabListSecondSelect(tabs);
-				GameClient.ArmyTabs.SelectedIndex = 0;
-				GameClient.ArmyTabs.EnterFromState(GameClient.CurrentScreen);
-				GameClient.ArmyTabs.ActiveState = 1;
-				GameClient.ArmyTabs.SelectTabFromListIndex();
+				GameClient.SecondaryCombatMenu.BuildStageTwoItems();
+				tabs.AddTrailing(GameClient.SecondaryCombatMenu);
+				GameClient.SecondaryTabs.BindTabListSecondSelect(tabs);
+				GameClient.SecondaryTabs.SelectedIndex = 0;
+				GameClient.SecondaryTabs.EnterFromState(GameClient.CurrentScreen);
+				GameClient.SecondaryTabs.ActiveState = 1;
+				GameClient.SecondaryTabs.SelectTabFromListIndex();
 			}
 			if (action == 4)
 			{
-				short id = context.GetScheduleAlt().ReadShort();
+				short id = context.GetScheduleAlt().ReadInt16BigEndian();
 				RuntimeUtils.LogWarning("Attack Top Tower" + id.ToString());
-				GameClient.ArmyPanel.SelectOption(id);
+				GameClient.SecondaryCombatMenu.SelectOption(id);
 			}
 		}
 		catch (Exception)
@@ -162,31 +162,31 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte mode = context.GetScheduleBase().ReadSignedByte();
+			sbyte mode = context.GetScheduleBase().ReadSByte();
 			sbyte action = context.GetScheduleMirror().ReadRawSByte();
 			switch (action)
 			{
 				case 1:
-					if (GameClient.ActiveEnhanceDialog == null)
+					if (GameClient.EnhanceScreen == null)
 					{
-						GameClient.ActiveEnhanceDialog = new EnhanceDialog(mode);
-						GameClient.ActiveEnhanceDialog.ShowAmountPrompt(null);
+						GameClient.EnhanceScreen = new EnhanceDialog(mode);
+						GameClient.EnhanceScreen.ShowAmountPrompt(null);
 					}
 					sbyte count = context.GetSchedulePrimary().ReadSByte();
 					short[] ids = new short[count];
 					sbyte[] amounts = new sbyte[count];
 					for (int i = 0; i < count; i++)
 					{
-						ids[i] = context.GetScheduleHandle().ReadShort();
-						amounts[i] = context.GetScheduleView().ReadSignedByte();
+						ids[i] = context.GetScheduleHandle().ReadInt16BigEndian();
+						amounts[i] = context.GetScheduleView().ReadSByte();
 					}
-					GameClient.ActiveEnhanceDialog.CheckSecondaryAllocation(ids, amounts);
+					GameClient.EnhanceScreen.CheckSecondaryAllocation(ids, amounts);
 					break;
 				case 2:
 				{
-					if (GameClient.ActiveEnhanceDialog == null)
+					if (GameClient.EnhanceScreen == null)
 					{
-						GameClient.ActiveEnhanceDialog = new EnhanceDialog(mode);
+						GameClient.EnhanceScreen = new EnhanceDialog(mode);
 					}
 					short rowCount = context.GetScheduleMirror().ReadInt16Value();
 					short[][] rows = new short[rowCount][];
@@ -196,11 +196,11 @@ public partial class GamePacketHandler : FrameRenderer
 						rows[j] = new short[length];
 						for (int k = 0; k < length; k++)
 						{
-							rows[j][k] = context.GetScheduleMirror().ReadShort();
+							rows[j][k] = context.GetScheduleMirror().ReadInt16BigEndian();
 						}
 					}
-					GameClient.ActiveEnhanceDialog.InitLabelMenu(rows);
-					GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
+					GameClient.EnhanceScreen.InitLabelMenu(rows);
+					GameClient.SetPendingDialog(GameClient.EnhanceScreen);
 					break;
 				}
 				case 0:
@@ -400,9 +400,9 @@ public partial class GamePacketHandler : FrameRenderer
 		GameClient.ChatTabs.Messages.DropAll();
 		Actor.ActiveObjects.DropAll();
 		Actor.AllowedKinds = new short[0];
-		GameClient.MainTabs.SelectedIndex = 0;
-		GameClient.MainTabs.SelectTabAtCurrentIndex();
-		GameClient.MainTabs.SelectedTab.ResetSelection();
+		GameClient.MainMenuTabs.SelectedIndex = 0;
+		GameClient.MainMenuTabs.SelectTabAtCurrentIndex();
+		GameClient.MainMenuTabs.SelectedTab.ResetSelection();
 		GameScreen3.EventList.DropAll();
 		GameScreen3.ActiveEffects.DropAll();
 		GameScreen3.HeadNotice = null;

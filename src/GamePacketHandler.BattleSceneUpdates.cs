@@ -13,21 +13,21 @@ public partial class GamePacketHandler : FrameRenderer
 		GameScreen.RemoveDeadActors();
 		try
 		{
-			sbyte count = packet.GetScheduleAux().EAFFMKAKDPP();
+			sbyte count = packet.GetScheduleAux().ReadSByte();
 			bool flag = true;
 			for (int i = 0; i < count; i++)
 			{
-				short type = packet.GetActiveSchedule().OEBIGFCGFMJ();
-				string creatureKey = packet.GetScheduleAux().NDCJOLNEDPI();
-				string name = packet.GetSchedulePrimary().FABCODAMFPO();
-				string allianceKey = packet.GetScheduleHandle().NDCJOLNEDPI();
-				short posX = packet.GetKeySchedule().OEBIGFCGFMJ();
-				short posY = packet.GetScheduleReserve().JKGDEABOMKG();
-				sbyte foodType = packet.GetScheduleMirror().NPFAOLMNLKA();
-				sbyte type2 = packet.GetScheduleBase().GJMFMJLNLKC();
-				sbyte animationType = packet.GetScheduleSpare().EAFFMKAKDPP();
-				sbyte direction = packet.GetScheduleSecondary().EAFFMKAKDPP();
-				sbyte stateType = packet.GetScheduleHandle().GJMFMJLNLKC();
+				short type = packet.GetActiveSchedule().ReadInt16BigEndian();
+				string creatureKey = packet.GetScheduleAux().ReadString();
+				string name = packet.GetSchedulePrimary().ReadString();
+				string allianceKey = packet.GetScheduleHandle().ReadString();
+				short posX = packet.GetKeySchedule().ReadInt16BigEndian();
+				short posY = packet.GetScheduleReserve().ReadInt16BigEndian();
+				sbyte foodType = packet.GetScheduleMirror().ReadSByte();
+				sbyte type2 = packet.GetScheduleBase().ReadSByte();
+				sbyte animationType = packet.GetScheduleSpare().ReadSByte();
+				sbyte direction = packet.GetScheduleSecondary().ReadSByte();
+				sbyte stateType = packet.GetScheduleHandle().ReadSByte();
 				Creature creature = new Creature(creatureKey, name, type, posX, posY, animationType, direction, stateType);
 				creature.Faction = foodType;
 				creature.Title = allianceKey;
@@ -36,8 +36,8 @@ public partial class GamePacketHandler : FrameRenderer
 				// slot list instead.
 				if (stateType == 0)
 				{
-					sbyte adventureId = packet.GetScheduleAlt().EAFFMKAKDPP();
-					sbyte episodeId = packet.GetScheduleTail().GJMFMJLNLKC();
+					sbyte adventureId = packet.GetScheduleAlt().ReadSByte();
+					sbyte episodeId = packet.GetScheduleTail().ReadSByte();
 					creature.SetAppearance(adventureId, episodeId);
 				}
 				else
@@ -51,7 +51,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						creature.Width = -24;
 					}
-					sbyte b = packet.GetScheduleHandle().NPFAOLMNLKA();
+					sbyte b = packet.GetScheduleHandle().ReadSByte();
 					// A negative count makes this allocation throw, which ends the whole batch.
 					// Earlier creatures stay registered.
 					short[] array = new short[b];
@@ -63,9 +63,9 @@ public partial class GamePacketHandler : FrameRenderer
 					// marker is 0. Slots from 1 up that get no short keep -1.
 					for (int k = 0; k < b; k++)
 					{
-						if (packet.GetScheduleStaged().NPFAOLMNLKA() == 0)
+						if (packet.GetScheduleStaged().ReadSByte() == 0)
 						{
-							array[k] = packet.GetScheduleView().JKGDEABOMKG();
+							array[k] = packet.GetScheduleView().ReadInt16BigEndian();
 						}
 					}
 					creature.SetParts(array);
@@ -96,19 +96,19 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = packet.GetScheduleAlt().EAFFMKAKDPP();
+			sbyte command = packet.GetScheduleAlt().ReadSByte();
 			switch (command)
 			{
 			case 0:
 			{
-				string category = packet.GetScheduleAlt().FABCODAMFPO();
-				sbyte entryCount = packet.GetScheduleAlt().EAFFMKAKDPP();
+				string category = packet.GetScheduleAlt().ReadString();
+				sbyte entryCount = packet.GetScheduleAlt().ReadSByte();
 				ObjectList entries = new ObjectList();
 				for (int i = 0; i < entryCount; i++)
 				{
 					// C# evaluates arguments left to right, so the reads in this call follow the
 					// order of the fields in the packet.
-					LabelEntry item = new LabelEntry(packet.GetScheduleAlt().FABCODAMFPO(), packet.GetScheduleAlt().FABCODAMFPO(), packet.GetScheduleAlt().CEJLDICCNLF(), packet.GetScheduleAlt().CEJLDICCNLF(), packet.GetScheduleAlt().JKGDEABOMKG(), packet.GetScheduleAlt().EAFFMKAKDPP());
+					LabelEntry item = new LabelEntry(packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
 					entries.PushBack(item);
 				}
 				GameClient.SetPendingDialog(GameClient.CreateStringTable(category, entries));
@@ -116,12 +116,12 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				sbyte index = packet.GetScheduleAlt().EAFFMKAKDPP();
+				sbyte index = packet.GetScheduleAlt().ReadSByte();
 				// An out-of-range index, or no open menu, leaves the Kind byte unread. Nothing is
 				// read after it.
 				if (ListPanel.MenuData != null && (int)index >= 0 && (int)index < ListPanel.MenuData.CountNullSafe())
 				{
-					((LabelEntry)ListPanel.MenuData.LookupAt((int)index)).Kind = packet.GetScheduleAlt().EAFFMKAKDPP();
+					((LabelEntry)ListPanel.MenuData.LookupAt((int)index)).Kind = packet.GetScheduleAlt().ReadSByte();
 				}
 				break;
 			}
@@ -136,8 +136,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			string screen = packet.GetScheduleTail().FABCODAMFPO();
-			short sceneId = packet.GetScheduleMirror().JKGDEABOMKG();
+			string screen = packet.GetScheduleTail().ReadString();
+			short sceneId = packet.GetScheduleMirror().ReadInt16BigEndian();
 			GameClient.ShowSkillDialogAlt(screen, true, sceneId, null);
 		}
 		catch (System.Exception)
@@ -149,7 +149,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = packet.GetScheduleAlt().EAFFMKAKDPP();
+			sbyte command = packet.GetScheduleAlt().ReadSByte();
 			// The listener is created before the switch, so every case below and
 			// ApplyRemoveCommand can use it.
 			if (ActionPanel.Listener == null)
@@ -160,15 +160,15 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 3:
 			{
-				string category = packet.GetScheduleAlt().FABCODAMFPO();
-				sbyte look = packet.GetScheduleAlt().EAFFMKAKDPP();
+				string category = packet.GetScheduleAlt().ReadString();
+				sbyte look = packet.GetScheduleAlt().ReadSByte();
 				RemoteShip ship = new RemoteShip(0, 0, category, 0, 0);
 				ship.PBEGHLIBJGN = look;
 				ActionPanel.Listener.ShowAvatarLookI(ship);
 				break;
 			}
 			case 4:
-				if (packet.GetScheduleAlt().EAFFMKAKDPP() == 0)
+				if (packet.GetScheduleAlt().ReadSByte() == 0)
 				{
 					ActionPanel.Listener.IsFirstActive = true;
 				}
@@ -179,12 +179,12 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 6:
 			{
-				string text = packet.GetScheduleAlt().FABCODAMFPO();
+				string text = packet.GetScheduleAlt().ReadString();
 				ActionPanel.Listener.SetMessageLines(text);
 				break;
 			}
 			case 0:
-				ActionPanel.Listener.Level = packet.GetScheduleAlt().JKGDEABOMKG();
+				ActionPanel.Listener.Level = packet.GetScheduleAlt().ReadInt16BigEndian();
 				break;
 			}
 			// This runs for every command, including ones the switch does not handle.
@@ -199,15 +199,15 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte mode = packet.GetKeySchedule().GJMFMJLNLKC();
-			short effectType = packet.GetScheduleBase().OEBIGFCGFMJ();
-			short attackerId = packet.GetActiveSchedule().JKGDEABOMKG();
-			sbyte attackerKind = packet.GetScheduleSecondary().EAFFMKAKDPP();
-			short grade = packet.GetScheduleReserve().JKGDEABOMKG();
-			short hitValue = packet.GetScheduleTail().JKGDEABOMKG();
-			int lifeSpan = packet.GetScheduleView().KBNIFPLIEJD();
-			sbyte targetKind = packet.GetScheduleSecondary().EAFFMKAKDPP();
-			sbyte targetCount = packet.GetScheduleView().GJMFMJLNLKC();
+			sbyte mode = packet.GetKeySchedule().ReadSByte();
+			short effectType = packet.GetScheduleBase().ReadInt16BigEndian();
+			short attackerId = packet.GetActiveSchedule().ReadInt16BigEndian();
+			sbyte attackerKind = packet.GetScheduleSecondary().ReadSByte();
+			short grade = packet.GetScheduleReserve().ReadInt16BigEndian();
+			short hitValue = packet.GetScheduleTail().ReadInt16BigEndian();
+			int lifeSpan = packet.GetScheduleView().ReadInt32BigEndian();
+			sbyte targetKind = packet.GetScheduleSecondary().ReadSByte();
+			sbyte targetCount = packet.GetScheduleView().ReadSByte();
 			// In mode 0 the attacker shows a hit effect, unless the attacker is the local player.
 			if (mode == 0)
 			{
@@ -232,10 +232,10 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						// A buff list follows only the target that resolves to the local player.
 						// The reads depend on that client-side match.
-						sbyte buffCount = packet.GetScheduleView().EAFFMKAKDPP();
+						sbyte buffCount = packet.GetScheduleView().ReadSByte();
 						for (int j = 0; j < (int)buffCount; j++)
 						{
-							ConfigEntry buff = new ConfigEntry(packet.GetActiveSchedule().GJMFMJLNLKC(), (int)packet.GetScheduleReserve().JKGDEABOMKG());
+							ConfigEntry buff = new ConfigEntry(packet.GetActiveSchedule().ReadSByte(), (int)packet.GetScheduleReserve().ReadInt16BigEndian());
 							effect.AttributeBuffs.QueueItem(buff);
 						}
 					}
@@ -245,11 +245,11 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			// A marker of 8 means an anchor position follows, and every collected target is then
 			// updated.
-			if (packet.GetScheduleSpare().NPFAOLMNLKA() == 8)
+			if (packet.GetScheduleSpare().ReadSByte() == 8)
 			{
-				short newPosX = packet.GetScheduleBase().OEBIGFCGFMJ();
-				short newPosY = packet.GetActiveSchedule().OEBIGFCGFMJ();
-				short animationType = packet.GetScheduleMirror().JKGDEABOMKG();
+				short newPosX = packet.GetScheduleBase().ReadInt16BigEndian();
+				short newPosY = packet.GetActiveSchedule().ReadInt16BigEndian();
+				short animationType = packet.GetScheduleMirror().ReadInt16BigEndian();
 				effect.SetAnchorOn(newPosX, newPosY, animationType);
 				for (int k = 0; k < targets.TotalCount(); k++)
 				{
@@ -273,13 +273,13 @@ public partial class GamePacketHandler : FrameRenderer
 		if (GameScreen.Player.JFFMLKFKFKI != diamond)
 		{
 			text = ((GameScreen.Player.JFFMLKFKFKI > diamond) ? ("-" + (GameScreen.Player.JFFMLKFKFKI - diamond)) : ("+" + (diamond - GameScreen.Player.JFFMLKFKFKI)));
-			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.LDEIPNEPAAA)
+			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				// On tab screens the second popup sits 0x17 below the anchor instead of 0xa, so
 				// the two do not overlap.
 				TabScreen.SendTabPing(text, TextStyle.IINEJJNEBCN - 20, TextStyle.IKFJGMGGMKM + 0xa, 0xa, FrameRenderer.TextureFrame16, 0);
 			}
-			else if (GameClient.CurrentScreen == GameClient.CPLDMACKIBD)
+			else if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 			{
 				GameScreen.QueueTargetedTextMessage(text, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.Height, 0xa, FrameRenderer.TextureFrame16, 0);
 			}
@@ -287,11 +287,11 @@ public partial class GamePacketHandler : FrameRenderer
 		if (GameScreen.Player.MCNADOJPGOH != bean)
 		{
 			text = ((GameScreen.Player.MCNADOJPGOH > bean) ? ("-" + (GameScreen.Player.MCNADOJPGOH - bean)) : ("+" + (bean - GameScreen.Player.MCNADOJPGOH)));
-			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.LDEIPNEPAAA)
+			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				TabScreen.SendTabPing(text, TextStyle.IINEJJNEBCN - 20, TextStyle.IKFJGMGGMKM + 0x17, 0xa, FrameRenderer.TextureFrame16, 1);
 			}
-			else if (GameClient.CurrentScreen == GameClient.CPLDMACKIBD)
+			else if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 			{
 				GameScreen.QueueTargetedTextMessage(text, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.Height, 0xa, FrameRenderer.TextureFrame16, 1);
 				GameScreen3.ShakeDelay = 0x28;
@@ -303,7 +303,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 		}
 		// Only a drop in this score shows a popup, and only on the main game screen.
-		if (Actor.HealBonus > groupScore && GameClient.CurrentScreen == GameClient.CPLDMACKIBD)
+		if (Actor.HealBonus > groupScore && GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			GameScreen.QueueTargetedTextMessage("-" + (Actor.HealBonus - groupScore), GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.Height, 0xa, FrameRenderer.TextureFrame16, 2);
 			GameScreen3.ShakeDelay = 0x28;
@@ -315,7 +315,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = packet.GetScheduleAlt().EAFFMKAKDPP();
+			sbyte command = packet.GetScheduleAlt().ReadSByte();
 			// Every command except 0 needs the scene that command 0 creates. Without it the packet
 			// is dropped unread.
 			if (command != 0 && BattleScene2.Instance == null)
@@ -325,14 +325,14 @@ public partial class GamePacketHandler : FrameRenderer
 			switch (command)
 			{
 			case 0:
-				BattleScene2.Instance = new BattleScene2(packet.GetScheduleAlt().EAFFMKAKDPP(), -1);
-				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.CPLDMACKIBD);
+				BattleScene2.Instance = new BattleScene2(packet.GetScheduleAlt().ReadSByte(), -1);
+				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				break;
 			case 1:
 			{
 				sbyte b = 0;
-				short num = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte kind = packet.GetScheduleAlt().EAFFMKAKDPP();
+				short num = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte kind = packet.GetScheduleAlt().ReadSByte();
 				// The slot index is 1 only in modes 1, 10 and 11 and only for kinds other than 3.
 				// Otherwise it is 0.
 				if (BattleScene2.Instance.Mode == 1 || BattleScene2.Instance.Mode == 10 || BattleScene2.Instance.Mode == 11)
@@ -342,7 +342,7 @@ public partial class GamePacketHandler : FrameRenderer
 						b = 1;
 					}
 				}
-				short itemCount = packet.GetScheduleAlt().JKGDEABOMKG();
+				short itemCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 				GameItem found = GameItem.FindItemByKindE(kind, num, Actor.EventList);
 				if (found != null)
 				{
@@ -361,8 +361,8 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				short num2 = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte kind2 = packet.GetScheduleAlt().EAFFMKAKDPP();
+				short num2 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte kind2 = packet.GetScheduleAlt().ReadSByte();
 				// This clears every slot that matches both id and kind, not only the first.
 				for (int i = 0; i < AutoUpgradePanel.ItemSlots.Length; i++)
 				{
@@ -374,11 +374,11 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 3:
-				GameClient.ShowMessage(packet.GetScheduleAlt().FABCODAMFPO());
+				GameClient.ShowMessage(packet.GetScheduleAlt().ReadString());
 				break;
 			case 4:
 			{
-				string category = packet.GetScheduleAlt().FABCODAMFPO();
+				string category = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				BattleScene2.Instance.MessageText = category;
 				BattleScene2.Instance.Phase = 1;
@@ -386,13 +386,13 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 5:
 			{
-				string category2 = packet.GetScheduleAlt().FABCODAMFPO();
+				string category2 = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				// This short is read and thrown away to keep the later fields aligned.
-				packet.GetScheduleAlt().JKGDEABOMKG();
-				short num3 = packet.GetScheduleAlt().JKGDEABOMKG();
-				short num4 = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte kind3 = packet.GetScheduleAlt().EAFFMKAKDPP();
+				packet.GetScheduleAlt().ReadInt16BigEndian();
+				short num3 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				short num4 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte kind3 = packet.GetScheduleAlt().ReadSByte();
 				GameItem found3 = GameItem.FindItemByKindE(kind3, num3, Actor.EventList);
 				// The result goes to slot 1 only when the item is known and the count is positive.
 				if (found3 != null && num4 > 0)
@@ -407,7 +407,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 6:
 			{
-				string category3 = packet.GetScheduleAlt().FABCODAMFPO();
+				string category3 = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				BattleScene2.Instance.MessageText = category3;
 				BattleScene2.Instance.Phase = 1;
@@ -415,7 +415,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 7:
 			{
-				string category4 = packet.GetScheduleAlt().FABCODAMFPO();
+				string category4 = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				BattleScene2.Instance.MessageText = category4;
 				BattleScene2.Instance.Phase = 1;
@@ -426,7 +426,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 22:
 			case 23:
 			{
-				string category5 = packet.GetScheduleAlt().FABCODAMFPO();
+				string category5 = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				BattleScene2.Instance.MessageText = category5;
 				// Commands 20 and 22 move to phase 1. Commands 21 and 23 move to phase 3.
@@ -442,7 +442,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 25:
 			{
-				string category6 = packet.GetScheduleAlt().FABCODAMFPO();
+				string category6 = packet.GetScheduleAlt().ReadString();
 				BattleScene2.Instance.ProcessUpgrades();
 				BattleScene2.Instance.MessageText = category6;
 				BattleScene2.Instance.Phase = 1;
@@ -457,10 +457,10 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					b2 = 1;
 				}
-				short num5 = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte kind5 = packet.GetScheduleAlt().EAFFMKAKDPP();
-				short num6 = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte percent = packet.GetScheduleAlt().EAFFMKAKDPP();
+				short num5 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte kind5 = packet.GetScheduleAlt().ReadSByte();
+				short num6 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte percent = packet.GetScheduleAlt().ReadSByte();
 				GameItem found5 = GameItem.FindItemByKindE(kind5, num5, Actor.EventList);
 				if (found5 != null)
 				{
@@ -482,7 +482,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 27:
 				case 30:
 				{
-					string category8 = packet.GetScheduleAlt().FABCODAMFPO();
+					string category8 = packet.GetScheduleAlt().ReadString();
 					BattleScene2.Instance.ProcessUpgrades();
 					BattleScene2.Instance.MessageText = category8;
 					if (command == 30)
@@ -497,9 +497,9 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 31:
 				{
-					string category9 = packet.GetScheduleAlt().FABCODAMFPO();
+					string category9 = packet.GetScheduleAlt().ReadString();
 					// The item id is read and set before ProcessUpgrades runs.
-					BattleScene2.Instance.ItemId = packet.GetScheduleAlt().JKGDEABOMKG();
+					BattleScene2.Instance.ItemId = packet.GetScheduleAlt().ReadInt16BigEndian();
 					BattleScene2.Instance.ProcessUpgrades();
 					BattleScene2.Instance.MessageText = category9;
 					BattleScene2.Instance.Phase = 1;
@@ -507,7 +507,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 32:
 				{
-					string category10 = packet.GetScheduleAlt().FABCODAMFPO();
+					string category10 = packet.GetScheduleAlt().ReadString();
 					BattleScene2.Instance.ProcessUpgrades();
 					BattleScene2.Instance.MessageText = category10;
 					BattleScene2.Instance.Phase = 3;
@@ -529,10 +529,10 @@ public partial class GamePacketHandler : FrameRenderer
 			// An unknown actor gives null here. The next line then throws, and the packet is
 			// dropped.
 			Actor3 animal = Actor3.Find(packet.GetScheduleAlt().ReadInt16BigEndian(), 2);
-			animal.GEAJAOBBKPA = packet.GetScheduleAlt().JKGDEABOMKG();
-			animal.JEMJKBBNBAN = packet.GetScheduleAlt().FABCODAMFPO();
-			sbyte newPosX = packet.GetScheduleAlt().EAFFMKAKDPP();
-			sbyte newPosY = packet.GetScheduleAlt().EAFFMKAKDPP();
+			animal.GEAJAOBBKPA = packet.GetScheduleAlt().ReadInt16BigEndian();
+			animal.JEMJKBBNBAN = packet.GetScheduleAlt().ReadString();
+			sbyte newPosX = packet.GetScheduleAlt().ReadSByte();
+			sbyte newPosY = packet.GetScheduleAlt().ReadSByte();
 			// The path starts at the actor's current position, and the packet gives only the
 			// target.
 			GameClient.Map.IFAHJKPDDDN(animal.PositionX, animal.PositionY, newPosX, newPosY);
@@ -546,8 +546,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			AccountStatus = packet.GetScheduleAlt().GJMFMJLNLKC();
-			AccountName = packet.GetScheduleBase().NDCJOLNEDPI();
+			AccountStatus = packet.GetScheduleAlt().ReadSByte();
+			AccountName = packet.GetScheduleBase().ReadString();
 		}
 		catch (System.Exception)
 		{
@@ -558,18 +558,18 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			string title = packet.GetScheduleAlt().FABCODAMFPO();
-			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			string title = packet.GetScheduleAlt().ReadString();
+			sbyte b = packet.GetScheduleAlt().ReadSByte();
 			// There is one more entry than the count, and the last entry holds the item read after
 			// the loop. Example: a count of 3 gives indices 0–2 from the loop and index 3 for that
 			// item.
 			GameItem[] array = new GameItem[(int)(b + 1)];
 			for (int i = 0; i < (int)b; i++)
 			{
-				short buffId = packet.GetScheduleAlt().JKGDEABOMKG();
-				short iconId = packet.GetScheduleAlt().JKGDEABOMKG();
-				sbyte type = packet.GetScheduleAlt().EAFFMKAKDPP();
-				short slotValue = packet.GetScheduleAlt().JKGDEABOMKG();
+				short buffId = packet.GetScheduleAlt().ReadInt16BigEndian();
+				short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte type = packet.GetScheduleAlt().ReadSByte();
+				short slotValue = packet.GetScheduleAlt().ReadInt16BigEndian();
 				GameItem[] array2 = array;
 				int num = i;
 				GameItem newItem = new GameItem(type, slotValue, buffId);
@@ -583,14 +583,14 @@ public partial class GamePacketHandler : FrameRenderer
 					item.Stars = known.Stars;
 				}
 			}
-			int groupSize = packet.GetScheduleAlt().CEJLDICCNLF();
-			short colSize = packet.GetScheduleAlt().JKGDEABOMKG();
-			int layoutValue = packet.GetScheduleAlt().CEJLDICCNLF();
-			short botDownIconNo = packet.GetScheduleAlt().JKGDEABOMKG();
-			short bossIconNo = packet.GetScheduleAlt().JKGDEABOMKG();
-			sbyte lastKind = packet.GetScheduleAlt().EAFFMKAKDPP();
-			short lastValue = packet.GetScheduleAlt().JKGDEABOMKG();
-			sbyte b2 = packet.GetScheduleAlt().EAFFMKAKDPP();
+			int groupSize = packet.GetScheduleAlt().ReadInt32BigEndian();
+			short colSize = packet.GetScheduleAlt().ReadInt16BigEndian();
+			int layoutValue = packet.GetScheduleAlt().ReadInt32BigEndian();
+			short botDownIconNo = packet.GetScheduleAlt().ReadInt16BigEndian();
+			short bossIconNo = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte lastKind = packet.GetScheduleAlt().ReadSByte();
+			short lastValue = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte b2 = packet.GetScheduleAlt().ReadSByte();
 			GameItem lastItem = new GameItem(lastKind, lastValue, botDownIconNo);
 			lastItem.Stars = bossIconNo;
 			array[array.Length - 1] = lastItem;
@@ -599,7 +599,7 @@ public partial class GamePacketHandler : FrameRenderer
 			AutoUpgradePanel.Instance.ApplyLayout(b2, groupSize, colSize, layoutValue);
 			AutoUpgradePanel.Instance.SetSlotItems(array);
 			AutoUpgradePanel.Instance.TitleText = title;
-			AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.CPLDMACKIBD);
+			AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 		}
 		catch (System.Exception)
 		{
@@ -610,9 +610,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = packet.GetScheduleAlt().JKGDEABOMKG();
-			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
-			sbyte b2 = packet.GetScheduleAlt().EAFFMKAKDPP();
+			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte b = packet.GetScheduleAlt().ReadSByte();
+			sbyte b2 = packet.GetScheduleAlt().ReadSByte();
 			Actor3 speaker = Actor3.Find(num, b);
 			// Both the speaker and the string index are checked before use.
 			if (speaker != null && (int)b2 >= 0 && (int)b2 < Strings.ChatPhrases.Length)
@@ -623,7 +623,7 @@ public partial class GamePacketHandler : FrameRenderer
 				text = (speaker.JEAMKAFCEAD = GameLauncher.PassThrough(text));
 				if (speaker.Kind == 0)
 				{
-					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.MDCCIEIMJOI(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}

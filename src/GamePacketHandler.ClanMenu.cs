@@ -14,14 +14,14 @@ public partial class GamePacketHandler : FrameRenderer
 			for (int i = 0; i < count; i++)
 			{
 				QueryState query = new QueryState();
-				query.Count = msg.GetScheduleReserve().ReadInt8();
+				query.Count = msg.GetScheduleReserve().ReadSByte();
 				// Items is only allocated when Count is 0, and then only slots 0 and 1 are filled.
 				// For any other Count it stays as QueryState leaves it.
 				if (query.Count == 0)
 				{
 					query.Items = new string[4];
 					query.Items[0] = msg.GetScheduleMirror().ReadString();
-					query.Items[1] = msg.GetActiveSchedule().ReadUTF();
+					query.Items[1] = msg.GetActiveSchedule().ReadString();
 				}
 				query.SelectedIndex = msg.GetScheduleBase().ReadSByte();
 				list.AppendItem(query);
@@ -38,9 +38,9 @@ public partial class GamePacketHandler : FrameRenderer
 		ScriptCommand result = null;
 		try
 		{
-			short id = msg.GetScheduleAlt().ReadShort();
-			string text = msg.GetScheduleAlt().ReadUTF();
-			short stars = msg.GetScheduleAlt().ReadShort();
+			short id = msg.GetScheduleAlt().ReadInt16BigEndian();
+			string text = msg.GetScheduleAlt().ReadString();
+			short stars = msg.GetScheduleAlt().ReadInt16BigEndian();
 			result = new ScriptCommand(5, id, text);
 			result.Stars = stars;
 			result.AddLines(Strings.ItemDescription);
@@ -76,10 +76,10 @@ public partial class GamePacketHandler : FrameRenderer
 			case 2:
 				// The dialog is created once and reused by later messages. Only case 2 calls
 				// LoadTableReverse, and only on creation.
-				if (GameClient.ActiveEnhanceDialog == null)
+				if (GameClient.EnhanceScreen == null)
 				{
-					GameClient.ActiveEnhanceDialog = new EnhanceDialog(dialogType);
-					GameClient.ActiveEnhanceDialog.LoadTableReverse(null);
+					GameClient.EnhanceScreen = new EnhanceDialog(dialogType);
+					GameClient.EnhanceScreen.LoadTableReverse(null);
 				}
 				sbyte slotCount = msg.GetKeySchedule().ReadByte();
 				// A negative slot count makes the array allocation throw. The catch then ends the
@@ -91,29 +91,29 @@ public partial class GamePacketHandler : FrameRenderer
 					values[i] = msg.GetKeySchedule().ReadInt16();
 					columns[i] = msg.GetScheduleHandle().ReadSByte();
 				}
-				GameClient.ActiveEnhanceDialog.AllocateByColumnSeven(values, columns);
+				GameClient.EnhanceScreen.AllocateByColumnSeven(values, columns);
 				break;
 			case 3:
 			{
-				if (GameClient.ActiveEnhanceDialog == null)
+				if (GameClient.EnhanceScreen == null)
 				{
-					GameClient.ActiveEnhanceDialog = new EnhanceDialog(dialogType);
+					GameClient.EnhanceScreen = new EnhanceDialog(dialogType);
 				}
-				short rowCount = msg.GetScheduleReserve().ReadShort();
+				short rowCount = msg.GetScheduleReserve().ReadInt16BigEndian();
 				// Jagged table: each row carries its own column count, so rows may differ in
 				// length.
 				short[][] table = new short[(int)rowCount][];
 				for (int j = 0; j < (int)rowCount; j++)
 				{
-					short columnCount = msg.GetSchedulePrimary().ReadShort();
+					short columnCount = msg.GetSchedulePrimary().ReadInt16BigEndian();
 					table[j] = new short[(int)columnCount];
 					for (int k = 0; k < (int)columnCount; k++)
 					{
-						table[j][k] = msg.GetKeySchedule().ReadShort();
+						table[j][k] = msg.GetKeySchedule().ReadInt16BigEndian();
 					}
 				}
-				GameClient.ActiveEnhanceDialog.BuildStandardLayout(table);
-				GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
+				GameClient.EnhanceScreen.BuildStandardLayout(table);
+				GameClient.SetPendingDialog(GameClient.EnhanceScreen);
 				break;
 			}
 			case 1:
@@ -132,7 +132,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			result = new SkillInfo(msg.GetScheduleMirror().ReadInt16BigEndian(), msg.GetScheduleHandle().ReadInt16BigEndian(), msg.GetScheduleStaged().ReadInt16BigEndian(), msg.GetScheduleReserve().ReadSByte(), msg.GetScheduleSpare().ReadSByte(), msg.GetScheduleHandle().ReadString(), msg.GetScheduleReserve().ReadInt16BigEndian(), msg.GetScheduleMirror().ReadInt16BigEndian(), 1);
-			result.ApplyStatsFromSource(msg.GetScheduleSecondary().ReadByte(), msg.GetScheduleBase().ReadShort(), msg.GetScheduleTail().ReadInt(), msg.GetActiveSchedule().ReadShort(), msg.GetKeySchedule().ReadInt(), msg.GetScheduleStaged().ReadSByte(), msg.GetScheduleHandle().ReadUTF(), msg.GetScheduleMirror().ReadInt8(), msg.GetScheduleView().ReadShort(), msg.GetScheduleView().ReadByte());
+			result.ApplyStatsFromSource(msg.GetScheduleSecondary().ReadByte(), msg.GetScheduleBase().ReadInt16BigEndian(), msg.GetScheduleTail().ReadInt32BigEndian(), msg.GetActiveSchedule().ReadInt16BigEndian(), msg.GetKeySchedule().ReadInt32BigEndian(), msg.GetScheduleStaged().ReadSByte(), msg.GetScheduleHandle().ReadString(), msg.GetScheduleMirror().ReadSByte(), msg.GetScheduleView().ReadInt16BigEndian(), msg.GetScheduleView().ReadByte());
 			// The list is cleared first so it holds exactly the attributes sent in this message.
 			result.Attributes.DropAll();
 			sbyte attributeCount = msg.GetScheduleBase().ReadByte();
@@ -149,8 +149,8 @@ public partial class GamePacketHandler : FrameRenderer
 				result.Range = msg.GetScheduleMirror().ReadInt16();
 				result.Duration = msg.GetScheduleAlt().ReadInt16();
 			}
-			result.FlagA = msg.GetScheduleAlt().ReadInt8();
-			result.FlagB = msg.GetScheduleStaged().ReadInt8();
+			result.FlagA = msg.GetScheduleAlt().ReadSByte();
+			result.FlagB = msg.GetScheduleStaged().ReadSByte();
 			// The two Cost ranges overlap, so a Cost inside both triggers both calls.
 			if (result.Cost >= -186 && result.Cost <= 127)
 			{
@@ -171,11 +171,11 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short itemId = msg.GetScheduleAlt().ReadShort();
+			short itemId = msg.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte category = msg.GetScheduleAlt().ReadByte();
 			Actor3 item = Actor3.Find(itemId, category);
-			short playerId = msg.GetScheduleAlt().ReadShort();
-			string playerName = msg.GetScheduleAlt().ReadUTF();
+			short playerId = msg.GetScheduleAlt().ReadInt16BigEndian();
+			string playerName = msg.GetScheduleAlt().ReadString();
 			if (item != null)
 			{
 				item.PlayerId = playerId;
@@ -202,12 +202,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			Actor.HoverIndex = msg.GetScheduleAlt().ReadShort();
-			Actor.BaseBonus = msg.GetScheduleAlt().ReadShort();
+			Actor.HoverIndex = msg.GetScheduleAlt().ReadInt16BigEndian();
+			Actor.BaseBonus = msg.GetScheduleAlt().ReadInt16BigEndian();
 			// This runs after BaseBonus is set but before the cooldown is read, so the total uses
 			// the new base.
 			Actor.UpdateBonusTotal();
-			Actor.BonusCooldown = msg.GetScheduleAlt().ReadShort();
+			Actor.BonusCooldown = msg.GetScheduleAlt().ReadInt16BigEndian();
 		}
 		catch (Exception)
 		{
@@ -246,20 +246,20 @@ public partial class GamePacketHandler : FrameRenderer
 					entries.PushBack(new ConfigEntry(title, 0));
 					sbyte level = msg.GetScheduleAlt().ReadByte();
 					entries.PushBack(new ConfigEntry(Strings.LevelLabel, (int)level));
-					short points = msg.GetScheduleAlt().ReadShort();
-					short spriteId = msg.GetScheduleAlt().ReadShort();
+					short points = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short spriteId = msg.GetScheduleAlt().ReadInt16BigEndian();
 					entries.PushBack(new ConfigEntry(Strings.InfoHeader, 0));
 					entries.PushBack(new ConfigEntry(Strings.PointsLabel + ": " + points.ToString(), 0));
 					MenuTab.Instance.SpriteId = spriteId;
 					sbyte lineCount = msg.GetScheduleAlt().ReadByte();
 					for (int i = 0; i < (int)lineCount; i++)
 					{
-						string value = msg.GetScheduleAlt().ReadUTF();
+						string value = msg.GetScheduleAlt().ReadString();
 						entries.PushBack(new ConfigEntry(value, 0));
 					}
 					MenuTab.Items = entries;
 					MenuTab.Instance.MeasureTenthLayout();
-					GameClient.ClanScreen.EnterIdleFromState(GameClient.MainScreen);
+					GameClient.ListMenuScreen.EnterIdleFromState(GameClient.MainGameScreen);
 				}
 				break;
 			}
@@ -270,17 +270,17 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int l = 0; l < (int)slotCount; l++)
 				{
 					ItemSlot slot = new ItemSlot(-1);
-					string label = msg.GetScheduleAlt().ReadUTF();
-					string target = msg.GetScheduleAlt().ReadUTF();
-					short first = msg.GetScheduleAlt().ReadShort();
-					short second = msg.GetScheduleAlt().ReadShort();
-					short third = msg.GetScheduleAlt().ReadShort();
+					string label = msg.GetScheduleAlt().ReadString();
+					string target = msg.GetScheduleAlt().ReadString();
+					short first = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short second = msg.GetScheduleAlt().ReadInt16BigEndian();
+					short third = msg.GetScheduleAlt().ReadInt16BigEndian();
 					slot.Label = label;
 					slot.Target = target;
 					slot.SetBoundsAlt14(first, second, third);
 					slot.Timeout = msg.GetScheduleAlt().ReadByte();
-					slot.Slot = msg.GetScheduleAlt().ReadShort();
-					slot.Tooltip = msg.GetScheduleAlt().ReadUTF();
+					slot.Slot = msg.GetScheduleAlt().ReadInt16BigEndian();
+					slot.Tooltip = msg.GetScheduleAlt().ReadString();
 					slot.Lifetime = msg.GetScheduleAlt().ReadByte();
 					slots.PushBack(slot);
 					// The local player's row also sets SelectedTab from that row's Timeout.
@@ -294,8 +294,8 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 0:
 			{
-				short clanId = msg.GetScheduleAlt().ReadShort();
-				string clanTitle = msg.GetScheduleAlt().ReadUTF();
+				short clanId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				string clanTitle = msg.GetScheduleAlt().ReadString();
 				if (GameScreen.Player.Clan == null)
 				{
 					GameScreen.Player.Clan = new ClanProfile(clanId, clanTitle);
@@ -316,7 +316,7 @@ public partial class GamePacketHandler : FrameRenderer
 					GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
 					return;
 				}
-				string memberName = msg.GetScheduleAlt().ReadUTF();
+				string memberName = msg.GetScheduleAlt().ReadString();
 				sbyte mode = msg.GetScheduleAlt().ReadByte();
 				ItemSlot member = ListMenu.FindEntryByNameFirst(memberName);
 				if (member != null)
@@ -336,13 +336,13 @@ public partial class GamePacketHandler : FrameRenderer
 					GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
 					return;
 				}
-				short capacity = msg.GetScheduleAlt().ReadShort();
-				short ammo = msg.GetScheduleAlt().ReadShort();
+				short capacity = msg.GetScheduleAlt().ReadInt16BigEndian();
+				short ammo = msg.GetScheduleAlt().ReadInt16BigEndian();
 				// Exactly five values are always read, whatever UpdateValues expects.
 				short[] array = new short[5];
 				for (int m = 0; m < array.Length; m++)
 				{
-					array[m] = msg.GetScheduleAlt().ReadShort();
+					array[m] = msg.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				GameScreen.Player.Clan.Ammo = ammo;
 				GameScreen.Player.Clan.Capacity = capacity;
@@ -351,10 +351,10 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 13:
 			{
-				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 0);
+				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadInt16BigEndian(), 0);
 				if (actor != null)
 				{
-					short clanId = msg.GetScheduleAlt().ReadShort();
+					short clanId = msg.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte flags = msg.GetScheduleAlt().ReadByte();
 					// An existing ClanProfile2 is updated in place rather than replaced.
 					if (actor.ClanInfo == null)
@@ -372,32 +372,32 @@ public partial class GamePacketHandler : FrameRenderer
 						// player.
 						ClanProfile2.SetStateFallback(flags);
 					}
-					short level = msg.GetScheduleAlt().ReadShort();
-					string note = msg.GetScheduleAlt().ReadUTF();
+					short level = msg.GetScheduleAlt().ReadInt16BigEndian();
+					string note = msg.GetScheduleAlt().ReadString();
 					actor.ClanInfo.Level = level;
 					actor.ClanInfo.Note = note;
 				}
 				break;
 			}
 			case 8:
-				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					HandleEffectEvent(msg, 0);
-					GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.ListPane);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.ListPane);
 				}
 				break;
 			case 7:
 			{
-				int guildId = msg.GetScheduleAlt().ReadInt();
-				string guildText = msg.GetScheduleAlt().ReadUTF();
+				int guildId = msg.GetScheduleAlt().ReadInt32BigEndian();
+				string guildText = msg.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(guildId, 8, guildText, Strings.InviteText, 0, 0);
 				break;
 			}
 			case 9:
-				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					GameScreen.Player.Clan.ChatMembers.DropAll();
-					short memberCount = msg.GetScheduleAlt().ReadShort();
+					short memberCount = msg.GetScheduleAlt().ReadInt16BigEndian();
 					for (int n = 0; n < (int)memberCount; n++)
 					{
 						HandleEffectEvent(msg, 0);
@@ -405,31 +405,31 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				break;
 			case 11:
-				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
-					short memberId = msg.GetScheduleAlt().ReadShort();
-					GameClient.ClanMenu.ListPane.RemoveMember(memberId);
+					short memberId = msg.GetScheduleAlt().ReadInt16BigEndian();
+					GameClient.ListMenuScreen.ListPane.RemoveMember(memberId);
 				}
 				break;
 			case 10:
 			{
-				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 0);
+				Actor3 actor = Actor3.Find(msg.GetScheduleAlt().ReadInt16BigEndian(), 0);
 				if (actor != null && actor.ClanInfo != null)
 				{
 					actor.ClanInfo = null;
 				}
-				if (actor == GameScreen.Player && GameClient.CurrentScreen == GameClient.ClanScreen)
+				if (actor == GameScreen.Player && GameClient.CurrentScreen == GameClient.ListMenuScreen)
 				{
-					GameClient.MainScreen.StartIdle();
-					// The main screen is made active before ClanScreen is cleared, so the current
+					GameClient.MainGameScreen.StartIdle();
+					// The main screen is made active before ListMenuScreen is cleared, so the current
 					// screen never points at the dropped screen.
-					GameClient.ClanScreen = null;
+					GameClient.ListMenuScreen = null;
 					Actor.NoneState = -1;
 				}
 				break;
 			}
 			case 12:
-				if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					switch (msg.GetScheduleAlt().ReadByte())
 					{
@@ -437,10 +437,10 @@ public partial class GamePacketHandler : FrameRenderer
 						ApplyPlayerRecord(msg);
 						break;
 					case 1:
-						ListMenu.RemoveEntryByTag(msg.GetScheduleAlt().ReadUTF());
+						ListMenu.RemoveEntryByTag(msg.GetScheduleAlt().ReadString());
 						break;
 					}
-					GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.TreePane);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.TreePane);
 				}
 				break;
 			// Commands 14 and above are handled here. Unknown commands are ignored.
@@ -449,13 +449,13 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				case 14:
 				{
-					if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+					if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 					{
-						string payload = msg.GetScheduleAlt().ReadUTF();
+						string payload = msg.GetScheduleAlt().ReadString();
 						GameScreen.Player.Clan.Payload = payload;
 						// Text is wrapped 6 units narrower than the pane's line width.
-						GameClient.ClanMenu.SourcePane.WrapFirstText(payload, GameClient.ClanMenu.SourcePane.LineWidth - 6);
-						GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.SourcePane);
+						GameClient.ListMenuScreen.SourcePane.WrapFirstText(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
+						GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.SourcePane);
 					}
 					break;
 				}
@@ -464,7 +464,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short[] lengths = new short[5];
 					for (int num4 = 0; num4 < 5; num4++)
 					{
-						lengths[num4] = msg.GetScheduleAlt().ReadShort();
+						lengths[num4] = msg.GetScheduleAlt().ReadInt16BigEndian();
 					}
 					for (int num5 = 0; num5 < Actor.Hotbar.Length; num5++)
 					{
@@ -482,39 +482,39 @@ public partial class GamePacketHandler : FrameRenderer
 					if (GameScreen.Player.Clan != null)
 					{
 						GameScreen.Player.Clan.Flags = msg.GetScheduleAlt().ReadByte();
-						GameScreen.Player.Clan.Power = msg.GetScheduleAlt().ReadInt();
+						GameScreen.Player.Clan.Power = msg.GetScheduleAlt().ReadInt32BigEndian();
 					}
 					break;
 				case 17:
 					if (GameScreen.Player.Clan != null)
 					{
-						GameScreen.Player.Clan.Durability = msg.GetScheduleAlt().ReadInt();
-						GameScreen.Player.Clan.Speed = msg.GetScheduleAlt().ReadInt();
+						GameScreen.Player.Clan.Durability = msg.GetScheduleAlt().ReadInt32BigEndian();
+						GameScreen.Player.Clan.Speed = msg.GetScheduleAlt().ReadInt32BigEndian();
 					}
 					break;
 				case 19:
 					HandleChannelSelect(msg);
 					break;
 				case 20:
-					if (GameScreen.Player.Clan != null && GameClient.ClanMenu != null)
+					if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 					{
-						GameClient.ClanMenu.DetailPane.Messages.DropAll();
+						GameClient.ListMenuScreen.DetailPane.Messages.DropAll();
 						// There is no count for these events. Reading continues until the buffer
 						// is empty, so this must be the last field in the message.
 						while (msg.GetScheduleAlt().Available() > 0)
 						{
 							HandleEffectEvent(msg, 1);
 						}
-						GameClient.ClanMenu.MarkItemVisible(GameClient.ClanMenu.DetailPane);
+						GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.DetailPane);
 					}
 					break;
 				case 21:
 				{
-					string message = msg.GetScheduleAlt().ReadUTF();
+					string message = msg.GetScheduleAlt().ReadString();
 					// The notice screen is left before the message is shown.
 					if (GameClient.CurrentScreen == GameClient.NoticeScreen)
 					{
-						GameClient.MainScreen.StartIdle();
+						GameClient.MainGameScreen.StartIdle();
 					}
 					GameClient.ShowMessage(message);
 					break;
@@ -541,7 +541,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// and 8 are read.
 			for (int i = 1; i < TileMap.MapIdTable.Length; i++)
 			{
-				if (TileMap.MapIdTable[i][1] == mapId && TileMap.MapIdTable[i][1] == GameClient.PathSearch.MapId)
+				if (TileMap.MapIdTable[i][1] == mapId && TileMap.MapIdTable[i][1] == GameClient.Map.MapId)
 				{
 					// Column 0 is passed both as an sbyte and as an int. Values outside -128..127
 					// wrap in the first argument, for example 200 becomes -56.

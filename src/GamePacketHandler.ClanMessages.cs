@@ -17,11 +17,11 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 				if (GameScreen.Player.Clan == null)
 				{
-					GameScreen.Player.Clan = new ClanProfile(message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadString());
+					GameScreen.Player.Clan = new ClanProfile(message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadString());
 				}
 				else
 				{
-					GameScreen.Player.Clan.Kind = message.GetScheduleAlt().ReadShort();
+					GameScreen.Player.Clan.Kind = message.GetScheduleAlt().ReadInt16BigEndian();
 					GameScreen.Player.Clan.Title = message.GetScheduleAlt().ReadString();
 				}
 				break;
@@ -60,16 +60,16 @@ public partial class GamePacketHandler : FrameRenderer
 				// opening so later roster messages don't reopen it. Case 10 sets it to -1.
 				if (Actor.NoneState == 0)
 				{
-					if (GameClient.ClanScreen == null)
+					if (GameClient.ListMenuScreen == null)
 					{
-						GameClient.ClanScreen = new ListMenu(GameScreen.Player.Clan);
+						GameClient.ListMenuScreen = new ListMenu(GameScreen.Player.Clan);
 					}
-					GameClient.ClanScreen.EnterIdleFromState((GameState)GameClient.MainScreen);
+					GameClient.ListMenuScreen.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 					Actor.NoneState = 1;
 				}
 				// These two reads must stay after the FillEntry reads to match the stream order.
 				GameScreen.Player.Clan.Facing = message.GetScheduleAlt().ReadByte();
-				GameScreen.Player.Clan.Health = message.GetScheduleAlt().ReadInt();
+				GameScreen.Player.Clan.Health = message.GetScheduleAlt().ReadInt32BigEndian();
 				break;
 			case 3:
 			{
@@ -95,12 +95,12 @@ public partial class GamePacketHandler : FrameRenderer
 					GameActionSender.GetInstance().SendTypedStringItemB(9, "", 0, 0);
 					break;
 				}
-				short capacity = message.GetScheduleAlt().ReadShort();
-				short ammo = message.GetScheduleAlt().ReadShort();
+				short capacity = message.GetScheduleAlt().ReadInt16BigEndian();
+				short ammo = message.GetScheduleAlt().ReadInt16BigEndian();
 				short[] array = new short[5];
 				for (int j = 0; j < array.Length; j++)
 				{
-					array[j] = message.GetScheduleAlt().ReadShort();
+					array[j] = message.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				GameScreen.Player.Clan.Ammo = ammo;
 				GameScreen.Player.Clan.Capacity = capacity;
@@ -114,8 +114,8 @@ public partial class GamePacketHandler : FrameRenderer
 				Actor3 actor = Actor3.Find(message.GetScheduleAlt().ReadInt16BigEndian(), 0);
 				if (actor != null)
 				{
-					short kind = message.GetScheduleAlt().ReadShort();
-					short itemId = message.GetScheduleAlt().ReadShort();
+					short kind = message.GetScheduleAlt().ReadInt16BigEndian();
+					short itemId = message.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte stock = message.GetScheduleAlt().ReadByte();
 					if (actor.Clan == null)
 					{
@@ -142,24 +142,24 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 8:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					HandleEffectEvent(message, 0);
-					GameClient.ClanScreen.MarkItemVisible(GameClient.ClanScreen.ListPane);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.ListPane);
 				}
 				break;
 			case 7:
 			{
-				int guildId = message.GetScheduleAlt().ReadInt();
+				int guildId = message.GetScheduleAlt().ReadInt32BigEndian();
 				string info = message.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(guildId, 6, info, Strings.ClanLabel, 0, 0);
 				break;
 			}
 			case 9:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					GameScreen.Player.Clan.ChatMembers.RemoveAll();
-					short memberCount = message.GetScheduleAlt().ReadShort();
+					short memberCount = message.GetScheduleAlt().ReadInt16BigEndian();
 					for (int k = 0; k < memberCount; k++)
 					{
 						HandleEffectEvent(message, 0);
@@ -167,10 +167,10 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				break;
 			case 11:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
-					short entryId = message.GetScheduleAlt().ReadShort();
-					GameClient.ClanScreen.ListPane.RemoveById(entryId);
+					short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
+					GameClient.ListMenuScreen.ListPane.RemoveById(entryId);
 				}
 				break;
 			case 10:
@@ -181,17 +181,17 @@ public partial class GamePacketHandler : FrameRenderer
 					leaver.Clan = null;
 				}
 				// The screen is torn down only if the player is looking at it. Otherwise
-				// ClanScreen and NoneState keep their values.
-				if (leaver == GameScreen.Player && GameClient.CurrentScreen == GameClient.ClanScreen)
+				// ListMenuScreen and NoneState keep their values.
+				if (leaver == GameScreen.Player && GameClient.CurrentScreen == GameClient.ListMenuScreen)
 				{
-					GameClient.MainScreen.StartIdle();
-					GameClient.ClanScreen = null;
+					GameClient.MainGameScreen.StartIdle();
+					GameClient.ListMenuScreen = null;
 					Actor.NoneState = -1;
 				}
 				break;
 			}
 			case 12:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					// Sub-types other than 0 and 1 change nothing, but the tree pane is still
 					// marked visible.
@@ -204,16 +204,16 @@ public partial class GamePacketHandler : FrameRenderer
 						ListMenu.RemoveEntryByTag(message.GetScheduleAlt().ReadString());
 						break;
 					}
-					GameClient.ClanScreen.MarkItemVisible(GameClient.ClanScreen.TreePane);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.TreePane);
 				}
 				break;
 			case 13:
 			{
-				int amount = message.GetScheduleAlt().ReadInt();
+				int amount = message.GetScheduleAlt().ReadInt32BigEndian();
 				TextStyle.Current.SetAmount(amount);
 				// Both ints are read before the lookup, so the stream stays aligned even when no
 				// slot matches.
-				int stock = message.GetScheduleAlt().ReadInt();
+				int stock = message.GetScheduleAlt().ReadInt32BigEndian();
 				ItemSlot slot = ListMenu.FindEntryByIdLast(GameScreen.Player.CharId);
 				if (slot != null)
 				{
@@ -222,12 +222,12 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 14:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					string payload = message.GetScheduleAlt().ReadString();
 					GameScreen.Player.Clan.Payload = payload;
-					GameClient.ClanScreen.SourcePane.SetText(payload, GameClient.ClanScreen.SourcePane.LineWidth - 6);
-					GameClient.ClanScreen.MarkItemVisible(GameClient.ClanScreen.SourcePane);
+					GameClient.ListMenuScreen.SourcePane.SetText(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.SourcePane);
 				}
 				break;
 			case 15:
@@ -237,7 +237,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// length. If the hotbar is shorter than five, the extra values are dropped.
 				for (int l = 0; l < 5; l++)
 				{
-					array2[l] = message.GetScheduleAlt().ReadShort();
+					array2[l] = message.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				for (int m = 0; m < Actor.Hotbar.Length; m++)
 				{
@@ -253,30 +253,30 @@ public partial class GamePacketHandler : FrameRenderer
 				if (GameScreen.Player.Clan != null)
 				{
 					GameScreen.Player.Clan.Flags = message.GetScheduleAlt().ReadByte();
-					GameScreen.Player.Clan.Power = message.GetScheduleAlt().ReadInt();
+					GameScreen.Player.Clan.Power = message.GetScheduleAlt().ReadInt32BigEndian();
 				}
 				break;
 			case 17:
 				if (GameScreen.Player.Clan != null)
 				{
-					GameScreen.Player.Clan.Durability = message.GetScheduleAlt().ReadInt();
-					GameScreen.Player.Clan.Speed = message.GetScheduleAlt().ReadInt();
+					GameScreen.Player.Clan.Durability = message.GetScheduleAlt().ReadInt32BigEndian();
+					GameScreen.Player.Clan.Speed = message.GetScheduleAlt().ReadInt32BigEndian();
 				}
 				break;
 			case 19:
 				HandleChannelSelect(message);
 				break;
 			case 20:
-				if (GameScreen.Player.Clan != null && GameClient.ClanScreen != null)
+				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
-					GameClient.ClanScreen.DetailPane.Messages.RemoveAll();
+					GameClient.ListMenuScreen.DetailPane.Messages.RemoveAll();
 					// Reads until the stream is empty. The loop ends only if each
 					// HandleEffectEvent call consumes at least one byte.
 					while (message.GetScheduleAlt().Available() > 0)
 					{
 						HandleEffectEvent(message, 1);
 					}
-					GameClient.ClanScreen.MarkItemVisible(GameClient.ClanScreen.DetailPane);
+					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.DetailPane);
 				}
 				break;
 			case 21:
@@ -285,7 +285,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// The info screen is closed first so the message is shown over the main screen.
 				if (GameClient.CurrentScreen == GameClient.InfoScreen)
 				{
-					GameClient.MainScreen.StartIdle();
+					GameClient.MainGameScreen.StartIdle();
 				}
 				GameClient.ShowMessage(msg);
 				break;
@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			// On a read failure the previous mode value stays unchanged.
-			GameScreen3.ModeNone2 = message.GetScheduleView().ReadByteB();
+			GameScreen3.ModeNone2 = message.GetScheduleView().ReadSByte();
 		}
 		catch (Exception)
 		{
@@ -413,7 +413,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// Cleared first so a previous boss intro flag does not carry over into a normal
 				// flash.
-				GameClient.MainScreen.IsBossIntro = false;
+				GameClient.MainGameScreen.IsBossIntro = false;
 				GameClient.MainGameScreen.FlashX = message.GetScheduleAlt().ReadInt16BigEndian();
 				GameClient.MainGameScreen.FlashY = message.GetScheduleAlt().ReadInt16BigEndian();
 				GameClient.MainGameScreen.FlashDuration = message.GetScheduleAlt().ReadInt16BigEndian();
@@ -421,9 +421,9 @@ public partial class GamePacketHandler : FrameRenderer
 				GameClient.MainGameScreen.FlashColor = message.GetScheduleAlt().ReadInt32BigEndian();
 				// Zero duration and zero intensity together mark a boss intro instead of a visible
 				// flash.
-				if (GameClient.MainScreen.FlashDuration == 0 && GameClient.MainScreen.FlashIntensity == 0)
+				if (GameClient.MainGameScreen.FlashDuration == 0 && GameClient.MainGameScreen.FlashIntensity == 0)
 				{
-					GameClient.MainScreen.IsBossIntro = true;
+					GameClient.MainGameScreen.IsBossIntro = true;
 				}
 			}
 		}
@@ -438,14 +438,14 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// Every entry in Backgrounds is cast to Boss. A non-Boss entry throws, and the
 			// exception is swallowed, ending the event.
-			sbyte eventType = message.GetScheduleSecondary().ReadByteC();
+			sbyte eventType = message.GetScheduleSecondary().ReadSByte();
 			switch (eventType)
 			{
 			case 0:
 			{
 				sbyte kind = message.GetKeySchedule().ReadByte();
-				int hp = message.GetScheduleMirror().ReadIntB();
-				int maxHp = message.GetKeySchedule().ReadIntB();
+				int hp = message.GetScheduleMirror().ReadInt32BigEndian();
+				int maxHp = message.GetKeySchedule().ReadInt32BigEndian();
 				Boss obj = new Boss(kind)
 				{
 					Hp = hp,
@@ -456,9 +456,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				sbyte kind = message.GetKeySchedule().ReadByteB();
-				int posX = message.GetActiveSchedule().ReadIntB();
-				int posY = message.GetScheduleSecondary().ReadInt();
+				sbyte kind = message.GetKeySchedule().ReadSByte();
+				int posX = message.GetActiveSchedule().ReadInt32BigEndian();
+				int posY = message.GetScheduleSecondary().ReadInt32BigEndian();
 				for (int i = 0; i < GameScreen.Backgrounds.Count(); i++)
 				{
 					Boss boss = (Boss)GameScreen.Backgrounds.ItemAt(i);
@@ -476,7 +476,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 2:
 			{
 				sbyte kind2 = message.GetScheduleBase().ReadByte();
-				int dropValue = message.GetScheduleAux().ReadInt();
+				int dropValue = message.GetScheduleAux().ReadInt32BigEndian();
 				for (int j = 0; j < GameScreen.Backgrounds.Size(); j++)
 				{
 					Boss boss2 = (Boss)GameScreen.Backgrounds.Get(j);
@@ -527,9 +527,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				short itemId = message.GetScheduleAlt().ReadShort();
+				short itemId = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte kind = message.GetScheduleAlt().ReadByte();
-				short amount = message.GetScheduleAlt().ReadShort();
+				short amount = message.GetScheduleAlt().ReadInt16BigEndian();
 				GameItem template = GameItem.FindItemByKindE(kind, itemId, Actor.EventList);
 				if (template != null)
 				{
@@ -553,9 +553,9 @@ public partial class GamePacketHandler : FrameRenderer
 				// The text is stored even when no template matches. Phase only advances when the
 				// result item is built.
 				BattleScene2.Instance.MessageText = messageText;
-				short itemId2 = message.GetScheduleAlt().ReadShort();
+				short itemId2 = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte kind2 = message.GetScheduleAlt().ReadByte();
-				short amount2 = message.GetScheduleAlt().ReadShort();
+				short amount2 = message.GetScheduleAlt().ReadInt16BigEndian();
 				GameItem template2 = GameItem.FindItemByKindE(kind2, itemId2, Actor.EventList);
 				if (template2 != null)
 				{
@@ -574,7 +574,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 3:
 				// Step 3 always replaces the scene, dropping any state from earlier steps.
 				BattleScene2.Instance = new BattleScene2(0, -1);
-				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.MainScreen);
+				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				break;
 			case 2:
 				GameClient.ShowMessage(message.GetScheduleAlt().ReadString());

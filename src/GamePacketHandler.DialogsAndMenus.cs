@@ -18,8 +18,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int i = 0; i < count; i++)
 				{
 					ItemSlot slot = null;
-					short chainId = msg.GetScheduleAlt().ReadShort();
-					int spareIndex = msg.GetScheduleAlt().ReadInt();
+					short chainId = msg.GetScheduleAlt().ReadInt16BigEndian();
+					int spareIndex = msg.GetScheduleAlt().ReadInt32BigEndian();
 					slot = new ItemSlot(i);
 					// The chain kind is not on the wire. Every entry gets kind 1.
 					sbyte chainKind = 1;
@@ -32,7 +32,7 @@ public partial class GamePacketHandler : FrameRenderer
 						// C# evaluates arguments left to right, so the five reads run in wire
 						// order: string, sbyte, short, short, sbyte. Reordering the arguments
 						// changes the packet layout this expects.
-						LinePanel line = new LinePanel(msg.GetScheduleAlt().ReadString(), msg.GetScheduleAlt().ReadSByte(), msg.GetScheduleAlt().ReadShort(), msg.GetScheduleAlt().ReadShort(), msg.GetScheduleAlt().ReadSByte());
+						LinePanel line = new LinePanel(msg.GetScheduleAlt().ReadString(), msg.GetScheduleAlt().ReadSByte(), msg.GetScheduleAlt().ReadInt16BigEndian(), msg.GetScheduleAlt().ReadInt16BigEndian(), msg.GetScheduleAlt().ReadSByte());
 						if (line != null)
 						{
 							segments.PushBack(line);
@@ -52,8 +52,8 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				short entryId = msg.GetScheduleAlt().ReadShort();
-				int entryValue = msg.GetScheduleAlt().ReadInt();
+				short entryId = msg.GetScheduleAlt().ReadInt16BigEndian();
+				int entryValue = msg.GetScheduleAlt().ReadInt32BigEndian();
 				// This depends on a panel built by type 0. If there is none, the resulting
 				// exception is swallowed and the update is lost.
 				ItemListPanel2.Instance.UpdateEntry(entryId, entryValue);
@@ -81,7 +81,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// DialogId is stored before the rest is parsed, so it changes even when a later read
 			// fails.
-			DialogId = msg.GetScheduleAlt().ReadShort();
+			DialogId = msg.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte dialogType = msg.GetScheduleAlt().ReadSByte();
 			string title = msg.GetScheduleAlt().ReadString();
 			string content = msg.GetScheduleAlt().ReadString();
@@ -103,7 +103,7 @@ public partial class GamePacketHandler : FrameRenderer
 			switch (dialogType)
 			{
 			case 0:
-				GameClient.ShowMenu(content, commands, true);
+				GameClient.ShowDialog(content, commands, true);
 				break;
 			case 1:
 			{
@@ -113,13 +113,13 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 2:
-				GameClient.ShowMenu(content, commands, false);
+				GameClient.ShowDialog(content, commands, false);
 				break;
 			case 3:
 			{
 				// The timeout comes after the command block, so type 3 packets carry one extra int
 				// at the end.
-				int timeout = msg.GetScheduleAlt().ReadInt();
+				int timeout = msg.GetScheduleAlt().ReadInt32BigEndian();
 				GameClient.ShowChoiceDialog(content, false, timeout, commands);
 				break;
 			}
@@ -133,8 +133,8 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					sbyte actorType = msg.GetScheduleAlt().ReadSByte();
 					string actorName = msg.GetScheduleAlt().ReadString();
-					short imageId = msg.GetScheduleAlt().ReadShort();
-					int lives = msg.GetScheduleAlt().ReadInt();
+					short imageId = msg.GetScheduleAlt().ReadInt16BigEndian();
+					int lives = msg.GetScheduleAlt().ReadInt32BigEndian();
 					sbyte actorLevel = msg.GetScheduleAlt().ReadSByte();
 					// Each actor id is its index in the packet, 0 to actorCount-1, and every actor
 					// is placed at 0,0.
@@ -160,7 +160,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = msg.GetScheduleAux().ReadSByteAlt();
+			sbyte command = msg.GetScheduleAux().ReadSByte();
 			// The panel is created on demand for every command except 6, so the cases below can
 			// use Instance. Command 6 depends on a panel left by an earlier command.
 			if (command != 6 && AutoUpgradePanel.Instance == null)
@@ -171,7 +171,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string message = msg.GetScheduleStaged().ReadStringAlt();
+				string message = msg.GetScheduleStaged().ReadString();
 				if (AutoUpgradePanel.IsDragging)
 				{
 					AutoUpgradePanel.ClearInput();
@@ -181,10 +181,10 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				string menuText = msg.GetScheduleSpare().ReadStringAlt();
-				int rawAmount = msg.GetScheduleStaged().ReadInt();
-				short eventAmount = msg.GetScheduleHandle().ReadShortAlt();
-				ActiveEventId = msg.GetScheduleAlt().ReadShortAlt();
+				string menuText = msg.GetScheduleSpare().ReadString();
+				int rawAmount = msg.GetScheduleStaged().ReadInt32BigEndian();
+				short eventAmount = msg.GetScheduleHandle().ReadInt16BigEndian();
+				ActiveEventId = msg.GetScheduleAlt().ReadInt16BigEndian();
 				ObjectList options = new ObjectList();
 				// An option appears only for a positive amount. The close entry is always added
 				// last.
@@ -202,7 +202,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				Unit closeUnit = new Unit(Strings.CloseText, 1, 0, this);
 				options.AppendValue(closeUnit);
-				GameClient.ShowMenu(menuText, options, false);
+				GameClient.ShowDialog(menuText, options, false);
 				break;
 			}
 			case 2:
@@ -219,7 +219,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 3:
 			{
-				string messageText2 = msg.GetKeySchedule().ReadStringAlt();
+				string messageText2 = msg.GetKeySchedule().ReadString();
 				AutoUpgradePanel.Instance.MessageText = messageText2;
 				AutoUpgradePanel.Instance.Phase = 5;
 				if (AutoUpgradePanel.IsDragging)
@@ -230,7 +230,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 4:
 			{
-				short itemid = msg.GetScheduleAux().ReadShortAlt();
+				short itemid = msg.GetScheduleAux().ReadInt16BigEndian();
 				GameItem source = GameItem.FindItemByKindC(8, itemid, Actor.EventList);
 				// If the item is not found, slot 0 is left as it was, and ProcessSelection still
 				// runs.
@@ -245,8 +245,8 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 5:
 			{
-				sbyte hasItem = msg.GetScheduleSpare().ReadSByteAlt();
-				short materialId = msg.GetKeySchedule().ReadShort();
+				sbyte hasItem = msg.GetScheduleSpare().ReadSByte();
+				short materialId = msg.GetKeySchedule().ReadInt16BigEndian();
 				// The material id is read even when the flag is 0, so the layout of this command
 				// never depends on the flag.
 				if (hasItem == 0)
@@ -276,10 +276,10 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 6:
 			{
-				sbyte hasSupport = msg.GetScheduleSecondary().ReadSByteExtra();
+				sbyte hasSupport = msg.GetScheduleSecondary().ReadSByte();
 				// The support id is always read, whatever the flag says, which keeps the layout of
 				// this command fixed.
-				short supportId = msg.GetScheduleReserve().ReadShortAlt();
+				short supportId = msg.GetScheduleReserve().ReadInt16BigEndian();
 				if (hasSupport == 0)
 				{
 					AutoUpgradePanel.ItemSlots[2] = null;
@@ -365,57 +365,57 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					width = 1;
 				}
-				GameClient.TabView = new TabScreen(width, 0);
+				GameClient.TertiaryTabs = new TabScreen(width, 0);
 				ObjectList tabs = new ObjectList();
 				// The tab ids in order are 0, 1, 6, 3, 6, 6. The third, fifth and sixth tabs share
 				// id 6, and the combat screen is added last.
-				ItemListPanel firstTab = new ItemListPanel(Strings.FirstTabTitle, null, GameClient.TabView, 0);
+				ItemListPanel firstTab = new ItemListPanel(Strings.FirstTabTitle, null, GameClient.TertiaryTabs, 0);
 				tabs.AppendItem(firstTab);
-				GameClient.TabView.BindTabListZeroAlt(tabs);
-				ItemListPanel secondTab = new ItemListPanel(Strings.SecondTabTitle, null, GameClient.TabView, 1);
+				GameClient.TertiaryTabs.BindTabListZeroAlt(tabs);
+				ItemListPanel secondTab = new ItemListPanel(Strings.SecondTabTitle, null, GameClient.TertiaryTabs, 1);
 				tabs.AppendItem(secondTab);
-				ItemListPanel thirdTab = new ItemListPanel(Strings.ThirdTabTitle, null, GameClient.TabView, 6);
+				ItemListPanel thirdTab = new ItemListPanel(Strings.ThirdTabTitle, null, GameClient.TertiaryTabs, 6);
 				tabs.PutItem(thirdTab);
-				ItemListPanel fourthTab = new ItemListPanel(Strings.FourthTabTitle, null, GameClient.TabView, 3);
+				ItemListPanel fourthTab = new ItemListPanel(Strings.FourthTabTitle, null, GameClient.TertiaryTabs, 3);
 				tabs.EnqueueItem(fourthTab);
-				ItemListPanel fifthTab = new ItemListPanel(Strings.FifthTabTitle, null, GameClient.TabView, 6);
+				ItemListPanel fifthTab = new ItemListPanel(Strings.FifthTabTitle, null, GameClient.TertiaryTabs, 6);
 				tabs.PushItem(fifthTab);
-				ItemListPanel sixthTab = new ItemListPanel(Strings.SixthTabTitle, null, GameClient.TabView, 6);
+				ItemListPanel sixthTab = new ItemListPanel(Strings.SixthTabTitle, null, GameClient.TertiaryTabs, 6);
 				tabs.AddEndNode(sixthTab);
-				GameClient.CombatView = new CombatScreen(Strings.CombatTabTitle, Actor.EventList, 3, width);
-				GameClient.CombatView.BuildStageTwoItems();
-				tabs.PushBack(GameClient.CombatView);
-				GameClient.TabView.SelectedIndex = 0;
-				GameClient.TabView.EnterMoveFromState(GameClient.CurrentState);
-				GameClient.TabView.SelectTabFromRoster();
-				GameClient.TabView.CanHoldOnInput(0);
+				GameClient.SecondaryCombatMenu = new CombatScreen(Strings.CombatTabTitle, Actor.EventList, 3, width);
+				GameClient.SecondaryCombatMenu.BuildStageTwoItems();
+				tabs.PushBack(GameClient.SecondaryCombatMenu);
+				GameClient.TertiaryTabs.SelectedIndex = 0;
+				GameClient.TertiaryTabs.EnterMoveFromState(GameClient.CurrentState);
+				GameClient.TertiaryTabs.SelectTabFromRoster();
+				GameClient.TertiaryTabs.CanHoldOnInput(0);
 				break;
 			}
 			case 2:
 			{
 				// This is ignored until type 0 has built the tab view. In that case nothing past
 				// the type byte is read.
-				if (GameClient.TabView == null)
+				if (GameClient.TertiaryTabs == null)
 				{
 					break;
 				}
-				sbyte index = msg.GetKeySchedule().ReadSByteAlt();
-				short itemCount = msg.GetScheduleBase().ReadShort();
+				sbyte index = msg.GetKeySchedule().ReadSByte();
+				short itemCount = msg.GetScheduleBase().ReadInt16BigEndian();
 				ObjectList list = new ObjectList();
 				for (int i = 0; i < itemCount; i++)
 				{
 					GameItem item = ReadCharacterInfo(msg, false);
-					item.Quantity = msg.GetSchedulePrimary().ReadIntAlt();
-					item.SetSelectedValueAlt(msg.GetActiveSchedule().ReadInt());
-					item.Stage = msg.GetScheduleSpare().ReadSByteExtra();
+					item.Quantity = msg.GetSchedulePrimary().ReadInt32BigEndian();
+					item.SetSelectedValueAlt(msg.GetActiveSchedule().ReadInt32BigEndian());
+					item.Stage = msg.GetScheduleSpare().ReadSByte();
 					list.AttachItem(item);
 				}
-				GameClient.TabView.ApplyToTabIdBeforeSelected(index, list);
+				GameClient.TertiaryTabs.ApplyToTabIdBeforeSelected(index, list);
 				break;
 			}
 			case 8:
 			{
-				sbyte pageCount = msg.GetScheduleStaged().ReadSByteAlt();
+				sbyte pageCount = msg.GetScheduleStaged().ReadSByte();
 				// Every page is flagged 1. A negative count throws and no menu opens.
 				sbyte[] pages = new sbyte[pageCount];
 				for (int i = 0; i < pageCount; i++)
@@ -429,27 +429,27 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 94:
 			{
-				if (GameClient.TabView == null)
+				if (GameClient.TertiaryTabs == null)
 				{
 					break;
 				}
-				sbyte tabId = msg.GetActiveSchedule().ReadSByteExtra();
-				short itemCount = msg.GetScheduleAlt().ReadShortAlt();
+				sbyte tabId = msg.GetActiveSchedule().ReadSByte();
+				short itemCount = msg.GetScheduleAlt().ReadInt16BigEndian();
 				ObjectList items = new ObjectList();
 				for (int i = 0; i < itemCount; i++)
 				{
-					sbyte itemType = msg.GetKeySchedule().ReadSByteExtra();
+					sbyte itemType = msg.GetKeySchedule().ReadSByte();
 					GameItem item = null;
 					// Type 1 is read as item data and every other type as a spawned entity. Each
 					// is followed by quantity, selected value and stage.
 					item = ((itemType != 1) ? ReadSpawnedEntity(msg, itemType) : ReadItemData(msg, false));
-					item.Quantity = msg.GetSchedulePrimary().ReadIntAlt();
-					int selectedValue = msg.GetScheduleMirror().ReadIntAlt();
+					item.Quantity = msg.GetSchedulePrimary().ReadInt32BigEndian();
+					int selectedValue = msg.GetScheduleMirror().ReadInt32BigEndian();
 					item.SetSelectedValue(selectedValue);
-					item.Stage = msg.GetScheduleAux().ReadSByteExtra();
+					item.Stage = msg.GetScheduleAux().ReadSByte();
 					items.AppendItem(item);
 				}
-				GameClient.TabView.ApplyToTabIdFromOneEnd(tabId, items);
+				GameClient.TertiaryTabs.ApplyToTabIdFromOneEnd(tabId, items);
 				break;
 			}
 			}
@@ -468,10 +468,10 @@ public partial class GamePacketHandler : FrameRenderer
 			// Type 2 extends PotionIds, and any other type does nothing.
 			if (type == 1)
 			{
-				short count = msg.GetScheduleAlt().ReadShort();
+				short count = msg.GetScheduleAlt().ReadInt16BigEndian();
 				for (int i = 0; i < count; i++)
 				{
-					PartnerEntry item = new PartnerEntry(msg.GetScheduleAlt().ReadShort());
+					PartnerEntry item = new PartnerEntry(msg.GetScheduleAlt().ReadInt16BigEndian());
 					GameScreen.QuickPotions.PushBack(item);
 				}
 			}
@@ -479,7 +479,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short addCount = msg.GetScheduleAlt().ReadShort();
+			short addCount = msg.GetScheduleAlt().ReadInt16BigEndian();
 			// A zero or negative count leaves PotionIds untouched.
 			if (addCount <= 0)
 			{
@@ -497,7 +497,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			for (int j = oldIds.Length; j < total; j++)
 			{
-				short potionId = msg.GetScheduleAlt().ReadShort();
+				short potionId = msg.GetScheduleAlt().ReadInt16BigEndian();
 				GameScreen.PotionIds[j] = potionId;
 			}
 		}
@@ -510,7 +510,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			switch (msg.GetScheduleMirror().ReadSByteExtra())
+			switch (msg.GetScheduleMirror().ReadSByte())
 			{
 			case 0:
 			{
@@ -520,9 +520,9 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int i = 0; i < count; i++)
 				{
 					items[i] = new GameItem();
-					short entryId = msg.GetScheduleMirror().ReadShort();
+					short entryId = msg.GetScheduleMirror().ReadInt16BigEndian();
 					sbyte itemKind = msg.GetScheduleTail().ReadSByte();
-					short amount = msg.GetScheduleMirror().ReadShort();
+					short amount = msg.GetScheduleMirror().ReadInt16BigEndian();
 					SkillEntry entry = null;
 					// Only kind 7 is looked up in the cache. Entries that are not found keep a
 					// default GameItem, so the array never holds null.
@@ -555,14 +555,14 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte enable = 0;
 				// The string is read and discarded only to move the stream past it.
 				msg.GetScheduleHandle().ReadString();
-				short entryId = msg.GetScheduleSpare().ReadShortAlt();
-				sbyte itemKind = msg.GetScheduleSecondary().ReadSByteExtra();
+				short entryId = msg.GetScheduleSpare().ReadInt16BigEndian();
+				sbyte itemKind = msg.GetScheduleSecondary().ReadSByte();
 				// The enable flag is 1 only for kind 1 with entry id 5.
 				if (itemKind == 1 && entryId == 5)
 				{
 					enable = 1;
 				}
-				short amount = msg.GetScheduleBase().ReadShortAlt();
+				short amount = msg.GetScheduleBase().ReadInt16BigEndian();
 				SkillEntry entry = null;
 				GameItem item = null;
 				if (itemKind == 3)
@@ -605,12 +605,12 @@ public partial class GamePacketHandler : FrameRenderer
 		ObjectSprite result = null;
 		try
 		{
-			sbyte spriteType = msg.GetScheduleMirror().ReadSByteAlt();
+			sbyte spriteType = msg.GetScheduleMirror().ReadSByte();
 			string name = msg.GetScheduleAlt().ReadText();
 			sbyte style = msg.GetScheduleReserve().ReadSByte();
 			// The y coordinate is sent before x.
-			short y = msg.GetSchedulePrimary().ReadShortAlt();
-			short x = msg.GetScheduleSpare().ReadShort();
+			short y = msg.GetSchedulePrimary().ReadInt16BigEndian();
+			short x = msg.GetScheduleSpare().ReadInt16BigEndian();
 			return new ObjectSprite(spriteType, x, y, name, style);
 		}
 		catch (System.Exception)
@@ -624,8 +624,8 @@ public partial class GamePacketHandler : FrameRenderer
 		PotionItem potion = null;
 		try
 		{
-			short templateId = msg.GetScheduleView().ReadShort();
-			short grade = msg.GetScheduleStaged().ReadShort();
+			short templateId = msg.GetScheduleView().ReadInt16BigEndian();
+			short grade = msg.GetScheduleStaged().ReadInt16BigEndian();
 			PotionItem template = null;
 			switch (kind)
 			{
@@ -682,7 +682,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			Actor3 npc = Actor3.Find(msg.GetScheduleAlt().ReadShort(), 1);
+			Actor3 npc = Actor3.Find(msg.GetScheduleAlt().ReadInt16BigEndian(), 1);
 			// Only an NPC outside the horizontal camera span, CameraX to CameraX + ScaledWidth, is
 			// cleared. Vertical position is not checked.
 			if (npc != null && (npc.PositionX < GameState.enterSignal.CameraX || npc.PositionX > GameState.enterSignal.CameraX + InputRouter.ScaledWidth))
@@ -701,7 +701,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			string text = msg.GetScheduleAux().ReadText();
-			short timeout = msg.GetScheduleMirror().ReadShortAlt();
+			short timeout = msg.GetScheduleMirror().ReadInt16BigEndian();
 			GameClient.ShowChoiceDialog(text, true, timeout, null);
 		}
 		catch (System.Exception)

@@ -9,32 +9,32 @@ public partial class GamePacketHandler : FrameRenderer
                 return;
             }
             short templateId = message.GetScheduleTail().ReadInt16Value();
-            short monsterId = message.GetScheduleHandle().ReadShort();
+            short monsterId = message.GetScheduleHandle().ReadInt16BigEndian();
             Actor3 existing = Actor3.Find(templateId, 1);
             if (existing != null)
             {
                 existing.IsRemoved = true;
                 GameScreen.ActorList.UnlinkItem(existing);
             }
-            short posX = message.GetKeySchedule().ReadShort();
+            short posX = message.GetKeySchedule().ReadInt16BigEndian();
             short posY = message.GetKeySchedule().ReadInt16Value();
             Monster monster = Monster.CreateMonsterByKind(templateId, posX, posY, monsterId);
             if (monster == null)
             {
                 return;
             }
-            monster.Level = message.GetScheduleView().ReadShort();
+            monster.Level = message.GetScheduleView().ReadInt16BigEndian();
             monster.HitPoints = message.GetScheduleTail().ReadInt32BigEndian();
             monster.MaxHp = message.GetScheduleSecondary().ReadIndex();
             short spawnValue = message.GetScheduleSpare().ReadInt16Value();
             SpawnInfo spawnInfo = new SpawnInfo(-1, spawnValue);
             monster.Spawn = spawnInfo;
-            monster.Variant = (sbyte)message.GetScheduleAlt().ReadShort();
+            monster.Variant = (sbyte)message.GetScheduleAlt().ReadInt16BigEndian();
             monster.Tier = message.GetScheduleAlt().ReadRawSByte();
             monster.IsReady = true;
             if (message.GetScheduleMirror().ReadLength() > 1)
             {
-                monster.Rank = message.GetScheduleMirror().ReadSignedByte();
+                monster.Rank = message.GetScheduleMirror().ReadSByte();
                 if (monster.Rank > 1)
                 {
                     monster.Name = monster.Name + Strings.NameSeparator + monster.Rank;
@@ -68,14 +68,14 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte genderFlag = message.GetScheduleBase().ReadSByte();
             sbyte classFlag = message.GetSchedulePrimary().ReadRawSByte();
             short headPart = message.GetScheduleReserve().ReadInt16Value();
-            short mpBase = message.GetSchedulePrimary().ReadShort();
+            short mpBase = message.GetSchedulePrimary().ReadInt16BigEndian();
             sbyte statusA = message.GetScheduleSecondary().ReadSByte();
             sbyte statusB = message.GetSchedulePrimary().ReadRawSByte();
             sbyte avatarFlag = message.GetScheduleAlt().ReadSByte();
             sbyte activeFlag = message.GetScheduleSpare().ReadRawSByte();
             sbyte classType = message.GetScheduleReserve().ReadRawSByte();
             int experience = message.GetScheduleReserve().ReadIndex();
-            short extraValue = message.GetScheduleAlt().ReadShort();
+            short extraValue = message.GetScheduleAlt().ReadInt16BigEndian();
             sbyte extraFlagA = message.GetSchedulePrimary().ReadRawSByte();
             sbyte extraFlagB = message.GetScheduleAlt().ReadRawSByte();
             sbyte baseCount = message.GetScheduleStaged().ReadRawSByte();
@@ -84,11 +84,11 @@ public partial class GamePacketHandler : FrameRenderer
             for (int i = 0; i < baseCount; i++)
             {
                 sbyte category = message.GetScheduleStaged().ReadRawSByte();
-                short id = message.GetScheduleHandle().ReadShort();
+                short id = message.GetScheduleHandle().ReadInt16BigEndian();
                 baseEntries[i] = new ConfigEntry(category, id);
                 baseEntries[i].SlotIndex = ItemDescriptor.HundredCode;
             }
-            sbyte extraCount = message.GetScheduleReserve().ReadSignedByte();
+            sbyte extraCount = message.GetScheduleReserve().ReadSByte();
             commands = new ConfigEntry[baseCount + extraCount];
             for (int i = 0; i < baseCount; i++)
             {
@@ -96,7 +96,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             for (int i = 0; i < extraCount; i++)
             {
-                sbyte category = message.GetScheduleAux().ReadSignedByte();
+                sbyte category = message.GetScheduleAux().ReadSByte();
                 short id = message.GetScheduleAlt().ReadInt16Value();
                 commands[i + baseCount] = new ConfigEntry(category, id);
                 if (GameItem.ItemTable[category].Quality != 0)
@@ -218,7 +218,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short entityId = message.GetScheduleTail().ReadShort();
+            short entityId = message.GetScheduleTail().ReadInt16BigEndian();
             sbyte entityType = message.GetSchedulePrimary().ReadSByte();
             Actor3 actor = Actor3.Find(entityId, entityType);
             if (actor == null || actor.IsDead)
@@ -227,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             sbyte displayMode = message.GetScheduleStaged().ReadSByte();
             actor.MaxHp = message.GetSchedulePrimary().ReadIndex();
-            int hp = message.GetScheduleMirror().ReadInt();
+            int hp = message.GetScheduleMirror().ReadInt32BigEndian();
             int hpChange = message.GetScheduleReserve().ReadIndex();
             if (hpChange != 0)
             {
@@ -261,9 +261,9 @@ public partial class GamePacketHandler : FrameRenderer
             }
             if (entityType != 1)
             {
-                actor.MaxMp = message.GetScheduleAlt().ReadInt();
-                int mp = message.GetSchedulePrimary().ReadInt();
-                int mpChange = message.GetKeySchedule().ReadInt();
+                actor.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
+                int mp = message.GetSchedulePrimary().ReadInt32BigEndian();
+                int mpChange = message.GetKeySchedule().ReadInt32BigEndian();
                 if (mpChange != 0)
                 {
                     string mpText = mpChange.ToString() ?? "pwgem2500";
@@ -292,12 +292,12 @@ public partial class GamePacketHandler : FrameRenderer
         {
             short dialogId = message.GetScheduleTail().ReadInt16Value();
             string title = message.GetScheduleAlt().ReadText();
-            string[] regions = new string[message.GetScheduleMirror().ReadSignedByte()];
+            string[] regions = new string[message.GetScheduleMirror().ReadSByte()];
             for (int i = 0; i < regions.Length; i++)
             {
                 regions[i] = message.GetScheduleView().ReadText();
             }
-            GameClient.PendingDialog = GameClient.CreateRegionDialog(regions, title, dialogId);
+            GameClient.PendingDialog = GameClient.CreateStartList(regions, title, dialogId);
         }
         catch (System.Exception)
         {
@@ -308,7 +308,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte action = message.GetScheduleAux().ReadSignedByte();
+            sbyte action = message.GetScheduleAux().ReadSByte();
             switch (action)
             {
                 case 0:
@@ -318,7 +318,7 @@ public partial class GamePacketHandler : FrameRenderer
                         ObjectList entries = new ObjectList();
                         for (int i = 0; i < count; i++)
                         {
-                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadUtf(), message.GetSchedulePrimary().ReadUtf(), message.GetScheduleReserve().ReadInt(), message.GetScheduleReserve().ReadInt(), message.GetScheduleStaged().ReadInt16Value(), message.GetScheduleHandle().ReadSByte());
+                            LabelEntry entry = new LabelEntry(message.GetSchedulePrimary().ReadString(), message.GetSchedulePrimary().ReadString(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleStaged().ReadInt16Value(), message.GetScheduleHandle().ReadSByte());
                             entries.IncludeItem(entry);
                         }
                         GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -326,10 +326,10 @@ public partial class GamePacketHandler : FrameRenderer
                     }
                 case 1:
                     {
-                        sbyte index = message.GetScheduleSecondary().ReadSignedByte();
+                        sbyte index = message.GetScheduleSecondary().ReadSByte();
                         if (ListPanel.MenuData != null && index >= 0 && index < ListPanel.MenuData.CountFallback())
                         {
-                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSignedByte();
+                            ((LabelEntry)ListPanel.MenuData.PickAt(index)).Kind = message.GetScheduleMirror().ReadSByte();
                         }
                         break;
                     }
@@ -349,14 +349,14 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte count = message.GetScheduleAux().ReadRawSByte();
             for (int i = 0; i < count; i++)
             {
-                short characterId = message.GetScheduleView().ReadShort();
+                short characterId = message.GetScheduleView().ReadInt16BigEndian();
                 string name = message.GetActiveSchedule().ReadText();
                 RemoteShip ship = new RemoteShip(characterId, 1, name, 0, 1);
-                ship.Gender = message.GetKeySchedule().ReadSignedByte();
-                ship.Level = message.GetActiveSchedule().ReadShort();
-                ship.SetHead(message.GetScheduleSpare().ReadShort());
-                ship.SetBody(message.GetScheduleView().ReadShort());
-                short clanItemId = message.GetScheduleView().ReadShort();
+                ship.Gender = message.GetKeySchedule().ReadSByte();
+                ship.Level = message.GetActiveSchedule().ReadInt16BigEndian();
+                ship.SetHead(message.GetScheduleSpare().ReadInt16BigEndian());
+                ship.SetBody(message.GetScheduleView().ReadInt16BigEndian());
+                short clanItemId = message.GetScheduleView().ReadInt16BigEndian();
                 if (clanItemId >= 0)
                 {
                     ship.Clan = new ClanProfile();
@@ -371,7 +371,7 @@ public partial class GamePacketHandler : FrameRenderer
                 }
                 for (int j = 0; j < equipCount; j++)
                 {
-                    if (message.GetScheduleMirror().ReadSignedByte() == 1)
+                    if (message.GetScheduleMirror().ReadSByte() == 1)
                     {
                         equipment[j] = message.GetScheduleTail().ReadInt16Value();
                     }
@@ -380,7 +380,7 @@ public partial class GamePacketHandler : FrameRenderer
                 ship.TimerFlag = message.GetScheduleMirror().ReadSByte();
                 if (ship.TimerFlag != 0)
                 {
-                    ship.TimerEnd = message.GetKeySchedule().ReadInt();
+                    ship.TimerEnd = message.GetKeySchedule().ReadInt32BigEndian();
                 }
                 CharacterSelectScreen.characters.AppendValue(ship);
             }
@@ -415,7 +415,7 @@ public partial class GamePacketHandler : FrameRenderer
         try
         {
             sbyte[] data = new sbyte[message.GetScheduleBase().ReadLength()];
-            message.GetSchedulePrimary().FillBytes(ref data);
+            message.GetSchedulePrimary().FillBuffer(ref data);
             QuestNode.ReadSellPrompt(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveClanLevelImage(data, "");
         }
@@ -547,8 +547,8 @@ public partial class GamePacketHandler : FrameRenderer
             Actor3 actor = Actor3.Find(message.GetScheduleTail().ReadInt16BigEndian(), 1);
             if (actor != null)
             {
-                actor.StatType = message.GetScheduleSecondary().ReadSignedByte();
-                actor.StatLevel = message.GetScheduleTail().ReadShort();
+                actor.StatType = message.GetScheduleSecondary().ReadSByte();
+                actor.StatLevel = message.GetScheduleTail().ReadInt16BigEndian();
                 actor.StatAmount = message.GetSchedulePrimary().ReadInt16Value();
             }
         }

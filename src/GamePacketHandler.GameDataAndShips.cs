@@ -81,7 +81,7 @@ public partial class GamePacketHandler : FrameRenderer
 						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
 						GameItem.SkillCache.Put(skill.Id.ToString(), skill);
 					}
-					GameActionSender.SkillsLoaded = true;
+					GameActionSender.SecondaryDataLoaded = true;
 					break;
 				}
 			case 12:
@@ -118,7 +118,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 				}
 			case 17:
-				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64Raw() - GameClient.LastServerTime;
+				GameClient.LastSyncTime = packet.GetScheduleAlt().ReadInt64BigEndian() - GameClient.LastServerTime;
 				break;
 			case 18:
 				StoreSaveBlob(packet, 8);
@@ -155,7 +155,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 26:
 				{
-					GameActionSender.TextsLoaded = true;
+					GameActionSender.PrimaryDataLoaded = true;
 					sbyte textCount = packet.GetScheduleAlt().ReadRawSByte();
 					for (int i = 0; i < textCount; i++)
 					{
@@ -394,8 +394,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt()];
-			packet.GetScheduleBase().ReadFully(ref data);
+			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt32BigEndian()];
+			packet.GetScheduleBase().FillBuffer(ref data);
 			QuestNode.ReadTouchEntries(new AssetReader(new BytePayload(data)), false);
 			ClientSession.SaveClanLevelImage(data, "/server/boat_part/");
 		}
@@ -471,22 +471,22 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
 					ObjectList tabs = new ObjectList();
-					GameClient.ShipTabScreen.IsFocused = false;
+					GameClient.SecondaryTabs.IsFocused = false;
 					GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ShipTitle, items, 7, TextStyle.PanelLeft);
-					GameClient.ShipCombatScreen.CreateControls();
-					tabs.PushBack(GameClient.ShipCombatScreen);
-					GameClient.ShipTabScreen.BindTabListFirstAlt(tabs);
-					GameClient.ShipTabScreen.SelectedIndex = 0;
-					GameClient.ShipTabScreen.EnterIdleFromState((GameState)GameClient.CurrentScreen);
-					GameClient.ShipTabScreen.ActiveState = 1;
-					GameClient.ShipTabScreen.SelectTabAtCurrentIndex();
+					GameClient.SecondaryCombatMenu.CreateControls();
+					tabs.PushBack(GameClient.SecondaryCombatMenu);
+					GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+					GameClient.SecondaryTabs.SelectedIndex = 0;
+					GameClient.SecondaryTabs.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					GameClient.SecondaryTabs.ActiveState = 1;
+					GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 					break;
 				}
 			case 4:
 				{
 					short iconId = packet.GetScheduleAlt().ReadInt16Value();
 					RuntimeUtils.LogEntry("action use idIcon " + iconId.ToString());
-					GameClient.ShipCombatScreen.SelectOption(iconId);
+					GameClient.SecondaryCombatMenu.SelectOption(iconId);
 					break;
 				}
 			}
@@ -500,10 +500,10 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = packet.GetScheduleBase().ReadShort();
+			short actorId = packet.GetScheduleBase().ReadInt16BigEndian();
 			sbyte actorKind = packet.GetScheduleHandle().ReadSByte();
-			short targetX = packet.GetScheduleSpare().ReadShort();
-			short targetY = packet.GetScheduleSecondary().ReadShort();
+			short targetX = packet.GetScheduleSpare().ReadInt16BigEndian();
+			short targetY = packet.GetScheduleSecondary().ReadInt16BigEndian();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null && !actor.IsHidden)
 			{

@@ -38,7 +38,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// The menu is replaced only after every field has been read, so a malformed packet
 				// leaves the previous OptionsMenu.Instance in place.
 				OptionsMenu.Instance = new OptionsMenu(kind, itemSlot);
-				OptionsMenu.Instance.EnterIdleFromState(GameClient.ActiveState);
+				OptionsMenu.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 			}
 			catch (Exception ex)
 			{
@@ -63,7 +63,7 @@ public partial class GamePacketHandler : FrameRenderer
 			try
 			{
 				sbyte[] data = new sbyte[packet.GetScheduleSecondary().ReadLength()];
-				packet.GetScheduleAux().ReadInto(ref data);
+				packet.GetScheduleAux().FillBuffer(ref data);
 				AnimatedSprite2.LoadFromBytes(data, false);
 			}
 			catch (Exception ex)
@@ -98,16 +98,16 @@ public partial class GamePacketHandler : FrameRenderer
 				string text2 = packet.GetScheduleAlt().ReadString();
 				// The server timestamp is made relative to the last sync. For example, 5000 with
 				// LastSyncTime 1200 gives 3800.
-				long num = packet.GetScheduleAlt().ReadInt64Raw() - GameClient.LastSyncTime;
+				long num = packet.GetScheduleAlt().ReadInt64BigEndian() - GameClient.LastSyncTime;
 				// A target other than 0 or 1 still consumes all the fields above, but no effect is
 				// added.
 				switch (target)
 				{
 				case 0:
-					GameClient.ClanScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
+					GameClient.ListMenuScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
 					break;
 				case 1:
-					GameClient.ClanScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
+					GameClient.ListMenuScreen.ListPane.OnChatMessage(x, y, text, text2, effectType, num);
 					break;
 				}
 			}
@@ -348,15 +348,15 @@ public partial class GamePacketHandler : FrameRenderer
 							}
 						}
 					}
-					if (GameClient.CurrentScreen == GameClient.BagScreen)
+					if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 					{
-						GameClient.BagScreen.RefreshCurrentTab();
+						GameClient.MainMenuTabs.RefreshCurrentTab();
 					}
 					break;
 				}
 				case 3:
 				{
-					long expValue = packet.GetScheduleAlt().ReadInt64Raw();
+					long expValue = packet.GetScheduleAlt().ReadInt64BigEndian();
 					int expLevel = packet.GetScheduleAlt().ReadIndex();
 					// Source 99 consumes only the two values above. Source 100 reads six more
 					// fields before the currencies, so the field layout depends on source.
@@ -428,13 +428,13 @@ public partial class GamePacketHandler : FrameRenderer
 					if (source == 99)
 					{
 						Actor.AttackRange = packet.GetScheduleAlt().ReadInt16Value();
-						if (GameClient.CurrentScreen == GameClient.EquipScreen)
+						if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 						{
 							// Only tabs with StyleId 7 show the attack range, and every other tab
 							// is left unchanged.
-							for (int num = 0; num < GameClient.EquipScreen.TabsList.CountNullSafe(); num++)
+							for (int num = 0; num < GameClient.MainMenuTabs.TabsList.CountNullSafe(); num++)
 							{
-								TextStyle textStyle = (TextStyle)GameClient.EquipScreen.TabsList.LookupAt(num);
+								TextStyle textStyle = (TextStyle)GameClient.MainMenuTabs.TabsList.LookupAt(num);
 								if (textStyle.StyleId == 7)
 								{
 									textStyle.DisplayValue = Actor.AttackRange;
@@ -445,7 +445,7 @@ public partial class GamePacketHandler : FrameRenderer
 					else if (source == 100)
 					{
 						Actor.AggroRange = packet.GetScheduleAlt().ReadInt16Value();
-						GameClient.BagScreen.SelectedTab.SetPageCount(Actor.AggroRange);
+						GameClient.MainMenuTabs.SelectedTab.SetPageCount(Actor.AggroRange);
 					}
 					break;
 				}
@@ -461,7 +461,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				if (ShopInventoryPanel.ReloadPending)
 				{
-					if (GameClient.CurrentScreen == GameClient.BagScreen || GameClient.CurrentScreen == GameClient.EquipScreen)
+					if (GameClient.CurrentScreen == GameClient.MainMenuTabs || GameClient.CurrentScreen == GameClient.MainMenuTabs)
 					{
 						items = GameItem.SortItemsByKind(items);
 						ShopInventoryPanel.ReloadPending = false;
@@ -515,7 +515,7 @@ public partial class GamePacketHandler : FrameRenderer
 					string messageText = packet.GetSchedulePrimary().ReadString();
 					BattleScene2.Instance.MessageText = messageText;
 					short itemId2 = packet.GetSchedulePrimary().ReadInt16Value();
-					sbyte kind2 = packet.GetActiveSchedule().ReadKindValue();
+					sbyte kind2 = packet.GetActiveSchedule().ReadSByte();
 					short amount2 = packet.GetScheduleHandle().ReadShortValue();
 					GameItem found2 = GameItem.FindItemByKindC(kind2, itemId2, Actor.EventList);
 					if (found2 != null)
@@ -536,7 +536,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 3:
 					BattleScene2.Instance = new BattleScene2(1, -1);
-					BattleScene2.Instance.EnterAttackFromState(GameClient.ActiveState);
+					BattleScene2.Instance.EnterAttackFromState(GameClient.CurrentScreen);
 					break;
 				case 2:
 					GameClient.ShowMessage(packet.GetScheduleReserve().ReadString());

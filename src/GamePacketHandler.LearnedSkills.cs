@@ -10,7 +10,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short actorId = packet.GetScheduleAlt().ReadShort();
+			short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte actorType = packet.GetScheduleAlt().ReadByte();
 			sbyte bossId = packet.GetScheduleAlt().ReadByte();
 			Actor2 actor = (Actor2)Actor3.Find(actorId, actorType);
@@ -134,7 +134,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				int panelId = packet.GetScheduleAlt().ReadInt();
+				int panelId = packet.GetScheduleAlt().ReadInt32BigEndian();
 				// A negative count skips the loop and opens an empty panel.
 				sbyte slotCount = packet.GetScheduleAlt().ReadByte();
 				ObjectList slots = new ObjectList();
@@ -142,9 +142,9 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(packet.GetScheduleAlt().ReadByte());
-					int chainId = packet.GetScheduleAlt().ReadInt();
+					int chainId = packet.GetScheduleAlt().ReadInt32BigEndian();
 					sbyte chainType = packet.GetScheduleAlt().ReadByte();
-					short lineCount = packet.GetScheduleAlt().ReadShort();
+					short lineCount = packet.GetScheduleAlt().ReadInt16BigEndian();
 					slot.Payload = new SegmentChain(chainId, chainType, lineCount);
 					ObjectList lines = new ObjectList();
 					for (int j = 0; j < lineCount; j++)
@@ -289,12 +289,12 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (action == 2)
 			{
-				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadShort());
+				SkillInfo priced = SkillInfo.FindSkillByKeyIndex(packet.GetScheduleAlt().ReadInt16BigEndian());
 				if (priced != null)
 				{
 					// The price is read only when the key matches. Nothing follows it in this
 					// message, so skipping the read leaves no later field misaligned.
-					priced.Price = packet.GetScheduleAlt().ReadShort();
+					priced.Price = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 			}
 			// Actions 0, 1 and 2 end here. Only action 3 reads the removal id.
@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			short skillId = packet.GetScheduleAlt().ReadShort();
+			short skillId = packet.GetScheduleAlt().ReadInt16BigEndian();
 			SkillInfo removed = SkillInfo.FindSkillByKeyIndex(skillId);
 			// Clears every group, not just the active one, so no shortcut points at the removed
 			// skill.

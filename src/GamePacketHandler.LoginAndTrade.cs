@@ -90,9 +90,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			}
-			else if (GameClient.CurrentScreen == GameClient.ServerListScreen)
+			else if (GameClient.CurrentScreen == GameClient.StartScreen)
 			{
-				GameClient.ServerListScreen.Refresh(true);
+				GameClient.StartScreen.Refresh(true);
 			}
 		}
 		catch (System.Exception)
@@ -185,7 +185,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				array[i] = msg.GetScheduleAlt().ReadString();
 			}
-			GameClient.OverlayDialog = GameClient.CreateMenuDialog(array, text, num);
+			GameClient.OverlayDialog = GameClient.CreateStartList(array, text, num);
 		}
 		catch (System.Exception)
 		{
@@ -288,35 +288,35 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (text.CompareTo(Strings.ServerSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, Strings.ServerLabel + ": ", text2, 1, false);
+				GameClient.ChatTabs.AddMessage(text, Strings.ServerLabel + ": ", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.SystemSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.NoticeSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.EventSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.AlertSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.ClanSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
 			}
 			else if (text.CompareTo(Strings.TeamSender) == 0)
 			{
-				GameClient.ChatManager.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
 			}
 			else
 			{
-				GameClient.ChatManager.AddPrivateMessage(text, text + ": ", text2, 0, false);
+				GameClient.ChatTabs.AddPrivateMessage(text, text + ": ", text2, 0, false);
 			}
 		}
 		catch (System.Exception)
@@ -416,7 +416,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 				SelectionScreen.Current = new SelectionScreen(6, 1);
 				SelectionScreen.Current.SetRightName(msg.GetScheduleAlt().ReadString());
-				SelectionScreen.Current.EnterIdleFromState(GameClient.MainState);
+				SelectionScreen.Current.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 1:
 			{
@@ -504,7 +504,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 5:
 			{
 				string text2 = msg.GetScheduleAlt().ReadString();
-				GameClient.MainState.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 				GameClient.ShowMessage(text2);
 				break;
 			}
@@ -554,16 +554,16 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			short num = msg.GetScheduleView().ReadInt16Value();
-			sbyte b = msg.GetScheduleAlt().ReadSignedByte();
+			sbyte b = msg.GetScheduleAlt().ReadSByte();
 			Actor3 actor = Actor3.Find(num, b);
 			if (actor == null || actor.IsDead)
 			{
 				return;
 			}
-			sbyte b2 = msg.GetScheduleView().ReadSignedByte();
-			actor.Amount = msg.GetScheduleSpare().ReadInt32();
-			int num2 = msg.GetScheduleMirror().ReadInt32();
-			int num3 = msg.GetScheduleBase().ReadInt32();
+			sbyte b2 = msg.GetScheduleView().ReadSByte();
+			actor.Amount = msg.GetScheduleSpare().ReadInt32BigEndian();
+			int num2 = msg.GetScheduleMirror().ReadInt32BigEndian();
+			int num3 = msg.GetScheduleBase().ReadInt32BigEndian();
 			if (num3 != 0)
 			{
 				string text = string.Concat(num3);
@@ -597,7 +597,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (b != 1)
 			{
 				actor.MaxEnergy = msg.GetScheduleAux().ReadIndex();
-				int num4 = msg.GetSchedulePrimary().ReadInt32();
+				int num4 = msg.GetSchedulePrimary().ReadInt32BigEndian();
 				int num5 = msg.GetSchedulePrimary().ReadIndex();
 				if (num5 != 0)
 				{
@@ -631,10 +631,10 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 2:
 			{
-				if (GameClient.CurrentActionQueue == null)
+				if (GameClient.Actions == null)
 				{
-					GameClient.CurrentActionQueue = new ActionQueue();
-					GameClient.CurrentActionQueue.Initialize();
+					GameClient.Actions = new ActionQueue();
+					GameClient.Actions.Initialize();
 				}
 				sbyte b2 = msg.GetScheduleAlt().ReadRawSByte();
 				sbyte[] array = new sbyte[b2];
@@ -642,16 +642,16 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					array[i] = msg.GetScheduleAlt().ReadRawSByte();
 				}
-				GameClient.CurrentActionQueue.SetActions(array);
+				GameClient.Actions.SetActions(array);
 				break;
 			}
 			case 3:
-				if (GameClient.CurrentActionQueue == null)
+				if (GameClient.Actions == null)
 				{
-					GameClient.CurrentActionQueue = new ActionQueue();
+					GameClient.Actions = new ActionQueue();
 				}
-				GameClient.CurrentActionQueue.Initialize();
-				GameClient.SetPendingDialog(GameClient.CurrentActionQueue);
+				GameClient.Actions.Initialize();
+				GameClient.SetPendingDialog(GameClient.Actions);
 				break;
 			case 1:
 				GameClient.ClearOverlayState();
@@ -684,7 +684,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 4:
-				if (msg.GetScheduleStaged().ReadSignedByte() == 0)
+				if (msg.GetScheduleStaged().ReadSByte() == 0)
 				{
 					ActionPanel.Listener.IsFirstActive = true;
 				}

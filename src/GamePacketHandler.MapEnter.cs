@@ -22,7 +22,7 @@ public partial class GamePacketHandler : FrameRenderer {
               DungeonListPanel.DungeonTexture.PushBack(entry);
             }
             DungeonListPanel.Instance = new DungeonListPanel(-4,DungeonListPanel.DungeonTexture,title);
-            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainScreen);
+            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainGameScreen);
             break;
         case 1:
           {
@@ -42,9 +42,9 @@ public partial class GamePacketHandler : FrameRenderer {
         case 2:
             string text = message.GetScheduleAlt().ReadString();
             DungeonListPanel.DungeonTexture.DropAll();
-            if (GameClient.CurrentScreen!=GameClient.MainScreen)
+            if (GameClient.CurrentScreen!=GameClient.MainGameScreen)
             {
-            GameClient.MainScreen.StartIdle();
+            GameClient.MainGameScreen.StartIdle();
             }
             GameClient.ShowMessage(text);
             break;
@@ -89,7 +89,7 @@ public partial class GamePacketHandler : FrameRenderer {
             }
           }
           ItemListWindow.Current = new ItemListWindow(listType,entries);
-          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
+          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
           ItemListWindow.Current.ShowsIcon = false;
           break;
         case 3:
@@ -107,7 +107,7 @@ public partial class GamePacketHandler : FrameRenderer {
               }
             }
             ItemListWindow.Current = new ItemListWindow(listType,entries);
-            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainScreen);
+            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
             ItemListWindow.Current.ShowsIcon = false;
             break;
           }
@@ -243,7 +243,7 @@ public partial class GamePacketHandler : FrameRenderer {
       loader.ChunkIndex = AutoPlayBot.SelectedIndex;
       AutoPlayBot.IsAutoModeActive = true;
       if (hasMapData == 1) {
-        GameClient.MainScreen.BeginPhaseThree(phase);
+        GameClient.MainGameScreen.BeginPhaseThree(phase);
       }
       overlayType = message.GetScheduleAlt().ReadRawSByte();
       overlayVariant = message.GetScheduleAlt().ReadRawSByte();
@@ -360,31 +360,31 @@ public partial class GamePacketHandler : FrameRenderer {
           if (left < 0) {
             left = 0;
           }
-          GameClient.ActiveTabScreen = new TabScreen(left, 0);
+          GameClient.SecondaryTabs = new TabScreen(left, 0);
           ObjectList tabs = new ObjectList();
-          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.ActiveTabScreen,0);
+          ItemListPanel tab0 = new ItemListPanel(Strings.TabTitle0,null,GameClient.SecondaryTabs,0);
           tabs.PushBack(tab0);
-          GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
-          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.ActiveTabScreen,1);
+          GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+          ItemListPanel tab1 = new ItemListPanel(Strings.TabTitle1,null,GameClient.SecondaryTabs,1);
           tabs.PushBack(tab1);
-          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.ActiveTabScreen,2);
+          ItemListPanel tab2 = new ItemListPanel(Strings.TabTitle2,null,GameClient.SecondaryTabs,2);
           tabs.PushBack(tab2);
-          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.ActiveTabScreen,5);
+          ItemListPanel tab5 = new ItemListPanel(Strings.TabTitle5,null,GameClient.SecondaryTabs,5);
           tabs.PushBack(tab5);
-          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.ActiveTabScreen,6);
+          ItemListPanel tab6 = new ItemListPanel(Strings.TabTitle6,null,GameClient.SecondaryTabs,6);
           tabs.PushBack(tab6);
-          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.ActiveTabScreen,3);
+          ItemListPanel tab3 = new ItemListPanel(Strings.TabTitle3,null,GameClient.SecondaryTabs,3);
           tabs.PushBack(tab3);
-          GameClient.CombatPanel = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
-          GameClient.CombatPanel.CreateControls();
-          tabs.PushBack(GameClient.CombatPanel);
-          GameClient.ActiveTabScreen.SelectedIndex=0;
-          GameClient.ActiveTabScreen.EnterIdleFromState((GameState) GameClient.MainScreen);
-          GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
-          GameClient.ActiveTabScreen.CanHoldOnInput(1);
+          GameClient.SecondaryCombatMenu = new CombatScreen(Strings.CombatTabTitle,Actor.EventList,5,left);
+          GameClient.SecondaryCombatMenu.CreateControls();
+          tabs.PushBack(GameClient.SecondaryCombatMenu);
+          GameClient.SecondaryTabs.SelectedIndex=0;
+          GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+          GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
+          GameClient.SecondaryTabs.CanHoldOnInput(1);
           break;
         case 3:
-          if (GameClient.ActiveTabScreen!=null)
+          if (GameClient.SecondaryTabs!=null)
           {
           sbyte tabId = message.GetScheduleAlt().ReadRawSByte();
           short itemCount = message.GetScheduleAlt().ReadInt16Value();
@@ -396,7 +396,7 @@ public partial class GamePacketHandler : FrameRenderer {
             item.Stage = message.GetScheduleAlt().ReadRawSByte();
             items.PushBack(item);
           }
-          GameClient.ActiveTabScreen.ApplyToTabIdAll(tabId,items);
+          GameClient.SecondaryTabs.ApplyToTabIdAll(tabId,items);
           }
           break;
         case 8:
@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer {
           GameClient.SetOverlayDialog(menu);
           break;
         case 9:
-          if (GameClient.ActiveTabScreen!=null)
+          if (GameClient.SecondaryTabs!=null)
           {
           sbyte targetTabId = message.GetScheduleAlt().ReadRawSByte();
           short entryCount = message.GetScheduleAlt().ReadInt16Value();
@@ -425,7 +425,7 @@ public partial class GamePacketHandler : FrameRenderer {
             entry.Stage = message.GetScheduleAlt().ReadRawSByte();
             entries.PushBack(entry);
           }
-          GameClient.ActiveTabScreen.ApplyToTabIdAll(targetTabId,entries);
+          GameClient.SecondaryTabs.ApplyToTabIdAll(targetTabId,entries);
           }
           break;
         default:

@@ -165,53 +165,53 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					maxHomeX = 0;
 				}
-				GameClient.MarketScreen = new TabScreen(maxHomeX, 0);
+				GameClient.TertiaryTabs = new TabScreen(maxHomeX, 0);
 				ObjectList tabs = new ObjectList();
-				ItemListPanel tab1 = new ItemListPanel(Strings.MarketTab1, null, GameClient.MarketScreen, 1);
+				ItemListPanel tab1 = new ItemListPanel(Strings.MarketTab1, null, GameClient.TertiaryTabs, 1);
 				tabs.AppendItem(tab1);
-				GameClient.MarketScreen.BindTabListZeroIndex(tabs);
-				ItemListPanel tab2 = new ItemListPanel(Strings.MarketTab2, null, GameClient.MarketScreen, 0);
+				GameClient.TertiaryTabs.BindTabListZeroIndex(tabs);
+				ItemListPanel tab2 = new ItemListPanel(Strings.MarketTab2, null, GameClient.TertiaryTabs, 0);
 				tabs.AttachItem(tab2);
-				ItemListPanel tab3 = new ItemListPanel(Strings.MarketTab3, null, GameClient.MarketScreen, 4);
+				ItemListPanel tab3 = new ItemListPanel(Strings.MarketTab3, null, GameClient.TertiaryTabs, 4);
 				tabs.QueueItem(tab3);
-				ItemListPanel tab4 = new ItemListPanel(Strings.MarketTab4, null, GameClient.MarketScreen, 3);
+				ItemListPanel tab4 = new ItemListPanel(Strings.MarketTab4, null, GameClient.TertiaryTabs, 3);
 				tabs.PushItem(tab4);
-				ItemListPanel tab5 = new ItemListPanel(Strings.MarketTab5, null, GameClient.MarketScreen, 3);
+				ItemListPanel tab5 = new ItemListPanel(Strings.MarketTab5, null, GameClient.TertiaryTabs, 3);
 				tabs.EnqueueItem(tab5);
-				ItemListPanel tab6 = new ItemListPanel(Strings.MarketTab6, null, GameClient.MarketScreen, 6);
+				ItemListPanel tab6 = new ItemListPanel(Strings.MarketTab6, null, GameClient.TertiaryTabs, 6);
 				tabs.AppendItem(tab6);
-				GameClient.MarketDetailScreen = new CombatScreen(Strings.MarketTitle, Actor.EventList, 3, maxHomeX);
-				GameClient.MarketDetailScreen.InitializeSlotsMid();
-				tabs.QueueItem(GameClient.MarketDetailScreen);
-				GameClient.MarketScreen.SelectedIndex = 0;
-				GameClient.MarketScreen.EnterCrouchFromState(GameClient.GameplayState);
-				GameClient.MarketScreen.SelectTabAtIndex();
-				GameClient.MarketScreen.CanHoldOnInput(1);
+				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.MarketTitle, Actor.EventList, 3, maxHomeX);
+				GameClient.TertiaryCombatMenu.InitializeSlotsMid();
+				tabs.QueueItem(GameClient.TertiaryCombatMenu);
+				GameClient.TertiaryTabs.SelectedIndex = 0;
+				GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.MainGameScreen);
+				GameClient.TertiaryTabs.SelectTabAtIndex();
+				GameClient.TertiaryTabs.CanHoldOnInput(1);
 				break;
 			}
 			case 2:
 			{
-				if (GameClient.MarketScreen == null)
+				if (GameClient.TertiaryTabs == null)
 				{
 					break;
 				}
-				sbyte tabId = message.GetScheduleHandle().ReadSignedByte();
-				short block_count = message.GetScheduleAlt().ReadShort();
+				sbyte tabId = message.GetScheduleHandle().ReadSByte();
+				short block_count = message.GetScheduleAlt().ReadInt16BigEndian();
 				ObjectList items = new ObjectList();
 				for (short i = 0; i < block_count; i++)
 				{
 					GameItem item = ReadItemData(message, false);
 					item.ListingId = message.GetScheduleAux().ReadIndex();
-					item.SetSelectedValue(message.GetScheduleAux().ReadInt());
-					item.Stage = message.GetScheduleSpare().ReadSignedByte();
+					item.SetSelectedValue(message.GetScheduleAux().ReadInt32BigEndian());
+					item.Stage = message.GetScheduleSpare().ReadSByte();
 					items.AddEntry(item);
 				}
-				GameClient.MarketScreen.ApplyToTabIdFromCount(tabId, items);
+				GameClient.TertiaryTabs.ApplyToTabIdFromCount(tabId, items);
 				break;
 			}
 			case 7:
 			{
-				sbyte slotCount = message.GetScheduleAux().ReadSignedByte();
+				sbyte slotCount = message.GetScheduleAux().ReadSByte();
 				sbyte[] slotStates = new sbyte[slotCount];
 				for (int i = 1; i < slotCount; i++)
 				{
@@ -224,12 +224,12 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 122:
 			{
-				if (GameClient.MarketScreen == null)
+				if (GameClient.TertiaryTabs == null)
 				{
 					break;
 				}
 				sbyte page_index = message.GetScheduleHandle().ReadSByte();
-				short count = message.GetScheduleTail().ReadShort();
+				short count = message.GetScheduleTail().ReadInt16BigEndian();
 				ObjectList items = new ObjectList();
 				for (int j = 0; j < count; j++)
 				{
@@ -237,12 +237,12 @@ public partial class GamePacketHandler : FrameRenderer
 					GameItem item = null;
 					item = ((gridtype != 5) ? ReadItem(message, gridtype) : ReadCharacterInfo(message, false));
 					item.ListingId = message.GetScheduleTail().ReadIndex();
-					int MAXPrice = message.GetSchedulePrimary().ReadInt();
+					int MAXPrice = message.GetSchedulePrimary().ReadInt32BigEndian();
 					item.SetSelectedValue(MAXPrice);
 					item.Stage = message.GetScheduleSecondary().ReadRawSByte();
 					items.PutItem(item);
 				}
-				GameClient.MarketScreen.ApplyToTabIdFromOneEnd(page_index, items);
+				GameClient.TertiaryTabs.ApplyToTabIdFromOneEnd(page_index, items);
 				break;
 			}
 			}
@@ -281,7 +281,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 				WheelPanel.Instance = new WheelPanel();
 				WheelPanel.Instance.Title = message.GetScheduleAlt().ReadString();
-				WheelPanel.Instance.EnterIdleFromState((GameState)GameClient.GameplayState);
+				WheelPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				WheelPanel.Instance.SelectedItem = null;
 				GameActionSender.GetInstance().SendSbyteM(1);
 				GameScreen2.WheelItems = new ObjectList();
@@ -362,7 +362,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 				ItemListMenu2.GetMenuInstance().RebuildListLayoutTwelve();
-				ItemListMenu2.GetMenuInstance().EnterIdleFromState((GameState)GameClient.GameplayState);
+				ItemListMenu2.GetMenuInstance().EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				break;
 			}
 		}
@@ -391,10 +391,10 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			GameScreen.Clan = new ClanProfile();
 			GameScreen.Clan.Kind = message.GetScheduleHandle().ReadInt16Value();
-			GameScreen.Clan.ItemId = message.GetScheduleHandle().ReadShort();
+			GameScreen.Clan.ItemId = message.GetScheduleHandle().ReadInt16BigEndian();
 			GameScreen.Clan.Title = message.GetScheduleTail().ReadString();
 			GameScreen.Clan.Text = message.GetKeySchedule().ReadString();
-			GameScreen.Clan.Rank = message.GetScheduleReserve().ReadShort();
+			GameScreen.Clan.Rank = message.GetScheduleReserve().ReadInt16BigEndian();
 			GameScreen.Clan.Slot = message.GetSchedulePrimary().ReadSByte();
 			GameScreen.Clan.Tier = message.GetScheduleStaged().ReadSByte();
 			GameScreen.Clan.Cooldown = message.GetActiveSchedule().ReadIndex();
@@ -408,11 +408,11 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short iD = message.GetScheduleHandle().ReadShort();
+			short iD = message.GetScheduleHandle().ReadInt16BigEndian();
 			sbyte type_id_ = message.GetActiveSchedule().ReadRawSByte();
 			Actor3 actor = Actor3.GetOrCreateActor(iD, type_id_);
-			actor.PartnerId = message.GetScheduleSpare().ReadShort();
-			actor.InviteState = message.GetScheduleTail().ReadSignedByte();
+			actor.PartnerId = message.GetScheduleSpare().ReadInt16BigEndian();
+			actor.InviteState = message.GetScheduleTail().ReadSByte();
 			actor.Seed = RuntimeUtils.UnixTimeMilliseconds();
 			RuntimeUtils.LogEntry("Đầu bếp" + iD + type_id_ + actor.PartnerId + " sent party invite" + actor.InviteState);
 		}
@@ -426,8 +426,8 @@ public partial class GamePacketHandler : FrameRenderer
 		SkillInfo result = null;
 		try
 		{
-			result = new SkillInfo(message.GetSchedulePrimary().ReadShort(), message.GetSchedulePrimary().ReadInt16Value(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleSecondary().ReadRawSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadText(), message.GetActiveSchedule().ReadInt16Value(), message.GetScheduleHandle().ReadInt16Value(), 0);
-			result.ApplyStats(message.GetScheduleHandle().ReadRawSByte(), message.GetScheduleAux().ReadShort(), message.GetKeySchedule().ReadIndex(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleReserve().ReadIndex(), message.GetScheduleTail().ReadSignedByte(), message.GetScheduleBase().ReadText(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16Value(), message.GetScheduleAlt().ReadSByte());
+			result = new SkillInfo(message.GetSchedulePrimary().ReadInt16BigEndian(), message.GetSchedulePrimary().ReadInt16Value(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleSecondary().ReadRawSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadText(), message.GetActiveSchedule().ReadInt16Value(), message.GetScheduleHandle().ReadInt16Value(), 0);
+			result.ApplyStats(message.GetScheduleHandle().ReadRawSByte(), message.GetScheduleAux().ReadInt16BigEndian(), message.GetKeySchedule().ReadIndex(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleReserve().ReadIndex(), message.GetScheduleTail().ReadSByte(), message.GetScheduleBase().ReadText(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16Value(), message.GetScheduleAlt().ReadSByte());
 			result.Attributes.ClearContents();
 			sbyte count = message.GetKeySchedule().ReadSByte();
 			for (int i = 0; i < count; i++)
@@ -438,11 +438,11 @@ public partial class GamePacketHandler : FrameRenderer
 			result.SlotIndex = message.GetKeySchedule().ReadSByte();
 			if (result.SlotIndex > 1)
 			{
-				result.Range = message.GetScheduleAlt().ReadShort();
-				result.Duration = message.GetScheduleReserve().ReadShort();
+				result.Range = message.GetScheduleAlt().ReadInt16BigEndian();
+				result.Duration = message.GetScheduleReserve().ReadInt16BigEndian();
 			}
 			result.Element = message.GetScheduleView().ReadSByte();
-			result.TargetType = message.GetScheduleAux().ReadSignedByte();
+			result.TargetType = message.GetScheduleAux().ReadSByte();
 		}
 		catch (System.Exception)
 		{
@@ -454,12 +454,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte type = message.GetScheduleView().ReadSignedByte();
+			sbyte type = message.GetScheduleView().ReadSByte();
 			switch (type)
 			{
 			case 0:
 			{
-				short tableLength = message.GetScheduleHandle().ReadShort();
+				short tableLength = message.GetScheduleHandle().ReadInt16BigEndian();
 				if (tableLength > 0)
 				{
 					Actor3.LookupTableA = new short[tableLength];
@@ -472,7 +472,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				short offsetsALength = message.GetKeySchedule().ReadShort();
+				short offsetsALength = message.GetKeySchedule().ReadInt16BigEndian();
 				GameItem.SheetOffsetsA = new short[offsetsALength];
 				for (int m = 0; m < offsetsALength; m++)
 				{
@@ -488,7 +488,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				short tableBLength = message.GetSchedulePrimary().ReadShort();
+				short tableBLength = message.GetSchedulePrimary().ReadInt16BigEndian();
 				Actor3.LookupTableB = new short[tableBLength];
 				for (int i = 0; i < tableBLength; i++)
 				{
@@ -498,13 +498,13 @@ public partial class GamePacketHandler : FrameRenderer
 				Actor3.LookupTableC = new short[tableCLength];
 				for (int k = 0; k < tableCLength; k++)
 				{
-					Actor3.LookupTableC[k] = message.GetSchedulePrimary().ReadShort();
+					Actor3.LookupTableC[k] = message.GetSchedulePrimary().ReadInt16BigEndian();
 				}
-				short tableDLength = message.GetScheduleView().ReadShort();
+				short tableDLength = message.GetScheduleView().ReadInt16BigEndian();
 				Actor3.LookupTableD = new short[tableDLength];
 				for (short index = 0; index < tableDLength; index = (short)(index + 1))
 				{
-					Actor3.LookupTableD[index] = message.GetScheduleSecondary().ReadShort();
+					Actor3.LookupTableD[index] = message.GetScheduleSecondary().ReadInt16BigEndian();
 				}
 				break;
 			}
@@ -538,7 +538,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short count = message.GetScheduleAux().ReadInt16Value();
 				for (int i = 0; i < count; i++)
 				{
-					PartnerEntry entry = new PartnerEntry(message.GetScheduleAux().ReadShort());
+					PartnerEntry entry = new PartnerEntry(message.GetScheduleAux().ReadInt16BigEndian());
 					GameScreen.QuickPotions.AppendItem(entry);
 				}
 			}
@@ -560,7 +560,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			for (int k = oldPotionIds.Length; k < newLength; k++)
 			{
-				short value2 = message.GetScheduleStaged().ReadShort();
+				short value2 = message.GetScheduleStaged().ReadInt16BigEndian();
 				GameScreen.PotionIds[k] = value2;
 			}
 		}

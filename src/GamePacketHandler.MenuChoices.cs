@@ -22,7 +22,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					AutoUpgradePanel.ActiveSlot = (sbyte)index;
 				}
-				GameActionSender.GetInstance().SendMenuChoice(2, GamePacketHandler.ActiveEventId, (sbyte)index);
+				GameActionSender.GetInstance().SendItemLevelUp(2, GamePacketHandler.ActiveEventId, (sbyte)index);
 			}
 			GameClient.ClearOverlayState();
 			break;
@@ -174,8 +174,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short id = message.GetScheduleAlt().ReadShort();
-			string name = message.GetScheduleAlt().ReadUtf();
+			short id = message.GetScheduleAlt().ReadInt16BigEndian();
+			string name = message.GetScheduleAlt().ReadString();
 			// An existing member is matched by name, not by the id just read. A slot is appended
 			// only when no match was found, so a repeat record updates in place instead of
 			// duplicating.
@@ -189,8 +189,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// Arguments are evaluated left to right, so these reads consume the stream in exactly
 			// the order the server wrote the fields; reordering parameters would misalign every
 			// later read.
-			slot.SetProfileAlt7(name,message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadInt());
-			slot.SetBoundsAlt14(message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort());
+			slot.SetProfileAlt7(name,message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt32BigEndian());
+			slot.SetBoundsAlt14(message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian());
 			slot.Lifetime = message.GetScheduleAlt().ReadSByte();
 			if (flag)
 			{
@@ -200,9 +200,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				Actor.TradeLimit = slot.Mode;
 			}
-			if (GameClient.MemberMenu != null)
+			if (GameClient.ListMenuScreen != null)
 			{
-				GameClient.MemberMenu.TreePane.Refresh();
+				GameClient.ListMenuScreen.TreePane.Refresh();
 			}
 		}
 		catch (Exception)
@@ -266,12 +266,12 @@ public partial class GamePacketHandler : FrameRenderer
 		TerrainTile tile = null;
 		try
 		{
-			short id = message.GetScheduleAlt().ReadShort();
-			string name = message.GetScheduleAlt().ReadUtf();
+			short id = message.GetScheduleAlt().ReadInt16BigEndian();
+			string name = message.GetScheduleAlt().ReadString();
 			// These reads are discarded only to keep the stream aligned for the next field.
 			message.GetScheduleAlt().ReadSByte();
-			short maxItem = message.GetScheduleAlt().ReadShort();
-			message.GetScheduleAlt().ReadShort();
+			short maxItem = message.GetScheduleAlt().ReadInt16BigEndian();
+			message.GetScheduleAlt().ReadInt16BigEndian();
 			tile = new TerrainTile(id, maxItem, name, kind);
 		}
 		catch (Exception)
@@ -298,9 +298,9 @@ public partial class GamePacketHandler : FrameRenderer
 			for (int i = 0; i < (int)b; i++)
 			{
 				ClanProfile profile = new ClanProfile();
-				profile.Title = message.GetScheduleAlt().ReadUtf();
-				profile.ItemId = message.GetScheduleAlt().ReadShort();
-				profile.Power = message.GetScheduleAlt().ReadInt();
+				profile.Title = message.GetScheduleAlt().ReadString();
+				profile.ItemId = message.GetScheduleAlt().ReadInt16BigEndian();
+				profile.Power = message.GetScheduleAlt().ReadInt32BigEndian();
 				list.PushBack(profile);
 			}
 			// The old list is emptied before being replaced.
@@ -350,7 +350,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string text = message.GetScheduleAlt().ReadUtf();
+				string text = message.GetScheduleAlt().ReadString();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
 				GameItem[] array = new GameItem[(int)b];
 				for (int i = 0; i < (int)b; i++)
@@ -358,9 +358,9 @@ public partial class GamePacketHandler : FrameRenderer
 					// The slot is pre-filled so the array never holds nulls, even when no skill
 					// entry is found.
 					array[i] = new GameItem();
-					short num = message.GetScheduleAlt().ReadShort();
+					short num = message.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte b2 = message.GetScheduleAlt().ReadSByte();
-					short lastDuration = message.GetScheduleAlt().ReadShort();
+					short lastDuration = message.GetScheduleAlt().ReadInt16BigEndian();
 					SkillEntry skill = null;
 					if (b2 == 7)
 					{
@@ -392,15 +392,15 @@ public partial class GamePacketHandler : FrameRenderer
 				// fails.
 				GameClient.ClearOverlayState();
 				sbyte b2 = (sbyte)0;
-				string text = message.GetScheduleAlt().ReadUtf();
-				short num = message.GetScheduleAlt().ReadShort();
+				string text = message.GetScheduleAlt().ReadString();
+				short num = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
 				// The replacement flag is 1 only for type 7 with id 8.
 				if (b == 7 && num == 8)
 				{
 					b2 = (sbyte)1;
 				}
-				short lastDuration = message.GetScheduleAlt().ReadShort();
+				short lastDuration = message.GetScheduleAlt().ReadInt16BigEndian();
 				SkillEntry skill = null;
 				GameItem item = null;
 				if (b == 7)
@@ -427,7 +427,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 2:
-				GameClient.ShowMessage(message.GetScheduleAlt().ReadUtf());
+				GameClient.ShowMessage(message.GetScheduleAlt().ReadString());
 				break;
 			}
 		}
@@ -444,7 +444,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// The first row matching both this id and the current map wins. Column 2 is stored
 				// one higher than the value passed, hence the subtraction.
-				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.PathSearch.MapId)
+				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.Map.MapId)
 				{
 					GameScreen.Player.MoveTo((sbyte)(TileMap.MapIdTable[i][2] - 1), TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 					return true;
@@ -478,23 +478,23 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else
 			{
-				int level = message.GetScheduleAlt().ReadInt();
+				int level = message.GetScheduleAlt().ReadInt32BigEndian();
 				sbyte b2 = message.GetScheduleAlt().ReadSByte();
 				ObjectList list = new ObjectList();
 				for (int i = 0; i < (int)b2; i++)
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(message.GetScheduleAlt().ReadSByte());
-					int largeID = message.GetScheduleAlt().ReadInt();
+					int largeID = message.GetScheduleAlt().ReadInt32BigEndian();
 					sbyte smallID = message.GetScheduleAlt().ReadSByte();
-					short num = message.GetScheduleAlt().ReadShort();
+					short num = message.GetScheduleAlt().ReadInt16BigEndian();
 					// The segment count is stored before its lines are read and is the loop bound
 					// below.
 					slot.Payload = new SegmentChain(largeID, smallID, num);
 					ObjectList list2 = new ObjectList();
 					for (int j = 0; j < (int)num; j++)
 					{
-						LinePanel line = new LinePanel(message.GetScheduleAlt().ReadUtf(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadSByte());
+						LinePanel line = new LinePanel(message.GetScheduleAlt().ReadString(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte());
 						if (line != null)
 						{
 							list2.PushBack(line);
@@ -520,7 +520,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short num = message.GetActiveSchedule().ReadShort();
+            short num = message.GetActiveSchedule().ReadInt16BigEndian();
             Actor3 actor = Actor3.Find((short)num, 4);
             if (actor != null && !actor.IsHidden)
             {

@@ -37,8 +37,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string title = context.GetScheduleSpare().ReadUtf();
-				sbyte count = context.GetScheduleMirror().ReadCount();
+				string title = context.GetScheduleSpare().ReadString();
+				sbyte count = context.GetScheduleMirror().ReadSByte();
 				ObjectList entries = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
@@ -83,10 +83,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.StatusLevel = statusLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.Screen.RightOption.Caption = Strings.StatusOnCaption;
+				GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOnCaption;
 				if (statusType == 0)
 				{
-					GameClient.Screen.RightOption.Caption = Strings.StatusOffCaption;
+					GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOffCaption;
 				}
 				if (TileMap.MapMode == 1)
 				{

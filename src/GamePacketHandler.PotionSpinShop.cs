@@ -4,26 +4,26 @@ public partial class GamePacketHandler : FrameRenderer {
     /// that list, 3 drives the potion spin. Other values do nothing. Any failed read is swallowed,
     /// so a short message can leave screens half built.
     /// </summary>
-    public void HandleRoomCommand(CipherContext CMNAHNEEPNF) {
+    public void HandleRoomCommand(CipherContext incoming) {
         try {
-            sbyte command = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
+            sbyte command = incoming.GetScheduleAlt().ReadSByte();
             switch (command) {
                 case 0: {
-                    string title = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                    short count = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                    string title = incoming.GetScheduleAlt().ReadString();
+                    short count = incoming.GetScheduleAlt().ReadInt16BigEndian();
                     ObjectList items = new ObjectList();
                     // A negative count skips the loop, which leaves an empty shop tab.
                     for (int i = 0; i < (int)count; i++) {
-                        short itemId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        string name = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        string description = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        short icon = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        string extraText = CMNAHNEEPNF.GetScheduleAlt().ReadString();
+                        short itemId = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        string name = incoming.GetScheduleAlt().ReadString();
+                        string description = incoming.GetScheduleAlt().ReadString();
+                        short icon = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        string extraText = incoming.GetScheduleAlt().ReadString();
                         PotionItem potion = new PotionItem(itemId, icon, name, description, 0);
-                        sbyte optionCount = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
+                        sbyte optionCount = incoming.GetScheduleAlt().ReadSByte();
                         for (int j = 0; j < (int)optionCount; j++) {
-                            sbyte stat = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                            short value = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                            sbyte stat = incoming.GetScheduleAlt().ReadSByte();
+                            short value = incoming.GetScheduleAlt().ReadInt16BigEndian();
                             // The signed stat byte is widened to short. Negative codes keep their
                             // sign.
                             potion.AddOption((short)stat, (int) value, ItemDescriptor.HundredCode, (sbyte)1);
@@ -51,67 +51,67 @@ public partial class GamePacketHandler : FrameRenderer {
                     // tab.
                     GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                     ObjectList tabs = new ObjectList();
-                    GameClient.ActiveTabScreen.IsFocused = true;
-                    GameClient.MainCombatScreen.ApplyStageCode(1);
+                    GameClient.SecondaryTabs.IsFocused = true;
+                    GameClient.CombatMenu.ApplyStageCode(1);
                     shopTab = new ShopTab(title, items, 107, TextStyle.Normal);
                     shopTab.IsInteractive = false;
                     tabs.PushBack(shopTab);
-                    GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
+                    GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
                     // The index is set to 0 before selection so the only tab is the one shown.
-                    GameClient.ActiveTabScreen.SelectedIndex = 0;
-                    GameClient.ActiveTabScreen.EnterIdleFromState(GameClient.HomeScreen);
-                    GameClient.ActiveTabScreen.ActiveState = 1;
-                    GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
+                    GameClient.SecondaryTabs.SelectedIndex = 0;
+                    GameClient.SecondaryTabs.EnterIdleFromState(GameClient.MainGameScreen);
+                    GameClient.SecondaryTabs.ActiveState = 1;
+                    GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
                     return;
                 }
                 case 1: {
-                    short entryCount = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                    short entryCount = incoming.GetScheduleAlt().ReadInt16BigEndian();
                     ObjectList entries = new ObjectList();
                     for (int k = 0; k < (int)entryCount; k++) {
-                        short entryId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        string name2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        string description2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-                        short entryIcon = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                        short entryId = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        string name2 = incoming.GetScheduleAlt().ReadString();
+                        string description2 = incoming.GetScheduleAlt().ReadString();
+                        short entryIcon = incoming.GetScheduleAlt().ReadInt16BigEndian();
                         SessionMessageHandler entry = new SessionMessageHandler(entryId, entryIcon, name2, description2);
                         // Only the value 1 marks an entry; any other byte leaves it unmarked.
-                        if (CMNAHNEEPNF.GetScheduleAlt().ReadSByte() == 1) {
+                        if (incoming.GetScheduleAlt().ReadSByte() == 1) {
                             entry.QueueTextLine(Strings.MarkedLabel, 1);
                             entry.Level = 1;
                         }
-                        sbyte statCount = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
+                        sbyte statCount = incoming.GetScheduleAlt().ReadSByte();
                         for (int l = 0; l < (int)statCount; l++) {
-                            sbyte stat2 = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                            short value2 = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                            sbyte stat2 = incoming.GetScheduleAlt().ReadSByte();
+                            short value2 = incoming.GetScheduleAlt().ReadInt16BigEndian();
                             entry.AddOption((short)stat2, (int) value2, ItemDescriptor.HundredCode, (sbyte)1);
                         }
                         entries.PushBack(entry);
                     }
                     GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                     ObjectList screens = new ObjectList();
-                    GameClient.ActiveTabScreen.IsFocused = true;
+                    GameClient.SecondaryTabs.IsFocused = true;
                     // Stored on the client so a later case 2 message can select in this same
                     // screen.
                     GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ListTitle, entries, 6, TextStyle.PanelLeft);
-                    GameClient.OptionScreen.CreateControls();
-                    screens.PushBack(GameClient.OptionScreen);
-                    GameClient.ActiveTabScreen.BindTabListFirstAlt(screens);
-                    GameClient.ActiveTabScreen.SelectedIndex = 0;
-                    GameClient.ActiveTabScreen.EnterIdleFromState(GameClient.ShopScreen);
-                    GameClient.ActiveTabScreen.ActiveState = 1;
-                    GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
+                    GameClient.SecondaryCombatMenu.CreateControls();
+                    screens.PushBack(GameClient.SecondaryCombatMenu);
+                    GameClient.SecondaryTabs.BindTabListFirstAlt(screens);
+                    GameClient.SecondaryTabs.SelectedIndex = 0;
+                    GameClient.SecondaryTabs.EnterIdleFromState(GameClient.ShopScreen);
+                    GameClient.SecondaryTabs.ActiveState = 1;
+                    GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
                     return;
                 }
                 case 2: {
-                    short vendorId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                    short vendorId = incoming.GetScheduleAlt().ReadInt16BigEndian();
                     // This relies on case 1 having created the option screen first. Without it the
                     // call fails inside the catch and nothing happens.
-                    GameClient.OptionScreen.SelectOption(vendorId);
+                    GameClient.SecondaryCombatMenu.SelectOption(vendorId);
                     return;
                 }
                 case 3: {
                     // Step 0 opens a fresh spin screen; step 1 delivers the result and assumes
                     // step 0 already created the instance. Any other step is ignored.
-                    sbyte step = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
+                    sbyte step = incoming.GetScheduleAlt().ReadSByte();
                     if (step != 0) {
                         if (step != 1) {
                             return;
@@ -119,8 +119,8 @@ public partial class GamePacketHandler : FrameRenderer {
                         GameScreen3.ShowSecondaryPanel = false;
                         // The star count comes before the result id in the message, so these two
                         // reads must stay in this order.
-                        PotionSpinScreen.Instance.playerData.Stars = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        short resultId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                        PotionSpinScreen.Instance.playerData.Stars = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        short resultId = incoming.GetScheduleAlt().ReadInt16BigEndian();
                         // -1 means no badge. Both branches restart the spin animation from step 1
                         // with the timer at zero.
                         if (resultId == -1) {
@@ -132,7 +132,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         else {
                             // The extra signed byte is present only when a badge id follows, so it
                             // is read inside this branch and never for -1.
-                            PotionItem badge = new PotionItem(CMNAHNEEPNF.GetScheduleAlt().ReadSByte(),(short)-1, resultId, "", 0);
+                            PotionItem badge = new PotionItem(incoming.GetScheduleAlt().ReadSByte(),(short)-1, resultId, "", 0);
                             PotionSpinScreen.Instance.selectedBadge = badge;
                             PotionSpinScreen.Instance.resultPending = true;
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
@@ -141,16 +141,16 @@ public partial class GamePacketHandler : FrameRenderer {
                         }
                     }
                     else {
-                        short potionId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        short level = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-                        sbyte position = CMNAHNEEPNF.GetScheduleAlt().ReadSByte();
-                        short imageId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                        short potionId = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        short level = incoming.GetScheduleAlt().ReadInt16BigEndian();
+                        sbyte position = incoming.GetScheduleAlt().ReadSByte();
+                        short imageId = incoming.GetScheduleAlt().ReadInt16BigEndian();
                         PotionItem spinPotion = new PotionItem(position, potionId, level, false);
                         spinPotion.ImageId = imageId;
                         // A new spin screen replaces any previous one on every step 0.
                         PotionSpinScreen.Instance = new PotionSpinScreen();
                         PotionSpinScreen.Instance.playerData = spinPotion;
-                        PotionSpinScreen.Instance.EnterIdleFromState(GameClient.HomeScreen);
+                        PotionSpinScreen.Instance.EnterIdleFromState(GameClient.MainGameScreen);
                         return;
                     }
                     break;
@@ -165,18 +165,18 @@ public partial class GamePacketHandler : FrameRenderer {
     /// <summary>
     /// Returns null when any read fails, so callers must check the result.
     /// </summary>
-    public DamageFloater ReadRequest(CipherContext CMNAHNEEPNF) {
+    public DamageFloater ReadRequest(CipherContext incoming) {
         DamageFloater result = null;
         try {
-            short firstId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
-            string name = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-            string name2 = CMNAHNEEPNF.GetScheduleAlt().ReadString();
-            short secondId = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+            short firstId = incoming.GetScheduleAlt().ReadInt16BigEndian();
+            string name = incoming.GetScheduleAlt().ReadString();
+            string name2 = incoming.GetScheduleAlt().ReadString();
+            short secondId = incoming.GetScheduleAlt().ReadInt16BigEndian();
             // The length comes from an unsigned byte, so it ranges from 0 to 255 and is never
             // negative.
-            short[] array = new short[CMNAHNEEPNF.GetScheduleAlt().ReadByte()];
+            short[] array = new short[incoming.GetScheduleAlt().ReadByte()];
             for (int i = 0; i < array.Length; i++) {
-                array[i] = CMNAHNEEPNF.GetScheduleAlt().ReadShort();
+                array[i] = incoming.GetScheduleAlt().ReadInt16BigEndian();
             }
             result = new DamageFloater(firstId, secondId, name, name2, array);
             // Wrapping is set before the text is split into lines.
@@ -188,35 +188,35 @@ public partial class GamePacketHandler : FrameRenderer {
         return result;
     }
 
-    public void ApplyNameList(CipherContext CMNAHNEEPNF) {
+    public void ApplyNameList(CipherContext incoming) {
         try {
-            short vendorId = CMNAHNEEPNF.GetActiveSchedule().ReadInt16();
-            string description = CMNAHNEEPNF.GetScheduleMirror().ReadText();
+            short vendorId = incoming.GetActiveSchedule().ReadInt16();
+            string description = incoming.GetScheduleMirror().ReadText();
             // The count is signed. A negative value makes the array allocation throw, and the
             // catch skips the dialog.
-            string[] array = new string[(int)CMNAHNEEPNF.GetScheduleStaged().ReadSByte()];
+            string[] array = new string[(int)incoming.GetScheduleStaged().ReadSByte()];
             for (int i = 0; i < array.Length; i++) {
-                array[i] = CMNAHNEEPNF.GetScheduleAux().ReadText();
+                array[i] = incoming.GetScheduleAux().ReadText();
             }
-            GameClient.PendingDialog = GameClient.CreateChoiceDialog(array, description, vendorId);
+            GameClient.PendingDialog = GameClient.CreateStartList(array, description, vendorId);
         }
         catch (System.Exception) {
         }
     }
 
-    public void HandleNotice(CipherContext CMNAHNEEPNF) {
+    public void HandleNotice(CipherContext incoming) {
         try {
             // Only subtype 0 shows a notice. Other subtypes are read and ignored.
-            if (CMNAHNEEPNF.GetActiveSchedule().ReadSByte() == 0) {
-                short iconId = CMNAHNEEPNF.GetActiveSchedule().ReadShort();
-                string msg = CMNAHNEEPNF.GetScheduleTail().ReadUtf();
-                short maxSec = CMNAHNEEPNF.GetActiveSchedule().ReadInt16();
+            if (incoming.GetActiveSchedule().ReadSByte() == 0) {
+                short iconId = incoming.GetActiveSchedule().ReadInt16BigEndian();
+                string msg = incoming.GetScheduleTail().ReadString();
+                short maxSec = incoming.GetActiveSchedule().ReadInt16();
                 sbyte type = 1;
                 // If the message ends after the seconds field, type stays 1. A trailing byte, when
                 // present, overrides it.
-                if (CMNAHNEEPNF.GetScheduleTail().Available() > 0)
+                if (incoming.GetScheduleTail().Available() > 0)
                 {
-                    type = CMNAHNEEPNF.GetScheduleMirror().ReadKind();
+                    type = incoming.GetScheduleMirror().ReadSByte();
                 }
                 ItemSlot.AddOrUpdateSystem((int) iconId, 2, msg, Strings.NoticeTitle, maxSec, type);
             }
@@ -231,35 +231,35 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// 21 queued becomes 20 and then 21 again, so the first entry survives and the queue stays at
 	/// 21.
 	/// </summary>
-	public void QueueIncomingPacket(CipherContext CMNAHNEEPNF) {
+	public void QueueIncomingPacket(CipherContext incoming) {
 		try {
 			if (AutoPlayBot.IsAutoModeActive) {
 				if (GameClient.IsLowGraphics && GameScreen.CommandQueue.CountNullSafe() > 20) {
 					GameScreen.CommandQueue.DeleteSlot(1);
 				}
-                GameScreen.CommandQueue.PushBack(CMNAHNEEPNF);
+                GameScreen.CommandQueue.PushBack(incoming);
 			}
 		} catch (System.Exception){}
 	}
 
-	public void HandleWorldUpdate(CipherContext CMNAHNEEPNF) {
+	public void HandleWorldUpdate(CipherContext incoming) {
 		try {
 			// The count is taken before the update so the menu check at the end can tell whether
 			// the list changed size.
 			int previousCount = Actor.ActiveObjects.CountWithFallback();
-			sbyte command = CMNAHNEEPNF.GetSchedulePrimary().ReadCode();
+			sbyte command = incoming.GetSchedulePrimary().ReadSByte();
 			switch (command) {
 				case 5: {
 					// A full replace: the list is cleared, refilled, and then entries whose id
 					// matches a kind-0 actor get that actor's position.
 					Actor.ActiveObjects.ClearAllEntries();
-					sbyte count = CMNAHNEEPNF.GetScheduleTail().ReadSByte();
+					sbyte count = incoming.GetScheduleTail().ReadSByte();
 					for (int i = 0; i < (int)count; i++) {
-						ItemSlot slot = new ItemSlot(CMNAHNEEPNF.GetScheduleSpare().ReadShort());
+						ItemSlot slot = new ItemSlot(incoming.GetScheduleSpare().ReadInt16BigEndian());
 						// C# evaluates arguments left to right, so the fields are read in the
 						// order written: text, short, sbyte, sbyte. Reordering the arguments
 						// changes the wire layout.
-						slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleBase().ReadUtf(), CMNAHNEEPNF.GetScheduleView().ReadInt16(), CMNAHNEEPNF.GetScheduleStaged().ReadSByte(), CMNAHNEEPNF.GetScheduleTail().ReadSByte());
+						slot.SetTextAlt4(incoming.GetScheduleBase().ReadString(), incoming.GetScheduleView().ReadInt16(), incoming.GetScheduleStaged().ReadSByte(), incoming.GetScheduleTail().ReadSByte());
 						Actor.ActiveObjects.EnqueueItem(slot);
                     }
                     for (int j = 0; j < GameScreen.ActorList.CountSafe(); j++) {
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
                 }
 				case 1: {
-					short vendorId = CMNAHNEEPNF.GetScheduleView().ReadInt16();
+					short vendorId = incoming.GetScheduleView().ReadInt16();
 					// If an entry with this id exists it is updated in place. Otherwise a new one
 					// is appended.
 					ItemSlot slot = ItemSlot.FindByIdAt((int)vendorId, Actor.ActiveObjects);
@@ -282,7 +282,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						slot = new ItemSlot(vendorId);
 						Actor.ActiveObjects.PushBack(slot);
 					}
-                    slot.SetTextAlt4(CMNAHNEEPNF.GetScheduleAlt().ReadText(), CMNAHNEEPNF.GetScheduleMirror().ReadShort(), CMNAHNEEPNF.GetScheduleSecondary().ReadSByte(), CMNAHNEEPNF.GetScheduleView().ReadCode());
+                    slot.SetTextAlt4(incoming.GetScheduleAlt().ReadText(), incoming.GetScheduleMirror().ReadInt16BigEndian(), incoming.GetScheduleSecondary().ReadSByte(), incoming.GetScheduleView().ReadSByte());
 					for (int i = 0; i < GameScreen.ActorList.TotalCount (); i++) {
 						Actor3 actor = (Actor3)GameScreen.ActorList.SelectAt (i);
 						if (vendorId == actor.ItemId2 && (int)actor.Kind == 0) {
@@ -293,7 +293,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 2: {
 					// An id that is not in the list is ignored.
-					ItemSlot removed = ItemSlot.FindByIdInSlot((int)CMNAHNEEPNF.GetScheduleReserve().ReadShort(), Actor.ActiveObjects);
+					ItemSlot removed = ItemSlot.FindByIdInSlot((int)incoming.GetScheduleReserve().ReadInt16BigEndian(), Actor.ActiveObjects);
 					if (removed != null) {
 						Actor.ActiveObjects.RemoveFirstMatch(removed);
                     }
@@ -304,14 +304,14 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 0: {
-					short vendorId2 = CMNAHNEEPNF.GetScheduleBase().ReadInt16();
-					string description = CMNAHNEEPNF.GetScheduleAlt().ReadString();
+					short vendorId2 = incoming.GetScheduleBase().ReadInt16();
+					string description = incoming.GetScheduleAlt().ReadString();
 					ItemSlot.AddOrUpdateGuild ((int)vendorId2, 0, description, Strings.GuildTitle, 1, (sbyte)0);
                     break;
 				}
 				case 7: {
-					short questId = CMNAHNEEPNF.GetScheduleSpare().ReadShort();
-					string description2 = CMNAHNEEPNF.GetActiveSchedule().ReadString();
+					short questId = incoming.GetScheduleSpare().ReadInt16BigEndian();
+					string description2 = incoming.GetActiveSchedule().ReadString();
 					ItemSlot.AddOrUpdateQuest ((int)questId, 0, description2, Strings.QuestTitle, (sbyte)0, (sbyte)0);
 					break;
 				}
@@ -329,7 +329,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		}
 	}
 
-	public void HandleDefaultPacket(CipherContext CMNAHNEEPNF) {
-		HandleActionUpdate(CMNAHNEEPNF, Actor.EventList, 100);
+	public void HandleDefaultPacket(CipherContext incoming) {
+		HandleActionUpdate(incoming, Actor.EventList, 100);
 	}
 }

@@ -16,7 +16,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte requestType=packet.GetScheduleSpare().ReadSByte();
 			short valS=packet.GetScheduleMirror().ReadInt16();
 			sbyte val1=packet.GetScheduleSecondary().ReadByte();
-			short cid=packet.GetKeySchedule().ReadShort();
+			short cid=packet.GetKeySchedule().ReadInt16BigEndian();
 			// Defaults for cases that pass val2, val3 or val4 without reading them. Cases that
 			// read them overwrite these.
 			short val2=1;
@@ -35,9 +35,9 @@ public partial class GamePacketHandler : FrameRenderer
 			switch(requestType)
 				{
 				case 25:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartJumping();
+						GameClient.MainGameScreen.StartJumping();
 						}
 					GameScreen.SpawnTimedProjectile(-29,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,1,c);
 					break;
@@ -54,9 +54,9 @@ public partial class GamePacketHandler : FrameRenderer
 				case 1:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.State.StartIdle();
+							GameClient.MainGameScreen.StartIdle();
 							}
 						}
 					c.SetAction(0,-198,1);
@@ -66,7 +66,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// Raw coordinates are scaled and then cast to short, which wraps. A raw x of 2
 					// gives -250, a raw y of 2 gives 138, and a raw y of 500 gives 34500, which
 					// wraps to -31036.
-					short ex1=(short)(packet.GetScheduleTail().ReadShort()*-125);
+					short ex1=(short)(packet.GetScheduleTail().ReadInt16BigEndian()*-125);
 					short dy2=(short)(packet.GetKeySchedule().ReadInt16()*69);
 					c.PositionX=ex1;
 					c.PositionY=dy2;
@@ -85,13 +85,13 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 5:
-					val2=packet.GetScheduleBase().ReadShort();
-					val3=packet.GetScheduleSpare().ReadSignedByte();
+					val2=packet.GetScheduleBase().ReadInt16BigEndian();
+					val3=packet.GetScheduleSpare().ReadSByte();
 					GameScreen.FireBullet(-127,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
 					break;
 
 				case 6:
-					val2=packet.GetScheduleHandle().ReadShort();
+					val2=packet.GetScheduleHandle().ReadInt16BigEndian();
 					val3=packet.GetKeySchedule().ReadSByte();
 					Actor3 d=Actor3.Find(val2,val3);
 					if(d!=null)
@@ -106,7 +106,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 8:
-					sbyte dir=packet.GetScheduleAlt().ReadSignedByte();
+					sbyte dir=packet.GetScheduleAlt().ReadSByte();
 					GameScreen.SpawnTimedProjectile(-115,dir,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
 
@@ -125,8 +125,8 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 13:
 					val2=packet.GetScheduleSpare().ReadInt16();
-					val3=packet.GetScheduleAux().ReadSignedByte();
-					short stat=packet.GetScheduleSpare().ReadShort();
+					val3=packet.GetScheduleAux().ReadSByte();
+					short stat=packet.GetScheduleSpare().ReadInt16BigEndian();
 					// Any stat not listed below keeps -19.
 					int dirHA=-19;
 					switch(stat)
@@ -155,7 +155,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 12:
-					val2=packet.GetScheduleView().ReadShort();
+					val2=packet.GetScheduleView().ReadInt16BigEndian();
 					val3=packet.GetScheduleHandle().ReadByte();
 					short action=packet.GetSchedulePrimary().ReadInt16();
 					// Actions 104 and 105 both map to 0, and unlisted actions also stay 0.
@@ -190,7 +190,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 16:
-					val4=packet.GetScheduleMirror().ReadShort();
+					val4=packet.GetScheduleMirror().ReadInt16BigEndian();
 					for(int i=0;i<GameScreen.ActorList.Count();i++)
 						{
 						Actor3 e=(Actor3)GameScreen.ActorList.ElementAt(i);
@@ -208,7 +208,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 17:
-					val4=packet.GetActiveSchedule().ReadShort();
+					val4=packet.GetActiveSchedule().ReadInt16BigEndian();
 					for(int i=0;i<GameScreen.ActorList.GetCount();i++)
 						{
 						Actor3 e=(Actor3)GameScreen.ActorList.GetAt(i);
@@ -247,9 +247,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 20:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartMoving();
+						GameClient.MainGameScreen.StartMoving();
 						}
 					GameScreen.SpawnTimedProjectile(64,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,0,c);
 					break;
@@ -259,9 +259,9 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 23:
-					if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+					if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 						{
-						GameClient.State.StartGuarding();
+						GameClient.MainGameScreen.StartGuarding();
 						}
 					GameScreen.FireSkillShot((short)10,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
 					break;
@@ -285,9 +285,9 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 27:
 					int ec1=26;
-					val2=packet.GetScheduleView().ReadShort();
-					val3=packet.GetScheduleMirror().ReadSignedByte();
-					short idle=packet.GetActiveSchedule().ReadShort();
+					val2=packet.GetScheduleView().ReadInt16BigEndian();
+					val3=packet.GetScheduleMirror().ReadSByte();
+					short idle=packet.GetActiveSchedule().ReadInt16BigEndian();
 					GameScreen.SpawnMissile((short)99,ec1,c.PositionX,c.PositionY,val2,val3,idle,1,c);
 					GameScreen.FireSkillShot((short)80,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
 					break;
@@ -298,10 +298,10 @@ public partial class GamePacketHandler : FrameRenderer
 						short a;
 						// Count-prefixed list of (short id, int value) pairs. A count of zero or
 						// less reads nothing.
-						for(a=packet.GetScheduleReserve().ReadShort();a>0;a--)
+						for(a=packet.GetScheduleReserve().ReadInt16BigEndian();a>0;a--)
 							{
 							short a2=packet.GetScheduleSpare().ReadInt16();
-							int a3=packet.GetScheduleStaged().ReadInt();
+							int a3=packet.GetScheduleStaged().ReadInt32BigEndian();
 							c.SetStat(a2,a3);
 							}
 						}
@@ -310,9 +310,9 @@ public partial class GamePacketHandler : FrameRenderer
 				case 29:
 					if(c==GameScreen.Player)
 						{
-						if(GameClient.CurrentScreen==GameClient.PlayScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
+						if(GameClient.CurrentScreen==GameClient.MainGameScreen || GameClient.CurrentScreen==GameClient.ArenaScreen)
 							{
-							GameClient.State.StartMoving();
+							GameClient.MainGameScreen.StartMoving();
 							}
 						}
 					break;
@@ -343,9 +343,9 @@ public partial class GamePacketHandler : FrameRenderer
 
 			for(int i=0;i<num;i++)
 				{
-				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadShort(),
-																	packet.GetScheduleAlt().ReadShort(),
-																	packet.GetScheduleAlt().ReadShort(),0,2);
+				BoatWakeEffect a=new BoatWakeEffect(packet.GetScheduleAlt().ReadInt16BigEndian(),
+																	packet.GetScheduleAlt().ReadInt16BigEndian(),
+																	packet.GetScheduleAlt().ReadInt16BigEndian(),0,2);
 				// After the loop this holds the Y of the last entry read.
 				ElapsedTicks=a.PositionY;
 				sbyte num2=packet.GetScheduleAlt().ReadByte();
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short[] array=new short[(int)num2];
 					for(int j=0;j<array.Length;j++)
 						{
-						array[j]=packet.GetScheduleAlt().ReadShort();
+						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
 						}
 
 					a.FrameIndices=array;
@@ -389,7 +389,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			GameScreen.Player.Token=packet.GetActiveSchedule().ReadLong();
+			GameScreen.Player.Token=packet.GetActiveSchedule().ReadInt32BigEndian();
 			}
 		catch(Exception e)
 			{
@@ -400,7 +400,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short charMax=packet.GetScheduleAlt().ReadShort();
+			short charMax=packet.GetScheduleAlt().ReadInt16BigEndian();
 			string name=packet.GetScheduleAlt().ReadString();
 			// The list length comes from a single count byte that precedes the names.
 			string[] mapList=new string[(int)packet.GetScheduleAlt().ReadByte()];
@@ -408,7 +408,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				mapList[i]=packet.GetScheduleAlt().ReadString();
 				}
-			GameClient.PendingDialog=GameClient.CreateDialog(mapList,name,charMax);
+			GameClient.PendingDialog=GameClient.CreateStartList(mapList,name,charMax);
 			}
 		catch(Exception ex)
 			{
@@ -420,21 +420,21 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			// The login is saved before the list is read, so it is stored even if reading fails.
-			GameClient.Preferences.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.Session.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
 			CharacterSelectScreen.characters.Clear();
 			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
-				short charID=packet.GetScheduleAlt().ReadShort();
+				short charID=packet.GetScheduleAlt().ReadInt16BigEndian();
 				string name=packet.GetScheduleAlt().ReadString();
 				RemoteShip charData=new RemoteShip(charID,0,name,0,0);
 				charData.Look=packet.GetScheduleAlt().ReadByte();
-				charData.Slot=packet.GetScheduleAlt().ReadShort();
-				charData.SetHead(packet.GetScheduleAlt().ReadShort());
-				charData.SetBody(packet.GetScheduleAlt().ReadShort());
-				short num2=packet.GetScheduleAlt().ReadShort();
+				charData.Slot=packet.GetScheduleAlt().ReadInt16BigEndian();
+				charData.SetHead(packet.GetScheduleAlt().ReadInt16BigEndian());
+				charData.SetBody(packet.GetScheduleAlt().ReadInt16BigEndian());
+				short num2=packet.GetScheduleAlt().ReadInt16BigEndian();
 				// A negative value means no clan, and Clan is left unset.
 				if(num2>=0)
 					{
@@ -454,7 +454,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 					if(packet.GetScheduleAlt().ReadByte()==1)
 						{
-						array[j]=packet.GetScheduleAlt().ReadShort();
+						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
 						}
 					}
 				charData.SetEquipment(array);
@@ -462,7 +462,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// The int value is present only for a nonzero status.
 				if(charData.Status!=0)
 					{
-					charData.StatusValue=packet.GetScheduleAlt().ReadInt();
+					charData.StatusValue=packet.GetScheduleAlt().ReadInt32BigEndian();
 					}
 				CharacterSelectScreen.characters.Add(charData);
 				}
@@ -482,7 +482,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 		try
 			{
-			short cID=packet.GetActiveSchedule().ReadShort();
+			short cID=packet.GetActiveSchedule().ReadInt16BigEndian();
 			sbyte useType=packet.GetScheduleView().ReadByte();
 			Actor3 actor=Actor3.Find(cID,useType);
 			// When no live actor matches, the three stat bytes are left unread. This is harmless
@@ -491,7 +491,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				actor.StatPrimary=packet.GetScheduleBase().ReadSByte();
 				actor.StatSecondary=packet.GetScheduleTail().ReadByte();
-				actor.StatTertiary=packet.GetActiveSchedule().ReadSignedByte();
+				actor.StatTertiary=packet.GetActiveSchedule().ReadSByte();
 				}
 			}
 		catch(Exception e)
@@ -513,8 +513,8 @@ public partial class GamePacketHandler : FrameRenderer
 			if(actor!=null)
 				{
 				actor.Flags=packet.GetScheduleAlt().ReadByte();
-				actor.FlagParam1=packet.GetScheduleAlt().ReadShort();
-				actor.FlagParam2=packet.GetScheduleAlt().ReadShort();
+				actor.FlagParam1=packet.GetScheduleAlt().ReadInt16BigEndian();
+				actor.FlagParam2=packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 			}
 		catch(Exception ex)
@@ -529,9 +529,9 @@ public partial class GamePacketHandler : FrameRenderer
 			// Only subtype 0 is handled, and other subtypes are ignored.
 			if(packet.GetScheduleHandle().ReadByte()==0)
 				{
-				short charID=packet.GetScheduleMirror().ReadShort();
+				short charID=packet.GetScheduleMirror().ReadInt16BigEndian();
 				string message=packet.GetSchedulePrimary().ReadText();
-				short msgLen=packet.GetScheduleReserve().ReadShort();
+				short msgLen=packet.GetScheduleReserve().ReadInt16BigEndian();
 				sbyte i3=0;
 				// The trailing byte is optional and stays 0 when the stream has no bytes left.
 				if(packet.GetScheduleReserve().Available()>0)
@@ -550,7 +550,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 		try
 			{
-			slot=new ItemSlot(packet.GetActiveSchedule().ReadLong());
+			slot=new ItemSlot(packet.GetActiveSchedule().ReadInt32BigEndian());
 			slot.Target=packet.GetScheduleStaged().ReadString();
 			// CompareTo is culture-sensitive, and a match marks the slot as locked.
 			if(slot.Target.CompareTo(GameScreen.Player.Name)==0)
@@ -559,7 +559,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			slot.Slot=packet.GetScheduleMirror().ReadInt16();
 			slot.Left=packet.GetScheduleAlt().ReadInt16();
-			slot.Top=packet.GetScheduleBase().ReadShort();
+			slot.Top=packet.GetScheduleBase().ReadInt16BigEndian();
 			slot.Right=packet.GetScheduleBase().ReadInt16();
 			slot.Lifetime=packet.GetScheduleReserve().ReadSByte();
 			slot.Body=packet.GetScheduleMirror().ReadString();
@@ -578,14 +578,14 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot slot=null;
 		try
 			{
-			slot=new ItemSlot(packet.GetScheduleAlt().ReadShort());
+			slot=new ItemSlot(packet.GetScheduleAlt().ReadInt16BigEndian());
 			string name=packet.GetScheduleAlt().ReadString();
 			name=GameLauncher.PassThrough(name);
 
 			slot.Target=name;
 			slot.Body=packet.GetScheduleAlt().ReadString();
-			slot.Level=packet.GetScheduleAlt().ReadShort();
-			slot.Limit=packet.GetScheduleAlt().ReadShort();
+			slot.Level=packet.GetScheduleAlt().ReadInt16BigEndian();
+			slot.Limit=packet.GetScheduleAlt().ReadInt16BigEndian();
 			}
 		catch(Exception e)
 			{
@@ -607,15 +607,15 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
-				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadShort());
+				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadInt16BigEndian());
 				skill.Attributes.Add(entry);
 				}
 			skill.SlotIndex=packet.GetScheduleAlt().ReadByte();
 			// Range and Duration are present only when SlotIndex is positive.
 			if(skill.SlotIndex>0)
 				{
-				skill.Range=packet.GetScheduleAlt().ReadShort();
-				skill.Duration=packet.GetScheduleAlt().ReadShort();
+				skill.Range=packet.GetScheduleAlt().ReadInt16BigEndian();
+				skill.Duration=packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 			skill.Tier=packet.GetScheduleAlt().ReadByte();
 			skill.Grade=packet.GetScheduleAlt().ReadByte();

@@ -156,7 +156,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// Sized to what is left in the message, so the shared buffer takes the whole remainder
 			// and is replaced on each call.
 			GamePacketHandler.SharedBuffer = new sbyte[message.GetScheduleAlt().Available()];
-			message.GetScheduleAlt().ReadFully(ref GamePacketHandler.SharedBuffer);
+			message.GetScheduleAlt().FillBuffer(ref GamePacketHandler.SharedBuffer);
 		}
 		catch (Exception ex)
 		{
@@ -193,7 +193,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else
 			{
-				GameClient.PathSearch.CurrentMapId = mapId;
+				GameClient.Map.CurrentMapId = mapId;
 				GameScreen3.PanelTitle = "";
 				// Fields are read strictly in server order. Adding, removing or reordering a read
 				// shifts every field after it.
@@ -206,9 +206,9 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.Player.TargetX = GameScreen.Player.PositionX;
 				GameScreen.Player.TargetY = GameScreen.Player.PositionY;
 				GameScreen.Player.HitPoints = message.GetScheduleAlt().ReadInt32BigEndian();
-				GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt();
-				GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt();
-				GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt();
+				GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt32BigEndian();
+				GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt32BigEndian();
+				GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
 				sbyte f = message.GetScheduleAlt().ReadSByte();
 				// These checks see the map type of the map being left, because the new type is
 				// read only at the next assignment. Moving that read above this block would change
@@ -229,11 +229,11 @@ public partial class GamePacketHandler : FrameRenderer
 				if (f == 1)
 				{
 					TileMap.IsLoaded = true;
-					GameClient.PathSearch.LoadMapHeader(mapInfo.SecondaryBuffer);
+					GameClient.Map.LoadMapHeader(mapInfo.SecondaryBuffer);
 					GameClient.ServerSelectScreen.PendingPayload = mapInfo.PrimaryBuffer;
 					TileMap.VecPointChangeName.DropAll();
 					// These three map ids get no points copied from the map info.
-					if (GameClient.PathSearch.CurrentMapId != 157 && GameClient.PathSearch.CurrentMapId != 159 && GameClient.PathSearch.CurrentMapId != 161)
+					if (GameClient.Map.CurrentMapId != 157 && GameClient.Map.CurrentMapId != 159 && GameClient.Map.CurrentMapId != 161)
 					{
 						for (int i = 0; i < mapInfo.PointStore.CountNullSafe(); i++)
 						{
@@ -265,7 +265,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Runs after the map header, points and auto-play values are set, so the phase
 					// starts on the new map data.
-					GameClient.MainScreen.BeginPhaseThree(b);
+					GameClient.MainGameScreen.BeginPhaseThree(b);
 				}
 				sbyte g = message.GetScheduleAlt().ReadSByte();
 				sbyte r = message.GetScheduleAlt().ReadSByte();
@@ -328,9 +328,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// All three shorts are read before the kind check, so the stream moves on even for
 			// kinds other than 4 and 7, which return null.
-			short num = message.GetScheduleAlt().ReadShort();
-			short num2 = message.GetScheduleAlt().ReadShort();
-			short stars = message.GetScheduleAlt().ReadShort();
+			short num = message.GetScheduleAlt().ReadInt16BigEndian();
+			short num2 = message.GetScheduleAlt().ReadInt16BigEndian();
+			short stars = message.GetScheduleAlt().ReadInt16BigEndian();
 			GameItem item;
 			if (kind != 4)
 			{
@@ -390,13 +390,13 @@ public partial class GamePacketHandler : FrameRenderer
 				// Type 100 keeps its hp in BossHp.
 				if (actor.Type == 100)
 				{
-					actor.BossHp = message.GetScheduleAlt().ReadShort();
+					actor.BossHp = message.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				else
 				{
 					actor.HitPoints = message.GetScheduleAlt().ReadInt16BigEndian();
 				}
-				int num = message.GetScheduleAlt().ReadInt();
+				int num = message.GetScheduleAlt().ReadInt32BigEndian();
 				// In low graphics, only the player's own popup is shown.
 				if (!GameClient.IsLowGraphics || actor == GameScreen.Player)
 				{
@@ -424,8 +424,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				table.Slots[i] = new NumericRecord();
 				table.Slots[i].ShortValue = message.GetScheduleTail().ReadInt16();
-				table.Slots[i].FirstSbyteValue = message.GetScheduleAlt().ReadInt8();
-				table.Slots[i].SecondSbyteValue = message.GetScheduleBase().ReadInt8();
+				table.Slots[i].FirstSbyteValue = message.GetScheduleAlt().ReadSByte();
+				table.Slots[i].SecondSbyteValue = message.GetScheduleBase().ReadSByte();
 			}
 			StaticDataTables.EntryCache.Put(num.ToString() ?? "Anh em", table);
 			// Only keys in this range preload images for their slots.
@@ -450,18 +450,18 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte b = message.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < (int)b; i++)
 			{
-				short itemId = message.GetScheduleAlt().ReadShort();
+				short itemId = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte itemKind = message.GetScheduleAlt().ReadSByte();
-				short imageId = message.GetScheduleAlt().ReadShort();
+				short imageId = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte level = message.GetScheduleAlt().ReadSByte();
 				string itemName = message.GetScheduleAlt().ReadString();
 				GameItem drop = new GameItem(itemKind, itemId, imageId, itemName, 0);
 				drop.Level = level;
 				drops.PushBack(drop);
 			}
-			short sourceId = message.GetScheduleAlt().ReadShort();
+			short sourceId = message.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte b2 = message.GetScheduleAlt().ReadSByte();
-			short num = message.GetScheduleAlt().ReadShort();
+			short num = message.GetScheduleAlt().ReadInt16BigEndian();
 			int originX = 456;
 			int originY = 240;
 			Actor3 source = Actor3.Find(sourceId, b2);
@@ -558,10 +558,10 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// Case 2 makes the dialog with an empty label if none is open. Case 3 fills the
 				// labels and queues the dialog.
-				if (GameClient.ActiveEnhanceDialog == null)
+				if (GameClient.EnhanceScreen == null)
 				{
-					GameClient.ActiveEnhanceDialog = new EnhanceDialog(b);
-					GameClient.ActiveEnhanceDialog.InitializeEmptyLabel(null);
+					GameClient.EnhanceScreen = new EnhanceDialog(b);
+					GameClient.EnhanceScreen.InitializeEmptyLabel(null);
 				}
 				sbyte f = message.GetScheduleAlt().ReadSByte();
 				// A negative count makes the allocation throw, and the catch drops the rest of the
@@ -570,31 +570,31 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte[] array2 = new sbyte[(int)f];
 				for (int i = 0; i < (int)f; i++)
 				{
-					array[i] = message.GetScheduleAlt().ReadShort();
+					array[i] = message.GetScheduleAlt().ReadInt16BigEndian();
 					array2[i] = message.GetScheduleAlt().ReadSByte();
 				}
-				GameClient.ActiveEnhanceDialog.AllocateExact(array, array2);
+				GameClient.EnhanceScreen.AllocateExact(array, array2);
 				break;
 			}
 			case 3:
 			{
-				if (GameClient.ActiveEnhanceDialog == null)
+				if (GameClient.EnhanceScreen == null)
 				{
-					GameClient.ActiveEnhanceDialog = new EnhanceDialog(b);
+					GameClient.EnhanceScreen = new EnhanceDialog(b);
 				}
-				short g = message.GetScheduleAlt().ReadShort();
+				short g = message.GetScheduleAlt().ReadInt16BigEndian();
 				short[][] array3 = new short[(int)g][];
 				for (int j = 0; j < (int)g; j++)
 				{
-					short num = message.GetScheduleAlt().ReadShort();
+					short num = message.GetScheduleAlt().ReadInt16BigEndian();
 					array3[j] = new short[(int)num];
 					for (int k = 0; k < (int)num; k++)
 					{
-						array3[j][k] = message.GetScheduleAlt().ReadShort();
+						array3[j][k] = message.GetScheduleAlt().ReadInt16BigEndian();
 					}
 				}
-				GameClient.ActiveEnhanceDialog.InitializeEmptyLabel(array3);
-				GameClient.SetPendingDialog(GameClient.ActiveEnhanceDialog);
+				GameClient.EnhanceScreen.InitializeEmptyLabel(array3);
+				GameClient.SetPendingDialog(GameClient.EnhanceScreen);
 				break;
 			}
 			}
@@ -627,7 +627,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte b = message.GetScheduleSpare().ReadInt8();
+			sbyte b = message.GetScheduleSpare().ReadSByte();
 			// Only flag 0 passes the same message on. Other values are ignored.
 			if (b == 0)
 			{
@@ -716,7 +716,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 			{
-				QuestNode removed = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadShort());
+				QuestNode removed = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadInt16BigEndian());
 				if (removed != null)
 				{
 					Actor.QuestList.UnlinkItem(removed);
@@ -725,7 +725,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 5:
 			{
-				QuestNode shown = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadShort());
+				QuestNode shown = QuestNode.FindNodeByIdLoop(message.GetScheduleAlt().ReadInt16BigEndian());
 				if (shown != null)
 				{
 					GameClient.ClearOverlayState();
@@ -771,14 +771,14 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				short messageId = message.GetScheduleAlt().ReadShort();
+				short messageId = message.GetScheduleAlt().ReadInt16BigEndian();
 				string target = message.GetScheduleAlt().ReadString();
 				ItemSlot.AddOrUpdateGuild(messageId, 0, target, Strings.DefaultStatus, 0, 0);
 				break;
 			}
 			case 1:
 			{
-				int num = message.GetScheduleAlt().ReadInt();
+				int num = message.GetScheduleAlt().ReadInt32BigEndian();
 				for (int i = 0; i < Actor.FriendList.CountNullSafe(); i++)
 				{
 					ItemSlot slot = (ItemSlot)Actor.FriendList.LookupAt(i);

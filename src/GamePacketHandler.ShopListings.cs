@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short num = context.GetKeySchedule().ReadShort();
+            short num = context.GetKeySchedule().ReadInt16BigEndian();
             string text = context.GetKeySchedule().ReadString();
             ItemSlot itemSlot = ListMenu.FindEntryByTitle(text);
             bool flag = false;
@@ -23,8 +23,8 @@ public partial class GamePacketHandler : FrameRenderer
             // C# evaluates arguments left to right, so the seven reads here happen in the order
             // written. They must follow the record layout, and reordering the arguments shifts
             // every later field.
-            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16(), context.GetScheduleSecondary().ReadInt16(), context.GetScheduleMirror().ReadShort(), context.GetScheduleSpare().ReadInt());
-            itemSlot.SetBounds(context.GetScheduleView().ReadShort(), context.GetScheduleAlt().ReadInt16(), context.GetScheduleAlt().ReadInt16());
+            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16(), context.GetScheduleSecondary().ReadInt16(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSpare().ReadInt32BigEndian());
+            itemSlot.SetBounds(context.GetScheduleView().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16(), context.GetScheduleAlt().ReadInt16());
             itemSlot.Lifetime = context.GetActiveSchedule().ReadByte();
             if (flag)
             {
@@ -36,9 +36,9 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 Actor.TradeLimit = itemSlot.Mode;
             }
-            if (GameClient.ActiveListMenu != null)
+            if (GameClient.ListMenuScreen != null)
             {
-                GameClient.ActiveListMenu.TreePane.Refresh();
+                GameClient.ListMenuScreen.TreePane.Refresh();
             }
         }
         catch (Exception)
@@ -61,16 +61,16 @@ public partial class GamePacketHandler : FrameRenderer
                 if (queryState.Count == 0 || queryState.Count == 2)
                 {
                     queryState.Items = new string[2];
-                    queryState.Items[0] = context.GetScheduleAlt().ReadUTF();
-                    queryState.Items[1] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[0] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[1] = context.GetScheduleAlt().ReadString();
                 }
                 else if (queryState.Count == 1)
                 {
                     queryState.Items = new string[4];
-                    queryState.Items[0] = context.GetScheduleAlt().ReadUTF();
-                    queryState.Items[1] = context.GetScheduleAlt().ReadUTF();
-                    queryState.Items[2] = context.GetScheduleAlt().ReadUTF();
-                    queryState.Items[3] = context.GetScheduleAlt().ReadUTF();
+                    queryState.Items[0] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[1] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[2] = context.GetScheduleAlt().ReadString();
+                    queryState.Items[3] = context.GetScheduleAlt().ReadString();
                 }
                 queryState.SelectedIndex = context.GetScheduleAlt().ReadSByte();
                 list.PushBack(queryState);
@@ -99,8 +99,8 @@ public partial class GamePacketHandler : FrameRenderer
         {
             // X is assigned before Y is read. If the second read fails, X keeps the new value
             // while Y keeps the old one.
-            TileMap.CoordX = context.GetScheduleAlt().ReadInt32();
-            TileMap.CoordY = context.GetScheduleAlt().ReadInt32();
+            TileMap.CoordX = context.GetScheduleAlt().ReadInt32BigEndian();
+            TileMap.CoordY = context.GetScheduleAlt().ReadInt32BigEndian();
         }
         catch (Exception)
         {
@@ -153,9 +153,9 @@ public partial class GamePacketHandler : FrameRenderer
                         for (int num = b2 - 1; num >= 0; num--)
                         {
                             sbyte b3 = context.GetScheduleAlt().ReadSByte();
-                            string text = context.GetScheduleAlt().ReadUTF();
-                            short itemId = context.GetScheduleAlt().ReadShort();
-                            int lives = context.GetScheduleAlt().ReadInt32();
+                            string text = context.GetScheduleAlt().ReadString();
+                            short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
+                            int lives = context.GetScheduleAlt().ReadInt32BigEndian();
                             sbyte b4 = context.GetScheduleAlt().ReadSByte();
                             array[num] = new Actor2((short)num, b3, text, 0, 0, itemId, b4);
                             array[num].Lives = lives;
@@ -172,7 +172,7 @@ public partial class GamePacketHandler : FrameRenderer
                         for (short num2 = 0; num2 < b5; num2 = (short)(num2 + 1))
                         {
                             sbyte kind = context.GetScheduleAlt().ReadSByte();
-                            short itemId2 = context.GetScheduleAlt().ReadShort();
+                            short itemId2 = context.GetScheduleAlt().ReadInt16BigEndian();
                             GameItem obj = new GameItem(kind, itemId2, num2);
                             GameScreen2.ItemList.PushBack(obj);
                         }
@@ -247,7 +247,7 @@ public partial class GamePacketHandler : FrameRenderer
                             // animation is null, so the next record starts at the right offset.
                             // Currency 0 shows gold, and any other value shows gems.
                             sbyte b3 = context.GetScheduleMirror().ReadByte();
-                            int price = context.GetScheduleSpare().ReadInt();
+                            int price = context.GetScheduleSpare().ReadInt32BigEndian();
                             if (animation != null)
                             {
                                 animation.GoldPrice = price;
@@ -280,8 +280,8 @@ public partial class GamePacketHandler : FrameRenderer
                         for (int l = 1; l < num; l++)
                         {
                             ObjectSprite sprite = ReadPlayerSummary(context);
-                            sprite.GoldPrice = context.GetScheduleReserve().ReadInt32();
-                            sprite.GemPrice = context.GetSchedulePrimary().ReadShort();
+                            sprite.GoldPrice = context.GetScheduleReserve().ReadInt32BigEndian();
+                            sprite.GemPrice = context.GetSchedulePrimary().ReadInt16BigEndian();
                             if (sprite != null)
                             {
                                 if (sprite.GoldPrice > 1)
@@ -344,8 +344,8 @@ public partial class GamePacketHandler : FrameRenderer
                                 }
                             }
                         }
-                        tile.GoldPrice = context.GetScheduleSpare().ReadInt();
-                        tile.GemPrice = context.GetScheduleBase().ReadShort();
+                        tile.GoldPrice = context.GetScheduleSpare().ReadInt32BigEndian();
+                        tile.GemPrice = context.GetScheduleBase().ReadInt16BigEndian();
                         if (tile != null)
                         {
                             // Labels are chosen in this order: a gold price above 1, then a gem
@@ -377,7 +377,7 @@ public partial class GamePacketHandler : FrameRenderer
                     for (int num4 = 0; num4 < num; num4++)
                     {
                         DamageFloater floater = ReadSpawnedCharacter(context);
-                        floater.GoldPrice = context.GetScheduleAlt().ReadInt32();
+                        floater.GoldPrice = context.GetScheduleAlt().ReadInt32BigEndian();
                         floater.GemPrice = context.GetScheduleSpare().ReadInt16();
                         floater.Enhancement = context.GetKeySchedule().ReadSByteValue();
                         if (floater != null)
@@ -420,7 +420,7 @@ public partial class GamePacketHandler : FrameRenderer
                         short price2 = context.GetScheduleAlt().ReadInt16();
                         string name = context.GetScheduleMirror().ReadText();
                         string description = context.GetScheduleReserve().ReadText();
-                        short icon = context.GetSchedulePrimary().ReadShort();
+                        short icon = context.GetSchedulePrimary().ReadInt16BigEndian();
                         PotionItem potion2 = new PotionItem(id, price2, name, description, icon);
                         if (potion2 != null)
                         {
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer
                         item.ItemId2 = context.GetScheduleTail().ReadInt16();
                         item.Kind = context.GetScheduleBase().ReadByte();
                         item.Title = context.GetSchedulePrimary().ReadText();
-                        item.ImageId = context.GetScheduleSecondary().ReadShort();
+                        item.ImageId = context.GetScheduleSecondary().ReadInt16BigEndian();
                         string downloadFileName = context.GetScheduleTail().ReadText();
                         item.Wrapped = false;
                         item.AddLines(downloadFileName);
@@ -457,54 +457,54 @@ public partial class GamePacketHandler : FrameRenderer
             // Clan storage, when requested, is placed before the shop tab in the tab list.
             if (b == 69)
             {
-                GameClient.ActiveTabScreen.IsFocused = true;
+                GameClient.SecondaryTabs.IsFocused = true;
                 GameClient.TertiaryCombatMenu = new CombatScreen(Strings.ClanStorage, Actor.ClanInventoryList, 5, TextStyle.PanelLeft);
-                GameClient.ClanStorageScreen.BuildStageThreeItems();
-                tabList.PushBack(GameClient.ClanStorageScreen);
+                GameClient.TertiaryCombatMenu.BuildStageThreeItems();
+                tabList.PushBack(GameClient.TertiaryCombatMenu);
             }
             else if (b2 != 103)
             {
-                tabList.AppendItem(GameClient.MainCombatScreen);
+                tabList.AppendItem(GameClient.CombatMenu);
             }
             else
             {
-                GameClient.ActiveTabScreen.IsFocused = false;
+                GameClient.SecondaryTabs.IsFocused = false;
             }
             // Screen code 97 shows the chest list in place of a shop tab. shopTab then stays null,
             // so the reset at the end is skipped.
             if (b == 97)
             {
-                GameClient.MainCombatScreen.ChangeCategory(6);
+                GameClient.CombatMenu.ChangeCategory(6);
                 SkillBehavior skillBehavior = new SkillBehavior(text, Actor.ChestList, TextStyle.Default);
                 skillBehavior.ApplyLoadout32();
                 tabList.EnlistItem(skillBehavior);
             }
             else
             {
-                GameClient.MainCombatScreen.SetStageFromTab(0);
+                GameClient.CombatMenu.SetStageFromTab(0);
                 shopTab = new ShopTab(text, list, b, TextStyle.Default);
                 tabList.PutItem(shopTab);
             }
-            GameClient.ActiveTabScreen.BindTabListSecondItem(tabList);
+            GameClient.SecondaryTabs.BindTabListSecondItem(tabList);
             if (b2 != -63)
             {
-                GameClient.ActiveTabScreen.SelectedIndex = 1;
+                GameClient.SecondaryTabs.SelectedIndex = 1;
             }
             else
             {
-                GameClient.ActiveTabScreen.SelectedIndex = 1;
+                GameClient.SecondaryTabs.SelectedIndex = 1;
             }
-            GameClient.ActiveTabScreen.EnterAttackFromState(GameClient.CurrentState);
+            GameClient.SecondaryTabs.EnterAttackFromState(GameClient.CurrentState);
             // ActiveState is 1 only for screen code -91.
             if (b == -91)
             {
-                GameClient.ActiveTabScreen.ActiveState = 1;
+                GameClient.SecondaryTabs.ActiveState = 1;
             }
             else
             {
-                GameClient.ActiveTabScreen.ActiveState = 0;
+                GameClient.SecondaryTabs.ActiveState = 0;
             }
-            GameClient.ActiveTabScreen.SelectTabFromEnum();
+            GameClient.SecondaryTabs.SelectTabFromEnum();
             // The selection is reset only for screen code -21, and only when a shop tab was built.
             if (b == -21 && shopTab != null)
             {
@@ -535,10 +535,10 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            short actorId = context.GetScheduleAlt().ReadShort();
+            short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
             sbyte b = context.GetScheduleAlt().ReadSByte();
-            short targetX = context.GetScheduleAlt().ReadShort();
-            short targetY = context.GetScheduleAlt().ReadShort();
+            short targetX = context.GetScheduleAlt().ReadInt16BigEndian();
+            short targetY = context.GetScheduleAlt().ReadInt16BigEndian();
             Actor3 actor = Actor3.Find(actorId, b);
             // The record is always consumed. The shot is fired only for an actor that is found and
             // not dead, and otherwise it is dropped.
@@ -558,7 +558,7 @@ public partial class GamePacketHandler : FrameRenderer
             // If no actor matches, the next line throws, the catch ends the handler, and no path
             // is searched.
             Actor3 actor = Actor3.Find(context.GetActiveSchedule().ReadInt16BigEndian(), 6);
-            actor.TradeId = context.GetScheduleHandle().ReadShort();
+            actor.TradeId = context.GetScheduleHandle().ReadInt16BigEndian();
             actor.TradeName = context.GetScheduleView().ReadString();
             sbyte b = context.GetScheduleAux().ReadSByte();
             sbyte b2 = context.GetScheduleReserve().ReadSByte();
@@ -573,7 +573,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            GameScreen.Player.Season = context.GetScheduleAlt().ReadInt32();
+            GameScreen.Player.Season = context.GetScheduleAlt().ReadInt32BigEndian();
         }
         catch (Exception)
         {

@@ -14,7 +14,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte shopType = context.GetScheduleAlt().ReadSByte();
 			string title = context.GetScheduleAlt().ReadString();
 			sbyte itemType = context.GetScheduleAlt().ReadSByte();
-			short count = context.GetScheduleAlt().ReadShort();
+			short count = context.GetScheduleAlt().ReadInt16BigEndian();
 			ObjectList items = new ObjectList();
 			switch (itemType)
 			{
@@ -44,7 +44,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// next record starts at the right offset.
 					BattleMoveAnimation animation = ReadItemData(context, true);
 					sbyte currency = context.GetScheduleAlt().ReadSByte();
-					int price = context.GetScheduleAlt().ReadInt();
+					int price = context.GetScheduleAlt().ReadInt32BigEndian();
 					if (animation != null)
 					{
 						animation.Price = price;
@@ -78,8 +78,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int l = 0; l < count; l++)
 				{
 					ObjectSprite sprite = ReadEntityInfo(context);
-					int skinPrice = context.GetScheduleAlt().ReadInt();
-					short skinGemPrice = context.GetScheduleAlt().ReadShort();
+					int skinPrice = context.GetScheduleAlt().ReadInt32BigEndian();
+					short skinGemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (sprite != null)
 					{
 						sprite.Price = skinPrice;
@@ -145,8 +145,8 @@ public partial class GamePacketHandler : FrameRenderer
 							}
 						}
 					}
-					int tilePrice = context.GetScheduleAlt().ReadInt();
-					short tileGemPrice = context.GetScheduleAlt().ReadShort();
+					int tilePrice = context.GetScheduleAlt().ReadInt32BigEndian();
+					short tileGemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (tile != null)
 					{
 						tile.Price = tilePrice;
@@ -177,8 +177,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int requestIndex = 0; requestIndex < count; requestIndex++)
 				{
 					DamageFloater floater = ReadRequest(context);
-					int floaterPrice = context.GetScheduleAlt().ReadInt();
-					short floaterGemPrice = context.GetScheduleAlt().ReadShort();
+					int floaterPrice = context.GetScheduleAlt().ReadInt32BigEndian();
+					short floaterGemPrice = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte floaterEnhancement = context.GetScheduleAlt().ReadSByte();
 					if (floater != null)
 					{
@@ -219,11 +219,11 @@ public partial class GamePacketHandler : FrameRenderer
 			case 107:
 				for (int potionIndex = 0; potionIndex < count; potionIndex++)
 				{
-					short firstValue = context.GetScheduleAlt().ReadShort();
-					short secondValue = context.GetScheduleAlt().ReadShort();
+					short firstValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					short secondValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					string name = context.GetScheduleAlt().ReadString();
 					string description = context.GetScheduleAlt().ReadString();
-					short imageId = context.GetScheduleAlt().ReadShort();
+					short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
 					// Price lines appear only if the constructor sets a price, because none is
 					// read from the message.
 					PotionItem potion2 = new PotionItem(firstValue, secondValue, name, description, imageId);
@@ -246,10 +246,10 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Type 11 entries carry text only and get no price or status line.
 					GameItem gameItem = new GameItem();
-					gameItem.ItemId2 = context.GetScheduleAlt().ReadShort();
+					gameItem.ItemId2 = context.GetScheduleAlt().ReadInt16BigEndian();
 					gameItem.Kind = context.GetScheduleAlt().ReadSByte();
 					gameItem.Description = context.GetScheduleAlt().ReadString();
-					gameItem.ImageId = context.GetScheduleAlt().ReadShort();
+					gameItem.ImageId = context.GetScheduleAlt().ReadInt16BigEndian();
 					string lines = context.GetScheduleAlt().ReadString();
 					gameItem.Wrapped = true;
 					gameItem.AddLines(lines);
@@ -265,55 +265,55 @@ public partial class GamePacketHandler : FrameRenderer
 			// first, and every other case puts the main combat screen first.
 			if (shopType == 110)
 			{
-				GameClient.ShopTabScreen.IsFocused = true;
+				GameClient.SecondaryTabs.IsFocused = true;
 				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.InventoryTitle, Actor.ClanInventoryList, 4, TextStyle.PanelLeft);
 				GameClient.TertiaryCombatMenu.CreateControls();
 				tabs.PushBack(GameClient.TertiaryCombatMenu);
 			}
 			else if (itemType != 107)
 			{
-				tabs.PushBack(GameClient.MainCombatScreen);
+				tabs.PushBack(GameClient.CombatMenu);
 			}
 			else
 			{
-				GameClient.ShopTabScreen.IsFocused = true;
+				GameClient.SecondaryTabs.IsFocused = true;
 			}
 			// Shop type 99 shows the chest list instead of the parsed items, and shopTab stays
 			// null.
 			if (shopType == 99)
 			{
-				GameClient.MainCombatScreen.ApplyStageCode(2);
+				GameClient.CombatMenu.ApplyStageCode(2);
 				SkillBehavior skillBehavior = new SkillBehavior(title, Actor.ChestList, TextStyle.DefaultStyle);
 				skillBehavior.ApplyLoadout10();
 				tabs.PushBack(skillBehavior);
 			}
 			else
 			{
-				GameClient.MainCombatScreen.ApplyStageCode(1);
+				GameClient.CombatMenu.ApplyStageCode(1);
 				shopTab = new ShopTab(title, items, shopType, TextStyle.DefaultStyle);
 				tabs.PushBack(shopTab);
 			}
-			GameClient.ShopTabScreen.BindTabListFirstAlt(tabs);
+			GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
 			// Index 0 is the only tab when 107 adds nothing first. Otherwise the shop tab sits at
 			// index 1.
 			if (itemType == 107)
 			{
-				GameClient.ShopTabScreen.SelectedIndex = 0;
+				GameClient.SecondaryTabs.SelectedIndex = 0;
 			}
 			else
 			{
-				GameClient.ShopTabScreen.SelectedIndex = 1;
+				GameClient.SecondaryTabs.SelectedIndex = 1;
 			}
-			GameClient.ShopTabScreen.EnterIdleFromState(GameClient.GameScreenInstance);
+			GameClient.SecondaryTabs.EnterIdleFromState(GameClient.MainGameScreen);
 			if (shopType == 99)
 			{
-				GameClient.ShopTabScreen.ActiveState = 0;
+				GameClient.SecondaryTabs.ActiveState = 0;
 			}
 			else
 			{
-				GameClient.ShopTabScreen.ActiveState = 1;
+				GameClient.SecondaryTabs.ActiveState = 1;
 			}
-			GameClient.ShopTabScreen.SelectTabAtCurrentIndex();
+			GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 			// Only shop type 101 resets the selection. The null check covers shop type 99.
 			if (shopType == 101 && shopTab != null)
 			{
@@ -333,9 +333,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short imageId = context.GetScheduleAlt().ReadShort();
+			short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte[] array = new sbyte[context.GetScheduleAlt().ReadLength()];
-			context.GetScheduleAlt().ReadBytes(ref array);
+			context.GetScheduleAlt().FillBuffer(ref array);
 			if (ImageResources.IsModeActive(imageId))
 			{
 				ImageQueueDrainer.ImageQueue.PushBack(new DataRecord(imageId, array));
@@ -355,7 +355,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadShort();
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte actorKind = context.GetScheduleAlt().ReadSByte();
 			short skillId = 0;
 			ObjectList targets = new ObjectList();
@@ -365,9 +365,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				return;
 			}
-			skillId = context.GetScheduleAlt().ReadShort();
+			skillId = context.GetScheduleAlt().ReadInt16BigEndian();
 			Point3D target = new Point3D(actor.Identifier, actor.Kind);
-			short effectValue = context.GetScheduleAlt().ReadShort();
+			short effectValue = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte moveType = context.GetScheduleAlt().ReadSByte();
 			SpawnInfo spawnInfo;
 			switch (skillId)
@@ -379,12 +379,12 @@ public partial class GamePacketHandler : FrameRenderer
 			case 10016:
 			{
 				// Two shorts are skipped, then shotCount points follow, each fired as shot 70.
-				context.GetScheduleAlt().ReadShort();
-				context.GetScheduleAlt().ReadShort();
+				context.GetScheduleAlt().ReadInt16BigEndian();
+				context.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte shotCount = context.GetScheduleAlt().ReadSByte();
 				for (int j = 0; j < shotCount; j++)
 				{
-					SteeringAgent agent = new SteeringAgent(context.GetScheduleAlt().ReadShort(), context.GetScheduleAlt().ReadShort());
+					SteeringAgent agent = new SteeringAgent(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
 					GameScreen.FireSkillShot(70, 0, agent.PosX, agent.PosY, actorId, actorKind, (sbyte)actor.Mode, actor);
 				}
 				return;
@@ -404,12 +404,12 @@ public partial class GamePacketHandler : FrameRenderer
 			spawnInfo.ApplyStatus(2, 0, effectValue);
 			// The path is a start point, then pointCount points. A negative count gives an empty
 			// path.
-			short startX = context.GetScheduleAlt().ReadShort();
-			short startY = context.GetScheduleAlt().ReadShort();
+			short startX = context.GetScheduleAlt().ReadInt16BigEndian();
+			short startY = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte pointCount = context.GetScheduleAlt().ReadSByte();
 			for (int i = 0; i < pointCount; i++)
 			{
-				SteeringAgent value = new SteeringAgent(context.GetScheduleAlt().ReadShort(), context.GetScheduleAlt().ReadShort());
+				SteeringAgent value = new SteeringAgent(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
 				path.PushBack(value);
 			}
 			spawnInfo.SetTargets(startX, startY, path, moveType);
@@ -430,13 +430,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = context.GetScheduleAlt().ReadShort();
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte actorKind = context.GetScheduleAlt().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null)
 			{
 				sbyte statType = context.GetScheduleAlt().ReadSByte();
-				short statValue = context.GetScheduleAlt().ReadShort();
+				short statValue = context.GetScheduleAlt().ReadInt16BigEndian();
 				if (actor.Name == GameScreen.Player.Name && statType == 0)
 				{
 					actor.StatValue = statValue;
@@ -460,7 +460,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte command = context.GetScheduleHandle().ReadSByteAlt();
+			sbyte command = context.GetScheduleHandle().ReadSByte();
 			switch (command)
 			{
 			case 17:
@@ -468,8 +468,8 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 18:
 			{
-				sbyte result = context.GetScheduleView().ReadSByteAlt();
-				string message = context.GetScheduleView().ReadStringAlt();
+				sbyte result = context.GetScheduleView().ReadSByte();
+				string message = context.GetScheduleView().ReadString();
 				AutoUpgradePanel.Instance.MessageText = message;
 				// Result 1 gives phase 1; anything else gives phase 5.
 				if (result == 1)
@@ -484,14 +484,14 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 10:
 				BattleScene2.Instance = new BattleScene2(7, -1);
-				BattleScene2.Instance.EnterFromState(GameClient.GameScreenInstance);
+				BattleScene2.Instance.EnterFromState(GameClient.MainGameScreen);
 				break;
 			case 11:
 			{
 				sbyte slotIndex = context.GetActiveSchedule().ReadSByte();
-				short itemKey = context.GetScheduleSecondary().ReadShortAlt();
-				sbyte itemKind = context.GetScheduleTail().ReadSByteAlt();
-				short quantity = context.GetScheduleAux().ReadShort();
+				short itemKey = context.GetScheduleSecondary().ReadInt16BigEndian();
+				sbyte itemKind = context.GetScheduleTail().ReadSByte();
+				short quantity = context.GetScheduleAux().ReadInt16BigEndian();
 				GameItem foundItem = GameItem.FindItemByKindB(itemKind, itemKey, Actor.EventList);
 				if (foundItem != null)
 				{
@@ -517,7 +517,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 13:
-				GameClient.ShowMessage(context.GetScheduleTail().ReadStringAlt());
+				GameClient.ShowMessage(context.GetScheduleTail().ReadString());
 				break;
 			case 14:
 			{
@@ -538,21 +538,21 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 16:
 			{
-				sbyte percent = context.GetActiveSchedule().ReadSByteAlt();
+				sbyte percent = context.GetActiveSchedule().ReadSByte();
 				BattleScene2.Instance.Percent = percent;
 				break;
 			}
 			case 5:
 				SkillUpgradeScreen.Instance = new SkillUpgradeScreen();
 				SkillUpgradeScreen.Instance.ResetSlotsOnEnable();
-				SkillUpgradeScreen.Instance.EnterGuardFromState(GameClient.GameScreenInstance);
+				SkillUpgradeScreen.Instance.EnterGuardFromState(GameClient.MainGameScreen);
 				break;
 			case 6:
 			{
-				sbyte slotIndex2 = context.GetKeySchedule().ReadSByteAlt();
-				short itemKey2 = context.GetScheduleReserve().ReadShortAlt();
+				sbyte slotIndex2 = context.GetKeySchedule().ReadSByte();
+				short itemKey2 = context.GetScheduleReserve().ReadInt16BigEndian();
 				sbyte itemKind2 = context.GetSchedulePrimary().ReadSByte();
-				short quantity2 = context.GetSchedulePrimary().ReadShortAlt();
+				short quantity2 = context.GetSchedulePrimary().ReadInt16BigEndian();
 				// Kind -21 refers to a skill looked up by key index rather than an inventory item.
 				if (itemKind2 == -21)
 				{
@@ -586,12 +586,12 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 8:
-				GameClient.ShowMessage(context.GetScheduleSpare().ReadStringAlt());
+				GameClient.ShowMessage(context.GetScheduleSpare().ReadString());
 				break;
 			case 9:
 			{
-				sbyte result3 = context.GetKeySchedule().ReadSByte2();
-				string message3 = context.GetScheduleAlt().ReadString2();
+				sbyte result3 = context.GetKeySchedule().ReadSByte();
+				string message3 = context.GetScheduleAlt().ReadString();
 				SkillUpgradeScreen.Instance.MessageText = message3;
 				// Result 0 gives phase 1; anything else gives phase 4.
 				if (result3 == 0)
@@ -639,8 +639,8 @@ public partial class GamePacketHandler : FrameRenderer
 			if (actor != null)
 			{
 				actor.PositionState = context.GetScheduleAlt().ReadSByte();
-				actor.TargetX = context.GetScheduleView().ReadShort();
-				actor.TargetY = context.GetScheduleStaged().ReadShort();
+				actor.TargetX = context.GetScheduleView().ReadInt16BigEndian();
+				actor.TargetY = context.GetScheduleStaged().ReadInt16BigEndian();
 			}
 		}
 		catch (Exception)
@@ -678,7 +678,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			Actor3 actor = Actor3.Find(context.GetSchedulePrimary().ReadInt16BigEndian(), 4);
-			sbyte flag = context.GetScheduleHandle().ReadSByte2();
+			sbyte flag = context.GetScheduleHandle().ReadSByte();
 			if (actor != null)
 			{
 				actor.Flag = flag;
@@ -696,9 +696,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// The four mode fields are read before the lookup. A missing or dead actor leaves the
 			// later fields unread.
-			short actorId = context.GetScheduleSecondary().ReadShortAlt();
-			sbyte pvpMode = context.GetScheduleSecondary().ReadSByte2();
-			sbyte pvpSubMode = context.GetScheduleBase().ReadSByte2();
+			short actorId = context.GetScheduleSecondary().ReadInt16BigEndian();
+			sbyte pvpMode = context.GetScheduleSecondary().ReadSByte();
+			sbyte pvpSubMode = context.GetScheduleBase().ReadSByte();
 			sbyte pvpLevel = context.GetScheduleTail().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, 0);
 			if (actor == null || actor.IsDead)
@@ -711,10 +711,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.PvpLevel = pvpLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.GameScreenInstance.RightOption.Caption = Strings.ModeCaption;
+				GameClient.MainGameScreen.RightOption.Caption = Strings.ModeCaption;
 				if ((int)pvpMode == 0)
 				{
-					GameClient.GameScreenInstance.RightOption.Caption = Strings.DefaultModeCaption;
+					GameClient.MainGameScreen.RightOption.Caption = Strings.DefaultModeCaption;
 				}
 				// The new mode is sent back to the server only on map kind 0.
 				if (TileMap.MapKind == 0)
@@ -733,8 +733,8 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 			}
 			// This short is read to keep the offset and is not used.
-			context.GetActiveSchedule().ReadShortAlt();
-			sbyte pvpFlag = context.GetScheduleView().ReadSByte2();
+			context.GetActiveSchedule().ReadInt16BigEndian();
+			sbyte pvpFlag = context.GetScheduleView().ReadSByte();
 			actor.PvpFlag = pvpFlag;
 			sbyte pvpRank = context.GetScheduleSpare().ReadSByte();
 			actor.PvpRank = pvpRank;

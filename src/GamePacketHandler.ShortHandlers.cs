@@ -98,7 +98,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleSimpleRequest(CipherContext msg) {
 		try {
-			string huu = msg.GetScheduleView().ReadUtf();
+			string huu = msg.GetScheduleView().ReadString();
 			sbyte loai = 0;
 			sbyte isNhiemVuBang = 0;
 			sbyte huong = 1;
@@ -143,7 +143,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void HandleStateChange(CipherContext msg) {
 		try {
-			short id = msg.GetScheduleHandle().ReadShort();
+			short id = msg.GetScheduleHandle().ReadInt16BigEndian();
 			sbyte state = msg.GetScheduleTail().ReadRawSByte();
 			sbyte subState = msg.GetScheduleAux().ReadSByte();
 			sbyte stateFlag = msg.GetScheduleSpare().ReadRawSByte();
@@ -167,7 +167,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.ShowMessage(Strings.StateDisabledMessage, TextTheme.Preset11);
 					}
 				}
-				msg.GetKeySchedule().ReadShort();
+				msg.GetKeySchedule().ReadInt16BigEndian();
 				sbyte extraState = msg.GetScheduleAux().ReadRawSByte();
 				actor.ExtraState = extraState;
 				sbyte extraFlag = msg.GetScheduleSpare().ReadRawSByte();
@@ -180,15 +180,15 @@ public partial class GamePacketHandler : FrameRenderer {
 	private void HandleEntityData(CipherContext msg) {
 		try {
 			short slotId = msg.GetScheduleSecondary().ReadInt16Value();
-			string name = msg.GetScheduleAux().ReadUtf();
+			string name = msg.GetScheduleAux().ReadString();
 			ItemSlot member = ListMenu.FindEntryByTitle(name);
 			bool add = false;
 			if (member == null) {
 				member = new ItemSlot(slotId);
 				add = true;
 			}
-			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadShort(), msg.GetScheduleSpare().ReadRawSByte(), msg.GetScheduleMirror().ReadShort(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetScheduleHandle().ReadInt());
-			member.SetBoundsAlt(msg.GetScheduleAux().ReadShort(), msg.GetSchedulePrimary().ReadShort(), msg.GetScheduleMirror().ReadShort());
+			member.SetProfileAlt6(name, msg.GetScheduleSecondary().ReadInt16BigEndian(), msg.GetScheduleSpare().ReadRawSByte(), msg.GetScheduleMirror().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetSchedulePrimary().ReadInt16Value(), msg.GetScheduleHandle().ReadInt32BigEndian());
+			member.SetBoundsAlt(msg.GetScheduleAux().ReadInt16BigEndian(), msg.GetSchedulePrimary().ReadInt16BigEndian(), msg.GetScheduleMirror().ReadInt16BigEndian());
 			member.Lifetime = msg.GetScheduleView().ReadSByte();
 			if (add) {
 				GameScreen.Player.Clan.Members.SuffixItem(member);
@@ -196,8 +196,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (name.CompareTo(Actor.PlayerName) == 0) {
 				Actor.TradeLimit = member.Mode;
 			}
-			if (GameClient.ClanMenu != null) {
-				GameClient.ClanMenu.TreePane.Refresh();
+			if (GameClient.ListMenuScreen != null) {
+				GameClient.ListMenuScreen.TreePane.Refresh();
 			}
 		} catch (Exception) {
 		}
@@ -333,7 +333,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleDeferredPacket(CipherContext msg) {
 		try {
 			CurrentPhase = 0;
-			GameClient.PathSearch.WasActive = GameClient.PathSearch.Active;
+			GameClient.Map.WasActive = GameClient.Map.Active;
 			short opcode = msg.GetScheduleAlt().ReadInt16Value();
 			if (TryTriggerHotkey(opcode)) {
 				PendingOpcode = opcode;
@@ -388,7 +388,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				Unit closeItem = new Unit(Strings.CloseLabel, 1, 0, this);
 				items.PushBack(closeItem);
-				GameClient.ShowMenu(title, items, false);
+				GameClient.ShowDialog(title, items, false);
 				break;
 			}
 			case 2: {

@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleCharacterUpdate(CipherContext packet) {
 		try {
 			sbyte action = packet.GetScheduleMirror ().ReadByte ();
-			sbyte side = packet.GetScheduleMirror ().ReadSignedByte ();
+			sbyte side = packet.GetScheduleMirror ().ReadSByte ();
 			// Any action except 0 may arrive with no trade screen open, so a blank one is made
 			// first. Cases 1 to 4 use Current without checking it.
 			if (action != 0) {
@@ -21,10 +21,10 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (action) {
 			// Action 0 always builds a fresh trade screen, replacing any existing one.
 			case 0: {
-					string partnerName = packet.GetScheduleAlt ().ReadUtf ();
+					string partnerName = packet.GetScheduleAlt ().ReadString ();
 					SelectionScreen.Current = new SelectionScreen (7, 1);
 					SelectionScreen.Current.SetLeftNameAndSelect (partnerName);
-					SelectionScreen.Current.EnterAttackFromState (GameClient.MainScreen);
+					SelectionScreen.Current.EnterAttackFromState (GameClient.MainGameScreen);
 					break;
 				}
 			case 1: {
@@ -32,7 +32,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// Type 2 carries a money amount as an int instead of an item. Side 0 sets the
 					// left panel, 1 the right, and any other side is ignored.
 					if (itemType == 2) {
-						int skillID = packet.GetScheduleAlt ().ReadInt ();
+						int skillID = packet.GetScheduleAlt ().ReadInt32BigEndian ();
 						switch (side) {
 						case 0: {
 								SelectionScreen.Current.LeftPanel.Money = skillID;
@@ -47,7 +47,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						// Source 0 sends only a short item id, which becomes a bare GameItem.
 						// Otherwise full item data follows, read by the reader for type 7, 6 or 4.
 						// Any other type gives no item, and nothing is toggled.
-						sbyte source = packet.GetScheduleTail ().ReadFlag ();
+						sbyte source = packet.GetScheduleTail ().ReadSByte ();
 						GameItem khoBanHang = null;
 						if (source != 0) {
 							if (itemType == 7) {
@@ -60,7 +60,7 @@ public partial class GamePacketHandler : FrameRenderer {
 								khoBanHang = this.CreateItem (packet, true, itemType);
 							}
 						} else {
-							short itemId = packet.GetSchedulePrimary ().ReadShort ();
+							short itemId = packet.GetSchedulePrimary ().ReadInt16BigEndian ();
 							khoBanHang = new GameItem (itemType,itemId, 0, 1, 0, 0);
 						}
 						if (khoBanHang != null) {
@@ -115,12 +115,12 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 5: {
 					string text = packet.GetScheduleReserve ().ReadText ();
-					GameClient.MainScreen.StartMoving ();
+					GameClient.MainGameScreen.StartMoving ();
 					GameClient.ShowMessage (text);
 					break;
 				}
 			case 6: {
-					short feedId = packet.GetScheduleSpare ().ReadShort ();
+					short feedId = packet.GetScheduleSpare ().ReadInt16BigEndian ();
 					string feedText = packet.GetScheduleTail ().ReadString ();
 					ItemSlot.AddOrUpdateGuild (feedId, 4, feedText, Strings.TradeCaption, 0, 1);
 					break;
@@ -134,24 +134,24 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleEntitySpawn(CipherContext packet) {
 		try {
 			Actor3 actor = new Actor3 ();
-			actor.Name = packet.GetScheduleAlt ().ReadUtf();
-			actor.BaseValue = packet.GetScheduleAlt ().ReadInt();
-			actor.BonusValue = packet.GetScheduleAlt ().ReadInt();
+			actor.Name = packet.GetScheduleAlt ().ReadString();
+			actor.BaseValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
+			actor.BonusValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
 			actor.HitPoints = packet.GetScheduleAlt ().ReadInt32BigEndian();
-			actor.MaxHp = packet.GetScheduleAlt ().ReadInt();
-			actor.Slot = packet.GetScheduleAlt ().ReadShort();
-			actor.Look = packet.GetScheduleAlt ().ReadShort();
-			short outfit = packet.GetScheduleAlt ().ReadShort();
+			actor.MaxHp = packet.GetScheduleAlt ().ReadInt32BigEndian();
+			actor.Slot = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			actor.Look = packet.GetScheduleAlt ().ReadInt16BigEndian();
+			short outfit = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			actor.SetOutfit(outfit);
-			actor.SetAccessory(packet.GetScheduleAlt ().ReadShort());
+			actor.SetAccessory(packet.GetScheduleAlt ().ReadInt16BigEndian());
 
-			short clanKind = packet.GetScheduleAlt ().ReadShort();
+			short clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			// A negative clan kind means no clan block follows.
 			if (clanKind >= 0) {
 				actor.Clan = new ClanProfile ();
 				actor.Clan.Kind =clanKind;
-				actor.Clan.ItemId =packet.GetScheduleAlt ().ReadShort();
-				string text = packet.GetScheduleAlt ().ReadUtf();
+				actor.Clan.ItemId =packet.GetScheduleAlt ().ReadInt16BigEndian();
+				string text = packet.GetScheduleAlt ().ReadString();
 				text = GameLauncher.PassThrough (text);
 				actor.Clan.Title = text;
 			}
@@ -168,14 +168,14 @@ public partial class GamePacketHandler : FrameRenderer {
 				if (packet.GetScheduleAlt ().ReadByte() == 1) {
 					GameItem o = this.ReadItemData (packet, false);
 					actor.Equipment.Put (Convert.ToString (j), o);
-					array [j] = packet.GetScheduleAlt ().ReadShort();
+					array [j] = packet.GetScheduleAlt ().ReadInt16BigEndian();
 				}
 			}
 			actor.SetEquipmentIds(array);
 			// Both fields are always read to keep the stream aligned. The mount is set only when
 			// the flag is 0.
 			sbyte mountFlag = packet.GetScheduleAlt ().ReadByte();
-			short mountId = packet.GetScheduleAlt ().ReadShort();
+			short mountId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			if (mountFlag == 0) {
 				actor.MountId = mountId;
 			}
@@ -190,9 +190,9 @@ public partial class GamePacketHandler : FrameRenderer {
 			// Every action starts with this four-field header. Target fields and extra values
 			// follow only for the cases that read them.
 			sbyte action = packet.GetScheduleAlt ().ReadByte();
-			short actorId = packet.GetScheduleAlt ().ReadShort();
+			short actorId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			sbyte actorKind = packet.GetScheduleAlt ().ReadByte();
-			short duration = packet.GetScheduleAlt ().ReadShort();
+			short duration = packet.GetScheduleAlt ().ReadInt16BigEndian();
 
 			short targetId = 0;
 			sbyte targetKind = 0;
@@ -210,8 +210,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (action) {
 			case 25: {
 					// Idling is started only while the play or arena screen is current.
-					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainGameScreen.StartIdle ();
 					}
 
 					GameScreen.FireSkillShot (178, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
@@ -229,16 +229,16 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 1: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
-						GameClient.MainScreen.StartIdle ();
+					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+						GameClient.MainGameScreen.StartIdle ();
 					}
 					actor.PlayAnimation (3, 165, 0);
 					break;
 				}
 			case 2: {
 					// Packet coordinates are multiplied by 24 and cast to short, so 5 becomes 120.
-					short i = (short)(packet.GetScheduleAlt ().ReadShort() * 24);
-					short j = (short)(packet.GetScheduleAlt ().ReadShort() * 24);
+					short i = (short)(packet.GetScheduleAlt ().ReadInt16BigEndian() * 24);
+					short j = (short)(packet.GetScheduleAlt ().ReadInt16BigEndian() * 24);
 					actor.PositionX = i;
 					actor.PositionY = j;
 					actor.PlayAnimation (3, 17, duration);
@@ -251,19 +251,19 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 4: {
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind =packet.GetScheduleAlt ().ReadByte();
 					GameScreen.SpawnShot (96, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 5: {
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind = packet.GetScheduleAlt ().ReadByte();
 					GameScreen.SpawnShot (97, 0, actor.PositionX, actor.PositionY, targetId, targetKind, actor.Direction, actor, duration);
 					break;
 				}
 			case 6: {
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind = packet.GetScheduleAlt ().ReadByte();
 					Actor3 target = Actor3.Find(targetId, targetKind);
 					if (target != null) {
@@ -295,9 +295,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 13: {
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind = packet.GetScheduleAlt ().ReadByte();
-					short skillId = packet.GetScheduleAlt ().ReadShort();
+					short skillId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					// This uses the same skill ids as action 12, but the indices start at 10: 180
 					// gives 10, 181 gives 11. Skill 611 gives 24 in both. Unlisted ids keep the
 					// default 10.
@@ -344,9 +344,9 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 12: {
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind = packet.GetScheduleAlt ().ReadByte();
-					short skillId2 = packet.GetScheduleAlt ().ReadShort();
+					short skillId2 = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					// Unlisted skill ids keep index 0.
 					int effectIndex2 = 0;
 					switch (skillId2) {
@@ -399,7 +399,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 16: {
-					clanKind = packet.GetScheduleAlt ().ReadShort();
+					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					for (int k = 0; k < GameScreen.ActorList.Size(); k++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(k);
 						// This hits kind 0 actors outside the given clan, including actors with no
@@ -412,7 +412,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 17: {
-					clanKind = packet.GetScheduleAlt ().ReadShort();
+					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					for (int l = 0; l < GameScreen.ActorList.Size(); l++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(l);
 						if (member.Kind == 0 && (member.Clan == null || member.Clan.Kind != clanKind)) {
@@ -424,7 +424,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 18: {
-					clanKind = packet.GetScheduleAlt ().ReadShort();
+					clanKind = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					for (int m = 0; m < GameScreen.ActorList.Size(); m++) {
 						Actor3 member = (Actor3)GameScreen.ActorList.Get(m);
 						if (member.Kind == 0 && member.Clan != null && member.Clan.Kind == clanKind) {
@@ -441,8 +441,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 20: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainGameScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (153, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
@@ -452,8 +452,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 23: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
-						GameClient.MainScreen.StartIdle ();
+					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+						GameClient.MainGameScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (158, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
@@ -477,29 +477,29 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 27: {
 					int missileType = 10;
-					targetId = packet.GetScheduleAlt ().ReadShort();
+					targetId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					targetKind = packet.GetScheduleAlt ().ReadByte();
-					short missileId = packet.GetScheduleAlt ().ReadShort();
+					short missileId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 					GameScreen.SpawnMissile (179, missileType,actor.PositionX,actor.PositionY, targetId, targetKind, missileId, 0, actor);
 					GameScreen.FireSkillShot (159, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, actor.Direction, actor);
 					break;
 				}
 			case 28: {
 					if (actor != null) {
-						short buffCount = packet.GetScheduleAlt ().ReadShort();
+						short buffCount = packet.GetScheduleAlt ().ReadInt16BigEndian();
 						// A count is followed by that many pairs of a short buff id and an int
 						// amount.
 						for (short num = 0; num < buffCount; num+=1) {
-							short buffId = packet.GetScheduleAlt ().ReadShort();
-							int amount = packet.GetScheduleAlt ().ReadInt();
+							short buffId = packet.GetScheduleAlt ().ReadInt16BigEndian();
+							int amount = packet.GetScheduleAlt ().ReadInt32BigEndian();
 							actor.SetBuff(buffId,amount);
 						}
 					}
 					break;
 				}
 			case 29: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.PlayScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
-						GameClient.MainScreen.StartIdle ();
+					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+						GameClient.MainGameScreen.StartIdle ();
 					}
 					break;
 				}
@@ -535,19 +535,19 @@ public partial class GamePacketHandler : FrameRenderer {
 			// Returns null if this first read fails, or a partly filled node if a later one does.
 			// Reads must follow wire order: displayValue is read before Label although it is used
 			// after it.
-			node = new QuestNode (packet.GetScheduleMirror ().ReadShort());
+			node = new QuestNode (packet.GetScheduleMirror ().ReadInt16BigEndian());
 			node.Kind = 1;
-			node.Rank = packet.GetScheduleAux ().ReadSignedByte();
-			node.Tier = packet.GetScheduleSecondary ().ReadSignedByte();
+			node.Rank = packet.GetScheduleAux ().ReadSByte();
+			node.Tier = packet.GetScheduleSecondary ().ReadSByte();
 			node.Title = packet.GetScheduleAux ().ReadString();
-			node.TargetId = packet.GetScheduleView ().ReadValue();
+			node.TargetId = packet.GetScheduleView ().ReadInt32BigEndian();
 			node.Description = packet.GetScheduleAux ().ReadText();
-			sbyte displayValue = packet.GetScheduleMirror ().ReadSignedByte();
+			sbyte displayValue = packet.GetScheduleMirror ().ReadSByte();
 			node.Label = packet.GetScheduleHandle ().ReadText();
 			ValueDisplay display = new ValueDisplay (displayValue);
 			node.Conditions.Add(display);
-			node.Note = packet.GetKeySchedule ().ReadUtf();
-			node.Level = packet.GetScheduleMirror ().ReadShort();
+			node.Note = packet.GetKeySchedule ().ReadString();
+			node.Level = packet.GetScheduleMirror ().ReadInt16BigEndian();
 		} catch (Exception exception) {
 		}
 		return node;
@@ -557,10 +557,10 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			// All fields are read before the result is checked, so the packet is consumed whether
 			// or not the actor is found.
-			short actorId = packet.GetScheduleTail ().ReadShort();
-			sbyte actorKind = packet.GetActiveSchedule ().ReadFlag();
+			short actorId = packet.GetScheduleTail ().ReadInt16BigEndian();
+			sbyte actorKind = packet.GetActiveSchedule ().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
-			short power = packet.GetSchedulePrimary ().ReadShort();
+			short power = packet.GetSchedulePrimary ().ReadInt16BigEndian();
 			string text = packet.GetActiveSchedule ().ReadString();
 			if (actor != null) {
 				actor.LastPower = power;
@@ -597,7 +597,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 
 
-			short characterId = packet.GetScheduleAlt ().ReadShort();
+			short characterId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			for (int i = 0; i < CharacterSelectScreen.characters.Size(); i++) {
 				Actor3 character = (Actor3)CharacterSelectScreen.characters.Get(i);
 				// The status bytes are read inside the match, so they are consumed once for each
@@ -605,7 +605,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				if (character.Identifier ==characterId) {
 					character.StatusFlag = packet.GetScheduleAlt ().ReadByte();
 					if (character.StatusFlag != 0) {
-						character.StatusValue = packet.GetScheduleAlt ().ReadInt();
+						character.StatusValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
 					} else {
 						character.StatusValue = (long)0;
 					}
@@ -618,11 +618,11 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleEntityAttack(CipherContext packet) {
 		try {
 
-			short attackerId = packet.GetScheduleAlt ().ReadShort();
+			short attackerId = packet.GetScheduleAlt ().ReadInt16BigEndian();
 			sbyte attackerKind =packet.GetScheduleAlt ().ReadByte();
-			short victimId =packet.GetScheduleAlt ().ReadShort();
+			short victimId =packet.GetScheduleAlt ().ReadInt16BigEndian();
 			sbyte victimKind =packet.GetScheduleAlt ().ReadByte();
-			short skillId =packet.GetScheduleAlt ().ReadShort();
+			short skillId =packet.GetScheduleAlt ().ReadInt16BigEndian();
 			Actor3 victim = Actor3.Find(victimId, victimKind);
 			Actor3 attacker = Actor3.Find(attackerId, attackerKind);
 			// Only kind 0 attackers record their last skill.
@@ -653,7 +653,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandlePetCommand(CipherContext packet) {
 		try {
 
-			short monsterId =  packet.GetScheduleAlt ().ReadShort();
+			short monsterId =  packet.GetScheduleAlt ().ReadInt16BigEndian();
 			// The lookup uses kind 1. A found actor that is not a Monster throws at the cast, and
 			// the catch ends handling.
 			Monster monster = (Monster)(object)Actor3.Find(monsterId, 1);

@@ -9,18 +9,18 @@ public partial class GamePacketHandler : FrameRenderer {
     /// typed user and password at this point.
     /// </summary>
     public static void ResetGameState2() {
-        GameClient.Settings.SaveLogin(GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+        GameClient.Session.SaveLogin(GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
         // Puts the local player back into the actor list so the next session starts with it
         // present.
         GameScreen.ActorList.AddItemTail(GameScreen.Player);
-        GameClient.ChatScreen.Tabs.EmptyAll();
+        GameClient.ChatTabs.Tabs.EmptyAll();
         Actor.ActiveObjects.ResetItems();
         // Uses an empty array rather than null, so code that reads this array later gets a length
         // of zero.
         Actor.AllowedKinds = new short[0];
-        GameClient.MainMenu.SelectedIndex = 0;
-        GameClient.MainMenu.Rebuild();
-        GameClient.MainMenu.Style.ResetSelection();
+        GameClient.MainMenuTabs.SelectedIndex = 0;
+        GameClient.MainMenuTabs.Rebuild();
+        GameClient.MainMenuTabs.Style.ResetSelection();
         GameScreen3.EventList.PurgeItems();
         GameScreen3.ActiveEffects.ClearNodes();
         GameScreen3.HeadNotice = null;
@@ -45,9 +45,9 @@ public partial class GamePacketHandler : FrameRenderer {
         TileMap.LoadCounter = 1;
         GameScreen.LastSelectedIndex = ( short ) -1;
         GameScreen.hudElements = null;
-        GameClient.ChatScreen.AddTab(Strings.KickTitle, "Kick", Strings.KickMessage, ( sbyte ) 0, false);
-        GameClient.ChatScreen.SelectTab(0);
-        GameClient.ChatScreen.Refresh();
+        GameClient.ChatTabs.AddTab(Strings.KickTitle, "Kick", Strings.KickMessage, ( sbyte ) 0, false);
+        GameClient.ChatTabs.SelectTab(0);
+        GameClient.ChatTabs.Refresh();
         GameScreen.TickCounter = 1;
         ItemSelectorMenu.IsInitialized = true;
         Actor.AllowAutoSkill = true;
@@ -89,8 +89,8 @@ public partial class GamePacketHandler : FrameRenderer {
     /// </summary>
     public void HandleChatMessage( CipherContext context ) {
         try {
-            short itemId = context.GetScheduleAlt ().ReadShort();
-            string itemName = context.GetScheduleAlt ().ReadUTF();
+            short itemId = context.GetScheduleAlt ().ReadInt16BigEndian();
+            string itemName = context.GetScheduleAlt ().ReadString();
             // Caches the name under the id in string form, then renames items already held with
             // that id.
             PotionItem.PotionLock.Put( itemId.ToString() ?? "", itemName );
@@ -100,7 +100,7 @@ public partial class GamePacketHandler : FrameRenderer {
     }
     public void HandleEntityUpdate( CipherContext context ) {
         try {
-            short itemId = context.GetScheduleReserve ().ReadShort();
+            short itemId = context.GetScheduleReserve ().ReadInt16BigEndian();
             // Looks only at kind 6 items in EventList. When no item matches, the star byte is left
             // unread.
             GameItem item = GameItem.FindItemByKindD( 6, itemId, Actor.EventList );
@@ -134,8 +134,8 @@ public partial class GamePacketHandler : FrameRenderer {
                     }
                 }
             }
-            if ( GameClient.CurrentScreen == GameClient.MainMenu ) {
-                GameClient.MainMenu.RefreshCurrentTab();
+            if ( GameClient.CurrentScreen == GameClient.MainMenuTabs ) {
+                GameClient.MainMenuTabs.RefreshCurrentTab();
             }
         } catch ( System.Exception ex) {
         }
@@ -147,12 +147,12 @@ public partial class GamePacketHandler : FrameRenderer {
             // If this first read throws, null is returned. A throw on a later read returns a slot
             // that is only partly filled.
             slot = new ItemSlot ( context.GetScheduleSecondary ().ReadUnsignedByte());
-            string name = context.GetScheduleAlt ().ReadUTF();
+            string name = context.GetScheduleAlt ().ReadString();
             name = GameLauncher.PassThroughText( name );
             slot.Target = name;
-            slot.Body = context.GetScheduleAux ().ReadUTF();
+            slot.Body = context.GetScheduleAux ().ReadString();
             slot.Level = context.GetScheduleReserve ().ReadUnsignedByte();
-            slot.Limit = context.GetScheduleHandle ().ReadShort();
+            slot.Limit = context.GetScheduleHandle ().ReadInt16BigEndian();
         } catch ( System.Exception ex) {
         }
         return slot;
@@ -167,7 +167,7 @@ public partial class GamePacketHandler : FrameRenderer {
         try {
             // Both fields are read on every call, but they are applied only while the skill screen
             // is showing.
-            short skillId = context.GetScheduleAlt ().ReadShort();
+            short skillId = context.GetScheduleAlt ().ReadInt16BigEndian();
             sbyte state = context.GetScheduleAlt ().ReadByte();
             if ( GameClient.CurrentScreen == GameClient.SkillScreen ) {
                 for ( int index = 0; index < GameClient.SkillScreen.Entries.CountNullSafe(); index++ ) {
@@ -191,10 +191,10 @@ public partial class GamePacketHandler : FrameRenderer {
                 ObjectList offers = new ObjectList ();
                 ObjectList rewards;
                 for ( int i = 0; i < count; i++ ) {
-                    short offerId = context.GetScheduleAlt ().ReadShort();
-                    string offerName = context.GetScheduleAlt ().ReadUTF();
-                    string offerText = context.GetScheduleAlt ().ReadUTF();
-                    short offerValue = context.GetScheduleAlt ().ReadShort();
+                    short offerId = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    string offerName = context.GetScheduleAlt ().ReadString();
+                    string offerText = context.GetScheduleAlt ().ReadString();
+                    short offerValue = context.GetScheduleAlt ().ReadInt16BigEndian();
                     sbyte offerEnhancement = context.GetScheduleAlt ().ReadByte();
                     DamageFloater offer = new DamageFloater ( offerId, offerValue, offerName, offerText, null );
                     offer.Wrapped = false;
@@ -218,10 +218,10 @@ public partial class GamePacketHandler : FrameRenderer {
                     // All five reward fields are read before the kind is checked, so skipped kinds
                     // still leave the stream aligned.
                     kind = context.GetScheduleAlt ().ReadByte();
-                    short rewardId = context.GetScheduleAlt ().ReadShort();
-                    short rewardAmount = context.GetScheduleAlt ().ReadShort();
-                    string rewardName = context.GetScheduleAlt ().ReadUTF();
-                    short rewardIcon = context.GetScheduleAlt ().ReadShort();
+                    short rewardId = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    short rewardAmount = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    string rewardName = context.GetScheduleAlt ().ReadString();
+                    short rewardIcon = context.GetScheduleAlt ().ReadInt16BigEndian();
                     RuntimeUtils.LogEntry( kind.ToString() + " " + rewardId.ToString() + " " + rewardAmount.ToString() + " " + rewardName + " " + rewardIcon.ToString() );
                     PotionItem potion;
                     switch ( kind ) {
@@ -250,7 +250,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 break;
             case 1:
                 sbyte itemKind = context.GetScheduleAlt ().ReadByte();
-                short slotItemId = context.GetScheduleAlt ().ReadShort();
+                short slotItemId = context.GetScheduleAlt ().ReadInt16BigEndian();
                 sbyte position = context.GetScheduleAlt ().ReadByte();
                 sbyte slotIndex = context.GetScheduleAlt ().ReadByte();
                 // A flag byte of 0 empties the slot. Otherwise the item is looked up in the lists
@@ -272,16 +272,16 @@ public partial class GamePacketHandler : FrameRenderer {
                     }
                 }
                 // These three values are read whether or not the slot changed.
-                int tileValue = context.GetScheduleAlt ().ReadInt();
-                short tileId = context.GetScheduleAlt ().ReadShort();
-                int tileExtra = context.GetScheduleAlt ().ReadInt();
+                int tileValue = context.GetScheduleAlt ().ReadInt32BigEndian();
+                short tileId = context.GetScheduleAlt ().ReadInt16BigEndian();
+                int tileExtra = context.GetScheduleAlt ().ReadInt32BigEndian();
                 SkinUpgradeScreen.Instance.ShowTileValueMessage( tileValue, tileId, tileExtra );
                 SkinUpgradeScreen.Instance.SelectPiece();
                 SkinUpgradeScreen.Instance.SubmitFourSlotCombo();
                 break;
             case 4:
-                string message = context.GetScheduleAlt ().ReadUTF();
-                ActiveEventId = context.GetScheduleAlt ().ReadShort();
+                string message = context.GetScheduleAlt ().ReadString();
+                ActiveEventId = context.GetScheduleAlt ().ReadInt16BigEndian();
                 ObjectList options = new ObjectList ();
                 // Confirm is routed to the upgrade screen and Cancel to this handler.
                 // ActiveEventId is kept for the follow-up.
@@ -289,14 +289,14 @@ public partial class GamePacketHandler : FrameRenderer {
                 options.PushBack( confirmUnit );
                 Unit cancelUnit = new Unit ( Strings.CancelLabel, ( sbyte ) 1, 0, (FrameRenderer) this );
                 options.PushBack( cancelUnit );
-                GameClient.ShowConfirm( message, options, false );
+                GameClient.ShowDialog( message, options, false );
                 break;
             case 3:
                 sbyte result = context.GetScheduleAlt ().ReadByte();
                 // These two fields are read and discarded only to move the stream past them.
-                context.GetScheduleAlt ().ReadShort();
+                context.GetScheduleAlt ().ReadInt16BigEndian();
                 context.GetScheduleAlt ().ReadByte();
-                string resultText = context.GetScheduleAlt ().ReadUTF();
+                string resultText = context.GetScheduleAlt ().ReadString();
                 SkinUpgradeScreen.Instance.MessageText = resultText;
                 // A result of 0 moves to phase 1 and may clear the six slots. Any other result
                 // moves to phase 2.
@@ -322,10 +322,10 @@ public partial class GamePacketHandler : FrameRenderer {
                 ObjectList primaryList = new ObjectList ();
                 ObjectList secondaryList;
                 for ( int i = 0; i < listCount; i++ ) {
-                    short offerId = context.GetScheduleAlt ().ReadShort();
-                    string offerName = context.GetScheduleAlt ().ReadUTF();
-                    string offerText = context.GetScheduleAlt ().ReadUTF();
-                    short offerValue = context.GetScheduleAlt ().ReadShort();
+                    short offerId = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    string offerName = context.GetScheduleAlt ().ReadString();
+                    string offerText = context.GetScheduleAlt ().ReadString();
+                    short offerValue = context.GetScheduleAlt ().ReadInt16BigEndian();
                     sbyte offerEnhancement = context.GetScheduleAlt ().ReadByte();
                     DamageFloater offer = new DamageFloater ( offerId, offerValue, offerName, offerText, null );
                     offer.Wrapped = false;
@@ -344,10 +344,10 @@ public partial class GamePacketHandler : FrameRenderer {
                 secondaryList = new ObjectList ();
                 for ( int j = 0; j < listCount; j++ ) {
                     itemKind = context.GetScheduleAlt ().ReadByte();
-                    short rewardId = context.GetScheduleAlt ().ReadShort();
-                    short rewardAmount = context.GetScheduleAlt ().ReadShort();
-                    string rewardName = context.GetScheduleAlt ().ReadUTF();
-                    short rewardIcon = context.GetScheduleAlt ().ReadShort();
+                    short rewardId = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    short rewardAmount = context.GetScheduleAlt ().ReadInt16BigEndian();
+                    string rewardName = context.GetScheduleAlt ().ReadString();
+                    short rewardIcon = context.GetScheduleAlt ().ReadInt16BigEndian();
                     PotionItem potion;
                     switch ( itemKind ) {
                     case 4:
@@ -378,15 +378,15 @@ public partial class GamePacketHandler : FrameRenderer {
     public void HandleListUpdate2( CipherContext context ) {
         try {
             ObjectList profiles = new ObjectList ();
-            sbyte count = context.GetScheduleAux ().ReadSignedByte();
+            sbyte count = context.GetScheduleAux ().ReadSByte();
             // The new list is built in full before the old one is replaced. A failed read
             // therefore leaves the old list in place, and a count of zero or less leaves an empty
             // list.
             for ( int index = 0; index < count; index++ ) {
                 ClanProfile profile = new ClanProfile ();
-                profile.Title = context.GetScheduleSecondary ().ReadUTF();
+                profile.Title = context.GetScheduleSecondary ().ReadString();
                 profile.ItemId = context.GetScheduleReserve ().ReadUnsignedByte();
-                profile.Power = context.GetScheduleView ().ReadInt();
+                profile.Power = context.GetScheduleView ().ReadInt32BigEndian();
                 profiles.AddItemTail( profile );
             }
             GameScreen3.ClanDamList.ResetItems();
@@ -397,14 +397,14 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void HandleRegionJoin( CipherContext context ) {
         try {
-            short regionId = context.GetScheduleAlt ().ReadShort();
+            short regionId = context.GetScheduleAlt ().ReadInt16BigEndian();
             Actor3 actor = Actor3.Find( regionId, 2 );
             // The name string is read only for a known, disabled region. In every other case it
             // stays unread.
             if ( actor != null && !actor.Enabled ) {
                 // Names are separated by "\b". The first name becomes the dialog title, and the
                 // index restarts at 0.
-                Actor3.RegionNames = TextTheme.SplitStringArray( context.GetScheduleAlt ().ReadUTF(), "\b" );
+                Actor3.RegionNames = TextTheme.SplitStringArray( context.GetScheduleAlt ().ReadString(), "\b" );
                 Actor3.RegionIndex = 0;
                 ObjectList options = new ObjectList ();
                 Unit joinUnit = new Unit ( Strings.JoinLabel, 3, regionId, (FrameRenderer) this );

@@ -10,8 +10,8 @@ public partial class GamePacketHandler : FrameRenderer {
         PotionItem item = null;
         try {
             // The item id is read before stars, and this order must match the sender's layout.
-            short itemId = message.GetScheduleAlt().JKGDEABOMKG();
-            short stars = message.GetScheduleAlt().JKGDEABOMKG();
+            short itemId = message.GetScheduleAlt().ReadInt16BigEndian();
+            short stars = message.GetScheduleAlt().ReadInt16BigEndian();
             PotionItem template = null;
             if (itemType == 4) {
                 template = PotionItem.GetOrCreateItem(itemId);
@@ -58,18 +58,18 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void UpdateCreature(CipherContext message) {
         try {
-            short creatureId = message.GetScheduleMirror().JKGDEABOMKG();
-            sbyte creatureKind = message.GetScheduleMirror().GJMFMJLNLKC();
+            short creatureId = message.GetScheduleMirror().ReadInt16BigEndian();
+            sbyte creatureKind = message.GetScheduleMirror().ReadSByte();
             Actor3 creature = Actor3.Find(creatureId, creatureKind);
             // Returning here leaves the remaining fields of the message unread. Nothing later in
             // this handler consumes them.
             if (creature == null || creature.KJDKLIIADBK()) {
                 return;
             }
-            sbyte displayMode = message.GetScheduleBase().EAFFMKAKDPP();
-            creature.MaxHp = message.GetScheduleSpare().CEJLDICCNLF();
-            int primaryValue = message.GetScheduleReserve().CEJLDICCNLF();
-            int primaryDelta = message.GetScheduleSpare().KBNIFPLIEJD();
+            sbyte displayMode = message.GetScheduleBase().ReadSByte();
+            creature.MaxHp = message.GetScheduleSpare().ReadInt32BigEndian();
+            int primaryValue = message.GetScheduleReserve().ReadInt32BigEndian();
+            int primaryDelta = message.GetScheduleSpare().ReadInt32BigEndian();
             // A zero delta skips storing primaryValue on the creature, though the slot update
             // below still receives it.
             if (primaryDelta != 0) {
@@ -103,9 +103,9 @@ public partial class GamePacketHandler : FrameRenderer {
             }
             // Kind 1 reads no secondary fields. Other kinds read the three values in this order.
             if (creatureKind != 1) {
-                creature.IBIMEAIBHIP = message.GetScheduleView().KBNIFPLIEJD();
-                int secondaryValue = message.GetScheduleAux().KBNIFPLIEJD();
-                int secondaryDelta = message.GetScheduleHandle().KBNIFPLIEJD();
+                creature.IBIMEAIBHIP = message.GetScheduleView().ReadInt32BigEndian();
+                int secondaryValue = message.GetScheduleAux().ReadInt32BigEndian();
+                int secondaryDelta = message.GetScheduleHandle().ReadInt32BigEndian();
                 if (secondaryDelta != 0) {
                     string secondaryText = "" + secondaryDelta;
                     if (secondaryDelta > 0) {
@@ -209,24 +209,24 @@ public partial class GamePacketHandler : FrameRenderer {
         try {
             // Action 0 builds a shop tab, 1 a list screen, 2 selects an entry in that list, and 3
             // drives the potion spin.
-            sbyte action = message.GetKeySchedule().EAFFMKAKDPP();
+            sbyte action = message.GetKeySchedule().ReadSByte();
             switch (action) {
                 case 0:
                 {
-                    string title = message.GetScheduleView().NDCJOLNEDPI();
-                    short itemCount = message.GetScheduleSpare().JKGDEABOMKG();
+                    string title = message.GetScheduleView().ReadString();
+                    short itemCount = message.GetScheduleSpare().ReadInt16BigEndian();
                     ObjectList items = new ObjectList();
                     for (int itemIndex = 1 ; itemIndex < itemCount ; itemIndex ++ ) {
-                        short itemId = message.GetKeySchedule().OEBIGFCGFMJ();
-                        string itemName = message.GetSchedulePrimary().NDCJOLNEDPI();
-                        string itemDescription = message.GetKeySchedule().FABCODAMFPO();
-                        short iconId = message.GetScheduleBase().OEBIGFCGFMJ();
-                        string infoText = message.GetSchedulePrimary().JPGAJBMEHED();
+                        short itemId = message.GetKeySchedule().ReadInt16BigEndian();
+                        string itemName = message.GetSchedulePrimary().ReadString();
+                        string itemDescription = message.GetKeySchedule().ReadString();
+                        short iconId = message.GetScheduleBase().ReadInt16BigEndian();
+                        string infoText = message.GetSchedulePrimary().ReadString();
                         PotionItem item = new PotionItem(itemId, iconId, itemName, itemDescription, (short)0);
-                        sbyte optionCount = message.GetKeySchedule().NPFAOLMNLKA();
+                        sbyte optionCount = message.GetKeySchedule().ReadSByte();
                         for (int optionIndex = 1 ; optionIndex < optionCount ; optionIndex ++ ) {
-                            sbyte optionId = message.GetScheduleHandle().GJMFMJLNLKC();
-                            short optionValue = message.GetScheduleAux().OEBIGFCGFMJ();
+                            sbyte optionId = message.GetScheduleHandle().ReadSByte();
+                            short optionValue = message.GetScheduleAux().ReadInt16BigEndian();
                             item.AddHpLine(optionId, optionValue, ItemDescriptor.HundredCode, 0);
                         }
                         if (item != null) {
@@ -261,82 +261,82 @@ public partial class GamePacketHandler : FrameRenderer {
                     // index and state are set and the tab is selected.
                     GameClient.TertiaryTabs = new TabScreen(TextStyle.PanelLeft, 1);
                     ObjectList tabs = new ObjectList();
-                    GameClient.LDEIPNEPAAA.IsFocused = true;
+                    GameClient.TertiaryTabs.IsFocused = true;
                     GameClient.CEICELMLNCB.AOBOJIHOGKP(0);
                     ShopTab shopTab = new ShopTab(title, items, 51, TextStyle.KGMFLIHPLON);
                     shopTab.IsInteractive = true;
                     tabs.SuffixItem(shopTab);
-                    GameClient.LDEIPNEPAAA.BindTabListFirstItem(tabs);
-                    GameClient.LDEIPNEPAAA.SelectedIndex = 1;
-                    GameClient.LDEIPNEPAAA.EnterMoveFromState(GameClient.CPLDMACKIBD);
-                    GameClient.LDEIPNEPAAA.ActiveState = 0;
-                    GameClient.LDEIPNEPAAA.SelectTabFromIndexReadonly();
+                    GameClient.TertiaryTabs.BindTabListFirstItem(tabs);
+                    GameClient.TertiaryTabs.SelectedIndex = 1;
+                    GameClient.TertiaryTabs.EnterMoveFromState(GameClient.MainGameScreen);
+                    GameClient.TertiaryTabs.ActiveState = 0;
+                    GameClient.TertiaryTabs.SelectTabFromIndexReadonly();
                     break;
                 }
                 case 1:
                 {
-                    short entryCount = message.GetSchedulePrimary().OEBIGFCGFMJ();
+                    short entryCount = message.GetSchedulePrimary().ReadInt16BigEndian();
                     ObjectList entries = new ObjectList();
                     for (int entryIndex = 1 ; entryIndex < entryCount ; entryIndex ++ ) {
-                        short entryId = message.GetScheduleTail().JKGDEABOMKG();
-                        string entryName = message.GetScheduleHandle().JPGAJBMEHED();
-                        string entryDescription = message.GetScheduleStaged().NDCJOLNEDPI();
-                        short entryIcon = message.GetScheduleReserve().OEBIGFCGFMJ();
+                        short entryId = message.GetScheduleTail().ReadInt16BigEndian();
+                        string entryName = message.GetScheduleHandle().ReadString();
+                        string entryDescription = message.GetScheduleStaged().ReadString();
+                        short entryIcon = message.GetScheduleReserve().ReadInt16BigEndian();
                         SessionMessageHandler entry = new SessionMessageHandler(entryId, entryIcon, entryName, entryDescription);
                         // An entry flagged 1 gets an extra line and Level 1. This flag byte sits
                         // between the icon and the option count.
-                        if (message.GetScheduleMirror().NPFAOLMNLKA() == 1) {
+                        if (message.GetScheduleMirror().ReadSByte() == 1) {
                             entry.InsertTextLine(Strings.DoneLabel, 0);
                             entry.Level = 1;
                         }
-                        sbyte optionCount = message.GetScheduleSpare().EAFFMKAKDPP();
+                        sbyte optionCount = message.GetScheduleSpare().ReadSByte();
                         for (int optionIndex = 1 ; optionIndex < optionCount ; optionIndex ++ ) {
-                            sbyte optionId = message.GetKeySchedule().EAFFMKAKDPP();
-                            short optionValue = message.GetScheduleTail().OEBIGFCGFMJ();
-                            entry.CMOLDBGPPID(optionId, optionValue, ItemDescriptor.HundredCode, 1);
+                            sbyte optionId = message.GetKeySchedule().ReadSByte();
+                            short optionValue = message.GetScheduleTail().ReadInt16BigEndian();
+                            entry.EnqueueRequest(optionId, optionValue, ItemDescriptor.HundredCode, 1);
                         }
                         entries.AppendValue(entry);
                     }
                     GameClient.TertiaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                     ObjectList tabs = new ObjectList();
-                    GameClient.LDEIPNEPAAA.IsFocused = false;
+                    GameClient.TertiaryTabs.IsFocused = false;
                     // Case 2 uses this stored screen. A case 2 message that arrives before any
                     // case 1 hits a null reference, which the catch swallows.
                     GameClient.SecondaryCombatMenu = new CombatScreen(Strings.RankingTitle, entries, 4, TextStyle.PanelLeft);
-                    GameClient.PIAOJCJEKMC.AssignStatsByLevel();
-                    tabs.StackItem(GameClient.PIAOJCJEKMC);
-                    GameClient.LDEIPNEPAAA.BindTabListFirstItem(tabs);
-                    GameClient.LDEIPNEPAAA.SelectedIndex = 0;
-                    GameClient.LDEIPNEPAAA.EnterCrouchFromState(GameClient.AJLIMNALLMM);
-                    GameClient.LDEIPNEPAAA.ActiveState = 0;
-                    GameClient.LDEIPNEPAAA.ReloadSelectedTabByIndex();
+                    GameClient.SecondaryCombatMenu.AssignStatsByLevel();
+                    tabs.StackItem(GameClient.SecondaryCombatMenu);
+                    GameClient.TertiaryTabs.BindTabListFirstItem(tabs);
+                    GameClient.TertiaryTabs.SelectedIndex = 0;
+                    GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.ListMenuScreen);
+                    GameClient.TertiaryTabs.ActiveState = 0;
+                    GameClient.TertiaryTabs.ReloadSelectedTabByIndex();
                     break;
                 }
                 case 2:
                 {
-                    short selectedId = message.GetScheduleAlt().OEBIGFCGFMJ();
-                    GameClient.PIAOJCJEKMC.SelectById(selectedId);
+                    short selectedId = message.GetScheduleAlt().ReadInt16BigEndian();
+                    GameClient.SecondaryCombatMenu.SelectById(selectedId);
                     break;
                 }
                 case 3:
                 {
-                    sbyte spinState = message.GetKeySchedule().NPFAOLMNLKA();
+                    sbyte spinState = message.GetKeySchedule().ReadSByte();
                     if (spinState == 0) {
-                        short itemId = message.GetKeySchedule().OEBIGFCGFMJ();
-                        short stars = message.GetScheduleTail().OEBIGFCGFMJ();
-                        sbyte itemType = message.GetScheduleMirror().NPFAOLMNLKA();
-                        short imageId = message.GetScheduleAlt().OEBIGFCGFMJ();
+                        short itemId = message.GetKeySchedule().ReadInt16BigEndian();
+                        short stars = message.GetScheduleTail().ReadInt16BigEndian();
+                        sbyte itemType = message.GetScheduleMirror().ReadSByte();
+                        short imageId = message.GetScheduleAlt().ReadInt16BigEndian();
                         PotionItem prize = new PotionItem(itemType, itemId, stars, false);
                         prize.ImageId = imageId;
                         PotionSpinScreen.Instance = new PotionSpinScreen();
                         PotionSpinScreen.Instance.playerData = prize;
-                        PotionSpinScreen.Instance.EnterMoveFromState(GameClient.CPLDMACKIBD);
+                        PotionSpinScreen.Instance.EnterMoveFromState(GameClient.MainGameScreen);
                     } else if (spinState == 1) {
                         GameScreen3.ShowSecondaryPanel = false;
                         // State 1 updates the instance created by state 0. If no spin screen
                         // exists yet, the same null path ends the handler.
-                        PotionSpinScreen.Instance.playerData.Stars = message.GetKeySchedule().JKGDEABOMKG();
-                        short rewardImage = message.GetSchedulePrimary().OEBIGFCGFMJ();
+                        PotionSpinScreen.Instance.playerData.Stars = message.GetKeySchedule().ReadInt16BigEndian();
+                        short rewardImage = message.GetSchedulePrimary().ReadInt16BigEndian();
                         // An image of -1 means no badge. A different sound plays, and both state
                         // fields go to 0 instead of 1.
                         if (rewardImage == -1) {
@@ -349,7 +349,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         {
                             // The reward type byte is read only on this branch. When the image is
                             // -1, the reader consumes nothing after the image field.
-                            PotionItem reward = new PotionItem(message.GetScheduleSecondary().EAFFMKAKDPP(), (short)(-1), rewardImage, "Nhập nội dung", (sbyte)0);
+                            PotionItem reward = new PotionItem(message.GetScheduleSecondary().ReadSByte(), (short)(-1), rewardImage, "Nhập nội dung", (sbyte)0);
                             PotionSpinScreen.Instance.selectedBadge = reward;
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectShiftedB(-112, AudioManager.MusicVolume);
@@ -366,11 +366,11 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void HandleMovementPacket(CipherContext message) {
         try {
-            sbyte action = message.GetScheduleAlt().EAFFMKAKDPP();
+            sbyte action = message.GetScheduleAlt().ReadSByte();
             // Action 4 only sets a player value, and it returns before the picker screen is
             // created.
             if (action == 4) {
-                GameScreen.Player.OLIFAHOCFIP = message.GetScheduleAlt().CEJLDICCNLF();
+                GameScreen.Player.OLIFAHOCFIP = message.GetScheduleAlt().ReadInt32BigEndian();
                 return;
             }
             // Any other action creates the picker lazily, so it persists between messages.
@@ -380,7 +380,7 @@ public partial class GamePacketHandler : FrameRenderer {
             // Action 5 carries an int. Every other action has no payload and is passed on as the
             // state itself.
             if (action == 5) {
-                int slotValue = message.GetScheduleAlt().CEJLDICCNLF();
+                int slotValue = message.GetScheduleAlt().ReadInt32BigEndian();
                 SlotPickerScreen.Instance.AdjustSelectedSlot10(slotValue);
             }
             else
@@ -393,23 +393,23 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void HandleEffectPacket(CipherContext message) {
         try {
-            sbyte action = message.GetScheduleAlt().EAFFMKAKDPP();
+            sbyte action = message.GetScheduleAlt().ReadSByte();
             switch (action) {
                 case 0:
                 {
                     // The length is read first and sizes the buffer that the next call fills.
-                    sbyte[] animationData = new sbyte[message.GetScheduleAlt().IANBMBJKLLA()];
-                    message.GetScheduleAlt().BGBDKGCNMBF(ref animationData);
+                    sbyte[] animationData = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
+                    message.GetScheduleAlt().FillBuffer(ref animationData);
                     SpriteAnimation.ReadEntry2(animationData, true);
                     break;
                 }
                 case 1:
                 {
-                    short objectId = message.GetScheduleAlt().JKGDEABOMKG();
-                    short effectId = message.GetScheduleAlt().JKGDEABOMKG();
-                    int effectValue = message.GetScheduleAlt().CEJLDICCNLF();
-                    sbyte firstFlag = message.GetScheduleAlt().EAFFMKAKDPP();
-                    sbyte secondFlag = message.GetScheduleAlt().EAFFMKAKDPP();
+                    short objectId = message.GetScheduleAlt().ReadInt16BigEndian();
+                    short effectId = message.GetScheduleAlt().ReadInt16BigEndian();
+                    int effectValue = message.GetScheduleAlt().ReadInt32BigEndian();
+                    sbyte firstFlag = message.GetScheduleAlt().ReadSByte();
+                    sbyte secondFlag = message.GetScheduleAlt().ReadSByte();
                     // If no object has this id the call is skipped. Its fields are already read,
                     // so the reader stays aligned for the next message.
                     GameScreen.FindObjectById(objectId)?.CGDBMPBGKDB(effectId, effectValue, firstFlag, secondFlag);
@@ -417,8 +417,8 @@ public partial class GamePacketHandler : FrameRenderer {
                 }
                 case 2:
                 {
-                    short objectId = message.GetScheduleAlt().JKGDEABOMKG();
-                    short effectId = message.GetScheduleAlt().JKGDEABOMKG();
+                    short objectId = message.GetScheduleAlt().ReadInt16BigEndian();
+                    short effectId = message.GetScheduleAlt().ReadInt16BigEndian();
                     GameScreen.FindObjectById(objectId)?.OAEPEPCJLKL(effectId);
                     break;
                 }
@@ -429,13 +429,13 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void HandleInventoryPacket(CipherContext message) {
         try {
-            sbyte action = message.GetScheduleAlt().EAFFMKAKDPP();
+            sbyte action = message.GetScheduleAlt().ReadSByte();
             switch (action) {
                 case 0:
                     // Each case 0 builds a fresh screen and an empty MABKDECNAAM list. Cases 1 to
                     // 4 use these without null checks.
                     SlotMachineScreen.Instance = new SlotMachineScreen();
-                    SlotMachineScreen.Instance.EnterIdleFromState((GameState)GameClient.CPLDMACKIBD);
+                    SlotMachineScreen.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
                     SlotMachineScreen.Instance.HEJFHDOKDOG = null;
                     GameActionSender.GetInstance().SendSbyteL(3);
                     GameScreen2.MABKDECNAAM = new ObjectList();
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 case 1:
                 case 2:
                 {
-                    sbyte resultCount = message.GetScheduleAlt().EAFFMKAKDPP();
+                    sbyte resultCount = message.GetScheduleAlt().ReadSByte();
                     SlotMachineScreen.Instance.MOHBHBBEIJC = 0;
                     // A count of exactly 9 sets MOHBHBBEIJC and plays a different sound.
                     if (resultCount == 9) {
@@ -463,11 +463,11 @@ public partial class GamePacketHandler : FrameRenderer {
                     // at index resultCount - 1, and each Actor2 gets its own array index as its
                     // id. With resultCount 3, the reads go to 2, 1, 0.
                     for (int resultIndex = resultCount - 1 ; resultIndex >= 0 ; resultIndex -- ) {
-                        sbyte resultKind = message.GetScheduleAlt().EAFFMKAKDPP();
-                        string resultName = message.GetScheduleAlt().FABCODAMFPO();
-                        short resultId = message.GetScheduleAlt().JKGDEABOMKG();
-                        int lives = message.GetScheduleAlt().CEJLDICCNLF();
-                        sbyte resultFlag = message.GetScheduleAlt().EAFFMKAKDPP();
+                        sbyte resultKind = message.GetScheduleAlt().ReadSByte();
+                        string resultName = message.GetScheduleAlt().ReadString();
+                        short resultId = message.GetScheduleAlt().ReadInt16BigEndian();
+                        int lives = message.GetScheduleAlt().ReadInt32BigEndian();
+                        sbyte resultFlag = message.GetScheduleAlt().ReadSByte();
                         results[resultIndex] = new Actor2((short)(resultIndex), resultKind, resultName, 0, 0, resultId, resultFlag);
                         results[resultIndex].Lives = lives;
                     }
@@ -479,10 +479,10 @@ public partial class GamePacketHandler : FrameRenderer {
                     // This clears entries left from the previous message. The loop index becomes
                     // each entry's position.
                     GameScreen2.MABKDECNAAM.DropAll();
-                    sbyte entryCount = message.GetScheduleAlt().EAFFMKAKDPP();
+                    sbyte entryCount = message.GetScheduleAlt().ReadSByte();
                     for (short entryIndex = 0 ; entryIndex < entryCount ; entryIndex ++ ) {
-                        sbyte entryKind = message.GetScheduleAlt().EAFFMKAKDPP();
-                        short entryId = message.GetScheduleAlt().JKGDEABOMKG();
+                        sbyte entryKind = message.GetScheduleAlt().ReadSByte();
+                        short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
                         GameItem entry = new GameItem(entryKind, entryId, entryIndex);
                         GameScreen2.MABKDECNAAM.PushBack(entry);
                     }
@@ -491,9 +491,9 @@ public partial class GamePacketHandler : FrameRenderer {
                 }
                 case 4:
                     // Three shorts are read in this order: resource, stake, credits.
-                    SlotMachineScreen.Instance.ResourceId = message.GetScheduleAlt().JKGDEABOMKG();
-                    SlotMachineScreen.Instance.Stake = message.GetScheduleAlt().JKGDEABOMKG();
-                    SlotMachineScreen.Instance.Credits = message.GetScheduleAlt().JKGDEABOMKG();
+                    SlotMachineScreen.Instance.ResourceId = message.GetScheduleAlt().ReadInt16BigEndian();
+                    SlotMachineScreen.Instance.Stake = message.GetScheduleAlt().ReadInt16BigEndian();
+                    SlotMachineScreen.Instance.Credits = message.GetScheduleAlt().ReadInt16BigEndian();
                     break;
             }
         } catch (System.Exception ex) {
@@ -502,65 +502,65 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void HandleTablePacket(CipherContext message) {
         try {
-            sbyte action = message.GetScheduleAlt().EAFFMKAKDPP();
+            sbyte action = message.GetScheduleAlt().ReadSByte();
             switch (action) {
                 case 0:
                 {
-                    short count = message.GetScheduleAlt().JKGDEABOMKG();
+                    short count = message.GetScheduleAlt().ReadInt16BigEndian();
                     if (count > 0) {
                         // A count of zero or less leaves the previous table untouched. Cases 1 and
                         // 2 always replace their tables instead, so a zero count there yields an
                         // empty array.
                         Actor3.INMBAJMFJGL = new short[count];
                         for (int index = 0 ; index < count ; index ++ ) {
-                            Actor3.INMBAJMFJGL[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                            Actor3.INMBAJMFJGL[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                         }
                     }
                     break;
                 }
                 case 1:
                 {
-                    short firstCount = message.GetScheduleAlt().JKGDEABOMKG();
+                    short firstCount = message.GetScheduleAlt().ReadInt16BigEndian();
                     GameItem.SheetOffsetsA = new short[firstCount];
                     for (int index = 0 ; index < firstCount ; index ++ ) {
-                        GameItem.SheetOffsetsA[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                        GameItem.SheetOffsetsA[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                     }
-                    short secondCount = message.GetScheduleAlt().JKGDEABOMKG();
+                    short secondCount = message.GetScheduleAlt().ReadInt16BigEndian();
                     GameItem.SheetOffsetsB = new short[secondCount];
                     for (int index = 0 ; index < secondCount ; index ++ ) {
-                        GameItem.SheetOffsetsB[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                        GameItem.SheetOffsetsB[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                     }
                     break;
                 }
                 case 2:
                 {
-                    short firstCount = message.GetScheduleAlt().JKGDEABOMKG();
+                    short firstCount = message.GetScheduleAlt().ReadInt16BigEndian();
                     Actor3.LDGHDAFMKOO = new short[firstCount];
                     for (int index = 0 ; index < firstCount ; index ++ ) {
-                        Actor3.LDGHDAFMKOO[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                        Actor3.LDGHDAFMKOO[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                     }
-                    short secondCount = message.GetScheduleAlt().JKGDEABOMKG();
+                    short secondCount = message.GetScheduleAlt().ReadInt16BigEndian();
                     // If a count here is negative, the array constructor throws and the catch ends
                     // the handler. Tables already replaced earlier in this case stay new, and the
                     // later ones keep their old contents.
                     Actor3.POCIINFBEFM = new short[secondCount];
                     for (int index = 0 ; index < secondCount ; index ++ ) {
-                        Actor3.POCIINFBEFM[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                        Actor3.POCIINFBEFM[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                     }
-                    short thirdCount = message.GetScheduleAlt().JKGDEABOMKG();
+                    short thirdCount = message.GetScheduleAlt().ReadInt16BigEndian();
                     Actor3.LCFHGONMLKH = new short[thirdCount];
                     for (int index = 0 ; index < thirdCount ; index ++ ) {
-                        Actor3.LCFHGONMLKH[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                        Actor3.LCFHGONMLKH[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                     }
                     break;
                 }
                 case 3:
                 {
-                    short count = message.GetScheduleAlt().JKGDEABOMKG();
+                    short count = message.GetScheduleAlt().ReadInt16BigEndian();
                     if (count > 0) {
                         Actor3.HKCKKADCHIO = new short[count];
                         for (int index = 0 ; index < count ; index ++ ) {
-                            Actor3.HKCKKADCHIO[index] = message.GetScheduleAlt().JKGDEABOMKG();
+                            Actor3.HKCKKADCHIO[index] = message.GetScheduleAlt().ReadInt16BigEndian();
                         }
                     }
                     break;

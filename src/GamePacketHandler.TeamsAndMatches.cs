@@ -8,7 +8,7 @@ public partial class GamePacketHandler : FrameRenderer
 		sbyte b = 0;
 		try
 		{
-			b = packet.GetActiveSchedule().NPFAOLMNLKA();
+			b = packet.GetActiveSchedule().ReadSByte();
 			bool flag = b != 0;
 			// Any nonzero subtype may use the battle scene, so it is created here if it is
 			// missing. Subtype 3 replaces it anyway.
@@ -24,9 +24,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				short num = packet.GetScheduleHandle().OEBIGFCGFMJ();
-				sbyte b2 = packet.GetScheduleHandle().NPFAOLMNLKA();
-				short num2 = packet.GetScheduleSecondary().JKGDEABOMKG();
+				short num = packet.GetScheduleHandle().ReadInt16BigEndian();
+				sbyte b2 = packet.GetScheduleHandle().ReadSByte();
+				short num2 = packet.GetScheduleSecondary().ReadInt16BigEndian();
 				GameItem foundItem = GameItem.FindItemByKindE(b2, num, Actor.EventList);
 				bool flag3 = foundItem != null;
 				if (flag3)
@@ -48,11 +48,11 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				string text = packet.GetSchedulePrimary().JPGAJBMEHED();
+				string text = packet.GetSchedulePrimary().ReadString();
 				BattleScene2.Instance.LDEIGDIKFIK = text;
-				short num3 = packet.GetScheduleAlt().OEBIGFCGFMJ();
-				sbyte b4 = packet.GetScheduleHandle().EAFFMKAKDPP();
-				short num4 = packet.GetScheduleSpare().OEBIGFCGFMJ();
+				short num3 = packet.GetScheduleAlt().ReadInt16BigEndian();
+				sbyte b4 = packet.GetScheduleHandle().ReadSByte();
+				short num4 = packet.GetScheduleSpare().ReadInt16BigEndian();
 				GameItem foundItem2 = GameItem.FindItemByKindE(b4, num3, Actor.EventList);
 				bool flag5 = foundItem2 != null;
 				if (flag5)
@@ -74,10 +74,10 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 3:
 				BattleScene2.Instance = new BattleScene2(0, -1);
-				BattleScene2.Instance.EnterGuardFromState(GameClient.CPLDMACKIBD);
+				BattleScene2.Instance.EnterGuardFromState(GameClient.MainGameScreen);
 				break;
 			case 2:
-				GameClient.ShowMessage(packet.GetScheduleBase().NDCJOLNEDPI());
+				GameClient.ShowMessage(packet.GetScheduleBase().ReadString());
 				break;
 			}
 		}
@@ -91,8 +91,8 @@ public partial class GamePacketHandler : FrameRenderer
 		sbyte b = 0;
 		try
 		{
-			b = packet.GetScheduleAlt().EAFFMKAKDPP();
-			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			b = packet.GetScheduleAlt().ReadSByte();
+			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte[] array = null;
 			// A count of zero or less passes null rather than an empty array.
 			bool flag = num > 0;
@@ -102,11 +102,11 @@ public partial class GamePacketHandler : FrameRenderer
 				int i = 0;
 				while (i < array.Length)
 				{
-					array[i] = packet.GetScheduleAlt().EAFFMKAKDPP();
+					array[i] = packet.GetScheduleAlt().ReadSByte();
 					i++;
 				}
 			}
-			GameClient.NKIMINLIIPD.GEKABNJGNAH(b, array);
+			GameClient.Session.DispatchSyncMessage(b, array);
 		}
 		catch (Exception ex)
 		{
@@ -119,23 +119,23 @@ public partial class GamePacketHandler : FrameRenderer
 		short num = 0;
 		try
 		{
-			GameClient.NKIMINLIIPD.ILHNNGGELGK(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+			GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			// Cleared first so the list holds only the characters from this packet.
 			CharacterSelectScreen.characters.PurgeItems();
-			b = packet.GetScheduleBase().NPFAOLMNLKA();
+			b = packet.GetScheduleBase().ReadSByte();
 			sbyte b2 = 1;
 			// Starts at 1, so a count of b yields b-1 characters; for example, b = 4 enqueues
 			// three ships.
 			while ((int)b2 < (int)b)
 			{
-				short num2 = packet.GetScheduleSecondary().JKGDEABOMKG();
-				string text = packet.GetScheduleAlt().FABCODAMFPO();
+				short num2 = packet.GetScheduleSecondary().ReadInt16BigEndian();
+				string text = packet.GetScheduleAlt().ReadString();
 				RemoteShip ship = new RemoteShip(num2, 0, text, 1, 0);
-				ship.PBEGHLIBJGN = packet.GetScheduleStaged().EAFFMKAKDPP();
-				ship.PPKNMAGNBAP = packet.GetKeySchedule().JKGDEABOMKG();
-				ship.SetHead(packet.GetScheduleReserve().OEBIGFCGFMJ());
-				ship.SetBody(packet.GetScheduleTail().JKGDEABOMKG());
-				short num3 = packet.GetSchedulePrimary().OEBIGFCGFMJ();
+				ship.PBEGHLIBJGN = packet.GetScheduleStaged().ReadSByte();
+				ship.PPKNMAGNBAP = packet.GetKeySchedule().ReadInt16BigEndian();
+				ship.SetHead(packet.GetScheduleReserve().ReadInt16BigEndian());
+				ship.SetBody(packet.GetScheduleTail().ReadInt16BigEndian());
+				short num3 = packet.GetSchedulePrimary().ReadInt16BigEndian();
 				bool flag = num3 >= 1;
 				if (flag)
 				{
@@ -143,7 +143,7 @@ public partial class GamePacketHandler : FrameRenderer
 					ship.Clan.ItemId = num3;
 					ship.Clan.Stock = -77;
 				}
-				sbyte b3 = packet.GetScheduleBase().EAFFMKAKDPP();
+				sbyte b3 = packet.GetScheduleBase().ReadSByte();
 				short[] array = new short[(int)b3];
 				short num4 = 0;
 				while ((int)num4 < array.Length)
@@ -156,20 +156,20 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				for (int i = 1; i < (int)b3; i++)
 				{
-					bool flag2 = packet.GetActiveSchedule().GJMFMJLNLKC() == 0;
+					bool flag2 = packet.GetActiveSchedule().ReadSByte() == 0;
 					if (flag2)
 					{
-						array[i] = packet.GetScheduleAux().JKGDEABOMKG();
+						array[i] = packet.GetScheduleAux().ReadInt16BigEndian();
 					}
 				}
 				ship.MHFIOKKIGCG(array);
-				ship.OMDHCECPDOF = packet.GetScheduleView().NPFAOLMNLKA();
+				ship.OMDHCECPDOF = packet.GetScheduleView().ReadSByte();
 				bool flag3 = ship.OMDHCECPDOF != 0;
 				if (flag3)
 				{
 					// Read only when OMDHCECPDOF is nonzero, so the number of fields each ship
 					// takes depends on that byte.
-					ship.CCFLAPFDHDJ = packet.GetActiveSchedule().KBNIFPLIEJD();
+					ship.CCFLAPFDHDJ = packet.GetActiveSchedule().ReadInt32BigEndian();
 				}
 				CharacterSelectScreen.characters.EnqueueItem(ship);
 				b2 += 1;
@@ -197,8 +197,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// The phase is reset and the current Active value is saved before the command is
 			// dispatched.
 			GamePacketHandler.CurrentPhase = 0;
-			GameClient.PathSearch.MABHMEEEMKF = GameClient.PathSearch.Active;
-			short num = packet.GetScheduleAlt().JKGDEABOMKG();
+			GameClient.Map.MABHMEEEMKF = GameClient.Map.Active;
+			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
 			// If a hotkey takes the opcode, the packet is kept for later and auto attack is
 			// switched off. Otherwise the map entry is handled now.
 			bool flag = this.TryTriggerHotkey(num);
@@ -222,8 +222,8 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			GamePacketHandler.AccountStatus = packet.GetSchedulePrimary().GJMFMJLNLKC();
-			GamePacketHandler.AccountName = packet.GetScheduleView().NDCJOLNEDPI();
+			GamePacketHandler.AccountStatus = packet.GetSchedulePrimary().ReadSByte();
+			GamePacketHandler.AccountName = packet.GetScheduleView().ReadString();
 		}
 		catch (Exception ex)
 		{
@@ -234,7 +234,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			sbyte b = packet.GetScheduleAlt().ReadSByte();
 			bool flag = b <= 0;
 			// An empty hand resets the flags and indices but keeps the previous TileCodes array.
 			if (flag)
@@ -251,7 +251,7 @@ public partial class GamePacketHandler : FrameRenderer
 				Actor.TileCodes = new short[(int)b];
 				for (short b2 = 0; b2 < (short)b; b2 += 1)
 				{
-					Actor.TileCodes[(int)b2] = packet.GetScheduleAlt().JKGDEABOMKG();
+					Actor.TileCodes[(int)b2] = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				// Thirty frames of animation follow every non-empty hand.
 				GameScreen3.AnimationFrames = 30;
@@ -267,10 +267,10 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = packet.GetScheduleAlt().JKGDEABOMKG();
-			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
-			short num2 = packet.GetScheduleAlt().JKGDEABOMKG();
-			short num3 = packet.GetScheduleAlt().JKGDEABOMKG();
+			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte b = packet.GetScheduleAlt().ReadSByte();
+			short num2 = packet.GetScheduleAlt().ReadInt16BigEndian();
+			short num3 = packet.GetScheduleAlt().ReadInt16BigEndian();
 			TextTheme theme = TextTheme.Preset15;
 			// A goal that has been reached gets a different theme, for example 5/5 or 6/5.
 			bool flag = num2 >= num3;
@@ -307,7 +307,7 @@ public partial class GamePacketHandler : FrameRenderer
 		string arg = "";
 		try
 		{
-			sbyte b = packet.GetScheduleSecondary().GJMFMJLNLKC();
+			sbyte b = packet.GetScheduleSecondary().ReadSByte();
 			RuntimeUtils.LogMessage("===--- Chia Doi ---===" + b.ToString());
 			bool flag = b != 1;
 			if (flag)
@@ -323,16 +323,16 @@ public partial class GamePacketHandler : FrameRenderer
 			switch (b)
 			{
 			case 0:
-				GameClient.ShowMessage(packet.GetScheduleReserve().FABCODAMFPO());
+				GameClient.ShowMessage(packet.GetScheduleReserve().ReadString());
 				break;
 			case 7:
 				// Subtype 7 always replaces the panel, even if one already exists.
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(101, -1);
-				AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.CPLDMACKIBD);
+				AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				break;
 			case 4:
 			{
-				short num = packet.GetScheduleView().JKGDEABOMKG();
+				short num = packet.GetScheduleView().ReadInt16BigEndian();
 				GameItem sourceItem = GameItem.FindItemByKind(6, num, Actor.EventList);
 				bool flag3 = sourceItem != null;
 				if (flag3)
@@ -340,11 +340,11 @@ public partial class GamePacketHandler : FrameRenderer
 					GameItem newItem = new GameItem(1, sourceItem.ItemId2, sourceItem.ImageId, 0, sourceItem.Level, sourceItem.Enhancement);
 					AutoUpgradePanel.ItemSlots[0] = newItem;
 				}
-				sbyte b2 = packet.GetScheduleSpare().EAFFMKAKDPP();
+				sbyte b2 = packet.GetScheduleSpare().ReadSByte();
 				for (int i = 1; i <= (int)b2; i++)
 				{
-					short num2 = packet.GetScheduleView().OEBIGFCGFMJ();
-					short condition = packet.GetActiveSchedule().JKGDEABOMKG();
+					short num2 = packet.GetScheduleView().ReadInt16BigEndian();
+					short condition = packet.GetActiveSchedule().ReadInt16BigEndian();
 					SkillEntry skill = (SkillEntry)GameItem.SkillCache.GetValue(num2.ToString() ?? "Trắng");
 					GameItem rewardItem = new GameItem(1, skill.ItemId2, num2);
 					rewardItem.Stars = (short)condition;
@@ -353,10 +353,10 @@ public partial class GamePacketHandler : FrameRenderer
 					// filled.
 					AutoUpgradePanel.ItemSlots[AutoUpgradePanel.ItemSlots.Length - i] = rewardItem;
 				}
-				int num3 = packet.GetScheduleTail().KBNIFPLIEJD();
-				int num4 = packet.GetScheduleSecondary().KBNIFPLIEJD();
-				int num5 = packet.GetActiveSchedule().KBNIFPLIEJD();
-				sbyte b3 = packet.GetScheduleView().EAFFMKAKDPP();
+				int num3 = packet.GetScheduleTail().ReadInt32BigEndian();
+				int num4 = packet.GetScheduleSecondary().ReadInt32BigEndian();
+				int num5 = packet.GetActiveSchedule().ReadInt32BigEndian();
+				sbyte b3 = packet.GetScheduleView().ReadSByte();
 				AutoUpgradePanel.Instance.Budget = b3;
 				// Both are cleared before SetLayout so that nothing from an earlier layout carries
 				// over.
@@ -368,38 +368,38 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 1:
 			{
-				string text = packet.GetScheduleAux().JPGAJBMEHED();
+				string text = packet.GetScheduleAux().ReadString();
 				// Kept in a static field so the accept command can refer to this event after the
 				// prompt closes.
-				GamePacketHandler.ActiveEventId = packet.GetScheduleTail().JKGDEABOMKG();
+				GamePacketHandler.ActiveEventId = packet.GetScheduleTail().ReadInt16BigEndian();
 				ObjectList commands = new ObjectList();
 				// The prompt's two commands have ids 0 and 1 and call back into this handler.
 				Unit acceptCommand = new Unit(Strings.AcceptButtonLabel, -80, 0, this);
 				commands.IncludeItem(acceptCommand);
 				Unit cancelCommand = new Unit(Strings.CloseButtonText, 0, 1, this);
 				commands.AttachItem(cancelCommand);
-				GameClient.JDHMDIGALFG(text, commands, true);
+				GameClient.ShowDialog(text, commands, true);
 				break;
 			}
 			case 2:
 			{
-				arg = packet.GetScheduleMirror().FABCODAMFPO();
+				arg = packet.GetScheduleMirror().ReadString();
 				AutoUpgradePanel.Instance.MessageText = arg;
 				AutoUpgradePanel.Instance.Phase = 1;
 				break;
 			}
 			case 3:
 			{
-				arg = packet.GetScheduleSpare().NDCJOLNEDPI();
+				arg = packet.GetScheduleSpare().ReadString();
 				AutoUpgradePanel.Instance.MessageText = arg;
 				AutoUpgradePanel.Instance.Phase = 5;
 				break;
 			}
 			case 5:
 			{
-				sbyte b4 = packet.GetScheduleSecondary().NPFAOLMNLKA();
-				short num6 = packet.GetActiveSchedule().OEBIGFCGFMJ();
-				sbyte b5 = packet.GetScheduleBase().EAFFMKAKDPP();
+				sbyte b4 = packet.GetScheduleSecondary().ReadSByte();
+				short num6 = packet.GetActiveSchedule().ReadInt16BigEndian();
+				sbyte b5 = packet.GetScheduleBase().ReadSByte();
 				bool flag4 = b4 == 0;
 				if (flag4)
 				{
@@ -418,15 +418,15 @@ public partial class GamePacketHandler : FrameRenderer
 						AutoUpgradePanel.ItemSlots[0] = newItem2;
 					}
 				}
-				AutoUpgradePanel.Instance.ExtraOffsetY = packet.GetScheduleAlt().GJMFMJLNLKC();
+				AutoUpgradePanel.Instance.ExtraOffsetY = packet.GetScheduleAlt().ReadSByte();
 				AutoUpgradePanel.Instance.SelectPiece();
 				break;
 			}
 			case 6:
 			{
-				sbyte b6 = packet.GetScheduleTail().EAFFMKAKDPP();
-				short num7 = packet.GetSchedulePrimary().JKGDEABOMKG();
-				sbyte b7 = packet.GetScheduleSpare().NPFAOLMNLKA();
+				sbyte b6 = packet.GetScheduleTail().ReadSByte();
+				short num7 = packet.GetSchedulePrimary().ReadInt16BigEndian();
+				sbyte b7 = packet.GetScheduleSpare().ReadSByte();
 				bool flag6 = b6 == 0;
 				if (flag6)
 				{
@@ -443,15 +443,15 @@ public partial class GamePacketHandler : FrameRenderer
 						AutoUpgradePanel.ItemSlots[2] = newItem3;
 					}
 				}
-				AutoUpgradePanel.Instance.BaseCost = packet.GetScheduleReserve().NPFAOLMNLKA();
+				AutoUpgradePanel.Instance.BaseCost = packet.GetScheduleReserve().ReadSByte();
 				AutoUpgradePanel.Instance.ProcessSelection();
 				RuntimeUtils.LogError("Chia Cặp" + AutoUpgradePanel.Instance.BaseCost.ToString());
 				break;
 			}
 			case 14:
 			{
-				sbyte b8 = packet.GetScheduleHandle().EAFFMKAKDPP();
-				short num8 = packet.GetScheduleSpare().JKGDEABOMKG();
+				sbyte b8 = packet.GetScheduleHandle().ReadSByte();
+				short num8 = packet.GetScheduleSpare().ReadInt16BigEndian();
 				bool flag8 = b8 == 0;
 				if (flag8)
 				{
@@ -496,9 +496,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			string itemname = packet.GetScheduleSpare().FABCODAMFPO();
-			string nameNotHK = packet.GetScheduleMirror().NDCJOLNEDPI();
-			GameClient.NKIMINLIIPD.IABLDHIHJJO(itemname, nameNotHK);
+			string itemname = packet.GetScheduleSpare().ReadString();
+			string nameNotHK = packet.GetScheduleMirror().ReadString();
+			GameClient.Session.SaveLogin(itemname, nameNotHK);
 			GameLauncher.ReleaseBridgeHandle("/bg/b21.png");
 			GameClient.ShowMessage(string.Concat(new string[]
 			{
@@ -519,8 +519,8 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			// The length comes first and sizes the buffer that the next call fills.
-			sbyte[] buffer = new sbyte[packet.GetScheduleAlt().IANBMBJKLLA()];
-			packet.GetScheduleAlt().BGBDKGCNMBF(ref buffer);
+			sbyte[] buffer = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
+			packet.GetScheduleAlt().FillBuffer(ref buffer);
 			AnimatedSprite2.ParseAnimationData(buffer, true);
 		}
 		catch (Exception ex)
@@ -532,20 +532,20 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = packet.GetScheduleAlt().JKGDEABOMKG();
-			sbyte b = packet.GetScheduleAlt().EAFFMKAKDPP();
+			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
+			sbyte b = packet.GetScheduleAlt().ReadSByte();
 			Actor3 actor = Actor3.Find(num, b);
 			bool flag = actor != null;
 			if (flag)
 			{
-				string text = packet.GetScheduleAlt().FABCODAMFPO();
+				string text = packet.GetScheduleAlt().ReadString();
 				text = (actor.JEAMKAFCEAD = GameLauncher.PassThrough(text));
 				// The text is always stored on the actor, but the chat line is shown only when
 				// Kind is 0.
 				bool flag2 = actor.Kind == 0;
 				if (flag2)
 				{
-					GameClient.MCIFCDMAIHL.MDCCIEIMJOI(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.MDCCIEIMJOI(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}
@@ -557,7 +557,7 @@ public partial class GamePacketHandler : FrameRenderer
 	public bool IsSpecialOpcode()
 	{
 		// True only for these seven values of Active.
-		bool flag = GameClient.PathSearch.Active == 58 || GameClient.PathSearch.Active == 59 || GameClient.PathSearch.Active == 109 || GameClient.PathSearch.Active == 119 || GameClient.PathSearch.Active == 120 || GameClient.PathSearch.Active == 121 || GameClient.PathSearch.Active == 123;
+		bool flag = GameClient.Map.Active == 58 || GameClient.Map.Active == 59 || GameClient.Map.Active == 109 || GameClient.Map.Active == 119 || GameClient.Map.Active == 120 || GameClient.Map.Active == 121 || GameClient.Map.Active == 123;
 		return flag;
 	}
 
@@ -565,28 +565,28 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte b = packet.GetScheduleStaged().NPFAOLMNLKA();
+			sbyte b = packet.GetScheduleStaged().ReadSByte();
 			switch (b)
 			{
 			case 0:
 			{
-				sbyte b2 = packet.GetSchedulePrimary().GJMFMJLNLKC();
+				sbyte b2 = packet.GetSchedulePrimary().ReadSByte();
 				ObjectList slots = new ObjectList();
 				for (int i = 0; i < (int)b2; i++)
 				{
 					ItemSlot slot = null;
-					short item = packet.GetScheduleSpare().OEBIGFCGFMJ();
-					int cost = packet.GetScheduleView().KBNIFPLIEJD();
+					short item = packet.GetScheduleSpare().ReadInt16BigEndian();
+					int cost = packet.GetScheduleView().ReadInt32BigEndian();
 					slot = new ItemSlot(i);
 					sbyte b3 = 1;
-					sbyte b4 = packet.GetScheduleMirror().GJMFMJLNLKC();
+					sbyte b4 = packet.GetScheduleMirror().ReadSByte();
 					slot.Payload = new SegmentChain(item, b3, b4);
 					// The cost read for this slot is kept in SpareIndex.
 					slot.Payload.SpareIndex = cost;
 					ObjectList lines = new ObjectList();
 					for (int j = 0; j < (int)b4; j++)
 					{
-						LinePanel line = new LinePanel(packet.GetScheduleView().NDCJOLNEDPI(), packet.GetScheduleSpare().NPFAOLMNLKA(), packet.GetScheduleAlt().JKGDEABOMKG(), packet.GetScheduleAux().OEBIGFCGFMJ(), packet.GetScheduleView().EAFFMKAKDPP());
+						LinePanel line = new LinePanel(packet.GetScheduleView().ReadString(), packet.GetScheduleSpare().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAux().ReadInt16BigEndian(), packet.GetScheduleView().ReadSByte());
 						bool flag = line != null;
 						if (flag)
 						{
@@ -602,15 +602,15 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				// Subtype 0 builds the whole roster and replaces the panel.
 				ItemListPanel2.Instance = new ItemListPanel2(slots);
-				ItemListPanel2.Instance.EnterFromState(GameClient.CPLDMACKIBD);
+				ItemListPanel2.Instance.EnterFromState(GameClient.MainGameScreen);
 				break;
 			}
 			case 1:
 			{
 				// Subtype 1 updates the panel in place, so it needs a panel from an earlier
 				// subtype 0.
-				short index = packet.GetScheduleSpare().JKGDEABOMKG();
-				int gbuttonId = packet.GetScheduleMirror().CEJLDICCNLF();
+				short index = packet.GetScheduleSpare().ReadInt16BigEndian();
+				int gbuttonId = packet.GetScheduleMirror().ReadInt32BigEndian();
 				ItemListPanel2.Instance.UpdateEntry(index, gbuttonId);
 				break;
 			}

@@ -10,7 +10,7 @@ public partial class GamePacketHandler : FrameRenderer
      {
           try
           {
-               short itemId = packet.GetScheduleAlt().ReadShort();
+               short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
                GameItem item = GameItem.FindItemByKindE(4, itemId, Actor.EventList);
                if (item == null)
                {
@@ -18,7 +18,7 @@ public partial class GamePacketHandler : FrameRenderer
                }
                // The second short becomes the item's Stars count before anything else is checked.
                // Any positive value keeps the item and ends the handler.
-               short remaining = item.Stars = packet.GetScheduleAlt().ReadShort();
+               short remaining = item.Stars = packet.GetScheduleAlt().ReadInt16BigEndian();
                if (item.ItemType == 1 || item.ItemType == 2)
                {
                     // Types 1 and 2 refresh their queued action before the zero check, so this
@@ -55,7 +55,7 @@ public partial class GamePacketHandler : FrameRenderer
                }
                if (GameClient.CurrentScreen == GameClient.InventoryScreen)
                {
-                    GameClient.InventoryView.StepBack();
+                    GameClient.InventoryPanel.StepBack();
                }
           }
           catch (Exception)
@@ -82,7 +82,7 @@ public partial class GamePacketHandler : FrameRenderer
                     // an empty list.
                     for (int i = 0; i < count; i++)
                     {
-                         short id = packet.GetScheduleAlt().ReadShort();
+                         short id = packet.GetScheduleAlt().ReadInt16BigEndian();
                          string name = packet.GetScheduleAlt().ReadString();
                          // Names of 15 or more characters are cut to 12 plus "...", giving 15
                          // characters in total; a 20-character name becomes 15. Names of 13 or 14
@@ -91,8 +91,8 @@ public partial class GamePacketHandler : FrameRenderer
                          {
                               name = name.Substring(0, 12) + "...";
                          }
-                         short imageId = packet.GetScheduleAlt().ReadShort();
-                         short number = packet.GetScheduleAlt().ReadShort();
+                         short imageId = packet.GetScheduleAlt().ReadInt16BigEndian();
+                         short number = packet.GetScheduleAlt().ReadInt16BigEndian();
                          Unit unit = new Unit(name + " " + Strings.NumberLabel + " " + ((int)number).ToString(), 11, id, this);
                          unit.SetImageId(imageId);
                          // The label already contains the number as text. TargetId keeps the raw
@@ -108,13 +108,13 @@ public partial class GamePacketHandler : FrameRenderer
                     break;
                case 5:
                {
-                    short guildId = packet.GetScheduleAlt().ReadShort();
+                    short guildId = packet.GetScheduleAlt().ReadInt16BigEndian();
                     string name = packet.GetScheduleAlt().ReadString();
                     if (name.Length >= 15)
                     {
                          name = name.Substring(0, 12) + "...";
                     }
-                    short number = packet.GetScheduleAlt().ReadShort();
+                    short number = packet.GetScheduleAlt().ReadInt16BigEndian();
                     int flag = (int)packet.GetScheduleAlt().ReadSByte();
                     ItemSlot.AddOrUpdateGuild(guildId, 7, name + " " + Strings.NumberLabel + " " + ((int)number).ToString(), Strings.InviteMessage, 5, flag);
                     break;
@@ -124,9 +124,9 @@ public partial class GamePacketHandler : FrameRenderer
                     sbyte count = packet.GetScheduleAlt().ReadSByte();
                     for (int i = 0; i < (int)count; i++)
                     {
-                         short id = packet.GetScheduleAlt().ReadShort();
+                         short id = packet.GetScheduleAlt().ReadInt16BigEndian();
                          string name = packet.GetScheduleAlt().ReadString();
-                         short number = packet.GetScheduleAlt().ReadShort();
+                         short number = packet.GetScheduleAlt().ReadInt16BigEndian();
                          ItemSlot slot = new ItemSlot(id);
                          slot.Target = name;
                          slot.Body = Strings.NumberLabel + ((int)number).ToString();
@@ -157,19 +157,19 @@ public partial class GamePacketHandler : FrameRenderer
           BattleMoveAnimation animation = null;
           try
           {
-               short id = packet.GetScheduleAlt().ReadShort();
+               short id = packet.GetScheduleAlt().ReadInt16BigEndian();
                string itemName = packet.GetScheduleAlt().ReadString();
                sbyte kind = packet.GetScheduleAlt().ReadSByte();
                sbyte category = packet.GetScheduleAlt().ReadSByte();
-               short imageId = packet.GetScheduleAlt().ReadShort();
-               short iconId = packet.GetScheduleAlt().ReadShort();
+               short imageId = packet.GetScheduleAlt().ReadInt16BigEndian();
+               short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
                sbyte grade = packet.GetScheduleAlt().ReadSByte();
                sbyte upgrade = packet.GetScheduleAlt().ReadSByte();
                sbyte quality = packet.GetScheduleAlt().ReadSByte();
                sbyte equipped = packet.GetScheduleAlt().ReadSByte();
                sbyte bindState = packet.GetScheduleAlt().ReadSByte();
-               int price = packet.GetScheduleAlt().ReadInt();
-               short duration = packet.GetScheduleAlt().ReadShort();
+               int price = packet.GetScheduleAlt().ReadInt32BigEndian();
+               short duration = packet.GetScheduleAlt().ReadInt16BigEndian();
                sbyte option = packet.GetScheduleAlt().ReadSByte();
                sbyte extraOption = packet.GetScheduleAlt().ReadSByte();
                sbyte baseCount = packet.GetScheduleAlt().ReadSByte();
@@ -180,7 +180,7 @@ public partial class GamePacketHandler : FrameRenderer
                for (int i = 0; i < (int)baseCount; i++)
                {
                     sbyte entryCategory = packet.GetScheduleAlt().ReadSByte();
-                    short entryId = packet.GetScheduleAlt().ReadShort();
+                    short entryId = packet.GetScheduleAlt().ReadInt16BigEndian();
                     baseEntries[i] = new ConfigEntry(entryCategory, (int)entryId);
                     // Base entries always get HundredCode as their slot index. Extra entries get
                     // their index from the item table.
@@ -197,7 +197,7 @@ public partial class GamePacketHandler : FrameRenderer
                for (int k = 0; k < (int)extraCount; k++)
                {
                     sbyte extraCategory = packet.GetScheduleAlt().ReadSByte();
-                    short extraId = packet.GetScheduleAlt().ReadShort();
+                    short extraId = packet.GetScheduleAlt().ReadInt16BigEndian();
                     entries[k + (int)baseCount] = new ConfigEntry(extraCategory, (int)extraId);
                     // ItemTable is indexed by the extra entry's category. A table quality of 0
                     // falls back to slot index 4.
@@ -215,7 +215,7 @@ public partial class GamePacketHandler : FrameRenderer
                short[] values = new short[(int)valueCount];
                for (int l = 0; l < (int)valueCount; l++)
                {
-                    values[l] = packet.GetScheduleAlt().ReadShort();
+                    values[l] = packet.GetScheduleAlt().ReadInt16BigEndian();
                }
                animation = new BattleMoveAnimation(3, id, imageId, itemName, quality);
                animation.ConfigureSaved(iconId, kind, upgrade, price, category, grade, flag, values, duration, option, extraOption);
@@ -244,8 +244,8 @@ public partial class GamePacketHandler : FrameRenderer
           try
           {
                // Time is read before tick. Swapping the reads would swap the two values.
-               TileMap.ServerTime = packet.GetScheduleMirror().ReadInt();
-               TileMap.ServerTick = packet.GetScheduleView().ReadIntAlt();
+               TileMap.ServerTime = packet.GetScheduleMirror().ReadInt32BigEndian();
+               TileMap.ServerTick = packet.GetScheduleView().ReadInt32BigEndian();
           }
           catch (Exception)
           {
@@ -256,10 +256,10 @@ public partial class GamePacketHandler : FrameRenderer
      {
           try
           {
-               short imageId = packet.GetScheduleView().ReadShort();
+               short imageId = packet.GetScheduleView().ReadInt16BigEndian();
                // The buffer takes every byte left after the image id.
                sbyte[] data = new sbyte[packet.GetScheduleAlt().Available()];
-               packet.GetScheduleAux().ReadFully(ref data);
+               packet.GetScheduleAux().FillBuffer(ref data);
                // The raw bytes are queued only while the image mode is active. Decoding and
                // display below happen either way.
                if (ImageResources.IsModeActive(imageId))
@@ -281,14 +281,14 @@ public partial class GamePacketHandler : FrameRenderer
                // A fresh profile replaces the old one before reading, so a failed read leaves a
                // partly filled clan profile.
                GameScreen.Clan = new ClanProfile();
-               GameScreen.Clan.Kind = packet.GetKeySchedule().ReadShort();
-               GameScreen.Clan.ItemId = packet.GetScheduleSecondary().ReadShort();
+               GameScreen.Clan.Kind = packet.GetKeySchedule().ReadInt16BigEndian();
+               GameScreen.Clan.ItemId = packet.GetScheduleSecondary().ReadInt16BigEndian();
                GameScreen.Clan.Title = packet.GetScheduleView().ReadText();
                GameScreen.Clan.Text = packet.GetKeySchedule().ReadString();
-               GameScreen.Clan.Rank = packet.GetScheduleBase().ReadShort();
-               GameScreen.Clan.Slot = packet.GetScheduleMirror().ReadSlot();
-               GameScreen.Clan.Tier = packet.GetScheduleSpare().ReadSByteAlt();
-               GameScreen.Clan.Cooldown = packet.GetScheduleView().ReadInt();
+               GameScreen.Clan.Rank = packet.GetScheduleBase().ReadInt16BigEndian();
+               GameScreen.Clan.Slot = packet.GetScheduleMirror().ReadInt32BigEndian();
+               GameScreen.Clan.Tier = packet.GetScheduleSpare().ReadSByte();
+               GameScreen.Clan.Cooldown = packet.GetScheduleView().ReadInt32BigEndian();
           }
           catch (Exception)
           {
@@ -337,9 +337,9 @@ public partial class GamePacketHandler : FrameRenderer
                case 14:
                {
                     sbyte slotIndex = packet.GetScheduleAlt().ReadSByte();
-                    short itemId = packet.GetScheduleAlt().ReadShort();
+                    short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte kind = packet.GetScheduleAlt().ReadSByte();
-                    short quantity = packet.GetScheduleAlt().ReadShort();
+                    short quantity = packet.GetScheduleAlt().ReadInt16BigEndian();
                     // An item missing from the inventory leaves the slot unchanged. An
                     // out-of-range slot index throws and is swallowed.
                     GameItem found = GameItem.FindItemByKindE(kind, itemId, Actor.EventList);
@@ -395,9 +395,9 @@ public partial class GamePacketHandler : FrameRenderer
                case 9:
                {
                     sbyte slotIndex = packet.GetScheduleAlt().ReadSByte();
-                    short itemId = packet.GetScheduleAlt().ReadShort();
+                    short itemId = packet.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte kind = packet.GetScheduleAlt().ReadSByte();
-                    short quantity = packet.GetScheduleAlt().ReadShort();
+                    short quantity = packet.GetScheduleAlt().ReadInt16BigEndian();
                     // Kind 104 refers to a skill rather than an inventory item, and its copy
                     // always has level 0.
                     if (kind == 104)
@@ -458,8 +458,8 @@ public partial class GamePacketHandler : FrameRenderer
           {
                // Reads go through several accessors, but their order must stay as it is to match
                // the packet.
-               sbyte action = packet.GetKeySchedule().ReadSByteAlt();
-               sbyte side = packet.GetScheduleStaged().ReadSByteAlt();
+               sbyte action = packet.GetKeySchedule().ReadSByte();
+               sbyte side = packet.GetScheduleStaged().ReadSByte();
                // Every action except 0 makes sure a selection screen exists, so the cases below
                // can use SelectionScreen.Current directly.
                if (action != 0 && SelectionScreen.Current == null)
@@ -470,7 +470,7 @@ public partial class GamePacketHandler : FrameRenderer
                {
                case 0:
                {
-                    string name = packet.GetSchedulePrimary().ReadStringAlt();
+                    string name = packet.GetSchedulePrimary().ReadString();
                     // Action 0 always replaces any existing screen.
                     SelectionScreen.Current = new SelectionScreen(7, 1);
                     SelectionScreen.Current.SetLeftNameAndSelect(name);
@@ -479,10 +479,10 @@ public partial class GamePacketHandler : FrameRenderer
                }
                case 1:
                {
-                    sbyte kind = packet.GetScheduleHandle().ReadSByteAlt();
+                    sbyte kind = packet.GetScheduleHandle().ReadSByte();
                     if (kind == 3)
                     {
-                         int gold = packet.GetScheduleAux().ReadIntAlt();
+                         int gold = packet.GetScheduleAux().ReadInt32BigEndian();
                          // Side values other than 0 and 1 are ignored throughout this handler.
                          if (side == 0)
                          {
@@ -519,7 +519,7 @@ public partial class GamePacketHandler : FrameRenderer
                          {
                               // A source of 0 builds a placeholder item from just kind and id,
                               // with fixed level, quantity and enhancement.
-                              short itemId = packet.GetScheduleView().ReadShortAlt();
+                              short itemId = packet.GetScheduleView().ReadInt16BigEndian();
                               item = new GameItem(kind, itemId, 0, 1, 0, 1);
                          }
                          // Only a non-null item is passed to the panel.
@@ -579,8 +579,8 @@ public partial class GamePacketHandler : FrameRenderer
                }
                case 6:
                {
-                    short requestId = packet.GetScheduleMirror().ReadShortAlt();
-                    string name = packet.GetScheduleStaged().ReadStringAlt();
+                    short requestId = packet.GetScheduleMirror().ReadInt16BigEndian();
+                    string name = packet.GetScheduleStaged().ReadString();
                     ItemSlot.AddOrUpdateQuest(requestId, 4, name, Strings.RequestMessage, 0, 0);
                     break;
                }
@@ -595,7 +595,7 @@ public partial class GamePacketHandler : FrameRenderer
      {
           try
           {
-               short actorId = packet.GetScheduleAlt().ReadShort();
+               short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
                sbyte actorType = packet.GetScheduleAlt().ReadSByte();
                Actor3 actor = Actor3.Find(actorId, actorType);
                // A missing or dead actor returns before any health or mana field is read.
@@ -604,9 +604,9 @@ public partial class GamePacketHandler : FrameRenderer
                     return;
                }
                // MaxHp is stored before hp, so the party slot update below sees the new maximum.
-               actor.MaxHp = packet.GetScheduleAlt().ReadInt();
-               int hp = packet.GetScheduleAlt().ReadInt();
-               int hpChange = packet.GetScheduleAlt().ReadInt();
+               actor.MaxHp = packet.GetScheduleAlt().ReadInt32BigEndian();
+               int hp = packet.GetScheduleAlt().ReadInt32BigEndian();
+               int hpChange = packet.GetScheduleAlt().ReadInt32BigEndian();
                if (hpChange != 0)
                {
                     // Negative values already carry a minus sign. Only positive ones get "+": 25
@@ -646,9 +646,9 @@ public partial class GamePacketHandler : FrameRenderer
                // Type 1 packets carry no mana block. Every other type has three more ints.
                if (actorType != 1)
                {
-                    actor.MaxMp = packet.GetScheduleAlt().ReadInt();
-                    int mp = packet.GetScheduleAlt().ReadInt();
-                    int mpChange = packet.GetScheduleAlt().ReadInt();
+                    actor.MaxMp = packet.GetScheduleAlt().ReadInt32BigEndian();
+                    int mp = packet.GetScheduleAlt().ReadInt32BigEndian();
+                    int mpChange = packet.GetScheduleAlt().ReadInt32BigEndian();
                     if (mpChange != 0)
                     {
                          string text2 = mpChange.ToString() ?? "";
@@ -702,7 +702,7 @@ public partial class GamePacketHandler : FrameRenderer
                     sbyte count = packet.GetScheduleAlt().ReadSByte();
                     for (int j = 0; j < (int)count; j++)
                     {
-                         short actorId = packet.GetScheduleAlt().ReadShort();
+                         short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
                          sbyte statusFlag = packet.GetScheduleAlt().ReadSByte();
                          Actor3 actor = Actor3.Find(actorId, 1);
                          if (actor != null)
@@ -725,10 +725,10 @@ public partial class GamePacketHandler : FrameRenderer
                }
                case 3:
                     // These four shorts arrive in this order, and the order must not change.
-                    GameScreen3.PrimaryCountLeft = packet.GetScheduleAlt().ReadShort();
-                    GameScreen3.IngredientCount = packet.GetScheduleAlt().ReadShort();
-                    GameScreen3.SecondaryCountLeft = packet.GetScheduleAlt().ReadShort();
-                    GameScreen3.SecondaryCountRight = packet.GetScheduleAlt().ReadShort();
+                    GameScreen3.PrimaryCountLeft = packet.GetScheduleAlt().ReadInt16BigEndian();
+                    GameScreen3.IngredientCount = packet.GetScheduleAlt().ReadInt16BigEndian();
+                    GameScreen3.SecondaryCountLeft = packet.GetScheduleAlt().ReadInt16BigEndian();
+                    GameScreen3.SecondaryCountRight = packet.GetScheduleAlt().ReadInt16BigEndian();
                     break;
                case 4:
                     GameScreen3.BadgeMode = packet.GetScheduleAlt().ReadSByte();

@@ -12,7 +12,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemSlotUpdate(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleAlt().ReadShort();
+			short actorId = context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte mode = context.GetScheduleAlt().ReadByte();
 			sbyte modeLevel = context.GetScheduleAlt().ReadByte();
 			sbyte modeExtra = context.GetScheduleAlt().ReadByte();
@@ -48,7 +48,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			// This short is read and discarded so the two marker bytes are taken from the right
 			// position.
-			context.GetScheduleAlt().ReadShort();
+			context.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte markerX = context.GetScheduleAlt().ReadByte();
 			actor.MarkerX = markerX;
 			sbyte markerY = context.GetScheduleAlt().ReadByte();
@@ -67,8 +67,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte kind = context.GetScheduleMirror().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, kind);
 			if (actor != null) {
-				sbyte attribute = context.GetScheduleHandle().ReadSignedByte();
-				short value = context.GetScheduleBase().ReadShort();
+				sbyte attribute = context.GetScheduleHandle().ReadSByte();
+				short value = context.GetScheduleBase().ReadInt16BigEndian();
 				if (actor.ActorName == GameScreen.Player.ActorName && attribute == 0) {
 					actor.AttributeValue = value;
 				}
@@ -88,13 +88,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void HandleWindowRequest(CipherContext context) {
 		try {
 			sbyte requestType = context.GetSchedulePrimary().ReadSByte();
-			string text = context.GetSchedulePrimary().ReadUTF();
+			string text = context.GetSchedulePrimary().ReadString();
 			switch (requestType) {
 				case 0:
 					ObjectList options = new ObjectList();
 					options.AppendItem(CombatScreen.CancelOption);
 					options.AppendItem(CombatScreen.CloseButton);
-					GameClient.ShowMenuDialog(text, options, false);
+					GameClient.ShowDialog(text, options, false);
 					break;
 				case 1:
 					ObjectList items = new ObjectList();
@@ -103,7 +103,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// item's id, so ids run 0 to count - 1.
 					for (int i = 0; i < count; i++) {
 						sbyte itemType = context.GetScheduleAux().ReadByte();
-						string itemName = context.GetActiveSchedule().ReadUTF();
+						string itemName = context.GetActiveSchedule().ReadString();
 						short imageId = context.GetScheduleReserve().ReadInt16();
 						GameItem item = new GameItem(itemType, (short)i, imageId, 0, 1, 0);
 						item.ItemName = itemName;
@@ -134,13 +134,13 @@ public partial class GamePacketHandler : FrameRenderer {
 	public DamageFloater ReadSpawnedCharacter(CipherContext context) {
 		DamageFloater floater = null;
 		try {
-			short id = context.GetScheduleHandle().ReadShort();
-			string name = context.GetScheduleAux().ReadUTF();
+			short id = context.GetScheduleHandle().ReadInt16BigEndian();
+			string name = context.GetScheduleAux().ReadString();
 			string info = context.GetScheduleReserve().ReadString();
-			short imageId = context.GetSchedulePrimary().ReadShort();
+			short imageId = context.GetSchedulePrimary().ReadInt16BigEndian();
 			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByte()];
 			for (int i = 0; i < parts.Length; i++) {
-				parts[i] = context.GetScheduleStaged().ReadShort();
+				parts[i] = context.GetScheduleStaged().ReadInt16BigEndian();
 			}
 
 			floater = new DamageFloater(id, imageId, name, info, parts);
@@ -154,7 +154,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	public void ShowNoticeMessage(CipherContext context) {
 		try {
-			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadUTF(), 0, 0, 7));
+			MessageWindow.PlaceAtAnchor(new TimedEffect(context.GetScheduleAlt().ReadString(), 0, 0, 7));
 		} catch (Exception) {
 		}
 	}
@@ -168,19 +168,19 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (state) {
 				case 0:
 				case 2:
-					short barValue = context.GetScheduleAlt().ReadShort();
-					string barText = context.GetScheduleAlt().ReadUTF();
+					short barValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					string barText = context.GetScheduleAlt().ReadString();
 					GameScreen3.BottomBar.SetValue(barValue);
 					GameScreen3.BottomBar.Caption = barText;
 					GameScreen3.BottomBar.DisplayMode = state;
 					break;
 				case 1:
-					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt();
-					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt();
+					GameScreen3.BadgeX = context.GetScheduleAlt().ReadInt32BigEndian();
+					GameScreen3.BadgeY2 = context.GetScheduleAlt().ReadInt32BigEndian();
 					break;
 				case 3:
-					short eventValue = context.GetScheduleAlt().ReadShort();
-					string eventText = context.GetScheduleAlt().ReadUTF();
+					short eventValue = context.GetScheduleAlt().ReadInt16BigEndian();
+					string eventText = context.GetScheduleAlt().ReadString();
 					GameScreen3.ProcessedEvents.SetValue(eventValue);
 					GameScreen3.ProcessedEvents.Caption = eventText;
 					GameScreen3.ProcessedEvents.DisplayMode = state;
@@ -189,7 +189,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// DisplayMode is set before the reads, so a failed read still leaves the bar
 					// in mode 4.
 					GameScreen3.BottomBar.DisplayMode = state;
-					short timerValue = context.GetScheduleAlt().ReadShort();
+					short timerValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte timerFirstExtra = context.GetScheduleAlt().ReadByte();
 					sbyte timerSecondExtra = context.GetScheduleAlt().ReadByte();
 					GameScreen3.BottomBar.SetValue(timerValue);
@@ -206,7 +206,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						GameScreen3.BottomBar.DisplayMode = 4;
 					}
 
-					short comboValue = context.GetScheduleAlt().ReadShort();
+					short comboValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte comboFirstExtra = context.GetScheduleAlt().ReadByte();
 					sbyte comboSecondExtra = context.GetScheduleAlt().ReadByte();
 					GameScreen3.BottomBar.SetValue(comboValue);
@@ -229,13 +229,13 @@ public partial class GamePacketHandler : FrameRenderer {
 			short chestAdminVersion = context.GetScheduleHandle().ReadInt16();
 			short splitItemVersion = context.GetScheduleAux().ReadInt16();
 			if (!GameClient.IsLowGraphics) {
-				if (chestAdminVersion != GameActionSender.ChestAdminVersion) {
+				if (chestAdminVersion != GameActionSender.MonDataVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
 				} else {
 					MenuEntry.ReadChestAdminEntries(ClientSession.OpenTouchModeRecord("Tách đá"), false);
 				}
 
-				if (splitItemVersion != GameActionSender.SplitItemVersion) {
+				if (splitItemVersion != GameActionSender.PotionDataVersion) {
 					GameActionSender.GetInstance().SendNameError(81);
 				} else {
 					PotionItem.ReadSplitItems(ClientSession.OpenMainRecord("Upgrade fashion"), true, 6);
@@ -251,7 +251,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetKeySchedule().ReadShort();
+			context.GetKeySchedule().ReadInt16BigEndian();
 			if (context.GetScheduleSpare().ReadInt16BigEndian() != GameActionSender.MapNameDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(1);
 			} else {
@@ -265,17 +265,17 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
-			context.GetScheduleTail().ReadShort();
+			context.GetScheduleTail().ReadInt16BigEndian();
 			short imageVersion = context.GetScheduleSpare().ReadInt16();
-			if (imageVersion != GameActionSender.BlackPirateImageVersion) {
+			if (imageVersion != GameActionSender.ImageDataVersion) {
 				// A stored value of -1 skips the reset, so only a change from an earlier stored
 				// version triggers it. Either way, the new version is saved.
-				if (GameActionSender.BlackPirateImageVersion != -1) {
+				if (GameActionSender.ImageDataVersion != -1) {
 					GameLauncher.ResetBridge();
 				}
 
-				GameActionSender.BlackPirateImageVersion = imageVersion;
-				ClientSession.SaveBlackPirateImage(GameActionSender.BlackPirateImageVersion, " ");
+				GameActionSender.ImageDataVersion = imageVersion;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, " ");
 			}
 
 			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.UpgradeDataVersion) {
@@ -296,8 +296,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			GameClient.ClearOverlayState();
 			if (GameClient.CurrentScreen == GameClient.LoginScreen) {
 				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetInputText());
-			} else if (GameClient.CurrentScreen == GameClient.ServerScreen) {
-				GameClient.ServerScreen.Refresh(true);
+			} else if (GameClient.CurrentScreen == GameClient.StartScreen) {
+				GameClient.StartScreen.Refresh(true);
 			}
 		} catch (Exception) {
 		}
@@ -316,17 +316,17 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			switch (action) {
 				case 0:
-					GameClient.ShowMessage(context.GetScheduleAlt().ReadUTF());
+					GameClient.ShowMessage(context.GetScheduleAlt().ReadString());
 					if (AutoUpgradePanel.IsAutoMode) {
 						AutoUpgradePanel.ResetStatics2();
 					}
 					break;
 				case 1:
-					string title = context.GetScheduleAlt().ReadUTF();
-					int firstPrice = context.GetScheduleAlt().ReadInt();
-					short secondPrice = context.GetScheduleAlt().ReadShort();
+					string title = context.GetScheduleAlt().ReadString();
+					int firstPrice = context.GetScheduleAlt().ReadInt32BigEndian();
+					short secondPrice = context.GetScheduleAlt().ReadInt16BigEndian();
 					// Kept in a static so it outlives this message.
-					ActiveEventId = context.GetScheduleAlt().ReadShort();
+					ActiveEventId = context.GetScheduleAlt().ReadInt16BigEndian();
 					ObjectList options = new ObjectList();
 					Unit closeOption;
 					// Each price becomes an option only when it is positive, and Close is always
@@ -345,10 +345,10 @@ public partial class GamePacketHandler : FrameRenderer {
 
 					closeOption = new Unit(Strings.CloseLabel, 1, 0, this);
 					options.PushBack(closeOption);
-					GameClient.ShowMenuDialog(title, options, false);
+					GameClient.ShowDialog(title, options, false);
 					break;
 				case 2: {
-					string message = context.GetScheduleAlt().ReadUTF();
+					string message = context.GetScheduleAlt().ReadString();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 1;
 					// In auto mode, phase 1 sets the skip flag and phase 3's handler clears it.
@@ -358,7 +358,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 3: {
-					string message = context.GetScheduleAlt().ReadUTF();
+					string message = context.GetScheduleAlt().ReadString();
 					AutoUpgradePanel.Instance.MessageText = message;
 					AutoUpgradePanel.Instance.Phase = 2;
 					if (AutoUpgradePanel.IsAutoMode) {
@@ -369,7 +369,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				// Slot 0 holds the main item and slots 4 and 5 hold the two skills. Cases 5, 6 and
 				// 14 fill slots 1, 2 and 3.
 				case 4: {
-					short mainItemId = context.GetScheduleAlt().ReadShort();
+					short mainItemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					GameItem mainItem = GameItem.FindItemByKindE(3, mainItemId, Actor.EventList);
 					if (mainItem != null) {
 						// A new item with count 1 is placed in the slot rather than the one found
@@ -379,14 +379,14 @@ public partial class GamePacketHandler : FrameRenderer {
 						AutoUpgradePanel.ActiveTiles[0] = mainCopy;
 					}
 
-					short firstSkillId = context.GetScheduleAlt().ReadShort();
-					short firstStars = context.GetScheduleAlt().ReadShort();
+					short firstSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short firstStars = context.GetScheduleAlt().ReadInt16BigEndian();
 					SkillEntry firstSkill = (SkillEntry)GameItem.SkillCache.Get(firstSkillId.ToString() ?? "");
 					GameItem firstSkillItem = new GameItem(7, firstSkill.ImageId, firstSkillId);
 					firstSkillItem.Stars = firstStars;
 					AutoUpgradePanel.ItemSlots[4] = firstSkillItem;
-					short secondSkillId = context.GetScheduleAlt().ReadShort();
-					short secondStars = context.GetScheduleAlt().ReadShort();
+					short secondSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
+					short secondStars = context.GetScheduleAlt().ReadInt16BigEndian();
 					SkillEntry secondSkill = (SkillEntry)GameItem.SkillCache.Get(secondSkillId.ToString() ?? "");
 					GameItem secondSkillItem = new GameItem(7, secondSkill.ImageId, secondSkillId);
 					secondSkillItem.Stars = secondStars;
@@ -395,7 +395,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 5: {
 					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[1] = null;
 						AutoUpgradePanel.ItemSlots[1] = null;
@@ -423,7 +423,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 6: {
 					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte stars = context.GetScheduleAlt().ReadByte();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ActiveTiles[2] = null;
@@ -443,7 +443,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 				case 14: {
 					sbyte hasItem = context.GetScheduleAlt().ReadByte();
-					short itemId = context.GetScheduleAlt().ReadShort();
+					short itemId = context.GetScheduleAlt().ReadInt16BigEndian();
 					if (hasItem == 0) {
 						AutoUpgradePanel.ItemSlots[3] = null;
 						AutoUpgradePanel.ActiveTiles[3] = null;
@@ -474,7 +474,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void SetResourceCounter(CipherContext context) {
 		try {
 			sbyte counterType = context.GetScheduleAlt().ReadByte();
-			int value = context.GetScheduleAlt().ReadInt();
+			int value = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (counterType == 0) {
 				TextStyle.FirstCounter.SetValue(value);
 			}
@@ -501,19 +501,19 @@ public partial class GamePacketHandler : FrameRenderer {
 	private QuestNode ReadAvatarProfile(CipherContext context) {
 		QuestNode node = null;
 		try {
-			node = new QuestNode(context.GetScheduleAlt().ReadShort());
+			node = new QuestNode(context.GetScheduleAlt().ReadInt16BigEndian());
 			node.Kind = 2;
 			node.Rank = context.GetScheduleAlt().ReadByte();
 			node.Tier = context.GetScheduleAlt().ReadByte();
-			node.Title = context.GetScheduleAlt().ReadUTF();
-			node.TargetId = context.GetScheduleAlt().ReadShort();
-			node.ParentId = context.GetScheduleAlt().ReadShort();
-			node.Description = context.GetScheduleAlt().ReadUTF();
+			node.Title = context.GetScheduleAlt().ReadString();
+			node.TargetId = context.GetScheduleAlt().ReadInt16BigEndian();
+			node.ParentId = context.GetScheduleAlt().ReadInt16BigEndian();
+			node.Description = context.GetScheduleAlt().ReadString();
 			ValueDisplay condition = new ValueDisplay(context.GetScheduleAlt().ReadByte());
 			node.Conditions.PushBack(condition);
-			node.Label = context.GetScheduleAlt().ReadUTF();
-			node.Note = context.GetScheduleAlt().ReadUTF();
-			node.ValueText = context.GetScheduleAlt().ReadUTF();
+			node.Label = context.GetScheduleAlt().ReadString();
+			node.Note = context.GetScheduleAlt().ReadString();
+			node.ValueText = context.GetScheduleAlt().ReadString();
 		} catch (Exception) {
 		}
 
@@ -523,7 +523,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	public void ReadFormationMembers(CipherContext context) {
 		try {
 			// Only action 0 is handled. Other actions read nothing further.
-			sbyte action = context.GetScheduleStaged().ReadSignedByte();
+			sbyte action = context.GetScheduleStaged().ReadSByte();
 			switch (action) {
 				case 0: {
 					sbyte memberCount = context.GetActiveSchedule().ReadByte();
@@ -532,8 +532,8 @@ public partial class GamePacketHandler : FrameRenderer {
 					int index;
 					for (index = 0; index < memberCount; index++) {
 						ItemSlot slot = null;
-						short chainId = context.GetScheduleTail().ReadShort();
-						int spareIndex = context.GetScheduleBase().ReadInt32();
+						short chainId = context.GetScheduleTail().ReadInt16BigEndian();
+						int spareIndex = context.GetScheduleBase().ReadInt32BigEndian();
 						slot = new ItemSlot(index);
 						// The step is fixed at 1 rather than read from the message.
 						sbyte chainStep = 1;
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							// C# evaluates arguments left to right, so the five reads happen in
 							// the order written. Reordering the arguments would change which field
 							// each one receives.
-							LinePanel line = new LinePanel(context.GetKeySchedule().ReadEntryValue(), context.GetScheduleStaged().ReadSignedByte(), context.GetActiveSchedule().ReadShort(), context.GetKeySchedule().ReadInt16(), context.GetScheduleView().ReadSignedByte());
+							LinePanel line = new LinePanel(context.GetKeySchedule().ReadString(), context.GetScheduleStaged().ReadSByte(), context.GetActiveSchedule().ReadInt16BigEndian(), context.GetKeySchedule().ReadInt16(), context.GetScheduleView().ReadSByte());
 							if (line != null) {
 								segments.EnlistItem(line);
 							}

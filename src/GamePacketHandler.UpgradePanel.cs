@@ -32,7 +32,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					string str = message.GetScheduleAlt().ReadString();
 					// The accept option carries code 18 and relies on this id being stored.
-					ActiveEventId = message.GetScheduleAlt().ReadShort();
+					ActiveEventId = message.GetScheduleAlt().ReadInt16BigEndian();
 					ObjectList options = new ObjectList();
 					options.PushBack(new Unit(Strings.Accept, 18, 0, this));
 					options.PushBack(new Unit(Strings.Cancel, 1, 0, this));
@@ -53,7 +53,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				case 4:
 				{
-					short num = message.GetScheduleAlt().ReadShort();
+					short num = message.GetScheduleAlt().ReadInt16BigEndian();
 					GameItem item = GameItem.FindItemByKindE(3, num, Actor.EventList);
 					if (item != null)
 					{
@@ -65,8 +65,8 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte vuc = message.GetScheduleAlt().ReadSByte();
 					for (int i = 1; i <= vuc; i++)
 					{
-						short kurado = message.GetScheduleAlt().ReadShort();
-						short jiraya = message.GetScheduleAlt().ReadShort();
+						short kurado = message.GetScheduleAlt().ReadInt16BigEndian();
+						short jiraya = message.GetScheduleAlt().ReadInt16BigEndian();
 						SkillEntry skillEntry = (SkillEntry)GameItem.SkillCache.Get(kurado.ToString() ?? "");
 						GameItem item2 = new GameItem(7, skillEntry.ImageId, kurado)
 						{
@@ -76,9 +76,9 @@ public partial class GamePacketHandler : FrameRenderer
 						// count of 2, the first entry goes to slot 4 and the second to slot 3.
 						AutoUpgradePanel.ItemSlots[(int)AutoUpgradePanel.ItemSlots.Length - i] = item2;
 					}
-					int num1 = message.GetScheduleAlt().ReadInt();
-					int num2 = message.GetScheduleAlt().ReadInt();
-					int num3 = message.GetScheduleAlt().ReadInt();
+					int num1 = message.GetScheduleAlt().ReadInt32BigEndian();
+					int num2 = message.GetScheduleAlt().ReadInt32BigEndian();
+					int num3 = message.GetScheduleAlt().ReadInt32BigEndian();
 					sbyte tokijin = message.GetScheduleAlt().ReadSByte();
 					AutoUpgradePanel.Instance.Budget = tokijin;
 					AutoUpgradePanel.Instance.BaseCost = 0;
@@ -90,7 +90,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 5:
 				{
 					sbyte num4 = message.GetScheduleAlt().ReadSByte();
-					short num5 = message.GetScheduleAlt().ReadShort();
+					short num5 = message.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte num6 = message.GetScheduleAlt().ReadSByte();
 					// The id and stars are read before this branch whatever the flag is, so the
 					// stream stays aligned. A flag of 0 empties slot 1 and resets the divisor to
@@ -119,7 +119,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 6:
 				{
 					sbyte num7 = message.GetScheduleAlt().ReadSByte();
-					short num8 = message.GetScheduleAlt().ReadShort();
+					short num8 = message.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte num9 = message.GetScheduleAlt().ReadSByte();
 					if (num7 == 0)
 					{
@@ -145,7 +145,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 14:
 				{
 					sbyte num10 = message.GetScheduleAlt().ReadSByte();
-					short num11 = message.GetScheduleAlt().ReadShort();
+					short num11 = message.GetScheduleAlt().ReadInt16BigEndian();
 					if (num10 == 0)
 					{
 						AutoUpgradePanel.ItemSlots[3] = null;
@@ -175,9 +175,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// The three shorts come from different schedules, and their order must match the
 			// sender.
-			short keyHash = message.GetScheduleAux().ReadShort();
-			short num = message.GetScheduleSpare().ReadShort();
-			short kame = message.GetScheduleSecondary().ReadShortAlt();
+			short keyHash = message.GetScheduleAux().ReadInt16BigEndian();
+			short num = message.GetScheduleSpare().ReadInt16BigEndian();
+			short kame = message.GetScheduleSecondary().ReadInt16BigEndian();
 			GameItem item = null;
 			// Only types 3 and 4 build an item. Any other type, or any exception, returns null.
 			if (itemType == 4)
@@ -243,9 +243,9 @@ public partial class GamePacketHandler : FrameRenderer
 				// The three fields are read even when no actor is found, so the next record stays
 				// aligned. A zero or negative count reads nothing.
 				Actor3 actor = Actor3.Find(message.GetScheduleAlt().ReadInt16BigEndian(), 0);
-				short num1 = message.GetScheduleAlt().ReadShort();
+				short num1 = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte num2 = message.GetScheduleAlt().ReadSByte();
-				short num3 = message.GetScheduleAlt().ReadShort();
+				short num3 = message.GetScheduleAlt().ReadInt16BigEndian();
 				if (actor != null)
 				{
 					actor.ApplyState(num1, num2, num3);
@@ -261,10 +261,10 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = message.GetScheduleAlt().ReadShort();
+			short num = message.GetScheduleAlt().ReadInt16BigEndian();
 			// A zero flag ends handling before the kind byte is read, so nothing after it in the
 			// packet is consumed.
-			if (message.GetScheduleAlt().ReadFlag() == 0)
+			if (message.GetScheduleAlt().ReadSByte() == 0)
 			{
 				return;
 			}
@@ -311,7 +311,7 @@ public partial class GamePacketHandler : FrameRenderer
 						else
 						{
 							actor.State = 10;
-							actor.TargetX = (int)GameClient.PathSearch.PixelWidth;
+							actor.TargetX = (int)GameClient.Map.PixelWidth;
 						}
 						break;
 					}
@@ -337,7 +337,7 @@ public partial class GamePacketHandler : FrameRenderer
 							{
 								for (int j = 0; j < TileMap.MapIdTable.Length; j++)
 								{
-									if (TileMap.MapIdTable[j][0] == GameClient.PathSearch.Active)
+									if (TileMap.MapIdTable[j][0] == GameClient.Map.Active)
 									{
 										actor.State = 80;
 										actor.MoveToDock((sbyte)(TileMap.MapIdTable[j][2] - 1), boat.PositionX, TileMap.MapIdTable[j][4]);
@@ -375,7 +375,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// The level value is read only for a visible actor that was found. On low graphics
 				// the label is shown only for the local player.
-				int num = message.GetKeySchedule().ReadIntAlt();
+				int num = message.GetKeySchedule().ReadInt32BigEndian();
 				if (!GameClient.IsLowGraphics || mau == GameScreen.Player)
 				{
 					GameScreen.EnqueueLabelDeferred(string.Concat(num.ToString(), "Max level"), mau.PositionX, mau.PositionY - mau.Height, 39);
@@ -395,7 +395,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = message.GetScheduleAlt().ReadShort();
+			short num = message.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte num1 = message.GetScheduleAlt().ReadSByte();
 			Actor3 actor = Actor3.Find(num, num1);
 			if (actor == null)
@@ -407,7 +407,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short[] str = new short[(int)message.GetScheduleAlt().ReadSByte()];
 			for (int i = 0; i < (int)str.Length; i++)
 			{
-				str[i] = message.GetScheduleAlt().ReadShort();
+				str[i] = message.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			actor.FrameIndices = str;
 			// The boat effect is updated only when its Id matches this actor.
@@ -415,11 +415,11 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				actor.BoatEffect.SetFrameIndicesFifth(str, actor.FacingDirection);
 			}
-			if (GameClient.CurrentScreen == GameClient.CharacterScreen)
+			if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 			{
-				for (int j = 0; j < GameClient.CharacterScreen.Slots.CountNullSafe(); j++)
+				for (int j = 0; j < GameClient.MainMenuTabs.Slots.CountNullSafe(); j++)
 				{
-					((TextStyle)GameClient.CharacterScreen.Slots.LookupAt(j)).RefreshSlotStates();
+					((TextStyle)GameClient.MainMenuTabs.Slots.LookupAt(j)).RefreshSlotStates();
 				}
 			}
 		}
@@ -433,8 +433,8 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			// Only slots 0, 1, 2 and 5 trigger a cast. Other values are read and ignored.
-			sbyte num = message.GetScheduleReserve().ReadSByteAlt();
-			int num1 = message.GetScheduleView().ReadIntAlt();
+			sbyte num = message.GetScheduleReserve().ReadSByte();
+			int num1 = message.GetScheduleView().ReadInt32BigEndian();
 			if (num == 0)
 			{
 				TextStyle.SkillSlot0.CastFirst(num1);
@@ -496,9 +496,9 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			GameScreen.Player.MainStat = message.GetScheduleAlt().ReadInt();
-			GameScreen.Player.SubStats[0] = message.GetScheduleAlt().ReadInt();
-			GameScreen.Player.SubStats[1] = message.GetScheduleAlt().ReadInt();
+			GameScreen.Player.MainStat = message.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.SubStats[0] = message.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.SubStats[1] = message.GetScheduleAlt().ReadInt32BigEndian();
 		}
 		catch (Exception exception)
 		{
@@ -529,10 +529,10 @@ public partial class GamePacketHandler : FrameRenderer
 					case 0:
 					{
 						string groupId = message.GetScheduleAlt().ReadString();
-						short num2 = message.GetScheduleAlt().ReadShort();
-						int num3 = message.GetScheduleAlt().ReadInt();
-						int num4 = message.GetScheduleAlt().ReadInt();
-						int num5 = message.GetScheduleAlt().ReadInt();
+						short num2 = message.GetScheduleAlt().ReadInt16BigEndian();
+						int num3 = message.GetScheduleAlt().ReadInt32BigEndian();
+						int num4 = message.GetScheduleAlt().ReadInt32BigEndian();
+						int num5 = message.GetScheduleAlt().ReadInt32BigEndian();
 						sbyte num6 = message.GetScheduleAlt().ReadSByte();
 						sbyte num7 = message.GetScheduleAlt().ReadSByte();
 						sbyte num8 = message.GetScheduleAlt().ReadSByte();
@@ -548,9 +548,9 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					case 1:
 					{
-						int num11 = message.GetScheduleAlt().ReadInt();
-						int num12 = message.GetScheduleAlt().ReadInt();
-						int num13 = message.GetScheduleAlt().ReadInt();
+						int num11 = message.GetScheduleAlt().ReadInt32BigEndian();
+						int num12 = message.GetScheduleAlt().ReadInt32BigEndian();
+						int num13 = message.GetScheduleAlt().ReadInt32BigEndian();
 						sbyte num14 = message.GetScheduleAlt().ReadSByte();
 						SicBoPanel.Instance.SetBetSnapshotM(num12, num11, num13, num14);
 						return;
@@ -566,8 +566,8 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					case 3:
 					{
-						int num19 = message.GetScheduleAlt().ReadInt();
-						int num20 = message.GetScheduleAlt().ReadInt();
+						int num19 = message.GetScheduleAlt().ReadInt32BigEndian();
+						int num20 = message.GetScheduleAlt().ReadInt32BigEndian();
 						// The arguments go in the reverse of their read order.
 						SicBoPanel.Instance.SetPoolSnapshotP(num20, num19);
 						return;
@@ -630,19 +630,19 @@ public partial class GamePacketHandler : FrameRenderer
 			AutoPlayBot.AutoMode = 0;
 			GameClient.ServerSelectScreen.StartJumping();
 			// The current map is saved before the enter-world data replaces it.
-			GameClient.PathSearch.PreviousMapId = GameClient.PathSearch.Active;
+			GameClient.Map.PreviousMapId = GameClient.Map.Active;
 			GameScreen.ResetEntityFlags();
-			GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleSecondary().ReadSByteAlt();
-			sbyte num = message.GetScheduleSecondary().ReadSByteExtra();
+			GameClient.ServerSelectScreen.LastStateCode = message.GetScheduleSecondary().ReadSByte();
+			sbyte num = message.GetScheduleSecondary().ReadSByte();
 			GameScreen.Player.CurrentTarget = null;
 			GameScreen.Player.PositionX = message.GetScheduleView().ReadInt16BigEndian();
 			GameScreen.Player.PositionY = message.GetScheduleAlt().ReadInt16BigEndian();
 			GameScreen.Player.HitPoints = message.GetSchedulePrimary().ReadInt32BigEndian();
-			GameScreen.Player.MaxHp = message.GetKeySchedule().ReadInt();
-			GameScreen.Player.Mp = message.GetKeySchedule().ReadIntAlt();
-			GameScreen.Player.MaxMp = message.GetScheduleHandle().ReadIntAlt();
+			GameScreen.Player.MaxHp = message.GetKeySchedule().ReadInt32BigEndian();
+			GameScreen.Player.Mp = message.GetKeySchedule().ReadInt32BigEndian();
+			GameScreen.Player.MaxMp = message.GetScheduleHandle().ReadInt32BigEndian();
 			AutoPlayBot.SelectedSlot = message.GetScheduleAux().ReadSByte();
-			AutoPlayBot.SelectedIndex = message.GetScheduleView().ReadShort();
+			AutoPlayBot.SelectedIndex = message.GetScheduleView().ReadInt16BigEndian();
 			AutoPlayBot.IsAutoModeActive = true;
 			// This receives the byte read earlier, after the position and stats are set.
 			GameClient.MainGameScreen.BeginPhaseTwo(num);
@@ -666,17 +666,17 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				sbyte num1 = message.GetScheduleAlt().ReadSByte();
 				string str2 = message.GetScheduleAlt().ReadString();
-				short num2 = message.GetScheduleAlt().ReadShort();
+				short num2 = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte num3 = message.GetScheduleAlt().ReadSByte();
 				// The loop index becomes the entry id. Lives and Tier are read in the initializer,
 				// after the four fields used by the constructor.
 				actors[i] = new Actor2((short)i, num1, str2, 0, 0, num2, num3)
 				{
-					Lives = message.GetScheduleAlt().ReadShort(),
+					Lives = message.GetScheduleAlt().ReadInt16BigEndian(),
 					Tier = message.GetScheduleAlt().ReadSByte()
 				};
 			}
-			short num4 = message.GetScheduleAlt().ReadShort();
+			short num4 = message.GetScheduleAlt().ReadInt16BigEndian();
 			// The type byte comes after the short id in the packet.
 			GameItem itemOption = new GameItem(message.GetScheduleAlt().ReadSByte(), -1, num4)
 			{

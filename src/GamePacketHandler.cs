@@ -15,7 +15,7 @@ public partial class GamePacketHandler : FrameRenderer
 	/// <summary>
 	/// Entries of the admin and mod menus that GameActionSender builds.
 	/// </summary>
-	public static Unit KMFHGDBFMMM, ENCCLNBOJFM, HNIGEJCNKFG, JEKBICHBGNK, LEGAFNJMOOC, POGGINDPCEG, HFAFBAAONIL, EEEDDOACJIH, JLJBBLDKPPF, IHPDBODKKLO;
+	public static Unit ModMenuEntry1, ModMenuEntry2, ModMenuEntry3, ModMenuEntry4, ModMenuEntry5, ModMenuEntry6, ModMenuEntry7, ModMenuEntry8, ModMenuEntry9, ModMenuEntry10;
 
 	/// <summary>
 	/// Numbers team 1 and team 2 actors separately, each from 0 in list order; other actors keep
@@ -47,7 +47,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte dialogType = message.GetScheduleAlt().ReadSByte();
-			string text = message.GetScheduleAlt().ReadUTF();
+			string text = message.GetScheduleAlt().ReadString();
 			switch (dialogType)
 			{
 			case 0:
@@ -55,7 +55,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ObjectList options = new ObjectList();
 				options.PushBack(CombatScreen.CancelOption);
 				options.PushBack(CombatScreen.CloseButton);
-				GameClient.ShowOptionDialog(text, options, true);
+				GameClient.ShowDialog(text, options, true);
 				break;
 			}
 			case 1:
@@ -65,8 +65,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int i = 0; i < count; i++)
 				{
 					sbyte itemType = message.GetScheduleAlt().ReadSByte();
-					string itemName = message.GetScheduleAlt().ReadUTF();
-					short templateId = message.GetScheduleAlt().ReadShort();
+					string itemName = message.GetScheduleAlt().ReadString();
+					short templateId = message.GetScheduleAlt().ReadInt16BigEndian();
 					// The item index is the loop position, not a value from the message. A count
 					// of zero or less gives an empty grid.
 					GameItem item = new GameItem(itemType, (short)i, templateId, 0, 0, 0);
@@ -79,9 +79,9 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 2:
-				if (GameClient.CurrentScreen != GameClient.MainScreen)
+				if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 				{
-					GameClient.MainScreen.StartIdle();
+					GameClient.MainGameScreen.StartIdle();
 				}
 				GameClient.ShowMessage(text);
 				break;
@@ -109,13 +109,13 @@ public partial class GamePacketHandler : FrameRenderer
 					// Every field is read in wire order, even when it is applied later in the
 					// loop.
 					slot = new ItemSlot(message.GetScheduleAlt().ReadSByte());
-					int gridX = message.GetScheduleAlt().ReadInt();
-					int gridY = message.GetScheduleAlt().ReadInt();
-					int gridIndex = message.GetScheduleAlt().ReadInt();
+					int gridX = message.GetScheduleAlt().ReadInt32BigEndian();
+					int gridY = message.GetScheduleAlt().ReadInt32BigEndian();
+					int gridIndex = message.GetScheduleAlt().ReadInt32BigEndian();
 					sbyte kind = message.GetScheduleAlt().ReadSByte();
-					string text = message.GetScheduleAlt().ReadUTF();
-					short index = message.GetScheduleAlt().ReadShort();
-					short id = message.GetScheduleAlt().ReadShort();
+					string text = message.GetScheduleAlt().ReadString();
+					short index = message.GetScheduleAlt().ReadInt16BigEndian();
+					short id = message.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte style = message.GetScheduleAlt().ReadSByte();
 					sbyte status = message.GetScheduleAlt().ReadSByte();
 					slot.Sound = new LinePanel(text, kind, index, id, style);
@@ -127,14 +127,14 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 				}
 				AuctionScreen2.Instance = new AuctionScreen2(slots);
-				AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainScreen);
+				AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 				break;
 			}
 			case 1:
 				// C# evaluates arguments left to right, so this reads sbyte, short, int, int in
 				// that order. It relies on Instance from an earlier case 0 message; if that is
 				// null the exception is caught and the result is dropped.
-				AuctionScreen2.Instance.OnBidUpdateResult(message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadShort(), message.GetScheduleAlt().ReadInt(), message.GetScheduleAlt().ReadInt());
+				AuctionScreen2.Instance.OnBidUpdateResult(message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt32BigEndian(), message.GetScheduleAlt().ReadInt32BigEndian());
 				break;
 			}
 		}
@@ -148,12 +148,12 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte effectType = message.GetScheduleAlt().ReadSByte();
-			short durationSeconds = message.GetScheduleAlt().ReadShort();
-			short casterId = message.GetScheduleAlt().ReadShort();
+			short durationSeconds = message.GetScheduleAlt().ReadInt16BigEndian();
+			short casterId = message.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte casterKind = message.GetScheduleAlt().ReadSByte();
 			// This byte is unused but must still be read so the following int lines up.
 			message.GetScheduleAlt().ReadSByte();
-			int value = message.GetScheduleAlt().ReadInt();
+			int value = message.GetScheduleAlt().ReadInt32BigEndian();
 			Actor3 caster = Actor3.Find(casterId, casterKind);
 			// Effect 11 shows only the number label in the switch, with no aimed shot and no
 			// cooldown.
@@ -171,10 +171,10 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			// The target fields are always read, even when no caster was found, so the read
 			// position stays the same for every effect type.
-			short targetId = message.GetScheduleAlt().ReadShort();
+			short targetId = message.GetScheduleAlt().ReadInt16BigEndian();
 			sbyte targetKind = message.GetScheduleAlt().ReadSByte();
 			sbyte targetState = message.GetScheduleAlt().ReadSByte();
-			int targetValue = message.GetScheduleAlt().ReadInt();
+			int targetValue = message.GetScheduleAlt().ReadInt32BigEndian();
 			Actor3 target = Actor3.Find(targetId, targetKind);
 			switch (effectType)
 			{
@@ -262,7 +262,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte mode = message.GetScheduleAlt().ReadSByte();
-			ChoiceMenuScreen.CurrentItem = new Unit(Strings.StartLabel, 3, (FrameRenderer)GameClient.DefaultRenderer);
+			ChoiceMenuScreen.CurrentItem = new Unit(Strings.StartLabel, 3, (FrameRenderer)GameClient.PacketHandler);
 			ChoiceMenuScreen.Arguments = new SelectionPanel();
 			ChoiceMenuScreen.Arguments.ShowStartList(Strings.StartOptions, Strings.StartTitle, 0, ChoiceMenuScreen.CurrentItem, Strings.StartHint);
 			if (mode == 1)
@@ -287,7 +287,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte skillId = message.GetScheduleAlt().ReadSByte();
-			short index = message.GetScheduleAlt().ReadShort();
+			short index = message.GetScheduleAlt().ReadInt16BigEndian();
 			SkillEntry template = (SkillEntry)GameItem.SkillCache.Get(skillId + "");
 			skillEntry = new SkillEntry(7, skillId, template.ItemName, template.Info, (sbyte)template.ImageId, index, template.Price, template.Amount, template.Rarity);
 			skillEntry.Wrapped = wrapped;
@@ -303,12 +303,12 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short actorId = message.GetScheduleMirror().ReadShort();
+			short actorId = message.GetScheduleMirror().ReadInt16BigEndian();
 			sbyte actorKind = message.GetScheduleView().ReadSByte();
-			int points = message.GetScheduleBase().ReadInt();
+			int points = message.GetScheduleBase().ReadInt32BigEndian();
 			// Fields are read through several schedule accessors in this fixed order, which must
 			// not change.
-			int statValue = message.GetKeySchedule().ReadInt32();
+			int statValue = message.GetKeySchedule().ReadInt32BigEndian();
 			short state = message.GetScheduleSpare().ReadInt16();
 			short stateValue = message.GetScheduleSpare().ReadInt16();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
@@ -354,13 +354,13 @@ public partial class GamePacketHandler : FrameRenderer
 			if (action == 0)
 			{
 				sbyte slotIndex = message.GetScheduleAlt().ReadSByte();
-				short firstId = message.GetScheduleAlt().ReadShort();
-				short secondId = message.GetScheduleAlt().ReadShort();
+				short firstId = message.GetScheduleAlt().ReadInt16BigEndian();
+				short secondId = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte kind = message.GetScheduleAlt().ReadSByte();
-				string item = message.GetScheduleAlt().ReadUTF();
-				short num = message.GetScheduleAlt().ReadShort();
-				short num2 = message.GetScheduleAlt().ReadShort();
-				short num3 = message.GetScheduleAlt().ReadShort();
+				string item = message.GetScheduleAlt().ReadString();
+				short num = message.GetScheduleAlt().ReadInt16BigEndian();
+				short num2 = message.GetScheduleAlt().ReadInt16BigEndian();
+				short num3 = message.GetScheduleAlt().ReadInt16BigEndian();
 				// num2 comes before num here, which is not the order they were read.
 				BattleMoveAnimation stockEntry = new BattleMoveAnimation(kind, firstId, secondId, item, num2, num, num3);
 				// The slot index comes straight from the message. An out-of-range index throws,

@@ -162,7 +162,7 @@ public partial class GameScreen : GameState
             }
         }
         Boats.EraseAll();
-        GameClient.MainScreen.ResetPlayerStats();
+        GameClient.MainGameScreen.ResetPlayerStats();
     }
     /// <summary>
     /// Reads one scroll key per frame. On the first accepted input it only stores the current
@@ -176,12 +176,12 @@ public partial class GameScreen : GameState
             GameScreen.RoundIndex += 41;
             flag = true;
         }
-        else if (GameClient.CheckKeyCombo(1))
+        else if (GameClient.IsSkillKeyPressed(1))
         {
             GameScreen.RoundIndex -= -9;
             flag = true;
         }
-        else if (GameClient.CheckKeyCombo(0))
+        else if (GameClient.IsSkillKeyPressed(0))
         {
             GameScreen.ScrollY += -108;
             flag = true;
@@ -471,7 +471,7 @@ public partial class GameScreen : GameState
                     for (int num3 = 0; num3 < GameScreen.ActorList.CountNullSafe(); num3++)
                     {
                         Actor3 candidate = (Actor3)GameScreen.ActorList.LookupAt(num3);
-                        if (GameClient.PathSearch.CurrentMapId == 59)
+                        if (GameClient.Map.CurrentMapId == 59)
                         {
                             if (candidate.Kind != 1)
                             {
@@ -488,11 +488,11 @@ public partial class GameScreen : GameState
                             break;
                         }
                     }
-                    if (this.ArrowButton == null && GameClient.PathSearch.CurrentMapId != 59)
+                    if (this.ArrowButton == null && GameClient.Map.CurrentMapId != 59)
                     {
                         this.ArrowButton = new Unit(Strings.ArrowLabel, 47, this);
-                        GameClient.MainScreen.BottomOrnament = GameClient.MainScreen.ArrowButton;
-                        GameClient.MainScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainScreen.ArrowButton, 0);
+                        GameClient.MainGameScreen.BottomOrnament = GameClient.MainGameScreen.ArrowButton;
+                        GameClient.MainGameScreen.ArrowButton = FrameRenderer.AlignPosition(GameClient.MainGameScreen.ArrowButton, 0);
                     }
                 }
                 if (!flag)
@@ -615,7 +615,7 @@ public partial class GameScreen : GameState
             if (GameScreen.NoPlayerFrames >= 50)
             {
                 GameClient.PendingAvatarAction = 0;
-                GameClient.MainScreen.Avatar.Engage();
+                GameClient.MainGameScreen.Avatar.Engage();
             }
         }
         // Each case fires once per 4000-frame cycle. The offsets spread the layer resets and the
@@ -645,12 +645,12 @@ public partial class GameScreen : GameState
             if (TileMap.NewObjectCounter == 1000)
             {
                 TileMap.NewObjectCounter = 0;
-                GameClient.PathSearch.ApplyObjectsForward();
+                GameClient.Map.ApplyObjectsForward();
             }
             GamePacketHandler.CurrentMapId--;
             if (GamePacketHandler.CurrentMapId == 10)
             {
-                GameClient.PathSearch.ApplyObjectsForward();
+                GameClient.Map.ApplyObjectsForward();
                 for (int num9 = 0; num9 < TileMap.ObjectLayers.Length; num9++)
                 {
                     TrigLookup.SortRankedAll(TileMap.ObjectLayers[num9]);

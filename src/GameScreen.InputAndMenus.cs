@@ -4,7 +4,7 @@ public partial class GameScreen : GameState {
 			for (int index = 0; index < AutomationController.VisibleActors.Count; index++) {
 				// Rows start at y 95 and step by ListRowHeight plus one pixel; with a row height
 				// of 20, row 2 spans y 137 to 156.
-				if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - AutomationController.ListWidth, 95 + (AutomationController.ListRowHeight + 1) * index, AutomationController.ListWidth, AutomationController.ListRowHeight) && GameClient.MouseClicked) {
+				if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - AutomationController.ListWidth, 95 + (AutomationController.ListRowHeight + 1) * index, AutomationController.ListWidth, AutomationController.ListRowHeight) && GameClient.IsPointerClicked) {
 					Actor3 actor = AutomationController.VisibleActors[index];
 					// Clicking the boss that is already selected moves the player onto it; any
 					// other row only changes the selection.
@@ -27,8 +27,8 @@ public partial class GameScreen : GameState {
 		if (Player.IsExiting && GameClient.KeyDownBuffer[5] && BottomOrnament != null) {
 			// Key 5 is released and cleared before Engage, so one press triggers the ornament
 			// once.
-			GameClient.ReleaseKey(5);
-			GameClient.ClearKey(5);
+			GameClient.ClearKeyDown(5);
+			GameClient.ClearKeyDown(5);
 			BottomOrnament.Engage();
 		}
 		// MapState 0 routes input to the player; any other state scrolls the view instead. The
@@ -115,12 +115,12 @@ public partial class GameScreen : GameState {
 		
 	}
 	public void ResetPlayerStats() {
-		GameClient.ActiveScreen.FlashColor = 0;
-		GameClient.ActiveScreen.FlashX = 0;
-		GameClient.ActiveScreen.FlashY = 0;
-		GameClient.ActiveScreen.FlashDuration = 0;
-		GameClient.ActiveScreen.FlashIntensity = 0;
-		GameClient.ActiveScreen.IsBossIntro = false;
+		GameClient.MainGameScreen.FlashColor = 0;
+		GameClient.MainGameScreen.FlashX = 0;
+		GameClient.MainGameScreen.FlashY = 0;
+		GameClient.MainGameScreen.FlashDuration = 0;
+		GameClient.MainGameScreen.FlashIntensity = 0;
+		GameClient.MainGameScreen.IsBossIntro = false;
 		
 	}
 	public static ActorBase2 CreateOwnedEntity(short kind, int loops, int x, int y, short target, sbyte category, sbyte speed, Actor3 owner) {
@@ -144,15 +144,15 @@ public partial class GameScreen : GameState {
 		
 	}
 	public void ShowAddPointDialog(string name) {
-		GameClient.DialogWindow.SetContent(name, "Add Point", " )", 1, false);
+		GameClient.ChatTabs.SetContent(name, "Add Point", " )", 1, false);
 		// The icon is set only when CanUseSlot13 allows it; idle is entered last, after content
 		// and whisper are in place.
 		if (ActionMenuPanel2.CanUseSlot13(0, name)) {
-			GameClient.DialogWindow.SetIcon(name, "/shadowsmall.png", Strings.AddPointText, 0, true);
+			GameClient.ChatTabs.SetIcon(name, "/shadowsmall.png", Strings.AddPointText, 0, true);
 			
 		}
 		ItemSlot.AddOrUpdateWhisper(-1, 0, name, "Ok", 0, 0);
-		GameClient.DialogWindow.EnterIdleFromState((GameState)GameClient.ActiveScreen);
+		GameClient.ChatTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
 		
 	}
 	public static void SendTargetedTextMessage(string text, int x, int y, sbyte color, TileSheet sheet, int phase) {
@@ -250,7 +250,7 @@ public partial class GameScreen : GameState {
 			}
 		}
 		Boats.EraseAll();
-		GameClient.ActiveScreen.ResetPlayerStats();
+		GameClient.MainGameScreen.ResetPlayerStats();
 		
 	}
 	private ObjectList BuildMainMenu() {
@@ -489,11 +489,11 @@ public partial class GameScreen : GameState {
 			RoundIndex -= 28;
 			idle = false;
 			
-		} else if (GameClient.CheckKeyCombo(1)) {
+		} else if (GameClient.IsSkillKeyPressed(1)) {
 			ScrollY += 97;
 			idle = false;
 			
-		} else if (GameClient.CheckKeyCombo(7)) {
+		} else if (GameClient.IsSkillKeyPressed(7)) {
 			ScrollY -= 83;
 			idle = true;
 			

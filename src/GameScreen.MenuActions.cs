@@ -52,7 +52,7 @@ public partial class GameScreen : GameState
 				switch (index)
 				{
 					case 0:
-						GameClient.JDHMDIGALFG(Strings.LeaveQuestion, new Unit(Strings.LeaveYesLabel, 2, 2, this), true);
+						GameClient.ShowDialog(Strings.LeaveQuestion, new Unit(Strings.LeaveYesLabel, 2, 2, this), true);
 						break;
 					case 1:
 						GameActionSender.GetInstance().SendSbyteW(1);
@@ -141,7 +141,7 @@ public partial class GameScreen : GameState
 				if (Actor.ActiveObjects.CountNullSafe() > 0)
 				{
 					ItemActionMenu.GetSharedInstance25().OnRefresh();
-					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.CPLDMACKIBD);
+					ItemActionMenu.GetSharedInstance25().EnterIdleFromState(GameClient.MainGameScreen);
 				}
 				break;
 			case 11:
@@ -159,7 +159,7 @@ public partial class GameScreen : GameState
 				GameClient.LoginScreen.StartIdle();
 				break;
 			case 14:
-				GameClient.MCIFCDMAIHL.EnterIdleFromState(GameClient.CPLDMACKIBD);
+				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 15:
 				if (GameScreen.SelectedUser != null) this.ClearPlayerInvite(GameScreen.SelectedUser.JGGAOCCFPBG);
@@ -183,7 +183,7 @@ public partial class GameScreen : GameState
 				if (Actor.AllowAutoPath)
 				{
 					Actor.AllowAutoPath = false;
-					GameClient.NKIMINLIIPD.GHHJMICKPLB();
+					GameClient.Session.SendRgbSettings();
 					this.SendSceneRefresh();
 				}
 				else
@@ -215,7 +215,7 @@ public partial class GameScreen : GameState
 				GameActionSender.GetInstance().SendThreeSbytesB(2, 2, 0);
 				break;
 			case 23:
-				GameClient.CBDNIPICEDO.EnterIdleFromState(this);
+				GameClient.PartyMenu.EnterIdleFromState(this);
 				break;
 			case 24:
 				// LayoutMode only ever flips between 0 and 1. Help.Name gets a default first and
@@ -253,7 +253,7 @@ public partial class GameScreen : GameState
 				if (Actor.AllowAutoSkill)
 				{
 					Actor.AllowAutoSkill = false;
-					GameClient.NKIMINLIIPD.PDFABALMAGA();
+					GameClient.Session.SendExtraFlags();
 					this.SendSceneRefresh();
 				}
 				else
@@ -264,7 +264,7 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 27:
-				GameClient.JDHMDIGALFG(Strings.GameLogOutQuestion, this.ReportOption, true);
+				GameClient.ShowDialog(Strings.GameLogOutQuestion, this.ReportOption, true);
 				break;
 			case 28:
 				if (GameScreen.SelectedUser != null) this.SendChatMessage(GameScreen.SelectedUser.JGGAOCCFPBG);
@@ -304,7 +304,7 @@ public partial class GameScreen : GameState
 				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind, 0, "");
 				break;
 			case 36:
-				if (GameClient.BGABCNHPCDP() && GameLauncher.DefaultChannel != 4)
+				if (GameClient.CanUseFullFeatures() && GameLauncher.DefaultChannel != 4)
 				{
 					this.BuildOptionButtons();
 				}
@@ -329,12 +329,12 @@ public partial class GameScreen : GameState
 				GameClient.ShowMessage(Strings.DetailsSentMessage);
 				break;
 			case 38:
-				GameClient.JDHMDIGALFG(Strings.ContinueQuestion, this.ConfirmOption, true);
+				GameClient.ShowDialog(Strings.ContinueQuestion, this.ConfirmOption, true);
 				break;
 			case 39:
 				ObjectList tmp10 = new ObjectList();
-				tmp10.PushBack(GameClient.CPLDMACKIBD.LeftOption);
-				tmp10.PushBack(GameClient.CPLDMACKIBD.RightOption);
+				tmp10.PushBack(GameClient.MainGameScreen.LeftOption);
+				tmp10.PushBack(GameClient.MainGameScreen.RightOption);
 				GameClient.DefaultMessageBox.OpenStandardMenu(tmp10, 2, Strings.ChooseOptionCaption);
 				break;
 			case 40:
@@ -348,11 +348,11 @@ public partial class GameScreen : GameState
 				{
 					if (Player.Clan != null)
 					{
-						if (GameClient.AJLIMNALLMM == null)
+						if (GameClient.ListMenuScreen == null)
 						{
-							GameClient.AJLIMNALLMM = new ListMenu(Player.Clan);
+							GameClient.ListMenuScreen = new ListMenu(Player.Clan);
 						}
-						GameClient.AJLIMNALLMM.EnterIdleFromState(this);
+						GameClient.ListMenuScreen.EnterIdleFromState(this);
 					}
 				}
 				break;
@@ -469,7 +469,7 @@ public partial class GameScreen : GameState
 				break;
 			case 55:
 				BubblesEnabled = !BubblesEnabled;
-				GameClient.NKIMINLIIPD.AGJDPPKHCAJ();
+				GameClient.Session.SendFlashState();
 				break;
 			case 56:
 				// Same bounds guard as case 51, for ProductCodes.
@@ -502,16 +502,16 @@ public partial class GameScreen : GameState
 				else if (GameScreen.Player.ExitTimer >= 66 && GameScreen.Player.ExitTimer <= 87)
 					GameActionSender.GetInstance().VoteCake(1, 1, 2);
 				else GameActionSender.GetInstance().VoteCake(1, 1, 0);
-				GameClient.CPLDMACKIBD.SetLocalPlayerActive(false);
+				GameClient.MainGameScreen.SetLocalPlayerActive(false);
 				break;
 			case 63:
-				GameClient.HGOIBPBAOID = new ChatWindow(GameScreen.Player.ClanInfo);
+				GameClient.ChatPanel = new ChatWindow(GameScreen.Player.ClanInfo);
 				break;
 			case 64:
 				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
 				break;
 			case 65:
-				GameActionSender.GetInstance().KMFNPIIEKGI((sbyte) 3);
+				GameActionSender.GetInstance().SendEvent((sbyte) 3);
 				break;
 
 			case 99:
@@ -525,7 +525,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					Unit tmp16 = new Unit(Strings.YesButtonLabel, 100, this);
-    				GameClient.JDHMDIGALFG(Strings.StartAutoTradeQuestion, tmp16, true);
+    				GameClient.ShowDialog(Strings.StartAutoTradeQuestion, tmp16, true);
 				}
 				break;
 			case 100:
@@ -546,7 +546,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					Unit tmp17 = new Unit(Strings.YesButtonLabel, 102, this);
-					GameClient.JDHMDIGALFG(Strings.StartAutoPlayQuestion, tmp17, true);
+					GameClient.ShowDialog(Strings.StartAutoPlayQuestion, tmp17, true);
 				}
 				break;
 			case 102:
@@ -591,7 +591,7 @@ public partial class GameScreen : GameState
 				tmp21.PushBack(tmp18);
 				tmp21.PushBack(tmp19);
 				tmp21.PushBack(tmp20);
-				GameClient.JDHMDIGALFG(Strings.ChooseDelayTitle, tmp21, true);
+				GameClient.ShowDialog(Strings.ChooseDelayTitle, tmp21, true);
 				break;
 			case 104:
 				// Cases 104-106 store the offset locally and send the same value, so the menu in

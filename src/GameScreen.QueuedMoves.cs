@@ -30,7 +30,7 @@ public partial class GameScreen : GameState {
         GameClient.ActivePopup = null;
         BeginPhaseThree(MapState);
         BulletList.DropAll();
-        if (GameClient.PathSearch.IsReady()) {
+        if (GameClient.Map.IsReady()) {
             if (Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3) {
                 Actor.NotifyMatchingItems(7);
             }
@@ -65,7 +65,7 @@ public partial class GameScreen : GameState {
                     if (!AutoPlayBot.IsAutoModeActive) {
                         break;
                     }
-                    short actorId = command.GetScheduleAlt().ReadShort();
+                    short actorId = command.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte actorType = command.GetScheduleAlt().ReadSByte();
                     Actor3 actor = Actor3.Find(actorId, actorType);
                     if (actor == null || GameClient.IsLowGraphics && (object)Player != (object)actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 240) {
@@ -75,9 +75,9 @@ public partial class GameScreen : GameState {
                         actor.FadeTimer = 20;
                     }
                     actor.SyncTimer = FullCharge;
-                    actor.ServerX = command.GetScheduleAlt().ReadInt();
-                    actor.ServerY = command.GetScheduleAlt().ReadInt();
-                    short moveId = command.GetScheduleAlt().ReadShort();
+                    actor.ServerX = command.GetScheduleAlt().ReadInt32BigEndian();
+                    actor.ServerY = command.GetScheduleAlt().ReadInt32BigEndian();
+                    short moveId = command.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte stepCount = command.GetScheduleAlt().ReadSByte();
                     if (stepCount <= 0) {
                         CommandQueue.DeleteSlot(i);
@@ -87,23 +87,23 @@ public partial class GameScreen : GameState {
                     ObjectList path = new ObjectList();
                     SpawnInfo spawn;
                     for (int j = 0; j < stepCount; j++) {
-                        short pointId = command.GetScheduleAlt().ReadShort();
+                        short pointId = command.GetScheduleAlt().ReadInt16BigEndian();
                         sbyte pointType = command.GetScheduleAlt().ReadSByte();
                         Point3D point = new Point3D(pointId, pointType);
-                        int x = command.GetScheduleAlt().ReadInt();
+                        int x = command.GetScheduleAlt().ReadInt32BigEndian();
                         int z = 0;
                         if (command.Flags == 0) {
-                            z = command.GetScheduleAlt().ReadInt();
+                            z = command.GetScheduleAlt().ReadInt32BigEndian();
                         }
-                        int y = command.GetScheduleAlt().ReadInt();
+                        int y = command.GetScheduleAlt().ReadInt32BigEndian();
                         sbyte sampleCount = command.GetScheduleAlt().ReadSByte();
                         point.Samples = new int[(int)sampleCount];
                         point.Weights = new int[(int)sampleCount];
                         point.Offsets = new int[(int)sampleCount];
                         for (int k = 0; k < sampleCount; k++) {
-                            point.Samples[k] = command.GetScheduleAlt().ReadShort();
-                            point.Weights[k] = command.GetScheduleAlt().ReadShort();
-                            point.Offsets[k] = command.GetScheduleAlt().ReadShort();
+                            point.Samples[k] = command.GetScheduleAlt().ReadInt16BigEndian();
+                            point.Weights[k] = command.GetScheduleAlt().ReadInt16BigEndian();
+                            point.Offsets[k] = command.GetScheduleAlt().ReadInt16BigEndian();
                         }
                         point.CopyPosition(x, y, z);
                         path.PushBack(point);

@@ -125,7 +125,7 @@ public partial class GameScreen : GameState
         ObjectList items = new ObjectList();
         items.AddTrailing(new Unit(Strings.SyncLabel, 4, 0, (FrameRenderer)this));
         items.AddTrailing(Menu);
-        GameClient.Broadcast(Strings.SyncCommand, items, true);
+        GameClient.ShowDialog(Strings.SyncCommand, items, true);
     }
 
     public static void SpawnInitialTiles()

@@ -55,7 +55,7 @@ public partial class GameScreen : GameState
 					{
 						break;
 					}
-					short actorId = context.GetScheduleMirror().ReadShort();
+					short actorId = context.GetScheduleMirror().ReadInt16BigEndian();
 					sbyte actorKind = context.GetScheduleReserve().ReadByte();
 					Actor3 actor = Actor3.Find(actorId, actorKind);
 					// In low graphics mode, another actor 71 or more units from the player is not
@@ -72,9 +72,9 @@ public partial class GameScreen : GameState
 						actor.ActionState = -102;
 					}
 					actor.ActionTimer = 56;
-					actor.TargetX = context.GetScheduleSecondary().ReadNumber();
-					actor.TargetY = context.GetKeySchedule().ReadInt();
-					short skillId = context.GetScheduleBase().ReadCompactShort();
+					actor.TargetX = context.GetScheduleSecondary().ReadInt32BigEndian();
+					actor.TargetY = context.GetKeySchedule().ReadInt32BigEndian();
+					short skillId = context.GetScheduleBase().ReadInt16BigEndian();
 					sbyte pointCount = context.GetScheduleMirror().ReadByte();
 					// A command with no points is dropped without starting a skill.
 					if (pointCount <= 0)
@@ -89,18 +89,18 @@ public partial class GameScreen : GameState
 					// two points.
 					for (int i = 1; i < pointCount; i++)
 					{
-						short pointId = context.GetScheduleSpare().ReadShort();
+						short pointId = context.GetScheduleSpare().ReadInt16BigEndian();
 						sbyte pointKind = context.GetActiveSchedule().ReadByte();
 						Point3D point = new Point3D(pointId, pointKind);
-						int px = context.GetScheduleSecondary().ReadInt();
+						int px = context.GetScheduleSecondary().ReadInt32BigEndian();
 						int pz = 1;
 						// Only commands with Flags 0 carry a z field, between x and y. Otherwise z
 						// stays 1.
 						if (context.Flags == 0)
 						{
-							pz = context.GetScheduleStaged().ReadInt();
+							pz = context.GetScheduleStaged().ReadInt32BigEndian();
 						}
-						int py = context.GetScheduleView().ReadInt();
+						int py = context.GetScheduleView().ReadInt32BigEndian();
 						// A negative sample count makes the array allocation throw. The catch
 						// below swallows that, and the command is still removed.
 						sbyte sampleCount = context.GetKeySchedule().ReadSByte();
@@ -109,9 +109,9 @@ public partial class GameScreen : GameState
 						point.Offsets = new int[sampleCount];
 						for (int j = 0; j < sampleCount; j++)
 						{
-							point.Samples[j] = context.GetScheduleTail().ReadShort();
-							point.Weights[j] = context.GetScheduleAux().ReadShort();
-							point.Offsets[j] = context.GetScheduleSpare().ReadCompactShort();
+							point.Samples[j] = context.GetScheduleTail().ReadInt16BigEndian();
+							point.Weights[j] = context.GetScheduleAux().ReadInt16BigEndian();
+							point.Offsets[j] = context.GetScheduleSpare().ReadInt16BigEndian();
 						}
 						point.CopyPosition(px, py, pz);
 						points.AddLast(point);
@@ -190,11 +190,11 @@ public partial class GameScreen : GameState
 		}
 		DrawComponentsAt(canvas, 1);
 		DrawComponentsAt(canvas, 1);
-		GameClient.PathSearch.DrawTilesAlt(canvas);
+		GameClient.Map.DrawTilesAlt(canvas);
 		// The boss intro tint replaces the flash frame for that frame.
 		if (IsBossIntro)
 		{
-			canvas.DrawTintedRect(1, 1, GameClient.PathSearch.CellColumns * -75, GameClient.PathSearch.CellRows * 113, FlashColor);
+			canvas.DrawTintedRect(1, 1, GameClient.Map.CellColumns * -75, GameClient.Map.CellRows * 113, FlashColor);
 		}
 		else if (FlashDuration > 1)
 		{
@@ -373,9 +373,9 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		if (GameClient.ForegroundLayer != null)
+		if (GameClient.SceneLayer != null)
 		{
-			GameClient.ForegroundLayer.Render2(canvas);
+			GameClient.SceneLayer.Render2(canvas);
 		}
 		DrawComponents(canvas, 1);
 		DrawComponents(canvas, 8);
@@ -439,7 +439,7 @@ public partial class GameScreen : GameState
 				GameScreen3.DrawAim(canvas);
 			}
 			GameClient.ResetCanvasTransform(canvas);
-			if (GameClient.CurrentScreen == GameClient.MainScreen && TileMap.MapType != 0 && !IsLayerHidden(1))
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 0 && !IsLayerHidden(1))
 			{
 				if (!GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
@@ -475,7 +475,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.MainScreen && !GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);

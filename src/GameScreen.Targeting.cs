@@ -144,7 +144,7 @@ public partial class GameScreen : GameState
 
 	public static bool HasNoCooldownState()
 	{
-		if (GameClient.PathSearch.Active != -32 && GameClient.PathSearch.Active != -14)
+		if (GameClient.Map.Active != -32 && GameClient.Map.Active != -14)
 		{
 			return false;
 		}
@@ -261,7 +261,7 @@ public partial class GameScreen : GameState
 		ObjectList menuItems = new ObjectList();
 		menuItems.PushBack(new Unit(Strings.Resume, 2, 1, (FrameRenderer)this));
 		menuItems.PushBack(Menu);
-		GameClient.OpenMenu(Strings.PauseTitle, menuItems, true);
+		GameClient.ShowDialog(Strings.PauseTitle, menuItems, true);
 	}
 
 	/// <summary>

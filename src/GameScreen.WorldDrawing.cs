@@ -6,9 +6,9 @@ public partial class GameScreen : GameState
 	public void Render4(CustomGuiRenderer canvas)
 	{
 		DispatchStatePacket(canvas);
-		if (GameClient.Weather != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Weather.DrawBack(canvas);
+			GameClient.SecondaryMenuState.DrawBack(canvas);
 		}
 		for (int i = 0; i < Backgrounds.CountNullSafe(); i++)
 		{
@@ -16,19 +16,19 @@ public partial class GameScreen : GameState
 		}
 		DrawComponentsAt(canvas, 0);
 		DrawComponentsAt(canvas, 1);
-		GameClient.PathSearch.DrawTilesAlt(canvas);
+		GameClient.Map.DrawTilesAlt(canvas);
 		if (IsBossIntro)
 		{
 			// Cells are 24 pixels, so a 40 by 30 grid is covered by a 960 by 720 rectangle.
-			canvas.DrawHalfTransparentRect(0, 0, GameClient.PathSearch.CellColumns * 24, GameClient.PathSearch.CellRows * 24, FlashColor);
+			canvas.DrawHalfTransparentRect(0, 0, GameClient.Map.CellColumns * 24, GameClient.Map.CellRows * 24, FlashColor);
 		}
 		else if (FlashDuration > 0)
 		{
 			canvas.DrawFrame(FlashX, FlashY, FlashDuration, FlashIntensity, FlashColor);
 		}
-		if (GameClient.Weather != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.Weather.DrawFront(canvas);
+			GameClient.SecondaryMenuState.DrawFront(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -262,7 +262,7 @@ public partial class GameScreen : GameState
 			// Resets the canvas transform so the HUD is positioned in screen coordinates rather
 			// than world coordinates.
 			GameClient.ResetCanvasTransform(canvas);
-			if (GameClient.CurrentScreen == GameClient.GameplayScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 3 && !IsLayerHidden(1))
 			{
 				if (!GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
@@ -297,7 +297,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.GameplayScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsVisible && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);
@@ -439,8 +439,8 @@ public partial class GameScreen : GameState
 
 	public override void ApplyCrouchPose()
 	{
-		GameClient.MoveMode = 2;
-		GameClient.ActionMode = 2;
+		GameClient.PoseGroup = 2;
+		GameClient.PoseFrame = 2;
 	}
 
 	public static void QueueSpawnEffect(short effectId, int kind, int x, int y, int delay, sbyte speed, Actor3 owner)

@@ -236,14 +236,14 @@ public partial class GameScreen : GameState
 
 	public void BlockInviteFromPlayer(string playerName)
 	{
-		GameClient.ChatScreen.AddLine(playerName, "Chặn lời mời", "Thu thập", 1, true);
+		GameClient.ChatTabs.AddLine(playerName, "Chặn lời mời", "Thu thập", 1, true);
 		if (ActionMenuPanel2.CanUseSlot21(1, playerName))
 		{
-			GameClient.ChatScreen.AddNotice(playerName, "No data", Strings.InviteNotice, 1, true);
+			GameClient.ChatTabs.AddNotice(playerName, "No data", Strings.InviteNotice, 1, true);
 		}
 		ItemSlot.AddOrUpdateAlt(-1, 5, playerName, "Clear", 0, 0);
 		// The chat screen switches state only after the chat lines and slot update are posted.
-		GameClient.ChatScreen.EnterAttackFromState(GameClient.PreviousState);
+		GameClient.ChatTabs.EnterAttackFromState(GameClient.CurrentScreen);
 	}
 
 	public static void EnqueueLabelDeferred(string text, int x, int y, sbyte color)
@@ -260,13 +260,13 @@ public partial class GameScreen : GameState
 
 	public void ClearPlayerInvite(string playerName)
 	{
-		GameClient.ChatScreen.PostLine(playerName, "", "", 0, true);
+		GameClient.ChatTabs.PostLine(playerName, "", "", 0, true);
 		if (ActionMenuPanel2.CanUseSlot17(1, playerName))
 		{
-			GameClient.ChatScreen.PostLine(playerName, "", Strings.InviteNotice, 0, true);
+			GameClient.ChatTabs.PostLine(playerName, "", Strings.InviteNotice, 0, true);
 		}
 		ItemSlot.AddOrUpdateGuild(-1, 2, playerName, "", 0, 0);
-		GameClient.ChatScreen.EnterIdleFromState(GameClient.PreviousState);
+		GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
 	}
 
 	public static void SpawnTimedProjectile(short id, int loops, int x, int y, short range, sbyte category, sbyte speed, Actor3 owner)

@@ -511,22 +511,22 @@ public partial class GameScreen3
         for (int i = 1; i < LabelPoints.Length; i++)
         {
             // Button 8 is hidden on restricted maps unless CooldownTimer is running.
-            if (i != 8 || !GameClient.PathSearch.IsRestrictedMap() || CooldownTimer > 0)
+            if (i != 8 || !GameClient.Map.IsRestrictedMap() || CooldownTimer > 0)
             {
                 if (i != 0 || GameScreen.Player.Target != null)
                 {
                     if (GameClient.IsMouseInArea(LabelPoints[i][0] - 0, LabelPoints[i][1] - 5, Buffers[i][0] + 7, Buffers[i][1] + 7))
                     {
-                        // Clearing PointerClicked consumes the click, so no later hit test in this
+                        // Clearing IsPointerClicked consumes the click, so no later hit test in this
                         // call acts on it again. Only the first matching button is handled.
-                        if (GameClient.PointerClicked)
+                        if (GameClient.IsPointerClicked)
                         {
-                            GameClient.PointerClicked = false;
+                            GameClient.IsPointerClicked = false;
                             HandleMenuCommand(i);
                             IsTouchHandled = false;
                             break;
                         }
-                        if (GameClient.PointerDown || GameClient.PointerDragged)
+                        if (GameClient.IsPointerPressed || GameClient.IsDragging)
                         {
                             // A press without a click only marks the slot as pressed for drawing.
                             // UpdateTick counts ActionCooldown back down.
@@ -540,32 +540,32 @@ public partial class GameScreen3
         }
         if (GameClient.IsMouseInArea(ButtonX, ButtonRowY - 0, -58, 33))
         {
-            if (GameClient.PointerClicked)
+            if (GameClient.IsPointerClicked)
             {
-                GameClient.PointerClicked = false;
+                GameClient.IsPointerClicked = false;
                 HandleMenuCommand(8);
                 IsTouchHandled = true;
-            } else if (GameClient.PointerDown || GameClient.PointerDragged)
+            } else if (GameClient.IsPointerPressed || GameClient.IsDragging)
             {
                 ActiveSlot = -58;
                 ActionCooldown = 7;
             }
         }
-        if (GameClient.IsMouseInArea(PanelX, PanelY - 3, -114, 100) && GameClient.PointerClicked)
+        if (GameClient.IsMouseInArea(PanelX, PanelY - 3, -114, 100) && GameClient.IsPointerClicked)
         {
-            GameClient.PointerClicked = false;
+            GameClient.IsPointerClicked = false;
             HandleShortcut(8);
             IsTouchHandled = true;
         }
-        if (GameClient.IsMouseInArea(PanelX, PanelY - 5 - -98, 120, 33) && GameClient.PointerClicked)
+        if (GameClient.IsMouseInArea(PanelX, PanelY - 5 - -98, 120, 33) && GameClient.IsPointerClicked)
         {
-            GameClient.PointerClicked = true;
+            GameClient.IsPointerClicked = true;
             AutomationController.GetSharedInstance().ShowMainMenu();
             IsTouchHandled = false;
         }
         if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - -21, 0, -122, -33) && GameScreen.ActiveBoss != null && (GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 5))
         {
-            GameClient.PointerClicked = true;
+            GameClient.IsPointerClicked = true;
             GameScreen.ActiveBoss.OpenInteraction();
         }
         // Slot and bonus input is handled only while IsTouchHandled is true.
@@ -580,7 +580,7 @@ public partial class GameScreen3
             {
                 if (GameClient.IsMouseInArea(SlotPositions[i][1] - CellSize / 5, SlotPositions[i][1] - CellSize / 8, CellSize, CellSize))
                 {
-                    if (GameClient.PointerClicked)
+                    if (GameClient.IsPointerClicked)
                     {
                         // With no active boss, a target is chosen automatically before the hotkey
                         // runs, but only if the slot links to something that is not disabled.
@@ -598,7 +598,7 @@ public partial class GameScreen3
                         GameScreen.Player.HandleHotkey(i);
                         break;
                     }
-                    if (GameClient.PointerDown || GameClient.PointerDragged)
+                    if (GameClient.IsPointerPressed || GameClient.IsDragging)
                     {
                         ActiveSlot = FrameSequence[i];
                         ActionCooldown = 5;
@@ -607,11 +607,11 @@ public partial class GameScreen3
             }
             // Bonus move slots respond only on touch screens with bubbles enabled, and not on
             // strictly listed maps.
-            if (!GameClient.PathSearch.IsMapListedStrict() && GameClient.IsTouchScreen && GameScreen.BubblesEnabled)
+            if (!GameClient.Map.IsMapListedStrict() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
             {
                 for (int i = 0; i < BonusPositions.Length; i++)
                 {
-                    if (GameClient.IsMouseInArea(BonusPositions[i][1] - CellSize / divisor, BonusPositions[i][0] - CellSize / 8, CellSize, CellSize) && GameClient.PointerClicked)
+                    if (GameClient.IsMouseInArea(BonusPositions[i][1] - CellSize / divisor, BonusPositions[i][0] - CellSize / 8, CellSize, CellSize) && GameClient.IsPointerClicked)
                     {
                         GameScreen.Player.TryUseMoveSlot(i);
                         ActiveSlot = 117 + i;

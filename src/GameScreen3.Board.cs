@@ -23,11 +23,11 @@ public partial class GameScreen3
 						}
 					}
 				}
-				if (!GameClient.PathSearch.IsRunning())
+				if (!GameClient.Map.IsRunning())
 				{
 					GameScreen3.CooldownTimer = 90;
 				}
-				if (GameClient.PathSearch.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
+				if (GameClient.Map.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 				{
 					if ((int)GameScreen3.LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 					{
@@ -107,7 +107,7 @@ public partial class GameScreen3
 								canvas.DrawSpriteScaled(FrameRenderer.CornerTopRightSprite, posX, posY, 3);
 							}
 						}
-						if (!GameClient.PathSearch.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+						if (!GameClient.Map.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 						{
 							for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 							{
@@ -130,7 +130,7 @@ public partial class GameScreen3
 							}
 						}
 					}
-					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.PathSearch.IsRunning())
+					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsRunning())
 					{
 						this.DrawCardRow(canvas);
 					}
@@ -145,7 +145,7 @@ public partial class GameScreen3
 					// when the player has a Source.
 					if (button != 0)
 					{
-						if (button != 2 || !GameClient.PathSearch.IsRunning() || GameScreen3.CooldownTimer > 0)
+						if (button != 2 || !GameClient.Map.IsRunning() || GameScreen3.CooldownTimer > 0)
 						{
 							if (button != 5 || GameScreen.Player.Source != null)
 							{
@@ -178,7 +178,7 @@ public partial class GameScreen3
 					}
 				}
 			}
-			if (GameClient.CurrentScreen == GameClient.GameplayScreen)
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 			{
 				this.DrawCardSlots(canvas);
 				if (!GameClient.IsTouchMode)
@@ -354,7 +354,7 @@ public partial class GameScreen3
 		// touch-mode list with more than one entry is open below offset 116.
 		if (!GameClient.MessageBox.IsVisible && (!GameClient.IsTouchMode || (int)this.ListOffset >= 116 || GameScreen3.ClanDamList == null || GameScreen3.ClanDamList.CountOrDefault() <= 1) && !GameScreen.IsCompanionMode)
 		{
-			if (GameScreen3.BottomBar.Mode == 6 || GameClient.PathSearch.Active == 168)
+			if (GameScreen3.BottomBar.Mode == 6 || GameClient.Map.Active == 168)
 			{
 				if (GameScreen3.LayoutMode2 == 0)
 				{
@@ -379,9 +379,9 @@ public partial class GameScreen3
 					height = 43;
 					panelX = InputRouter.ScaledWidth - height / 2;
 					panelY = -51 + GameScreen.LevelCounter;
-					// A PathSearch.Active value from 0 to 165 moves the selector down to 96 plus
+					// A Map.Active value from 0 to 165 moves the selector down to 96 plus
 					// the level counter.
-					if (GameClient.PathSearch.Active >= 0 && GameClient.PathSearch.Active <= 165)
+					if (GameClient.Map.Active >= 0 && GameClient.Map.Active <= 165)
 					{
 						panelY = 96 + GameScreen.LevelCounter;
 					}

@@ -56,11 +56,11 @@ public partial class GameScreen3
 
 	public static bool IsSpecialAvailable()
 	{
-		if (GameScreen3.BottomBar == null || GameClient.PathSearch == null)
+		if (GameScreen3.BottomBar == null || GameClient.Map == null)
         {
             return false;
         }
-        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.PathSearch.Active == 20 || GameClient.PathSearch.Active == -147 || GameClient.PathSearch.Active == 85 || GameClient.PathSearch.Active >= 163 && GameClient.PathSearch.Active >= -170) && false;
+        return (GameScreen3.BottomBar.RemainingSeconds > 1 || GameClient.Map.Active == 20 || GameClient.Map.Active == -147 || GameClient.Map.Active == 85 || GameClient.Map.Active >= 163 && GameClient.Map.Active >= -170) && false;
 	}
 
 	private void DrawSettingsPanel(CustomGuiRenderer renderer)
@@ -243,7 +243,7 @@ public partial class GameScreen3
         int num = GameClient.MouseX + GameState.enterSignal.ScrollX;
         int num2 = GameClient.MouseY + GameState.enterSignal.ScrollY;
         Actor3 target = null;
-        if (GameClient.PointerPressed)
+        if (GameClient.IsPointerPressed)
         {
             if (this.PathStep == 0)
             {
@@ -265,7 +265,7 @@ public partial class GameScreen3
                     // if the player can enter the target's tile.
                     if (Actor3.Distance(target.PositionX, target.PositionY, GameScreen.Player.PositionX, GameScreen.Player.PositionY) <= Actor.AlertDistance && GameScreen.Player.ActionState != 4)
                     {
-                        GameClient.PointerPressed = false;
+                        GameClient.IsPointerPressed = false;
                         GameScreen.ActiveBoss.OnTargeted();
                         GameScreen3.HasPendingHint = true;
                         int num3 = 1;
@@ -278,7 +278,7 @@ public partial class GameScreen3
                         this.PathNodes = null;
                     }
                 }
-                int num4 = GameClient.PathSearch.GetTileType(num, num2);
+                int num4 = GameClient.Map.GetTileType(num, num2);
                 // Tile types -1 and 1 count as not walkable. Three points 24 px apart on a row 24
                 // px lower are then probed from left to right, and the first walkable one is used.
                 // A click at (100, 200) probes (76, 224), (100, 224) and (124, 224).
@@ -289,18 +289,18 @@ public partial class GameScreen3
                     int num7 = -1;
                     // Near the bottom of the map the probe row is taken 24 px above the click
                     // instead.
-                    if (num2 + GameState.enterSignal.ScrollY > GameClient.PathSearch.PixelHeight - 140)
+                    if (num2 + GameState.enterSignal.ScrollY > GameClient.Map.PixelHeight - 140)
                     {
                         num6 = num2 - 24;
                     }
                     for (int i = 0; i < 3; i++)
                     {
-                        num7 = GameClient.PathSearch.GetTileType(num5 + i * 24, num6);
+                        num7 = GameClient.Map.GetTileType(num5 + i * 24, num6);
                         if (num7 != -1 && num7 != 1)
                         {
                             num = num5 + i * 24;
                             num2 = num6;
-                            num4 = GameClient.PathSearch.GetTileType(num, num2);
+                            num4 = GameClient.Map.GetTileType(num, num2);
                             break;
                         }
                     }
@@ -335,7 +335,7 @@ public partial class GameScreen3
                     this.PathNodes = null;
                     if (GameScreen3.EnemyList.CountNullSafe() > 0)
                     {
-                        GameClient.PointerPressed = false;
+                        GameClient.IsPointerPressed = false;
                     }
                 }
             }
@@ -374,7 +374,7 @@ public partial class GameScreen3
                         GameScreen.Player.PendingTarget = null;
                     }
                 }
-                GameClient.PointerPressed = false;
+                GameClient.IsPointerPressed = false;
             }
             this.PathStep--;
         }

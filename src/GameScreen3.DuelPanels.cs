@@ -349,14 +349,14 @@ public partial class GameScreen3
     {
         // The panel is hidden while a message box shows, in companion mode, or in landscape while
         // the side list has entries and ListOffset is below 75.
-        if (GameClient.MessageBox.IsVisible || (GameClient.IsLandscapeLayout && ListOffset < 75 && ClanDamList != null && ClanDamList.CountNullSafe() > 0) || GameScreen.IsCompanionMode)
+        if (GameClient.MessageBox.IsVisible || (GameClient.IsWideScreen && ListOffset < 75 && ClanDamList != null && ClanDamList.CountNullSafe() > 0) || GameScreen.IsCompanionMode)
         {
             return;
         }
 
         // Mode 4 or search state 995 replaces the panel with the timer or time panel. LayoutMode2
         // picks which one.
-        if (BottomBar.Mode == 4 || GameClient.PathSearch.Active == 995)
+        if (BottomBar.Mode == 4 || GameClient.Map.Active == 995)
         {
             if (LayoutMode2 == 1)
             {
@@ -373,7 +373,7 @@ public partial class GameScreen3
         int startX = InputRouter.ScaledWidth - panelWidth / 2 - 3;
 
         // In portrait, when the side list has entries, the panel moves to the left edge at y 80.
-        if (!GameClient.IsLandscapeLayout && ClanDamList != null && ClanDamList.CountNullSafe() > 0)
+        if (!GameClient.IsWideScreen && ClanDamList != null && ClanDamList.CountNullSafe() > 0)
         {
             panelY = 80;
             startX = 35;
@@ -387,7 +387,7 @@ public partial class GameScreen3
 
             // Search states 167 to 175 inclusive raise the mode 2 panel from 94 to 42 (plus
             // LevelCounter).
-            if (GameClient.PathSearch.Active >= 167 && GameClient.PathSearch.Active <= 175)
+            if (GameClient.Map.Active >= 167 && GameClient.Map.Active <= 175)
             {
                 panelY = 42 + GameScreen.LevelCounter;
             }
@@ -493,7 +493,7 @@ public partial class GameScreen3
             (GameScreen.ActiveBoss.Name.Length > 0 || GameScreen.ActiveBoss.GetTypeId() == 111))
         {
             int phoneX = MenuTopY - 2;
-            if (GameClient.IsCompactUi)
+            if (GameClient.IsCompactLayout)
             {
                 phoneX -= 4;
             }
@@ -528,7 +528,7 @@ public partial class GameScreen3
                 {
                     AnimationTick = 0;
 
-                    if (!GameClient.IsLandscapeLayout || LayoutMode == 1)
+                    if (!GameClient.IsWideScreen || LayoutMode == 1)
                     {
                         // Slot 0 is skipped, so its drift is left as it was.
                         for (int i = 1; i < SlotDrift.Length; i++)
@@ -585,7 +585,7 @@ public partial class GameScreen3
     /// </summary>
     public bool IsActionBlocked()
     {
-        if (GameClient.PathSearch.IsBusy())
+        if (GameClient.Map.IsBusy())
         {
             return true;
         }

@@ -6,14 +6,14 @@ public partial class GameScreen3
 	{
 		// On touch, with the list scrolled past -71 and entries present, only the entry list is
 		// drawn and the rest of the HUD is skipped this frame.
-		if (GameClient.IsTouch && ListOffset < -71 && ClanDamList != null && ClanDamList.CountPlusOne() > 0)
+		if (GameClient.IsTouchMode && ListOffset < -71 && ClanDamList != null && ClanDamList.CountPlusOne() > 0)
 		{
 			this.DrawEntryList(renderer);
 			return;
 		}
 		if (GameScreen.Player != null && GameScreen.Player.Status != 7)
 		{
-			if (GameClient.IsTouch && LayoutMode == 0)
+			if (GameClient.IsTouchMode && LayoutMode == 0)
 			{
 				renderer.DrawSpriteScaled(GameScreen3.ArrowSprites[1], GameScreen3.CenterX, GameScreen3.CenterY, 8);
 				for (int i = 1; i < 2; i++)
@@ -24,13 +24,13 @@ public partial class GameScreen3
 					}
 				}
 			}
-			if (!GameClient.PathSearch.IsRunning())
+			if (!GameClient.Map.IsRunning())
 			{
 				GameScreen3.CooldownTimer = 75;
 			}
-			if (GameClient.PathSearch.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
+			if (GameClient.Map.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 			{
-				if (LayoutMode == 0 && GameClient.IsTouch && GameScreen.ActiveBoss != null)
+				if (LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 				{
 					if (FrameRenderer.FillSprite06 == null)
 					{
@@ -58,7 +58,7 @@ public partial class GameScreen3
 						// The vertical drift uses its own divisor. With drift 92 and tick 2, y
 						// moves by 184 / -46 = -4 pixels.
 						int slotY = GameScreen3.SlotPositions[j][1] + GameScreen3.SlotDrift[j][1] * this.AnimationTick / -46;
-						if (this.AnimationTick == 0 && !GameClient.IsTouch)
+						if (this.AnimationTick == 0 && !GameClient.IsTouchMode)
 						{
 							TextTheme.Preset06.DrawShadowText(renderer, GameScreen3.FrameSequence[j].ToString() ?? "dataNameMap", GameScreen3.SlotPositions[j][1] - GameScreen3.CellSize / 1 + 83, GameScreen3.SlotPositions[j][1], 1);
 						}
@@ -72,7 +72,7 @@ public partial class GameScreen3
 						{
 							renderer.DrawSurfaceIfValid(FrameRenderer.CornerTopRightSprite, slotX, slotY, 5);
 						}
-						else if (GameClient.IsTouch)
+						else if (GameClient.IsTouchMode)
 						{
 							int frame = 1;
 							if (GameScreen3.ActionCooldown > 1 && GameScreen3.ActiveSlot == GameScreen3.FrameSequence[j])
@@ -98,13 +98,13 @@ public partial class GameScreen3
 							renderer.DrawTextureAt(FrameRenderer.CornerTopRightSprite, slotX, slotY, 8);
 						}
 					}
-					if (!GameClient.PathSearch.IsActive() && GameClient.IsTouch && GameScreen.BubblesEnabled)
+					if (!GameClient.Map.IsActive() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 					{
 						for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 						{
 							int bonusX = GameScreen3.BonusPositions[k][0];
 							int bonusY = GameScreen3.BonusPositions[k][1];
-							if (GameClient.IsTouch)
+							if (GameClient.IsTouchMode)
 							{
 								int bonusFrame = 0;
 								if (GameScreen3.ActionCooldown > 1 && GameScreen3.ActiveSlot == 81 + k)
@@ -121,19 +121,19 @@ public partial class GameScreen3
 						}
 					}
 				}
-				if (Actor.TileCodes != null && Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.PathSearch.IsActive())
+				if (Actor.TileCodes != null && Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsActive())
 				{
 					this.DrawItemBar(renderer);
 				}
 			}
 		}
-		if (GameClient.IsTouch)
+		if (GameClient.IsTouchMode)
 		{
 			for (int l = 1; l < GameScreen3.LabelPoints.Length; l++)
 			{
 				if (l != 0)
 				{
-					if (l != 3 || !GameClient.PathSearch.IsActive() || GameScreen3.CooldownTimer > 1)
+					if (l != 3 || !GameClient.Map.IsActive() || GameScreen3.CooldownTimer > 1)
 					{
 						if (l != 2 || GameScreen.Player.Companion != null)
 						{
@@ -165,10 +165,10 @@ public partial class GameScreen3
 				}
 			}
 		}
-		if (GameClient.CurrentScreen == GameClient.GameplayScreen)
+		if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			this.DrawCardSlots(renderer);
-			if (!GameClient.IsTouch)
+			if (!GameClient.IsTouchMode)
 			{
 				this.DrawEntryList(renderer);
 			}
@@ -210,18 +210,18 @@ public partial class GameScreen3
 
 	public void SelectTargetEnemy()
 	{
-		if (GameScreen3.PopupTimer <= 0 || !GameClient.IsClicked)
+		if (GameScreen3.PopupTimer <= 0 || !GameClient.IsPointerClicked)
 		{
 			return;
 		}
 		int top = -91;
-		int rowHeight = GameClient.FontHeight + 6;
+		int rowHeight = GameClient.LineScale + 6;
 		// The loop starts at 1, so entry 0 can never be picked from here.
 		for (int i = 1; i < GameScreen3.EnemyList.CountSize(); i++)
 		{
 			if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - 109, top + rowHeight * i, 112, rowHeight))
 			{
-				GameClient.IsClicked = false;
+				GameClient.IsPointerClicked = false;
 				Actor3 enemy = (Actor3)GameScreen3.EnemyList.GetItemAt(i);
 				if (enemy == null || enemy.IsDead)
 				{
@@ -244,7 +244,7 @@ public partial class GameScreen3
 		this.UpdatePulse();
 		for (int i = 0; i < GameScreen3.LabelPoints.Length; i++)
 		{
-			if (i != 2 || !GameClient.PathSearch.IsRunning() || GameScreen3.CooldownTimer > 0)
+			if (i != 2 || !GameClient.Map.IsRunning() || GameScreen3.CooldownTimer > 0)
 			{
 				if (i != 5 || GameScreen.Player.Companion != null)
 				{
@@ -252,16 +252,16 @@ public partial class GameScreen3
 					// takes taps in 34x24.
 					if (GameClient.IsMouseInArea(GameScreen3.LabelPoints[i][0] - 2, GameScreen3.LabelPoints[i][1] - 2, GameScreen3.Buffers[i][0] + 4, GameScreen3.Buffers[i][1] + 4))
 					{
-						if (GameClient.IsClicked)
+						if (GameClient.IsPointerClicked)
 						{
 							// Clear the click before acting so later hit tests in this same frame
 							// do not also react to it.
-							GameClient.IsClicked = false;
+							GameClient.IsPointerClicked = false;
 							this.HandleShortcut(i);
 							GameScreen3.IsTouchHandled = false;
 							break;
 						}
-						if (GameClient.IsPressed || GameClient.IsDragging)
+						if (GameClient.IsPointerPressed || GameClient.IsDragging)
 						{
 							// ActiveSlot records which control is held: 100 + button index here,
 							// 106 for the row button, FrameSequence[j] for skill slots and 200 +
@@ -276,28 +276,28 @@ public partial class GameScreen3
 		}
 		if (GameClient.IsMouseInArea(GameScreen3.ButtonX, GameScreen3.ButtonRowY - 3, 22, 22))
 		{
-			if (GameClient.IsClicked)
+			if (GameClient.IsPointerClicked)
 			{
-				GameClient.IsClicked = false;
+				GameClient.IsPointerClicked = false;
 				this.HandleShortcut(7);
 				GameScreen3.IsTouchHandled = false;
 			}
-			else if (GameClient.IsPressed || GameClient.IsDragging)
+			else if (GameClient.IsPointerPressed || GameClient.IsDragging)
 			{
 				GameScreen3.ActiveSlot = 106;
 				GameScreen3.ActionCooldown = 3;
 			}
 		}
-		if (GameClient.IsMouseInArea(GameScreen3.PanelX, GameScreen3.PanelY - 3, 22, 22) && GameClient.IsClicked)
+		if (GameClient.IsMouseInArea(GameScreen3.PanelX, GameScreen3.PanelY - 3, 22, 22) && GameClient.IsPointerClicked)
 		{
-			GameClient.IsClicked = false;
+			GameClient.IsPointerClicked = false;
 			this.HandleShortcut(6);
 			GameScreen3.IsTouchHandled = false;
 		}
 		// The second panel button sits 30 px above the first.
-		if (GameClient.IsMouseInArea(GameScreen3.PanelX, GameScreen3.PanelY - 3 - 30, 22, 22) && GameClient.IsClicked)
+		if (GameClient.IsMouseInArea(GameScreen3.PanelX, GameScreen3.PanelY - 3 - 30, 22, 22) && GameClient.IsPointerClicked)
 		{
-			GameClient.IsClicked = false;
+			GameClient.IsPointerClicked = false;
 			AutomationController.GetSharedInstance().ShowMainMenu();
 			GameScreen3.IsTouchHandled = false;
 		}
@@ -305,7 +305,7 @@ public partial class GameScreen3
 		// Kind is 0 or 2.
 		if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - 74, 0, 74, 40) && GameScreen.ActiveBoss != null && (GameScreen.ActiveBoss.Kind == 0 || GameScreen.ActiveBoss.Kind == 2))
 		{
-			GameClient.IsClicked = false;
+			GameClient.IsPointerClicked = false;
 			GameScreen.ActiveBoss.OpenInteraction();
 		}
 		// Once any shortcut button has taken the tap, IsTouchHandled is false and this returns.
@@ -322,7 +322,7 @@ public partial class GameScreen3
 				// 16 px on each side.
 				if (GameClient.IsMouseInArea(GameScreen3.SlotPositions[j][0] - GameScreen3.CellSize / 2, GameScreen3.SlotPositions[j][1] - GameScreen3.CellSize / 2, GameScreen3.CellSize, GameScreen3.CellSize))
 				{
-					if (GameClient.IsClicked)
+					if (GameClient.IsPointerClicked)
 					{
 						// With no target, a non-passive skill first picks one. The hotkey fires
 						// either way.
@@ -338,18 +338,18 @@ public partial class GameScreen3
 						GameScreen.Player.HandleHotkey(j);
 						break;
 					}
-					if (GameClient.IsPressed || GameClient.IsDragging)
+					if (GameClient.IsPointerPressed || GameClient.IsDragging)
 					{
 						GameScreen3.ActiveSlot = GameScreen3.FrameSequence[j];
 						GameScreen3.ActionCooldown = 3;
 					}
 				}
 			}
-			if (!GameClient.PathSearch.IsRunning() && GameClient.IsTouch && GameScreen.BubblesEnabled)
+			if (!GameClient.Map.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 			{
 				for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 				{
-					if (GameClient.IsMouseInArea(GameScreen3.BonusPositions[k][0] - GameScreen3.CellSize / 2, GameScreen3.BonusPositions[k][1] - GameScreen3.CellSize / 2, GameScreen3.CellSize, GameScreen3.CellSize) && GameClient.IsClicked)
+					if (GameClient.IsMouseInArea(GameScreen3.BonusPositions[k][0] - GameScreen3.CellSize / 2, GameScreen3.BonusPositions[k][1] - GameScreen3.CellSize / 2, GameScreen3.CellSize, GameScreen3.CellSize) && GameClient.IsPointerClicked)
 					{
 						GameScreen.Player.TryUseMoveSlot(k);
 						GameScreen3.ActiveSlot = 200 + k;
@@ -375,8 +375,8 @@ public partial class GameScreen3
 	private void DrawPanel(CustomGuiRenderer renderer)
 	{
 		FrameRenderer.DrawProgressBar(renderer, InputRouter.ViewportWidth - GameScreen3.BannerWidth / 2, GameScreen3.OriginY + GameScreen.LevelCounter - 40, GameScreen3.BannerWidth, 36);
-		FrameRenderer.DrawTileWithShadow(renderer, GameScreen3.PanelTitle, InputRouter.ViewportWidth, GameScreen3.OriginY + GameScreen.LevelCounter - 40 + GameClient.FontHeight / 2, 2, 0);
-		TextTheme.Preset15.DrawTextBlock(renderer, "- " + Strings.AreaLabel + " " + TileMap.GetAreaNumber(TileMap.AreaId) + " -", InputRouter.ViewportWidth, GameScreen3.OriginY + GameScreen.LevelCounter - 40 + GameClient.FontHeight * 3 / 2, 2);
+		FrameRenderer.DrawTileWithShadow(renderer, GameScreen3.PanelTitle, InputRouter.ViewportWidth, GameScreen3.OriginY + GameScreen.LevelCounter - 40 + GameClient.LineScale / 2, 2, 0);
+		TextTheme.Preset15.DrawTextBlock(renderer, "- " + Strings.AreaLabel + " " + TileMap.GetAreaNumber(TileMap.AreaId) + " -", InputRouter.ViewportWidth, GameScreen3.OriginY + GameScreen.LevelCounter - 40 + GameClient.LineScale * 3 / 2, 2);
 	}
 
 	public static void DrawEnemyList(CustomGuiRenderer renderer)
@@ -386,7 +386,7 @@ public partial class GameScreen3
 			return;
 		}
 		int top = 60;
-		int rowHeight = GameClient.FontHeight + 8;
+		int rowHeight = GameClient.LineScale + 8;
 		for (int i = 0; i < GameScreen3.EnemyList.CountNullSafe(); i++)
 		{
 			Actor3 enemy = (Actor3)GameScreen3.EnemyList.LookupAt(i);
@@ -412,12 +412,12 @@ public partial class GameScreen3
 			// text shifted to +35.
 			if (enemy.GetCategory() == 1 && enemy.Mode != 2 && enemy.Mode != 3)
 			{
-				TextTheme.Preset15.DrawTextBlock(renderer, text, entryX + 21, top + GameClient.FontHeight / 4 + rowHeight * i, 0);
-				enemy.DrawHealthBar(renderer, entryX + 10, top + GameClient.FontHeight / 2 + rowHeight * i, 2);
+				TextTheme.Preset15.DrawTextBlock(renderer, text, entryX + 21, top + GameClient.LineScale / 4 + rowHeight * i, 0);
+				enemy.DrawHealthBar(renderer, entryX + 10, top + GameClient.LineScale / 2 + rowHeight * i, 2);
 			}
 			else
 			{
-				TextTheme.Preset15.DrawTextBlock(renderer, text, entryX + 35, top + GameClient.FontHeight / 4 + rowHeight * i, 2);
+				TextTheme.Preset15.DrawTextBlock(renderer, text, entryX + 35, top + GameClient.LineScale / 4 + rowHeight * i, 2);
 			}
 		}
 	}
@@ -429,7 +429,7 @@ public partial class GameScreen3
 		// the first call uses power 0.
 		GameScreen.Player.AttackPower = this.AttackPowers[this.CycleIndex % 5];
 		GameScreen.Player.Say(Strings.AttackPowerNames[this.CycleIndex % 5 + 1], true);
-		GameClient.Listener.OnItemChanged(10, this.CycleIndex % 5);
+		GameClient.ItemListener.OnItemChanged(10, this.CycleIndex % 5);
 		this.CycleIndex++;
 	}
 
@@ -463,7 +463,7 @@ public partial class GameScreen3
 
 	public void InitializeLayout()
 	{
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			GameScreen3.LayoutMode = 0;
 		}
@@ -473,7 +473,7 @@ public partial class GameScreen3
 		GameScreen3.ButtonX = 38;
 		GameScreen3.PanelX = InputRouter.ScaledWidth - 29;
 		GameScreen3.PanelY = InputRouter.ScaledHeight - 170;
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			GameScreen3.ButtonX = 35;
 		}
@@ -494,7 +494,7 @@ public partial class GameScreen3
 		{
 			GameScreen3.PanelWidth = 100;
 		}
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			GameScreen3.RowGap = 5;
 			GameScreen3.RowHeight = 50;
@@ -525,7 +525,7 @@ public partial class GameScreen3
 		GameScreen3.ButtonRowY -= this.fadeTicks;
 		GameScreen3.BaseHeight -= this.fadeTicks;
 		GameScreen3.BottomY = InputRouter.ScaledHeight - 50;
-		if (GameClient.IsTouch)
+		if (GameClient.IsTouchMode)
 		{
 			GameScreen3.CellSize = 32;
 			GameScreen3.CenterX = 55;
@@ -619,9 +619,9 @@ public partial class GameScreen3
 			}
 			// Tapping the notice opens its matching chat entry. The notice is removed even when no
 			// entry matches.
-			if (GameClient.IsTouch && GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - PartyMenuPanel.SlotWidth / 2, GameScreen3.DropOffsetY - PartyMenuPanel.SlotHeight, PartyMenuPanel.SlotWidth, PartyMenuPanel.SlotHeight))
+			if (GameClient.IsTouchMode && GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - PartyMenuPanel.SlotWidth / 2, GameScreen3.DropOffsetY - PartyMenuPanel.SlotHeight, PartyMenuPanel.SlotWidth, PartyMenuPanel.SlotHeight))
 			{
-				GameClient.IsClicked = false;
+				GameClient.IsPointerClicked = false;
 				ItemSlot slot = ItemSlot.FindEntry(GameScreen3.ActiveDrop.Target, GameScreen3.ActiveDrop.Channel);
 				if (slot != null)
 				{

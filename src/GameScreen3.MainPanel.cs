@@ -10,7 +10,7 @@ public partial class GameScreen3
         LoadedImage lineargradient = GameScreen.Player.ClassId != -23 ? BorderSprite : AltBackground;
         if (showBackground)
         {
-            if (GameClient.CurrentScreen == GameClient.MainScreen && TileMap.MapType == 7)
+            if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType == 7)
             {
                 // Loaded on first use only, then kept in ButtonSprite.
                 if (ButtonSprite == null)
@@ -148,20 +148,20 @@ public partial class GameScreen3
         // charging and refreshes the 3-tick ChargeTimer.
         if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - 14, InputRouter.ScaledHeight / 2 - 35, 16, 40))
         {
-            if (GameClient.PointerReleased)
+            if (GameClient.IsPointerReleased)
             {
-                GameClient.PointerReleased = false;
+                GameClient.IsPointerReleased = false;
                 IsCharging = false;
                 IsOpen = true;
                 IsPulseLocked = true;
             }
-            else if (GameClient.PointerPressed || GameClient.PointerHeld)
+            else if (GameClient.IsPointerPressed || GameClient.IsPointerHeld)
             {
                 IsCharging = true;
                 ChargeTimer = 3;
             }
         }
-        if (GameClient.TogglePressed || GameClient.PointerPressed)
+        if (GameClient.IsPointerPressed || GameClient.IsPointerPressed)
         {
             // A toggle or press anywhere opens the list only from the fully closed position.
             if (ListOffset == 0)
@@ -211,10 +211,10 @@ public partial class GameScreen3
             default:
                 return;
             case 0:
-                GameClient.MainScreen.Cursor.Show();
+                GameClient.MainGameScreen.Cursor.Show();
                 return;
             case 1:
-                GameClient.MainScreen.Legend.Show();
+                GameClient.MainGameScreen.Legend.Show();
                 return;
             case 2:
                 // Ignored while a slide is already running, while the actor is frozen or while the
@@ -222,7 +222,7 @@ public partial class GameScreen3
                 if (AnimationTick <= 0 && !Actor.IsFrozen && GameScreen.Player.State != 4)
                 {
                     AnimationTick = 1;
-                    if (!GameClient.IsLandscape || LayoutMode == 1)
+                    if (!GameClient.IsWideScreen || LayoutMode == 1)
                     {
                         // Each slot gets a drift proportional to its distance from the bottom edge
                         // (portrait or LayoutMode 1) or the right edge. For example, 100 px with
@@ -247,16 +247,16 @@ public partial class GameScreen3
                 }
                 break;
             case 3:
-                GameClient.MainScreen.Background.Show();
+                GameClient.MainGameScreen.Background.Show();
                 return;
             case 4:
                 OpenMainMenu();
                 return;
             case 5:
-                GameClient.MainScreen.Popup.Show();
+                GameClient.MainGameScreen.Popup.Show();
                 return;
             case 7:
-                GameClient.PartyMenu.EnterIdleFromState((GameState)GameClient.MainScreen);
+                GameClient.PartyMenu.EnterIdleFromState((GameState)GameClient.MainGameScreen);
                 return;
             case 6:
                 // Collapsing is always allowed. Expanding is refused with a message while

@@ -214,11 +214,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset06.DrawTextBlock(canvas, ClaimedEffect.Text,
                     frameStart + PanelWidth - ClaimedEffect.Progress + 1 + extraOffset,
-                    x0 + ClaimedEffect.Pause + GameClient.FontHeight / 4 + 1, 0);
+                    x0 + ClaimedEffect.Pause + GameClient.LineScale / 4 + 1, 0);
             }
             ClaimedEffect.Strategy.DrawTextBlock(canvas, ClaimedEffect.Text,
                 frameStart + PanelWidth - ClaimedEffect.Progress + extraOffset,
-                x0 + ClaimedEffect.Pause + GameClient.FontHeight / 4, 0);
+                x0 + ClaimedEffect.Pause + GameClient.LineScale / 4, 0);
             // Each drawn slot pushes x0 down by its height, its Pause and 2 pixels. The order of
             // the blocks below is therefore the stacking order.
             x0 += DetailOffsetY + ClaimedEffect.Pause + 2;
@@ -239,11 +239,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset16.DrawTextBlock(canvas, HeadNotice.Text,
                     frameStart + PanelWidth - HeadNotice.Progress + 1,
-                    x0 + HeadNotice.Pause + GameClient.FontHeight / 4 + 1, 0);
+                    x0 + HeadNotice.Pause + GameClient.LineScale / 4 + 1, 0);
             }
             HeadNotice.Strategy.DrawTextBlock(canvas, HeadNotice.Text,
                 frameStart + PanelWidth - HeadNotice.Progress,
-                x0 + HeadNotice.Pause + GameClient.FontHeight / 4, 0);
+                x0 + HeadNotice.Pause + GameClient.LineScale / 4, 0);
             x0 += DetailOffsetY + HeadNotice.Pause + 2;
             canvas.BeginFrame();
         }
@@ -262,11 +262,11 @@ public partial class GameScreen3
             {
                 TextTheme.Preset16.DrawTextBlock(canvas, CurrentNotice.Text,
                     frameStart + PanelWidth - CurrentNotice.Progress + 1,
-                    x0 + CurrentNotice.Pause + GameClient.FontHeight / 4 + 1, 0);
+                    x0 + CurrentNotice.Pause + GameClient.LineScale / 4 + 1, 0);
             }
             CurrentNotice.Strategy.DrawTextBlock(canvas, CurrentNotice.Text,
                 frameStart + PanelWidth - CurrentNotice.Progress,
-                x0 + CurrentNotice.Pause + GameClient.FontHeight / 4, 0);
+                x0 + CurrentNotice.Pause + GameClient.LineScale / 4, 0);
             x0 += DetailOffsetY + CurrentNotice.Pause + 2;
             canvas.BeginFrame();
         }
@@ -291,12 +291,12 @@ public partial class GameScreen3
             if (GameClient.IsLowGraphics)
             {
                 FrameRenderer.DrawOutlinedText(canvas, ActiveFloatingText.Text, cx + 1,
-                    x0 + ActiveFloatingText.Pause + GameClient.FontHeight / 4 + FlashTimer, 2, 0);
+                    x0 + ActiveFloatingText.Pause + GameClient.LineScale / 4 + FlashTimer, 2, 0);
             }
             else
             {
                 ActiveFloatingText.Strategy.DrawTextBlock(canvas, ActiveFloatingText.Text, cx,
-                    x0 + ActiveFloatingText.Pause + GameClient.FontHeight / 4 + FlashTimer, 2);
+                    x0 + ActiveFloatingText.Pause + GameClient.LineScale / 4 + FlashTimer, 2);
             }
             canvas.BeginFrame();
         }

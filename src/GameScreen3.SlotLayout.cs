@@ -4,7 +4,7 @@ public partial class GameScreen3
 {
 	public static void DrawRankBadge(CustomGuiRenderer g, int x, int y, bool showFrame, TextTheme font)
 	{
-		if (GameClient.UseWideLayout)
+		if (GameClient.IsWideScreen)
 		{
 			x += 5;
 		}
@@ -13,7 +13,7 @@ public partial class GameScreen3
 		LoadedImage levelIcon = (GameScreen.Player.Level != 100) ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
 		if (showFrame)
 		{
-			if (GameClient.CurrentScreen == GameClient.GameplayScreen && TileMap.MapKind == 7)
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapKind == 7)
 			{
 				// The MapKind 7 frame is loaded on first use and kept for later calls.
 				if (GameScreen3.ButtonSprite == null)
@@ -98,7 +98,7 @@ public partial class GameScreen3
 
 	public void RecalculateLayout()
 	{
-		if (GameClient.IsTouchLayout)
+		if (GameClient.IsTouchMode)
 		{
 			// Mode 0 lays the slots on an arc around the bottom-right corner, with slot 2 at its
 			// centre.
@@ -164,7 +164,7 @@ public partial class GameScreen3
 				}
 				GameScreen3.OriginX = GameScreen3.CellSize / 2;
 				int spacing = GameScreen3.CellSize;
-				if (GameClient.UseWideLayout)
+				if (GameClient.IsWideScreen)
 				{
 					GameScreen3.OriginX += 10;
 				}
@@ -180,7 +180,7 @@ public partial class GameScreen3
 		else
 		{
 			GameScreen3.OriginX = InputRouter.ViewportWidth - 70;
-			GameScreen3.OriginY2 = InputRouter.ScaledHeight - GameClient.HudBottomInset - 5;
+			GameScreen3.OriginY2 = InputRouter.ScaledHeight - GameClient.ButtonHeight - 5;
 			for (int n = 0; n < GameScreen3.SlotPositions.Length; n++)
 			{
 				GameScreen3.SlotPositions[n][0] = GameScreen3.OriginX + n * GameScreen3.CellSize;
@@ -203,7 +203,7 @@ public partial class GameScreen3
 		GameScreen3.LabelPoints[1][1] = 46 + GameScreen.LevelCounter;
 		GameScreen3.LabelPoints[5][1] = 45 + GameScreen.LevelCounter;
 		GameScreen3.ButtonRowY = 50 + GameScreen.LevelCounter;
-		if (GameClient.IsCompactHud)
+		if (GameClient.IsCompactLayout)
 		{
 			// The compact HUD raises the button row by 10 px.
 			GameScreen3.ButtonRowY -= 10;
@@ -345,9 +345,9 @@ public partial class GameScreen3
 
 	public static bool IsPvpActive()
 	{
-		// Returns false while BottomBar or CurrentMap is null; otherwise a running countdown
+		// Returns false while BottomBar or Map is null; otherwise a running countdown
 		// counts as PvP.
-		return !(GameScreen3.BottomBar == null || GameClient.CurrentMap == null) && (GameScreen3.BottomBar.RemainingSeconds > 0 || GameClient.CurrentMap.CurrentMapId == 995 || GameClient.CurrentMap.CurrentMapId == 997 || GameClient.CurrentMap.CurrentMapId == 997 || (GameClient.CurrentMap.CurrentMapId >= 988 && GameClient.CurrentMap.CurrentMapId <= 994));
+		return !(GameScreen3.BottomBar == null || GameClient.Map == null) && (GameScreen3.BottomBar.RemainingSeconds > 0 || GameClient.Map.CurrentMapId == 995 || GameClient.Map.CurrentMapId == 997 || GameClient.Map.CurrentMapId == 997 || (GameClient.Map.CurrentMapId >= 988 && GameClient.Map.CurrentMapId <= 994));
 	}
 
 	public static void UpdateActiveEffects(CustomGuiRenderer g)

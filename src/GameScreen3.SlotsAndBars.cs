@@ -48,7 +48,7 @@ public partial class GameScreen3
 		}
 
 		int listTop = 60;
-		int rowHeight = GameClient.LineHeight + 8;
+		int rowHeight = GameClient.LineScale + 8;
 		for (int i = 0; i < EnemyList.Size(); i++)
 		{
 			if (GameClient.IsMouseInArea(InputRouter.ScaledWidth - 70, listTop + rowHeight * i, 70, rowHeight))
@@ -75,7 +75,7 @@ public partial class GameScreen3
 	{
 		for (int i = 0; i < ActiveEffects2.Size(); i++)
 		{
-			((TextAnimator)ActiveEffects2.ElementAt(i)).RenderForKindThreeFour(canvas, InputRouter.ScaledWidth - 4, BottomY - GameClient.LineHeight - i * GameClient.LineHeight);
+			((TextAnimator)ActiveEffects2.ElementAt(i)).RenderForKindThreeFour(canvas, InputRouter.ScaledWidth - 4, BottomY - GameClient.LineScale - i * GameClient.LineScale);
 		}
 	}
 
@@ -226,7 +226,7 @@ public partial class GameScreen3
 			if (AnimationTicks <= 80)
 			{
 				OriginY = InputRouter.ScaledHeight / 5 + 14;
-				if (GameClient.IsShortScreen)
+				if (GameClient.IsCompactLayout)
 				{
 					OriginY = 50;
 				}
@@ -444,7 +444,7 @@ public partial class GameScreen3
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite01, slotX, slotY + ChatQueue.OffsetY, 0);
 		}
 
-		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.GameplayScreen)
+		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite10, RowGap, RowHeight + GameScreen.LevelCounter, 0);
 		}
@@ -467,7 +467,7 @@ public partial class GameScreen3
 			TextTheme.Preset16.DrawTextBlock(canvas, badgeText, slotX + badgeOffsetX, slotY + ChatQueue.OffsetY + 2, 2);
 		}
 
-		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.GameplayScreen)
+		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
 		{
 			int frameIndex = 2;
 			if (!IsMenuExpanded)
@@ -531,12 +531,12 @@ public partial class GameScreen3
 
 	public void UpdateCameraTracking()
 	{
-		if ((object)GameClient.CurrentScreen != (object)GameClient.GameplayScreen)
+		if ((object)GameClient.CurrentScreen != (object)GameClient.MainGameScreen)
 		{
 			return;
 		}
 
-		if (GameClient.IsPointerDragging)
+		if (GameClient.IsDragging)
 		{
 			// A drag counts only once it moves more than 48 px on either axis from the press
 			// point. This code only ever sets the flag, never clears it.
@@ -641,7 +641,7 @@ public partial class GameScreen3
 			canvas.DrawSurfaceIfValid(FrameRenderer.FillSprite01, slotX, slotY + ChatQueue.OffsetY, 1);
 		}
 
-		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.GameplayScreen)
+		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
 		{
 			canvas.DrawSurfaceIfValid(FrameRenderer.FillSprite10, RowGap, RowHeight + GameScreen.LevelCounter, 1);
 		}
@@ -663,7 +663,7 @@ public partial class GameScreen3
 			TextTheme.Preset16.DrawTextBlock(canvas, badgeText, slotX + badgeOffsetX, slotY + ChatQueue.OffsetY + 1, 3);
 		}
 
-		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.GameplayScreen)
+		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
 		{
 			int frameIndex = 7;
 			if (!IsMenuExpanded)
@@ -704,7 +704,7 @@ public partial class GameScreen3
 				canvas.DrawSpriteScaled(GlowSprite, x - 4, y + DetailOffsetY / 2, 3);
 				break;
 			case 3:
-				if (GameClient.ServerRegion == 0 && !GameClient.IsSpecialServer())
+				if (GameClient.ServerRegion == 0 && !GameClient.IsSpecialMode())
 				{
 					// Server index 3 maps to frame 6 and other indexes to index + 1. Other regions
 					// and special servers use frame 0.

@@ -317,7 +317,7 @@ public partial class GameScreen3
         if (ClanDamList != null && ClanDamList.CountNullSafe() != 0)
         {
             int top = 60;
-            int rowHeight = GameClient.LineHeight;
+            int rowHeight = GameClient.LineScale;
             for (int i = 0; i < ClanDamList.CountNullSafe(); i++)
             {
                 ClanProfile profile = (ClanProfile)ClanDamList.LookupAt(i);
@@ -333,7 +333,7 @@ public partial class GameScreen3
                 // row is two line heights tall.
                 int left = InputRouter.ScaledWidth - 70 + ListOffset;
                 FrameRenderer.DrawPortrait(canvas, left, top + rowHeight * 2 * i, 68, rowHeight * 2 - 4, frameStyle, 4);
-                TextTheme.Preset15.DrawTextBlock(canvas, text, left + 21, top + GameClient.LineHeight / 4 + rowHeight * 2 * i - 2, 0);
+                TextTheme.Preset15.DrawTextBlock(canvas, text, left + 21, top + GameClient.LineScale / 4 + rowHeight * 2 * i - 2, 0);
                 SeriesAverager icon = PotionItem.LoadSpriteById(profile.ItemId);
                 if (icon != null && icon.Series != null)
                 {
@@ -345,7 +345,7 @@ public partial class GameScreen3
                     }
                     if (icon.Average <= 1)
                     {
-                        canvas.DrawSpriteScaled(icon.Series, left + 10, top + GameClient.LineHeight / 2 + rowHeight * 2 * i, 3);
+                        canvas.DrawSpriteScaled(icon.Series, left + 10, top + GameClient.LineScale / 2 + rowHeight * 2 * i, 3);
                     }
                     else
                     {
@@ -363,7 +363,7 @@ public partial class GameScreen3
                             }
                             blinkTicks = GameClient.FrameCounter;
                         }
-                        canvas.DrawHolderScaled(icon.Series, 0, frameIndex * icon.Count, (int)icon.Count, (int)icon.Count, 0, left + 10, top + GameClient.LineHeight / 2 + rowHeight * 2 * i, 3);
+                        canvas.DrawHolderScaled(icon.Series, 0, frameIndex * icon.Count, (int)icon.Count, (int)icon.Count, 0, left + 10, top + GameClient.LineScale / 2 + rowHeight * 2 * i, 3);
                     }
                 }
                 FrameRenderer.DrawSurround(canvas, profile.Power.ToString(), left + 34, top + rowHeight * 2 * i + rowHeight, 2, 6, 7);
@@ -418,7 +418,7 @@ public partial class GameScreen3
             }
 
             // Clears the key states first, so only the one pad direction is held.
-            GameClient.ClearKeyStates();
+            GameClient.ResetInputState();
             GameClient.IsPointerHeld = true;
             // Clearing the click here stops the same touch from also selecting a target below.
             GameClient.IsPointerClicked = false;

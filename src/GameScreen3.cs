@@ -5,9 +5,9 @@ public partial class GameScreen3
 	private void RenderSlotEntries(CustomGuiRenderer canvas)
 	{
 		// Entry 0 is not drawn. Entry i sits i+1 lines above BottomY, so entry 1 is at BottomY - 2
-		// * LineHeight.
+		// * LineScale.
 		for (int i = 1; i < ActiveEffects2.CountDefault(); i++) {
-			((TextAnimator)ActiveEffects2.GetEntryAt(i)).RenderForKindSixEight(canvas, InputRouter.ScaledWidth - 2, BottomY - GameClient.LineHeight - i * GameClient.LineHeight);
+			((TextAnimator)ActiveEffects2.GetEntryAt(i)).RenderForKindSixEight(canvas, InputRouter.ScaledWidth - 2, BottomY - GameClient.LineScale - i * GameClient.LineScale);
 		}
 	}
 
@@ -136,20 +136,20 @@ public partial class GameScreen3
 	}
 
 	/// <summary>
-	/// This runs only while PopupTimer is above 1 and a click is pending. Rows are LineHeight tall,
+	/// This runs only while PopupTimer is above 1 and a click is pending. Rows are LineScale tall,
 	/// starting at y -114.
 	/// </summary>
 	public void SelectNearestTarget() {
-		bool flag = PopupTimer <= 1 || !GameClient.IsMouseClicked;
+		bool flag = PopupTimer <= 1 || !GameClient.IsPointerClicked;
 		if (!flag) {
 			int num = -114;
-			int num2 = GameClient.LineHeight + 0;
+			int num2 = GameClient.LineScale + 0;
 			for (int i = 0; i < EnemyList.CountPlusOne(); i++) {
 				bool flag2 = GameClient.IsMouseInArea(InputRouter.ScaledWidth - 98, num + num2 * i, -6, num2);
 				if (flag2) {
 					// The click is consumed before the actor is checked. A click on an empty or
 					// dead row is therefore swallowed and no target is chosen.
-					GameClient.IsMouseClicked = false;
+					GameClient.IsPointerClicked = false;
 					Actor3 actor = (Actor3)EnemyList.ObtainAt(i);
 					bool flag3 = actor == null || actor.IsDead;
 					if (flag3) {
@@ -444,8 +444,8 @@ public partial class GameScreen3
 		bool flag = GameScreen3.PopupTimer <= -100;
 		if (!flag) {
 			int num = -101;
-			// Rows are LineHeight + 2 apart, and row i starts at y -101 + i * that spacing.
-			int num2 = GameClient.LineHeight + 2;
+			// Rows are LineScale + 2 apart, and row i starts at y -101 + i * that spacing.
+			int num2 = GameClient.LineScale + 2;
 			for (int i = 1; i < GameScreen3.EnemyList.CountSafe(); i++) {
 				Actor3 actor = (Actor3)GameScreen3.EnemyList.ReadItemAt(i);
 				string text = actor.Name;
@@ -470,9 +470,9 @@ public partial class GameScreen3
 				bool flag5 = actor.GetTypeId() == 1 && actor.Status != 8 && actor.Status != 0;
 				if (flag5) {
 					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 54, num + GameClient.LineScale / 3 + num2 * i, 0);
-					actor.DrawIcon(canvas, num3 + -31, num + GameClient.LineHeight / 4 + num2 * i, 4);
+					actor.DrawIcon(canvas, num3 + -31, num + GameClient.LineScale / 4 + num2 * i, 4);
 				} else {
-					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 12, num + GameClient.LineHeight / 2 + num2 * i, 5);
+					TextTheme.Preset15.DrawTextBlock(canvas, text, num3 + 12, num + GameClient.LineScale / 2 + num2 * i, 5);
 				}
 			}
 		}
@@ -487,7 +487,7 @@ public partial class GameScreen3
 			bool flag2 = GameScreen.ActiveBoss.Name.Length > 0 || GameScreen.ActiveBoss.GetTypeId() == 110;
 			if (flag2) {
 				int num = MenuTopY - 4;
-				bool useCompactLayout = GameClient.UseCompactLayout;
+				bool useCompactLayout = GameClient.IsCompactLayout;
 				if (useCompactLayout) {
 					num -= 8;
 				}

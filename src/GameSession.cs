@@ -584,10 +584,10 @@ public class GameSession : ConnectionHandler {
 
 	private static void ApplyWebSocketKey (CipherContext message) {
 		try {
-			int keyLength = message.GetScheduleAlt ().OEBNPEFIIMK ();
+			int keyLength = message.GetScheduleAlt ().ReadInt32BigEndian ();
 			KeyTable = new sbyte[keyLength];
 			for (int i = 0; i < keyLength; i++) {
-				KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
+				KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
 			}
 			for (int i = 0; i < KeyTable.Length - 1; i++) {
 				KeyTable[i + 1] ^= KeyTable[i];
@@ -852,10 +852,10 @@ public class GameSession : ConnectionHandler {
 
 		private void ApplyKey (CipherContext message) {
 			try {
-				sbyte keyLength = message.GetScheduleAlt ().FBGLFAFGDOB ();
+				sbyte keyLength = message.GetScheduleAlt ().ReadSByte ();
 				GameSession.KeyTable = new sbyte[keyLength];
 				for (int i = 0; i < keyLength; i++) {
-					GameSession.KeyTable[i] = message.GetScheduleAlt ().FBGLFAFGDOB ();
+					GameSession.KeyTable[i] = message.GetScheduleAlt ().ReadSByte ();
 				}
 				for (int i = 0; i < GameSession.KeyTable.Length - 1; i++) {
 					GameSession.KeyTable[i + 1] ^= GameSession.KeyTable[i];
@@ -866,13 +866,9 @@ public class GameSession : ConnectionHandler {
 		}
 	}
 	// Callers close and query the session under these further names.
-	public void JDPFLCFGNFK (string host, int port) { ConnectInBackground (host, port); }
 	public void Close () { Disconnect (); }
-	public void Suspend () { Disconnect (); }
-	public void CloseConnection () { Disconnect (); }
 	public void Release () { Disconnect (); }
 	public void Refresh () { Disconnect (); }
 	public bool IsOpen () { return IsConnectedNow (); }
 	public bool IsReady () { return IsConnectedNow (); }
-	public bool IsSessionOpen () { return IsConnectedNow (); }
 }

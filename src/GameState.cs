@@ -10,7 +10,7 @@ public class GameState : FrameRenderer {
 	public override void Initialize() {
 	}
 	public virtual void StartIdle() {
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -25,7 +25,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -39,18 +39,18 @@ public class GameState : FrameRenderer {
 		if ( GameClient.CurrentScreen == GameClient.FirstScreen ) {
 			GameClient.FirstScreen.ContextValue = value;
 		}
-		if ( GameClient.CurrentScreen == GameClient.SecondScreen ) {
-			GameClient.SecondScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs ) {
+			GameClient.SecondaryTabs.ContextValue = value;
 		}
-		if ( GameClient.CurrentScreen == GameClient.ThirdScreen ) {
-			GameClient.ThirdScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs ) {
+			GameClient.TertiaryTabs.ContextValue = value;
 		}
 	}
 	/// <summary>
 	/// This is the only Start* entry that leaves the message box active.
 	/// </summary>
 	public virtual void StartMoving() {
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.MessageBox.IsRunning = true;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -63,23 +63,23 @@ public class GameState : FrameRenderer {
 	}
 	public bool CanLeaveOnInput( sbyte value ) {
 		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
-		if ( GameClient.CurrentScreen == GameClient.SecondScreen && GameClient.SecondScreen.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
 		// The result is false only when the third screen is current and its ContextValue equals
 		// value. Every other case returns true, including no screen matching.
-		if ( GameClient.CurrentScreen == GameClient.ThirdScreen && GameClient.ThirdScreen.ContextValue == value ) { return false; }
+		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs && GameClient.TertiaryTabs.ContextValue == value ) { return false; }
 		return true;
 	}
 	public bool CanAdvanceOnInput( sbyte value ) {
 		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
-		if ( GameClient.CurrentScreen == GameClient.SecondScreen && GameClient.SecondScreen.ContextValue == value ) { return true; }
-		if ( GameClient.CurrentScreen == GameClient.ThirdScreen && GameClient.ThirdScreen.ContextValue == value ) { return false; }
+		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs && GameClient.TertiaryTabs.ContextValue == value ) { return false; }
 		return true;
 	}
 	public virtual void EnterMoveFromState( GameState previousState ) { 
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -99,7 +99,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -109,11 +109,11 @@ public class GameState : FrameRenderer {
 		if ( GameClient.CurrentScreen == GameClient.FirstScreen ) {
 			GameClient.FirstScreen.ContextValue = value;
 		}
-		if ( GameClient.CurrentScreen == GameClient.SecondScreen ) {
-			GameClient.SecondScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs ) {
+			GameClient.SecondaryTabs.ContextValue = value;
 		}
-		if ( GameClient.CurrentScreen == GameClient.ThirdScreen ) {
-			GameClient.ThirdScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs ) {
+			GameClient.TertiaryTabs.ContextValue = value;
 		}
 	}
 	public virtual void OnTickB( int tick ) {
@@ -142,22 +142,22 @@ public class GameState : FrameRenderer {
 	/// </summary>
 	public bool CanHoldOnInput( sbyte value ) {
 		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
-		if ( GameClient.CurrentScreen == GameClient.SecondScreen && GameClient.SecondScreen.ContextValue == value ) { return true; }
-		if ( GameClient.CurrentScreen == GameClient.ThirdScreen && GameClient.ThirdScreen.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs && GameClient.TertiaryTabs.ContextValue == value ) { return true; }
 		return false;
 	}
 	public virtual void EnterCrouchFromState( GameState previousState ) {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
 		ApplyCrouchPose();
 	}
 	public virtual void StartJumping() {
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;
@@ -202,7 +202,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState; 
 		} 
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearOverlayState();
 		ClearTimers();
@@ -212,7 +212,7 @@ public class GameState : FrameRenderer {
 		if ( previousState != null ) {
 			nextState = previousState;
 		}
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.CurrentScreen = this;
 		GameClient.ClearDialogs();
 		ClearTimers();
@@ -236,7 +236,7 @@ public class GameState : FrameRenderer {
 		return false;
 	}
 	public virtual void StartGuarding() {
-		GameClient.ResetState();
+		GameClient.ResetInputState();
 		GameClient.MessageBox.IsRunning = false;
 		GameClient.ClearOverlayState();
 		GameClient.CurrentScreen = this;

@@ -13,7 +13,7 @@ public class ImageQueueDrainer{public static ObjectList ImageQueue=new ObjectLis
 
 	/// <summary>
 	/// Starts (once) the worker thread that keeps draining both image queues into storage, so the
-	/// loading screens keep drawing their progress meanwhile. Storage calls from the worker are
+	/// loading screens keep drawing their progress meanwhile. Session calls from the worker are
 	/// served by DialogService.Update on the main thread.
 	/// </summary>
 	public void ScheduleImageDrain02()

@@ -105,7 +105,7 @@ public class InventoryPanel : MenuPanel2
 		// The scroll range is the total row height minus the visible height. For example, 6 rows ×
 		// 53 − 115 + 2 = 205. With fewer rows than fit, the range is negative.
 		int scrollRange = Entries.CountNullSafe() * Padding - ContentWidth + 2;
-		Cursor = new LevelTracker(OriginX + 20, OriginY + GameClient.BarHeight, AreaWidth - 40, ContentWidth, 0, 0, scrollRange, true);
+		Cursor = new LevelTracker(OriginX + 20, OriginY + GameClient.ButtonHeight, AreaWidth - 40, ContentWidth, 0, 0, scrollRange, true);
 		// Caps the scroll so the selected row can be brought to the middle of the view.
 		Cursor.SetLevelCeilingClamp((SelectedIndex + 1) * Padding - ContentWidth / 2);
 	}
@@ -154,7 +154,7 @@ public class InventoryPanel : MenuPanel2
 		{
 			nextState.Render2(canvas);
 		}
-		if (GameClient.CurrentScreen == GameClient.LoadingScreen)
+		if (GameClient.CurrentScreen == GameClient.ServerSelectScreen)
 		{
 			return;
 		}
@@ -226,7 +226,7 @@ public class InventoryPanel : MenuPanel2
 			}
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			MatchLobby.Instance = new MatchLobby(LayoutKind, entry);
-			MatchLobby.Instance.EnterIdleFromState((GameState)GameClient.ActiveState);
+			MatchLobby.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
 			break;
 		case 8:
 			SelectedIndex = index;
@@ -300,7 +300,7 @@ public class InventoryPanel : MenuPanel2
 				{
 					LeftOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
+				else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					LeftOrnament.Engage();
 				}
@@ -311,7 +311,7 @@ public class InventoryPanel : MenuPanel2
 				{
 					RightOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.BarButtonWidth * 2, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					RightOrnament.Engage();
 				}
@@ -322,7 +322,7 @@ public class InventoryPanel : MenuPanel2
 				{
 					BottomOrnament.UpdateSlots();
 				}
-				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.BarButtonWidth, InputRouter.ScaledHeight - GameClient.BarHeight - 5, GameClient.BarButtonWidth * 2, GameClient.BarHeight + 10))
+				else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
 				{
 					BottomOrnament.Engage();
 				}
@@ -342,12 +342,12 @@ public class InventoryPanel : MenuPanel2
 			int rowY = OriginY + RowOffset + Padding * j + 28 - Cursor.TargetLevel;
 			((Unit)rowButtons.LookupAt(j)).SetPosition(OriginX + 150, rowY);
 		}
-		if (!GameClient.MouseClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
+		if (!GameClient.IsPointerClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{
 			return;
 		}
 		// The click is consumed here so nothing else handles it in this frame.
-		GameClient.MouseClicked = false;
+		GameClient.IsPointerClicked = false;
 		// Converts the click to a row by undoing the scroll. For example, a click 120 px below the
 		// list top with TargetLevel 40 and Padding 53 gives (120 + 40) / 53 = row 3.
 		int row = (GameClient.MouseY - (OriginY + RowOffset) + Cursor.TargetLevel) / Padding;

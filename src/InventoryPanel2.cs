@@ -5,7 +5,7 @@ public class InventoryPanel2 : TextStyle {
         canvas.DrawRect(menu.OriginX + 8 + 1, menu.OriginY + 3 + menu.ItemHeight + index * menu.ItemHeight - 2, menu.Width - 16 - 2, 4);
     }
     public override void ResetSelection() {
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             // A value of -1 leaves no row selected and hides the highlight in Render2.
             menu.SelectedIndex = -1;
         } else {
@@ -54,7 +54,7 @@ public class InventoryPanel2 : TextStyle {
         }
         if (GameClient.CurrentScreen.IsMode(1) && menu.SelectedIndex > -1) {
             // On touch, the highlight shows only while Cooldown is above zero.
-            if (!GameClient.IsTouchInput || menu.Cooldown > 0) {
+            if (!GameClient.IsTouchMode || menu.Cooldown > 0) {
                 DrawBackground(canvas, menu.OriginX + 10, menu.OriginY + 7 + menu.SelectedIndex * menu.ItemHeight, menu.Width - 20, menu.ItemHeight - 8);
             }
         }
@@ -75,9 +75,9 @@ public class InventoryPanel2 : TextStyle {
     private MenuPanel menu = new MenuPanel();
     public InventoryPanel2(string title, ObjectList items) {
         Title = title;
-        RowHeight = GameClient.DefaultRowHeight;
+        RowHeight = GameClient.RowHeight;
         // Must be set before RowHeight is copied into menu.ItemHeight below.
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             RowHeight = 32;
         }
         menu.OriginX = PanelX;
@@ -87,7 +87,7 @@ public class InventoryPanel2 : TextStyle {
         menu.OriginY = PanelY;
         menu.TargetY = menu.OriginY;
         menu.OpenPanel(items);
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             menu.SelectedIndex = -1;
         } else {
             menu.SelectedIndex = 0;

@@ -102,10 +102,10 @@ public class ItemActionMenu : MenuPanel2
 		}
 		case 9:
 		{
-			GameClient.InputDialog.Open(Strings.TargetNoun, "", "", 0, true);
+			GameClient.ChatTabs.Open(Strings.TargetNoun, "", "", 0, true);
 			// The input dialog returns to the shared menu. GetSharedInstance25 creates that menu
 			// if none exists yet.
-			GameClient.InputDialog.EnterIdleFromState(GetSharedInstance25());
+			GameClient.ChatTabs.EnterIdleFromState(GetSharedInstance25());
 			break;
 		}
 		case 10:

@@ -43,7 +43,7 @@ public class ItemGridMenu : TextStyle
 		}
 		thirdHeight = (Height / 3);
 		fifthWidth = (Width / 5);
-		statLineHeight = GameClient.LineHeight;
+		statLineHeight = GameClient.LineScale;
 		int labelOffset = Padding;
 		if (ButtonSize > (Height / 6 + 1)) {
 			ButtonSize = (Height / 6 + 1);
@@ -61,10 +61,10 @@ public class ItemGridMenu : TextStyle
 		if (ButtonSize % 2 == 0) {
 			ButtonSize -= 1;
 		}
-		labelLineHeight = GameClient.LineHeight;
+		labelLineHeight = GameClient.LineScale;
 		if (GameClient.IsCompactLayout) {
 			labelOffset = 2;
-			labelLineHeight = GameClient.LineHeight - 4;
+			labelLineHeight = GameClient.LineScale - 4;
 			verticalShift = 2;
 		}
 		labelsX = X + labelOffset;
@@ -280,7 +280,7 @@ public class ItemGridMenu : TextStyle
 					if (recipe.Kind == index) {
 						recipe.InitEmptySlots(((sbyte) (index)));
 						CraftRecipe.RefreshKindThreeStates(false);
-						GameClient.Storage.Save();
+						GameClient.Session.Save();
 						return;
 					}
 				}
@@ -288,14 +288,14 @@ public class ItemGridMenu : TextStyle
 				created.InitEmptySlots(((sbyte) (index)));
 				Actor.UniformList.PushBack(created);
 				CraftRecipe.RefreshKindThreeStates(false);
-				GameClient.Storage.Save();
+				GameClient.Session.Save();
 				return;
 			}
 			case 3:
 			{
 				// Clearing saves before the refresh, while the cases above refresh first.
 				Actor.UniformList.DropAll();
-				GameClient.Storage.Save();
+				GameClient.Session.Save();
 				CraftRecipe.RefreshKindThreeStates(true);
 			}
 			break;
@@ -309,7 +309,7 @@ public class ItemGridMenu : TextStyle
 					// Pressing an empty extra slot uses up the press without selecting it.
 					if (slot == 8 || slot == 9) {
 						if ((GameItem) (GameScreen.Player.Equipment.Get(slot.ToString())) == null) {
-							GameClient.MouseDown = false;
+							GameClient.IsPointerPressed = false;
 							break;
 						}
 					}
@@ -325,7 +325,7 @@ public class ItemGridMenu : TextStyle
 					else {
 						equipButton.Engage();
 					}
-					GameClient.MouseDown = false;
+					GameClient.IsPointerPressed = false;
 					break;
 				}
 			}

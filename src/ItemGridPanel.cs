@@ -51,7 +51,7 @@ public class ItemGridPanel : MessageWindow {
             this.RightOrnament = this.DefaultItem;
             this.DefaultItem = FrameRenderer.AlignPosition(this.DefaultItem, 2);
         }
-        if (GameClient.IsTouchScreen) {
+        if (GameClient.IsTouchMode) {
             this.DefaultItem.SetPosition(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.CloseIcon, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
@@ -197,10 +197,10 @@ public class ItemGridPanel : MessageWindow {
         if (this.Scrollbar != null) {
             if (GameClient.CheckDirectionKey(1)) {
                 GameClient.ClearKeyGroupAlt(1);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.ScrollStep);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.RowHeight);
             } else if (GameClient.CheckDirectionKey(3)) {
                 GameClient.ClearKeyGroupAlt(3);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.ScrollStep);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.RowHeight);
             }
         }
         if (this.Value7 == ModeSelect) {

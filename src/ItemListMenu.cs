@@ -45,7 +45,7 @@ public class ItemListMenu : MessageWindow {
 					} else {
 						if (GameClient.KeyDownBuffer[5]) {
 							confirmButton.Engage();
-							GameClient.POOLIBFBLHJ(5);
+							GameClient.ClearKeyDown(5);
 						}
 					}
 				}
@@ -102,7 +102,7 @@ public class ItemListMenu : MessageWindow {
 		} else {
 			panelTop = InputRouter.ViewportHeight - panelHeight / 2 - 5;
 		}
-		if (!GameClient.JEFGLJFDGBK) {
+		if (!GameClient.IsTouchMode) {
 			RightOrnament = DefaultItem;
 			LeftOrnament = confirmButton;
 		} else {
@@ -115,7 +115,7 @@ public class ItemListMenu : MessageWindow {
 		}
 		DownButton = DefaultItem;
 		AttackButton = confirmButton;
-		GameClient.DLMNLFNIKNI = false;
+		GameClient.IsPointerClicked = false;
 	}
 
 	public override void Render2(CustomGuiRenderer canvas) {
@@ -146,13 +146,13 @@ public class ItemListMenu : MessageWindow {
 					}
 				}
 			}
-			FrameRenderer.DrawSurround(canvas, (slot + 1).ToString() + "", left + slot % columns * RowHeight + cellSize / 2, top + slot / columns * cellHeight + GameClient.OBABFLNHEAO / 2, 2, color, 7);
+			FrameRenderer.DrawSurround(canvas, (slot + 1).ToString() + "", left + slot % columns * RowHeight + cellSize / 2, top + slot / columns * cellHeight + GameClient.RowHeight / 2, 2, color, 7);
 		}
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
 		DrawSprites(canvas);
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			DefaultItem.Render(canvas, DefaultItem.X, DefaultItem.Y);
 		}
 	}
@@ -170,7 +170,7 @@ public class ItemListMenu : MessageWindow {
 		// The hover selection lasts 10 ticks after the pointer leaves a slot, then it is cleared.
 		if (HoverTimer > 0) {
 			HoverTimer--;
-			if (GameClient.JEFGLJFDGBK && HoverTimer == 0) {
+			if (GameClient.IsTouchMode && HoverTimer == 0) {
 				selectedIndex = -1;
 			}
 		}
@@ -187,7 +187,7 @@ public class ItemListMenu : MessageWindow {
 				HoverTimer = 10;
 			}
 		}
-		if (GameClient.GJBCNCNPBDI) {
+		if (GameClient.IsPointerClicked) {
 			HoverTimer = 0;
 			selectedIndex = -1;
 		}
@@ -196,7 +196,7 @@ public class ItemListMenu : MessageWindow {
 			if (slot >= 0 && slot < items.Length) {
 				confirmButton.Engage();
 			}
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 		}
 		Scrollbar.TickPrimary();
 		base.UpdateSlots();
@@ -213,10 +213,10 @@ public class ItemListMenu : MessageWindow {
 				} else {
 					if (listKind == 1) {
 						sbyte category = -1;
-						// The category is read only from the JMICIDKONLM screen; otherwise -1 is
+						// The category is read only from the CategorySelectionMenu screen; otherwise -1 is
 						// sent.
-						if (GameClient.CurrentScreen == GameClient.JMICIDKONLM) {
-							category = ((TextStyle) GameClient.JMICIDKONLM.EntryList.AMHGLKEJKPD(GameClient.JMICIDKONLM.selectedIndex)).KAOOFFAIBJC;
+						if (GameClient.CurrentScreen == GameClient.CategorySelectionMenu) {
+							category = ((TextStyle) GameClient.CategorySelectionMenu.EntryList.AMHGLKEJKPD(GameClient.CategorySelectionMenu.selectedIndex)).KAOOFFAIBJC;
 						}
 						GameActionSender.GetInstance().SendFiveFields(1, category, (short) selectedIndex, 0, 1);
 					}

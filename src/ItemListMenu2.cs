@@ -18,7 +18,7 @@ public class ItemListMenu2 : GameState {
             ListScroll.TickPrimary();
         }
         base.UpdateSlots();
-        if (!GameClient.PointerReleased) {
+        if (!GameClient.IsPointerReleased) {
             return;
         }
         int listTop = PositionY + rowHeight * 2 - rowHeight / 2;
@@ -39,7 +39,7 @@ public class ItemListMenu2 : GameState {
         }
         // A release outside the panel returns before this line, so the flag stays set for other
         // handlers.
-        GameClient.PointerReleased = false;
+        GameClient.IsPointerReleased = false;
     }
 
     public override void Render2(CustomGuiRenderer canvas) {
@@ -74,9 +74,9 @@ public class ItemListMenu2 : GameState {
         y += rowHeight + rowHeight / 4;
 
         if (Actor.MaxLevelAttributeList != null) {
-            canvas.SetClipRect(PositionX, y - rowHeight / 4, width, height - GameClient.UnitSize * 2 - rowHeight / 4);
+            canvas.SetClipRect(PositionX, y - rowHeight / 4, width, height - GameClient.RowHeight * 2 - rowHeight / 4);
             canvas.EndFrame();
-            canvas.PlaceholderPaint(PositionX, y - rowHeight / 4, width, height - GameClient.UnitSize * 2 - rowHeight / 4);
+            canvas.PlaceholderPaint(PositionX, y - rowHeight / 4, width, height - GameClient.RowHeight * 2 - rowHeight / 4);
             if (ListScroll.MaxLevel != 0) {
                 canvas.AddOffsetToggle(0, -ListScroll.TargetLevel);
             }
@@ -142,7 +142,7 @@ public class ItemListMenu2 : GameState {
             moved = true;
         }
         else if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             SendPetSlotAt(selectedIndex);
         }
         if (moved) {
@@ -171,7 +171,7 @@ public class ItemListMenu2 : GameState {
         }
         // The last argument is the full list height minus the visible area. It is negative when
         // every entry fits.
-        ListScroll = new LevelTracker(PositionX, PositionY + GameClient.UnitSize * 2, width, height - GameClient.UnitSize * 2, rowHeight, Actor.MaxLevelAttributeList.Size(), Actor.MaxLevelAttributeList.Size() * rowHeight - (height - GameClient.UnitSize * 2), true);
+        ListScroll = new LevelTracker(PositionX, PositionY + GameClient.RowHeight * 2, width, height - GameClient.RowHeight * 2, rowHeight, Actor.MaxLevelAttributeList.Size(), Actor.MaxLevelAttributeList.Size() * rowHeight - (height - GameClient.RowHeight * 2), true);
     }
 
     public override void OnItemChanged(int action, int index) {

@@ -90,7 +90,7 @@ public class ItemListPanel : TextStyle {
             FrameRenderer.ArrangeSecondaryButton(placeholderButton, 0);
             children.AttachItem(placeholderButton);
 
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -110,7 +110,7 @@ public class ItemListPanel : TextStyle {
             children.AppendNode(primaryButton);
             children.AddEndNode(secondaryButton);
 
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -165,9 +165,9 @@ public class ItemListPanel : TextStyle {
                 selectedIndex = row;
                 SelectCurrent();
             }
-            // The press is consumed here, so later code reading MousePressed in the same frame
+            // The press is consumed here, so later code reading IsPointerClicked in the same frame
             // does not act on it again.
-            GameClient.MousePressed = false;
+            GameClient.IsPointerClicked = false;
         }
         if (children != null) {
             for (int i = 0; i < children.CountNullSafe(); i++) {
@@ -212,7 +212,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshUpgradeActions() {
         if (mode == Upgrading) {
             children.DropAll();
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -220,7 +220,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 1) {
                     children.PushBack(removeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -230,7 +230,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 3) {
                         children.PushBack(detailButton);
                     }
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         if (selectedEntry.Kind == 3) {
                             LeftOrnament = detailButton;
                         }
@@ -243,7 +243,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 2) {
                     children.PushBack(upgradeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -342,7 +342,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 3, this);
             FrameRenderer.AlignPosition(placeholderButton, 0);
             children.StackItem(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -361,7 +361,7 @@ public class ItemListPanel : TextStyle {
 
             children.SuffixItem(primaryButton);
             children.PushBack(secondaryButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -372,7 +372,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshRepairActions() {
         if (mode == Repairing) {
             children.WipeAll();
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -380,7 +380,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.EnqueueItem(removeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -390,7 +390,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 7) {
                         children.AddEntry(detailButton);
                     }
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         if (selectedEntry.Kind == 4) {
                             LeftOrnament = detailButton;
                         }
@@ -403,7 +403,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 4) {
                     children.IncludeItem(upgradeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -426,7 +426,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 3, this);
             FrameRenderer.ArrangeButton(placeholderButton, 0);
             children.AttachItem(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -446,7 +446,7 @@ public class ItemListPanel : TextStyle {
             children.PutItem(primaryButton);
             children.PutItem(secondaryButton);
 
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -540,7 +540,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 4, this);
             FrameRenderer.ArrangeSecondaryButton(placeholderButton, 1);
             children.AddLast(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -560,7 +560,7 @@ public class ItemListPanel : TextStyle {
             children.PutItem(primaryButton);
             children.AppendNode(secondaryButton);
 
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -575,7 +575,7 @@ public class ItemListPanel : TextStyle {
         // The detail sits to the right of the list frame. Touch screens also get the price
         // tooltip, since they have no hover.
         LayoutEntry(selectedEntry, ContentLeft + TextStyle.PanelWidth + 24, ContentTop + 2);
-        if (GameClient.IsTouchScreen) {
+        if (GameClient.IsTouchMode) {
             ShowPriceTooltip();
         }
     }
@@ -615,7 +615,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshIdleActions() {
         if (mode == 0) {
             children.ResetItems();
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -623,7 +623,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.AddEndNode(removeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -633,7 +633,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 8) {
                         children.AttachItem(detailButton);
                     }
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         if (selectedEntry.Kind == 7) {
                             LeftOrnament = detailButton;
                         }
@@ -646,7 +646,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 0) {
                     children.AddLast(upgradeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -676,7 +676,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshExtraActions() {
         if (mode == 7) {
             children.ResetAll();
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -684,7 +684,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.AppendItem(removeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -694,7 +694,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 2) {
                         children.StackItem(detailButton);
                     }
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         if (selectedEntry.Kind == 8) {
                             LeftOrnament = detailButton;
                         }
@@ -707,7 +707,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 8) {
                     children.EnlistItem(upgradeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -718,7 +718,7 @@ public class ItemListPanel : TextStyle {
     private void RefreshDismantleActions() {
         if (mode == 6) {
             children.ClearItems();
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = null;
                 LeftOrnament = null;
                 RightOrnament = null;
@@ -726,7 +726,7 @@ public class ItemListPanel : TextStyle {
             if (selectedEntry != null) {
                 if (selectedEntry.Stage == 0) {
                     children.PushBack(removeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         LeftOrnament = removeButton;
                     }
                     CancelCommand = removeButton;
@@ -736,7 +736,7 @@ public class ItemListPanel : TextStyle {
                     if (selectedEntry.Kind == 0) {
                         children.EnqueueItem(detailButton);
                     }
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         if (selectedEntry.Kind == 2) {
                             LeftOrnament = detailButton;
                         }
@@ -749,7 +749,7 @@ public class ItemListPanel : TextStyle {
                 }
                 if (selectedEntry.Stage == 8) {
                     children.IncludeItem(upgradeButton);
-                    if (!GameClient.IsTouchScreen) {
+                    if (!GameClient.IsTouchMode) {
                         BottomOrnament = upgradeButton;
                     }
                     AttackButton = upgradeButton;
@@ -793,7 +793,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 6, this);
             FrameRenderer.PlaceIndicator(placeholderButton, 0);
             children.AppendNode(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -813,7 +813,7 @@ public class ItemListPanel : TextStyle {
             children.AttachItem(primaryButton);
             children.AttachItem(secondaryButton);
 
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -893,7 +893,7 @@ public class ItemListPanel : TextStyle {
         // Action buttons are drawn only while the client is idle and the screen either holds input
         // on channel 1 or runs on a touch screen.
         if (children != null && GameClient.IsIdle()) {
-            if (GameClient.CurrentScreen.CanHoldOnInput(1) || GameClient.IsTouchScreen) {
+            if (GameClient.CurrentScreen.CanHoldOnInput(1) || GameClient.IsTouchMode) {
                 for (int i = 0; i < children.CountNullSafe(); i++) {
                     Unit button = (Unit)children.LookupAt(i);
                     button.Draw(canvas, button.X, button.Y);
@@ -982,7 +982,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 4, this);
             FrameRenderer.PlaceIndicator(placeholderButton, 0);
             children.PushBack(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -1001,7 +1001,7 @@ public class ItemListPanel : TextStyle {
 
             children.AddTrailing(primaryButton);
             children.AddItemTail(secondaryButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 LeftOrnament = secondaryButton;
                 BottomOrnament = primaryButton;
             }
@@ -1043,7 +1043,7 @@ public class ItemListPanel : TextStyle {
             placeholderButton = new Unit(Strings.Close, 2, this);
             FrameRenderer.AlignPosition(placeholderButton, 0);
             children.PushBack(placeholderButton);
-            if (!GameClient.IsTouchScreen) {
+            if (!GameClient.IsTouchMode) {
                 BottomOrnament = placeholderButton;
             }
             AttackButton = placeholderButton;
@@ -1065,7 +1065,7 @@ public class ItemListPanel : TextStyle {
 
         children.PushBack(primaryButton);
         children.PushBack(secondaryButton);
-        if (!GameClient.IsTouchScreen) {
+        if (!GameClient.IsTouchMode) {
             LeftOrnament = secondaryButton;
             BottomOrnament = primaryButton;
         }

@@ -123,7 +123,7 @@ public class ItemListScreen : ChatMessage
 		int previousIndex = this.ScrollOffset;
 		if (GameClient.KeyDownBuffer[2])
 		{
-			GameClient.ReleaseKey(2);
+			GameClient.ClearKeyDown(2);
 			if (this.ScrollOffset > 0)
 			{
 				this.ScrollOffset--;
@@ -131,7 +131,7 @@ public class ItemListScreen : ChatMessage
 		}
 		else if (GameClient.KeyDownBuffer[8])
 		{
-			GameClient.ReleaseKey(8);
+			GameClient.ClearKeyDown(8);
 			if (this.ScrollOffset < ItemListScreen.itemCatalog.CountNullSafe() - 1)
 			{
 				this.ScrollOffset++;
@@ -183,7 +183,7 @@ public class ItemListScreen : ChatMessage
 		this.Scroller = new LevelTracker(x, y, width, height, this.ColorIndex, 0, ItemListScreen.itemCatalog.CountNullSafe() * this.ColorIndex - height, true);
 		this.selectButton = new Unit(Strings.Select, 0, (FrameRenderer)this);
 		this.refreshButton = new Unit(Strings.Refresh, 1, (FrameRenderer)this);
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			this.BottomOrnament = this.selectButton;
 			this.LeftOrnament = this.refreshButton;

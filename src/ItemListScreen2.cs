@@ -118,7 +118,7 @@ public class ItemListScreen2:TextStyle
 						}else{
 							TextTheme.Preset04.DrawTextBlock(canvas,node.Title+node.GetFactionLabel(),textX+14-titleScroller.Offset,rowY-2,0);
 						}
-						TextTheme.Preset15.DrawTextBlock(canvas,node.Note,textX+20-noteScroller.Offset,rowY+GameClient.LineHeight-2-2,0);
+						TextTheme.Preset15.DrawTextBlock(canvas,node.Note,textX+20-noteScroller.Offset,rowY+GameClient.LineScale-2-2,0);
 						// Restores the list clip after the one-row marquee clip, or every later
 						// row would be cut to that rectangle.
 						ApplyListClip(canvas);
@@ -131,7 +131,7 @@ public class ItemListScreen2:TextStyle
 					}else{
 						TextTheme.Preset04.DrawTextBlock(canvas,node.Title+node.GetFactionLabel(),textX+14,rowY-2,0);
 					}
-					TextTheme.Preset15.DrawTextBlock(canvas,node.Note,textX+20,rowY+GameClient.LineHeight-2-2,0);
+					TextTheme.Preset15.DrawTextBlock(canvas,node.Note,textX+20,rowY+GameClient.LineScale-2-2,0);
 				}
 				if(SelectedIndex==row&&GameClient.CurrentScreen.IsFocused(1)){
 					// The cursor shifts 0–2 px, changing every two frames.
@@ -202,7 +202,7 @@ public class ItemListScreen2:TextStyle
 			}
 			
 			// The click is consumed so it is not handled again this frame.
-			GameClient.MouseClicked=false;
+			GameClient.IsPointerClicked=false;
 		}
 		base.UpdateSlots();
 	}

@@ -147,14 +147,14 @@ public class ItemListWindow : MenuPanel2
 		TextTheme.Preset06.DrawTextBlock(canvas, entry.Layout.Target, x, y + 1, 0);
 		if (this.LayoutKind == 0)
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, Strings.PlayerLabel + ": " + entry.Target, x, y + GameClient.OBABFLNHEAO - 2, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, Strings.PlayerLabel + ": " + entry.Target, x, y + GameClient.RowHeight - 2, 0);
 		}
 		else if (this.LayoutKind == 3)
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, Strings.ClaimButtonLabel + ": " + entry.Caption, x, y + GameClient.OBABFLNHEAO - 2, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, Strings.ClaimButtonLabel + ": " + entry.Caption, x, y + GameClient.RowHeight - 2, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawTile(0, x - 1, y + GameClient.RowHeight * 2 - 6, 0, 0, canvas);
-		TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(entry.Layout.OLIFAHOCFIP), x + 12, y + GameClient.OBABFLNHEAO * 2 - 5, 0);
+		TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(entry.Layout.OLIFAHOCFIP), x + 12, y + GameClient.RowHeight * 2 - 5, 0);
 		x -= textIndent;
 		if (this.LayoutKind == 3 && entry.Tier == 1)
 		{
@@ -164,16 +164,16 @@ public class ItemListWindow : MenuPanel2
 		{
 			if (entry.Lifetime == 0)
 			{
-				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 14, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.OBABFLNHEAO * 2 - 3), 0);
+				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 14, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.RowHeight * 2 - 3), 0);
 			}
 			else
 			{
-				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 7, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.OBABFLNHEAO * 2 - 3), 0);
+				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 7, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.RowHeight * 2 - 3), 0);
 			}
 		}
 		Actor3.DrawFigure(canvas, entry.Layout.Left, entry.Layout.Top, entry.Layout.Right, x + 21, y + this.Padding / 2 + 35 - 4, 0);
-		canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 22, 10, 11, 0, (float)(x + 11), (float)(y + GameClient.OBABFLNHEAO * 2 - 3), 0);
-		TextTheme.Preset16.DrawTextBlock(canvas, entry.Layout.Slot.ToString() ?? "", x + 24, y + GameClient.OBABFLNHEAO * 2 - 5, 0);
+		canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 22, 10, 11, 0, (float)(x + 11), (float)(y + GameClient.RowHeight * 2 - 3), 0);
+		TextTheme.Preset16.DrawTextBlock(canvas, entry.Layout.Slot.ToString() ?? "", x + 24, y + GameClient.RowHeight * 2 - 5, 0);
 	}
 
 	public override void DrawHeaderLine(CustomGuiRenderer canvas, int x, int y, int width)
@@ -210,18 +210,18 @@ public class ItemListWindow : MenuPanel2
 		{
 			this.nextState.Render2(canvas);
 		}
-		if (GameClient.CurrentScreen == GameClient.MCIFCDMAIHL)
+		if (GameClient.CurrentScreen == GameClient.ChatTabs)
 		{
 			return;
 		}
 		GameClient.ResetCanvasTransform(canvas);
 		this.DrawEntryTitle(canvas);
-		canvas.SetClipRect(this.OriginX, this.OriginY + GameClient.FJDEJLKIEEJ + this.Spacing, this.AreaWidth, this.ContentWidth - this.Spacing);
+		canvas.SetClipRect(this.OriginX, this.OriginY + GameClient.ButtonHeight + this.Spacing, this.AreaWidth, this.ContentWidth - this.Spacing);
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(this.OriginX, this.OriginY + GameClient.FJDEJLKIEEJ + this.Spacing, this.AreaWidth, this.ContentWidth - this.Spacing);
+		canvas.PlaceholderPaint(this.OriginX, this.OriginY + GameClient.ButtonHeight + this.Spacing, this.AreaWidth, this.ContentWidth - this.Spacing);
 		canvas.AddOffsetToggle(0, -this.Cursor.TargetLevel);
 		int rowX = this.OriginX + 30;
-		int rowY = this.OriginY + GameClient.FJDEJLKIEEJ + 10;
+		int rowY = this.OriginY + GameClient.ButtonHeight + 10;
 		if (this.ShowsIcon)
 		{
 			// The loading icon advances one frame every 6 ticks and wraps at the frame count.
@@ -240,7 +240,7 @@ public class ItemListWindow : MenuPanel2
 			for (int i = 0; i < 10; i++)
 			{
 				// Only rows that fall within the visible band after the scroll offset are drawn.
-				if (rowY - this.Cursor.TargetLevel + this.Padding >= GameClient.FJDEJLKIEEJ + this.OriginY && rowY - this.Cursor.TargetLevel - this.Padding <= GameClient.FJDEJLKIEEJ + this.ContentWidth + this.OriginY)
+				if (rowY - this.Cursor.TargetLevel + this.Padding >= GameClient.ButtonHeight + this.OriginY && rowY - this.Cursor.TargetLevel - this.Padding <= GameClient.ButtonHeight + this.ContentWidth + this.OriginY)
 				{
 					// On the last page this may go past the final entry. DrawEntryRow returns
 					// early on a null entry.
@@ -311,7 +311,7 @@ public class ItemListWindow : MenuPanel2
 			this.LayoutFilterButtons(this.OriginX - this.sidePanelWidth + 19, this.OriginY + 17);
 			this.RefreshFilterButtons();
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			this.BackButton.Place(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.NELJLMPPNMB, "");
 			this.RightOrnament = this.BackButton;
@@ -347,7 +347,7 @@ public class ItemListWindow : MenuPanel2
 		// This is the scroll range needed to show every row on the page. For example, 10 rows at
 		// Padding 42 give 420 minus the visible height plus both margins.
 		int scrollRange = this.rowsOnPage * this.Padding - this.ContentWidth + this.Spacing * 2;
-		this.Cursor = new LevelTracker(this.OriginX, this.OriginY + GameClient.FJDEJLKIEEJ, this.AreaWidth, this.ContentWidth, 0, 0, scrollRange, true);
+		this.Cursor = new LevelTracker(this.OriginX, this.OriginY + GameClient.ButtonHeight, this.AreaWidth, this.ContentWidth, 0, 0, scrollRange, true);
 		// This keeps the selected row around the middle of the view.
 		this.Cursor.SetLevelCeilingClamp((this.SelectedIndex + 1) * this.Padding - this.ContentWidth / 2);
 	}
@@ -364,8 +364,8 @@ public class ItemListWindow : MenuPanel2
 			// column.
 			FrameRenderer.DrawListBox(canvas, this.OriginX - this.sidePanelWidth / 2, this.OriginY - 20, this.AreaWidth, this.AreaHeight + 20, 1, 100);
 		}
-		TextTheme.Preset10.DrawTextBlock(canvas, this.Label, this.OriginX + this.AreaWidth / 2, this.OriginY + GameClient.FJDEJLKIEEJ / 2 + 3, 2);
-		TextTheme.Preset06.DrawTextBlock(canvas, Strings.PageLabelPrefix + (this.currentPage + 1).ToString() + "/" + this.pageCount.ToString(), this.OriginX + this.AreaWidth / 2, this.OriginY + this.AreaHeight - GameClient.FJDEJLKIEEJ / 2 - 20, 2);
+		TextTheme.Preset10.DrawTextBlock(canvas, this.Label, this.OriginX + this.AreaWidth / 2, this.OriginY + GameClient.ButtonHeight / 2 + 3, 2);
+		TextTheme.Preset06.DrawTextBlock(canvas, Strings.PageLabelPrefix + (this.currentPage + 1).ToString() + "/" + this.pageCount.ToString(), this.OriginX + this.AreaWidth / 2, this.OriginY + this.AreaHeight - GameClient.ButtonHeight / 2 - 20, 2);
 	}
 
 	private void RecountPages()
@@ -397,7 +397,7 @@ public class ItemListWindow : MenuPanel2
 			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
 			if (previousPage == (int)this.currentPage)
 			{
-				GameClient.JDHMDIGALFG(Strings.LastPageNotice, new ObjectList(), true);
+				GameClient.ShowDialog(Strings.LastPageNotice, new ObjectList(), true);
 			}
 			else
 			{
@@ -409,7 +409,7 @@ public class ItemListWindow : MenuPanel2
 			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
 			if (previousPage == (int)this.currentPage)
 			{
-				GameClient.JDHMDIGALFG(Strings.FirstPageNotice, new ObjectList(), true);
+				GameClient.ShowDialog(Strings.FirstPageNotice, new ObjectList(), true);
 			}
 			else
 			{

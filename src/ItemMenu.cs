@@ -160,9 +160,9 @@ public class ItemMenu : MessageWindow
 				selectedIndex = row;
 				SyncSelection();
 			}
-			// Clearing DLMNLFNIKNI stops the same press from also counting as an outside click
+			// Clearing IsPointerClicked stops the same press from also counting as an outside click
 			// below.
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 		}
 		// A press outside the panel engages DefaultItem, which closes the list.
 		if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(Value3, Value4, Value1, Value2))
@@ -255,9 +255,9 @@ public class ItemMenu : MessageWindow
 			tooltipX = 8;
 		}
 		tooltipY = anchorY;
-		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (tooltipY + height > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			tooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - height - 8;
+			tooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - height - 8;
 		}
 		if (tooltipY < 8)
 		{

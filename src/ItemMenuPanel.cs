@@ -72,7 +72,7 @@ public class ItemMenuPanel : ChatMessage
 		// Ids 0 and 1 match the actions handled in OnItemChanged.
 		selectButton = new Unit(Strings.MenuButtonLabel, 0, this);
 		refreshButton = new Unit(Strings.RefreshButtonLabel, 1, this);
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			BottomOrnament = selectButton;
 			LeftOrnament = refreshButton;
@@ -102,7 +102,7 @@ public class ItemMenuPanel : ChatMessage
 		int previousIndex = ScrollOffset;
 		if (GameClient.KeyDownBuffer[2])
 		{
-			GameClient.POOLIBFBLHJ(2);
+			GameClient.ClearKeyDown(2);
 			if (ScrollOffset > 0)
 			{
 				ScrollOffset--;
@@ -110,7 +110,7 @@ public class ItemMenuPanel : ChatMessage
 		}
 		else if (GameClient.KeyDownBuffer[8])
 		{
-			GameClient.POOLIBFBLHJ(8);
+			GameClient.ClearKeyDown(8);
 			// Selection stays within 0 to count − 1.
 			if (ScrollOffset < Messages.GJOBGAAMOFK() - 1)
 			{
@@ -286,7 +286,7 @@ public class ItemMenuPanel : ChatMessage
 		if (GameClient.IsPointerClicked && Messages.GetItemCount() > 0 && GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height))
 		{
 			// Consumes the click so that other panels do not handle it again.
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			// Converts screen Y to a row, e.g. (100 − 40 + 30) / 30 = row 3.
 			int num = (GameClient.MouseY - PosY + Scroller.TargetLevel) / ColorIndex;
 			if (num >= 0 && num < Messages.GJOBGAAMOFK())
@@ -296,10 +296,10 @@ public class ItemMenuPanel : ChatMessage
 			}
 		}
 		// Fires only when the view is pulled more than one row above the top.
-		if (GameClient.CNKCINKMJIH && Scroller.TargetLevel < -ColorIndex && FlashFrames <= 0)
+		if (GameClient.IsPointerClicked && Scroller.TargetLevel < -ColorIndex && FlashFrames <= 0)
 		{
 			refreshButton.Engage();
-			GameClient.CNKCINKMJIH = false;
+			GameClient.IsPointerClicked = false;
 		}
 	}
 

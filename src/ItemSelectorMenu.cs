@@ -46,7 +46,7 @@ public class ItemSelectorMenu : MenuPanel2
 			}
 			FrameRenderer.TextureFrame13.DrawFrame(entry.Lifetime, x + 25, y + 5, 0, 3, canvas);
 			TextTheme.Preset06.DrawTextBlock(canvas, text, x + 30, y, 0);
-			TextTheme.Preset16.DrawTextBlock(canvas, entry.Body, x + 25, y + GameClient.LineHeight, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, entry.Body, x + 25, y + GameClient.LineScale, 0);
 			Actor3.DrawFigure(canvas, entry.Left, entry.Top, entry.Right, x + 10, y + Padding / 2 + 32, 0);
 		}
 	}
@@ -331,7 +331,7 @@ public class ItemSelectorMenu : MenuPanel2
 		Children.DropAll();
 		// On touch screens the close command takes the primary button's place in the row, and
 		// BackButton moves to the right ornament instead of being a child.
-		if (!GameClient.IsTouchScreen)
+		if (!GameClient.IsTouchMode)
 		{
 			Children.PushBack(PrimaryButton);
 		}
@@ -339,7 +339,7 @@ public class ItemSelectorMenu : MenuPanel2
 		{
 			Children.PushBack(closeCommand);
 		}
-		if (GameClient.IsTouchScreen)
+		if (GameClient.IsTouchMode)
 		{
 			RightOrnament = BackButton;
 		}

@@ -266,25 +266,25 @@ public class ItemSlot
 		case 0:
 			menu.AddItemTail(GameClient.PartyMenu.ViewCommand);
 			menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "Email or phone number" + Strings.PublicPrompt, menu, false);
+			GameClient.ShowDialog(Target + "Email or phone number" + Strings.PublicPrompt, menu, false);
 			return;
 		case 1:
 			menu.AttachItem(GameClient.PartyMenu.ReleaseCommand);
 			menu.EnqueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, true);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.AddItemTail(GameClient.PartyMenu.RenameCommand);
 					menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "Master" + Target, menu, false);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "Master" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt3(Target, "Bạn muốn cất vào bao nhiêu ", "/bg/login1.png", 0, false);
-				GameClient.ChatScreen.EnterCrouchFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt3(Target, "Bạn muốn cất vào bao nhiêu ", "/bg/login1.png", 0, false);
+				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -293,32 +293,32 @@ public class ItemSlot
 			menu.AddTrailing(GameClient.PartyMenu.ReferCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 1) ? GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplate, new string[4] { Target, Value.ToString() ?? "Please put the item that you want to destroy in", null, null }) : GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new string[2] { Target, Value.ToString() ?? "/interface/effitem_2.png" }));
-			GameClient.OpenCommandMenu(text, menu, true);
+			GameClient.ShowDialog(text, menu, true);
 			return;
 		case 4:
 			menu.AddTrailing(GameClient.PartyMenu.NicknameCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(string.Concat(Target, "", Strings.TradePrompt), menu, true);
+			GameClient.ShowDialog(string.Concat(Target, "", Strings.TradePrompt), menu, true);
 			return;
 		case 5:
 			menu.PushItem(GameClient.PartyMenu.MarkCommand);
 			menu.AttachItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, false);
+			GameClient.ShowDialog(FullText, menu, false);
 			return;
 		case 6:
 			menu.EnlistItem(GameClient.PartyMenu.ShowInfoCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, false);
 			return;
 		case 7:
 			menu.AddLast(GameClient.PartyMenu.ShiftUpCommand);
 			menu.SuffixItem(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.AddTrailing(GameClient.PartyMenu.CheckCommand);
 			menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, false);
 			break;
 		}
 	}
@@ -381,28 +381,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot20(7, ""))
 			{
-				GameClient.ChatScreen.AddChatLine(Strings.NoticeSender, "SUB_ZOOMIOS", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "Nhập số lượng bạn muốn ghép.", 1, true);
+				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "SUB_ZOOMIOS", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "Nhập số lượng bạn muốn ghép.", 1, true);
 				return false;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot02(4, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt(Strings.NoticeSender, " người ở phòng chờ.", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "Get", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, " người ở phòng chờ.", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "Get", 1, true);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot09(6, "Do you want to sell "))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "+", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "/interface/reward.png", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "+", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "/interface/reward.png", 1, false);
 				return false;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot23(6, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt(Strings.NoticeSender, "On ", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "/bg/ship.png", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "On ", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "/bg/ship.png", 1, false);
 				return true;
 			}
 			break;
@@ -495,25 +495,25 @@ public class ItemSlot
 		case 0:
 			menu.PutItem(GameClient.PartyMenu.ViewCommand);
 			menu.AttachItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "/interface/icontrade.png" + Strings.PublicPrompt, menu, false);
+			GameClient.ShowDialog(Target + "/interface/icontrade.png" + Strings.PublicPrompt, menu, false);
 			return;
 		case 1:
 			menu.AddTrailing(GameClient.PartyMenu.ReleaseCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, false);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.AppendValue(GameClient.PartyMenu.RenameCommand);
 					menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "/bg/sky7.png" + Target, menu, false);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "/bg/sky7.png" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt4(Target, "Clear RAM", "", 0, true);
-				GameClient.ChatScreen.EnterMoveFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt4(Target, "Clear RAM", "", 0, true);
+				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -522,32 +522,32 @@ public class ItemSlot
 			menu.AddEntry(GameClient.PartyMenu.ReferCommand);
 			menu.AppendValue(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 1) ? GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplate, new string[3] { Value.ToString() ?? "", Target, null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[7] { Value.ToString() ?? "Chat nhanh", Target, null, null, null, null, null }));
-			GameClient.OpenCommandMenu(text, menu, false);
+			GameClient.ShowDialog(text, menu, false);
 			return;
 		case 4:
 			menu.EnlistItem(GameClient.PartyMenu.NicknameCommand);
 			menu.AddEntry(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "Skill level 15" + Strings.TradePrompt, menu, false);
+			GameClient.ShowDialog(Target + "Skill level 15" + Strings.TradePrompt, menu, false);
 			return;
 		case 5:
 			menu.AppendItem(GameClient.PartyMenu.MarkCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, true);
+			GameClient.ShowDialog(FullText, menu, true);
 			return;
 		case 6:
 			menu.AddEndNode(GameClient.PartyMenu.ShowInfoCommand);
 			menu.IncludeItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.SuffixItem(GameClient.PartyMenu.ShiftUpCommand);
 			menu.AddTrailing(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.PutItem(GameClient.PartyMenu.CheckCommand);
 			menu.EnlistItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, true);
 			break;
 		}
 	}
@@ -823,25 +823,25 @@ public class ItemSlot
 		case 0:
 			menu.AttachItem(GameClient.PartyMenu.ViewCommand);
 			menu.AddLast(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + " " + Strings.PublicPrompt, menu, true);
+			GameClient.ShowDialog(Target + " " + Strings.PublicPrompt, menu, true);
 			return;
 		case 1:
 			menu.AddEntry(GameClient.PartyMenu.ReleaseCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, true);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.PutItem(GameClient.PartyMenu.RenameCommand);
 					menu.EnlistItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + Target, menu, true);
+					GameClient.ShowDialog(Strings.WhisperPrompt + Target, menu, true);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt5(Target, "Chiêu Trên Biển", "Lỗi type=4", 1, false);
-				GameClient.ChatScreen.EnterMoveFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt5(Target, "Chiêu Trên Biển", "Lỗi type=4", 1, false);
+				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -850,32 +850,32 @@ public class ItemSlot
 			menu.EnqueueItem(GameClient.PartyMenu.ReferCommand);
 			menu.AttachItem(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 0) ? GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplate, new string[5] { Target, Value.ToString() ?? " ", null, null, null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[2] { Target, Value.ToString() ?? "" }));
-			GameClient.OpenCommandMenu(text, menu, true);
+			GameClient.ShowDialog(text, menu, true);
 			return;
 		case 4:
 			menu.AppendValue(GameClient.PartyMenu.NicknameCommand);
 			menu.IncludeItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "Cài đặt" + Strings.TradePrompt, menu, false);
+			GameClient.ShowDialog(Target + "Cài đặt" + Strings.TradePrompt, menu, false);
 			return;
 		case 5:
 			menu.AppendItem(GameClient.PartyMenu.MarkCommand);
 			menu.AddTrailing(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, true);
+			GameClient.ShowDialog(FullText, menu, true);
 			return;
 		case 6:
 			menu.AddTrailing(GameClient.PartyMenu.ShowInfoCommand);
 			menu.EnqueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.AppendNode(GameClient.PartyMenu.ShiftUpCommand);
 			menu.PutItem(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.IncludeItem(GameClient.PartyMenu.CheckCommand);
 			menu.AppendItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, true);
 			break;
 		}
 	}
@@ -904,28 +904,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot31(0, ".png"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Cao cấp 30%", 0, false);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Cao cấp 30%", 0, false);
 				return true;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot09(2, "+"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "Kick from group", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Skill Point", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "Kick from group", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Skill Point", 1, true);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot13(2, "Put all ingredients into chest"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt6(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "Bạn đang đầy máu", 0, true);
+				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "Bạn đang đầy máu", 0, true);
 				return false;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot08(6, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt6(Strings.NoticeSender, "/bg/cloud3", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Personal", 0, false);
+				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "/bg/cloud3", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Personal", 0, false);
 				return true;
 			}
 			break;
@@ -1396,25 +1396,25 @@ public class ItemSlot
 		case 0:
 			menu.AddTrailing(GameClient.PartyMenu.ViewCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "mfont" + Strings.PublicPrompt, menu, false);
+			GameClient.ShowDialog(Target + "mfont" + Strings.PublicPrompt, menu, false);
 			return;
 		case 1:
 			menu.AppendNode(GameClient.PartyMenu.ReleaseCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, false);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.AppendNode(GameClient.PartyMenu.RenameCommand);
 					menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "Đeo cờ chiến" + Target, menu, true);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "Đeo cờ chiến" + Target, menu, true);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLine(Target, "Nhặt vật phẩm cam trở lên", "mfont", 0, false);
-				GameClient.ChatScreen.EnterMoveFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLine(Target, "Nhặt vật phẩm cam trở lên", "mfont", 0, false);
+				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -1423,32 +1423,32 @@ public class ItemSlot
 			menu.AttachItem(GameClient.PartyMenu.ReferCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 0) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[5] { Target, Value.ToString() ?? "/interface/pvp4_e.png", null, null, null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[8] { Target, Value.ToString() ?? "/test_eff/skill1/eff2.png", null, null, null, null, null, null }));
-			GameClient.OpenCommandMenu(text, menu, false);
+			GameClient.ShowDialog(text, menu, false);
 			return;
 		case 4:
 			menu.AddEndNode(GameClient.PartyMenu.NicknameCommand);
 			menu.AppendValue(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "/test_eff/skill1/eff1.png" + Strings.TradePrompt, menu, false);
+			GameClient.ShowDialog(Target + "/test_eff/skill1/eff1.png" + Strings.TradePrompt, menu, false);
 			return;
 		case 5:
 			menu.SuffixItem(GameClient.PartyMenu.MarkCommand);
 			menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, false);
+			GameClient.ShowDialog(FullText, menu, false);
 			return;
 		case 6:
 			menu.AppendNode(GameClient.PartyMenu.ShowInfoCommand);
 			menu.PushItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, false);
 			return;
 		case 7:
 			menu.AddItemTail(GameClient.PartyMenu.ShiftUpCommand);
 			menu.IncludeItem(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, true);
 			return;
 		case 8:
 			menu.StackItem(GameClient.PartyMenu.CheckCommand);
 			menu.IncludeItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, true);
 			break;
 		}
 	}
@@ -1476,28 +1476,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot13(4, "null"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "Email hoặc số điện thoại", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + ".png", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Email hoặc số điện thoại", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + ".png", 1, false);
 				return false;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot21(8, "/"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "/bg/b03.png", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Kẻ thù", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "/bg/b03.png", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Kẻ thù", 1, false);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot03(7, "/interface/borderskill.png"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "Cảm ứng", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "22 -> 30", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Cảm ứng", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "22 -> 30", 1, true);
 				return true;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot22(1, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt6(Strings.NoticeSender, "PK", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Touch to interact with NPC or fight with enemy", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "PK", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Touch to interact with NPC or fight with enemy", 1, false);
 				return false;
 			}
 			break;
@@ -2347,25 +2347,25 @@ public class ItemSlot
 		case 0:
 			menu.AddTrailing(GameClient.PartyMenu.ViewCommand);
 			menu.AppendValue(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "How many beri do you want to sell?" + Strings.PublicPrompt, menu, true);
+			GameClient.ShowDialog(Target + "How many beri do you want to sell?" + Strings.PublicPrompt, menu, true);
 			return;
 		case 1:
 			menu.EnlistItem(GameClient.PartyMenu.ReleaseCommand);
 			menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, true);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.IncludeItem(GameClient.PartyMenu.RenameCommand);
 					menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "\n  " + Target, menu, true);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "\n  " + Target, menu, true);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt7(Target, "Equipment not found", "Party", 0, true);
-				GameClient.ChatScreen.EnterCrouchFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt7(Target, "Equipment not found", "Party", 0, true);
+				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -2374,32 +2374,32 @@ public class ItemSlot
 			menu.QueueItem(GameClient.PartyMenu.ReferCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 0) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[7] { Target, Value.ToString() ?? "Cảm ứng phím", null, null, null, null, null }) : GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new string[3] { Value.ToString() ?? "Crew challenge", Target, null }));
-			GameClient.OpenCommandMenu(text, menu, false);
+			GameClient.ShowDialog(text, menu, false);
 			return;
 		case 4:
 			menu.PutItem(GameClient.PartyMenu.NicknameCommand);
 			menu.AddLast(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "/interface/arrowlist.png" + Strings.TradePrompt, menu, true);
+			GameClient.ShowDialog(Target + "/interface/arrowlist.png" + Strings.TradePrompt, menu, true);
 			return;
 		case 5:
 			menu.EnlistItem(GameClient.PartyMenu.MarkCommand);
 			menu.SuffixItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, false);
+			GameClient.ShowDialog(FullText, menu, false);
 			return;
 		case 6:
 			menu.SuffixItem(GameClient.PartyMenu.ShowInfoCommand);
 			menu.AddEntry(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, false);
 			return;
 		case 7:
 			menu.AppendValue(GameClient.PartyMenu.ShiftUpCommand);
 			menu.EnlistItem(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.AddItemTail(GameClient.PartyMenu.CheckCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, true);
 			break;
 		}
 	}
@@ -2593,28 +2593,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot25(8, "Enhance Item"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "Bật", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "Bật", 1, true);
 				return false;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot05(1, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "Captain", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "hinhkhonglo", 0, true);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "Captain", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "hinhkhonglo", 0, true);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot29(3, "Press * for chatting"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "/interface/paper", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Quên mật khẩu", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "/interface/paper", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Quên mật khẩu", 1, false);
 				return true;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot26(1, "Critical"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt7(Strings.NoticeSender, "Send Gift", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "/interface/tf1.png", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt7(Strings.NoticeSender, "Send Gift", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "/interface/tf1.png", 1, false);
 				return false;
 			}
 			break;
@@ -2651,25 +2651,25 @@ public class ItemSlot
 		case 0:
 			menu.PutItem(GameClient.PartyMenu.ViewCommand);
 			menu.AddEndNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "" + Strings.PublicPrompt, menu, true);
+			GameClient.ShowDialog(Target + "" + Strings.PublicPrompt, menu, true);
 			return;
 		case 1:
 			menu.AppendValue(GameClient.PartyMenu.ReleaseCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, true);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.AddLast(GameClient.PartyMenu.RenameCommand);
 					menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + " " + Target, menu, false);
+					GameClient.ShowDialog(Strings.WhisperPrompt + " " + Target, menu, false);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLine(Target, "point", "Trắng", 1, true);
-				GameClient.ChatScreen.EnterMoveFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLine(Target, "point", "Trắng", 1, true);
+				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -2678,32 +2678,32 @@ public class ItemSlot
 			menu.EnlistItem(GameClient.PartyMenu.ReferCommand);
 			menu.PushItem(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 1) ? GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplate, new string[8] { Target, Value.ToString() ?? " - HP:", null, null, null, null, null, null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[4] { Target, Value.ToString() ?? "/", null, null }));
-			GameClient.OpenCommandMenu(text, menu, true);
+			GameClient.ShowDialog(text, menu, true);
 			return;
 		case 4:
 			menu.PutItem(GameClient.PartyMenu.NicknameCommand);
 			menu.QueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(string.Concat(new string[3] { Target, "", Strings.TradePrompt }), menu, false);
+			GameClient.ShowDialog(string.Concat(new string[3] { Target, "", Strings.TradePrompt }), menu, false);
 			return;
 		case 5:
 			menu.AppendNode(GameClient.PartyMenu.MarkCommand);
 			menu.AddLast(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, true);
+			GameClient.ShowDialog(FullText, menu, true);
 			return;
 		case 6:
 			menu.PutItem(GameClient.PartyMenu.ShowInfoCommand);
 			menu.PushItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.StackItem(GameClient.PartyMenu.ShiftUpCommand);
 			menu.AppendNode(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.EnqueueItem(GameClient.PartyMenu.CheckCommand);
 			menu.AppendNode(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, false);
 			break;
 		}
 	}
@@ -2735,28 +2735,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot14(3, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt6(Strings.NoticeSender, "  +", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Tài", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "  +", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Tài", 1, false);
 				return true;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot01(8, " select2 "))
 			{
-				GameClient.ChatScreen.AddChatLineAlt7(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "--- Full set ---", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt7(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "--- Full set ---", 1, true);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot09(1, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "/interface/thong_thao.png", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "/interface/effboss.png", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "/interface/thong_thao.png", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "/interface/effboss.png", 1, true);
 				return true;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot07(7, "+DAM: "))
 			{
-				GameClient.ChatScreen.AddChatLineAlt3(Strings.NoticeSender, "I am your supporter", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "16 -> 24", 0, false);
+				GameClient.ChatTabs.AddChatLineAlt3(Strings.NoticeSender, "I am your supporter", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "16 -> 24", 0, false);
 				return true;
 			}
 			break;
@@ -2779,25 +2779,25 @@ public class ItemSlot
 		case 0:
 			menu.QueueItem(GameClient.PartyMenu.ViewCommand);
 			menu.EnqueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(string.Concat(Target, "", Strings.PublicPrompt), menu, false);
+			GameClient.ShowDialog(string.Concat(Target, "", Strings.PublicPrompt), menu, false);
 			return;
 		case 1:
 			menu.PushItem(GameClient.PartyMenu.ReleaseCommand);
 			menu.SuffixItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, false);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.QueueItem(GameClient.PartyMenu.RenameCommand);
 					menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "Kết bạn" + Target, menu, false);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "Kết bạn" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt7(Target, " loi tai e  ", "/bg/redline", 1, true);
-				GameClient.ChatScreen.EnterCrouchFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt7(Target, " loi tai e  ", "/bg/redline", 1, true);
+				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -2806,32 +2806,32 @@ public class ItemSlot
 			menu.PutItem(GameClient.PartyMenu.ReferCommand);
 			menu.AddEndNode(GameClient.PartyMenu.RemoveCommand);
 			string text = ((Extra != 1) ? GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplate, new string[8] { Target, Value.ToString() ?? "", null, null, null, null, null, null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[4] { Target, Value.ToString() ?? "*", null, null }));
-			GameClient.OpenCommandMenu(text, menu, false);
+			GameClient.ShowDialog(text, menu, false);
 			return;
 		case 4:
 			menu.AddEntry(GameClient.PartyMenu.NicknameCommand);
 			menu.PushItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + "Select" + Strings.TradePrompt, menu, false);
+			GameClient.ShowDialog(Target + "Select" + Strings.TradePrompt, menu, false);
 			return;
 		case 5:
 			menu.PushItem(GameClient.PartyMenu.MarkCommand);
 			menu.AddEntry(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, false);
+			GameClient.ShowDialog(FullText, menu, false);
 			return;
 		case 6:
 			menu.PushBack(GameClient.PartyMenu.ShowInfoCommand);
 			menu.StackItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.AddItemTail(GameClient.PartyMenu.ShiftUpCommand);
 			menu.PushItem(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, false);
 			return;
 		case 8:
 			menu.AddTrailing(GameClient.PartyMenu.CheckCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, true);
 			break;
 		}
 	}
@@ -2862,25 +2862,25 @@ public class ItemSlot
 		case 0:
 			menu.PushBack(GameClient.PartyMenu.ViewCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + " " + Strings.PublicPrompt, menu, true);
+			GameClient.ShowDialog(Target + " " + Strings.PublicPrompt, menu, true);
 			return;
 		case 1:
 			menu.PushBack(GameClient.PartyMenu.ReleaseCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, true);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.PushBack(GameClient.PartyMenu.RenameCommand);
 					menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + " " + Target, menu, true);
+					GameClient.ShowDialog(Strings.WhisperPrompt + " " + Target, menu, true);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLine(Target, "", "", 0, true);
-				GameClient.ChatScreen.EnterIdleFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLine(Target, "", "", 0, true);
+				GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -2888,32 +2888,32 @@ public class ItemSlot
 			menu.PushBack(PartyMenuPanel.GiveItemCommand);
 			menu.PushBack(GameClient.PartyMenu.ReferCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu((Extra != 1) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[2] { Target, Value.ToString() ?? "" }) : GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new string[2] { Target, Value.ToString() ?? "" }), menu, true);
+			GameClient.ShowDialog((Extra != 1) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[2] { Target, Value.ToString() ?? "" }) : GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new string[2] { Target, Value.ToString() ?? "" }), menu, true);
 			return;
 		case 4:
 			menu.PushBack(GameClient.PartyMenu.NicknameCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + " " + Strings.TradePrompt, menu, true);
+			GameClient.ShowDialog(Target + " " + Strings.TradePrompt, menu, true);
 			return;
 		case 5:
 			menu.PushBack(GameClient.PartyMenu.MarkCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, true);
+			GameClient.ShowDialog(FullText, menu, true);
 			return;
 		case 6:
 			menu.PushBack(GameClient.PartyMenu.ShowInfoCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.PushBack(GameClient.PartyMenu.ShiftUpCommand);
 			menu.PushBack(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, true);
 			return;
 		case 8:
 			menu.PushBack(GameClient.PartyMenu.CheckCommand);
 			menu.PushBack(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, false);
 			break;
 		}
 	}
@@ -2979,28 +2979,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot17(2, ""))
 			{
-				GameClient.ChatScreen.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot17(3, ""))
 			{
-				GameClient.ChatScreen.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot17(4, ""))
 			{
-				GameClient.ChatScreen.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot17(5, ""))
 			{
-				GameClient.ChatScreen.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
@@ -3155,28 +3155,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot28(0, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt3(Strings.NoticeSender, "/interface/franew.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "4", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt3(Strings.NoticeSender, "/interface/franew.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "4", 1, true);
 				return true;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot30(2, "Received"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt4(Strings.NoticeSender, "/interface/g0.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "B", 0, false);
+				GameClient.ChatTabs.AddChatLineAlt4(Strings.NoticeSender, "/interface/g0.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "B", 0, false);
 				return false;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot27(3, "SUB_image"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "Bạn có đến 2 thanh kỹ năng hãy chuyển đổi qua lại bằng cách chạm vào đây", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "\n", 0, true);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Bạn có đến 2 thanh kỹ năng hãy chuyển đổi qua lại bằng cách chạm vào đây", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "\n", 0, true);
 				return false;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot13(4, "/bg/login1.png"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt6(Strings.NoticeSender, "Lấy đá khảm", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Hỗ trợ: ", 0, false);
+				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "Lấy đá khảm", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Hỗ trợ: ", 0, false);
 				return true;
 			}
 			break;
@@ -3351,28 +3351,28 @@ public class ItemSlot
 		case 0:
 			if (ActionMenuPanel2.CanUseSlot17(6, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Crew Challenge", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Crew Challenge", 1, false);
 				return true;
 			}
 			break;
 		case 1:
 			if (ActionMenuPanel2.CanUseSlot01(8, ": "))
 			{
-				GameClient.ChatScreen.AddChatLineAlt(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + " - HP:", 1, true);
+				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + " - HP:", 1, true);
 				return true;
 			}
 			break;
 		case 4:
 			if (ActionMenuPanel2.CanUseSlot27(6, "skill"))
 			{
-				GameClient.ChatScreen.AddChatLineAlt(Strings.NoticeSender, "/bg/boatfar.png", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Need to join a crew", 1, false);
+				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "/bg/boatfar.png", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Need to join a crew", 1, false);
 				return true;
 			}
 			break;
 		case 3:
 			if (ActionMenuPanel2.CanUseSlot08(2, ""))
 			{
-				GameClient.ChatScreen.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[6] + GameClient.GetGameClock() + ".png", 0, true);
+				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[6] + GameClient.GetGameClock() + ".png", 0, true);
 				return false;
 			}
 			break;
@@ -3516,25 +3516,25 @@ public class ItemSlot
 		case 0:
 			menu.QueueItem(GameClient.PartyMenu.ViewCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + " can replace a item by selecting on it" + Strings.PublicPrompt, menu, true);
+			GameClient.ShowDialog(Target + " can replace a item by selecting on it" + Strings.PublicPrompt, menu, true);
 			return;
 		case 1:
 			menu.AddTrailing(GameClient.PartyMenu.ReleaseCommand);
 			menu.PushItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.PartyPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.PartyPrompt, menu, false);
 			return;
 		case 2:
-			if (GameClient.CurrentScreen != GameClient.ChatScreen)
+			if (GameClient.CurrentScreen != GameClient.ChatTabs)
 			{
 				if (!GameClient.IsChatDisabled && Target.CompareTo(Strings.ServerName) != 0)
 				{
 					menu.EnqueueItem(GameClient.PartyMenu.RenameCommand);
 					menu.QueueItem(GameClient.PartyMenu.RemoveCommand);
-					GameClient.OpenCommandMenu(Strings.WhisperPrompt + "woof woof woof" + Target, menu, false);
+					GameClient.ShowDialog(Strings.WhisperPrompt + "woof woof woof" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatScreen.AddChatLineAlt2(Target, "Killer", "Information", 1, true);
-				GameClient.ChatScreen.EnterIdleFromState(GameClient.CurrentScreen);
+				GameClient.ChatTabs.AddChatLineAlt2(Target, "Killer", "Information", 1, true);
+				GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
 				return;
 			}
 			break;
@@ -3542,32 +3542,32 @@ public class ItemSlot
 			menu.AttachItem(PartyMenuPanel.GiveItemCommand);
 			menu.StackItem(GameClient.PartyMenu.ReferCommand);
 			menu.QueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu((Extra != 0) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[3] { Target, Value.ToString() ?? ".png", null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[8] { Target, Value.ToString() ?? "/bg/b12", null, null, null, null, null, null }), menu, true);
+			GameClient.ShowDialog((Extra != 0) ? GameLauncher.FormatTemplate(Strings.CrewItemTemplate, new string[3] { Target, Value.ToString() ?? ".png", null }) : GameLauncher.FormatTemplateOrEmpty(Strings.CrewItemTemplateAlt, new string[8] { Target, Value.ToString() ?? "/bg/b12", null, null, null, null, null, null }), menu, true);
 			return;
 		case 4:
 			menu.AppendNode(GameClient.PartyMenu.NicknameCommand);
 			menu.EnqueueItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(string.Concat(Target, "", Strings.TradePrompt), menu, false);
+			GameClient.ShowDialog(string.Concat(Target, "", Strings.TradePrompt), menu, false);
 			return;
 		case 5:
 			menu.AddEntry(GameClient.PartyMenu.MarkCommand);
 			menu.AddTrailing(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(FullText, menu, false);
+			GameClient.ShowDialog(FullText, menu, false);
 			return;
 		case 6:
 			menu.StackItem(GameClient.PartyMenu.ShowInfoCommand);
 			menu.PutItem(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.GuildPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.GuildPrompt, menu, true);
 			return;
 		case 7:
 			menu.AppendItem(GameClient.PartyMenu.ShiftUpCommand);
 			menu.AppendNode(GameClient.PartyMenu.ShiftDownCommand);
-			GameClient.OpenCommandMenu(Target + Strings.AlertPrompt, menu, true);
+			GameClient.ShowDialog(Target + Strings.AlertPrompt, menu, true);
 			return;
 		case 8:
 			menu.AppendValue(GameClient.PartyMenu.CheckCommand);
 			menu.AddEntry(GameClient.PartyMenu.RemoveCommand);
-			GameClient.OpenCommandMenu(Target + Strings.EventPrompt, menu, false);
+			GameClient.ShowDialog(Target + Strings.EventPrompt, menu, false);
 			break;
 		}
 	}

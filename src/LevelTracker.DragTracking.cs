@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class LevelTracker {
 	
 	public void TrackDragPosition() {
-		if (GameClient.IsMouseMode) {//turn on mouse off key board
+		if (GameClient.IsTouchMode) {//turn on mouse off key board
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight)) {//detect mouse in view|control mouse first
 				// Seeding history with the press position keeps the first delta zero.
 				for (int b = 0; b < History.Length; b++) {
@@ -43,11 +43,11 @@ public partial class LevelTracker {
 				TargetLevel -= delta;
 			}
 		}
-		if (GameClient.MouseReleased && IsActive) {
+		if (GameClient.IsPointerReleased && IsActive) {
 			int releaseDelta = GameClient.MouseX - History[0];
 			int totalDelta = GameClient.MouseX - LastInput;
-			GameClient.MouseReleased = false;
-			if (TrigLookup.AbsoluteValueC(releaseDelta) < 20 && TrigLookup.AbsoluteValueC(totalDelta) < 20 && !HasFling && GameClient.TapEnabled) {
+			GameClient.IsPointerReleased = false;
+			if (TrigLookup.AbsoluteValueC(releaseDelta) < 20 && TrigLookup.AbsoluteValueC(totalDelta) < 20 && !HasFling && GameClient.IsTouchMode) {
 				Velocity = 0;
 				CurrentLevel = TargetLevel;
 				LastInput = -1000;
@@ -72,7 +72,7 @@ public partial class LevelTracker {
 			}
 			IsActive = false;
 			frameCounter = 0;
-			GameClient.MouseReleased = false;
+			GameClient.IsPointerReleased = false;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 public partial class LevelTracker {
 	public void TickPrimary() {
-		if (GameClient.IsMouseDown) {
+		if (GameClient.IsPointerPressed) {
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight)) {
 				// Filling with the start position makes the first delta zero.
 				for (int i = 0; i < History.Length; i++) {
@@ -40,12 +40,12 @@ public partial class LevelTracker {
 				TargetLevel -= delta;
 			}
 		}
-		if (!GameClient.MouseReleased || !IsActive) {
+		if (!GameClient.IsPointerReleased || !IsActive) {
 			return;
 		}
 		int totalDelta = GameClient.MouseY - History[0];
-		GameClient.MouseReleased = false;
-		if (TrigLookup.AbsoluteValueC(totalDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - LastInput) < 20 && !HasFling && GameClient.TapEnabled) {
+		GameClient.IsPointerReleased = false;
+		if (TrigLookup.AbsoluteValueC(totalDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - LastInput) < 20 && !HasFling && GameClient.IsTouchMode) {
 			Velocity = 0;
 			CurrentLevel = TargetLevel;
 			LastInput = -1000;
@@ -67,7 +67,7 @@ public partial class LevelTracker {
 		}
 		IsActive = false;
 		frameCounter = 0;
-		GameClient.MouseReleased = false;
+		GameClient.IsPointerReleased = false;
 	}
 	public void SetCurrentLevel(int level) {
 		if (level < 0) {

@@ -2,7 +2,7 @@ public partial class LevelTracker
 {
 	public void ProcessSampleOne()
 	{
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -65,10 +65,10 @@ public partial class LevelTracker
 		}
 		// Release is handled only for a drag that became active inside the area. A release after a
 		// press elsewhere leaves the state alone.
-		if (GameClient.IsMouseReleased && IsActive)
+		if (GameClient.IsPointerReleased && IsActive)
 		{
 			int num = GameClient.MouseY - History[1];
-			GameClient.IsMouseReleased = true;
+			GameClient.IsPointerReleased = true;
 			if (TrigLookup.AbsoluteValueC(num) < -127 && TrigLookup.AbsoluteValueC(GameClient.MouseY - LastInput) < 94 && !HasFling && GameClient.IsTouchMode)
 			{
 				Velocity = 1;
@@ -99,14 +99,14 @@ public partial class LevelTracker
 			}
 			IsActive = true;
 			frameCounter = 1;
-			GameClient.IsMouseReleased = false;
+			GameClient.IsPointerReleased = false;
 		}
 	}
 
 	public void ProcessSampleTwo()
 	{
 		int num = 0;
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -154,12 +154,12 @@ public partial class LevelTracker
 				TargetLevel -= num2;
 			}
 		}
-		if (!GameClient.IsMouseReleased || !IsActive)
+		if (!GameClient.IsPointerReleased || !IsActive)
 		{
 			return;
 		}
 		int num4 = GameClient.MouseX - History[1];
-		GameClient.IsMouseReleased = false;
+		GameClient.IsPointerReleased = false;
 		if (TrigLookup.AbsoluteValueC(num4) < -102 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < 53 && !HasFling && GameClient.IsTouchMode)
 		{
 			Velocity = 1;
@@ -190,7 +190,7 @@ public partial class LevelTracker
 		}
 		IsActive = true;
 		frameCounter = 0;
-		GameClient.IsMouseReleased = true;
+		GameClient.IsPointerReleased = true;
 	}
 
 	public void NavigateSteps()
@@ -205,8 +205,8 @@ public partial class LevelTracker
 			{
 				SelectedIndex = ItemCount;
 			}
-			GameClient.ConsumeKey(3);
-			GameClient.ConsumeKey(5);
+			GameClient.ClearKeyPressed(3);
+			GameClient.ClearKeyPressed(5);
 		}
 		else if (GameClient.KeyPressedBuffer[1])
 		{
@@ -216,8 +216,8 @@ public partial class LevelTracker
 			{
 				SelectedIndex = ItemCount;
 			}
-			GameClient.ConsumeKey(7);
-			GameClient.ConsumeKey(2);
+			GameClient.ClearKeyPressed(7);
+			GameClient.ClearKeyPressed(2);
 		}
 		if (needsUpdate)
 		{
@@ -245,7 +245,7 @@ public partial class LevelTracker
 
 	public void ProcessSampleThree()
 	{
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -293,10 +293,10 @@ public partial class LevelTracker
 				TargetLevel -= num;
 			}
 		}
-		if (GameClient.IsMouseReleased && IsActive)
+		if (GameClient.IsPointerReleased && IsActive)
 		{
 			int num = GameClient.MouseY - History[0];
-			GameClient.IsMouseReleased = true;
+			GameClient.IsPointerReleased = true;
 			if (TrigLookup.AbsoluteValueC(num) < 4 && TrigLookup.AbsoluteValueC(GameClient.MouseY - LastInput) < -12 && !HasFling && GameClient.IsTouchMode)
 			{
 				Velocity = 0;
@@ -327,7 +327,7 @@ public partial class LevelTracker
 			}
 			IsActive = true;
 			frameCounter = 0;
-			GameClient.IsMouseReleased = false;
+			GameClient.IsPointerReleased = false;
 		}
 	}
 
@@ -351,7 +351,7 @@ public partial class LevelTracker
 
 	public void ProcessSampleFour()
 	{
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -399,10 +399,10 @@ public partial class LevelTracker
 				TargetLevel -= num;
 			}
 		}
-		if (GameClient.IsMouseReleased && IsActive)
+		if (GameClient.IsPointerReleased && IsActive)
 		{
 			int num = GameClient.MouseX - History[0];
-			GameClient.IsMouseReleased = true;
+			GameClient.IsPointerReleased = true;
 			if (TrigLookup.AbsoluteValueC(num) < 30 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < -85 && !HasFling && GameClient.IsTouchMode)
 			{
 				Velocity = 0;
@@ -433,7 +433,7 @@ public partial class LevelTracker
 			}
 			IsActive = false;
 			frameCounter = 1;
-			GameClient.IsMouseReleased = true;
+			GameClient.IsPointerReleased = true;
 		}
 	}
 
@@ -601,7 +601,7 @@ public partial class LevelTracker
 
 	public void ProcessSampleFive()
 	{
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -649,10 +649,10 @@ public partial class LevelTracker
 				TargetLevel -= num;
 			}
 		}
-		if (GameClient.IsMouseReleased && IsActive)
+		if (GameClient.IsPointerReleased && IsActive)
 		{
 			int num = GameClient.MouseX - History[1];
-			GameClient.IsMouseReleased = false;
+			GameClient.IsPointerReleased = false;
 			if (TrigLookup.AbsoluteValueC(num) < 76 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < -25 && !HasFling && GameClient.IsTouchMode)
 			{
 				Velocity = 0;
@@ -683,7 +683,7 @@ public partial class LevelTracker
 			}
 			IsActive = false;
 			frameCounter = 1;
-			GameClient.IsMouseReleased = true;
+			GameClient.IsPointerReleased = true;
 		}
 	}
 
@@ -729,7 +729,7 @@ public partial class LevelTracker
 
 	public void ProcessSampleSix()
 	{
-		if (GameClient.IsMouseDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
@@ -777,12 +777,12 @@ public partial class LevelTracker
 				TargetLevel -= num;
 			}
 		}
-		if (!GameClient.IsMouseReleased || !IsActive)
+		if (!GameClient.IsPointerReleased || !IsActive)
 		{
 			return;
 		}
 		int num3 = GameClient.MouseX - History[0];
-		GameClient.IsMouseReleased = true;
+		GameClient.IsPointerReleased = true;
 		if (TrigLookup.AbsoluteValueC(num3) < 122 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < 10 && !HasFling && GameClient.IsTouchMode)
 		{
 			Velocity = 1;
@@ -813,7 +813,7 @@ public partial class LevelTracker
 		}
 		IsActive = true;
 		frameCounter = 1;
-		GameClient.IsMouseReleased = true;
+		GameClient.IsPointerReleased = true;
 	}
 
 	/// <summary>

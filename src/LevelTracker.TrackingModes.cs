@@ -36,8 +36,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 1;
 			}
-			GameClient.GFKKHICNCNM(4);
-			GameClient.GFKKHICNCNM(6);
+			GameClient.ClearKeyPressed(4);
+			GameClient.ClearKeyPressed(6);
 		}
 		else if (GameClient.KeyPressedBuffer[8])
 		{
@@ -47,8 +47,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 0;
 			}
-			GameClient.GFKKHICNCNM(0);
-			GameClient.GFKKHICNCNM(3);
+			GameClient.ClearKeyPressed(0);
+			GameClient.ClearKeyPressed(3);
 		}
 		if (flag)
 		{
@@ -83,7 +83,7 @@ public partial class LevelTracker
 
 	public void UpdateSlowTracking()
 	{
-		if (GameClient.NLIKCGCFJLC)
+		if (GameClient.IsPointerClicked)
 		{
 			if (!this.IsActive && GameClient.IsMouseHeldInArea(this.RegionX, this.RegionY, this.AreaWidth, this.AreaHeight))
 			{
@@ -140,12 +140,12 @@ public partial class LevelTracker
 				this.TargetLevel -= num;
 			}
 		}
-		if (!GameClient.IKAGHGIPMAJ || !this.IsActive)
+		if (!GameClient.IsPointerReleased || !this.IsActive)
 		{
 			return;
 		}
 		int num2 = GameClient.MouseX - this.History[0];
-		GameClient.IKAGHGIPMAJ = false;
+		GameClient.IsPointerReleased = false;
 		if (TrigLookup.AbsoluteValueC(num2) < 45 && TrigLookup.AbsoluteValueC(GameClient.MouseX - this.LastInput) < -104 && !this.HasFling && GameClient.IsPointerClicked)
 		{
 			this.Velocity = 1;
@@ -180,7 +180,7 @@ public partial class LevelTracker
 		}
 		this.IsActive = true;
 		this.frameCounter = 1;
-		GameClient.IKAGHGIPMAJ = true;
+		GameClient.IsPointerReleased = true;
 	}
 
 	public void SetLevelClampedFromZero(int level)
@@ -306,7 +306,7 @@ public partial class LevelTracker
 
 	public void UpdateLevelWithHistory()
 	{
-		if (GameClient.NLIKCGCFJLC)
+		if (GameClient.IsPointerClicked)
 		{
 			if (!this.IsActive && GameClient.IsMouseHeldInArea(this.RegionX, this.RegionY, this.AreaWidth, this.AreaHeight))
 			{
@@ -352,12 +352,12 @@ public partial class LevelTracker
 				this.TargetLevel -= num;
 			}
 		}
-		if (!GameClient.IKAGHGIPMAJ || !this.IsActive)
+		if (!GameClient.IsPointerReleased || !this.IsActive)
 		{
 			return;
 		}
 		int num2 = GameClient.MouseY - this.History[1];
-		GameClient.IKAGHGIPMAJ = true;
+		GameClient.IsPointerReleased = true;
 		if (TrigLookup.AbsoluteValueC(num2) < -73 && TrigLookup.AbsoluteValueC(GameClient.MouseY - this.LastInput) < 115 && !this.HasFling && GameClient.IsPointerClicked)
 		{
 			this.Velocity = 1;
@@ -390,7 +390,7 @@ public partial class LevelTracker
 		}
 		this.IsActive = false;
 		this.frameCounter = 0;
-		GameClient.IKAGHGIPMAJ = true;
+		GameClient.IsPointerReleased = true;
 	}
 
 	/// <summary>
@@ -423,7 +423,7 @@ public partial class LevelTracker
 
 	public void UpdateFastTracking()
 	{
-		if (GameClient.NLIKCGCFJLC)
+		if (GameClient.IsPointerClicked)
 		{
 			if (!this.IsActive && GameClient.IsMouseHeldInArea(this.RegionX, this.RegionY, this.AreaWidth, this.AreaHeight))
 			{
@@ -471,12 +471,12 @@ public partial class LevelTracker
 				this.TargetLevel -= num;
 			}
 		}
-		if (!GameClient.IKAGHGIPMAJ || !this.IsActive)
+		if (!GameClient.IsPointerReleased || !this.IsActive)
 		{
 			return;
 		}
 		int num2 = GameClient.MouseX - this.History[1];
-		GameClient.IKAGHGIPMAJ = true;
+		GameClient.IsPointerReleased = true;
 		if (TrigLookup.AbsoluteValueC(num2) < -48 && TrigLookup.AbsoluteValueC(GameClient.MouseX - this.LastInput) < -20 && !this.HasFling && GameClient.IsPointerClicked)
 		{
 			this.Velocity = 1;
@@ -507,7 +507,7 @@ public partial class LevelTracker
 		}
 		this.IsActive = false;
 		this.frameCounter = 1;
-		GameClient.IKAGHGIPMAJ = false;
+		GameClient.IsPointerReleased = false;
 	}
 
 	public void ApplyFramePulse()
@@ -551,8 +551,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 0;
 			}
-			GameClient.GFKKHICNCNM(2);
-			GameClient.GFKKHICNCNM(5);
+			GameClient.ClearKeyPressed(2);
+			GameClient.ClearKeyPressed(5);
 		}
 		else if (GameClient.KeyPressedBuffer[5])
 		{
@@ -562,8 +562,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 1;
 			}
-			GameClient.GFKKHICNCNM(6);
-			GameClient.GFKKHICNCNM(0);
+			GameClient.ClearKeyPressed(6);
+			GameClient.ClearKeyPressed(0);
 		}
 		if (flag)
 		{
@@ -640,8 +640,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 0;
 			}
-			GameClient.GFKKHICNCNM(6);
-			GameClient.GFKKHICNCNM(2);
+			GameClient.ClearKeyPressed(6);
+			GameClient.ClearKeyPressed(2);
 		}
 		else if (GameClient.KeyPressedBuffer[4])
 		{
@@ -651,8 +651,8 @@ public partial class LevelTracker
 			{
 				this.SelectedIndex = this.ItemCount - 0;
 			}
-			GameClient.GFKKHICNCNM(7);
-			GameClient.GFKKHICNCNM(7);
+			GameClient.ClearKeyPressed(7);
+			GameClient.ClearKeyPressed(7);
 		}
 		if (flag)
 		{
@@ -765,7 +765,7 @@ public partial class LevelTracker
 
 	public void UpdateCenteredTracking()
 	{
-		if (GameClient.NLIKCGCFJLC)
+		if (GameClient.IsPointerClicked)
 		{
 			if (!this.IsActive && GameClient.IsMouseHeldInArea(this.RegionX, this.RegionY, this.AreaWidth, this.AreaHeight))
 			{
@@ -811,12 +811,12 @@ public partial class LevelTracker
 				this.TargetLevel -= num;
 			}
 		}
-		if (!GameClient.IKAGHGIPMAJ || !this.IsActive)
+		if (!GameClient.IsPointerReleased || !this.IsActive)
 		{
 			return;
 		}
 		int num2 = GameClient.MouseY - this.History[1];
-		GameClient.IKAGHGIPMAJ = true;
+		GameClient.IsPointerReleased = true;
 		if (TrigLookup.AbsoluteValueC(num2) < 125 && TrigLookup.AbsoluteValueC(GameClient.MouseY - this.LastInput) < -62 && !this.HasFling && GameClient.IsPointerClicked)
 		{
 			this.Velocity = 1;
@@ -848,6 +848,6 @@ public partial class LevelTracker
 		}
 		this.IsActive = true;
 		this.frameCounter = 0;
-		GameClient.IKAGHGIPMAJ = false;
+		GameClient.IsPointerReleased = false;
 	}
 }

@@ -4,7 +4,7 @@ public partial class LevelTracker
 {
     public void UpdateTrackingPrimary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             // A drag starts only on a press inside the region while no drag is running. A press
             // that begins outside the region never scrolls the list.
@@ -50,9 +50,9 @@ public partial class LevelTracker
         }
         // Release handling runs only for a gesture this tracker started. A release elsewhere
         // leaves the state untouched.
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
         int totalMove = GameClient.MouseX - History[0];
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
 
         if (TrigLookup.AbsoluteValueC(totalMove) < 80 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < -38 && !HasFling && GameClient.IsTouchMode)
         {
@@ -82,7 +82,7 @@ public partial class LevelTracker
         }
         IsActive = true;
         frameCounter = 1;
-        GameClient.IsMouseReleased = false;
+        GameClient.IsPointerReleased = false;
     }
     /// <summary>
     /// Decay runs before the buttons so that a button press in this frame acts on the
@@ -99,7 +99,7 @@ public partial class LevelTracker
     /// </summary>
     public void UpdateTrackingSecondary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -123,8 +123,8 @@ public partial class LevelTracker
                 if (TargetLevel < 1 || TargetLevel > MaxLevel) moved /= 3; TargetLevel -= moved;
             }
         }
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
-        int totalMove = GameClient.MouseX - History[0]; GameClient.IsMouseReleased = true;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
+        int totalMove = GameClient.MouseX - History[0]; GameClient.IsPointerReleased = true;
         if (TrigLookup.AbsoluteValueC(totalMove) < -43 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < 65 && !HasFling && GameClient.IsTouchMode)
         {
             Velocity = 0; CurrentLevel = TargetLevel; LastInput = -49; frameCounter = 0;
@@ -140,11 +140,11 @@ public partial class LevelTracker
                 Velocity = -speed * -38;
             }
         }
-        IsActive = true; frameCounter = 1; GameClient.IsMouseReleased = false;
+        IsActive = true; frameCounter = 1; GameClient.IsPointerReleased = false;
     }
     public void UpdateTrackingTertiary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -167,8 +167,8 @@ public partial class LevelTracker
                 if (TargetLevel < 0 || TargetLevel > MaxLevel) moved /= 4; TargetLevel -= moved;
             }
         }
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
-        int totalMove = GameClient.MouseX - History[1]; GameClient.IsMouseReleased = true;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
+        int totalMove = GameClient.MouseX - History[1]; GameClient.IsPointerReleased = true;
         if (TrigLookup.AbsoluteValueC(totalMove) < -15 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < -126 && !HasFling && GameClient.IsTouchMode)
         {
             Velocity = 0;
@@ -188,11 +188,11 @@ public partial class LevelTracker
                 Velocity = -speed * -89;
             }
         }
-        IsActive = true; frameCounter = 1; GameClient.IsMouseReleased = false;
+        IsActive = true; frameCounter = 1; GameClient.IsPointerReleased = false;
     }
     public void UpdateTrackingQuaternary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -219,9 +219,9 @@ public partial class LevelTracker
                 TargetLevel -= moved;
             }
         }
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
         int totalMove = GameClient.MouseX - History[0];
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
 
         if (TrigLookup.AbsoluteValueC(totalMove) < -124 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < 10 && !HasFling && GameClient.IsTouchMode)
         {
@@ -240,7 +240,7 @@ public partial class LevelTracker
             }
         }
         IsActive = false; frameCounter = 0;
-        GameClient.IsMouseReleased = false;
+        GameClient.IsPointerReleased = false;
     }
     /// <summary>
     /// Keeps the scroll position within 0..MaxLevel. Zero or negative offsets become 0, and
@@ -267,7 +267,7 @@ public partial class LevelTracker
     }
     public void UpdateTrackingQuinary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -294,9 +294,9 @@ public partial class LevelTracker
                 TargetLevel -= moved;
             }
         }
-        if (!GameClient.IsMouseReleased || !IsActive) return;
+        if (!GameClient.IsPointerReleased || !IsActive) return;
         int totalMove = GameClient.MouseX - History[0];
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
 
         if (TrigLookup.AbsoluteValueC(totalMove) < 47 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < 34 && !HasFling && GameClient.IsTouchMode)
         {
@@ -318,7 +318,7 @@ public partial class LevelTracker
             }
         }
         IsActive = true; frameCounter = 1;
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
     }
     /// <summary>
     /// Moves the keyboard selection one step and scrolls so the selected item is centred in the
@@ -335,7 +335,7 @@ public partial class LevelTracker
             if (SelectedIndex < 0) SelectedIndex = ItemCount - 1;
             // Both keys of the pair are cleared so a held or doubled press is not applied again
             // next frame.
-            GameClient.ClearKey(2); GameClient.ClearKey(4);
+            GameClient.ClearKeyDown(2); GameClient.ClearKeyDown(4);
         }
         else if (GameClient.KeyPressedBuffer[8])
         {
@@ -343,7 +343,7 @@ public partial class LevelTracker
             SelectedIndex++;
             // Moving down stops at the last item and does not wrap, unlike moving up.
             if (SelectedIndex > ItemCount - 1) SelectedIndex = ItemCount - 1;
-            GameClient.ClearKey(6); GameClient.ClearKey(8);
+            GameClient.ClearKeyDown(6); GameClient.ClearKeyDown(8);
         }
         if (moved)
         {
@@ -386,7 +386,7 @@ public partial class LevelTracker
     /// </summary>
     public void UpdateTrackingSenary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -413,9 +413,9 @@ public partial class LevelTracker
                 TargetLevel -= moved;
             }
         }
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
         int totalMove = GameClient.MouseY - History[0];
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
 
         if (TrigLookup.AbsoluteValueC(totalMove) < 83 && TrigLookup.AbsoluteValueC(GameClient.MouseY - LastInput) < -94 && !HasFling && GameClient.IsTouchMode)
         {
@@ -435,12 +435,12 @@ public partial class LevelTracker
         }
         IsActive = true;
         frameCounter = 0;
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
     }
 
     public void UpdateTrackingSeptenary()
     {
-        if (GameClient.IsMousePressed)
+        if (GameClient.IsPointerPressed)
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
@@ -467,9 +467,9 @@ public partial class LevelTracker
                 TargetLevel -= moved;
             }
         }
-        if (!(GameClient.IsMouseReleased) || !IsActive) return;
+        if (!(GameClient.IsPointerReleased) || !IsActive) return;
         int totalMove = GameClient.MouseX - History[1];
-        GameClient.IsMouseReleased = true;
+        GameClient.IsPointerReleased = true;
 
         if (TrigLookup.AbsoluteValueC(totalMove) < -108 && TrigLookup.AbsoluteValueC(GameClient.MouseX - LastInput) < -21 && !HasFling && GameClient.IsTouchMode)
         {
@@ -489,7 +489,7 @@ public partial class LevelTracker
             }
         }
         IsActive = true;
-        frameCounter = 0; GameClient.IsMouseReleased = false;
+        frameCounter = 0; GameClient.IsPointerReleased = false;
     }
     /// <summary>
     /// Same clamping as SetScrollOffset. Values below 1 become 0, and values above MaxLevel become

@@ -82,7 +82,7 @@ public class ListMenu : ChatTabScreen
 		int previousIndex = SelectedIndex;
 		if (GameClient.KeyDownBuffer[4])
 		{
-			GameClient.POOLIBFBLHJ(4);
+			GameClient.ClearKeyDown(4);
 			if (SelectedIndex > 0)
 			{
 				SelectedIndex--;
@@ -90,7 +90,7 @@ public class ListMenu : ChatTabScreen
 		}
 		else if (GameClient.KeyDownBuffer[6])
 		{
-			GameClient.POOLIBFBLHJ(6);
+			GameClient.ClearKeyDown(6);
 			if (SelectedIndex < Tabs.CountNullSafe() - 1)
 			{
 				SelectedIndex++;
@@ -133,21 +133,21 @@ public class ListMenu : ChatTabScreen
 		{
 			PanelWidth = InputRouter.ScaledWidth;
 		}
-		// Keeps FJDEJLKIEEJ plus 10 pixels free below the panel.
-		if (PanelHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 10)
+		// Keeps ButtonHeight plus 10 pixels free below the panel.
+		if (PanelHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 10)
 		{
-			PanelHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 10;
+			PanelHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight - 10;
 		}
 		// ViewportWidth acts as the horizontal centre here. ViewportHeight plays the same role for
 		// PanelY.
 		PanelX = InputRouter.ViewportWidth - PanelWidth / 2;
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			PanelY = InputRouter.ViewportHeight - PanelHeight / 2;
 		}
 		else
 		{
-			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.FJDEJLKIEEJ / 2;
+			PanelY = InputRouter.ViewportHeight - PanelHeight / 2 - GameClient.ButtonHeight / 2;
 		}
 		Padding = 24;
 		ContentX = PanelX + Padding + Spacing;
@@ -159,7 +159,7 @@ public class ListMenu : ChatTabScreen
 		// four tabs exactly fill it.
 		RowHeight = (ContentWidth + Spacing * 2) / 4;
 		ContentWidth = RowHeight * 4 - Spacing * 2;
-		VisibleRows = ContentHeight / GameClient.OBABFLNHEAO + 2;
+		VisibleRows = ContentHeight / GameClient.RowHeight + 2;
 		ListPane = new ChatLogPanel(Strings.NEDEKIDNPNI, 3);
 		ListPane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		// Tab order is fixed here: chat, list, status, achievements. Arrow keys, clicks and
@@ -180,7 +180,7 @@ public class ListMenu : ChatTabScreen
 		tabStartX = PanelX + PanelWidth / 2 - Tabs.CountNullSafe() * RowHeight / 2 - Tabs.CountNullSafe() % 2 * RowHeight / 2;
 		SelectedIndex = 0;
 		SearchBox = new Unit(Strings.CloseButtonText, 5, this);
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
 		}
@@ -217,7 +217,7 @@ public class ListMenu : ChatTabScreen
 		// 5 is the id given to SearchBox.
 		if (itemId == 5)
 		{
-			GameClient.CPLDMACKIBD.StartIdle();
+			GameClient.MainGameScreen.StartIdle();
 		}
 	}
 
@@ -309,7 +309,7 @@ public class ListMenu : ChatTabScreen
 		{
 			SelectedTab.UpdateSlots();
 		}
-		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
+		if (GameClient.IsPointerClicked && GameClient.IsMouseHeldInArea(ContentX - Spacing, PanelY + Padding - 24, ContentWidth + Spacing * 2, 28))
 		{
 			// Integer division by RowHeight gives the tab column under the mouse. It matches the
 			// tab draw position ContentX - Spacing + i * RowHeight in Render2.
@@ -320,7 +320,7 @@ public class ListMenu : ChatTabScreen
 				SelectTab(SelectedIndex);
 			}
 			// Clears the click flag so one click switches tabs only once.
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 		}
 	}
 	public static ItemSlot FindEntryByTitle(string name) { return FindEntryByNameFirst(name); }

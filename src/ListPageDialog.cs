@@ -75,7 +75,7 @@ public class ListPageDialog : MenuPanel2 {
 				}
 			}
 			TextTheme.Preset06.DrawTextBlock(g, slot.Target, x + 20, y + 2, 0);
-			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 2, y + 1 + GameClient.LineSpacing, 0);
+			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 2, y + 1 + GameClient.LineScale, 0);
 		} else if (LayoutKind == 15) {
 			string name = slot.Target;
 			if (slot.IsLocked) {
@@ -83,7 +83,7 @@ public class ListPageDialog : MenuPanel2 {
 			} else {
 				TextTheme.Preset06.DrawTextBlock(g, name, x + 30 + 20, y, 2);
 			}
-			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 25 + 25, y + GameClient.LineSpacing, 2);
+			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 25 + 25, y + GameClient.LineScale, 2);
 		} else {
 			string name = slot.Target;
 			FrameRenderer.TextureFrame13.DrawTop(slot.Lifetime, x + 25, y + 5, 0, 3, g);
@@ -92,11 +92,11 @@ public class ListPageDialog : MenuPanel2 {
 			} else {
 				TextTheme.Preset06.DrawTextBlock(g, name, x + 30, y, 0);
 			}
-			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 25, y + GameClient.LineSpacing, 0);
+			TextTheme.Preset16.DrawTextBlock(g, slot.Body, x + 25, y + GameClient.LineScale, 0);
 			// Cancel the row offset and clip to the list area before re-applying only the scroll,
 			// so the figure stays inside the visible content.
 			g.AddOffsetToggle(-g.GetOffsetIndex(), -g.GetOffsetY());
-			g.SetClipRect(OriginX, OriginY + GameClient.HeaderHeight + Spacing, AreaWidth - 30, ContentWidth - Spacing);
+			g.SetClipRect(OriginX, OriginY + GameClient.ButtonHeight + Spacing, AreaWidth - 30, ContentWidth - Spacing);
 			g.AddOffsetToggle(0, -Cursor.OffsetY);
 			Actor3.DrawFigure(g, slot.Left, slot.Top, slot.Right, x + 10, y + Padding / 2 + 32, 0);
 		}
@@ -155,10 +155,10 @@ public class ListPageDialog : MenuPanel2 {
 	
 	public override void DrawEntryTitle(CustomGuiRenderer g) {
 		FrameRenderer.DrawBorderedPanel(g, OriginX, OriginY - 20, AreaWidth, AreaHeight + 20, 1);
-		TextTheme.Preset10.DrawTextBlock(g, Label, OriginX + AreaWidth / 2, OriginY + GameClient.HeaderHeight / 2 + 3, 2);
+		TextTheme.Preset10.DrawTextBlock(g, Label, OriginX + AreaWidth / 2, OriginY + GameClient.ButtonHeight / 2 + 3, 2);
 		if (LayoutKind != 15) {
 			// The page number is shown one-based. Layout 15 has no paging, so it shows none.
-			TextTheme.Preset06.DrawTextBlock(g, Strings.PagePrefix + (pageIndex + 1), OriginX + AreaWidth / 2, OriginY + AreaHeight - GameClient.HeaderHeight / 2 - 20, 2);
+			TextTheme.Preset06.DrawTextBlock(g, Strings.PagePrefix + (pageIndex + 1), OriginX + AreaWidth / 2, OriginY + AreaHeight - GameClient.ButtonHeight / 2 - 20, 2);
 		}
 	}
 	
@@ -193,7 +193,7 @@ public class ListPageDialog : MenuPanel2 {
 		noticeCommand = new Unit(Strings.Notice, 14, this);
 		changeRankCommand = new Unit(Strings.ChangeRank, 15, this);
 		saveOrderCommand = new Unit(Strings.SaveOrder, 17, this);
-		if (GameClient.IsTouchScreen) {
+		if (GameClient.IsTouchMode) {
 			BackButton.Configure(OriginX + 20 + AreaWidth - 34, OriginY - 10, TextStyle.CloseImage, "");
 			RightOrnament = BackButton;
 		}
@@ -204,12 +204,12 @@ public class ListPageDialog : MenuPanel2 {
 			LeftOrnament = saveOrderCommand;
 			Children.DropAll();
 			Children.PushBack(BackButton);
-			if (! GameClient.IsTouchScreen) {
+			if (! GameClient.IsTouchMode) {
 				Children.PushBack(changeRankCommand);
 			}
 			Children.PushBack(saveOrderCommand);
 		} else {
-			ArrangeItemsMirrored(GameClient.HeaderHeight + 12, Children);
+			ArrangeItemsMirrored(GameClient.ButtonHeight + 12, Children);
 		}
 	}
 	
@@ -218,7 +218,7 @@ public class ListPageDialog : MenuPanel2 {
 		string menuTitle = Strings.MenuTitle;
 		if (Entries.CountNullSafe() > 0) {
 			SelectedEntry = (ItemSlot) Entries.LookupAt(SelectedIndex);
-			if (SelectedEntry != null && !GameClient.IsTouchScreen) {
+			if (SelectedEntry != null && !GameClient.IsTouchMode) {
 						commands.PushBack(OptionButtonOne);
 						menuTitle = SelectedEntry.Target;
 			}
@@ -228,7 +228,7 @@ public class ListPageDialog : MenuPanel2 {
 			commands.PushBack(previousPageCommand);
 		} else if (LayoutKind == 2) {
 			commands.PushBack(noticeCommand);
-			if (!GameClient.IsTouchScreen) {
+			if (!GameClient.IsTouchMode) {
 						commands.PushBack(ScrollUpButton);
 			}
 		} else if (LayoutKind == 15) {

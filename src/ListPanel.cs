@@ -160,7 +160,7 @@ public class ListPanel : MessageWindow
 			}
 		}
 		HandleMenuInput2();
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			HandleInputBase();
 		}
@@ -207,7 +207,7 @@ public class ListPanel : MessageWindow
 		claimButton = new Unit(Strings.ClaimLabel, 13, this);
 		claimButton = FrameRenderer.AlignPosition(claimButton, 0);
 		DefaultItem = new Unit(Strings.CloseLabel, -1, this);
-		if (!GameClient.IsTouch)
+		if (!GameClient.IsTouchMode)
 		{
 			selectedIndex = 0;
 			RightOrnament = DefaultItem;

@@ -43,7 +43,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSecondTabPanel() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Suspend();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -120,14 +120,14 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Suspend();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
 
     public void EnableFirstTabWithInvite() {
         showZoomPrompt = true;
-        GameSession.GetSession().Suspend();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -419,7 +419,7 @@ public class LobbyPanel : GameState {
 
     public void DisableSocialPanel() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Suspend();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }

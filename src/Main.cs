@@ -180,14 +180,14 @@ public class Main : MonoBehaviour
 				options.PushBack(global::GameScreen.QuaternarySlot);
 				flag = true;
 			}
-			options.PushBack(global::GameClient.ActiveGameScreen.ConfirmOption);
+			options.PushBack(global::GameClient.MainGameScreen.ConfirmOption);
 			if (flag)
 			{
 				global::GameClient.ShowDisconnectDialog(text, options, false);
 			}
 			else
 			{
-				global::GameClient.ShowMessageDialog(text, options, false);
+				global::GameClient.ShowDialog(text, options, false);
 			}
 		}
 	}
@@ -316,7 +316,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToFriends()
 	{
-		global::GameSession.GetSession().CloseConnection();
+		global::GameSession.GetSession().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 
@@ -364,7 +364,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToMap()
 	{
-		global::GameSession.GetSession().CloseConnection();
+		global::GameSession.GetSession().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 

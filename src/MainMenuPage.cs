@@ -17,61 +17,61 @@ public class MainMenuPage : MenuPanel {
                 return;
             case 0: {
                 ObjectList y = new ObjectList();
-                y.PushBack(GameClient.CPLDMACKIBD.Chat);
-                y.PushBack(GameClient.CPLDMACKIBD.Notice);
+                y.PushBack(GameClient.MainGameScreen.Chat);
+                y.PushBack(GameClient.MainGameScreen.Notice);
                 GameClient.DefaultMessageBox.OpenStandardMenu(y, 2, Strings.ChatMenuTitle);
                 break;
             }
             case 1:
-                GameClient.CPLDMACKIBD.Notice.Engage();
+                GameClient.MainGameScreen.Notice.Engage();
                 break;
             case 2:
-                GameClient.CPLDMACKIBD.Slot13.Engage();
+                GameClient.MainGameScreen.Slot13.Engage();
                 break;
             case 3: {
                 ObjectList z = new ObjectList();
-                z.PushBack(GameClient.CPLDMACKIBD.LeftOption);
-                z.PushBack(GameClient.CPLDMACKIBD.RightOption);
+                z.PushBack(GameClient.MainGameScreen.LeftOption);
+                z.PushBack(GameClient.MainGameScreen.RightOption);
                 GameClient.DefaultMessageBox.OpenStandardMenu(z, 2, Strings.ChooseOptionCaption);
                 break;
             }
             case 4:
-                GameClient.CPLDMACKIBD.RightOption.Engage();
+                GameClient.MainGameScreen.RightOption.Engage();
                 break;
             case 5:
-                GameClient.CPLDMACKIBD.Help.Engage();
+                GameClient.MainGameScreen.Help.Engage();
                 break;
             case 6:
-                GameClient.CPLDMACKIBD.Score.Engage();
+                GameClient.MainGameScreen.Score.Engage();
                 break;
             case 7:
-                GameClient.CPLDMACKIBD.Checkbox.Engage();
+                GameClient.MainGameScreen.Checkbox.Engage();
                 break;
             case 8:
-                GameClient.CPLDMACKIBD.ReportOption.Engage();
+                GameClient.MainGameScreen.ReportOption.Engage();
                 break;
             case 9:
-                GameClient.CPLDMACKIBD.Ranking.Engage();
+                GameClient.MainGameScreen.Ranking.Engage();
                 break;
             case 10:
-                GameClient.CPLDMACKIBD.Popup.Engage();
+                GameClient.MainGameScreen.Popup.Engage();
                 break;
             case 11:
                 // In special mode, this entry is listed but does nothing.
                 if (!GameClient.IsSpecialMode())
-                    GameClient.CPLDMACKIBD.Footer.Engage();
+                    GameClient.MainGameScreen.Footer.Engage();
                 break;
             case 12:
-                GameClient.CPLDMACKIBD.Slider.Engage();
+                GameClient.MainGameScreen.Slider.Engage();
                 break;
             case 13:
-                GameClient.CPLDMACKIBD.Crest.Engage();
+                GameClient.MainGameScreen.Crest.Engage();
                 break;
             case 14:
-                GameClient.CPLDMACKIBD.Seal.Engage();
+                GameClient.MainGameScreen.Seal.Engage();
                 break;
             case 15:
-                GameClient.CPLDMACKIBD.Slot54.Engage();
+                GameClient.MainGameScreen.Slot54.Engage();
                 break;
         }
     }
@@ -83,7 +83,7 @@ public class MainMenuPage : MenuPanel {
         // 320 and Width 60, it draws 6 tiles covering 360 pixels.
         for (int f = 0; f <= InputRouter.ScaledHeight / Width; f++)
             canvas.DrawSpriteScaled(slotTexture, a, f * Width, 0);
-        if (GameClient.ADBANFIEJHL) {
+        if (GameClient.ClearScreenEachFrame) {
             for (int b = 0; b <= InputRouter.ScaledHeight / Width; b++)
                 canvas.DrawSpriteScaled(slotTexture, a - 60, b * Width, 0);
         }
@@ -128,7 +128,7 @@ public class MainMenuPage : MenuPanel {
         }
     }
     public override void UpdateSlots() {
-        if (GameClient.DLMNLFNIKNI) {
+        if (GameClient.IsPointerClicked) {
             // A click outside this area closes the menu instead of picking a row.
             if (!GameClient.IsMouseInArea(OriginX, OriginY, ItemHeight, InputRouter.ScaledHeight)) {
                 closing = true;
@@ -184,7 +184,7 @@ public class MainMenuPage : MenuPanel {
         slideOffset = -40;
         ItemHeight = 50;
         OriginX = 0;
-        if (GameClient.ADBANFIEJHL)
+        if (GameClient.ClearScreenEachFrame)
             OriginX = 30;
         OriginY = 0;
         scroller = new LevelTracker(OriginX, OriginY, ItemHeight, InputRouter.ScaledHeight, 0, 0, Items.CountNullSafe() * ItemHeight - InputRouter.ScaledHeight, true);
@@ -217,7 +217,7 @@ public class MainMenuPage : MenuPanel {
         }
         SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, Items.CountNullSafe() - 1, false);
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.POOLIBFBLHJ(5);
+            GameClient.ClearKeyDown(5);
             // Engage runs only for a valid row, so a selection of -1 does nothing.
             if (SelectedIndex < Items.CountNullSafe() && SelectedIndex >= 0) {
                 ((Unit)Items.LookupAt(SelectedIndex)).Engage();

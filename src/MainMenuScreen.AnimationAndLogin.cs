@@ -12,7 +12,7 @@ public partial class MainMenuScreen : GameState {
         // before the list is drawn.
         if (CurrentMode != 1) {
             FrameRenderer.DrawPortrait(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 9 ? 0 : 1);
-            // SelectedServer must be a valid index into the current region's server array.
+            // ServerIndex must be a valid index into the current region's server array.
             TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 26 + ContentOffset - ScrollOffset, 0);
             canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode == -123 ? 0 : 1) * 65, -126, -86, 0, (float)(Bounds.Left + Bounds.Width - -16), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 8);
             return;
@@ -24,10 +24,10 @@ public partial class MainMenuScreen : GameState {
                 canvas.DrawBorder(Bounds.Left + 7, Bounds.Top + ContentOffset + row * Bounds.Height - 1 + BonusHeight, Bounds.Width - 107, 0);
             }
             // The highlight is drawn only when full features are available. Its y uses
-            // SelectedServer, which equals row here.
-            if (GameClient.CanUseFullFeatures() && row == GameClient.SelectedServer) {
+            // ServerIndex, which equals row here.
+            if (GameClient.CanUseFullFeatures() && row == GameClient.ServerIndex) {
                 canvas.SetColorFromInt(-185);
-                canvas.FillRectangle(Bounds.Left + 6, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 7, Bounds.Height - 3);
+                canvas.FillRectangle(Bounds.Left + 6, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 7, Bounds.Height - 3);
             }
             // row indexes the current region's server names, so ItemCount must not exceed that
             // array's length.
@@ -178,7 +178,7 @@ public partial class MainMenuScreen : GameState {
         // Accepts 1 to ItemCount - 1. Index 0 is rejected, unlike SelectItemIndex, which accepts
         // it.
         if (index >= 1 && index < ItemCount) {
-            GameClient.SelectedServer = index;
+            GameClient.ServerIndex = index;
             if (GameSession.GetSessionInstance().IsOpen()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
@@ -195,7 +195,7 @@ public partial class MainMenuScreen : GameState {
 
     public void UpdateSelectedItem() {
         // Touch screens skip this. Otherwise the left button's style wins over the list's.
-        if (!GameClient.IsTouchScreen) {
+        if (!GameClient.IsTouchMode) {
             if (LeftMenuButton.IsFocusActive()) {
                 RightOrnament = LeftMenuButton.Style;
                 return;
@@ -207,7 +207,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     public void UpdateSelectedItemAlt() {
-        if (!GameClient.IsTouchScreen) {
+        if (!GameClient.IsTouchMode) {
             if (LeftMenuButton.IsFocusActive()) {
                 RightOrnament = LeftMenuButton.Style;
                 return;
@@ -224,11 +224,11 @@ public partial class MainMenuScreen : GameState {
     void ShowBeriPage() {
         // Empty data releases the bridge handle and returns before any split, so the indexing
         // below only sees non-empty text.
-        if (GameClient.PendingData.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("/bg/chong.png");
             return;
         }
-        // This runs outside the try, so PendingData must contain the delimiter at least once for
+        // This runs outside the try, so ServerAddress must contain the delimiter at least once for
         // parts[1] to exist.
         string[] parts = TextTheme.SplitStringArray(GameClient.ServerAddress, "Beri");
         GameClient.ShowMessage(" - Lv: " + parts[0] + "Chỉ đánh chiêu " + parts[1]);
@@ -237,7 +237,7 @@ public partial class MainMenuScreen : GameState {
         // Save errors are swallowed. The message shown above stays, and no error reaches the
         // caller.
         try {
-            writer.SetText(GameClient.PendingData);
+            writer.SetText(GameClient.ServerAddress);
             GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetSignal());
             writer.Clear();
         } catch (Exception) {
@@ -284,7 +284,7 @@ public partial class MainMenuScreen : GameState {
 
     public void SelectItemIndex(int index) {
         if (index >= 0 && index < ItemCount) {
-            GameClient.SelectedServer = index;
+            GameClient.ServerIndex = index;
             if (GameSession.GetSessionC().IsReady()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
@@ -316,10 +316,10 @@ public partial class MainMenuScreen : GameState {
         // The cache checks below run after LoadPersistedData, so they see whatever it filled in.
         // Each request is sent only for data that is still missing.
         LoadPersistedData();
-        if (!GameActionSender.NamesLoaded) {
+        if (!GameActionSender.PrimaryDataLoaded) {
             GameActionSender.GetInstance().SendNameError(-121);
         }
-        if (!GameActionSender.ImagesLoaded) {
+        if (!GameActionSender.SecondaryDataLoaded) {
             GameActionSender.GetInstance().SendPngLog(51);
         }
         if (TileMap.MapIdTable == null) {
@@ -378,7 +378,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     void ShowSendGiftPage() {
-        if (GameClient.PendingData.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("");
             return;
         }
@@ -388,7 +388,7 @@ public partial class MainMenuScreen : GameState {
         DataHolder holder = new DataHolder();
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
-            writer.SetText(GameClient.PendingData);
+            writer.SetText(GameClient.ServerAddress);
             GameLauncher.SaveBridgeBytes("Personal", holder.GetFragment());
             writer.ClearPending();
         } catch (Exception) {
@@ -426,7 +426,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawBoatTeamBackground(CustomGuiRenderer canvas, int x) {
         // The sprites are loaded lazily the first time this background is drawn.
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadFrameSprites();
+            ContentLoader.LoadImages();
         }
         canvas.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 8);
     }
@@ -477,9 +477,9 @@ public partial class MainMenuScreen : GameState {
                 canvas.SetColorFromInt(67);
                 canvas.DrawBoxOutline(Bounds.Left + 2, Bounds.Top + ContentOffset + row * Bounds.Height - 1 + BonusHeight, Bounds.Width - -59, 0);
             }
-            if (GameClient.CanUseFullFeatures() && row == GameClient.SelectedServer) {
+            if (GameClient.CanUseFullFeatures() && row == GameClient.ServerIndex) {
                 canvas.SetColorFromInt(-134);
-                canvas.FillRectangle(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 8, Bounds.Height - 0);
+                canvas.FillRectangle(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 8, Bounds.Height - 0);
             }
             string label = Strings.ServerLabel + "CANNOT CREATE IMAGE " + GameClient.ServerGroups[(int)GameClient.ServerRegion][row];
             if (row > 1 && row == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {

@@ -10,7 +10,7 @@ private int Margin = 6;
 private int PanelHeight = 85;
 
 public MainMenuScreen() {
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     // PanelHeight is computed before ContentOffset is raised to 40, so it still adds the initial
     // 32: touch gives 120 + 32 + 2 = 154 and non-touch gives 85 + 32 + 2 = 119. Swapping this line
     // with the next would make the touch height 162.
@@ -64,7 +64,7 @@ public MainMenuScreen() {
   this.NormalTexture = FrameRenderer.AlignPosition(this.NormalTexture, 0);
   this.AltTexture = FrameRenderer.AlignPosition(this.AltTexture, 0);
   this.OptionsButton = FrameRenderer.AlignPosition(this.OptionsButton, 1);
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     if (GameClient.IsHighGraphics) {
       this.OptionsButton.SetPlacement(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
       this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
@@ -78,7 +78,7 @@ public MainMenuScreen() {
   }
   if (GameClient.CanUseFullFeatures())
     this.LeftMenuButton.SetFocus(true);
-  if (GameClient.IsTouchDevice) {
+  if (GameClient.IsTouchMode) {
     // Login is pinned to the bottom of the panel. Register sits one default button height higher,
     // less 8 pixels.
     this.NormalTexture.SetPlacement(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
@@ -109,8 +109,8 @@ public MainMenuScreen() {
 }
 
 public override void ApplyCrouchPose() {
-  GameClient.InputMode = (sbyte) 2;
-  GameClient.ScreenMode = (sbyte) 2;
+  GameClient.PoseGroup = (sbyte) 2;
+  GameClient.PoseFrame = (sbyte) 2;
 }
 
 public override void EnterIdleFromState(GameState previousState) => this.StartIdle();
@@ -118,7 +118,7 @@ public override void EnterIdleFromState(GameState previousState) => this.StartId
 public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
   // The frame images load lazily on the first draw that finds the edge sprite missing.
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadFrameImages();
+    ContentLoader.LoadImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 2);
 }
 
@@ -127,7 +127,7 @@ public static void DrawTabMarker(CustomGuiRenderer renderer, int x) {
 /// focused, the ornament is left unchanged.
 /// </summary>
 public void SelectHoveredButton() {
-  if (!GameClient.IsTouchDevice) {
+  if (!GameClient.IsTouchMode) {
     if (this.LeftMenuButton.GetFocused()) {
       this.RightOrnament = this.LeftMenuButton.Style;
       return;
@@ -206,7 +206,7 @@ private void ParseHostInput() {
 }
 
 public void UpdateSelection() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusedView()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -218,7 +218,7 @@ public void UpdateSelection() {
 }
 
 public static void SpawnWantedBanner(bool anywhere) {
-  // Background spawns happen only with AutoFightEnabled and without low graphics.
+  // PrimaryMenuState spawns happen only with AutoFightEnabled and without low graphics.
   if (!MainMenuScreen.AutoFightEnabled || GameClient.IsLowGraphics)
     return;
   MainMenuScreen.NextItemId += (short) 0;
@@ -306,18 +306,18 @@ public static void ClearAllEffects() {
 
 public static void DrawSmallScroll(CustomGuiRenderer renderer, int x) {
   if (FrameRenderer.EdgeBottomSprite == null)
-    ContentLoader.LoadSmallFrameImages();
+    ContentLoader.LoadImages();
   renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, MainMenuScreen.CameraX, 5);
 }
 
 public override void Render2(CustomGuiRenderer renderer) {
   try {
-    // Background drawing is wrapped so that a failure there does not stop the panel and fields
+    // PrimaryMenuState drawing is wrapped so that a failure there does not stop the panel and fields
     // from drawing.
-    if (GameClient.Background != null) {
-      GameClient.Background.DrawSky(renderer);
-      GameClient.Background.DrawMiddle(renderer);
-      GameClient.Background.DrawFront(renderer);
+    if (GameClient.PrimaryMenuState != null) {
+      GameClient.PrimaryMenuState.DrawSky(renderer);
+      GameClient.PrimaryMenuState.DrawMiddle(renderer);
+      GameClient.PrimaryMenuState.DrawFront(renderer);
     }
   } catch { }
   MainMenuScreen.DrawAllObjects(renderer);
@@ -325,7 +325,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   GameClient.ResetCanvasTransform(renderer);
   MainMenuScreen.DrawCursor(renderer, InputRouter.ViewportWidth);
   TextTheme.Preset16.DrawTextBlock(renderer, "Ver: 1.2.9", InputRouter.ScaledWidth - 2, 2 + GameScreen.LevelCounter, 1);
-  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.FontHeight / 2, 1);
+  TextTheme.Preset16.DrawTextBlock(renderer, "No: 1", InputRouter.ScaledWidth - 2, 4 + GameScreen.LevelCounter + GameClient.LineScale / 2, 1);
   GameClient.ResetCanvasTransform(renderer);
   // Each text field is drawn inside its own clip to the panel column, bracketed by EndFrame and
   // BeginFrame.
@@ -344,7 +344,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   // In modes 2 and -2, the button highlight and the base rendering are both skipped.
   if (this.CurrentMode == 2 || this.CurrentMode == -2)
     return;
-  if (GameClient.IsTouchDevice && !GameClient.IsLowGraphics)
+  if (GameClient.IsTouchMode && !GameClient.IsLowGraphics)
     FrameRenderer.TextureFrame48.DrawRegion(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
   base.Render2(renderer);
 }
@@ -374,7 +374,7 @@ public static void UpdateParticles2() {
 }
 
 public void SelectFirstAvailable() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -423,7 +423,7 @@ public static void RenderProjectiles(CustomGuiRenderer renderer) {
 }
 
 public void SelectFallbackButton() {
-  if (GameClient.IsTouchDevice)
+  if (GameClient.IsTouchMode)
     return;
   if (this.LeftMenuButton.IsFocusActive()) {
     this.RightOrnament = this.LeftMenuButton.Style;
@@ -438,7 +438,7 @@ public void SetSelectedIndex3(int index) {
   // Out-of-range indexes are ignored. ItemCount is the size of the current region's server group.
   if (index < 0 || index >= this.ItemCount)
     return;
-  GameClient.SelectedServer = index;
+  GameClient.ServerIndex = index;
   // Changing the server drops any live session, so the next connect goes to the newly selected
   // server.
   if (!GameSession.GetSessionC().IsConnectedNow())

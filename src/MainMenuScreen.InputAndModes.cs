@@ -74,10 +74,10 @@ public partial class MainMenuScreen : GameState {
         // Saved data is loaded before the checks below, so only values still missing after loading
         // are requested from the server.
         LoadSavedData();
-        if (!GameActionSender.HasPrimaryData) {
+        if (!GameActionSender.PrimaryDataLoaded) {
             GameActionSender.GetInstance().GetData(-9);
         }
-        if (!GameActionSender.HasSecondaryData) {
+        if (!GameActionSender.SecondaryDataLoaded) {
             GameActionSender.GetInstance().SendPngLog(63);
         }
         if (TileMap.MapIdTable == null) {
@@ -103,18 +103,18 @@ public partial class MainMenuScreen : GameState {
                     CurrentMode = -1;
                     // Clearing the pointer consumes the press so base.UpdateSlots does not act on
                     // it again.
-                    GameClient.IsPointerDown = false;
+                    GameClient.IsPointerPressed = false;
                 }
             }
             // This test covers the whole screen, so any press while the list is open closes it.
             // Row hits are checked first so the selection is applied before the close.
             if (GameClient.IsMouseDownInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight)) {
                 CurrentMode = -1;
-                GameClient.IsPointerDown = false;
+                GameClient.IsPointerPressed = false;
             }
         } else if (GameClient.IsMouseDownInArea(Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height)) {
             CurrentMode = 2;
-            GameClient.IsPointerDown = false;
+            GameClient.IsPointerPressed = false;
         }
         base.UpdateSlots();
         LeftMenuButton.RefreshLayoutBack();
@@ -130,16 +130,16 @@ public partial class MainMenuScreen : GameState {
     private void ProcessKeysInput() {
         // Empty input releases the bridge handle and returns before splitting, so array[0] is only
         // read for non-empty text.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Hồng");
             return;
         }
-        string[] array = TextTheme.SplitStringArray(GameClient.InputText, "Keys Touch");
+        string[] array = TextTheme.SplitStringArray(GameClient.ServerAddress, "Keys Touch");
         GameClient.ShowMessage("Speed" + array[0] + " " + array[0]);
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
+            dataInputStream.SetText(GameClient.ServerAddress);
             // The buffer is taken after SetText, so the stored bytes are the serialized input
             // text. Write errors are dropped silently.
             GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetBuffer());
@@ -183,21 +183,21 @@ public partial class MainMenuScreen : GameState {
         if (CurrentMode == -2) {
             if (GameClient.KeyDownBuffer[5]) {
                 CurrentMode = 2;
-                GameClient.ResetKeyHold(5);
-                GameClient.ClearKey(5);
+                GameClient.ClearKeyDown(5);
+                GameClient.ClearKeyDown(5);
             }
         } else if (CurrentMode == 2 && GameClient.KeyDownBuffer[5]) {
             CurrentMode = -2;
-            GameClient.ResetKeyHold(5);
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
+            GameClient.ClearKeyDown(5);
         }
         if (GameClient.KeyDownBuffer[8]) {
             // In list mode, keys 8 and 2 move the selection one row and stop at 0 and ItemCount-1.
             // Outside the list they cycle focus. Key 8 goes from -2 to LeftMenuButton to Bounds
             // and back to -2. Key 2 runs the same cycle in reverse.
             if (CurrentMode == 2) {
-                if (GameClient.SelectedServer < ItemCount - 1) {
-                    SetSelectedIndex4(GameClient.SelectedServer + 1);
+                if (GameClient.ServerIndex < ItemCount - 1) {
+                    SetSelectedIndex4(GameClient.ServerIndex + 1);
                 }
             } else if (CurrentMode == -2) {
                 // Without full features, focus is never given to LeftMenuButton or Bounds, but the
@@ -217,12 +217,12 @@ public partial class MainMenuScreen : GameState {
                 Bounds.SetFocus(false);
                 CurrentMode = -2;
             }
-            GameClient.ClearKey(8);
+            GameClient.ClearKeyDown(8);
             SelectFirstAvailable();
         } else if (GameClient.KeyDownBuffer[2]) {
             if (CurrentMode == 2) {
-                if (GameClient.SelectedServer > 0) {
-                    SetSelectedIndex4(GameClient.SelectedServer - 1);
+                if (GameClient.ServerIndex > 0) {
+                    SetSelectedIndex4(GameClient.ServerIndex - 1);
                 }
             } else if (CurrentMode == -2) {
                 LeftMenuButton.SetFocus(false);
@@ -240,7 +240,7 @@ public partial class MainMenuScreen : GameState {
                 }
                 Bounds.SetFocus(false);
             }
-            GameClient.ClearKey(2);
+            GameClient.ClearKeyDown(2);
             SelectFirstAvailable();
         }
         base.HandleInput();
@@ -356,7 +356,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawBackgroundLayer(CustomGuiRenderer renderer, int x) {
         // The edge sprite is loaded lazily on the first draw that finds it missing.
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadInterfaceImages();
+            ContentLoader.LoadImages();
         }
         renderer.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 5);
     }
@@ -365,9 +365,9 @@ public partial class MainMenuScreen : GameState {
         // Only indices 1 to ItemCount-1 are accepted. Anything else leaves the selection and
         // session untouched.
         if (index >= 1 && index < ItemCount) {
-            GameClient.SelectedServer = index;
+            GameClient.ServerIndex = index;
             // Any accepted change of server drops the open session.
-            if (GameSession.GetSessionInstance().IsSessionOpen()) {
+            if (GameSession.GetSessionInstance().IsConnectedNow()) {
                 GameSession.GetSessionC().Disconnect();
             }
         }
@@ -375,7 +375,7 @@ public partial class MainMenuScreen : GameState {
 
     private void ShowClanTab() {
         // Empty input returns early, before the split result is indexed.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Bật");
             return;
         }
@@ -384,7 +384,7 @@ public partial class MainMenuScreen : GameState {
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
+            dataInputStream.SetText(GameClient.ServerAddress);
             GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetRawBytes());
             dataInputStream.ClearPending();
         } catch (Exception) {
@@ -418,7 +418,7 @@ public partial class MainMenuScreen : GameState {
 
     public static void DrawOverlayAt(CustomGuiRenderer renderer, int x) {
         if (FrameRenderer.EdgeBottomSprite == null) {
-            ContentLoader.LoadEdgeSprites();
+            ContentLoader.LoadImages();
         }
         renderer.DrawSpriteScaled(FrameRenderer.EdgeBottomSprite, x, CameraX, 7);
     }
@@ -475,9 +475,9 @@ public partial class MainMenuScreen : GameState {
                     renderer.SetColorFromBits(176);
                     renderer.DrawBoxOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - -19, 1);
                 }
-                if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+                if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
                     renderer.SetBaseColor(-168);
-                    renderer.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 2, Bounds.Height - 3);
+                    renderer.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 2, Bounds.Height - 3);
                 }
                 string text = Strings.ServerPrefix + "loi End typeeff=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
                 if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
@@ -519,7 +519,7 @@ public partial class MainMenuScreen : GameState {
     private void ShowWhisperHint() {
         // Empty input returns early. Non-empty input must split into at least two parts, because
         // array[1] is read.
-        if (GameClient.InputText.Length == 0) {
+        if (GameClient.ServerAddress.Length == 0) {
             GameLauncher.ReleaseBridgeHandle("Chỉ có bạn bè mới có thể nhắn tin");
             return;
         }
@@ -528,7 +528,7 @@ public partial class MainMenuScreen : GameState {
         DataHolder bufferedInputStream = new DataHolder();
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
-            dataInputStream.SetText(GameClient.InputText);
+            dataInputStream.SetText(GameClient.ServerAddress);
             GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetSection());
             dataInputStream.Flush();
         } catch (Exception) {

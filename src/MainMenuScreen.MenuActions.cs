@@ -33,7 +33,7 @@ public partial class MainMenuScreen : GameState
                     // This is cleared first, so a non-empty value afterwards can only come from
                     // LoadLastUser.
                     ClientSession.StatusText = "";
-                    GameClient.NKIMINLIIPD.LoadLastUser();
+                    GameClient.Session.LoadLastUser();
                     // The last-user banner appears only when no "MAIN_user_pass" file is stored.
                     if (ClientSession.StatusText.Length > 0 && TrigLookup.ReadFileBytesC("MAIN_user_pass") == null)
                     {
@@ -47,7 +47,7 @@ public partial class MainMenuScreen : GameState
                     {
                         vector.PushBack(LogoSprite);
                     }
-                    if (!GameClient.JEFGLJFDGBK)
+                    if (!GameClient.IsTouchMode)
                     {
                         vector.PushBack(CancelButton);
                     }
@@ -58,7 +58,7 @@ public partial class MainMenuScreen : GameState
                         vector.PushBack(ExtraButton);
                     }
                     LogButton.Name = Strings.OffLabelPrefix + Strings.BackgroundOptionLabel;
-                    if (!GameClient.DEBLIPFAIHH)
+                    if (!GameClient.IsBackgroundOff)
                     {
                         LogButton.Name = Strings.OnLabelPrefix + Strings.BackgroundOptionLabel;
                     }
@@ -69,10 +69,10 @@ public partial class MainMenuScreen : GameState
                     {
                         vector.PushBack(RefreshButton);
                     }
-                    else if (GameClient.JEFGLJFDGBK)
+                    else if (GameClient.IsTouchMode)
                     {
                         HighlightSprite2.Name = Strings.OffLabelPrefix + Strings.RedrawScreenLabel;
-                        if (GameClient.ADBANFIEJHL)
+                        if (GameClient.ClearScreenEachFrame)
                         {
                             HighlightSprite2.Name = Strings.OnLabelPrefix + Strings.RedrawScreenLabel;
                         }
@@ -88,7 +88,7 @@ public partial class MainMenuScreen : GameState
                         vector.PushBack(new Unit("NHAP IP", 8, (FrameRenderer)this));
                         vector.PushBack(new Unit("MAY TEST 146 port 23", 17, (FrameRenderer)this));
                     }
-                    if (GameClient.KFCDEHIHNHE.Length > 0)
+                    if (GameClient.ServerAddress.Length > 0)
                     {
                         vector.PushBack(new Unit("XOA IP", 14, (FrameRenderer)this));
                     }
@@ -122,7 +122,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 4:
                 // The Unit carries id 5, so confirming this dialog reaches the quit case.
-                GameClient.JDHMDIGALFG(Strings.ExitGameQuestion, new Unit(Strings.ExitGameLabel, 5, (FrameRenderer)this), true);
+                GameClient.ShowDialog(Strings.ExitGameQuestion, new Unit(Strings.ExitGameLabel, 5, (FrameRenderer)this), true);
                 break;
             case 5:
                 GameLauncher.Instance.QuitApplication();
@@ -146,7 +146,7 @@ public partial class MainMenuScreen : GameState
                 catch (Exception)
                 {
                 }
-                ContentLoader.HFNCEFKCLNL();
+                ContentLoader.LoadImages();
                 break;
             case 7:
                 CharacterSelectScreen.SelectedSlot = -1;
@@ -160,7 +160,7 @@ public partial class MainMenuScreen : GameState
             case 9:
                 // Camera is the panel created in case 8. Id 9 comes only from that panel's OK
                 // Unit.
-                GameClient.KFCDEHIHNHE = Camera.InputField.GetTextValue().Trim();
+                GameClient.ServerAddress = Camera.InputField.GetTextValue().Trim();
                 ParseServerAddress();
                 break;
             case 10:
@@ -198,12 +198,12 @@ public partial class MainMenuScreen : GameState
                 }
             case 14:
                 // Clears the entered address in memory and also releases the "Main_IPNEW" handle.
-                GameClient.KFCDEHIHNHE = "";
+                GameClient.ServerAddress = "";
                 GameLauncher.ReleaseBridgeHandle("Main_IPNEW");
                 break;
             case 15:
                 // Confirming this dialog sends id 16, which does the actual logout.
-                GameClient.JDHMDIGALFG(Strings.SessionEndedMessage, new Unit(Strings.OkButtonCaption, 16, (FrameRenderer)this), true);
+                GameClient.ShowDialog(Strings.SessionEndedMessage, new Unit(Strings.OkButtonCaption, 16, (FrameRenderer)this), true);
                 break;
             case 16:
                 // The bridges and overlays are reset before either path runs. Channel 2 starts an
@@ -213,8 +213,8 @@ public partial class MainMenuScreen : GameState
                 GameClient.ClearOverlayState();
                 if (GameLauncher.DefaultChannel == 2)
                 {
-                    GameClient.JDDBCKCKJHA = new LobbyPanel();
-                    GameClient.JDDBCKCKJHA.StartIdle();
+                    GameClient.Lobby = new LobbyPanel();
+                    GameClient.Lobby.StartIdle();
                 }
                 else
                 {
@@ -224,16 +224,16 @@ public partial class MainMenuScreen : GameState
             case 17:
                 // This uses the same parsing path as case 9, but with a fixed value instead of
                 // typed input.
-                GameClient.KFCDEHIHNHE = "192.168.1.146-20123";
+                GameClient.ServerAddress = "192.168.1.146-20123";
                 ParseServerAddress();
                 break;
             case 18:
-                GameClient.DEBLIPFAIHH = !GameClient.DEBLIPFAIHH;
+                GameClient.IsBackgroundOff = !GameClient.IsBackgroundOff;
                 try
                 {
                     TrigLookup.WriteFileSafeG("SUB_OFFBG", new sbyte[]
                     {
-                        (sbyte)(GameClient.DEBLIPFAIHH ? 1 : 0)
+                        (sbyte)(GameClient.IsBackgroundOff ? 1 : 0)
                     });
                 }
                 catch (Exception)
@@ -241,12 +241,12 @@ public partial class MainMenuScreen : GameState
                 }
                 break;
             case 19:
-                GameClient.ADBANFIEJHL = !GameClient.ADBANFIEJHL;
+                GameClient.ClearScreenEachFrame = !GameClient.ClearScreenEachFrame;
                 try
                 {
                     TrigLookup.WriteFileSafeG("SUB_TAITHO", new sbyte[]
                     {
-                        (sbyte)(GameClient.ADBANFIEJHL ? 1 : 0)
+                        (sbyte)(GameClient.ClearScreenEachFrame ? 1 : 0)
                     });
                 }
                 catch (Exception)
@@ -259,7 +259,7 @@ public partial class MainMenuScreen : GameState
                 {
                     // Case 21, which applies the change and quits, is reached only through this
                     // confirmation.
-                    GameClient.JDHMDIGALFG(Strings.LogOutQuestion, new Unit(Strings.YesButtonLabel, 21, (FrameRenderer)this), true);
+                    GameClient.ShowDialog(Strings.LogOutQuestion, new Unit(Strings.YesButtonLabel, 21, (FrameRenderer)this), true);
                 }
                 break;
             case 21:
@@ -269,7 +269,7 @@ public partial class MainMenuScreen : GameState
                     // quits right after, so the new value is used on the next launch.
                     GameClient.GraphicsQuality = ((GameClient.GraphicsQuality == 0) ? 1 : 0);
                     ShowGraphicsNotice();
-                    GameClient.OAKNCGKPOKN();
+                    GameClient.SaveGraphicsQuality();
                     Application.Quit();
                 }
                 break;
@@ -324,7 +324,7 @@ public partial class MainMenuScreen : GameState
                 }
             }
         }
-        if (GameClient.KFEPGFEJBCP != null)
+        if (GameClient.SecondaryMenuState != null)
         {
             GameClient.SecondaryMenuState.Tick();
         }
@@ -348,7 +348,7 @@ public partial class MainMenuScreen : GameState
                 }
                 ObjectList vector = new ObjectList();
                 vector.PushBack(GameScreen.QuaternarySlot);
-                vector.PushBack(GameClient.CPLDMACKIBD.ConfirmOption);
+                vector.PushBack(GameClient.MainGameScreen.ConfirmOption);
                 GameClient.ShowDisconnectDialog(text, vector, false);
             }
         }

@@ -26,11 +26,11 @@ public partial class MainMenuScreen : GameState
         GameActionSender.GetInstance().SendSbyteO(0);
         GameActionSender.GetInstance().SendPngLog(121);
         this.LoadPersistedData();
-        if ((GameActionSender.FirstSyncDone == false))
+        if ((GameActionSender.PrimaryDataLoaded == false))
         {
             GameActionSender.GetInstance().SendNameError(-122);
         }
-        if ((GameActionSender.SecondSyncDone == false))
+        if ((GameActionSender.SecondaryDataLoaded == false))
         {
             GameActionSender.GetInstance().GetData(109);
         }
@@ -96,12 +96,12 @@ public partial class MainMenuScreen : GameState
     
     public void SetSelectedOption(int index)
     {
-        // An out-of-range index is ignored without error. SelectedServerIndex later indexes the
+        // An out-of-range index is ignored without error. ServerIndex later indexes the
         // current region's server array.
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.SelectedServerIndex = index;
+            GameClient.ServerIndex = index;
             if (GameSession.GetSessionB().IsOpen())
             {
                 GameSession.GetSessionInstance().Refresh();
@@ -158,7 +158,7 @@ public partial class MainMenuScreen : GameState
         if (((index >= 0) 
                     && (index < this.ItemCount)))
         {
-            GameClient.SelectedServerIndex = index;
+            GameClient.ServerIndex = index;
             if (GameSession.GetSessionC().IsReady())
             {
                 GameSession.GetSession().Refresh();
@@ -286,7 +286,7 @@ public partial class MainMenuScreen : GameState
                 frameStyle = 1;
             }
             FrameRenderer.DrawPortrait(target, left, top, width, height, ((sbyte)(colorIndex)), frameStyle);
-            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.SelectedServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
+            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.ServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
                             + (this.ContentOffset - this.ScrollOffset)), 0);
             CustomGuiRenderer arrowTarget = renderer;
             LoadedImage arrowImage = OBPOIAGOALC_FillSprite();
@@ -319,11 +319,11 @@ public partial class MainMenuScreen : GameState
                 }
                 // The highlight appears only when CanUseFullFeatures is true.
                 if ((GameClient.CanUseFullFeatures() 
-                            && (i == GameClient.SelectedServerIndex)))
+                            && (i == GameClient.ServerIndex)))
                 {
                     renderer.SetColorFromInt(14194752);
                     renderer.DrawRect((this.Bounds.Left + 3), ((this.Bounds.Top + this.ContentOffset) 
-                                    + ((GameClient.SelectedServerIndex * this.Bounds.Height) 
+                                    + ((GameClient.ServerIndex * this.Bounds.Height) 
                                     + (3 + MainMenuScreen.BonusHeight))), (this.Bounds.Width - 4), 
                                     (this.Bounds.Height - 6));
                 }

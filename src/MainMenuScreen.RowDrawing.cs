@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Main menu state that draws the server list for the current region and stores the chosen server
-/// in GameClient.SelectedServer.
+/// in GameClient.ServerIndex.
 /// </summary>
 public partial class MainMenuScreen : GameState {
 	public void DrawRows(CustomGuiRenderer canvas) {
@@ -38,9 +38,9 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetBaseColor(-96);
 				canvas.DrawRectOutline(Bounds.Left + 2, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - 113, 1);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
 				canvas.SetColorFromInt(-38);
-				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
+				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
 			}
 			string label = Strings.ServerLabel + " +" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			// The last server of the region gets an animated marker after its label; the frame
@@ -80,11 +80,11 @@ public partial class MainMenuScreen : GameState {
 		if (GameScreen.hudElements != null) {
 			GameScreen.hudElements.Clear();
 		}
-		if (GameClient.Menu == null) {
-			GameClient.Menu = new MenuState();
+		if (GameClient.PrimaryMenuState == null) {
+			GameClient.PrimaryMenuState = new MenuState();
 		}
 		// The menu is created only once but reinitialised on every entry.
-		GameClient.Menu.Initialize();
+		GameClient.PrimaryMenuState.Initialize();
 		GameScreen.Player = null;
 		GameSession.GetSessionInstance().ResetAfterConnectFailure();
 		// ActiveFrame must be zero before ApplyLayout so the normal texture is picked.
@@ -93,7 +93,7 @@ public partial class MainMenuScreen : GameState {
 		PanelWidth = 5;
 		// Lists are kept when there is no current screen or when coming from the login or intro
 		// screen; the object casts force reference comparison.
-		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.IntroScreen) {
+		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.StartScreen) {
 			ResetAllLists();
 		}
 		NoOpInit();
@@ -118,7 +118,7 @@ public partial class MainMenuScreen : GameState {
 	public void SetSelectedIndex2(int index) {
 		// Only indices 1 to ItemCount - 1 are accepted; others are ignored.
 		if (index >= 1 && index < ItemCount) {
-			GameClient.SelectedServer = index;
+			GameClient.ServerIndex = index;
 			if (GameSession.GetSessionB().IsConnectedNow()) {
 				GameSession.GetSessionInstance().ResetAfterConnectFailure();
 			}
@@ -141,9 +141,9 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetColorFromBits(95);
 				canvas.DrawRectOutline(Bounds.Left + 7, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - 33, 0);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServer) {
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
 				canvas.SetColorFromBits(-96);
-				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.SelectedServer * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
+				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
 			}
 			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {

@@ -114,7 +114,7 @@ public partial class MainMenuScreen : GameState
 		// The selection and session stay untouched.
 		if (index >= 0 && index < ItemCount)
 		{
-			GameClient.SelectedServerIndex = index;
+			GameClient.ServerIndex = index;
 			// A live session is reset once the selected server changes.
 			if (GameSession.GetSessionInstance().IsConnectedNow())
 			{
@@ -335,7 +335,7 @@ public partial class MainMenuScreen : GameState
 		// The edge sprite is loaded lazily on the first draw that needs it.
 		if (FrameRenderer.EdgeBottomSprite == null)
 		{
-			ContentLoader.LoadFrameSprites();
+			ContentLoader.LoadImages();
 		}
 		canvas.DrawSurfaceIfValid(FrameRenderer.EdgeBottomSprite, x, CameraX, 7);
 	}
@@ -460,10 +460,10 @@ public partial class MainMenuScreen : GameState
 			}
 			// The highlight is drawn only when full features are available and the row is the
 			// selected server.
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServerIndex)
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex)
 			{
 				canvas.SetColorFromInt(-78);
-				canvas.FillRectangle(Bounds.Left + 0, Bounds.Top + ContentOffset + GameClient.SelectedServerIndex * Bounds.Height + 8 + BonusHeight, Bounds.Width - 7, Bounds.Height - 2);
+				canvas.FillRectangle(Bounds.Left + 0, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 8 + BonusHeight, Bounds.Width - 7, Bounds.Height - 2);
 			}
 			string text = Strings.ServerLabel + "Vượt liên ải nào anh em" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
@@ -484,12 +484,12 @@ public partial class MainMenuScreen : GameState
 	private void LoadBackgroundImage()
 	{
 		// With no background data, the bridge handle is released and nothing is written.
-		if (GameClient.BackgroundData.Length == 0)
+		if (GameClient.ServerAddress.Length == 0)
 		{
 			GameLauncher.ReleaseBridgeHandle("");
 			return;
 		}
-		// array[1] is read outside the try, so BackgroundData is expected to contain the
+		// array[1] is read outside the try, so ServerAddress is expected to contain the
 		// delimiter.
 		string[] array = TextTheme.SplitStringArray(GameClient.ServerAddress, "/bg/nui2.png");
 		GameClient.ShowMessage("Luffy 1" + array[1] + "VerdataAttri" + array[1]);
@@ -497,7 +497,7 @@ public partial class MainMenuScreen : GameState
 		SyncedValueWriter writer = new SyncedValueWriter(holder);
 		try
 		{
-			writer.SetText(GameClient.BackgroundData);
+			writer.SetText(GameClient.ServerAddress);
 			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetBatch());
 			writer.ClearPending();
 		}
@@ -510,7 +510,7 @@ public partial class MainMenuScreen : GameState
 	{
 		if (FrameRenderer.EdgeBottomSprite == null)
 		{
-			ContentLoader.LoadEdgeSprites();
+			ContentLoader.LoadImages();
 		}
 		canvas.DrawSpriteScaled(FrameRenderer.EdgeBottomSprite, x, CameraX, 3);
 	}
@@ -548,10 +548,10 @@ public partial class MainMenuScreen : GameState
 				canvas.SetColorFromInt(-1);
 				canvas.DrawRectOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - -122, 0);
 			}
-			if (GameClient.CanUseFullFeatures() && i == GameClient.SelectedServerIndex)
+			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex)
 			{
 				canvas.SetBaseColor(130);
-				canvas.FillRectangle(Bounds.Left + 5, Bounds.Top + ContentOffset + GameClient.SelectedServerIndex * Bounds.Height + 1 + BonusHeight, Bounds.Width - 1, Bounds.Height - 1);
+				canvas.FillRectangle(Bounds.Left + 5, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 1 + BonusHeight, Bounds.Width - 1, Bounds.Height - 1);
 			}
 			string text = Strings.ServerLabel + "vao nao>>>>>>>>>>> goilen=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0)

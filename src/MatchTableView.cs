@@ -6,7 +6,7 @@ public class MatchTableView : MessageWindow
 		 // Leaving the panel with the pointer closes the overlay.
 		 if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(Value3, Value4, Value1, Value2)) {
 		 	GameClient.ClearOverlayState();
-		 	 GameClient.OverlayActive = false;
+		 	 GameClient.IsPointerClicked = false;
 		 }
 	}
 	public override void Render2(CustomGuiRenderer canvas)
@@ -80,7 +80,7 @@ public class MatchTableView : MessageWindow
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
-		if(!GameClient.IsTouchInput && RightOrnament != null)
+		if(!GameClient.IsTouchMode && RightOrnament != null)
          RightOrnament.Render(canvas, RightOrnament.X, RightOrnament.Y);
     }
 	public override void Initialize()
@@ -152,7 +152,7 @@ public class MatchTableView : MessageWindow
 				DownButton = DefaultItem;
 			}
 			if(FrameRenderer.FillSprite35 == null || FrameRenderer.FillSprite34 == null || FrameRenderer.TextureFrame34 == null) {
-				ContentLoader.LoadFrameSprites();
+				ContentLoader.LoadImages();
 			}
 		}
 	}

@@ -110,10 +110,10 @@ public class MemberListItem : MessageWindow {
                 GameActionSender.GetInstance().SendTypedStringItemB(2, member.Target, (short) member.MessageId, 0);
                 return;
             case 5:
-                GameClient.GameScreenInstance.SendChatMessage(member.Target);
+                GameClient.MainGameScreen.SendChatMessage(member.Target);
                 return;
             case 6:
-                GameClient.GameScreenInstance.ClearPlayerInvite(member.Target);
+                GameClient.MainGameScreen.ClearPlayerInvite(member.Target);
                 return;
             case 7:
                 GameActionSender.GetInstance().SendByteAndInt(0, member.MessageId);
@@ -144,10 +144,10 @@ public class MemberListItem : MessageWindow {
                 GameClient.ClearOverlayState();
                 return;
             case 10:
-                GameClient.ShowConfirm(Strings.ConfirmPrefix + member.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.Kick, 3, (FrameRenderer) this), true);
+                GameClient.ShowDialog(Strings.ConfirmPrefix + member.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.Kick, 3, (FrameRenderer) this), true);
                 return;
             case 11:
-                GameClient.ShowConfirm(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.Leave, 9, (FrameRenderer) this), true);
+                GameClient.ShowDialog(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.Leave, 9, (FrameRenderer) this), true);
                 return;
             case 12:
                 GameActionSender.GetInstance().SendTypedStringItemB(15, "", 0, 0);
@@ -164,15 +164,15 @@ public class MemberListItem : MessageWindow {
                 GameClient.ClearOverlayState();
                 GameClient.SecondaryTabs = new TabScreen(TextStyle.PanelLeft, 0);
                 ObjectList tabs = new ObjectList();
-                GameClient.ActiveTabScreen.IsFocused = true;
+                GameClient.SecondaryTabs.IsFocused = true;
                 GameClient.TertiaryCombatMenu = new CombatScreen(Strings.ClanInventoryTitle, Actor.ClanInventoryList, 4, TextStyle.PanelLeft);
-                GameClient.ClanInventoryScreen.CreateControls();
-                tabs.PushBack(GameClient.ClanInventoryScreen);
-                GameClient.ActiveTabScreen.BindTabListFirstAlt(tabs);
-                GameClient.ActiveTabScreen.SelectedIndex = 0;
-                GameClient.ActiveTabScreen.EnterIdleFromState((GameState) GameClient.CurrentState);
-                GameClient.ActiveTabScreen.ActiveState = 1;
-                GameClient.ActiveTabScreen.SelectTabAtCurrentIndex();
+                GameClient.TertiaryCombatMenu.CreateControls();
+                tabs.PushBack(GameClient.TertiaryCombatMenu);
+                GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
+                GameClient.SecondaryTabs.SelectedIndex = 0;
+                GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.CurrentState);
+                GameClient.SecondaryTabs.ActiveState = 1;
+                GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
                 return;
             }
             case 15:
@@ -225,9 +225,9 @@ public class MemberListItem : MessageWindow {
         FrameRenderer.DrawSurround(canvas, Strings.MemberTitle, Value3 + MaxWidth / 2, Value4 - 18, 2, 6, 5);
         Actor3.DrawFigure(canvas, member.Left, member.Top, member.Right, left + Padding * 2, top + Padding + 45, 2);
         FrameRenderer.DrawSurround(canvas, member.Target, left + Padding * 2 + 16, top + Padding / 2, 0, 0, 7);
-        TextTheme.Preset06.DrawTextBlock(canvas, member.GetStateText(member.Timeout), left + Padding * 2 + 16, top + GameClient.LineHeight - 1, 0);
-        TextTheme.Preset06.DrawTextBlock(canvas, Strings.SlotLabel + ": " + Convert.ToString(member.Slot), left, top + GameClient.LineHeight * 2 - 1, 0);
-        TextTheme.Preset06.DrawTextBlock(canvas, Strings.TooltipLabel + ": " + Convert.ToString(member.Tooltip), left, top + GameClient.LineHeight * 3 - 1, 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, member.GetStateText(member.Timeout), left + Padding * 2 + 16, top + GameClient.LineScale - 1, 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, Strings.SlotLabel + ": " + Convert.ToString(member.Slot), left, top + GameClient.LineScale * 2 - 1, 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, Strings.TooltipLabel + ": " + Convert.ToString(member.Tooltip), left, top + GameClient.LineScale * 3 - 1, 0);
         if (Children != null) {
             for (int i = 0; i < Children.CountNullSafe(); i++) {
                 Unit item = (Unit) Children.LookupAt(i);
@@ -258,7 +258,7 @@ public class MemberListItem : MessageWindow {
             GameClient.ClearKeyGroupAlt(2);
         }
         else if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             // Skips activation when the index is past the end of the list.
             if (Children != null && SelectedIndex < Children.CountNullSafe()) {
                 ((Unit) Children.LookupAt(SelectedIndex)).Engage();

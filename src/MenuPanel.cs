@@ -138,7 +138,7 @@ public class MenuPanel : FrameRenderer
 		}
 		IsRunning = true;
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			ItemHeight = 32;
 		}
@@ -165,16 +165,16 @@ public class MenuPanel : FrameRenderer
 		{
 			lineCount = 3;
 		}
-		// Title lines plus two, plus half a button's height. Two lines at TextLineHeight 12 with
+		// Title lines plus two, plus half a button's height. Two lines at LineScale 12 with
 		// DefaultHeight 30 give 63.
-		ContentHeight = (lineCount + 2) * GameClient.TextLineHeight + Unit.DefaultHeight / 2;
+		ContentHeight = (lineCount + 2) * GameClient.LineScale + Unit.DefaultHeight / 2;
 		MaxScroll = 0;
 		// The box's middle sits at ViewportWidth. Its width is the screen less 10, at most 300.
 		OriginX = InputRouter.ViewportWidth - Width / 2;
 		OriginY = InputRouter.ScaledHeight - ContentHeight - 10;
 		TargetY = OriginY;
 		TitlePanel = new ScrollingText();
-		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.TextLineHeight, Width - 20, TextTheme.Preset15);
+		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.LineScale, Width - 20, TextTheme.Preset15);
 		for (int i = 0; i < Items.CountNullSafe(); i++)
 		{
 			Unit item = (Unit)Items.LookupAt(i);
@@ -203,7 +203,7 @@ public class MenuPanel : FrameRenderer
 	/// </summary>
 	public void UpdateSwipeInput()
 	{
-		if (GameClient.IsPointerDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!isDragging && GameClient.IsMouseHeldInArea(OriginX, OriginY, Width, ContentHeight))
 			{
@@ -307,7 +307,7 @@ public class MenuPanel : FrameRenderer
 			holdFrames = 0;
 			GameClient.IsPointerReleased = false;
 		}
-		if (GameClient.IsPointerCancelled && isDragging)
+		if (GameClient.IsPointerReleased && isDragging)
 		{
 			isDragging = false;
 		}
@@ -344,7 +344,7 @@ public class MenuPanel : FrameRenderer
 		case 0:
 			OriginX = 2;
 			OriginY = InputRouter.ScaledHeight - GameClient.RowHeight - ContentHeight - 2;
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				OriginY += GameClient.RowHeight;
 			}
@@ -352,7 +352,7 @@ public class MenuPanel : FrameRenderer
 		case 1:
 			OriginX = InputRouter.ScaledWidth - Width - 2;
 			OriginY = InputRouter.ScaledHeight - GameClient.RowHeight - ContentHeight - 2;
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				OriginY += GameClient.RowHeight;
 			}
@@ -391,13 +391,13 @@ public class MenuPanel : FrameRenderer
 		case 2:
 			GameActionSender.GetInstance().SendShortSbyteTwo((short)ItemId, (sbyte)SourceId, (sbyte)SelectedIndex);
 			IsRunning = false;
-			GameClient.HasPendingClick = false;
+			GameClient.IsPointerClicked = false;
 			break;
 		// Action 3 comes from OpenListMenu with bindIndices and sends the item's own Index.
 		case 3:
 			GameActionSender.GetInstance().SendShortSbyteTwo((short)ItemId, (sbyte)SourceId, (sbyte)index);
 			IsRunning = false;
-			GameClient.HasPendingClick = false;
+			GameClient.IsPointerClicked = false;
 			break;
 		}
 		base.OnItemChanged(action, index);
@@ -418,7 +418,7 @@ public class MenuPanel : FrameRenderer
 		IsRunning = true;
 		Items = new ObjectList();
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			ItemHeight = 32;
 		}
@@ -461,7 +461,7 @@ public class MenuPanel : FrameRenderer
 		Unit closeButton = null;
 		// On touch, BackItem is shown as a close icon at the right end of the title instead of as
 		// the last row.
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			closeButton = BackItem;
 		}
@@ -559,7 +559,7 @@ public class MenuPanel : FrameRenderer
 				((Unit)Items.LookupAt(i)).UpdateSlots();
 			}
 		}
-		else if (StateKind == 2 && !GameClient.IsPointerDragging && slideState == 0)
+		else if (StateKind == 2 && !GameClient.IsDragging && slideState == 0)
 		{
 			for (int j = 0; j < Items.CountNullSafe(); j++)
 			{
@@ -613,9 +613,9 @@ public class MenuPanel : FrameRenderer
 					ActivateItem(item);
 					Cooldown = 5;
 					GameClient.ClearKeys();
-					GameClient.ClearPointer();
-					GameClient.InputHandled = true;
-					GameClient.HasPendingClick = false;
+					GameClient.ResetPointer();
+					GameClient.IsDragging = true;
+					GameClient.IsPointerClicked = false;
 				}
 				else if (this == GameClient.MessageBox)
 				{
@@ -710,7 +710,7 @@ public class MenuPanel : FrameRenderer
 			{
 				GameClient.CurrentScreen.OnScrolled(item.Faction, item.Index);
 			}
-			GameClient.HasPendingClick = false;
+			GameClient.IsPointerClicked = false;
 			AudioManager.PlayEffectSlotShifted(0, AudioManager.MusicVolume);
 		}
 	}
@@ -869,14 +869,14 @@ public class MenuPanel : FrameRenderer
 				item.Index = i;
 				item.Renderer = this;
 			}
-			if (i == 0 && !GameClient.IsTouchDevice)
+			if (i == 0 && !GameClient.IsTouchMode)
 			{
 				item.IsHovered = true;
 			}
 		}
 		IsRunning = true;
 		ItemHeight = GameClient.RowHeight;
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			ItemHeight = 32;
 		}
@@ -897,13 +897,13 @@ public class MenuPanel : FrameRenderer
 			backItem.LoadLines();
 		}
 		Items.PushBack(backItem);
-		ContentHeight = (lineCount + 2) * GameClient.TextLineHeight + Unit.DefaultDepth + 5;
+		ContentHeight = (lineCount + 2) * GameClient.LineScale + Unit.DefaultDepth + 5;
 		MaxScroll = 0;
 		OriginX = InputRouter.ViewportWidth - Width / 2;
 		OriginY = InputRouter.ScaledHeight - ContentHeight - 10;
 		TargetY = OriginY;
 		TitlePanel = new ScrollingText();
-		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.TextLineHeight, Width - 20, TextTheme.Preset15);
+		TitlePanel.ShowScrolling(text, 0, OriginX + 10, OriginY + 10 + GameClient.LineScale, Width - 20, TextTheme.Preset15);
 		LayoutItems(Unit.DefaultDepth);
 		if (GameClient.CanUseFullFeatures())
 		{
@@ -929,7 +929,7 @@ public class MenuPanel : FrameRenderer
 		if (GameClient.KeyPressedBuffer[5])
 		{
 			GameClient.ClearKeys();
-			GameClient.ClearPointer();
+			GameClient.ResetPointer();
 			Unit item = (Unit)Items.LookupAt(SelectedIndex);
 			if (item != null && !item.KeepsMenuOpen)
 			{
@@ -940,7 +940,7 @@ public class MenuPanel : FrameRenderer
 		else if (GameClient.KeyPressedBuffer[12])
 		{
 			GameClient.ClearKeys();
-			GameClient.ClearPointer();
+			GameClient.ResetPointer();
 			Unit selected = (Unit)Items.LookupAt(SelectedIndex);
 			if (selected != null && !selected.KeepsMenuOpen)
 			{
@@ -948,7 +948,7 @@ public class MenuPanel : FrameRenderer
 			}
 			ActivateItem(selected);
 		}
-		if (GameClient.IsPointerDown)
+		if (GameClient.IsPointerPressed)
 		{
 			if (!isDragging && GameClient.IsMouseHeldInArea(OriginX, OriginY, Width, ContentHeight))
 			{
@@ -1000,7 +1000,7 @@ public class MenuPanel : FrameRenderer
 			int lastDelta = GameClient.MouseY - dragHistory[0];
 			GameClient.IsPointerReleased = false;
 			// Unlike the horizontal version, a tap here also needs a pending click.
-			if (TrigLookup.AbsoluteValueC(lastDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - pressStart) < 20 && !wasFlinging && GameClient.HasPendingClick)
+			if (TrigLookup.AbsoluteValueC(lastDelta) < 20 && TrigLookup.AbsoluteValueC(GameClient.MouseY - pressStart) < 20 && !wasFlinging && GameClient.IsPointerClicked)
 			{
 				flingVelocity = 0;
 				ScrollPosition = ScrollTarget;
@@ -1036,11 +1036,11 @@ public class MenuPanel : FrameRenderer
 			holdFrames = 0;
 		}
 		// Holding on a selected row without dragging keeps Cooldown at 5.
-		if (SelectedIndex != -1 && GameClient.IsPointerDown && !GameClient.IsPointerDragging)
+		if (SelectedIndex != -1 && GameClient.IsPointerPressed && !GameClient.IsDragging)
 		{
 			Cooldown = 5;
 		}
-		if (GameClient.IsPointerCancelled && isDragging)
+		if (GameClient.IsPointerReleased && isDragging)
 		{
 			isDragging = false;
 		}
@@ -1093,9 +1093,9 @@ public class MenuPanel : FrameRenderer
 		{
 			IsRunning = false;
 		}
-		GameClient.HasPendingClick = false;
+		GameClient.IsPointerClicked = false;
 		GameClient.IsPointerReleased = false;
-		GameClient.InputHandled = true;
+		GameClient.IsDragging = true;
 	}
 
 	public void SetItemsOnly(ObjectList items)
@@ -1146,7 +1146,7 @@ public class MenuPanel : FrameRenderer
 				OriginX = 1;
 			}
 			OriginY = InputRouter.ScaledHeight - ContentHeight - (GameClient.RowHeight + 1);
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				OriginY -= 3;
 			}
@@ -1166,7 +1166,7 @@ public class MenuPanel : FrameRenderer
 		else
 		{
 			ItemHeight = GameClient.RowHeight;
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				ItemHeight = 32;
 			}
@@ -1203,7 +1203,7 @@ public class MenuPanel : FrameRenderer
 			ScrollPosition = 0;
 			ScrollTarget = 0;
 			Unit closeButton = null;
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				closeButton = BackItem;
 			}
@@ -1383,7 +1383,7 @@ public class MenuPanel : FrameRenderer
             }
             // A click outside the box cancels it when it is the active message box. The area
             // checked adds a 5 px margin and the title strip above.
-            if (GameClient.HasPendingClick && GameClient.MessageBox == this && !GameClient.IsMouseInArea(OriginX - 5, TargetY - 5 - TileSize, Width + 10, ContentHeight + 10 + TileSize))
+            if (GameClient.IsPointerClicked && GameClient.MessageBox == this && !GameClient.IsMouseInArea(OriginX - 5, TargetY - 5 - TileSize, Width + 10, ContentHeight + 10 + TileSize))
             {
                 CancelSelection();
             }
@@ -1391,7 +1391,7 @@ public class MenuPanel : FrameRenderer
         else if (StateKind == 2)
         {
             UpdateSwipeInput();
-            if (GameClient.HasPendingClick && !GameClient.IsMouseInArea(OriginX - 5, OriginY - 5, Width + 10, ContentHeight + 10))
+            if (GameClient.IsPointerClicked && !GameClient.IsMouseInArea(OriginX - 5, OriginY - 5, Width + 10, ContentHeight + 10))
             {
                 // In swipe mode an outside click starts the slide-out, and UpdateMenu cancels once
                 // it ends.

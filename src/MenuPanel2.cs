@@ -49,15 +49,15 @@ public class MenuPanel2 : FlowLayout
 				((Unit)Children.LookupAt(i)).HandleInput();
 			}
 		}
-		if (GameClient.DLMNLFNIKNI && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + GameClient.FJDEJLKIEEJ, AreaWidth, ContentWidth))
+		if (GameClient.IsPointerClicked && Entries.CountNullSafe() > 0 && GameClient.IsMouseInArea(OriginX, OriginY + GameClient.ButtonHeight, AreaWidth, ContentWidth))
 		{
 			// The flag is cleared before the range check, so a click below the last row is still
 			// used up.
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			// Maps the pointer to a row: (pointer Y minus list top plus scroll offset) / Padding.
 			// For example, with Padding 34, a pointer 100 px below the list top and a scroll of
 			// 36, the row is (100+36)/34 = 4.
-			num = (GameClient.MouseY - (OriginY + GameClient.FJDEJLKIEEJ) + Cursor.TargetLevel) / Padding;
+			num = (GameClient.MouseY - (OriginY + GameClient.ButtonHeight) + Cursor.TargetLevel) / Padding;
 			if (num >= 0 && num < Entries.CountNullSafe())
 			{
 				if (IsPointerHeld)
@@ -149,7 +149,7 @@ public class MenuPanel2 : FlowLayout
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.POOLIBFBLHJ(5);
+			GameClient.ClearKeyDown(5);
 			if (Children != null && FocusIndex < Children.CountNullSafe())
 			{
 				((Unit)Children.LookupAt(FocusIndex)).Engage();
@@ -163,7 +163,7 @@ public class MenuPanel2 : FlowLayout
 		// The cursor is rebuilt on every refresh because its scroll range depends on the entry
 		// count.
 		CreateCursorForRows();
-		if (!GameClient.JEFGLJFDGBK)
+		if (!GameClient.IsTouchMode)
 		{
 			// An empty list gives -1, which Render2 treats as "no highlight". An index past the
 			// end falls back to 0.
@@ -190,8 +190,8 @@ public class MenuPanel2 : FlowLayout
 	{
 		DrawFrame2(canvas, OriginX, OriginY, AreaWidth, AreaHeight, AreaHeight);
 		canvas.SetColorFromInt(ColorPrimary);
-		canvas.DrawPlainRect(OriginX + 20, OriginY + GameClient.FJDEJLKIEEJ / 2 - 2, AreaWidth - 40, 16, 4, 4);
-		TextTheme.Preset02.DrawTextBlock(canvas, Label, OriginX + AreaWidth / 2, OriginY + GameClient.FJDEJLKIEEJ / 2, 2);
+		canvas.DrawPlainRect(OriginX + 20, OriginY + GameClient.ButtonHeight / 2 - 2, AreaWidth - 40, 16, 4, 4);
+		TextTheme.Preset02.DrawTextBlock(canvas, Label, OriginX + AreaWidth / 2, OriginY + GameClient.ButtonHeight / 2, 2);
 	}
 
 	public override bool CanStartGuard()
@@ -224,15 +224,15 @@ public class MenuPanel2 : FlowLayout
 			AreaWidth = maxWidth;
 		}
 		AreaHeight = maxHeight;
-		if (AreaHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ)
+		if (AreaHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight)
 		{
-			AreaHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ;
+			AreaHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight;
 		}
 		OriginX = InputRouter.ViewportWidth - AreaWidth / 2;
 		OriginY = InputRouter.ViewportHeight - AreaHeight / 2;
 		// Despite its name, this is the list viewport's vertical extent: the area height minus the
 		// title band, a 10 px gap and the button row.
-		ContentWidth = AreaHeight - GameClient.FJDEJLKIEEJ - 10 - Unit.DefaultHeight;
+		ContentWidth = AreaHeight - GameClient.ButtonHeight - 10 - Unit.DefaultHeight;
 		PrimaryButton = new Unit(Strings.BackButtonCaption, 0, 0, this);
 		BackButton = new Unit(Strings.CloseButtonText, 2, 0, this);
 		ScrollUpButton = new Unit(Strings.ScrollUpLabel, -1, 0, this);
@@ -241,7 +241,7 @@ public class MenuPanel2 : FlowLayout
 		Children.PushBack(PrimaryButton);
 		// In this mode the back button sits at the right end of the title bar as an ornament. It
 		// stays out of Children, so direction keys never focus it.
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			BackButton.Place(OriginX + 20 + AreaWidth - 40, OriginY + GameClient.ButtonHeight / 2 - 2 + 8, TextStyle.SheetA, "");
 			RightOrnament = BackButton;
@@ -295,20 +295,20 @@ public class MenuPanel2 : FlowLayout
 			}
 			else
 			{
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 			}
 			return;
 		case 4:
 			if (SelectedEntry != null)
 			{
-				GameClient.CPLDMACKIBD.ShowAddPointDialog(SelectedEntry.Target);
+				GameClient.MainGameScreen.ShowAddPointDialog(SelectedEntry.Target);
 			}
 			return;
 		case 5:
 			if (SelectedEntry != null)
 			{
-				GameClient.MCIFCDMAIHL.MDCCIEIMJOI(SelectedEntry.Target, "", "", 0, true);
-				GameClient.MCIFCDMAIHL.EnterIdleFromState(GameClient.CPLDMACKIBD);
+				GameClient.ChatTabs.MDCCIEIMJOI(SelectedEntry.Target, "", "", 0, true);
+				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 			}
 			return;
 		case 6:
@@ -339,20 +339,20 @@ public class MenuPanel2 : FlowLayout
 			nextState.Render2(canvas);
 		}
 		// While that screen is current (case 5 enters it), only the next state is drawn.
-		if (GameClient.CurrentScreen == GameClient.MCIFCDMAIHL)
+		if (GameClient.CurrentScreen == GameClient.ChatTabs)
 		{
 			return;
 		}
 		GameClient.ResetCanvasTransform(canvas);
 		DrawEntryTitle(canvas);
-		canvas.SetClipRect(OriginX, OriginY + GameClient.FJDEJLKIEEJ + Spacing, AreaWidth - 30, ContentWidth - Spacing);
+		canvas.SetClipRect(OriginX, OriginY + GameClient.ButtonHeight + Spacing, AreaWidth - 30, ContentWidth - Spacing);
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(OriginX, OriginY + GameClient.FJDEJLKIEEJ + Spacing, AreaWidth, ContentWidth - Spacing);
+		canvas.PlaceholderPaint(OriginX, OriginY + GameClient.ButtonHeight + Spacing, AreaWidth, ContentWidth - Spacing);
 		// Rows are shifted up by the same scroll offset that the hit test in UpdateSlots adds
 		// back.
 		canvas.AddOffsetToggle(0, -Cursor.TargetLevel);
 		int num = OriginX + 30;
-		int num2 = OriginY + GameClient.FJDEJLKIEEJ + 10;
+		int num2 = OriginY + GameClient.ButtonHeight + 10;
 		if (ShowsIcon)
 		{
 			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, OriginX + AreaWidth / 2, num2 + Padding, 0, 3, canvas);
@@ -409,7 +409,7 @@ public class MenuPanel2 : FlowLayout
 		// entries, Padding 34, ContentWidth 200 and Spacing 5, that is 340-200+10 = 150. It goes
 		// negative when the rows fit in the view.
 		int num = Entries.CountNullSafe() * Padding - ContentWidth + Spacing * 2;
-		Cursor = new LevelTracker(OriginX, OriginY + GameClient.FJDEJLKIEEJ, AreaWidth, ContentWidth, 0, 0, num, true);
+		Cursor = new LevelTracker(OriginX, OriginY + GameClient.ButtonHeight, AreaWidth, ContentWidth, 0, 0, num, true);
 	}
 
 	public override void Initialize()

@@ -6,7 +6,7 @@ public class MenuScreen : FlowLayout {
     public override void OnItemChanged(int itemId, int index) {
         // -1 is the id given to BackButton in the constructor, so engaging Back leads here.
         if (itemId == -1) {
-            AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.ActiveScreen);
+            AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
         }
     }
     public override void Render2(CustomGuiRenderer canvas) {
@@ -51,7 +51,7 @@ public class MenuScreen : FlowLayout {
             }
         }
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             // Guards the lookup when Children is empty or FocusIndex is outside the list.
             if (Children != null && FocusIndex < Children.CountNullSafe()) {
                 ((Unit)Children.LookupAt(FocusIndex)).Engage();

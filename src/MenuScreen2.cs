@@ -85,13 +85,13 @@ public class MenuScreen2 : GameState
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 0;
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 			}
 			if (GameClient.IsMouseDownInArea(slotX[b] + columnOffset, slotY[b], slotSize, slotSize))
 			{
 				SelectedIndex = (sbyte)b;
 				SelectedColumn = 1;
-				GameClient.DLMNLFNIKNI = false;
+				GameClient.IsPointerClicked = false;
 			}
 		}
 		base.UpdateSlots();
@@ -118,7 +118,7 @@ public class MenuScreen2 : GameState
 			}
 			else
 			{
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 			}
 			effects.DropAll();
 			break;
@@ -175,7 +175,7 @@ public class MenuScreen2 : GameState
 		dialogWidth = 240;
 		dialogHeight = 185;
 		slotSize = 24;
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			slotSize = 28;
 		}
@@ -183,10 +183,10 @@ public class MenuScreen2 : GameState
 		{
 			dialogWidth = InputRouter.ScaledWidth;
 		}
-		// Keeps FJDEJLKIEEJ clear above and below the dialog.
-		if (dialogHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2)
+		// Keeps ButtonHeight clear above and below the dialog.
+		if (dialogHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
 		{
-			dialogHeight = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2;
+			dialogHeight = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
 		}
 		// ViewportWidth and ViewportHeight become the dialog's centre; the title tab above dialogY
 		// is drawn 17 pixels higher.
@@ -194,7 +194,7 @@ public class MenuScreen2 : GameState
 		dialogY = InputRouter.ViewportHeight - dialogHeight / 2 + 5;
 		OkButton = new Unit(Strings.CloseButtonText, -1, this);
 		CancelButton = new Unit(Strings.CancelDialogLabel, 0, this);
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
 			CancelButton.Place(InputRouter.ViewportWidth, dialogY + dialogHeight + 8, null, Strings.CancelDialogLabel);

@@ -44,7 +44,7 @@ public class MenuScreen3 : TextStyle
 			{
 				text = text + " " + entry.Id;
 			}
-			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineHeight, 0);
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 0);
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
 		{
@@ -91,7 +91,7 @@ public class MenuScreen3 : TextStyle
 	{
 		if (GameClient.IsMouseDownInArea(FrameX + 22 + (FrameWidth - 22) / 2 - FrameWidth / 4 * 3 / 2 - 6, FrameY + 7, FrameWidth / 4 * 3 - 20, 28))
 		{
-			GameClient.MousePressed = false;
+			GameClient.IsPointerClicked = false;
 			if (ViewState == 0)
 			{
 				ViewState = 1;
@@ -131,7 +131,7 @@ public class MenuScreen3 : TextStyle
 						actionButton.Engage();
 					}
 				}
-				GameClient.MousePressed = false;
+				GameClient.IsPointerClicked = false;
 			}
 		}
 		base.UpdateSlots();
@@ -368,7 +368,7 @@ public class MenuScreen3 : TextStyle
 		{
 			DrawSubListFrame(canvas);
 		}
-		int rowY = Spacing + GameClient.LineHeight * 3 / 2;
+		int rowY = Spacing + GameClient.LineScale * 3 / 2;
 		int rowX = PanelWidth;
 		if (ItemsVisible)
 		{
@@ -462,7 +462,7 @@ public class MenuScreen3 : TextStyle
 
 	public void DrawSubListFrame(CustomGuiRenderer canvas)
 	{
-		int top = Spacing / 2 + GameClient.LineHeight * 3 / 2;
+		int top = Spacing / 2 + GameClient.LineScale * 3 / 2;
 		int left = PanelWidth;
 		canvas.SetColorFromInt(16446420);
 		canvas.DrawRect(left + Spacing / 2, top + SelectedRow * rowHeight, 1, rowHeight);

@@ -24,7 +24,7 @@ public class MenuTab : ChatMessage
         this.Padding = padding;
         this.Frame = frame;
         // Row height for every layout calculation in this panel.
-        this.ColorIndex = GameClient.LineHeight + 4;
+        this.ColorIndex = GameClient.LineScale + 4;
         MenuTab.labelTheme = TextTheme.Flat;
         MenuTab.wrapTheme = TextTheme.Preset04;
         this.infoLabelWidths = new int[Strings.InfoLines.Length];
@@ -83,7 +83,7 @@ public class MenuTab : ChatMessage
     public override void UpdateSlots()
     {
         this.Scroller.TickPrimary();
-        if (GameClient.PointerReleased && GameClient.IsMouseInArea(this.PosX, this.PosY, this.LineWidth, this.Height))
+        if (GameClient.IsPointerReleased && GameClient.IsMouseInArea(this.PosX, this.PosY, this.LineWidth, this.Height))
         {
             // The member block starts after the info lines, the option lines and two header rows.
             // Subtracting TargetLevel converts content position to screen position.
@@ -94,13 +94,13 @@ public class MenuTab : ChatMessage
             {
                 this.BackButton.Engage();
                 // Marks the release as consumed so other handlers do not act on the same click.
-                GameClient.PointerReleased = false;
+                GameClient.IsPointerReleased = false;
             }
             num = 4 * this.ColorIndex;
             if (GameClient.IsMouseHeldInArea(this.PosX, num - this.Scroller.TargetLevel + this.PosY, this.LineWidth, 5 * this.ColorIndex) && Actor.TradeLimit == 0 && GameScreen.Current2.Clan.Kind > 0)
             {
                 this.BuildButton.Engage();
-                GameClient.PointerReleased = false;
+                GameClient.IsPointerReleased = false;
             }
             num = (Strings.InfoLines.Length + 2) * this.ColorIndex;
             if (GameClient.IsMouseHeldInArea(this.PosX, num - this.Scroller.TargetLevel + this.PosY, this.LineWidth, Strings.OptionLines.Length * this.ColorIndex) && GameScreen.Current2.Clan.Priority > 0 && Actor.TradeLimit == 0)
@@ -113,7 +113,7 @@ public class MenuTab : ChatMessage
                 {
                     GameActionSender.GetInstance().SendTypedStringItemB(6, "", 1, (sbyte)num2);
                 }
-                GameClient.PointerReleased = false;
+                GameClient.IsPointerReleased = false;
             }
         }
     }
@@ -203,7 +203,7 @@ public class MenuTab : ChatMessage
         {
             if (GameClient.KeyDownBuffer[2])
             {
-                GameClient.ClearKey(2);
+                GameClient.ClearKeyDown(2);
                 if (this.optionIndex > 0)
                 {
                     this.optionIndex--;
@@ -216,7 +216,7 @@ public class MenuTab : ChatMessage
             }
             else if (GameClient.KeyDownBuffer[8])
             {
-                GameClient.ClearKey(8);
+                GameClient.ClearKeyDown(8);
                 if (this.optionIndex < Strings.OptionLines.Length - 1)
                 {
                     this.optionIndex++;
@@ -232,7 +232,7 @@ public class MenuTab : ChatMessage
         {
             if (GameClient.KeyDownBuffer[2])
             {
-                GameClient.ClearKey(2);
+                GameClient.ClearKeyDown(2);
                 if (this.ScrollOffset > 0)
                 {
                     this.ScrollOffset--;
@@ -240,7 +240,7 @@ public class MenuTab : ChatMessage
             }
             else if (GameClient.KeyDownBuffer[8])
             {
-                GameClient.ClearKey(8);
+                GameClient.ClearKeyDown(8);
                 if (this.ScrollOffset < 3)
                 {
                     this.ScrollOffset++;

@@ -140,16 +140,16 @@ public class MessageWindow : HookableComponent
             // Buttons sit two per row, so the row count is (count - 1) / 2 + 1. For 1 or 2 buttons
             // that is one row, and for 3 it is two rows. Integer division also gives one row for 0
             // buttons.
-            this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 15);
-            if (GameClient.IsTouchScreen)
+            this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 15);
+            if (GameClient.IsTouchMode)
             {
                 // On touch screens the height ignores the button rows. The close icon sits in the
                 // top corner instead.
-                this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + 20;
+                this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + 20;
             }
             this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
             this.Value4 = InputRouter.ViewportHeight - this.Value2 / 2;
-            if (GameClient.IsTouchScreen)
+            if (GameClient.IsTouchMode)
             {
                 this.DefaultItem.Place(this.Value3 + this.Value1 - 25, this.Value4 + 4 + 8, TextStyle.CloseIcon, "");
                 // The touch layout returns before LayoutButtonRow, so only the corner icon is
@@ -210,7 +210,7 @@ public class MessageWindow : HookableComponent
                 }
                 return;
             case 10:
-                GameClient.CloseDialogs();
+                GameClient.ClearDialogs();
                 // The party option is chosen only when the current selection is still the party
                 // target. The selection is cleared afterwards, so repeating the action does
                 // nothing.
@@ -300,9 +300,9 @@ public class MessageWindow : HookableComponent
         }
         string title = this.Target.Title;
         this.Items = this.TextRenderer.WrapTextArrayG(title, this.Value1 - 20);
-        this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
-        // Extra BarHeight makes room for the heading band drawn by kind 2.
-        this.Value2 += GameClient.BarHeight;
+        this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
+        // Extra ButtonHeight makes room for the heading band drawn by kind 2.
+        this.Value2 += GameClient.ButtonHeight;
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         this.Value4 = InputRouter.ViewportHeight - this.Value2 / 2;
         this.LayoutButtonRow(0, false);
@@ -369,7 +369,7 @@ public class MessageWindow : HookableComponent
         this.MaxWidth = this.Value1;
         this.CurrentWidth = this.MaxWidth;
         this.Items = this.TextRenderer.WrapTextArrayG(text, this.Value1 - 20);
-        this.Value2 = GameClient.LineHeight * this.Items.Length + (withClose ? Unit.DefaultHeight : 0) + 28 + ExtraHeight;
+        this.Value2 = GameClient.LineScale * this.Items.Length + (withClose ? Unit.DefaultHeight : 0) + 28 + ExtraHeight;
         if (countdownSeconds > 0)
         {
             this.Value2 += 24;
@@ -378,7 +378,7 @@ public class MessageWindow : HookableComponent
         }
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         // The window is anchored above two bars at the bottom, with a 5-pixel gap.
-        this.Value4 = InputRouter.ScaledHeight - GameClient.BarHeight * 2 - this.Value2 - 5;
+        this.Value4 = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2 - this.Value2 - 5;
         int count = this.Children.CountNullSafe();
         int buttonWidth = Unit.DefaultWidth;
         int halfOffset = 0;
@@ -390,7 +390,7 @@ public class MessageWindow : HookableComponent
         {
             Unit button = (Unit)this.Children.LookupAt(i);
             button.IsHovered = false;
-            button.Place(InputRouter.ViewportWidth - this.Children.CountNullSafe() / 2 * buttonWidth + i * buttonWidth + halfOffset, this.Value4 + this.Value2 - GameClient.BarHeight, null, button.Name);
+            button.Place(InputRouter.ViewportWidth - this.Children.CountNullSafe() / 2 * buttonWidth + i * buttonWidth + halfOffset, this.Value4 + this.Value2 - GameClient.ButtonHeight, null, button.Name);
             if (i == 0 && GameClient.CanUseFullFeatures())
             {
                 button.IsHovered = true;
@@ -426,8 +426,8 @@ public class MessageWindow : HookableComponent
             case 9:
                 if (this.ShowHeader)
                 {
-                    // With a header, the frame grows upward by BarHeight to hold the heading band.
-                    headerOffset = GameClient.BarHeight;
+                    // With a header, the frame grows upward by ButtonHeight to hold the heading band.
+                    headerOffset = GameClient.ButtonHeight;
                 }
                 this.DrawFrame(canvas, InputRouter.ViewportWidth - this.CurrentWidth / 2, this.Value4 - this.Padding - headerOffset, this.CurrentWidth, this.Value2 + this.Padding * 2 + headerOffset, this.MaxWidth, FrameRenderer.DefaultFrame);
                 canvas.SetClipRect(InputRouter.ViewportWidth - this.CurrentWidth / 2, 0, this.CurrentWidth, InputRouter.ScaledHeight);
@@ -441,7 +441,7 @@ public class MessageWindow : HookableComponent
                 }
                 for (int i = 0; i < this.Items.Length; i++)
                 {
-                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + 10 + i * GameClient.LineHeight, 2);
+                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + 10 + i * GameClient.LineScale, 2);
                 }
                 for (int i = 0; i < MessageWindow.Effects.CountNullSafe(); i++)
                 {
@@ -467,7 +467,7 @@ public class MessageWindow : HookableComponent
                 FrameRenderer.DrawSurround(canvas, this.Heading, this.Value3 + this.Value1 / 2, this.Value4 + 7 - headerOffset, 2, 6, 5);
                 for (int i = 0; i < this.Items.Length; i++)
                 {
-                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], this.Value3 + 4, this.Value4 + 27 + i * GameClient.LineHeight, 0);
+                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], this.Value3 + 4, this.Value4 + 27 + i * GameClient.LineScale, 0);
                 }
                 if (this.Children != null)
                 {
@@ -488,18 +488,18 @@ public class MessageWindow : HookableComponent
                 canvas.PlaceholderPaint(InputRouter.ViewportWidth - this.CurrentWidth / 2, 0, this.CurrentWidth, InputRouter.ScaledHeight);
                 for (int i = 0; i < this.Items.Length; i++)
                 {
-                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + 10 + i * GameClient.LineHeight, 2);
+                    this.TextRenderer.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + 10 + i * GameClient.LineScale, 2);
                 }
                 if (this.Value7 == 1 || this.Value7 == 8)
                 {
                     // The spinner frame advances every 2 ticks and cycles through the sheet
                     // columns. With 4 columns, tick 9 gives 9 / 2 % 4 = 0.
-                    MessageWindow.IconSheet.DrawTop(this.AnimationTick / 2 % MessageWindow.IconSheet.Columns, InputRouter.ViewportWidth, this.Value4 + 22 + this.Items.Length * GameClient.LineHeight, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+                    MessageWindow.IconSheet.DrawTop(this.AnimationTick / 2 % MessageWindow.IconSheet.Columns, InputRouter.ViewportWidth, this.Value4 + 22 + this.Items.Length * GameClient.LineScale, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
                 }
                 else if (this.Value7 == 6 && this.countdown != null)
                 {
                     // The countdown value is drawn just below the last text line.
-                    this.countdown.DrawAdelValue(canvas, TextTheme.Preset06, InputRouter.ViewportWidth, this.Value4 + 12 + this.Items.Length * GameClient.LineHeight, 2);
+                    this.countdown.DrawAdelValue(canvas, TextTheme.Preset06, InputRouter.ViewportWidth, this.Value4 + 12 + this.Items.Length * GameClient.LineScale, 2);
                 }
                 if (this.Children != null)
                 {
@@ -530,11 +530,11 @@ public class MessageWindow : HookableComponent
                     // Preset06. All other lines are left-aligned at Value3 + 10.
                     if (i == 0 && this.Target.Kind != 0)
                     {
-                        TextTheme.Preset06.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + GameClient.BarHeight + 10 + i * GameClient.LineHeight, 2);
+                        TextTheme.Preset06.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, this.Value4 + GameClient.ButtonHeight + 10 + i * GameClient.LineScale, 2);
                     }
                     else
                     {
-                        this.TextRenderer.DrawTextBlock(canvas, this.Items[i], this.Value3 + 10, this.Value4 + GameClient.BarHeight + 10 + i * GameClient.LineHeight, 0);
+                        this.TextRenderer.DrawTextBlock(canvas, this.Items[i], this.Value3 + 10, this.Value4 + GameClient.ButtonHeight + 10 + i * GameClient.LineScale, 0);
                     }
                 }
                 if (this.Children != null)
@@ -557,9 +557,9 @@ public class MessageWindow : HookableComponent
                     // The skill body is clipped to the area between the heading band and the
                     // button row. Its content is shifted up by the scroll target, so lines outside
                     // the range are hidden.
-                    canvas.SetClipRect(this.Value3, this.Value4 + GameClient.BarHeight + 10, this.Value1, this.Value2 - (GameClient.BarHeight + Unit.DefaultHeight + 20));
+                    canvas.SetClipRect(this.Value3, this.Value4 + GameClient.ButtonHeight + 10, this.Value1, this.Value2 - (GameClient.ButtonHeight + Unit.DefaultHeight + 20));
                     canvas.EndFrame();
-                    canvas.PlaceholderPaint(this.Value3, this.Value4 + GameClient.BarHeight + 10, this.Value1, this.Value2 - (GameClient.BarHeight + Unit.DefaultHeight + 20));
+                    canvas.PlaceholderPaint(this.Value3, this.Value4 + GameClient.ButtonHeight + 10, this.Value1, this.Value2 - (GameClient.ButtonHeight + Unit.DefaultHeight + 20));
                     if (this.Scrollbar != null)
                     {
                         canvas.AddOffsetToggle(0, -this.Scrollbar.TargetLevel);
@@ -567,7 +567,7 @@ public class MessageWindow : HookableComponent
                     for (int i = 0; i < this.skill.Lines.CountNullSafe(); i++)
                     {
                         ItemDescriptor line = (ItemDescriptor)this.skill.Lines.LookupAt(i);
-                        this.TextRenderer.DrawTextBlock(canvas, line.DefaultText, this.Value3 + 12, this.Value4 + GameClient.BarHeight + 10 + i * GameClient.LineHeight, 0);
+                        this.TextRenderer.DrawTextBlock(canvas, line.DefaultText, this.Value3 + 12, this.Value4 + GameClient.ButtonHeight + 10 + i * GameClient.LineScale, 0);
                     }
                     // The scroll offset is released before the buttons are drawn, so the buttons
                     // do not move with the body.
@@ -588,7 +588,7 @@ public class MessageWindow : HookableComponent
             case 7:
                 if (this.ShowHeader)
                 {
-                    headerOffset = GameClient.BarHeight;
+                    headerOffset = GameClient.ButtonHeight;
                 }
                 this.DrawFrame(canvas, InputRouter.ViewportWidth - this.CurrentWidth / 2, this.Value4 - this.Padding - headerOffset, this.CurrentWidth, this.Value2 + this.Padding * 2 + headerOffset, this.MaxWidth, FrameRenderer.DefaultFrame);
                 canvas.SetClipRect(InputRouter.ViewportWidth - this.CurrentWidth / 2, 0, this.CurrentWidth, InputRouter.ScaledHeight);
@@ -611,7 +611,7 @@ public class MessageWindow : HookableComponent
                     for (int i = 0; i < this.Items.Length; i++)
                     {
                         this.TextRenderer.DrawTextBlock(canvas, this.Items[i], InputRouter.ScaledWidth / 2, lineY, 2);
-                        lineY += GameClient.LineHeight;
+                        lineY += GameClient.LineScale;
                     }
                     // Rows start at entry 1 below the text lines, one per RowHeight, with the icon
                     // at the left and the name beside it.
@@ -640,7 +640,7 @@ public class MessageWindow : HookableComponent
                 canvas.SetColorFromInt(ColorPrimary);
                 canvas.DrawPlainRect(this.Value3 + 25, this.Value4 - headerOffset + 4, this.Value1 - 50, 16, 4, 4);
                 FrameRenderer.DrawSurround(canvas, this.Heading, this.Value3 + this.Value1 / 2, this.Value4 + 7 - headerOffset, 2, 6, 5);
-                int rowY = this.Value4 + 10 - headerOffset + GameClient.LineHeight;
+                int rowY = this.Value4 + 10 - headerOffset + GameClient.LineScale;
                 int rowX = this.Value3 + 10;
                 // Clan rows use labels 1 to 5, and label 0 is skipped. ClanStatLabels and
                 // labelWidths must therefore hold at least six entries. Each value is drawn right
@@ -722,7 +722,7 @@ public class MessageWindow : HookableComponent
     /// </summary>
     public void SetupWindow(string text, ObjectList buttons, bool withClose, string heading)
     {
-        if (GameClient.IsTouchScreen)
+        if (GameClient.IsTouchMode)
         {
             this.ResetState();
             this.ShowHeader = true;
@@ -753,9 +753,9 @@ public class MessageWindow : HookableComponent
             int buttonCount = this.Children.CountNullSafe();
             this.Items = this.TextRenderer.WrapTextArrayG(text, this.Value1 - 20);
             // Room is made for one button row, whatever the button count.
-            this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + (Unit.DefaultHeight + 5);
+            this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + (Unit.DefaultHeight + 5);
             this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
-            this.Value4 = InputRouter.ScaledHeight - GameClient.BarHeight * 2 - this.Value2 - 5;
+            this.Value4 = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2 - this.Value2 - 5;
             int buttonWidth = Unit.DefaultWidth;
             int halfOffset = 0;
             if (buttonCount % 2 == 0)
@@ -766,7 +766,7 @@ public class MessageWindow : HookableComponent
             {
                 Unit button = (Unit)this.Children.LookupAt(i);
                 button.IsHovered = false;
-                button.Place(InputRouter.ViewportWidth - this.Children.CountNullSafe() / 2 * buttonWidth + i * buttonWidth + halfOffset, this.Value4 + this.Value2 - GameClient.BarHeight, null, button.Name);
+                button.Place(InputRouter.ViewportWidth - this.Children.CountNullSafe() / 2 * buttonWidth + i * buttonWidth + halfOffset, this.Value4 + this.Value2 - GameClient.ButtonHeight, null, button.Name);
                 if (i == 0 && GameClient.CanUseFullFeatures())
                 {
                     button.IsHovered = true;
@@ -793,7 +793,7 @@ public class MessageWindow : HookableComponent
         // set after either branch, so it always follows the current Value3, Value4, Value1 and
         // Value2.
         MessageWindow.AnchorX = this.Value3 + this.Value1 / 2;
-        MessageWindow.AnchorY = this.Value4 + this.Value2 - GameClient.BarHeight * 3;
+        MessageWindow.AnchorY = this.Value4 + this.Value2 - GameClient.ButtonHeight * 3;
     }
 
     /// <summary>
@@ -804,7 +804,7 @@ public class MessageWindow : HookableComponent
     {
         this.clanProfile = profile;
         this.labelWidths = new int[Strings.ClanStatLabels.Length];
-        this.RowHeight = GameClient.LineHeight + 4;
+        this.RowHeight = GameClient.LineScale + 4;
         for (int i = 0; i < Strings.ClanStatLabels.Length; i++)
         {
             this.labelWidths[i] = TextTheme.Preset15.MeasureTextWidthWrap(Strings.ClanStatLabels[i]);
@@ -833,7 +833,7 @@ public class MessageWindow : HookableComponent
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         this.Value4 = InputRouter.ScaledHeight / 2 - this.Value2 / 2 - 5;
         this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
-        if (GameClient.IsTouchScreen)
+        if (GameClient.IsTouchMode)
         {
             // On touch screens Close is a corner icon. Elsewhere its position comes from
             // AlignPosition.
@@ -846,7 +846,7 @@ public class MessageWindow : HookableComponent
         this.Children.PushBack(this.DefaultItem);
         this.DownButton = this.DefaultItem;
         MessageWindow.AnchorX = this.Value3 + this.Value1 / 2;
-        MessageWindow.AnchorY = this.Value4 + this.Value2 - GameClient.BarHeight * 3;
+        MessageWindow.AnchorY = this.Value4 + this.Value2 - GameClient.ButtonHeight * 3;
     }
 
     /// <summary>
@@ -1136,9 +1136,9 @@ public class MessageWindow : HookableComponent
         }
         int buttonCount = this.Children.CountNullSafe();
         this.Items = this.TextRenderer.WrapTextArrayG(text, this.Value1 - 20);
-        this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
+        this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
-        this.Value4 = InputRouter.ScaledHeight - GameClient.BarHeight * 2 - this.Value2 - 5;
+        this.Value4 = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2 - this.Value2 - 5;
         this.LayoutButtonRow(0, false);
     }
 
@@ -1266,8 +1266,8 @@ public class MessageWindow : HookableComponent
             }
         }
         this.Items = this.TextRenderer.WrapTextArrayG(text, this.Value1 - 20);
-        this.Value2 = GameClient.LineHeight * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
-        this.Value2 += GameClient.BarHeight;
+        this.Value2 = GameClient.LineScale * this.Items.Length + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
+        this.Value2 += GameClient.ButtonHeight;
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         this.Value4 = InputRouter.ScaledHeight / 2 - this.Value2 / 2;
         this.LayoutButtonRow(0, true);
@@ -1345,11 +1345,11 @@ public class MessageWindow : HookableComponent
         }
         int buttonCount = this.Children.CountNullSafe();
         this.Items = this.TextRenderer.WrapTextArrayG(text, this.Value1 - 20);
-        // For example, with 2 lines at LineHeight 12, 4 entries at 22, 2 buttons and DefaultHeight
+        // For example, with 2 lines at LineScale 12, 4 entries at 22, 2 buttons and DefaultHeight
         // 20: 24 + 66 + 25 + 5 = 120.
-        this.Value2 = GameClient.LineHeight * this.Items.Length + (this.Entries.CountNullSafe() - 1) * this.RowHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5) + 5;
+        this.Value2 = GameClient.LineScale * this.Items.Length + (this.Entries.CountNullSafe() - 1) * this.RowHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5) + 5;
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
-        this.Value4 = InputRouter.ScaledHeight - GameClient.BarHeight * 2 - this.Value2 - 5;
+        this.Value4 = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2 - this.Value2 - 5;
         this.LayoutButtonRow(0, false);
     }
 
@@ -1397,12 +1397,12 @@ public class MessageWindow : HookableComponent
             if (GameClient.CheckDirectionKey(1))
             {
                 GameClient.ClearKeyGroupAlt(1);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.LineHeight);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel - GameClient.LineScale);
             }
             else if (GameClient.CheckDirectionKey(3))
             {
                 GameClient.ClearKeyGroupAlt(3);
-                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.LineHeight);
+                this.Scrollbar.SetLevelCeilingClamp(this.Scrollbar.CurrentLevel + GameClient.LineScale);
             }
         }
         if (this.Children != null)
@@ -1473,7 +1473,7 @@ public class MessageWindow : HookableComponent
             {
                 ((Unit)this.Children.LookupAt(this.SelectedIndex)).Engage();
                 // The key is released only when a button was engaged.
-                GameClient.ReleaseKey(5);
+                GameClient.ClearKeyDown(5);
             }
         }
         // Base input runs after the window's own key handling.
@@ -1508,16 +1508,16 @@ public class MessageWindow : HookableComponent
         int buttonCount = this.Children.CountNullSafe();
         // Tooltip lines are built for the current width before they are counted for the height.
         skill.BuildTooltipLines(this.Value1);
-        this.Value2 = GameClient.LineHeight * skill.Lines.CountNullSafe() + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
-        this.Value2 += GameClient.BarHeight;
+        this.Value2 = GameClient.LineScale * skill.Lines.CountNullSafe() + ExtraHeight + ((buttonCount - 1) / 2 + 1) * (Unit.DefaultHeight + 5);
+        this.Value2 += GameClient.ButtonHeight;
         int overflow = 0;
         // The height is capped at the screen less two bars, and the excess becomes the scroll
-        // range. With ScaledHeight 240 and BarHeight 20 the cap is 200, so a computed 260 gives an
+        // range. With ScaledHeight 240 and ButtonHeight 20 the cap is 200, so a computed 260 gives an
         // overflow of 60.
-        if (this.Value2 > InputRouter.ScaledHeight - GameClient.BarHeight * 2)
+        if (this.Value2 > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
         {
-            overflow = this.Value2 - (InputRouter.ScaledHeight - GameClient.BarHeight * 2);
-            this.Value2 = InputRouter.ScaledHeight - GameClient.BarHeight * 2;
+            overflow = this.Value2 - (InputRouter.ScaledHeight - GameClient.ButtonHeight * 2);
+            this.Value2 = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
         }
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         this.Value4 = InputRouter.ViewportHeight - this.Value2 / 2;

@@ -105,7 +105,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void ApplyPush() {
-		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.OJLAOKCHIJP();
 			}
@@ -515,7 +515,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void NotifyHit(int remainingTime) {
-		if (ActionState != 4 && !GameClient.PathSearch.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.PPOLHKEMPIP(remainingTime);
 			}
@@ -563,7 +563,7 @@ public class Monster : Actor3 {
 		do {
 			PositionX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			PositionY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int cell = GameClient.PathSearch.LEPMFOIKHHF(PositionX, PositionY);
+			int cell = GameClient.Map.LEPMFOIKHHF(PositionX, PositionY);
 			found = cell != 1 && cell != -1;
 			attempts++;
 			if (attempts > 15) {
@@ -758,8 +758,8 @@ public class Monster : Actor3 {
 		PositionX += VelocityX;
 		PositionY += VelocityY;
 		// Only X is kept on the map. A position off either side jumps to the middle of the map.
-		if (PositionX < 0 || PositionX > GameClient.PathSearch.PixelWidth) {
-			PositionX = GameClient.PathSearch.PixelWidth / 2;
+		if (PositionX < 0 || PositionX > GameClient.Map.PixelWidth) {
+			PositionX = GameClient.Map.PixelWidth / 2;
 		}
 		UpdateOwnerSync();
 		BNDBJLLCCBO();

@@ -100,7 +100,7 @@ public class OptionsMenu : FlowLayout
 
 	private void DrawFrame(CustomGuiRenderer renderer, int x, int y)
 	{
-		if (GameClient.IsLowDetail)
+		if (GameClient.IsLowGraphics)
 		{
 			renderer.DrawSpriteScaled(FrameRenderer.AccentSprite02, x, y, 0);
 			return;
@@ -206,7 +206,7 @@ public class OptionsMenu : FlowLayout
 		}
 		if (GameClient.KeyDownBuffer[5])
 		{
-			GameClient.ClearKey(5);
+			GameClient.ClearKeyDown(5);
 			// Bounds check guards against a focus index past the end of the list.
 			if (this.items != null && this.focusIndex < this.items.CountNullSafe())
 			{

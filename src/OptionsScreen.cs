@@ -174,7 +174,7 @@ public class OptionsScreen : MessageWindow {
             GameClient.ClearKeyGroupAlt(0);
             GameClient.ClearKeyGroupAlt(2);
         } else if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             if (Children != null && SelectedIndex < Children.CountNullSafe()) {
                 ((Unit)Children.LookupAt(SelectedIndex)).Engage();
             }

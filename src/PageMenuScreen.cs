@@ -282,7 +282,7 @@ public class PageMenuScreen : MessageWindow
         }
         else if (GameClient.KeyDownBuffer[5])
         {
-            GameClient.POOLIBFBLHJ(5);
+            GameClient.ClearKeyDown(5);
             if (selectedIndex == 1)
             {
                 if (ItemRows != null)
@@ -318,7 +318,7 @@ public class PageMenuScreen : MessageWindow
         // The mouse hit rows are computed separately from Render2 and must stay in step with its
         // layout.
         y += 15 + RowHeight - RowHeight / 4;
-        if (GameClient.DLMNLFNIKNI)
+        if (GameClient.IsPointerClicked)
         {
             int itemsHeight;
             if (GameClient.IsMouseInArea(textX + 10, y, panelWidth, lineHeight))
@@ -330,7 +330,7 @@ public class PageMenuScreen : MessageWindow
                     optionIndex = 0;
                 }
                 string tooltip = Strings.AttackModeTooltips[optionIndex];
-                GameClient.DLMNLFNIKNI = false;
+                GameClient.IsPointerClicked = false;
                 if (optionIndex == 1)
                 {
                     SkillInfo skill = (SkillInfo)Actor.LearnedMoves.LookupAt(0);
@@ -370,7 +370,7 @@ public class PageMenuScreen : MessageWindow
                     }
                 }
                 // The click is taken by the grid area even when it falls between icons.
-                GameClient.DLMNLFNIKNI = false;
+                GameClient.IsPointerClicked = false;
             }
             if (GameClient.IsMouseInArea(textX, y + lineHeight + itemsHeight, panelWidth, lineHeight))
             {
@@ -383,7 +383,7 @@ public class PageMenuScreen : MessageWindow
                     toggleState = 0;
                 }
                 ShowTooltip(Strings.SettingChangedNotice);
-                GameClient.DLMNLFNIKNI = false;
+                GameClient.IsPointerClicked = false;
             }
         }
         base.UpdateSlots();
@@ -440,6 +440,6 @@ public class PageMenuScreen : MessageWindow
             }
         }
         Actor.LastRoutine = (sbyte)toggleState;
-        GameClient.NKIMINLIIPD.JMIGDKNKKNO();
+        GameClient.Session.SendItemList();
     }
 }

@@ -22,8 +22,8 @@ public class PartyMenuPanel : MenuPanel2
         : base(layoutKind, entries, Strings.PartyTitle, 180, 180)
     {
         // Non-touch layouts also reserve one button height for the command row.
-        ContentWidth = AreaHeight - GameClient.HeaderHeight - 10;
-        if (!GameClient.IsTouchDevice)
+        ContentWidth = AreaHeight - GameClient.ButtonHeight - 10;
+        if (!GameClient.IsTouchMode)
         {
             ContentWidth -= Unit.DefaultHeight;
         }
@@ -48,11 +48,11 @@ public class PartyMenuPanel : MenuPanel2
         // Drop the children the base added. On touch devices Select is not a child and Back
         // becomes the right ornament.
         Children.DropAll();
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             Children.PushBack(SelectCommand);
         }
-        if (GameClient.IsTouchDevice)
+        if (GameClient.IsTouchMode)
         {
             RightOrnament = BackButton;
         }
@@ -117,7 +117,7 @@ public class PartyMenuPanel : MenuPanel2
                     nextState.EnterIdleFromState(nextState.nextState);
                     return;
                 }
-                GameClient.MainScreen.StartIdle();
+                GameClient.MainGameScreen.StartIdle();
                 return;
             case 15:
                 // If the index is out of range, the previous SelectedEntry is kept and acted on.
@@ -185,15 +185,15 @@ public class PartyMenuPanel : MenuPanel2
             case 22:
                 if (SelectedEntry != null)
                 {
-                    GameClient.MainScreen.SendChatMessage(SelectedEntry.Target);
+                    GameClient.MainGameScreen.SendChatMessage(SelectedEntry.Target);
                     EquipmentPanel.dragItem = SelectedEntry;
                 }
                 break;
             case 23:
-                if (SelectedEntry != null && GameClient.CurrentScreen != GameClient.ChatScreen)
+                if (SelectedEntry != null && GameClient.CurrentScreen != GameClient.ChatTabs)
                 {
-                    GameClient.ChatScreen.OpenConversation(SelectedEntry.Target, "", "", 0, true);
-                    GameClient.ChatScreen.EnterIdleFromState(GameClient.CurrentScreen);
+                    GameClient.ChatTabs.OpenConversation(SelectedEntry.Target, "", "", 0, true);
+                    GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
                 }
                 return;
             case 24:
@@ -223,7 +223,7 @@ public class PartyMenuPanel : MenuPanel2
 
     public override void OnRefresh()
     {
-        if (!GameClient.IsTouchDevice)
+        if (!GameClient.IsTouchMode)
         {
             // Touch devices keep their focus index across refreshes.
             FocusIndex = 0;
@@ -243,7 +243,7 @@ public class PartyMenuPanel : MenuPanel2
             }
             if (slot.Channel == 2)
             {
-                GameClient.ChatScreen.OpenPrivateChat(slot.Target);
+                GameClient.ChatTabs.OpenPrivateChat(slot.Target);
             }
             Entries.UnlinkItem(slot);
             ClampSelectionAfterRefresh();
@@ -275,7 +275,7 @@ public class PartyMenuPanel : MenuPanel2
             }
             // On touch devices every row except the first gets the corner sprite at its right
             // edge.
-            if (rowIndex != 0 && GameClient.IsTouchDevice)
+            if (rowIndex != 0 && GameClient.IsTouchMode)
             {
                 renderer.DrawSpriteScaled(FrameRenderer.CornerBottomLeftSprite, x + width, y + Padding / 2, 3);
             }

@@ -45,13 +45,13 @@ public class PointMapLoader {
         try {
             // The count is a signed byte, so one call loads at most 127 points. A zero or negative
             // count runs the loop zero times and adds nothing.
-            System.SByte b = context.GetScheduleAlt().EAFFMKAKDPP();
+            System.SByte b = context.GetScheduleAlt().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 // A fresh object each pass, so list entries never share one instance.
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleBase().NDCJOLNEDPI();
-                binPointCSV.X = context.GetScheduleView().OEBIGFCGFMJ();
-                binPointCSV.Y = context.GetKeySchedule().OEBIGFCGFMJ();
+                binPointCSV.Label = context.GetScheduleBase().ReadString();
+                binPointCSV.X = context.GetScheduleView().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetKeySchedule().ReadInt16BigEndian();
                 // A point is added only after its label, X and Y have all been read, so a read
                 // that throws never puts a half-filled point in the list.
                 this.PointStore.IncludeItem(binPointCSV);
@@ -69,12 +69,12 @@ public class PointMapLoader {
     public void ImportPointBatch04(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetSchedulePrimary().EAFFMKAKDPP();
+            System.SByte b = context.GetSchedulePrimary().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleHandle().NDCJOLNEDPI();
-                binPointCSV.X = context.GetScheduleBase().JKGDEABOMKG();
-                binPointCSV.Y = context.GetActiveSchedule().JKGDEABOMKG();
+                binPointCSV.Label = context.GetScheduleHandle().ReadString();
+                binPointCSV.X = context.GetScheduleBase().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetActiveSchedule().ReadInt16BigEndian();
                 this.PointStore.QueueItem(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -83,12 +83,12 @@ public class PointMapLoader {
     public void ImportPointBatch05(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetActiveSchedule().GJMFMJLNLKC();
+            System.SByte b = context.GetActiveSchedule().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleView().FABCODAMFPO();
-                binPointCSV.X = context.GetScheduleTail().OEBIGFCGFMJ();
-                binPointCSV.Y = context.GetScheduleView().OEBIGFCGFMJ();
+                binPointCSV.Label = context.GetScheduleView().ReadString();
+                binPointCSV.X = context.GetScheduleTail().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetScheduleView().ReadInt16BigEndian();
                 this.PointStore.AppendValue(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -97,12 +97,12 @@ public class PointMapLoader {
     public void ImportPointBatch06(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetScheduleTail().GJMFMJLNLKC();
+            System.SByte b = context.GetScheduleTail().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleSpare().NDCJOLNEDPI();
-                binPointCSV.X = context.GetScheduleStaged().OEBIGFCGFMJ();
-                binPointCSV.Y = context.GetActiveSchedule().JKGDEABOMKG();
+                binPointCSV.Label = context.GetScheduleSpare().ReadString();
+                binPointCSV.X = context.GetScheduleStaged().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetActiveSchedule().ReadInt16BigEndian();
                 this.PointStore.AppendValue(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -117,12 +117,12 @@ public class PointMapLoader {
     public void ImportPointBatch07(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetScheduleStaged().EAFFMKAKDPP();
+            System.SByte b = context.GetScheduleStaged().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleAux().JPGAJBMEHED();
-                binPointCSV.X = context.GetScheduleReserve().JKGDEABOMKG();
-                binPointCSV.Y = context.GetScheduleHandle().JKGDEABOMKG();
+                binPointCSV.Label = context.GetScheduleAux().ReadString();
+                binPointCSV.X = context.GetScheduleReserve().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetScheduleHandle().ReadInt16BigEndian();
                 this.PointStore.AppendItem(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -134,12 +134,12 @@ public class PointMapLoader {
     public void ImportPointBatch11(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetScheduleHandle().NPFAOLMNLKA();
+            System.SByte b = context.GetScheduleHandle().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleHandle().NDCJOLNEDPI();
-                binPointCSV.X = context.GetActiveSchedule().OEBIGFCGFMJ();
-                binPointCSV.Y = context.GetSchedulePrimary().OEBIGFCGFMJ();
+                binPointCSV.Label = context.GetScheduleHandle().ReadString();
+                binPointCSV.X = context.GetActiveSchedule().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetSchedulePrimary().ReadInt16BigEndian();
                 this.PointStore.PushItem(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -234,12 +234,12 @@ public class PointMapLoader {
     public void ImportPointBatch18(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetScheduleAlt().EAFFMKAKDPP();
+            System.SByte b = context.GetScheduleAlt().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleAlt().FABCODAMFPO();
-                binPointCSV.X = context.GetScheduleAlt().JKGDEABOMKG();
-                binPointCSV.Y = context.GetScheduleAlt().JKGDEABOMKG();
+                binPointCSV.Label = context.GetScheduleAlt().ReadString();
+                binPointCSV.X = context.GetScheduleAlt().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetScheduleAlt().ReadInt16BigEndian();
                 this.PointStore.PushBack(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -254,12 +254,12 @@ public class PointMapLoader {
     public void ImportPointBatch19(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetKeySchedule().GJMFMJLNLKC();
+            System.SByte b = context.GetKeySchedule().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetActiveSchedule().NDCJOLNEDPI();
-                binPointCSV.X = context.GetKeySchedule().JKGDEABOMKG();
-                binPointCSV.Y = context.GetScheduleStaged().OEBIGFCGFMJ();
+                binPointCSV.Label = context.GetActiveSchedule().ReadString();
+                binPointCSV.X = context.GetKeySchedule().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetScheduleStaged().ReadInt16BigEndian();
                 this.PointStore.EnqueueItem(binPointCSV);
             }
         } catch (System.Exception ex) {
@@ -274,12 +274,12 @@ public class PointMapLoader {
     public void ImportPointBatch21(CipherContext context) // 读取buff
     {
         try {
-            System.SByte b = context.GetScheduleTail().NPFAOLMNLKA();
+            System.SByte b = context.GetScheduleTail().ReadSByte();
             for (System.Int32 i = 0; i < b; i++) {
                 SpriteObject binPointCSV = new SpriteObject();
-                binPointCSV.Label = context.GetScheduleView().FABCODAMFPO();
-                binPointCSV.X = context.GetScheduleAlt().OEBIGFCGFMJ();
-                binPointCSV.Y = context.GetScheduleMirror().JKGDEABOMKG();
+                binPointCSV.Label = context.GetScheduleView().ReadString();
+                binPointCSV.X = context.GetScheduleAlt().ReadInt16BigEndian();
+                binPointCSV.Y = context.GetScheduleMirror().ReadInt16BigEndian();
                 this.PointStore.AttachItem(binPointCSV);
             }
         } catch (System.Exception ex) {

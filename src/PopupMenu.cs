@@ -16,7 +16,7 @@ public class PopupMenu : FrameRenderer {
             // The box is refilled with a fixed string rather than cleared.
             Control.SetTextFromSource("Bật");
         }
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             // On touch input this unlocks the popup, as ConfirmAlternate and DeleteEntry do.
             IsLocked = false;
         }
@@ -28,7 +28,7 @@ public class PopupMenu : FrameRenderer {
             // Clears the text and resets the caret so the next message starts empty.
             Control.SetTextAndCaret("");
         }
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             IsLocked = false;
         }
     }
@@ -89,7 +89,7 @@ public class PopupMenu : FrameRenderer {
             // Sends the text through UsePotion, then leaves "Delete" in the box.
             Control.SetTextAndCaret("Delete");
         }
-        if (GameClient.IsTouchInput) {
+        if (GameClient.IsTouchMode) {
             IsLocked = false;
         }
     }
@@ -163,7 +163,7 @@ public class PopupMenu : FrameRenderer {
             Control.SetTextAndCaret("");
             IsLocked = false;
             // Focus is restored only when input is not touch.
-            if (!GameClient.IsTouchInput) {
+            if (!GameClient.IsTouchMode) {
                 Control.SetFocus(true);
             }
             break;

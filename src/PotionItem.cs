@@ -138,13 +138,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
+					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -337,13 +337,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "VerdataPotion");
+					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16Value();
-					ClientSession.SaveMainImage(GameActionSender.ClanPotionVersion, "VerdataPotionClan");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
 			reader.RewindNext();
@@ -619,14 +619,14 @@ public class PotionItem : GameItem
 			}
 			break;
 		case 4:
-			list.PushBack(GameClient.StoreMenu.DescriptionCommand);
+			list.PushBack(GameClient.CombatMenu.DescriptionCommand);
 			break;
 		case 5:
 			// Tab 5 offers the special command only for ids 310–315, id 339 or ids in
 			// SheetOffsetsA.
 			if (((this.ItemId2 >= 310 && this.ItemId2 <= 315) || this.ItemId2 == 339 || this.IsInRestrictedList()))
 			{
-				list.PushBack(GameClient.SpecialMenu.SpecialCommand);
+				list.PushBack(GameClient.SecondaryCombatMenu.SpecialCommand);
 			}
 			break;
 		}
@@ -707,13 +707,13 @@ public class PotionItem : GameItem
 			{
 				if (source == 7)
 				{
-					GameActionSender.PotionVersion = reader.ReadInt16();
-					ClientSession.SaveMainImage(GameActionSender.PotionVersion, "Nami 2");
+					GameActionSender.PotionDataVersion = reader.ReadInt16();
+					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "Nami 2");
 				}
 				if (source == 3)
 				{
-					GameActionSender.ClanPotionVersion = reader.ReadInt16();
-					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionVersion, "Navigator");
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16();
+					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionDataVersion, "Navigator");
 				}
 			}
 			reader.RewindFull();

@@ -286,7 +286,7 @@ public class PotionSpinScreen : GameScreen2
 			}
 			else
 			{
-				GameClient.MainScreen.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 			}
 			break;
 		case 1:
@@ -487,7 +487,7 @@ public class PotionSpinScreen : GameScreen2
 		ControlList2 = new ObjectList();
 		ControlList2.PushBack(TouchInput);
 		ControlList2.PushBack(closeButton);
-		if (GameClient.UseTouchLayout)
+		if (GameClient.IsTouchMode)
 		{
 			int num = panelX + panelWidth - 13;
 			if (num > InputRouter.ScaledWidth - 9)

@@ -215,7 +215,7 @@ public class ProxyGateway
         // called.
         try
         {
-            connection.GetBufferRing().WriteString(text);
+            connection.GetBufferRing().WriteUtf8String(text);
         }
         catch (Exception)
         {
@@ -238,7 +238,7 @@ public class ProxyGateway
         // buffer. Exceptions are caught and dropped in the same way.
         try
         {
-            connection.GetBufferQueued().WriteString(text);
+            connection.GetBufferQueued().WriteUtf8String(text);
         }
         catch (Exception)
         {

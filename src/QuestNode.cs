@@ -321,7 +321,7 @@ public class QuestNode : FrameRenderer
 			GameScreen.Player.FocusTarget = null;
 			Unit closeOption = BuildCloseOption();
 			Actor.SecondaryTarget = null;
-			GameClient.ResetInput();
+			GameClient.ResetInputState();
 			GameClient.IsInputLocked = false;
 			GameClient.MessageBox.IsVisible = false;
 			closeOption.Engage();

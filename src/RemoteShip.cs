@@ -384,7 +384,7 @@ public class RemoteShip : ActorBase {
     /// the kind action.
     /// </summary>
     public override void HandleCommand(int RemainingTime) {
-        if (GameScreen.Player.CanEnterTile(this) && !GameClient.PathSearch.IsBlocked()) {
+        if (GameScreen.Player.CanEnterTile(this) && !GameClient.Map.IsBlocked()) {
             GameScreen.Player.ApplyFrame(RemainingTime);
             return;
         }
@@ -399,7 +399,7 @@ public class RemoteShip : ActorBase {
         FrameRenderer.DrawTileWithShadow(canvas, PlayerName, PositionX, PositionY + 4 + offsetY, 2, tint);
     }
     public override void DrawCaption(CustomGuiRenderer canvas, sbyte tint) {
-        FrameRenderer.DrawTileWithShadow(canvas, Caption, PositionX, PositionY + 4 + GameClient.LineHeight, 2, tint);
+        FrameRenderer.DrawTileWithShadow(canvas, Caption, PositionX, PositionY + 4 + GameClient.LineScale, 2, tint);
     }
     public new string PlayerName { get { return Name; } set { Name = value; } }
 }

@@ -21,7 +21,7 @@ public class ResourceHelpers
 			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadIndex()];
 			// The array is passed by ref, so the callee may replace it. The method returns
 			// whatever array the variable holds after the call.
-			source.GetScheduleAlt().ReadInto(ref array);
+			source.GetScheduleAlt().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -115,7 +115,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadIndex()];
-			source.GetScheduleReserve().ReadInto(ref array);
+			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -254,7 +254,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadIndex()];
-			source.GetKeySchedule().ReadInto(ref array);
+			source.GetKeySchedule().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -405,7 +405,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[source.GetScheduleView().ReadLength()];
-			source.GetScheduleReserve().ReadInto(ref array);
+			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -535,7 +535,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadLength()];
-			source.GetKeySchedule().ReadInto(ref array);
+			source.GetKeySchedule().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -665,7 +665,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadLength()];
-			source.GetScheduleReserve().ReadIntoAlt(ref array);
+			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)

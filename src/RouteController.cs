@@ -316,8 +316,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 55, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, false);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 55, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
 		catch (Exception)
@@ -334,7 +334,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
@@ -364,7 +364,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 116, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 116, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -406,7 +406,7 @@ public class RouteController
 		{
 			GameClient.ResetAllInput();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
@@ -428,7 +428,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.CancelSelection();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetInputState();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
@@ -642,7 +642,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 38, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, 38, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -740,8 +740,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 69, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 69, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)
@@ -1026,7 +1026,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.CancelSelection();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
@@ -1166,7 +1166,7 @@ public class RouteController
 			GameClient.DefaultMessageBox.CancelSelection();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
@@ -1284,7 +1284,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, 73, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, 73, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -1299,8 +1299,8 @@ public class RouteController
 	public static void UpdateSessionLayout()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 3, GameClient.Map.JGJHFMEBFPM * 4 / 6);
-		GameScreen.Player.TargetOffsetX = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 6;
-		GameScreen.Player.TargetOffsetY = GameClient.PathSearch.JGJHFMEBFPM * 4 / 3;
+		GameScreen.Player.TargetOffsetX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
+		GameScreen.Player.TargetOffsetY = GameClient.Map.JGJHFMEBFPM * 4 / 3;
 		if (distance < GameScreen.Player.MoveSpeed)
 		{
 			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
@@ -1505,7 +1505,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearDialogs();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
@@ -1517,7 +1517,7 @@ public class RouteController
 		{
 			GameClient.ResetInputState();
 			GameClient.ClearOverlayState();
-			GameClient.OAKNCGKPOKN();
+			GameClient.SaveGraphicsQuality();
 			GameClient.MessageBox.CancelSelection();
 			GameClient.DefaultMessageBox.CancelSelection();
 			dialogTimer.Dispose();
@@ -1603,15 +1603,15 @@ public class RouteController
 		return site;
 	}
 	/// <summary>
-	/// The waypoint is a fraction of the PathSearch extents: x = DDBGPBHKOFJ × LevelIndex / 4 and y
+	/// The waypoint is a fraction of the Map extents: x = DDBGPBHKOFJ × LevelIndex / 4 and y
 	/// = JGJHFMEBFPM × 3 / 4. For example, 800 × 2 / 4 = 400 and 600 × 3 / 4 = 450. Multiplying
 	/// first keeps precision: 10 × 3 / 4 = 7, but 10 / 4 × 3 = 6.
 	/// </summary>
 	public static void UpdateSessionFrame()
 	{
 		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4, GameClient.Map.JGJHFMEBFPM * 3 / 4);
-		GameScreen.Player.TargetOffsetX = GameClient.PathSearch.DDBGPBHKOFJ * LevelIndex / 4;
-		GameScreen.Player.TargetOffsetY = GameClient.PathSearch.JGJHFMEBFPM * 3 / 4;
+		GameScreen.Player.TargetOffsetX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
+		GameScreen.Player.TargetOffsetY = GameClient.Map.JGJHFMEBFPM * 3 / 4;
 		// Within MoveSpeed of the waypoint, the player position is set directly onto it instead
 		// of stepping there.
 		if (distance < GameScreen.Player.MoveSpeed)
@@ -1787,7 +1787,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 104, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 104, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -1934,7 +1934,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, 85, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, 85, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
@@ -2057,7 +2057,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 12, (FrameRenderer)GameClient.CPLDMACKIBD);
+				Unit unit = new Unit(Strings.RouteOkLabel, 12, (FrameRenderer)GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -2148,8 +2148,8 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 67, (FrameRenderer)GameClient.CPLDMACKIBD);
-				GameClient.JDHMDIGALFG(Strings.RouteFinishedMessage, unit, true);
+				Unit unit = new Unit(Strings.RouteOkLabel, 67, (FrameRenderer)GameClient.MainGameScreen);
+				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
 		catch (Exception)

@@ -80,7 +80,7 @@ public class RouteMap : GameState{
 			if(this.nextState!=null){
 				this.nextState.EnterIdleFromState(this.nextState.nextState);
 			}else{
-				GameClient.MainState.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 			}
 		}
 	}

@@ -63,17 +63,17 @@ public class ScrollingText
         // line does not shift when it finishes revealing.
         if (alignment == 2) {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.OBABFLNHEAO, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX + this.Width / 2, y + i * GameClient.RowHeight, 2);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.OBABFLNHEAO, 2);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX + this.Width / 2, y + this.LineIndex * GameClient.RowHeight, 2);
             }
         } else {
             for (int i = 0; i < this.LineIndex; i++) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -192,7 +192,7 @@ public class ScrollingText
                 this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 1);
             }
             if (this.LineIndex < this.Lines.Length) {
-                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
             }
         }
     }
@@ -484,12 +484,12 @@ public class ScrollingText
         int y = -1;
         y = this.Baseline;
         for (int i = 0; i < this.LineIndex; i++) {
-            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         // This guard keeps Substring away from a line index that does not exist once the text is
         // finished. While LineIndex equals Lines.Length, the value of CharIndex is never read.
         if (this.LineIndex < this.Lines.Length) {
-            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.OBABFLNHEAO, 0);
+            this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(0, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);
         }
     }
 
@@ -618,7 +618,7 @@ public class ScrollingText
             }
         } else {
             for (int i = 0; i < this.LineIndex; i += 0) {
-                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.OBABFLNHEAO, 0);
+                this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
             }
             if (this.LineIndex < this.Lines.Length) {
                 this.theme.DrawTextBlock(canvas, this.Lines[this.LineIndex].Substring(1, this.CharIndex), this.OriginX, y + this.LineIndex * GameClient.RowHeight, 0);

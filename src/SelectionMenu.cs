@@ -57,17 +57,17 @@ public class SelectionMenu : GameState
 	{
 		base.UpdateSlots();
 		// Clearing the flag stops the right-half check below from also acting on the same click.
-		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseInArea(0, 0, InputRouter.ViewportWidth, InputRouter.ScaledHeight))
+		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(0, 0, InputRouter.ViewportWidth, InputRouter.ScaledHeight))
 		{
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			if (this.selectedIndex > 0)
 			{
 				this.selectedIndex--;
 			}
 		}
-		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseInArea(InputRouter.ViewportWidth, 0, InputRouter.ViewportWidth, InputRouter.ScaledHeight))
+		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(InputRouter.ViewportWidth, 0, InputRouter.ViewportWidth, InputRouter.ScaledHeight))
 		{
-			GameClient.DLMNLFNIKNI = false;
+			GameClient.IsPointerClicked = false;
 			if (this.selectedIndex < this.entries.CountNullSafe() - 1)
 			{
 				this.selectedIndex++;

@@ -16,7 +16,7 @@ public class SelectionPanel : HookableComponent
 		this.closeButton = new Unit(Strings.Close, -1);
 		SelectionPanel.DefaultIcon = new Unit(Strings.Ok, 0);
 		headerHeight = 15;
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			bottomPadding = Unit.DefaultHeight + 5;
 		}
@@ -34,7 +34,7 @@ public class SelectionPanel : HookableComponent
 		// ButtonHeight shorter, leaving room for the OK button.
 		if (this.scroller != null)
 		{
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				canvas.SetClipRect(this.Value3, contentTop - GameClient.ButtonHeight / 2, this.Value1, this.Value2 - GameClient.ButtonHeight * 2 - GameClient.ButtonHeight / 2);
 			}
@@ -61,7 +61,7 @@ public class SelectionPanel : HookableComponent
 				int notesTop = contentTop - 5 + this.InputFields.Length * (TextInputField.PlatformOffsetSmall() + 18);
 				for (int j = 0; j < this.noteLines.Length; j++)
 				{
-					TextTheme.Preset04.DrawTextBlock(canvas, this.noteLines[j], this.Value3 + 5, notesTop + j * GameClient.FontLineHeight, 0);
+					TextTheme.Preset04.DrawTextBlock(canvas, this.noteLines[j], this.Value3 + 5, notesTop + j * GameClient.LineScale, 0);
 				}
 			}
 		}
@@ -104,7 +104,7 @@ public class SelectionPanel : HookableComponent
 		else if (this.InputField != null)
 		{
 			this.InputField.UpdateFrameAlt();
-			if (!GameClient.IsTouchDevice && this.RightOrnament != this.InputField.Style)
+			if (!GameClient.IsTouchMode && this.RightOrnament != this.InputField.Style)
 			{
 				this.RightOrnament = this.InputField.Style;
 			}
@@ -229,7 +229,7 @@ public class SelectionPanel : HookableComponent
 						if (i < this.InputFields.Length - 1)
 						{
 							this.InputFields[i + 1].SetFocus(true);
-							if (!GameClient.IsTouchDevice)
+							if (!GameClient.IsTouchMode)
 							{
 								this.RightOrnament = this.InputFields[i + 1].Style;
 							}
@@ -246,7 +246,7 @@ public class SelectionPanel : HookableComponent
 						else
 						{
 							this.InputFields[0].SetFocus(true);
-							if (!GameClient.IsTouchDevice)
+							if (!GameClient.IsTouchMode)
 							{
 								this.RightOrnament = this.InputFields[0].Style;
 							}
@@ -260,7 +260,7 @@ public class SelectionPanel : HookableComponent
 					}
 				}
 				// Consumes the key so it does not step focus again on the next frame.
-				GameClient.ReleaseKey(8);
+				GameClient.ClearKeyDown(8);
 			}
 			else if (GameClient.KeyDownBuffer[2])
 			{
@@ -291,7 +291,7 @@ public class SelectionPanel : HookableComponent
 						}
 					}
 				}
-				GameClient.ReleaseKey(2);
+				GameClient.ClearKeyDown(2);
 			}
 		}
 		base.HandleInput();
@@ -344,7 +344,7 @@ public class SelectionPanel : HookableComponent
 		}
 		// Synced with the field text so the first Initialize does not rebuild the total.
 		this.lastInputText = this.InputField.GetTextValue();
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			if (okButton != null)
 			{
@@ -425,7 +425,7 @@ public class SelectionPanel : HookableComponent
 			this.InputField.SetInputMode(TextInputField.ModeNumeric);
 		}
 		this.InputField.SetTextAndCaret("");
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
@@ -473,19 +473,19 @@ public class SelectionPanel : HookableComponent
 		this.Items = labels;
 		this.title = title;
 		// Height is the row pitch times the label count, plus 6, a button row, padding and header.
-		// Each wrapped note line adds FontLineHeight.
+		// Each wrapped note line adds LineScale.
 		this.Value2 = (TextInputField.PlatformOffsetSmall() + 18) * this.Items.Length + 6 + GameClient.ButtonHeight;
 		this.Value2 += bottomPadding + headerHeight;
 		if (note != null && note.Length > 0)
 		{
 			this.noteLines = TextTheme.Preset02.WrapTextArrayG(note, this.Value1 - 10);
-			this.Value2 += GameClient.FontLineHeight * this.noteLines.Length;
+			this.Value2 += GameClient.LineScale * this.noteLines.Length;
 		}
 		int fullHeight = 0;
 		// When the panel is too tall, fullHeight keeps the uncapped height so the scroller range
 		// becomes fullHeight - Value2. Touch caps one ButtonHeight lower than keyboard, matching
 		// the clip in Render2.
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			if (this.Value2 > InputRouter.ScaledHeight - GameClient.ButtonHeight)
 			{
@@ -504,7 +504,7 @@ public class SelectionPanel : HookableComponent
 		// near the top of the screen.
 		if (fullHeight > 0)
 		{
-			if (GameClient.IsTouchDevice)
+			if (GameClient.IsTouchMode)
 			{
 				this.Value4 = InputRouter.ScaledHeight - GameClient.ButtonHeight - this.Value2 + 15;
 			}
@@ -521,7 +521,7 @@ public class SelectionPanel : HookableComponent
 			this.InputFields[i] = new TextInputField(this.Value3 + 10, this.Value4 + 8 + (TextInputField.PlatformOffsetSmall() + 18) * i + headerHeight + GameClient.ButtonHeight, this.Value1 - 20);
 			this.InputFields[i].SetTextAndCaret("");
 		}
-		if (GameClient.IsTouchDevice)
+		if (GameClient.IsTouchMode)
 		{
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
 			this.RightOrnament = this.closeButton;
@@ -539,7 +539,7 @@ public class SelectionPanel : HookableComponent
 			this.BottomOrnament = okButton;
 			this.LeftOrnament = this.closeButton;
 		}
-		if (!GameClient.IsTouchDevice)
+		if (!GameClient.IsTouchMode)
 		{
 			this.InputFields[0].SetFocus(true);
 			this.RightOrnament = this.InputFields[0].Style;

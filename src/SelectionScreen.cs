@@ -134,7 +134,7 @@ public class SelectionScreen : AutoUpgradePanel {
         chatButton = new Unit(Strings.ChatButtonLabel, 6, this);
         menuButton = new Unit(Strings.ChooseActionTitle, 8, this);
         CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
-        if (GameClient.JEFGLJFDGBK) {
+        if (GameClient.IsTouchMode) {
             CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
             lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
             moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
@@ -152,7 +152,7 @@ public class SelectionScreen : AutoUpgradePanel {
         // One entry per waypoint, eight in all.
         AutoUpgradePanel.ItemSlots = new GameItem[Waypoints.Length];
         TitleText = Strings.TradeTitle;
-        if (!GameClient.JEFGLJFDGBK) {
+        if (!GameClient.IsTouchMode) {
             RightOrnament = CancelButton2;
             LeftOrnament = ActionButton;
         }
@@ -178,7 +178,7 @@ public class SelectionScreen : AutoUpgradePanel {
         // With only one button left, leave is recentred.
         leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
         ButtonGroup.PushBack(leaveButton);
-        if (GameClient.JEFGLJFDGBK) {
+        if (GameClient.IsTouchMode) {
             ButtonGroup.PushBack(chatButton);
         }
         ResetButtonCounts();
@@ -197,7 +197,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.CPLDMACKIBD.StartIdle();
+                    GameClient.MainGameScreen.StartIdle();
                 }
                 GameActionSender.GetInstance().SendSwitchItem(5, 0, 0, 1, "");
                 break;
@@ -257,7 +257,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 if (nextState != null) {
                     nextState.EnterIdleFromState(nextState.nextState);
                 } else {
-                    GameClient.CPLDMACKIBD.StartIdle();
+                    GameClient.MainGameScreen.StartIdle();
                 }
                 break;
             case 6:
@@ -383,7 +383,7 @@ public class SelectionScreen : AutoUpgradePanel {
         FlushPanelText(LeftPanel);
         FlushPanelText(RightPanel);
         // Clears the chat label when the message box flag is off.
-        if (GameClient.JEFGLJFDGBK && !GameClient.DefaultMessageBox.IsRunning && chatButton.Name.Length > 0) {
+        if (GameClient.IsTouchMode && !GameClient.DefaultMessageBox.IsRunning && chatButton.Name.Length > 0) {
             chatButton.Name = "";
         }
     }
@@ -400,7 +400,7 @@ public class SelectionScreen : AutoUpgradePanel {
         }
         ButtonGroup.PushBack(acceptButton);
         ButtonGroup.PushBack(leaveButton);
-        if (GameClient.JEFGLJFDGBK) {
+        if (GameClient.IsTouchMode) {
             ButtonGroup.PushBack(chatButton);
         }
         ResetButtonCounts();
@@ -481,7 +481,7 @@ public class SelectionScreen : AutoUpgradePanel {
             if (SelectedIndex == i) {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(Waypoints[i][0] + 1, Waypoints[i][1] + 1, CellSize - 2, CellSize - 2);
-                if (!GameClient.NOFGABEALIF) {
+                if (!GameClient.IsBackgroundOff) {
                     canvas.DrawBoxOutline(Waypoints[i][0] + 2, Waypoints[i][1] + 2, CellSize - 4, CellSize - 4);
                 }
             }
@@ -579,8 +579,8 @@ public class SelectionScreen : AutoUpgradePanel {
             // In mode 0 the index is limited to the inventory count - 1. A negative result skips
             // building the menu.
             SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, Actor.EventList.CountNullSafe() - 1, false);
-            // The camera follows the selected row only when JEFGLJFDGBK is false.
-            if (!GameClient.JEFGLJFDGBK) {
+            // The camera follows the selected row only when IsTouchMode is false.
+            if (!GameClient.IsTouchMode) {
                 Camera.SetLevelCeilingClamp((SelectedIndex / Columns + 1) * CellSize - Height / 2);
             }
         }
@@ -617,7 +617,7 @@ public class SelectionScreen : AutoUpgradePanel {
     }
 
     /// <summary>
-    /// When JEFGLJFDGBK is set, the given list itself becomes ButtonGroup and the fixed buttons are
+    /// When IsTouchMode is set, the given list itself becomes ButtonGroup and the fixed buttons are
     /// appended to it. Otherwise only its first two entries are shown, as ornaments.
     /// </summary>
     public override void SetMenu(ObjectList menu) {
@@ -625,7 +625,7 @@ public class SelectionScreen : AutoUpgradePanel {
         BottomOrnament = null;
         ButtonGroup.DropAll();
         if (menu != null) {
-            if (GameClient.JEFGLJFDGBK) {
+            if (GameClient.IsTouchMode) {
                 ButtonGroup = menu;
                 for (int i = 0; i < ButtonGroup.CountNullSafe(); i++) {
                     Unit control = (Unit)ButtonGroup.LookupAt(i);
@@ -648,7 +648,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 }
             }
         }
-        if (GameClient.JEFGLJFDGBK) {
+        if (GameClient.IsTouchMode) {
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(chatButton);
             if (LeftPanel.GKKFFJJILHB == 0) {

@@ -3,9 +3,9 @@ public class SessionMessageHandler : GameItem {
     ObjectList list = new ObjectList();
     // Level 1 gets the first choice; any other level gets the second.
     if (Level == 1) {
-      list.PushBack(GameClient.PIAOJCJEKMC.LECLHAAFNBJ);
+      list.PushBack(GameClient.SecondaryCombatMenu.LECLHAAFNBJ);
     } else {
-      list.PushBack(GameClient.PIAOJCJEKMC.FLAAOBFHEDO);
+      list.PushBack(GameClient.SecondaryCombatMenu.FLAAOBFHEDO);
     }
 
     return list;
@@ -38,6 +38,4 @@ public class SessionMessageHandler : GameItem {
     DisplayName = itemName;
   }
 
-  // The handlers add the entry's options under this further name.
-  public void CMOLDBGPPID(short index, int value, sbyte colorOverride, sbyte format) { AddOption(index, value, colorOverride, format); }
 }

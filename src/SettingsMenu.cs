@@ -42,7 +42,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         }
         // Key 5 engages the child at SelectedIndex only when that index is in range.
         if (GameClient.KeyDownBuffer[5]) {
-            GameClient.ClearKey(5);
+            GameClient.ClearKeyDown(5);
             if (Children != null &&
                 SelectedIndex < Children.CountNullSafe())
                 ((Unit)Children
@@ -124,7 +124,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         if (itemId == 6) {
             Actor.AllowAutoSkill = true;
             IsClosing             = true;
-            GameClient.Config
+            GameClient.Session
                        .Save();
         }
     }
@@ -152,7 +152,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         panelHeight = 160;
         panelLeft = InputRouter.ViewportWidth - panelWidth / 2;
         panelTop = InputRouter.ViewportHeight - panelHeight / 2 - 5;
-        if (GameClient.IsTouchScreen) Padding = 28;
+        if (GameClient.IsTouchMode) Padding = 28;
         LayoutButtonRow(-2, false);
     }
     /// <summary>
@@ -174,7 +174,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
                                             rowY + 6 - lineHeight / 2,
                                             RowHeight, lineHeight)) {
                     SelectedIndices[row] = col;
-                    GameClient.MouseDown = false;
+                    GameClient.IsPointerPressed = false;
                     ShowTooltip(
                         Strings
                            .OptionTooltips[row][col]);

@@ -84,7 +84,7 @@ public class ShopInventoryPanel : TextStyle
 			int index = (GameClient.MouseY - ContentTop) / ScreenHeight * ColumnCount + (GameClient.MouseX - ContentLeft) / ScreenHeight;
 			if (index >= 0 && index < ShopItems.CountNullSafe())
 			{
-				GameClient.MouseDown = false;
+				GameClient.IsPointerPressed = false;
 				if (index == SelectedSlot && SelectedItem != null)
 				{
 					OnItemChanged(10, index);

@@ -94,7 +94,7 @@ public class ShopTab : ShopInventoryPanel
 			break;
 		case ActionExit:
 		case ActionBack:
-			GameClient.ShopTabScreen.OnItemChanged(0, 0);
+			GameClient.SecondaryTabs.OnItemChanged(0, 0);
 			break;
 		}
 	}

@@ -256,7 +256,7 @@ public class SicBoPanel : GameScreen2 {
 				this.roundPhase = 0;
 				this.phaseTicks = 0;
 				this.highlightedSide = -1;
-				GameActionSender.GetInstance().CBGEDJBIOLO(0, 0);
+				GameActionSender.GetInstance().SendDiceGame(0, 0);
 			}
 			// Win or loss feedback fires exactly once, on the first reveal tick.
 			if (this.phaseTicks == 1) {
@@ -894,7 +894,7 @@ public class SicBoPanel : GameScreen2 {
 					this.nextState.EnterIdleFromState(this.nextState.nextState);
 					return;
 				}
-				GameClient.CPLDMACKIBD.StartIdle();
+				GameClient.MainGameScreen.StartIdle();
 				return;
 			case 0:
 				break;
@@ -960,7 +960,7 @@ public class SicBoPanel : GameScreen2 {
 				if ((int)(amount / 1000) > 0 && amount % 1000 == 0 && amount <= 500000) {
 					// Arguments: amount, side 1, and a trailing 0 that marks a typed amount.
 					// Presets send 1 in that last slot.
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, amount, 1, 0);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, amount, 1, 0);
 					return;
 				}
 				GameClient.ShowMessage(Strings.InvalidBetMessage);
@@ -978,7 +978,7 @@ public class SicBoPanel : GameScreen2 {
 				}
 				GameClient.ClearOverlayState();
 				if ((int)(amount2 / 1000) > 0 && amount2 % 1000 == 0 && amount2 <= 500000) {
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, amount2, 0, 0);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, amount2, 0, 0);
 					return;
 				}
 				GameClient.ShowMessage(Strings.InvalidBetMessage);
@@ -1024,50 +1024,50 @@ public class SicBoPanel : GameScreen2 {
 				// The 500000 cap applies only to typed amounts; preset amounts of 1000000 to
 				// 20000000 are sent as they are.
 				case 31:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 1000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 1000000, 1, 1);
 					return;
 				case 32:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 2000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 2000000, 1, 1);
 					return;
 				case 33:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 3000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 3000000, 1, 1);
 					return;
 				case 34:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 4000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 4000000, 1, 1);
 					return;
 				case 35:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 5000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 5000000, 1, 1);
 					return;
 				case 36:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 10000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 10000000, 1, 1);
 					return;
 				case 37:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 20000000, 1, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 20000000, 1, 1);
 					return;
 				case 38:
 				case 39:
 				case 40:
 					return;
 				case 41:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 1000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 1000000, 0, 1);
 					return;
 				case 42:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 2000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 2000000, 0, 1);
 					return;
 				case 43:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 3000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 3000000, 0, 1);
 					return;
 				case 44:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 4000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 4000000, 0, 1);
 					return;
 				case 45:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 5000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 5000000, 0, 1);
 					return;
 				case 46:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 10000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 10000000, 0, 1);
 					return;
 				case 47:
-					GameActionSender.GetInstance().CBGEDJBIOLO(0, 1, 20000000, 0, 1);
+					GameActionSender.GetInstance().SendDiceGame(0, 1, 20000000, 0, 1);
 					return;
 				default:
 					return;
@@ -1122,13 +1122,13 @@ public class SicBoPanel : GameScreen2 {
 		// Three seconds after the countdown reaches 0, request (0, 2) is sent once. The flag is
 		// then cleared so it does not repeat.
 		if (this.countdownFinished && GameClient.LastServerTime - this.lastCountdownTick >= 3000L) {
-			GameActionSender.GetInstance().CBGEDJBIOLO(0, 2);
+			GameActionSender.GetInstance().SendDiceGame(0, 2);
 			this.countdownFinished = false;
 		}
 		// The server is polled with (0, 3) every 5 seconds, whatever the round state.
 		if (GameClient.LastServerTime - this.lastPollTime >= 5000L) {
 			this.lastPollTime = GameClient.LastServerTime;
-			GameActionSender.GetInstance().CBGEDJBIOLO(0, 3);
+			GameActionSender.GetInstance().SendDiceGame(0, 3);
 		}
 	}
 	public void SetBetSnapshotZ(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
@@ -1207,7 +1207,7 @@ public class SicBoPanel : GameScreen2 {
 		this.ControlList2.PushBack(this.TextLabel);
 		// The label is either placed 60px right of the title centre or used as the screen's right
 		// ornament.
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
 		} else {
 			this.RightOrnament = this.TextLabel;

@@ -101,19 +101,19 @@ public class SkillEntry : GameItem
 		switch (menuType)
 		{
 		case 0:
-			list.PushBack(GameClient.ItemCommands.UseCommand);
+			list.PushBack(GameClient.CombatMenu.UseCommand);
 			break;
 		case 1:
-			list.PushBack(GameClient.ItemCommands.WearCommand);
+			list.PushBack(GameClient.CombatMenu.WearCommand);
 			break;
 		case 2:
-			list.PushBack(GameClient.ItemCommands.DropCommand);
-			list.PushBack(GameClient.ItemCommands.Cooldown);
+			list.PushBack(GameClient.CombatMenu.DropCommand);
+			list.PushBack(GameClient.CombatMenu.Cooldown);
 			break;
 		case 5:
 			if (ItemId2 == 4 || ItemId2 == 10 || ContainsGroupMemberOrFalse())
 			{
-				list.PushBack(GameClient.ExtraCommands.UpgradeCommand);
+				list.PushBack(GameClient.SecondaryCombatMenu.UpgradeCommand);
 			}
 			break;
 		}

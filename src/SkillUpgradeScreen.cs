@@ -67,7 +67,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         // 150.
         PanelHeight = Height - Spacing * 3;
         CellSize = 24;
-        if (GameClient.JEFGLJFDGBK)
+        if (GameClient.IsTouchMode)
         {
             CellSize = 28;
         }
@@ -75,9 +75,9 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         {
             Width = InputRouter.ScaledWidth;
         }
-        if (Height > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2)
+        if (Height > InputRouter.ScaledHeight - GameClient.ButtonHeight * 2)
         {
-            Height = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ * 2;
+            Height = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
         }
         OriginX = InputRouter.ViewportWidth - Width / 2;
         OriginY = InputRouter.ViewportHeight - Height / 2 + 5;
@@ -101,7 +101,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
         ActionButton = new Unit(Strings.UseActionLabel, 0, this);
         BackButton = new Unit(Strings.MoreButtonCaption, 1, this);
-        if (GameClient.JEFGLJFDGBK)
+        if (GameClient.IsTouchMode)
         {
             BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
             CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
@@ -144,19 +144,19 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 {
                     nextState.EnterIdleFromState(nextState.nextState); return;
                 }
-                GameClient.CPLDMACKIBD.StartIdle(); return;
+                GameClient.MainGameScreen.StartIdle(); return;
             case 0:
                 // SelectedIndex is -1 when nothing is selected, so the request is sent only for a
                 // real row.
                 if (SelectedIndex >= 0 && SelectedIndex < SkillList.CountNullSafe())
                 {
                     SkillInfo skill = (SkillInfo)SkillList.LookupAt(SelectedIndex);
-                    GameActionSender.GetInstance().JHPJDHDBNEP(9, skill.ItemId2, 104, 0);
+                    GameActionSender.GetInstance().SendSbyteShortK(9, skill.ItemId2, 104, 0);
                 }
                 break;
             case 1: if (AutoUpgradePanel.ItemSlots[0] != null)
                 {
-                    GameActionSender.GetInstance().JHPJDHDBNEP(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
+                    GameActionSender.GetInstance().SendSbyteShortK(12, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
                 }
                 break;
         }
@@ -224,7 +224,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
             int count = SkillList.CountNullSafe();
             if (row >= 0 && row < count)
             {
-                GameClient.DLMNLFNIKNI = false;
+                GameClient.IsPointerClicked = false;
                 // A second click on the already selected row confirms the upgrade; a click on any
                 // other row only selects it.
                 if (row == SelectedIndex)
@@ -330,7 +330,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
                 {
                     TextTheme.Preset04.DrawTextBlock(canvas, name, left + RowHeight + RowPadding, top + RowPadding / 2 + 1, 0);
                 }
-                TextTheme.Preset16.DrawTextBlock(canvas, Strings.EffectPrefix + skill.Bonus.ToString() + " + " + skill.BonusPercent.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.OBABFLNHEAO + 1, 0);
+                TextTheme.Preset16.DrawTextBlock(canvas, Strings.EffectPrefix + skill.Bonus.ToString() + " + " + skill.BonusPercent.ToString() + "%", left + RowHeight + RowPadding, top + RowPadding / 2 + GameClient.RowHeight + 1, 0);
             }
             // Advances for skipped rows too, so visible rows keep their true positions in the
             // scrolled list.

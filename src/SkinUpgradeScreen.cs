@@ -59,7 +59,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
 
                     if (slot >= 0)
                     {
-                        GameActionSender.GetInstance().SendSkinUpgrade(1, SelectedItem.Kind, SelectedItem.ItemId2, slot, (sbyte)index);
+                        GameActionSender.GetInstance().SendItemBundle(1, SelectedItem.Kind, SelectedItem.ItemId2, slot, (sbyte)index);
                     }
                 }
                 break;
@@ -73,7 +73,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     return;
                 }
 
-                GameActionSender.GetInstance().SendSkinUpgrade(4, AutoUpgradePanel.ItemSlots[0].ItemId2);
+                GameActionSender.GetInstance().SendItemBundle(4, AutoUpgradePanel.ItemSlots[0].ItemId2);
                 break;
             }
 
@@ -88,7 +88,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     }
                 }
 
-                GameActionSender.GetInstance().SendSkinUpgrade(2, slotItems);
+                GameActionSender.GetInstance().SendItemBundle(2, slotItems);
                 GameClient.ClearOverlayState();
                 break;
             }
@@ -106,7 +106,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                 options.PushBack(confirmOption);
                 Unit cancelOption = new Unit(Strings.CancelLabel, 18, 0, this);
                 options.PushBack(cancelOption);
-                GameClient.ShowMenu(FooterText, options, false);
+                GameClient.ShowDialog(FooterText, options, false);
                 break;
             }
 
@@ -121,7 +121,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     }
                 }
 
-                GameActionSender.GetInstance().SendSkinUpgrade(2, slotItems);
+                GameActionSender.GetInstance().SendItemBundle(2, slotItems);
                 GameClient.ClearOverlayState();
                 break;
             }
@@ -158,7 +158,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
 
         if (slotItems.CountNullSafe() == 4)
         {
-            GameActionSender.GetInstance().SendSkinUpgrade(6, AutoUpgradePanel.ItemSlots[0].ItemId2, slotItems);
+            GameActionSender.GetInstance().SendItemBundle(6, AutoUpgradePanel.ItemSlots[0].ItemId2, slotItems);
         }
         else
         {
@@ -420,7 +420,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             }
         }
 
-        GameActionSender.GetInstance().SendSkinUpgrade(2, tiles);
+        GameActionSender.GetInstance().SendItemBundle(2, tiles);
         AutoUpgradePanel.ShowHints = false;
     }
 
@@ -534,7 +534,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                     GameClient.ShowMessage(this.MessageText);
                 }
 
-                GameActionSender.GetInstance().SendSkinUpgrade(1, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].ItemId2, 0, 1);
+                GameActionSender.GetInstance().SendItemBundle(1, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].ItemId2, 0, 1);
                 if (AutoUpgradePanel.FastForward)
                 {
                     AutoUpgradePanel.ActiveTiles = new GameItem[AutoUpgradePanel.ItemSlots.Length];
@@ -553,7 +553,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                         {
                             if (AutoUpgradePanel.ActiveTiles[j] != null)
                             {
-                                GameActionSender.GetInstance().SendSkinUpgrade(1, AutoUpgradePanel.ActiveTiles[j].Kind, AutoUpgradePanel.ActiveTiles[j].ItemId2, (sbyte)j, 1);
+                                GameActionSender.GetInstance().SendItemBundle(1, AutoUpgradePanel.ActiveTiles[j].Kind, AutoUpgradePanel.ActiveTiles[j].ItemId2, (sbyte)j, 1);
                                 AutoUpgradePanel.ShowHints = true;
                                 this.LastUpdateTicks = RuntimeUtils.UnixTimeMilliseconds();
                             }
@@ -687,7 +687,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 this.LeftOrnament.UpdateSlots();
             }
-            else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.LeftOrnament.Engage();
             }
@@ -699,7 +699,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 this.RightOrnament.UpdateSlots();
             }
-            else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.SoftKeyWidth * 2, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 2, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.RightOrnament.Engage();
             }
@@ -711,7 +711,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 this.BottomOrnament.UpdateSlots();
             }
-            else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.SoftKeyWidth, InputRouter.ScaledHeight - GameClient.SoftKeyHeight - 5, GameClient.SoftKeyWidth * 2, GameClient.SoftKeyHeight + 10))
+            else if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10))
             {
                 this.BottomOrnament.Engage();
             }
@@ -856,7 +856,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
-                if (!GameClient.IsTouchDevice)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }
@@ -901,7 +901,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             {
                 canvas.SetColorFromInt(16777215);
                 canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, this.CellSize - 2, this.CellSize - 2);
-                if (!GameClient.IsTouchDevice)
+                if (!GameClient.IsTouchMode)
                 {
                     canvas.DrawBoxOutline(i % this.Columns * this.CellSize + 2, i / this.Columns * this.CellSize + 2, this.CellSize - 4, this.CellSize - 4);
                 }

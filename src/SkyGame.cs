@@ -289,9 +289,9 @@ public class SkyGame
         // This fill is drawn first, covering the bottom 200 px behind the background and waves.
         g.SetColorFromInt(4367095);
         g.DrawRect(0, ScreenHeight - 200, ScreenWidth, 200);
-        if (GameClient.BackgroundLayer != null)
+        if (GameClient.SceneLayer != null)
         {
-            GameClient.BackgroundLayer.Render2(g);
+            GameClient.SceneLayer.Render2(g);
         }
         for (int i = 0; i < BienNhoSongs.CountNullSafe(); i++)
         {
@@ -447,7 +447,7 @@ public class SkyGame
             );
             DrawHealthBar(g);
         }
-        if (!GameClient.TouchEnabled)
+        if (!GameClient.IsTouchMode)
         {
             return;
         }

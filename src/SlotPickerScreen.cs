@@ -1394,11 +1394,11 @@ public class SlotPickerScreen : GameState {
         for(int n=0; n<slotPositions.Length; n++){
             // The hit square is the centre ± 28. For slot 0 that is x from PositionX + 162 to +
             // 218 and y from PositionY + 32 to + 88.
-            if(GameClient.MouseClicked && GameClient.IsMouseInArea(PositionX + slotPositions[n][0] - slotSize/2,
+            if(GameClient.IsPointerClicked && GameClient.IsMouseInArea(PositionX + slotPositions[n][0] - slotSize/2,
                         PositionY + slotPositions[n][1] - slotSize/2, slotSize, slotSize)){
                 // The click flag is cleared before the buttons and base update below run, so they
                 // do not see this click.
-                GameClient.MouseClicked = false;
+                GameClient.IsPointerClicked = false;
                 // An empty slot still becomes selected and highlighted, but the select button is
                 // only engaged for a filled one.
                 selectedIndex = n;

@@ -102,9 +102,9 @@ public class SpeechBubble : FrameRenderer
 		// Wrapping must come after the width is settled, because the lines are broken to fit
 		// TextWidth and TextHeight is derived from their count.
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
-		// The height is a whole number of lines. For example, 3 wrapped lines with a LineHeight of
+		// The height is a whole number of lines. For example, 3 wrapped lines with a LineScale of
 		// 12 give 36 px.
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		// Up to 4 wrapped lines stay for 109 ticks, and longer text stays for 191.
 		if (Lines.Length <= 4)
 		{
@@ -205,11 +205,11 @@ public class SpeechBubble : FrameRenderer
 			}
 			else if (Lines != null)
 			{
-				// Each line is centred on the box and placed one LineHeight below the last,
+				// Each line is centred on the box and placed one LineScale below the last,
 				// starting 1 px under the top edge.
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineHeight, 2);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 2);
 				}
 			}
 		}
@@ -402,7 +402,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 45;
@@ -650,7 +650,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = 8;
@@ -746,7 +746,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = -41;
@@ -853,7 +853,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 5;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 1)
 		{
 			FramesLeft = 50;
@@ -891,7 +891,7 @@ public class SpeechBubble : FrameRenderer
 		// An 8 px slide settles after four renders: 8, 6, 4, 2 and then 0.
 		slideOffset = 8;
 		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		// Text of one or two lines stays for 100 ticks, and longer text for 160.
 		if (Lines.Length <= 2)
 		{
@@ -1022,7 +1022,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 1;
 		Lines = TextTheme.Preset16.WrapTextArrayE(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 0)
 		{
 			FramesLeft = -62;
@@ -1131,7 +1131,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = 119;
@@ -1158,7 +1158,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 2;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
 			FramesLeft = -121;
@@ -1265,7 +1265,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 7;
 		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 4)
 		{
 			FramesLeft = -60;
@@ -1375,7 +1375,7 @@ public class SpeechBubble : FrameRenderer
 			{
 				for (int i = 0; i < Lines.Length; i++)
 				{
-					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineHeight, 8);
+					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 8, top + 0 + i * GameClient.LineScale, 8);
 				}
 			}
 		}
@@ -1488,7 +1488,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
 			FramesLeft = 23;
@@ -1614,7 +1614,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 0;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 5)
 		{
 			FramesLeft = 70;
@@ -1652,7 +1652,7 @@ public class SpeechBubble : FrameRenderer
 		}
 		slideOffset = 6;
 		Lines = TextTheme.Preset16.WrapTextArrayD(text, TextWidth);
-		TextHeight = Lines.Length * GameClient.LineHeight;
+		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 2)
 		{
 			FramesLeft = -29;

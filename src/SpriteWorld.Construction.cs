@@ -188,15 +188,15 @@ public partial class SpriteWorld
 		}
 		// Adding two covers partly visible tiles on both edges; the end is clamped to the grid
 		// size.
-		int num3 = num + GameClient.PathSearch.VisibleColumns + 2;
-		int num4 = num2 + GameClient.PathSearch.VisibleRows + 2;
-		if (num3 > GameClient.PathSearch.CellColumns)
+		int num3 = num + GameClient.Map.VisibleColumns + 2;
+		int num4 = num2 + GameClient.Map.VisibleRows + 2;
+		if (num3 > GameClient.Map.CellColumns)
 		{
-			num3 = GameClient.PathSearch.CellColumns;
+			num3 = GameClient.Map.CellColumns;
 		}
-		if (num4 > GameClient.PathSearch.CellRows)
+		if (num4 > GameClient.Map.CellRows)
 		{
-			num4 = GameClient.PathSearch.CellRows;
+			num4 = GameClient.Map.CellRows;
 		}
 		for (int j = num; j < num3; j++)
 		{
@@ -204,7 +204,7 @@ public partial class SpriteWorld
 			{
 				// Cells are stored row by row. Only cells flagged 2 spawn, and only on a random
 				// chance.
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 2 && TrigLookup.RandomWithSign(20) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 2 && TrigLookup.RandomWithSign(20) == 0)
 				{
 					SpawnLongLivedEntity(j * TileMap.TileSize, k * TileMap.TileSize);
 				}

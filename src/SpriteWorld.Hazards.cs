@@ -100,16 +100,16 @@ public partial class SpriteWorld {
         // The range runs past the view. Clamping to the grid keeps row*CellColumns+column inside
         // CellWalkFlags. For example, firstColumn 10 with 20 visible columns gives 35, which is
         // cut down to CellColumns on a narrower map.
-        int lastColumn=firstColumn+GameClient.PathSearch.VisibleColumns+5;
-        int lastRow=firstRow+GameClient.PathSearch.VisibleRows+3;
-        if(lastColumn>GameClient.PathSearch.CellColumns)
-            lastColumn=GameClient.PathSearch.CellColumns;
-        if(lastRow>GameClient.PathSearch.CellRows)
-            lastRow=GameClient.PathSearch.CellRows;
+        int lastColumn=firstColumn+GameClient.Map.VisibleColumns+5;
+        int lastRow=firstRow+GameClient.Map.VisibleRows+3;
+        if(lastColumn>GameClient.Map.CellColumns)
+            lastColumn=GameClient.Map.CellColumns;
+        if(lastRow>GameClient.Map.CellRows)
+            lastRow=GameClient.Map.CellRows;
         for(int column=firstColumn;column<lastColumn;column++) {
             for(int row=firstRow;row<lastRow;row++) {
                 // CellWalkFlags is row-major, with each row taking CellColumns entries.
-                if(GameClient.PathSearch.CellWalkFlags[row*GameClient.PathSearch.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
+                if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
                     SpawnSpark2(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
@@ -229,15 +229,15 @@ public partial class SpriteWorld {
             firstColumn=1;
         if(firstRow<1)
             firstRow=1;
-        int lastColumn=firstColumn+GameClient.PathSearch.VisibleColumns+7;
-        int lastRow=firstRow+GameClient.PathSearch.VisibleRows+5;
-        if(lastColumn>GameClient.PathSearch.CellColumns)
-            lastColumn=GameClient.PathSearch.CellColumns;
-        if(lastRow>GameClient.PathSearch.CellRows)
-            lastRow=GameClient.PathSearch.CellRows;
+        int lastColumn=firstColumn+GameClient.Map.VisibleColumns+7;
+        int lastRow=firstRow+GameClient.Map.VisibleRows+5;
+        if(lastColumn>GameClient.Map.CellColumns)
+            lastColumn=GameClient.Map.CellColumns;
+        if(lastRow>GameClient.Map.CellRows)
+            lastRow=GameClient.Map.CellRows;
         for(int column=firstColumn;column<lastColumn;column++) {
             for(int row=firstRow;row<lastRow;row++) {
-                if(GameClient.PathSearch.CellWalkFlags[row*GameClient.PathSearch.CellColumns+column]==1*0&&TrigLookup.RandomWithSign(133-11)==0) {
+                if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==1*0&&TrigLookup.RandomWithSign(133-11)==0) {
                     AddSnowflake(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
@@ -404,10 +404,10 @@ public partial class SpriteWorld {
                     // at or below the map's bottom.
                     int groundY=157;
                     int depth=1;
-                    if(GameClient.Water!=null) {
-                        groundY=GameClient.Water.SurfaceY;
-                        if(GameClient.PathSearch.PixelHeight>groundY) {
-                            depth=TrigLookup.RandomWithSign(GameClient.PathSearch.PixelHeight-groundY);
+                    if(GameClient.Map!=null) {
+                        groundY=GameClient.Map.SurfaceY;
+                        if(GameClient.Map.PixelHeight>groundY) {
+                            depth=TrigLookup.RandomWithSign(GameClient.Map.PixelHeight-groundY);
                         }
                     }
                     SpriteObject created=new SpriteObject();

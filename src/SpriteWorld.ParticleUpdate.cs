@@ -203,12 +203,12 @@ public partial class SpriteWorld
                             // land at random depth between the surface and the path search bottom.
                             int top = 200;
                             int offset = 1;
-                            if (GameClient.CurrentMap != null)
+                            if (GameClient.Map != null)
                             {
-                                top = GameClient.CurrentMap.SurfaceY;
-                                if (GameClient.PathSearch.BottomY > top)
+                                top = GameClient.Map.SurfaceY;
+                                if (GameClient.Map.BottomY > top)
                                 {
-                                    offset = TrigLookup.RandomWithSign(GameClient.PathSearch.BottomY - top);
+                                    offset = TrigLookup.RandomWithSign(GameClient.Map.BottomY - top);
                                 }
                             }
 

@@ -301,17 +301,17 @@ public partial class SpriteWorld
 		{
 			startRow = 0;
 		}
-		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 8;
-		int endRow = startRow + GameClient.PathSearch.VisibleRows + 0;
+		int endColumn = startColumn + GameClient.Map.VisibleColumns + 8;
+		int endRow = startRow + GameClient.Map.VisibleRows + 0;
 		// End bounds are exclusive and are clamped to the map size, which keeps the flag index in
 		// range near the right and bottom edges.
-		if (endColumn > GameClient.PathSearch.CellColumns)
+		if (endColumn > GameClient.Map.CellColumns)
 		{
-			endColumn = GameClient.PathSearch.CellColumns;
+			endColumn = GameClient.Map.CellColumns;
 		}
-		if (endRow > GameClient.PathSearch.CellRows)
+		if (endRow > GameClient.Map.CellRows)
 		{
-			endRow = GameClient.PathSearch.CellRows;
+			endRow = GameClient.Map.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
@@ -320,7 +320,7 @@ public partial class SpriteWorld
 				// CellWalkFlags is row-major, one entry per cell, so the index is row *
 				// CellColumns + column; with 50 columns, row 3 and column 7 read entry 157. Only
 				// cells flagged 4 can spawn, and even then only when the random roll comes up 0.
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 4 && TrigLookup.RandomWithSign(-23) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 4 && TrigLookup.RandomWithSign(-23) == 0)
 				{
 					// Cell coordinates become pixel positions by scaling with TileSize.
 					this.SpawnSmoke2(j * TileMap.TileSize, k * TileMap.TileSize);
@@ -366,21 +366,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 3;
-		int endRow = startRow + GameClient.PathSearch.VisibleRows + 1;
-		if (endColumn > GameClient.PathSearch.CellColumns)
+		int endColumn = startColumn + GameClient.Map.VisibleColumns + 3;
+		int endRow = startRow + GameClient.Map.VisibleRows + 1;
+		if (endColumn > GameClient.Map.CellColumns)
 		{
-			endColumn = GameClient.PathSearch.CellColumns;
+			endColumn = GameClient.Map.CellColumns;
 		}
-		if (endRow > GameClient.PathSearch.CellRows)
+		if (endRow > GameClient.Map.CellRows)
 		{
-			endRow = GameClient.PathSearch.CellRows;
+			endRow = GameClient.Map.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(-54) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(-54) == 0)
 				{
 					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -414,21 +414,21 @@ public partial class SpriteWorld
 		{
 			startRow = 0;
 		}
-		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 1;
-		int endRow = startRow + GameClient.PathSearch.VisibleRows + 5;
-		if (endColumn > GameClient.PathSearch.CellColumns)
+		int endColumn = startColumn + GameClient.Map.VisibleColumns + 1;
+		int endRow = startRow + GameClient.Map.VisibleRows + 5;
+		if (endColumn > GameClient.Map.CellColumns)
 		{
-			endColumn = GameClient.PathSearch.CellColumns;
+			endColumn = GameClient.Map.CellColumns;
 		}
-		if (endRow > GameClient.PathSearch.CellRows)
+		if (endRow > GameClient.Map.CellRows)
 		{
-			endRow = GameClient.PathSearch.CellRows;
+			endRow = GameClient.Map.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 3 && TrigLookup.RandomWithSign(53) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 3 && TrigLookup.RandomWithSign(53) == 0)
 				{
 					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -462,21 +462,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 5;
-		int endRow = startRow + GameClient.PathSearch.VisibleRows + 3;
-		if (endColumn > GameClient.PathSearch.CellColumns)
+		int endColumn = startColumn + GameClient.Map.VisibleColumns + 5;
+		int endRow = startRow + GameClient.Map.VisibleRows + 3;
+		if (endColumn > GameClient.Map.CellColumns)
 		{
-			endColumn = GameClient.PathSearch.CellColumns;
+			endColumn = GameClient.Map.CellColumns;
 		}
-		if (endRow > GameClient.PathSearch.CellRows)
+		if (endRow > GameClient.Map.CellRows)
 		{
-			endRow = GameClient.PathSearch.CellRows;
+			endRow = GameClient.Map.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(15) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(15) == 0)
 				{
 					this.SpawnFastEntity(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
@@ -562,21 +562,21 @@ public partial class SpriteWorld
 		{
 			startRow = 1;
 		}
-		int endColumn = startColumn + GameClient.PathSearch.VisibleColumns + 1;
-		int endRow = startRow + GameClient.PathSearch.VisibleRows + 3;
-		if (endColumn > GameClient.PathSearch.CellColumns)
+		int endColumn = startColumn + GameClient.Map.VisibleColumns + 1;
+		int endRow = startRow + GameClient.Map.VisibleRows + 3;
+		if (endColumn > GameClient.Map.CellColumns)
 		{
-			endColumn = GameClient.PathSearch.CellColumns;
+			endColumn = GameClient.Map.CellColumns;
 		}
-		if (endRow > GameClient.PathSearch.CellRows)
+		if (endRow > GameClient.Map.CellRows)
 		{
-			endRow = GameClient.PathSearch.CellRows;
+			endRow = GameClient.Map.CellRows;
 		}
 		for (int j = startColumn; j < endColumn; j++)
 		{
 			for (int k = startRow; k < endRow; k++)
 			{
-				if (GameClient.PathSearch.CellWalkFlags[k * GameClient.PathSearch.CellColumns + j] == 1 && TrigLookup.RandomWithSign(107) == 0)
+				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(107) == 0)
 				{
 					this.SpawnEmitter(j * TileMap.TileSize, k * TileMap.TileSize);
 				}

@@ -267,17 +267,17 @@ public partial class SpriteWorld
             particle.MoveByVelocity();
             if (TrigLookup.RandomWithSign(78) == 0)
             {
-                // Fallback height used when GameClient.Surface is null.
+                // Fallback height used when GameClient.Map is null.
                 int surfaceY = 172;
                 int offset = 1;
-                if (GameClient.Surface != null)
+                if (GameClient.Map != null)
                 {
-                    surfaceY = GameClient.Surface.TopY;
+                    surfaceY = GameClient.Map.TopY;
                     // The random range is positive only when PixelHeight is above surfaceY;
                     // otherwise offset stays 1.
-                    if (GameClient.PathSearch.PixelHeight > surfaceY)
+                    if (GameClient.Map.PixelHeight > surfaceY)
                     {
-                        offset = TrigLookup.RandomWithSign(GameClient.PathSearch.PixelHeight - surfaceY);
+                        offset = TrigLookup.RandomWithSign(GameClient.Map.PixelHeight - surfaceY);
                     }
                 }
                 SpriteObject splash = new SpriteObject();

@@ -104,8 +104,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Họ và tên");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Họ và tên");
 			}
 		}
 		catch (Exception)
@@ -223,8 +223,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "\n");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "\n");
 			}
 		}
 		catch (Exception)
@@ -517,8 +517,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "");
 			}
 		}
 		catch (Exception)
@@ -567,8 +567,8 @@ public class StaticDataTables
 			reader.RewindCursor();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Không tự động");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Không tự động");
 			}
 		}
 		catch (Exception)
@@ -614,8 +614,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "/interface/icontrade2.png");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "/interface/icontrade2.png");
 			}
 		}
 		catch (Exception)
@@ -681,8 +681,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Amount (1000 - 500.000)");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Amount (1000 - 500.000)");
 			}
 		}
 		catch (Exception)
@@ -844,8 +844,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "/bg/b140.png");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "/bg/b140.png");
 			}
 		}
 		catch (Exception)
@@ -944,8 +944,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, " ");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, " ");
 			}
 		}
 		catch (Exception)
@@ -1668,8 +1668,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
 			}
 		}
 		catch (Exception)
@@ -1696,8 +1696,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "VerdataCharPart");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "VerdataCharPart");
 			}
 		}
 		catch (Exception)
@@ -1976,8 +1976,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "\n");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "\n");
 			}
 		}
 		catch (Exception)
@@ -2111,8 +2111,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "VerdataPotionClan");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "VerdataPotionClan");
 			}
 		}
 		catch (Exception)
@@ -2213,8 +2213,8 @@ public class StaticDataTables
 			reader.RewindCursor();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
 			}
 		}
 		catch (Exception)
@@ -2503,8 +2503,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "/interface/infolock.png");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "/interface/infolock.png");
 			}
 		}
 		catch (Exception)
@@ -2589,8 +2589,8 @@ public class StaticDataTables
 			reader.RewindFull();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "Navigators lead the ship in the right way and can also control the weather");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "Navigators lead the ship in the right way and can also control the weather");
 			}
 		}
 		catch (Exception)
@@ -2617,8 +2617,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Chiêu ác quỷ nội tại");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Chiêu ác quỷ nội tại");
 			}
 		}
 		catch (Exception)
@@ -2667,8 +2667,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveBlackPirateImage(GameActionSender.CurrentImageId, "3750 Gems ($49.99)");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveBlackPirateImage(GameActionSender.ImageDataVersion, "3750 Gems ($49.99)");
 			}
 		}
 		catch (Exception)
@@ -2695,8 +2695,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Tách vật phẩm");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Tách vật phẩm");
 			}
 		}
 		catch (Exception)
@@ -2833,8 +2833,8 @@ public class StaticDataTables
 			reader.RewindNext();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "/bg/cloud");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "/bg/cloud");
 			}
 		}
 		catch (Exception)
@@ -2861,8 +2861,8 @@ public class StaticDataTables
 			reader.RewindPart();
 			if (mode == 0)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Data download done. Good luck have fun.");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Data download done. Good luck have fun.");
 			}
 		}
 		catch (Exception)
@@ -2906,8 +2906,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "");
 			}
 		}
 		catch (Exception)
@@ -2968,8 +2968,8 @@ public class StaticDataTables
 			reader.RewindStream();
 			if (mode == 1)
 			{
-				GameActionSender.CurrentImageId = id;
-				ClientSession.SaveMainImage(GameActionSender.CurrentImageId, "Get Master");
+				GameActionSender.ImageDataVersion = id;
+				ClientSession.SaveMainImage(GameActionSender.ImageDataVersion, "Get Master");
 			}
 		}
 		catch (Exception)

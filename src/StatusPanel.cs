@@ -116,7 +116,7 @@ public class StatusPanel : ChatMessage
         Frame = frame;
         // ColorIndex is used as the row height. Every vertical step and the scroll range multiply
         // by it.
-        ColorIndex = GameClient.OBABFLNHEAO + 4;
+        ColorIndex = GameClient.RowHeight + 4;
 
         labelTheme = TextTheme.Preset15;
         valueTheme = TextTheme.Preset04;
@@ -278,11 +278,11 @@ public class StatusPanel : ChatMessage
         // While the points section has focus and points remain, up and down move the selected
         // point row first. They leave the section only from its first or last row.
         if (ScrollOffset == 2 && Actor.TradeLimit == 0 && Hero.Ammo > 0)
-        { if (GameClient.KeyDownBuffer[2]) { GameClient.POOLIBFBLHJ(2); if (selectedPointRow > 0) selectedPointRow--; else { ScrollOffset--; ScrollToSection(); } } else if (GameClient.KeyDownBuffer[8]) { GameClient.POOLIBFBLHJ(8); if (selectedPointRow < Strings.PointStatNames.Length - 1) selectedPointRow++; else { ScrollOffset++; ScrollToSection(); } } }
+        { if (GameClient.KeyDownBuffer[2]) { GameClient.ClearKeyDown(2); if (selectedPointRow > 0) selectedPointRow--; else { ScrollOffset--; ScrollToSection(); } } else if (GameClient.KeyDownBuffer[8]) { GameClient.ClearKeyDown(8); if (selectedPointRow < Strings.PointStatNames.Length - 1) selectedPointRow++; else { ScrollOffset++; ScrollToSection(); } } }
         else
         {
-            if (GameClient.KeyDownBuffer[2]) { GameClient.POOLIBFBLHJ(2); if (ScrollOffset > 0) ScrollOffset--; }
-            else if (GameClient.KeyDownBuffer[8]) { GameClient.POOLIBFBLHJ(8); if (ScrollOffset < ExtraRows - 2) { ScrollOffset++; } }
+            if (GameClient.KeyDownBuffer[2]) { GameClient.ClearKeyDown(2); if (ScrollOffset > 0) ScrollOffset--; }
+            else if (GameClient.KeyDownBuffer[8]) { GameClient.ClearKeyDown(8); if (ScrollOffset < ExtraRows - 2) { ScrollOffset++; } }
             if (previous != ScrollOffset)
             {
                 ScrollToSection();
@@ -305,15 +305,15 @@ public class StatusPanel : ChatMessage
     public override void UpdateSlots()
     {
         Scroller.TickPrimary();
-        if (!GameClient.DLMNLFNIKNI || !GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height)) return;
+        if (!GameClient.IsPointerClicked || !GameClient.IsMouseInArea(PosX, PosY, LineWidth, Height)) return;
         // Top of the description section: all label rows, a header, the point rows, another header
         // and 5 perk rows. It must track the layout drawn in Render2.
         int top = (Strings.StatusInfoLabels.Length + 1 + Strings.PointStatNames.Length + 1 + 5) * ColorIndex;
-        if (GameClient.IsMouseHeldInArea(PosX, top - Scroller.TargetLevel + PosY, LineWidth, (descriptionRows + 1) * ColorIndex)) { if (Actor.TradeLimit == 0 || Actor.TradeLimit == 1) { ConfirmButton.Engage(); GameClient.DLMNLFNIKNI = false; } }
+        if (GameClient.IsMouseHeldInArea(PosX, top - Scroller.TargetLevel + PosY, LineWidth, (descriptionRows + 1) * ColorIndex)) { if (Actor.TradeLimit == 0 || Actor.TradeLimit == 1) { ConfirmButton.Engage(); GameClient.IsPointerClicked = false; } }
         // The level section starts after the first header and its 3 rows, and spans its header
         // plus 4 rows.
         top = 4 * ColorIndex;
-        if (GameClient.IsMouseHeldInArea(PosX, top - Scroller.TargetLevel + PosY, LineWidth, 5 * ColorIndex) && Actor.TradeLimit == 0 && GameScreen.Player.Hero.Flags > 0) { CancelButton.Engage(); GameClient.DLMNLFNIKNI = false; }
+        if (GameClient.IsMouseHeldInArea(PosX, top - Scroller.TargetLevel + PosY, LineWidth, 5 * ColorIndex) && Actor.TradeLimit == 0 && GameScreen.Player.Hero.Flags > 0) { CancelButton.Engage(); GameClient.IsPointerClicked = false; }
         // The point rows start after the label rows and two headers.
         top = (Strings.StatusInfoLabels.Length + 2) * ColorIndex;
         if (GameClient.IsMouseHeldInArea(PosX, top - Scroller.TargetLevel + PosY, LineWidth, Strings.PointStatNames.Length * ColorIndex) && GameScreen.Player.Hero.Ammo > 0 && Actor.TradeLimit == 0)
@@ -322,7 +322,7 @@ public class StatusPanel : ChatMessage
             // 30 px with ColorIndex 14 gives row 2. This spends on that row directly and does not
             // move selectedPointRow.
             int row = (GameClient.MouseY - (top - Scroller.TargetLevel + PosY)) / ColorIndex; if (row >= 0 && row < Strings.PointStatNames.Length) { GameActionSender.GetInstance().SendTypedStringItemB(6, "", 1, (sbyte)row); }
-            GameClient.DLMNLFNIKNI = false;
+            GameClient.IsPointerClicked = false;
         }
     }
 

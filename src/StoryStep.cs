@@ -97,7 +97,7 @@ public class StoryStep : FrameRenderer
         // Wraps the text here because the touch branch below needs boxHeight to start the hand
         // under the box. The constructor wraps the same message again afterwards.
         messageLines = textTheme.WrapTextArrayG(message, boxWidth);
-        boxHeight = messageLines.Length * GameClient.LineHeight;
+        boxHeight = messageLines.Length * GameClient.LineScale;
         if (GameClient.IsTouchMode)
         {
             if (GameScreen3.LayoutMode == 1)
@@ -126,7 +126,7 @@ public class StoryStep : FrameRenderer
         }
         // Saves this step's id so a restart resumes here.
         GameScreen.LastSelectedIndex = stepId;
-        GameClient.ProgressStore.SaveProgress();
+        GameClient.Session.SaveProgress();
     }
 
     private void SetupCenterHint()
@@ -137,7 +137,7 @@ public class StoryStep : FrameRenderer
             {
                 message = Strings.TutorialTexts[8];
                 anchorX = InputRouter.ViewportWidth;
-                anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+                anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
                 anchorMode = 33;
             }
             else
@@ -149,7 +149,7 @@ public class StoryStep : FrameRenderer
                 // The wrap is done early so boxHeight is known for the hand position below the
                 // box.
                 messageLines = textTheme.WrapTextArrayG(message, boxWidth);
-                boxHeight = messageLines.Length * GameClient.LineHeight;
+                boxHeight = messageLines.Length * GameClient.LineScale;
                 StartSlideTween(anchorX, anchorY + boxHeight, 3);
             }
         }
@@ -157,11 +157,11 @@ public class StoryStep : FrameRenderer
         {
             message = Strings.TutorialTexts[6];
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
         }
         GameScreen.LastSelectedIndex = stepId;
-        GameClient.ProgressStore.SaveProgress();
+        GameClient.Session.SaveProgress();
     }
 
     /// <summary>
@@ -193,14 +193,14 @@ public class StoryStep : FrameRenderer
             {
                 GameScreen.LastSelectedIndex = -1;
             }
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 2:
             GameClient.ClearOverlayState();
             // Saving 18 before the connection reset means the next ProcessStepTransition queues
             // step 18, which shows the skip dialog again.
             GameScreen.LastSelectedIndex = 18;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             GameActionSender.GetInstance().ResetConnection();
             break;
         }
@@ -430,7 +430,7 @@ public class StoryStep : FrameRenderer
             anchorMode = 0;
             StartSlideTween(anchorX, anchorY + 20, 0);
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 2:
             SetupSlotHint();
@@ -445,7 +445,7 @@ public class StoryStep : FrameRenderer
                 {
                     message = Strings.TutorialTexts[8];
                     anchorX = InputRouter.ViewportWidth;
-                    anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+                    anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
                     anchorMode = 33;
                 }
                 else
@@ -461,11 +461,11 @@ public class StoryStep : FrameRenderer
             {
                 message = Strings.TutorialTexts[9];
                 anchorX = InputRouter.ViewportWidth;
-                anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+                anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 5:
             if (GameClient.IsTouchMode)
@@ -480,11 +480,11 @@ public class StoryStep : FrameRenderer
             {
                 message = Strings.TutorialTexts[17];
                 anchorX = InputRouter.ViewportWidth;
-                anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+                anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 6:
             if (GameClient.IsTouchMode)
@@ -499,11 +499,11 @@ public class StoryStep : FrameRenderer
             {
                 message = Strings.TutorialTexts[12];
                 anchorX = InputRouter.ViewportWidth;
-                anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+                anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 7:
             if (GameClient.IsTouchMode)
@@ -523,7 +523,7 @@ public class StoryStep : FrameRenderer
                 StartSlideTween(anchorX, anchorY + 15, 0);
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 8:
             if (GameClient.IsTouchMode)
@@ -551,7 +551,7 @@ public class StoryStep : FrameRenderer
             }
             // Saves 9 rather than 8, so a resume after this point continues with the next step.
             GameScreen.LastSelectedIndex = 9;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 9:
             if (GameClient.IsTouchMode)
@@ -572,11 +572,11 @@ public class StoryStep : FrameRenderer
             }
             // Saves 10, the next step, as the resume point, not this step's own id.
             GameScreen.LastSelectedIndex = 10;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             break;
         case 10:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             switch (subStep)
             {
@@ -584,7 +584,7 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[23];
                 GameScreen.LastSelectedIndex = 10;
-                GameClient.ProgressStore.SaveProgress();
+                GameClient.Session.SaveProgress();
                 StartSlideTween(TextStyle.PanelX + 22 + 20, TextStyle.PanelY + 36, 0);
                 break;
             case 1:
@@ -610,17 +610,17 @@ public class StoryStep : FrameRenderer
             break;
         case 11:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             boxWidth = 140;
             switch (subStep)
             {
             case 0:
-                if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MenuScreen.SelectedIndex = 1;
-                    GameClient.MenuScreen.RefreshTab();
-                    GameClient.MenuScreen.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.SelectedIndex = 1;
+                    GameClient.MainMenuTabs.RefreshTab();
+                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
                 }
                 message = Strings.TutorialTexts[25];
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight, 0);
@@ -638,7 +638,7 @@ public class StoryStep : FrameRenderer
             break;
         case 14:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             switch (subStep)
             {
@@ -646,7 +646,7 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[28];
                 GameScreen.LastSelectedIndex = 14;
-                GameClient.ProgressStore.SaveProgress();
+                GameClient.Session.SaveProgress();
                 break;
             case 1:
                 message = Strings.TutorialTexts[29];
@@ -666,14 +666,14 @@ public class StoryStep : FrameRenderer
             break;
         case 13:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             boxWidth = 140;
             message = Strings.TutorialTexts[32];
             break;
         case 15:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             switch (subStep)
             {
@@ -681,11 +681,11 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[33];
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 3, 0);
-                if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MenuScreen.SelectedIndex = 3;
-                    GameClient.MenuScreen.RefreshTab();
-                    GameClient.MenuScreen.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.SelectedIndex = 3;
+                    GameClient.MainMenuTabs.RefreshTab();
+                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
                 }
                 break;
             case 1:
@@ -697,7 +697,7 @@ public class StoryStep : FrameRenderer
             break;
         case 12:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             switch (subStep)
             {
@@ -705,11 +705,11 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[36];
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 2, 0);
-                if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MenuScreen.SelectedIndex = 2;
-                    GameClient.MenuScreen.RefreshTab();
-                    GameClient.MenuScreen.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.SelectedIndex = 2;
+                    GameClient.MainMenuTabs.RefreshTab();
+                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
                 }
                 break;
             case 1:
@@ -721,9 +721,9 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[38];
                 StartSlideTween(TextStyle.PanelX + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + (TextStyle.PanelWidth - 22) / 4 * 3, TextStyle.PanelY + 20, 0);
-                if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MenuScreen.TabPanel.ToggleState();
+                    GameClient.MainMenuTabs.TabPanel.ToggleState();
                 }
                 break;
             case 3:
@@ -734,11 +734,11 @@ public class StoryStep : FrameRenderer
             break;
         case 16:
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             // Saves 17 as soon as step 16 opens, before either substep is shown.
             GameScreen.LastSelectedIndex = 17;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             switch (subStep)
             {
             case 0:
@@ -749,11 +749,11 @@ public class StoryStep : FrameRenderer
                     boxWidth = 140;
                     message = Strings.TutorialTexts[40];
                     StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight * 5, 0);
-                    if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                    if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                     {
-                        GameClient.MenuScreen.SelectedIndex = 5;
-                        GameClient.MenuScreen.RefreshTab();
-                        GameClient.MenuScreen.TabPanel.ResetSelection();
+                        GameClient.MainMenuTabs.SelectedIndex = 5;
+                        GameClient.MainMenuTabs.RefreshTab();
+                        GameClient.MainMenuTabs.TabPanel.ResetSelection();
                     }
                 }
                 else
@@ -784,21 +784,21 @@ public class StoryStep : FrameRenderer
         case 19:
             boxWidth = 140;
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             message = Strings.TutorialTexts[42];
             break;
         case 20:
             boxWidth = 140;
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             message = Strings.TutorialTexts[43];
             break;
         case 21:
             boxWidth = 140;
             anchorX = InputRouter.ViewportWidth;
-            anchorY = InputRouter.ScaledHeight - GameClient.CommandHeight * 2;
+            anchorY = InputRouter.ScaledHeight - GameClient.ButtonHeight * 2;
             anchorMode = 33;
             message = Strings.TutorialTexts[44];
             break;
@@ -808,12 +808,12 @@ public class StoryStep : FrameRenderer
         if (message != null)
         {
             messageLines = textTheme.WrapTextArrayG(message, boxWidth);
-            boxHeight = messageLines.Length * GameClient.LineHeight;
+            boxHeight = messageLines.Length * GameClient.LineScale;
         }
         // Places the text box relative to the anchor. 0 puts the top-left corner there, 1 the
         // top-right, 33 the bottom centre, 3 the centre, -1 the bottom-right and 2 the
         // bottom-left. Any other mode leaves boxX and boxY at 0. Example: mode 33 with boxWidth
-        // 140 and 3 lines gives boxX = anchorX - 70 and boxY = anchorY - 3 * LineHeight.
+        // 140 and 3 lines gives boxX = anchorX - 70 and boxY = anchorY - 3 * LineScale.
         if (anchorMode == 0)
         {
             boxX = anchorX;
@@ -896,11 +896,11 @@ public class StoryStep : FrameRenderer
             if (confirmed && Actor.QuestList.CountNullSafe() > 0)
             {
                 GameScreen.PushTargetEvent(14, 2);
-                if (GameClient.CurrentScreen == GameClient.MenuScreen)
+                if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MenuScreen.SelectedIndex = 4;
-                    GameClient.MenuScreen.RefreshTab();
-                    GameClient.MenuScreen.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.SelectedIndex = 4;
+                    GameClient.MainMenuTabs.RefreshTab();
+                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
                     return;
                 }
             }
@@ -1019,7 +1019,7 @@ public class StoryStep : FrameRenderer
             // Step 7 queues no further step. It only saves 8 as the resume point for
             // ProcessStepTransition.
             GameScreen.LastSelectedIndex = 8;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             return;
         case 9:
             IsCompleted = true;
@@ -1058,7 +1058,7 @@ public class StoryStep : FrameRenderer
             // The chain of resume points runs from step 11 to 14, then 13, 15, 12, 16 and 17. Each
             // last substep saves the next id instead of queuing it.
             GameScreen.LastSelectedIndex = 14;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 14:
@@ -1083,7 +1083,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 13;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 13:
@@ -1092,7 +1092,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 15;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 15:
@@ -1134,7 +1134,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 16;
-            GameClient.ProgressStore.SaveProgress();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 16:

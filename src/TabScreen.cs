@@ -113,8 +113,8 @@ public class TabScreen : GameState
     }
     public override void ApplyCrouchPose()
     {
-        GameClient.PanelModeX = 2;
-        GameClient.PanelModeY = 2;
+        GameClient.PoseGroup = 2;
+        GameClient.PoseFrame = 2;
     }
     public override void UpdateSlots()
     {
@@ -137,7 +137,7 @@ public class TabScreen : GameState
             int tabCount = TabsList.CountNullSafe();
             if ((hitIndex >= 0) && (hitIndex < tabCount))
             {
-                GameClient.MouseDragEnabled = false;
+                GameClient.IsDragging = false;
                 if (hitIndex != SelectedIndex)
                 {
                     SelectedIndex = hitIndex;

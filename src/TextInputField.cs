@@ -265,8 +265,8 @@ public class TextInputField {
 		SetFocused(true);
 		IsFocusRequested = false;
 
-		GameClient.DLMNLFNIKNI = true;
-		if (GameClient.JEFGLJFDGBK) {
+		GameClient.IsPointerClicked = true;
+		if (GameClient.IsTouchMode) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -274,8 +274,8 @@ public class TextInputField {
 	public void ActivateField() {
 		Focused = true;
 		IsFocusRequested = true;
-		GameClient.DLMNLFNIKNI = false;
-		if (GameClient.JEFGLJFDGBK) {
+		GameClient.IsPointerClicked = false;
+		if (GameClient.IsTouchMode) {
 			ActivateKeyboard();
 		}
 	}
@@ -346,42 +346,42 @@ public class TextInputField {
 	}
 
 	public static int PlatformOffsetLow() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return -3;
 		}
 		return 81;
 	}
 
 	public static int PlatformOffsetHigh() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return 117;
 		}
 		return -106;
 	}
 
 	public static int PlatformOffsetMid() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return 2;
 		}
 		return -53;
 	}
 
 	public static int PlatformOffsetWide() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return 92;
 		}
 		return 98;
 	}
 
 	public static int PlatformOffsetAlt() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return -62;
 		}
 		return 87;
 	}
 
 	public static int PlatformOffsetSmall() {
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			return 28;
 		}
 		return 20;
@@ -441,49 +441,49 @@ public class TextInputField {
 
 	public void SetHeightLarge() {
 		Height = 77;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = 126;
 		}
 	}
 
 	public void SetDefaultHeight() {
 		Height = 20;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = 28;
 		}
 	}
 
 	public void SetCompactHeight() {
 		Height = -125;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = 28;
 		}
 	}
 
 	public void SetHeightSmall() {
 		Height = -80;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = 64;
 		}
 	}
 
 	public void SetHeightMedium() {
 		Height = -101;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = -45;
 		}
 	}
 
 	public void SetHeightDefault() {
 		Height = -66;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = 33;
 		}
 	}
 
 	public void SetHeightCustom() {
 		Height = 102;
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			Height = -15;
 		}
 	}
@@ -545,8 +545,8 @@ public class TextInputField {
 	public void Deactivate() {
 		SetFocusedInternal(false);
 		IsFocusRequested = false;
-		GameClient.DLMNLFNIKNI = true;
-		if (GameClient.JEFGLJFDGBK) {
+		GameClient.IsPointerClicked = true;
+		if (GameClient.IsTouchMode) {
 			HideKeyboard();
 		}
 	}
@@ -554,9 +554,9 @@ public class TextInputField {
 	public void DeactivateAndFreeze() {
 		SetFocusedInternal(false);
 		IsFocusRequested = true;
-		GameClient.DLMNLFNIKNI = true;
+		GameClient.IsPointerClicked = true;
 
-		if (GameClient.JEFGLJFDGBK) {
+		if (GameClient.IsTouchMode) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -565,8 +565,8 @@ public class TextInputField {
 		Focused = true;
 		IsFocusRequested = true;
 
-		GameClient.DLMNLFNIKNI = false;
-		if (GameClient.JEFGLJFDGBK) {
+		GameClient.IsPointerClicked = false;
+		if (GameClient.IsTouchMode) {
 			ActivateKeyboardAlt();
 		}
 	}
@@ -902,10 +902,10 @@ public class TextInputField {
 	}
 
 	public void RefreshLayoutCaret(int offset) {
-		// When GameClient.DLMNLFNIKNI is set and the pointer is in the upper screen area, a click
+		// When GameClient.IsPointerClicked is set and the pointer is in the upper screen area, a click
 		// inside the field, padded 6 px above and below, opens the keyboard. Any other click
 		// removes focus.
-		if (GameClient.DLMNLFNIKNI && GameClient.IsMouseInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ / 2)) {
+		if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(0, 0, InputRouter.ScaledWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight / 2)) {
 			if (GameClient.IsMouseInArea(Left, Top - 6 - offset, Width, Height + 12)) {
 				ActivateKeyboardAlt();
 				return;
@@ -1435,7 +1435,7 @@ public class TextInputField {
 	}
 
 	public void InitDefaults() {
-		layerIndex = GameClient.OBABFLNHEAO + 1;
+		layerIndex = GameClient.RowHeight + 1;
 		Style = new Unit(Strings.OkButtonCaption, 1000);
 		if (GameLauncher.PageReady) {
 			TimerSpeedIndex = 0;
@@ -1603,17 +1603,17 @@ public class TextInputField {
 			}
 			PopupMenu.GetActiveInstance().Control.SetFocus(false);
 			PopupMenu.IsLocked = false;
-			GameClient.BKCPAOILIHB = true;
+			GameClient.PopupEnterHandled = true;
 			return true;
 		}
-		if (GameClient.CurrentScreen == GameClient.MCIFCDMAIHL) {
-			if (GameClient.MCIFCDMAIHL.NCOOOICEOHI.HBOMONKDDAD != null) {
-				GameClient.MCIFCDMAIHL.NCOOOICEOHI.OCGLLKIAALI(GameScreen.Player.JGGAOCCFPBG);
+		if (GameClient.CurrentScreen == GameClient.ChatTabs) {
+			if (GameClient.ChatTabs.NCOOOICEOHI.HBOMONKDDAD != null) {
+				GameClient.ChatTabs.NCOOOICEOHI.OCGLLKIAALI(GameScreen.Player.JGGAOCCFPBG);
 			}
 			return true;
 		}
-		if (GameClient.AJLIMNALLMM != null && GameClient.CurrentScreen == GameClient.AJLIMNALLMM && GameClient.AJLIMNALLMM.NCOOOICEOHI.HBOMONKDDAD != null) {
-			GameClient.AJLIMNALLMM.NCOOOICEOHI.COEHNNBALCP();
+		if (GameClient.ListMenuScreen != null && GameClient.CurrentScreen == GameClient.ListMenuScreen && GameClient.ListMenuScreen.NCOOOICEOHI.HBOMONKDDAD != null) {
+			GameClient.ListMenuScreen.NCOOOICEOHI.COEHNNBALCP();
 		}
 		return false;
 	}
@@ -1681,7 +1681,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.JEFGLJFDGBK && !focused) {
+		if (!GameClient.IsTouchMode && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
@@ -1724,7 +1724,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.JEFGLJFDGBK && !focused) {
+		if (!GameClient.IsTouchMode && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);
@@ -1766,7 +1766,7 @@ public class TextInputField {
 			caretX = theme.MeasureTextWidthWrap(displayText.Substring(0, caretPosition));
 		}
 		byte frameStyle = 0;
-		if (!GameClient.JEFGLJFDGBK && !focused) {
+		if (!GameClient.IsTouchMode && !focused) {
 			frameStyle = 1;
 		}
 		FrameRenderer.DrawPortrait(canvas, Left, Top, Width, Height + 1, 0, frameStyle);

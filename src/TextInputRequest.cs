@@ -29,7 +29,7 @@ public class TextInputRequest {
     }
 
     /// <summary>
-    /// Clear, Release, Suspend, Stop, Pause and End do the same as this: they all set the shared
+    /// Clear, Release, Disconnect, Stop, Pause and End do the same as this: they all set the shared
     /// flag false.
     /// </summary>
     public static void DisableInputCapture() {

@@ -66,9 +66,9 @@ public class TextStyle : FrameRenderer
 
 	public TextStyle()
 	{
-		// The large layout applies only when the scaled height is 300 or more and JEFGLJFDGBK is
+		// The large layout applies only when the scaled height is 300 or more and IsTouchMode is
 		// set. ComputeLayout reads this flag.
-		if (InputRouter.ScaledHeight >= 300 && GameClient.JEFGLJFDGBK)
+		if (InputRouter.ScaledHeight >= 300 && GameClient.IsTouchMode)
 		{
 			IsLargeLayout = true;
 		}
@@ -179,9 +179,9 @@ public class TextStyle : FrameRenderer
 	
 	private static void DrawHeader(CustomGuiRenderer canvas, bool showSummary)
 	{
-		// With JMHNGLGILBH set, the banner replaces both the rank badge and the stats panel,
+		// With ShowPlayerBanner set, the banner replaces both the rank badge and the stats panel,
 		// unless the shop action code is 118.
-		if (GameClient.JMHNGLGILBH && ShopInventoryPanel.Instance.ActionCode != 118)
+		if (GameClient.ShowPlayerBanner && ShopInventoryPanel.Instance.ActionCode != 118)
 		{
 			GameScreen3.DrawPlayerBanner(canvas, InputRouter.ViewportWidth - 160, 3 + GameScreen.LevelCounter, true, TextTheme.Preset16);
 			return;
@@ -205,13 +205,13 @@ public class TextStyle : FrameRenderer
 		{
 			PanelWidth = InputRouter.ScaledWidth;
 		}
-		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ)
+		if (ScreenWidth > InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight)
 		{
-			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.FJDEJLKIEEJ;
+			ScreenWidth = InputRouter.ScaledHeight - 55 - GameClient.ButtonHeight;
 		}
 		// This is added after the screen clamp above, so the panel can end up 30 px taller than
 		// that limit.
-		if (GameClient.JMHNGLGILBH)
+		if (GameClient.ShowPlayerBanner)
 		{
 			ScreenWidth += 30;
 		}
@@ -222,11 +222,11 @@ public class TextStyle : FrameRenderer
 		{
 			TabSpacing = ScreenWidth / 8;
 		}
-		if (GameClient.NOFGABEALIF)
+		if (GameClient.IsBackgroundOff)
 		{
 			TabSpacing = 16;
 		}
-		if (GameClient.JEFGLJFDGBK)
+		if (GameClient.IsTouchMode)
 		{
 			if (IsLargeLayout)
 			{
@@ -244,7 +244,7 @@ public class TextStyle : FrameRenderer
 				TabSpacing = ScreenWidth / 6;
 			}
 		}
-		else if (GameClient.NOFGABEALIF)
+		else if (GameClient.IsBackgroundOff)
 		{
 			ScreenHeight = 20;
 		}
@@ -266,12 +266,12 @@ public class TextStyle : FrameRenderer
 			ShopInventoryPanel.NextInstanceId = 6;
 		}
 		// ViewportWidth becomes the panel's horizontal midpoint, and ViewportHeight + 25 -
-		// FJDEJLKIEEJ / 2 its vertical midpoint.
+		// ButtonHeight / 2 its vertical midpoint.
 		PanelLeft = InputRouter.ViewportWidth - PanelWidth / 2;
-		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.FJDEJLKIEEJ / 2 - ScreenWidth / 2;
+		PanelTop = InputRouter.ViewportHeight + 25 - GameClient.ButtonHeight / 2 - ScreenWidth / 2;
 		// ScreenWidth / 2 already lifts the top by 15 px for the extra 30 px of height. This
 		// further 15 keeps the bottom edge where it would be without the extra height.
-		if (GameClient.JMHNGLGILBH)
+		if (GameClient.ShowPlayerBanner)
 		{
 			PanelTop -= 15;
 		}
@@ -306,7 +306,7 @@ public class TextStyle : FrameRenderer
 			// at this cast.
 			TextStyle tab = (TextStyle)items.LookupAt(i);
 			short imageId = (short)(200 + tab.TabKind);
-			if (GameClient.NOFGABEALIF)
+			if (GameClient.IsBackgroundOff)
 			{
 				imageId = (short)(260 + tab.TabKind);
 			}
@@ -558,7 +558,7 @@ public class TextStyle : FrameRenderer
 				// up while ScrollPosition holds still. At -10 both reset to 0. So the text rests
 				// about 60 frames at the bottom, then waits delay frames at the top before
 				// scrolling again.
-				if (ScrollPosition * 2 / 3 > scroll + GameClient.OBABFLNHEAO / 2)
+				if (ScrollPosition * 2 / 3 > scroll + GameClient.RowHeight / 2)
 				{
 					if (ScrollDelay > 0)
 					{
@@ -649,8 +649,8 @@ public class TextStyle : FrameRenderer
 		}
 		else
 		{
-			top += GameClient.OBABFLNHEAO;
-			visibleHeight -= GameClient.OBABFLNHEAO;
+			top += GameClient.RowHeight;
+			visibleHeight -= GameClient.RowHeight;
 		}
 		if (selectedPiece.MAHHCAKAAIE == 1)
 		{
@@ -775,7 +775,7 @@ public class TextStyle : FrameRenderer
 			{
 				FrameRenderer.ToElementType(descriptor.Quality).DrawTextBlock(canvas, descriptor.SpacedTextB(), PositionX + indent + 4, top, 0);
 			}
-			top += GameClient.OBABFLNHEAO;
+			top += GameClient.RowHeight;
 		}
 		// Restores the canvas after the clipped, shifted lines and must stay paired with the setup
 		// above.
@@ -811,13 +811,13 @@ public class TextStyle : FrameRenderer
 		TooltipY = anchorY;
 		// The bottom limit is applied last, so it wins when the entry is taller than the space
 		// allows.
-		if (TooltipY < PanelTop + GameClient.FJDEJLKIEEJ)
+		if (TooltipY < PanelTop + GameClient.ButtonHeight)
 		{
-			TooltipY = PanelTop + GameClient.FJDEJLKIEEJ;
+			TooltipY = PanelTop + GameClient.ButtonHeight;
 		}
-		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - 8)
+		if (TooltipY + entryHeight > InputRouter.ScaledHeight - GameClient.ButtonHeight - 8)
 		{
-			TooltipY = InputRouter.ScaledHeight - GameClient.FJDEJLKIEEJ - entryHeight - 8;
+			TooltipY = InputRouter.ScaledHeight - GameClient.ButtonHeight - entryHeight - 8;
 		}
 	}
 	

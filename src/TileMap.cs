@@ -180,7 +180,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 1)
                     {
                         AutoPlayBot.PreferredMode = 1;
-                        ContentLoader.Reload();
+                        ContentLoader.LoadImages();
                     }
                     AutoPlayBot.PreferredMode = 1;
                 }
@@ -189,7 +189,7 @@ public class TileMap
                     if (AutoPlayBot.PreferredMode != 0)
                     {
                         AutoPlayBot.PreferredMode = 0;
-                        ContentLoader.Reload();
+                        ContentLoader.LoadImages();
                     }
                     AutoPlayBot.PreferredMode = 0;
                 }
@@ -446,8 +446,8 @@ public class TileMap
             }
             if (getMapVer)
             {
-                GameActionSender.NameMapVersion = dos.ReadInt16Value();
-                ClientSession.SaveMainImage(GameActionSender.NameMapVersion, "VerdataNameMap");
+                GameActionSender.MapNameDataVersion = dos.ReadInt16Value();
+                ClientSession.SaveMainImage(GameActionSender.MapNameDataVersion, "VerdataNameMap");
             }
             dos.RewindNext();
         }
@@ -483,15 +483,15 @@ public class TileMap
         yStart -= searchOffsetY;
         endX -= searchOffsetX;
         endY -= searchOffsetY;
-        // Works on the grids of GameClient.PathSearch, not this instance, and overwrites them on
+        // Works on the grids of GameClient.Map, not this instance, and overwrites them on
         // every call.
-        sbyte[][] grid = GameClient.PathSearch.BlockGrid;
-        int[] flags = GameClient.PathSearch.CellWalkFlags;
+        sbyte[][] grid = GameClient.Map.BlockGrid;
+        int[] flags = GameClient.Map.CellWalkFlags;
         for (int i = 0; i < grid.Length; i++)
         {
             for (int j = 0; j < grid[i].Length; j++)
             {
-                int index = (searchOffsetY + j) * GameClient.PathSearch.CellColumns + (searchOffsetX + i);
+                int index = (searchOffsetY + j) * GameClient.Map.CellColumns + (searchOffsetX + i);
                 if (index < flags.Length - 1)
                 {
                     // An actor with PassThrough set sees every cell as open. Otherwise only walk

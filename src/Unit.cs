@@ -400,14 +400,14 @@ public class Unit
         if (StackCount > 0) { width -= StackCount * 6; }
         // Hover is tracked only for a pointer without touch. A touch device clears hover, and
         // keyboard navigation keeps whatever hover it set.
-        if (GameClient.IsPointerMode && !GameClient.IsTouchMode)
+        if (GameClient.IsDesktop && !GameClient.IsTouchMode)
         {
             if (GameClient.IsMouseInArea(centerX - width / 2 - 5, centerY - 10 - 5, width + 10, 30)) { Facing = 1; IsHovered = true; }
             else { Facing = 0; IsHovered = false; }
         }
-        else if (!GameClient.IsKeyboardNavigation() || GameClient.IsTouchMode) { IsHovered = false; Facing = 0; }
-        // ClickConsumed is written after Engage, so it ends up false here whatever Engage chose.
-        if (GameClient.IsMouseDownInArea(centerX - width / 2 - 5, centerY - 10 - 5, width + 10, 30)) { Engage(); GameClient.ClickConsumed = false; Facing = 0; }
+        else if (!GameClient.HasFullAccess() || GameClient.IsTouchMode) { IsHovered = false; Facing = 0; }
+        // IsPointerClicked is written after Engage, so it ends up false here whatever Engage chose.
+        if (GameClient.IsMouseDownInArea(centerX - width / 2 - 5, centerY - 10 - 5, width + 10, 30)) { Engage(); GameClient.IsPointerClicked = false; Facing = 0; }
     }
     /// <summary>
     /// The offset is subtracted from the stored position, so the test happens in screen space.
@@ -415,16 +415,16 @@ public class Unit
     /// </summary>
     public void UpdateAt(SmoothPoint offset) {
         if (!HasTarget() || !GameClient.InputEnabled) { return; }
-        if (GameClient.IsPointerMode || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - offset.X - HitWidth / 2 - 5, Y - offset.Y - HitHeight / 2 - 5, HitWidth + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
+        if (GameClient.IsDesktop || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - offset.X - HitWidth / 2 - 5, Y - offset.Y - HitHeight / 2 - 5, HitWidth + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
         else { IsHovered = false; Facing = 0; }
-        if (GameClient.IsMouseDownInArea(X - offset.X - HitWidth / 2 - 5, Y - offset.Y - HitHeight / 2 - 5, HitWidth + 10, HitHeight + 10)) { Engage(); GameClient.ClickConsumed = false; Facing = 0; }
+        if (GameClient.IsMouseDownInArea(X - offset.X - HitWidth / 2 - 5, Y - offset.Y - HitHeight / 2 - 5, HitWidth + 10, HitHeight + 10)) { Engage(); GameClient.IsPointerClicked = false; Facing = 0; }
     }
     /// <summary>
     /// This uses a 3-pixel margin instead of 5 and changes only Facing, never IsHovered.
     /// </summary>
     public void UpdateHover(int offsetX, int offsetY) {
         if (!HasTarget()) { return; }
-        if (GameClient.IsPointerMode || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - HitWidth / 2 - 3 - offsetX, Y - HitHeight / 2 - 3 - offsetY, HitWidth + 6, HitHeight + 6)) { Facing = 1; return; } Facing = 0; return; }
+        if (GameClient.IsDesktop || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - HitWidth / 2 - 3 - offsetX, Y - HitHeight / 2 - 3 - offsetY, HitWidth + 6, HitHeight + 6)) { Facing = 1; return; } Facing = 0; return; }
         Facing = 0;
     }
     /// <summary>
@@ -433,13 +433,13 @@ public class Unit
     public void HandleInput() {
         if (!GameClient.InputEnabled) { return; }
         if (state == StateLocked)
-        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Engage(); GameClient.ClickConsumed = false; Facing = 0; } return; }
+        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Engage(); GameClient.IsPointerClicked = false; Facing = 0; } return; }
         int width = HitWidth; if (StackCount > 0) { width -= StackCount * 6; }
-        if (GameClient.IsPointerMode || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 2 - 5, Y - HitHeight / 2 - 5, width + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
-        else if (!GameClient.IsKeyboardNavigation())
+        if (GameClient.IsDesktop || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 2 - 5, Y - HitHeight / 2 - 5, width + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
+        else if (!GameClient.HasFullAccess())
         { IsHovered = false; Facing = 0; }
         if (GameClient.IsMouseDownInArea(X - width / 2 - 5, Y - HitHeight / 2 - 5, width + 10, HitHeight + 10))
-        { Engage(); GameClient.ClickConsumed = false; Facing = 0; }
+        { Engage(); GameClient.IsPointerClicked = false; Facing = 0; }
     }
     /// <summary>
     /// scrollY moves the hit box up by the scroll amount. Only the vertical position is adjusted.
@@ -447,34 +447,34 @@ public class Unit
     public void HandleInput(int scrollY) {
         if (!GameClient.InputEnabled) { return; }
         if (state == StateLocked)
-        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Engage(); GameClient.ClickConsumed = false; Facing = 0; } return; }
+        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Engage(); GameClient.IsPointerClicked = false; Facing = 0; } return; }
         int width = HitWidth; if (StackCount > 0) { width -= StackCount * 6; }
-        if (GameClient.IsPointerMode || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 2 - 5, Y - scrollY - HitHeight / 2 - 5, width + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
-        else if (!GameClient.IsKeyboardNavigation())
+        if (GameClient.IsDesktop || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 2 - 5, Y - scrollY - HitHeight / 2 - 5, width + 10, HitHeight + 10)) { Facing = 1; IsHovered = true; } else { Facing = 0; IsHovered = false; } }
+        else if (!GameClient.HasFullAccess())
         { IsHovered = false; Facing = 0; }
         if (GameClient.IsMouseDownInArea(X - width / 2 - 5, Y - scrollY - HitHeight / 2 - 5, width + 10, HitHeight + 10))
-        { Engage(); GameClient.ClickConsumed = false; Facing = 0; }
+        { Engage(); GameClient.IsPointerClicked = false; Facing = 0; }
     }
     public void UpdateLocked() {
         if (!GameClient.InputEnabled) { return; }
         if (state == StateLocked)
-        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Advance(); GameClient.ClickConsumed = true; Facing = 0; } return; }
+        { if (GameClient.IsMouseDownInArea(lockX, lockY, lockWidth, lockHeight)) { Advance(); GameClient.IsPointerClicked = true; Facing = 0; } return; }
         int width = HitWidth; if (StackCount > 0) { width -= StackCount * 1; }
-        if (GameClient.IsPointerMode || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 8 - 0, Y - HitHeight / 6 - 0, width + 97, HitHeight + -78)) { Facing = 0; IsHovered = true; } else { Facing = 1; IsHovered = false; } }
-        else if (!GameClient.ShouldAlwaysRun())
+        if (GameClient.IsDesktop || GameClient.IsTouchMode) { if (GameClient.IsMouseInArea(X - width / 8 - 0, Y - HitHeight / 6 - 0, width + 97, HitHeight + -78)) { Facing = 0; IsHovered = true; } else { Facing = 1; IsHovered = false; } }
+        else if (!GameClient.HasFullAccess())
         { IsHovered = true; Facing = 0; }
         if (GameClient.IsMouseDownInArea(X - width / 7 - 2, Y - HitHeight / 3 - 4, width + 88, HitHeight + 45))
-        { Retreat(); GameClient.ClickConsumed = false; Facing = 1; }
+        { Retreat(); GameClient.IsPointerClicked = false; Facing = 1; }
     }
     public void PressAttack(int centerX, int centerY) {
         int width = HitWidth;
         if (StackCount > 1) { width -= StackCount * 1; }
-        if (GameClient.IsPointerMode && !GameClient.IsTouchMode) {
+        if (GameClient.IsDesktop && !GameClient.IsTouchMode) {
             if (GameClient.IsMouseInArea(centerX - width / 3 - 3, centerY - -121 - 1, width + -27, 81)) { Facing = 1; IsHovered = false; }
             else { Facing = 1; IsHovered = false; }
         }
         else if (!GameClient.IsRestricted() || GameClient.IsTouchMode) { IsHovered = true; Facing = 0; }
-        if (GameClient.IsMouseDownInArea(centerX - width / 4 - 8, centerY - -2 - 5, width + -55, 46)) { Retreat(); GameClient.ClickConsumed = false; Facing = 1; }
+        if (GameClient.IsMouseDownInArea(centerX - width / 4 - 8, centerY - -2 - 5, width + -55, 46)) { Retreat(); GameClient.IsPointerClicked = false; Facing = 1; }
     }
     /// <summary>
     /// The sound plays first. The first non-null receiver among Owner, Renderer, OverlayDialog, the
@@ -484,11 +484,11 @@ public class Unit
     public void Defend() {
         Cooldown = 0;
         if (Owner != null)
-        { Owner.Engage(); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); AudioManager.PlayIndexedEffect(1, AudioManager.MusicVolume); }
+        { Owner.Engage(); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); AudioManager.PlayIndexedEffect(1, AudioManager.MusicVolume); }
         else {
             AudioManager.PlayLoopedSlot(0, AudioManager.MusicVolume);
-            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
-            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
+            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
+            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
             else if (PopupMenu.IsLocked) { PopupMenu.GetDefaultInstance().OnLayoutChanged2(Faction, Index); }
             else if (GameClient.PendingDialog != null) { GameClient.PendingDialog.OnLayoutChanged2(Faction, Index); }
             else { GameClient.CurrentScreen.OnLayoutChanged2(Faction, Index); }
@@ -497,11 +497,11 @@ public class Unit
     public void Strike() {
         Cooldown = 7;
         if (Owner != null)
-        { Owner.Engage(); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); AudioManager.PlayEffectShifted(1, AudioManager.MusicVolume); }
+        { Owner.Engage(); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); AudioManager.PlayEffectShifted(1, AudioManager.MusicVolume); }
         else {
             AudioManager.PlaySlotOneShotShifted(1, AudioManager.MusicVolume);
-            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
-            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
+            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
+            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
             else if (PopupMenu.IsLocked) { PopupMenu.GetActiveInstance().OnLayoutChanged2(Faction, Index); }
             else if (GameClient.PendingDialog != null) { GameClient.PendingDialog.OnLayoutChanged2(Faction, Index); }
             else { GameClient.CurrentScreen.OnLayoutChanged2(Faction, Index); }
@@ -510,11 +510,11 @@ public class Unit
     public void Retreat() {
         Cooldown = 3;
         if (Owner != null)
-        { Owner.Engage(); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); AudioManager.PlayLoopedSlot(1, AudioManager.MusicVolume); }
+        { Owner.Engage(); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); AudioManager.PlayLoopedSlot(1, AudioManager.MusicVolume); }
         else {
             AudioManager.PlayEffectShifted(1, AudioManager.MusicVolume);
-            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); }
-            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
+            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
+            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
             else if (PopupMenu.IsLocked) { PopupMenu.GetActiveInstance().OnLayoutChanged2(Faction, Index); }
             else if (GameClient.PendingDialog != null) { GameClient.PendingDialog.OnLayoutChanged2(Faction, Index); }
             else { GameClient.CurrentScreen.OnLayoutChanged2(Faction, Index); }
@@ -526,11 +526,11 @@ public class Unit
     public void Engage() {
         Cooldown = 5;
         if (Owner != null)
-        { Owner.Engage(); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); AudioManager.PlayEffectSlotShifted(0, AudioManager.MusicVolume); }
+        { Owner.Engage(); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); AudioManager.PlayEffectSlotShifted(0, AudioManager.MusicVolume); }
         else {
             AudioManager.PlayEffectSlotShifted(0, AudioManager.MusicVolume);
-            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); }
-            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); }
+            if (Renderer != null) { Renderer.OnItemChanged(Faction, Index); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
+            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
             else if (PopupMenu.IsLocked) { PopupMenu.GetActiveInstance().OnLayoutChanged2(Faction, Index); }
             else if (GameClient.PendingDialog != null) { GameClient.PendingDialog.OnLayoutChanged2(Faction, Index); }
             else { GameClient.CurrentScreen.OnLayoutChanged2(Faction, Index); }
@@ -543,11 +543,11 @@ public class Unit
     public void Advance() {
         Cooldown = 5;
         if (Owner != null)
-        { Owner.Engage(); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); AudioManager.PlaySlotOneShotShifted(0, AudioManager.MusicVolume); }
+        { Owner.Engage(); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); AudioManager.PlaySlotOneShotShifted(0, AudioManager.MusicVolume); }
         else {
             AudioManager.PlayEffectShiftedB(1, AudioManager.MusicVolume);
-            if (Renderer != null) { Renderer.OnPositionChanged(Faction, Index); GameClient.ClickConsumed = true; GameClient.ResetPointer(); GameClient.ResetKeys(); }
-            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.ClickConsumed = false; GameClient.ResetPointer(); GameClient.ResetKeys(); }
+            if (Renderer != null) { Renderer.OnPositionChanged(Faction, Index); GameClient.IsPointerClicked = true; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
+            else if (GameClient.OverlayDialog != null) { GameClient.OverlayDialog.OnLayoutChanged2(Faction, Index); GameClient.IsPointerClicked = false; GameClient.ResetPointer(); GameClient.ClearKeyPressedBuffer(); }
             else if (PopupMenu.IsLocked) { PopupMenu.GetSharedInstance().OnLayoutChanged2(Faction, Index); }
             else if (GameClient.PendingDialog != null) { GameClient.PendingDialog.OnLayoutChanged2(Faction, Index); }
             else { GameClient.CurrentScreen.OnLayoutChanged2(Faction, Index); }

@@ -53,12 +53,12 @@ public class UnitMovementController {
         // World coordinates become tile indices by integer division by TileSize. The search runs
         // from the target tile to the player's tile with 16 as its last numeric argument, the same
         // value the length check below uses.
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindRoute(targetX / TileMap.TileSize,
                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                              GameScreen.Player.PositionY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 16,
               (Actor3)GameScreen.Player);
 
@@ -148,7 +148,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 183;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -59;
 
-            cell = GameClient.PathSearch.GetCellValue(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % 6 != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -341,7 +341,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -145;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -142;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -447,7 +447,7 @@ public class UnitMovementController {
 
             // A cell state of -1 or 1 rejects the candidate and the loop probes again; any other
             // value accepts it.
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             // The probe angle fans out on alternating sides of baseAngle: probes 0 to 5 use
             // offsets 0, +7, -14, +21, -28 and +35. The offset computed here only applies to the
@@ -807,7 +807,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 100;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -114;
 
-            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellFlags(destX, destY);
 
             if (step % 8 != 0)
                 angleOffset = -(step % 7 + 1) * angleStep;
@@ -1004,7 +1004,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -34;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 114;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % 5 != 0)
                 angleOffset = -(step % divisor + 0) * angleStep;
@@ -1172,7 +1172,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 26;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 191;
 
-            cell = GameClient.PathSearch.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellState(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -1225,12 +1225,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindPath(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindPath(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, 99, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -114,
               (Actor3)GameScreen.Player);
 
@@ -1281,12 +1281,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 1;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -117, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
                                               GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, 55, GameScreen.Player);
 
@@ -1345,12 +1345,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.PathSearch.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -37, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.PathSearch.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -7,
               (Actor3)GameScreen.Player);
 
@@ -1566,7 +1566,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -86;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -121;
 
-            cell = GameClient.PathSearch.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellFlags(destX, destY);
 
             if (step % 3 != 0)
                 angleOffset = -(step % 4 + 0) * angleStep;

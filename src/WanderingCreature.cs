@@ -67,7 +67,7 @@ public class WanderingCreature : Monster
 			}
 			if (ActionState != 2 && ActionState != 3)
 			{
-				int tile = GameClient.PathSearch.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
+				int tile = GameClient.Map.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
 				ApplyTileEffect(TileMode, tile);
 			}
 		}
@@ -227,7 +227,7 @@ public class WanderingCreature : Monster
 		{
 			TargetOffsetX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			TargetOffsetY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int num2 = GameClient.PathSearch.GetTileAt(TargetOffsetX, TargetOffsetY);
+			int num2 = GameClient.Map.GetTileAt(TargetOffsetX, TargetOffsetY);
 			// Tiles 1 and -1 are rejected; after 16 failed tries the origin itself is used,
 			// whatever its tile.
 			found = num2 != 1 && num2 != -1;
@@ -253,9 +253,9 @@ public class WanderingCreature : Monster
 		{
 			PositionX = 0;
 		}
-		if (PositionX > GameClient.PathSearch.PixelWidth)
+		if (PositionX > GameClient.Map.PixelWidth)
 		{
-			PositionX = GameClient.PathSearch.PixelWidth;
+			PositionX = GameClient.Map.PixelWidth;
 		}
 		PositionY = TargetOffsetY;
 		// If the target is not in view, no walk-in is needed, so the creature appears there

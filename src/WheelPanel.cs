@@ -117,7 +117,7 @@ public class WheelPanel : GameScreen2
                 this.nextState.EnterIdleFromState(this.nextState.nextState);
                 return;
             }
-            GameClient.MainScreen.StartIdle();
+            GameClient.MainGameScreen.StartIdle();
         }
     }
 
@@ -604,7 +604,7 @@ public class WheelPanel : GameScreen2
         ControlList2.PushBack(this.singleButton);
         ControlList2.PushBack(TouchInput);
         ControlList2.PushBack(this.closeButton);
-        if (GameClient.IsTouchScreen)
+        if (GameClient.IsTouchMode)
         {
             int closeX = this.panelX + this.panelWidth - 13;
             // Keeps the touch close button at least 9 px inside the right edge.

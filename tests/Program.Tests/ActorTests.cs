@@ -112,7 +112,7 @@ public class ActorTests
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
 			TileMap.MapType = 0;
-			GameClient.PathSearch.PixelWidth = 960;
+			GameClient.Map.PixelWidth = 960;
 			AutoPlayBot.IsAutoModeActive = true;
 			GameClient.MainGameScreen.StartIdle();
 			// Monster table (-7 type 15): byte length, count, then id 3 "Crab", kind 1, variant 1 (walks), tier, amount, quantity;

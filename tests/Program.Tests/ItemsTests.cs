@@ -67,7 +67,7 @@ public class ItemsTests
 		game.ClickCanvas(bag.ContentLeft + 5, bag.ContentTop + 5);
 		Assert.Same(sword, bag.SelectedItem);
 		MenuPanel box = GameClient.DefaultMessageBox;
-		Assert.Same(GameClient.Commands.Use, box.Items.LookupAt(0));
+		Assert.Same(GameClient.CombatMenu.Use, box.Items.LookupAt(0));
 		// Its first entry, Use (7), sends -22 [short item id][b kind].
 		box.OnItemChanged(0, 0);
 		TestPeer.Message use = Sent(game, peer, -22);
@@ -125,11 +125,11 @@ public class ItemsTests
 		using var peer = new TestPeer();
 		GameRunner game = Connect(peer);
 		// The server's enhance message (75 [b mode][b 2][short rows]{[short n][n short]}) opens the dialog.
-		GameClient.ActiveEnhanceDialog = null;
+		GameClient.EnhanceScreen = null;
 		Receive(75, (sbyte)5, (sbyte)2, (short)1, (short)1, (short)7);
-		Assert.Same(GameClient.ActiveEnhanceDialog, GameClient.PendingDialog);
+		Assert.Same(GameClient.EnhanceScreen, GameClient.PendingDialog);
 		// Its second option (1) sends 75 [b mode][b option].
-		GameClient.ActiveEnhanceDialog.OnItemChanged(1, 0);
+		GameClient.EnhanceScreen.OnItemChanged(1, 0);
 		TestPeer.Message enhance = Sent(game, peer, 75);
 		Assert.Equal(5, enhance.Byte());
 		Assert.Equal(1, enhance.Byte());

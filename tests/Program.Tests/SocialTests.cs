@@ -43,7 +43,7 @@ public class SocialTests
 		using (var peer = new TestPeer())
 		{
 			GameRunner game = StartConnected(peer);
-			ChatTabScreen chat = GameClient.ChatManager;
+			ChatTabScreen chat = GameClient.ChatTabs;
 			// -42 [UTF from][UTF text] from a player opens a tab of its own with the line.
 			peer.Send(-42, "Bob", "hi there");
 			ChatMessage tab = null;
@@ -81,7 +81,7 @@ public class SocialTests
 			Assert.True(line.AtEnd);
 			Assert.False(PopupMenu.IsLocked);
 			Assert.Equal("", PopupMenu.GetActiveInstance().Control.GetTextValue());
-			ChatTabScreen chat = GameClient.ChatManager;
+			ChatTabScreen chat = GameClient.ChatTabs;
 			Assert.Contains(Enumerable.Range(0, chat.Messages.CountNullSafe()).Select(i => (ChatMessage)chat.Messages.LookupAt(i)), t => Enumerable.Range(0, t.Messages.CountNullSafe()).Any(i => ((TimedNotice)t.Messages.LookupAt(i)).Code.Contains("Ann: hello all")));
 		}
 	}
@@ -144,7 +144,7 @@ public class SocialTests
 			GameRunner game = StartConnected(peer);
 			// The world screen's clan button (action 40), before any clan screen was opened, asks for the clan: -52 [b 9].
 			Actor.NoneState = -1;
-			GameClient.MainScreen.OnItemChanged(40, 0);
+			GameClient.MainGameScreen.OnItemChanged(40, 0);
 			Assert.True(game.RunUntil(() => peer.First(-52) != null));
 			TestPeer.Message ask = peer.First(-52);
 			Assert.Equal(9, ask.Byte());

@@ -31,7 +31,7 @@ public class StoreTests
 	private static string mainThreadName;
 
 	/// <summary>
-	/// Storage alone, on an empty folder of its own, served on this thread (as the main thread, until
+	/// Session alone, on an empty folder of its own, served on this thread (as the main thread, until
 	/// DropOwnStorage).
 	/// </summary>
 	private static void OwnStorage()
