@@ -38,11 +38,11 @@ public class ActionMenuPanel2 : MessageWindow
 			renderer.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, num3, num + 6, 3);
 			if (ButtonStates[i] == 1)
 			{
-				FrameRenderer.TextureFrame09.DNBHBMGHOED(2, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DrawTile(2, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			else
 			{
-				FrameRenderer.TextureFrame09.DNBHBMGHOED(1, num2 + 5, num + 5, 0, 3, renderer);
+				FrameRenderer.TextureFrame09.DrawTile(1, num2 + 5, num + 5, 0, 3, renderer);
 			}
 			num += itemHeight;
 		}

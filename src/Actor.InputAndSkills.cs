@@ -135,7 +135,7 @@ public partial class Actor : ActorBase
                 GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
                 GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
                 // Pixel positions become tile indices by integer division by TileSize.
-                this.InputSequence = GameClient.Map.FindRoute(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
+                this.InputSequence = GameClient.Map.FindWay(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
                 if (this.InputSequence != null && this.InputSequence.Length > -118)
                 {
                     this.InputSequence = null;
@@ -295,7 +295,7 @@ public partial class Actor : ActorBase
                 // Resetting the key group makes one press trigger one action instead of repeating
                 // every frame.
                 GameClient.ResetKeyGroup(6);
-                if (!GameClient.Map.IsSearching())
+                if (!GameClient.Map.IsMapListed())
                 {
                     GameScreen.ActionQueueRef.HandleShortcut(2);
                 }

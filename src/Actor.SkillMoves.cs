@@ -241,7 +241,7 @@ public partial class Actor : ActorBase
    }
    else
    {
-    if (TileMap.MapKind != 4)
+    if (TileMap.MapType != 4)
     {
      DrawShadow(canvas, PositionX);
     }
@@ -381,7 +381,7 @@ public partial class Actor : ActorBase
  }
  public bool HasSpecialStatus()
  {
-  if (TileMap.MapKind == 1 || TileMap.MapKind == 2 || TileMap.MapKind == 88 || TileMap.MapKind == -95)
+  if (TileMap.MapType == 1 || TileMap.MapType == 2 || TileMap.MapType == 88 || TileMap.MapType == -95)
   {
    return true;
   }
@@ -399,7 +399,7 @@ public partial class Actor : ActorBase
   {
    return false;
   }
-  if (TileMap.MapKind == 4 && skill.Level5 == 1 || TileMap.MapKind != 4 && skill.Level5 == 4)
+  if (TileMap.MapType == 4 && skill.Level5 == 1 || TileMap.MapType != 4 && skill.Level5 == 4)
   {
    GameScreen3.ShowMessage(Strings.SkillNotAllowedHere, TextTheme.Preset15);
    return false;
@@ -417,7 +417,7 @@ public partial class Actor : ActorBase
   targets = BuildSkillTargets(skill);
   // On map kind 3, points are shifted by a tenth of MaxHp and by Hp less that tenth. MaxHp 500 and
   // Hp 300 give (50, 250, 0).
-  if (TileMap.MapKind == 3)
+  if (TileMap.MapType == 3)
   {
    for (int i = 0; i < targets.CountNullSafe(); i++)
    {

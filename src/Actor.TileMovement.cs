@@ -420,7 +420,7 @@ public partial class Actor : ActorBase
 			{
 				num = other.PositionX + TrigLookup.RandomSignedInRangeC(24, 48);
 				num2 = other.PositionY + TrigLookup.RandomSignedInRangeC(24, 48);
-				if (!TileMap.IsUnitDirection(GameClient.Map.TileAt(num, num2)))
+				if (!TileMap.IsUnitDirection(GameClient.Map.GetCellValue(num, num2)))
 				{
 					break;
 				}

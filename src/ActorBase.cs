@@ -248,7 +248,7 @@ public class ActorBase : Actor3
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			int tile = GameClient.Map.GetTileAt(x + (i % 2 == 0 ? -width : width) / 2, y + (i < 2 ? -height : height) / 2);
+			int tile = GameClient.Map.GetCellValue(x + (i % 2 == 0 ? -width : width) / 2, y + (i < 2 ? -height : height) / 2);
 			if (tile == 1 || tile == -1)
 			{
 				return false;

@@ -14,10 +14,4 @@ public class Arithmetic
 	{
 		return random.Next(bound);
 	}
-	public int JDANFCODJOM(int bound) { return NextInt(bound); }
-	public int DHBHNBFGJEE(int bound) { return NextInt(bound); }
-	public int EEEDAHDKMCJ(int bound) { return NextInt(bound); }
-	public int FEPGOINLNAF(int bound) { return NextInt(bound); }
-	public int GDCIOAFDECA(int bound) { return NextInt(bound); }
-	public int OJCJDCKBCFL(int bound) { return NextInt(bound); }
 }

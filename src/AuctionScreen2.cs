@@ -71,7 +71,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		if (GameClient.IsTouchMode)
 		{
-			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.NELJLMPPNMB, "");
+			BackButton.Place(OriginX + AreaWidth, OriginY + 11 + 8, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -490,7 +490,7 @@ public class AuctionScreen2 : MenuPanel2
 		{
 			RightOrnament.LJHDMCBDJJA(renderer, RightOrnament.X, RightOrnament.Y);
 		}
-		TextStyle.ABHFHHFCGGL(renderer, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter);
+		TextStyle.DrawStatsPanel(renderer, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter);
 		for (int k = 0; k < PendingRequests.CountNullSafe(); k++)
 		{
 			ActorBase2 effect = (ActorBase2)PendingRequests.LookupAt(k);

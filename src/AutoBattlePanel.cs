@@ -130,16 +130,16 @@ public class AutoBattlePanel : ChatMessage
 		if (GameClient.IsTouchMode)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 7, 3);
-			if (TextStyle.HMAJGDCOHBG.RemainingSeconds <= 0)
+			if (TextStyle.TimerE.RemainingSeconds <= 0)
 			{
 				TextTheme.Preset15.DrawTextBlock(canvas, Strings.PressEnterHint, this.PosX + 30 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 2);
 			}
 			else
 			{
-				TextStyle.HMAJGDCOHBG.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 18 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 0);
+				TextStyle.TimerE.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 18 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17, 0);
 			}
 		}
-		else if (TextStyle.HMAJGDCOHBG.RemainingSeconds <= 0)
+		else if (TextStyle.TimerE.RemainingSeconds <= 0)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 10 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
 			TextTheme.Preset15.DrawTextBlock(canvas, Strings.PressEnterHint, this.PosX + 37 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 12, 2);
@@ -147,7 +147,7 @@ public class AutoBattlePanel : ChatMessage
 		else
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, this.PosX + 16 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
-			TextStyle.HMAJGDCOHBG.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 39 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
+			TextStyle.TimerE.DrawClockText(canvas, TextTheme.Preset15, this.PosX + 39 - this.Padding / 2, this.PosY + this.Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
 		}
 		canvas.SetClipRect(this.PosX - this.Padding, this.PosY - 2, this.LineWidth + this.Padding * 2, this.Height - ((this.Input != null) ? this.Input.Height : (-this.Padding)) + 2);
 		canvas.EndFrame();
@@ -214,7 +214,7 @@ public class AutoBattlePanel : ChatMessage
 		string line = "";
 		// Rank 2 puts sender and text on one line; other ranks give the sender its own line.
 		line = ((rank != 2) ? (senderName + "\n" + text) : (senderName + " " + text));
-		string[] array = TextTheme.Preset04.WrapTextArrayG(line, GameClient.ChatTabs.CLBEPAPAHKP - 12);
+		string[] array = TextTheme.Preset04.WrapTextArrayG(line, GameClient.ChatTabs.ContentWidth - 12);
 		TimedNotice[] array2 = this.CreateItems(array, 0);
 		if (array2 != null)
 		{

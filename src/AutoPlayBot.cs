@@ -52,7 +52,7 @@ public class AutoPlayBot : GameState
 			GameClient.PrimaryMenuState.Reset();
 		}
 		GameScreen.Backgrounds.DropAll();
-		if (GameClient.Map.JCBNCBBFPNJ())
+		if (GameClient.Map.IsMapListed())
 		{
 			GameScreen3.ProgressIcons = null;
 			BattleScene.Sprites = null;
@@ -294,18 +294,18 @@ public class AutoPlayBot : GameState
 					GameScreen3.BottomBar.SecondExtra = 0;
 					GameScreen3.ProcessedEvents.RemainingSeconds = 0;
 					Actor.SetAttackState(false);
-					if (TileMap.KMECGIPANAO == 3)
+					if (TileMap.MapType == 3)
 					{
 						Actor.LastPatrolIndex = TrigLookup.RandomWithSign(Actor3.PatrolPoints.Length);
 						// The target is given in tile coordinates: pixel position divided by
 						// TileSize, with a search limit of 200.
-						GameScreen.Player.Route = GameClient.Map.LGPAFKODJPC(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 200, (Actor3)GameScreen.Player);
+						GameScreen.Player.Route = GameClient.Map.FindWay(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 200, (Actor3)GameScreen.Player);
 					}
-					if (TileMap.KMECGIPANAO == 4)
+					if (TileMap.MapType == 4)
 					{
 						this.BindSkillToSlots();
 					}
-					else if (GameScreen.MapState == 0 && TileMap.LCJCAMIOBPO && this.CanWrapAtEdge())
+					else if (GameScreen.MapState == 0 && TileMap.EdgeWrapAllowed && this.CanWrapAtEdge())
 					{
 						if (AutoMode == 2)
 						{
@@ -326,7 +326,7 @@ public class AutoPlayBot : GameState
 								}
 								GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
 								GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
-								GameScreen.Player.Route = GameClient.Map.LGPAFKODJPC(num / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 20, (Actor3)GameScreen.Player);
+								GameScreen.Player.Route = GameClient.Map.FindWay(num / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 20, (Actor3)GameScreen.Player);
 								GameScreen.Player.JNOMMGLHHPK = 1;
 								Actor.CanMove = false;
 								// When no path is found, or it is longer than 20 steps, the player
@@ -354,20 +354,20 @@ public class AutoPlayBot : GameState
 					{
 						GameClient.SecondaryMenuState.Clear();
 					}
-					if (TileMap.KMECGIPANAO == 8)
+					if (TileMap.MapType == 8)
 					{
-						SkyGame.JICPFACFGEN(0);
-						SkyGame.AJJAAHJGHHA();
+						SkyGame.ApplyMoveMode(0);
+						SkyGame.Create();
 						Actor.Aura = null;
 					}
-					if (TileMap.KMECGIPANAO == 12)
+					if (TileMap.MapType == 12)
 					{
 						ArenaReconnect.SetMode(0);
 						ArenaReconnect.Initialize();
 						Actor.Aura = null;
 					}
-					TileMap.NHPFICGALDP = this.LastStateCode;
-					GameClient.MainGameScreen.NBOMBAIPDJP();
+					TileMap.LastBotStateCode = this.LastStateCode;
+					GameClient.MainGameScreen.StartIdle();
 					GameScreen3.AnimationTicks = 0;
 					// Divides before multiplying; for example, a height of 250 gives 62 * 3 = 186.
 					GameClient.ShakeTimer = InputRouter.ScaledHeight / 4 * 3;
@@ -409,7 +409,7 @@ public class AutoPlayBot : GameState
 					{
 						Actor.ActiveLane = 0;
 					}
-					if (GameClient.Map.JCBNCBBFPNJ())
+					if (GameClient.Map.IsMapListed())
 					{
 						Actor.DestinationX = 0;
 						Actor.DestinationY = 0;
@@ -503,7 +503,7 @@ public class AutoPlayBot : GameState
 		for (int i = 0; i < TileMap.MapIdTable.Length; i++)
 		{
 			// The first row whose columns 0 and 1 match is used. Columns 2 to 4 are passed on.
-			if (TileMap.MapIdTable[i][0] == GameClient.Map.CurrentMapId && TileMap.MapIdTable[i][1] == GameClient.Map.MABHMEEEMKF)
+			if (TileMap.MapIdTable[i][0] == GameClient.Map.CurrentMapId && TileMap.MapIdTable[i][1] == GameClient.Map.SavedMapId)
 			{
 				GameScreen.Player.MoveTo((sbyte)TileMap.MapIdTable[i][2], TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 				return;
@@ -531,12 +531,12 @@ public class AutoPlayBot : GameState
 			}
 			if (!GameClient.IsLowGraphics)
 			{
-				FrameRenderer.TextureFrame48.DNBHBMGHOED(MainMenuScreen.ButtonState, InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 30, 0, 3, g);
+				FrameRenderer.TextureFrame48.DrawTile(MainMenuScreen.ButtonState, InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 30, 0, 3, g);
 			}
 			else
 			{
 				// Low-graphics indicator: the frame cycles as FrameCounter modulo the frame count.
-				MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter % MessageWindow.IconSheet.HEKELLHKOGA, InputRouter.ScaledWidth - MessageWindow.IconSheet.KOFBPDHNAHJ, InputRouter.ScaledHeight - MessageWindow.IconSheet.EDNANPGLFLF, 0, 3, g);
+				MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter % MessageWindow.IconSheet.Columns, InputRouter.ScaledWidth - MessageWindow.IconSheet.TileWidth, InputRouter.ScaledHeight - MessageWindow.IconSheet.TileHeight, 0, 3, g);
 			}
 		}
 		catch (Exception)

@@ -97,7 +97,7 @@ public partial class AutoUpgradePanel : GameState
                 this.AutoTextHeight = lineHeight;
                 if (AutoUpgradePanel.EffectsEnabled)
                 {
-                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.AutoX, this.AutoY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawTile(2, this.AutoX, this.AutoY, 0, 3, canvas);
                 }
             } else if (this.Mode == 5 || this.Mode == 15)
             {
@@ -114,11 +114,11 @@ public partial class AutoUpgradePanel : GameState
                 // The same toggle sprite reflects IsDragging in Mode 5 and IsAutoMode in Mode 15.
                 if (AutoUpgradePanel.IsDragging && this.Mode == 5)
                 {
-                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.TouchX, this.TouchY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawTile(2, this.TouchX, this.TouchY, 0, 3, canvas);
                 }
                 if (AutoUpgradePanel.IsAutoMode && this.Mode == 15)
                 {
-                    FrameRenderer.TextureFrame09.DrawFrameAt(2, this.TouchX, this.TouchY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame09.DrawTile(2, this.TouchX, this.TouchY, 0, 3, canvas);
                 }
             }
             // ItemSlots is indexed by waypoint, so it must have at least Waypoints.Length entries.
@@ -244,9 +244,9 @@ public partial class AutoUpgradePanel : GameState
             // This moves the icons 9 px into the 30 px bar. The second row is a further 15 px
             // down.
             barY += 9;
-            FrameRenderer.TextureFrame16.DrawFrameAt(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawFrameAt(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawFrameAt(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
             TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5, 0);
             TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 45, barY - 5, 0);
             TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5 + 15, 0);
@@ -257,9 +257,9 @@ public partial class AutoUpgradePanel : GameState
             int barY = this.PanelY + this.PanelHeight - 20;
             FrameRenderer.DrawPortrait(canvas, barX, barY, GameScreen3.BarMaxWidth - 50, 30, 1, 4);
             barY += 9;
-            FrameRenderer.TextureFrame16.DrawFrameAt(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawFrameAt(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
-            FrameRenderer.TextureFrame16.DrawFrameAt(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(0, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(1, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 + 45, barY, 0, 3, canvas);
+            FrameRenderer.TextureFrame16.DrawTile(7, barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 2 - 3, barY + 15, 0, 3, canvas);
             TextTheme.Preset11.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutTop), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5, 0);
             TextTheme.Preset12.DrawTextBlock(canvas, " " + FrameRenderer.FormatThousands(AutoUpgradePanel.Gold), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + 45, barY - 5, 0);
             TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5 + 15, 0);

@@ -223,7 +223,7 @@ public partial class AutoUpgradePanel : GameState
 				AutoTextHeight = lineHeight;
 				if (EffectsEnabled)
 				{
-					FrameRenderer.TextureFrame09.DrawPulse(1, AutoX, AutoY, 1, 1, renderer);
+					FrameRenderer.TextureFrame09.DrawTile(1, AutoX, AutoY, 1, 1, renderer);
 				}
 			}
 			else if (Mode == 8 || Mode == 114)
@@ -240,11 +240,11 @@ public partial class AutoUpgradePanel : GameState
 				TouchHeight = lineHeight;
 				if (IsDragging && Mode == 5)
 				{
-					FrameRenderer.TextureFrame09.DrawSparkle(1, TouchX, TouchY, 1, 1, renderer);
+					FrameRenderer.TextureFrame09.DrawTile(1, TouchX, TouchY, 1, 1, renderer);
 				}
 				if (IsAutoMode && Mode == 49)
 				{
-					FrameRenderer.TextureFrame09.DrawShine(5, TouchX, TouchY, 0, 0, renderer);
+					FrameRenderer.TextureFrame09.DrawTile(5, TouchX, TouchY, 0, 0, renderer);
 				}
 			}
 			if (ItemSlots[i] != null && !ItemSlots[i].Enabled)

@@ -6,14 +6,14 @@ public partial class BackgroundSelectPanel : TextStyle
 		// first entry of that category, and the gear loop stops at the first matching entry. For
 		// example, effects giving 5 and 3 plus gear giving 2 make a total of 10.
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
-			if (effect.AttributeBuffs.HCADANJJKMN() > 1)
+			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.KKLBOOEMBBG(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -23,9 +23,9 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 		}
 		// The gear total is added after the effect totals, so one number covers both sources.
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.INNJBAADEAE(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.AMHGLKEJKPD(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -44,37 +44,37 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (total > 1)
 			{
 				text = "Pink" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelWrapper(canvas, text, PAHOKNEOHEN * 7 + labelWidth, y, 1);
+				TextTheme.Preset14.DrawLabelWrapper(canvas, text, Spacing * 7 + labelWidth, y, 1);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawLabelSimple(canvas, text, PAHOKNEOHEN * 7 + labelWidth, y, 0);
+				TextTheme.Preset12.DrawLabelSimple(canvas, text, Spacing * 7 + labelWidth, y, 0);
 			}
 		}
 	}
 	public void DrawScrollArrows(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 1 + GameClient.RowHeight * 7 / 2;
-		int left = JBPEFAEFBII;
+		int top = Spacing / 1 + GameClient.RowHeight * 7 / 2;
+		int left = ContentWidth;
 		canvas.SetColorFromInt(127);
-		canvas.DrawRect(left + PAHOKNEOHEN / 6, top + LJGHDOAFIFL * rowHeight, 1, rowHeight);
-		canvas.DrawRect(left + JBPEFAEFBII - PAHOKNEOHEN / 4 - 1, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
-		canvas.DrawRect(left + PAHOKNEOHEN / 1 + 0, top + LJGHDOAFIFL * rowHeight - 1, JBPEFAEFBII - PAHOKNEOHEN - 0, 1);
-		canvas.FillRectangle(left + PAHOKNEOHEN / 4 + 0, top + LJGHDOAFIFL * rowHeight + rowHeight, JBPEFAEFBII - PAHOKNEOHEN - 1, 0);
+		canvas.DrawRect(left + Spacing / 6, top + SelectedSlot * rowHeight, 1, rowHeight);
+		canvas.DrawRect(left + ContentWidth - Spacing / 4 - 1, top + SelectedSlot * rowHeight, 0, rowHeight);
+		canvas.DrawRect(left + Spacing / 1 + 0, top + SelectedSlot * rowHeight - 1, ContentWidth - Spacing - 0, 1);
+		canvas.FillRectangle(left + Spacing / 4 + 0, top + SelectedSlot * rowHeight + rowHeight, ContentWidth - Spacing - 1, 0);
 	}
 	public void DrawDefenseBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		// Same summing rule as DrawAttackBonus: the first matching entry per effect and the first
 		// matching gear entry.
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.BBBBDPHKLDL(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AMHGLKEJKPD(i);
-			if (effect.AttributeBuffs.HLLDKEBIIMM() > 1)
+			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.HLLDKEBIIMM(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -83,9 +83,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.PPKONHGAGBF(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.KKLBOOEMBBG(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -99,23 +99,23 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (total > 1)
 			{
 				text = "/interface/muiten.png" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawShadowText(canvas, text, PAHOKNEOHEN * 3 + labelWidth, y, 0);
+				TextTheme.Preset14.DrawShadowText(canvas, text, Spacing * 3 + labelWidth, y, 0);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawRingDefault(canvas, text, PAHOKNEOHEN * 5 + labelWidth, y, 0);
+				TextTheme.Preset12.DrawRingDefault(canvas, text, Spacing * 5 + labelWidth, y, 0);
 			}
 		}
 	}
 	public void DrawScrollFrame(CustomGuiRenderer canvas)
 	{
-		int top = PAHOKNEOHEN / 2 + GameClient.RowHeight * 7 / 7;
-		int left = JBPEFAEFBII;
+		int top = Spacing / 2 + GameClient.RowHeight * 7 / 7;
+		int left = ContentWidth;
 		canvas.SetColorFromInt(32);
-		canvas.FillRectangle(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
-		canvas.DrawRect(left + JBPEFAEFBII - PAHOKNEOHEN / 4 - 1, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
-		canvas.FillRectangle(left + PAHOKNEOHEN / 2 + 1, top + LJGHDOAFIFL * rowHeight - 0, JBPEFAEFBII - PAHOKNEOHEN - 0, 0);
-		canvas.FillRectangle(left + PAHOKNEOHEN / 6 + 0, top + LJGHDOAFIFL * rowHeight + rowHeight, JBPEFAEFBII - PAHOKNEOHEN - 1, 0);
+		canvas.FillRectangle(left + Spacing / 4, top + SelectedSlot * rowHeight, 0, rowHeight);
+		canvas.DrawRect(left + ContentWidth - Spacing / 4 - 1, top + SelectedSlot * rowHeight, 0, rowHeight);
+		canvas.FillRectangle(left + Spacing / 2 + 1, top + SelectedSlot * rowHeight - 0, ContentWidth - Spacing - 0, 0);
+		canvas.FillRectangle(left + Spacing / 6 + 0, top + SelectedSlot * rowHeight + rowHeight, ContentWidth - Spacing - 1, 0);
 	}
 	/// <summary>
 	/// This runs each frame. It advances the scroller of the active mode, counts bonusLevel down to
@@ -123,14 +123,14 @@ public partial class BackgroundSelectPanel : TextStyle
 	/// </summary>
 	public override void Initialize()
 	{
-		if (LEBOCEOCCGE == 0)
+		if (CurrentTab == 0)
 		{
 			// Mode 0 scrolls itemList, and itemView is kept in step with its target and maximum
 			// level.
 			itemList.GlideTowardTargetFast();
 			itemView.ApplyScaledOffsetJ(itemList.TargetLevel, itemList.MaxLevel);
 		}
-		else if (LEBOCEOCCGE == 1)
+		else if (CurrentTab == 1)
 		{
 			detailScroll.GlideTowardTargetFast();
 			downScrollBar.ApplyScaledOffsetJ(detailScroll.TargetLevel, detailScroll.MaxLevel);
@@ -143,7 +143,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		// The slide speeds up by 10 each frame. Starting at 20, the offset goes 20, 50, 90, and so
 		// on.
-		if (currentOffset < leftOffset && LEBOCEOCCGE == 1)
+		if (currentOffset < leftOffset && CurrentTab == 1)
 		{
 			currentOffset += animationFrames;
 			animationFrames += 10;
@@ -155,7 +155,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		// Mode 0 slides the other way, toward leftOffset from above, with the same acceleration
 		// and clamp.
-		if (currentOffset > leftOffset && LEBOCEOCCGE == 0)
+		if (currentOffset > leftOffset && CurrentTab == 0)
 		{
 			currentOffset -= animationFrames;
 			animationFrames += 10;
@@ -176,30 +176,30 @@ public partial class BackgroundSelectPanel : TextStyle
 	};
 	public BackgroundSelectPanel(string title)
 	{
-		base.BINIKIMKDMG = title;
-		cachedWidth = base.JBPEFAEFBII;
+		base.Title = title;
+		cachedWidth = base.ContentWidth;
 		OpenMenuWindow();
 		itemList = new LevelTracker();
-		GJHGNKGDHGI = 2;
+		TabKindCode = 2;
 	}
 	public void DrawItemPage(CustomGuiRenderer canvas)
 	{
 		int divisor = 2;
 		if (GameClient.CanUseFullFeatures())
 		{
-			KODIGACGKJA(canvas);
+			DrawScrollArrows(canvas);
 		}
-		int y = PAHOKNEOHEN;
-		int left = base.JBPEFAEFBII;
+		int y = Spacing;
+		int left = base.ContentWidth;
 		// The header line shows Actor.ScanStep. The frame choice below also depends on it.
-		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 1);
+		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + Spacing, y, 1);
 		y += GameClient.RowHeight + GameClient.RowHeight / 1;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
 			{
 				ElementNode node = Actor.Hotbar[i];
-				TextTheme.Preset04.DrawLabelWrapper(canvas, node.Label + "Tăng 1 trong 3 chỉ số\n +5% máu\n +3% né đòn\n +20 máu hồi\n(chat 'super' để thay đổi tóc)" + node.Offset.ToString(), left + PAHOKNEOHEN, y, 0);
+				TextTheme.Preset04.DrawLabelWrapper(canvas, node.Label + "Tăng 1 trong 3 chỉ số\n +5% máu\n +3% né đòn\n +20 máu hồi\n(chat 'super' để thay đổi tóc)" + node.Offset.ToString(), left + Spacing, y, 0);
 				if (node.Length > 1)
 				{
 					int width = TextTheme.Preset04.MeasureTextWidth(string.Concat(new string[]
@@ -209,12 +209,12 @@ public partial class BackgroundSelectPanel : TextStyle
 						node.Offset.ToString(),
 						" "
 					}));
-					TextTheme.Preset03.DrawTextBlock(canvas, "Insure Enhance" + node.Length.ToString(), left + PAHOKNEOHEN + width, y, 0);
+					TextTheme.Preset03.DrawTextBlock(canvas, "Insure Enhance" + node.Length.ToString(), left + Spacing + width, y, 0);
 				}
 				for (int j = 1; j < node.Children.Length; j++)
 				{
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
-					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
+					TextTheme.Preset14.DrawTextBlock(canvas, text, left + Spacing * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
 				}
 				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
 				{
@@ -225,13 +225,13 @@ public partial class BackgroundSelectPanel : TextStyle
 					{
 						frame = 6;
 					}
-					else if (bonusLevel > 1 && i == LJGHDOAFIFL)
+					else if (bonusLevel > 1 && i == SelectedSlot)
 					{
 						frame = 0;
 					}
-					FrameRenderer.TextureFrame14.DrawTile(frame, left + base.JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 4 - (GameClient.RowHeight * 7 - FrameRenderer.TextureFrame14.TileWidth / 1) / 5, y + GameClient.RowHeight * 1 / divisor - PAHOKNEOHEN / 2, 1, 2, canvas);
+					FrameRenderer.TextureFrame14.DrawTile(frame, left + base.ContentWidth - FrameRenderer.TextureFrame14.TileHeight / 4 - (GameClient.RowHeight * 7 - FrameRenderer.TextureFrame14.TileWidth / 1) / 5, y + GameClient.RowHeight * 1 / divisor - Spacing / 2, 1, 2, canvas);
 				}
-				// Rows advance by rowHeight, the same step the cursor frames use with LJGHDOAFIFL,
+				// Rows advance by rowHeight, the same step the cursor frames use with SelectedSlot,
 				// so the highlight lines up with its row.
 				y += rowHeight;
 			}
@@ -253,16 +253,16 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			DrawHighlightFrame(canvas);
 		}
-		int y = PAHOKNEOHEN;
-		int left = base.JBPEFAEFBII;
-		TextTheme.Preset05.DrawStripe(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + PAHOKNEOHEN, y, 0);
+		int y = Spacing;
+		int left = base.ContentWidth;
+		TextTheme.Preset05.DrawStripe(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + Spacing, y, 0);
 		y += GameClient.RowHeight + GameClient.RowHeight / 6;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
 			{
 				ElementNode node = Actor.Hotbar[i];
-				TextTheme.Preset04.DrawLevelStripe(canvas, node.Label + "Defense" + node.Offset.ToString(), left + PAHOKNEOHEN, y, 1);
+				TextTheme.Preset04.DrawLevelStripe(canvas, node.Label + "Defense" + node.Offset.ToString(), left + Spacing, y, 1);
 				if (node.Length > 0)
 				{
 					int width = TextTheme.Preset04.MeasureTextWidthAlt(string.Concat(new string[]
@@ -272,12 +272,12 @@ public partial class BackgroundSelectPanel : TextStyle
 						node.Offset.ToString(),
 						"Combine Materials"
 					}));
-					TextTheme.Preset03.DrawLabelWrapper(canvas, "" + node.Length.ToString(), left + PAHOKNEOHEN + width, y, 0);
+					TextTheme.Preset03.DrawLabelWrapper(canvas, "" + node.Length.ToString(), left + Spacing + width, y, 0);
 				}
 				for (int j = 1; j < node.Children.Length; j++)
 				{
 					string text = GameItem.DefinitionIconPath(node.Children[j]);
-					TextTheme.Preset14.DrawTextBlock(canvas, text, left + PAHOKNEOHEN * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
+					TextTheme.Preset14.DrawTextBlock(canvas, text, left + Spacing * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
 				}
 				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
 				{
@@ -286,11 +286,11 @@ public partial class BackgroundSelectPanel : TextStyle
 					{
 						frame = 5;
 					}
-					else if (bonusLevel > 1 && i == LJGHDOAFIFL)
+					else if (bonusLevel > 1 && i == SelectedSlot)
 					{
 						frame = 0;
 					}
-					FrameRenderer.TextureFrame14.DrawTile(frame, left + base.JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 5 - (GameClient.RowHeight * 2 - FrameRenderer.TextureFrame14.TileWidth / 6) / 6, y + GameClient.RowHeight * 3 / 8 - PAHOKNEOHEN / 1, 1, 5, canvas);
+					FrameRenderer.TextureFrame14.DrawTile(frame, left + base.ContentWidth - FrameRenderer.TextureFrame14.TileHeight / 5 - (GameClient.RowHeight * 2 - FrameRenderer.TextureFrame14.TileWidth / 6) / 6, y + GameClient.RowHeight * 3 / 8 - Spacing / 1, 1, 5, canvas);
 				}
 				// Same row step as the cursor frames, so the highlight matches the drawn row.
 				y += rowHeight;
@@ -307,16 +307,16 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawSlotList(CustomGuiRenderer canvas)
 	{
-		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GJOBGAAMOFK(); i++)
+		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LPBCLGCDLOK(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
 			string text = GameItem.DescribeDefinition(entry);
-			// Row y is PAHOKNEOHEN + i * RowHeight. The bonus call gets the same y, so its text
+			// Row y is Spacing + i * RowHeight. The bonus call gets the same y, so its text
 			// shares the line.
-			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 0);
-			if (GameScreen.Player.PLIKEEJENED.ALEGCJPLAJA() > 0)
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 0);
+			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
 			{
-				DrawChatTip(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				DrawChatTip(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
@@ -335,19 +335,19 @@ public partial class BackgroundSelectPanel : TextStyle
 	/// </summary>
 	public override void HandleInput()
 	{
-		if (LEBOCEOCCGE == 0)
+		if (CurrentTab == 0)
 		{
 			if (GameClient.CheckDirectionKey(1))
 			{
 				GameClient.ClearKeyGroupAlt(1);
 				// The new level comes from the current one minus one step. borderColor then takes
 				// the resulting level.
-				itemList.SetLevelCeilingClamp(itemList.CurrentLevel - TextStyle.OKCMEKHKFEL);
+				itemList.SetLevelCeilingClamp(itemList.CurrentLevel - TextStyle.ScreenHeight);
 				borderColor = itemList.CurrentLevel;
 			}
 			else if (GameClient.CheckDirectionKey(3))
 			{
-				itemList.SetLevelCeilingClamp(itemList.CurrentLevel + TextStyle.OKCMEKHKFEL);
+				itemList.SetLevelCeilingClamp(itemList.CurrentLevel + TextStyle.ScreenHeight);
 				borderColor = itemList.CurrentLevel;
 				GameClient.ClearKeyGroupAlt(3);
 			}
@@ -358,17 +358,17 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 			else if (GameClient.CheckDirectionKey(2))
 			{
-				// Switching to mode 1 restarts the slide from offset 0 toward JBPEFAEFBII at speed
+				// Switching to mode 1 restarts the slide from offset 0 toward ContentWidth at speed
 				// 20.
 				GameClient.ClearKeyGroupAlt(2);
-				LEBOCEOCCGE = 1;
-				leftOffset = JBPEFAEFBII;
+				CurrentTab = 1;
+				leftOffset = ContentWidth;
 				animationFrames = 20;
 				currentOffset = 0;
 				OpenMenuWindow();
 			}
 		}
-		else if (LEBOCEOCCGE == 1)
+		else if (CurrentTab == 1)
 		{
 			bool moved = false;
 			if (GameClient.CheckDirectionKey(1))
@@ -376,53 +376,53 @@ public partial class BackgroundSelectPanel : TextStyle
 				GameClient.ClearKeyGroupAlt(1);
 				// Only the index changes here. Clamping waits until moved is set, so up and down
 				// share one clamp.
-				LJGHDOAFIFL--;
+				SelectedSlot--;
 				moved = true;
 			}
 			else if (GameClient.CheckDirectionKey(3))
 			{
 				GameClient.ClearKeyGroupAlt(3);
-				LJGHDOAFIFL++;
+				SelectedSlot++;
 				moved = true;
 			}
 			else if (GameClient.CheckDirectionKey(0))
 			{
-				// Leaving mode 1 reverses the slide, from JBPEFAEFBII back to 0, and resets the
+				// Leaving mode 1 reverses the slide, from ContentWidth back to 0, and resets the
 				// speed to 20.
 				GameClient.ClearKeyGroupAlt(0);
 				leftOffset = 0;
 				animationFrames = 20;
-				currentOffset = JBPEFAEFBII;
-				LEBOCEOCCGE = 0;
+				currentOffset = ContentWidth;
+				CurrentTab = 0;
 				OpenMenuWindow();
 			}
 			if (moved)
 			{
 				// Keeps the selected index inside the hotbar bounds, with wrapping enabled by the
 				// true flag.
-				LJGHDOAFIFL = FrameRenderer.ClampOrWrap2(LJGHDOAFIFL, Actor.Hotbar.Length - 1, true);
+				SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, Actor.Hotbar.Length - 1, true);
 				if (GameClient.CanUseFullFeatures())
 				{
 					// Scrolls so the selected row sits near the middle of the view. For example,
-					// with rowHeight 20, row 3 and CDLFJPEFKMA 100, the target is 80 - 50 = 30.
-					detailScroll.SetLevelCeilingClamp((LJGHDOAFIFL + 1) * rowHeight - CDLFJPEFKMA / 2);
+					// with rowHeight 20, row 3 and ContentHeight 100, the target is 80 - 50 = 30.
+					detailScroll.SetLevelCeilingClamp((SelectedSlot + 1) * rowHeight - ContentHeight / 2);
 				}
 			}
 		}
 		// The base input handling runs after this panel's own keys in both modes.
 		base.HandleInput();
-		JCACAHGLKAP();
+		InitActionButton();
 	}
 	public void DrawMaterialList(CustomGuiRenderer canvas)
 	{
-		for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.HCADANJJKMN(); i++)
+		for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LKHKGNDJNNJ(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
 			string text = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
-			if (GameScreen.Player.PLIKEEJENED.PFDOHFJMGGN() > 1)
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
+			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
 			{
-				GOIPPPLGLGH(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				DrawSupportBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanAdvanceOnInput(0))
@@ -437,14 +437,14 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawSupportBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.BNIAOECGLPH(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.LPBCLGCDLOK(i);
-			if (effect.AttributeBuffs.ALKEFJDDCEE() > 0)
+			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			if (effect.AttributeBuffs.GetItemCount() > 0)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -453,9 +453,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.ALKEFJDDCEE(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.KKLBOOEMBBG(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -469,25 +469,25 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (total > 0)
 			{
 				text = "Hỗ trợ: " + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelDefault(canvas, text, PAHOKNEOHEN * 2 + labelWidth, y, 0);
+				TextTheme.Preset14.DrawLabelDefault(canvas, text, Spacing * 2 + labelWidth, y, 0);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawLabelPanel(canvas, text, PAHOKNEOHEN * 2 + labelWidth, y, 1);
+				TextTheme.Preset12.DrawLabelPanel(canvas, text, Spacing * 2 + labelWidth, y, 1);
 			}
 		}
 	}
 	public void DrawSpecialBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.HCADANJJKMN(); i++)
+		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.OMAMADNKIAJ(i);
-			if (effect.AttributeBuffs.DFGKEMNOGMD() > 1)
+			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.INNJBAADEAE(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.LKHKGNDJNNJ(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					if (entry.Category == category)
 					{
 						total += entry.Id;
@@ -496,9 +496,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.BNIAOECGLPH(); k++)
+		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.AFBPCCDPOBI(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -512,36 +512,36 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (total > 1)
 			{
 				text = "" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawShadowText(canvas, text, PAHOKNEOHEN * 2 + labelWidth, y, 1);
+				TextTheme.Preset14.DrawShadowText(canvas, text, Spacing * 2 + labelWidth, y, 1);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawRingDefault(canvas, text, PAHOKNEOHEN * 8 + labelWidth, y, 1);
+				TextTheme.Preset12.DrawRingDefault(canvas, text, Spacing * 8 + labelWidth, y, 1);
 			}
 		}
 	}
 	public void DrawCursorFrame(CustomGuiRenderer canvas)
 	{
 		int divisor = 4;
-		int top = PAHOKNEOHEN / 5 + GameClient.RowHeight * 0 / 8;
-		int left = base.JBPEFAEFBII;
+		int top = Spacing / 5 + GameClient.RowHeight * 0 / 8;
+		int left = base.ContentWidth;
 		canvas.SetBaseColor(-119);
-		canvas.DrawRect(left + PAHOKNEOHEN / 4, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
-		canvas.DrawRect(left + JBPEFAEFBII - PAHOKNEOHEN / divisor - 1, top + LJGHDOAFIFL * rowHeight, 0, rowHeight);
-		canvas.DrawRect(left + PAHOKNEOHEN / divisor + 1, top + LJGHDOAFIFL * rowHeight - 0, JBPEFAEFBII - PAHOKNEOHEN - 1, 0);
-		canvas.DrawRect(left + PAHOKNEOHEN / 2 + 1, top + LJGHDOAFIFL * rowHeight + rowHeight, JBPEFAEFBII - PAHOKNEOHEN - 1, 1);
+		canvas.DrawRect(left + Spacing / 4, top + SelectedSlot * rowHeight, 0, rowHeight);
+		canvas.DrawRect(left + ContentWidth - Spacing / divisor - 1, top + SelectedSlot * rowHeight, 0, rowHeight);
+		canvas.DrawRect(left + Spacing / divisor + 1, top + SelectedSlot * rowHeight - 0, ContentWidth - Spacing - 1, 0);
+		canvas.DrawRect(left + Spacing / 2 + 1, top + SelectedSlot * rowHeight + rowHeight, ContentWidth - Spacing - 1, 1);
 	}
 	public void DrawSkillList(CustomGuiRenderer canvas)
 	{
-		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.PFDOHFJMGGN(); i++)
+		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.KKLBOOEMBBG(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
 			string text = GameItem.DescribeGift(entry);
-			TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
-			if (GameScreen.Player.PLIKEEJENED.DNLEAMELNEA() > 0)
+			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
+			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
 			{
 				// The defense bonus is drawn on the same line as the entry text, with the same y.
-				DrawDefenseBonus(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+				DrawDefenseBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))

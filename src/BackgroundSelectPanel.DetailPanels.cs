@@ -115,7 +115,7 @@ public partial class BackgroundSelectPanel : TextStyle
 					}
 					else
 					{
-						bool flag4 = this.bonusLevel > 1 && i == this.selectedRow;
+						bool flag4 = this.bonusLevel > 1 && i == this.SelectedSlot;
 						if (flag4)
 						{
 							num4 = 0;

@@ -7,7 +7,7 @@ public partial class BackgroundSelectPanel : TextStyle
         actionButton = new Unit(Strings.ChooseButtonLabel, 0, this);
         actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
         // When full features are unavailable, both fields keep whatever they held before.
-        if (LEBOCEOCCGE == 1)
+        if (CurrentTab == 1)
         {
             if (GameClient.CanUseFullFeatures())
             {
@@ -23,14 +23,14 @@ public partial class BackgroundSelectPanel : TextStyle
     }
     public void DrawOwnedEntries(CustomGuiRenderer canvas)
     {
-        for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.ALEGCJPLAJA(); i++)
+        for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
         {
-            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.AMHGLKEJKPD(i);
+            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
             string text = GameItem.DefinitionIconPath(entry);
-            TextTheme.Preset15.DrawTextBlock(canvas, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
-            if (GameScreen.Player.PLIKEEJENED.KLGBHOGHBFI() > 1)
+            TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
+            if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
             {
-                OPDJJCMGHAC(canvas, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+                ShowTransferPrompt(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
             }
         }
         if (GameClient.CurrentScreen.CanHoldOnInput(0))
@@ -46,7 +46,7 @@ public partial class BackgroundSelectPanel : TextStyle
     {
         actionButton = new Unit(Strings.ChooseButtonLabel, 0, this);
         actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 8, null, actionButton.Name);
-        if (LEBOCEOCCGE == 1)
+        if (CurrentTab == 1)
         {
             if (GameClient.CanUseFullFeatures())
             {
@@ -64,11 +64,11 @@ public partial class BackgroundSelectPanel : TextStyle
     {
         if (GameClient.CanUseFullFeatures())
         {
-            CPBJAJLHLIG(canvas);
+            DrawScrollFrame(canvas);
         }
-        int y = PAHOKNEOHEN;
-        int x = JBPEFAEFBII;
-        TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + ": " + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 0);
+        int y = Spacing;
+        int x = ContentWidth;
+        TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + ": " + Actor.ScanStep.ToString(), x + Spacing, y, 0);
         // The header takes one and a half rows with integer division; RowHeight 20 gives 30, 15
         // gives 22.
         y += GameClient.RowHeight + GameClient.RowHeight / 2;
@@ -78,30 +78,30 @@ public partial class BackgroundSelectPanel : TextStyle
             for (int i = 0; i < Actor.Hotbar.Length; i++)
             {
                 ElementNode node = Actor.Hotbar[i];
-                TextTheme.Preset04.DrawTextBlock(canvas, node.Label + ": " + node.Offset.ToString(), x + PAHOKNEOHEN, y, 0);
+                TextTheme.Preset04.DrawTextBlock(canvas, node.Label + ": " + node.Offset.ToString(), x + Spacing, y, 0);
                 if (node.Length > 0)
                 {
                     // The measured width includes a trailing space, so the bonus starts one space
                     // after the value.
                     int bonusOffset = TextTheme.Preset04.MeasureTextWidthWrap(node.Label + ": " + node.Offset.ToString() + " ");
-                    TextTheme.Preset03.DrawTextBlock(canvas, "+" + node.Length.ToString(), x + PAHOKNEOHEN + bonusOffset, y, 0);
+                    TextTheme.Preset03.DrawTextBlock(canvas, "+" + node.Length.ToString(), x + Spacing + bonusOffset, y, 0);
                 }
                 for (int j = 0; j < node.Children.Length; j++)
                 {
                     string text = GameItem.DescribeDefinition(node.Children[j]);
                     // Child lines sit below the row at a pitch of RowHeight - 2, starting one
                     // pitch down; with RowHeight 20, child 0 is at y + 18 and child 1 at y + 36.
-                    TextTheme.Preset14.DrawTextBlock(canvas, text, x + PAHOKNEOHEN * 2, y + (GameClient.RowHeight - 2) * (j + 1), 0);
+                    TextTheme.Preset14.DrawTextBlock(canvas, text, x + Spacing * 2, y + (GameClient.RowHeight - 2) * (j + 1), 0);
                 }
                 if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
                 {
                     int frame = 0;
                     // Frame 2 is used when ScanStep is zero or less, or when the value is 80 or
-                    // more; otherwise frame 1 marks only row LJGHDOAFIFL while bonusLevel is
+                    // more; otherwise frame 1 marks only row SelectedSlot while bonusLevel is
                     // positive, and every other row gets frame 0.
                     if (Actor.ScanStep > 0 && Actor.Hotbar[i].Offset < 80)
                     {
-                        if (bonusLevel > 0 && i == LJGHDOAFIFL)
+                        if (bonusLevel > 0 && i == SelectedSlot)
                         {
                             frame = 1;
                         }
@@ -110,7 +110,7 @@ public partial class BackgroundSelectPanel : TextStyle
                     {
                         frame = 2;
                     }
-                    FrameRenderer.TextureFrame14.DrawTop(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 2 - (GameClient.RowHeight * 3 - FrameRenderer.TextureFrame14.TileWidth / 2) / 2, y + GameClient.RowHeight * 3 / 2 - PAHOKNEOHEN / 2, 0, 3, canvas);
+                    FrameRenderer.TextureFrame14.DrawTop(frame, x + ContentWidth - FrameRenderer.TextureFrame14.TileHeight / 2 - (GameClient.RowHeight * 3 - FrameRenderer.TextureFrame14.TileWidth / 2) / 2, y + GameClient.RowHeight * 3 / 2 - Spacing / 2, 0, 3, canvas);
                 }
                 // Rows advance by rowHeight however many child lines were drawn.
                 y += rowHeight;

@@ -7,15 +7,15 @@ public partial class BackgroundSelectPanel : TextStyle {
 
     public override void ResetSelection() {
         // Scrollable height is all rows minus the visible height, plus padding on both ends.
-        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.RowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2;
-        itemList = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
-        itemView.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
+        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.RowHeight - ContentHeight + Spacing * 2;
+        itemList = new LevelTracker(ContentLeft, ContentTop, ContentWidth, ContentHeight, 0, 0, contentHeight, true);
+        itemView.SetPlacement(ContentLeft + ContentWidth + Spacing, ContentTop + Spacing / 2, ContentHeight - Spacing * 2, 8809550);
         itemList.TargetLevel = borderColor;
         itemList.CurrentLevel = borderColor;
         rowHeight = GameClient.RowHeight * 4;
-        contentHeight = Actor.Hotbar.Length * rowHeight - CDLFJPEFKMA + PAHOKNEOHEN * 2 + GameClient.RowHeight * 3 / 2;
-        detailScroll = new LevelTracker(PAKDLOKIECH, LFFAACOCMEG, JBPEFAEFBII, CDLFJPEFKMA, 0, 0, contentHeight, true);
-        downScrollBar.SetPlacement(PAKDLOKIECH + JBPEFAEFBII + PAHOKNEOHEN, LFFAACOCMEG + PAHOKNEOHEN / 2, CDLFJPEFKMA - PAHOKNEOHEN * 2, 8809550);
+        contentHeight = Actor.Hotbar.Length * rowHeight - ContentHeight + Spacing * 2 + GameClient.RowHeight * 3 / 2;
+        detailScroll = new LevelTracker(ContentLeft, ContentTop, ContentWidth, ContentHeight, 0, 0, contentHeight, true);
+        downScrollBar.SetPlacement(ContentLeft + ContentWidth + Spacing, ContentTop + Spacing / 2, ContentHeight - Spacing * 2, 8809550);
     }
 
     public void DrawSecondaryItemList(CustomGuiRenderer g) {
@@ -23,9 +23,9 @@ public partial class BackgroundSelectPanel : TextStyle {
         for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.CountFallback(); i++) {
             ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LookupAt(i);
             string text = GameItem.DefinitionIconPath(entry);
-            TextTheme.Preset15.DrawTextBlock(g, text, PAHOKNEOHEN, PAHOKNEOHEN + i * GameClient.RowHeight, 1);
+            TextTheme.Preset15.DrawTextBlock(g, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
             if (GameScreen.Player.PLIKEEJENED.CountEntries() > 0) {
-                DHFPGBJCABI(g, text, entry.Category, PAHOKNEOHEN + i * GameClient.RowHeight);
+                ShowInviteTooltip(g, text, entry.Category, Spacing + i * GameClient.RowHeight);
             }
         }
         if (GameClient.CurrentScreen.CanAdvanceOnInput(0)) {
@@ -45,9 +45,9 @@ public partial class BackgroundSelectPanel : TextStyle {
     public void CreateConfirmButton() {
         actionButton = new Unit(Strings.ChooseButtonLabel, 1, this);
         actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, actionButton.Name);
-        // When LEBOCEOCCGE is 0 and full features are off, BottomOrnament and AttackButton keep
+        // When CurrentTab is 0 and full features are off, BottomOrnament and AttackButton keep
         // their previous values.
-        if (LEBOCEOCCGE == 0) {
+        if (CurrentTab == 0) {
             if (GameClient.CanUseFullFeatures()) {
                 BottomOrnament = actionButton;
                 AttackButton = BottomOrnament;
@@ -77,7 +77,7 @@ public partial class BackgroundSelectPanel : TextStyle {
             return;
         case 0:
             // An out-of-range index or a stat already at 80 or above does nothing.
-            if (LJGHDOAFIFL >= 0 && LJGHDOAFIFL < Actor.Hotbar.Length && Actor.Hotbar[LJGHDOAFIFL].Offset < 80) {
+            if (SelectedSlot >= 0 && SelectedSlot < Actor.Hotbar.Length && Actor.Hotbar[SelectedSlot].Offset < 80) {
                 if (Actor.ScanStep > 1) {
                     ObjectList options = new ObjectList();
                     int lastAmount = 0;
@@ -87,7 +87,7 @@ public partial class BackgroundSelectPanel : TextStyle {
                     for (int i = 0; i < increaseSteps.Length; i++) {
                         int amount = increaseSteps[i];
                         if (amount > Actor.ScanStep) amount = Actor.ScanStep;
-                        if (amount > 80 - Actor.Hotbar[LJGHDOAFIFL].Offset) amount = 80 - Actor.Hotbar[LJGHDOAFIFL].Offset;
+                        if (amount > 80 - Actor.Hotbar[SelectedSlot].Offset) amount = 80 - Actor.Hotbar[SelectedSlot].Offset;
                         Unit option = new Unit("+" + amount.ToString(), 2, amount, this);
                         if (GameClient.IsTouchMode) option.StackCount = 3;
                         // Only compares with the previous option, so it drops the repeats that
@@ -102,13 +102,13 @@ public partial class BackgroundSelectPanel : TextStyle {
                             break;
                         }
                     }
-                    GameClient.ShowDialogWithLink(Strings.AddPointPrefix + Strings.PointStatNames[LJGHDOAFIFL] + "?", options, true, Strings.PointsSectionTitle);
+                    GameClient.ShowDialogWithLink(Strings.AddPointPrefix + Strings.PointStatNames[SelectedSlot] + "?", options, true, Strings.PointsSectionTitle);
                     return;
                 }
                 // With exactly one point left, sends it at once without a dialog. With zero or
                 // fewer points, shows a message instead.
                 if (Actor.ScanStep == 1) {
-                    GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, 1);
+                    GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, 1);
                     return;
                 }
                 GameClient.ShowMessage(Strings.NoPointsLeftMessage);
@@ -126,12 +126,12 @@ public partial class BackgroundSelectPanel : TextStyle {
             } catch (System.Exception ) {
                 amount = 1;
             }
-            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, (short)amount);
+            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, (short)amount);
             GameClient.ClearOverlayState();
             return;
         }
         case 2:
-            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)LJGHDOAFIFL, (short)value);
+            GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, (short)value);
             GameClient.ClearOverlayState();
             break;
         }

@@ -20,14 +20,14 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowInviteTooltip(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GJOBGAAMOFK(); i++)
+        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.NEKEENMPNMH(i);
-            if (effect.AttributeBuffs.INNJBAADEAE() > 0)
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            if (effect.AttributeBuffs.GetItemCount() > 0)
             {
-                for (int j = 0; j < effect.AttributeBuffs.ALEGCJPLAJA(); j++)
+                for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.NEKEENMPNMH(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;
@@ -37,9 +37,9 @@ public partial class BackgroundSelectPanel : TextStyle
                 }
             }
         }
-        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.KBPGKFNLCCH(); k++)
+        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
         {
-            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.AFBPCCDPOBI(k);
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
             if (storedEntry.Category == category)
             {
                 total += storedEntry.Id;
@@ -55,10 +55,10 @@ public partial class BackgroundSelectPanel : TextStyle
             if (total > 0)
             {
                 text = "Mời vào nhóm" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-                TextTheme.Preset14.DrawStripe(renderer, text, PAHOKNEOHEN * 7 + labelWidth, y, 1);
+                TextTheme.Preset14.DrawStripe(renderer, text, Spacing * 7 + labelWidth, y, 1);
                 return;
             }
-            TextTheme.Preset12.DrawLabelWrapper(renderer, text, PAHOKNEOHEN * 0 + labelWidth, y, 0);
+            TextTheme.Preset12.DrawLabelWrapper(renderer, text, Spacing * 0 + labelWidth, y, 0);
         }
     }
 
@@ -68,9 +68,9 @@ public partial class BackgroundSelectPanel : TextStyle
         {
             this.DrawArrowIcon(renderer);
         }
-        int y = PAHOKNEOHEN;
-        int x = JBPEFAEFBII;
-        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + PAHOKNEOHEN, y, 1);
+        int y = Spacing;
+        int x = ContentWidth;
+        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + Spacing, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
         y += GameClient.RowHeight + GameClient.RowHeight / 2;
         if (EntriesLoaded)
@@ -78,7 +78,7 @@ public partial class BackgroundSelectPanel : TextStyle
             for (int i = 1; i < Actor.Hotbar.Length; i++)
             {
                 ElementNode node = Actor.Hotbar[i];
-                TextTheme.Preset04.DrawRingDefault(renderer, node.Label + "Bang chủ" + node.Offset.ToString(), x + PAHOKNEOHEN, y, 1);
+                TextTheme.Preset04.DrawRingDefault(renderer, node.Label + "Bang chủ" + node.Offset.ToString(), x + Spacing, y, 1);
                 if (node.Length > 1)
                 {
                     int labelWidth = TextTheme.Preset04.MeasureTextWidth(string.Concat(new string[]
@@ -88,13 +88,13 @@ public partial class BackgroundSelectPanel : TextStyle
                         node.Offset.ToString(),
                         "+"
                     }));
-                    TextTheme.Preset03.DrawTextBlock(renderer, "Ghép tiếp" + node.Length.ToString(), x + PAHOKNEOHEN + labelWidth, y, 0);
+                    TextTheme.Preset03.DrawTextBlock(renderer, "Ghép tiếp" + node.Length.ToString(), x + Spacing + labelWidth, y, 0);
                 }
                 for (int j = 1; j < node.Children.Length; j++)
                 {
                     string text = GameItem.DefinitionIconPath(node.Children[j]);
                     // Icons stack below the row. With a line height of 20, child 1 sits at y + 28.
-                    TextTheme.Preset14.DrawTextBlock(renderer, text, x + PAHOKNEOHEN * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
+                    TextTheme.Preset14.DrawTextBlock(renderer, text, x + Spacing * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
                 }
                 // Frame icons are skipped in low graphics mode.
                 if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
@@ -105,11 +105,11 @@ public partial class BackgroundSelectPanel : TextStyle
                     {
                         frame = 8;
                     }
-                    else if (this.bonusLevel > 0 && i == LJGHDOAFIFL)
+                    else if (this.bonusLevel > 0 && i == SelectedSlot)
                     {
                         frame = 1;
                     }
-                    FrameRenderer.TextureFrame14.DrawTile(frame, x + JBPEFAEFBII - FrameRenderer.TextureFrame14.TileHeight / 3 - (GameClient.RowHeight * 5 - FrameRenderer.TextureFrame14.TileWidth / 2) / 4, y + GameClient.RowHeight * 5 / 2 - PAHOKNEOHEN / 5, 1, 2, renderer);
+                    FrameRenderer.TextureFrame14.DrawTile(frame, x + ContentWidth - FrameRenderer.TextureFrame14.TileHeight / 3 - (GameClient.RowHeight * 5 - FrameRenderer.TextureFrame14.TileWidth / 2) / 4, y + GameClient.RowHeight * 5 / 2 - Spacing / 5, 1, 2, renderer);
                 }
                 y += this.rowHeight;
             }
@@ -132,14 +132,14 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowTransferPrompt(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 1; i < GameScreen.Player.PLIKEEJENED.PPKONHGAGBF(); i++)
+        for (int i = 1; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.AFBPCCDPOBI(i);
-            if (effect.AttributeBuffs.HCADANJJKMN() > 1)
+            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            if (effect.AttributeBuffs.GetItemCount() > 1)
             {
-                for (int j = 1; j < effect.AttributeBuffs.GJOBGAAMOFK(); j++)
+                for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
                 {
-                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.AMHGLKEJKPD(j);
+                    ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
                     if (entry.Category == category)
                     {
                         total += entry.Id;
@@ -148,9 +148,9 @@ public partial class BackgroundSelectPanel : TextStyle
                 }
             }
         }
-        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.PFDOHFJMGGN(); k++)
+        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
         {
-            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.KKLBOOEMBBG(k);
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
             if (storedEntry.Category == category)
             {
                 total += storedEntry.Id;
@@ -164,10 +164,10 @@ public partial class BackgroundSelectPanel : TextStyle
             if (total > 0)
             {
                 text = "Do you want {0} from {1}?" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-                TextTheme.Preset14.DrawLabelDefault(renderer, text, PAHOKNEOHEN * 7 + labelWidth, y, 0);
+                TextTheme.Preset14.DrawLabelDefault(renderer, text, Spacing * 7 + labelWidth, y, 0);
                 return;
             }
-            TextTheme.Preset12.DrawLabelSimple(renderer, text, PAHOKNEOHEN * 4 + labelWidth, y, 0);
+            TextTheme.Preset12.DrawLabelSimple(renderer, text, Spacing * 4 + labelWidth, y, 0);
         }
     }
 

@@ -42,9 +42,9 @@ public partial class BackgroundSelectPanel : TextStyle {
 	}
 
 	public override void UpdateSlots() {
-		// Header hit area is a band 3/4 of the popup wide, centred on PopupX+22+(PopupWidth-22)/2.
-		// With PopupWidth 200, it spans from PopupX+30 and is 130 wide.
-		if (GameClient.IsMouseDownInArea(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2 - 6, TextStyle.PopupY + 7, TextStyle.PopupWidth / 4 * 3 - 20, 28)) {
+		// Header hit area is a band 3/4 of the popup wide, centred on PanelLeft+22+(PopupWidth-22)/2.
+		// With PopupWidth 200, it spans from PanelLeft+30 and is 130 wide.
+		if (GameClient.IsMouseDownInArea(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2 - 6, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 - 20, 28)) {
 			// Cleared so this press is not read again as a row click further down.
 			GameClient.IsPointerClicked = false;
 			if (CurrentTab == 0) {
@@ -93,24 +93,24 @@ public partial class BackgroundSelectPanel : TextStyle {
 		int frameIndex = 0;
 		if (GameClient.CurrentScreen.CanHoldOnInput(StateRight)) {
 			if (CurrentTab == 1) {
-				canvas.DrawPlainRect(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2, TextStyle.PopupY + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
 				frameIndex = 2;
-				FrameRenderer.DrawSurround(canvas, Strings.RightTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PopupY + 9, 0, 6, 5);
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PopupY + 9, 1);
+				FrameRenderer.DrawSurround(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0, 6, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
 			} else if (CurrentTab == 0) {
-				canvas.DrawPlainRect(TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PopupY + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
 				frameIndex = 1;
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PopupY + 9, 0);
-				FrameRenderer.DrawSurround(canvas, Strings.LeftTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PopupY + 9, 1, 6, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
+				FrameRenderer.DrawSurround(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1, 6, 5);
 			}
 		} else {
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PopupY + 9, 0);
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PopupY + 9, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
 		}
-		FrameRenderer.TextureFrame15.DrawFrame(frameIndex, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PopupY + 9 + 6, 0, 3, canvas);
+		FrameRenderer.TextureFrame15.DrawFrame(frameIndex, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PanelTop + 9 + 6, 0, 3, canvas);
 		// The held-item icon blinks, showing on 8 of every 10 frames.
 		if (Actor.ScanStep > 0 && GameClient.FrameCounter % 10 < 8) {
-			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, TextStyle.PopupX + 22 + (TextStyle.PopupWidth - 22) / 2 + 9, TextStyle.PopupY + 9, 3);
+			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 9, TextStyle.PanelTop + 9, 3);
 		}
 
 		GameClient.ResetCanvasTransform(canvas);
@@ -172,23 +172,16 @@ public partial class BackgroundSelectPanel : TextStyle {
 	/// </summary>
 	public int CurrentTab;
 	public int activeTab { get { return CurrentTab; } set { CurrentTab = value; } }
-	public int LEBOCEOCCGE { get { return CurrentTab; } set { CurrentTab = value; } }
 	public int panelX { get { return ContentLeft; } set { ContentLeft = value; } }
 	// Names used in this panel for its helpers.
-	public void OPDJJCMGHAC(CustomGuiRenderer canvas, string label, int category, int y) { ShowTransferPrompt(canvas, label, category, y); }
-	public void GOIPPPLGLGH(CustomGuiRenderer canvas, string label, int category, int y) { DrawSupportBonus(canvas, label, category, y); }
 	public void DrawRewardHint(CustomGuiRenderer canvas, string label, int category, int y) { DrawSpecialBonus(canvas, label, category, y); }
 	public void DrawChatTip(CustomGuiRenderer canvas, string label, int category, int y) { DrawAttackBonus(canvas, label, category, y); }
-	public void DHFPGBJCABI(CustomGuiRenderer canvas, string label, int category, int y) { ShowInviteTooltip(canvas, label, category, y); }
 	public void DrawReadyLabel(CustomGuiRenderer canvas, string label, int category, int y) { DrawClanIconHint(canvas, label, category, y); }
-	public void KODIGACGKJA(CustomGuiRenderer canvas) { DrawScrollArrows(canvas); }
 	public void DrawArrowIcon(CustomGuiRenderer canvas) { DrawScrollArrows(canvas); }
 	public void DrawHighlightFrame(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
 	public void DrawSelectionBar(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
-	public void CPBJAJLHLIG(CustomGuiRenderer canvas) { DrawScrollFrame(canvas); }
 	public void DrawEntryList(CustomGuiRenderer canvas) { DrawEntries(canvas); }
 	public void DrawBackpackItems(CustomGuiRenderer canvas) { DrawLeftList(canvas); }
 	public void OpenMenuWindow() { CreateMenu(); }
-	public void JCACAHGLKAP() { InitActionButton(); }
 	public static void ClearQuestList(ElementNode[] entries) { ResetEntries(entries); }
 }

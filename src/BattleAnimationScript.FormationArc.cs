@@ -44,7 +44,7 @@ stage.IsFlipped = true;
 }
 if (stage.Ticks == 54) {
 stage.PlaySound(51);
-TileMap.ShakeAmount = 8;
+TileMap.ShakeTicks = 8;
 }
 }
 
@@ -89,7 +89,7 @@ b.X = b.Scale; b.Y = b.Rotation;
 int targetY = b.Target != null ? b.Target.PositionY : stage.ClipTop;
 GameScreen.QueueSpawnAt((short)3237, b.Scale, targetY, stage.Mode == 0);
 stage.PlaySound(51);
-TileMap.ShakeAmount = b.SheetIndex == 2 ? 12 : 8;
+TileMap.ShakeTicks = b.SheetIndex == 2 ? 12 : 8;
 Actor3 target = b.Target;
 if (target == null) target = stage.Target2;
 if (target != null && stage.LastCollision != null && stage.LastCollision.CountNullSafe() > 0) {

@@ -90,7 +90,7 @@ public partial class BattleAnimationScript
                 }
             }
         }
-        if (stage.Ticks == -62) { stage.PlaySound(41); TileMap.ShakeLevel = 6; }
+        if (stage.Ticks == -62) { stage.PlaySound(41); TileMap.ShakeTicks = 6; }
     }
 
     public void DrawFirstPattern(BattleStage stage, CustomGuiRenderer renderer) { }
@@ -192,7 +192,7 @@ public partial class BattleAnimationScript
                 }
             }
         }
-        if (stage.Ticks == 91) { stage.PlaySound(56); TileMap.ShakeLevel = 4; }
+        if (stage.Ticks == 91) { stage.PlaySound(56); TileMap.ShakeTicks = 4; }
     }
 
     public void StepSpawnPattern(BattleStage stage)
@@ -202,7 +202,7 @@ public partial class BattleAnimationScript
         if (stage.Ticks == 8)
         {
             stage.PlaySound(-93); stage.PlaySound(-105);
-            TileMap.ShakeLevel = 2;
+            TileMap.ShakeTicks = 2;
             if (stage.Target != null)
                 stage.Target.ApplyStatus(65, (int)stage.Index, 1, 1);
         }
@@ -348,7 +348,7 @@ public partial class BattleAnimationScript
                     int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
                     GameScreen.SpawnTimedEvent(34, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(58);
-                    TileMap.ShakeLevel = bolt.SheetIndex == 8 ? -111 : 6;
+                    TileMap.ShakeTicks = bolt.SheetIndex == 8 ? -111 : 6;
                     Actor3 victim = bolt.Target ?? stage.Target2;
                     if (victim != null && stage.LastCollision != null && stage.LastCollision.CountItems() > 0)
                     {

@@ -39,7 +39,7 @@ public partial class BattleAnimationScript
 		{
 			stage.PlaySound(-64);
 			stage.PlaySound(7);
-			TileMap.ShakeLevel = 7;
+			TileMap.ShakeTicks = 7;
 			if (stage.Target != null)
 			{
 				stage.Target.ApplyEffect(73, stage.Index, 1, 0);
@@ -64,7 +64,7 @@ public partial class BattleAnimationScript
 		{
 			stage.PlaySound(-53);
 			stage.PlaySound(-29);
-			TileMap.ShakeLevel = 5;
+			TileMap.ShakeTicks = 5;
 			if (stage.Target != null)
 			{
 				stage.Target.ApplyEffect(197, stage.Index, 1, 0);
@@ -106,7 +106,7 @@ public partial class BattleAnimationScript
 		{
 			stage.PlaySound(-95);
 			stage.PlaySound(-90);
-			TileMap.ShakeLevel = 4;
+			TileMap.ShakeTicks = 4;
 			if (stage.Target != null)
 			{
 				stage.Target.ApplyEffect(24, stage.Index, 1, 1);
@@ -232,7 +232,7 @@ public partial class BattleAnimationScript
 				int impactY = ((bullet.Target != null) ? bullet.Target.PositionY : stage.ClipTop);
 				GameScreen.QueueTimedEvent(-134, bullet.Scale, impactY, stage.Mode == 0);
 				stage.PlaySound(-39);
-				TileMap.ShakeLevel = ((bullet.SheetIndex == 7) ? (-22) : 3);
+				TileMap.ShakeTicks = ((bullet.SheetIndex == 7) ? (-22) : 3);
 				Actor3 target = bullet.Target;
 				if (target == null)
 				{
@@ -438,7 +438,7 @@ public partial class BattleAnimationScript
 		{
 			stage.PlaySound(58);
 			stage.PlaySound(24);
-			TileMap.ShakeLevel = 8;
+			TileMap.ShakeTicks = 8;
 			if (stage.Target != null)
 			{
 				stage.Target.ApplyEffect(-164, stage.Index, 0, 0);
@@ -542,7 +542,7 @@ public partial class BattleAnimationScript
 		if (stage.Ticks == 70)
 		{
 			stage.PlaySound(112);
-			TileMap.ShakeLevel = 0;
+			TileMap.ShakeTicks = 0;
 		}
 	}
 
@@ -553,7 +553,7 @@ public partial class BattleAnimationScript
 		{
 			stage.PlaySound(14);
 			stage.PlaySound(51);
-			TileMap.ShakeLevel = 6;
+			TileMap.ShakeTicks = 6;
 			if (stage.Target != null)
 			{
 				stage.Target.ApplyEffect(3233, stage.Index, 0, 0);

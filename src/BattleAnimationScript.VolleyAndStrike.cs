@@ -102,7 +102,7 @@ public partial class BattleAnimationScript
                         GameScreen.QueueDelayedEffect(190, sprite.Scale, hitY, stage.Mode == 0);
                         stage.PlaySound(-62);
                         // Sheet 2 sets a different shake amount from the other sheets.
-                        TileMap.ShakeAmount = sprite.SheetIndex == 0x2 ? -110 : 0x3;
+                        TileMap.ShakeTicks = sprite.SheetIndex == 0x2 ? -110 : 0x3;
 
                         Actor3 victim = sprite.Target;
                         if (victim == null) victim = stage.Target2;
@@ -492,7 +492,7 @@ public partial class BattleAnimationScript
         if (stage.Ticks == -103)
         {
             stage.PlaySound(-122);
-            TileMap.ShakeAmount = 0x0;
+            TileMap.ShakeTicks = 0x0;
         }
     }
 }

@@ -135,7 +135,7 @@ public partial class BattleAnimationScript
         {
             stage.PlaySound(-87);
             stage.PlaySound(-32);
-            TileMap.ShakeAmount = 6;
+            TileMap.ShakeTicks = 6;
             if (stage.Target != null)
                 stage.Target.StartEffect(
                     (short)(-27), (int)stage.Index,
@@ -285,7 +285,7 @@ public partial class BattleAnimationScript
                     GameScreen.SpawnTimedEvent(-181, beam.Scale, impactY,
                                     stage.Mode == 1);
                     stage.PlaySound(61);
-                    TileMap.ShakeAmount = beam.SheetIndex == 1 ? 52 : 1;
+                    TileMap.ShakeTicks = beam.SheetIndex == 1 ? 52 : 1;
 
                     // Damage is credited to the beam's target, with Target2 as the fallback.
                     Actor3 hit = beam.Target;
@@ -459,7 +459,7 @@ public partial class BattleAnimationScript
         if (stage.Ticks == -79)
         {
             stage.PlaySound(-56);
-            TileMap.ShakeAmount = 7;
+            TileMap.ShakeTicks = 7;
         }
     }
 
@@ -471,7 +471,7 @@ public partial class BattleAnimationScript
         {
             stage.PlaySound(57);
             stage.PlaySound(30);
-            TileMap.ShakeAmount = 7;
+            TileMap.ShakeTicks = 7;
             if (stage.Target != null)
                 stage.Target.StartEffect((short)(57), (int)stage.Index,
                     0, 0);
@@ -587,7 +587,7 @@ public partial class BattleAnimationScript
                     GameScreen.QueueDelayedEffect(-42, beam.Scale, impactY,
                                         stage.Mode == 0);
                     stage.PlaySound(-27);
-                    TileMap.ShakeAmount = beam.SheetIndex == 8 ? -113 : 8;
+                    TileMap.ShakeTicks = beam.SheetIndex == 8 ? -113 : 8;
 
                     Actor3 hit = beam.Target;
                     if (hit == null) hit = stage.Target2;

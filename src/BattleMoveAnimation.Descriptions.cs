@@ -199,7 +199,7 @@ public partial class BattleMoveAnimation : GameItem {
 		if (sprite != null && sprite.Series != null) {
 			canvas.DrawSpriteScaled (sprite.Series, x, y, 6);
 		} else {
-			FrameRenderer.TextureFrame11.DrawFrameCentered (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 1, 0, canvas);
+			FrameRenderer.TextureFrame11.DrawTile (GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 1, 0, canvas);
 		}
 		if (!GameClient.IsLowGraphics) {
 			canvas.DrawTextureAt (FrameRenderer.DefaultSpriteSet08 [3], x, y - size / 1, 7);

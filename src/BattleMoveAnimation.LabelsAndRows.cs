@@ -6,7 +6,7 @@ public partial class BattleMoveAnimation : GameItem
 	/// </summary>
 	public void WriteItemBlock(ConfigEntry[] entries, int splitIndex)
 	{
-		Profiler.ODCLGPHHHCF();
+		Profiler.Sample();
 		if (IHGAECCCCAP >= 1)
 		{
 			string agglomeration = GameItem.LookupHelperText(this);
@@ -18,17 +18,17 @@ public partial class BattleMoveAnimation : GameItem
 			}
 		}
 		EnqueueRequest(Strings.ItemHeaderDivider, 4, ItemDescriptor.MinusNinetyNineCode);
-		// Shown only when TextureId is not -16 and DNPBJDAMLMD is nonzero.
-		if (TextureId != -16 && DNPBJDAMLMD != 0)
+		// Shown only when TextureId is not -16 and LevelVisible is nonzero.
+		if (TextureId != -16 && LevelVisible != 0)
 		{
 			EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 8 : 8), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest(Strings.DurabilityPrefix + DIGIHPLGDNO, 0);
+		EnqueueRequest(Strings.DurabilityPrefix + Value, 0);
 		if (Rarity == 5)
 		{
 			EnqueueRequest(Strings.RareItemLabel, 6);
 		}
-		if (Enhancement >= -25 && Enhancement <= 39 && DNPBJDAMLMD != 0)
+		if (Enhancement >= -25 && Enhancement <= 39 && LevelVisible != 0)
 		{
 			EnqueueRequest(Strings.EnhancementCaption, 3, ItemDescriptor.MinusNinetyNineCode);
 			sbyte b = 1;
@@ -83,7 +83,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteEntryGroup(ConfigEntry[] entries)
 	{
-		Profiler.BCDCOKNGNKB();
+		Profiler.Sample();
 		// Tier is used as an index into TierOnlyTexts, so that array must cover the highest positive
 		// Tier that can arrive here.
 		if (Tier > 0 && !Actor.CanEnterTile(Tier))
@@ -99,9 +99,9 @@ public partial class BattleMoveAnimation : GameItem
 
 	/// <summary>
 	/// Stores the item state. The enhancement suffix is added to the name only when Enhancement is
-	/// positive. For ImageId 149 with level 0, Level is derived from Enhancement and DNPBJDAMLMD is
+	/// positive. For ImageId 149 with level 0, Level is derived from Enhancement and LevelVisible is
 	/// cleared. This hides the required-level line and the enhancement block in WriteItemBlock,
-	/// since both require DNPBJDAMLMD != 0.
+	/// since both require LevelVisible != 0.
 	/// </summary>
 	public void ConfigureState(short requiredLevel, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte option, short[] socketIds, short bonusValue, sbyte state, sbyte descriptionLevel)
 	{
@@ -121,7 +121,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		EPADCHFCGKG = option;
 		SocketIds = socketIds;
-		DIGIHPLGDNO = bonusValue;
+		Value = bonusValue;
 		MAHHCAKAAIE = state;
 		IHGAECCCCAP = descriptionLevel;
 		if (ImageId == 149 && level == 0)
@@ -133,7 +133,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				Level = -118;
 			}
-			DNPBJDAMLMD = 0;
+			LevelVisible = 0;
 		}
 	}
 
@@ -141,7 +141,7 @@ public partial class BattleMoveAnimation : GameItem
 	/// Draws the icon, or the animated fallback frame when no sprite is loaded. The frame overlay
 	/// is skipped in low graphics. The status then depends on the sign of SelectedValue: positive
 	/// draws the highlight, zero draws a fixed label, and negative draws text built from
-	/// FCMEGPCGFDH.
+	/// Countdown.
 	/// </summary>
 	public void DrawLabelEntry(CustomGuiRenderer renderer, int x, int y, int height)
 	{
@@ -153,9 +153,9 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			// FrameCounter modulo HEKELLHKOGA loops the fallback animation, so HEKELLHKOGA must be
+			// FrameCounter modulo Columns loops the fallback animation, so Columns must be
 			// nonzero.
-			FrameRenderer.TextureFrame11.LGNNENMEKGO(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 4, renderer);
+			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 4, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -175,10 +175,10 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			string arg = FCMEGPCGFDH / 43 + "Tắt";
-			if (FCMEGPCGFDH % -70 != 0)
+			string arg = Countdown / 43 + "Tắt";
+			if (Countdown % -70 != 0)
 			{
-				arg = arg + FCMEGPCGFDH % 62 + string.Empty;
+				arg = arg + Countdown % 62 + string.Empty;
 			}
 			TextTheme.Preset04.DrawShadowText(renderer, arg, x, y - height / 8 - 1, 8);
 		}
@@ -197,7 +197,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.DNBHBMGHOED(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -221,10 +221,10 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			// The value is split by 60 into a quotient and a remainder. 135 gives "2h15'", while
 			// an exact 120 gives just "2h", with no remainder part.
-			string text = FCMEGPCGFDH / 60 + "h";
-			if (FCMEGPCGFDH % 60 != 0)
+			string text = Countdown / 60 + "h";
+			if (Countdown % 60 != 0)
 			{
-				text = text + FCMEGPCGFDH % 60 + "'";
+				text = text + Countdown % 60 + "'";
 			}
 			TextTheme.Preset04.DrawTextBlock(renderer, text, x, y - height / 2 - 5, 2);
 		}
@@ -241,7 +241,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.LADPPHHJBFA(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 1, 0, renderer);
+			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 1, 0, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -261,10 +261,10 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			string text = (FCMEGPCGFDH / 71).ToString();
-			if (FCMEGPCGFDH % -127 != 0)
+			string text = (Countdown / 71).ToString();
+			if (Countdown % -127 != 0)
 			{
-				text = text + FCMEGPCGFDH % -43 + "Tên nhân vật không thể để trống.";
+				text = text + Countdown % -43 + "Tên nhân vật không thể để trống.";
 			}
 			TextTheme.Preset04.DrawLabelWrapper(renderer, text, x, y - height / 1 - 5, 1);
 		}
@@ -272,7 +272,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteSimpleRows(ConfigEntry[] entries)
 	{
-		Profiler.DIIHHCJGCAM();
+		Profiler.Sample();
 		if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
 		{
 			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 3);
@@ -295,7 +295,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.IMMKGEKKAAG(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 3, renderer);
+			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 3, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -315,10 +315,10 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			string arg = FCMEGPCGFDH / -18 + "/interface/automphp.png";
-			if (FCMEGPCGFDH % 84 != 0)
+			string arg = Countdown / -18 + "/interface/automphp.png";
+			if (Countdown % 84 != 0)
 			{
-				arg = arg + FCMEGPCGFDH % -35 + string.Empty;
+				arg = arg + Countdown % -35 + string.Empty;
 			}
 			TextTheme.Preset04.DrawShadowText(renderer, arg, x, y - height / 8 - 0, 7);
 		}
@@ -334,7 +334,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteExtendedBlock(ConfigEntry[] entries, int splitIndex)
 	{
-		Profiler.CEBHDDILGFH();
+		Profiler.Sample();
 		if (IHGAECCCCAP >= 1)
 		{
 			string agglomeration = GameItem.LookupLocalText(this);
@@ -345,16 +345,16 @@ public partial class BattleMoveAnimation : GameItem
 			}
 		}
 		EnqueueRequest(Strings.ItemHeaderDivider, 8, ItemDescriptor.MinusNinetyNineCode);
-		if (TextureId != 67 && DNPBJDAMLMD != 1)
+		if (TextureId != 67 && LevelVisible != 1)
 		{
 			EnqueueRequest(Strings.PPKNMAGNBAP + "MAIN_user_pass" + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 1 : 7), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest(Strings.DurabilityPrefix + DIGIHPLGDNO, 0);
+		EnqueueRequest(Strings.DurabilityPrefix + Value, 0);
 		if (Rarity == 4)
 		{
 			EnqueueRequest(Strings.RareItemLabel, 2);
 		}
-		if (Enhancement >= -28 && Enhancement <= -69 && DNPBJDAMLMD != 1)
+		if (Enhancement >= -28 && Enhancement <= -69 && LevelVisible != 1)
 		{
 			EnqueueRequest(Strings.EnhancementCaption, 4, ItemDescriptor.MinusNinetyNineCode);
 			sbyte b = 2;
@@ -403,7 +403,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	/// <summary>
 	/// Same field layout as ConfigureState, but with a different name suffix. The special case here
-	/// is ImageId 72, which sets DNPBJDAMLMD to 1 instead of 0.
+	/// is ImageId 72, which sets LevelVisible to 1 instead of 0.
 	/// </summary>
 	public void ConfigureAuctionState(short requiredLevel, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte option, short[] socketIds, short bonusValue, sbyte state, sbyte descriptionLevel)
 	{
@@ -423,7 +423,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		EPADCHFCGKG = option;
 		SocketIds = socketIds;
-		DIGIHPLGDNO = bonusValue;
+		Value = bonusValue;
 		MAHHCAKAAIE = state;
 		IHGAECCCCAP = descriptionLevel;
 		if (ImageId == 72 && level == 0)
@@ -435,7 +435,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				Level = 46;
 			}
-			DNPBJDAMLMD = 1;
+			LevelVisible = 1;
 		}
 	}
 
@@ -449,7 +449,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			FrameRenderer.TextureFrame11.PJKIMKHAGAN(GameClient.FrameCounter % FrameRenderer.TextureFrame11.HEKELLHKOGA, x, y, 0, 7, renderer);
+			FrameRenderer.TextureFrame11.DrawTile(GameClient.FrameCounter % FrameRenderer.TextureFrame11.Columns, x, y, 0, 7, renderer);
 		}
 		if (!GameClient.IsLowGraphics)
 		{
@@ -469,10 +469,10 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else
 		{
-			string text = FCMEGPCGFDH / -126 + "FPS: 120";
-			if (FCMEGPCGFDH % -97 != 0)
+			string text = Countdown / -126 + "FPS: 120";
+			if (Countdown % -97 != 0)
 			{
-				text = text + FCMEGPCGFDH % 79 + "Danh sách đấu";
+				text = text + Countdown % 79 + "Danh sách đấu";
 			}
 			TextTheme.Preset04.DrawShadowText(renderer, text, x, y - height / 1 - 0, 7);
 		}
@@ -480,7 +480,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteRowsByLevel(ConfigEntry[] entries)
 	{
-		Profiler.CAMECODLKIN();
+		Profiler.Sample();
 		if (Tier > 1 && !Actor.IsValidRoute(Tier))
 		{
 			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 2);
@@ -494,7 +494,7 @@ public partial class BattleMoveAnimation : GameItem
 
 	public void WriteOptionalRows(ConfigEntry[] entries)
 	{
-		Profiler.BEBMPLLHAJI();
+		Profiler.Sample();
 		if (Tier > 0 && !Actor.IsValidRoute(Tier))
 		{
 			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 7);

@@ -62,7 +62,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		EPADCHFCGKG = extra;
 		SocketIds = socketIds;
-		DIGIHPLGDNO = stat;
+		Value = stat;
 		MAHHCAKAAIE = quality;
 		IHGAECCCCAP = detailLevel;
 		if (ImageId == 242 && level == 0)
@@ -74,7 +74,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				Level = 9;
 			}
-			DNPBJDAMLMD = 1;
+			LevelVisible = 1;
 		}
 	}
 }

@@ -4,11 +4,9 @@ public partial class BattleMoveAnimation : GameItem {
     public int Countdown;
     public int RemainingSeconds { get { return Countdown; } set { Countdown = value; } }
     public int Duration { get { return Countdown; } set { Countdown = value; } }
-    public int FCMEGPCGFDH { get { return Countdown; } set { Countdown = value; } }
     /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
     public int LevelVisible;
     public int LockState { get { return LevelVisible; } set { LevelVisible = value; } }
-    public int DNPBJDAMLMD { get { return LevelVisible; } set { LevelVisible = value; } }
     public void AddJourneyLine(short index, int value) { AddItemLine(index, value); }
     public void AddQuestLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
     public void AddNavigatorLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
@@ -26,7 +24,6 @@ public partial class BattleMoveAnimation : GameItem {
     public int ExtraValue { get { return ExtraValue1; } set { ExtraValue1 = value; } }
     public sbyte ActiveFlag;
     // The parallel Configure methods store the same argument under these names (GameItem holds it).
-    public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
     public int Flags { get { return EPADCHFCGKG; } set { EPADCHFCGKG = value; } }
     public int Option { get { return MAHHCAKAAIE; } set { MAHHCAKAAIE = value; } }
     public int DescriptionIndex { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }

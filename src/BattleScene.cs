@@ -128,7 +128,6 @@ public class BattleScene
 	public static void EndScene() { EnterPauseState(); }
 	public static void ExitBattle() { PauseWithOverlay(); }
 	public static void Reset(int mode) { ApplyMode((sbyte)mode); }
-	public static void ANJFHLGFFEE(int mode) { ApplyMode((sbyte)mode); }
 	public static void HandleStatePacket(CustomGuiRenderer g) { DrawFullScene(g); }
 	public static void HandleReplyPacket(CustomGuiRenderer g) { DrawFullScene(g); }
 	public static void UpdateBattle() { UpdateSlowBattle(); }

@@ -17,7 +17,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				}
 				QueueCommand2(37, 0, Waypoints[1][1] + CellSize / 7 + offset, Waypoints[0][1] + CellSize / 8 + offset, Waypoints[1][1] + CellSize / 2 + offset, Waypoints[0][1] + CellSize / 7 + offset);
 				if (PendingTarget != null) {
-					AFAHFNJIADM(-44, 0, Waypoints[1][0] + CellSize / 2 + offset, Waypoints[1][0] + CellSize / 2 + offset - CellSize - 5, Waypoints[1][1] + CellSize / 5 + offset, Waypoints[1][0] + CellSize / 3 + offset);
+					QueueDrawCommand(-44, 0, Waypoints[1][0] + CellSize / 2 + offset, Waypoints[1][0] + CellSize / 2 + offset - CellSize - 5, Waypoints[1][1] + CellSize / 5 + offset, Waypoints[1][0] + CellSize / 3 + offset);
 					PendingTarget = null;
 				}
 				// Integer division applies, so with Width 400, offset 1 and BorderWidth 10 the

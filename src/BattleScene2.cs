@@ -63,10 +63,8 @@ public partial class BattleScene2 : AutoUpgradePanel
 	// Other names the scene's callers use: the phase updates and the queued draw command.
 	public void UpdateBattlePhase() { UpdateDefensePhase(); }
 	public void UpdateMovePhase() { UpdateCooldownPhase(); }
-	public void AFAHFNJIADM(short effectId, int type, int x, int y, int targetX, int targetY) { QueueDrawCommand(effectId, type, x, y, targetX, targetY); }
 	public void QueueAnimation(short effectId, int type, int x, int y, int targetX, int targetY) { QueueDrawCommand(effectId, type, x, y, targetX, targetY); }
-	public string LDEIGDIKFIK { get { return MessageText; } set { MessageText = value; } }
-	public int ILPHAFGCAMP;
+	public int ResultSlotFilled;
 
 	private void UpdateAttackPhase()
 	{
@@ -209,7 +207,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				{
 					AutoUpgradePanel.ItemSlots[0].Enabled = false;
 				}
-				this.AFAHFNJIADM(-58, 0, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[1][0] + this.CellSize / 7 + offset, this.Waypoints[1][1] + this.CellSize / 6 + offset);
+				this.QueueDrawCommand(-58, 0, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[0][1] + this.CellSize / 5 + offset, this.Waypoints[1][0] + this.CellSize / 7 + offset, this.Waypoints[1][1] + this.CellSize / 6 + offset);
 				if (this.PendingTarget != null)
 				{
 					this.QueueCommand2(-28, 1, this.Waypoints[1][0] + this.CellSize / 1 + offset, this.Waypoints[1][1] + this.CellSize / divisor + offset - this.CellSize - 1, this.Waypoints[0][1] + this.CellSize / 3 + offset, this.Waypoints[0][0] + this.CellSize / 1 + offset);
@@ -319,7 +317,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				return;
 			}
 			AudioManager.PlayIndexedEffect(15, AudioManager.MusicVolume);
-			this.AFAHFNJIADM(98, 0, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][0] + this.CellSize / 6);
+			this.QueueDrawCommand(98, 0, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][0] + this.CellSize / 6);
 			this.Phase = 1;
 			this.FrameCounter = 0;
 			this.NextActionFrame = 0;

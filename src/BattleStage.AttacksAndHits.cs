@@ -458,7 +458,7 @@ public partial class BattleStage : ActorBase2
 			// Once anchorY reaches 0, the map shakes every fourth tick until StepLimit.
 			if (this.Ticks % 4 == 0)
 			{
-				TileMap.ShakeLevel = 105;
+				TileMap.ShakeTicks = 105;
 			}
 		}
 	}

@@ -54,26 +54,26 @@ public partial class BattleStage:ActorBase2
 		if (Friction==0)
 		{
 			// Horizontal offsets scale with Score, so a negative Score mirrors the stack.
-			Sprite.DrawPiece(4,X-Score*4,Y+offset-4-8,Mode,33,renderer);
-			Sprite.DrawPiece(4,X+Score*4,Y+offset-2-8,Mode,33,renderer);
-			Sprite.DrawPiece(5,X+Score*8,Y+offset-8,Mode,33,renderer);
-			Sprite.DrawPiece(5,X+Score*12,Y+offset+2-8,Mode,33,renderer);
+			Sprite.DrawTile(4,X-Score*4,Y+offset-4-8,Mode,33,renderer);
+			Sprite.DrawTile(4,X+Score*4,Y+offset-2-8,Mode,33,renderer);
+			Sprite.DrawTile(5,X+Score*8,Y+offset-8,Mode,33,renderer);
+			Sprite.DrawTile(5,X+Score*12,Y+offset+2-8,Mode,33,renderer);
 		}
 		else
 		if (Friction==1)
 		{
-			Sprite.DrawPiece(2,X-Score*5,Y-6-24,Mode,33,renderer);
-			Sprite.DrawPiece(2,X+Score*5,Y-3-16,Mode,33,renderer);
-			Sprite.DrawPiece(3,X+Score*15,Y+2-10,Mode,33,renderer);
-			Sprite.DrawPiece(3,X+Score*25,Y+13-10,Mode,33,renderer);
+			Sprite.DrawTile(2,X-Score*5,Y-6-24,Mode,33,renderer);
+			Sprite.DrawTile(2,X+Score*5,Y-3-16,Mode,33,renderer);
+			Sprite.DrawTile(3,X+Score*15,Y+2-10,Mode,33,renderer);
+			Sprite.DrawTile(3,X+Score*25,Y+13-10,Mode,33,renderer);
 		}
 		else
 		if (Friction==2)
 		{
-			Sprite.DrawPiece(0,X-Score*5,Y-6-24,Mode,33,renderer);
-			Sprite.DrawPiece(0,X+Score*5,Y-3-6-10,Mode,33,renderer);
-			Sprite.DrawPiece(0,X+Score*15,Y+2-10,Mode,33,renderer);
-			Sprite.DrawPiece(0,X+Score*25,Y+13-10,Mode,33,renderer);
+			Sprite.DrawTile(0,X-Score*5,Y-6-24,Mode,33,renderer);
+			Sprite.DrawTile(0,X+Score*5,Y-3-6-10,Mode,33,renderer);
+			Sprite.DrawTile(0,X+Score*15,Y+2-10,Mode,33,renderer);
+			Sprite.DrawTile(0,X+Score*25,Y+13-10,Mode,33,renderer);
 		}
 
 		if (Ticks>=10 && Ticks<14 && !IsDead(1))

@@ -15,8 +15,8 @@ public partial class BattleStage : ActorBase2 {
                 DrawSprites5(canvas);
                 break;
             case 280:
-                Shadow.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, 0, 3, canvas);
-                Sprite.DrawFrameAt(0, ClipLeft, ClipTop, 0, 3, canvas);
+                Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, 0, 3, canvas);
+                Sprite.DrawTile(0, ClipLeft, ClipTop, 0, 3, canvas);
                 break;
             case 0:
             case 36:
@@ -30,7 +30,7 @@ public partial class BattleStage : ActorBase2 {
             case 148:
                 // Each frame holds for Direction ticks. With Direction 3, tick 7 shows frame 2,
                 // taken modulo FrameCount.
-                Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 82:
             case 144:
@@ -38,32 +38,32 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks > StepLimit) {
                     break;
                 }
-                Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 1:
             case 37:
-                Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject spark = (SpriteObject)Bullets.Get(i);
                     // These bullets are SpriteObjects, drawn with Shadow and animated by their own
                     // Age.
-                    Shadow.DrawFrameAt(spark.Age % Shadow.FrameCount, spark.X, spark.Y, Mode, 3, canvas);
+                    Shadow.DrawTile(spark.Age % Shadow.FrameCount, spark.X, spark.Y, Mode, 3, canvas);
                 }
                 break;
             case 154:
-                Sprite.DrawFrameAt(Ticks % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 155:
                 // The sprite shows on every tick except 2-5, and the shadow below fills exactly
                 // those four ticks.
                 if (Ticks < 2 || Ticks > 5) {
-                    Sprite.DrawFrameAt(Ticks % Sprite.FrameCount, X + Rotation, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks % Sprite.FrameCount, X + Rotation, Y, Mode, 3, canvas);
                 }
                 if (Ticks >= 6 || Ticks <= 1) {
                     break;
                 }
                 // The +1 from tick 4 on gives frames 0, 1, 1, 0 for ticks 2, 3, 4 and 5.
-                Shadow.DrawFrameAt((Ticks + (Ticks > 3 ? 1 : 0)) % 2, X + Rotation, Y, 0, 3, canvas);
+                Shadow.DrawTile((Ticks + (Ticks > 3 ? 1 : 0)) % 2, X + Rotation, Y, 0, 3, canvas);
                 break;
             case 7:
             case 141:
@@ -76,7 +76,7 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     // Agent positions are in tenths of a pixel, and Slot supplies the mode.
-                    Sprite.DrawFrameAt((agent.Phase + Ticks) % Sprite.FrameCount, agent.PosX / 10, agent.PosY / 10, agent.Slot, 3, canvas);
+                    Sprite.DrawTile((agent.Phase + Ticks) % Sprite.FrameCount, agent.PosX / 10, agent.PosY / 10, agent.Slot, 3, canvas);
                 }
                 break;
             case 57:
@@ -86,16 +86,16 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks >= SavedDuration) {
                     break;
                 }
-                Sprite.DrawFrameAt(0, X, Y, 0, 3, canvas);
+                Sprite.DrawTile(0, X, Y, 0, 3, canvas);
                 break;
             case 58:
-                Sprite.DrawFrameAt(2, X, Y, 0, 3, canvas);
+                Sprite.DrawTile(2, X, Y, 0, 3, canvas);
                 break;
             case 126:
             case 159:
             case 192:
                 for (int i = 0; i < Bullets.Count(); i++) {
-                    Sprite.DrawFrameAt(2, X, Y, 0, 3, canvas);
+                    Sprite.DrawTile(2, X, Y, 0, 3, canvas);
                 }
                 if (!Target.IsActive) {
                     break;
@@ -104,20 +104,20 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 224:
                 if (Ticks == 1 || Ticks == 15) {
-                    Sprite.DrawFrameAt(0, X, Y, 0, 33, canvas);
+                    Sprite.DrawTile(0, X, Y, 0, 33, canvas);
                 }
                 if (!Target.IsActive) {
                     break;
                 }
                 // Ticks 2 and 3 share Offsets row 0, ticks 4 and 5 share row 1, and so on.
-                Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
+                Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
                 break;
             case 301:
                 if (Ticks == 1 || Ticks == 15) {
-                    Sprite.DrawFrameAt(0, X, Y, 0, 33, canvas);
+                    Sprite.DrawTile(0, X, Y, 0, 33, canvas);
                 }
                 if (Target.IsActive) {
-                    Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
+                    Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     // Marker i appears once Ticks exceeds 4 * i. Marker 0 shows from tick 1,
@@ -130,21 +130,21 @@ public partial class BattleStage : ActorBase2 {
                         if (Mode == 0) {
                             mirror = 2;
                         }
-                        Icon.DrawFrameAt(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, mirror, 3, canvas);
+                        Icon.DrawTile(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, mirror, 3, canvas);
                     }
                 }
                 break;
             case 501:
                 if (Ticks == 1 || Ticks == 15) {
-                    Sprite.DrawFrameAt(0, X, Y, 0, 33, canvas);
+                    Sprite.DrawTile(0, X, Y, 0, 33, canvas);
                 }
                 if (Target.IsActive) {
-                    Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
+                    Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X + Offsets[(Ticks - 2) / 2][0], Y + Offsets[(Ticks - 2) / 2][1], Mode, 33, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     if (Ticks > i * 4) {
                         SteeringAgent marker = (SteeringAgent)Effects.Get(i);
-                        Icon.DrawFrameAt(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, Mode, 3, canvas);
+                        Icon.DrawTile(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, Mode, 3, canvas);
                     }
                 }
                 break;
@@ -154,18 +154,18 @@ public partial class BattleStage : ActorBase2 {
                 // The first three ticks show only the launch frames 0-2, and the bullets are not
                 // drawn.
                 if (Ticks < 3) {
-                    Sprite.DrawFrameAt(Ticks, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks, X, Y, Mode, 3, canvas);
                     break;
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     // The cell is row Duration, column StepCount % Columns. With Columns 4,
                     // Duration 2 and StepCount 5, the cell is 9.
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
                     // Priority 9 leaves out the random Icon spark that 53 and 163 draw on each
                     // agent.
                     if (Priority != 9) {
-                        Icon.DrawFrameAt(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
+                        Icon.DrawTile(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
                     }
                 }
                 break;
@@ -176,68 +176,68 @@ public partial class BattleStage : ActorBase2 {
                 // The sprite flashes on ticks 10-12 and 20-22 only. Ticks % 10 restarts each
                 // window, so both show frames 0, 1, 2.
                 if (Ticks >= 20 && Ticks < 23 || Ticks >= 10 && Ticks < 13) {
-                    Sprite.DrawFrameAt(Ticks % 10, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks % 10, X, Y, Mode, 3, canvas);
                 }
                 // Overlay effects for 222 and 312 are drawn before the bullets, so the bullets
                 // land on top.
                 if (Priority == 222 || Priority == 312) {
                     for (int i = 0; i < Effects.Count(); i++) {
                         SpriteObject effect = (SpriteObject)Effects.Get(i);
-                        Overlay.DrawFrameAt(effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
+                        Overlay.DrawTile(effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
-                    Icon.DrawFrameAt(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Icon.DrawTile(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 break;
             case 512:
                 if (Ticks >= 20 && Ticks < 23 || Ticks >= 10 && Ticks < 13) {
-                    Sprite.DrawFrameAt(Ticks % 10, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks % 10, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Overlay.DrawFrameAt(effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
+                    Overlay.DrawTile(effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
-                    Icon.DrawFrameAt(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + agent.StepCount % Shadow.Columns, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Icon.DrawTile(TrigLookup.RandomWithSign(Icon.FrameCount), agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 break;
             case 11:
                 // Rotation and Scale are passed as the x and y position of this burst.
                 if (Ticks > 3 && Ticks < 12) {
-                    Icon.DrawCellAt(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
-                    Overlay.DrawFrameAt(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
-                    Shadow.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, 0, 33, canvas);
+                    Icon.DrawTile(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
+                    Overlay.DrawTile(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, 0, 33, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, 0, 33, canvas);
+                    Sprite.DrawTile(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, 0, 33, canvas);
                 }
                 break;
             case 139:
                 if (Ticks > 2 && Ticks < 16) {
-                    Icon.DrawCellAt(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
-                    Overlay.DrawFrameAt(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
-                    Shadow.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, 0, 33, canvas);
+                    Icon.DrawTile(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
+                    Overlay.DrawTile(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, 0, 33, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, 0, 33, canvas);
-                    Overlay.DrawFrameAt(TrigLookup.RandomWithSign(Overlay.FrameCount), agent.PosX + TrigLookup.RandomPositiveNonZeroB(10), agent.PosY - TrigLookup.RandomWithSign(10), 0, 33, canvas);
+                    Sprite.DrawTile(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, 0, 33, canvas);
+                    Overlay.DrawTile(TrigLookup.RandomWithSign(Overlay.FrameCount), agent.PosX + TrigLookup.RandomPositiveNonZeroB(10), agent.PosY - TrigLookup.RandomWithSign(10), 0, 33, canvas);
                 }
                 break;
             case 140:
                 if (Ticks > 2 && Ticks < 18) {
-                    Icon.DrawCellAt(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
-                    Overlay.DrawFrameAt(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
+                    Icon.DrawTile(Duration * Icon.Columns + Ticks % Icon.Columns, Rotation, Scale, Mode, 3, canvas);
+                    Overlay.DrawTile(TrigLookup.RandomWithSign(Overlay.FrameCount), Rotation, Scale, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Shapes[2].DrawFrameAt(agent.StepCount % Shapes[2].FrameCount, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Shapes[2].DrawTile(agent.StepCount % Shapes[2].FrameCount, agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 // Drops appear only on ticks 32-36 while Target2 is alive, and a frame is skipped
                 // whenever RandomWithSign(4) returns 0. The drop count comes from RandomInRange(1,
@@ -284,18 +284,18 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks >= StepLimit) {
                     break;
                 }
-                Shadow.DrawCellAt(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
+                Shadow.DrawTile(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
                 if (Sprite == null) {
                     break;
                 }
-                Sprite.DrawCellAt(Duration * Sprite.Columns + TrigLookup.RandomWithSign(Sprite.Columns), X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Duration * Sprite.Columns + TrigLookup.RandomWithSign(Sprite.Columns), X, Y, Mode, 3, canvas);
                 break;
             case 52:
             case 189:
             case 221:
             case 311:
                 if (Ticks < StepLimit) {
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
                     // The burst cell is 12 plus a random column. For 221 and 311 it moves back 4
                     // whenever RandomWithSign(2) returns 0.
                     int burstCell = 12 + TrigLookup.RandomWithSign(Sprite.Columns);
@@ -304,25 +304,25 @@ public partial class BattleStage : ActorBase2 {
                             burstCell -= 4;
                         }
                     }
-                    Sprite.DrawCellAt(burstCell, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(burstCell, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject shot = (SpriteObject)Bullets.Get(i);
                     // The shot cell moves back 4 per Phase from 12 and forward with Age. Phase 1
                     // at Age 2 gives cell 10.
-                    Sprite.DrawCellAt(12 - shot.Phase * 4 + shot.Age, shot.X, shot.Y, Mode, 3, canvas);
+                    Sprite.DrawTile(12 - shot.Phase * 4 + shot.Age, shot.X, shot.Y, Mode, 3, canvas);
                 }
                 break;
             case 511:
                 if (Ticks < StepLimit) {
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
                     int burstCell = 12 + TrigLookup.RandomWithSign(Sprite.Columns);
                     if (TrigLookup.RandomWithSign(2) == 0) {
                         // The shadow loops at X, Y while a fixed sprite frame sits at ClipLeft,
                         // ClipTop.
                         burstCell -= 4;
                     }
-                    Sprite.DrawCellAt(burstCell, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(burstCell, X, Y, Mode, 3, canvas);
                 }
                 if (Ticks >= 5 && Ticks < StepLimit) {
                     // The Icon frame starts at 0 on tick 5 and advances every two ticks. Its x is
@@ -335,7 +335,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject shot = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawCellAt(12 - shot.Phase * 4 + shot.Age, shot.X, shot.Y, Mode, 3, canvas);
+                    Sprite.DrawTile(12 - shot.Phase * 4 + shot.Age, shot.X, shot.Y, Mode, 3, canvas);
                 }
                 break;
             case 19:
@@ -349,7 +349,7 @@ public partial class BattleStage : ActorBase2 {
                 // 1 it moves onto the target.
                 if (Ticks <= 1 && Target != null) {
                     if (Ticks == 0) {
-                        Shadow.DrawFrameAt(Ticks, X, Y + Target.Size / 2, Mode, 33, canvas);
+                        Shadow.DrawTile(Ticks, X, Y + Target.Size / 2, Mode, 33, canvas);
                     } else {
                         Shadow.DrawTile(Ticks, Target.PositionX, Target.PositionY, Mode, 33, canvas);
                     }
@@ -367,7 +367,7 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 35:
                 if (Ticks == 0 && Target != null) {
-                    Shadow.DrawFrameAt(0, X, Y + Target.Size / 2, Mode, 33, canvas);
+                    Shadow.DrawTile(0, X, Y + Target.Size / 2, Mode, 33, canvas);
                 }
                 if (Ticks >= 5 && Target != null) {
                     int slashOffset = 16;
@@ -378,7 +378,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject puff = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(puff.Age / 2, puff.X, puff.Y, Mode, 33, canvas);
+                    Shadow.DrawTile(puff.Age / 2, puff.X, puff.Y, Mode, 33, canvas);
                 }
                 break;
             case 29:
@@ -391,31 +391,31 @@ public partial class BattleStage : ActorBase2 {
             case 223:
             case 313:
                 if (Ticks < StepLimit) {
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
                     if (Icon != null) {
-                        Icon.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, Mode, 3, canvas);
+                        Icon.DrawTile(Ticks % Shadow.FrameCount, X, Y, Mode, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     if (Icon != null) {
-                        Icon.DrawFrameAt(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                        Icon.DrawTile(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     }
                 }
                 break;
             case 513:
                 if (Ticks < StepLimit) {
-                    Shadow.DrawCellAt(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Duration * Shadow.Columns + Ticks % Shadow.Columns, X, Y, Mode, 3, canvas);
                     if (Icon != null) {
-                        Icon.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, Mode, 3, canvas);
+                        Icon.DrawTile(Ticks % Shadow.FrameCount, X, Y, Mode, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     if (Icon != null) {
-                        Icon.DrawFrameAt(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                        Icon.DrawTile(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     }
                 }
                 break;
@@ -448,23 +448,23 @@ public partial class BattleStage : ActorBase2 {
                     // Size 0 selects Sprite and any other Size selects Shadow. Phase is the frame
                     // in both cases.
                     if (piece.Size == 0) {
-                        Sprite.DrawFrameAt(piece.Phase, piece.X, piece.Y, Mode, 3, canvas);
+                        Sprite.DrawTile(piece.Phase, piece.X, piece.Y, Mode, 3, canvas);
                     } else {
-                        Shadow.DrawFrameAt(piece.Phase, piece.X, piece.Y, Mode, 3, canvas);
+                        Shadow.DrawTile(piece.Phase, piece.X, piece.Y, Mode, 3, canvas);
                     }
                 }
                 break;
             case 72:
             case 92:
-                Sprite.DrawFrameAt(3, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(3, X, Y, Mode, 3, canvas);
                 break;
             case 75:
                 if (Ticks < 2) {
                     // The anchor shadow shows only on the first two ticks, and Friction is used as
                     // the frame.
-                    Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 3, canvas);
+                    Shadow.DrawTile(0, anchorX, anchorY, Mode, 3, canvas);
                 }
-                Sprite.DrawFrameAt(Friction, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Friction, X, Y, Mode, 3, canvas);
                 break;
             case 77:
                 int beamX = X;
@@ -472,10 +472,10 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks <= 7) {
                     break;
                 }
-                Sprite.DrawFrameAt(0, beamX, beamY, Mode, 3, canvas);
+                Sprite.DrawTile(0, beamX, beamY, Mode, 3, canvas);
                 // The shadow sits 15 px below the sprite; both appear only after tick 7.
                 beamY += 15;
-                Shadow.DrawFrameAt(0, beamX, beamY, Mode, 3, canvas);
+                Shadow.DrawTile(0, beamX, beamY, Mode, 3, canvas);
                 break;
             case 160:
                 DrawSprites(canvas);
@@ -539,7 +539,7 @@ public partial class BattleStage : ActorBase2 {
                         if (Mode == 2) {
                             mirror = 2;
                         }
-                        Icon.DrawFrameAt(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, mirror, 3, canvas);
+                        Icon.DrawTile(Ticks % Icon.FrameCount, marker.PosX, marker.PosY, mirror, 3, canvas);
                     }
                 }
                 break;
@@ -564,7 +564,7 @@ public partial class BattleStage : ActorBase2 {
                     }
                     // The Icon frame counts from tick 9 and holds each frame for Direction ticks.
                     if (Ticks > 8) {
-                        Icon.DrawFrameAt((Ticks - 8) / Direction % Icon.FrameCount, marker.PosX, marker.PosY + 5, mirror, 3, canvas);
+                        Icon.DrawTile((Ticks - 8) / Direction % Icon.FrameCount, marker.PosX, marker.PosY + 5, mirror, 3, canvas);
                     }
                 }
                 break;
@@ -578,7 +578,7 @@ public partial class BattleStage : ActorBase2 {
                         if (Mode == 2) {
                             mirror = 2;
                         }
-                        Sprite.DrawFrameAt(0, agent.PosX, agent.PosY, mirror, 3, canvas);
+                        Sprite.DrawTile(0, agent.PosX, agent.PosY, mirror, 3, canvas);
                     }
                 }
                 break;
@@ -586,7 +586,7 @@ public partial class BattleStage : ActorBase2 {
             case 277:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt((agent.Phase + agent.StepCount) % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile((agent.Phase + agent.StepCount) % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 278:
@@ -613,7 +613,7 @@ public partial class BattleStage : ActorBase2 {
                     if (Mode == 2) {
                         mirror = 2;
                     }
-                    Sprite.DrawFrameAt(0, agent.PosX, agent.PosY - 5, mirror, 3, canvas);
+                    Sprite.DrawTile(0, agent.PosX, agent.PosY - 5, mirror, 3, canvas);
                 }
                 break;
             case 268:
@@ -622,12 +622,12 @@ public partial class BattleStage : ActorBase2 {
                 if ((Ticks < 2 || Ticks > 11) && (Ticks < 16 || Ticks > 25)) {
                     break;
                 }
-                Sprite.DrawFrameAt(GameClient.SecondCounter % 2, anchorX, Y + 3, 0, 3, canvas);
+                Sprite.DrawTile(GameClient.SecondCounter % 2, anchorX, Y + 3, 0, 3, canvas);
                 break;
             case 269:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameAt(GameClient.SecondCounter % 2, piece.X, piece.Y, Mode, 3, canvas);
+                    Sprite.DrawTile(GameClient.SecondCounter % 2, piece.X, piece.Y, Mode, 3, canvas);
                 }
                 break;
             case 87:
@@ -673,7 +673,7 @@ public partial class BattleStage : ActorBase2 {
                     } else if (piece.Phase == 3) {
                         pieceFrame = 2;
                     }
-                    Shadow.DrawFrameAt(pieceFrame, piece.X, piece.Y, pieceMode, 3, canvas);
+                    Shadow.DrawTile(pieceFrame, piece.X, piece.Y, pieceMode, 3, canvas);
                 }
                 break;
             case 482:
@@ -685,7 +685,7 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (Waypoints[piece.Age] > -1) {
-                        Shadow.DrawFrameAt(Waypoints[piece.Age], piece.X, piece.Y, Mode != 2 ? 2 : 0, 3, canvas);
+                        Shadow.DrawTile(Waypoints[piece.Age], piece.X, piece.Y, Mode != 2 ? 2 : 0, 3, canvas);
                     }
                 }
                 if (Ticks <= 30) {
@@ -697,9 +697,9 @@ public partial class BattleStage : ActorBase2 {
                         // After tick 30 the first marker is mirrored opposite to the rest. With
                         // Mode 2, marker 0 gets mode 2 and the others 0; otherwise marker 0 gets 0
                         // and the others 2.
-                        Shadow.DrawFrameAt(7, marker.PosX, marker.PosY, i == 0 ? 2 : 0, 3, canvas);
+                        Shadow.DrawTile(7, marker.PosX, marker.PosY, i == 0 ? 2 : 0, 3, canvas);
                     } else {
-                        Shadow.DrawFrameAt(7, marker.PosX, marker.PosY, i != 0 ? 2 : 0, 3, canvas);
+                        Shadow.DrawTile(7, marker.PosX, marker.PosY, i != 0 ? 2 : 0, 3, canvas);
                     }
                 }
                 break;
@@ -724,20 +724,20 @@ public partial class BattleStage : ActorBase2 {
                 // Ticks 0-3 show frames 0, 0, 1, 1. Ticks 4-7 repeat them with mode 2 when Mode is
                 // 0, and mode 0 otherwise.
                 if (Ticks <= 3) {
-                    Sprite.DrawFrameAt(Ticks / 2, X, Y, Mode, 33, canvas);
+                    Sprite.DrawTile(Ticks / 2, X, Y, Mode, 33, canvas);
                 }
                 if (Ticks <= 3 || Ticks > 7) {
                     break;
                 }
-                Sprite.DrawFrameAt((Ticks - 4) / 2, X, Y, Mode == 0 ? 2 : 0, 33, canvas);
+                Sprite.DrawTile((Ticks - 4) / 2, X, Y, Mode == 0 ? 2 : 0, 33, canvas);
                 break;
             case 95:
                 if (Ticks < 2) {
-                    Sprite.DrawFrameAt(Ticks, X, Y + 3, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks, X, Y + 3, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.Phase, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(agent.Phase, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 96:
@@ -745,14 +745,14 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 97:
                 if (Ticks < 4) {
-                    Icon.DrawFrameAt(Ticks, X, Y, Mode, 3, canvas);
+                    Icon.DrawTile(Ticks, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     if (agent.Phase == 0) {
-                        Sprite.DrawFrameAt(Ticks % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                        Sprite.DrawTile(Ticks % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     } else {
-                        Shadow.DrawFrameAt(Ticks % Shadow.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                        Shadow.DrawTile(Ticks % Shadow.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                     }
                 }
                 break;
@@ -799,12 +799,12 @@ public partial class BattleStage : ActorBase2 {
                 if (frameIndex >= 4 || Ticks >= 8) {
                     break;
                 }
-                Sprite.DrawFrameAt(frameIndex, X, Y - frameIndex * 2 + 5, Mode, 3, canvas);
+                Sprite.DrawTile(frameIndex, X, Y - frameIndex * 2 + 5, Mode, 3, canvas);
                 int lowerMode = 1;
                 if (Mode == 2) {
                     lowerMode = 3;
                 }
-                Sprite.DrawFrameAt(frameIndex, X, Y - frameIndex * 2 - 15, lowerMode, 3, canvas);
+                Sprite.DrawTile(frameIndex, X, Y - frameIndex * 2 - 15, lowerMode, 3, canvas);
                 break;
             case 100:
                 if (Ticks < 5 || Ticks > 11) {
@@ -828,20 +828,20 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 102:
                 if (Ticks < 4) {
-                    Icon.DrawFrameAt(Ticks, X, Y, Mode, 3, canvas);
+                    Icon.DrawTile(Ticks, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(agent.StepCount % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Shadow.DrawFrameAt((effect.Age + effect.Phase) % Shadow.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
+                    Shadow.DrawTile((effect.Age + effect.Phase) % Shadow.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
                 }
                 break;
             case 103:
                 if (Ticks < 4) {
-                    Shadow.DrawFrameAt(0, X, Y, Mode, 33, canvas);
+                    Shadow.DrawTile(0, X, Y, Mode, 33, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
@@ -849,17 +849,17 @@ public partial class BattleStage : ActorBase2 {
                     if (piece.Phase == 2) {
                         pieceMode = 5;
                     }
-                    Sprite.DrawFrameAt(piece.Phase, piece.X, piece.Y, pieceMode, 3, canvas);
+                    Sprite.DrawTile(piece.Phase, piece.X, piece.Y, pieceMode, 3, canvas);
                 }
                 break;
             case 104:
                 if (Ticks < 8 && Ticks % 2 == 1) {
-                    Shadow.DrawFrameAt(0, X, Y, Mode, 33, canvas);
+                    Shadow.DrawTile(0, X, Y, Mode, 33, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (piece.Phase == 4) {
-                        Shadow.DrawFrameAt(0, piece.X, piece.Y, Mode, 33, canvas);
+                        Shadow.DrawTile(0, piece.X, piece.Y, Mode, 33, canvas);
                     } else {
                         int pieceMode = piece.Size;
                         int pieceFrame = piece.Phase;
@@ -868,7 +868,7 @@ public partial class BattleStage : ActorBase2 {
                         } else if (piece.Phase == 3) {
                             pieceFrame = 2;
                         }
-                        Sprite.DrawFrameAt(pieceFrame, piece.X, piece.Y, pieceMode, 3, canvas);
+                        Sprite.DrawTile(pieceFrame, piece.X, piece.Y, pieceMode, 3, canvas);
                     }
                 }
                 break;
@@ -878,15 +878,15 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks < 10 || Ticks % 4 > 1) {
                     for (int i = 0; i < Bullets.Count(); i++) {
                         SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                        Sprite.DrawFrameAt((Ticks / 2 + piece.Phase) % 3, piece.X, piece.Y, Mode, 3, canvas);
+                        Sprite.DrawTile((Ticks / 2 + piece.Phase) % 3, piece.X, piece.Y, Mode, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SteeringAgent marker = (SteeringAgent)Effects.Get(i);
-                    Sprite.DrawFrameAt((Ticks + marker.Phase) % 3, marker.PosX, marker.PosY - 4, Mode, 3, canvas);
+                    Sprite.DrawTile((Ticks + marker.Phase) % 3, marker.PosX, marker.PosY - 4, Mode, 3, canvas);
                     // A shadow is drawn under the marker only on even StepCount.
                     if (marker.StepCount % 2 == 0) {
-                        Shadow.DrawFrameAt(0, marker.PosX, marker.PosY + 4, Mode, 3, canvas);
+                        Shadow.DrawTile(0, marker.PosX, marker.PosY + 4, Mode, 3, canvas);
                     }
                 }
                 break;
@@ -895,21 +895,21 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks >= 4) {
                     break;
                 }
-                Sprite.DrawFrameAt(Ticks / 2, X, Y, Mode, 33, canvas);
+                Sprite.DrawTile(Ticks / 2, X, Y, Mode, 33, canvas);
                 break;
             case 70:
                 // Ticks 0-3 show frames 0, 0, 1, 1, then the Shadow loops.
                 if (Ticks < 4) {
-                    Sprite.DrawFrameAt(Ticks / 2, X, Y, Mode, 33, canvas);
+                    Sprite.DrawTile(Ticks / 2, X, Y, Mode, 33, canvas);
                     break;
                 }
-                Shadow.DrawFrameAt(Ticks % Shadow.FrameCount, X, Y, Mode, 33, canvas);
+                Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, Mode, 33, canvas);
                 break;
             case 108:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     // Each frame holds for piece.Size ticks, offset by the piece's Phase.
-                    Sprite.DrawFrameAt((piece.Phase + Ticks / piece.Size) % Sprite.FrameCount, piece.X, piece.Y, Mode, 3, canvas);
+                    Sprite.DrawTile((piece.Phase + Ticks / piece.Size) % Sprite.FrameCount, piece.X, piece.Y, Mode, 3, canvas);
                 }
                 break;
             case 109:
@@ -923,13 +923,13 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 112:
             case 270:
-                Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 113:
             case 150:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(Ticks % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 151:
@@ -939,26 +939,26 @@ public partial class BattleStage : ActorBase2 {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     // Friction picks a group of three frames, and the sprite alternates between
                     // the first two of them every two ticks. Friction 2 at tick 6 gives frame 7.
-                    Sprite.DrawFrameAt(Friction * 3 + Ticks / 2 % 2, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(Friction * 3 + Ticks / 2 % 2, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 114:
             case 115:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(4, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(4, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 116:
                 if (Ticks >= 11 && Ticks <= 16) {
                     // Frames 0 and 1 for three ticks each, in two windows: ticks 11-16 and 26-31.
-                    Sprite.DrawFrameAt((Ticks - 11) / 3, X + anchorX, Y, Mode, 3, canvas);
+                    Sprite.DrawTile((Ticks - 11) / 3, X + anchorX, Y, Mode, 3, canvas);
                     break;
                 }
                 if (Ticks < 26 || Ticks > 31) {
                     break;
                 }
-                Sprite.DrawFrameAt((Ticks - 26) / 3, X + anchorX, Y, Mode, 3, canvas);
+                Sprite.DrawTile((Ticks - 26) / 3, X + anchorX, Y, Mode, 3, canvas);
                 break;
             case 117:
                 DrawBurst(canvas);
@@ -969,24 +969,24 @@ public partial class BattleStage : ActorBase2 {
                 if (LastCollision.Count() > 1) {
                     for (int i = 0; i < Bullets.Count(); i++) {
                         SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                        Sprite.DrawFrameAt(piece.Age / 2, piece.X, piece.Y, piece.Size, 3, canvas);
+                        Sprite.DrawTile(piece.Age / 2, piece.X, piece.Y, piece.Size, 3, canvas);
                     }
                     break;
                 }
-                Sprite.DrawFrameAt(Ticks / 2, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / 2, X, Y, Mode, 3, canvas);
                 break;
             case 119:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(0, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
-                    Shadow.DrawFrameAt(0, agent.PosX, agent.PosY + 30, agent.Slot, 3, canvas);
+                    Sprite.DrawTile(0, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
+                    Shadow.DrawTile(0, agent.PosX, agent.PosY + 30, agent.Slot, 3, canvas);
                     // On even ticks an Icon spark is drawn 25 px left of agents in Slot 0, or 25
                     // px right with mode 2 for Slot 2. Other Slot values get no spark.
                     if (Ticks % 2 == 0) {
                         if (agent.Slot == 0) {
-                            Icon.DrawFrameAt(TrigLookup.RandomWithSign(2), agent.PosX - 25, agent.PosY, 0, 3, canvas);
+                            Icon.DrawTile(TrigLookup.RandomWithSign(2), agent.PosX - 25, agent.PosY, 0, 3, canvas);
                         } else if (agent.Slot == 2) {
-                            Icon.DrawFrameAt(TrigLookup.RandomWithSign(2), agent.PosX + 25, agent.PosY, 2, 3, canvas);
+                            Icon.DrawTile(TrigLookup.RandomWithSign(2), agent.PosX + 25, agent.PosY, 2, 3, canvas);
                         }
                     }
                 }
@@ -995,33 +995,33 @@ public partial class BattleStage : ActorBase2 {
                 // Ticks 0-9 show Shadow frame 0 at AimOffsets row 2. Ticks 10-11 pair rows 0 and
                 // 3, ticks 12-13 pair rows 1 and 4, and nothing is drawn from tick 14.
                 if (Ticks <= 9) {
-                    Shadow.DrawFrameAt(0, X + AimOffsets[2][0], Y + AimOffsets[2][1], Mode, 3, canvas);
+                    Shadow.DrawTile(0, X + AimOffsets[2][0], Y + AimOffsets[2][1], Mode, 3, canvas);
                 } else if (Ticks >= 10 && Ticks <= 11) {
-                    Sprite.DrawFrameAt(0, X + AimOffsets[0][0], Y + AimOffsets[0][1], Mode, 3, canvas);
-                    Shadow.DrawFrameAt(1, X + AimOffsets[3][0], Y + AimOffsets[3][1], Mode, 3, canvas);
+                    Sprite.DrawTile(0, X + AimOffsets[0][0], Y + AimOffsets[0][1], Mode, 3, canvas);
+                    Shadow.DrawTile(1, X + AimOffsets[3][0], Y + AimOffsets[3][1], Mode, 3, canvas);
                 } else if (Ticks >= 12 && Ticks <= 13) {
-                    Sprite.DrawFrameAt(1, X + AimOffsets[1][0], Y + AimOffsets[1][1], Mode, 3, canvas);
-                    Shadow.DrawFrameAt(2, X + AimOffsets[4][0], Y + AimOffsets[4][1], Mode, 3, canvas);
+                    Sprite.DrawTile(1, X + AimOffsets[1][0], Y + AimOffsets[1][1], Mode, 3, canvas);
+                    Shadow.DrawTile(2, X + AimOffsets[4][0], Y + AimOffsets[4][1], Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Icon.DrawFrameAt(piece.Phase, piece.X, piece.Y, Mode, 33, canvas);
+                    Icon.DrawTile(piece.Phase, piece.X, piece.Y, Mode, 33, canvas);
                 }
                 break;
             case 121:
                 if (Ticks < 13) {
                     break;
                 }
-                Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 122:
                 if (Ticks >= 16) {
-                    Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
-                    Shadow.DrawFrameAt(Ticks / 2 % 2, anchorX, anchorY, Mode, 0, canvas);
+                    Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks / 2 % 2, anchorX, anchorY, Mode, 0, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Icon.DrawFrameAt(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
+                    Icon.DrawTile(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
                 }
                 break;
             case 123:
@@ -1040,17 +1040,17 @@ public partial class BattleStage : ActorBase2 {
                         if (Priority == 217 || Priority == 283) {
                             muzzleCell += 2;
                         }
-                        Sprite.DrawCellAt(muzzleCell, X + Score * 5, Y, Mode, 3, canvas);
+                        Sprite.DrawTile(muzzleCell, X + Score * 5, Y, Mode, 3, canvas);
                     } else {
-                        Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                        Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                     }
-                    Shadow.DrawFrameAt(Ticks / 2 % 2, anchorX, anchorY, Mode, 0, canvas);
+                    Shadow.DrawTile(Ticks / 2 % 2, anchorX, anchorY, Mode, 0, canvas);
                 }
                 // Priority 283 draws its bullets as steering agents and skips the shell pass.
                 if (Priority == 283) {
                     for (int i = 0; i < Bullets.Count(); i++) {
                         SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                        Icon.DrawFrameAt(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
+                        Icon.DrawTile(agent.StepCount % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
                     }
                     break;
                 }
@@ -1059,10 +1059,10 @@ public partial class BattleStage : ActorBase2 {
                     // Shells show Icon frames 0-2 over ages 3-8 and Overlay frames 0-2 over ages
                     // 0-5. Later ages draw neither.
                     if (shell.Age >= 3 && (shell.Age - 3) / 2 < 3) {
-                        Icon.DrawFrameAt((shell.Age - 3) / 2, shell.X, shell.Y, Mode, 3, canvas);
+                        Icon.DrawTile((shell.Age - 3) / 2, shell.X, shell.Y, Mode, 3, canvas);
                     }
                     if (shell.Age / 2 < 3) {
-                        Overlay.DrawFrameAt(shell.Age / 2, shell.X, shell.Y, Mode, 3, canvas);
+                        Overlay.DrawTile(shell.Age / 2, shell.X, shell.Y, Mode, 3, canvas);
                     }
                 }
                 break;
@@ -1071,12 +1071,12 @@ public partial class BattleStage : ActorBase2 {
                     Glyph.DrawTile(0, Target.PositionX, Target.PositionY, Mode, 33, canvas);
                 }
                 if (Ticks <= 11 || Ticks >= 26) {
-                    Sprite.DrawCellAt(Ticks / Direction % Sprite.FrameCount, X + Score * 5, Y, Mode == 0 ? 2 : 0, 3, canvas);
+                    Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X + Score * 5, Y, Mode == 0 ? 2 : 0, 3, canvas);
                 }
                 Shadow.DrawTile(Ticks % Shadow.Columns, Target.PositionX, Target.PositionY + 20, Mode == 0 ? 2 : 0, 33, canvas);
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Icon.DrawFrameAt(agent.StepCount / Direction % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
+                    Icon.DrawTile(agent.StepCount / Direction % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 33, canvas);
                 }
                 break;
             case 158:
@@ -1113,7 +1113,7 @@ public partial class BattleStage : ActorBase2 {
                     // The frame is Ticks / 3, held at the last frame. With FrameCount 3, ticks 3-5
                     // show frame 1 and every tick from 6 shows frame 2. Mode ^ 2 turns 0 into 2
                     // and 2 into 0.
-                    Overlay.DrawFrameAt(Ticks / 3 < Overlay.FrameCount ? Ticks / 3 : Overlay.FrameCount - 1, lead.PosX, lead.PosY, Mode ^ 2, 3, canvas);
+                    Overlay.DrawTile(Ticks / 3 < Overlay.FrameCount ? Ticks / 3 : Overlay.FrameCount - 1, lead.PosX, lead.PosY, Mode ^ 2, 3, canvas);
                 }
                 if (Ticks >= 7 && Ticks <= 15) {
                     Sprite.DrawTile(Ticks / 2 % Sprite.Columns, Target.PositionX + Score * 40, Target.PositionY - Target.Size / 2 - 10, Mode, 3, canvas);
@@ -1121,15 +1121,15 @@ public partial class BattleStage : ActorBase2 {
                 if (Ticks < 15) {
                     break;
                 }
-                Icon.DrawFrameAt(0, X, Y + 50, Mode, 3, canvas);
+                Icon.DrawTile(0, X, Y + 50, Mode, 3, canvas);
                 // Shadow frames come from Path, one entry every two ticks, wrapping at
                 // Path.Length.
-                Shadow.DrawFrameAt(Path[Ticks / 2 % Path.Length], X, Y, Mode, 3, canvas);
+                Shadow.DrawTile(Path[Ticks / 2 % Path.Length], X, Y, Mode, 3, canvas);
                 break;
             case 502:
                 if (Ticks > 2 && Ticks < 15) {
                     SteeringAgent lead = (SteeringAgent)Bullets.Get(0);
-                    Overlay.DrawFrameAt(Ticks / 3 < Overlay.FrameCount ? Ticks / 3 : Overlay.FrameCount - 1, lead.PosX, lead.PosY, Mode ^ 2, 3, canvas);
+                    Overlay.DrawTile(Ticks / 3 < Overlay.FrameCount ? Ticks / 3 : Overlay.FrameCount - 1, lead.PosX, lead.PosY, Mode ^ 2, 3, canvas);
                 }
                 if (Ticks >= 7 && Ticks <= 15) {
                     Sprite.DrawTile(Ticks / 2 % Sprite.Columns, Target.PositionX + Score * 40, Target.PositionY - Target.Size / 2 - 10, Mode, 3, canvas);
@@ -1145,30 +1145,30 @@ public partial class BattleStage : ActorBase2 {
                     flankX = -40;
                     flankY = 20;
                 }
-                Icon.DrawFrameAt(0, X, Y + 50, Mode, 3, canvas);
-                Shadow.DrawFrameAt(Path[Ticks / 2 % Path.Length], X, Y, Mode, 3, canvas);
-                Icon.DrawFrameAt(0, X + flankX, Y - flankY + 50, Mode, 3, canvas);
-                Shadow.DrawFrameAt(Path[Ticks / 2 % Path.Length], X + flankX, Y - flankY, Mode, 3, canvas);
+                Icon.DrawTile(0, X, Y + 50, Mode, 3, canvas);
+                Shadow.DrawTile(Path[Ticks / 2 % Path.Length], X, Y, Mode, 3, canvas);
+                Icon.DrawTile(0, X + flankX, Y - flankY + 50, Mode, 3, canvas);
+                Shadow.DrawTile(Path[Ticks / 2 % Path.Length], X + flankX, Y - flankY, Mode, 3, canvas);
                 break;
             case 133:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt((agent.Phase + agent.StepCount / 2) % Sprite.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(3), agent.PosY + TrigLookup.RandomPositiveNonZeroB(3), agent.Slot, 3, canvas);
+                    Sprite.DrawTile((agent.Phase + agent.StepCount / 2) % Sprite.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(3), agent.PosY + TrigLookup.RandomPositiveNonZeroB(3), agent.Slot, 3, canvas);
                 }
                 if (Ticks >= 2 && Ticks <= 4) {
-                    Shadow.DrawFrameAt(Ticks - 7, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
+                    Shadow.DrawTile(Ticks - 7, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
                 }
                 if (Ticks < 10 || Ticks > 12) {
                     break;
                 }
-                Shadow.DrawFrameAt(Ticks - 15, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
+                Shadow.DrawTile(Ticks - 15, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
                 break;
             case 134:
             case 135:
                 if (Overlay != null) {
                     for (int i = 0; i < Effects.Count(); i++) {
                         SpriteObject effect = (SpriteObject)Effects.Get(i);
-                        Overlay.DrawFrameAt(1 + effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
+                        Overlay.DrawTile(1 + effect.Age / 2, effect.X, effect.Y, 0, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
@@ -1176,21 +1176,21 @@ public partial class BattleStage : ActorBase2 {
                     // ArriveRadius 1 selects the Icon cell instead of the sprite frame. Both kinds
                     // get a fresh random offset every frame.
                     if (agent.ArriveRadius == 1) {
-                        Icon.DrawCellAt(agent.Phase % Icon.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(5), agent.PosY + TrigLookup.RandomPositiveNonZeroB(5), agent.Slot, 3, canvas);
+                        Icon.DrawTile(agent.Phase % Icon.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(5), agent.PosY + TrigLookup.RandomPositiveNonZeroB(5), agent.Slot, 3, canvas);
                     } else {
-                        Sprite.DrawFrameAt((agent.Phase + agent.StepCount / 2) % Sprite.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(5), agent.PosY + TrigLookup.RandomPositiveNonZeroB(5), agent.Slot, 3, canvas);
+                        Sprite.DrawTile((agent.Phase + agent.StepCount / 2) % Sprite.FrameCount, agent.PosX + TrigLookup.RandomPositiveNonZeroB(5), agent.PosY + TrigLookup.RandomPositiveNonZeroB(5), agent.Slot, 3, canvas);
                     }
                 }
                 if (Ticks >= 2 && Ticks <= 4) {
-                    Shadow.DrawFrameAt(Ticks - 7, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
+                    Shadow.DrawTile(Ticks - 7, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
                 }
                 if (Ticks >= 5 && Ticks <= 7) {
-                    Shadow.DrawFrameAt(Ticks - 15, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
+                    Shadow.DrawTile(Ticks - 15, X + Score * 17, Y, Mode != 2 ? 2 : 0, 3, canvas);
                 }
                 if (IsDead(1) || Ticks < 10 || Ticks > 13) {
                     break;
                 }
-                Shadow.DrawFrameAt(Ticks - 15, X + Score * 17, Y - Target.Lift, Mode != 2 ? 2 : 0, 3, canvas);
+                Shadow.DrawTile(Ticks - 15, X + Score * 17, Y - Target.Lift, Mode != 2 ? 2 : 0, 3, canvas);
                 break;
             case 136:
                 if (Ticks == 4 || Ticks == 10 || Ticks == 14) {
@@ -1218,7 +1218,7 @@ public partial class BattleStage : ActorBase2 {
             case 2:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawCellAt(piece.Phase, piece.X, piece.Y, 0, 33, canvas);
+                    Sprite.DrawTile(piece.Phase, piece.X, piece.Y, 0, 33, canvas);
                 }
                 break;
             case 228:
@@ -1227,11 +1227,11 @@ public partial class BattleStage : ActorBase2 {
             case 261:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Icon.DrawFrameDirect(effect.Age, effect.X, effect.Y, 0, 3, canvas);
+                    Icon.DrawTile(effect.Age, effect.X, effect.Y, 0, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameDirect(piece.Phase, piece.X, piece.Y, 0, 33, canvas);
+                    Sprite.DrawTile(piece.Phase, piece.X, piece.Y, 0, 33, canvas);
                 }
                 if (IsDead(1) || Ticks < 4 || Ticks > 12) {
                     break;
@@ -1252,33 +1252,33 @@ public partial class BattleStage : ActorBase2 {
                         // 4 and 5. Earlier ages alternate frames 0 and 1.
                         smokeFrame = piece.Age >= piece.MaxAge - 3 ? Shadow.Columns - (piece.MaxAge - piece.Age) : piece.Age % 2;
                         // Piece coordinates are stored in thousandths of a pixel.
-                        Shadow.DrawFrameDirect(smokeFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
+                        Shadow.DrawTile(smokeFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
                     } else {
                         int shotFrame = 0;
                         // Same end-of-life ramp as the smoke. Before it, BoostAge shifts where in
                         // the three-frame loop each piece sits.
                         shotFrame = piece.Age >= piece.MaxAge - 3 ? Sprite.Columns - (piece.MaxAge - piece.Age) : (piece.Age + piece.BoostAge) % 3;
-                        Sprite.DrawFrameDirect(shotFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
+                        Sprite.DrawTile(shotFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 0) {
-                        Shadow.DrawFrameDirect(effect.Age % Shadow.Columns, effect.X, effect.Y, 0, 3, canvas);
+                        Shadow.DrawTile(effect.Age % Shadow.Columns, effect.X, effect.Y, 0, 3, canvas);
                     } else if (effect.Phase == 1) {
-                        Icon.DrawFrameDirect(effect.Age / 2 % 3, effect.X, effect.Y, 0, 33, canvas);
+                        Icon.DrawTile(effect.Age / 2 % 3, effect.X, effect.Y, 0, 33, canvas);
                     }
                 }
                 // Ticks 13-23 show the Overlay and end the branch. The Sprite below is therefore
                 // seen only on ticks 8-12 and 24-28.
                 if (Ticks >= 13 && Ticks <= 23) {
-                    Overlay.DrawFrameDirect(Ticks / 2 % 3, X, Y + 8, 0, 33, canvas);
+                    Overlay.DrawTile(Ticks / 2 % 3, X, Y + 8, 0, 33, canvas);
                     break;
                 }
                 if (Ticks < 8 || Ticks > 28) {
                     break;
                 }
-                Sprite.DrawFrameDirect(Ticks % 5, X, Y + 3, 0, 33, canvas);
+                Sprite.DrawTile(Ticks % 5, X, Y + 3, 0, 33, canvas);
                 break;
             case 402:
                 for (int i = 0; i < Bullets.Count(); i++) {
@@ -1286,7 +1286,7 @@ public partial class BattleStage : ActorBase2 {
                     if (piece.Phase != 0) {
                         int shotFrame = 0;
                         shotFrame = piece.Age >= piece.MaxAge - 3 ? Sprite.Columns - (piece.MaxAge - piece.Age) : (piece.Age + piece.BoostAge) % 3;
-                        Sprite.DrawFrameDirect(shotFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
+                        Sprite.DrawTile(shotFrame, piece.X / 1000, piece.Y / 1000, 0, 3, canvas);
                     }
                 }
                 break;
@@ -1294,11 +1294,11 @@ public partial class BattleStage : ActorBase2 {
             case 230:
                 // Ticks past Path.Length skip the icon instead of indexing out of range.
                 if (Ticks >= 0 && Ticks < Path.Length) {
-                    Icon.DrawFrameAt(Path[Ticks], X, Y + 4, 0, 33, canvas);
+                    Icon.DrawTile(Path[Ticks], X, Y + 4, 0, 33, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Overlay.DrawFrameAt(effect.Age / 2 % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                    Overlay.DrawTile(effect.Age / 2 % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
@@ -1306,7 +1306,7 @@ public partial class BattleStage : ActorBase2 {
                     // frame with piece.Size px cut from the bottom.
                     if (piece.Age >= piece.BoostAge) {
                         if (piece.Phase == 0) {
-                            Sprite.DrawFrameAt(0, piece.X, piece.Y, 0, 3, canvas);
+                            Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
                         } else if (piece.Phase == 1 && Sprite.GetTexture() != null) {
                             canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
                         }
@@ -1317,38 +1317,38 @@ public partial class BattleStage : ActorBase2 {
             case 231:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Overlay.DrawFrameAt(effect.Age / 2 % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                    Overlay.DrawTile(effect.Age / 2 % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                 }
                 // Sprite frame 0 on ticks 10-15 and frame 1 on ticks 16-17, then Shadow frames 0-2
                 // for three ticks each over ticks 18-26. AimOffsets x values are scaled by Score,
                 // y values are not.
                 if (Ticks >= 10 && Ticks <= 15) {
-                    Sprite.DrawFrameAt(0, X + AimOffsets[0][0] * Score, Y + AimOffsets[0][1], Mode, 3, canvas);
+                    Sprite.DrawTile(0, X + AimOffsets[0][0] * Score, Y + AimOffsets[0][1], Mode, 3, canvas);
                 }
                 if (Ticks > 15 && Ticks <= 17) {
-                    Sprite.DrawFrameAt(1, X + AimOffsets[1][0] * Score, Y + AimOffsets[1][1], Mode, 3, canvas);
+                    Sprite.DrawTile(1, X + AimOffsets[1][0] * Score, Y + AimOffsets[1][1], Mode, 3, canvas);
                 }
                 if (Ticks <= 17 || Ticks > 26) {
                     break;
                 }
-                Shadow.DrawFrameAt((Ticks - 18) / 3, X + AimOffsets[2][0] * Score, Y + AimOffsets[2][1], Mode, 3, canvas);
+                Shadow.DrawTile((Ticks - 18) / 3, X + AimOffsets[2][0] * Score, Y + AimOffsets[2][1], Mode, 3, canvas);
                 break;
             case 6:
             case 232:
                 if (Ticks >= 20 && Ticks <= 24) {
-                    Sprite.DrawFrameAt((Ticks - 30) / 2, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile((Ticks - 30) / 2, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 1) {
-                        Overlay.DrawFrameAt(3 + effect.Age % 3, effect.X, effect.Y, 0, 3, canvas);
+                        Overlay.DrawTile(3 + effect.Age % 3, effect.X, effect.Y, 0, 3, canvas);
                     } else {
-                        Icon.DrawFrameAt(effect.Age % Icon.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                        Icon.DrawTile(effect.Age % Icon.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Shadow.DrawFrameAt(agent.Phase / 2, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Shadow.DrawTile(agent.Phase / 2, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 10:
@@ -1367,18 +1367,18 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 1) {
-                        Glyph.DrawFrameAt(3 + effect.Age % 3, effect.X, effect.Y, 0, 3, canvas);
+                        Glyph.DrawTile(3 + effect.Age % 3, effect.X, effect.Y, 0, 3, canvas);
                     } else {
-                        Overlay.DrawFrameAt(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                        Overlay.DrawTile(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Icon.DrawFrameAt(agent.StepCount / 2 % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Icon.DrawTile(agent.StepCount / 2 % Icon.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 147:
-                Sprite.DrawFrameAt(5, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(5, X, Y, Mode, 3, canvas);
                 break;
             case 149:
                 // Frames 0, 1, 2, then frame 2 is held.
@@ -1386,7 +1386,7 @@ public partial class BattleStage : ActorBase2 {
                 if (clampedFrame > 2) {
                     clampedFrame = 2;
                 }
-                Sprite.DrawFrameAt(clampedFrame, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(clampedFrame, X, Y, Mode, 3, canvas);
                 break;
             case 13:
             case 258:
@@ -1408,42 +1408,42 @@ public partial class BattleStage : ActorBase2 {
                     // Priority 258 draws the top 62 px of the Icon texture's first column instead
                     // of frame 0.
                     if (Priority == 13) {
-                        Icon.DrawFrameAt(0, agent.PosX, agent.PosY, Mode, 3, canvas);
+                        Icon.DrawTile(0, agent.PosX, agent.PosY, Mode, 3, canvas);
                     } else if (Icon.GetTexture() != null) {
                         canvas.DrawHolderScaled(Icon.GetTexture(), 0, 0, Icon.FrameWidth, 62, 0, (float)agent.PosX, (float)agent.PosY, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Overlay.DrawFrameAt(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                    Overlay.DrawTile(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                 }
                 break;
             case 18:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Shadow.DrawFrameAt(effect.Age / 2 % Shadow.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
+                    Shadow.DrawTile(effect.Age / 2 % Shadow.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     // Friction is passed as the mode for every agent.
-                    Sprite.DrawFrameAt(0, agent.PosX, agent.PosY, Friction, 3, canvas);
+                    Sprite.DrawTile(0, agent.PosX, agent.PosY, Friction, 3, canvas);
                 }
                 break;
             case 30:
                 if (Ticks < 3) {
                     // Ticks 0-2 show the sprite. From tick 3, a shadow stays at the anchor
                     // instead.
-                    Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                     break;
                 }
-                Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 3, canvas);
+                Shadow.DrawTile(0, anchorX, anchorY, Mode, 3, canvas);
                 break;
             case 73:
             case 74:
                 if (Ticks >= 2) {
                     break;
                 }
-                Sprite.DrawFrameAt(0, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(0, X, Y, Mode, 3, canvas);
                 break;
             case 165:
             case 166:
@@ -1453,20 +1453,20 @@ public partial class BattleStage : ActorBase2 {
                 if (blinkFrame >= 2) {
                     break;
                 }
-                Sprite.DrawFrameAt(blinkFrame, X, Y, Mode, 33, canvas);
+                Sprite.DrawTile(blinkFrame, X, Y, Mode, 33, canvas);
                 break;
             case 20:
                 // Ticks 17-24 show frames 0-3, two ticks each.
                 if (Ticks < 17 || Ticks > 24) {
                     break;
                 }
-                Sprite.DrawFrameAt((Ticks - 17) / 2, X, Y, Mode, 33, canvas);
+                Sprite.DrawTile((Ticks - 17) / 2, X, Y, Mode, 33, canvas);
                 break;
             case 23:
                 if (Ticks >= SavedDuration) {
                     break;
                 }
-                Sprite.DrawFrameAt(3, X, Y, 0, 3, canvas);
+                Sprite.DrawTile(3, X, Y, 0, 3, canvas);
                 break;
             case 25:
             case 235:
@@ -1485,22 +1485,22 @@ public partial class BattleStage : ActorBase2 {
                 QueueSpriteDrawAlt(canvas, Shadow, Friction, X, Y, false, 0);
                 break;
             case 28:
-                Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 3, canvas);
+                Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 3, canvas);
                 break;
             case 32:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (piece.Phase == 0) {
-                        Sprite.DrawFrameAt(0, piece.X, piece.Y, Mode, 33, canvas);
+                        Sprite.DrawTile(0, piece.X, piece.Y, Mode, 33, canvas);
                     } else {
-                        Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, Mode, 33, canvas);
+                        Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, Mode, 33, canvas);
                     }
                 }
                 break;
             case 39:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(2, agent.PosX, agent.PosY, Mode, 33, canvas);
+                    Sprite.DrawTile(2, agent.PosX, agent.PosY, Mode, 33, canvas);
                 }
                 break;
             case 40:
@@ -1526,16 +1526,16 @@ public partial class BattleStage : ActorBase2 {
             case 45:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(1, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
+                    Sprite.DrawTile(1, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
                 }
                 break;
             case 54:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
                     if (agent.Phase == 0) {
-                        Sprite.DrawFrameAt(0, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
+                        Sprite.DrawTile(0, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
                     } else {
-                        Icon.DrawFrameAt(agent.StepCount / 2 % 3, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
+                        Icon.DrawTile(agent.StepCount / 2 % 3, agent.PosX, agent.PosY, agent.Slot, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -1582,16 +1582,16 @@ public partial class BattleStage : ActorBase2 {
                 Sprite.DrawTile(7, Target2.PositionX, Target2.PositionY - Target2.Size / 2, 0, 3, canvas);
                 break;
             case 62:
-                Sprite.DrawFrameAt(Ticks / Direction % Sprite.FrameCount, ClipLeft, ClipTop, 0, 33, canvas);
+                Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, ClipLeft, ClipTop, 0, 33, canvas);
                 break;
             case 167:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Icon.DrawFrameAt(effect.Phase, effect.X, effect.Y, 0, 33, canvas);
+                    Icon.DrawTile(effect.Phase, effect.X, effect.Y, 0, 33, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Overlay.DrawCellAt(piece.Age / 3, piece.X, piece.Y, 0, 33, canvas);
+                    Overlay.DrawTile(piece.Age / 3, piece.X, piece.Y, 0, 33, canvas);
                 }
                 // The Glyph is drawn at full height on tick 4 and at half height on tick 5.
                 if (Ticks >= 4 && Ticks <= 5) {
@@ -1601,20 +1601,20 @@ public partial class BattleStage : ActorBase2 {
                     // In the last ticks before StepLimit the Icon counts down. With StepLimit 20,
                     // ticks 17-20 give frames 3, 2, 1, 0; before that, frame 3 is held.
                     if (Ticks > StepLimit - 4) {
-                        Icon.DrawFrameAt(StepLimit - Ticks, anchorX, anchorY, 0, 33, canvas);
+                        Icon.DrawTile(StepLimit - Ticks, anchorX, anchorY, 0, 33, canvas);
                     } else {
-                        Icon.DrawFrameAt(3, anchorX, anchorY, 0, 33, canvas);
+                        Icon.DrawTile(3, anchorX, anchorY, 0, 33, canvas);
                     }
                 }
                 if (Ticks >= 8) {
                     break;
                 }
-                Shadow.DrawFrameAt(Ticks / 2, anchorX, anchorY, 0, 33, canvas);
+                Shadow.DrawTile(Ticks / 2, anchorX, anchorY, 0, 33, canvas);
                 break;
             case -1:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
+                    Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
                 }
                 break;
             case 169:
@@ -1632,11 +1632,11 @@ public partial class BattleStage : ActorBase2 {
                         // The Shadow row is the pillar's Phase and the column steps every two
                         // global frames. Pillar X and Y are stored in tenths of a pixel, hence the
                         // / 10.
-                        Shadow.DrawCellAt(pillar.Phase * Shadow.Columns + GameClient.FrameCounter / 2 % Shadow.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
+                        Shadow.DrawTile(pillar.Phase * Shadow.Columns + GameClient.FrameCounter / 2 % Shadow.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
                         // Four copies of the same cell are stacked 73 px apart going up, each
                         // mirrored at random every frame.
                         for (int k = 0; k < 4; k++) {
-                            Sprite.DrawCellAt(pillar.Phase * Sprite.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
+                            Sprite.DrawTile(pillar.Phase * Sprite.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
                         }
                     }
                 }
@@ -1644,7 +1644,7 @@ public partial class BattleStage : ActorBase2 {
                     int pulseInset = -4;
                     int pulseShift = GameClient.FrameCounter % 2 * 2;
                     if (anchorY == 0) {
-                        Overlay.DrawCellAt(GameClient.FrameCounter / 3 % Overlay.FrameCount, X, Y + 7, 0, 3, canvas);
+                        Overlay.DrawTile(GameClient.FrameCounter / 3 % Overlay.FrameCount, X, Y + 7, 0, 3, canvas);
                     }
                     // Six nested bars share the centre X and a 360 px height that ends at Y + 10 -
                     // anchorY. With pulseInset at -4 the outer three are 32, 28 and 24 px wide.
@@ -1666,14 +1666,14 @@ public partial class BattleStage : ActorBase2 {
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Icon.DrawFrameAt(piece.Age / 2, piece.X, piece.Y, 0, 3, canvas);
+                    Icon.DrawTile(piece.Age / 2, piece.X, piece.Y, 0, 3, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     if (i % 2 == 0) {
                         SpriteObject pillar = (SpriteObject)Effects.Get(i);
-                        Shadow.DrawCellAt(pillar.Phase * Shadow.Columns + GameClient.FrameCounter / 2 % Shadow.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
+                        Shadow.DrawTile(pillar.Phase * Shadow.Columns + GameClient.FrameCounter / 2 % Shadow.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
                         for (int k = 0; k < 4; k++) {
-                            Sprite.DrawCellAt(pillar.Phase * Sprite.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
+                            Sprite.DrawTile(pillar.Phase * Sprite.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
                         }
                     }
                 }
@@ -1698,14 +1698,14 @@ public partial class BattleStage : ActorBase2 {
                             canvas.DrawHolderScaled(Sprite.GetTexture(), agent.Energy * Sprite.FrameWidth, agent.Phase * Sprite.FrameHeight, Sprite.FrameWidth, agent.ArriveRadius, mirror, (float)agent.PosX, (float)agent.PosY, 33);
                         }
                     } else if (agent.StepCount % 5 != 2) {
-                        Sprite.DrawCellAt(agent.Energy * Sprite.Columns + agent.Phase, agent.PosX, agent.PosY, mirror, 3, canvas);
+                        Sprite.DrawTile(agent.Energy * Sprite.Columns + agent.Phase, agent.PosX, agent.PosY, mirror, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject pillar = (SpriteObject)Effects.Get(i);
-                    Overlay.DrawCellAt(pillar.Phase * Overlay.Columns + GameClient.FrameCounter / 2 % Overlay.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
+                    Overlay.DrawTile(pillar.Phase * Overlay.Columns + GameClient.FrameCounter / 2 % Overlay.Columns, pillar.X / 10, pillar.Y / 10, 0, 3, canvas);
                     for (int k = 0; k < 4; k++) {
-                        Icon.DrawCellAt(pillar.Phase * Icon.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
+                        Icon.DrawTile(pillar.Phase * Icon.Columns, pillar.X / 10, pillar.Y / 10 - k * 73, TrigLookup.RandomWithSign(2) != 0 ? 2 : 0, 33, canvas);
                     }
                 }
                 break;
@@ -1724,9 +1724,9 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = Bullets.Count() - 1; i >= 0; i--) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (piece.Phase == 0 && piece.BoostAge >= 2) {
-                        Sprite.DrawFrameAt(piece.Age / 2 % Sprite.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
+                        Sprite.DrawTile(piece.Age / 2 % Sprite.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
                     } else if (piece.Phase == 1 && piece.BoostAge == 3) {
-                        Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
+                        Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
                     }
                 }
                 if (Ticks > 6 && Ticks < StepLimit) {
@@ -1736,7 +1736,7 @@ public partial class BattleStage : ActorBase2 {
                     // values.
                     int flameInset = -4;
                     int flameShift = GameClient.FrameCounter % 2 * 2;
-                    Icon.DrawFrameAt(GameClient.FrameCounter / 3 % Icon.FrameCount, X, Y - 3, 0, 3, canvas);
+                    Icon.DrawTile(GameClient.FrameCounter / 3 % Icon.FrameCount, X, Y - 3, 0, 3, canvas);
                     canvas.SetColorFromInt(16722432);
                     canvas.DrawRect(X - 20 - flameInset, Y - anchorY, 40 + flameInset * 2, anchorY);
                     canvas.SetColorFromInt(16745472);
@@ -1756,9 +1756,9 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = Bullets.Count() - 1; i >= 0; i--) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (piece.Phase == 0 && piece.BoostAge < 2) {
-                        Sprite.DrawFrameAt(piece.Age / 2 % Sprite.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
+                        Sprite.DrawTile(piece.Age / 2 % Sprite.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
                     } else if (piece.Phase == 1 && piece.BoostAge != 3) {
-                        Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
+                        Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X / 1000, piece.Y / 1000, 0, 33, canvas);
                     }
                 }
                 break;
@@ -1784,7 +1784,7 @@ public partial class BattleStage : ActorBase2 {
                     waveMode = 2;
                     waveX = -WaveTable[Ticks / 2][1];
                 }
-                Sprite.DrawCellAt(Ticks / 2 % Sprite.FrameCount, X + waveX, Y + waveY, waveMode, 3, canvas);
+                Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X + waveX, Y + waveY, waveMode, 3, canvas);
                 break;
             case 173:
                 DrawBackdrop(canvas);
@@ -1809,7 +1809,7 @@ public partial class BattleStage : ActorBase2 {
             case 179:
             case 241:
                 if (Ticks >= 1 && Ticks <= 2 || Ticks >= 24 && Ticks <= 25) {
-                    Sprite.DrawFrameAt(0, X + Score * 5, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(0, X + Score * 5, Y, Mode, 3, canvas);
                 }
                 // Effects are drawn in two passes: Phase 0 before the bullets, and Phase 1 after
                 // them, the second pass only when Friction is 1.
@@ -1817,30 +1817,30 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 0) {
                         if (Friction == 1) {
-                            Glyph.DrawCellAt(effect.Age / 2 % Glyph.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
+                            Glyph.DrawTile(effect.Age / 2 % Glyph.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
                         } else {
-                            Shadow.DrawCellAt((effect.Age + effect.Phase) % Shadow.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
+                            Shadow.DrawTile((effect.Age + effect.Phase) % Shadow.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
                         }
                     }
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (Friction == 1) {
-                        Shadow.DrawFrameAt(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
-                        Overlay.DrawFrameAt(0, piece.X, piece.Y + 60, piece.Size, 3, canvas);
+                        Shadow.DrawTile(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
+                        Overlay.DrawTile(0, piece.X, piece.Y + 60, piece.Size, 3, canvas);
                         if (piece.Age % 2 == 0) {
                             // The Icon row is Lives and the column advances every three ages. It
                             // is drawn on even ages only.
-                            Icon.DrawCellAt(Lives * Icon.Columns + piece.Age / 3 % Icon.Columns, piece.X + Score * 10, piece.Y + 5, piece.Size, 3, canvas);
+                            Icon.DrawTile(Lives * Icon.Columns + piece.Age / 3 % Icon.Columns, piece.X + Score * 10, piece.Y + 5, piece.Size, 3, canvas);
                         }
                     } else {
-                        Shadow.DrawCellAt(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
+                        Shadow.DrawTile(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 1 && Friction == 1) {
-                        Glyph.DrawCellAt(effect.Age / 2 % Glyph.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
+                        Glyph.DrawTile(effect.Age / 2 % Glyph.FrameCount, effect.X, effect.Y, effect.Size, 3, canvas);
                     }
                 }
                 break;
@@ -1848,25 +1848,25 @@ public partial class BattleStage : ActorBase2 {
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject pillar = (SpriteObject)Bullets.Get(i);
                     for (int k = 0; k < 4; k++) {
-                        Sprite.DrawFrameAt(0, pillar.X / 10, pillar.Y / 10 - 73 - k * 73, TrigLookup.RandomWithSign(2) * 2, 0, canvas);
+                        Sprite.DrawTile(0, pillar.X / 10, pillar.Y / 10 - 73 - k * 73, TrigLookup.RandomWithSign(2) * 2, 0, canvas);
                     }
-                    Shadow.DrawFrameAt(pillar.Age / 2 % Shadow.FrameCount, pillar.X / 10 + 15, pillar.Y / 10 + 4, TrigLookup.RandomWithSign(2) * 2, 33, canvas);
+                    Shadow.DrawTile(pillar.Age / 2 % Shadow.FrameCount, pillar.X / 10 + 15, pillar.Y / 10 + 4, TrigLookup.RandomWithSign(2) * 2, 33, canvas);
                 }
                 break;
             case 196:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameAt(piece.Age % Sprite.FrameCount, piece.X, piece.Y, Mode, 3, canvas);
+                    Sprite.DrawTile(piece.Age % Sprite.FrameCount, piece.X, piece.Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     if (effect.Phase == 0) {
-                        Icon.DrawFrameAt(effect.Age % Icon.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
+                        Icon.DrawTile(effect.Age % Icon.FrameCount, effect.X, effect.Y, Mode, 3, canvas);
                     } else {
                         // A nonzero Phase draws two Shadow copies 50 px up: one 50 px to the left,
                         // and one at the effect's x with mode 2.
-                        Shadow.DrawFrameAt(effect.Age / 2 % Shadow.FrameCount, effect.X - 50, effect.Y - 50, 0, 0, canvas);
-                        Shadow.DrawFrameAt(effect.Age / 2 % Shadow.FrameCount, effect.X, effect.Y - 50, 2, 0, canvas);
+                        Shadow.DrawTile(effect.Age / 2 % Shadow.FrameCount, effect.X - 50, effect.Y - 50, 0, 0, canvas);
+                        Shadow.DrawTile(effect.Age / 2 % Shadow.FrameCount, effect.X, effect.Y - 50, 2, 0, canvas);
                     }
                 }
                 break;
@@ -1892,34 +1892,34 @@ public partial class BattleStage : ActorBase2 {
             case 198:
                 // Ticks 0-7 show frames 0 and 1 for four ticks each.
                 if (Ticks < 8) {
-                    Sprite.DrawFrameAt(Ticks / 4, X, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks / 4, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.Phase, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Sprite.DrawTile(agent.Phase, agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 break;
             case 199:
                 if (IsDead(1) || !Target.IsActive) {
                     break;
                 }
-                Sprite.DrawFrameAt(0, X, Y, Mode, 33, canvas);
+                Sprite.DrawTile(0, X, Y, Mode, 33, canvas);
                 break;
             case 200:
                 if (Ticks < 20) {
                     // The sprite bobs: Ticks % 4 of 0 or 1 puts it at Y + 2, and 2 or 3 at Y - 1.
                     // Its x moves 4 px per unit of Score.
-                    Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X + 4 * Score, Y - Ticks % 4 / 2 * 3 + 2, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X + 4 * Score, Y - Ticks % 4 / 2 * 3 + 2, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt((agent.Phase + agent.StepCount) % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile((agent.Phase + agent.StepCount) % Sprite.FrameCount, agent.PosX, agent.PosY, Mode, 3, canvas);
                 }
                 break;
             case 202:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SteeringAgent agent = (SteeringAgent)Bullets.Get(i);
-                    Sprite.DrawFrameAt(agent.StepCount / 2 % 2, agent.PosX, agent.PosY, 0, 3, canvas);
+                    Sprite.DrawTile(agent.StepCount / 2 % 2, agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 if (IsDead(1)) {
                     break;
@@ -1939,32 +1939,32 @@ public partial class BattleStage : ActorBase2 {
                 if (IsDead(1) || !Target.IsActive) {
                     break;
                 }
-                Sprite.DrawFrameAt(0, X, Y, Mode, 33, canvas);
+                Sprite.DrawTile(0, X, Y, Mode, 33, canvas);
                 break;
             case 204:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
-                    Icon.DrawFrameAt(0, piece.X, piece.Y + 60, piece.Size, 3, canvas);
+                    Shadow.DrawTile(piece.Age % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
+                    Icon.DrawTile(0, piece.X, piece.Y + 60, piece.Size, 3, canvas);
                 }
                 break;
             case 205:
                 // anchorX and anchorY are in thousandths of a pixel in this branch.
                 if (Ticks > 10 && Ticks <= StepLimit) {
-                    Sprite.DrawFrameAt(0, X + anchorX / 1000, Y + anchorY / 1000, 0, 3, canvas);
+                    Sprite.DrawTile(0, X + anchorX / 1000, Y + anchorY / 1000, 0, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameAt(1 + piece.Age / 3, piece.X, piece.Y, 0, 3, canvas);
+                    Sprite.DrawTile(1 + piece.Age / 3, piece.X, piece.Y, 0, 3, canvas);
                 }
                 break;
             case 207:
                 if (Ticks < SavedDuration) {
-                    Sprite.DrawFrameAt(3, X, Y, 0, 3, canvas);
+                    Sprite.DrawTile(3, X, Y, 0, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
+                    Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
                 }
                 break;
             case 206:
@@ -1973,7 +1973,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
+                    Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, 0, 3, canvas);
                 }
                 break;
             case 208:
@@ -1995,14 +1995,14 @@ public partial class BattleStage : ActorBase2 {
                         // With Friction 1, each piece also gets a random Shadow cell underneath,
                         // drawn only when Shadow and its texture exist.
                         if (Shadow != null && Shadow.Texture != null) {
-                            Shadow.DrawCellAt(TrigLookup.RandomWithSign(Shadow.Columns), piece.X, piece.Y, 0, 3, canvas);
+                            Shadow.DrawTile(TrigLookup.RandomWithSign(Shadow.Columns), piece.X, piece.Y, 0, 3, canvas);
                         }
-                        Sprite.DrawCellAt(6 + piece.Phase, piece.X, piece.Y, 0, 3, canvas);
+                        Sprite.DrawTile(6 + piece.Phase, piece.X, piece.Y, 0, 3, canvas);
                     }
                 } else {
                     for (int i = 0; i < Bullets.Count(); i++) {
                         SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                        Sprite.DrawCellAt(6 + piece.Phase, piece.X, piece.Y, 0, 3, canvas);
+                        Sprite.DrawTile(6 + piece.Phase, piece.X, piece.Y, 0, 3, canvas);
                     }
                 }
                 if (Ticks >= StepLimit) {
@@ -2010,7 +2010,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // Path is read only while Ticks < StepLimit, so it needs StepLimit entries. The
                 // cell is offset by 6, the same base the pieces use.
-                Sprite.DrawCellAt(6 + Path[Ticks], X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(6 + Path[Ticks], X, Y, Mode, 3, canvas);
                 break;
             case 210:
             case 243:
@@ -2026,46 +2026,46 @@ public partial class BattleStage : ActorBase2 {
             case 275:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Sprite.DrawFrameAt(effect.Age % Sprite.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                    Sprite.DrawTile(effect.Age % Sprite.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                 }
                 break;
             case 471:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Sprite.DrawFrameAt(effect.Age % Sprite.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                    Sprite.DrawTile(effect.Age % Sprite.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                 }
                 break;
             case 219:
             case 292:
                 // The shadow flashes at this object on tick 4 and at the anchor on tick 24.
                 if (Ticks == 4) {
-                    Shadow.DrawFrameAt(0, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(0, X, Y, Mode, 3, canvas);
                 }
                 if (Ticks == 24) {
-                    Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 33, canvas);
+                    Shadow.DrawTile(0, anchorX, anchorY, Mode, 33, canvas);
                 }
                 // Path maps each tick to a Sprite frame, and a negative entry hides the sprite on
                 // that tick. Path is indexed by Ticks with no length check.
                 if (Path[Ticks] < 0) {
                     break;
                 }
-                Sprite.DrawFrameAt(Path[Ticks], X, Y + 5, Mode, 33, canvas);
+                Sprite.DrawTile(Path[Ticks], X, Y + 5, Mode, 33, canvas);
                 break;
             case 492:
                 if (Ticks == 4) {
-                    Shadow.DrawFrameAt(0, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(0, X, Y, Mode, 3, canvas);
                 }
                 if (Ticks == 24) {
-                    Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 33, canvas);
+                    Shadow.DrawTile(0, anchorX, anchorY, Mode, 33, canvas);
                 }
                 if (Path[Ticks] < 0) {
                     break;
                 }
-                Sprite.DrawFrameAt(Path[Ticks], X, Y + 5, Mode, 33, canvas);
+                Sprite.DrawTile(Path[Ticks], X, Y + 5, Mode, 33, canvas);
                 break;
             case 291:
                 if (Ticks == 4) {
-                    Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 33, canvas);
+                    Shadow.DrawTile(0, anchorX, anchorY, Mode, 33, canvas);
                 }
                 if (Path[Ticks] < 0) {
                     break;
@@ -2074,7 +2074,7 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 491:
                 if (Ticks == 4) {
-                    Shadow.DrawFrameAt(0, anchorX, anchorY, Mode, 33, canvas);
+                    Shadow.DrawTile(0, anchorX, anchorY, Mode, 33, canvas);
                 }
                 // The Icon frame starts at 0 on tick 5, advances every two ticks and stops at
                 // StepLimit.
@@ -2091,12 +2091,12 @@ public partial class BattleStage : ActorBase2 {
                 // Drawn from tick 10 until four ticks before StepLimit, skipping every tick where
                 // Ticks % 3 is 2.
                 if (Ticks >= 10 && Ticks <= StepLimit - 4 && Ticks % 3 != 2) {
-                    Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X, Y + 3, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X, Y + 3, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
                     if (piece.Phase == 0) {
-                        Sprite.DrawFrameAt(0, piece.X, piece.Y, 0, 3, canvas);
+                        Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
                     } else if (piece.Phase == 1) {
                         if (Sprite.GetTexture() != null) {
                             canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
@@ -2126,7 +2126,7 @@ public partial class BattleStage : ActorBase2 {
                 // The sprite flashes on ticks 7-8 and 14-15, shifted 14 px per unit of Score. The
                 // Icon over the target is skipped while target 1 is dead.
                 if (Ticks == 7 || Ticks == 8 || Ticks == 14 || Ticks == 15) {
-                    Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X - Score * 14, Y, Mode, 3, canvas);
+                    Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X - Score * 14, Y, Mode, 3, canvas);
                     if (!IsDead(1)) {
                         Icon.DrawTile(0, X - Score * 10, Target.PositionY - Target.Size + 10, Mode, 3, canvas);
                     }
@@ -2137,20 +2137,20 @@ public partial class BattleStage : ActorBase2 {
                     // one after. Each spark is drawn only when RandomWithSign(2) returns 0. Agent
                     // positions are in tenths of a pixel.
                     if (Priority == 254 && TrigLookup.RandomWithSign(2) == 0) {
-                        Overlay.DrawFrameAt(TrigLookup.RandomWithSign(5), agent.PosX / 10 + TrigLookup.RandomPositiveNonZeroB(5) + Score * 5, agent.PosY / 10 - 8, agent.Mode, 3, canvas);
+                        Overlay.DrawTile(TrigLookup.RandomWithSign(5), agent.PosX / 10 + TrigLookup.RandomPositiveNonZeroB(5) + Score * 5, agent.PosY / 10 - 8, agent.Mode, 3, canvas);
                     }
-                    Sprite.DrawFrameAt(agent.StepCount / 2 % Sprite.FrameCount, agent.PosX / 10, agent.PosY / 10, agent.Mode, 3, canvas);
+                    Sprite.DrawTile(agent.StepCount / 2 % Sprite.FrameCount, agent.PosX / 10, agent.PosY / 10, agent.Mode, 3, canvas);
                     if (Priority == 254 && TrigLookup.RandomWithSign(2) == 0) {
-                        Overlay.DrawFrameAt(TrigLookup.RandomWithSign(5), agent.PosX / 10 + TrigLookup.RandomPositiveNonZeroB(5) + Score * 20, agent.PosY / 10 - 8, agent.Mode, 3, canvas);
+                        Overlay.DrawTile(TrigLookup.RandomWithSign(5), agent.PosX / 10 + TrigLookup.RandomPositiveNonZeroB(5) + Score * 20, agent.PosY / 10 - 8, agent.Mode, 3, canvas);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
                     // Effects with MaxAge 5 use Overlay; any other MaxAge uses Shadow.
                     if (effect.MaxAge == 5) {
-                        Overlay.DrawFrameAt(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                        Overlay.DrawTile(effect.Age % Overlay.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                     } else {
-                        Shadow.DrawFrameAt(effect.Age % Shadow.FrameCount, effect.X, effect.Y, 0, 3, canvas);
+                        Shadow.DrawTile(effect.Age % Shadow.FrameCount, effect.X, effect.Y, 0, 3, canvas);
                     }
                 }
                 break;
@@ -2163,7 +2163,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Shadow.DrawFrameAt(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
+                    Shadow.DrawTile(piece.Age / 2 % Shadow.FrameCount, piece.X, piece.Y, piece.Size, 3, canvas);
                 }
                 break;
             case 249:
@@ -2179,8 +2179,8 @@ public partial class BattleStage : ActorBase2 {
                     // the row count. Pieces with different Phase show different rows at the same
                     // Age, and the x offset is scaled by the piece's BoostAge.
                     int offsetIndex = (piece.Age + piece.Phase) % Offsets.Length;
-                    Shadow.DrawCellAt(piece.Age % Shadow.FrameCount, piece.X, piece.Y - piece.Frame, piece.Size, 3, canvas);
-                    Sprite.DrawCellAt(Offsets[offsetIndex][0], piece.X + piece.BoostAge * (Offsets[offsetIndex][1] + 20), piece.Y - Offsets[offsetIndex][2] - piece.Frame, piece.Size, 3, canvas);
+                    Shadow.DrawTile(piece.Age % Shadow.FrameCount, piece.X, piece.Y - piece.Frame, piece.Size, 3, canvas);
+                    Sprite.DrawTile(Offsets[offsetIndex][0], piece.X + piece.BoostAge * (Offsets[offsetIndex][1] + 20), piece.Y - Offsets[offsetIndex][2] - piece.Frame, piece.Size, 3, canvas);
                 }
                 break;
             case 4024:
@@ -2227,10 +2227,10 @@ public partial class BattleStage : ActorBase2 {
                 Callbacks.DrawLayer3(this, canvas);
                 break;
             case 2000:
-                Sprite.DrawFrameAt(Ammo, X, Y - 22, 0, 3, canvas);
+                Sprite.DrawTile(Ammo, X, Y - 22, 0, 3, canvas);
                 break;
             case 10025:
-                Sprite.DrawFrameAt(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
+                Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, Mode, 3, canvas);
                 break;
             case 10001:
                 Render(canvas);
@@ -2239,7 +2239,7 @@ public partial class BattleStage : ActorBase2 {
                 // The object's own sprite shows for ticks 0-5, then Shadow on the target for ticks
                 // 13-18.
                 if (Ticks < 6) {
-                    Sprite.DrawFrameAt(Ticks % Sprite.FrameCount, X, Y - Target.Lift, Mode, 33, canvas);
+                    Sprite.DrawTile(Ticks % Sprite.FrameCount, X, Y - Target.Lift, Mode, 33, canvas);
                 }
                 if (Ticks < 13 || Ticks > 18) {
                     break;
@@ -2251,11 +2251,11 @@ public partial class BattleStage : ActorBase2 {
                 break;
             case 10004:
                 if (Ticks < 4) {
-                    Shadow.DrawFrameAt(Ticks / 2 % Shadow.FrameCount, X, Y, Mode, 3, canvas);
+                    Shadow.DrawTile(Ticks / 2 % Shadow.FrameCount, X, Y, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameAt(piece.Age / 2 % Sprite.FrameCount, piece.X, piece.Y, Mode, 33, canvas);
+                    Sprite.DrawTile(piece.Age / 2 % Sprite.FrameCount, piece.X, piece.Y, Mode, 33, canvas);
                 }
                 break;
             case 10006:
@@ -2266,10 +2266,10 @@ public partial class BattleStage : ActorBase2 {
                     // 1 and 3 and a different anchor each, so the copies meet at PosX, PosY. A 3x3
                     // dot is then painted centred on that point. Phase picks a frame pair, and the
                     // frame flips every three steps.
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 2, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 1, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 3, 0, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 2, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 1, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 3, 0, canvas);
                     canvas.SetColorFromInt(0);
                     canvas.DrawRect(debris.PosX - 1, debris.PosY - 1, 3, 3);
                 }
@@ -2277,23 +2277,23 @@ public partial class BattleStage : ActorBase2 {
             case 10007:
                 for (int i = 0; i < Debris2.Count(); i++) {
                     SteeringAgent debris = (SteeringAgent)Debris2.Get(i);
-                    Sprite.DrawFrameAt(debris.StepCount / 2 % Sprite.FrameCount, debris.PosX, debris.PosY, Mode, 33, canvas);
-                    Shadow.DrawFrameAt(debris.StepCount / 2 % Shadow.FrameCount, debris.PosX, debris.PosY, Mode, 3, canvas);
+                    Sprite.DrawTile(debris.StepCount / 2 % Sprite.FrameCount, debris.PosX, debris.PosY, Mode, 33, canvas);
+                    Shadow.DrawTile(debris.StepCount / 2 % Shadow.FrameCount, debris.PosX, debris.PosY, Mode, 3, canvas);
                 }
                 break;
             case 10008:
                 for (int i = 0; i < Effects.Count(); i++) {
                     SpriteObject effect = (SpriteObject)Effects.Get(i);
-                    Sprite.DrawFrameAt(effect.Phase, effect.X, effect.Y, Mode, 3, canvas);
+                    Sprite.DrawTile(effect.Phase, effect.X, effect.Y, Mode, 3, canvas);
                 }
                 break;
             case 10012:
                 if (Ticks <= StepLimit) {
-                    Sprite.DrawFrameAt(1, anchorX / 1000, anchorY, Mode, 3, canvas);
+                    Sprite.DrawTile(1, anchorX / 1000, anchorY, Mode, 3, canvas);
                 }
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    piece.Sprite.DrawFrameAt(piece.Age / 2, piece.X, piece.Y, Mode, 3, canvas);
+                    piece.Sprite.DrawTile(piece.Age / 2, piece.X, piece.Y, Mode, 3, canvas);
                 }
                 break;
             case 10010:
@@ -2321,16 +2321,16 @@ public partial class BattleStage : ActorBase2 {
                 Sprite.DrawTile(GameClient.FrameCounter / Direction % Sprite.Columns, Target.PositionX, Target.PositionY - Target.Size / 2, Mode, 3, canvas);
                 for (int i = 0; i < Debris2.Count(); i++) {
                     SteeringAgent debris = (SteeringAgent)Debris2.Get(i);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 2, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 1, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight, canvas);
-                    Shadow.DrawFrameAt(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 3, 0, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 2, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 1, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight, canvas);
+                    Shadow.DrawTile(debris.Phase + debris.StepCount / 3 % 2, debris.PosX, debris.PosY, 3, 0, canvas);
                 }
                 break;
             case 10018:
                 for (int i = 0; i < Bullets.Count(); i++) {
                     SpriteObject piece = (SpriteObject)Bullets.Get(i);
-                    Sprite.DrawFrameAt(piece.Phase, piece.X, piece.Y, Mode, 33, canvas);
+                    Sprite.DrawTile(piece.Phase, piece.X, piece.Y, Mode, 33, canvas);
                 }
                 break;
             case 10028:
@@ -2342,7 +2342,7 @@ public partial class BattleStage : ActorBase2 {
                 // then 20, 16 and 12 px, narrowing to 16, 12 and 8 px on odd frames.
                 int glowPulse = GameClient.FrameCounter % 2 * 2;
                 if (anchorY == 0) {
-                    Overlay.DrawCellAt(GameClient.FrameCounter / 3 % Overlay.FrameCount, X, Y + 7, 0, 3, canvas);
+                    Overlay.DrawTile(GameClient.FrameCounter / 3 % Overlay.FrameCount, X, Y + 7, 0, 3, canvas);
                 }
                 canvas.SetColorFromInt(1513500);
                 canvas.DrawRect(X - 20 - glowInset, Y - 350 - anchorY, 40 + glowInset * 2, 360);

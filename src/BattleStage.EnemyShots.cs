@@ -27,7 +27,7 @@ public partial class BattleStage : ActorBase2
 		for (int i = 0; i < OffsetsX.Length; i++)
 		{
 			// A part that lands on tile 1 has its vertical offset mirrored, plus a random jitter.
-			if (GameClient.Map.GetTileAt(X + OffsetsX[i], Y + PartOffsetY[i]) == 1)
+			if (GameClient.Map.GetCellValue(X + OffsetsX[i], Y + PartOffsetY[i]) == 1)
 			{
 				PartOffsetY[i] = -PartOffsetY[i] + TrigLookup.RandomWithSign(10, 20);
 			}
@@ -513,7 +513,7 @@ public partial class BattleStage : ActorBase2
 
 					GameScreen.FireAimedShot(59, 0, agent.PosX, agent.PosY, Mode, Leader);
 				}
-				if (GameClient.Map.GetTileAt(agent.PosX, agent.PosY) == -1)
+				if (GameClient.Map.GetCellValue(agent.PosX, agent.PosY) == -1)
 				{
 					agent.IsActive = true;
 				}
@@ -548,7 +548,7 @@ public partial class BattleStage : ActorBase2
 			particle.MoveByVelocity();
 			if (particle.Age % 8 == 0)
 			{
-				int tile = GameClient.Map.GetTileAt(particle.X / 10, particle.Y / 10);
+				int tile = GameClient.Map.GetCellValue(particle.X / 10, particle.Y / 10);
 				if (tile == 0 || tile == 2)
 				{
 					GameScreen.FireAimedShot(63, 0, particle.X / 10, particle.Y / 10, Mode, Leader);

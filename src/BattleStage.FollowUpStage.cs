@@ -121,7 +121,7 @@ public partial class BattleStage : ActorBase2
 			else if (this.Ticks == 14 || this.Ticks == 22 || this.Ticks == 30 || this.Ticks == 38 || this.Ticks == 46 || this.Ticks == 54)
 			{
 				this.PlaySound(51);
-				TileMap.ShakeAmount = 6;
+				TileMap.ShakeTicks = 6;
 				if (this.LastCollision != null)
 				{
 					// At most the first four collision entries take a hit on each pulse.
@@ -146,7 +146,7 @@ public partial class BattleStage : ActorBase2
 			{
 				this.PlaySound(14);
 				this.PlaySound(18);
-				TileMap.ShakeAmount = 14;
+				TileMap.ShakeTicks = 14;
 			}
 			// HasSpawned keeps this to one follow-up stage per attack, even though the tick check
 			// stays true after tick 10.
@@ -244,7 +244,7 @@ public partial class BattleStage : ActorBase2
 		else if (this.Ticks == 12 || this.Ticks == 18 || this.Ticks == 24 || this.Ticks == 30 || this.Ticks == 36 || this.Ticks == 42 || this.Ticks == 48)
 		{
 			this.PlaySound(51);
-			TileMap.ShakeAmount = 4;
+			TileMap.ShakeTicks = 4;
 			if (this.LastCollision != null)
 			{
 				for (int i = 0; i < this.LastCollision.CountNullSafe() && i < 4; i++)

@@ -463,7 +463,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellValue(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);
@@ -493,7 +493,7 @@ public partial class BattleStage : ActorBase2
 					{
 						blast.Phase = 1;
 					}
-					int cell = GameClient.Map.GetCellType(blast.X, blast.Y);
+					int cell = GameClient.Map.GetCellValue(blast.X, blast.Y);
 					if (cell == 0 || cell == 2)
 					{
 						this.Effects.PushBack(blast);

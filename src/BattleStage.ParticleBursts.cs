@@ -417,7 +417,7 @@ public partial class BattleStage : ActorBase2 {
             SpriteObject spark = (SpriteObject)Effects.LookupAt(index);
             spark.MoveByVelocity();
             if (spark.Age % 5 == 0) {
-                var tile = GameClient.Map.GetTileType(spark.X / 10, spark.Y / 10);
+                var tile = GameClient.Map.GetCellValue(spark.X / 10, spark.Y / 10);
                 if (tile == 0 || tile == 2) {
                     GameScreen.FireAimedShot((short)63, 0, spark.X / 10, spark.Y / 10, Mode, Leader);
                 }

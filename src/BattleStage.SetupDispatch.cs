@@ -857,7 +857,7 @@ public partial class BattleStage : ActorBase2
                 GameScreen.AddEffect((short)4, this.X, this.Y);
                 GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
                 GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
-                TileMap.ShakeAmount = TrigLookup.RandomWithSign(1, 5);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(1, 5);
                 this.OnReset();
                 break;
             case 403:
@@ -867,7 +867,7 @@ public partial class BattleStage : ActorBase2
                 GameScreen.AddEffect((short)8, this.X, this.Y);
                 GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
                 GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
-                TileMap.ShakeAmount = TrigLookup.RandomWithSign(1, 5);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(1, 5);
                 this.OnReset();
                 break;
             case 810:
@@ -888,7 +888,7 @@ public partial class BattleStage : ActorBase2
                         if (actor != null)
                         {
                             GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
-                            TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
+                            TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                             GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
                             this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
@@ -908,7 +908,7 @@ public partial class BattleStage : ActorBase2
                         if (actor != null)
                         {
                             GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
-                            TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
+                            TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                             GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
                             this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
@@ -1251,7 +1251,7 @@ public partial class BattleStage : ActorBase2
                 this.Leader.StartAnimation((short)15, 2000);
                 this.Leader.StartAnimation((short)16, 0);
                 this.Leader.StartAnimation((short)13, 0);
-                TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                 GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }
@@ -1332,7 +1332,7 @@ public partial class BattleStage : ActorBase2
                 this.Leader.StartAnimation((short)25, 0);
                 this.Leader.StartAnimation((short)26, 0);
                 this.Leader.StartAnimation((short)27, 0);
-                TileMap.ShakeAmount = TrigLookup.RandomWithSign(6, 20);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                 GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }

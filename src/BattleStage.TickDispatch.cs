@@ -1375,8 +1375,8 @@ public partial class BattleStage : ActorBase2 {
                             strayDrop.X = Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(100);
                             strayDrop.Y = Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80);
                             strayDrop.Phase = 0;
-                            if (GameClient.Map.TileAt(strayDrop.X, strayDrop.Y) == 0) {
-                                // A stray drop is kept only where TileAt reports 0. Otherwise it
+                            if (GameClient.Map.GetCellValue(strayDrop.X, strayDrop.Y) == 0) {
+                                // A stray drop is kept only where GetCellValue reports 0. Otherwise it
                                 // is discarded, so fewer than the rolled count may appear.
                                 strayDrop.Y += -(strayDrop.VelocityY * strayDrop.MaxAge) + TrigLookup.RandomWithSign(5);
                                 Bullets.Add(strayDrop);
@@ -1634,10 +1634,10 @@ public partial class BattleStage : ActorBase2 {
                     }
                 }
                 // From Path[0] + 7 onward, every tick adds a shot and a 112 effect and sets
-                // ShakeTime to a fresh RandomWithSign(6, 20) value.
+                // ShakeTicks to a fresh RandomWithSign(6, 20) value.
                 if (Ticks > Path[0] + 6) {
                     GameScreen.FireAimedShot(108, 5, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(60), Target2.PositionY - TrigLookup.RandomWithSign(30), Mode, Target2);
-                    TileMap.ShakeTime = TrigLookup.RandomWithSign(6, 20);
+                    TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                     GameScreen.FireAimedShot(112, 0, Target2.PositionX, Target2.PositionY, Mode, Target2);
                 }
                 if (!SoundEnabled) {
@@ -1664,10 +1664,10 @@ public partial class BattleStage : ActorBase2 {
                             if (step == 1) {
                                 GameScreen.FireAimedShot(110, 0, strike.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(15), strike.Target.PositionY + TrigLookup.RandomPositiveNonZeroB(5), Mode, strike.Target);
                                 GameScreen.FireAimedShot(112, 0, strike.Target.PositionX, strike.Target.PositionY, Mode, strike.Target);
-                                TileMap.ShakeTime = TrigLookup.RandomWithSign(1, 5);
+                                TileMap.ShakeTicks = TrigLookup.RandomWithSign(1, 5);
                             }
                             if (step == 3) {
-                                TileMap.ShakeTime = TrigLookup.RandomWithSign(6, 20);
+                                TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
                                 GameScreen.FireAimedShot(112, 0, strike.Target.PositionX, strike.Target.PositionY, Mode, strike.Target);
                             }
                         }

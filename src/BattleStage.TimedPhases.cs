@@ -510,25 +510,25 @@ public partial class BattleStage : ActorBase2
         if (previousTicks < 26 && Ticks >= 26)
         {
             PlaySound(14);
-            TileMap.ShakeLevel = 6;
+            TileMap.ShakeTicks = 6;
             ActivateSpawns(3);
         }
         if (previousTicks < 36 && Ticks >= 36)
         {
             PlaySound(14);
-            TileMap.ShakeLevel = 8;
+            TileMap.ShakeTicks = 8;
             ActivateSpawns(3);
         }
         if (previousTicks < 51 && Ticks >= 51)
         {
             PlaySound(14);
-            TileMap.ShakeLevel = 6;
+            TileMap.ShakeTicks = 6;
             ActivateSpawns(3);
         }
         if (previousTicks < 58 && Ticks >= 58)
         {
             PlaySound(18);
-            TileMap.ShakeLevel = 14;
+            TileMap.ShakeTicks = 14;
             ActivateSpawns(3);
         }
         // From tick 70 on, a player target unpauses the actor before the limit check.

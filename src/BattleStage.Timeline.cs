@@ -420,7 +420,7 @@ public partial class BattleStage : ActorBase2 {
         if (previousTicks < 40 && Ticks >= 40) {
             PlaySound(18);
             PlaySound(51);
-            TileMap.ShakeFrames = 16;
+            TileMap.ShakeTicks = 16;
             if (LastCollision != null) {
                 for (int i = 0; i < LastCollision.CountNullSafe(); i++) {
                     Point3D point = (Point3D)LastCollision.LookupAt(i);

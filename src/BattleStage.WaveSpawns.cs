@@ -106,7 +106,7 @@ public partial class BattleStage : ActorBase2
 		Target.DeltaY = DeltaY;
 		// Movement is cancelled when the next tile is a unit direction tile, so the target stops
 		// instead of stepping onto it.
-		if (TileMap.IsUnitDirection(GameClient.Map.GetTileAt(Target.PositionX + Target.DeltaX, Target.PositionY + Target.DeltaY)))
+		if (TileMap.IsUnitDirection(GameClient.Map.GetCellValue(Target.PositionX + Target.DeltaX, Target.PositionY + Target.DeltaY)))
 		{
 			Target.DeltaX = 0;
 			Target.DeltaY = 0;
@@ -267,7 +267,7 @@ public partial class BattleStage : ActorBase2
 			// agent hits its enemy, and the slot is removed.
 			if (agent.StepCount == agent.Stage)
 			{
-				int tile = GameClient.Map.GetTileAt(agent.PosX, agent.PosY);
+				int tile = GameClient.Map.GetCellValue(agent.PosX, agent.PosY);
 				if (tile == 0 || tile == 2)
 				{
 					GameScreen.FireAimedShot(124, 0, agent.PosX, agent.PosY, Mode, Leader);

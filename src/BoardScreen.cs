@@ -200,7 +200,7 @@ public class BoardScreen : MenuPanel2
 		{
 			// On touch the back button becomes a close icon drawn by Render2 and is not a child;
 			// otherwise it is added to Children.
-			BackButton.Setup(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.CloseTexture, "");
+			BackButton.Setup(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.SheetA, "");
 		}
 		else
 		{

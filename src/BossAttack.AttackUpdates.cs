@@ -36,7 +36,7 @@ public partial class BossAttack : ActorBase2
                 // 2 is also queued in SafeBullets and fires a follow-up shot from its position.
                 if (mode == 113 || mode == -38)
                 {
-                    int tile = GameClient.Map.GetTileType(point.X, point.Y);
+                    int tile = GameClient.Map.GetCellValue(point.X, point.Y);
                     if (tile == 0 || tile == 2)
                     {
                         SafeBullets.EnqueueItem(point);
@@ -173,7 +173,7 @@ public partial class BossAttack : ActorBase2
             {
                 point.VelocityX = 1;
                 point.VelocityY = 1;
-                int tile = GameClient.Map.GetCellType(point.X, point.Y);
+                int tile = GameClient.Map.GetCellValue(point.X, point.Y);
                 if (tile == 0 || tile == 2)
                 {
                     if (Priority != 12 && TrigLookup.RandomWithSign(1) == 0 && (point.Phase == 7 || point.Phase == 3))

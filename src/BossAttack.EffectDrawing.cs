@@ -39,20 +39,20 @@ public partial class BossAttack : ActorBase2 {
 					// Direction is the number of ticks per animation frame. With Ticks 7,
 					// Direction 2 and FrameCount 3, 7 / 2 = 3 and 3 % 3 = 0, so the loop is back
 					// at frame 0. A Direction of 0 throws and is logged by the handler below.
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 				break;
 				case 178:
 					// The main sprite appears 50 px above the clip point only after tick 15.
 					if (Ticks > 15) {
-						Sprite.PaintFrame(Ticks % Sprite.FrameCount, ClipLeft, ClipTop - 50, 0, 3, renderer);
+						Sprite.DrawTile(Ticks % Sprite.FrameCount, ClipLeft, ClipTop - 50, 0, 3, renderer);
 					}
-					Icon.PaintFrame(0, ClipLeft, ClipTop, 0, 3, renderer);
-					Shadow.PaintFrame(Ticks % Shadow.FrameCount, X, Y, 0, 3, renderer);
+					Icon.DrawTile(0, ClipLeft, ClipTop, 0, 3, renderer);
+					Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, 0, 3, renderer);
 				break;
 				case 151:
-					// Module index is row * ModulesPerRow + column. With mode 2, ModulesPerRow 4,
+					// Module index is row * Rows + column. With mode 2, Rows 4,
 					// Ticks 9 and Direction 2 it is 8 + 4 % 4 = 8.
-					Sprite.PaintModule (mode * Sprite.ModulesPerRow + Ticks / Direction % Sprite.ModulesPerRow, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile (mode * Sprite.Rows + Ticks / Direction % Sprite.Rows, X, Y, Mode, 3, renderer);
 				break;
 				case 9:
 				case 45:
@@ -61,19 +61,19 @@ public partial class BossAttack : ActorBase2 {
 				case 65:
 				case 68:
 				case 170:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
 				break;
 				case 181:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
 				break;
 				case 149:
-					Sprite.PaintModule(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
 				break;
 				case 141:
 					if (Ticks / Direction % 4 > 1) {
-						Sprite.PaintModule(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
 					} else {
-						Sprite.PaintModuleAlt(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(Ticks / Direction % 4, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 6:
@@ -82,104 +82,104 @@ public partial class BossAttack : ActorBase2 {
 							SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 							// In this type positions are kept in hundredths, so both the bullets
 							// and the attack divide by 100 before drawing.
-							Icon.PaintModule(Duration * Sprite.ModulesPerRow + bullet.Age % Sprite.ModulesPerRow, bullet.X / 100, bullet.Y / 100, 0, 3, renderer);
+							Icon.DrawTile(Duration * Sprite.Rows + bullet.Age % Sprite.Rows, bullet.X / 100, bullet.Y / 100, 0, 3, renderer);
 						}
 					}
-					Sprite.PaintModule(Duration * Sprite.ModulesPerRow + Ticks / Direction % Sprite.ModulesPerRow, X / 100, Y / 100, Mode, 3, renderer);
+					Sprite.DrawTile(Duration * Sprite.Rows + Ticks / Direction % Sprite.Rows, X / 100, Y / 100, Mode, 3, renderer);
 					if (Shadow != null) {
-						Shadow.PaintFrame(TrigLookup.RandomWithSign(Shadow.FrameCount), X / 100, Y / 100, Mode, 3, renderer);
+						Shadow.DrawTile(TrigLookup.RandomWithSign(Shadow.FrameCount), X / 100, Y / 100, Mode, 3, renderer);
 					}
 				break;
 				case 11:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						bullet.Sprite.PaintFrame(bullet.Age / Direction % bullet.Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+						bullet.Sprite.DrawTile(bullet.Age / Direction % bullet.Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 47:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Age / Direction % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Age / Direction % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 13:
 					if (Shadow != null) {
 						for(int i = 0; i < bullets.Size(); ++i) {
 							SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-							Shadow.PaintFrame(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+							Shadow.DrawTile(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 					// The attack sprite stops at StepLimit while bullet shadows keep drawing.
 					// SpawnOffset shifts where the animation starts.
 					if (Ticks <= StepLimit) {
-						Sprite.PaintFrame((Ticks / Direction + SpawnOffset) % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile((Ticks / Direction + SpawnOffset) % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 						if (Icon != null) {
-							Icon.PaintFrame(Ticks % Icon.FrameCount, X, Y, Mode, 3, renderer);
+							Icon.DrawTile(Ticks % Icon.FrameCount, X, Y, Mode, 3, renderer);
 						}
 					}
 				break;
 				case 16:
-					Sprite.PaintModule(Duration * Sprite.ModulesPerRow + TrigLookup.AbsoluteValueC(mode), X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Duration * Sprite.Rows + TrigLookup.AbsoluteValueC(mode), X, Y, Mode, 3, renderer);
 				break;
 				case 72:
-					Sprite.PaintFrame(TrigLookup.AbsoluteValueC(mode), X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(TrigLookup.AbsoluteValueC(mode), X, Y, Mode, 3, renderer);
 				break;
 				case 19:
 					// The sprite shows for the first 6 ticks; the shadow starts at tick 2, so they
 					// overlap for ticks 2 to 5.
 					if (Ticks < 6) {
-						Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 					}
 					if (Ticks > 1) {
-						Shadow.PaintFrame((Ticks - 2 / Direction) % Shadow.FrameCount, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile((Ticks - 2 / Direction) % Shadow.FrameCount, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 21:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 					if (Ticks < 6) {
-						Shadow.PaintFrame(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 20:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, SpawnOffset, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, SpawnOffset, 3, renderer);
 				break;
 				case 22:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Shadow.PaintFrame(bullet.Age / Direction % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Shadow.DrawTile(bullet.Age / Direction % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 					// The attack sprite is drawn only while enraged; bullets are drawn either way.
 					if (IsEnraged) {
-						Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 23:
 					if (Ticks < 6) {
 						// Damage and Health are used as a drawing position, the same way as in
 						// type 29.
-						Icon.PaintFrame((Ticks / Direction + SpawnOffset) % Icon.FrameCount, Damage, Health, Mode, 3, renderer);
+						Icon.DrawTile((Ticks / Direction + SpawnOffset) % Icon.FrameCount, Damage, Health, Mode, 3, renderer);
 					}
 					if (Ticks <= StepLimit) {
-						Sprite.PaintFrame((Ticks / Direction + SpawnOffset) % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile((Ticks / Direction + SpawnOffset) % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Shadow.PaintFrame(bullet.Age / Direction % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Shadow.DrawTile(bullet.Age / Direction % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 				break;
 				case 26:
 					// The current table entry sets this tick's frame.
 					if (Ticks < LaneOffsets.Length) {
-						Sprite.PaintFrame(LaneOffsets[Ticks], X, Y, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
 					}
 					// The previous table entry is drawn with the other Mode value. The upper bound
 					// of Length + 1 keeps Ticks - 1 inside the table, so this layer lasts one tick
 					// longer than the first.
 					if (Ticks > 0 && Ticks < LaneOffsets.Length + 1) {
-						Sprite.PaintFrame(LaneOffsets[Ticks - 1], X, Y, Mode == 0 ? 2 : 0, 33, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks - 1], X, Y, Mode == 0 ? 2 : 0, 33, renderer);
 					}
 				break;
 				case 27:
@@ -190,12 +190,12 @@ public partial class BossAttack : ActorBase2 {
 						if (frame > mode) {
 							frame = mode;
 						}
-						Sprite.PaintFrame(frame, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(frame, X, Y, Mode, 3, renderer);
 					}
 					if (mode == 2) {
 						for(int i = 0; i < bullets.Size(); ++i) {
 							SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-							Shadow.PaintFrame(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+							Shadow.DrawTile(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 				break;
@@ -203,14 +203,14 @@ public partial class BossAttack : ActorBase2 {
 					// Here Damage and Health serve as the x and y of a second drawing point, not
 					// as stats.
 					if (Ticks >= 0 && Ticks < 4) {
-						Sprite.PaintFrame(Ticks / 2, Damage, Health, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, Damage, Health, Mode, 3, renderer);
 					}
 					if (Ticks < StepLimit && Ticks > 1) {
-						Shadow.PaintFrame(0, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile(0, X, Y, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Icon.PaintFrame(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Icon.DrawTile(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 				break;
 				case 30:
@@ -234,57 +234,57 @@ public partial class BossAttack : ActorBase2 {
 					}
 				break;
 				case 25:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 					if (mode == 1 || mode == 2 || mode == 3) {
 						if (Ticks < 4) {
-							Shadow.PaintFrame(Ticks % Shadow.FrameCount, Damage, Y, Mode, 3, renderer);
+							Shadow.DrawTile(Ticks % Shadow.FrameCount, Damage, Y, Mode, 3, renderer);
 						}
 						if (mode == 2) {
 							for(int i = 0; i < bullets.Size(); ++i) {
 								SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-								Icon.PaintFrame(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+								Icon.DrawTile(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 							}
 						}
 					}
 				break;
 				case 35:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 				break;
 				case 37:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Icon.PaintFrame(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Icon.DrawTile(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 					if (Ticks >= 0 && Ticks < 6) {
-						Sprite.PaintFrame(Ticks / 2, Damage, Health, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, Damage, Health, Mode, 3, renderer);
 					}
 					if (Ticks < StepLimit && Ticks > 1) {
 						int frame = Ticks / 2;
 						if (frame > 2) {
 							frame = 2;
 						}
-						Shadow.PaintFrame(frame, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile(frame, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 38:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Sprite.DrawTile(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 				break;
 				case 138:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintModule(bullet.Phase * 4 + bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+						Sprite.DrawTile(bullet.Phase * 4 + bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 				break;
 				case 180:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (Ticks > 15) {
-							Shadow.PaintModule(Ticks % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+							Shadow.DrawTile(Ticks % Shadow.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
-						Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 39: {
@@ -293,100 +293,100 @@ public partial class BossAttack : ActorBase2 {
 						// After the first three frames, the frame is 2 plus a random value.
 						frame = 2 + TrigLookup.RandomWithSign(2);
 					}
-					Sprite.PaintFrame(frame, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(frame, X, Y, Mode, 3, renderer);
 				}
 				break;
 				case 40:
 					if (Ticks % 2 == 0) {
-						Shadow.PaintFrame(0, X, Y + 12, Mode, 3, renderer);
+						Shadow.DrawTile(0, X, Y + 12, Mode, 3, renderer);
 					}
-					Sprite.PaintFrame(3, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(3, X, Y, Mode, 3, renderer);
 					if (Ticks % 2 == 0) {
 						if (mode == 1 || mode == 2) {
 							// Each even tick moves the icons 14 px further down. Mode 1 draws two
 							// identical side icons and mode 2 draws two different ones.
-							Icon.PaintModule(0, X - 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
+							Icon.DrawTile(0, X - 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
 							if (mode == 2) {
-								Icon.PaintModule(1, X + 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
+								Icon.DrawTile(1, X + 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
 							} else {
-								Icon.PaintModule(0, X + 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
+								Icon.DrawTile(0, X + 12, Y + 12 + Ticks * 14, Mode, 33, renderer);
 							}
 						} else {
-							Icon.PaintModule(0, X, Y + 12 + Ticks * 14, Mode, 33, renderer);
+							Icon.DrawTile(0, X, Y + 12 + Ticks * 14, Mode, 33, renderer);
 						}
 					}
 				break;
 				case 175:
 					// The overlay sits 83 px below the attack.
-					Overlay.PaintFrame(Ticks / 2 % Overlay.FrameCount, X, Y + 73 + 10, TrigLookup.RandomWithSign(2) * 2, 33, renderer);
-					Icon.PaintFrame(0, X, Y, TrigLookup.RandomWithSign(2) * 2, 17, renderer);
+					Overlay.DrawTile(Ticks / 2 % Overlay.FrameCount, X, Y + 73 + 10, TrigLookup.RandomWithSign(2) * 2, 33, renderer);
+					Icon.DrawTile(0, X, Y, TrigLookup.RandomWithSign(2) * 2, 17, renderer);
 					if (Ticks % 2 == 0) {
-						Shadow.PaintFrame(0, X, Y + 12, Mode, 3, renderer);
+						Shadow.DrawTile(0, X, Y + 12, Mode, 3, renderer);
 					}
-					Sprite.PaintFrame(3, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(3, X, Y, Mode, 3, renderer);
 				break;
 				case 185: {
 					int frame = Ticks;
 					if (frame > 2) {
 						frame = 2 + TrigLookup.RandomWithSign(2);
 					}
-					Sprite.PaintFrame(frame, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(frame, X, Y, Mode, 3, renderer);
 				}
 				break;
 				case 120:
 					if (Ticks < 10) {
-						Sprite.PaintFrame(Ticks / 2, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						// Bullets in phases 0 and 1 draw from Shadow and later phases from Icon.
 						// BoostAge picks the row and Age / 2 the column.
 						if (bullet.Phase < 2) {
-							Shadow.PaintModule(bullet.BoostAge * Shadow.ModulesPerRow + bullet.Age / 2 % Shadow.ModulesPerRow, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.BoostAge * Shadow.Rows + bullet.Age / 2 % Shadow.Rows, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Icon.PaintModule(bullet.BoostAge * Icon.ModulesPerRow + bullet.Age / 2 % Icon.ModulesPerRow, bullet.X, bullet.Y, 0, 3, renderer);
+							Icon.DrawTile(bullet.BoostAge * Icon.Rows + bullet.Age / 2 % Icon.Rows, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 168:
 					if (Ticks < 10) {
-						Sprite.PaintFrame(Ticks / 2, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Phase < 2) {
-							Shadow.PaintModule(bullet.BoostAge * Shadow.ModulesPerRow + bullet.Age / 2 % Shadow.ModulesPerRow, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.BoostAge * Shadow.Rows + bullet.Age / 2 % Shadow.Rows, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Icon.PaintModule(bullet.BoostAge * Icon.ModulesPerRow + bullet.Age / 2 % Icon.ModulesPerRow, bullet.X, bullet.Y, 0, 3, renderer);
+							Icon.DrawTile(bullet.BoostAge * Icon.Rows + bullet.Age / 2 % Icon.Rows, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 183:
 					if (mode == 0) {
-						Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 					} else {
 						for(int i = 0; i < bullets.Size(); ++i) {
 							SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-							Sprite.PaintFrame(bullet.Age / Direction % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile(bullet.Age / Direction % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 				break;
 				case 169:
 					if (Ticks < 10) {
-						Sprite.PaintFrame(Ticks / 2, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 48:
 				case 50:
 					if (Ticks < 10) {
-						Sprite.PaintFrame(Ticks / 2, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Phase < 2) {
-							Shadow.PaintFrame(bullet.Age / 2 % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.Age / 2 % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Icon.PaintFrame(bullet.Age / 2 % Icon.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Icon.DrawTile(bullet.Age / 2 % Icon.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
@@ -399,38 +399,38 @@ public partial class BossAttack : ActorBase2 {
 						// The bullet look depends on mode. Mode 8 alternates rows 2 and 3 by
 						// bullet parity, and mode 9 alternates rows Friction and Friction + 1.
 						if (mode == 1 || mode == 3 || mode == 10 || mode == 11 || mode == 12) {
-							Sprite.PaintFrame(3, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile(3, bullet.X, bullet.Y, Mode, 3, renderer);
 						} else if (mode >= 4 && mode <= 7) {
-							Sprite.PaintModule(Friction * Sprite.ModulesPerRow + bullet.Age % Sprite.ModulesPerRow, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile(Friction * Sprite.Rows + bullet.Age % Sprite.Rows, bullet.X, bullet.Y, Mode, 3, renderer);
 						} else if (mode == 8) {
-							Sprite.PaintModule((2 + i % 2) * Sprite.ModulesPerRow + bullet.Age % Sprite.ModulesPerRow, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile((2 + i % 2) * Sprite.Rows + bullet.Age % Sprite.Rows, bullet.X, bullet.Y, Mode, 3, renderer);
 						} else if (mode == 9) {
-							Sprite.PaintModule((Friction + i % 2) * Sprite.ModulesPerRow + bullet.Age % Sprite.ModulesPerRow, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile((Friction + i % 2) * Sprite.Rows + bullet.Age % Sprite.Rows, bullet.X, bullet.Y, Mode, 3, renderer);
 						} else {
-							Sprite.PaintFrame(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 					if (Shadow != null) {
 						for(int i = 0; i < SafeBullets.Size(); ++i) {
 							SpriteObject safeBullet = (SpriteObject)(SafeBullets.ElementAt(i));
-							Shadow.PaintFrame(safeBullet.Age / 2 % Shadow.FrameCount, safeBullet.X, safeBullet.Y, Mode, 33, renderer);
+							Shadow.DrawTile(safeBullet.Age / 2 % Shadow.FrameCount, safeBullet.X, safeBullet.Y, Mode, 33, renderer);
 						}
 					}
 				break;
 				case 56:
 					if (Ticks < 3) {
-						Sprite.PaintFrame(Ticks, ClipLeft, ClipTop, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
+						Sprite.DrawTile(Ticks, ClipLeft, ClipTop, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
 					} else {
 						// After the first three ticks at the clip point, the frame counts down at
 						// X, Y: Ticks 3, 4 and 5 give 2, 1 and 0.
-						Sprite.PaintFrame(5 - Ticks, X, Y, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
+						Sprite.DrawTile(5 - Ticks, X, Y, Mode, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter, renderer);
 					}
 				break;
 				case 59:
 				case 107:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 110:
@@ -439,42 +439,42 @@ public partial class BossAttack : ActorBase2 {
 						if (bullet.Loops == 1) {
 							// Bullets with Loops 1 use Shadow rows of 3 modules per mode; the rest
 							// use Sprite rows of 4.
-							Shadow.PaintModule(mode * 3 + bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(mode * 3 + bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Sprite.PaintModule(mode * 4 + bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+							Sprite.DrawTile(mode * 4 + bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 115:
-					Shadow.PaintFrame(0, X, Y, 0, 33, renderer);
+					Shadow.DrawTile(0, X, Y, 0, 33, renderer);
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 108:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Size != 0) {
-							Shadow.PaintModule(bullet.Phase + mode * 4, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.Phase + mode * 4, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Sprite.PaintModule(bullet.Phase + mode * 4, bullet.X, bullet.Y, 0, 3, renderer);
+							Sprite.DrawTile(bullet.Phase + mode * 4, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 60:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 					if (mode == 2) {
 						// In mode 2 the shadow plays once through all its frames; otherwise it
 						// shows only for the first 6 ticks.
 						if (Ticks < Shadow.FrameCount) {
-							Shadow.PaintFrame(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
+							Shadow.DrawTile(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
 						}
 					} else if (Ticks < 6) {
-						Shadow.PaintFrame(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile(Ticks / Direction % Shadow.FrameCount, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 62:
@@ -486,7 +486,7 @@ public partial class BossAttack : ActorBase2 {
 						if (Ticks > StepLimit - 4) {
 							frame += 3;
 						}
-						Sprite.PaintFrame(frame, bullet.X, bullet.Y, Mode, 3, renderer);
+						Sprite.DrawTile(frame, bullet.X, bullet.Y, Mode, 3, renderer);
 					}
 				break;
 				case 66: {
@@ -499,7 +499,7 @@ public partial class BossAttack : ActorBase2 {
 						// 2.
 						frame = 2 - (StepLimit - Ticks) / 2;
 					}
-					Sprite.PaintModule(mode * 3 + frame, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(mode * 3 + frame, X, Y, Mode, 3, renderer);
 				}
 				break;
 				case 63:
@@ -507,8 +507,8 @@ public partial class BossAttack : ActorBase2 {
 				break;
 				case 64:
 					// The same frame is drawn twice, with Mode 0 and Mode 2.
-					Sprite.PaintFrame(Ticks / Direction, X, Y, 0, 3, renderer);
-					Sprite.PaintFrame(Ticks / Direction, X, Y, 2, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction, X, Y, 0, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction, X, Y, 2, 3, renderer);
 				break;
 				case 69:
 				case 70:
@@ -559,7 +559,7 @@ public partial class BossAttack : ActorBase2 {
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						// Age % 9 offsets each bullet's module so bullets do not animate in step.
-						Sprite.PaintModule(bullet.Age % 9 + Ticks % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Age % 9 + Ticks % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 75:
@@ -567,9 +567,9 @@ public partial class BossAttack : ActorBase2 {
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Phase == 0) {
-							Shadow.PaintFrame(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Icon.PaintFrame(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Icon.DrawTile(bullet.Age % Icon.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 					// The hold time shrinks as GameClient.ScrollOffset plus
@@ -583,7 +583,7 @@ public partial class BossAttack : ActorBase2 {
 						holdTicks = 1;
 					}
 					if (Ticks < StepLimit + holdTicks) {
-						Sprite.PaintFrame(Ticks / 2 % 2, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(Ticks / 2 % 2, X, Y, 0, 3, renderer);
 					}
 				}
 				break;
@@ -591,27 +591,27 @@ public partial class BossAttack : ActorBase2 {
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Phase == 0) {
-							Sprite.PaintFrame(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Sprite.DrawTile(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						} else {
-							Shadow.PaintFrame(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile(bullet.Age % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 79:
 					// Shown on ticks 0, 2, 4 and 6, then on every tick from 7, giving a blink-in.
 					if (Ticks > 6 || Ticks % 2 == 0) {
-						Sprite.PaintFrame(Friction, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(Friction, X, Y, 0, 3, renderer);
 					}
 				break;
 				case 177:
 					if (Ticks > 6 || Ticks % 2 == 0) {
-						Sprite.PaintFrame(Friction, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(Friction, X, Y, 0, 3, renderer);
 					}
 				break;
 				case 84:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, bullet.Size, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, bullet.Size, 3, renderer);
 					}
 				break;
 				case 85:
@@ -638,30 +638,30 @@ public partial class BossAttack : ActorBase2 {
 				break;
 				case 2:
 					if (Ticks < 4) {
-						Sprite.PaintFrame(Ticks / 2, X, Y - 5, 0, 3, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y - 5, 0, 3, renderer);
 					}
-					Shadow.PaintFrame(Ticks, X, Y, 0, 33, renderer);
+					Shadow.DrawTile(Ticks, X, Y, 0, 33, renderer);
 				break;
 				case 14:
 					if (Ticks < 4) {
-						Sprite.PaintFrame(Ticks / Direction, X, Y, 0, 33, renderer);
+						Sprite.DrawTile(Ticks / Direction, X, Y, 0, 33, renderer);
 					}
 				break;
 				case 88:
 					if (Ticks < LaneOffsets.Length && Sprite.GetTexture() != null) {
-						// The source x is the cell index times CellWidth: entry 3 with width 16
+						// The source x is the cell index times TileWidth: entry 3 with width 16
 						// starts at x 48.
-						renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.CellWidth, 0, Sprite.CellWidth, Sprite.CellHeight, 0, (float)X, (float)Y, 33);
+						renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, (float)X, (float)Y, 33);
 					}
 				break;
 				case 142:
 					if (Ticks < LaneOffsets.Length && Sprite.GetTexture() != null) {
 						if (LaneOffsets[Ticks] == 4) {
 							// For entry 4 only the lower half of the cell is copied. With
-							// CellHeight 21 the source starts at y 11 with height 10.
-							renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.CellWidth, Sprite.CellHeight - Sprite.CellHeight / 2, Sprite.CellWidth, Sprite.CellHeight / 2, 0, (float)X, (float)Y, 33);
+							// TileHeight 21 the source starts at y 11 with height 10.
+							renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.TileWidth, Sprite.TileHeight - Sprite.TileHeight / 2, Sprite.TileWidth, Sprite.TileHeight / 2, 0, (float)X, (float)Y, 33);
 						} else {
-							renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.CellWidth, 0, Sprite.CellWidth, Sprite.CellHeight, 0, (float)X, (float)Y, 33);
+							renderer.DrawHolderScaled(Sprite.GetTexture (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, (float)X, (float)Y, 33);
 						}
 					}
 				break;
@@ -674,16 +674,16 @@ public partial class BossAttack : ActorBase2 {
 					} else if (frame > 2) {
 						frame = 2;
 					}
-					Sprite.PaintFrame(frame, X, Y, 0, 3, renderer);
+					Sprite.DrawTile(frame, X, Y, 0, 3, renderer);
 				}
 				break;
 				case 31:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Size == 1) {
-							Sprite.PaintModule(bullet.Age / 2 % Sprite.FrameCount, bullet.X, bullet.Y, 0, 33, renderer);
+							Sprite.DrawTile(bullet.Age / 2 % Sprite.FrameCount, bullet.X, bullet.Y, 0, 33, renderer);
 						} else if (bullet.Size == 0) {
-							Shadow.PaintModule((bullet.Phase + bullet.Age / 2) % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+							Shadow.DrawTile((bullet.Phase + bullet.Age / 2) % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
@@ -695,21 +695,21 @@ public partial class BossAttack : ActorBase2 {
 								// Modulo by zero is avoided by the FrameCount check above. This
 								// index counts down from FrameCount to 1: with FrameCount 4, Age 0
 								// gives 4 and Age 2 gives 3.
-								Sprite.PaintModule(Sprite.FrameCount - bullet.Age / 2 % Sprite.FrameCount, bullet.X, bullet.Y, 0, 33, renderer);
+								Sprite.DrawTile(Sprite.FrameCount - bullet.Age / 2 % Sprite.FrameCount, bullet.X, bullet.Y, 0, 33, renderer);
 							} else if (bullet.Size == 0) {
-								Shadow.PaintModule((bullet.Phase + bullet.Age / 2) % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+								Shadow.DrawTile((bullet.Phase + bullet.Age / 2) % Shadow.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 							}
 						}
 					}
 				break;
 				case 87:
-					Sprite.PaintFrame(mode * 3 + 2, X / 100, Y / 100, Mode, 3, renderer);
+					Sprite.DrawTile(mode * 3 + 2, X / 100, Y / 100, Mode, 3, renderer);
 				break;
 				case 51:
 					if (Ticks < StepLimit) {
-						Shadow.PaintFrame(Ticks % Shadow.FrameCount, X, Y, Mode, 3, renderer);
+						Shadow.DrawTile(Ticks % Shadow.FrameCount, X, Y, Mode, 3, renderer);
 						if (Sprite != null) {
-							Sprite.PaintFrame(TrigLookup.RandomWithSign(Sprite.FrameCount), X, Y, Mode, 3, renderer);
+							Sprite.DrawTile(TrigLookup.RandomWithSign(Sprite.FrameCount), X, Y, Mode, 3, renderer);
 						}
 					}
 				break;
@@ -722,13 +722,13 @@ public partial class BossAttack : ActorBase2 {
 				case 91:
 				case 92:
 					if (Ticks < LaneOffsets.Length) {
-						Sprite.PaintFrame(LaneOffsets[Ticks], X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 93:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Phase, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 46:
@@ -736,67 +736,67 @@ public partial class BossAttack : ActorBase2 {
 					// Before tick 6 the sprite is shown 2 ticks out of every 3, then steadily. The
 					// shadow uses frame 0 for Ticks 2 to 4 and frame 1 for Ticks 5 to 7.
 					if (Ticks % 3 <= 1 || Ticks >= 6) {
-						Sprite.PaintFrame(0, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(0, X, Y, Mode, 33, renderer);
 					}
 					if (Ticks >= 2 && Ticks <= 7) {
-						Shadow.PaintFrame((Ticks - 2) / 3, X, Y + 5, Mode, 33, renderer);
+						Shadow.DrawTile((Ticks - 2) / 3, X, Y + 5, Mode, 33, renderer);
 					}
 				break;
 				case 96:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SteeringAgent agent = (SteeringAgent)(bullets.ElementAt(i));
-						Sprite.PaintFrame(Ticks / 3 % 3, agent.PosX, agent.PosY, 0, 3, renderer);
+						Sprite.DrawTile(Ticks / 3 % 3, agent.PosX, agent.PosY, 0, 3, renderer);
 					}
 				break;
 				case 97:
 					if (Ticks % 2 == 1) {
-						Shadow.PaintFrame(0, X, Y, Mode, 33, renderer);
+						Shadow.DrawTile(0, X, Y, Mode, 33, renderer);
 					} else {
-						Sprite.PaintFrame(0, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(0, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 82:
 					// The shadow runs 3 frames ahead of the sprite.
-					Shadow.PaintFrame((Ticks / Direction + 3) % Shadow.FrameCount, X, Y, Mode, 33, renderer);
+					Shadow.DrawTile((Ticks / Direction + 3) % Shadow.FrameCount, X, Y, Mode, 33, renderer);
 					if (Ticks < 4) {
-						Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 98:
 					if (Ticks < 12) {
-						Sprite.PaintModule(Ticks / 3, X, Y, 0, 33, renderer);
+						Sprite.DrawTile(Ticks / 3, X, Y, 0, 33, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						// Bullets cycle over a fixed 5 frames rather than FrameCount.
-						Shadow.PaintFrame(bullet.Age % 5, bullet.X, bullet.Y, 0, 3, renderer);
+						Shadow.DrawTile(bullet.Age % 5, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 99:
 					if (Ticks < 8) {
-						Shadow.PaintModule(Ticks / 2, X, Y, 0, 33, renderer);
-						Sprite.PaintFrame(Ticks / 2, X, Y, 0, 33, renderer);
+						Shadow.DrawTile(Ticks / 2, X, Y, 0, 33, renderer);
+						Sprite.DrawTile(Ticks / 2, X, Y, 0, 33, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Icon.PaintFrame(bullet.Age % 5, bullet.X, bullet.Y, 0, 3, renderer);
+						Icon.DrawTile(bullet.Age % 5, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 172:
 					if (Ticks < 12) {
-						Sprite.PaintModule(Ticks / 3, X, Y, 0, 33, renderer);
+						Sprite.DrawTile(Ticks / 3, X, Y, 0, 33, renderer);
 					}
 					// The shadow starts at tick 6 on frame 0, half the leader's size below the
 					// attack.
 					if (Ticks > 5 && Shadow != null) {
-						Shadow.PaintFrame((Ticks - 6) / 2 % Shadow.FrameCount, X, Y + Leader.Size / 2, 0, 33, renderer);
+						Shadow.DrawTile((Ticks - 6) / 2 % Shadow.FrameCount, X, Y + Leader.Size / 2, 0, 33, renderer);
 					}
 				break;
 				case 173:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 3, renderer);
 				break;
 				case 176:
-					Sprite.PaintFrame(Ticks, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks, X, Y, Mode, 3, renderer);
 				break;
 				case 174:
 					Sprite.DrawTile(Ticks / 2 % Sprite.Columns, Leader.PositionX, Leader.PositionY, 0, 33, renderer);
@@ -813,16 +813,16 @@ public partial class BossAttack : ActorBase2 {
 					// Three stages: sprite frames for the first 10 ticks, then 3 shadow frames
 					// cycling until tick 26, then shadow frames 3 and 4 alternating.
 					if (Ticks < 10) {
-						Sprite.PaintFrame(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 3, renderer);
 					} else if (Ticks < 26) {
-						Shadow.PaintFrame(Ticks / 2 % 3, X, Y, 0, 3, renderer);
+						Shadow.DrawTile(Ticks / 2 % 3, X, Y, 0, 3, renderer);
 					} else {
-						Shadow.PaintFrame(3 + Ticks / 2 % 2, X, Y, 0, 3, renderer);
+						Shadow.DrawTile(3 + Ticks / 2 % 2, X, Y, 0, 3, renderer);
 					}
 				break;
 				case 103:
 					if (Ticks < LaneOffsets.Length && Ticks >= 0) {
-						Sprite.PaintFrame(LaneOffsets[Ticks], X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 104:
@@ -839,27 +839,27 @@ public partial class BossAttack : ActorBase2 {
 					}
 				break;
 				case 106:
-					Sprite.PaintFrame(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 33, renderer);
+					Sprite.DrawTile(Ticks / 2 % Sprite.FrameCount, X, Y, 0, 33, renderer);
 				break;
 				case 109:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 0, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, Mode, 0, renderer);
 				break;
 				case 111:
 					for(int i = 0; i < 5; ++i) {
 						// Five copies are stacked upward, one cell height apart.
-						Sprite.PaintFrame(0, X, Y - i * Sprite.CellHeight + 5, TrigLookup.RandomWithSign(2) * 2, 33, renderer);
+						Sprite.DrawTile(0, X, Y - i * Sprite.TileHeight + 5, TrigLookup.RandomWithSign(2) * 2, 33, renderer);
 					}
-					Icon.PaintFrame(Ticks / 2 % Icon.FrameCount, X, Y + 9, 0, 33, renderer);
+					Icon.DrawTile(Ticks / 2 % Icon.FrameCount, X, Y + 9, 0, 33, renderer);
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Shadow.PaintModule(bullet.Phase, X + bullet.X, Y + bullet.Y, Mode, 33, renderer);
+						Shadow.DrawTile(bullet.Phase, X + bullet.X, Y + bullet.Y, Mode, 33, renderer);
 					}
 				break;
 				case 112:
 					if (mode == 2) {
-						Sprite.PaintModule(4 + Friction, X, Y, Mode, 36, renderer);
+						Sprite.DrawTile(4 + Friction, X, Y, Mode, 36, renderer);
 					} else {
-						Sprite.PaintModule(mode * 4 + Friction, X, Y, Mode, 3, renderer);
+						Sprite.DrawTile(mode * 4 + Friction, X, Y, Mode, 3, renderer);
 					}
 				break;
 				case 113:
@@ -867,31 +867,31 @@ public partial class BossAttack : ActorBase2 {
 					// Their positions are in thousandths.
 					for(int i = bullets.Size() - 1; i >= 0; --i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Shadow.PaintModule(bullet.Phase * Shadow.ModulesPerRow + bullet.Age / 3 % Shadow.ModulesPerRow, bullet.X / 1000, bullet.Y / 1000, 0, 33, renderer);
+						Shadow.DrawTile(bullet.Phase * Shadow.Rows + bullet.Age / 3 % Shadow.Rows, bullet.X / 1000, bullet.Y / 1000, 0, 33, renderer);
 					}
 					if (Ticks / 3 < Sprite.FrameCount) {
-						Sprite.PaintFrame(Ticks / 3, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(Ticks / 3, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 116:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
+						Sprite.DrawTile(bullet.Age % Sprite.FrameCount, bullet.X, bullet.Y, 0, 3, renderer);
 					}
 				break;
 				case 117:
 					// Only the final two ticks up to StepLimit show frames 1 and then 0.
 					if (Ticks > StepLimit - 2 && Ticks <= StepLimit) {
-						Sprite.PaintFrame(StepLimit - Ticks, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(StepLimit - Ticks, X, Y, 0, 3, renderer);
 					} else {
-						Sprite.PaintFrame(0, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(0, X, Y, 0, 3, renderer);
 					}
 				break;
 				case 119:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Age < LaneOffsets.Length) {
-							Sprite.PaintModule(LaneOffsets[bullet.Age], bullet.X, bullet.Y, 0, 3, renderer);
+							Sprite.DrawTile(LaneOffsets[bullet.Age], bullet.X, bullet.Y, 0, 3, renderer);
 						}
 					}
 				break;
@@ -899,7 +899,7 @@ public partial class BossAttack : ActorBase2 {
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (bullet.Age < LaneOffsets.Length) {
-							Sprite.PaintModule(LaneOffsets[bullet.Age], bullet.X, bullet.Y, Mode, 3, renderer);
+							Sprite.DrawTile(LaneOffsets[bullet.Age], bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 				break;
@@ -919,10 +919,10 @@ public partial class BossAttack : ActorBase2 {
 					}
 				break;
 				case 122:
-					Sprite.PaintModule(Ticks / Direction, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(Ticks / Direction, X, Y, Mode, 3, renderer);
 				break;
 				case 123:
-					Sprite.PaintModule(mode * Sprite.ModulesPerRow + Ticks / Direction, X, Y, Mode, 3, renderer);
+					Sprite.DrawTile(mode * Sprite.Rows + Ticks / Direction, X, Y, Mode, 3, renderer);
 				break;
 				case 124:
 					// No bounds check on Ticks here, so a tick past the table throws and is logged
@@ -934,7 +934,7 @@ public partial class BossAttack : ActorBase2 {
 							renderer.DrawHolderScaled(Sprite.GetTexture (), 19, 0, 30, 21, 0, (float)(X + 15), (float)Y, 3);
 						}
 					} else {
-						Sprite.PaintModule(LaneOffsets[Ticks], X, Y, 0, 3, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, 0, 3, renderer);
 					}
 				break;
 				case 125: {
@@ -942,7 +942,7 @@ public partial class BossAttack : ActorBase2 {
 					if (Ticks < 3 || Ticks > 10 && Ticks < 14) {
 						drawX += TrigLookup.RandomPositiveNonZeroB(3);
 					}
-					Sprite.PaintModule(LaneOffsets[Ticks], drawX, Y, 0, 33, renderer);
+					Sprite.DrawTile(LaneOffsets[Ticks], drawX, Y, 0, 33, renderer);
 				}
 				break;
 				case 127: {
@@ -956,33 +956,33 @@ public partial class BossAttack : ActorBase2 {
 					// module alternate every 3 ticks. Mode 14 animates; modes 17 and 12 stay on
 					// one module.
 					if (mode % 10 > 3 && mode % 10 != 7) {
-						Sprite.PaintModule(Friction * 2 + Ticks / 3 % 2, X, drawY, 0, 3, renderer);
+						Sprite.DrawTile(Friction * 2 + Ticks / 3 % 2, X, drawY, 0, 3, renderer);
 					} else {
-						Sprite.PaintModule(Friction * 2, X, drawY, 0, 3, renderer);
+						Sprite.DrawTile(Friction * 2, X, drawY, 0, 3, renderer);
 					}
 				}
 				break;
 				case 128:
-					Sprite.PaintFrame(Friction * 2, X / 100, Y / 100, Mode, 3, renderer);
+					Sprite.DrawTile(Friction * 2, X / 100, Y / 100, Mode, 3, renderer);
 				break;
 				case 126:
 					// Lives 0 or 3 use the even frame of the Friction pair; other values use the
 					// odd one.
 					if (Lives == 0 || Lives == 3) {
-						Sprite.PaintFrame(Friction * 2, X / 100, Y / 100, Mode, 3, renderer);
+						Sprite.DrawTile(Friction * 2, X / 100, Y / 100, Mode, 3, renderer);
 					} else {
-						Sprite.PaintFrame(Friction * 2 + 1, X / 100, Y / 100, Mode, 3, renderer);
+						Sprite.DrawTile(Friction * 2 + 1, X / 100, Y / 100, Mode, 3, renderer);
 					}
 					if (Friction == 1) {
-						Shadow.PaintFrame(Friction / 2 % Shadow.FrameCount, Damage, Health, Mode, 3, renderer);
+						Shadow.DrawTile(Friction / 2 % Shadow.FrameCount, Damage, Health, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SteeringAgent agent = (SteeringAgent)(bullets.ElementAt(i));
 						if (agent.Phase == 0) {
-							Shadow.PaintFrame(agent.StepCount / 2 % Shadow.FrameCount, agent.PosX, agent.PosY, Mode, 3, renderer);
+							Shadow.DrawTile(agent.StepCount / 2 % Shadow.FrameCount, agent.PosX, agent.PosY, Mode, 3, renderer);
 						}
 						if (agent.Phase == 1) {
-							Icon.PaintFrame(0, agent.PosX, agent.PosY, Mode, 3, renderer);
+							Icon.DrawTile(0, agent.PosX, agent.PosY, Mode, 3, renderer);
 						}
 					}
 				break;
@@ -1001,10 +1001,10 @@ public partial class BossAttack : ActorBase2 {
 				break;
 				case 132:
 					if (mode == 1) {
-						Sprite.PaintModule(mode * Sprite.ModulesPerRow + TrigLookup.RandomWithSign(3), X, Y, 0, 3, renderer);
+						Sprite.DrawTile(mode * Sprite.Rows + TrigLookup.RandomWithSign(3), X, Y, 0, 3, renderer);
 					} else {
 						// The module counts down as Ticks rises: Ticks 1 gives column 2.
-						Sprite.PaintModule(mode * Sprite.ModulesPerRow + (3 - Ticks), X, Y, 0, 3, renderer);
+						Sprite.DrawTile(mode * Sprite.Rows + (3 - Ticks), X, Y, 0, 3, renderer);
 					}
 				break;
 				case 133: {
@@ -1014,17 +1014,17 @@ public partial class BossAttack : ActorBase2 {
 					if (Ticks < 2 || Ticks > StepLimit - 3) {
 						frame = 0;
 					}
-					Sprite.PaintFrame(frame, X, Y, 0, 3, renderer);
+					Sprite.DrawTile(frame, X, Y, 0, 3, renderer);
 				}
 				break;
 				case 134: {
 					int frame = 1;
 					if (Ticks < 2 || Ticks > StepLimit - 3) {
 						frame = 0;
-						Sprite.PaintFrame(frame, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(frame, X, Y, 0, 3, renderer);
 					} else {
-						Sprite.PaintFrame(frame, X, Y, 0, 3, renderer);
-						Shadow.PaintModule(mode * Shadow.ModulesPerRow + TrigLookup.RandomWithSign(3), X - 38, Y - 40, 0, 0, renderer);
+						Sprite.DrawTile(frame, X, Y, 0, 3, renderer);
+						Shadow.DrawTile(mode * Shadow.Rows + TrigLookup.RandomWithSign(3), X - 38, Y - 40, 0, 0, renderer);
 					}
 				}
 				break;
@@ -1033,24 +1033,24 @@ public partial class BossAttack : ActorBase2 {
 						// Each tick draws every module listed in that row of PatternTable; ticks
 						// past the table draw nothing.
 						for(int i = 0; i < PatternTable[Ticks].Length; ++i) {
-							Sprite.PaintModule(PatternTable[Ticks][i], X, Y, 0, 3, renderer);
+							Sprite.DrawTile(PatternTable[Ticks][i], X, Y, 0, 3, renderer);
 						}
 					}
 				break;
 				case 137:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(bullet.Age / 4 % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 33, renderer);
+						Sprite.DrawTile(bullet.Age / 4 % Sprite.FrameCount, bullet.X, bullet.Y, Mode, 33, renderer);
 					}
 				break;
 				case 139:
 					// Negative entries leave that tick blank.
 					if (LaneOffsets[Ticks] >= 0) {
-						Sprite.PaintModule(LaneOffsets[Ticks], X, Y, 0, 33, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, 0, 33, renderer);
 					}
 				break;
 				case 184:
-					Sprite.PaintFrame(Ticks / Direction % Sprite.FrameCount, X, Y, 0, 33, renderer);
+					Sprite.DrawTile(Ticks / Direction % Sprite.FrameCount, X, Y, 0, 33, renderer);
 				break;
 				case 140:
 				case 167: {
@@ -1073,7 +1073,7 @@ public partial class BossAttack : ActorBase2 {
 								Friction = TrigLookup.RandomWithSign(3);
 							}
 							if (Priority == 140) {
-								Sprite.PaintModule(Friction, bullet.X, bullet.Y, 0, 33, renderer);
+								Sprite.DrawTile(Friction, bullet.X, bullet.Y, 0, 33, renderer);
 							}
 						} else {
 							if (Ticks > StepLimit - 2) {
@@ -1093,7 +1093,7 @@ public partial class BossAttack : ActorBase2 {
 								}
 								offsetY = 10;
 							}
-							Shadow.PaintModule(Friction, bullet.X + offsetX, bullet.Y + offsetY, 0, 33, renderer);
+							Shadow.DrawTile(Friction, bullet.X + offsetX, bullet.Y + offsetY, 0, 33, renderer);
 						}
 					}
 				}
@@ -1101,56 +1101,56 @@ public partial class BossAttack : ActorBase2 {
 				case 146:
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintFrame(3 + bullet.Age % 3, bullet.X / 1000, bullet.Y / 1000, Mode, 3, renderer);
+						Sprite.DrawTile(3 + bullet.Age % 3, bullet.X / 1000, bullet.Y / 1000, Mode, 3, renderer);
 					}
 				break;
 				case 147:
 					DrawProjectiles(renderer);
 				break;
 				case 148:
-					Sprite.PaintModule(0, X, Y, 0, 3, renderer);
+					Sprite.DrawTile(0, X, Y, 0, 3, renderer);
 				break;
 				case 152:
 					// Ticks wraps around the table, and negative entries draw nothing for that
 					// tick.
 					if (LaneOffsets[Ticks % LaneOffsets.Length] >= 0) {
-						Sprite.PaintFrame(LaneOffsets[Ticks % LaneOffsets.Length], X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(LaneOffsets[Ticks % LaneOffsets.Length], X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 153:
-					Sprite.PaintFrame(Friction, X, Y, 0, 33, renderer);
-					Shadow.PaintFrame(TrigLookup.RandomWithSign(4), X, Y - 4, 0, 33, renderer);
+					Sprite.DrawTile(Friction, X, Y, 0, 33, renderer);
+					Shadow.DrawTile(TrigLookup.RandomWithSign(4), X, Y - 4, 0, 33, renderer);
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (TrigLookup.RandomWithSign(2) == 0) {
-							Icon.PaintModule(TrigLookup.RandomWithSign(4) + bullet.Phase * 4, bullet.X, bullet.Y, Mode, 3, renderer);
+							Icon.DrawTile(TrigLookup.RandomWithSign(4) + bullet.Phase * 4, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 				break;
 				case 156:
-					Sprite.PaintFrame(GameClient.ServerRegion, X, Y + Health, Mode, 33, renderer);
+					Sprite.DrawTile(GameClient.ServerRegion, X, Y + Health, Mode, 33, renderer);
 				break;
 				case 157:
 					if (Ticks >= 10) {
 						// After 10 ticks of looping modules 0 to 2, modules step forward from 3,
 						// one every 2 ticks; Ticks 14 gives 5.
-						Sprite.PaintModule(3 + (Ticks - 10) / 2, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(3 + (Ticks - 10) / 2, X, Y, Mode, 33, renderer);
 					} else {
-						Sprite.PaintModule(Ticks / 2 % 3, X, Y, Mode, 33, renderer);
+						Sprite.DrawTile(Ticks / 2 % 3, X, Y, Mode, 33, renderer);
 					}
 				break;
 				case 158:
 					if (Ticks < 35) {
-						Shadow.PaintFrame(0, Damage - Score * 3, Health + 12, Mode, 33, renderer);
+						Shadow.DrawTile(0, Damage - Score * 3, Health + 12, Mode, 33, renderer);
 					}
-					Sprite.PaintFrame(Ticks / 3 % Sprite.FrameCount, X, Y + 5, Mode, 33, renderer);
+					Sprite.DrawTile(Ticks / 3 % Sprite.FrameCount, X, Y + 5, Mode, 33, renderer);
 					if (Ticks < 30) {
-						Overlay.PaintFrame(TrigLookup.RandomWithSign(4), Damage - Score * 13, Health + 6 - Ticks / 8, Mode, 3, renderer);
+						Overlay.DrawTile(TrigLookup.RandomWithSign(4), Damage - Score * 13, Health + 6 - Ticks / 8, Mode, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
 						if (TrigLookup.RandomWithSign(2) == 0) {
-							Icon.PaintModule(TrigLookup.RandomWithSign(4) + bullet.Phase * 4, bullet.X, bullet.Y, Mode, 3, renderer);
+							Icon.DrawTile(TrigLookup.RandomWithSign(4) + bullet.Phase * 4, bullet.X, bullet.Y, Mode, 3, renderer);
 						}
 					}
 				break;
@@ -1160,42 +1160,42 @@ public partial class BossAttack : ActorBase2 {
 						// Hidden bullets are skipped, and bullet.Size is passed where other
 						// branches pass Mode.
 						if (!bullet.IsHidden) {
-							Sprite.PaintModule(mode * Sprite.ModulesPerRow + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 3, renderer);
+							Sprite.DrawTile(mode * Sprite.Rows + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 3, renderer);
 						}
 					}
 				break;
 				case 161:
 					if (Ticks < 20 - SpawnOffset) {
-						Sprite.PaintModule(mode * Sprite.ModulesPerRow + Friction, X, Y, 0, 3, renderer);
+						Sprite.DrawTile(mode * Sprite.Rows + Friction, X, Y, 0, 3, renderer);
 					} else if (Ticks < 20 + Phase2 - SpawnOffset) {
-						Shadow.PaintModule(mode * Shadow.ModulesPerRow + PatternTable[ShotCooldown][Ticks - (20 - SpawnOffset)], X, Y, 0, 3, renderer);
+						Shadow.DrawTile(mode * Shadow.Rows + PatternTable[ShotCooldown][Ticks - (20 - SpawnOffset)], X, Y, 0, 3, renderer);
 					}
 					for(int i = 0; i < bullets.Size(); ++i) {
 						SpriteObject bullet = (SpriteObject)(bullets.ElementAt(i));
-						Sprite.PaintModule(mode * Sprite.ModulesPerRow + bullet.Phase, bullet.X / 100, bullet.Y / 100, 0, 3, renderer);
+						Sprite.DrawTile(mode * Sprite.Rows + bullet.Phase, bullet.X / 100, bullet.Y / 100, 0, 3, renderer);
 					}
 				break;
 				case 162:
 					if (Ticks > 115 && Ticks < 165) {
-						Sprite.PaintFrame(Ticks / 3 % Sprite.ModulesPerRow, X / 100, Y / 100, Mode, 3, renderer);
+						Sprite.DrawTile(Ticks / 3 % Sprite.Rows, X / 100, Y / 100, Mode, 3, renderer);
 					}
 					if (Ticks >= 20 && Ticks < 25) {
 						if (Shadow.GetTexture() != null) {
 							// Source height grows by 15 each tick: Ticks 20 to 24 give 30, 45, 60,
 							// 75, 90. From Ticks 25 it stays at 90, so the growth meets the held
 							// height.
-							renderer.DrawHolderScaled(Shadow.GetTexture (), 0, 0, Shadow.CellWidth, 30 + (Ticks - 20) * 15, 0, (float)Damage, (float)Health, 33);
+							renderer.DrawHolderScaled(Shadow.GetTexture (), 0, 0, Shadow.TileWidth, 30 + (Ticks - 20) * 15, 0, (float)Damage, (float)Health, 33);
 						}
 					} else if (Ticks >= 25) {
-						renderer.DrawHolderScaled(Shadow.GetTexture (), 0, 0, Shadow.CellWidth, 90, 0, (float)Damage, (float)Health, 33);
+						renderer.DrawHolderScaled(Shadow.GetTexture (), 0, 0, Shadow.TileWidth, 90, 0, (float)Damage, (float)Health, 33);
 					}
-					Icon.PaintFrame(Ticks / 3 % Icon.ModulesPerRow, Damage, Health + 5, Mode, 33, renderer);
+					Icon.DrawTile(Ticks / 3 % Icon.Rows, Damage, Health + 5, Mode, 33, renderer);
 					if (Ticks < 60) {
-						Overlay.PaintFrame(0, X + TrigLookup.RandomPositiveNonZeroB(2), Y, Mode, 3, renderer);
+						Overlay.DrawTile(0, X + TrigLookup.RandomPositiveNonZeroB(2), Y, Mode, 3, renderer);
 					}
 				break;
 				case 163:
-					Sprite.PaintFrame(Ticks / 3 % Sprite.ModulesPerRow, Damage, Health - 6, Mode, 33, renderer);
+					Sprite.DrawTile(Ticks / 3 % Sprite.Rows, Damage, Health - 6, Mode, 33, renderer);
 				break;
 				case 165:
 					Sprite.DrawTile(Cooldown, Leader.PositionX, Leader.PositionY - Leader.Size / 2, 0, 3, renderer);
@@ -1207,9 +1207,9 @@ public partial class BossAttack : ActorBase2 {
 					}
 					// Same rule as type 127: last digit of mode above 3 and not 7 animates.
 					if (mode % 10 > 3 && mode % 10 != 7) {
-						Sprite.PaintModule(Friction * 2 + Ticks / 3 % 2, X, drawY, 0, 3, renderer);
+						Sprite.DrawTile(Friction * 2 + Ticks / 3 % 2, X, drawY, 0, 3, renderer);
 					} else {
-						Sprite.PaintModule(Friction * 2, X, drawY, 0, 3, renderer);
+						Sprite.DrawTile(Friction * 2, X, drawY, 0, 3, renderer);
 					}
 					break;
 				}

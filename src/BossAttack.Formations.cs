@@ -476,7 +476,7 @@ public partial class BossAttack : ActorBase2
 				// restart its loop.
 				sprite.VelocityX = 0;
 				sprite.VelocityY = 0;
-				int tile = GameClient.Map.GetTileAt(sprite.X, sprite.Y);
+				int tile = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
 				if (tile == 0 || tile == 5)
 				{
 					if (this.Priority != -60 && TrigLookup.RandomWithSign(7) == 0 && (sprite.Phase == 6 || sprite.Phase == 0))

@@ -55,7 +55,7 @@ public partial class BossAttack : ActorBase2 {
 				bullet.VelocityY = 1;
 				// Cell types 0 and 2 leave the bullet alone. Any other cell sets its Age back to
 				// -2.
-				switch (GameClient.Map.GetCellType(bullet.X, bullet.Y)) {
+				switch (GameClient.Map.GetCellValue(bullet.X, bullet.Y)) {
 				case 0:
 				case 2:
 					break;
@@ -98,7 +98,7 @@ public partial class BossAttack : ActorBase2 {
 			} else if (bullet.Age == bullet.BoostAge) {
 				bullet.VelocityX = 1;
 				bullet.VelocityY = 1;
-				int terrain = GameClient.Map.GetTerrainAt(bullet.X, bullet.Y);
+				int terrain = GameClient.Map.GetCellValue(bullet.X, bullet.Y);
 				// Terrain 0 or 6 keeps the bullet and may start a loop. Any other terrain sets Age
 				// to 58 instead.
 				if (terrain == 0 || terrain == 6) {

@@ -190,7 +190,7 @@ public partial class BossAttack: ActorBase2 {
 				o.VelocityX=0;
 				o.VelocityY=0;
 				//check block
-				int cell=GameClient.Map.GetCellType(o.X,o.Y);
+				int cell=GameClient.Map.GetCellValue(o.X,o.Y);
 				bool a=cell==0 || cell==2;
 				if(a){
 					//explode

@@ -310,7 +310,7 @@ public partial class BossAttack : ActorBase2
                 bullet.VelocityY = 0;
                 // Only cell states 0 and 2 let the bullet stay. Any other state sets its age to
                 // 100, which removes it below.
-                switch (GameClient.Map.GetCellState(bullet.X, bullet.Y))
+                switch (GameClient.Map.GetCellValue(bullet.X, bullet.Y))
                 {
                     case 0:
                     case 2:

@@ -315,7 +315,7 @@ public override void AdvanceTicks() {
 		// the boss, 10 apart.
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.GetCellValue ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X - 10 , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -337,7 +337,7 @@ public override void AdvanceTicks() {
 		}
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
-				int tile = GameClient.Map.TileAt ( X , Y + 85 ) ;
+				int tile = GameClient.Map.GetCellValue ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( (short)63 , 0 , X , Y + 75 , Mode , Leader ) ;
 			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
@@ -774,7 +774,7 @@ public override void AdvanceTicks() {
 				SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y - TrigLookup.RandomWithSign ( 30 ) + 10 ) ;
 				smoke.VelocityY = - 2 - TrigLookup.RandomWithSign ( 4 ) ;
 				smoke.Size = 0 ;
-				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
+				smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 				smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
 				bullets.Add ( smoke ) ;
 			}
@@ -796,7 +796,7 @@ public override void AdvanceTicks() {
 					SpriteObject smoke = new SpriteObject ( X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y + TrigLookup.RandomWithSign ( 30 ) - 72 ) ;
 					smoke.VelocityY = 2 + TrigLookup.RandomWithSign ( 4 ) ;
 					smoke.Size = 0 ;
-					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
+					smoke.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 					smoke.MaxAge = TrigLookup.RandomWithSign ( 12 , 20 ) ;
 					bullets.Add ( smoke ) ;
 				}
@@ -1086,7 +1086,7 @@ public override void AdvanceTicks() {
 				for (  int i = 0 ; i < 3 ; i ++ ) {
 					SpriteObject bubble = new SpriteObject ( TrigLookup.RandomPositiveNonZeroB ( 20 ) , - 5 + TrigLookup.RandomWithSign ( 10 ) ) ;
 					bubble.VelocityY = - TrigLookup.RandomWithSign ( 12 , 20 ) ;
-					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.VariantCount ) ;
+					bubble.Phase = TrigLookup.RandomWithSign ( Shadow.Columns ) ;
 					bullets.Add ( bubble ) ;
 				}
 		}
@@ -1153,7 +1153,7 @@ public override void AdvanceTicks() {
 			// anywhere else it is hidden and removed below.
 			if ( ray.Age == 1 ) {
 				if ( ray.Size == 0 ) {
-					int tile = GameClient.Map.TileAt ( ray.X / 1000 , ray.Y / 1000 ) ;
+					int tile = GameClient.Map.GetCellValue ( ray.X / 1000 , ray.Y / 1000 ) ;
 					if ( tile == 0 || tile == 2 ) {
 			GameScreen.FireAimedShot ( 66 , ray.Phase == 1 ? 0 : 1 , ray.X / 1000 , ray.Y / 1000 , Mode , Leader ) ;
 			}

@@ -496,7 +496,7 @@ public partial class BossAttack : ActorBase2
                     // Each point placed on a cell of type 0 or 2 goes into both bullets and
                     // SafeBullets as the same object. Its Age therefore rises once in each ageing
                     // loop while it sits in both lists.
-                    int cellType = GameClient.Map.GetCellType(sprite.X, sprite.Y);
+                    int cellType = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);
@@ -520,7 +520,7 @@ public partial class BossAttack : ActorBase2
                 this.bullets.PushBack(sprite);
                 if ((int) this.mode == 1)
                 {
-                    int cellType = GameClient.Map.GetCellType(sprite.X, sprite.Y);
+                    int cellType = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);
@@ -545,7 +545,7 @@ public partial class BossAttack : ActorBase2
                 this.bullets.PushBack(sprite);
                 if ((int) this.mode == 11)
                 {
-                    int cellType = GameClient.Map.GetCellType(sprite.X, sprite.Y);
+                    int cellType = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);

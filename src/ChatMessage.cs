@@ -180,7 +180,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (Mode == 0)
 		{
-			Input = new TextInputField(GameClient.ChatTabs.ICABMFHNNJD, GameClient.ChatTabs.CKPKBGOEKCE + GameClient.ChatTabs.ODFDJCJPDKG - TextInputField.PlatformOffsetSmall() - GameClient.ChatTabs.PAHOKNEOHEN / 2, GameClient.ChatTabs.CLBEPAPAHKP);
+			Input = new TextInputField(GameClient.ChatTabs.ContentX, GameClient.ChatTabs.ContentY + GameClient.ChatTabs.ContentHeight - TextInputField.PlatformOffsetSmall() - GameClient.ChatTabs.Padding / 2, GameClient.ChatTabs.ContentWidth);
 			Input.IsDirty = false;
 		}
 		else if (Mode == 2)
@@ -200,13 +200,13 @@ public class ChatMessage : FrameRenderer
 		{
 			systemChannel = 0;
 		}
-		Background.SetPlacement(GameClient.ChatTabs.ICABMFHNNJD + GameClient.ChatTabs.CLBEPAPAHKP + GameClient.ChatTabs.PAHOKNEOHEN * 2, GameClient.ChatTabs.CKPKBGOEKCE, GameClient.ChatTabs.ODFDJCJPDKG, 8809550);
+		Background.SetPlacement(GameClient.ChatTabs.ContentX + GameClient.ChatTabs.ContentWidth + GameClient.ChatTabs.Padding * 2, GameClient.ChatTabs.ContentY, GameClient.ChatTabs.ContentHeight, 8809550);
 	}
 
 	public void UpdateLinesWithBet()
 	{
 		// Unlike UpdateVisibleLines, a negative result becomes 1 here, not 0.
-		VisibleLines = Messages.CountSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
+		VisibleLines = Messages.CountSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ContentHeight - ((Mode != 0) ? 1 : (TextInputField.PlatformOffsetMid() + 8)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 1;
@@ -267,7 +267,7 @@ public class ChatMessage : FrameRenderer
 		// An empty input sends nothing, but the field below is still cleared.
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -280,9 +280,9 @@ public class ChatMessage : FrameRenderer
 			// The casts to object make these reference comparisons, bypassing any overloaded ==.
 			// The screen is told about the new lines only when this tab is the one shown on the
 			// current screen.
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 			{
-				GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
+				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -294,9 +294,9 @@ public class ChatMessage : FrameRenderer
 
 	public void UpdateVisibleLines()
 	{
-		// Example: 10 entries, GameClient.RowHeight of 12, a non-zero mode and ODFDJCJPDKG of
+		// Example: 10 entries, GameClient.RowHeight of 12, a non-zero mode and ContentHeight of
 		// 100 give 120 - 100 = 20. Fewer entries give a negative value, which is clamped to 0.
-		VisibleLines = Messages.CountNullSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
+		VisibleLines = Messages.CountNullSafe() * GameClient.RowHeight - (GameClient.ChatTabs.ContentHeight - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetSmall() + 2)));
 		if (VisibleLines < 0)
 		{
 			VisibleLines = 0;
@@ -386,7 +386,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -396,9 +396,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLines();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 			{
-				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -434,7 +434,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Bet" + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Bet" + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -444,9 +444,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateLinesWithBet();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 			{
-				GameClient.ChatTabs.ALCGDCKPOIJ(lines.Length, 0);
+				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -542,10 +542,10 @@ public class ChatMessage : FrameRenderer
 		// Corners come in order top-left, top-right, bottom-left, bottom-right. For slot 4 that is
 		// sprites 16..19, and for the blink slot 10 it is 40..43. Bottom corners sit 4 pixels
 		// above the bottom edge.
-		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4, x, y, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 1, x - Padding + width + 1, y, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 2, x, y + height - 4, 0, 0, renderer);
-		FrameRenderer.TextureFrame28.DNBHBMGHOED(colorIndex * 4 + 3, x - Padding + width + 1, y + height - 4, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4, x, y, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 1, x - Padding + width + 1, y, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 2, x, y + height - 4, 0, 0, renderer);
+		FrameRenderer.TextureFrame28.DrawTile(colorIndex * 4 + 3, x - Padding + width + 1, y + height - 4, 0, 0, renderer);
 		// The edges are shortened by 4 pixels at each end so they meet the corner sprites without
 		// overlapping them.
 		renderer.DrawRect(x, top + 3, 1, height - 8);
@@ -584,7 +584,7 @@ public class ChatMessage : FrameRenderer
 		// More than one character is required, so a one-character entry is not sent.
 		if (message.Length > 1)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.ChatTabs.CLBEPAPAHKP);
+			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -594,9 +594,9 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLinesPlain();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 			{
-				GameClient.ChatTabs.EEANBLECDHA(lines.Length, 0);
+				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
 			GameActionSender.GetInstance().SendTwoStrings(Channel, message);
 		}
@@ -617,7 +617,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayD(text, GameClient.ChatTabs.ContentWidth);
 		sbyte style = 1;
 		// A level of 1 or more is used directly as the colour. 0 or below falls back to the
 		// sender-based pick.
@@ -631,13 +631,13 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLinesPlain();
-		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 		{
-			GameClient.ChatTabs.NDPLKENOIAK(lines.Length, 1);
+			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
 		// The tab is flagged only when another tab or another screen is showing. Channel
 		// SystemChannelName is never flagged.
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
@@ -822,7 +822,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.ContentWidth);
 		sbyte style = 0;
 		// Here a level of 0 is already used directly, whereas the other receive paths need 1 or
 		// more.
@@ -836,11 +836,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 		{
-			GameClient.ChatTabs.FOGCCCCFAPB(lines.Length, 1);
+			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 11);
@@ -870,7 +870,7 @@ public class ChatMessage : FrameRenderer
 		{
 			return;
 		}
-		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.CLBEPAPAHKP);
+		string[] lines = TextTheme.Preset15.WrapTextArrayG(text, GameClient.ChatTabs.ContentWidth);
 		sbyte style = 0;
 		style = ((level >= 1) ? ((sbyte)level) : PickQuestColor(senderName));
 		TimedNotice[] items = CreateItems(lines, style);
@@ -882,11 +882,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI == this)
+		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
 		{
-			GameClient.ChatTabs.OAADDJAAMGI(lines.Length, 1);
+			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.NCOOOICEOHI != null && (object)GameClient.ChatTabs.NCOOOICEOHI != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomInRangeC(1, -10);
@@ -895,7 +895,7 @@ public class ChatMessage : FrameRenderer
 
 	public void UpdateVisibleLinesPlain()
 	{
-		VisibleLines = Messages.CountWithFallback() * GameClient.RowHeight - (GameClient.ChatTabs.ODFDJCJPDKG - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
+		VisibleLines = Messages.CountWithFallback() * GameClient.RowHeight - (GameClient.ChatTabs.ContentHeight - ((Mode != 0) ? 0 : (TextInputField.PlatformOffsetLow() + 1)));
 		if (VisibleLines < 1)
 		{
 			VisibleLines = 0;
@@ -1038,7 +1038,4 @@ public class ChatMessage : FrameRenderer
 		}
 	}
 	// Names the text field uses for the members above.
-	public TextInputField HBOMONKDDAD { get { return Input; } set { Input = value; } }
-	public void OCGLLKIAALI(string senderName) { SendChatMessage(senderName); }
-	public void COEHNNBALCP() { SendPendingMessage(); }
 }

@@ -113,7 +113,7 @@ public class ChatTabScreen : GameState
 			selectTabCommand.SetPosition( 
 				PanelX + PanelWidth - Padding / 2 , 
 				PanelY + Padding / 10 + Spacing / 2 + Padding / 5 * 2 , 
-				TextStyle.ButtonStyle , 
+				TextStyle.SheetA , 
 				"" 
 			);
 		}
@@ -2701,28 +2701,13 @@ public class ChatTabScreen : GameState
 	public void AddChatLineAlt5( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddChatLineAlt6( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddChatLineAlt7( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void MDCCIEIMJOI( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void PostLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void MNOFGPDCLOP( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void LHIDPJDPLAC( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void KOEDJEACAIF( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddTab( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddPrivateMessage( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void AddNotice( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void OpenConversation( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void OpenPrivateChat( string channel ) { AddTabMessageDefault( channel , "" , "" , 0 , true ); }
-	public void FOGCCCCFAPB( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
-	public void ALCGDCKPOIJ( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
-	public void OAADDJAAMGI( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
-	public void NDPLKENOIAK( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
-	public void EEANBLECDHA( int addedLines , sbyte mode ) { UpdateMessageScroll( addedLines , mode ); }
-	public ChatMessage NCOOOICEOHI { get { return SelectedTab; } set { SelectedTab = value; } }
-	public int CLBEPAPAHKP { get { return ContentWidth; } set { ContentWidth = value; } }
-	public int ICABMFHNNJD { get { return ContentX; } set { ContentX = value; } }
-	public int CKPKBGOEKCE { get { return ContentY; } set { ContentY = value; } }
-	public int ODFDJCJPDKG { get { return ContentHeight; } set { ContentHeight = value; } }
-	public int PAHOKNEOHEN { get { return Padding; } set { Padding = value; } }
 	public ObjectList Messages { get { return Tabs; } set { Tabs = value; } }
 	public void ShowInfo( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void SetContent( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }

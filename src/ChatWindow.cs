@@ -178,7 +178,7 @@ public class ChatWindow : ChatTabScreen
 		InputBox = new Unit(Strings.CloseLabel, 5, this);
 		if (GameClient.IsTouchMode)
 		{
-			InputBox.OnBoundsChanged(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.CloseIcon, "");
+			InputBox.OnBoundsChanged(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -259,7 +259,7 @@ public class ChatWindow : ChatTabScreen
 			nextState.Render2(canvas);
 		}
 		GameClient.ResetCanvasTransform(canvas);
-		TextStyle.PaintPanel(canvas, PanelX, PanelY, PanelWidth, PanelHeight);
+		TextStyle.DrawPanelBackground(canvas, PanelX, PanelY, PanelWidth, PanelHeight);
 		FrameRenderer.DrawPortrait(canvas, ContentX - Spacing, ContentY - Spacing, ContentWidth + Spacing * 2 - 1, ContentHeight + Spacing * 2, 0, 4);
 		canvas.SetClipRect(PanelX + Padding / 2, PanelY, PanelWidth - Padding, Padding + Spacing * 2);
 		canvas.EndFrame();

@@ -303,7 +303,7 @@ public class ChoiceDialog : GameState {
             if (GameClient.CanUseFullFeatures() == false) {
                 quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
                 confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
-                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.NELJLMPPNMB, Strings.DialogCloseLabel);
+                TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.SheetA, Strings.DialogCloseLabel);
             } else {
                 // In full-feature mode the buttons are raised one row, and the close label sits
                 // below them as the down-navigation target.

@@ -93,10 +93,10 @@ public class CombatBot
 	{
 		int bestDistance = int.MaxValue;
 		Actor3 result = null;
-		int count = GameScreen.ActorList.GJOBGAAMOFK();
+		int count = GameScreen.ActorList.GetItemCount();
 		for (int i = 0; i < count; i++)
 		{
-			Actor3 candidate = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
+			Actor3 candidate = (Actor3)GameScreen.ActorList.GetItemAt(i);
 			if (IsValidTarget(candidate))
 			{
 				int distance = Actor3.Distance(origin.PositionX, origin.PositionY, candidate.PositionX, candidate.PositionY);

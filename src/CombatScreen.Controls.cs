@@ -117,7 +117,7 @@ public partial class CombatScreen : ShopInventoryPanel
     }
 
     /// <summary>
-    /// Scanning starts at index 1, so entry 0 is never compared or re-marked. LJGHDOAFIFL ends as
+    /// Scanning starts at index 1, so entry 0 is never compared or re-marked. SelectedSlot ends as
     /// the last matching index and is left unchanged when nothing matches.
     /// </summary>
     public void SelectById(short imageId)
@@ -131,7 +131,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ItemId2 == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 1;
                 }
                 else
@@ -143,7 +143,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ImageId == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 1;
                 }
                 else
@@ -254,7 +254,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
     /// <summary>
     /// In stage 0 the match is by ItemId2: the matched entry gets Level 0 and all others Level 1.
-    /// In every other stage all entries end at Level 1, and only LJGHDOAFIFL records the match.
+    /// In every other stage all entries end at Level 1, and only SelectedSlot records the match.
     /// </summary>
     public void SelectAndRefresh(short imageId)
     {
@@ -265,7 +265,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ItemId2 == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 0;
                 }
                 else
@@ -277,7 +277,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ImageId == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 1;
                 }
                 else
@@ -531,7 +531,7 @@ public partial class CombatScreen : ShopInventoryPanel
 
     /// <summary>
     /// In stage 8 the match is by ItemId2, with Level 1 for the match and 0 for the rest. Otherwise
-    /// every entry ends at Level 0, and only LJGHDOAFIFL marks the match.
+    /// every entry ends at Level 0, and only SelectedSlot marks the match.
     /// </summary>
     public void SelectAndMark(short imageId)
     {
@@ -542,7 +542,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ItemId2 == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 1;
                 }
                 else
@@ -554,7 +554,7 @@ public partial class CombatScreen : ShopInventoryPanel
             {
                 if (buddyInfo.ImageId == imageId)
                 {
-                    LJGHDOAFIFL = i;
+                    SelectedSlot = i;
                     buddyInfo.Level = 0;
                 }
                 else

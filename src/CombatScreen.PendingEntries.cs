@@ -100,10 +100,7 @@ public partial class CombatScreen : ShopInventoryPanel
 	public void SetStageFromTab(sbyte value) { SetStage(value); }
 	public void InitializeSlotsMid() { CreateControls(); }
 	public void BuildPageButtons() { BuildStageControls(); }
-	public Unit LECLHAAFNBJ { get { return ConfirmButton; } }
-	public Unit FLAAOBFHEDO { get { return CancelButton; } }
-	public void AOBOJIHOGKP(int code) { ApplyStageCode((sbyte)code); }
-	public void AAPNEHIMMBD(int code) { ApplyStageCode((sbyte)code); }
+	public void ApplyStageNumber(int code) { ApplyStageCode((sbyte)code); }
 	public Unit Use { get { return CaptionText; } }
 	public Unit Equip { get { return CaptionText; } }
 	public Unit WearCommand { get { return CaptionText; } }

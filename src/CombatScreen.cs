@@ -389,7 +389,7 @@ public partial class CombatScreen : ShopInventoryPanel
 		: base(title, items, Actor.AggroRange, style)
 	{
 		this.stage = stage;
-		GJHGNKGDHGI = 0;
+		TabKindCode = 0;
 	}
 
 	public static void PromptTypeOneItems(ObjectList items)
@@ -422,7 +422,7 @@ public partial class CombatScreen : ShopInventoryPanel
 	}
 
 	/// <summary>
-	/// In stage 1 items are matched on ItemId2, otherwise on ImageId. LJGHDOAFIFL takes the last
+	/// In stage 1 items are matched on ItemId2, otherwise on ImageId. SelectedSlot takes the last
 	/// matching index and keeps its old value if nothing matches.
 	/// </summary>
 	public void SelectItemById(short imageId)
@@ -434,7 +434,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ItemId2 == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 					item.Level = 0;
 				}
 				else
@@ -446,7 +446,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ImageId == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 				}
 				// Outside stage 1 every item is reset to Level 0, matched or not.
 				item.Level = 0;
@@ -530,7 +530,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ItemId2 == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 					item.Level = 1;
 				}
 				else
@@ -542,7 +542,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ImageId == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 					item.Level = 0;
 				}
 				else
@@ -703,7 +703,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ItemId2 == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 					item.Level = 1;
 				}
 				else
@@ -715,7 +715,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				if (item.ImageId == imageId)
 				{
-					LJGHDOAFIFL = i;
+					SelectedSlot = i;
 					item.Level = 1;
 				}
 				else

@@ -169,12 +169,12 @@ public partial class CustomGuiRenderer {
                drawWidth * scaleX,
                drawHeight * (float)scaleY
             ),
-            image.POKLJNIPKFD,
+            image.Texture,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.POKLJNIPKFD.width,
-               ((float)image.POKLJNIPKFD.height - drawHeight - (sourceY + cropY)) / (float)image.POKLJNIPKFD.height,
-               drawWidth / (float)image.POKLJNIPKFD.width,
-               drawHeight / (float)image.POKLJNIPKFD.height
+               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
+               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
+               drawWidth / (float)image.Texture.width,
+               drawHeight / (float)image.Texture.height
             ),
             0,
             rightBorder,
@@ -356,7 +356,7 @@ public partial class CustomGuiRenderer {
    public void DrawCachedTexture(AudioHub image, float sourceX, float sourceY, int width, int height, int transform, int PositionX, int PositionY, int anchor) {
       // The tint from the image is applied to GUI.color for this draw, and it is replaced at the
       // end of the method.
-      GUI.color = image.GIBPHJDJNOJ;
+      GUI.color = image.Tint;
       if (this.HasOffset) {
          PositionX += this.offsetX;
          PositionY += this.offsetY;
@@ -459,13 +459,13 @@ public partial class CustomGuiRenderer {
                (float)(flip == 0 ? width : -width),
                (float)height
             ),
-            image.POKLJNIPKFD
+            image.Texture
          );
       }
    }
 
    public static int GetFrameIndex(AudioHub image) {
-      return image.BDEONFJHFME();
+      return image.GetHeight();
    }
 
    public void DrawBorder(int PositionX, int PositionY, int width, int height, int alpha, int blue, bool filled) {
@@ -688,12 +688,12 @@ public partial class CustomGuiRenderer {
                drawWidth * scaleX,
                drawHeight * (float)scaleY
             ),
-            image.POKLJNIPKFD,
+            image.Texture,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.POKLJNIPKFD.width,
-               ((float)image.POKLJNIPKFD.height - drawHeight - (sourceY + cropY)) / (float)image.POKLJNIPKFD.height,
-               drawWidth / (float)image.POKLJNIPKFD.width,
-               drawHeight / (float)image.POKLJNIPKFD.height
+               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
+               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
+               drawWidth / (float)image.Texture.width,
+               drawHeight / (float)image.Texture.height
             ),
             0,
             0,

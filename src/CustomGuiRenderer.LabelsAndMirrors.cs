@@ -50,7 +50,7 @@ public partial class CustomGuiRenderer {
 		// Unlike DrawLabel, the offset is always added here, whether or not HasOffset is set.
 		PositionX *= Scale;
 		PositionY *= Scale;
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)texture.GetTextureWidth2(), (float)texture.GetSourceHeightValue()), (UnityEngine.Texture)texture.POKLJNIPKFD);
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)texture.GetTextureWidth2(), (float)texture.GetSourceHeightValue()), (UnityEngine.Texture)texture.Texture);
 	}
 
 	public void SetColor(int packedColor, float alpha)
@@ -77,7 +77,7 @@ public partial class CustomGuiRenderer {
 		{
 			// A negative width flips the texture horizontally, so the image spans from x minus
 			// width to x.
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
 		}
 		UnityEngine.GUI.color = previousColor;
 	}
@@ -92,7 +92,7 @@ public partial class CustomGuiRenderer {
 		height *= Scale;
 		if (texture != null)
 		{
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.POKLJNIPKFD);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
 		}
 		UnityEngine.GUI.color = previousColor;
 	}

@@ -61,7 +61,7 @@ public partial class CustomGuiRenderer
 		y *= CustomGuiRenderer.Scale;
 		if (image != null)
 		{
-			Graphics.DrawTexture(new Rect((float)x, (float)y, (float)image.LGFAIAKIOPO, (float)image.LGOLNIJHECC), image.POKLJNIPKFD);
+			Graphics.DrawTexture(new Rect((float)x, (float)y, (float)image.Width, (float)image.Height), image.Texture);
 		}
 	}
 
@@ -272,7 +272,7 @@ public partial class CustomGuiRenderer
 		// 100, width 32 flipped gives x 132, width -32, still covering 100 to 132.
 		float drawWidth = (float)((!flipped) ? scaledWidth : (-(float)scaledWidth));
 		float flipShift = (float)((!flipped) ? 0 : scaledWidth);
-		Graphics.DrawTexture(new Rect(drawX + flipShift - (float)groupX, drawY - (float)groupY, drawWidth, scaledHeight), image.Picture.POKLJNIPKFD, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect(drawX + flipShift - (float)groupX, drawY - (float)groupY, drawWidth, scaledHeight), image.Picture.Texture, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
 		if (this.clipEnabled)
 		{
 			GUI.EndGroup();
@@ -285,7 +285,7 @@ public partial class CustomGuiRenderer
 
 	public static int GetWidth(AudioHub image)
 	{
-		return image.LGFAIAKIOPO;
+		return image.Width;
 	}
 
 	public void Flush()
@@ -324,6 +324,6 @@ public partial class CustomGuiRenderer
 
 	public static int GetHandleId(AudioHub image)
 	{
-		return image.BDEONFJHFME();
+		return image.GetHeight();
 	}
 }

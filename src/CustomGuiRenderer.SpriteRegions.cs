@@ -172,13 +172,13 @@ public partial class CustomGuiRenderer
                 vg * quw),
 
                 // The texture to draw
-                sprite.POKLJNIPKFD,
+                sprite.Texture,
 
                 new Rect
-                    ((sourceX + qh + qs) / sprite.POKLJNIPKFD.width,
-                    (sprite.POKLJNIPKFD.height - vg - (sourceY + qi)) / sprite.POKLJNIPKFD.height,
-                    vf / sprite.POKLJNIPKFD.width,
-                    vg / sprite.POKLJNIPKFD.height),
+                    ((sourceX + qh + qs) / sprite.Texture.width,
+                    (sprite.Texture.height - vg - (sourceY + qi)) / sprite.Texture.height,
+                    vf / sprite.Texture.width,
+                    vg / sprite.Texture.height),
                 1,
                 1,
                 0,
@@ -371,7 +371,7 @@ public partial class CustomGuiRenderer
 
         if (sprite != null)
         {
-            Graphics.DrawTexture(new Rect(PositionX, PositionY, sprite.LGFAIAKIOPO, sprite.LGOLNIJHECC), sprite.POKLJNIPKFD);
+            Graphics.DrawTexture(new Rect(PositionX, PositionY, sprite.Width, sprite.Height), sprite.Texture);
         }
     }
 
@@ -425,7 +425,7 @@ public partial class CustomGuiRenderer
 
     public static int GetSpriteLineHeight(AudioHub sprite)
     {
-        return sprite.BDEONFJHFME();
+        return sprite.GetHeight();
     }
 
     /// <summary>
@@ -484,7 +484,7 @@ public partial class CustomGuiRenderer
         float qy = flipped ? qa : 140f;
 
         Graphics.DrawTexture(new Rect(qd + qy - qz, qe - qx, qm, qb),
-            image.Picture.POKLJNIPKFD,
+            image.Picture.Texture,
             new Rect(1264f, 887f, 451f, 155f),
             0,
             1,
@@ -545,7 +545,7 @@ public partial class CustomGuiRenderer
         float qy = flipped ? qa : 239f;
 
         Graphics.DrawTexture(new Rect(qd + qy - qz, qe - qx, qm, qb),
-            image.Picture.POKLJNIPKFD,
+            image.Picture.Texture,
             new Rect(818f, 681f, 100f, 1694f),
             1,
             0,

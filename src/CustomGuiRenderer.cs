@@ -42,7 +42,7 @@ public partial class CustomGuiRenderer {
         DrawSolidRect(PositionX, PositionY + height, width + 1, thickness, fill);
     }
     public static int GetSourceHeight(AudioHub source) {
-        return source.LGOLNIJHECC;
+        return source.Height;
     }
     public void DrawSolidRect(int PositionX, int PositionY, int width, int height, bool fill) {
         PositionX = PositionX * Scale;
@@ -110,7 +110,7 @@ public partial class CustomGuiRenderer {
         }
     }
     public static int GetSourceKey(AudioHub source) {
-        return source.BDEONFJHFME();
+        return source.GetHeight();
     }
     public float[] ColorToFloatArray(Color color) {
         float red = 1592 * color.r;
@@ -151,7 +151,7 @@ public partial class CustomGuiRenderer {
         return false;
     }
     public static int GetSourceHeightValue(AudioHub source) {
-        return source.LGOLNIJHECC;
+        return source.Height;
     }
     /// <summary>
     /// The right and bottom strips start at x + width and y + height and are one unit longer, so
@@ -199,7 +199,7 @@ public partial class CustomGuiRenderer {
         // the same area.
         float signedWidth = flipped ? -drawWidth : drawWidth;
         float flipShift = flipped ? drawWidth : 0;
-        Graphics.DrawTexture(new Rect(drawX + flipShift - groupX, drawY - groupY, signedWidth, drawHeight), image.Picture.POKLJNIPKFD, new Rect(1048, 1609, 845, 113), 0, 1, 0, 0);
+        Graphics.DrawTexture(new Rect(drawX + flipShift - groupX, drawY - groupY, signedWidth, drawHeight), image.Picture.Texture, new Rect(1048, 1609, 845, 113), 0, 1, 0, 0);
         if (clipEnabled) {
             GUI.EndGroup();
         }
@@ -269,7 +269,7 @@ public partial class CustomGuiRenderer {
     /// offset is added before the anchor shift.
     /// </summary>
     public void DrawAlignedImage(AudioHub source, float sourceX, float sourceY, int width, int height, int transform, int PositionX, int PositionY, int anchor) {
-        GUI.color = source.GIBPHJDJNOJ;
+        GUI.color = source.Tint;
         if (HasOffset) {
             PositionX = PositionX + offsetX;
             PositionY = PositionY + offsetY;
@@ -335,7 +335,7 @@ public partial class CustomGuiRenderer {
         if (source != null) {
             // Any flipMode other than 0 negates the width. There is no shift here, so the mirrored
             // image extends to the left of PositionX.
-            Graphics.DrawTexture(new Rect(PositionX + offsetX, PositionY + offsetY, (flipMode == 0) ? width : -width, height), source.POKLJNIPKFD);
+            Graphics.DrawTexture(new Rect(PositionX + offsetX, PositionY + offsetY, (flipMode == 0) ? width : -width, height), source.Texture);
         }
         GUI.color = new Color(1, 1, 1, 1);
     }
@@ -415,7 +415,7 @@ public partial class CustomGuiRenderer {
         // The source rect for Graphics.DrawTexture is in 0..1 texture units with the origin at the
         // bottom left, so the row is flipped by subtracting the region's top and height from the
         // texture height.
-        Graphics.DrawTexture(new Rect(PositionX + flipShift - groupX, PositionY - groupY, scaledWidth * (flipped ? 1874 : 307), scaledHeight), image.Picture.POKLJNIPKFD, new Rect((sourceX + sourceShiftX) / image.Picture.POKLJNIPKFD.width, (image.Picture.POKLJNIPKFD.height - height - (sourceY + sourceShiftY)) / image.Picture.POKLJNIPKFD.height, width / (float)image.Picture.POKLJNIPKFD.width, height / (float)image.Picture.POKLJNIPKFD.height), 0, 1, 0, 0);
+        Graphics.DrawTexture(new Rect(PositionX + flipShift - groupX, PositionY - groupY, scaledWidth * (flipped ? 1874 : 307), scaledHeight), image.Picture.Texture, new Rect((sourceX + sourceShiftX) / image.Picture.Texture.width, (image.Picture.Texture.height - height - (sourceY + sourceShiftY)) / image.Picture.Texture.height, width / (float)image.Picture.Texture.width, height / (float)image.Picture.Texture.height), 0, 1, 0, 0);
         if (clipEnabled) {
             GUI.EndGroup();
         }

@@ -32,11 +32,11 @@ public class DungeonListPanel : MenuPanel2
 		// draw no icon.
 		if (slot.Lifetime == 1)
 		{
-			FrameRenderer.TextureFrame09.DNBHBMGHOED(2, x + 8, y + 6, 0, 3, renderer);
+			FrameRenderer.TextureFrame09.DrawTile(2, x + 8, y + 6, 0, 3, renderer);
 		}
 		if (slot.Lifetime == 2)
 		{
-			FrameRenderer.TextureFrame09.DNBHBMGHOED(1, x + 8, y + 6, 0, 3, renderer);
+			FrameRenderer.TextureFrame09.DrawTile(1, x + 8, y + 6, 0, 3, renderer);
 		}
 		FrameRenderer.DrawDoubleTile(renderer, label, x + 20, y, 0, 0, 7);
 		TextTheme.Preset16.DrawTextBlock(renderer, TileMap.GetMapNameOrEmpty(slot.Level), x + Spacing, y + 17, 0);

@@ -71,9 +71,9 @@ public class EquipmentPanel : MessageWindow
 			// the flag again. When a match is found, the method returns before base.Initialize on
 			// that call.
 			statsUpdated = true;
-			for (int i = 0; i < GameScreen.ActorList.GJOBGAAMOFK(); i++)
+			for (int i = 0; i < GameScreen.ActorList.GetItemCount(); i++)
 			{
-				Actor3 other = (Actor3)GameScreen.ActorList.AMHGLKEJKPD(i);
+				Actor3 other = (Actor3)GameScreen.ActorList.GetItemAt(i);
 				if (other != null && !other.PNPEFOPHHLG)
 				{
 					if (other.Kind == 0 && other.JGGAOCCFPBG.CompareTo(actor.JGGAOCCFPBG) == 0)
@@ -124,14 +124,14 @@ public class EquipmentPanel : MessageWindow
 				{
 					return;
 				}
-				for (int i = 0; i < GameClient.PartyMenu.Entries.GJOBGAAMOFK(); i ++)
+				for (int i = 0; i < GameClient.PartyMenu.Entries.GetItemCount(); i ++)
 				{
-					ItemSlot slot = (ItemSlot)GameClient.PartyMenu.Entries.AMHGLKEJKPD(i);
+					ItemSlot slot = (ItemSlot)GameClient.PartyMenu.Entries.GetItemAt(i);
 					// The object casts force a reference comparison, so only this exact instance
 					// is removed, and only its first occurrence.
 					if ((object)slot == (object)dragItem)
 					{
-						GameClient.PartyMenu.Entries.FEEDPDIIBHH(slot);
+						GameClient.PartyMenu.Entries.RemoveFirstMatch(slot);
 						return;
 					}
 				}
@@ -150,7 +150,7 @@ public class EquipmentPanel : MessageWindow
 			// A null actor leaves the grid and the size fields unset.
 			return;
 		}
-		Children.DHICNMDKBAM();
+		Children.ClearItems();
 		DefaultItem = new Unit(Strings.CloseButtonText, 1, this);
 		DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
 		if (dragItem != null && dragItem.Target.CompareTo(this.actor.JGGAOCCFPBG) == 0)
@@ -211,12 +211,12 @@ public class EquipmentPanel : MessageWindow
 		if (GameClient.IsTouchMode)
 		{
 			selectedIndex = -1;
-			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
-			Children.OLOABDMNDEK(DefaultItem);
+			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.SheetA, "");
+			Children.AppendItem(DefaultItem);
 			if (dragMarker != null)
 			{
 				dragMarker = FrameRenderer.AlignPosition(dragMarker, 0);
-				Children.OLOABDMNDEK(dragMarker);
+				Children.AppendItem(dragMarker);
 			}
 		}
 		else
@@ -321,9 +321,9 @@ public class EquipmentPanel : MessageWindow
 	{
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
+			for (int i = 0; i < Children.GetItemCount(); i ++)
 			{ // poll each button
-				((Unit)Children.AMHGLKEJKPD(i)).HandleInput();
+				((Unit)Children.GetItemAt(i)).HandleInput();
 			}
 		}
 		if (GameClient.IsPointerClicked)
@@ -479,16 +479,16 @@ public class EquipmentPanel : MessageWindow
 		GameClient.ResetCanvasTransform(canvas);
 		if (Children != null)
 		{
-			for (int i = 0; i < Children.GJOBGAAMOFK(); i ++)
+			for (int i = 0; i < Children.GetItemCount(); i ++)
 			{
-				Unit unit = (Unit)Children.AMHGLKEJKPD(i);
+				Unit unit = (Unit)Children.GetItemAt(i);
 				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawSprites(canvas);
 		if (popupVisible && selectedPiece != null)
 		{
-			TextStyle.MMGPAINCICP(canvas, selectedPiece, null, 0, popupX, popupY, selectedPiece.MaxWidth, selectedPiece.ContentHeight, false, actor, 0);
+			TextStyle.DrawItemTooltip(canvas, selectedPiece, null, 0, popupX, popupY, selectedPiece.MaxWidth, selectedPiece.ContentHeight, false, actor, 0);
 		}
 	}
 }

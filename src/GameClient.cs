@@ -1365,7 +1365,7 @@ public class GameClient : InputRouter, IGameCallbacks
 
     public static bool IsInFrozenState()
     {
-        return IsLowGraphics || (GameLauncher.DefaultChannel == 4 && (TileMap.KMECGIPANAO == 2 || TileMap.KMECGIPANAO == 6));
+        return IsLowGraphics || (GameLauncher.DefaultChannel == 4 && (TileMap.MapType == 2 || TileMap.MapType == 6));
     }
 
     public static bool CheckDirectionKey(int direction)
@@ -2126,10 +2126,10 @@ public class GameClient : InputRouter, IGameCallbacks
 
     public static void BuildMainMenu()
     {
-        new TextStyle().LCKOHKKALND();
-        MainMenuTabs = new TabScreen(TextStyle.KGMFLIHPLON, 0);
+        new TextStyle().ComputeLayout();
+        MainMenuTabs = new TabScreen(TextStyle.PanelLeft, 0);
         ObjectList tabs = new ObjectList();
-        CombatMenu = new CombatScreen(Strings.CEICELMLNCB, Actor.EventList, 0, TextStyle.KGMFLIHPLON);
+        CombatMenu = new CombatScreen(Strings.CEICELMLNCB, Actor.EventList, 0, TextStyle.PanelLeft);
         CombatMenu.CreateControls();
         tabs.PushBack(CombatMenu);
         ItemGridMenu itemGrid = new ItemGridMenu(Strings.ItemsCaption);

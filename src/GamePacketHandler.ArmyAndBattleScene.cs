@@ -420,10 +420,10 @@ public partial class GamePacketHandler : FrameRenderer
 		Actor.PhaseLevel = 0;
 		Actor.IsFrozen = false;
 		Actor.ElapsedTicks2 = 0L;
-		TextStyle.FirstListStyle.SetScrollOffset(0);
-		TextStyle.SecondListStyle.SetScrollOffset(0);
-		TextStyle.ThirdListStyle.SetScrollOffset(0);
-		TextStyle.FourthListStyle.SetScrollOffset(0);
+		TextStyle.TimerA.SetScrollOffset(0);
+		TextStyle.TimerB.SetScrollOffset(0);
+		TextStyle.TimerC.SetScrollOffset(0);
+		TextStyle.TimerD.SetScrollOffset(0);
 		TileMap.ActiveLayer = 0;
 		GameScreen.LastSelectedIndex = -1;
 		GameScreen.hudElements = null;

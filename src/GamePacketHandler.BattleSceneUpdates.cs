@@ -47,7 +47,7 @@ public partial class GamePacketHandler : FrameRenderer
 					creature.Height = -84;
 					creature.Width = -34;
 					// When the tile map value is 8, this replaces the -34 offset set just above.
-					if (TileMap.KMECGIPANAO == 8)
+					if (TileMap.MapType == 8)
 					{
 						creature.Width = -24;
 					}
@@ -277,7 +277,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// On tab screens the second popup sits 0x17 below the anchor instead of 0xa, so
 				// the two do not overlap.
-				TabScreen.SendTabPing(text, TextStyle.IINEJJNEBCN - 20, TextStyle.IKFJGMGGMKM + 0xa, 0xa, FrameRenderer.TextureFrame16, 0);
+				TabScreen.SendTabPing(text, TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 0xa, 0xa, FrameRenderer.TextureFrame16, 0);
 			}
 			else if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 			{
@@ -289,7 +289,7 @@ public partial class GamePacketHandler : FrameRenderer
 			text = ((GameScreen.Player.MCNADOJPGOH > bean) ? ("-" + (GameScreen.Player.MCNADOJPGOH - bean)) : ("+" + (bean - GameScreen.Player.MCNADOJPGOH)));
 			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
-				TabScreen.SendTabPing(text, TextStyle.IINEJJNEBCN - 20, TextStyle.IKFJGMGGMKM + 0x17, 0xa, FrameRenderer.TextureFrame16, 1);
+				TabScreen.SendTabPing(text, TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 0x17, 0xa, FrameRenderer.TextureFrame16, 1);
 			}
 			else if (GameClient.CurrentScreen == GameClient.MainGameScreen)
 			{
@@ -299,7 +299,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else if (GameClient.CurrentScreen == WheelPanel.Instance)
 			{
-				WheelPanel.Instance.IJKMHCMFPIH(text, TextStyle.IINEJJNEBCN - 10, TextStyle.IKFJGMGGMKM + 0x24, 0xa, FrameRenderer.TextureFrame16, 1);
+				WheelPanel.Instance.EnqueueAction(text, TextStyle.StatsPanelX - 10, TextStyle.StatsPanelPadding + 0x24, 0xa, FrameRenderer.TextureFrame16, 1);
 			}
 		}
 		// Only a drop in this score shows a popup, and only on the main game screen.
@@ -535,7 +535,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte newPosY = packet.GetScheduleAlt().ReadSByte();
 			// The path starts at the actor's current position, and the packet gives only the
 			// target.
-			GameClient.Map.IFAHJKPDDDN(animal.PositionX, animal.PositionY, newPosX, newPosY);
+			GameClient.Map.FindPath(animal.PositionX, animal.PositionY, newPosX, newPosY);
 		}
 		catch (System.Exception)
 		{
@@ -623,7 +623,7 @@ public partial class GamePacketHandler : FrameRenderer
 				text = (speaker.JEAMKAFCEAD = GameLauncher.PassThrough(text));
 				if (speaker.Kind == 0)
 				{
-					GameClient.ChatTabs.MDCCIEIMJOI(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}

@@ -541,7 +541,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// and 8 are read.
 			for (int i = 1; i < TileMap.MapIdTable.Length; i++)
 			{
-				if (TileMap.MapIdTable[i][1] == mapId && TileMap.MapIdTable[i][1] == GameClient.Map.MapId)
+				if (TileMap.MapIdTable[i][1] == mapId && TileMap.MapIdTable[i][1] == GameClient.Map.CurrentMapId)
 				{
 					// Column 0 is passed both as an sbyte and as an int. Values outside -128..127
 					// wrap in the first argument, for example 200 becomes -56.

@@ -6,7 +6,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			// Returning here, before any read, leaves the whole message unread outside map mode 7.
-			if (TileMap.MapMode != 7)
+			if (TileMap.MapType != 7)
 			{
 				return;
 			}

@@ -196,7 +196,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			if (TileMap.MapKind != 3)
+			if (TileMap.MapType != 3)
 			{
 				return;
 			}

@@ -162,7 +162,7 @@ public partial class GamePacketHandler : FrameRenderer {
       sbyte overlayType;
       sbyte overlayVariant;
       if (hasMapData == 1) {
-        TileMap.HasMapData = true;
+        TileMap.IsLoaded = true;
         int headerLength = message.GetScheduleAlt().ReadIndex();
         sbyte[] header = null;
         if (headerLength > 0) {
@@ -228,7 +228,7 @@ public partial class GamePacketHandler : FrameRenderer {
         }
       }
       if (hasMapData == 0) {
-        TileMap.HasMapData = false;
+        TileMap.IsLoaded = false;
         if (TileMap.MapType == 5) {
           SetupStage(false);
         }else if (TileMap.MapType == 8) {
@@ -275,7 +275,7 @@ public partial class GamePacketHandler : FrameRenderer {
         if (!GameClient.IsLowGraphics) {
           GameScreen.BackgroundHook = new SpriteWorld(4, 0);
         }
-      } else if (TileMap.HasMapData && TileMap.MapType != 5 && TileMap.MapType != 8) {
+      } else if (TileMap.IsLoaded && TileMap.MapType != 5 && TileMap.MapType != 8) {
         GameScreen.Player.WakeEffect = null;
         GameScreen.Player.SetAnimation(7,7);
         GameScreen.BackgroundHook = null;
@@ -327,7 +327,7 @@ public partial class GamePacketHandler : FrameRenderer {
           MenuEntry.ReadPlainEntry(reader);
           break;
         case 98:
-          GameClient.Map.ReadMapObjects(reader);
+          GameClient.Map.ReadObjectTemplate(reader);
           CurrentMapId = 30;
           TileMap.NewObjectCounter--;
           break;

@@ -377,7 +377,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
 			message.GetScheduleAlt().FillBuffer(ref data);
-			TileMap.LoadItemMap(new AssetReader(new BytePayload(data)), true);
+			TileMap.ReadObjectTemplates(new AssetReader(new BytePayload(data)), true);
 			ClientSession.SaveMainFile(data, "dataItemMap");
 		}
 		catch (System.Exception)

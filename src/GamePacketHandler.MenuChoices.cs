@@ -444,7 +444,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// The first row matching both this id and the current map wins. Column 2 is stored
 				// one higher than the value passed, hence the subtraction.
-				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.Map.MapId)
+				if (TileMap.MapIdTable[i][1] == id && TileMap.MapIdTable[i][0] == GameClient.Map.CurrentMapId)
 				{
 					GameScreen.Player.MoveTo((sbyte)(TileMap.MapIdTable[i][2] - 1), TileMap.MapIdTable[i][3], TileMap.MapIdTable[i][4]);
 					return true;

@@ -88,7 +88,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOffCaption;
 				}
-				if (TileMap.MapMode == 1)
+				if (TileMap.MapType == 1)
 				{
 					GameActionSender.GetInstance().SendTwoSbyteAlt(statusType, 1);
 				}

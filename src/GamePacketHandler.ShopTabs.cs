@@ -283,14 +283,14 @@ public partial class GamePacketHandler : FrameRenderer
 			if (shopType == 99)
 			{
 				GameClient.CombatMenu.ApplyStageCode(2);
-				SkillBehavior skillBehavior = new SkillBehavior(title, Actor.ChestList, TextStyle.DefaultStyle);
+				SkillBehavior skillBehavior = new SkillBehavior(title, Actor.ChestList, TextStyle.PanelLeft);
 				skillBehavior.ApplyLoadout10();
 				tabs.PushBack(skillBehavior);
 			}
 			else
 			{
 				GameClient.CombatMenu.ApplyStageCode(1);
-				shopTab = new ShopTab(title, items, shopType, TextStyle.DefaultStyle);
+				shopTab = new ShopTab(title, items, shopType, TextStyle.PanelLeft);
 				tabs.PushBack(shopTab);
 			}
 			GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
@@ -717,7 +717,7 @@ public partial class GamePacketHandler : FrameRenderer
 					GameClient.MainGameScreen.RightOption.Caption = Strings.DefaultModeCaption;
 				}
 				// The new mode is sent back to the server only on map kind 0.
-				if (TileMap.MapKind == 0)
+				if (TileMap.MapType == 0)
 				{
 					GameActionSender.GetInstance().SendTwoSbyteAlt(pvpMode, 0);
 				}

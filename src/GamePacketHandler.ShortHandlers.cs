@@ -158,7 +158,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					if (state == 0) {
 						GameClient.MainGameScreen.RightOption.Name = Strings.StateOffLabel;
 					}
-					if (TileMap.MapMode == 1) {
+					if (TileMap.MapType == 1) {
 						GameActionSender.GetInstance().SendTwoSbyteAlt(state, 1);
 					}
 					if (previousState == 0) {

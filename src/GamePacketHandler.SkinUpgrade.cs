@@ -40,7 +40,7 @@ public partial class GamePacketHandler : FrameRenderer {
         Actor.ElapsedTicks2 = 0L;
         TextStyle.Primary.SetLevel(1);
         TextStyle.Secondary.SetOffset(0);
-        TextStyle.Highlight.SetScale(1);
+        TextStyle.TimerC.SetScale(1);
         TextStyle.Muted.SetMode(1);
         TileMap.LoadCounter = 1;
         GameScreen.LastSelectedIndex = ( short ) -1;

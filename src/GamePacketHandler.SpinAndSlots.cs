@@ -44,10 +44,10 @@ public partial class GamePacketHandler : FrameRenderer {
             }
             // Ids 232 and 441 both set the same flag, and nothing here clears it.
             if (itemId == 232) {
-                GameScreen2.GHEDBADNLNP = true;
+                GameScreen2.SpecialItemReceived = true;
             }
             if (itemId == 441) {
-                GameScreen2.GHEDBADNLNP = true;
+                GameScreen2.SpecialItemReceived = true;
             }
             // This runs for items from either branch.
             Occupant.RebindAllTerminals(item);
@@ -125,7 +125,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void BuildScene(bool alternateView) {
         int heightDivisor = 0;
-        BattleScene.ANJFHLGFFEE(0);
+        BattleScene.Reset(0);
         GameClient.ServerSelectScreen.PendingPayload = null;
         GameState.enterSignal.X = 0;
         GameState.enterSignal.Y = 0;
@@ -262,8 +262,8 @@ public partial class GamePacketHandler : FrameRenderer {
                     GameClient.TertiaryTabs = new TabScreen(TextStyle.PanelLeft, 1);
                     ObjectList tabs = new ObjectList();
                     GameClient.TertiaryTabs.IsFocused = true;
-                    GameClient.CEICELMLNCB.AOBOJIHOGKP(0);
-                    ShopTab shopTab = new ShopTab(title, items, 51, TextStyle.KGMFLIHPLON);
+                    GameClient.CEICELMLNCB.ApplyStageNumber(0);
+                    ShopTab shopTab = new ShopTab(title, items, 51, TextStyle.PanelLeft);
                     shopTab.IsInteractive = true;
                     tabs.SuffixItem(shopTab);
                     GameClient.TertiaryTabs.BindTabListFirstItem(tabs);
@@ -342,8 +342,8 @@ public partial class GamePacketHandler : FrameRenderer {
                         if (rewardImage == -1) {
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectSlotShifted(40, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.OFNFNNKJCPI = 0;
-                            PotionSpinScreen.Instance.ODAGLNAPOHA = 0;
+                            PotionSpinScreen.Instance.Stage = 0;
+                            PotionSpinScreen.Instance.Timer = 0;
                         }
                         else
                         {
@@ -353,8 +353,8 @@ public partial class GamePacketHandler : FrameRenderer {
                             PotionSpinScreen.Instance.selectedBadge = reward;
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectShiftedB(-112, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.OFNFNNKJCPI = 1;
-                            PotionSpinScreen.Instance.ODAGLNAPOHA = 1;
+                            PotionSpinScreen.Instance.Stage = 1;
+                            PotionSpinScreen.Instance.Timer = 1;
                         }
                     }
                     break;
@@ -432,30 +432,30 @@ public partial class GamePacketHandler : FrameRenderer {
             sbyte action = message.GetScheduleAlt().ReadSByte();
             switch (action) {
                 case 0:
-                    // Each case 0 builds a fresh screen and an empty MABKDECNAAM list. Cases 1 to
+                    // Each case 0 builds a fresh screen and an empty Items list. Cases 1 to
                     // 4 use these without null checks.
                     SlotMachineScreen.Instance = new SlotMachineScreen();
                     SlotMachineScreen.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
-                    SlotMachineScreen.Instance.HEJFHDOKDOG = null;
+                    SlotMachineScreen.Instance.ReturnScreen = null;
                     GameActionSender.GetInstance().SendSbyteL(3);
-                    GameScreen2.MABKDECNAAM = new ObjectList();
+                    GameScreen2.Items = new ObjectList();
                     break;
                 case 1:
                 case 2:
                 {
                     sbyte resultCount = message.GetScheduleAlt().ReadSByte();
-                    SlotMachineScreen.Instance.MOHBHBBEIJC = 0;
-                    // A count of exactly 9 sets MOHBHBBEIJC and plays a different sound.
+                    SlotMachineScreen.Instance.ResultFlag = 0;
+                    // A count of exactly 9 sets ResultFlag and plays a different sound.
                     if (resultCount == 9) {
-                        SlotMachineScreen.Instance.MOHBHBBEIJC = 1;
+                        SlotMachineScreen.Instance.ResultFlag = 1;
                         AudioManager.PlayEffectSlotShifted(50, AudioManager.MusicVolume);
                     }
                     else
                     {
                         AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
                     }
-                    SlotMachineScreen.Instance.OFNFNNKJCPI = 1;
-                    SlotMachineScreen.Instance.ODAGLNAPOHA = 0;
+                    SlotMachineScreen.Instance.Stage = 1;
+                    SlotMachineScreen.Instance.Timer = 0;
                     // A negative count makes this allocation throw, and the catch swallows it
                     // before the screen gets any results. A count of zero gives an empty array.
                     Actor2[] results = new Actor2[resultCount];
@@ -471,20 +471,20 @@ public partial class GamePacketHandler : FrameRenderer {
                         results[resultIndex] = new Actor2((short)(resultIndex), resultKind, resultName, 0, 0, resultId, resultFlag);
                         results[resultIndex].Lives = lives;
                     }
-                    SlotMachineScreen.Instance.HJOAEBMCBMK(results);
+                    SlotMachineScreen.Instance.SetPlayers(results);
                     break;
                 }
                 case 3:
                 {
                     // This clears entries left from the previous message. The loop index becomes
                     // each entry's position.
-                    GameScreen2.MABKDECNAAM.DropAll();
+                    GameScreen2.Items.DropAll();
                     sbyte entryCount = message.GetScheduleAlt().ReadSByte();
                     for (short entryIndex = 0 ; entryIndex < entryCount ; entryIndex ++ ) {
                         sbyte entryKind = message.GetScheduleAlt().ReadSByte();
                         short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
                         GameItem entry = new GameItem(entryKind, entryId, entryIndex);
-                        GameScreen2.MABKDECNAAM.PushBack(entry);
+                        GameScreen2.Items.PushBack(entry);
                     }
                     SlotMachineScreen.Instance.PositionChildren();
                     break;

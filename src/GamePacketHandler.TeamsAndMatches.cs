@@ -49,7 +49,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 1:
 			{
 				string text = packet.GetSchedulePrimary().ReadString();
-				BattleScene2.Instance.LDEIGDIKFIK = text;
+				BattleScene2.Instance.MessageText = text;
 				short num3 = packet.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte b4 = packet.GetScheduleHandle().ReadSByte();
 				short num4 = packet.GetScheduleSpare().ReadInt16BigEndian();
@@ -66,9 +66,9 @@ public partial class GamePacketHandler : FrameRenderer
 					GameItem newItem2 = new GameItem(foundItem2.Kind, foundItem2.ItemId2, foundItem2.ImageId, num4, b5, foundItem2.Enhancement);
 					AutoUpgradePanel.ItemSlots[0] = newItem2;
 					// This expects slot 1 to be filled already, as subtype 0 does. Otherwise the
-					// exception ends the handler before ILPHAFGCAMP is set.
+					// exception ends the handler before ResultSlotFilled is set.
 					AutoUpgradePanel.ItemSlots[1].Enabled = true;
-					BattleScene2.Instance.ILPHAFGCAMP = 1;
+					BattleScene2.Instance.ResultSlotFilled = 1;
 				}
 				break;
 			}
@@ -197,7 +197,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// The phase is reset and the current Active value is saved before the command is
 			// dispatched.
 			GamePacketHandler.CurrentPhase = 0;
-			GameClient.Map.MABHMEEEMKF = GameClient.Map.Active;
+			GameClient.Map.SavedMapId = GameClient.Map.Active;
 			short num = packet.GetScheduleAlt().ReadInt16BigEndian();
 			// If a hotkey takes the opcode, the packet is kept for later and auto attack is
 			// switched off. Otherwise the map entry is handled now.
@@ -545,7 +545,7 @@ public partial class GamePacketHandler : FrameRenderer
 				bool flag2 = actor.Kind == 0;
 				if (flag2)
 				{
-					GameClient.ChatTabs.MDCCIEIMJOI(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
 				}
 			}
 		}

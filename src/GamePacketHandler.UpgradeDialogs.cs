@@ -255,7 +255,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (context.GetScheduleSpare().ReadInt16BigEndian() != GameActionSender.MapNameDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(1);
 			} else {
-				TileMap.ReadMapNames(ClientSession.OpenTouchModeRecord("/bg/b10.png"), true);
+				TileMap.ReadMapNamesV2(ClientSession.OpenTouchModeRecord("/bg/b10.png"), true);
 			}
 
 			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.PotionQuestDataVersion) {
@@ -476,7 +476,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte counterType = context.GetScheduleAlt().ReadByte();
 			int value = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (counterType == 0) {
-				TextStyle.FirstCounter.SetValue(value);
+				TextStyle.TimerA.SetValue(value);
 			}
 
 			if (counterType == 1) {
@@ -484,11 +484,11 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 
 			if (counterType == 2) {
-				TextStyle.ThirdCounter.SetValue(value);
+				TextStyle.TimerC.SetValue(value);
 			}
 
 			if (counterType == 3) {
-				TextStyle.FourthCounter.SetValue(value);
+				TextStyle.TimerD.SetValue(value);
 			}
 		} catch (Exception) {
 		}

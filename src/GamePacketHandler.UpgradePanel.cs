@@ -437,19 +437,19 @@ public partial class GamePacketHandler : FrameRenderer
 			int num1 = message.GetScheduleView().ReadInt32BigEndian();
 			if (num == 0)
 			{
-				TextStyle.SkillSlot0.CastFirst(num1);
+				TextStyle.TimerA.CastFirst(num1);
 			}
 			if (num == 1)
 			{
-				TextStyle.SkillSlot1.CastSecond(num1);
+				TextStyle.TimerB.CastSecond(num1);
 			}
 			if (num == 2)
 			{
-				TextStyle.SkillSlot2.CastThird(num1);
+				TextStyle.TimerC.CastThird(num1);
 			}
 			if (num == 5)
 			{
-				TextStyle.SkillSlot5.CastSixth(num1);
+				TextStyle.TimerD.CastSixth(num1);
 			}
 		}
 		catch (Exception exception)

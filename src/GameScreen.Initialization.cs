@@ -138,7 +138,6 @@ public partial class GameScreen : GameState
 	/// <summary>
 	/// Map placement (AutoPlayBot) ends by showing the world screen.
 	/// </summary>
-	public void NBOMBAIPDJP() { StartIdle(); }
 	/// <summary>
 	/// Cleared on each map entry, next to the map's scenery.
 	/// </summary>

@@ -76,7 +76,7 @@ public partial class GameScreen : GameState
 				break;
 			case 6:
 				GameActionSender.GetInstance().SendEmptyE();
-				GameClient.CEICELMLNCB.AAPNEHIMMBD(0);
+				GameClient.CEICELMLNCB.ApplyStageNumber(0);
 				GameClient.BOFIKOHFNJC.EnterIdleFromState(this);
 				Player.Reset();
 				GameClient.ResetInputState();
@@ -431,7 +431,7 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 49:
-				ObjectList tmp12 = (TileMap.KMECGIPANAO != 10) ? this.BuildSlotButtons() : this.BuildLevelButtons();
+				ObjectList tmp12 = (TileMap.MapType != 10) ? this.BuildSlotButtons() : this.BuildLevelButtons();
 				GameClient.DefaultMessageBox.OpenStandardMenu(tmp12, 2, Strings.ChoosePhraseTitle);
 				break;
 			case 50:

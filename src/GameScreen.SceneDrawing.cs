@@ -213,7 +213,7 @@ public partial class GameScreen : GameState
 			SpriteObject bullet = (SpriteObject)BulletList.SelectAt(i);
 			if (bullet.BoostAge == 0)
 			{
-				FrameRenderer.TextureFrame18.DrawFrameAt(bullet.Loops * 0 + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 4, canvas);
+				FrameRenderer.TextureFrame18.DrawTile(bullet.Loops * 0 + bullet.Phase, bullet.X, bullet.Y, bullet.Size, 4, canvas);
 			}
 		}
 		GameScreen3.DrawBadge(canvas);

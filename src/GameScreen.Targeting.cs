@@ -275,7 +275,7 @@ public partial class GameScreen : GameState
 
 	private void RefreshHudForStage()
 	{
-		if (TileMap.StageType == 5 || TileMap.StageType == 8 || TileMap.StageType == 12)
+		if (TileMap.MapType == 5 || TileMap.MapType == 8 || TileMap.MapType == 12)
 		{
 			BattleScene.Refresh();
 		}

@@ -19,11 +19,10 @@ public class GameScreen2 : GameState
 	public static ObjectList Items = new ObjectList();
 	public static ObjectList ItemList = new ObjectList();
 	public static ObjectList WheelItems = new ObjectList();
-	public static ObjectList MABKDECNAAM { get { return Items; } set { Items = value; } }
 	public static ObjectList glowFrames;
 	public static bool InventoryChanged;
 	public static bool HintVisible;
-	public static bool GHEDBADNLNP;
+	public static bool SpecialItemReceived;
 	public int ResultFlag;
 	public GameState ReturnScreen;
 	/// <summary>
@@ -272,12 +271,6 @@ public class GameScreen2 : GameState
 	}
 
 	// Names the message handlers use for the members above.
-	public int MOHBHBBEIJC { get { return ResultFlag; } set { ResultFlag = value; } }
-	public int OFNFNNKJCPI { get { return Stage; } set { Stage = value; } }
-	public int ODAGLNAPOHA { get { return Timer; } set { Timer = value; } }
-	public GameState HEJFHDOKDOG { get { return ReturnScreen; } set { ReturnScreen = value; } }
 	public int spinStep { get { return spinState; } set { spinState = value; } }
 	public int spinTimer { get { return tickCount; } set { tickCount = value; } }
-	public void HJOAEBMCBMK(Actor2[] players) { SetPlayers(players); }
-	public void IJKMHCMFPIH(string text, int x, int y, int effectType, TileSheet sheet, int friction) { EnqueueAction(text, x, y, effectType, sheet, friction); }
 }

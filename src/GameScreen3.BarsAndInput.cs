@@ -511,7 +511,7 @@ public partial class GameScreen3
         for (int i = 1; i < LabelPoints.Length; i++)
         {
             // Button 8 is hidden on restricted maps unless CooldownTimer is running.
-            if (i != 8 || !GameClient.Map.IsRestrictedMap() || CooldownTimer > 0)
+            if (i != 8 || !GameClient.Map.IsMapListed() || CooldownTimer > 0)
             {
                 if (i != 0 || GameScreen.Player.Target != null)
                 {
@@ -607,7 +607,7 @@ public partial class GameScreen3
             }
             // Bonus move slots respond only on touch screens with bubbles enabled, and not on
             // strictly listed maps.
-            if (!GameClient.Map.IsMapListedStrict() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+            if (!GameClient.Map.IsMapListed() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
             {
                 for (int i = 0; i < BonusPositions.Length; i++)
                 {

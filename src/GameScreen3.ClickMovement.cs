@@ -278,7 +278,7 @@ public partial class GameScreen3
                         this.PathNodes = null;
                     }
                 }
-                int num4 = GameClient.Map.GetTileType(num, num2);
+                int num4 = GameClient.Map.GetCellValue(num, num2);
                 // Tile types -1 and 1 count as not walkable. Three points 24 px apart on a row 24
                 // px lower are then probed from left to right, and the first walkable one is used.
                 // A click at (100, 200) probes (76, 224), (100, 224) and (124, 224).
@@ -295,12 +295,12 @@ public partial class GameScreen3
                     }
                     for (int i = 0; i < 3; i++)
                     {
-                        num7 = GameClient.Map.GetTileType(num5 + i * 24, num6);
+                        num7 = GameClient.Map.GetCellValue(num5 + i * 24, num6);
                         if (num7 != -1 && num7 != 1)
                         {
                             num = num5 + i * 24;
                             num2 = num6;
-                            num4 = GameClient.Map.GetTileType(num, num2);
+                            num4 = GameClient.Map.GetCellValue(num, num2);
                             break;
                         }
                     }

@@ -139,7 +139,7 @@ public partial class GameScreen3
         int frameStart = BaseX2;
 
         // Only the first matching case applies, and map 10 takes priority over PvP and drops.
-        if (GameClient.Map.MapId == 10)
+        if (GameClient.Map.CurrentMapId == 10)
             x0 += 66 + GameScreen.LevelCounter;
         else if (IsPvpActive() && BottomBar.Mode == 4)
             x0 += 50 + GameScreen.LevelCounter;
@@ -340,13 +340,13 @@ public partial class GameScreen3
         // Moves x left by 180 pixels for the frame strip and the figures drawn after it.
         x += -180;
         int frameTop = y + 5;
-        FrameRenderer.TextureFrame16.DrawSegment(1,
+        FrameRenderer.TextureFrame16.DrawTile(1,
             x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 8 - 2,
             frameTop, 0, 2, canvas);
-        FrameRenderer.TextureFrame16.DrawSegment(1,
+        FrameRenderer.TextureFrame16.DrawTile(1,
             x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 4 + -79,
             frameTop, 0, 3, canvas);
-        FrameRenderer.TextureFrame16.DrawStrip(6,
+        FrameRenderer.TextureFrame16.DrawTile(6,
             x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth / 3 + 103,
             frameTop, 1, 0, canvas);
 

@@ -13,9 +13,9 @@ public partial class GameScreen3
 		LoadedImage levelIcon = (GameScreen.Player.Level != 100) ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
 		if (showFrame)
 		{
-			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapKind == 7)
+			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType == 7)
 			{
-				// The MapKind 7 frame is loaded on first use and kept for later calls.
+				// The MapType 7 frame is loaded on first use and kept for later calls.
 				if (GameScreen3.ButtonSprite == null)
 				{
 					GameScreen3.ButtonSprite = ContentLoader.LoadImage("/infonew.png");

@@ -264,7 +264,7 @@ public partial class GameScreen3
 			canvas.DrawRect(InputRouter.ScaledWidth - -17 - 7, num + 124 - 0, -126, 59);
 			DrawItemSlot(canvas, 1, GameScreen3.BadgeY2, GameScreen3.BadgeX, InputRouter.ScaledWidth - -55 - 0, num + 32, 1, 8, 14, 0, true, 1, false, 0, 1L);
 		}
-		bool flag2 = GameClient.Map.MapId != 87 && IsSpecialAvailable();
+		bool flag2 = GameClient.Map.CurrentMapId != 87 && IsSpecialAvailable();
 		if (flag2) {
 			DrawPanel2(canvas);
 		}
@@ -281,7 +281,7 @@ public partial class GameScreen3
 		if (flag5) {
 			DrawProgressIcon(canvas, InputRouter.ViewportWidth, 25);
 		}
-		bool flag6 = GameClient.Map.MapId == 2;
+		bool flag6 = GameClient.Map.CurrentMapId == 2;
 		if (flag6) {
 			RenderPanel(canvas);
 		}
@@ -378,7 +378,7 @@ public partial class GameScreen3
 			canvas.DrawRect(InputRouter.ScaledWidth - 60 - 2, num + 36 - 1, 58, 12);
 			DrawItemSlot(canvas, 1, GameScreen3.BadgeY2, GameScreen3.BadgeX, InputRouter.ScaledWidth - 60 - 1, num + 36, 0, 10, 56, 0, false, 0, false, 0, 1L);
 		}
-		bool flag2 = GameClient.Map.MapId != 10 && IsPvpActive();
+		bool flag2 = GameClient.Map.CurrentMapId != 10 && IsPvpActive();
 		if (flag2) {
 			DrawStatusPanel(canvas);
 		}
@@ -395,7 +395,7 @@ public partial class GameScreen3
 		if (flag5) {
 			DrawProgressIcon(canvas, InputRouter.ViewportWidth, 80);
 		}
-		bool flag6 = GameClient.Map.MapId == 10;
+		bool flag6 = GameClient.Map.CurrentMapId == 10;
 		if (flag6) {
 			Render(canvas);
 		}

@@ -103,7 +103,7 @@ public class GeometryStringUtilities
 
 	public static int StepTowardByDelta(int from, int to)
 	{
-		return from + GeometryStringUtilities.Calculator.JDANFCODJOM(to - from);
+		return from + GeometryStringUtilities.Calculator.NextInt(to - from);
 	}
 
 	public static string[] SplitSkippingFirst(string text, string delimiter, int index)
@@ -137,7 +137,7 @@ public class GeometryStringUtilities
 	public static int StepTowardByOffset(int from, int to)
 	{
 
-		return from + GeometryStringUtilities.Calculator.EEEDAHDKMCJ(to - from);
+		return from + GeometryStringUtilities.Calculator.NextInt(to - from);
 
 	}
 
@@ -185,7 +185,7 @@ public class GeometryStringUtilities
 
 	public static int StepTowardByCount(int from, int to)
 	{
-		return from + GeometryStringUtilities.Calculator.GDCIOAFDECA(to - from);
+		return from + GeometryStringUtilities.Calculator.NextInt(to - from);
 	}
 
 	public static int ScaleByThirtyFiveFiftyFour(int value)
@@ -267,7 +267,7 @@ public class GeometryStringUtilities
 	public static int ForwardMagnitude(int value)
 	{
 
-		return GeometryStringUtilities.Calculator.JDANFCODJOM(value);
+		return GeometryStringUtilities.Calculator.NextInt(value);
 
 	}
 
@@ -288,13 +288,13 @@ public class GeometryStringUtilities
 	public static int ForwardCalculation(int value)
 	{
 
-		return GeometryStringUtilities.Calculator.FEPGOINLNAF(value);
+		return GeometryStringUtilities.Calculator.NextInt(value);
 
 	}
 
 	public static int StepTowardByOther(int from, int to)
 	{
-		return from + GeometryStringUtilities.Calculator.OJCJDCKBCFL(to - from);
+		return from + GeometryStringUtilities.Calculator.NextInt(to - from);
 	}
 
 	public static string[] SplitNonLeading(string text, string delimiter, int index)
@@ -456,7 +456,7 @@ public class GeometryStringUtilities
 	public static int ForwardSignedCalc(int value)
 	{
 
-		return GeometryStringUtilities.Calculator.DHBHNBFGJEE(value);
+		return GeometryStringUtilities.Calculator.NextInt(value);
 
 	}
 
@@ -488,7 +488,7 @@ public class GeometryStringUtilities
 
 	public static int StepTowardByFirst(int from, int to)
 	{
-		return from + GeometryStringUtilities.Calculator.JDANFCODJOM(to - from);
+		return from + GeometryStringUtilities.Calculator.NextInt(to - from);
 	}
 
 	public static bool IsInsideRectangleAlt(int left, int top, int width, int height, int x, int y)

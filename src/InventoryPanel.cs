@@ -167,7 +167,7 @@ public class InventoryPanel : MenuPanel2
 		if (ShowsIcon)
 		{
 			// The icon advances one frame every 6 ticks and wraps around through the modulo.
-			MessageWindow.IconSheet.DrawFrameAt(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.FrameCount, OriginX + AreaWidth / 2, top + Padding, 0, 3, canvas);
+			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.FrameCount, OriginX + AreaWidth / 2, top + Padding, 0, 3, canvas);
 		}
 		else
 		{

@@ -32,7 +32,7 @@ public class ItemGridMenu : TextStyle
 		else {
 			SelectedIndex = 0;
 		}
-		ButtonSize = TextStyle.DefaultButtonSize;
+		ButtonSize = TextStyle.ScreenHeight;
 		if (GameClient.IsTouchMode) {
 			if (IsLarge) {
 				ButtonSize = 32;
@@ -133,7 +133,7 @@ public class ItemGridMenu : TextStyle
 	
 	public override void LayoutEntry() {
 		if (InputRouter.ScaledWidth >= 400) {
-			LayoutEntry(selectedPiece, X + TextStyle.TooltipOffset, buttonPositions[SelectedIndex][1] + 1);
+			LayoutEntry(selectedPiece, X + TextStyle.TooltipOffsetX, buttonPositions[SelectedIndex][1] + 1);
 		}
 		else {
 			// Narrow screens show the entry beside the slot: to the right for the left column, to
@@ -367,32 +367,32 @@ public class ItemGridMenu : TextStyle
 		FrameRenderer.TextureFrame16.DrawFrame(2, textX - 8, textY + 5, 0, 3, canvas);
 		// The change counter shows only while it still has frames and AnimationFrame has reached
 		// 60. Otherwise the plain values are drawn.
-		if (TextStyle.HealCounter.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerA.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.HealBonus.ToString() + "/" + Actor.CritBonus.ToString(), textX, textY, 0);
 		}
 		else {
-			TextStyle.HealCounter.Draw(canvas, TextTheme.Preset11, textX, textY, 0);
+			TextStyle.TimerA.Draw(canvas, TextTheme.Preset11, textX, textY, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(4, textX - 8, textY + statLineHeight + 5, 0, 3, canvas);
-		if (TextStyle.SpeedCounter.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerB.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.SpeedBonus.ToString() + "/" + Actor.ResistBonus.ToString(), textX, textY + statLineHeight, 0);
 		}
 		else {
-			TextStyle.SpeedCounter.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight, 0);
+			TextStyle.TimerB.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(3, textX - 8, textY + statLineHeight * 2 + 5, 0, 3, canvas);
-		if (TextStyle.DefenseCounter.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerC.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.DefenseBonus.ToString() + "/" + Actor.EvadeBonus.ToString(), textX, textY + statLineHeight * 2, 0);
 		}
 		else {
-			TextStyle.DefenseCounter.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight * 2, 0);
+			TextStyle.TimerC.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight * 2, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(6, textX - 8, textY + statLineHeight * 3 + 5, 0, 3, canvas);
-		if (TextStyle.TimeCounter.RemainingFrames <= 0) {
+		if (TextStyle.TimerD.RemainingFrames <= 0) {
 			TextTheme.Preset15.DrawTextBlock(canvas, "00:00", textX, textY + statLineHeight * 3, 0);
 		}
 		else {
-			TextStyle.TimeCounter.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight * 3, 0);
+			TextStyle.TimerD.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight * 3, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(5, textX - 8, textY + 5 + statLineHeight * 4, 0, 3, canvas);
 		TextTheme.Preset15.DrawTextBlock(canvas, GameScreen.Player.Gold.ToString(), textX, textY + statLineHeight * 4, 0);

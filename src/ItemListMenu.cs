@@ -111,7 +111,7 @@ public class ItemListMenu : MessageWindow {
 			} else {
 				selectedIndex = -1;
 			}
-			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.NELJLMPPNMB, "");
+			DefaultItem.Place(panelLeft + MaxWidth / 2 + titleWidth / 2, panelTop - 20 + 8, TextStyle.SheetA, "");
 		}
 		DownButton = DefaultItem;
 		AttackButton = confirmButton;
@@ -216,7 +216,7 @@ public class ItemListMenu : MessageWindow {
 						// The category is read only from the CategorySelectionMenu screen; otherwise -1 is
 						// sent.
 						if (GameClient.CurrentScreen == GameClient.CategorySelectionMenu) {
-							category = ((TextStyle) GameClient.CategorySelectionMenu.EntryList.AMHGLKEJKPD(GameClient.CategorySelectionMenu.selectedIndex)).KAOOFFAIBJC;
+							category = ((TextStyle) GameClient.CategorySelectionMenu.EntryList.GetItemAt(GameClient.CategorySelectionMenu.selectedIndex)).TabKind;
 						}
 						GameActionSender.GetInstance().SendFiveFields(1, category, (short) selectedIndex, 0, 1);
 					}

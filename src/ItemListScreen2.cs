@@ -107,7 +107,7 @@ public class ItemListScreen2:TextStyle
 		for(int row=firstRow;row<lastRow;row++){
 			if(row>=0&&row<Actor.QuestList.Count()){
 				QuestNode node=(QuestNode)Actor.QuestList.Get(row);
-				FrameRenderer.TextureFrame04.DrawNumber(node.Kind+1,textX+6,rowY+RowHeight/4,0,3,canvas);
+				FrameRenderer.TextureFrame04.DrawTile(node.Kind+1,textX+6,rowY+RowHeight/4,0,3,canvas);
 				bool drawnScrolled=false;
 				if(titleScroller.IsActive||noteScroller.IsActive){
 					// Marquee text is drawn only once scrolling has settled.

@@ -225,7 +225,7 @@ public class ItemListWindow : MenuPanel2
 		if (this.ShowsIcon)
 		{
 			// The loading icon advances one frame every 6 ticks and wraps at the frame count.
-			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, this.OriginX + this.AreaWidth / 2, rowY + this.Padding, 0, 3, canvas);
+			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, this.OriginX + this.AreaWidth / 2, rowY + this.Padding, 0, 3, canvas);
 		}
 		else if (Entries.CountNullSafe() == 0)
 		{
@@ -313,7 +313,7 @@ public class ItemListWindow : MenuPanel2
 		}
 		if (GameClient.IsTouchMode)
 		{
-			this.BackButton.Place(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.NELJLMPPNMB, "");
+			this.BackButton.Place(this.OriginX + 20 + this.AreaWidth - 34, this.OriginY - 10, TextStyle.SheetA, "");
 			this.RightOrnament = this.BackButton;
 		}
 		this.ArrangeItemsBottomEdge(this.Children);

@@ -109,7 +109,7 @@ public class ItemMenu : MessageWindow
 		GameClient.ResetCanvasTransform(canvas);
 		if (selectedPiece != null)
 		{
-			TextStyle.MMGPAINCICP(canvas, selectedPiece, details, 0, tooltipX, tooltipY, tooltipWidth, tooltipHeight, false, null, 0);
+			TextStyle.DrawItemTooltip(canvas, selectedPiece, details, 0, tooltipX, tooltipY, tooltipWidth, tooltipHeight, false, null, 0);
 		}
 		if (!GameClient.MessageBox.IsRunning)
 		{

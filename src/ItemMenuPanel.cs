@@ -19,7 +19,7 @@ public class ItemMenuPanel : ChatMessage
 	{
 		// Scroll maximum is content height minus panel height, e.g. 10 rows × 30 − 200 = 100.
 		// Assigned only when positive, so a list that fits keeps the previous maximum.
-		int num = Messages.BMFGKCEOELA() * ColorIndex - Height;
+		int num = Messages.GetItemCount() * ColorIndex - Height;
 		if (num > 1)
 		{
 			Scroller.MaxLevel = num;
@@ -28,7 +28,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeMiddle()
 	{
-		int num = Messages.HLLDKEBIIMM() * ColorIndex - Height;
+		int num = Messages.GetItemCount() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -38,9 +38,9 @@ public class ItemMenuPanel : ChatMessage
 	private void OpenSelectedItem()
 	{
 		// Guards against an empty list or a selection left past the end after the list shrank.
-		if (ScrollOffset >= 0 && ScrollOffset < Messages.GJOBGAAMOFK())
+		if (ScrollOffset >= 0 && ScrollOffset < Messages.GetItemCount())
 		{
-			GameClient.SetPendingDialog(new ActionMenuPanel3((ItemSlot)Messages.AMHGLKEJKPD(ScrollOffset)));
+			GameClient.SetPendingDialog(new ActionMenuPanel3((ItemSlot)Messages.GetItemAt(ScrollOffset)));
 		}
 	}
 
@@ -51,7 +51,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeBottom()
 	{
-		int num = Messages.IANFHNCLEEC() * ColorIndex - Height;
+		int num = Messages.GetItemCount() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -68,7 +68,7 @@ public class ItemMenuPanel : ChatMessage
 		Frame = frame;
 		// Row height in pixels. All scroll and hit-test math divides or multiplies by it.
 		ColorIndex = 30;
-		Scroller = new LevelTracker(x, y, width, height, ColorIndex, 0, Messages.GJOBGAAMOFK() * ColorIndex - height, true);
+		Scroller = new LevelTracker(x, y, width, height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - height, true);
 		// Ids 0 and 1 match the actions handled in OnItemChanged.
 		selectButton = new Unit(Strings.MenuButtonLabel, 0, this);
 		refreshButton = new Unit(Strings.RefreshButtonLabel, 1, this);
@@ -112,7 +112,7 @@ public class ItemMenuPanel : ChatMessage
 		{
 			GameClient.ClearKeyDown(8);
 			// Selection stays within 0 to count − 1.
-			if (ScrollOffset < Messages.GJOBGAAMOFK() - 1)
+			if (ScrollOffset < Messages.GetItemCount() - 1)
 			{
 				ScrollOffset++;
 			}
@@ -127,7 +127,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeFiltered()
 	{
-		int num = Messages.INNJBAADEAE() * ColorIndex - Height;
+		int num = Messages.GetItemCount() * ColorIndex - Height;
 		if (num > 1)
 		{
 			Scroller.MaxLevel = num;
@@ -138,10 +138,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.INNJBAADEAE() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		// Keeps a positive maximum even when the content is shorter than the panel.
 		if (Scroller.MaxLevel < 1)
 		{
@@ -160,13 +160,13 @@ public class ItemMenuPanel : ChatMessage
 		lastVisibleRow = 0;
 		if (Messages != null)
 		{
-			lastVisibleRow = Messages.GJOBGAAMOFK();
+			lastVisibleRow = Messages.GetItemCount();
 		}
 		// While the loading animation runs, no rows are drawn.
 		if (FlashFrames > 0)
 		{
 			// Advances one animation frame every 6 frames and wraps at the sheet length.
-			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, PosX + LineWidth / 2, PosY + Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, PosX + LineWidth / 2, PosY + Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
 			CustomGuiRenderer.Release(canvas);
 			canvas.BeginFrame();
 			base.Render2(canvas);
@@ -175,11 +175,11 @@ public class ItemMenuPanel : ChatMessage
 		// The bound is inclusive of the count, so the check below skips the one-past-end index.
 		for (int i = firstVisibleRow; i <= lastVisibleRow; i++)
 		{
-			if (i >= Messages.GJOBGAAMOFK() || i < 0)
+			if (i >= Messages.GetItemCount() || i < 0)
 			{
 				continue;
 			}
-			ItemSlot slot = (ItemSlot)Messages.AMHGLKEJKPD(i);
+			ItemSlot slot = (ItemSlot)Messages.GetItemAt(i);
 			int num = PosY + i * ColorIndex;
 			// Style 5 marks rows whose Target equals the current screen's value. Every other row
 			// uses 4.
@@ -217,10 +217,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.KBPGKFNLCCH() * ColorIndex - Height, false);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, false);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 0)
 		{
 			Scroller.MaxLevel = 0;
@@ -231,10 +231,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.ALEGCJPLAJA() * ColorIndex - Height, false);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, false);
 			return;
 		}
-		Scroller.MaxLevel = Messages.BNIAOECGLPH() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			Scroller.MaxLevel = 1;
@@ -260,10 +260,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.PFDOHFJMGGN() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 1, Messages.GetItemCount() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.BNIAOECGLPH() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			// Unlike the other variants, a short list resets the maximum to 0, not 1.
@@ -273,7 +273,7 @@ public class ItemMenuPanel : ChatMessage
 
 	public void UpdateScrollRangeAll()
 	{
-		int num = Messages.GJOBGAAMOFK() * ColorIndex - Height;
+		int num = Messages.GetItemCount() * ColorIndex - Height;
 		if (num > 0)
 		{
 			Scroller.MaxLevel = num;
@@ -289,7 +289,7 @@ public class ItemMenuPanel : ChatMessage
 			GameClient.IsPointerClicked = false;
 			// Converts screen Y to a row, e.g. (100 − 40 + 30) / 30 = row 3.
 			int num = (GameClient.MouseY - PosY + Scroller.TargetLevel) / ColorIndex;
-			if (num >= 0 && num < Messages.GJOBGAAMOFK())
+			if (num >= 0 && num < Messages.GetItemCount())
 			{
 				ScrollOffset = num;
 				selectButton.Engage();
@@ -307,10 +307,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.IANFHNCLEEC() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.KBPGKFNLCCH() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 1)
 		{
 			Scroller.MaxLevel = 1;
@@ -321,10 +321,10 @@ public class ItemMenuPanel : ChatMessage
 	{
 		if (Scroller == null)
 		{
-			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GJOBGAAMOFK() * ColorIndex - Height, true);
+			Scroller = new LevelTracker(PosX, PosY, LineWidth, Height, ColorIndex, 0, Messages.GetItemCount() * ColorIndex - Height, true);
 			return;
 		}
-		Scroller.MaxLevel = Messages.GJOBGAAMOFK() * ColorIndex - Height;
+		Scroller.MaxLevel = Messages.GetItemCount() * ColorIndex - Height;
 		if (Scroller.MaxLevel < 0)
 		{
 			Scroller.MaxLevel = 0;

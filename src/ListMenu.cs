@@ -182,7 +182,7 @@ public class ListMenu : ChatTabScreen
 		SearchBox = new Unit(Strings.CloseButtonText, 5, this);
 		if (GameClient.IsTouchMode)
 		{
-			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.NELJLMPPNMB, "");
+			SearchBox.Place(PanelX + PanelWidth - 13, PanelY + 13, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -209,7 +209,7 @@ public class ListMenu : ChatTabScreen
 				SelectedTab.IsActive = false;
 			}
 		}
-		TextStyle.HMAJGDCOHBG.CatchUpTicksE();
+		TextStyle.TimerE.CatchUpTicksE();
 	}
 
 	public override void OnItemChanged(int itemId, int index)
@@ -251,7 +251,7 @@ public class ListMenu : ChatTabScreen
 			nextState.Render2(canvas);
 		}
 		GameClient.ResetCanvasTransform(canvas);
-		TextStyle.CKLEAJNBBBH(canvas, PanelX, PanelY, PanelWidth, PanelHeight);
+		TextStyle.DrawPanelBackground(canvas, PanelX, PanelY, PanelWidth, PanelHeight);
 		FrameRenderer.DrawPortrait(canvas, ContentX - Spacing, ContentY - Spacing, ContentWidth + Spacing * 2 - 1, ContentHeight + Spacing * 2, 0, 4);
 		canvas.SetClipRect(PanelX + Padding / 2, PanelY, PanelWidth - Padding, Padding + Spacing * 2);
 		canvas.EndFrame();
@@ -270,7 +270,7 @@ public class ListMenu : ChatTabScreen
 			canvas.DrawHolderScaled(FrameRenderer.FillSprite24, 0, selected * 19, 25, 19, 2, ContentX - Spacing + i * RowHeight + RowHeight - 25, PanelY + Padding - 18, 0);
 			// Each tab has two frames, normal then selected, so the frame index is i * 2 +
 			// selected.
-			FrameRenderer.TextureFrame27.DNBHBMGHOED(i * 2 + selected, ContentX - Spacing + i * RowHeight + RowHeight / 2, PanelY + Padding / 2 + 3, 0, 3, canvas);
+			FrameRenderer.TextureFrame27.DrawTile(i * 2 + selected, ContentX - Spacing + i * RowHeight + RowHeight / 2, PanelY + Padding / 2 + 3, 0, 3, canvas);
 			if (tab.IsActive)
 			{
 				canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, ContentX - Spacing + i * RowHeight + 5, PanelY + 7, 0);

@@ -345,7 +345,7 @@ public override void Render2(CustomGuiRenderer renderer) {
   if (this.CurrentMode == 2 || this.CurrentMode == -2)
     return;
   if (GameClient.IsTouchMode && !GameClient.IsLowGraphics)
-    FrameRenderer.TextureFrame48.DrawRegion(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
+    FrameRenderer.TextureFrame48.DrawTile(MainMenuScreen.ButtonState, this.NormalTexture.X, this.NormalTexture.Y, 0, 3, renderer);
   base.Render2(renderer);
 }
 

@@ -335,7 +335,7 @@ public partial class MainMenuScreen : GameState
                             && (i == (GameClient.ServerGroups[((int)(GameClient.ServerRegion))].Length - 1))))
                 {
                     int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
-                    FrameRenderer.TextureFrame49.DrawFrameAt(((GameClient.FrameCounter / 5) 
+                    FrameRenderer.TextureFrame49.DrawTile(((GameClient.FrameCounter / 5) 
                                     % FrameRenderer.TextureFrame49.FrameCount), ((this.Bounds.Left + 4) 
                                     + (labelWidth + 16)), (((((this.Bounds.Top + this.Bounds.Height) - 16) 
                                     + this.ContentOffset) 

@@ -493,7 +493,7 @@ public class MenuPanel : FrameRenderer
 		TargetY = OriginY;
 		if (closeButton != null)
 		{
-			closeButton.Place(OriginX + Width - 8, OriginY - TileSize + GameClient.RowHeight / 2 + 1 + 3, TextStyle.CloseIcon, "");
+			closeButton.Place(OriginX + Width - 8, OriginY - TileSize + GameClient.RowHeight / 2 + 1 + 3, TextStyle.SheetA, "");
 			RightOrnament = closeButton;
 		}
 		if (GameClient.CanUseFullFeatures())
@@ -1226,7 +1226,7 @@ public class MenuPanel : FrameRenderer
 			TargetY = OriginY;
 			if (closeButton != null)
 			{
-				closeButton.Place(OriginX + Width - 11, OriginY - TileSize + GameClient.RowHeight / 2 + 1 + 3, TextStyle.CloseIcon, "");
+				closeButton.Place(OriginX + Width - 11, OriginY - TileSize + GameClient.RowHeight / 2 + 1 + 3, TextStyle.SheetA, "");
 				RightOrnament = closeButton;
 			}
 		}

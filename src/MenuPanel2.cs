@@ -307,7 +307,7 @@ public class MenuPanel2 : FlowLayout
 		case 5:
 			if (SelectedEntry != null)
 			{
-				GameClient.ChatTabs.MDCCIEIMJOI(SelectedEntry.Target, "", "", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(SelectedEntry.Target, "", "", 0, true);
 				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 			}
 			return;
@@ -355,7 +355,7 @@ public class MenuPanel2 : FlowLayout
 		int num2 = OriginY + GameClient.ButtonHeight + 10;
 		if (ShowsIcon)
 		{
-			MessageWindow.IconSheet.DNBHBMGHOED(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.HEKELLHKOGA, OriginX + AreaWidth / 2, num2 + Padding, 0, 3, canvas);
+			MessageWindow.IconSheet.DrawTile(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.Columns, OriginX + AreaWidth / 2, num2 + Padding, 0, 3, canvas);
 		}
 		else if (Entries.CountNullSafe() == 0)
 		{

@@ -196,7 +196,7 @@ public class MenuScreen2 : GameState
 		CancelButton = new Unit(Strings.CancelDialogLabel, 0, this);
 		if (GameClient.IsTouchMode)
 		{
-			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+			OkButton.Place(dialogX + dialogWidth / 2 + 60, dialogY - 15 + 10 + 8, TextStyle.SheetA, "");
 			CancelButton.Place(InputRouter.ViewportWidth, dialogY + dialogHeight + 8, null, Strings.CancelDialogLabel);
 			widgets.PushBack(OkButton);
 			widgets.PushBack(CancelButton);

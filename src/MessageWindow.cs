@@ -151,7 +151,7 @@ public class MessageWindow : HookableComponent
             this.Value4 = InputRouter.ViewportHeight - this.Value2 / 2;
             if (GameClient.IsTouchMode)
             {
-                this.DefaultItem.Place(this.Value3 + this.Value1 - 25, this.Value4 + 4 + 8, TextStyle.CloseIcon, "");
+                this.DefaultItem.Place(this.Value3 + this.Value1 - 25, this.Value4 + 4 + 8, TextStyle.SheetA, "");
                 // The touch layout returns before LayoutButtonRow, so only the corner icon is
                 // placed.
                 return;
@@ -837,7 +837,7 @@ public class MessageWindow : HookableComponent
         {
             // On touch screens Close is a corner icon. Elsewhere its position comes from
             // AlignPosition.
-            this.DefaultItem.Place(InputRouter.ViewportWidth + (this.Value1 - 50) / 2, this.Value4 + 4 + 7, TextStyle.CloseIcon, "");
+            this.DefaultItem.Place(InputRouter.ViewportWidth + (this.Value1 - 50) / 2, this.Value4 + 4 + 7, TextStyle.SheetA, "");
         }
         else
         {

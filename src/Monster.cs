@@ -98,14 +98,14 @@ public class Monster : Actor3 {
 			}
 			// Value 1 uses frames 0–2 and value 2 uses frames 3–5. Each frame is held for 3 game
 			// frames.
-			FrameRenderer.TextureFrame26.DNBHBMGHOED((MonsterCategory - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
+			FrameRenderer.TextureFrame26.DrawTile((MonsterCategory - 1) * 3 + GameClient.FrameCounter / 3 % 3, PositionX + shiftX, PositionY + offsetY, 0, 3, renderer);
 		}
 		if (MonsterKind == 19) {
 			var _ = GEAJAOBBKPA;
 		}
 	}
 	public override void ApplyPush() {
-		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.IsMapListed()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.OJLAOKCHIJP();
 			}
@@ -251,7 +251,7 @@ public class Monster : Actor3 {
 			}
 		}
 		// Trail sprites spawn on every third tick while moving, on map type 4 only.
-		if (TileMap.KMECGIPANAO == 4 && !GameClient.IsLowGraphics && ActionState == 1 && AnimStep % 3 == 0) {
+		if (TileMap.MapType == 4 && !GameClient.IsLowGraphics && ActionState == 1 && AnimStep % 3 == 0) {
 			SpriteObject trail = new SpriteObject(PositionX + VelocityX, PositionY + VelocityY);
 			trail.Size = NextState == 2 ? 2 : 0;
 			MapEffects.PushBack(trail);
@@ -515,7 +515,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void NotifyHit(int remainingTime) {
-		if (ActionState != 4 && !GameClient.Map.JCBNCBBFPNJ()) {
+		if (ActionState != 4 && !GameClient.Map.IsMapListed()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
 				GameScreen.Player.PPOLHKEMPIP(remainingTime);
 			}
@@ -563,7 +563,7 @@ public class Monster : Actor3 {
 		do {
 			PositionX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			PositionY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int cell = GameClient.Map.LEPMFOIKHHF(PositionX, PositionY);
+			int cell = GameClient.Map.GetCellValue(PositionX, PositionY);
 			found = cell != 1 && cell != -1;
 			attempts++;
 			if (attempts > 15) {

@@ -897,56 +897,30 @@ public class ObjectList
 	public void Remove(object item) { RemoveItem(item); }
 	public void RemoveAt(int index) { RemoveItemAt(index); }
 	public void Clear() { ClearItems(); }
-	public int GJOBGAAMOFK() { return GetItemCount(); }
 	public int GetCount() { return GetItemCount(); }
 	public int Length() { return GetItemCount(); }
 	public int ItemCount() { return GetItemCount(); }
 	public int size() { return GetItemCount(); }
 	public int GetSize() { return GetItemCount(); }
 	public int Total() { return GetItemCount(); }
-	public int HCADANJJKMN() { return GetItemCount(); }
-	public int INNJBAADEAE() { return GetItemCount(); }
-	public object AMHGLKEJKPD(int index) { return GetItemAt(index); }
 	public object GetAt(int index) { return GetItemAt(index); }
 	public object ItemAt(int index) { return GetItemAt(index); }
 	public object GetItem(int index) { return GetItemAt(index); }
 	public object GetElement(int index) { return GetItemAt(index); }
 	public object elementAt(int index) { return GetItemAt(index); }
-	public object OMAMADNKIAJ(int index) { return GetItemAt(index); }
-	public object LPBCLGCDLOK(int index) { return GetItemAt(index); }
-	public object AFBPCCDPOBI(int index) { return GetItemAt(index); }
-	public int DNLEAMELNEA() { return GetItemCount(); }
-	public int BBBBDPHKLDL() { return GetItemCount(); }
-	public int KLGBHOGHBFI() { return GetItemCount(); }
-	public int PPKONHGAGBF() { return GetItemCount(); }
 	public void RemoveAll() { ClearItems(); }
-	public void FEEDPDIIBHH(object item) { RemoveFirstMatch(item); }
-	public int HLLDKEBIIMM() { return GetItemCount(); }
-	public int KBPGKFNLCCH() { return GetItemCount(); }
-	public int IANFHNCLEEC() { return GetItemCount(); }
-	public int BNIAOECGLPH() { return GetItemCount(); }
-	public int ALEGCJPLAJA() { return GetItemCount(); }
-	public int PFDOHFJMGGN() { return GetItemCount(); }
-	public int DFGKEMNOGMD() { return GetItemCount(); }
-	public int BMFGKCEOELA() { return GetItemCount(); }
-	public int ALKEFJDDCEE() { return GetItemCount(); }
 	public int GetTotal() { return GetItemCount(); }
 	public int GetLength() { return GetItemCount(); }
 	public int EntryCount() { return GetItemCount(); }
 	public int ElementCount() { return GetItemCount(); }
 	public int SizeOf() { return GetItemCount(); }
-	public object NEKEENMPNMH(int index) { return GetItemAt(index); }
-	public object LKHKGNDJNNJ(int index) { return GetItemAt(index); }
-	public object KKLBOOEMBBG(int index) { return GetItemAt(index); }
 	public object GetEntry(int index) { return GetItemAt(index); }
 	public object EntryAt(int index) { return GetItemAt(index); }
 	public object At(int index) { return GetItemAt(index); }
 	public void Append(object item) { AppendItem(item); }
 	public void Push(object item) { AppendItem(item); }
-	public void OLOABDMNDEK(object item) { AppendItem(item); }
 	public void RemoveElement(object item) { RemoveItem(item); }
 	public void Drop(object item) { RemoveItem(item); }
 	public void RemoveAllElements() { ClearItems(); }
-	public void DHICNMDKBAM() { ClearItems(); }
 	public void InsertAt(object item, int position) { InsertItemAt(item, position); }
 }

@@ -36,12 +36,12 @@ public class OptionsScreen : MessageWindow {
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, x, y + 5, 3);
         TextTheme.TextRenderer.DrawTextBlock(canvas, Strings.MusicLabel, x + 12, y, 0);
         if (AudioManager.MusicEnabled) {
-            FrameRenderer.TextureFrame09.DrawSelection(2, x, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DrawTile(2, x, y + 5, 0, 3, canvas);
         }
         y += RowHeight;
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, x, y + 5, 3);
         if (AudioManager.SfxEnabled) {
-            FrameRenderer.TextureFrame09.DrawSelection(2, x, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DrawTile(2, x, y + 5, 0, 3, canvas);
         }
         TextTheme.TextRenderer.DrawTextBlock(canvas, Strings.EffectsLabel, x + 12, y, 0);
         if (Children != null) {

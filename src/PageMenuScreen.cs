@@ -194,7 +194,7 @@ public class PageMenuScreen : MessageWindow
                 // Only disabled skills get the overlay.
                 if (ItemRows[i][1] == 0)
                 {
-                    FrameRenderer.TextureFrame20.DNBHBMGHOED(0, iconX, iconY, 0, 3, canvas);
+                    FrameRenderer.TextureFrame20.DrawTile(0, iconX, iconY, 0, 3, canvas);
                 }
             }
         }
@@ -203,7 +203,7 @@ public class PageMenuScreen : MessageWindow
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite12, textX + 5, y + 5, 3);
         if (toggleState == 1)
         {
-            FrameRenderer.TextureFrame09.DNBHBMGHOED(2, textX + 5, y + 5, 0, 3, canvas);
+            FrameRenderer.TextureFrame09.DrawTile(2, textX + 5, y + 5, 0, 3, canvas);
         }
         TextTheme.Preset10.DrawTextBlock(canvas, Strings.AutoConfirmLabel, textX + 15, y, 0);
         DrawTooltip(canvas);

@@ -494,7 +494,7 @@ public class PotionSpinScreen : GameScreen2
 			{
 				num = InputRouter.ScaledWidth - 9;
 			}
-			closeButton.Place(num, panelY + 13, TextStyle.CloseIcon, "");
+			closeButton.Place(num, panelY + 13, TextStyle.SheetA, "");
 			// The touch layout returns here, so the alignment, the selection index and Wobbles are
 			// not applied.
 			return;

@@ -9,10 +9,4 @@ public class Profiler
 	{
 		SampleCount++;
 	}
-	public static void ODCLGPHHHCF() { Sample(); }
-	public static void BCDCOKNGNKB() { Sample(); }
-	public static void DIIHHCJGCAM() { Sample(); }
-	public static void CEBHDDILGFH() { Sample(); }
-	public static void CAMECODLKIN() { Sample(); }
-	public static void BEBMPLLHAJI() { Sample(); }
 }

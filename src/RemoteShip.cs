@@ -308,7 +308,7 @@ public class RemoteShip : ActorBase {
             // The tile is looked up at the next position, the current one plus velocity.
             if (PendingCommand == 0 && variant != 2) {
                 ApplyVelocity();
-                int tile = GameClient.Map.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
+                int tile = GameClient.Map.GetCellValue(PositionX + VelocityX, PositionY + VelocityY);
                 SetTileState(1, tile);
             }
         }

@@ -1298,13 +1298,13 @@ public class RouteController
 	/// </summary>
 	public static void UpdateSessionLayout()
 	{
-		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 3, GameClient.Map.JGJHFMEBFPM * 4 / 6);
-		GameScreen.Player.TargetOffsetX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
-		GameScreen.Player.TargetOffsetY = GameClient.Map.JGJHFMEBFPM * 4 / 3;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.PixelWidth * LevelIndex / 3, GameClient.Map.PixelHeight * 4 / 6);
+		GameScreen.Player.TargetOffsetX = GameClient.Map.PixelWidth * LevelIndex / 6;
+		GameScreen.Player.TargetOffsetY = GameClient.Map.PixelHeight * 4 / 3;
 		if (distance < GameScreen.Player.MoveSpeed)
 		{
-			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 6;
-			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 4 / 6;
+			GameScreen.Player.PositionX = GameClient.Map.PixelWidth * LevelIndex / 6;
+			GameScreen.Player.PositionY = GameClient.Map.PixelHeight * 4 / 6;
 		}
 		else
 		{
@@ -1603,21 +1603,21 @@ public class RouteController
 		return site;
 	}
 	/// <summary>
-	/// The waypoint is a fraction of the Map extents: x = DDBGPBHKOFJ × LevelIndex / 4 and y
-	/// = JGJHFMEBFPM × 3 / 4. For example, 800 × 2 / 4 = 400 and 600 × 3 / 4 = 450. Multiplying
+	/// The waypoint is a fraction of the Map extents: x = PixelWidth × LevelIndex / 4 and y
+	/// = PixelHeight × 3 / 4. For example, 800 × 2 / 4 = 400 and 600 × 3 / 4 = 450. Multiplying
 	/// first keeps precision: 10 × 3 / 4 = 7, but 10 / 4 × 3 = 6.
 	/// </summary>
 	public static void UpdateSessionFrame()
 	{
-		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4, GameClient.Map.JGJHFMEBFPM * 3 / 4);
-		GameScreen.Player.TargetOffsetX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
-		GameScreen.Player.TargetOffsetY = GameClient.Map.JGJHFMEBFPM * 3 / 4;
+		int distance = Actor3.Distance(GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameClient.Map.PixelWidth * LevelIndex / 4, GameClient.Map.PixelHeight * 3 / 4);
+		GameScreen.Player.TargetOffsetX = GameClient.Map.PixelWidth * LevelIndex / 4;
+		GameScreen.Player.TargetOffsetY = GameClient.Map.PixelHeight * 3 / 4;
 		// Within MoveSpeed of the waypoint, the player position is set directly onto it instead
 		// of stepping there.
 		if (distance < GameScreen.Player.MoveSpeed)
 		{
-			GameScreen.Player.PositionX = GameClient.Map.DDBGPBHKOFJ * LevelIndex / 4;
-			GameScreen.Player.PositionY = GameClient.Map.JGJHFMEBFPM * 3 / 4;
+			GameScreen.Player.PositionX = GameClient.Map.PixelWidth * LevelIndex / 4;
+			GameScreen.Player.PositionY = GameClient.Map.PixelHeight * 3 / 4;
 		}
 		else
 		{
@@ -1711,7 +1711,7 @@ public class RouteController
 	}
 	/// <summary>
 	/// A shorter cycle than TickPhaseCounter. The 3rd tick (3 &gt; 2) advances LevelIndex through
-	/// 2, 3, 4, 1, …, where 4 puts the waypoint at the full DDBGPBHKOFJ width, and restarts the
+	/// 2, 3, 4, 1, …, where 4 puts the waypoint at the full PixelWidth width, and restarts the
 	/// counter at 0.
 	/// </summary>
 	public static void TickRelocationCounter()

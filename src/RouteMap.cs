@@ -93,7 +93,7 @@ public class RouteMap : GameState{
 		this.closeButton=new Unit(Strings.Close,-1,this);
 		this.Children.PushBack(this.closeButton);
 		if(GameClient.IsTouchMode){
-			this.closeButton.Place(this.Left+this.Width-13,this.Top+13,TextStyle.CloseIcon,"");
+			this.closeButton.Place(this.Left+this.Width-13,this.Top+13,TextStyle.SheetA,"");
 		}else{
 			this.RightOrnament=this.closeButton;
 		}

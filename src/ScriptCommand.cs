@@ -13,7 +13,7 @@ public class ScriptCommand : GameItem {
         DrawStatus (renderer,x,y,count);
     }
     public override void EnqueueRequest( string requestText, sbyte quality, sbyte priority){ 
-        Lines.OLOABDMNDEK(new ItemDescriptor(-1,0,requestText,quality,priority));
+        Lines.AppendItem(new ItemDescriptor(-1,0,requestText,quality,priority));
     }
     public override SeriesAverager GetThumbnail(){
         // Stays null when loading throws, so callers must handle a null thumbnail instead of an

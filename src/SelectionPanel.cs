@@ -350,7 +350,7 @@ public class SelectionPanel : HookableComponent
 			{
 				okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
 			}
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.ButtonSheet, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			return;
@@ -428,7 +428,7 @@ public class SelectionPanel : HookableComponent
 		if (GameClient.IsTouchMode)
 		{
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			this.InputField.Description = message;
@@ -523,7 +523,7 @@ public class SelectionPanel : HookableComponent
 		}
 		if (GameClient.IsTouchMode)
 		{
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.ButtonSheet, "");
+			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, (TileSheet)null, okButton.Name);
 			this.LeftOrnament = okButton;

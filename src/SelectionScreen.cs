@@ -135,7 +135,7 @@ public class SelectionScreen : AutoUpgradePanel {
         menuButton = new Unit(Strings.ChooseActionTitle, 8, this);
         CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
         if (GameClient.IsTouchMode) {
-            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.NELJLMPPNMB, "");
+            CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
             lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
             moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
             ButtonGroup.PushBack(lockButton);

@@ -3,9 +3,9 @@ public class SessionMessageHandler : GameItem {
     ObjectList list = new ObjectList();
     // Level 1 gets the first choice; any other level gets the second.
     if (Level == 1) {
-      list.PushBack(GameClient.SecondaryCombatMenu.LECLHAAFNBJ);
+      list.PushBack(GameClient.SecondaryCombatMenu.ConfirmButton);
     } else {
-      list.PushBack(GameClient.SecondaryCombatMenu.FLAAOBFHEDO);
+      list.PushBack(GameClient.SecondaryCombatMenu.CancelButton);
     }
 
     return list;
@@ -20,7 +20,7 @@ public class SessionMessageHandler : GameItem {
       DrawAnimation(canvas, averager, posX, posY);
     } else
       FrameRenderer.TextureFrame11.DrawTop(GameClient.FrameCounter %
-                                                   FrameRenderer.TextureFrame11.HEKELLHKOGA,
+                                                   FrameRenderer.TextureFrame11.Columns,
                                                posX, posY, 0, 3,
                                                canvas);
 

@@ -336,7 +336,7 @@ public class SicBoPanel : GameScreen2 {
 			this.nextState.Render2(canvas);
 		}
 		GameClient.ResetCanvasTransform(canvas);
-		TextStyle.ABHFHHFCGGL(canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
+		TextStyle.DrawStatsPanel(canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
 		this.DrawFrame(canvas, this.PositionX, this.PositionY, this.panelWidth, this.panelHeight, this.panelWidth, FrameRenderer.DefaultFrame);
 		canvas.SetColorFromInt(14203529);
 		canvas.DrawPlainRect(this.PositionX + this.panelWidth / 2 - 60, this.PositionY + 10, 120, 16, 4, 4);
@@ -1208,7 +1208,7 @@ public class SicBoPanel : GameScreen2 {
 		// The label is either placed 60px right of the title centre or used as the screen's right
 		// ornament.
 		if (GameClient.IsTouchMode) {
-			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.NELJLMPPNMB, "");
+			this.TextLabel.Place(this.PositionX + this.panelWidth / 2 + 60, this.PositionY + 10 + 8, TextStyle.SheetA, "");
 		} else {
 			this.RightOrnament = this.TextLabel;
 		}

@@ -861,8 +861,7 @@ public class SkyGame
     public static void Begin() { Create(); }
     public static void Init() { Create(); }
     public static void Initialize() { Create(); }
-    public static void AJJAAHJGHHA() { Create(); }
-    public static void JICPFACFGEN(int mode) { SetMoveMode((sbyte)mode); }
+    public static void ApplyMoveMode(int mode) { SetMoveMode((sbyte)mode); }
     public static void HandleStatePacket(CustomGuiRenderer g) { Render2(g); }
     public static void HandleReplyPacket(CustomGuiRenderer g) { Render2(g); }
 }

@@ -73,7 +73,7 @@ public class SlotMachineScreen : GameScreen2 {
             if (a > InputRouter.ScaledWidth - 9) {
                 a = InputRouter.ScaledWidth - 9;
             }
-            CloseButton.Place(a, PanelY + 13, TextStyle.CloseIcon, "");
+            CloseButton.Place(a, PanelY + 13, TextStyle.SheetA, "");
         } else {
             FrameRenderer.AlignPosition(CloseButton, 2);
             RightOrnament = CloseButton;

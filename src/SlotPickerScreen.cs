@@ -75,7 +75,7 @@ public class SlotPickerScreen : GameState {
             TextLabel.Place(
                     PositionX + panelWidth - 13,
                     PositionY + 13,
-                    TextStyle.CloseIcon, "");
+                    TextStyle.SheetA, "");
         } else {
             FrameRenderer.AlignPosition(readyButton, 0);
             FrameRenderer.AlignPosition(cancelButton, 0);

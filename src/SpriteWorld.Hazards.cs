@@ -399,13 +399,13 @@ public partial class SpriteWorld {
                 // entry edge.
                 if(TrigLookup.RandomWithSign(6)==0) {
                     // Without water, splashes land at Y 157. With water they land on the surface
-                    // plus a random depth within the map below it. For example, SurfaceY 200 and
+                    // plus a random depth within the map below it. For example, WaterLine 200 and
                     // PixelHeight 260 allow a depth range of 60. depth stays 1 when the surface is
                     // at or below the map's bottom.
                     int groundY=157;
                     int depth=1;
                     if(GameClient.Map!=null) {
-                        groundY=GameClient.Map.SurfaceY;
+                        groundY=GameClient.Map.WaterLine;
                         if(GameClient.Map.PixelHeight>groundY) {
                             depth=TrigLookup.RandomWithSign(GameClient.Map.PixelHeight-groundY);
                         }

@@ -205,7 +205,7 @@ public partial class SpriteWorld
                             int offset = 1;
                             if (GameClient.Map != null)
                             {
-                                top = GameClient.Map.SurfaceY;
+                                top = GameClient.Map.WaterLine;
                                 if (GameClient.Map.BottomY > top)
                                 {
                                     offset = TrigLookup.RandomWithSign(GameClient.Map.BottomY - top);

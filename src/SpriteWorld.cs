@@ -272,7 +272,7 @@ public partial class SpriteWorld
                 int offset = 1;
                 if (GameClient.Map != null)
                 {
-                    surfaceY = GameClient.Map.TopY;
+                    surfaceY = GameClient.Map.WaterLine;
                     // The random range is positive only when PixelHeight is above surfaceY;
                     // otherwise offset stays 1.
                     if (GameClient.Map.PixelHeight > surfaceY)

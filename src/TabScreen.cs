@@ -41,7 +41,7 @@ public class TabScreen : GameState
     }
     public void ApplyToTabIdAll(sbyte tabId, ObjectList items)
     {
-        // The range check compares tabId with the tab count, although tabs are matched by TabId,
+        // The range check compares tabId with the tab count, although tabs are matched by TabKind,
         // so IDs at or above the count are ignored.
         if (((tabId < 0) || (tabId >= TabsList.CountNullSafe())))
             return;
@@ -49,7 +49,7 @@ public class TabScreen : GameState
         while (i < TabsList.CountNullSafe())
         {
             TextStyle tab = (TextStyle)TabsList.LookupAt(i);
-            if (tab.TabId == tabId)
+            if (tab.TabKind == tabId)
             {
                 tab.SetItems(items);
                 return;
@@ -119,21 +119,21 @@ public class TabScreen : GameState
     public override void UpdateSlots()
     {
         // The tab column starts 22 px into the panel, and each tab is centred on its anchor by
-        // subtracting half a TabSize.
-        int tabX = OriginX + 22 - TextStyle.TabSize / 2 + 0;
-        int tabY = TextStyle.PanelY + 36 - TextStyle.TabSize / 2 + 0;
+        // subtracting half a TabSpacing.
+        int tabX = OriginX + 22 - TextStyle.TabSpacing / 2 + 0;
+        int tabY = TextStyle.PanelY + 36 - TextStyle.TabSpacing / 2 + 0;
         // If the stacked tabs would run past the panel bottom, the whole column is centred
-        // vertically instead. With PanelY 0, PanelHeight 100, TabSize 30 and 5 tabs, tabY 21 would
+        // vertically instead. With PanelY 0, PanelHeight 100, TabSpacing 30 and 5 tabs, tabY 21 would
         // end at 171, so it becomes 50 - 75 = -25.
-        if ((tabY + TabsList.CountNullSafe() * TextStyle.TabSize > TextStyle.PanelY + TextStyle.PanelHeight))
+        if ((tabY + TabsList.CountNullSafe() * TextStyle.TabSpacing > TextStyle.PanelY + TextStyle.PanelHeight))
         {
-            tabY = TextStyle.PanelY + TextStyle.PanelHeight / 2 - TabsList.CountNullSafe() * TextStyle.TabSize / 2;
+            tabY = TextStyle.PanelY + TextStyle.PanelHeight / 2 - TabsList.CountNullSafe() * TextStyle.TabSpacing / 2;
         }
-        if (GameClient.IsMouseDownInArea(tabX, tabY, TextStyle.TabSize, TextStyle.TabSize * TabsList.CountNullSafe()))
+        if (GameClient.IsMouseDownInArea(tabX, tabY, TextStyle.TabSpacing, TextStyle.TabSpacing * TabsList.CountNullSafe()))
         {
-            // Integer division maps the press to a tab row. With tabY 21, TabSize 30 and MouseY
+            // Integer division maps the press to a tab row. With tabY 21, TabSpacing 30 and MouseY
             // 80, this gives row 1. The bounds check keeps LookupAt inside the list.
-            int hitIndex = (GameClient.MouseY - tabY) / TextStyle.TabSize;
+            int hitIndex = (GameClient.MouseY - tabY) / TextStyle.TabSpacing;
             int tabCount = TabsList.CountNullSafe();
             if ((hitIndex >= 0) && (hitIndex < tabCount))
             {
@@ -317,8 +317,8 @@ public class TabScreen : GameState
         OriginX = originX;
         Layer = layer;
         ButtonRow = new Unit(Strings.TabSelectCaption, 0, this);
-        // With TabColumnWidth 100: 22 + 39 - 37 + 75 gives OriginX + 99.
-        int buttonX = OriginX + 22 + (TextStyle.TabColumnWidth - 22) / 2 - TextStyle.TabColumnWidth / 4 * 3 / 2 + TextStyle.TabColumnWidth / 4 * 3;
+        // With PanelWidth 100: 22 + 39 - 37 + 75 gives OriginX + 99.
+        int buttonX = OriginX + 22 + (TextStyle.PanelWidth - 22) / 2 - TextStyle.PanelWidth / 4 * 3 / 2 + TextStyle.PanelWidth / 4 * 3;
         if (GameClient.IsTouchMode)
         {
             ButtonRow.Place(buttonX, TextStyle.PanelY + 7 + 8, TextStyle.ButtonWidth, "");

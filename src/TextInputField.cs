@@ -1607,13 +1607,13 @@ public class TextInputField {
 			return true;
 		}
 		if (GameClient.CurrentScreen == GameClient.ChatTabs) {
-			if (GameClient.ChatTabs.NCOOOICEOHI.HBOMONKDDAD != null) {
-				GameClient.ChatTabs.NCOOOICEOHI.OCGLLKIAALI(GameScreen.Player.JGGAOCCFPBG);
+			if (GameClient.ChatTabs.SelectedTab.Input != null) {
+				GameClient.ChatTabs.SelectedTab.SendChatMessage(GameScreen.Player.JGGAOCCFPBG);
 			}
 			return true;
 		}
-		if (GameClient.ListMenuScreen != null && GameClient.CurrentScreen == GameClient.ListMenuScreen && GameClient.ListMenuScreen.NCOOOICEOHI.HBOMONKDDAD != null) {
-			GameClient.ListMenuScreen.NCOOOICEOHI.COEHNNBALCP();
+		if (GameClient.ListMenuScreen != null && GameClient.CurrentScreen == GameClient.ListMenuScreen && GameClient.ListMenuScreen.SelectedTab.Input != null) {
+			GameClient.ListMenuScreen.SelectedTab.SendPendingMessage();
 		}
 		return false;
 	}

@@ -876,39 +876,19 @@ public class TextStyle : FrameRenderer
 	public static int IconSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public static int GlyphSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public static int PopupWidth { get { return PanelWidth; } set { PanelWidth = value; } }
-	public static int TabColumnWidth { get { return PanelWidth; } set { PanelWidth = value; } }
 	public static int BaseWidth { get { return PanelWidth; } set { PanelWidth = value; } }
-	public static int PopupX { get { return PanelLeft; } set { PanelLeft = value; } }
 	public static int PanelX { get { return PanelLeft; } set { PanelLeft = value; } }
 	public static int Default { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int DefaultStyle { get { return PanelLeft; } set { PanelLeft = value; } }
 	public static int Normal { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int KGMFLIHPLON { get { return PanelLeft; } set { PanelLeft = value; } }
 	public static int Panel { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int PanelStyle { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int PopupY { get { return PanelTop; } set { PanelTop = value; } }
 	public static int PanelY { get { return PanelTop; } set { PanelTop = value; } }
 	public static int PanelHeight { get { return ScreenWidth; } set { ScreenWidth = value; } }
-	public static int TabSize { get { return TabSpacing; } set { TabSpacing = value; } }
 	public static int AnchorX { get { return StatsPanelX; } set { StatsPanelX = value; } }
-	public static int IINEJJNEBCN { get { return StatsPanelX; } set { StatsPanelX = value; } }
 	public static int AnchorY { get { return StatsPanelPadding; } set { StatsPanelPadding = value; } }
-	public static int IKFJGMGGMKM { get { return StatsPanelPadding; } set { StatsPanelPadding = value; } }
 	public static int TickCount { get { return BlinkCounter; } set { BlinkCounter = value; } }
-	public static TileSheet CloseIcon { get { return SheetA; } set { SheetA = value; } }
-	public static TileSheet NELJLMPPNMB { get { return SheetA; } set { SheetA = value; } }
-	public static TileSheet ButtonSheet { get { return SheetA; } set { SheetA = value; } }
-	public static CountdownTimer HealCounter { get { return TimerA; } set { TimerA = value; } }
-	public static CountdownTimer FirstCounter { get { return TimerA; } set { TimerA = value; } }
-	public static CountdownTimer SpeedCounter { get { return TimerB; } set { TimerB = value; } }
 	public static CountdownTimer SecondCounter { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer DefenseCounter { get { return TimerC; } set { TimerC = value; } }
-	public static CountdownTimer ThirdCounter { get { return TimerC; } set { TimerC = value; } }
-	public static CountdownTimer TimeCounter { get { return TimerD; } set { TimerD = value; } }
-	public static CountdownTimer FourthCounter { get { return TimerD; } set { TimerD = value; } }
 	public static CountdownTimer Active { get { return TimerE; } set { TimerE = value; } }
 	public static CountdownTimer Current { get { return TimerE; } set { TimerE = value; } }
-	public static CountdownTimer HMAJGDCOHBG { get { return TimerE; } set { TimerE = value; } }
 	public int X { get { return ContentLeft; } set { ContentLeft = value; } }
 	public int AreaX { get { return ContentLeft; } set { ContentLeft = value; } }
 	public int FrameX { get { return ContentLeft; } set { ContentLeft = value; } }
@@ -926,25 +906,13 @@ public class TextStyle : FrameRenderer
 	public int Padding { get { return Spacing; } set { Spacing = value; } }
 	public int SelectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
 	public int SelectedRow { get { return SelectedSlot; } set { SelectedSlot = value; } }
-	public int selectedRow { get { return SelectedSlot; } set { SelectedSlot = value; } }
 	public int HeaderHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public int ButtonSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public sbyte FrameStyle { get { return TabKind; } set { TabKind = value; } }
 	public sbyte PanelKind { get { return TabKind; } set { TabKind = value; } }
 	public static void ResetCounters() { TickTimers(); }
-	public static void MMGPAINCICP(CustomGuiRenderer canvas, GameItem selectedPiece, ObjectList compareLines, sbyte headerMode, int PositionX, int PositionY, int width, int height, bool showId, Actor3 viewer, int enhancementOverride) { DrawItemTooltip(canvas, selectedPiece, compareLines, headerMode, PositionX, PositionY, width, height, showId, viewer, enhancementOverride); }
-	public static void ABHFHHFCGGL(CustomGuiRenderer canvas, int PositionX, int PositionY) { DrawStatsPanel(canvas, PositionX, PositionY); }
-	public static void ABHFHHFCGGL(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
 	public static void DrawStatusBar(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
-	public int LJGHDOAFIFL { get { return SelectedSlot; } set { SelectedSlot = value; } }
-	public int PAHOKNEOHEN { get { return Spacing; } set { Spacing = value; } }
-	public int JBPEFAEFBII { get { return ContentWidth; } set { ContentWidth = value; } }
-	public int PAKDLOKIECH { get { return ContentLeft; } set { ContentLeft = value; } }
-	public int LFFAACOCMEG { get { return ContentTop; } set { ContentTop = value; } }
-	public int CDLFJPEFKMA { get { return ContentHeight; } set { ContentHeight = value; } }
-	public int GJHGNKGDHGI { get { return TabKind; } set { TabKind = (sbyte)value; } }
-	public string BINIKIMKDMG { get { return Title; } set { Title = value; } }
-	public static int OKCMEKHKFEL { get { return ScreenHeight; } set { ScreenHeight = value; } }
+	public int TabKindCode { get { return TabKind; } set { TabKind = (sbyte)value; } }
 	/// <summary>
 	/// The kind of page (7 is the chest) and the number it shows (the capacity of a chest or bag).
 	/// </summary>
@@ -953,32 +921,13 @@ public class TextStyle : FrameRenderer
 	/// 2 shows the tab screen's button row under the page in touch mode.
 	/// </summary>
 	public int DisplayMode;
-	public sbyte TabId { get { return TabKind; } set { TabKind = value; } }
 	public virtual void Activate() { ResetSelectionReady(); }
-	public static CountdownTimer FirstListStyle { get { return TimerA; } set { TimerA = value; } }
-	public static CountdownTimer SecondListStyle { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer ThirdListStyle { get { return TimerC; } set { TimerC = value; } }
-	public static CountdownTimer FourthListStyle { get { return TimerD; } set { TimerD = value; } }
 	public static CountdownTimer Primary { get { return TimerA; } set { TimerA = value; } }
 	public static CountdownTimer Secondary { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer Highlight { get { return TimerC; } set { TimerC = value; } }
 	public static CountdownTimer Muted { get { return TimerD; } set { TimerD = value; } }
-	public static CountdownTimer SkillSlot0 { get { return TimerA; } set { TimerA = value; } }
-	public static CountdownTimer SkillSlot1 { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer SkillSlot2 { get { return TimerC; } set { TimerC = value; } }
-	public static CountdownTimer SkillSlot5 { get { return TimerD; } set { TimerD = value; } }
-	public void LCKOHKKALND() { ComputeLayout(); }
 	public int Columns;
-	public static TileSheet ButtonStyle { get { return SheetA; } set { SheetA = value; } }
-	public static TileSheet CloseImage { get { return SheetA; } set { SheetA = value; } }
-	public static TileSheet CloseButtonStyle { get { return SheetA; } set { SheetA = value; } }
-	public static TileSheet CloseTexture { get { return SheetA; } set { SheetA = value; } }
 	public static TileSheet ButtonWidth { get { return SheetA; } set { SheetA = value; } }
-	public static void CKLEAJNBBBH(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) { DrawPanelBackground(canvas, PositionX, PositionY, width, height); }
-	public static void PaintPanel(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) { DrawPanelBackground(canvas, PositionX, PositionY, width, height); }
-	public static void DrawCurrency(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
 	public static void DrawItemInfo(CustomGuiRenderer canvas, GameItem selectedPiece, ObjectList compareLines, sbyte headerMode, int PositionX, int PositionY, int width, int height, bool showId, Actor3 viewer, int enhancementOverride) { DrawItemTooltip(canvas, selectedPiece, compareLines, headerMode, PositionX, PositionY, width, height, showId, viewer, enhancementOverride); }
-	public static int DefaultButtonSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public static int AnimationDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
 	public static int OpenDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
 	public bool IsLarge { get { return IsLargeLayout; } set { IsLargeLayout = value; } }
@@ -986,8 +935,6 @@ public class TextStyle : FrameRenderer
 	/// How many menus are open over the panels, and the tooltip's x offset from its anchor.
 	/// </summary>
 	public static int NestingLevel, TooltipOffsetX;
-	public static int TooltipOffset { get { return TooltipOffsetX; } set { TooltipOffsetX = value; } }
 	public string Caption { get { return Title; } set { Title = value; } }
 	public static void DrawFrame(CustomGuiRenderer canvas, int left, bool showSummary, sbyte frameStyle) { DrawWindow(canvas, left, showSummary, frameStyle); }
-	public sbyte KAOOFFAIBJC { get { return TabKind; } set { TabKind = value; } }
 }

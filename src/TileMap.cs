@@ -962,11 +962,7 @@ public class TileMap
     /// and the other names callers read it by.
     /// </summary>
     public static sbyte MapType;
-    public static sbyte MapKind { get { return MapType; } }
-    public static sbyte MapMode { get { return MapType; } }
-    public static sbyte KMECGIPANAO { get { return MapType; } }
     public static sbyte ZoneType { get { return MapType; } }
-    public static sbyte StageType { get { return MapType; } }
     public static sbyte Mode { get { return MapType; } }
     public static sbyte CurrentMode { get { return MapType; } }
     public static sbyte DisplayMode { get { return MapType; } }
@@ -974,15 +970,10 @@ public class TileMap
     /// Ticks the screen still shakes for (GameScreen counts it down); the other names set the same.
     /// </summary>
     public static int ShakeTicks;
-    public static int ShakeAmount { get { return ShakeTicks; } set { ShakeTicks = value; } }
-    public static int ShakeLevel { get { return ShakeTicks; } set { ShakeTicks = value; } }
-    public static int ShakeTime { get { return ShakeTicks; } set { ShakeTicks = value; } }
-    public static int ShakeFrames { get { return ShakeTicks; } set { ShakeTicks = value; } }
     /// <summary>
     /// Map state the packets and screens keep here.
     /// </summary>
     public static bool IsLoaded;
-    public static bool HasMapData { get { return IsLoaded; } set { IsLoaded = value; } }
     public static int FlashTicks;
     public static int Progress;
     public static int ProgressMax;
@@ -998,15 +989,12 @@ public class TileMap
     public static int ActiveLayer;
     public int PreviousMapId;
     public int WasActive;
-    public int MABHMEEEMKF;
+    public int SavedMapId;
     public int Active { get { return CurrentMapId; } }
-    public int MapId { get { return CurrentMapId; } }
     public int MapWidth { get { return CellColumns; } }
     public int ViewWidth { get { return CellColumns; } }
     public int MapHeight { get { return CellRows; } }
     public int ViewHeight { get { return CellRows; } }
-    public int DDBGPBHKOFJ { get { return PixelWidth; } }
-    public int JGJHFMEBFPM { get { return PixelHeight; } }
     public int BottomY { get { return PixelHeight; } }
     public bool IsRunning() { return IsMapListed(); }
     public bool IsBusy() { return IsMapListed(); }
@@ -1014,25 +1002,7 @@ public class TileMap
     public bool IsReady() { return IsMapListed(); }
     public bool IsDisabled() { return IsMapListed(); }
     public bool IsBlocked() { return IsMapListed(); }
-    public bool IsSearching() { return IsMapListed(); }
-    public bool IsMapListedStrict() { return IsMapListed(); }
-    public bool IsRestrictedMap() { return IsMapListed(); }
-    public bool JCBNCBBFPNJ() { return IsMapListed(); }
-    public int GetTileAt(int x, int y) { return GetCellValue(x, y); }
-    public int TileAt(int x, int y) { return GetCellValue(x, y); }
-    public int GetCellType(int x, int y) { return GetCellValue(x, y); }
-    public int GetTileType(int x, int y) { return GetCellValue(x, y); }
-    public int GetCellState(int x, int y) { return GetCellValue(x, y); }
     public int GetTileKind(int x, int y) { return GetCellValue(x, y); }
-    public int GetTerrainAt(int x, int y) { return GetCellValue(x, y); }
-    public int GetCellFlags(int x, int y) { return GetCellValue(x, y); }
-    public int LEPMFOIKHHF(int x, int y) { return GetCellValue(x, y); }
-    public short[] FindRoute(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
-    public short[] FindRouteAlt(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
-    public short[] LGPAFKODJPC(int xStart, int yStart, int endX, int endY, int maxStep, Actor3 actor) { return FindWay(xStart, yStart, endX, endY, maxStep, actor); }
-    public static void ReadMapNames(AssetReader dos, bool getMapVer) { ReadMapNamesV2(dos, getMapVer); }
-    public static void LoadItemMap(AssetReader ds, bool getMapVer) { ReadObjectTemplates(ds, getMapVer); }
-    public void ReadMapObjects(AssetReader ds) { ReadObjectTemplate(ds); }
     /// <summary>
     /// The water line: y in pixels of the first map row that has an open cell (walk flag 0), where
     /// the sea the boats sail on begins. 0 before a map is loaded.
@@ -1051,8 +1021,6 @@ public class TileMap
             return 0;
         }
     }
-    public int SurfaceY { get { return WaterLine; } }
-    public int TopY { get { return WaterLine; } }
     /// <summary>
     /// More map state the screens keep here: the zone (area) the player is in, the skill points shown
     /// with it, the frame and colour of each marker size, and codes the screens set.
@@ -1061,8 +1029,8 @@ public class TileMap
     public static int SkillPoints;
     public static int[] FrameIndices = { 0, 0, 0, 0 };
     public static int[] MarkerColors = { 0, 0, 0, 0 };
-    public static bool LCJCAMIOBPO;
-    public static int NHPFICGALDP;
+    public static bool EdgeWrapAllowed;
+    public static int LastBotStateCode;
     public static int KDHBCOIJHPM;
     /// <summary>
     /// The numbers as shown: area, points and quantity are displayed as they are stored.
@@ -1074,5 +1042,4 @@ public class TileMap
     /// A path with the search limit the long map walks use (200 steps) and no acting actor.
     /// </summary>
     public short[] FindPath(int xStart, int yStart, int endX, int endY) { return FindPath(xStart, yStart, endX, endY, 200, null); }
-    public short[] IFAHJKPDDDN(int xStart, int yStart, int endX, int endY) { return FindPath(xStart, yStart, endX, endY); }
 }

@@ -1486,45 +1486,16 @@ public class TileSheet
 
     /// <summary>
     /// Other names callers use: every draw is DrawTile, FrameCount the cell count (Columns),
-    /// ModulesPerRow the cells per column (Rows).
+    /// Rows the cells per column (Rows).
     /// </summary>
-    public void DrawFrameAt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void PaintFrame(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void PaintModule(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawCellAt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DNBHBMGHOED(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawPiece(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawFrameDirect(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
     public int FrameCount { get { return Columns; } }
-    public int HEKELLHKOGA { get { return Columns; } }
-    public int ModulesPerRow { get { return Rows; } }
     public int FrameWidth { get { return TileWidth; } }
-    public int CellWidth { get { return TileWidth; } }
     public int FrameHeight { get { return TileHeight; } }
-    public int CellHeight { get { return TileHeight; } }
     public LoadedImage GetTexture() { return GetImage(); }
-    public void PaintModuleAlt(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
     public void DrawEffectFrame(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawSelection(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawSegment(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawStrip(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawSparkle(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawShine(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawRegion(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawPulse(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawNumber(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawFrameCentered(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
     public void DrawImage(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
     public void DrawCell(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void IMMKGEKKAAG(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void LADPPHHJBFA(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void LGNNENMEKGO(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void NDEJBLACGIL(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void PJKIMKHAGAN(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public int VariantCount { get { return Columns; } }
-    public int KOFBPDHNAHJ { get { return TileWidth; } }
     public int Width { get { return TileWidth; } }
-    public int EDNANPGLFLF { get { return TileHeight; } }
     public int Height { get { return TileHeight; } }
     public LoadedImage Texture { get { return Image; } }
 }

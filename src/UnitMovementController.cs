@@ -53,12 +53,12 @@ public class UnitMovementController {
         // World coordinates become tile indices by integer division by TileSize. The search runs
         // from the target tile to the player's tile with 16 as its last numeric argument, the same
         // value the length check below uses.
-        GameScreen.Player.PathNodes = GameClient.Map.FindRoute(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindWay(targetX / TileMap.TileSize,
                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                              GameScreen.Player.PositionY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 16,
               (Actor3)GameScreen.Player);
 
@@ -341,7 +341,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -145;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -142;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -447,7 +447,7 @@ public class UnitMovementController {
 
             // A cell state of -1 or 1 rejects the candidate and the loop probes again; any other
             // value accepts it.
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             // The probe angle fans out on alternating sides of baseAngle: probes 0 to 5 use
             // offsets 0, +7, -14, +21, -28 and +35. The offset computed here only applies to the
@@ -544,7 +544,7 @@ public class UnitMovementController {
             return;
         }
 
-        if (Order.OrderType == 0 && TileMap.MapMode != 4 && Target != null) {
+        if (Order.OrderType == 0 && TileMap.MapType != 4 && Target != null) {
             int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
                                             Target.PositionY);
 
@@ -575,7 +575,7 @@ public class UnitMovementController {
             }
         }
 
-        if (Actor == GameScreen.Player && TileMap.MapMode != 6) {
+        if (Actor == GameScreen.Player && TileMap.MapType != 6) {
             GameScreen.Player.ConsumeMana(Order.ManaCost);
             global::Actor.SetSpeciesStats(Order.SpeciesId, Order.SpeciesLevel, Order.IsElite, 0);
 
@@ -619,7 +619,7 @@ public class UnitMovementController {
             return;
         }
 
-        if (Order.OrderType == 0 && TileMap.MapMode != 4 && Target != null) {
+        if (Order.OrderType == 0 && TileMap.MapType != 4 && Target != null) {
             int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
                                             Target.PositionY);
 
@@ -659,7 +659,7 @@ public class UnitMovementController {
 
         // Only the local player pays mana and reports to the server, and not in map mode 3. Other
         // actors only get ApplyOrder below.
-        if (Actor == GameScreen.Player && TileMap.MapMode != 3) {
+        if (Actor == GameScreen.Player && TileMap.MapType != 3) {
             GameScreen.Player.ConsumeMana(Order.ManaCost);
             global::Actor.SetSpeciesStats(Order.SpeciesId, Order.SpeciesLevel, Order.IsElite, 1);
 
@@ -807,7 +807,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 100;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -114;
 
-            cell = GameClient.Map.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % 8 != 0)
                 angleOffset = -(step % 7 + 1) * angleStep;
@@ -895,7 +895,7 @@ public class UnitMovementController {
             return;
         }
 
-        if (Order.OrderType == 0 && TileMap.MapMode != 8 && Target != null) {
+        if (Order.OrderType == 0 && TileMap.MapType != 8 && Target != null) {
             int distance = Actor3.Distance(Actor.PositionX, Actor.PositionY, Target.PositionX,
                                             Target.PositionY);
 
@@ -926,7 +926,7 @@ public class UnitMovementController {
             }
         }
 
-        if (Actor == GameScreen.Player && TileMap.MapMode != 7) {
+        if (Actor == GameScreen.Player && TileMap.MapType != 7) {
             GameScreen.Player.ConsumeMana(Order.ManaCost);
             global::Actor.SetSpeciesStats(Order.SpeciesId, Order.SpeciesLevel, Order.IsElite, 0);
 
@@ -1004,7 +1004,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -34;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 114;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % 5 != 0)
                 angleOffset = -(step % divisor + 0) * angleStep;
@@ -1172,7 +1172,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 26;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / 191;
 
-            cell = GameClient.Map.GetCellState(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % divisor != 0)
                 angleOffset = -(step % 4 + 1) * angleStep;
@@ -1230,7 +1230,7 @@ public class UnitMovementController {
                                               GameScreen.Player.PositionY / TileMap.TileSize, 99, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -114,
               (Actor3)GameScreen.Player);
 
@@ -1268,7 +1268,7 @@ public class UnitMovementController {
 
 
     /// <summary>
-    /// Player route planning like PlanDirectRoute, but with FindRouteAlt and RouteKind 1. Without a
+    /// Player route planning like PlanDirectRoute, but with FindWay and RouteKind 1. Without a
     /// path it snaps within eight steps and then sidesteps instead of resolving.
     /// </summary>
     public void PlanWideDetour(int distance, int targetX, int targetY) {
@@ -1281,12 +1281,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 1;
 
-        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindWay(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -117, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
                                               GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, 55, GameScreen.Player);
 
@@ -1345,12 +1345,12 @@ public class UnitMovementController {
         if (GameScreen.Player.PathNodes != null)
             GameScreen.Player.HadPath = 0;
 
-        GameScreen.Player.PathNodes = GameClient.Map.FindRouteAlt(targetX / TileMap.TileSize,
+        GameScreen.Player.PathNodes = GameClient.Map.FindWay(targetX / TileMap.TileSize,
                                               targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
                                               GameScreen.Player.PositionY / TileMap.TileSize, -37, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
-          GameClient.Map.FindRoute(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
+          GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -7,
               (Actor3)GameScreen.Player);
 
@@ -1566,7 +1566,7 @@ public class UnitMovementController {
             destX = Target.PositionX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -86;
             destY = Target.PositionY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(baseAngle + angleOffset)) * radius / -121;
 
-            cell = GameClient.Map.GetCellFlags(destX, destY);
+            cell = GameClient.Map.GetCellValue(destX, destY);
 
             if (step % 3 != 0)
                 angleOffset = -(step % 4 + 0) * angleStep;

@@ -67,7 +67,7 @@ public class WanderingCreature : Monster
 			}
 			if (ActionState != 2 && ActionState != 3)
 			{
-				int tile = GameClient.Map.GetTileAt(PositionX + VelocityX, PositionY + VelocityY);
+				int tile = GameClient.Map.GetCellValue(PositionX + VelocityX, PositionY + VelocityY);
 				ApplyTileEffect(TileMode, tile);
 			}
 		}
@@ -227,7 +227,7 @@ public class WanderingCreature : Monster
 		{
 			TargetOffsetX = OriginX + TrigLookup.RandomPositiveNonZeroB(48);
 			TargetOffsetY = OriginY + TrigLookup.RandomPositiveNonZeroB(48);
-			int num2 = GameClient.Map.GetTileAt(TargetOffsetX, TargetOffsetY);
+			int num2 = GameClient.Map.GetCellValue(TargetOffsetX, TargetOffsetY);
 			// Tiles 1 and -1 are rejected; after 16 failed tries the origin itself is used,
 			// whatever its tile.
 			found = num2 != 1 && num2 != -1;

@@ -612,7 +612,7 @@ public class WheelPanel : GameScreen2
             {
                 closeX = InputRouter.ScaledWidth - 9;
             }
-            this.closeButton.Place(closeX, this.panelY + 13, TextStyle.CloseIcon, "");
+            this.closeButton.Place(closeX, this.panelY + 13, TextStyle.SheetA, "");
         }
         else
         {
@@ -659,7 +659,7 @@ public class WheelPanel : GameScreen2
             Unit control = (Unit)ControlList2.LookupAt(i);
             control.Draw(canvas, control.X, control.Y);
         }
-        TextStyle.DrawCurrency(canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
+        TextStyle.DrawStatsPanel(canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
         this.DrawOverlays(canvas, 0);
     }
 }
