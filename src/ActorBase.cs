@@ -39,7 +39,6 @@ public class ActorBase : Actor3
 	}
 	public ObjectList Attributes = new ObjectList();
 	public ObjectList ItemOptions = new ObjectList();
-	/// <summary>The route runner's walk toward the target point (MoveTowardTarget).</summary>
 	public ClanProfile Hero { get { return Clan; } set { Clan = value; } }
 	public int RouteKind;
 	public int RouteVariant;
@@ -112,7 +111,6 @@ public class ActorBase : Actor3
 	public virtual void DrawFront(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawEffectsFront(CustomGuiRenderer p0) { }
 	public int Floor;
-	/// <summary>Walks to (x, y) of the given area, the map table's spawn point (MoveTo).</summary>
 	public virtual bool IsNearTarget() { return false; }
 	public int RouteStep;
 	/// <summary>The arena map's step (UpdateAi), as the other copy of the death-and-route step calls it.</summary>
