@@ -298,7 +298,7 @@ public class ActionMenuPanel3 : MessageWindow
 		if (GameClient.IsTouchMode)
 		{
 			Children.PushBack(DefaultItem);
-			DefaultItem.SetLayout(InputRouter.ViewportWidth + (Value1 - 50) / 2, Value4 - GameClient.ButtonHeight / 2, TextStyle.SheetA, "");
+			DefaultItem.Place(InputRouter.ViewportWidth + (Value1 - 50) / 2, Value4 - GameClient.ButtonHeight / 2, TextStyle.SheetA, "");
 		}
 		DownButton = DefaultItem;
 	}

@@ -303,7 +303,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(8))
             {
                 GameClient.ResetKeyGroup(8);
-                GameClient.MainGameScreen.Pause.Toggle();
+                GameClient.MainGameScreen.Pause.Engage();
             }
         }
         // The else-if chain handles at most one hotkey per frame; the earlier key in the chain
@@ -331,7 +331,7 @@ public partial class Actor : ActorBase
         if (GameClient.IsSkillKeyPressed(10))
         {
             GameClient.ResetKeyGroup(10);
-            GameClient.MainGameScreen.Legend.Toggle();
+            GameClient.MainGameScreen.Legend.Engage();
         }
         // Raw keys 40 and 41 have touch-mode aliases 12 and 13. Both codes are cleared so the
         // toggle fires once.
@@ -339,13 +339,13 @@ public partial class Actor : ActorBase
         {
             GameClient.ClearKeyDown(40);
             GameClient.ClearKeyDown(12);
-            GameClient.MainGameScreen.Cursor.Toggle();
+            GameClient.MainGameScreen.Cursor.Engage();
         }
         if (GameClient.KeyDownBuffer[41] || (GameClient.IsTouchMode && GameClient.KeyDownBuffer[13]))
         {
             GameClient.ClearKeyDown(41);
             GameClient.ClearKeyDown(13);
-            GameClient.MainGameScreen.Background.Toggle();
+            GameClient.MainGameScreen.Background.Engage();
         }
         if (GameClient.IsSkillKeyPressed(4))
         {
@@ -396,7 +396,7 @@ public partial class Actor : ActorBase
             if (GameClient.IsSkillKeyPressed(15))
             {
                 GameClient.ResetKeyGroup(15);
-                GameClient.MainGameScreen.Chat.Toggle();
+                GameClient.MainGameScreen.Chat.Engage();
             }
         }
     }

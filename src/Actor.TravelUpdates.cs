@@ -193,7 +193,7 @@ public partial class Actor : ActorBase
 		{
 			// Integer division runs first, so with ScaledHeight 240 the player sits 240/3*2 = 160
 			// pixels below the top of the view.
-			GameState.ScrollOrigin.MoveTo(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
+			GameState.ScrollOrigin.SetTarget(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
 		}
 		UpdateSprite();
 		UpdateShadow();

@@ -67,18 +67,7 @@ public class AnimatedSprite {
         }
         renderer.DrawRect(PositionX - 2, PositionY + thumbOffset + TrigLookup.AbsoluteValueC(overshoot), 3, CurrentSize - TrigLookup.AbsoluteValueC(overshoot));
     }
-    public void DrawFrameC(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameD(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameE(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameF(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameI(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameJ(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameL(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameN(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameQ(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void DrawFrameT(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
     public void Render2(CustomGuiRenderer renderer) { DrawFrameS(renderer); }
-    public void SyncScroll(int value, int total) { ApplyScaledOffsetJ(value, total); }
     public void Configure(int positionX, int positionY, int length, int color) {
         this.PositionX = positionX;
         this.PositionY = positionY;

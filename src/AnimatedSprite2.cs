@@ -59,7 +59,6 @@ public class AnimatedSprite2 : BoundsProbe
 		return data;
 	}
 
-	public static void LoadFromBytes(sbyte[] bytes, bool save) { ParseAnimationData(bytes, save); }
 
 
 	public static GameDataLoader ParseAnimationData(sbyte[] bytes, bool save)

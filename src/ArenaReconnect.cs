@@ -34,6 +34,6 @@ public static class ArenaReconnect
 		{
 			return;
 		}
-		TextTheme.Preset05.DrawTextBlock(renderer, (Ticks / 20).ToString(), GameState.ScrollOrigin.CurrentX + InputRouter.ScaledWidth / 2, GameState.ScrollOrigin.CurrentY + 10, 2);
+		TextTheme.Preset05.DrawTextBlock(renderer, (Ticks / 20).ToString(), GameState.ScrollOrigin.X + InputRouter.ScaledWidth / 2, GameState.ScrollOrigin.Y + 10, 2);
 	}
 }

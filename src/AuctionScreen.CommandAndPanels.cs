@@ -234,7 +234,7 @@ public partial class AuctionScreen : GameState
     }
     /// <summary>
     /// Same layout as DrawPanel but with the alternate renderer calls. Child units are drawn
-    /// through RenderAlt here.
+    /// through Render here.
     /// </summary>
     public void DrawAlternatePanel(CustomGuiRenderer mm)
     {
@@ -301,7 +301,7 @@ public partial class AuctionScreen : GameState
         for (int i = 1; i < this.children.TotalCount(); i++)
         {
             Unit ttime = (Unit)this.children.PickAt(i);
-            ttime.RenderAlt(mm, ttime.X, ttime.Y);
+            ttime.Render(mm, ttime.X, ttime.Y);
         }
         base.Render2(mm);
     }

@@ -243,7 +243,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			// above 1.
 			if (detailScroll.MaxLevel > 1)
 			{
-				downScrollBar.DrawFrameF(canvas);
+				downScrollBar.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -301,7 +301,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			base.Render2(canvas);
 			if (detailScroll.MaxLevel > 1)
 			{
-				downScrollBar.DrawFrameJ(canvas);
+				downScrollBar.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -325,7 +325,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			// The item scroll bar is drawn only when itemList has more than one level.
 			if (itemList.MaxLevel > 1)
 			{
-				itemView.DrawFrameL(canvas);
+				itemView.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -430,7 +430,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			base.Render2(canvas);
 			if (itemList.MaxLevel > 0)
 			{
-				itemView.DrawFrameN(canvas);
+				itemView.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -549,7 +549,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			base.Render2(canvas);
 			if (itemList.MaxLevel > 1)
 			{
-				itemView.DrawFrameQ(canvas);
+				itemView.DrawFrameS(canvas);
 			}
 		}
 	}

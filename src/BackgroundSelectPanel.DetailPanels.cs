@@ -51,7 +51,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		// This mirrors CreateSelectButton with the tabs swapped: the button is exposed only on tab
 		// 0.
 		this.actionButton = new Unit(Strings.SelectLabel, 0, this);
-		this.actionButton.SpawnAlt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5, null, this.actionButton.Name);
+		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5, null, this.actionButton.Name);
 		bool flag = this.activeTab == 0;
 		if (flag)
 		{
@@ -135,7 +135,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			bool flag5 = maxLevel > 0;
 			if (flag5)
 			{
-				this.downScrollBar.DrawFrameC(canvas);
+				this.downScrollBar.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -162,7 +162,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			bool flag2 = this.itemList.MaxLevel > 1;
 			if (flag2)
 			{
-				this.itemView.DrawFrameT(canvas);
+				this.itemView.DrawFrameS(canvas);
 			}
 		}
 	}
@@ -170,7 +170,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void CreateConfirmButton2()
 	{
 		this.actionButton = new Unit(Strings.SelectLabel, 1, this);
-		this.actionButton.SpawnAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
+		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
 		bool flag = this.activeTab == 1;
 		if (flag)
 		{
@@ -209,7 +209,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			bool flag3 = this.itemList.MaxLevel > 0;
 			if (flag3)
 			{
-				this.itemView.DrawFrameN(canvas);
+				this.itemView.DrawFrameS(canvas);
 			}
 		}
 	}

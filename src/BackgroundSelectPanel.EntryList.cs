@@ -38,7 +38,7 @@ public partial class BackgroundSelectPanel : TextStyle
             base.Render2(canvas);
             if (itemList.MaxLevel > 0)
             {
-                itemView.DrawFrameD(canvas);
+                itemView.DrawFrameS(canvas);
             }
         }
     }

@@ -31,7 +31,7 @@ public partial class BackgroundSelectPanel : TextStyle {
         if (GameClient.CurrentScreen.CanAdvanceOnInput(0)) {
             base.Render2(g);
             if (itemList.MaxLevel > 0) {
-                itemView.DrawFrameI(g);
+                itemView.DrawFrameS(g);
             }
         }
     }

@@ -120,7 +120,7 @@ public partial class BackgroundSelectPanel : TextStyle
             // The scroll bar only shows when the scroll has range.
             if (this.detailScroll.MaxLevel > 0)
             {
-                this.downScrollBar.DrawFrameQ(renderer);
+                this.downScrollBar.DrawFrameS(renderer);
             }
         }
     }

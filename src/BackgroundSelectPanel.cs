@@ -36,7 +36,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 		if (GameClient.CurrentScreen.CanHoldOnInput(StateRight)) {
 			base.Render2(canvas);
 			if (itemList.MaxLevel > 0) {
-				itemView.DrawFrameE(canvas);
+				itemView.DrawFrameS(canvas);
 			}
 		}
 	}

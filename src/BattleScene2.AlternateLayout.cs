@@ -146,7 +146,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
         }
         if (GameClient.IsTouchMode)
         {
-            BackButton.SetPosition(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize * 3 / 4, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
+            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize * 3 / 4, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
             ButtonGroup.PushBack(BackButton);
         }
         // The slot count follows Waypoints after the mode switch, so mode 12's single waypoint

@@ -26,7 +26,7 @@ public class BoardScreen : MenuPanel2
 		FrameRenderer.DrawTileWithShadow(canvas, Strings.OfferTitle + " " + GameScreen3.FormatNumber(slot.Payload.Amount) + " " + Strings.Currency, x + width / 2, y + 2, 2, 5);
 		if (GameClient.IsTouchMode)
 		{
-			((Unit)rowButtons.LookupAt(index)).DrawInRow(canvas, ((Unit)rowButtons.LookupAt(index)).X, ((Unit)rowButtons.LookupAt(index)).Y);
+			((Unit)rowButtons.LookupAt(index)).Render(canvas, ((Unit)rowButtons.LookupAt(index)).X, ((Unit)rowButtons.LookupAt(index)).Y);
 		}
 		// Centers the payload, and on touch also leaves room for the row button plus a 5 px gap.
 		// For example, width 120 without touch gives (120 - 93) / 2 = 13. A negative result is
@@ -200,7 +200,7 @@ public class BoardScreen : MenuPanel2
 		{
 			// On touch the back button becomes a close icon drawn by Render2 and is not a child;
 			// otherwise it is added to Children.
-			BackButton.Setup(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.SheetA, "");
+			BackButton.Place(OriginX + 20 + AreaWidth - 36, OriginY + 16 + 8, TextStyle.SheetA, "");
 		}
 		else
 		{
@@ -220,15 +220,15 @@ public class BoardScreen : MenuPanel2
 			else if (((ItemSlot)Entries.LookupAt(i)).Payload.Status == 1)
 			{
 				button = new Unit(Strings.ClaimLabel, 8, i, this);
-				button.SetStateActive();
+				button.SetStateAlert();
 			}
 			else
 			{
 				button = new Unit(Strings.ClaimedLabel, 9, i, this);
-				button.SetStateDone();
+				button.SetStateIdle();
 			}
 			// Same y formula as UpdateSlots, minus scroll, which moves the buttons every tick.
-			button.Setup(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
+			button.Place(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
 			rowButtons.PushBack(button);
 			// Only the first button's hit width is kept and used for every row's centering.
 			if (buttonWidth == 0)
@@ -247,7 +247,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.ReadItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -125;
-		button.SetStateExpanded();
+		button.SetStateIdle();
 	}
 
 	public void CollapseSlot(sbyte slotIndex)
@@ -255,7 +255,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.RetrieveAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 118;
-		button.SetStateCollapsed();
+		button.SetStateIdle();
 	}
 
 	public void HighlightSlot(sbyte slotIndex)
@@ -263,7 +263,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.PickAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 86;
-		button.SetStateDone();
+		button.SetStateIdle();
 	}
 
 	public void ResetSlot(sbyte slotIndex)
@@ -271,7 +271,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.RetrieveAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 93;
-		button.SetStateDone();
+		button.SetStateIdle();
 	}
 
 	public void FadeSlotOut(sbyte slotIndex)
@@ -279,7 +279,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -76;
-		button.SetStateFaded();
+		button.SetStateIdle();
 	}
 
 	public void MarkSlotReady(sbyte slotIndex)
@@ -287,7 +287,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.SelectAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 119;
-		button.SetStateDone();
+		button.SetStateIdle();
 	}
 
 	public override void DrawHeaderLine(CustomGuiRenderer canvas, int x, int y, int width)
@@ -301,7 +301,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetEntryAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -102;
-		button.SetStateDismissed();
+		button.SetStateIdle();
 	}
 
 	public override void CreateCursorForRows()
@@ -319,7 +319,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.LookupAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -63;
-		button.SetStateHidden();
+		button.SetStateIdle();
 	}
 
 	public void FadeSlotIn(sbyte slotIndex)
@@ -327,7 +327,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.GetItemAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -62;
-		button.SetStateFaded();
+		button.SetStateIdle();
 	}
 
 	public void ShakeSlot(sbyte slotIndex)
@@ -335,7 +335,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.SelectAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -112;
-		button.SetStateCollapsed();
+		button.SetStateIdle();
 	}
 
 	public void PulseSlot(sbyte slotIndex)
@@ -343,7 +343,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.PickAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 101;
-		button.SetStateHidden();
+		button.SetStateIdle();
 	}
 
 	public void DropSlot(sbyte slotIndex)
@@ -351,7 +351,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.FetchAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = -94;
-		button.SetStateCollapsed();
+		button.SetStateIdle();
 	}
 
 	public void PressSlot(sbyte slotIndex)
@@ -367,7 +367,7 @@ public class BoardScreen : MenuPanel2
 		Unit button = (Unit)rowButtons.LookupAt(slotIndex);
 		button.Name = Strings.ClaimedLabel;
 		button.Faction = 9;
-		button.SetStateDone();
+		button.SetStateIdle();
 	}
 
 	public override void OnSelectionActivated()

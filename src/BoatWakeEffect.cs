@@ -237,13 +237,13 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet20(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
     public void DrawMiddleLayer(CustomGuiRenderer renderer, sbyte drawMode) {
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet01(renderer, FrameIndices[8], 3, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[8], 3, PositionX, PositionY, BobOffset, NextState);
         }
         if (!GameClient.IsLowGraphics) {
             DrawBoatBody(renderer, drawMode);
@@ -287,8 +287,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet07(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet37(renderer, FrameIndices[3], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[3], 0, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 0) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -321,7 +321,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 8;
         }
-        ObjectSprite.DrawAnimationSet28(renderer, 0, 105 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, 105 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     /// <summary>
@@ -371,7 +371,7 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet16(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
@@ -424,8 +424,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet36(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet22(renderer, FrameIndices[6], 6, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[6], 6, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 1) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -458,7 +458,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 6;
         }
-        ObjectSprite.DrawAnimationSet25(renderer, 0, 115 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, 115 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     /// <summary>
@@ -653,8 +653,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet05(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet33(renderer, FrameIndices[0], 3, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 3, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 0) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -687,7 +687,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 2;
         }
-        ObjectSprite.DrawAnimationSet37(renderer, 0, -75 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, -75 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     /// <summary>
@@ -801,8 +801,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet37(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet30(renderer, FrameIndices[3], 3, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[3], 3, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 1) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -835,7 +835,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 0;
         }
-        ObjectSprite.DrawAnimationSet25(renderer, 0, -74 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, -74 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     public void DrawWakeTip(CustomGuiRenderer renderer) {
@@ -873,7 +873,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawFoamLayerTwo(CustomGuiRenderer renderer, sbyte drawMode) {
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet28(renderer, FrameIndices[6], 4, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[6], 4, PositionX, PositionY, BobOffset, NextState);
         }
         if (!GameClient.IsLowGraphics) {
             DrawBoatSide(renderer, drawMode);
@@ -926,7 +926,7 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet01(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
@@ -1028,13 +1028,13 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet17(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
     public void DrawAll(CustomGuiRenderer renderer, sbyte drawMode) {
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet05(renderer, FrameIndices[1], 2, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 2, PositionX, PositionY, BobOffset, NextState);
         }
         if (!GameClient.IsLowGraphics) {
             DrawBowSprite(renderer, drawMode);
@@ -1099,8 +1099,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet22(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet15(renderer, FrameIndices[3], 6, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[3], 6, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 1) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -1133,7 +1133,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 4;
         }
-        ObjectSprite.DrawAnimationSet24(renderer, 1, -9 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 1, -9 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     public void ResetAsRipple(int x, int y, int bobOffset, sbyte direction) {
@@ -1168,7 +1168,7 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet12(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
@@ -1199,7 +1199,7 @@ public class BoatWakeEffect : BoundsProbe {
             }
         }
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet15(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 1, PositionX, PositionY, BobOffset, NextState);
         }
     }
 
@@ -1282,8 +1282,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet02(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet06(renderer, FrameIndices[8], 4, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[8], 4, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 1) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -1316,7 +1316,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 6;
         }
-        ObjectSprite.DrawAnimationSet09(renderer, 0, -108 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, -108 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     /// <summary>
@@ -1342,7 +1342,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawPrimary(CustomGuiRenderer renderer, sbyte drawMode) {
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet03(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[0], 0, PositionX, PositionY, BobOffset, NextState);
         }
         if (!GameClient.IsLowGraphics) {
             DrawBowSprite(renderer, drawMode);
@@ -1526,7 +1526,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawLayer(CustomGuiRenderer renderer, sbyte drawMode) {
         if (FrameIndices != null) {
-            ObjectSprite.DrawAnimationSet02(renderer, FrameIndices[3], 0, PositionX, PositionY, BobOffset, NextState);
+            ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[3], 0, PositionX, PositionY, BobOffset, NextState);
         }
         if (!GameClient.IsLowGraphics) {
             DrawDefaultSprite(renderer, drawMode);
@@ -1668,8 +1668,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet24(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet30(renderer, FrameIndices[8], 7, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[8], 7, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 0) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -1702,7 +1702,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 6;
         }
-        ObjectSprite.DrawAnimationSet16(renderer, 0, -98 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 0, -98 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     public void UpdateParticlesTick() {
@@ -1723,8 +1723,8 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndices == null) {
             return;
         }
-        ObjectSprite.DrawAnimationSet25(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
-        ObjectSprite.DrawAnimationSet11(renderer, FrameIndices[5], 0, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[1], 1, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, FrameIndices[5], 0, PositionX, PositionY, BobOffset, NextState);
         int frame;
         if (itemId >= 0) {
             SeriesAverager icon = PotionItem.LoadIconById(itemId);
@@ -1757,7 +1757,7 @@ public class BoatWakeEffect : BoundsProbe {
         if (FrameIndex == -1) {
             frame = 7;
         }
-        ObjectSprite.DrawAnimationSet17(renderer, 1, -99 + frame, PositionX, PositionY, BobOffset, NextState);
+        ObjectSprite.DrawAnimationSet13(renderer, 1, -99 + frame, PositionX, PositionY, BobOffset, NextState);
     }
 
     public void SetFrameIndicesLast(short[] frames, sbyte frameIndex) {

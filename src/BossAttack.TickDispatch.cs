@@ -1523,10 +1523,10 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			// Particles that leave the visible width wrap to the other side, so the rain covers
 			// the whole screen.
-			if ( particle.X < GameState.ScrollOrigin.Left ) {
+			if ( particle.X < GameState.ScrollOrigin.X ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
@@ -1540,7 +1540,7 @@ public override void AdvanceTicks() {
 			// columns.
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
+					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.X + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , Y ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;
@@ -1592,10 +1592,10 @@ public override void AdvanceTicks() {
 		for (  int i = 0 ; i < bullets.Count() ; i ++ ) {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
-			if ( particle.X < GameState.ScrollOrigin.Left ) {
+			if ( particle.X < GameState.ScrollOrigin.X ) {
 				particle.X += InputRouter.ScaledWidth ;
 			}
-			else if ( particle.X > GameState.ScrollOrigin.Left + InputRouter.ScaledWidth ) {
+			else if ( particle.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth ) {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
@@ -1611,26 +1611,26 @@ public override void AdvanceTicks() {
 				// Five shots go out on ticks 40 to 48, one every other tick, spaced across the
 				// screen in fifths. Mode 2 lays them out from the right edge. Example: width 300
 				// gives x offsets 20, 80, 140, 200 and 260.
-				int targetX = GameState.ScrollOrigin.Left + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+				int targetX = GameState.ScrollOrigin.X + 20 + ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				if ( Mode == 2 ) {
-					targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
+					targetX = GameState.ScrollOrigin.X + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 50 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Y + 50 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks >= 50 && Ticks <= 54 && Ticks % 2 == 0 ) {
 			// Three more go out on ticks 50, 52 and 54, spaced at thirds of the width and nearer
 			// the top.
-			int targetX = GameState.ScrollOrigin.Left + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+			int targetX = GameState.ScrollOrigin.X + 40 + ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			if ( Mode == 2 ) {
-				targetX = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
+				targetX = GameState.ScrollOrigin.X + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Top + 30 , Mode , Leader ) ;
+			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Y + 30 , Mode , Leader ) ;
 		}
 		if ( Ticks >= 40 && Ticks <= 90 ) {
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
 				if ( TrigLookup.RandomWithSign ( 4 ) == 0 ) {
-					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.Left + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.ScrollOrigin.Top - 10 ) ;
+					SpriteObject drop = new SpriteObject ( GameState.ScrollOrigin.X + 5 + i * 10 + TrigLookup.RandomWithSign ( 3 ) , GameState.ScrollOrigin.Y - 10 ) ;
 					drop.VelocityY = 5 ;
 					drop.VelocityX = TrigLookup.RandomPositiveNonZeroB ( 2 ) ;
 					drop.MaxAge = InputRouter.ScaledHeight / 5 + TrigLookup.RandomPositiveNonZeroB ( 10 ) ;

@@ -476,7 +476,7 @@ public class CharacterSelectScreen : GameState {
             }
         }
         for (int i = 0; i < deleteButtons.CountNullSafe(); i++) {
-            ((Unit)deleteButtons.LookupAt(i)).UpdatePointer();
+            ((Unit)deleteButtons.LookupAt(i)).HandleInput();
         }
         base.UpdateSlots();
     }

@@ -110,7 +110,7 @@ public class ChatTabScreen : GameState
 
 		if ( GameClient.IsDesktop == true )
 		{
-			selectTabCommand.SetPosition( 
+			selectTabCommand.Place( 
 				PanelX + PanelWidth - Padding / 2 , 
 				PanelY + Padding / 10 + Spacing / 2 + Padding / 5 * 2 , 
 				TextStyle.SheetA , 
@@ -1788,7 +1788,7 @@ public class ChatTabScreen : GameState
 		if ( SelectedTab != null )
 		{
 			// The tab's scrollbar is kept in step with the message scroller's target and range.
-			SelectedTab.Background.SyncScroll( this.messageScroll.TargetLevel , this.messageScroll.MaxLevel );
+			SelectedTab.Background.ApplyScaledOffsetJ( this.messageScroll.TargetLevel , this.messageScroll.MaxLevel );
 		}
 		
 		// Cập nhật Command hiện tại.

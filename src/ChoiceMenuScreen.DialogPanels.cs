@@ -69,19 +69,19 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.QueueItem(HeaderLabel);
 
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 1, 0, this);
-            PrimaryButton.Position(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight + 71, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight + 71, null, PrimaryButton.Name);
             PrimaryButton.Refresh();
             menuItems.AddItemTail(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 0, 0, this);
-            ActionButton.Position(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight - 83, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight - 83, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.PushBack(ActionButton);
 
             // The detail label names the selected server. It relies on the two clamps above to
             // stay inside the group.
             DetailLabel.Name = Strings.DetailPrefix + "HT" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Position(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight + 126, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth - 12, InputRouter.ScaledHeight + 126, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AddItemTail(DetailLabel);
         }
@@ -185,12 +185,12 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.AppendValue(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 1, this);
-            ActionButton.Arrange(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - 113, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - 113, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddEntry(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "/bg/cloud1" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Arrange(InputRouter.ViewportWidth + 107, InputRouter.ScaledHeight + 76, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 107, InputRouter.ScaledHeight + 76, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.AppendValue(DetailLabel);
         }
@@ -202,7 +202,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.StackItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 0, 1, this);
-            ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 36, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 36, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.EnqueueItem(ActionButton);
 
@@ -359,7 +359,7 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.EnqueueItem(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "Press left key to change focus" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Arrange(InputRouter.ViewportWidth - 36, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth - 36, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.AddEntry(DetailLabel);
         }
@@ -514,17 +514,17 @@ public partial class ChoiceMenuScreen : GameState
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryButtonText, 3, 1, this);
-            PrimaryButton.Arrange(InputRouter.ViewportWidth + 36, InputRouter.ScaledHeight - 88, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth + 36, InputRouter.ScaledHeight - 88, null, PrimaryButton.Name);
             PrimaryButton.Refresh();
             menuItems.SuffixItem(PrimaryButton);
 
             ActionButton = new Unit(Strings.ActionButtonText, 1, 0, this);
-            ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 110, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight + 110, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.EnlistItem(ActionButton);
 
             DetailLabel.Name = Strings.DetailPrefix + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Arrange(InputRouter.ViewportWidth + 114, InputRouter.ScaledHeight + 123, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 114, InputRouter.ScaledHeight + 123, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.EnqueueItem(DetailLabel);
         }

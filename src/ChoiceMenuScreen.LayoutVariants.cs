@@ -76,11 +76,11 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.PutItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 8, 1, this);
-			this.PrimaryButton.Position(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -65, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -65, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.SuffixItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 0, this);
-			this.ActionButton.Position(InputRouter.ViewportWidth - 73, InputRouter.ScaledHeight - -52, null, this.ActionButton.Name);
+			this.ActionButton.Place(InputRouter.ViewportWidth - 73, InputRouter.ScaledHeight - -52, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Danh Sách Lệnh Truy Nã" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
@@ -91,7 +91,7 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 2, 0, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - -15, InputRouter.ScaledHeight - 28, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - -15, InputRouter.ScaledHeight - 28, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AddTrailing(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
@@ -99,7 +99,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + 39, InputRouter.ScaledHeight - 122, null, this.DetailLabel.Name);
+			this.DetailLabel.Place(InputRouter.ViewportWidth + 39, InputRouter.ScaledHeight - 122, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AddEntry(this.DetailLabel);
 		}
@@ -203,7 +203,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.Refresh();
 			this.menuItems.StackItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 0, 0, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + 20, InputRouter.ScaledHeight - -51, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth + 20, InputRouter.ScaledHeight - -51, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PushItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 0, this);
@@ -218,7 +218,7 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 7, 0, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - -7, InputRouter.ScaledHeight - -30, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - -7, InputRouter.ScaledHeight - -30, null, this.PrimaryButton.Name);
 			this.PrimaryButton.Refresh();
 			this.menuItems.PushBack(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 0, this);
@@ -226,7 +226,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Refresh();
 			this.menuItems.IncludeItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + 109, InputRouter.ScaledHeight - 53, null, this.DetailLabel.Name);
+			this.DetailLabel.Place(InputRouter.ViewportWidth + 109, InputRouter.ScaledHeight - 53, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.EnqueueItem(this.DetailLabel);
 		}
@@ -312,26 +312,26 @@ public partial class ChoiceMenuScreen : GameState
 		if (ClientSession.StatusText.Length > 0)
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + "Bấm phím tương ứng để dùng" + ClientSession.StatusText;
-			this.HeaderLabel.SetBounds(InputRouter.ViewportWidth - 122, InputRouter.ScaledHeight - -62, null, this.HeaderLabel.Name);
+			this.HeaderLabel.Place(InputRouter.ViewportWidth - 122, InputRouter.ScaledHeight - -62, null, this.HeaderLabel.Name);
 			this.HeaderLabel.Refresh();
 			this.menuItems.QueueItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 1, 1, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + 102, InputRouter.ScaledHeight - 45, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth + 102, InputRouter.ScaledHeight - 45, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AppendItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
-			this.ActionButton.Position(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - -16, null, this.ActionButton.Name);
+			this.ActionButton.Place(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - -16, null, this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendItem(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Position(InputRouter.ViewportWidth + -60, InputRouter.ScaledHeight - -112, null, this.DetailLabel.Name);
+			this.DetailLabel.Place(InputRouter.ViewportWidth + -60, InputRouter.ScaledHeight - -112, null, this.DetailLabel.Name);
 			this.DetailLabel.Refresh();
 			this.menuItems.SuffixItem(this.DetailLabel);
 		}
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 8, 1, this);
-			this.PrimaryButton.Position(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 75, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 75, null, this.PrimaryButton.Name);
 			this.PrimaryButton.Refresh();
 			this.menuItems.AddItemTail(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
@@ -380,7 +380,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.QueueItem(this.HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 7, 0, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -23, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth + -94, InputRouter.ScaledHeight - -23, null, this.PrimaryButton.Name);
 			this.PrimaryButton.Refresh();
 			this.menuItems.AppendNode(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 0, 1, this);
@@ -388,14 +388,14 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Refresh();
 			this.menuItems.AddEndNode(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Trang " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.Position(InputRouter.ViewportWidth + 103, InputRouter.ScaledHeight - -83, null, this.DetailLabel.Name);
+			this.DetailLabel.Place(InputRouter.ViewportWidth + 103, InputRouter.ScaledHeight - -83, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.QueueItem(this.DetailLabel);
 		}
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.ConfirmText, 4, 1, this);
-			this.PrimaryButton.SetBounds(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - 63, null, this.PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - 63, null, this.PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.AttachItem(this.PrimaryButton);
 			this.ActionButton = new Unit(Strings.CancelText, 1, 1, this);
@@ -403,7 +403,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.LoadLines();
 			this.menuItems.AddItemTail(this.ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			this.DetailLabel.SetBounds(InputRouter.ViewportWidth + -10, InputRouter.ScaledHeight - -35, null, this.DetailLabel.Name);
+			this.DetailLabel.Place(InputRouter.ViewportWidth + -10, InputRouter.ScaledHeight - -35, null, this.DetailLabel.Name);
 			this.DetailLabel.Refresh();
 			this.menuItems.AppendValue(this.DetailLabel);
 		}

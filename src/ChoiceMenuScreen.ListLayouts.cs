@@ -134,8 +134,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// characters.
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"et13" + ClientSession.StatusText;
-			HeaderLabel.SetupAt (InputRouter.ViewportWidth + 18, InputRouter.ScaledHeight + 103, null, HeaderLabel.Name);
-			HeaderLabel.UpdateLayout();
+			HeaderLabel.Place (InputRouter.ViewportWidth + 18, InputRouter.ScaledHeight + 103, null, HeaderLabel.Name);
+			HeaderLabel.LoadLines();
 			menuItems.EnlistItem (HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ButtonCaption, 3, 0, this);
@@ -144,31 +144,31 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddEntry (PrimaryButton);
 
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.SetupAt (InputRouter.ViewportWidth + 27, InputRouter.ScaledHeight - 18, null, ActionButton.Name);
-			ActionButton.UpdateLayout();
+			ActionButton.Place (InputRouter.ViewportWidth + 27, InputRouter.ScaledHeight - 18, null, ActionButton.Name);
+			ActionButton.LoadLines();
 			
 			menuItems.EnlistItem (ActionButton);
 
 			// select
 			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 59, InputRouter.ScaledHeight - 120, null, DetailLabel.Name);
-			DetailLabel.UpdateLayout();
+			DetailLabel.LoadLines();
 			menuItems.IncludeItem (DetailLabel);
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 5, 0, this);
-			PrimaryButton.MoveTo(InputRouter.ViewportWidth + 2, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth + 2, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.PutItem (PrimaryButton);
 
 			ActionButton = new Unit(Strings.ActionCaption, 1, 1, this);
 			ActionButton.Spawn (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 13, null, ActionButton.Name);
-			ActionButton.UpdateLayout();
+			ActionButton.LoadLines();
 			menuItems.PutItem (ActionButton);
 
 			// select
 			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.MoveTo(InputRouter.ViewportWidth + 73, InputRouter.ScaledHeight - 17, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 73, InputRouter.ScaledHeight - 17, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.SuffixItem (DetailLabel);
 		}
@@ -238,7 +238,7 @@ public partial class ChoiceMenuScreen : GameState {
 			
 			// select
 			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.MoveTo (InputRouter.ViewportWidth + 74, InputRouter.ScaledHeight - 43, null, DetailLabel.Name);
+			DetailLabel.Place (InputRouter.ViewportWidth + 74, InputRouter.ScaledHeight - 43, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.AttachItem (DetailLabel);
 		} else
@@ -249,7 +249,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
-			ActionButton.MoveTo (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 75, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 75, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.AddEntry (ActionButton);
 			// select
@@ -308,7 +308,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddItemTail (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
-			ActionButton.MoveTo (InputRouter.ViewportWidth + 81, InputRouter.ScaledHeight - 21, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth + 81, InputRouter.ScaledHeight - 21, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.AddLast (ActionButton);
 			// select
@@ -319,18 +319,18 @@ public partial class ChoiceMenuScreen : GameState {
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 1, 1, this);
-			PrimaryButton.SetupAt (InputRouter.ViewportWidth - 99, InputRouter.ScaledHeight - 41, null, PrimaryButton.Name);
-			PrimaryButton.UpdateLayout ();
+			PrimaryButton.Place (InputRouter.ViewportWidth - 99, InputRouter.ScaledHeight - 41, null, PrimaryButton.Name);
+			PrimaryButton.LoadLines ();
 			menuItems.SuffixItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.SetupAt (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 76, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth, InputRouter.ScaledHeight + 76, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.QueueItem (ActionButton);
 			// select
 			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.SetupAt (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
-			DetailLabel.UpdateLayout();
+			DetailLabel.Place (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
+			DetailLabel.LoadLines();
 			menuItems.AddTrailing (DetailLabel);
 		}
 		
@@ -360,7 +360,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
 			HeaderLabel.PlaceAt (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
-			HeaderLabel.UpdateLayout();
+			HeaderLabel.LoadLines();
 			menuItems.PushBack (HeaderLabel);
 			
 			PrimaryButton = new Unit(Strings.ButtonCaption, 7, 1, this);
@@ -370,28 +370,28 @@ public partial class ChoiceMenuScreen : GameState {
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
 			ActionButton.PlaceAt (InputRouter.ViewportWidth + 52, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
-			ActionButton.UpdateLayout();
+			ActionButton.LoadLines();
 			menuItems.PutItem (ActionButton);
 			// select
 			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.SetupAt (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
-			DetailLabel.UpdateLayout();
+			DetailLabel.Place (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
+			DetailLabel.LoadLines();
 			menuItems.AppendNode (DetailLabel);
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 4, 0, this);
-			PrimaryButton.MoveTo (InputRouter.ViewportWidth - 48, InputRouter.ScaledHeight + 37, null, PrimaryButton.Name);
+			PrimaryButton.Place (InputRouter.ViewportWidth - 48, InputRouter.ScaledHeight + 37, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.QueueItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
-			ActionButton.SetupAt (InputRouter.ViewportWidth, InputRouter.ScaledHeight - 31, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth, InputRouter.ScaledHeight - 31, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.AddEndNode (ActionButton);
 			// select
 			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
-			DetailLabel.SetupAt (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
-			DetailLabel.UpdateLayout();
+			DetailLabel.Place (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
+			DetailLabel.LoadLines();
 			menuItems.QueueItem (DetailLabel);
 		}
 		

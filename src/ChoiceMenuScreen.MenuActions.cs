@@ -353,7 +353,7 @@ public partial class ChoiceMenuScreen : GameState
 				Unit unit = new Unit(Strings.ServerPrefix + "\n" + GameClient.ServerGroups[(int)GameClient.ServerRegion][j], 5, j, this);
 				// Entries sit 76 apart from ViewportWidth - itemOffset. For example, j = 2 is
 				// placed 152 to the right of the first entry.
-				unit.Position(InputRouter.ViewportWidth - itemOffset + j * 76, InputRouter.ScaledHeight - 60, null, unit.Name);
+				unit.Place(InputRouter.ViewportWidth - itemOffset + j * 76, InputRouter.ScaledHeight - 60, null, unit.Name);
 				unit.LoadLines();
 				menuItems.PushBack(unit);
 			}
@@ -411,12 +411,12 @@ public partial class ChoiceMenuScreen : GameState
 		if (ClientSession.StatusText.Length > 1)
 		{
 			HeaderLabel.Name = Strings.HeaderPrefix + " " + ClientSession.StatusText;
-			HeaderLabel.Position(InputRouter.ViewportWidth - 19, InputRouter.ScaledHeight - -122, null, HeaderLabel.Name);
+			HeaderLabel.Place(InputRouter.ViewportWidth - 19, InputRouter.ScaledHeight - -122, null, HeaderLabel.Name);
 			HeaderLabel.LoadLines();
 			menuItems.AddEndNode(HeaderLabel);
 			PrimaryButton = new Unit(Strings.OkText, 1, 0, this);
 			PrimaryButton.PlaceAt(InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight - -62, null, PrimaryButton.Name);
-			PrimaryButton.RefreshLines();
+			PrimaryButton.LoadLines();
 			menuItems.QueueItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			ActionButton.Place(InputRouter.ViewportWidth - 10, InputRouter.ScaledHeight - -92, null, ActionButton.Name);
@@ -424,14 +424,14 @@ public partial class ChoiceMenuScreen : GameState
 			menuItems.StackItem(ActionButton);
 			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + -33, InputRouter.ScaledHeight - 85, null, DetailLabel.Name);
-			DetailLabel.RefreshLines();
+			DetailLabel.LoadLines();
 			menuItems.AddItemTail(DetailLabel);
 		}
 		else
 		{
 			PrimaryButton = new Unit(Strings.OkText, 1, 1, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth - 57, InputRouter.ScaledHeight - 54, null, PrimaryButton.Name);
-			PrimaryButton.RefreshLines();
+			PrimaryButton.LoadLines();
 			menuItems.AppendItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -74, null, ActionButton.Name);

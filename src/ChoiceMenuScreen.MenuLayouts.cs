@@ -56,7 +56,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + string.Empty + ClientSession.StatusText;
 			this.HeaderLabel.Place(InputRouter.ViewportWidth - -28, InputRouter.ScaledHeight - -114, default(TileSheet), HeaderLabel.Name);
-			this.HeaderLabel.ReloadLines();
+			this.HeaderLabel.LoadLines();
 			this.menuItems.AddItemTail(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 0, 1, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 117, default(TileSheet), this.PrimaryButton.Name);
@@ -64,7 +64,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.menuItems.AddLast(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 1, 0, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth - -79, InputRouter.ScaledHeight - -35, default(TileSheet), this.ActionButton.Name);
-			this.ActionButton.ReloadLines();
+			this.ActionButton.LoadLines();
 			this.menuItems.AppendNode(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -80, InputRouter.ScaledHeight - -8, default(TileSheet), DetailLabel.Name);
@@ -74,16 +74,16 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 5, 0, this);
-			this.PrimaryButton.Position(InputRouter.ViewportWidth - -126, InputRouter.ScaledHeight - 15, null, PrimaryButton.Name);
-			this.PrimaryButton.ReloadLines();
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - -126, InputRouter.ScaledHeight - 15, null, PrimaryButton.Name);
+			this.PrimaryButton.LoadLines();
 			this.menuItems.PushItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 1, 1, this);
-			this.ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 29, null, ActionButton.Name);
-			this.ActionButton.ReloadLines();
+			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 29, null, ActionButton.Name);
+			this.ActionButton.LoadLines();
 			this.menuItems.EnlistItem(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "SUB_dataeffauto" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 8, InputRouter.ScaledHeight - 124, null, DetailLabel.Name);
-			this.DetailLabel.ReloadLines();
+			this.DetailLabel.LoadLines();
 			this.menuItems.AppendValue(DetailLabel);
 		}
 		this.selectedIndex = 0;
@@ -161,15 +161,15 @@ public partial class ChoiceMenuScreen : GameState
 		if (ClientSession.StatusText.Length > 1)
 		{
 			this.HeaderLabel.Name = Strings.StatusPrefix + "\nMod Skill: " + ClientSession.StatusText;
-			this.HeaderLabel.Layout(InputRouter.ViewportWidth - 61, InputRouter.ScaledHeight - 117, null, this.HeaderLabel.Name);
+			this.HeaderLabel.Place(InputRouter.ViewportWidth - 61, InputRouter.ScaledHeight - 117, null, this.HeaderLabel.Name);
 			this.HeaderLabel.LoadLines();
 			this.menuItems.AddLast(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 1, 0, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth + -16, InputRouter.ScaledHeight - 10, default(TileSheet), PrimaryButton.Name);
-			this.PrimaryButton.ReloadLines();
+			this.PrimaryButton.LoadLines();
 			this.menuItems.AppendItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
-			this.ActionButton.Position(InputRouter.ViewportWidth - 74, InputRouter.ScaledHeight - 93, null, ActionButton.Name);
+			this.ActionButton.Place(InputRouter.ViewportWidth - 74, InputRouter.ScaledHeight - 93, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendNode(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Gift" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
@@ -180,12 +180,12 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 1, 0, this);
-			this.PrimaryButton.Position(InputRouter.ViewportWidth - 103, InputRouter.ScaledHeight - -16, null, PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth - 103, InputRouter.ScaledHeight - -16, null, PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PutItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 113, default(TileSheet), this.ActionButton.Name);
-			this.ActionButton.ReloadLines();
+			this.ActionButton.LoadLines();
 			this.menuItems.AddEntry(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "100$ - 1M Extol + 5k Ruby" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 28, InputRouter.ScaledHeight - -96, default(TileSheet), DetailLabel.Name);
@@ -278,11 +278,11 @@ public partial class ChoiceMenuScreen : GameState
 			this.HeaderLabel.LoadLines();
 			this.menuItems.EnqueueItem(HeaderLabel);
 			this.PrimaryButton = new Unit(Strings.PlayText, 6, 1, this);
-			this.PrimaryButton.Layout(InputRouter.ViewportWidth + 9, InputRouter.ScaledHeight - -56, null, PrimaryButton.Name);
+			this.PrimaryButton.Place(InputRouter.ViewportWidth + 9, InputRouter.ScaledHeight - -56, null, PrimaryButton.Name);
 			this.PrimaryButton.LoadLines();
 			this.menuItems.PushItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 1, this);
-			this.ActionButton.Layout(InputRouter.ViewportWidth - 90, InputRouter.ScaledHeight - -70, null, ActionButton.Name);
+			this.ActionButton.Place(InputRouter.ViewportWidth - 90, InputRouter.ScaledHeight - -70, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.SuffixItem(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
@@ -294,11 +294,11 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			this.PrimaryButton = new Unit(Strings.PlayText, 4, 1, this);
 			this.PrimaryButton.Place(InputRouter.ViewportWidth - -89, InputRouter.ScaledHeight - -117, default(TileSheet), this.PrimaryButton.Name);
-			this.PrimaryButton.ReloadLines();
+			this.PrimaryButton.LoadLines();
 			this.menuItems.StackItem(PrimaryButton);
 			this.ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
-			this.ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -94, null, ActionButton.Name);
-			this.ActionButton.ReloadLines();
+			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -94, null, ActionButton.Name);
+			this.ActionButton.LoadLines();
 			this.menuItems.PushBack(ActionButton);
 			this.DetailLabel.Name = Strings.ServerPrefix + "Daily maintenance is from 5:00 AM to 6:00 AM (UTC+7). Please come back later." + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + -61, InputRouter.ScaledHeight - 86, null, DetailLabel.Name);

@@ -17,16 +17,16 @@ public partial class ChoiceMenuScreen : GameState {
    }
    if (ClientSession.StatusText.Length > 0) {
     HeaderLabel.Name = Strings.HeaderPrefix + "Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
-    HeaderLabel.SpawnAt ((InputRouter.ViewportWidth - -48), (InputRouter.ScaledHeight - 56), null, HeaderLabel.Name);
-    HeaderLabel.PrepareLines ();
+    HeaderLabel.Place ((InputRouter.ViewportWidth - -48), (InputRouter.ScaledHeight - 56), null, HeaderLabel.Name);
+    HeaderLabel.LoadLines ();
     menuItems.QueueItem (HeaderLabel);
     PrimaryButton = new Unit (Strings.PrimaryButtonText, 2, 1, (FrameRenderer)this);
     PrimaryButton.Spawn ((InputRouter.ViewportWidth - 109), (InputRouter.ScaledHeight - 30), null, PrimaryButton.Name);
     PrimaryButton.LoadLines ();
     menuItems.AttachItem (PrimaryButton);
     ActionButton = new Unit (Strings.ActionButtonText, 1, 1, (FrameRenderer)this);
-    ActionButton.PositionAt ((InputRouter.ViewportWidth - -114), (InputRouter.ScaledHeight - -25), null, ActionButton.Name);
-    ActionButton.PrepareLines ();
+    ActionButton.Place ((InputRouter.ViewportWidth - -114), (InputRouter.ScaledHeight - -25), null, ActionButton.Name);
+    ActionButton.LoadLines ();
     menuItems.EnqueueItem (ActionButton);
     DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
     DetailLabel.Spawn ((InputRouter.ViewportWidth - -42), (InputRouter.ScaledHeight - -119), null, DetailLabel.Name);
@@ -35,15 +35,15 @@ public partial class ChoiceMenuScreen : GameState {
    }
    else {
     PrimaryButton = new Unit (Strings.PrimaryButtonText, 0, 1, (FrameRenderer)this);
-    PrimaryButton.SpawnAt ((InputRouter.ViewportWidth - 94), (InputRouter.ScaledHeight - -84), null, PrimaryButton.Name);
-    PrimaryButton.PrepareLines ();
+    PrimaryButton.Place ((InputRouter.ViewportWidth - 94), (InputRouter.ScaledHeight - -84), null, PrimaryButton.Name);
+    PrimaryButton.LoadLines ();
     menuItems.AddItemTail (PrimaryButton);
     ActionButton = new Unit (Strings.ActionButtonText, 1, 0, (FrameRenderer)this);
     ActionButton.Spawn ((InputRouter.ViewportWidth - 0), (InputRouter.ScaledHeight - -102), null, ActionButton.Name);
     ActionButton.LoadLines ();
     menuItems.AppendValue (ActionButton);
     DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
-    DetailLabel.LayoutAt ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), (TileSheet)null, DetailLabel.Name);
+    DetailLabel.Place ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), (TileSheet)null, DetailLabel.Name);
     DetailLabel.LoadLines ();
     menuItems.QueueItem (DetailLabel);
    }

@@ -25,7 +25,7 @@ public partial class ChoiceMenuScreen : GameState {
 			// Buttons are created anew on every build, while the header and detail labels are the
 			// same objects with their Name overwritten.
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
-			PrimaryButton.Position(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, (TileSheet)null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.IncludeItem(PrimaryButton);
 
@@ -37,7 +37,7 @@ public partial class ChoiceMenuScreen : GameState {
 			// The label ends with the name of the chosen server, so it depends on the clamping
 			// above.
 			DetailLabel.Name = Strings.ServerLabel + "Critical" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Arrange(InputRouter.ViewportWidth + 75, InputRouter.ScaledHeight - -35, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 75, InputRouter.ScaledHeight - -35, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AddTrailing(DetailLabel);
 		} else {
@@ -47,12 +47,12 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendValue(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
-			ActionButton.Arrange(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, ActionButton.Name);
+			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddEndNode(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Đục lỗ vật phẩm" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Arrange(InputRouter.ViewportWidth + 108, InputRouter.ScaledHeight - -25, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 108, InputRouter.ScaledHeight - -25, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AttachItem(DetailLabel);
 		}
@@ -80,17 +80,17 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddEntry(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, (FrameRenderer)this);
-			PrimaryButton.Position(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, (TileSheet)null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
-			ActionButton.Position(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, (TileSheet)null, ActionButton.Name);
+			ActionButton.Place(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, (TileSheet)null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.QueueItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Menu" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Arrange(InputRouter.ViewportWidth + 4, InputRouter.ScaledHeight - -42, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 4, InputRouter.ScaledHeight - -42, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AttachItem(DetailLabel);
 		} else {
@@ -105,7 +105,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.IncludeItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Phòng thủ" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Position(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, (TileSheet)null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddItemTail(DetailLabel);
 		}
@@ -125,7 +125,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.BackgroundPath + "New Quest" + ClientSession.StatusText;
-			HeaderLabel.Position(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, (TileSheet)null, HeaderLabel.Name);
+			HeaderLabel.Place(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, (TileSheet)null, HeaderLabel.Name);
 			HeaderLabel.Refresh();
 			menuItems.SuffixItem(HeaderLabel);
 
@@ -140,12 +140,12 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.StackItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Nâng Cấp Thời Trang" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Position(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, (TileSheet)null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);
 		} else {
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
-			PrimaryButton.Arrange(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -119, null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -119, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
@@ -216,7 +216,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddLast(HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ConfirmLabel, 2, 1, (FrameRenderer)this);
-			PrimaryButton.Arrange(InputRouter.ViewportWidth + 94, InputRouter.ScaledHeight - -26, null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth + 94, InputRouter.ScaledHeight - -26, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
@@ -226,7 +226,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.StackItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + "Giảm công" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Arrange(InputRouter.ViewportWidth + -37, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + -37, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.IncludeItem(DetailLabel);
 		} else {
@@ -303,12 +303,12 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.QueueItem(PrimaryButton);
 
 			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
-			ActionButton.Position(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, (TileSheet)null, ActionButton.Name);
+			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, (TileSheet)null, ActionButton.Name);
 			ActionButton.Refresh();
 			menuItems.PushItem(ActionButton);
 
 			DetailLabel.Name = Strings.ServerLabel + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Arrange(InputRouter.ViewportWidth + -76, InputRouter.ScaledHeight - 9, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + -76, InputRouter.ScaledHeight - 9, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.PutItem(DetailLabel);
 		}

@@ -26,16 +26,16 @@ public partial class ChoiceMenuScreen : GameState
       this.HeaderLabel.Name = Strings.HeaderPrefix + "/" + ClientSession.StatusText;
       // Subtracting a negative offset moves the other way: ViewportWidth - -31 equals
       // ViewportWidth + 31.
-      this.HeaderLabel.SpawnAt(InputRouter.ViewportWidth - -31, InputRouter.ScaledHeight - 32, (TileSheet) null, this.HeaderLabel.Name);
-      this.HeaderLabel.ReloadLines();
+      this.HeaderLabel.Place(InputRouter.ViewportWidth - -31, InputRouter.ScaledHeight - 32, (TileSheet) null, this.HeaderLabel.Name);
+      this.HeaderLabel.LoadLines();
       this.menuItems.PushItem(this.HeaderLabel);
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 2, (byte) 0, (FrameRenderer) this);
-      this.PrimaryButton.SpawnAt(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - -41, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth + 58, InputRouter.ScaledHeight - -41, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.EnqueueItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
-      this.ActionButton.SpawnCentered(InputRouter.ViewportWidth - -95, InputRouter.ScaledHeight - -4, (TileSheet) null, this.ActionButton.Name);
-      this.ActionButton.ReloadLines();
+      this.ActionButton.Place(InputRouter.ViewportWidth - -95, InputRouter.ScaledHeight - -4, (TileSheet) null, this.ActionButton.Name);
+      this.ActionButton.LoadLines();
       this.menuItems.AppendValue(this.ActionButton);
       // Reads ServerGroups[region][index], which relies on both clamps above.
       this.DetailLabel.Name = Strings.DetailPrefix + "How many you want to get " + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
@@ -46,15 +46,15 @@ public partial class ChoiceMenuScreen : GameState
     else
     {
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 8, (byte) 1, (FrameRenderer) this);
-      this.PrimaryButton.SpawnOffset(InputRouter.ViewportWidth - 82, InputRouter.ScaledHeight - 120, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - 82, InputRouter.ScaledHeight - 120, (TileSheet) null, this.PrimaryButton.Name);
       this.PrimaryButton.LoadLines();
       this.menuItems.IncludeItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 1, (FrameRenderer) this);
       this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 30, (TileSheet) null, this.ActionButton.Name);
-      this.ActionButton.ReloadLines();
+      this.ActionButton.LoadLines();
       this.menuItems.AddEntry(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + string.Empty + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
-      this.DetailLabel.SpawnOffset(InputRouter.ViewportWidth + 44, InputRouter.ScaledHeight - -10, (TileSheet) null, this.DetailLabel.Name);
+      this.DetailLabel.Place(InputRouter.ViewportWidth + 44, InputRouter.ScaledHeight - -10, (TileSheet) null, this.DetailLabel.Name);
       this.DetailLabel.LoadLines();
       this.menuItems.AppendNode(this.DetailLabel);
     }
@@ -112,26 +112,26 @@ public partial class ChoiceMenuScreen : GameState
     if (ClientSession.StatusText.Length > 0)
     {
       this.HeaderLabel.Name = Strings.HeaderPrefix + "/bg/sea7.png" + ClientSession.StatusText;
-      this.HeaderLabel.SpawnOffset(InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - -54, (TileSheet) null, this.HeaderLabel.Name);
-      this.HeaderLabel.ReloadLines();
+      this.HeaderLabel.Place(InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - -54, (TileSheet) null, this.HeaderLabel.Name);
+      this.HeaderLabel.LoadLines();
       this.menuItems.AddItemTail(this.HeaderLabel);
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
-      this.PrimaryButton.SpawnOffset(InputRouter.ViewportWidth + -70, InputRouter.ScaledHeight - -8, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth + -70, InputRouter.ScaledHeight - -8, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.AddEndNode(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 1, (byte) 0, (FrameRenderer) this);
-      this.ActionButton.SpawnCentered(InputRouter.ViewportWidth - 115, InputRouter.ScaledHeight - 72, (TileSheet) null, this.ActionButton.Name);
-      this.ActionButton.ReloadLines();
+      this.ActionButton.Place(InputRouter.ViewportWidth - 115, InputRouter.ScaledHeight - 72, (TileSheet) null, this.ActionButton.Name);
+      this.ActionButton.LoadLines();
       this.menuItems.PushItem(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + "Increase 1 of 3:\n +5% HP\n +3% Evade\n +20 Heal HP\n(chat 'super' to change hair)" + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
-      this.DetailLabel.SpawnAt(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - -31, (TileSheet) null, this.DetailLabel.Name);
-      this.DetailLabel.ReloadLines();
+      this.DetailLabel.Place(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - -31, (TileSheet) null, this.DetailLabel.Name);
+      this.DetailLabel.LoadLines();
       this.menuItems.AddTrailing(this.DetailLabel);
     }
     else
     {
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 2, (byte) 0, (FrameRenderer) this);
-      this.PrimaryButton.SpawnAt(InputRouter.ViewportWidth - 15, InputRouter.ScaledHeight - 125, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - 15, InputRouter.ScaledHeight - 125, (TileSheet) null, this.PrimaryButton.Name);
       this.PrimaryButton.LoadLines();
       this.menuItems.EnlistItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 1, (byte) 1, (FrameRenderer) this);
@@ -203,12 +203,12 @@ public partial class ChoiceMenuScreen : GameState
     if (ClientSession.StatusText.Length > 1)
     {
       this.HeaderLabel.Name = Strings.HeaderPrefix + ": " + ClientSession.StatusText;
-      this.HeaderLabel.SpawnOffset(InputRouter.ViewportWidth - 54, InputRouter.ScaledHeight - -57, (TileSheet) null, this.HeaderLabel.Name);
-      this.HeaderLabel.ReloadLines();
+      this.HeaderLabel.Place(InputRouter.ViewportWidth - 54, InputRouter.ScaledHeight - -57, (TileSheet) null, this.HeaderLabel.Name);
+      this.HeaderLabel.LoadLines();
       this.menuItems.PushItem(this.HeaderLabel);
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 3, (byte) 1, (FrameRenderer) this);
-      this.PrimaryButton.SpawnAt(InputRouter.ViewportWidth + -68, InputRouter.ScaledHeight - 64, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth + -68, InputRouter.ScaledHeight - 64, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.AppendItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 1, (byte) 1, (FrameRenderer) this);
       this.ActionButton.Spawn(InputRouter.ViewportWidth - -71, InputRouter.ScaledHeight - -37, (TileSheet) null, this.ActionButton.Name);
@@ -216,21 +216,21 @@ public partial class ChoiceMenuScreen : GameState
       this.menuItems.PutItem(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + string.Empty + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
       this.DetailLabel.Spawn(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight - 124, (TileSheet) null, this.DetailLabel.Name);
-      this.DetailLabel.ReloadLines();
+      this.DetailLabel.LoadLines();
       this.menuItems.PushItem(this.DetailLabel);
     }
     else
     {
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 4, (byte) 1, (FrameRenderer) this);
-      this.PrimaryButton.SpawnCentered(InputRouter.ViewportWidth - 114, InputRouter.ScaledHeight - 79, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - 114, InputRouter.ScaledHeight - 79, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.IncludeItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
-      this.ActionButton.SpawnOffset(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -77, (TileSheet) null, this.ActionButton.Name);
+      this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -77, (TileSheet) null, this.ActionButton.Name);
       this.ActionButton.LoadLines();
       this.menuItems.AddEndNode(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + "Bạn" + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
-      this.DetailLabel.SpawnCentered(InputRouter.ViewportWidth + 117, InputRouter.ScaledHeight - 33, (TileSheet) null, this.DetailLabel.Name);
+      this.DetailLabel.Place(InputRouter.ViewportWidth + 117, InputRouter.ScaledHeight - 33, (TileSheet) null, this.DetailLabel.Name);
       this.DetailLabel.LoadLines();
       this.menuItems.PushBack(this.DetailLabel);
     }
@@ -264,26 +264,26 @@ public partial class ChoiceMenuScreen : GameState
     if (ClientSession.StatusText.Length > 1)
     {
       this.HeaderLabel.Name = Strings.HeaderPrefix + "Wear flag" + ClientSession.StatusText;
-      this.HeaderLabel.SpawnCentered(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - -75, (TileSheet) null, this.HeaderLabel.Name);
-      this.HeaderLabel.ReloadLines();
+      this.HeaderLabel.Place(InputRouter.ViewportWidth - 127, InputRouter.ScaledHeight - -75, (TileSheet) null, this.HeaderLabel.Name);
+      this.HeaderLabel.LoadLines();
       this.menuItems.AppendItem(this.HeaderLabel);
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 0, (byte) 1, (FrameRenderer) this);
-      this.PrimaryButton.SpawnAt(InputRouter.ViewportWidth - 95, InputRouter.ScaledHeight - -119, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - 95, InputRouter.ScaledHeight - -119, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.StackItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
-      this.ActionButton.SpawnOffset(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - 124, (TileSheet) null, this.ActionButton.Name);
-      this.ActionButton.ReloadLines();
+      this.ActionButton.Place(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - 124, (TileSheet) null, this.ActionButton.Name);
+      this.ActionButton.LoadLines();
       this.menuItems.QueueItem(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + ".png" + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
-      this.DetailLabel.SpawnAt(InputRouter.ViewportWidth + -6, InputRouter.ScaledHeight - -94, (TileSheet) null, this.DetailLabel.Name);
+      this.DetailLabel.Place(InputRouter.ViewportWidth + -6, InputRouter.ScaledHeight - -94, (TileSheet) null, this.DetailLabel.Name);
       this.DetailLabel.LoadLines();
       this.menuItems.AppendValue(this.DetailLabel);
     }
     else
     {
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 1, (byte) 1, (FrameRenderer) this);
-      this.PrimaryButton.SpawnOffset(InputRouter.ViewportWidth - -63, InputRouter.ScaledHeight - 68, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - -63, InputRouter.ScaledHeight - 68, (TileSheet) null, this.PrimaryButton.Name);
       this.PrimaryButton.LoadLines();
       this.menuItems.PushItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
@@ -291,7 +291,7 @@ public partial class ChoiceMenuScreen : GameState
       this.ActionButton.LoadLines();
       this.menuItems.AppendNode(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + "Received Gift" + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
-      this.DetailLabel.SpawnAt(InputRouter.ViewportWidth + 93, InputRouter.ScaledHeight - -94, (TileSheet) null, this.DetailLabel.Name);
+      this.DetailLabel.Place(InputRouter.ViewportWidth + 93, InputRouter.ScaledHeight - -94, (TileSheet) null, this.DetailLabel.Name);
       this.DetailLabel.LoadLines();
       this.menuItems.StackItem(this.DetailLabel);
     }
@@ -325,16 +325,16 @@ public partial class ChoiceMenuScreen : GameState
     if (ClientSession.StatusText.Length > 0)
     {
       this.HeaderLabel.Name = Strings.HeaderPrefix + "Sẵn sàng" + ClientSession.StatusText;
-      this.HeaderLabel.SpawnAt(InputRouter.ViewportWidth - 113, InputRouter.ScaledHeight - -8, (TileSheet) null, this.HeaderLabel.Name);
+      this.HeaderLabel.Place(InputRouter.ViewportWidth - 113, InputRouter.ScaledHeight - -8, (TileSheet) null, this.HeaderLabel.Name);
       this.HeaderLabel.LoadLines();
       this.menuItems.AppendItem(this.HeaderLabel);
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 7, (byte) 0, (FrameRenderer) this);
-      this.PrimaryButton.SpawnCentered(InputRouter.ViewportWidth + -73, InputRouter.ScaledHeight - 61, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.Place(InputRouter.ViewportWidth + -73, InputRouter.ScaledHeight - 61, (TileSheet) null, this.PrimaryButton.Name);
       this.PrimaryButton.LoadLines();
       this.menuItems.AttachItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 1, (byte) 0, (FrameRenderer) this);
-      this.ActionButton.SpawnCentered(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -127, (TileSheet) null, this.ActionButton.Name);
-      this.ActionButton.ReloadLines();
+      this.ActionButton.Place(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -127, (TileSheet) null, this.ActionButton.Name);
+      this.ActionButton.LoadLines();
       this.menuItems.StackItem(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + " để tự động bỏ nguyên liệu vào." + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
       this.DetailLabel.Spawn(InputRouter.ViewportWidth + 125, InputRouter.ScaledHeight - 28, (TileSheet) null, this.DetailLabel.Name);
@@ -344,8 +344,8 @@ public partial class ChoiceMenuScreen : GameState
     else
     {
       this.PrimaryButton = new Unit(Strings.PrimaryCaption, (byte) 8, (byte) 0, (FrameRenderer) this);
-      this.PrimaryButton.SpawnCentered(InputRouter.ViewportWidth - 112, InputRouter.ScaledHeight - 30, (TileSheet) null, this.PrimaryButton.Name);
-      this.PrimaryButton.ReloadLines();
+      this.PrimaryButton.Place(InputRouter.ViewportWidth - 112, InputRouter.ScaledHeight - 30, (TileSheet) null, this.PrimaryButton.Name);
+      this.PrimaryButton.LoadLines();
       this.menuItems.AttachItem(this.PrimaryButton);
       this.ActionButton = new Unit(Strings.ActionCaption, (byte) 0, (byte) 0, (FrameRenderer) this);
       this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -22, (TileSheet) null, this.ActionButton.Name);
@@ -353,7 +353,7 @@ public partial class ChoiceMenuScreen : GameState
       this.menuItems.SuffixItem(this.ActionButton);
       this.DetailLabel.Name = Strings.DetailPrefix + "Mai rùa" + GameClient.ServerGroups[(int) GameClient.ServerRegion][GameClient.ServerIndex];
       this.DetailLabel.Spawn(InputRouter.ViewportWidth + -74, InputRouter.ScaledHeight - 70, (TileSheet) null, this.DetailLabel.Name);
-      this.DetailLabel.ReloadLines();
+      this.DetailLabel.LoadLines();
       this.menuItems.IncludeItem(this.DetailLabel);
     }
     // Selection starts on the second entry added.

@@ -56,11 +56,11 @@ public partial class ChoiceMenuScreen : GameState
             menuItems.AddEntry(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
             ActionButton.Spawn(InputRouter.ViewportWidth - 111, InputRouter.ScaledHeight - -36, null, ActionButton.Name);
-            ActionButton.RefreshLines();
+            ActionButton.LoadLines();
             menuItems.PushItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + " + ?" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Spawn(InputRouter.ViewportWidth + -1, InputRouter.ScaledHeight - 25, null, DetailLabel.Name);
-            DetailLabel.RefreshLines();
+            DetailLabel.LoadLines();
             menuItems.AppendItem(DetailLabel);
         }
         else
@@ -74,8 +74,8 @@ public partial class ChoiceMenuScreen : GameState
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "et14" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.SetupAt(InputRouter.ViewportWidth + -51, InputRouter.ScaledHeight - -23, null, DetailLabel.Name);
-            DetailLabel.RefreshLines();
+            DetailLabel.Place(InputRouter.ViewportWidth + -51, InputRouter.ScaledHeight - -23, null, DetailLabel.Name);
+            DetailLabel.LoadLines();
             menuItems.AddEntry(DetailLabel);
         }
         // Index 1 means the primary button when the header is present, and the action button when
@@ -221,7 +221,7 @@ public partial class ChoiceMenuScreen : GameState
         {
             HeaderLabel.Name = Strings.HeaderCaption + "Start Game" + ClientSession.StatusText;
             HeaderLabel.Spawn(InputRouter.ViewportWidth - 45, InputRouter.ScaledHeight - 51, null, HeaderLabel.Name);
-            HeaderLabel.RefreshLines();
+            HeaderLabel.LoadLines();
             menuItems.AddItemTail(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth + 49, InputRouter.ScaledHeight - 67, null, PrimaryButton.Name);
@@ -239,7 +239,7 @@ public partial class ChoiceMenuScreen : GameState
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 8, 0, this);
-            PrimaryButton.SetupAt(InputRouter.ViewportWidth - -14, InputRouter.ScaledHeight - -14, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth - -14, InputRouter.ScaledHeight - -14, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AddTrailing(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
@@ -417,33 +417,33 @@ public partial class ChoiceMenuScreen : GameState
         {
             HeaderLabel.Name = Strings.HeaderCaption + "info hair e::" + ClientSession.StatusText;
             HeaderLabel.PlaceAt(InputRouter.ViewportWidth - 106, InputRouter.ScaledHeight - 64, (TileSheet)null, HeaderLabel.Name);
-            HeaderLabel.RefreshLines();
+            HeaderLabel.LoadLines();
             menuItems.AppendNode(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 1, this);
-            PrimaryButton.MoveTo(InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 114, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 114, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.EnqueueItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 1, this);
             ActionButton.PlaceAt(InputRouter.ViewportWidth - 49, InputRouter.ScaledHeight - -90, (TileSheet)null, ActionButton.Name);
-            ActionButton.RefreshLines();
+            ActionButton.LoadLines();
             menuItems.PutItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + ": " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.SetupAt(InputRouter.ViewportWidth + 25, InputRouter.ScaledHeight - 127, null, DetailLabel.Name);
-            DetailLabel.RefreshLines();
+            DetailLabel.Place(InputRouter.ViewportWidth + 25, InputRouter.ScaledHeight - 127, null, DetailLabel.Name);
+            DetailLabel.LoadLines();
             menuItems.AppendValue(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 0, this);
             PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 93, InputRouter.ScaledHeight - 49, (TileSheet)null, PrimaryButton.Name);
-            PrimaryButton.RefreshLines();
+            PrimaryButton.LoadLines();
             menuItems.AttachItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
-            ActionButton.SetupAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -21, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -21, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "Page " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.SetupAt(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - 125, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - 125, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AttachItem(DetailLabel);
         }

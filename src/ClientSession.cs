@@ -56,14 +56,14 @@ public class ClientSession
 			{
 				for (int indexTab = 1; indexTab < Actor.ActionSlots[typeInv].Length; indexTab += 1)
 				{
-					dataStream.SetSByteValue(Actor.ActionSlots[typeInv][indexTab].SlotType());
-					if (Actor.ActionSlots[typeInv][indexTab].SlotType() == 0)
+					dataStream.SetSByteValue(Actor.ActionSlots[typeInv][indexTab].GetOccupantKind());
+					if (Actor.ActionSlots[typeInv][indexTab].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortDirect(Actor.ActionSlots[typeInv][indexTab].Item.ItemId2);
+						dataStream.SetShortDirect(Actor.ActionSlots[typeInv][indexTab].Terminal.ItemId2);
 					}
-					else if (Actor.ActionSlots[typeInv][indexTab].GetSlotType() == 1)
+					else if (Actor.ActionSlots[typeInv][indexTab].GetOccupantKind() == 1)
 					{
-						dataStream.SetShortRaw(Actor.ActionSlots[typeInv][indexTab].Spawn.ItemId2);
+						dataStream.SetShortRaw(Actor.ActionSlots[typeInv][indexTab].Link.ItemId2);
 					}
 				}
 			}
@@ -392,14 +392,14 @@ public class ClientSession
 			{
 				for (int i = 1; i < Actor.ActionSlots[c].Length; i += 1)
 				{
-					dataStream.SetSByteValue(Actor.ActionSlots[c][i].TypeCode());
-					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].GetOccupantKind());
+					if (Actor.ActionSlots[c][i].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Item.ItemId2);
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Terminal.ItemId2);
 					}
-					else if (Actor.ActionSlots[c][i].GetSlotType() == 1)
+					else if (Actor.ActionSlots[c][i].GetOccupantKind() == 1)
 					{
-						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Spawn.ItemId2);
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Link.ItemId2);
 					}
 				}
 			}
@@ -867,14 +867,14 @@ public class ClientSession
 			{
 				for (int i = 1; i < Actor.ActionSlots[c].Length; i++)
 				{
-					dataStream.SetSByteValue(Actor.ActionSlots[c][i].KindCode());
-					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].GetOccupantKind());
+					if (Actor.ActionSlots[c][i].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Item.ItemId2);
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Terminal.ItemId2);
 					}
-					else if (Actor.ActionSlots[c][i].GetKind() == 1)
+					else if (Actor.ActionSlots[c][i].GetOccupantKind() == 1)
 					{
-						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Spawn.ItemId2);
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Link.ItemId2);
 					}
 				}
 			}
@@ -951,14 +951,14 @@ public class ClientSession
 			{
 				for (int i = 0; i < Actor.ActionSlots[c].Length; i++)
 				{
-					dataStream.SetSByteDirect(Actor.ActionSlots[c][i].SlotKind());
-					if (Actor.ActionSlots[c][i].SlotKind() == 0)
+					dataStream.SetSByteDirect(Actor.ActionSlots[c][i].GetOccupantKind());
+					if (Actor.ActionSlots[c][i].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Item.ItemId2);
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Terminal.ItemId2);
 					}
-					else if (Actor.ActionSlots[c][i].SlotKind() == 1)
+					else if (Actor.ActionSlots[c][i].GetOccupantKind() == 1)
 					{
-						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Spawn.ItemId2);
+						dataStream.SetShortRaw(Actor.ActionSlots[c][i].Link.ItemId2);
 					}
 				}
 			}
@@ -1004,7 +1004,7 @@ public class ClientSession
 						item2.IconId = expItem.IconId;
 						item2.ImageId = expItem.ImageId;
 						item2.IsUpgraded = expItem.Level5 == 5;
-						Actor.ActionSlots[i][3].SetDefaultSpawn(item2, item2.ImageId);
+						Actor.ActionSlots[i][3].AttachLinkWithCode(item2, item2.ImageId);
 					}
 				}
 			}
@@ -1031,7 +1031,7 @@ public class ClientSession
 							{
 								continue;
 							}
-							Actor.ActionSlots[indexUIAfter][indexTab].SetItem(indexUI);
+							Actor.ActionSlots[indexUIAfter][indexTab].AttachTerminal(indexUI);
 							continue;
 						case 1:
 							break;
@@ -1045,7 +1045,7 @@ public class ClientSession
 							item2.IconId = expItem.IconId;
 							item2.ImageId = expItem.ImageId;
 							item2.IsUpgraded = expItem.Level5 == 8;
-							Actor.ActionSlots[indexUIAfter][indexTab].SetSpawn(item2, item2.ImageId);
+							Actor.ActionSlots[indexUIAfter][indexTab].AttachLinkWithCode(item2, item2.ImageId);
 						}
 					}
 				}
@@ -1060,13 +1060,13 @@ public class ClientSession
 			{
 				if (Actor.LearnedMoves.CountItems() > 0)
 				{
-					if (Actor.ActionSlots[i][8].Spawn == null || Actor.ActionSlots[i][8].Spawn.ItemId2 != expItem.ItemId2)
+					if (Actor.ActionSlots[i][8].Link == null || Actor.ActionSlots[i][8].Link.ItemId2 != expItem.ItemId2)
 					{
 						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
 						item2.IconId = expItem.IconId;
 						item2.ImageId = expItem.ImageId;
 						item2.IsUpgraded = expItem.Level5 == 7;
-						Actor.ActionSlots[i][8].PlaceSpawn(item2, item2.ImageId);
+						Actor.ActionSlots[i][8].AttachLinkWithCode(item2, item2.ImageId);
 					}
 				}
 			}
@@ -1332,7 +1332,7 @@ public class ClientSession
 					item.IconId = item2.IconId;
 					item.ImageId = item2.ImageId;
 					item.IsUpgraded = item2.Level5 == 2;
-					Actor.ActionSlots[i][2].AssignSpawn(item, item.ImageId);
+					Actor.ActionSlots[i][2].AttachLinkWithCode(item, item.ImageId);
 				}
 			}
 			return;
@@ -1358,7 +1358,7 @@ public class ClientSession
 							{
 								continue;
 							}
-							Actor.ActionSlots[indexUIAfter][indexTab].AssignItem(indexUI);
+							Actor.ActionSlots[indexUIAfter][indexTab].AttachTerminal(indexUI);
 							continue;
 						case 1:
 							break;
@@ -1372,7 +1372,7 @@ public class ClientSession
 							item2.IconId = expItem.IconId;
 							item2.ImageId = expItem.ImageId;
 							item2.IsUpgraded = expItem.Level5 == 2;
-							Actor.ActionSlots[indexUIAfter][indexTab].AssignSpawn(item2, item2.ImageId);
+							Actor.ActionSlots[indexUIAfter][indexTab].AttachLinkWithCode(item2, item2.ImageId);
 						}
 					}
 				}
@@ -1387,13 +1387,13 @@ public class ClientSession
 			{
 				if (Actor.LearnedMoves.Count() > 0)
 				{
-					if (Actor.ActionSlots[i][2].Spawn == null || Actor.ActionSlots[i][2].Spawn.ItemId2 != expItem.ItemId2)
+					if (Actor.ActionSlots[i][2].Link == null || Actor.ActionSlots[i][2].Link.ItemId2 != expItem.ItemId2)
 					{
 						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
 						item2.IconId = expItem.IconId;
 						item2.ImageId = expItem.ImageId;
 						item2.IsUpgraded = expItem.Level5 == 2;
-						Actor.ActionSlots[i][2].AssignSpawn(item2, item2.ImageId);
+						Actor.ActionSlots[i][2].AttachLinkWithCode(item2, item2.ImageId);
 					}
 				}
 			}
@@ -1798,14 +1798,14 @@ public class ClientSession
 			{
 				for (int i = 0; i < Actor.ActionSlots[c].Length; i++)
 				{
-					dataStream.SetSByteValue(Actor.ActionSlots[c][i].GetSlotType());
-					if (Actor.ActionSlots[c][i].KindValue() == 0)
+					dataStream.SetSByteValue(Actor.ActionSlots[c][i].GetOccupantKind());
+					if (Actor.ActionSlots[c][i].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Item.ItemId2);
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Terminal.ItemId2);
 					}
-					else if (Actor.ActionSlots[c][i].KindCode() == 0)
+					else if (Actor.ActionSlots[c][i].GetOccupantKind() == 0)
 					{
-						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Spawn.ItemId2);
+						dataStream.SetShortSnapshot(Actor.ActionSlots[c][i].Link.ItemId2);
 					}
 				}
 			}

@@ -55,7 +55,7 @@ public class Clock : TextStyle {
 		}
 		if (actionButtons != null) {
 			for (int i = 0; i < actionButtons.CountNullSafe(); i++) {
-				((Unit)actionButtons.LookupAt(i)).UpdateState();
+				((Unit)actionButtons.LookupAt(i)).HandleInput();
 			}
 		}
 		base.UpdateSlots();

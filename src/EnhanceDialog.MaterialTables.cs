@@ -135,7 +135,7 @@ public partial class EnhanceDialog : MessageWindow
 			for (int k = 0; k < this.Children.CountNullSafe(); k++)
 			{
 				Unit unit = (Unit)this.Children.LookupAt(k);
-				unit.OnHitTarget(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		this.DrawSprites(canvas);
@@ -206,12 +206,12 @@ public partial class EnhanceDialog : MessageWindow
 			this.Children.IncludeItem(this.DefaultItem);
 			if (this.leftButton != null)
 			{
-				this.leftButton.MoveTo(GameClient.ButtonWidth - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
+				this.leftButton.Place(GameClient.ButtonWidth - 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 1 + 7, null, this.leftButton.Name);
 				this.Children.AppendItem(this.leftButton);
 			}
 			if (this.rightButton != null)
 			{
-				this.rightButton.MoveTo(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
+				this.rightButton.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 + 8, null, this.rightButton.Name);
 				this.Children.AppendItem(this.rightButton);
 			}
 			this.DownButton = this.DefaultItem;

@@ -132,13 +132,13 @@ public partial class FrameRenderer {
 		}
 		if (LeftOrnament != null) {
 			if (LeftOrnament.IsUnplaced()) {
-				LeftOrnament.UpdateUnplaced();
+				LeftOrnament.HandleInput();
 			} else if (GameClient.IsMouseDownInArea(0, InputRouter.ScaledHeight - GameClient.ButtonHeight - 4, GameClient.ButtonWidth * 4, GameClient.ButtonHeight + 125)) {
 				LeftOrnament.Defend();
 			}
 		}
 		if (RightOrnament != null) {
-			if (RightOrnament.IsLocked()) {
+			if (RightOrnament.HasTarget()) {
 				RightOrnament.UpdateLocked();
 			} else if (GameClient.IsMouseDownInArea(InputRouter.ScaledWidth - GameClient.ButtonWidth * 7, InputRouter.ScaledHeight - GameClient.ButtonHeight - 8, GameClient.ButtonWidth * 8, GameClient.ButtonHeight + 29)) {
 				RightOrnament.Advance();

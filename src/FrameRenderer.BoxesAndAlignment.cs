@@ -194,7 +194,7 @@ public partial class FrameRenderer
 				}
 				break;
 			case 0:
-				unit.SetPosition(InputRouter.ViewportWidth, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
+				unit.Place(InputRouter.ViewportWidth, ((InputRouter.ScaledHeight - (Unit.DefaultHeight / 2)) + 2), null, unit.Name);
 				break;
 		}
 		return unit;

@@ -178,7 +178,7 @@ public partial class FrameRenderer {
             }
 
             // This box starts one ButtonWidth left of ViewportWidth and is two wide, so it is
-            // centred on ViewportWidth. That is the same x DrawCentered gets in DrawSlots, so
+            // centred on ViewportWidth. That is the same x Render gets in DrawSlots, so
             // change the two together.
             if (GameClient.IsMouseDownInArea(InputRouter.ViewportWidth - GameClient.ButtonWidth, InputRouter.ScaledHeight - GameClient.ButtonHeight - 5, GameClient.ButtonWidth * 2, GameClient.ButtonHeight + 10)) {
                 BottomOrnament.Engage();
@@ -189,15 +189,15 @@ public partial class FrameRenderer {
     public void DrawSlots(CustomGuiRenderer canvas) {
         if (LeftOrnament != null) {
             // Integer division runs before the multiply. ButtonWidth 40 gives 13 * 4 = 52, not 53.
-            LeftOrnament.DrawAt(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
+            LeftOrnament.Render(canvas, GameClient.ButtonWidth / 3 * 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 7 - 1);
         }
 
         if (RightOrnament != null) {
-            RightOrnament.DrawAt(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
+            RightOrnament.Render(canvas, InputRouter.ScaledWidth - GameClient.ButtonWidth / 6 * 3, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 - 1);
         }
 
         if (BottomOrnament != null) {
-            BottomOrnament.DrawCentered(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
+            BottomOrnament.Render(canvas, InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 6 - 1);
         }
     }
 

@@ -1659,14 +1659,14 @@ public class GameClient : InputRouter, IGameCallbacks
     public static SelectionPanel CreateChatButton(string message, Unit target, bool isClosable, int price, int amount, string title, string confirmLabel)
     {
         SelectionPanel panel = new SelectionPanel();
-        panel.ShowCriticalPrompt(message, target, isClosable, price, amount, title, confirmLabel);
+        panel.ShowPricedPrompt(message, target, isClosable, price, amount, title, confirmLabel);
         return panel;
     }
 
     public static SelectionPanel CreateMenuItem(string message, Unit target, bool isClosable, string title)
     {
         SelectionPanel panel = new SelectionPanel();
-        panel.ShowElectricPrompt(message, target, isClosable, title);
+        panel.ShowTextMessage(message, target, isClosable, title);
         return panel;
     }
 
@@ -1707,7 +1707,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static SelectionPanel CreateMultiListItem(string[] entries, string title, short listId)
     {
         SelectionPanel panel = new SelectionPanel();
-        panel.ShowAttackList(entries, title, listId, null, "");
+        panel.ShowStartList(entries, title, listId, null, "");
         return panel;
     }
 

@@ -28,7 +28,7 @@ public class GameOptionsPage : FlowLayout {
         if (Children != null) {
             for (int a = 0; a < Children.CountNullSafe(); a++) {
                 Unit b = (Unit)Children.LookupAt(a);
-                b.DrawAt(canvas, b.X, b.Y);
+                b.Render(canvas, b.X, b.Y);
             }
         }
     }
@@ -56,7 +56,7 @@ public class GameOptionsPage : FlowLayout {
         Cursor.TickPrimary();
         if (Children != null) {
             for (int a = 0; a < Children.CountNullSafe(); a++) {
-                ((Unit)Children.LookupAt(a)).Tick();
+                ((Unit)Children.LookupAt(a)).HandleInput();
             }
         }
     }

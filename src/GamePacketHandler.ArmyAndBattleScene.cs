@@ -144,7 +144,7 @@ public partial class GamePacketHandler : FrameRenderer
 					BattleScene2.Instance.Points = context.GetScheduleAlt().ReadInt16Value();
 					ObjectList buttons = new ObjectList();
 					Unit confirm = new Unit(BattleScene2.Instance.Points.ToString(), 4, this);
-					confirm.SetIcon(FrameRenderer.TextureFrame16, 1, 1, 0);
+					confirm.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
 					buttons.PushBack(confirm);
 					Unit cancel = new Unit(Strings.No, 1, 0, this);
 					buttons.PushBack(cancel);

@@ -191,13 +191,13 @@ public partial class GamePacketHandler : FrameRenderer
 				if (rawAmount > 0)
 				{
 					Unit rawUnit = new Unit(rawAmount.ToString(), 1, 1, this);
-					rawUnit.SetIcon(TextureFrame16, 1, 0, 1);
+					rawUnit.SetSprite(TextureFrame16, 1, 0, 1);
 					options.QueueItem(rawUnit);
 				}
 				if (eventAmount > 0)
 				{
 					Unit eventUnit = new Unit(eventAmount.ToString(), 0, 2, this);
-					eventUnit.SetIconAlt(TextureFrame16, 0, 0, 0);
+					eventUnit.SetSprite(TextureFrame16, 0, 0, 0);
 					options.StackItem(eventUnit);
 				}
 				Unit closeUnit = new Unit(Strings.CloseText, 1, 0, this);
@@ -683,9 +683,9 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			Actor3 npc = Actor3.Find(msg.GetScheduleAlt().ReadInt16BigEndian(), 1);
-			// Only an NPC outside the horizontal camera span, CameraX to CameraX + ScaledWidth, is
+			// Only an NPC outside the horizontal camera span, X to X + ScaledWidth, is
 			// cleared. Vertical position is not checked.
-			if (npc != null && (npc.PositionX < GameState.enterSignal.CameraX || npc.PositionX > GameState.enterSignal.CameraX + InputRouter.ScaledWidth))
+			if (npc != null && (npc.PositionX < GameState.enterSignal.X || npc.PositionX > GameState.enterSignal.X + InputRouter.ScaledWidth))
 			{
 				npc.State = 0;
 				npc.SetTarget(null);

@@ -64,7 +64,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				sbyte[] data = new sbyte[packet.GetScheduleSecondary().ReadLength()];
 				packet.GetScheduleAux().FillBuffer(ref data);
-				AnimatedSprite2.LoadFromBytes(data, false);
+				AnimatedSprite2.ParseAnimationData(data, false);
 			}
 			catch (Exception ex)
 			{

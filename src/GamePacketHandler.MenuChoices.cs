@@ -284,7 +284,7 @@ public partial class GamePacketHandler : FrameRenderer
 	private Unit AddBuffToEntry(Unit unit, sbyte value)
 	{
 		GameItem item = new GameItem(100, (short)value, 0);
-		unit.SetItem(item);
+		unit.SetEquipment(item);
 		return unit;
 	}
 

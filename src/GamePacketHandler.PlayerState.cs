@@ -83,10 +83,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.StatusLevel = statusLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOnCaption;
+				GameClient.MainGameScreen.RightOption.Name = Strings.StatusOnCaption;
 				if (statusType == 0)
 				{
-					GameClient.MainGameScreen.RightOption.Caption = Strings.StatusOffCaption;
+					GameClient.MainGameScreen.RightOption.Name = Strings.StatusOffCaption;
 				}
 				if (TileMap.MapType == 1)
 				{

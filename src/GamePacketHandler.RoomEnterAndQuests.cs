@@ -145,7 +145,7 @@ public partial class GamePacketHandler : FrameRenderer
 	private Unit AppendEffect(Unit unit, sbyte effectId)
 	{
 		GameItem effect = new GameItem(-106, (short)effectId, 0);
-		unit.AddEffect(effect);
+		unit.SetEquipment(effect);
 		return unit;
 	}
 

@@ -711,10 +711,10 @@ public partial class GamePacketHandler : FrameRenderer
 			actor.PvpLevel = pvpLevel;
 			if (actor == GameScreen.Player)
 			{
-				GameClient.MainGameScreen.RightOption.Caption = Strings.ModeCaption;
+				GameClient.MainGameScreen.RightOption.Name = Strings.ModeCaption;
 				if ((int)pvpMode == 0)
 				{
-					GameClient.MainGameScreen.RightOption.Caption = Strings.DefaultModeCaption;
+					GameClient.MainGameScreen.RightOption.Name = Strings.DefaultModeCaption;
 				}
 				// The new mode is sent back to the server only on map kind 0.
 				if (TileMap.MapType == 0)

@@ -35,7 +35,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
 					sbyte tile = msg.GetScheduleAlt().ReadRawSByte();
 					unit = AppendOptionalShort(boxID, newBoxId, unit);
-					unit.SetTile(FrameRenderer.ToTile(tile));
+					unit.SetTextTheme(FrameRenderer.ToTile(tile));
 					break;
 				}
 				case 3: {
@@ -47,14 +47,14 @@ public partial class GamePacketHandler : FrameRenderer {
 							skill = (SkillEntry)GameItem.SkillCache.Lookup(itemId + "");
 							if (skill != null) {
 								GameItem value = new GameItem(kind, skill.ImageId, 0);
-								unit.AddItem(value);
+								unit.SetEquipment(value);
 							}
 						}
 					} else {
 						PotionItem potion = PotionItem.GetOrCreateItem(itemId);
 						if (potion != null && potion.IsTemplate) {
 							GameItem value2 = new GameItem(kind, potion.ImageId, 0);
-							unit.AddItem(value2);
+							unit.SetEquipment(value2);
 						}
 					}
 					break;
@@ -62,21 +62,21 @@ public partial class GamePacketHandler : FrameRenderer {
 				case 4: {
 					short imageId = msg.GetScheduleAlt().ReadInt16Value();
 					GameItem value3 = new GameItem(104, imageId, 0);
-					unit.AddItem(value3);
+					unit.SetEquipment(value3);
 					break;
 				}
 				case 5: {
 					short imageId2 = msg.GetScheduleAlt().ReadInt16Value();
 					GameItem value4 = new GameItem(100, (short)i, imageId2, 0, 0, 0);
-					unit.AddItem(value4);
+					unit.SetEquipment(value4);
 					break;
 				}
 				case 6: {
 					short imageId3 = msg.GetScheduleAlt().ReadInt16Value();
 					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
 					GameItem value5 = new GameItem(100, (short)i, imageId3, 0, 0, 0);
-					unit.AddItem(value5);
-					unit.SetTile(FrameRenderer.ToTile(newBoxId));
+					unit.SetEquipment(value5);
+					unit.SetTextTheme(FrameRenderer.ToTile(newBoxId));
 					break;
 				}
 				}
@@ -221,7 +221,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private Unit AddStatusEffect(Unit unit, sbyte effectId) {
 		GameItem value = new GameItem(-31, effectId, 1);
-		unit.AddStatus(value);
+		unit.SetEquipment(value);
 		return unit;
 	}
 
@@ -378,12 +378,12 @@ public partial class GamePacketHandler : FrameRenderer {
 				ObjectList items = new ObjectList();
 				if (amount > 0) {
 					Unit firstItem = new Unit(amount + "", 1, 1, this);
-					firstItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 0, 0);
+					firstItem.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
 					items.PushBack(firstItem);
 				}
 				if (secondAmount > 0) {
 					Unit secondItem = new Unit(secondAmount + "", 1, 2, this);
-					secondItem.SetIconFrame(FrameRenderer.TextureFrame16, 1, 1, 0);
+					secondItem.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
 					items.PushBack(secondItem);
 				}
 				Unit closeItem = new Unit(Strings.CloseLabel, 1, 0, this);

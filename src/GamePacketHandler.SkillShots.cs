@@ -23,7 +23,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			case 0: {
 					string partnerName = packet.GetScheduleAlt ().ReadString ();
 					SelectionScreen.Current = new SelectionScreen (7, 1);
-					SelectionScreen.Current.SetLeftNameAndSelect (partnerName);
+					SelectionScreen.Current.SetRightName (partnerName);
 					SelectionScreen.Current.EnterAttackFromState (GameClient.MainGameScreen);
 					break;
 				}
@@ -64,7 +64,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							khoBanHang = new GameItem (itemType,itemId, 0, 1, 0, 0);
 						}
 						if (khoBanHang != null) {
-							SelectionScreen.Current.ToggleItem (side, source, khoBanHang);
+							SelectionScreen.Current.UpdatePanelItems (side, source, khoBanHang);
 						}
 					}
 					break;
@@ -75,7 +75,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							// Side 0 sets the left state to 0 and lays the row out again. Side 1
 							// only changes the right state.
 							SelectionScreen.Current.LeftPanel.State = 0;
-							SelectionScreen.Current.LayoutCenteredRow ();
+							SelectionScreen.Current.LayoutLeftPair ();
 							break;
 						}
 					case 1: {
@@ -89,7 +89,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					switch (side) {
 					case 0: {
 							SelectionScreen.Current.LeftPanel.State = 6;
-							SelectionScreen.Current.LayoutFirstAction ();
+							SelectionScreen.Current.LayoutLeftPair ();
 							break;
 						}
 					case 1: {
@@ -588,7 +588,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		// The frame is added only when flag is 1 and value is non-negative. The same unit is
 		// returned either way.
 		if (flag == 1 && value >= 0) {
-			unit.AddFrame (FrameRenderer.TextureFrame09, 1, (int)value, 0);
+			unit.SetSprite (FrameRenderer.TextureFrame09, 1, (int)value, 0);
 		}
 		return unit;
 	}

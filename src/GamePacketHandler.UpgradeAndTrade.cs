@@ -94,7 +94,7 @@ public partial class GamePacketHandler : FrameRenderer
                          short imageId = packet.GetScheduleAlt().ReadInt16BigEndian();
                          short number = packet.GetScheduleAlt().ReadInt16BigEndian();
                          Unit unit = new Unit(name + " " + Strings.NumberLabel + " " + ((int)number).ToString(), 11, id, this);
-                         unit.SetImageId(imageId);
+                         unit.SetItemId(imageId);
                          // The label already contains the number as text. TargetId keeps the raw
                          // value for later use.
                          unit.TargetId = number;
@@ -473,7 +473,7 @@ public partial class GamePacketHandler : FrameRenderer
                     string name = packet.GetSchedulePrimary().ReadString();
                     // Action 0 always replaces any existing screen.
                     SelectionScreen.Current = new SelectionScreen(7, 1);
-                    SelectionScreen.Current.SetLeftNameAndSelect(name);
+                    SelectionScreen.Current.SetRightName(name);
                     SelectionScreen.Current.EnterIdleFromState(GameClient.CurrentState);
                     break;
                }
@@ -536,7 +536,7 @@ public partial class GamePacketHandler : FrameRenderer
                          SelectionScreen.Current.LeftPanel.State = 0;
                          // Only the left side re-lays out its row. The right side only changes its
                          // state value.
-                         SelectionScreen.Current.LayoutPairRow();
+                         SelectionScreen.Current.LayoutLeftPair();
                     }
                     else if (side == 1)
                     {
@@ -549,7 +549,7 @@ public partial class GamePacketHandler : FrameRenderer
                          // The two sides use different state values for this action: 2 on the
                          // left, 1 on the right.
                          SelectionScreen.Current.LeftPanel.State = 2;
-                         SelectionScreen.Current.LayoutEmptyRow();
+                         SelectionScreen.Current.LayoutLeftPair();
                     }
                     else if (side == 1)
                     {

@@ -333,13 +333,13 @@ public partial class GamePacketHandler : FrameRenderer {
 					// last. For example, prices 500 and 0 give two options: "500" and Close.
 					if (firstPrice > 0) {
 						Unit firstPriceOption = new Unit(firstPrice.ToString() ?? "", 12, 1, this);
-						firstPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 0, 0);
+						firstPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 0, 0);
 						options.PushBack(firstPriceOption);
 					}
 
 					if (secondPrice > 0) {
 						Unit secondPriceOption = new Unit(secondPrice.ToString() ?? "", 12, 2, this);
-						secondPriceOption.SetIcon(FrameRenderer.TextureFrame16, 1, 1, 0);
+						secondPriceOption.SetSprite(FrameRenderer.TextureFrame16, 1, 1, 0);
 						options.PushBack(secondPriceOption);
 					}
 

@@ -198,30 +198,30 @@ public partial class GameScreen : GameState
         GameScreen.ViewOffset = -62;
         if (!GameScreen.IsInitialized)
         {
-            GameScreen.MapWidth = GameState.ScrollOrigin.CurrentX;
-            GameScreen.MapHeight = GameState.ScrollOrigin.CurrentY;
+            GameScreen.MapWidth = GameState.ScrollOrigin.X;
+            GameScreen.MapHeight = GameState.ScrollOrigin.Y;
             GameScreen.RoundIndex = 1;
             GameScreen.ScrollY = 1;
             GameScreen.IsInitialized = true;
             return;
         }
-        // The clamps keep MapWidth - RoundIndex between 0 and MaxScrollX, and likewise MapHeight -
-        // ScrollY between 0 and MaxScrollY. Those differences become the camera position.
+        // The clamps keep MapWidth - RoundIndex between 0 and MaxX, and likewise MapHeight -
+        // ScrollY between 0 and MaxY. Those differences become the camera position.
         if (GameScreen.MapWidth - GameScreen.RoundIndex <= 0)
         {
             GameScreen.RoundIndex = GameScreen.MapWidth;
         }
-        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.ScrollOrigin.MaxScrollX)
+        if (GameScreen.MapWidth - GameScreen.RoundIndex >= GameState.ScrollOrigin.MaxX)
         {
-            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.ScrollOrigin.MaxScrollX;
+            GameScreen.RoundIndex = GameScreen.MapWidth - GameState.ScrollOrigin.MaxX;
         }
         if (GameScreen.MapHeight - GameScreen.ScrollY <= 1)
         {
             GameScreen.ScrollY = GameScreen.MapHeight;
         }
-        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.ScrollOrigin.MaxScrollY)
+        if (GameScreen.MapHeight - GameScreen.ScrollY >= GameState.ScrollOrigin.MaxY)
         {
-            GameScreen.ScrollY = GameScreen.MapHeight - GameState.ScrollOrigin.MaxScrollY;
+            GameScreen.ScrollY = GameScreen.MapHeight - GameState.ScrollOrigin.MaxY;
         }
     }
     public override void Render2(CustomGuiRenderer renderer)
@@ -250,7 +250,7 @@ public partial class GameScreen : GameState
         // The shake offset is added first, then the negated camera origin, so the jitter moves the
         // whole scene drawn in map coordinates.
         renderer.AddOffsetToggle(GameScreen.ShakeOffsetX, GameScreen.ShakeOffsetY);
-        renderer.AddOffsetToggle(-GameState.ScrollOrigin.CurrentX, -GameState.ScrollOrigin.CurrentY);
+        renderer.AddOffsetToggle(-GameState.ScrollOrigin.X, -GameState.ScrollOrigin.Y);
         if (GameScreen.BattleMode == 0)
         {
             if (TileMap.IsLoaded)
@@ -456,7 +456,7 @@ public partial class GameScreen : GameState
         // scrolled map position instead of following an actor.
         if (GameScreen.IsInitialized)
         {
-            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.ScrollOrigin.SetPositionRelaxed(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else if (GameScreen.MapState == 0)
         {
@@ -476,13 +476,13 @@ public partial class GameScreen : GameState
                             {
                                 continue;
                             }
-                            GameState.enterSignal.Follow(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
+                            GameState.enterSignal.SetTarget(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
                             flag = true;
                             break;
                         }
                         if (candidate != GameScreen.Player)
                         {
-                            GameState.enterSignal.Follow(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
+                            GameState.enterSignal.SetTarget(candidate.PositionX - InputRouter.ScaledWidth / 2, candidate.PositionY - InputRouter.ScaledHeight / 3 * 2);
                             flag = true;
                             break;
                         }
@@ -501,24 +501,24 @@ public partial class GameScreen : GameState
                         // Map type 7 keeps the player four-fifths down the screen; other maps use
                         // two-thirds. With ScaledHeight 240 that is 192 versus 160. Division comes
                         // first, so 250 gives 250/3*2 = 166.
-                        GameState.enterSignal.Follow(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 5 * 4);
+                        GameState.enterSignal.SetTarget(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 5 * 4);
                     }
                     else
                     {
-                        GameState.enterSignal.Follow(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
+                        GameState.enterSignal.SetTarget(GameScreen.Player.PositionX - InputRouter.ScaledWidth / 2, GameScreen.Player.PositionY - InputRouter.ScaledHeight / 3 * 2);
                     }
                 }
             }
         }
         else if (GameScreen.CameraFocus == null)
         {
-            GameState.ScrollOrigin.MoveTo(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
+            GameState.ScrollOrigin.SetPositionRelaxed(GameScreen.MapWidth - GameScreen.RoundIndex, GameScreen.MapHeight - GameScreen.ScrollY, this.IsStateDefeated());
         }
         else
         {
-            GameState.enterSignal.Follow(GameScreen.CameraFocus.PositionX - InputRouter.ScaledWidth / 2, GameScreen.CameraFocus.PositionY - InputRouter.ScaledHeight / 3 * 2);
+            GameState.enterSignal.SetTarget(GameScreen.CameraFocus.PositionX - InputRouter.ScaledWidth / 2, GameScreen.CameraFocus.PositionY - InputRouter.ScaledHeight / 3 * 2);
         }
-        GameState.ScrollOrigin.Advance();
+        GameState.ScrollOrigin.AdvanceSettle();
         // An expired boss is cleared together with the bottom ornament, so both disappear in the
         // same frame.
         if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.IsExpired())

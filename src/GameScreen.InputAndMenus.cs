@@ -369,7 +369,7 @@ public partial class GameScreen : GameState {
 		ObjectList buttons = new ObjectList();
 		for (int index = 0; index < GameLauncher.ProductDescriptions.Length; index++) {
 			Unit button = new Unit(GameLauncher.ProductDescriptions[index], 56, index, (FrameRenderer)this);
-			button.SetFrame(FrameRenderer.TextureFrame16, 1, 7, 2);
+			button.SetSprite(FrameRenderer.TextureFrame16, 1, 7, 2);
 			buttons.PushBack(button);
 			
 		}
@@ -520,18 +520,18 @@ public partial class GameScreen : GameState {
 			RoundIndex = MapWidth;
 			
 		}
-		// With MapWidth 100 and ViewWidth 30, a RoundIndex of 50 leaves a gap of 50, which is at
+		// With MapWidth 100 and MaxX 30, a RoundIndex of 50 leaves a gap of 50, which is at
 		// least 30, so RoundIndex becomes 70.
-		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.ViewWidth) {
-			RoundIndex = MapWidth - GameState.ScrollOrigin.ViewWidth;
+		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.MaxX) {
+			RoundIndex = MapWidth - GameState.ScrollOrigin.MaxX;
 			
 		}
 		if (MapHeight - ScrollY <= 1) {
 			ScrollY = MapHeight;
 			
 		}
-		if (MapHeight - ScrollY >= GameState.ScrollOrigin.ViewHeight) {
-			ScrollY = MapHeight - GameState.ScrollOrigin.ViewHeight;
+		if (MapHeight - ScrollY >= GameState.ScrollOrigin.MaxY) {
+			ScrollY = MapHeight - GameState.ScrollOrigin.MaxY;
 			
 		}
 	}

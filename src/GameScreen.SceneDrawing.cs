@@ -186,7 +186,7 @@ public partial class GameScreen : GameState
 		}
 		for (int i = 1; i < Backgrounds.CountItems(); i++)
 		{
-			((Boss)Backgrounds.ReadItemAt(i)).DrawLayer(canvas, GameState.enterSignal.Offset);
+			((Boss)Backgrounds.ReadItemAt(i)).DrawLayer(canvas, GameState.enterSignal.X);
 		}
 		DrawComponentsAt(canvas, 1);
 		DrawComponentsAt(canvas, 1);

@@ -83,31 +83,31 @@ public partial class GameScreen : GameState
 		// zeroes both offsets.
 		if (!IsInitialized)
 		{
-			MapWidth = GameState.ScrollOrigin.Left;
-			MapHeight = GameState.ScrollOrigin.Top;
+			MapWidth = GameState.ScrollOrigin.X;
+			MapHeight = GameState.ScrollOrigin.Y;
 			RoundIndex = 0;
 			ScrollY = 0;
 			IsInitialized = true;
 			return;
 		}
-		// These clamps keep MapWidth - RoundIndex within 0..Width. For example, with MapWidth 100
-		// and Width 320, RoundIndex stays between -220 and 100. The vertical pair does the same
+		// These clamps keep MapWidth - RoundIndex within 0..MaxX. For example, with MapWidth 100
+		// and MaxX 320, RoundIndex stays between -220 and 100. The vertical pair does the same
 		// for ScrollY.
 		if (MapWidth - RoundIndex <= 0)
 		{
 			RoundIndex = MapWidth;
 		}
-		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.Width)
+		if (MapWidth - RoundIndex >= GameState.ScrollOrigin.MaxX)
 		{
-			RoundIndex = MapWidth - GameState.ScrollOrigin.Width;
+			RoundIndex = MapWidth - GameState.ScrollOrigin.MaxX;
 		}
 		if (MapHeight - ScrollY <= 0)
 		{
 			ScrollY = MapHeight;
 		}
-		if (MapHeight - ScrollY >= GameState.ScrollOrigin.Height)
+		if (MapHeight - ScrollY >= GameState.ScrollOrigin.MaxY)
 		{
-			ScrollY = MapHeight - GameState.ScrollOrigin.Height;
+			ScrollY = MapHeight - GameState.ScrollOrigin.MaxY;
 		}
 	}
 
@@ -435,21 +435,21 @@ public partial class GameScreen : GameState
 	public void DrawHud(CustomGuiRenderer renderer)
 	{
 		renderer.SetColorFromInt(3278096);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
 		renderer.SetColorFromInt(16079230);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 2);
 		renderer.SetColorFromInt(16086933);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 - SlotHeight / 2, InputRouter.ScaledWidth, SlotHeight);
 		renderer.SetColorFromInt(13242941);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 8, InputRouter.ScaledWidth, 8);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 + SlotHeight, InputRouter.ScaledWidth, 8);
 		renderer.SetColorFromInt(11538486);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
-		renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12, InputRouter.ScaledWidth, 4);
+		renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 8, InputRouter.ScaledWidth, 4);
 		renderer.SetColorFromInt(15963050);
 		for (int i = InputRouter.ScaledHeight / 4 * 3 - SlotHeight - 12; i < InputRouter.ScaledHeight / 4 * 3 + SlotHeight + 12; i += 12)
 		{
-			renderer.DrawRect(GameState.ScrollOrigin.Left, GameState.ScrollOrigin.Top + i, InputRouter.ScaledWidth, 1);
+			renderer.DrawRect(GameState.ScrollOrigin.X, GameState.ScrollOrigin.Y + i, InputRouter.ScaledWidth, 1);
 		}
 		for (int j = 0; j < ParticleList.CountNullSafe(); j++)
 		{
@@ -458,7 +458,7 @@ public partial class GameScreen : GameState
 			if (particle.Size <= 1)
 			{
 				renderer.SetColorFromInt(particle.SheetIndex);
-				renderer.DrawRect(GameState.ScrollOrigin.Left + particle.X - particle.FrameWidth / 2, GameState.ScrollOrigin.Top + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
+				renderer.DrawRect(GameState.ScrollOrigin.X + particle.X - particle.FrameWidth / 2, GameState.ScrollOrigin.Y + particle.Y - particle.FrameHeight / 2, particle.FrameWidth, particle.FrameHeight);
 			}
 		}
 	}

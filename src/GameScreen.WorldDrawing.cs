@@ -12,7 +12,7 @@ public partial class GameScreen : GameState
 		}
 		for (int i = 0; i < Backgrounds.CountNullSafe(); i++)
 		{
-			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.ScrollOrigin.Camera);
+			((Boss)Backgrounds.LookupAt(i)).DrawLayer(canvas, GameState.ScrollOrigin.X);
 		}
 		DrawComponentsAt(canvas, 0);
 		DrawComponentsAt(canvas, 1);

@@ -131,10 +131,10 @@ public partial class GameScreen : GameState
 			RightOrnament = Map;
 			// Integer division runs before the multiply, so the height offset is rounded down to a
 			// multiple of 8, e.g. 300 gives 296.
-			GameState.enterSignal.MoveTo(Player.PositionX - InputRouter.ScaledWidth / 7, Player.PositionY - InputRouter.ScaledHeight / 8 * 8);
-			// Read only after MoveTo so the map size matches the moved enterSignal.
-			MapWidth = enterSignal.Width;
-			MapHeight = enterSignal.Height;
+			GameState.enterSignal.SetTarget(Player.PositionX - InputRouter.ScaledWidth / 7, Player.PositionY - InputRouter.ScaledHeight / 8 * 8);
+			// Read only after SetTarget so the map size matches the moved enterSignal.
+			MapWidth = enterSignal.MaxX;
+			MapHeight = enterSignal.MaxY;
 		}
 	}
 
@@ -166,7 +166,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < GameLauncher.ProductDescriptions.Length; i++)
 		{
 			Unit button = new Unit(GameLauncher.ProductDescriptions[i], -60, i, this);
-			button.ApplyFrame(FrameRenderer.TextureFrame16, 1, 7, 7);
+			button.SetSprite(FrameRenderer.TextureFrame16, 1, 7, 7);
 			buttons.AppendValue(button);
 		}
 		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);
@@ -344,7 +344,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < GameLauncher.ProductDescriptions.Length; i++)
 		{
 			Unit button = new Unit(GameLauncher.ProductDescriptions[i], 4, i, this);
-			button.AttachFrame(FrameRenderer.TextureFrame16, 1, 3, 3);
+			button.SetSprite(FrameRenderer.TextureFrame16, 1, 3, 3);
 			buttons.EnlistItem(button);
 		}
 		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);

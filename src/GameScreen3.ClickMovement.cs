@@ -240,8 +240,8 @@ public partial class GameScreen3
         }
         // Mouse position plus scroll gives the click in world pixels, which the distance and tile
         // checks below use.
-        int num = GameClient.MouseX + GameState.enterSignal.ScrollX;
-        int num2 = GameClient.MouseY + GameState.enterSignal.ScrollY;
+        int num = GameClient.MouseX + GameState.enterSignal.X;
+        int num2 = GameClient.MouseY + GameState.enterSignal.Y;
         Actor3 target = null;
         if (GameClient.IsPointerPressed)
         {
@@ -289,7 +289,7 @@ public partial class GameScreen3
                     int num7 = -1;
                     // Near the bottom of the map the probe row is taken 24 px above the click
                     // instead.
-                    if (num2 + GameState.enterSignal.ScrollY > GameClient.Map.PixelHeight - 140)
+                    if (num2 + GameState.enterSignal.Y > GameClient.Map.PixelHeight - 140)
                     {
                         num6 = num2 - 24;
                     }

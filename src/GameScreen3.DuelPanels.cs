@@ -516,10 +516,10 @@ public partial class GameScreen3
         switch (command)
         {
             case 0:
-                GameClient.MainGameScreen.Cursor.Show();
+                GameClient.MainGameScreen.Cursor.Engage();
                 break;
             case 1:
-                GameClient.MainGameScreen.Legend.Open();
+                GameClient.MainGameScreen.Legend.Engage();
                 break;
             case 2:
                 // Drift is started only when AnimationTick has run out, the actor is not frozen
@@ -554,13 +554,13 @@ public partial class GameScreen3
                 }
                 break;
             case 3:
-                GameClient.MainGameScreen.Background.Toggle();
+                GameClient.MainGameScreen.Background.Engage();
                 break;
             case 4:
                 OpenMainMenu();
                 break;
             case 5:
-                GameClient.MainGameScreen.Popup.Open();
+                GameClient.MainGameScreen.Popup.Engage();
                 break;
             case 7:
                 GameClient.MenuState.EnterCrouchFromState(GameClient.CurrentScreen);

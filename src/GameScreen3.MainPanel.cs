@@ -211,10 +211,10 @@ public partial class GameScreen3
             default:
                 return;
             case 0:
-                GameClient.MainGameScreen.Cursor.Show();
+                GameClient.MainGameScreen.Cursor.Engage();
                 return;
             case 1:
-                GameClient.MainGameScreen.Legend.Show();
+                GameClient.MainGameScreen.Legend.Engage();
                 return;
             case 2:
                 // Ignored while a slide is already running, while the actor is frozen or while the
@@ -247,13 +247,13 @@ public partial class GameScreen3
                 }
                 break;
             case 3:
-                GameClient.MainGameScreen.Background.Show();
+                GameClient.MainGameScreen.Background.Engage();
                 return;
             case 4:
                 OpenMainMenu();
                 return;
             case 5:
-                GameClient.MainGameScreen.Popup.Show();
+                GameClient.MainGameScreen.Popup.Engage();
                 return;
             case 7:
                 GameClient.PartyMenu.EnterIdleFromState((GameState)GameClient.MainGameScreen);

@@ -553,8 +553,8 @@ public partial class GameScreen3
 		{
 			// On release, the view reads its size from the scroll origin and the drag offsets
 			// return to zero.
-			GameScreen.MapWidth = GameState.ScrollOrigin.Width;
-			GameScreen.MapHeight = GameState.ScrollOrigin.Height;
+			GameScreen.MapWidth = GameState.ScrollOrigin.MaxX;
+			GameScreen.MapHeight = GameState.ScrollOrigin.MaxY;
 			GameScreen.RoundIndex = 0;
 			GameScreen.ScrollY = 0;
 		}

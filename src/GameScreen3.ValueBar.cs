@@ -438,8 +438,8 @@ public partial class GameScreen3
         if (GameClient.IsPointerClicked && !GameClient.IsMouseHeldInArea(CenterX - 50, CenterY - 50, 100, 100))
         {
             // Adds the scroll offset to turn screen coordinates into world coordinates.
-            int worldX = GameClient.MouseX + GameState.enterSignal.ScrollX;
-            int worldY = GameClient.MouseY + GameState.enterSignal.ScrollY;
+            int worldX = GameClient.MouseX + GameState.enterSignal.X;
+            int worldY = GameClient.MouseY + GameState.enterSignal.Y;
             Actor3 target = FindNearestTarget(worldX, worldY);
             if (target != null)
             {

@@ -80,14 +80,14 @@ public class InventoryPanel : MenuPanel2
 			else if (slot.Payload.Kind == 1)
 			{
 				button = new Unit(Strings.LinkedLabel, 8, i, this);
-				button.SetStateLinked();
+				button.SetStateAlert();
 			}
 			else
 			{
 				button = new Unit(Strings.LockedLabel, 9, i, this);
-				button.SetStateLocked();
+				button.SetStateIdle();
 			}
-			button.Configure(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
+			button.Place(OriginX + 150, OriginY + RowOffset + Padding * i + 28, FrameRenderer.TextureFrame54, button.Name);
 			rowButtons.PushBack(button);
 			// Only the first button's width is recorded. The touch layout assumes every row button
 			// has that width.
@@ -258,7 +258,7 @@ public class InventoryPanel : MenuPanel2
 		if (GameClient.IsTouchMode)
 		{
 			Unit button = (Unit)rowButtons.LookupAt(index);
-			button.DrawInline(canvas, button.X, button.Y);
+			button.Render(canvas, button.X, button.Y);
 		}
 		// Centres the item picture within the row, leaving room for the button in touch mode. For
 		// example, (120 − 93) / 2 = 13. A negative result is clamped to 0.
@@ -340,7 +340,7 @@ public class InventoryPanel : MenuPanel2
 			// Uses the same position as in the constructor, shifted by the scroll, so the buttons
 			// follow their rows.
 			int rowY = OriginY + RowOffset + Padding * j + 28 - Cursor.TargetLevel;
-			((Unit)rowButtons.LookupAt(j)).SetPosition(OriginX + 150, rowY);
+			((Unit)rowButtons.LookupAt(j)).MoveTo(OriginX + 150, rowY);
 		}
 		if (!GameClient.IsPointerClicked || Entries.CountNullSafe() <= 0 || !GameClient.IsMouseInArea(OriginX, OriginY + RowOffset, AreaWidth, ContentWidth))
 		{

@@ -59,7 +59,7 @@ public class InventoryPanel2 : TextStyle {
             }
         }
         for (int i = first; i < last; i++) {
-            ((Unit)menu.Items.LookupAt(i)).Draw(canvas, menu.OriginX + menu.Width / 2, menu.OriginY + 4 + menu.ItemHeight / 4 + i * menu.ItemHeight, 2, false);
+            ((Unit)menu.Items.LookupAt(i)).DrawLabel(canvas, menu.OriginX + menu.Width / 2, menu.OriginY + 4 + menu.ItemHeight / 4 + i * menu.ItemHeight, 2, false);
         }
         CustomGuiRenderer.Release(canvas);
         canvas.BeginFrame();

@@ -52,7 +52,7 @@ public class ItemGridPanel : MessageWindow {
             this.DefaultItem = FrameRenderer.AlignPosition(this.DefaultItem, 2);
         }
         if (GameClient.IsTouchMode) {
-            this.DefaultItem.SetPosition(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.SheetA, "");
+            this.DefaultItem.Place(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.SheetA, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
         this.FrameWidth = panelWidth;

@@ -188,7 +188,7 @@ public class ItemListPanel : TextStyle {
         // below or matches the player's class id.
         if (selectedEntry == null || selectedEntry.Kind != 7 || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 0)) {
             if (tooltip != null) {
-                tooltip.SetLabel(-56, 84, FrameRenderer.TextureFrame53, "Mức độ hoàn thành");
+                tooltip.Place(-56, 84, FrameRenderer.TextureFrame53, "Mức độ hoàn thành");
             }
             return;
         }
@@ -199,9 +199,9 @@ public class ItemListPanel : TextStyle {
             // offset is the entry's content height minus its scroll offset. The label goes at
             // detailX + MaxWidth + 93 and detailY + offset - 70.
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -93, detailY + offset - 70, FrameRenderer.TextureFrame53, "Price:" + equipped.Enhancement.ToString());
+            tooltip.Place(detailX + selectedEntry.MaxWidth - -93, detailY + offset - 70, FrameRenderer.TextureFrame53, "Price:" + equipped.Enhancement.ToString());
         } else {
-            tooltip.SetHint(84, -117, FrameRenderer.TextureFrame53, "*");
+            tooltip.Place(84, -117, FrameRenderer.TextureFrame53, "*");
         }
     }
     /// <summary>
@@ -459,7 +459,7 @@ public class ItemListPanel : TextStyle {
         // Same gate as ShowCompletionTooltip, but for kind 6, and tiers of 1 or below also pass.
         if (selectedEntry == null || selectedEntry.Kind != 6 || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 1)) {
             if (tooltip != null) {
-                tooltip.SetIcon(-119, -41, FrameRenderer.TextureFrame53, "/interface/xclose.png");
+                tooltip.Place(-119, -41, FrameRenderer.TextureFrame53, "/interface/xclose.png");
             }
             return;
         }
@@ -469,9 +469,9 @@ public class ItemListPanel : TextStyle {
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
             // Both offsets are subtracted negatives, so this is detailX + MaxWidth + 54 and
             // detailY + offset + 112.
-            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -54, detailY + offset - -112, FrameRenderer.TextureFrame53, "" + equipped.Enhancement.ToString());
+            tooltip.Place(detailX + selectedEntry.MaxWidth - -54, detailY + offset - -112, FrameRenderer.TextureFrame53, "" + equipped.Enhancement.ToString());
         } else {
-            tooltip.SetIcon(44, 22, FrameRenderer.TextureFrame53, "your character is locked, will be openned after");
+            tooltip.Place(44, 22, FrameRenderer.TextureFrame53, "your character is locked, will be openned after");
         }
     }
     /// <summary>
@@ -501,7 +501,7 @@ public class ItemListPanel : TextStyle {
         // Gate on kind equal to the Upgrading constant (3). Tiers of 1 or below pass.
         if (selectedEntry == null || selectedEntry.Kind != Upgrading || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 1)) {
             if (tooltip != null) {
-                tooltip.SetHint(104, -18, FrameRenderer.TextureFrame53, "Character Name");
+                tooltip.Place(104, -18, FrameRenderer.TextureFrame53, "Character Name");
             }
             return;
         }
@@ -509,7 +509,7 @@ public class ItemListPanel : TextStyle {
         if (selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 4, 1, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.SetLabel(detailX + selectedEntry.MaxWidth - -62, detailY + offset - 34, FrameRenderer.TextureFrame53, "/interface/4_trai_" + equipped.Enhancement.ToString());
+            tooltip.Place(detailX + selectedEntry.MaxWidth - -62, detailY + offset - 34, FrameRenderer.TextureFrame53, "/interface/4_trai_" + equipped.Enhancement.ToString());
         } else {
             tooltip.Spawn(-59, 95, FrameRenderer.TextureFrame53, "");
         }
@@ -599,7 +599,7 @@ public class ItemListPanel : TextStyle {
         // the preview at the entry's own values.
         if (selectedEntry == null || selectedEntry.Kind != Upgrading || (selectedEntry.Tier != GameScreen.Player.ClassId && selectedEntry.Tier > 0)) {
             if (tooltip != null) {
-                tooltip.SetHint(-50, -50, FrameRenderer.TextureFrame53, "");
+                tooltip.Place(-50, -50, FrameRenderer.TextureFrame53, "");
             }
             return;
         }
@@ -607,9 +607,9 @@ public class ItemListPanel : TextStyle {
         if (equipped != null && selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 8, 0, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
-            tooltip.SetHint(detailX + selectedEntry.MaxWidth - 10, detailY + offset - 10, FrameRenderer.TextureFrame53, "  +" + equipped.Enhancement.ToString());
+            tooltip.Place(detailX + selectedEntry.MaxWidth - 10, detailY + offset - 10, FrameRenderer.TextureFrame53, "  +" + equipped.Enhancement.ToString());
         } else {
-            tooltip.SetHint(-50, -50, FrameRenderer.TextureFrame53, "");
+            tooltip.Place(-50, -50, FrameRenderer.TextureFrame53, "");
         }
     }
     private void RefreshIdleActions() {

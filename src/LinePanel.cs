@@ -36,11 +36,9 @@ public class LinePanel : GameItem {
         Layer = layer;
     }
     // Names other code uses for the item values.
-    public string Target { get { return ItemName; } set { ItemName = value; } }
     public int TimeLeft { get { return ImageId; } set { ImageId = (short)value; } }
     public int BidPrice { get { return Stars; } set { Stars = (short)value; } }
     public sbyte LCMDPEGMKDD { get { return Level; } set { Level = value; } }
-    public string[] WrappedLines { get { return Lines2; } set { Lines2 = value; } }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y) { DrawOverlay(canvas, x, y, 20); }
     /// <summary>
     /// The item's text, wrapped once into Lines2, one line every 12 pixels from (x, y).

@@ -194,7 +194,7 @@ public class ListPageDialog : MenuPanel2 {
 		changeRankCommand = new Unit(Strings.ChangeRank, 15, this);
 		saveOrderCommand = new Unit(Strings.SaveOrder, 17, this);
 		if (GameClient.IsTouchMode) {
-			BackButton.Configure(OriginX + 20 + AreaWidth - 34, OriginY - 10, TextStyle.SheetA, "");
+			BackButton.Place(OriginX + 20 + AreaWidth - 34, OriginY - 10, TextStyle.SheetA, "");
 			RightOrnament = BackButton;
 		}
 		if (layoutKind == 15) {

@@ -66,11 +66,11 @@ public MainMenuScreen() {
   this.OptionsButton = FrameRenderer.AlignPosition(this.OptionsButton, 1);
   if (GameClient.IsTouchMode) {
     if (GameClient.IsHighGraphics) {
-      this.OptionsButton.SetPlacement(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.Place(30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.Place(InputRouter.ScaledWidth - 30, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     } else {
-      this.OptionsButton.SetPlacement(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
-      this.CancelButton.SetPlacement(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
+      this.OptionsButton.Place(15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame44, "");
+      this.CancelButton.Place(InputRouter.ScaledWidth - 15, InputRouter.ScaledHeight - 15, FrameRenderer.TextureFrame50, "");
     }
     // On touch the cancel button stays as RightOrnament. The focus-based selectors below return
     // early on touch, so they never replace it.
@@ -81,7 +81,7 @@ public MainMenuScreen() {
   if (GameClient.IsTouchMode) {
     // Login is pinned to the bottom of the panel. Register sits one default button height higher,
     // less 8 pixels.
-    this.NormalTexture.SetPlacement(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
+    this.NormalTexture.Place(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight, FrameRenderer.TextureFrame47, "");
     this.NormalTexture.Wobbles = true;
     this.AltTexture.MoveTo(InputRouter.ViewportWidth, MainMenuScreen.ListTop + this.PanelHeight - Unit.DefaultHeight + 8);
   }

@@ -28,7 +28,7 @@ public class MatchLobby : FlowLayout
 			for (int i = 0; i < this.Children.CountNullSafe(); i++)
 			{
 				Unit unit = (Unit)this.Children.LookupAt(i);
-				unit.DrawAt(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 	}

@@ -76,7 +76,7 @@ public class MemberListItem : MessageWindow {
         // top edge.
         if (GameClient.IsTouchMode) {
             Children.PushBack(DefaultItem);
-            DefaultItem.SetPlacement(InputRouter.ViewportWidth + (Value1 - 50) / 2, Value4 - GameClient.ButtonHeight / 2, TextStyle.SheetA, "");
+            DefaultItem.Place(InputRouter.ViewportWidth + (Value1 - 50) / 2, Value4 - GameClient.ButtonHeight / 2, TextStyle.SheetA, "");
         }
         DownButton = DefaultItem;
     }

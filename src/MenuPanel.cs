@@ -563,7 +563,7 @@ public class MenuPanel : FrameRenderer
 		{
 			for (int j = 0; j < Items.CountNullSafe(); j++)
 			{
-				((Unit)Items.LookupAt(j)).UpdateScroll(ScrollTarget, 0);
+				((Unit)Items.LookupAt(j)).UpdateHover(ScrollTarget, 0);
 			}
 		}
 		if (TargetY > OriginY)
@@ -791,19 +791,19 @@ public class MenuPanel : FrameRenderer
 			}
 			if (MenuKind == 2)
 			{
-				item.DrawItem(canvas, OriginX + Width / 2, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 2, isSelected);
+				item.DrawLabel(canvas, OriginX + Width / 2, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 2, isSelected);
 			}
 			else if (MenuKind == 0 || MenuKind == 3)
 			{
-				item.DrawItem(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
+				item.DrawLabel(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
 			}
 			else if (MenuKind == 1)
 			{
-				item.DrawItem(canvas, OriginX + Width - 6, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 1, isSelected);
+				item.DrawLabel(canvas, OriginX + Width - 6, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 1, isSelected);
 			}
 			else if (MenuKind == 4)
 			{
-				item.DrawItem(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
+				item.DrawLabel(canvas, OriginX + 12, OriginY + 6 + ItemHeight / 4 + j * ItemHeight, 0, isSelected);
 			}
 		}
 		CustomGuiRenderer.Release(canvas);

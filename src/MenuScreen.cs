@@ -88,7 +88,7 @@ public class MenuScreen : FlowLayout {
         ArrangeItemsMirrored(0, Children);
         // The wrap width is 160 - 20 - 32 - 15 = 93, and the wrapped text is the count, a space,
         // then the target.
-        item.Sound.WrappedLines = TextTheme.Preset15.WrapTextArrayG(item.Sound.Count.ToString() + " " + item.Sound.Target, AreaWidth - 20 - 32 - 15);
+        item.Sound.Lines2 = TextTheme.Preset15.WrapTextArrayG(item.Sound.Count.ToString() + " " + item.Sound.ItemName, AreaWidth - 20 - 32 - 15);
     }
     private void DrawPanel(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);

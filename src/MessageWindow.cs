@@ -1291,7 +1291,7 @@ public class MessageWindow : HookableComponent
         {
             for (int i = 0; i < this.Children.CountNullSafe(); i++)
             {
-                ((Unit)this.Children.LookupAt(i)).UpdateState();
+                ((Unit)this.Children.LookupAt(i)).HandleInput();
             }
         }
     }

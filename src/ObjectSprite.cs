@@ -47,26 +47,4 @@ public class ObjectSprite : GameItem
             renderer.DrawHolderScaled(holder.Series, 0, 0, (int)holder.Count, (int)holder.Sum, facing == 1 ? 2 : 0, x, y - bobOffset, 33);
         }
     }
-    // Other names callers use for the boat-part draw.
-    public static void DrawAnimationSet01(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet02(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet03(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet05(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet06(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet07(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet09(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet11(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet12(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet15(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet16(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet17(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet20(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet22(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet24(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet25(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet28(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet30(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet33(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet36(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
-    public static void DrawAnimationSet37(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing) { DrawAnimationSet13(renderer, imageId, layer, x, y, bobOffset, facing); }
 }

@@ -4,38 +4,7 @@
 public class Occupant
 {
 	public GameItem Terminal;
-
 	public SpawnInfo Link;
-
-	public SpawnInfo Spawn { get { return Link; } set { Link = value; } }
-
-	public GameItem Item { get { return Terminal; } set { Terminal = value; } }
-
-	public sbyte SlotType() { return GetOccupantKind(); }
-
-	public sbyte SlotKind() { return GetOccupantKind(); }
-
-	public sbyte TypeCode() { return GetOccupantKind(); }
-
-	public sbyte GetSlotType() { return GetOccupantKind(); }
-
-	public sbyte KindCode() { return GetOccupantKind(); }
-
-	public sbyte KindValue() { return GetOccupantKind(); }
-
-	public sbyte GetKind() { return GetOccupantKind(); }
-
-	public void SetItem(GameItem item) { AttachTerminal(item); }
-
-	public void AssignItem(GameItem item) { AttachTerminal(item); }
-
-	public void SetSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
-
-	public void SetDefaultSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
-
-	public void PlaceSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
-
-	public void AssignSpawn(SpawnInfo link, short imageId) { AttachLinkWithCode(link, imageId); }
 
 	public sbyte GetOccupantKind()
 	{

@@ -582,14 +582,14 @@ public class PotionItem : GameItem
 		case 0:
 			if (this.IsBound)
 			{
-				GameClient.ItemMenu.BoundCommand.Caption = Strings.BoundCaption;
+				GameClient.ItemMenu.BoundCommand.Name = Strings.BoundCaption;
 				list.PushBack(GameClient.ItemMenu.BoundCommand);
 			}
 			// The literal text "null" marks a missing description, so no description entry is
 			// shown.
 			if (this.Description.CompareTo("null") != 0)
 			{
-				GameClient.ItemMenu.DescriptionCommand.Caption = this.Description;
+				GameClient.ItemMenu.DescriptionCommand.Name = this.Description;
 				list.PushBack(GameClient.ItemMenu.DescriptionCommand);
 			}
 			// Only effect types 1, 2, 40, 84 and 100 can be put on a hotkey.

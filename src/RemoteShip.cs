@@ -122,7 +122,7 @@ public class RemoteShip : ActorBase {
         sbyte priority = DefaultPriority;
         if (Actor.ActiveObjects.CountNullSafe() > 0) {
             for (int i = 0; i < Actor.ActiveObjects.CountNullSafe(); i++) {
-                if (((ItemSlot)Actor.ActiveObjects.LookupAt(i)).Target.CompareTo(PlayerName) == 0) {
+                if (((ItemSlot)Actor.ActiveObjects.LookupAt(i)).Target.CompareTo(Name) == 0) {
                     priority = 4;
                     break;
                 }
@@ -232,7 +232,7 @@ public class RemoteShip : ActorBase {
             frameHeight = 26;
         }
         Kind = kind;
-        PlayerName = playerName;
+        Name = playerName;
         PlayerId = playerId;
         this.PositionX = PositionX;
         this.PositionY = PositionY;
@@ -325,7 +325,7 @@ public class RemoteShip : ActorBase {
         sbyte priority = DefaultPriority;
         if (Actor.ActiveObjects.CountNullSafe() > 0) {
             for (int i = 0; i < Actor.ActiveObjects.CountNullSafe(); i++) {
-                if (((ItemSlot)Actor.ActiveObjects.LookupAt(i)).Target.CompareTo(PlayerName) == 0) {
+                if (((ItemSlot)Actor.ActiveObjects.LookupAt(i)).Target.CompareTo(Name) == 0) {
                     priority = 4;
                     break;
                 }
@@ -396,10 +396,9 @@ public class RemoteShip : ActorBase {
     /// The name (and below it the status caption) under the ship, in the colour of its tint.
     /// </summary>
     public void DrawName(CustomGuiRenderer canvas, sbyte tint, int offsetY) {
-        FrameRenderer.DrawTileWithShadow(canvas, PlayerName, PositionX, PositionY + 4 + offsetY, 2, tint);
+        FrameRenderer.DrawTileWithShadow(canvas, Name, PositionX, PositionY + 4 + offsetY, 2, tint);
     }
     public override void DrawCaption(CustomGuiRenderer canvas, sbyte tint) {
         FrameRenderer.DrawTileWithShadow(canvas, Caption, PositionX, PositionY + 4 + GameClient.LineScale, 2, tint);
     }
-    public new string PlayerName { get { return Name; } set { Name = value; } }
 }

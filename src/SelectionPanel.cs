@@ -626,7 +626,4 @@ public class SelectionPanel : HookableComponent
 	private TextTheme textTheme = TextTheme.Preset15;
 
 	private string lastInputText;
-	public void ShowCriticalPrompt(string message, Unit okButton, bool numericOnly, int quantity, int unitPrice, string title, string currencyName) { ShowPricedPrompt(message, okButton, numericOnly, quantity, unitPrice, title, currencyName); }
-	public void ShowElectricPrompt(string message, Unit okButton, bool numericOnly, string title) { ShowTextMessage(message, okButton, numericOnly, title); }
-	public void ShowAttackList(string[] labels, string title, short actionKind, Unit okButton, string note) { ShowStartList(labels, title, actionKind, okButton, note); }
 }

@@ -666,11 +666,4 @@ public class SelectionScreen : AutoUpgradePanel {
         }
         ResetButtonCounts();
     }
-    // Names the trade message handlers use.
-    public void LayoutPairRow() { LayoutLeftPair(); }
-    public void LayoutEmptyRow() { LayoutLeftPair(); }
-    public void LayoutCenteredRow() { LayoutLeftPair(); }
-    public void LayoutFirstAction() { LayoutLeftPair(); }
-    public void SetLeftNameAndSelect(string name) { SetRightName(name); }
-    public void ToggleItem(sbyte side, sbyte action, GameItem item) { UpdatePanelItems(side, action, item); }
 }

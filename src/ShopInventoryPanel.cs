@@ -21,8 +21,6 @@ public class ShopInventoryPanel : TextStyle
 	public ObjectList InfoItems;
 	public GameItem SelectedItem;
 	public int ItemCount;
-	public int Capacity { get { return DisplayValue; } set { DisplayValue = value; } }
-	public int Mode { get { return StyleId; } set { StyleId = value; } }
 	public sbyte ShopId;
 	public short TargetId = -1;
 	public short DefaultIndex = 1;
@@ -42,7 +40,7 @@ public class ShopInventoryPanel : TextStyle
 	{
 		Title = title;
 		ShopItems = items;
-		Capacity = capacity;
+		DisplayValue = capacity;
 		ActionCode = style;
 		Instance = this;
 		ComputeLayout();

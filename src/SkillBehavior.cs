@@ -10,7 +10,7 @@ public class SkillBehavior : ShopInventoryPanel
 
 	public SkillBehavior(System.String name, ObjectList items, int count) : base(name, items, Actor.AttackRange, count)
 	{
-		Mode = 7;
+		StyleId = 7;
 		// Bonus is static, so each new panel replaces the entry that every instance returns.
 		Bonus = new Unit(Strings.BonusLabel, 8, this);
 	}

@@ -247,9 +247,9 @@ public class SkyGame
         GameScreen.Player.TargetX = Checkpoints[CheckpointIndex][0];
         GameScreen.Player.TargetY = Checkpoints[CheckpointIndex][1];
         GameScreen.Player.IsMovingToTarget = true;
-        GameState.enterSignal.CameraX = 0;
-        GameState.enterSignal.CameraY = 0;
-        GameState.enterSignal.SetBounds(ScreenWidth - InputRouter.ScaledWidth, ScreenHeight - InputRouter.ScaledHeight, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
+        GameState.enterSignal.X = 0;
+        GameState.enterSignal.Y = 0;
+        GameState.enterSignal.ConfigureBoundsLoose(ScreenWidth - InputRouter.ScaledWidth, ScreenHeight - InputRouter.ScaledHeight, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
         HasCheckpoint = false;
         StageFinished = false;
         FrameCount = 0;
@@ -334,7 +334,7 @@ public class SkyGame
         {
             g.SetColorFromInt(14284799);
             // This sky strip covers y = 60 to 100 behind the row of GotoClouds at y = 100.
-            g.DrawRect(GameState.enterSignal.CameraX, ScreenHeight - 30 - 550 - 60, InputRouter.ScaledWidth, 40);
+            g.DrawRect(GameState.enterSignal.X, ScreenHeight - 30 - 550 - 60, InputRouter.ScaledWidth, 40);
             for (int i = 0; i < GotoClouds.CountNullSafe(); i++)
             {
                 SpriteObject v = (SpriteObject)GotoClouds.LookupAt(i);
@@ -342,7 +342,7 @@ public class SkyGame
                 // in front.
                 if (v.Phase == 0)
                 {
-                    if (v.X + 25 > GameState.enterSignal.CameraX || v.X - 25 < GameState.enterSignal.CameraX + InputRouter.ScaledWidth)
+                    if (v.X + 25 > GameState.enterSignal.X || v.X - 25 < GameState.enterSignal.X + InputRouter.ScaledWidth)
                     {
                         g.DrawSpriteScaled(GotoImages[0], v.X, v.Y, 0);
                     }
@@ -405,7 +405,7 @@ public class SkyGame
                 SpriteObject v = (SpriteObject)GotoClouds.LookupAt(i);
                 if (v.Phase != 0)
                 {
-                    if (v.X + 45 > GameState.enterSignal.CameraX || v.X - 45 < GameState.enterSignal.CameraX + InputRouter.ScaledWidth)
+                    if (v.X + 45 > GameState.enterSignal.X || v.X - 45 < GameState.enterSignal.X + InputRouter.ScaledWidth)
                     {
                         g.DrawSpriteScaled(GotoImages[v.Phase], v.X, v.Y, 0);
                     }
@@ -635,9 +635,9 @@ public class SkyGame
             }
             // The stage finishes once the camera target rises to y = 700 - 30 - 540 - 45 = 85. It
             // is clamped there so the view stops scrolling.
-            if (GameState.enterSignal.ScrollTargetY <= ScreenHeight - 30 - 540 - 45)
+            if (GameState.enterSignal.TargetY <= ScreenHeight - 30 - 540 - 45)
             {
-                GameState.enterSignal.ScrollTargetY = ScreenHeight - 30 - 540 - 45;
+                GameState.enterSignal.TargetY = ScreenHeight - 30 - 540 - 45;
                 StageFinished = true;
             }
         }
@@ -763,7 +763,7 @@ public class SkyGame
             b.MoveByVelocity();
             // Clouds move left or straight down, so they are removed 50 px past the camera's left
             // edge or 15 px below the bottom of the viewport.
-            if (b.X < GameState.enterSignal.CameraX - 50 || b.Y > GameState.enterSignal.CameraY + InputRouter.ScaledHeight + 15)
+            if (b.X < GameState.enterSignal.X - 50 || b.Y > GameState.enterSignal.Y + InputRouter.ScaledHeight + 15)
             {
                 Clouds.DeleteSlot(i);
                 i--;
@@ -817,8 +817,8 @@ public class SkyGame
         if (FrameCount > 1000 && TrigLookup.RandomWithSign(30 - DifficultyBonus) == 0)
         {
             SpriteObject v4 = new SpriteObject();
-            v4.X = GameState.enterSignal.CameraX + 10 + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-            v4.Y = GameState.enterSignal.CameraY - 10;
+            v4.X = GameState.enterSignal.X + 10 + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+            v4.Y = GameState.enterSignal.Y - 10;
             v4.VelocityX = -TrigLookup.RandomWithSign(2);
             v4.VelocityY = 2;
             v4.Phase = TrigLookup.RandomWithSign(3);

@@ -91,7 +91,7 @@ public class SlotPickerScreen : GameState {
     public void AdjustSelectedSlot01(int amount) {
         // Amounts of 1 or less are ignored, as is a missing ready button.
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot02(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot03(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot04(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot05(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -285,7 +285,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot06(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -293,7 +293,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot07(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot10(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -543,7 +543,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot08(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Offset(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -551,7 +551,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot09(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -605,7 +605,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot11(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -659,7 +659,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot12(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Nudge(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -667,7 +667,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot13(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     //Draw
@@ -839,7 +839,7 @@ public class SlotPickerScreen : GameState {
     public void AdjustSelectedSlot14(int amount) {
         // Ignores amounts of 1 or less.
         if(amount > 1 && readyButton != null)
-            readyButton.Offset(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1221,7 +1221,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot15(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Offset(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1229,7 +1229,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot16(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Nudge(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1283,7 +1283,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot17(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Nudge(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1385,7 +1385,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot18(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     public override void UpdateSlots() {
@@ -1419,7 +1419,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot19(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Nudge(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1703,7 +1703,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot20(int amount) {
         if(amount > 0 && readyButton != null)
-            readyButton.Shift(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1711,7 +1711,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot21(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Adjust(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>
@@ -1766,7 +1766,7 @@ public class SlotPickerScreen : GameState {
     /// </summary>
     public void AdjustSelectedSlot22(int amount) {
         if(amount > 1 && readyButton != null)
-            readyButton.Offset(amount);
+            readyButton.HandleInput(amount);
     }
 
     /// <summary>

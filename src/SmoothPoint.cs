@@ -162,31 +162,8 @@ public class SmoothPoint
 
 	// Other names callers use for the position, target and limits above.
 	public int OffsetX { get { return X; } set { X = value; } }
-	public int CameraX { get { return X; } set { X = value; } }
-	public int Left { get { return X; } set { X = value; } }
-	public int ScrollX { get { return X; } set { X = value; } }
-	public int CurrentX { get { return X; } set { X = value; } }
 	public int OffsetY { get { return Y; } set { Y = value; } }
-	public int CameraY { get { return Y; } set { Y = value; } }
-	public int Top { get { return Y; } set { Y = value; } }
-	public int ScrollY { get { return Y; } set { Y = value; } }
-	public int CurrentY { get { return Y; } set { Y = value; } }
-	public int ScrollTargetY { get { return TargetY; } set { TargetY = value; } }
-	public int MaxScrollX { get { return MaxX; } }
-	public int Width { get { return MaxX; } }
-	public int ViewWidth { get { return MaxX; } }
 	public int MapWidth { get { return MaxX; } }
-	public int MaxScrollY { get { return MaxY; } }
-	public int Height { get { return MaxY; } }
-	public int ViewHeight { get { return MaxY; } }
 	public int MapHeight { get { return MaxY; } }
-	public void Follow(int targetX, int targetY) { SetTarget(targetX, targetY); }
-	public void MoveTo(int targetX, int targetY) { SetTarget(targetX, targetY); }
 	public void Update() { AdvanceSettle(); }
-	public void Advance() { AdvanceSettle(); }
-	public void SetLimits(int maxX, int maxY, int x, int y) { ConfigureBoundsLoose(maxX, maxY, x, y); }
-	public void SetBounds(int maxX, int maxY, int x, int y) { ConfigureBoundsLoose(maxX, maxY, x, y); }
-	public int Offset { get { return X; } }
-	public int Camera { get { return X; } }
-	public void MoveTo(int x, int y, bool clampToZero) { SetPositionRelaxed(x, y, clampToZero); }
 }

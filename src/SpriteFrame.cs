@@ -216,9 +216,4 @@ public class SpriteFrame
 		Instance = new SpriteFrame();
 	}
 
-	// Other names callers use for the frame loader.
-	public static void LoadFramesV2(sbyte[] data) { LoadFramesV1(data); }
-	public static void LoadFramesV3(sbyte[] data) { LoadFramesV1(data); }
-	public static void LoadFramesV4(sbyte[] data) { LoadFramesV1(data); }
-	public static void LoadFramesV5(sbyte[] data) { LoadFramesV1(data); }
 }

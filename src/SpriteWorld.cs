@@ -112,14 +112,14 @@ public partial class SpriteWorld
                 {
                     // Past the right edge by up to margin, at a height anywhere across the view
                     // shifted up by margin.
-                    sprite.X = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-                    sprite.Y = GameState.ScrollOrigin.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                    sprite.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+                    sprite.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
                 }
                 else
                 {
                     // Across the view's width (offset by margin), above the top edge.
-                    sprite.X = GameState.ScrollOrigin.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                    sprite.Y = GameState.ScrollOrigin.Top - TrigLookup.RandomWithSign(margin);
+                    sprite.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                    sprite.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
                 }
                 ConfigureParticle(sprite);
                 break;
@@ -129,13 +129,13 @@ public partial class SpriteWorld
                 // modes.
                 if (TrigLookup.RandomWithSign(3) == 0)
                 {
-                    sprite.X = GameState.ScrollOrigin.Left + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
-                    sprite.Y = GameState.ScrollOrigin.Top - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
+                    sprite.X = GameState.ScrollOrigin.X + InputRouter.ScaledWidth + TrigLookup.RandomWithSign(margin);
+                    sprite.Y = GameState.ScrollOrigin.Y - margin + TrigLookup.RandomWithSign(InputRouter.ScaledHeight);
                 }
                 else
                 {
-                    sprite.X = GameState.ScrollOrigin.Left + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
-                    sprite.Y = GameState.ScrollOrigin.Top - TrigLookup.RandomWithSign(margin);
+                    sprite.X = GameState.ScrollOrigin.X + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                    sprite.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(margin);
                 }
                 ConfigureBurstParticle(sprite);
                 break;
@@ -281,7 +281,7 @@ public partial class SpriteWorld
                     }
                 }
                 SpriteObject splash = new SpriteObject();
-                splash.X = GameState.ScrollOrigin.Left + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
+                splash.X = GameState.ScrollOrigin.X + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                 splash.Y = surfaceY + offset;
                 splash.Phase = 1;
                 splash.Size = (TrigLookup.RandomWithSign(5) != 0 ? 0 : 0) * 6;

@@ -197,7 +197,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.WriteBufferFull(ref buffer);
 			}
-			SpriteFrame.LoadFramesV5(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -700,7 +700,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.ReadBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV5(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -963,7 +963,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBuffer(ref buffer);
 			}
-			SpriteFrame.LoadFramesV2(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1210,7 +1210,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.ReadBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV3(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1227,7 +1227,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV4(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1338,7 +1338,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.ReadBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV2(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1393,7 +1393,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV3(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1451,7 +1451,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.ReadBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV3(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1715,7 +1715,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBuffer(ref buffer);
 			}
-			SpriteFrame.LoadFramesV4(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -1807,7 +1807,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBuffer(ref buffer);
 			}
-			SpriteFrame.LoadFramesV5(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2034,7 +2034,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV5(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2420,7 +2420,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.WriteBufferFull(ref buffer);
 			}
-			SpriteFrame.LoadFramesV2(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2731,7 +2731,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferAll(ref buffer);
 			}
-			SpriteFrame.LoadFramesV5(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2880,7 +2880,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferTail(ref buffer);
 			}
-			SpriteFrame.LoadFramesV3(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2925,7 +2925,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.WriteBufferFull(ref buffer);
 			}
-			SpriteFrame.LoadFramesV4(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{
@@ -2987,7 +2987,7 @@ public class StaticDataTables
 				buffer = new sbyte[length];
 				reader.FillBufferAll(ref buffer);
 			}
-			SpriteFrame.LoadFramesV2(buffer);
+			SpriteFrame.LoadFramesV1(buffer);
 		}
 		catch (Exception)
 		{

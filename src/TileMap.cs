@@ -198,7 +198,7 @@ public class TileMap
             PixelHeight = CellRows * TileSize;
             MaxScrollX = PixelWidth - InputRouter.ScaledWidth;
             MaxScrollY = PixelHeight - InputRouter.ScaledHeight;
-            GameState.ScrollOrigin.SetLimits(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
+            GameState.ScrollOrigin.ConfigureBoundsLoose(MaxScrollX, MaxScrollY, GameScreen.Player.PositionX - InputRouter.ViewportWidth, GameScreen.Player.PositionY - InputRouter.ViewportHeight);
             CellTileIds = new int[CellColumns * CellRows];
             CellWalkFlags = new int[CellColumns * CellRows];
             // BlockGrid is indexed [column][row], unlike the flat row-major CellWalkFlags.

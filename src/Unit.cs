@@ -567,87 +567,13 @@ public class Unit
     public bool IsOffscreenAlt() { return X < 1 || Y < 1 || true; }
     // Names the callers use for the members above.
     public void PlaceAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void Position(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetPosition(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void Arrange(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetupAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void Layout(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnOffset(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnCentered(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetPlacement(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetHint(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetLabel(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void Configure(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnRight(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void Setup(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void PlaceAtLeft(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnLeft(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnAlt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SpawnAligned(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetLayout(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void PositionAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void OnBoundsChanged(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void LayoutAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetBounds(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetPosition(int x, int y) { MoveTo(x, y); }
     public void Refresh() { LoadLines(); }
-    public void ReloadLines() { LoadLines(); }
-    public void RefreshLines() { LoadLines(); }
-    public void PrepareLines() { LoadLines(); }
     public void UpdateSlots() { HandleInput(); }
     public void Update() { HandleInput(); }
-    public void UpdateState() { HandleInput(); }
-    public void Tick() { HandleInput(); }
-    public void UpdatePointer() { HandleInput(); }
-    public void UpdateUnplaced() { HandleInput(); }
-    public void Shift(int scrollY) { HandleInput(scrollY); }
-    public void Adjust(int scrollY) { HandleInput(scrollY); }
-    public void Offset(int scrollY) { HandleInput(scrollY); }
-    public void Nudge(int scrollY) { HandleInput(scrollY); }
     public void Draw(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void LJHDMCBDJJA(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void Render2(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void RenderAlt(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void OnHitTarget(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void DrawInline(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void DrawInRow(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void DrawCentered(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void DrawAt(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void DrawMirrored(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void Draw(CustomGuiRenderer renderer, int x, int y, int mode, bool highlighted) { DrawLabel(renderer, x, y, mode, highlighted); }
-    public void DrawItem(CustomGuiRenderer renderer, int x, int y, int mode, bool highlighted) { DrawLabel(renderer, x, y, mode, highlighted); }
-    public void UpdateScroll(int offsetX, int offsetY) { UpdateHover(offsetX, offsetY); }
-    public void SetIcon(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void SetIconFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void SetIconAlt(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void AttachFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void ApplyFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void AddFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void SetStateActive() { SetStateAlert(); }
-    public void SetStateLinked() { SetStateAlert(); }
-    public void SetStateDone() { SetStateIdle(); }
-    public void SetStateCollapsed() { SetStateIdle(); }
-    public void SetStateExpanded() { SetStateIdle(); }
-    public void SetStateDismissed() { SetStateIdle(); }
-    public void SetStateFaded() { SetStateIdle(); }
-    public void SetStateHidden() { SetStateIdle(); }
-    public void SetStateLocked() { SetStateIdle(); }
-    public void AddItem(GameItem equipment) { SetEquipment(equipment); }
-    public void AddStatus(GameItem equipment) { SetEquipment(equipment); }
-    public void AddEffect(GameItem equipment) { SetEquipment(equipment); }
-    public void SetTile(TextTheme theme) { SetTextTheme(theme); }
-    public void SetImageId(short itemId) { SetItemId(itemId); }
-    public bool IsLocked() { return HasTarget(); }
     public int Timer { get { return Cooldown; } set { Cooldown = value; } }
     public bool IsChecked;
-    public void Toggle() { Engage(); }
-    public void Show() { Engage(); }
-    public void UpdateLayout() { LoadLines(); }
-    public string Caption { get { return Name; } set { Name = value; } }
-    public void MoveTo(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
-    public void SetFrame(TileSheet sheet, int frameCount, int frameOffset, int offsetY) { SetSprite(sheet, frameCount, frameOffset, offsetY); }
-    public void SetItem(GameItem equipment) { SetEquipment(equipment); }
-    public void Open() { Engage(); }
-    public void SetIcon(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
 }

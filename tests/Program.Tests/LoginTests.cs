@@ -141,7 +141,7 @@ public class LoginTests
 			TypeLogin(game, "alice", "secret");
 			Assert.True(game.RunUntil(() => GameClient.CurrentScreen is CharacterSelectScreen));
 			Assert.Equal(1, CharacterSelectScreen.characters.CountNullSafe());
-			Assert.Equal("Bob", ((RemoteShip)CharacterSelectScreen.characters.LookupAt(0)).PlayerName);
+			Assert.Equal("Bob", ((RemoteShip)CharacterSelectScreen.characters.LookupAt(0)).Name);
 		}
 	}
 

@@ -205,7 +205,7 @@ public class SocialTests
 			Assert.True(game.RunUntil(() => Actor3.Find(41) != null));
 			game.Frames(20);
 			GameClient.DefaultMessageBox.Items.DropAll();
-			game.ClickCanvas(330 - GameState.enterSignal.ScrollX, 300 - GameState.enterSignal.ScrollY);
+			game.ClickCanvas(330 - GameState.enterSignal.X, 300 - GameState.enterSignal.Y);
 			// The tap only selects him: no actions open on its press, where its release would shut them at once.
 			Assert.Same(Actor3.Find(41), GameScreen.SelectedUser);
 			Assert.False(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.MainGameScreen.Minimap));

@@ -206,7 +206,7 @@ public class WorldTests
 			Assert.True(game.RunUntil(() => GameClient.CurrentScreen == GameClient.MainGameScreen, 300));
 			game.Frames(30);
 			// A tap 100 px right of and 40 px below the player walks it there; its moves go out as 1 [x][y].
-			game.ClickCanvas(340 - GameState.enterSignal.ScrollX, 280 - GameState.enterSignal.ScrollY);
+			game.ClickCanvas(340 - GameState.enterSignal.X, 280 - GameState.enterSignal.Y);
 			Assert.True(game.RunUntil(() => GameScreen.Player.PositionX > 320 && GameScreen.Player.PositionY > 260, 400));
 			Assert.True(game.RunUntil(() => peer.All(1).Exists(m => m.ShortAt(0) > 320), 100));
 			GameClient.Map = new TileMap();
@@ -274,7 +274,7 @@ public class WorldTests
 			Receive(-59, (sbyte)2, (short)4, (short)270, (short)300);
 			game.Frames(20);
 			Actor3 npc = Actor3.Find(4, 2);
-			game.ClickCanvas(npc.PositionX - GameState.enterSignal.ScrollX, npc.PositionY - GameState.enterSignal.ScrollY);
+			game.ClickCanvas(npc.PositionX - GameState.enterSignal.X, npc.PositionY - GameState.enterSignal.Y);
 			Assert.Same(npc, GameScreen.ActiveBoss);
 			// Its talk shows the offer, whose accept (the first option) sends -23 [b 1][short quest].
 			((Unit)GameClient.MessageBox.Items.LookupAt(0)).Engage();
