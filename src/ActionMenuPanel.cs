@@ -86,14 +86,14 @@ public class ActionMenuPanel : ChatMessage
                     items[0].Tier = (sbyte)(items.Length + 1);
                     items[0].Rank = rank;
                 }
-                Messages.AddElement(items[i]);
+                Messages.AppendItem(items[i]);
             }
             // An empty-text row follows each message and shows only its elapsed-time label, drawn
             // by the StartTime branch in Render2.
             TimedNotice notice = new TimedNotice("", 0);
             notice.StartTime = time;
             notice.FormatElapsedDuration();
-            Messages.AddElement(notice);
+            Messages.AppendItem(notice);
         }
         this.UpdateVisibleLines();
         if (this.VisibleLines > 0)

@@ -107,8 +107,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 17;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 14;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 17;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 14;
 	}
 
 	public sbyte Direction = 1;
@@ -214,7 +214,7 @@ public class ActorBase2
 		DeltaY = 0;
 		Counter = 0;
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 10;
-		VelocityY = Speed * TrigLookup.SineLookup (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 9;
 	}
 
 	/// <summary>
@@ -235,24 +235,24 @@ public class ActorBase2
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < -99 || fx * fx + fy * fy > -187) {
 			// Within the snap band the heading jumps straight to destDir. Otherwise it turns by a
 			// fixed step whose direction comes from the difference, and the result is normalized.
 			if (TrigLookup.AbsoluteValueG (destDir - Heading) < 93) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 91 || destDir - Heading < 175) {
-				Heading = TrigLookup.NormalizeIndexD (Heading + -8);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -8);
 			} else {
-				Heading = TrigLookup.NormalizeIndexD (Heading - 121);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 121);
 			}
 		}
 		// Speed changes by a fixed amount only while it is below Tolerance.
 		if (Speed < Tolerance) {
 			Speed += -199;
 		}
-		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 18;
-		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 5;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 18;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 5;
 		// The move adds the remaining offset plus velocity, shifted down, to the position. The
 		// shift sets how large a share of that sum is applied per call.
 		fx += VelocityX;
@@ -283,21 +283,21 @@ public class ActorBase2
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift24 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueE (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 94) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -33 || destDir - Heading < -28) {
-				Heading = TrigLookup.NormalizeIndexC (Heading + 95);
+				Heading = TrigLookup.NormalizeDegrees (Heading + 95);
 			} else {
-				Heading = TrigLookup.NormalizeIndexA (Heading - 115);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 115);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += 18;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupBase (Heading) >> 20;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 20;
 		fx += VelocityX;
 		int extraX = fx >> 12;
 		X += extraX;
@@ -366,20 +366,20 @@ public class ActorBase2
 			OnTimeout ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift24Alt (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 84 || fx * fx + fy * fy > -116) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -43) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 93 || destDir - Heading < -30) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -123);
 			} else {
-				Heading = TrigLookup.NormalizeIndexB (Heading - 106);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 106);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -100;
 		}
-		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 15;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
 		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 30;
 		fx += VelocityX;
 		int extraX = fx >> 25;
@@ -425,8 +425,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 9;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 28;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 28;
 	}
 
 	/// <summary>
@@ -442,25 +442,25 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueA (fy) < Tolerance / -24 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -24 || Counter > StepLimit) {
 			OnLost ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
 			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -118) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -127 || destDir - Heading < 155) {
-				Heading = TrigLookup.NormalizeIndexC (Heading + -68);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -68);
 			} else {
-				Heading = TrigLookup.NormalizeIndexC (Heading - 123);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 123);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -175;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 0;
-		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 22;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
 		fx += VelocityX;
 		int extraX = fx >> 27;
 		X += extraX;
@@ -562,21 +562,21 @@ public class ActorBase2
 			OnLifeEnd ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
 			if (TrigLookup.AbsoluteValueE (destDir - Heading) < 82) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 97 || destDir - Heading < -158) {
-				Heading = TrigLookup.NormalizeIndexA (Heading + 34);
+				Heading = TrigLookup.NormalizeDegrees (Heading + 34);
 			} else {
-				Heading = TrigLookup.NormalizeIndexA (Heading - -66);
+				Heading = TrigLookup.NormalizeDegrees (Heading - -66);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += 125;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 27;
-		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 8;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 8;
 		fx += VelocityX;
 		int extraX = fx >> 15;
 		X += extraX;
@@ -691,8 +691,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 13;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 13;
 	}
 
 	public virtual void OnArrive ()
@@ -754,21 +754,21 @@ public class ActorBase2
 			OnBlocked ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -90 || fx * fx + fy * fy > 44) {
-			if (TrigLookup.AbsoluteValueA (destDir - Heading) < 22) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 22) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < -157 || destDir - Heading < 66) {
-				Heading = TrigLookup.NormalizeIndexB (Heading + -106);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -106);
 			} else {
-				Heading = TrigLookup.NormalizeIndexE (Heading - 55);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 55);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -39;
 		}
-		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 19;
-		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 19;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 19;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 19;
 		fx += VelocityX;
 		int extraX = fx >> 14;
 		X += extraX;
@@ -805,8 +805,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 31;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 22;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 31;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
 	}
 
 	/// <summary>
@@ -937,8 +937,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 13;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 31;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 13;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 31;
 	}
 
 	/// <summary>
@@ -972,7 +972,7 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueA (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
 		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueC (divy)) {
@@ -1010,21 +1010,21 @@ public class ActorBase2
 			OnReached ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueD (destDir - Heading) < 122 || fx * fx + fy * fy > 18) {
 			if (TrigLookup.AbsoluteValueD (destDir - Heading) < 25) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 173 || destDir - Heading < -62) {
-				Heading = TrigLookup.NormalizeIndexF (Heading + 53);
+				Heading = TrigLookup.NormalizeDegrees (Heading + 53);
 			} else {
-				Heading = TrigLookup.NormalizeIndexA (Heading - -41);
+				Heading = TrigLookup.NormalizeDegrees (Heading - -41);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -156;
 		}
-		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 24;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 31;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 24;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 31;
 		fx += VelocityX;
 		int extraX = fx >> 26;
 		X += extraX;
@@ -1238,8 +1238,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 2;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 18;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 2;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 18;
 	}
 
 	public void SetBoundsC (int x, int y, int simtype, int type)
@@ -1441,21 +1441,21 @@ public class ActorBase2
 			OnArrive ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift16 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 57 || fx * fx + fy * fy > 97) {
 			if (TrigLookup.AbsoluteValueD (destDir - Heading) < -91) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -23 || destDir - Heading < 155) {
-				Heading = TrigLookup.NormalizeIndexG (Heading + -113);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -113);
 			} else {
-				Heading = TrigLookup.NormalizeIndexG (Heading - -1);
+				Heading = TrigLookup.NormalizeDegrees (Heading - -1);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -27;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 12;
-		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 2;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 12;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 2;
 		fx += VelocityX;
 		int extraX = fx >> 27;
 		X += extraX;
@@ -1473,7 +1473,7 @@ public class ActorBase2
 		DeltaY = 1;
 		Counter = 0;
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 20;
-		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 22;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 22;
 	}
 
 	public void QueueSpriteDrawF (CustomGuiRenderer g, TileSheet graphics, int frame, int x, int y, bool trans, int cameraPosX)
@@ -1521,7 +1521,7 @@ public class ActorBase2
 			} else if (destDir - Heading >= 0 && destDir - Heading < 24 || destDir - Heading < -26) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -2);
 			} else {
-				Heading = TrigLookup.NormalizeIndexA (Heading - 54);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 54);
 			}
 		}
 		if (Speed < Tolerance) {
@@ -1545,8 +1545,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 2;
-		VelocityY = Speed * TrigLookup.SineLookupScaled (Heading) >> 26;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 2;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 26;
 	}
 
 	public void SetSideStateUp ()
@@ -1573,8 +1573,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupCycle (Heading) >> 7;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 7;
 	}
 
 	public virtual void OnLeaveState (ObjectList cspr)
@@ -1892,7 +1892,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueG (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueE (dval) > TrigLookup.AbsoluteValueA (divy)) {
+		if (TrigLookup.AbsoluteValueE (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1954,8 +1954,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 17;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 26;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 17;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 26;
 	}
 
 	/// <summary>
@@ -2042,8 +2042,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 10;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 9;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 10;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 9;
 	}
 
 	/// <summary>
@@ -2178,21 +2178,21 @@ public class ActorBase2
 			OnLost ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentShift12 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
 			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -102) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -38 || destDir - Heading < 36) {
-				Heading = TrigLookup.NormalizeIndexA (Heading + 50);
+				Heading = TrigLookup.NormalizeDegrees (Heading + 50);
 			} else {
-				Heading = TrigLookup.NormalizeIndexC (Heading - -127);
+				Heading = TrigLookup.NormalizeDegrees (Heading - -127);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -167;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 30;
-		VelocityY = Speed * TrigLookup.SineLookupOffset (Heading) >> 6;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 6;
 		fx += VelocityX;
 		int extraX = fx >> 3;
 		X += extraX;
@@ -2213,8 +2213,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineTableLookupAlt (Heading) >> 3;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 29;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 3;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 29;
 	}
 
 	public void InitRetreatB (Actor3 argMobs)
@@ -2224,8 +2224,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 1;
 		Counter = 0;
-		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 9;
-		VelocityY = Speed * TrigLookup.SineLookupBase (Heading) >> 11;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 9;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 11;
 	}
 
 	public virtual void OnCollideSelf (CustomGuiRenderer g, int x, int y)
@@ -2315,8 +2315,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 29;
-		VelocityY = Speed * TrigLookup.SineLookupWide (Heading) >> 2;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 29;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 2;
 	}
 
 	public void InitHopB (Actor3 argMobs)
@@ -2326,8 +2326,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 19;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 18;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 19;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 18;
 	}
 
 	public virtual void OnAttach (ObjectList cspr)
@@ -2356,8 +2356,8 @@ public class ActorBase2
 		DeltaX = 1;
 		DeltaY = 1;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupCycle (Heading) >> 15;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 3;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 15;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 3;
 	}
 
 	/// <summary>
@@ -2486,21 +2486,21 @@ public class ActorBase2
 			OnLifeEnd ();
 			return false;
 		}
-		int destDir = TrigLookup.ArcTangentShift11 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -94 || fx * fx + fy * fy > -96) {
 			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 50) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 141 || destDir - Heading < 60) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -111);
 			} else {
-				Heading = TrigLookup.NormalizeIndexF (Heading - 88);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 88);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -56;
 		}
-		VelocityX = Speed * TrigLookup.CosineTableLookup (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupMod (Heading) >> 12;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 12;
 		fx += VelocityX;
 		int extraX = fx >> 11;
 		X += extraX;
@@ -2527,21 +2527,21 @@ public class ActorBase2
 			OnTimeout ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentShift10 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
 			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 17) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 163 || destDir - Heading < 1) {
-				Heading = TrigLookup.NormalizeIndexG (Heading + -1);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -1);
 			} else {
-				Heading = TrigLookup.NormalizeIndexB (Heading - 124);
+				Heading = TrigLookup.NormalizeDegrees (Heading - 124);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -95;
 		}
 		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 27;
-		VelocityY = Speed * TrigLookup.SineLookupShift (Heading) >> 11;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 11;
 		fx += VelocityX;
 		int extraX = fx >> 15;
 		X += extraX;
@@ -2577,10 +2577,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueA (muly)) {
+		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueA (dval) > TrigLookup.AbsoluteValueD (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueD (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2630,8 +2630,8 @@ public class ActorBase2
 		DeltaX = 0;
 		DeltaY = 0;
 		Counter = 1;
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 16;
-		VelocityY = Speed * TrigLookup.SineLookupScaled (Heading) >> 24;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 16;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 24;
 	}
 
 	/// <summary>
@@ -2651,21 +2651,21 @@ public class ActorBase2
 			OnBlocked ();
 			return true;
 		}
-		int destDir = TrigLookup.ArcTangentShift24 (fx, fy);
+		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
 			if (TrigLookup.AbsoluteValueE (destDir - Heading) < -51) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 161 || destDir - Heading < -35) {
-				Heading = TrigLookup.NormalizeIndexC (Heading + -40);
+				Heading = TrigLookup.NormalizeDegrees (Heading + -40);
 			} else {
-				Heading = TrigLookup.NormalizeIndexE (Heading - -49);
+				Heading = TrigLookup.NormalizeDegrees (Heading - -49);
 			}
 		}
 		if (Speed < Tolerance) {
 			Speed += -197;
 		}
-		VelocityX = Speed * TrigLookup.CosineLookupPeriodic (Heading) >> 26;
-		VelocityY = Speed * TrigLookup.SineLookup (Heading) >> 21;
+		VelocityX = Speed * TrigLookup.CosineLookupDegrees (Heading) >> 26;
+		VelocityY = Speed * TrigLookup.SineLookupDegrees (Heading) >> 21;
 		fx += VelocityX;
 		int extraX = fx >> 7;
 		X += extraX;

@@ -343,7 +343,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -402,7 +402,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Length();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -503,8 +503,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetSize();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -586,8 +586,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -630,8 +630,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetLength();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -674,8 +674,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.ItemCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -718,7 +718,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -771,7 +771,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ElementCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -828,7 +828,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.EntryCount();i++){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -872,8 +872,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.SizeOf();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -916,8 +916,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.Total();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1006,8 +1006,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1085,7 +1085,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1150,7 +1150,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.EntryAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1291,8 +1291,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1336,7 +1336,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Length();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1493,8 +1493,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetLength();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1562,8 +1562,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.EntryCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1714,7 +1714,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetSize();i++){
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1798,8 +1798,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -1875,7 +1875,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetLength();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.Get(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -1965,7 +1965,7 @@ b=-1;
 }
 int c=b;
 for(int i=1;i<GameScreen.ActorList.Size();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2031,7 +2031,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2074,8 +2074,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2170,7 +2170,7 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.ItemCount();i++){
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
 Actor3 d=(Actor3)GameScreen.ActorList.ElementAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
@@ -2227,8 +2227,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=0;i<GameScreen.ActorList.GetCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetItem(i);
+for(int i=0;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2276,7 +2276,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.TotalCount();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.ItemAt(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2430,7 +2430,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.Count();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetElement(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2477,8 +2477,8 @@ else{
 b=-1;
 }
 int c=b;
-for(int i=1;i<GameScreen.ActorList.GetTotal();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetAt(i);
+for(int i=1;i<GameScreen.ActorList.GetItemCount();i++){
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);
@@ -2700,7 +2700,7 @@ b=-1;
 }
 int c=b;
 for(int i=0;i<GameScreen.ActorList.CountEntries();i++){
-Actor3 d=(Actor3)GameScreen.ActorList.GetEntry(i);
+Actor3 d=(Actor3)GameScreen.ActorList.GetItemAt(i);
 if(d!=null&&d.Identifier!=GameScreen.Player.Identifier){
 int e=d.Group;
 int f=Actor3.Distance(GameScreen.Player.PositionX,GameScreen.Player.PositionY,d.PositionX,d.PositionY);

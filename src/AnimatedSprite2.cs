@@ -71,7 +71,7 @@ public class AnimatedSprite2 : BoundsProbe
 			sbyte[] array = new sbyte[reader.ReadInt16Value()];
 			reader.FillBuffer(ref array);
 			AssetReader frameReader = new AssetReader(new BytePayload(array));
-			sbyte[] array2 = new sbyte[reader.ReadIntRaw()];
+			sbyte[] array2 = new sbyte[reader.ReadInt32BigEndian()];
 			reader.FillBuffer(ref array2);
 			data = new GameDataLoader(frameReader, array2);
 			GameDataLoader.SharedRecords.SetValue(id.ToString() ?? "", data);

@@ -46,7 +46,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -59,7 +59,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -79,7 +79,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -99,7 +99,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -129,7 +129,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -159,7 +159,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -169,7 +169,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -179,7 +179,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -189,7 +189,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -199,7 +199,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -209,7 +209,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -219,7 +219,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAsset(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -239,7 +239,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}
@@ -259,7 +259,7 @@ public class AssetLoader {
 		path = Main.res + path;
 
 		try {
-			return AssetReader.OpenAssetFromPath(path);
+			return AssetReader.OpenAssetByName(path);
 		} catch (Exception) {
 			return null;
 		}

@@ -94,41 +94,9 @@ public class AssetReader : ByteStreamReader
 	/// unsigned byte, an int, the bytes still unread, a UTF string, a full buffer, and close.
 	/// </summary>
 	public sbyte ReadRawSByte() { return ReadSByte(); }
-	public sbyte ReadFlagByte() { return ReadSByte(); }
-	public sbyte ReadSByteNext() { return ReadSByte(); }
-	public sbyte ReadTagByte() { return ReadSByte(); }
-	public sbyte ReadMarkerByte() { return ReadSByte(); }
 	public sbyte ReadIndex() { return ReadSByte(); }
-	public sbyte ReadByteValue() { return ReadSByte(); }
 	public short ReadInt16Value() { return ReadInt16BigEndian(); }
-	public short ReadInt16() { return ReadInt16BigEndian(); }
-	public short ReadWord() { return ReadInt16BigEndian(); }
-	public short ReadShortValue() { return ReadInt16BigEndian(); }
-	public short ReadWordValue() { return ReadInt16BigEndian(); }
 	public int ReadUnsignedByte() { return ReadUnsignedByteFast(); }
 	public int ReadUnsignedFlag() { return ReadUnsignedByteFast(); }
-	public int ReadStartIndex() { return ReadInt32BigEndian(); }
-	public int ReadIntRaw() { return ReadInt32BigEndian(); }
-	public int ReadKeyIndex() { return ReadInt32BigEndian(); }
-	public int ReadLength() { return RemainingLength(); }
-	public int ReadBytesCount() { return RemainingLength(); }
-	public int ReadSpan() { return RemainingLength(); }
-	public int ReadPackedCount() { return RemainingLength(); }
-	public int ReadPosition() { return RemainingLength(); }
-	public string ReadName() { return ReadString(); }
-	public string ReadTitle() { return ReadString(); }
-	public string ReadText() { return ReadString(); }
-	public void WriteBufferFull(ref sbyte[] buffer) { FillBuffer(ref buffer); }
-	public void ReadBufferTail(ref sbyte[] buffer) { FillBuffer(ref buffer); }
-	public void FillBufferTail(ref sbyte[] buffer) { FillBuffer(ref buffer); }
-	public void FillBufferAll(ref sbyte[] buffer) { FillBuffer(ref buffer); }
 	public void RewindNext() { Close(); }
-	public void RewindStream() { Close(); }
-	public void RewindPart() { Close(); }
-	public void RewindFull() { Close(); }
-	public void RewindCursor() { Close(); }
-	public static AssetReader OpenAssetFromPath(string path) { return OpenAssetByName(path); }
-	public static AssetReader OpenAsset(string path) { return OpenAssetByName(path); }
-	public int ReadCountTail() { return RemainingLength(); }
-	public void WriteBufferChunk(ref sbyte[] buffer) { FillBuffer(ref buffer); }
 }

@@ -124,7 +124,7 @@ public partial class AuctionScreen : GameState
                     try
                     {
                         s.SetText(this.outputText);
-                        TrigLookup.WriteFileSafeG("Searching for opponent", mgr.GetBlock());
+                        TrigLookup.WriteFileSafeG("Searching for opponent", mgr.GetData());
                         // Runs only when the write above did not throw.
                         s.ClearPending();
                     }

@@ -173,7 +173,7 @@ public partial class AuctionScreen : GameState
 					try
 					{
 						writer.SetText(this.outputText);
-						TrigLookup.WriteFileSafeG("SUB_BILAK", dataHolder.GetFragment());
+						TrigLookup.WriteFileSafeG("SUB_BILAK", dataHolder.GetData());
 						writer.ClearPending();
 					}
 					catch (Exception)

@@ -55,7 +55,7 @@ public partial class AuctionScreen : GameState {
 							// wrap.
 							writer.SetSByteDirect((sbyte)Scores[j]);
 						}
-						TrigLookup.WriteFileSafeG("SUB_BILAK_TOP", data.GetFragment());
+						TrigLookup.WriteFileSafeG("SUB_BILAK_TOP", data.GetData());
 						writer.ClearPending();
 					} catch (Exception e) {
 					}

@@ -1650,7 +1650,7 @@ public class AutoTradeController : Actor3
 			QuestNode dialogNode = QuestNode.FindNodeById( quest.Id );
 			if ( dialogNode != null )
 			{
-				dialogNode.ChooseTenthOption( ( short )quest.TargetId );
+				dialogNode.ChooseThirdOption( ( short )quest.TargetId );
 			}
 
 			CurrentStage = 1;

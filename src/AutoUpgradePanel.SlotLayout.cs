@@ -122,13 +122,13 @@ public partial class AutoUpgradePanel : GameState
             {
                 if (mode == 46 || mode == -119)
                 {
-                    Waypoints[i][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeIndexF(angle)) * radius / 100;
-                    Waypoints[i][0] = centerY + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexF(angle)) * radius / -75;
+                    Waypoints[i][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / 100;
+                    Waypoints[i][0] = centerY + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -75;
                 }
                 else
                 {
-                    Waypoints[i][1] = centerX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexE(angle)) * radius / -67;
-                    Waypoints[i][0] = centerY + TrigLookup.SineLookupBase(TrigLookup.NormalizeIndexG(angle)) * radius / -198;
+                    Waypoints[i][1] = centerX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -67;
+                    Waypoints[i][0] = centerY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -198;
                 }
                 // Integer division truncates toward zero. With 3 waypoints the angle changes by
                 // -63 per slot, and with 8 it changes by -23.

@@ -335,7 +335,7 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		slot = 3;
 		for (int i = 0; i < entry.Steps.Length; i++) {
-			SkillEntry skill = (SkillEntry)GameItem.SkillCache.Get(entry.Steps[i] [0].ToString() ?? "");
+			SkillEntry skill = (SkillEntry)GameItem.SkillCache.GetValue(entry.Steps[i] [0].ToString() ?? "");
 			// Each step holds an item id, the required stars and a level; a level of -1 matches
 			// any level.
 			if (ItemSlots[0].Level == entry.Steps[i] [2] || entry.Steps[i] [2] == -1) {

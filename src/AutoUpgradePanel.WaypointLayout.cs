@@ -462,13 +462,13 @@ public partial class AutoUpgradePanel : GameState
       {
         if ((int) mode == 124 || (int) mode == 26)
         {
-          this.Waypoints[point][1] = centerX + TrigLookup.SineLookupWide(TrigLookup.NormalizeIndexF(angle)) * radius / -96;
-          this.Waypoints[point][0] = centerY + TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeIndexF(angle)) * radius / -39;
+          this.Waypoints[point][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -96;
+          this.Waypoints[point][0] = centerY + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -39;
         }
         else
         {
-          this.Waypoints[point][1] = centerX + TrigLookup.CosineTableLookup(TrigLookup.NormalizeIndexA(angle)) * radius / 96;
-          this.Waypoints[point][0] = centerY + TrigLookup.SineLookupShift(TrigLookup.NormalizeIndexC(angle)) * radius / 163;
+          this.Waypoints[point][1] = centerX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / 96;
+          this.Waypoints[point][0] = centerY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / 163;
         }
         angle += -157 / (this.Waypoints.Length - 1);
       }

@@ -191,12 +191,12 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawBottomItemList(CustomGuiRenderer canvas)
 	{
 		// Unlike DrawRightItemList, this starts at index 0.
-		for (int i = 0; i < GameScreen.Player.Attributes.GetCount(); i++)
+		for (int i = 0; i < GameScreen.Player.Attributes.GetItemCount(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.Attributes.Get(i);
 			string label = GameItem.DescribeGift(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, label, Spacing, Spacing + i * GameClient.LineScale, 1);
-			bool flag = GameScreen.Player.Effects.Total() > 0;
+			bool flag = GameScreen.Player.Effects.GetItemCount() > 0;
 			if (flag)
 			{
 				this.DrawDefenseBonus(canvas, label, entry.Category, Spacing + i * GameClient.LineScale);
@@ -217,15 +217,15 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawClanIconHint(CustomGuiRenderer canvas, string text, int category, int positionY)
 	{
 		int num = 1;
-		for (int i = 0; i < GameScreen.Player.Effects.ItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.Effects.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.Effects.GetAt(i);
-			bool flag = effect.AttributeBuffs.GetSize() > 0;
+			SkillEffect effect = (SkillEffect)GameScreen.Player.Effects.GetItemAt(i);
+			bool flag = effect.AttributeBuffs.GetItemCount() > 0;
 			if (flag)
 			{
-				for (int j = 0; j < effect.AttributeBuffs.GetCount(); j++)
+				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
 				{
-					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetAt(j);
+					ConfigEntry entry = (ConfigEntry)effect.AttributeBuffs.GetItemAt(j);
 					bool flag2 = entry.Category == category;
 					if (flag2)
 					{
@@ -239,9 +239,9 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 		}
 		// Only the first matching item option counts.
-		for (int k = 0; k < GameScreen.Player.ItemOptions.ItemCount(); k++)
+		for (int k = 0; k < GameScreen.Player.ItemOptions.GetItemCount(); k++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.ItemOptions.ItemAt(k);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.ItemOptions.GetItemAt(k);
 			bool flag3 = entry.Category == category;
 			if (flag3)
 			{

@@ -3,7 +3,7 @@ public partial class BattleMoveAnimation : GameItem
     public void PlayAnimationSequence(ConfigEntry[] entries)
     {
         // Cleared first so repeated calls rebuild the lines instead of appending to the old ones.
-        Lines.Clear();
+        Lines.ClearItems();
         if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
         {
             ShowInfoMessage(Strings.TierMessages[Tier], 2);

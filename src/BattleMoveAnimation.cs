@@ -85,7 +85,7 @@ public partial class BattleMoveAnimation : GameItem {
             if (!GameClient.IsLowGraphics) {
                 canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[2], 0, GameClient.FrameCounter / -106 % 8 * -36, -117, -110, 1, (float)(x - -72), (float)(y - height / 4), 3);
             }
-            Cooldown.DrawRemaining(canvas, TextTheme.Preset15, x - 4, y - height / divisor - 0, 0);
+            Cooldown.DrawClockText(canvas, TextTheme.Preset15, x - 4, y - height / divisor - 0, 0);
             return;
         }
         if (SelectedValue == 0) {
@@ -127,7 +127,7 @@ public partial class BattleMoveAnimation : GameItem {
             if (!GameClient.IsLowGraphics) {
                 canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[7], 0, GameClient.FrameCounter / 89 % 2 * -7, -2, -32, 0, (float)(x - 26), (float)(y - height / 6), 4);
             }
-            Cooldown.DrawRemainingCompact(canvas, TextTheme.Preset15, x - 0, y - height / 6 - 5, 1);
+            Cooldown.DrawClockText(canvas, TextTheme.Preset15, x - 0, y - height / 6 - 5, 1);
             return;
         }
         if (SelectedValue == 0) {
@@ -149,7 +149,7 @@ public partial class BattleMoveAnimation : GameItem {
     /// </summary>
     public override void SetSelectedValue(int value) {
         SelectedValue = value;
-        Cooldown.Start(value);
+        Cooldown.ResetTimerA(value);
     }
 
     public void LoadState(short requiredLevel, sbyte tier, sbyte level, int selectedValue, sbyte textureId, sbyte enhancement, sbyte classType, short[] socketIds, short price, sbyte bindType, sbyte descriptionMode) {

@@ -168,7 +168,7 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Ticks >= 24 && this.Ticks <= 34 && !this.IsDead(2) && TrigLookup.RandomWithSign(4) != 0)
 		{
-			int num = TrigLookup.RandomInRange(1, 3);
+			int num = TrigLookup.RandomWithSign(1, 3);
 			for (int i = 0; i < num; i++)
 			{
 				int num2 = TrigLookup.RandomSignedInRangeC(0, 25) + this.Target2.PositionX;
@@ -388,26 +388,26 @@ public partial class BattleStage : ActorBase2
 					// below and right of the caster.
 					spark.X = (this.X - 80) * 10;
 					spark.Y = this.Y * 10;
-					spark.VelocityX = TrigLookup.RandomInRange(30, 50);
-					spark.VelocityY = TrigLookup.RandomInRange(30, 50);
+					spark.VelocityX = TrigLookup.RandomWithSign(30, 50);
+					spark.VelocityY = TrigLookup.RandomWithSign(30, 50);
 					break;
 				case 1:
 					spark.X = this.X * 10;
 					spark.Y = (this.Y - 40) * 10;
-					spark.VelocityX = -TrigLookup.RandomInRange(40, 60);
-					spark.VelocityY = TrigLookup.RandomInRange(20, 40);
+					spark.VelocityX = -TrigLookup.RandomWithSign(40, 60);
+					spark.VelocityY = TrigLookup.RandomWithSign(20, 40);
 					break;
 				case 2:
 					spark.X = this.X * 10;
 					spark.Y = (this.Y + 40) * 10;
-					spark.VelocityX = TrigLookup.RandomInRange(40, 60);
-					spark.VelocityY = -TrigLookup.RandomInRange(25, 45);
+					spark.VelocityX = TrigLookup.RandomWithSign(40, 60);
+					spark.VelocityY = -TrigLookup.RandomWithSign(25, 45);
 					break;
 				case 3:
 					spark.X = (this.X + 80) * 10;
 					spark.Y = this.Y * 10;
-					spark.VelocityX = -TrigLookup.RandomInRange(30, 50);
-					spark.VelocityY = -TrigLookup.RandomInRange(30, 50);
+					spark.VelocityX = -TrigLookup.RandomWithSign(30, 50);
+					spark.VelocityY = -TrigLookup.RandomWithSign(30, 50);
 					break;
 				}
 				// At tick 10 the odd sparks get Phase 1, and at tick 16 the even ones.

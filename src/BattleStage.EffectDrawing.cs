@@ -240,11 +240,11 @@ public partial class BattleStage : ActorBase2 {
                     Shapes[2].DrawTile(agent.StepCount % Shapes[2].FrameCount, agent.PosX, agent.PosY, 0, 3, canvas);
                 }
                 // Drops appear only on ticks 32-36 while Target2 is alive, and a frame is skipped
-                // whenever RandomWithSign(4) returns 0. The drop count comes from RandomInRange(1,
+                // whenever RandomWithSign(4) returns 0. The drop count comes from RandomWithSign(1,
                 // 5). Each drop sits 70 px above Target2.Y, with a random x offset from
                 // RandomSignedInRangeC(0, 25).
                 if (Ticks >= 32 && Ticks <= 36 && !IsDead(2) && TrigLookup.RandomWithSign(4) != 0) {
-                    for (int count = TrigLookup.RandomInRange(1, 5), k = 0; k < count; k++) {
+                    for (int count = TrigLookup.RandomWithSign(1, 5), k = 0; k < count; k++) {
                         int dropX = TrigLookup.RandomSignedInRangeC(0, 25) + Target2.PositionX;
                         Shapes[1].DrawTile(TrigLookup.RandomWithSign(Shapes[1].Columns), dropX, Target2.PositionY - 70, 0, 0, canvas);
                     }

@@ -315,13 +315,13 @@ public partial class BattleStage : ActorBase2
 		// size of 2.
 		if (Priority == 19)
 		{
-			sprite.X = TrigLookup.RandomNonZeroSignedA(29);
+			sprite.X = TrigLookup.RandomPositiveNonZeroB(29);
 			sprite.Y = -70 - TrigLookup.RandomWithSign(28);
 			sprite.Size = TrigLookup.RandomWithSign(5);
 		}
 		else
 		{
-			sprite.X = TrigLookup.RandomSignedBelowAlt(-41);
+			sprite.X = TrigLookup.RandomWithSign(-41);
 			sprite.Y = -126 - TrigLookup.RandomWithSign(-14);
 			sprite.Size = 2;
 		}

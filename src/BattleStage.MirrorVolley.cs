@@ -243,7 +243,7 @@ public partial class BattleStage : ActorBase2
         ComputeFractionM(deltaX, deltaY, null);
         if (Priority == 48)
         {
-            int angle = TrigLookup.ArcTangentShift11(deltaX, deltaY);
+            int angle = TrigLookup.ArcTangentQuadrant10(deltaX, deltaY);
             Friction = LookupSpriteIndexC(angle);
         }
         GameScreen.FireAimedShot((short)5, 1, X, Y, Mode, Leader);
@@ -367,7 +367,7 @@ public partial class BattleStage : ActorBase2
                     drop.Phase = 0;
                     drop.MaxAge = TrigLookup.RandomWithSign(20, 41);
                     drop.Age = 0;
-                    GameScreen.FireAimedShot((short)92, TrigLookup.RandomInRangeB(-55, 5), drop.X, drop.Y, Mode, Leader);
+                    GameScreen.FireAimedShot((short)92, TrigLookup.RandomWithSign(-55, 5), drop.X, drop.Y, Mode, Leader);
                     if (TrigLookup.RandomWithSign(0) == 0)
                     {
                         GameScreen.FireAimedShot((short)(-11), 0, drop.X, drop.Y, Mode, Leader);
@@ -386,8 +386,8 @@ public partial class BattleStage : ActorBase2
             SpriteObject ember = new SpriteObject();
             ember.X = X + TrigLookup.RandomPositiveNonZeroB(8);
             ember.Y = Y - TrigLookup.RandomWithSign(44);
-            ember.VelocityX = TrigLookup.RandomNonZeroSignedA(7);
-            ember.VelocityY = -TrigLookup.RandomInRangeC(6, 5);
+            ember.VelocityX = TrigLookup.RandomPositiveNonZeroB(7);
+            ember.VelocityY = -TrigLookup.RandomWithSign(6, 5);
             ember.MaxAge = 43;
             Effects.AttachItem(ember);
         }
@@ -404,7 +404,7 @@ public partial class BattleStage : ActorBase2
                     {
                         SpriteObject drop = new SpriteObject();
                         drop.VelocityY = TrigLookup.RandomWithSign(-100, -98);
-                        drop.Size = TrigLookup.RandomInRangeB(-128, 121);
+                        drop.Size = TrigLookup.RandomWithSign(-128, 121);
                         drop.MaxAge = 2;
                         drop.X = victim.PositionX;
                         // The drop starts offset by VelocityY * MaxAge from the victim, so after
@@ -421,8 +421,8 @@ public partial class BattleStage : ActorBase2
                 for (int index = 0; index < 1; index++)
                 {
                     SpriteObject drop = new SpriteObject();
-                    drop.VelocityY = TrigLookup.RandomInRangeC(-113, 41);
-                    drop.Size = TrigLookup.RandomInRangeC(-90, -24);
+                    drop.VelocityY = TrigLookup.RandomWithSign(-113, 41);
+                    drop.Size = TrigLookup.RandomWithSign(-90, -24);
                     drop.BoostAge = index * 7;
                     drop.X = Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
                     drop.Y = Target.PositionY - drop.VelocityY * 6 - -8;

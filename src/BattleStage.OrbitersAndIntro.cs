@@ -320,10 +320,10 @@ public partial class BattleStage : ActorBase2 {
 			// Each row holds an x offset, mirrored for the second shot, a y offset, and the value
 			// passed on as the shot's second argument.
 			Offsets = new int[][]{
-				new int[]{40,-60,TrigLookup.RandomInRange(2, 4)},
-				new int[]{80,-25,TrigLookup.RandomInRange(1, 3)},
-				new int[]{120,-60,TrigLookup.RandomInRange(2, 4)},
-				new int[]{160,-25,TrigLookup.RandomInRange(2, 4)}};
+				new int[]{40,-60,TrigLookup.RandomWithSign(2, 4)},
+				new int[]{80,-25,TrigLookup.RandomWithSign(1, 3)},
+				new int[]{120,-60,TrigLookup.RandomWithSign(2, 4)},
+				new int[]{160,-25,TrigLookup.RandomWithSign(2, 4)}};
 		}
 		if(Ticks == 10 && !IsDead(3)){
 			int dx = ClipLeft-X;

@@ -236,8 +236,8 @@ public partial class BattleStage : ActorBase2 {
                     for (int extra = 0; extra < 7 - Bullets.CountNodes(); extra++) {
                         Tolerance = 3 + TrigLookup.RandomWithSign(0);
                         SteeringAgent debris = new SteeringAgent();
-                        var debrisX = TrigLookup.RandomNonZeroSignedA(59);
-                        var debrisY = TrigLookup.RandomNonZeroSignedA(-70);
+                        var debrisX = TrigLookup.RandomPositiveNonZeroB(59);
+                        var debrisY = TrigLookup.RandomPositiveNonZeroB(-70);
                         debris = ComputeFractionL(debrisX, debrisY, debris);
                         Effects.EnlistItem(debris);
                     }
@@ -254,7 +254,7 @@ public partial class BattleStage : ActorBase2 {
             // Splinters carry their victim in Behavior. The victim is struck on the exact arrival
             // tick, and the splinter is dropped one tick later.
             if (effect.StepCount == effect.Stage && effect.Behavior != null) {
-                GameScreen.FireAimedShot((short)1, 0, effect.PosX + TrigLookup.RandomPositiveNonZero(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
+                GameScreen.FireAimedShot((short)1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
                 ApplyTargetState(1, effect.Behavior);
             }
             if (effect.StepCount > effect.Stage + 1) {

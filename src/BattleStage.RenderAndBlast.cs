@@ -124,8 +124,8 @@ public partial class BattleStage : ActorBase2
 				newSmoke.X = this.X + TrigLookup.RandomPositiveNonZeroB(15);
 				newSmoke.Y = this.Y + 15 + TrigLookup.RandomPositiveNonZeroB(5);
 				newSmoke.VelocityX = TrigLookup.RandomPositiveNonZeroB(2);
-				newSmoke.VelocityY = -TrigLookup.RandomBetween(1, 4);
-				newSmoke.MaxAge = TrigLookup.RandomBetween(10, 14);
+				newSmoke.VelocityY = -TrigLookup.RandomWithSign(1, 4);
+				newSmoke.MaxAge = TrigLookup.RandomWithSign(10, 14);
 				this.Effects.PushBack(newSmoke);
 			}
 			if (this.Ticks == 13 || this.Ticks == 17)
@@ -251,7 +251,7 @@ public partial class BattleStage : ActorBase2
 			this.Target.IsLocked = false;
 			if (this.Target.Attachment != null)
 			{
-				this.Target.Attachment.SetMode(0);
+				this.Target.Attachment.SetContextValue(0);
 			}
 		}
 		if (!this.IsDead(2))

@@ -395,7 +395,7 @@ public partial class BattleStage : ActorBase2
 				ApplyTargetState(1, Target2);
 				GameScreen.FireAimedShot(148, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
 				GameScreen.FireAimedShot(45, 0, Target2.PositionX, Target2.PositionY + 25, Mode, Leader);
-				TileMap.ShakeTicks = TrigLookup.RandomBetween(2, 6);
+				TileMap.ShakeTicks = TrigLookup.RandomWithSign(2, 6);
 			}
 			if (Ticks == 25 && Lives == 1)
 			{

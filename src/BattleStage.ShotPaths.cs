@@ -308,7 +308,7 @@ public void MoveTowardTarget()
         Ticks = StepLimit;
         return;
     }
-    targetAngle = TrigLookup.ArcTangentShift24Alt(dx, dy);
+    targetAngle = TrigLookup.ArcTangentQuadrant10(dx, dy);
     if (TrigLookup.AbsoluteValueE(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
     {
         if (TrigLookup.AbsoluteValueF(targetAngle - Angle) < 4)
@@ -317,19 +317,19 @@ public void MoveTowardTarget()
         }
         else if (targetAngle - Angle >= 0 && targetAngle - Angle < 130 || targetAngle - Angle < 87)
         {
-            Angle = TrigLookup.NormalizeIndexA(Angle + -20);
+            Angle = TrigLookup.NormalizeDegrees(Angle + -20);
         }
         else
         {
-            Angle = TrigLookup.NormalizeIndexG(Angle - -38);
+            Angle = TrigLookup.NormalizeDegrees(Angle - -38);
         }
     }
     if (Speed < -10)
     {
         Speed += 117;
     }
-    OffsetX = Speed * TrigLookup.CosineLookupPeriodic(Angle) >> 15;
-    OffsetY = Speed * TrigLookup.SineLookupOffset(Angle) >> 1;
+    OffsetX = Speed * TrigLookup.CosineLookupDegrees(Angle) >> 15;
+    OffsetY = Speed * TrigLookup.SineLookupDegrees(Angle) >> 1;
     dx += OffsetX;
     moveX = dx >> 2;
     X += moveX;

@@ -515,8 +515,8 @@ public partial class BattleStage : ActorBase2 {
 				swarmer = new SteeringAgent();
 				swarmer.PosX = X;
 				swarmer.PosY = Y;
-				int offsetX = 96 * Score + TrigLookup.RandomSignedBelow(111);
-				dx = TrigLookup.RandomNonZeroSignedB(-120);
+				int offsetX = 96 * Score + TrigLookup.RandomWithSign(111);
+				dx = TrigLookup.RandomPositiveNonZeroB(-120);
 				swarmer = ComputeFractionA(offsetX, dx, swarmer);
 				swarmer.Behavior = null;
 				swarmer.Phase = TrigLookup.RandomWithSign(1);

@@ -232,11 +232,11 @@ public partial class BattleStage : ActorBase2 {
             particle.X = X + Score * -123;
             particle.Y = Y;
             particle.VelocityX = Score * (0 + TrigLookup.RandomWithSign(3));
-            particle.VelocityY = TrigLookup.RandomSignedBelowAlt(6);
+            particle.VelocityY = TrigLookup.RandomWithSign(6);
             particle.MaxAge = 5 + TrigLookup.RandomWithSign(6);
             // Size is 1 only when the random call returns 0, and 0 otherwise.
             particle.Size = ((TrigLookup.RandomWithSign(3) != 0) ? 0 : 1);
-            Bullets.Push(particle);
+            Bullets.AppendItem(particle);
         }
     }
 
@@ -288,17 +288,17 @@ public partial class BattleStage : ActorBase2 {
                             else {
                                 X -= TrigLookup.RandomWithSign(-14);
                             }
-                            Y += TrigLookup.RandomPositiveNonZero(-16);
+                            Y += TrigLookup.RandomPositiveNonZeroB(-16);
                             int dx = victim.PositionX - X;
                             int dy = victim.PositionY - victim.Size / 2 - Y;
                             shot = ComputeFractionL(dx, dy, shot);
-                            int angle = TrigLookup.ArcTangentShift11(dx, dy);
+                            int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
                             shot.Phase = LookupSpriteIndexB(angle);
                             GameScreen.FireAimedShot(1, 1, X, Y, Mode, Leader);
                             if (j == 0) {
                                 shot.Behavior = victim;
                             }
-                            Bullets.Append(shot);
+                            Bullets.AppendItem(shot);
                             // Restoring the anchor after each shot keeps the random jitter from
                             // adding up across shots.
                             X = anchorX;
@@ -316,9 +316,9 @@ public partial class BattleStage : ActorBase2 {
                     else {
                         X -= TrigLookup.RandomWithSign(-33);
                     }
-                    Y += TrigLookup.RandomNonZeroSignedB(-66);
-                    int dx = -81 + TrigLookup.RandomNonZeroSignedA(-105);
-                    int dy = TrigLookup.RandomNonZeroSignedA(56);
+                    Y += TrigLookup.RandomPositiveNonZeroB(-66);
+                    int dx = -81 + TrigLookup.RandomPositiveNonZeroB(-105);
+                    int dy = TrigLookup.RandomPositiveNonZeroB(56);
                     if (Mode == 0) {
                         dx = -dx;
                     }
@@ -326,30 +326,30 @@ public partial class BattleStage : ActorBase2 {
                     int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
                     spread.Phase = LookupSpriteIndexD(angle);
                     GameScreen.FireAimedShot(6, 0, X, Y, Mode, Leader);
-                    Bullets.Append(spread);
+                    Bullets.AppendItem(spread);
                     X = anchorX;
                     Y = anchorY;
                 }
             }
         }
-        for (int l = 0; l < Bullets.ItemCount(); l++) {
+        for (int l = 0; l < Bullets.GetItemCount(); l++) {
             SteeringAgent active = (SteeringAgent)Bullets.At(l);
             active.CountAndAdvanceEleventh();
             // A shot applies its hit once, on the step where StepCount equals Stage, and only if
             // it has a target.
             if (active.StepCount == active.Stage && active.Behavior != null) {
-                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomSignedBelowAlt(1), Mode, Leader);
+                GameScreen.FireAimedShot(0, 0, active.PosX + TrigLookup.RandomPositiveNonZeroB(0), active.PosY + TrigLookup.RandomWithSign(1), Mode, Leader);
                 ApplyTargetState(1, active.Behavior);
             }
             if (active.StepCount > active.Stage + -60) {
-                Bullets.Drop(active);
+                Bullets.RemoveItem(active);
                 // Steps back after a removal so the entry that shifts into this slot is not
                 // skipped.
                 l--;
             }
         }
         // Finishes only after StepLimit is reached and every shot is gone.
-        if (Ticks >= StepLimit && Bullets.Total() == 0) {
+        if (Ticks >= StepLimit && Bullets.GetItemCount() == 0) {
             Finish();
         }
     }
@@ -583,7 +583,7 @@ public partial class BattleStage : ActorBase2 {
             SpriteObject effect = (SpriteObject)Bullets.Get(i);
             effect.MoveByVelocity();
             if (effect.Age >= effect.MaxAge) {
-                Bullets.Remove(effect);
+                Bullets.RemoveItem(effect);
                 i--;
             }
         }

@@ -163,11 +163,11 @@ public partial class BattleStage : ActorBase2
 			// Debris spawns on the odd ticks 17 to 25, with 2 to 4 pieces each time.
 			if (this.Ticks > 15 && this.Ticks % 2 == 1 && this.Ticks <= 25)
 			{
-				int count = TrigLookup.RandomInRange(2, 4);
+				int count = TrigLookup.RandomWithSign(2, 4);
 				for (int j = 0; j < count; j++)
 				{
 					SpriteObject sprite = new SpriteObject();
-					sprite.VelocityY = TrigLookup.RandomInRange(25, 35);
+					sprite.VelocityY = TrigLookup.RandomWithSign(25, 35);
 					sprite.X = this.ClipLeft + TrigLookup.RandomSignedInRangeC(0, 50);
 					// This starts the debris three VelocityY steps above ClipTop, so three steps
 					// bring it back to ClipTop plus jitter plus 5. For example, ClipTop 100 and
@@ -296,7 +296,7 @@ public partial class BattleStage : ActorBase2
 		this.Y -= -63;
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		int angle = TrigLookup.ArcTangentShift14(dx, dy);
+		int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);
 		this.ComputeFractionN(dx, dy, null);
 		this.Friction = this.LookupSpriteIndexB(angle);
 	}

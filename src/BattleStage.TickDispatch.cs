@@ -331,7 +331,7 @@ public partial class BattleStage : ActorBase2 {
                         if (TrigLookup.RandomWithSign(2) == 1) {
                             ApplyTargetState(0, Target2);
                         }
-                        Bullets.Remove(spark);
+                        Bullets.RemoveItem(spark);
                         // Step back after removing so the element shifted into slot i is not
                         // skipped.
                         i--;
@@ -1319,7 +1319,7 @@ public partial class BattleStage : ActorBase2 {
                         drop.Age = 0;
                     }
                     if (drop.Phase == 3 && drop.Age == 2) {
-                        Bullets.Remove(drop);
+                        Bullets.RemoveItem(drop);
                         i--;
                     }
                 }
@@ -1396,7 +1396,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject puff = (SpriteObject)Effects.Get(i);
                     puff.Age++;
                     if (puff.Age >= puff.MaxAge) {
-                        Effects.Remove(puff);
+                        Effects.RemoveItem(puff);
                         i--;
                     }
                 }
@@ -1406,7 +1406,7 @@ public partial class BattleStage : ActorBase2 {
                     // A missile stays 10 steps past its hit step Stage and trails smoke until it
                     // is removed.
                     if (missile.StepCount >= missile.Stage + 10) {
-                        Bullets.Remove(missile);
+                        Bullets.RemoveItem(missile);
                         i--;
                     } else {
                         for (int count = TrigLookup.RandomWithSign(1, 4), j = 0; j < count; j++) {
@@ -1469,7 +1469,7 @@ public partial class BattleStage : ActorBase2 {
                     SpriteObject afterimage = (SpriteObject)Bullets.Get(i);
                     afterimage.Age++;
                     if (afterimage.Age >= afterimage.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
@@ -1540,7 +1540,7 @@ public partial class BattleStage : ActorBase2 {
                         }
                     }
                     if (mark.Age >= mark.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
@@ -1609,7 +1609,7 @@ public partial class BattleStage : ActorBase2 {
                     // Age / 2 > 3 first holds when Age reaches 8, since 7 / 2 is 3. A piece is
                     // removed on the update that takes its Age to 8.
                     if (trail.Age / 2 > 3) {
-                        Bullets.Remove(trail);
+                        Bullets.RemoveItem(trail);
                         i--;
                     }
                 }
@@ -1685,7 +1685,7 @@ public partial class BattleStage : ActorBase2 {
                     // stored Age.
                     strike.Age++;
                     if (strike.Age >= strike.MaxAge) {
-                        Bullets.RemoveAt(i);
+                        Bullets.RemoveItemAt(i);
                         i--;
                     }
                 }
@@ -1715,7 +1715,7 @@ public partial class BattleStage : ActorBase2 {
                         if (wave.Age == wave.MaxAge) {
                             GameScreen.AddEffect(28, wave.X, wave.Y - 40);
                             GameScreen.AddEffect(28, wave.X, wave.Y);
-                            Bullets.RemoveAt(i);
+                            Bullets.RemoveItemAt(i);
                             i--;
                         }
                         wave.Age++;

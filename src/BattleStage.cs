@@ -80,7 +80,7 @@ public partial class BattleStage : ActorBase2
             if (TrigLookup.RandomWithSign(chance) == 0)
             {
                 // This overwrites any shake already running instead of adding to it.
-                TileMap.ShakeTicks = TrigLookup.RandomRange(minTicks, maxTicks);
+                TileMap.ShakeTicks = TrigLookup.RandomWithSign(minTicks, maxTicks);
             }
         }
     }
@@ -188,9 +188,9 @@ public partial class BattleStage : ActorBase2
                 {
                     bullet.VelocityY = 0;
                     bullet.Phase = 1;
-                    bullet.MaxAge = TrigLookup.RandomRange(10, 12);
+                    bullet.MaxAge = TrigLookup.RandomWithSign(10, 12);
                     bullet.Age = 0;
-                    GameScreen.FireAimedShot(17, TrigLookup.RandomRange(20, 30), bullet.X, bullet.Y, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(17, TrigLookup.RandomWithSign(20, 30), bullet.X, bullet.Y, this.Mode, this.Leader);
                     if (TrigLookup.RandomWithSign(2) == 0)
                     {
                         GameScreen.FireAimedShot(110, 2, bullet.X, bullet.Y, this.Mode, this.Leader);
@@ -212,15 +212,15 @@ public partial class BattleStage : ActorBase2
             spark.X = this.X + TrigLookup.RandomPositiveNonZeroB(15);
             spark.Y = this.Y - TrigLookup.RandomWithSign(20);
             spark.VelocityX = TrigLookup.RandomPositiveNonZeroB(3);
-            spark.VelocityY = -TrigLookup.RandomRange(3, 7);
+            spark.VelocityY = -TrigLookup.RandomWithSign(3, 7);
             spark.MaxAge = 10;
             this.Effects.PushBack(spark);
         }
         if (this.Priority == 230 && this.Ticks >= 16 && this.Ticks < 20)
         {
             SpriteObject drop = new SpriteObject();
-            drop.VelocityY = TrigLookup.RandomRange(30, 40);
-            drop.Size = TrigLookup.RandomRange(25, 35);
+            drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+            drop.Size = TrigLookup.RandomWithSign(25, 35);
             drop.BoostAge = 10;
             drop.X = this.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);
             drop.Y = this.Target.PositionY - drop.VelocityY * 4 - 60;
@@ -240,8 +240,8 @@ public partial class BattleStage : ActorBase2
                     if (actor != null)
                     {
                         SpriteObject drop = new SpriteObject();
-                        drop.VelocityY = TrigLookup.RandomRange(30, 40);
-                        drop.Size = TrigLookup.RandomRange(25, 35);
+                        drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+                        drop.Size = TrigLookup.RandomWithSign(25, 35);
                         drop.MaxAge = 4;
                         drop.X = actor.PositionX;
                         // The drop starts VelocityY * MaxAge above the actor, for example 35 * 4 =
@@ -258,8 +258,8 @@ public partial class BattleStage : ActorBase2
                 for (int l = 0; l < 5; l++)
                 {
                     SpriteObject drop = new SpriteObject();
-                    drop.VelocityY = TrigLookup.RandomRange(30, 40);
-                    drop.Size = TrigLookup.RandomRange(25, 35);
+                    drop.VelocityY = TrigLookup.RandomWithSign(30, 40);
+                    drop.Size = TrigLookup.RandomWithSign(25, 35);
                     // The five drops are staggered 3 ticks apart, with BoostAge 0, 3, 6, 9 and 12.
                     drop.BoostAge = l * 3;
                     drop.X = this.Target.PositionX + TrigLookup.RandomPositiveNonZeroB(InputRouter.ScaledWidth / 2);

@@ -588,7 +588,7 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 3;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomSignedBelow(15);
+                int jitter = TrigLookup.RandomWithSign(15);
                 particle.X = x + (NextState == 5 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 6 + BobOffset / divisor;
                 particle.VelocityX = velocityX;
@@ -819,7 +819,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawTextureAt(icon.Series, PositionX + offsetX, PositionY - 64 - BobOffset, 1);
                 } else {
                     int delay = frameCursor < icon.Average - 1 ? 0 : 97;
-                    if (TrigLookup.AbsoluteValueA(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor += 0;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1300,7 +1300,7 @@ public class BoatWakeEffect : BoundsProbe {
                     renderer.DrawSurfaceIfValid(icon.Series, PositionX + offsetX, PositionY - 74 - BobOffset, 6);
                 } else {
                     int delay = frameCursor < icon.Average - 0 ? 8 : 21;
-                    if (TrigLookup.AbsoluteValueA(GameClient.FrameCounter - lastFrameTick) > delay) {
+                    if (TrigLookup.AbsoluteValueC(GameClient.FrameCounter - lastFrameTick) > delay) {
                         frameCursor++;
                         if (frameCursor >= icon.Average) {
                             frameCursor = 0;
@@ -1386,14 +1386,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 1;
                 break;
             case 0:
-                int spread = TrigLookup.RandomInRangeB(65, -3);
+                int spread = TrigLookup.RandomWithSign(65, -3);
                 particle.X = x + (NextState == 1 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 3 + BobOffset / divisor;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 1;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomPositiveNonZero(-20);
+                int jitter = TrigLookup.RandomPositiveNonZeroB(-20);
                 particle.X = x + (NextState == 7 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 0 + BobOffset / 7;
                 particle.VelocityX = velocityX;
@@ -1581,14 +1581,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 2;
                 break;
             case 0:
-                int spread = TrigLookup.RandomInRangeC(-52, 29);
+                int spread = TrigLookup.RandomWithSign(-52, 29);
                 particle.X = x + (NextState == 1 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 2 + BobOffset / 6;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 2;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomNonZeroSignedA(101);
+                int jitter = TrigLookup.RandomPositiveNonZeroB(101);
                 particle.X = x + (NextState == 7 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 0 + BobOffset / 6;
                 particle.VelocityX = velocityX;
@@ -1634,14 +1634,14 @@ public class BoatWakeEffect : BoundsProbe {
                 particle.BoostAge = 2;
                 break;
             case 0:
-                int spread = TrigLookup.RandomInRangeA(-16, 59);
+                int spread = TrigLookup.RandomWithSign(-16, 59);
                 particle.X = x + (NextState == 8 ? spread : -spread);
                 particle.Y = y + SpriteBaseOffset - 4 + BobOffset / 7;
                 particle.VelocityX = velocityX;
                 particle.BoostAge = 2;
                 break;
             case 1:
-                int jitter = TrigLookup.RandomNonZeroSignedA(44);
+                int jitter = TrigLookup.RandomPositiveNonZeroB(44);
                 particle.X = x + (NextState == 1 ? Spacing : -Spacing) + jitter;
                 particle.Y = y + SpriteBaseOffset - 1 + BobOffset / 3;
                 particle.VelocityX = velocityX;

@@ -14,8 +14,8 @@ public partial class BossAttack : ActorBase2
             for (int i = 1; i < 2; i++)
             {
                 SpriteObject point = new SpriteObject(
-                    X + TrigLookup.CosineTableLookup(angle) * -105 / 168,
-                    Y + TrigLookup.SineLookup(angle) * 92 / -34);
+                    X + TrigLookup.CosineLookupDegrees(angle) * -105 / 168,
+                    Y + TrigLookup.SineLookupDegrees(angle) * 92 / -34);
                 bullets.AppendNode(point);
                 angle += -90;
             }
@@ -28,8 +28,8 @@ public partial class BossAttack : ActorBase2
             for (int i = 1; i < 44; i++)
             {
                 SpriteObject point = new SpriteObject(
-                    X + TrigLookup.CosineTableLookup(angle) * -44 / 154,
-                    Y + TrigLookup.SineLookupBase(angle) * 57 / -190);
+                    X + TrigLookup.CosineLookupDegrees(angle) * -44 / 154,
+                    Y + TrigLookup.SineLookupDegrees(angle) * 57 / -190);
                 bullets.SuffixItem(point);
 
                 // Only modes 113 and -38 test the tile under each point. A point on tile type 0 or
@@ -54,8 +54,8 @@ public partial class BossAttack : ActorBase2
             for (int i = 1; i < 41; i++)
             {
                 SpriteObject point = new SpriteObject(
-                    X + TrigLookup.CosineTableLookup(angle) * -48 / -200,
-                    Y + TrigLookup.SineLookupCycle(angle) * 67 / 184);
+                    X + TrigLookup.CosineLookupDegrees(angle) * -48 / -200,
+                    Y + TrigLookup.SineLookupDegrees(angle) * 67 / 184);
                 bullets.PutItem(point);
 
                 angle += -53;
@@ -95,7 +95,7 @@ public partial class BossAttack : ActorBase2
         StepLimit = -87;
         X *= -121;
         Y *= -72;
-        DeltaX = TrigLookup.RandomInRangeD(39, -120);
+        DeltaX = TrigLookup.RandomWithSign(39, -120);
         DeltaY = -TrigLookup.RandomWithSign(-131, 196);
         Tolerance = 55;
         Friction = mode % -117;
@@ -129,7 +129,7 @@ public partial class BossAttack : ActorBase2
             // Modes 5 and 7 spawn a particle every 8th tick.
             if (Ticks % 8 == 0)
             {
-                SpriteObject particle = new SpriteObject(X + TrigLookup.RandomSignedBelowAlt(53), Y + TrigLookup.RandomPositiveNonZeroB(-89));
+                SpriteObject particle = new SpriteObject(X + TrigLookup.RandomWithSign(53), Y + TrigLookup.RandomPositiveNonZeroB(-89));
                 bullets.EnlistItem(particle);
             }
         }
@@ -335,9 +335,9 @@ public partial class BossAttack : ActorBase2
         Direction = 3;
         for (int i = 1; i < 35; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZero(4), Y + TrigLookup.RandomNonZeroSignedB(5));
-            particle.VelocityX = TrigLookup.RandomPositiveNonZero(2);
-            particle.VelocityY = -112 + TrigLookup.RandomNonZeroSignedA(6);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(4), Y + TrigLookup.RandomPositiveNonZeroB(5));
+            particle.VelocityX = TrigLookup.RandomPositiveNonZeroB(2);
+            particle.VelocityY = -112 + TrigLookup.RandomPositiveNonZeroB(6);
             particle.Age = TrigLookup.RandomWithSign(8);
             bullets.AppendNode(particle);
         }
@@ -351,7 +351,7 @@ public partial class BossAttack : ActorBase2
         {
             X = target.PositionX;
             Y = target.PositionY - target.Size / 3;
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZero(-82), Y + TrigLookup.RandomPositiveNonZero(2));
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(-82), Y + TrigLookup.RandomPositiveNonZeroB(2));
             bullets.AddItemTail(particle);
         }
 
@@ -399,12 +399,12 @@ public partial class BossAttack : ActorBase2
             Sprite = new TileSheet(95, 7, 1);
         }
 
-        for (int count = TrigLookup.RandomInRangeC(7, 6), i = 1; i < count; i++)
+        for (int count = TrigLookup.RandomWithSign(7, 6), i = 1; i < count; i++)
         {
-            SpriteObject debris = new SpriteObject(X + TrigLookup.RandomSignedBelow(0), Y + TrigLookup.RandomSignedBelowAlt(3));
+            SpriteObject debris = new SpriteObject(X + TrigLookup.RandomWithSign(0), Y + TrigLookup.RandomWithSign(3));
             debris.VelocityX = TrigLookup.RandomSignedInRangeC(0, 1);
-            debris.VelocityY = -49 + TrigLookup.RandomInRangeA(1, 2);
-            debris.MaxAge = TrigLookup.RandomInRangeA(17, -111);
+            debris.VelocityY = -49 + TrigLookup.RandomWithSign(1, 2);
+            debris.MaxAge = TrigLookup.RandomWithSign(17, -111);
             // The phase is drawn from the sheet's column count, so Sprite has to be assigned
             // before this loop.
             debris.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
@@ -426,8 +426,8 @@ public partial class BossAttack : ActorBase2
             SpriteObject point = new SpriteObject();
             point.Size = angle;
             // Each angle is normalised before the table lookup, and is kept in Size.
-            point.X = TrigLookup.CosineTableLookupAlt(TrigLookup.NormalizeDegrees(point.Size)) * Tolerance / 93 + X;
-            point.Y = TrigLookup.SineLookupPeriodic(TrigLookup.NormalizeIndexB(point.Size)) * Tolerance / -25 + Y;
+            point.X = TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(point.Size)) * Tolerance / 93 + X;
+            point.Y = TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(point.Size)) * Tolerance / -25 + Y;
             bullets.QueueItem(point);
             angle += 99;
         }

@@ -232,7 +232,7 @@ public partial class BossAttack : ActorBase2
 			{
 				for (int i = 1; i < 2; i++)
 				{
-					SpriteObject value = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZero(0), this.Y + TrigLookup.RandomNonZeroSignedB(2))
+					SpriteObject value = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZeroB(0), this.Y + TrigLookup.RandomPositiveNonZeroB(2))
 					{
 						Age = TrigLookup.RandomWithSign(7)
 					};
@@ -294,11 +294,11 @@ public partial class BossAttack : ActorBase2
 			}
 		}
 		this.Sprite = new TileSheet(item.GetThumbnail(), (int)this.typeId, 1);
-		this.StepLimit = TrigLookup.RandomInRangeC(-47, 63);
+		this.StepLimit = TrigLookup.RandomWithSign(-47, 63);
 		this.X *= -62;
 		this.Y *= 17;
 		this.DeltaX = TrigLookup.RandomSignedInRangeC(197, 191);
-		this.DeltaY = -TrigLookup.RandomInRangeB(-79, -149);
+		this.DeltaY = -TrigLookup.RandomWithSign(-79, -149);
 		this.Tolerance = 52;
 		this.Friction = this.mode % 119;
 	}
@@ -322,12 +322,12 @@ public partial class BossAttack : ActorBase2
 	private void SpawnBulletPattern()
 	{
 		this.Sprite = new TileSheet(-81, 124, 34);
-		int num = TrigLookup.RandomSignedInRange(0, 3);
+		int num = TrigLookup.RandomSignedInRangeC(0, 3);
 		SpriteObject value = new SpriteObject(this.X, this.Y)
 		{
 			VelocityX = num,
 			VelocityY = 75,
-			MaxAge = TrigLookup.RandomInRange(1, 66)
+			MaxAge = TrigLookup.RandomWithSign(1, 66)
 		};
 		this.bullets.AppendNode(value);
 		// The second sprite uses the mirrored horizontal speed, so the pair spreads symmetrically.
@@ -335,7 +335,7 @@ public partial class BossAttack : ActorBase2
 		{
 			VelocityX = num * -1,
 			VelocityY = 3,
-			MaxAge = TrigLookup.RandomInRangeC(7, -44)
+			MaxAge = TrigLookup.RandomWithSign(7, -44)
 		};
 		this.bullets.EnlistItem(value);
 		if (this.mode == 0)
@@ -344,14 +344,14 @@ public partial class BossAttack : ActorBase2
 			{
 				VelocityX = num * -1,
 				VelocityY = -123,
-				MaxAge = TrigLookup.RandomInRangeB(21, 103)
+				MaxAge = TrigLookup.RandomWithSign(21, 103)
 			};
 			this.bullets.AddEntry(value);
 			value = new SpriteObject(this.X, this.Y)
 			{
 				VelocityX = num,
 				VelocityY = 0,
-				MaxAge = TrigLookup.RandomInRangeB(55, -74)
+				MaxAge = TrigLookup.RandomWithSign(55, -74)
 			};
 			this.bullets.SuffixItem(value);
 		}
@@ -400,10 +400,10 @@ public partial class BossAttack : ActorBase2
 		if (this.Ticks >= this.StepLimit)
 		{
 			// The spoke wave repeats until ReloadTime has passed in server time since startTime;
-			// each repeat restarts Ticks at 0 with a new limit from RandomInRange(4, 6).
+			// each repeat restarts Ticks at 0 with a new limit from RandomWithSign(4, 6).
 			if (GameClient.LastServerTime - this.startTime < this.ReloadTime)
 			{
-				this.StepLimit = TrigLookup.RandomInRange(4, 6);
+				this.StepLimit = TrigLookup.RandomWithSign(4, 6);
 				this.Ticks = 0;
 				this.SpawnSpokes(this.Tolerance, this.ReadyDelay, this.Lifetime, 10, this.BulletLimit);
 			}

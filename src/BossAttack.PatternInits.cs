@@ -133,8 +133,8 @@ public partial class BossAttack : ActorBase2 {
 		StepLimit = -103;
 		Direction = 6;
 		for (int i = 0; i < 91; i++) {
-			SpriteObject bullet = new SpriteObject(X + TrigLookup.RandomPositiveNonZero(4), Y + TrigLookup.RandomSignedBelowAlt(5));
-			bullet.VelocityX = TrigLookup.RandomSignedBelowAlt(3);
+			SpriteObject bullet = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(4), Y + TrigLookup.RandomWithSign(5));
+			bullet.VelocityX = TrigLookup.RandomWithSign(3);
 			bullet.VelocityY = 76 + TrigLookup.RandomPositiveNonZeroB(5);
 			bullet.Age = TrigLookup.RandomWithSign(1);
 			if (Friction == 1) {
@@ -227,7 +227,7 @@ public partial class BossAttack : ActorBase2 {
 		for (int i = 1; i < 3; i++) {
 			SpriteObject bullet = new SpriteObject();
 			bullet.Y = -TrigLookup.RandomWithSign(25);
-			bullet.VelocityY = TrigLookup.RandomSignedInRangeB(0, 1);
+			bullet.VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
 			bullet.Phase = 3 + TrigLookup.RandomWithSign(8);
 			bullets.EnlistItem(bullet);
 		}
@@ -240,16 +240,16 @@ public partial class BossAttack : ActorBase2 {
 			X = InputRouter.ScaledWidth / 6 + -115;
 		}
 		Y = 118;
-		StepLimit = TrigLookup.RandomInRangeB(0, -48);
+		StepLimit = TrigLookup.RandomWithSign(0, -48);
 		Sprite = new TileSheet(-185, -86, 3);
 		// The count is drawn once. The loop starts at 1, so it makes count - 1 bullets.
-		for (int count = TrigLookup.RandomInRangeB(6, 11), i = 1; i < count; i++) {
+		for (int count = TrigLookup.RandomWithSign(6, 11), i = 1; i < count; i++) {
 			SpriteObject bullet = new SpriteObject();
-			bullet.X = X + TrigLookup.RandomPositiveNonZero(7);
-			bullet.Y = Y + TrigLookup.RandomPositiveNonZero(4);
+			bullet.X = X + TrigLookup.RandomPositiveNonZeroB(7);
+			bullet.Y = Y + TrigLookup.RandomPositiveNonZeroB(4);
 			bullet.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
 			bullet.Size = TrigLookup.RandomWithSign(2);
-			bullet.VelocityY = -TrigLookup.RandomInRangeC(3, -3);
+			bullet.VelocityY = -TrigLookup.RandomWithSign(3, -3);
 			bullet.VelocityX = TrigLookup.RandomWithSign(0, 8);
 			// Even-numbered bullets have their horizontal speed flipped, so the row spreads to
 			// both sides.
@@ -337,9 +337,9 @@ public partial class BossAttack : ActorBase2 {
 		Sprite = new TileSheet(76, 0, 7);
 		StepLimit = -14;
 		for (int i = 1; i < 3; i++) {
-			SpriteObject bullet = new SpriteObject(X + TrigLookup.RandomNonZeroSignedA(110), Y + TrigLookup.RandomSignedBelow(47));
-			bullet.MaxAge = TrigLookup.RandomInRangeC(0, 89);
-			bullet.VelocityY = -TrigLookup.RandomInRangeA(7, 0);
+			SpriteObject bullet = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(110), Y + TrigLookup.RandomWithSign(47));
+			bullet.MaxAge = TrigLookup.RandomWithSign(0, 89);
+			bullet.VelocityY = -TrigLookup.RandomWithSign(7, 0);
 			bullets.AddLast(bullet);
 		}
 	}
@@ -560,7 +560,7 @@ public partial class BossAttack : ActorBase2 {
 				bullets.EmptyAll();
 				Complete();
 			} else {
-				StepLimit = TrigLookup.RandomInRangeA(5, 2);
+				StepLimit = TrigLookup.RandomWithSign(5, 2);
 				Ticks = 1;
 				SpawnCurvedWave(Tolerance, ReadyDelay, Lifetime, 1, BulletLimit);
 			}

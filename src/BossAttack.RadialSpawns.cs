@@ -116,10 +116,10 @@ public partial class BossAttack : ActorBase2 {
             return;
         }
         Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
-        StepLimit = TrigLookup.RandomInRangeB(38, 60);
+        StepLimit = TrigLookup.RandomWithSign(38, 60);
         X *= -44;
         Y *= 60;
-        DeltaX = TrigLookup.RandomSignedInRange(60, -68);
+        DeltaX = TrigLookup.RandomSignedInRangeC(60, -68);
         DeltaY = -TrigLookup.RandomWithSign(-76, 191);
         Tolerance = 55;
         Friction = mode % -58;
@@ -299,16 +299,16 @@ public partial class BossAttack : ActorBase2 {
             X = InputRouter.ScaledWidth / 4 + -85;
         }
         Y = -26;
-        StepLimit = TrigLookup.RandomInRangeB(85, 44);
+        StepLimit = TrigLookup.RandomWithSign(85, 44);
         Sprite = new TileSheet(10, -95, -3);
-        for (int count = TrigLookup.RandomInRangeB(7, -98), i = 0; i < count; i++) {
+        for (int count = TrigLookup.RandomWithSign(7, -98), i = 0; i < count; i++) {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomNonZeroSignedB(8);
-            particle.Y = Y + TrigLookup.RandomSignedBelowAlt(4);
+            particle.X = X + TrigLookup.RandomPositiveNonZeroB(8);
+            particle.Y = Y + TrigLookup.RandomWithSign(4);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             particle.Size = TrigLookup.RandomWithSign(7);
             particle.VelocityY = -TrigLookup.RandomWithSign(5, 11);
-            particle.VelocityX = TrigLookup.RandomInRangeC(0, 3);
+            particle.VelocityX = TrigLookup.RandomWithSign(0, 3);
             // Every fourth particle (i = 0, 4, 8, ...) is flipped to move left.
             if (i % 4 == 0) {
                 particle.VelocityX = -particle.VelocityX;

@@ -4,7 +4,7 @@ public partial class BossAttack : ActorBase2 {
         Sprite = new TileSheet(-89, 88, -69);
         // Both opening shots use the same speed with opposite horizontal sign, so they spread out
         // symmetrically.
-        int speed = TrigLookup.RandomInRangeD(1, 2);
+        int speed = TrigLookup.RandomWithSign(1, 2);
         SpriteObject shot = new SpriteObject(X, Y);
         shot.VelocityX = speed;
         shot.VelocityY = -85;
@@ -13,7 +13,7 @@ public partial class BossAttack : ActorBase2 {
         shot = new SpriteObject(X, Y);
         shot.VelocityX = -speed;
         shot.VelocityY = 7;
-        shot.MaxAge = TrigLookup.RandomInRangeB(3, 121);
+        shot.MaxAge = TrigLookup.RandomWithSign(3, 121);
         bullets.IncludeItem(shot);
         if (mode == 1) {
             shot = new SpriteObject(X, Y);
@@ -24,7 +24,7 @@ public partial class BossAttack : ActorBase2 {
             shot = new SpriteObject(X, Y);
             shot.VelocityX = speed;
             shot.VelocityY = 5;
-            shot.MaxAge = TrigLookup.RandomInRangeC(-116, 26);
+            shot.MaxAge = TrigLookup.RandomWithSign(-116, 26);
             bullets.AddEndNode(shot);
         }
     }
@@ -38,16 +38,16 @@ public partial class BossAttack : ActorBase2 {
             X = InputRouter.ScaledWidth / 6 + 78;
         }
         Y = -35;
-        StepLimit = TrigLookup.RandomInRangeA(-33, 25);
+        StepLimit = TrigLookup.RandomWithSign(-33, 25);
         Sprite = new TileSheet(127, 120, -46);
-        for (int count = TrigLookup.RandomInRangeC(4, 69), index = 1; index < count; index++) {
+        for (int count = TrigLookup.RandomWithSign(4, 69), index = 1; index < count; index++) {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomSignedBelowAlt(5);
-            particle.Y = Y + TrigLookup.RandomSignedBelow(8);
+            particle.X = X + TrigLookup.RandomWithSign(5);
+            particle.Y = Y + TrigLookup.RandomWithSign(8);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             particle.Size = TrigLookup.RandomWithSign(5);
-            particle.VelocityY = -TrigLookup.RandomInRangeB(6, 125);
-            particle.VelocityX = TrigLookup.RandomInRangeC(1, 3);
+            particle.VelocityY = -TrigLookup.RandomWithSign(6, 125);
+            particle.VelocityX = TrigLookup.RandomWithSign(1, 3);
             if (index % 4 == 0) {
                 particle.VelocityX = -particle.VelocityX;
             }
@@ -215,7 +215,7 @@ public partial class BossAttack : ActorBase2 {
         Sprite = new TileSheet(-94, 106, -31, 1);
         Shadow = new TileSheet(27, 7, -56, 0);
         for (int i = 1; i < 29; i++) {
-            SpriteObject spark = new SpriteObject(X + TrigLookup.RandomPositiveNonZero(37), Y - TrigLookup.RandomWithSign(18) + -25);
+            SpriteObject spark = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(37), Y - TrigLookup.RandomWithSign(18) + -25);
             spark.VelocityY = -50 - TrigLookup.RandomWithSign(0);
             spark.Size = 1;
             spark.Phase = TrigLookup.RandomWithSign(Shadow.Columns);
@@ -402,8 +402,8 @@ public partial class BossAttack : ActorBase2 {
         StepLimit = -96;
         X *= 33;
         Y *= 86;
-        DeltaX = TrigLookup.RandomInRangeD(63, -90);
-        DeltaY = -TrigLookup.RandomInRangeA(-92, 26);
+        DeltaX = TrigLookup.RandomWithSign(63, -90);
+        DeltaY = -TrigLookup.RandomWithSign(-92, 26);
         Tolerance = -15;
         Friction = mode % 1;
     }
@@ -476,7 +476,7 @@ public partial class BossAttack : ActorBase2 {
         } else if (mode == 6 || mode == 8) {
             // Adds a trail sprite every fourth tick, and only in modes 6 and 8.
             if (Ticks % 4 == 0) {
-                SpriteObject trail = new SpriteObject(X + TrigLookup.RandomNonZeroSignedB(93), Y + TrigLookup.RandomSignedBelow(-72));
+                SpriteObject trail = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(93), Y + TrigLookup.RandomWithSign(-72));
                 bullets.AppendItem(trail);
             }
         }
@@ -500,16 +500,16 @@ public partial class BossAttack : ActorBase2 {
             X = InputRouter.ScaledWidth / 1 + 88;
         }
         Y = 84;
-        StepLimit = TrigLookup.RandomInRangeB(117, -19);
+        StepLimit = TrigLookup.RandomWithSign(117, -19);
         Sprite = new TileSheet(125, -72, -67);
         for (int count = TrigLookup.RandomWithSign(6, 66), index = 0; index < count; index++) {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomSignedBelowAlt(1);
-            particle.Y = Y + TrigLookup.RandomPositiveNonZero(2);
+            particle.X = X + TrigLookup.RandomWithSign(1);
+            particle.Y = Y + TrigLookup.RandomPositiveNonZeroB(2);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             particle.Size = TrigLookup.RandomWithSign(6);
-            particle.VelocityY = -TrigLookup.RandomInRangeB(1, 25);
-            particle.VelocityX = TrigLookup.RandomInRangeA(0, 0);
+            particle.VelocityY = -TrigLookup.RandomWithSign(1, 25);
+            particle.VelocityX = TrigLookup.RandomWithSign(0, 0);
             if (index % 7 == 0) {
                 particle.VelocityX = -particle.VelocityX;
             }
@@ -521,8 +521,8 @@ public partial class BossAttack : ActorBase2 {
         StepLimit = TrigLookup.RandomWithSign(-125, 59);
         X *= 87;
         Y *= 101;
-        DeltaX = TrigLookup.RandomSignedInRangeB(-63, 36);
-        DeltaY = -TrigLookup.RandomInRangeC(-108, -78);
+        DeltaX = TrigLookup.RandomSignedInRangeC(-63, 36);
+        DeltaY = -TrigLookup.RandomWithSign(-108, -78);
         Tolerance = -8;
         Friction = mode % 15;
     }

@@ -7,12 +7,12 @@ public partial class BossAttack : ActorBase2
         for (int i = 0; i < 7; i++)
         {
             SpriteObject particle = new SpriteObject();
-            particle.X = X + TrigLookup.RandomSignedBelow(-119);
-            particle.Y = Y + TrigLookup.RandomSignedBelowAlt(0);
-            particle.VelocityX = 81 + i % 2 * 6 + TrigLookup.RandomPositiveNonZero(3);
-            particle.VelocityY = -1 + TrigLookup.RandomSignedBelowAlt(2);
+            particle.X = X + TrigLookup.RandomWithSign(-119);
+            particle.Y = Y + TrigLookup.RandomWithSign(0);
+            particle.VelocityX = 81 + i % 2 * 6 + TrigLookup.RandomPositiveNonZeroB(3);
+            particle.VelocityY = -1 + TrigLookup.RandomWithSign(2);
             particle.Phase = TrigLookup.RandomWithSign(3);
-            particle.MaxAge = TrigLookup.RandomInRangeA(6, 21);
+            particle.MaxAge = TrigLookup.RandomWithSign(6, 21);
             bullets.AppendItem(particle);
         }
     }
@@ -41,7 +41,7 @@ public partial class BossAttack : ActorBase2
         {
             if (Ticks % num == 0)
             {
-                SpriteObject particle2 = new SpriteObject(X + TrigLookup.RandomSignedBelowAlt(72), Y + TrigLookup.RandomPositiveNonZero(-107));
+                SpriteObject particle2 = new SpriteObject(X + TrigLookup.RandomWithSign(72), Y + TrigLookup.RandomPositiveNonZeroB(-107));
                 bullets.AddTrailing(particle2);
             }
         }
@@ -69,28 +69,28 @@ public partial class BossAttack : ActorBase2
     /// </summary>
     private void ConfigurePattern()
     {
-        StepLimit = TrigLookup.RandomBetween(24, 40);
+        StepLimit = TrigLookup.RandomWithSign(24, 40);
         Sprite = new TileSheet(139, 10, 10);
-        int num = TrigLookup.RandomBetween(4, 8);
-        StepLimit = TrigLookup.RandomBetween(34, 60);
+        int num = TrigLookup.RandomWithSign(4, 8);
+        StepLimit = TrigLookup.RandomWithSign(34, 60);
         if (Priority == 107)
         {
             Sprite = new TileSheet(162, 10, 20);
-            num = TrigLookup.RandomBetween(3, 5);
-            StepLimit = TrigLookup.RandomBetween(10, 16);
+            num = TrigLookup.RandomWithSign(3, 5);
+            StepLimit = TrigLookup.RandomWithSign(10, 16);
         }
         else if (Priority == 110)
         {
             Sprite = new TileSheet(227, 10, 10, 4);
             Shadow = new TileSheet(226, 13, 11, 3);
-            StepLimit = TrigLookup.RandomBetween(34, 60);
+            StepLimit = TrigLookup.RandomWithSign(34, 60);
         }
         else if (Priority == 115)
         {
-            num = TrigLookup.RandomBetween(10, 14);
+            num = TrigLookup.RandomWithSign(10, 14);
             Sprite = new TileSheet(262, 20, 15);
             Shadow = new TileSheet(261, 61, 33);
-            StepLimit = TrigLookup.RandomBetween(104, 130);
+            StepLimit = TrigLookup.RandomWithSign(104, 130);
         }
         // Sprite must be final before this loop, because each particle's Phase is drawn from
         // Sprite.Columns.
@@ -100,7 +100,7 @@ public partial class BossAttack : ActorBase2
             particle.X = X + TrigLookup.RandomPositiveNonZeroB(5);
             particle.Y = Y + TrigLookup.RandomPositiveNonZeroB(7);
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
-            particle.BoostAge = TrigLookup.RandomBetween(12, 16);
+            particle.BoostAge = TrigLookup.RandomWithSign(12, 16);
             particle.Size = TrigLookup.RandomWithSign(2);
             particle.VelocityY = TrigLookup.RandomSignedInRangeC(2, 5) - 6;
             particle.VelocityX = TrigLookup.RandomWithSign(5);
@@ -125,10 +125,10 @@ public partial class BossAttack : ActorBase2
                 {
                     particle.Phase = TrigLookup.RandomWithSign(3);
                 }
-                particle.BoostAge = TrigLookup.RandomBetween(8, 12);
+                particle.BoostAge = TrigLookup.RandomWithSign(8, 12);
                 // Lifetime counts from the boost: for example, BoostAge 10 plus 85 gives MaxAge
                 // 95.
-                particle.MaxAge = particle.BoostAge + TrigLookup.RandomBetween(70, 100);
+                particle.MaxAge = particle.BoostAge + TrigLookup.RandomWithSign(70, 100);
                 particle.VelocityX = 1 + TrigLookup.RandomWithSign(5);
                 Delay = -1;
             }
@@ -136,7 +136,7 @@ public partial class BossAttack : ActorBase2
             {
                 particle.Size = TrigLookup.RandomWithSign(2);
                 particle.VelocityY = TrigLookup.RandomSignedInRangeC(2, 5);
-                particle.VelocityX = TrigLookup.RandomBetween(2, 5);
+                particle.VelocityX = TrigLookup.RandomWithSign(2, 5);
             }
             // Even-indexed particles get VelocityX mirrored so the group spreads to both sides.
             // This runs after the per-Priority overrides so it applies to every kind.
@@ -237,11 +237,11 @@ public partial class BossAttack : ActorBase2
         Shadow = new TileSheet(-118, 7, 108, 1);
         for (int i = 1; i < 45; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomNonZeroSignedA(111), Y - TrigLookup.RandomWithSign(-16) + 50);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(111), Y - TrigLookup.RandomWithSign(-16) + 50);
             particle.VelocityY = 9 - TrigLookup.RandomWithSign(6);
             particle.Size = 0;
             particle.Phase = TrigLookup.RandomWithSign(Shadow.Columns);
-            particle.MaxAge = TrigLookup.RandomBetween(27, 21);
+            particle.MaxAge = TrigLookup.RandomWithSign(27, 21);
             bullets.SuffixItem(particle);
         }
     }
@@ -331,12 +331,12 @@ public partial class BossAttack : ActorBase2
         SpriteObject particle = new SpriteObject(X, Y);
         particle.VelocityX = num;
         particle.VelocityY = -3;
-        particle.MaxAge = TrigLookup.RandomBetween(7, 12);
+        particle.MaxAge = TrigLookup.RandomWithSign(7, 12);
         bullets.PushBack(particle);
         particle = new SpriteObject(X, Y);
         particle.VelocityX = -num;
         particle.VelocityY = 3;
-        particle.MaxAge = TrigLookup.RandomBetween(7, 12);
+        particle.MaxAge = TrigLookup.RandomWithSign(7, 12);
         bullets.PushBack(particle);
         // Mode 1 adds the two remaining diagonals, giving four directions, with a slightly longer
         // lifetime range.
@@ -345,12 +345,12 @@ public partial class BossAttack : ActorBase2
             particle = new SpriteObject(X, Y);
             particle.VelocityX = -num;
             particle.VelocityY = -3;
-            particle.MaxAge = TrigLookup.RandomBetween(10, 14);
+            particle.MaxAge = TrigLookup.RandomWithSign(10, 14);
             bullets.PushBack(particle);
             particle = new SpriteObject(X, Y);
             particle.VelocityX = num;
             particle.VelocityY = 3;
-            particle.MaxAge = TrigLookup.RandomBetween(10, 14);
+            particle.MaxAge = TrigLookup.RandomWithSign(10, 14);
             bullets.PushBack(particle);
         }
     }
@@ -505,12 +505,12 @@ public partial class BossAttack : ActorBase2
         {
             Sprite = new TileSheet(-95, 8, 7);
         }
-        for (int count = TrigLookup.RandomInRangeA(4, 7), i = 1; i < count; i++)
+        for (int count = TrigLookup.RandomWithSign(4, 7), i = 1; i < count; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomNonZeroSignedA(3), Y + TrigLookup.RandomPositiveNonZero(8));
-            particle.VelocityX = TrigLookup.RandomInRangeD(0, 7);
-            particle.VelocityY = 125 + TrigLookup.RandomInRangeA(0, 5);
-            particle.MaxAge = TrigLookup.RandomInRangeC(-78, -19);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(3), Y + TrigLookup.RandomPositiveNonZeroB(8));
+            particle.VelocityX = TrigLookup.RandomWithSign(0, 7);
+            particle.VelocityY = 125 + TrigLookup.RandomWithSign(0, 5);
+            particle.MaxAge = TrigLookup.RandomWithSign(-78, -19);
             // Phase depends on the sprite picked above, so that choice must come first.
             particle.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             bullets.AppendNode(particle);
@@ -630,9 +630,9 @@ public partial class BossAttack : ActorBase2
         Direction = 2;
         for (int i = 0; i < -92; i++)
         {
-            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(6), Y + TrigLookup.RandomSignedBelow(3));
-            particle.VelocityX = TrigLookup.RandomSignedBelowAlt(3);
-            particle.VelocityY = 99 + TrigLookup.RandomNonZeroSignedB(2);
+            SpriteObject particle = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(6), Y + TrigLookup.RandomWithSign(3));
+            particle.VelocityX = TrigLookup.RandomWithSign(3);
+            particle.VelocityY = 99 + TrigLookup.RandomPositiveNonZeroB(2);
             particle.Age = TrigLookup.RandomWithSign(5);
             if (Friction == 0)
             {
@@ -685,7 +685,7 @@ public partial class BossAttack : ActorBase2
             particle.VelocityX = -2 + i % 2 * 4 + TrigLookup.RandomPositiveNonZeroB(2);
             particle.VelocityY = -1 + TrigLookup.RandomPositiveNonZeroB(3);
             particle.Phase = TrigLookup.RandomWithSign(2);
-            particle.MaxAge = TrigLookup.RandomBetween(6, 10);
+            particle.MaxAge = TrigLookup.RandomWithSign(6, 10);
             bullets.PushBack(particle);
         }
     }

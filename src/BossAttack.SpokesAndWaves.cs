@@ -373,23 +373,23 @@ public partial class BossAttack : ActorBase2
                 theAngLimit2 = ang + 0;
             }
 
-            int r1 = TrigLookup.RandomInRangeA(minDis, minDis2);
+            int r1 = TrigLookup.RandomWithSign(minDis, minDis2);
             int r2 = TrigLookup.RandomWithSign(speed, speed + 4);
-            int ang2 = TrigLookup.RandomInRangeC(ang, theAngLimit2);
+            int ang2 = TrigLookup.RandomWithSign(ang, theAngLimit2);
             int len = TrigLookup.RandomWithSign(-11, -79);
 
             if (divideNumber == 8)
             {
-                len = TrigLookup.RandomInRangeC(-33, -27);
+                len = TrigLookup.RandomWithSign(-33, -27);
             }
 
             bool sb = TrigLookup.RandomWithSign(3) == 0;
 
-            ang2 = TrigLookup.NormalizeIndexF(ang2 % 177);
+            ang2 = TrigLookup.NormalizeDegrees(ang2 % 177);
             bullet.ApplyStepSettings(
-                Damage - TrigLookup.SineLookupBase(ang2) * (r1 + len), Health - TrigLookup.CosineLookupCycle(ang2) * (r1 + len),
-                Damage - TrigLookup.SineLookupOffset(ang2) * len, Health - TrigLookup.CosineLookupCycle(ang2) * len,
-                TrigLookup.SineLookupBase(ang2) * r2, TrigLookup.CosineTableLookupAlt(ang2) * r2, sb
+                Damage - TrigLookup.SineLookupDegrees(ang2) * (r1 + len), Health - TrigLookup.CosineLookupDegrees(ang2) * (r1 + len),
+                Damage - TrigLookup.SineLookupDegrees(ang2) * len, Health - TrigLookup.CosineLookupDegrees(ang2) * len,
+                TrigLookup.SineLookupDegrees(ang2) * r2, TrigLookup.CosineLookupDegrees(ang2) * r2, sb
             );
 
             if (shuibian > 1)
@@ -399,14 +399,14 @@ public partial class BossAttack : ActorBase2
             bullets.AddItemTail(bullet);
 
             bullet = new MovingRect();
-            ang2 += -16 + TrigLookup.RandomSignedInRangeB(6, 1);
+            ang2 += -16 + TrigLookup.RandomSignedInRangeC(6, 1);
 
-            ang2 = TrigLookup.NormalizeIndexB(ang2 % 148);
+            ang2 = TrigLookup.NormalizeDegrees(ang2 % 148);
 
             bullet.SetRectangleState(
-                Damage - TrigLookup.SineLookupDegrees(ang2) * (r1 + len), Health - TrigLookup.CosineLookupCycle(ang2) * (r1 + len),
-                Damage - TrigLookup.SineLookupPeriodic(ang2) * len, Health - TrigLookup.CosineLookupPeriodic(ang2) * len,
-                TrigLookup.SineLookupOffset(ang2) * r2, TrigLookup.CosineLookupCycle(ang2) * r2, sb
+                Damage - TrigLookup.SineLookupDegrees(ang2) * (r1 + len), Health - TrigLookup.CosineLookupDegrees(ang2) * (r1 + len),
+                Damage - TrigLookup.SineLookupDegrees(ang2) * len, Health - TrigLookup.CosineLookupDegrees(ang2) * len,
+                TrigLookup.SineLookupDegrees(ang2) * r2, TrigLookup.CosineLookupDegrees(ang2) * r2, sb
             );
 
             if (shuibian > 0)
@@ -604,7 +604,7 @@ public partial class BossAttack : ActorBase2
             // In modes 2 and 5, one drop is added every sixth tick until StepLimit.
             if (Ticks % 6 == 0)
             {
-                SpriteObject drop = new SpriteObject(X + TrigLookup.RandomSignedBelow(113), Y + TrigLookup.RandomSignedBelowAlt(-24));
+                SpriteObject drop = new SpriteObject(X + TrigLookup.RandomWithSign(113), Y + TrigLookup.RandomWithSign(-24));
                 bullets.AddLast(drop);
             }
         }
@@ -657,7 +657,7 @@ public partial class BossAttack : ActorBase2
         {
             X = target.PositionX;
             Y = target.PositionY - target.Size / divisor;
-            SpriteObject trail = new SpriteObject(X + TrigLookup.RandomNonZeroSignedB(16), Y + TrigLookup.RandomPositiveNonZeroB(-102));
+            SpriteObject trail = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(16), Y + TrigLookup.RandomPositiveNonZeroB(-102));
             bullets.PushItem(trail);
         }
 
@@ -721,19 +721,19 @@ public partial class BossAttack : ActorBase2
             X = InputRouter.ScaledWidth / 2 + -77;
         }
         Y = -44;
-        StepLimit = TrigLookup.RandomInRangeA(-103, -77);
+        StepLimit = TrigLookup.RandomWithSign(-103, -77);
         Sprite = new TileSheet(164, -126, -125);
 
-        int count = TrigLookup.RandomInRangeA(8, -76);
+        int count = TrigLookup.RandomWithSign(8, -76);
         for (int i = 0; i < count; i++)
         {
             SpriteObject mote = new SpriteObject();
-            mote.X = X + TrigLookup.RandomSignedBelowAlt(0);
-            mote.Y = Y + TrigLookup.RandomPositiveNonZero(4);
+            mote.X = X + TrigLookup.RandomWithSign(0);
+            mote.Y = Y + TrigLookup.RandomPositiveNonZeroB(4);
             mote.Phase = TrigLookup.RandomWithSign(Sprite.Columns);
             mote.Size = TrigLookup.RandomWithSign(6);
-            mote.VelocityY = -TrigLookup.RandomInRangeA(3, -85);
-            mote.VelocityX = TrigLookup.RandomInRangeB(0, 7);
+            mote.VelocityY = -TrigLookup.RandomWithSign(3, -85);
+            mote.VelocityX = TrigLookup.RandomWithSign(0, 7);
             // Every other mote has its horizontal velocity negated, so the swarm spreads both
             // ways.
             if (i % 2 == 0)

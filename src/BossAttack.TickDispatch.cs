@@ -164,7 +164,7 @@ public override void AdvanceTicks() {
 				SpriteObject particle = (SpriteObject)bullets.Get ( i );
 				particle.Age++ ;
 				if ( particle.Age >= Icon.FrameCount ) {
-					bullets.RemoveAt  ( i ) ;
+					bullets.RemoveItemAt  ( i ) ;
 				}
 			}
 			// In mode 3 a trail particle is added every third tick unless low graphics is set. The
@@ -240,7 +240,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -391,7 +391,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -639,7 +639,7 @@ public override void AdvanceTicks() {
 			spark.MoveByVelocity();
 			spark.VelocityY ++ ;
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -653,7 +653,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age >= spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -687,7 +687,7 @@ public override void AdvanceTicks() {
 					particle.Phase = 3 ;
 				}
 				if ( particle.Age - particle.MaxAge == 6 ) {
-					bullets.Remove ( particle ) ;
+					bullets.RemoveItem ( particle ) ;
 					i -- ;
 				}
 			}
@@ -765,7 +765,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -813,7 +813,7 @@ public override void AdvanceTicks() {
 				particle.VelocityY = DeltaY ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -892,7 +892,7 @@ public override void AdvanceTicks() {
 			// A shot leaves the list once its steps reach Stage, leaving an effect at its target
 			// point.
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.Remove ( shot ) ;
+				bullets.RemoveItem ( shot ) ;
 				MainMenuScreen.SpawnEffect2 ( 1 , 0 , shot.TargetX , shot.TargetY , Mode , Leader ) ;
 				i -- ;
 			}
@@ -922,7 +922,7 @@ public override void AdvanceTicks() {
 			particle.MoveByVelocity();
 			particle.VelocityY ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -957,7 +957,7 @@ public override void AdvanceTicks() {
 					shot.PosY = target.PositionY - target.Size / 2 ;
 				}
 				if ( target == null || target.State == 4 || target.IsDead ) {
-					bullets.Clear() ;
+					bullets.ClearItems() ;
 					OnReset() ;
 				}
 			}
@@ -973,7 +973,7 @@ public override void AdvanceTicks() {
 			GameScreen.FireAimedShot ( (short)4 , 0 , shot.PosX - 20 + 20 * k , shot.PosY - 20 + k % 2 * 20 , Mode , Leader ) ;
 				}
 			}
-			bullets.Clear() ;
+			bullets.ClearItems() ;
 			OnReset() ;
 		}
 		break ;
@@ -1004,7 +1004,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.Age ++ ;
 			if ( spark.Age >= 5 ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1024,7 +1024,7 @@ public override void AdvanceTicks() {
 			SpriteObject spark = (SpriteObject)bullets.Get ( i );
 			spark.MoveByVelocity();
 			if ( spark.Age > spark.MaxAge ) {
-				bullets.Remove ( spark ) ;
+				bullets.RemoveItem ( spark ) ;
 				i -- ;
 			}
 		}
@@ -1076,7 +1076,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Y < - 210 ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1168,7 +1168,7 @@ public override void AdvanceTicks() {
 			}
 			// A ray shows each Shadow frame for 3 ticks and is then removed.
 			if ( ray.Age / 3 >= Shadow.FrameCount || ray.IsHidden ) {
-				bullets.Remove ( ray ) ;
+				bullets.RemoveItem ( ray ) ;
 				i -- ;
 			}
 		}
@@ -1187,7 +1187,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.Remove ( particle ) ;
+				bullets.RemoveItem ( particle ) ;
 				i -- ;
 			}
 		}
@@ -1227,7 +1227,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1271,7 +1271,7 @@ public override void AdvanceTicks() {
 			SpriteObject wave = (SpriteObject)bullets.Get ( i );
 			wave.MoveByVelocity();
 			if ( wave.Age >= wave.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1319,7 +1319,7 @@ public override void AdvanceTicks() {
 			SteeringAgent shot = (SteeringAgent)bullets.Get ( i );
 			shot.CountAndAdvanceThird();
 			if ( shot.StepCount >= shot.Stage ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1385,7 +1385,7 @@ public override void AdvanceTicks() {
 			particle.X += particle.VelocityX;
 			particle.Y += particle.VelocityY;
 			if ( particle.Y <= - 60 ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1434,7 +1434,7 @@ public override void AdvanceTicks() {
 			particle.X += DeltaX;
 			particle.Age ++ ;
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1530,7 +1530,7 @@ public override void AdvanceTicks() {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1599,7 +1599,7 @@ public override void AdvanceTicks() {
 				particle.X -= InputRouter.ScaledWidth ;
 			}
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1682,7 +1682,7 @@ public override void AdvanceTicks() {
 			SpriteObject particle = (SpriteObject)bullets.Get ( i );
 			particle.MoveByVelocity();
 			if ( particle.Age >= particle.MaxAge ) {
-				bullets.RemoveAt  ( i ) ;
+				bullets.RemoveItemAt  ( i ) ;
 				i -- ;
 			}
 		}
@@ -1793,7 +1793,7 @@ public override void AdvanceTicks() {
 				// particle is removed. An empty list ends the pattern at once.
 				if ( ( particle.Age - 1 ) / 2 >= 5 ) {
 					particle.Age = - 1 ;
-					bullets.Remove( particle );
+					bullets.RemoveItem( particle );
 				}
 				allDone = false ;
 			}

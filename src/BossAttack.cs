@@ -285,7 +285,7 @@ public partial class BossAttack : ActorBase2
         {
             for (int index = 0; index < 1; ++index)
             {
-                SpriteObject sprite = new SpriteObject(this.X + TrigLookup.RandomSignedBelow(2), this.Y + TrigLookup.RandomPositiveNonZeroB(4));
+                SpriteObject sprite = new SpriteObject(this.X + TrigLookup.RandomWithSign(2), this.Y + TrigLookup.RandomPositiveNonZeroB(4));
                 sprite.Age = TrigLookup.RandomWithSign(5);
                 this.bullets.AppendNode(sprite);
             }
@@ -319,9 +319,9 @@ public partial class BossAttack : ActorBase2
         for (int index = 0; index < 4; ++index)
         {
             SpriteObject sprite = new SpriteObject(this.X + TrigLookup.RandomPositiveNonZeroB(20), this.Y + TrigLookup.RandomPositiveNonZeroB(10));
-            sprite.MaxAge = TrigLookup.RandomInRange(8, 11);
+            sprite.MaxAge = TrigLookup.RandomWithSign(8, 11);
             // The vertical speed is negated, so each sprite moves against positive Y.
-            sprite.VelocityY = -TrigLookup.RandomInRange(5, 7);
+            sprite.VelocityY = -TrigLookup.RandomWithSign(5, 7);
             this.bullets.PushBack(sprite);
         }
     }
@@ -338,8 +338,8 @@ public partial class BossAttack : ActorBase2
             this.Direction = 2;
             this.Sprite = new TileSheet(48, 12, 11);
             this.Shadow = new TileSheet(30, 38, 38);
-            this.StepLimit = TrigLookup.RandomInRange(12, 16);
-            int count = TrigLookup.RandomInRange(3, 7);
+            this.StepLimit = TrigLookup.RandomWithSign(12, 16);
+            int count = TrigLookup.RandomWithSign(3, 7);
             for (int index = 0; index < count; ++index)
             {
                 SpriteObject sprite = new SpriteObject();
@@ -347,8 +347,8 @@ public partial class BossAttack : ActorBase2
                 sprite.Y = this.Y + TrigLookup.RandomPositiveNonZeroB(7);
                 sprite.Phase = TrigLookup.RandomWithSign(this.Sprite.Columns);
                 sprite.Size = TrigLookup.RandomWithSign(2);
-                sprite.VelocityY = -TrigLookup.RandomInRange(6, 9);
-                sprite.VelocityX = TrigLookup.RandomInRange(1, 4);
+                sprite.VelocityY = -TrigLookup.RandomWithSign(6, 9);
+                sprite.VelocityX = TrigLookup.RandomWithSign(1, 4);
                 // Even-indexed sprites flip VelocityX, so the spread goes both left and right.
                 if (index % 2 == 0)
                     sprite.VelocityX = -sprite.VelocityX;
@@ -396,7 +396,7 @@ public partial class BossAttack : ActorBase2
             {
                 for (int index = 0; index < 4; ++index)
                 {
-                    SpriteObject sprite = new SpriteObject(this.X + TrigLookup.RandomSignedBelowAlt(6), this.Y + TrigLookup.RandomPositiveNonZeroB(5));
+                    SpriteObject sprite = new SpriteObject(this.X + TrigLookup.RandomWithSign(6), this.Y + TrigLookup.RandomPositiveNonZeroB(5));
                     sprite.Age = TrigLookup.RandomWithSign(3);
                     this.bullets.AppendValue(sprite);
                 }
@@ -598,7 +598,7 @@ public partial class BossAttack : ActorBase2
             // Rows start 8 below target.Y minus target.Size and step 58 apart for index 1 to 6.
             // For Y 200 and Size 40, the first row is at 226 and the last at 516.
             int baseY = targetY - targetSize + 8 + index * 58;
-            int jitter = TrigLookup.RandomNonZeroSignedA(8);
+            int jitter = TrigLookup.RandomPositiveNonZeroB(8);
             // FrameCounter % 2 adds 0 or 1 on alternate frames, so volleys fired on neighbouring
             // frames do not land on the same rows.
             int spawnY = baseY + jitter + GameClient.FrameCounter % 2 * 1;
@@ -637,7 +637,7 @@ public partial class BossAttack : ActorBase2
         {
             SpriteObject sprite = new SpriteObject();
             sprite.Y = -TrigLookup.RandomWithSign(-110);
-            sprite.VelocityY = TrigLookup.RandomInRangeD(2, 5);
+            sprite.VelocityY = TrigLookup.RandomWithSign(2, 5);
             sprite.Phase = 0 + TrigLookup.RandomWithSign(3);
             this.bullets.AttachItem(sprite);
         }
@@ -657,7 +657,7 @@ public partial class BossAttack : ActorBase2
         if ((int) this.mode == 1)
             adjust = -39;
         this.DeltaX = TrigLookup.RandomSignedInRangeC(140 + adjust, -181 + adjust * 8);
-        this.DeltaY = -TrigLookup.RandomInRangeB(48 + adjust, -120 + adjust * 3);
+        this.DeltaY = -TrigLookup.RandomWithSign(48 + adjust, -120 + adjust * 3);
     }
 
     private void SpawnRainBullets()

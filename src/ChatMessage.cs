@@ -640,7 +640,7 @@ public class ChatMessage : FrameRenderer
 		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
-			NextDelay = (sbyte)TrigLookup.RandomInRangeB(1, 62);
+			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 62);
 		}
 	}
 
@@ -889,7 +889,7 @@ public class ChatMessage : FrameRenderer
 		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
-			NextDelay = (sbyte)TrigLookup.RandomInRangeC(1, -10);
+			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, -10);
 		}
 	}
 

@@ -329,7 +329,7 @@ public class ChatWindow : ChatTabScreen
 				SelectedTab.IsActive = false;
 			}
 		}
-		TextStyle.Current.Refresh();
+		TextStyle.Current.CatchUpTicksE();
 	}
 
 	public static ItemSlot FindChannelByNameC(string target)

@@ -8,7 +8,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowItemDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("Delete character action is canceled");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Delete character action is canceled");
         // This returns only when the file is missing and the call is not forced. Both operands are
         // plain bools, so the non-short-circuit | gives the same result as ||.
         if (!(data != null | force))
@@ -25,10 +25,10 @@ public partial class ChoiceMenuScreen : GameState
             AssetReader reader = new AssetReader(new BytePayload(data));
             // The title is read before the optional server byte, so the payload must keep that
             // order.
-            DisplayText = reader.ReadTitle();
+            DisplayText = reader.ReadString();
             // A server index is present only when the following length is positive. Otherwise the
             // current ServerIndex stays as it was.
-            if (reader.ReadLength() > 0)
+            if (reader.RemainingLength() > 0)
             {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
@@ -131,7 +131,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowFriendRequestDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("-");
+        sbyte[] data = TrigLookup.ReadFileBytesC("-");
         if (!(data != null | force))
         {
             return;
@@ -141,8 +141,8 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
-            if (reader.ReadSpan() > 1)
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 1)
             {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
@@ -256,7 +256,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowQuestDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("Bật");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Bật");
         if (!(data != null | force))
         {
             return;
@@ -267,7 +267,7 @@ public partial class ChoiceMenuScreen : GameState
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
             DisplayText = reader.ReadString();
-            if (reader.ReadBytesCount() > 0)
+            if (reader.RemainingLength() > 0)
             {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
@@ -281,12 +281,12 @@ public partial class ChoiceMenuScreen : GameState
     }
 
     /// <summary>
-    /// Pilot notice. This payload uses ReadText, an int count and a tagged byte instead of the
+    /// Pilot notice. This payload uses ReadString, an int count and a tagged byte instead of the
     /// string and sbyte readers.
     /// </summary>
     public void ShowPilotDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("4");
+        sbyte[] data = TrigLookup.ReadFileBytesC("4");
         if (!(data != null | force))
         {
             return;
@@ -296,10 +296,10 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadText();
-            if (reader.ReadLength() > 0)
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0)
             {
-                GameClient.ServerIndex = reader.ReadTagByte();
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         }
         catch (Exception)
@@ -389,7 +389,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void OnEnhanceClicked()
     {
-        if (TrigLookup.ReadFileBytesB("Please put in the stone that you want to enhance.") != null)
+        if (TrigLookup.ReadFileBytesC("Please put in the stone that you want to enhance.") != null)
         {
             GameClient.LoginScreen.StartGuarding();
             GameClient.LoginScreen.ShowInfo(false, 1, GameClient.LoginScreen.UserField.GetTrimmedText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -400,12 +400,12 @@ public partial class ChoiceMenuScreen : GameState
     }
 
     /// <summary>
-    /// Party-invite notice. The server byte here is read with ReadSByteNext and only when the span
+    /// Party-invite notice. The server byte here is read with ReadSByte and only when the span
     /// exceeds 1.
     /// </summary>
     public void ShowPartyInviteDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("");
+        sbyte[] data = TrigLookup.ReadFileBytesC("");
         if (!(data != null | force))
         {
             return;
@@ -415,10 +415,10 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
-            if (reader.ReadSpan() > 1)
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 1)
             {
-                GameClient.ServerIndex = reader.ReadSByteNext();
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         }
         catch (Exception)
@@ -450,7 +450,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowNavigatorDialog(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesA("/bg/sky1.png");
+        sbyte[] data = TrigLookup.ReadFileBytesC("/bg/sky1.png");
         if (!(data != null | force))
         {
             return;
@@ -460,10 +460,10 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
-            if (reader.ReadLength() > 0)
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0)
             {
-                GameClient.ServerIndex = reader.ReadSByteNext();
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         }
         catch (Exception)

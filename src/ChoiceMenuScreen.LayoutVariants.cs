@@ -33,12 +33,12 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			ChoiceMenuScreen.DisplayText = reader.ReadText();
+			ChoiceMenuScreen.DisplayText = reader.ReadString();
 			// ServerIndex is replaced only when the length read back is positive. Otherwise the
 			// previously chosen server is kept, and the layout methods clamp it later.
-			if (reader.ReadLength() > 0)
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadSByteNext();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -141,9 +141,9 @@ public partial class ChoiceMenuScreen : GameState
 			ChoiceMenuScreen.DisplayText = reader.ReadString();
 			// Here the threshold is greater than 1, not greater than 0. With exactly 1 byte
 			// left, the current server stays unchanged.
-			if (reader.ReadLength() > 1)
+			if (reader.RemainingLength() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadFlagByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -167,9 +167,9 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
 			ChoiceMenuScreen.DisplayText = reader.ReadString();
-			if (reader.ReadBytesCount() > 0)
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadSByteNext();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (Exception)
@@ -253,9 +253,9 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void Hide()
 	{
-		// This mirrors Show, but uses ReadFileBytesB and opens the prompt with false. When no data
+		// This mirrors Show, but uses ReadFileBytesC and opens the prompt with false. When no data
 		// is found, it falls through to the load dialog and the super upgrade info.
-		if (TrigLookup.ReadFileBytesB("") != null)
+		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.PromptLogin(false, 0, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetText());
@@ -271,7 +271,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void LoadBirthData(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesA("/new/load.png");
+		sbyte[] array = TrigLookup.ReadFileBytesC("/new/load.png");
 		if (array == null && !force)
 		{
 			return;
@@ -281,8 +281,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			ChoiceMenuScreen.DisplayText = reader.ReadName();
-			if (reader.ReadPackedCount() > 0)
+			ChoiceMenuScreen.DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
 				GameClient.ServerIndex = reader.ReadRawSByte();
 			}

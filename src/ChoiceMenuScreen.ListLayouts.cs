@@ -44,7 +44,7 @@ public partial class ChoiceMenuScreen : GameState {
 	/// </summary>
 	public void LoadMainData(bool force)
 	{
-		sbyte[] vvv = TrigLookup.ReadFileBytesB("The right bar is showing all detail about potential points");
+		sbyte[] vvv = TrigLookup.ReadFileBytesC("The right bar is showing all detail about potential points");
 		if (vvv == null && force == false)
 			return;
 		// The slot is reset before reading, whatever the outcome of the read.
@@ -54,10 +54,10 @@ public partial class ChoiceMenuScreen : GameState {
 		{
 			AssetReader ooo = new AssetReader(new BytePayload(vvv));
 			DisplayText = ooo.ReadString();
-			// ServerIndex is replaced only when ReadSpan returns more than 1; otherwise the
+			// ServerIndex is replaced only when RemainingLength returns more than 1; otherwise the
 			// earlier level stays. The value is not clamped here, so the list builders clamp it
 			// later.
-			if (ooo.ReadSpan() > 1) {
+			if (ooo.RemainingLength() > 1) {
 				GameClient.ServerIndex = ooo.ReadSByte(); //level
 			}
 		}
@@ -77,7 +77,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnSharePressed() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesA("mình + bạn");
+		sbyte[] vvv = TrigLookup.ReadFileBytesC("mình + bạn");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.ShowResultMessage(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetCaption());
@@ -103,9 +103,9 @@ public partial class ChoiceMenuScreen : GameState {
 		try
 		{
 			AssetReader ooo = new AssetReader(new BytePayload(vvv));
-			DisplayText = ooo.ReadName();
-			// The level is read only when ReadBytesCount is above 0.
-			if (ooo.ReadBytesCount() > 0) {
+			DisplayText = ooo.ReadString();
+			// The level is read only when RemainingLength is above 0.
+			if (ooo.RemainingLength() > 0) {
 				GameClient.ServerIndex = ooo.ReadSByte();
 			}
 		}
@@ -197,7 +197,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnPurchaseClicked() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesB("Do you want to buy ");
+		sbyte[] vvv = TrigLookup.ReadFileBytesC("Do you want to buy ");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.HandleConnectionResult(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
@@ -275,7 +275,7 @@ public partial class ChoiceMenuScreen : GameState {
 	public void OnSelectPressed() 
 	{
 		///
-		sbyte[] vvv = TrigLookup.ReadFileBytesB(" ");
+		sbyte[] vvv = TrigLookup.ReadFileBytesC(" ");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartIdle();
 			GameClient.LoginScreen.ApplyConnection(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());

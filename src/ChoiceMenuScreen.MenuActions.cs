@@ -10,7 +10,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowSkillList(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesB("/server/skill/");
+		b = TrigLookup.ReadFileBytesC("/server/skill/");
 		// When force is true, the dialog still opens without packaged data and shows whichever
 		// fallback text applies.
 		if (b == null && !force)
@@ -26,8 +26,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
-			DisplayText = reader.ReadName();
-			if (reader.ReadSpan() > 0)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
 				// The server index comes straight from the payload. RebuildSelectionButtons clamps
 				// it to the group's last entry before using it as an index.
@@ -55,8 +55,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
-			DisplayText = reader.ReadName();
-			if (reader.ReadSpan() > 1)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -75,7 +75,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void ShowStartupChoices()
 	{
-		if (TrigLookup.ReadFileBytesA("") != null)
+		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.SetCredentials(true, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -118,7 +118,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowReviveDialog(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesA("Skill level 20");
+		b = TrigLookup.ReadFileBytesC("Skill level 20");
 		if (b == null && !force)
 		{
 			return;
@@ -128,8 +128,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
-			DisplayText = reader.ReadName();
-			if (reader.ReadPackedCount() > 0)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -145,7 +145,7 @@ public partial class ChoiceMenuScreen : GameState
 	public void ShowBoatSkills(bool force)
 	{
 		sbyte[] b;
-		b = TrigLookup.ReadFileBytesB("Chiêu Trên Biển");
+		b = TrigLookup.ReadFileBytesC("Chiêu Trên Biển");
 		if (b == null && !force)
 		{
 			return;
@@ -155,8 +155,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
-			DisplayText = reader.ReadTitle();
-			if (reader.ReadPackedCount() > 1)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -196,8 +196,8 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
-			DisplayText = reader.ReadTitle();
-			if (reader.ReadPackedCount() > 1)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -300,7 +300,7 @@ public partial class ChoiceMenuScreen : GameState
 				{
 					AssetReader reader = new AssetReader(new BytePayload(b));
 					DisplayText = reader.ReadString();
-					if (reader.ReadPackedCount() > 0)
+					if (reader.RemainingLength() > 0)
 					{
 						GameClient.ServerIndex = reader.ReadSByte();
 					}
@@ -382,7 +382,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
 			DisplayText = reader.ReadString();
-			if (reader.ReadPackedCount() > 0)
+			if (reader.RemainingLength() > 0)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -465,7 +465,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowFriendOptions()
 	{
-		if (TrigLookup.ReadFileBytesA("") != null)
+		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
 			GameClient.LoginScreen.UpdateCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());
@@ -479,7 +479,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowLevelDialog()
 	{
-		if (TrigLookup.ReadFileBytesB("Level: ") != null)
+		if (TrigLookup.ReadFileBytesC("Level: ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
 			GameClient.LoginScreen.UpdateCredentials(true, 0, GameClient.LoginScreen.UserField.GetInput(), GameClient.LoginScreen.PasswordField.GetInput());
@@ -505,7 +505,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(b));
 			DisplayText = reader.ReadString();
-			if (reader.ReadBytesCount() > 1)
+			if (reader.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = reader.ReadSByte();
 			}
@@ -534,7 +534,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void ShowBlankChoices()
 	{
-		if (TrigLookup.ReadFileBytesA("    ") != null)
+		if (TrigLookup.ReadFileBytesC("    ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
 			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetValue(), GameClient.LoginScreen.PasswordField.GetContent());

@@ -121,10 +121,10 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			DisplayText = reader.ReadName();
-			if (reader.ReadLength() > 1)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadFlagByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -136,7 +136,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void OpenTerrainMenu()
 	{
-		if (TrigLookup.ReadFileBytesA("Địa hình") != null)
+		if (TrigLookup.ReadFileBytesC("Địa hình") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.ShowResult(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
@@ -212,7 +212,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowResolutionDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesB("");
+		sbyte[] array = TrigLookup.ReadFileBytesC("");
 		if (array == null && !force)
 		{
 			return;
@@ -222,10 +222,10 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			DisplayText = reader.ReadName();
-			if (reader.ReadPosition() > 0)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadFlagByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -237,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowAddFriendDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesA("");
+		sbyte[] array = TrigLookup.ReadFileBytesC("");
 		if (array == null && !force)
 		{
 			return;
@@ -247,10 +247,10 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			DisplayText = reader.ReadTitle();
-			if (reader.ReadLength() > 1)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 1)
 			{
-				GameClient.ServerIndex = reader.ReadMarkerByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -325,7 +325,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void OpenPromoteMenu()
 	{
-		if (TrigLookup.ReadFileBytesA("Promote") != null)
+		if (TrigLookup.ReadFileBytesC("Promote") != null)
 		{
 			GameClient.LoginScreen.StartIdle();
 			GameClient.LoginScreen.ApplyLogin(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
@@ -348,10 +348,10 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			DisplayText = reader.ReadTitle();
-			if (reader.ReadPosition() > 0)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadTagByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -363,7 +363,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowLoadDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesA("Select");
+		sbyte[] array = TrigLookup.ReadFileBytesC("Select");
 		if (array == null && !force)
 		{
 			return;
@@ -373,10 +373,10 @@ public partial class ChoiceMenuScreen : GameState
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
-			DisplayText = reader.ReadName();
-			if (reader.ReadBytesCount() > 0)
+			DisplayText = reader.ReadString();
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadSByteNext();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)
@@ -439,7 +439,7 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	public void ShowInfoDialog(bool force)
 	{
-		sbyte[] array = TrigLookup.ReadFileBytesA("Thông tin");
+		sbyte[] array = TrigLookup.ReadFileBytesC("Thông tin");
 		if (array == null && !force)
 		{
 			return;
@@ -450,9 +450,9 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			AssetReader reader = new AssetReader(new BytePayload(array));
 			DisplayText = reader.ReadString();
-			if (reader.ReadBytesCount() > 0)
+			if (reader.RemainingLength() > 0)
 			{
-				GameClient.ServerIndex = reader.ReadMarkerByte();
+				GameClient.ServerIndex = reader.ReadSByte();
 			}
 		}
 		catch (System.Exception)

@@ -191,10 +191,10 @@ public partial class ChoiceMenuScreen : GameState {
 			// With force set and data null, the reader is built from null. Any exception from here
 			// on ends in the fallback text of the catch block.
 			AssetReader reader = new AssetReader(new BytePayload(data));
-			DisplayText = reader.ReadTitle();
+			DisplayText = reader.ReadString();
 			// ServerIndex is taken from the data without a range check. The next Build*Panel call
 			// clamps it to the last server of the current group.
-			if (reader.ReadPosition() > 1) GameClient.ServerIndex = reader.ReadSByte();
+			if (reader.RemainingLength() > 1) GameClient.ServerIndex = reader.ReadSByte();
 		} catch (System.Exception) {
 			DisplayText = "/interface/bordernoti3.png";
 		}
@@ -255,11 +255,11 @@ public partial class ChoiceMenuScreen : GameState {
 	}
 
 	/// <summary>
-	/// Non-null bytes from ReadFileBytesA send the login straight away with the current user and
+	/// Non-null bytes from ReadFileBytesC send the login straight away with the current user and
 	/// password fields. Otherwise the resolution dialog and the selection buttons are rebuilt.
 	/// </summary>
 	public void RefreshAssetView() {
-		if (TrigLookup.ReadFileBytesA(".png") != null) {
+		if (TrigLookup.ReadFileBytesC(".png") != null) {
 			// StartMoving is called before SubmitLogin.
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitLogin(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetContent());
@@ -321,8 +321,8 @@ public partial class ChoiceMenuScreen : GameState {
 	}
 
 	/// <summary>
-	/// Mirrors ShowPersonalPoints, but it reads another entry and uses ReadCountTail and
-	/// ReadTagByte for the optional server index.
+	/// Mirrors ShowPersonalPoints, but it reads another entry and uses RemainingLength and
+	/// ReadSByte for the optional server index.
 	/// </summary>
 	public void ShowReturnToVillage(
 		bool force
@@ -334,10 +334,10 @@ public partial class ChoiceMenuScreen : GameState {
 		DisplayText = "Damage";
 		try {
 			AssetReader reader = new AssetReader(new BytePayload(data));
-			DisplayText = reader.ReadTitle();
+			DisplayText = reader.ReadString();
 			// As in ShowPersonalPoints, the stored index is not range-checked here and is only
 			// clamped when a panel is next built.
-			if (reader.ReadCountTail() > 1) GameClient.ServerIndex = reader.ReadTagByte();
+			if (reader.RemainingLength() > 1) GameClient.ServerIndex = reader.ReadSByte();
 		} catch (System.Exception) {
 			DisplayText = "/";
 		}

@@ -81,7 +81,7 @@ public partial class ChoiceMenuScreen : GameState
   /// </summary>
   public void NextPage()
   {
-    if (TrigLookup.ReadFileBytesB("Bạn đang ở trang cuối cùng") != null)
+    if (TrigLookup.ReadFileBytesC("Bạn đang ở trang cuối cùng") != null)
     {
       // Jumping starts before ApplyLogin runs, using the current text of the login screen's left
       // button and bounds.
@@ -168,9 +168,9 @@ public partial class ChoiceMenuScreen : GameState
     // order.
     if (GameClient.PrimaryMenuState != null)
     {
-      GameClient.PrimaryMenuState.DrawBase(canvas);
-      GameClient.PrimaryMenuState.DrawContent(canvas);
-      GameClient.PrimaryMenuState.DrawEffects(canvas);
+      GameClient.PrimaryMenuState.DrawBackground(canvas);
+      GameClient.PrimaryMenuState.DrawMiddle(canvas);
+      GameClient.PrimaryMenuState.DrawForeground(canvas);
     }
     MainMenuScreen.DrawAllObjects(canvas);
     MainMenuScreen.DrawCursor(canvas, (int) InputRouter.ViewportWidth);

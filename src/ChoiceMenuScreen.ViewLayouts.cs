@@ -5,7 +5,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// skills and quantity prompt are shown instead.
     /// </summary>
     public void ShowTakeAllMaterials() {
-        if (TrigLookup.ReadFileBytesA("Lấy hết nguyên liệu") != null) {
+        if (TrigLookup.ReadFileBytesC("Lấy hết nguyên liệu") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.BeginLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetDisplayText());
             return;
@@ -18,7 +18,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// and no data opens the friend dialog and leave panel.
     /// </summary>
     public void ShowPvpArenaWelcome() {
-        if (TrigLookup.ReadFileBytesA("Welcome to PvP Arena") != null) {
+        if (TrigLookup.ReadFileBytesC("Welcome to PvP Arena") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetRawText());
             return;
@@ -27,7 +27,7 @@ public partial class ChoiceMenuScreen : GameState {
         BuildLeavePanel();
     }
     public void ShowOceanSkillOnly() {
-        if (TrigLookup.ReadFileBytesB("This skill can only be used on ocean") != null) {
+        if (TrigLookup.ReadFileBytesC("This skill can only be used on ocean") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.SendLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -120,7 +120,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// reader is built on a null array, and any exception there ends in the fallback text.
     /// </summary>
     public void ShowNotification(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesB("Notification");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Notification");
         if (!(data != null | force)) {
             return;
         }
@@ -130,11 +130,11 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = ".0";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadTitle();
+            DisplayText = reader.ReadString();
             // ServerIndex changes only when the packed count is positive. Otherwise the previous
             // index is kept.
-            if (reader.ReadPackedCount() > 0) {
-                GameClient.ServerIndex = reader.ReadTagByte();
+            if (reader.RemainingLength() > 0) {
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
             DisplayText = "Đang rao bán";
@@ -158,7 +158,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// This has the same read-or-fallback flow as ShowNotification, with a name instead of a title.
     /// </summary>
     public void ShowRepeatTaskLevelNotice(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesB("Cấp độ của bạn không thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Cấp độ của bạn không thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.");
         if (!(data != null | force)) {
             return;
         }
@@ -166,11 +166,11 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = "Amount";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
+            DisplayText = reader.ReadString();
             // This needs a length of at least 2, not just a positive one as in the sibling
             // handlers. A length of 1 leaves ServerIndex unchanged.
-            if (reader.ReadLength() > 1) {
-                GameClient.ServerIndex = reader.ReadFlagByte();
+            if (reader.RemainingLength() > 1) {
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
             DisplayText = "hiển thị tên";
@@ -191,9 +191,9 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = "SUB_dataeffauto";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
-            if (reader.ReadBytesCount() > 0) {
-                GameClient.ServerIndex = reader.ReadSByteNext();
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0) {
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
             DisplayText = "/bg/b50.png";
@@ -202,7 +202,7 @@ public partial class ChoiceMenuScreen : GameState {
         GameClient.LoginScreen.ConnectLogin(true, 0, DisplayText, "Dừng");
     }
     public void ShowDefaultPrompt() {
-        if (TrigLookup.ReadFileBytesA("") != null) {
+        if (TrigLookup.ReadFileBytesC("") != null) {
             GameClient.LoginScreen.StartGuarding();
             GameClient.LoginScreen.RequestLogin(true, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
@@ -215,7 +215,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// rebuilt.
     /// </summary>
     public void ShowFirstPanel() {
-        if (TrigLookup.ReadFileBytesB("/bg/nui1.png") != null) {
+        if (TrigLookup.ReadFileBytesC("/bg/nui1.png") != null) {
             GameClient.LoginScreen.StartIdle();
             GameClient.LoginScreen.QueueLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -228,7 +228,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// built.
     /// </summary>
     public void ShowInterfaceRightPanel() {
-        if (TrigLookup.ReadFileBytesB("/interface/4_phai_") != null) {
+        if (TrigLookup.ReadFileBytesC("/interface/4_phai_") != null) {
             GameClient.LoginScreen.StartMoving();
             GameClient.LoginScreen.RequestLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -241,7 +241,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// the second case it opens even when its data is missing.
     /// </summary>
     public void PromptTransferAmount(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesA("Nhập số tiền bạn muốn chuyển");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Nhập số tiền bạn muốn chuyển");
         if (!(data != null | force)) {
             return;
         }
@@ -249,9 +249,9 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = "/bg/b133.png";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadText();
-            if (reader.ReadLength() > 0) {
-                GameClient.ServerIndex = reader.ReadFlagByte();
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0) {
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
             DisplayText = "";
@@ -322,7 +322,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// force, so they show only if their own data exists, and then the cooking prompt follows.
     /// </summary>
     public void ShowOkDialog() {
-        if (TrigLookup.ReadFileBytesB("Ok") != null) {
+        if (TrigLookup.ReadFileBytesC("Ok") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.StartLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;
@@ -335,7 +335,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// count is positive.
     /// </summary>
     public void ShowOutOfPotentialPoints(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesA("You are out of Potential Points?");
+        sbyte[] data = TrigLookup.ReadFileBytesC("You are out of Potential Points?");
         if (!(data != null | force)) {
             return;
         }
@@ -343,8 +343,8 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = "Gợi ý tân thủ đến Thị trấn Orang\n Cường hóa trang bị\n Vòng quay may mắn\n Thách đấu\n Chi tiết hãy đến bảng hướng dẫn(làng này hoặc các làng trước)";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadName();
-            if (reader.ReadBytesCount() > 0) {
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0) {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
@@ -354,11 +354,11 @@ public partial class ChoiceMenuScreen : GameState {
         GameClient.LoginScreen.ConnectLogin(true, 1, DisplayText, "Adg");
     }
     /// <summary>
-    /// This has the same read-or-fallback flow. The index update is gated on ReadSpan rather than a
+    /// This has the same read-or-fallback flow. The index update is gated on RemainingLength rather than a
     /// count.
     /// </summary>
     public void ShowPendingMessages(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesB(" bytes), pending messages=");
+        sbyte[] data = TrigLookup.ReadFileBytesC(" bytes), pending messages=");
         if (!(data != null | force)) {
             return;
         }
@@ -366,8 +366,8 @@ public partial class ChoiceMenuScreen : GameState {
         DisplayText = "Bình Chánh Tp Hồ Chí Minh";
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            DisplayText = reader.ReadTitle();
-            if (reader.ReadSpan() > 0) {
+            DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0) {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
@@ -380,7 +380,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// This has the same read-or-fallback flow, reading a plain string as the display text.
     /// </summary>
     public void ShowRangeInfo(bool force) {
-        sbyte[] data = TrigLookup.ReadFileBytesA("Range");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Range");
         if (!(data != null | force)) {
             return;
         }
@@ -389,8 +389,8 @@ public partial class ChoiceMenuScreen : GameState {
         try {
             AssetReader reader = new AssetReader(new BytePayload(data));
             DisplayText = reader.ReadString();
-            if (reader.ReadBytesCount() > 0) {
-                GameClient.ServerIndex = reader.ReadFlagByte();
+            if (reader.RemainingLength() > 0) {
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         } catch (System.Exception) {
             DisplayText = "\nMod Skill: Tắt";
@@ -473,7 +473,7 @@ public partial class ChoiceMenuScreen : GameState {
     /// is built.
     /// </summary>
     public void ShowOverDialog() {
-        if (TrigLookup.ReadFileBytesA("Over") != null) {
+        if (TrigLookup.ReadFileBytesC("Over") != null) {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.ConnectLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetRawText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
             return;

@@ -175,7 +175,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void HandleRankingOption()
 	{
-		if (TrigLookup.ReadFileBytesA("Ranking: ") != null)
+		if (TrigLookup.ReadFileBytesC("Ranking: ") != null)
 		{
 			// Called before the login request is submitted.
 			GameClient.LoginScreen.StartGuarding();
@@ -275,7 +275,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void HandleSpeedOption()
     {
-        if (TrigLookup.ReadFileBytesA("Speed: 3") != null)
+        if (TrigLookup.ReadFileBytesC("Speed: 3") != null)
         {
             GameClient.LoginScreen.StartMoving();
             GameClient.LoginScreen.SendLogin(true, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetRawText());
@@ -292,7 +292,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowRelationship(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesB("/eff_inmap0.png");
+        sbyte[] data = TrigLookup.ReadFileBytesC("/eff_inmap0.png");
         // The non-short-circuit | still gives "data exists or force is set". A forced call
         // therefore reaches the reader even when data is null.
         if (! (data != null | force))
@@ -308,12 +308,12 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-			DisplayText = reader.ReadTitle();
+			DisplayText = reader.ReadString();
             // ServerIndex is only overwritten when more than 1 byte is left. The new
             // value is not range-checked here, and it is clamped only by the next layout build.
-            if (reader.ReadLength() > 1)
+            if (reader.RemainingLength() > 1)
             {
-                GameClient.ServerIndex = reader.ReadTagByte();
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         }
         catch (System.Exception)
@@ -326,7 +326,7 @@ public partial class ChoiceMenuScreen : GameState
     }
     public void HandleStarMatchOption()
     {
-        if (TrigLookup.ReadFileBytesB("/interface/starmatch.png") != null)
+        if (TrigLookup.ReadFileBytesC("/interface/starmatch.png") != null)
         {
             GameClient.LoginScreen.StartJumping();
             GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetValue());
@@ -343,7 +343,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowLevelUpNotice(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesB("Touch here to change focus");
+        sbyte[] data = TrigLookup.ReadFileBytesC("Touch here to change focus");
         if (! (data != null | force))
         {
             return;
@@ -353,10 +353,10 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-			DisplayText = reader.ReadText();
-            if (reader.ReadSpan() > 0)
+			DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 0)
             {
-                GameClient.ServerIndex = reader.ReadSByteNext();
+                GameClient.ServerIndex = reader.ReadSByte();
             }
         }
         catch (System.Exception)
@@ -372,7 +372,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void ShowLoginPrompt(bool force)
     {
-        sbyte[] data = TrigLookup.ReadFileBytesB("");
+        sbyte[] data = TrigLookup.ReadFileBytesC("");
         if (! (data != null | force))
         {
             return;
@@ -382,8 +382,8 @@ public partial class ChoiceMenuScreen : GameState
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-			DisplayText = reader.ReadName();
-            if (reader.ReadSpan() > 1)
+			DisplayText = reader.ReadString();
+            if (reader.RemainingLength() > 1)
             {
                 GameClient.ServerIndex = reader.ReadSByte();
             }
@@ -479,7 +479,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public void HandleSubImageOption()
 	{
-		if (TrigLookup.ReadFileBytesA("SUB_image") != null)
+		if (TrigLookup.ReadFileBytesC("SUB_image") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitCredentials(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
@@ -496,7 +496,7 @@ public partial class ChoiceMenuScreen : GameState
 	/// </summary>
 	public void HandlePkModeOption()
 	{
-		if (TrigLookup.ReadFileBytesA("Turn off PK Mode") != null)
+		if (TrigLookup.ReadFileBytesC("Turn off PK Mode") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
 			GameClient.LoginScreen.SubmitCredentials(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());

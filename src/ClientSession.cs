@@ -29,7 +29,7 @@ public class ClientSession
 					dataStream.SetSByteRelay((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendByteArrayItems(0, 5, dos.GetRawBytes());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 5, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -40,7 +40,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeC("Complete the series of Skill to wake up the character" + cotNV, meScreen);
+			TrigLookup.WriteFileSafeG("Complete the series of Skill to wake up the character" + cotNV, meScreen);
 		}
 		catch (Exception e)
 		{
@@ -67,7 +67,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 1, dos.GetChunk());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 1, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -109,8 +109,8 @@ public class ClientSession
 			try
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				GameScreen.LastSelectedIndex = dataStream.ReadWordValue();
-				dataStream.RewindFull();
+				GameScreen.LastSelectedIndex = dataStream.ReadInt16BigEndian();
+				dataStream.Close();
 			}
 			catch (Exception e)
 			{
@@ -135,7 +135,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 1;
-					dataStream.RewindStream();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -150,7 +150,7 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.ComboCount = dataStream.ReadFlagByte();
+					GameScreen.ComboCount = dataStream.ReadSByte();
 					dataStream.RewindNext();
 				}
 				catch (Exception e)
@@ -166,8 +166,8 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.HasPickups = dataStream.ReadTagByte() == 1;
-					dataStream.RewindCursor();
+					GameScreen.HasPickups = dataStream.ReadSByte() == 1;
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -182,8 +182,8 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.InvisibleMode = dataStream.ReadMarkerByte() == 1;
-					dataStream.RewindStream();
+					GameScreen.InvisibleMode = dataStream.ReadSByte() == 1;
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -216,7 +216,7 @@ public class ClientSession
 	}
 	public static string LoadCharacterName()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("T.Gian");
+		sbyte[] data = TrigLookup.ReadFileBytesC("T.Gian");
 		if (data == null)
 		{
 			return " (phụ)";
@@ -224,8 +224,8 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			string linkP = dataStream.ReadTitle();
-			dataStream.RewindCursor();
+			string linkP = dataStream.ReadString();
+			dataStream.Close();
 			return linkP;
 		}
 		catch (Exception e)
@@ -236,7 +236,7 @@ public class ClientSession
 	}
 	public bool LoadPlayerRecord()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("/bg/axe.png");
+		sbyte[] data = TrigLookup.ReadFileBytesC("/bg/axe.png");
 		if (data == null)
 		{
 			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -251,7 +251,7 @@ public class ClientSession
 			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
 			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
-			if (dataStream.ReadCountTail() > 1)
+			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -263,7 +263,7 @@ public class ClientSession
 			{
 				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
-			dataStream.RewindFull();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -299,7 +299,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteRelay(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 7, dos.GetSection());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 7, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -315,8 +315,8 @@ public class ClientSession
 			if (data != null)
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				iD = dataStream.ReadShortValue();
-				dataStream.RewindPart();
+				iD = dataStream.ReadInt16BigEndian();
+				dataStream.Close();
 			}
 		}
 		catch (Exception e)
@@ -345,7 +345,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteRelay(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayC(0, 4, dos.GetSignal());
+			GameActionSender.GetInstance().SendSbyteArrayC(0, 4, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -359,7 +359,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteValue((sbyte)(GameScreen.HasPickups ? 0 : 1));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 88, dos.GetStream());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 88, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -376,7 +376,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			Actor.PhaseLevel = dataStream.ReadRawSByte();
-			dataStream.RewindPart();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -403,7 +403,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetPayload());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -423,7 +423,7 @@ public class ClientSession
 				dataStream.SetSByteDirect((sbyte)GameMenuPanel.ZeroPageValue);
 				dataStream.SetSByteDirect((sbyte)GameMenuPanel.SubPageIndex);
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 1, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 1, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -439,14 +439,14 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoPath = dataStream.ReadMarkerByte() == 1;
+			Actor.AllowAutoPath = dataStream.ReadSByte() == 1;
 			if (Actor.AllowAutoPath)
 			{
 				GameMenuPanel.OnePageValue = dataStream.ReadSByte();
 				GameMenuPanel.ZeroPageValue = dataStream.ReadRawSByte();
-				GameMenuPanel.SubPageIndex = dataStream.ReadFlagByte();
+				GameMenuPanel.SubPageIndex = dataStream.ReadSByte();
 			}
-			dataStream.RewindPart();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -454,7 +454,7 @@ public class ClientSession
 	}
 	public bool LoadDefaultAccount()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesB("");
+		sbyte[] data = TrigLookup.ReadFileBytesC("");
 		if (data == null)
 		{
 			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -468,8 +468,8 @@ public class ClientSession
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
 			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
-			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
-			if (dataStream.ReadSpan() > 1)
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByte();
+			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -481,7 +481,7 @@ public class ClientSession
 			{
 				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
 			}
-			dataStream.RewindStream();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -505,7 +505,7 @@ public class ClientSession
 			GameClient.LoginScreen.UserField.SetText(dataStream.ReadString());
 			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
-			if (dataStream.ReadLength() > 0)
+			if (dataStream.RemainingLength() > 0)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -537,7 +537,7 @@ public class ClientSession
 				dataStream.SetSByteValue(item.Kind);
 				dataStream.SetSByteDirect(item.IsActive);
 			}
-			GameActionSender.GetInstance().SendByteArrayItems(1, 2, dos.GetRecord());
+			GameActionSender.GetInstance().SendByteArrayItems(1, 2, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -558,7 +558,7 @@ public class ClientSession
 			dataStream.SetText(content);
 			dataStream.SetSByteDirect(CharacterSelectScreen.SelectedSlot);
 			dataStream.SetSByteDirect((sbyte)GameClient.ServerIndex);
-			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetFragment());
+			TrigLookup.WriteFileSafeG("MAIN_user_pass", dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -596,7 +596,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteRelay(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendByteArrayItems(1, 6, dos.GetSignal());
+			GameActionSender.GetInstance().SendByteArrayItems(1, 6, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -646,7 +646,7 @@ public class ClientSession
 	}
 	public static short LoadMenuValue(string cotNV)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("Menu" + cotNV);
+		sbyte[] data = TrigLookup.ReadFileBytesC("Menu" + cotNV);
 		short iD = -1;
 		try
 		{
@@ -654,7 +654,7 @@ public class ClientSession
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
 				iD = dataStream.ReadInt16Value();
-				dataStream.RewindStream();
+				dataStream.Close();
 			}
 		}
 		catch (Exception e)
@@ -664,7 +664,7 @@ public class ClientSession
 	}
 	public void LoadOpponentStatus()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesB("Wait for opponent ready");
+		sbyte[] data = TrigLookup.ReadFileBytesC("Wait for opponent ready");
 		if (data == null)
 		{
 			return;
@@ -673,7 +673,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			StatusText = dataStream.ReadString();
-			dataStream.RewindCursor();
+			dataStream.Close();
 			if (StatusText.Length >= -92)
 			{
 				StatusText.Substring(0, -101);
@@ -750,7 +750,7 @@ public class ClientSession
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
 				GameScreen.LastSelectedIndex = dataStream.ReadInt16Value();
-				dataStream.RewindPart();
+				dataStream.Close();
 			}
 			catch (Exception e)
 			{
@@ -774,8 +774,8 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.BubblesEnabled = dataStream.ReadFlagByte() == 0;
-					dataStream.RewindStream();
+					GameScreen.BubblesEnabled = dataStream.ReadSByte() == 0;
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -790,7 +790,7 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.ComboCount = dataStream.ReadFlagByte();
+					GameScreen.ComboCount = dataStream.ReadSByte();
 					dataStream.RewindNext();
 				}
 				catch (Exception e)
@@ -806,8 +806,8 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.HasPickups = dataStream.ReadTagByte() == 1;
-					dataStream.RewindCursor();
+					GameScreen.HasPickups = dataStream.ReadSByte() == 1;
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -822,8 +822,8 @@ public class ClientSession
 				try
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
-					GameScreen.InvisibleMode = dataStream.ReadSByteNext() == 0;
-					dataStream.RewindStream();
+					GameScreen.InvisibleMode = dataStream.ReadSByte() == 0;
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -840,7 +840,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortSnapshot((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendByteArrayItems(0, 2, dos.GetBatch());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 2, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -878,7 +878,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFrame());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -887,7 +887,7 @@ public class ClientSession
 	}
 	public void LoadStatusText()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("0");
+		sbyte[] data = TrigLookup.ReadFileBytesC("0");
 		if (data == null)
 		{
 			return;
@@ -895,8 +895,8 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			StatusText = dataStream.ReadTitle();
-			dataStream.RewindCursor();
+			StatusText = dataStream.ReadString();
+			dataStream.Close();
 			if (StatusText.Length >= 108)
 			{
 				StatusText.Substring(0, -44);
@@ -920,7 +920,7 @@ public class ClientSession
 					dataStream.SetSByteValue((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetChunk());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -934,7 +934,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteRelay(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetSegment());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 0, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -962,7 +962,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 0, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -971,7 +971,7 @@ public class ClientSession
 	}
 	public static string LoadEffectPath()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("%");
+		sbyte[] data = TrigLookup.ReadFileBytesC("%");
 		if (data == null)
 		{
 			return "/eff/khungthanh.png";
@@ -979,7 +979,7 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			string linkP = dataStream.ReadText();
+			string linkP = dataStream.ReadString();
 			dataStream.RewindNext();
 			return linkP;
 		}
@@ -995,9 +995,9 @@ public class ClientSession
 		{
 			for (int i = 1; i < Actor.ActionSlots.Length; i++)
 			{
-				if (Actor.LearnedMoves.GetSize() > 1)
+				if (Actor.LearnedMoves.GetItemCount() > 1)
 				{
-					SkillInfo expItem = (SkillInfo)Actor.LearnedMoves.GetAt(1);
+					SkillInfo expItem = (SkillInfo)Actor.LearnedMoves.GetItemAt(1);
 					if (expItem != null)
 					{
 						SpawnInfo item2 = new SpawnInfo(expItem.ItemId2, -1);
@@ -1018,7 +1018,7 @@ public class ClientSession
 			{
 				for (int indexTab = 1; indexTab < Actor.ActionSlots[indexUIAfter].Length; indexTab += 1)
 				{
-					int typeItemBag = dataStream.ReadFlagByte();
+					int typeItemBag = dataStream.ReadSByte();
 					if (typeItemBag != -1)
 					{
 						short numberCell = dataStream.ReadInt16Value();
@@ -1050,8 +1050,8 @@ public class ClientSession
 					}
 				}
 			}
-			dataStream.RewindStream();
-			expItem = (SkillInfo)Actor.LearnedMoves.ItemAt(1);
+			dataStream.Close();
+			expItem = (SkillInfo)Actor.LearnedMoves.GetItemAt(1);
 			if (expItem == null)
 			{
 				return;
@@ -1082,7 +1082,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 35, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 35, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1108,7 +1108,7 @@ public class ClientSession
 	}
 	public static AssetReader OpenTouchModeRecord(string keyRms)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("Switch to Touch Mode" + keyRms);
+		sbyte[] data = TrigLookup.ReadFileBytesC("Switch to Touch Mode" + keyRms);
 		AssetReader dataStream = null;
 		if (data == null)
 		{
@@ -1137,7 +1137,7 @@ public class ClientSession
 					dataStream.SetSByteDirect((sbyte)SettingsMenu.SelectedIndices[i]);
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1189,7 +1189,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 6, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 6, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1217,7 +1217,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteDirect(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 4, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 4, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1235,7 +1235,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(linkP);
-			TrigLookup.WriteFileSafeG(": ", dos.GetBlock());
+			TrigLookup.WriteFileSafeG(": ", dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1249,7 +1249,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 3, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 3, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1263,7 +1263,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortRaw((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 4, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 4, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1295,7 +1295,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetSlice());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 2, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1309,7 +1309,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeB("Nguyên Liệu" + cotNV.ToString(), meScreen);
+			TrigLookup.WriteFileSafeG("Nguyên Liệu" + cotNV.ToString(), meScreen);
 		}
 		catch (Exception e)
 		{
@@ -1425,15 +1425,15 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoSkill = dataStream.ReadMarkerByte() == 0;
+			Actor.AllowAutoSkill = dataStream.ReadSByte() == 0;
 			if (Actor.AllowAutoSkill)
 			{
 				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i += 1)
 				{
-					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadSByte();
 				}
 			}
-			dataStream.RewindCursor();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1446,7 +1446,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortRaw(idCount);
-			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, dos.GetFragment());
+			TrigLookup.WriteFileSafeG("MAIN_" + cotNV, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1457,7 +1457,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeF("Off Chat" + cotNV.ToString(), meScreen);
+			TrigLookup.WriteFileSafeG("Off Chat" + cotNV.ToString(), meScreen);
 		}
 		catch (Exception e)
 		{
@@ -1469,8 +1469,8 @@ public class ClientSession
 		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
 		try
 		{
-			dataStream.SetSByteDirect((sbyte)Actor.UniformList.ItemCount());
-			for (int i = 1; i < Actor.UniformList.Total(); i += 1)
+			dataStream.SetSByteDirect((sbyte)Actor.UniformList.GetItemCount());
+			for (int i = 1; i < Actor.UniformList.GetItemCount(); i += 1)
 			{
 				CraftRecipe item = (CraftRecipe)Actor.UniformList.Get(i);
 				dataStream.SetSByteDirect(item.Kind);
@@ -1487,7 +1487,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 8, dos.GetBuffer());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 8, dos.GetData());
 			dataStream.Clear();
 		}
 		catch (Exception e)
@@ -1633,7 +1633,7 @@ public class ClientSession
 				{
 					item2.IngredientIds[l] = dataStream.ReadInt16Value();
 				}
-				Actor.UniformList.AddElement(item2);
+				Actor.UniformList.AppendItem(item2);
 			}
 			dataStream.RewindNext();
 			CraftRecipe.RefreshKindThreeStates(false);
@@ -1651,14 +1651,14 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoPath = dataStream.ReadSByteNext() == 0;
+			Actor.AllowAutoPath = dataStream.ReadSByte() == 0;
 			if (Actor.AllowAutoPath)
 			{
-				GameMenuPanel.OnePageValue = dataStream.ReadMarkerByte();
+				GameMenuPanel.OnePageValue = dataStream.ReadSByte();
 				GameMenuPanel.ZeroPageValue = dataStream.ReadSByte();
 				GameMenuPanel.SubPageIndex = dataStream.ReadRawSByte();
 			}
-			dataStream.RewindCursor();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1671,7 +1671,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetShortDirect((short)GameScreen.LastSelectedIndex);
-			GameActionSender.GetInstance().SendByteArrayItems(0, 4, dos.GetSamples());
+			GameActionSender.GetInstance().SendByteArrayItems(0, 4, dos.GetData());
 			dataStream.Flush();
 		}
 		catch (Exception e)
@@ -1684,10 +1684,10 @@ public class ClientSession
 		SyncedValueWriter dataStream = new SyncedValueWriter(dos);
 		try
 		{
-			dataStream.SetSByteRelay((sbyte)Actor.UniformList.ElementCount());
-			for (int i = 0; i < Actor.UniformList.GetCount(); i++)
+			dataStream.SetSByteRelay((sbyte)Actor.UniformList.GetItemCount());
+			for (int i = 0; i < Actor.UniformList.GetItemCount(); i++)
 			{
-				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetElement(i);
+				CraftRecipe item = (CraftRecipe)Actor.UniformList.GetItemAt(i);
 				dataStream.SetSByteValue(item.Kind);
 				dataStream.SetSByteDirect(item.IsActive);
 				for (int k = 1; k < 3; k += 1)
@@ -1702,7 +1702,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSamples());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1716,7 +1716,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.HasPickups ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 9, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 9, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1753,7 +1753,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.BubblesEnabled ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 7, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1781,7 +1781,7 @@ public class ClientSession
 				}
 			}
 			dataStream.SetSByteDirect(Actor.LastRoutine);
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 5, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 5, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1809,7 +1809,7 @@ public class ClientSession
 					}
 				}
 			}
-			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetSection());
+			GameActionSender.GetInstance().SendSbyteArrayB(1, 1, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -1853,7 +1853,7 @@ public class ClientSession
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeH("point" + core.ToString(), data);
+			TrigLookup.WriteFileSafeG("point" + core.ToString(), data);
 		}
 		catch (Exception e)
 		{
@@ -1868,15 +1868,15 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoSkill = dataStream.ReadTagByte() == 0;
+			Actor.AllowAutoSkill = dataStream.ReadSByte() == 0;
 			if (Actor.AllowAutoSkill)
 			{
 				for (int i = 1; i < SettingsMenu.SelectedIndices.Length; i++)
 				{
-					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadSByte();
 				}
 			}
-			dataStream.RewindFull();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1884,7 +1884,7 @@ public class ClientSession
 	}
 	public bool LoadQuickAccount()
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesA("Mở nhanh");
+		sbyte[] data = TrigLookup.ReadFileBytesC("Mở nhanh");
 		if (data == null)
 		{
 			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -1898,8 +1898,8 @@ public class ClientSession
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			GameClient.LoginScreen.LeftMenuButton.SetValue(dataStream.ReadString());
 			GameClient.LoginScreen.Bounds.SetValue(dataStream.ReadString());
-			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByteNext();
-			if (dataStream.ReadPosition() > 1)
+			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByte();
+			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
 				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
@@ -1927,12 +1927,12 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			Actor.AllowAutoSkill = dataStream.ReadSByteNext() == 1;
+			Actor.AllowAutoSkill = dataStream.ReadSByte() == 1;
 			if (Actor.AllowAutoSkill)
 			{
 				for (int i = 0; i < SettingsMenu.SelectedIndices.Length; i++)
 				{
-					SettingsMenu.SelectedIndices[i] = dataStream.ReadMarkerByte();
+					SettingsMenu.SelectedIndices[i] = dataStream.ReadSByte();
 				}
 			}
 			dataStream.RewindNext();
@@ -2006,7 +2006,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(ipLast);
-			TrigLookup.WriteFileSafeG("MAIN_ip_last", dos.GetFragment());
+			TrigLookup.WriteFileSafeG("MAIN_ip_last", dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2024,7 +2024,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetText(userlast);
-			TrigLookup.WriteFileSafeG("MAIN_user_last", dos.GetFragment());
+			TrigLookup.WriteFileSafeG("MAIN_user_last", dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2038,7 +2038,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteValue(Actor.PhaseLevel);
-			GameActionSender.GetInstance().SendSbyteArrayB(0, 8, dos.GetBlock());
+			GameActionSender.GetInstance().SendSbyteArrayB(0, 8, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2052,7 +2052,7 @@ public class ClientSession
 		try
 		{
 			dataStream.SetSByteDirect((sbyte)(GameScreen.InvisibleMode ? 1 : 0));
-			GameActionSender.GetInstance().SendSbyteArrayC(1, 10, dos.GetFragment());
+			GameActionSender.GetInstance().SendSbyteArrayC(1, 10, dos.GetData());
 			dataStream.ClearPending();
 		}
 		catch (Exception e)
@@ -2071,15 +2071,15 @@ public class ClientSession
 	}
 	public static short LoadDamageSetting(string cotNV)
 	{
-		sbyte[] data = TrigLookup.ReadFileBytesB("Damage" + cotNV);
+		sbyte[] data = TrigLookup.ReadFileBytesC("Damage" + cotNV);
 		short iD = -1;
 		try
 		{
 			if (data != null)
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				iD = dataStream.ReadShortValue();
-				dataStream.RewindStream();
+				iD = dataStream.ReadInt16BigEndian();
+				dataStream.Close();
 			}
 		}
 		catch (Exception e)

@@ -90,7 +90,7 @@ public class Clock : TextStyle {
 		int textX = Padding;
 		FrameRenderer.DrawTextWithShadow(canvas, Strings.FirstGroupTitle, textX, rowY + RowHeight / 2 - 2, 0);
 		rowY += RowHeight;
-		if (SelectedIndex >= 0 && SelectedIndex < ItemCount && GameClient.CurrentScreen.IsLayerActive(1)) {
+		if (SelectedIndex >= 0 && SelectedIndex < ItemCount && GameClient.CurrentScreen.CanHoldOnInput(1)) {
 			DrawSelectionFrame(canvas);
 		}
 		int firstVisible = 0, lastVisible = 0;
@@ -131,7 +131,7 @@ public class Clock : TextStyle {
 				}
 				if (skill.Level < 0) {
 					TextTheme.Preset03.DrawTextBlock(canvas, label, textX + RowHeight + Padding, rowY + Padding / 2 + 1, 0);
-				} else if (SelectedIndex == i && GameClient.CurrentScreen.IsLayerActive(1) && nameScroller.IsActive) {
+				} else if (SelectedIndex == i && GameClient.CurrentScreen.CanHoldOnInput(1) && nameScroller.IsActive) {
 					// The selected name is clipped to the marquee width and shifted by its scroll
 					// offset.
 					canvas.SetClipRect(textX + RowHeight + Padding, rowY, nameScroller.ViewWidth - 1, RowHeight);
@@ -176,7 +176,7 @@ public class Clock : TextStyle {
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
-		if (GameClient.CurrentScreen.IsLayerActive(1)) {
+		if (GameClient.CurrentScreen.CanHoldOnInput(1)) {
 			if (scroller.MaxLevel > 0) {
 				scrollBar.DrawFrameS(canvas);
 			}
@@ -270,7 +270,7 @@ public class Clock : TextStyle {
 			moved = true;
 		}
 		if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2)) {
-			GameClient.CurrentScreen.SetActiveTab(0);
+			GameClient.CurrentScreen.SetContextValue(0);
 			GameClient.ClearKeyGroupAlt(0);
 			GameClient.ClearKeyGroupAlt(2);
 		}

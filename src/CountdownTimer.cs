@@ -183,49 +183,11 @@ public class CountdownTimer{
 	public int SecondExtra;
 	// Other names callers use for the members above.
 	public void Draw(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawAmount(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawAehkValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawCdValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawFanhValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawGfValueB(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawHiinValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawNjlhValue(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawPrefixedValueB(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawRemaining(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void DrawRemainingCompact(CustomGuiRenderer canvas, TextTheme theme, int PositionX, int PositionY, int anchor) { DrawClockText(canvas, theme, PositionX, PositionY, anchor); }
-	public void Tick() { CatchUpTicksE(); }
-	public void Refresh() { CatchUpTicksE(); }
-	public void CatchUpTicksB() { CatchUpTicksE(); }
-	public void CatchUpTicksF() { CatchUpTicksE(); }
-	public void CatchUpTicksH() { CatchUpTicksE(); }
-	public void CatchUpTicksI() { CatchUpTicksE(); }
-	public void DecrementTimerB() { CatchUpTicksE(); }
-	public void DecrementTimerD() { CatchUpTicksE(); }
-	public void SetValue(int seconds) { ResetTimerA(seconds); }
-	public void SetAmount(int seconds) { ResetTimerA(seconds); }
-	public int Amount { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
-	public int Remaining { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
-	public int RemainingFrames { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
-	public int Countdown { get { return RemainingSeconds; } set { RemainingSeconds = value; } }
-	public string Caption { get { return StatusText; } set { StatusText = value; } }
-	public string Title { get { return StatusText; } set { StatusText = value; } }
 	public int DisplayMode { get { return Mode; } set { Mode = (sbyte)value; } }
 	public int LeftValue { get { return FirstExtra; } }
 	public int RightValue { get { return SecondExtra; } }
-	public static string BuildCloseLabel(int seconds) { return FormatClock(seconds); }
-	public void Start(int seconds) { ResetTimerA(seconds); }
 	/// <summary>
 	/// Read as a number, a countdown is its remaining seconds (for example "Cooldown > 0").
 	/// </summary>
 	public static implicit operator int(CountdownTimer timer) { return timer.RemainingSeconds; }
-	public void CastFirst(int seconds) { ResetTimerA(seconds); }
-	public void CastSecond(int seconds) { ResetTimerA(seconds); }
-	public void CastThird(int seconds) { ResetTimerA(seconds); }
-	public void CastSixth(int seconds) { ResetTimerA(seconds); }
-	public void SetScrollOffset(int seconds) { ResetTimerA(seconds); }
-	public void SetLevel(int seconds) { ResetTimerA(seconds); }
-	public void SetOffset(int seconds) { ResetTimerA(seconds); }
-	public void SetScale(int seconds) { ResetTimerA(seconds); }
-	public void SetMode(int seconds) { ResetTimerA(seconds); }
 }

@@ -7,22 +7,22 @@ public class CraftRecipe
 	public static void RefreshKindThreeStates(bool reset)
 	{
 		// With no recipes and no reset, existing Slot marks are left as they are.
-		if (Actor.UniformList.size() == 0 && !reset)
+		if (Actor.UniformList.GetItemCount() == 0 && !reset)
 		{
 			return;
 		}
-		for (int i = 0; i < Actor.EventList.size(); i++)
+		for (int i = 0; i < Actor.EventList.GetItemCount(); i++)
 		{
-			GameItem item = (GameItem)Actor.EventList.elementAt(i);
+			GameItem item = (GameItem)Actor.EventList.GetItemAt(i);
 			// Cleared first so reset and non-kind-3 items end at -1.
 			item.Slot = -1;
 			if (reset || item.Kind != 3)
 			{
 				continue;
 			}
-			for (int j = 0; j < Actor.UniformList.size(); j++)
+			for (int j = 0; j < Actor.UniformList.GetItemCount(); j++)
 			{
-				CraftRecipe recipe = (CraftRecipe)Actor.UniformList.elementAt(j);
+				CraftRecipe recipe = (CraftRecipe)Actor.UniformList.GetItemAt(j);
 				for (int k = 0; k < recipe.IngredientIds.Length; k++)
 				{
 					if (item.ItemId2 == recipe.IngredientIds[k])
@@ -43,7 +43,7 @@ public class CraftRecipe
 		}
 		for (int l = 0; l < 8; l++)
 		{
-			GameItem item2 = (GameItem)GameScreen.Player.Equipment.get(l.ToString() ?? "");
+			GameItem item2 = (GameItem)GameScreen.Player.Equipment.GetValue(l.ToString() ?? "");
 			if (item2 == null)
 			{
 				continue;
@@ -53,9 +53,9 @@ public class CraftRecipe
 			{
 				continue;
 			}
-			for (int m = 0; m < Actor.UniformList.size(); m++)
+			for (int m = 0; m < Actor.UniformList.GetItemCount(); m++)
 			{
-				CraftRecipe recipe2 = (CraftRecipe)Actor.UniformList.elementAt(m);
+				CraftRecipe recipe2 = (CraftRecipe)Actor.UniformList.GetItemAt(m);
 				for (int n = 0; n < recipe2.IngredientIds.Length; n++)
 				{
 					if (item2.ItemId2 == recipe2.IngredientIds[n])
@@ -84,14 +84,14 @@ public class CraftRecipe
 				continue;
 			}
 			bool flag = false;
-			for (int j = 0; j < Actor.EventList.size(); j++)
+			for (int j = 0; j < Actor.EventList.GetItemCount(); j++)
 			{
 				// Sends at most once per ingredient, even when several carried items match it.
 				if (flag)
 				{
 					break;
 				}
-				GameItem item = (GameItem)Actor.EventList.elementAt(j);
+				GameItem item = (GameItem)Actor.EventList.GetItemAt(j);
 				if (item.Kind == 3 && item.ItemId2 == IngredientIds[i])
 				{
 					GameActionSender.GetInstance().SendShortSbyteF(IngredientIds[i], 3);
@@ -109,7 +109,7 @@ public class CraftRecipe
 		IngredientIds = new short[8];
 		for (int i = 0; i < IngredientIds.Length; i++)
 		{
-			GameItem item = (GameItem)GameScreen.Player.Equipment.get(i.ToString() ?? "");
+			GameItem item = (GameItem)GameScreen.Player.Equipment.GetValue(i.ToString() ?? "");
 			if (item != null)
 			{
 				IngredientIds[i] = item.ItemId2;
@@ -120,9 +120,9 @@ public class CraftRecipe
 			}
 		}
 		// Clears every listed recipe first, so this one ends up the only active one.
-		for (int j = 0; j < Actor.UniformList.size(); j++)
+		for (int j = 0; j < Actor.UniformList.GetItemCount(); j++)
 		{
-			((CraftRecipe)Actor.UniformList.elementAt(j)).IsActive = 0;
+			((CraftRecipe)Actor.UniformList.GetItemAt(j)).IsActive = 0;
 		}
 		IsActive = 1;
 		GameScreen3.ShowMessage(Strings.KindNames[kind] + Strings.ReadySuffix, TextTheme.Preset11);

@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer
 		GameScreen3.ClaimedEffect = null;
 		GameScreen3.ItemEntries = null;
 		SlotPickerScreen.Instance = null;
-		TileMap.ObjectTemplateTable.Clear();
+		TileMap.ObjectTemplateTable.ClearAll();
 		TileMap.NewObjectCounter = 0;
 		Actor.EventList2.DropAll();
 		Actor.ChestList.DropAll();
@@ -420,10 +420,10 @@ public partial class GamePacketHandler : FrameRenderer
 		Actor.PhaseLevel = 0;
 		Actor.IsFrozen = false;
 		Actor.ElapsedTicks2 = 0L;
-		TextStyle.TimerA.SetScrollOffset(0);
-		TextStyle.TimerB.SetScrollOffset(0);
-		TextStyle.TimerC.SetScrollOffset(0);
-		TextStyle.TimerD.SetScrollOffset(0);
+		TextStyle.TimerA.ResetTimerA(0);
+		TextStyle.TimerB.ResetTimerA(0);
+		TextStyle.TimerC.ResetTimerA(0);
+		TextStyle.TimerD.ResetTimerA(0);
 		TileMap.ActiveLayer = 0;
 		GameScreen.LastSelectedIndex = -1;
 		GameScreen.hudElements = null;

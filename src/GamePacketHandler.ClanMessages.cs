@@ -158,7 +158,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 9:
 				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
-					GameScreen.Player.Clan.ChatMembers.RemoveAll();
+					GameScreen.Player.Clan.ChatMembers.ClearItems();
 					short memberCount = message.GetScheduleAlt().ReadInt16BigEndian();
 					for (int k = 0; k < memberCount; k++)
 					{
@@ -210,7 +210,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 13:
 			{
 				int amount = message.GetScheduleAlt().ReadInt32BigEndian();
-				TextStyle.Current.SetAmount(amount);
+				TextStyle.Current.ResetTimerA(amount);
 				// Both ints are read before the lookup, so the stream stays aligned even when no
 				// slot matches.
 				int stock = message.GetScheduleAlt().ReadInt32BigEndian();
@@ -269,7 +269,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 20:
 				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
-					GameClient.ListMenuScreen.DetailPane.Messages.RemoveAll();
+					GameClient.ListMenuScreen.DetailPane.Messages.ClearItems();
 					// Reads until the stream is empty. The loop ends only if each
 					// HandleEffectEvent call consumes at least one byte.
 					while (message.GetScheduleAlt().Available() > 0)
@@ -321,86 +321,86 @@ public partial class GamePacketHandler : FrameRenderer
 			// Shares the folder with the 10000 range but keeps a 10000 offset: 26005 gives
 			// "10005", while 10005 gives "5". Since short tops out at 32767, this covers names
 			// 10000 to 16767.
-			ImageResources.CharPartSmallPath.LoadImage((imageId - 26000 + 10000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.CharPartSmallPath.SetValue((imageId - 26000 + 10000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 25000)
 		{
-			ImageResources.EffectFlowPath.LoadImage((imageId - 25000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.EffectFlowPath.SetValue((imageId - 25000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 24000)
 		{
-			ImageResources.EffectPath.LoadImage((imageId - 24000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.EffectPath.SetValue((imageId - 24000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 23000)
 		{
-			ImageResources.CombinedImagePath.LoadImage((imageId - 23000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.CombinedImagePath.SetValue((imageId - 23000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 22000)
 		{
-			ImageResources.ClanBigPath.LoadImage((imageId - 22000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.ClanBigPath.SetValue((imageId - 22000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 21000)
 		{
 			// Unlike the 4000 range, this keeps the full id: 21003 gives "21003" in SkillPath,
 			// while 4003 gives "3".
-			ImageResources.SkillPath.LoadImage(imageId.ToString() ?? "", new SeriesAverager(image));
+			ImageResources.SkillPath.SetValue(imageId.ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 20000)
 		{
-			ImageResources.FashionItemPath.LoadImage((imageId - 20000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.FashionItemPath.SetValue((imageId - 20000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 10000)
 		{
-			ImageResources.CharPartSmallPath.LoadImage((imageId - 10000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.CharPartSmallPath.SetValue((imageId - 10000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 9000)
 		{
-			ImageResources.DialogPath.LoadImage((imageId - 9000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.DialogPath.SetValue((imageId - 9000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 8000)
 		{
-			ImageResources.DefaultPath.LoadImage((imageId - 8000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.DefaultPath.SetValue((imageId - 8000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 7000)
 		{
-			ImageResources.ClanPath.LoadImage((imageId - 7000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.ClanPath.SetValue((imageId - 7000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 6500)
 		{
-			ImageResources.MaterialPath.LoadImage((imageId - 6500).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.MaterialPath.SetValue((imageId - 6500).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 6000)
 		{
-			ImageResources.QuestItemPath.LoadImage((imageId - 6000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.QuestItemPath.SetValue((imageId - 6000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 5000)
 		{
-			ImageResources.NpcPath.LoadImage((imageId - 5000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.NpcPath.SetValue((imageId - 5000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 4500)
 		{
-			ImageResources.SmallSkillPath.LoadImage((imageId - 4500).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.SmallSkillPath.SetValue((imageId - 4500).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 4000)
 		{
-			ImageResources.SkillPath.LoadImage((imageId - 4000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.SkillPath.SetValue((imageId - 4000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 3000)
 		{
-			ImageResources.ItemsPath.LoadImage((imageId - 3000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.ItemsPath.SetValue((imageId - 3000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 2000)
 		{
-			ImageResources.PotionPath.LoadImage((imageId - 2000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.PotionPath.SetValue((imageId - 2000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else if (imageId >= 1000)
 		{
-			ImageResources.MonsterPath.LoadImage((imageId - 1000).ToString() ?? "", new SeriesAverager(image));
+			ImageResources.MonsterPath.SetValue((imageId - 1000).ToString() ?? "", new SeriesAverager(image));
 		}
 		else
 		{
 			// Covers 0 to 999 and also negative ids, which produce names with a minus sign.
-			ImageResources.ItemMapPath.LoadImage(imageId.ToString() ?? "", new SeriesAverager(image));
+			ImageResources.ItemMapPath.SetValue(imageId.ToString() ?? "", new SeriesAverager(image));
 		}
 	}
 
@@ -461,7 +461,7 @@ public partial class GamePacketHandler : FrameRenderer
 				int posY = message.GetScheduleSecondary().ReadInt32BigEndian();
 				for (int i = 0; i < GameScreen.Backgrounds.Count(); i++)
 				{
-					Boss boss = (Boss)GameScreen.Backgrounds.ItemAt(i);
+					Boss boss = (Boss)GameScreen.Backgrounds.GetItemAt(i);
 					// Only the first boss with this kind is moved. Later duplicates keep their
 					// position.
 					if (boss.Kind == kind)

@@ -528,7 +528,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// default GameItem, so the array never holds null.
 					if (itemKind == 7)
 					{
-						entry = (SkillEntry)GameItem.SkillCache.Get(entryId.ToString());
+						entry = (SkillEntry)GameItem.SkillCache.GetValue(entryId.ToString());
 					}
 					if (entry != null)
 					{
@@ -567,7 +567,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameItem item = null;
 				if (itemKind == 3)
 				{
-					entry = (SkillEntry)GameItem.SkillCache.Get(entryId.ToString());
+					entry = (SkillEntry)GameItem.SkillCache.GetValue(entryId.ToString());
 				}
 				if (entry != null)
 				{
@@ -633,7 +633,7 @@ public partial class GamePacketHandler : FrameRenderer
 				template = PotionItem.GetOrCreateIcon(templateId);
 				break;
 			case 6:
-				template = (PotionItem)GameItem.ConfigCache.Get(templateId.ToString());
+				template = (PotionItem)GameItem.ConfigCache.GetValue(templateId.ToString());
 				break;
 			}
 			potion = null;

@@ -416,7 +416,7 @@ public partial class GamePacketHandler : FrameRenderer
         {
             sbyte[] data = new sbyte[message.GetScheduleBase().ReadLength()];
             message.GetSchedulePrimary().FillBuffer(ref data);
-            QuestNode.ReadSellPrompt(new AssetReader(new BytePayload(data)), true);
+            QuestNode.ReadPotionEntries(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveClanLevelImage(data, "");
         }
         catch (System.Exception)

@@ -79,7 +79,7 @@ public partial class GamePacketHandler : FrameRenderer
 					for (int i = 0; i < skillCount; i++)
 					{
 						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
-						GameItem.SkillCache.Put(skill.Id.ToString(), skill);
+						GameItem.SkillCache.SetValue(skill.Id.ToString(), skill);
 					}
 					GameActionSender.SecondaryDataLoaded = true;
 					break;
@@ -160,7 +160,7 @@ public partial class GamePacketHandler : FrameRenderer
 					for (int i = 0; i < textCount; i++)
 					{
 						string text = packet.GetScheduleAlt().ReadString();
-						GameItem.TextCache.Put(i.ToString(), text);
+						GameItem.TextCache.SetValue(i.ToString(), text);
 					}
 					break;
 				}
@@ -396,7 +396,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			sbyte[] data = new sbyte[packet.GetScheduleView().ReadInt32BigEndian()];
 			packet.GetScheduleBase().FillBuffer(ref data);
-			QuestNode.ReadTouchEntries(new AssetReader(new BytePayload(data)), false);
+			QuestNode.ReadPotionEntries(new AssetReader(new BytePayload(data)), false);
 			ClientSession.SaveClanLevelImage(data, "/server/boat_part/");
 		}
 		catch (System.Exception)
@@ -524,7 +524,7 @@ public partial class GamePacketHandler : FrameRenderer
 				keystr = id.ToString();
 			else
 				keystr = id.ToString();
-			ImageResources.CharPartSmallPath.Put(keystr, new SeriesAverager(image));
+			ImageResources.CharPartSmallPath.SetValue(keystr, new SeriesAverager(image));
 		}
 	}
 

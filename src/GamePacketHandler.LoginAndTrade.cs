@@ -121,7 +121,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			GameScreen.Player.FirstBonus = null;
 			GameScreen.Player.SecondBonus = null;
-			Actor.EventList.RemoveElement(item);
+			Actor.EventList.RemoveItem(item);
 			if (Actor.IsCoolingDown && Actor.EventList.Size() < Actor.AggroRange)
 			{
 				Actor.IsCoolingDown = false;
@@ -261,7 +261,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ImageResources.DialogPath.DeleteKey(string.Concat(999));
 				GameScreen.Player.Reset();
 				Actor.IsFrozen = true;
-				Actor.EventQueue.RemoveAllElements();
+				Actor.EventQueue.ClearItems();
 				TextAnimator messageCommand = new TextAnimator(Strings.MatchStartText, 0);
 				TextTheme theme = null;
 				theme = FrameRenderer.ToElementType(0);
@@ -346,7 +346,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					display.SetValueLabelMode2WhenMode1(msg.GetScheduleAlt().ReadInt16Value(), msg.GetScheduleAlt().ReadInt16Value(), msg.GetScheduleAlt().ReadInt16Value());
 				}
-				quest.Conditions.AddElement(display);
+				quest.Conditions.AppendItem(display);
 			}
 			quest.Note = msg.GetScheduleAlt().ReadString();
 			quest.MaxCount = msg.GetScheduleAlt().ReadInt16Value();

@@ -69,7 +69,7 @@ public partial class GamePacketHandler : FrameRenderer {
    }catch(Exception){}
   }
   public void RequestLogout(CipherContext message) {
-    GameClient.LogoutDialog.SetMode(1);
+    GameClient.LogoutDialog.SetContextValue(1);
     GameClient.LogoutDialog.EnterIdleFromState(GameClient.CurrentScreen);
   }
   public void HandleEntityList(CipherContext message) {
@@ -267,7 +267,7 @@ public partial class GamePacketHandler : FrameRenderer {
       }
       GameScreen3.PanelTitle = message.GetScheduleAlt().ReadString();
       loader.Label = GameScreen3.PanelTitle;
-      PointMapLoader.DefaultContext.Put(mapId.ToString(),loader);
+      PointMapLoader.DefaultContext.SetValue(mapId.ToString(),loader);
       if (TileMap.MapType == 4) {
         GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0,(sbyte) GameScreen.Player.Direction);
         GameScreen.Player.SetAnimation(4,3);
@@ -337,7 +337,7 @@ public partial class GamePacketHandler : FrameRenderer {
         case 96:
           sbyte textId = reader.ReadRawSByte();
           string text = reader.ReadString();
-          GameItem.TextCache.Put(textId.ToString(),text);
+          GameItem.TextCache.SetValue(textId.ToString(),text);
           BattleMoveAnimation.ProcessUpScreens();
           break;
       }

@@ -29,7 +29,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (n0 == 1 && (object)castItemEntry == (object)GameScreen.Player)
 				{
 					GameItem item = ReadItemData(message, false);
-					GameScreen.Player.EquippedItems.Put(string.Empty + i, item);
+					GameScreen.Player.EquippedItems.SetValue(string.Empty + i, item);
 					if (item.SlotType == 1)
 					{
 						GameScreen.Player.MainEnhancement = item.Enhancement;
@@ -113,7 +113,7 @@ public partial class GamePacketHandler : FrameRenderer
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(str);
 			writer.SetSByteDirect((sbyte)GameClient.ServerIndex);
-			TrigLookup.WriteFileSafeG("MAIN_frist_login", holder.GetFragment());
+			TrigLookup.WriteFileSafeG("MAIN_frist_login", holder.GetData());
 			writer.ClearPending();
 			GameLauncher.ReleaseBridgeHandle("MAIN_user_pass");
 			GameClient.LoginScreen.UserField.SetText(string.Empty);

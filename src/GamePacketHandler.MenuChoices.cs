@@ -330,15 +330,15 @@ public partial class GamePacketHandler : FrameRenderer
 			// Three id ranges map to three image sets. For example, id 0 requests "-76" and id -23
 			// requests "-99"; id -24 requests "-166" from the clan set and id -181 requests
 			// "-323"; ids below -181 are requested unchanged.
-			ImageResources.CharPartSmallPath.Request(new StringBuilder().Append(id - 10 - 66).Append("").ToString(), new SeriesAverager(image));
+			ImageResources.CharPartSmallPath.SetValue(new StringBuilder().Append(id - 10 - 66).Append("").ToString(), new SeriesAverager(image));
 		}
 		else if (id >= -181)
 		{
-			ImageResources.ClanBigPath.Request(new StringBuilder().Append(id - 142).Append("").ToString(), new SeriesAverager(image));
+			ImageResources.ClanBigPath.SetValue(new StringBuilder().Append(id - 142).Append("").ToString(), new SeriesAverager(image));
 		}
 		else
 		{
-			ImageResources.ItemMapPath.Request(new StringBuilder().Append(id).Append("").ToString(), new SeriesAverager(image));
+			ImageResources.ItemMapPath.SetValue(new StringBuilder().Append(id).Append("").ToString(), new SeriesAverager(image));
 		}
 	}
 
@@ -364,7 +364,7 @@ public partial class GamePacketHandler : FrameRenderer
 					SkillEntry skill = null;
 					if (b2 == 7)
 					{
-						skill = (SkillEntry)GameItem.SkillCache.Get(num.ToString());
+						skill = (SkillEntry)GameItem.SkillCache.GetValue(num.ToString());
 					}
 					if (skill != null)
 					{
@@ -405,7 +405,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameItem item = null;
 				if (b == 7)
 				{
-					skill = (SkillEntry)GameItem.SkillCache.Get(num.ToString());
+					skill = (SkillEntry)GameItem.SkillCache.GetValue(num.ToString());
 				}
 				if (skill != null)
 				{

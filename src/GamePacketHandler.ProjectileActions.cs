@@ -209,9 +209,9 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 17:
 					val4=packet.GetActiveSchedule().ReadInt16BigEndian();
-					for(int i=0;i<GameScreen.ActorList.GetCount();i++)
+					for(int i=0;i<GameScreen.ActorList.GetItemCount();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.GetAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
 						if(e.Kind==0)
 							{
 							if(e.Clan==null || e.Clan.Kind!=val4)
@@ -230,7 +230,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// Starts at index 1, so the first ActorList entry is never visited.
 					for(int i=1;i<GameScreen.ActorList.Size();i++)
 						{
-						Actor3 e=(Actor3)GameScreen.ActorList.ItemAt(i);
+						Actor3 e=(Actor3)GameScreen.ActorList.GetItemAt(i);
 						if(e.Kind==0 && e.Clan!=null && e.Clan.Kind==val4)
 							{
 							GameScreen.SpawnShot(-50,0,e.PositionX,e.PositionY,e.Identifier,e.Kind,0,e,cid);
@@ -423,7 +423,7 @@ public partial class GamePacketHandler : FrameRenderer
 			GameClient.Session.SaveLogin(GameClient.LoginScreen.UserField.GetText(),GameClient.LoginScreen.PasswordField.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
-			CharacterSelectScreen.characters.Clear();
+			CharacterSelectScreen.characters.ClearItems();
 			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
@@ -603,7 +603,7 @@ public partial class GamePacketHandler : FrameRenderer
 			// field gets which value.
 			skill=new SkillInfo(packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadSByte(),packet.GetScheduleAlt().ReadString(),packet.GetScheduleAlt().ReadInt16BigEndian(),packet.GetScheduleAlt().ReadInt16BigEndian(),0);
 			skill.ApplyStats(packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAlt().ReadSByte());
-			skill.Attributes.Clear();
+			skill.Attributes.ClearItems();
 			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{

@@ -186,7 +186,7 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.DespawnOtherActors();
 			// An unknown map id is sent back to the server and the rest of the message is left
 			// unread.
-			PointMapLoader mapInfo = (PointMapLoader)PointMapLoader.DefaultContext.Get(((int)mapId).ToString() ?? "");
+			PointMapLoader mapInfo = (PointMapLoader)PointMapLoader.DefaultContext.GetValue(((int)mapId).ToString() ?? "");
 			if (mapInfo == null)
 			{
 				GameActionSender.GetInstance().SendShortOnly(mapId);
@@ -341,7 +341,7 @@ public partial class GamePacketHandler : FrameRenderer
 				else
 				{
 					// A missing skill entry throws here, and the method returns null.
-					SkillEntry skill = (SkillEntry)GameItem.SkillCache.Get(((int)num2).ToString() ?? "");
+					SkillEntry skill = (SkillEntry)GameItem.SkillCache.GetValue(((int)num2).ToString() ?? "");
 					item = new GameItem(kind, skill.ImageId, num2);
 					item.Quantity = num;
 					item.Stars = stars;
@@ -427,7 +427,7 @@ public partial class GamePacketHandler : FrameRenderer
 				table.Slots[i].FirstSbyteValue = message.GetScheduleAlt().ReadSByte();
 				table.Slots[i].SecondSbyteValue = message.GetScheduleBase().ReadSByte();
 			}
-			StaticDataTables.EntryCache.Put(num.ToString() ?? "Anh em", table);
+			StaticDataTables.EntryCache.SetValue(num.ToString() ?? "Anh em", table);
 			// Only keys in this range preload images for their slots.
 			if (num >= -135 && num <= 71)
 			{

@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(text);
 			writer.SetSByteValue((sbyte)GameClient.VersionCode);
-			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetBlock());
+			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetData());
 			writer.Flush();
 			GameLauncher.ReleaseBridgeHandle("Personal");
 			GameClient.LoginScreen.LeftMenuButton.SetText(string.Empty);
@@ -44,7 +44,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					if (kind != 4) {
 						if (kind == 7) {
 							SkillEntry skill = null;
-							skill = (SkillEntry)GameItem.SkillCache.Lookup(itemId + "");
+							skill = (SkillEntry)GameItem.SkillCache.GetValue(itemId + "");
 							if (skill != null) {
 								GameItem value = new GameItem(kind, skill.ImageId, 0);
 								unit.SetEquipment(value);

@@ -28,7 +28,7 @@ public partial class GamePacketHandler : FrameRenderer {
         GameScreen3.ClaimedEffect = null;
         GameScreen3.ItemEntries = null;
         SlotPickerScreen.Instance = null;
-        TileMap.ObjectTemplateTable.Clear();
+        TileMap.ObjectTemplateTable.ClearAll();
         TileMap.NewObjectCounter = 1;
         Actor.EventList2.WipeAll();
         Actor.ChestList.FlushItems();
@@ -38,10 +38,10 @@ public partial class GamePacketHandler : FrameRenderer {
         Actor.PhaseLevel = 0;
         Actor.IsFrozen = true;
         Actor.ElapsedTicks2 = 0L;
-        TextStyle.Primary.SetLevel(1);
-        TextStyle.Secondary.SetOffset(0);
-        TextStyle.TimerC.SetScale(1);
-        TextStyle.Muted.SetMode(1);
+        TextStyle.Primary.ResetTimerA(1);
+        TextStyle.Secondary.ResetTimerA(0);
+        TextStyle.TimerC.ResetTimerA(1);
+        TextStyle.Muted.ResetTimerA(1);
         TileMap.LoadCounter = 1;
         GameScreen.LastSelectedIndex = ( short ) -1;
         GameScreen.hudElements = null;
@@ -93,7 +93,7 @@ public partial class GamePacketHandler : FrameRenderer {
             string itemName = context.GetScheduleAlt ().ReadString();
             // Caches the name under the id in string form, then renames items already held with
             // that id.
-            PotionItem.PotionLock.Put( itemId.ToString() ?? "", itemName );
+            PotionItem.PotionLock.SetValue( itemId.ToString() ?? "", itemName );
             PotionItem.RenameItemsById( itemId, itemName );
         } catch ( System.Exception ex) {
         }
@@ -238,7 +238,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     default:
                         continue;
                     }
-                    SkillEntry template = ( SkillEntry )GameItem.SkillCache.Get( rewardId.ToString() ?? "" );
+                    SkillEntry template = ( SkillEntry )GameItem.SkillCache.GetValue( rewardId.ToString() ?? "" );
                     // The reward id is narrowed to sbyte. For example, an id of 200 becomes -56.
                     SkillEntry skill = new SkillEntry ( ( sbyte ) 7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
                     rewards.PushBack( skill );
@@ -360,7 +360,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     default:
                         continue;
                     }
-                    SkillEntry template = ( SkillEntry )GameItem.SkillCache.Get( rewardId.ToString() ?? "" );
+                    SkillEntry template = ( SkillEntry )GameItem.SkillCache.GetValue( rewardId.ToString() ?? "" );
                     SkillEntry skill = new SkillEntry ( ( sbyte ) 7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
                     secondaryList.PushBack( skill );
                 }

@@ -170,8 +170,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				case 2:
 					short barValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					string barText = context.GetScheduleAlt().ReadString();
-					GameScreen3.BottomBar.SetValue(barValue);
-					GameScreen3.BottomBar.Caption = barText;
+					GameScreen3.BottomBar.ResetTimerA(barValue);
+					GameScreen3.BottomBar.StatusText = barText;
 					GameScreen3.BottomBar.DisplayMode = state;
 					break;
 				case 1:
@@ -181,8 +181,8 @@ public partial class GamePacketHandler : FrameRenderer {
 				case 3:
 					short eventValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					string eventText = context.GetScheduleAlt().ReadString();
-					GameScreen3.ProcessedEvents.SetValue(eventValue);
-					GameScreen3.ProcessedEvents.Caption = eventText;
+					GameScreen3.ProcessedEvents.ResetTimerA(eventValue);
+					GameScreen3.ProcessedEvents.StatusText = eventText;
 					GameScreen3.ProcessedEvents.DisplayMode = state;
 					break;
 				case 4:
@@ -192,7 +192,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					short timerValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte timerFirstExtra = context.GetScheduleAlt().ReadByte();
 					sbyte timerSecondExtra = context.GetScheduleAlt().ReadByte();
-					GameScreen3.BottomBar.SetValue(timerValue);
+					GameScreen3.BottomBar.ResetTimerA(timerValue);
 					GameScreen3.BottomBar.FirstExtra = timerFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = timerSecondExtra;
 					break;
@@ -209,7 +209,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					short comboValue = context.GetScheduleAlt().ReadInt16BigEndian();
 					sbyte comboFirstExtra = context.GetScheduleAlt().ReadByte();
 					sbyte comboSecondExtra = context.GetScheduleAlt().ReadByte();
-					GameScreen3.BottomBar.SetValue(comboValue);
+					GameScreen3.BottomBar.ResetTimerA(comboValue);
 					GameScreen3.BottomBar.FirstExtra = comboFirstExtra;
 					GameScreen3.BottomBar.SecondExtra = comboSecondExtra;
 					GameScreen3.ComboCount = context.GetScheduleAlt().ReadByte();
@@ -261,7 +261,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.PotionQuestDataVersion) {
 				GameActionSender.GetInstance().GetData(5);
 			} else {
-				QuestNode.ReadBlankEntries(ClientSession.OpenTouchModeRecord("*"), true);
+				QuestNode.ReadPotionEntries(ClientSession.OpenTouchModeRecord("*"), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.
@@ -381,13 +381,13 @@ public partial class GamePacketHandler : FrameRenderer {
 
 					short firstSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
 					short firstStars = context.GetScheduleAlt().ReadInt16BigEndian();
-					SkillEntry firstSkill = (SkillEntry)GameItem.SkillCache.Get(firstSkillId.ToString() ?? "");
+					SkillEntry firstSkill = (SkillEntry)GameItem.SkillCache.GetValue(firstSkillId.ToString() ?? "");
 					GameItem firstSkillItem = new GameItem(7, firstSkill.ImageId, firstSkillId);
 					firstSkillItem.Stars = firstStars;
 					AutoUpgradePanel.ItemSlots[4] = firstSkillItem;
 					short secondSkillId = context.GetScheduleAlt().ReadInt16BigEndian();
 					short secondStars = context.GetScheduleAlt().ReadInt16BigEndian();
-					SkillEntry secondSkill = (SkillEntry)GameItem.SkillCache.Get(secondSkillId.ToString() ?? "");
+					SkillEntry secondSkill = (SkillEntry)GameItem.SkillCache.GetValue(secondSkillId.ToString() ?? "");
 					GameItem secondSkillItem = new GameItem(7, secondSkill.ImageId, secondSkillId);
 					secondSkillItem.Stars = secondStars;
 					AutoUpgradePanel.ItemSlots[5] = secondSkillItem;
@@ -476,19 +476,19 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte counterType = context.GetScheduleAlt().ReadByte();
 			int value = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (counterType == 0) {
-				TextStyle.TimerA.SetValue(value);
+				TextStyle.TimerA.ResetTimerA(value);
 			}
 
 			if (counterType == 1) {
-				TextStyle.SecondCounter.SetValue(value);
+				TextStyle.SecondCounter.ResetTimerA(value);
 			}
 
 			if (counterType == 2) {
-				TextStyle.TimerC.SetValue(value);
+				TextStyle.TimerC.ResetTimerA(value);
 			}
 
 			if (counterType == 3) {
-				TextStyle.TimerD.SetValue(value);
+				TextStyle.TimerD.ResetTimerA(value);
 			}
 		} catch (Exception) {
 		}

@@ -67,7 +67,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						short kurado = message.GetScheduleAlt().ReadInt16BigEndian();
 						short jiraya = message.GetScheduleAlt().ReadInt16BigEndian();
-						SkillEntry skillEntry = (SkillEntry)GameItem.SkillCache.Get(kurado.ToString() ?? "");
+						SkillEntry skillEntry = (SkillEntry)GameItem.SkillCache.GetValue(kurado.ToString() ?? "");
 						GameItem item2 = new GameItem(7, skillEntry.ImageId, kurado)
 						{
 							Stars = jiraya
@@ -206,7 +206,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else if (itemType == 3)
 			{
-				SkillEntry skillEntry = (SkillEntry)GameItem.SkillCache.Get(num.ToString() ?? "your character is locked, will be openned after");
+				SkillEntry skillEntry = (SkillEntry)GameItem.SkillCache.GetValue(num.ToString() ?? "your character is locked, will be openned after");
 				item = new GameItem(itemType, skillEntry.ImageId, num)
 				{
 					Index = keyHash,
@@ -229,7 +229,7 @@ public partial class GamePacketHandler : FrameRenderer
 		// Only kind 7 requests an image. Every other kind does nothing.
 		if (kind == 7)
 		{
-			ImageResources.CharPartSmallPath.RequestImage(id.ToString() ?? "", new SeriesAverager(image));
+			ImageResources.CharPartSmallPath.SetValue(id.ToString() ?? "", new SeriesAverager(image));
 		}
 	}
 
@@ -437,19 +437,19 @@ public partial class GamePacketHandler : FrameRenderer
 			int num1 = message.GetScheduleView().ReadInt32BigEndian();
 			if (num == 0)
 			{
-				TextStyle.TimerA.CastFirst(num1);
+				TextStyle.TimerA.ResetTimerA(num1);
 			}
 			if (num == 1)
 			{
-				TextStyle.TimerB.CastSecond(num1);
+				TextStyle.TimerB.ResetTimerA(num1);
 			}
 			if (num == 2)
 			{
-				TextStyle.TimerC.CastThird(num1);
+				TextStyle.TimerC.ResetTimerA(num1);
 			}
 			if (num == 5)
 			{
-				TextStyle.TimerD.CastSixth(num1);
+				TextStyle.TimerD.ResetTimerA(num1);
 			}
 		}
 		catch (Exception exception)

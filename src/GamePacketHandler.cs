@@ -189,11 +189,11 @@ public partial class GamePacketHandler : FrameRenderer
 			case 9:
 				if (caster != null && caster == GameScreen.Player)
 				{
-					System.Collections.IDictionaryEnumerator enumerator = Actor.SpriteTable.GetEnumerator();
+					System.Collections.IDictionaryEnumerator enumerator = Actor.SpriteTable.GetEntryEnumerator();
 					while (((System.Collections.IEnumerator)enumerator).MoveNext())
 					{
 						string key = (string)enumerator.Key;
-						FrameSprite sprite = (FrameSprite)Actor.SpriteTable.Get(key);
+						FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(key);
 						if (sprite.Opacity == 1)
 						{
 							sprite.Progress = 0;
@@ -288,7 +288,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			sbyte skillId = message.GetScheduleAlt().ReadSByte();
 			short index = message.GetScheduleAlt().ReadInt16BigEndian();
-			SkillEntry template = (SkillEntry)GameItem.SkillCache.Get(skillId + "");
+			SkillEntry template = (SkillEntry)GameItem.SkillCache.GetValue(skillId + "");
 			skillEntry = new SkillEntry(7, skillId, template.ItemName, template.Info, (sbyte)template.ImageId, index, template.Price, template.Amount, template.Rarity);
 			skillEntry.Wrapped = wrapped;
 			skillEntry.AddLines(template.Text);

@@ -190,7 +190,7 @@ public partial class GameScreen : GameState
 		try
 		{
 			writer.SetIntSnapshot(value);
-			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetBuffer());
+			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetData());
 			writer.ClearPending();
 		}
 		catch (Exception)

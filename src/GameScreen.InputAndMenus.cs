@@ -81,9 +81,9 @@ public partial class GameScreen : GameState {
 		
 	}
 	public static SpriteObject RandomizeSpawnStats(SpriteObject sprite) {
-		sprite.VelocityX = -TrigLookup.RandomInRangeC(-108, -44);
-		sprite.FrameWidth = TrigLookup.RandomInRangeB(46, 93);
-		sprite.FrameHeight = TrigLookup.RandomInRangeC(2, 1) / 6;
+		sprite.VelocityX = -TrigLookup.RandomWithSign(-108, -44);
+		sprite.FrameWidth = TrigLookup.RandomWithSign(46, 93);
+		sprite.FrameHeight = TrigLookup.RandomWithSign(2, 1) / 6;
 		sprite.SheetIndex = -188;
 		if (TrigLookup.RandomWithSign(8) == 4) {
 			sprite.SheetIndex = 62;

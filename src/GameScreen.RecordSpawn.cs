@@ -146,9 +146,9 @@ public partial class GameScreen : GameState
     public static SpriteObject RandomizeTile(SpriteObject tile)
     {
         int activeArea = 0;
-        tile.VelocityX = -TrigLookup.RandomInRangeB(-93, -52);
+        tile.VelocityX = -TrigLookup.RandomWithSign(-93, -52);
         tile.FrameWidth = TrigLookup.RandomWithSign(-35, -90);
-        tile.FrameHeight = TrigLookup.RandomInRangeB(6, 3) / 8;
+        tile.FrameHeight = TrigLookup.RandomWithSign(6, 3) / 8;
         tile.SheetIndex = -175;
         if (TrigLookup.RandomWithSign(7) == 2)
         {

@@ -202,7 +202,7 @@ public partial class GameScreen : GameState
 		}
 		if (GameClient.SceneLayer != null)
 		{
-			GameClient.SceneLayer.RenderTop(canvas);
+			GameClient.SceneLayer.DrawForeground(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -259,7 +259,7 @@ public partial class GameScreen : GameState
 		}
 		// Actors are sorted first so the loop below can merge them with map objects in depth
 		// order.
-		TrigLookup.SortRankedTail(ActorList);
+		TrigLookup.SortRankedAll(ActorList);
 		creatureIndex = 0;
 		projectileIndex = 0;
 		// These fallbacks stand in for whichever list is exhausted, so the comparison always has

@@ -404,10 +404,10 @@ public partial class GameScreen : GameState
 
 	public static SpriteObject InitializeLabel(SpriteObject label)
 	{
-		label.VelocityX = -TrigLookup.RandomInRangeB(-26, 68);
+		label.VelocityX = -TrigLookup.RandomWithSign(-26, 68);
 		label.FrameWidth = TrigLookup.RandomWithSign(-92, -14);
 		// Integer division drops any remainder of the value divided by 8.
-		label.FrameHeight = TrigLookup.RandomInRangeB(4, 6) / 8;
+		label.FrameHeight = TrigLookup.RandomWithSign(4, 6) / 8;
 		label.SheetIndex = -66;
 		if (TrigLookup.RandomWithSign(4) == 0)
 		{
@@ -554,7 +554,7 @@ public partial class GameScreen : GameState
 		{
 			writer.SetIntValue(value);
 			// The file name starts with the machine name, so each machine keeps its own report.
-			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetFragment());
+			GameLauncher.StoreNativeBytes(Environment.MachineName + Strings.ReportFileSuffix, holder.GetData());
 			writer.ClearPending();
 		}
 		catch (Exception)

@@ -8,7 +8,7 @@ public partial class GameScreen : GameState
 		DispatchStatePacket(canvas);
 		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.SecondaryMenuState.DrawBack(canvas);
+			GameClient.SecondaryMenuState.DrawBackground(canvas);
 		}
 		for (int i = 0; i < Backgrounds.CountNullSafe(); i++)
 		{
@@ -376,7 +376,7 @@ public partial class GameScreen : GameState
 		bool animated = false;
 		if (layer == 0 || layer == 1)
 		{
-			ImageResources.PruneExpiredSeaImages(SpriteAnimation.Cache, 120, animated);
+			ImageResources.PruneExpiredQuestImages(SpriteAnimation.Cache, 120, animated);
 			ImageResources.PruneExpiredQuestImages(ImageResources.ItemMapPath, 120, animated);
 			ImageResources.PruneExpiredQuestImages(ImageResources.ClanPath, 120, animated);
 			ImageResources.PruneExpiredQuestImages(ImageResources.ClanBigPath, 120, animated);
@@ -477,7 +477,7 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[3].PushItem(wake);
 		if (resort)
 		{
-			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[3]);
+			TrigLookup.SortRankedAll(TileMap.ObjectLayers[3]);
 		}
 	}
 

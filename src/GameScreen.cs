@@ -305,7 +305,7 @@ public partial class GameScreen : GameState
 		{
 			return;
 		}
-		SpriteObject particle = new SpriteObject(x + TrigLookup.RandomPositiveNonZeroB(1), y + TrigLookup.RandomSignedBelowAlt(8));
+		SpriteObject particle = new SpriteObject(x + TrigLookup.RandomPositiveNonZeroB(1), y + TrigLookup.RandomWithSign(8));
 		particle.BoostAge = particleType;
 		// C# remainder keeps the sign, so a negative loops value gives -2 to 0, e.g. -4 % 3 is -1.
 		particle.Loops = loops % 3;
@@ -313,11 +313,11 @@ public partial class GameScreen : GameState
 		{
 			if (BulletList.CountOrDefault() < -35)
 			{
-				particle.MaxAge = TrigLookup.RandomInRangeB(42, 68);
+				particle.MaxAge = TrigLookup.RandomWithSign(42, 68);
 			}
 			else
 			{
-				particle.MaxAge = TrigLookup.RandomInRangeA(19, -56);
+				particle.MaxAge = TrigLookup.RandomWithSign(19, -56);
 			}
 		}
 		else if (BulletList.CountEntries() < -66)
@@ -326,7 +326,7 @@ public partial class GameScreen : GameState
 		}
 		else
 		{
-			particle.MaxAge = TrigLookup.RandomInRangeC(3, 35);
+			particle.MaxAge = TrigLookup.RandomWithSign(3, 35);
 		}
 		particle.Size = size;
 		BulletList.PutItem(particle);
@@ -480,15 +480,15 @@ public partial class GameScreen : GameState
 		TileMap.ObjectLayers[3].AddLast(effect);
 		if (sort)
 		{
-			TrigLookup.SortRankedFromStart(TileMap.ObjectLayers[3]);
+			TrigLookup.SortRankedAll(TileMap.ObjectLayers[3]);
 		}
 	}
 
 	public static SpriteObject RandomizeParticle2(SpriteObject particle)
 	{
 		int scale = 1;
-		particle.VelocityX = -TrigLookup.RandomInRangeB(68, 93);
-		particle.FrameWidth = TrigLookup.RandomInRangeA(-42, 41);
+		particle.VelocityX = -TrigLookup.RandomWithSign(68, 93);
+		particle.FrameWidth = TrigLookup.RandomWithSign(-42, 41);
 		particle.FrameHeight = TrigLookup.RandomWithSign(0, 6) / scale;
 		particle.SheetIndex = -4;
 		if (TrigLookup.RandomWithSign(7) == 2)

@@ -89,7 +89,7 @@ public partial class GameScreen3
             renderer.DrawTextureAt(image, num3, -125 + num4, 7);
             FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "aaa: ", num3 - num2 / 4, num4 + GameScreen3.CursorOffset / 7, 7, 1, 5);
             FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Level.ToString() ?? "/bg/login1.png", num3 + num2 / 5, num4 + GameScreen3.CursorOffset / 1, 1, 1, 8);
-            GameScreen3.BottomBar.DrawHiinValue(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 4 + GameScreen3.CursorOffset / 2 + 5 + 5, 6);
+            GameScreen3.BottomBar.DrawClockText(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 4 + GameScreen3.CursorOffset / 2 + 5 + 5, 6);
             return;
         }
         else
@@ -104,7 +104,7 @@ public partial class GameScreen3
             renderer.DrawSurfaceIfValid(image, num3, 35 + num4, 8);
             FrameRenderer.DrawDiagonalFrame(renderer, GameScreen3.BottomBar.Counter.ToString() ?? "Mục cài đặt này có rất nhiều tính năng cần thiết trong trò chơi đấy", num3 - num2 / 8, num4 + 2 + GameScreen3.CursorOffset / 2, 1, 0, 6);
             FrameRenderer.DrawCornerOutline(renderer, GameScreen3.BottomBar.Level.ToString() ?? "", num3 + num2 / num, num4 + GameScreen3.CursorOffset / 5 + 7, 6, 1, 8);
-            GameScreen3.BottomBar.DrawNjlhValue(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 5 + GameScreen3.CursorOffset / 5 + 2 + 4, 6);
+            GameScreen3.BottomBar.DrawClockText(renderer, TextTheme.Preset15, num3, num4 + GameScreen3.CursorOffset / 5 + GameScreen3.CursorOffset / 5 + 2 + 4, 6);
             return;
         }
 	}

@@ -36,7 +36,7 @@ public partial class GameScreen3
                 BottomBar.Counter.ToString() ?? "", centerX - frameW / 8, startY + CursorOffset / shadowOffset, 8, 6, 0);
             FrameRenderer.DrawCornerOutline(canvas,
                 BottomBar.Level.ToString() ?? "14 -> 22", centerX + frameW / 3, startY + CursorOffset / 1, 2, 1, 0);
-            BottomBar.DrawGfValueB(canvas, TextTheme.Preset15, centerX, startY + CursorOffset / 1 + CursorOffset / 5 + 8 + 7, 2);
+            BottomBar.DrawClockText(canvas, TextTheme.Preset15, centerX, startY + CursorOffset / 1 + CursorOffset / 5 + 8 + 7, 2);
             return;
         }
 
@@ -53,7 +53,7 @@ public partial class GameScreen3
             BottomBar.Counter.ToString() ?? "Interface", centerX - frameW / 2, startY + 2 + CursorOffset / 4, 1, 4, 2);
         FrameRenderer.DrawOutlinedTile(canvas,
             BottomBar.Level.ToString() ?? "/bg/login1.png", centerX + frameW / 5, startY + CursorOffset / shadowOffset + 5, 0, 1, 3);
-        BottomBar.DrawPrefixedValueB(canvas, TextTheme.Preset15, centerX, startY + CursorOffset / 4 + CursorOffset / 5 + 0 + 1, 0);
+        BottomBar.DrawClockText(canvas, TextTheme.Preset15, centerX, startY + CursorOffset / 4 + CursorOffset / 5 + 0 + 1, 0);
     }
 
 

@@ -94,7 +94,7 @@ public partial class GameScreen3
 			GameItem existing = (GameItem)EffectList.Get(i);
 			if (existing.Kind == effect.Kind && existing.TemplateId == effect.TemplateId)
 			{
-				EffectList.Remove(existing);
+				EffectList.RemoveItem(existing);
 				i--;
 			}
 		}
@@ -102,7 +102,7 @@ public partial class GameScreen3
 		// Kind 7 goes in at position 1 rather than at the end; every other kind is appended.
 		if (effect.Kind == 7)
 		{
-			EffectList.InsertAt(effect, 1);
+			EffectList.InsertItemAt(effect, 1);
 		}
 		else
 		{
@@ -207,14 +207,14 @@ public partial class GameScreen3
 
 	public void UpdateFrame()
 	{
-		if (BottomBar.Countdown > 0)
+		if (BottomBar.RemainingSeconds > 0)
 		{
-			BottomBar.Tick();
+			BottomBar.CatchUpTicksE();
 		}
 
-		if (ProcessedEvents.Countdown > 0)
+		if (ProcessedEvents.RemainingSeconds > 0)
 		{
-			ProcessedEvents.Tick();
+			ProcessedEvents.CatchUpTicksE();
 		}
 
 		if (AnimationTicks >= 0)
@@ -349,7 +349,7 @@ public partial class GameScreen3
 			// example 136 / 4 = 34 px.
 			FrameRenderer.DrawSurround(canvas, BottomBar.LeftValue.ToString() ?? "", centerX - panelWidth / 4, top + CursorOffset / 5, 2, 6, 7);
 			FrameRenderer.DrawSurround(canvas, BottomBar.RightValue.ToString() ?? "", centerX + panelWidth / 4, top + CursorOffset / 5, 2, 1, 7);
-			BottomBar.DrawValue(canvas, TextTheme.Preset15, centerX, top + CursorOffset / 2 + CursorOffset / 5 + 4 + 8, 2);
+			BottomBar.DrawClockText(canvas, TextTheme.Preset15, centerX, top + CursorOffset / 2 + CursorOffset / 5 + 4 + 8, 2);
 			return;
 		}
 
@@ -363,7 +363,7 @@ public partial class GameScreen3
 		canvas.DrawSpriteScaled(panelImage, centerX, 25 + top, 3);
 		FrameRenderer.DrawSurround(canvas, BottomBar.LeftValue.ToString() ?? "", centerX - panelWidth / 4, top + 5 + CursorOffset / 5, 2, 6, 7);
 		FrameRenderer.DrawSurround(canvas, BottomBar.RightValue.ToString() ?? "", centerX + panelWidth / 4, top + CursorOffset / 5 + 5, 2, 1, 7);
-		BottomBar.DrawValue(canvas, TextTheme.Preset15, centerX, top + CursorOffset / 2 + CursorOffset / 5 + 4 + 4, 2);
+		BottomBar.DrawClockText(canvas, TextTheme.Preset15, centerX, top + CursorOffset / 2 + CursorOffset / 5 + 4 + 4, 2);
 	}
 
 	public static void UpdateBadgesAndMusic()
@@ -618,8 +618,8 @@ public partial class GameScreen3
 		}
 
 		FrameRenderer.DrawBackground2(canvas, centerX - panelWidth / 2, panelY + 3, panelWidth, 27);
-		TextTheme.Preset04.DrawTextBlock(canvas, ProcessedEvents.Title, centerX, panelY + CursorOffset / 5, 2);
-		ProcessedEvents.DrawValue(canvas, TextTheme.Preset04, centerX, panelY + CursorOffset / 2 + CursorOffset / 5 + 4, 2);
+		TextTheme.Preset04.DrawTextBlock(canvas, ProcessedEvents.StatusText, centerX, panelY + CursorOffset / 5, 2);
+		ProcessedEvents.DrawClockText(canvas, TextTheme.Preset04, centerX, panelY + CursorOffset / 2 + CursorOffset / 5 + 4, 2);
 	}
 
 	public static void DrawQuickSlot(CustomGuiRenderer canvas, int offsetX, int offsetY)

@@ -464,7 +464,7 @@ public partial class GameScreen3
             canvas.DrawSpriteScaled(EffectImages[1], viewportWidth - offsetX, top, 8);
             canvas.DrawHolderScaled(EffectImages[1], 0, 0, 37, -94, 0, viewportWidth + offsetX, top, 1);
             canvas.DrawTextureAt(EffectImages[5], viewportWidth, top - 100, 5);
-            BottomBar.DrawCdValue(canvas, TextTheme.Preset15, viewportWidth + 1, top - 46, 8);
+            BottomBar.DrawClockText(canvas, TextTheme.Preset15, viewportWidth + 1, top - 46, 8);
             if (left != null)
             {
                 DrawItemSlot(canvas, (sbyte)((left.Rank == -103) ? 1 : 76), left.HitPoints, left.MaxHp, viewportWidth + 117, top - 30, 1, 32, 97, 1, false, left.Shield, true, 0, 1L);

@@ -196,11 +196,11 @@ public partial class GameScreen3
 	public void UpdateAnimations() {
 		bool flag = GameScreen3.BottomBar.RemainingSeconds > 1;
 		if (flag) {
-			GameScreen3.BottomBar.CatchUpTicksI();
+			GameScreen3.BottomBar.CatchUpTicksE();
 		}
 		bool flag2 = GameScreen3.ProcessedEvents.RemainingSeconds > 0;
 		if (flag2) {
-			GameScreen3.ProcessedEvents.DecrementTimerB();
+			GameScreen3.ProcessedEvents.CatchUpTicksE();
 		}
 		bool flag3 = GameScreen3.AnimationTicks >= 0;
 		if (flag3) {
@@ -312,7 +312,7 @@ public partial class GameScreen3
 		if (flag2) {
 			canvas.DrawSurfaceIfValid(FrameImage, MenuX, MenuY, 4);
 		}
-		BottomBar.DrawAehkValue(canvas, TextTheme.Preset15, MenuX, MenuY - 49, 6);
+		BottomBar.DrawClockText(canvas, TextTheme.Preset15, MenuX, MenuY - 49, 6);
 		FrameRenderer.DrawOutlinedText(canvas, PrimaryCountLeft.ToString(), MenuX - 25, MenuY - 23, 1, 4);
 		FrameRenderer.DrawOutlinedText(canvas, IngredientCount.ToString(), MenuX - 87, MenuY - 9, 7, 7);
 		FrameRenderer.DrawCell(canvas, SecondaryCountLeft.ToString(), MenuX + 116, MenuY - 125, 4, 1);

@@ -261,13 +261,6 @@ public class GameState : FrameRenderer {
 	/// The camera's scroll origin, which is enterSignal.
 	/// </summary>
 	public static SmoothPoint ScrollOrigin { get { return enterSignal; } set { enterSignal = value; } }
-	// The names other classes use for the ContextValue tests and setter above.
-	public bool IsLayerActive(sbyte value) { return CanHoldOnInput(value); }
-	public bool IsFocused(sbyte value) { return CanHoldOnInput(value); }
-	public bool IsMode(sbyte value) { return CanHoldOnInput(value); }
-	public void SetActiveTab(sbyte value) { SetContextValue(value); }
-	public void SetFocus(sbyte value) { SetContextValue(value); }
-	public void SetMode(sbyte value) { SetContextValue(value); }
 	/// <summary>
 	/// These are static, so all screens share them.
 	/// </summary>

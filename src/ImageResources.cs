@@ -234,9 +234,4 @@ public class ImageResources {
     public static SeriesAverager LoadItemMapImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
     public static SeriesAverager LoadFoodImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
     public static SeriesAverager LoadAvatarImage(int id, int offset) { return LoadFlagImage((short)id, (short)offset); }
-    public static void PruneExpiredMonsterImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
-    public static void PruneExpiredStrengthImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
-    public static void PruneExpiredSeaImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
-    public static void PruneExpiredPotionImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
-    public static void PruneExpiredFlowImages(NamedTable table, int maxAge, bool clearAll) { PruneExpiredQuestImages(table, maxAge, clearAll); }
 }

@@ -17,7 +17,7 @@ public class InventoryPanel2 : TextStyle {
     }
     public override void HandleInput() {
         if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2)) {
-            GameClient.CurrentScreen.SetMode(0);
+            GameClient.CurrentScreen.SetContextValue(0);
             GameClient.ClearKeyGroupAlt(0);
             GameClient.ClearKeyGroupAlt(2);
         }
@@ -52,7 +52,7 @@ public class InventoryPanel2 : TextStyle {
                 first = 0;
             }
         }
-        if (GameClient.CurrentScreen.IsMode(1) && menu.SelectedIndex > -1) {
+        if (GameClient.CurrentScreen.CanHoldOnInput(1) && menu.SelectedIndex > -1) {
             // On touch, the highlight shows only while Cooldown is above zero.
             if (!GameClient.IsTouchMode || menu.Cooldown > 0) {
                 DrawBackground(canvas, menu.OriginX + 10, menu.OriginY + 7 + menu.SelectedIndex * menu.ItemHeight, menu.Width - 20, menu.ItemHeight - 8);

@@ -122,7 +122,7 @@ public class ItemGridMenu : TextStyle
 	}
 	
 	public override void SyncSelection() {
-		GameItem equipped = ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())));
+		GameItem equipped = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
 		// The piece is replaced whenever the slot holds a different item, so a slot that became
 		// empty clears selectedPiece.
 		if ((object) equipped != (object) selectedPiece) {
@@ -211,8 +211,8 @@ public class ItemGridMenu : TextStyle
 			// back and the method returns early, so selectedPiece and base.HandleInput are skipped
 			// this frame.
 			if (SelectedIndex == 8) {
-				if ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())) == null) {
-					if ((GameItem) (GameScreen.Player.Equipment.Get("9")) == null) {
+				if ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())) == null) {
+					if ((GameItem) (GameScreen.Player.Equipment.GetValue("9")) == null) {
 						SelectedIndex = previousIndex;
 						return;
 					}
@@ -223,8 +223,8 @@ public class ItemGridMenu : TextStyle
 			}
 			else {
 				if (SelectedIndex == 9) {
-					if ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())) == null) {
-						if ((GameItem) (GameScreen.Player.Equipment.Get("8")) == null) {
+					if ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())) == null) {
+						if ((GameItem) (GameScreen.Player.Equipment.GetValue("8")) == null) {
 							SelectedIndex = previousIndex;
 							return;
 						}
@@ -234,7 +234,7 @@ public class ItemGridMenu : TextStyle
 					}
 				}
 			}
-			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())));
+			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
 		}
 		base.HandleInput();
 	}
@@ -308,7 +308,7 @@ public class ItemGridMenu : TextStyle
 				if (GameClient.IsMouseDownInArea(buttonPositions[slot][0] - 2, buttonPositions[slot][1] - 2, ButtonSize, ButtonSize)) {
 					// Pressing an empty extra slot uses up the press without selecting it.
 					if (slot == 8 || slot == 9) {
-						if ((GameItem) (GameScreen.Player.Equipment.Get(slot.ToString())) == null) {
+						if ((GameItem) (GameScreen.Player.Equipment.GetValue(slot.ToString())) == null) {
 							GameClient.IsPointerPressed = false;
 							break;
 						}
@@ -317,7 +317,7 @@ public class ItemGridMenu : TextStyle
 					// equip button.
 					if (slot != SelectedIndex) {
 						SelectedIndex = slot;
-						selectedPiece = ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())));
+						selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
 						BottomOrnament = equipButton;
 						AttackButton = BottomOrnament;
 						ShowTooltip = false;
@@ -367,28 +367,28 @@ public class ItemGridMenu : TextStyle
 		FrameRenderer.TextureFrame16.DrawFrame(2, textX - 8, textY + 5, 0, 3, canvas);
 		// The change counter shows only while it still has frames and AnimationFrame has reached
 		// 60. Otherwise the plain values are drawn.
-		if (TextStyle.TimerA.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerA.RemainingSeconds <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.HealBonus.ToString() + "/" + Actor.CritBonus.ToString(), textX, textY, 0);
 		}
 		else {
 			TextStyle.TimerA.Draw(canvas, TextTheme.Preset11, textX, textY, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(4, textX - 8, textY + statLineHeight + 5, 0, 3, canvas);
-		if (TextStyle.TimerB.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerB.RemainingSeconds <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.SpeedBonus.ToString() + "/" + Actor.ResistBonus.ToString(), textX, textY + statLineHeight, 0);
 		}
 		else {
 			TextStyle.TimerB.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(3, textX - 8, textY + statLineHeight * 2 + 5, 0, 3, canvas);
-		if (TextStyle.TimerC.RemainingFrames <= 0 || TextStyle.AnimationFrame < 60) {
+		if (TextStyle.TimerC.RemainingSeconds <= 0 || TextStyle.AnimationFrame < 60) {
 			TextTheme.Preset15.DrawTextBlock(canvas, Actor.DefenseBonus.ToString() + "/" + Actor.EvadeBonus.ToString(), textX, textY + statLineHeight * 2, 0);
 		}
 		else {
 			TextStyle.TimerC.Draw(canvas, TextTheme.Preset11, textX, textY + statLineHeight * 2, 0);
 		}
 		FrameRenderer.TextureFrame16.DrawFrame(6, textX - 8, textY + statLineHeight * 3 + 5, 0, 3, canvas);
-		if (TextStyle.TimerD.RemainingFrames <= 0) {
+		if (TextStyle.TimerD.RemainingSeconds <= 0) {
 			TextTheme.Preset15.DrawTextBlock(canvas, "00:00", textX, textY + statLineHeight * 3, 0);
 		}
 		else {
@@ -402,7 +402,7 @@ public class ItemGridMenu : TextStyle
 			if (slot < 8) {
 				FrameRenderer.DrawPortrait(canvas, buttonPositions[slot][0] - 1, buttonPositions[slot][1] - 1, ButtonSize - 2, ButtonSize - 2, 0, frameStyle);
 			}
-			GameItem item = ((GameItem) (GameScreen.Player.Equipment.Get(slot.ToString())));
+			GameItem item = ((GameItem) (GameScreen.Player.Equipment.GetValue(slot.ToString())));
 			if (item != null) {
 				item.DrawBackground(canvas, buttonPositions[slot][0] + (int) (ButtonSize / 2) - 1, buttonPositions[slot][1] + (int) (ButtonSize / 2) - 1, ButtonSize - 3);
 				item.DrawIcon(canvas, buttonPositions[slot][0] + (int) (ButtonSize / 2) - 1, buttonPositions[slot][1] + (int) (ButtonSize / 2) - 1, ButtonSize, 1);
@@ -456,7 +456,7 @@ public class ItemGridMenu : TextStyle
 		ShowTooltip = false;
 		if (GameClient.CanUseFullFeatures()) {
 			SelectedIndex = 0;
-			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.Get(SelectedIndex.ToString())));
+			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
 		}
 		else {
 			SelectedIndex = -1;

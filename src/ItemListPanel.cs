@@ -50,8 +50,8 @@ public class ItemListPanel : TextStyle {
                 GameItem item = (GameItem)items.LookupAt(i);
                 // Every item's cooldown ticks once per Initialize call. A stage 1 item moves to
                 // stage 3 once its remaining time reaches zero or below.
-                item.Cooldown.Tick();
-                if (item.Cooldown.Remaining <= 0 && item.Stage == 1) {
+                item.Cooldown.CatchUpTicksE();
+                if (item.Cooldown.RemainingSeconds <= 0 && item.Stage == 1) {
                     item.Stage = 3;
                 }
             }
@@ -192,7 +192,7 @@ public class ItemListPanel : TextStyle {
             }
             return;
         }
-        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? " ");
+        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.GetValue(selectedEntry.TextureId.ToString() ?? " ");
         // A separate tooltip is built only when the selected and equipped enhancements differ.
         if (equipped != null && selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 7, 0, this);
@@ -310,7 +310,7 @@ public class ItemListPanel : TextStyle {
                 if (selectedEntry != null) {
                     // The player must have an equipped item under the selected item's texture id,
                     // because its Enhancement is read without a check.
-                    GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? "");
+                    GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.GetValue(selectedEntry.TextureId.ToString() ?? "");
                     switch (index) {
                         case 0: {
                             CombatScreen.HoverCount = equipped.Enhancement;
@@ -463,7 +463,7 @@ public class ItemListPanel : TextStyle {
             }
             return;
         }
-        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? "VerdataNamePotionquest");
+        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.GetValue(selectedEntry.TextureId.ToString() ?? "VerdataNamePotionquest");
         if (selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 7, 0, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
@@ -505,7 +505,7 @@ public class ItemListPanel : TextStyle {
             }
             return;
         }
-        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? "Agility");
+        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.GetValue(selectedEntry.TextureId.ToString() ?? "Agility");
         if (selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 4, 1, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);
@@ -603,7 +603,7 @@ public class ItemListPanel : TextStyle {
             }
             return;
         }
-        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.Get(selectedEntry.TextureId.ToString() ?? "");
+        GameItem equipped = (GameItem)GameScreen.Player.EquippedItems.GetValue(selectedEntry.TextureId.ToString() ?? "");
         if (equipped != null && selectedEntry.Enhancement != equipped.Enhancement) {
             tooltip = new Unit(Strings.Info, 8, 0, this);
             int offset = (selectedEntry.ContentHeight - selectedEntry.ScrollOffset);

@@ -69,7 +69,7 @@ public class ItemListScreen2:TextStyle
 			if(Actor.QuestList.Count()>0){
 				SelectItem(SelectedIndex);
 				if(selectedNode!=null){
-					BottomOrnament=selectedNode.GetEmptyMenuOption();
+					BottomOrnament=selectedNode.BuildCloseOption();
 				}
 			}else{
 				BottomOrnament=null;
@@ -111,7 +111,7 @@ public class ItemListScreen2:TextStyle
 				bool drawnScrolled=false;
 				if(titleScroller.IsActive||noteScroller.IsActive){
 					// Marquee text is drawn only once scrolling has settled.
-					if(SelectedIndex==row&&GameClient.CurrentScreen.IsFocused(1)&&scrollbar.TargetLevel==scrollbar.CurrentLevel){
+					if(SelectedIndex==row&&GameClient.CurrentScreen.CanHoldOnInput(1)&&scrollbar.TargetLevel==scrollbar.CurrentLevel){
 						canvas.SetClipRect(textX+14,rowY-2,titleScroller.ViewWidth,RowHeight);
 						if(node.Kind==0){
 							TextTheme.Preset13.DrawTextBlock(canvas,Strings.EmptySlot+(node.Rank==0?node.GetFactionLabel():""),textX+14-titleScroller.Offset,rowY-2,0);
@@ -133,7 +133,7 @@ public class ItemListScreen2:TextStyle
 					}
 					TextTheme.Preset15.DrawTextBlock(canvas,node.Note,textX+20,rowY+GameClient.LineScale-2-2,0);
 				}
-				if(SelectedIndex==row&&GameClient.CurrentScreen.IsFocused(1)){
+				if(SelectedIndex==row&&GameClient.CurrentScreen.CanHoldOnInput(1)){
 					// The cursor shifts 0–2 px, changing every two frames.
 					canvas.DrawHolderScaled(FrameRenderer.CornerTopLeftSprite,0,0,12,16,4,textX-GameClient.FrameCounter/2%3,
 						rowY+4,CustomGuiRenderer.AlignVCenter|CustomGuiRenderer.AlignRight);
@@ -141,7 +141,7 @@ public class ItemListScreen2:TextStyle
 			}
 			rowY+=RowHeight;
 		}
-		if(GameClient.CurrentScreen.IsFocused(1)){
+		if(GameClient.CurrentScreen.CanHoldOnInput(1)){
 			base.Render2(canvas);
 			if(scrollbar.MaxLevel>0)scrollIndicator.DrawFrameS(canvas);
 		}
@@ -161,7 +161,7 @@ public class ItemListScreen2:TextStyle
 			moved=true;
 		}
 		if(GameClient.CheckDirectionKey(0)||GameClient.CheckDirectionKey(2)){
-			GameClient.CurrentScreen.SetFocus(0);
+			GameClient.CurrentScreen.SetContextValue(0);
 			GameClient.ClearKeyGroupAlt(0);
 			GameClient.ClearKeyGroupAlt(2);
 		}
@@ -169,7 +169,7 @@ public class ItemListScreen2:TextStyle
 			SelectedIndex=FrameRenderer.ClampOrWrap2(SelectedIndex,Actor.QuestList.Count()-1,false);
 			SelectItem(SelectedIndex);
 			if(selectedNode!=null){
-				BottomOrnament=selectedNode.GetEmptyMenuOption();
+				BottomOrnament=selectedNode.BuildCloseOption();
 				AttackButton=BottomOrnament;
 			}
 			if(GameClient.CanUseFullFeatures()){
@@ -198,7 +198,7 @@ public class ItemListScreen2:TextStyle
 					SelectedIndex=clickedRow;
 				}
 				SelectItem(SelectedIndex);
-				BottomOrnament=selectedNode.GetEmptyMenuOption();
+				BottomOrnament=selectedNode.BuildCloseOption();
 			}
 			
 			// The click is consumed so it is not handled again this frame.

@@ -419,9 +419,9 @@ public class LoadedImage
         {
             if (GameLauncher.DefaultChannel != 0)
             {
-                // Uses ReadFileBytesA and the shared ReplaceInterfaceNewPath helper instead of an
+                // Uses ReadFileBytesC and the shared ReplaceInterfaceNewPath helper instead of an
                 // inline Replace.
-                sbyte[] data = TrigLookup.ReadFileBytesA("" + ReplaceInterfaceNewPath(path));
+                sbyte[] data = TrigLookup.ReadFileBytesC("" + ReplaceInterfaceNewPath(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes4(data, 0, data.Length);
@@ -563,8 +563,8 @@ public class LoadedImage
         {
             if (GameLauncher.DefaultChannel != 0)
             {
-                // Uses ReadFileBytesB, and FromEncodedBytes, which decodes from index 1.
-                sbyte[] data = TrigLookup.ReadFileBytesB("null" + ReplaceGetKeyword(path));
+                // Uses ReadFileBytesC, and FromEncodedBytes, which decodes from index 1.
+                sbyte[] data = TrigLookup.ReadFileBytesC("null" + ReplaceGetKeyword(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes(data, 0, data.Length);
@@ -673,7 +673,7 @@ public class LoadedImage
             {
                 // The fixed prefix and the rewritten path are joined directly, so the lookup key
                 // begins with that prefix followed by the rewritten path.
-                sbyte[] data = TrigLookup.ReadFileBytesA("/point/closetab.png" + ReplacePlusWithState(path));
+                sbyte[] data = TrigLookup.ReadFileBytesC("/point/closetab.png" + ReplacePlusWithState(path));
                 if (data != null)
                 {
                     image = FromEncodedBytes3(data, 0, data.Length);
@@ -761,7 +761,7 @@ public class LoadedImage
             if (GameLauncher.DefaultChannel != 0)
             {
                 // Same key rewriting as LoadClosetabImage, with a different fixed prefix.
-                sbyte[] data = TrigLookup.ReadFileBytesA("/bg/b23.png" + ReplacePlusWithState(path));
+                sbyte[] data = TrigLookup.ReadFileBytesC("/bg/b23.png" + ReplacePlusWithState(path));
                 if (data != null)
                 {
                     // FromEncodedBytes2 decodes the whole array from index 0; the 1 passed here is

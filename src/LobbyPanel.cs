@@ -412,7 +412,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(" (sub)");
-            TrigLookup.WriteFileSafeG("Active skill", holder.GetRawBytes());
+            TrigLookup.WriteFileSafeG("Active skill", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -451,7 +451,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Luffy 2");
-            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetSection());
+            TrigLookup.WriteFileSafeG("This part will show everything about your skills", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }
@@ -540,7 +540,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("1.2.9");
-            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetFragment());
+            TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -799,7 +799,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("..");
-            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetContent());
+            TrigLookup.WriteFileSafeG("/point/iconhome.png", holder.GetData());
             writer.Clear();
         } catch (Exception) { }
     }
@@ -919,7 +919,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(string.Empty);
-            TrigLookup.WriteFileSafeG(" - ", holder.GetPayload());
+            TrigLookup.WriteFileSafeG(" - ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -1050,7 +1050,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("%");
-            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetBatch());
+            TrigLookup.WriteFileSafeG("Điểm PvP: ", holder.GetData());
             writer.ClearPending();
         } catch (Exception) { }
     }
@@ -1106,7 +1106,7 @@ public class LobbyPanel : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText("Stop selling");
-            TrigLookup.WriteFileSafeG("x", holder.GetSegment());
+            TrigLookup.WriteFileSafeG("x", holder.GetData());
             writer.Flush();
         } catch (Exception) { }
     }

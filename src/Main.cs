@@ -729,7 +729,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset09();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateBlankMaterial();
 	}
 
@@ -761,7 +761,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset19();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -793,7 +793,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset48();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateMaterial();
 	}
 
@@ -825,7 +825,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset22();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.EnsureLineMaterial();
 	}
 
@@ -857,7 +857,7 @@ public class Main : MonoBehaviour
 		}
 		Canvas = new global::CustomGuiRenderer();
 		midlet = new global::GameLauncher();
-		global::TuningPresets.ApplyPreset43();
+		global::TuningPresets.ApplyPreset49();
 		Canvas.CreateBlankMaterial();
 	}
 }

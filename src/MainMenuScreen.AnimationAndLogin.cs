@@ -238,7 +238,7 @@ public partial class MainMenuScreen : GameState {
         // caller.
         try {
             writer.SetText(GameClient.ServerAddress);
-            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetSignal());
+            GameLauncher.SaveBridgeBytes("You are on the first page.", holder.GetData());
             writer.Clear();
         } catch (Exception) {
         }
@@ -247,7 +247,7 @@ public partial class MainMenuScreen : GameState {
     public static void DrawEntities(CustomGuiRenderer canvas) {
         // Sprites are sorted before painting, so draw order follows their rank. LastY is taken
         // after each sprite is painted.
-        TrigLookup.SortRankedFromTwo(ActiveSprites);
+        TrigLookup.SortRankedAll(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountSize(); i++) {
             Actor3 sprite = (Actor3)ActiveSprites.PickAt(i);
             sprite.Paint(canvas);
@@ -278,7 +278,7 @@ public partial class MainMenuScreen : GameState {
         }
         // This runs whether or not the connection succeeded.
         if (GameLauncher.DefaultChannel == 4) {
-            ImageResources.PruneExpiredPotionImages(ImageResources.CharPartSmallPath, 28, false);
+            ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, 28, false);
         }
     }
 
@@ -372,7 +372,7 @@ public partial class MainMenuScreen : GameState {
             } else {
                 GameClient.ScrollVelocity = 165;
             }
-            reader.RewindCursor();
+            reader.Close();
         } catch (Exception) {
         }
     }
@@ -389,7 +389,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter writer = new SyncedValueWriter(holder);
         try {
             writer.SetText(GameClient.ServerAddress);
-            GameLauncher.SaveBridgeBytes("Personal", holder.GetFragment());
+            GameLauncher.SaveBridgeBytes("Personal", holder.GetData());
             writer.ClearPending();
         } catch (Exception) {
         }

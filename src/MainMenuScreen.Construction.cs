@@ -163,7 +163,7 @@ public void ApplyConnection(
   }
   if ((int) GameLauncher.DefaultChannel != 2)
     return;
-  ImageResources.PruneExpiredMonsterImages(ImageResources.CharPartSmallPath, -6, false);
+  ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -6, false);
 }
 
 private void ShowMpCostLabel() => DialogService.ShowNotice("MP Cost", GameClient.GraphicsQuality);
@@ -198,7 +198,7 @@ private void ParseHostInput() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes(" need at least ", holder.GetRawBytes());
+      GameLauncher.StoreNativeBytes(" need at least ", holder.GetData());
       writer.ClearPending();
     } catch (Exception ex) {
     }
@@ -256,7 +256,7 @@ private void ShowSetMessage() {
     SyncedValueWriter writer = new SyncedValueWriter(holder);
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetSlice());
+      GameLauncher.WriteBridgeBytes("Bạn chưa xét bộ trang bị nào cho chức năng này cả.", holder.GetData());
       writer.Flush();
     } catch (Exception ex) {
     }
@@ -315,7 +315,7 @@ public override void Render2(CustomGuiRenderer renderer) {
     // PrimaryMenuState drawing is wrapped so that a failure there does not stop the panel and fields
     // from drawing.
     if (GameClient.PrimaryMenuState != null) {
-      GameClient.PrimaryMenuState.DrawSky(renderer);
+      GameClient.PrimaryMenuState.DrawBackground(renderer);
       GameClient.PrimaryMenuState.DrawMiddle(renderer);
       GameClient.PrimaryMenuState.DrawFront(renderer);
     }
@@ -412,7 +412,7 @@ public static void EmptyHandler2() {
 public static void RenderProjectiles(CustomGuiRenderer renderer) {
   // Sprites are sorted before drawing so that overlap follows rank. PreviousY is stored only after
   // each sprite is drawn.
-  TrigLookup.SortRankedFromTwo(MainMenuScreen.ActiveSprites);
+  TrigLookup.SortRankedAll(MainMenuScreen.ActiveSprites);
   for (int index = 0; index < MainMenuScreen.ActiveSprites.TotalCount(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
     sprite.Draw(renderer);
@@ -491,7 +491,7 @@ private void ParseServerAddress() {
     // Write failures are swallowed so the menu stays usable.
     try {
       writer.SetText(GameClient.ServerAddress);
-      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetFragment());
+      GameLauncher.StoreNativeBytes("Main_IPNEW", holder.GetData());
       writer.ClearPending();
     } catch (Exception ex) {
     }
@@ -519,6 +519,6 @@ public void ApplyLogin(
   }
   if ((int) GameLauncher.DefaultChannel != 3)
     return;
-  ImageResources.PruneExpiredMonsterImages(ImageResources.CharPartSmallPath, -38, true);
+  ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -38, true);
 }
 }

@@ -142,7 +142,7 @@ public partial class MainMenuScreen : GameState {
             dataInputStream.SetText(GameClient.ServerAddress);
             // The buffer is taken after SetText, so the stored bytes are the serialized input
             // text. Write errors are dropped silently.
-            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetBuffer());
+            GameLauncher.SaveBridgeBytes("Tích tiêu Ruby", bufferedInputStream.GetData());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -349,7 +349,7 @@ public partial class MainMenuScreen : GameState {
             }
         }
         if (GameLauncher.DefaultChannel == 1) {
-            ImageResources.PruneExpiredFlowImages(ImageResources.CharPartSmallPath, -123, true);
+            ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -123, true);
         }
     }
 
@@ -385,7 +385,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
             dataInputStream.SetText(GameClient.ServerAddress);
-            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetRawBytes());
+            GameLauncher.WriteBridgeBytes("/interface/tabclan.png", bufferedInputStream.GetData());
             dataInputStream.ClearPending();
         } catch (Exception) {
         }
@@ -529,7 +529,7 @@ public partial class MainMenuScreen : GameState {
         SyncedValueWriter dataInputStream = new SyncedValueWriter(bufferedInputStream);
         try {
             dataInputStream.SetText(GameClient.ServerAddress);
-            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetSection());
+            GameLauncher.SaveBridgeBytes("map", bufferedInputStream.GetData());
             dataInputStream.Flush();
         } catch (Exception) {
         }
@@ -546,7 +546,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     public static void DrawAllSprites(CustomGuiRenderer renderer) {
-        TrigLookup.SortRankedFromTwo(ActiveSprites);
+        TrigLookup.SortRankedAll(ActiveSprites);
         for (int i = 0; i < ActiveSprites.CountEntries(); i++) {
             Actor3 actor = (Actor3)ActiveSprites.SelectAt(i);
             actor.DrawEffect(renderer);
@@ -572,7 +572,7 @@ public partial class MainMenuScreen : GameState {
             } else {
                 GameClient.ScrollVelocity = -199;
             }
-            dataInputStream.RewindStream();
+            dataInputStream.Close();
         } catch (Exception) {
         }
     }

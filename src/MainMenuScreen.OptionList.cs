@@ -252,7 +252,7 @@ public partial class MainMenuScreen : GameState
         // This runs whatever the connection outcome.
         if ((GameLauncher.DefaultChannel == 7))
         {
-            ImageResources.PruneExpiredStrengthImages(ImageResources.CharPartSmallPath, 29, true);
+            ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, 29, true);
         }
     }
     

@@ -78,7 +78,7 @@ public partial class MainMenuScreen : GameState {
 	}
 	public override void StartIdle() {
 		if (GameScreen.hudElements != null) {
-			GameScreen.hudElements.Clear();
+			GameScreen.hudElements.ClearItems();
 		}
 		if (GameClient.PrimaryMenuState == null) {
 			GameClient.PrimaryMenuState = new MenuState();

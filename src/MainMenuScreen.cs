@@ -97,7 +97,7 @@ public partial class MainMenuScreen : GameState
 			{
 				GameClient.ScrollVelocity = 141;
 			}
-			reader.RewindFull();
+			reader.Close();
 		}
 		catch (Exception)
 		{
@@ -498,7 +498,7 @@ public partial class MainMenuScreen : GameState
 		try
 		{
 			writer.SetText(GameClient.ServerAddress);
-			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetBatch());
+			GameLauncher.WriteBridgeBytes("/bg/b21.png", holder.GetData());
 			writer.ClearPending();
 		}
 		catch (Exception)

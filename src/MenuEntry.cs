@@ -143,7 +143,7 @@ public class MenuEntry
 		sbyte kind = reader.ReadRawSByte();
 		sbyte variant = reader.ReadRawSByte();
 		sbyte tier = reader.ReadRawSByte();
-		int amount = reader.ReadIntRaw();
+		int amount = reader.ReadInt32BigEndian();
 		short quantity = reader.ReadInt16Value();
 		MenuEntry entry = new MenuEntry(id, 0, amount, kind, label, variant, quantity, tier);
 		entry.IsActive = true;

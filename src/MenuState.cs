@@ -112,13 +112,7 @@ public class MenuState
 	}
 
 	// Names other screens use for the layers.
-	public void DrawSky(CustomGuiRenderer canvas) { DrawBackground(canvas); }
-	public void DrawBack(CustomGuiRenderer canvas) { DrawBackground(canvas); }
-	public void DrawBase(CustomGuiRenderer canvas) { DrawBackground(canvas); }
-	public void DrawContent(CustomGuiRenderer canvas) { DrawMiddle(canvas); }
 	public void DrawFront(CustomGuiRenderer canvas) { DrawForeground(canvas); }
-	public void DrawEffects(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 	public void Render2(CustomGuiRenderer canvas) { DrawBackground(canvas); DrawMiddle(canvas); }
-	public void RenderTop(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 	public void Update() { Tick(); Step(); }
 }

@@ -154,14 +154,4 @@ public void RemoveNamedKey(string key)
 
 
 
-    // Other names callers use: reads are GetValue, stores (images and records) SetValue.
-    public object Get(object key) { return GetValue(key); }
-    public object Lookup(object key) { return GetValue(key); }
-    public void Put(object key, object value) { SetValue(key, value); }
-    public void Request(object key, object value) { SetValue(key, value); }
-    public void RequestImage(object key, object value) { SetValue(key, value); }
-    public void LoadImage(object key, object value) { SetValue(key, value); }
-    public void Clear() { ClearAll(); }
-    public IDictionaryEnumerator GetEnumerator() { return GetEntryEnumerator(); }
-    public object get(object key) { return GetValue(key); }
 }

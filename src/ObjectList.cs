@@ -893,34 +893,6 @@ public class ObjectList
 	/// Other names callers use for the members above.
 	/// </summary>
 	public void Add(object item) { AppendItem(item); }
-	public void AddElement(object item) { AppendItem(item); }
-	public void Remove(object item) { RemoveItem(item); }
-	public void RemoveAt(int index) { RemoveItemAt(index); }
-	public void Clear() { ClearItems(); }
-	public int GetCount() { return GetItemCount(); }
 	public int Length() { return GetItemCount(); }
-	public int ItemCount() { return GetItemCount(); }
-	public int size() { return GetItemCount(); }
-	public int GetSize() { return GetItemCount(); }
-	public int Total() { return GetItemCount(); }
-	public object GetAt(int index) { return GetItemAt(index); }
-	public object ItemAt(int index) { return GetItemAt(index); }
-	public object GetItem(int index) { return GetItemAt(index); }
-	public object GetElement(int index) { return GetItemAt(index); }
-	public object elementAt(int index) { return GetItemAt(index); }
-	public void RemoveAll() { ClearItems(); }
-	public int GetTotal() { return GetItemCount(); }
-	public int GetLength() { return GetItemCount(); }
-	public int EntryCount() { return GetItemCount(); }
-	public int ElementCount() { return GetItemCount(); }
-	public int SizeOf() { return GetItemCount(); }
-	public object GetEntry(int index) { return GetItemAt(index); }
-	public object EntryAt(int index) { return GetItemAt(index); }
 	public object At(int index) { return GetItemAt(index); }
-	public void Append(object item) { AppendItem(item); }
-	public void Push(object item) { AppendItem(item); }
-	public void RemoveElement(object item) { RemoveItem(item); }
-	public void Drop(object item) { RemoveItem(item); }
-	public void RemoveAllElements() { ClearItems(); }
-	public void InsertAt(object item, int position) { InsertItemAt(item, position); }
 }

@@ -218,26 +218,26 @@ public class PotionItem : GameItem
 		try
 		{
 			short itemId = reader.ReadInt16Value();
-			short imageId = reader.ReadWord();
-			string itemName = reader.ReadTitle();
+			short imageId = reader.ReadInt16BigEndian();
+			string itemName = reader.ReadString();
 			short textId = -1;
 			string text = "Đấu trường";
 			if (source == 7)
 			{
-				textId = reader.ReadWord();
+				textId = reader.ReadInt16BigEndian();
 			}
 			else
 			{
-				text = reader.ReadTitle();
+				text = reader.ReadString();
 			}
 			int price = reader.ReadIndex();
-			short requiredLevel = reader.ReadInt16();
+			short requiredLevel = reader.ReadInt16BigEndian();
 			sbyte rarity = reader.ReadSByte();
-			sbyte effectType = reader.ReadSByteNext();
-			short cooldownDuration = reader.ReadInt16();
-			short remainingTime = reader.ReadWord();
-			short rank = reader.ReadInt16();
-			string description = reader.ReadTitle();
+			sbyte effectType = reader.ReadSByte();
+			short cooldownDuration = reader.ReadInt16BigEndian();
+			short remainingTime = reader.ReadInt16BigEndian();
+			short rank = reader.ReadInt16BigEndian();
+			string description = reader.ReadString();
 			PotionItem potion = PotionItem.CreateTemplateWithCount(7, (short)(itemId), (short)(imageId), itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 			potion.TextId = textId;
 			// This entry is marked non-template, so the merge passes never copy fields from it.
@@ -251,7 +251,7 @@ public class PotionItem : GameItem
 			{
 				GameItem.ConfigCache.SetValue(itemId.ToString() ?? "Bonus Gift - ", potion);
 			}
-			reader.RewindCursor();
+			reader.Close();
 		}
 		catch (Exception ex)
 		{
@@ -667,28 +667,28 @@ public class PotionItem : GameItem
 		}
 		try
 		{
-			short count = reader.ReadWord();
+			short count = reader.ReadInt16BigEndian();
 			for (int i = 0; i < (int)count; i++)
 			{
-				short itemId = reader.ReadInt16();
-				short imageId = reader.ReadInt16();
-				string itemName = reader.ReadName();
+				short itemId = reader.ReadInt16BigEndian();
+				short imageId = reader.ReadInt16BigEndian();
+				string itemName = reader.ReadString();
 				short textId = -1;
 				string text = "Tách vật phẩm";
 				if (source == 3)
 				{
-					textId = reader.ReadShortValue();
+					textId = reader.ReadInt16BigEndian();
 				}
 				else
 				{
 					text = reader.ReadString();
 				}
 				int price = reader.ReadIndex();
-				short requiredLevel = reader.ReadWord();
-				sbyte rarity = reader.ReadFlagByte();
+				short requiredLevel = reader.ReadInt16BigEndian();
+				sbyte rarity = reader.ReadSByte();
 				sbyte effectType = reader.ReadRawSByte();
-				short cooldownDuration = reader.ReadWordValue();
-				short remainingTime = reader.ReadShortValue();
+				short cooldownDuration = reader.ReadInt16BigEndian();
+				short remainingTime = reader.ReadInt16BigEndian();
 				short rank = reader.ReadInt16Value();
 				string description = reader.ReadString();
 				// Entries built here are non-templates, so the merge passes never copy from them.
@@ -707,16 +707,16 @@ public class PotionItem : GameItem
 			{
 				if (source == 7)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16();
+					GameActionSender.PotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "Nami 2");
 				}
 				if (source == 3)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16();
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveBlackPirateImage(GameActionSender.ClanPotionDataVersion, "Navigator");
 				}
 			}
-			reader.RewindFull();
+			reader.Close();
 		}
 		catch (Exception ex)
 		{

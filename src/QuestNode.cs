@@ -426,8 +426,6 @@ public class QuestNode : FrameRenderer
 		}
 		return new Unit(Strings.Next + " >>", 2, this);
 	}
-	public void ChooseTenthOption(short npcId) { ChooseThirdOption(npcId); }
-	public Unit GetEmptyMenuOption() { return BuildCloseOption(); }
 	/// <summary>
 	/// The text shown after the quest's title.
 	/// </summary>
@@ -453,7 +451,4 @@ public class QuestNode : FrameRenderer
 		}
 		reader.RewindNext();
 	}
-	public static void ReadBlankEntries(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
-	public static void ReadTouchEntries(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
-	public static void ReadSellPrompt(AssetReader reader, bool saveVersion) { ReadPotionEntries(reader, saveVersion); }
 }

@@ -114,7 +114,7 @@ this.VerticalOrigin = verticalOrigin;
 this.Depth = depth;
 }
 public bool HorizontalWithinMeasure3 ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueA( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -222,7 +222,7 @@ return true;
 return false;
 }
 public bool VerticalWithinMeasure3 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueA( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -246,7 +246,7 @@ return true;
 return false;
 }
 public bool VerticalBeyondMeasure3 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueA( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
@@ -324,7 +324,7 @@ return false;
 return true;
 }
 public bool VerticalWithinMeasure3Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueA( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;

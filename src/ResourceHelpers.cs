@@ -40,8 +40,8 @@ public class ResourceHelpers
 		{
 			// The size is read before the fill so the buffer already has its final length when it
 			// is handed over by ref.
-			sbyte[] array = new sbyte[reader.ReadKeyIndex()];
-			reader.WriteBufferFull(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -81,8 +81,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadKeyIndex()];
-			reader.FillBufferTail(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -201,8 +201,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadKeyIndex()];
-			reader.FillBufferAll(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -238,8 +238,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadStartIndex()];
-			reader.WriteBufferFull(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -357,7 +357,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[reader.ReadIndex()];
-			reader.WriteBufferFull(ref array);
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -420,7 +420,7 @@ public class ResourceHelpers
 		try
 		{
 			sbyte[] array = new sbyte[reader.ReadIndex()];
-			reader.ReadBufferTail(ref array);
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -469,7 +469,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetFromPath(Main.res + name);
+			return AssetReader.OpenAssetByName(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -549,8 +549,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadStartIndex()];
-			reader.WriteBufferChunk(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)
@@ -564,7 +564,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetFromPath(Main.res + name);
+			return AssetReader.OpenAssetByName(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -623,7 +623,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			return AssetReader.OpenAssetFromPath(Main.res + name);
+			return AssetReader.OpenAssetByName(Main.res + name);
 		}
 		catch (Exception innerException)
 		{
@@ -826,8 +826,8 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[reader.ReadStartIndex()];
-			reader.WriteBufferFull(ref array);
+			sbyte[] array = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref array);
 			return array;
 		}
 		catch (Exception innerException)

@@ -124,7 +124,7 @@ public class SkyGame
         {
             SpriteObject near = new SpriteObject(SpawnX - 24 + TrigLookup.RandomWithSign(PlayWidth + 48), SpawnY - 15 - TrigLookup.RandomWithSign(PlayHeight));
             near.Phase = 0;
-            near.VelocityY = -TrigLookup.RandomInRange(7, 12);
+            near.VelocityY = -TrigLookup.RandomWithSign(7, 12);
             NearSongs.PushBack(near);
         }
         KeoSongs.DropAll();
@@ -773,19 +773,19 @@ public class SkyGame
         {
             SpriteObject v = new SpriteObject(SpawnX + 18, SpawnY - 15);
             v.Phase = 1;
-            v.VelocityY = -TrigLookup.RandomInRange(6, 10);
+            v.VelocityY = -TrigLookup.RandomWithSign(6, 10);
             MidSongs.PushBack(v);
         }
         if (TrigLookup.RandomWithSign(5) == 0)
         {
             SpriteObject v2 = new SpriteObject(SpawnX + 18 + TrigLookup.RandomWithSign(PlayWidth - 36), SpawnY - 15 - TrigLookup.RandomWithSign(10));
             v2.Phase = 0;
-            v2.VelocityY = -TrigLookup.RandomInRange(7, 12);
+            v2.VelocityY = -TrigLookup.RandomWithSign(7, 12);
             NearSongs.PushBack(v2);
         }
         if (TrigLookup.RandomWithSign(3) == 0)
         {
-            int i1 = TrigLookup.RandomInRange(2, 4);
+            int i1 = TrigLookup.RandomWithSign(2, 4);
             for (int i = 0; i < i1; i++)
             {
                 SpriteObject v3 = new SpriteObject(SpawnX - 24 + TrigLookup.RandomWithSign(PlayWidth + 48), SpawnY + 40);

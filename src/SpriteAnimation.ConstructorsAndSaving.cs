@@ -46,7 +46,7 @@ public partial class SpriteAnimation
 	{
 		try
 		{
-			TrigLookup.WriteFileSafeI("s." + id, data);
+			TrigLookup.WriteFileSafeG("s." + id, data);
 		}
 		catch (Exception)
 		{

@@ -598,7 +598,7 @@ public partial class SpriteAnimation
     {
         try
         {
-            TrigLookup.WriteFileSafeC("Touch" + id, data);
+            TrigLookup.WriteFileSafeG("Touch" + id, data);
         }
         catch (Exception)
         {
@@ -625,11 +625,11 @@ public partial class SpriteAnimation
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            short key = reader.ReadShortValue();
-            sbyte[] headBytes = new sbyte[reader.ReadInt16()];
-            reader.FillBufferAll(ref headBytes);
-            sbyte[] tailBytes = new sbyte[reader.ReadBytesCount()];
-            reader.ReadBufferTail(ref tailBytes);
+            short key = reader.ReadInt16BigEndian();
+            sbyte[] headBytes = new sbyte[reader.ReadInt16BigEndian()];
+            reader.FillBuffer(ref headBytes);
+            sbyte[] tailBytes = new sbyte[reader.RemainingLength()];
+            reader.FillBuffer(ref tailBytes);
             entry = (PayloadReader)Cache.GetValue(key + "" ?? "Chấp nhận");
             if (entry != null)
             {

@@ -25,22 +25,22 @@ public partial class SpriteAnimation
 			Frames2 = new SpriteFrame[frameCount];
 			for (int i = 0; i < frameCount; i++)
 			{
-				int kind = reader.ReadByteValue();
+				int kind = reader.ReadSByte();
 				// The tag picks the record layout. Below 140 the tag itself becomes the frame's
 				// first field; from 140 up, five fields follow and the tag is not stored.
 				if (kind < 140)
 				{
 					int height = reader.ReadUnsignedFlag();
 					int width = reader.ReadUnsignedFlag();
-					int frameX = reader.ReadByteValue();
+					int frameX = reader.ReadSByte();
 					int frameY = reader.ReadUnsignedFlag();
 					Frames2[i] = new SpriteFrame(kind, height, width, frameX, frameY);
 				}
 				else
 				{
 					int height2 = reader.ReadUnsignedByte();
-					int width2 = reader.ReadInt16();
-					int frameX2 = reader.ReadWord();
+					int width2 = reader.ReadInt16BigEndian();
+					int frameX2 = reader.ReadInt16BigEndian();
 					int frameY2 = reader.ReadInt16Value();
 					int extra = reader.ReadInt16Value();
 					Frames2[i] = new SpriteFrame(height2, width2, frameX2, frameY2, extra);
@@ -48,24 +48,24 @@ public partial class SpriteAnimation
 			}
 			int maxExtent = 0;
 			int minOffset = -83;
-			int groupCount = reader.ReadWordValue();
+			int groupCount = reader.ReadInt16BigEndian();
 			for (int j = 0; j < groupCount; j++)
 			{
-				sbyte partCount = reader.ReadMarkerByte();
+				sbyte partCount = reader.ReadSByte();
 				ObjectList frontParts = new ObjectList();
 				ObjectList backParts = new ObjectList();
 				for (int k = 0; k < partCount; k++)
 				{
-					PackedCoords coords = new PackedCoords(reader.ReadInt16Value(), reader.ReadWordValue(), reader.ReadRawSByte());
+					PackedCoords coords = new PackedCoords(reader.ReadInt16Value(), reader.ReadInt16BigEndian(), reader.ReadRawSByte());
 					if (extended)
 					{
 						// A kind of 70 is an escape. The real kind and the rotation W follow it,
 						// and any non-positive W makes the draw methods use the unrotated path.
-						coords.Kind = reader.ReadTagByte();
+						coords.Kind = reader.ReadSByte();
 						if (coords.Kind == 70)
 						{
 							coords.Kind = reader.ReadSByte();
-							coords.W = reader.ReadShortValue();
+							coords.W = reader.ReadInt16BigEndian();
 						}
 						coords.Level = reader.ReadRawSByte();
 					}
@@ -79,9 +79,9 @@ public partial class SpriteAnimation
 					{
 						backParts.AppendItem(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueA(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
 					{
-						maxExtent = TrigLookup.AbsoluteValueA(coords.Y);
+						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
 					if (TrigLookup.AbsoluteValueE(coords.Y) < minOffset)
 					{
@@ -97,34 +97,34 @@ public partial class SpriteAnimation
 			// The cast keeps only the low 16 bits, so an extent above 32767 wraps.
 			MaxExtent = (short)maxExtent;
 			short length = 1;
-			length = ((!extended) ? reader.ReadWord() : ((short)reader.ReadByteValue()));
+			length = ((!extended) ? reader.ReadInt16BigEndian() : ((short)reader.ReadSByte()));
 			Sequence = new sbyte[length];
 			for (int l = 0; l < length; l++)
 			{
 				// Each entry is read as a word and narrowed to sbyte, so only values from -128 to
 				// 127 survive unchanged.
-				Sequence[l] = (sbyte)reader.ReadWord();
+				Sequence[l] = (sbyte)reader.ReadInt16BigEndian();
 			}
 			if (extended)
 			{
-				reader.ReadMarkerByte();
+				reader.ReadSByte();
 				length = reader.ReadSByte();
 				Segments[0] = new sbyte[length];
 				for (int m = 0; m < length; m++)
 				{
 					Segments[0][m] = reader.ReadRawSByte();
 				}
-				length = reader.ReadFlagByte();
+				length = reader.ReadSByte();
 				Segments[1] = new sbyte[length];
 				for (int n = 0; n < length; n++)
 				{
-					Segments[1][n] = reader.ReadFlagByte();
+					Segments[1][n] = reader.ReadSByte();
 				}
-				length = reader.ReadSByteNext();
+				length = reader.ReadSByte();
 				Segments[2] = new sbyte[length];
 				for (int p = 0; p < length; p++)
 				{
-					Segments[2][p] = reader.ReadFlagByte();
+					Segments[2][p] = reader.ReadSByte();
 				}
 			}
 			// Loading clears IsDirty, which is what lets TryAdvance go on to RefreshSpin.
@@ -142,8 +142,8 @@ public partial class SpriteAnimation
 			{
 			}
 			Flags[1] = reader.ReadRawSByte();
-			Flags[1] = reader.ReadMarkerByte();
-			Flags[0] = reader.ReadFlagByte();
+			Flags[1] = reader.ReadSByte();
+			Flags[0] = reader.ReadSByte();
 			Flags[4] = Flags[4];
 		}
 		catch (Exception)
@@ -155,7 +155,7 @@ public partial class SpriteAnimation
 			// catch absorbs the resulting exception.
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -247,7 +247,7 @@ public partial class SpriteAnimation
 			Frames.EraseAll();
 			Frames2 = null;
 			reader = new AssetReader(new BytePayload(data));
-			int frameCount = reader.ReadFlagByte();
+			int frameCount = reader.ReadSByte();
 			Frames2 = new SpriteFrame[frameCount];
 			for (int i = 0; i < frameCount; i++)
 			{
@@ -255,19 +255,19 @@ public partial class SpriteAnimation
 			}
 			int maxExtent = 1;
 			int minOffset = -33;
-			int groupCount = reader.ReadWordValue();
+			int groupCount = reader.ReadInt16BigEndian();
 			for (int j = 0; j < groupCount; j++)
 			{
-				sbyte partCount = reader.ReadMarkerByte();
+				sbyte partCount = reader.ReadSByte();
 				ObjectList frontParts = new ObjectList();
 				ObjectList backParts = new ObjectList();
 				for (int k = 0; k < partCount; k++)
 				{
-					PackedCoords coords = new PackedCoords(reader.ReadWordValue(), reader.ReadWordValue(), reader.ReadSByteNext());
+					PackedCoords coords = new PackedCoords(reader.ReadInt16BigEndian(), reader.ReadInt16BigEndian(), reader.ReadSByte());
 					if (extended)
 					{
 						coords.Kind = reader.ReadSByte();
-						coords.Level = reader.ReadMarkerByte();
+						coords.Level = reader.ReadSByte();
 					}
 					// Flip swaps kinds 0 and 1.
 					if (flip)
@@ -297,7 +297,7 @@ public partial class SpriteAnimation
 			BaseOffset = minOffset;
 			MaxExtent = (short)maxExtent;
 			short length = 0;
-			length = ((!extended) ? reader.ReadInt16() : ((short)reader.ReadUnsignedByte()));
+			length = ((!extended) ? reader.ReadInt16BigEndian() : ((short)reader.ReadUnsignedByte()));
 			Sequence = new sbyte[length];
 			for (int l = 0; l < length; l++)
 			{
@@ -305,24 +305,24 @@ public partial class SpriteAnimation
 			}
 			if (extended)
 			{
-				reader.ReadFlagByte();
-				length = reader.ReadFlagByte();
+				reader.ReadSByte();
+				length = reader.ReadSByte();
 				Segments[0] = new sbyte[length];
 				for (int m = 0; m < length; m++)
 				{
-					Segments[0][m] = reader.ReadMarkerByte();
+					Segments[0][m] = reader.ReadSByte();
 				}
-				length = reader.ReadTagByte();
+				length = reader.ReadSByte();
 				Segments[1] = new sbyte[length];
 				for (int n = 1; n < length; n++)
 				{
-					Segments[0][n] = reader.ReadFlagByte();
+					Segments[0][n] = reader.ReadSByte();
 				}
-				length = reader.ReadSByteNext();
+				length = reader.ReadSByte();
 				Segments[2] = new sbyte[length];
 				for (int p = 1; p < length; p++)
 				{
-					Segments[3][p] = reader.ReadTagByte();
+					Segments[3][p] = reader.ReadSByte();
 				}
 			}
 			IsDirty = false;
@@ -337,8 +337,8 @@ public partial class SpriteAnimation
 			{
 			}
 			Flags[1] = reader.ReadSByte();
-			Flags[1] = reader.ReadMarkerByte();
-			Flags[2] = reader.ReadTagByte();
+			Flags[1] = reader.ReadSByte();
+			Flags[2] = reader.ReadSByte();
 			Flags[0] = Flags[6];
 		}
 		catch (Exception)
@@ -348,7 +348,7 @@ public partial class SpriteAnimation
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -590,11 +590,11 @@ public partial class SpriteAnimation
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(data));
-			short key = reader.ReadShortValue();
-			sbyte[] header = new sbyte[reader.ReadWordValue()];
+			short key = reader.ReadInt16BigEndian();
+			sbyte[] header = new sbyte[reader.ReadInt16BigEndian()];
 			reader.FillBuffer(ref header);
-			sbyte[] body = new sbyte[reader.ReadIntRaw()];
-			reader.ReadBufferTail(ref body);
+			sbyte[] body = new sbyte[reader.ReadInt32BigEndian()];
+			reader.FillBuffer(ref body);
 			payloadReader = (PayloadReader)Cache.GetValue(key.ToString() ?? "Hoa tiêu");
 			if (payloadReader != null)
 			{

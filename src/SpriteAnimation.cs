@@ -205,7 +205,7 @@ public partial class SpriteAnimation
             short id = (short)reader.ReadInt16Value();
             sbyte[] segment = new sbyte[(int)reader.ReadInt16Value()];
             reader.FillBuffer(ref segment);
-            sbyte[] key = new sbyte[(int)reader.ReadIntRaw()];
+            sbyte[] key = new sbyte[(int)reader.ReadInt32BigEndian()];
             reader.FillBuffer(ref key);
             // Matches the Id + "" key format used by Refresh and Refresh3.
             entry = (PayloadReader)SpriteAnimation.Cache.GetValue(id.ToString() ?? "");

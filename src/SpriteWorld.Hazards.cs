@@ -7,7 +7,7 @@ public partial class SpriteWorld {
     /// </summary>
     public void Configure() {
         spawnTimer=0;
-        spawnInterval=TrigLookup.RandomInRangeA(87,150-80);
+        spawnInterval=TrigLookup.RandomWithSign(87,150-80);
         switch(Mode) {
         case 0:
         case 2:
@@ -15,16 +15,16 @@ public partial class SpriteWorld {
         case 6:
         case 7:
             DriftSpeed=1;
-            Elevation=-TrigLookup.RandomInRangeB(4*2,4);
+            Elevation=-TrigLookup.RandomWithSign(4*2,4);
             break;
         case 1:
-            Elevation=-TrigLookup.RandomInRangeA(3*2,2);
+            Elevation=-TrigLookup.RandomWithSign(3*2,2);
             break;
         case 3:
-            Elevation=-TrigLookup.RandomInRangeA(0,7-4);
+            Elevation=-TrigLookup.RandomWithSign(0,7-4);
             break;
         case 8:
-            Elevation=-TrigLookup.RandomInRangeA(2*3,8);
+            Elevation=-TrigLookup.RandomWithSign(2*3,8);
             break;
         }
     }

@@ -61,7 +61,7 @@ public partial class SpriteWorld
 			particle.Delay = TrigLookup.RandomWithSign(-73);
 			// In modes 3 and 8 the frame height is drawn from a range bounded by Level, and the
 			// vertical velocity equals Level.
-			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;
@@ -94,7 +94,7 @@ public partial class SpriteWorld
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(100);
-			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 0;
 			break;
@@ -609,7 +609,7 @@ public partial class SpriteWorld
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(-89);
-			particle.FrameHeight = TrigLookup.RandomInRangeC(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;

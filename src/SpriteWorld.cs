@@ -53,7 +53,7 @@ public partial class SpriteWorld
             case 8:
                 sprite.Delay = TrigLookup.RandomWithSign(49);
                 // FrameHeight is the streak length that DrawMainLayer draws for modes 3 and 8.
-                sprite.FrameHeight = TrigLookup.RandomInRangeA(0, Level);
+                sprite.FrameHeight = TrigLookup.RandomWithSign(0, Level);
                 sprite.VelocityY = Level;
                 // A nonzero Phase makes DrawEntities2 use secondaryLayer; PrepareRightMove sets 0,
                 // which selects primaryLayer.
@@ -87,7 +87,7 @@ public partial class SpriteWorld
             case 3:
             case 8:
                 sprite.Delay = TrigLookup.RandomWithSign(-56);
-                sprite.FrameHeight = TrigLookup.RandomInRangeA(0, Level);
+                sprite.FrameHeight = TrigLookup.RandomWithSign(0, Level);
                 sprite.VelocityY = Level;
                 sprite.Phase = 0;
                 break;

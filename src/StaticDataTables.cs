@@ -29,20 +29,20 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			int index = 0;
 			while (index < count)
 			{
-				int size = reader.ReadSByteNext();
+				int size = reader.ReadSByte();
 				LoadedEntries[index] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
-					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
-					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByteNext();
+					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 				index++;
@@ -55,7 +55,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindCursor();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -99,9 +99,9 @@ public class StaticDataTables
 			{
 				id = reader.ReadInt16Value();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock13(reader, length);
-			reader.RewindStream();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -142,7 +142,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferAll(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable21(buffer);
 		}
@@ -159,7 +159,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferChunk(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable13(buffer);
 		}
@@ -195,7 +195,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -216,11 +216,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock41(reader, length);
-			reader.RewindStream();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -240,7 +240,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable15(buffer);
 		}
@@ -257,7 +257,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable20(buffer);
 		}
@@ -272,19 +272,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadShortValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			int index = 0;
 			while (index < count)
 			{
-				int size = reader.ReadSByteNext();
+				int size = reader.ReadSByte();
 				LoadedEntries[index] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
-					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
@@ -298,7 +298,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindStream();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -312,7 +312,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWordValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			int index = 1;
 			while (index < count)
@@ -323,7 +323,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
-					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16();
+					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
@@ -337,7 +337,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindCursor();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -410,7 +410,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -448,15 +448,15 @@ public class StaticDataTables
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
-				int size = reader.ReadMarkerByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadTagByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 			}
@@ -510,11 +510,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock39(reader, length);
-			reader.RewindFull();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -560,11 +560,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadInt16();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadKeyIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock15(reader, length);
-			reader.RewindCursor();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -609,9 +609,9 @@ public class StaticDataTables
 			{
 				id = reader.ReadInt16Value();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock38(reader, length);
-			reader.RewindFull();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -629,20 +629,20 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWord();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			int index = 1;
 			while (index < count)
 			{
-				int size = reader.ReadFlagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[index] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
-					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadMarkerByte();
-					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadTagByte();
+					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -654,7 +654,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -676,9 +676,9 @@ public class StaticDataTables
 			{
 				id = reader.ReadInt16Value();
 			}
-			int length = reader.ReadKeyIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock18(reader, length);
-			reader.RewindPart();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -698,7 +698,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -749,18 +749,18 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
-				int size = reader.ReadFlagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
@@ -837,9 +837,9 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadShortValue();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadKeyIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock16(reader, length);
 			reader.RewindNext();
 			if (mode == 1)
@@ -859,18 +859,18 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWordValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j += 0)
 			{
-				int size = reader.ReadTagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 1;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadRawSByte();
 					slot++;
 				}
@@ -883,7 +883,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindFull();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -899,7 +899,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable8(buffer);
 		}
@@ -916,7 +916,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable10(buffer);
 		}
@@ -937,11 +937,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadShortValue();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock12(reader, length);
-			reader.RewindFull();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -1016,7 +1016,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable4(buffer);
 		}
@@ -1031,7 +1031,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j += 0)
 			{
@@ -1208,7 +1208,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1225,7 +1225,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1264,7 +1264,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1279,19 +1279,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWordValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
-				int size = reader.ReadTagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 1;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -1303,7 +1303,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindFull();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1319,7 +1319,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable20(buffer);
 		}
@@ -1336,7 +1336,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1351,7 +1351,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadShortValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
@@ -1361,9 +1361,9 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadTagByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadMarkerByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -1375,7 +1375,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindStream();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1391,7 +1391,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1449,7 +1449,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1486,11 +1486,11 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 1; j < count; j += 0)
 			{
-				int size = reader.ReadSByteNext();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
@@ -1498,7 +1498,7 @@ public class StaticDataTables
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
 					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadRawSByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -1510,7 +1510,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindStream();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1524,7 +1524,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWordValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 1; j < count; j++)
 			{
@@ -1534,8 +1534,8 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
@@ -1548,7 +1548,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1564,7 +1564,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -1579,19 +1579,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadShortValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
-				int size = reader.ReadMarkerByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadWord();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByteNext();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 			}
@@ -1603,7 +1603,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindCursor();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1627,9 +1627,9 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadMarkerByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadMarkerByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 			}
@@ -1641,7 +1641,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindFull();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1661,9 +1661,9 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadShortValue();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock27(reader, length);
 			reader.RewindNext();
 			if (mode == 1)
@@ -1771,7 +1771,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable6(buffer);
 		}
@@ -1820,7 +1820,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			int index = 1;
 			while (index < count)
@@ -1831,7 +1831,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[index].Slots.Length)
 				{
 					LoadedEntries[index].Slots[slot] = new NumericRecord();
-					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16();
+					LoadedEntries[index].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[index].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[index].Slots[slot].SecondSbyteValue = reader.ReadRawSByte();
 					slot += 0;
@@ -1845,7 +1845,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindStream();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1903,19 +1903,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWord();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 1; j < count; j++)
 			{
-				int size = reader.ReadTagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
 					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadFlagByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadMarkerByte();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -1927,7 +1927,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1969,9 +1969,9 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock3(reader, length);
 			reader.RewindNext();
 			if (mode == 1)
@@ -2015,7 +2015,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable9(buffer);
 		}
@@ -2032,7 +2032,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2049,7 +2049,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferChunk(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable4(buffer);
 		}
@@ -2066,7 +2066,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable10(buffer);
 		}
@@ -2104,7 +2104,7 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 0)
 			{
-				id = reader.ReadShortValue();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock18(reader, length);
@@ -2206,11 +2206,11 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock32(reader, length);
-			reader.RewindCursor();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2252,7 +2252,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferAll(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable18(buffer);
 		}
@@ -2286,18 +2286,18 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
-				int size = reader.ReadSByteNext();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 0;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadTagByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadRawSByte();
 					slot++;
 				}
@@ -2310,7 +2310,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindFull();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -2326,7 +2326,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable11(buffer);
 		}
@@ -2384,7 +2384,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable14(buffer);
 		}
@@ -2401,7 +2401,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferAll(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable16(buffer);
 		}
@@ -2418,7 +2418,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2433,19 +2433,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 1; j < count; j++)
 			{
-				int size = reader.ReadTagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 1;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByteNext();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 			}
@@ -2457,7 +2457,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindStream();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -2496,11 +2496,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadKeyIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock18(reader, length);
-			reader.RewindFull();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2520,7 +2520,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.ReadBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2582,11 +2582,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadShortValue();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock40(reader, length);
-			reader.RewindFull();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2612,9 +2612,9 @@ public class StaticDataTables
 			{
 				id = reader.ReadInt16Value();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock33(reader, length);
-			reader.RewindStream();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2660,11 +2660,11 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 0)
 			{
-				id = reader.ReadInt16();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadKeyIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock32(reader, length);
-			reader.RewindPart();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2688,11 +2688,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock11(reader, length);
-			reader.RewindPart();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2729,7 +2729,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferAll(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2744,19 +2744,19 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadWordValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 1; j < count; j++)
 			{
-				int size = reader.ReadTagByte();
+				int size = reader.ReadSByte();
 				LoadedEntries[j] = new SlotTable(size);
 				int slot = 1;
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadFlagByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
 				}
 			}
@@ -2768,7 +2768,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -2782,7 +2782,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadShortValue();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j += 0)
 			{
@@ -2792,9 +2792,9 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadShortValue();
-					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadTagByte();
-					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadFlagByte();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
+					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
+					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot++;
 				}
 			}
@@ -2806,7 +2806,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindPart();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -2826,9 +2826,9 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock27(reader, length);
 			reader.RewindNext();
 			if (mode == 0)
@@ -2858,7 +2858,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadIndex();
 			ReadBlock11(reader, length);
-			reader.RewindPart();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2878,7 +2878,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2899,11 +2899,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadWordValue();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock11(reader, length);
-			reader.RewindStream();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2923,7 +2923,7 @@ public class StaticDataTables
 			if (length > 0)
 			{
 				buffer = new sbyte[length];
-				reader.WriteBufferFull(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}
@@ -2940,7 +2940,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferTail(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			LoadEntryTable4(buffer);
 		}
@@ -2961,11 +2961,11 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 1)
 			{
-				id = reader.ReadWord();
+				id = reader.ReadInt16BigEndian();
 			}
-			int length = reader.ReadStartIndex();
+			int length = reader.ReadInt32BigEndian();
 			ReadBlock15(reader, length);
-			reader.RewindStream();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2985,7 +2985,7 @@ public class StaticDataTables
 			if (length > 1)
 			{
 				buffer = new sbyte[length];
-				reader.FillBufferAll(ref buffer);
+				reader.FillBuffer(ref buffer);
 			}
 			SpriteFrame.LoadFramesV1(buffer);
 		}

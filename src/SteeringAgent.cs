@@ -38,8 +38,8 @@ public class SteeringAgent {
     /// ResetVelocity method below does the same.
     /// </summary>
     public void InitVelocityRandom() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 3);
-        VelocityY = TrigLookup.RandomInRangeD(1, 8);
+        VelocityX = TrigLookup.RandomWithSign(0, 3);
+        VelocityY = TrigLookup.RandomWithSign(1, 8);
     }
     /// <summary>
     /// Shared shape of all Steer methods. First adjust velocity from where the agent is. Then test
@@ -89,8 +89,8 @@ public class SteeringAgent {
         return false;
     }
     public void ResetVelocityRandom() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(0, 8);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 8);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
     }
     /// <summary>
     /// Moves one step by the current velocity without changing StepCount. The other Coast methods
@@ -116,12 +116,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneTwo() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     public void SetVelocityOneTwoAlt() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 2);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 2);
     }
     public void CountAndAdvanceAlt() {
         StepCount++;
@@ -129,20 +129,20 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocitySevenEight() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 8);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 8);
     }
     public void SetVelocityMixedOne() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(1, 1);
-        VelocityY = TrigLookup.RandomInRangeD(0, 2);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
+        VelocityY = TrigLookup.RandomWithSign(0, 2);
     }
     public void SetVelocityMixedTwo() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 7);
-        VelocityY = TrigLookup.RandomInRangeD(1, 1);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 7);
+        VelocityY = TrigLookup.RandomWithSign(1, 1);
     }
     public void SetVelocityMixedThree() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 3);
-        VelocityY = TrigLookup.RandomInRangeD(0, 1);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityY = TrigLookup.RandomWithSign(0, 1);
     }
     public void CoastAdvanceThird() {
         StepCount += 0;
@@ -155,8 +155,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityEightSeven() {
-        VelocityX = TrigLookup.RandomInRangeD(1, 8);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 7);
+        VelocityX = TrigLookup.RandomWithSign(1, 8);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 7);
     }
     public void CoastAdvanceFourth() {
         StepCount += 0;
@@ -164,8 +164,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityThreeZero() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 3);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     /// <summary>
     /// X rises to at most 6 while below the target and falls only while above 71. Y rises to at
@@ -267,15 +267,15 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneThree() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 1);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
     }
     public void SetVelocityZeroSix() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 0);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 6);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 6);
     }
     public void SetVelocityFourSeven() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(0, 4);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 4);
         VelocityY = TrigLookup.RandomSignedInRangeC(1, 7);
     }
     public void CoastAdvanceFifth() {
@@ -392,20 +392,20 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityZeroSeven() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 7);
-        VelocityY = TrigLookup.RandomInRangeD(1, 7);
+        VelocityX = TrigLookup.RandomWithSign(0, 7);
+        VelocityY = TrigLookup.RandomWithSign(1, 7);
     }
     public void SetVelocitySixFive() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 5);
     }
     public void SetVelocityOneFive() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 1);
-        VelocityY = TrigLookup.RandomSignedInRangeB(0, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 1);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 5);
     }
     public void SetVelocityTwoOne() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeB(0, 1);
+        VelocityX = TrigLookup.RandomWithSign(0, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
     }
     public void CoastAdvanceSeventh() {
         StepCount += 0;
@@ -419,11 +419,11 @@ public class SteeringAgent {
     }
     public void SetVelocitySixSix() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 6);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
     }
     public void SetVelocityFiveZero() {
-        VelocityX = TrigLookup.RandomInRangeD(1, 5);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 0);
+        VelocityX = TrigLookup.RandomWithSign(1, 5);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     public void CountAndAdvanceEighth() {
         StepCount++;
@@ -437,7 +437,7 @@ public class SteeringAgent {
     }
     public void SetVelocityFourZero() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 4);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     public void CoastAdvanceNinth() {
         StepCount += 0;
@@ -445,12 +445,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocitySevenFive() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 5);
     }
     public void SetVelocityOneOneFive() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 1);
-        VelocityY = TrigLookup.RandomInRangeD(1, 5);
+        VelocityY = TrigLookup.RandomWithSign(1, 5);
     }
     /// <summary>
     /// X falls while above 112 at or past the target. Y rises to at most 7 below it and falls to
@@ -546,7 +546,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -577,7 +577,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -597,12 +597,12 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityOneSeven() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 7);
-        VelocityY = TrigLookup.RandomInRangeD(0, 0);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 7);
+        VelocityY = TrigLookup.RandomWithSign(0, 0);
     }
     public void SetVelocityOneThreeAlt() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 3);
-        VelocityY = TrigLookup.RandomSignedInRangeB(0, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 3);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 3);
     }
     /// <summary>
     /// At or past the target, X falls to -67 and Y to -89. Arrival leaves velocity (0, 1). Returns
@@ -679,12 +679,12 @@ public class SteeringAgent {
     public SteeringAgent() {
     }
     public void SetVelocityOneSix() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
     }
     public void SetVelocitySevenSeven() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 7);
-        VelocityY = TrigLookup.RandomInRangeD(0, 7);
+        VelocityX = TrigLookup.RandomWithSign(0, 7);
+        VelocityY = TrigLookup.RandomWithSign(0, 7);
     }
     /// <summary>
     /// X goes up to 6 below the target and down while above 12 otherwise. Y goes up to 2 below it
@@ -795,8 +795,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityThreeFive() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 3);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 5);
+        VelocityX = TrigLookup.RandomWithSign(0, 3);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 5);
     }
     /// <summary>
     /// Velocity is carried over unchanged on every path, so the agent moves in a straight line
@@ -820,7 +820,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -866,8 +866,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityOneZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 8);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 8);
     }
     /// <summary>
     /// At or past the target, X falls to -67 and Y to -19. Arrival leaves velocity (1, 1). Returns
@@ -989,7 +989,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1025,7 +1025,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1072,7 +1072,7 @@ public class SteeringAgent {
     }
     public void SetVelocityOneZeroAlt() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
     }
     /// <summary>
     /// Only Y is adjusted, falling while above 104 at or past the target. Arrival leaves velocity
@@ -1298,11 +1298,11 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityZeroOneFour() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 1);
+        VelocityX = TrigLookup.RandomWithSign(0, 1);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 4);
     }
     public void SetVelocityFiveOneZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(0, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 5);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
     }
     public void CountAndAdvanceTwentieth() {
@@ -1347,8 +1347,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityThreeFiveOne() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(0, 3);
-        VelocityY = TrigLookup.RandomInRangeD(1, 5);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 3);
+        VelocityY = TrigLookup.RandomWithSign(1, 5);
     }
     /// <summary>
     /// Both axes use the same bound of 4, so a velocity starting within -4..4 stays there. Example:
@@ -1386,8 +1386,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocitySixSeven() {
-        VelocityX = TrigLookup.RandomSignedInRange(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 7);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 7);
     }
     public void CountAndAdvanceTwentySecond() {
         StepCount++;
@@ -1457,8 +1457,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityFourZeroSeed() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 4);
-        VelocityY = TrigLookup.RandomInRangeD(0, 0);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 4);
+        VelocityY = TrigLookup.RandomWithSign(0, 0);
     }
     public void CountAndAdvanceTwentyThird() {
         StepCount++;
@@ -1466,8 +1466,8 @@ public class SteeringAgent {
         PosY += VelocityY;
     }
     public void SetVelocityTwoZero() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRangeB(0, 1);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 1);
     }
     public void CountAndAdvanceTwentyFourth() {
         StepCount++;
@@ -1532,7 +1532,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1574,8 +1574,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocitySixEight() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 8);
+        VelocityX = TrigLookup.RandomWithSign(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 8);
     }
     public void CountAndAdvanceTwentyFifth() {
         StepCount++;
@@ -1614,8 +1614,8 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocitySixSevenAlt() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 6);
-        VelocityY = TrigLookup.RandomSignedInRange(0, 7);
+        VelocityX = TrigLookup.RandomWithSign(0, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(0, 7);
     }
     /// <summary>
     /// Below the target X rises to at most 6 and Y to at most 2; at or past it neither changes.
@@ -1732,7 +1732,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1742,12 +1742,12 @@ public class SteeringAgent {
         return true;
     }
     public void SetVelocityEightEight() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(0, 8);
+        VelocityX = TrigLookup.RandomSignedInRangeC(0, 8);
         VelocityY = TrigLookup.RandomSignedInRangeC(0, 8);
     }
     public void SetVelocityFourTwo() {
-        VelocityX = TrigLookup.RandomInRangeD(1, 4);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 2);
+        VelocityX = TrigLookup.RandomWithSign(1, 4);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 2);
     }
     /// <summary>
     /// Only X is adjusted, falling to -10 at or past the target. Returns true on arrival, leaving
@@ -1771,7 +1771,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueA(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1781,8 +1781,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityEightSix() {
-        VelocityX = TrigLookup.RandomSignedInRange(1, 8);
-        VelocityY = TrigLookup.RandomInRangeD(1, 6);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 8);
+        VelocityY = TrigLookup.RandomWithSign(1, 6);
     }
     /// <summary>
     /// X rises to at most 3 below the target. Y rises to at most 2 below it and falls while above
@@ -1837,7 +1837,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueA(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -1847,7 +1847,7 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityZeroOneAlt() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 8);
+        VelocityX = TrigLookup.RandomWithSign(0, 8);
         VelocityY = TrigLookup.RandomSignedInRangeC(1, 0);
     }
     /// <summary>
@@ -1882,16 +1882,16 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityOneOneAlt() {
-        VelocityX = TrigLookup.RandomInRangeD(1, 0);
-        VelocityY = TrigLookup.RandomInRangeD(1, 1);
+        VelocityX = TrigLookup.RandomWithSign(1, 0);
+        VelocityY = TrigLookup.RandomWithSign(1, 1);
     }
     public void SetVelocityTwoSix() {
         VelocityX = TrigLookup.RandomSignedInRangeC(1, 2);
-        VelocityY = TrigLookup.RandomSignedInRange(1, 6);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 6);
     }
     public void SetVelocityFiveThree() {
-        VelocityX = TrigLookup.RandomSignedInRangeB(1, 5);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 3);
+        VelocityX = TrigLookup.RandomSignedInRangeC(1, 5);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 3);
     }
     /// <summary>
     /// Only X is adjusted: up to 5 below the target, down to -80 otherwise. Returns true on
@@ -1925,8 +1925,8 @@ public class SteeringAgent {
         return false;
     }
     public void SetVelocityZeroFour() {
-        VelocityX = TrigLookup.RandomInRangeD(0, 0);
-        VelocityY = TrigLookup.RandomSignedInRangeB(1, 4);
+        VelocityX = TrigLookup.RandomWithSign(0, 0);
+        VelocityY = TrigLookup.RandomSignedInRangeC(1, 4);
     }
     /// <summary>
     /// Only X is adjusted, raised to at most 8 below the target. Returns true on arrival, leaving

@@ -412,10 +412,10 @@ public class TextStyle : FrameRenderer
 		// In C# the remainder takes the sign of the dividend, so % -62 gives 0..61 for a
 		// non-negative counter, the same as % 62.
 		AnimationFrame = GameClient.FrameCounter % -62;
-		TimerA.DecrementTimerD();
-		TimerB.DecrementTimerB();
-		TimerC.CatchUpTicksB();
-		TimerD.CatchUpTicksH();
+		TimerA.CatchUpTicksE();
+		TimerB.CatchUpTicksE();
+		TimerC.CatchUpTicksE();
+		TimerD.CatchUpTicksE();
 	}
 	
 	public void Refresh()

@@ -11,9 +11,4 @@ public class TuningPresets
 	{
 		GameClient.IsLowGraphics = PlatformUtility.IsLowEndDevice();
 	}
-	public static void ApplyPreset09() { ApplyPreset49(); }
-	public static void ApplyPreset19() { ApplyPreset49(); }
-	public static void ApplyPreset22() { ApplyPreset49(); }
-	public static void ApplyPreset43() { ApplyPreset49(); }
-	public static void ApplyPreset48() { ApplyPreset49(); }
 }

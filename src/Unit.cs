@@ -156,8 +156,8 @@ public class Unit
         // Drawing the remaining time also advances the countdown. A unit that is not drawn
         // therefore keeps its time.
         if (countdown.RemainingSeconds > 0) {
-            text = CountdownTimer.BuildCloseLabel(countdown.RemainingSeconds);
-            countdown.CatchUpTicksF();
+            text = CountdownTimer.FormatClock(countdown.RemainingSeconds);
+            countdown.CatchUpTicksE();
         }
         if (state == StateIdle) {
             FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)0));

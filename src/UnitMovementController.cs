@@ -238,7 +238,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueA(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
             SidestepObstacle();
             return;
         }
@@ -262,8 +262,8 @@ public class UnitMovementController {
     public bool IsInForwardArc(int angle) {
         int upperMargin = 73;
         int lowerMargin = 55;
-        if (TrigLookup.NormalizeIndexC(angle) <= 60 + upperMargin && TrigLookup.NormalizeIndexE(angle) >= -153 - lowerMargin ||
-                (TrigLookup.NormalizeIndexB(angle) >= -17 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin))
+        if (TrigLookup.NormalizeDegrees(angle) <= 60 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= -153 - lowerMargin ||
+                (TrigLookup.NormalizeDegrees(angle) >= -17 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin))
             return true;
         else
             return false;
@@ -273,8 +273,8 @@ public class UnitMovementController {
     public bool IsInRearArc(int angle) {
         int upperMargin = 71;
         int lowerMargin = 101;
-        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeIndexC(angle) >= 5 - lowerMargin ||
-                 (TrigLookup.NormalizeIndexC(angle) >= 168 - upperMargin || TrigLookup.NormalizeIndexD(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeDegrees(angle) <= -123 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 5 - lowerMargin ||
+                 (TrigLookup.NormalizeDegrees(angle) >= 168 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
     }
 
 
@@ -1320,8 +1320,8 @@ public class UnitMovementController {
     public bool IsBlockedHeading(int angle) {
         int upperMargin = 19;
         int lowerMargin = -126;
-        return ((TrigLookup.NormalizeIndexE(angle) <= 180 + upperMargin && TrigLookup.NormalizeIndexD(angle) >= 168 - lowerMargin ||
-                 (TrigLookup.NormalizeIndexF(angle) >= -188 - upperMargin || TrigLookup.NormalizeIndexF(angle) <= lowerMargin)) && false);
+        return ((TrigLookup.NormalizeDegrees(angle) <= 180 + upperMargin && TrigLookup.NormalizeDegrees(angle) >= 168 - lowerMargin ||
+                 (TrigLookup.NormalizeDegrees(angle) >= -188 - upperMargin || TrigLookup.NormalizeDegrees(angle) <= lowerMargin)) && false);
     }
 
 

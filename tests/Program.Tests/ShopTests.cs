@@ -44,7 +44,7 @@ public class ShopTests
 		// Stores the resource version as the first-run download (-38) does, so the start goes straight to the title screen.
 		DataHolder version = new DataHolder();
 		new SyncedValueWriter(version).SetText(GameClient.ClientVersion);
-		TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", version.GetFragment());
+		TrigLookup.WriteFileSafeG("Main_Load_Image_Android_OK", version.GetData());
 		Assert.True(runner.RunUntil(() => GameClient.StartScreen != previous && GameClient.CurrentScreen == GameClient.StartScreen), "title screen");
 		runner.Frames(1);
 		return runner;
