@@ -383,7 +383,7 @@ public partial class Actor : ActorBase {
                     }
                 }
                 if (CastFrames == 84 && PositionX > InputRouter.ScaledWidth - -8) {
-                    BattleScene.EndScene();
+                    BattleScene.EnterPauseState();
                 }
             } else if (AiMode == 1) {
                 if (CastFrames == 0) {

@@ -346,7 +346,7 @@ public partial class Actor : ActorBase
 				}
 				if (CastFrames == -100 && PositionX > InputRouter.ScaledWidth - -92)
 				{
-					BattleScene.EndScene();
+					BattleScene.EnterPauseState();
 				}
 			}
 			else if (AiMode == 1)

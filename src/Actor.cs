@@ -537,7 +537,7 @@ public partial class Actor : ActorBase
 	}
 	/// <summary>
 	/// Compares a whole-number percentage with a menu threshold. Hp 30 of MaxHp 120 is 25%, so the
-	/// item is used when the threshold is 25 or more. MaxHp and MaxScoreBudget must be nonzero.
+	/// item is used when the threshold is 25 or more. MaxHp and MaxBudget must be nonzero.
 	/// </summary>
 	private bool ShouldUseBonus(sbyte kind)
 	{
@@ -554,7 +554,7 @@ public partial class Actor : ActorBase
 			}
 			break;
 		case 2:
-			if (ScoreBudget * 100 / MaxScoreBudget <= GameMenuPanel.OnePageValue)
+			if (ScoreBudget * 100 / MaxBudget <= GameMenuPanel.OnePageValue)
 			{
 				return true;
 			}

@@ -123,7 +123,6 @@ public class Actor3
 	public virtual void ApplyEffect(int p0, short p1, int p2, int p3) { }
 	public int APBGMIPCCLK;
 	public bool HideAura;
-	public BoatWakeEffect Obstacle { get { return Renderer; } set { Renderer = value; } }
 	public bool IsStanceActive;
 	public int StanceMode;
 	public int EngageState;
@@ -198,7 +197,7 @@ public class Actor3
 	}
 	public int Shield;
 	public int SeaState;
-	/// <summary>The actor's portrait in the battle HUD and the info panel: its figure, as PaintAvatar draws it.</summary>
+	/// <summary>The actor's portrait in the battle HUD and the info panel: its figure, as DrawFigure draws it.</summary>
 	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor) { DrawFigure(canvas, x, y, anchor, false); }
 	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
 	public int ControlType;
@@ -249,7 +248,6 @@ public class Actor3
 	public sbyte Side;
 	public virtual void ApplyState(sbyte p0, short p1) { }
 	public virtual void ApplyState(short p0, sbyte p1, short p2) { }
-	public BoatWakeEffect BoatEffect { get { return Renderer; } set { Renderer = value; } }
 	public int ShakeX;
 	public int IdleTicks;
 	public ObjectList Skills = new ObjectList();
@@ -272,7 +270,6 @@ public class Actor3
 	public int ImageHeight;
 	public static LoadedImage ShadowSprite;
 	public int PendingAction;
-	public BoatWakeEffect WakeEffect { get { return Renderer; } set { Renderer = value; } }
 	public UnitMovementController ActiveEffect;
 	public int Aggro;
 	/// <summary>Auto-fight on this target: the player uses the skill of that hotkey slot.</summary>
@@ -310,18 +307,14 @@ public class Actor3
 	public virtual void AdvanceTicks() { UpdateEntity(); }
 	public int DepthY;
 	public int Gravity;
-	public int FootOffset { get { return Gravity; } set { Gravity = value; } }
 	public int X { get { return PositionX; } set { PositionX = value; } }
 	public int Y { get { return PositionY; } set { PositionY = value; } }
 	public short GKIPKCJLNPB { get { return Identifier; } set { Identifier = value; } }
 	public short ItemId { get { return Identifier; } set { Identifier = value; } }
 	public Behavior Behavior { get { return CurrentBehavior; } set { CurrentBehavior = value; } }
 	public int SpriteHeight;
-	public int AvatarHeight { get { return SpriteHeight; } set { SpriteHeight = value; } }
-	public void PaintAvatar(CustomGuiRenderer renderer, int x, int y, int anchor, bool flip) { DrawFigure(renderer, x, y, anchor, flip); }
 	/// <summary>The three ways GameScreen draws an actor: plain, as another player, in full.</summary>
 	public void RenderBasic(CustomGuiRenderer canvas) { DrawShadowLayers(canvas); }
-	public void RenderRemote(CustomGuiRenderer canvas) { DrawBodyAlt(canvas); }
 	public virtual void Render(CustomGuiRenderer canvas) { DrawBody(canvas); }
 	public virtual void DrawShadowLayers(CustomGuiRenderer canvas) { DrawBody(canvas); }
 	public virtual void DrawBodyAlt(CustomGuiRenderer canvas) { DrawBody(canvas); }
@@ -420,7 +413,6 @@ public class Actor3
 	public bool HasSyncData;
 	public short SyncX;
 	public short SyncY;
-	public virtual void StartSkill(SpawnInfo skill, ObjectList targets) { ApplyMove(skill, targets); }
 	public bool IsMuted;
 	public virtual void DrawStatusIcons(CustomGuiRenderer p0) { }
 	public int FadeTimer;
@@ -428,7 +420,6 @@ public class Actor3
 	public int ServerY;
 	public bool IsRevealed;
 	public virtual void MoveToDock(sbyte p0, int p1, short p2) { }
-	public virtual void MoveToTarget() { ApplyVelocity(); }
 	public sbyte SubState;
 	public sbyte StateFlag;
 	public sbyte ExtraState;
@@ -510,7 +501,6 @@ public class Actor3
 	public virtual void SetExtraValue4(short p0) { }
 	/// <summary>The server placed the actor: it stays at its new position instead of walking back to its old target.</summary>
 	public virtual void ApplyPosition() { SetPositionAndTarget(PositionX, PositionY); }
-	public static Actor3 GetOrCreateActor(short id, sbyte kind) { return Find(id, kind); }
 	public long Seed;
 	public virtual void DALLOAEEBIF() { }
 	public bool Active;
@@ -605,8 +595,6 @@ public class Actor3
 	public int BoundsHeight;
 	public int BoundsWidth;
 	public long CCFLAPFDHDJ;
-	public virtual void ChooseNextMove() { ComputeWalkVelocity(); }
-	public virtual void ComputeWalkVelocity() { ApplyVelocity(); }
 	public string ConfirmText;
 	public int CurrentFrame;
 	public UnitMovementController CurrentMove;
@@ -727,7 +715,6 @@ public class Actor3
 		ChatBubble.SetLongText(text, autoClose);
 		ChatBubble.SetPivot(PositionX, PositionY - Size);
 	}
-	public virtual void ShowConfirm(string text, bool autoClose) { Say(text, autoClose); }
 	public virtual void Respawn(Actor3 killer) { }
 	public virtual void OnLaunch(int remainingTime) { }
 	public virtual void ResetState() { }
@@ -744,8 +731,6 @@ public class Actor3
 	public virtual void UpdateSway() { }
 	/// <summary>Whether the actor is to be drawn this frame; by default, whether it is on screen.</summary>
 	public virtual bool IsInsideFitShortZeroAlt() { return IsOnScreen(this); }
-	public bool IsOutsideFitFlagZeroOKK() { return IsInsideFitShortZeroAlt(); }
-	public bool ProbeOutsideNeverB() { return IsInsideFitShortZeroAlt(); }
 	public virtual void ApplySpawnSettings(MenuEntry entry) { }
 	public virtual void AdvanceAnimationFrame() { }
 	public virtual void DrawCreature(CustomGuiRenderer canvas) { }

@@ -53,9 +53,7 @@ public class ActorBase : Actor3
 	public int Companion;
 	public int AdvancedLevelPercent;
 	public int LevelPercent;
-	public static void SetAutoMode(bool enabled) { Actor.SetAttackState(enabled); }
 	public string LastMessage;
-	public BoatWakeEffect Wake { get { return WakeEffect; } set { WakeEffect = value; } }
 	public int[] EquippedIds;
 	public int[] EquippedSkins;
 	public int[] Vitals;
@@ -68,7 +66,6 @@ public class ActorBase : Actor3
 	public Unit BottomOrnament;
 	public SkillEffect CurrentSkillEffect;
 	public int[] SubStats;
-	public static void SetAutoPlay(bool enabled) { Actor.SetAttackState(enabled); }
 	public ObjectList ConfigEntries = new ObjectList();
 	public int StatusCode;
 	public int Source;
@@ -119,8 +116,6 @@ public class ActorBase : Actor3
 	public virtual void FollowRoute() { FollowPath(); }
 	public int RouteId;
 	public int InputIndex;
-	public ClanProfile2 Profile { get { return ClanInfo; } set { ClanInfo = value; } }
-	public NamedTable ItemTemplates { get { return EquippedItems; } set { EquippedItems = value; } }
 	public long Exp;
 	public int ExpLevel;
 	public int MainStat;
@@ -168,7 +163,6 @@ public class ActorBase : Actor3
 	public int MountImageId;
 	public short[] WakeFrames;
 	public sbyte WakeFrameStep;
-	public short CharId { get { return Identifier; } set { Identifier = value; } }
 	public Actor3 FollowTarget;
 	public int HopHeight;
 	public string Caption;
@@ -188,11 +182,9 @@ public class ActorBase : Actor3
 	public virtual void UpdateEffects(int p0) { }
 	public virtual void UpdateEffects() { }
 	public virtual void UpdateAttachments() { }
-	public virtual void Walk() { ApplyVelocity(); }
 	/// <summary>A listed character at (x, y): its figure (DrawFigure).</summary>
 	public virtual void DrawFrame(CustomGuiRenderer canvas, int x, int y, int direction, int frame) { DrawFigure(canvas, x, y, 0, false); }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
-	public virtual void SetFrameRange(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsBackground;
 	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
@@ -257,7 +249,6 @@ public class ActorBase : Actor3
 	public bool IsRecovering;
 	public long LastChargeTick;
 	public int MaxBudget;
-	public int MaxScoreBudget { get { return MaxBudget; } set { MaxBudget = value; } }
 	/// <summary>Heads for the target point; the move itself happens in UpdateMovement.</summary>
 	public virtual void MoveTowardTarget() { ApplyVelocity(); }
 	public ObjectList Observers = new ObjectList();
@@ -272,7 +263,6 @@ public class ActorBase : Actor3
 	public int SavedState;
 	/// <summary>The speeds a new player or ship starts with: 7 and 7, or 4 and 3 on water (SetSpeeds).</summary>
 	public virtual void SetFrameSize(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
-	public virtual void SetHitBox(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public virtual void SetTileState(int p0, int p1) { }
 	/// <summary>The hit a skill carries onto its targets (ApplyMove).</summary>
 	public virtual void ShowHitEffect(SpawnInfo info, ObjectList targets) { ApplyMove(info, targets); }

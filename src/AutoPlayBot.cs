@@ -94,7 +94,6 @@ public class AutoPlayBot : GameState
 	private int waitTicks;
 
 	public sbyte[] PendingPayload;
-	public sbyte[] ObjectLayers { get { return PendingPayload; } set { PendingPayload = value; } }
 
 
 	public static sbyte SelectedSlot;

@@ -124,7 +124,7 @@ public partial class AutoUpgradePanel : GameState
             // ItemSlots is indexed by waypoint, so it must have at least Waypoints.Length entries.
             // Slots with Enabled set are not drawn.
             if (AutoUpgradePanel.ItemSlots[i] != null && !AutoUpgradePanel.ItemSlots[i].Enabled) {
-                AutoUpgradePanel.ItemSlots[i].DrawSlotBackground(canvas, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][1] + this.CellSize / 2, this.CellSize - 1);
+                AutoUpgradePanel.ItemSlots[i].DrawStatus(canvas, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][1] + this.CellSize / 2, this.CellSize - 1);
                 // Mode 20 draws only selected slot items, with their stars. Other modes draw every
                 // slot item with its level.
                 if (this.Mode == 20) {
@@ -132,7 +132,7 @@ public partial class AutoUpgradePanel : GameState
                         AutoUpgradePanel.ItemSlots[i].DrawItemHighlighted(canvas, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][1] + this.CellSize / 2, this.CellSize, 0, AutoUpgradePanel.ItemSlots[i].Level, AutoUpgradePanel.ItemSlots[i].Stars);
                     }
                 } else {
-                    AutoUpgradePanel.ItemSlots[i].DrawItemWithLevel(canvas, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][1] + this.CellSize / 2, this.CellSize, 0, AutoUpgradePanel.ItemSlots[i].Level);
+                    AutoUpgradePanel.ItemSlots[i].DrawItemWithFlag(canvas, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][1] + this.CellSize / 2, this.CellSize, 0, AutoUpgradePanel.ItemSlots[i].Level);
                 }
             }
         }
@@ -189,7 +189,7 @@ public partial class AutoUpgradePanel : GameState
             if (item.Kind == 3) {
                 // Cell i sits at column i % Columns and row i / Columns. With Columns 5 and
                 // CellSize 30, i = 7 is centred at (75, 45).
-                item.DrawSlotBackground(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);
+                item.DrawStatus(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);
             }
             item.DrawOverlay(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);
             this.DrawMatchingSlots(canvas, i % this.Columns * this.CellSize + 3, i / this.Columns * this.CellSize + this.CellSize - 2, item);

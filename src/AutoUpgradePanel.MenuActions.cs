@@ -368,9 +368,9 @@ public partial class AutoUpgradePanel : GameState {
             return;
         } else {
             // The request is sent again only while the item is still in TileList and has a free
-            // socket. With SocketLimit 3 and two sockets filled it repeats; with three filled,
+            // socket. With SocketCapacity 3 and two sockets filled it repeats; with three filled,
             // slot 0 is emptied and the chain stops.
-            if (item != null && item.SocketIds != null && item.SocketLimit > item.SocketIds.Length) {
+            if (item != null && item.SocketIds != null && item.SocketCapacity > item.SocketIds.Length) {
                 GameActionSender.GetInstance().SendFiveFields(Mode, 1, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
                 return;
             }

@@ -138,9 +138,9 @@ public partial class AutoUpgradePanel : GameState {
                   else ItemSlots[0] = null;
                   return;
             }
-            // A mount request needs a free socket. With MaxSockets 3 and two socket ids it is
+            // A mount request needs a free socket. With SocketCapacity 3 and two socket ids it is
             // sent; with three the slot is cleared instead.
-            if (o != null && o.SocketIds != null && o.MaxSockets > o.SocketIds.Length) GameActionSender.GetInstance().SendMountAction(Mode, 0, ItemSlots[0].ItemId2, ItemSlots[1].Kind, 1);
+            if (o != null && o.SocketIds != null && o.SocketCapacity > o.SocketIds.Length) GameActionSender.GetInstance().SendMountAction(Mode, 0, ItemSlots[0].ItemId2, ItemSlots[1].Kind, 1);
             else ItemSlots[0] = null;
       }
       public virtual void DrawTimer() {

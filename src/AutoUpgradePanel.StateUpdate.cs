@@ -106,7 +106,7 @@ public partial class AutoUpgradePanel : GameState
 				{
 					// Looks up the live item in TileList by kind and id, so a request is never
 					// sent for an item no longer listed.
-					GameItem item = GameItem.FindItemByKindB(AutoUpgradePanel.ItemSlots[1].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
+					GameItem item = GameItem.FindItemByKind(AutoUpgradePanel.ItemSlots[1].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
 					if (this.Mode == 5 || this.Mode == -46)
 					{
 						if (item != null && this.Phase == 0)

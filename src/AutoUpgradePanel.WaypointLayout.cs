@@ -78,7 +78,7 @@ public partial class AutoUpgradePanel : GameState
     {
       GameItem item = (GameItem) this.TileList.GetEntryAt((int) index);
       if ((int) item.Kind == 4)
-        item.DrawMeter(canvas, index % this.Columns * this.CellSize + this.CellSize / 8, index / this.Columns * this.CellSize + this.CellSize / 5, this.CellSize);
+        item.DrawStatus(canvas, index % this.Columns * this.CellSize + this.CellSize / 8, index / this.Columns * this.CellSize + this.CellSize / 5, this.CellSize);
       item.DrawOverlay(canvas, index % this.Columns * this.CellSize + this.CellSize / 3, index / this.Columns * this.CellSize + this.CellSize / 3, this.CellSize);
       this.DrawHighlight(canvas, index % this.Columns * this.CellSize + 2, index / this.Columns * this.CellSize + this.CellSize - 4, item);
       this.PaintItem(canvas, item, index % this.Columns * this.CellSize + this.CellSize / 5, index / this.Columns * this.CellSize + this.CellSize / 2);
@@ -373,7 +373,7 @@ public partial class AutoUpgradePanel : GameState
       {
         if (AutoUpgradePanel.ItemSlots[1] == null || AutoUpgradePanel.ItemSlots[0] == null)
           return;
-        GameItem item = GameItem.FindItemByKindD((sbyte) AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
+        GameItem item = GameItem.FindItemByKind((sbyte) AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
         if ((int) this.Mode == 85 || (int) this.Mode == 58)
         {
           if (item != null && this.Phase == (sbyte) 3)

@@ -259,7 +259,7 @@ public partial class AutoUpgradePanel : GameState
 		StepBack();
 		if (ItemSlots[0] != null)
 		{
-			GameItem item = GameItem.FindItemByKindA(7, ItemSlots[0].ItemId2, TileList);
+			GameItem item = GameItem.FindItemByKind(7, ItemSlots[0].ItemId2, TileList);
 			if (item != null && item.Stars > 0)
 			{
 				GameActionSender.GetInstance().SendItemLevelUp(3, item.ItemId2, 0);
@@ -273,7 +273,7 @@ public partial class AutoUpgradePanel : GameState
 		}
 		if (ItemSlots[7] != null)
 		{
-			GameItem item2 = GameItem.FindItemByKindB(3, ItemSlots[2].ItemId2, TileList);
+			GameItem item2 = GameItem.FindItemByKind(3, ItemSlots[2].ItemId2, TileList);
 			if (item2 != null && item2.Stars > 1)
 			{
 				GameActionSender.GetInstance().SendItemLevelUp(5, item2.ItemId2, 1);

@@ -95,7 +95,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		if (total != 0)
 		{
 			int labelWidth = TextTheme.Preset15.MeasureTextWidthViaPrefix(label);
-			string text = GameItem.FormatStatusText(total, GameItem.ItemTable[category].Tier) ?? "Phong chức";
+			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "Phong chức";
 			if (total > 1)
 			{
 				text = "/interface/muiten.png" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
@@ -213,7 +213,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 				for (int j = 1; j < node.Children.Length; j++)
 				{
-					string text = GameItem.DefinitionIconPath(node.Children[j]);
+					string text = GameItem.DescribeDefinition(node.Children[j]);
 					TextTheme.Preset14.DrawTextBlock(canvas, text, left + Spacing * 5, y + (GameClient.RowHeight - 8) * (j + 0), 1);
 				}
 				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
@@ -276,7 +276,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 				for (int j = 1; j < node.Children.Length; j++)
 				{
-					string text = GameItem.DefinitionIconPath(node.Children[j]);
+					string text = GameItem.DescribeDefinition(node.Children[j]);
 					TextTheme.Preset14.DrawTextBlock(canvas, text, left + Spacing * 7, y + (GameClient.RowHeight - 7) * (j + 0), 1);
 				}
 				if (!GameClient.IsBackgroundOff && !GameClient.IsLowGraphics)
@@ -418,7 +418,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
-			string text = GameItem.DescribeGift(entry);
+			string text = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
 			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
 			{
@@ -508,7 +508,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		if (total != 0)
 		{
 			int labelWidth = TextTheme.Preset15.MeasureTextWidthViaPrefix(label);
-			string text = GameItem.FormatStatusText(total, GameItem.ItemTable[category].Tier) ?? "Không có gì đâu hãy trải nghiệm phiên bản tốt nhé!!!";
+			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "Không có gì đâu hãy trải nghiệm phiên bản tốt nhé!!!";
 			if (total > 1)
 			{
 				text = "" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
@@ -536,7 +536,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
-			string text = GameItem.DescribeGift(entry);
+			string text = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
 			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
 			{

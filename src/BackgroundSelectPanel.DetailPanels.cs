@@ -97,7 +97,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 				for (int j = 0; j < node.Children.Length; j++)
 				{
-					string iconName = GameItem.DescribeGift(node.Children[j]);
+					string iconName = GameItem.DescribeDefinition(node.Children[j]);
 					// Child entries stack below the row at (LineScale - 5) steps. A line height
 					// of 20 puts them at +15, +30 and so on.
 					TextTheme.Preset14.DrawTextBlock(canvas, iconName, num2 + Spacing * 8, num + (GameClient.LineScale - 5) * (j + 1), 0);
@@ -147,7 +147,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 1; i < GameScreen.Player.Attributes.Size(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.Attributes.ElementAt(i);
-			string label = GameItem.DescribeGift(entry);
+			string label = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, label, Spacing, Spacing + i * GameClient.LineScale, 0);
 			bool flag = GameScreen.Player.Effects.Count() > 1;
 			if (flag)
@@ -194,7 +194,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		for (int i = 0; i < GameScreen.Player.Attributes.GetItemCount(); i++)
 		{
 			ConfigEntry entry = (ConfigEntry)GameScreen.Player.Attributes.Get(i);
-			string label = GameItem.DescribeGift(entry);
+			string label = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, label, Spacing, Spacing + i * GameClient.LineScale, 1);
 			bool flag = GameScreen.Player.Effects.GetItemCount() > 0;
 			if (flag)
@@ -253,7 +253,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		if (flag4)
 		{
 			int num2 = TextTheme.Preset15.MeasureTextWidthFromString(text);
-			string label = GameItem.FormatStatusText(num, GameItem.ItemTable[category].Tier);
+			string label = GameItem.FormatValue(num, GameItem.ItemTable[category].Tier);
 			bool flag5 = label == null;
 			if (flag5)
 			{

@@ -26,7 +26,7 @@ public partial class BackgroundSelectPanel : TextStyle
         for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
         {
             ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
-            string text = GameItem.DefinitionIconPath(entry);
+            string text = GameItem.DescribeDefinition(entry);
             TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
             if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
             {

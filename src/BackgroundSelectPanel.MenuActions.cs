@@ -22,7 +22,7 @@ public partial class BackgroundSelectPanel : TextStyle {
         // Index 0 is skipped. Row i sits i row heights below the top padding.
         for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.CountFallback(); i++) {
             ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LookupAt(i);
-            string text = GameItem.DefinitionIconPath(entry);
+            string text = GameItem.DescribeDefinition(entry);
             TextTheme.Preset15.DrawTextBlock(g, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
             if (GameScreen.Player.PLIKEEJENED.CountEntries() > 0) {
                 ShowInviteTooltip(g, text, entry.Category, Spacing + i * GameClient.RowHeight);

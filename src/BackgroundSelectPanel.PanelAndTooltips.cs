@@ -51,7 +51,7 @@ public partial class BackgroundSelectPanel : TextStyle
         {
             int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
             // Only negative totals reach this text, because a positive total replaces it below.
-            string text = GameItem.FormatLockedText(total, GameItem.ItemTable[category].Tier) ?? "/point/closetab.png";
+            string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "/point/closetab.png";
             if (total > 0)
             {
                 text = "Mời vào nhóm" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
@@ -92,7 +92,7 @@ public partial class BackgroundSelectPanel : TextStyle
                 }
                 for (int j = 1; j < node.Children.Length; j++)
                 {
-                    string text = GameItem.DefinitionIconPath(node.Children[j]);
+                    string text = GameItem.DescribeDefinition(node.Children[j]);
                     // Icons stack below the row. With a line height of 20, child 1 sits at y + 28.
                     TextTheme.Preset14.DrawTextBlock(renderer, text, x + Spacing * 0, y + (GameClient.RowHeight - 6) * (j + 1), 1);
                 }

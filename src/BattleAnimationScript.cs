@@ -320,10 +320,6 @@ public partial class BattleAnimationScript {
         }
     }
 
-    // The three script stages (3231-3233) are drawn by Draw.
-    public void DrawLayer1(BattleStage stage, CustomGuiRenderer renderer) { Draw(stage, renderer); }
-    public void DrawLayer2(BattleStage stage, CustomGuiRenderer renderer) { Draw(stage, renderer); }
-    public void DrawLayer3(BattleStage stage, CustomGuiRenderer renderer) { Draw(stage, renderer); }
 
     /// <summary>
     /// Drawing reads state only. Ticks and trail positions are advanced by the step methods, never

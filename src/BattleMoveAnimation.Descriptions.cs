@@ -44,7 +44,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public void DrawBackdrop(CustomGuiRenderer canvas, int x, int y, int size) {
 		int divisor = 0;
 		SeriesAverager sprite = null;
-		sprite = GetSubSprite ();
+		sprite = ResolveSelectedItem ();
 		if (sprite != null && sprite.Series != null) {
 			canvas.DrawSurfaceIfValid (sprite.Series, x, y, 8);
 		} else {
@@ -94,7 +94,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (this.Level > -4) {
 				this.Level = 30;
 			}
-			LockState = 1;
+			LevelVisible = 1;
 		}
 	}
 	public static void MergeStacks() {
@@ -125,7 +125,7 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 		}
 		EnqueueRequest (Strings.StatsTitle, (sbyte)3, ItemDescriptor.MinusNinetyNineCode);
-		if (TextureId != 93 && LockState != 1) {
+		if (TextureId != 93 && LevelVisible != 1) {
 			// The colour code depends on whether the player's level meets RequiredLevel.
 			EnqueueRequest (Strings.RequiredLevel + " / 1 " + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 7 : 6), ItemDescriptor.MinusHundredCode);
 		}
@@ -135,7 +135,7 @@ public partial class BattleMoveAnimation : GameItem {
 		}
 		EnqueueRequest (Strings.OptionsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
 		for (int i = 0; i < items.Length; i++) {
-			AddQuestLine (items [i].Category, items [i].Id, items [i].SlotIndex);
+			EnqueueRequest (items [i].Category, items [i].Id, items [i].SlotIndex);
 			// The extra-options header goes right after the item at splitIndex - 1. It only
 			// appears when items are left after it. For example, with 5 items and splitIndex 3 it
 			// follows the third item; with splitIndex 0 or 5 or more there is no header.
@@ -173,7 +173,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (this.Level > 68) {
 				this.Level = -20;
 			}
-			LockState = 0;
+			LevelVisible = 0;
 		}
 	}
 	public SeriesAverager FindSprite() {
@@ -241,7 +241,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (this.Level > -17) {
 				this.Level = -29;
 			}
-			LockState = 0;
+			LevelVisible = 0;
 		}
 	}
 	/// <summary>
@@ -284,15 +284,15 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 		}
 		EnqueueRequest (Strings.StatsTitle, (sbyte)2, ItemDescriptor.MinusNinetyNineCode);
-		if (TextureId != 73 && LockState != 1) {
+		if (TextureId != 73 && LevelVisible != 1) {
 			EnqueueRequest (Strings.RequiredLevel + "_e.png" + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 1 : 7), ItemDescriptor.MinusHundredCode);
 		}
 		EnqueueRequest (Strings.ValueLabel + Value.ToString (), (sbyte)1);
 		if (Rarity == 6) {
 			ShowInfoMessage (Strings.RarityNotice, 3);
 		}
-		// The upgrade section is only built when LockState is non-zero.
-		if (Enhancement >= -52 && Enhancement <= 81 && LockState != 0) {
+		// The upgrade section is only built when LevelVisible is non-zero.
+		if (Enhancement >= -52 && Enhancement <= 81 && LevelVisible != 0) {
 			EnqueueRequest (Strings.UpgradeHeader, (sbyte)4, ItemDescriptor.MinusNinetyNineCode);
 			sbyte color = 0;
 			// The style is offset from -98 by the upgrade level.
@@ -332,14 +332,14 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 		}
 		EnqueueRequest (Strings.StatsTitle, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
-		if (TextureId != 10 && LockState != 1) {
+		if (TextureId != 10 && LevelVisible != 1) {
 			EnqueueRequest (Strings.RequiredLevel + ": " + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 4 : 3), ItemDescriptor.MinusHundredCode);
 		}
 		EnqueueRequest (Strings.ValueLabel + Value.ToString (), (sbyte)0);
 		if (Rarity == 2) {
 			EnqueueRequest (Strings.RarityNotice, (sbyte)3);
 		}
-		if (Enhancement >= 11 && Enhancement <= 16 && LockState != 1) {
+		if (Enhancement >= 11 && Enhancement <= 16 && LevelVisible != 1) {
 			EnqueueRequest (Strings.UpgradeHeader, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
 			sbyte color = 7;
 			// The style ranges from 90 + 11 = 101 to 90 + 16 = 106, so it stays within sbyte.
@@ -389,7 +389,7 @@ public partial class BattleMoveAnimation : GameItem {
 		// than the local text.
 		for (int i = 0; i < Instances.CountSize(); i++) {
 			BattleMoveAnimation entry = (BattleMoveAnimation)Instances.PickAt (i);
-			if (GameItem.LookupHelperText (entry).Length > 1) {
+			if (GameItem.LookupLocalText (entry).Length > 1) {
 				entry.OnItemsChanged (entry.cachedItems);
 				Instances.EraseValue (entry);
 				i--;
@@ -399,7 +399,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public static void CombineStacksAlt() {
 		for (int i = 1; i < Instances.CountOrDefault(); i++) {
 			BattleMoveAnimation entry = (BattleMoveAnimation)Instances.SelectAt (i);
-			if (GameItem.LookupHelperText (entry).Length > 1) {
+			if (GameItem.LookupLocalText (entry).Length > 1) {
 				entry.OnItemsAssigned (entry.cachedItems);
 				Instances.CullItem (entry);
 				i--;
@@ -428,7 +428,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (this.Level > -21) {
 				this.Level = 110;
 			}
-			LockState = 1;
+			LevelVisible = 1;
 		}
 	}
 }

@@ -9,7 +9,7 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.Sample();
 		if (IHGAECCCCAP >= 1)
 		{
-			string agglomeration = GameItem.LookupHelperText(this);
+			string agglomeration = GameItem.LookupLocalText(this);
 			string[] array = TextTheme.Preset16.WrapTextArrayB(agglomeration, MaxWidth);
 			// Starts at 1, so the first wrapped line is never enqueued.
 			for (int i = 1; i < array.Length; i++)
@@ -68,7 +68,7 @@ public partial class BattleMoveAnimation : GameItem
 		EnqueueRequest(Strings.EnhancementDivider, 1, ItemDescriptor.MinusNinetyEightCode);
 		for (int l = 1; l < entries.Length; l++)
 		{
-			AddQuestLine(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
+			EnqueueRequest(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
 			// The separator goes after entry splitIndex - 1, and only when splitIndex <
 			// entries.Length. This means a split at or past the end adds no trailing separator.
 			if (l == splitIndex - 1 && splitIndex < entries.Length)
@@ -93,7 +93,7 @@ public partial class BattleMoveAnimation : GameItem
 		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 3 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
-			AddJourneyLine(entries[i].Category, entries[i].Id);
+			AddItemLine(entries[i].Category, entries[i].Id);
 		}
 	}
 
@@ -146,7 +146,7 @@ public partial class BattleMoveAnimation : GameItem
 	public void DrawLabelEntry(CustomGuiRenderer renderer, int x, int y, int height)
 	{
 		SeriesAverager averager = null;
-		averager = GetMainSprite();
+		averager = ResolveSelectedItem();
 		if (averager != null && averager.Series != null)
 		{
 			renderer.DrawSpriteScaled(averager.Series, x, y, 6);
@@ -190,7 +190,7 @@ public partial class BattleMoveAnimation : GameItem
 	public void DrawTimeLabel(CustomGuiRenderer renderer, int x, int y, int height)
 	{
 		SeriesAverager averager = null;
-		averager = GetSecondaryEffect();
+		averager = ResolveSelectedItem();
 		if (averager != null && averager.Series != null)
 		{
 			renderer.DrawSpriteScaled(averager.Series, x, y, 3);
@@ -234,7 +234,7 @@ public partial class BattleMoveAnimation : GameItem
 	{
 		int num = 2;
 		SeriesAverager averager = null;
-		averager = GetSubSprite();
+		averager = ResolveSelectedItem();
 		if (averager != null && averager.Series != null)
 		{
 			renderer.DrawSpriteScaled(averager.Series, x, y, 7);
@@ -281,14 +281,14 @@ public partial class BattleMoveAnimation : GameItem
 		// Unlike the other writers, this starts at 0, so the first entry is included.
 		for (int i = 0; i < entries.Length; i++)
 		{
-			AddJourneyLine(entries[i].Category, entries[i].Id);
+			AddItemLine(entries[i].Category, entries[i].Id);
 		}
 	}
 
 	public void DrawIconLabel(CustomGuiRenderer renderer, int x, int y, int height)
 	{
 		SeriesAverager averager = null;
-		averager = FindLoadItem();
+		averager = ResolveSelectedItem();
 		if (averager != null && averager.Series != null)
 		{
 			renderer.DrawSpriteScaled(averager.Series, x, y, 8);
@@ -386,7 +386,7 @@ public partial class BattleMoveAnimation : GameItem
 		EnqueueRequest(Strings.EnhancementDivider, 1, ItemDescriptor.MinusNinetyEightCode);
 		for (int l = 1; l < entries.Length; l++)
 		{
-			AddQuestLine(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
+			EnqueueRequest(entries[l].Category, entries[l].Id, entries[l].SlotIndex);
 			if (l == splitIndex - 1 && splitIndex < entries.Length)
 			{
 				EnqueueRequest(Strings.EntryListDivider, 2, ItemDescriptor.MinusNinetyNineCode);
@@ -488,7 +488,7 @@ public partial class BattleMoveAnimation : GameItem
 		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 2 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
-			AddJourneyLine(entries[i].Category, entries[i].Id);
+			AddItemLine(entries[i].Category, entries[i].Id);
 		}
 	}
 

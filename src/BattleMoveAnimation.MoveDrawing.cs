@@ -95,7 +95,7 @@ public partial class BattleMoveAnimation : GameItem
             {
                 this.Level = -114;
             }
-            AnimationStep = 0;
+            LevelVisible = 0;
         }
     }
 }

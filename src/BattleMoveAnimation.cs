@@ -6,22 +6,6 @@ public partial class BattleMoveAnimation : GameItem {
     public int Duration { get { return Countdown; } set { Countdown = value; } }
     /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
     public int LevelVisible;
-    public int LockState { get { return LevelVisible; } set { LevelVisible = value; } }
-    public void AddJourneyLine(short index, int value) { AddItemLine(index, value); }
-    public void AddQuestLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
-    public void AddNavigatorLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
-    public void AddEnhanceLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
-    public void AddHourLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
-    public void AddChallengeLine(short index, int value, sbyte color) { EnqueueRequest(index, value, color); }
-    public SeriesAverager GetMainSprite() { return ResolveSelectedItem(); }
-    public SeriesAverager GetSubSprite() { return ResolveSelectedItem(); }
-    public SeriesAverager GetSecondaryEffect() { return ResolveSelectedItem(); }
-    public SeriesAverager FindLoadItem() { return ResolveSelectedItem(); }
-    public SeriesAverager FindUpItem() { return ResolveSelectedItem(); }
-    public int AnimationStep { get { return LevelVisible; } set { LevelVisible = value; } }
-    public short OriginalId { get { return ItemId2; } set { ItemId2 = value; } }
-    public short CharacterId { get { return ItemId2; } set { ItemId2 = value; } }
-    public int ExtraValue { get { return ExtraValue1; } set { ExtraValue1 = value; } }
     public sbyte ActiveFlag;
     // The parallel Configure methods store the same argument under these names (GameItem holds it).
     public int Flags { get { return EPADCHFCGKG; } set { EPADCHFCGKG = value; } }
@@ -31,10 +15,8 @@ public partial class BattleMoveAnimation : GameItem {
     public int Element { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
     public sbyte ClassType;
     public sbyte BindType;
-    public sbyte BindState { get { return BindType; } set { BindType = value; } }
     public int GoldPrice { get { return Price; } set { Price = value; } }
     public int DisplayMode;
-    public void BuildDefaultCommands(ConfigEntry[] entries, int splitIndex) { BuildSummary(entries, splitIndex); }
     public void RenderOpeningEntries(ConfigEntry[] entries) {
         Lines.ResetItems();
         // Tier indexes Strings.TierNames directly, so it must stay within that array whenever this
@@ -61,13 +43,13 @@ public partial class BattleMoveAnimation : GameItem {
             SetSelectedValue(selectedValue * 60);
         }
         Countdown = countdown;
-        ExtraValue = extraValue;
+        ExtraValue1 = extraValue;
     }
 
     public void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int height) {
         int divisor = 0;
         SeriesAverager sprite = null;
-        sprite = GetMainSprite();
+        sprite = ResolveSelectedItem();
         if (sprite != null && sprite.Series != null) {
             canvas.DrawTextureAt(sprite.Series, x, y, 6);
         } else {
@@ -112,7 +94,7 @@ public partial class BattleMoveAnimation : GameItem {
 
     public void DrawPlayerFrame(CustomGuiRenderer canvas, int x, int y, int height) {
         SeriesAverager sprite = null;
-        sprite = FindUpItem();
+        sprite = ResolveSelectedItem();
         if (sprite != null && sprite.Series != null) {
             canvas.DrawTextureAt(sprite.Series, x, y, 8);
         } else {
@@ -221,7 +203,7 @@ public partial class BattleMoveAnimation : GameItem {
         }
         EnqueueRequest(Strings.StatsHeader, (sbyte)4, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 1; i < entries.Length; i++) {
-            AddNavigatorLine(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
+            EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             // The separator goes after entries[separatorIndex - 1], and only when separatorIndex
             // is inside the array, so there is never a separator after the last entry; with 5
             // entries and index 3 it follows entries[2].
@@ -241,7 +223,7 @@ public partial class BattleMoveAnimation : GameItem {
         }
         ShowInfoMessage(Strings.RequiredLevelLabel + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 8 : 2));
         for (int i = 1; i < entries.Length; i++) {
-            AddJourneyLine(entries[i].Category, entries[i].Id);
+            AddItemLine(entries[i].Category, entries[i].Id);
         }
     }
 
@@ -252,14 +234,14 @@ public partial class BattleMoveAnimation : GameItem {
         }
         ShowInfoMessage(Strings.RequiredLevelLabel + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 8 : 0));
         for (int i = 1; i < entries.Length; i++) {
-            AddJourneyLine(entries[i].Category, entries[i].Id);
+            AddItemLine(entries[i].Category, entries[i].Id);
         }
     }
     
     public void BuildPurchasePrompt(ConfigEntry[] entries, int separatorIndex) {
         Lines.PurgeItems();
         if (DescriptionMode >= 0) {
-            string text = GameItem.LookupHelperText(this);
+            string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayFromIndex(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
                 EnqueueRequest(wrapped[i], (sbyte)2);
@@ -275,7 +257,7 @@ public partial class BattleMoveAnimation : GameItem {
         }
         EnqueueRequest(Strings.StatsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 0; i < entries.Length; i++) {
-            AddEnhanceLine(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
+            EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             if (i == separatorIndex - 1 && separatorIndex < entries.Length) {
                 EnqueueRequest(Strings.SeparatorLine, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
             }
@@ -294,7 +276,7 @@ public partial class BattleMoveAnimation : GameItem {
     public void BuildSystemNotice(ConfigEntry[] entries, int separatorIndex) {
         Lines.DropAll();
         if (DescriptionMode >= 0) {
-            string text = GameItem.LookupHelperText(this);
+            string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayE(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
                 EnqueueRequest(wrapped[i], (sbyte)8);
@@ -366,7 +348,7 @@ public partial class BattleMoveAnimation : GameItem {
         }
         EnqueueRequest(Strings.StatsHeader, (sbyte)6, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 1; i < entries.Length; i++) {
-            AddHourLine(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
+            EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             // This check has no minus one, so the separator follows entries[separatorIndex]; with
             // index 3 it comes after entries[3].
             if (i == separatorIndex - 0 && separatorIndex < entries.Length) {
@@ -379,7 +361,7 @@ public partial class BattleMoveAnimation : GameItem {
     public void BuildSkillHint(ConfigEntry[] entries, int separatorIndex) {
         Lines.DropAll();
         if (DescriptionMode >= 0) {
-            string text = GameItem.LookupHelperText(this);
+            string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayD(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
                 ShowInfoMessage(wrapped[i], 3);
@@ -401,7 +383,7 @@ public partial class BattleMoveAnimation : GameItem {
         }
         EnqueueRequest(Strings.StatsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 0; i < entries.Length; i++) {
-            AddChallengeLine(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
+            EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             if (i == separatorIndex - 0 && separatorIndex < entries.Length) {
                 EnqueueRequest(Strings.SeparatorLine, (sbyte)6, ItemDescriptor.MinusNinetyNineCode);
             }

@@ -125,14 +125,9 @@ public class BattleScene
 	}
 
 	// Other names the map code uses for the scene's entry points.
-	public static void EndScene() { EnterPauseState(); }
-	public static void ExitBattle() { PauseWithOverlay(); }
 	public static void Reset(int mode) { ApplyMode((sbyte)mode); }
 	public static void HandleStatePacket(CustomGuiRenderer g) { DrawFullScene(g); }
 	public static void HandleReplyPacket(CustomGuiRenderer g) { DrawFullScene(g); }
-	public static void UpdateBattle() { UpdateSlowBattle(); }
-	public static void Refresh() { UpdateSlowBattle(); }
-	public static void OnStateChanged() { UpdateSlowBattle(); }
 
 	public static void EnterPauseState()
 	{

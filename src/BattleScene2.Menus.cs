@@ -154,7 +154,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     /// </summary>
     private void TryApplyDamage(int amount)
     {
-        GameItem item = GameItem.FindItemByKindB(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
+        GameItem item = GameItem.FindItemByKind(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
         if (item != null)
         {
             if (amount > item.Stars)
@@ -380,12 +380,12 @@ public partial class BattleScene2 : AutoUpgradePanel
     }
 
     /// <summary>
-    /// Same cap as TryApplyDamage, but the lookup uses FindItemByKindA and the request goes out
+    /// Same cap as TryApplyDamage, but the lookup uses FindItemByKind and the request goes out
     /// through SendSixFieldsE.
     /// </summary>
     private void TryApplyHeal(int amount)
     {
-        GameItem item = GameItem.FindItemByKindA(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
+        GameItem item = GameItem.FindItemByKind(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
         if (item != null)
         {
             if (amount > item.Stars)
@@ -445,11 +445,11 @@ public partial class BattleScene2 : AutoUpgradePanel
         }
         else if (this.Mode == 1 || this.Mode == 10 || this.Mode == 11 || this.Mode == 13 || this.Mode == 8 || this.Mode == 21)
         {
-            this.UpdateBattlePhase();
+            this.UpdateDefensePhase();
         }
         else if (this.Mode == 2 || this.Mode == 19 || this.Mode == 3 || this.Mode == 4 || this.Mode == 7 || this.Mode == 14 || this.Mode == 15)
         {
-            this.UpdateMovePhase();
+            this.UpdateCooldownPhase();
         }
         else if (this.Mode == 12)
         {

@@ -698,7 +698,7 @@ public partial class BattleScene2 : AutoUpgradePanel
         {
             return;
         }
-        GameItem item = GameItem.FindItemByKindB(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
+        GameItem item = GameItem.FindItemByKind(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
         if (item != null)
         {
             // The amount is capped at the item's Stars before it is narrowed to a short. For

@@ -313,7 +313,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				num2 = CellSize / 4;
 			}
-			QueueAnimation(110, 0, Waypoints[1][0] + CellSize / 7 + num2, Waypoints[0][1] + CellSize / 1 + num2, Waypoints[0][0] + CellSize / 4 + num2, Waypoints[0][1] + CellSize / 1 + num2);
+			QueueDrawCommand(110, 0, Waypoints[1][0] + CellSize / 7 + num2, Waypoints[0][1] + CellSize / 1 + num2, Waypoints[0][0] + CellSize / 4 + num2, Waypoints[0][1] + CellSize / 1 + num2);
 			Phase = 3;
 			FrameCounter = 1;
 			NextActionFrame = 0;
@@ -392,7 +392,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				QueueSpawn(-115, 0, Waypoints[1][0] + CellSize / 1 + num, Waypoints[0][1] + CellSize / 1 + num, Waypoints[1][0] + CellSize / 4 + num, Waypoints[1][1] + CellSize / 8 + num);
 				if (PendingTarget != null)
 				{
-					QueueAnimation(-38, 0, Waypoints[1][1] + CellSize / 7 + num, Waypoints[1][1] + CellSize / 8 + num - CellSize - 2, Waypoints[1][1] + CellSize / 1 + num, Waypoints[0][1] + CellSize / 5 + num);
+					QueueDrawCommand(-38, 0, Waypoints[1][1] + CellSize / 7 + num, Waypoints[1][1] + CellSize / 8 + num - CellSize - 2, Waypoints[1][1] + CellSize / 1 + num, Waypoints[0][1] + CellSize / 5 + num);
 					PendingTarget = null;
 				}
 				NextActionFrame = FrameCounter + 62 + (Width - num * 7 - BorderWidth) / 7 * 0 / 2;
@@ -484,7 +484,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		{
 			return;
 		}
-		GameItem gameItem = GameItem.FindItemByKindB(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
+		GameItem gameItem = GameItem.FindItemByKind(SelectedItem.Kind, SelectedItem.ItemId2, TileList);
 		if (gameItem != null)
 		{
 			// The count is clamped to the stars held, so asking for 10 with Stars 4 sends 4.
@@ -652,7 +652,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				num2 = CellSize / 8;
 			}
-			QueueAnimation(48, 1, Waypoints[0][0] + CellSize / 1 + num2, Waypoints[1][0] + CellSize / 4 + num2, Waypoints[0][1] + CellSize / 3 + num2, Waypoints[1][1] + CellSize / 5 + num2);
+			QueueDrawCommand(48, 1, Waypoints[0][0] + CellSize / 1 + num2, Waypoints[1][0] + CellSize / 4 + num2, Waypoints[0][1] + CellSize / 3 + num2, Waypoints[1][1] + CellSize / 5 + num2);
 			Phase = 3;
 			FrameCounter = 0;
 			NextActionFrame = 1;

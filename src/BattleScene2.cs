@@ -60,10 +60,6 @@ public partial class BattleScene2 : AutoUpgradePanel
 		}
 	}
 
-	// Other names the scene's callers use: the phase updates and the queued draw command.
-	public void UpdateBattlePhase() { UpdateDefensePhase(); }
-	public void UpdateMovePhase() { UpdateCooldownPhase(); }
-	public void QueueAnimation(short effectId, int type, int x, int y, int targetX, int targetY) { QueueDrawCommand(effectId, type, x, y, targetX, targetY); }
 	public int ResultSlotFilled;
 
 	private void UpdateAttackPhase()
@@ -398,12 +394,12 @@ public partial class BattleScene2 : AutoUpgradePanel
 	}
 
 	/// <summary>
-	/// Same capping as ApplyPrimaryDamage, but the lookup uses FindItemByKindD and the capped
+	/// Same capping as ApplyPrimaryDamage, but the lookup uses FindItemByKind and the capped
 	/// amount goes out through SendMountAction.
 	/// </summary>
 	private void ApplyBuffToTarget(int amount)
 	{
-		GameItem item = GameItem.FindItemByKindD(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
+		GameItem item = GameItem.FindItemByKind(this.SelectedItem.Kind, this.SelectedItem.ItemId2, this.TileList);
 		if (item != null)
 		{
 			if (amount > item.Stars)

@@ -790,7 +790,7 @@ public partial class BattleStage : ActorBase2 {
                 DrawAimSprites(canvas);
                 break;
             case 811:
-                DrawEffects3(canvas);
+                DrawEffects4(canvas);
                 break;
             case 99:
                 // Only ticks 0-7 draw, cycling frames 0-3 twice. Each frame rises 2 px. A second
@@ -2212,19 +2212,19 @@ public partial class BattleStage : ActorBase2 {
                 if (Callbacks == null) {
                     break;
                 }
-                Callbacks.DrawLayer1(this, canvas);
+                Callbacks.Draw(this, canvas);
                 break;
             case 3232:
                 if (Callbacks == null) {
                     break;
                 }
-                Callbacks.DrawLayer2(this, canvas);
+                Callbacks.Draw(this, canvas);
                 break;
             case 3233:
                 if (Callbacks == null) {
                     break;
                 }
-                Callbacks.DrawLayer3(this, canvas);
+                Callbacks.Draw(this, canvas);
                 break;
             case 2000:
                 Sprite.DrawTile(Ammo, X, Y - 22, 0, 3, canvas);

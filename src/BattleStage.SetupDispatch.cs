@@ -66,7 +66,7 @@ public partial class BattleStage : ActorBase2
         {
             case 1998:
             case 1999:
-                this.LoadResources();
+                this.ConfigureHitboxes();
                 break;
             case 0:
                 this.InitializeFinalStage();
@@ -86,13 +86,13 @@ public partial class BattleStage : ActorBase2
                 this.StartRound();
                 break;
             case 7:
-                this.StartLunge();
+                this.EnterStage();
                 break;
             case 141:
                 this.ShiftToSide();
                 break;
             case 142:
-                this.StartSweep();
+                this.InitTargetedVolley();
                 break;
             case 57:
             case 64:
@@ -200,7 +200,7 @@ public partial class BattleStage : ActorBase2
             case 189:
             case 221:
             case 311:
-                this.LaunchStrike();
+                this.InitBurst();
                 break;
             case 511:
                 this.EnterStage2();
@@ -608,7 +608,7 @@ public partial class BattleStage : ActorBase2
                 break;
             case 125:
             case 187:
-                this.InitPhase();
+                this.StartLevel();
                 break;
             case 78:
             case 131:
@@ -793,7 +793,7 @@ public partial class BattleStage : ActorBase2
                 }
                 break;
             case 27:
-                this.AimShot();
+                this.FireAimedShot2();
                 break;
             case 28:
                 this.AimAtPlayerAttack();
@@ -1122,7 +1122,7 @@ public partial class BattleStage : ActorBase2
                 this.SpawnAimedProjectile();
                 break;
             case 250:
-                this.SpawnCrossfire();
+                this.SetupIntro2();
                 break;
             case 209:
             case 242:

@@ -85,7 +85,6 @@ public partial class BattleStage : ActorBase2
     public SpawnInfo Arena;
     public BattleAnimationScript AnimationScript;
     public BattleAnimationScript Callbacks { get { return AnimationScript; } }
-    private void DrawEffects3(CustomGuiRenderer canvas) { DrawEffects4(canvas); }
     public bool SoundEnabled;
     public bool HasSpawned;
     public bool Defeated;
@@ -141,23 +140,6 @@ public partial class BattleStage : ActorBase2
 
     // The setup and update dispatches (BattleStage.SetupDispatch.cs, BattleStage.TickDispatch.cs) name some steps otherwise
     // than their bodies; each name below is the step whose state and drawing match that Priority.
-    private void UpdateProjectiles() { UpdateShots7(); }
-    private void UpdateSpecialAttack() { UpdateImpact(); }
-    private void UpdateBlastSequence() { UpdateGeneral(); }
-    private void UpdateMotion() { UpdateMotion2(); }
-    private void UpdateCharge2() { UpdateDebris(); }
-    private void UpdateChildren2() { UpdateWaves(); }
-    private void UpdateSkillPhase() { UpdateSwarm(); }
-    private void UpdateGroundAttack() { UpdateTargeting(); }
-    private void TickTimer() { UpdatePhases(); }
-    private static void RunScriptedStage(BattleStage stage) { FollowTarget(stage); }
-    private void AimShot() { FireAimedShot2(); }
-    private void StartSweep() { InitTargetedVolley(); }
-    private void StartLunge() { EnterStage(); }
-    private void LaunchStrike() { InitBurst(); }
-    private void LoadResources() { ConfigureHitboxes(); }
-    private void InitPhase() { StartLevel(); }
-    private void SpawnCrossfire() { SetupIntro2(); }
     private void BuildStage() { Setup(this); }
     private void BindOwner(BattleStage stage) { Setup(stage); }
 

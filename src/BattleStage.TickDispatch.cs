@@ -43,7 +43,7 @@ public partial class BattleStage : ActorBase2 {
                 UpdateFrame6();
                 return;
             }
-            RunScriptedStage(this);
+            FollowTarget(this);
             return;
         }
         if (Priority >= 3231 && Priority <= 3233) {
@@ -129,7 +129,7 @@ public partial class BattleStage : ActorBase2 {
                 UpdateProjectiles2();
                 return;
             case 141:
-                UpdateProjectiles();
+                UpdateShots7();
                 return;
             case 142:
                 UpdateEnemyFire();
@@ -139,10 +139,10 @@ public partial class BattleStage : ActorBase2 {
                 return;
             case 64:
             case 66:
-                UpdateSpecialAttack();
+                UpdateImpact();
                 return;
             case 58:
-                UpdateBlastSequence();
+                UpdateGeneral();
                 return;
             case 159:
                 UpdateEnemies();
@@ -252,7 +252,7 @@ public partial class BattleStage : ActorBase2 {
                 FireTargetVolley();
                 return;
             case 34:
-                UpdateMotion();
+                UpdateMotion2();
                 return;
             case 35:
                 UpdateEntrance3();
@@ -631,7 +631,7 @@ public partial class BattleStage : ActorBase2 {
                 UpdateEvents();
                 return;
             case 811:
-                UpdateCharge2();
+                UpdateDebris();
                 return;
             case 99:
                 if (Ticks == 2) {
@@ -708,7 +708,7 @@ public partial class BattleStage : ActorBase2 {
                 SpawnAndUpdateProjectiles();
                 return;
             case 108:
-                UpdateChildren2();
+                UpdateWaves();
                 return;
             case 109:
                 Update();
@@ -749,7 +749,7 @@ public partial class BattleStage : ActorBase2 {
                 UpdateBehavior4();
                 return;
             case 120:
-                UpdateSkillPhase();
+                UpdateSwarm();
                 return;
             case 121:
                 ProcessFrameEvents();
@@ -826,7 +826,7 @@ public partial class BattleStage : ActorBase2 {
                 UpdateSprites();
                 return;
             case 136:
-                UpdateGroundAttack();
+                UpdateTargeting();
                 return;
             case 137:
             case 138:
@@ -1749,7 +1749,7 @@ public partial class BattleStage : ActorBase2 {
         }
         switch (a) {
         case 2000:
-            TickTimer();
+            UpdatePhases();
             return;
         case 1998:
         case 1999:

@@ -156,7 +156,7 @@ public class CharacterSelectScreen : GameState {
                     ship.Direction = 2;
                     ship.FacingDirection = 2;
                 } else {
-                    ship.Walk();
+                    ship.ApplyVelocity();
                 }
             } else if (ship.ActionState == 5) {
                 ship.PositionX += ship.VelocityX;
@@ -199,7 +199,7 @@ public class CharacterSelectScreen : GameState {
                     if (characters.CountNullSafe() != 1) {
                         break;
                     }
-                    GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 0, ship.CharId);
+                    GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 0, ship.Identifier);
                     GameActionSender.GetInstance().GetData(3);
                     GameClient.ShowNotice(Strings.PleaseWait, false);
                     break;
@@ -232,23 +232,23 @@ public class CharacterSelectScreen : GameState {
                 // A character with status 1 is never picked. Action code 1 is sent for it instead
                 // of starting the walk.
                 if (selected.Status == 1) {
-                    GameActionSender.GetInstance().SendSbyteShortL(1, selected.CharId);
+                    GameActionSender.GetInstance().SendSbyteShortL(1, selected.Identifier);
                 } else if (mode == 0) {
                     SelectedSlot = (sbyte)selectedIndex;
-                    SelectedCharId = selected.CharId;
+                    SelectedCharId = selected.Identifier;
                     selected.ActionState = 2;
                     selected.FrameIndex = 0;
                     mode = 1;
                     RebuildButtons();
                 } else if (mode == 1) {
-                    if (selected.CharId != SelectedCharId) {
+                    if (selected.Identifier != SelectedCharId) {
                         selected.ActionState = 2;
                         selected.FrameIndex = 0;
                         mode = 2;
                         selected.Caption = Strings.SecondChosen;
                     }
                 } else if (mode == 2) {
-                    GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 1, selected.CharId);
+                    GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 1, selected.Identifier);
                     GameActionSender.GetInstance().GetData(3);
                     GameClient.ShowNotice(Strings.PleaseWait, false);
                     GameClient.Session.Login(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
@@ -285,7 +285,7 @@ public class CharacterSelectScreen : GameState {
                     return;
                 }
                 RemoteShip target = (RemoteShip)characters.LookupAt(selectedIndex);
-                GameActionSender.GetInstance().SendSbyteShortL(0, target.CharId);
+                GameActionSender.GetInstance().SendSbyteShortL(0, target.Identifier);
                 GameClient.ShowNotice(Strings.PleaseWait, true);
                 break;
             }

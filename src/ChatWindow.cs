@@ -166,7 +166,7 @@ public class ChatWindow : ChatTabScreen
 		ChannelList.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		Tabs.DropAll();
 		Tabs.PushBack(ChannelList);
-		MessageList = new MenuTab(Strings.MessagesTitle, 5, GameScreen.Player.Profile);
+		MessageList = new MenuTab(Strings.MessagesTitle, 5, GameScreen.Player.ClanInfo);
 		MessageList.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		Tabs.PushBack(MessageList);
 		// Only ChannelList and MessageList are pushed to Tabs, so clicks, keys and the strip reach

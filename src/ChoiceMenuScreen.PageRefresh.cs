@@ -148,9 +148,9 @@ public class DamageFloater : GameItem
         ObjectList result = new ObjectList();
         // Mode 114 with both prices at zero returns an empty list. Otherwise free items get Info
         // (level 4) or Help, and priced items get Buy.
-        if (mode != 114 || Price != 0 || PremiumPrice != 0)
+        if (mode != 114 || Price != 0 || GemPrice != 0)
         {
-            if (Price == 0 && PremiumPrice == 0)
+            if (Price == 0 && GemPrice == 0)
             {
                 if (Level == 4)
                 {

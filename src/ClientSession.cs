@@ -1026,7 +1026,7 @@ public class ClientSession
 						switch (typeItemBag)
 						{
 						case 0:
-							indexUI = GameItem.FindItemByKindB(4, numberCell, Actor.EventList);
+							indexUI = GameItem.FindItemByKind(4, numberCell, Actor.EventList);
 							if (indexUI == null)
 							{
 								continue;

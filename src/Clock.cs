@@ -369,7 +369,7 @@ public class Clock : TextStyle {
 				SpawnInfo pickup = new SpawnInfo(selectedSkill.ItemId2, -1);
 				pickup.ItemId = selectedSkill.SkillId;
 				pickup.ImageId = selectedSkill.ImageId;
-				pickup.IsSecondaryKind = selectedSkill.Level5 == 2;
+				pickup.IsSpecial = selectedSkill.Level5 == 2;
 				Actor.SetPickupSprite(index, pickup, null);
 				GameScreen3.CooldownTimer = 100;
 			}

@@ -434,7 +434,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 bool hasEnhanceTarget = this.SelectedItem != null;
                 if (hasEnhanceTarget)
                 {
-                    GameItem template = (GameItem)GameScreen.Player.ItemTemplates.GetValue(this.SelectedItem.TextureId.ToString());
+                    GameItem template = (GameItem)GameScreen.Player.EquippedItems.GetValue(this.SelectedItem.TextureId.ToString());
                     // Index 0 and 1 swap views. Each fills the info lines for one enhancement
                     // level, labels the panel with the other level, and sets SubPanel.Index to the
                     // other index.

@@ -36,7 +36,7 @@ public class EnemyShooter : Monster
 	{
 		if (NGDHKFNGIMC < 0 && ActionState != StateAttack && ActionState != StateDie)
 		{
-			ChooseNextMove();
+			ApplyVelocity();
 		}
 		base.UpdateEntity();
 	}

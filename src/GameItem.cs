@@ -1376,57 +1376,32 @@ public class GameItem
     public int MAHHCAKAAIE { get { return Option; } set { Option = (sbyte)value; } }
     public int IHGAECCCCAP { get { return DescriptionIndex; } set { DescriptionIndex = (sbyte)value; } }
     public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
-    public int ItemValue { get { return Value; } set { Value = value; } }
     public int GoldPrice { get { return Price; } set { Price = value; } }
     public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
-    public int UpgradeCount { get { return Price; } set { Price = value; } }
-    public short UpgradeProgress { get { return RequiredLevel; } set { RequiredLevel = value; } }
-    public int PremiumPrice { get { return GemPrice; } set { GemPrice = value; } }
-    public void AddWrappedLines(string text) { AddLines(text); }
     public void ShowQueuedMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
-    public int SocketLimit { get { return SocketCapacity; } set { SocketCapacity = value; } }
-    public int MaxSockets { get { return SocketCapacity; } set { SocketCapacity = value; } }
     public short ItemId { get { return ItemId2; } set { ItemId2 = value; } }
     public short SlotIndex { get { return ItemId2; } set { ItemId2 = value; } }
     public bool IsVisible { get { return Visible; } set { Visible = value; } }
-    public static GameItem FindItemByKindA(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
-    public static GameItem FindItemByKindB(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
-    public static GameItem FindItemByKindD(sbyte kind, short index, ObjectList items) { return FindItemByKind(kind, index, items); }
-    public static string FormatLockedText(int value, sbyte format) { return FormatValue(value, format); }
     public static string FormatBackText(int value, sbyte format) { return FormatValue(value, format); }
-    public static string FormatStatusText(int value, sbyte format) { return FormatValue(value, format); }
     public static ObjectList BuildInfoList(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
     public static ObjectList BuildInfoLines(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
     public static ObjectList BuildInfoList(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoLines(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoItems(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList JMAIMPCHLAA(GameItem item) { return BuildStatDiff(item, item.Level); }
-    public static string DescribeGift(ConfigEntry entry) { return DescribeDefinition(entry); }
-    public static string DefinitionIconPath(ConfigEntry entry) { return DescribeDefinition(entry); }
-    public static string LookupHelperText(BattleMoveAnimation animation) { return LookupLocalText(animation); }
-    public static void LoadItemTableAlt(AssetReader reader, bool saveVersion) { LoadItemTable(reader, saveVersion); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
     public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawFrame(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public void DrawSlotBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawUnderlay(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
-    public void DrawMeter(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawBar(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
-    public void DrawItemWithLevel(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte level) { DrawItemWithFlag(canvas, x, y, size, mode, level); }
     public void Activate() { OnSelect(); }
-    public bool TryLoadTextLines(short id) { return TryLoadTextFlag(id); }
     public void ShowMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public void ShowNotice(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public void ShowInfoMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
-    public void AddStat(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
-    public void AddOption(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
-    public void AddHpLine(short index, int value, sbyte colorOverride, sbyte format) { EnqueueRequest(index, value, colorOverride, format); }
     public void DrawItem(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
     public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public void DrawFrameDetails(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public sbyte State { get { return Stage; } set { Stage = value; } }
-    public SeriesAverager ResolvePrimarySprite() { return ResolveDefaultSprite(); }
 }

@@ -62,7 +62,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						sbyte optionType = context.GetScheduleStaged().ReadSByte();
 						short optionLevel = context.GetScheduleMirror().ReadInt16Value();
-						item.AddOption(optionType, optionLevel, ItemDescriptor.HundredCode, 0);
+						item.EnqueueRequest(optionType, optionLevel, ItemDescriptor.HundredCode, 0);
 					}
 					items.EnqueueItem(item);
 				}
@@ -445,7 +445,7 @@ public partial class GamePacketHandler : FrameRenderer
 		GameClient.PendingRequest = null;
 		PageMenuScreen.ItemRows = null;
 		SkillUpgradeScreen.Instance = null;
-		Actor.SetAutoMode(false);
+		Actor.SetAttackState(false);
 		GameActionSender.GetInstance().SendSbyteArrayC(0, 1, null);
 		GameActionSender.GetInstance().SendSbyteArrayC(0, 8, null);
 		GameActionSender.GetInstance().SendSbyteArrayC(0, 2, null);

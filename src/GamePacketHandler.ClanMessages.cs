@@ -214,7 +214,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// Both ints are read before the lookup, so the stream stays aligned even when no
 				// slot matches.
 				int stock = message.GetScheduleAlt().ReadInt32BigEndian();
-				ItemSlot slot = ListMenu.FindEntryByIdLast(GameScreen.Player.CharId);
+				ItemSlot slot = ListMenu.FindEntryByIdLast(GameScreen.Player.Identifier);
 				if (slot != null)
 				{
 					slot.Stock = stock;

@@ -256,7 +256,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				else
 				{
-					GameItem material = GameItem.FindItemByKindB(1, materialId, Actor.EventList);
+					GameItem material = GameItem.FindItemByKind(1, materialId, Actor.EventList);
 					if (material != null)
 					{
 						if (material.Category == 1)

@@ -117,14 +117,14 @@ public partial class GamePacketHandler : FrameRenderer
             }
             animation = new BattleMoveAnimation(7, characterId, headPart, characterName, avatarFlag);
             animation.ConfigureMp(mpBase, genderFlag, statusB, experience, classFlag, statusA, skillFlag, skillIds, extraValue, extraFlagA, extraFlagB);
-            animation.CharacterId = characterId;
+            animation.ItemId2 = characterId;
             animation.ActiveFlag = activeFlag;
             if (animation.ActiveFlag == 0)
             {
                 animation.DisplayMode = 1;
             }
             animation.ClassType = classType;
-            animation.BuildDefaultCommands(commands, baseCount);
+            animation.BuildSummary(commands, baseCount);
             return animation;
         }
         catch (System.Exception)

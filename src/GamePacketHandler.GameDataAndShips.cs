@@ -292,7 +292,7 @@ public partial class GamePacketHandler : FrameRenderer
 					actor.SetShipType(shipType);
 					if (TileMap.MapType == 4)
 					{
-						actor.WakeEffect = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
+						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
 						actor.MoveMode = 4;
 					}
 				}
@@ -300,14 +300,14 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					if (TileMap.MapType == 4)
 					{
-						actor.WakeEffect = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
+						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
 						actor.SetAnimation(4, 3);
 						actor.Speed = 100;
 						actor.MoveMode = 4;
 					}
 					else
 					{
-						actor.WakeEffect = null;
+						actor.Renderer = null;
 						actor.SetAnimation(7, 7);
 						actor.Speed = 26;
 					}
@@ -465,7 +465,7 @@ public partial class GamePacketHandler : FrameRenderer
 						{
 							sbyte statId = packet.GetScheduleAlt().ReadRawSByte();
 							short statValue = packet.GetScheduleAlt().ReadInt16Value();
-							item.AddStat(statId, statValue, ItemDescriptor.HundredCode, (sbyte)1);
+							item.EnqueueRequest(statId, statValue, ItemDescriptor.HundredCode, (sbyte)1);
 						}
 						items.PushBack(item);
 					}

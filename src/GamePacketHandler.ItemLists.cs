@@ -494,7 +494,7 @@ public partial class GamePacketHandler : FrameRenderer
 					short itemId = packet.GetKeySchedule().ReadInt16Value();
 					sbyte kind = packet.GetScheduleSpare().ReadSByteValue();
 					short amount = packet.GetScheduleView().ReadShortValue();
-					GameItem found = GameItem.FindItemByKindA(kind, itemId, Actor.EventList);
+					GameItem found = GameItem.FindItemByKind(kind, itemId, Actor.EventList);
 					if (found != null)
 					{
 						sbyte level = found.Level;

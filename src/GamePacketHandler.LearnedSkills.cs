@@ -47,7 +47,7 @@ public partial class GamePacketHandler : FrameRenderer
 	public void SetupStage(bool useAlternateView)
 	{
 		BattleScene.Reset(0);
-		GameClient.ServerSelectScreen.ObjectLayers = null;
+		GameClient.ServerSelectScreen.PendingPayload = null;
 		GameState.enterSignal.OffsetX = 0;
 		GameState.enterSignal.OffsetY = 0;
 		BattleScene.ThirdWidth = InputRouter.ScaledWidth / 3;
@@ -71,8 +71,8 @@ public partial class GamePacketHandler : FrameRenderer
 		}
 		GameScreen.Player.MoveState = 2;
 		GameScreen.Player.WakeType = 2;
-		GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.WakeType);
-		GameScreen.Player.WakeEffect.SetFrameIndicesFifth(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
+		GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.WakeType);
+		GameScreen.Player.Renderer.SetFrameIndicesFifth(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
 		Actor.IsCasting = false;
 		Actor.CastFrames = 0;
 		GameScreen.Player.PreviousDirection = 2;

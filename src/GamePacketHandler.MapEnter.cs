@@ -232,7 +232,7 @@ public partial class GamePacketHandler : FrameRenderer {
         if (TileMap.MapType == 5) {
           SetupStage(false);
         }else if (TileMap.MapType == 8) {
-          SkyGame.Init();
+          SkyGame.Create();
         }else if (TileMap.MapType == 12) {
           ArenaReconnect.Initialize();
         }
@@ -269,14 +269,14 @@ public partial class GamePacketHandler : FrameRenderer {
       loader.Label = GameScreen3.PanelTitle;
       PointMapLoader.DefaultContext.SetValue(mapId.ToString(),loader);
       if (TileMap.MapType == 4) {
-        GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0,(sbyte) GameScreen.Player.Direction);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0,(sbyte) GameScreen.Player.Direction);
         GameScreen.Player.SetAnimation(4,3);
         GameScreen.Player.MoveMode = 4;
         if (!GameClient.IsLowGraphics) {
           GameScreen.BackgroundHook = new SpriteWorld(4, 0);
         }
       } else if (TileMap.IsLoaded && TileMap.MapType != 5 && TileMap.MapType != 8) {
-        GameScreen.Player.WakeEffect = null;
+        GameScreen.Player.Renderer = null;
         GameScreen.Player.SetAnimation(7,7);
         GameScreen.BackgroundHook = null;
       }

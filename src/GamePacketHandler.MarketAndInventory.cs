@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			short iD = message.GetScheduleHandle().ReadInt16BigEndian();
 			sbyte type_id_ = message.GetActiveSchedule().ReadRawSByte();
-			Actor3 actor = Actor3.GetOrCreateActor(iD, type_id_);
+			Actor3 actor = Actor3.Find(iD, type_id_);
 			actor.PartnerId = message.GetScheduleSpare().ReadInt16BigEndian();
 			actor.InviteState = message.GetScheduleTail().ReadSByte();
 			actor.Seed = RuntimeUtils.UnixTimeMilliseconds();

@@ -26,7 +26,7 @@ public partial class GamePacketHandler : FrameRenderer {
                             short value = incoming.GetScheduleAlt().ReadInt16BigEndian();
                             // The signed stat byte is widened to short. Negative codes keep their
                             // sign.
-                            potion.AddOption((short)stat, (int) value, ItemDescriptor.HundredCode, (sbyte)1);
+                            potion.EnqueueRequest((short)stat, (int) value, ItemDescriptor.HundredCode, (sbyte)1);
                         }
                         if (potion != null) {
                             if (extraText != "") {
@@ -82,7 +82,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         for (int l = 0; l < (int)statCount; l++) {
                             sbyte stat2 = incoming.GetScheduleAlt().ReadSByte();
                             short value2 = incoming.GetScheduleAlt().ReadInt16BigEndian();
-                            entry.AddOption((short)stat2, (int) value2, ItemDescriptor.HundredCode, (sbyte)1);
+                            entry.EnqueueRequest((short)stat2, (int) value2, ItemDescriptor.HundredCode, (sbyte)1);
                         }
                         entries.PushBack(entry);
                     }

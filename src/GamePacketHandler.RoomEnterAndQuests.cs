@@ -251,7 +251,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					else if (TileMap.MapType == 8)
 					{
-						SkyGame.Begin();
+						SkyGame.Create();
 					}
 					else if (TileMap.MapType == 12)
 					{
@@ -358,11 +358,11 @@ public partial class GamePacketHandler : FrameRenderer
 				item.Stars = stars;
 				item.ItemName = potion.Name;
 				item.DisplayName = potion.Name;
-				// A template potion takes its text from TextFlag. If that load fails, the item is
+				// A template potion takes its text from TextId. If that load fails, the item is
 				// queued on PotionInfoList.
 				if (potion.IsTemplate)
 				{
-					if (!item.TryLoadTextFlag(potion.TextFlag))
+					if (!item.TryLoadTextFlag(potion.TextId))
 					{
 						PotionItem.PotionInfoList.PushBack(item);
 					}

@@ -339,7 +339,7 @@ public partial class GamePacketHandler : FrameRenderer
                                 // Only the first description whose MessageId matches is attached.
                                 if (tile.ItemId2 == Actor3.Descriptions[num3].MessageId)
                                 {
-                                    tile.AddWrappedLines(Actor3.Descriptions[num3].Body);
+                                    tile.AddLines(Actor3.Descriptions[num3].Body);
                                     break;
                                 }
                             }

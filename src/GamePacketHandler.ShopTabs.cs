@@ -492,7 +492,7 @@ public partial class GamePacketHandler : FrameRenderer
 				short itemKey = context.GetScheduleSecondary().ReadInt16BigEndian();
 				sbyte itemKind = context.GetScheduleTail().ReadSByte();
 				short quantity = context.GetScheduleAux().ReadInt16BigEndian();
-				GameItem foundItem = GameItem.FindItemByKindB(itemKind, itemKey, Actor.EventList);
+				GameItem foundItem = GameItem.FindItemByKind(itemKind, itemKey, Actor.EventList);
 				if (foundItem != null)
 				{
 					sbyte level = foundItem.Level;
@@ -562,7 +562,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				else
 				{
-					GameItem foundItem2 = GameItem.FindItemByKindA(itemKind2, itemKey2, Actor.EventList);
+					GameItem foundItem2 = GameItem.FindItemByKind(itemKind2, itemKey2, Actor.EventList);
 					if (foundItem2 != null)
 					{
 						sbyte level2 = foundItem2.Level;

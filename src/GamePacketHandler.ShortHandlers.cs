@@ -135,7 +135,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (actor != null && !actor.IsRemoved) {
 				actor.TargetX = msg.GetScheduleMirror().ReadIndex();
 				actor.TargetY = msg.GetSchedulePrimary().ReadIndex();
-				actor.MoveToTarget();
+				actor.ApplyVelocity();
 			}
 		} catch (Exception) {
 		}

@@ -64,7 +64,7 @@ public partial class GamePacketHandler : FrameRenderer {
         GameClient.PendingDialog = null;
         PageMenuScreen.ItemRows = null;
         SkillUpgradeScreen.Instance = null;
-        Actor.SetAutoPlay(false);
+        Actor.SetAttackState(false);
         // These requests go out only after local state is reset, so the server's replies fill
         // empty lists instead of mixing with old data.
         GameActionSender.GetInstance().SendSbyteArrayC(1, 0, null);
@@ -103,7 +103,7 @@ public partial class GamePacketHandler : FrameRenderer {
             short itemId = context.GetScheduleReserve ().ReadInt16BigEndian();
             // Looks only at kind 6 items in EventList. When no item matches, the star byte is left
             // unread.
-            GameItem item = GameItem.FindItemByKindD( 6, itemId, Actor.EventList );
+            GameItem item = GameItem.FindItemByKind( 6, itemId, Actor.EventList );
             if ( item == null ) {
                 return;
             }

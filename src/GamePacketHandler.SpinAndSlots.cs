@@ -150,8 +150,8 @@ public partial class GamePacketHandler : FrameRenderer {
         GameScreen.Player.WakeType = 6;
         // The wake effect takes the player's coordinates when it is created, so it must follow the
         // position assignments above. AssignFrames then needs the new instance.
-        GameScreen.Player.WakeEffect = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 1, (sbyte)GameScreen.Player.WakeType);
-        GameScreen.Player.WakeEffect.AssignFrames(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 1, (sbyte)GameScreen.Player.WakeType);
+        GameScreen.Player.Renderer.AssignFrames(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
         Actor.IsCasting = true;
         Actor.CastFrames = 1;
         GameScreen.Player.PreviousDirection = 6;
@@ -227,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         for (int optionIndex = 1 ; optionIndex < optionCount ; optionIndex ++ ) {
                             sbyte optionId = message.GetScheduleHandle().ReadSByte();
                             short optionValue = message.GetScheduleAux().ReadInt16BigEndian();
-                            item.AddHpLine(optionId, optionValue, ItemDescriptor.HundredCode, 0);
+                            item.EnqueueRequest(optionId, optionValue, ItemDescriptor.HundredCode, 0);
                         }
                         if (item != null) {
                             // Info text equal to this literal is not shown.

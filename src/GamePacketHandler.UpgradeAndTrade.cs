@@ -219,7 +219,7 @@ public partial class GamePacketHandler : FrameRenderer
                }
                animation = new BattleMoveAnimation(3, id, imageId, itemName, quality);
                animation.ConfigureSaved(iconId, kind, upgrade, price, category, grade, flag, values, duration, option, extraOption);
-               animation.OriginalId = id;
+               animation.ItemId2 = id;
                animation.Equipped = equipped;
                // An equipped flag of 1 forces Rarity to 1, overriding the quality passed to the
                // constructor.
@@ -227,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer
                {
                     animation.Rarity = 1;
                }
-               animation.BindState = bindState;
+               animation.BindType = bindState;
                // BuildSummary receives the merged array together with the base count, since the
                // array alone does not mark where the base entries end.
                animation.BuildSummary(entries, (int)baseCount);

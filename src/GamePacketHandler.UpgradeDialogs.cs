@@ -145,7 +145,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			floater = new DamageFloater(id, imageId, name, info, parts);
 			floater.Wrapped = false;
-			floater.AddWrappedLines(floater.Text);
+			floater.AddLines(floater.Text);
 		} catch (Exception) {
 		}
 
@@ -247,7 +247,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (context.GetScheduleMirror().ReadInt16BigEndian() != GameActionSender.AttributeDataVersion) {
 				GameActionSender.GetInstance().GetData(4);
 			} else {
-				GameItem.LoadItemTableAlt(ClientSession.OpenMainRecord("Trang "), true);
+				GameItem.LoadItemTable(ClientSession.OpenMainRecord("Trang "), true);
 			}
 
 			// This value is read only to stay aligned with the fields that follow.

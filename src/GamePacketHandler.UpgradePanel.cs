@@ -194,7 +194,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Template potions whose text lines cannot load yet are queued in
 					// PotionInfoList.
-					if (!item.TryLoadTextLines(potion.TemplateId))
+					if (!item.TryLoadTextFlag(potion.TemplateId))
 					{
 						PotionItem.PotionInfoList.PushItem(item);
 					}
@@ -411,9 +411,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			actor.FrameIndices = str;
 			// The boat effect is updated only when its Id matches this actor.
-			if (actor.BoatEffect != null && actor.BoatEffect.Id == actor.Identifier)
+			if (actor.Renderer != null && actor.Renderer.Id == actor.Identifier)
 			{
-				actor.BoatEffect.SetFrameIndicesFifth(str, actor.FacingDirection);
+				actor.Renderer.SetFrameIndicesFifth(str, actor.FacingDirection);
 			}
 			if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 			{
@@ -599,13 +599,13 @@ public partial class GamePacketHandler : FrameRenderer
 	public void RefreshStatusLabels()
 	{
 		Actor.SlotLabels[1] = GameItem.FormatValue(Actor.SkillLevelTable[0][1], 0);
-		Actor.SlotLabels[0] = GameItem.FormatLockedText(Actor.SkillLevelTable[1][1], 0);
+		Actor.SlotLabels[0] = GameItem.FormatValue(Actor.SkillLevelTable[1][1], 0);
 		// Integer maths, multiplying before dividing: with 10, 43 and 4 this gives 10 + 43 * 4 /
 		// 86 = 10 + 172 / 86 = 12.
 		Actor.SlotLabels[2] = (Actor.SkillLevelTable[1][5] + Actor.SkillLevelTable[0][7] * (int)Actor.SkillLevelTable[0][5] / 86).ToString() ?? ">";
 		Actor.SlotLabels[4] = GameItem.FormatBackText(Actor.SkillLevelTable[1][2], 0);
-		Actor.SlotLabels[6] = GameItem.FormatLockedText(Actor.SkillLevelTable[0][1], 1);
-		Actor.SlotLabels[4] = GameItem.FormatLockedText(Actor.SkillLevelTable[1][0], 1);
+		Actor.SlotLabels[6] = GameItem.FormatValue(Actor.SkillLevelTable[0][1], 1);
+		Actor.SlotLabels[4] = GameItem.FormatValue(Actor.SkillLevelTable[1][0], 1);
 	}
 
 	private void ApplyStatTable(int index)

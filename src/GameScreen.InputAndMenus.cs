@@ -201,7 +201,7 @@ public partial class GameScreen : GameState {
 	}
 	public void ProcessGameStateChange() {
 		if (TileMap.Mode == 5) {
-			BattleScene.UpdateBattle();
+			BattleScene.UpdateSlowBattle();
 			
 		}
 		int index;

@@ -117,7 +117,7 @@ public partial class GameScreen : GameState
 						points.AddLast(point);
 					}
 					info = new SpawnInfo(-1, skillId);
-					actor.StartSkill(info, points);
+					actor.ApplyMove(info, points);
 				}
 				catch (Exception)
 				{
@@ -280,12 +280,12 @@ public partial class GameScreen : GameState
 				{
 					CurrentProjectile = (BoundsProbe)TileMap.ObjectLayers[3].SelectAt(projectileIndex);
 				}
-				// A creature is drawn before the object when its foot (Y + FootOffset) is above
+				// A creature is drawn before the object when its foot (Y + Gravity) is above
 				// the object's Y. For objects with a non-zero ChannelKind, the threshold is pushed
 				// down by one tile. For example, with object Y 200, tile size 24 and creature foot
 				// 210, the creature goes first against a channel-1 object but after a channel-0
 				// one.
-				if (CurrentProjectile == null || (CurrentProjectile.ChannelKind != 0 && currentCreature.Y + currentCreature.FootOffset < CurrentProjectile.Y + TileMap.TileSize || CurrentProjectile.ChannelKind == 0 && currentCreature.Y + currentCreature.FootOffset < CurrentProjectile.Y))
+				if (CurrentProjectile == null || (CurrentProjectile.ChannelKind != 0 && currentCreature.Y + currentCreature.Gravity < CurrentProjectile.Y + TileMap.TileSize || CurrentProjectile.ChannelKind == 0 && currentCreature.Y + currentCreature.Gravity < CurrentProjectile.Y))
 				{
 					creatureIndex++;
 					// With no object to compare, both indices advance.
@@ -305,7 +305,7 @@ public partial class GameScreen : GameState
 						}
 						else if (currentCreature.Identifier != Player.Identifier && currentCreature.Kind == 0 && !InvisibleMode)
 						{
-							currentCreature.RenderRemote(canvas);
+							currentCreature.DrawBodyAlt(canvas);
 						}
 						else
 						{
@@ -316,7 +316,7 @@ public partial class GameScreen : GameState
 				else
 				{
 					projectileIndex++;
-					if (!AutomationController.GetSharedInstance().BackgroundEnabled && CurrentProjectile.IsOutsideFitFlagZeroOKK())
+					if (!AutomationController.GetSharedInstance().BackgroundEnabled && CurrentProjectile.IsInsideFitShortZeroAlt())
 					{
 						CurrentProjectile.Render(canvas);
 					}
@@ -629,7 +629,7 @@ public partial class GameScreen : GameState
 	{
 		if (TileMap.MapType == 7 || TileMap.MapType == 4 || TileMap.MapType == -34)
 		{
-			BattleScene.ExitBattle();
+			BattleScene.PauseWithOverlay();
 		}
 	}
 }

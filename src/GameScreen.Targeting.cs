@@ -277,7 +277,7 @@ public partial class GameScreen : GameState
 	{
 		if (TileMap.MapType == 5 || TileMap.MapType == 8 || TileMap.MapType == 12)
 		{
-			BattleScene.Refresh();
+			BattleScene.UpdateSlowBattle();
 		}
 	}
 
@@ -348,7 +348,7 @@ public partial class GameScreen : GameState
 			{
 				// CurrentProjectile is left holding the last item examined.
 				CurrentProjectile = (BoundsProbe)TileMap.ObjectLayers[layer].GetItemAt(i);
-				if (CurrentProjectile.ProbeOutsideNeverB())
+				if (CurrentProjectile.IsInsideFitShortZeroAlt())
 				{
 					CurrentProjectile.DrawOverlay(renderer);
 				}

@@ -577,7 +577,7 @@ public partial class GameScreen : GameState
 	{
 		if (TileMap.MapType == 8 || TileMap.MapType == 8 || TileMap.MapType == 20)
 		{
-			BattleScene.OnStateChanged();
+			BattleScene.UpdateSlowBattle();
 		}
 	}
 

@@ -256,7 +256,7 @@ public partial class GameScreen3
                 }
                 if (target != null && target.Kind != 1)
                 {
-                    Actor.SetAutoMode(false);
+                    Actor.SetAttackState(false);
                 }
                 if (target != null)
                 {
@@ -364,7 +364,7 @@ public partial class GameScreen3
                 // auto mode, the pending hint and the pending target are left as they are.
                 if (!this.IsRetreating)
                 {
-                    Actor.SetAutoMode(false);
+                    Actor.SetAttackState(false);
                     if (GameScreen3.HasPendingHint)
                     {
                         GameScreen3.HasPendingHint = false;

@@ -427,7 +427,7 @@ public partial class GameScreen3
             ActionCooldown = 3;
 
             // Manual movement cancels auto-play and any pending move target.
-            Actor.SetAutoPlay(false);
+            Actor.SetAttackState(false);
             if (GameScreen.Player.MoveTarget != null)
             {
                 GameScreen.Player.MoveTarget = null;

@@ -81,7 +81,7 @@ public class ItemDescriptor {
         // With an empty label the name is followed directly by the formatted value. PlainValueText
         // and PlainPrefixTextD build the same text; PlainPrefixTextE differs only in rendering
         // Index 0.
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PaymentPendingText()
@@ -89,7 +89,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Đã gởi yêu cầu thanh toán. Vui lòng chờ trong 1 ít phút." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Đã gởi yêu cầu thanh toán. Vui lòng chờ trong 1 ít phút." + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SpacedText()
@@ -97,7 +97,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + (" " + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DisconnectDialogAltText()
@@ -121,7 +121,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Xét hiệu ứng Skill 10" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Xét hiệu ứng Skill 10" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string GroupInnatePointText()
@@ -137,7 +137,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Nhanh Nhẹn" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Nhanh Nhẹn" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SellBeriText()
@@ -161,7 +161,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("You were disconnected from the server and auto re-logged in at: " + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("You were disconnected from the server and auto re-logged in at: " + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public static sbyte HundredCode = 100;
@@ -175,7 +175,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("vao nao>>>>>>>>>>> goilen=" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("vao nao>>>>>>>>>>> goilen=" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SlashText()
@@ -183,7 +183,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("/" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("/" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public static sbyte HundredFiveCode = 105;
@@ -193,7 +193,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + (" (main)" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + (" (main)" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -229,7 +229,7 @@ public class ItemDescriptor {
     }
 
     /// <summary>
-    /// This uses FormatStatusText and falls back for Index 0, unlike PlainPrefixText, which uses
+    /// This uses FormatValue and falls back for Index 0, unlike PlainPrefixText, which uses
     /// FormatValue and renders entry 0.
     /// </summary>
     public string PlainPrefixTextB()
@@ -237,7 +237,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string RunToVillageHintText()
@@ -245,7 +245,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Now run to the right and see the head of village" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Now run to the right and see the head of village" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string ActivityLabelText()
@@ -253,7 +253,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Activity: " + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Activity: " + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     /// <summary>
@@ -309,7 +309,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string GemCodeText()
@@ -317,7 +317,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("pwgem350" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("pwgem350" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string FullSetHeaderText()
@@ -325,7 +325,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("--- Full set ---" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("--- Full set ---" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string SpacedTextB()
@@ -341,7 +341,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Chứng minh nhân dân" + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Chứng minh nhân dân" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PoisonText()
@@ -349,7 +349,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Poison" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Poison" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string DotSuffixText()
@@ -357,7 +357,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatStatusText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("." + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string LearnText()
@@ -373,7 +373,7 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("Defend Bottom Tower" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("Defend Bottom Tower" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PlainPrefixTextD()
@@ -381,7 +381,7 @@ public class ItemDescriptor {
         if (Index < 1) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 
     public string PlainPrefixTextE()
@@ -389,6 +389,6 @@ public class ItemDescriptor {
         if (Index < 0) 
             return DefaultText;
 
-        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatLockedText(Amount, GameItem.ItemTable[Index].Tier));
+        return GameItem.ItemTable[Index].ItemName + ("" + GameItem.FormatValue(Amount, GameItem.ItemTable[Index].Tier));
     }
 }

@@ -15,7 +15,7 @@ public class LinePanel : GameItem {
                                      int count) {
         renderer.DrawSpriteScaled(FrameRenderer.AccentSprite04, PositionX, PositionY, 3);
         base.DrawOverlay(renderer, PositionX, PositionY, count);
-        DrawFrameDetails(renderer, PositionX, PositionY, 3);
+        DrawStatus(renderer, PositionX, PositionY, 3);
     }
 
     /// <summary>

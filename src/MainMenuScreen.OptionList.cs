@@ -382,7 +382,7 @@ public partial class MainMenuScreen : GameState
                 // This overrides only X. The Mode chosen above is kept.
                 ship.PositionX = TrigLookup.RandomWithSign(10, (InputRouter.ScaledWidth - 10));
             }
-            ship.SetFrameRange(7, 7);
+            ship.SetSpeeds(7, 7);
             ship.PositionY = (InputRouter.ScaledHeight - TrigLookup.RandomWithSign(10, 50));
             // The start and clip values are taken after the final X and Y are set, so they record
             // the actual spawn point.

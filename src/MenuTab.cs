@@ -139,7 +139,7 @@ public class MenuTab : ChatMessage
         TextTheme.TextRenderer.DrawTextBlock(painter, Strings.OverviewTitle, num2 + this.LineWidth / 2, num + 3, 2);
         num += this.ColorIndex + 2;
         FrameRenderer.DrawPortrait(painter, num2 + this.LineWidth / 2 - 30, num, 60, 66, 0, 4);
-        GameScreen.Current2.PaintAvatar(painter, num2 + this.LineWidth / 2, num + 40 + GameScreen.Current2.AvatarHeight / 4 + 5, 0, true);
+        GameScreen.Current2.DrawFigure(painter, num2 + this.LineWidth / 2, num + 40 + GameScreen.Current2.SpriteHeight / 4 + 5, 0, true);
         TextTheme.TextRenderer.DrawTextBlock(painter, GameScreen.Current2.Name, num2 + this.LineWidth / 2, num + 72, 2);
         num += this.ColorIndex * 5;
         this.DrawBubble(painter, 0, -1, 0, this.ColorIndex * 5, num, this.ScrollOffset == 1);

@@ -318,7 +318,7 @@ public class Monster : Actor3 {
 		}
 		// Steering starts only when the actor is 4 or more pixels off on either axis.
 		if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) >= 4 || TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) >= 4) {
-			MoveToTarget();
+			ApplyVelocity();
 		}
 	}
 	public void DrawOverlays(CustomGuiRenderer renderer) {
@@ -370,7 +370,7 @@ public class Monster : Actor3 {
 			}
 			TargetOffsetX = OriginX;
 			TargetOffsetY = OriginY;
-			MoveToTarget();
+			ApplyVelocity();
 			return;
 		}
 		// The same snap applies at any distance.

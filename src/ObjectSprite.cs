@@ -6,7 +6,7 @@ public class ObjectSprite : GameItem
         this.ItemId2 = itemId2;
         // Index 3 is stored as 503; sums above 32767 wrap when cast to short.
         ImageId = (short)(imageIndex + 500);
-        ItemValue = itemValue;
+        Value = itemValue;
         Kind = 102;
         this.ItemName = itemName;
         DisplayName = itemName;
@@ -17,7 +17,7 @@ public class ObjectSprite : GameItem
     {
         ObjectList list = new ObjectList();
         // Any nonzero upgrade count or progress shows the upgrade button instead of help.
-        if (UpgradeCount == 0 && UpgradeProgress == 0)
+        if (Price == 0 && RequiredLevel == 0)
         {
             list.PushBack(ShopTab.HelpButton);
         }

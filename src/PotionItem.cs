@@ -39,7 +39,7 @@ public class PotionItem : GameItem
 			if (potion.TextId == textId)
 			{
 				potion.Text = text;
-				potion.AddWrappedLines(text);
+				potion.AddLines(text);
 				PotionInfoList.DeleteValue(potion);
 				index--;
 			}
@@ -203,7 +203,7 @@ public class PotionItem : GameItem
 		else
 		{
 			base.DrawOverlay(renderer, x, y, width);
-			DrawDecorations(renderer, x, y, width);
+			DrawExtra(renderer, x, y, width);
 			// Image ids 210–239 and 319–324 get an extra animated frame that steps once per
 			// SecondCounter tick.
 			if ((this.ImageId >= 210 && this.ImageId <= 239) || (this.ImageId >= 319 && this.ImageId <= 324))
@@ -635,7 +635,7 @@ public class PotionItem : GameItem
 	public void DrawWithOverlay(CustomGuiRenderer renderer, int x, int y, int width)
 	{
 		base.DrawOverlay(renderer, x, y, width);
-		DrawDecorations(renderer, x, y, width);
+		DrawExtra(renderer, x, y, width);
 	}
 	public bool IsAllowedItem()
 	{
@@ -938,9 +938,7 @@ public class PotionItem : GameItem
 	public new short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
 	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
 	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
-	public short TextFlag { get { return TextId; } set { TextId = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }
 	public new short TemplateId { get { return TextId; } set { TextId = value; } }
 	public void DrawImage(CustomGuiRenderer renderer, SeriesAverager sprite, int x, int y) { DrawAnimation(renderer, sprite, x, y); }
-	public void DrawDecorations(CustomGuiRenderer renderer, int x, int y, int width) { DrawExtra(renderer, x, y, width); }
 }

@@ -21,11 +21,11 @@ public class RemoteShip : ActorBase {
             return;
         }
         if (actionMode == 1) {
-            ShowConfirm(Strings.ActionPromptOne, true);
+            Say(Strings.ActionPromptOne, true);
             return;
         }
         if (actionMode == 2) {
-            ShowConfirm(Strings.ActionPromptTwo, true);
+            Say(Strings.ActionPromptTwo, true);
         }
     }
     public void DrawVariantF(CustomGuiRenderer canvas) {
@@ -225,10 +225,10 @@ public class RemoteShip : ActorBase {
     public RemoteShip(short playerId, sbyte kind, string playerName, int PositionX, int PositionY) {
         frameWidth = 52;
         if (TileMap.ZoneType == 4) {
-            SetHitBox(4, 3);
+            SetSpeeds(4, 3);
             frameHeight = 100;
         } else {
-            SetHitBox(7, 7);
+            SetSpeeds(7, 7);
             frameHeight = 26;
         }
         Kind = kind;

@@ -18,13 +18,12 @@ public class SkillEntry : GameItem
 	public string Info { get { return Description; } }
 	public int GoldPrice { get { return Price; } set { Price = value; } }
 	public int GemPrice { get { return Price; } set { Price = value; } }
-	public void DrawDetails(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatusAlt(canvas, x, y, size); }
 
 	public override void DrawOverlay(CustomGuiRenderer canvas, int x, int y, int width)
 	{
 		// The base overlay is drawn first so the details land on top of it.
 		base.DrawOverlay(canvas, x, y, width);
-		DrawDetails(canvas, x, y, width);
+		DrawStatusAlt(canvas, x, y, width);
 	}
 
 	public override ObjectList CreateCopiedList(sbyte mode)

@@ -233,7 +233,7 @@ public class SkyGame
             cloud2.Phase = 2;
             GotoClouds.PushBack(cloud2);
         }
-        GameClient.ServerSelectScreen.ObjectLayers = null;
+        GameClient.ServerSelectScreen.PendingPayload = null;
         CheckpointIndex = 0;
         GameScreen.Player.SetSprite(2, 2);
         GameScreen.Player.PositionX = 50;
@@ -242,8 +242,8 @@ public class SkyGame
         GameScreen.Player.PositionY = ScreenHeight - 30;
         GameScreen.Player.Frame = 2;
         GameScreen.Player.Direction = 2;
-        GameScreen.Player.Wake = new BoatWakeEffect(GameScreen.Player.WakeSprite, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.Direction);
-        GameScreen.Player.Wake.SetFrameIndicesFifth(GameScreen.Player.FrameIndices, GameScreen.Player.WakeFrameStep);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.WakeSprite, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.Direction);
+        GameScreen.Player.Renderer.SetFrameIndicesFifth(GameScreen.Player.FrameIndices, GameScreen.Player.WakeFrameStep);
         GameScreen.Player.TargetX = Checkpoints[CheckpointIndex][0];
         GameScreen.Player.TargetY = Checkpoints[CheckpointIndex][1];
         GameScreen.Player.IsMovingToTarget = true;
@@ -550,7 +550,7 @@ public class SkyGame
             case 2:
                 GameScreen.Player.VelocityY = -12;
                 GameScreen.Player.VelocityX = -8;
-                GameScreen.Player.Wake.Particles.DropAll();
+                GameScreen.Player.Renderer.Particles.DropAll();
                 StageFinished = true;
                 return;
             case 3:
@@ -858,9 +858,6 @@ public class SkyGame
     }
 
     // Names the map code uses for the members above.
-    public static void Begin() { Create(); }
-    public static void Init() { Create(); }
-    public static void Initialize() { Create(); }
     public static void ApplyMoveMode(int mode) { SetMoveMode((sbyte)mode); }
     public static void HandleStatePacket(CustomGuiRenderer g) { Render2(g); }
     public static void HandleReplyPacket(CustomGuiRenderer g) { Render2(g); }

@@ -46,7 +46,6 @@ public class SpawnInfo
 	// Other names the callers use for the members above.
 	public short ItemId2 { get { return Id; } set { Id = value; } }
 	public int CooldownId { get { return IconId; } set { IconId = value; } }
-	public bool IsSecondaryKind { get { return IsSpecial; } set { IsSpecial = value; } }
 	public sbyte KillCount { get { return Tier2; } }
 
 	public SpawnInfo(int id, int level)

@@ -520,10 +520,10 @@ public class TileMap
                 Actor3 other = (Actor3)GameScreen.ActorList.LookupAt(i);
                 // Skips the searching actor, and any obstacle whose owner id differs from its
                 // actor's.
-                if (other != actor && other.Obstacle != null && other.Obstacle.OwnerId == other.OwnerId)
+                if (other != actor && other.Renderer != null && other.Renderer.OwnerId == other.OwnerId)
                 {
-                    other.Obstacle.RefreshBounds();
-                    MarkAreaSolid(other.Obstacle.X, other.Obstacle.Y, other.Obstacle.Width, other.Obstacle.Height);
+                    other.Renderer.RefreshBounds();
+                    MarkAreaSolid(other.Renderer.X, other.Renderer.Y, other.Renderer.Width, other.Renderer.Height);
                 }
             }
         }

@@ -146,7 +146,7 @@ public class Unit
         }
         else if (Equipment != null) {
             Equipment.DrawItem(renderer, x - TextWidth / 8 - 1, y + SpriteHeight / 3 - 1 - spriteOffsetY, 0, 0, ((sbyte)7));
-            if (SpriteWidth == -40 && Equipment.ResolveDefaultSprite() != null && Equipment.ResolvePrimarySprite().Series != null) {
+            if (SpriteWidth == -40 && Equipment.ResolveDefaultSprite() != null && Equipment.ResolveDefaultSprite().Series != null) {
                 SpriteWidth = LoadedImage.MeasureWidthInCells6(Equipment.ResolveDefaultSprite().Series.Picture);
                 if (SpriteWidth == 62) { SpriteWidth = 7; }
             }

@@ -28,7 +28,7 @@ public class WanderingCreature : Monster
 			{
 				if (ActionState != 2)
 				{
-					ComputeWalkVelocity();
+					ApplyVelocity();
 				}
 				if (ActiveBehavior.IsDone)
 				{
@@ -58,7 +58,7 @@ public class WanderingCreature : Monster
 				}
 				else
 				{
-					ChooseNextMove();
+					ApplyVelocity();
 				}
 			}
 			else if (CurrentBehavior != null && ActionState != 2)
@@ -278,7 +278,7 @@ public class WanderingCreature : Monster
 	{
 		if (IsGhost)
 		{
-			ComputeWalkVelocity();
+			ApplyVelocity();
 			PositionX += VelocityX;
 			PositionY += VelocityY;
 			if (VelocityX == 0 && VelocityY == 0)
