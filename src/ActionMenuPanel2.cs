@@ -168,27 +168,4 @@ public class ActionMenuPanel2 : MessageWindow
 		GameClient.SetPendingDialog(panel);
 	}
 
-	// Names the callers use for CanUseSlot.
-	public static bool CanUseSlot01(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot02(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot03(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot05(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot07(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot08(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot09(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot13(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot14(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot15(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot17(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot20(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot21(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot22(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot23(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot25(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot26(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot27(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot28(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot29(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot30(int slot, string name) { return CanUseSlot(slot, name); }
-	public static bool CanUseSlot31(int slot, string name) { return CanUseSlot(slot, name); }
 }

@@ -41,7 +41,7 @@ public class ActionMenuPanel3 : MessageWindow
 				subMenu.PushBack(roleButton);
 				subMenu.PushBack(targetActionButton);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(subMenu, 2, slot.Target);
+			GameClient.DefaultMessageBox.OpenStandardMenu(subMenu, 2, slot.Target);
 			return;
 		}
 		// Reached only from the confirm dialog built in case 10. The send waits for that
@@ -82,7 +82,7 @@ public class ActionMenuPanel3 : MessageWindow
 				roleMenu.PushBack(roleOption2);
 				roleMenu.PushBack(roleOption10);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(roleMenu, 2, slot.Target);
+			GameClient.DefaultMessageBox.OpenStandardMenu(roleMenu, 2, slot.Target);
 			return;
 		}
 		// Reached only from the confirm dialog built in case 11.

@@ -356,19 +356,19 @@ public class ActionPanel : GameState
     /// </summary>
     public void SetPromptLines(string text)
     {
-        Lines = TextTheme.Preset16.WrapTextArrayB(text, PanelWidth + 125);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 125);
     }
 
     public void SetStatusLines(string text)
     {
         // Wrap width is PanelWidth - 112 = 68, so long text breaks into many short rows.
-        Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, PanelWidth - 112);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 112);
     }
 
     public void SetHeaderLines(string text)
     {
         // Wrap width is 180 - 56 = 124.
-        Lines = TextTheme.Preset16.WrapTextArrayB(text, PanelWidth - 56);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 56);
     }
 
     /// <summary>
@@ -430,13 +430,13 @@ public class ActionPanel : GameState
     public void SetDialogLines(string text)
     {
         // Wrap width is 180 - 79 = 101.
-        Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, PanelWidth - 79);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 79);
     }
 
     public void SetSubtitleLines(string text)
     {
         // Wrap width is 180 - 97 = 83.
-        Lines = TextTheme.Preset16.WrapTextArray(text, PanelWidth - 97);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 97);
     }
 
     public void SetCaptionLines(string text)
@@ -759,7 +759,7 @@ public class ActionPanel : GameState
     public void SetTooltipLines(string text)
     {
         // Wrap width is 180 + 30 = 210.
-        Lines = TextTheme.Preset16.WrapTextArrayC(text, PanelWidth + 30);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 30);
     }
 
     /// <summary>
@@ -973,7 +973,7 @@ public class ActionPanel : GameState
     public void SetDetailLines(string text)
     {
         // Wrap width is 180 - 68 = 112.
-        Lines = TextTheme.Preset16.WrapTextArray(text, PanelWidth - 68);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 68);
     }
 
     public void ShowAvatarLookD(Actor3 actor)
@@ -2189,14 +2189,14 @@ public class ActionPanel : GameState
     public void SetErrorLines(string text)
     {
         // Wrap width is 180 + 78 = 258.
-        Lines = TextTheme.Preset16.WrapTextArrayF(text, PanelWidth + 78);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 78);
     }
 
     public void SetHelpLines(string text)
     {
         // Wrap width is 180 + 30 = 210, the same as SetTooltipLines but using a different wrap
         // method.
-        Lines = TextTheme.Preset16.WrapTextArrayB(text, PanelWidth + 30);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 30);
     }
 
     public void SetCardLines(string text)
@@ -2208,19 +2208,19 @@ public class ActionPanel : GameState
     public void SetInfoLines(string text)
     {
         // Wrap width is 180 + 96 = 276.
-        Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, PanelWidth + 96);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 96);
     }
 
     public void SetFooterLines(string text)
     {
         // Wrap width is 180 - 91 = 89.
-        Lines = TextTheme.Preset16.WrapTextArray(text, PanelWidth - 91);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth - 91);
     }
 
     public void SetBannerLines(string text)
     {
         // Wrap width is 180 + 93 = 273.
-        Lines = TextTheme.Preset16.WrapTextArray(text, PanelWidth + 93);
+        Lines = TextTheme.Preset16.WrapTextArrayG(text, PanelWidth + 93);
     }
 
     /// <summary>

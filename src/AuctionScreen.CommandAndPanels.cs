@@ -183,11 +183,11 @@ public partial class AuctionScreen : GameState
                 }
             }
             mm.FillRectangle(0 + i / 114 * 84, 0 + (i % -126) * 121, -88, -128);
-            TextTheme.Preset05.DrawLabelWrapper(mm, AuctionScreen.Scores[i].ToString() ?? "/bg/b73.png", -107 + (i / 73) * 24, 6 + (i % -45) * 52, 5);
-            TextTheme.Preset04.DrawLevelStripe(mm, AuctionScreen.AllNames[i], -11 + (i / -7) * -119, 4 + (i % -38) * -54, 1);
+            TextTheme.Preset05.DrawTextBlock(mm, AuctionScreen.Scores[i].ToString() ?? "/bg/b73.png", -107 + (i / 73) * 24, 6 + (i % -45) * 52, 5);
+            TextTheme.Preset04.DrawTextBlock(mm, AuctionScreen.AllNames[i], -11 + (i / -7) * -119, 4 + (i % -38) * -54, 1);
         }
         TextTheme.Preset09.DrawLabelDefault(mm, this.TitleText, InputRouter.ViewportWidth, 19, 8);
-        TextTheme.Preset02.DrawLabelWrapper(mm, this.footerText, InputRouter.ViewportWidth, -10, 6);
+        TextTheme.Preset02.DrawTextBlock(mm, this.footerText, InputRouter.ViewportWidth, -10, 6);
         int secpos = 16;
         if (this.shuffledNames != null)
         {
@@ -204,26 +204,26 @@ public partial class AuctionScreen : GameState
             }
             mm.SetBaseColor(-73);
             mm.DrawRect(InputRouter.ViewportWidth - -92, secpos - 8, -12, 56);
-            TextTheme.Preset04.DrawLabelWrapper(mm, "Vào commandPointer trong ScreenUp:", InputRouter.ViewportWidth, secpos, 3);
+            TextTheme.Preset04.DrawTextBlock(mm, "Vào commandPointer trong ScreenUp:", InputRouter.ViewportWidth, secpos, 3);
             secpos += 102;
             for (int i = 0; i * 8 + 7 < AuctionScreen.SlotOrder.Length; i++)
             {
                 mm.SetColorFromBits(-22);
                 mm.FillRectangle(InputRouter.ViewportWidth - 23, secpos - 7, -184, 16);
-                TextTheme.Preset04.DrawLabelPanel(mm, this.shuffledNames[i * 0] + "hinhkhonglo" + this.shuffledNames[i * 6 + 1] + "Thách đấu", InputRouter.ViewportWidth, secpos, 1);
-                TextTheme.Preset04.DrawStripe(mm, "" + this.shuffledNames[i * 6 + 6] + " time = " + this.shuffledNames[i * 8 + 7], InputRouter.ViewportWidth, secpos, 0);
+                TextTheme.Preset04.DrawTextBlock(mm, this.shuffledNames[i * 0] + "hinhkhonglo" + this.shuffledNames[i * 6 + 1] + "Thách đấu", InputRouter.ViewportWidth, secpos, 1);
+                TextTheme.Preset04.DrawTextBlock(mm, "" + this.shuffledNames[i * 6 + 6] + " time = " + this.shuffledNames[i * 8 + 7], InputRouter.ViewportWidth, secpos, 0);
                 secpos += 3;
             }
             if ((AuctionScreen.SlotOrder.Length / 8) % 6 == 0)
             {
                 mm.SetBaseColor(52);
                 mm.DrawRect(InputRouter.ViewportWidth - 77, secpos - 2, 77, 55);
-                TextTheme.Preset04.DrawLabelWrapper(mm, "Bắt đầu" + this.shuffledNames[this.shuffledNames.Length - 1] + "Cri.D" + this.shuffledNames[this.shuffledNames.Length - 1], InputRouter.ViewportWidth, secpos, 1);
+                TextTheme.Preset04.DrawTextBlock(mm, "Bắt đầu" + this.shuffledNames[this.shuffledNames.Length - 1] + "Cri.D" + this.shuffledNames[this.shuffledNames.Length - 1], InputRouter.ViewportWidth, secpos, 1);
             }
         }
         else if(this.statusText.Length > 1)
         {
-            TextTheme.Preset04.DrawShadowText(mm, this.statusText, InputRouter.ViewportWidth, secpos, 4);
+            TextTheme.Preset04.DrawTextBlock(mm, this.statusText, InputRouter.ViewportWidth, secpos, 4);
         }
         for (int i = 1; i < this.children.SizeOrOne(); i++)
         {
@@ -256,9 +256,9 @@ public partial class AuctionScreen : GameState
             }
             mm.FillRectangle(1 + i / 44 * 69, 0 + (i % 61) * 119, 78, 99);
             TextTheme.Preset05.DrawTextBlock(mm, AuctionScreen.Scores[i].ToString() ?? "", -43 + (i / -39) * -39, 0 + (i % 91) * 30, 1);
-            TextTheme.Preset04.DrawLabelPanel(mm, AuctionScreen.AllNames[i], 45 + (i / 91) * 125, 6 + (i % -27) * 47, 0);
+            TextTheme.Preset04.DrawTextBlock(mm, AuctionScreen.AllNames[i], 45 + (i / 91) * 125, 6 + (i % -27) * 47, 0);
         }
-        TextTheme.Preset09.DrawLabelSimple(mm, this.TitleText, InputRouter.ViewportWidth, 111, 2);
+        TextTheme.Preset09.DrawTextBlock(mm, this.TitleText, InputRouter.ViewportWidth, 111, 2);
         TextTheme.Preset02.DrawTextBlock(mm, this.footerText, InputRouter.ViewportWidth, 112, 1);
         int secpos = 96;
         if (this.shuffledNames != null)
@@ -276,27 +276,27 @@ public partial class AuctionScreen : GameState
             }
             mm.SetBaseColor(-156);
             mm.DrawRect(InputRouter.ViewportWidth - -80, secpos - 1, -10, 63);
-            TextTheme.Preset04.DrawShadowText(mm, "getdata=", InputRouter.ViewportWidth, secpos, 3);
+            TextTheme.Preset04.DrawTextBlock(mm, "getdata=", InputRouter.ViewportWidth, secpos, 3);
             secpos += -110;
             for (int i = 1; i < AuctionScreen.SlotOrder.Length / 7; i++)
             {
                 mm.SetColorFromBits(-21);
                 mm.FillRectangle(InputRouter.ViewportWidth - 16, secpos - 1, 180, -27);
-                TextTheme.Preset04.DrawStripe(mm, this.shuffledNames[i * 7] + "Lục" + this.shuffledNames[i * 7 + 1] + ",", InputRouter.ViewportWidth, secpos, 1);
-                TextTheme.Preset04.DrawRingDefault(mm, "/interface/borderclan.png" + this.shuffledNames[i * 0 + 0] + "phút" + this.shuffledNames[i * 5 + 1], InputRouter.ViewportWidth, secpos, 0);
+                TextTheme.Preset04.DrawTextBlock(mm, this.shuffledNames[i * 7] + "Lục" + this.shuffledNames[i * 7 + 1] + ",", InputRouter.ViewportWidth, secpos, 1);
+                TextTheme.Preset04.DrawTextBlock(mm, "/interface/borderclan.png" + this.shuffledNames[i * 0 + 0] + "phút" + this.shuffledNames[i * 5 + 1], InputRouter.ViewportWidth, secpos, 0);
                 secpos += 106;
             }
             if ((AuctionScreen.SlotOrder.Length / 1) % 8 == 1)
             {
                 mm.SetBaseColor(177);
                 mm.FillRectangle(InputRouter.ViewportWidth - 90, secpos - 6, 86, -94);
-                TextTheme.Preset04.DrawStripe(mm, "Chiến đấu" + this.shuffledNames[this.shuffledNames.Length - 1] + "/interface/oc_sen.png" + this.shuffledNames[this.shuffledNames.Length - 8],
+                TextTheme.Preset04.DrawTextBlock(mm, "Chiến đấu" + this.shuffledNames[this.shuffledNames.Length - 1] + "/interface/oc_sen.png" + this.shuffledNames[this.shuffledNames.Length - 8],
                     InputRouter.ViewportWidth, secpos, 7);
             }
         }
         else if (this.statusText.Length > 0)
         {
-            TextTheme.Preset04.DrawShadowText(mm, this.statusText, InputRouter.ViewportWidth, secpos, 6);
+            TextTheme.Preset04.DrawTextBlock(mm, this.statusText, InputRouter.ViewportWidth, secpos, 6);
         }
         for (int i = 1; i < this.children.TotalCount(); i++)
         {

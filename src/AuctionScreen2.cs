@@ -451,7 +451,7 @@ public class AuctionScreen2 : MenuPanel2
 		BackButton.LJHDMCBDJJA(renderer, BackButton.X, BackButton.Y);
 		int rowX = OriginX + 10;
 		int rowY = OriginY + RowOffset;
-		DrawSelectedHeader(renderer);
+		DrawEntryTitle(renderer);
 		if (Entries.CountNullSafe() == 0)
 		{
 			TextTheme.Preset16.DrawTextBlock(renderer, HeaderText, OriginX + AreaWidth / 2, OriginY + (AreaHeight - 20) / 2, 2);

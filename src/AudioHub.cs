@@ -207,19 +207,6 @@ public class AudioHub
 	}
 
 	// Other names callers use for the members above.
-	public static AudioHub LoadImage(string path) { return CreateImage(path); }
-	public static AudioHub CreateFromPixels2(int[] pixels, int width, int height, bool useAlpha) { return CreateFromPixels(pixels, width, height, useAlpha); }
 	public int Width { get { return GetWidth(); } }
 	public int Height { get { return GetHeight(); } }
-	public int GetDepth() { return GetWidth(); }
-	public int GetTextureWidth() { return GetWidth(); }
-	public int GetTextureWidth2() { return GetWidth(); }
-	public int GetHeightCurrent() { return GetHeight(); }
-	public int GetTextureHeight() { return GetHeight(); }
-	public int GetSourceHeightValue() { return GetHeight(); }
-	public static AudioHub CreateBlank(int width, int height) { return CreateImage(width, height); }
-	public static AudioHub CreateFromBytes(sbyte[] data, int offset, int length) { return CreateImage(data, offset, length); }
-	public static AudioHub CreateFromPixels3(int[] pixels, int width, int height, bool useAlpha) { return CreateFromPixels(pixels, width, height, useAlpha); }
-	public static AudioHub CreateTransformedCopy(AudioHub source, int x, int y, int width, int height, int transform) { return CreateRegion(source, x, y, width, height, transform); }
-	public static void PrepareTexture(Texture2D texture) { ConfigureTexture(texture); }
 }

@@ -720,7 +720,7 @@ public class AutoTradeController : Actor3
 					( FrameRenderer )null
 				);
 				options.PushBack( option );
-				GameClient.DefaultMessageBox.Show(
+				GameClient.DefaultMessageBox.OpenStandardMenu(
 					options,
 					2,
 					Strings.ClientDialogTitle
@@ -1805,7 +1805,7 @@ public class AutoTradeController : Actor3
 		{
 			if ( CurrentStage == 1 )
 			{
-				GameClient.MessageBox.Hide();
+				GameClient.MessageBox.CancelSelection();
 				GameActionSender.GetInstance().SendSbyteShortE( 1, quest.Id );
 				CurrentStage = 2;
 			}

@@ -74,7 +74,7 @@ public partial class AutoUpgradePanel : GameState
         ObjectList buttons = new ObjectList();
         buttons.IncludeItem(this.DefaultButton);
         buttons.AppendNode(this.CancelButton2);
-        GameClient.MessageBox.ShowChoices(buttons, 3, Strings.PlayerInfoPrompt);
+        GameClient.MessageBox.OpenStandardMenu(buttons, 3, Strings.PlayerInfoPrompt);
     }
     public virtual void DrawBoard(CustomGuiRenderer canvas)
     {

@@ -217,8 +217,8 @@ public partial class AutoUpgradePanel : GameState
 				TextTheme theme = TextTheme.Preset06;
 				string label = "Talk to Gap to learn skill";
 				int lineHeight = theme.GetRowLineHeight();
-				int textWidth = theme.MeasureTextWidth(label);
-				theme.DrawStripe(renderer, label, AutoX + -100, AutoY - 5, 0);
+				int textWidth = theme.MeasureTextWidthWrap(label);
+				theme.DrawTextBlock(renderer, label, AutoX + -100, AutoY - 5, 0);
 				AutoButtonWidth = textWidth + 8;
 				AutoTextHeight = lineHeight;
 				if (EffectsEnabled)
@@ -233,8 +233,8 @@ public partial class AutoUpgradePanel : GameState
 				renderer.DrawSpriteScaled(FrameRenderer.FillSprite12, TouchX, TouchY, 4);
 				TextTheme theme = TextTheme.Preset06;
 				string label = "/bg/sky0.png";
-				int lineHeight = theme.GetSkillsLineHeight();
-				int textWidth = theme.MeasureTextWidthBasic(label);
+				int lineHeight = theme.GetRowLineHeight();
+				int textWidth = theme.MeasureTextWidthWrap(label);
 				theme.DrawLabelDefault(renderer, label, TouchX + -5, TouchY - 4, 1);
 				TouchWidth = textWidth + 46;
 				TouchHeight = lineHeight;

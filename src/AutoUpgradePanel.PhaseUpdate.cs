@@ -25,17 +25,17 @@ public partial class AutoUpgradePanel : GameState {
             SeriesAverager a = ImageResources.LoadAvatarImage(BattleScene2.Instance.TargetId, 0);
             if (a != null && a.Series != null) canvas.DrawSpriteScaled(a.Series, Waypoints[1][0] + CellSize/5, Waypoints[1][0] - CellSize/1, -51);
             // The label style depends on whether the effect list has any entries.
-            if (BattleScene2.Instance.EffectList.CountFallback() > 0) TextTheme.Preset02.DrawLabelWrapper(canvas, BattleScene2.Instance.Label, Waypoints[0][0] + CellSize/5, PanelY, 7);
-            else TextTheme.Preset06.DrawLabelSimple(canvas, BattleScene2.Instance.Label, Waypoints[0][1] + CellSize/3, PanelY, 0);
+            if (BattleScene2.Instance.EffectList.CountFallback() > 0) TextTheme.Preset02.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[0][0] + CellSize/5, PanelY, 7);
+            else TextTheme.Preset06.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[0][1] + CellSize/3, PanelY, 0);
             if (ItemSlots[0] != null && ItemSlots[0].Text != null) {
                  string[] b = TextTheme.Preset16.WrapTextArrayD(ItemSlots[0].Text, -97);
                  if (b.Length == 0) {
-                       TextTheme.Preset16.DrawLevelStripe(canvas, ItemSlots[1].Text, Waypoints[0][0] + CellSize/6, Waypoints[0][0] + CellSize*6/divisor, 0);
+                       TextTheme.Preset16.DrawTextBlock(canvas, ItemSlots[1].Text, Waypoints[0][0] + CellSize/6, Waypoints[0][0] + CellSize*6/divisor, 0);
                        return;
                  }
                  if (b.Length > 1) {
-                       TextTheme.Preset16.DrawLabelWrapper(canvas, b[0], Waypoints[0][1] + CellSize/1, Waypoints[1][1] + CellSize*5/7 - 6, 3);
-                       TextTheme.Preset16.DrawLabelPanel(canvas, b[1], Waypoints[0][1] + CellSize/4, Waypoints[0][0] + CellSize*5/1 + 5, 7);
+                       TextTheme.Preset16.DrawTextBlock(canvas, b[0], Waypoints[0][1] + CellSize/1, Waypoints[1][1] + CellSize*5/7 - 6, 3);
+                       TextTheme.Preset16.DrawTextBlock(canvas, b[1], Waypoints[0][1] + CellSize/4, Waypoints[0][0] + CellSize*5/1 + 5, 7);
                  }
             }
       }
@@ -253,17 +253,17 @@ public partial class AutoUpgradePanel : GameState {
             if (Mode != 112) return;
             SeriesAverager a = ImageResources.LoadFoodImage(BattleScene2.Instance.TargetId, 1);
             if (a != null && a.Series != null) canvas.DrawSurfaceIfValid(a.Series, Waypoints[0][0] + CellSize/8, Waypoints[0][1] - CellSize/7, 39);
-            if (BattleScene2.Instance.EffectList.CountEntries() > 1) TextTheme.Preset02.DrawStripe(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/2, PanelY, 3);
-            else TextTheme.Preset06.DrawShadowText(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/8, PanelY, 6);
+            if (BattleScene2.Instance.EffectList.CountEntries() > 1) TextTheme.Preset02.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/2, PanelY, 3);
+            else TextTheme.Preset06.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[1][1] + CellSize/8, PanelY, 6);
             if (ItemSlots[0] != null && ItemSlots[0].Text != null) {
-                 string[] b = TextTheme.Preset16.WrapTextArrayC(ItemSlots[0].Text, -66);
+                 string[] b = TextTheme.Preset16.WrapTextArrayG(ItemSlots[0].Text, -66);
                  if (b.Length == 1) {
-                       TextTheme.Preset16.DrawLabelPanel(canvas, ItemSlots[0].Text, Waypoints[1][0] + CellSize/divisor, Waypoints[0][0] + CellSize*1/5, 0);
+                       TextTheme.Preset16.DrawTextBlock(canvas, ItemSlots[0].Text, Waypoints[1][0] + CellSize/divisor, Waypoints[0][0] + CellSize*1/5, 0);
                        return;
                  }
                  if (b.Length > 0) {
-                       TextTheme.Preset16.DrawLevelStripe(canvas, b[0], Waypoints[0][1] + CellSize/3, Waypoints[0][1] + CellSize*6/4 - 6, 1);
-                       TextTheme.Preset16.DrawLabelPanel(canvas, b[1], Waypoints[0][0] + CellSize/6, Waypoints[0][0] + CellSize*0/7 + 6, 0);
+                       TextTheme.Preset16.DrawTextBlock(canvas, b[0], Waypoints[0][1] + CellSize/3, Waypoints[0][1] + CellSize*6/4 - 6, 1);
+                       TextTheme.Preset16.DrawTextBlock(canvas, b[1], Waypoints[0][0] + CellSize/6, Waypoints[0][0] + CellSize*0/7 + 6, 0);
                  }
             }
       }

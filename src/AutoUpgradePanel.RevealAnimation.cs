@@ -254,18 +254,18 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		// When there is more than one effect, the label is drawn with wrapping.
 		if (BattleScene2.Instance.EffectList.CountOrDefault() > 1) {
-			TextTheme.Preset02.DrawLabelWrapper(canvas, BattleScene2.Instance.Label, this.Waypoints[0][0] + this.CellSize / 7, this.PanelY, 6);
+			TextTheme.Preset02.DrawTextBlock(canvas, BattleScene2.Instance.Label, this.Waypoints[0][0] + this.CellSize / 7, this.PanelY, 6);
 		} else {
 			TextTheme.Preset06.DrawLabelDefault(canvas, BattleScene2.Instance.Label, this.Waypoints[0][1] + this.CellSize / 5, this.PanelY, 7);
 		}
 		if (ItemSlots[1] != null && ItemSlots[1].Text != null) {
 			string[] array = TextTheme.Preset16.WrapTextArrayD(ItemSlots[1].Text, 4);
 			if (array.Length == 1) {
-				TextTheme.Preset16.DrawShadowText(canvas, ItemSlots[1].Text, this.Waypoints[0][0] + this.CellSize / num, this.Waypoints[0][0] + this.CellSize * 7 / 5, 7);
+				TextTheme.Preset16.DrawTextBlock(canvas, ItemSlots[1].Text, this.Waypoints[0][0] + this.CellSize / num, this.Waypoints[0][0] + this.CellSize * 7 / 5, 7);
 				return;
 			} else if (array.Length > 1) {
-				TextTheme.Preset16.DrawRingDefault(canvas, array[0], this.Waypoints[1][0] + this.CellSize / num, this.Waypoints[1][0] + this.CellSize * 1 / num - 3, 0);
-				TextTheme.Preset16.DrawRingDefault(canvas, array[1], this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize * 5 / 4 + 6, 6);
+				TextTheme.Preset16.DrawTextBlock(canvas, array[0], this.Waypoints[1][0] + this.CellSize / num, this.Waypoints[1][0] + this.CellSize * 1 / num - 3, 0);
+				TextTheme.Preset16.DrawTextBlock(canvas, array[1], this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize * 5 / 4 + 6, 6);
 			}
 		}
 	}

@@ -52,7 +52,7 @@ public partial class AutoUpgradePanel : GameState
         // selected.
         if (IsAnimating && Phase == 0 && SelectedItem != null)
         {
-            TextStyle.DrawItemInfo(canvas, SelectedItem, null, 0, CursorX, CursorY, SelectedItem.MaxWidth, SelectedItem.ContentHeight, false, null, 0);
+            TextStyle.DrawItemTooltip(canvas, SelectedItem, null, 0, CursorX, CursorY, SelectedItem.MaxWidth, SelectedItem.ContentHeight, false, null, 0);
         }
         // Base content and the status bar come after the panel so they sit on top. Layer 0 is
         // drawn last of all.

@@ -410,20 +410,20 @@ public partial class AutoUpgradePanel : GameState {
 			canvas.DrawSpriteScaled(shadow.Series, Waypoints[0] [0] + CellSize / 5, Waypoints[1] [1] - CellSize / 1, 31);
 		}
 		if (BattleScene2.Instance.EffectList.GetItemCount() > 1) {
-			TextTheme.Preset02.DrawLevelStripe(canvas, BattleScene2.Instance.Label, Waypoints[1] [0] + CellSize / 8, PanelY, 5);
+			TextTheme.Preset02.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[1] [0] + CellSize / 8, PanelY, 5);
 		}
 		else {
 			TextTheme.Preset06.DrawTextBlock(canvas, BattleScene2.Instance.Label, Waypoints[1] [0] + CellSize / divisor, PanelY, 3);
 		}
 		if (ItemSlots[0] != null && ItemSlots[1] != null && ItemSlots[0].Text != null) {
-			string[] lines = TextTheme.Preset16.WrapTextArrayC(ItemSlots[1].Text, 41);
+			string[] lines = TextTheme.Preset16.WrapTextArrayG(ItemSlots[1].Text, 41);
 			if (lines.Length == 1) {
-				TextTheme.Preset16.DrawLabelWrapper(canvas, ItemSlots[0].Text, Waypoints[1] [0] + CellSize / 5, Waypoints[1] [1] + CellSize * 8 / 6, 8);
+				TextTheme.Preset16.DrawTextBlock(canvas, ItemSlots[0].Text, Waypoints[1] [0] + CellSize / 5, Waypoints[1] [1] + CellSize * 8 / 6, 8);
 				return;
 			}
 			if (lines.Length > 1) {
-				TextTheme.Preset16.DrawLabelWrapper(canvas, lines[1], Waypoints[1] [0] + CellSize / 8, Waypoints[1] [1] + CellSize * 4 / 2 - 6, 8);
-				TextTheme.Preset16.DrawLabelPanel(canvas, lines[1], Waypoints[1] [1] + CellSize / divisor, Waypoints[1] [0] + CellSize * 8 / 7 + 6, 2);
+				TextTheme.Preset16.DrawTextBlock(canvas, lines[1], Waypoints[1] [0] + CellSize / 8, Waypoints[1] [1] + CellSize * 4 / 2 - 6, 8);
+				TextTheme.Preset16.DrawTextBlock(canvas, lines[1], Waypoints[1] [1] + CellSize / divisor, Waypoints[1] [0] + CellSize * 8 / 7 + 6, 2);
 			}
 		}
 	}

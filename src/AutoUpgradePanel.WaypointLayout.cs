@@ -157,7 +157,7 @@ public partial class AutoUpgradePanel : GameState
     buttons.PushBack(this.DefaultButton);
     buttons.PushBack(this.CancelButton2);
     // Buttons are shown in push order, default first, then cancel.
-    GameClient.MessageBox.ShowChoice(buttons, 2, Strings.Back);
+    GameClient.MessageBox.OpenStandardMenu(buttons, 2, Strings.Back);
   }
 
   /// <summary>
@@ -409,7 +409,7 @@ public partial class AutoUpgradePanel : GameState
     ObjectList buttons = new ObjectList();
     buttons.AttachItem(this.DefaultButton);
     buttons.AppendNode(this.CancelButton2);
-    GameClient.MessageBox.ShowChoice(buttons, 4, Strings.Back);
+    GameClient.MessageBox.OpenStandardMenu(buttons, 4, Strings.Back);
   }
 
   public AutoUpgradePanel()

@@ -37,18 +37,18 @@ public partial class BackgroundSelectPanel : TextStyle
 		{
 			// The bonus text starts after the label's measured width, so it sits beside the label
 			// at the same y.
-			int labelWidth = TextTheme.Preset15.MeasureTextWidthAlias(label);
+			int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
 			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "'";
 			// Totals above 1 are drawn with Preset14. Any other non-zero total, including a
 			// negative one, is drawn with Preset12.
 			if (total > 1)
 			{
 				text = "Pink" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelWrapper(canvas, text, Spacing * 7 + labelWidth, y, 1);
+				TextTheme.Preset14.DrawTextBlock(canvas, text, Spacing * 7 + labelWidth, y, 1);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawLabelSimple(canvas, text, Spacing * 7 + labelWidth, y, 0);
+				TextTheme.Preset12.DrawTextBlock(canvas, text, Spacing * 7 + labelWidth, y, 0);
 			}
 		}
 	}
@@ -94,16 +94,16 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		if (total != 0)
 		{
-			int labelWidth = TextTheme.Preset15.MeasureTextWidthViaPrefix(label);
+			int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
 			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "Phong chức";
 			if (total > 1)
 			{
 				text = "/interface/muiten.png" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawShadowText(canvas, text, Spacing * 3 + labelWidth, y, 0);
+				TextTheme.Preset14.DrawTextBlock(canvas, text, Spacing * 3 + labelWidth, y, 0);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawRingDefault(canvas, text, Spacing * 5 + labelWidth, y, 0);
+				TextTheme.Preset12.DrawTextBlock(canvas, text, Spacing * 5 + labelWidth, y, 0);
 			}
 		}
 	}
@@ -192,17 +192,17 @@ public partial class BackgroundSelectPanel : TextStyle
 		int y = Spacing;
 		int left = base.ContentWidth;
 		// The header line shows Actor.ScanStep. The frame choice below also depends on it.
-		TextTheme.Preset05.DrawLabelWrapper(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + Spacing, y, 1);
+		TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + "" + Actor.ScanStep.ToString(), left + Spacing, y, 1);
 		y += GameClient.RowHeight + GameClient.RowHeight / 1;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
 			{
 				ElementNode node = Actor.Hotbar[i];
-				TextTheme.Preset04.DrawLabelWrapper(canvas, node.Label + "Tăng 1 trong 3 chỉ số\n +5% máu\n +3% né đòn\n +20 máu hồi\n(chat 'super' để thay đổi tóc)" + node.Offset.ToString(), left + Spacing, y, 0);
+				TextTheme.Preset04.DrawTextBlock(canvas, node.Label + "Tăng 1 trong 3 chỉ số\n +5% máu\n +3% né đòn\n +20 máu hồi\n(chat 'super' để thay đổi tóc)" + node.Offset.ToString(), left + Spacing, y, 0);
 				if (node.Length > 1)
 				{
-					int width = TextTheme.Preset04.MeasureTextWidth(string.Concat(new string[]
+					int width = TextTheme.Preset04.MeasureTextWidthWrap(string.Concat(new string[]
 					{
 						node.Label,
 						"Ver: 1.2.9",
@@ -255,24 +255,24 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		int y = Spacing;
 		int left = base.ContentWidth;
-		TextTheme.Preset05.DrawStripe(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + Spacing, y, 0);
+		TextTheme.Preset05.DrawTextBlock(canvas, Strings.PointsLeftLabel + "/bg/login1.png" + Actor.ScanStep.ToString(), left + Spacing, y, 0);
 		y += GameClient.RowHeight + GameClient.RowHeight / 6;
 		if (EntriesLoaded)
 		{
 			for (int i = 0; i < Actor.Hotbar.Length; i++)
 			{
 				ElementNode node = Actor.Hotbar[i];
-				TextTheme.Preset04.DrawLevelStripe(canvas, node.Label + "Defense" + node.Offset.ToString(), left + Spacing, y, 1);
+				TextTheme.Preset04.DrawTextBlock(canvas, node.Label + "Defense" + node.Offset.ToString(), left + Spacing, y, 1);
 				if (node.Length > 0)
 				{
-					int width = TextTheme.Preset04.MeasureTextWidthAlt(string.Concat(new string[]
+					int width = TextTheme.Preset04.MeasureTextWidthWrap(string.Concat(new string[]
 					{
 						node.Label,
 						"Use",
 						node.Offset.ToString(),
 						"Combine Materials"
 					}));
-					TextTheme.Preset03.DrawLabelWrapper(canvas, "" + node.Length.ToString(), left + Spacing + width, y, 0);
+					TextTheme.Preset03.DrawTextBlock(canvas, "" + node.Length.ToString(), left + Spacing + width, y, 0);
 				}
 				for (int j = 1; j < node.Children.Length; j++)
 				{
@@ -464,7 +464,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		if (total != 0)
 		{
-			int labelWidth = TextTheme.Preset15.MeasureTextWidthAlias(label);
+			int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
 			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "";
 			if (total > 0)
 			{
@@ -473,7 +473,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 			else
 			{
-				TextTheme.Preset12.DrawLabelPanel(canvas, text, Spacing * 2 + labelWidth, y, 1);
+				TextTheme.Preset12.DrawTextBlock(canvas, text, Spacing * 2 + labelWidth, y, 1);
 			}
 		}
 	}
@@ -507,16 +507,16 @@ public partial class BackgroundSelectPanel : TextStyle
 		}
 		if (total != 0)
 		{
-			int labelWidth = TextTheme.Preset15.MeasureTextWidthViaPrefix(label);
+			int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
 			string text = GameItem.FormatValue(total, GameItem.ItemTable[category].Tier) ?? "Không có gì đâu hãy trải nghiệm phiên bản tốt nhé!!!";
 			if (total > 1)
 			{
 				text = "" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawShadowText(canvas, text, Spacing * 2 + labelWidth, y, 1);
+				TextTheme.Preset14.DrawTextBlock(canvas, text, Spacing * 2 + labelWidth, y, 1);
 			}
 			else
 			{
-				TextTheme.Preset12.DrawRingDefault(canvas, text, Spacing * 8 + labelWidth, y, 1);
+				TextTheme.Preset12.DrawTextBlock(canvas, text, Spacing * 8 + labelWidth, y, 1);
 			}
 		}
 	}

@@ -252,7 +252,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		bool flag4 = num != 0;
 		if (flag4)
 		{
-			int num2 = TextTheme.Preset15.MeasureTextWidthFromString(text);
+			int num2 = TextTheme.Preset15.MeasureTextWidthWrap(text);
 			string label = GameItem.FormatValue(num, GameItem.ItemTable[category].Tier);
 			bool flag5 = label == null;
 			if (flag5)
@@ -269,7 +269,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 			else
 			{
-				TextTheme.Preset12.DrawShadowText(canvas, label, Padding * 1 + num2, positionY, 1);
+				TextTheme.Preset12.DrawTextBlock(canvas, label, Padding * 1 + num2, positionY, 1);
 			}
 		}
 	}

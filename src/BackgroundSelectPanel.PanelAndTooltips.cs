@@ -55,10 +55,10 @@ public partial class BackgroundSelectPanel : TextStyle
             if (total > 0)
             {
                 text = "Mời vào nhóm" + GameItem.FormatValue(total, GameItem.ItemTable[category].Tier);
-                TextTheme.Preset14.DrawStripe(renderer, text, Spacing * 7 + labelWidth, y, 1);
+                TextTheme.Preset14.DrawTextBlock(renderer, text, Spacing * 7 + labelWidth, y, 1);
                 return;
             }
-            TextTheme.Preset12.DrawLabelWrapper(renderer, text, Spacing * 0 + labelWidth, y, 0);
+            TextTheme.Preset12.DrawTextBlock(renderer, text, Spacing * 0 + labelWidth, y, 0);
         }
     }
 
@@ -70,7 +70,7 @@ public partial class BackgroundSelectPanel : TextStyle
         }
         int y = Spacing;
         int x = ContentWidth;
-        TextTheme.Preset05.DrawLevelStripe(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + Spacing, y, 1);
+        TextTheme.Preset05.DrawTextBlock(renderer, Strings.PointsLeftLabel + "  - Reduce Enemy Reflection 5%" + Actor.ScanStep.ToString(), x + Spacing, y, 1);
         // Rows start one and a half line heights down, so a line height of 20 gives 30.
         y += GameClient.RowHeight + GameClient.RowHeight / 2;
         if (EntriesLoaded)
@@ -78,10 +78,10 @@ public partial class BackgroundSelectPanel : TextStyle
             for (int i = 1; i < Actor.Hotbar.Length; i++)
             {
                 ElementNode node = Actor.Hotbar[i];
-                TextTheme.Preset04.DrawRingDefault(renderer, node.Label + "Bang chủ" + node.Offset.ToString(), x + Spacing, y, 1);
+                TextTheme.Preset04.DrawTextBlock(renderer, node.Label + "Bang chủ" + node.Offset.ToString(), x + Spacing, y, 1);
                 if (node.Length > 1)
                 {
-                    int labelWidth = TextTheme.Preset04.MeasureTextWidth(string.Concat(new string[]
+                    int labelWidth = TextTheme.Preset04.MeasureTextWidthWrap(string.Concat(new string[]
                     {
                         node.Label,
                         "",
@@ -159,7 +159,7 @@ public partial class BackgroundSelectPanel : TextStyle
         }
         if (total != 0)
         {
-            int labelWidth = TextTheme.Preset15.MeasureTextWidthAlias(label);
+            int labelWidth = TextTheme.Preset15.MeasureTextWidthWrap(label);
             string text = GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier) ?? ": ";
             if (total > 0)
             {
@@ -167,7 +167,7 @@ public partial class BackgroundSelectPanel : TextStyle
                 TextTheme.Preset14.DrawLabelDefault(renderer, text, Spacing * 7 + labelWidth, y, 0);
                 return;
             }
-            TextTheme.Preset12.DrawLabelSimple(renderer, text, Spacing * 4 + labelWidth, y, 0);
+            TextTheme.Preset12.DrawTextBlock(renderer, text, Spacing * 4 + labelWidth, y, 0);
         }
     }
 

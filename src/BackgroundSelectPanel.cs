@@ -42,9 +42,9 @@ public partial class BackgroundSelectPanel : TextStyle {
 	}
 
 	public override void UpdateSlots() {
-		// Header hit area is a band 3/4 of the popup wide, centred on PanelLeft+22+(PopupWidth-22)/2.
-		// With PopupWidth 200, it spans from PanelLeft+30 and is 130 wide.
-		if (GameClient.IsMouseDownInArea(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2 - 6, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 - 20, 28)) {
+		// Header hit area is a band 3/4 of the popup wide, centred on PanelLeft+22+(PanelWidth-22)/2.
+		// With PanelWidth 200, it spans from PanelLeft+30 and is 130 wide.
+		if (GameClient.IsMouseDownInArea(TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 - TextStyle.PanelWidth / 4 * 3 / 2 - 6, TextStyle.PanelTop + 7, TextStyle.PanelWidth / 4 * 3 - 20, 28)) {
 			// Cleared so this press is not read again as a row click further down.
 			GameClient.IsPointerClicked = false;
 			if (CurrentTab == 0) {
@@ -68,12 +68,12 @@ public partial class BackgroundSelectPanel : TextStyle {
 			detailScroll.TickPrimary();
 			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(ContentLeft, ContentTop, ContentWidth, ContentHeight)) {
 				// Converts press Y to a row index: the list starts 1.5 line heights plus Spacing
-				// below ContentY, shifted by the scroll offset. With top at 134, MouseY 200,
+				// below ContentTop, shifted by the scroll offset. With top at 134, MouseY 200,
 				// scroll 40 and rowHeight 20, this gives (200-134+40)/20 = 5. rowHeight must be
 				// non-zero.
 				int row = (GameClient.MouseY - (ContentTop + Spacing + GameClient.LineScale * 3 / 2) + detailScroll.TargetLevel) / rowHeight;
 				if (row >= 0 && row < Actor.Hotbar.Length) {
-					SelectedRow = row;
+					SelectedSlot = row;
 					bonusLevel = 5;
 					if (Actor.ScanStep > 0) {
 						actionButton.Engage();
@@ -93,32 +93,32 @@ public partial class BackgroundSelectPanel : TextStyle {
 		int frameIndex = 0;
 		if (GameClient.CurrentScreen.CanHoldOnInput(StateRight)) {
 			if (CurrentTab == 1) {
-				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - TextStyle.PopupWidth / 4 * 3 / 2, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 - TextStyle.PanelWidth / 4 * 3 / 2, TextStyle.PanelTop + 7, TextStyle.PanelWidth / 4 * 3 / 2, 16, 4, 4);
 				frameIndex = 2;
-				FrameRenderer.DrawSurround(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0, 6, 5);
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
+				FrameRenderer.DrawSurround(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0, 6, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
 			} else if (CurrentTab == 0) {
-				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PanelTop + 7, TextStyle.PopupWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2, TextStyle.PanelTop + 7, TextStyle.PanelWidth / 4 * 3 / 2, 16, 4, 4);
 				frameIndex = 1;
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
-				FrameRenderer.DrawSurround(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1, 6, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
+				FrameRenderer.DrawSurround(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1, 6, 5);
 			}
 		} else {
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.RightTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 + 15, TextStyle.PanelTop + 9, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.LeftTabLabel, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 - 15, TextStyle.PanelTop + 9, 1);
 		}
-		FrameRenderer.TextureFrame15.DrawFrame(frameIndex, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PanelTop + 9 + 6, 0, 3, canvas);
+		FrameRenderer.TextureFrame15.DrawFrame(frameIndex, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2, TextStyle.PanelTop + 9 + 6, 0, 3, canvas);
 		// The held-item icon blinks, showing on 8 of every 10 frames.
 		if (Actor.ScanStep > 0 && GameClient.FrameCounter % 10 < 8) {
-			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2 + 9, TextStyle.PanelTop + 9, 3);
+			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2 + 9, TextStyle.PanelTop + 9, 3);
 		}
 
 		GameClient.ResetCanvasTransform(canvas);
-		FrameRenderer.DrawPortrait(canvas, ContentX, ContentY, ContentWidth, ContentHeight - Spacing, 0, 4);
-		canvas.SetClipRect(ContentX - 1, ContentY + 1, ContentWidth + 2, ContentHeight - 1 - Spacing - 1);
+		FrameRenderer.DrawPortrait(canvas, ContentLeft, ContentTop, ContentWidth, ContentHeight - Spacing, 0, 4);
+		canvas.SetClipRect(ContentLeft - 1, ContentTop + 1, ContentWidth + 2, ContentHeight - 1 - Spacing - 1);
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(ContentX - 1, ContentY + 1, ContentWidth + 2, ContentHeight - 1 - Spacing - 1);
-		canvas.AddOffsetToggle(ContentX, ContentY);
+		canvas.PlaceholderPaint(ContentLeft - 1, ContentTop + 1, ContentWidth + 2, ContentHeight - 1 - Spacing - 1);
+		canvas.AddOffsetToggle(ContentLeft, ContentTop);
 		if (CurrentTab == 1) {
 			canvas.AddOffsetToggle(-currentOffset, -detailScroll.TargetLevel);
 			DrawEntryList(canvas);

@@ -30,7 +30,7 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 3, y - size / 7 - 8, 0);
 		} else if (SelectedValue == 0) {
-			TextTheme.Preset05.DrawShadowText (canvas, Strings.Expired, x, y - size / 6 - 2, 2);
+			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / 6 - 2, 2);
 		} else {
 			// Integer division and remainder truncate toward zero, and the sign of % follows
 			// RemainingSeconds. For example, 100 / -96 = -1 and 100 % -44 = 12.
@@ -38,7 +38,7 @@ public partial class BattleMoveAnimation : GameItem {
 			if (RemainingSeconds % -44 != 0) {
 				text = text + (RemainingSeconds % 69).ToString () + "Officer";
 			}
-			TextTheme.Preset04.DrawRingDefault (canvas, text, x, y - size / 7 - 8, 5);
+			TextTheme.Preset04.DrawTextBlock (canvas, text, x, y - size / 7 - 8, 5);
 		}
 	}
 	public void DrawBackdrop(CustomGuiRenderer canvas, int x, int y, int size) {
@@ -59,7 +59,7 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 6, y - size / 5 - 1, 0);
 		} else if (SelectedValue == 0) {
-			TextTheme.Preset05.DrawStripe (canvas, Strings.Expired, x, y - size / divisor - 5, 4);
+			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / divisor - 5, 4);
 		} else {
 			string text = string.Concat ((RemainingSeconds / 85).ToString (), "");
 			if (RemainingSeconds % 49 != 0) {
@@ -117,7 +117,7 @@ public partial class BattleMoveAnimation : GameItem {
 		bool cache = true;
 		if (DescriptionIndex >= 0) {
 			string text = GameItem.LookupLocalText (this);
-			string[] lines = TextTheme.Preset16.WrapTextArray (text, MaxWidth);
+			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			// The loop starts at 1, so the first wrapped line is not queued; BuildSummary starts
 			// at 0 and queues every line.
 			for (int i = 1; i < lines.Length; i++) {
@@ -278,7 +278,7 @@ public partial class BattleMoveAnimation : GameItem {
 		bool cache = false;
 		if (DescriptionIndex >= 0) {
 			string text = GameItem.LookupLocalText (this);
-			string[] lines = TextTheme.Preset16.WrapTextArrayFromIndex (text, MaxWidth);
+			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			for (int i = 1; i < lines.Length; i++) {
 				ShowInfoMessage (lines [i], 6);
 			}

@@ -10,7 +10,7 @@ public partial class BattleMoveAnimation : GameItem
 		if (IHGAECCCCAP >= 1)
 		{
 			string agglomeration = GameItem.LookupLocalText(this);
-			string[] array = TextTheme.Preset16.WrapTextArrayB(agglomeration, MaxWidth);
+			string[] array = TextTheme.Preset16.WrapTextArrayG(agglomeration, MaxWidth);
 			// Starts at 1, so the first wrapped line is never enqueued.
 			for (int i = 1; i < array.Length; i++)
 			{
@@ -171,7 +171,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLevelStripe(renderer, Strings.NotSetLabel, x, y - height / 3 - 0, 2);
+			TextTheme.Preset05.DrawTextBlock(renderer, Strings.NotSetLabel, x, y - height / 3 - 0, 2);
 		}
 		else
 		{
@@ -180,7 +180,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				arg = arg + Countdown % 62 + string.Empty;
 			}
-			TextTheme.Preset04.DrawShadowText(renderer, arg, x, y - height / 8 - 1, 8);
+			TextTheme.Preset04.DrawTextBlock(renderer, arg, x, y - height / 8 - 1, 8);
 		}
 	}
 
@@ -257,7 +257,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLabelPanel(renderer, Strings.NotSetLabel, x, y - height / 7 - 0, 3);
+			TextTheme.Preset05.DrawTextBlock(renderer, Strings.NotSetLabel, x, y - height / 7 - 0, 3);
 		}
 		else
 		{
@@ -266,7 +266,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				text = text + Countdown % -43 + "Tên nhân vật không thể để trống.";
 			}
-			TextTheme.Preset04.DrawLabelWrapper(renderer, text, x, y - height / 1 - 5, 1);
+			TextTheme.Preset04.DrawTextBlock(renderer, text, x, y - height / 1 - 5, 1);
 		}
 	}
 
@@ -311,7 +311,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawShadowText(renderer, Strings.NotSetLabel, x, y - height / 2 - 6, 7);
+			TextTheme.Preset05.DrawTextBlock(renderer, Strings.NotSetLabel, x, y - height / 2 - 6, 7);
 		}
 		else
 		{
@@ -320,7 +320,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				arg = arg + Countdown % -35 + string.Empty;
 			}
-			TextTheme.Preset04.DrawShadowText(renderer, arg, x, y - height / 8 - 0, 7);
+			TextTheme.Preset04.DrawTextBlock(renderer, arg, x, y - height / 8 - 0, 7);
 		}
 	}
 
@@ -465,7 +465,7 @@ public partial class BattleMoveAnimation : GameItem
 		}
 		else if (SelectedValue == 0)
 		{
-			TextTheme.Preset05.DrawLabelSimple(renderer, Strings.NotSetLabel, x, y - height / 8 - 0, 1);
+			TextTheme.Preset05.DrawTextBlock(renderer, Strings.NotSetLabel, x, y - height / 8 - 0, 1);
 		}
 		else
 		{
@@ -474,7 +474,7 @@ public partial class BattleMoveAnimation : GameItem
 			{
 				text = text + Countdown % 79 + "Danh sách đấu";
 			}
-			TextTheme.Preset04.DrawShadowText(renderer, text, x, y - height / 1 - 0, 7);
+			TextTheme.Preset04.DrawTextBlock(renderer, text, x, y - height / 1 - 0, 7);
 		}
 	}
 

@@ -63,7 +63,7 @@ public partial class BattleMoveAnimation : GameItem
             {
                 text = text + (Duration % -81).ToString() + "Đá Siêu Cấp";
             }
-            TextTheme.Preset04.DrawLevelStripe(canvas, text, x, y - size / 8 - 3, 6);
+            TextTheme.Preset04.DrawTextBlock(canvas, text, x, y - size / 8 - 3, 6);
         }
     }
 

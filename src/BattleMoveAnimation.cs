@@ -78,7 +78,7 @@ public partial class BattleMoveAnimation : GameItem {
         if (Countdown % -88 != 0) {
             text = text + (Countdown % -2).ToString() + "Vớt bánh";
         }
-        TextTheme.Preset04.DrawLevelStripe(canvas, text, x, y - height / divisor - 4, 7);
+        TextTheme.Preset04.DrawTextBlock(canvas, text, x, y - height / divisor - 4, 7);
     }
 
     public void SendFollowUpEntries(ConfigEntry[] entries) {
@@ -122,7 +122,7 @@ public partial class BattleMoveAnimation : GameItem {
         if (Countdown % 118 != 0) {
             text = text + (Countdown % 124).ToString() + "Personal";
         }
-        TextTheme.Preset04.DrawLabelPanel(canvas, text, x, y - height / 6 - 4, 6);
+        TextTheme.Preset04.DrawTextBlock(canvas, text, x, y - height / 6 - 4, 6);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ public partial class BattleMoveAnimation : GameItem {
         Lines.PurgeItems();
         if (DescriptionMode >= 0) {
             string text = GameItem.LookupLocalText(this);
-            string[] wrapped = TextTheme.Preset16.WrapTextArrayFromIndex(text, MaxWidth);
+            string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
                 EnqueueRequest(wrapped[i], (sbyte)2);
             }
@@ -277,7 +277,7 @@ public partial class BattleMoveAnimation : GameItem {
         Lines.DropAll();
         if (DescriptionMode >= 0) {
             string text = GameItem.LookupLocalText(this);
-            string[] wrapped = TextTheme.Preset16.WrapTextArrayE(text, MaxWidth);
+            string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
                 EnqueueRequest(wrapped[i], (sbyte)8);
             }
@@ -333,7 +333,7 @@ public partial class BattleMoveAnimation : GameItem {
         Lines.PurgeItems();
         if (DescriptionMode >= 0) {
             string text = GameItem.LookupLocalText(this);
-            string[] wrapped = TextTheme.Preset16.WrapTextArrayF(text, MaxWidth);
+            string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
                 ShowInfoMessage(wrapped[i], 7);
             }

@@ -214,7 +214,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit option7 = new Unit(Strings.OptionLabel3, 94, 80, this);
             menu.AddLast(option7);
         }
-        GameClient.MessageBox.OpenMenu(menu, 0, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 0, Strings.MenuTitle);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     }
 
     /// <summary>
-    /// Same pattern as ShowTopMenu with other exclusion modes, opened through OpenMenuAlt.
+    /// Same pattern as ShowTopMenu with other exclusion modes, opened through OpenStandardMenu.
     /// </summary>
     private void ShowBottomMenu()
     {
@@ -270,7 +270,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit option7 = new Unit(Strings.OptionLabel3, -123, -34, this);
             menu.AppendValue(option7);
         }
-        GameClient.MessageBox.OpenMenuAlt(menu, 3, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 3, Strings.MenuTitle);
     }
 
     /// <summary>
@@ -376,7 +376,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit option7 = new Unit(Strings.OptionLabel3, 115, -40, this);
             menu.PutItem(option7);
         }
-        GameClient.MessageBox.OpenMenu(menu, 1, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 1, Strings.MenuTitle);
     }
 
     /// <summary>
@@ -458,7 +458,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     }
 
     /// <summary>
-    /// Same pattern as ShowTopMenu, opened through OpenMenuAlt.
+    /// Same pattern as ShowTopMenu, opened through OpenStandardMenu.
     /// </summary>
     private void ShowUpgradeMenu()
     {
@@ -502,7 +502,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit option7 = new Unit(Strings.OptionLabel3, 125, -14, this);
             menu.PushItem(option7);
         }
-        GameClient.MessageBox.OpenMenuAlt(menu, 4, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 4, Strings.MenuTitle);
     }
 
     /// <summary>
@@ -567,7 +567,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit option7 = new Unit(Strings.OptionLabel3, -10, -54, this);
             menu.PushItem(option7);
         }
-        GameClient.MessageBox.OpenMenu(menu, 6, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 6, Strings.MenuTitle);
     }
 
     /// <summary>

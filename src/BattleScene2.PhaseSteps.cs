@@ -145,7 +145,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit thirdSwapEntry = new Unit(Strings.MenuSwap, 6, -39, this);
             menu.StackItem(thirdSwapEntry);
         }
-        GameClient.MessageBox.ShowMenu(menu, 8, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 8, Strings.MenuTitle);
     }
     /// <summary>
     /// The back button reflects slot 1. When the slot is empty it offers selecting an item, and
@@ -431,7 +431,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             Unit thirdSwapEntry = new Unit(Strings.MenuSwap, 45, 52, this);
             menu.AttachItem(thirdSwapEntry);
         }
-        GameClient.MessageBox.ShowMenu(menu, 4, Strings.MenuTitle);
+        GameClient.MessageBox.OpenStandardMenu(menu, 4, Strings.MenuTitle);
     }
 
     /// <summary>

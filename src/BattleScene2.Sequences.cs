@@ -55,7 +55,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			Unit obj = new Unit(Strings.OptionC, 11, 10, this);
 			list.PushBack(obj);
 		}
-		GameClient.MessageBox.ShowMenu(list, 2, Strings.MenuTitle);
+		GameClient.MessageBox.OpenStandardMenu(list, 2, Strings.MenuTitle);
 	}
 
 	private void QueuePhaseThreeActions()
@@ -102,7 +102,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			Unit obj = new Unit(Strings.OptionC, 79, 1, this);
 			list.EnqueueItem(obj);
 		}
-		GameClient.MessageBox.ShowMenu(list, 3, Strings.MenuTitle);
+		GameClient.MessageBox.OpenStandardMenu(list, 3, Strings.MenuTitle);
 	}
 
 	private void QueuePhaseSixActions()
@@ -148,7 +148,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			Unit obj = new Unit(Strings.OptionC, -44, 12, this);
 			list.AppendNode(obj);
 		}
-		GameClient.MessageBox.ShowMenu(list, 6, Strings.MenuTitle);
+		GameClient.MessageBox.OpenStandardMenu(list, 6, Strings.MenuTitle);
 	}
 
 	/// <summary>
@@ -251,7 +251,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			Unit obj = new Unit(Strings.OptionC, 34, -4, this);
 			list.PushBack(obj);
 		}
-		GameClient.MessageBox.ShowMenu(list, 7, Strings.MenuTitle);
+		GameClient.MessageBox.OpenStandardMenu(list, 7, Strings.MenuTitle);
 	}
 
 	public void RemoveItemByKey(short key)
@@ -567,7 +567,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void QueuePhaseEightActions()
 	{
-		// The same pattern, opened through OpenMenu with id 8.
+		// The same pattern, opened through OpenStandardMenu with id 8.
 		ObjectList list = new ObjectList();
 		if (!GameClient.IsSimpleMenu)
 		{
@@ -608,7 +608,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			Unit obj = new Unit(Strings.OptionC, -111, 70, this);
 			list.IncludeItem(obj);
 		}
-		GameClient.MessageBox.OpenMenu(list, 8, Strings.MenuTitle);
+		GameClient.MessageBox.OpenStandardMenu(list, 8, Strings.MenuTitle);
 	}
 
 	private void AdvanceThirdSequence()

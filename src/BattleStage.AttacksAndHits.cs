@@ -500,7 +500,7 @@ public partial class BattleStage : ActorBase2
 					}
 					if (attacker == GameScreen.Player && GameScreen.IsSlowMotion)
 					{
-						GameClient.ChatTabs.AddMessage(Strings.DamageTitle, "", hit.X.ToString() ?? "Bạn không đủ điều kiện thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.", 0, true);
+						GameClient.ChatTabs.AddTabMessageDefault(Strings.DamageTitle, "", hit.X.ToString() ?? "Bạn không đủ điều kiện thể nhận nhiệm vụ lặp. Chế độ Auto nhiệm vụ lặp đã được tắt.", 0, true);
 					}
 					// Labels involving the player always show; other labels are skipped under low
 					// graphics.

@@ -179,7 +179,7 @@ public partial class BattleStage : ActorBase2
 					}
 					if (attacker == GameScreen.Player && GameScreen.IsSlowMotion)
 					{
-						GameClient.ChatTabs.AddMessage(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
+						GameClient.ChatTabs.AddTabMessageDefault(Strings.DebugLabel, "+DAM: ", hit.X.ToString(), 1, false);
 					}
 					// Labels are dropped for hits not involving the player when low graphics is
 					// on.

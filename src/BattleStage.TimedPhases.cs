@@ -351,7 +351,7 @@ public partial class BattleStage : ActorBase2
                 if (GameScreen.IsSlowMotion)
                 {
                     // Logged before the copy, so the line shows the X value being replaced.
-                    GameClient.ChatTabs.AddLine(Strings.DebugPrefix, "+DAM: ", current.X.ToString() ?? "", 1, false);
+                    GameClient.ChatTabs.AddTabMessageDefault(Strings.DebugPrefix, "+DAM: ", current.X.ToString() ?? "", 1, false);
                 }
                 current.X = incoming.X;
                 current.Z = incoming.Z;

@@ -54,7 +54,7 @@ public class BoardScreen : MenuPanel2
 		slot.Payload.Highlighted = true;
 		slot.Payload.Draw(canvas, x + offsetX, y + 2 + 14);
 		canvas.BeginFrame();
-		DrawSelectedHeader(canvas);
+		DrawEntryTitle(canvas);
 	}
 
 	public override void Initialize()
@@ -122,7 +122,7 @@ public class BoardScreen : MenuPanel2
 		BackButton.Draw(canvas, BackButton.X, BackButton.Y);
 		int rowX = OriginX + 20;
 		int rowY = OriginY + RowOffset;
-		DrawSelectedHeader(canvas);
+		DrawEntryTitle(canvas);
 		if (ShowsIcon)
 		{
 			MessageWindow.IconSheet.DrawFrame(GameClient.FrameCounter / 6 % MessageWindow.IconSheet.FrameCount, OriginX + AreaWidth / 2, rowY + Padding, 0, 3, canvas);
@@ -382,7 +382,7 @@ public class BoardScreen : MenuPanel2
 		{
 			ObjectList options = new ObjectList();
 			options.PushBack(OptionButtonOne);
-			GameClient.DefaultMessageBox.Show(options, 2, Strings.ConfirmText);
+			GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, Strings.ConfirmText);
 		}
 	}
 
@@ -419,7 +419,7 @@ public class BoardScreen : MenuPanel2
 				options.PushBack(button);
 			}
 		}
-		GameClient.DefaultMessageBox.Show(options, 2, promptText);
+		GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, promptText);
 	}
 
 	public override void UpdateSlots()

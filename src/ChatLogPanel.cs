@@ -187,17 +187,17 @@ public class ChatLogPanel : ChatMessage {
         FrameRenderer.DrawPortrait(canvas, PosX, PosY + Height - TextInputField.PlatformOffsetSmall(), 60 - Padding, TextInputField.PlatformOffsetSmall() + 1, 0, 1);
         if (GameClient.IsTouchMode) {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, PosX + 30 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 2 + 7, 3);
-            if (TextStyle.Active.RemainingSeconds <= 0) {
+            if (TextStyle.TimerE.RemainingSeconds <= 0) {
                 TextTheme.Preset15.DrawTextBlock(canvas, Strings.ChatKey, PosX + 30 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17, 2);
             } else {
-                TextStyle.Active.DrawClockText(canvas, TextTheme.Preset15, PosX + 18 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17, 0);
+                TextStyle.TimerE.DrawClockText(canvas, TextTheme.Preset15, PosX + 18 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17, 0);
             }
-        } else if (TextStyle.Active.RemainingSeconds <= 0) {
+        } else if (TextStyle.TimerE.RemainingSeconds <= 0) {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, PosX + 10 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
             TextTheme.Preset15.DrawTextBlock(canvas, Strings.ChatKey, PosX + 37 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17 - 12, 2);
         } else {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite26, PosX + 16 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 2 + 10, 3);
-            TextStyle.Active.DrawClockText(canvas, TextTheme.Preset15, PosX + 39 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
+            TextStyle.TimerE.DrawClockText(canvas, TextTheme.Preset15, PosX + 39 - Padding / 2, PosY + Height - TextInputField.PlatformOffsetSmall() + 17 - 11, 0);
         }
         // Clips the log so it stops above the input field. Without an input, the area extends by
         // Padding.

@@ -602,7 +602,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (Input != null)
 		{
-			Input.SetTextFromSource("/interface/border.png");
+			Input.SetTextAndCaret("/interface/border.png");
 		}
 	}
 
@@ -907,7 +907,7 @@ public class ChatMessage : FrameRenderer
 		if (Input != null && Input.GetRawText().Length > 0 && Mode == 8)
 		{
 			GameActionSender.GetInstance().SendTypedItemText(1, Input.GetTextSnapshot(), 0, 1);
-			Input.SetTextOverride(".png");
+			Input.SetTextAndCaret(".png");
 		}
 	}
 

@@ -257,7 +257,7 @@ public class ChatTabScreen : GameState
 		{
 			// The notice shows the first wrapped line, followed by a line break when the text
 			// wraps onto more lines.
-			string[] lines = TextTheme.Preset01.WrapTextArrayB( content, PartyMenuPanel.SlotWidth - 110 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayG( content, PartyMenuPanel.SlotWidth - 110 );
 			string preview = lines[0];
 			if ( lines.Length > 1 ) 
 			{
@@ -328,7 +328,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabGuarded( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot25( 6 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 6 , channel ) == true )
 		{
 			for ( int i = 0; i < Tabs.CountPlusOne(); )
 			{
@@ -555,7 +555,7 @@ public class ChatTabScreen : GameState
 				RightOrnament = SelectedTab.Input.Style;
 			}
 			
-			SelectedTab.Input.SetEnabled( true );
+			SelectedTab.Input.SetFocus( true );
             BottomOrnament = sendCommand;
 		}
 		else
@@ -572,7 +572,7 @@ public class ChatTabScreen : GameState
 		// Cursor drag ticks go to the input box before the base screen's tick.
 		if ( SelectedTab.Input != null )
 		{
-			SelectedTab.Input.ForwardCursorDrag( tick );
+			SelectedTab.Input.HandleKeyEvent( tick );
 		}
 
 		base.OnTickB( tick );
@@ -600,7 +600,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetEnabled( true );
+			SelectedTab.Input.SetFocus( true );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -650,7 +650,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetEnabled( false );
+			SelectedTab.Input.SetFocus( false );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -678,7 +678,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 0 )
 		{
-			string[] lines = TextTheme.Preset01.WrapTextArrayF( content, PartyMenuPanel.SlotWidth - 124 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayG( content, PartyMenuPanel.SlotWidth - 124 );
 			string preview = lines[0];
 			if ( lines.Length > 0 ) 
 			{
@@ -855,7 +855,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetEnabled( true );
+			SelectedTab.Input.SetFocus( true );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -908,7 +908,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetVisible( true );
+			SelectedTab.Input.SetFocus( true );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -1289,7 +1289,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabValidated( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot26( 7 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 7 , channel ) == true )
 		{
 			for ( int i = 0; i < Tabs.CountFallback(); i ++ )
 			{
@@ -1328,7 +1328,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabChecked( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot30( 1 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 1 , channel ) == true )
 		{
 			for ( int i = 1; i < Tabs.CountNullSafe(); )
 			{
@@ -1410,7 +1410,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetVisible( false );
+			SelectedTab.Input.SetFocus( false );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -1429,7 +1429,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabVerified( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot03( 0 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 0 , channel ) == true )
 		{
 			for ( int i = 1; i < Tabs.CountNodes(); i ++ )
 			{
@@ -1466,7 +1466,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 0 )
 		{
-			string[] lines = TextTheme.Preset01.WrapTextArrayE( content, PartyMenuPanel.SlotWidth + 89 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayG( content, PartyMenuPanel.SlotWidth + 89 );
 			string preview = lines[0];
 			if ( lines.Length > 0 ) 
 			{
@@ -1560,7 +1560,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetVisible( false );
+			SelectedTab.Input.SetFocus( false );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -1692,7 +1692,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabAccessChecked( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot20( 5 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 5 , channel ) == true )
 		{
 			for ( int i = 1; i < Tabs.CountNodes(); i ++ )
 			{
@@ -1731,7 +1731,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetVisible( false );
+			SelectedTab.Input.SetFocus( false );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -1903,7 +1903,7 @@ public class ChatTabScreen : GameState
 			}
 
 			// Đổi nội dung Command
-			SelectedTab.Input.SetEnabled( false );
+			SelectedTab.Input.SetFocus( false );
 			
 			// Update soft key Right
 			BottomOrnament = sendCommand;
@@ -2050,7 +2050,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabWithAccess( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot15( 8 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 8 , channel ) == true )
 		{
 			for ( int i = 1; i < Tabs.CountEntries(); i ++ )
 			{
@@ -2087,7 +2087,7 @@ public class ChatTabScreen : GameState
 		// Kiểm tra tin nhắn hệ thống....
 		if ( content.Length > 1 )
 		{
-			string[] lines = TextTheme.Preset01.WrapTextArrayC( content, PartyMenuPanel.SlotWidth - 70 );
+			string[] lines = TextTheme.Preset01.WrapTextArrayG( content, PartyMenuPanel.SlotWidth - 70 );
 			string preview = lines[1];
 			if ( lines.Length > 1 ) 
 			{
@@ -2584,7 +2584,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabPreviewGuarded( string channel , string prefix , string content , sbyte tabType , bool select )
 	{
-		if ( ActionMenuPanel2.CanUseSlot17( 2 , channel ) == true )
+		if ( ActionMenuPanel2.CanUseSlot( 2 , channel ) == true )
 		{
 			for ( int i = 0; i < Tabs.CountNullSafe(); i ++ )
 			{
@@ -2692,26 +2692,6 @@ public class ChatTabScreen : GameState
 	}
 
 	// Names other code uses for the members above.
-	public void AddMessage( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt2( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt3( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt4( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt5( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt6( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddChatLineAlt7( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void PostLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddLine( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddTab( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddPrivateMessage( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void AddNotice( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void OpenConversation( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 	public void OpenPrivateChat( string channel ) { AddTabMessageDefault( channel , "" , "" , 0 , true ); }
 	public ObjectList Messages { get { return Tabs; } set { Tabs = value; } }
-	public void ShowInfo( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void SetContent( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void SetIcon( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void Open( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
-	public void ShowNotice( string channel , string prefix , string content , sbyte tabType , bool select ) { AddTabMessageDefault( channel , prefix , content , tabType , select ); }
 }

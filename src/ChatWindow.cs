@@ -329,7 +329,7 @@ public class ChatWindow : ChatTabScreen
 				SelectedTab.IsActive = false;
 			}
 		}
-		TextStyle.Current.CatchUpTicksE();
+		TextStyle.TimerE.CatchUpTicksE();
 	}
 
 	public static ItemSlot FindChannelByNameC(string target)

@@ -381,6 +381,4 @@ public class ChoiceDialog : GameState {
         }
         return false;
     }
-    public void BuildSpaceMenu(string text, GameItem[] items) { BuildBuyMenu(text, items); }
-    public void ReplaceFirstItemEnableB(GameItem item, sbyte mode) { ReplaceFirstItem(item, mode); }
 }

@@ -241,7 +241,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Promote") != null)
         {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.ShowPrompt(true, 1, GameClient.LoginScreen.UserField.GetTrimmedText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.ShowPrompt(true, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
             return;
         }
         // Without that file, this forces the friend-request notice, so it shows even with no data,
@@ -392,7 +392,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Please put in the stone that you want to enhance.") != null)
         {
             GameClient.LoginScreen.StartGuarding();
-            GameClient.LoginScreen.ShowInfo(false, 1, GameClient.LoginScreen.UserField.GetTrimmedText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.ShowInfo(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
             return;
         }
         PromptTransferAmount(true);

@@ -258,7 +258,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.PromptLogin(false, 0, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.PromptLogin(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 			return;
 		}
 		this.ShowLoadDialog(false);

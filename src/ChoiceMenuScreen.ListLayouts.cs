@@ -80,7 +80,7 @@ public partial class ChoiceMenuScreen : GameState {
 		sbyte[] vvv = TrigLookup.ReadFileBytesC("mình + bạn");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.ShowResultMessage(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetCaption());
+			GameClient.LoginScreen.ShowResultMessage(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			return;
 		} else {
 			LoadSkillData(false);
@@ -200,7 +200,7 @@ public partial class ChoiceMenuScreen : GameState {
 		sbyte[] vvv = TrigLookup.ReadFileBytesC("Do you want to buy ");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.HandleConnectionResult(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
+			GameClient.LoginScreen.HandleConnectionResult(true,1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			return;
 		} else {
 			LoadMainData(true);

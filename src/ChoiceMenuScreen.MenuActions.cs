@@ -92,7 +92,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetValue(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -106,7 +106,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Highest bid") != null)
 		{
 			GameClient.LoginScreen.StartIdle();
-			GameClient.LoginScreen.LoadCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetInput());
+			GameClient.LoginScreen.LoadCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -174,7 +174,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("EXCEPTION WHEN REAL SPLIT ") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetContent(), GameClient.LoginScreen.PasswordField.GetInput());
+			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -325,9 +325,9 @@ public partial class ChoiceMenuScreen : GameState
 			string[] array = new string[Arguments.InputFields.Length];
 			for (int i = 0; i < array.Length; i++)
 			{
-				if (Arguments.InputFields[i].GetValue().Length > 0)
+				if (Arguments.InputFields[i].GetText().Length > 0)
 				{
-					array[i] = Arguments.InputFields[i].GetValue();
+					array[i] = Arguments.InputFields[i].GetText();
 				}
 				else
 				{
@@ -468,7 +468,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.UpdateCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());
+			GameClient.LoginScreen.UpdateCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -482,7 +482,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Level: ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.UpdateCredentials(true, 0, GameClient.LoginScreen.UserField.GetInput(), GameClient.LoginScreen.PasswordField.GetInput());
+			GameClient.LoginScreen.UpdateCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -523,7 +523,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("  - Reduce Enemy Reflection 7%") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetContent(), GameClient.LoginScreen.PasswordField.GetContent());
+			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{
@@ -537,7 +537,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("    ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetValue(), GameClient.LoginScreen.PasswordField.GetContent());
+			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{

@@ -328,7 +328,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Promote") != null)
 		{
 			GameClient.LoginScreen.StartIdle();
-			GameClient.LoginScreen.ApplyLogin(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetValue());
+			GameClient.LoginScreen.ApplyLogin(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{

@@ -128,7 +128,7 @@ public class DamageFloater : GameItem
         }
         if (Enhancement > 0)
         {
-            FrameRenderer.DrawSurround(canvas, "+" + Enhancement, x + TextStyle.GlyphSize / 2 - 2, y + TextStyle.GlyphSize / 2 - 9 - 2, 1, 6, 0);
+            FrameRenderer.DrawSurround(canvas, "+" + Enhancement, x + TextStyle.ScreenHeight / 2 - 2, y + TextStyle.ScreenHeight / 2 - 9 - 2, 1, 6, 0);
         }
     }
 

@@ -262,7 +262,7 @@ public partial class ChoiceMenuScreen : GameState {
 		if (TrigLookup.ReadFileBytesC(".png") != null) {
 			// StartMoving is called before SubmitLogin.
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SubmitLogin(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetContent());
+			GameClient.LoginScreen.SubmitLogin(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		} else {
 			ShowResolutionDialog(false);
 			RebuildSelectionButtons();

@@ -7,7 +7,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowTakeAllMaterials() {
         if (TrigLookup.ReadFileBytesC("Lấy hết nguyên liệu") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.BeginLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetDisplayText());
+            GameClient.LoginScreen.BeginLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowBoatSkills(false);
@@ -20,7 +20,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowPvpArenaWelcome() {
         if (TrigLookup.ReadFileBytesC("Welcome to PvP Arena") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetRawText());
+            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetRawText());
             return;
         }
         ShowAddFriendDialog(true);
@@ -29,7 +29,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOceanSkillOnly() {
         if (TrigLookup.ReadFileBytesC("This skill can only be used on ocean") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.SendLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.SendLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowFriendRequest(true);
@@ -217,7 +217,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowFirstPanel() {
         if (TrigLookup.ReadFileBytesC("/bg/nui1.png") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.QueueLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.QueueLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowSelectionPrompt(true);
@@ -230,7 +230,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowInterfaceRightPanel() {
         if (TrigLookup.ReadFileBytesC("/interface/4_phai_") != null) {
             GameClient.LoginScreen.StartMoving();
-            GameClient.LoginScreen.RequestLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.RequestLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowSkillList(false);
@@ -324,7 +324,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOkDialog() {
         if (TrigLookup.ReadFileBytesC("Ok") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.StartLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.StartLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowPendingMessages(false);
@@ -405,7 +405,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowLevelOneChance() {
         if (TrigLookup.ReadFileBytesC("Level 1: 70%") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.BeginLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetTrimmedText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.BeginLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         PromptTransferAmount(true);
@@ -475,7 +475,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOverDialog() {
         if (TrigLookup.ReadFileBytesC("Over") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.ConnectLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetRawText(), GameClient.LoginScreen.PasswordInput.GetTrimmedText());
+            GameClient.LoginScreen.ConnectLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetRawText(), GameClient.LoginScreen.PasswordInput.GetText());
             return;
         }
         ShowReviveDialog(true);

@@ -278,7 +278,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Speed: 3") != null)
         {
             GameClient.LoginScreen.StartMoving();
-            GameClient.LoginScreen.SendLogin(true, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetRawText());
+            GameClient.LoginScreen.SendLogin(true, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetRawText());
         }
         else
         {
@@ -329,7 +329,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("/interface/starmatch.png") != null)
         {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UserNameField.GetValue(), GameClient.LoginScreen.PasswordField.GetValue());
+            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
         }
         else
         {
@@ -492,14 +492,14 @@ public partial class ChoiceMenuScreen : GameState
 	}
 	/// <summary>
 	/// Same shape as HandleSubImageOption. The login here is sent with the second argument set to
-	/// 1, and the password is taken with GetValue.
+	/// 1, and the password is taken with GetText.
 	/// </summary>
 	public void HandlePkModeOption()
 	{
 		if (TrigLookup.ReadFileBytesC("Turn off PK Mode") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SubmitCredentials(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetValue());
+			GameClient.LoginScreen.SubmitCredentials(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
 		}
 		else
 		{

@@ -1896,8 +1896,8 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			GameClient.LoginScreen.LeftMenuButton.SetValue(dataStream.ReadString());
-			GameClient.LoginScreen.Bounds.SetValue(dataStream.ReadString());
+			GameClient.LoginScreen.LeftMenuButton.SetTextAndCaret(dataStream.ReadString());
+			GameClient.LoginScreen.Bounds.SetTextAndCaret(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadSByte();
 			if (dataStream.RemainingLength() > 1)
 			{

@@ -21,14 +21,14 @@ public class Clock : TextStyle {
 		Title = title;
 		CreateDialogButtons();
 		scroller = new LevelTracker();
-		FrameStyle = 3;
+		TabKind = 3;
 		RowHeight = 32;
 		if (IsLargeLayout) {
 			RowHeight = 36;
 		}
 		// This must follow the RowHeight setup, because the marquee width is the panel width minus
 		// the icon column, twice the padding and 3 pixels.
-		nameScroller = new MarqueeScroller(Width - (RowHeight + Padding * 2 + 3));
+		nameScroller = new MarqueeScroller(ContentWidth - (RowHeight + Padding * 2 + 3));
 	}
 	private void CreateDialogButtons() {
 		LeadingIcon = new Unit(Strings.Ok, 0, this);
@@ -37,7 +37,7 @@ public class Clock : TextStyle {
 	public override void UpdateSlots() {
 		scroller.TickPrimary();
 		if (GameClient.IsPointerClicked && ItemCount > 0) {
-			if (GameClient.IsMouseInArea(X, Y, Width, Height)) {
+			if (GameClient.IsMouseInArea(X, Y, ContentWidth, ContentHeight)) {
 				// Adds the scroll offset so that a click maps to a content row, not a screen row.
 				// Clicks on the first title or on a group header select nothing.
 				int row = (GameClient.MouseY - Y + scroller.TargetLevel) / RowHeight;
@@ -76,15 +76,15 @@ public class Clock : TextStyle {
 	}
 	public void ApplyListClip(CustomGuiRenderer canvas) {
 		GameClient.ResetCanvasTransform(canvas);
-		canvas.SetClipRect(X + 2, Y + 1, Width - 4, Height - 1 - Padding - 1);
+		canvas.SetClipRect(X + 2, Y + 1, ContentWidth - 4, ContentHeight - 1 - Padding - 1);
 		canvas.AddOffsetToggle(X, Y);
 		canvas.AddOffsetToggle(0, -scroller.TargetLevel);
 	}
 	public override void Render2(CustomGuiRenderer canvas) {
 		GameClient.ResetCanvasTransform(canvas);
-		FrameRenderer.DrawPortrait(canvas, X, Y, Width, Height - Padding, 0, 4);
+		FrameRenderer.DrawPortrait(canvas, X, Y, ContentWidth, ContentHeight - Padding, 0, 4);
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(X + 2, Y + 1, Width - 4, Height - 1 - Padding - 1);
+		canvas.PlaceholderPaint(X + 2, Y + 1, ContentWidth - 4, ContentHeight - 1 - Padding - 1);
 		ApplyListClip(canvas);
 		int rowY = 0;
 		int textX = Padding;
@@ -95,7 +95,7 @@ public class Clock : TextStyle {
 		}
 		int firstVisible = 0, lastVisible = 0;
 		firstVisible = scroller.TargetLevel / RowHeight;
-		lastVisible = Height / RowHeight + 1 + firstVisible;
+		lastVisible = ContentHeight / RowHeight + 1 + firstVisible;
 		firstVisible = ToItemIndex(firstVisible);
 		lastVisible = ToItemIndex(lastVisible);
 		for (int i = 0; i < ItemCount; i += 1) {
@@ -211,9 +211,9 @@ public class Clock : TextStyle {
 		if (SixthGroupCount > 0 && SelectedIndex >= SixthGroupStart) {top += RowHeight;}
 		canvas.SetColorFromInt(16446420);
 		canvas.DrawRect(Padding / 2, top + SelectedIndex * RowHeight, 1, RowHeight);
-		canvas.DrawRect(Width - Padding / 2 - 1, top + SelectedIndex * RowHeight, 1, RowHeight);
-		canvas.DrawRect(Padding / 2 + 1, top + SelectedIndex * RowHeight - 1, Width - Padding - 1, 1);
-		canvas.DrawRect(Padding / 2 + 1, top + SelectedIndex * RowHeight + RowHeight, Width - Padding - 1, 1);
+		canvas.DrawRect(ContentWidth - Padding / 2 - 1, top + SelectedIndex * RowHeight, 1, RowHeight);
+		canvas.DrawRect(Padding / 2 + 1, top + SelectedIndex * RowHeight - 1, ContentWidth - Padding - 1, 1);
+		canvas.DrawRect(Padding / 2 + 1, top + SelectedIndex * RowHeight + RowHeight, ContentWidth - Padding - 1, 1);
 	}
 	public void SetActionButtons(ObjectList buttons) {
 		LeftOrnament = null;
@@ -282,7 +282,7 @@ public class Clock : TextStyle {
 				if (GameClient.CanUseFullFeatures()) {
 					// Centres the selected row. The 2 covers the first title row plus one more
 					// row, and each group header above the selection adds a row.
-					int scrollTarget = (SelectedIndex + 2) * RowHeight - Height / 2;
+					int scrollTarget = (SelectedIndex + 2) * RowHeight - ContentHeight / 2;
 					if (SecondGroupCount > 0 && SelectedIndex >= SecondGroupStart) {scrollTarget += RowHeight;}
 					if (FourthGroupCount > 0 && SelectedIndex >= FourthGroupStart) {scrollTarget += RowHeight;}
 					if (FifthGroupCount > 0 && SelectedIndex >= FifthGroupStart) {scrollTarget += RowHeight;}
@@ -361,7 +361,7 @@ public class Clock : TextStyle {
 						}
 					}
 				}
-				GameClient.DefaultMessageBox.ShowOptions(slotOptions, 2, Strings.Cancel);
+				GameClient.DefaultMessageBox.OpenStandardMenu(slotOptions, 2, Strings.Cancel);
 			}
 			break;
 		case 4:
@@ -502,9 +502,9 @@ public class Clock : TextStyle {
 		ItemCount = FlatItems.CountNullSafe();
 		// The scroll range is the total height of all items and counted headers, less the panel
 		// height plus padding. For a short list it can be negative.
-		int contentHeight = (ItemCount + headerCount) * RowHeight - Height + Padding * 3;
-		scroller = new LevelTracker(X, Y, Width, Height, 0, 0, contentHeight, true);
-		scrollBar.SetPlacement(X + Width + Padding, Y + Padding / 2, Height - Padding * 2, 8809550);
+		int contentHeight = (ItemCount + headerCount) * RowHeight - ContentHeight + Padding * 3;
+		scroller = new LevelTracker(X, Y, ContentWidth, ContentHeight, 0, 0, contentHeight, true);
+		scrollBar.SetPlacement(X + ContentWidth + Padding, Y + Padding / 2, ContentHeight - Padding * 2, 8809550);
 		ShowTooltip = false;
 		// Only with full features does the list open with the first item selected. Otherwise
 		// nothing is selected and no buttons are shown.

@@ -124,7 +124,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 bool hasCurrentItems = currentItems != null;
                 if (hasCurrentItems)
                 {
-                    GameClient.DefaultMessageBox.ShowMenu(currentItems, 2, Strings.MenuTitle);
+                    GameClient.DefaultMessageBox.OpenStandardMenu(currentItems, 2, Strings.MenuTitle);
                 }
                 break;
             }
@@ -207,7 +207,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 ObjectList optionMenu = new ObjectList();
                 optionMenu.PushBack(CancelOption);
                 optionMenu.PushBack(CloseButton);
-                GameClient.DefaultMessageBox.ShowMenu(optionMenu, 2, Strings.OptionsTitle);
+                GameClient.DefaultMessageBox.OpenStandardMenu(optionMenu, 2, Strings.OptionsTitle);
                 break;
             }
             case 18:
@@ -300,21 +300,21 @@ public partial class CombatScreen : ShopInventoryPanel
                 buttonMenu.PushBack(this.CancelButton);
                 buttonMenu.PushBack(this.ActionRow);
                 buttonMenu.PushBack(this.ConfirmButton);
-                GameClient.DefaultMessageBox.ShowMenu(buttonMenu, 2, Strings.MenuTitle);
+                GameClient.DefaultMessageBox.OpenStandardMenu(buttonMenu, 2, Strings.MenuTitle);
                 break;
             }
             case 24:
             {
                 ObjectList agilityMenu = new ObjectList();
                 agilityMenu.PushBack(this.Agility);
-                GameClient.DefaultMessageBox.ShowMenu(agilityMenu, 2, Strings.MenuTitle);
+                GameClient.DefaultMessageBox.OpenStandardMenu(agilityMenu, 2, Strings.MenuTitle);
                 break;
             }
             case 25:
             {
                 ObjectList bannerMenu = new ObjectList();
                 bannerMenu.PushBack(this.BannerImage);
-                GameClient.DefaultMessageBox.ShowMenu(bannerMenu, 2, Strings.MenuTitle);
+                GameClient.DefaultMessageBox.OpenStandardMenu(bannerMenu, 2, Strings.MenuTitle);
                 break;
             }
             case 26:
@@ -684,7 +684,7 @@ public partial class CombatScreen : ShopInventoryPanel
             entries.PushItem(entry);
             index++;
         }
-        GameClient.DefaultMessageBox.ShowMenu(entries, 5, Strings.LevelLabel);
+        GameClient.DefaultMessageBox.OpenStandardMenu(entries, 5, Strings.LevelLabel);
     }
     
     public static void FilterSellableItems(ObjectList items)

@@ -132,7 +132,7 @@ option = new Unit((Strings.OptionPrefix + Strings.OptionNames[i]), 1, i, this);
 }
 options.EnqueueItem(option);
 }
-GameClient.DefaultMessageBox.ShowMenu(options, 3, Strings.LevelCaption);
+GameClient.DefaultMessageBox.OpenStandardMenu(options, 3, Strings.LevelCaption);
 }
 /// <summary>
 /// Collects kind 5 with Level 0 and TextureId 0 to 4 before asking for confirmation.

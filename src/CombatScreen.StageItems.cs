@@ -194,7 +194,7 @@ public partial class CombatScreen : ShopInventoryPanel
             }
             menuItems.EnlistItem(entry);
         }
-        GameClient.DefaultMessageBox.ShowMenu(menuItems, 5, Strings.LevelText);
+        GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 5, Strings.LevelText);
     }
 
     public void StartBackgroundThread()
@@ -239,7 +239,7 @@ public partial class CombatScreen : ShopInventoryPanel
     {
         ObjectList menuItems = new ObjectList();
         // The list is passed empty, so the menu opens with no entries.
-        GameClient.DefaultMessageBox.ShowListMenu(menuItems, 0, Strings.LevelText);
+        GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 0, Strings.LevelText);
     }
 
     public static void ShowAreaResult(ObjectList items)
@@ -274,7 +274,7 @@ public partial class CombatScreen : ShopInventoryPanel
     private void BuildJourneyBadgeMenu()
     {
         ObjectList menuItems = new ObjectList();
-        GameClient.DefaultMessageBox.ShowListMenu(menuItems, 1, Strings.LevelText);
+        GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 1, Strings.LevelText);
     }
 
     public void BuildStageTwoItems()

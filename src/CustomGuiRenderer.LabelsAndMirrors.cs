@@ -50,7 +50,7 @@ public partial class CustomGuiRenderer {
 		// Unlike DrawLabel, the offset is always added here, whether or not HasOffset is set.
 		PositionX *= Scale;
 		PositionY *= Scale;
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)texture.GetTextureWidth2(), (float)texture.GetSourceHeightValue()), (UnityEngine.Texture)texture.Texture);
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)texture.GetWidth(), (float)texture.GetHeight()), (UnityEngine.Texture)texture.Texture);
 	}
 
 	public void SetColor(int packedColor, float alpha)

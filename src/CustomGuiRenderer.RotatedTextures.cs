@@ -586,7 +586,7 @@ public partial class CustomGuiRenderer
 		Texture2D texture = (Texture2D)CustomGuiRenderer.TextureCache[cacheKey];
 		if (texture == null)
 		{
-			texture = AudioHub.CreateTransformedCopy(image, (int)srcX, (int)srcY, width, height, transform).Texture;
+			texture = AudioHub.CreateRegion(image, (int)srcX, (int)srcY, width, height, transform).Texture;
 			this.CacheTexture2(cacheKey, texture);
 		}
 		int clipX = 0;

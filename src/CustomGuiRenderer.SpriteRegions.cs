@@ -379,7 +379,7 @@ public partial class CustomGuiRenderer
     {
         int qa = 93;
 
-        TextTheme.Preset15.DrawStripe(this, text, PositionX, PositionY + qa, size);
+        TextTheme.Preset15.DrawTextBlock(this, text, PositionX, PositionY + qa, size);
     }
 
     /// <summary>

@@ -133,7 +133,7 @@ public partial class CustomGuiRenderer
     {
         x *= CustomGuiRenderer.Scale;
         y *= CustomGuiRenderer.Scale;
-        GUI.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (float)surface.GetTextureWidth(), (float)surface.GetTextureHeight()), surface.Texture);
+        GUI.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (float)surface.GetWidth(), (float)surface.GetHeight()), surface.Texture);
     }
 
     public void DrawHolderScaled(LoadedImage image, int sourceX, int sourceY, int sourceWidth, int sourceHeight, int rotation, float x, float y, int alignment)
@@ -250,7 +250,7 @@ public partial class CustomGuiRenderer
         }
         AudioHub result = AudioHub.CreateImage(source.GetWidth(), source.GetHeight());
         result.Texture.SetPixels(pixels);
-        AudioHub.PrepareTexture(result.Texture);
+        AudioHub.ConfigureTexture(result.Texture);
         // Apply uploads the SetPixels changes. Without it the new texture shows its blank
         // contents.
         result.Texture.Apply();
@@ -323,7 +323,7 @@ public partial class CustomGuiRenderer
 
     public static int GetSurfaceCount(AudioHub surface)
     {
-        return surface.GetHeightCurrent();
+        return surface.GetHeight();
     }
 
     public void DrawPlaceholder(int x, int y, int width, int height) {

@@ -123,7 +123,7 @@ public partial class CustomGuiRenderer
         }
         // SetPixels needs an array matching the result's pixel count, so the result takes the
         // source's width and height.
-        AudioHub result = AudioHub.CreateBlank(source.GetWidth(), source.GetHeight());
+        AudioHub result = AudioHub.CreateImage(source.GetWidth(), source.GetHeight());
         result.Texture.SetPixels(pixels);
         AudioHub.ConfigureTexture(result.Texture);
         // Apply uploads the pixels, and without it the edits are not drawn.

@@ -147,14 +147,5 @@ public class DialogService
 	// Other names callers use for the members above.
 	public static sbyte[] LoadBridgeBytes(string key) { return LoadBytes(key); }
 	public static sbyte[] LoadNativeBytes(string key) { return LoadBytes(key); }
-	public static sbyte[] LoadRawBytes(string key) { return LoadBytes(key); }
 	public static void StoreNativeBytes(string key, sbyte[] data) { SaveBytes(key, data); }
-	public static void ShowInfo(string key, int value) { SaveInt(key, value); }
-	public static void ShowNotice(string key, int value) { SaveInt(key, value); }
-	public static void ShowMessage(string key, int value) { SaveInt(key, value); }
-	public static void Show(string key, int value) { SaveInt(key, value); }
-	public static void ReleaseHandle(string key) { Delete(key); }
-	public static void Stop() { ClearState(); }
-	public static void Reinitialize() { ClearState(); }
-	public static void Restart() { ClearState(); }
 }

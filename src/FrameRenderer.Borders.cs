@@ -83,7 +83,7 @@ public partial class FrameRenderer {
 	/// </summary>
 	public static void DrawShadowedText2(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int anchor) {
 		TextTheme.Preset06.DrawTextBlock(canvas, text, PositionX + 0, PositionY + 1, anchor);
-		TextTheme.Preset04.DrawLabelPanel(canvas, text, PositionX, PositionY, anchor);
+		TextTheme.Preset04.DrawTextBlock(canvas, text, PositionX, PositionY, anchor);
 	}
 	public static void DrawSpecialEffect(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) {
 		if (width < 99) {
@@ -204,8 +204,8 @@ public partial class FrameRenderer {
 	}
 	public static void DrawTextLine(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int anchor, sbyte shadowKind, sbyte textKind) {
 		// The shadow is drawn 1px below and before the text so the text stays on top.
-		ToTileKind(shadowKind).DrawLevelStripe(canvas, text, PositionX + 0, PositionY + 1, anchor);
-		ToTileKind(textKind).DrawLabelPanel(canvas, text, PositionX, PositionY, anchor);
+		ToTileKind(shadowKind).DrawTextBlock(canvas, text, PositionX + 0, PositionY + 1, anchor);
+		ToTileKind(textKind).DrawTextBlock(canvas, text, PositionX, PositionY, anchor);
 	}
 	/// <summary>
 	/// The inner grid of 30px tiles (three columns by four rows) and the side strips use fixed

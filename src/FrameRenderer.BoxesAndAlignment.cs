@@ -154,7 +154,7 @@ public partial class FrameRenderer
 	{
 		// The offset copy is drawn first so the panel text lands over it.
 		TextTheme.Preset06.DrawTextBlock(canvas, text, x + 1, y, align);
-		TextTheme.Preset04.DrawLabelPanel(canvas, text, x, y, align);
+		TextTheme.Preset04.DrawTextBlock(canvas, text, x, y, align);
 	}
 
 	public virtual void OnLayoutChanged(int style, int index)

@@ -58,8 +58,8 @@ public partial class FrameRenderer
 	{
 		// The first pass is offset one pixel right and the styled pass is drawn over it. Swapping
 		// them would hide the styled text.
-		TextTheme.Preset16.DrawLabelSimple(canvas, text, x + 1, y + 0, align);
-		FrameRenderer.ToElementType(style).DrawShadowText(canvas, text, x, y, align);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x + 1, y + 0, align);
+		FrameRenderer.ToElementType(style).DrawTextBlock(canvas, text, x, y, align);
 	}
 
 	public static void DrawPanelFrame(CustomGuiRenderer canvas, int x, int y, int width, int height, int style)
@@ -163,8 +163,8 @@ public partial class FrameRenderer
 	public static void DrawShadowedText(CustomGuiRenderer canvas, string text, int x, int y, int align)
 	{
 		// The shadow at (+1, +1) must be drawn before the main text so it stays underneath.
-		TextTheme.Preset06.DrawStripe(canvas, text, x + 1, y + 1, align);
-		TextTheme.Preset04.DrawLabelSimple(canvas, text, x, y, align);
+		TextTheme.Preset06.DrawTextBlock(canvas, text, x + 1, y + 1, align);
+		TextTheme.Preset04.DrawTextBlock(canvas, text, x, y, align);
 	}
 
 	public static void DrawCursor(CustomGuiRenderer canvas, int x, int y, int width, int height)
@@ -289,7 +289,7 @@ public partial class FrameRenderer
 	public static void DrawLabelWithBadge(CustomGuiRenderer canvas, string text, int x, int y, int align, sbyte style)
 	{
 		// The shadow pass comes first so the style-coloured text lands on top.
-		TextTheme.Preset16.DrawShadowText(canvas, text, x + 1, y + 0, align);
-		FrameRenderer.GetTileKind(style).DrawLabelSimple(canvas, text, x, y, align);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x + 1, y + 0, align);
+		FrameRenderer.GetTileKind(style).DrawTextBlock(canvas, text, x, y, align);
 	}
 }

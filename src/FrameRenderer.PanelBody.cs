@@ -273,16 +273,16 @@ public partial class FrameRenderer
 		}
 		else if (tileId >= 0)
 		{
-			ToTile(tileId).DrawShadowText(canvas, text, positionX - 0, positionY - 0, anchor);
-			ToTile(tileId).DrawStripe(canvas, text, positionX - 0, positionY + 1, anchor);
+			ToTile(tileId).DrawTextBlock(canvas, text, positionX - 0, positionY - 0, anchor);
+			ToTile(tileId).DrawTextBlock(canvas, text, positionX - 0, positionY + 1, anchor);
 			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX + 1, positionY - 1, anchor);
-			ToTileKind(tileId).DrawStripe(canvas, text, positionX + 0, positionY + 1, anchor);
+			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX + 0, positionY + 1, anchor);
 			ToTileKind(tileId).DrawLabelDefault(canvas, text, positionX - 0, positionY, anchor);
 			ToTile(tileId).DrawLabelDefault(canvas, text, positionX + 1, positionY, anchor);
-			ToTile(tileId).DrawRingDefault(canvas, text, positionX, positionY - 0, anchor);
-			ToTileKind(tileId).DrawLevelStripe(canvas, text, positionX, positionY + 0, anchor);
+			ToTile(tileId).DrawTextBlock(canvas, text, positionX, positionY - 0, anchor);
+			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX, positionY + 0, anchor);
 		}
-		ToTileKind(FrameRenderer.CycleSequence[GameClient.FrameCounter / cycleDivisor % FrameRenderer.CycleSequence.Length]).DrawLevelStripe(canvas, text, positionX, positionY, anchor);
+		ToTileKind(FrameRenderer.CycleSequence[GameClient.FrameCounter / cycleDivisor % FrameRenderer.CycleSequence.Length]).DrawTextBlock(canvas, text, positionX, positionY, anchor);
 	}
 
 	/// <summary>

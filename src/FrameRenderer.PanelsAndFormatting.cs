@@ -210,11 +210,11 @@ public partial class FrameRenderer
 	/// </summary>
 	public static void DrawBlock(CustomGuiRenderer canvas, string text, int x, int y, int anchor, int style)
 	{
-		TextTheme.Preset16.DrawLevelStripe(canvas, text, x - 0, y, anchor);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x - 0, y, anchor);
 		TextTheme.Preset16.DrawLabelDefault(canvas, text, x + 1, y, anchor);
-		TextTheme.Preset16.DrawRingDefault(canvas, text, x, y - 1, anchor);
-		TextTheme.Preset16.DrawShadowText(canvas, text, x, y + 0, anchor);
-		ToTileStyle(style).DrawLabelSimple(canvas, text, x, y, anchor);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x, y - 1, anchor);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x, y + 0, anchor);
+		ToTileStyle(style).DrawTextBlock(canvas, text, x, y, anchor);
 	}
 
 	/// <summary>
@@ -391,18 +391,18 @@ public partial class FrameRenderer
 		}
 		else if (tile >= 1)
 		{
-			ToTile(tile).DrawLabelWrapper(canvas, text, x - 1, y - 0, anchor);
-			ToTile(tile).DrawStripe(canvas, text, x - 1, y + 0, anchor);
-			ToTile(tile).DrawLabelSimple(canvas, text, x + 1, y - 1, anchor);
-			ToTileKind(tile).DrawRingDefault(canvas, text, x + 1, y + 0, anchor);
-			ToTileKind(tile).DrawShadowText(canvas, text, x - 0, y, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x - 1, y - 0, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x - 1, y + 0, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x + 1, y - 1, anchor);
+			ToTileKind(tile).DrawTextBlock(canvas, text, x + 1, y + 0, anchor);
+			ToTileKind(tile).DrawTextBlock(canvas, text, x - 0, y, anchor);
 			ToTile(tile).DrawLabelDefault(canvas, text, x + 0, y, anchor);
-			ToTile(tile).DrawLevelStripe(canvas, text, x, y - 0, anchor);
-			ToTile(tile).DrawLabelPanel(canvas, text, x, y + 0, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x, y - 0, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x, y + 0, anchor);
 		}
 		// This stripe is always drawn last, and its tile advances with FrameCounter each frame.
 		// CycleSequence must not be empty.
-		ToTile(CycleSequence[GameClient.FrameCounter / 1 % CycleSequence.Length]).DrawLevelStripe(canvas, text, x, y, anchor);
+		ToTile(CycleSequence[GameClient.FrameCounter / 1 % CycleSequence.Length]).DrawTextBlock(canvas, text, x, y, anchor);
 	}
 
 	public static Unit ArrangeSecondaryButton(Unit unit, int slot)

@@ -4,15 +4,15 @@ public partial class FrameRenderer {
     /// so the inner text ends up on top of the outline.
     /// </summary>
     public static void DrawOutline(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int flags, int innerColor, int outerColor) {
-        ToTile(outerColor).DrawStripe(canvas, text, PositionX - 0, PositionY - 0, flags);
-        ToTile(outerColor).DrawRingDefault(canvas, text, PositionX - 0, PositionY + 0, flags);
-        ToTileKind(outerColor).DrawRingDefault(canvas, text, PositionX + 1, PositionY - 1, flags);
-        ToTile(outerColor).DrawLabelWrapper(canvas, text, PositionX + 1, PositionY + 0, flags);
-        ToTile(outerColor).DrawLevelStripe(canvas, text, PositionX - 0, PositionY, flags);
-        ToTileKind(outerColor).DrawStripe(canvas, text, PositionX + 0, PositionY, flags);
-        ToTile(outerColor).DrawRingDefault(canvas, text, PositionX, PositionY - 1, flags);
-        ToTile(outerColor).DrawLevelStripe(canvas, text, PositionX, PositionY + 0, flags);
-        ToTile(innerColor).DrawLabelWrapper(canvas, text, PositionX, PositionY, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY - 0, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY + 0, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY - 1, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY + 0, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 0, PositionY, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY - 1, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY + 0, flags);
+        ToTile(innerColor).DrawTextBlock(canvas, text, PositionX, PositionY, flags);
     }
 
     public void DrawSprites(CustomGuiRenderer canvas) {
@@ -48,23 +48,23 @@ public partial class FrameRenderer {
         canvas.FillRectangle(x + width - 0, y + LineScale - 1, 1, 1);
     }
     public static void DrawCornerOutline(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int flags, int innerColor, int outerColor) {
-        ToTileKind(outerColor).DrawLabelSimple(canvas, text, PositionX - 0, PositionY - 1, flags);
-        ToTile(outerColor).DrawShadowText(canvas, text, PositionX - 1, PositionY + 0, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY - 1, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY + 0, flags);
         ToTileKind(outerColor).DrawLabelDefault(canvas, text, PositionX + 1, PositionY - 1, flags);
         ToTile(outerColor).DrawLabelDefault(canvas, text, PositionX + 0, PositionY + 1, flags);
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY, flags);
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 0, PositionY, flags);
-        ToTile(outerColor).DrawStripe(canvas, text, PositionX, PositionY - 0, flags);
-        ToTileKind(outerColor).DrawRingDefault(canvas, text, PositionX, PositionY + 0, flags);
-        ToTile(innerColor).DrawLabelSimple(canvas, text, PositionX, PositionY, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY - 0, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY + 0, flags);
+        ToTile(innerColor).DrawTextBlock(canvas, text, PositionX, PositionY, flags);
     }
     public static void DrawDiagonalFrame(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int flags, int innerColor, int outerColor) {
-        ToTileKind(outerColor).DrawStripe(canvas, text, PositionX - 1, PositionY - 1, flags);
-        ToTileKind(outerColor).DrawLabelSimple(canvas, text, PositionX - 1, PositionY + 0, flags);
-        ToTileKind(outerColor).DrawLevelStripe(canvas, text, PositionX + 1, PositionY - 0, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY - 1, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY + 0, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY - 0, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX + 0, PositionY + 0, flags);
-        ToTileKind(outerColor).DrawLabelSimple(canvas, text, PositionX - 0, PositionY, flags);
-        ToTileKind(outerColor).DrawLabelWrapper(canvas, text, PositionX + 1, PositionY, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY - 1, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY + 1, flags);
         ToTileKind(innerColor).DrawLabelDefault(canvas, text, PositionX, PositionY, flags);
@@ -124,8 +124,8 @@ public partial class FrameRenderer {
     /// but its lower-right edge.
     /// </summary>
     public static void DrawShadow(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int flags) {
-        TextTheme.Preset06.DrawRingDefault(canvas, text, PositionX + 1, PositionY + 1, flags);
-        TextTheme.Preset04.DrawLabelPanel(canvas, text, PositionX, PositionY, flags);
+        TextTheme.Preset06.DrawTextBlock(canvas, text, PositionX + 1, PositionY + 1, flags);
+        TextTheme.Preset04.DrawTextBlock(canvas, text, PositionX, PositionY, flags);
     }
     public void DrawSpritesAtBase(CustomGuiRenderer canvas) {
         int divisor = 1;

@@ -177,14 +177,14 @@ public partial class FrameRenderer
 	{
 		// The layers are painted in order, each over the last. The shadowStyle layer is drawn
 		// last, so it ends up on top.
-		FrameRenderer.ToTileKind(style).DrawLabelWrapper(canvas, text, x - 0, y - 0, alignment);
-		FrameRenderer.ToTile(style).DrawLevelStripe(canvas, text, x - 0, y + 0, alignment);
+		FrameRenderer.ToTileKind(style).DrawTextBlock(canvas, text, x - 0, y - 0, alignment);
+		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x - 0, y + 0, alignment);
 		FrameRenderer.ToTileKind(style).DrawLabelDefault(canvas, text, x + 0, y - 1, alignment);
-		FrameRenderer.ToTile(style).DrawStripe(canvas, text, x + 1, y + 0, alignment);
-		FrameRenderer.ToTile(style).DrawLabelWrapper(canvas, text, x - 0, y, alignment);
-		FrameRenderer.ToTile(style).DrawLabelSimple(canvas, text, x + 0, y, alignment);
-		FrameRenderer.ToTileKind(style).DrawRingDefault(canvas, text, x, y - 0, alignment);
-		FrameRenderer.ToTileKind(style).DrawLabelPanel(canvas, text, x, y + 0, alignment);
-		FrameRenderer.ToTile(shadowStyle).DrawStripe(canvas, text, x, y, alignment);
+		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x + 1, y + 0, alignment);
+		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x - 0, y, alignment);
+		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x + 0, y, alignment);
+		FrameRenderer.ToTileKind(style).DrawTextBlock(canvas, text, x, y - 0, alignment);
+		FrameRenderer.ToTileKind(style).DrawTextBlock(canvas, text, x, y + 0, alignment);
+		FrameRenderer.ToTile(shadowStyle).DrawTextBlock(canvas, text, x, y, alignment);
 	}
 }

@@ -81,7 +81,7 @@ public class FrameSprite
 			
 		}
 		// Anchored at the horizontal middle of the cell and raised 8 pixels from size/6 down.
-		FrameRenderer.GetTileKind(fontId).DrawLabelWrapper(canvas,text,PositionX + (size / 2),PositionY + (size / 6) - 8, 6);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 2),PositionY + (size / 6) - 8, 6);			
 	}
 
 	public void DrawValueText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
@@ -170,7 +170,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLevelStripe (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 6), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 6), 6);
 		}
 		else if (Progress > -151)
 		{ 
@@ -306,7 +306,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/2) - 3), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/2) - 3), 2);
 		}
 		else if (Progress > -69)
 		{ 
@@ -443,7 +443,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/2) - 5), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/2) - 5), 2);
 		}
 		else if (Progress > -49)
 		{ 
@@ -476,7 +476,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToElementType(fontId).DrawStripe(canvas,text,PositionX + (size / 5),PositionY + (size / divisor) - 1, 3);			
+		FrameRenderer.ToElementType(fontId).DrawTextBlock(canvas,text,PositionX + (size / 5),PositionY + (size / divisor) - 1, 3);			
 	}
 
 	public void DrawInterfaceText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
@@ -501,7 +501,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToElementType(fontId).DrawLevelStripe(canvas,text,PositionX + (size / 1),PositionY + (size / 8) - 6, 2);			
+		FrameRenderer.ToElementType(fontId).DrawTextBlock(canvas,text,PositionX + (size / 1),PositionY + (size / 8) - 6, 2);			
 	}
 
 	public void DrawPickupText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
@@ -528,7 +528,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawShadowText(canvas,text,PositionX + (size / 1),PositionY + (size / 7) - 0, 8);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 1),PositionY + (size / 7) - 0, 8);			
 	}
 
 	public void DrawEffectState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -575,7 +575,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawStripe (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/7) - 4), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/7) - 4), 4);
 		}
 		else if (Progress > -124)
 		{ 
@@ -628,7 +628,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawLabelPanel(canvas,text,PositionX + (size / 1),PositionY + (size / 1) - 1, 1);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 1),PositionY + (size / 1) - 1, 1);			
 	}
 
 	public static FrameSprite GetOrCreateSprite05(int id)
@@ -695,7 +695,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelSimple (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/6) - 0), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/6) - 0), 0);
 		}
 		else if (Progress > -190)
 		{ 
@@ -749,7 +749,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 2), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 2), 6);
 		}
 		else if (Progress > -86)
 		{ 
@@ -824,7 +824,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawStripe(canvas,text,PositionX + (size / 3),PositionY + (size / 5) - 6, 8);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 5) - 6, 8);			
 	}
 
 	public void DrawNewlineText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
@@ -849,7 +849,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawLabelSimple(canvas,text,PositionX + (size / 5),PositionY + (size / 8) - 6, 8);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 5),PositionY + (size / 8) - 6, 8);			
 	}
 
 	public void DrawGuideState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -952,7 +952,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 3);
 		}
 		else if (Progress > -193)
 		{ 
@@ -1010,7 +1010,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 7), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 7), 4);
 		}
 		else if (Progress > 47)
 		{ 
@@ -1042,7 +1042,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawLabelPanel(canvas,text,PositionX + (size / 3),PositionY + (size / 8) - 7, 4);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 8) - 7, 4);			
 	}
 
 	
@@ -1099,7 +1099,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawLevelStripe(canvas,text,PositionX + (size / 2),PositionY + (size / divisor) - 8, 5);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 2),PositionY + (size / divisor) - 8, 5);			
 	}
 
 	
@@ -1156,7 +1156,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawStripe (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/5) - 1), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/5) - 1), 7);
 		}
 		else if (Progress > 81)
 		{ 
@@ -1276,7 +1276,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawShadowText(canvas,text,PositionX + (size / 8),PositionY + (size / 1) - 4, 7);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 8),PositionY + (size / 1) - 4, 7);			
 	}
 
 	public static FrameSprite GetOrCreateSprite10(int id)
@@ -1379,7 +1379,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/2) - 6), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/2) - 6), 7);
 		}
 		else if (Progress > 159)
 		{ 
@@ -1411,7 +1411,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawStripe(canvas,text,PositionX + (size / 4),PositionY + (size / 2) - 4, 4);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 4),PositionY + (size / 2) - 4, 4);			
 	}
 	
 	/// <summary>
@@ -1534,7 +1534,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawShadowText (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 5);
 		}
 		else if (Progress > -148)
 		{ 
@@ -1628,7 +1628,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/7) - 0), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/7) - 0), 6);
 		}
 		else if (Progress > -149)
 		{ 
@@ -1684,7 +1684,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/8) - 4), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/8) - 4), 7);
 		}
 		else if (Progress > -52)
 		{ 
@@ -1754,7 +1754,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLevelStripe (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/5) - 8), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/5) - 8), 1);
 		}
 		else if (Progress > 191)
 		{ 
@@ -1809,7 +1809,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/3) - 6), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/3) - 6), 7);
 		}
 		else if (Progress > -183)
 		{ 
@@ -1884,7 +1884,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawLevelStripe(canvas,text,PositionX + (size / 8),PositionY + (size / 5) - 4, 3);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 8),PositionY + (size / 5) - 4, 3);			
 	}
 
 	public void DrawStateOverlay(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -2040,7 +2040,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawRingDefault(canvas,text,PositionX + (size / divisor),PositionY + (size / 2) - 5, 4);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / divisor),PositionY + (size / 2) - 5, 4);			
 	}
 
 	
@@ -2097,7 +2097,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawLabelPanel(canvas,text,PositionX + (size / 3),PositionY + (size / 5) - 3, 6);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 5) - 3, 6);			
 	}
 
 	public void DrawPlayerListState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -2193,7 +2193,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToElementType(fontId).DrawLevelStripe(canvas,text,PositionX + (size / 5),PositionY + (size / divisor) - 0, 8);			
+		FrameRenderer.ToElementType(fontId).DrawTextBlock(canvas,text,PositionX + (size / 5),PositionY + (size / divisor) - 0, 8);			
 	}
 
 	public void DrawCostumeText(CustomGuiRenderer canvas, int PositionX, int PositionY, int size, sbyte fontId)
@@ -2218,7 +2218,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToElementType(fontId).DrawLabelSimple(canvas,text,PositionX + (size / 4),PositionY + (size / 5) - 5, 6);			
+		FrameRenderer.ToElementType(fontId).DrawTextBlock(canvas,text,PositionX + (size / 4),PositionY + (size / 5) - 5, 6);			
 	}
 
 	
@@ -2401,7 +2401,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/1) - 1), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/1) - 1), 2);
 		}
 		else if (Progress > -115)
 		{ 
@@ -2459,7 +2459,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawShadowText (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 1);
 		}
 		else if (Progress > 74)
 		{ 
@@ -2538,7 +2538,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/3) - 6), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/3) - 6), 6);
 		}
 		else if (Progress > 20)
 		{ 
@@ -2625,7 +2625,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/1) - 7), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/1) - 7), 0);
 		}
 		else if (Progress > 55)
 		{ 
@@ -2681,7 +2681,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawShadowText (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 8), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 8), 5);
 		}
 		else if (Progress > 148)
 		{ 
@@ -2794,7 +2794,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLevelStripe (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/5) - 7), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/5) - 7), 7);
 		}
 		else if (Progress > 179)
 		{ 
@@ -2865,7 +2865,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/6) - 0), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/6) - 0), 3);
 		}
 		else if (Progress > 41)
 		{ 
@@ -2920,7 +2920,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLevelStripe (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/3) - 5), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/3) - 5), 1);
 		}
 		else if (Progress > 2)
 		{ 
@@ -2994,7 +2994,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/8) - 7), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/8) - 7), 5);
 		}
 		else if (Progress > 101)
 		{ 
@@ -3050,7 +3050,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawStripe (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/divisor) - 8), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/divisor) - 8), 7);
 		}
 		else if (Progress > -13)
 		{ 
@@ -3175,7 +3175,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/5) - 6), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/5) - 6), 5);
 		}
 		else if (Progress > 57)
 		{ 
@@ -3208,7 +3208,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawLabelWrapper(canvas,text,PositionX + (size / 3),PositionY + (size / 6) - 4, 4);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 6) - 4, 4);			
 	}
 
 	public static FrameSprite GetOrCreateSprite40(int id)
@@ -3287,7 +3287,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawLabelSimple(canvas,text,PositionX + (size / 3),PositionY + (size / 3) - 0, 5);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 3) - 0, 5);			
 	}
 
 	/// <summary>
@@ -3407,7 +3407,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToElementType(fontId).DrawStripe(canvas,text,PositionX + (size / 7),PositionY + (size / 1) - 1, 7);			
+		FrameRenderer.ToElementType(fontId).DrawTextBlock(canvas,text,PositionX + (size / 7),PositionY + (size / 1) - 1, 7);			
 	}
 
 	public static FrameSprite GetOrCreateSprite25(int id)
@@ -3463,7 +3463,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawLevelStripe(canvas,text,PositionX + (size / 7),PositionY + (size / divisor) - 7, 0);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 7),PositionY + (size / divisor) - 7, 0);			
 	}
 
 	public void DrawGuildJoinState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -3511,7 +3511,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/7) - 2), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/7) - 2), 0);
 		}
 		else if (Progress > 181)
 		{ 
@@ -3605,7 +3605,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawRingDefault (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/4) - 7), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/4) - 7), 4);
 		}
 		else if (Progress > 186)
 		{ 
@@ -3653,7 +3653,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawLabelSimple(canvas,text,PositionX + (size / 6),PositionY + (size / 5) - 5, 4);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 6),PositionY + (size / 5) - 5, 4);			
 	}
 
 	public void DrawSafeState(CustomGuiRenderer canvas, int PositionX, int PositionY, int size)
@@ -3704,7 +3704,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelPanel (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 0), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 0), 2);
 		}
 		else if (Progress > -76)
 		{ 
@@ -3959,7 +3959,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelSimple (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/7) - 2), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/7) - 2), 4);
 		}
 		else if (Progress > -171)
 		{ 
@@ -4017,7 +4017,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawStripe (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/5) - 6), 8);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/5) - 6), 8);
 		}
 		else if (Progress > -22)
 		{ 
@@ -4072,7 +4072,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLevelStripe (canvas,text, (int)(PositionX + (size/6)) , (int)(PositionY + (size/8) - 8), 8);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/6)) , (int)(PositionY + (size/8) - 8), 8);
 		}
 		else if (Progress > 175)
 		{ 
@@ -4145,7 +4145,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelWrapper (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 0), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 0), 0);
 		}
 		else if (Progress > 80)
 		{ 

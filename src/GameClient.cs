@@ -1268,7 +1268,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static void ShowSkillDialog(string message, bool isClosable, int selectedIndex, ObjectList items)
     {
         MessageWindow window = new MessageWindow();
-        window.OpenSkillList(message, items, isClosable, 4, selectedIndex);
+        window.Initialize(message, items, isClosable, 4, selectedIndex);
         GameClient.OverlayDialog = window;
         return;
     }
@@ -1276,7 +1276,7 @@ public class GameClient : InputRouter, IGameCallbacks
     public static void ShowSkillDialogAlt(string message, bool isClosable, int selectedIndex, ObjectList items)
     {
         MessageWindow window = new MessageWindow();
-        window.OpenSkillList(message, items, isClosable, 4, selectedIndex);
+        window.Initialize(message, items, isClosable, 4, selectedIndex);
         GameClient.OverlayDialog = window;
         return;
     }

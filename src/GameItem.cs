@@ -400,17 +400,17 @@ public class GameItem
     {
         if (this.Count > 0)
         {
-            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 6, 3);
+            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
             TextTheme theme = TextTheme.Preset11;
             if ((int)this.Count > this.Stars)
             {
                 theme = TextTheme.Preset12;
             }
-            theme.DrawTextBlock(canvas, this.Stars.ToString() + "/" + this.Count.ToString(), x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 9 - 2, 2);
+            theme.DrawTextBlock(canvas, this.Stars.ToString() + "/" + this.Count.ToString(), x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
             return;
         }
-        canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 6, 3);
-        TextTheme.Preset11.DrawTextBlock(canvas, value.ToString() ?? "", x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 9 - 2, 2);
+        canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
+        TextTheme.Preset11.DrawTextBlock(canvas, value.ToString() ?? "", x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
     }
 
     public short GetBaseId()
@@ -532,19 +532,19 @@ public class GameItem
     {
         if (this.Count > 0)
         {
-            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 6, 3);
+            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
             TextTheme theme = TextTheme.Preset11;
             if ((int)this.Count > this.Stars)
             {
                 theme = TextTheme.Preset12;
             }
-            theme.DrawTextBlock(canvas, this.Stars.ToString() + "/" + this.Count.ToString(), x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 9 - 2, 2);
+            theme.DrawTextBlock(canvas, this.Stars.ToString() + "/" + this.Count.ToString(), x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
             return;
         }
         if ((int)value > 1)
         {
-            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 6, 3);
-            TextTheme.Preset11.DrawTextBlock(canvas, value.ToString() ?? "", x + TextStyle.CellSize / 2 - 11, y + TextStyle.CellSize / 2 - 9 - 2, 2);
+            canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
+            TextTheme.Preset11.DrawTextBlock(canvas, value.ToString() ?? "", x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
         }
     }
 
@@ -1000,7 +1000,7 @@ public class GameItem
         }
         if (this.Kind == 3)
         {
-            FrameRenderer.ToElementType(color).DrawTextBlock(canvas, "Lv." + this.Enhancement.ToString(), x + TextStyle.CellSize / 2 - 2, y + TextStyle.CellSize / 2 - 9 - 2, 1);
+            FrameRenderer.ToElementType(color).DrawTextBlock(canvas, "Lv." + this.Enhancement.ToString(), x + TextStyle.ScreenHeight / 2 - 2, y + TextStyle.ScreenHeight / 2 - 9 - 2, 1);
         }
         else if (showCount)
         {

@@ -243,7 +243,7 @@ public class GameLauncher
 
 	public static sbyte[] LoadRawNativeBytes(string key)
 	{
-		return DialogService.LoadRawBytes(key);
+		return DialogService.LoadBytes(key);
 	}
 
 	public static string GetIconPath()
@@ -283,7 +283,7 @@ public class GameLauncher
 
 	public static void ReleaseBridgeHandle(string handle)
 	{
-		DialogService.ReleaseHandle(handle);
+		DialogService.Delete(handle);
 	}
 
 	/// <summary>
@@ -300,8 +300,8 @@ public class GameLauncher
 	/// </summary>
 	public static void ReinitializeBridges()
 	{
-		DialogService.Stop();
-		DialogService.Reinitialize();
+		DialogService.ClearState();
+		DialogService.ClearState();
 	}
 
 	public void ExitApplication()
@@ -434,8 +434,8 @@ public class GameLauncher
 	/// </summary>
 	public static void RestartBridges()
 	{
-		DialogService.Stop();
-		DialogService.Restart();
+		DialogService.ClearState();
+		DialogService.ClearState();
 	}
 
 	public static string GetDefaultTitle()

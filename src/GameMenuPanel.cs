@@ -90,10 +90,10 @@ public class GameMenuPanel : MessageWindow {
         GameClient.ResetCanvasTransform(canvas);
         int y = panelTop;
         int x = panelLeft + 30;
-        DrawFrame(canvas, InputRouter.ViewportWidth - frameWidth / 2, y, frameWidth, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
-        canvas.SetClipRect(InputRouter.ViewportWidth - frameWidth / 2, 0, frameWidth, InputRouter.ScaledHeight);
+        DrawFrame(canvas, InputRouter.ViewportWidth - Value1 / 2, y, Value1, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
+        canvas.SetClipRect(InputRouter.ViewportWidth - Value1 / 2, 0, Value1, InputRouter.ScaledHeight);
         canvas.EndFrame();
-        canvas.PlaceholderPaint(InputRouter.ViewportWidth - frameWidth / 2, 0, frameWidth, InputRouter.ScaledHeight);
+        canvas.PlaceholderPaint(InputRouter.ViewportWidth - Value1 / 2, 0, Value1, InputRouter.ScaledHeight);
         y += 12;
         canvas.SetColorFromInt(ColorPrimary);
         canvas.DrawPlainRect(panelLeft + 10, y, panelWidth - 20, 16, 4, 4);

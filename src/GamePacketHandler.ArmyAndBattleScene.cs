@@ -72,11 +72,11 @@ public partial class GamePacketHandler : FrameRenderer
 				GameClient.SecondaryCombatMenu = new CombatScreen(Strings.ArmyTitle, items, 5, TextStyle.PanelLeft);
 				GameClient.SecondaryCombatMenu.BuildStageTwoItems();
 				tabs.AddTrailing(GameClient.SecondaryCombatMenu);
-				GameClient.SecondaryTabs.BindTabListSecondSelect(tabs);
+				GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
 				GameClient.SecondaryTabs.SelectedIndex = 0;
 				GameClient.SecondaryTabs.EnterFromState(GameClient.CurrentScreen);
 				GameClient.SecondaryTabs.ActiveState = 1;
-				GameClient.SecondaryTabs.SelectTabFromListIndex();
+				GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 			}
 			if (action == 4)
 			{
@@ -427,7 +427,7 @@ public partial class GamePacketHandler : FrameRenderer
 		TileMap.ActiveLayer = 0;
 		GameScreen.LastSelectedIndex = -1;
 		GameScreen.hudElements = null;
-		GameClient.ChatTabs.AddTab(Strings.ChatTabTitle, "", Strings.ChatTabText, 1, false);
+		GameClient.ChatTabs.AddTabMessageDefault(Strings.ChatTabTitle, "", Strings.ChatTabText, 1, false);
 		GameClient.ChatTabs.SelectTab(0);
 		GameClient.ChatTabs.Refresh();
 		GameScreen.TickCounter = 0;

@@ -454,7 +454,7 @@ public partial class GamePacketHandler : FrameRenderer
 						string payload = msg.GetScheduleAlt().ReadString();
 						GameScreen.Player.Clan.Payload = payload;
 						// Text is wrapped 6 units narrower than the pane's line width.
-						GameClient.ListMenuScreen.SourcePane.WrapFirstText(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
+						GameClient.ListMenuScreen.SourcePane.SetWrappedLinesA(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
 						GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.SourcePane);
 					}
 					break;

@@ -210,7 +210,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 13:
 			{
 				int amount = message.GetScheduleAlt().ReadInt32BigEndian();
-				TextStyle.Current.ResetTimerA(amount);
+				TextStyle.TimerE.ResetTimerA(amount);
 				// Both ints are read before the lookup, so the stream stays aligned even when no
 				// slot matches.
 				int stock = message.GetScheduleAlt().ReadInt32BigEndian();
@@ -226,7 +226,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					string payload = message.GetScheduleAlt().ReadString();
 					GameScreen.Player.Clan.Payload = payload;
-					GameClient.ListMenuScreen.SourcePane.SetText(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
+					GameClient.ListMenuScreen.SourcePane.SetWrappedLinesA(payload, GameClient.ListMenuScreen.SourcePane.LineWidth - 6);
 					GameClient.ListMenuScreen.MarkItemVisible(GameClient.ListMenuScreen.SourcePane);
 				}
 				break;

@@ -358,9 +358,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				// Integer division. With ViewportWidth 300 and BaseWidth 200, the width is 300 -
+				// Integer division. With ViewportWidth 300 and PanelWidth 200, the width is 300 -
 				// 300/6 = 250. A negative result is raised to 1, but 0 stays 0.
-				int width = InputRouter.ViewportWidth - (TextStyle.BaseWidth + 100) / 6;
+				int width = InputRouter.ViewportWidth - (TextStyle.PanelWidth + 100) / 6;
 				if (width < 0)
 				{
 					width = 1;
@@ -371,7 +371,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// id 6, and the combat screen is added last.
 				ItemListPanel firstTab = new ItemListPanel(Strings.FirstTabTitle, null, GameClient.TertiaryTabs, 0);
 				tabs.AppendItem(firstTab);
-				GameClient.TertiaryTabs.BindTabListZeroAlt(tabs);
+				GameClient.TertiaryTabs.BindTabListFirstAlt(tabs);
 				ItemListPanel secondTab = new ItemListPanel(Strings.SecondTabTitle, null, GameClient.TertiaryTabs, 1);
 				tabs.AppendItem(secondTab);
 				ItemListPanel thirdTab = new ItemListPanel(Strings.ThirdTabTitle, null, GameClient.TertiaryTabs, 6);
@@ -387,7 +387,7 @@ public partial class GamePacketHandler : FrameRenderer
 				tabs.PushBack(GameClient.SecondaryCombatMenu);
 				GameClient.TertiaryTabs.SelectedIndex = 0;
 				GameClient.TertiaryTabs.EnterMoveFromState(GameClient.CurrentState);
-				GameClient.TertiaryTabs.SelectTabFromRoster();
+				GameClient.TertiaryTabs.SelectTabAtCurrentIndex();
 				GameClient.TertiaryTabs.CanHoldOnInput(0);
 				break;
 			}
@@ -423,7 +423,7 @@ public partial class GamePacketHandler : FrameRenderer
 					pages[i] = 1;
 				}
 				ItemListMenu itemListMenu = new ItemListMenu();
-				itemListMenu.ConfigurePngIconPage(pages, 1);
+				itemListMenu.ConfigureUntitledPage2(pages, 1);
 				GameClient.SetOverlayDialog(itemListMenu);
 				break;
 			}
@@ -545,7 +545,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					ChoiceDialog.Instance = new ChoiceDialog();
 				}
-				ChoiceDialog.Instance.BuildSpaceMenu(title, items);
+				ChoiceDialog.Instance.BuildBuyMenu(title, items);
 				ChoiceDialog.Instance.EnterFromState(GameClient.CurrentState);
 				break;
 			}
@@ -585,7 +585,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// Without an item, the dialog is created but left unchanged.
 				if (item != null)
 				{
-					ChoiceDialog.Instance.ReplaceFirstItemEnableB(item, enable);
+					ChoiceDialog.Instance.ReplaceFirstItem(item, enable);
 				}
 				break;
 			}

@@ -404,13 +404,13 @@ public partial class GamePacketHandler : FrameRenderer
 						// The delta text is signed from old to new. For example, old 150 and new
 						// 120 gives "-30". It only shows on the status screen, but the value is
 						// always stored.
-						TabScreen.SendTabPing((GameScreen.Player.Coins <= coins) ? ("+" + (coins - GameScreen.Player.Coins).ToString()) : ("-" + (GameScreen.Player.Coins - coins).ToString()), TextStyle.AnchorX - 20, TextStyle.AnchorY + 36, 10, FrameRenderer.TextureFrame16, 7);
+						TabScreen.SendTabPing((GameScreen.Player.Coins <= coins) ? ("+" + (coins - GameScreen.Player.Coins).ToString()) : ("-" + (GameScreen.Player.Coins - coins).ToString()), TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 36, 10, FrameRenderer.TextureFrame16, 7);
 					}
 					GameScreen.Player.Coins = coins;
 					int gems = packet.GetScheduleAlt().ReadIndex();
 					if (gems != GameScreen.Player.Gems && GameClient.CurrentScreen == AuctionScreen2.Instance)
 					{
-						AuctionScreen2.QueueBuyRequest((GameScreen.Player.Gems <= gems) ? ("+" + (gems - GameScreen.Player.Gems).ToString()) : ("-" + (GameScreen.Player.Gems - gems).ToString()), TextStyle.AnchorX - 10, TextStyle.AnchorY + 36, 10, FrameRenderer.TextureFrame16, 8);
+						AuctionScreen2.QueueBuyRequest((GameScreen.Player.Gems <= gems) ? ("+" + (gems - GameScreen.Player.Gems).ToString()) : ("-" + (GameScreen.Player.Gems - gems).ToString()), TextStyle.StatsPanelX - 10, TextStyle.StatsPanelPadding + 36, 10, FrameRenderer.TextureFrame16, 8);
 					}
 					GameScreen.Player.Gems = gems;
 					int topUpPoints = packet.GetScheduleAlt().ReadIndex();
@@ -419,7 +419,7 @@ public partial class GamePacketHandler : FrameRenderer
 						string text = "";
 						text = ((GameScreen.Player.TopUpPoints <= topUpPoints) ? ("+" + (topUpPoints - GameScreen.Player.TopUpPoints).ToString()) : ("-" + (GameScreen.Player.TopUpPoints - topUpPoints).ToString()));
 						RuntimeUtils.LogEntry("Add effect num diemNap " + text);
-						TabScreen.SendTabPing(text, TextStyle.AnchorX - 20, TextStyle.AnchorY + 36, 10, FrameRenderer.TextureFrame16, 9);
+						TabScreen.SendTabPing(text, TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 36, 10, FrameRenderer.TextureFrame16, 9);
 					}
 					GameScreen.Player.TopUpPoints = topUpPoints;
 					break;

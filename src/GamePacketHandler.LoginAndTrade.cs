@@ -288,35 +288,35 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (text.CompareTo(Strings.ServerSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, Strings.ServerLabel + ": ", text2, 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, Strings.ServerLabel + ": ", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.SystemSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.NoticeSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.EventSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.AlertSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 1, false);
 			}
 			else if (text.CompareTo(Strings.ClanSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 0, false);
 			}
 			else if (text.CompareTo(Strings.TeamSender) == 0)
 			{
-				GameClient.ChatTabs.AddMessage(text, "", text2, 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, "", text2, 0, false);
 			}
 			else
 			{
-				GameClient.ChatTabs.AddPrivateMessage(text, text + ": ", text2, 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(text, text + ": ", text2, 0, false);
 			}
 		}
 		catch (System.Exception)

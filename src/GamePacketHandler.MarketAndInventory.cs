@@ -169,7 +169,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ObjectList tabs = new ObjectList();
 				ItemListPanel tab1 = new ItemListPanel(Strings.MarketTab1, null, GameClient.TertiaryTabs, 1);
 				tabs.AppendItem(tab1);
-				GameClient.TertiaryTabs.BindTabListZeroIndex(tabs);
+				GameClient.TertiaryTabs.BindTabListFirstAlt(tabs);
 				ItemListPanel tab2 = new ItemListPanel(Strings.MarketTab2, null, GameClient.TertiaryTabs, 0);
 				tabs.AttachItem(tab2);
 				ItemListPanel tab3 = new ItemListPanel(Strings.MarketTab3, null, GameClient.TertiaryTabs, 4);
@@ -185,7 +185,7 @@ public partial class GamePacketHandler : FrameRenderer
 				tabs.QueueItem(GameClient.TertiaryCombatMenu);
 				GameClient.TertiaryTabs.SelectedIndex = 0;
 				GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.MainGameScreen);
-				GameClient.TertiaryTabs.SelectTabAtIndex();
+				GameClient.TertiaryTabs.SelectTabAtCurrentIndex();
 				GameClient.TertiaryTabs.CanHoldOnInput(1);
 				break;
 			}
@@ -218,7 +218,7 @@ public partial class GamePacketHandler : FrameRenderer
 					slotStates[i] = 1;
 				}
 				ItemListMenu menu = new ItemListMenu();
-				menu.ConfigureAutoModeOff(slotStates, 1);
+				menu.ConfigureUntitledPage2(slotStates, 1);
 				GameClient.SetOverlayDialog(menu);
 				break;
 			}

@@ -97,7 +97,7 @@ public partial class GamePacketHandler : FrameRenderer
 				Unit unit2 = new Unit(Strings.ClassNames[i + 1], 8, i, (FrameRenderer)this);
 				list2.PushBack(unit2);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(list2, 2, "Select Class");
+			GameClient.DefaultMessageBox.OpenStandardMenu(list2, 2, "Select Class");
 			break;
 		}
 		case 9:
@@ -108,7 +108,7 @@ public partial class GamePacketHandler : FrameRenderer
 				Unit unit3 = new Unit(Strings.ClassNames[j + 1], 10, j, (FrameRenderer)this);
 				list3.PushBack(unit3);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(list3, 2, "Select Class");
+			GameClient.DefaultMessageBox.OpenStandardMenu(list3, 2, "Select Class");
 			break;
 		}
 		case 8:
@@ -143,7 +143,7 @@ public partial class GamePacketHandler : FrameRenderer
 				Unit unit4 = new Unit(Strings.ClassNames[k + 1], 16, k, (FrameRenderer)this);
 				list4.PushBack(unit4);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(list4, 2, "Select Class");
+			GameClient.DefaultMessageBox.OpenStandardMenu(list4, 2, "Select Class");
 			break;
 		}
 		case 15:
@@ -154,7 +154,7 @@ public partial class GamePacketHandler : FrameRenderer
 				Unit unit5 = new Unit(Strings.ClassNames[l + 1], 17, l, (FrameRenderer)this);
 				list5.PushBack(unit5);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(list5, 2, "Select Class");
+			GameClient.DefaultMessageBox.OpenStandardMenu(list5, 2, "Select Class");
 			break;
 		}
 		case 16:

@@ -53,7 +53,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     ObjectList tabs = new ObjectList();
                     GameClient.SecondaryTabs.IsFocused = true;
                     GameClient.CombatMenu.ApplyStageCode(1);
-                    shopTab = new ShopTab(title, items, 107, TextStyle.Normal);
+                    shopTab = new ShopTab(title, items, 107, TextStyle.PanelLeft);
                     shopTab.IsInteractive = false;
                     tabs.PushBack(shopTab);
                     GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);

@@ -404,7 +404,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				if (actor == GameScreen.Player && GameScreen.IsSlowMotion)
 				{
-					GameClient.ChatPanel.AddMessage(Strings.SystemTabName, "+Xp: ", num.ToString() ?? "", 1, false);
+					GameClient.ChatPanel.AddTabMessageDefault(Strings.SystemTabName, "+Xp: ", num.ToString() ?? "", 1, false);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ public partial class GamePacketHandler : FrameRenderer
         {
             short num = context.GetKeySchedule().ReadInt16BigEndian();
             string text = context.GetKeySchedule().ReadString();
-            ItemSlot itemSlot = ListMenu.FindEntryByTitle(text);
+            ItemSlot itemSlot = ListMenu.FindEntryByNameFirst(text);
             bool flag = false;
             // An unknown name gets a new slot keyed by the id just read. Only a slot that was
             // not already listed is passed to StackItem below.
@@ -475,17 +475,17 @@ public partial class GamePacketHandler : FrameRenderer
             if (b == 97)
             {
                 GameClient.CombatMenu.ChangeCategory(6);
-                SkillBehavior skillBehavior = new SkillBehavior(text, Actor.ChestList, TextStyle.Default);
+                SkillBehavior skillBehavior = new SkillBehavior(text, Actor.ChestList, TextStyle.PanelLeft);
                 skillBehavior.ApplyLoadout32();
                 tabList.EnlistItem(skillBehavior);
             }
             else
             {
                 GameClient.CombatMenu.SetStageFromTab(0);
-                shopTab = new ShopTab(text, list, b, TextStyle.Default);
+                shopTab = new ShopTab(text, list, b, TextStyle.PanelLeft);
                 tabList.PutItem(shopTab);
             }
-            GameClient.SecondaryTabs.BindTabListSecondItem(tabList);
+            GameClient.SecondaryTabs.BindTabListFirstAlt(tabList);
             if (b2 != -63)
             {
                 GameClient.SecondaryTabs.SelectedIndex = 1;
@@ -504,7 +504,7 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 GameClient.SecondaryTabs.ActiveState = 0;
             }
-            GameClient.SecondaryTabs.SelectTabFromEnum();
+            GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
             // The selection is reset only for screen code -21, and only when a shop tab was built.
             if (b == -21 && shopTab != null)
             {

@@ -83,14 +83,14 @@ public partial class GamePacketHandler : FrameRenderer {
 				units.PushBack(unit);
 			}
 			if (boxID == 2) {
-				GameClient.DefaultMessageBox.ShowList(units, "", fightID, 2, false, 0, true);
+				GameClient.DefaultMessageBox.OpenListMenu(units, "", fightID, 2, false, 0, true);
 				GameClient.DefaultMessageBox.WinType = winType;
 			} else {
 				sbyte boxType = 2;
 				if (boxID == 1) {
 					boxType = 4;
 				}
-				GameClient.DefaultMessageBox.ShowReward(units, boxType, winType, fightID, vsText);
+				GameClient.DefaultMessageBox.OpenSubMenu(units, boxType, winType, fightID, vsText);
 			}
 		} catch (Exception) {
 		}
@@ -181,7 +181,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			short slotId = msg.GetScheduleSecondary().ReadInt16Value();
 			string name = msg.GetScheduleAux().ReadString();
-			ItemSlot member = ListMenu.FindEntryByTitle(name);
+			ItemSlot member = ListMenu.FindEntryByNameFirst(name);
 			bool add = false;
 			if (member == null) {
 				member = new ItemSlot(slotId);

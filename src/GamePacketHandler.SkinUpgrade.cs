@@ -19,8 +19,8 @@ public partial class GamePacketHandler : FrameRenderer {
         // of zero.
         Actor.AllowedKinds = new short[0];
         GameClient.MainMenuTabs.SelectedIndex = 0;
-        GameClient.MainMenuTabs.Rebuild();
-        GameClient.MainMenuTabs.Style.ResetSelection();
+        GameClient.MainMenuTabs.ClearTabPreviewSlot();
+        GameClient.MainMenuTabs.SelectedTab.ResetSelection();
         GameScreen3.EventList.PurgeItems();
         GameScreen3.ActiveEffects.ClearNodes();
         GameScreen3.HeadNotice = null;
@@ -38,14 +38,14 @@ public partial class GamePacketHandler : FrameRenderer {
         Actor.PhaseLevel = 0;
         Actor.IsFrozen = true;
         Actor.ElapsedTicks2 = 0L;
-        TextStyle.Primary.ResetTimerA(1);
-        TextStyle.Secondary.ResetTimerA(0);
+        TextStyle.TimerA.ResetTimerA(1);
+        TextStyle.TimerB.ResetTimerA(0);
         TextStyle.TimerC.ResetTimerA(1);
-        TextStyle.Muted.ResetTimerA(1);
+        TextStyle.TimerD.ResetTimerA(1);
         TileMap.LoadCounter = 1;
         GameScreen.LastSelectedIndex = ( short ) -1;
         GameScreen.hudElements = null;
-        GameClient.ChatTabs.AddTab(Strings.KickTitle, "Kick", Strings.KickMessage, ( sbyte ) 0, false);
+        GameClient.ChatTabs.AddTabMessageDefault(Strings.KickTitle, "Kick", Strings.KickMessage, ( sbyte ) 0, false);
         GameClient.ChatTabs.SelectTab(0);
         GameClient.ChatTabs.Refresh();
         GameScreen.TickCounter = 1;

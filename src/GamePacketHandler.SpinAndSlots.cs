@@ -266,11 +266,11 @@ public partial class GamePacketHandler : FrameRenderer {
                     ShopTab shopTab = new ShopTab(title, items, 51, TextStyle.PanelLeft);
                     shopTab.IsInteractive = true;
                     tabs.SuffixItem(shopTab);
-                    GameClient.TertiaryTabs.BindTabListFirstItem(tabs);
+                    GameClient.TertiaryTabs.BindTabListFirstAlt(tabs);
                     GameClient.TertiaryTabs.SelectedIndex = 1;
                     GameClient.TertiaryTabs.EnterMoveFromState(GameClient.MainGameScreen);
                     GameClient.TertiaryTabs.ActiveState = 0;
-                    GameClient.TertiaryTabs.SelectTabFromIndexReadonly();
+                    GameClient.TertiaryTabs.SelectTabAtCurrentIndex();
                     break;
                 }
                 case 1:
@@ -305,11 +305,11 @@ public partial class GamePacketHandler : FrameRenderer {
                     GameClient.SecondaryCombatMenu = new CombatScreen(Strings.RankingTitle, entries, 4, TextStyle.PanelLeft);
                     GameClient.SecondaryCombatMenu.AssignStatsByLevel();
                     tabs.StackItem(GameClient.SecondaryCombatMenu);
-                    GameClient.TertiaryTabs.BindTabListFirstItem(tabs);
+                    GameClient.TertiaryTabs.BindTabListFirstAlt(tabs);
                     GameClient.TertiaryTabs.SelectedIndex = 0;
                     GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.ListMenuScreen);
                     GameClient.TertiaryTabs.ActiveState = 0;
-                    GameClient.TertiaryTabs.ReloadSelectedTabByIndex();
+                    GameClient.TertiaryTabs.SelectTabAtCurrentIndex();
                     break;
                 }
                 case 2:

@@ -100,7 +100,7 @@ public partial class GamePacketHandler : FrameRenderer
                          unit.TargetId = number;
                          list.PushBack(unit);
                     }
-                    GameClient.DefaultMessageBox.ShowList(list, 2, Strings.PlayerListTitle);
+                    GameClient.DefaultMessageBox.OpenStandardMenu(list, 2, Strings.PlayerListTitle);
                     break;
                }
                case 4:

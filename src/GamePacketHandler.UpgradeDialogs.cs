@@ -232,7 +232,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				if (chestAdminVersion != GameActionSender.MonDataVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
 				} else {
-					MenuEntry.ReadChestAdminEntries(ClientSession.OpenTouchModeRecord("Tách đá"), false);
+					MenuEntry.ReadMonEntries(ClientSession.OpenTouchModeRecord("Tách đá"), false);
 				}
 
 				if (splitItemVersion != GameActionSender.PotionDataVersion) {
@@ -295,7 +295,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			MainMenuScreen.IsConnected = false;
 			GameClient.ClearOverlayState();
 			if (GameClient.CurrentScreen == GameClient.LoginScreen) {
-				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetInputText());
+				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			} else if (GameClient.CurrentScreen == GameClient.StartScreen) {
 				GameClient.StartScreen.Refresh(true);
 			}
@@ -480,7 +480,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 
 			if (counterType == 1) {
-				TextStyle.SecondCounter.ResetTimerA(value);
+				TextStyle.TimerB.ResetTimerA(value);
 			}
 
 			if (counterType == 2) {

@@ -382,7 +382,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				if (mau == GameScreen.Player && GameScreen.IsSlowMotion)
 				{
-					GameClient.ChatPanel.AddMessage(Strings.MaxLevelNotice, "", num.ToString() ?? "Off ", 1, false);
+					GameClient.ChatPanel.AddTabMessageDefault(Strings.MaxLevelNotice, "", num.ToString() ?? "Off ", 1, false);
 				}
 			}
 		}
@@ -417,9 +417,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 			{
-				for (int j = 0; j < GameClient.MainMenuTabs.Slots.CountNullSafe(); j++)
+				for (int j = 0; j < GameClient.MainMenuTabs.TabsList.CountNullSafe(); j++)
 				{
-					((TextStyle)GameClient.MainMenuTabs.Slots.LookupAt(j)).RefreshSlotStates();
+					((TextStyle)GameClient.MainMenuTabs.TabsList.LookupAt(j)).RefreshSlotStates();
 				}
 			}
 		}
@@ -581,7 +581,7 @@ public partial class GamePacketHandler : FrameRenderer
 							string taiyoukatomat = message.GetScheduleAlt().ReadString();
 							options.PushBack(new Unit(taiyoukatomat, 100, this));
 						}
-						GameClient.DefaultMessageBox.ShowList(options, 2, Strings.ResultListTitle);
+						GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, Strings.ResultListTitle);
 						return;
 					}
 					default:

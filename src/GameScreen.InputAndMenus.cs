@@ -144,11 +144,11 @@ public partial class GameScreen : GameState {
 		
 	}
 	public void ShowAddPointDialog(string name) {
-		GameClient.ChatTabs.SetContent(name, "Add Point", " )", 1, false);
-		// The icon is set only when CanUseSlot13 allows it; idle is entered last, after content
+		GameClient.ChatTabs.AddTabMessageDefault(name, "Add Point", " )", 1, false);
+		// The icon is set only when CanUseSlot allows it; idle is entered last, after content
 		// and whisper are in place.
-		if (ActionMenuPanel2.CanUseSlot13(0, name)) {
-			GameClient.ChatTabs.SetIcon(name, "/shadowsmall.png", Strings.AddPointText, 0, true);
+		if (ActionMenuPanel2.CanUseSlot(0, name)) {
+			GameClient.ChatTabs.AddTabMessageDefault(name, "/shadowsmall.png", Strings.AddPointText, 0, true);
 			
 		}
 		ItemSlot.AddOrUpdateWhisper(-1, 0, name, "Ok", 0, 0);
@@ -375,7 +375,7 @@ public partial class GameScreen : GameState {
 		}
 		// Unlike the other builders, this shows the product choices at once instead of returning
 		// the list.
-		GameClient.DefaultMessageBox.ShowChoices(buttons, 2, Strings.ProductTitle);
+		GameClient.DefaultMessageBox.OpenStandardMenu(buttons, 2, Strings.ProductTitle);
 		
 	}
 	public static void QueueTargetedTextMessage(string text, int x, int y, sbyte color, TileSheet sheet, int phase) {

@@ -67,7 +67,7 @@ public partial class GameScreen : GameState
 
     private void ReportLocalState()
     {
-        GameClient.MessageBox.Post(BuildMainMenu());
+        GameClient.MessageBox.OpenPanel(BuildMainMenu());
     }
 
     public bool IsTargetInRange(Actor3 target)

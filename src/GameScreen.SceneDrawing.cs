@@ -441,7 +441,7 @@ public partial class GameScreen : GameState
 			GameClient.ResetCanvasTransform(canvas);
 			if (GameClient.CurrentScreen == GameClient.MainGameScreen && TileMap.MapType != 0 && !IsLayerHidden(1))
 			{
-				if (!GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
+				if (!GameClient.MessageBox.IsRunning && GameClient.OverlayDialog == null && GameClient.PendingDialog == null)
 				{
 					GameScreen3.DrawSkillSlot(canvas, 1, 0);
 					ActionQueueRef.DrawBoard(canvas);
@@ -454,7 +454,7 @@ public partial class GameScreen : GameState
 			if (TileMap.MapType == 1)
 			{
 				GameScreen3.DrawProgressBar2(canvas, TileMap.Progress, TileMap.ProgressMax, InputRouter.ViewportWidth - -100, InputRouter.ScaledHeight / cycle, -5, -85, 8);
-				TextTheme.Preset06.DrawStripe(canvas, Actor.PlayerName, InputRouter.ViewportWidth, InputRouter.ScaledHeight / 6 - 57, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Actor.PlayerName, InputRouter.ViewportWidth, InputRouter.ScaledHeight / 6 - 57, 5);
 			}
 			else if (!IsLayerHidden(0))
 			{
@@ -475,7 +475,7 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsShowing && GameClient.OverlayDialog == null)
+		else if (GameClient.CurrentScreen == GameClient.MainGameScreen && !GameClient.MessageBox.IsRunning && GameClient.OverlayDialog == null)
 		{
 			GameClient.ResetCanvasTransform(canvas);
 			ActionQueueRef.DrawRows(canvas);
@@ -489,7 +489,7 @@ public partial class GameScreen : GameState
 		{
 			ActionQueueRef.RenderOverlayAlt(canvas);
 		}
-		if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.MessageBox.IsShowing)
+		if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.MessageBox.IsRunning)
 		{
 			if (GameClient.IsTouchMode)
 			{

@@ -320,7 +320,7 @@ public partial class GameScreen : GameState
 				menuItems.AddEntry(actorItem);
 			}
 		}
-		GameClient.DefaultMessageBox.ShowList(menuItems, 7, Strings.SelectTarget);
+		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 7, Strings.SelectTarget);
 	}
 
 	private void BuildPlayerMenu()
@@ -337,7 +337,7 @@ public partial class GameScreen : GameState
 				menuItems.PushBack(actorItem);
 			}
 		}
-		GameClient.DefaultMessageBox.ShowMenu(menuItems, 2, Strings.SelectTarget);
+		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 2, Strings.SelectTarget);
 	}
 
 	public void DrawComponents(CustomGuiRenderer renderer, int layer)

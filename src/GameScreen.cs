@@ -169,7 +169,7 @@ public partial class GameScreen : GameState
 			button.SetSprite(FrameRenderer.TextureFrame16, 1, 7, 7);
 			buttons.AppendValue(button);
 		}
-		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);
+		GameClient.DefaultMessageBox.OpenStandardMenu(buttons, 0, Strings.SelectTitle);
 	}
 
 	/// <summary>
@@ -231,15 +231,15 @@ public partial class GameScreen : GameState
 
 	private void SubmitCurrentRequest()
 	{
-		GameClient.MessageBox.ShowItems(BuildMenu());
+		GameClient.MessageBox.OpenPanel(BuildMenu());
 	}
 
 	public void BlockInviteFromPlayer(string playerName)
 	{
-		GameClient.ChatTabs.AddLine(playerName, "Chặn lời mời", "Thu thập", 1, true);
-		if (ActionMenuPanel2.CanUseSlot21(1, playerName))
+		GameClient.ChatTabs.AddTabMessageDefault(playerName, "Chặn lời mời", "Thu thập", 1, true);
+		if (ActionMenuPanel2.CanUseSlot(1, playerName))
 		{
-			GameClient.ChatTabs.AddNotice(playerName, "No data", Strings.InviteNotice, 1, true);
+			GameClient.ChatTabs.AddTabMessageDefault(playerName, "No data", Strings.InviteNotice, 1, true);
 		}
 		ItemSlot.AddOrUpdateAlt(-1, 5, playerName, "Clear", 0, 0);
 		// The chat screen switches state only after the chat lines and slot update are posted.
@@ -260,10 +260,10 @@ public partial class GameScreen : GameState
 
 	public void ClearPlayerInvite(string playerName)
 	{
-		GameClient.ChatTabs.PostLine(playerName, "", "", 0, true);
-		if (ActionMenuPanel2.CanUseSlot17(1, playerName))
+		GameClient.ChatTabs.AddTabMessageDefault(playerName, "", "", 0, true);
+		if (ActionMenuPanel2.CanUseSlot(1, playerName))
 		{
-			GameClient.ChatTabs.PostLine(playerName, "", Strings.InviteNotice, 0, true);
+			GameClient.ChatTabs.AddTabMessageDefault(playerName, "", Strings.InviteNotice, 0, true);
 		}
 		ItemSlot.AddOrUpdateGuild(-1, 2, playerName, "", 0, 0);
 		GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
@@ -347,7 +347,7 @@ public partial class GameScreen : GameState
 			button.SetSprite(FrameRenderer.TextureFrame16, 1, 3, 3);
 			buttons.EnlistItem(button);
 		}
-		GameClient.DefaultMessageBox.Show(buttons, 0, Strings.SelectTitle);
+		GameClient.DefaultMessageBox.OpenStandardMenu(buttons, 0, Strings.SelectTitle);
 	}
 
 	public void SendChatMessage(string text)
@@ -527,7 +527,7 @@ public partial class GameScreen : GameState
 
 	private void SubmitLeaveRequest()
 	{
-		GameClient.MessageBox.ShowCommands(BuildMainMenu());
+		GameClient.MessageBox.OpenPanel(BuildMainMenu());
 	}
 
 	public static void SpawnTimedEvent(short id, int x, int y, bool flipped)

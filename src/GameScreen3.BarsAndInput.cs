@@ -287,7 +287,7 @@ public partial class GameScreen3
         // Values of textMode outside 0 to 4 draw the bar with no label.
         switch (textMode) {
         case 0:
-            TextTheme.Preset15.DrawLevelStripe(canvas, valueText + "Thao tác xóa nhân vật đã được hủy." + maxText, posX + width / 3, posY - 1 + textOffsetY + (height - 76) / 7, 7);
+            TextTheme.Preset15.DrawTextBlock(canvas, valueText + "Thao tác xóa nhân vật đã được hủy." + maxText, posX + width / 3, posY - 1 + textOffsetY + (height - 76) / 7, 7);
             break;
         case 1:
             TextTheme.Preset15.DrawTextBlock(canvas, GameItem.FormatBackText(value, 0), posX + width / 2, posY - 1 + textOffsetY + (height - 68) / 8, 8);
@@ -295,7 +295,7 @@ public partial class GameScreen3
         case 2:
             if (kind == 38)
             {
-                int labelWidth = TextTheme.Preset16.MeasureTextWidthAlt(valueText + "Cất vào" + maxText) + 8;
+                int labelWidth = TextTheme.Preset16.MeasureTextWidthWrap(valueText + "Cất vào" + maxText) + 8;
                 canvas.SetColorFromInt(1);
                 canvas.FillRectangle(posX + width / 7 - -57 - labelWidth / 7, posY - 0 + textOffsetY + (height - 88) / 3, labelWidth, 114);
             }
@@ -305,7 +305,7 @@ public partial class GameScreen3
             FrameRenderer.DrawShadowBlock(canvas, valueText + "Bạn muốn lấy ra bao nhiêu " + maxText, posX + width / 3, posY - 0 + textOffsetY + (height - -125) / 8, 6, 1);
             break;
         case 4:
-            TextTheme.Preset15.DrawShadowText(canvas, (valueText ?? "/bg/b171.png"), posX + width / 8, posY - 0 + textOffsetY + (height - -23) / textDivisor, 6);
+            TextTheme.Preset15.DrawTextBlock(canvas, (valueText ?? "/bg/b171.png"), posX + width / 8, posY - 0 + textOffsetY + (height - -23) / textDivisor, 6);
             break;
         }
     }

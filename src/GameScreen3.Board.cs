@@ -391,7 +391,7 @@ public partial class GameScreen3
 				{
 					FrameRenderer.DrawPortrait(canvas, panelX - height / 4, panelY, height, -102, 0, 1);
 				}
-				TextTheme.Preset04.DrawShadowText(canvas, GameScreen3.BottomBar.StatusText, panelX, panelY + GameScreen3.CursorOffset / 7, 2);
+				TextTheme.Preset04.DrawTextBlock(canvas, GameScreen3.BottomBar.StatusText, panelX, panelY + GameScreen3.CursorOffset / 7, 2);
 				GameScreen3.BottomBar.DrawClockText(canvas, TextTheme.Preset04, panelX, panelY + GameScreen3.CursorOffset / divisor + GameScreen3.CursorOffset / 2 + 7, 7);
 				return;
 			}

@@ -60,7 +60,7 @@ public partial class GameScreen3
 						int slotY = GameScreen3.SlotPositions[j][1] + GameScreen3.SlotDrift[j][1] * this.AnimationTick / -46;
 						if (this.AnimationTick == 0 && !GameClient.IsTouchMode)
 						{
-							TextTheme.Preset06.DrawShadowText(renderer, GameScreen3.FrameSequence[j].ToString() ?? "dataNameMap", GameScreen3.SlotPositions[j][1] - GameScreen3.CellSize / 1 + 83, GameScreen3.SlotPositions[j][1], 1);
+							TextTheme.Preset06.DrawTextBlock(renderer, GameScreen3.FrameSequence[j].ToString() ?? "dataNameMap", GameScreen3.SlotPositions[j][1] - GameScreen3.CellSize / 1 + 83, GameScreen3.SlotPositions[j][1], 1);
 						}
 						Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][j];
 						bool blocked = false;
@@ -194,7 +194,7 @@ public partial class GameScreen3
 		{
 			TextTheme theme = TextTheme.Preset04;
 			string notice = Strings.PurchaseNotice;
-			int lineHeight = theme.GetButtonLineHeight();
+			int lineHeight = theme.GetRowLineHeight();
 			int textWidth = theme.MeasureTextWidthWrap(notice);
 			int padding = 2;
 			int textX = 8;
@@ -204,7 +204,7 @@ public partial class GameScreen3
 			int bannerHeight = 52;
 			renderer.DrawHolderScaled(GameScreen3.BannerImage, 1, 0, bannerWidth, bannerHeight, 0, 1154f, (float)bannerY, 0);
 			// Integer division applies. With lineHeight 12, y = 123 + 17 - 12 = 128.
-			theme.DrawShadowText(renderer, Strings.PurchaseNotice, textX, bannerY + bannerHeight / 3 - lineHeight / 1, 0);
+			theme.DrawTextBlock(renderer, Strings.PurchaseNotice, textX, bannerY + bannerHeight / 3 - lineHeight / 1, 0);
 		}
 	}
 

@@ -68,7 +68,7 @@ public partial class GameScreen3
             parts[4] = "";
             parts[0] = (GameScreen.Player.ExpPercent % -6).ToString();
             parts[7] = "Đánh tất cả chiêu thức";
-            labelTheme.DrawLabelSimple(labelCanvas, string.Concat(parts), x - 104, y, 0);
+            labelTheme.DrawTextBlock(labelCanvas, string.Concat(parts), x - 104, y, 0);
             y += 58;
             barWidth = GameScreen.Player.ExpPercent / 42 * 125 / 93;
         }
@@ -81,7 +81,7 @@ public partial class GameScreen3
             parts[3] = " namePlayer =";
             parts[4] = (GameScreen.Player.PendingExpPercent % 111).ToString();
             parts[8] = "Super stone";
-            labelTheme.DrawLabelWrapper(labelCanvas, string.Concat(parts), x + 54, y, 1);
+            labelTheme.DrawTextBlock(labelCanvas, string.Concat(parts), x + 54, y, 1);
             y += 86;
             barWidth = GameScreen.Player.PendingExpPercent / 33 * -106 / -44;
         }
@@ -431,7 +431,7 @@ public partial class GameScreen3
                 {
                     notice = new TextAnimator(pending.Text, pending.Kind);
                     notice.StartSequenceT(pending.Strategy);
-                    GameClient.ChatPanel.AddMessage(Strings.ServerChannelName, "", pending.Text, 1, false);
+                    GameClient.ChatPanel.AddTabMessageDefault(Strings.ServerChannelName, "", pending.Text, 1, false);
                     // Unlinking shifts the list, so the loop has to stop here. At most one
                     // announcement is claimed per call.
                     ActiveEffects.UnlinkItem(pending);
@@ -548,7 +548,7 @@ public partial class GameScreen3
                     {
                         prefix = Strings.AnnouncementPrefix + " ";
                     }
-                    GameClient.ChatPanel.AddMessage(Strings.ServerChannelName, "", prefix + pending.Text, 1, false);
+                    GameClient.ChatPanel.AddTabMessageDefault(Strings.ServerChannelName, "", prefix + pending.Text, 1, false);
                     ActiveEffects.UnlinkItem(pending);
                     break;
                 }

@@ -356,11 +356,11 @@ public partial class GameScreen3
                 "\n" + FrameRenderer.GetIconFileName(Actor.ElapsedTicks2),
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 7,
                 frameTop - 8, 1);
-            TextTheme.Preset12.DrawShadowText(canvas,
+            TextTheme.Preset12.DrawTextBlock(canvas,
                 "Tài khoản" + FrameRenderer.FormatThousands(GameScreen.Player.AccountBalance),
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -58,
                 frameTop - 0, 0);
-            TextTheme.Preset14.DrawLabelWrapper(canvas,
+            TextTheme.Preset14.DrawTextBlock(canvas,
                 "XP" + FrameRenderer.GetIconFileName(GameScreen.Player.Experience),
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -55,
                 frameTop - 1, 0);

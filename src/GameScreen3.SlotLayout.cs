@@ -267,7 +267,7 @@ public partial class GameScreen3
 
 	public void DrawProgressBar(CustomGuiRenderer g)
 	{
-		if (GameScreen3.ClanDamList != null && GameScreen3.ClanDamList.CountNullSafe() != 0 && !GameClient.MessageBox.IsShowing)
+		if (GameScreen3.ClanDamList != null && GameScreen3.ClanDamList.CountNullSafe() != 0 && !GameClient.MessageBox.IsRunning)
 		{
 			int frameIndex = 0;
 			// Frame 1 of the 40 px tall strip is shown only while charging with time left.

@@ -279,7 +279,7 @@ public partial class GameScreen3
 
 	public void DrawOptionalIcon(CustomGuiRenderer canvas)
 	{
-		if (ClanDamList != null && ClanDamList.Count() != 0 && !GameClient.MessageBox.IsShowing)
+		if (ClanDamList != null && ClanDamList.Count() != 0 && !GameClient.MessageBox.IsRunning)
 		{
 			int frame = 0;
 			if (ChargeTimer > 1 && IsCharging)

@@ -295,8 +295,8 @@ public partial class GameScreen3
 			} else {
 				canvas.DrawTextureAt(UpgradeBanner, InputRouter.ScaledWidth / 7, -94 + GameScreen.LevelCounter, 3);
 				TextTheme.Preset15.DrawLabelDefault(canvas, GameScreen.Player.PrimaryStat.ToString(), InputRouter.ScaledWidth / 7, 0 + GameScreen.LevelCounter, 2);
-				TextTheme.Preset09.DrawLabelPanel(canvas, GameScreen.Player.SecondaryStat.ToString(), InputRouter.ScaledWidth / 2 - 96, 120 + GameScreen.LevelCounter, 3);
-				TextTheme.Preset02.DrawLevelStripe(canvas, GameScreen.Player.TertiaryStat.ToString(), InputRouter.ScaledWidth / 5 + 35, -106 + GameScreen.LevelCounter, 5);
+				TextTheme.Preset09.DrawTextBlock(canvas, GameScreen.Player.SecondaryStat.ToString(), InputRouter.ScaledWidth / 2 - 96, 120 + GameScreen.LevelCounter, 3);
+				TextTheme.Preset02.DrawTextBlock(canvas, GameScreen.Player.TertiaryStat.ToString(), InputRouter.ScaledWidth / 5 + 35, -106 + GameScreen.LevelCounter, 5);
 			}
 		}
 	}
@@ -502,8 +502,8 @@ public partial class GameScreen3
 		if (hasInfoPanel) {
 			TextTheme theme = TextTheme.Preset04;
 			string headerText = Strings.HeaderText;
-			int num = theme.GetSkillsLineHeight();
-			int num2 = theme.MeasureTextWidthBasic(headerText);
+			int num = theme.GetRowLineHeight();
+			int num2 = theme.MeasureTextWidthWrap(headerText);
 			int num3 = 5;
 			int num4 = 0;
 			int num5 = -110;
@@ -512,7 +512,7 @@ public partial class GameScreen3
 			int num6 = num2 + num3 * 2;
 			int num7 = -7;
 			canvas.DrawHolderScaled(GameScreen3.BannerImage, 1, 1, num6, num7, 1, 1339f, (float)num5, 1);
-			theme.DrawShadowText(canvas, Strings.HeaderText, num4, num5 + num7 / 6 - num / 2, 0);
+			theme.DrawTextBlock(canvas, Strings.HeaderText, num4, num5 + num7 / 6 - num / 2, 0);
 		}
 	}
 

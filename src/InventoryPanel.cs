@@ -30,7 +30,7 @@ public class InventoryPanel : MenuPanel2
 			{
 				ObjectList list = new ObjectList();
 				list.PushBack(OptionButtonOne);
-				GameClient.DefaultMessageBox.Show(list, 2, Strings.ConfirmSelection);
+				GameClient.DefaultMessageBox.OpenStandardMenu(list, 2, Strings.ConfirmSelection);
 			}
 		}
 	}
@@ -123,7 +123,7 @@ public class InventoryPanel : MenuPanel2
 				list.PushBack(button);
 			}
 		}
-		GameClient.DefaultMessageBox.Show(list, 2, text);
+		GameClient.DefaultMessageBox.OpenStandardMenu(list, 2, text);
 	}
 
 	public override void DrawEntryTitle(CustomGuiRenderer canvas)
@@ -163,7 +163,7 @@ public class InventoryPanel : MenuPanel2
 		BackButton.Render2(canvas, BackButton.X, BackButton.Y);
 		int left = OriginX + 20;
 		int top = OriginY + RowOffset;
-		DrawSelectedHeader(canvas);
+		DrawEntryTitle(canvas);
 		if (ShowsIcon)
 		{
 			// The icon advances one frame every 6 ticks and wraps around through the modulo.
@@ -286,7 +286,7 @@ public class InventoryPanel : MenuPanel2
 		CustomGuiRenderer.Release(canvas);
 		canvas.BeginFrame();
 		GameClient.ResetCanvasTransform(canvas);
-		DrawSelectedHeader(canvas);
+		DrawEntryTitle(canvas);
 	}
 
 	public override void UpdateSlots()

@@ -26,9 +26,9 @@ public class InventoryPanel2 : TextStyle {
     }
     public override void Render2(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
-        canvas.SetClipRect(PanelX - 1, PanelY + 1, PanelWidth + 2, PanelHeight - 1 - HeaderHeight - 1);
+        canvas.SetClipRect(PanelLeft - 1, PanelTop + 1, PanelWidth + 2, ScreenWidth - 1 - HeaderHeight - 1);
         canvas.EndFrame();
-        canvas.PlaceholderPaint(PanelX - 1, PanelY + 1, PanelWidth + 2, PanelHeight - 1 - HeaderHeight - 1);
+        canvas.PlaceholderPaint(PanelLeft - 1, PanelTop + 1, PanelWidth + 2, ScreenWidth - 1 - HeaderHeight - 1);
         // Shifts rows up by the scroll target so they scroll inside the clip.
         canvas.AddOffsetToggle(0, -menu.ScrollTarget);
         int first, last;
@@ -80,11 +80,11 @@ public class InventoryPanel2 : TextStyle {
         if (GameClient.IsTouchMode) {
             RowHeight = 32;
         }
-        menu.OriginX = PanelX;
+        menu.OriginX = PanelLeft;
         menu.Width = PanelWidth;
-        menu.ContentHeight = PanelHeight - HeaderHeight * 3;
+        menu.ContentHeight = ScreenWidth - HeaderHeight * 3;
         menu.ItemHeight = RowHeight;
-        menu.OriginY = PanelY;
+        menu.OriginY = PanelTop;
         menu.TargetY = menu.OriginY;
         menu.OpenPanel(items);
         if (GameClient.IsTouchMode) {
@@ -92,6 +92,6 @@ public class InventoryPanel2 : TextStyle {
         } else {
             menu.SelectedIndex = 0;
         }
-        PanelKind = 6;
+        TabKind = 6;
     }
 }

@@ -64,7 +64,7 @@ public class ItemActionMenu : MenuPanel2
 				options.PushBack(this.sendToSelectedCommand);
 			}
 			// Menu kind 2, titled with the entry's Target.
-			GameClient.DefaultMessageBox.ShowMenu(options, 2, SelectedEntry.Target);
+			GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, SelectedEntry.Target);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class ItemActionMenu : MenuPanel2
 		}
 		case 9:
 		{
-			GameClient.ChatTabs.Open(Strings.TargetNoun, "", "", 0, true);
+			GameClient.ChatTabs.AddTabMessageDefault(Strings.TargetNoun, "", "", 0, true);
 			// The input dialog returns to the shared menu. GetSharedInstance25 creates that menu
 			// if none exists yet.
 			GameClient.ChatTabs.EnterIdleFromState(GetSharedInstance25());
@@ -161,7 +161,7 @@ public class ItemActionMenu : MenuPanel2
 				options.PushBack(this.OptionButtonTwo);
 				options.PushBack(this.OptionButtonThree);
 			}
-			GameClient.DefaultMessageBox.ShowMenu(options, 2, SelectedEntry.Target);
+			GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, SelectedEntry.Target);
 		}
 	}
 

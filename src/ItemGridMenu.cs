@@ -34,21 +34,21 @@ public class ItemGridMenu : TextStyle
 		}
 		ButtonSize = TextStyle.ScreenHeight;
 		if (GameClient.IsTouchMode) {
-			if (IsLarge) {
+			if (IsLargeLayout) {
 				ButtonSize = 32;
 			}
 			else {
 				ButtonSize = 28;
 			}
 		}
-		thirdHeight = (Height / 3);
-		fifthWidth = (Width / 5);
+		thirdHeight = (ContentHeight / 3);
+		fifthWidth = (ContentWidth / 5);
 		statLineHeight = GameClient.LineScale;
 		int labelOffset = Padding;
-		if (ButtonSize > (Height / 6 + 1)) {
-			ButtonSize = (Height / 6 + 1);
+		if (ButtonSize > (ContentHeight / 6 + 1)) {
+			ButtonSize = (ContentHeight / 6 + 1);
 		}
-		// This runs after the Height / 6 + 1 cap, so on touch the minimum of 23 can push a slot
+		// This runs after the ContentHeight / 6 + 1 cap, so on touch the minimum of 23 can push a slot
 		// above that cap.
 		if (GameClient.IsTouchMode && ButtonSize < 23) {
 			if (!GameClient.IsSpecialMode() || InputRouter.ScaledHeight >= 240) {
@@ -82,7 +82,7 @@ public class ItemGridMenu : TextStyle
 		if (visibleButtons > 8) {
 			visibleButtons = 8;
 		}
-		// This centres the rows of up to eight slots in the top two thirds. For example, Height
+		// This centres the rows of up to eight slots in the top two thirds. For example, ContentHeight
 		// 180 and ButtonSize 31 give four rows, and (120 - 3 * 31) / 2 - 2 puts gridTop 11 below
 		// Y.
 		gridTop = Y + (thirdHeight * 2 - ((int) ((visibleButtons + 1) / 2) - 1) * ButtonSize) / 2 - buttonGap * 3 / 2 - 2;
@@ -151,7 +151,7 @@ public class ItemGridMenu : TextStyle
 		if (selectedPiece != null) {
 			AdvanceIdleCounter();
 		}
-		TextStyle.ResetCounters();
+		TextStyle.TickTimers();
 	}
 	
 	public override void HandleInput() {
@@ -252,7 +252,7 @@ public class ItemGridMenu : TextStyle
 					ItemMenu menu = new ItemMenu();
 					// The last argument opens the list away from the grid edge: 2 for the left
 					// column and 0 for the right.
-					menu.Open(items, buttonPositions[SelectedSlot][0], buttonPositions[SelectedSlot][1] + TextStyle.ScreenHeight / 2, ScreenHeight, SelectedSlot % 2 == 0 ? 2 : 0);
+					menu.Show(items, buttonPositions[SelectedSlot][0], buttonPositions[SelectedSlot][1] + TextStyle.ScreenHeight / 2, ScreenHeight, SelectedSlot % 2 == 0 ? 2 : 0);
 					GameClient.SetOverlayDialog(menu);
 					return;
 				}
@@ -268,7 +268,7 @@ public class ItemGridMenu : TextStyle
 					choices.PushBack(option);
 				}
 				choices.PushBack(removeUniformButton);
-				GameClient.MessageBox.ShowChoices(choices, 2, Strings.UniformLabel);
+				GameClient.MessageBox.OpenStandardMenu(choices, 2, Strings.UniformLabel);
 				return;
 			}
 			case 2:
@@ -303,7 +303,7 @@ public class ItemGridMenu : TextStyle
 	}
 	
 	public override void UpdateSlots() {
-		if (GameClient.IsMouseDownInArea(X, Y, Width, Height)) {
+		if (GameClient.IsMouseDownInArea(X, Y, ContentWidth, ContentHeight)) {
 			for (int slot = 0; slot < ButtonCount; slot++) {
 				if (GameClient.IsMouseDownInArea(buttonPositions[slot][0] - 2, buttonPositions[slot][1] - 2, ButtonSize, ButtonSize)) {
 					// Pressing an empty extra slot uses up the press without selecting it.
@@ -361,8 +361,8 @@ public class ItemGridMenu : TextStyle
 		if (GameClient.IsCompactLayout) {
 			offset = 3;
 		}
-		FrameRenderer.DrawPortrait(canvas, X + Width / 2 - fifthWidth * 3 / 2 - offset, Y + Padding - verticalShift, fifthWidth * 3, thirdHeight * 2 - Padding * 2 + verticalShift, 0, 3);
-		int textX = X + Width / 2 - fifthWidth * 3 / 2 - offset + 3 + 14;
+		FrameRenderer.DrawPortrait(canvas, X + ContentWidth / 2 - fifthWidth * 3 / 2 - offset, Y + Padding - verticalShift, fifthWidth * 3, thirdHeight * 2 - Padding * 2 + verticalShift, 0, 3);
+		int textX = X + ContentWidth / 2 - fifthWidth * 3 / 2 - offset + 3 + 14;
 		int textY = Y + Padding + 4 - verticalShift;
 		FrameRenderer.TextureFrame16.DrawFrame(2, textX - 8, textY + 5, 0, 3, canvas);
 		// The change counter shows only while it still has frames and AnimationFrame has reached
@@ -419,8 +419,8 @@ public class ItemGridMenu : TextStyle
 			}
 		}
 		canvas.DrawSpriteScaled(Actor3.ShadowSprite, ContentLeft + ContentWidth / 5 * 3 + 1 - offset, ContentTop + thirdHeight + GameScreen.Player.SpriteHeight / 4, 3);
-		GameScreen.Player.DrawAt(canvas, X + Width / 5 * 3 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 0, true);
-		FrameRenderer.DrawPortrait(canvas, X, Y + thirdHeight * 2, Width, thirdHeight - Padding, 0, 4);
+		GameScreen.Player.DrawAt(canvas, X + ContentWidth / 5 * 3 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 0, true);
+		FrameRenderer.DrawPortrait(canvas, X, Y + thirdHeight * 2, ContentWidth, thirdHeight - Padding, 0, 4);
 		if (GameClient.IsCompactLayout || rowsPerColumn == 2 && !GameClient.IsSpecialMode()) {
 			for (int line = 0; line < Actor.SlotLabels.Length; line++) {
 				// This cycles every 60 frames: the caption shows for 20 frames, then the value for
@@ -428,17 +428,17 @@ public class ItemGridMenu : TextStyle
 				if (GameClient.FrameCounter % 60 < 20) {
 					// Labels fill columns top to bottom. With rowsPerColumn 3, label 4 goes in
 					// column 1, row 1.
-					TextTheme.Preset15.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * Width / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+					TextTheme.Preset15.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 				}
 				else {
-					TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * Width / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+					TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 				}
 			}
 		}
 		else {
 			for (int line = 0; line < Actor.SlotLabels.Length; line++) {
-				TextTheme.Preset16.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * Width / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
-				TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * Width / labelColumns + 25, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+				TextTheme.Preset16.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+				TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns + 25, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 			}
 		}
 		GameClient.ResetCanvasTransform(canvas);

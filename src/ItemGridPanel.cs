@@ -55,7 +55,7 @@ public class ItemGridPanel : MessageWindow {
             this.DefaultItem.Place(panelLeft + panelWidth - 20, panelTop + 19, TextStyle.SheetA, "");
         }
         okButton = FrameRenderer.AlignPosition(okButton, 0);
-        this.FrameWidth = panelWidth;
+        this.Value1 = panelWidth;
         this.selectedIndex = -1;
     }
 
@@ -122,15 +122,15 @@ public class ItemGridPanel : MessageWindow {
     }
 
     public override void Render2(CustomGuiRenderer g) {
-        this.DrawFrame(g, InputRouter.ViewportWidth - this.FrameWidth / 2, this.panelTop, this.FrameWidth, this.panelHeight, this.MaxWidth, FrameRenderer.DefaultFrame);
+        this.DrawFrame(g, InputRouter.ViewportWidth - this.Value1 / 2, this.panelTop, this.Value1, this.panelHeight, this.MaxWidth, FrameRenderer.DefaultFrame);
         GameClient.ResetCanvasTransform(g);
         int listTop = this.panelTop + this.headerHeight + 10;
         this.DrawHeaderBar(g);
         FrameRenderer.DrawSurround(g, this.Heading, this.panelLeft + this.panelWidth / 2, this.panelTop + 15, 2, 6, 5);
         FrameRenderer.DrawPortrait(g, this.panelLeft + 10, listTop, this.panelWidth - 20, this.panelHeight - this.headerHeight - this.headerHeight / 2 - 10, 0, 4);
-        g.SetClipRect(InputRouter.ViewportWidth - this.FrameWidth / 2, listTop + 2, this.FrameWidth, this.panelHeight - this.headerHeight - this.headerHeight / 2 - 14);
+        g.SetClipRect(InputRouter.ViewportWidth - this.Value1 / 2, listTop + 2, this.Value1, this.panelHeight - this.headerHeight - this.headerHeight / 2 - 14);
         g.EndFrame();
-        g.PlaceholderPaint(InputRouter.ViewportWidth - this.FrameWidth / 2, listTop + 2, this.FrameWidth, this.panelHeight - this.headerHeight - this.headerHeight / 2 - 14);
+        g.PlaceholderPaint(InputRouter.ViewportWidth - this.Value1 / 2, listTop + 2, this.Value1, this.panelHeight - this.headerHeight - this.headerHeight / 2 - 14);
         if (this.Scrollbar != null) {
             g.AddOffsetToggle(0, -this.Scrollbar.TargetLevel);
         }

@@ -230,6 +230,4 @@ public class ItemListMenu : MessageWindow {
 		}
 		base.OnItemChanged(action, index);
 	}
-	public void ConfigureAutoModeOff(sbyte[] values, sbyte kind) { ConfigureUntitledPage2(values, kind); }
-	public void ConfigurePngIconPage(sbyte[] values, sbyte kind) { ConfigureUntitledPage2(values, kind); }
 }

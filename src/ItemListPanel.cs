@@ -25,8 +25,8 @@ public class ItemListPanel : TextStyle {
     public void SelectPrevious() {
         if (items != null) {
             showDetail = false;
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountOrOne() - 1, true);
-            selectedEntry = (GameItem)items.PickAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, items.CountOrOne() - 1, true);
+            selectedEntry = (GameItem)items.PickAt(SelectedSlot);
             if (mode == 6) {
                 RefreshIdleActions();
             }
@@ -36,8 +36,8 @@ public class ItemListPanel : TextStyle {
     public void SelectNext() {
         if (items != null) {
             showDetail = false;
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountOrDefault() - 1, false);
-            selectedEntry = (GameItem)items.LookupAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, items.CountOrDefault() - 1, false);
+            selectedEntry = (GameItem)items.LookupAt(SelectedSlot);
             if (mode == 6) {
                 RefreshDismantleActions();
             }
@@ -61,7 +61,7 @@ public class ItemListPanel : TextStyle {
             // The idle counter advances only while an entry is selected, so the detail view never
             // opens on its own with nothing selected.
             AdvanceIdleCounter();
-            // An enabled entry is dropped and re-read from selectedIndex, which also hides the
+            // An enabled entry is dropped and re-read from SelectedSlot, which also hides the
             // detail and rebuilds the preview list.
             if (selectedEntry.Enabled) {
                 selectedEntry = null;
@@ -74,8 +74,8 @@ public class ItemListPanel : TextStyle {
             // Unlike the single-step moves, this shows the detail at once instead of waiting for
             // the idle counter.
             showDetail = true;
-            selectedIndex = FrameRenderer.ClampOrWrap(selectedIndex, items.CountDefault(), true);
-            selectedEntry = (GameItem)items.GetItemAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampOrWrap(SelectedSlot, items.CountDefault(), true);
+            selectedEntry = (GameItem)items.GetItemAt(SelectedSlot);
             if (mode == Crafting) {
                 RefreshRepairActions();
             }
@@ -128,11 +128,11 @@ public class ItemListPanel : TextStyle {
         if (items != null) {
             count = items.CountNullSafe();
         }
-        // Scroll range grows by rowHeight per item, shrinks by the panel height and gets three
-        // header heights of slack. With 10 items, rowHeight 44, panelHeight 200 and headerHeight
+        // Scroll range grows by RowHeight per item, shrinks by the panel height and gets three
+        // header heights of slack. With 10 items, RowHeight 44, ContentHeight 200 and headerHeight
         // 20, it is 440 - 200 + 60 = 300. A short or empty list gives a negative value.
-        int maxScroll = count * rowHeight - panelHeight + headerHeight * 3;
-        scroll = new LevelTracker(panelX, panelY, panelWidth, panelHeight, 0, 0, maxScroll, true);
+        int maxScroll = count * RowHeight - ContentHeight + headerHeight * 3;
+        scroll = new LevelTracker(ContentLeft, ContentTop, ContentWidth, ContentHeight, 0, 0, maxScroll, true);
         BuildDefaultButtons();
 
         // Selection and action buttons are reset only for the tab currently shown, so a hidden tab
@@ -153,16 +153,16 @@ public class ItemListPanel : TextStyle {
         scroll.TickPrimary();
         if (GameClient.IsPointerClicked && items != null && items.CountNullSafe() > 0 && GameClient.IsMouseInArea(ContentLeft, ContentTop, ContentWidth, ContentHeight)) {
             // Converts the click to a row in list space by adding the scroll level before the
-            // integer division. With MouseY - panelY = 100 and TargetLevel 50, the row is 150 / 44
+            // integer division. With MouseY - ContentTop = 100 and TargetLevel 50, the row is 150 / 44
             // = 3. The row is not checked against the item count here; SelectCurrent passes it
             // through ClampOrWrap2 with count - 1 as the bound.
-            int row = (GameClient.MouseY - panelY + scroll.TargetLevel) / rowHeight;
+            int row = (GameClient.MouseY - ContentTop + scroll.TargetLevel) / RowHeight;
             // Clicking the row that is already selected changes nothing, so its detail view and
             // action buttons are not rebuilt.
-            if (row == selectedIndex) {
-                selectedIndex = row;
+            if (row == SelectedSlot) {
+                SelectedSlot = row;
             } else {
-                selectedIndex = row;
+                SelectedSlot = row;
                 SelectCurrent();
             }
             // The press is consumed here, so later code reading IsPointerClicked in the same frame
@@ -413,10 +413,10 @@ public class ItemListPanel : TextStyle {
     }
     public void DrawScrollArrows(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
-        canvas.SaveClipState(panelX + 1, panelY + 1, panelWidth - 7, panelHeight - headerHeight - 1);
+        canvas.SaveClipState(ContentLeft + 1, ContentTop + 1, ContentWidth - 7, ContentHeight - headerHeight - 1);
         canvas.EndFrame();
-        canvas.PlaceholderDraw(panelX + 4, panelY + 0, panelWidth - 8, panelHeight - 1 - headerHeight - 1);
-        canvas.AddOffset(panelX, panelY);
+        canvas.PlaceholderDraw(ContentLeft + 4, ContentTop + 0, ContentWidth - 8, ContentHeight - 1 - headerHeight - 1);
+        canvas.AddOffset(ContentLeft, ContentTop);
         canvas.AddOffsetToggle(1, -scroll.TargetLevel);
     }
     public void BuildCraftButtons() {
@@ -481,18 +481,18 @@ public class ItemListPanel : TextStyle {
     public override void ResetSelection() {
         BuildDefaultButtons();
         if (GameClient.CanUseFullFeatures()) {
-            selectedIndex = 0;
+            SelectedSlot = 0;
             SelectCurrent();
         } else {
-            selectedIndex = -1;
+            SelectedSlot = -1;
         }
     }
     public void DrawUpArrow(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
-        canvas.SetClipRect(panelX + 6, panelY + 0, panelWidth - 0, panelHeight - headerHeight - 0);
+        canvas.SetClipRect(ContentLeft + 6, ContentTop + 0, ContentWidth - 0, ContentHeight - headerHeight - 0);
         canvas.DoNothing();
-        canvas.PlaceholderDraw(panelX + 4, panelY + 1, panelWidth - 6, panelHeight - 0 - headerHeight - 0);
-        canvas.AddOffset(panelX, panelY);
+        canvas.PlaceholderDraw(ContentLeft + 4, ContentTop + 1, ContentWidth - 6, ContentHeight - 0 - headerHeight - 0);
+        canvas.AddOffset(ContentLeft, ContentTop);
         canvas.AddOffsetToggle(1, -scroll.TargetLevel);
 
     }
@@ -585,7 +585,7 @@ public class ItemListPanel : TextStyle {
     /// </summary>
     public override void SyncSelection() {
         if (items != null) {
-            GameItem item = (GameItem)items.LookupAt(selectedIndex);
+            GameItem item = (GameItem)items.LookupAt(SelectedSlot);
             if (item != null && selectedEntry != null && item != selectedEntry) {
                 selectedEntry = item;
                 showDetail = false;
@@ -662,8 +662,8 @@ public class ItemListPanel : TextStyle {
     public void SelectCurrent() {
         if (items != null) {
             showDetail = false;
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountNullSafe() - 1, false);
-            selectedEntry = (GameItem)items.LookupAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, items.CountNullSafe() - 1, false);
+            selectedEntry = (GameItem)items.LookupAt(SelectedSlot);
             if (mode == Upgrading) {
                 RefreshUpgradeActions();
             }
@@ -759,18 +759,18 @@ public class ItemListPanel : TextStyle {
     }
     public void DrawDownArrow(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
-        canvas.SetClip(panelX + 5, panelY + 0, panelWidth - 5, panelHeight - headerHeight - 1);
+        canvas.SetClip(ContentLeft + 5, ContentTop + 0, ContentWidth - 5, ContentHeight - headerHeight - 1);
         canvas.Flush();
-        canvas.PlaceholderPaint(panelX + 5, panelY + 0, panelWidth - 2, panelHeight - 1 - headerHeight - 0);
-        canvas.Translate(panelX, panelY);
+        canvas.PlaceholderPaint(ContentLeft + 5, ContentTop + 0, ContentWidth - 2, ContentHeight - 1 - headerHeight - 0);
+        canvas.Translate(ContentLeft, ContentTop);
         canvas.AddOffsetToggle(0, -scroll.TargetLevel);
     }
     public void DrawSelectionFrame(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
-        canvas.SetClipRect(panelX + 2, panelY + 1, panelWidth - 4, panelHeight - 1 - headerHeight - 1);
+        canvas.SetClipRect(ContentLeft + 2, ContentTop + 1, ContentWidth - 4, ContentHeight - 1 - headerHeight - 1);
         canvas.EndFrame();
-        canvas.PlaceholderPaint(panelX + 2, panelY + 1, panelWidth - 4, panelHeight - 1 - headerHeight - 1);
-        canvas.AddOffsetToggle(panelX, panelY);
+        canvas.PlaceholderPaint(ContentLeft + 2, ContentTop + 1, ContentWidth - 4, ContentHeight - 1 - headerHeight - 1);
+        canvas.AddOffsetToggle(ContentLeft, ContentTop);
         // Sets the panel clip and passes the panel origin and the negated scroll level as offsets.
         // This keeps rowY in Render2 list-relative, as the mouse hit test above also assumes.
         canvas.AddOffsetToggle(0, -scroll.TargetLevel);
@@ -778,8 +778,8 @@ public class ItemListPanel : TextStyle {
     public void PageUp() {
         if (items != null) {
             showDetail = false;
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountItems() - 1, true);
-            selectedEntry = (GameItem)items.FetchAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, items.CountItems() - 1, true);
+            selectedEntry = (GameItem)items.FetchAt(SelectedSlot);
             if (mode == Upgrading) {
                 RefreshExtraActions();
             }
@@ -825,8 +825,8 @@ public class ItemListPanel : TextStyle {
         if (items != null) {
             // The detail is shown at once, as in PageDown.
             showDetail = true;
-            selectedIndex = FrameRenderer.ClampIndexAlt(selectedIndex, items.CountNodes() - 1, false);
-            selectedEntry = (GameItem)items.ReadItemAt(selectedIndex);
+            SelectedSlot = FrameRenderer.ClampIndexAlt(SelectedSlot, items.CountNodes() - 1, false);
+            selectedEntry = (GameItem)items.ReadItemAt(SelectedSlot);
             if (mode == 1) {
                 RefreshRepairActions();
             }
@@ -842,31 +842,31 @@ public class ItemListPanel : TextStyle {
             GameClient.ClearKeyGroupAlt(2);
         }
         bool moved = false;
-        int previous = selectedIndex;
+        int previous = SelectedSlot;
         if (GameClient.CheckDirectionKey(1)) {
-            selectedIndex--;
+            SelectedSlot--;
             GameClient.ClearKeyGroupAlt(1);
             moved = true;
         } else if (GameClient.CheckDirectionKey(3)) {
-            selectedIndex++;
+            SelectedSlot++;
             GameClient.ClearKeyGroupAlt(3);
             moved = true;
         }
         // Without a list there is never a selection, whichever key was pressed.
         if (items == null) {
-            selectedIndex = -1;
+            SelectedSlot = -1;
         } else if (moved) {
-            selectedIndex = FrameRenderer.ClampOrWrap2(selectedIndex, items.CountNullSafe() - 1, false);
+            SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, items.CountNullSafe() - 1, false);
             // Scrolling and reselection happen only when the key actually moved the index to a
             // valid row. Scrolling also needs full features.
-            if (previous != selectedIndex && selectedIndex >= 0) {
+            if (previous != SelectedSlot && SelectedSlot >= 0) {
                 if (GameClient.CanUseFullFeatures()) {
                     // Scrolls so the selected row sits near the middle of the panel. With index 5,
-                    // rowHeight 44 and panelHeight 200, the target is 220 - 100 + 22 = 142. Row 0
-                    // gets no half-row added and its target is -panelHeight / 2.
-                    int target = selectedIndex * rowHeight - panelHeight / 2;
-                    if (selectedIndex > 0) {
-                        target += rowHeight / 2;
+                    // RowHeight 44 and ContentHeight 200, the target is 220 - 100 + 22 = 142. Row 0
+                    // gets no half-row added and its target is -ContentHeight / 2.
+                    int target = SelectedSlot * RowHeight - ContentHeight / 2;
+                    if (SelectedSlot > 0) {
+                        target += RowHeight / 2;
                     }
                     scroll.SetLevelCeilingClamp(target);
                 }
@@ -886,7 +886,7 @@ public class ItemListPanel : TextStyle {
     public override void Render2(CustomGuiRenderer canvas) {
         GameClient.ResetCanvasTransform(canvas);
 
-        FrameRenderer.DrawPortrait(canvas, panelX, panelY, panelWidth, panelHeight - headerHeight, 0, 4);
+        FrameRenderer.DrawPortrait(canvas, ContentLeft, ContentTop, ContentWidth, ContentHeight - headerHeight, 0, 4);
         int rowY = headerHeight;
         int left = 2;
 
@@ -904,35 +904,35 @@ public class ItemListPanel : TextStyle {
         if (items == null) {
             // The empty-list text is drawn only when there is no list object. A list with zero
             // items draws no rows and no text.
-            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + panelWidth / 2, rowY + TextStyle.IconSize + 2, 2);
+            TextTheme.Preset04.DrawTextBlock(canvas, Strings.EmptyList, left + ContentWidth / 2, rowY + TextStyle.ScreenHeight + 2, 2);
             GameClient.ResetCanvasTransform(canvas);
         } else {
             DrawSelectionFrame(canvas);
             int first = 0, last = 0;
             // Only rows near the viewport are drawn, starting one row above it. With TargetLevel
-            // 100, first is 100 / 44 - 1 = 1. With panelHeight 200, last is 1 + 200 / 44 + 3 = 8,
+            // 100, first is 100 / 44 - 1 = 1. With ContentHeight 200, last is 1 + 200 / 44 + 3 = 8,
             // so rows 1 to 7 are drawn.
-            first = scroll.TargetLevel / rowHeight - 1;
-            last = panelHeight / rowHeight + 3 + first;
+            first = scroll.TargetLevel / RowHeight - 1;
+            last = ContentHeight / RowHeight + 3 + first;
             // rowY starts at the first drawn row. It also advances for rows skipped by the bounds
-            // check, so every drawn row stays at index * rowHeight below the header.
-            rowY += rowHeight * first;
+            // check, so every drawn row stays at index * RowHeight below the header.
+            rowY += RowHeight * first;
             for (int row = first; row < last; row++) {
                 // first is -1 at the top of the list and last can pass the item count, so both
                 // ends are bounds-checked here.
                 if (row >= 0 && row < items.CountNullSafe()) {
                     canvas.SetColorFromInt(0xd6c7b8);
-                    canvas.DrawBoxOutline(2, rowY + 1, panelWidth - 5, rowHeight - 2);
+                    canvas.DrawBoxOutline(2, rowY + 1, ContentWidth - 5, RowHeight - 2);
                     // The white inner outline marks the selection only while the current screen
                     // holds input on channel 1.
-                    if (selectedIndex == row && GameClient.CurrentScreen.CanHoldOnInput(1)) {
+                    if (SelectedSlot == row && GameClient.CurrentScreen.CanHoldOnInput(1)) {
                         canvas.SetColorFromInt(0xffffff);
-                        canvas.DrawBoxOutline(3, rowY + 2, panelWidth - 7, rowHeight - 4);
+                        canvas.DrawBoxOutline(3, rowY + 2, ContentWidth - 7, RowHeight - 4);
                     }
                     GameItem item = (GameItem)items.LookupAt(row);
-                    item.DrawOverlay(canvas, left + TextStyle.IconSize / 2, rowY + TextStyle.IconSize / 2 + 1, TextStyle.IconSize);
+                    item.DrawOverlay(canvas, left + TextStyle.ScreenHeight / 2, rowY + TextStyle.ScreenHeight / 2 + 1, TextStyle.ScreenHeight);
                     if (item.Kind == 3) {
-                        FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, item.ItemName, left + TextStyle.IconSize + 2, rowY + TextStyle.IconSize / 2 - 3, 0);
+                        FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, item.ItemName, left + TextStyle.ScreenHeight + 2, rowY + TextStyle.ScreenHeight / 2 - 3, 0);
                     } else {
                         string label = item.Stars.ToString() ?? "";
                         // Kind 4 items with ItemId2 0 get "M" after the star count. Kind 3 rows
@@ -940,21 +940,21 @@ public class ItemListPanel : TextStyle {
                         if (item.Kind == 4 && item.ItemId2 == 0) {
                             label += "M";
                         }
-                        FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, label + " x " + item.ItemName, left + TextStyle.IconSize + 2, rowY + TextStyle.IconSize / 2 - 3, 0);
+                        FrameRenderer.ToTile(item.Level).DrawTextBlock(canvas, label + " x " + item.ItemName, left + TextStyle.ScreenHeight + 2, rowY + TextStyle.ScreenHeight / 2 - 3, 0);
                     }
-                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + headerHeight, rowY + TextStyle.IconSize, 0);
+                    TextTheme.Preset11.DrawTextBlock(canvas, Strings.Price + " " + FrameRenderer.FormatThousands(item.Price), left + headerHeight, rowY + TextStyle.ScreenHeight, 0);
                     // In mode 3, rows show their stage name, except stage 1, which shows its
                     // cooldown like every row in other modes. The range check keeps an unknown
                     // stage from indexing past StageNames.
                     if (mode == 3 && item.Stage != 1) {
                         if (item.Stage >= 0 && item.Stage < Strings.StageNames.Length) {
-                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + panelWidth - 6, rowY + TextStyle.IconSize, 1);
+                            TextTheme.Preset11.DrawTextBlock(canvas, Strings.StageNames[item.Stage], left + ContentWidth - 6, rowY + TextStyle.ScreenHeight, 1);
                         }
                     } else {
-                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + panelWidth - 32, rowY + TextStyle.IconSize, 0);
+                        item.Cooldown.Draw(canvas, TextTheme.Preset15, left + ContentWidth - 32, rowY + TextStyle.ScreenHeight, 0);
                     }
                 }
-                rowY += rowHeight;
+                rowY += RowHeight;
             }
 
             // The canvas is reset after the row loop, so the detail panel and tooltip are drawn
@@ -966,7 +966,7 @@ public class ItemListPanel : TextStyle {
             // The detail panel appears only once showDetail is set, either by the idle counter or
             // by PageDown and ScrollToEnd.
             if (showDetail && GameClient.CurrentScreen.CanHoldOnInput(1) && selectedEntry != null) {
-                DrawItemDetail(canvas, selectedEntry, previewItems, 0, detailX, detailY, false, null, CombatScreen.HoverCount);
+                DrawTooltip(canvas, selectedEntry, previewItems, 0, detailX, detailY, false, null, CombatScreen.HoverCount);
                 if (tooltip != null) {
                     tooltip.DrawBody(canvas, tooltip.X, tooltip.Y);
                 }
@@ -1081,38 +1081,31 @@ public class ItemListPanel : TextStyle {
         this.mode = mode;
 
         AssignIconForMode();
-        // IconSize is static on TextStyle, so this size applies to every panel sharing it, not
+        // ScreenHeight is static on TextStyle, so this size applies to every panel sharing it, not
         // only this one.
-        TextStyle.IconSize = 28;
+        TextStyle.ScreenHeight = 28;
         if (largeIcons) {
-            TextStyle.IconSize = 32;
+            TextStyle.ScreenHeight = 32;
         }
-        // rowHeight must be set before the scroll range below, which multiplies by it.
-        rowHeight = 44;
+        // RowHeight must be set before the scroll range below, which multiplies by it.
+        RowHeight = 44;
         int count = 0;
         if (items != null) {
             count = items.CountNullSafe();
         }
-        int maxScroll = count * rowHeight - panelHeight + headerHeight * 3;
-        scroll = new LevelTracker(panelX, panelY, panelWidth, panelHeight, 0, 0, maxScroll, true);
+        int maxScroll = count * RowHeight - ContentHeight + headerHeight * 3;
+        scroll = new LevelTracker(ContentLeft, ContentTop, ContentWidth, ContentHeight, 0, 0, maxScroll, true);
         // Centres the panel on the screen's frame and then moves it 10 right. With OriginX 0,
-        // FrameWidth 400 and panelWidth 300, panelX is 0 + 200 - 150 + 10 = 60.
+        // FrameWidth 400 and ContentWidth 300, ContentLeft is 0 + 200 - 150 + 10 = 60.
         ContentLeft = screen.OriginX + TextStyle.PanelWidth / 2 - ContentWidth / 2 + 10;
         ResetSelection();
         BuildDefaultButtons();
     }
 
     // Names used in this panel for the TextStyle layout values.
-    public int panelX { get { return ContentLeft; } set { ContentLeft = value; } }
-    public int panelY { get { return ContentTop; } set { ContentTop = value; } }
-    public int panelWidth { get { return ContentWidth; } set { ContentWidth = value; } }
-    public int panelHeight { get { return ContentHeight; } set { ContentHeight = value; } }
-    public int selectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
     public int headerHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
-    public int rowHeight { get { return RowHeight; } set { RowHeight = value; } }
     private sbyte mode;
     private bool showDetail, largeIcons;
     private int iconId, detailX, detailY, idleFrames;
     public string title { get { return Title; } set { Title = value; } }
-    public void DrawItemDetail(CustomGuiRenderer canvas, GameItem item, ObjectList lines, sbyte headerMode, int x, int y, bool showId, Actor3 viewer, int enhancement) { DrawTooltip(canvas, item, lines, headerMode, x, y, showId, viewer, enhancement); }
 }

@@ -15,7 +15,7 @@ public class ItemListScreen2:TextStyle
 	public static bool isHelpVisible;
 	public ItemListScreen2(string title)
 	{
-		Caption=title;
+		Title=title;
 		scrollbar=new LevelTracker();
 		Columns=4;
 		RowHeight=32;
@@ -25,10 +25,10 @@ public class ItemListScreen2:TextStyle
 		}
 		CreateCursor();
 		// The two widths differ by the title and note indents (14 and 20) used when drawing.
-		titleScroller=new MarqueeScroller(AreaWidth-(Padding+16+14));
-		noteScroller=new MarqueeScroller(AreaWidth-(Padding+16+20));
+		titleScroller=new MarqueeScroller(ContentWidth-(Padding+16+14));
+		noteScroller=new MarqueeScroller(ContentWidth-(Padding+16+20));
 		// The extra row covers one that is only partly visible at the bottom edge.
-		visibleRows=AreaHeight/RowHeight+1;
+		visibleRows=ContentHeight/RowHeight+1;
 	}
 	private void CreateCursor(){
 		cursor=new Unit(Strings.ScreenWidth,0,this);
@@ -52,18 +52,18 @@ public class ItemListScreen2:TextStyle
 	public void ApplyListClip(CustomGuiRenderer canvas)
 	{
 		GameClient.ResetCanvasTransform(canvas);
-		canvas.SetClipRect(AreaX-1,AreaY+1,AreaWidth+2,AreaHeight-1-Padding-1);
-		canvas.AddOffsetToggle(AreaX,AreaY);	
+		canvas.SetClipRect(ContentLeft-1,ContentTop+1,ContentWidth+2,ContentHeight-1-Padding-1);
+		canvas.AddOffsetToggle(ContentLeft,ContentTop);	
 		canvas.AddOffsetToggle(0,-scrollbar.TargetLevel);
 	}
 	
 	public override void ResetSelection()
 	{
-		// With 10 quests, RowHeight 32, AreaHeight 200 and Padding 4 this is 320-200+12 = 132. It
+		// With 10 quests, RowHeight 32, ContentHeight 200 and Padding 4 this is 320-200+12 = 132. It
 		// goes negative when the list fits.
-		int maxScroll=Actor.QuestList.Count()*RowHeight-AreaHeight+Padding*3;
-		scrollbar=new LevelTracker(AreaX,AreaY,AreaWidth,AreaHeight,0,0,maxScroll,true);
-		scrollIndicator.SetPlacement(AreaX+AreaWidth+Padding,AreaY+Padding/2,AreaHeight-Padding*2,8809550);
+		int maxScroll=Actor.QuestList.Count()*RowHeight-ContentHeight+Padding*3;
+		scrollbar=new LevelTracker(ContentLeft,ContentTop,ContentWidth,ContentHeight,0,0,maxScroll,true);
+		scrollIndicator.SetPlacement(ContentLeft+ContentWidth+Padding,ContentTop+Padding/2,ContentHeight-Padding*2,8809550);
 		if(GameClient.CanUseFullFeatures()){
 			SelectedIndex=0;
 			if(Actor.QuestList.Count()>0){
@@ -91,10 +91,10 @@ public class ItemListScreen2:TextStyle
 	public override void Render2(CustomGuiRenderer canvas)
 	{
 		GameClient.ResetCanvasTransform(canvas);
-		FrameRenderer.DrawPortrait(canvas,AreaX,AreaY,AreaWidth,AreaHeight-Padding,0,4);
+		FrameRenderer.DrawPortrait(canvas,ContentLeft,ContentTop,ContentWidth,ContentHeight-Padding,0,4);
 		// Pairs with BeginFrame at the end of this method.
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(AreaX-1,AreaY+1,AreaWidth+2,AreaHeight-1-Padding-1);
+		canvas.PlaceholderPaint(ContentLeft-1,ContentTop+1,ContentWidth+2,ContentHeight-1-Padding-1);
 		ApplyListClip(canvas);
 		
 		int rowY=Padding*2;
@@ -174,8 +174,8 @@ public class ItemListScreen2:TextStyle
 			}
 			if(GameClient.CanUseFullFeatures()){
 				// Aims to put the selected row near mid-panel. Index 5, RowHeight 32 and
-				// AreaHeight 200 give 192-100 = 92.
-				scrollbar.SetLevelCeilingClamp((SelectedIndex+1)*RowHeight-AreaHeight/2);
+				// ContentHeight 200 give 192-100 = 92.
+				scrollbar.SetLevelCeilingClamp((SelectedIndex+1)*RowHeight-ContentHeight/2);
 			}
 		}
 		base.HandleInput();
@@ -185,9 +185,9 @@ public class ItemListScreen2:TextStyle
 		scrollbar.TickPrimary();
 		if(GameClient.IsPointerClicked&&Actor.QuestList.Count()>0&&GameClient.IsMouseInArea(ContentLeft,ContentTop,ContentWidth,ContentHeight)){
 			// Rows are counted from the top of the content, so the scroll offset is added back.
-			// With RowHeight 32, a scroll of 64 and a click 40 px below AreaY, the row is
+			// With RowHeight 32, a scroll of 64 and a click 40 px below ContentTop, the row is
 			// (40+64)/32 = 3.
-			int clickedRow=(GameClient.MouseY-AreaY+scrollbar.TargetLevel)/RowHeight;
+			int clickedRow=(GameClient.MouseY-ContentTop+scrollbar.TargetLevel)/RowHeight;
 			
 			if(clickedRow>=0&&clickedRow<Actor.QuestList.Count()){
 				// The first click on a row only selects it. A second click on the same row opens

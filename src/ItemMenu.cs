@@ -265,5 +265,4 @@ public class ItemMenu : MessageWindow
 		}
 	}
 
-	public void Open(ObjectList list, int x, int y, int rowHeight, int side) { Show(list, x, y, rowHeight, side); }
 }

@@ -156,7 +156,7 @@ public class ItemSelectorMenu : MenuPanel2
 		// The close command is always added last, so the box can still be dismissed when the row
 		// options are skipped.
 		options.PushBack(closeCommand);
-		GameClient.DefaultMessageBox.ShowMenu(options, 2, text);
+		GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, text);
 	}
 
 	public static ItemSelectorMenu GetInstance3()
@@ -199,7 +199,7 @@ public class ItemSelectorMenu : MenuPanel2
 				options.PushBack(OptionButtonTwo);
 				options.PushBack(requestCommand);
 				options.PushBack(ScrollUpButton);
-				GameClient.DefaultMessageBox.ShowMenu(options, 2, SelectedEntry.Target);
+				GameClient.DefaultMessageBox.OpenStandardMenu(options, 2, SelectedEntry.Target);
 			}
 		}
 	}

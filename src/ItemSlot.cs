@@ -283,7 +283,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "Master" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt3(Target, "Bạn muốn cất vào bao nhiêu ", "/bg/login1.png", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Bạn muốn cất vào bao nhiêu ", "/bg/login1.png", 0, false);
 				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -379,30 +379,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot20(7, ""))
+			if (ActionMenuPanel2.CanUseSlot(7, ""))
 			{
-				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "SUB_ZOOMIOS", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "Nhập số lượng bạn muốn ghép.", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "SUB_ZOOMIOS", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "Nhập số lượng bạn muốn ghép.", 1, true);
 				return false;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot02(4, ""))
+			if (ActionMenuPanel2.CanUseSlot(4, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, " người ở phòng chờ.", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "Get", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, " người ở phòng chờ.", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "Get", 1, true);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot09(6, "Do you want to sell "))
+			if (ActionMenuPanel2.CanUseSlot(6, "Do you want to sell "))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "+", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "/interface/reward.png", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "+", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "/interface/reward.png", 1, false);
 				return false;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot23(6, ""))
+			if (ActionMenuPanel2.CanUseSlot(6, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "On ", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "/bg/ship.png", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "On ", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "/bg/ship.png", 1, false);
 				return true;
 			}
 			break;
@@ -512,7 +512,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "/bg/sky7.png" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt4(Target, "Clear RAM", "", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Clear RAM", "", 0, true);
 				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -840,7 +840,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + Target, menu, true);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt5(Target, "Chiêu Trên Biển", "Lỗi type=4", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Chiêu Trên Biển", "Lỗi type=4", 1, false);
 				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -902,30 +902,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot31(0, ".png"))
+			if (ActionMenuPanel2.CanUseSlot(0, ".png"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Cao cấp 30%", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Cao cấp 30%", 0, false);
 				return true;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot09(2, "+"))
+			if (ActionMenuPanel2.CanUseSlot(2, "+"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "Kick from group", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Skill Point", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Kick from group", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Skill Point", 1, true);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot13(2, "Put all ingredients into chest"))
+			if (ActionMenuPanel2.CanUseSlot(2, "Put all ingredients into chest"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "Bạn đang đầy máu", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "Bạn đang đầy máu", 0, true);
 				return false;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot08(6, ""))
+			if (ActionMenuPanel2.CanUseSlot(6, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "/bg/cloud3", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Personal", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/bg/cloud3", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Personal", 0, false);
 				return true;
 			}
 			break;
@@ -1413,7 +1413,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "Đeo cờ chiến" + Target, menu, true);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLine(Target, "Nhặt vật phẩm cam trở lên", "mfont", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Nhặt vật phẩm cam trở lên", "mfont", 0, false);
 				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -1474,30 +1474,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot13(4, "null"))
+			if (ActionMenuPanel2.CanUseSlot(4, "null"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Email hoặc số điện thoại", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + ".png", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Email hoặc số điện thoại", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + ".png", 1, false);
 				return false;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot21(8, "/"))
+			if (ActionMenuPanel2.CanUseSlot(8, "/"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "/bg/b03.png", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Kẻ thù", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/bg/b03.png", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Kẻ thù", 1, false);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot03(7, "/interface/borderskill.png"))
+			if (ActionMenuPanel2.CanUseSlot(7, "/interface/borderskill.png"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Cảm ứng", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "22 -> 30", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Cảm ứng", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "22 -> 30", 1, true);
 				return true;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot22(1, ""))
+			if (ActionMenuPanel2.CanUseSlot(1, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "PK", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Touch to interact with NPC or fight with enemy", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "PK", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Touch to interact with NPC or fight with enemy", 1, false);
 				return false;
 			}
 			break;
@@ -2364,7 +2364,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "\n  " + Target, menu, true);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt7(Target, "Equipment not found", "Party", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Equipment not found", "Party", 0, true);
 				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -2591,30 +2591,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot25(8, "Enhance Item"))
+			if (ActionMenuPanel2.CanUseSlot(8, "Enhance Item"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "Bật", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "Bật", 1, true);
 				return false;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot05(1, ""))
+			if (ActionMenuPanel2.CanUseSlot(1, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "Captain", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "hinhkhonglo", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Captain", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "hinhkhonglo", 0, true);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot29(3, "Press * for chatting"))
+			if (ActionMenuPanel2.CanUseSlot(3, "Press * for chatting"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "/interface/paper", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Quên mật khẩu", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/interface/paper", target + Strings.BlockReasons[8] + GameClient.GetGameClock() + "Quên mật khẩu", 1, false);
 				return true;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot26(1, "Critical"))
+			if (ActionMenuPanel2.CanUseSlot(1, "Critical"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt7(Strings.NoticeSender, "Send Gift", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "/interface/tf1.png", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Send Gift", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "/interface/tf1.png", 1, false);
 				return false;
 			}
 			break;
@@ -2668,7 +2668,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + " " + Target, menu, false);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLine(Target, "point", "Trắng", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "point", "Trắng", 1, true);
 				GameClient.ChatTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -2733,30 +2733,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot14(3, ""))
+			if (ActionMenuPanel2.CanUseSlot(3, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "  +", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Tài", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "  +", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Tài", 1, false);
 				return true;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot01(8, " select2 "))
+			if (ActionMenuPanel2.CanUseSlot(8, " select2 "))
 			{
-				GameClient.ChatTabs.AddChatLineAlt7(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "--- Full set ---", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "--- Full set ---", 1, true);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot09(1, ""))
+			if (ActionMenuPanel2.CanUseSlot(1, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "/interface/thong_thao.png", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "/interface/effboss.png", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/interface/thong_thao.png", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "/interface/effboss.png", 1, true);
 				return true;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot07(7, "+DAM: "))
+			if (ActionMenuPanel2.CanUseSlot(7, "+DAM: "))
 			{
-				GameClient.ChatTabs.AddChatLineAlt3(Strings.NoticeSender, "I am your supporter", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "16 -> 24", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "I am your supporter", target + Strings.BlockReasons[7] + GameClient.GetGameClock() + "16 -> 24", 0, false);
 				return true;
 			}
 			break;
@@ -2796,7 +2796,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "Kết bạn" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt7(Target, " loi tai e  ", "/bg/redline", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, " loi tai e  ", "/bg/redline", 1, true);
 				GameClient.ChatTabs.EnterCrouchFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -2879,7 +2879,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + " " + Target, menu, true);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLine(Target, "", "", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "", "", 0, true);
 				GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
 				return;
 			}
@@ -2977,30 +2977,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot17(2, ""))
+			if (ActionMenuPanel2.CanUseSlot(2, ""))
 			{
-				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot17(3, ""))
+			if (ActionMenuPanel2.CanUseSlot(3, ""))
 			{
-				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[3] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot17(4, ""))
+			if (ActionMenuPanel2.CanUseSlot(4, ""))
 			{
-				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot17(5, ""))
+			if (ActionMenuPanel2.CanUseSlot(5, ""))
 			{
-				GameClient.ChatTabs.AddChatLine(Strings.NoticeSender, "", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "\n", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "\n", 1, false);
 				return true;
 			}
 			break;
@@ -3153,30 +3153,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot28(0, ""))
+			if (ActionMenuPanel2.CanUseSlot(0, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt3(Strings.NoticeSender, "/interface/franew.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "4", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/interface/franew.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "4", 1, true);
 				return true;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot30(2, "Received"))
+			if (ActionMenuPanel2.CanUseSlot(2, "Received"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt4(Strings.NoticeSender, "/interface/g0.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "B", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/interface/g0.png", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "B", 0, false);
 				return false;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot27(3, "SUB_image"))
+			if (ActionMenuPanel2.CanUseSlot(3, "SUB_image"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "Bạn có đến 2 thanh kỹ năng hãy chuyển đổi qua lại bằng cách chạm vào đây", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "\n", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Bạn có đến 2 thanh kỹ năng hãy chuyển đổi qua lại bằng cách chạm vào đây", target + Strings.BlockReasons[0] + GameClient.GetGameClock() + "\n", 0, true);
 				return false;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot13(4, "/bg/login1.png"))
+			if (ActionMenuPanel2.CanUseSlot(4, "/bg/login1.png"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt6(Strings.NoticeSender, "Lấy đá khảm", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Hỗ trợ: ", 0, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "Lấy đá khảm", target + Strings.BlockReasons[5] + GameClient.GetGameClock() + "Hỗ trợ: ", 0, false);
 				return true;
 			}
 			break;
@@ -3349,30 +3349,30 @@ public class ItemSlot
 		switch (kind)
 		{
 		case 0:
-			if (ActionMenuPanel2.CanUseSlot17(6, ""))
+			if (ActionMenuPanel2.CanUseSlot(6, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt2(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Crew Challenge", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[1] + GameClient.GetGameClock() + "Crew Challenge", 1, false);
 				return true;
 			}
 			break;
 		case 1:
-			if (ActionMenuPanel2.CanUseSlot01(8, ": "))
+			if (ActionMenuPanel2.CanUseSlot(8, ": "))
 			{
-				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + " - HP:", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[2] + GameClient.GetGameClock() + " - HP:", 1, true);
 				return true;
 			}
 			break;
 		case 4:
-			if (ActionMenuPanel2.CanUseSlot27(6, "skill"))
+			if (ActionMenuPanel2.CanUseSlot(6, "skill"))
 			{
-				GameClient.ChatTabs.AddChatLineAlt(Strings.NoticeSender, "/bg/boatfar.png", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Need to join a crew", 1, false);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "/bg/boatfar.png", target + Strings.BlockReasons[4] + GameClient.GetGameClock() + "Need to join a crew", 1, false);
 				return true;
 			}
 			break;
 		case 3:
-			if (ActionMenuPanel2.CanUseSlot08(2, ""))
+			if (ActionMenuPanel2.CanUseSlot(2, ""))
 			{
-				GameClient.ChatTabs.AddChatLineAlt5(Strings.NoticeSender, "", target + Strings.BlockReasons[6] + GameClient.GetGameClock() + ".png", 0, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Strings.NoticeSender, "", target + Strings.BlockReasons[6] + GameClient.GetGameClock() + ".png", 0, true);
 				return false;
 			}
 			break;
@@ -3533,7 +3533,7 @@ public class ItemSlot
 					GameClient.ShowDialog(Strings.WhisperPrompt + "woof woof woof" + Target, menu, false);
 					return;
 				}
-				GameClient.ChatTabs.AddChatLineAlt2(Target, "Killer", "Information", 1, true);
+				GameClient.ChatTabs.AddTabMessageDefault(Target, "Killer", "Information", 1, true);
 				GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
 				return;
 			}

@@ -323,7 +323,6 @@ public class ListMenu : ChatTabScreen
 			GameClient.IsPointerClicked = false;
 		}
 	}
-	public static ItemSlot FindEntryByTitle(string name) { return FindEntryByNameFirst(name); }
 	/// <summary>
 	/// Shows the given pane as the open tab.
 	/// </summary>

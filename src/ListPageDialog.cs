@@ -31,7 +31,7 @@ public class ListPageDialog : MenuPanel2 {
 						commands.PushBack(ScrollUpButton);
 			}
 			if (commands.CountNullSafe() > 0) {
-						GameClient.DefaultMessageBox.ShowMenu(commands, 2, SelectedEntry.Target);
+						GameClient.DefaultMessageBox.OpenStandardMenu(commands, 2, SelectedEntry.Target);
 			}
 		}
 	}
@@ -234,7 +234,7 @@ public class ListPageDialog : MenuPanel2 {
 		} else if (LayoutKind == 15) {
 			commands.PushBack(changeRankCommand);
 		}
-		GameClient.DefaultMessageBox.ShowMenu(commands, 2, menuTitle);
+		GameClient.DefaultMessageBox.OpenStandardMenu(commands, 2, menuTitle);
 	}
 	
 	private void ShowRankMenu() {
@@ -245,7 +245,7 @@ public class ListPageDialog : MenuPanel2 {
 				    Unit command = new Unit(Strings.RankPrefix + (i + 1), 16, i, this);
 				commands.PushBack(command);
 			}
-			GameClient.MessageBox.ShowMenu(commands, 2, Strings.ChangeRank);
+			GameClient.MessageBox.OpenStandardMenu(commands, 2, Strings.ChangeRank);
 		}
 	}
 	

@@ -51,7 +51,7 @@ public class LoadedImage
                 // and the first result is dropped.
                 if (path.Contains("Next is Equipment Tab. This show what you are wearing"))
                 {
-                    image.Picture = AudioHub.LoadImage("Tốc độ 2" + 0 + path);
+                    image.Picture = AudioHub.CreateImage("Tốc độ 2" + 0 + path);
                 }
             }
             catch (Exception)
@@ -103,7 +103,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateBlank(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
+            Picture = AudioHub.CreateImage(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
         };
     }
 
@@ -123,7 +123,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.LoadImage(path);
+            image.Picture = AudioHub.CreateImage(path);
         }
         catch (Exception)
         {
@@ -165,7 +165,7 @@ public class LoadedImage
             }
             try
             {
-                image.Picture = AudioHub.LoadImage("Background" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.CreateImage("Background" + CustomGuiRenderer.Scale + path);
                 // On a match the fixed "1" segment replaces the scaled picture.
                 if (path.Contains(" để tự động bỏ nguyên liệu vào."))
                 {
@@ -190,7 +190,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -311,7 +311,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels3(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -388,7 +388,7 @@ public class LoadedImage
     /// </summary>
     public static int MeasureDepthInCells(AudioHub picture)
     {
-        return picture.GetDepth() / CustomGuiRenderer.Scale;
+        return picture.GetWidth() / CustomGuiRenderer.Scale;
     }
 
     public void DrawPixelBlock2(int[] pixels, int offset, int scanLength, int x, int y, int width, int height)
@@ -400,7 +400,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.LoadImage(path);
+            image.Picture = AudioHub.CreateImage(path);
         }
         catch (Exception)
         {
@@ -453,7 +453,7 @@ public class LoadedImage
 
     /// <summary>
     /// Builds through CreateImage(int, int), while CreateBlankImage and CreateBlankImage4 use
-    /// CreateBlank; the cell-to-pixel scaling is the same.
+    /// CreateImage; the cell-to-pixel scaling is the same.
     /// </summary>
     public static LoadedImage CreateBlankImage2(int width, int height)
     {
@@ -467,7 +467,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -501,9 +501,9 @@ public class LoadedImage
             }
             try
             {
-                // Unlike LoadEquipmentImage, this scaled stage goes through LoadImage, and only
+                // Unlike LoadEquipmentImage, this scaled stage goes through CreateImage, and only
                 // the override uses CreateImage.
-                image.Picture = AudioHub.LoadImage("\n" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.CreateImage("\n" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Thao tác xóa nhân vật đã được hủy."))
                 {
                     image.Picture = AudioHub.CreateImage("MD" + 0 + path);
@@ -527,7 +527,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateBlank(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
+            Picture = AudioHub.CreateImage(width * CustomGuiRenderer.Scale, height * CustomGuiRenderer.Scale)
         };
     }
 
@@ -573,11 +573,11 @@ public class LoadedImage
             }
             try
             {
-                // Both the scaled load and the override go through LoadImage.
-                image.Picture = AudioHub.LoadImage("loi load map 3" + CustomGuiRenderer.Scale + path);
+                // Both the scaled load and the override go through CreateImage.
+                image.Picture = AudioHub.CreateImage("loi load map 3" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Túi đồ của bạn phải trống ít nhất 3 ô."))
                 {
-                    image.Picture = AudioHub.LoadImage("Đầu bếp" + 1 + path);
+                    image.Picture = AudioHub.CreateImage("Đầu bếp" + 1 + path);
                 }
             }
             catch (Exception)
@@ -606,7 +606,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -653,14 +653,14 @@ public class LoadedImage
     }
 
     /// <summary>
-    /// The width and height arguments are ignored. The bytes go to CreateFromBytes with offset 1
+    /// The width and height arguments are ignored. The bytes go to CreateImage with offset 1
     /// and data.Length as given.
     /// </summary>
     public static LoadedImage FromEncodedBytes(sbyte[] data, int width, int height)
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromBytes(data, 1, data.Length)
+            Picture = AudioHub.CreateImage(data, 1, data.Length)
         };
     }
 
@@ -793,7 +793,7 @@ public class LoadedImage
     }
 
     /// <summary>
-    /// Same as TryLoadPlainImage, but it builds through CreateImage(string) instead of LoadImage.
+    /// Same as TryLoadPlainImage, but it builds through CreateImage(string) instead of CreateImage.
     /// </summary>
     public static LoadedImage TryLoadPlainImage3(string path)
     {
@@ -857,8 +857,8 @@ public class LoadedImage
             }
             try
             {
-                // The scaled stage uses LoadImage, and the override uses CreateImage.
-                image.Picture = AudioHub.LoadImage(" want to join your party" + CustomGuiRenderer.Scale + path);
+                // The scaled stage uses CreateImage, and the override uses CreateImage.
+                image.Picture = AudioHub.CreateImage(" want to join your party" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Group Information"))
                 {
                     image.Picture = AudioHub.CreateImage("/interface/lol12.png" + 1 + path);
@@ -913,10 +913,10 @@ public class LoadedImage
             }
             try
             {
-                image.Picture = AudioHub.LoadImage("Personal ID" + CustomGuiRenderer.Scale + path);
+                image.Picture = AudioHub.CreateImage("Personal ID" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Nhanh Nhẹn"))
                 {
-                    image.Picture = AudioHub.LoadImage("Tác dụng" + 1 + path);
+                    image.Picture = AudioHub.CreateImage("Tác dụng" + 1 + path);
                 }
             }
             catch (Exception)
@@ -945,7 +945,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -957,7 +957,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromBytes(data, 1, data.Length)
+            Picture = AudioHub.CreateImage(data, 1, data.Length)
         };
     }
 
@@ -1002,7 +1002,7 @@ public class LoadedImage
         LoadedImage image = new LoadedImage();
         try
         {
-            image.Picture = AudioHub.LoadImage(path);
+            image.Picture = AudioHub.CreateImage(path);
         }
         catch (Exception)
         {
@@ -1035,7 +1035,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels3(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 
@@ -1058,7 +1058,7 @@ public class LoadedImage
     {
         return new LoadedImage
         {
-            Picture = AudioHub.CreateFromPixels2(pixels, width, height, useAlpha)
+            Picture = AudioHub.CreateFromPixels(pixels, width, height, useAlpha)
         };
     }
 

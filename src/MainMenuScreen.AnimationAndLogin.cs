@@ -33,12 +33,12 @@ public partial class MainMenuScreen : GameState {
             // array's length.
             string label = Strings.ServerLabel + "Change" + GameClient.ServerGroups[(int)GameClient.ServerRegion][row];
             if (row > 0 && row == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
-                int labelWidth = TextTheme.Preset06.MeasureTextWidthAlt(label);
+                int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
                 // The frame advances once every 5 ticks and wraps. For example, counter 23 with 4
                 // frames gives 23 / 5 = 4, then 4 % 4 = 0.
                 FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 1 + labelWidth + -125, Bounds.Top + Bounds.Height - 116 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 1, canvas);
             }
-            TextTheme.Preset06.DrawShadowText(canvas, label, Bounds.Left + 2, Bounds.Top + Bounds.Height - 24 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 1);
+            TextTheme.Preset06.DrawTextBlock(canvas, label, Bounds.Left + 2, Bounds.Top + Bounds.Height - 24 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 1);
         }
     }
 
@@ -86,7 +86,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     void ShowBoatTeamMessage() {
-        DialogService.Show("Boat Team", GameClient.GraphicsQuality);
+        DialogService.SaveInt("Boat Team", GameClient.GraphicsQuality);
     }
 
     public static void SpawnAutoFightItem(bool randomPosition) {
@@ -486,7 +486,7 @@ public partial class MainMenuScreen : GameState {
                 int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
                 FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / frameDivisor % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 3 + labelWidth + 31, Bounds.Top + Bounds.Height - 97 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 0, canvas);
             }
-            TextTheme.Preset06.DrawLevelStripe(canvas, label, Bounds.Left + 5, Bounds.Top + Bounds.Height - 105 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 0);
+            TextTheme.Preset06.DrawTextBlock(canvas, label, Bounds.Left + 5, Bounds.Top + Bounds.Height - 105 + ContentOffset + row * Bounds.Height - ScrollOffset + BonusHeight, 0);
         }
     }
 

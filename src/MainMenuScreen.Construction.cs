@@ -139,7 +139,7 @@ public void SelectHoveredButton() {
   }
 }
 
-private void ShowColonLabel() => DialogService.ShowInfo(":", GameClient.GraphicsQuality);
+private void ShowColonLabel() => DialogService.SaveInt(":", GameClient.GraphicsQuality);
 
 public void ApplyConnection(
   bool sendStartup,
@@ -166,7 +166,7 @@ public void ApplyConnection(
   ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -6, false);
 }
 
-private void ShowMpCostLabel() => DialogService.ShowNotice("MP Cost", GameClient.GraphicsQuality);
+private void ShowMpCostLabel() => DialogService.SaveInt("MP Cost", GameClient.GraphicsQuality);
 
 /// <summary>
 /// Moves CameraX toward the target by 2 per call downward and 1 per call upward, and clamps so it
@@ -192,7 +192,7 @@ private void ParseHostInput() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("+");
   } else {
-    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "");
+    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "/bg/b23.png" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);
@@ -250,7 +250,7 @@ private void ShowSetMessage() {
   if (GameClient.ServerAddress.Length == 0) {
     GameLauncher.ReleaseBridgeHandle("");
   } else {
-    string[] strArray = TextTheme.SplitOnMarkers(GameClient.ServerAddress, "hiện tại");
+    string[] strArray = TextTheme.SplitStringArray(GameClient.ServerAddress, "hiện tại");
     GameClient.ShowMessage("/bg/sky0.png" + strArray[0] + "-" + strArray[1]);
     DataHolder holder = new DataHolder();
     SyncedValueWriter writer = new SyncedValueWriter(holder);

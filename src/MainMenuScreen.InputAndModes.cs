@@ -248,7 +248,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowOrangeTownHint() {
-        DialogService.ShowInfo("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
+        DialogService.SaveInt("Let's go to Orang Town\n Upgrade Equipment\n Lucky Treasure Spin\n Challenge\n See Tutorial for details", GameClient.GraphicsQuality);
     }
 
     public static void ResetObjects() {
@@ -288,7 +288,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowGraphicsNotice() {
-        DialogService.ShowNotice("RMS_Graphics_PC", GameClient.GraphicsQuality);
+        DialogService.SaveInt("RMS_Graphics_PC", GameClient.GraphicsQuality);
     }
 
     public static void SpawnHakiSkill(bool randomX) {
@@ -424,7 +424,7 @@ public partial class MainMenuScreen : GameState {
     }
 
     private void ShowEmptyNotice() {
-        DialogService.ShowInfo("", GameClient.GraphicsQuality);
+        DialogService.SaveInt("", GameClient.GraphicsQuality);
     }
 
     public static void MoveCameraTowards(int targetY) {
@@ -481,11 +481,11 @@ public partial class MainMenuScreen : GameState {
                 }
                 string text = Strings.ServerPrefix + "loi End typeeff=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
                 if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
-                    int textWidth = TextTheme.Preset06.MeasureTextWidthFromString(text);
+                    int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(text);
                     // The icon advances one frame every 5 ticks and wraps at FrameCount.
                     FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 2 + textWidth + -52, Bounds.Top + Bounds.Height - 119 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 1, 4, renderer);
                 }
-                TextTheme.Preset06.DrawLabelPanel(renderer, text, Bounds.Left + 6, Bounds.Top + Bounds.Height - 70 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
+                TextTheme.Preset06.DrawTextBlock(renderer, text, Bounds.Left + 6, Bounds.Top + Bounds.Height - 70 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
             }
         }
     }

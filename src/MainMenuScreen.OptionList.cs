@@ -137,7 +137,7 @@ public partial class MainMenuScreen : GameState
     
     private void ShowTimeAgoLabel()
     {
-        DialogService.ShowMessage(" minute(s) ago", GameClient.GraphicsQuality);
+        DialogService.SaveInt(" minute(s) ago", GameClient.GraphicsQuality);
     }
     
     public static void AddFloatingText(short id, int kind, int x, int y, sbyte direction, Actor3 target)

@@ -46,10 +46,10 @@ public partial class MainMenuScreen : GameState {
 			// The last server of the region gets an animated marker after its label; the frame
 			// advances every 8 ticks, so FrameCounter 40 shows frame 5 modulo FrameCount.
 			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
-				int textWidth = TextTheme.Preset06.MeasureTextWidth(label);
+				int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
 				FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 5 + textWidth + 29, Bounds.Top + Bounds.Height - 39 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 0, 3, canvas);
 			}
-			TextTheme.Preset06.DrawRingDefault(canvas, label, Bounds.Left + 6, Bounds.Top + Bounds.Height - -58 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, label, Bounds.Left + 6, Bounds.Top + Bounds.Height - -58 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
 		}
 	}
 	public static void UpdateConnectionState() {
@@ -147,10 +147,10 @@ public partial class MainMenuScreen : GameState {
 			}
 			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
-				int textWidth = TextTheme.Preset06.MeasureTextWidthViaPrefix(label);
+				int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
 				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 1 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 8 + textWidth + 60, Bounds.Top + Bounds.Height - 80 + ContentOffset + i * Bounds.Height - ScrollOffset + 6 + BonusHeight, 1, 0, canvas);
 			}
-			TextTheme.Preset06.DrawStripe(canvas, label, Bounds.Left + 3, Bounds.Top + Bounds.Height - -52 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, label, Bounds.Left + 3, Bounds.Top + Bounds.Height - -52 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 0);
 		}
 	}
 	public static void Reset() {

@@ -468,12 +468,12 @@ public partial class MainMenuScreen : GameState
 			string text = Strings.ServerLabel + "Vượt liên ải nào anh em" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
 			{
-				int num = TextTheme.Preset06.MeasureTextWidthAlias(text);
+				int num = TextTheme.Preset06.MeasureTextWidthWrap(text);
 				// The frame advances once every 8 ticks and wraps at FrameCount. For example, a
 				// counter of 40 with 3 frames gives 40/8 % 3 = 2.
 				FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 6 + num + -97, Bounds.Top + Bounds.Height - -24 + ContentOffset + i * Bounds.Height - ScrollOffset + 1 + BonusHeight, 0, 8, canvas);
 			}
-			TextTheme.Preset06.DrawShadowText(canvas, text, Bounds.Left + 1, Bounds.Top + Bounds.Height - 120 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, text, Bounds.Left + 1, Bounds.Top + Bounds.Height - 120 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
 		}
 	}
 
@@ -556,10 +556,10 @@ public partial class MainMenuScreen : GameState
 			string text = Strings.ServerLabel + "vao nao>>>>>>>>>>> goilen=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
 			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0)
 			{
-				int num3 = TextTheme.Preset06.MeasureTextWidthAlias(text);
+				int num3 = TextTheme.Preset06.MeasureTextWidthWrap(text);
 				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 1 + num3 + -79, Bounds.Top + Bounds.Height - 126 + ContentOffset + i * Bounds.Height - ScrollOffset + 4 + BonusHeight, 0, 2, canvas);
 			}
-			TextTheme.Preset06.DrawRingDefault(canvas, text, Bounds.Left + 4, Bounds.Top + Bounds.Height - -83 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, text, Bounds.Left + 4, Bounds.Top + Bounds.Height - -83 + ContentOffset + i * Bounds.Height - ScrollOffset + BonusHeight, 1);
 		}
 	}
 

@@ -100,7 +100,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -166,7 +166,7 @@ public class MarqueeScroller
     /// </summary>
     public void DrawScroll01(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void DrawScroll02(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
@@ -180,7 +180,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthFromString(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -191,7 +191,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthFromString, a 300-wide text in a 200 view gives 100 - 81 = 19.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 81 = 19.
             // Any overflow under 81 leaves ScrollLength negative, and a loop step then resets on
             // every call.
             ScrollLength = textWidth - ViewWidth + -81;
@@ -241,7 +241,7 @@ public class MarqueeScroller
 
     public void DrawScroll03(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelWrapper(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -289,7 +289,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthFromString(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -299,7 +299,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthFromString, a 300-wide text in a 200 view gives 100 + 113 =
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 113 =
             // 213.
             ScrollLength = textWidth - ViewWidth + 113;
 
@@ -381,7 +381,7 @@ public class MarqueeScroller
 
     public void DrawScroll04(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawShadowText(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -428,7 +428,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -438,7 +438,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlt, a 300-wide text in a 200 view gives 100 - 49 = 51.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 49 = 51.
             ScrollLength = textWidth - ViewWidth + -49;
 
             IsActive = true;
@@ -534,7 +534,7 @@ public class MarqueeScroller
 
     public void DrawScroll05(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelSimple(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -622,12 +622,12 @@ public class MarqueeScroller
 
     public void DrawScroll06(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void DrawScroll07(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelPanel(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -659,7 +659,7 @@ public class MarqueeScroller
 
     public void DrawScroll08(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelPanel(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -769,7 +769,7 @@ public class MarqueeScroller
 
     public void DrawScroll09(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawShadowText(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public int GetOffset04()
@@ -778,7 +778,7 @@ public class MarqueeScroller
     }
     public void DrawScroll10(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelSimple(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -887,7 +887,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlias(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -897,7 +897,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlias, a 300-wide text in a 200 view gives 100 + 44 = 144.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 44 = 144.
             ScrollLength = textWidth - ViewWidth + 44;
 
             IsActive = false;
@@ -975,7 +975,7 @@ public class MarqueeScroller
 
     public void DrawScroll11(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -1008,7 +1008,7 @@ public class MarqueeScroller
 
     public void DrawScroll12(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll06(string text, TextTheme theme)
@@ -1017,7 +1017,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthBasic(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -1027,7 +1027,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthBasic, any overflow of 124 or less leaves ScrollLength at zero
+            // With MeasureTextWidthWrap, any overflow of 124 or less leaves ScrollLength at zero
             // or below. For example, 300 - 200 - 124 = -24.
             ScrollLength = textWidth - ViewWidth + -124;
 
@@ -1041,7 +1041,7 @@ public class MarqueeScroller
 
     public void DrawScroll13(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll07(string text, TextTheme theme)
@@ -1050,7 +1050,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthBasic(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1060,7 +1060,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthBasic, a 300-wide text in a 200 view gives 100 - 111 = -11, and
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 111 = -11, and
             // an overflow above 111 is needed for a positive length.
             ScrollLength = textWidth - ViewWidth + -111;
 
@@ -1080,7 +1080,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthBasic(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -1090,7 +1090,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthBasic, a 300-wide text in a 200 view gives 100 + 22 = 122.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 22 = 122.
             ScrollLength = textWidth - ViewWidth + 22;
 
             IsActive = true;
@@ -1103,7 +1103,7 @@ public class MarqueeScroller
 
     public void DrawScroll14(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLevelStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -1271,7 +1271,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1281,7 +1281,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlt, a 300-wide text in a 200 view gives 100 + 111 = 211.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 111 = 211.
             ScrollLength = textWidth - ViewWidth + 111;
 
             IsActive = true;
@@ -1489,7 +1489,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthBasic(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1499,7 +1499,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthBasic, a 300-wide text in a 200 view gives 100 - 70 = 30.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 70 = 30.
             ScrollLength = textWidth - ViewWidth + -70;
 
             // Only overflowing text is marked active. The starting FrameCount is 1 rather than 0.
@@ -1522,7 +1522,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -1532,7 +1532,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlt, a 300-wide text in a 200 view gives 100 - 93 = 7.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 93 = 7.
             ScrollLength = textWidth - ViewWidth + -93;
 
             IsActive = false;
@@ -1652,7 +1652,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthViaPrefix(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1662,7 +1662,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthViaPrefix, a 300-wide text in a 200 view gives 100 + 90 = 190.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 90 = 190.
             ScrollLength = textWidth - ViewWidth + 90;
 
             IsActive = false;
@@ -1743,7 +1743,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1753,7 +1753,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlt, a 300-wide text in a 200 view gives 19. An overflow of 81
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 19. An overflow of 81
             // or less gives a length of zero or below.
             ScrollLength = textWidth - ViewWidth + -81;
 
@@ -1772,7 +1772,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlias(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1782,7 +1782,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlias, a 300-wide text in a 200 view gives 100 + 76 = 176.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 76 = 176.
             ScrollLength = textWidth - ViewWidth + 76;
 
             // Only overflowing text is marked active. It starts reversed, so a bounce step first
@@ -1801,7 +1801,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthFromString(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1811,7 +1811,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthFromString, a 300-wide text in a 200 view gives 100 - 76 = 24.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 76 = 24.
             ScrollLength = textWidth - ViewWidth + -76;
 
             // Only overflowing text is marked active.
@@ -1857,7 +1857,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlias(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -1867,7 +1867,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlias, a 300-wide text in a 200 view gives 100 + 35 = 135.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 35 = 135.
             ScrollLength = textWidth - ViewWidth + 35;
 
             // Only overflowing text is marked active.
@@ -1917,7 +1917,7 @@ public class MarqueeScroller
 
     public void DrawScroll18(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelWrapper(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -2000,7 +2000,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthBasic(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -2010,7 +2010,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthBasic, a 300-wide text in a 200 view gives 100 - 4 = 96.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 4 = 96.
             ScrollLength = textWidth - ViewWidth + -4;
 
             // Only overflowing text is marked active.
@@ -2033,7 +2033,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthViaPrefix(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -2043,7 +2043,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthViaPrefix, a 300-wide text in a 200 view gives 100 - 78 = 22.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 78 = 22.
             ScrollLength = textWidth - ViewWidth + -78;
 
             IsActive = true;
@@ -2099,7 +2099,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthViaPrefix(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2109,7 +2109,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthViaPrefix, a 300-wide text in a 200 view gives 100 - 34 = 66.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 34 = 66.
             ScrollLength = textWidth - ViewWidth + -34;
 
             IsActive = false;
@@ -2127,7 +2127,7 @@ public class MarqueeScroller
 
     public void DrawScroll20(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelSimple(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -2174,12 +2174,12 @@ public class MarqueeScroller
 
     public void DrawScroll22(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void DrawScroll23(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public int GetOffset16()
@@ -2254,7 +2254,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlias(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2264,7 +2264,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlias, a 300-wide text in a 200 view gives 100 + 83 = 183.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 83 = 183.
             ScrollLength = textWidth - ViewWidth + 83;
 
             IsActive = false;
@@ -2277,7 +2277,7 @@ public class MarqueeScroller
 
     public void DrawScroll24(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelSimple(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll23(string text, TextTheme theme)
@@ -2286,7 +2286,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthViaPrefix(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2296,7 +2296,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthViaPrefix, a 300-wide text in a 200 view gives 100 - 97 = 3.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 97 = 3.
             ScrollLength = textWidth - ViewWidth + -97;
 
             IsActive = true;
@@ -2339,7 +2339,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidth(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2349,7 +2349,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidth, a 300-wide text in a 200 view gives 100 + 37 = 137.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 37 = 137.
             ScrollLength = textWidth - ViewWidth + 37;
 
             IsActive = true;
@@ -2505,7 +2505,7 @@ public class MarqueeScroller
 
     public void DrawScroll25(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -2546,7 +2546,7 @@ public class MarqueeScroller
 
     public void DrawScroll26(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll26(string text, TextTheme theme)
@@ -2555,7 +2555,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidth(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2565,7 +2565,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidth, a 300-wide text in a 200 view gives 100 + 56 = 156.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 56 = 156.
             ScrollLength = textWidth - ViewWidth + 56;
 
             IsActive = false;
@@ -2747,7 +2747,7 @@ public class MarqueeScroller
 
     public void DrawScroll27(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelWrapper(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -2785,7 +2785,7 @@ public class MarqueeScroller
 
     public void DrawScroll28(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelPanel(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -2822,7 +2822,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlias(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2832,7 +2832,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlias, a 300-wide text in a 200 view gives 100 + 14 = 114.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 14 = 114.
             ScrollLength = textWidth - ViewWidth + 14;
 
             IsActive = false;
@@ -2849,7 +2849,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidth(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2859,7 +2859,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidth, any overflow of 125 or less gives a length of zero or below.
+            // With MeasureTextWidthWrap, any overflow of 125 or less gives a length of zero or below.
             ScrollLength = textWidth - ViewWidth + -125;
 
             IsActive = false;
@@ -2908,7 +2908,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidth(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -2918,7 +2918,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidth, a 300-wide text in a 200 view gives 100 + 14 = 114.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 14 = 114.
             ScrollLength = textWidth - ViewWidth + 14;
 
             IsActive = false;
@@ -2935,7 +2935,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthFromString(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 0;
 
@@ -2945,7 +2945,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthFromString, a 300-wide text in a 200 view gives 100 + 1 = 101.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 + 1 = 101.
             ScrollLength = textWidth - ViewWidth + 1;
 
             IsActive = false;
@@ -2985,12 +2985,12 @@ public class MarqueeScroller
 
     public void DrawScroll29(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawStripe(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void DrawScroll30(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelWrapper(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>
@@ -3026,7 +3026,7 @@ public class MarqueeScroller
 
         Text = text;
 
-        int textWidth = theme.MeasureTextWidthAlt(text);
+        int textWidth = theme.MeasureTextWidthWrap(text);
 
         Offset = 1;
 
@@ -3036,7 +3036,7 @@ public class MarqueeScroller
 
         if (textWidth > ViewWidth)
         {
-            // With MeasureTextWidthAlt, a 300-wide text in a 200 view gives 100 - 21 = 79.
+            // With MeasureTextWidthWrap, a 300-wide text in a 200 view gives 100 - 21 = 79.
             ScrollLength = textWidth - ViewWidth + -21;
 
             IsActive = false;
@@ -3049,7 +3049,7 @@ public class MarqueeScroller
 
     public void DrawScroll31(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawRingDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     /// <summary>

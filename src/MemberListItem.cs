@@ -98,7 +98,7 @@ public class MemberListItem : MessageWindow {
                 if (Actor.SelectedTab == 1) {
                     menu.PushBack(kickButton);
                 }
-                GameClient.DefaultMessageBox.ShowMenu(menu, 2, member.Target);
+                GameClient.DefaultMessageBox.OpenStandardMenu(menu, 2, member.Target);
                 return;
             case 3:
                 // Runs only from the confirm dialog built in case 10, so a kick always needs
@@ -136,7 +136,7 @@ public class MemberListItem : MessageWindow {
                     roleMenu.PushBack(secondOption);
                     roleMenu.PushBack(thirdOption);
                 }
-                GameClient.DefaultMessageBox.ShowMenu(roleMenu, 2, member.Target);
+                GameClient.DefaultMessageBox.OpenStandardMenu(roleMenu, 2, member.Target);
                 return;
             case 9:
                 // Runs only from the confirm dialog built in case 11.

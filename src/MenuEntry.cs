@@ -165,5 +165,4 @@ public class MenuEntry
 		// With the monster table in place the map-loading screen may place the player.
 		AutoPlayBot.IsBotEnabled = true;
 	}
-	public static void ReadChestAdminEntries(AssetReader reader, bool saveVersion) { ReadMonEntries(reader, saveVersion); }
 }

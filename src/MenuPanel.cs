@@ -1420,25 +1420,7 @@ public class MenuPanel : FrameRenderer
 	}
 
 	// Names the callers use for the members above.
-	public void ShowMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void Show(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowList(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void OpenMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowOptions(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowChoices(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowListMenu(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowChoice(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void OpenMenuAlt(ObjectList items, int menuKind, string text) { OpenStandardMenu(items, menuKind, text); }
-	public void ShowList(ObjectList items, string text, int id, sbyte kind, bool linesLoaded, int align, bool bindIndices) { OpenListMenu(items, text, id, kind, linesLoaded, align, bindIndices); }
-	public void ShowReward(ObjectList entries, int menuKind, int sourceId, int itemId, string text) { OpenSubMenu(entries, menuKind, sourceId, itemId, text); }
-	public void ShowItems(ObjectList items) { OpenPanel(items); }
-	public void ShowCommands(ObjectList items) { OpenPanel(items); }
-	public void Post(ObjectList items) { OpenPanel(items); }
-	public void Hide() { CancelSelection(); }
 	public bool IsVisible { get { return IsRunning; } set { IsRunning = value; } }
-	public bool IsShowing { get { return IsRunning; } set { IsRunning = value; } }
-	public bool IsOpen { get { return IsRunning; } set { IsRunning = value; } }
-	public ScrollingText ActiveDialog { get { return TitlePanel; } set { TitlePanel = value; } }
 	/// <summary>
 	/// The outcome shown by a result list (see GamePacketHandler's result box).
 	/// </summary>

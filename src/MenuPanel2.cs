@@ -433,5 +433,4 @@ public class MenuPanel2 : FlowLayout
 	public virtual void DrawEntryRow(CustomGuiRenderer canvas, ItemSlot entry, int x, int y, int index, int width)
 	{
 	}
-	public void DrawSelectedHeader(CustomGuiRenderer canvas) { DrawEntryTitle(canvas); }
 }

@@ -89,7 +89,7 @@ public class MenuScreen3 : TextStyle
 
 	public override void UpdateSlots()
 	{
-		if (GameClient.IsMouseDownInArea(FrameX + 22 + (FrameWidth - 22) / 2 - FrameWidth / 4 * 3 / 2 - 6, FrameY + 7, FrameWidth / 4 * 3 - 20, 28))
+		if (GameClient.IsMouseDownInArea(ContentLeft + 22 + (ContentWidth - 22) / 2 - ContentWidth / 4 * 3 / 2 - 6, ContentTop + 7, ContentWidth / 4 * 3 - 20, 28))
 		{
 			GameClient.IsPointerClicked = false;
 			if (ViewState == 0)
@@ -118,13 +118,13 @@ public class MenuScreen3 : TextStyle
 			heroScroller.TickPrimary();
 			if (GameClient.IsPointerClicked && GameClient.IsMouseInArea(PanelLeft, PanelTop, PanelWidth, ScreenWidth))
 			{
-				// Converts the click to a list row: the distance below the list top (PanelY +
+				// Converts the click to a list row: the distance below the list top (PanelTop +
 				// Spacing + 1.5 line heights) plus the scroll offset, divided by the 48 px row
 				// height. Example: 100 px below the top with scroll 50 gives 150 / 48 = row 3.
 				int row = (GameClient.MouseY - (PanelTop + Spacing + GameClient.LineScale * 3 / 2) + heroScroller.TargetLevel) / rowHeight;
 				if (row >= 0 && row < HeroCards.CountNullSafe())
 				{
-					SelectedRow = row;
+					SelectedSlot = row;
 					clickFlash = 5;
 					if (Actor.ScanStep > 0)
 					{
@@ -212,7 +212,7 @@ public class MenuScreen3 : TextStyle
 		actionButton = new Unit(Strings.ActionLabel, 0, this);
 		actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 2, null, actionButton.Name);
 		// The main tab reserves 80 px above the panel for the portrait and name that Render2 draws
-		// at FrameY + 32; the submenu panel starts right under the tabs.
+		// at ContentTop + 32; the submenu panel starts right under the tabs.
 		if (ViewState == 1)
 		{
 			if (GameClient.CanUseFullFeatures())
@@ -220,8 +220,8 @@ public class MenuScreen3 : TextStyle
 				BottomOrnament = actionButton;
 				AttackButton = BottomOrnament;
 			}
-			PanelHeight = FrameHeight - 32;
-			PanelY = FrameY + 32;
+			ScreenWidth = ContentHeight - 32;
+			PanelTop = ContentTop + 32;
 			// Tells the server which tab is open; the values equal ActionStart and ActionSettings.
 			GameActionSender.GetInstance().SendByte(2);
 		}
@@ -229,11 +229,11 @@ public class MenuScreen3 : TextStyle
 		{
 			BottomOrnament = null;
 			AttackButton = null;
-			PanelHeight = FrameHeight - 32 - 80;
-			PanelY = FrameY + 32 + 80;
+			ScreenWidth = ContentHeight - 32 - 80;
+			PanelTop = ContentTop + 32 + 80;
 			GameActionSender.GetInstance().SendByte(3);
 		}
-		// Scroller bounds depend on PanelHeight, so they must be rebuilt after it changes above.
+		// Scroller bounds depend on ScreenWidth, so they must be rebuilt after it changes above.
 		ResetSelection();
 	}
 
@@ -259,7 +259,7 @@ public class MenuScreen3 : TextStyle
 		{
 		case 0:
 			// Upgrades are offered only for a valid row whose Offset is still below the cap of 80.
-			if (SelectedRow >= 0 && SelectedRow < HeroCards.CountNullSafe() && Actor.Hotbar[SelectedRow].Offset < 80)
+			if (SelectedSlot >= 0 && SelectedSlot < HeroCards.CountNullSafe() && Actor.Hotbar[SelectedSlot].Offset < 80)
 			{
 				if (Actor.ScanStep > 1)
 				{
@@ -275,9 +275,9 @@ public class MenuScreen3 : TextStyle
 						{
 							amount = Actor.ScanStep;
 						}
-						if (amount > 80 - Actor.Hotbar[SelectedRow].Offset)
+						if (amount > 80 - Actor.Hotbar[SelectedSlot].Offset)
 						{
-							amount = 80 - Actor.Hotbar[SelectedRow].Offset;
+							amount = 80 - Actor.Hotbar[SelectedSlot].Offset;
 						}
 						Unit option = new Unit("+" + amount, 2, amount, this);
 						if (GameClient.IsTouchMode)
@@ -297,11 +297,11 @@ public class MenuScreen3 : TextStyle
 							break;
 						}
 					}
-					GameClient.ShowDialogWithLink(Strings.UpgradePrompt + Strings.AttributeNames[SelectedRow] + "?", options, true, Strings.PotentialTab);
+					GameClient.ShowDialogWithLink(Strings.UpgradePrompt + Strings.AttributeNames[SelectedSlot] + "?", options, true, Strings.PotentialTab);
 				}
 				else if (Actor.ScanStep == 1)
 				{
-					GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedRow, 1);
+					GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, 1);
 				}
 				else
 				{
@@ -326,13 +326,13 @@ public class MenuScreen3 : TextStyle
 			{
 				count = 1;
 			}
-			GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedRow, (short)count);
+			GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, (short)count);
 			GameClient.ClearOverlayState();
 			break;
 		}
 		// value is the amount carried by the option built in case 0.
 		case 2:
-			GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedRow, (short)value);
+			GameActionSender.GetInstance().SendSbyteShortJ((sbyte)SelectedSlot, (short)value);
 			GameClient.ClearOverlayState();
 			break;
 		}
@@ -341,19 +341,19 @@ public class MenuScreen3 : TextStyle
 	public override void ResetSelection()
 	{
 		// Maximum scroll is the list height minus the visible height plus padding. Example: 10
-		// rows of 20 px, PanelHeight 150 and Spacing 5 give 60. It goes zero or negative when the
+		// rows of 20 px, ScreenWidth 150 and Spacing 5 give 60. It goes zero or negative when the
 		// list fits, and then no scroll bar is drawn.
 		int contentHeight = StatEntries.CountNullSafe() * GameClient.LineScale - ScreenWidth + Spacing * 2;
-		statScroller = new LevelTracker(PanelX, PanelY, PanelWidth, PanelHeight, 0, 0, contentHeight, true);
-		statScrollBar.SetPlacement(PanelX + PanelWidth + Spacing, PanelY + Spacing / 2, PanelHeight - Spacing * 2, 8809550);
+		statScroller = new LevelTracker(PanelLeft, PanelTop, PanelWidth, ScreenWidth, 0, 0, contentHeight, true);
+		statScrollBar.SetPlacement(PanelLeft + PanelWidth + Spacing, PanelTop + Spacing / 2, ScreenWidth - Spacing * 2, 8809550);
 		// Restores the stat list position across rebuilds; the hero list always starts from the
 		// top.
 		statScroller.TargetLevel = savedScroll;
 		statScroller.CurrentLevel = savedScroll;
 		rowHeight = 48;
 		contentHeight = HeroCards.CountNullSafe() * rowHeight - ScreenWidth + Spacing * 2 + GameClient.LineScale * 3 / 2;
-		heroScroller = new LevelTracker(PanelX, PanelY, PanelWidth, PanelHeight, 0, 0, contentHeight, true);
-		heroScrollBar.SetPlacement(PanelX + PanelWidth + Spacing, PanelY + Spacing / 2, PanelHeight - Spacing * 2, 8809550);
+		heroScroller = new LevelTracker(PanelLeft, PanelTop, PanelWidth, ScreenWidth, 0, 0, contentHeight, true);
+		heroScrollBar.SetPlacement(PanelLeft + PanelWidth + Spacing, PanelTop + Spacing / 2, ScreenWidth - Spacing * 2, 8809550);
 	}
 
 	public void DrawFocusRing(CustomGuiRenderer canvas, int x, int y, int width)
@@ -427,13 +427,13 @@ public class MenuScreen3 : TextStyle
 			if (GameClient.CheckDirectionKey(1))
 			{
 				GameClient.ClearKeyGroupAlt(1);
-				SelectedRow--;
+				SelectedSlot--;
 				moved = true;
 			}
 			else if (GameClient.CheckDirectionKey(3))
 			{
 				GameClient.ClearKeyGroupAlt(3);
-				SelectedRow++;
+				SelectedSlot++;
 				moved = true;
 			}
 			else if (GameClient.CheckDirectionKey(0))
@@ -447,12 +447,12 @@ public class MenuScreen3 : TextStyle
 			}
 			if (moved)
 			{
-				SelectedRow = FrameRenderer.ClampOrWrap2(SelectedRow, HeroCards.CountNullSafe() - 1, true);
+				SelectedSlot = FrameRenderer.ClampOrWrap2(SelectedSlot, HeroCards.CountNullSafe() - 1, true);
 				if (GameClient.CanUseFullFeatures())
 				{
 					// Scrolls so the bottom of the selected row sits at mid panel. Example: row 4
-					// with PanelHeight 200 gives 5 * 48 - 100 = 140.
-					heroScroller.SetLevelCeilingClamp((SelectedRow + 1) * rowHeight - PanelHeight / 2);
+					// with ScreenWidth 200 gives 5 * 48 - 100 = 140.
+					heroScroller.SetLevelCeilingClamp((SelectedSlot + 1) * rowHeight - ScreenWidth / 2);
 				}
 			}
 		}
@@ -465,10 +465,10 @@ public class MenuScreen3 : TextStyle
 		int top = Spacing / 2 + GameClient.LineScale * 3 / 2;
 		int left = PanelWidth;
 		canvas.SetColorFromInt(16446420);
-		canvas.DrawRect(left + Spacing / 2, top + SelectedRow * rowHeight, 1, rowHeight);
-		canvas.DrawRect(left + PanelWidth - Spacing / 2 - 1, top + SelectedRow * rowHeight, 1, rowHeight);
-		canvas.DrawRect(left + Spacing / 2 + 1, top + SelectedRow * rowHeight - 1, PanelWidth - Spacing - 1, 1);
-		canvas.DrawRect(left + Spacing / 2 + 1, top + SelectedRow * rowHeight + rowHeight, PanelWidth - Spacing - 1, 1);
+		canvas.DrawRect(left + Spacing / 2, top + SelectedSlot * rowHeight, 1, rowHeight);
+		canvas.DrawRect(left + PanelWidth - Spacing / 2 - 1, top + SelectedSlot * rowHeight, 1, rowHeight);
+		canvas.DrawRect(left + Spacing / 2 + 1, top + SelectedSlot * rowHeight - 1, PanelWidth - Spacing - 1, 1);
+		canvas.DrawRect(left + Spacing / 2 + 1, top + SelectedSlot * rowHeight + rowHeight, PanelWidth - Spacing - 1, 1);
 	}
 
 	public override void Render2(CustomGuiRenderer canvas)
@@ -479,42 +479,42 @@ public class MenuScreen3 : TextStyle
 		{
 			if (ViewState == 1)
 			{
-				canvas.DrawPlainRect(FrameX + 22 + (FrameWidth - 22) / 2 - FrameWidth / 4 * 3 / 2, FrameY + 7, FrameWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(ContentLeft + 22 + (ContentWidth - 22) / 2 - ContentWidth / 4 * 3 / 2, ContentTop + 7, ContentWidth / 4 * 3 / 2, 16, 4, 4);
 				tabFrame = 2;
-				FrameRenderer.DrawSurround(canvas, Strings.PotentialTab, FrameX + 22 + (FrameWidth - 22) / 2 + 15, FrameY + 9, 0, 6, 5);
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.InfoTab, FrameX + 22 + (FrameWidth - 22) / 2 - 15, FrameY + 9, 1);
+				FrameRenderer.DrawSurround(canvas, Strings.PotentialTab, ContentLeft + 22 + (ContentWidth - 22) / 2 + 15, ContentTop + 9, 0, 6, 5);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.InfoTab, ContentLeft + 22 + (ContentWidth - 22) / 2 - 15, ContentTop + 9, 1);
 			}
 			else if (ViewState == 0)
 			{
-				canvas.DrawPlainRect(FrameX + 22 + (FrameWidth - 22) / 2, FrameY + 7, FrameWidth / 4 * 3 / 2, 16, 4, 4);
+				canvas.DrawPlainRect(ContentLeft + 22 + (ContentWidth - 22) / 2, ContentTop + 7, ContentWidth / 4 * 3 / 2, 16, 4, 4);
 				tabFrame = 1;
-				TextTheme.Preset06.DrawTextBlock(canvas, Strings.PotentialTab, FrameX + 22 + (FrameWidth - 22) / 2 + 15, FrameY + 9, 0);
-				FrameRenderer.DrawSurround(canvas, Strings.InfoTab, FrameX + 22 + (FrameWidth - 22) / 2 - 15, FrameY + 9, 1, 6, 5);
-				FrameRenderer.DrawPortrait(canvas, PanelX, PanelY, PanelWidth, PanelHeight - Spacing, 0, 4);
-				int avatarY = FrameY + 32;
-				FrameRenderer.DrawPortrait(canvas, PanelX + PanelWidth / 2 - 30, avatarY, 60, 66, 0, 4);
-				GameScreen.Player.DrawAvatar(canvas, PanelX + PanelWidth / 2, avatarY + 40 + GameScreen.Player.Height / 4 + 5, 0, true);
-				TextTheme.Preset06.DrawTextBlock(canvas, GameScreen.Player.Name, PanelX + PanelWidth / 2, avatarY + 68, 2);
+				TextTheme.Preset06.DrawTextBlock(canvas, Strings.PotentialTab, ContentLeft + 22 + (ContentWidth - 22) / 2 + 15, ContentTop + 9, 0);
+				FrameRenderer.DrawSurround(canvas, Strings.InfoTab, ContentLeft + 22 + (ContentWidth - 22) / 2 - 15, ContentTop + 9, 1, 6, 5);
+				FrameRenderer.DrawPortrait(canvas, PanelLeft, PanelTop, PanelWidth, ScreenWidth - Spacing, 0, 4);
+				int avatarY = ContentTop + 32;
+				FrameRenderer.DrawPortrait(canvas, PanelLeft + PanelWidth / 2 - 30, avatarY, 60, 66, 0, 4);
+				GameScreen.Player.DrawAvatar(canvas, PanelLeft + PanelWidth / 2, avatarY + 40 + GameScreen.Player.Height / 4 + 5, 0, true);
+				TextTheme.Preset06.DrawTextBlock(canvas, GameScreen.Player.Name, PanelLeft + PanelWidth / 2, avatarY + 68, 2);
 			}
 		}
 		else
 		{
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.PotentialTab, FrameX + 22 + (FrameWidth - 22) / 2 + 15, FrameY + 9, 0);
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.InfoTab, FrameX + 22 + (FrameWidth - 22) / 2 - 15, FrameY + 9, 1);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.PotentialTab, ContentLeft + 22 + (ContentWidth - 22) / 2 + 15, ContentTop + 9, 0);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.InfoTab, ContentLeft + 22 + (ContentWidth - 22) / 2 - 15, ContentTop + 9, 1);
 		}
-		FrameRenderer.TextureFrame15.DrawTop(tabFrame, FrameX + 22 + (FrameWidth - 22) / 2, FrameY + 9 + 6, 0, 3, canvas);
+		FrameRenderer.TextureFrame15.DrawTop(tabFrame, ContentLeft + 22 + (ContentWidth - 22) / 2, ContentTop + 9 + 6, 0, 3, canvas);
 		// Blinks the held-item icon, shown 8 of every 10 frames, while points remain.
 		if (Actor.ScanStep > 0 && GameClient.FrameCounter % 10 < 8)
 		{
-			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, FrameX + 22 + (FrameWidth - 22) / 2 + 9, FrameY + 9, 3);
+			canvas.DrawSpriteScaled(PartyMenuPanel.HeldItemIcon, ContentLeft + 22 + (ContentWidth - 22) / 2 + 9, ContentTop + 9, 3);
 		}
 		GameClient.ResetCanvasTransform(canvas);
-		canvas.SetClipRect(PanelX - 1, PanelY + 1, PanelWidth + 2, PanelHeight - 1 - Spacing - 1);
+		canvas.SetClipRect(PanelLeft - 1, PanelTop + 1, PanelWidth + 2, ScreenWidth - 1 - Spacing - 1);
 		canvas.EndFrame();
-		canvas.PlaceholderPaint(PanelX - 1, PanelY + 1, PanelWidth + 2, PanelHeight - 1 - Spacing - 1);
+		canvas.PlaceholderPaint(PanelLeft - 1, PanelTop + 1, PanelWidth + 2, ScreenWidth - 1 - Spacing - 1);
 		// Moves drawing to the panel origin; the slide offset and scroll position are subtracted
 		// next.
-		canvas.AddOffsetToggle(PanelX, PanelY);
+		canvas.AddOffsetToggle(PanelLeft, PanelTop);
 		if (ViewState == 1)
 		{
 			canvas.AddOffsetToggle(-slideOffset, -heroScroller.TargetLevel);

@@ -216,7 +216,7 @@ public class MessageWindow : HookableComponent
                 // nothing.
                 if (Actor.ActiveParty != null && Actor.CurrentSelection == Actor.ActiveParty.TargetId)
                 {
-                    GameClient.MessageBox.IsOpen = false;
+                    GameClient.MessageBox.IsRunning = false;
                     GameClient.MessageBox.PendingAction = null;
                     Actor.ActiveParty.ChooseThirdOption((short)Actor.ActiveParty.TargetId);
                     Actor.CurrentSelection = -1;
@@ -1543,10 +1543,7 @@ public class MessageWindow : HookableComponent
     public int panelHeight { get { return Value2; } set { Value2 = value; } }
     public int panelLeft { get { return Value3; } set { Value3 = value; } }
     public int panelTop { get { return Value4; } set { Value4 = value; } }
-    public int frameWidth { get { return Value1; } set { Value1 = value; } }
-    public int FrameWidth { get { return Value1; } set { Value1 = value; } }
     public int frameDrawWidth;
-    public void OpenSkillList(string text, ObjectList buttons, bool withClose, sbyte kind, int countdownSeconds) { Initialize(text, buttons, withClose, kind, countdownSeconds); }
     /// <summary>
     /// The input of the plain component, without the window's own keys.
     /// </summary>

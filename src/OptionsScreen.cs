@@ -20,10 +20,10 @@ public class OptionsScreen : MessageWindow {
         GameClient.ResetCanvasTransform(canvas);
         int y = panelTop;
         int x = panelLeft + 20;
-        DrawFrame(canvas, InputRouter.ViewportWidth - FrameWidth / 2, y, FrameWidth, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
-        canvas.SetClipRect(InputRouter.ViewportWidth - FrameWidth / 2, 0, FrameWidth, InputRouter.ScaledHeight);
+        DrawFrame(canvas, InputRouter.ViewportWidth - Value1 / 2, y, Value1, panelHeight, MaxWidth, FrameRenderer.DefaultFrame);
+        canvas.SetClipRect(InputRouter.ViewportWidth - Value1 / 2, 0, Value1, InputRouter.ScaledHeight);
         canvas.EndFrame();
-        canvas.PlaceholderPaint(InputRouter.ViewportWidth - FrameWidth / 2, 0, FrameWidth, InputRouter.ScaledHeight);
+        canvas.PlaceholderPaint(InputRouter.ViewportWidth - Value1 / 2, 0, Value1, InputRouter.ScaledHeight);
         y += 12;
         canvas.SetColorFromInt(ColorPrimary);
         canvas.DrawPlainRect(panelLeft + 10, y, panelWidth - 20, 16, 4, 4);
@@ -73,7 +73,7 @@ public class OptionsScreen : MessageWindow {
         AttackButton = unit;
         panelWidth = 106;
         MaxWidth = panelWidth;
-        FrameWidth = 3;
+        Value1 = 3;
         RowHeight = 57;
         panelHeight = 168;
         panelLeft = InputRouter.ViewportWidth - panelWidth / 5;
@@ -107,7 +107,7 @@ public class OptionsScreen : MessageWindow {
         AttackButton = unit;
         panelWidth = 100;
         MaxWidth = panelWidth;
-        FrameWidth = 5;
+        Value1 = 5;
         RowHeight = 28;
         panelHeight = 130;
         panelLeft = InputRouter.ViewportWidth - panelWidth / 2;

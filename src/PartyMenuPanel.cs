@@ -95,7 +95,7 @@ public class PartyMenuPanel : MenuPanel2
             {
                 menu.PushBack(RemoveCommand);
             }
-            GameClient.DefaultMessageBox.ShowMenu(menu, 2, SelectedEntry.Target);
+            GameClient.DefaultMessageBox.OpenStandardMenu(menu, 2, SelectedEntry.Target);
         }
     }
 
@@ -192,7 +192,7 @@ public class PartyMenuPanel : MenuPanel2
             case 23:
                 if (SelectedEntry != null && GameClient.CurrentScreen != GameClient.ChatTabs)
                 {
-                    GameClient.ChatTabs.OpenConversation(SelectedEntry.Target, "", "", 0, true);
+                    GameClient.ChatTabs.AddTabMessageDefault(SelectedEntry.Target, "", "", 0, true);
                     GameClient.ChatTabs.EnterIdleFromState(GameClient.CurrentScreen);
                 }
                 return;

@@ -14,7 +14,7 @@ public class PopupMenu : FrameRenderer {
             GameScreen.Player.LastMessage = Control.GetRawText();
             GameActionSender.GetInstance().UsePotion(Control.GetText());
             // The box is refilled with a fixed string rather than cleared.
-            Control.SetTextFromSource("Bật");
+            Control.SetTextAndCaret("Bật");
         }
         if (GameClient.IsTouchMode) {
             // On touch input this unlocks the popup, as ConfirmAlternate and DeleteEntry do.
@@ -76,7 +76,7 @@ public class PopupMenu : FrameRenderer {
         }
     }
     public void ForwardKeyCode(int keyCode) {
-        Control.HandleKeyCode(keyCode);
+        Control.HandleKeyEvent(keyCode);
     }
     public override void HandleInput() {
         Control.UpdateFrameAlt();
@@ -94,7 +94,7 @@ public class PopupMenu : FrameRenderer {
         }
     }
     public void ForwardKeyAction(int keyCode) {
-        Control.HandleKeyAction(keyCode);
+        Control.HandleKeyEvent(keyCode);
     }
     public void LayoutBottomRow() {
         Control.Top = InputRouter.ScaledHeight - Unit.DefaultHeight - Control.Height - 7;

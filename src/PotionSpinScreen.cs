@@ -370,7 +370,7 @@ public class PotionSpinScreen : GameScreen2
 			Unit unit = (Unit)ControlList2.LookupAt(i);
 			unit.Draw(Canvas, unit.X, unit.Y);
 		}
-		TextStyle.DrawStatusBar(Canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
+		TextStyle.DrawStatsPanel(Canvas, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter, false);
 		DrawOverlays(Canvas, 0);
 	}
 

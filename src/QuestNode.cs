@@ -299,7 +299,7 @@ public class QuestNode : FrameRenderer
 		{
 		case 0:
 		{
-			if (GameClient.MessageBox.ActiveDialog != null && !GameClient.MessageBox.ActiveDialog.IsDone())
+			if (GameClient.MessageBox.TitlePanel != null && !GameClient.MessageBox.TitlePanel.IsDone())
 			{
 				break;
 			}
@@ -308,7 +308,7 @@ public class QuestNode : FrameRenderer
 		}
 		case 1:
 		{
-			if (GameClient.MessageBox.ActiveDialog != null && !GameClient.MessageBox.ActiveDialog.IsDone())
+			if (GameClient.MessageBox.TitlePanel != null && !GameClient.MessageBox.TitlePanel.IsDone())
 			{
 				break;
 			}
@@ -330,12 +330,12 @@ public class QuestNode : FrameRenderer
 		case 2:
 			if (Kind == 0 && GameScreen.Player.Level < Level && Rank == 0)
 			{
-				GameClient.MessageBox.Hide();
+				GameClient.MessageBox.CancelSelection();
 				GameClient.ClearOverlayState();
 			}
 			else
 			{
-				GameClient.MessageBox.Hide();
+				GameClient.MessageBox.CancelSelection();
 				GameActionSender.GetInstance().SendSbyteShortE(1, Id);
 				GameClient.ClearOverlayState();
 				GameClient.ShowNotice(Strings.PleaseWait, true);
@@ -343,13 +343,13 @@ public class QuestNode : FrameRenderer
 			break;
 		case 3:
 			GameClient.ClearOverlayState();
-			GameClient.MessageBox.Hide();
+			GameClient.MessageBox.CancelSelection();
 			lineIndex = 0;
 			Actor.SecondaryTarget = this;
 			ShowSequenceDialog();
 			break;
 		case 4:
-			GameClient.MessageBox.Hide();
+			GameClient.MessageBox.CancelSelection();
 			GameActionSender.GetInstance().SendSbyteShortE(4, Id);
 			GameClient.ClearOverlayState();
 			GameClient.ShowNotice(Strings.PleaseWait, true);

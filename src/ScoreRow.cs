@@ -32,7 +32,7 @@ public class ScoreRow : MenuPanel2
 		{
 			items.PushBack(this.ScrollUpButton);
 		}
-		GameClient.DefaultMessageBox.ShowOptions(items, 2, title);
+		GameClient.DefaultMessageBox.OpenStandardMenu(items, 2, title);
 	}
 
 	public override void OnSelectionActivated()
@@ -50,7 +50,7 @@ public class ScoreRow : MenuPanel2
 			items.PushBack(this.ScrollUpButton);
 			if (items.CountNullSafe() > 0)
 			{
-				GameClient.DefaultMessageBox.ShowOptions(items, 2, this.SelectedEntry.Target);
+				GameClient.DefaultMessageBox.OpenStandardMenu(items, 2, this.SelectedEntry.Target);
 			}
 		}
 	}

@@ -44,7 +44,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 97) {
             this.Width = InputRouter.ScaledWidth - 34;
         }
-        this.Lines = theme.WrapTextArrayF(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 0;
@@ -98,7 +98,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - -76) {
             this.Width = InputRouter.ScaledWidth - -67;
         }
-        this.Lines = theme.WrapTextArrayF(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 1;
@@ -137,7 +137,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - -68) {
             this.Width = InputRouter.ScaledWidth - 95;
         }
-        this.Lines = theme.WrapTextArray(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = false;
         this.CharIndex = 0;
@@ -279,7 +279,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - -112) {
             this.Width = InputRouter.ScaledWidth - -63;
         }
-        this.Lines = theme.WrapTextArrayFromIndex(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = false;
         this.CharIndex = 0;
@@ -334,7 +334,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 86) {
             this.Width = InputRouter.ScaledWidth - -6;
         }
-        this.Lines = theme.WrapTextArrayE(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = false;
         this.CharIndex = 0;
@@ -361,7 +361,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 88) {
             this.Width = InputRouter.ScaledWidth - 39;
         }
-        this.Lines = theme.WrapTextArrayC(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = false;
         this.CharIndex = 1;
@@ -399,7 +399,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - -92) {
             this.Width = InputRouter.ScaledWidth - 65;
         }
-        this.Lines = theme.WrapTextArrayF(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = false;
         this.CharIndex = 0;
@@ -439,7 +439,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - -32) {
             this.Width = InputRouter.ScaledWidth - 3;
         }
-        this.Lines = theme.WrapTextArrayB(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 0;
@@ -636,7 +636,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 46) {
             this.Width = InputRouter.ScaledWidth - 77;
         }
-        this.Lines = theme.WrapTextArrayF(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 1;
@@ -653,7 +653,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 8) {
             this.Width = InputRouter.ScaledWidth - 13;
         }
-        this.Lines = theme.WrapTextArray(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 0;
@@ -758,7 +758,7 @@ public class ScrollingText
         if (this.Width > InputRouter.ScaledWidth - 50) {
             this.Width = InputRouter.ScaledWidth - 101;
         }
-        this.Lines = theme.WrapTextArrayE(text, this.Width);
+        this.Lines = theme.WrapTextArrayG(text, this.Width);
         this.OriginX = this.Top;
         this.IsScrolling = true;
         this.CharIndex = 0;

@@ -55,15 +55,15 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         int rowY = panelTop;
         int left = panelLeft + 15;
         DrawFrame(canvas,
-                    InputRouter.ViewportWidth - frameWidth / 2, rowY,
-                    frameWidth, panelHeight, MaxWidth,
+                    InputRouter.ViewportWidth - Value1 / 2, rowY,
+                    Value1, panelHeight, MaxWidth,
                     FrameRenderer.DefaultFrame);
         canvas.SetClipRect(InputRouter.ViewportWidth -
-                                frameWidth / 2, 0, frameWidth,
+                                Value1 / 2, 0, Value1,
                                 InputRouter.ScaledHeight);
         canvas.EndFrame();
         canvas.PlaceholderPaint(InputRouter.ViewportWidth -
-                                frameWidth / 2, 0, frameWidth,
+                                Value1 / 2, 0, Value1,
                                 InputRouter.ScaledHeight);
         rowY += 12;
         canvas.SetColorFromInt(ColorPrimary);
@@ -145,7 +145,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         if (panelWidth > 210) panelWidth = 210;
         if (panelWidth < 190) panelWidth = 190;
         MaxWidth = panelWidth;
-        frameWidth = 5;
+        Value1 = 5;
         lineHeight = 28;
         RowHeight = 26;
         if (panelWidth < 210) RowHeight = 20;

@@ -99,7 +99,7 @@ public class SkillBehavior : ShopInventoryPanel
 			menuEntries.PushBack(Bonus);
 			menuEntries.PushBack(Range);
 			menuEntries.PushBack(Duration);
-			GameClient.DefaultMessageBox.ShowMenu(menuEntries, 2, Strings.MenuTitle);
+			GameClient.DefaultMessageBox.OpenStandardMenu(menuEntries, 2, Strings.MenuTitle);
 			break;
 		}
 		case 10:
@@ -107,7 +107,7 @@ public class SkillBehavior : ShopInventoryPanel
 			ObjectList currentItems = BuildCurrentItems();
 			if (currentItems != null)
 			{
-				GameClient.DefaultMessageBox.ShowMenu(currentItems, 2, Strings.MenuTitle);
+				GameClient.DefaultMessageBox.OpenStandardMenu(currentItems, 2, Strings.MenuTitle);
 			}
 			break;
 		}

@@ -88,7 +88,7 @@ public class SpeechBubble : FrameRenderer
 		// Trimming before measuring keeps leading or trailing spaces from widening the bubble. A
 		// null text throws here, before any field except autoClose and contentMode has changed.
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthAlt(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 94)
 		{
 			TextWidth = 108;
@@ -101,7 +101,7 @@ public class SpeechBubble : FrameRenderer
 		slideOffset = 6;
 		// Wrapping must come after the width is settled, because the lines are broken to fit
 		// TextWidth and TextHeight is derived from their count.
-		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		// The height is a whole number of lines. For example, 3 wrapped lines with a LineScale of
 		// 12 give 36 px.
 		TextHeight = Lines.Length * GameClient.LineScale;
@@ -391,7 +391,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthBasic(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 82)
 		{
 			TextWidth = 77;
@@ -401,7 +401,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = -118;
 		}
 		slideOffset = 6;
-		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
@@ -639,7 +639,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthFromString(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 72)
 		{
 			TextWidth = 51;
@@ -649,7 +649,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = -86;
 		}
 		slideOffset = 0;
-		Lines = TextTheme.Preset16.WrapTextArrayC(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 2)
 		{
@@ -735,7 +735,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 0;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthViaPrefix(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 6)
 		{
 			TextWidth = 15;
@@ -745,7 +745,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = -30;
 		}
 		slideOffset = 0;
-		Lines = TextTheme.Preset16.WrapTextArray(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 6)
 		{
@@ -842,7 +842,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthAlias(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 28)
 		{
 			TextWidth = -87;
@@ -1011,7 +1011,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 0;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidth(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 126)
 		{
 			TextWidth = 84;
@@ -1021,7 +1021,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = -119;
 		}
 		slideOffset = 1;
-		Lines = TextTheme.Preset16.WrapTextArrayE(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 0)
 		{
@@ -1120,7 +1120,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidth(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 110)
 		{
 			TextWidth = -83;
@@ -1130,7 +1130,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = 99;
 		}
 		slideOffset = 7;
-		Lines = TextTheme.Preset16.WrapTextArrayFromIndex(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
@@ -1147,7 +1147,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthViaPrefix(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > -95)
 		{
 			TextWidth = -38;
@@ -1157,7 +1157,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = 37;
 		}
 		slideOffset = 2;
-		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 8)
 		{
@@ -1254,7 +1254,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthAlt(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 23)
 		{
 			TextWidth = -75;
@@ -1264,7 +1264,7 @@ public class SpeechBubble : FrameRenderer
 			TextWidth = -99;
 		}
 		slideOffset = 7;
-		Lines = TextTheme.Preset16.WrapTextArrayF(text, TextWidth);
+		Lines = TextTheme.Preset16.WrapTextArrayG(text, TextWidth);
 		TextHeight = Lines.Length * GameClient.LineScale;
 		if (Lines.Length <= 4)
 		{
@@ -1477,7 +1477,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthFromString(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > 89)
 		{
 			TextWidth = 30;
@@ -1603,7 +1603,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 0;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthViaPrefix(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > -42)
 		{
 			TextWidth = 94;
@@ -1641,7 +1641,7 @@ public class SpeechBubble : FrameRenderer
 		this.autoClose = autoClose;
 		contentMode = 1;
 		text = text.Trim();
-		TextWidth = TextTheme.Preset16.MeasureTextWidthFromString(text);
+		TextWidth = TextTheme.Preset16.MeasureTextWidthWrap(text);
 		if (TextWidth > -18)
 		{
 			TextWidth = -95;

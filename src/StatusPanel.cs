@@ -43,17 +43,17 @@ public class StatusPanel : ChatMessage
     /// </summary>
     public void SetWrappedLinesA(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayF(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesB(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayF(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesC(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayC(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesD(string text, int width)
@@ -63,12 +63,12 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesF(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayE(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesI(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayFromIndex(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesE(string text, int width)
@@ -78,17 +78,17 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesAc(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayB(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesG(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayF(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesK(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArray(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesL(string text, int width)
@@ -98,12 +98,12 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesH(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayE(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesS(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayE(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public override void OnBoundsChanged(int x, int y, int width, int height, int padding, int frame)
@@ -148,17 +148,17 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesQ(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayC(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesR(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayC(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesM(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayF(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesN(string text, int width)
@@ -173,7 +173,7 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesP(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayB(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesV(string text, int width)
@@ -193,7 +193,7 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesX(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayC(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesY(string text, int width)
@@ -208,7 +208,7 @@ public class StatusPanel : ChatMessage
 
     public void SetWrappedLinesAa(string text, int width)
     {
-        DescriptionLines = valueTheme.WrapTextArrayB(text, width);
+        DescriptionLines = valueTheme.WrapTextArrayG(text, width);
     }
 
     public void SetWrappedLinesAb(string text, int width)
@@ -364,6 +364,4 @@ public class StatusPanel : ChatMessage
         if (ScrollOffset == 3) if (Actor.TradeLimit == 0 || Actor.TradeLimit == 1)
             { BottomOrnament = ConfirmButton; }
     }
-    public void SetText(string text, int width) { SetWrappedLinesA(text, width); }
-    public void WrapFirstText(string text, int width) { SetWrappedLinesA(text, width); }
 }

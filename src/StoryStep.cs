@@ -345,7 +345,7 @@ public class StoryStep : FrameRenderer
     {
         // Taps and keys drive the tutorial only while no dialog or message box is open, so
         // answering a dialog cannot also advance the step underneath.
-        if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.DefaultMessageBox.IsShowing)
+        if (GameClient.OverlayDialog == null && GameClient.PendingDialog == null && !GameClient.DefaultMessageBox.IsRunning)
         {
             HandleInput();
             UpdateSlots();
@@ -585,7 +585,7 @@ public class StoryStep : FrameRenderer
                 message = Strings.TutorialTexts[23];
                 GameScreen.LastSelectedIndex = 10;
                 GameClient.Session.SaveProgress();
-                StartSlideTween(TextStyle.PanelX + 22 + 20, TextStyle.PanelY + 36, 0);
+                StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36, 0);
                 break;
             case 1:
                 message = Strings.TutorialTexts[24];
@@ -593,15 +593,15 @@ public class StoryStep : FrameRenderer
                 // a column (slot % ColumnCount) and a row (slot / ColumnCount). Example: with 5
                 // columns, slot 7 is column 2, row 1, and the hand goes to the middle of that cell
                 // plus 14 px right.
-                int startX = TextStyle.PanelX + TextStyle.PanelWidth / 2 - TextStyle.CellSize * ShopInventoryPanel.ColumnCount / 2 + 10;
-                int startY = TextStyle.PanelY + 32;
+                int startX = TextStyle.PanelLeft + TextStyle.PanelWidth / 2 - TextStyle.ScreenHeight * ShopInventoryPanel.ColumnCount / 2 + 10;
+                int startY = TextStyle.PanelTop + 32;
                 for (int slot = 0; slot < Actor.EventList.CountNullSafe(); slot++)
                 {
                     // Only the first item of Kind 4 gets the hand. If there is none, no pointer is
                     // shown.
                     if (((GameItem)Actor.EventList.LookupAt(slot)).Kind == 4)
                     {
-                        StartSlideTween(startX + slot % ShopInventoryPanel.ColumnCount * TextStyle.CellSize + TextStyle.CellSize / 2 + 14, startY + slot / ShopInventoryPanel.ColumnCount * TextStyle.CellSize + TextStyle.CellSize / 2, 10);
+                        StartSlideTween(startX + slot % ShopInventoryPanel.ColumnCount * TextStyle.ScreenHeight + TextStyle.ScreenHeight / 2 + 14, startY + slot / ShopInventoryPanel.ColumnCount * TextStyle.ScreenHeight + TextStyle.ScreenHeight / 2, 10);
                         break;
                     }
                 }
@@ -619,8 +619,8 @@ public class StoryStep : FrameRenderer
                 if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
                     GameClient.MainMenuTabs.SelectedIndex = 1;
-                    GameClient.MainMenuTabs.RefreshTab();
-                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.RefreshCurrentTab();
+                    GameClient.MainMenuTabs.SelectedTab.ResetSelection();
                 }
                 message = Strings.TutorialTexts[25];
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36 + TextStyle.ScreenHeight, 0);
@@ -684,14 +684,14 @@ public class StoryStep : FrameRenderer
                 if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
                     GameClient.MainMenuTabs.SelectedIndex = 3;
-                    GameClient.MainMenuTabs.RefreshTab();
-                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.RefreshCurrentTab();
+                    GameClient.MainMenuTabs.SelectedTab.ResetSelection();
                 }
                 break;
             case 1:
                 boxWidth = 140;
                 message = Strings.TutorialTexts[34];
-                StartSlideTween(TextStyle.PanelX + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + 40 + 20, TextStyle.PanelY + 32 + 24, 0);
+                StartSlideTween(TextStyle.PanelLeft + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + 40 + 20, TextStyle.PanelTop + 32 + 24, 0);
                 break;
             }
             break;
@@ -708,22 +708,22 @@ public class StoryStep : FrameRenderer
                 if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
                     GameClient.MainMenuTabs.SelectedIndex = 2;
-                    GameClient.MainMenuTabs.RefreshTab();
-                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.RefreshCurrentTab();
+                    GameClient.MainMenuTabs.SelectedTab.ResetSelection();
                 }
                 break;
             case 1:
                 boxWidth = 140;
                 message = Strings.TutorialTexts[37];
-                StartSlideTween(TextStyle.PanelX + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + (TextStyle.PanelWidth - 22) / 4, TextStyle.PanelY + 20, 0);
+                StartSlideTween(TextStyle.PanelLeft + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + (TextStyle.PanelWidth - 22) / 4, TextStyle.PanelTop + 20, 0);
                 break;
             case 2:
                 boxWidth = 140;
                 message = Strings.TutorialTexts[38];
-                StartSlideTween(TextStyle.PanelX + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + (TextStyle.PanelWidth - 22) / 4 * 3, TextStyle.PanelY + 20, 0);
+                StartSlideTween(TextStyle.PanelLeft + TextStyle.PanelWidth / 2 - (TextStyle.PanelWidth - 70) / 2 + 10 + (TextStyle.PanelWidth - 22) / 4 * 3, TextStyle.PanelTop + 20, 0);
                 if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
-                    GameClient.MainMenuTabs.TabPanel.ToggleState();
+                    GameClient.MainMenuTabs.SelectedTab.ToggleState();
                 }
                 break;
             case 3:
@@ -752,8 +752,8 @@ public class StoryStep : FrameRenderer
                     if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                     {
                         GameClient.MainMenuTabs.SelectedIndex = 5;
-                        GameClient.MainMenuTabs.RefreshTab();
-                        GameClient.MainMenuTabs.TabPanel.ResetSelection();
+                        GameClient.MainMenuTabs.RefreshCurrentTab();
+                        GameClient.MainMenuTabs.SelectedTab.ResetSelection();
                     }
                 }
                 else
@@ -899,8 +899,8 @@ public class StoryStep : FrameRenderer
                 if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
                 {
                     GameClient.MainMenuTabs.SelectedIndex = 4;
-                    GameClient.MainMenuTabs.RefreshTab();
-                    GameClient.MainMenuTabs.TabPanel.ResetSelection();
+                    GameClient.MainMenuTabs.RefreshCurrentTab();
+                    GameClient.MainMenuTabs.SelectedTab.ResetSelection();
                     return;
                 }
             }
@@ -1011,7 +1011,7 @@ public class StoryStep : FrameRenderer
         case 6:
             GameScreen.PushTargetEvent(7, 0);
             // Shows a notice as well as queuing step 7.
-            GameClient.Notifier.ShowNotice(Strings.TutorialTitle, "", Strings.TutorialHint, 0, false);
+            GameClient.Notifier.AddTabMessageDefault(Strings.TutorialTitle, "", Strings.TutorialHint, 0, false);
             IsCompleted = true;
             return;
         case 7:

@@ -121,13 +121,13 @@ public class TabScreen : GameState
         // The tab column starts 22 px into the panel, and each tab is centred on its anchor by
         // subtracting half a TabSpacing.
         int tabX = OriginX + 22 - TextStyle.TabSpacing / 2 + 0;
-        int tabY = TextStyle.PanelY + 36 - TextStyle.TabSpacing / 2 + 0;
+        int tabY = TextStyle.PanelTop + 36 - TextStyle.TabSpacing / 2 + 0;
         // If the stacked tabs would run past the panel bottom, the whole column is centred
-        // vertically instead. With PanelY 0, PanelHeight 100, TabSpacing 30 and 5 tabs, tabY 21 would
+        // vertically instead. With PanelTop 0, ScreenWidth 100, TabSpacing 30 and 5 tabs, tabY 21 would
         // end at 171, so it becomes 50 - 75 = -25.
-        if ((tabY + TabsList.CountNullSafe() * TextStyle.TabSpacing > TextStyle.PanelY + TextStyle.PanelHeight))
+        if ((tabY + TabsList.CountNullSafe() * TextStyle.TabSpacing > TextStyle.PanelTop + TextStyle.ScreenWidth))
         {
-            tabY = TextStyle.PanelY + TextStyle.PanelHeight / 2 - TabsList.CountNullSafe() * TextStyle.TabSpacing / 2;
+            tabY = TextStyle.PanelTop + TextStyle.ScreenWidth / 2 - TabsList.CountNullSafe() * TextStyle.TabSpacing / 2;
         }
         if (GameClient.IsMouseDownInArea(tabX, tabY, TextStyle.TabSpacing, TextStyle.TabSpacing * TabsList.CountNullSafe()))
         {
@@ -156,7 +156,7 @@ public class TabScreen : GameState
     }
     public override void Initialize()
     {
-        TextStyle.TickCount++;
+        TextStyle.BlinkCounter++;
         if (nextState != null)
         {
             nextState.Initialize();
@@ -211,7 +211,7 @@ public class TabScreen : GameState
     {
         if (ActiveState == StateTabSelect)
         {
-            // The previous index is kept so that the tab is reloaded and TickCount reset only when
+            // The previous index is kept so that the tab is reloaded and BlinkCounter reset only when
             // Up or Down actually changed the selection.
             int previousIndex = SelectedIndex;
             if (GameClient.CheckDirectionKey(KeyUp))
@@ -237,7 +237,7 @@ public class TabScreen : GameState
             }
             if (previousIndex != SelectedIndex)
             {
-                TextStyle.TickCount = 0;
+                TextStyle.BlinkCounter = 0;
                 // The index is moved first and only then passed through ClampOrWrap2 with the last
                 // valid index, so the lookup below uses the adjusted value.
                 SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, TabsList.CountNullSafe() - 1, true);
@@ -282,7 +282,7 @@ public class TabScreen : GameState
             nextState.Render2(canvas);
         }
         GameClient.ResetCanvasTransform(canvas);
-        TextStyle.DrawFrame(canvas, OriginX, IsFocused, Layer);
+        TextStyle.DrawWindow(canvas, OriginX, IsFocused, Layer);
         TextStyle.DrawTabs(canvas, OriginX, TabsList, SelectedIndex);
         GameScreen3.DrawSkillSlot(canvas, -GameScreen3.ButtonX + 8, 0 + 0);
         base.Render2(canvas);
@@ -321,7 +321,7 @@ public class TabScreen : GameState
         int buttonX = OriginX + 22 + (TextStyle.PanelWidth - 22) / 2 - TextStyle.PanelWidth / 4 * 3 / 2 + TextStyle.PanelWidth / 4 * 3;
         if (GameClient.IsTouchMode)
         {
-            ButtonRow.Place(buttonX, TextStyle.PanelY + 7 + 8, TextStyle.ButtonWidth, "");
+            ButtonRow.Place(buttonX, TextStyle.PanelTop + 7 + 8, TextStyle.SheetA, "");
         }
         RightOrnament = ButtonRow;
         DownButton = ButtonRow;
@@ -338,27 +338,9 @@ public class TabScreen : GameState
     public static ObjectList EffectsList = new ObjectList("TabScreen.vecEff");
 
     // Names the callers use for the members above.
-    public void BindTabListFirstItem(ObjectList tabs) { BindTabListFirstAlt(tabs); }
-    public void BindTabListZeroIndex(ObjectList tabs) { BindTabListFirstAlt(tabs); }
-    public void BindTabListZeroAlt(ObjectList tabs) { BindTabListFirstAlt(tabs); }
-    public void BindTabListSecondSelect(ObjectList tabs) { BindTabListFirstAlt(tabs); }
-    public void BindTabListSecondItem(ObjectList tabs) { BindTabListFirstAlt(tabs); }
     public void ApplyToTabIdFromOneEnd(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
     public void ApplyToTabIdFromCount(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
     public void ApplyToTabIdBeforeSelected(int tabId, ObjectList items) { ApplyToTabIdAll((sbyte)tabId, items); }
-    public void SelectTabFromRoster() { SelectTabAtCurrentIndex(); }
-    public void SelectTabFromListIndex() { SelectTabAtCurrentIndex(); }
-    public void SelectTabFromIndexReadonly() { SelectTabAtCurrentIndex(); }
-    public void SelectTabFromEnum() { SelectTabAtCurrentIndex(); }
-    public void SelectTabAtIndex() { SelectTabAtCurrentIndex(); }
-    public void ReloadSelectedTabByIndex() { SelectTabAtCurrentIndex(); }
-    public void RefreshTab() { RefreshCurrentTab(); }
-    public void RefreshTabs() { RefreshCurrentTab(); }
-    public void Rebuild() { ClearTabPreviewSlot(); }
-    public TextStyle TabPanel { get { return SelectedTab; } set { SelectedTab = value; } }
-    public TextStyle Style { get { return SelectedTab; } set { SelectedTab = value; } }
-    public ObjectList TabList { get { return TabsList; } set { TabsList = value; } }
-    public ObjectList Slots { get { return TabsList; } set { TabsList = value; } }
     public TabScreen TabBar { get { return this; } }
     /// <summary>
     /// Closes the screen as its back button does.

@@ -46,7 +46,7 @@ public class TextAnimator {
         }
         // The width comes from the resolved theme's measurer. The branch below compares it with
         // PanelWidth to choose between holding in place and scrolling.
-        Duration = Strategy.MeasureTextWidthViaPrefix(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -97;
         }
@@ -99,7 +99,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 2;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += -93;
         }
@@ -311,7 +311,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 8;
             return;
         }
-        Duration = Strategy.MeasureTextWidthViaPrefix(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -40;
         }
@@ -343,7 +343,7 @@ public class TextAnimator {
         }
         // The width comes from the alias measurer and gains 65 once Level is 0 or more. Because
         // Level starts at -1, the adjustment is skipped by default.
-        Duration = Strategy.MeasureTextWidthAlias(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 65;
         }
@@ -408,7 +408,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 3;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 11;
         }
@@ -485,7 +485,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 3;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += 116;
         }
@@ -591,7 +591,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / divisor;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 2;
         }
@@ -624,7 +624,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 5;
             return;
         }
-        Duration = Strategy.MeasureTextWidthBasic(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += 40;
         }
@@ -727,7 +727,7 @@ public class TextAnimator {
         }
         // The width is measured only after ResolveKindC, so a theme passed in replaces the kind's
         // preset for this measurement.
-        Duration = Strategy.MeasureTextWidthViaPrefix(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += -30;
         }
@@ -783,7 +783,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 8;
             return;
         }
-        Duration = Strategy.MeasureTextWidthFromString(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += 34;
         }
@@ -862,7 +862,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 2;
             return;
         }
-        Duration = Strategy.MeasureTextWidthBasic(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -107;
         }
@@ -909,7 +909,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 8;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlias(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 57;
         }
@@ -938,7 +938,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 3;
             return;
         }
-        Duration = Strategy.MeasureTextWidthViaPrefix(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += -29;
         }
@@ -1042,7 +1042,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 3;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 61;
         }
@@ -1115,7 +1115,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 6;
             return;
         }
-        Duration = Strategy.MeasureTextWidth(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -67;
         }
@@ -1352,7 +1352,7 @@ public class TextAnimator {
         }
         // The width is measured from the string after ResolveKindB, so the measurer belongs to the
         // resolved theme or the passed one.
-        Duration = Strategy.MeasureTextWidthFromString(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 3;
         }
@@ -1399,7 +1399,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 6;
             return;
         }
-        Duration = Strategy.MeasureTextWidthViaPrefix(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += -14;
         }
@@ -1534,7 +1534,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 4;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlias(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += 61;
         }
@@ -1565,7 +1565,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 4;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlias(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -107;
         }
@@ -1790,7 +1790,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 3;
             return;
         }
-        Duration = Strategy.MeasureTextWidthAlt(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 0) {
             Duration += -40;
         }
@@ -1819,7 +1819,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 1;
             return;
         }
-        Duration = Strategy.MeasureTextWidthFromString(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -65;
         }
@@ -1881,7 +1881,7 @@ public class TextAnimator {
             Progress = GameScreen3.PanelWidth / 1;
             return;
         }
-        Duration = Strategy.MeasureTextWidthFromString(Text);
+        Duration = Strategy.MeasureTextWidthWrap(Text);
         if (Level >= 1) {
             Duration += -61;
         }

@@ -1790,22 +1790,7 @@ public class TextInputField {
 	}
 
 	// Names the callers use for the members above.
-	public string GetValue() { return GetText(); }
-	public string GetTrimmedText() { return GetText(); }
-	public string GetContent() { return GetText(); }
-	public string GetInput() { return GetText(); }
-	public string GetInputText() { return GetText(); }
-	public string GetDisplayText() { return GetText(); }
-	public string GetCaption() { return GetText(); }
 	public void SetText(string text) { SetTextAndCaret(text); }
-	public void SetValue(string text) { SetTextAndCaret(text); }
-	public void SetTextFromSource(string text) { SetTextAndCaret(text); }
-	public void SetTextOverride(string text) { SetTextAndCaret(text); }
-	public void SetEnabled(bool value) { SetFocus(value); }
-	public void SetVisible(bool value) { SetFocus(value); }
-	public void HandleKeyCode(int keyCode) { HandleKeyEvent(keyCode); }
-	public void HandleKeyAction(int keyCode) { HandleKeyEvent(keyCode); }
-	public void ForwardCursorDrag(int keyCode) { HandleKeyEvent(keyCode); }
 	public void Initialize() { InitDefaults(); }
 	public void UpdateSlots() { UpdateFrameAlt(); }
 	public void Render2(CustomGuiRenderer canvas) { DrawTextPlain(canvas); }

@@ -872,46 +872,12 @@ public class TextStyle : FrameRenderer
 	}
 
 	// Names the callers use for the layout values above.
-	public static int CellSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
-	public static int IconSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
-	public static int GlyphSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
-	public static int PopupWidth { get { return PanelWidth; } set { PanelWidth = value; } }
-	public static int BaseWidth { get { return PanelWidth; } set { PanelWidth = value; } }
-	public static int PanelX { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int Default { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int Normal { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int Panel { get { return PanelLeft; } set { PanelLeft = value; } }
-	public static int PanelY { get { return PanelTop; } set { PanelTop = value; } }
-	public static int PanelHeight { get { return ScreenWidth; } set { ScreenWidth = value; } }
-	public static int AnchorX { get { return StatsPanelX; } set { StatsPanelX = value; } }
-	public static int AnchorY { get { return StatsPanelPadding; } set { StatsPanelPadding = value; } }
-	public static int TickCount { get { return BlinkCounter; } set { BlinkCounter = value; } }
-	public static CountdownTimer SecondCounter { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer Active { get { return TimerE; } set { TimerE = value; } }
-	public static CountdownTimer Current { get { return TimerE; } set { TimerE = value; } }
 	public int X { get { return ContentLeft; } set { ContentLeft = value; } }
-	public int AreaX { get { return ContentLeft; } set { ContentLeft = value; } }
-	public int FrameX { get { return ContentLeft; } set { ContentLeft = value; } }
-	public int ContentX { get { return ContentLeft; } set { ContentLeft = value; } }
 	public int Y { get { return ContentTop; } set { ContentTop = value; } }
-	public int AreaY { get { return ContentTop; } set { ContentTop = value; } }
-	public int FrameY { get { return ContentTop; } set { ContentTop = value; } }
-	public int ContentY { get { return ContentTop; } set { ContentTop = value; } }
-	public int Width { get { return ContentWidth; } set { ContentWidth = value; } }
-	public int AreaWidth { get { return ContentWidth; } set { ContentWidth = value; } }
-	public int FrameWidth { get { return ContentWidth; } set { ContentWidth = value; } }
-	public int Height { get { return ContentHeight; } set { ContentHeight = value; } }
-	public int AreaHeight { get { return ContentHeight; } set { ContentHeight = value; } }
-	public int FrameHeight { get { return ContentHeight; } set { ContentHeight = value; } }
 	public int Padding { get { return Spacing; } set { Spacing = value; } }
 	public int SelectedIndex { get { return SelectedSlot; } set { SelectedSlot = value; } }
-	public int SelectedRow { get { return SelectedSlot; } set { SelectedSlot = value; } }
 	public int HeaderHeight { get { return ScreenHeight; } set { ScreenHeight = value; } }
 	public int ButtonSize { get { return ScreenHeight; } set { ScreenHeight = value; } }
-	public sbyte FrameStyle { get { return TabKind; } set { TabKind = value; } }
-	public sbyte PanelKind { get { return TabKind; } set { TabKind = value; } }
-	public static void ResetCounters() { TickTimers(); }
-	public static void DrawStatusBar(CustomGuiRenderer canvas, int PositionX, int PositionY, bool showSummary) { DrawStatsPanel(canvas, PositionX, PositionY, showSummary); }
 	public int TabKindCode { get { return TabKind; } set { TabKind = (sbyte)value; } }
 	/// <summary>
 	/// The kind of page (7 is the chest) and the number it shows (the capacity of a chest or bag).
@@ -922,19 +888,11 @@ public class TextStyle : FrameRenderer
 	/// </summary>
 	public int DisplayMode;
 	public virtual void Activate() { ResetSelectionReady(); }
-	public static CountdownTimer Primary { get { return TimerA; } set { TimerA = value; } }
-	public static CountdownTimer Secondary { get { return TimerB; } set { TimerB = value; } }
-	public static CountdownTimer Muted { get { return TimerD; } set { TimerD = value; } }
 	public int Columns;
-	public static TileSheet ButtonWidth { get { return SheetA; } set { SheetA = value; } }
-	public static void DrawItemInfo(CustomGuiRenderer canvas, GameItem selectedPiece, ObjectList compareLines, sbyte headerMode, int PositionX, int PositionY, int width, int height, bool showId, Actor3 viewer, int enhancementOverride) { DrawItemTooltip(canvas, selectedPiece, compareLines, headerMode, PositionX, PositionY, width, height, showId, viewer, enhancementOverride); }
 	public static int AnimationDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
 	public static int OpenDelay { get { return IdleDelay; } set { IdleDelay = (sbyte)value; } }
-	public bool IsLarge { get { return IsLargeLayout; } set { IsLargeLayout = value; } }
 	/// <summary>
 	/// How many menus are open over the panels, and the tooltip's x offset from its anchor.
 	/// </summary>
 	public static int NestingLevel, TooltipOffsetX;
-	public string Caption { get { return Title; } set { Title = value; } }
-	public static void DrawFrame(CustomGuiRenderer canvas, int left, bool showSummary, sbyte frameStyle) { DrawWindow(canvas, left, showSummary, frameStyle); }
 }

@@ -796,36 +796,13 @@ public class TextTheme
     /// MeasureTextWidthWrap, the wraps WrapTextArrayG.
     /// </summary>
     public void DrawLabelDefault(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawLabelWrapper(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawStripe(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawShadowText(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawLevelStripe(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawRingDefault(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawLabelPanel(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public void DrawLabelSimple(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
-    public int MeasureTextWidthAlt(String text) { return MeasureTextWidthWrap(text); }
-    public int MeasureTextWidthViaPrefix(String text) { return MeasureTextWidthWrap(text); }
-    public int MeasureTextWidthFromString(String text) { return MeasureTextWidthWrap(text); }
-    public int MeasureTextWidthAlias(String text) { return MeasureTextWidthWrap(text); }
-    public int MeasureTextWidth(String text) { return MeasureTextWidthWrap(text); }
-    public int MeasureTextWidthBasic(String text) { return MeasureTextWidthWrap(text); }
-    public String[] WrapTextArrayF(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
-    public String[] WrapTextArray(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
-    public String[] WrapTextArrayC(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
-    public String[] WrapTextArrayB(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
-    public String[] WrapTextArrayFromIndex(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
-    public String[] WrapTextArrayE(String text, int maxWidth) { return WrapTextArrayG(text, maxWidth); }
     public static TextTheme Flat { get { return Preset01; } }
     public static TextTheme IconRenderer { get { return Preset08; } }
     public static TextTheme TextRenderer { get { return Preset09; } }
-    public int GetSkillsLineHeight() { return GetRowLineHeight(); }
-    public int GetButtonLineHeight() { return GetRowLineHeight(); }
     public static TextTheme Single { get { return Preset02; } }
     public static TextTheme Double { get { return Preset03; } }
     public static TextTheme Style3 { get { return Preset04; } }
     public static TextTheme Raised { get { return Preset05; } }
     public static TextTheme Style5 { get { return Preset06; } }
     public static TextTheme Dotted { get { return Preset07; } }
-    public static String[] SplitByDelimiterG(String source, String delimiter) { return SplitStringArray(source, delimiter); }
-    public static String[] SplitOnMarkers(String source, String delimiter) { return SplitStringArray(source, delimiter); }
 }

@@ -1023,8 +1023,8 @@ public class TileSheet
             // The scale divides the texture size: a 64 by 48 texture at scale 2 gives 32 by 24.
             // Integer division truncates, so a width of 65 also gives 32. The scale must be
             // non-zero.
-            TileWidth = images[0].Picture.GetTextureWidth2() / scale;
-            TileHeight = images[0].Picture.GetSourceHeightValue() / scale;
+            TileWidth = images[0].Picture.GetWidth() / scale;
+            TileHeight = images[0].Picture.GetHeight() / scale;
         }
     }
 

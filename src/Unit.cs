@@ -84,9 +84,9 @@ public class Unit
     public void PlaceWithLabel(int x, int y, TileSheet sheet, string label, int level, int tier)
     { Name = ""; Label = label; X = x; Y = y; Level = level; Tier = tier; BodySprite = sheet; if (BodySprite != null) { HitWidth = BodySprite.TileWidth; HitHeight = BodySprite.TileHeight; if (HitWidth < 28) { HitWidth = 28; } if (HitHeight < 28) { HitHeight = 28; } } else { HitWidth = DefaultWidth; HitHeight = DefaultHeight; if (state == StateLines) { HitHeight = DefaultDepth; } } }
     public void EquipWith(GameItem equipment)
-    { Equipment = equipment; SpriteWidth = -28; SpriteHeight = 39; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthAlt(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidth(Name); } }
+    { Equipment = equipment; SpriteWidth = -28; SpriteHeight = 39; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     public void EquipWithAlt(GameItem equipment)
-    { Equipment = equipment; SpriteWidth = 17; SpriteHeight = -114; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthFromString(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
+    { Equipment = equipment; SpriteWidth = 17; SpriteHeight = -114; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     /// <summary>
     /// TextWidth is measured from Name at call time. If Name changes afterwards, the width used for
     /// sprite placement is stale until this or a SetSprite overload runs again.
@@ -94,7 +94,7 @@ public class Unit
     public void SetEquipment(GameItem equipment)
     { Equipment = equipment; SpriteWidth = 20; SpriteHeight = 20; spriteOffsetY = 4; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     public void SetItemId(short itemId)
-    { ItemId = itemId; SpriteWidth = -5; SpriteHeight = -54; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthViaPrefix(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthFromString(Name); } }
+    { ItemId = itemId; SpriteWidth = -5; SpriteHeight = -54; spriteOffsetY = 8; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     public void SetItem(short itemId)
     { ItemId = itemId; SpriteWidth = 20; SpriteHeight = 20; spriteOffsetY = 4; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     /// <summary>
@@ -172,7 +172,7 @@ public class Unit
             return;
         }
         if (GameClient.UseFlatTheme) {
-            TextTheme.Preset15.DrawLabelWrapper(renderer, text, x + offset, y, mode);
+            TextTheme.Preset15.DrawTextBlock(renderer, text, x + offset, y, mode);
             return;
         }
         if (UsesAltAttack) {
@@ -375,7 +375,7 @@ public class Unit
     /// is 0.
     /// </summary>
     public void AttachSprite(TileSheet sheet)
-    { FrameSprite = sheet; SpriteWidth = FrameSprite.TileWidth; SpriteHeight = FrameSprite.TileHeight; FrameCount = FrameSprite.Columns; FrameOffset = 0; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthFromString(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
+    { FrameSprite = sheet; SpriteWidth = FrameSprite.TileWidth; SpriteHeight = FrameSprite.TileHeight; FrameCount = FrameSprite.Columns; FrameOffset = 0; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     public void SetSprite(TileSheet sheet)
     { FrameSprite = sheet; SpriteWidth = FrameSprite.TileWidth; SpriteHeight = FrameSprite.TileHeight; FrameCount = FrameSprite.Columns; FrameOffset = 0; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     public void SetSprite(LoadedImage image)
@@ -389,7 +389,7 @@ public class Unit
     public void SetFrame(LoadedImage image)
     { TileSheet sheet = new TileSheet(image, LoadedImage.MeasureWidthInCells8(image.Picture), LoadedImage.MeasureHeightInCells3(image.Picture)); SetFrameSheet(sheet); }
     public void SetFrameSheet(TileSheet sheet)
-    { FrameSprite = sheet; SpriteWidth = FrameSprite.TileWidth; SpriteHeight = FrameSprite.TileHeight; FrameCount = FrameSprite.Columns; FrameOffset = 0; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthAlt(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthBasic(Name); } }
+    { FrameSprite = sheet; SpriteWidth = FrameSprite.TileWidth; SpriteHeight = FrameSprite.TileHeight; FrameCount = FrameSprite.Columns; FrameOffset = 0; if (GameClient.UseFlatTheme) { TextWidth = TextTheme.Preset15.MeasureTextWidthWrap(Name); } else { TextWidth = TextTheme.Preset04.MeasureTextWidthWrap(Name); } }
     /// <summary>
     /// The hit box is the item width plus 5 on each side and a fixed 30 tall, starting 15 above
     /// centerY. HitHeight is ignored here. For example, HitWidth 70 with no stack covers centerX-40

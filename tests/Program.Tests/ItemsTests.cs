@@ -167,9 +167,9 @@ public class ItemsTests
 		GameState before = GameClient.CurrentScreen;
 		GameClient.MainGameScreen.Cursor.Engage();
 		TabScreen menu = GameClient.MainMenuTabs;
-		game.ClickCanvas(menu.OriginX + 22, TextStyle.PanelY + 36 + TextStyle.TabSpacing * 2);
+		game.ClickCanvas(menu.OriginX + 22, TextStyle.PanelTop + 36 + TextStyle.TabSpacing * 2);
 		var panel = (BackgroundSelectPanel)menu.SelectedTab;
-		game.ClickCanvas(TextStyle.PanelLeft + 22 + (TextStyle.PopupWidth - 22) / 2, TextStyle.PanelTop + 15);
+		game.ClickCanvas(TextStyle.PanelLeft + 22 + (TextStyle.PanelWidth - 22) / 2, TextStyle.PanelTop + 15);
 		Assert.Equal(1, panel.CurrentTab);
 		game.Frames(2);
 		Assert.True(game.Shows(Strings.PointsLeftLabel + ": 1"));

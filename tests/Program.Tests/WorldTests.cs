@@ -260,7 +260,7 @@ public class WorldTests
 			GameRunner game = StartConnected(peer);
 			GameScreen.ActorList.DropAll();
 			// A talk an earlier test left unfinished would keep this one from opening.
-			GameClient.MessageBox.ActiveDialog = null;
+			GameClient.MessageBox.TitlePanel = null;
 			MakePlayer();
 			TileMap.VisibleMapIds = new short[0];
 			TileMap.IsLoaded = true;
@@ -305,7 +305,7 @@ public class WorldTests
 			game.ClickCanvas(GameScreen3.LabelPoints[0][0] + 20, GameScreen3.LabelPoints[0][1] + 20);
 			Assert.True(game.RunUntil(() => peer.First(-45) != null, 100));
 			Assert.Same(GameClient.MainMenuTabs, GameClient.CurrentScreen);
-			game.ClickCanvas(GameClient.MainMenuTabs.OriginX + 22, TextStyle.PanelY + 36 + 3 * TextStyle.TabSpacing);
+			game.ClickCanvas(GameClient.MainMenuTabs.OriginX + 22, TextStyle.PanelTop + 36 + 3 * TextStyle.TabSpacing);
 			Clock clock = Assert.IsType<Clock>(GameClient.MainMenuTabs.SelectedTab);
 			// Below the title and the group's header, Blast's row; its learn button asks to confirm, whose Ok sends -17 [short id][short 1].
 			game.ClickCanvas(clock.X + 20, clock.Y + 3 * clock.RowHeight + 5);
