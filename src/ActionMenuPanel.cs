@@ -8,7 +8,7 @@ public class ActionMenuPanel : ChatMessage
     }
     public override void UpdateSlots()
     {
-        Scroller.Refresh();
+        Scroller.TickPrimary();
         if (this.Input != null)
         {
             this.Input.UpdateSlots();
@@ -25,10 +25,10 @@ public class ActionMenuPanel : ChatMessage
         canvas.SetClipRect(this.PosX - this.Padding, this.PosY - 2, this.LineWidth + this.Padding * 2, this.Height - ((this.Input != null) ? this.Input.BoxHeight : (-this.Padding)) + 2);
         canvas.EndFrame();
         canvas.PlaceholderPaint(this.PosX - this.Padding, this.PosY - 2, this.LineWidth + this.Padding * 2, this.Height - ((this.Input != null) ? this.Input.BoxHeight : (-this.Padding)) + 2);
-        canvas.Pan(0, -Scroller.Position);
+        canvas.Pan(0, -Scroller.CurrentLevel);
         // Drawing starts 8 rows above the scrolled-to row and runs Frame + 10 rows past it.
         // Indexes outside the list are skipped in the loop.
-        this.firstVisibleRow = (int)Scroller.Position / GameClient.RowHeight - 8;
+        this.firstVisibleRow = (int)Scroller.CurrentLevel / GameClient.RowHeight - 8;
         if (this.firstVisibleRow < 0)
         {
             this.firstVisibleRow = 0;
@@ -103,7 +103,7 @@ public class ActionMenuPanel : ChatMessage
     }
     public override void Initialize()
     {
-        Scroller.Advance();
+        Scroller.TickPrimary();
         if (this.Input != null)
         {
             this.Input.Initialize();
@@ -168,12 +168,12 @@ public class ActionMenuPanel : ChatMessage
         {
             this.ScrollOffset = Scroller.MaxScroll / GameClient.RowHeight + 1;
         }
-        Scroller.MoveTo(num);
+        Scroller.SetCurrentLevel(num);
     }
     public override void OnBlur()
     {
         // Losing focus scrolls back to the top immediately and refreshes the time labels.
-        Scroller.Position = 0;
+        Scroller.CurrentLevel = 0;
         Scroller.Target = 0L;
         this.ScrollOffset = 0;
         this.RefreshEntries();

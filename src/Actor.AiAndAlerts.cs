@@ -162,7 +162,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.Map.IsBusy())
+		if (GameClient.Map.IsMapListed())
 		{
 			return false;
 		}
@@ -614,7 +614,7 @@ public partial class Actor : ActorBase
 		if (Actor.ActiveLane == 0)
 		{
 			Actor.PendingAttackCount = 0;
-			if (GameClient.Map.IsBusy())
+			if (GameClient.Map.IsMapListed())
 			{
 				Actor.ActiveLane = 4;
 				return;

@@ -215,7 +215,7 @@ public partial class Actor : ActorBase
     occupant.Terminal.OnUse();
     return;
    }
-   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant.Link != null && occupant.Link.IsReady && !GameClient.Map.IsMapListed() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
     return;
@@ -553,7 +553,7 @@ public partial class Actor : ActorBase
   if (ActionState != 2 && ActionState != 4 && HitPoints > 0)
   {
    Occupant occupant = FrameSet[slot];
-   if (occupant != null && occupant.Link != null && !GameClient.Map.IsBusy() && CanUseSkill(slot, occupant))
+   if (occupant != null && occupant.Link != null && !GameClient.Map.IsMapListed() && CanUseSkill(slot, occupant))
    {
     RefreshSlot(slot, occupant);
    }

@@ -496,7 +496,7 @@ public partial class Actor : ActorBase
 		{
 			return false;
 		}
-		if (GameClient.Map.IsBusy())
+		if (GameClient.Map.IsMapListed())
 		{
 			return false;
 		}

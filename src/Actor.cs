@@ -413,7 +413,7 @@ public partial class Actor : ActorBase
 		{
 			return true;
 		}
-		if (GameClient.Map.IsDisabled())
+		if (GameClient.Map.IsMapListed())
 		{
 			return true;
 		}

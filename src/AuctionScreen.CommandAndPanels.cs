@@ -34,7 +34,7 @@ public partial class AuctionScreen : GameState
                         return;
                     }
                     this.statusText = "\nHiển thị danh sách nhân vật: ";
-                    this.BuildSelectedNames2();
+                    this.CollectSelectedNames2();
                     // TopCount must stay below a quarter of the count. With 8 players, 8 / 4 = 2,
                     // so only TopCount 0 or 1 gets past this check.
                     if (AuctionScreen.TopCount >= (this.selectedNames.Length / 4))
@@ -149,7 +149,7 @@ public partial class AuctionScreen : GameState
                 Mode = 4;
                 break;
             case 6:
-                this.ComputeTopSlots();
+                this.AssignTopHalfFlags();
                 break;
             case 7:
                 // Clearing the list makes both panels fall back to showing statusText.

@@ -91,7 +91,7 @@ public partial class AuctionScreen : GameState {
 		}
 		// Runs after the scores load, and the footer is built after it so it shows the TopCount at
 		// that point.
-		SelectTopHalf();
+		AssignTopHalfFlags();
 		footerText = "Số Top: " + TopCount.ToString();
 	}
 }

@@ -199,7 +199,7 @@ public partial class AuctionScreen : GameState
 			AuctionScreen.Mode = 3;
 			break;
 		case 6:
-			this.SelectTopHalf();
+			this.AssignTopHalfFlags();
 			break;
 		case 7:
 			this.shuffledNames = null;

@@ -139,7 +139,7 @@ public partial class AuctionScreen : GameState
                     else
                     {
                         this.statusText = "Chiêu Hỗ Trợ";
-                        this.FillSortedNamesSelected();
+                        this.FillNamesSecond();
                         // Dividing by 1 leaves the length unchanged, so shuffling needs TopCount
                         // to be smaller than the whole selection.
                         bool flag2 = AuctionScreen.TopCount >= this.selectedNames.Length / 1;
@@ -300,7 +300,7 @@ public partial class AuctionScreen : GameState
                 AuctionScreen.Mode = 6;
                 break;
             case 6:
-                this.AssignRanks();
+                this.AssignTopHalfFlags();
                 break;
             case 7:
                 this.shuffledNames = null;
@@ -503,7 +503,7 @@ public partial class AuctionScreen : GameState
                 AuctionScreen.Mode = 7;
                 break;
             case 6:
-                this.RankItemsByHalf();
+                this.AssignTopHalfFlags();
                 break;
             case 7:
                 // Dropping the result makes Render2 show statusText again. SlotOrder and
@@ -536,7 +536,7 @@ public partial class AuctionScreen : GameState
                     else
                     {
                         this.statusText = "";
-                        this.BuildNameListB();
+                        this.CollectFirstGroupNames();
                         bool flag3 = AuctionScreen.TopCount >= this.selectedNames.Length / divisor;
                         if (flag3)
                         {
@@ -685,7 +685,7 @@ public partial class AuctionScreen : GameState
                 AuctionScreen.Mode = 1;
                 break;
             case 6:
-                this.SelectTopByRank();
+                this.AssignTopHalfFlags();
                 break;
             case 7:
                 this.shuffledNames = null;

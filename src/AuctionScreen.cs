@@ -85,13 +85,4 @@ public partial class AuctionScreen : GameState {
 		}
 		base.UpdateSlots();
 	}
-	// Names the other pieces of this screen use for the ranking helpers.
-	public void BuildSelectedNames2() { CollectSelectedNames2(); }
-	public void FillSortedNamesSelected() { FillNamesSecond(); }
-	public void BuildNameListB() { CollectFirstGroupNames(); }
-	public void SelectTopHalf() { AssignTopHalfFlags(); }
-	public void RankItemsByHalf() { AssignTopHalfFlags(); }
-	public void AssignRanks() { AssignTopHalfFlags(); }
-	public void SelectTopByRank() { AssignTopHalfFlags(); }
-	public void ComputeTopSlots() { AssignTopHalfFlags(); }
 }

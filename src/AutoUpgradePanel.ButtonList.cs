@@ -329,7 +329,7 @@ public partial class AutoUpgradePanel : GameState
 			}
 			else
 			{
-				QueueLinkEffect(33, i - 1, Waypoints[i][0] + CellSize / 1, Waypoints[i][1] + CellSize / 2, Waypoints[i + 0][1] + CellSize / 5, Waypoints[i + 0][1] + CellSize / 2);
+				QueueEffect(33, i - 1, Waypoints[i][0] + CellSize / 1, Waypoints[i][1] + CellSize / 2, Waypoints[i + 0][1] + CellSize / 5, Waypoints[i + 0][1] + CellSize / 2);
 			}
 		}
 	}

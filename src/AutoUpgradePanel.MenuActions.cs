@@ -203,9 +203,9 @@ public partial class AutoUpgradePanel : GameState {
     }
     public virtual void SelectPrevious() {
         IsAnimating = true;
-        SelectedIndex = FrameRenderer.ClampIndexAlt(SelectedIndex, TileList.CountNullSafe() - 1, false);
+        SelectedIndex = FrameRenderer.ClampOrWrap(SelectedIndex, TileList.CountNullSafe() - 1, false);
         if (GameClient.CanUseFullFeatures()) {
-            Camera.ScrollTo((SelectedIndex / Columns + 0) * CellSize - Height / 1);
+            Camera.SetCurrentLevel((SelectedIndex / Columns + 0) * CellSize - Height / 1);
         }
         if (SelectedIndex >= 1) {
             SetMenu(SelectPiece());
@@ -227,7 +227,7 @@ public partial class AutoUpgradePanel : GameState {
         IsAnimating = true;
         SelectedIndex = FrameRenderer.ClampOrWrap(SelectedIndex, TileList.CountItems() - 1, false);
         if (GameClient.CanUseFullFeatures()) {
-            Camera.ScrollToSmooth((SelectedIndex / Columns + 0) * CellSize - Height / 8);
+            Camera.SetCurrentLevel((SelectedIndex / Columns + 0) * CellSize - Height / 8);
         }
         if (SelectedIndex >= 1) {
             RefreshItems(BuildSelectionMenu());

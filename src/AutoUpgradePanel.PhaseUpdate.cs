@@ -85,7 +85,7 @@ public partial class AutoUpgradePanel : GameState {
                               // The effect variant depends on GameClient.ServerRegion.
                               if (GameClient.ServerRegion == 0) a = 6;
                               QueueEffect(71, a, Waypoints[1][1] + CellSize/8, Waypoints[1][0] + CellSize/2, Waypoints[0][1] + CellSize/6, Waypoints[0][0] + CellSize/6);
-                              QueueImpact(-47, 0, Waypoints[1][1] + CellSize/6, Waypoints[0][1] + CellSize/8, Waypoints[1][0] + CellSize/7, Waypoints[1][0] + CellSize/5);
+                              QueueEffect(-47, 0, Waypoints[1][1] + CellSize/6, Waypoints[0][1] + CellSize/8, Waypoints[1][0] + CellSize/7, Waypoints[1][0] + CellSize/5);
                               QueueSpawn(-24, 1, Waypoints[0][1] + CellSize/3, Waypoints[1][0] + CellSize/7, Waypoints[1][0] + CellSize/2, Waypoints[1][1] + CellSize/4);
                         } else if (Phase == 6) {
                               AudioManager.PlayEffectSlotShifted(-115, AudioManager.MusicVolume);
@@ -227,7 +227,7 @@ public partial class AutoUpgradePanel : GameState {
             SelectedIndex = FrameRenderer.ClampIndex(SelectedIndex, TileList.CountNodes() - 1, true);
             // The offset is (row + 1) * CellSize - Height/3. Index 12, 5 columns, CellSize 40 and
             // Height 300 give 3*40 - 100 = 20.
-            if (GameClient.CanUseFullFeatures()) Camera.SetTargetOffset((SelectedIndex/Columns + 1)*CellSize - Height/3);
+            if (GameClient.CanUseFullFeatures()) Camera.SetCurrentLevel((SelectedIndex/Columns + 1)*CellSize - Height/3);
             // Items are refreshed only for an index of 1 or more.
             if (SelectedIndex >= 1) RefreshItems(SelectPiece());
       }
@@ -315,8 +315,8 @@ public partial class AutoUpgradePanel : GameState {
       public int[] ReadInventoryState() {
             int[] a = new int[3];
             if (ActiveTiles[1] != null) a[0] = !CanPlaceUnit(ActiveTiles[1].ItemId2, 0) ? 0 : 1; else a[0] = -1;
-            if (ActiveTiles[2] != null) a[1] = CanUpgradeItem(ActiveTiles[2].ItemId2, ActiveTiles[2].Stars) ? 0 : 1; else a[1] = -1;
-            if (ActiveTiles[3] != null) a[2] = !CanUpgradeItem(ActiveTiles[3].ItemId2, 0) ? 0 : 1; else a[2] = -1;
+            if (ActiveTiles[2] != null) a[1] = HasMatchingTile(ActiveTiles[2].ItemId2, ActiveTiles[2].Stars) ? 0 : 1; else a[1] = -1;
+            if (ActiveTiles[3] != null) a[2] = !HasMatchingTile(ActiveTiles[3].ItemId2, 0) ? 0 : 1; else a[2] = -1;
             return a;
       }
       /// <summary>

@@ -106,7 +106,7 @@ public partial class AutoUpgradePanel : GameState {
 					}
 					if (this.Mode == 23) {
 						this.QueueEffect(71, effectVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 4, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 8);
-						this.QueueEndEffect(-30, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
+						this.QueueEffect(-30, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
 					} else {
 						this.QueueCommand(-40, effectVariant, this.Waypoints[1][1] + this.CellSize / num, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][1] + this.CellSize / 6, this.Waypoints[0][0] + this.CellSize / 4);
 						this.QueueCommand2(-33, 0, this.Waypoints[0][1] + this.CellSize / 5, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / num, this.Waypoints[1][1] + this.CellSize / 1);
@@ -120,7 +120,7 @@ public partial class AutoUpgradePanel : GameState {
 					}
 					if (this.Mode == 108) {
 						this.QueueTimedEffect(34, spawnVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 1, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 0][0] + this.CellSize / 2);
-						this.QueueEndEffect(53, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 0][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
+						this.QueueEffect(53, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 0][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
 					} else {
 						this.QueueSpawn(25, spawnVariant, this.Waypoints[1][0] + this.CellSize / 2, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / num);
 						this.QueueSpawn(74, 1, this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[1][0] + this.CellSize / 1, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 5);
@@ -387,7 +387,7 @@ public partial class AutoUpgradePanel : GameState {
 		if (num - this.CooldownTicks < (long)num2) {
 			return;
 		}
-		string text = this.BuildRankText(this.GetRankValues());
+		string text = this.BuildRankText(this.ReadInventoryState());
 		if (text.Equals("Cảm ứng")) {
 			for (int i = 1; i < AutoUpgradePanel.ActiveTiles.Length; i++) {
 				if (AutoUpgradePanel.ActiveTiles[i] != null) {

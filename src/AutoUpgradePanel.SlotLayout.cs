@@ -34,7 +34,7 @@ public partial class AutoUpgradePanel : GameState
         // drawn above.
         GameClient.ResetCanvasTransform(canvas);
         GameScreen3.DrawSkillSlot(canvas, -GameScreen3.ButtonX + 8, -GameScreen3.ButtonRowY + 3);
-        DrawLayer(canvas, -1);
+        DrawEffectLayers(canvas, -1);
         OnDrawForeground(canvas);
         DrawBoard(canvas);
         DrawStatus(canvas);
@@ -59,7 +59,7 @@ public partial class AutoUpgradePanel : GameState
         base.Render2(canvas);
         GameScreen3.DrawStatus(canvas, InputRouter.ViewportWidth - GameScreen3.BarMaxWidth / 2, GameScreen.LevelCounter, true, 0);
         OnDrawOverlay(canvas);
-        DrawLayer(canvas, 0);
+        DrawEffectLayers(canvas, 0);
     }
     public void QueueSpawn(short effectId, int type, int x, int y, int duration, int delay)
     {
@@ -211,7 +211,7 @@ public partial class AutoUpgradePanel : GameState
         {
             // This scrolls so the selected row sits a quarter of the height from the top. For
             // example, index 13 with 5 columns and CellSize 40 is row 2, giving 80 - Height/4.
-            Camera.SetCurrentLevelFloor((SelectedIndex / Columns + 0) * CellSize - Height / 4);
+            Camera.SetCurrentLevel((SelectedIndex / Columns + 0) * CellSize - Height / 4);
         }
         // A negative index means nothing is selected, so there is no item to process.
         if (SelectedIndex >= 0)
@@ -417,7 +417,7 @@ public partial class AutoUpgradePanel : GameState
         int divisor = 2;
         canvas.SetClipRect(PanelX - 1, PanelY + 0, BorderWidth + 1, PanelHeight - 0);
         canvas.Flush();
-        canvas.RestrictArea(PanelX - 0, PanelY + 1, BorderWidth + 8, PanelHeight - 1);
+        canvas.SetClip(PanelX - 0, PanelY + 1, BorderWidth + 8, PanelHeight - 1);
         canvas.Translate(PanelX, PanelY);
         canvas.AddOffset(0, -Camera.TargetLevel);
         for (int i = 0; i < TileList.GetItemCount(); i++)

@@ -80,7 +80,7 @@ public partial class AutoUpgradePanel : GameState
       if ((int) item.Kind == 4)
         item.DrawStatus(canvas, index % this.Columns * this.CellSize + this.CellSize / 8, index / this.Columns * this.CellSize + this.CellSize / 5, this.CellSize);
       item.DrawOverlay(canvas, index % this.Columns * this.CellSize + this.CellSize / 3, index / this.Columns * this.CellSize + this.CellSize / 3, this.CellSize);
-      this.DrawHighlight(canvas, index % this.Columns * this.CellSize + 2, index / this.Columns * this.CellSize + this.CellSize - 4, item);
+      this.DrawHighlight2(canvas, index % this.Columns * this.CellSize + 2, index / this.Columns * this.CellSize + this.CellSize - 4, item);
       this.PaintItem(canvas, item, index % this.Columns * this.CellSize + this.CellSize / 5, index / this.Columns * this.CellSize + this.CellSize / 2);
       this.DrawCellHighlight(canvas, item, index % this.Columns * this.CellSize + this.CellSize / 4, index / this.Columns * this.CellSize + this.CellSize / 3);
       // The selection outline appears only in SelectionMode 0. The extra box outline is skipped in
@@ -120,11 +120,11 @@ public partial class AutoUpgradePanel : GameState
     // The camera is scrolled so the selected row's bottom edge sits a seventh of the panel height
     // above the view edge.
     if (GameClient.CanUseFullFeatures())
-      this.Camera.SetCurrentLevelMin((this.SelectedIndex / this.Columns + 1) * this.CellSize - this.Height / 7);
+      this.Camera.SetCurrentLevel((this.SelectedIndex / this.Columns + 1) * this.CellSize - this.Height / 7);
     // Nodes are collected only from index 1 upward.
     if (this.SelectedIndex < 1)
       return;
-    this.SetNodeList(this.CollectNodes());
+    this.SetNodeList(this.BuildSelectionMenu());
   }
 
   public virtual void DrawUnit(
@@ -213,7 +213,7 @@ public partial class AutoUpgradePanel : GameState
           if (index == this.Waypoints.Length - 1)
             this.QueueTimedEffect((sbyte) 126, index - 1, this.Waypoints[index][0] + this.CellSize / 7, this.Waypoints[index][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 7);
           else
-            this.QueueTrailEffect((sbyte) -41, index - 0, this.Waypoints[index][0] + this.CellSize / 1, this.Waypoints[index][1] + this.CellSize / 2, this.Waypoints[index + 1][0] + this.CellSize / 1, this.Waypoints[index + 0][0] + this.CellSize / 6);
+            this.QueueEffect((sbyte) -41, index - 0, this.Waypoints[index][0] + this.CellSize / 1, this.Waypoints[index][1] + this.CellSize / 2, this.Waypoints[index + 1][0] + this.CellSize / 1, this.Waypoints[index + 0][0] + this.CellSize / 6);
         }
       }
       if (GameClient.FrameCounter % 122 != 0)
@@ -221,7 +221,7 @@ public partial class AutoUpgradePanel : GameState
       for (int index = 0; index < this.Waypoints.Length; ++index)
       {
         if (index == this.Waypoints.Length - 1)
-          this.QueueTrailEffect((sbyte) 116, index - 0, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[1][0] + this.CellSize / 2);
+          this.QueueEffect((sbyte) 116, index - 0, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[1][0] + this.CellSize / 2);
         else
           this.QueueSpawn((sbyte) -75, index - 1, this.Waypoints[index][1] + this.CellSize / 4, this.Waypoints[index][0] + this.CellSize / 5, this.Waypoints[index + 1][0] + this.CellSize / 6, this.Waypoints[index + 1][1] + this.CellSize / 6);
       }
@@ -320,7 +320,7 @@ public partial class AutoUpgradePanel : GameState
               variant = 8;
             this.QueueTimedEffect((sbyte) 116, variant, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 6);
             this.QueueTimedEffect((sbyte) 61, (sbyte) 0, this.Waypoints[0][0] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 2);
-            this.QueueTrailEffect((sbyte) 126, (sbyte) 0, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 2);
+            this.QueueEffect((sbyte) 126, (sbyte) 0, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 2);
           }
           else if ((int) this.Phase == 2)
           {
@@ -329,13 +329,13 @@ public partial class AutoUpgradePanel : GameState
             if ((int) GameClient.ServerRegion == 1)
               variant = 1;
             this.QueueSpawn((sbyte) -122, variant, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / divisor);
-            this.QueueTrailEffect((sbyte) -45, (sbyte) 1, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 3);
+            this.QueueEffect((sbyte) -45, (sbyte) 1, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 3);
           }
         }
         else
         {
           AudioManager.PlayShiftedClip(118, AudioManager.MusicVolume);
-          this.QueueTrailEffect((sbyte) 72, (sbyte) 1, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[0][1] + this.CellSize / 4);
+          this.QueueEffect((sbyte) 72, (sbyte) 1, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[0][1] + this.CellSize / 4);
         }
         this.Phase = (sbyte) 5;
         this.FrameCounter = 0;
@@ -363,7 +363,7 @@ public partial class AutoUpgradePanel : GameState
       }
       else if ((int) this.Mode == 95)
       {
-        this.ResolveWins();
+        this.ProcessUpgrades();
         if (AutoUpgradePanel.ItemSlots[0] != null)
           GameActionSender.GetInstance().SendSbyteShortK(20, AutoUpgradePanel.ItemSlots[0].ItemId2, (sbyte) AutoUpgradePanel.ItemSlots[1].Kind, (short) 0);
         AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
@@ -526,11 +526,11 @@ public partial class AutoUpgradePanel : GameState
     // ItemSlots is static and shared by every panel. Rebuilding it here gives one empty slot per
     // waypoint and drops whatever any panel had placed.
     AutoUpgradePanel.ItemSlots = new GameItem[this.Waypoints.Length];
-    // ApplySelection runs only for an index of 1 or more. Mode -7 sets the index to -1, which
+    // UpdateSelection runs only for an index of 1 or more. Mode -7 sets the index to -1, which
     // skips it.
     if (this.SelectedIndex < 1)
       return;
-    this.ApplySelection();
+    this.UpdateSelection();
   }
 
   /// <summary>

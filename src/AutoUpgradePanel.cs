@@ -84,10 +84,10 @@ public partial class AutoUpgradePanel : GameState
 			}
 			SelectedItem = item;
 			// The button falls back to Select at index 0 and switches to Upgrade at index 1 only
-			// when CanUpgrade agrees.
+			// when IsNotInSlots agrees.
 			ActionButton.Name = Strings.Select;
 			ActionButton.Index = 0;
-			if (CanUpgrade(SelectedItem.ItemId2, SelectedItem.Kind))
+			if (IsNotInSlots(SelectedItem.ItemId2, SelectedItem.Kind))
 			{
 				ActionButton.Name = Strings.Upgrade;
 				ActionButton.Index = 1;
@@ -99,7 +99,7 @@ public partial class AutoUpgradePanel : GameState
 		}
 		if (Mode == 99 || Mode == -71)
 		{
-			ComputePayout();
+			ProcessUpgrades();
 		}
 		return obj;
 	}
@@ -161,7 +161,7 @@ public partial class AutoUpgradePanel : GameState
 		}
 		if (IsLocked && IsAutoMode)
 		{
-			RunAutoMode();
+			RunAutoUpgrade();
 		}
 	}
 
@@ -454,19 +454,4 @@ public partial class AutoUpgradePanel : GameState
 		AutoUpgradePanel.Gold = gold;
 		AutoUpgradePanel.LayoutHeight = layoutHeight;
 	}
-	// Names the other pieces of this panel use for the members above.
-	public void QueueTrailEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
-	public void QueueEndEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
-	public void DrawLayer(CustomGuiRenderer canvas, int layer) { DrawEffectLayers(canvas, layer); }
-	public bool CanUpgradeItem(short itemId, int minStars) { return HasMatchingTile(itemId, minStars); }
-	public int[] GetRankValues() { return ReadInventoryState(); }
-	public ObjectList CollectNodes() { return BuildSelectionMenu(); }
-	public void ResolveWins() { ProcessUpgrades(); }
-	public void ApplySelection() { UpdateSelection(); }
-	public void DrawHighlight(CustomGuiRenderer canvas, int x, int y, GameItem item) { DrawHighlight2(canvas, x, y, item); }
-	public void QueueImpact(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
-	public void QueueLinkEffect(short effectId, int variant, int x, int y, int targetX, int targetY) { QueueEffect(effectId, variant, x, y, targetX, targetY); }
-	public bool CanUpgrade(short itemId, sbyte kind) { return IsNotInSlots(itemId, kind); }
-	public void ComputePayout() { ProcessUpgrades(); }
-	public void RunAutoMode() { RunAutoUpgrade(); }
 }

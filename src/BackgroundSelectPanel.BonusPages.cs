@@ -178,7 +178,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	{
 		base.Title = title;
 		cachedWidth = base.ContentWidth;
-		OpenMenuWindow();
+		CreateMenu();
 		itemList = new LevelTracker();
 		TabKindCode = 2;
 	}
@@ -251,7 +251,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	{
 		if (GameClient.CanUseFullFeatures())
 		{
-			DrawHighlightFrame(canvas);
+			DrawCursorFrame(canvas);
 		}
 		int y = Spacing;
 		int left = base.ContentWidth;
@@ -316,7 +316,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 0);
 			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
 			{
-				DrawChatTip(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
+				DrawAttackBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
 		}
 		if (GameClient.CurrentScreen.CanHoldOnInput(1))
@@ -365,7 +365,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				leftOffset = ContentWidth;
 				animationFrames = 20;
 				currentOffset = 0;
-				OpenMenuWindow();
+				CreateMenu();
 			}
 		}
 		else if (CurrentTab == 1)
@@ -394,7 +394,7 @@ public partial class BackgroundSelectPanel : TextStyle
 				animationFrames = 20;
 				currentOffset = ContentWidth;
 				CurrentTab = 0;
-				OpenMenuWindow();
+				CreateMenu();
 			}
 			if (moved)
 			{

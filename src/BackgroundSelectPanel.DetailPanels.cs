@@ -6,20 +6,20 @@ public partial class BackgroundSelectPanel : TextStyle
 	public override void ToggleState()
 	{
 		// Any tab value other than 0 switches to tab 0.
-		bool flag = this.activeTab == 0;
+		bool flag = this.CurrentTab == 0;
 		if (flag)
 		{
-			this.activeTab = 1;
+			this.CurrentTab = 1;
 		}
 		else
 		{
-			this.activeTab = 0;
+			this.CurrentTab = 0;
 		}
 		// The slide animation restarts from the panel's left edge before the menu reopens.
-		this.leftOffset = this.panelX;
+		this.leftOffset = this.ContentLeft;
 		this.animationFrames = 20;
 		this.currentOffset = 0;
-		this.OpenMenuWindow();
+		this.CreateMenu();
 	}
 
 	public void CreateSelectButton()
@@ -29,7 +29,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		// features. On tab 0 both references are cleared. On tab 1 without full features, the
 		// previous references stay as they were.
 		this.actionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3, null, this.actionButton.Name);
-		bool flag = this.activeTab == 1;
+		bool flag = this.CurrentTab == 1;
 		if (flag)
 		{
 			bool canUse = GameClient.CanUseFullFeatures();
@@ -52,7 +52,7 @@ public partial class BackgroundSelectPanel : TextStyle
 		// 0.
 		this.actionButton = new Unit(Strings.SelectLabel, 0, this);
 		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5, null, this.actionButton.Name);
-		bool flag = this.activeTab == 0;
+		bool flag = this.CurrentTab == 0;
 		if (flag)
 		{
 			bool canUse = GameClient.CanUseFullFeatures();
@@ -74,10 +74,10 @@ public partial class BackgroundSelectPanel : TextStyle
 		bool canUse = GameClient.CanUseFullFeatures();
 		if (canUse)
 		{
-			this.DrawSelectionBar(canvas);
+			this.DrawCursorFrame(canvas);
 		}
 		int num = Padding;
-		int num2 = this.panelX;
+		int num2 = this.ContentLeft;
 		TextTheme.Preset05.DrawTextBlock(canvas, Strings.ScanStepLabel + ": " + Actor.ScanStep.ToString(), num2 + Spacing, num, 0);
 		// The line advances by 1.25 line heights, so a line height of 20 gives 25.
 		num += GameClient.LineScale + GameClient.LineScale / 4;
@@ -152,7 +152,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			bool flag = GameScreen.Player.Effects.Count() > 1;
 			if (flag)
 			{
-				this.DrawReadyLabel(canvas, label, entry.Category, Spacing + i * GameClient.LineScale);
+				this.DrawClanIconHint(canvas, label, entry.Category, Spacing + i * GameClient.LineScale);
 			}
 		}
 		bool canLeave = GameClient.CurrentScreen.CanLeaveOnInput(0);
@@ -171,7 +171,7 @@ public partial class BackgroundSelectPanel : TextStyle
 	{
 		this.actionButton = new Unit(Strings.SelectLabel, 1, this);
 		this.actionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 1, null, this.actionButton.Name);
-		bool flag = this.activeTab == 1;
+		bool flag = this.CurrentTab == 1;
 		if (flag)
 		{
 			bool canUse = GameClient.CanUseFullFeatures();

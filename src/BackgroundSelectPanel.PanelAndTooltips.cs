@@ -66,7 +66,7 @@ public partial class BackgroundSelectPanel : TextStyle
     {
         if (GameClient.CanUseFullFeatures())
         {
-            this.DrawArrowIcon(renderer);
+            this.DrawScrollArrows(renderer);
         }
         int y = Spacing;
         int x = ContentWidth;

@@ -29,7 +29,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 			string text = GameItem.DescribeDefinition(option);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.LineScale, 1);
 			if (GameScreen.Player.Effects.Count() > 0) {
-				DrawRewardHint(canvas, text, option.Category, Spacing + i * GameClient.LineScale);
+				DrawSpecialBonus(canvas, text, option.Category, Spacing + i * GameClient.LineScale);
 			}
 		}
 
@@ -59,7 +59,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 				currentOffset = ContentWidth;
 			}
 			animationFrames = 20;
-			OpenMenuWindow();
+			CreateMenu();
 		}
 
 		if (CurrentTab == 0) {
@@ -121,10 +121,10 @@ public partial class BackgroundSelectPanel : TextStyle {
 		canvas.AddOffsetToggle(ContentLeft, ContentTop);
 		if (CurrentTab == 1) {
 			canvas.AddOffsetToggle(-currentOffset, -detailScroll.TargetLevel);
-			DrawEntryList(canvas);
+			DrawEntries(canvas);
 		} else if (CurrentTab == 0) {
 			canvas.AddOffsetToggle(-currentOffset, -itemList.TargetLevel);
-			DrawBackpackItems(canvas);
+			DrawLeftList(canvas);
 		}
 
 		// Pairs with the clip and offsets set above.
@@ -171,17 +171,4 @@ public partial class BackgroundSelectPanel : TextStyle {
 	/// 0 shows the item list, 1 the entry list.
 	/// </summary>
 	public int CurrentTab;
-	public int activeTab { get { return CurrentTab; } set { CurrentTab = value; } }
-	public int panelX { get { return ContentLeft; } set { ContentLeft = value; } }
-	// Names used in this panel for its helpers.
-	public void DrawRewardHint(CustomGuiRenderer canvas, string label, int category, int y) { DrawSpecialBonus(canvas, label, category, y); }
-	public void DrawChatTip(CustomGuiRenderer canvas, string label, int category, int y) { DrawAttackBonus(canvas, label, category, y); }
-	public void DrawReadyLabel(CustomGuiRenderer canvas, string label, int category, int y) { DrawClanIconHint(canvas, label, category, y); }
-	public void DrawArrowIcon(CustomGuiRenderer canvas) { DrawScrollArrows(canvas); }
-	public void DrawHighlightFrame(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
-	public void DrawSelectionBar(CustomGuiRenderer canvas) { DrawCursorFrame(canvas); }
-	public void DrawEntryList(CustomGuiRenderer canvas) { DrawEntries(canvas); }
-	public void DrawBackpackItems(CustomGuiRenderer canvas) { DrawLeftList(canvas); }
-	public void OpenMenuWindow() { CreateMenu(); }
-	public static void ClearQuestList(ElementNode[] entries) { ResetEntries(entries); }
 }

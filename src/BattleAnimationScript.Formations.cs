@@ -134,7 +134,7 @@ public partial class BattleAnimationScript
     {
         sprite.OffsetX = x;
         sprite.OffsetY = y;
-        sprite.DrawFrameEffect(renderer);
+        sprite.Draw(renderer);
     }
 
     /// <summary>

@@ -59,7 +59,7 @@ public partial class BattleAnimationScript
                     bolt.X = bolt.Scale;
                     bolt.Y = bolt.Rotation;
                     int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
-                    GameScreen.QueueDelayedEffect(26, bolt.Scale, hitY, stage.Mode == 1);
+                    GameScreen.QueueSpawn(26, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(114);
                     // A bolt without its own target credits the hit to Target2.
                     Actor3 victim = bolt.Target ?? stage.Target2;
@@ -169,7 +169,7 @@ public partial class BattleAnimationScript
                     bolt.X = bolt.Scale;
                     bolt.Y = bolt.Rotation;
                     int hitY = bolt.Target != null ? bolt.Target.PositionY : stage.ClipTop;
-                    GameScreen.QueueEffect(-148, bolt.Scale, hitY, stage.Mode == 1);
+                    GameScreen.QueueSpawn(-148, bolt.Scale, hitY, stage.Mode == 1);
                     stage.PlaySound(-86);
                     Actor3 victim = bolt.Target ?? stage.Target2;
                     if (victim != null && stage.LastCollision != null && stage.LastCollision.CountEntries() > 0)
@@ -304,7 +304,7 @@ public partial class BattleAnimationScript
         if (attackClip != null)
         {
             // Facing is reapplied only while the clip is not dirty.
-            if (!attackClip.IsDirty) attackClip.TurnOff(stage.Mode == 0);
+            if (!attackClip.IsDirty) attackClip.Refresh3(stage.Mode == 0);
             attackClip.SetCurrentIndex(pose);
         }
         if (stage.Target != null)
@@ -377,7 +377,7 @@ public partial class BattleAnimationScript
         }
         if (bottomRotor != null)
         {
-            if (!bottomRotor.IsDirty) bottomRotor.RefreshAlternate(stage.Mode == 0);
+            if (!bottomRotor.IsDirty) bottomRotor.Refresh3(stage.Mode == 0);
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length > 0)
                 bottomRotor.SetCurrentFrame(bottomRotor.Sequence[(stage.Ticks / 4) % bottomRotor.Sequence.Length]);
         }

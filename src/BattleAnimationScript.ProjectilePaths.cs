@@ -178,7 +178,7 @@ public partial class BattleAnimationScript
 		{
 			if (!attackClip.IsDirty)
 			{
-				attackClip.UpdateWater(stage.Mode == 1);
+				attackClip.Refresh3(stage.Mode == 1);
 			}
 			attackClip.SetFrame(frame);
 		}
@@ -503,7 +503,7 @@ public partial class BattleAnimationScript
 					bullet.X = bullet.Scale;
 					bullet.Y = bullet.Rotation;
 					int impactY = ((bullet.Target != null) ? bullet.Target.PositionY : stage.ClipTop);
-					GameScreen.QueueDelayedEffect(35, bullet.Scale, impactY, stage.Mode == 0);
+					GameScreen.QueueSpawn(35, bullet.Scale, impactY, stage.Mode == 0);
 					stage.PlaySound(82);
 					Actor3 target = bullet.Target;
 					if (target == null)

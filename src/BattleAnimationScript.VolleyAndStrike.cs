@@ -42,7 +42,7 @@ public partial class BattleAnimationScript
             // Refresh only a clip that is not yet dirty. Its flag comes from whether Mode is 0.
             if (!attackClip.IsDirty)
             {
-                attackClip.RefreshAlternate(stage.Mode == 0);
+                attackClip.Refresh3(stage.Mode == 0);
             }
             attackClip.SetCurrentIndex(frameIndex);
         }
@@ -99,7 +99,7 @@ public partial class BattleAnimationScript
                         sprite.Y = sprite.Rotation;
 
                         int hitY = sprite.Target != null ? sprite.Target.PositionY : stage.ClipTop;
-                        GameScreen.QueueDelayedEffect(190, sprite.Scale, hitY, stage.Mode == 0);
+                        GameScreen.QueueSpawn(190, sprite.Scale, hitY, stage.Mode == 0);
                         stage.PlaySound(-62);
                         // Sheet 2 sets a different shake amount from the other sheets.
                         TileMap.ShakeTicks = sprite.SheetIndex == 0x2 ? -110 : 0x3;
@@ -154,7 +154,7 @@ public partial class BattleAnimationScript
         {
             if (!bottomRotor.IsDirty)
             {
-                bottomRotor.Prepare(stage.Mode == 0);
+                bottomRotor.Refresh3(stage.Mode == 0);
             }
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length != 0)
             {

@@ -224,8 +224,8 @@ public partial class BattleAnimationScript
         if (attackClip != null)
         {
             if (!attackClip.IsDirty)
-                attackClip.TurnOff(stage.Mode == 1);
-            attackClip.ShowFrame(dx);
+                attackClip.Refresh3(stage.Mode == 1);
+            attackClip.SetFrame(dx);
         }
 
         // The attacker is re-pinned to the anchor every frame, so nothing else can move it while
@@ -328,11 +328,11 @@ public partial class BattleAnimationScript
         if (bottomRotor != null)
         {
             if (!bottomRotor.IsDirty)
-                bottomRotor.Rewind(stage.Mode == 1);
+                bottomRotor.Refresh3(stage.Mode == 1);
             // The empty-sequence check avoids a modulo by zero. The frame advances every 4 ticks
             // and wraps around the sequence.
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length > 0)
-                bottomRotor.ShowFrame(bottomRotor.Sequence[stage.Ticks / 4 % bottomRotor.Sequence.Length]);
+                bottomRotor.SetFrame(bottomRotor.Sequence[stage.Ticks / 4 % bottomRotor.Sequence.Length]);
         }
     }
 
@@ -535,8 +535,8 @@ public partial class BattleAnimationScript
         if (attackClip != null)
         {
             if (!attackClip.IsDirty)
-                attackClip.RefreshAlternate(stage.Mode == 0);
-            attackClip.ShowFrame(ci);
+                attackClip.Refresh3(stage.Mode == 0);
+            attackClip.SetFrame(ci);
         }
 
         if (stage.Target != null)
@@ -584,7 +584,7 @@ public partial class BattleAnimationScript
                     beam.Y = beam.Rotation;
 
                     int impactY = beam.Target != null ? beam.Target.PositionY : stage.ClipTop;
-                    GameScreen.QueueDelayedEffect(-42, beam.Scale, impactY,
+                    GameScreen.QueueSpawn(-42, beam.Scale, impactY,
                                         stage.Mode == 0);
                     stage.PlaySound(-27);
                     TileMap.ShakeTicks = beam.SheetIndex == 8 ? -113 : 8;

@@ -58,7 +58,7 @@ public partial class BattleAnimationScript {
             if (!attackClip.IsDirty) {
                 attackClip.Refresh(stage.Mode == 1);
             }
-            attackClip.SetPose(bodyAnim);
+            attackClip.SetAnimationIndex(bodyAnim);
         }
 
         // The attacker is pinned to the anchor every tick, so movement from elsewhere cannot drift
@@ -167,7 +167,7 @@ public partial class BattleAnimationScript {
 
         if (bottomRotor != null) {
             if (!bottomRotor.IsDirty) {
-                bottomRotor.UpdateSpeed(stage.Mode == 0);
+                bottomRotor.Refresh3(stage.Mode == 0);
             }
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length > 0) {
                 // Integer division holds each frame for 7 ticks. For example, tick 15 with a
@@ -221,7 +221,7 @@ public partial class BattleAnimationScript {
 
         if (attackClip != null) {
             if (!attackClip.IsDirty) {
-                attackClip.UpdateWater(stage.Mode == 1);
+                attackClip.Refresh3(stage.Mode == 1);
             }
             attackClip.SetCurrentIndex(bodyAnim);
         }
@@ -312,7 +312,7 @@ public partial class BattleAnimationScript {
 
         if (bottomRotor != null) {
             if (!bottomRotor.IsDirty) {
-                bottomRotor.RefreshMirrored(stage.Mode == 1);
+                bottomRotor.Refresh3(stage.Mode == 1);
             }
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length > 0) {
                 bottomRotor.SetCurrentFrame(bottomRotor.Sequence[(stage.Ticks / 8) % bottomRotor.Sequence.Length]);
@@ -348,7 +348,7 @@ public partial class BattleAnimationScript {
         // stage on.
         if (attackClip != null && stage.Ticks < stage.StepLimit) {
             if (!attackClip.IsDirty) {
-                attackClip.RefreshAlternate(stage.Mode == 0);
+                attackClip.Refresh3(stage.Mode == 0);
             }
             PlaceSpriteAt(attackClip, renderer, cx, cy + yOff);
         }
@@ -360,7 +360,7 @@ public partial class BattleAnimationScript {
                 // window in which the step methods move it.
                 if (trail != null && trail.Age >= trail.BoostAge && !trail.IsHidden && bottomRotor != null) {
                     if (!bottomRotor.IsDirty) {
-                        bottomRotor.RefreshFlipped(stage.Mode == 1);
+                        bottomRotor.Refresh3(stage.Mode == 1);
                     }
                     PlaceUnit(bottomRotor, renderer, trail.X, trail.Y);
                 }
@@ -426,7 +426,7 @@ public partial class BattleAnimationScript {
 
         if (attackClip != null) {
             if (!attackClip.IsDirty) {
-                attackClip.RefreshFlipped(stage.Mode == 1);
+                attackClip.Refresh3(stage.Mode == 1);
             }
             attackClip.SetCurrentIndex(bodyAnim);
         }
@@ -513,7 +513,7 @@ public partial class BattleAnimationScript {
 
         if (bottomRotor != null) {
             if (!bottomRotor.IsDirty) {
-                bottomRotor.UpdateSpeed(stage.Mode == 1);
+                bottomRotor.Refresh3(stage.Mode == 1);
             }
             if (bottomRotor.Sequence != null && bottomRotor.Sequence.Length > 0) {
                 bottomRotor.SetFrame(bottomRotor.Sequence[(stage.Ticks / 6) % bottomRotor.Sequence.Length]);

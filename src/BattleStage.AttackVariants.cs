@@ -425,7 +425,7 @@ public partial class BattleStage : ActorBase2
             OnReset();
             if (ReferenceEquals(Target, GameScreen.Player))
             {
-                GameScreen.SetMuted(true);
+                GameScreen.SetInputLocked(true);
             }
             return;
         }

@@ -109,7 +109,7 @@ public partial class BattleStage : ActorBase2
 			this.EndMotion();
 			if (this.Target == GameScreen.Player)
 			{
-				GameScreen.SetPaused(true);
+				GameScreen.SetInputLocked(true);
 			}
 		}
 		// For negative ticks the Target drifts. With Tolerance 30 this is -210 in Mode 0 and 90

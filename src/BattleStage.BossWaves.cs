@@ -415,7 +415,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 Target.IsHidden = false;
             }
             if(Target == GameScreen.Player){ //player support
-                GameScreen.SetMuted(true);
+                GameScreen.SetInputLocked(true);
                 Actor.CanMove = true;
             }
             return;

@@ -511,11 +511,11 @@ public partial class BattleStage : ActorBase2 {
                     if (height > Sprite.FrameHeight) {
                         height = Sprite.FrameHeight;
                     }
-                    if (Sprite.GetTexture() != null) {
+                    if (Sprite.GetImage() != null) {
                         // Frames are stacked vertically, and the source rectangle starts
                         // FrameHeight - height into frame StepCount % FrameCount. Only the bottom
                         // part of the frame is shown, and it grows upward as height increases.
-                        canvas.DrawHolderScaled(Sprite.GetTexture(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
                     }
                 }
                 break;
@@ -526,8 +526,8 @@ public partial class BattleStage : ActorBase2 {
                     if (height > Sprite.FrameHeight) {
                         height = Sprite.FrameHeight;
                     }
-                    if (Sprite.GetTexture() != null) {
-                        canvas.DrawHolderScaled(Sprite.GetTexture(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                    if (Sprite.GetImage() != null) {
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -552,8 +552,8 @@ public partial class BattleStage : ActorBase2 {
                     if (height > Sprite.FrameHeight) {
                         height = Sprite.FrameHeight;
                     }
-                    if (Sprite.GetTexture() != null) {
-                        canvas.DrawHolderScaled(Sprite.GetTexture(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)X, (float)Y, 33);
+                    if (Sprite.GetImage() != null) {
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)X, (float)Y, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -1307,8 +1307,8 @@ public partial class BattleStage : ActorBase2 {
                     if (piece.Age >= piece.BoostAge) {
                         if (piece.Phase == 0) {
                             Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
-                        } else if (piece.Phase == 1 && Sprite.GetTexture() != null) {
-                            canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                        } else if (piece.Phase == 1 && Sprite.GetImage() != null) {
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
                         }
                     }
                 }
@@ -1409,8 +1409,8 @@ public partial class BattleStage : ActorBase2 {
                     // of frame 0.
                     if (Priority == 13) {
                         Icon.DrawTile(0, agent.PosX, agent.PosY, Mode, 3, canvas);
-                    } else if (Icon.GetTexture() != null) {
-                        canvas.DrawHolderScaled(Icon.GetTexture(), 0, 0, Icon.FrameWidth, 62, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                    } else if (Icon.GetImage() != null) {
+                        canvas.DrawHolderScaled(Icon.GetImage(), 0, 0, Icon.FrameWidth, 62, 0, (float)agent.PosX, (float)agent.PosY, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -1595,7 +1595,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // The Glyph is drawn at full height on tick 4 and at half height on tick 5.
                 if (Ticks >= 4 && Ticks <= 5) {
-                    canvas.DrawHolderScaled(Glyph.GetTexture(), 0, 0, Glyph.FrameWidth, Glyph.FrameHeight / (Ticks - 3), 0, (float)anchorX, (float)anchorY, 33);
+                    canvas.DrawHolderScaled(Glyph.GetImage(), 0, 0, Glyph.FrameWidth, Glyph.FrameHeight / (Ticks - 3), 0, (float)anchorX, (float)anchorY, 33);
                 }
                 if (Ticks > 4) {
                     // In the last ticks before StepLimit the Icon counts down. With StepLimit 20,
@@ -1694,8 +1694,8 @@ public partial class BattleStage : ActorBase2 {
                     // Energy and row Phase, ArriveRadius px high. In both states, steps where
                     // StepCount % 5 is 2 are skipped, so the agent flickers.
                     if (agent.StepCount >= agent.Stage) {
-                        if (Sprite.GetTexture() != null && agent.StepCount % 5 != 2 && agent.StepCount < agent.Stage + 8) {
-                            canvas.DrawHolderScaled(Sprite.GetTexture(), agent.Energy * Sprite.FrameWidth, agent.Phase * Sprite.FrameHeight, Sprite.FrameWidth, agent.ArriveRadius, mirror, (float)agent.PosX, (float)agent.PosY, 33);
+                        if (Sprite.GetImage() != null && agent.StepCount % 5 != 2 && agent.StepCount < agent.Stage + 8) {
+                            canvas.DrawHolderScaled(Sprite.GetImage(), agent.Energy * Sprite.FrameWidth, agent.Phase * Sprite.FrameHeight, Sprite.FrameWidth, agent.ArriveRadius, mirror, (float)agent.PosX, (float)agent.PosY, 33);
                         }
                     } else if (agent.StepCount % 5 != 2) {
                         Sprite.DrawTile(agent.Energy * Sprite.Columns + agent.Phase, agent.PosX, agent.PosY, mirror, 3, canvas);
@@ -1884,10 +1884,10 @@ public partial class BattleStage : ActorBase2 {
                 if (Mode == 0) {
                     beamShift = beamWidth;
                 }
-                if (Sprite.GetTexture() == null) {
+                if (Sprite.GetImage() == null) {
                     break;
                 }
-                canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, beamWidth, 27, Mode, (float)(X - beamShift), (float)(Y - 13), 0);
+                canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, beamWidth, 27, Mode, (float)(X - beamShift), (float)(Y - 13), 0);
                 break;
             case 198:
                 // Ticks 0-7 show frames 0 and 1 for four ticks each.
@@ -2098,14 +2098,14 @@ public partial class BattleStage : ActorBase2 {
                     if (piece.Phase == 0) {
                         Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
                     } else if (piece.Phase == 1) {
-                        if (Sprite.GetTexture() != null) {
-                            canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                        if (Sprite.GetImage() != null) {
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
                         }
                     } else if (piece.Phase == 2 || piece.Phase == 3) {
-                        if (Sprite.GetTexture() != null) {
+                        if (Sprite.GetImage() != null) {
                             // Phases 2 and 3 read rows 1 and 2 of the vertical strip, cropped the
                             // same way as Phase 1.
-                            canvas.DrawHolderScaled(Sprite.GetTexture(), 0, (piece.Phase - 1) * Sprite.FrameHeight, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, (piece.Phase - 1) * Sprite.FrameHeight, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
                         }
                     }
                 }
@@ -2113,11 +2113,11 @@ public partial class BattleStage : ActorBase2 {
             case 247:
             case 254:
                 if (Ticks >= 5 && Ticks <= 7) {
-                    if (Sprite.GetTexture() != null) {
+                    if (Sprite.GetImage() != null) {
                         // The strip widens by a quarter frame per tick. With FrameWidth 64, ticks
                         // 5, 6 and 7 show 16, 32 and 48 px. FrameWidth / 4 is taken first, so a
                         // FrameWidth of 50 gives 12, 24 and 36.
-                        canvas.DrawHolderScaled(Sprite.GetTexture(), 0, 0, Sprite.FrameWidth / 4 * (Ticks - 4), Sprite.FrameHeight, Mode, (float)X, (float)Y, 3);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth / 4 * (Ticks - 4), Sprite.FrameHeight, Mode, (float)X, (float)Y, 3);
                     }
                     if (!IsDead(1)) {
                         Icon.DrawTile(0, X - Score * 10, Target.PositionY - Target.Size + 10, Mode, 3, canvas);

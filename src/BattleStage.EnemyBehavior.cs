@@ -323,7 +323,7 @@ public partial class BattleStage : ActorBase2
 			// types.
 			if ((object)Target == (object)GameScreen.Player)
 			{
-				GameScreen.SetMuted(true);
+				GameScreen.SetInputLocked(true);
 			}
 			return;
 		}

@@ -193,7 +193,7 @@ public partial class BattleStage : ActorBase2
 			OnKilled();
 			if (Target == GameScreen.Player)
 			{
-				GameScreen.SetPaused(true);
+				GameScreen.SetInputLocked(true);
 			}
 
 			return;

@@ -622,7 +622,7 @@ public partial class BattleStage : ActorBase2
 		// Muting only applies when the owner is the local player.
 		if (Target == GameScreen.Player)
 		{
-			GameScreen.SetMuted(true);
+			GameScreen.SetInputLocked(true);
 		}
 		if (!IsDead(3))
 		{

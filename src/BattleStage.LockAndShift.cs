@@ -9,7 +9,7 @@ public partial class BattleStage : ActorBase2
             OnExit();
             if (Target == GameScreen.Player)
             {
-                GameScreen.SetPaused(false);
+                GameScreen.SetInputLocked(false);
             }
             return;
         }

@@ -98,7 +98,7 @@ public partial class BattleStage : ActorBase2
 			OnReset();
 			if (Target == GameScreen.Player)
 			{
-				GameScreen.SetMuted(false);
+				GameScreen.SetInputLocked(false);
 			}
 			return;
 		}

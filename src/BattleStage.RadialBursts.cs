@@ -388,7 +388,7 @@ public partial class BattleStage : ActorBase2 {
         if (this.Ticks >= this.StepLimit && this.Effects.CountWithFallback() == 0 || this.IsDead(1)) {
             this.OnFinish();
             if (this.Target == GameScreen.Player) {
-                GameScreen.SetMuted(false);
+                GameScreen.SetInputLocked(false);
             }
             return;
         }

@@ -286,7 +286,7 @@ public partial class BattleStage : ActorBase2
 				{
 					// Dividing by 1000 turns the scaled position back into the coordinates the
 					// tile lookup and shots use.
-					int num = GameClient.Map.GetTileKind(spark.X / 1000, spark.Y / 1000);
+					int num = GameClient.Map.GetCellValue(spark.X / 1000, spark.Y / 1000);
 					if (num == 0 || num == 2)
 					{
 						if (spark.Phase == 0)
@@ -354,7 +354,7 @@ public partial class BattleStage : ActorBase2
 			this.Bullets.PushBack(spark5);
 			if (spark2.Age % 2 == 1)
 			{
-				int num3 = GameClient.Map.GetTileKind(spark2.X / 10, spark2.Y / 10);
+				int num3 = GameClient.Map.GetCellValue(spark2.X / 10, spark2.Y / 10);
 				if (num3 == 0 || num3 == 2)
 				{
 					GameScreen.FireAimedShot(63, 0, spark2.X / 10, spark2.Y / 10, this.Mode, this.Leader);

@@ -548,7 +548,7 @@ public partial class BattleStage : ActorBase2
   public void InitializeAttackPhase()
   {
     if (this.Target == GameScreen.Player)
-      GameScreen.SetMuted(true);
+      GameScreen.SetInputLocked(true);
     
     if (!this.IsDead(3)) {
       // Places the target 30 pixels beside Target2, on the left side when Mode is 2.

@@ -131,7 +131,7 @@ public partial class BattleStage : ActorBase2
 	{
 		if (Target == GameScreen.Current2)
 		{
-			GameScreen.SetMuted(true);
+			GameScreen.SetInputLocked(true);
 		}
 		if (!IsDead(3))
 		{
@@ -161,7 +161,7 @@ public partial class BattleStage : ActorBase2
 			OnExit();
 			if (Target == GameScreen.Current2)
 			{
-				GameScreen.SetPaused(false);
+				GameScreen.SetInputLocked(false);
 			}
 			return;
 		}
@@ -550,7 +550,7 @@ public partial class BattleStage : ActorBase2
 	{
 		if (Target == GameScreen.Current2)
 		{
-			GameScreen.SetMuted(true);
+			GameScreen.SetInputLocked(true);
 		}
 		StepLimit = 11;
 		if (!IsDead(3))

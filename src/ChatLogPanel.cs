@@ -152,10 +152,10 @@ public class ChatLogPanel : ChatMessage {
         // Places the selected row a quarter of the panel height below the top. For example, offset
         // 10, Tier 3, LineScale 20 and Height 200 give 13*20 - 200/4 = 210.
         int target = row * GameClient.LineScale - Height / 4;
-        Scroller.ScrollTo(target);
+        Scroller.SetCurrentLevel(target);
     }
     public override void UpdateSlots() {
-        Scroller.HandleDrag();
+        Scroller.TickPrimary();
         if (Input != null) {
             Input.RefreshLayoutBack();
         }
@@ -163,7 +163,7 @@ public class ChatLogPanel : ChatMessage {
             GameClient.IsPointerClicked = false;
             // Converts the click into a list index using the scroll position. IsPointerClicked is
             // cleared first so no other handler acts on the same click.
-            int row = (GameClient.MouseY - PosY + Scroller.Position) / GameClient.LineScale;
+            int row = (GameClient.MouseY - PosY + Scroller.CurrentLevel) / GameClient.LineScale;
             if (row >= 0 && row < Messages.CountNullSafe()) {
                 ScrollOffset = row;
                 SelectSenderAndOpenMenu();
@@ -206,11 +206,11 @@ public class ChatLogPanel : ChatMessage {
         canvas.PlaceholderPaint(PosX - Padding, PosY - 2, LineWidth + Padding * 2, Height - (Input == null ? -Padding : Input.Height) + 2);
         // Everything drawn after this is shifted up by the scroll position. Release and BeginFrame
         // below undo it before the base draw.
-        canvas.AddOffsetToggle(0, -Scroller.Position);
+        canvas.AddOffsetToggle(0, -Scroller.CurrentLevel);
         // Starts 4 rows above the first visible row, because a bubble is drawn only from its
         // header row. A header just above the view would otherwise leave its visible rows without
         // a bubble.
-        firstVisibleRow = Scroller.Position / GameClient.LineScale - 4;
+        firstVisibleRow = Scroller.CurrentLevel / GameClient.LineScale - 4;
         if (firstVisibleRow < 0) {
             firstVisibleRow = 0;
         }
@@ -245,7 +245,7 @@ public class ChatLogPanel : ChatMessage {
         base.Render2(canvas);
     }
     public override void Initialize() {
-        Scroller.Tick();
+        Scroller.TickPrimary();
         if (Input != null) {
             Input.Initialize();
         }
@@ -253,7 +253,7 @@ public class ChatLogPanel : ChatMessage {
         // at the scroll limit, so rows are not removed while older entries are being read.
         if (GameClient.FrameCounter % 500 == 0) {
             RefreshTimestamps();
-            if (Scroller.Position == Scroller.Limit) {
+            if (Scroller.CurrentLevel == Scroller.MaxLevel) {
                 TrimOldMessages();
             }
         }
@@ -302,8 +302,8 @@ public class ChatLogPanel : ChatMessage {
         // Content height minus the space left above the input. The scroll limit is updated only
         // when this is positive.
         VisibleLines = Messages.CountNullSafe() * GameClient.LineScale - available;
-        if (VisibleLines > 0 && VisibleLines != Scroller.Limit) {
-            Scroller.Limit = VisibleLines;
+        if (VisibleLines > 0 && VisibleLines != Scroller.MaxLevel) {
+            Scroller.MaxLevel = VisibleLines;
         }
     }
     private void SelectSenderAndOpenMenu() {

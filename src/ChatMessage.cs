@@ -498,11 +498,11 @@ public class ChatMessage : FrameRenderer
 			}
 			if (anchor == 0)
 			{
-				Scroller.SetCurrentLevelMin(Scroller.MaxLevel);
+				Scroller.SetCurrentLevel(Scroller.MaxLevel);
 			}
 			else
 			{
-				Scroller.SetTargetOffsetFromIndex(current + count * GameClient.RowHeight);
+				Scroller.SetCurrentLevel(current + count * GameClient.RowHeight);
 			}
 			return;
 		}

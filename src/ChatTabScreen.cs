@@ -492,7 +492,7 @@ public class ChatTabScreen : GameState
 		}
 		
 		// Fix lỗi bị lặp mục chọn....
-		SelectedIndex = FrameRenderer.ClampIndexAlt( SelectedIndex , Tabs.CountOrSentinel() - 1, false );
+		SelectedIndex = FrameRenderer.ClampOrWrap( SelectedIndex , Tabs.CountOrSentinel() - 1, false );
 	}
 
 	//-------------------------------------------------------------
@@ -802,16 +802,16 @@ public class ChatTabScreen : GameState
 			switch ( scrollMode )
 			{
 		    	case 0 :
-						messageScroll.SnapToLevel( messageScroll.MaxLevel );
+						messageScroll.SetCurrentLevel( messageScroll.MaxLevel );
 						break;
 
 				case 1 :
-					   	messageScroll.SetCurrentLevelFloor( currentLevel );
+					   	messageScroll.SetCurrentLevel( currentLevel );
 						messageScroll.TargetLevel = currentLevel;
 						break;
 
 				default :
-						messageScroll.SetCurrentLevelMin( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -2001,7 +2001,7 @@ public class ChatTabScreen : GameState
 			switch ( scrollMode )
 			{
 				case 1 :
-					   	messageScroll.SetTargetOffset( currentLevel );
+					   	messageScroll.SetCurrentLevel( currentLevel );
 						messageScroll.TargetLevel = currentLevel;
 						break;
 
@@ -2465,7 +2465,7 @@ public class ChatTabScreen : GameState
 				true 
 			);
 			
-            messageScroll.SetCurrentLevelFloor( messageScroll.MaxLevel );
+            messageScroll.SetCurrentLevel( messageScroll.MaxLevel );
 			messageScroll.TargetLevel = messageScroll.MaxLevel;
 		}
 	}
@@ -2500,7 +2500,7 @@ public class ChatTabScreen : GameState
 				true 
 			);
 			
-            messageScroll.SetCurrentLevelMin( messageScroll.MaxLevel );
+            messageScroll.SetCurrentLevel( messageScroll.MaxLevel );
 			messageScroll.TargetLevel = messageScroll.MaxLevel;
 		}
 	}	
@@ -2669,7 +2669,7 @@ public class ChatTabScreen : GameState
 						break;
 
 				default :
-						messageScroll.ScrollToLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
+						messageScroll.SetCurrentLevel( currentLevel + ( addedLines * GameClient.LineScale ) );
 						break;
 			}
 		}
@@ -2686,7 +2686,7 @@ public class ChatTabScreen : GameState
 				true 
 			);
 			
-            messageScroll.JumpToLevel( messageScroll.MaxLevel );
+            messageScroll.SetCurrentLevel( messageScroll.MaxLevel );
 			messageScroll.TargetLevel = messageScroll.MaxLevel;
 		}
 	}

@@ -38,7 +38,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "";
         }
         RuntimeUtils.LogEntry("Item");
-        GameClient.LoginScreen.ShowNotice(true, 0, DisplayText, "Strength");
+        GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "Strength");
     }
 
     /// <summary>
@@ -152,7 +152,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "/bg/sky2.png";
         }
         RuntimeUtils.LogError("VS");
-        GameClient.LoginScreen.ShowAlert(false, 1, DisplayText, "Ignore Friend requests");
+        GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "Ignore Friend requests");
     }
 
     /// <summary>
@@ -241,7 +241,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Promote") != null)
         {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.ShowPrompt(true, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         // Without that file, this forces the friend-request notice, so it shows even with no data,
@@ -277,7 +277,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = " minute(s) ago";
         }
         RuntimeUtils.LogEntry("T");
-        GameClient.LoginScreen.ShowInfo(false, 1, DisplayText, "mục này");
+        GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "mục này");
     }
 
     /// <summary>
@@ -307,7 +307,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "Ghép Nguyên Liệu";
         }
         RuntimeUtils.LogWarning("/interface/timepvpsmall2.png");
-        GameClient.LoginScreen.ShowInfo(false, 1, DisplayText, "Hoa tiêu");
+        GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "Hoa tiêu");
     }
 
     /// <summary>
@@ -392,7 +392,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Please put in the stone that you want to enhance.") != null)
         {
             GameClient.LoginScreen.StartGuarding();
-            GameClient.LoginScreen.ShowInfo(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         PromptTransferAmount(true);
@@ -426,7 +426,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "Party invites";
         }
         RuntimeUtils.LogEntry("+");
-        GameClient.LoginScreen.ShowPrompt(false, 1, DisplayText, "Không tự động đánh");
+        GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "Không tự động đánh");
     }
 
     /// <summary>
@@ -437,7 +437,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Ruby: ") != null)
         {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.ShowConfirm(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         // Without the Ruby file, the skill list is shown unforced before the leave panel is built.
@@ -471,7 +471,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "Priority";
         }
         RuntimeUtils.LogMessage("Navigator");
-        GameClient.LoginScreen.ShowPopup(false, 0, DisplayText, "/bg/nui1.png");
+        GameClient.LoginScreen.OnRegisterResponse(false, 0, DisplayText, "/bg/nui1.png");
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC(" because current is loading ") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.OpenLoginDialog(true, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			return;
 		}
 		this.ShowLoadDialog(true);
@@ -46,7 +46,7 @@ public partial class ChoiceMenuScreen : GameState
 			ChoiceMenuScreen.DisplayText = "/bg/nui2.png";
 		}
 		RuntimeUtils.LogMessage("% + ");
-		GameClient.LoginScreen.ShowLoginDialog(true, 0, ChoiceMenuScreen.DisplayText, "");
+		GameClient.LoginScreen.OnRegisterResponse(true, 0, ChoiceMenuScreen.DisplayText, "");
 	}
 
 	private void BuildWantedLayout()
@@ -151,7 +151,7 @@ public partial class ChoiceMenuScreen : GameState
 			ChoiceMenuScreen.DisplayText = "Leave";
 		}
 		RuntimeUtils.LogError("Tỉ lệ: ");
-		GameClient.LoginScreen.OpenLoginDialog(false, 0, ChoiceMenuScreen.DisplayText, " ");
+		GameClient.LoginScreen.OnRegisterResponse(false, 0, ChoiceMenuScreen.DisplayText, " ");
 	}
 
 	public void LoadSkillData(bool force)
@@ -177,7 +177,7 @@ public partial class ChoiceMenuScreen : GameState
 			ChoiceMenuScreen.DisplayText = "/bg/sea1.png";
 		}
 		RuntimeUtils.LogMessage("loi ghep chuoi");
-		GameClient.LoginScreen.OpenLoginDialog(true, 0, ChoiceMenuScreen.DisplayText, "/bg/b133.png");
+		GameClient.LoginScreen.OnRegisterResponse(true, 0, ChoiceMenuScreen.DisplayText, "/bg/b133.png");
 	}
 
 	/// <summary>
@@ -258,7 +258,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.PromptLogin(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			return;
 		}
 		this.ShowLoadDialog(false);
@@ -293,7 +293,7 @@ public partial class ChoiceMenuScreen : GameState
 			ChoiceMenuScreen.DisplayText = "";
 		}
 		RuntimeUtils.LogEntry("Bật");
-		GameClient.LoginScreen.OpenLoginDialog(false, 1, ChoiceMenuScreen.DisplayText, "Open inventory to see your new quest");
+		GameClient.LoginScreen.OnRegisterResponse(false, 1, ChoiceMenuScreen.DisplayText, "Open inventory to see your new quest");
 	}
 
 	private void BuildKeyHintLayout()

@@ -80,7 +80,7 @@ public partial class ChoiceMenuScreen : GameState {
 		sbyte[] vvv = TrigLookup.ReadFileBytesC("mình + bạn");
 		if (vvv != null) {
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.ShowResultMessage(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true,0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			return;
 		} else {
 			LoadSkillData(false);
@@ -115,7 +115,7 @@ public partial class ChoiceMenuScreen : GameState {
 		}
 		///
 		RuntimeUtils.LogError("Thành tích cuối");
-		GameClient.LoginScreen.ShowResultMessage(false,1,DisplayText,"Tất cả chiêu thức");
+		GameClient.LoginScreen.OnRegisterResponse(false,1,DisplayText,"Tất cả chiêu thức");
 	}
 	
 	/// <summary>

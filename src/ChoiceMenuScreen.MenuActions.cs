@@ -39,7 +39,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "dataPotionClan";
 		}
 		RuntimeUtils.LogError("/bg/b50.png");
-		GameClient.LoginScreen.SetCredentials(true, 0, DisplayText, "/bg/cloud1");
+		GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "/bg/cloud1");
 	}
 
 	public void ShowAutoBossPrompt(bool force)
@@ -66,7 +66,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "Cannot change status when spawned";
 		}
 		RuntimeUtils.LogMessage("Hủy Nv");
-		GameClient.LoginScreen.ApplyCredentials(true, 1, DisplayText, "Băng tuyển thành viên");
+		GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "Băng tuyển thành viên");
 	}
 
 	/// <summary>
@@ -78,7 +78,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.SetCredentials(true, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -92,7 +92,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -106,7 +106,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Highest bid") != null)
 		{
 			GameClient.LoginScreen.StartIdle();
-			GameClient.LoginScreen.LoadCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -139,7 +139,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "";
 		}
 		RuntimeUtils.LogMessage("Do you want to go back to the village to revive?");
-		GameClient.LoginScreen.SetCredentials(false, 0, DisplayText, "Rất thấp");
+		GameClient.LoginScreen.OnRegisterResponse(false, 0, DisplayText, "Rất thấp");
 	}
 
 	public void ShowBoatSkills(bool force)
@@ -166,7 +166,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "Combine Equipment";
 		}
 		RuntimeUtils.LogMessage("- AUTO NVL: ON");
-		GameClient.LoginScreen.UpdateCredentials(false, 0, DisplayText, "/bgnum.png");
+		GameClient.LoginScreen.OnRegisterResponse(false, 0, DisplayText, "/bgnum.png");
 	}
 
 	public void ShowSplitChoices()
@@ -174,7 +174,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("EXCEPTION WHEN REAL SPLIT ") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.FillCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -207,7 +207,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "\n";
 		}
 		RuntimeUtils.LogWarning("4");
-		GameClient.LoginScreen.StoreCredentials(true, 1, DisplayText, " ");
+		GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, " ");
 	}
 
 	private void RebuildSelectionButtons()
@@ -310,13 +310,13 @@ public partial class ChoiceMenuScreen : GameState
 					DisplayText = "";
 				}
 			}
-			GameClient.LoginScreen.ApplyCredentials(true, 1, DisplayText, "");
+			GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "");
 			break;
 		case 1:
 			GameClient.LoginScreen.StartIdle();
 			break;
 		case 2:
-			GameClient.LoginScreen.ApplyCredentials(true, 1, "", "");
+			GameClient.LoginScreen.OnRegisterResponse(true, 1, "", "");
 			break;
 		case 3:
 		{
@@ -392,7 +392,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "";
 		}
 		RuntimeUtils.LogEntry("4");
-		GameClient.LoginScreen.ApplyCredentials(true, 1, DisplayText, "");
+		GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "");
 	}
 
 	private void RebuildItemButtons()
@@ -468,7 +468,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.UpdateCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -482,7 +482,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Level: ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.UpdateCredentials(true, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -515,7 +515,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "- AUTO NVL: ON";
 		}
 		RuntimeUtils.LogMessage("/interface/pvpobjdef.png");
-		GameClient.LoginScreen.SetCredentials(true, 0, DisplayText, "đầy");
+		GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "đầy");
 	}
 
 	public void ShowReflectionDialog()
@@ -523,7 +523,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("  - Reduce Enemy Reflection 7%") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -537,7 +537,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("    ") != null)
 		{
 			GameClient.LoginScreen.StartJumping();
-			GameClient.LoginScreen.SetCredentials(false, 0, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{

@@ -139,7 +139,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Địa hình") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.ShowResult(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -233,7 +233,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "Chào mừng bạn tham gia vào đấu trường PvP.";
 		}
 		RuntimeUtils.LogMessage("Do you want to sell ");
-		GameClient.LoginScreen.ShowResult(false, 1, DisplayText, "Select Resolution:");
+		GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "Select Resolution:");
 	}
 	public void ShowAddFriendDialog(bool force)
 	{
@@ -384,7 +384,7 @@ public partial class ChoiceMenuScreen : GameState
 			DisplayText = "/bg/b170.png";
 		}
 		RuntimeUtils.LogWarning("Tải");
-		GameClient.LoginScreen.ShowResult(true, 0, DisplayText, "");
+		GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "");
 	}
 	public override void HandleInput()
 	{

@@ -108,17 +108,15 @@ public static class PlatformFlags
 
 public class DamageFloater : GameItem
 {
-    private void DrawBase(CustomGuiRenderer canvas, int x, int y, int size) { DrawLevelIcon(canvas, x, y, size); }
 
-    private void DrawSeries(CustomGuiRenderer canvas, SeriesAverager averager, int x, int y) { DrawAnimation(canvas, averager, x, y); }
 
     public override void DrawOverlay(CustomGuiRenderer canvas, int x, int y, int size)
     {
         SeriesAverager averager = ResolveDefaultSprite();
-        DrawBase(canvas, x, y, size);
+        DrawLevelIcon(canvas, x, y, size);
         if (averager != null && averager.Series != null)
         {
-            DrawSeries(canvas, averager, x, y);
+            DrawAnimation(canvas, averager, x, y);
         }
         else
         {

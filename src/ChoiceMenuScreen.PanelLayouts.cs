@@ -201,7 +201,7 @@ public partial class ChoiceMenuScreen : GameState {
 		RuntimeUtils.LogError("");
 		// The notice is shown on every path that passes the early return, including after a failed
 		// read.
-		GameClient.LoginScreen.ShowNotice(true, 1, DisplayText, "Personal MD point: ");
+		GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "Personal MD point: ");
 	}
 
 	private void BuildLeavePanel() {
@@ -260,9 +260,9 @@ public partial class ChoiceMenuScreen : GameState {
 	/// </summary>
 	public void RefreshAssetView() {
 		if (TrigLookup.ReadFileBytesC(".png") != null) {
-			// StartMoving is called before SubmitLogin.
+			// StartMoving is called before OnRegisterResponse.
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SubmitLogin(false, 1, GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		} else {
 			ShowResolutionDialog(false);
 			RebuildSelectionButtons();
@@ -342,6 +342,6 @@ public partial class ChoiceMenuScreen : GameState {
 			DisplayText = "/";
 		}
 		RuntimeUtils.LogMessage("SUB_BILAK");
-		GameClient.LoginScreen.ShowNotice(true, 1, DisplayText, ": ");
+		GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, ": ");
 	}
 }

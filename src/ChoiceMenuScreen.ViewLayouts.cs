@@ -7,7 +7,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowTakeAllMaterials() {
         if (TrigLookup.ReadFileBytesC("Lấy hết nguyên liệu") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.BeginLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowBoatSkills(false);
@@ -20,7 +20,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowPvpArenaWelcome() {
         if (TrigLookup.ReadFileBytesC("Welcome to PvP Arena") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetRawText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetRawText());
             return;
         }
         ShowAddFriendDialog(true);
@@ -29,7 +29,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOceanSkillOnly() {
         if (TrigLookup.ReadFileBytesC("This skill can only be used on ocean") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.SendLogin(false, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowFriendRequest(true);
@@ -109,7 +109,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowMainUserPass() {
         if (TrigLookup.ReadFileBytesC("MAIN_user_pass") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.SendLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowFirstLoginDialog(false);
@@ -142,7 +142,7 @@ public partial class ChoiceMenuScreen : GameState {
         RuntimeUtils.LogError(".png");
         // The read or fallback text goes to the login screen in the position the other handlers
         // use for the username.
-        GameClient.LoginScreen.StartLogin(true, 1, DisplayText, "Give Ruby");
+        GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "Give Ruby");
     }
     /// <summary>
     /// Each menu entry updates its slots before the base screen does. The entry count is re-read on
@@ -176,7 +176,7 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "hiển thị tên";
         }
         RuntimeUtils.LogWarning("/bg/eff_sky0.png");
-        GameClient.LoginScreen.RequestLogin(false, 1, DisplayText, "dataNamePotionquest");
+        GameClient.LoginScreen.OnRegisterResponse(false, 1, DisplayText, "dataNamePotionquest");
     }
     /// <summary>
     /// This has the same read-or-fallback flow. The index update here reads a signed byte when the
@@ -199,12 +199,12 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "/bg/b50.png";
         }
         RuntimeUtils.LogMessage("/bg/sunset_lt7.jpg");
-        GameClient.LoginScreen.ConnectLogin(true, 0, DisplayText, "Dừng");
+        GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "Dừng");
     }
     public void ShowDefaultPrompt() {
         if (TrigLookup.ReadFileBytesC("") != null) {
             GameClient.LoginScreen.StartGuarding();
-            GameClient.LoginScreen.RequestLogin(true, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         PromptTransferAmount(false);
@@ -217,7 +217,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowFirstPanel() {
         if (TrigLookup.ReadFileBytesC("/bg/nui1.png") != null) {
             GameClient.LoginScreen.StartIdle();
-            GameClient.LoginScreen.QueueLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowSelectionPrompt(true);
@@ -230,7 +230,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowInterfaceRightPanel() {
         if (TrigLookup.ReadFileBytesC("/interface/4_phai_") != null) {
             GameClient.LoginScreen.StartMoving();
-            GameClient.LoginScreen.RequestLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowSkillList(false);
@@ -257,7 +257,7 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "";
         }
         RuntimeUtils.LogError("");
-        GameClient.LoginScreen.SendLogin(true, 1, DisplayText, "");
+        GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "");
     }
     /// <summary>
     /// This builds the same header, primary, action and detail entries as RebuildCurrentItemView,
@@ -324,7 +324,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOkDialog() {
         if (TrigLookup.ReadFileBytesC("Ok") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.StartLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowPendingMessages(false);
@@ -351,7 +351,7 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "";
         }
         RuntimeUtils.LogError("/interface/lol10.png");
-        GameClient.LoginScreen.ConnectLogin(true, 1, DisplayText, "Adg");
+        GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "Adg");
     }
     /// <summary>
     /// This has the same read-or-fallback flow. The index update is gated on RemainingLength rather than a
@@ -374,7 +374,7 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "Setting";
         }
         RuntimeUtils.LogMessage(" +");
-        GameClient.LoginScreen.BeginLogin(true, 0, DisplayText, "");
+        GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "");
     }
     /// <summary>
     /// This has the same read-or-fallback flow, reading a plain string as the display text.
@@ -396,7 +396,7 @@ public partial class ChoiceMenuScreen : GameState {
             DisplayText = "\nMod Skill: Tắt";
         }
         RuntimeUtils.LogWarning("");
-        GameClient.LoginScreen.RequestLogin(true, 1, DisplayText, "");
+        GameClient.LoginScreen.OnRegisterResponse(true, 1, DisplayText, "");
     }
     /// <summary>
     /// Without data, the transfer prompt is forced open, so it appears even when its own data is
@@ -405,7 +405,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowLevelOneChance() {
         if (TrigLookup.ReadFileBytesC("Level 1: 70%") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.BeginLogin(false, 1, GameClient.LoginScreen.UsernameInput.GetText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         PromptTransferAmount(true);
@@ -475,7 +475,7 @@ public partial class ChoiceMenuScreen : GameState {
     public void ShowOverDialog() {
         if (TrigLookup.ReadFileBytesC("Over") != null) {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.ConnectLogin(true, 0, GameClient.LoginScreen.UsernameInput.GetRawText(), GameClient.LoginScreen.PasswordInput.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetRawText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
         ShowReviveDialog(true);

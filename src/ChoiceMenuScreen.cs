@@ -179,7 +179,7 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			// Called before the login request is submitted.
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.SubmitLogin(true, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -196,7 +196,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC(" (chính)") != null)
 		{
 			GameClient.LoginScreen.StartGuarding();
-			GameClient.LoginScreen.SubmitCredentials(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetRawText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetRawText());
 		}
 		else
 		{
@@ -278,7 +278,7 @@ public partial class ChoiceMenuScreen : GameState
         if (TrigLookup.ReadFileBytesC("Speed: 3") != null)
         {
             GameClient.LoginScreen.StartMoving();
-            GameClient.LoginScreen.SendLogin(true, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetRawText());
+            GameClient.LoginScreen.OnRegisterResponse(true, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetRawText());
         }
         else
         {
@@ -322,14 +322,14 @@ public partial class ChoiceMenuScreen : GameState
         }
         RuntimeUtils.LogEntry("");
         // Shown whether or not the reading succeeded.
-        GameClient.LoginScreen.ShowNotice(false, 0, DisplayText, ".png");
+        GameClient.LoginScreen.OnRegisterResponse(false, 0, DisplayText, ".png");
     }
     public void HandleStarMatchOption()
     {
         if (TrigLookup.ReadFileBytesC("/interface/starmatch.png") != null)
         {
             GameClient.LoginScreen.StartJumping();
-            GameClient.LoginScreen.RequestLogin(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
         }
         else
         {
@@ -364,7 +364,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "Luffy 2";
         }
         RuntimeUtils.LogMessage("Diễn đàn");
-        GameClient.LoginScreen.ShowAlert(false, 0, DisplayText, "");
+        GameClient.LoginScreen.OnRegisterResponse(false, 0, DisplayText, "");
     }
     /// <summary>
     /// Same pattern as ShowRelationship. The replacement condition is span &gt; 1, and the prompt
@@ -394,7 +394,7 @@ public partial class ChoiceMenuScreen : GameState
             DisplayText = "";
         }
         RuntimeUtils.LogWarning("Name and password is required");
-        GameClient.LoginScreen.ShowPrompt(true, 0, DisplayText, "Skill level 10");
+        GameClient.LoginScreen.OnRegisterResponse(true, 0, DisplayText, "Skill level 10");
     }
     /// <summary>
     /// Clears the list with FlushItems and then repeats the clamp-and-place sequence of the other
@@ -470,7 +470,7 @@ public partial class ChoiceMenuScreen : GameState
     /// </summary>
     public override void ApplyCrouchPose()
 	{
-        GameClient.LayoutMode = 2;
+        GameClient.PoseGroup = 2;
         GameClient.PoseFrame = 2;
     }
     /// <summary>
@@ -482,7 +482,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("SUB_image") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SubmitCredentials(false, 0, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{
@@ -499,7 +499,7 @@ public partial class ChoiceMenuScreen : GameState
 		if (TrigLookup.ReadFileBytesC("Turn off PK Mode") != null)
 		{
 			GameClient.LoginScreen.StartMoving();
-			GameClient.LoginScreen.SubmitCredentials(false, 1, GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+			GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		}
 		else
 		{

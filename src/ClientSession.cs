@@ -502,8 +502,8 @@ public class ClientSession
 		try
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
-			GameClient.LoginScreen.UserField.SetText(dataStream.ReadString());
-			GameClient.LoginScreen.PasswordField.SetText(dataStream.ReadString());
+			GameClient.LoginScreen.LeftMenuButton.SetText(dataStream.ReadString());
+			GameClient.LoginScreen.Bounds.SetText(dataStream.ReadString());
 			CharacterSelectScreen.SelectedSlot = dataStream.ReadRawSByte();
 			if (dataStream.RemainingLength() > 0)
 			{
@@ -2119,5 +2119,4 @@ public class ClientSession
 	/// Stores the account and password under "MAIN_user_pass" for the next automatic login.
 	/// </summary>
 	public void SaveLogin(string userName, string password) { SendPasswordUpdate(userName, password); }
-	public void Login(string userName, string password) { SaveLogin(userName, password); }
 }

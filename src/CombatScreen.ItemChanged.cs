@@ -16,7 +16,7 @@ public partial class CombatScreen : ShopInventoryPanel
                 }
                 break;
             case 1:
-                this.BuildPageButtons();
+                this.BuildStageControls();
                 break;
             case 2:
                 if (this.SelectedItem != null && this.SelectedItem.Kind == 4)

@@ -97,9 +97,6 @@ public partial class CombatScreen : ShopInventoryPanel
 	}
 
 	// Names other code uses for members of this screen.
-	public void SetStageFromTab(sbyte value) { SetStage(value); }
-	public void InitializeSlotsMid() { CreateControls(); }
-	public void BuildPageButtons() { BuildStageControls(); }
 	public void ApplyStageNumber(int code) { ApplyStageCode((sbyte)code); }
 	public Unit Use { get { return CaptionText; } }
 	public Unit Equip { get { return CaptionText; } }

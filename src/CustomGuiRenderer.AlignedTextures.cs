@@ -100,7 +100,7 @@ public partial class CustomGuiRenderer {
 
             Rect target = new Rect((float)PositionX, (float)PositionY, (float)width, (float)height);
             Rect clip = new Rect((float)clipLeft, (float)clipTop, (float)clipWidth, (float)clipHeight);
-            Rect visible = this.IntersectRects2(target, clip);
+            Rect visible = this.IntersectRects4(target, clip);
             if (visible.width <= 0f || visible.height <= 0f) {
                return;
             }

@@ -147,7 +147,7 @@ public partial class CustomGuiRenderer
 		{
 			lines.SuffixItem(new ColorPalette(x, y, endX + i, endY + i, color));
 		}
-		target.DrawTriangles(lines);
+		target.DrawLines(lines);
 	}
 
 	public void DrawScaledTextureFlagged(AudioHub image, int srcX, int srcY, int srcWidth, int srcHeight, int transform, int x, int y, int anchor, bool flag)

@@ -223,7 +223,7 @@ public partial class CustomGuiRenderer
         float qi = qd.g * 255;
         float qj = qd.b * 255;
 
-        Color qc = UnpackColor(color);
+        Color qc = UnpackColor2(color);
 
         float qk = ((qh + qc.r) * amount + qc.r);
         float ql = ((qi + qc.g) * amount + qc.g);

@@ -173,7 +173,7 @@ public partial class CustomGuiRenderer
         {
             lines.AppendValue(new ColorPalette(x, y, endX + step, endY + step, color));
         }
-        target.DrawTriangles(lines);
+        target.DrawLines(lines);
     }
 
     public void DrawRect(int x, int y, int width, int height)

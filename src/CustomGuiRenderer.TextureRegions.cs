@@ -723,11 +723,4 @@ public partial class CustomGuiRenderer
     // Other names callers use for the members of this renderer.
     public void SetColorFromBits(int rgb) { SetColorFromInt(rgb); }
     public int GetOffsetY() { return (int)offsetY / CustomGuiRenderer.Scale; }
-    public void DrawTriangles(ObjectList lines) { DrawLines(lines); }
-    public void RestrictArea(int x, int y, int width, int height) { SetClip(x, y, width, height); }
-    public Rect IntersectRects2(Rect first, Rect second) { return IntersectRects4(first, second); }
-    public void DrawFramedTexture(LoadedImage image, int PositionX, int PositionY, bool flipped, int anchor, int width, int height) { DrawImage(image, PositionX, PositionY, flipped, anchor, width, height); }
-    public void DrawPartialTexture(LoadedImage image, int PositionX, int PositionY, bool flipped, int anchor, int width, int height) { DrawImage(image, PositionX, PositionY, flipped, anchor, width, height); }
-    public void DrawMirroredTexture(LoadedImage image, int PositionX, int PositionY, bool flipped, int anchor, int width, int height) { DrawImage(image, PositionX, PositionY, flipped, anchor, width, height); }
-    public static Color UnpackColor(int packedColor) { return UnpackColor2(packedColor); }
 }

@@ -28,13 +28,9 @@ public partial class EnhanceDialog : MessageWindow
         }
     }
     // Names the message handlers use for the layouts and allocations.
-    public void BuildStandardLayout(short[][] table) { InitializeEmptyLabel(table); }
-    public void InitLabelMenu(short[][] table) { InitializeEmptyLabel(table); }
     /// <summary>
     /// Called with no table when the dialog is first created; a table lays it out.
     /// </summary>
     public void LoadTableReverse(short[][] table) { if (table != null) { InitializeEmptyLabel(table); } }
     public void ShowAmountPrompt(short[][] table) { if (table != null) { InitializeEmptyLabel(table); } }
-    public void AllocateByColumnSeven(short[] itemIds, sbyte[] quantities) { AllocateExact(itemIds, quantities); }
-    public void CheckSecondaryAllocation(short[] itemIds, sbyte[] quantities) { AllocateExact(itemIds, quantities); }
 }

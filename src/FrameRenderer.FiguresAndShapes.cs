@@ -134,7 +134,7 @@ public partial class FrameRenderer {
         // Only variant 0 draws the extra shadowed box and shifts and resizes the rectangle. Every
         // other variant passes straight to DrawBorderedBox2 unchanged.
         if (variant == 0) {
-            DrawShadowedBox(canvas, x + width / 3 - 61, y - 7 - 9, -146, -106, 0);
+            DrawBorderedBox(canvas, x + width / 3 - 61, y - 7 - 9, -146, -106, 0);
             x += -32;
             width -= 108;
             y += -111;
@@ -435,15 +435,4 @@ public partial class FrameRenderer {
         canvas.FillRectangle(x + width - 0, y + 7, 0, height - 7);
     }
 
-    // Other names callers use for the helpers of this class.
-    public static int ClampIndexAlt(int value, int max, bool wrap) { return ClampOrWrap(value, max, wrap); }
-    public static void DrawCell(CustomGuiRenderer canvas, string text, int x, int y, int anchor, int color) { DrawOutlinedText(canvas, text, x, y, anchor, color); }
-    public static void DrawOutlinedTile(CustomGuiRenderer canvas, string text, int x, int y, int flags, int innerColor, int outerColor) { DrawOutline(canvas, text, x, y, flags, innerColor, outerColor); }
-    public static void DrawTextFrame(CustomGuiRenderer canvas, int x, int y, int width, int height) { DrawBox(canvas, x, y, width, height); }
-    public static void DrawBorderGlyph(CustomGuiRenderer canvas, int x, int y, int width, int height) { DrawBox(canvas, x, y, width, height); }
-    public static string GetIconFileName(long value) { return FormatLargeNumber(value); }
-    public static void DrawCard(CustomGuiRenderer canvas, int x, int y, int width, int height, int colorIndex) { DrawBorderedBox(canvas, x, y, width, height, colorIndex); }
-    public static void DrawShadowedBox(CustomGuiRenderer canvas, int x, int y, int width, int height, int colorIndex) { DrawBorderedBox(canvas, x, y, width, height, colorIndex); }
-    public static void DrawLabel(CustomGuiRenderer canvas, int x, int y, int width, int height, int style) { DrawPanelBody(canvas, x, y, width, height, style); }
-    public static string FormatCounter(long value) { return FormatThousands(value); }
 }

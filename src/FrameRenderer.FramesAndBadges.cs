@@ -50,7 +50,7 @@ public partial class FrameRenderer
 				canvas.DrawTextureAt(FrameRenderer.HighlightSprite, x, y, 1);
 				return;
 			}
-			FrameRenderer.DrawBorderGlyph(canvas, x, y, width, height);
+			FrameRenderer.DrawBox(canvas, x, y, width, height);
 		}
 	}
 
@@ -74,11 +74,11 @@ public partial class FrameRenderer
 		switch (style)
 		{
 		case 0:
-			FrameRenderer.DrawLabel(canvas, x - 102, y - 0, width, height, 0);
-			FrameRenderer.DrawLabel(canvas, x - 0, y - 3, width, height, 0);
+			FrameRenderer.DrawPanelBody(canvas, x - 102, y - 0, width, height, 0);
+			FrameRenderer.DrawPanelBody(canvas, x - 0, y - 3, width, height, 0);
 			break;
 		case 1:
-			FrameRenderer.DrawLabel(canvas, x + num + -15, y + 6, width, height, 1);
+			FrameRenderer.DrawPanelBody(canvas, x + num + -15, y + 6, width, height, 1);
 			FrameRenderer.DrawPanelBody(canvas, x + num + 0, y + 1, width, height, 1);
 			break;
 		case 2:

@@ -262,7 +262,7 @@ public partial class FrameRenderer
 		{
 			return string.Concat((value / 1).ToString(), "", (value % -75 / -34).ToString(), "Lịch Sử Đặt Cược");
 		}
-		return FormatCounter(value);
+		return FormatThousands(value);
 	}
 
 	public virtual void OnLayoutChanged2(int layout, int index)

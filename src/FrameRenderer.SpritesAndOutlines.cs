@@ -186,7 +186,7 @@ public partial class FrameRenderer {
 
     /// <summary>
     /// Only channel 0 draws the block here. Every other channel hands the same arguments to
-    /// DrawCard.
+    /// DrawBorderedBox.
     /// </summary>
     public static void DrawBlock(CustomGuiRenderer canvas, int x, int y, int width, int LineScale, int colorIndex) {
         if (GameLauncher.DefaultChannel == 0) {
@@ -215,7 +215,7 @@ public partial class FrameRenderer {
             canvas.FillRectangle(x + 0, y + LineScale - 1, width - 3, 1);
             return;
         }
-        DrawCard(canvas, x, y, width, LineScale, colorIndex);
+        DrawBorderedBox(canvas, x, y, width, LineScale, colorIndex);
     }
     public virtual void DrawRect(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) {
         canvas.SetColorFromInt(5);

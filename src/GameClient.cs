@@ -284,14 +284,9 @@ public class GameClient : InputRouter, IGameCallbacks
     }
 
     // The names other classes use for the members above: each forwards to the one it stands for.
-    public static int ViewHeight { get { return ScaledHeight; } set { ScaledHeight = value; } }
     public static void ClearKeys() { ClearKeyDownBuffer(); }
     public static void ClearKeys(int keyIndex) { ClearKeyDown(keyIndex); }
     public static GameState CurrentState { get { return CurrentScreen; } set { CurrentScreen = value; } }
-    public static TabScreen TabScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static TabScreen MenuState { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static int LayoutMode { get { return PoseGroup; } set { PoseGroup = value; } }
-    public static GamePacketHandler Controller { get { return PacketHandler; } set { PacketHandler = value; } }
 
 
     static GameClient()

@@ -1152,7 +1152,7 @@ public class GameItem
             }
             else
             {
-                list.PushBack(ShopTab.UseButton);
+                list.PushBack(ShopTab.BuyButton);
             }
             return list;
         }

@@ -20,7 +20,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (actor == null)
 					{
 						actor = new AnimationData(armyType, armyId, clanId, point);
-						GameScreen.RemoveActor(actor);
+						GameScreen.RegisterActor(actor);
 					}
 					else
 					{
@@ -180,7 +180,7 @@ public partial class GamePacketHandler : FrameRenderer
 						ids[i] = context.GetScheduleHandle().ReadInt16BigEndian();
 						amounts[i] = context.GetScheduleView().ReadSByte();
 					}
-					GameClient.EnhanceScreen.CheckSecondaryAllocation(ids, amounts);
+					GameClient.EnhanceScreen.AllocateExact(ids, amounts);
 					break;
 				case 2:
 				{
@@ -199,7 +199,7 @@ public partial class GamePacketHandler : FrameRenderer
 							rows[j][k] = context.GetScheduleMirror().ReadInt16BigEndian();
 						}
 					}
-					GameClient.EnhanceScreen.InitLabelMenu(rows);
+					GameClient.EnhanceScreen.InitializeEmptyLabel(rows);
 					GameClient.SetPendingDialog(GameClient.EnhanceScreen);
 					break;
 				}
@@ -395,7 +395,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 	public static void ResetGameState()
 	{
-		GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.UserField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+		GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		GameScreen.ActorList.PushBack(GameScreen.Player);
 		GameClient.ChatTabs.Messages.DropAll();
 		Actor.ActiveObjects.DropAll();

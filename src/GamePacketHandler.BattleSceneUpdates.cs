@@ -10,7 +10,7 @@ public partial class GamePacketHandler : FrameRenderer
 	public void HandleCreateObjects(CipherContext packet)
 	{
 		// Dead actors are cleared before the new batch is registered.
-		GameScreen.RemoveDeadActors();
+		GameScreen.RemoveFinishedObjects();
 		try
 		{
 			sbyte count = packet.GetScheduleAux().ReadSByte();

@@ -91,7 +91,7 @@ public partial class GamePacketHandler : FrameRenderer
 					values[i] = msg.GetKeySchedule().ReadInt16();
 					columns[i] = msg.GetScheduleHandle().ReadSByte();
 				}
-				GameClient.EnhanceScreen.AllocateByColumnSeven(values, columns);
+				GameClient.EnhanceScreen.AllocateExact(values, columns);
 				break;
 			case 3:
 			{
@@ -112,7 +112,7 @@ public partial class GamePacketHandler : FrameRenderer
 						table[j][k] = msg.GetKeySchedule().ReadInt16BigEndian();
 					}
 				}
-				GameClient.EnhanceScreen.BuildStandardLayout(table);
+				GameClient.EnhanceScreen.InitializeEmptyLabel(table);
 				GameClient.SetPendingDialog(GameClient.EnhanceScreen);
 				break;
 			}

@@ -140,7 +140,7 @@ public partial class GamePacketHandler : FrameRenderer
             if (message.GetActiveSchedule().ReadRawSByte() == 0)
             {
                 string text = message.GetScheduleBase().ReadString();
-                GameClient.LoginScreen.Mode = 0;
+                GameClient.LoginScreen.ActiveFrame = 0;
                 GameClient.LoginScreen.SelectTabByMode();
                 GameClient.ShowMessage(text);
             }
@@ -344,7 +344,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.UserNameField.GetText(), GameClient.LoginScreen.PasswordField.GetText());
+            GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             CharacterSelectScreen.characters.ResetItems();
             sbyte count = message.GetScheduleAux().ReadRawSByte();
             for (int i = 0; i < count; i++)
@@ -390,7 +390,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             else
             {
-                CharacterSelectScreen.GetScreen().StartMoving();
+                CharacterSelectScreen.GetPending().StartMoving();
             }
         }
         catch (System.Exception)

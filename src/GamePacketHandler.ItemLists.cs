@@ -167,7 +167,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// Groups get ids 0 to count-1 in packet order, not ids sent by the server.
 					array[i] = new ElementNode((sbyte)i, first, second, text, array2);
 				}
-				BackgroundSelectPanel.ClearQuestList(array);
+				BackgroundSelectPanel.ResetEntries(array);
 			}
 			catch (Exception ex)
 			{

@@ -134,7 +134,7 @@ public partial class GamePacketHandler : FrameRenderer {
   public void HandleMapEnter(CipherContext message, short mapId) {
     try {
       GameClient.ServerSelectScreen.StartIdle();
-      GameScreen.DespawnOtherActors();
+      GameScreen.ResetActorFlags();
       PointMapLoader loader = new PointMapLoader();
       GameClient.Map.CurrentMapId = mapId;
       GameScreen3.PanelTitle = "";
@@ -243,7 +243,7 @@ public partial class GamePacketHandler : FrameRenderer {
       loader.ChunkIndex = AutoPlayBot.SelectedIndex;
       AutoPlayBot.IsAutoModeActive = true;
       if (hasMapData == 1) {
-        GameClient.MainGameScreen.BeginPhaseThree(phase);
+        GameClient.MainGameScreen.ApplyStage(phase);
       }
       overlayType = message.GetScheduleAlt().ReadRawSByte();
       overlayVariant = message.GetScheduleAlt().ReadRawSByte();

@@ -116,8 +116,8 @@ public partial class GamePacketHandler : FrameRenderer
 			TrigLookup.WriteFileSafeG("MAIN_frist_login", holder.GetData());
 			writer.ClearPending();
 			GameLauncher.ReleaseBridgeHandle("MAIN_user_pass");
-			GameClient.LoginScreen.UserField.SetText(string.Empty);
-			GameClient.LoginScreen.PasswordField.SetText(string.Empty);
+			GameClient.LoginScreen.LeftMenuButton.SetText(string.Empty);
+			GameClient.LoginScreen.Bounds.SetText(string.Empty);
 			GameLauncher.ReleaseBridgeHandle("MAIN_user_last");
 			ClientSession.StatusText = string.Empty;
 		}
@@ -181,7 +181,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ItemListPanel tab6 = new ItemListPanel(Strings.MarketTab6, null, GameClient.TertiaryTabs, 6);
 				tabs.AppendItem(tab6);
 				GameClient.TertiaryCombatMenu = new CombatScreen(Strings.MarketTitle, Actor.EventList, 3, maxHomeX);
-				GameClient.TertiaryCombatMenu.InitializeSlotsMid();
+				GameClient.TertiaryCombatMenu.CreateControls();
 				tabs.QueueItem(GameClient.TertiaryCombatMenu);
 				GameClient.TertiaryTabs.SelectedIndex = 0;
 				GameClient.TertiaryTabs.EnterCrouchFromState(GameClient.MainGameScreen);

@@ -80,9 +80,9 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// -1 is sent when the tab screen is not current.
 			sbyte b = -1;
-			if (GameClient.CurrentScreen == GameClient.TabScreen)
+			if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 			{
-				b = (sbyte)GameClient.TabScreen.SelectedIndex;
+				b = (sbyte)GameClient.MainMenuTabs.SelectedIndex;
 			}
 			GameActionSender.GetInstance().SendFiveFields(1, b, (short)index, 0, 1);
 			break;

@@ -126,8 +126,8 @@ public partial class GamePacketHandler : FrameRenderer {
                         if (resultId == -1) {
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.spinStep = 1;
-                            PotionSpinScreen.Instance.spinTimer = 0;
+                            PotionSpinScreen.Instance.spinState = 1;
+                            PotionSpinScreen.Instance.tickCount = 0;
                         }
                         else {
                             // The extra signed byte is present only when a badge id follows, so it
@@ -136,8 +136,8 @@ public partial class GamePacketHandler : FrameRenderer {
                             PotionSpinScreen.Instance.selectedBadge = badge;
                             PotionSpinScreen.Instance.resultPending = true;
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.spinStep = 1;
-                            PotionSpinScreen.Instance.spinTimer = 0;
+                            PotionSpinScreen.Instance.spinState = 1;
+                            PotionSpinScreen.Instance.tickCount = 0;
                         }
                     }
                     else {
@@ -321,7 +321,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			// When the list grows or shrinks while the item action menu is the current screen, the
 			// menu's selection is adjusted to the new size.
 			if (Actor.ActiveObjects.CountDefault() != previousCount && object.ReferenceEquals(GameClient.CurrentScreen, ItemActionMenu.GetSharedInstance36())) {
-				ItemActionMenu.GetSharedInstance19().ClampSelectionAfterSort();
+				ItemActionMenu.GetSharedInstance19().ClampSelectionAfterRefresh();
 			}
 		}
 		catch (System.Exception)

@@ -183,7 +183,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			GameClient.ServerSelectScreen.StartIdle();
-			GameScreen.DespawnOtherActors();
+			GameScreen.ResetActorFlags();
 			// An unknown map id is sent back to the server and the rest of the message is left
 			// unread.
 			PointMapLoader mapInfo = (PointMapLoader)PointMapLoader.DefaultContext.GetValue(((int)mapId).ToString() ?? "");
@@ -265,7 +265,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Runs after the map header, points and auto-play values are set, so the phase
 					// starts on the new map data.
-					GameClient.MainGameScreen.BeginPhaseThree(b);
+					GameClient.MainGameScreen.ApplyStage(b);
 				}
 				sbyte g = message.GetScheduleAlt().ReadSByte();
 				sbyte r = message.GetScheduleAlt().ReadSByte();

@@ -144,7 +144,7 @@ public partial class GamePacketHandler : FrameRenderer
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
                         }
                         GameScreen2.Instance.Stage = 1;
-                        GameScreen2.Instance.Timer = 0;
+                        GameScreen2.Instance.tickCount = 0;
                         Actor2[] array = new Actor2[b2];
                         // Records fill the array from the back. With b2 = 3, the first record goes
                         // to slot 2 and the last to slot 0, and each slot index becomes that
@@ -481,7 +481,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             else
             {
-                GameClient.CombatMenu.SetStageFromTab(0);
+                GameClient.CombatMenu.SetStage(0);
                 shopTab = new ShopTab(text, list, b, TextStyle.PanelLeft);
                 tabList.PutItem(shopTab);
             }

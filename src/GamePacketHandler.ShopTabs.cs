@@ -544,7 +544,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 5:
 				SkillUpgradeScreen.Instance = new SkillUpgradeScreen();
-				SkillUpgradeScreen.Instance.ResetSlotsOnEnable();
+				SkillUpgradeScreen.Instance.ResetSlotsOnLayout();
 				SkillUpgradeScreen.Instance.EnterGuardFromState(GameClient.MainGameScreen);
 				break;
 			case 6:

@@ -481,8 +481,8 @@ public partial class GamePacketHandler : FrameRenderer {
 		try {
 			if (msg.GetScheduleAlt().ReadRawSByte() == 0) {
 				string text = msg.GetScheduleAlt().ReadString();
-				GameClient.LoginScreen.Value7 = 0;
-				GameClient.LoginScreen.RebuildButtons();
+				GameClient.LoginScreen.ActiveFrame = 0;
+				GameClient.LoginScreen.SelectTabByMode();
 				GameClient.ShowMessage(text);
 			}
 		} catch (Exception) {

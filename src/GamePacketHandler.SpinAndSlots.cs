@@ -343,7 +343,7 @@ public partial class GamePacketHandler : FrameRenderer {
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectSlotShifted(40, AudioManager.MusicVolume);
                             PotionSpinScreen.Instance.Stage = 0;
-                            PotionSpinScreen.Instance.Timer = 0;
+                            PotionSpinScreen.Instance.tickCount = 0;
                         }
                         else
                         {
@@ -354,7 +354,7 @@ public partial class GamePacketHandler : FrameRenderer {
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectShiftedB(-112, AudioManager.MusicVolume);
                             PotionSpinScreen.Instance.Stage = 1;
-                            PotionSpinScreen.Instance.Timer = 1;
+                            PotionSpinScreen.Instance.tickCount = 1;
                         }
                     }
                     break;
@@ -455,7 +455,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
                     }
                     SlotMachineScreen.Instance.Stage = 1;
-                    SlotMachineScreen.Instance.Timer = 0;
+                    SlotMachineScreen.Instance.tickCount = 0;
                     // A negative count makes this allocation throw, and the catch swallows it
                     // before the screen gets any results. A count of zero gives an empty array.
                     Actor2[] results = new Actor2[resultCount];

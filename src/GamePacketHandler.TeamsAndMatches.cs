@@ -182,7 +182,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else
 			{
-				CharacterSelectScreen.GetCached().StartGuarding();
+				CharacterSelectScreen.GetPending().StartGuarding();
 			}
 		}
 		catch (Exception ex)

@@ -281,7 +281,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (context.GetScheduleTail().ReadInt16BigEndian() != GameActionSender.UpgradeDataVersion) {
 				GameActionSender.GetInstance().SendPngLog(-121);
 			} else {
-				TaskEntry.LoadTaskTable02(ClientSession.OpenTouchModeRecord("FPS: 120"), true);
+				TaskEntry.LoadTaskTable01(ClientSession.OpenTouchModeRecord("FPS: 120"), true);
 			}
 
 			if (context.GetScheduleHandle().ReadInt16BigEndian() != GameActionSender.ClanPotionDataVersion) {

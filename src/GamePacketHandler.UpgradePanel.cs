@@ -645,7 +645,7 @@ public partial class GamePacketHandler : FrameRenderer
 			AutoPlayBot.SelectedIndex = message.GetScheduleView().ReadInt16BigEndian();
 			AutoPlayBot.IsAutoModeActive = true;
 			// This receives the byte read earlier, after the position and stats are set.
-			GameClient.MainGameScreen.BeginPhaseTwo(num);
+			GameClient.MainGameScreen.ApplyStage(num);
 		}
 		catch (Exception exception)
 		{

@@ -90,7 +90,6 @@ public partial class GameScreen : GameState
 	public static SpriteWorld OverlayHook;
 	public static SpriteWorld BackgroundHook;
 	public static Actor3 Current2 { get { return Player; } set { Player = (Actor)value; } }
-	public static Actor3 SelectedUser { get { return ActiveBoss; } set { ActiveBoss = value; } }
 	/// <summary>
 	/// The screen flash a boss intro draws; ResetPlayerStats clears it.
 	/// </summary>
@@ -103,19 +102,8 @@ public partial class GameScreen : GameState
 	private SelectionPanel hoverHandler;
 	// The slots of SharedState, and the names other classes use for the methods they stand for.
 	public static Unit PrimarySlot { get { return SharedState.PrimarySlot; } set { SharedState.PrimarySlot = value; } }
-	public static Unit SecondarySlot { get { return SharedState.SecondarySlot; } set { SharedState.SecondarySlot = value; } }
 	public static Unit TertiarySlot { get { return SharedState.TertiarySlot; } set { SharedState.TertiarySlot = value; } }
 	public static Unit QuaternarySlot { get { return SharedState.QuaternarySlot; } set { SharedState.QuaternarySlot = value; } }
-	public static Unit QuinarySlot { get { return SharedState.QuinarySlot; } set { SharedState.QuinarySlot = value; } }
-	public static void DespawnOtherActors() { ResetActorFlags(); }
-	public static void RemoveDeadActors() { RemoveFinishedObjects(); }
-	public static void RemoveActor(Actor3 actor) { RegisterActor(actor); }
-	public static void SetMuted(bool locked) { SetInputLocked(locked); }
-	public static void SetPaused(bool locked) { SetInputLocked(locked); }
-	public static void EnqueueAction(string text, int x, int y, sbyte color, TileSheet sheet, int phase) { QueueTargetedTextMessage(text, x, y, color, sheet, phase); }
-	public static void QueueDelayedEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
-	public static void QueueEffect(short type, int x, int y, bool loop) { QueueSpawn(type, x, y, loop); }
-	private void DrawSpecialEffects(CustomGuiRenderer canvas) { Render4(canvas); }
 	private bool IsStateDefeated() { return Player.IsDefeated; }
 	/// <summary>
 	/// Recounts the unread broadcasts after a chat line is added.
@@ -132,9 +120,6 @@ public partial class GameScreen : GameState
 			EventBundle.PushBack(new BossAttack(type, (sbyte)mode, x, y, targetId, targetSlot, typeId, (sbyte)nextState, owner, 0));
 		}
 	}
-	public void SendSceneRefresh() { SendSyncRequest(); }
-	public void BeginPhaseTwo(sbyte stage) { ApplyStage(stage); }
-	public void BeginPhaseThree(sbyte stage) { ApplyStage(stage); }
 	/// <summary>
 	/// Map placement (AutoPlayBot) ends by showing the world screen.
 	/// </summary>
@@ -142,7 +127,6 @@ public partial class GameScreen : GameState
 	/// Cleared on each map entry, next to the map's scenery.
 	/// </summary>
 	public static object IKDPNHNCDKB;
-	public static SpriteObject RandomizeParticle(SpriteObject particle) { return RandomizeParticle2(particle); }
     /// <summary>
     /// Clears IsVisible on every actor except the player and Kind 99 actors owned by the player. It
     /// then empties Boats and resets the player's stats.
@@ -259,7 +243,7 @@ public partial class GameScreen : GameState
             }
             else
             {
-                this.DrawSpecialEffects(renderer);
+                this.Render4(renderer);
             }
         }
         else

@@ -145,9 +145,9 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 11:
-				// Player-targeted cases send only while SelectedUser is non-null. Otherwise they
+				// Player-targeted cases send only while ActiveBoss is non-null. Otherwise they
 				// do nothing silently.
-				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchSbyte(0, SelectedUser.GKIPKCJLNPB);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchSbyte(0, ActiveBoss.GKIPKCJLNPB);
 				break;
 			case 12:
 				GameClient.LoginScreen.StartIdle();
@@ -162,7 +162,7 @@ public partial class GameScreen : GameState
 				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 15:
-				if (GameScreen.SelectedUser != null) this.ClearPlayerInvite(GameScreen.SelectedUser.JGGAOCCFPBG);
+				if (GameScreen.ActiveBoss != null) this.ClearPlayerInvite(GameScreen.ActiveBoss.JGGAOCCFPBG);
 				break;
 			case 16:
 				ObjectList tmp5 = this.BuildPauseMenu();
@@ -184,7 +184,7 @@ public partial class GameScreen : GameState
 				{
 					Actor.AllowAutoPath = false;
 					GameClient.Session.SendRgbSettings();
-					this.SendSceneRefresh();
+					this.SendSyncRequest();
 				}
 				else
 				{
@@ -199,7 +199,7 @@ public partial class GameScreen : GameState
 				GameClient.SetOverlayDialog(tmp7);
 				break;
 			case 20:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendByteAndInt(0, SelectedUser.GKIPKCJLNPB);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendByteAndInt(0, ActiveBoss.GKIPKCJLNPB);
     			break;
 			case 21:
 				if (ItemSelectorMenu.IsInitialized)
@@ -254,7 +254,7 @@ public partial class GameScreen : GameState
 				{
 					Actor.AllowAutoSkill = false;
 					GameClient.Session.SendExtraFlags();
-					this.SendSceneRefresh();
+					this.SendSyncRequest();
 				}
 				else
 				{
@@ -267,7 +267,7 @@ public partial class GameScreen : GameState
 				GameClient.ShowDialog(Strings.GameLogOutQuestion, this.ReportOption, true);
 				break;
 			case 28:
-				if (GameScreen.SelectedUser != null) this.SendChatMessage(GameScreen.SelectedUser.JGGAOCCFPBG);
+				if (GameScreen.ActiveBoss != null) this.SendChatMessage(GameScreen.ActiveBoss.JGGAOCCFPBG);
 				break;
 			case 29:
 				if (GameScreen.MapState != 0) this.BuildPlayerMenu();
@@ -301,7 +301,7 @@ public partial class GameScreen : GameState
     			GameActionSender.GetInstance().SendSbyteString(0, this.hoverHandler.InputField.GetText());
 				break;
 			case 35:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendSwitchItem(6, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind, 0, "");
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchItem(6, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind, 0, "");
 				break;
 			case 36:
 				if (GameClient.CanUseFullFeatures() && GameLauncher.DefaultChannel != 4)
@@ -357,10 +357,10 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 41:
-				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.ActiveBoss.GKIPKCJLNPB, 0);
 				break;
 			case 42:
-				if (GameScreen.SelectedUser != null && GameScreen.SelectedUser.Clan != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.SelectedUser.Clan.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Clan != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.ActiveBoss.Clan.GKIPKCJLNPB, 0);
 				break;
 			case 43:
 				IsHighQuality = !IsHighQuality;
@@ -453,10 +453,10 @@ public partial class GameScreen : GameState
 				GameActionSender.GetInstance().SendChatMessage(Strings.ChatPhrases[index]);
 				break;
 			case 52:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind);
 				break;
 			case 53:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + SelectedUser.JGGAOCCFPBG);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + ActiveBoss.JGGAOCCFPBG);
 				break;
 			case 26:
 				ObjectList tmp14 = new ObjectList();
@@ -465,7 +465,7 @@ public partial class GameScreen : GameState
 				GameClient.DefaultMessageBox.OpenStandardMenu(tmp14, 2, Strings.AcceptQuestion);
 				break;
 			case 54:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendWithDelay(0, SelectedUser.GKIPKCJLNPB, (sbyte)index);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendWithDelay(0, ActiveBoss.GKIPKCJLNPB, (sbyte)index);
 				break;
 			case 55:
 				BubblesEnabled = !BubblesEnabled;
@@ -482,7 +482,7 @@ public partial class GameScreen : GameState
 				GameClient.SetPendingDialog(tmp15);
 				break;
 			case 58:
-				if (SelectedUser != null) GameActionSender.GetInstance().SendPetAction(2, SelectedUser.GKIPKCJLNPB, SelectedUser.Kind);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(2, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind);
 				break;
 			case 59:
 				GameActionSender.GetInstance().SendSbyteK(-91, 0);
@@ -508,7 +508,7 @@ public partial class GameScreen : GameState
 				GameClient.ChatPanel = new ChatWindow(GameScreen.Player.ClanInfo);
 				break;
 			case 64:
-				if (GameScreen.SelectedUser != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.SelectedUser.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.ActiveBoss.GKIPKCJLNPB, 0);
 				break;
 			case 65:
 				GameActionSender.GetInstance().SendEvent((sbyte) 3);

@@ -7,7 +7,7 @@ public partial class GameScreen : GameState {
         ParticleList.DropAll();
         for (int i = 0; i < particleCount; i++) {
             SpriteObject particle = new SpriteObject();
-            RandomizeParticle(particle);
+            RandomizeParticle2(particle);
             ParticleList.PushBack(particle);
         }
     }
@@ -28,9 +28,9 @@ public partial class GameScreen : GameState {
         GameScreen3.PopupTimer = 0;
         base.StartIdle();
         GameClient.ActivePopup = null;
-        BeginPhaseThree(MapState);
+        ApplyStage(MapState);
         BulletList.DropAll();
-        if (GameClient.Map.IsReady()) {
+        if (GameClient.Map.IsMapListed()) {
             if (Actor.PhaseLevel == 1 || Actor.PhaseLevel == 3) {
                 Actor.NotifyMatchingItems(7);
             }

@@ -254,7 +254,7 @@ public partial class GameScreen : GameState
 			}
 			for (int i = 1; i < Effects.CountNodes(); i++)
 			{
-				((SpriteAnimation)Effects.RetrieveAt(i))?.DrawShadow(canvas);
+				((SpriteAnimation)Effects.RetrieveAt(i))?.Draw(canvas);
 			}
 		}
 		// Actors are sorted first so the loop below can merge them with map objects in depth

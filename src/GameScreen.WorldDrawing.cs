@@ -32,7 +32,7 @@ public partial class GameScreen : GameState
 		}
 		if (BackgroundHook != null)
 		{
-			BackgroundHook.DrawUnderlay(canvas);
+			BackgroundHook.DrawShadows2(canvas);
 		}
 		for (int j = 0; j < BulletList.CountNullSafe(); j++)
 		{
@@ -41,7 +41,7 @@ public partial class GameScreen : GameState
 			{
 				// Each loop has three animation phases. For example, Loops 2 and Phase 1 give cell
 				// 7.
-				FrameRenderer.TextureFrame18.DrawCell(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
+				FrameRenderer.TextureFrame18.DrawTile(sprite.Loops * 3 + sprite.Phase, sprite.X, sprite.Y, sprite.Size, 3, canvas);
 			}
 		}
 		GameScreen3.DrawBadge(canvas);
@@ -80,7 +80,7 @@ public partial class GameScreen : GameState
 			}
 			for (int m = 0; m < Effects.CountNullSafe(); m++)
 			{
-				((SpriteAnimation)Effects.LookupAt(m))?.DrawFrameOverlay(canvas);
+				((SpriteAnimation)Effects.LookupAt(m))?.Draw(canvas);
 			}
 		}
 		// The merge below assumes ActorList is in depth order, so it must be sorted before the

@@ -26,10 +26,9 @@ public class GameScreen2 : GameState
 	public int ResultFlag;
 	public GameState ReturnScreen;
 	/// <summary>
-	/// Stage 1 runs the round; Timer counts its frames.
+	/// Stage 1 runs the round; tickCount counts its frames.
 	/// </summary>
 	public int Stage { get { return spinState; } set { spinState = value; } }
-	public int Timer { get { return tickCount; } set { tickCount = value; } }
 	public Actor2[] Players;
 	/// <summary>
 	/// Effects (floating texts, flying icons) drawn over the board and advanced each frame.
@@ -177,7 +176,7 @@ public class GameScreen2 : GameState
 	{
 		if (Stage == 1)
 		{
-			Timer++;
+			tickCount++;
 		}
 	}
 
@@ -270,7 +269,4 @@ public class GameScreen2 : GameState
 		UpdateLayout();
 	}
 
-	// Names the message handlers use for the members above.
-	public int spinStep { get { return spinState; } set { spinState = value; } }
-	public int spinTimer { get { return tickCount; } set { tickCount = value; } }
 }

@@ -23,11 +23,11 @@ public partial class GameScreen3
 						}
 					}
 				}
-				if (!GameClient.Map.IsRunning())
+				if (!GameClient.Map.IsMapListed())
 				{
 					GameScreen3.CooldownTimer = 90;
 				}
-				if (GameClient.Map.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
+				if (GameClient.Map.IsMapListed() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 				{
 					if ((int)GameScreen3.LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 					{
@@ -107,7 +107,7 @@ public partial class GameScreen3
 								canvas.DrawSpriteScaled(FrameRenderer.CornerTopRightSprite, posX, posY, 3);
 							}
 						}
-						if (!GameClient.Map.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+						if (!GameClient.Map.IsMapListed() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 						{
 							for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 							{
@@ -130,7 +130,7 @@ public partial class GameScreen3
 							}
 						}
 					}
-					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsRunning())
+					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsMapListed())
 					{
 						this.DrawCardRow(canvas);
 					}
@@ -145,7 +145,7 @@ public partial class GameScreen3
 					// when the player has a Source.
 					if (button != 0)
 					{
-						if (button != 2 || !GameClient.Map.IsRunning() || GameScreen3.CooldownTimer > 0)
+						if (button != 2 || !GameClient.Map.IsMapListed() || GameScreen3.CooldownTimer > 0)
 						{
 							if (button != 5 || GameScreen.Player.Source != null)
 							{

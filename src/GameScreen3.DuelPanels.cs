@@ -563,7 +563,7 @@ public partial class GameScreen3
                 GameClient.MainGameScreen.Popup.Engage();
                 break;
             case 7:
-                GameClient.MenuState.EnterCrouchFromState(GameClient.CurrentScreen);
+                GameClient.MainMenuTabs.EnterCrouchFromState(GameClient.CurrentScreen);
                 break;
             case 6:
                 // Expanding is refused, with a message, while collapsed and AttackStateOn is -1.
@@ -585,7 +585,7 @@ public partial class GameScreen3
     /// </summary>
     public bool IsActionBlocked()
     {
-        if (GameClient.Map.IsBusy())
+        if (GameClient.Map.IsMapListed())
         {
             return true;
         }

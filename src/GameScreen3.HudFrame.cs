@@ -24,11 +24,11 @@ public partial class GameScreen3
 					}
 				}
 			}
-			if (!GameClient.Map.IsRunning())
+			if (!GameClient.Map.IsMapListed())
 			{
 				GameScreen3.CooldownTimer = 75;
 			}
-			if (GameClient.Map.IsRunning() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
+			if (GameClient.Map.IsMapListed() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 			{
 				if (LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 				{
@@ -98,7 +98,7 @@ public partial class GameScreen3
 							renderer.DrawTextureAt(FrameRenderer.CornerTopRightSprite, slotX, slotY, 8);
 						}
 					}
-					if (!GameClient.Map.IsActive() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+					if (!GameClient.Map.IsMapListed() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 					{
 						for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 						{
@@ -121,7 +121,7 @@ public partial class GameScreen3
 						}
 					}
 				}
-				if (Actor.TileCodes != null && Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsActive())
+				if (Actor.TileCodes != null && Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsMapListed())
 				{
 					this.DrawItemBar(renderer);
 				}
@@ -133,7 +133,7 @@ public partial class GameScreen3
 			{
 				if (l != 0)
 				{
-					if (l != 3 || !GameClient.Map.IsActive() || GameScreen3.CooldownTimer > 1)
+					if (l != 3 || !GameClient.Map.IsMapListed() || GameScreen3.CooldownTimer > 1)
 					{
 						if (l != 2 || GameScreen.Player.Companion != null)
 						{
@@ -244,7 +244,7 @@ public partial class GameScreen3
 		this.UpdatePulse();
 		for (int i = 0; i < GameScreen3.LabelPoints.Length; i++)
 		{
-			if (i != 2 || !GameClient.Map.IsRunning() || GameScreen3.CooldownTimer > 0)
+			if (i != 2 || !GameClient.Map.IsMapListed() || GameScreen3.CooldownTimer > 0)
 			{
 				if (i != 5 || GameScreen.Player.Companion != null)
 				{
@@ -345,7 +345,7 @@ public partial class GameScreen3
 					}
 				}
 			}
-			if (!GameClient.Map.IsRunning() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
+			if (!GameClient.Map.IsMapListed() && GameClient.IsTouchMode && GameScreen.BubblesEnabled)
 			{
 				for (int k = 0; k < GameScreen3.BonusPositions.Length; k++)
 				{

@@ -51,7 +51,7 @@ public partial class GameScreen3
         canvas.DrawSurfaceIfValid(tempSprite, centerX, -62 + startY, 0);
         FrameRenderer.DrawText(canvas,
             BottomBar.Counter.ToString() ?? "Interface", centerX - frameW / 2, startY + 2 + CursorOffset / 4, 1, 4, 2);
-        FrameRenderer.DrawOutlinedTile(canvas,
+        FrameRenderer.DrawOutline(canvas,
             BottomBar.Level.ToString() ?? "/bg/login1.png", centerX + frameW / 5, startY + CursorOffset / shadowOffset + 5, 0, 1, 3);
         BottomBar.DrawClockText(canvas, TextTheme.Preset15, centerX, startY + CursorOffset / 4 + CursorOffset / 5 + 0 + 1, 0);
     }
@@ -353,7 +353,7 @@ public partial class GameScreen3
         if (GameScreen.Player != null)
         {
             TextTheme.Preset11.DrawTextBlock(canvas,
-                "\n" + FrameRenderer.GetIconFileName(Actor.ElapsedTicks2),
+                "\n" + FrameRenderer.FormatLargeNumber(Actor.ElapsedTicks2),
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 7,
                 frameTop - 8, 1);
             TextTheme.Preset12.DrawTextBlock(canvas,
@@ -361,7 +361,7 @@ public partial class GameScreen3
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -58,
                 frameTop - 0, 0);
             TextTheme.Preset14.DrawTextBlock(canvas,
-                "XP" + FrameRenderer.GetIconFileName(GameScreen.Player.Experience),
+                "XP" + FrameRenderer.FormatLargeNumber(GameScreen.Player.Experience),
                 x + ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth + -55,
                 frameTop - 1, 0);
         }

@@ -315,8 +315,8 @@ public partial class GameScreen3
 		BottomBar.DrawClockText(canvas, TextTheme.Preset15, MenuX, MenuY - 49, 6);
 		FrameRenderer.DrawOutlinedText(canvas, PrimaryCountLeft.ToString(), MenuX - 25, MenuY - 23, 1, 4);
 		FrameRenderer.DrawOutlinedText(canvas, IngredientCount.ToString(), MenuX - 87, MenuY - 9, 7, 7);
-		FrameRenderer.DrawCell(canvas, SecondaryCountLeft.ToString(), MenuX + 116, MenuY - 125, 4, 1);
-		FrameRenderer.DrawCell(canvas, SecondaryCountRight.ToString(), MenuX + 31, MenuY - 127, 7, 1);
+		FrameRenderer.DrawOutlinedText(canvas, SecondaryCountLeft.ToString(), MenuX + 116, MenuY - 125, 4, 1);
+		FrameRenderer.DrawOutlinedText(canvas, SecondaryCountRight.ToString(), MenuX + 31, MenuY - 127, 7, 1);
 		bool flag3 = BadgeMode == 1;
 		if (flag3) {
 			canvas.DrawTextureAt(BadgeImage, MenuX - -42, MenuY - 0, 3);

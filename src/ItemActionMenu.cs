@@ -604,5 +604,4 @@ public class ItemActionMenu : MenuPanel2
 		}
 		return ItemActionMenu.Instance = new ItemActionMenu(-1, Actor.ActiveObjects);
 	}
-	public void ClampSelectionAfterSort() { ClampSelectionAfterRefresh(); }
 }

@@ -153,7 +153,7 @@ public class ItemGridPanel : MessageWindow {
                 if (entry.IconId >= 0) {
                     entry.DrawPrimaryPath(g, cellX + 3, cellY - 8);
                     if (entry.Tier == 2) {
-                        TextFont.DrawImage(4, cellX - 9, cellY - 8, 0, 3, g);
+                        TextFont.DrawTile(4, cellX - 9, cellY - 8, 0, 3, g);
                     } else {
                         TextTheme.Preset04.DrawTextBlock(g, entry.Lives.ToString() ?? "", cellX - 13, cellY - 12, 2);
                     }

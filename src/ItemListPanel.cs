@@ -825,7 +825,7 @@ public class ItemListPanel : TextStyle {
         if (items != null) {
             // The detail is shown at once, as in PageDown.
             showDetail = true;
-            SelectedSlot = FrameRenderer.ClampIndexAlt(SelectedSlot, items.CountNodes() - 1, false);
+            SelectedSlot = FrameRenderer.ClampOrWrap(SelectedSlot, items.CountNodes() - 1, false);
             selectedEntry = (GameItem)items.ReadItemAt(SelectedSlot);
             if (mode == 1) {
                 RefreshRepairActions();

@@ -10,7 +10,7 @@ public partial class LevelTracker
 
     public void ReinitializeAll()
     {
-        ApplyMomentumDamped();
+        GlideTowardTarget();
         HandleHorizontalInput();
     }
 
@@ -24,8 +24,8 @@ public partial class LevelTracker
 
     public void ResetSignals()
     {
-        DecaySmoothLevel();
-        HandleMirrorButtons();
+        GlideTowardTarget();
+        HandleDirectionInput();
     }
 
     public void Reset()
@@ -41,39 +41,9 @@ public partial class LevelTracker
     }
 
     // Other names callers use for the members of this class.
-    public void ApplyVelocityDecay() { GlideTowardTarget(); }
-    public void ApplyMomentum() { GlideTowardTarget(); }
-    public void DecaySmoothLevel() { GlideTowardTarget(); }
-    public void ApplyMomentumDamped() { GlideTowardTarget(); }
-    public void HandleDownUpButtons() { HandleDirectionInput(); }
-    public void HandleUpDownButtons() { HandleDirectionInput(); }
-    public void HandleDirectionalInput() { HandleDirectionInput(); }
-    public void ApplyKeyInput() { HandleDirectionInput(); }
-    public void UpdateLatchTrack() { UpdateSlowTracking(); }
-    public void UpdateMidTrack() { UpdateSlowTracking(); }
-    public void Advance() { TickPrimary(); }
-    public void Tick() { TickPrimary(); }
-    public void Refresh() { TickPrimary(); }
-    public void HandleDrag() { TickPrimary(); }
-    public void MoveTo(int level) { SetCurrentLevel(level); }
-    public void ScrollTo(int level) { SetCurrentLevel(level); }
-    public void ScrollToSmooth(int level) { SetCurrentLevel(level); }
-    public void SetCurrentLevelFloor(int level) { SetCurrentLevel(level); }
-    public void SetCurrentLevelMin(int level) { SetCurrentLevel(level); }
-    public void SetTargetOffset(int level) { SetCurrentLevel(level); }
-    public void SetTargetOffsetFromIndex(int level) { SetCurrentLevel(level); }
-    public void ScrollToLevel(int level) { SetCurrentLevel(level); }
-    public void SnapToLevel(int level) { SetCurrentLevel(level); }
-    public void JumpToLevel(int level) { SetCurrentLevel(level); }
-    public int Position { get { return CurrentLevel; } set { CurrentLevel = value; } }
     public long Target { get { return TargetLevel; } set { TargetLevel = (int)value; } }
-    public int Limit { get { return MaxLevel; } set { MaxLevel = value; } }
     public int MaxScroll { get { return MaxLevel; } }
     public int OffsetY { get { return CurrentLevel; } }
-    public void ApplyMomentumSpring() { GlideTowardTarget(); }
-    public void HandleReverseButtons() { HandleDirectionInput(); }
-    public void HandleMirrorButtons() { HandleDirectionInput(); }
-    public void TrackSwipeFive() { ProcessSampleFive(); }
     /// <summary>
     /// An empty tracker; the owner sets its region, spacing and MaxLevel afterwards.
     /// </summary>

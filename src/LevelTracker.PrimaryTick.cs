@@ -80,7 +80,7 @@ public partial class LevelTracker {
 	}
 	public void RunBothPhases() {
 		GlideTowardTargetMedium();
-		ApplyKeyInput();
+		HandleDirectionInput();
 	}
 	public void RunAlternatePhases() {
 		AdvanceLevelFine();

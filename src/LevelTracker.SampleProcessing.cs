@@ -240,7 +240,7 @@ public partial class LevelTracker
 			}
 		}
 		// Runs on every call, whether or not a key was handled.
-		TrackSwipeFive();
+		ProcessSampleFive();
 	}
 
 	public void ProcessSampleThree()
@@ -706,7 +706,7 @@ public partial class LevelTracker
 	public void RefreshAll2()
 	{
 		AdvanceLevelFastDynamics();
-		HandleReverseButtons();
+		HandleDirectionInput();
 	}
 
 	/// <summary>

@@ -72,12 +72,12 @@ public partial class LevelTracker
 				this.TargetLevel = this.CurrentLevel;
 			}
 		}
-		this.UpdateMidTrack();
+		this.UpdateSlowTracking();
 	}
 
 	public void RefreshDisplayLevels()
 	{
-		this.ApplyVelocityDecay();
+		this.GlideTowardTarget();
 		this.HandleHorizontalInput();
 	}
 
@@ -518,26 +518,26 @@ public partial class LevelTracker
 
 	public void ApplySecondaryLevels()
 	{
-		this.ApplyMomentum();
+		this.GlideTowardTarget();
 		this.HandleVerticalInput();
 	}
 
 	public void RefreshPrimaryLevels()
 	{
-		this.DecaySmoothLevel();
+		this.GlideTowardTarget();
 		this.NavigateSteps();
 	}
 
 	public void RefreshLevelsAndJumps()
 	{
-		this.ApplyVelocityDecay();
-		this.HandleUpDownButtons();
+		this.GlideTowardTarget();
+		this.HandleDirectionInput();
 	}
 
 	public void ApplyJumpAndDisplay()
 	{
 		this.GlideTowardTargetMedium();
-		this.HandleUpDownButtons();
+		this.HandleDirectionInput();
 	}
 
 	public void HandleHorizontalInput()
@@ -601,19 +601,19 @@ public partial class LevelTracker
 	public void ApplyFrameAndSecondary()
 	{
 		this.GlideTowardTarget();
-		this.HandleDownUpButtons();
+		this.HandleDirectionInput();
 	}
 
 	public void ApplyLevelAndJump()
 	{
 		this.GlideTowardTargetSlow();
-		this.HandleUpDownButtons();
+		this.HandleDirectionInput();
 	}
 
 	public void AdvanceLevelAndPeak()
 	{
 		this.AdvanceLevelDynamics();
-		this.HandleDirectionalInput();
+		this.HandleDirectionInput();
 	}
 
 	public void SetLevelCeilingClamp(int level)
@@ -672,7 +672,7 @@ public partial class LevelTracker
 				this.TargetLevel = this.CurrentLevel;
 			}
 		}
-		this.UpdateLatchTrack();
+		this.UpdateSlowTracking();
 	}
 
 	public void AdvanceLevelCoarse()
@@ -745,7 +745,7 @@ public partial class LevelTracker
 
 	public void ApplyVerticalFrame()
 	{
-		this.ApplyMomentumDamped();
+		this.GlideTowardTarget();
 		this.HandleVerticalInput();
 	}
 

@@ -90,8 +90,8 @@ public partial class LevelTracker
     /// </summary>
     public void RunUpdateCycle()
     {
-        ApplyVelocityDecay();
-        HandleDownUpButtons();
+        GlideTowardTarget();
+        HandleDirectionInput();
     }
 
     /// <summary>
@@ -366,7 +366,7 @@ public partial class LevelTracker
     /// </summary>
     public void ProcessNavigationInput()
     {
-        ApplyMomentumSpring();
+        GlideTowardTarget();
         HandleNavigationInput();
     }
 
@@ -506,7 +506,7 @@ public partial class LevelTracker
     /// </summary>
     public void RefreshDisplay()
     {
-        ApplyMomentum();
-        HandleReverseButtons();
+        GlideTowardTarget();
+        HandleDirectionInput();
     }
 }

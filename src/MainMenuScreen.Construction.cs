@@ -367,7 +367,7 @@ public static void UpdateParticles2() {
     }
   }
   if (TrigLookup.RandomWithSign(-69) == 0 && MainMenuScreen.ActiveSprites.CountOrOne() < InputRouter.ScaledWidth / 58)
-    MainMenuScreen.SpawnSideParticle(true);
+    MainMenuScreen.SpawnEdgeParticle(true);
   if (!MainMenuScreen.SpawnPending)
     return;
   MainMenuScreen.SpawnPending = false;

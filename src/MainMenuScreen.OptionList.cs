@@ -123,13 +123,13 @@ public partial class MainMenuScreen : GameState
         {
             if (this.LeftMenuButton.IsFocusedView())
             {
-                this.ActiveStyle = this.LeftMenuButton.Style;
+                this.RightOrnament = this.LeftMenuButton.Style;
             }
             else
             {
                 if (this.Bounds.IsFocusedCheck())
                 {
-                    this.ActiveStyle = this.Bounds.Style;
+                    this.RightOrnament = this.Bounds.Style;
                 }
             }
         }

@@ -103,17 +103,17 @@ public partial class MainMenuScreen : GameState {
 	}
 	public void SelectDefaultLayout() {
 		if (ActiveFrame == 0) {
-			ActiveTexture = NormalTexture;
+			BottomOrnament = NormalTexture;
 			return;
 		}
-		ActiveTexture = AltTexture;
+		BottomOrnament = AltTexture;
 	}
 	public void ApplyLayout() {
 		if (ActiveFrame == 0) {
-			ActiveTexture = NormalTexture;
+			BottomOrnament = NormalTexture;
 			return;
 		}
-		ActiveTexture = AltTexture;
+		BottomOrnament = AltTexture;
 	}
 	public void SetSelectedIndex2(int index) {
 		// Only indices 1 to ItemCount - 1 are accepted; others are ignored.
@@ -155,42 +155,4 @@ public partial class MainMenuScreen : GameState {
 	}
 	public static void Reset() {
 	}
-	// The names other screens use for the login fields and the login request above.
-	public TextInputField UserField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
-	public TextInputField UsernameInput { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
-	public TextInputField UserNameField { get { return LeftMenuButton; } set { LeftMenuButton = value; } }
-	public TextInputField PasswordField { get { return Bounds; } set { Bounds = value; } }
-	public TextInputField PasswordInput { get { return Bounds; } set { Bounds = value; } }
-	public void SetCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void RequestLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void SendLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void OpenLoginDialog(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ApplyCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void UpdateCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void SubmitCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ConnectLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void BeginLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void SubmitLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void StartLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void QueueLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void PromptLogin(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void StoreCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void FillCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void LoadCredentials(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowResult(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowPrompt(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowInfo(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowResultMessage(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowAlert(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowPopup(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowLoginDialog(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowConfirm(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public void ShowNotice(bool resetFirst, sbyte loginType, string username, string password) { OnRegisterResponse(resetFirst, loginType, username, password); }
-	public Unit ActiveStyle { get { return RightOrnament; } set { RightOrnament = value; } }
-	public Unit ActiveTexture { get { return BottomOrnament; } set { BottomOrnament = value; } }
-	public sbyte Value7 { get { return ActiveFrame; } set { ActiveFrame = value; } }
-	public sbyte Mode { get { return ActiveFrame; } set { ActiveFrame = value; } }
-	public void RebuildButtons() { SelectTabByMode(); }
-	public static void SpawnSideParticle(bool anywhere) { SpawnEdgeParticle(anywhere); }
-	public static void SpawnBonusSymbol(bool anywhere) { SpawnEdgeParticle(anywhere); }
 }

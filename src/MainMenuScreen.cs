@@ -65,11 +65,11 @@ public partial class MainMenuScreen : GameState
 	{
 		if (ActiveFrame == 0)
 		{
-			ActiveTexture = NormalTexture;
+			BottomOrnament = NormalTexture;
 		}
 		else
 		{
-			ActiveTexture = AltTexture;
+			BottomOrnament = AltTexture;
 		}
 	}
 
@@ -287,15 +287,15 @@ public partial class MainMenuScreen : GameState
 		{
 			return;
 		}
-		// LeftMenuButton focus wins over Bounds. If neither has focus, ActiveStyle keeps its
+		// LeftMenuButton focus wins over Bounds. If neither has focus, RightOrnament keeps its
 		// value.
 		if (LeftMenuButton.IsFocusActive())
 		{
-			ActiveStyle = LeftMenuButton.Style;
+			RightOrnament = LeftMenuButton.Style;
 		}
 		else if (Bounds.IsFocusedView())
 		{
-			ActiveStyle = Bounds.Style;
+			RightOrnament = Bounds.Style;
 		}
 	}
 
@@ -379,7 +379,7 @@ public partial class MainMenuScreen : GameState
 			SpawnPending = false;
 			for (int k = 0; k < 5; k++)
 			{
-				SpawnBonusSymbol(false);
+				SpawnEdgeParticle(false);
 			}
 		}
 	}

@@ -3,7 +3,7 @@ public class PacketRouter : GameItem
     public PacketRouter(short imageId, short itemCode, int offset)
     {
         // Sum is cast to short, so large totals wrap; e.g. code 200 with offset 1500 gives 1700.
-        packetLength = (short)(itemCode + offset);
+        TemplateId = (short)(itemCode + offset);
         ImageId = imageId;
         ItemId2 = itemCode;
         Kind = 9;
@@ -24,7 +24,6 @@ public class PacketRouter : GameItem
         return ImageResources.LoadImageById(ImageId, ImageResources.SmallSkillPath, 4500);
     }
     // The item code plus the offset: the key of the item's cooldown timer (see the constructor).
-    private short packetLength { get { return TemplateId; } set { TemplateId = value; } }
     public short Key { get { return TemplateId; } }
     public short Result { get { return TemplateId; } }
     // The id the entries are matched by: the item code.

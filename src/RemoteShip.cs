@@ -384,7 +384,7 @@ public class RemoteShip : ActorBase {
     /// the kind action.
     /// </summary>
     public override void HandleCommand(int RemainingTime) {
-        if (GameScreen.Player.CanEnterTile(this) && !GameClient.Map.IsBlocked()) {
+        if (GameScreen.Player.CanEnterTile(this) && !GameClient.Map.IsMapListed()) {
             GameScreen.Player.ApplyFrame(RemainingTime);
             return;
         }

@@ -98,5 +98,4 @@ public class ShopTab : ShopInventoryPanel
 			break;
 		}
 	}
-	public static Unit UseButton { get { return BuyButton; } set { BuyButton = value; } }
 }

@@ -374,5 +374,4 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         HandleActionKeys();
         HandleMenuInput2();
     }
-    public void ResetSlotsOnEnable() { ResetSlotsOnLayout(); }
 }

@@ -71,7 +71,7 @@ public partial class SpriteAnimation
 		{
 			return false;
 		}
-		RefreshDetails();
+		Refresh();
 		return true;
 	}
 }

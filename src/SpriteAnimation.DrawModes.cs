@@ -11,7 +11,7 @@ public partial class SpriteAnimation
     /// </summary>
     public void DrawStatic(CustomGuiRenderer canvas)
     {
-        if (!CanDraw() || (PlayMode == 5 && CurrentFrame == -1) || CurrentFrame >= Frames.CountPlusOne())
+        if (!IsReady() || (PlayMode == 5 && CurrentFrame == -1) || CurrentFrame >= Frames.CountPlusOne())
         {
             return;
         }
@@ -23,7 +23,7 @@ public partial class SpriteAnimation
             {
                 PackedCoords coords = (PackedCoords)parts.ObtainAt(i);
                 SpriteFrame frame = Frames2[(int)coords.Z];
-                LoadedImage image = GetEffectTexture();
+                LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
                     int dx = coords.X;
@@ -85,7 +85,7 @@ public partial class SpriteAnimation
         if (wanted.Key != null && wanted.Segment != null)
         {
             wanted.CurrentIndex = GameClient.LastServerTime / -59;
-            ReadPlayerDataAlt(wanted.Key, force);
+            LoadData(wanted.Key, force);
             IsDirty = true;
         }
     }
@@ -107,7 +107,7 @@ public partial class SpriteAnimation
             {
                 PackedCoords coords = (PackedCoords)parts.PickAt(i);
                 SpriteFrame frame = Frames2[(int)coords.Z];
-                LoadedImage image = GetCachedImageB();
+                LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
                     int dx = coords.X;
@@ -156,7 +156,7 @@ public partial class SpriteAnimation
     public void AdvanceFrame3()
     {
         // There is nothing to advance when there is at most one frame and no play order.
-        if (!CanDraw() || (Frames.CountNullSafe() <= 1 && Sequence.Length == 0))
+        if (!IsReady() || (Frames.CountNullSafe() <= 1 && Sequence.Length == 0))
         {
             return;
         }
@@ -243,7 +243,7 @@ public partial class SpriteAnimation
     /// </summary>
     public void DrawSequence(CustomGuiRenderer canvas)
     {
-        if (!CanDraw() || CurrentFrame >= Frames.CountNullSafe())
+        if (!IsReady() || CurrentFrame >= Frames.CountNullSafe())
         {
             return;
         }
@@ -495,7 +495,7 @@ public partial class SpriteAnimation
             {
                 PackedCoords coords = (PackedCoords)parts.SelectAt(i);
                 SpriteFrame frame = Frames2[(int)coords.Z];
-                LoadedImage image = GetCachedImageB();
+                LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
                     int dx = coords.X;
@@ -550,7 +550,7 @@ public partial class SpriteAnimation
             {
                 PackedCoords coords = (PackedCoords)parts.GetEntryAt(i);
                 SpriteFrame frame = Frames2[(int)coords.Z];
-                LoadedImage image = GetEffectTexture();
+                LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
                     int dx = coords.X;
@@ -719,7 +719,7 @@ public partial class SpriteAnimation
             {
                 PackedCoords coords = (PackedCoords)parts.ObtainAt(i);
                 SpriteFrame frame = Frames2[(int)coords.Z];
-                LoadedImage image = GetImage();
+                LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
                     int dx = coords.X;

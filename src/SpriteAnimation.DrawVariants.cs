@@ -127,7 +127,7 @@ public partial class SpriteAnimation
 					Segments[2][p] = reader.ReadSByte();
 				}
 			}
-			// Loading clears IsDirty, which is what lets TryAdvance go on to RefreshSpin.
+			// Loading clears IsDirty, which is what lets TryAdvance go on to Refresh.
 			IsDirty = false;
 			// This has its own catch so that a missing or short segment does not skip the flag
 			// bytes read after it.
@@ -164,12 +164,12 @@ public partial class SpriteAnimation
 	}
 
 	/// <summary>
-	/// Skips drawing when CanDraw fails, when mode 3 has no frame selected, or when CurrentFrame is
+	/// Skips drawing when IsReady fails, when mode 3 has no frame selected, or when CurrentFrame is
 	/// past the last group. Any error while drawing parts is swallowed.
 	/// </summary>
 	public void Draw2(CustomGuiRenderer canvas)
 	{
-		if (!CanDraw() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountWithFallback())
+		if (!IsReady() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountWithFallback())
 		{
 			return;
 		}
@@ -181,7 +181,7 @@ public partial class SpriteAnimation
 			{
 				PackedCoords coords = (PackedCoords)parts.LookupAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
-				LoadedImage image = GetCachedImageAlt();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int partX = coords.X;
@@ -372,7 +372,7 @@ public partial class SpriteAnimation
 		{
 			return false;
 		}
-		RefreshSpin();
+		Refresh();
 		return true;
 	}
 
@@ -383,7 +383,7 @@ public partial class SpriteAnimation
 
 	public void DrawOverlay(CustomGuiRenderer canvas, int offsetX, int offsetY, int mode)
 	{
-		if (!CanDraw() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountEntriesOrOne())
+		if (!IsReady() || (PlayMode == 3 && CurrentFrame == -1) || CurrentFrame >= Frames.CountEntriesOrOne())
 		{
 			return;
 		}
@@ -395,7 +395,7 @@ public partial class SpriteAnimation
 			{
 				PackedCoords coords = (PackedCoords)parts.GetEntryAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
-				LoadedImage image = GetAltImage();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int partX = coords.X;
@@ -459,7 +459,7 @@ public partial class SpriteAnimation
 			{
 				PackedCoords coords = (PackedCoords)parts.RetrieveAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
-				LoadedImage image = GetCachedImageB();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int partX = coords.X;
@@ -527,7 +527,7 @@ public partial class SpriteAnimation
 
 	public void DrawSecondary(CustomGuiRenderer canvas)
 	{
-		if (!CanDraw() || (PlayMode == 0 && CurrentFrame == -1) || CurrentFrame >= Frames.CountItems())
+		if (!IsReady() || (PlayMode == 0 && CurrentFrame == -1) || CurrentFrame >= Frames.CountItems())
 		{
 			return;
 		}
@@ -624,7 +624,7 @@ public partial class SpriteAnimation
 			{
 				PackedCoords coords = (PackedCoords)parts.ReadItemAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
-				LoadedImage image = GetEffectTexture();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int partX = coords.X;
@@ -765,7 +765,7 @@ public partial class SpriteAnimation
 			{
 				PackedCoords coords = (PackedCoords)parts.ReadItemAt(i);
 				SpriteFrame frame = Frames2[coords.Z];
-				LoadedImage image = GetReversedImage();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int partX = coords.X;

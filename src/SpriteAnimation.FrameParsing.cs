@@ -33,7 +33,7 @@ public partial class SpriteAnimation
 				// catch below, so later parts of this frame are skipped.
 				SpriteFrame frame = Frames2[(int)coords.Z];
 
-				LoadedImage image = GetEffectTexture();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int dx = coords.X;
@@ -154,7 +154,7 @@ public partial class SpriteAnimation
 				PackedCoords coords = (PackedCoords) items.GetEntryAt((int) i);
 				SpriteFrame frame = Frames2[(int)coords.Z];
 
-                LoadedImage image = GetCachedImage();
+                LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int dx = coords.X;
@@ -235,7 +235,7 @@ public partial class SpriteAnimation
 
     /// <summary>
     /// Same request cycle as RequestItemData, but it sends a sequence request and parses the result
-    /// with LoadSequence.
+    /// with LoadData.
     /// </summary>
     public void RequestSequenceData(bool mirror)
 	{
@@ -258,7 +258,7 @@ public partial class SpriteAnimation
 		if(payload.Key != null && payload.Segment != null)
 		{
 			payload.CurrentIndex = GameClient.LastServerTime / 147L;
-			LoadSequence(payload.Key, mirror);
+			LoadData(payload.Key, mirror);
 			IsDirty = false;
 		}
     }
@@ -704,7 +704,7 @@ public partial class SpriteAnimation
 				PackedCoords coords = (PackedCoords) items.GetEntryAt((int) i);
 				SpriteFrame frame = Frames2[(int)coords.Z];
 
-				LoadedImage image = GetAltImage();
+				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
 				{
 					int dx = coords.X;
@@ -810,32 +810,6 @@ public partial class SpriteAnimation
     }
 
     // Other names callers use for the members of this class.
-    public bool CanDraw() { return IsReady(); }
-    public void RefreshDetails() { Refresh(); }
-    public void ReadPlayerDataAlt(sbyte[] data, bool mirrored) { LoadData(data, mirrored); }
-    public LoadedImage GetEffectTexture() { return GetCurrentImage(); }
-    public LoadedImage GetCachedImageB() { return GetCurrentImage(); }
-    public LoadedImage GetImage() { return GetCurrentImage(); }
-    public void RefreshAlternate(bool mirrored) { Refresh3(mirrored); }
-    public void RefreshFlipped(bool mirrored) { Refresh3(mirrored); }
-    public void RefreshMirrored(bool mirrored) { Refresh3(mirrored); }
-    public void Rewind(bool mirrored) { Refresh3(mirrored); }
-    public void Prepare(bool mirrored) { Refresh3(mirrored); }
-    public void TurnOff(bool mirrored) { Refresh3(mirrored); }
-    public void UpdateSpeed(bool mirrored) { Refresh3(mirrored); }
-    public void UpdateWater(bool mirrored) { Refresh3(mirrored); }
-    public void UpdateSimple() { Refresh(); }
-    public void DrawFrameEffect(CustomGuiRenderer canvas) { Draw(canvas); }
-    public void DrawFrameOverlay(CustomGuiRenderer canvas) { Draw(canvas); }
-    public void DrawShadow(CustomGuiRenderer canvas) { Draw(canvas); }
-    public void ShowFrame(int frame) { SetFrame(frame); }
-    public LoadedImage GetCachedImageAlt() { return GetCurrentImage(); }
-    public LoadedImage GetAltImage() { return GetCurrentImage(); }
-    public LoadedImage GetReversedImage() { return GetCurrentImage(); }
-    public LoadedImage GetCachedImage() { return GetCurrentImage(); }
-    public void RefreshSpin() { Refresh(); }
     public void ResetState() { JumpToFrame(0); }
-    public void LoadSequence(sbyte[] data, bool mirrored) { LoadData(data, mirrored); }
-    public void SetPose(int index) { SetAnimationIndex(index); }
     public SpriteAnimation(short id, int duration, bool mirror) : this(id, duration, 0, 0, mirror) { }
 }

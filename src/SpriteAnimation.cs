@@ -412,7 +412,7 @@ public partial class SpriteAnimation
         {
             return false;
         }
-        this.UpdateSimple();
+        this.Refresh();
         return true;
     }
 

@@ -230,7 +230,7 @@ public partial class SpriteWorld
 				if (sprite.X < GameState.ScrollOrigin.X - margin || sprite.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + margin)
 				{
 					// The respawned object is kept so that the right-edge check applies to it.
-					sprite = RespawnEntity(sprite);
+					sprite = PlaceEntity(sprite);
 				}
 				if (sprite.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + margin * 2)
 				{
@@ -250,7 +250,7 @@ public partial class SpriteWorld
 				{
 					if (sprite2.X < GameState.ScrollOrigin.X - margin || sprite2.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + margin)
 					{
-						sprite2 = RespawnEntity(sprite2);
+						sprite2 = PlaceEntity(sprite2);
 					}
 					if (sprite2.X > GameState.ScrollOrigin.X + InputRouter.ScaledWidth + margin * 2)
 					{

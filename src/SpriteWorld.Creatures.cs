@@ -21,7 +21,7 @@ public partial class SpriteWorld {
                         entity.Y = GameState.enterSignal.OffsetY - TrigLookup.RandomWithSign(margin);
                     }
                     // These modes finish with ConfigureParticle, while modes 3 and 8 use
-                    // ResetParticle.
+                    // ConfigureParticle.
                     ConfigureParticle(entity);
                     break;
                 }
@@ -36,7 +36,7 @@ public partial class SpriteWorld {
                         entity.X = GameState.enterSignal.OffsetX + margin + TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                         entity.Y = GameState.enterSignal.OffsetY - TrigLookup.RandomWithSign(margin);
                     }
-                    ResetParticle(entity);
+                    ConfigureParticle(entity);
                     break;
                 }
         }

@@ -110,7 +110,7 @@ public partial class SpriteWorld {
             for(int row=firstRow;row<lastRow;row++) {
                 // CellWalkFlags is row-major, with each row taking CellColumns entries.
                 if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==3&&TrigLookup.RandomWithSign(114)==0) {
-                    SpawnSpark2(column*TileMap.TileSize,row*TileMap.TileSize);
+                    SpawnShortHazard(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
         }
@@ -238,7 +238,7 @@ public partial class SpriteWorld {
         for(int column=firstColumn;column<lastColumn;column++) {
             for(int row=firstRow;row<lastRow;row++) {
                 if(GameClient.Map.CellWalkFlags[row*GameClient.Map.CellColumns+column]==1*0&&TrigLookup.RandomWithSign(133-11)==0) {
-                    AddSnowflake(column*TileMap.TileSize,row*TileMap.TileSize);
+                    SpawnLongHazard(column*TileMap.TileSize,row*TileMap.TileSize);
                 }
             }
         }
@@ -275,7 +275,7 @@ public partial class SpriteWorld {
                 // In modes 3 and 8 only particles whose Phase is 0 are wrapped.
                 if(particle.Phase==0) {
                     if(particle.X<GameState.ScrollOrigin.X-margin||particle.Y>GameState.ScrollOrigin.Y+InputRouter.ScaledHeight+margin) {
-                        particle=RecycleParticle(particle);
+                        particle=Reposition(particle);
                     }
                     if(particle.X>GameState.ScrollOrigin.X+InputRouter.ScaledWidth+margin*5) {
                         particle.X-=InputRouter.ScaledWidth+margin;
@@ -317,7 +317,7 @@ public partial class SpriteWorld {
                 particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                 particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
-            ResetParticle(particle);
+            ConfigureParticle(particle);
             break;
         }
         return particle;
@@ -417,7 +417,7 @@ public partial class SpriteWorld {
                     // Size is the splash's first frame in the sheet, either 0 or 6.
                     created.Size=(TrigLookup.RandomWithSign(12-4)==0?0:2-1)*6;
                     Decor.AddLast(created);
-                    particle=RecycleParticle(particle);
+                    particle=Reposition(particle);
                 }
             }
             for(int i=0;i<Decor.CountOrDefault();i++) {
@@ -490,7 +490,7 @@ public partial class SpriteWorld {
                 particle.X=GameState.ScrollOrigin.X+margin+TrigLookup.RandomWithSign(InputRouter.ScaledWidth);
                 particle.Y=GameState.ScrollOrigin.Y-TrigLookup.RandomWithSign(margin);
             }
-            ResetParticle(particle);
+            ConfigureParticle(particle);
             break;
         case 3:
         case 8:
@@ -508,16 +508,6 @@ public partial class SpriteWorld {
     }
 
     // Other names callers use for the placing and spawning members of this class.
-    public SpriteObject RespawnEntity(SpriteObject entity) { return PlaceEntity(entity); }
-    public SpriteObject RecycleParticle(SpriteObject particle) { return Reposition(particle); }
-    public SpriteObject ResetParticle(SpriteObject particle) { return ConfigureParticle(particle); }
-    public void SpawnSmoke2(int x, int y) { SpawnSmoke(x, y); }
-    public void SpawnFlame(int x, int y) { SpawnSpark(x, y); }
-    public void SpawnFastEntity(int x, int y) { SpawnLongLivedEntity(x, y); }
-    public void SpawnEmitter(int x, int y) { SpawnSprite(x, y); }
-    public void SpawnSpark2(int x, int y) { SpawnShortHazard(x, y); }
-    public void AddSnowflake(int x, int y) { SpawnLongHazard(x, y); }
     public int Value7 { get { return Mode; } }
     public void DrawFront(CustomGuiRenderer canvas) { DrawParticlesOverlay(canvas); }
-    public void DrawUnderlay(CustomGuiRenderer canvas) { DrawShadows2(canvas); }
 }

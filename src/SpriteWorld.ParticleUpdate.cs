@@ -232,7 +232,7 @@ public partial class SpriteWorld
                             // Size is 0 or 2, never 1.
                             created.Size = (sbyte) (sizeIndex * 2);
                             Decor.PushBack(splash);
-                            creature = RespawnEntity(creature);
+                            creature = PlaceEntity(creature);
                         }
                     }
 

@@ -133,8 +133,8 @@ public partial class SpriteWorld
 				if (particle.X < GameState.ScrollOrigin.X - this.margin || particle.Y > GameState.ScrollOrigin.Y + InputRouter.ScaledHeight + this.margin)
 				{
 					// The returned object replaces the local so the right-edge test below works on
-					// what RecycleParticle handed back.
-					particle = this.RecycleParticle(particle);
+					// what Reposition handed back.
+					particle = this.Reposition(particle);
 				}
 				// A particle more than three margins past the right edge is pulled back by the
 				// view width plus one margin; with width 320 and margin 16, it moves when X
@@ -221,7 +221,7 @@ public partial class SpriteWorld
 				particle.Y = GameState.ScrollOrigin.Y - TrigLookup.RandomWithSign(this.margin);
 			}
 			// Modes 3 and 8 reset the particle after placement instead of initializing it.
-			this.ResetParticle(particle);
+			this.ConfigureParticle(particle);
 			break;
 		}
 		return particle;
@@ -323,7 +323,7 @@ public partial class SpriteWorld
 				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 4 && TrigLookup.RandomWithSign(-23) == 0)
 				{
 					// Cell coordinates become pixel positions by scaling with TileSize.
-					this.SpawnSmoke2(j * TileMap.TileSize, k * TileMap.TileSize);
+					this.SpawnSmoke(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
 			}
 		}
@@ -382,7 +382,7 @@ public partial class SpriteWorld
 			{
 				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(-54) == 0)
 				{
-					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
+					this.SpawnSpark(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
 			}
 		}
@@ -430,7 +430,7 @@ public partial class SpriteWorld
 			{
 				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 3 && TrigLookup.RandomWithSign(53) == 0)
 				{
-					this.SpawnFlame(j * TileMap.TileSize, k * TileMap.TileSize);
+					this.SpawnSpark(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
 			}
 		}
@@ -478,7 +478,7 @@ public partial class SpriteWorld
 			{
 				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(15) == 0)
 				{
-					this.SpawnFastEntity(j * TileMap.TileSize, k * TileMap.TileSize);
+					this.SpawnLongLivedEntity(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
 			}
 		}
@@ -578,7 +578,7 @@ public partial class SpriteWorld
 			{
 				if (GameClient.Map.CellWalkFlags[k * GameClient.Map.CellColumns + j] == 1 && TrigLookup.RandomWithSign(107) == 0)
 				{
-					this.SpawnEmitter(j * TileMap.TileSize, k * TileMap.TileSize);
+					this.SpawnSprite(j * TileMap.TileSize, k * TileMap.TileSize);
 				}
 			}
 		}

@@ -70,5 +70,4 @@ public class TaskEntry
 	public TaskEntry()
 	{
 	}
-	public static void LoadTaskTable02(AssetReader reader, bool saveVersion) { LoadTaskTable01(reader, saveVersion); }
 }

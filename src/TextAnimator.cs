@@ -72,7 +72,7 @@ public class TextAnimator {
     /// </summary>
     public void RenderForKindSixPlain(CustomGuiRenderer renderer, int PositionX, int PositionY) {
         if (Kind == 6) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 1, 0);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 1, 0);
             return;
         }
         if (Kind == 6) {
@@ -259,7 +259,7 @@ public class TextAnimator {
             return;
         }
         if (Kind == 1) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 0, 5);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 0, 5);
         }
     }
     /// <summary>
@@ -557,7 +557,7 @@ public class TextAnimator {
             return;
         }
         if (Kind == 0) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 0, 2);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 0, 2);
         }
     }
     public void TickRecedeB() {
@@ -959,7 +959,7 @@ public class TextAnimator {
             return;
         }
         if (Kind == 1) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 0, 5);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 0, 5);
         }
     }
     public void TickHoldD() {
@@ -1059,11 +1059,11 @@ public class TextAnimator {
     }
     public void RenderForKindOneTwo(CustomGuiRenderer renderer, int PositionX, int PositionY) {
         if (Kind == 1) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 0, 0);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 0, 0);
             return;
         }
         if (Kind == 2) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 1, 6);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 1, 6);
         }
     }
     public void ResolveKindH(TextTheme theme) {
@@ -1473,7 +1473,7 @@ public class TextAnimator {
     }
     public void RenderForKindFourSeven(CustomGuiRenderer renderer, int PositionX, int PositionY) {
         if (Kind == 4) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 0, 1);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 0, 1);
             return;
         }
         if (Kind == 7) {
@@ -1706,7 +1706,7 @@ public class TextAnimator {
     }
     public void RenderForKindFourSevenWide(CustomGuiRenderer renderer, int PositionX, int PositionY) {
         if (Kind == 4) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 1, 0);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 1, 0);
             return;
         }
         if (Kind == 7) {
@@ -1773,7 +1773,7 @@ public class TextAnimator {
             return;
         }
         if (Kind == 6) {
-            FrameRenderer.DrawCell(renderer, Text, PositionX, PositionY, 1, 7);
+            FrameRenderer.DrawOutlinedText(renderer, Text, PositionX, PositionY, 1, 7);
         }
     }
     public void StartSequenceX(TextTheme theme) {

@@ -996,13 +996,6 @@ public class TileMap
     public int MapHeight { get { return CellRows; } }
     public int ViewHeight { get { return CellRows; } }
     public int BottomY { get { return PixelHeight; } }
-    public bool IsRunning() { return IsMapListed(); }
-    public bool IsBusy() { return IsMapListed(); }
-    public bool IsActive() { return IsMapListed(); }
-    public bool IsReady() { return IsMapListed(); }
-    public bool IsDisabled() { return IsMapListed(); }
-    public bool IsBlocked() { return IsMapListed(); }
-    public int GetTileKind(int x, int y) { return GetCellValue(x, y); }
     /// <summary>
     /// The water line: y in pixels of the first map row that has an open cell (walk flag 0), where
     /// the sea the boats sail on begins. 0 before a map is loaded.

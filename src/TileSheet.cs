@@ -70,7 +70,7 @@ public class TileSheet
             {
                 // Only mode 7 turns the renderer's boolean argument on here. Every other mode
                 // passes false.
-                renderer.DrawFramedTexture(frames[index], PositionX, PositionY, mode == 7, anchor, TileWidth, TileHeight);
+                renderer.DrawImage(frames[index], PositionX, PositionY, mode == 7, anchor, TileWidth, TileHeight);
             }
 
             return;
@@ -451,7 +451,7 @@ public class TileSheet
         {
             if (index >= 0 && index < frames.Length && frames[index] != null)
             {
-                renderer.DrawPartialTexture(frames[index], PositionX, PositionY, mode == 7, anchor, TileWidth, TileHeight);
+                renderer.DrawImage(frames[index], PositionX, PositionY, mode == 7, anchor, TileWidth, TileHeight);
             }
 
             return;
@@ -1108,7 +1108,7 @@ public class TileSheet
         {
             if (index >= 0 && index < frames.Length && frames[index] != null)
             {
-                renderer.DrawFramedTexture(frames[index], PositionX, PositionY, mode == 0, anchor, TileWidth, TileHeight);
+                renderer.DrawImage(frames[index], PositionX, PositionY, mode == 0, anchor, TileWidth, TileHeight);
             }
 
             return;
@@ -1146,7 +1146,7 @@ public class TileSheet
         {
             if (index >= 0 && index < frames.Length && frames[index] != null)
             {
-                renderer.DrawMirroredTexture(frames[index], PositionX, PositionY, mode == 2, anchor, TileWidth, TileHeight);
+                renderer.DrawImage(frames[index], PositionX, PositionY, mode == 2, anchor, TileWidth, TileHeight);
             }
 
             return;
@@ -1491,10 +1491,6 @@ public class TileSheet
     public int FrameCount { get { return Columns; } }
     public int FrameWidth { get { return TileWidth; } }
     public int FrameHeight { get { return TileHeight; } }
-    public LoadedImage GetTexture() { return GetImage(); }
-    public void DrawEffectFrame(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawImage(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
-    public void DrawCell(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer) { DrawTile(index, PositionX, PositionY, mode, anchor, renderer); }
     public int Width { get { return TileWidth; } }
     public int Height { get { return TileHeight; } }
     public LoadedImage Texture { get { return Image; } }

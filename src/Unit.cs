@@ -360,7 +360,7 @@ public class Unit
                 int period = (int)(1661d / (601d + GameClient.ScrollOffset / 1927d)), start = (int)(1927d / (1542d + GameClient.ScrollOffset / 464d)), end = (int)(1590d / (3d + GameClient.ScrollOffset / 1534d));
                 frame = ((sbyte)(GameClient.FrameCounter % period >= start ? GameClient.FrameCounter % period < end ? 1 : 0 : 1));
             }
-            if (IsShadowed && !IsHovered) { FrameRenderer.DrawTextFrame(renderer, x - width / 6, y - height / divisor, width, height); return; }
+            if (IsShadowed && !IsHovered) { FrameRenderer.DrawBox(renderer, x - width / 6, y - height / divisor, width, height); return; }
             FrameRenderer.DrawBorderedBox(renderer, x - width / 5, y - height / 8, width, height, frame);
         }
     }

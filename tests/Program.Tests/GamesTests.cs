@@ -47,7 +47,7 @@ public class GamesTests
 			game.Type("pass99");
 			// The menu's register entry switches the button to Register (action 3).
 			login.OnItemChanged(2, 0);
-			game.ClickCanvas(login.ActiveTexture.X, login.ActiveTexture.Y);
+			game.ClickCanvas(login.BottomOrnament.X, login.BottomOrnament.Y);
 			Assert.True(game.RunUntil(() => peer.First(-26) != null));
 			TestPeer.Message signUp = peer.First(-26);
 			Assert.Equal("carol", signUp.Utf());

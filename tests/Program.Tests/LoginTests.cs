@@ -44,7 +44,7 @@ public class LoginTests
 		game.Type(user);
 		game.ClickCanvas(login.Bounds.Left + 10, login.Bounds.Top + login.Bounds.Height / 2);
 		game.Type(password);
-		game.ClickCanvas(login.ActiveTexture.X, login.ActiveTexture.Y);
+		game.ClickCanvas(login.BottomOrnament.X, login.BottomOrnament.Y);
 	}
 
 	[Fact]
@@ -121,7 +121,7 @@ public class LoginTests
 			var receiver = GameObject.Find(nameof(HaiTacWebInputReceiver)).GetComponent<HaiTacWebInputReceiver>();
 			receiver.OnWebLoginUser(Convert.ToBase64String(Encoding.UTF8.GetBytes("alice")));
 			receiver.OnWebLoginPass(Convert.ToBase64String(Encoding.UTF8.GetBytes("secret1")));
-			game.ClickCanvas(GameClient.LoginScreen.ActiveTexture.X, GameClient.LoginScreen.ActiveTexture.Y);
+			game.ClickCanvas(GameClient.LoginScreen.BottomOrnament.X, GameClient.LoginScreen.BottomOrnament.Y);
 			Assert.True(game.RunUntil(() => peer.First(-2) != null));
 			TestPeer.Message login = peer.First(-2);
 			login.Byte();

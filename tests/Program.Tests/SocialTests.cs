@@ -207,7 +207,7 @@ public class SocialTests
 			GameClient.DefaultMessageBox.Items.DropAll();
 			game.ClickCanvas(330 - GameState.enterSignal.X, 300 - GameState.enterSignal.Y);
 			// The tap only selects him: no actions open on its press, where its release would shut them at once.
-			Assert.Same(Actor3.Find(41), GameScreen.SelectedUser);
+			Assert.Same(Actor3.Find(41), GameScreen.ActiveBoss);
 			Assert.False(GameClient.DefaultMessageBox.Items.HoldsItem(GameClient.MainGameScreen.Minimap));
 			// A tap on the target frame (top right) lists his actions; add-friend sends -29 [b 0][int id].
 			game.ClickCanvas(InputRouter.ScaledWidth - 37, 20);
