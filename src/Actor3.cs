@@ -81,10 +81,8 @@ public class Actor3
 	public int Ticks;
 	public int Tolerance;
 	public int NextState;
-	public string JGGAOCCFPBG { get { return Name; } set { Name = value; } }
 	public virtual void SetTop(short top) { Top = top; }
-	public SpeechBubble NEDEKIDNPNI { get { return ChatBubble; } set { ChatBubble = value; } }
-	public ObjectList CKJBCGNAIFB = new ObjectList();
+	public ObjectList TradeItems = new ObjectList();
 	public short[] PathNodes;
 	public sbyte NetworkId;
 	public int Duration;
@@ -103,7 +101,7 @@ public class Actor3
 	public int RowIndex;
 	public short Left;
 	public short Top;
-	public int GKKFFJJILHB;
+	public int TradeState;
 	public int Mp;
 	public int MaxMp;
 	public bool IsLifted;
@@ -134,15 +132,15 @@ public class Actor3
 	public int Speed;
 	public string StatusText;
 	public static string[] Pages;
-	public string JEAMKAFCEAD;
+	public string PendingChatText;
 	public sbyte StatusType;
 	/// <summary>Starts a skill order locally (UnitMovementController calls it on arrival): the actor's own attack start; the hits come later from the server (ApplyMove).</summary>
 	public virtual void ApplyOrder(SpawnInfo order, ObjectList targets) { BeginAttack(order, targets); }
 	public bool IsDying;
 	public int HeightOffset;
 	public int PositionIndex;
-	public virtual int CGDBMPBGKDB(int p0, int p1) { return 0; }
-	public virtual int CGDBMPBGKDB(int p0, int p1, int p2, int p3) { return 0; }
+	public virtual int StartStatusEffect(int p0, int p1) { return 0; }
+	public virtual int StartStatusEffect(int p0, int p1, int p2, int p3) { return 0; }
 	public int OffsetX;
 	public short SkillLevel;
 	public int ClipTop;
@@ -168,7 +166,7 @@ public class Actor3
 	public int HitPoints;
 	public sbyte WakeType;
 	public bool CanAct;
-	public int PPKNMAGNBAP;
+	public int CharacterLevel;
 	public bool HitFlash;
 	public int Amount;
 	/// <summary>The speech bubble drawn over the actor.</summary>
@@ -231,7 +229,7 @@ public class Actor3
 	public virtual void Kill(Actor3 attacker) { OnStruckBy(attacker); }
 	public int DJNGHMPFMHG;
 	public int FLFLAHCCCGE;
-	public int OKNJMAKIOGG;
+	public int PostCapProgress;
 	public int LevelProgress;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
 	/// <summary>The actor's figure at (x, y), as in the inventory's preview of the player.</summary>
@@ -291,8 +289,8 @@ public class Actor3
 	public int MoveState;
 	public bool Held;
 	public int OKKNEMMJMAC;
-	public int DPCACODGDAH;
-	public int IBIMEAIBHIP;
+	public int SecondaryPoints;
+	public int MaxSecondaryPoints;
 	public int SpriteIndex;
 	public Actor3 Shadow;
 	public int ActionTimer;
@@ -309,7 +307,6 @@ public class Actor3
 	public int Gravity;
 	public int X { get { return PositionX; } set { PositionX = value; } }
 	public int Y { get { return PositionY; } set { PositionY = value; } }
-	public short GKIPKCJLNPB { get { return Identifier; } set { Identifier = value; } }
 	public short ItemId { get { return Identifier; } set { Identifier = value; } }
 	public Behavior Behavior { get { return CurrentBehavior; } set { CurrentBehavior = value; } }
 	public int SpriteHeight;
@@ -341,9 +338,9 @@ public class Actor3
 	public virtual void Draw(CustomGuiRenderer canvas) { Render(canvas); }
 	public virtual void PlayAnimation(int p0, int p1, int p2) { }
 	public virtual void PlayAnimation(int[] frames) { }
-	public virtual ObjectList MEKHMECHBEL() { return null; }
+	public virtual ObjectList GetSiteQuests() { return null; }
 	public static int[][] FormationSlots;
-	public long JFFMLKFKFKI { get { return Money; } set { Money = (int)value; } }
+	public long Diamonds { get { return Money; } set { Money = (int)value; } }
 	public short Timer;
 	public int PushX;
 	public int LDEMHGJPFAC;
@@ -402,8 +399,8 @@ public class Actor3
 	public bool IsDefeated;
 	public bool IsControllable;
 	public int HpBarPercent;
-	public int GLGPCMGPPGP;
-	public virtual void NFBDBEOINHO(CustomGuiRenderer p0, int p1, int p2) { }
+	public int PostCapLevel;
+	public virtual void DrawPanelExtras(CustomGuiRenderer p0, int p1, int p2) { }
 	/// <summary>Sets both speeds from their unscaled values, scaled up by the game speed (GameClient.UpdateScrollOffset
 	/// divides the old scale out before it calls this).</summary>
 	public virtual void SetScaledSpeeds(int moveSpeed, int speed) { SetSpeeds(moveSpeed * (100 + GameClient.ScrollOffset) / 100, speed * (100 + GameClient.ScrollOffset) / 100); }
@@ -425,7 +422,7 @@ public class Actor3
 	public sbyte ExtraState;
 	public sbyte ExtraFlag;
 	public virtual bool IsExpired() { return false; }
-	public int DGLAIAHPCJC;
+	public int ChaseDuration;
 	public virtual bool IsTeammate() { return false; }
 	public virtual void DrawStatusBar(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawTitle(CustomGuiRenderer p0) { }
@@ -483,7 +480,7 @@ public class Actor3
 	public sbyte StatusLevel;
 	public sbyte StatusExtra;
 	public sbyte StatusAux;
-	public virtual ObjectList KKDOACAGJGM() { return null; }
+	public virtual ObjectList GetSiteQuestsB() { return null; }
 	public long UpdatedAt;
 	public int Width;
 	public bool WasHit;
@@ -502,11 +499,11 @@ public class Actor3
 	/// <summary>The server placed the actor: it stays at its new position instead of walking back to its old target.</summary>
 	public virtual void ApplyPosition() { SetPositionAndTarget(PositionX, PositionY); }
 	public long Seed;
-	public virtual void DALLOAEEBIF() { }
+	public virtual void OnEffectAnchored() { }
 	public bool Active;
 	public int GEAJAOBBKPA;
 	public string JEMJKBBNBAN;
-	public static void IHOCANHAMOM(CustomGuiRenderer p0, int p1, sbyte p2, int p3, int p4, int p5) { }
+	public static void DrawTerrainImage(CustomGuiRenderer p0, int p1, sbyte p2, int p3, int p4, int p5) { }
 	public virtual void StopAttack() { }
 	public virtual void SetStat(short p0, int p1) { }
 	public sbyte StatPrimary;
@@ -559,7 +556,7 @@ public class Actor3
 	public int PrimaryIndex;
 	public int SecondaryIndex;
 	public virtual void IGAGOIHEEBC() { }
-	public virtual int OAEPEPCJLKL(short p0) { return 0; }
+	public virtual int EndStatusEffect(short p0) { return 0; }
 	public int BobOffset;
 	public virtual void DrawHull(CustomGuiRenderer p0) { }
 	public int Grade;
@@ -587,7 +584,7 @@ public class Actor3
 	public virtual void ApplyTileEffect(int p0, int p1) { }
 	public int AttackCooldown;
 	public int AttackCounter;
-	public virtual void BLDPLJFOLAD() { }
+	public virtual void OnMoveDequeued() { }
 	public virtual void BNDBJLLCCBO() { }
 	public virtual void BeginAttackAnimation() { }
 	public int BobPhase;
@@ -609,10 +606,10 @@ public class Actor3
 	public ObjectList FCAOKEAHBHH = new ObjectList();
 	public virtual SeriesAverager FindRangedTarget() { return null; }
 	public int FrameIndex;
-	public int GDCFELGPCEN;
+	public int PeriodicShotMode;
 	public int DrawnCellHeight;
 	public virtual bool HCDKPGKJLLC() { return false; }
-	public int HEKELLHKOGA;
+	public int FrameRowCount;
 	public virtual void HGICEJCPNNB() { }
 	public virtual void IHEDEGGBCNH() { }
 	public int[] IdleFrames = EnemyShooter.IdleFrames[0];
@@ -625,9 +622,9 @@ public class Actor3
 	public bool IsPickingUp;
 	public sbyte ItemType;
 	public int DrawnCellWidth;
-	public virtual void KEFJFMBPLIJ() { }
+	public virtual void OnResetState() { }
 	public int MonsterKind;
-	public int LNCHBNHIFJE;
+	public int InitialY;
 	public int LastPositionY;
 	public virtual void LoadSprites() { }
 	public virtual void MCDNJHJJCAC(int p0) { }
@@ -637,14 +634,14 @@ public class Actor3
 	/// <summary>Distance moved per frame while walking.</summary>
 	public int MoveSpeed = 4;
 	public bool NCBKEBPAOMJ;
-	public int NGDHKFNGIMC;
+	public int MoveDelay;
 	public int NIPDAHLNEGN;
 	public int BehaviorFrame;
 	public virtual void OnUnusedE() { }
 	public int OriginX;
 	public int OriginY;
 	public string OwnerName;
-	public ObjectList PLIKEEJENED = new ObjectList();
+	public ObjectList AppliedEffects = new ObjectList();
 	public Actor3 PlayerState;
 	public short Quantity;
 	public int ReturnX;

@@ -8,17 +8,17 @@ using UnityEngine;
 /// </summary>
 public class ActorBase : Actor3
 {
-	public bool LFMJEOJIBBA;
+	public bool IsWalkingToTarget;
 	public bool IsBlocked;
 	public short[] Route;
-	public ObjectList NIBMCFFIIPN = new ObjectList();
-	public ObjectList IDLBCPDOJAB = new ObjectList();
+	public ObjectList GearBonuses = new ObjectList();
+	public ObjectList StatDefinitions = new ObjectList();
 	public short[] InputSequence;
 	public ClanProfile2 Model { get { return ClanInfo; } set { ClanInfo = value; } }
 	public int JDPLHFEJAMO;
 	public int HadPath;
 	public int Gems;
-	public int MCNADOJPGOH;
+	public int Beans;
 	public int Coins;
 	public int TopUpPoints;
 	public bool IsFarMove;
@@ -98,7 +98,7 @@ public class ActorBase : Actor3
 	}
 	public Actor3 LFJLNOMCJMK;
 	public int NNIKJPJNKBL;
-	public bool PECGMLDIADH;
+	public bool HasFollower;
 	public int JNOMMGLHHPK;
 	public virtual void DrawLayer(CustomGuiRenderer p0, int p1) { }
 	public virtual void DrawShadow(CustomGuiRenderer p0, int p1) { }
@@ -143,8 +143,8 @@ public class ActorBase : Actor3
 	public int StartY;
 	public int PathState;
 	public virtual void ResetTouch() { }
-	public virtual void OJLAOKCHIJP() { }
-	public virtual void PPOLHKEMPIP(int p0) { }
+	public virtual void OnPushedByMonster() { }
+	public virtual void OnHitByMonster(int p0) { }
 	public int ZoneType;
 	public short[] MovePath;
 	public short WakeSprite;
@@ -172,7 +172,7 @@ public class ActorBase : Actor3
 	public virtual void SetVelocity(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public sbyte Depth;
 	public bool IsFlipped;
-	public int PBEGHLIBJGN;
+	public int AvatarLook;
 	public int OMDHCECPDOF;
 	/// <summary>The head and body part ids of a listed character, which its figure is drawn from.</summary>
 	public virtual void SetHead(int head) { HeadId = head; }
@@ -189,7 +189,7 @@ public class ActorBase : Actor3
 	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
 	public bool IsInteractive;
-	public virtual void MHFIOKKIGCG(short[] p0) { }
+	public virtual void SetEquippedParts(short[] p0) { }
 	public int Gender;
 	public int ActionCooldown;
 	public int AnimationId;

@@ -102,7 +102,7 @@ public class AnimatedSprite2 : BoundsProbe
 		loopDelay = int.Parse(array[7]);
 		Width = 70;
 		Height = 70;
-		LNCHBNHIFJE = PositionY;
+		InitialY = PositionY;
 		LoadAnimation();
 	}
 

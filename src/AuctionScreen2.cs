@@ -152,7 +152,7 @@ public class AuctionScreen2 : MenuPanel2
 		renderer.DrawPlainRect(OriginX + 5, OriginY + 12, AreaWidth - 10, 16, 4, 4);
 		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.ItemColumnHeaderAlt : Strings.ItemColumnHeader, OriginX + columnOffsets[0] + (columnOffsets[1] - columnOffsets[0]) / 2, OriginY + 14, 2, 6, 5);
 		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.BidLabel : Strings.PriceColumnHeader, OriginX + columnOffsets[1] + (columnOffsets[2] - columnOffsets[1]) / 2, OriginY + 14, 2, 6, 5);
-		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.LCMDPEGMKDD : Strings.BuyoutColumnHeader, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
+		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.BuyoutTouchLabel : Strings.BuyoutColumnHeader, OriginX + columnOffsets[2] + (columnOffsets[3] - columnOffsets[2]) / 2, OriginY + 14, 2, 6, 5);
 		FrameRenderer.DrawSurround(renderer, GameClient.IsTouchMode ? Strings.TimeColumnHeader : Strings.TimeLeftColumnHeader, OriginX + columnOffsets[3] + (AreaWidth - columnOffsets[3]) / 2 - 5, OriginY + 14, 2, 6, 5);
 	}
 
@@ -164,7 +164,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		renderer.SetColorFromInt(14203529);
 		DrawCornerFrame(renderer, x, y, width, Padding);
-		entry.Sound.LJHDMCBDJJA(renderer, x + 4 + iconSize / 2, y + 4 + iconSize / 2, iconSize);
+		entry.Sound.DrawOverlay(renderer, x + 4 + iconSize / 2, y + 4 + iconSize / 2, iconSize);
 		// Descriptions are drawn only when compactOffset is 0, which holds only in the IsTouchMode
 		// layout.
 		if (compactOffset == 0 && descriptionLines[index] != null)
@@ -198,10 +198,10 @@ public class AuctionScreen2 : MenuPanel2
 			timeTheme.DrawTextBlock(renderer, GameScreen3.FormatTime(entry.Sound.TimeLeft), columnX + columnOffsets[3] + (width - columnOffsets[3]) / 2, y + 13, 2);
 		}
 		// A buyout price of 0 or less means no buyout, so "---" is shown and no buyout button.
-		if (entry.Sound.LCMDPEGMKDD > 0)
+		if (entry.Sound.Level > 0)
 		{
 			FrameRenderer.TextureFrame16.DrawTop(8, columnX + columnOffsets[2] + 2, y + 2 + compactOffset, 0, 0, renderer);
-			FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.LCMDPEGMKDD.ToString() ?? "", columnX + columnOffsets[2] + 15, y + 3 + compactOffset, 0, 5);
+			FrameRenderer.DrawTileWithShadow(renderer, entry.Sound.Level.ToString() ?? "", columnX + columnOffsets[2] + 15, y + 3 + compactOffset, 0, 5);
 		}
 		else
 		{
@@ -221,7 +221,7 @@ public class AuctionScreen2 : MenuPanel2
 				Unit claimButton = (Unit)claimButtons.LookupAt(index);
 				claimButton.Render(renderer, claimButton.X, claimButton.Y);
 			}
-			if (entry.Sound.LCMDPEGMKDD > 0)
+			if (entry.Sound.Level > 0)
 			{
 				Unit buyoutButton = (Unit)buyoutButtons.LookupAt(index);
 				buyoutButton.Render(renderer, buyoutButton.X, buyoutButton.Y);
@@ -356,7 +356,7 @@ public class AuctionScreen2 : MenuPanel2
 			if (entry.Sound.TimeLeft > 0)
 			{
 				((Unit)bidButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
-				if (entry.Sound.LCMDPEGMKDD > 0)
+				if (entry.Sound.Level > 0)
 				{
 					((Unit)buyoutButtons.LookupAt(j)).HandleInput(Cursor.TargetLevel);
 				}
@@ -448,7 +448,7 @@ public class AuctionScreen2 : MenuPanel2
 		}
 		GameClient.ResetCanvasTransform(renderer);
 		DrawEntryTitle(renderer);
-		BackButton.LJHDMCBDJJA(renderer, BackButton.X, BackButton.Y);
+		BackButton.Render(renderer, BackButton.X, BackButton.Y);
 		int rowX = OriginX + 10;
 		int rowY = OriginY + RowOffset;
 		DrawEntryTitle(renderer);
@@ -483,12 +483,12 @@ public class AuctionScreen2 : MenuPanel2
 			for (int j = 0; j < Children.CountNullSafe(); j++)
 			{
 				Unit child = (Unit)Children.LookupAt(j);
-				child.LJHDMCBDJJA(renderer, child.X, child.Y);
+				child.Render(renderer, child.X, child.Y);
 			}
 		}
 		if (RightOrnament != null)
 		{
-			RightOrnament.LJHDMCBDJJA(renderer, RightOrnament.X, RightOrnament.Y);
+			RightOrnament.Render(renderer, RightOrnament.X, RightOrnament.Y);
 		}
 		TextStyle.DrawStatsPanel(renderer, InputRouter.ScaledWidth - 78, 4 + GameScreen.LevelCounter);
 		for (int k = 0; k < PendingRequests.CountNullSafe(); k++)

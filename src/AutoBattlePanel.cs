@@ -247,7 +247,7 @@ public class AutoBattlePanel : ChatMessage
 					array2[0].Slot = slot;
 					array2[0].Tag = senderName;
 					array2[0].Stage = stage;
-					if (array2[0].Code.CompareTo(GameScreen.Player.JGGAOCCFPBG) == 0)
+					if (array2[0].Code.CompareTo(GameScreen.Player.Name) == 0)
 					{
 						array2[0].Code = Strings.YouLabel;
 						array2[0].Level = 4;
@@ -523,7 +523,7 @@ public class AutoBattlePanel : ChatMessage
 		this.menuCommand = new Unit(Strings.MenuButtonLabel, 0, this);
 		this.acceptCommand = new Unit(Strings.AcceptButtonLabel, 1, this);
 		this.declineCommand = new Unit(Strings.DeclineLabel, 2, this);
-		this.sendCommand = new Unit(Strings.NEDEKIDNPNI, 3, this);
+		this.sendCommand = new Unit(Strings.SendButtonLabel, 3, this);
 		if (!GameClient.IsTouchMode)
 		{
 			this.BottomOrnament = this.sendCommand;

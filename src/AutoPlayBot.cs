@@ -282,7 +282,7 @@ public class AutoPlayBot : GameState
 					GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
 					GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
 					GameScreen.SetLayerState(4, FrameIndex % 2 == 0);
-					if (GameScreen.Player.PECGMLDIADH)
+					if (GameScreen.Player.HasFollower)
 					{
 						Actor3.FindByOwnerId(GameScreen.Player.Identifier)?.SetPositionAndTarget(GameScreen.Player.PositionX, GameScreen.Player.PositionY);
 					}
@@ -443,22 +443,22 @@ public class AutoPlayBot : GameState
 
 	private void ShowMapProgressHint()
 	{
-		if (GameScreen.Player.PPKNMAGNBAP < 50 && GameScreen.ComboCount < Strings.NextAreaHints.Length)
+		if (GameScreen.Player.CharacterLevel < 50 && GameScreen.ComboCount < Strings.NextAreaHints.Length)
 		{
 			bool flag = false;
 			// Each map advances the count by exactly one step, and only if it has not passed that
 			// step already, so a step is never shown twice.
-			if (GameClient.Map.CurrentMapId == 9 && GameScreen.Player.PPKNMAGNBAP < 20 && GameScreen.ComboCount <= 0)
+			if (GameClient.Map.CurrentMapId == 9 && GameScreen.Player.CharacterLevel < 20 && GameScreen.ComboCount <= 0)
 			{
 				flag = true;
 				GameScreen.ComboCount = 1;
 			}
-			else if (GameClient.Map.CurrentMapId == 17 && GameScreen.ComboCount <= 1 && GameScreen.Player.PPKNMAGNBAP < 30)
+			else if (GameClient.Map.CurrentMapId == 17 && GameScreen.ComboCount <= 1 && GameScreen.Player.CharacterLevel < 30)
 			{
 				flag = true;
 				GameScreen.ComboCount = 2;
 			}
-			else if (GameClient.Map.CurrentMapId == 25 && GameScreen.ComboCount <= 2 && GameScreen.Player.PPKNMAGNBAP < 40)
+			else if (GameClient.Map.CurrentMapId == 25 && GameScreen.ComboCount <= 2 && GameScreen.Player.CharacterLevel < 40)
 			{
 				flag = true;
 				GameScreen.ComboCount = 3;

@@ -6,9 +6,9 @@ public partial class BackgroundSelectPanel : TextStyle
 		// first entry of that category, and the gear loop stops at the first matching entry. For
 		// example, effects giving 5 and 3 plus gear giving 2 make a total of 10.
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
 			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -23,9 +23,9 @@ public partial class BackgroundSelectPanel : TextStyle
 			}
 		}
 		// The gear total is added after the effect totals, so one number covers both sources.
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+		for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -67,9 +67,9 @@ public partial class BackgroundSelectPanel : TextStyle
 		// Same summing rule as DrawAttackBonus: the first matching entry per effect and the first
 		// matching gear entry.
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
 			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -83,9 +83,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+		for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -307,14 +307,14 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawSlotList(CustomGuiRenderer canvas)
 	{
-		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.StatDefinitions.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.StatDefinitions.GetItemAt(i);
 			string text = GameItem.DescribeDefinition(entry);
 			// Row y is Spacing + i * RowHeight. The bonus call gets the same y, so its text
 			// shares the line.
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 0);
-			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
+			if (GameScreen.Player.AppliedEffects.GetItemCount() > 0)
 			{
 				DrawAttackBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
@@ -415,12 +415,12 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawMaterialList(CustomGuiRenderer canvas)
 	{
-		for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
+		for (int i = 1; i < GameScreen.Player.StatDefinitions.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.StatDefinitions.GetItemAt(i);
 			string text = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
-			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
+			if (GameScreen.Player.AppliedEffects.GetItemCount() > 1)
 			{
 				DrawSupportBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
 			}
@@ -437,9 +437,9 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawSupportBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
 			if (effect.AttributeBuffs.GetItemCount() > 0)
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -453,9 +453,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+		for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -480,9 +480,9 @@ public partial class BackgroundSelectPanel : TextStyle
 	public void DrawSpecialBonus(CustomGuiRenderer canvas, string label, int category, int y)
 	{
 		int total = 0;
-		for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
 		{
-			SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+			SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
 			if (effect.AttributeBuffs.GetItemCount() > 1)
 			{
 				for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -496,9 +496,9 @@ public partial class BackgroundSelectPanel : TextStyle
 				}
 			}
 		}
-		for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+		for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
 		{
-			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+			ConfigEntry gearEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
 			if (gearEntry.Category == category)
 			{
 				total += gearEntry.Id;
@@ -533,12 +533,12 @@ public partial class BackgroundSelectPanel : TextStyle
 	}
 	public void DrawSkillList(CustomGuiRenderer canvas)
 	{
-		for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
+		for (int i = 0; i < GameScreen.Player.StatDefinitions.GetItemCount(); i++)
 		{
-			ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
+			ConfigEntry entry = (ConfigEntry)GameScreen.Player.StatDefinitions.GetItemAt(i);
 			string text = GameItem.DescribeDefinition(entry);
 			TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
-			if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 0)
+			if (GameScreen.Player.AppliedEffects.GetItemCount() > 0)
 			{
 				// The defense bonus is drawn on the same line as the entry text, with the same y.
 				DrawDefenseBonus(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);

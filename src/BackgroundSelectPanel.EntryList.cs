@@ -23,12 +23,12 @@ public partial class BackgroundSelectPanel : TextStyle
     }
     public void DrawOwnedEntries(CustomGuiRenderer canvas)
     {
-        for (int i = 0; i < GameScreen.Player.IDLBCPDOJAB.GetItemCount(); i++)
+        for (int i = 0; i < GameScreen.Player.StatDefinitions.GetItemCount(); i++)
         {
-            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.GetItemAt(i);
+            ConfigEntry entry = (ConfigEntry)GameScreen.Player.StatDefinitions.GetItemAt(i);
             string text = GameItem.DescribeDefinition(entry);
             TextTheme.Preset15.DrawTextBlock(canvas, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
-            if (GameScreen.Player.PLIKEEJENED.GetItemCount() > 1)
+            if (GameScreen.Player.AppliedEffects.GetItemCount() > 1)
             {
                 ShowTransferPrompt(canvas, text, entry.Category, Spacing + i * GameClient.RowHeight);
             }

@@ -7,7 +7,7 @@ public partial class BackgroundSelectPanel : TextStyle {
 
     public override void ResetSelection() {
         // Scrollable height is all rows minus the visible height, plus padding on both ends.
-        int contentHeight = GameScreen.Player.IDLBCPDOJAB.CountNullSafe() * GameClient.RowHeight - ContentHeight + Spacing * 2;
+        int contentHeight = GameScreen.Player.StatDefinitions.CountNullSafe() * GameClient.RowHeight - ContentHeight + Spacing * 2;
         itemList = new LevelTracker(ContentLeft, ContentTop, ContentWidth, ContentHeight, 0, 0, contentHeight, true);
         itemView.SetPlacement(ContentLeft + ContentWidth + Spacing, ContentTop + Spacing / 2, ContentHeight - Spacing * 2, 8809550);
         itemList.TargetLevel = borderColor;
@@ -20,11 +20,11 @@ public partial class BackgroundSelectPanel : TextStyle {
 
     public void DrawSecondaryItemList(CustomGuiRenderer g) {
         // Index 0 is skipped. Row i sits i row heights below the top padding.
-        for (int i = 1; i < GameScreen.Player.IDLBCPDOJAB.CountFallback(); i++) {
-            ConfigEntry entry = (ConfigEntry)GameScreen.Player.IDLBCPDOJAB.LookupAt(i);
+        for (int i = 1; i < GameScreen.Player.StatDefinitions.CountFallback(); i++) {
+            ConfigEntry entry = (ConfigEntry)GameScreen.Player.StatDefinitions.LookupAt(i);
             string text = GameItem.DescribeDefinition(entry);
             TextTheme.Preset15.DrawTextBlock(g, text, Spacing, Spacing + i * GameClient.RowHeight, 1);
-            if (GameScreen.Player.PLIKEEJENED.CountEntries() > 0) {
+            if (GameScreen.Player.AppliedEffects.CountEntries() > 0) {
                 ShowInviteTooltip(g, text, entry.Category, Spacing + i * GameClient.RowHeight);
             }
         }

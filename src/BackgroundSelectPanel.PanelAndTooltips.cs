@@ -20,9 +20,9 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowInviteTooltip(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 0; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+        for (int i = 0; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
             if (effect.AttributeBuffs.GetItemCount() > 0)
             {
                 for (int j = 0; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -37,9 +37,9 @@ public partial class BackgroundSelectPanel : TextStyle
                 }
             }
         }
-        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+        for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
         {
-            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
             if (storedEntry.Category == category)
             {
                 total += storedEntry.Id;
@@ -132,9 +132,9 @@ public partial class BackgroundSelectPanel : TextStyle
     public void ShowTransferPrompt(CustomGuiRenderer renderer, string label, int category, int y)
     {
         int total = 0;
-        for (int i = 1; i < GameScreen.Player.PLIKEEJENED.GetItemCount(); i++)
+        for (int i = 1; i < GameScreen.Player.AppliedEffects.GetItemCount(); i++)
         {
-            SkillEffect effect = (SkillEffect)GameScreen.Player.PLIKEEJENED.GetItemAt(i);
+            SkillEffect effect = (SkillEffect)GameScreen.Player.AppliedEffects.GetItemAt(i);
             if (effect.AttributeBuffs.GetItemCount() > 1)
             {
                 for (int j = 1; j < effect.AttributeBuffs.GetItemCount(); j++)
@@ -148,9 +148,9 @@ public partial class BackgroundSelectPanel : TextStyle
                 }
             }
         }
-        for (int k = 0; k < GameScreen.Player.NIBMCFFIIPN.GetItemCount(); k++)
+        for (int k = 0; k < GameScreen.Player.GearBonuses.GetItemCount(); k++)
         {
-            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.NIBMCFFIIPN.GetItemAt(k);
+            ConfigEntry storedEntry = (ConfigEntry)GameScreen.Player.GearBonuses.GetItemAt(k);
             if (storedEntry.Category == category)
             {
                 total += storedEntry.Id;

@@ -138,7 +138,7 @@ public partial class BattleAnimationScript
     }
 
     /// <summary>
-    /// Sounds and the CGDBMPBGKDB call fire only on the tick where Ticks equals 7.
+    /// Sounds and the StartStatusEffect call fire only on the tick where Ticks equals 7.
     /// </summary>
     public void CheckEngagement(BattleStage stage)
     {
@@ -151,7 +151,7 @@ public partial class BattleAnimationScript
 
             if (stage.Target != null)
             {
-                stage.Target.CGDBMPBGKDB(-76, (int)stage.Index, 1, 1);
+                stage.Target.StartStatusEffect(-76, (int)stage.Index, 1, 1);
             }
         }
         

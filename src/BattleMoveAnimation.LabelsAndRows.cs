@@ -7,7 +7,7 @@ public partial class BattleMoveAnimation : GameItem
 	public void WriteItemBlock(ConfigEntry[] entries, int splitIndex)
 	{
 		Profiler.Sample();
-		if (IHGAECCCCAP >= 1)
+		if (DescriptionValue >= 1)
 		{
 			string agglomeration = GameItem.LookupLocalText(this);
 			string[] array = TextTheme.Preset16.WrapTextArrayG(agglomeration, MaxWidth);
@@ -21,7 +21,7 @@ public partial class BattleMoveAnimation : GameItem
 		// Shown only when TextureId is not -16 and LevelVisible is nonzero.
 		if (TextureId != -16 && LevelVisible != 0)
 		{
-			EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 8 : 8), ItemDescriptor.MinusHundredCode);
+			EnqueueRequest(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 8 : 8), ItemDescriptor.MinusHundredCode);
 		}
 		EnqueueRequest(Strings.DurabilityPrefix + Value, 0);
 		if (Rarity == 5)
@@ -90,7 +90,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 1);
 		}
-		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 3 : 2));
+		ShowInfoMessage(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 3 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddItemLine(entries[i].Category, entries[i].Id);
@@ -119,11 +119,11 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			DisplayName = ItemName;
 		}
-		EPADCHFCGKG = option;
+		Grade = option;
 		SocketIds = socketIds;
 		Value = bonusValue;
-		MAHHCAKAAIE = state;
-		IHGAECCCCAP = descriptionLevel;
+		OptionValue = state;
+		DescriptionValue = descriptionLevel;
 		if (ImageId == 149 && level == 0)
 		{
 			// Integer division truncates toward zero. Enhancement 68 gives -2, and anything from
@@ -277,7 +277,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 3);
 		}
-		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 6 : 5));
+		EnqueueRequest(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 6 : 5));
 		// Unlike the other writers, this starts at 0, so the first entry is included.
 		for (int i = 0; i < entries.Length; i++)
 		{
@@ -335,7 +335,7 @@ public partial class BattleMoveAnimation : GameItem
 	public void WriteExtendedBlock(ConfigEntry[] entries, int splitIndex)
 	{
 		Profiler.Sample();
-		if (IHGAECCCCAP >= 1)
+		if (DescriptionValue >= 1)
 		{
 			string agglomeration = GameItem.LookupLocalText(this);
 			string[] array = TextTheme.Preset16.WrapTextArrayD(agglomeration, MaxWidth);
@@ -347,7 +347,7 @@ public partial class BattleMoveAnimation : GameItem
 		EnqueueRequest(Strings.ItemHeaderDivider, 8, ItemDescriptor.MinusNinetyNineCode);
 		if (TextureId != 67 && LevelVisible != 1)
 		{
-			EnqueueRequest(Strings.PPKNMAGNBAP + "MAIN_user_pass" + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 1 : 7), ItemDescriptor.MinusHundredCode);
+			EnqueueRequest(Strings.RequiredLevelPrefix + "MAIN_user_pass" + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 1 : 7), ItemDescriptor.MinusHundredCode);
 		}
 		EnqueueRequest(Strings.DurabilityPrefix + Value, 0);
 		if (Rarity == 4)
@@ -421,11 +421,11 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			DisplayName = ItemName;
 		}
-		EPADCHFCGKG = option;
+		Grade = option;
 		SocketIds = socketIds;
 		Value = bonusValue;
-		MAHHCAKAAIE = state;
-		IHGAECCCCAP = descriptionLevel;
+		OptionValue = state;
+		DescriptionValue = descriptionLevel;
 		if (ImageId == 72 && level == 0)
 		{
 			// Enhancement / 77 truncates toward zero. 100 gives 1, -100 gives -1, and -76..76 give
@@ -485,7 +485,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 2);
 		}
-		EnqueueRequest(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 2 : 2));
+		EnqueueRequest(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 2 : 2));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddItemLine(entries[i].Category, entries[i].Id);
@@ -499,7 +499,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 7);
 		}
-		ShowInfoMessage(Strings.PPKNMAGNBAP + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.PPKNMAGNBAP) ? 4 : 5));
+		ShowInfoMessage(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 4 : 5));
 		for (int i = 1; i < entries.Length; i++)
 		{
 			AddItemLine(entries[i].Category, entries[i].Id);

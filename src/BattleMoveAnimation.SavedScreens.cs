@@ -60,11 +60,11 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			DisplayName = ItemName;
 		}
-		EPADCHFCGKG = extra;
+		Grade = extra;
 		SocketIds = socketIds;
 		Value = stat;
-		MAHHCAKAAIE = quality;
-		IHGAECCCCAP = detailLevel;
+		OptionValue = quality;
+		DescriptionValue = detailLevel;
 		if (ImageId == 242 && level == 0)
 		{
 			// Derive the level from enhancement in tens, capped at 9: enhancement 35 gives level

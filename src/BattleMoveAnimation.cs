@@ -8,11 +8,11 @@ public partial class BattleMoveAnimation : GameItem {
     public int LevelVisible;
     public sbyte ActiveFlag;
     // The parallel Configure methods store the same argument under these names (GameItem holds it).
-    public int Flags { get { return EPADCHFCGKG; } set { EPADCHFCGKG = value; } }
-    public int Option { get { return MAHHCAKAAIE; } set { MAHHCAKAAIE = value; } }
-    public int DescriptionIndex { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
-    public int DescriptionMode { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
-    public int Element { get { return IHGAECCCCAP; } set { IHGAECCCCAP = value; } }
+    public int Flags { get { return Grade; } set { Grade = value; } }
+    public int Option { get { return OptionValue; } set { OptionValue = value; } }
+    public int DescriptionIndex { get { return DescriptionValue; } set { DescriptionValue = value; } }
+    public int DescriptionMode { get { return DescriptionValue; } set { DescriptionValue = value; } }
+    public int Element { get { return DescriptionValue; } set { DescriptionValue = value; } }
     public sbyte ClassType;
     public sbyte BindType;
     public int GoldPrice { get { return Price; } set { Price = value; } }

@@ -222,7 +222,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			{
 				return;
 			}
-			if (AutoUpgradePanel.ItemSlots[0].EPADCHFCGKG < 3)
+			if (AutoUpgradePanel.ItemSlots[0].Grade < 3)
 			{
 				PendingTarget = null;
 			}

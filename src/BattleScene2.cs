@@ -458,7 +458,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	/// <summary>
 	/// Only Modes 2, 19 and 15 touch canHit. Each resets it to false, then sets it when slot 0
-	/// holds an item, and Mode 2 also needs EPADCHFCGKG of at least 4. In every other mode canHit
+	/// holds an item, and Mode 2 also needs Grade of at least 4. In every other mode canHit
 	/// keeps its previous value.
 	/// </summary>
 	public void RefreshTargetInRange()
@@ -468,7 +468,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			this.canHit = false;
 			if (AutoUpgradePanel.ItemSlots[0] != null)
 			{
-				if (AutoUpgradePanel.ItemSlots[0].EPADCHFCGKG >= 4)
+				if (AutoUpgradePanel.ItemSlots[0].Grade >= 4)
 				{
 					this.canHit = true;
 					return;

@@ -6,7 +6,7 @@ public partial class BattleStage : ActorBase2 {
 		Sprite = new TileSheet(8, 40, 47, 40, 47);
 		Target.HideAura = true;
 		if (Target.CurrentBehavior != null) {
-			Target.CurrentBehavior.HIKDCDCOIFF(1);
+			Target.CurrentBehavior.SkipFrames(1);
 		}
 		X = Target.PositionX;
 		Y = Target.PositionY;
@@ -156,7 +156,7 @@ public partial class BattleStage : ActorBase2 {
 		Y += Target.Height / 2;
 		Tolerance = 12;
 		Icon = new TileSheet(298, 24, 24, 6);
-		Duration = Target.DGLAIAHPCJC;
+		Duration = Target.ChaseDuration;
 		if (Mode == 0) {
 			// Rotation is placed 20 units toward the facing side, and X then moves 30 units the
 			// same way.

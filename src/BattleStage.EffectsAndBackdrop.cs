@@ -433,7 +433,7 @@ public partial class BattleStage : ActorBase2 {
                     this.SpawnIndex = 0;
                 }
                 
-            // Target itself is excluded, and only actors within 125 of it by OJFNHGADKAI are
+            // Target itself is excluded, and only actors within 125 of it by Distance are
             // struck.
             if (actor != this.Target && Actor3.Distance(this.Target.PositionX, this.Target.PositionY, actor.PositionX, actor.PositionY) <= 125) {
                 this.SpawnIndex = i;

@@ -25,7 +25,7 @@ public class Behavior
 	}
 
 	/// <summary>The next frame of the sequence, or -1 once it has played.</summary>
-	public int CNBJAJGMJEN()
+	public int NextFrame()
 	{
 		if (IsFinished || Frames == null || Step >= Frames.Length)
 		{
@@ -35,7 +35,7 @@ public class Behavior
 	}
 
 	/// <summary>Skips the given number of frames.</summary>
-	public void HIKDCDCOIFF(int count)
+	public void SkipFrames(int count)
 	{
 		Step += count;
 	}

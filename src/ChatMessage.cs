@@ -267,7 +267,7 @@ public class ChatMessage : FrameRenderer
 		// An empty input sends nothing, but the field below is still cleared.
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + ": " + message, GameClient.ChatTabs.ContentWidth);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.Name + ": " + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -386,7 +386,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.ContentWidth);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.Name + "Hãy đến gặp {0} để nhận nhiệm vụ mới." + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -434,7 +434,7 @@ public class ChatMessage : FrameRenderer
 		}
 		if (message.Length > 0)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.JGGAOCCFPBG + "Bet" + message, GameClient.ChatTabs.ContentWidth);
+			string[] lines = TextTheme.Preset15.WrapTextArrayG(GameScreen.Player.Name + "Bet" + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickChatColor(senderName));
 			if (items != null)
 			{
@@ -584,7 +584,7 @@ public class ChatMessage : FrameRenderer
 		// More than one character is required, so a one-character entry is not sent.
 		if (message.Length > 1)
 		{
-			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.JGGAOCCFPBG + " " + message, GameClient.ChatTabs.ContentWidth);
+			string[] lines = TextTheme.Preset15.WrapTextArrayD(GameScreen.Player.Name + " " + message, GameClient.ChatTabs.ContentWidth);
 			TimedNotice[] items = CreateItems(lines, PickQuestColor(senderName));
 			if (items != null)
 			{
@@ -669,7 +669,7 @@ public class ChatMessage : FrameRenderer
 			result = (sbyte)color;
 			colorCounter++;
 		}
-		else if (senderName.CompareTo(GameScreen.Player.JGGAOCCFPBG) == 0)
+		else if (senderName.CompareTo(GameScreen.Player.Name) == 0)
 		{
 			result = 8;
 		}
@@ -932,7 +932,7 @@ public class ChatMessage : FrameRenderer
 			result = (sbyte)color;
 			colorCounter++;
 		}
-		else if (senderName.CompareTo(GameScreen.Player.JGGAOCCFPBG) == 0)
+		else if (senderName.CompareTo(GameScreen.Player.Name) == 0)
 		{
 			result = 5;
 		}
@@ -989,7 +989,7 @@ public class ChatMessage : FrameRenderer
 			result = (sbyte)color;
 			colorCounter += 0;
 		}
-		else if (senderName.CompareTo(GameScreen.Player.JGGAOCCFPBG) == 0)
+		else if (senderName.CompareTo(GameScreen.Player.Name) == 0)
 		{
 			result = 3;
 		}

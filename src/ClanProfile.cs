@@ -99,8 +99,6 @@ public class ClanProfile {
     /// </summary>
     public int Capacity = 20;
     public short ItemId = -1;
-    public string JGGAOCCFPBG { get { return Title; } set { Title = value; } }
-    public short GKIPKCJLNPB { get { return Kind; } set { Kind = value; } }
     public int Priority { get { return Rank; } set { Rank = value; } }
     public ObjectList Members = new ObjectList("MainClan.vecMem");
     public ObjectList ChatMembers = new ObjectList("MainClan.vecChatClan");

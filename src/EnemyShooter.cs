@@ -34,7 +34,7 @@ public class EnemyShooter : Monster
 	/// </summary>
 	public override void UpdateEntity()
 	{
-		if (NGDHKFNGIMC < 0 && ActionState != StateAttack && ActionState != StateDie)
+		if (MoveDelay < 0 && ActionState != StateAttack && ActionState != StateDie)
 		{
 			ApplyVelocity();
 		}

@@ -76,7 +76,7 @@ public class EquipmentPanel : MessageWindow
 				Actor3 other = (Actor3)GameScreen.ActorList.GetItemAt(i);
 				if (other != null && !other.PNPEFOPHHLG)
 				{
-					if (other.Kind == 0 && other.JGGAOCCFPBG.CompareTo(actor.JGGAOCCFPBG) == 0)
+					if (other.Kind == 0 && other.Name.CompareTo(actor.Name) == 0)
 					{
 						actor.DJNGHMPFMHG = other.DJNGHMPFMHG;
 						actor.FLFLAHCCCGE = other.FLFLAHCCCGE;
@@ -153,7 +153,7 @@ public class EquipmentPanel : MessageWindow
 		Children.ClearItems();
 		DefaultItem = new Unit(Strings.CloseButtonText, 1, this);
 		DefaultItem = FrameRenderer.AlignPosition(DefaultItem, 2);
-		if (dragItem != null && dragItem.Target.CompareTo(this.actor.JGGAOCCFPBG) == 0)
+		if (dragItem != null && dragItem.Target.CompareTo(this.actor.Name) == 0)
 		{
 			dragMarker = new Unit(Strings.AcceptButtonLabel, 2, this);
 			dragMarker = FrameRenderer.AlignPosition(dragMarker, 0);
@@ -369,7 +369,7 @@ public class EquipmentPanel : MessageWindow
 		DrawFrame2(canvas, panelLeft - 5, panelTop - 32, MaxWidth + 10, panelHeight + 44, MaxWidth + 10);
 		canvas.SetColorFromInt(ColorPrimary);
 		canvas.DrawPlainRect(panelLeft + panelWidth / 2 - titleWidth / 2, panelTop - 20, titleWidth, 16, 4, 4);
-		FrameRenderer.DrawSurround(canvas, actor.JGGAOCCFPBG, panelLeft + MaxWidth / 2, panelTop - 18, 2, 6, 5); // name of target
+		FrameRenderer.DrawSurround(canvas, actor.Name, panelLeft + MaxWidth / 2, panelTop - 18, 2, 6, 5); // name of target
 		canvas.SetClipRect(InputRouter.ViewportWidth - MaxWidth / 2, panelTop, MaxWidth, panelHeight);
 		canvas.EndFrame();
 		canvas.PlaceholderPaint(InputRouter.ViewportWidth - MaxWidth / 2, panelTop, MaxWidth, panelHeight);
@@ -382,7 +382,7 @@ public class EquipmentPanel : MessageWindow
 			sprite = PotionItem.LoadSpriteById(actor.Clan.ItemId);
 			if (sprite != null && sprite.Series != null)
 			{
-				int offset = -TextTheme.Preset06.MeasureTextWidthWrap(actor.Clan.JGGAOCCFPBG) / 2;
+				int offset = -TextTheme.Preset06.MeasureTextWidthWrap(actor.Clan.Title) / 2;
 				// -1 means not yet computed. The value is worked out once and then cached on the
 				// sprite.
 				if (sprite.Average == -1)
@@ -410,28 +410,28 @@ public class EquipmentPanel : MessageWindow
 					canvas.DrawHolderScaled(sprite.Series, 0, animationFrame * sprite.Count, sprite.Count, sprite.Count, 0, centerX + offset, top, 3);
 				}
 				offset = 9;
-				TextTheme.Preset06.DrawTextBlock(canvas, actor.Clan.JGGAOCCFPBG, centerX + offset, top - 6, 2);
+				TextTheme.Preset06.DrawTextBlock(canvas, actor.Clan.Title, centerX + offset, top - 6, 2);
 			}
 		}
 		top += 15;
-		LoadedImage background = actor.PPKNMAGNBAP != 100 ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
+		LoadedImage background = actor.CharacterLevel != 100 ? GameScreen3.BorderSprite : GameScreen3.AltBackground;
 		canvas.DrawSpriteScaled(background, centerX - 40, top, 0);
 		GameScreen3.DrawItemSlot(canvas, 1, actor.HitPoints, actor.MaxHp, centerX - 29, top, 0, 9, 66, 0, false, 0, false, actor.HpBarPercent, 1);
 		top += 11;
-		GameScreen3.DrawItemSlot(canvas, 2, actor.DPCACODGDAH, actor.IBIMEAIBHIP, centerX - 29, top, 0, 9, 66, 0, false, 0, false, 0, 1);
+		GameScreen3.DrawItemSlot(canvas, 2, actor.SecondaryPoints, actor.MaxSecondaryPoints, centerX - 29, top, 0, 9, 66, 0, false, 0, false, 0, 1);
 		top += 9;
 		int progress = 0;
-		if (actor.PPKNMAGNBAP == 100)
+		if (actor.CharacterLevel == 100)
 		{
 			// The value is in tenths of a percent. For example, 537 reads "5,3%" and gives a fill
 			// of 53 * 70 / 100 = 37 px.
-			TextTheme.Preset16.DrawTextBlock(canvas, actor.GLGPCMGPPGP.ToString() + " + " + (actor.OKNJMAKIOGG / 10).ToString() + "," + (actor.OKNJMAKIOGG % 10).ToString() + "%", centerX - 27, top, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, actor.PostCapLevel.ToString() + " + " + (actor.PostCapProgress / 10).ToString() + "," + (actor.PostCapProgress % 10).ToString() + "%", centerX - 27, top, 0);
 			top += 10;
-			progress = actor.OKNJMAKIOGG / 10 * 70 / 100;
+			progress = actor.PostCapProgress / 10 * 70 / 100;
 		}
 		else
 		{
-			TextTheme.Preset16.DrawTextBlock(canvas, actor.PPKNMAGNBAP.ToString() + " + " + (actor.LevelProgress / 10).ToString() + "," + (actor.LevelProgress % 10).ToString() + "%", centerX - 27, top, 0);
+			TextTheme.Preset16.DrawTextBlock(canvas, actor.CharacterLevel.ToString() + " + " + (actor.LevelProgress / 10).ToString() + "," + (actor.LevelProgress % 10).ToString() + "%", centerX - 27, top, 0);
 			top += 10;
 			progress = actor.LevelProgress / 10 * 70 / 100;
 		}
@@ -460,7 +460,7 @@ public class EquipmentPanel : MessageWindow
 			if (piece != null)
 			{
 				piece.DrawWithLevel(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight - 3);
-				piece.LJHDMCBDJJA(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight, 1);
+				piece.DrawOverlay(canvas, buttonPositions[i][0] + RowHeight / 2 - 1, buttonPositions[i][1] + RowHeight / 2 - 1, RowHeight, 1);
 			}
 			if (selectedIndex == i)
 			{
@@ -469,7 +469,7 @@ public class EquipmentPanel : MessageWindow
 				canvas.DrawBoxOutline(buttonPositions[i][0] + 1, buttonPositions[i][1] + 1, RowHeight - 6, RowHeight - 6);
 			}
 		}
-		actor.NFBDBEOINHO(canvas, top + 26 + statsHeight, panelLeft + panelWidth / 2);
+		actor.DrawPanelExtras(canvas, top + 26 + statsHeight, panelLeft + panelWidth / 2);
 		top += 50 + statsHeight;
 		actor.DrawIcon(canvas, panelLeft + panelWidth / 2, top, 0, true);
 		CustomGuiRenderer.Release(canvas);
@@ -482,7 +482,7 @@ public class EquipmentPanel : MessageWindow
 			for (int i = 0; i < Children.GetItemCount(); i ++)
 			{
 				Unit unit = (Unit)Children.GetItemAt(i);
-				unit.LJHDMCBDJJA(canvas, unit.X, unit.Y);
+				unit.Render(canvas, unit.X, unit.Y);
 			}
 		}
 		DrawSprites(canvas);

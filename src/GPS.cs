@@ -23,14 +23,14 @@ public class GPS : MonoBehaviour
         if(Input.location.isEnabledByUser) {
             // Asks for one-metre accuracy and one-metre update distance.
             Input.location.Start(1f,1f);
-            int KPJCDBCDCJM = 20;
-            while(Input.location.status==LocationServiceStatus.Initializing && KPJCDBCDCJM>0) {
+            int secondsLeft = 20;
+            while(Input.location.status==LocationServiceStatus.Initializing && secondsLeft>0) {
                 yield return new WaitForSeconds(1f);
-                KPJCDBCDCJM--;
+                secondsLeft--;
             }
             // Zero seconds left means the wait timed out, so lastData is read only once
             // initialising ended without failure.
-            if(KPJCDBCDCJM>0 &&Input.location.status!=LocationServiceStatus.Failed) {
+            if(secondsLeft>0 &&Input.location.status!=LocationServiceStatus.Failed) {
                 Latitude = Input.location.lastData.latitude.ToString();
                 Longitude = Input.location.lastData.longitude.ToString();
                 StartCoroutine(LocationLogRoutine());

@@ -430,7 +430,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		CloseSession();
-		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + "Potion" + text, 1, false);
+		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", GameScreen.Player.Name + "Potion" + text, 1, false);
 	}
 
 	public void SendPetAction(sbyte action, short targetId, sbyte index)
@@ -2507,7 +2507,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		CloseSession();
-		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, " ", GameScreen.Player.JGGAOCCFPBG + "..." + text, 0, false);
+		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, " ", GameScreen.Player.Name + "..." + text, 0, false);
 	}
 
 	public void SendStringArray(short number, string[] message)
@@ -3187,7 +3187,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		CloseSession();
-		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "\n", GameScreen.Player.JGGAOCCFPBG + " " + text, 0, true);
+		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "\n", GameScreen.Player.Name + " " + text, 0, true);
 	}
 
 	public void SendShortSbyteD(sbyte action, short targetId, sbyte index)
@@ -3879,7 +3879,7 @@ public class GameActionSender : ProxyGateway
 		{
 		}
 		CloseSession();
-		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", GameScreen.Player.JGGAOCCFPBG + ": " + text, 1, false);
+		GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", GameScreen.Player.Name + ": " + text, 1, false);
 	}
 
 	public void SendSwitchSbyte(sbyte type, short id)

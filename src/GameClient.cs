@@ -221,10 +221,9 @@ public class GameClient : InputRouter, IGameCallbacks
     public static GameState ShopScreen;
     public static GameState StatusScreen;
     /// <summary>
-    /// The main menu tabs, whose first tab is CombatMenu (titled Strings.CEICELMLNCB).
+    /// The main menu tabs, whose first tab is CombatMenu (titled Strings.InventoryLabel).
     /// </summary>
-    public static TabScreen BOFIKOHFNJC { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    public static CombatScreen CEICELMLNCB { get { return CombatMenu; } set { CombatMenu = value; } }
+    public static TabScreen MainTabScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
     /// <summary>
     /// The main menu tabs, opened in a given mode (SetMode) over the current screen.
     /// </summary>
@@ -2124,7 +2123,7 @@ public class GameClient : InputRouter, IGameCallbacks
         new TextStyle().ComputeLayout();
         MainMenuTabs = new TabScreen(TextStyle.PanelLeft, 0);
         ObjectList tabs = new ObjectList();
-        CombatMenu = new CombatScreen(Strings.CEICELMLNCB, Actor.EventList, 0, TextStyle.PanelLeft);
+        CombatMenu = new CombatScreen(Strings.InventoryLabel, Actor.EventList, 0, TextStyle.PanelLeft);
         CombatMenu.CreateControls();
         tabs.PushBack(CombatMenu);
         ItemGridMenu itemGrid = new ItemGridMenu(Strings.ItemsCaption);

@@ -1366,18 +1366,15 @@ public class GameItem
     }
 
     // Values the server sends for some items, and names the callers use for members above.
-    public int Category, SubType, SubKind, Value, Quality, Refinement, Price, GemPrice, Amount, SlotType, ListingId, ItemType, SuccessRate, SocketCapacity, OwnerSlot, Position, OLGGOAJIIJC, OGHHILJAKOD, LOAFFGJIHBF;
+    public int Category, SubType, SubKind, Value, Quality, Refinement, Price, GemPrice, Amount, SlotType, ListingId, ItemType, SuccessRate, SocketCapacity, OwnerSlot, Position, SpecialSocketCount, OGHHILJAKOD, TileImageId;
     public short TemplateId, Index, RequiredLevel, SkinId;
     public sbyte EffectType, Flags, Option, DescriptionIndex;
     public bool IsSelected, IsRevealed, IsQuickSlotted;
     public string Title, QuantityText;
     public int Grade { get { return Flags; } set { Flags = (sbyte)value; } }
-    public int EPADCHFCGKG { get { return Flags; } set { Flags = (sbyte)value; } }
-    public int MAHHCAKAAIE { get { return Option; } set { Option = (sbyte)value; } }
-    public int IHGAECCCCAP { get { return DescriptionIndex; } set { DescriptionIndex = (sbyte)value; } }
-    public int DIGIHPLGDNO { get { return Value; } set { Value = value; } }
+    public int OptionValue { get { return Option; } set { Option = (sbyte)value; } }
+    public int DescriptionValue { get { return DescriptionIndex; } set { DescriptionIndex = (sbyte)value; } }
     public int GoldPrice { get { return Price; } set { Price = value; } }
-    public int OFOJCNGFKLO { get { return Price; } set { Price = value; } }
     public void ShowQueuedMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public short ItemId { get { return ItemId2; } set { ItemId2 = value; } }
     public short SlotIndex { get { return ItemId2; } set { ItemId2 = value; } }
@@ -1388,10 +1385,8 @@ public class GameItem
     public static ObjectList BuildInfoList(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoLines(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoItems(GameItem item) { return BuildStatDiff(item, item.Level); }
-    public static ObjectList JMAIMPCHLAA(GameItem item) { return BuildStatDiff(item, item.Level); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
-    public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
     public void DrawFrame(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
     public void DrawUnderlay(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
     public void DrawBar(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
@@ -1402,6 +1397,5 @@ public class GameItem
     public void ShowInfoMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public void DrawItem(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public void LJHDMCBDJJA(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
     public sbyte State { get { return Stage; } set { Stage = value; } }
 }

@@ -76,7 +76,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				creature.IsReady = true;
 				creature.IsRemoved = false;
-				// Registration must come before EIPGDIDAHLN, which runs on an actor that is
+				// Registration must come before Initialize, which runs on an actor that is
 				// already in the screen.
 				GameScreen.RegisterActor(creature);
 				creature.Initialize();
@@ -163,7 +163,7 @@ public partial class GamePacketHandler : FrameRenderer
 				string category = packet.GetScheduleAlt().ReadString();
 				sbyte look = packet.GetScheduleAlt().ReadSByte();
 				RemoteShip ship = new RemoteShip(0, 0, category, 0, 0);
-				ship.PBEGHLIBJGN = look;
+				ship.AvatarLook = look;
 				ActionPanel.Listener.ShowAvatarLookI(ship);
 				break;
 			}
@@ -253,7 +253,7 @@ public partial class GamePacketHandler : FrameRenderer
 				effect.SetAnchorOn(newPosX, newPosY, animationType);
 				for (int k = 0; k < targets.TotalCount(); k++)
 				{
-					((Actor3)targets.SelectAt(k)).DALLOAEEBIF();
+					((Actor3)targets.SelectAt(k)).OnEffectAnchored();
 				}
 			}
 		}
@@ -270,10 +270,10 @@ public partial class GamePacketHandler : FrameRenderer
 	public void ShowStatDeltas(long diamond, int bean, short groupScore)
 	{
 		string text = "";
-		if (GameScreen.Player.JFFMLKFKFKI != diamond)
+		if (GameScreen.Player.Diamonds != diamond)
 		{
-			text = ((GameScreen.Player.JFFMLKFKFKI > diamond) ? ("-" + (GameScreen.Player.JFFMLKFKFKI - diamond)) : ("+" + (diamond - GameScreen.Player.JFFMLKFKFKI)));
-			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.TertiaryTabs)
+			text = ((GameScreen.Player.Diamonds > diamond) ? ("-" + (GameScreen.Player.Diamonds - diamond)) : ("+" + (diamond - GameScreen.Player.Diamonds)));
+			if (GameClient.CurrentScreen == GameClient.MainTabScreen || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				// On tab screens the second popup sits 0x17 below the anchor instead of 0xa, so
 				// the two do not overlap.
@@ -284,10 +284,10 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen.QueueTargetedTextMessage(text, GameScreen.Player.PositionX, GameScreen.Player.PositionY - GameScreen.Player.Height, 0xa, FrameRenderer.TextureFrame16, 0);
 			}
 		}
-		if (GameScreen.Player.MCNADOJPGOH != bean)
+		if (GameScreen.Player.Beans != bean)
 		{
-			text = ((GameScreen.Player.MCNADOJPGOH > bean) ? ("-" + (GameScreen.Player.MCNADOJPGOH - bean)) : ("+" + (bean - GameScreen.Player.MCNADOJPGOH)));
-			if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC || GameClient.CurrentScreen == GameClient.TertiaryTabs)
+			text = ((GameScreen.Player.Beans > bean) ? ("-" + (GameScreen.Player.Beans - bean)) : ("+" + (bean - GameScreen.Player.Beans)));
+			if (GameClient.CurrentScreen == GameClient.MainTabScreen || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				TabScreen.SendTabPing(text, TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 0x17, 0xa, FrameRenderer.TextureFrame16, 1);
 			}
@@ -353,7 +353,7 @@ public partial class GamePacketHandler : FrameRenderer
 						b2 = 5;
 					}
 					GameItem slotItem = new GameItem(kind, found.ItemId2, found.ImageId, itemCount, b2, found.Enhancement);
-					slotItem.EPADCHFCGKG = found.EPADCHFCGKG;
+					slotItem.Grade = found.Grade;
 					AutoUpgradePanel.ItemSlots[(int)b] = slotItem;
 				}
 				BattleScene2.Instance.RefreshTargetInRange();
@@ -620,10 +620,10 @@ public partial class GamePacketHandler : FrameRenderer
 				string text = Strings.ChatPhrases[(int)b2];
 				// The text always becomes the speaker's bubble. It goes to the chat log with the
 				// speaker's name only when Kind is 0.
-				text = (speaker.JEAMKAFCEAD = GameLauncher.PassThrough(text));
+				text = (speaker.PendingChatText = GameLauncher.PassThrough(text));
 				if (speaker.Kind == 0)
 				{
-					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", speaker.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", speaker.Name + ": " + text, 1, false);
 				}
 			}
 		}

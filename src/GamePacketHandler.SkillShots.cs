@@ -103,11 +103,11 @@ public partial class GamePacketHandler : FrameRenderer {
 					string name = packet.GetKeySchedule ().ReadString ();
 					switch (side) {
 					case 0: {
-							SelectionScreen.Current.LeftPanel.JEAMKAFCEAD = name;
+							SelectionScreen.Current.LeftPanel.PendingChatText = name;
 							break;
 						}
 					case 1: {
-							SelectionScreen.Current.RightPanel.JEAMKAFCEAD = name;
+							SelectionScreen.Current.RightPanel.PendingChatText = name;
 							break;
 						}
 					}

@@ -26,7 +26,7 @@ public partial class GamePacketHandler : FrameRenderer {
             // PotionDataList instead.
             if (template != null && template.IsTemplate) {
                 item = new PotionItem(itemType, itemId, template.ImageId, template.ItemName, template.Rarity);
-                item.ApplyStatsBase(template.OFOJCNGFKLO, template.RequiredLevel, template.LOAFFGJIHBF, template.Rank, template.CooldownDuration, template.EffectType, template.Description);
+                item.ApplyStatsBase(template.Price, template.RequiredLevel, template.RemainingTime, template.Rank, template.CooldownDuration, template.EffectType, template.Description);
                 item.Stars = stars;
                 item.Wrapped = wrapped;
                 if (itemType == 8) {
@@ -97,13 +97,13 @@ public partial class GamePacketHandler : FrameRenderer {
                 ItemSlot slot = (ItemSlot)Actor.ActiveObjects.ObtainAt(index);
                 // Only kind 0 updates a slot, and only the first slot whose MessageId matches.
                 if (slot.MessageId == creatureId && creatureKind == 0) {
-                    slot.SetCoordinatesAlt4(primaryValue, creature.MaxHp, creature.PPKNMAGNBAP);
+                    slot.SetCoordinatesAlt4(primaryValue, creature.MaxHp, creature.CharacterLevel);
                     break;
                 }
             }
             // Kind 1 reads no secondary fields. Other kinds read the three values in this order.
             if (creatureKind != 1) {
-                creature.IBIMEAIBHIP = message.GetScheduleView().ReadInt32BigEndian();
+                creature.MaxSecondaryPoints = message.GetScheduleView().ReadInt32BigEndian();
                 int secondaryValue = message.GetScheduleAux().ReadInt32BigEndian();
                 int secondaryDelta = message.GetScheduleHandle().ReadInt32BigEndian();
                 if (secondaryDelta != 0) {
@@ -111,7 +111,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     if (secondaryDelta > 0) {
                         secondaryText = "" + secondaryDelta;
                     }
-                    creature.DPCACODGDAH = secondaryValue;
+                    creature.SecondaryPoints = secondaryValue;
                     GameScreen.EnqueueLabelDeferred(secondaryText, creature.PositionX + 15, creature.PositionY - creature.Height / 3 * 0 - scrollOffset, 7);
                 }
             }
@@ -236,18 +236,18 @@ public partial class GamePacketHandler : FrameRenderer {
                             }
                             // Only one of these lines is added. The first stat takes priority when
                             // both exceed 1.
-                            if (item.OFOJCNGFKLO > 1) {
+                            if (item.Price > 1) {
                                 // string.Concat treats null elements as empty, so unset slots add
                                 // nothing to the line.
-                                string[] lineParts = new string[]{null, Strings.OFOJCNGFKLO, null, null, null, null};
+                                string[] lineParts = new string[]{null, Strings.ItemPrefix, null, null, null, null};
                                 lineParts[1] = "Bạn muốn mua ";
-                                lineParts[3] = item.OFOJCNGFKLO.ToString();
+                                lineParts[3] = item.Price.ToString();
                                 lineParts[3] = "Không có gì";
                                 lineParts[5] = Strings.SpeedLabel;
                                 item.InsertTextLine(string.Concat(lineParts), 8);
                             }
                             else if (item.RequiredLevel > 1) {
-                                string[] lineParts = new string[]{Strings.OFOJCNGFKLO, null, null, null, null};
+                                string[] lineParts = new string[]{Strings.ItemPrefix, null, null, null, null};
                                 lineParts[0] = "..";
                                 lineParts[3] = item.RequiredLevel.ToString();
                                 lineParts[2] = "/interface/4_giay_duoi_trai.png";
@@ -262,7 +262,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     GameClient.TertiaryTabs = new TabScreen(TextStyle.PanelLeft, 1);
                     ObjectList tabs = new ObjectList();
                     GameClient.TertiaryTabs.IsFocused = true;
-                    GameClient.CEICELMLNCB.ApplyStageNumber(0);
+                    GameClient.CombatMenu.ApplyStageNumber(0);
                     ShopTab shopTab = new ShopTab(title, items, 51, TextStyle.PanelLeft);
                     shopTab.IsInteractive = true;
                     tabs.SuffixItem(shopTab);
@@ -412,14 +412,14 @@ public partial class GamePacketHandler : FrameRenderer {
                     sbyte secondFlag = message.GetScheduleAlt().ReadSByte();
                     // If no object has this id the call is skipped. Its fields are already read,
                     // so the reader stays aligned for the next message.
-                    GameScreen.FindObjectById(objectId)?.CGDBMPBGKDB(effectId, effectValue, firstFlag, secondFlag);
+                    GameScreen.FindObjectById(objectId)?.StartStatusEffect(effectId, effectValue, firstFlag, secondFlag);
                     break;
                 }
                 case 2:
                 {
                     short objectId = message.GetScheduleAlt().ReadInt16BigEndian();
                     short effectId = message.GetScheduleAlt().ReadInt16BigEndian();
-                    GameScreen.FindObjectById(objectId)?.OAEPEPCJLKL(effectId);
+                    GameScreen.FindObjectById(objectId)?.EndStatusEffect(effectId);
                     break;
                 }
             }

@@ -131,8 +131,8 @@ public partial class GamePacketHandler : FrameRenderer
 				short num2 = packet.GetScheduleSecondary().ReadInt16BigEndian();
 				string text = packet.GetScheduleAlt().ReadString();
 				RemoteShip ship = new RemoteShip(num2, 0, text, 1, 0);
-				ship.PBEGHLIBJGN = packet.GetScheduleStaged().ReadSByte();
-				ship.PPKNMAGNBAP = packet.GetKeySchedule().ReadInt16BigEndian();
+				ship.AvatarLook = packet.GetScheduleStaged().ReadSByte();
+				ship.CharacterLevel = packet.GetKeySchedule().ReadInt16BigEndian();
 				ship.SetHead(packet.GetScheduleReserve().ReadInt16BigEndian());
 				ship.SetBody(packet.GetScheduleTail().ReadInt16BigEndian());
 				short num3 = packet.GetSchedulePrimary().ReadInt16BigEndian();
@@ -151,7 +151,7 @@ public partial class GamePacketHandler : FrameRenderer
 					array[(int)num4] = -1;
 					// Only entries 1 to b3-1 can be filled, and only when their flag byte is 0.
 					// Entry 0 and every skipped entry keep -1, so -1 marks "no value" for
-					// MHFIOKKIGCG.
+					// SetEquippedParts.
 					num4 += 1;
 				}
 				for (int i = 1; i < (int)b3; i++)
@@ -162,7 +162,7 @@ public partial class GamePacketHandler : FrameRenderer
 						array[i] = packet.GetScheduleAux().ReadInt16BigEndian();
 					}
 				}
-				ship.MHFIOKKIGCG(array);
+				ship.SetEquippedParts(array);
 				ship.OMDHCECPDOF = packet.GetScheduleView().ReadSByte();
 				bool flag3 = ship.OMDHCECPDOF != 0;
 				if (flag3)
@@ -539,13 +539,13 @@ public partial class GamePacketHandler : FrameRenderer
 			if (flag)
 			{
 				string text = packet.GetScheduleAlt().ReadString();
-				text = (actor.JEAMKAFCEAD = GameLauncher.PassThrough(text));
+				text = (actor.PendingChatText = GameLauncher.PassThrough(text));
 				// The text is always stored on the actor, but the chat line is shown only when
 				// Kind is 0.
 				bool flag2 = actor.Kind == 0;
 				if (flag2)
 				{
-					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", actor.JGGAOCCFPBG + ": " + text, 1, false);
+					GameClient.ChatTabs.AddTabMessageDefault(Strings.SystemChannelName, "", actor.Name + ": " + text, 1, false);
 				}
 			}
 		}

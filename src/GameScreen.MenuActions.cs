@@ -76,8 +76,8 @@ public partial class GameScreen : GameState
 				break;
 			case 6:
 				GameActionSender.GetInstance().SendEmptyE();
-				GameClient.CEICELMLNCB.ApplyStageNumber(0);
-				GameClient.BOFIKOHFNJC.EnterIdleFromState(this);
+				GameClient.CombatMenu.ApplyStageNumber(0);
+				GameClient.MainTabScreen.EnterIdleFromState(this);
 				Player.Reset();
 				GameClient.ResetInputState();
 				// Only these four LastSelectedIndex values advance the story step after leaving.
@@ -147,7 +147,7 @@ public partial class GameScreen : GameState
 			case 11:
 				// Player-targeted cases send only while ActiveBoss is non-null. Otherwise they
 				// do nothing silently.
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchSbyte(0, ActiveBoss.GKIPKCJLNPB);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchSbyte(0, ActiveBoss.Identifier);
 				break;
 			case 12:
 				GameClient.LoginScreen.StartIdle();
@@ -162,7 +162,7 @@ public partial class GameScreen : GameState
 				GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 15:
-				if (GameScreen.ActiveBoss != null) this.ClearPlayerInvite(GameScreen.ActiveBoss.JGGAOCCFPBG);
+				if (GameScreen.ActiveBoss != null) this.ClearPlayerInvite(GameScreen.ActiveBoss.Name);
 				break;
 			case 16:
 				ObjectList tmp5 = this.BuildPauseMenu();
@@ -199,7 +199,7 @@ public partial class GameScreen : GameState
 				GameClient.SetOverlayDialog(tmp7);
 				break;
 			case 20:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendByteAndInt(0, ActiveBoss.GKIPKCJLNPB);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendByteAndInt(0, ActiveBoss.Identifier);
     			break;
 			case 21:
 				if (ItemSelectorMenu.IsInitialized)
@@ -267,7 +267,7 @@ public partial class GameScreen : GameState
 				GameClient.ShowDialog(Strings.GameLogOutQuestion, this.ReportOption, true);
 				break;
 			case 28:
-				if (GameScreen.ActiveBoss != null) this.SendChatMessage(GameScreen.ActiveBoss.JGGAOCCFPBG);
+				if (GameScreen.ActiveBoss != null) this.SendChatMessage(GameScreen.ActiveBoss.Name);
 				break;
 			case 29:
 				if (GameScreen.MapState != 0) this.BuildPlayerMenu();
@@ -288,7 +288,7 @@ public partial class GameScreen : GameState
 				if (this.hoverHandler == null)
 				{
 					this.hoverHandler = new SelectionPanel();
-					Unit tmp9 = new Unit(Strings.NEDEKIDNPNI, 34, this);
+					Unit tmp9 = new Unit(Strings.SendButtonLabel, 34, this);
     				this.hoverHandler.ShowTextMessage(Strings.EnterMessagePrompt, tmp9, false, Strings.TypeMessageHereHint);
 				}
 				else
@@ -301,7 +301,7 @@ public partial class GameScreen : GameState
     			GameActionSender.GetInstance().SendSbyteString(0, this.hoverHandler.InputField.GetText());
 				break;
 			case 35:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchItem(6, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind, 0, "");
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendSwitchItem(6, ActiveBoss.Identifier, ActiveBoss.Kind, 0, "");
 				break;
 			case 36:
 				if (GameClient.CanUseFullFeatures() && GameLauncher.DefaultChannel != 4)
@@ -357,10 +357,10 @@ public partial class GameScreen : GameState
 				}
 				break;
 			case 41:
-				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.ActiveBoss.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItemB(10, "", GameScreen.ActiveBoss.Identifier, 0);
 				break;
 			case 42:
-				if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Clan != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.ActiveBoss.Clan.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null && GameScreen.ActiveBoss.Clan != null) GameActionSender.GetInstance().SendTypedStringItemB(11, "", GameScreen.ActiveBoss.Clan.Kind, 0);
 				break;
 			case 43:
 				IsHighQuality = !IsHighQuality;
@@ -392,7 +392,7 @@ public partial class GameScreen : GameState
 					Actor3 p = (Actor3) ActorList.LookupAt(i);
 					if (p != GameScreen.Player)
 					{
-						this.SendChatMessage(p.JGGAOCCFPBG);
+						this.SendChatMessage(p.Name);
 						break;
 					}
 				}
@@ -442,21 +442,21 @@ public partial class GameScreen : GameState
 				{
 					 t = 4;
 				}
-				GameActionSender.GetInstance().SendSbyteStr(2, (sbyte)index, t, Player.JGGAOCCFPBG);
-				TextAnimator tmp13 = new TextAnimator(Player.JGGAOCCFPBG + ": " + Strings.SkillLevelPhrases[index], t);
+				GameActionSender.GetInstance().SendSbyteStr(2, (sbyte)index, t, Player.Name);
+				TextAnimator tmp13 = new TextAnimator(Player.Name + ": " + Strings.SkillLevelPhrases[index], t);
 				GameScreen3.ActiveEffects2.PlaceAt(tmp13, 0);
 				break;
 			case 51:
 				// An out-of-range index returns early without touching state.
 				if (index < 0 || index >= Strings.ChatPhrases.Length) return;
-				Player.JEAMKAFCEAD = Strings.ChatPhrases[index];
+				Player.PendingChatText = Strings.ChatPhrases[index];
 				GameActionSender.GetInstance().SendChatMessage(Strings.ChatPhrases[index]);
 				break;
 			case 52:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(GamePacketHandler.AccountStatus, ActiveBoss.Identifier, ActiveBoss.Kind);
 				break;
 			case 53:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + ActiveBoss.JGGAOCCFPBG);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendChatMessage("ops lockchat " + ActiveBoss.Name);
 				break;
 			case 26:
 				ObjectList tmp14 = new ObjectList();
@@ -465,7 +465,7 @@ public partial class GameScreen : GameState
 				GameClient.DefaultMessageBox.OpenStandardMenu(tmp14, 2, Strings.AcceptQuestion);
 				break;
 			case 54:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendWithDelay(0, ActiveBoss.GKIPKCJLNPB, (sbyte)index);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendWithDelay(0, ActiveBoss.Identifier, (sbyte)index);
 				break;
 			case 55:
 				BubblesEnabled = !BubblesEnabled;
@@ -482,7 +482,7 @@ public partial class GameScreen : GameState
 				GameClient.SetPendingDialog(tmp15);
 				break;
 			case 58:
-				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(2, ActiveBoss.GKIPKCJLNPB, ActiveBoss.Kind);
+				if (ActiveBoss != null) GameActionSender.GetInstance().SendPetAction(2, ActiveBoss.Identifier, ActiveBoss.Kind);
 				break;
 			case 59:
 				GameActionSender.GetInstance().SendSbyteK(-91, 0);
@@ -508,7 +508,7 @@ public partial class GameScreen : GameState
 				GameClient.ChatPanel = new ChatWindow(GameScreen.Player.ClanInfo);
 				break;
 			case 64:
-				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.ActiveBoss.GKIPKCJLNPB, 0);
+				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.ActiveBoss.Identifier, 0);
 				break;
 			case 65:
 				GameActionSender.GetInstance().SendEvent((sbyte) 3);

@@ -542,10 +542,10 @@ public partial class GameScreen : GameState
 			}
 			else if (actor.State != 2 && actor.State != 4 && actor.MoveTarget == null)
 			{
-				if (actor.NGDHKFNGIMC < 0)
+				if (actor.MoveDelay < 0)
 				{
 					// Delay is 1 to 10 frames. For example, FrameCounter 37 gives 8.
-					actor.NGDHKFNGIMC = GameClient.FrameCounter % 10 + 1;
+					actor.MoveDelay = GameClient.FrameCounter % 10 + 1;
 				}
 				actor.TargetX = record.Amount;
 				actor.TargetY = record.Quantity;

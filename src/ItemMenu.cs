@@ -230,7 +230,7 @@ public class ItemMenu : MessageWindow
 		if (item != null)
 		{
 			selectedPiece = item;
-			details = GameItem.JMAIMPCHLAA(selectedPiece);
+			details = GameItem.BuildInfoList(selectedPiece);
 			PositionTooltip();
 		}
 	}

@@ -183,7 +183,7 @@ public class ItemMenuPanel : ChatMessage
 			int num = PosY + i * ColorIndex;
 			// Style 5 marks rows whose Target equals the current screen's value. Every other row
 			// uses 4.
-			sbyte b = (sbyte)((slot.Target.CompareTo(GameScreen.Current2.JGGAOCCFPBG) == 0) ? 5 : 4);
+			sbyte b = (sbyte)((slot.Target.CompareTo(GameScreen.Current2.Name) == 0) ? 5 : 4);
 			DrawBubble(canvas, b, -1, 0, ColorIndex - 2, num, i == ScrollOffset);
 			int num2 = PosX - 2;
 			int num3 = LineWidth + 4;

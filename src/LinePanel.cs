@@ -38,7 +38,6 @@ public class LinePanel : GameItem {
     // Names other code uses for the item values.
     public int TimeLeft { get { return ImageId; } set { ImageId = (short)value; } }
     public int BidPrice { get { return Stars; } set { Stars = (short)value; } }
-    public sbyte LCMDPEGMKDD { get { return Level; } set { Level = value; } }
     public void DrawIcon(CustomGuiRenderer canvas, int x, int y) { DrawOverlay(canvas, x, y, 20); }
     /// <summary>
     /// The item's text, wrapped once into Lines2, one line every 12 pixels from (x, y).

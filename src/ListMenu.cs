@@ -160,7 +160,7 @@ public class ListMenu : ChatTabScreen
 		RowHeight = (ContentWidth + Spacing * 2) / 4;
 		ContentWidth = RowHeight * 4 - Spacing * 2;
 		VisibleRows = ContentHeight / GameClient.RowHeight + 2;
-		ListPane = new ChatLogPanel(Strings.NEDEKIDNPNI, 3);
+		ListPane = new ChatLogPanel(Strings.SendButtonLabel, 3);
 		ListPane.OnBoundsChanged(ContentX, ContentY, ContentWidth, ContentHeight, Spacing, VisibleRows);
 		// Tab order is fixed here: chat, list, status, achievements. Arrow keys, clicks and
 		// drawing all rely on these indices.

@@ -254,7 +254,7 @@ public class MenuPanel2 : FlowLayout
 		Cursor = new LevelTracker();
 		ArrangeItemsMirrored(0, Children);
 		OptionButtonOne = new Unit(Strings.DetailsLabel, 4, 0, this);
-		OptionButtonTwo = new Unit(Strings.NEDEKIDNPNI, 5, 0, this);
+		OptionButtonTwo = new Unit(Strings.SendButtonLabel, 5, 0, this);
 		OptionButtonThree = new Unit(Strings.PrivateChannelName, 6, 0, this);
 		DownButton = BackButton;
 		AttackButton = HiddenButton;

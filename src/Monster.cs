@@ -107,13 +107,13 @@ public class Monster : Actor3 {
 	public override void ApplyPush() {
 		if (ActionState != 4 && !GameClient.Map.IsMapListed()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
-				GameScreen.Player.OJLAOKCHIJP();
+				GameScreen.Player.OnPushedByMonster();
 			}
 		}
 	}
 	public override void UpdateBeingHeld() {
 		if (CurrentBehavior != null) {
-			int frame = CurrentBehavior.CNBJAJGMJEN();
+			int frame = CurrentBehavior.NextFrame();
 			if (frame == -1) {
 				CurrentBehavior = null;
 				if (CurrentMove == null) {
@@ -175,7 +175,7 @@ public class Monster : Actor3 {
 		// capped at 26 and centred: a width of 40 gives a source X of 20 − 13 = 7.
 		if (DrawnCellWidth <= 0) {
 			if (Width < 0) {
-				Height = LoadedImage.MeasureHeightInCells2(rv.Series.Picture) / HEKELLHKOGA;
+				Height = LoadedImage.MeasureHeightInCells2(rv.Series.Picture) / FrameRowCount;
 				Width = LoadedImage.MeasureWidthInCells3(rv.Series.Picture);
 			}
 			DrawnCellWidth = Width;
@@ -353,8 +353,8 @@ public class Monster : Actor3 {
 				IsFinished = true;
 			}
 		}
-		if (JEAMKAFCEAD != null) {
-			JEAMKAFCEAD = null;
+		if (PendingChatText != null) {
+			PendingChatText = null;
 		}
 	}
 	public void UpdateRunMovement() {
@@ -505,7 +505,7 @@ public class Monster : Actor3 {
 			// ReplyTimeout counts from.
 			CurrentMove = (UnitMovementController)MoveQueue.LookupAt(0);
 			CurrentTarget = CurrentMove.Target;
-			BLDPLJFOLAD();
+			OnMoveDequeued();
 			MoveQueue.DeleteSlot(0);
 			ActionStartTime = GameClient.LastServerTime;
 			if (!Suspended) {
@@ -517,7 +517,7 @@ public class Monster : Actor3 {
 	public override void NotifyHit(int remainingTime) {
 		if (ActionState != 4 && !GameClient.Map.IsMapListed()) {
 			if (!HCDKPGKJLLC() || GameScreen.Player.DOJIFPPFJIO != DOJIFPPFJIO) {
-				GameScreen.Player.PPOLHKEMPIP(remainingTime);
+				GameScreen.Player.OnHitByMonster(remainingTime);
 			}
 		}
 	}
@@ -535,14 +535,14 @@ public class Monster : Actor3 {
 		CurrentTarget = null;
 		NCBKEBPAOMJ = false;
 		MoveQueue.DropAll();
-		PLIKEEJENED.DropAll();
+		AppliedEffects.DropAll();
 		FCAOKEAHBHH.DropAll();
-		KEFJFMBPLIJ();
+		OnResetState();
 		if (ECEIPBEDPHJ == 0) {
 			HGICEJCPNNB();
 		}
 		ChargeTicks = 0;
-		NGDHKFNGIMC = -1;
+		MoveDelay = -1;
 		MECGGIHIINI = 0;
 		ChargeLimit = 10;
 		IdleCounter = 0;
@@ -627,7 +627,7 @@ public class Monster : Actor3 {
 		int speedX = (monster.PositionX - source.PositionX) * 2;
 		int speedY = (monster.PositionY - source.PositionY) * 2;
 		// Both speeds are twice the offset from the source, then scaled by 2/3 with integer
-		// division until Actor3.NDFCJEIIJNO of the pair is 20 or less. For example, an X offset of
+		// division until Actor3.Distance of the pair is 20 or less. For example, an X offset of
 		// 30 gives 60, then 40, 26 and 17.
 		while (Actor3.Distance(speedX, speedY) > 20) {
 			speedX = speedX * 2 / 3;
@@ -724,8 +724,8 @@ public class Monster : Actor3 {
 		}
 	}
 	public void UpdateSpecialSpawns() {
-		// This spawns every 300 frames, and only when GDCFELGPCEN is 1.
-		if (GDCFELGPCEN == 1 && GameClient.FrameCounter % 300 == 0) {
+		// This spawns every 300 frames, and only when PeriodicShotMode is 1.
+		if (PeriodicShotMode == 1 && GameClient.FrameCounter % 300 == 0) {
 			GameScreen.SpawnShot(111, 0, PositionX, PositionY, Identifier, Kind, (sbyte)NextState, this, 0);
 		}
 		for (int i = 0; i < EliteEffects.CountNullSafe(); i++) {
@@ -733,8 +733,8 @@ public class Monster : Actor3 {
 		}
 	}
 	public override void UpdateEntity() {
-		if (NGDHKFNGIMC >= 0) {
-			NGDHKFNGIMC--;
+		if (MoveDelay >= 0) {
+			MoveDelay--;
 		}
 		// While IsDead is set, any other state is forced back to 4.
 		if (IsDead && ActionState != 4) {

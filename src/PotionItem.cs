@@ -935,7 +935,6 @@ public class PotionItem : GameItem
 	public bool IsBound;
 	public short Power { get { return RequiredLevel; } set { RequiredLevel = value; } }
 	public short Defense { get { return RemainingTime; } set { RemainingTime = value; } }
-	public new short LOAFFGJIHBF { get { return RemainingTime; } set { RemainingTime = value; } }
 	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
 	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }

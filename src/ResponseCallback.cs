@@ -5,6 +5,4 @@ public interface ResponseCallback
 {
 	void ApplyStatus01(string response);
 
-	// Callers deliver the text under this name.
-	void JDMBINCGOBG(string response) { ApplyStatus01(response); }
 }

@@ -56,7 +56,7 @@ public class RouteController
 	/// </summary>
 	private static int finishDelay = 3000;
 	/// <summary>
-	/// True when any quest has Rank 2 and its TargetId equals TargetSite.GKIPKCJLNPB. A null quest
+	/// True when any quest has Rank 2 and its TargetId equals TargetSite.Identifier. A null quest
 	/// list gives false. TargetSite must be set whenever the list has entries, or the comparison
 	/// throws.
 	/// </summary>
@@ -110,7 +110,7 @@ public class RouteController
 			}
 			IsRunning = false;
 			CurrentPhase = 3;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAutoAttack(true);
 			UpdateSessionLayout();
@@ -226,7 +226,7 @@ public class RouteController
 			RefreshQuestTargetsAlt();
 			CurrentPhase = 8;
 			waypointReached = true;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAutoAttack(false);
 			UpdateSessionLayout();
@@ -268,7 +268,7 @@ public class RouteController
 			}
 			IsRunning = true;
 			CurrentPhase = 0;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 4;
 			Actor.SetAttackState(true);
 			UpdateSessionFrame();
@@ -279,7 +279,7 @@ public class RouteController
 		}
 	}
 	/// <summary>
-	/// Movement step. While LFMJEOJIBBA is set the player keeps moving toward
+	/// Movement step. While IsWalkingToTarget is set the player keeps moving toward
 	/// TargetOffsetX/TargetOffsetY. Once it is cleared, a reached waypoint selects new targets. Any
 	/// other outcome stops the run with a message.
 	/// </summary>
@@ -287,7 +287,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
@@ -299,7 +299,7 @@ public class RouteController
 				// (5, -2) counts as inside.
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = true;
+					GameScreen.Player.IsWalkingToTarget = true;
 				}
 				UpdateSessionFrame();
 			}
@@ -344,7 +344,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
@@ -353,7 +353,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = true;
+					GameScreen.Player.IsWalkingToTarget = true;
 				}
 				UpdateSessionTrack();
 			}
@@ -383,7 +383,7 @@ public class RouteController
 			RefreshQuestTargets();
 			CurrentPhase = 3;
 			waypointReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(false);
 			UpdateSessionFrame();
@@ -432,7 +432,7 @@ public class RouteController
 			GameClient.ResetInputState();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
-			Regions = TargetSite.MEKHMECHBEL();
+			Regions = TargetSite.GetSiteQuests();
 			// The first entry of the site's list becomes the active quest. The refresh methods
 			// later match it by Id against the player's quest list.
 			activeQuest = (QuestNode)Regions.LookupAt(0);
@@ -587,7 +587,7 @@ public class RouteController
 				return;
 			}
 			GameScreen.ActiveBoss = TargetSite;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 6;
 			Actor.CommitPendingMode(true);
 			UpdateSessionAlt();
@@ -616,7 +616,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
@@ -625,7 +625,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionFrame();
 			}
@@ -714,7 +714,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
@@ -723,7 +723,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionFrame();
 			}
@@ -957,7 +957,7 @@ public class RouteController
 		{
 			GameScreen.ActiveBoss = TargetSite;
 			targetReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 1;
 			Actor.SetAttackState(false);
 			CurrentPhase = 1;
@@ -975,7 +975,7 @@ public class RouteController
 			}
 			IsRunning = false;
 			CurrentPhase = 6;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			GameScreen.Player.APBGMIPCCLK = 5;
 			Actor.CommitPendingMode(false);
 			UpdateSessionFrame();
@@ -1007,7 +1007,7 @@ public class RouteController
 			PhaseCounter = 1;
 			CurrentPhase = 6;
 			waypointReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.CommitPendingMode(true);
 			UpdateSessionLayout();
@@ -1030,7 +1030,7 @@ public class RouteController
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
-			Regions = TargetSite.MEKHMECHBEL();
+			Regions = TargetSite.GetSiteQuests();
 			activeQuest = (QuestNode)Regions.LookupAt(0);
 			firstKeyTimer = new Timer(1034d);
 			firstKeyTimer.Elapsed += new ElapsedEventHandler(OnFirstKeyPress);
@@ -1114,7 +1114,7 @@ public class RouteController
 		{
 			GameScreen.ActiveBoss = TargetSite;
 			targetReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(false);
 			CurrentPhase = 0;
@@ -1170,7 +1170,7 @@ public class RouteController
 			GameClient.ResetAllInput();
 			GameScreen.ActiveBoss = TargetSite;
 			GameScreen.ActiveBoss.OpenInteraction();
-			Regions = TargetSite.KKDOACAGJGM();
+			Regions = TargetSite.GetSiteQuestsB();
 			activeQuest = (QuestNode)Regions.PickAt(0);
 			firstKeyTimer = new Timer(1755d);
 			firstKeyTimer.Elapsed += new ElapsedEventHandler(OnFirstKeyPress);
@@ -1258,7 +1258,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.MoveTowardTarget();
 				if (GameScreen.Player.Route != null)
@@ -1267,7 +1267,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionLayout();
 			}
@@ -1308,18 +1308,18 @@ public class RouteController
 		}
 		else
 		{
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 		}
 		// Within 47 units the waypoint counts as reached.
 		if (distance < 47)
 		{
 			waypointReached = true;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 		}
 		else
 		{
 			waypointReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 		}
 	}
 	public static void ToggleHoldRelocation()
@@ -1333,7 +1333,7 @@ public class RouteController
 			}
 			IsRunning = false;
 			CurrentPhase = 3;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(true);
 			UpdateSessionFrame();
@@ -1428,7 +1428,7 @@ public class RouteController
 				return;
 			}
 			GameScreen.ActiveBoss = TargetSite;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(false);
 			UpdateSessionTrack();
@@ -1544,7 +1544,7 @@ public class RouteController
 			PhaseCounter = 1;
 			CurrentPhase = 0;
 			waypointReached = true;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAutoAttack(true);
 			UpdateSessionLayout();
@@ -1552,7 +1552,7 @@ public class RouteController
 	}
 	/// <summary>
 	/// Moves toward TargetSite itself. Within 2 × MoveSpeed the player is placed directly on the
-	/// site. Within 15 units the target counts as reached, and LFMJEOJIBBA is cleared so the next
+	/// site. Within 15 units the target counts as reached, and IsWalkingToTarget is cleared so the next
 	/// step takes the targetReached branch.
 	/// </summary>
 	public static void UpdateSessionTrack()
@@ -1569,16 +1569,16 @@ public class RouteController
 		}
 		else
 		{
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 		}
 		if (distance < 15)
 		{
 			targetReached = true;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			return;
 		}
 		targetReached = false;
-		GameScreen.Player.LFMJEOJIBBA = true;
+		GameScreen.Player.IsWalkingToTarget = true;
 	}
 	/// <summary>
 	/// Returns the entry at the index only if it is a matching monster. A primary match must be
@@ -1621,18 +1621,18 @@ public class RouteController
 		}
 		else
 		{
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 		}
-		// Within 15 units the waypoint counts as reached. Clearing LFMJEOJIBBA makes the next
+		// Within 15 units the waypoint counts as reached. Clearing IsWalkingToTarget makes the next
 		// phase step take the waypointReached branch.
 		if (distance < 15)
 		{
 			waypointReached = true;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			return;
 		}
 		waypointReached = false;
-		GameScreen.Player.LFMJEOJIBBA = true;
+		GameScreen.Player.IsWalkingToTarget = true;
 	}
 	private static void OnThirdKeyHold(System.Object sender, ElapsedEventArgs e)
 	{
@@ -1655,7 +1655,7 @@ public class RouteController
 			}
 			IsRunning = true;
 			CurrentPhase = 3;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(false);
 			UpdateSessionFrame();
@@ -1692,7 +1692,7 @@ public class RouteController
 			RefreshQuestTargets();
 			CurrentPhase = 7;
 			waypointReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 8;
 			Actor.SetAutoAttack(false);
 			UpdateSessionLayout();
@@ -1731,7 +1731,7 @@ public class RouteController
 			PhaseCounter = 0;
 			CurrentPhase = 3;
 			waypointReached = false;
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 			GameScreen.Player.APBGMIPCCLK = 2;
 			Actor.SetAttackState(false);
 			UpdateSessionFrame();
@@ -1761,7 +1761,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
@@ -1770,7 +1770,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionLayout();
 			}
@@ -1847,7 +1847,7 @@ public class RouteController
 			}
 			IsRunning = true;
 			CurrentPhase = 1;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			GameScreen.Player.APBGMIPCCLK = 4;
 			Actor.SetAutoAttack(true);
 			UpdateSessionFrame();
@@ -1914,7 +1914,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
@@ -1923,7 +1923,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = true;
+					GameScreen.Player.IsWalkingToTarget = true;
 				}
 				UpdateSessionTrack();
 			}
@@ -1954,16 +1954,16 @@ public class RouteController
 		}
 		else
 		{
-			GameScreen.Player.LFMJEOJIBBA = true;
+			GameScreen.Player.IsWalkingToTarget = true;
 		}
 		if (distance < - 123)
 		{
 			targetReached = true;
-			GameScreen.Player.LFMJEOJIBBA = false;
+			GameScreen.Player.IsWalkingToTarget = false;
 			return;
 		}
 		targetReached = false;
-		GameScreen.Player.LFMJEOJIBBA = false;
+		GameScreen.Player.IsWalkingToTarget = false;
 	}
 	private static void OnFirstKeyPress(System.Object sender, ElapsedEventArgs e)
 	{
@@ -2031,7 +2031,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
@@ -2040,7 +2040,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionLayout();
 			}
@@ -2120,7 +2120,7 @@ public class RouteController
 		return nearest;
 	}
 	/// <summary>
-	/// Approach step for phase 0. It moves toward TargetSite until LFMJEOJIBBA is cleared, then
+	/// Approach step for phase 0. It moves toward TargetSite until IsWalkingToTarget is cleared, then
 	/// enters phase 1 (starting the run) if the site was reached. Otherwise it stops with a
 	/// message.
 	/// </summary>
@@ -2128,7 +2128,7 @@ public class RouteController
 	{
 		try
 		{
-			if (GameScreen.Player.LFMJEOJIBBA)
+			if (GameScreen.Player.IsWalkingToTarget)
 			{
 				GameScreen.Player.FollowPath();
 				if (GameScreen.Player.Route != null)
@@ -2137,7 +2137,7 @@ public class RouteController
 				}
 				if (TrigLookup.AbsoluteValueC(GameScreen.Player.PositionX - GameScreen.Player.TargetOffsetX) < GameScreen.Player.MoveSpeed && TrigLookup.AbsoluteValueC(GameScreen.Player.PositionY - GameScreen.Player.TargetOffsetY) < GameScreen.Player.MoveSpeed)
 				{
-					GameScreen.Player.LFMJEOJIBBA = false;
+					GameScreen.Player.IsWalkingToTarget = false;
 				}
 				UpdateSessionTrack();
 			}

@@ -28,16 +28,16 @@ public class SelectionScreen : AutoUpgradePanel {
     }
 
     public void ShowLeftText(string text, Actor3 side) {
-        if (side.NEDEKIDNPNI == null) {
-            side.NEDEKIDNPNI = new SpeechBubble();
+        if (side.ChatBubble == null) {
+            side.ChatBubble = new SpeechBubble();
         }
-        side.NEDEKIDNPNI.SetLongText(text, true);
+        side.ChatBubble.SetLongText(text, true);
         if (side == LeftPanel) {
             // The bubble is centred on its own width from contentX and placed 5 above that side's
             // name line.
-            side.NEDEKIDNPNI.SetPivot(contentX + side.NEDEKIDNPNI.TextWidth / 2, textPositions[0][1] - 5);
+            side.ChatBubble.SetPivot(contentX + side.ChatBubble.TextWidth / 2, textPositions[0][1] - 5);
         } else {
-            side.NEDEKIDNPNI.SetPivot(contentX + side.NEDEKIDNPNI.TextWidth / 2, textPositions[2][1] - 5);
+            side.ChatBubble.SetPivot(contentX + side.ChatBubble.TextWidth / 2, textPositions[2][1] - 5);
         }
     }
 
@@ -47,7 +47,7 @@ public class SelectionScreen : AutoUpgradePanel {
     }
 
     public void SetRightName(string name) {
-        RightPanel.JGGAOCCFPBG = name;
+        RightPanel.Name = name;
         SelectionMode = 0;
         if (GameClient.CanUseFullFeatures()) {
             SelectedIndex = 0;
@@ -69,13 +69,13 @@ public class SelectionScreen : AutoUpgradePanel {
         menu.PushBack(chatButton);
         // The trade state picks the buttons: 0 offers money and lock, 1 accept and leave, 2 leave
         // only. SetMenu builds the same set.
-        if (LeftPanel.GKKFFJJILHB == 0) {
+        if (LeftPanel.TradeState == 0) {
             menu.PushBack(moneyButton);
             menu.PushBack(lockButton);
-        } else if (LeftPanel.GKKFFJJILHB == 1) {
+        } else if (LeftPanel.TradeState == 1) {
             menu.PushBack(acceptButton);
             menu.PushBack(leaveButton);
-        } else if (LeftPanel.GKKFFJJILHB == 2) {
+        } else if (LeftPanel.TradeState == 2) {
             menu.PushBack(leaveButton);
         }
         GameClient.DefaultMessageBox.OpenStandardMenu(menu, 2, Strings.BackButtonCaption);
@@ -119,10 +119,10 @@ public class SelectionScreen : AutoUpgradePanel {
         scrollLimit = ((Actor.AggroRange - 1) / Columns + 1) * CellSize - PanelHeight;
         Camera = new LevelTracker(PanelX, PanelY, BorderWidth, PanelHeight, 0, 0, scrollLimit, true);
         LeftPanel = new Actor3();
-        LeftPanel.JGGAOCCFPBG = GameScreen.Player.JGGAOCCFPBG;
+        LeftPanel.Name = GameScreen.Player.Name;
         // Names longer than 12 characters are cut to their first 8 plus "...".
-        if (LeftPanel.JGGAOCCFPBG.Length > 12) {
-            LeftPanel.JGGAOCCFPBG = GameScreen.Player.JGGAOCCFPBG.Substring(0, 8) + "...";
+        if (LeftPanel.Name.Length > 12) {
+            LeftPanel.Name = GameScreen.Player.Name.Substring(0, 8) + "...";
         }
         RightPanel = new Actor3();
         inputPanel = new SelectionPanel();
@@ -142,7 +142,7 @@ public class SelectionScreen : AutoUpgradePanel {
             ButtonGroup.PushBack(moneyButton);
             leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
             acceptButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
-            int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(LeftPanel.JGGAOCCFPBG);
+            int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(LeftPanel.Name);
             // The chat button sits just right of the own name, so it is placed after measuring
             // that name.
             chatButton.Place(contentX + nameWidth + 13, contentY + 4, GameScreen3.ButtonSprites[1], "", 2);
@@ -261,7 +261,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 }
                 break;
             case 6:
-                inputPanel.ShowTextMessage(Strings.EnterMessagePrompt, new Unit(Strings.NEDEKIDNPNI, 7, this), false, Strings.ChatButtonLabel);
+                inputPanel.ShowTextMessage(Strings.EnterMessagePrompt, new Unit(Strings.SendButtonLabel, 7, this), false, Strings.ChatButtonLabel);
                 GameClient.OverlayDialog = inputPanel;
                 break;
             case 7:
@@ -270,7 +270,7 @@ public class SelectionScreen : AutoUpgradePanel {
                 // also kept locally so the next Initialize shows it as this player's bubble.
                 if (message != null && message.Length > 0) {
                     GameActionSender.GetInstance().SendSwitchItem(2, 0, 0, 1, message);
-                    LeftPanel.JEAMKAFCEAD = message;
+                    LeftPanel.PendingChatText = message;
                 }
                 GameClient.ClearOverlayState();
                 inputPanel = new SelectionPanel();
@@ -332,14 +332,14 @@ public class SelectionScreen : AutoUpgradePanel {
         } else if (SelectionMode == 1) {
             SelectedItem = null;
             if (SelectedIndex < 4) {
-                if (SelectedIndex < LeftPanel.CKJBCGNAIFB.CountNullSafe()) {
-                    GameItem leftItem = (GameItem)LeftPanel.CKJBCGNAIFB.LookupAt(SelectedIndex);
+                if (SelectedIndex < LeftPanel.TradeItems.CountNullSafe()) {
+                    GameItem leftItem = (GameItem)LeftPanel.TradeItems.LookupAt(SelectedIndex);
                     if (leftItem != null) {
                         SelectedItem = leftItem;
                     }
                 }
-            } else if (SelectedIndex < 8 && SelectedIndex - 4 < RightPanel.CKJBCGNAIFB.CountNullSafe()) {
-                GameItem rightItem = (GameItem)RightPanel.CKJBCGNAIFB.LookupAt(SelectedIndex - 4);
+            } else if (SelectedIndex < 8 && SelectedIndex - 4 < RightPanel.TradeItems.CountNullSafe()) {
+                GameItem rightItem = (GameItem)RightPanel.TradeItems.LookupAt(SelectedIndex - 4);
                 if (rightItem != null) {
                     SelectedItem = rightItem;
                 }
@@ -353,21 +353,21 @@ public class SelectionScreen : AutoUpgradePanel {
     /// TickDuration reports true.
     /// </summary>
     public void FlushPanelText(Actor3 side) {
-        if (side.JEAMKAFCEAD != null) {
-            ShowLeftText(side.JEAMKAFCEAD, side);
-            side.JEAMKAFCEAD = null;
+        if (side.PendingChatText != null) {
+            ShowLeftText(side.PendingChatText, side);
+            side.PendingChatText = null;
         }
-        if (side.NEDEKIDNPNI != null && side.NEDEKIDNPNI.TickDuration()) {
-            side.NEDEKIDNPNI = null;
+        if (side.ChatBubble != null && side.ChatBubble.TickDuration()) {
+            side.ChatBubble = null;
         }
     }
 
     public override void OnDrawOverlay(CustomGuiRenderer canvas) {
-        if (LeftPanel.NEDEKIDNPNI != null) {
-            LeftPanel.NEDEKIDNPNI.Render2(canvas);
+        if (LeftPanel.ChatBubble != null) {
+            LeftPanel.ChatBubble.Render2(canvas);
         }
-        if (RightPanel.NEDEKIDNPNI != null) {
-            RightPanel.NEDEKIDNPNI.Render2(canvas);
+        if (RightPanel.ChatBubble != null) {
+            RightPanel.ChatBubble.Render2(canvas);
         }
     }
 
@@ -414,16 +414,16 @@ public class SelectionScreen : AutoUpgradePanel {
         Actor3 panel = side != 0 ? RightPanel : LeftPanel;
         switch (action) {
             case 0:
-                for (int i = 0; i < panel.CKJBCGNAIFB.CountNullSafe(); i++) {
-                    GameItem entry = (GameItem)panel.CKJBCGNAIFB.LookupAt(i);
+                for (int i = 0; i < panel.TradeItems.CountNullSafe(); i++) {
+                    GameItem entry = (GameItem)panel.TradeItems.LookupAt(i);
                     if (entry.ItemId2 == item.ItemId2 && entry.Kind == item.Kind) {
-                        panel.CKJBCGNAIFB.UnlinkItem(entry);
+                        panel.TradeItems.UnlinkItem(entry);
                         i--;
                     }
                 }
                 break;
             case 1:
-                panel.CKJBCGNAIFB.PushBack(item);
+                panel.TradeItems.PushBack(item);
                 break;
         }
         // Only own changes rebuild the menu, so the action label follows what is offered.
@@ -446,8 +446,8 @@ public class SelectionScreen : AutoUpgradePanel {
     }
 
     public bool HasItemInLeft(GameItem item) {
-        for (int i = 0; i < LeftPanel.CKJBCGNAIFB.CountNullSafe(); i++) {
-            GameItem entry = (GameItem)LeftPanel.CKJBCGNAIFB.LookupAt(i);
+        for (int i = 0; i < LeftPanel.TradeItems.CountNullSafe(); i++) {
+            GameItem entry = (GameItem)LeftPanel.TradeItems.LookupAt(i);
             if (entry.ItemId2 == item.ItemId2 && entry.Kind == item.Kind) {
                 return true;
             }
@@ -460,15 +460,15 @@ public class SelectionScreen : AutoUpgradePanel {
             FrameRenderer.DrawPortrait(canvas, Waypoints[i][0], Waypoints[i][1], CellSize, CellSize, 1, 3);
         }
         // An item's list position decides its slot, offset by 4 for the other side.
-        for (int i = 0; i < LeftPanel.CKJBCGNAIFB.CountNullSafe(); i++) {
-            GameItem leftItem = (GameItem)LeftPanel.CKJBCGNAIFB.LookupAt(i);
+        for (int i = 0; i < LeftPanel.TradeItems.CountNullSafe(); i++) {
+            GameItem leftItem = (GameItem)LeftPanel.TradeItems.LookupAt(i);
             if (leftItem.Kind == 3) {
                 leftItem.DrawWithLevel(canvas, Waypoints[i][0] + CellSize / 2, Waypoints[i][1] + CellSize / 2, CellSize);
             }
             leftItem.DrawOverlay(canvas, Waypoints[i][0] + CellSize / 2, Waypoints[i][1] + CellSize / 2, CellSize);
         }
-        for (int i = 0; i < RightPanel.CKJBCGNAIFB.CountNullSafe(); i++) {
-            GameItem rightItem = (GameItem)RightPanel.CKJBCGNAIFB.LookupAt(i);
+        for (int i = 0; i < RightPanel.TradeItems.CountNullSafe(); i++) {
+            GameItem rightItem = (GameItem)RightPanel.TradeItems.LookupAt(i);
             if (rightItem.Kind == 3) {
                 rightItem.DrawWithLevel(canvas, Waypoints[4 + i][0] + CellSize / 2, Waypoints[4 + i][1] + CellSize / 2, CellSize);
             }
@@ -590,27 +590,27 @@ public class SelectionScreen : AutoUpgradePanel {
     }
 
     public override void OnDrawForeground(CustomGuiRenderer canvas) {
-        TextTheme.Preset06.DrawTextBlock(canvas, LeftPanel.JGGAOCCFPBG, textPositions[0][0], textPositions[0][1], 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, LeftPanel.Name, textPositions[0][0], textPositions[0][1], 0);
         FrameRenderer.TextureFrame16.DrawTop(0, textPositions[1][0] + FrameRenderer.TextureFrame16.TileWidth / 2, textPositions[1][1] + 5, 0, 3, canvas);
-        TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(LeftPanel.JFFMLKFKFKI), textPositions[1][0] + FrameRenderer.TextureFrame16.TileWidth + 1, textPositions[1][1], 0);
-        TextTheme.Preset06.DrawTextBlock(canvas, RightPanel.JGGAOCCFPBG, textPositions[2][0], textPositions[2][1], 0);
+        TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(LeftPanel.Diamonds), textPositions[1][0] + FrameRenderer.TextureFrame16.TileWidth + 1, textPositions[1][1], 0);
+        TextTheme.Preset06.DrawTextBlock(canvas, RightPanel.Name, textPositions[2][0], textPositions[2][1], 0);
         FrameRenderer.TextureFrame16.DrawTop(0, textPositions[3][0] + FrameRenderer.TextureFrame16.TileWidth / 2, textPositions[3][1] + 5, 0, 3, canvas);
-        TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(RightPanel.JFFMLKFKFKI), textPositions[3][0] + FrameRenderer.TextureFrame16.TileWidth + 1, textPositions[3][1], 0);
+        TextTheme.Preset16.DrawTextBlock(canvas, FrameRenderer.FormatThousands(RightPanel.Diamonds), textPositions[3][0] + FrameRenderer.TextureFrame16.TileWidth + 1, textPositions[3][1], 0);
         // State 1 or 2 draws one outline around the row, and state 2 adds a second outline one
         // pixel further out.
-        if (LeftPanel.GKKFFJJILHB > 0) {
+        if (LeftPanel.TradeState > 0) {
             canvas.SetColorFromInt(16711680);
             canvas.DrawBoxOutline(contentX - 2, contentY - 2 + 15, (CellSize + 2) * 4 + 4, CellSize + 4);
         }
-        if (LeftPanel.GKKFFJJILHB == 2) {
+        if (LeftPanel.TradeState == 2) {
             canvas.SetColorFromInt(255);
             canvas.DrawBoxOutline(contentX - 3, contentY - 3 + 15, (CellSize + 2) * 4 + 6, CellSize + 6);
         }
-        if (RightPanel.GKKFFJJILHB > 0) {
+        if (RightPanel.TradeState > 0) {
             canvas.SetColorFromInt(16711680);
             canvas.DrawBoxOutline(contentX - 2, contentY - 2 + 45 + CellSize, (CellSize + 2) * 4 + 4, CellSize + 4);
         }
-        if (RightPanel.GKKFFJJILHB == 2) {
+        if (RightPanel.TradeState == 2) {
             canvas.SetColorFromInt(255);
             canvas.DrawBoxOutline(contentX - 3, contentY - 3 + 45 + CellSize, (CellSize + 2) * 4 + 6, CellSize + 6);
         }
@@ -651,13 +651,13 @@ public class SelectionScreen : AutoUpgradePanel {
         if (GameClient.IsTouchMode) {
             ButtonGroup.PushBack(CancelButton2);
             ButtonGroup.PushBack(chatButton);
-            if (LeftPanel.GKKFFJJILHB == 0) {
+            if (LeftPanel.TradeState == 0) {
                 ButtonGroup.PushBack(lockButton);
                 ButtonGroup.PushBack(moneyButton);
-            } else if (LeftPanel.GKKFFJJILHB == 1) {
+            } else if (LeftPanel.TradeState == 1) {
                 ButtonGroup.PushBack(acceptButton);
                 ButtonGroup.PushBack(leaveButton);
-            } else if (LeftPanel.GKKFFJJILHB == 2) {
+            } else if (LeftPanel.TradeState == 2) {
                 ButtonGroup.PushBack(leaveButton);
             }
         } else {

@@ -704,13 +704,13 @@ public class SkillEffect {
 		// others send nothing.
 		switch (SkillId) {
 		case SkillHealPulse: 
-			owner.CGDBMPBGKDB(3, LifeSpan);
+			owner.StartStatusEffect(3, LifeSpan);
 			break;
 		case SkillBuffAura: 
-			owner.CGDBMPBGKDB(23, LifeSpan);
+			owner.StartStatusEffect(23, LifeSpan);
 			break;
 		case SkillDebuffAura: 
-			owner.CGDBMPBGKDB(24, LifeSpan);
+			owner.StartStatusEffect(24, LifeSpan);
 			break;
 		}
 	}

@@ -112,7 +112,7 @@ public static class Strings
 	public static string BuyLabel;
 	public static string PlayersLabel;
 	public static string EnterMoneyPrompt;
-	public static string CEICELMLNCB;
+	public static string InventoryLabel;
 	public static string EnterDungeonLabel;
 	public static string ProgressPrefix;
 	public static string DialogConfirmLabel;
@@ -487,7 +487,7 @@ public static class Strings
 	public static string KeepLabel;
 	public static string CancelButtonText;
 	public static string LevelUpBanner;
-	public static string LCMDPEGMKDD;
+	public static string BuyoutTouchLabel;
 	public static string[] DisplayOptionNames;
 	public static string TurnedOnMessage;
 	public static string NotSetLabel;
@@ -629,7 +629,7 @@ public static class Strings
 	public static string CannotContinueMessage;
 	public static string EmptySlotText;
 	public static string ListEmptyText;
-	public static string NEDEKIDNPNI;
+	public static string SendButtonLabel;
 	public static string NoServerReply;
 	public static string YourItemsHeading;
 	public static string InputOkLabel;
@@ -687,7 +687,7 @@ public static class Strings
 	public static string ServerThreeLabel;
 	public static string EnterMessagePrompt;
 	public static string LeaveQuestion;
-	public static string OFOJCNGFKLO;
+	public static string ItemPrefix;
 	public static string DetailsButtonLabel;
 	public static string ItemColumnHeader;
 	public static string CompactLayoutSelected;
@@ -743,7 +743,7 @@ public static class Strings
 	public static string MillisecondsSuffix;
 	public static string HitShout;
 	public static string SecondSlotEmptyMessage;
-	public static string PPKNMAGNBAP;
+	public static string RequiredLevelPrefix;
 	public static string PagePrefix;
 	public static string PageTitle;
 	public static string PanelLabel;
@@ -1182,7 +1182,7 @@ public static class Strings
 		BuyLabel = "Buy";
 		PlayersLabel = "Players";
 		EnterMoneyPrompt = "Enter the amount of money";
-		CEICELMLNCB = "Inventory";
+		InventoryLabel = "Inventory";
 		EnterDungeonLabel = "Enter";
 		ProgressPrefix = "Progress:";
 		DialogConfirmLabel = "Confirm";
@@ -1686,7 +1686,7 @@ public static class Strings
 		KeepLabel = "Keep";
 		CancelButtonText = "Cancel";
 		LevelUpBanner = "Level up!";
-		LCMDPEGMKDD = "Buyout";
+		BuyoutTouchLabel = "Buyout";
 		DisplayOptionNames = new string[] { "Chat bubbles", "Item pickups", "Damage numbers", "Player names" };
 		TurnedOnMessage = "Turned on.";
 		NotSetLabel = "Not set";
@@ -1835,7 +1835,7 @@ public static class Strings
 		CannotContinueMessage = "You cannot continue right now.";
 		EmptySlotText = "Empty";
 		ListEmptyText = "The list is empty.";
-		NEDEKIDNPNI = "Send";
+		SendButtonLabel = "Send";
 		NoServerReply = "No reply from the server.";
 		YourItemsHeading = "Your items";
 		InputOkLabel = "OK";
@@ -1893,7 +1893,7 @@ public static class Strings
 		ServerThreeLabel = "Server 3";
 		EnterMessagePrompt = "Enter your message";
 		LeaveQuestion = "Do you want to leave?";
-		OFOJCNGFKLO = "Item: ";
+		ItemPrefix = "Item: ";
 		DetailsButtonLabel = "Details";
 		ItemColumnHeader = "Item";
 		CompactLayoutSelected = "Compact layout selected.";
@@ -1979,7 +1979,7 @@ public static class Strings
 		MillisecondsSuffix = " ms";
 		HitShout = "Hit!";
 		SecondSlotEmptyMessage = "Put an item in the second slot first.";
-		PPKNMAGNBAP = "Required level: ";
+		RequiredLevelPrefix = "Required level: ";
 		PagePrefix = "Page ";
 		PageTitle = "Options";
 		PanelLabel = "Panel";

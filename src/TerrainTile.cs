@@ -2,13 +2,13 @@ public class TerrainTile : GameItem
 {
 	public override void DrawOverlay(CustomGuiRenderer renderer, int x, int y, int width)
 	{
-		LOAFFGJIHBF = ImageId;
+		TileImageId = ImageId;
 		// An ImageId of -1 is drawn as image 0.
 		if (ImageId == -1)
 		{
-			LOAFFGJIHBF = 0;
+			TileImageId = 0;
 		}
-		Actor3.IHOCANHAMOM(renderer, LOAFFGJIHBF, variant, x, y, 2);
+		Actor3.DrawTerrainImage(renderer, TileImageId, variant, x, y, 2);
 	}
 
 		public TerrainTile(short itemId, short imageId, string itemName, sbyte kind)
@@ -31,7 +31,7 @@ public class TerrainTile : GameItem
 	{
 		ObjectList list = new ObjectList();
 		// Help is offered only when both values are zero; otherwise buy.
-		if (OFOJCNGFKLO == 0 && RequiredLevel == 0)
+		if (Price == 0 && RequiredLevel == 0)
 		{
 			list.PushBack(ShopTab.HelpButton);
 		}

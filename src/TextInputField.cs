@@ -1608,7 +1608,7 @@ public class TextInputField {
 		}
 		if (GameClient.CurrentScreen == GameClient.ChatTabs) {
 			if (GameClient.ChatTabs.SelectedTab.Input != null) {
-				GameClient.ChatTabs.SelectedTab.SendChatMessage(GameScreen.Player.JGGAOCCFPBG);
+				GameClient.ChatTabs.SelectedTab.SendChatMessage(GameScreen.Player.Name);
 			}
 			return true;
 		}

@@ -112,9 +112,9 @@ public class TextStyle : FrameRenderer
 	
 	public void CloseIfActive()
 	{
-		if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC)
+		if (GameClient.CurrentScreen == GameClient.MainTabScreen)
 		{
-			GameClient.BOFIKOHFNJC.PressBackButton();
+			GameClient.MainTabScreen.PressBackButton();
 		}
 	}
 	
@@ -166,7 +166,7 @@ public class TextStyle : FrameRenderer
 		top += 13;
 		canvas.DrawRect(PositionX + 5, top, 64, 1);
 		FrameRenderer.TextureFrame16.DrawTop(1, PositionX + 13, top + 7, 0, 3, canvas);
-		TextTheme.Preset12.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.MCNADOJPGOH), PositionX + 20, top + 2, 0);
+		TextTheme.Preset12.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.Beans), PositionX + 20, top + 2, 0);
 		top += 13;
 		canvas.DrawRect(PositionX + 5, top, 64, 1);
 		FrameRenderer.TextureFrame16.DrawTop(7, PositionX + 12, top + 7, 0, 3, canvas);
@@ -470,9 +470,9 @@ public class TextStyle : FrameRenderer
 	
 	public void CloseIfActive2()
 	{
-		if (GameClient.CurrentScreen == GameClient.BOFIKOHFNJC)
+		if (GameClient.CurrentScreen == GameClient.MainTabScreen)
 		{
-			GameClient.BOFIKOHFNJC.PressBackButton();
+			GameClient.MainTabScreen.PressBackButton();
 		}
 	}
 	
@@ -509,7 +509,7 @@ public class TextStyle : FrameRenderer
 		}
 		else
 		{
-			TextTheme.Preset12.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.MCNADOJPGOH), PositionX + 20, top + 2, 0);
+			TextTheme.Preset12.DrawTextBlock(canvas, FrameRenderer.FormatThousands(GameScreen.Player.Beans), PositionX + 20, top + 2, 0);
 		}
 		top += 13;
 		canvas.DrawRect(PositionX + 5, top, 64, 1);
@@ -536,12 +536,12 @@ public class TextStyle : FrameRenderer
 			boxHeight = selectedPiece.ContentHeight - selectedPiece.ScrollOffset;
 			scroll = selectedPiece.ScrollOffset;
 			int delay = 40;
-			if (selectedPiece.IHGAECCCCAP >= 0)
+			if (selectedPiece.DescriptionValue >= 0)
 			{
 				delay = 100;
 			}
 			// Tooltip scrolling uses static fields, so all tooltips share one scroll state.
-			// ScrollDelay counts frames. Once it reaches delay (40, or 100 when IHGAECCCCAP >= 0),
+			// ScrollDelay counts frames. Once it reaches delay (40, or 100 when DescriptionValue >= 0),
 			// ScrollPosition grows by one each frame. The text moves ScrollPosition * 2 / 3 px,
 			// which is 2 px every 3 frames.
 			if (scroll > 0)
@@ -614,9 +614,9 @@ public class TextStyle : FrameRenderer
 		}
 		if (showId)
 		{
-			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.DisplayName + " " + Strings.PPKNMAGNBAP + "." + selectedPiece.RequiredLevel.ToString(), PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
+			FrameRenderer.DrawTileWithShadow(canvas, selectedPiece.DisplayName + " " + Strings.RequiredLevelPrefix + "." + selectedPiece.RequiredLevel.ToString(), PositionX + boxWidth / 2 + iconShift, top, 2, selectedPiece.Level);
 		}
-		else if (selectedPiece.MAHHCAKAAIE == 1 && selectedPiece.IHGAECCCCAP >= 0 || selectedPiece.Level == 9)
+		else if (selectedPiece.OptionValue == 1 && selectedPiece.DescriptionValue >= 0 || selectedPiece.Level == 9)
 		{
 			FrameRenderer.DrawOutlinedText2(canvas, selectedPiece.DisplayName, PositionX + boxWidth / 2 + iconShift, top, 2, 7);
 		}
@@ -652,21 +652,21 @@ public class TextStyle : FrameRenderer
 			top += GameClient.RowHeight;
 			visibleHeight -= GameClient.RowHeight;
 		}
-		if (selectedPiece.MAHHCAKAAIE == 1)
+		if (selectedPiece.OptionValue == 1)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite44, PositionX + boxWidth / 2, top + 4, 3);
 			top += 14;
 			visibleHeight -= 14;
 		}
-		if (selectedPiece.SocketIds != null && selectedPiece.EPADCHFCGKG > 0)
+		if (selectedPiece.SocketIds != null && selectedPiece.Grade > 0)
 		{
 			// Sockets sit 22 px apart, centered. With 3 sockets, socketOffset is 22, placing them
 			// at -22, 0 and +22 from the middle.
-			int socketOffset = (selectedPiece.EPADCHFCGKG - 1) * 22 / 2;
-			for (int socket = 0; socket < selectedPiece.EPADCHFCGKG; socket++)
+			int socketOffset = (selectedPiece.Grade - 1) * 22 / 2;
+			for (int socket = 0; socket < selectedPiece.Grade; socket++)
 			{
-				// The last OLGGOAJIIJC sockets use the second 20 px frame.
-				if (socket >= selectedPiece.EPADCHFCGKG - selectedPiece.OLGGOAJIIJC)
+				// The last SpecialSocketCount sockets use the second 20 px frame.
+				if (socket >= selectedPiece.Grade - selectedPiece.SpecialSocketCount)
 				{
 					canvas.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 20, 20, 20, 0, (float)(PositionX + boxWidth / 2 + socket * 22 - socketOffset), (float)(top + 10), 3);
 				}
@@ -703,10 +703,10 @@ public class TextStyle : FrameRenderer
 			int indent = 0;
 			// Only the first line gets the skill icon (id + 400), plus a 12 px indent if the icon
 			// loads.
-			if (selectedPiece.IHGAECCCCAP > 0 && line == 0)
+			if (selectedPiece.DescriptionValue > 0 && line == 0)
 			{
 				SeriesAverager skillIcon = null;
-				skillIcon = ImageResources.LoadImageById((short)(selectedPiece.IHGAECCCCAP + 400), ImageResources.SmallSkillPath, 4500);
+				skillIcon = ImageResources.LoadImageById((short)(selectedPiece.DescriptionValue + 400), ImageResources.SmallSkillPath, 4500);
 				if (skillIcon != null && skillIcon.Series != null)
 				{
 					canvas.DrawSpriteScaled(skillIcon.Series, PositionX + 6, top + 5, 3);

@@ -48,7 +48,7 @@ public class Ticker
 				{
 					// The entered text must be read before Text is overwritten below. With no
 					// callback, the text is dropped, but the request is still reset and cleared.
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "Danh sach nguoi choi le: ";
 				// Clearing the request makes later Report* calls do nothing until a BeginInput*
@@ -69,7 +69,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "You were disconnected from the server and auto re-logged in at: ";
 				ActiveKeyboardRequest = null;
@@ -106,7 +106,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "- AUTO SUPER BOSS: ON";
 				ActiveKeyboardRequest = null;
@@ -135,7 +135,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "Buff Skill";
 				ActiveKeyboardRequest = null;
@@ -154,7 +154,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "Index";
 				ActiveKeyboardRequest = null;
@@ -173,7 +173,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "";
 				ActiveKeyboardRequest = null;
@@ -192,7 +192,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "owned";
 				ActiveKeyboardRequest = null;
@@ -211,7 +211,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "/bg/b131.png";
 				ActiveKeyboardRequest = null;
@@ -279,7 +279,7 @@ public class Ticker
 			{
 				if (responseCallback != null)
 				{
-					responseCallback.JDMBINCGOBG(ActiveKeyboardRequest.Text);
+					responseCallback.ApplyStatus01(ActiveKeyboardRequest.Text);
 				}
 				ActiveKeyboardRequest.Text = "10.10.2010";
 				ActiveKeyboardRequest = null;

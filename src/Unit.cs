@@ -572,7 +572,6 @@ public class Unit
     public void UpdateSlots() { HandleInput(); }
     public void Update() { HandleInput(); }
     public void Draw(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
-    public void LJHDMCBDJJA(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public void Render2(CustomGuiRenderer renderer, int x, int y) { Render(renderer, x, y); }
     public int Timer { get { return Cooldown; } set { Cooldown = value; } }
     public bool IsChecked;

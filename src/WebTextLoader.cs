@@ -44,7 +44,7 @@ internal class WebTextLoader
 			// With no callback, the request is still cleared and the result is discarded.
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -85,7 +85,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -129,7 +129,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -161,7 +161,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -178,7 +178,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -207,7 +207,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -224,7 +224,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -241,7 +241,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -258,7 +258,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -323,7 +323,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -364,7 +364,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -381,7 +381,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -398,7 +398,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -415,7 +415,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -432,7 +432,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -449,7 +449,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -494,7 +494,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -535,7 +535,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -576,7 +576,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}
@@ -597,7 +597,7 @@ internal class WebTextLoader
 			pendingRequest = null;
 			if (pendingCallback != null)
 			{
-				pendingCallback.JDMBINCGOBG(response);
+				pendingCallback.ApplyStatus01(response);
 			}
 		}
 	}

@@ -177,14 +177,14 @@ public class GamesTests
 		{
 			GameRunner game = Connected(peer);
 			SelectionScreen.Current = null;
-			GameScreen.Player = new Actor { JGGAOCCFPBG = "Me" };
+			GameScreen.Player = new Actor { Name = "Me" };
 			// The touch layout places picture buttons; the tests have no pictures, so keys drive it.
 			GameClient.IsTouchMode = false;
 			peer.Send(-49, (sbyte)0, (sbyte)0, "Dave");
 			Assert.True(game.RunUntil(() => SelectionScreen.Current != null));
 			SelectionScreen trade = SelectionScreen.Current;
 			Assert.Same(trade, GameClient.CurrentScreen);
-			Assert.Equal("Dave", trade.RightPanel.JGGAOCCFPBG);
+			Assert.Equal("Dave", trade.RightPanel.Name);
 			// Money: the amount dialog, then its confirm button (command 3, index 0).
 			trade.OnItemChanged(2, 0);
 			((SelectionPanel)GameClient.OverlayDialog).InputField.SetTextAndCaret("500");

@@ -190,7 +190,7 @@ public class ShopTests
 		{
 			GameRunner runner = LogIn(peer, (sbyte)0);
 			Assert.True(runner.RunUntil(() => GameClient.CurrentScreen is SceneManager), Seen(peer, runner, "logged in"));
-			GameScreen.Player = new Actor { JGGAOCCFPBG = "Me" };
+			GameScreen.Player = new Actor { Name = "Me" };
 			// The touch layout places picture buttons; the tests have no pictures.
 			GameClient.IsTouchMode = false;
 			Actor.EventList2.DropAll();
@@ -209,11 +209,11 @@ public class ShopTests
 			// The partner's money offer (-49 [b 1][b 1][b 2][int]) is the amount the trade window draws.
 			Receive(-49, new object[] { (sbyte)0, (sbyte)0, "Bob" });
 			Receive(-49, new object[] { (sbyte)1, (sbyte)1, (sbyte)2, 300 });
-			Assert.Equal(300, SelectionScreen.Current.RightPanel.JFFMLKFKFKI);
+			Assert.Equal(300, SelectionScreen.Current.RightPanel.Diamonds);
 			// The partner's chat line (-49 [b 2][b 1][UTF]) becomes the bubble over the partner's side.
 			Receive(-49, new object[] { (sbyte)2, (sbyte)1, "hi" });
 			runner.Frames(2);
-			Assert.NotNull(SelectionScreen.Current.RightPanel.NEDEKIDNPNI);
+			Assert.NotNull(SelectionScreen.Current.RightPanel.ChatBubble);
 		}
 	}
 
