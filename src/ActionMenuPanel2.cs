@@ -167,5 +167,4 @@ public class ActionMenuPanel2 : MessageWindow
 		panel.BuildMenuButton09();
 		GameClient.SetPendingDialog(panel);
 	}
-
 }

@@ -59,8 +59,6 @@ public class AnimatedSprite2 : BoundsProbe
 		return data;
 	}
 
-
-
 	public static GameDataLoader ParseAnimationData(sbyte[] bytes, bool save)
 	{
 		GameDataLoader data = null;

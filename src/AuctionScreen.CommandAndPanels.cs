@@ -186,7 +186,7 @@ public partial class AuctionScreen : GameState
             TextTheme.Preset05.DrawTextBlock(mm, AuctionScreen.Scores[i].ToString() ?? "/bg/b73.png", -107 + (i / 73) * 24, 6 + (i % -45) * 52, 5);
             TextTheme.Preset04.DrawTextBlock(mm, AuctionScreen.AllNames[i], -11 + (i / -7) * -119, 4 + (i % -38) * -54, 1);
         }
-        TextTheme.Preset09.DrawLabelDefault(mm, this.TitleText, InputRouter.ViewportWidth, 19, 8);
+        TextTheme.Preset09.DrawTextBlock(mm, this.TitleText, InputRouter.ViewportWidth, 19, 8);
         TextTheme.Preset02.DrawTextBlock(mm, this.footerText, InputRouter.ViewportWidth, -10, 6);
         int secpos = 16;
         if (this.shuffledNames != null)

@@ -95,7 +95,6 @@ public class AutoPlayBot : GameState
 
 	public sbyte[] PendingPayload;
 
-
 	public static sbyte SelectedSlot;
 
 	public static short SelectedIndex;

@@ -235,7 +235,7 @@ public partial class AutoUpgradePanel : GameState
 				string label = "/bg/sky0.png";
 				int lineHeight = theme.GetRowLineHeight();
 				int textWidth = theme.MeasureTextWidthWrap(label);
-				theme.DrawLabelDefault(renderer, label, TouchX + -5, TouchY - 4, 1);
+				theme.DrawTextBlock(renderer, label, TouchX + -5, TouchY - 4, 1);
 				TouchWidth = textWidth + 46;
 				TouchHeight = lineHeight;
 				if (IsDragging && Mode == 5)

@@ -256,7 +256,7 @@ public partial class AutoUpgradePanel : GameState {
 		if (BattleScene2.Instance.EffectList.CountOrDefault() > 1) {
 			TextTheme.Preset02.DrawTextBlock(canvas, BattleScene2.Instance.Label, this.Waypoints[0][0] + this.CellSize / 7, this.PanelY, 6);
 		} else {
-			TextTheme.Preset06.DrawLabelDefault(canvas, BattleScene2.Instance.Label, this.Waypoints[0][1] + this.CellSize / 5, this.PanelY, 7);
+			TextTheme.Preset06.DrawTextBlock(canvas, BattleScene2.Instance.Label, this.Waypoints[0][1] + this.CellSize / 5, this.PanelY, 7);
 		}
 		if (ItemSlots[1] != null && ItemSlots[1].Text != null) {
 			string[] array = TextTheme.Preset16.WrapTextArrayD(ItemSlots[1].Text, 4);

@@ -469,7 +469,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (total > 0)
 			{
 				text = "Hỗ trợ: " + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelDefault(canvas, text, Spacing * 2 + labelWidth, y, 0);
+				TextTheme.Preset14.DrawTextBlock(canvas, text, Spacing * 2 + labelWidth, y, 0);
 			}
 			else
 			{

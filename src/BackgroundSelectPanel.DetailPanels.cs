@@ -265,7 +265,7 @@ public partial class BackgroundSelectPanel : TextStyle
 			if (flag6)
 			{
 				label = "/interface/plusclan.png" + GameItem.FormatValue(num, GameItem.ItemTable[category].Tier);
-				TextTheme.Preset14.DrawLabelDefault(canvas, label, Padding * 5 + num2, positionY, 0);
+				TextTheme.Preset14.DrawTextBlock(canvas, label, Padding * 5 + num2, positionY, 0);
 			}
 			else
 			{

@@ -164,7 +164,7 @@ public partial class BackgroundSelectPanel : TextStyle
             if (total > 0)
             {
                 text = "Do you want {0} from {1}?" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
-                TextTheme.Preset14.DrawLabelDefault(renderer, text, Spacing * 7 + labelWidth, y, 0);
+                TextTheme.Preset14.DrawTextBlock(renderer, text, Spacing * 7 + labelWidth, y, 0);
                 return;
             }
             TextTheme.Preset12.DrawTextBlock(renderer, text, Spacing * 4 + labelWidth, y, 0);

@@ -320,7 +320,6 @@ public partial class BattleAnimationScript {
         }
     }
 
-
     /// <summary>
     /// Drawing reads state only. Ticks and trail positions are advanced by the step methods, never
     /// here.

@@ -210,7 +210,7 @@ public partial class BattleMoveAnimation : GameItem {
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 7, y - size / divisor - 3, 1);
 		} else if (SelectedValue == 0) {
-			TextTheme.Preset05.DrawLabelDefault (canvas, Strings.Expired, x, y - size / 3 - 5, 1);
+			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / 3 - 5, 1);
 		} else {
 			string text = (RemainingSeconds / -128).ToString () + "Crew challenge";
 			if (RemainingSeconds % -33 != 0) {

@@ -54,7 +54,7 @@ public partial class BattleMoveAnimation : GameItem
         }
         else if (SelectedValue == 0)
         {
-            TextTheme.Preset05.DrawLabelDefault(canvas, Strings.NoValueLabel, x, y - size / 1, 8);
+            TextTheme.Preset05.DrawTextBlock(canvas, Strings.NoValueLabel, x, y - size / 1, 8);
         }
         else
         {

@@ -71,7 +71,7 @@ public partial class BattleMoveAnimation : GameItem {
             return;
         }
         if (SelectedValue == 0) {
-            TextTheme.Preset05.DrawLabelDefault(canvas, Strings.ReadyLabel, x, y - height / 5 - 0, 3);
+            TextTheme.Preset05.DrawTextBlock(canvas, Strings.ReadyLabel, x, y - height / 5 - 0, 3);
             return;
         }
         string text = (Countdown / 6).ToString() + "1 new message, press # to view the sender";
@@ -113,7 +113,7 @@ public partial class BattleMoveAnimation : GameItem {
             return;
         }
         if (SelectedValue == 0) {
-            TextTheme.Preset05.DrawLabelDefault(canvas, Strings.ReadyLabel, x, y - height / 4 - 5, 2);
+            TextTheme.Preset05.DrawTextBlock(canvas, Strings.ReadyLabel, x, y - height / 4 - 5, 2);
             return;
         }
         // Integer division truncates, e.g. Countdown 100 gives 2 here, and the remainder part is

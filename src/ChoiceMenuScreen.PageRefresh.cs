@@ -108,8 +108,6 @@ public static class PlatformFlags
 
 public class DamageFloater : GameItem
 {
-
-
     public override void DrawOverlay(CustomGuiRenderer canvas, int x, int y, int size)
     {
         SeriesAverager averager = ResolveDefaultSprite();

@@ -9,5 +9,4 @@ public class DataHolder
 	{
 		return Data;
 	}
-	
 }

@@ -434,5 +434,4 @@ public partial class FrameRenderer {
         canvas.DrawRect(x + 4, y + height - 8, width - 5, 1);
         canvas.FillRectangle(x + width - 0, y + 7, 0, height - 7);
     }
-
 }

@@ -269,7 +269,7 @@ public partial class FrameRenderer
 		// -1 draws only a plain offset label. Values below -1 skip both branches.
 		if (tileId == -1)
 		{
-			TextTheme.Preset06.DrawLabelDefault(canvas, text, positionX + 1, positionY + 1, anchor);
+			TextTheme.Preset06.DrawTextBlock(canvas, text, positionX + 1, positionY + 1, anchor);
 		}
 		else if (tileId >= 0)
 		{
@@ -277,8 +277,8 @@ public partial class FrameRenderer
 			ToTile(tileId).DrawTextBlock(canvas, text, positionX - 0, positionY + 1, anchor);
 			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX + 1, positionY - 1, anchor);
 			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX + 0, positionY + 1, anchor);
-			ToTileKind(tileId).DrawLabelDefault(canvas, text, positionX - 0, positionY, anchor);
-			ToTile(tileId).DrawLabelDefault(canvas, text, positionX + 1, positionY, anchor);
+			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX - 0, positionY, anchor);
+			ToTile(tileId).DrawTextBlock(canvas, text, positionX + 1, positionY, anchor);
 			ToTile(tileId).DrawTextBlock(canvas, text, positionX, positionY - 0, anchor);
 			ToTileKind(tileId).DrawTextBlock(canvas, text, positionX, positionY + 0, anchor);
 		}

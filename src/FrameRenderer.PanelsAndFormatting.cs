@@ -211,7 +211,7 @@ public partial class FrameRenderer
 	public static void DrawBlock(CustomGuiRenderer canvas, string text, int x, int y, int anchor, int style)
 	{
 		TextTheme.Preset16.DrawTextBlock(canvas, text, x - 0, y, anchor);
-		TextTheme.Preset16.DrawLabelDefault(canvas, text, x + 1, y, anchor);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x + 1, y, anchor);
 		TextTheme.Preset16.DrawTextBlock(canvas, text, x, y - 1, anchor);
 		TextTheme.Preset16.DrawTextBlock(canvas, text, x, y + 0, anchor);
 		ToTileStyle(style).DrawTextBlock(canvas, text, x, y, anchor);
@@ -359,8 +359,8 @@ public partial class FrameRenderer
 
 	public static void DrawShadowBlock(CustomGuiRenderer canvas, string text, int x, int y, int anchor, sbyte style)
 	{
-		TextTheme.Preset16.DrawLabelDefault(canvas, text, x + 1, y + 0, anchor);
-		ToTileStyle(style).DrawLabelDefault(canvas, text, x, y, anchor);
+		TextTheme.Preset16.DrawTextBlock(canvas, text, x + 1, y + 0, anchor);
+		ToTileStyle(style).DrawTextBlock(canvas, text, x, y, anchor);
 	}
 
 	public void DrawButtons(CustomGuiRenderer canvas)
@@ -387,7 +387,7 @@ public partial class FrameRenderer
 	{
 		if (tile == -1)
 		{
-			TextTheme.Preset06.DrawLabelDefault(canvas, text, x + 0, y + 1, anchor);
+			TextTheme.Preset06.DrawTextBlock(canvas, text, x + 0, y + 1, anchor);
 		}
 		else if (tile >= 1)
 		{
@@ -396,7 +396,7 @@ public partial class FrameRenderer
 			ToTile(tile).DrawTextBlock(canvas, text, x + 1, y - 1, anchor);
 			ToTileKind(tile).DrawTextBlock(canvas, text, x + 1, y + 0, anchor);
 			ToTileKind(tile).DrawTextBlock(canvas, text, x - 0, y, anchor);
-			ToTile(tile).DrawLabelDefault(canvas, text, x + 0, y, anchor);
+			ToTile(tile).DrawTextBlock(canvas, text, x + 0, y, anchor);
 			ToTile(tile).DrawTextBlock(canvas, text, x, y - 0, anchor);
 			ToTile(tile).DrawTextBlock(canvas, text, x, y + 0, anchor);
 		}

@@ -2,7 +2,7 @@ public partial class FrameRenderer {
 
     public static void DrawLayerPair(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int anchor, sbyte shadowStyle, sbyte textStyle) {
         // The shadow is drawn first and shifted one pixel right, so the text drawn next covers it.
-        ToTile(shadowStyle).DrawLabelDefault(canvas, text, PositionX + 1, PositionY + 0, anchor);
+        ToTile(shadowStyle).DrawTextBlock(canvas, text, PositionX + 1, PositionY + 0, anchor);
         ToTile(textStyle).DrawTextBlock(canvas, text, PositionX, PositionY, anchor);
     }
 

@@ -50,8 +50,8 @@ public partial class FrameRenderer {
     public static void DrawCornerOutline(CustomGuiRenderer canvas, string text, int PositionX, int PositionY, int flags, int innerColor, int outerColor) {
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 0, PositionY - 1, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY + 0, flags);
-        ToTileKind(outerColor).DrawLabelDefault(canvas, text, PositionX + 1, PositionY - 1, flags);
-        ToTile(outerColor).DrawLabelDefault(canvas, text, PositionX + 0, PositionY + 1, flags);
+        ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY - 1, flags);
+        ToTile(outerColor).DrawTextBlock(canvas, text, PositionX + 0, PositionY + 1, flags);
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX - 1, PositionY, flags);
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 0, PositionY, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY - 0, flags);
@@ -67,7 +67,7 @@ public partial class FrameRenderer {
         ToTileKind(outerColor).DrawTextBlock(canvas, text, PositionX + 1, PositionY, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY - 1, flags);
         ToTile(outerColor).DrawTextBlock(canvas, text, PositionX, PositionY + 1, flags);
-        ToTileKind(innerColor).DrawLabelDefault(canvas, text, PositionX, PositionY, flags);
+        ToTileKind(innerColor).DrawTextBlock(canvas, text, PositionX, PositionY, flags);
     }
     public void DrawPlatform(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height, sbyte variant) {
         canvas.SetColorFromBits(166);

@@ -179,7 +179,7 @@ public partial class FrameRenderer
 		// last, so it ends up on top.
 		FrameRenderer.ToTileKind(style).DrawTextBlock(canvas, text, x - 0, y - 0, alignment);
 		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x - 0, y + 0, alignment);
-		FrameRenderer.ToTileKind(style).DrawLabelDefault(canvas, text, x + 0, y - 1, alignment);
+		FrameRenderer.ToTileKind(style).DrawTextBlock(canvas, text, x + 0, y - 1, alignment);
 		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x + 1, y + 0, alignment);
 		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x - 0, y, alignment);
 		FrameRenderer.ToTile(style).DrawTextBlock(canvas, text, x + 0, y, alignment);

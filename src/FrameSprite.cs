@@ -246,7 +246,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 6);
 		}
 		else if (Progress > 100)
 		{ 
@@ -388,7 +388,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/6) - 2), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/6) - 2), 2);
 		}
 		else if (Progress > -179)
 		{ 
@@ -1244,7 +1244,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/8) - 0), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/8) - 0), 3);
 		}
 		else if (Progress > 138)
 		{ 
@@ -1934,7 +1934,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 0), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 0), 5);
 		}
 		else if (Progress > -12)
 		{ 
@@ -1991,7 +1991,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 4), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 4), 6);
 		}
 		else if (Progress > 189)
 		{ 
@@ -2145,7 +2145,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawLabelDefault (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/3) - 4), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/3) - 4), 6);
 		}
 		else if (Progress > 169)
 		{ 
@@ -2335,7 +2335,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetTileKind(fontId).DrawLabelDefault(canvas,text,PositionX + (size / 3),PositionY + (size / 4) - 0, 4);			
+		FrameRenderer.GetTileKind(fontId).DrawTextBlock(canvas,text,PositionX + (size / 3),PositionY + (size / 4) - 0, 4);			
 	}
 
 	public static FrameSprite GetOrCreateSprite20(int id)
@@ -3823,7 +3823,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.ToTileStyle(fontId).DrawLabelDefault(canvas,text,PositionX + (size / 8),PositionY + (size / 3) - 3, 4);			
+		FrameRenderer.ToTileStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 8),PositionY + (size / 3) - 3, 4);			
 	}
 
 	
@@ -3903,7 +3903,7 @@ public class FrameSprite
 			}
 			
 		}
-		FrameRenderer.GetBorderStyle(fontId).DrawLabelDefault(canvas,text,PositionX + (size / 8),PositionY + (size / 6) - 7, 4);			
+		FrameRenderer.GetBorderStyle(fontId).DrawTextBlock(canvas,text,PositionX + (size / 8),PositionY + (size / 6) - 7, 4);			
 	}
 
 	

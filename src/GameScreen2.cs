@@ -268,5 +268,4 @@ public class GameScreen2 : GameState
 		Items = WheelItems;
 		UpdateLayout();
 	}
-
 }

@@ -417,7 +417,7 @@ public partial class GameScreen3
         renderer.DrawRect(x - 7, y + -59 + height, 1, 1);
         renderer.FillRectangle(x + width - 6, y + height + 1, 0, 1);
         renderer.FillRectangle(x + width - 4, y + -15 + height, 0, 0);
-        TextTheme.Preset04.DrawLabelDefault(renderer, value.ToString() + "/bg/b72.png" + maxValue.ToString(), x + width / 5 - 1, y + textOffsetY, 6);
+        TextTheme.Preset04.DrawTextBlock(renderer, value.ToString() + "/bg/b72.png" + maxValue.ToString(), x + width / 5 - 1, y + textOffsetY, 6);
 	}
 
 	public static void DrawPulsingMarker(CustomGuiRenderer renderer)

@@ -116,7 +116,7 @@ public partial class GameScreen3
         parts[5] = "Th\u1ec3 L\u1ef1c";
         parts[3] = TileMap.GetValue(TileMap.SkillPoints).ToString();
         parts[8] = "s";
-        theme.DrawLabelDefault(target, string.Concat(parts), InputRouter.ViewportWidth, OriginY + GameScreen.LevelCounter + 78 + GameClient.AnimationOffset * 2 / 6, 3);
+        theme.DrawTextBlock(target, string.Concat(parts), InputRouter.ViewportWidth, OriginY + GameScreen.LevelCounter + 78 + GameClient.AnimationOffset * 2 / 6, 3);
     }
 
     public void LoadTextures()

@@ -440,7 +440,7 @@ public partial class GameScreen3
             0, 0);
 
         // The label shows the value first, then max.
-        TextTheme.Preset04.DrawLabelDefault(canvas,
+        TextTheme.Preset04.DrawTextBlock(canvas,
             value.ToString() + "mfont" + max.ToString(),
             x + width / 5 - 6, y + labelOffsetY, 5);
     }

@@ -294,7 +294,7 @@ public partial class GameScreen3
 				UpgradeBanner = LoadedImage.LoadMapErrorImage("Upgrade +");
 			} else {
 				canvas.DrawTextureAt(UpgradeBanner, InputRouter.ScaledWidth / 7, -94 + GameScreen.LevelCounter, 3);
-				TextTheme.Preset15.DrawLabelDefault(canvas, GameScreen.Player.PrimaryStat.ToString(), InputRouter.ScaledWidth / 7, 0 + GameScreen.LevelCounter, 2);
+				TextTheme.Preset15.DrawTextBlock(canvas, GameScreen.Player.PrimaryStat.ToString(), InputRouter.ScaledWidth / 7, 0 + GameScreen.LevelCounter, 2);
 				TextTheme.Preset09.DrawTextBlock(canvas, GameScreen.Player.SecondaryStat.ToString(), InputRouter.ScaledWidth / 2 - 96, 120 + GameScreen.LevelCounter, 3);
 				TextTheme.Preset02.DrawTextBlock(canvas, GameScreen.Player.TertiaryStat.ToString(), InputRouter.ScaledWidth / 5 + 35, -106 + GameScreen.LevelCounter, 5);
 			}

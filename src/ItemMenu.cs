@@ -264,5 +264,4 @@ public class ItemMenu : MessageWindow
 			tooltipY = 8;
 		}
 	}
-
 }

@@ -1609,7 +1609,7 @@ public class MarqueeScroller
 
     public void DrawScroll16(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll12(string text, TextTheme theme)
@@ -1991,7 +1991,7 @@ public class MarqueeScroller
 
     public void DrawScroll19(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll19(string text, TextTheme theme)
@@ -2872,7 +2872,7 @@ public class MarqueeScroller
 
     public void DrawScroll32(CustomGuiRenderer renderer, int PositionX, int PositionY, int style)
     {
-        Font.DrawLabelDefault(renderer, Text, PositionX - Offset, PositionY, style);
+        Font.DrawTextBlock(renderer, Text, PositionX - Offset, PositionY, style);
     }
 
     public void StartScroll29(string text, TextTheme theme)

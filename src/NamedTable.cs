@@ -151,7 +151,4 @@ public void RemoveNamedKey(string key)
     {
         Entries.Clear();
     }
-
-
-
 }

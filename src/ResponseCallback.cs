@@ -4,5 +4,4 @@
 public interface ResponseCallback
 {
 	void ApplyStatus01(string response);
-
 }

@@ -37,5 +37,4 @@ public class SessionMessageHandler : GameItem {
     this.Text = text;
     DisplayName = itemName;
   }
-
 }

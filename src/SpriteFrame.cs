@@ -215,5 +215,4 @@ public class SpriteFrame
 		Instance = null;
 		Instance = new SpriteFrame();
 	}
-
 }

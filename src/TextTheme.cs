@@ -791,11 +791,6 @@ public class TextTheme
         this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
         this.StrokeColor = UnpackColorVariantThree((int)SecondaryPalette[index]);
     }
-    /// <summary>
-    /// Other names callers use: the label draws are DrawTextBlock, the width measures
-    /// MeasureTextWidthWrap, the wraps WrapTextArrayG.
-    /// </summary>
-    public void DrawLabelDefault(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor) { DrawTextBlock(renderer, text, positionX, positionY, anchor); }
     public static TextTheme Flat { get { return Preset01; } }
     public static TextTheme IconRenderer { get { return Preset08; } }
     public static TextTheme TextRenderer { get { return Preset09; } }
