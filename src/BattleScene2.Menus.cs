@@ -380,8 +380,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     }
 
     /// <summary>
-    /// Same cap as TryApplyDamage, but the lookup uses FindItemByKind and the request goes out
-    /// through SendSixFieldsE.
+    /// Same cap as TryApplyDamage, but the request goes out through SendSixFieldsE.
     /// </summary>
     private void TryApplyHeal(int amount)
     {

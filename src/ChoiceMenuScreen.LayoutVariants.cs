@@ -253,7 +253,7 @@ public partial class ChoiceMenuScreen : GameState
 
 	public void Hide()
 	{
-		// This mirrors Show, but uses ReadFileBytesC and opens the prompt with false. When no data
+		// This mirrors Show, but opens the prompt with false. When no data
 		// is found, it falls through to the load dialog and the super upgrade info.
 		if (TrigLookup.ReadFileBytesC("") != null)
 		{

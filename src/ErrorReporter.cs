@@ -133,7 +133,7 @@ public class ErrorReporter
     }
 
     /// <summary>
-    /// Like the Session methods, the Record, Batch, Token, Buffer and Session variants have empty
+    /// Like the Config methods, the Record, Batch, Token, Buffer and Session variants have empty
     /// bodies and ignore their argument.
     /// </summary>
     public static void ApplyRecord(string message)

@@ -793,7 +793,7 @@ public class LoadedImage
     }
 
     /// <summary>
-    /// Same as TryLoadPlainImage, but it builds through CreateImage(string) instead of CreateImage.
+    /// Same as TryLoadPlainImage: it builds through CreateImage(string).
     /// </summary>
     public static LoadedImage TryLoadPlainImage3(string path)
     {
@@ -857,7 +857,7 @@ public class LoadedImage
             }
             try
             {
-                // The scaled stage uses CreateImage, and the override uses CreateImage.
+                // Both the scaled stage and the override use CreateImage.
                 image.Picture = AudioHub.CreateImage(" want to join your party" + CustomGuiRenderer.Scale + path);
                 if (path.Contains("Group Information"))
                 {

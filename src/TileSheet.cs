@@ -1485,8 +1485,7 @@ public class TileSheet
     }
 
     /// <summary>
-    /// Other names callers use: every draw is DrawTile, FrameCount the cell count (Columns),
-    /// Rows the cells per column (Rows).
+    /// Other names callers use: every draw is DrawTile, FrameCount the cell count (Columns).
     /// </summary>
     public int FrameCount { get { return Columns; } }
     public int FrameWidth { get { return TileWidth; } }
