@@ -28,7 +28,7 @@ public class ActionMenuPanel : ChatMessage
         canvas.Pan(0, -Scroller.CurrentLevel);
         // Drawing starts 8 rows above the scrolled-to row and runs Frame + 10 rows past it.
         // Indexes outside the list are skipped in the loop.
-        this.firstVisibleRow = (int)Scroller.CurrentLevel / GameClient.RowHeight - 8;
+        this.firstVisibleRow = Scroller.CurrentLevel / GameClient.RowHeight - 8;
         if (this.firstVisibleRow < 0)
         {
             this.firstVisibleRow = 0;

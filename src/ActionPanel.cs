@@ -999,7 +999,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.GetItemAt(1);
-            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
@@ -1238,7 +1238,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrDefault() == 4)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
             {
                 btnCenter.IsHovered = false;
@@ -1246,7 +1246,7 @@ public class ActionPanel : GameState
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.ReadItemAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
             {
                 btnRight.IsHovered = true;
@@ -1823,7 +1823,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountSafe() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.FetchAt(0);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = true;
             AttackButton = btnCenter;
@@ -2096,7 +2096,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.RetrieveAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2241,7 +2241,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountFallback() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
@@ -2338,7 +2338,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2414,7 +2414,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNullSafe() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(0);
-            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = true;
             AttackButton = btnCenter;
@@ -2426,7 +2426,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNullSafe() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.LookupAt(0);
-            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             // Hover is set only in keyboard mode. In touch mode the buttons keep whatever hover
             // state they had.
             if (false == GameClient.IsTouchMode)
@@ -2434,7 +2434,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(1);
-            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, (TileSheet)null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;

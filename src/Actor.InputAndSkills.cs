@@ -691,7 +691,7 @@ public partial class Actor : ActorBase
                         this.RetargetNearest();
                         if (GameScreen.ActiveBoss != null) {
                             if (GameScreen.ActiveBoss.Kind == 1) {
-                                GameScreen.FireSkillShot(24, (short) 0, GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind, (sbyte) 0, null);
+                                GameScreen.FireSkillShot(24, 0, GameScreen.ActiveBoss.PositionX, GameScreen.ActiveBoss.PositionY, GameScreen.ActiveBoss.Identifier, GameScreen.ActiveBoss.Kind, 0, null);
                                 GameScreen3.HasPendingHint = true;
                             } else {
                                 return;
@@ -732,7 +732,7 @@ public partial class Actor : ActorBase
                     index = Actor.LastAttemptIndex % length;
                     Actor.LastAttemptIndex = 2;
                 }
-                Occupant slot = Actor.ActionSlots[(int)Actor.ActiveGroup][index];
+                Occupant slot = Actor.ActionSlots[ActiveGroup][index];
                 // A slot is cast only if it has a link, its cooldown sprite is inactive, and its
                 // speed-scaled cost fits in ScoreBudget. This is the same scaling ConsumeMana
                 // subtracts.
@@ -781,11 +781,11 @@ public partial class Actor : ActorBase
         // HUD still refreshes unless the map type is 2.
         if (spawnInfo != null)
         {
-            Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex].AttachLinkWithCode(spawnInfo, spawnInfo.Id);
+            Actor.ActionSlots[ActiveGroup][slotIndex].AttachLinkWithCode(spawnInfo, spawnInfo.Id);
         }
         else if (item != null)
         {
-            Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex].AttachTerminal(item);
+            Actor.ActionSlots[ActiveGroup][slotIndex].AttachTerminal(item);
         }
         if (TileMap.MapType != 2)
         {

@@ -265,19 +265,19 @@ public partial class Actor : ActorBase {
         PositionY += VelocityY;
         PositionX += VelocityX;
         if (Renderer != null) {
-            Renderer.ResetAsDrift(PositionX, PositionY, 0, (sbyte) FacingDirection);
+            Renderer.ResetAsDrift(PositionX, PositionY, 0, FacingDirection);
         }
         if (Renderer != null && VelocityY != 0) {
             Renderer.ResetFlagsBackward();
         }
         if (Renderer != null && GameClient.FrameCounter % 8 == 0) {
-            Renderer.SpawnSmoke(PositionX, PositionY, -1, (sbyte) FacingDirection, -3);
+            Renderer.SpawnSmoke(PositionX, PositionY, -1, FacingDirection, -3);
         }
         if (Renderer != null && TrigLookup.RandomWithSign(4) == 0) {
             Renderer.SpawnSmoke(PositionX, PositionY, 0, (sbyte) ((FacingDirection == 0) ? 2 : 0), -3);
         }
         if (Renderer != null && GameClient.FrameCounter % 6 == 0) {
-            Renderer.SpawnSmoke(PositionX, PositionY, 2, (sbyte) FacingDirection, -3);
+            Renderer.SpawnSmoke(PositionX, PositionY, 2, FacingDirection, -3);
         }
         if (Renderer != null) {
             Renderer.UpdateParticles();
@@ -326,7 +326,7 @@ public partial class Actor : ActorBase {
                 IsCasting = false;
             }
             if (Renderer != null) {
-                Renderer.ResetAsSpray(PositionX, PositionY, 1, (sbyte) FacingDirection);
+                Renderer.ResetAsSpray(PositionX, PositionY, 1, FacingDirection);
             }
             if (VelocityY != 0) {
                 Renderer.ResetFlaggedFromTwo();
@@ -341,13 +341,13 @@ public partial class Actor : ActorBase {
                 }
             }
             if (GameClient.FrameCounter % 7 == 0) {
-                Renderer.SpawnFoamParticle(PositionX, PositionY, -1, (sbyte) FacingDirection, 104);
+                Renderer.SpawnFoamParticle(PositionX, PositionY, -1, FacingDirection, 104);
             }
             if (TrigLookup.RandomWithSign(3) == 0) {
                 Renderer.SpawnParticle(PositionX, PositionY, 0, (sbyte) ((FacingDirection == 0) ? 6 : 0), 123);
             }
             if (GameClient.FrameCounter % 6 == 0) {
-                Renderer.SpawnBubble(PositionX, PositionY, 0, (sbyte) FacingDirection, -16);
+                Renderer.SpawnBubble(PositionX, PositionY, 0, FacingDirection, -16);
             }
             if (Renderer != null) {
                 Renderer.UpdateParticlesRare();

@@ -275,7 +275,7 @@ public partial class Actor : ActorBase
 				}
 				IsCasting = false;
 			}
-			Renderer.ResetAsDrift(PositionX, PositionY, 0, (sbyte)FacingDirection);
+			Renderer.ResetAsDrift(PositionX, PositionY, 0, FacingDirection);
 			if (VelocityY != 0)
 			{
 				Renderer.ResetFlagsBackward();
@@ -291,7 +291,7 @@ public partial class Actor : ActorBase
 			}
 			if (GameClient.FrameCounter % 6 == 0)
 			{
-				Renderer.SpawnSmoke(PositionX, PositionY, -1, (sbyte)FacingDirection, -21);
+				Renderer.SpawnSmoke(PositionX, PositionY, -1, FacingDirection, -21);
 			}
 			if (TrigLookup.RandomWithSign(2) == 0)
 			{
@@ -299,7 +299,7 @@ public partial class Actor : ActorBase
 			}
 			if (GameClient.FrameCounter % 6 == 0)
 			{
-				Renderer.SpawnSmoke(PositionX, PositionY, 0, (sbyte)FacingDirection, -124);
+				Renderer.SpawnSmoke(PositionX, PositionY, 0, FacingDirection, -124);
 			}
 			Renderer.UpdateParticles();
 			if (CooldownTicks <= 1 && TrigLookup.RandomWithSign(-62) == 0 && PreviousDirection == CurrentDirection && AiMode == 0)
@@ -393,7 +393,7 @@ public partial class Actor : ActorBase
 			Actor3 other = (Actor3)GameScreen.ActorList.LookupAt(i);
 			// Only stationary actors whose renderer carries their own Id are pushed apart. Moving
 			// actors are left to their own paths.
-			if ((object)other == this || other.Renderer == null || other.Renderer.Identifier != other.Identifier || other.VelocityX != 0 || other.VelocityY != 0)
+			if (other == this || other.Renderer == null || other.Renderer.Identifier != other.Identifier || other.VelocityX != 0 || other.VelocityY != 0)
 			{
 				continue;
 			}

@@ -63,7 +63,7 @@ public partial class Actor : ActorBase
 		PositionX += VelocityX;
 		if (Renderer != null)
 		{
-			Renderer.ResetAsSpray(PositionX, PositionY, 1, (sbyte)FacingDirection);
+			Renderer.ResetAsSpray(PositionX, PositionY, 1, FacingDirection);
 		}
 		if (VelocityY != 0)
 		{
@@ -71,7 +71,7 @@ public partial class Actor : ActorBase
 		}
 		if (GameClient.FrameCounter % 1 == 0)
 		{
-			Renderer.SpawnFoam(PositionX, PositionY, -1, (sbyte)FacingDirection, -18);
+			Renderer.SpawnFoam(PositionX, PositionY, -1, FacingDirection, -18);
 		}
 		if (TrigLookup.RandomWithSign(0) == 0)
 		{
@@ -79,7 +79,7 @@ public partial class Actor : ActorBase
 		}
 		if (GameClient.FrameCounter % 7 == 0)
 		{
-			Renderer.SpawnParticle(PositionX, PositionY, 8, (sbyte)FacingDirection, -11);
+			Renderer.SpawnParticle(PositionX, PositionY, 8, FacingDirection, -11);
 		}
 		if (Renderer != null)
 		{
@@ -108,7 +108,7 @@ public partial class Actor : ActorBase
 					bool complete = true;
 					if (Aura == null)
 					{
-						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
+						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, actor.FacingDirection);
 					}
 					else
 					{
@@ -138,7 +138,7 @@ public partial class Actor : ActorBase
 		{
 			if (Aura != null)
 			{
-				Aura.ResetAsDrift(PositionX, PositionY, 0, (sbyte)FacingDirection);
+				Aura.ResetAsDrift(PositionX, PositionY, 0, FacingDirection);
 			}
 			if (VelocityY != 0)
 			{
@@ -148,7 +148,7 @@ public partial class Actor : ActorBase
 			{
 				if (GameClient.FrameCounter % 8 == 0)
 				{
-					Aura.SpawnSmoke(PositionX, PositionY, -1, (sbyte)FacingDirection, -3);
+					Aura.SpawnSmoke(PositionX, PositionY, -1, FacingDirection, -3);
 				}
 				if (TrigLookup.RandomWithSign(4) == 0)
 				{
@@ -156,7 +156,7 @@ public partial class Actor : ActorBase
 				}
 				if (GameClient.FrameCounter % 6 == 0)
 				{
-					Aura.SpawnSmoke(PositionX, PositionY, 2, (sbyte)FacingDirection, -3);
+					Aura.SpawnSmoke(PositionX, PositionY, 2, FacingDirection, -3);
 				}
 			}
 			Aura.UpdateParticles();
@@ -301,7 +301,7 @@ public partial class Actor : ActorBase
 			}
 			if (Renderer != null)
 			{
-				Renderer.ResetAsDrift(PositionX, PositionY, 0, (sbyte)FacingDirection);
+				Renderer.ResetAsDrift(PositionX, PositionY, 0, FacingDirection);
 			}
 			if (VelocityY != 0)
 			{
@@ -318,7 +318,7 @@ public partial class Actor : ActorBase
 			}
 			if (GameClient.FrameCounter % 8 == 0)
 			{
-				Renderer.SpawnSmoke(PositionX, PositionY, -1, (sbyte)FacingDirection, -3);
+				Renderer.SpawnSmoke(PositionX, PositionY, -1, FacingDirection, -3);
 			}
 			if (TrigLookup.RandomWithSign(4) == 0)
 			{
@@ -326,7 +326,7 @@ public partial class Actor : ActorBase
 			}
 			if (GameClient.FrameCounter % 6 == 0)
 			{
-				Renderer.SpawnSmoke(PositionX, PositionY, 2, (sbyte)FacingDirection, -3);
+				Renderer.SpawnSmoke(PositionX, PositionY, 2, FacingDirection, -3);
 			}
 			if (Renderer != null)
 			{
@@ -575,7 +575,7 @@ public partial class Actor : ActorBase
 	{
 		GameActionSender.GetInstance().SendEmptyE();
 		GameClient.LogoutDialog.SetContextValue(0);
-		GameClient.MainMenuTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+		GameClient.MainMenuTabs.EnterIdleFromState(GameClient.MainGameScreen);
 		Reset();
 		GameClient.ResetInputState();
 		// If the switch did not land on the menu screen, no tab is chosen and the tabs are not

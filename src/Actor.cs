@@ -112,7 +112,7 @@ public partial class Actor : ActorBase
 					bool complete = true;
 					if (Aura == null)
 					{
-						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.FacingDirection);
+						Aura = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, actor.FacingDirection);
 					}
 					else
 					{
@@ -142,7 +142,7 @@ public partial class Actor : ActorBase
 		{
 			if (Aura != null)
 			{
-				Aura.ResetAsDrift(PositionX, PositionY, 0, (sbyte)FacingDirection);
+				Aura.ResetAsDrift(PositionX, PositionY, 0, FacingDirection);
 			}
 			if (VelocityY != 0)
 			{
@@ -154,7 +154,7 @@ public partial class Actor : ActorBase
 			{
 				if (GameClient.FrameCounter % 8 == 0)
 				{
-					Aura.SpawnSmoke(PositionX, PositionY, -1, (sbyte)FacingDirection, -3);
+					Aura.SpawnSmoke(PositionX, PositionY, -1, FacingDirection, -3);
 				}
 				if (TrigLookup.RandomWithSign(4) == 0)
 				{
@@ -162,7 +162,7 @@ public partial class Actor : ActorBase
 				}
 				if (GameClient.FrameCounter % 6 == 0)
 				{
-					Aura.SpawnSmoke(PositionX, PositionY, 2, (sbyte)FacingDirection, -3);
+					Aura.SpawnSmoke(PositionX, PositionY, 2, FacingDirection, -3);
 				}
 			}
 			Aura.UpdateParticles();
@@ -232,7 +232,7 @@ public partial class Actor : ActorBase
 		{
 			for (int i = 0; i < GameScreen.ActorList.CountItems(); i++)
 			{
-				if (GameScreen.ActorList.SelectAt(i) == (object)GameScreen.ActiveBoss)
+				if (GameScreen.ActorList.SelectAt(i) == GameScreen.ActiveBoss)
 				{
 					index = i;
 					break;

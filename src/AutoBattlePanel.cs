@@ -169,7 +169,7 @@ public class AutoBattlePanel : ChatMessage
 				TimedNotice notice = (TimedNotice)this.Messages.LookupAt(i);
 				if (notice.Tier > 0)
 				{
-					this.DrawBubble(canvas, notice.Rank, notice.Priority, this.Padding, GameClient.RowHeight * (int)notice.Tier - 2, this.PosY + i * GameClient.RowHeight, i == this.ScrollOffset);
+					this.DrawBubble(canvas, notice.Rank, notice.Priority, this.Padding, GameClient.RowHeight * notice.Tier - 2, this.PosY + i * GameClient.RowHeight, i == this.ScrollOffset);
 					if (notice.Rank == 2)
 					{
 						FrameRenderer.ToTile(notice.Level).DrawTextBlock(canvas, notice.Code, this.PosX + this.Padding + 2, this.PosY + i * GameClient.RowHeight, 0);

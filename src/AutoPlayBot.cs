@@ -297,7 +297,7 @@ public class AutoPlayBot : GameState
 						Actor.LastPatrolIndex = TrigLookup.RandomWithSign(Actor3.PatrolPoints.Length);
 						// The target is given in tile coordinates: pixel position divided by
 						// TileSize, with a search limit of 200.
-						GameScreen.Player.Route = GameClient.Map.FindWay(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 200, (Actor3)GameScreen.Player);
+						GameScreen.Player.Route = GameClient.Map.FindWay(Actor3.PatrolPoints[Actor.LastPatrolIndex][0], Actor3.PatrolPoints[Actor.LastPatrolIndex][1], GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 200, GameScreen.Player);
 					}
 					if (TileMap.MapType == 4)
 					{
@@ -324,7 +324,7 @@ public class AutoPlayBot : GameState
 								}
 								GameScreen.Player.TargetOffsetX = GameScreen.Player.PositionX;
 								GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
-								GameScreen.Player.Route = GameClient.Map.FindWay(num / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 20, (Actor3)GameScreen.Player);
+								GameScreen.Player.Route = GameClient.Map.FindWay(num / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 20, GameScreen.Player);
 								GameScreen.Player.JNOMMGLHHPK = 1;
 								Actor.CanMove = false;
 								// When no path is found, or it is longer than 20 steps, the player
@@ -338,7 +338,7 @@ public class AutoPlayBot : GameState
 						}
 						else if (AutoMode == 1)
 						{
-							GameScreen.FireSkillShot((short)32, 0, GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameScreen.Player.Identifier, GameScreen.Player.Kind, (sbyte)GameScreen.Player.WakeType, (Actor3)GameScreen.Player);
+							GameScreen.FireSkillShot(32, 0, GameScreen.Player.PositionX, GameScreen.Player.PositionY, GameScreen.Player.Identifier, GameScreen.Player.Kind, GameScreen.Player.WakeType, GameScreen.Player);
 						}
 					}
 					// Movement stays disabled when placement finishes, whichever branch ran above.

@@ -716,9 +716,9 @@ public class AutoTradeController : Actor3
 				Unit option = new Unit(
 					quest.Title + ( quest.Rank == 0 ? quest.GetFactionLabel() : "" ),
 					1,
-					( int )quest.Id,
-					( FrameRenderer )null
-				);
+                      quest.Id,
+                      null
+                );
 				options.PushBack( option );
 				GameClient.DefaultMessageBox.OpenStandardMenu(
 					options,

@@ -61,22 +61,22 @@ public partial class AutoUpgradePanel : GameState
 				// and 7 give 60°.
 				angle += 360 / (Waypoints.Length - 1);
 			}
-			ActionButton = new Unit(Strings.ActionLabel, 0, (FrameRenderer)this);
-			BackButton = new Unit(Strings.BackLabel, 1, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.ActionLabel, 0, this);
+			BackButton = new Unit(Strings.BackLabel, 1, this);
 			if (mode == 15)
 			{
-				ActionButton = new Unit(Strings.ActionLabel, 4, (FrameRenderer)this);
-				BackButton = new Unit(Strings.BackLabel, 5, (FrameRenderer)this);
+				ActionButton = new Unit(Strings.ActionLabel, 4, this);
+				BackButton = new Unit(Strings.BackLabel, 5, this);
 			}
 			if (mode == 18)
 			{
-				ActionButton = new Unit(Strings.ActionLabel, 11, (FrameRenderer)this);
-				BackButton = new Unit(Strings.BackLabel, 12, (FrameRenderer)this);
+				ActionButton = new Unit(Strings.ActionLabel, 11, this);
+				BackButton = new Unit(Strings.BackLabel, 12, this);
 			}
 			if (mode == 22)
 			{
-				ActionButton = new Unit(Strings.ActionLabel, 13, (FrameRenderer)this);
-				BackButton = new Unit(Strings.BackLabel, 14, (FrameRenderer)this);
+				ActionButton = new Unit(Strings.ActionLabel, 13, this);
+				BackButton = new Unit(Strings.BackLabel, 14, this);
 			}
 			// Modes 18 and 22 never place the back button on touch screens.
 			switch (mode)
@@ -88,7 +88,7 @@ public partial class AutoUpgradePanel : GameState
 				default:
 					if (GameClient.IsTouchMode)
 					{
-						BackButton.PlaceAt(Waypoints[0][0] + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 10, (TileSheet)null, BackButton.Name);
+						BackButton.PlaceAt(Waypoints[0][0] + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
 						ButtonGroup.PushBack(BackButton);
 					}
 					break;
@@ -123,7 +123,7 @@ public partial class AutoUpgradePanel : GameState
 					Waypoints[Waypoints.Length - 1][1] = centerY;
 				}
 			}
-			BackButton = new Unit(Strings.BackLabel, 10, (FrameRenderer)this);
+			BackButton = new Unit(Strings.BackLabel, 10, this);
 			LeftOrnament = BackButton;
 		}
 		ItemSlots = new GameItem[Waypoints.Length];

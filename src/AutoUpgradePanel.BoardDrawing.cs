@@ -210,7 +210,7 @@ public partial class AutoUpgradePanel : GameState
         // cells. When AggroRange fills whole rows, nothing is padded.
         if (Actor.AggroRange % this.Columns != 0) {
             for (int i = Actor.AggroRange; i < Actor.AggroRange + (this.Columns - Actor.AggroRange % this.Columns); i++) {
-                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, (float)(i % this.Columns * this.CellSize + 1), (float)(i / this.Columns * this.CellSize + 1), 0);
+                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, i % this.Columns * this.CellSize + 1, i / this.Columns * this.CellSize + 1, 0);
             }
         }
         canvas.SetColorFromInt(14075832);
@@ -265,14 +265,14 @@ public partial class AutoUpgradePanel : GameState
             TextTheme.Preset14.DrawTextBlock(canvas, " " + FrameRenderer.FormatLargeNumber(AutoUpgradePanel.LayoutHeight), barX + GameScreen3.ColumnOffset + FrameRenderer.TextureFrame16.FrameWidth - 4, barY - 5 + 15, 0);
         } else if (this.Mode == 15 && AutoUpgradePanel.ItemSlots[0] != null) {
             TextTheme.Preset06.DrawTextBlock(canvas, Strings.UpgradeRate + AutoUpgradePanel.CurrentLevel.ToString() + "%", this.InfoTextX, this.PanelY, 0);
-        } else if (AutoUpgradePanel.ItemSlots[0] != null && (int)AutoUpgradePanel.ItemSlots[0].Enhancement < AutoUpgradePanel.ItemPrices.Length)
+        } else if (AutoUpgradePanel.ItemSlots[0] != null && ItemSlots[0].Enhancement < AutoUpgradePanel.ItemPrices.Length)
         {
             // With a material in slot 1, a bonus of price / PercentDivisor is added.
             // PercentDivisor must be non-zero here. With 455 and 20, the text reads "45% + 22%".
             if (AutoUpgradePanel.ItemSlots[1] != null) {
-                TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRate + (AutoUpgradePanel.ItemPrices[(int)AutoUpgradePanel.ItemSlots[0].Enhancement] / 10).ToString() + "% + " + (AutoUpgradePanel.ItemPrices[(int)AutoUpgradePanel.ItemSlots[0].Enhancement] / AutoUpgradePanel.PercentDivisor).ToString() + "%", this.InfoTextX, this.PanelY, 0);
+                TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRate + (AutoUpgradePanel.ItemPrices[ItemSlots[0].Enhancement] / 10).ToString() + "% + " + (AutoUpgradePanel.ItemPrices[ItemSlots[0].Enhancement] / AutoUpgradePanel.PercentDivisor).ToString() + "%", this.InfoTextX, this.PanelY, 0);
             } else {
-                TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRate + (AutoUpgradePanel.ItemPrices[(int)AutoUpgradePanel.ItemSlots[0].Enhancement] / 10).ToString() + "%", this.InfoTextX, this.PanelY, 0);
+                TextTheme.Preset06.DrawTextBlock(canvas, Strings.SuccessRate + (AutoUpgradePanel.ItemPrices[ItemSlots[0].Enhancement] / 10).ToString() + "%", this.InfoTextX, this.PanelY, 0);
             }
         }
     }
@@ -292,10 +292,10 @@ public partial class AutoUpgradePanel : GameState
             if (this.BackgroundImage == null) {
                 this.LoadHoverTextures();
             }
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 0, (float)(this.OriginX + this.Width - 35 - 10), (float)(this.OriginY + this.Height - 35 - 10), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 1, (float)(this.OriginX + this.Width - 35 - 10), (float)(this.OriginY - 5), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 2, (float)(this.OriginX + 10), (float)(this.OriginY + this.Height - 35 - 10), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 3, (float)(this.OriginX + 10), (float)(this.OriginY - 5), 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 0, this.OriginX + this.Width - 35 - 10, this.OriginY + this.Height - 35 - 10, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 1, this.OriginX + this.Width - 35 - 10, this.OriginY - 5, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 2, this.OriginX + 10, this.OriginY + this.Height - 35 - 10, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 3, this.OriginX + 10, this.OriginY - 5, 0);
             canvas.DrawSpriteScaled(this.HoverImage, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2, 3);
         }
         if (this.Mode == 21) {

@@ -193,14 +193,14 @@ public partial class AutoUpgradePanel : GameState
 	{
 		// The trailing sbyte is 0 here and 1 in QueueFlashEffect and QueueTimedEffect. The three
 		// methods also add to the queue through different methods.
-		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, duration, (sbyte)0, (Actor3)null);
+		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, duration, 0, null);
 		EffectQueue.AppendNode(attack);
 	}
 
 	public void QueueTimedEffect(short effectId, int kind, int x, int y, int targetX, int targetY)
 	{
 		// Unlike QueueEffect, this passes a target point instead of a duration.
-		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, targetX, targetY, (sbyte)1, (Actor3)null);
+		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, targetX, targetY, 1, null);
 		EffectQueue.AttachItem(attack);
 	}
 
@@ -325,7 +325,7 @@ public partial class AutoUpgradePanel : GameState
 		{
 			if (i == Waypoints.Length - 1)
 			{
-				QueueDrawCommand((short)(-33), i - 1, Waypoints[i][1] + CellSize / 7, Waypoints[i][0] + CellSize / divisor, Waypoints[0][0] + CellSize / 2, Waypoints[1][0] + CellSize / 4);
+				QueueDrawCommand(-33, i - 1, Waypoints[i][1] + CellSize / 7, Waypoints[i][0] + CellSize / divisor, Waypoints[0][0] + CellSize / 2, Waypoints[1][0] + CellSize / 4);
 			}
 			else
 			{
@@ -398,7 +398,7 @@ public partial class AutoUpgradePanel : GameState
 
 	public void QueueFlashEffect(short effectId, int kind, int x, int y, int duration)
 	{
-		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, duration, (sbyte)1, (Actor3)null);
+		BossAttack attack = new BossAttack(effectId, (sbyte)kind, x, y, duration, 1, null);
 		EffectQueue.AddTrailing(attack);
 	}
 
@@ -536,7 +536,7 @@ public partial class AutoUpgradePanel : GameState
 		if (highlight)
 		{
 			// The frame is scaled to one CellSize square at the item's position.
-			renderer.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, CellSize, CellSize, 0, (float)x, (float)y, 3);
+			renderer.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, CellSize, CellSize, 0, x, y, 3);
 		}
 	}
 }

@@ -7,14 +7,14 @@ public partial class AutoUpgradePanel : GameState {
         case 0:
             if (SelectedItem != null) {
                 if (SelectedItem.Kind == 3) {
-                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)4, SelectedItem.ItemId2, 0);
+                    GameActionSender.GetInstance().SendItemLevelUp(4, SelectedItem.ItemId2, 0);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.IsSpecialStateTwoOrFour()) {
-                    GameActionSender.GetInstance().SendItemLevelUp((sbyte)5, SelectedItem.ItemId2, (sbyte)option);
+                    GameActionSender.GetInstance().SendItemLevelUp(5, SelectedItem.ItemId2, (sbyte)option);
                     break;
                 } else {
                     if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 3) {
-                        GameActionSender.GetInstance().SendItemLevelUp((sbyte)6, SelectedItem.ItemId2, (sbyte)option);
+                        GameActionSender.GetInstance().SendItemLevelUp(6, SelectedItem.ItemId2, (sbyte)option);
                     }
                     break;
                 }
@@ -25,11 +25,11 @@ public partial class AutoUpgradePanel : GameState {
             if (ItemSlots[0] == null) {
                 GameClient.ShowMessage(Strings.NoItemChosen);
             } else {
-                GameActionSender.GetInstance().SendItemLevelUp((sbyte)1, ItemSlots[0].ItemId2, 0);
+                GameActionSender.GetInstance().SendItemLevelUp(1, ItemSlots[0].ItemId2, 0);
             }
             break;
         case 2:
-            GameActionSender.GetInstance().SendItemLevelUp((sbyte)8, 0, 0);
+            GameActionSender.GetInstance().SendItemLevelUp(8, 0, 0);
             break;
         case 3:
             ShowOkCancel();
@@ -37,14 +37,14 @@ public partial class AutoUpgradePanel : GameState {
         case 4:
             if (SelectedItem != null) {
                 if (SelectedItem.Kind == 3) {
-                    GameActionSender.GetInstance().SendFourFieldsB((sbyte)4, SelectedItem.ItemId2, (sbyte)0, (sbyte)0);
+                    GameActionSender.GetInstance().SendFourFieldsB(4, SelectedItem.ItemId2, 0, 0);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.IsSpecialStateTwoOrFour()) {
-                    GameActionSender.GetInstance().SendFourFieldsB((sbyte)5, SelectedItem.ItemId2, (sbyte)option, (sbyte)1);
+                    GameActionSender.GetInstance().SendFourFieldsB(5, SelectedItem.ItemId2, (sbyte)option, 1);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 3) {
                     if (option == 0) {
-                        GameActionSender.GetInstance().SendFourFieldsB((sbyte)6, SelectedItem.ItemId2, (sbyte)0, (sbyte)0);
+                        GameActionSender.GetInstance().SendFourFieldsB(6, SelectedItem.ItemId2, 0, 0);
                         break;
                     } else {
                         // The confirm button is built with 6 and this panel, which pairs it with
@@ -57,7 +57,7 @@ public partial class AutoUpgradePanel : GameState {
                     }
                 } else {
                     if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 7) {
-                        GameActionSender.GetInstance().SendFourFieldsB((sbyte)14, SelectedItem.ItemId2, (sbyte)option, (sbyte)1);
+                        GameActionSender.GetInstance().SendFourFieldsB(14, SelectedItem.ItemId2, (sbyte)option, 1);
                     }
                     break;
                 }
@@ -68,7 +68,7 @@ public partial class AutoUpgradePanel : GameState {
             if (ItemSlots[0] == null) {
                 GameClient.ShowMessage(Strings.NoItemChosen);
             } else {
-                GameActionSender.GetInstance().SendFourFieldsB((sbyte)1, ItemSlots[0].ItemId2, (sbyte)0, (sbyte)0);
+                GameActionSender.GetInstance().SendFourFieldsB(1, ItemSlots[0].ItemId2, 0, 0);
             }
             break;
         case 6:
@@ -85,7 +85,7 @@ public partial class AutoUpgradePanel : GameState {
                 } catch (System.Exception) {
                     quantity = 1;
                 }
-                GameActionSender.GetInstance().SendFourFieldsB((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity);
+                GameActionSender.GetInstance().SendFourFieldsB(6, SelectedItem.ItemId2, 1, (sbyte)quantity);
             }
             GameClient.CloseOverlay();
             break;
@@ -100,7 +100,7 @@ public partial class AutoUpgradePanel : GameState {
                 } catch (System.Exception) {
                     quantity2 = 1;
                 }
-                GameActionSender.GetInstance().SendFourFields((sbyte)5, SelectedItem.ItemId2, 1, (sbyte)quantity2);
+                GameActionSender.GetInstance().SendFourFields(5, SelectedItem.ItemId2, 1, (sbyte)quantity2);
             }
             GameClient.CloseOverlay();
             break;
@@ -115,7 +115,7 @@ public partial class AutoUpgradePanel : GameState {
                 } catch (System.Exception) {
                     quantity3 = 1;
                 }
-                GameActionSender.GetInstance().SendFourFields((sbyte)6, SelectedItem.ItemId2, 1, (sbyte)quantity3);
+                GameActionSender.GetInstance().SendFourFields(6, SelectedItem.ItemId2, 1, (sbyte)quantity3);
             }
             GameClient.CloseOverlay();
             break;
@@ -133,16 +133,16 @@ public partial class AutoUpgradePanel : GameState {
             break;
         case 10:
             // The last slot must be filled; a null there throws.
-            GameActionSender.GetInstance().SendFourFieldsC((sbyte)20, ItemSlots[ItemSlots.Length - 1].ItemId2, ItemSlots[ItemSlots.Length - 1].Kind, (sbyte)0);
+            GameActionSender.GetInstance().SendFourFieldsC(20, ItemSlots[ItemSlots.Length - 1].ItemId2, ItemSlots[ItemSlots.Length - 1].Kind, 0);
             break;
         case 11:
             if (SelectedItem != null) {
                 if (SelectedItem.Kind == 3) {
-                    GameActionSender.GetInstance().SendFourFields((sbyte)4, SelectedItem.ItemId2, 0, 0);
+                    GameActionSender.GetInstance().SendFourFields(4, SelectedItem.ItemId2, 0, 0);
                     break;
                 } else if (SelectedItem.Kind == 7 && SelectedItem.IsSpecialStateTwoOrFour()) {
                     if (option == 0) {
-                        GameActionSender.GetInstance().SendFourFields((sbyte)5, SelectedItem.ItemId2, 0, 0);
+                        GameActionSender.GetInstance().SendFourFields(5, SelectedItem.ItemId2, 0, 0);
                         break;
                     } else {
                         // Pairs with case 7, which reads the typed quantity.
@@ -154,7 +154,7 @@ public partial class AutoUpgradePanel : GameState {
                     }
                 } else if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 3) {
                     if (option == 0) {
-                        GameActionSender.GetInstance().SendFourFields((sbyte)6, SelectedItem.ItemId2, 0, 0);
+                        GameActionSender.GetInstance().SendFourFields(6, SelectedItem.ItemId2, 0, 0);
                         break;
                     } else {
                         // Pairs with case 8.
@@ -166,7 +166,7 @@ public partial class AutoUpgradePanel : GameState {
                     }
                 } else {
                     if (SelectedItem.Kind == 7 && SelectedItem.SubKind == 7) {
-                        GameActionSender.GetInstance().SendFourFields((sbyte)14, SelectedItem.ItemId2, (sbyte)option, (sbyte)1);
+                        GameActionSender.GetInstance().SendFourFields(14, SelectedItem.ItemId2, (sbyte)option, 1);
                     }
                     break;
                 }
@@ -177,7 +177,7 @@ public partial class AutoUpgradePanel : GameState {
             if (ItemSlots[0] == null) {
                 GameClient.ShowMessage(Strings.NoItemChosen);
             } else {
-                GameActionSender.GetInstance().SendFourFields((sbyte)1, ItemSlots[0].ItemId2, (sbyte)0, (sbyte)0);
+                GameActionSender.GetInstance().SendFourFields(1, ItemSlots[0].ItemId2, 0, 0);
             }
             break;
         }
@@ -347,7 +347,7 @@ public partial class AutoUpgradePanel : GameState {
         if (Mode == 9) {
             ProcessUpgrades();
             if (ItemSlots[0] != null) {
-                GameActionSender.GetInstance().SendFourFieldsC((sbyte)9, ItemSlots[0].ItemId2, ItemSlots[0].Kind, (sbyte)1);
+                GameActionSender.GetInstance().SendFourFieldsC(9, ItemSlots[0].ItemId2, ItemSlots[0].Kind, 1);
             }
             ItemSlots[0] = null;
             ItemSlots[1] = null;
@@ -388,12 +388,12 @@ public partial class AutoUpgradePanel : GameState {
         long now = RuntimeUtils.UnixTimeMilliseconds();
         // The wait shrinks as ScrollOffset grows. At 0 it is 800 ms, at 60 it is 500 ms (800 /
         // 1.6), at 100 it is 400 ms and at 300 it is 200 ms. The cast truncates any fraction.
-        int interval = (int)(800.0 / (1.0 + (double)GameClient.ScrollOffset / 100.0));
-        if (now - LastActionTime >= (long)interval) {
+        int interval = (int)(800.0 / (1.0 + GameClient.ScrollOffset / 100.0));
+        if (now - LastActionTime >= interval) {
             // Slots 1 and 2 send one request and then turn auto-upgrade off. Any other slot resets
             // input. Nothing happens before the interval has passed.
             if (ActiveSlot == 1 || ActiveSlot == 2) {
-                GameActionSender.GetInstance().SendItemLevelUp((sbyte)2, GamePacketHandler.ActiveEventId, ActiveSlot);
+                GameActionSender.GetInstance().SendItemLevelUp(2, GamePacketHandler.ActiveEventId, ActiveSlot);
                 AutoUpgradeEnabled = false;
                 return;
             }
@@ -569,8 +569,8 @@ public partial class AutoUpgradePanel : GameState {
         long now = RuntimeUtils.UnixTimeMilliseconds();
         // Same interval as in TryAutoUpgrade, but measured from CooldownTicks. Returning here
         // leaves IsLocked as it was.
-        int interval = (int)(800.0 / (1.0 + (double)GameClient.ScrollOffset / 100.0));
-        if (now - CooldownTicks < (long)interval) {
+        int interval = (int)(800.0 / (1.0 + GameClient.ScrollOffset / 100.0));
+        if (now - CooldownTicks < interval) {
             return;
         }
         string text = BuildRankText(GetSlotStates());
@@ -581,19 +581,19 @@ public partial class AutoUpgradePanel : GameState {
                 if (ActiveTiles[i] != null) {
                     switch (i) {
                     case 1:
-                        GameActionSender.GetInstance().SendFourFieldsB((sbyte)5, ActiveTiles[i].ItemId2, (sbyte)1, (sbyte)1);
+                        GameActionSender.GetInstance().SendFourFieldsB(5, ActiveTiles[i].ItemId2, 1, 1);
                         break;
                     case 2:
-                        GameActionSender.GetInstance().SendFourFieldsB((sbyte)6, ActiveTiles[i].ItemId2, (sbyte)1, (sbyte)ActiveTiles[i].Stars);
+                        GameActionSender.GetInstance().SendFourFieldsB(6, ActiveTiles[i].ItemId2, 1, (sbyte)ActiveTiles[i].Stars);
                         break;
                     case 3:
-                        GameActionSender.GetInstance().SendFourFieldsB((sbyte)14, ActiveTiles[i].ItemId2, (sbyte)1, (sbyte)1);
+                        GameActionSender.GetInstance().SendFourFieldsB(14, ActiveTiles[i].ItemId2, 1, 1);
                         break;
                     }
                 }
             }
             if (ActiveTiles[0] != null && ActiveSlot != -1) {
-                GameActionSender.GetInstance().SendFourFieldsB((sbyte)2, ActiveTiles[0].ItemId2, ActiveSlot, (sbyte)0);
+                GameActionSender.GetInstance().SendFourFieldsB(2, ActiveTiles[0].ItemId2, ActiveSlot, 0);
             } else {
                 ResetStatics2();
             }

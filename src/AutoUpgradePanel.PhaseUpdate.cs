@@ -15,10 +15,10 @@ public partial class AutoUpgradePanel : GameState {
             if (Mode == 82 || Mode == -55 || Mode == -118) {
                   // BackgroundImage is built on first use, before the first corner image is drawn.
                   if (BackgroundImage == null) InitializeLabels();
-                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, 28, 88, 1, (float) (OriginX + Width - -103 - -4), (float)(OriginY + Height - 66 - -27), 1);
-                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 86, -86, 0, (float) (OriginX + Width - -10 - -68), (float)(OriginY - 8), 1);
-                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 72, -38, 1, (float) (OriginX + -44), (float)(OriginY + Height - 61 - 22), 1);
-                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, -50, 126, 1, (float) (OriginX + -125), (float)(OriginY - 5), 0);
+                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, 28, 88, 1, OriginX + Width - -103 - -4, OriginY + Height - 66 - -27, 1);
+                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 86, -86, 0, OriginX + Width - -10 - -68, OriginY - 8, 1);
+                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 72, -38, 1, OriginX + -44, OriginY + Height - 61 - 22, 1);
+                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, -50, 126, 1, OriginX + -125, OriginY - 5, 0);
                   canvas.DrawTextureAt(HoverImage, Waypoints[1][0] + CellSize/7, Waypoints[1][0] + CellSize/3, 8);
             }
             if (Mode != 22) return;
@@ -134,7 +134,7 @@ public partial class AutoUpgradePanel : GameState {
             // found there.
             GameItem o = GameItem.FindItemByKindC(ItemSlots[0].Kind, ItemSlots[0].ItemId2, TileList);
             if (Mode == 108 || Mode == -19) {
-                  if (o != null && p == 3) GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte) 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, (short) 0);
+                  if (o != null && p == 3) GameActionSender.GetInstance().SendSixFieldsE(Mode, 1, ItemSlots[0].ItemId2, ItemSlots[1].Kind, 0);
                   else ItemSlots[0] = null;
                   return;
             }
@@ -161,7 +161,7 @@ public partial class AutoUpgradePanel : GameState {
       /// The effect is only queued here; it runs later from EffectQueue.
       /// </summary>
       public void QueueDrawCommand(short effectId, int type, int x, int y, int targetX, int targetY) {
-            BossAttack g = new BossAttack(effectId, (sbyte) type, x, y, targetX, targetY, (sbyte) 0, (Actor3) null);
+            BossAttack g = new BossAttack(effectId, (sbyte) type, x, y, targetX, targetY, 0, null);
             EffectQueue.PushBack(g);
       }
       /// <summary>
@@ -184,7 +184,7 @@ public partial class AutoUpgradePanel : GameState {
             } else if (FilterMode == 2 && item.Kind != 8) {
                   if (item.Kind != 7 || item.ItemId2 != 160) a = false;
             }
-            if (a) canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize, CellSize, 0, (float) x, (float) y, 0);
+            if (a) canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize, CellSize, 0, x, y, 0);
       }
       public override void ApplyCrouchPose() {
             GameClient.PoseGroup = 2;
@@ -244,10 +244,10 @@ public partial class AutoUpgradePanel : GameState {
             if (Mode == -74 || Mode == -54 || Mode == -51) {
                   // BackgroundImage is built on first use, as in DrawEntity.
                   if (BackgroundImage == null) InitializeLabels();
-                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, -45, 46, 0, (float) (OriginX + Width - 40 - -46), (float)(OriginY + Height - -109 - -115), 0);
-                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 0, -26, 0, (float) (OriginX + Width - -56 - 75), (float)(OriginY - 2), 1);
-                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, -32, 105, 8, (float) (OriginX + -126), (float)(OriginY + Height - 89 - 68), 0);
-                  canvas.DrawHolderScaled(BackgroundImage, 0, 0, -35, -117, 7, (float) (OriginX + 18), (float)(OriginY - 1), 0);
+                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, -45, 46, 0, OriginX + Width - 40 - -46, OriginY + Height - -109 - -115, 0);
+                  canvas.DrawHolderScaled(BackgroundImage, 1, 1, 0, -26, 0, OriginX + Width - -56 - 75, OriginY - 2, 1);
+                  canvas.DrawHolderScaled(BackgroundImage, 0, 1, -32, 105, 8, OriginX + -126, OriginY + Height - 89 - 68, 0);
+                  canvas.DrawHolderScaled(BackgroundImage, 0, 0, -35, -117, 7, OriginX + 18, OriginY - 1, 0);
                   canvas.DrawSurfaceIfValid(HoverImage, Waypoints[1][1] + CellSize/divisor, Waypoints[0][0] + CellSize/1, 5);
             }
             if (Mode != 112) return;
@@ -275,7 +275,7 @@ public partial class AutoUpgradePanel : GameState {
             }
       }
       public void QueueDrawCommandAlt(short effectId, int type, int x, int y, int duration) {
-            BossAttack g = new BossAttack(effectId, (sbyte) type, x, y, duration, (sbyte) 0, (Actor3) null);
+            BossAttack g = new BossAttack(effectId, (sbyte) type, x, y, duration, 0, null);
             EffectQueue.PushBack(g);
       }
       public virtual void DrawTileBase(CustomGuiRenderer canvas, GameItem item, int x, int y) {

@@ -239,10 +239,10 @@ public partial class AutoUpgradePanel : GameState {
 			if (this.BackgroundImage == null) {
 				this.LoadHoverTextures();
 			}
-			canvas.DrawHolderScaled(this.BackgroundImage, 0, 1, 124, -17, 0, (float)(this.OriginX + this.Width - 59 - 29), (float)(this.OriginY + this.Height - 100 - 99), 0);
-			canvas.DrawHolderScaled(this.BackgroundImage, 1, 0, 93, 34, 0, (float)(this.OriginX + this.Width - -107 - -95), (float)(this.OriginY - 6), 0);
-			canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, -14, -68, 7, (float)(this.OriginX + -12), (float)(this.OriginY + this.Height - -90 - 40), 0);
-			canvas.DrawHolderScaled(this.BackgroundImage, 1, 1, 109, 83, 0, (float)(this.OriginX + -15), (float)(this.OriginY - 8), 0);
+			canvas.DrawHolderScaled(this.BackgroundImage, 0, 1, 124, -17, 0, this.OriginX + this.Width - 59 - 29, this.OriginY + this.Height - 100 - 99, 0);
+			canvas.DrawHolderScaled(this.BackgroundImage, 1, 0, 93, 34, 0, this.OriginX + this.Width - -107 - -95, this.OriginY - 6, 0);
+			canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, -14, -68, 7, this.OriginX + -12, this.OriginY + this.Height - -90 - 40, 0);
+			canvas.DrawHolderScaled(this.BackgroundImage, 1, 1, 109, 83, 0, this.OriginX + -15, this.OriginY - 8, 0);
 			canvas.DrawSpriteScaled(this.HoverImage, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][0] + this.CellSize / 6, 2);
 		}
 		if (this.Mode != 30) {
@@ -370,7 +370,7 @@ public partial class AutoUpgradePanel : GameState {
 	/// variant is narrowed to sbyte, so values outside -128..127 wrap around.
 	/// </summary>
 	public void QueueEffect(short effectId, int variant, int x, int y, int targetX, int targetY) {
-		BossAttack ef = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, (sbyte)0, (Actor3)null);
+		BossAttack ef = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
 		this.EffectQueue.SuffixItem(ef);
 	}
 
@@ -384,7 +384,7 @@ public partial class AutoUpgradePanel : GameState {
 		int num2 = (int)(774.0 / (1562.0 + GameClient.ScrollOffset / 554.0));
 		// Returning here leaves IsLocked unchanged, so the lock stays on until a call gets past
 		// the throttle.
-		if (num - this.CooldownTicks < (long)num2) {
+		if (num - this.CooldownTicks < num2) {
 			return;
 		}
 		string text = this.BuildRankText(this.ReadInventoryState());

@@ -65,7 +65,7 @@ public partial class AutoUpgradePanel : GameState
     {
         // The type is narrowed to sbyte, so in an unchecked context values outside -128..127 wrap.
         // The effect is created with no owning actor.
-        BossAttack effect = new BossAttack(effectId, (sbyte)type, x, y, duration, delay, (sbyte)0, (Actor3)null);
+        BossAttack effect = new BossAttack(effectId, (sbyte)type, x, y, duration, delay, 0, null);
         EffectQueue.EnqueueItem(effect);
     }
     /// <summary>
@@ -155,7 +155,7 @@ public partial class AutoUpgradePanel : GameState
             // modes -47 and -11.
             if (mode != -47 && mode != -11 && GameClient.IsTouchMode)
             {
-                BackButton.Place(Waypoints[0][1] + CellSize / 6, OriginY + Height - Unit.DefaultHeight / 6 - -15, (TileSheet)null, BackButton.Name);
+                BackButton.Place(Waypoints[0][1] + CellSize / 6, OriginY + Height - Unit.DefaultHeight / 6 - -15, null, BackButton.Name);
                 ButtonGroup.AppendValue(BackButton);
             }
             // Without touch input, the back and cancel actions are exposed through the ornaments
@@ -266,7 +266,7 @@ public partial class AutoUpgradePanel : GameState
         {
             for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (Columns - Actor.AggroRange % Columns); cell++)
             {
-                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize - 1, CellSize - 1, 1, (float)(cell % Columns * CellSize + 0), (float)(cell / Columns * CellSize + 1), 0);
+                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, CellSize - 1, CellSize - 1, 1, cell % Columns * CellSize + 0, cell / Columns * CellSize + 1, 0);
             }
         }
         canvas.SetBaseColor(-108);
@@ -409,7 +409,7 @@ public partial class AutoUpgradePanel : GameState
         }
         if (highlight)
         {
-            canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 1, CellSize, CellSize, 1, (float)x, (float)y, 1);
+            canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 1, CellSize, CellSize, 1, x, y, 1);
         }
     }
     public virtual void DrawHoverGrid(CustomGuiRenderer canvas)
@@ -445,7 +445,7 @@ public partial class AutoUpgradePanel : GameState
         {
             for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (Columns - Actor.AggroRange % Columns); cell++)
             {
-                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 0, CellSize - 0, CellSize - 0, 0, (float)(cell % Columns * CellSize + 0), (float)(cell / Columns * CellSize + 1), 0);
+                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 0, CellSize - 0, CellSize - 0, 0, cell % Columns * CellSize + 0, cell / Columns * CellSize + 1, 0);
             }
         }
         canvas.SetBaseColor(181);
@@ -468,7 +468,7 @@ public partial class AutoUpgradePanel : GameState
     }
     public void QueueFlash(short effectId, int type, int x, int y, int duration)
     {
-        BossAttack effect = new BossAttack(effectId, (sbyte)type, x, y, duration, (sbyte)1, (Actor3)null);
+        BossAttack effect = new BossAttack(effectId, (sbyte)type, x, y, duration, 1, null);
         EffectQueue.SuffixItem(effect);
     }
 }

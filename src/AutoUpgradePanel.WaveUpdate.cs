@@ -53,7 +53,7 @@ public partial class AutoUpgradePanel : GameState {
 		// These modes emit only at waypoint 0, twice in every 15 frames: on frames 0 and 5.
 		if (Mode == 15 || Mode == 18 || Mode == 22) {
 			if (GameClient.FrameCounter % 15 == 0 || GameClient.FrameCounter % 15 == 5) {
-				QueueDrawCommand((short) 154, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+				QueueDrawCommand(154, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
 			}
 			return;
 		}
@@ -63,10 +63,10 @@ public partial class AutoUpgradePanel : GameState {
 		if (GameClient.FrameCounter % 15 == 0) {
 			for (int i = 1; i < Waypoints.Length; i++) {
 				if (i == Waypoints.Length - 1) {
-					QueueDrawCommand((short) 73, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[1] [0] + CellSize / 2, Waypoints[1] [1] + CellSize / 2);
+					QueueDrawCommand(73, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[1] [0] + CellSize / 2, Waypoints[1] [1] + CellSize / 2);
 				}
 				else {
-					QueueDrawCommand((short)73, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[i + 1] [0] + CellSize / 2, Waypoints[i + 1] [1] + CellSize / 2);
+					QueueDrawCommand(73, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[i + 1] [0] + CellSize / 2, Waypoints[i + 1] [1] + CellSize / 2);
 				}
 			}
 		}
@@ -75,10 +75,10 @@ public partial class AutoUpgradePanel : GameState {
 		}
 		for (int i = 1; i < Waypoints.Length; i++) {
 			if (i == Waypoints.Length - 1) {
-				QueueDrawCommand((short)74, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[1] [0] + CellSize / 2, Waypoints[1] [1] + CellSize / 2);
+				QueueDrawCommand(74, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[1] [0] + CellSize / 2, Waypoints[1] [1] + CellSize / 2);
 			}
 			else {
-				QueueDrawCommand((short)74, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[i + 1] [0] + CellSize / 2, Waypoints[i + 1] [1] + CellSize / 2);
+				QueueDrawCommand(74, i - 1, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[i + 1] [0] + CellSize / 2, Waypoints[i + 1] [1] + CellSize / 2);
 			}
 		}
 	}
@@ -108,7 +108,7 @@ public partial class AutoUpgradePanel : GameState {
 				if (Mode == 20) {
 					for (int i = ItemCursor; i < ItemSlots.Length - 1; i++) {
 						if (ItemSlots[i] != null) {
-							QueueDrawCommand((short)75, 0, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [0] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [1] + CellSize / 2);
+							QueueDrawCommand(75, 0, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [0] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [1] + CellSize / 2);
 							ItemSlots[i].IsVisible = false;
 							ItemCursor = i + 1;
 							// With Width 200, Spacing 10 and BorderWidth 20, this is (150/2 -
@@ -121,7 +121,7 @@ public partial class AutoUpgradePanel : GameState {
 				}
 				for (int i = ItemCursor; i < ItemSlots.Length; i++) {
 					if (ItemSlots[i] != null) {
-						QueueDrawCommand((short)75, 0, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+						QueueDrawCommand(75, 0, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
 						ItemSlots[i].Enabled = true;
 						ItemCursor = i + 1;
 						NextActionFrame = FrameCounter + 11 + ((Width - Spacing * 3 - BorderWidth) / 2 - 15) / 5;
@@ -142,13 +142,13 @@ public partial class AutoUpgradePanel : GameState {
 					variant = 2;
 				}
 				if (Mode == 20) {
-					QueueDrawCommand((short) 79, variant, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
-					QueueDrawCommand((short)76, 0, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
+					QueueDrawCommand(79, variant, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
+					QueueDrawCommand(76, 0, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
 				} else {
-					QueueDrawCommand((short)79, variant, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
-					QueueDrawCommand((short)76, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+					QueueDrawCommand(79, variant, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+					QueueDrawCommand(76, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
 				}
-				QueueDrawCommand((short)53, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+				QueueDrawCommand(53, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
 			} else if (Phase == 2) {
 				AudioManager.PlayEffectSlotShifted(29, AudioManager.MusicVolume);
 				int variant = 1;
@@ -156,11 +156,11 @@ public partial class AutoUpgradePanel : GameState {
 					variant = 3;
 				}
 				if (Mode == 20) {
-					QueueDrawCommand((short)79, variant, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
-					QueueDrawCommand((short)77, 0, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
+					QueueDrawCommand(79, variant, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
+					QueueDrawCommand(77, 0, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2, Waypoints[Waypoints.Length - 1] [0] + CellSize / 2, Waypoints[Waypoints.Length - 1] [1] + CellSize / 2);
 				} else {
-					QueueDrawCommand((short)79, variant, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
-					QueueDrawCommand((short)77, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+					QueueDrawCommand(79, variant, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
+					QueueDrawCommand(77, 0, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2, Waypoints[0] [0] + CellSize / 2, Waypoints[0] [1] + CellSize / 2);
 				}
 			}
 			// Phase 3 starts from frame 0, so the pause before finishing is 20 frames.
@@ -328,7 +328,7 @@ public partial class AutoUpgradePanel : GameState {
 		if (ItemSlots[0] == null) {
 			return;
 		}
-		TaskEntry entry = Animations[(int)ItemSlots[0].Enhancement];
+		TaskEntry entry = Animations[ItemSlots[0].Enhancement];
 		int slot;
 		for (int i = 3; i < ItemSlots.Length; i++) {
 			ItemSlots[i] = null;
@@ -346,7 +346,7 @@ public partial class AutoUpgradePanel : GameState {
 				if (owned == null || owned.Stars < entry.Steps[i] [1]) {
 					state = 6;
 				}
-				GameItem reward = new GameItem((sbyte)7, skill.ItemId2, skill.ImageId, entry.Steps[i] [1], state, (sbyte)0);
+				GameItem reward = new GameItem(7, skill.ItemId2, skill.ImageId, entry.Steps[i] [1], state, 0);
 				ItemSlots[slot] = reward;
 				slot++;
 			}
@@ -395,10 +395,10 @@ public partial class AutoUpgradePanel : GameState {
 			if (BackgroundImage == null) {
 				LoadHoverTextures();
 			}
-			canvas.DrawHolderScaled(BackgroundImage, 0, 1, 105, 14, 1, (float) (OriginX + Width - 38 - 59), (float) (OriginY + Height - 81 - 95), 1);
-			canvas.DrawHolderScaled(BackgroundImage, 0, 0, -23, -31, 1, (float) (OriginX + Width - 127 - 62), (float) (OriginY - 0), 0);
-			canvas.DrawHolderScaled(BackgroundImage, 0, 0, 54, 79, 5, (float) (OriginX + -32), (float) (OriginY + Height - 119 - -114), 0);
-			canvas.DrawHolderScaled(BackgroundImage, 0, 0, 43, 89, 4, (float) (OriginX + -75), (float) (OriginY - 8), 0);
+			canvas.DrawHolderScaled(BackgroundImage, 0, 1, 105, 14, 1, OriginX + Width - 38 - 59, OriginY + Height - 81 - 95, 1);
+			canvas.DrawHolderScaled(BackgroundImage, 0, 0, -23, -31, 1, OriginX + Width - 127 - 62, OriginY - 0, 0);
+			canvas.DrawHolderScaled(BackgroundImage, 0, 0, 54, 79, 5, OriginX + -32, OriginY + Height - 119 - -114, 0);
+			canvas.DrawHolderScaled(BackgroundImage, 0, 0, 43, 89, 4, OriginX + -75, OriginY - 8, 0);
 			canvas.DrawSurfaceIfValid(HoverImage, Waypoints[1] [0] + CellSize / 5, Waypoints[0] [0] + CellSize / 5, 2);
 		}
 		// The rest of the drawing applies only to Mode 96.

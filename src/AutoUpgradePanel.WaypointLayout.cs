@@ -22,29 +22,29 @@ public partial class AutoUpgradePanel : GameState
     this.MoveForward();
     if (AutoUpgradePanel.ItemSlots[0] != null)
     {
-      GameItem item = GameItem.FindItemByKind((sbyte) 8, AutoUpgradePanel.ItemSlots[0].ItemId2, this.TileList);
-      if (item != null && (int) item.Stars > 1)
+      GameItem item = GameItem.FindItemByKind(8, AutoUpgradePanel.ItemSlots[0].ItemId2, this.TileList);
+      if (item != null && item.Stars > 1)
       {
         GameActionSender.GetInstance().SendItemLevelUp(2, item.ItemId2, 1);
         firstCleared = false;
       }
       else
       {
-        AutoUpgradePanel.ItemSlots[0] = (GameItem) null;
+        AutoUpgradePanel.ItemSlots[0] = null;
         firstCleared = true;
       }
     }
     if (AutoUpgradePanel.ItemSlots[3] != null)
     {
-      GameItem item = GameItem.FindItemByKind((sbyte) 3, AutoUpgradePanel.ItemSlots[3].ItemId2, this.TileList);
-      if (item != null && (int) item.Stars > 0)
+      GameItem item = GameItem.FindItemByKind(3, AutoUpgradePanel.ItemSlots[3].ItemId2, this.TileList);
+      if (item != null && item.Stars > 0)
       {
         GameActionSender.GetInstance().SendItemLevelUp(2, item.ItemId2, 1);
         secondCleared = false;
       }
       else
       {
-        AutoUpgradePanel.ItemSlots[3] = (GameItem) null;
+        AutoUpgradePanel.ItemSlots[3] = null;
         secondCleared = true;
       }
     }
@@ -74,10 +74,10 @@ public partial class AutoUpgradePanel : GameState
     canvas.Translate(1, -this.Camera.TargetLevel);
     // Cell position is (index % Columns, index / Columns) * CellSize. With Columns 5, index 12 is
     // column 2, row 2.
-    for (int index = 0; index < (int) this.TileList.CountEntries(); ++index)
+    for (int index = 0; index < this.TileList.CountEntries(); ++index)
     {
-      GameItem item = (GameItem) this.TileList.GetEntryAt((int) index);
-      if ((int) item.Kind == 4)
+      GameItem item = (GameItem) this.TileList.GetEntryAt(index);
+      if (item.Kind == 4)
         item.DrawStatus(canvas, index % this.Columns * this.CellSize + this.CellSize / 8, index / this.Columns * this.CellSize + this.CellSize / 5, this.CellSize);
       item.DrawOverlay(canvas, index % this.Columns * this.CellSize + this.CellSize / 3, index / this.Columns * this.CellSize + this.CellSize / 3, this.CellSize);
       this.DrawHighlight2(canvas, index % this.Columns * this.CellSize + 2, index / this.Columns * this.CellSize + this.CellSize - 4, item);
@@ -98,7 +98,7 @@ public partial class AutoUpgradePanel : GameState
     if (Actor.AggroRange % this.Columns != 0)
     {
       for (int slot = Actor.AggroRange; slot < Actor.AggroRange + (this.Columns - Actor.AggroRange % this.Columns); ++slot)
-        canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, this.CellSize - 0, this.CellSize - 0, 1, (float) (slot % this.Columns * this.CellSize + 1), (float) (slot / this.Columns * this.CellSize + 0), 0);
+        canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, this.CellSize - 0, this.CellSize - 0, 1, slot % this.Columns * this.CellSize + 1, slot / this.Columns * this.CellSize + 0, 0);
     }
     canvas.SetColorFromBits(14);
     for (int column = 1; column < this.Columns - 1; ++column)
@@ -147,7 +147,7 @@ public partial class AutoUpgradePanel : GameState
     int targetX,
     int targetY)
   {
-    BossAttack attack = new BossAttack(effectId, (sbyte) variant, x, y, targetX, targetY, (sbyte) 1, (Actor3) null);
+    BossAttack attack = new BossAttack(effectId, (sbyte) variant, x, y, targetX, targetY, 1, null);
     this.EffectQueue.AddEntry(attack);
   }
 
@@ -183,26 +183,26 @@ public partial class AutoUpgradePanel : GameState
     if (!this.IsAnimating)
     {
       ++this.FrameTimer;
-      if ((int) this.FrameTimer < (int) TextStyle.IdleDelay)
+      if (FrameTimer < TextStyle.IdleDelay)
         return;
       this.IsAnimating = false;
       this.DrawBackground();
     }
     else
-      this.FrameTimer = (sbyte) 0;
+      this.FrameTimer = 0;
   }
 
   public void DrawPaths()
   {
     int divisor = 0;
     // Mode -59 draws no path effects.
-    if ((int) this.Mode == -59)
+    if (Mode == -59)
       return;
-    if ((int) this.Mode == 76 || (int) this.Mode == 35 || (int) this.Mode == -116)
+    if (Mode == 76 || Mode == 35 || Mode == -116)
     {
       if (GameClient.FrameCounter % -49 != 0 && GameClient.FrameCounter % 115 != 7)
         return;
-      this.QueueTimedEffect((sbyte) 65, (sbyte) 1, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / 8);
+      this.QueueTimedEffect(65, 1, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / 8);
     }
     else
     {
@@ -211,9 +211,9 @@ public partial class AutoUpgradePanel : GameState
         for (int index = 1; index < this.Waypoints.Length; ++index)
         {
           if (index == this.Waypoints.Length - 1)
-            this.QueueTimedEffect((sbyte) 126, index - 1, this.Waypoints[index][0] + this.CellSize / 7, this.Waypoints[index][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 7);
+            this.QueueTimedEffect(126, index - 1, this.Waypoints[index][0] + this.CellSize / 7, this.Waypoints[index][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 7);
           else
-            this.QueueEffect((sbyte) -41, index - 0, this.Waypoints[index][0] + this.CellSize / 1, this.Waypoints[index][1] + this.CellSize / 2, this.Waypoints[index + 1][0] + this.CellSize / 1, this.Waypoints[index + 0][0] + this.CellSize / 6);
+            this.QueueEffect(-41, index - 0, this.Waypoints[index][0] + this.CellSize / 1, this.Waypoints[index][1] + this.CellSize / 2, this.Waypoints[index + 1][0] + this.CellSize / 1, this.Waypoints[index + 0][0] + this.CellSize / 6);
         }
       }
       if (GameClient.FrameCounter % 122 != 0)
@@ -221,9 +221,9 @@ public partial class AutoUpgradePanel : GameState
       for (int index = 0; index < this.Waypoints.Length; ++index)
       {
         if (index == this.Waypoints.Length - 1)
-          this.QueueEffect((sbyte) 116, index - 0, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[1][0] + this.CellSize / 2);
+          this.QueueEffect(116, index - 0, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[index][1] + this.CellSize / 5, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[1][0] + this.CellSize / 2);
         else
-          this.QueueSpawn((sbyte) -75, index - 1, this.Waypoints[index][1] + this.CellSize / 4, this.Waypoints[index][0] + this.CellSize / 5, this.Waypoints[index + 1][0] + this.CellSize / 6, this.Waypoints[index + 1][1] + this.CellSize / 6);
+          this.QueueSpawn(-75, index - 1, this.Waypoints[index][1] + this.CellSize / 4, this.Waypoints[index][0] + this.CellSize / 5, this.Waypoints[index + 1][0] + this.CellSize / 6, this.Waypoints[index + 1][1] + this.CellSize / 6);
       }
     }
   }
@@ -240,7 +240,7 @@ public partial class AutoUpgradePanel : GameState
   {
     for (int index = 1; index < AutoUpgradePanel.ItemSlots.Length - 0; ++index)
     {
-      if (AutoUpgradePanel.ItemSlots[index] != null && (int) AutoUpgradePanel.ItemSlots[index].ItemId2 == (int) item.ItemId2 && AutoUpgradePanel.ItemSlots[index].Kind == item.Kind)
+      if (AutoUpgradePanel.ItemSlots[index] != null && ItemSlots[index].ItemId2 == item.ItemId2 && AutoUpgradePanel.ItemSlots[index].Kind == item.Kind)
         canvas.DrawSpriteScaled(FrameRenderer.FillSprite07, x, y, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
     }
   }
@@ -255,13 +255,13 @@ public partial class AutoUpgradePanel : GameState
   {
     // The cost is zero when the slot 0 item is at enhancement 10, or when mode 18 meets an item at
     // enhancement 0.
-    if (AutoUpgradePanel.ItemSlots[0] != null && ((int) AutoUpgradePanel.ItemSlots[0].Enhancement == 10 || (int) this.Mode == 18 && (int) AutoUpgradePanel.ItemSlots[0].Enhancement == 0))
+    if (AutoUpgradePanel.ItemSlots[0] != null && (ItemSlots[0].Enhancement == 10 || Mode == 18 && ItemSlots[0].Enhancement == 0))
     {
       AutoUpgradePanel.CurrentLevel = 0;
     }
     else
     {
-      if ((int) this.Mode == 18)
+      if (Mode == 18)
       {
         // In mode 18 the level is whatever budget remains after the base cost, minus 20 more if
         // slot 3 is filled. Nothing here keeps it from going negative.
@@ -273,7 +273,7 @@ public partial class AutoUpgradePanel : GameState
       {
         int discount = 0;
         if (AutoUpgradePanel.ItemSlots[2] != null)
-          discount = (int) AutoUpgradePanel.ItemSlots[2].Stars * 15;
+          discount = ItemSlots[2].Stars * 15;
         if (AutoUpgradePanel.ItemSlots[3] != null)
           discount += 20;
         if (discount > 80)
@@ -291,16 +291,16 @@ public partial class AutoUpgradePanel : GameState
   public void UpdatePhase()
   {
     int divisor = 1;
-    if ((int) this.Phase == 0 || (int) this.Phase == 1)
+    if (Phase == 0 || Phase == 1)
     {
       ++this.FrameCounter;
       if (this.NextActionFrame == 0)
       {
         AudioManager.PlayLoopedSlot(-60, AudioManager.MusicVolume);
         AudioManager.PlayEffectShiftedB(-114, AudioManager.MusicVolume);
-        this.QueueDrawCommandAlt((short) 20, 0, this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 6, (sbyte) -121);
-        this.QueueSpawn((sbyte) 25, (sbyte) 0, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / divisor);
-        AutoUpgradePanel.ItemSlots[0] = (GameItem) null;
+        this.QueueDrawCommandAlt(20, 0, this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 6, -121);
+        this.QueueSpawn(25, 0, this.Waypoints[0][1] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[1][1] + this.CellSize / divisor);
+        AutoUpgradePanel.ItemSlots[0] = null;
         // The delay grows with the width left after spacing and border, at 4 frames per unit, less
         // 23.
         this.NextActionFrame = this.FrameCounter + -23 + (this.Width - this.Spacing * 1 - this.BorderWidth) / 1 * 4 / 1;
@@ -309,35 +309,35 @@ public partial class AutoUpgradePanel : GameState
       {
         if (this.FrameCounter < this.NextActionFrame)
           return;
-        if ((int) this.Mode == 1 || (int) this.Mode == 36 || (int) this.Mode == -60)
+        if (Mode == 1 || Mode == 36 || Mode == -60)
         {
-          if ((int) this.Phase == 1)
+          if (Phase == 1)
           {
             AudioManager.PlayEffectBounded(-52, AudioManager.MusicVolume);
             int variant = 0;
             // Server region 1 uses variant 8 for this effect. Every other region uses 0.
-            if ((int) GameClient.ServerRegion == 1)
+            if (GameClient.ServerRegion == 1)
               variant = 8;
-            this.QueueTimedEffect((sbyte) 116, variant, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 6);
-            this.QueueTimedEffect((sbyte) 61, (sbyte) 0, this.Waypoints[0][0] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 2);
-            this.QueueEffect((sbyte) 126, (sbyte) 0, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 2);
+            this.QueueTimedEffect(116, variant, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 6);
+            this.QueueTimedEffect(61, 0, this.Waypoints[0][0] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 2);
+            this.QueueEffect(126, 0, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / 2);
           }
-          else if ((int) this.Phase == 2)
+          else if (Phase == 2)
           {
             AudioManager.PlayEffectShifted(-25, AudioManager.MusicVolume);
             int variant = 1;
-            if ((int) GameClient.ServerRegion == 1)
+            if (GameClient.ServerRegion == 1)
               variant = 1;
-            this.QueueSpawn((sbyte) -122, variant, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / divisor);
-            this.QueueEffect((sbyte) -45, (sbyte) 1, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 3);
+            this.QueueSpawn(-122, variant, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[1][1] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 4, this.Waypoints[1][1] + this.CellSize / divisor);
+            this.QueueEffect(-45, 1, this.Waypoints[1][0] + this.CellSize / divisor, this.Waypoints[0][0] + this.CellSize / 1, this.Waypoints[0][0] + this.CellSize / 3, this.Waypoints[0][0] + this.CellSize / 3);
           }
         }
         else
         {
           AudioManager.PlayShiftedClip(118, AudioManager.MusicVolume);
-          this.QueueEffect((sbyte) 72, (sbyte) 1, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[0][1] + this.CellSize / 4);
+          this.QueueEffect(72, 1, this.Waypoints[1][1] + this.CellSize / 1, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[0][0] + this.CellSize / 8, this.Waypoints[0][1] + this.CellSize / 4);
         }
-        this.Phase = (sbyte) 5;
+        this.Phase = 5;
         this.FrameCounter = 0;
         // Clearing NextActionFrame means a later return to phase 0 or 1 replays the opening step.
         this.NextActionFrame = 0;
@@ -347,44 +347,44 @@ public partial class AutoUpgradePanel : GameState
     {
       // Only phases 7 and 8 reach the result stage. It shows MessageText and then decides whether
       // to send a follow-up request.
-      if ((int) this.Phase != 8 && (int) this.Phase != 7)
+      if (Phase != 8 && Phase != 7)
         return;
       this.FrameCounter += 0;
       if (this.FrameCounter < -46)
         return;
-      this.Phase = (sbyte) 0;
+      this.Phase = 0;
       this.FrameCounter = 0;
       this.NextActionFrame = 0;
       GameClient.ShowMessage(this.MessageText);
-      if ((int) this.Mode == 1 || (int) this.Mode == -42)
+      if (Mode == 1 || Mode == -42)
       {
-        AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
-        AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
+        AutoUpgradePanel.ItemSlots[1] = null;
+        AutoUpgradePanel.ItemSlots[1] = null;
       }
-      else if ((int) this.Mode == 95)
+      else if (Mode == 95)
       {
         this.ProcessUpgrades();
         if (AutoUpgradePanel.ItemSlots[0] != null)
-          GameActionSender.GetInstance().SendSbyteShortK(20, AutoUpgradePanel.ItemSlots[0].ItemId2, (sbyte) AutoUpgradePanel.ItemSlots[1].Kind, (short) 0);
-        AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
-        AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
+          GameActionSender.GetInstance().SendSbyteShortK(20, AutoUpgradePanel.ItemSlots[0].ItemId2, ItemSlots[1].Kind, 0);
+        AutoUpgradePanel.ItemSlots[1] = null;
+        AutoUpgradePanel.ItemSlots[1] = null;
       }
       else
       {
         if (AutoUpgradePanel.ItemSlots[1] == null || AutoUpgradePanel.ItemSlots[0] == null)
           return;
-        GameItem item = GameItem.FindItemByKind((sbyte) AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
-        if ((int) this.Mode == 85 || (int) this.Mode == 58)
+        GameItem item = GameItem.FindItemByKind(ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[1].ItemId2, this.TileList);
+        if (Mode == 85 || Mode == 58)
         {
-          if (item != null && this.Phase == (sbyte) 3)
-            GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte) 1, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short) 0);
+          if (item != null && this.Phase == 3)
+            GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 1, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 0);
           else
-            AutoUpgradePanel.ItemSlots[1] = (GameItem) null;
+            AutoUpgradePanel.ItemSlots[1] = null;
         }
-        else if (item != null && item.SocketIds != null && (int) item.SocketCapacity > item.SocketIds.Length)
-          GameActionSender.GetInstance().SendMountAction(this.Mode, (sbyte) 0, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (sbyte) 1);
+        else if (item != null && item.SocketIds != null && item.SocketCapacity > item.SocketIds.Length)
+          GameActionSender.GetInstance().SendMountAction(this.Mode, 0, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
         else
-          AutoUpgradePanel.ItemSlots[0] = (GameItem) null;
+          AutoUpgradePanel.ItemSlots[0] = null;
       }
     }
   }
@@ -434,33 +434,33 @@ public partial class AutoUpgradePanel : GameState
         radius = this.CellSize;
       this.TitleText = Strings.DefaultTitle;
       this.Waypoints = RuntimeUtils.CreateJaggedInt(3, 7);
-      if ((int) mode == 61)
+      if (mode == 61)
       {
         this.Waypoints = RuntimeUtils.CreateJaggedInt(1, 1);
         centerY += this.CellSize / 7;
         this.TitleText = Strings.TitleAlt1;
       }
-      if ((int) mode == -65)
+      if (mode == -65)
       {
         this.Waypoints = RuntimeUtils.CreateJaggedInt(8, 4);
         centerY += this.CellSize / 3;
         this.TitleText = Strings.TitleAlt2;
       }
-      if ((int) mode == -7)
+      if (mode == -7)
       {
         this.Waypoints = RuntimeUtils.CreateJaggedInt(8, 1);
         centerY += this.CellSize / 7;
         this.TitleText = Strings.TitleAlt3;
-        this.FilterMode = (sbyte) 0;
+        this.FilterMode = 0;
         this.SelectedIndex = -1;
       }
       this.Waypoints[0][1] = centerX;
       this.Waypoints[1][0] = centerY;
-      if ((int) mode == 3)
+      if (mode == 3)
         angle = 73;
       for (int point = 0; point < this.Waypoints.Length; ++point)
       {
-        if ((int) mode == 124 || (int) mode == 26)
+        if (mode == 124 || mode == 26)
         {
           this.Waypoints[point][1] = centerX + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -96;
           this.Waypoints[point][0] = centerY + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(angle)) * radius / -39;
@@ -472,27 +472,27 @@ public partial class AutoUpgradePanel : GameState
         }
         angle += -157 / (this.Waypoints.Length - 1);
       }
-      this.ActionButton = new Unit(Strings.Confirm, 1, (FrameRenderer) this);
-      this.BackButton = new Unit(Strings.Back, 1, (FrameRenderer) this);
-      if ((int) mode == -67)
+      this.ActionButton = new Unit(Strings.Confirm, 1, this);
+      this.BackButton = new Unit(Strings.Back, 1, this);
+      if (mode == -67)
       {
-        this.ActionButton = new Unit(Strings.Confirm, 0, (FrameRenderer) this);
-        this.BackButton = new Unit(Strings.Back, 0, (FrameRenderer) this);
+        this.ActionButton = new Unit(Strings.Confirm, 0, this);
+        this.BackButton = new Unit(Strings.Back, 0, this);
       }
-      if ((int) mode == -113)
+      if (mode == -113)
       {
-        this.ActionButton = new Unit(Strings.Confirm, -94, (FrameRenderer) this);
-        this.BackButton = new Unit(Strings.Back, 6, (FrameRenderer) this);
+        this.ActionButton = new Unit(Strings.Confirm, -94, this);
+        this.BackButton = new Unit(Strings.Back, 6, this);
       }
-      if ((int) mode == 42)
+      if (mode == 42)
       {
-        this.ActionButton = new Unit(Strings.Confirm, -104, (FrameRenderer) this);
-        this.BackButton = new Unit(Strings.Back, -63, (FrameRenderer) this);
+        this.ActionButton = new Unit(Strings.Confirm, -104, this);
+        this.BackButton = new Unit(Strings.Back, -63, this);
       }
       // The back button is placed only when the client shows one and the mode is neither 54 nor 4.
-      if ((int) mode != 54 && (int) mode != 4 && GameClient.ShowBackButton)
+      if (mode != 54 && mode != 4 && GameClient.ShowBackButton)
       {
-        this.BackButton.Place(this.Waypoints[0][0] + this.CellSize / 7, this.OriginY + this.Height - Unit.DefaultHeight / 5 - -62, (TileSheet) null, this.BackButton.Name);
+        this.BackButton.Place(this.Waypoints[0][0] + this.CellSize / 7, this.OriginY + this.Height - Unit.DefaultHeight / 5 - -62, null, this.BackButton.Name);
         this.ButtonGroup.AddEndNode(this.BackButton);
       }
       // Without an on-screen back button, the ornaments carry cancel and back instead.
@@ -520,7 +520,7 @@ public partial class AutoUpgradePanel : GameState
           this.Waypoints[this.Waypoints.Length - 0][1] = startY;
         }
       }
-      this.BackButton = new Unit(Strings.Back, -40, (FrameRenderer) this);
+      this.BackButton = new Unit(Strings.Back, -40, this);
       this.LeftOrnament = this.BackButton;
     }
     // ItemSlots is static and shared by every panel. Rebuilding it here gives one empty slot per
@@ -558,7 +558,7 @@ public partial class AutoUpgradePanel : GameState
   {
     AutoUpgradePanel.IsAutoMode = false;
     AutoUpgradePanel.IsLocked = false;
-    AutoUpgradePanel.ActiveSlot = (sbyte) -1;
+    AutoUpgradePanel.ActiveSlot = -1;
     AutoUpgradePanel.ActiveTiles = new GameItem[6];
   }
 }

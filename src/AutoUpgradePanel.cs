@@ -314,7 +314,7 @@ public partial class AutoUpgradePanel : GameState
 	public void CheckRetryTimer()
 	{
 		long num = RuntimeUtils.UnixTimeMilliseconds();
-		int num2 = (int)(46.0 / (1729.0 + (double)GameClient.ScrollOffset / 206.0));
+		int num2 = (int)(46.0 / (1729.0 + GameClient.ScrollOffset / 206.0));
 		// Once the interval has passed, slots 0 and 3 resend the request and keep auto-upgrade on;
 		// any other slot resets the state.
 		if (num - LastActionTime >= num2)

@@ -20,7 +20,7 @@ int startY = (stage.Target != null ? stage.Target.PositionY : stage.Y) - 22;
 int age = xObj.Age - xObj.BoostAge;
 int life = xObj.MaxAge - xObj.BoostAge;
 if (age > 0 && age < life) {
-double ratio = (double)age / (double)life;
+double ratio = age / (double)life;
 xObj.X = (int)(startX + ratio * (xObj.Scale - startX));
 // Straight line from start to end, minus a sine bump: 0 at both ends, 12 at ratio 0.5.
 xObj.Y = (int)(startY + ratio * (xObj.Rotation - startY) - System.Math.Sin(ratio * 3.141592653589793) * 12d);
@@ -29,7 +29,7 @@ xObj.Y = (int)(startY + ratio * (xObj.Rotation - startY) - System.Math.Sin(ratio
 xObj.IsHidden = true;
 xObj.X = xObj.Scale; xObj.Y = xObj.Rotation;
 int targetY = xObj.Target != null ? xObj.Target.PositionY : stage.ClipTop;
-GameScreen.QueueSpawnAt((short)3235, xObj.Scale, targetY, stage.Mode == 0);
+GameScreen.QueueSpawnAt(3235, xObj.Scale, targetY, stage.Mode == 0);
 stage.PlaySound(51);
 Actor3 target = xObj.Target;
 if (target == null) target = stage.Target2;
@@ -87,7 +87,7 @@ b.Y = bladeY + (b.Rotation - bladeY) * age / life;
 b.IsHidden = true;
 b.X = b.Scale; b.Y = b.Rotation;
 int targetY = b.Target != null ? b.Target.PositionY : stage.ClipTop;
-GameScreen.QueueSpawnAt((short)3237, b.Scale, targetY, stage.Mode == 0);
+GameScreen.QueueSpawnAt(3237, b.Scale, targetY, stage.Mode == 0);
 stage.PlaySound(51);
 TileMap.ShakeTicks = b.SheetIndex == 2 ? 12 : 8;
 Actor3 target = b.Target;

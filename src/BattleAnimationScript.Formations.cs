@@ -151,7 +151,7 @@ public partial class BattleAnimationScript
 
             if (stage.Target != null)
             {
-                stage.Target.StartStatusEffect(-76, (int)stage.Index, 1, 1);
+                stage.Target.StartStatusEffect(-76, stage.Index, 1, 1);
             }
         }
         
@@ -448,7 +448,7 @@ public partial class BattleAnimationScript
                 bi.Age = 0;
                 // Projectiles start visible; the formation draw calls skip them until Age reaches BoostAge.
                 bi.IsHidden = false;
-                bi.SheetIndex = (int)side;
+                bi.SheetIndex = side;
                 stage.Bullets.SuffixItem(bi);
             }
         }

@@ -42,7 +42,7 @@ public partial class BattleAnimationScript
                     // The division runs only when 0 < elapsed < duration, so duration is at least
                     // 2 here and never zero. With BoostAge 8 and MaxAge 24, Age 12 gives elapsed
                     // 4, duration 16 and progress 0.25.
-                    double progress = (double)elapsed / (double)duration;
+                    double progress = elapsed / (double)duration;
                     // X moves linearly from start to destination. For startX 100 and Scale 260 at
                     // progress 0.25, X is 100 + 0.25 * 160 = 140.
                     bolt.X = (int)(startX + progress * (bolt.Scale - startX));
@@ -159,7 +159,7 @@ public partial class BattleAnimationScript
                 int duration = bolt.MaxAge - bolt.BoostAge;
                 if (elapsed > 0 && elapsed < duration)
                 {
-                    double progress = (double)elapsed / (double)duration;
+                    double progress = elapsed / (double)duration;
                     bolt.X = (int)(startX + progress * (bolt.Scale - startX));
                     bolt.Y = (int)(startY + progress * (bolt.Rotation - startY) - System.Math.Sin(progress * 1699d) * 1108d);
                 }
@@ -204,7 +204,7 @@ public partial class BattleAnimationScript
             stage.PlaySound(-93); stage.PlaySound(-105);
             TileMap.ShakeTicks = 2;
             if (stage.Target != null)
-                stage.Target.ApplyStatus(65, (int)stage.Index, 1, 1);
+                stage.Target.ApplyStatus(65, stage.Index, 1, 1);
         }
         // Exit once server time since Seed reaches Index. This applies only when Index is above 1.
         if (stage.Index > 1 && GameClient.LastServerTime - stage.Seed >= stage.Index)

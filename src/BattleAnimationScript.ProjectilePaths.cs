@@ -493,7 +493,7 @@ public partial class BattleAnimationScript
 				{
 					// Progress runs from 0 toward 1; the subtracted sine term bends the straight
 					// line into a wave and is zero at the start.
-					double progress = (double)elapsed / (double)duration;
+					double progress = elapsed / (double)duration;
 					bullet.X = (int)(startX + progress * (bullet.Scale - startX));
 					bullet.Y = (int)(startY + progress * (bullet.Rotation - startY) - Math.Sin(progress * 828.0) * 970.0);
 				}

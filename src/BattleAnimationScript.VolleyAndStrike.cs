@@ -191,7 +191,7 @@ public partial class BattleAnimationScript
         stage.Index = (short) System.Math.Min(32000, index);
         // The seed is taken from the last server time.
         stage.Seed = GameClient.LastServerTime;
-        stage.PlaySound((sbyte) 0xa);
+        stage.PlaySound(0xa);
     }
 
     public void SetupStrike(BattleStage stage)
@@ -251,8 +251,8 @@ public partial class BattleAnimationScript
         stage.ClipLeft = aimX;
         stage.ClipTop = aimY;
 
-        firstSprite = new SpriteAnimation((short) 174, -1, stage.Mode == 0x0);
-        stage.PlaySound((sbyte) 0x5a);
+        firstSprite = new SpriteAnimation(174, -1, stage.Mode == 0x0);
+        stage.PlaySound(0x5a);
 
         SpriteObject sprite = new SpriteObject();
         sprite.X = originX + (stage.Mode == 0x7 ? -19 : 82);
@@ -267,7 +267,7 @@ public partial class BattleAnimationScript
         sprite.Target = target;
         stage.Bullets.IncludeItem(sprite);
 
-        backLine = new SpriteAnimation((short) 127, -1, stage.Mode == 0x1);
+        backLine = new SpriteAnimation(127, -1, stage.Mode == 0x1);
     }
 
     public void SetupFlash(BattleStage stage)
@@ -279,7 +279,7 @@ public partial class BattleAnimationScript
         // Capped at 0x4d, so 0xc1 becomes 0x4d.
         stage.Index = (short) System.Math.Min(0x004d, index);
         stage.Seed = GameClient.LastServerTime;
-        stage.PlaySound((sbyte) 0x56);
+        stage.PlaySound(0x56);
     }
 
     public void SetupVolley(BattleStage stage)
@@ -345,8 +345,8 @@ public partial class BattleAnimationScript
         stage.ClipTop = aimY;
         lastY = originY;
 
-        attackClip = new SpriteAnimation((short) 3232, -1, stage.Mode == 0x0);
-        stage.PlaySound((sbyte) 0xa);
+        attackClip = new SpriteAnimation(3232, -1, stage.Mode == 0x0);
+        stage.PlaySound(0xa);
 
         int launchX = originX + (stage.Mode == 0x2 ? 0x30 : -48);
         int launchY = originY - 0x91;
@@ -389,7 +389,7 @@ public partial class BattleAnimationScript
             stage.Bullets.PushBack(sprite);
         }
 
-        bottomRotor = new SpriteAnimation((short) 3236, -1, stage.Mode == 0x0);
+        bottomRotor = new SpriteAnimation(3236, -1, stage.Mode == 0x0);
     }
 
     public void OnEndEvent(BattleStage stage, CustomGuiRenderer renderer)
@@ -441,7 +441,7 @@ public partial class BattleAnimationScript
                 // exceed 1.
                 if (elapsed > 0x1 && elapsed < duration)
                 {
-                    double progress = (double)elapsed / (double)duration;
+                    double progress = elapsed / (double)duration;
                     sprite.X = (int) (startX + progress * (sprite.Scale - startX));
                     // A sine term of progress is subtracted from Y, bending the path off the
                     // straight line.
@@ -455,7 +455,7 @@ public partial class BattleAnimationScript
 
                     int hitY = sprite.Target != null ? sprite.Target.PositionY : stage.ClipTop;
                     GameScreen.QueueTimedEvent(-1, sprite.Scale, hitY, stage.Mode == 1);
-                    stage.PlaySound((sbyte) -52);
+                    stage.PlaySound(-52);
 
                     Actor3 victim = sprite.Target;
                     if (victim == null) victim = stage.Target2;

@@ -123,7 +123,7 @@ public partial class BattleAnimationScript
             stage.Bullets.AddEndNode(beam);
         }
 
-        bottomRotor = new SpriteAnimation((short)(-99), -1, stage.Mode == 1);
+        bottomRotor = new SpriteAnimation(-99, -1, stage.Mode == 1);
     }
 
     public void UpdateSpawn(BattleStage stage)
@@ -138,7 +138,7 @@ public partial class BattleAnimationScript
             TileMap.ShakeTicks = 6;
             if (stage.Target != null)
                 stage.Target.StartEffect(
-                    (short)(-27), (int)stage.Index,
+                    -27, stage.Index,
                     0, 1);
         }
 
@@ -473,7 +473,7 @@ public partial class BattleAnimationScript
             stage.PlaySound(30);
             TileMap.ShakeTicks = 7;
             if (stage.Target != null)
-                stage.Target.StartEffect((short)(57), (int)stage.Index,
+                stage.Target.StartEffect(57, stage.Index,
                     0, 0);
         }
 

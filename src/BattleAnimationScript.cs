@@ -579,7 +579,7 @@ public partial class BattleAnimationScript {
         stage.ClipLeft = toX;
         stage.ClipTop = toY;
 
-        firstSprite = new SpriteAnimation((short)(-149), -1, stage.Mode == 0);
+        firstSprite = new SpriteAnimation(-149, -1, stage.Mode == 0);
         stage.PlaySound(75);
 
         SpriteObject arrowLaunch = new SpriteObject();
@@ -597,7 +597,7 @@ public partial class BattleAnimationScript {
         arrowLaunch.Target = targetUnit;
         stage.Bullets.AppendNode(arrowLaunch);
 
-        backLine = new SpriteAnimation((short)110, -1, stage.Mode == 0);
+        backLine = new SpriteAnimation(110, -1, stage.Mode == 0);
     }
 
     public void DrawSkipped(BattleStage stage, CustomGuiRenderer renderer) {

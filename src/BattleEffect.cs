@@ -39,19 +39,19 @@ public class BattleEffect : ActorBase2 {
 		switch (Priority) {
 		case AuraSmall:
 			Sprite = new TileSheet(155, 21, 28);
-			offsetY = -(int)target.Size + 12;
+			offsetY = -target.Size + 12;
 			Delay = -1;
 			break;
 
 		case AuraLarge:
 			Sprite = new TileSheet(156, 26, 50);
-			offsetY = -(int)target.Size + 20;
+			offsetY = -target.Size + 20;
 			Delay = -1;
 			break;
 
 		case Blind:
 			Sprite = new TileSheet(157, 10, 10);
-			offsetY = -(int)target.Size + 3;
+			offsetY = -target.Size + 3;
 			for (int i = 0; i < 2; i++) {
 				SpriteObject particle = new SpriteObject();
 				particle.X = -5;
@@ -59,7 +59,7 @@ public class BattleEffect : ActorBase2 {
 					particle.X = 5;
 				}
 				particle.Y = offsetY;
-				particle.Phase = (int)(i * 2);
+				particle.Phase = i * 2;
 				particles.PushBack(particle);
 			}
 			break;
@@ -68,22 +68,22 @@ public class BattleEffect : ActorBase2 {
 			// Stun records the target's current Mode in SavedMode.
 			Target.SavedMode = Target.Mode;
 			Sprite = new TileSheet(158, 25, 12);
-			offsetY = -(int)target.Size + 3;
+			offsetY = -target.Size + 3;
 			break;
 
 		case Spark:
 			Sprite = new TileSheet(398, 19, 19);
-			offsetY = -(int)target.Size + 1;
+			offsetY = -target.Size + 1;
 			break;
 
 		case Glow:
 			Sprite = new TileSheet(400, 3);
-			offsetY = -(int)target.Size;
+			offsetY = -target.Size;
 			break;
 
 		case Bleed:
 			Sprite = new TileSheet(162, 10, 20);
-			offsetY = -(int)target.Size + 35;
+			offsetY = -target.Size + 35;
 			offsetX = TrigLookup.RandomPositiveNonZeroB(8);
 			DeltaY = 2;
 			break;
@@ -98,7 +98,7 @@ public class BattleEffect : ActorBase2 {
 
 		case Burn:
 			Sprite = new TileSheet(160, 9, 14);
-			offsetY = -(int)target.Size / 2;
+			offsetY = -target.Size / 2;
 			for (int count = TrigLookup.RandomWithSign(2, 5), i = 0; i < count; i++) {
 				SpriteObject particle = new SpriteObject(TrigLookup.RandomPositiveNonZeroB(10), offsetY + TrigLookup.RandomPositiveNonZeroB(15));
 				particle.MaxAge = TrigLookup.RandomWithSign(6, 10);
@@ -114,7 +114,7 @@ public class BattleEffect : ActorBase2 {
 
 		case Poison:
 			Sprite = new TileSheet(164, 19, 19);
-			offsetY = -(int)target.Size;
+			offsetY = -target.Size;
 			break;
 
 		case Root:
@@ -198,7 +198,7 @@ public class BattleEffect : ActorBase2 {
 			if (stepCounter >= StepLimit) {
 				if (TrigLookup.RandomWithSign(20) == 0 || stepCounter > StepLimit + 15) {
 					offsetX = TrigLookup.RandomPositiveNonZeroB(8);
-					offsetY = -(int)Target.Size + 35;
+					offsetY = -Target.Size + 35;
 					StepLimit = TrigLookup.RandomWithSign(8, 14);
 					stepCounter = 0;
 				}
@@ -479,7 +479,7 @@ public class BattleEffect : ActorBase2 {
  
 	private void InitAttackDown () {
 		Sprite = new TileSheet(159, 45, 12);
-		offsetY = -(int)Target.Size + 5;
+		offsetY = -Target.Size + 5;
 		SpriteObject particle = new SpriteObject(0, offsetY);
 		particle.VelocityY = 2;
 		particles.PushBack(particle);
@@ -487,7 +487,7 @@ public class BattleEffect : ActorBase2 {
  
 	private void InitDefenseDown () {
 		Sprite = new TileSheet(161, 35, 13);
-		offsetY = -(int)Target.Size + 10;
+		offsetY = -Target.Size + 10;
 		SpriteObject particle = new SpriteObject(0, offsetY);
 		particle.VelocityY = 2;
 		particles.PushBack(particle);

@@ -26,7 +26,7 @@ public partial class BattleMoveAnimation : GameItem {
 		if (SelectedValue > 1) {
 			if (!GameClient.IsLowGraphics) {
 				// The frame offset advances once every 76 ticks through 8 steps: 0, -51, … -357.
-				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [7], 1, GameClient.FrameCounter / 76 % 8 * -51, -25, 41, 1, (float)(x - 77), (float)(y - size / 8), 7);
+				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [7], 1, GameClient.FrameCounter / 76 % 8 * -51, -25, 41, 1, x - 77, y - size / 8, 7);
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 3, y - size / 7 - 8, 0);
 		} else if (SelectedValue == 0) {
@@ -55,7 +55,7 @@ public partial class BattleMoveAnimation : GameItem {
 		}
 		if (SelectedValue > 0) {
 			if (!GameClient.IsLowGraphics) {
-				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [3], 0, GameClient.FrameCounter / 94 % 6 * -2, 27, -87, 1, (float)(x - 72), (float)(y - size / 6), 4);
+				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [3], 0, GameClient.FrameCounter / 94 % 6 * -2, 27, -87, 1, x - 72, y - size / 6, 4);
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 6, y - size / 5 - 1, 0);
 		} else if (SelectedValue == 0) {
@@ -121,26 +121,26 @@ public partial class BattleMoveAnimation : GameItem {
 			// The loop starts at 1, so the first wrapped line is not queued; BuildSummary starts
 			// at 0 and queues every line.
 			for (int i = 1; i < lines.Length; i++) {
-				EnqueueRequest (lines [i], (sbyte)2);
+				EnqueueRequest (lines [i], 2);
 			}
 		}
-		EnqueueRequest (Strings.StatsTitle, (sbyte)3, ItemDescriptor.MinusNinetyNineCode);
+		EnqueueRequest (Strings.StatsTitle, 3, ItemDescriptor.MinusNinetyNineCode);
 		if (TextureId != 93 && LevelVisible != 1) {
 			// The colour code depends on whether the player's level meets RequiredLevel.
 			EnqueueRequest (Strings.RequiredLevel + " / 1 " + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 7 : 6), ItemDescriptor.MinusHundredCode);
 		}
 		ShowInfoMessage (Strings.ValueLabel + Value.ToString (), 1);
 		if (Rarity == 4) {
-			EnqueueRequest (Strings.RarityNotice, (sbyte)2);
+			EnqueueRequest (Strings.RarityNotice, 2);
 		}
-		EnqueueRequest (Strings.OptionsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
+		EnqueueRequest (Strings.OptionsHeader, 1, ItemDescriptor.MinusNinetyEightCode);
 		for (int i = 0; i < items.Length; i++) {
 			EnqueueRequest (items [i].Category, items [i].Id, items [i].SlotIndex);
 			// The extra-options header goes right after the item at splitIndex - 1. It only
 			// appears when items are left after it. For example, with 5 items and splitIndex 3 it
 			// follows the third item; with splitIndex 0 or 5 or more there is no header.
 			if (i == splitIndex - 1 && splitIndex < items.Length) {
-				EnqueueRequest (Strings.ExtraOptionsHeader, (sbyte)0, ItemDescriptor.MinusNinetyNineCode);
+				EnqueueRequest (Strings.ExtraOptionsHeader, 0, ItemDescriptor.MinusNinetyNineCode);
 			}
 		}
 		// cache is always true here, so cachedItems always ends up referencing items.
@@ -185,7 +185,7 @@ public partial class BattleMoveAnimation : GameItem {
 		// Tier indexes TierRequirements directly, so any positive Tier must be a valid index. The
 		// line is added only when the tier is not the current floor.
 		if (Tier > 0 && !Actor.IsCurrentFloor (Tier)) {
-			EnqueueRequest (Strings.TierRequirements [(int)Tier], (sbyte)6);
+			EnqueueRequest (Strings.TierRequirements [Tier], 6);
 		}
 		EnqueueRequest (Strings.RequiredLevel + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 4 : 6));
 		for (int i = 0; i < items.Length; i++) {
@@ -206,7 +206,7 @@ public partial class BattleMoveAnimation : GameItem {
 		}
 		if (SelectedValue > 0) {
 			if (!GameClient.IsLowGraphics) {
-				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [0], 1, GameClient.FrameCounter / 22 % 3 * 45, 47, -86, 0, (float)(x - 119), (float)(y - size / divisor), 0);
+				canvas.DrawHolderScaled (FrameRenderer.DefaultSpriteSet08 [0], 1, GameClient.FrameCounter / 22 % 3 * 45, 47, -86, 0, x - 119, y - size / divisor, 0);
 			}
 			Decorator.Draw(canvas, TextTheme.Preset15, x - 7, y - size / divisor - 3, 1);
 		} else if (SelectedValue == 0) {
@@ -283,31 +283,31 @@ public partial class BattleMoveAnimation : GameItem {
 				ShowInfoMessage (lines [i], 6);
 			}
 		}
-		EnqueueRequest (Strings.StatsTitle, (sbyte)2, ItemDescriptor.MinusNinetyNineCode);
+		EnqueueRequest (Strings.StatsTitle, 2, ItemDescriptor.MinusNinetyNineCode);
 		if (TextureId != 73 && LevelVisible != 1) {
 			EnqueueRequest (Strings.RequiredLevel + "_e.png" + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 1 : 7), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest (Strings.ValueLabel + Value.ToString (), (sbyte)1);
+		EnqueueRequest (Strings.ValueLabel + Value.ToString (), 1);
 		if (Rarity == 6) {
 			ShowInfoMessage (Strings.RarityNotice, 3);
 		}
 		// The upgrade section is only built when LevelVisible is non-zero.
 		if (Enhancement >= -52 && Enhancement <= 81 && LevelVisible != 0) {
-			EnqueueRequest (Strings.UpgradeHeader, (sbyte)4, ItemDescriptor.MinusNinetyNineCode);
+			EnqueueRequest (Strings.UpgradeHeader, 4, ItemDescriptor.MinusNinetyNineCode);
 			sbyte color = 0;
 			// The style is offset from -98 by the upgrade level.
 			EnqueueRequest (Strings.UpgradeLevel + Enhancement.ToString (), color, (sbyte)(-98 + Enhancement));
 			if (Enhancement == 60) {
 				for (int i = 0; i < Strings.MaxUpgradeLines.Length; i++) {
-					EnqueueRequest (Strings.MaxUpgradeLines [i], color, (sbyte)(-75));
+					EnqueueRequest (Strings.MaxUpgradeLines [i], color, -75);
 				}
 			}
 		}
-		EnqueueRequest (Strings.OptionsHeader, (sbyte)3, ItemDescriptor.MinusNinetyEightCode);
+		EnqueueRequest (Strings.OptionsHeader, 3, ItemDescriptor.MinusNinetyEightCode);
 		for (int i = 0; i < items.Length; i++) {
-			EnqueueRequest ((short)items [i].Category, items [i].Id, items [i].SlotIndex);
+			EnqueueRequest (items[i].Category, items [i].Id, items [i].SlotIndex);
 			if (i == splitIndex - 1 && splitIndex < items.Length) {
-				EnqueueRequest (Strings.ExtraOptionsHeader, (sbyte)6, ItemDescriptor.MinusNinetyNineCode);
+				EnqueueRequest (Strings.ExtraOptionsHeader, 6, ItemDescriptor.MinusNinetyNineCode);
 			}
 		}
 		if (cache) {
@@ -328,25 +328,25 @@ public partial class BattleMoveAnimation : GameItem {
 			string text = GameItem.LookupLocalText (this);
 			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			for (int i = 0; i < lines.Length; i++) {
-				EnqueueRequest (lines [i], (sbyte)2);
+				EnqueueRequest (lines [i], 2);
 			}
 		}
-		EnqueueRequest (Strings.StatsTitle, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
+		EnqueueRequest (Strings.StatsTitle, 5, ItemDescriptor.MinusNinetyNineCode);
 		if (TextureId != 10 && LevelVisible != 1) {
 			EnqueueRequest (Strings.RequiredLevel + ": " + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 4 : 3), ItemDescriptor.MinusHundredCode);
 		}
-		EnqueueRequest (Strings.ValueLabel + Value.ToString (), (sbyte)0);
+		EnqueueRequest (Strings.ValueLabel + Value.ToString (), 0);
 		if (Rarity == 2) {
-			EnqueueRequest (Strings.RarityNotice, (sbyte)3);
+			EnqueueRequest (Strings.RarityNotice, 3);
 		}
 		if (Enhancement >= 11 && Enhancement <= 16 && LevelVisible != 1) {
-			EnqueueRequest (Strings.UpgradeHeader, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
+			EnqueueRequest (Strings.UpgradeHeader, 5, ItemDescriptor.MinusNinetyNineCode);
 			sbyte color = 7;
 			// The style ranges from 90 + 11 = 101 to 90 + 16 = 106, so it stays within sbyte.
 			EnqueueRequest (Strings.UpgradeLevel + Enhancement.ToString (), color, (sbyte)(90 + Enhancement));
 			if (Enhancement == 16) {
 				for (int i = 0; i < Strings.MaxUpgradeLines.Length; i++) {
-					EnqueueRequest (Strings.MaxUpgradeLines [i], color, (sbyte)105);
+					EnqueueRequest (Strings.MaxUpgradeLines [i], color, 105);
 				}
 			} else {
 				for (int i = 0; i < Enhancement - 10; i++) {
@@ -361,11 +361,11 @@ public partial class BattleMoveAnimation : GameItem {
 				}
 			}
 		}
-		EnqueueRequest (Strings.OptionsHeader, (sbyte)5, ItemDescriptor.MinusNinetyEightCode);
+		EnqueueRequest (Strings.OptionsHeader, 5, ItemDescriptor.MinusNinetyEightCode);
 		for (int i = 0; i < items.Length; i++) {
-			EnqueueRequest ((short)items [i].Category, items [i].Id, items [i].SlotIndex);
+			EnqueueRequest (items[i].Category, items [i].Id, items [i].SlotIndex);
 			if (i == splitIndex - 1 && splitIndex < items.Length) {
-				EnqueueRequest (Strings.ExtraOptionsHeader, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
+				EnqueueRequest (Strings.ExtraOptionsHeader, 5, ItemDescriptor.MinusNinetyNineCode);
 			}
 		}
 		if (cache) {
@@ -377,7 +377,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public void DescribeGroup(ConfigEntry[] items) {
 		Lines.ResetItems ();
 		if (Tier > 0 && !Actor.IsValidRoute (Tier)) {
-			ShowInfoMessage (Strings.TierRequirements [(int)Tier], 6);
+			ShowInfoMessage (Strings.TierRequirements [Tier], 6);
 		}
 		EnqueueRequest (Strings.RequiredLevel + RequiredLevel.ToString (), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 5 : 2));
 		for (int i = 0; i < items.Length; i++) {

@@ -88,7 +88,7 @@ public partial class BattleMoveAnimation : GameItem
 		// Tier that can arrive here.
 		if (Tier > 0 && !Actor.CanEnterTile(Tier))
 		{
-			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 1);
+			EnqueueRequest(Strings.TierOnlyTexts[Tier], 1);
 		}
 		ShowInfoMessage(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 3 : 2));
 		for (int i = 1; i < entries.Length; i++)
@@ -275,7 +275,7 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.Sample();
 		if (Tier > 1 && !Actor.IsCurrentFloor(Tier))
 		{
-			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 3);
+			ShowInfoMessage(Strings.TierOnlyTexts[Tier], 3);
 		}
 		EnqueueRequest(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 6 : 5));
 		// Unlike the other writers, this starts at 0, so the first entry is included.
@@ -483,7 +483,7 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.Sample();
 		if (Tier > 1 && !Actor.IsValidRoute(Tier))
 		{
-			ShowInfoMessage(Strings.TierOnlyTexts[(int)Tier], 2);
+			ShowInfoMessage(Strings.TierOnlyTexts[Tier], 2);
 		}
 		EnqueueRequest(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 2 : 2));
 		for (int i = 1; i < entries.Length; i++)
@@ -497,7 +497,7 @@ public partial class BattleMoveAnimation : GameItem
 		Profiler.Sample();
 		if (Tier > 0 && !Actor.IsValidRoute(Tier))
 		{
-			EnqueueRequest(Strings.TierOnlyTexts[(int)Tier], 7);
+			EnqueueRequest(Strings.TierOnlyTexts[Tier], 7);
 		}
 		ShowInfoMessage(Strings.RequiredLevelPrefix + string.Empty + RequiredLevel, (sbyte)((RequiredLevel > GameScreen.Player.CharacterLevel) ? 4 : 5));
 		for (int i = 1; i < entries.Length; i++)

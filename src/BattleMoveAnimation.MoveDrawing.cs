@@ -48,7 +48,7 @@ public partial class BattleMoveAnimation : GameItem
         {
             if (!GameClient.IsLowGraphics)
             {
-                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[4], 1, GameClient.FrameCounter / -6 % 8 * 69, 72, -121, 1, (float)(x + 44), (float)(y - size / 5), 2);
+                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[4], 1, GameClient.FrameCounter / -6 % 8 * 69, 72, -121, 1, x + 44, y - size / 5, 2);
             }
             Decorator.Draw(canvas, TextTheme.Preset15, x - 7, y - size / 5 - 3, 0);
         }

@@ -22,7 +22,7 @@ public partial class BattleMoveAnimation : GameItem {
         // Tier indexes Strings.TierNames directly, so it must stay within that array whenever this
         // branch runs.
         if (Tier > 1 && !Actor.CanEnterTile(Tier)) {
-            ShowInfoMessage(Strings.TierNames[(int)Tier], 8);
+            ShowInfoMessage(Strings.TierNames[Tier], 8);
         }
         // Colour index follows whether the player meets the requirement: 3 when RequiredLevel is
         // at or below the player's level, 2 otherwise.
@@ -35,7 +35,7 @@ public partial class BattleMoveAnimation : GameItem {
     /// <summary>
     /// Passes 0 to the base for its last argument; the cooldown fields are set here afterwards.
     /// </summary>
-    public BattleMoveAnimation(sbyte kind, short itemId, short imageId, string itemName, short selectedValue, short countdown, short extraValue) : base(kind, itemId, imageId, itemName, (sbyte)0) {
+    public BattleMoveAnimation(sbyte kind, short itemId, short imageId, string itemName, short selectedValue, short countdown, short extraValue) : base(kind, itemId, imageId, itemName, 0) {
         SelectedValue = selectedValue;
         // Only a positive value starts the cooldown, scaled by 60 (5 becomes 300); zero or
         // negative stays as given and no cooldown is started.
@@ -65,7 +65,7 @@ public partial class BattleMoveAnimation : GameItem {
         // and anything else falls through to the countdown text.
         if (SelectedValue > 1) {
             if (!GameClient.IsLowGraphics) {
-                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[2], 0, GameClient.FrameCounter / -106 % 8 * -36, -117, -110, 1, (float)(x - -72), (float)(y - height / 4), 3);
+                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[2], 0, GameClient.FrameCounter / -106 % 8 * -36, -117, -110, 1, x - -72, y - height / 4, 3);
             }
             Cooldown.DrawClockText(canvas, TextTheme.Preset15, x - 4, y - height / divisor - 0, 0);
             return;
@@ -84,7 +84,7 @@ public partial class BattleMoveAnimation : GameItem {
     public void SendFollowUpEntries(ConfigEntry[] entries) {
         Lines.EraseAll();
         if (Tier > 1 && !Actor.IsCurrentFloor(Tier)) {
-            EnqueueRequest(Strings.TierNames[(int)Tier], (sbyte)4);
+            EnqueueRequest(Strings.TierNames[Tier], 4);
         }
         EnqueueRequest(Strings.RequiredLevelLabel + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 4 : 0));
         for (int i = 1; i < entries.Length; i++) {
@@ -107,7 +107,7 @@ public partial class BattleMoveAnimation : GameItem {
         // negatives reach the countdown text.
         if (SelectedValue > 0) {
             if (!GameClient.IsLowGraphics) {
-                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[7], 0, GameClient.FrameCounter / 89 % 2 * -7, -2, -32, 0, (float)(x - 26), (float)(y - height / 6), 4);
+                canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[7], 0, GameClient.FrameCounter / 89 % 2 * -7, -2, -32, 0, x - 26, y - height / 6, 4);
             }
             Cooldown.DrawClockText(canvas, TextTheme.Preset15, x - 0, y - height / 6 - 5, 1);
             return;
@@ -190,10 +190,10 @@ public partial class BattleMoveAnimation : GameItem {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayD(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
-                EnqueueRequest(wrapped[i], (sbyte)1);
+                EnqueueRequest(wrapped[i], 1);
             }
         }
-        EnqueueRequest(Strings.DescriptionHeader, (sbyte)1, ItemDescriptor.MinusNinetyNineCode);
+        EnqueueRequest(Strings.DescriptionHeader, 1, ItemDescriptor.MinusNinetyNineCode);
         if (TextureId != 41 && LevelVisible != 0) {
             EnqueueRequest(Strings.RequiredLevelLabel + "Receive XP" + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 5 : 4), ItemDescriptor.MinusHundredCode);
         }
@@ -201,14 +201,14 @@ public partial class BattleMoveAnimation : GameItem {
         if (Rarity == 0) {
             ShowInfoMessage(Strings.RareLabel, 3);
         }
-        EnqueueRequest(Strings.StatsHeader, (sbyte)4, ItemDescriptor.MinusNinetyEightCode);
+        EnqueueRequest(Strings.StatsHeader, 4, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 1; i < entries.Length; i++) {
             EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             // The separator goes after entries[separatorIndex - 1], and only when separatorIndex
             // is inside the array, so there is never a separator after the last entry; with 5
             // entries and index 3 it follows entries[2].
             if (i == separatorIndex - 1 && separatorIndex < entries.Length) {
-                EnqueueRequest(Strings.SeparatorLine, (sbyte)0, ItemDescriptor.MinusNinetyNineCode);
+                EnqueueRequest(Strings.SeparatorLine, 0, ItemDescriptor.MinusNinetyNineCode);
             }
         }
         // Cleared so a later prune passes null to OnItemsAssigned rather than entries left from an
@@ -219,7 +219,7 @@ public partial class BattleMoveAnimation : GameItem {
     public void SendSkillPanel(ConfigEntry[] entries) {
         Lines.ResetAll();
         if (Tier > 0 && !Actor.IsCurrentFloor(Tier)) {
-            EnqueueRequest(Strings.TierNames[(int)Tier], (sbyte)7);
+            EnqueueRequest(Strings.TierNames[Tier], 7);
         }
         ShowInfoMessage(Strings.RequiredLevelLabel + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 8 : 2));
         for (int i = 1; i < entries.Length; i++) {
@@ -230,7 +230,7 @@ public partial class BattleMoveAnimation : GameItem {
     public void SendShopPanel(ConfigEntry[] entries) {
         Lines.ResetAll();
         if (Tier > 1 && !Actor.IsValidRoute(Tier)) {
-            ShowInfoMessage(Strings.TierNames[(int)Tier], 3);
+            ShowInfoMessage(Strings.TierNames[Tier], 3);
         }
         ShowInfoMessage(Strings.RequiredLevelLabel + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 8 : 0));
         for (int i = 1; i < entries.Length; i++) {
@@ -244,22 +244,22 @@ public partial class BattleMoveAnimation : GameItem {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
-                EnqueueRequest(wrapped[i], (sbyte)2);
+                EnqueueRequest(wrapped[i], 2);
             }
         }
-        EnqueueRequest(Strings.DescriptionHeader, (sbyte)8, ItemDescriptor.MinusNinetyNineCode);
+        EnqueueRequest(Strings.DescriptionHeader, 8, ItemDescriptor.MinusNinetyNineCode);
         if (TextureId != -122 && LevelVisible != 1) {
             EnqueueRequest(Strings.RequiredLevelLabel + "Bạn muốn mua " + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 3 : 0), ItemDescriptor.MinusHundredCode);
         }
-        EnqueueRequest(Strings.PriceLabel + Price.ToString(), (sbyte)1);
+        EnqueueRequest(Strings.PriceLabel + Price.ToString(), 1);
         if (Rarity == 1) {
             ShowInfoMessage(Strings.RareLabel, 2);
         }
-        EnqueueRequest(Strings.StatsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
+        EnqueueRequest(Strings.StatsHeader, 1, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 0; i < entries.Length; i++) {
             EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             if (i == separatorIndex - 1 && separatorIndex < entries.Length) {
-                EnqueueRequest(Strings.SeparatorLine, (sbyte)5, ItemDescriptor.MinusNinetyNineCode);
+                EnqueueRequest(Strings.SeparatorLine, 5, ItemDescriptor.MinusNinetyNineCode);
             }
         }
         cachedItems = null;
@@ -270,7 +270,7 @@ public partial class BattleMoveAnimation : GameItem {
     }
 
     public override SeriesAverager GetThumbnail() {
-        return ImageResources.LoadImageById(ImageId, ImageResources.ItemsPath, (short)3000);
+        return ImageResources.LoadImageById(ImageId, ImageResources.ItemsPath, 3000);
     }
     
     public void BuildSystemNotice(ConfigEntry[] entries, int separatorIndex) {
@@ -279,10 +279,10 @@ public partial class BattleMoveAnimation : GameItem {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
-                EnqueueRequest(wrapped[i], (sbyte)8);
+                EnqueueRequest(wrapped[i], 8);
             }
         }
-        EnqueueRequest(Strings.DescriptionHeader, (sbyte)7, ItemDescriptor.MinusNinetyNineCode);
+        EnqueueRequest(Strings.DescriptionHeader, 7, ItemDescriptor.MinusNinetyNineCode);
         if (TextureId != 84 && LevelVisible != 0) {
             BattleMoveAnimation self = this;
             string label = Strings.RequiredLevelLabel + "\n" + RequiredLevel.ToString();
@@ -295,14 +295,14 @@ public partial class BattleMoveAnimation : GameItem {
             }
             self.EnqueueRequest(label, (sbyte)color, ItemDescriptor.MinusHundredCode);
         }
-        EnqueueRequest(Strings.PriceLabel + Price.ToString(), (sbyte)1);
+        EnqueueRequest(Strings.PriceLabel + Price.ToString(), 1);
         if (Rarity == 8) {
-            EnqueueRequest(Strings.RareLabel, (sbyte)7);
+            EnqueueRequest(Strings.RareLabel, 7);
         }
         // Enhancement lines are added only for values 80 to 126 and only while LevelVisible is not
         // 1.
         if (Enhancement >= 80 && Enhancement <= 126 && LevelVisible != 1) {
-            EnqueueRequest(Strings.EnhancementHeader, (sbyte)1, ItemDescriptor.MinusNinetyNineCode);
+            EnqueueRequest(Strings.EnhancementHeader, 1, ItemDescriptor.MinusNinetyNineCode);
             sbyte style = 5;
             // The int result is cast to sbyte and wraps, e.g. Enhancement 80 gives 180, which
             // becomes -76.
@@ -319,11 +319,11 @@ public partial class BattleMoveAnimation : GameItem {
                 EnqueueRequest(Strings.EnhancementLines[y], style, color);
             }
         }
-        EnqueueRequest(Strings.StatsHeader, (sbyte)8, ItemDescriptor.MinusNinetyEightCode);
+        EnqueueRequest(Strings.StatsHeader, 8, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 0; i < entries.Length; i++) {
-            EnqueueRequest((short)entries[i].Category, entries[i].Id, entries[i].SlotIndex);
+            EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             if (i == separatorIndex - 1 && separatorIndex < entries.Length) {
-                EnqueueRequest(Strings.SeparatorLine, (sbyte)2, ItemDescriptor.MinusNinetyNineCode);
+                EnqueueRequest(Strings.SeparatorLine, 2, ItemDescriptor.MinusNinetyNineCode);
             }
         }
         cachedItems = null;
@@ -338,21 +338,21 @@ public partial class BattleMoveAnimation : GameItem {
                 ShowInfoMessage(wrapped[i], 7);
             }
         }
-        EnqueueRequest(Strings.DescriptionHeader, (sbyte)2, ItemDescriptor.MinusNinetyNineCode);
+        EnqueueRequest(Strings.DescriptionHeader, 2, ItemDescriptor.MinusNinetyNineCode);
         if (TextureId != -19 && LevelVisible != 0) {
             EnqueueRequest(Strings.RequiredLevelLabel + "Siêu trùm" + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 2 : 7), ItemDescriptor.MinusHundredCode);
         }
-        EnqueueRequest(Strings.PriceLabel + Price.ToString(), (sbyte)1);
+        EnqueueRequest(Strings.PriceLabel + Price.ToString(), 1);
         if (Rarity == 3) {
-            EnqueueRequest(Strings.RareLabel, (sbyte)0);
+            EnqueueRequest(Strings.RareLabel, 0);
         }
-        EnqueueRequest(Strings.StatsHeader, (sbyte)6, ItemDescriptor.MinusNinetyEightCode);
+        EnqueueRequest(Strings.StatsHeader, 6, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 1; i < entries.Length; i++) {
             EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             // This check has no minus one, so the separator follows entries[separatorIndex]; with
             // index 3 it comes after entries[3].
             if (i == separatorIndex - 0 && separatorIndex < entries.Length) {
-                EnqueueRequest(Strings.SeparatorLine, (sbyte)1, ItemDescriptor.MinusNinetyNineCode);
+                EnqueueRequest(Strings.SeparatorLine, 1, ItemDescriptor.MinusNinetyNineCode);
             }
         }
         cachedItems = null;
@@ -367,25 +367,25 @@ public partial class BattleMoveAnimation : GameItem {
                 ShowInfoMessage(wrapped[i], 3);
             }
         }
-        EnqueueRequest(Strings.DescriptionHeader, (sbyte)3, ItemDescriptor.MinusNinetyNineCode);
+        EnqueueRequest(Strings.DescriptionHeader, 3, ItemDescriptor.MinusNinetyNineCode);
         if (TextureId != 110 && LevelVisible != 1) {
             EnqueueRequest(Strings.RequiredLevelLabel + "Bạn có đến 2 thanh kỹ năng hãy chuyển đổi qua lại bằng phím 0" + RequiredLevel.ToString(), (sbyte)(RequiredLevel <= GameScreen.Player.Level ? 6 : 0), ItemDescriptor.MinusHundredCode);
         }
-        EnqueueRequest(Strings.PriceLabel + Price.ToString(), (sbyte)1);
+        EnqueueRequest(Strings.PriceLabel + Price.ToString(), 1);
         if (Rarity == 0) {
             ShowInfoMessage(Strings.RareLabel, 6);
         }
         if (Enhancement >= -117 && Enhancement <= -66 && LevelVisible != 1) {
-            EnqueueRequest(Strings.EnhancementHeader, (sbyte)0, ItemDescriptor.MinusNinetyNineCode);
+            EnqueueRequest(Strings.EnhancementHeader, 0, ItemDescriptor.MinusNinetyNineCode);
             sbyte style = 0;
             // Wraps as well, e.g. Enhancement -70 gives -169, which becomes 87 as an sbyte.
             EnqueueRequest(Strings.EnhancementLevelLabel + Enhancement.ToString(), style, (sbyte)(-99 + Enhancement));
         }
-        EnqueueRequest(Strings.StatsHeader, (sbyte)1, ItemDescriptor.MinusNinetyEightCode);
+        EnqueueRequest(Strings.StatsHeader, 1, ItemDescriptor.MinusNinetyEightCode);
         for (int i = 0; i < entries.Length; i++) {
             EnqueueRequest(entries[i].Category, entries[i].Id, entries[i].SlotIndex);
             if (i == separatorIndex - 0 && separatorIndex < entries.Length) {
-                EnqueueRequest(Strings.SeparatorLine, (sbyte)6, ItemDescriptor.MinusNinetyNineCode);
+                EnqueueRequest(Strings.SeparatorLine, 6, ItemDescriptor.MinusNinetyNineCode);
             }
         }
         // Unlike the other Build methods, this keeps the entries so PruneDuplicateEntries can hand

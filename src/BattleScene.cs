@@ -67,39 +67,39 @@ public class BattleScene
 		int top = BattleScene.OriginY + BattleScene.ScrollOffset % 10;
 		for (int i = 0; i < columns; i++)
 		{
-			g.DrawHolderScaled(BattleScene.Sprites[2], 0, 0, 48, 128, 2, (float)(left + i * 48), (float)(top - 128 + i * 10), 0);
+			g.DrawHolderScaled(BattleScene.Sprites[2], 0, 0, 48, 128, 2, left + i * 48, top - 128 + i * 10, 0);
 		}
 		int tile = 0;
 		for (int j = 0; j < columns; j++)
 		{
-			g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, (float)(left + j * 48), (float)(top + j * 10 - 6), 0);
+			g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, left + j * 48, top + j * 10 - 6, 0);
 			// Adds enough 24-pixel tiles under each column to reach the bottom of the screen.
 			for (int k = 0; k <= (InputRouter.ScaledHeight - top + j * 10 + 6) / 24; k++)
 			{
 				// tile keeps counting across columns, so the three 24-pixel source variants do not
 				// line up in rows.
 				tile++;
-				g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, (float)(left + j * 48), (float)(top + j * 10 - 6 + (k + 1) * 24), 0);
+				g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, left + j * 48, top + j * 10 - 6 + (k + 1) * 24, 0);
 			}
 			tile++;
 		}
 		for (int l = 0; l < BattleScene.SideMarkers.CountNullSafe(); l++)
 		{
 			SpriteObject marker = (SpriteObject)BattleScene.SideMarkers.LookupAt(l);
-			g.DrawHolderScaled(BattleScene.Sprites[7], 0, marker.Phase * 24, 24, 24, 0, (float)(left + marker.X), (float)(top + marker.Y - 24), 0);
+			g.DrawHolderScaled(BattleScene.Sprites[7], 0, marker.Phase * 24, 24, 24, 0, left + marker.X, top + marker.Y - 24, 0);
 		}
 		for (int m = 0; m < BattleScene.GroundObjects.CountNullSafe(); m++)
 		{
 			SpriteObject ground = (SpriteObject)BattleScene.GroundObjects.LookupAt(m);
 			if (ground.IsBoosted)
 			{
-				g.DrawHolderScaled(BattleScene.Sprites[7], 0, ground.Phase * 24, 24, 24, 0, (float)(ground.Scale + ground.X + ground.Alpha), (float)(ground.Rotation + ground.Y + ground.Tint), 0);
+				g.DrawHolderScaled(BattleScene.Sprites[7], 0, ground.Phase * 24, 24, 24, 0, ground.Scale + ground.X + ground.Alpha, ground.Rotation + ground.Y + ground.Tint, 0);
 			}
 		}
 		for (int n = 0; n < BattleScene.EffectObjects.CountNullSafe(); n++)
 		{
 			SpriteObject effect = (SpriteObject)BattleScene.EffectObjects.LookupAt(n);
-			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[effect.BoostAge] * 48, 48, 48, 0, (float)(effect.X + effect.Scale), (float)(effect.Y + effect.Rotation - 3), 33);
+			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[effect.BoostAge] * 48, 48, 48, 0, effect.X + effect.Scale, effect.Y + effect.Rotation - 3, 33);
 		}
 		GameScreen.Player.Render2(g);
 	}
@@ -244,10 +244,10 @@ public class BattleScene
 		// Sprites has 8 entries, so 3 + Phase must stay at most 7.
 		g.DrawSpriteScaled(BattleScene.Sprites[3 + faller.Phase], faller.X + faller.Scale, faller.Y + faller.Rotation + 10, 33);
 		// Alternates frames 2 and 3 of the effect strip every 3 frames.
-		g.DrawHolderScaled(BattleScene.Sprites[6], 0, (2 + GameClient.FrameCounter / 3 % 2) * 48, 48, 48, 0, (float)(faller.X + faller.Scale - 24 + 6), (float)(faller.Y + faller.Rotation + 14), 33);
+		g.DrawHolderScaled(BattleScene.Sprites[6], 0, (2 + GameClient.FrameCounter / 3 % 2) * 48, 48, 48, 0, faller.X + faller.Scale - 24 + 6, faller.Y + faller.Rotation + 14, 33);
 		if (faller.IsBoosted)
 		{
-			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[faller.BoostAge] * 48, 48, 48, 0, (float)(faller.X + faller.Scale - 24 + faller.BoostAge * 3), (float)(faller.Y + faller.Rotation + 14), 33);
+			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[faller.BoostAge] * 48, 48, 48, 0, faller.X + faller.Scale - 24 + faller.BoostAge * 3, faller.Y + faller.Rotation + 14, 33);
 		}
 	}
 
@@ -269,11 +269,11 @@ public class BattleScene
 			{
 				frameX = GameScreen3.ElementCount * 2;
 			}
-			g.DrawHolderScaled(FrameRenderer.FillSprite11, frameX, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, (float)(startX + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2), (float)(BattleScene.BarY - GameScreen3.ElementCount / 2), 0);
+			g.DrawHolderScaled(FrameRenderer.FillSprite11, frameX, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, startX + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2, BattleScene.BarY - GameScreen3.ElementCount / 2, 0);
 			g.DrawSpriteScaled(GamePacketHandler.MapChunks[i], startX + i * GameScreen3.ElementCount, BattleScene.BarY, 3);
 			if (index <= Actor.LastSkillIndex)
 			{
-				g.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, (float)(startX + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2), (float)(BattleScene.BarY - GameScreen3.ElementCount / 2), 0);
+				g.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, startX + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2, BattleScene.BarY - GameScreen3.ElementCount / 2, 0);
 			}
 		}
 	}
@@ -421,25 +421,25 @@ public class BattleScene
 		int tile = 0;
 		for (int j = 0; j < columns; j++)
 		{
-			g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, (float)(left + j * 48), (float)(top - j * 10 - 6), 0);
+			g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, left + j * 48, top - j * 10 - 6, 0);
 			for (int k = 0; k <= (InputRouter.ScaledHeight - top + j * 10 + 6) / 24; k++)
 			{
 				tile++;
-				g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, (float)(left + j * 48), (float)(top - j * 10 - 6 + (k + 1) * 24), 0);
+				g.DrawHolderScaled(BattleScene.Sprites[5], tile % 3 * 24, 0, 48, 24, 0, left + j * 48, top - j * 10 - 6 + (k + 1) * 24, 0);
 			}
 			tile++;
 		}
 		for (int l = 0; l < BattleScene.SideMarkers.CountNullSafe(); l++)
 		{
 			SpriteObject marker = (SpriteObject)BattleScene.SideMarkers.LookupAt(l);
-			g.DrawHolderScaled(BattleScene.Sprites[0], 0, marker.Phase * 24, 24, 24, 0, (float)(left + marker.X), (float)(top + marker.Y - 24), 0);
+			g.DrawHolderScaled(BattleScene.Sprites[0], 0, marker.Phase * 24, 24, 24, 0, left + marker.X, top + marker.Y - 24, 0);
 		}
 		for (int m = 0; m < BattleScene.GroundObjects.CountNullSafe(); m++)
 		{
 			SpriteObject ground = (SpriteObject)BattleScene.GroundObjects.LookupAt(m);
 			if (ground.IsBoosted)
 			{
-				g.DrawHolderScaled(BattleScene.Sprites[1], 0, ground.Phase * 24, 24, 24, 0, (float)(ground.Scale + ground.X + ground.Alpha), (float)(ground.Rotation + ground.Y + ground.Tint), 0);
+				g.DrawHolderScaled(BattleScene.Sprites[1], 0, ground.Phase * 24, 24, 24, 0, ground.Scale + ground.X + ground.Alpha, ground.Rotation + ground.Y + ground.Tint, 0);
 			}
 		}
 		for (int n = 0; n < BattleScene.FallingObjects.CountNullSafe(); n++)
@@ -455,7 +455,7 @@ public class BattleScene
 		for (int e = 0; e < BattleScene.EffectObjects.CountNullSafe(); e++)
 		{
 			SpriteObject effect = (SpriteObject)BattleScene.EffectObjects.LookupAt(e);
-			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[effect.BoostAge] * 48, 48, 48, 0, (float)(effect.X + effect.Scale), (float)(effect.Y + effect.Rotation - 3), 33);
+			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[effect.BoostAge] * 48, 48, 48, 0, effect.X + effect.Scale, effect.Y + effect.Rotation - 3, 33);
 		}
 		GameScreen.Player.Render2(g);
 		for (int f = 0; f < BattleScene.FallingObjects.CountNullSafe(); f++)
@@ -469,7 +469,7 @@ public class BattleScene
 		for (int d = 0; d < BattleScene.DeadEffects.CountNullSafe(); d++)
 		{
 			SpriteObject dead = (SpriteObject)BattleScene.DeadEffects.LookupAt(d);
-			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[dead.BoostAge] * 48, 48, 48, 0, (float)dead.X, (float)dead.Y, 33);
+			g.DrawHolderScaled(BattleScene.Sprites[6], 0, BattleScene.FrameCycle[dead.BoostAge] * 48, 48, 48, 0, dead.X, dead.Y, 33);
 		}
 		if (GamePacketHandler.MapChunks != null)
 		{

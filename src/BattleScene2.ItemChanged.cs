@@ -62,7 +62,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameItem item = (GameItem)TileList.LookupAt(i);
 				if (item.Kind == 1 && item.ItemId2 == ItemId) {
 					// The slot gets a new item with kind 2 and count 1, not the list entry itself.
-					GameItem copy = new GameItem((sbyte)2, item.ItemId2, item.ImageId, (short)1, item.Level, item.Enhancement);
+					GameItem copy = new GameItem(2, item.ItemId2, item.ImageId, 1, item.Level, item.Enhancement);
 					AutoUpgradePanel.ItemSlots[0] = copy;
 				}
 			}
@@ -127,7 +127,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 2) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, 1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				if (SelectedItem.Kind != 4) {
@@ -147,7 +147,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 19) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, 1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				if (SelectedItem.Kind != 4) {
@@ -166,7 +166,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			if (Mode == 15) {
 				if (SelectedItem.Kind == 3) {
-					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, 1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 					return;
 				}
 				// Mode 15 accepts any item of kind -8 as the pending target, with no id filter.
@@ -182,7 +182,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			// Modes 2, 4 and 15 have already returned above, so only mode 3 reaches the slot 1
 			// clear below.
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 1, SelectedItem.ItemId2, SelectedItem.Kind, (short)index);
 			if (Mode != 2 && Mode != 3 && Mode != 4 && Mode != 15 || AutoUpgradePanel.ItemSlots[1] == null) {
 				return;
 			}
@@ -204,7 +204,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotEmptyMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)4, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 4, 0, 0, 0);
 			return;
 		case 3:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -219,21 +219,21 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			// sent with op 7 only in mode 19. In other modes that case sends nothing.
 			if (PendingTarget != null) {
 				if (PendingTarget.ItemId2 == 339) {
-					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)33, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, 33, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 					return;
 				}
 				if (PendingTarget.ItemId2 == 323) {
-					GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)34, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+					GameActionSender.GetInstance().SendSixFieldsE(Mode, 34, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 					return;
 				}
 				if (Mode != 19) {
 					return;
 				}
 				RuntimeUtils.LogEntry(" potionBua id = " + PendingTarget.ItemId2.ToString());
-				GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1, PendingTarget.ItemId2);
+				GameActionSender.GetInstance().SendSixFieldsE(Mode, 7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1, PendingTarget.ItemId2);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 7, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 			return;
 		case 4:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -243,7 +243,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1] = null;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)6, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, (short)1);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 6, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, 1);
 			return;
 		case 5:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -253,7 +253,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1] = null;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)5, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 5, AutoUpgradePanel.ItemSlots[0].ItemId2, AutoUpgradePanel.ItemSlots[0].Kind, AutoUpgradePanel.ItemSlots[0].Stars);
 			return;
 		case 6:
 			{
@@ -312,7 +312,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)20, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 20, 0, 0, 0);
 			return;
 		case 14:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -323,34 +323,34 @@ public partial class BattleScene2 : AutoUpgradePanel {
 				GameClient.ShowMessage(Strings.SecondSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)22, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 22, 0, 0, 0);
 			return;
 		case 15:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
 				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)24, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 24, 0, 0, 0);
 			return;
 		case 16:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
 				GameClient.ShowMessage(Strings.FirstSlotMissingMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 26, 0, 0, 0);
 			return;
 		case 17:
 			if (SelectedItem == null) {
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)index, SelectedItem.ItemId2, SelectedItem.Kind, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)index, SelectedItem.ItemId2, SelectedItem.Kind, 0);
 			return;
 		case 18:
 			if (AutoUpgradePanel.ItemSlots[0] == null || AutoUpgradePanel.ItemSlots[1] == null) {
 				GameClient.ShowMessage(Strings.BothSlotsEmptyMessage);
 				return;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)26, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 26, 0, 0, 0);
 			return;
 		case 19:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -360,7 +360,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			if (AutoUpgradePanel.ItemSlots[1] != null) {
 				AutoUpgradePanel.ItemSlots[1].Enabled = true;
 			}
-			GameActionSender.GetInstance().SendSixFieldsE(Mode, (sbyte)31, (short)0, (sbyte)0, (short)0);
+			GameActionSender.GetInstance().SendSixFieldsE(Mode, 31, 0, 0, 0);
 			return;
 		case 20:
 			if (AutoUpgradePanel.ItemSlots[0] == null) {
@@ -387,7 +387,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 			}
 			GameActionSender.GetInstance().SendSbyteShortP(2, AutoUpgradePanel.ItemSlots[0].ItemId2);
 			AudioManager.PlayEffectSlotShifted(26, AudioManager.MusicVolume);
-			QueueDrawCommand((short)53, 0, Waypoints[0][0] + CellSize / 2, Waypoints[0][1] + CellSize / 2, Waypoints[0][0] + CellSize / 2, Waypoints[0][1] + CellSize / 2);
+			QueueDrawCommand(53, 0, Waypoints[0][0] + CellSize / 2, Waypoints[0][1] + CellSize / 2, Waypoints[0][0] + CellSize / 2, Waypoints[0][1] + CellSize / 2);
 			return;
 		case 23:
 			if (AutoUpgradePanel.ItemSlots[0] == null || Mode != 21) {

@@ -91,7 +91,7 @@ public partial class BattleScene2 : AutoUpgradePanel
                 {
                     shift = CellSize / divisor;
                 }
-                this.QueueDrawCommand((short)19, 1, this.Waypoints[1][1] + CellSize / 8 + shift, this.Waypoints[0][0] + CellSize / 7 + shift, this.Waypoints[0][1] + CellSize / 2 + shift, this.Waypoints[1][0] + CellSize / 7 + shift);
+                this.QueueDrawCommand(19, 1, this.Waypoints[1][1] + CellSize / 8 + shift, this.Waypoints[0][0] + CellSize / 7 + shift, this.Waypoints[0][1] + CellSize / 2 + shift, this.Waypoints[1][0] + CellSize / 7 + shift);
                 this.Phase = 6;
                 // Resetting NextActionFrame to 0 makes the start step run again the next time
                 // Phase returns to 1.
@@ -128,7 +128,7 @@ public partial class BattleScene2 : AutoUpgradePanel
                         {
                             // The slot gets a new GameItem built from the entry's id, image, level
                             // and enhancement, not the list's own object.
-                            GameItem copy = new GameItem((sbyte)8, item.ItemId2, item.ImageId, (short)1, item.Level, item.Enhancement);
+                            GameItem copy = new GameItem(8, item.ItemId2, item.ImageId, 1, item.Level, item.Enhancement);
                             AutoUpgradePanel.ItemSlots[1] = copy;
                         }
                     }
@@ -393,7 +393,7 @@ public partial class BattleScene2 : AutoUpgradePanel
             }
             if (this.SelectedItem != null)
             {
-                GameActionSender.GetInstance().SendSixFieldsE(this.Mode, (sbyte)0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
+                GameActionSender.GetInstance().SendSixFieldsE(this.Mode, 0, this.SelectedItem.ItemId2, this.SelectedItem.Kind, (short)amount);
             }
         }
     }

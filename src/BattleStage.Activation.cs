@@ -16,13 +16,13 @@ public partial class BattleStage : ActorBase2 {
 				}
 			}
 			if (Ticks == 4) {
-				GameScreen.FireAimedShot((short)138, 0, Target2.PositionX, Target2.PositionY, Mode, Target2);
+				GameScreen.FireAimedShot(138, 0, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 3) {
-				GameScreen.FireAimedShot((short)38, 2, Target2.PositionX, Target2.PositionY, Mode, Target2);
+				GameScreen.FireAimedShot(38, 2, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 2) {
-				GameScreen.FireAimedShot((short)38, 1, Target2.PositionX, Target2.PositionY, Mode, Target2);
+				GameScreen.FireAimedShot(38, 1, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 1) {
-				GameScreen.FireAimedShot((short)38, 3, Target2.PositionX, Target2.PositionY, Mode, Target2);
+				GameScreen.FireAimedShot(38, 3, Target2.PositionX, Target2.PositionY, Mode, Target2);
 			} else if (Ticks == 6 || Ticks == 10 || Ticks == 14 || Ticks == 18) {
 				Target2.PositionX = Target2.PositionX + Score * 18;
 				ApplyTargetState(2, Target2);
@@ -32,21 +32,21 @@ public partial class BattleStage : ActorBase2 {
 			if (Ticks > 4 && Ticks % 5 == 0 && Target2 != null) {
 				SetRandomFlag(5, 5, 10, true);
 				ApplyTargetState(2, Target2);
-				sbyte variant = (sbyte)1;
+				sbyte variant = 1;
 				if (TrigLookup.RandomWithSign(2) == 0) {
-					variant = (sbyte)3;
+					variant = 3;
 				}
-				GameScreen.FireAimedShot((short)38, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
-				variant = (sbyte)3;
+				GameScreen.FireAimedShot(38, variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+				variant = 3;
 				if (TrigLookup.RandomWithSign(2) == 0) {
-					variant = (sbyte)8;
+					variant = 8;
 				}
-				GameScreen.FireAimedShot((short)108, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
+				GameScreen.FireAimedShot(108, variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 			}
 			if (Ticks > 4 && Ticks % 3 == 0 && Target2 != null) {
-				short effectId = (short)38;
+				short effectId = 38;
 				if (TrigLookup.RandomWithSign(2) == 0) {
-					effectId = (short)138;
+					effectId = 138;
 				}
 				GameScreen.FireAimedShot(effectId, 2, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - TrigLookup.RandomWithSign(0, Target2.Size / 4 * 3), Mode, Leader);
 			}
@@ -147,25 +147,25 @@ public partial class BattleStage : ActorBase2 {
 						if (hit != null) {
 							Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
 							if (victim != null) {
-								GameScreen.FireAimedShot((short)63, 0, victim.PositionX + 10, victim.PositionY, Mode, victim);
-								GameScreen.FireAimedShot((short)98, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
-								GameScreen.FireAimedShot((short)110, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
-								GameScreen.FireAimedShot((short)108, 5, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+								GameScreen.FireAimedShot(63, 0, victim.PositionX + 10, victim.PositionY, Mode, victim);
+								GameScreen.FireAimedShot(98, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
+								GameScreen.FireAimedShot(110, 0, victim.PositionX, victim.PositionY + 5, Mode, victim);
+								GameScreen.FireAimedShot(108, 5, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
 								ApplyTargetState(1, victim);
 							}
 						}
 					}
 				} else {
-					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
-					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX - 10, Target2.PositionY, Mode, Leader);
-					GameScreen.FireAimedShot((short)63, 0, Target2.PositionX + 10, Target2.PositionY, Mode, Leader);
-					GameScreen.FireAimedShot((short)98, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)59, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)110, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
-					GameScreen.FireAimedShot((short)108, 5, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+					GameScreen.FireAimedShot(63, 0, Target2.PositionX, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot(63, 0, Target2.PositionX - 10, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot(63, 0, Target2.PositionX + 10, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot(98, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot(59, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot(110, 0, Target2.PositionX, Target2.PositionY + 5, Mode, Leader);
+					GameScreen.FireAimedShot(108, 5, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 				}
 				if (Priority == 235 && !GameClient.IsLowGraphics) {
-					GameScreen.FireAimedShot((short)54, 10, Target2.PositionX, Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot(54, 10, Target2.PositionX, Target2.PositionY, Mode, Leader);
 				}
 			}
 			// This hit sits outside the IsDead(2) check, so it runs at tick 15 every time.
@@ -207,7 +207,7 @@ public partial class BattleStage : ActorBase2 {
 				// A shot that has run its Stage steps leaves an impact at TargetX/TargetY and is
 				// removed. The i-- keeps the next item from being skipped.
 				Bullets.UnlinkItem(shot);
-				GameScreen.FireAimedShot((short)1, 0, shot.TargetX, shot.TargetY, Mode, Leader);
+				GameScreen.FireAimedShot(1, 0, shot.TargetX, shot.TargetY, Mode, Leader);
 				i--;
 			}
 		}
@@ -229,8 +229,8 @@ public partial class BattleStage : ActorBase2 {
 			newShot = ComputeFractionK(dx, dy, newShot);
 			newShot.Phase = LookupSpriteIndexB(angle);
 			Bullets.PushBack(newShot);
-			GameScreen.FireAimedShot((short)3, 0, X, Y, Mode, Leader);
-			GameScreen.FireAimedShot((short)93, 2, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(3, 0, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(93, 2, X, Y, Mode, Leader);
 		}
 		// The reset waits for the bullet list to empty so shots still in flight can land their
 		// impact.
@@ -277,7 +277,7 @@ public partial class BattleStage : ActorBase2 {
 		}
 		// The cast to object forces a reference comparison, so the pause is set only when Target
 		// is that same instance.
-		if ((object)Target == (object)GameScreen.Player) {
+		if (Target == GameScreen.Player) {
 			Actor.IsPaused = true;
 		}
 		SpawnTicks = RuntimeUtils.UnixTimeMilliseconds();
@@ -387,7 +387,7 @@ public partial class BattleStage : ActorBase2 {
 			// Testing for equality makes the impact and hit fire exactly once. The shot then
 			// lingers six more steps before removal.
 			if (shot.StepCount == shot.Stage) {
-				GameScreen.FireAimedShot((short)1, 0, shot.PosX + TrigLookup.RandomPositiveNonZeroB(10), shot.PosY + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+				GameScreen.FireAimedShot(1, 0, shot.PosX + TrigLookup.RandomPositiveNonZeroB(10), shot.PosY + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
 				ApplyTargetState(1, shot.Behavior);
 			}
 			if (shot.StepCount >= shot.Stage + 6) {

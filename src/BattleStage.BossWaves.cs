@@ -89,26 +89,26 @@ public partial class BattleStage: ActorBase2{  //Boss
 
                         if(Priority == 190 || Priority == 222 || Priority == 312){
                             flagLevel = 8;
-                            GameScreen.FireAimedShot((short)108, 3, this.ClipLeft, this.ClipTop, Mode, Leader);
+                            GameScreen.FireAimedShot(108, 3, this.ClipLeft, this.ClipTop, Mode, Leader);
                         }
                         
-                        GameScreen.FireAimedShot((short)54, flagLevel, this.ClipLeft, this.ClipTop, Mode, Leader);
+                        GameScreen.FireAimedShot(54, flagLevel, this.ClipLeft, this.ClipTop, Mode, Leader);
                     
                     }
                     else if(!GameClient.IsLowGraphics){
                         if(Priority == 222){
-                            GameScreen.FireAimedShot((short)139, 0, this.ClipLeft, this.ClipTop, Mode, Leader);
+                            GameScreen.FireAimedShot(139, 0, this.ClipLeft, this.ClipTop, Mode, Leader);
                         }
                         if(Priority == 312){
-                            GameScreen.FireAimedShot((short)139, 1, this.Target2.PositionX, this.Target2.PositionY, Mode, Leader);
+                            GameScreen.FireAimedShot(139, 1, this.Target2.PositionX, this.Target2.PositionY, Mode, Leader);
                         }
                     }
 
-                    GameScreen.FireAimedShot((short)42, 0, this.ClipLeft, this.ClipTop, Mode, Leader);
+                    GameScreen.FireAimedShot(42, 0, this.ClipLeft, this.ClipTop, Mode, Leader);
                                     
-                    GameScreen.FireAimedShot((short)6, hitLevel, this.ClipLeft, this.ClipTop, Mode, Leader);
+                    GameScreen.FireAimedShot(6, hitLevel, this.ClipLeft, this.ClipTop, Mode, Leader);
                     
-                    GameScreen.FireAimedShot((short)108, 8, this.ClipLeft, this.ClipTop, Mode, Leader);
+                    GameScreen.FireAimedShot(108, 8, this.ClipLeft, this.ClipTop, Mode, Leader);
                     Bullets.UnlinkItem(bullet);
                     i--;
                 }
@@ -127,8 +127,8 @@ public partial class BattleStage: ActorBase2{  //Boss
         this.Sprite = new TileSheet(310,73,59); //cannon
         this.Shadow = new TileSheet(311,149,179);  //submarine1,2
 
-        GameScreen.FireAimedShot((short)30, 0, this.X + 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
-        GameScreen.FireAimedShot((short)30, 0, this.X - 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
+        GameScreen.FireAimedShot(30, 0, this.X + 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
+        GameScreen.FireAimedShot(30, 0, this.X - 10, this.Target.PositionY-this.Target.Size/2, 400, this.Mode,Leader);
 
         // The fight runs 20 ticks longer when the target is the player.
         StepLimit = 50;
@@ -221,13 +221,13 @@ public partial class BattleStage: ActorBase2{  //Boss
                 
                 PlaySound(15);
 
-                GameScreen.FireAimedShot((short)18, 0, net.PosX, net.PosY, Mode,Leader);
-                GameScreen.FireAimedShot((short)108, 4, net.PosX, net.PosY, Mode,Leader);
+                GameScreen.FireAimedShot(18, 0, net.PosX, net.PosY, Mode,Leader);
+                GameScreen.FireAimedShot(108, 4, net.PosX, net.PosY, Mode,Leader);
 
-                GameScreen.FireAimedShot((short)54, 3, this.ClipLeft, this.ClipTop, Mode,Leader);
+                GameScreen.FireAimedShot(54, 3, this.ClipLeft, this.ClipTop, Mode,Leader);
                 
                 if(Priority == 232){
-                	GameScreen.FireAimedShot((short)146, 0, this.ClipLeft, this.ClipTop, Mode,Leader);
+                	GameScreen.FireAimedShot(146, 0, this.ClipLeft, this.ClipTop, Mode,Leader);
                 }
 
                 Bullets.UnlinkItem(net);
@@ -302,7 +302,7 @@ public partial class BattleStage: ActorBase2{  //Boss
         // anchorX keeps the start x. The shot below is placed from it before X is pulled back
         // behind.
         this.anchorX = X; //boss start x
-        GameScreen.FireAimedShot((short)30, 0, X + Score*20, Target.PositionY-Target.Size/2, 400, Mode,Leader);
+        GameScreen.FireAimedShot(30, 0, X + Score*20, Target.PositionY-Target.Size/2, 400, Mode,Leader);
         
         X = anchorX - Score*24; // hide behind
         
@@ -336,7 +336,7 @@ public partial class BattleStage: ActorBase2{  //Boss
           else{Path = new int[]{1,0,1,0,1,0,0,1, 2,2,3,3,4,4,4,4,4,4,4,4};} // graphic comes in 8-th tick
           
           if(Priority == 242){
-          GameScreen.FireAimedShot((short)147, Friction, X + Score*120, Target.PositionY-Target.Size/2, 400, Mode,Leader);//indicator 
+          GameScreen.FireAimedShot(147, Friction, X + Score*120, Target.PositionY-Target.Size/2, 400, Mode,Leader);//indicator 
          }
     }
     
@@ -378,7 +378,7 @@ public partial class BattleStage: ActorBase2{  //Boss
             		  messageLevel = 11;
             	  }
               }
-              GameScreen.FireAimedShot((short)54, messageLevel, Target.PositionX,Target.PositionY-Target.Size/2,Mode,Leader);
+              GameScreen.FireAimedShot(54, messageLevel, Target.PositionX,Target.PositionY-Target.Size/2,Mode,Leader);
           }
       }
       
@@ -390,9 +390,9 @@ public partial class BattleStage: ActorBase2{  //Boss
             if(point != null){
                 Actor3 hero = Actor3.Find(point.Identifier, point.Level);
                 if(hero != null){
-                    GameScreen.FireAimedShot((short)63, 0, Target2.PositionX,Target2.PositionY,Mode,Leader);
-                    GameScreen.FireAimedShot((short)99, 0, hero.PositionX, hero.PositionY,Mode,Leader);
-                    GameScreen.FireAimedShot((short)59, 0, hero.PositionX, hero.PositionY,Mode,Leader);
+                    GameScreen.FireAimedShot(63, 0, Target2.PositionX,Target2.PositionY,Mode,Leader);
+                    GameScreen.FireAimedShot(99, 0, hero.PositionX, hero.PositionY,Mode,Leader);
+                    GameScreen.FireAimedShot(59, 0, hero.PositionX, hero.PositionY,Mode,Leader);
                     this.ApplyTargetState(1,hero);
                 }
             }
@@ -459,7 +459,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 offsetX = -20;
             }
             
-            GameScreen.FireAimedShot((short)0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
+            GameScreen.FireAimedShot(0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
             if(SoundEnabled){
                 AudioManager.PlayEffectSlotShifted(3,AudioManager.MusicVolume);
             }
@@ -475,15 +475,15 @@ public partial class BattleStage: ActorBase2{  //Boss
             }
             
             if(!this.IsDead(2)){  //Submarine
-                GameScreen.FireAimedShot((short)8, 0, Target2.PositionX,Target2.PositionY - Target2.Size/2,Mode,Leader);
+                GameScreen.FireAimedShot(8, 0, Target2.PositionX,Target2.PositionY - Target2.Size/2,Mode,Leader);
                 
                 int effectLevel = 3;
                 
-                GameScreen.FireAimedShot((short)108, effectLevel, Target2.PositionX, Target2.PositionY - Target2.Size/2, Mode,Leader);
+                GameScreen.FireAimedShot(108, effectLevel, Target2.PositionX, Target2.PositionY - Target2.Size/2, Mode,Leader);
             }
 
             if(!this.IsDead(1)){
-                GameScreen.FireAimedShot((short)0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
+                GameScreen.FireAimedShot(0, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
 
                 // The second effect sits at half the offset used for the first.
                 offsetX = 10;
@@ -493,7 +493,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 
                 int effectLevel = 4;
                 
-                GameScreen.FireAimedShot((short)119, effectLevel, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
+                GameScreen.FireAimedShot(119, effectLevel, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
             }
             
             if(SoundEnabled){
@@ -509,7 +509,7 @@ public partial class BattleStage: ActorBase2{  //Boss
                 offsetX = -10;
             }
             
-            GameScreen.FireAimedShot((short)173, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
+            GameScreen.FireAimedShot(173, 1, Target.PositionX + offsetX, Target.PositionY - Target.Size/2 + 2, Mode,Leader);
         }
 
         // Before tick 12 nothing moves, and trails and effects are not aged.
@@ -538,7 +538,7 @@ public partial class BattleStage: ActorBase2{  //Boss
             }
             
             if(!this.IsDead(1)){
-                GameScreen.FireAimedShot((short)109, 0, Target.PositionX, Target.PositionY+5,Mode,Leader);
+                GameScreen.FireAimedShot(109, 0, Target.PositionX, Target.PositionY+5,Mode,Leader);
             }
             
             

@@ -59,7 +59,7 @@ public partial class BattleStage : ActorBase2 {
 	}
 
 	private void ConfigureUnit() {
-		Mode = (sbyte)Target.WakeType;
+		Mode = Target.WakeType;
 		if (Priority == 185 || Priority == 217) {
 			Sprite = new TileSheet(280, 50, 74, 2);
 		} else {
@@ -143,8 +143,8 @@ public partial class BattleStage : ActorBase2 {
 				if (SoundEnabled) {
 					AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
 				}
-				GameScreen.FireAimedShot((short)41, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot(41, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
 			}
 			OnReset();
 		}
@@ -173,7 +173,7 @@ public partial class BattleStage : ActorBase2 {
 			AudioManager.PlayEffectSlotShifted(18, AudioManager.MusicVolume);
 		}
 		Overlay = new TileSheet(27, 24, 24);
-		GameScreen.FireAimedShot((short)30, 0, X, Target.PositionY - Target.Height / 2, 500, Mode, Leader);
+		GameScreen.FireAimedShot(30, 0, X, Target.PositionY - Target.Height / 2, 500, Mode, Leader);
 		Shapes = new TileSheet[3];
 		Shapes[0] = new TileSheet(25, 80, 40, 60, 30);
 		Shapes[1] = new TileSheet(24, 15, 60);
@@ -185,7 +185,7 @@ public partial class BattleStage : ActorBase2 {
 			PlaySound(14);
 			int shotX = X;
 			shotX = ((Mode == 0) ? (shotX - 15) : (shotX + 15));
-			GameScreen.FireAimedShot((short)89, 0, shotX, Y + 20, Mode, Leader);
+			GameScreen.FireAimedShot(89, 0, shotX, Y + 20, Mode, Leader);
 		}
 		// DeltaY is forced to 6 on every tick from 7 onward.
 		if (Ticks >= 7) {
@@ -199,8 +199,8 @@ public partial class BattleStage : ActorBase2 {
 				if (point != null) {
 					Actor3 hit = Actor3.Find(point.Identifier, point.Level);
 					if (hit != null) {
-						GameScreen.FireAimedShot((short)52, 0, hit.PositionX, hit.PositionY + 10, Mode, Leader);
-						GameScreen.FireAimedShot((short)8, 0, hit.PositionX, hit.PositionY - hit.Height / 2, Mode, Leader);
+						GameScreen.FireAimedShot(52, 0, hit.PositionX, hit.PositionY + 10, Mode, Leader);
+						GameScreen.FireAimedShot(8, 0, hit.PositionX, hit.PositionY - hit.Height / 2, Mode, Leader);
 					}
 				}
 			}
@@ -239,8 +239,8 @@ public partial class BattleStage : ActorBase2 {
 				if (SoundEnabled) {
 					AudioManager.PlayEffectSlotShifted(19, AudioManager.MusicVolume);
 				}
-				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)93, 1, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
+				GameScreen.FireAimedShot(93, 1, Target2.PositionX, Target2.PositionY - Target2.Height / 2, Mode, Leader);
 			}
 			OnReset();
 		}
@@ -317,11 +317,11 @@ public partial class BattleStage : ActorBase2 {
 			// extra shot.
 			if (current.StepCount >= current.Stage) {
 				if (Priority == 49) {
-					GameScreen.FireAimedShot((short)1, 0, current.PosX, current.PosY, Mode, Leader);
+					GameScreen.FireAimedShot(1, 0, current.PosX, current.PosY, Mode, Leader);
 				} else if (Priority == 50) {
-					GameScreen.FireAimedShot((short)35, 0, current.PosX, current.PosY, Mode, Leader);
+					GameScreen.FireAimedShot(35, 0, current.PosX, current.PosY, Mode, Leader);
 				}
-				GameScreen.FireAimedShot((short)93, 2, current.PosX, current.PosY, Mode, Leader);
+				GameScreen.FireAimedShot(93, 2, current.PosX, current.PosY, Mode, Leader);
 				Bullets.UnlinkItem(current);
 				index--;
 			}
@@ -330,7 +330,7 @@ public partial class BattleStage : ActorBase2 {
 
 	public void UpdateDeathEffects() {
 		if (Ticks == 3) {
-			GameScreen.FireAimedShot((short)3, 0, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(3, 0, X, Y, Mode, Leader);
 		}
 		int spread = 12;
 		if (Ticks == 0 || Ticks == 3) {
@@ -341,12 +341,12 @@ public partial class BattleStage : ActorBase2 {
 		// Two ticks before the end, and then on every tick from StepLimit until the reset, bursts
 		// land near ClipLeft and ClipTop at random offsets bounded by spread.
 		if (Ticks == StepLimit - 2) {
-			GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
-			GameScreen.FireAimedShot((short)93, 1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+			GameScreen.FireAimedShot(93, 1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
 		}
 		if (Ticks >= StepLimit) {
-			GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
-			GameScreen.FireAimedShot((short)93, 1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
+			GameScreen.FireAimedShot(93, 1, ClipLeft + TrigLookup.RandomPositiveNonZeroB(spread), ClipTop + TrigLookup.RandomPositiveNonZeroB(spread), Mode, Leader);
 			OnReset();
 		}
 	}

@@ -515,7 +515,7 @@ public partial class BattleStage : ActorBase2 {
                         // Frames are stacked vertically, and the source rectangle starts
                         // FrameHeight - height into frame StepCount % FrameCount. Only the bottom
                         // part of the frame is shown, and it grows upward as height increases.
-                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, agent.PosX, agent.PosY, 33);
                     }
                 }
                 break;
@@ -527,7 +527,7 @@ public partial class BattleStage : ActorBase2 {
                         height = Sprite.FrameHeight;
                     }
                     if (Sprite.GetImage() != null) {
-                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, agent.PosX, agent.PosY, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -553,7 +553,7 @@ public partial class BattleStage : ActorBase2 {
                         height = Sprite.FrameHeight;
                     }
                     if (Sprite.GetImage() != null) {
-                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, (float)X, (float)Y, 33);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, Sprite.FrameHeight - height + agent.StepCount % Sprite.FrameCount * Sprite.FrameHeight, Sprite.FrameWidth, height, 0, X, Y, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -1308,7 +1308,7 @@ public partial class BattleStage : ActorBase2 {
                         if (piece.Phase == 0) {
                             Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
                         } else if (piece.Phase == 1 && Sprite.GetImage() != null) {
-                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, piece.X, piece.Y, 33);
                         }
                     }
                 }
@@ -1410,7 +1410,7 @@ public partial class BattleStage : ActorBase2 {
                     if (Priority == 13) {
                         Icon.DrawTile(0, agent.PosX, agent.PosY, Mode, 3, canvas);
                     } else if (Icon.GetImage() != null) {
-                        canvas.DrawHolderScaled(Icon.GetImage(), 0, 0, Icon.FrameWidth, 62, 0, (float)agent.PosX, (float)agent.PosY, 33);
+                        canvas.DrawHolderScaled(Icon.GetImage(), 0, 0, Icon.FrameWidth, 62, 0, agent.PosX, agent.PosY, 33);
                     }
                 }
                 for (int i = 0; i < Effects.Count(); i++) {
@@ -1595,7 +1595,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // The Glyph is drawn at full height on tick 4 and at half height on tick 5.
                 if (Ticks >= 4 && Ticks <= 5) {
-                    canvas.DrawHolderScaled(Glyph.GetImage(), 0, 0, Glyph.FrameWidth, Glyph.FrameHeight / (Ticks - 3), 0, (float)anchorX, (float)anchorY, 33);
+                    canvas.DrawHolderScaled(Glyph.GetImage(), 0, 0, Glyph.FrameWidth, Glyph.FrameHeight / (Ticks - 3), 0, anchorX, anchorY, 33);
                 }
                 if (Ticks > 4) {
                     // In the last ticks before StepLimit the Icon counts down. With StepLimit 20,
@@ -1695,7 +1695,7 @@ public partial class BattleStage : ActorBase2 {
                     // StepCount % 5 is 2 are skipped, so the agent flickers.
                     if (agent.StepCount >= agent.Stage) {
                         if (Sprite.GetImage() != null && agent.StepCount % 5 != 2 && agent.StepCount < agent.Stage + 8) {
-                            canvas.DrawHolderScaled(Sprite.GetImage(), agent.Energy * Sprite.FrameWidth, agent.Phase * Sprite.FrameHeight, Sprite.FrameWidth, agent.ArriveRadius, mirror, (float)agent.PosX, (float)agent.PosY, 33);
+                            canvas.DrawHolderScaled(Sprite.GetImage(), agent.Energy * Sprite.FrameWidth, agent.Phase * Sprite.FrameHeight, Sprite.FrameWidth, agent.ArriveRadius, mirror, agent.PosX, agent.PosY, 33);
                         }
                     } else if (agent.StepCount % 5 != 2) {
                         Sprite.DrawTile(agent.Energy * Sprite.Columns + agent.Phase, agent.PosX, agent.PosY, mirror, 3, canvas);
@@ -1887,7 +1887,7 @@ public partial class BattleStage : ActorBase2 {
                 if (Sprite.GetImage() == null) {
                     break;
                 }
-                canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, beamWidth, 27, Mode, (float)(X - beamShift), (float)(Y - 13), 0);
+                canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, beamWidth, 27, Mode, X - beamShift, Y - 13, 0);
                 break;
             case 198:
                 // Ticks 0-7 show frames 0 and 1 for four ticks each.
@@ -2099,13 +2099,13 @@ public partial class BattleStage : ActorBase2 {
                         Sprite.DrawTile(0, piece.X, piece.Y, 0, 3, canvas);
                     } else if (piece.Phase == 1) {
                         if (Sprite.GetImage() != null) {
-                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, piece.X, piece.Y, 33);
                         }
                     } else if (piece.Phase == 2 || piece.Phase == 3) {
                         if (Sprite.GetImage() != null) {
                             // Phases 2 and 3 read rows 1 and 2 of the vertical strip, cropped the
                             // same way as Phase 1.
-                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, (piece.Phase - 1) * Sprite.FrameHeight, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, (float)piece.X, (float)piece.Y, 33);
+                            canvas.DrawHolderScaled(Sprite.GetImage(), 0, (piece.Phase - 1) * Sprite.FrameHeight, Sprite.FrameWidth, Sprite.FrameHeight - piece.Size, 0, piece.X, piece.Y, 33);
                         }
                     }
                 }
@@ -2117,7 +2117,7 @@ public partial class BattleStage : ActorBase2 {
                         // The strip widens by a quarter frame per tick. With FrameWidth 64, ticks
                         // 5, 6 and 7 show 16, 32 and 48 px. FrameWidth / 4 is taken first, so a
                         // FrameWidth of 50 gives 12, 24 and 36.
-                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth / 4 * (Ticks - 4), Sprite.FrameHeight, Mode, (float)X, (float)Y, 3);
+                        canvas.DrawHolderScaled(Sprite.GetImage(), 0, 0, Sprite.FrameWidth / 4 * (Ticks - 4), Sprite.FrameHeight, Mode, X, Y, 3);
                     }
                     if (!IsDead(1)) {
                         Icon.DrawTile(0, X - Score * 10, Target.PositionY - Target.Size + 10, Mode, 3, canvas);

@@ -29,9 +29,9 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // Each axis gets an added offset from RandomPositiveNonZeroB(20), so the shot
                 // lands near the agent's target.
-                GameScreen.FireAimedShot((short)25, (int)shotType, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)108, 7, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)35, 0, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(25, shotType, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), this.Mode, this.Leader);
+                GameScreen.FireAimedShot(108, 7, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(35, 0, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
 
                 this.Bullets.UnlinkItem(agent);
                 // Stepping i back re-checks this index after the unlink, so the item that takes
@@ -71,7 +71,7 @@ public partial class BattleStage : ActorBase2 {
                 shot.Phase = 2;
             }
 
-            GameScreen.FireAimedShot((short)1, 0, this.Target.PositionX + this.Offsets[offsetIndex][0] + sideOffset, this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0] - 10, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.Target.PositionX + this.Offsets[offsetIndex][0] + sideOffset, this.Target.PositionY - this.Target.Height / 2 + this.Offsets[offsetIndex][0] - 10, this.Mode, this.Leader);
 
             this.Bullets.PushBack(shot);
         }
@@ -93,7 +93,7 @@ public partial class BattleStage : ActorBase2 {
         }
 
         this.StepLimit = 50;
-        GameScreen.FireAimedShot((short) 30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
     }
 
     public void Initialize8() {
@@ -114,8 +114,8 @@ public partial class BattleStage : ActorBase2 {
         this.Tolerance = 10;
         this.Direction = 2;
         this.Sprite = new TileSheet(418, 6);
-        GameScreen.FireAimedShot((short) 53, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
-        GameScreen.FireAimedShot((short) 30, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(53, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Height / 2 - 3, 300, this.Mode, this.Leader);
         if (this.SoundEnabled) {
             AudioManager.PlayEffectSlotShifted(24, AudioManager.MusicVolume);
         }
@@ -441,7 +441,7 @@ public partial class BattleStage : ActorBase2 {
                     this.SpawnIndex = 1;
                 }
 
-                GameScreen.FireSkillShot((short)-86, 0, actor.PositionX, actor.PositionY - actor.Height / 5, this.Target.Identifier, this.Target.Kind, (sbyte)this.Target.MoveState, this.Leader);
+                GameScreen.FireSkillShot(-86, 0, actor.PositionX, actor.PositionY - actor.Height / 5, this.Target.Identifier, this.Target.Kind, (sbyte)this.Target.MoveState, this.Leader);
                 // At most one actor is struck per tick.
                 break;
             }

@@ -114,7 +114,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 					if (actor != null)
 					{
-						GameScreen.FireSkillShot((short)24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.ObjectId, (sbyte)0, (Actor3)null);
+						GameScreen.FireSkillShot(24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.ObjectId, 0, null);
 					}
 				}
 			}
@@ -129,7 +129,7 @@ public partial class BattleStage : ActorBase2
 					Actor3 actor = Actor3.Find(point.Identifier, point.Level);
 					if (actor != null)
 					{
-						GameScreen.FireAimedShot((short)11, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Mode, Leader);
+						GameScreen.FireAimedShot(11, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Mode, Leader);
 						ApplyTargetState(0, actor);
 					}
 				}
@@ -178,9 +178,9 @@ public partial class BattleStage : ActorBase2
 		if (Ticks == 18)
 		{
 			SetRandomFlag(2, 6, 10, false);
-			GameScreen.FireAimedShot((short)65, 0, Target.PositionX, Target.PositionY + 22, Mode, Leader);
-			GameScreen.FireAimedShot((short)59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
-			GameScreen.FireAimedShot((short)59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
+			GameScreen.FireAimedShot(65, 0, Target.PositionX, Target.PositionY + 22, Mode, Leader);
+			GameScreen.FireAimedShot(59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
+			GameScreen.FireAimedShot(59, 0, Target.PositionX + TrigLookup.RandomPositiveNonZeroB(10), Target.PositionY, Mode, Leader);
 		}
 	}
 
@@ -223,7 +223,7 @@ public partial class BattleStage : ActorBase2
 		{
 			// The last argument is the time left before Index minus 200. For example, Index 1000
 			// and 300 elapsed give 500. The short cast truncates values outside its range.
-			GameScreen.FireAimedShot((short)30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (short)(Index - (GameClient.LastServerTime - Seed) - 200L), Mode, Leader);
+			GameScreen.FireAimedShot(30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (short)(Index - (GameClient.LastServerTime - Seed) - 200L), Mode, Leader);
 		}
 		// The reset is driven by server time since Seed, not by Ticks.
 		if (GameClient.LastServerTime - Seed >= Index)
@@ -248,7 +248,7 @@ public partial class BattleStage : ActorBase2
 		{
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)30, 0, Target.PositionX, Target.PositionY - Target.Size / 2, 200, Mode, Leader);
+				GameScreen.FireAimedShot(30, 0, Target.PositionX, Target.PositionY - Target.Size / 2, 200, Mode, Leader);
 			}
 		}
 		if (Ticks >= 1 && Ticks <= 4 && !IsDead(1))
@@ -279,8 +279,8 @@ public partial class BattleStage : ActorBase2
 			if (!IsDead(1))
 			{
 				// OffsetY is subtracted so the shots start from the lifted height.
-				GameScreen.FireAimedShot((short)16, 0, X, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
-				GameScreen.FireAimedShot((short)16, 1, X + dx, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
+				GameScreen.FireAimedShot(16, 0, X, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
+				GameScreen.FireAimedShot(16, 1, X + dx, Target.PositionY - Target.Size / 2 - 10 - Target.OffsetY, Mode, Leader);
 			}
 		}
 		if (!IsDead(3))
@@ -299,7 +299,7 @@ public partial class BattleStage : ActorBase2
 					dx = -18;
 				}
 				sbyte shotType = 2;
-				GameScreen.FireSkillShot((short)27, (int)shotType, Target.PositionX + dx, Target.PositionY - Target.OffsetY - Target.Size / 2, Target2.Identifier, Target2.ObjectId, facing, Leader);
+				GameScreen.FireSkillShot(27, shotType, Target.PositionX + dx, Target.PositionY - Target.OffsetY - Target.Size / 2, Target2.Identifier, Target2.ObjectId, facing, Leader);
 			}
 		}
 		// The finish waits until every bullet is gone, even after StepLimit is reached.
@@ -309,7 +309,7 @@ public partial class BattleStage : ActorBase2
 			{
 				Target.OffsetY = 0;
 			}
-			GameScreen.FireAimedShot((short)1, 0, ClipLeft, ClipTop, Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, ClipLeft, ClipTop, Mode, Leader);
 			OnReset();
 		}
 	}
@@ -321,7 +321,7 @@ public partial class BattleStage : ActorBase2
 			OnReset();
 			// The object casts force a reference comparison, bypassing any overloaded == on these
 			// types.
-			if ((object)Target == (object)GameScreen.Player)
+			if (Target == GameScreen.Player)
 			{
 				GameScreen.SetInputLocked(true);
 			}
@@ -330,7 +330,7 @@ public partial class BattleStage : ActorBase2
 		if (Ticks >= 12 && Ticks <= 20)
 		{
 			Target.IsStopped = true;
-			if ((object)Target == (object)GameScreen.Player)
+			if (Target == GameScreen.Player)
 			{
 				// Player movement stays off until tick 27 sets it back on.
 				Actor.CanMove = false;
@@ -361,7 +361,7 @@ public partial class BattleStage : ActorBase2
 			{
 				dx = -20;
 			}
-			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot(0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
@@ -378,9 +378,9 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
 			}
-			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot(0, 0, Target.PositionX + dx, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 			if (SoundEnabled)
 			{
 				AudioManager.PlayEffectSlotShifted(3, AudioManager.MusicVolume);
@@ -413,7 +413,7 @@ public partial class BattleStage : ActorBase2
 		}
 		else
 		{
-			if ((object)Target == (object)GameScreen.Player)
+			if (Target == GameScreen.Player)
 			{
 				Actor.CanMove = true;
 			}
@@ -524,8 +524,8 @@ public partial class BattleStage : ActorBase2
 		Sprite = new TileSheet(-97, 57, -52);
 		int dx = ClipLeft - X;
 		int dy = ClipTop - Y;
-		ComputeFractionK(dx, dy, (SteeringAgent)null);
-		GameScreen.FireAimedShot((short)6, 0, X, Y, Mode, Leader);
+		ComputeFractionK(dx, dy, null);
+		GameScreen.FireAimedShot(6, 0, X, Y, Mode, Leader);
 	}
 
 	public void UpdateEnemies()
@@ -551,13 +551,13 @@ public partial class BattleStage : ActorBase2
 				SetRandomFlag(5, 5, 10, true);
 				if (hit.Phase == 0)
 				{
-					GameScreen.FireAimedShot((short)1, 0, hit.TargetX + TrigLookup.RandomPositiveNonZeroB(20), hit.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
-					GameScreen.FireAimedShot((short)35, 0, hit.TargetX, hit.TargetY, Mode, Leader);
+					GameScreen.FireAimedShot(1, 0, hit.TargetX + TrigLookup.RandomPositiveNonZeroB(20), hit.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
+					GameScreen.FireAimedShot(35, 0, hit.TargetX, hit.TargetY, Mode, Leader);
 				}
 				else if (hit.Phase == 1)
 				{
-					GameScreen.FireAimedShot((short)1, 0, hit.TargetX + TrigLookup.RandomPositiveNonZeroB(20), hit.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
-					GameScreen.FireAimedShot((short)35, 0, hit.TargetX, hit.TargetY, Mode, Leader);
+					GameScreen.FireAimedShot(1, 0, hit.TargetX + TrigLookup.RandomPositiveNonZeroB(20), hit.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
+					GameScreen.FireAimedShot(35, 0, hit.TargetX, hit.TargetY, Mode, Leader);
 				}
 				Bullets.UnlinkItem(hit);
 				// Step back after unlinking, as in the trail loop, so the next bullet is still
@@ -622,7 +622,7 @@ public partial class BattleStage : ActorBase2
 				// The returned agent replaces the one passed in.
 				shot = ComputeFractionF(distX, distY, shot, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2, Target2.PositionX, Target2.PositionY - Target2.Size / 2);
 				shot.Phase = 1;
-				GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
+				GameScreen.FireAimedShot(1, 0, X, Y, Mode, Leader);
 				Bullets.PushBack(shot);
 			}
 		}

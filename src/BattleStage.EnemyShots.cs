@@ -389,7 +389,7 @@ public partial class BattleStage : ActorBase2
 	{
 		Tolerance = 16;
 		StepLimit = 22;
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		Sprite = new TileSheet(428, 1);
 
 		// The anchor sits 30 px ahead for each point of Score. For example, Score 2 puts it 60 px

@@ -123,7 +123,7 @@ public partial class BattleStage : ActorBase2
 		this.Shadow = new TileSheet(27, 24, 32);
 		this.Icon = new TileSheet(8, 40, 47, 40, 47);
 		// Requires Target to be non-null.
-		this.Mode = (sbyte)this.Target.FacingDirection;
+		this.Mode = Target.FacingDirection;
 	}
 
 	private void UpdateEvents2()
@@ -322,7 +322,7 @@ public partial class BattleStage : ActorBase2
 		{
 			// Score is used as a side multiplier. For example, Score 1 puts Target 30 px before
 			// Target2 on X.
-			this.Target.PositionX = this.Target2.PositionX - (int)this.Score * 30;
+			this.Target.PositionX = this.Target2.PositionX - Score * 30;
 			this.Target.PositionY = this.Target2.PositionY;
 		}
 		// Hits land only on ticks 7, 10 and 13.
@@ -341,23 +341,23 @@ public partial class BattleStage : ActorBase2
 		{
 			variant = 0;
 		}
-		GameScreen.FireAimedShot(36, (int)variant, this.Target.PositionX + (int)this.Score * 25, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+		GameScreen.FireAimedShot(36, variant, this.Target.PositionX + Score * 25, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 		variant = 0;
 		if (this.Priority == 186)
 		{
 			variant = 4;
 		}
-		GameScreen.FireAimedShot(25, (int)variant, this.Target2.PositionX - (int)this.Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+		GameScreen.FireAimedShot(25, variant, this.Target2.PositionX - Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
 		if (this.Ticks == 10)
 		{
-			GameScreen.FireAimedShot(108, 7, this.Target.PositionX + (int)this.Score * 25, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(108, 7, this.Target.PositionX + Score * 25, this.Target.PositionY - this.Target.Elevation - this.Target.Size / 3 * 2 + 10, this.Mode, this.Leader);
 			if (this.Priority == 186)
 			{
-				GameScreen.FireAimedShot(119, 1, this.Target.PositionX + (int)this.Score * 25, this.Target.PositionY - this.Target.Size / 2 + 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(119, 1, this.Target.PositionX + Score * 25, this.Target.PositionY - this.Target.Size / 2 + 2, this.Mode, this.Leader);
 			}
 			if (this.Priority == 218)
 			{
-				GameScreen.FireAimedShot(119, 4, this.Target.PositionX + (int)this.Score * 20, this.Target.PositionY - this.Target.Size / 2 + 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(119, 4, this.Target.PositionX + Score * 20, this.Target.PositionY - this.Target.Size / 2 + 2, this.Mode, this.Leader);
 			}
 		}
 	}
@@ -556,7 +556,7 @@ public partial class BattleStage : ActorBase2
 				stray.PosX = this.X;
 				stray.PosY = this.Y;
 				// Strays fly roughly 110 px times Score forward, plus random spread.
-				int dx2 = 110 * (int)this.Score + TrigLookup.RandomPositiveNonZeroB(50);
+				int dx2 = 110 * Score + TrigLookup.RandomPositiveNonZeroB(50);
 				int dy2 = TrigLookup.RandomPositiveNonZeroB(40);
 				stray = base.ComputeFractionK(dx2, dy2, stray);
 				stray.Behavior = null;

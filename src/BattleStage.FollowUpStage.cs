@@ -201,7 +201,7 @@ public partial class BattleStage : ActorBase2
 						// 24 degrees per tick gives a 15-tick wave. Phase*8 shifts each segment
 						// along it. For example, Age 3 and Phase 1 give (3+8)*24 % 360 = 264
 						// degrees.
-						int wave = TrigLookup.SineLookupDegrees((sprite2.Age + (int)sprite2.Phase * 8) * 24 % 360) * 2 >> 10;
+						int wave = TrigLookup.SineLookupDegrees((sprite2.Age + sprite2.Phase * 8) * 24 % 360) * 2 >> 10;
 						// Rotation serves as the rest Y, and the wave is added to it each tick.
 						sprite2.Y = sprite2.Rotation + wave;
 					}
@@ -316,7 +316,7 @@ public partial class BattleStage : ActorBase2
 				if (sprite4 != null && this.Ticks >= sprite4.BoostAge && this.Ticks < sprite4.MaxAge)
 				{
 					sprite4.Age++;
-					int wave2 = TrigLookup.SineLookupDegrees((sprite4.Age + (int)sprite4.Phase * 8) * 24 % 360) * 2 >> 10;
+					int wave2 = TrigLookup.SineLookupDegrees((sprite4.Age + sprite4.Phase * 8) * 24 % 360) * 2 >> 10;
 					sprite4.Y = sprite4.Rotation + wave2;
 				}
 			}
@@ -382,7 +382,7 @@ public partial class BattleStage : ActorBase2
 					GameScreen.FireAimedShot(42, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 					invert = 1;
 				}
-				GameScreen.FireAimedShot(6, (int)invert, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(6, invert, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 				GameScreen.FireAimedShot(93, 1, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 				this.Bullets.UnlinkItem(agent);
 				i--;

@@ -265,7 +265,7 @@ public partial class BattleStage : ActorBase2
 		if (this.Ticks == 8)
 		{
 			this.ApplyTargetState(2, this.Target2);
-			GameScreen.FireAimedShot(132, (int)this.Friction, this.X + this.Score * 10, this.Target.PositionY - this.Target.Height / 2 - 5, 0, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(132, Friction, this.X + this.Score * 10, this.Target.PositionY - this.Target.Height / 2 - 5, 0, this.Mode, this.Leader);
 		}
 		for (int i = 0; i < this.Bullets.CountNullSafe(); i++)
 		{
@@ -577,7 +577,7 @@ public partial class BattleStage : ActorBase2
 		for (int i = this.Bullets.CountNullSafe() - 1; i >= 0; i--)
 		{
 			SpriteObject piece = (SpriteObject)this.Bullets.LookupAt(i);
-			this.Sprite.DrawTop((int)piece.Phase, piece.X, piece.Y, this.Mode, 33, renderer);
+			this.Sprite.DrawTop(piece.Phase, piece.X, piece.Y, this.Mode, 33, renderer);
 		}
 	}
 
@@ -659,7 +659,7 @@ public partial class BattleStage : ActorBase2
 				width = this.Sprite.TileWidth;
 				sourceX = 0;
 			}
-			renderer.DrawHolderScaled(this.Sprite.GetLargeImage(), sourceX, 0, width, this.Sprite.TileHeight, 0, (float)(GameState.enterSignal.OffsetX + this.X), (float)(GameState.enterSignal.OffsetY + this.Y), 3);
+			renderer.DrawHolderScaled(this.Sprite.GetLargeImage(), sourceX, 0, width, this.Sprite.TileHeight, 0, GameState.enterSignal.OffsetX + this.X, GameState.enterSignal.OffsetY + this.Y, 3);
 			// The shadow reuses the divisor chosen for the sprite, so both widen together.
 			if (this.Ticks < 24)
 			{
@@ -676,7 +676,7 @@ public partial class BattleStage : ActorBase2
 				width = this.Shadow.TileWidth;
 				sourceX = 0;
 			}
-			renderer.DrawHolderScaled(this.Shadow.GetLargeImage(), sourceX, 0, width, this.Shadow.TileHeight, 0, (float)(GameState.enterSignal.OffsetX + this.anchorX), (float)(GameState.enterSignal.OffsetY + this.anchorY), 3);
+			renderer.DrawHolderScaled(this.Shadow.GetLargeImage(), sourceX, 0, width, this.Shadow.TileHeight, 0, GameState.enterSignal.OffsetX + this.anchorX, GameState.enterSignal.OffsetY + this.anchorY, 3);
 		}
 	}
 }

@@ -64,7 +64,7 @@ public partial class BattleStage : ActorBase2
 		}
 		// Adds a sub-tick fraction so the eased paths move between ticks. For example, Ticks 15
 		// with FrameCounter2 21 gives time 15.5.
-		float time = (float)Ticks + (float)FrameCounter2 / 42f;
+		float time = Ticks + FrameCounter2 / 42f;
 		int peakX = CenterX + facing * 80;
 		int peakY = CenterY - 140;
 		int shakeY = ((Target != null) ? Target.ShakeOffsetY : 0);
@@ -84,8 +84,8 @@ public partial class BattleStage : ActorBase2
 			float riseEase = riseT * riseT * (3f - 2f * riseT);
 			int startX = CenterX;
 			int startY = CenterY - 55 - shakeY;
-			int riseX = (int)((float)startX + (float)(peakX - startX) * riseEase);
-			int riseY = (int)((float)startY + (float)(peakY - startY) * riseEase);
+			int riseX = (int)(startX + (peakX - startX) * riseEase);
+			int riseY = (int)(startY + (peakY - startY) * riseEase);
 			if (riseTick >= 2 && frames[trailFrame] != null && frames[trailFrame].Columns > 0)
 			{
 				int trailTile = riseTick % frames[trailFrame].Columns;
@@ -132,7 +132,7 @@ public partial class BattleStage : ActorBase2
 					{
 						continue;
 					}
-					float shardT = (float)shardTick / 7f;
+					float shardT = shardTick / 7f;
 					float shardEase = shardT * shardT;
 					int shardStartX = peakX + ((i % 2 == 0) ? (-facing * 25) : (facing * 25));
 					int shardStartY = peakY + 15;
@@ -140,8 +140,8 @@ public partial class BattleStage : ActorBase2
 					// which side of the peak they leave from.
 					int shardTargetX = ((i % 3 == 0) ? TargetX : ((i % 3 == 1) ? Corner2X : Corner3X));
 					int shardTargetY = ((i % 3 == 0) ? TargetY : ((i % 3 == 1) ? Corner2Y : Corner3Y));
-					int shardX = (int)((float)shardStartX + (float)(shardTargetX - shardStartX) * shardEase);
-					int shardY = (int)((float)shardStartY + (float)(shardTargetY - 20 - shardStartY) * shardEase);
+					int shardX = (int)(shardStartX + (shardTargetX - shardStartX) * shardEase);
+					int shardY = (int)(shardStartY + (shardTargetY - 20 - shardStartY) * shardEase);
 					frames[shardFrame].DrawTop(shardTick % frames[shardFrame].Columns, shardX, shardY, flip, 3, renderer);
 				}
 			}
@@ -163,8 +163,8 @@ public partial class BattleStage : ActorBase2
 			float diveEase = diveT * diveT;
 			// X moves linearly while Y eases quadratically, so the dive curves downward rather
 			// than following a straight line.
-			int diveCurX = (int)((float)peakX + (float)(diveX - peakX) * diveT);
-			int diveCurY = (int)((float)peakY + (float)(diveY - peakY) * diveEase);
+			int diveCurX = (int)(peakX + (diveX - peakX) * diveT);
+			int diveCurY = (int)(peakY + (diveY - peakY) * diveEase);
 			if (frames[trailFrame] != null && frames[trailFrame].Columns > 0)
 			{
 				frames[trailFrame].DrawTop(diveTick % frames[trailFrame].Columns, diveCurX - facing * 60, diveCurY - 25, flip, 3, renderer);
@@ -202,8 +202,8 @@ public partial class BattleStage : ActorBase2
 				}
 				// liftT needs no upper clamp because this branch only runs while bounceTime is 5
 				// or less.
-				bounceX = (int)((float)diveX + (float)(facing * 35) * liftT);
-				bounceY = (int)((float)diveY - 60f * liftT);
+				bounceX = (int)(diveX + facing * 35 * liftT);
+				bounceY = (int)(diveY - 60f * liftT);
 			}
 			else
 			{
@@ -221,8 +221,8 @@ public partial class BattleStage : ActorBase2
 				int liftY = diveY - 60;
 				int landX = TargetX - facing * 50;
 				int landY = TargetY - 25;
-				bounceX = (int)((float)liftX + (float)(landX - liftX) * fallEase);
-				bounceY = (int)((float)liftY + (float)(landY - liftY) * fallEase);
+				bounceX = (int)(liftX + (landX - liftX) * fallEase);
+				bounceY = (int)(liftY + (landY - liftY) * fallEase);
 			}
 			if (frames[trailFrame] != null && frames[trailFrame].Columns > 0)
 			{
@@ -279,8 +279,8 @@ public partial class BattleStage : ActorBase2
 			int returnStartY = TargetY - 25;
 			int returnEndX = CenterX;
 			int returnEndY = CenterY - 30;
-			int returnX = (int)((float)returnStartX + (float)(returnEndX - returnStartX) * returnT);
-			int returnY = (int)((float)returnStartY + (float)(returnEndY - returnStartY) * returnT);
+			int returnX = (int)(returnStartX + (returnEndX - returnStartX) * returnT);
+			int returnY = (int)(returnStartY + (returnEndY - returnStartY) * returnT);
 			frames[bodyFrame].DrawTop(returnTick % frames[bodyFrame].Columns, returnX, returnY, reverseFlip, 3, renderer);
 		}
 		if (Ticks >= 60 && frames[finishFrame] != null && frames[finishFrame].Columns > 0)
@@ -334,7 +334,7 @@ public partial class BattleStage : ActorBase2
 		{
 			// This fires once, at tick 5. The duration argument is the remaining time (Index minus
 			// elapsed server time) less 200, truncated to 16 bits by the short cast.
-			GameScreen.FireAimedShot(30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (int)(short)(Index - (GameClient.LastServerTime - Seed) - 200), Mode, Leader);
+			GameScreen.FireAimedShot(30, 2, Target.PositionX, Target.PositionY - Target.Size / 2, (short)(Index - (GameClient.LastServerTime - Seed) - 200), Mode, Leader);
 		}
 		if (TrigLookup.RandomWithSign(6) == 0)
 		{
@@ -354,7 +354,7 @@ public partial class BattleStage : ActorBase2
 					{
 						SpawnIndex = 0;
 					}
-					GameScreen.FireSkillShot(22, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Target.Identifier, Target.Faction, (sbyte)Target.Mode, Leader);
+					GameScreen.FireSkillShot(22, 0, actor.PositionX, actor.PositionY - actor.Size / 2, Target.Identifier, Target.Faction, Target.Mode, Leader);
 					break;
 				}
 			}

@@ -380,7 +380,7 @@ public partial class BattleStage : ActorBase2
 		}
 		Shadow = new TileSheet(27, 24, 32);
 		Icon = new TileSheet(8, 40, 47, 40, 47);
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 	}
 
 	private void ClearState()

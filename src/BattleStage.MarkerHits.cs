@@ -98,8 +98,8 @@ public partial class BattleStage : ActorBase2 {
             // A missile detonates once its step count reaches its Stage, and is removed on that
             // same tick.
             if (agent.StepCount >= agent.Stage) {
-                GameScreen.FireAimedShot((short) 93, 0, agent.PosX, agent.PosY, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short) 8, 0, agent.PosX, agent.PosY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(93, 0, agent.PosX, agent.PosY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(8, 0, agent.PosX, agent.PosY, this.Mode, this.Leader);
                 this.Bullets.UnlinkItem(agent);
                 index--;
             }
@@ -130,7 +130,7 @@ public partial class BattleStage : ActorBase2 {
 
     public void RenderPhaseEffects() {
         if (this.Ticks == 1 && !IsDead(1)) {
-            GameScreen.FireAimedShot((short) 30, 0, Target.PositionX, Target.PositionY - (Target.Size / 2), 300, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(30, 0, Target.PositionX, Target.PositionY - (Target.Size / 2), 300, this.Mode, this.Leader);
         }
         if (this.Ticks == 11) {
             if (this.SoundEnabled) {
@@ -141,8 +141,8 @@ public partial class BattleStage : ActorBase2 {
                 offset = -20;
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
             }
         }
         if (!IsDead(3) && this.Ticks == 12) {
@@ -155,10 +155,10 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 shotOffset = -18;
             }
-            GameScreen.FireSkillShot((short) 27, (sbyte) 0, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
+            GameScreen.FireSkillShot(27, 0, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
         }
         if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0) {
-            GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
             OnReset();
         }
     }
@@ -181,13 +181,13 @@ public partial class BattleStage : ActorBase2 {
             // Priorities 149 and 143 add a hit on Target2 with their own effect. Every other
             // priority only plays the generic effect.
             if (this.Priority == 149) {
-                GameScreen.FireAimedShot((short) 8, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+                GameScreen.FireAimedShot(8, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
                 ApplyTargetState(0, this.Target2);
             } else if (this.Priority == 143) {
-                GameScreen.FireAimedShot((short) 11, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
+                GameScreen.FireAimedShot(11, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
                 ApplyTargetState(0, this.Target2);
             } else {
-                GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
+                GameScreen.FireAimedShot(1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
             }
             OnReset();
         }
@@ -196,7 +196,7 @@ public partial class BattleStage : ActorBase2 {
     public void Initialize3() {
         this.Tolerance = 12;
         this.StepLimit = 20;
-        this.Mode = (sbyte) Target.FacingDirection;
+        this.Mode = Target.FacingDirection;
         Sprite = new TileSheet(429, 4);
         // Priority 277 swaps in sheet 430 in place of 429.
         if (this.Priority == 277) {
@@ -212,7 +212,7 @@ public partial class BattleStage : ActorBase2 {
 
     public void RenderShipEffects() {
         if (this.Ticks == 7 && !IsDead(1)) {
-            GameScreen.FireAimedShot((short) 30, 0, Target.PositionX, Target.PositionY - Target.Size, 250, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(30, 0, Target.PositionX, Target.PositionY - Target.Size, 250, this.Mode, this.Leader);
         }
         if (this.Ticks == 4 || this.Ticks == 16) {
             if (this.SoundEnabled) {
@@ -224,8 +224,8 @@ public partial class BattleStage : ActorBase2 {
                     offset = -20;
                 }
                 if (!IsDead(1)) {
-                    GameScreen.FireAimedShot((short) 16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
-                    GameScreen.FireAimedShot((short) 16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(16, 0, this.X, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(16, 1, this.X + offset, (Target.PositionY - (Target.Size / 2)) - 10, this.Mode, this.Leader);
                 }
             }
         }
@@ -240,10 +240,10 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 shotOffset = -18;
             }
-            GameScreen.FireSkillShot((short) 27, (sbyte) 1, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
+            GameScreen.FireSkillShot(27, 1, Target.PositionX + shotOffset, (Target.PositionY - Target.Elevation) - (Target.Size / 2), this.Target2.Identifier, this.Target2.Team, direction, this.Leader);
         }
         if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0) {
-            GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
             OnReset();
         }
     }
@@ -301,7 +301,7 @@ public partial class BattleStage : ActorBase2 {
                 if (this.Priority == 185) {
                     variant = 1;
                 }
-                GameScreen.FireAimedShot((short) 64, variant, marker.X, marker.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(64, variant, marker.X, marker.Y, this.Mode, this.Leader);
                 ApplyTargetState(1, marker.Target);
             }
             OnReset();
@@ -318,7 +318,7 @@ public partial class BattleStage : ActorBase2 {
             Target.DeltaX = this.DeltaX;
         }
         if (this.Ticks == 10 && this.Priority == 217 && !GameClient.IsLowGraphics) {
-            GameScreen.FireAimedShot((short) 137, 0, Target.PositionX, Target.PositionY + 10, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(137, 0, Target.PositionX, Target.PositionY + 10, this.Mode, this.Leader);
         }
         if (this.Ticks == 12) {
             Target.Locked = true;
@@ -335,8 +335,8 @@ public partial class BattleStage : ActorBase2 {
                 if (point != null) {
                     Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                     if (actor != null) {
-                        GameScreen.FireAimedShot((short) 108, 1, actor.PositionX, actor.PositionY - (actor.Size / 2), this.Mode, this.Leader);
-                        GameScreen.FireSkillShot((short) 24, (sbyte) 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, (sbyte) 0, (Actor3) null);
+                        GameScreen.FireAimedShot(108, 1, actor.PositionX, actor.PositionY - (actor.Size / 2), this.Mode, this.Leader);
+                        GameScreen.FireSkillShot(24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, 0, null);
                     }
                 }
             }
@@ -438,10 +438,10 @@ public partial class BattleStage : ActorBase2 {
             // Age equals 10 on one tick only, so each bullet fires its impact and hit once.
             if (bullet.Age == 10 && !IsDead(2)) {
                 if (this.Friction == 1) {
-                    GameScreen.FireAimedShot((short) 118, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
-                    GameScreen.FireAimedShot((short) 54, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(118, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(54, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
                 } else {
-                    GameScreen.FireAimedShot((short) 1, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(1, 0, this.Target2.PositionX, this.Target2.PositionY - (this.Target2.Size / 2), this.Mode, this.Leader);
                 }
                 ApplyTargetState(2, this.Target2);
             }
@@ -487,13 +487,13 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 offset = -20;
             }
-            GameScreen.FireAimedShot((short) 72, 2, this.X + offset, Target.PositionY - (Target.Size / 2), this.Mode, this.Leader);
+            GameScreen.FireAimedShot(72, 2, this.X + offset, Target.PositionY - (Target.Size / 2), this.Mode, this.Leader);
         }
         if (this.Ticks >= this.StepLimit) {
             if (!IsDead(1)) {
                 Target.KnockedDown = true;
             }
-            GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), this.ClipTop + TrigLookup.RandomPositiveNonZeroB(15), this.Mode, this.Leader);
             OnReset();
         }
     }
@@ -540,10 +540,10 @@ public partial class BattleStage : ActorBase2 {
                 ToggleDirection();
                 Target.Mode = this.Mode;
                 Target.Locked = false;
-                GameScreen.FireAimedShot((short) 80, 0, Target.PositionX, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(80, 0, Target.PositionX, this.Y, this.Mode, this.Leader);
                 break;
             case 23:
-                GameScreen.FireAimedShot((short) 123, 2, this.Target2.PositionX, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(123, 2, this.Target2.PositionX, this.Y, this.Mode, this.Leader);
                 break;
         }
         // Fires at ticks 4, 8, 12, 16, 20, 24 and reads Bullets entry (Ticks - 4) / 4, which is
@@ -553,7 +553,7 @@ public partial class BattleStage : ActorBase2 {
         if (this.Ticks >= 4 && this.Ticks <= 24 && (this.Ticks - 4) % 4 == 0) {
             SpriteObject bullet = (SpriteObject) this.Bullets.LookupAt((this.Ticks - 4) / 4);
             Target.Locked = true;
-            GameScreen.FireAimedShot((short) 80, 0, bullet.X, bullet.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(80, 0, bullet.X, bullet.Y, this.Mode, this.Leader);
         }
         if (this.Ticks >= this.StepLimit) {
             OnReset();

@@ -87,7 +87,7 @@ public partial class BattleStage : ActorBase2
                             }
                             // The muzzle height uses integer division. For Size 60 and no shake,
                             // 60 / 3 * 2 = 40, so the shot leaves at Target.Y - 30.
-                            GameScreen.FireSkillShot((short)13, shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, victim.Identifier, victim.Kind, direction, Leader);
+                            GameScreen.FireSkillShot(13, shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, victim.Identifier, victim.Kind, direction, Leader);
                             for (int index = 0; index < Effects.CountNullSafe(); index++)
                             {
                                 SpriteObject clone = (SpriteObject)Effects.LookupAt(index);
@@ -98,7 +98,7 @@ public partial class BattleStage : ActorBase2
                                 }
                                 // Clone shots start half the hero's size above the clone, shifted
                                 // a further 20 px toward the facing side.
-                                GameScreen.FireSkillShot((short)13, shotLevel, clone.X + muzzleX + cloneOffsetX, clone.Y - Target.Size / 2, victim.Identifier, victim.Kind, direction, Leader);
+                                GameScreen.FireSkillShot(13, shotLevel, clone.X + muzzleX + cloneOffsetX, clone.Y - Target.Size / 2, victim.Identifier, victim.Kind, direction, Leader);
                             }
                         }
                     }
@@ -125,7 +125,7 @@ public partial class BattleStage : ActorBase2
                         // 240 px right of the muzzle before the random spread.
                         int aimX = Target.PositionX + muzzleX + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
                         int aimY = Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10 - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
-                        GameScreen.QueueMoveEvent((short)13, (sbyte)shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, aimX, aimY, Mode, Leader);
+                        GameScreen.QueueMoveEvent(13, (sbyte)shotLevel, Target.PositionX + muzzleX, Target.PositionY - Target.ShakeOffsetY - Target.Size / 3 * 2 + 10, aimX, aimY, Mode, Leader);
                     }
                     for (int index = 0; index < Effects.CountNullSafe(); index++)
                     {
@@ -139,7 +139,7 @@ public partial class BattleStage : ActorBase2
                             }
                             int aimX = clone.X + muzzleX + cloneOffsetX + Score * 120 + TrigLookup.RandomPositiveNonZeroB(20);
                             int aimY = clone.Y - Target.Size / 2 + TrigLookup.RandomPositiveNonZeroB(80);
-                            GameScreen.QueueMoveEvent((short)13, (sbyte)shotLevel, clone.X + muzzleX + cloneOffsetX, clone.Y - Target.Size / 2, aimX, aimY, Mode, Leader);
+                            GameScreen.QueueMoveEvent(13, (sbyte)shotLevel, clone.X + muzzleX + cloneOffsetX, clone.Y - Target.Size / 2, aimX, aimY, Mode, Leader);
                         }
                     }
                 }
@@ -192,7 +192,7 @@ public partial class BattleStage : ActorBase2
         }
         if (Ticks == SavedDuration)
         {
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(12), ClipTop + TrigLookup.RandomPositiveNonZeroB(12), Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(12), ClipTop + TrigLookup.RandomPositiveNonZeroB(12), Mode, Leader);
         }
         else if (Ticks < SavedDuration)
         {
@@ -246,7 +246,7 @@ public partial class BattleStage : ActorBase2
             int angle = TrigLookup.ArcTangentQuadrant10(deltaX, deltaY);
             Friction = LookupSpriteIndexC(angle);
         }
-        GameScreen.FireAimedShot((short)5, 1, X, Y, Mode, Leader);
+        GameScreen.FireAimedShot(5, 1, X, Y, Mode, Leader);
         // SavedDuration is the tick at which UpdateEnemies3 fires its shot and stops laying
         // trails.
         SavedDuration = StepLimit;
@@ -277,8 +277,8 @@ public partial class BattleStage : ActorBase2
                 // reaches its stage.
                 if (index == 0 & agent.StepCount == agent.Stage)
                 {
-                    GameScreen.FireAimedShot((short)19, 0, agent.TargetX, agent.TargetY, Mode, Leader);
-                    GameScreen.FireAimedShot((short)108, 8, agent.TargetX, agent.TargetY, Mode, Leader);
+                    GameScreen.FireAimedShot(19, 0, agent.TargetX, agent.TargetY, Mode, Leader);
+                    GameScreen.FireAimedShot(108, 8, agent.TargetX, agent.TargetY, Mode, Leader);
                 }
                 // An agent stays 15 steps past its stage before it is dropped, which keeps the
                 // move alive.
@@ -292,7 +292,7 @@ public partial class BattleStage : ActorBase2
         if (Ticks >= StepLimit && Bullets.CountNullSafe() == 0)
         {
             // The closing shot at the clip corner fires once, on the same tick the move resets.
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft, ClipTop, Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, ClipLeft, ClipTop, Mode, Leader);
             OnReset();
         }
     }
@@ -367,16 +367,16 @@ public partial class BattleStage : ActorBase2
                     drop.Phase = 0;
                     drop.MaxAge = TrigLookup.RandomWithSign(20, 41);
                     drop.Age = 0;
-                    GameScreen.FireAimedShot((short)92, TrigLookup.RandomWithSign(-55, 5), drop.X, drop.Y, Mode, Leader);
+                    GameScreen.FireAimedShot(92, TrigLookup.RandomWithSign(-55, 5), drop.X, drop.Y, Mode, Leader);
                     if (TrigLookup.RandomWithSign(0) == 0)
                     {
-                        GameScreen.FireAimedShot((short)(-11), 0, drop.X, drop.Y, Mode, Leader);
+                        GameScreen.FireAimedShot(-11, 0, drop.X, drop.Y, Mode, Leader);
                     }
                 }
             }
             else if (drop.Phase == 1 && drop.Age == drop.MaxAge)
             {
-                GameScreen.FireAimedShot((short)95, 1, drop.X, drop.Y, Mode, Leader);
+                GameScreen.FireAimedShot(95, 1, drop.X, drop.Y, Mode, Leader);
                 Bullets.RemoveItem(drop);
                 index--;
             }
@@ -526,8 +526,8 @@ public partial class BattleStage : ActorBase2
         Sprite = new TileSheet(20, 10, 10);
         int deltaX = ClipLeft - X;
         int deltaY = ClipTop - Y;
-        ComputeFractionK(deltaX, deltaY, (SteeringAgent)null);
-        GameScreen.FireAimedShot((short)3, 0, X, Y, Mode, Leader);
+        ComputeFractionK(deltaX, deltaY, null);
+        GameScreen.FireAimedShot(3, 0, X, Y, Mode, Leader);
     }
 
     private void UpdateHazards()
@@ -541,7 +541,7 @@ public partial class BattleStage : ActorBase2
             if (shot.StepCount >= shot.Stage)
             {
                 SetRandomFlag(5, 5, 10, true);
-                GameScreen.FireAimedShot((short)8, 0, shot.PosX, shot.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(8, 0, shot.PosX, shot.PosY, Mode, Leader);
                 Bullets.UnlinkItem(shot);
                 index--;
             }
@@ -581,7 +581,7 @@ public partial class BattleStage : ActorBase2
         }
         if (Ticks == 1 || Ticks == 11 || Ticks == 26)
         {
-            GameScreen.FireAimedShot((short)30, 0, X, Y - Target.ShakeOffsetY, 250, Mode, Leader);
+            GameScreen.FireAimedShot(30, 0, X, Y - Target.ShakeOffsetY, 250, Mode, Leader);
         }
         if (Ticks >= StepLimit && Bullets.CountNullSafe() == 0)
         {

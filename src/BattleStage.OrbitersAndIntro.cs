@@ -117,7 +117,7 @@ public partial class BattleStage : ActorBase2 {
                             if (Priority == 273)
                                 type = 5;
 
-                            GameScreen.FireSkillShot((short)13, type, Target.PositionX + spearOffset, Target.PositionY - Target.Height - (Target.Size / 3) * 2 + 10, obj.Identifier, obj.TeamIndex, heading, Leader);
+                            GameScreen.FireSkillShot(13, type, Target.PositionX + spearOffset, Target.PositionY - Target.Height - (Target.Size / 3) * 2 + 10, obj.Identifier, obj.TeamIndex, heading, Leader);
 					    
                             // Each effect sprite fires its own copy of the spear. Priority 273
                             // leaves five effects by tick 15, other priorities three, so one
@@ -128,7 +128,7 @@ public partial class BattleStage : ActorBase2 {
                                 int hitOffset = -20;
                                 if (Mode == 2)
                                     hitOffset = 20;
-                                GameScreen.FireSkillShot((short)13, type, effect.X + spearOffset + hitOffset, effect.Y - Target.Size / 2, obj.Identifier, obj.TeamIndex, heading, Leader);
+                                GameScreen.FireSkillShot(13, type, effect.X + spearOffset + hitOffset, effect.Y - Target.Size / 2, obj.Identifier, obj.TeamIndex, heading, Leader);
                             }
                         }
                     }
@@ -193,7 +193,7 @@ public partial class BattleStage : ActorBase2 {
 			}
 			// An orbiter follows its actor once past Stage and bursts five steps later.
 			if(orbiter.StepCount > orbiter.Stage+5){
-				GameScreen.FireAimedShot((short)123, 0,orbiter.PosX,orbiter.PosY, Mode, Leader);
+				GameScreen.FireAimedShot(123, 0,orbiter.PosX,orbiter.PosY, Mode, Leader);
 				ApplyTargetState(2,orbiter.Behavior);
 				// Stepping i back after deleting keeps the next orbiter from being skipped.
 				Bullets.DeleteSlot(i);
@@ -201,7 +201,7 @@ public partial class BattleStage : ActorBase2 {
 			}else if(orbiter.StepCount == orbiter.Stage){
 				// An orbiter with no actor bursts where it is when it reaches Stage.
 				if(orbiter.Behavior == null){
-					GameScreen.FireAimedShot((short)123, 0, orbiter.PosX, orbiter.PosY, Mode, Leader);
+					GameScreen.FireAimedShot(123, 0, orbiter.PosX, orbiter.PosY, Mode, Leader);
 					Bullets.DeleteSlot(i);
 					i--;
 				}
@@ -348,13 +348,13 @@ public partial class BattleStage : ActorBase2 {
 		}
 		if(Ticks == StepLimit){
 			SetRandomFlag(5, 5, 10, true);
-			GameScreen.FireAimedShot((short)168, 1, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(168, 1, X, Y, Mode, Leader);
 			for(int i = 0; i < LastCollision.CountNullSafe();i++){
 				Point3D info = (Point3D)LastCollision.LookupAt(i);
 				if(info != null){
 					var obj = Actor3.Find(info.Identifier, info.Level);
 					if(obj != null){
-						GameScreen.FireAimedShot((short)93, 2, obj.PositionX+TrigLookup.RandomPositiveNonZeroB(10), obj.PositionY - obj.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+						GameScreen.FireAimedShot(93, 2, obj.PositionX+TrigLookup.RandomPositiveNonZeroB(10), obj.PositionY - obj.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
 					}
 				}
 			}
@@ -367,7 +367,7 @@ public partial class BattleStage : ActorBase2 {
 		if(Ticks > StepLimit && Ticks % 2 == 1){
 			if(!GameClient.IsLowGraphics){
 				for(int i = 0; i < 2; i++){
-					GameScreen.FireAimedShot((short)168, Offsets[SpawnIndex][2], X + Offsets[SpawnIndex][0] * (i==0?1:-1), Y + Offsets[SpawnIndex][1], Mode, Leader);
+					GameScreen.FireAimedShot(168, Offsets[SpawnIndex][2], X + Offsets[SpawnIndex][0] * (i==0?1:-1), Y + Offsets[SpawnIndex][1], Mode, Leader);
 				}
 			}
 			SpawnIndex++;
@@ -422,14 +422,14 @@ public partial class BattleStage : ActorBase2 {
 					SetRandomFlag(5, 5, 10, true);
 					if(shot.Phase == 1){
 						int vbod = 8;
-						GameScreen.FireAimedShot((short)108, 3,ClipLeft,ClipTop, Mode, Leader);
-						GameScreen.FireAimedShot((short)54, vbod,ClipLeft,ClipTop, Mode, Leader);
+						GameScreen.FireAimedShot(108, 3,ClipLeft,ClipTop, Mode, Leader);
+						GameScreen.FireAimedShot(54, vbod,ClipLeft,ClipTop, Mode, Leader);
 					}
 					else if(!GameClient.IsLowGraphics)
-						GameScreen.FireAimedShot((short)184, 0,Target2.PositionX,Target2.PositionY, Mode, Leader);
-					GameScreen.FireAimedShot((short)42, 0,ClipLeft,ClipTop, Mode, Leader);
-					GameScreen.FireAimedShot((short)6, ystl,ClipLeft,ClipTop, Mode, Leader);
-					GameScreen.FireAimedShot((short)108, 8,ClipLeft,ClipTop, Mode, Leader);
+						GameScreen.FireAimedShot(184, 0,Target2.PositionX,Target2.PositionY, Mode, Leader);
+					GameScreen.FireAimedShot(42, 0,ClipLeft,ClipTop, Mode, Leader);
+					GameScreen.FireAimedShot(6, ystl,ClipLeft,ClipTop, Mode, Leader);
+					GameScreen.FireAimedShot(108, 8,ClipLeft,ClipTop, Mode, Leader);
 					Bullets.UnlinkItem(shot);
 					j--;
 				}
@@ -451,7 +451,7 @@ public partial class BattleStage : ActorBase2 {
 			return;
 		}
 		if(Ticks == 1 || Ticks == 10)
-			GameScreen.FireAimedShot((short)5, 0, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(5, 0, X, Y, Mode, Leader);
 		if(Ticks == 2)
 			Target.IsHeld = true;
 		else if(Ticks == PatternPeriod)
@@ -467,9 +467,9 @@ public partial class BattleStage : ActorBase2 {
 					agent.SteerSquareTrue();
 				int length = 12;
 				if(elapsed == agent.Stage){
-					GameScreen.FireAimedShot((short)1, 0, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
-					GameScreen.FireAimedShot((short)4, 2, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
-					GameScreen.FireAimedShot((short)93, 2, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
+					GameScreen.FireAimedShot(1, 0, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
+					GameScreen.FireAimedShot(4, 2, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
+					GameScreen.FireAimedShot(93, 2, ClipLeft+TrigLookup.RandomPositiveNonZeroB(length), ClipTop+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
 				}
 			}
 		}
@@ -495,12 +495,12 @@ public partial class BattleStage : ActorBase2 {
 			else
 				DeltaY = -2;
 			SetSideStateRight();
-			GameScreen.FireAimedShot((short)57, 0, X, Y, Mode, Leader);
+			GameScreen.FireAimedShot(57, 0, X, Y, Mode, Leader);
 			SetRandomFlag(5, 5, 10, true);
 		}
 		if(Ticks > 8+PatternPeriod && Ticks < StepLimit){
 			if(!GameClient.IsLowGraphics){
-				GameScreen.FireAimedShot((short)167, 0, X, Y + 40, Mode, Leader);
+				GameScreen.FireAimedShot(167, 0, X, Y + 40, Mode, Leader);
 			}
 		}
 		// The hit lands 16 ticks before the end, leaving the rest of the dash for effects.
@@ -508,8 +508,8 @@ public partial class BattleStage : ActorBase2 {
 			ApplyTargetState(2,Target2);
 			if(!IsDead(2)){
 				int length = 12;
-				GameScreen.FireAimedShot((short)4, 2, Target2.PositionX+TrigLookup.RandomPositiveNonZeroB(length), Target2.PositionY-Target2.Size/2+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
-				GameScreen.FireAimedShot((short)108, 7, Target2.PositionX,Target2.PositionY-Target2.Size/2, Mode, Leader);
+				GameScreen.FireAimedShot(4, 2, Target2.PositionX+TrigLookup.RandomPositiveNonZeroB(length), Target2.PositionY-Target2.Size/2+TrigLookup.RandomPositiveNonZeroB(length), Mode, Leader);
+				GameScreen.FireAimedShot(108, 7, Target2.PositionX,Target2.PositionY-Target2.Size/2, Mode, Leader);
 			}
 		}
 	}

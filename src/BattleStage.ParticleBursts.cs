@@ -44,8 +44,8 @@ public partial class BattleStage : ActorBase2 {
                 if (bullet.Behavior == null) {
                     shotKind = 3;
                 }
-                GameScreen.FireAimedShot((short)39, (int)shotKind, bullet.PosX, bullet.PosY, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 1, bullet.PosX, bullet.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(39, shotKind, bullet.PosX, bullet.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(93, 1, bullet.PosX, bullet.PosY, Mode, Leader);
                 Bullets.UnlinkItem(bullet);
                 // Step back after unlinking so the entry now at this index is not skipped.
                 index--;
@@ -61,10 +61,10 @@ public partial class BattleStage : ActorBase2 {
             if (hit != null) {
                 Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                 if (victim != null) {
-                    GameScreen.FireAimedShot((short)42, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)41, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)8, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
-                    GameScreen.FireAimedShot((short)108, 8, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot(42, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot(41, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot(8, 0, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
+                    GameScreen.FireAimedShot(108, 8, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, victim);
                 }
             }
         }
@@ -155,14 +155,14 @@ public partial class BattleStage : ActorBase2 {
             if (Priority == 183) {
                 shotKind = -1;
             }
-            GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
             // lift adds 5 to the Y of each shot on Target. Priority 215 swaps shot 16 for 135 and
             // uses -5 instead of -10.
-            GameScreen.FireAimedShot((short)108, 2, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
+            GameScreen.FireAimedShot(108, 2, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
             if (Priority == 215) {
-                GameScreen.FireAimedShot((short)135, 0, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 5 + lift, Mode, Leader);
+                GameScreen.FireAimedShot(135, 0, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 5 + lift, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)16, shotKind, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot(16, shotKind, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         // Pushed after the bullet loop, so this agent is first advanced on tick 2.
@@ -204,7 +204,7 @@ public partial class BattleStage : ActorBase2 {
                 var deltaX = Target2.PositionX - X;
                 var deltaY = Target2.PositionY - Target2.Size / 6 - Y;
                 launcher = ComputeFractionJ(deltaX, deltaY, launcher);
-                GameScreen.FireAimedShot((short)118, 1, X, Y, Mode, Leader);
+                GameScreen.FireAimedShot(118, 1, X, Y, Mode, Leader);
                 Bullets.StackItem(launcher);
             }
         }
@@ -231,7 +231,7 @@ public partial class BattleStage : ActorBase2 {
                         }
                     }
                 }
-                GameScreen.FireAimedShot((short)33, 0, X, Y, Mode, Leader);
+                GameScreen.FireAimedShot(33, 0, X, Y, Mode, Leader);
                 if (Effects.CountSafe() < 6) {
                     for (int extra = 0; extra < 7 - Bullets.CountNodes(); extra++) {
                         Tolerance = 3 + TrigLookup.RandomWithSign(0);
@@ -254,7 +254,7 @@ public partial class BattleStage : ActorBase2 {
             // Splinters carry their victim in Behavior. The victim is struck on the exact arrival
             // tick, and the splinter is dropped one tick later.
             if (effect.StepCount == effect.Stage && effect.Behavior != null) {
-                GameScreen.FireAimedShot((short)1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
+                GameScreen.FireAimedShot(1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(0), effect.PosY + TrigLookup.RandomPositiveNonZeroB(6), Mode, Leader);
                 ApplyTargetState(1, effect.Behavior);
             }
             if (effect.StepCount > effect.Stage + 1) {
@@ -280,7 +280,7 @@ public partial class BattleStage : ActorBase2 {
         if (Ticks == 10 && !IsDead(3)) {
             var aimX = ClipLeft - X;
             var aimY = ClipTop - Target2.Size - Y - 50;
-            ComputeFractionK(aimX, aimY, (SteeringAgent)null);
+            ComputeFractionK(aimX, aimY, null);
             var angle = TrigLookup.ArcTangentQuadrant10(aimX, aimY);
             Friction = LookupSpriteIndexB(angle);
             // Lengthens the phase by 10 ticks. This runs only at tick 10.
@@ -300,14 +300,14 @@ public partial class BattleStage : ActorBase2 {
         }
         if (Ticks == 15) {
             SetRandomFlag(5, 5, 10, true);
-            GameScreen.FireAimedShot((short)168, 1, X, Y, Mode, Leader);
+            GameScreen.FireAimedShot(168, 1, X, Y, Mode, Leader);
             for (int index = 0; index < LastCollision.CountNullSafe(); index++) {
                 Point3D hit = (Point3D)LastCollision.LookupAt(index);
                 if (hit != null) {
                     Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
                     if (victim != null) {
-                        GameScreen.FireAimedShot((short)183, 0, victim.PositionX, victim.PositionY - victim.Size / 3, Mode, Leader);
-                        GameScreen.FireAimedShot((short)93, 2, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                        GameScreen.FireAimedShot(183, 0, victim.PositionX, victim.PositionY - victim.Size / 3, Mode, Leader);
+                        GameScreen.FireAimedShot(93, 2, victim.PositionX + TrigLookup.RandomPositiveNonZeroB(10), victim.PositionY - victim.Size + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                     }
                 }
             }
@@ -317,7 +317,7 @@ public partial class BattleStage : ActorBase2 {
             DeltaY = 0;
         }
         if (Ticks == StepLimit) {
-            GameScreen.FireAimedShot((short)183, 1, Leader.PositionX, Leader.PositionY - Leader.Size / 3, Mode, Leader);
+            GameScreen.FireAimedShot(183, 1, Leader.PositionX, Leader.PositionY - Leader.Size / 3, Mode, Leader);
         }
         // After StepLimit one row of Offsets is used on each odd tick. With StepLimit 24 the rows
         // go out at 25, 27, 29 and 31, and the reset follows the fourth.
@@ -330,7 +330,7 @@ public partial class BattleStage : ActorBase2 {
             for (var side = 0; side < 2; side++) {
                 // Column 0 is mirrored across X, so each row spawns a pair. Column 2 is the random
                 // value chosen at tick 1.
-                GameScreen.FireAimedShot((short)168, Offsets[SpawnIndex][2], X + Offsets[SpawnIndex][0] * ((side == 0) ? 1 : (-1)), Y + Offsets[SpawnIndex][1], Mode, Leader);
+                GameScreen.FireAimedShot(168, Offsets[SpawnIndex][2], X + Offsets[SpawnIndex][0] * ((side == 0) ? 1 : (-1)), Y + Offsets[SpawnIndex][1], Mode, Leader);
             }
         }
         SpawnIndex++;
@@ -341,13 +341,13 @@ public partial class BattleStage : ActorBase2 {
     public void StartStage() {
         Tolerance = 17;
         StepLimit = 14;
-        Mode = (sbyte)Target.FacingDirection;
+        Mode = Target.FacingDirection;
         Sprite = new TileSheet(75, 1);
         // The anchor lies 30 per unit of Score from X, so a Score of 2 puts it at X + 60.
         anchorX = X + 30 * Score;
         var offset = anchorX - X;
         Bullets.PushBack(ComputeFractionF(offset, 0, new SteeringAgent(), X, Y, ClipLeft, ClipTop));
-        GameScreen.FireAimedShot((short)30, 0, X + 15 * Score, Target.PositionY - Target.Size / 3 * 2, 200, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X + 15 * Score, Target.PositionY - Target.Size / 3 * 2, 200, Mode, Leader);
     }
     private void UpdateParticles() {
         // && binds tighter than ||, so the burst fires at tick 10 for every priority and again at
@@ -399,7 +399,7 @@ public partial class BattleStage : ActorBase2 {
         }
         if (Ticks == StepLimit - 5) {
             ApplyTargetState(2, Target2);
-            GameScreen.FireAimedShot((short)112, 0, X, Y + 10, Mode, Leader);
+            GameScreen.FireAimedShot(112, 0, X, Y + 10, Mode, Leader);
         }
         if (Ticks >= StepLimit && Bullets.CountNullSafe() == 0) {
             OnReset();
@@ -419,7 +419,7 @@ public partial class BattleStage : ActorBase2 {
             if (spark.Age % 5 == 0) {
                 var tile = GameClient.Map.GetCellValue(spark.X / 10, spark.Y / 10);
                 if (tile == 0 || tile == 2) {
-                    GameScreen.FireAimedShot((short)63, 0, spark.X / 10, spark.Y / 10, Mode, Leader);
+                    GameScreen.FireAimedShot(63, 0, spark.X / 10, spark.Y / 10, Mode, Leader);
                 }
             }
             if (spark.Age >= spark.MaxAge) {
@@ -442,14 +442,14 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         if (anchorY == 0 && Ticks < StepLimit) {
-            GameScreen.FireAimedShot((short)108, 6, X, Y - TrigLookup.RandomWithSign(240), Mode, Leader);
+            GameScreen.FireAimedShot(108, 6, X, Y - TrigLookup.RandomWithSign(240), Mode, Leader);
             if (TrigLookup.RandomWithSign(2) == 0) {
                 SpriteObject ember = new SpriteObject(X + TrigLookup.RandomPositiveNonZeroB(20), Y + 5 + TrigLookup.RandomPositiveNonZeroB(10));
                 Bullets.PushBack(ember);
             }
             if (Ticks % 4 == 0) {
                 TileMap.PendingEffect = 105;
-                GameScreen.FireAimedShot((short)110, 0, X + TrigLookup.RandomPositiveNonZeroB(15), Y + 5 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+                GameScreen.FireAimedShot(110, 0, X + TrigLookup.RandomPositiveNonZeroB(15), Y + 5 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
             }
         }
     }
@@ -469,11 +469,11 @@ public partial class BattleStage : ActorBase2 {
             }
             ApplyTargetState(0, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 1, X + sideOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot(16, 1, X + sideOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         if (Ticks == 10) {
@@ -486,11 +486,11 @@ public partial class BattleStage : ActorBase2 {
             }
             ApplyTargetState(0, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 2, X + wideOffset, Target.PositionY - Target.Size / 2 + lift, Mode, Leader);
+                GameScreen.FireAimedShot(16, 2, X + wideOffset, Target.PositionY - Target.Size / 2 + lift, Mode, Leader);
             }
         }
         if (Ticks == 15) {
@@ -503,11 +503,11 @@ public partial class BattleStage : ActorBase2 {
             }
             ApplyTargetState(1, Target2);
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(19, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(93, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)16, 1, X + finalOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
+                GameScreen.FireAimedShot(16, 1, X + finalOffset, Target.PositionY - Target.Size / 2 - 10 + lift, Mode, Leader);
             }
         }
         if (Ticks >= StepLimit) {

@@ -70,11 +70,11 @@ public partial class BattleStage : ActorBase2
 			{
 				if (agent.Behavior != null)
 				{
-					GameScreen.FireSkillShot((short)55, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, agent.Behavior.Identifier, agent.Behavior.TeamIndex, Mode, Leader);
+					GameScreen.FireSkillShot(55, 0, agent.Behavior.PositionX, agent.Behavior.PositionY - agent.Behavior.Size / 2, agent.Behavior.Identifier, agent.Behavior.TeamIndex, Mode, Leader);
 				}
 				else
 				{
-					GameScreen.FireAimedShot((short)55, 0, agent.PosX, agent.PosY, Mode, Leader);
+					GameScreen.FireAimedShot(55, 0, agent.PosX, agent.PosY, Mode, Leader);
 				}
 				Effects.UnlinkItem(agent);
 				// UnlinkItem shifts later agents down one slot. Stepping i back keeps the next
@@ -149,8 +149,8 @@ public partial class BattleStage : ActorBase2
 			{
 				offsetX = -20;
 			}
-			GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
-			GameScreen.FireAimedShot((short)0, 0, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot(0, 0, Target.PositionX + offsetX, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 		}
 	}
 
@@ -256,11 +256,11 @@ public partial class BattleStage : ActorBase2
 			{
 				AudioManager.PlayEffectSlotShifted(7, AudioManager.MusicVolume);
 			}
-			GameScreen.FireAimedShot((short)16, 0, Target.PositionX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot(16, 0, Target.PositionX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
 		}
 		if (Ticks == 2)
 		{
-			GameScreen.FireAimedShot((short)26, 1, Target2.PositionX, Target2.PositionY, (sbyte)0, Leader);
+			GameScreen.FireAimedShot(26, 1, Target2.PositionX, Target2.PositionY, 0, Leader);
 		}
 		if (Ticks == 4)
 		{
@@ -273,11 +273,11 @@ public partial class BattleStage : ActorBase2
 			{
 				offsetX = -10;
 			}
-			GameScreen.FireAimedShot((short)16, 1, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
+			GameScreen.FireAimedShot(16, 1, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 2, Mode, Leader);
 		}
 		if (Ticks == 5)
 		{
-			GameScreen.FireAimedShot((short)26, 1, Target2.PositionX, Target2.PositionY, (sbyte)2, Leader);
+			GameScreen.FireAimedShot(26, 1, Target2.PositionX, Target2.PositionY, 2, Leader);
 		}
 		if (Ticks >= StepLimit)
 		{
@@ -348,7 +348,7 @@ public partial class BattleStage : ActorBase2
 							particle.VelocityX = TrigLookup.RandomPositiveNonZeroB(30);
 							particle.VelocityY = TrigLookup.RandomPositiveNonZeroB(30);
 							particle.MaxAge = 15 + TrigLookup.RandomWithSign(6);
-							GameScreen.FireAimedShot((short)10, 0, enemy.PositionX, enemy.PositionY - enemy.Elevation - enemy.Size / 2, Mode, Leader);
+							GameScreen.FireAimedShot(10, 0, enemy.PositionX, enemy.PositionY - enemy.Elevation - enemy.Size / 2, Mode, Leader);
 							ApplyTargetState(2, enemy);
 							Bullets.PushBack(particle);
 						}
@@ -390,7 +390,7 @@ public partial class BattleStage : ActorBase2
 			{
 				offsetX = 15;
 			}
-			GameScreen.FireAimedShot((short)171, 1, X + offsetX, Y, 450, Mode, Leader);
+			GameScreen.FireAimedShot(171, 1, X + offsetX, Y, 450, Mode, Leader);
 		}
 		if (Ticks == 10)
 		{
@@ -407,14 +407,14 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(2))
 			{
-				GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
-				GameScreen.FireAimedShot((short)108, 5, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+				GameScreen.FireAimedShot(108, 5, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)54, 5, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot(54, 5, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
-			GameScreen.FireAimedShot((short)182, 3, Target.PositionX + Score * 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
+			GameScreen.FireAimedShot(182, 3, Target.PositionX + Score * 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
 		}
 		if (Ticks == 14)
 		{
@@ -425,7 +425,7 @@ public partial class BattleStage : ActorBase2
 			}
 			if (!IsDead(1))
 			{
-				GameScreen.FireAimedShot((short)54, 6, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+				GameScreen.FireAimedShot(54, 6, Target.PositionX + offsetX, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
 			}
 		}
 		for (int i = 0; i < Effects.CountNullSafe(); i++)

@@ -35,7 +35,7 @@ public partial class BattleStage : ActorBase2 {
                 // is added.
                 SpriteObject sprite = new SpriteObject(this.X + TrigLookup.CosineLookupDegrees(n) * 43 / 1000, this.Y + TrigLookup.SineLookupDegrees(n) * 23 / 1000);
                 this.Bullets.PushBack(sprite);
-                GameScreen.FireAimedShot((short)66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                 n += 45;
             }
         }
@@ -45,7 +45,7 @@ public partial class BattleStage : ActorBase2 {
                 n %= 360;
                 SpriteObject sprite = new SpriteObject(this.X + TrigLookup.CosineLookupDegrees(n) * 65 / 1000, this.Y + TrigLookup.SineLookupDegrees(n) * 40 / 1000);
                 this.Bullets.PushBack(sprite);
-                GameScreen.FireAimedShot((short)66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                 n += 30;
             }
         }
@@ -58,7 +58,7 @@ public partial class BattleStage : ActorBase2 {
                 n %= 360;
                 SpriteObject sprite = new SpriteObject(this.X + TrigLookup.CosineLookupDegrees(n) * 100 / 1000, this.Y + TrigLookup.SineLookupDegrees(n) * 65 / 1000);
                 this.Bullets.PushBack(sprite);
-                GameScreen.FireAimedShot((short)66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(66, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                 n += 22;
             }
         }
@@ -110,13 +110,13 @@ public partial class BattleStage : ActorBase2 {
                 // The per-target effects fire only on tick 4, once per agent. Agents still advance
                 // on every tick after 2.
                 if (this.Ticks != 4) continue;
-                GameScreen.FireAimedShot((short)35, 0, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)108, 5, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(35, 0, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(108, 5, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
             }
         }
         if (this.Ticks >= this.StepLimit) {
             // A closing effect plays at the clip point before the reset.
-            GameScreen.FireAimedShot((short)1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
             this.OnReset();
         }
     }
@@ -145,10 +145,10 @@ public partial class BattleStage : ActorBase2 {
             }
             this.ApplyTargetState(0, this.Target2);
             if (!this.IsDead(2)) {
-                GameScreen.FireAimedShot((short)35, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(35, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
             }
             if (!this.IsDead(1)) {
-                GameScreen.FireAimedShot((short)72, this.Ticks == 5 ? 2 : 1, this.X + n2, this.Target.PositionY - this.Target.Height / 2, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(72, this.Ticks == 5 ? 2 : 1, this.X + n2, this.Target.PositionY - this.Target.Height / 2, this.Mode, this.Leader);
             }
         }
         if (this.Ticks >= this.StepLimit) {
@@ -173,12 +173,12 @@ public partial class BattleStage : ActorBase2 {
                 n2 = 2;
             }
             if (n2 == 2) {
-                GameScreen.FireAimedShot((short)71, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(71, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                 if (TrigLookup.RandomWithSign(4) == 0) {
-                    GameScreen.FireAimedShot((short)108, 4, sprite.X, sprite.Y, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(108, 4, sprite.X, sprite.Y, this.Mode, this.Leader);
                 }
             } else {
-                GameScreen.FireAimedShot((short)38, n2, sprite.X, sprite.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(38, n2, sprite.X, sprite.Y, this.Mode, this.Leader);
                 if (TrigLookup.RandomWithSign(4) == 0) {
                     n = n2 == 1 ? 108 : 108;
                     int n3 = n2 == 1 ? 3 : 8;
@@ -216,7 +216,7 @@ public partial class BattleStage : ActorBase2 {
         SteeringAgent agent = new SteeringAgent();
         agent = this.ComputeFractionM(n, n2, agent);
         agent.Phase = 1;
-        GameScreen.FireAimedShot((short)1, 0, this.X, this.Y, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(1, 0, this.X, this.Y, this.Mode, this.Leader);
         this.Bullets.StackItem(agent);
         // The opponent's starting position is recorded when the move begins.
         this.SavedX = this.Target.PositionX;
@@ -301,9 +301,9 @@ public partial class BattleStage : ActorBase2 {
             }
             // Altitude is subtracted so the spark follows the lifted body rather than its ground
             // position.
-            GameScreen.FireAimedShot((short)10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
             // n adds 5 to the Y of every grabber-side effect.
-            GameScreen.FireAimedShot((short)16, 1, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(16, 1, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
         }
         if (this.Ticks == 10 || this.Ticks == 42) {
             if (this.SoundEnabled) {
@@ -316,8 +316,8 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 n4 = -30;
             }
-            GameScreen.FireAimedShot((short)10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
-            GameScreen.FireAimedShot((short)16, 2, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 + n, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(16, 2, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 + n, this.Mode, this.Leader);
         }
         if (this.Ticks == 47) {
             if (this.SoundEnabled) {
@@ -327,11 +327,11 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 n4 = -20;
             }
-            GameScreen.FireAimedShot((short)19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
-            GameScreen.FireAimedShot((short)16, 1, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(16, 1, this.Target.PositionX + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
         }
         if (this.Ticks == 12) {
-            GameScreen.FireAimedShot((short)30, 0, this.Target.PositionX, this.Target.PositionY - this.Target.Height / 2, 300, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(30, 0, this.Target.PositionX, this.Target.PositionY - this.Target.Height / 2, 300, this.Mode, this.Leader);
         }
         if (this.Ticks == 22) {
             if (this.SoundEnabled) {
@@ -344,8 +344,8 @@ public partial class BattleStage : ActorBase2 {
                 n4 = -20;
             }
             this.ApplyTargetState(0, this.Target2);
-            GameScreen.FireAimedShot((short)19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
-            GameScreen.FireAimedShot((short)16, 1, this.X + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Altitude - this.Target2.Height / 2, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(16, 1, this.X + n4, this.Target.PositionY - this.Target.Altitude - this.Target.Height / 2 - 10 + n, this.Mode, this.Leader);
             int n5 = this.Target2.PositionX - this.X;
             int n6 = this.Target2.PositionY - this.Y;
             SteeringAgent agent = new SteeringAgent();
@@ -362,7 +362,7 @@ public partial class BattleStage : ActorBase2 {
         if (this.SoundEnabled) {
             AudioManager.PlayEffectSlotShifted(8, AudioManager.MusicVolume);
         }
-        GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
         int n = -15;
         // The beam steps 15 back from its facing, forward only when Mode is 2.
         if (this.Mode == 2) {
@@ -418,7 +418,7 @@ public partial class BattleStage : ActorBase2 {
             if (this.Mode == 0) {
                 n2 = 44;
             }
-            GameScreen.FireAimedShot((short)1, 1, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / 5 + 6, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 1, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / 5 + 6, this.Mode, this.Leader);
             if (this.SoundEnabled) {
                 AudioManager.PlayEffectBounded(8, AudioManager.MusicVolume);
             }
@@ -431,23 +431,23 @@ public partial class BattleStage : ActorBase2 {
                 n2 = -105;
             }
             if (!this.IsDead(0)) {
-                GameScreen.FireAimedShot((short)3, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 3, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)127, 1, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 3, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(3, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 3, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(127, 1, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 3, this.Mode, this.Leader);
             }
             if (!this.IsDead(1)) {
-                GameScreen.FireAimedShot((short)0, 0, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / 4 + 1, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(0, 0, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / 4 + 1, this.Mode, this.Leader);
                 n2 = -18;
                 if (this.Mode == 0) {
                     n2 = -28;
                 }
-                GameScreen.FireAimedShot((short)-96, 3, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / n + 3, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(-96, 3, this.Target.PositionX + n2, this.Target.PositionY - this.Target.Height / n + 3, this.Mode, this.Leader);
             }
             if (this.SoundEnabled) {
                 AudioManager.PlayIndexedEffect(0, AudioManager.MusicVolume);
             }
         }
         if (this.Ticks == 50) {
-            GameScreen.FireAimedShot((short)-169, 1, this.Target.PositionX + (this.Mode == 0 ? 95 : -68), this.Target.PositionY - this.Target.Height / 5 + 6, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(-169, 1, this.Target.PositionX + (this.Mode == 0 ? 95 : -68), this.Target.PositionY - this.Target.Height / 5 + 6, this.Mode, this.Leader);
         }
         if (this.Ticks <= -64) {
             return;
@@ -463,7 +463,7 @@ public partial class BattleStage : ActorBase2 {
                 this.Bullets.PutItem(trail);
             }
             if (!this.IsDead(0)) {
-                GameScreen.FireAimedShot((short)-62, 1, this.Target.PositionX, this.Target.PositionY + 3, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(-62, 1, this.Target.PositionX, this.Target.PositionY + 3, this.Mode, this.Leader);
             }
             SpriteObject spark = new SpriteObject(this.Target.PositionX, this.Target.PositionY + 6);
             spark.Phase = (this.Ticks - 96) / n;
@@ -496,7 +496,7 @@ public partial class BattleStage : ActorBase2 {
 
     private void UpdateRecoil() {
         if (this.Ticks == 5 && !this.IsDead(2)) {
-            GameScreen.FireAimedShot((short)57, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(57, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Height / 2, this.Mode, this.Leader);
             this.ApplyTargetState(1, this.Target2);
         }
         // Horizontal drift stops three ticks after the recoil hit.

@@ -196,7 +196,7 @@ public partial class BattleStage : ActorBase2
 	{
 		this.Tolerance = 12;
 		this.StepLimit = 34;
-		GameScreen.FireAimedShot(30, 0, this.X + (int)this.Score * 25, this.Y - 5, 400, this.Mode, this.Leader);
+		GameScreen.FireAimedShot(30, 0, this.X + Score * 25, this.Y - 5, 400, this.Mode, this.Leader);
 		this.Sprite = new TileSheet(419, 2);
 		this.Shadow = new TileSheet(404, 3);
 		this.Icon = new TileSheet(251, 52, 21);
@@ -210,7 +210,7 @@ public partial class BattleStage : ActorBase2
 		};
 		// The path runs straight left by 50 per Score point. For example, Score 2 gives dx = -100
 		// and dy = 0. The start shot above sits 25 per point to the right instead.
-		int targetX = this.X - 50 * (int)this.Score;
+		int targetX = this.X - 50 * Score;
 		int dx = targetX - this.X;
 		int dy = 0;
 		this.Bullets.PushBack(this.ComputeFractionF(dx, dy, new SteeringAgent(), this.X, this.Y, targetX, this.Y));

@@ -62,12 +62,12 @@ public partial class BattleStage : ActorBase2 {
             SetRandomFlag(3, 5, 10, false);
             Target.Elevation = 0;
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+                GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
             }
-            GameScreen.FireAimedShot((short)9, 0, ClipLeft, ClipTop, Mode, Leader);
+            GameScreen.FireAimedShot(9, 0, ClipLeft, ClipTop, Mode, Leader);
             ApplyTargetState(2, Target2);
             if (Priority == 22) {
-                GameScreen.FireAimedShot((short)45, 0, ClipLeft, ClipTop + 20, Mode, Leader);
+                GameScreen.FireAimedShot(45, 0, ClipLeft, ClipTop + 20, Mode, Leader);
             }
         }
     }
@@ -91,7 +91,7 @@ public partial class BattleStage : ActorBase2 {
             for (int i = 0; i < OrbitAngles.Length; i++) {
                 // The cosine term is doubled, so the ring is twice as wide as it is tall. Its
                 // radius, Scale3, grows by 5 on every call.
-                GameScreen.FireAimedShot((short)166, 0, 2 * (TrigLookup.CosineLookupDegrees(OrbitAngles[i]) * Scale3) / 1024 + X, TrigLookup.SineLookupDegrees(OrbitAngles[i]) * Scale3 / 1024 + Y, Mode, Leader);
+                GameScreen.FireAimedShot(166, 0, 2 * (TrigLookup.CosineLookupDegrees(OrbitAngles[i]) * Scale3) / 1024 + X, TrigLookup.SineLookupDegrees(OrbitAngles[i]) * Scale3 / 1024 + Y, Mode, Leader);
                 OrbitAngles[i] += 15;
                 if (OrbitAngles[i] > 360) {
                     OrbitAngles[i] -= 360;
@@ -105,7 +105,7 @@ public partial class BattleStage : ActorBase2 {
     }
     public void UpdateAttackPhase2() {
         if (Ticks == 18) {
-            GameScreen.FireAimedShot((short)30, 0, anchorX, anchorY, 300, Mode, Leader);
+            GameScreen.FireAimedShot(30, 0, anchorX, anchorY, 300, Mode, Leader);
         }
         Point3D point;
         if (Ticks == 28) {
@@ -150,7 +150,7 @@ public partial class BattleStage : ActorBase2 {
             Actor3 victim = Actor3.Find(point.Identifier, point.Level);
             if (victim != null) {
                 ApplyTargetState(1, victim);
-                GameScreen.FireAimedShot((short)48, 1, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(48, 1, victim.PositionX, victim.PositionY - victim.Size / 2, Mode, Leader);
             }
         }
     }
@@ -246,7 +246,7 @@ public partial class BattleStage : ActorBase2 {
             SteeringAgent item = (SteeringAgent)Bullets.LookupAt(i);
             item.CountAndAdvanceThird();
             if (item.StepCount >= item.Stage) {
-                GameScreen.FireAimedShot((short)61, 0, item.PosX, item.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(61, 0, item.PosX, item.PosY, Mode, Leader);
                 // Only agents created for a victim carry Behavior. The untargeted ones burst
                 // without dealing a hit.
                 if (item.Behavior != null) {
@@ -279,7 +279,7 @@ public partial class BattleStage : ActorBase2 {
         StepLimit = 30;
         Tolerance = 10;
         Y = Target.PositionY;
-        GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
     }
     public void RunApproachSequence() {
         // This test is strictly greater, so the tick equal to StepLimit still runs. Target2 is hit
@@ -315,8 +315,8 @@ public partial class BattleStage : ActorBase2 {
             SetRandomFlag(2, 5, 10, false);
             Target.Elevation = 0;
             ApplyTargetState(1, Target2);
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
-            GameScreen.FireAimedShot((short)90, 0, ClipLeft, Target2.PositionY + 10, Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), Mode, Leader);
+            GameScreen.FireAimedShot(90, 0, ClipLeft, Target2.PositionY + 10, Mode, Leader);
         }
     }
     private void UpdateBonusPickups() {
@@ -333,12 +333,12 @@ public partial class BattleStage : ActorBase2 {
                 if (point != null) {
                     Actor3 victim = Actor3.Find(point.Identifier, point.Level);
                     if (victim != null) {
-                        GameScreen.FireAimedShot((short)113, (int)variant, victim.PositionX, victim.PositionY, Mode, Leader);
+                        GameScreen.FireAimedShot(113, variant, victim.PositionX, victim.PositionY, Mode, Leader);
                         ApplyTargetState(2, victim);
                     }
                 }
             } else if (TrigLookup.RandomWithSign(2) == 0) {
-                GameScreen.FireAimedShot((short)113, (int)variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(160), Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80), Mode, Leader);
+                GameScreen.FireAimedShot(113, variant, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(160), Target2.PositionY + TrigLookup.RandomPositiveNonZeroB(80), Mode, Leader);
             }
             // This is every other pulse.
             if (Ticks % 6 == 0) {
@@ -368,12 +368,12 @@ public partial class BattleStage : ActorBase2 {
                 AudioManager.PlayEffectSlotShifted(2, AudioManager.MusicVolume);
             }
             if (Priority == 177) {
-                GameScreen.FireAimedShot((short)19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             }
-            GameScreen.FireAimedShot((short)25, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+            GameScreen.FireAimedShot(25, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
         }
         if (Ticks == 20) {
             VelocityY = 35;
@@ -403,7 +403,7 @@ public partial class BattleStage : ActorBase2 {
             }
             Target.Mode = Mode;
             Target.PositionX = Target2.PositionX - Score * 30;
-            GameScreen.FireAimedShot((short)30, 0, Target.PositionX - Score * 5, Target.PositionY - Target.Size / 2 - Target.Elevation, 400, Mode, Leader);
+            GameScreen.FireAimedShot(30, 0, Target.PositionX - Score * 5, Target.PositionY - Target.Size / 2 - Target.Elevation, 400, Mode, Leader);
         }
         if (Ticks >= 23 && Ticks <= 40) {
             Target.Elevation = 105;
@@ -418,11 +418,11 @@ public partial class BattleStage : ActorBase2 {
             }
             SetRandomFlag(5, 5, 10, true);
             if (Priority == 177) {
-                GameScreen.FireAimedShot((short)19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(19, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(108, 1, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
             } else {
-                GameScreen.FireAimedShot((short)36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
-                GameScreen.FireAimedShot((short)35, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(36, 0, Target.PositionX + Score * 25, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(35, 0, Target2.PositionX - Score * 5, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             }
             VelocityY = 10;
             // This overwrites whatever height the rise on ticks 20 to 27 left in Scale.
@@ -471,7 +471,7 @@ public partial class BattleStage : ActorBase2 {
                 AimOffsets[i][0] = -AimOffsets[i][0];
             }
         }
-        GameScreen.FireAimedShot((short)30, 0, X + AimOffsets[2][0], Y + AimOffsets[2][1], 350, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X + AimOffsets[2][0], Y + AimOffsets[2][1], 350, Mode, Leader);
         StepLimit = 20;
     }
     public void DrawSprites(CustomGuiRenderer canvas) {
@@ -521,7 +521,7 @@ public partial class BattleStage : ActorBase2 {
             PlaySound(51);
             TileMap.LightLevel = unlocked ? 14 : 8;
             if (Target != null) {
-                Target.ApplyStatus((short)108, (int)Index, (sbyte)0, (sbyte)0);
+                Target.ApplyStatus(108, Index, 0, 0);
             }
         }
         // An Index of 0 turns this time limit off.

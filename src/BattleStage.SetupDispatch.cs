@@ -251,7 +251,7 @@ public partial class BattleStage : ActorBase2
                 {
                     this.Target.PendingAction = -1;
                 }
-                GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 500, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(85, 0, this.X, this.Y, 500, this.Mode, this.Leader);
                 this.IsFlipped = true;
                 this.StepLimit = 1;
                 return(true);
@@ -414,7 +414,7 @@ public partial class BattleStage : ActorBase2
                 {
                     AudioManager.PlayEffectSlotShifted(8, AudioManager.MusicVolume);
                 }
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
                 this.Shadow = new TileSheet(415, 3);
                 break;
             case 482:
@@ -440,14 +440,14 @@ public partial class BattleStage : ActorBase2
                 {
                     AudioManager.PlayEffectSlotShifted(8, AudioManager.MusicVolume);
                 }
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 300, this.Mode, this.Leader);
                 break;
             }
             case 161:
                 this.InitializeStage3();
                 break;
             case 88:
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y - 30, 300, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y - 30, 300, this.Mode, this.Leader);
                 this.StepLimit = 8;
                 this.PlaySound(3);
                 break;
@@ -700,7 +700,7 @@ public partial class BattleStage : ActorBase2
                 this.Tolerance = 10;
                 int distanceX = this.ClipLeft - this.X;
                 int distanceY = this.ClipTop - this.Y - TrigLookup.RandomWithSign(20);
-                this.ComputeFractionK(distanceX, distanceY, (SteeringAgent)null);
+                this.ComputeFractionK(distanceX, distanceY, null);
                 this.StepLimit = 40;
                 // The target is set to Mode 2 after the aim is computed, so the aim itself does
                 // not depend on it.
@@ -721,10 +721,10 @@ public partial class BattleStage : ActorBase2
             case 165:
                 this.StartAttackByLevel();
                 this.IsFlipped = true;
-                this.Mode = (sbyte)this.Target.FacingDirection;
+                this.Mode = Target.FacingDirection;
                 this.StartAttackByLevel();
-                GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(85, 0, this.X, this.Y, 900, this.Mode, this.Leader);
                 this.Y = this.Target.PositionY;
                 this.Target.TargetX = this.Target.PositionX;
                 this.Target.TargetY = this.Target.PositionY;
@@ -734,7 +734,7 @@ public partial class BattleStage : ActorBase2
             case 17:
             case 166:
                 this.IsFlipped = true;
-                this.Mode = (sbyte)this.Target.FacingDirection;
+                this.Mode = Target.FacingDirection;
                 this.StartAttackByLevel();
                 this.Y = this.Target.PositionY;
                 this.Target.TargetX = this.Target.PositionX;
@@ -746,7 +746,7 @@ public partial class BattleStage : ActorBase2
                 this.StepLimit = 24;
                 this.Delay = -1;
                 this.Sprite = new TileSheet(171, 153, 84, 100, 54);
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 600, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 600, this.Mode, this.Leader);
                 this.Y = this.Target.PositionY + 20;
                 break;
             case 23:
@@ -766,8 +766,8 @@ public partial class BattleStage : ActorBase2
                 // aim starts from the shifted point.
                 int distanceX = this.ClipLeft - this.X;
                 int distanceY = this.ClipTop - this.Y;
-                this.ComputeFractionK(distanceX, distanceY, (SteeringAgent)null);
-                GameScreen.FireAimedShot((short)3, 0, this.X, this.Y, this.Mode, this.Leader);
+                this.ComputeFractionK(distanceX, distanceY, null);
+                GameScreen.FireAimedShot(3, 0, this.X, this.Y, this.Mode, this.Leader);
                 // SavedDuration keeps StepLimit as it stands after ComputeFractionF, before it is
                 // raised to a floor of 5.
                 this.SavedDuration = this.StepLimit;
@@ -854,9 +854,9 @@ public partial class BattleStage : ActorBase2
                 this.Delay = 1;
                 this.X = this.Target2.PositionX;
                 this.Y = this.Target2.PositionY;
-                GameScreen.AddEffect((short)4, this.X, this.Y);
-                GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
+                GameScreen.AddEffect(4, this.X, this.Y);
+                GameScreen.FireAimedShot(63, 0, this.X, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(110, 0, this.X, this.Y, this.Mode, this.Leader);
                 TileMap.ShakeTicks = TrigLookup.RandomWithSign(1, 5);
                 this.OnReset();
                 break;
@@ -864,9 +864,9 @@ public partial class BattleStage : ActorBase2
                 this.Delay = 1;
                 this.X = this.Target2.PositionX;
                 this.Y = this.Target2.PositionY;
-                GameScreen.AddEffect((short)8, this.X, this.Y);
-                GameScreen.FireAimedShot((short)63, 0, this.X, this.Y, this.Mode, this.Leader);
-                GameScreen.FireAimedShot((short)110, 0, this.X, this.Y, this.Mode, this.Leader);
+                GameScreen.AddEffect(8, this.X, this.Y);
+                GameScreen.FireAimedShot(63, 0, this.X, this.Y, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(110, 0, this.X, this.Y, this.Mode, this.Leader);
                 TileMap.ShakeTicks = TrigLookup.RandomWithSign(1, 5);
                 this.OnReset();
                 break;
@@ -887,9 +887,9 @@ public partial class BattleStage : ActorBase2
                         Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
-                            GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
+                            GameScreen.AddEffect(2, actor.PositionX, actor.PositionY);
                             TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
-                            GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
+                            GameScreen.FireAimedShot(112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
                             this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
                     }
@@ -907,9 +907,9 @@ public partial class BattleStage : ActorBase2
                         Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null)
                         {
-                            GameScreen.AddEffect((short)2, actor.PositionX, actor.PositionY);
+                            GameScreen.AddEffect(2, actor.PositionX, actor.PositionY);
                             TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
-                            GameScreen.FireAimedShot((short)112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
+                            GameScreen.FireAimedShot(112, 0, actor.PositionX, actor.PositionY, this.Mode, this.Leader);
                             this.Effects.PushBack(new SpriteObject(actor.PositionX, actor.PositionY));
                         }
                     }
@@ -995,7 +995,7 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(266, 80, 100, 64, 80, 2);
                 this.Shadow = new TileSheet(201, 64, 50, 45, 35);
                 this.StepLimit = 35;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Size, 200, this.Mode, this.Leader);
                 // This moves against the facing side, unlike the additive offsets in the other
                 // cases.
                 this.X -= this.Score * 15;
@@ -1046,13 +1046,13 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(238, 30, 73);
                 this.Shadow = new TileSheet(195, 40, 27);
                 this.StepLimit = 20;
-                GameScreen.FireAimedShot((short)30, 0, this.X - this.Score * 20, this.Target.PositionY - this.Target.Size / 2 - 5, 300, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X - this.Score * 20, this.Target.PositionY - this.Target.Size / 2 - 5, 300, this.Mode, this.Leader);
                 break;
             case 196:
                 this.Sprite = new TileSheet(225, 24, 32);
                 this.Shadow = new TileSheet(286, 50, 100);
                 this.Icon = new TileSheet(98, 78, 70);
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 800, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Size / 2, 800, this.Mode, this.Leader);
                 this.StepLimit = 25;
                 break;
             case 197:
@@ -1075,7 +1075,7 @@ public partial class BattleStage : ActorBase2
             case 200:
                 // Mode is taken from the target's facing, and Score is recomputed right away, so
                 // the +30 shift and the shot below follow the new facing.
-                this.Mode = (sbyte)this.Target.FacingDirection;
+                this.Mode = Target.FacingDirection;
                 this.Score = -1;
                 if (this.Mode == 2)
                 {
@@ -1089,18 +1089,18 @@ public partial class BattleStage : ActorBase2
                 this.Target.CanMove = false;
                 this.X += this.Score * 30;
                 this.Y -= 5;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 800, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 800, this.Mode, this.Leader);
                 break;
             case 201:
                 this.StepLimit = 16;
                 this.Tolerance = 10;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
                 this.Y = this.Target.PositionY;
                 break;
             case 202:
                 this.Sprite = new TileSheet(295, 34, 24);
                 this.Tolerance = 12;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Target.PositionY - this.Target.Size - 10, 400, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Target.PositionY - this.Target.Size - 10, 400, this.Mode, this.Leader);
                 this.StepLimit = 16;
                 break;
             case 203:
@@ -1140,7 +1140,7 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(323, 92, 64);
                 this.Shadow = new TileSheet(183, 20, 54);
                 this.StepLimit = 26;
-                GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {-1, -1, -1, -1, -1, 0, 0, 1, 1, -1, 2, 2, 2, 4, 4, 5, 5, -1, 6, 6, 7, -1};
                 this.anchorX = this.Target.PositionX;
                 this.anchorY = this.Target.PositionY;
@@ -1149,7 +1149,7 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(323, 92, 64);
                 this.Shadow = new TileSheet(183, 20, 54);
                 this.StepLimit = 26;
-                GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 // The 26 Path entries match StepLimit 26, one entry per step. Case 492 uses the
                 // same pairing.
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1};
@@ -1161,7 +1161,7 @@ public partial class BattleStage : ActorBase2
                 this.Shadow = new TileSheet(183, 20, 54);
                 this.Icon = new TileSheet(468, 6);
                 this.StepLimit = 26;
-                GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1};
                 this.anchorX = this.Target.PositionX;
                 this.anchorY = this.Target.PositionY;
@@ -1170,7 +1170,7 @@ public partial class BattleStage : ActorBase2
                 this.Sprite = new TileSheet(323, 92, 64);
                 this.Shadow = new TileSheet(183, 20, 54);
                 this.StepLimit = 18;
-                GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 6, -1};
                 this.anchorX = this.Target.PositionX;
                 this.anchorY = this.Target.PositionY;
@@ -1180,7 +1180,7 @@ public partial class BattleStage : ActorBase2
                 this.Icon = new TileSheet(460, 13);
                 this.Shadow = new TileSheet(183, 20, 54);
                 this.StepLimit = 29;
-                GameScreen.FireAimedShot((short)30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X + this.Score * 15, this.Y, 200, this.Mode, this.Leader);
                 this.Path = new int[] {4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 4, 4, 5, 5, 6, 6, 6, -1};
                 this.anchorX = this.Target.PositionX;
                 this.anchorY = this.Target.PositionY;
@@ -1216,7 +1216,7 @@ public partial class BattleStage : ActorBase2
                 {
                     this.HandleMenuChoice();
                 }
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
                 break;
             case 247:
             case 254:
@@ -1227,7 +1227,7 @@ public partial class BattleStage : ActorBase2
                 this.Icon = new TileSheet(355, 9, 10);
                 this.Overlay = new TileSheet(224, 22, 28);
                 this.StepLimit = 24;
-                GameScreen.FireAimedShot((short)30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(30, 0, this.X, this.Y, 400, this.Mode, this.Leader);
                 this.Tolerance = 140;
                 // When Target and Target2 are within 32 units of each other horizontally, Target
                 // is pushed 32 units against Score.
@@ -1238,21 +1238,21 @@ public partial class BattleStage : ActorBase2
                 break;
             case 404:
             {
-                SpriteAnimation animation = new SpriteAnimation((short)16, 0);
+                SpriteAnimation animation = new SpriteAnimation(16, 0);
                 // The duration follows the length of animation 16, so changing that animation
                 // changes the effect's length.
                 this.StepLimit = animation.Sequence.Length;
-                animation = new SpriteAnimation((short)17, 0);
+                animation = new SpriteAnimation(17, 0);
                 this.Path = new int[1];
                 // Path[0] is the step at which animation 17 must start so that it ends together
                 // with animation 16. Example: lengths 30 and 12 give 18.
                 this.Path[0] = this.StepLimit - animation.Sequence.Length;
-                this.Leader.StartAnimation((short)14, 2000);
-                this.Leader.StartAnimation((short)15, 2000);
-                this.Leader.StartAnimation((short)16, 0);
-                this.Leader.StartAnimation((short)13, 0);
+                this.Leader.StartAnimation(14, 2000);
+                this.Leader.StartAnimation(15, 2000);
+                this.Leader.StartAnimation(16, 0);
+                this.Leader.StartAnimation(13, 0);
                 TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
-                GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }
             case 405:
@@ -1293,7 +1293,7 @@ public partial class BattleStage : ActorBase2
                 break;
             case 406:
             {
-                SpriteAnimation animation = new SpriteAnimation((short)26, 0);
+                SpriteAnimation animation = new SpriteAnimation(26, 0);
                 // Friction holds half the length of animation 26, with integer division. Example:
                 // 25 frames gives 12.
                 this.Friction = animation.Sequence.Length / 2;
@@ -1302,7 +1302,7 @@ public partial class BattleStage : ActorBase2
                 this.Bullets.DropAll();
                 int stepSize = 20;
                 int travel = 0;
-                animation = new SpriteAnimation((short)35, 0);
+                animation = new SpriteAnimation(35, 0);
                 for (int i = 0; i < this.LastCollision.CountNullSafe(); i = i + 1)
                 {
                     Point3D point = (Point3D)this.LastCollision.LookupAt(i);
@@ -1325,15 +1325,15 @@ public partial class BattleStage : ActorBase2
                     bullet.Speed = this.Leader.Mode;
                     this.Bullets.PushBack(bullet);
                 }
-                animation = new SpriteAnimation((short)28, 0);
+                animation = new SpriteAnimation(28, 0);
                 // StepLimit uses the travel from the last entry only. Example: Friction 6, travel
                 // 6, and an animation 28 of length 10 give 6 + 6 + 3 + 10 = 25.
                 this.StepLimit = this.Friction + travel + 3 + animation.Sequence.Length;
-                this.Leader.StartAnimation((short)25, 0);
-                this.Leader.StartAnimation((short)26, 0);
-                this.Leader.StartAnimation((short)27, 0);
+                this.Leader.StartAnimation(25, 0);
+                this.Leader.StartAnimation(26, 0);
+                this.Leader.StartAnimation(27, 0);
                 TileMap.ShakeTicks = TrigLookup.RandomWithSign(6, 20);
-                GameScreen.FireAimedShot((short)112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(112, 0, this.Leader.PositionX, this.Leader.PositionY, this.Mode, this.Leader);
                 break;
             }
             case 407:
@@ -1350,9 +1350,9 @@ public partial class BattleStage : ActorBase2
                     this.Path[index] = animation.Sequence.Length + this.StepLimit + 1;
                     this.StepLimit = this.Path[index];
                 }
-                SpriteAnimation closing = new SpriteAnimation((short)33, 0);
+                SpriteAnimation closing = new SpriteAnimation(33, 0);
                 this.StepLimit += closing.Sequence.Length;
-                this.Leader.StartAnimation((short)29, 0);
+                this.Leader.StartAnimation(29, 0);
                 break;
             }
             case 4024:
@@ -1530,7 +1530,7 @@ public partial class BattleStage : ActorBase2
                 for (int i = 0; i < this.Debris2.CountNullSafe(); i = i + 1)
                 {
                     SteeringAgent agent = (SteeringAgent)this.Debris2.LookupAt(i);
-                    GameScreen.FireSkillShot((short)22, 0, agent.PosX, agent.PosY - 30, this.Target.Identifier, this.Target.Team, (sbyte)this.Target.Mode, this.Leader);
+                    GameScreen.FireSkillShot(22, 0, agent.PosX, agent.PosY - 30, this.Target.Identifier, this.Target.Team, Target.Mode, this.Leader);
                 }
                 this.StepLimit = 10;
                 break;
@@ -1556,7 +1556,7 @@ public partial class BattleStage : ActorBase2
                         GameScreen.SpawnSequenceEffect(-1, this.Target, point, this.X + this.FrameIndices[TrigLookup.RandomWithSign(this.FrameIndices.Length - 1)], this.Y - 200 + TrigLookup.RandomSignedInRangeC(-10, 10));
                     }
                 }
-                GameScreen.FireAimedShot((short)112, 0, this.X, this.Y + 10, this.Mode, this.Leader);
+                GameScreen.FireAimedShot(112, 0, this.X, this.Y + 10, this.Mode, this.Leader);
                 break;
             default:
                 break;

@@ -22,11 +22,11 @@ public partial class BattleStage : ActorBase2
 		{
 			// Fallbacks apply only to index 0, and the object casts compare references, so the
 			// current Target is never returned here.
-			if (Target2 != null && !Target2.IsDestroyed && !Target2.IsHidden && Target2.HitPoints > 0 && (object)Target2 != (object)Target)
+			if (Target2 != null && !Target2.IsDestroyed && !Target2.IsHidden && Target2.HitPoints > 0 && Target2 != Target)
 			{
 				return Target2;
 			}
-			if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.IsDestroyed && !GameScreen.ActiveBoss.IsHidden && GameScreen.ActiveBoss.HitPoints > 0 && (object)GameScreen.ActiveBoss != (object)Target)
+			if (GameScreen.ActiveBoss != null && !GameScreen.ActiveBoss.IsDestroyed && !GameScreen.ActiveBoss.IsHidden && GameScreen.ActiveBoss.HitPoints > 0 && GameScreen.ActiveBoss != Target)
 			{
 				return GameScreen.ActiveBoss;
 			}

@@ -159,18 +159,18 @@ public partial class BattleStage : ActorBase2
 				{
 					return true;
 				}
-				GameScreen.FireAimedShot(38, 1, source.PositionX, source.PositionY - source.Size / 4, (sbyte)source.Mode, owner);
+				GameScreen.FireAimedShot(38, 1, source.PositionX, source.PositionY - source.Size / 4, source.Mode, owner);
 				result = true;
 				continue;
 			case -2:
-				GameScreen.FireAimedShot(-108, 1, source.PositionX, source.PositionY - source.Size / 6, (sbyte)source.Mode, owner);
+				GameScreen.FireAimedShot(-108, 1, source.PositionX, source.PositionY - source.Size / 6, source.Mode, owner);
 				continue;
 			case -1:
-				GameScreen.QueueMoveEvent(-36, 0, source.PositionX, source.PositionY - source.Size / 1, target.PositionX, target.PositionY - target.Size / 6, (sbyte)source.Mode, owner);
+				GameScreen.QueueMoveEvent(-36, 0, source.PositionX, source.PositionY - source.Size / 1, target.PositionX, target.PositionY - target.Size / 6, source.Mode, owner);
 				continue;
 			case -158:
 			case -157:
-				GameScreen.QueueEntityUpdate(-48, command.Samples[i] == -188 ? 1 : 0, source.PositionX, source.PositionY - source.Size / 8, target.Identifier, target.Team, (sbyte)target.Mode, owner);
+				GameScreen.QueueEntityUpdate(-48, command.Samples[i] == -188 ? 1 : 0, source.PositionX, source.PositionY - source.Size / 8, target.Identifier, target.Team, target.Mode, owner);
 				continue;
 			}
 		}
@@ -324,7 +324,7 @@ public partial class BattleStage : ActorBase2
 		Sprite = new TileSheet(31, 70, 70);
 		// Mode is taken from the target's facing before the 16-pixel nudge, so the nudge follows
 		// that facing.
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		Sprite = new TileSheet(284, 70, 70);
 		Shadow = new TileSheet(470, 12);
 		Icon = new TileSheet(406, 42, 34);
@@ -564,7 +564,7 @@ public partial class BattleStage : ActorBase2
 		Tolerance = 16;
 		StepLimit = 16;
 		Sprite = new TileSheet(31, 70, 70);
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		int range = 300;
 		// Only these priorities raise the limit to 24 and the range from 300 to 600.
 		if (Priority == 12)

@@ -26,20 +26,20 @@ public void UpdateActors()
             SetRandomFlag(5, 5, 10, true);
             if (Priority == 192)
             {
-                GameScreen.FireAimedShot((short)25, 4, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 7, agent.TargetX, agent.TargetY, Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
+                GameScreen.FireAimedShot(108, 7, agent.TargetX, agent.TargetY, Mode, Leader);
             }
             else
             {
-                GameScreen.FireAimedShot((short)1, 0, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
+                GameScreen.FireAimedShot(1, 0, agent.TargetX + TrigLookup.RandomPositiveNonZeroB(20), agent.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
                 // Only shots launched on tick 10 carry phase 2 and so fire the extra effect when
                 // they land.
                 if (agent.Phase == 2)
                 {
-                    GameScreen.FireAimedShot((short)108, 5, agent.TargetX, agent.TargetY, Mode, Leader);
+                    GameScreen.FireAimedShot(108, 5, agent.TargetX, agent.TargetY, Mode, Leader);
                 }
             }
-            GameScreen.FireAimedShot((short)35, 0, agent.TargetX, agent.TargetY, Mode, Leader);
+            GameScreen.FireAimedShot(35, 0, agent.TargetX, agent.TargetY, Mode, Leader);
             Bullets.UnlinkItem(agent);
             // Stepping back after unlinking keeps the next shot from being skipped, because later
             // items move down one place.
@@ -110,7 +110,7 @@ public void UpdateActors()
             {
                 shot.Phase = 2;
             }
-            GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, X, Y, Mode, Leader);
             Bullets.PushBack(shot);
         }
     }
@@ -140,7 +140,7 @@ public void SetupStage()
     StepLimit = 30;
     Tolerance = 12;
     Y = Target.PositionY;
-    GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
+    GameScreen.FireAimedShot(30, 0, X, Y - Target.Size / 2, 1200, Mode, Leader);
 }
 
 private void UpdateEffects()
@@ -265,11 +265,11 @@ public void UpdateBehavior2()
     }
     if (Ticks == 12)
     {
-        GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop - 5 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+        GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop - 5 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
     }
     if (Ticks == 20)
     {
-        GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop - 5 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+        GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop - 5 + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
         ApplyTargetState(0, Target2);
     }
     if (Ticks == 30)
@@ -568,11 +568,11 @@ private void UpdateDescent()
             X = Target.PositionX;
             Y = Target.PositionY;
         }
-        GameScreen.FireAimedShot((short)30, 0, X, Y - Target.Size / 2 - 10, 140, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X, Y - Target.Size / 2 - 10, 140, Mode, Leader);
     }
     if (Ticks == 14)
     {
-        GameScreen.FireAimedShot((short)123, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - Target2.Size / 2 - 15 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
+        GameScreen.FireAimedShot(123, 0, Target2.PositionX + TrigLookup.RandomPositiveNonZeroB(15), Target2.PositionY - Target2.Size / 2 - 15 + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
         ApplyTargetState(2, Target2);
     }
     if (Ticks >= StepLimit)

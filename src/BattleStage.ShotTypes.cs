@@ -47,7 +47,7 @@ public partial class BattleStage : ActorBase2 {
 	}
 
 	public void InitBurst() {
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		for (int i = 0; i < 2; ++i) {
 			int spread = 25;
 			// The spark spread is 25 unless the target is larger than 1, in which case it is half
@@ -210,7 +210,7 @@ public partial class BattleStage : ActorBase2 {
 
 	public void InitLongShot() {
 		Sprite = new TileSheet(197, 15, 10);
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		Tolerance = 12;
 		StepLimit = 20;
 		Y -= 6;

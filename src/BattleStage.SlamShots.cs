@@ -10,7 +10,7 @@ public partial class BattleStage : ActorBase2 {
             }
             if (!IsDead(2)) {
                 ApplyTargetState(2, Target2);
-                GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
                 int variant = 0;
@@ -21,7 +21,7 @@ public partial class BattleStage : ActorBase2 {
                 } else if (Priority == 216) {
                     variant = 3;
                 }
-                GameScreen.FireAimedShot((short)26, variant, Target2.PositionX, Target2.PositionY, Mode, Leader);
+                GameScreen.FireAimedShot(26, variant, Target2.PositionX, Target2.PositionY, Mode, Leader);
                 // Zeroing the velocity and pinning TargetOffset to the current position matches
                 // the stop used after the throw.
                 Target.VelocityX = 0;
@@ -68,7 +68,7 @@ public partial class BattleStage : ActorBase2 {
             Target.PositionX = ClipLeft - offset;
             Target.PositionY = ClipTop + Target2.Size / 2;
             ApplyTargetState(0, Target2);
-            GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             int direction = 1;
             // Priorities 184 and 216 reverse the shot direction and widen its X offset. In every
             // beat, Mode 0 mirrors the sign of the offset.
@@ -79,9 +79,9 @@ public partial class BattleStage : ActorBase2 {
                     offset = -10;
                 }
             }
-            GameScreen.FireAimedShot((short)16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
+            GameScreen.FireAimedShot(16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
             if (Priority == 216) {
-                GameScreen.FireAimedShot((short)136, 0, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
+                GameScreen.FireAimedShot(136, 0, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
             }
         }
         if (Ticks >= 26 && Ticks < 32) {
@@ -102,7 +102,7 @@ public partial class BattleStage : ActorBase2 {
             Target.PositionX = ClipLeft - offset;
             Target.PositionY = ClipTop + Target2.Size / 2;
             ApplyTargetState(0, Target2);
-            GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             int direction = 2;
             if (Priority == 184 || Priority == 216) {
                 direction = -2;
@@ -111,7 +111,7 @@ public partial class BattleStage : ActorBase2 {
                     offset = -15;
                 }
             }
-            GameScreen.FireAimedShot((short)16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 + heightAdjust, Mode, Leader);
+            GameScreen.FireAimedShot(16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 + heightAdjust, Mode, Leader);
         }
         if (Ticks == 32) {
             if (SoundEnabled) {
@@ -128,7 +128,7 @@ public partial class BattleStage : ActorBase2 {
             ApplyTargetState(0, Target2);
             Target2.Elevation = 40;
             Target.Elevation = 35;
-            GameScreen.FireAimedShot((short)19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(19, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
             int direction = 1;
             if (Priority == 184 || Priority == 216) {
                 direction = -1;
@@ -137,7 +137,7 @@ public partial class BattleStage : ActorBase2 {
                     offset = -10;
                 }
             }
-            GameScreen.FireAimedShot((short)16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
+            GameScreen.FireAimedShot(16, direction, Target.PositionX + offset, Target.PositionY - Target.Elevation - Target.Size / 2 - 10 + heightAdjust, Mode, Leader);
         }
         if (Ticks == 38) {
             ToggleDirection();
@@ -195,7 +195,7 @@ public partial class BattleStage : ActorBase2 {
                     victim.Kill(Target);
                 }
                 sbyte color = 15;
-                if (!IsDead(1) && (object)Target == (object)GameScreen.Player) {
+                if (!IsDead(1) && Target == GameScreen.Player) {
                     color = 13;
                 }
                 int amount = hit.X;
@@ -207,7 +207,7 @@ public partial class BattleStage : ActorBase2 {
                 }
                 // Labels are drawn whenever the player is involved. For other fighters they appear
                 // only when low graphics is off.
-                if ((object)Target == (object)GameScreen.Player || (object)victim == (object)GameScreen.Player || !GameClient.IsLowGraphics) {
+                if (Target == GameScreen.Player || victim == GameScreen.Player || !GameClient.IsLowGraphics) {
                     if (hit.X == 0) {
                         GameScreen.EnqueueLabelAt(amount, hit.Z, victim.PositionX, victim.PositionY - victim.Size, 17);
                     } else {
@@ -225,7 +225,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         // The player is never knocked out here, even at zero health.
-        if ((object)Target != (object)GameScreen.Player && Target.HitPoints <= 0 && Target.State != 4) {
+        if (Target != GameScreen.Player && Target.HitPoints <= 0 && Target.State != 4) {
             Target.Kill(Target);
         }
     }
@@ -317,12 +317,12 @@ public partial class BattleStage : ActorBase2 {
             // Only aimed bullets (Slot 1) fire impact shots, and they do so once, on the step
             // where StepCount reaches Stage.
             if (bullet.StepCount == bullet.Stage && bullet.Slot == 1) {
-                GameScreen.FireAimedShot((short)35, 0, bullet.PosX, bullet.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(35, 0, bullet.PosX, bullet.PosY, Mode, Leader);
                 int variant = 7;
                 if (Priority == 293) {
                     variant = 0;
                 }
-                GameScreen.FireAimedShot((short)108, variant, bullet.PosX, bullet.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(108, variant, bullet.PosX, bullet.PosY, Mode, Leader);
             }
             // ArriveRadius keeps a bullet alive past Stage. With Priority 220 or 293 it lingers 5
             // extra steps.
@@ -350,7 +350,7 @@ public partial class BattleStage : ActorBase2 {
         SteeringAgent bullet = new SteeringAgent();
         bullet = ComputeFractionK(deltaX, deltaY, bullet);
         bullet.Phase = 1;
-        GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
+        GameScreen.FireAimedShot(1, 0, X, Y, Mode, Leader);
         Bullets.PushBack(bullet);
     }
     public void InitializeStageTwo() {

@@ -80,7 +80,7 @@ public partial class BattleStage : ActorBase2
 		{
 			SpriteObject spark2 = (SpriteObject)this.Bullets.LookupAt(j);
 			spark2.MoveByVelocity();
-			if ((int)spark2.Age >= (int)spark2.MaxAge)
+			if (spark2.Age >= spark2.MaxAge)
 			{
 				this.Bullets.UnlinkItem(spark2);
 				j--;
@@ -148,18 +148,18 @@ public partial class BattleStage : ActorBase2
 			{
 				num = this.SavedX + this.Rotation;
 			}
-			this.Sprite.DrawTop(num2, num, this.Y, (int)this.Mode, 3, gui);
+			this.Sprite.DrawTop(num2, num, this.Y, Mode, 3, gui);
 		}
 		for (int i = 0; i < this.Bullets.CountNullSafe(); i++)
 		{
 			SteeringAgent agent = (SteeringAgent)this.Bullets.LookupAt(i);
-			this.Shadow.DrawTop(0, agent.PosX, agent.PosY, (int)this.Mode, 3, gui);
+			this.Shadow.DrawTop(0, agent.PosX, agent.PosY, Mode, 3, gui);
 		}
 		for (int j = 0; j < this.Effects.CountNullSafe(); j++)
 		{
 			SteeringAgent agent2 = (SteeringAgent)this.Effects.LookupAt(j);
 			// Effect frames wrap around the sheet's column count.
-			this.Icon.DrawTop(agent2.StepCount % this.Icon.Columns, agent2.PosX, agent2.PosY, (int)this.Mode, 3, gui);
+			this.Icon.DrawTop(agent2.StepCount % this.Icon.Columns, agent2.PosX, agent2.PosY, Mode, 3, gui);
 		}
 	}
 
@@ -173,25 +173,25 @@ public partial class BattleStage : ActorBase2
 		}
 		if (this.Arena != null)
 		{
-			if ((int)this.Arena.Tier2 >= 5)
+			if (Arena.Tier2 >= 5)
 			{
 				return true;
 			}
 			SkillInfo skill = SkillInfo.FindSkillByKeyIndex(this.Arena.Id);
-			if (skill != null && (int)skill.Grade >= 5)
+			if (skill != null && skill.Grade >= 5)
 			{
 				return true;
 			}
 		}
 		SkillInfo skill2 = SkillInfo.FindSkillByKeyIndex((short)this.Priority);
-		if (skill2 != null && (int)skill2.Grade >= 5)
+		if (skill2 != null && skill2.Grade >= 5)
 		{
 			return true;
 		}
 		if (this.Priority == 4017 || this.Priority == 4018 || this.Priority == 4019)
 		{
 			SkillInfo skill3 = SkillInfo.FindSkillByKeyIndex((short)this.Priority);
-			if (skill3 != null && (int)skill3.Grade >= 5)
+			if (skill3 != null && skill3.Grade >= 5)
 			{
 				return true;
 			}
@@ -306,7 +306,7 @@ public partial class BattleStage : ActorBase2
 				}
 				if (TrigLookup.RandomWithSign(6) == 0)
 				{
-					GameScreen.FireAimedShot(110, (int)spark.Phase, spark.X / 1000, spark.Y / 1000, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(110, spark.Phase, spark.X / 1000, spark.Y / 1000, this.Mode, this.Leader);
 				}
 			}
 			// A spark lives for 2*Columns updates, since its frame is Age/2.
@@ -520,7 +520,7 @@ public partial class BattleStage : ActorBase2
 			agent.CountAndAdvanceThird();
 			// When an agent reaches its Stage count, it strikes its actor near mid-height with up
 			// to 5 px of jitter and is removed.
-			if ((int)agent.StepCount >= (int)agent.Stage)
+			if (agent.StepCount >= agent.Stage)
 			{
 				GameScreen.FireAimedShot(1, 0, agent.Behavior.PositionX + TrigLookup.RandomPositiveNonZeroB(5), agent.Behavior.PositionY - agent.Behavior.Size / 2 + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
 				this.Bullets.UnlinkItem(agent);

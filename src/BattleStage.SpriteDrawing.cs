@@ -86,8 +86,8 @@ public partial class BattleStage : ActorBase2 {
             }
             // Linear over 14 ticks, reaching 45 px sideways and 135 px up at the end. At riseTime
             // 7 this gives +22 px in X (22.5 truncated) and -67 px in Y.
-            int riseX = (int)((float)CenterX + (float)direction * 45f * riseTime / 14f);
-            int riseY = (int)((float)CenterY - 135f * riseTime / 14f);
+            int riseX = (int)(CenterX + direction * 45f * riseTime / 14f);
+            int riseY = (int)(CenterY - 135f * riseTime / 14f);
             // The Columns > 0 checks here and below keep the frame modulo from dividing by zero.
             if (Ticks >= 3 && frames[glowIndex] != null && frames[glowIndex].Columns > 0) {
                 frames[glowIndex].DrawTop(Ticks / 2 % frames[glowIndex].Columns, CenterX, CenterY, 0, 3, renderer);
@@ -136,8 +136,8 @@ public partial class BattleStage : ActorBase2 {
             // target but Y has covered only a quarter of the drop.
             float fallT = fallTime / 10f;
             float fallEase = fallT * fallT;
-            int fallX = (int)(peakX + (float)(TargetX - peakX) * fallT);
-            int fallY = (int)(peakY + (float)(TargetY - peakY) * fallEase);
+            int fallX = (int)(peakX + (TargetX - peakX) * fallT);
+            int fallY = (int)(peakY + (TargetY - peakY) * fallEase);
             if (frames[trailIndex] != null && frames[trailIndex].Columns > 0) {
                 frames[trailIndex].DrawTop((Ticks - 29) / 2 % frames[trailIndex].Columns, fallX - direction * 60, fallY - 30, flip, 3, renderer);
             }
@@ -179,7 +179,7 @@ public partial class BattleStage : ActorBase2 {
             }
             // Slides 30 px over 13 ticks in the facing direction. It is flipped opposite to the
             // other trail draws.
-            int driftX = (int)(TargetX + (float)direction * 30f * driftTime / 13f);
+            int driftX = (int)(TargetX + direction * 30f * driftTime / 13f);
             frames[trailIndex].DrawTop((Ticks - 54) / 2 % frames[trailIndex].Columns, driftX, TargetY, (direction == 1) ? 2 : 0, 3, renderer);
         }
     }
@@ -204,7 +204,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         // Resets once the server time has run Index past Seed.
-        if (GameClient.LastServerTime - (long)Seed >= Index) {
+        if (GameClient.LastServerTime - Seed >= Index) {
             OnReset();
         }
     }

@@ -277,7 +277,7 @@ public partial class BattleStage : ActorBase2
 		this.ClipTop += 14;
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		this.ComputeFractionK(dx, dy, (SteeringAgent)null);
+		this.ComputeFractionK(dx, dy, null);
 	}
 
 	private void FireAimedShot2()
@@ -428,7 +428,7 @@ public partial class BattleStage : ActorBase2
 		}
 		int dx = this.ClipLeft - this.X;
 		int dy = this.ClipTop - this.Y;
-		this.ComputeFractionK(dx, dy, (SteeringAgent)null);
+		this.ComputeFractionK(dx, dy, null);
 		if (this.Priority == 206)
 		{
 			int angle = TrigLookup.ArcTangentQuadrant10(dx, dy);

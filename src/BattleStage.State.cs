@@ -182,7 +182,7 @@ public partial class BattleStage : ActorBase2
         // Aims at Target2's middle, half its size above its feet.
         int dy = this.Target2.PositionY - this.Target2.Size / 2 - this.Y;
         shot = this.ComputeFractionK(dx, dy, shot);
-        GameScreen.FireAimedShot((short) 12, 1, this.X, this.Y, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(12, 1, this.X, this.Y, this.Mode, this.Leader);
         this.Bullets.PushBack(shot);
       }
     }
@@ -211,7 +211,7 @@ public partial class BattleStage : ActorBase2
           }
           }
         }
-        GameScreen.FireAimedShot((short) 57, 0, this.X, this.Y, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(57, 0, this.X, this.Y, this.Mode, this.Leader);
           // Stray effects are added only while fewer than 8 effects exist; strays keep a null
           // Behavior, so they never deal damage.
           if (this.Effects.CountNullSafe() < 8) {
@@ -239,7 +239,7 @@ public partial class BattleStage : ActorBase2
       // Damage lands exactly once, on the step the effect reaches its stage, and only for effects
       // aimed at an enemy.
       if (effect.StepCount == effect.Stage && effect.Behavior != null) {
-        GameScreen.FireAimedShot((short) 1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(5), effect.PosY + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
+        GameScreen.FireAimedShot(1, 0, effect.PosX + TrigLookup.RandomPositiveNonZeroB(5), effect.PosY + TrigLookup.RandomPositiveNonZeroB(5), this.Mode, this.Leader);
         this.ApplyTargetState(0, effect.Behavior);
       }
 
@@ -307,13 +307,13 @@ public partial class BattleStage : ActorBase2
       
         if (!this.IsDead(2)) {
         this.ApplyTargetState(2, this.Target2);
-        GameScreen.FireAimedShot((short) 19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
       }
 
       if (!this.IsDead(1)) {
         int effectLevel = 0;
         effectLevel = 4;
-        GameScreen.FireAimedShot((short) 26, effectLevel, this.Target2.PositionX, this.Target2.PositionY, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(26, effectLevel, this.Target2.PositionX, this.Target2.PositionY, this.Mode, this.Leader);
         this.Target.VelocityX = 0;
         this.Target.VelocityY = 0;
         this.Target.TargetX = this.Target.PositionX;
@@ -361,7 +361,7 @@ public partial class BattleStage : ActorBase2
         this.Target.PositionX = this.ClipLeft - offset;
         this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
         this.ApplyTargetState(0, this.Target2);
-        GameScreen.FireAimedShot((short) 10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(1, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -386,7 +386,7 @@ public partial class BattleStage : ActorBase2
         this.Target.PositionX = this.ClipLeft - offset;
         this.Target.PositionY = this.ClipTop + this.Target2.Size / 2;
         this.ApplyTargetState(0, this.Target2);
-        GameScreen.FireAimedShot((short) 10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(10, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(0, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -405,7 +405,7 @@ public partial class BattleStage : ActorBase2
         this.ApplyTargetState(0, this.Target2);
         this.Target2.Lift = 40;
         this.Target.Lift = 35;
-        GameScreen.FireAimedShot((short) 19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(19, 0, this.Target2.PositionX, this.Target2.PositionY - this.Target2.Lift - this.Target2.Size / 2, this.Mode, this.Leader);
         this.SpawnBullets(1, this.ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), this.ClipTop - 20, 2);
       }
 
@@ -480,7 +480,7 @@ public partial class BattleStage : ActorBase2
           this.Bullets.PushBack(trail);
         }
         if (this.Ticks == this.StepLimit)
-        GameScreen.FireAimedShot((short) 25, 4, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(25, 4, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
     if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0)
     this.OnReset();
   }
@@ -523,8 +523,8 @@ public partial class BattleStage : ActorBase2
       agent.CountAndAdvanceThird();
       // Only the first bolt in the list spawns the impact effects when it arrives.
       if (i == 0 & agent.StepCount == agent.Stage) {
-        GameScreen.FireAimedShot((short) 123, 3, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
-        GameScreen.FireAimedShot((short) 108, 3, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(123, 3, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(108, 3, agent.TargetX, agent.TargetY, this.Mode, this.Leader);
       }
 
       // Bolts are removed 25 steps after arrival; reset needs the list empty.
@@ -535,7 +535,7 @@ public partial class BattleStage : ActorBase2
     }
 
     if (this.Ticks >= this.StepLimit && this.Bullets.CountNullSafe() == 0) {
-      GameScreen.FireAimedShot((short) 1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+      GameScreen.FireAimedShot(1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
       this.OnReset();
     }
   }
@@ -575,7 +575,7 @@ public partial class BattleStage : ActorBase2
       if (this.Mode == 2)
         offset = 45;
       
-      GameScreen.FireAimedShot((short) 57, 0, this.X + offset, this.Y + 12, this.Mode, this.Leader);
+      GameScreen.FireAimedShot(57, 0, this.X + offset, this.Y + 12, this.Mode, this.Leader);
     }
 
     if (this.Ticks > 18 && this.Ticks < 28)
@@ -589,8 +589,8 @@ public partial class BattleStage : ActorBase2
         int offsetX = -40 - ((this.Ticks - 18) / 2 + 1) * 30;
         if (this.Mode == 2)
         offsetX = 40 + ((this.Ticks - 18) / 2 + 1) * 30;
-        GameScreen.FireAimedShot((short) 58, 0, this.X + offsetX, this.Y + 30, this.Mode, this.Leader);
-        GameScreen.FireAimedShot((short) 59, 0, this.X + offsetX, this.Y + 30, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(58, 0, this.X + offsetX, this.Y + 30, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(59, 0, this.X + offsetX, this.Y + 30, this.Mode, this.Leader);
         this.SetRandomFlag(2, 5, 10, false);
       }
     }
@@ -609,7 +609,7 @@ public partial class BattleStage : ActorBase2
       if (point != null) {
         Actor3 enemy = Actor3.Find(point.Identifier, point.Level);
         if (enemy != null) {
-          GameScreen.FireAimedShot((short) 4, 0, enemy.PositionX + TrigLookup.RandomPositiveNonZeroB(15), enemy.PositionY - TrigLookup.RandomWithSign(0, enemy.Size / 4 * 3) - 10, this.Mode, this.Leader);
+          GameScreen.FireAimedShot(4, 0, enemy.PositionX + TrigLookup.RandomPositiveNonZeroB(15), enemy.PositionY - TrigLookup.RandomWithSign(0, enemy.Size / 4 * 3) - 10, this.Mode, this.Leader);
           this.ApplyTargetState(1, enemy);
         }
       }
@@ -633,7 +633,7 @@ public partial class BattleStage : ActorBase2
     SteeringAgent projectile = new SteeringAgent();
     projectile = this.ComputeFractionK(dx, dy, projectile);
     projectile.Phase = 1;
-    GameScreen.FireAimedShot((short) 1, 0, this.X, this.Y, this.Mode, this.Leader);
+    GameScreen.FireAimedShot(1, 0, this.X, this.Y, this.Mode, this.Leader);
     this.Bullets.PushBack(projectile);
     this.SavedX = this.Target.PositionX;
     this.SavedY = this.Target.PositionY;

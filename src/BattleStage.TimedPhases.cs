@@ -34,7 +34,7 @@ public partial class BattleStage : ActorBase2
                 {
                     variant = 3;
                 }
-                GameScreen.FireAimedShot(25, (int)variant, bullet.TargetX + TrigLookup.RandomPositiveNonZeroB(20), bullet.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
+                GameScreen.FireAimedShot(25, variant, bullet.TargetX + TrigLookup.RandomPositiveNonZeroB(20), bullet.TargetY + TrigLookup.RandomPositiveNonZeroB(20), Mode, Leader);
                 GameScreen.FireAimedShot(108, 7, bullet.TargetX, bullet.TargetY, Mode, Leader);
                 GameScreen.FireAimedShot(35, 0, bullet.TargetX, bullet.TargetY, Mode, Leader);
                 Bullets.UnlinkItem(bullet);
@@ -122,7 +122,7 @@ public partial class BattleStage : ActorBase2
                 }
                 if (!IsDead(2))
                 {
-                    GameScreen.FireSkillShot(37, (int)variant, X + shotOffset, Y - Target.Size / 2, Target2.Identifier, Target2.Team, Mode, Leader);
+                    GameScreen.FireSkillShot(37, variant, X + shotOffset, Y - Target.Size / 2, Target2.Identifier, Target2.Team, Mode, Leader);
                 }
             }
         }
@@ -576,7 +576,7 @@ public partial class BattleStage : ActorBase2
     {
         // Mode comes from the target's facing. Mode 2 flips the side offset to +15 and moves the
         // anchor 73 units left instead of 5.
-        Mode = (sbyte)Target.FacingDirection;
+        Mode = Target.FacingDirection;
         Sprite = new TileSheet(440, 12);
         Shadow = new TileSheet(442, 14);
         Icon = new TileSheet(445, 9);

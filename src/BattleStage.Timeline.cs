@@ -64,8 +64,8 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 0) {
                 sideOffset = -20;
             }
-            GameScreen.FireAimedShot((short)10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
-            GameScreen.FireAimedShot((short)108, 2, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + offset, Mode, Leader);
+            GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Height - Target2.Size / 2, Mode, Leader);
+            GameScreen.FireAimedShot(108, 2, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 2 - 10 + offset, Mode, Leader);
         }
         if (Ticks == 1) {
             int deltaX = 0;
@@ -76,7 +76,7 @@ public partial class BattleStage : ActorBase2 {
             agent.PosY = Target2.PositionY;
             Bullets.PushBack(agent);
             int shotOffset = Mode == 0 ? 5 : -5;
-            GameScreen.FireAimedShot((short)170, 0, Target.PositionX + shotOffset, Target.PositionY + 22, Mode, Leader);
+            GameScreen.FireAimedShot(170, 0, Target.PositionX + shotOffset, Target.PositionY + 22, Mode, Leader);
         }
         // Staggered start: effect i begins advancing only after tick 8 + 4·i. For example, item 0
         // starts after tick 8 and item 1 after tick 12.
@@ -89,11 +89,11 @@ public partial class BattleStage : ActorBase2 {
     public void PlayPhaseCue() {
         if (Ticks == 2) {
             PlaySound(7);
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
             ApplyTargetState(0, Target2);
         }
         if (Ticks == 6) {
-            GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+            GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(10), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
             ApplyTargetState(0, Target2);
         }
         if (Ticks >= StepLimit) {
@@ -108,7 +108,7 @@ public partial class BattleStage : ActorBase2 {
             anchorX = 30;
         }
         Y -= 5;
-        GameScreen.FireAimedShot((short)30, 0, X, Y, 300, Mode, Leader);
+        GameScreen.FireAimedShot(30, 0, X, Y, 300, Mode, Leader);
     }
     public void StartDescent() {
         Sprite = new TileSheet(53, 9, 9);
@@ -128,7 +128,7 @@ public partial class BattleStage : ActorBase2 {
         SteeringAgent agent = new SteeringAgent();
         agent = ComputeFractionK(deltaX, deltaY, agent);
         agent.Phase = 1;
-        GameScreen.FireAimedShot((short)1, 0, X, Y, Mode, Leader);
+        GameScreen.FireAimedShot(1, 0, X, Y, Mode, Leader);
         Bullets.PushBack(agent);
         SavedX = Target.PositionX;
         SavedY = Target.PositionY;
@@ -150,7 +150,7 @@ public partial class BattleStage : ActorBase2 {
             }
             if (Ticks == 16) {
                 if (!IsDead(2)) {
-                    GameScreen.FireAimedShot((short)25, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 3 * 2 + 10, Mode, Leader);
+                    GameScreen.FireAimedShot(25, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 3 * 2 + 10, Mode, Leader);
                 }
                 Target.Height = 0;
                 Target.VelocityX = 0;
@@ -158,13 +158,13 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         if (Ticks == 18) {
-            GameScreen.FireAimedShot((short)30, 0, X, Y + 10, 200, Mode, Leader);
+            GameScreen.FireAimedShot(30, 0, X, Y + 10, 200, Mode, Leader);
         }
         if (Ticks == 26) {
             PlaySound(5);
             if (!IsDead(2)) {
                 SetRandomFlag(2, 5, 10, false);
-                GameScreen.FireAimedShot((short)25, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 3 * 2 + 5, Mode, Leader);
+                GameScreen.FireAimedShot(25, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 3 * 2 + 5, Mode, Leader);
             }
             Target.Height = 0;
             Target.VelocityX = 0;
@@ -185,7 +185,7 @@ public partial class BattleStage : ActorBase2 {
             if (Mode == 0) {
                 sideOffset = 15;
             }
-            GameScreen.FireAimedShot((short)171, 0, X + sideOffset, Y, 450, Mode, Leader);
+            GameScreen.FireAimedShot(171, 0, X + sideOffset, Y, 450, Mode, Leader);
         }
         if (Ticks == 10) {
             if (SoundEnabled) {
@@ -198,13 +198,13 @@ public partial class BattleStage : ActorBase2 {
                 sideOffset = -28;
             }
             if (!IsDead(2)) {
-                GameScreen.FireAimedShot((short)8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
-                GameScreen.FireAimedShot((short)108, 5, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(8, 0, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(108, 5, Target2.PositionX, Target2.PositionY - Target.Size / 2, Mode, Leader);
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)54, 5, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(54, 5, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 3 * 2 + 10, Mode, Leader);
             }
-            GameScreen.FireAimedShot((short)119, 3, Target.PositionX + Score * 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
+            GameScreen.FireAimedShot(119, 3, Target.PositionX + Score * 20, Target.PositionY - Target.Size / 2 + 2, Mode, Leader);
         }
         if (Ticks == 14) {
             int sideOffset = 28;
@@ -212,7 +212,7 @@ public partial class BattleStage : ActorBase2 {
                 sideOffset = -28;
             }
             if (!IsDead(1)) {
-                GameScreen.FireAimedShot((short)54, 6, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 3 * 2 + 10, Mode, Leader);
+                GameScreen.FireAimedShot(54, 6, Target.PositionX + sideOffset, Target.PositionY - Target.Height - Target.Size / 3 * 2 + 10, Mode, Leader);
             }
         }
         for (int i = 0; i < Effects.CountNullSafe(); i++) {
@@ -257,7 +257,7 @@ public partial class BattleStage : ActorBase2 {
             if (agent.StepCount >= agent.Stage) {
                 PlaySound(5);
                 SetRandomFlag(5, 5, 10, false);
-                GameScreen.FireAimedShot((short)18, 0, agent.PosX, agent.PosY, Mode, Leader);
+                GameScreen.FireAimedShot(18, 0, agent.PosX, agent.PosY, Mode, Leader);
                 Bullets.UnlinkItem(agent);
                 i--;
             }
@@ -322,7 +322,7 @@ public partial class BattleStage : ActorBase2 {
         }
         for (int i = 0; i < point.Samples.Length; i++) {
             if (point.Samples[i] == 1058) {
-                GameScreen.FireAimedShot((short)20, 0, actor.PositionX, actor.PositionY - actor.Size / 2, (sbyte)actor.NextState, owner);
+                GameScreen.FireAimedShot(20, 0, actor.PositionX, actor.PositionY - actor.Size / 2, (sbyte)actor.NextState, owner);
                 return i;
             }
         }
@@ -434,7 +434,7 @@ public partial class BattleStage : ActorBase2 {
             }
         }
         // Pause is released only when the carried target is the player.
-        if (Ticks >= 68 && (object)Target == (object)GameScreen.Player) {
+        if (Ticks >= 68 && Target == GameScreen.Player) {
             Actor.IsPaused = false;
         }
         if (Ticks >= StepLimit) {
@@ -457,7 +457,7 @@ public partial class BattleStage : ActorBase2 {
             // The hit on target 2 is timed to age 10, the point where the horizontal travel
             // cancels the starting offset.
             if (shot.Age == 10 && !IsDead(2)) {
-                GameScreen.FireAimedShot((short)123, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
+                GameScreen.FireAimedShot(123, 0, Target2.PositionX, Target2.PositionY - Target2.Size / 2, Mode, Leader);
                 ApplyTargetState(2, Target2);
             }
             if (shot.Age >= shot.MaxAge) {
@@ -514,10 +514,10 @@ public partial class BattleStage : ActorBase2 {
                 Target.VelocityX = 0;
             }
             if (Priority == 144) {
-                GameScreen.FireAimedShot((short)11, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
+                GameScreen.FireAimedShot(11, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(5), ClipTop + TrigLookup.RandomPositiveNonZeroB(10), Mode, Leader);
                 ApplyTargetState(0, Target2);
             } else {
-                GameScreen.FireAimedShot((short)1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), ClipTop + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
+                GameScreen.FireAimedShot(1, 0, ClipLeft + TrigLookup.RandomPositiveNonZeroB(15), ClipTop + TrigLookup.RandomPositiveNonZeroB(15), Mode, Leader);
             }
             // A limit below 4 cannot end here, because the push-pull phase runs to tick 4. Those
             // cases reset at tick 4 below.

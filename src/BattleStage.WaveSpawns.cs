@@ -383,7 +383,7 @@ public partial class BattleStage : ActorBase2
 				}
 				if (Priority == 176)
 				{
-					GameScreen.FireAimedShot(114, 0, Target.PositionX + offset - Score * 8, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 5, (sbyte)Target.Mode, Leader);
+					GameScreen.FireAimedShot(114, 0, Target.PositionX + offset - Score * 8, Target.PositionY - Target.Elevation - Target.Size / 3 * 2 + 5, Target.Mode, Leader);
 					GameScreen.FireAimedShot(10, 0, Target2.PositionX, Target2.PositionY - Target2.Elevation - Target2.Size / 2, Mode, Leader);
 				}
 				else
@@ -595,7 +595,7 @@ public partial class BattleStage : ActorBase2
 
 	public void EnterStage2()
 	{
-		Mode = (sbyte)Target.FacingDirection;
+		Mode = Target.FacingDirection;
 		for (int i = 0; i < 2; i++)
 		{
 			int spread = 25;

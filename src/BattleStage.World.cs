@@ -34,7 +34,7 @@ public partial class BattleStage : ActorBase2 {
                         if (this.Priority == 228) {
                             shotLevel = 0;
                         }
-                        GameScreen.FireAimedShot(141, (int)shotLevel, bullet.X, bullet.Y, this.Mode, this.Leader);
+                        GameScreen.FireAimedShot(141, shotLevel, bullet.X, bullet.Y, this.Mode, this.Leader);
                     } else {
                         GameScreen.FireAimedShot(2, 0, bullet.X, bullet.Y, this.Mode, this.Leader);
                     }
@@ -436,7 +436,7 @@ public partial class BattleStage : ActorBase2 {
                     if (point != null) {
                         Actor3 actor = Actor3.Find(point.Identifier, point.Level);
                         if (actor != null) {
-                            GameScreen.FireSkillShot(24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, (sbyte)0, null);
+                            GameScreen.FireSkillShot(24, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Team, 0, null);
                         }
                     }
                 }

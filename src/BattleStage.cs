@@ -34,12 +34,12 @@ public partial class BattleStage : ActorBase2
             {
                 if (kind < 2)
                 {
-                    GameScreen.FireAimedShot(60, (int)kind, bullet.PosX, bullet.PosY, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(60, kind, bullet.PosX, bullet.PosY, this.Mode, this.Leader);
                 }
                 else
                 {
                     GameScreen.FireAimedShot(34, 0, bullet.PosX, bullet.PosY, this.Mode, this.Leader);
-                    GameScreen.FireAimedShot(87, (int)this.Friction, bullet.PosX, bullet.PosY, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(87, Friction, bullet.PosX, bullet.PosY, this.Mode, this.Leader);
                 }
                 // As above, i steps back so the next bullet is still visited.
                 this.Bullets.UnlinkItem(bullet);
@@ -661,7 +661,7 @@ public partial class BattleStage : ActorBase2
             GameScreen.FireAimedShot(25, variant, this.Target2.PositionX - this.Score * 5, this.Target2.PositionY - this.Target2.Size / 2 + TrigLookup.RandomPositiveNonZeroB(10), this.Mode, this.Leader);
             if (this.Priority == 187)
             {
-                GameScreen.FireAimedShot(119, 2, this.Target.PositionX + this.Score * 25, this.Target.PositionY - this.Target.Size / 2 + 2, (sbyte)this.Target.Mode, this.Leader);
+                GameScreen.FireAimedShot(119, 2, this.Target.PositionX + this.Score * 25, this.Target.PositionY - this.Target.Size / 2 + 2, Target.Mode, this.Leader);
             }
             this.ApplyTargetState(0, this.Target2);
         }

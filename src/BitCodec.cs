@@ -26,7 +26,7 @@ int width = end - start;
 // "101" gives 5.
 for (int index = start; index < end; index++) if (input[index] == '1') value |= (1L << (width - 1 - (index - start)));
 // This literal equals SpaceExponent.
-long decoded = ModPow(value, (long)5134843);
+long decoded = ModPow(value, 5134843);
 result.Append((char)decoded);
 start = end;
 }

@@ -82,7 +82,7 @@ public class BoardScreen : MenuPanel2
 			}
 			ItemSlot detailSlot = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			GameOptionsPage.Instance = new GameOptionsPage(LayoutKind, detailSlot);
-			GameOptionsPage.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+			GameOptionsPage.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 			break;
 		}
 		case 8:
@@ -113,7 +113,7 @@ public class BoardScreen : MenuPanel2
 		{
 			nextState.Render2(canvas);
 		}
-		if ((object)GameClient.CurrentScreen == GameClient.OverlayScreen)
+		if (GameClient.CurrentScreen == GameClient.OverlayScreen)
 		{
 			return;
 		}

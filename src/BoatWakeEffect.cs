@@ -177,8 +177,8 @@ public class BoatWakeEffect : BoundsProbe {
                     }
                     // Frames are stacked in the strip, Count units apart, and each is cut as a
                     // Count by Count square. Cursor 2 with Count 24 reads from offset 48.
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         0, (float) (PositionX + offsetX), (float) (PositionY - 30 - BobOffset), 3);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         0, PositionX + offsetX, PositionY - 30 - BobOffset, 3);
                 }
             }
         }
@@ -196,15 +196,15 @@ public class BoatWakeEffect : BoundsProbe {
         if (drawMode == GameClient.DrawModeFull) {
             if (SkyGame.HasCheckpoint) {
                 if (GameScreen.Current2.SeaState != 3) {
-                    renderer.DrawHolderScaled(AltSprite, 0, 70 * (GameClient.FrameCounter / 40 % 1), 0, 112, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 7), 0);
+                    renderer.DrawHolderScaled(AltSprite, 0, 70 * (GameClient.FrameCounter / 40 % 1), 0, 112, NextState, PositionX, PositionY + SpriteBaseOffset + 7, 0);
                     return;
                 }
             } else {
-                renderer.DrawHolderScaled(SideSprite, 1, 41 * (GameClient.FrameCounter / 58 % 1), -84, -75, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 0);
+                renderer.DrawHolderScaled(SideSprite, 1, 41 * (GameClient.FrameCounter / 58 % 1), -84, -75, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 0);
                 return;
             }
         } else {
-            renderer.DrawHolderScaled(FrontSprite, 1, 113 * (GameClient.FrameCounter / 113 % frameCount), 67, 14, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 4), 8);
+            renderer.DrawHolderScaled(FrontSprite, 1, 113 * (GameClient.FrameCounter / 113 % frameCount), 67, 14, NextState, PositionX, PositionY + SpriteBaseOffset + 4, 8);
         }
     }
 
@@ -312,8 +312,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - -52 - BobOffset), 8);
+                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - -52 - BobOffset, 8);
                 }
             }
         }
@@ -336,15 +336,15 @@ public class BoatWakeEffect : BoundsProbe {
         if (drawMode == GameClient.DrawModeFull) {
             if (SkyGame.HasCheckpoint) {
                 if (GameScreen.Current2.SeaState != 2) {
-                    renderer.DrawHolderScaled(AltSprite, 1, 25 * (GameClient.FrameCounter / 117 % 6), 121, 126, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 4), 8);
+                    renderer.DrawHolderScaled(AltSprite, 1, 25 * (GameClient.FrameCounter / 117 % 6), 121, 126, NextState, PositionX, PositionY + SpriteBaseOffset + 4, 8);
                     return;
                 }
             } else {
-                renderer.DrawHolderScaled(SideSprite, 1, 91 * (GameClient.FrameCounter / -51 % 6), 5, -7, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 1);
+                renderer.DrawHolderScaled(SideSprite, 1, 91 * (GameClient.FrameCounter / -51 % 6), 5, -7, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 1);
                 return;
             }
         } else {
-            renderer.DrawHolderScaled(FrontSprite, 1, -39 * (GameClient.FrameCounter / -64 % 5), -70, -113, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 1);
+            renderer.DrawHolderScaled(FrontSprite, 1, -39 * (GameClient.FrameCounter / -64 % 5), -70, -113, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 1);
         }
     }
 
@@ -377,7 +377,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void LoadAnchorFrame() {
         Actor3 actor = Actor3.Find(OwnerId, 0);
-        if (actor != null && actor.EquippedItem != null && (object) GameClient.CurrentScreen != (object) GameClient.LoginScreen) {
+        if (actor != null && actor.EquippedItem != null && GameClient.CurrentScreen != GameClient.LoginScreen) {
             TargetFrame = actor.EquippedItem.ImageId;
         }
     }
@@ -388,7 +388,7 @@ public class BoatWakeEffect : BoundsProbe {
     /// </summary>
     public void LoadTargetFrame() {
         Actor3 actor = Actor3.Find(OwnerId, 0);
-        if (actor != null && actor.EquippedItem != null && (object) GameClient.CurrentScreen != (object) GameClient.LoginScreen) {
+        if (actor != null && actor.EquippedItem != null && GameClient.CurrentScreen != GameClient.LoginScreen) {
             TargetFrame = actor.EquippedItem.ImageId;
         }
     }
@@ -449,8 +449,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - -4 - BobOffset), 5);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - -4 - BobOffset, 5);
                 }
             }
         }
@@ -490,7 +490,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void LoadTargetPrev() {
         Actor3 actor = Actor3.Find(OwnerId, 1);
-        if (actor != null && actor.EquippedItem != null && (object) GameClient.CurrentScreen != (object) GameClient.LoginScreen) {
+        if (actor != null && actor.EquippedItem != null && GameClient.CurrentScreen != GameClient.LoginScreen) {
             TargetFrame = actor.EquippedItem.ImageId;
         }
     }
@@ -534,7 +534,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void LoadTargetNext() {
         Actor3 actor = Actor3.Find(OwnerId, 1);
-        if (actor != null && actor.EquippedItem != null && (object) GameClient.CurrentScreen != (object) GameClient.LoginScreen) {
+        if (actor != null && actor.EquippedItem != null && GameClient.CurrentScreen != GameClient.LoginScreen) {
             TargetFrame = actor.EquippedItem.ImageId;
         }
     }
@@ -678,8 +678,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - -126 - BobOffset), 1);
+                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - -126 - BobOffset, 1);
                 }
             }
         }
@@ -752,15 +752,15 @@ public class BoatWakeEffect : BoundsProbe {
         if (drawMode == GameClient.DrawModeFull) {
             if (SkyGame.HasCheckpoint) {
                 if (GameScreen.Current2.SeaState != 6) {
-                    renderer.DrawHolderScaled(AltSprite, 1, -124 * (GameClient.FrameCounter / -100 % 5), 30, -106, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 3), 3);
+                    renderer.DrawHolderScaled(AltSprite, 1, -124 * (GameClient.FrameCounter / -100 % 5), 30, -106, NextState, PositionX, PositionY + SpriteBaseOffset + 3, 3);
                     return;
                 }
             } else {
-                renderer.DrawHolderScaled(SideSprite, 0, -7 * (GameClient.FrameCounter / 67 % frameCount), 56, -96, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 1), 1);
+                renderer.DrawHolderScaled(SideSprite, 0, -7 * (GameClient.FrameCounter / 67 % frameCount), 56, -96, NextState, PositionX, PositionY + SpriteBaseOffset + 1, 1);
                 return;
             }
         } else {
-            renderer.DrawHolderScaled(FrontSprite, 0, -89 * (GameClient.FrameCounter / -44 % 4), -69, 77, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 7), 8);
+            renderer.DrawHolderScaled(FrontSprite, 0, -89 * (GameClient.FrameCounter / -44 % 4), -69, 77, NextState, PositionX, PositionY + SpriteBaseOffset + 7, 8);
         }
     }
 
@@ -768,15 +768,15 @@ public class BoatWakeEffect : BoundsProbe {
         if (drawMode == GameClient.DrawModeFull) {
             if (SkyGame.HasCheckpoint) {
                 if (GameScreen.Current2.SeaState != 5) {
-                    renderer.DrawHolderScaled(AltSprite, 0, -41 * (GameClient.FrameCounter / -9 % 6), -5, 2, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 0), 4);
+                    renderer.DrawHolderScaled(AltSprite, 0, -41 * (GameClient.FrameCounter / -9 % 6), -5, 2, NextState, PositionX, PositionY + SpriteBaseOffset + 0, 4);
                     return;
                 }
             } else {
-                renderer.DrawHolderScaled(SideSprite, 0, -115 * (GameClient.FrameCounter / 64 % 2), 2, -97, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 0), 4);
+                renderer.DrawHolderScaled(SideSprite, 0, -115 * (GameClient.FrameCounter / 64 % 2), 2, -97, NextState, PositionX, PositionY + SpriteBaseOffset + 0, 4);
                 return;
             }
         } else {
-            renderer.DrawHolderScaled(FrontSprite, 1, -78 * (GameClient.FrameCounter / -52 % 5), 97, -103, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 6), 5);
+            renderer.DrawHolderScaled(FrontSprite, 1, -78 * (GameClient.FrameCounter / -52 % 5), 97, -103, NextState, PositionX, PositionY + SpriteBaseOffset + 6, 5);
         }
     }
 
@@ -826,8 +826,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - 76 - BobOffset), 8);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - 76 - BobOffset, 8);
                 }
             }
         }
@@ -840,7 +840,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawWakeTip(CustomGuiRenderer renderer) {
         int shift = NextState == 2 ? 0 : 1;
-        renderer.DrawHolderScaled(ShadowSprite, 1, 0, -63, -72, NextState, (float) (PositionX + shift), (float) (PositionY + SpriteBaseOffset - 1 - BobOffset), -102);
+        renderer.DrawHolderScaled(ShadowSprite, 1, 0, -63, -72, NextState, PositionX + shift, PositionY + SpriteBaseOffset - 1 - BobOffset, -102);
     }
 
     public void ResetParticlesFromSecond() {
@@ -980,15 +980,15 @@ public class BoatWakeEffect : BoundsProbe {
                 if (GameScreen.Current2.SeaState != 2) {
                     // The source offset alternates 0 and 12 every 12 frames, giving a two-frame
                     // flicker.
-                    renderer.DrawHolderScaled(AltSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 3);
+                    renderer.DrawHolderScaled(AltSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 3);
                     return;
                 }
             } else {
-                renderer.DrawHolderScaled(SideSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 3);
+                renderer.DrawHolderScaled(SideSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 3);
                 return;
             }
         } else {
-            renderer.DrawHolderScaled(FrontSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, (float) PositionX, (float) (PositionY + SpriteBaseOffset + 2), 3);
+            renderer.DrawHolderScaled(FrontSprite, 0, 12 * (GameClient.FrameCounter / 12 % 2), 78, 12, NextState, PositionX, PositionY + SpriteBaseOffset + 2, 3);
         }
     }
 
@@ -1074,7 +1074,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawSurfaceA(CustomGuiRenderer renderer) {
         int shift = NextState == 2 ? 0 : 0;
-        renderer.DrawHolderScaled(ShadowSprite, 0, 0, 59, 39, NextState, (float) (PositionX + shift), (float) (PositionY + SpriteBaseOffset - 6 - BobOffset), 33);
+        renderer.DrawHolderScaled(ShadowSprite, 0, 0, 59, 39, NextState, PositionX + shift, PositionY + SpriteBaseOffset - 6 - BobOffset, 33);
     }
 
     public void DrawSurface(CustomGuiRenderer renderer) {
@@ -1087,7 +1087,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawSurfaceB(CustomGuiRenderer renderer) {
         int shift = NextState == 5 ? 0 : 0;
-        renderer.DrawHolderScaled(ShadowSprite, 0, 0, -102, -18, NextState, (float) (PositionX + shift), (float) (PositionY + SpriteBaseOffset - 3 - BobOffset), 81);
+        renderer.DrawHolderScaled(ShadowSprite, 0, 0, -102, -18, NextState, PositionX + shift, PositionY + SpriteBaseOffset - 3 - BobOffset, 81);
     }
 
     public void DrawBoat(CustomGuiRenderer renderer) {
@@ -1124,8 +1124,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         0, (float) (PositionX + offsetX), (float) (PositionY - -4 - BobOffset), 1);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         0, PositionX + offsetX, PositionY - -4 - BobOffset, 1);
                 }
             }
         }
@@ -1239,7 +1239,7 @@ public class BoatWakeEffect : BoundsProbe {
     /// </summary>
     public void DrawShadow(CustomGuiRenderer renderer) {
         int shift = NextState == 1 ? 0 : 1;
-        renderer.DrawHolderScaled(ShadowSprite, 0, 1, 41, 64, NextState, (float) (PositionX + shift), (float) (PositionY + SpriteBaseOffset - 3 - BobOffset), 84);
+        renderer.DrawHolderScaled(ShadowSprite, 0, 1, 41, 64, NextState, PositionX + shift, PositionY + SpriteBaseOffset - 3 - BobOffset, 84);
     }
 
     /// <summary>
@@ -1307,8 +1307,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         0, (float) (PositionX + offsetX), (float) (PositionY - 40 - BobOffset), 0);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         0, PositionX + offsetX, PositionY - 40 - BobOffset, 0);
                 }
             }
         }
@@ -1466,7 +1466,7 @@ public class BoatWakeEffect : BoundsProbe {
 
     public void DrawRearWake(CustomGuiRenderer renderer) {
         int shift = NextState == 8 ? 0 : 1;
-        renderer.DrawHolderScaled(ShadowSprite, 0, 1, -71, -108, NextState, (float) (PositionX + shift), (float) (PositionY + SpriteBaseOffset - 6 - BobOffset), -25);
+        renderer.DrawHolderScaled(ShadowSprite, 0, 1, -71, -108, NextState, PositionX + shift, PositionY + SpriteBaseOffset - 6 - BobOffset, -25);
     }
 
     /// <summary>
@@ -1693,8 +1693,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - -38 - BobOffset), 3);
+                    renderer.DrawHolderScaled(icon.Series, 1, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - -38 - BobOffset, 3);
                 }
             }
         }
@@ -1748,8 +1748,8 @@ public class BoatWakeEffect : BoundsProbe {
                         }
                         lastFrameTick = GameClient.FrameCounter;
                     }
-                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, (int) icon.Count, (int) icon.Count,
-                         1, (float) (PositionX + offsetX), (float) (PositionY - 99 - BobOffset), 1);
+                    renderer.DrawHolderScaled(icon.Series, 0, frameCursor * icon.Count, icon.Count, icon.Count,
+                         1, PositionX + offsetX, PositionY - 99 - BobOffset, 1);
                 }
             }
         }

@@ -58,7 +58,7 @@ public class Boss
 		{
 			return;
 		}
-		SeriesAverager image = ImageResources.LoadImageById((short)Kind, ImageResources.MonsterPath, (short)1000);
+		SeriesAverager image = ImageResources.LoadImageById(Kind, ImageResources.MonsterPath, 1000);
 		if (image != null && image.Series != null)
 		{
 			canvas.DrawSpriteScaled(image.Series, PosX, PosY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);

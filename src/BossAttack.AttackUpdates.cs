@@ -40,7 +40,7 @@ public partial class BossAttack : ActorBase2
                     if (tile == 0 || tile == 2)
                     {
                         SafeBullets.EnqueueItem(point);
-                        GameScreen.FireAimedShot((short)-3, 0, point.X, point.Y, Mode, Leader);
+                        GameScreen.FireAimedShot(-3, 0, point.X, point.Y, Mode, Leader);
                     }
                 }
 
@@ -237,7 +237,7 @@ public partial class BossAttack : ActorBase2
             Sprite = new TileSheet(77, -99, 54);
             Shadow = new TileSheet(-106, 64, -24);
         }
-        GameScreen.FireAimedShot((short)-18, 0, X, Y, Mode, Leader);
+        GameScreen.FireAimedShot(-18, 0, X, Y, Mode, Leader);
     }
 
     private void SpawnBurst2()
@@ -462,7 +462,7 @@ public partial class BossAttack : ActorBase2
             return;
         }
 
-        Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 0);
+        Sprite = new TileSheet(item.GetThumbnail(), typeId, 0);
         StepLimit = -76;
         Tolerance = 7;
         Y = Leader.PositionY - Leader.Size / divisor;
@@ -552,11 +552,11 @@ public partial class BossAttack : ActorBase2
             ApplyTargetState(1, target);
             if (mode == 5)
             {
-                GameScreen.FireAimedShot((short)25, 4, ClipLeft, ClipTop, Mode, Leader);
+                GameScreen.FireAimedShot(25, 4, ClipLeft, ClipTop, Mode, Leader);
             }
             else
             {
-                GameScreen.FireAimedShot((short)25, 0, ClipLeft, ClipTop, Mode, Leader);
+                GameScreen.FireAimedShot(25, 0, ClipLeft, ClipTop, Mode, Leader);
             }
         }
 
@@ -569,7 +569,7 @@ public partial class BossAttack : ActorBase2
                 {
                     shotType = 3;
                 }
-                GameScreen.FireAimedShot((short)93, shotType, X, Y, Mode, Leader);
+                GameScreen.FireAimedShot(93, shotType, X, Y, Mode, Leader);
             }
 
             if (bullets.CountNullSafe() == 0)

@@ -651,7 +651,7 @@ public partial class BossAttack : ActorBase2 {
 					if (Ticks < LaneOffsets.Length && Sprite.GetImage() != null) {
 						// The source x is the cell index times TileWidth: entry 3 with width 16
 						// starts at x 48.
-						renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, (float)X, (float)Y, 33);
+						renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, X, Y, 33);
 					}
 				break;
 				case 142:
@@ -659,9 +659,9 @@ public partial class BossAttack : ActorBase2 {
 						if (LaneOffsets[Ticks] == 4) {
 							// For entry 4 only the lower half of the cell is copied. With
 							// TileHeight 21 the source starts at y 11 with height 10.
-							renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, Sprite.TileHeight - Sprite.TileHeight / 2, Sprite.TileWidth, Sprite.TileHeight / 2, 0, (float)X, (float)Y, 33);
+							renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, Sprite.TileHeight - Sprite.TileHeight / 2, Sprite.TileWidth, Sprite.TileHeight / 2, 0, X, Y, 33);
 						} else {
-							renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, (float)X, (float)Y, 33);
+							renderer.DrawHolderScaled(Sprite.GetImage (), LaneOffsets[Ticks] * Sprite.TileWidth, 0, Sprite.TileWidth, Sprite.TileHeight, 0, X, Y, 33);
 						}
 					}
 				break;
@@ -930,8 +930,8 @@ public partial class BossAttack : ActorBase2 {
 					// of one module.
 					if (LaneOffsets[Ticks] == 5) {
 						if (Sprite.GetImage() != null) {
-							renderer.DrawHolderScaled(Sprite.GetImage (), 0, 0, 30, 21, 0, (float)(X - 15), (float)Y, 3);
-							renderer.DrawHolderScaled(Sprite.GetImage (), 19, 0, 30, 21, 0, (float)(X + 15), (float)Y, 3);
+							renderer.DrawHolderScaled(Sprite.GetImage (), 0, 0, 30, 21, 0, X - 15, Y, 3);
+							renderer.DrawHolderScaled(Sprite.GetImage (), 19, 0, 30, 21, 0, X + 15, Y, 3);
 						}
 					} else {
 						Sprite.DrawTile(LaneOffsets[Ticks], X, Y, 0, 3, renderer);
@@ -1184,10 +1184,10 @@ public partial class BossAttack : ActorBase2 {
 							// Source height grows by 15 each tick: Ticks 20 to 24 give 30, 45, 60,
 							// 75, 90. From Ticks 25 it stays at 90, so the growth meets the held
 							// height.
-							renderer.DrawHolderScaled(Shadow.GetImage (), 0, 0, Shadow.TileWidth, 30 + (Ticks - 20) * 15, 0, (float)Damage, (float)Health, 33);
+							renderer.DrawHolderScaled(Shadow.GetImage (), 0, 0, Shadow.TileWidth, 30 + (Ticks - 20) * 15, 0, Damage, Health, 33);
 						}
 					} else if (Ticks >= 25) {
-						renderer.DrawHolderScaled(Shadow.GetImage (), 0, 0, Shadow.TileWidth, 90, 0, (float)Damage, (float)Health, 33);
+						renderer.DrawHolderScaled(Shadow.GetImage (), 0, 0, Shadow.TileWidth, 90, 0, Damage, Health, 33);
 					}
 					Icon.DrawTile(Ticks / 3 % Icon.Rows, Damage, Health + 5, Mode, 33, renderer);
 					if (Ticks < 60) {

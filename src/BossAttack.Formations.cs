@@ -10,7 +10,7 @@ public partial class BossAttack : ActorBase2
 		if (this.Ticks == this.StepLimit)
 		{
 			this.TriggerAnimState(0, this.target);
-			GameScreen.FireAimedShot((short)94, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(94, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
 		}
 		if (this.Ticks >= this.StepLimit)
 		{
@@ -266,7 +266,7 @@ public partial class BossAttack : ActorBase2
 		else if (this.bullets.CountNullSafe() == 0)
 		{
 			this.OnKilled();
-			GameScreen.FireAimedShot((short)(-126), 0, this.X, this.Y, this.Mode, this.Leader);
+			GameScreen.FireAimedShot(-126, 0, this.X, this.Y, this.Mode, this.Leader);
 		}
 		for (int i = 0; i < this.bullets.CountPlusOne(); i++)
 		{
@@ -293,7 +293,7 @@ public partial class BossAttack : ActorBase2
 				break;
 			}
 		}
-		this.Sprite = new TileSheet(item.GetThumbnail(), (int)this.typeId, 1);
+		this.Sprite = new TileSheet(item.GetThumbnail(), typeId, 1);
 		this.StepLimit = TrigLookup.RandomWithSign(-47, 63);
 		this.X *= -62;
 		this.Y *= 17;
@@ -421,10 +421,10 @@ public partial class BossAttack : ActorBase2
 		GameScreen.InitializeSimulation();
 		SpawnInfo info = new SpawnInfo(9999, 265);
 		this.target.State = 2;
-		this.target.Behavior = new Behavior(info, this.target, (ObjectList)null);
+		this.target.Behavior = new Behavior(info, this.target, null);
 		// Only the local player has movement locked; other captured actors rely on State and
 		// Behavior alone.
-		if ((object)this.target == GameScreen.Player)
+		if (target == GameScreen.Player)
 		{
 			Actor.CanMove = false;
 		}
@@ -442,7 +442,7 @@ public partial class BossAttack : ActorBase2
 		this.Y -= 60;
 		this.DeltaY = -2;
 		this.DeltaX = 0;
-		GameScreen.FireSkillShot((short)163, 0, this.target.PositionX, this.target.PositionY, this.target.ItemId, this.target.Kind, (sbyte)0, this.target);
+		GameScreen.FireSkillShot(163, 0, this.target.PositionX, this.target.PositionY, this.target.ItemId, this.target.Kind, 0, this.target);
 	}
 
 	private void UpdateChildren2()
@@ -526,10 +526,10 @@ public partial class BossAttack : ActorBase2
 				}
 				// Both shots aim at half the target's Size above its Y.
 				GameScreen.FireAimedShot((short)shotType, spread, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
-				GameScreen.FireAimedShot((short)93, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(93, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
 				if (this.mode == 2)
 				{
-					GameScreen.FireAimedShot((short)108, 6, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(108, 6, this.target.PositionX, this.target.PositionY - this.target.Size / 2, this.Mode, this.Leader);
 				}
 			}
 		}
@@ -572,11 +572,11 @@ public partial class BossAttack : ActorBase2
 			this.ApplyAnimState(1, this.target);
 			if (this.target != null)
 			{
-				GameScreen.FireAimedShot((short)92, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 3, this.Mode, this.Leader);
-				GameScreen.FireAimedShot((short)44, 1, this.target.PositionX, this.target.PositionY - this.target.Size / 5, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(92, 0, this.target.PositionX, this.target.PositionY - this.target.Size / 3, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(44, 1, this.target.PositionX, this.target.PositionY - this.target.Size / 5, this.Mode, this.Leader);
 				if (this.mode == 3)
 				{
-					GameScreen.FireAimedShot((short)(-101), 3, this.target.PositionX, this.target.PositionY - this.target.Size / 1, this.Mode, this.Leader);
+					GameScreen.FireAimedShot(-101, 3, this.target.PositionX, this.target.PositionY - this.target.Size / 1, this.Mode, this.Leader);
 				}
 			}
 		}

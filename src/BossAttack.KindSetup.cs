@@ -51,7 +51,7 @@ public partial class BossAttack : ActorBase2
 			{
 				this.Sprite = new TileSheet(107, 50, 54, 38, 41);
 				// The shot variant is mode minus one, so mode 1 fires variant 0.
-				GameScreen.FireAimedShot(47, (int)((sbyte)(this.mode - 1)), this.X, this.Y, this.Mode, this.Leader);
+				GameScreen.FireAimedShot(47, (sbyte)(this.mode - 1), this.X, this.Y, this.Mode, this.Leader);
 			}
 			this.Direction = 1;
 			this.StepLimit = 5;
@@ -130,11 +130,11 @@ public partial class BossAttack : ActorBase2
 			spriteObject.MaxAge = 6;
 			if (this.mode == 14)
 			{
-				spriteObject.Sprite = new TileSheet((int)this.mode, 55, 55);
+				spriteObject.Sprite = new TileSheet(mode, 55, 55);
 			}
 			else
 			{
-				spriteObject.Sprite = new TileSheet((int)this.mode, 55, 55, 40, 40);
+				spriteObject.Sprite = new TileSheet(mode, 55, 55, 40, 40);
 			}
 			this.bullets.PushBack(spriteObject);
 			this.Direction = 2;
@@ -194,7 +194,7 @@ public partial class BossAttack : ActorBase2
 			this.ComputeFractionK(dx, dy, null);
 			// The random offset is bounded by the column count of the sheet chosen above, so
 			// Sprite must be set first.
-			this.SpawnOffset = TrigLookup.RandomWithSign((int)this.Sprite.Columns);
+			this.SpawnOffset = TrigLookup.RandomWithSign(Sprite.Columns);
 			break;
 		case 16:
 			this.StepLimit = 3;
@@ -542,7 +542,7 @@ public partial class BossAttack : ActorBase2
 			// The step count shrinks as ScrollOffset + ScrollVelocity grows. A sum of 0 gives 12
 			// steps, a sum of 100 gives 12 / 2 = 6, and a sum of 1200 gives 12 / 13, which
 			// truncates to 0.
-			int steps = (int)(12.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int steps = (int)(12.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			// A sum large enough, or one below -100, drives the quotient to zero or below. The
 			// clamp keeps at least one step.
 			if (steps <= 0)
@@ -751,7 +751,7 @@ public partial class BossAttack : ActorBase2
 			this.Sprite = new TileSheet(85, 34, 34, 28, 28);
 			// This uses the same scroll-based step formula as kind 53: a sum of 0 gives 12 steps,
 			// a sum of 100 gives 6, and it is clamped to at least 1.
-			int steps = (int)(12.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int steps = (int)(12.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			if (steps <= 0)
 			{
 				steps = 1;
@@ -925,7 +925,7 @@ public partial class BossAttack : ActorBase2
 			break;
 		case 17:
 			this.Sprite = new TileSheet(39, 53, 28);
-			this.StepLimit = (int)this.mode;
+			this.StepLimit = mode;
 			this.Delay = -1;
 			break;
 		case 18:
@@ -1193,7 +1193,7 @@ public partial class BossAttack : ActorBase2
 				spriteObject.VelocityY = -TrigLookup.RandomWithSign(12, 20);
 				// Phase is bounded by the Shadow sheet's column count, so Shadow must be assigned
 				// before this loop.
-				spriteObject.Phase = TrigLookup.RandomWithSign((int)this.Shadow.Columns);
+				spriteObject.Phase = TrigLookup.RandomWithSign(Shadow.Columns);
 				this.bullets.PushBack(spriteObject);
 			}
 			break;
@@ -1552,7 +1552,7 @@ public partial class BossAttack : ActorBase2
 			// sheet or motion and only sets IsActive.
 			if (this.mode >= 0 && this.mode <= 11)
 			{
-				this.Sprite = new TileSheet(338 + (int)this.mode, 1);
+				this.Sprite = new TileSheet(338 + mode, 1);
 				this.StepLimit = 30;
 				this.DeltaY = -9 + TrigLookup.RandomPositiveNonZeroB(3);
 			}
@@ -1739,7 +1739,7 @@ public partial class BossAttack : ActorBase2
 		{
 			// Mode is copied from the target, so the side offsets below follow it rather than the
 			// caller.
-			this.Mode = (sbyte)this.target.WakeType;
+			this.Mode = target.WakeType;
 			this.Sprite = new TileSheet(385, 15, 27);
 			this.Shadow = new TileSheet(386, 12, 22);
 			this.Icon = new TileSheet(221, 5, 5, 4);

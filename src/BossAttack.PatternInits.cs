@@ -160,7 +160,7 @@ public partial class BossAttack : ActorBase2 {
 		}
 		// This fires exactly once, on the tick equal to StepLimit.
 		if (Ticks == StepLimit) {
-			GameScreen.FireAimedShot((short)1, 0, ClipLeft, ClipTop, Mode, Leader);
+			GameScreen.FireAimedShot(1, 0, ClipLeft, ClipTop, Mode, Leader);
 		}
 		// The reset waits until the sparks left from the spawning ticks have all expired.
 		if (Ticks >= StepLimit && bullets.CountNullSafe() == 0) {
@@ -576,7 +576,7 @@ public partial class BossAttack : ActorBase2 {
 				break;
 			}
 		}
-		Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
+		Sprite = new TileSheet(item.GetThumbnail(), typeId, 1);
 		StepLimit = TrigLookup.RandomWithSign(10, 16);
 		X *= 100;
 		Y *= 100;

@@ -115,7 +115,7 @@ public partial class BossAttack : ActorBase2 {
         if (item == null) {
             return;
         }
-        Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
+        Sprite = new TileSheet(item.GetThumbnail(), typeId, 1);
         StepLimit = TrigLookup.RandomWithSign(38, 60);
         X *= -44;
         Y *= 60;
@@ -216,7 +216,7 @@ public partial class BossAttack : ActorBase2 {
         if (item == null) {
             return;
         }
-        Sprite = new TileSheet(item.GetThumbnail(), (int)typeId, 1);
+        Sprite = new TileSheet(item.GetThumbnail(), typeId, 1);
         StepLimit = 40;
         Tolerance = 8;
         // Half the leader's size above its Y, lowered by 6.

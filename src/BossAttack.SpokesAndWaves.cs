@@ -284,7 +284,7 @@ public partial class BossAttack : ActorBase2
             Shadow = new TileSheet(28, 91, -124);
         }
 
-        GameScreen.FireAimedShot((short)42, 0, X, Y, Mode, Leader);
+        GameScreen.FireAimedShot(42, 0, X, Y, Mode, Leader);
     }
 
     private void UpdateLifecycle()

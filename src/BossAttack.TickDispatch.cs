@@ -149,10 +149,10 @@ public override void AdvanceTicks() {
 		if ( Ticks >= StepLimit ) {
 			if ( Priority == 128 ) {
 				if ( mode > 20 ) {
-			GameScreen.FireAimedShot ( (short)4 , 0 , X / 100 , Y / 100 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (4, 0 , X / 100 , Y / 100 , Mode , Leader ) ;
 				}
 				else {
-			GameScreen.FireAimedShot ( (short)92 , 0 , X / 100 , Y / 100 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (92, 0 , X / 100 , Y / 100 , Mode , Leader ) ;
 				}
 			}
 			OnReset() ;
@@ -184,7 +184,7 @@ public override void AdvanceTicks() {
 		if ( Ticks >= StepLimit ) {
 			if ( mode != 3 || bullets.Count() == 0 ) {
 				if ( Priority == 128 ) {
-			GameScreen.FireAimedShot ( (short)92 , 0 , X / 100 , Y / 100 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (92, 0 , X / 100 , Y / 100 , Mode , Leader ) ;
 				}
 				OnReset() ;
 			}
@@ -285,19 +285,19 @@ public override void AdvanceTicks() {
 			OnReset() ;
 			if ( target != null ) {
 				if ( mode != 3 ) {
-			GameScreen.FireSkillShot ( (short)40 , (int)mode , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
+			GameScreen.FireSkillShot (40, mode, target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
 				}
 				else {
-			GameScreen.FireSkillShot ( (short)175 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
+			GameScreen.FireSkillShot (175, 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
 				}
-			GameScreen.FireAimedShot ( (short)108 , 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
+			GameScreen.FireAimedShot (108, 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
 				return ;
 			}
 				if ( mode != 3 ) {
-			GameScreen.FireAimedShot ( (short)40 , (int)mode , X , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (40, mode, X , Y , Mode , Leader ) ;
 				}
 				else {
-			GameScreen.FireAimedShot ( (short)175 , 0 , X , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (175, 0 , X , Y , Mode , Leader ) ;
 				}
 			return ;
 		}
@@ -308,7 +308,7 @@ public override void AdvanceTicks() {
 		X = target.PositionX;
 		Y = target.PositionY - target.Size - 20;
 			if ( Ticks == 4 ) {
-			GameScreen.FireAimedShot ( (short)38 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (38, 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 			}
 		}
 		// On tick 4, if the tile 85 below is 0 or 2 and graphics are not low, effects go 75 below
@@ -317,9 +317,9 @@ public override void AdvanceTicks() {
 			if ( !GameClient.IsLowGraphics ) {
 				int tile = GameClient.Map.GetCellValue ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
-			GameScreen.FireAimedShot ( (short)63 , 0 , X - 10 , Y + 75 , Mode , Leader ) ;
-			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
-			GameScreen.FireAimedShot ( (short)63 , 0 , X + 10 , Y + 75 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (63, 0 , X - 10 , Y + 75 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (110, 0 , X , Y + 75 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (63, 0 , X + 10 , Y + 75 , Mode , Leader ) ;
 				}
 			}
 		}
@@ -332,15 +332,15 @@ public override void AdvanceTicks() {
 		X = target.PositionX;
 		Y = target.PositionY - target.Size - 20;
 			if ( Ticks == 4 ) {
-			GameScreen.FireAimedShot ( (short)38 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (38, 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks == 4 ) {
 			if ( !GameClient.IsLowGraphics ) {
 				int tile = GameClient.Map.GetCellValue ( X , Y + 85 ) ;
 				if ( tile == 0 || tile == 2 ) {
-			GameScreen.FireAimedShot ( (short)63 , 0 , X , Y + 75 , Mode , Leader ) ;
-			GameScreen.FireAimedShot ( (short)110 , 0 , X , Y + 75 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (63, 0 , X , Y + 75 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (110, 0 , X , Y + 75 , Mode , Leader ) ;
 				}
 			}
 		}
@@ -357,19 +357,19 @@ public override void AdvanceTicks() {
 			OnReset() ;
 			if ( target != null ) {
 				if ( mode != 3 ) {
-			GameScreen.FireSkillShot ( (short)40 , 4 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
+			GameScreen.FireSkillShot (40, 4 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,mode, Leader ) ;
 				}
 				else {
-			GameScreen.FireSkillShot ( (short)175 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
+			GameScreen.FireSkillShot (175, 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team,mode, Leader ) ;
 				}
-			GameScreen.FireAimedShot ( (short)108 , 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
+			GameScreen.FireAimedShot (108, 8 , target.PositionX , target.PositionY - target.Size / 2 , 0 , Leader ) ;
 				return ;
 			}
 				if ( mode != 3 ) {
-			GameScreen.FireAimedShot ( (short)40 , 4 , X , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (40, 4 , X , Y , Mode , Leader ) ;
 				}
 				else {
-			GameScreen.FireAimedShot ( (short)175 , 0 , X , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (175, 0 , X , Y , Mode , Leader ) ;
 				}
 			return ;
 		}
@@ -379,7 +379,7 @@ public override void AdvanceTicks() {
 			if ( target != null ) {
 		X = target.PositionX;
 		Y = target.PositionY - target.Size - 20;
-			GameScreen.FireSkillShot ( (short)39 , 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,0, Leader ) ;
+			GameScreen.FireSkillShot (39, 0 , target.PositionX , target.PositionY - target.Size - 20 , target.SkillLevel , target.Team ,0, Leader ) ;
 			}
 		}
 		if ( Ticks > StepLimit ) {
@@ -446,7 +446,7 @@ public override void AdvanceTicks() {
 		X += DeltaX;
 		Y += DeltaY;
 		if ( Ticks >= StepLimit ) {
-			GameScreen.FireAimedShot ( (short)50 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (50, 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 			ApplyTargetState ( 2 , target ) ;
 			OnReset() ;
 		}
@@ -731,7 +731,7 @@ public override void AdvanceTicks() {
 		// Shots go out on ticks 3, 9 and 15 only, each at a random x near the boss.
 		if ( Ticks % 6 == 3 ) {
 			if ( Ticks < 16 ) {
-			GameScreen.FireAimedShot ( (short)50 , 0 , X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (50, 0 , X + TrigLookup.RandomPositiveNonZeroB ( 20 ) , Y , Mode , Leader ) ;
 			}
 		}
 		// Following the target overrides the DeltaY step above whenever the target is not in state
@@ -970,7 +970,7 @@ public override void AdvanceTicks() {
 				for (  int k = 0 ; k < 3 ; k ++ ) {
 			// Each shot lands three hits around its final point. k = 0, 1, 2 gives x offsets -20,
 			// 0, +20 and y offsets -20, 0, -20.
-			GameScreen.FireAimedShot ( (short)4 , 0 , shot.PosX - 20 + 20 * k , shot.PosY - 20 + k % 2 * 20 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (4, 0 , shot.PosX - 20 + 20 * k , shot.PosY - 20 + k % 2 * 20 , Mode , Leader ) ;
 				}
 			}
 			bullets.ClearItems() ;
@@ -982,7 +982,7 @@ public override void AdvanceTicks() {
 		Y += DeltaY;
 		// Fires exactly at StepLimit, then lingers 5 frames.
 		if ( Ticks == StepLimit && target != null ) {
-			GameScreen.FireAimedShot ( (short)35 , 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (35, 0 , target.PositionX , target.PositionY - target.Size / 2 , Mode , Leader ) ;
 		}
 		if ( Ticks >= StepLimit + 5 ) {
 			OnReset() ;
@@ -1109,7 +1109,7 @@ public override void AdvanceTicks() {
 		break ;
 	case 113 :
 		if ( Ticks == 1 ) {
-			GameScreen.FireAimedShot ( (short)63 , 3 , X , Y , Mode , Leader ) ;
+			GameScreen.FireAimedShot (63, 3 , X , Y , Mode , Leader ) ;
 		}
 		if ( Ticks < 8 ) {
 			int spread = 90 ;
@@ -1294,7 +1294,7 @@ public override void AdvanceTicks() {
 		// fires 126.
 		if ( Ticks >= StepLimit ) {
 			if ( mode >= 20 ) {
-			GameScreen.FireAimedShot ( (short)128 , (int)mode , X , Y , (sbyte)0 , target ) ;
+			GameScreen.FireAimedShot (128, mode, X , Y , 0, target ) ;
 			}
 			else if ( mode % 10 > 3 && mode % 10 != 7 ) {
 				if ( target != null ) {
@@ -1306,10 +1306,10 @@ public override void AdvanceTicks() {
 					}
 				}
 			} else if ( mode >= 10 ) {
-			GameScreen.FireAimedShot ( (short)128 , (int)mode , X , Y , (sbyte)0 , target ) ;
+			GameScreen.FireAimedShot (128, mode, X , Y , 0, target ) ;
 			}
 			else {
-			GameScreen.FireAimedShot ( (short)126 , (int)mode , X , Y , (sbyte)0 , target ) ;
+			GameScreen.FireAimedShot (126, mode, X , Y , 0, target ) ;
 			}
 			OnReset() ;
 		}
@@ -1338,8 +1338,8 @@ public override void AdvanceTicks() {
 				burst.PosY = Y / 100 ;
 				burst.VelocityY = - 4 ;
 				bullets.Add ( burst ) ;
-			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 - 4 , Y / 100 , Mode , Leader ) ;
-			GameScreen.FireAimedShot ( (short)108 , 7 , X / 100 + 4 , Y / 100 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (108, 7 , X / 100 - 4 , Y / 100 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (108, 7 , X / 100 + 4 , Y / 100 , Mode , Leader ) ;
 			}
 		}
 		if ( Lives == 1 ) {
@@ -1371,7 +1371,7 @@ public override void AdvanceTicks() {
 			DeltaY = 0 ;
 			Tolerance = 6 ;
 			Lives = 1 ;
-			GameScreen.FireAimedShot ( (short)85 , 0 , X / 100 , Y / 100 , 500 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (85, 0 , X / 100 , Y / 100 , 500 , Mode , Leader ) ;
 			Friction = 0 ;
 		}
 		}
@@ -1580,10 +1580,10 @@ public override void AdvanceTicks() {
 		break ;
 	case 158:
 		if ( Ticks % 3 == 0 || Ticks >= 30 ) {
-			GameScreen.FireAimedShot ( (short)108 , (int)(sbyte)TrigLookup.RandomWithSign ( 7 , 9 ) , X - Score * 5 , Y + 5 , (sbyte)0 , Leader ) ;
+			GameScreen.FireAimedShot (108, (sbyte)TrigLookup.RandomWithSign(7, 9), X - Score * 5 , Y + 5 , 0, Leader ) ;
 		}
 		if ( Ticks >= 30 ) {
-			GameScreen.FireAimedShot ( (short)108 , (int)(sbyte)TrigLookup.RandomWithSign ( 7 , 9 ) , X + Score * 5 , Y - 5 , (sbyte)0 , Leader ) ;
+			GameScreen.FireAimedShot (108, (sbyte)TrigLookup.RandomWithSign(7, 9), X + Score * 5 , Y - 5 , 0, Leader ) ;
 		}
 		if ( Ticks >= 30 && Ticks <= 36 ) {
 			DeltaY -= 3 ;
@@ -1615,7 +1615,7 @@ public override void AdvanceTicks() {
 				if ( Mode == 2 ) {
 					targetX = GameState.ScrollOrigin.X + InputRouter.ScaledWidth - 20 - ( Ticks - 40 ) / 2 * ( InputRouter.ScaledWidth / 5 ) ;
 				}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Y + 50 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (120, 0 , targetX , GameState.ScrollOrigin.Y + 50 , Mode , Leader ) ;
 			}
 		}
 		if ( Ticks >= 50 && Ticks <= 54 && Ticks % 2 == 0 ) {
@@ -1625,7 +1625,7 @@ public override void AdvanceTicks() {
 			if ( Mode == 2 ) {
 				targetX = GameState.ScrollOrigin.X + InputRouter.ScaledWidth - 20 - ( Ticks - 50 ) / 2 * ( InputRouter.ScaledWidth / 3 ) ;
 			}
-			GameScreen.FireAimedShot ( (short)120 , 0 , targetX , GameState.ScrollOrigin.Y + 30 , Mode , Leader ) ;
+			GameScreen.FireAimedShot (120, 0 , targetX , GameState.ScrollOrigin.Y + 30 , Mode , Leader ) ;
 		}
 		if ( Ticks >= 40 && Ticks <= 90 ) {
 			for (  int i = 0 ; i < InputRouter.ScaledWidth / 10 - 1 ; i ++ ) {
@@ -1729,7 +1729,7 @@ public override void AdvanceTicks() {
 		}
 		if ( Ticks == 100 || Ticks == 105 || Ticks == 110 ) {
 			AudioManager.PlayEffectSlotShifted ( 7 , AudioManager.MusicVolume ) ;
-			GameScreen.FireAimedShot ( (short)10 , 0 , target.PositionX , target.PositionY - target.Elevation - target.Size / 2 , Mode , target ) ;
+			GameScreen.FireAimedShot (10, 0 , target.PositionX , target.PositionY - target.Elevation - target.Size / 2 , Mode , target ) ;
 		}
 		if ( Ticks > 30 && Ticks < 120 ) {
 			// Lifts the target one step per 10 ticks: ticks 31 to 119 give Elevation 1 to 9.
@@ -1754,7 +1754,7 @@ public override void AdvanceTicks() {
 			if ( target == GameScreen.Player ) {
 				Actor.CanMove = true ;
 				GameClient.CurrentState.Selection = 1 ;
-				GameClient.CurrentState.EnterIdleFromState ( (GameState)GameClient.CurrentScreen ) ;
+				GameClient.CurrentState.EnterIdleFromState (GameClient.CurrentScreen) ;
 				GameClient.CurrentState.Timer = 0 ;
 				GameScreen.Player.Reset () ;
 				GameClient.ResetInputState() ;

@@ -211,26 +211,26 @@ public partial class BossAttack : ActorBase2
     private void SpawnStagePattern()
     {
         this.DeltaX = 2;
-        if ((int) this.Mode == 1)
+        if (Mode == 1)
             this.DeltaX = 103;
         // mode is this class's own field and Mode is a separate inherited value. The branches here
         // test them independently.
-        if ((int) this.mode == 0)
+        if (mode == 0)
             this.Sprite = new TileSheet(195, -4, 6);
-        else if ((int) this.mode == 7)
+        else if (mode == 7)
             this.Sprite = new TileSheet(-134, -41);
         else
             this.Sprite = new TileSheet(197, -79, 31);
         this.Direction = 1;
         this.StepLimit = 105;
-        if ((int) this.mode == 0)
+        if (mode == 0)
         {
             // This loop runs once with index 0, so the index-scaled offsets on this sprite add
             // nothing.
             for (int index = 0; index < 1; ++index)
             {
                 SpriteObject sprite = new SpriteObject(this.X, this.Y - -92 + index * -89);
-                if ((int) this.Mode == 5)
+                if (Mode == 5)
                     sprite.X -= 3 * index;
                 else
                     sprite.X += 7 * index;
@@ -239,24 +239,24 @@ public partial class BossAttack : ActorBase2
                 int spriteX = sprite.X;
                 // Mode 2 places the move event 94 to the right of the sprite. Any other mode
                 // places it 17 to the left.
-                int moveX = this.Mode != (sbyte) 2 ? spriteX - 17 : spriteX + 94;
-                GameScreen.QueueMoveEvent(108, (short) 0, moveX, sprite.Y - 94, moveX + -116 * this.DeltaX, sprite.Y - -75, this.Mode, this.Leader);
+                int moveX = this.Mode != 2 ? spriteX - 17 : spriteX + 94;
+                GameScreen.QueueMoveEvent(108, 0, moveX, sprite.Y - 94, moveX + -116 * this.DeltaX, sprite.Y - -75, this.Mode, this.Leader);
             }
         }
-        else if ((int) this.mode == 6)
+        else if (mode == 6)
         {
             for (int index = 1; index < 2; ++index)
             {
                 SpriteObject sprite = new SpriteObject(this.X, this.Y - -106 + index * 126);
-                if ((int) this.Mode == 6)
+                if (Mode == 6)
                     sprite.X -= 5 * index;
                 else
                     sprite.X += 8 * index;
                 sprite.MaxAge = 25;
                 this.bullets.AddLast(sprite);
                 int spriteX = sprite.X;
-                int moveX = this.Mode != (sbyte) 2 ? spriteX - 6 : spriteX + 66;
-                GameScreen.QueueMoveEvent(-80, (short) 1, moveX, sprite.Y - -78, moveX + -5 * this.DeltaX, sprite.Y - 82, this.Mode, this.Leader);
+                int moveX = this.Mode != 2 ? spriteX - 6 : spriteX + 66;
+                GameScreen.QueueMoveEvent(-80, 1, moveX, sprite.Y - -78, moveX + -5 * this.DeltaX, sprite.Y - 82, this.Mode, this.Leader);
             }
         }
     }
@@ -269,7 +269,7 @@ public partial class BossAttack : ActorBase2
         SpriteObject sprite = new SpriteObject();
         sprite.X = this.X;
         sprite.Y = this.Y;
-        sprite.VelocityX = !((int) this.Mode == 0) ? 6 : -6;
+        sprite.VelocityX = !(Mode == 0) ? 6 : -6;
         // MaxAge is taken from the length of this table, so resizing it also changes the sprite's
         // lifetime of 12.
         this.LaneOffsets = new int[12]{ 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5 };
@@ -295,7 +295,7 @@ public partial class BossAttack : ActorBase2
         // The aimed shot fires exactly once, on the tick equal to StepLimit, from the position
         // saved by BeginWarp.
         if (this.Ticks == this.StepLimit)
-            GameScreen.FireAimedShot((short) 1, (short) 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(1, 0, this.ClipLeft, this.ClipTop, this.Mode, this.Leader);
         // The attack ends only after StepLimit and once every spawned sprite has aged out.
         if (this.Ticks >= this.StepLimit && this.bullets.CountSafe() == 0)
             this.OnHitWall();
@@ -304,7 +304,7 @@ public partial class BossAttack : ActorBase2
             SpriteObject sprite = (SpriteObject) this.bullets.SelectAt(index);
             sprite.Y += 0;
             ++sprite.Age;
-            if (sprite.Age >= (sbyte) 7)
+            if (sprite.Age >= 7)
             {
                 this.bullets.RemoveFirstMatch(sprite);
                 --index;
@@ -382,7 +382,7 @@ public partial class BossAttack : ActorBase2
         }
         // The priority 155 sprite swap happens after the five points are placed, so it changes
         // only their look, not their layout.
-        if ((int) this.Priority == 155)
+        if (Priority == 155)
             this.Sprite = new TileSheet(220, 9, 9, 4);
     }
 
@@ -401,17 +401,17 @@ public partial class BossAttack : ActorBase2
                     this.bullets.AppendValue(sprite);
                 }
             }
-            if (this.Ticks <= (sbyte) 1)
+            if (this.Ticks <= 1)
             {
                 this.X += this.DeltaX;
                 this.Y += this.DeltaY;
             }
-            if (this.Ticks == (sbyte) 4)
+            if (this.Ticks == 4)
             {
                 this.DeltaX = 0;
                 this.DeltaY = 0;
             }
-            if (this.Ticks == (sbyte) -34)
+            if (this.Ticks == -34)
             {
                 this.StepLimit = 83;
                 this.Tolerance = -128;
@@ -419,20 +419,20 @@ public partial class BossAttack : ActorBase2
                 this.InitializeVelocity();
             }
             // From tick 80 onward the attack keeps turning toward target each update.
-            if (this.Ticks >= (sbyte) 80)
+            if (this.Ticks >= 80)
                 this.TrackTargetE(this.target, 0);
         }
         else if (this.bullets.CountItems() == 0)
         {
             this.OnKilled();
-            GameScreen.FireAimedShot((short) 28, (short) 1, this.X, this.Y, this.Mode, this.Leader);
+            GameScreen.FireAimedShot(28, 1, this.X, this.Y, this.Mode, this.Leader);
         }
         for (int index = 0; index < this.bullets.CountSize(); ++index)
         {
             SpriteObject sprite = (SpriteObject) this.bullets.ReadItemAt(index);
             sprite.Y += 6;
             ++sprite.Age;
-            if (sprite.Age >= (sbyte) 8)
+            if (sprite.Age >= 8)
             {
                 this.bullets.UnlinkItem(sprite);
                 --index;
@@ -443,7 +443,7 @@ public partial class BossAttack : ActorBase2
     private void SetupBossAttack()
     {
         this.StepLimit = 3;
-        if ((int) this.Priority == 146)
+        if (Priority == 146)
         {
             this.Sprite = new TileSheet(-20, -61, -40);
             this.Shadow = new TileSheet(15, 115, 97);
@@ -453,7 +453,7 @@ public partial class BossAttack : ActorBase2
             this.Sprite = new TileSheet(-20, 82, 157);
             this.Shadow = new TileSheet(-35, -54, 17);
         }
-        GameScreen.FireAimedShot((short) -108, (short) 0, this.X, this.Y, this.Mode, this.Leader);
+        GameScreen.FireAimedShot(-108, 0, this.X, this.Y, this.Mode, this.Leader);
     }
 
     private void UpdateBulletWaves()
@@ -491,7 +491,7 @@ public partial class BossAttack : ActorBase2
                 int spawnY = this.Y + TrigLookup.SineLookupDegrees(angle) * 45 / 1000;
                 SpriteObject sprite = new SpriteObject(spawnX, spawnY);
                 this.bullets.PushBack(sprite);
-                if ((int) this.mode == 11 || (int) this.mode == 12)
+                if (mode == 11 || mode == 12)
                 {
                     // Each point placed on a cell of type 0 or 2 goes into both bullets and
                     // SafeBullets as the same object. Its Age therefore rises once in each ageing
@@ -500,7 +500,7 @@ public partial class BossAttack : ActorBase2
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);
-                        GameScreen.FireAimedShot((short) 110, (short) 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                        GameScreen.FireAimedShot(110, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                     }
                 }
                 angle += 30;
@@ -508,7 +508,7 @@ public partial class BossAttack : ActorBase2
         }
         // The tick 6 ring has 24 points, 15 degrees apart, on an 85 by 55 ellipse. Mode 12 skips
         // it, and only mode 1 tests its cells.
-        if (this.Ticks == 6 && (int) this.mode != 12)
+        if (this.Ticks == 6 && mode != 12)
         {
             int angle = 0;
             for (int index = 0; index < 24; ++index)
@@ -518,14 +518,14 @@ public partial class BossAttack : ActorBase2
                 int spawnY = this.Y + TrigLookup.SineLookupDegrees(angle) * 55 / 1000;
                 SpriteObject sprite = new SpriteObject(spawnX, spawnY);
                 this.bullets.PushBack(sprite);
-                if ((int) this.mode == 1)
+                if (mode == 1)
                 {
                     int cellType = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);
                         if (spawnCount % 2 == 0)
-                            GameScreen.FireAimedShot((short) 110, (short) 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                            GameScreen.FireAimedShot(110, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                     }
                 }
                 angle += 15;
@@ -533,7 +533,7 @@ public partial class BossAttack : ActorBase2
         }
         // The tick 10 ring runs in mode 11 only. Its 32 points step 11 degrees on a 115 by 80
         // ellipse and span 0 to 341 degrees.
-        if (this.Ticks == 10 && (int) this.mode == 11)
+        if (this.Ticks == 10 && mode == 11)
         {
             int angle = 0;
             for (int index = 0; index < 32; ++index)
@@ -543,14 +543,14 @@ public partial class BossAttack : ActorBase2
                 int spawnY = this.Y + TrigLookup.SineLookupDegrees(angle) * 80 / 1000;
                 SpriteObject sprite = new SpriteObject(spawnX, spawnY);
                 this.bullets.PushBack(sprite);
-                if ((int) this.mode == 11)
+                if (mode == 11)
                 {
                     int cellType = GameClient.Map.GetCellValue(sprite.X, sprite.Y);
                     if (cellType == 0 || cellType == 2)
                     {
                         this.SafeBullets.PushBack(sprite);
                         if (spawnCount % 2 == 0)
-                            GameScreen.FireAimedShot((short) 110, (short) 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                            GameScreen.FireAimedShot(110, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                     }
                 }
                 angle += 11;
@@ -562,7 +562,7 @@ public partial class BossAttack : ActorBase2
         {
             SpriteObject sprite = (SpriteObject) this.bullets.LookupAt(index);
             ++sprite.Age;
-            if (sprite.Age >= (sbyte) 3)
+            if (sprite.Age >= 3)
             {
                 this.bullets.UnlinkItem(sprite);
                 --index;
@@ -575,10 +575,10 @@ public partial class BossAttack : ActorBase2
         {
             SpriteObject sprite = (SpriteObject) this.SafeBullets.LookupAt(index);
             ++sprite.Age;
-            if (sprite.Age >= (sbyte) 8)
+            if (sprite.Age >= 8)
             {
                 if (expiredCount % 2 == 0)
-                    GameScreen.FireAimedShot((short) 63, (short) 0, sprite.X, sprite.Y, this.Mode, this.Leader);
+                    GameScreen.FireAimedShot(63, 0, sprite.X, sprite.Y, this.Mode, this.Leader);
                 ++expiredCount;
                 this.SafeBullets.UnlinkItem(sprite);
                 --index;
@@ -607,7 +607,7 @@ public partial class BossAttack : ActorBase2
             sprite.Size = 1;
             // A target facing 0 reverses the volley to positive X velocity and uses size 4 instead
             // of 1.
-            if ((int) this.target.FacingDirection == 0)
+            if (target.FacingDirection == 0)
             {
                 sprite.VelocityX = 5 + TrigLookup.RandomWithSign(8);
                 sprite.Size = 4;
@@ -654,7 +654,7 @@ public partial class BossAttack : ActorBase2
         int adjust = 0;
         // Mode 1 shifts both velocity ranges. With adjust -39, DeltaX draws from 101 and -493, and
         // DeltaY from 9 and -237 before negation.
-        if ((int) this.mode == 1)
+        if (mode == 1)
             adjust = -39;
         this.DeltaX = TrigLookup.RandomSignedInRangeC(140 + adjust, -181 + adjust * 8);
         this.DeltaY = -TrigLookup.RandomWithSign(48 + adjust, -120 + adjust * 3);
@@ -676,7 +676,7 @@ public partial class BossAttack : ActorBase2
             // Start rows are 10 minus a random amount, so the rain begins at or above row 10.
             sprite.Y = 10 - TrigLookup.RandomWithSign(40);
             sprite.Size = 1 + TrigLookup.RandomWithSign(3);
-            sprite.VelocityY = (sbyte) -4;
+            sprite.VelocityY = -4;
             sprite.Phase = TrigLookup.RandomWithSign(12);
             this.bullets.PushBack(sprite);
         }

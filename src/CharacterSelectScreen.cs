@@ -84,7 +84,7 @@ public class CharacterSelectScreen : GameState {
         if (characters.CountNullSafe() > 1) {
             TrigLookup.SortRankedAll(characters);
         }
-        boat.ResetAsDrift(InputRouter.ScaledWidth / 7 * 4, InputRouter.ScaledHeight - 105, bobOffset / 10, (sbyte)boat.FacingDirection);
+        boat.ResetAsDrift(InputRouter.ScaledWidth / 7 * 4, InputRouter.ScaledHeight - 105, bobOffset / 10, boat.FacingDirection);
         UpdateBob();
         if (GameClient.PrimaryMenuState != null) {
             GameClient.PrimaryMenuState.Tick();
@@ -226,7 +226,7 @@ public class CharacterSelectScreen : GameState {
                 IsConfirming = false;
                 RebuildButtons();
             } else if (selectedIndex > characters.CountNullSafe() - 1) {
-                SceneManager.GetInstance().EnterIdleFromState((GameState)this);
+                SceneManager.GetInstance().EnterIdleFromState(this);
             } else {
                 RemoteShip selected = (RemoteShip)characters.LookupAt(selectedIndex);
                 // A character with status 1 is never picked. Action code 1 is sent for it instead
@@ -268,7 +268,7 @@ public class CharacterSelectScreen : GameState {
                 }
             } else {
                 // The dialog's Ok button carries action 3, which turns on confirm mode.
-                GameClient.ShowDialog(Strings.DeleteModePrompt, new Unit("Ok", 3, (FrameRenderer)this), true);
+                GameClient.ShowDialog(Strings.DeleteModePrompt, new Unit("Ok", 3, this), true);
             }
             break;
         case 3:
@@ -410,16 +410,16 @@ public class CharacterSelectScreen : GameState {
         ButtonPositions[1][1] = InputRouter.ScaledHeight - 40;
         ButtonPositions[2][0] = InputRouter.ViewportWidth + 60;
         ButtonPositions[2][1] = InputRouter.ScaledHeight - 40;
-        mainButton = new Unit(Strings.Select, 0, (FrameRenderer)this);
-        exitButton = new Unit(Strings.Exit, 1, (FrameRenderer)this);
+        mainButton = new Unit(Strings.Select, 0, this);
+        exitButton = new Unit(Strings.Exit, 1, this);
         exitButton = FrameRenderer.AlignPosition(exitButton, 1);
-        skipButton = new Unit(Strings.Skip, 5, (FrameRenderer)this);
+        skipButton = new Unit(Strings.Skip, 5, this);
         skipButton = FrameRenderer.AlignPosition(skipButton, 0);
         if (!GameClient.IsTouchMode) {
             // On non-touch devices the second alignment replaces the first.
             skipButton = FrameRenderer.AlignPosition(skipButton, 2);
         }
-        deleteButton = new Unit(Strings.Delete, 2, (FrameRenderer)this);
+        deleteButton = new Unit(Strings.Delete, 2, this);
         deleteButton = FrameRenderer.AlignPosition(deleteButton, 2);
         RebuildButtons();
         // Each character takes the matching slot position, so there can be at most three
@@ -435,12 +435,12 @@ public class CharacterSelectScreen : GameState {
         }
         // The menu is reset unless the screen is being entered from the login screen or the scene
         // manager.
-        if ((object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)SceneManager.GetInstance()) {
+        if (GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != SceneManager.GetInstance()) {
             GameClient.PrimaryMenuState.Reset();
         }
         // The cursor returns to slot 0 only when coming from the login screen. Otherwise the
         // previous selection is kept.
-        if ((object)GameClient.CurrentScreen == (object)GameClient.LoginScreen) {
+        if (GameClient.CurrentScreen == GameClient.LoginScreen) {
             selectedIndex = 0;
         }
         boat.IsActive = true;
@@ -493,26 +493,26 @@ public class CharacterSelectScreen : GameState {
         deleteButtons.DropAll();
         if (IsConfirming) {
             if (GameClient.CanUseFullFeatures()) {
-                deleteButton = new Unit(Strings.Delete, 2, (FrameRenderer)this);
+                deleteButton = new Unit(Strings.Delete, 2, this);
                 BottomOrnament = deleteButton;
             }
-            mainButton = new Unit(Strings.Back, 0, (FrameRenderer)this);
+            mainButton = new Unit(Strings.Back, 0, this);
             mainButton = FrameRenderer.AlignPosition(mainButton, 2);
             RightOrnament = mainButton;
             LeftOrnament = exitButton;
             if (GameClient.IsTouchMode) {
                 for (int i = 0; i < characters.CountNullSafe(); i++) {
                     RemoteShip ship = (RemoteShip)characters.LookupAt(i);
-                    Unit button = new Unit(Strings.DeleteCharacter, 4, i, (FrameRenderer)this);
+                    Unit button = new Unit(Strings.DeleteCharacter, 4, i, this);
                     // Each delete button is placed 92 above the character it removes.
-                    button.Place(ship.PositionX, ship.PositionY - 92, (TileSheet)null, button.Name);
+                    button.Place(ship.PositionX, ship.PositionY - 92, null, button.Name);
                     button.StackCount = 3;
                     deleteButtons.PushBack(button);
                 }
                 return;
             }
         } else if (mode == 0) {
-            mainButton = new Unit(Strings.Select, 0, (FrameRenderer)this);
+            mainButton = new Unit(Strings.Select, 0, this);
             if (GameClient.CanUseFullFeatures()) {
                 BottomOrnament = mainButton;
                 return;
@@ -520,7 +520,7 @@ public class CharacterSelectScreen : GameState {
         } else {
             if (mode == 1) {
                 if (characters.CountNullSafe() > 1) {
-                    mainButton = new Unit(Strings.SelectSecond, 0, (FrameRenderer)this);
+                    mainButton = new Unit(Strings.SelectSecond, 0, this);
                     if (GameClient.CanUseFullFeatures()) {
                         BottomOrnament = mainButton;
                     }

@@ -103,7 +103,7 @@ public class ChatLogPanel : ChatMessage {
                 Messages.PushBack(items[i]);
             }
             // The stamp row comes last and shows the elapsed time since the message's time.
-            stamp = new TimedNotice(string.Empty, (sbyte)0);
+            stamp = new TimedNotice(string.Empty, 0);
             stamp.StartTime = time;
             stamp.FormatElapsedDuration();
             stamp.Flags = messageId;

@@ -280,7 +280,7 @@ public class ChatMessage : FrameRenderer
 			// The casts to object make these reference comparisons, bypassing any overloaded ==.
 			// The screen is told about the new lines only when this tab is the one shown on the
 			// current screen.
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+			if (GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 			{
 				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 			}
@@ -396,7 +396,7 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLines();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+			if (GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 			{
 				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
@@ -444,7 +444,7 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateLinesWithBet();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+			if (GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 			{
 				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
@@ -557,10 +557,10 @@ public class ChatMessage : FrameRenderer
 		switch (tailSide)
 		{
 		case 1:
-			renderer.DrawHolderScaled(FrameRenderer.FillSprite25, 0, 7, 7, 7, 0, (float)(x - 6), (float)(y + 12), 0);
+			renderer.DrawHolderScaled(FrameRenderer.FillSprite25, 0, 7, 7, 7, 0, x - 6, y + 12, 0);
 			break;
 		case 2:
-			renderer.DrawHolderScaled(FrameRenderer.FillSprite25, 0, 0, 7, 7, 0, (float)(x + width - 1), (float)(y + 12), 0);
+			renderer.DrawHolderScaled(FrameRenderer.FillSprite25, 0, 0, 7, 7, 0, x + width - 1, y + 12, 0);
 			break;
 		}
 	}
@@ -594,7 +594,7 @@ public class ChatMessage : FrameRenderer
 				}
 			}
 			UpdateVisibleLinesPlain();
-			if ((object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+			if (GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 			{
 				GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 0);
 			}
@@ -631,13 +631,13 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLinesPlain();
-		if (VisibleLines > 1 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+		if (VisibleLines > 1 && GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 		{
 			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
 		// The tab is flagged only when another tab or another screen is showing. Channel
 		// SystemChannelName is never flagged.
-		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab != this) || GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 62);
@@ -836,11 +836,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+		if (VisibleLines > 0 && GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 		{
 			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab != this) || GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, 11);
@@ -882,11 +882,11 @@ public class ChatMessage : FrameRenderer
 			}
 		}
 		UpdateVisibleLines();
-		if (VisibleLines > 0 && (object)GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab == this)
+		if (VisibleLines > 0 && GameClient.CurrentScreen == GameClient.ChatTabs && GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab == this)
 		{
 			GameClient.ChatTabs.UpdateMessageScroll(lines.Length, 1);
 		}
-		if (((GameClient.ChatTabs.SelectedTab != null && (object)GameClient.ChatTabs.SelectedTab != this) || (object)GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
+		if (((GameClient.ChatTabs.SelectedTab != null && GameClient.ChatTabs.SelectedTab != this) || GameClient.CurrentScreen != GameClient.ChatTabs) && Channel.CompareTo(Strings.SystemChannelName) != 0)
 		{
 			IsActive = true;
 			NextDelay = (sbyte)TrigLookup.RandomWithSign(1, -10);

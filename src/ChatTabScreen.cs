@@ -362,7 +362,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 0 )
+		if ( mode == 0)
 		{
 			// The scroll range is the text height minus the visible height. For example, 20 lines
 			// at 13 px in a 155 px view give 260 - 155 = 105. The scroller then starts at the
@@ -760,7 +760,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 1 )
+		if ( mode == 1)
 		{
 			int currentLevel = messageScroll.CurrentLevel;
 			int scrollMode;
@@ -815,7 +815,7 @@ public class ChatTabScreen : GameState
 						break;
 			}
 		}
-		else if ( mode == (sbyte) 0 )
+		else if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -1024,7 +1024,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 1 )
+		if ( mode == 1)
 		{
 			int currentLevel = messageScroll.CurrentLevel;
 			int scrollMode;
@@ -1086,7 +1086,7 @@ public class ChatTabScreen : GameState
 						break;
 			}
 		}
-		else if ( mode == (sbyte) 0 )
+		else if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -1198,7 +1198,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 1 )
+		if ( mode == 1)
 		{
 			int currentLevel = messageScroll.CurrentLevel;
 			int scrollMode;
@@ -1249,7 +1249,7 @@ public class ChatTabScreen : GameState
 						break;
 			}
 		}
-		else if ( mode == (sbyte) 0 )
+		else if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -1662,7 +1662,7 @@ public class ChatTabScreen : GameState
 		SelectedTab.IsActive = false;
 
 		// Thực hiện Focus(Nhảy dòng cuối cùng) lên dòng cuối cùng.
-		UpdateMessageScrollC( 0 , (sbyte) 0 );
+		UpdateMessageScrollC( 0 , 0);
 		
 		// Lấy Command nếu có... 
 		EnableSelectedTabAgain();
@@ -1757,8 +1757,8 @@ public class ChatTabScreen : GameState
 			ChatMessage tab = (ChatMessage) Tabs.LookupAt( i );
 			// Tabs of mode 3 or 5 are never trimmed. Any other tab is trimmed only once it passes
 			// 40 lines, and then it drops to 30, so trimming does not run on every entry.
-			if ( tab.Mode != (sbyte) 3 && 
-				tab.Mode != (sbyte) 5 && 
+			if ( tab.Mode != 3 && 
+				tab.Mode != 5 && 
 				tab.Messages.CountNullSafe() > 40 ) // Tab này có số dòng > 40
 			{
 				// The count is taken once before deleting, because each DeleteSlot(0) shrinks the
@@ -1959,7 +1959,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 1 )
+		if ( mode == 1)
 		{
 			int currentLevel = messageScroll.CurrentLevel;
 			int scrollMode;
@@ -2010,7 +2010,7 @@ public class ChatTabScreen : GameState
 						break;
 			}
 		}
-		else if ( mode == (sbyte) 0 )
+		else if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -2452,7 +2452,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 0 )
+		if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -2487,7 +2487,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 0 )
+		if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 
@@ -2618,7 +2618,7 @@ public class ChatTabScreen : GameState
 		
 		// Update messageScroll...
 
-		if ( mode == (sbyte) 1 )
+		if ( mode == 1)
 		{
 			int currentLevel = messageScroll.CurrentLevel;
 			int scrollMode;
@@ -2673,7 +2673,7 @@ public class ChatTabScreen : GameState
 						break;
 			}
 		}
-		else if ( mode == (sbyte) 0 )
+		else if ( mode == 0)
 		{
 			messageScroll = new LevelTracker(
 				this.ContentX , 

@@ -240,12 +240,12 @@ public class ChoiceDialog : GameState {
             if (GameClient.CanUseFullFeatures() == false) {
                 // Without full features only the collect button is positioned, centred at the
                 // bottom.
-                collectButton.Place(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, collectButton.Name);
+                collectButton.Place(panelLeft + panelWidth / 2, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, null, collectButton.Name);
                 return;
             }
-            collectButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, collectButton.Name);
+            collectButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, null, collectButton.Name);
             collectButton.IsHovered = true;
-            TextLabel.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+            TextLabel.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - 10 - Unit.DefaultHeight, null, TextLabel.Name);
         }
     }
 
@@ -257,13 +257,13 @@ public class ChoiceDialog : GameState {
         if (items != null && items.Length != 0) {
             this.items = items;
             ControlList = new ObjectList();
-            quantityButton = new Unit(Strings.QuantityButtonLabel, 3, (FrameRenderer)this);
+            quantityButton = new Unit(Strings.QuantityButtonLabel, 3, this);
             ControlList.PushBack(quantityButton);
-            confirmButton = new Unit(Strings.DialogConfirmLabel, 1, (FrameRenderer)this);
+            confirmButton = new Unit(Strings.DialogConfirmLabel, 1, this);
             ControlList.PushBack(confirmButton);
-            TextLabel = new Unit(Strings.CloseButtonText, 0, (FrameRenderer)this);
+            TextLabel = new Unit(Strings.CloseButtonText, 0, this);
             ControlList.PushBack(TextLabel);
-            collectButton = new Unit(Strings.CollectLabel, 4, (FrameRenderer)this);
+            collectButton = new Unit(Strings.CollectLabel, 4, this);
             panelWidth = InputRouter.ScaledWidth;
             // The panel width is clamped to 190..210. Slots are 28 pixels at 210 and 20 below
             // that.
@@ -301,16 +301,16 @@ public class ChoiceDialog : GameState {
             }
             selectedIndex = 0;
             if (GameClient.CanUseFullFeatures() == false) {
-                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, quantityButton.Name);
-                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, (TileSheet)null, confirmButton.Name);
+                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, null, quantityButton.Name);
+                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 5, null, confirmButton.Name);
                 TextLabel.Place(panelLeft + panelWidth - 10, panelTop + 20, TextStyle.SheetA, Strings.DialogCloseLabel);
             } else {
                 // In full-feature mode the buttons are raised one row, and the close label sits
                 // below them as the down-navigation target.
-                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, quantityButton.Name);
+                quantityButton.Place(panelLeft + panelWidth / 2 - Unit.DefaultWidth / 2 - 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, null, quantityButton.Name);
                 quantityButton.IsHovered = true;
-                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, confirmButton.Name);
-                TextLabel.Place(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, (TileSheet)null, TextLabel.Name);
+                confirmButton.Place(panelLeft + panelWidth / 2 + Unit.DefaultWidth / 2 + 10, panelTop + panelHeight - Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, null, confirmButton.Name);
+                TextLabel.Place(panelLeft + panelWidth / 2, panelTop + panelHeight + Unit.DefaultHeight / 2 - 10 - Unit.DefaultHeight, null, TextLabel.Name);
                 quantityButton.IsHovered = true;
                 DownButton = TextLabel;
             }
@@ -360,7 +360,7 @@ public class ChoiceDialog : GameState {
             case 3:
                 // The prompt's confirm unit uses action 2, which reads the typed quantity back in
                 // case 2.
-                InputProvider = GameClient.CreateListItemAlt(Strings.EnterAmountPrompt, new Unit(Strings.InputOkLabel, 2, 0, (FrameRenderer)this), true, Strings.AmountLabel);
+                InputProvider = GameClient.CreateListItemAlt(Strings.EnterAmountPrompt, new Unit(Strings.InputOkLabel, 2, 0, this), true, Strings.AmountLabel);
                 GameClient.OverlayDialog = InputProvider;
                 break;
             case 4:

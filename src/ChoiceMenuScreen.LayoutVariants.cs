@@ -54,7 +54,7 @@ public partial class ChoiceMenuScreen : GameState
 		this.menuItems.ClearItems();
 		// Any region beyond the last server group falls back to group 0, so the index check below
 		// reads a group that exists.
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
@@ -63,9 +63,9 @@ public partial class ChoiceMenuScreen : GameState
 		// if group 0 holds 4 servers, an index of 9 becomes 3. Both clamps must run before
 		// DetailLabel indexes ServerGroups[region][index] below. Only values that are too large
 		// are corrected.
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		// The header label is added only when the status text has at least two characters. In that
 		// case it occupies position 0, and the buttons shift down by one.
@@ -83,7 +83,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - 73, InputRouter.ScaledHeight - -52, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "Danh Sách Lệnh Truy Nã" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "Danh Sách Lệnh Truy Nã" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -117, InputRouter.ScaledHeight - -105, null, this.DetailLabel.Name);
 			this.DetailLabel.Refresh();
 			this.menuItems.PushBack(this.DetailLabel);
@@ -98,7 +98,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.AppendItem(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + ".png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 39, InputRouter.ScaledHeight - 122, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AddEntry(this.DetailLabel);
@@ -188,13 +188,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void BuildCompactLayout()
 	{
 		this.menuItems.ClearAllEntries();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -210,7 +210,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Spawn(InputRouter.ViewportWidth - 80, InputRouter.ScaledHeight - -43, null, this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AttachItem(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 29, InputRouter.ScaledHeight - 87, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.EnqueueItem(this.DetailLabel);
@@ -225,7 +225,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -37, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.IncludeItem(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 109, InputRouter.ScaledHeight - 53, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.EnqueueItem(this.DetailLabel);
@@ -299,13 +299,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void BuildKeyHintLayout()
 	{
 		this.menuItems.ClearItems();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		// Unlike the other layouts, this one shows the header for any non-empty status text, even
 		// a single character.
@@ -323,7 +323,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - -16, null, this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendItem(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -60, InputRouter.ScaledHeight - -112, null, this.DetailLabel.Name);
 			this.DetailLabel.Refresh();
 			this.menuItems.SuffixItem(this.DetailLabel);
@@ -338,7 +338,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 83, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.AppendValue(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "/shadowsmall.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "/shadowsmall.png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 60, InputRouter.ScaledHeight - 13, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.PushItem(this.DetailLabel);
@@ -365,13 +365,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void BuildPagedLayout()
 	{
 		this.menuItems.WipeAll();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -387,7 +387,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - -12, InputRouter.ScaledHeight - 59, null, this.ActionButton.Name);
 			this.ActionButton.Refresh();
 			this.menuItems.AddEndNode(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "Trang " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "Trang " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 103, InputRouter.ScaledHeight - -83, null, this.DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.QueueItem(this.DetailLabel);
@@ -402,7 +402,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -34, null, this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AddItemTail(this.ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "/" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -10, InputRouter.ScaledHeight - -35, null, this.DetailLabel.Name);
 			this.DetailLabel.Refresh();
 			this.menuItems.AppendValue(this.DetailLabel);

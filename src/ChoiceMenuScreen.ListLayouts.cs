@@ -15,7 +15,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// check last level
 		if (TrigLookup.ReadFileBytesC("MAIN_user_last") == null) {
 			// set default for new user
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		} else {
 			// load last level
 			GameClient.Session.LoadLastUser();
@@ -23,14 +23,14 @@ public partial class ChoiceMenuScreen : GameState {
 		// A level loaded from file can point past the current region's group list; without this
 		// clamp the index on the DetailLabel line would throw IndexOutOfRangeException. Only the
 		// upper bound is checked.
-		if (GameClient.ServerIndex >= GameClient.ServerGroups [(int)GameClient.ServerRegion].Length)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex >= GameClient.ServerGroups [GameClient.ServerRegion].Length)
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		//====
 		CurrentItem = new Unit(Strings.ItemCaption, 3, this);
-		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], 4, this);
+		DetailLabel = new Unit(Strings.DetailPrefix+"\n"+GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], 4, this);
 		// 38 per group beyond the first; with 4 groups this gives 3*38 = 114, and with an empty
 		// group list it gives -38.
-		itemOffset = (GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)*38;
+		itemOffset = (GameClient.ServerGroups [GameClient.ServerRegion].Length-1)*38;
 		//
 		BuildMessageLayout ();
 		// A CameraX of 0 is taken as unset and replaced by the default scroll.
@@ -128,8 +128,8 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.EmptyList();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		// A one-character status counts here; the stone and master lists need at least two
 		// characters.
 		if (ClientSession.StatusText.Length > 0) {
@@ -150,7 +150,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.EnlistItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "Select" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 59, InputRouter.ScaledHeight - 120, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.IncludeItem (DetailLabel);
@@ -167,7 +167,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.PutItem (ActionButton);
 
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + 73, InputRouter.ScaledHeight - 17, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.SuffixItem (DetailLabel);
@@ -217,8 +217,8 @@ public partial class ChoiceMenuScreen : GameState {
 		menuItems.ClearContents();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"--- Inlay Stone ---" + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight + 125, null, HeaderLabel.Name);
@@ -237,7 +237,7 @@ public partial class ChoiceMenuScreen : GameState {
 
 			
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "R" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Place (InputRouter.ViewportWidth + 74, InputRouter.ScaledHeight - 43, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.AttachItem (DetailLabel);
@@ -253,7 +253,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddEntry (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + -81, InputRouter.ScaledHeight - 60, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.PutItem (DetailLabel);
@@ -294,8 +294,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// An out-of-range region falls back to index 0 here, as in the other lists.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.HeaderPrefix +"Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
 			HeaderLabel.Spawn (InputRouter.ViewportWidth - 70, InputRouter.ScaledHeight + 127, null, HeaderLabel.Name);
@@ -312,7 +312,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddLast (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix+""+ GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Spawn (InputRouter.ViewportWidth + 51, InputRouter.ScaledHeight + 56, null, DetailLabel.Name);
 			DetailLabel.LoadLines ();
 			menuItems.QueueItem (DetailLabel);
@@ -328,7 +328,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.QueueItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "Sư phụ" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Place (InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 96, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddTrailing (DetailLabel);
@@ -355,8 +355,8 @@ public partial class ChoiceMenuScreen : GameState {
 		// The fallback region is 0, as in RebuildMasterList.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length-1)
 			GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1)
-			GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length-1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups [GameClient.ServerRegion].Length-1)
+			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
 			HeaderLabel.PlaceAt (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
@@ -373,7 +373,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines();
 			menuItems.PutItem (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "hinhkhonglo" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Place (InputRouter.ViewportWidth + 53, InputRouter.ScaledHeight - 6, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AppendNode (DetailLabel);
@@ -389,7 +389,7 @@ public partial class ChoiceMenuScreen : GameState {
 			ActionButton.LoadLines ();
 			menuItems.AddEndNode (ActionButton);
 			// select
-			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex];
+			DetailLabel.Name = Strings.DetailPrefix + "/bg/b16" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex];
 			DetailLabel.Place (InputRouter.ViewportWidth + -118, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.QueueItem (DetailLabel);

@@ -221,9 +221,9 @@ public partial class ChoiceMenuScreen : GameState
 		}
 		// An index past the end falls back to the group's last server. For example, server 7 in a
 		// 5-server group becomes 4.
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		// The header label only appears when there is status text, so the item count differs
 		// between the two branches.
@@ -241,7 +241,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.PlaceAt(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.PushItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + 98, InputRouter.ScaledHeight - -82, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.QueueItem(DetailLabel);
@@ -256,7 +256,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 69, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.EnlistItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.PlaceAt(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEndNode(DetailLabel);
@@ -340,17 +340,17 @@ public partial class ChoiceMenuScreen : GameState
 		case 4:
 			// A group with one server has nothing to choose from. The return here also skips
 			// base.OnItemChanged, unlike the other cases.
-			if (GameClient.ServerGroups[(int)GameClient.ServerRegion].Length == 1)
+			if (GameClient.ServerGroups[GameClient.ServerRegion].Length == 1)
 			{
 				return;
 			}
 			// The current items are replaced by one entry per server in the region.
 			menuItems.DropAll();
-			for (int j = 0; j < GameClient.ServerGroups[(int)GameClient.ServerRegion].Length; j++)
+			for (int j = 0; j < GameClient.ServerGroups[GameClient.ServerRegion].Length; j++)
 			{
 				// Each entry carries action 5 and its own position j, so picking it lands in case
 				// 5 with index equal to j.
-				Unit unit = new Unit(Strings.ServerPrefix + "\n" + GameClient.ServerGroups[(int)GameClient.ServerRegion][j], 5, j, this);
+				Unit unit = new Unit(Strings.ServerPrefix + "\n" + GameClient.ServerGroups[GameClient.ServerRegion][j], 5, j, this);
 				// Entries sit 76 apart from ViewportWidth - itemOffset. For example, j = 2 is
 				// placed 152 to the right of the first entry.
 				unit.Place(InputRouter.ViewportWidth - itemOffset + j * 76, InputRouter.ScaledHeight - 60, null, unit.Name);
@@ -404,9 +404,9 @@ public partial class ChoiceMenuScreen : GameState
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -422,7 +422,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Place(InputRouter.ViewportWidth - 10, InputRouter.ScaledHeight - -92, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.StackItem(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + " namePlayer =" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + -33, InputRouter.ScaledHeight - 85, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddItemTail(DetailLabel);
@@ -437,7 +437,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -74, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddLast(ActionButton);
-			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.PlaceAt(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);

@@ -33,7 +33,7 @@ public partial class ChoiceMenuScreen : GameState
 				}
 			}
 		}
-		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.StartScreen)
+		if (GameClient.CurrentScreen != null && GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != GameClient.StartScreen)
 		{
 			MainMenuScreen.ResetAllLists();
 		}
@@ -44,13 +44,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void RebuildMainMenu()
 	{
 		this.menuItems.ClearContents();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -66,7 +66,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - -79, InputRouter.ScaledHeight - -35, default(TileSheet), this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendNode(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + -80, InputRouter.ScaledHeight - -8, default(TileSheet), DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AddTrailing(DetailLabel);
@@ -81,7 +81,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 29, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.EnlistItem(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "SUB_dataeffauto" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "SUB_dataeffauto" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 8, InputRouter.ScaledHeight - 124, null, DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AppendValue(DetailLabel);
@@ -150,13 +150,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void BuildGiftMenu()
 	{
 		this.menuItems.ClearContents();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -172,7 +172,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - 74, InputRouter.ScaledHeight - 93, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AppendNode(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "Gift" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "Gift" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 17, InputRouter.ScaledHeight - -8, default(TileSheet), DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AppendItem(DetailLabel);
@@ -187,7 +187,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 113, default(TileSheet), this.ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.AddEntry(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "100$ - 1M Extol + 5k Ruby" + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "100$ - 1M Extol + 5k Ruby" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Place(InputRouter.ViewportWidth + 28, InputRouter.ScaledHeight - -96, default(TileSheet), DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.SuffixItem(DetailLabel);
@@ -263,13 +263,13 @@ public partial class ChoiceMenuScreen : GameState
 	private void BuildCharacterListMenu()
 	{
 		this.menuItems.ClearNodes();
-		if ((int)GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
+		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1)
 		{
 			GameClient.ServerRegion = 0;
 		}
-		if ((int)GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 		{
-			GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+			GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 		}
 		if (ClientSession.StatusText.Length > 1)
 		{
@@ -285,7 +285,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth - 90, InputRouter.ScaledHeight - -70, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.SuffixItem(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + string.Empty + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + 85, InputRouter.ScaledHeight - 47, null, DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.StackItem(DetailLabel);
@@ -300,7 +300,7 @@ public partial class ChoiceMenuScreen : GameState
 			this.ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -94, null, ActionButton.Name);
 			this.ActionButton.LoadLines();
 			this.menuItems.PushBack(ActionButton);
-			this.DetailLabel.Name = Strings.ServerPrefix + "Daily maintenance is from 5:00 AM to 6:00 AM (UTC+7). Please come back later." + GameClient.ServerGroups[(int)GameClient.ServerRegion][(int)GameClient.ServerIndex];
+			this.DetailLabel.Name = Strings.ServerPrefix + "Daily maintenance is from 5:00 AM to 6:00 AM (UTC+7). Please come back later." + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			this.DetailLabel.Spawn(InputRouter.ViewportWidth + -61, InputRouter.ScaledHeight - 86, null, DetailLabel.Name);
 			this.DetailLabel.LoadLines();
 			this.menuItems.AddEntry(DetailLabel);

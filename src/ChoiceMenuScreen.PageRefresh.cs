@@ -12,38 +12,38 @@ public partial class ChoiceMenuScreen : GameState {
    if (GameClient.ServerRegion > (GameClient.ServerGroups.Length - 1)) {
     GameClient.ServerRegion = 0;
    }
-   if (GameClient.ServerIndex > (GameClient.ServerGroups [(int)GameClient.ServerRegion].Length - 1)) {
-    GameClient.ServerIndex = GameClient.ServerGroups [(int)GameClient.ServerRegion].Length - 1;
+   if (GameClient.ServerIndex > (GameClient.ServerGroups [GameClient.ServerRegion].Length - 1)) {
+    GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length - 1;
    }
    if (ClientSession.StatusText.Length > 0) {
     HeaderLabel.Name = Strings.HeaderPrefix + "Ra ngoài thử xem kỹ năng chúng ta tới đâu rồi nào." + ClientSession.StatusText;
     HeaderLabel.Place ((InputRouter.ViewportWidth - -48), (InputRouter.ScaledHeight - 56), null, HeaderLabel.Name);
     HeaderLabel.LoadLines ();
     menuItems.QueueItem (HeaderLabel);
-    PrimaryButton = new Unit (Strings.PrimaryButtonText, 2, 1, (FrameRenderer)this);
+    PrimaryButton = new Unit (Strings.PrimaryButtonText, 2, 1, this);
     PrimaryButton.Spawn ((InputRouter.ViewportWidth - 109), (InputRouter.ScaledHeight - 30), null, PrimaryButton.Name);
     PrimaryButton.LoadLines ();
     menuItems.AttachItem (PrimaryButton);
-    ActionButton = new Unit (Strings.ActionButtonText, 1, 1, (FrameRenderer)this);
+    ActionButton = new Unit (Strings.ActionButtonText, 1, 1, this);
     ActionButton.Place ((InputRouter.ViewportWidth - -114), (InputRouter.ScaledHeight - -25), null, ActionButton.Name);
     ActionButton.LoadLines ();
     menuItems.EnqueueItem (ActionButton);
-    DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
+    DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex]);
     DetailLabel.Spawn ((InputRouter.ViewportWidth - -42), (InputRouter.ScaledHeight - -119), null, DetailLabel.Name);
     DetailLabel.LoadLines ();
     menuItems.IncludeItem (DetailLabel);
    }
    else {
-    PrimaryButton = new Unit (Strings.PrimaryButtonText, 0, 1, (FrameRenderer)this);
+    PrimaryButton = new Unit (Strings.PrimaryButtonText, 0, 1, this);
     PrimaryButton.Place ((InputRouter.ViewportWidth - 94), (InputRouter.ScaledHeight - -84), null, PrimaryButton.Name);
     PrimaryButton.LoadLines ();
     menuItems.AddItemTail (PrimaryButton);
-    ActionButton = new Unit (Strings.ActionButtonText, 1, 0, (FrameRenderer)this);
+    ActionButton = new Unit (Strings.ActionButtonText, 1, 0, this);
     ActionButton.Spawn ((InputRouter.ViewportWidth - 0), (InputRouter.ScaledHeight - -102), null, ActionButton.Name);
     ActionButton.LoadLines ();
     menuItems.AppendValue (ActionButton);
-    DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [(int)GameClient.ServerRegion] [GameClient.ServerIndex]);
-    DetailLabel.Place ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), (TileSheet)null, DetailLabel.Name);
+    DetailLabel.Name = (Strings.ServerPrefix + "" + GameClient.ServerGroups [GameClient.ServerRegion] [GameClient.ServerIndex]);
+    DetailLabel.Place ((InputRouter.ViewportWidth - -103), (InputRouter.ScaledHeight - -66), null, DetailLabel.Name);
     DetailLabel.LoadLines ();
     menuItems.QueueItem (DetailLabel);
    }
@@ -98,9 +98,9 @@ public static class PlatformFlags
         }
         Rect safeArea = Screen.safeArea;
         // Any inset on any side counts. For example, safeArea.y = 44 returns true.
-        if (!(safeArea.x > 0f) && !(safeArea.y > 0f) && !(safeArea.width < (float)Screen.width))
+        if (!(safeArea.x > 0f) && !(safeArea.y > 0f) && !(safeArea.width < Screen.width))
         {
-            return safeArea.height < (float)Screen.height;
+            return safeArea.height < Screen.height;
         }
         return true;
     }

@@ -10,7 +10,7 @@ public partial class ChoiceMenuScreen : GameState {
 		// ServerRegion. Only the upper bound is checked here: with 3 groups, region 5 becomes 0;
 		// in a group of 4 servers, index 9 becomes 3.
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 
 		// A non-empty status adds the header as a fourth item; otherwise the panel holds only the
 		// two buttons and the detail label.
@@ -24,34 +24,34 @@ public partial class ChoiceMenuScreen : GameState {
 
 			// Buttons are created anew on every build, while the header and detail labels are the
 			// same objects with their Name overwritten.
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, this);
+			PrimaryButton.Place(InputRouter.ViewportWidth + -11, InputRouter.ScaledHeight - -14, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.IncludeItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 1, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 1, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth - -101, InputRouter.ScaledHeight - -81, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.IncludeItem(ActionButton);
 
 			// The label ends with the name of the chosen server, so it depends on the clamping
 			// above.
-			DetailLabel.Name = Strings.ServerLabel + "Critical" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "Critical" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + 75, InputRouter.ScaledHeight - -35, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AddTrailing(DetailLabel);
 		} else {
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 7, 0, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 7, 0, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth - 118, InputRouter.ScaledHeight - -103, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.AppendValue(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 0, 1, this);
 			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 116, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AddEndNode(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Đục lỗ vật phẩm" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "Đục lỗ vật phẩm" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + 108, InputRouter.ScaledHeight - -25, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AttachItem(DetailLabel);
@@ -69,7 +69,7 @@ public partial class ChoiceMenuScreen : GameState {
 	private void BuildDefensePanel() {
 		menuItems.ClearNodes();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 
 		// This panel needs at least two status characters, so a one-character status builds the
 		// three-item layout.
@@ -79,33 +79,33 @@ public partial class ChoiceMenuScreen : GameState {
 			HeaderLabel.LoadLines();
 			menuItems.AddEntry(HeaderLabel);
 
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, (FrameRenderer)this);
-			PrimaryButton.Place(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, (TileSheet)null, PrimaryButton.Name);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, this);
+			PrimaryButton.Place(InputRouter.ViewportWidth + -120, InputRouter.ScaledHeight - 44, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
-			ActionButton.Place(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, (TileSheet)null, ActionButton.Name);
+			ActionButton = new Unit(Strings.CancelLabel, 0, 1, this);
+			ActionButton.Place(InputRouter.ViewportWidth - -60, InputRouter.ScaledHeight - -97, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.QueueItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Menu" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "Menu" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + 4, InputRouter.ScaledHeight - -42, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AttachItem(DetailLabel);
 		} else {
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, this);
 			PrimaryButton.Place(InputRouter.ViewportWidth - -41, InputRouter.ScaledHeight - -88, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.AddEndNode(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 0, 0, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 0, 0, this);
 			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -25, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.IncludeItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Phòng thủ" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Name = Strings.ServerLabel + "Phòng thủ" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Place(InputRouter.ViewportWidth + 35, InputRouter.ScaledHeight - -80, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddItemTail(DetailLabel);
 		}
@@ -121,40 +121,40 @@ public partial class ChoiceMenuScreen : GameState {
 	private void BuildUpgradePanel() {
 		menuItems.EmptyList();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.BackgroundPath + "New Quest" + ClientSession.StatusText;
-			HeaderLabel.Place(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, (TileSheet)null, HeaderLabel.Name);
+			HeaderLabel.Place(InputRouter.ViewportWidth - -97, InputRouter.ScaledHeight - 69, null, HeaderLabel.Name);
 			HeaderLabel.Refresh();
 			menuItems.SuffixItem(HeaderLabel);
 
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 6, 1, this);
 			PrimaryButton.Place(InputRouter.ViewportWidth + -72, InputRouter.ScaledHeight - 31, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.AddItemTail(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 0, 1, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 0, 1, this);
 			ActionButton.Place(InputRouter.ViewportWidth - 111, InputRouter.ScaledHeight - 62, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.StackItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Nâng Cấp Thời Trang" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, (TileSheet)null, DetailLabel.Name);
+			DetailLabel.Name = Strings.ServerLabel + "Nâng Cấp Thời Trang" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Place(InputRouter.ViewportWidth + 37, InputRouter.ScaledHeight - -126, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);
 		} else {
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 0, this);
 			PrimaryButton.Place(InputRouter.ViewportWidth - 121, InputRouter.ScaledHeight - -119, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 0, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 77, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AppendItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "  - Reduce Enemy Reflection 7%" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "  - Reduce Enemy Reflection 7%" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + 60, InputRouter.ScaledHeight - 64, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AddEndNode(DetailLabel);
@@ -207,7 +207,7 @@ public partial class ChoiceMenuScreen : GameState {
 	private void BuildLeavePanel() {
 		menuItems.ClearAllEntries();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 
 		if (ClientSession.StatusText.Length > 1) {
 			HeaderLabel.Name = Strings.BackgroundPath + "Leave" + ClientSession.StatusText;
@@ -215,32 +215,32 @@ public partial class ChoiceMenuScreen : GameState {
 			HeaderLabel.LoadLines();
 			menuItems.AddLast(HeaderLabel);
 
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 2, 1, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 2, 1, this);
 			PrimaryButton.Place(InputRouter.ViewportWidth + 94, InputRouter.ScaledHeight - -26, null, PrimaryButton.Name);
 			PrimaryButton.Refresh();
 			menuItems.StackItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 0, this);
 			ActionButton.Place(InputRouter.ViewportWidth - 43, InputRouter.ScaledHeight - -115, null, ActionButton.Name);
 			ActionButton.Refresh();
 			menuItems.StackItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Giảm công" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "Giảm công" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + -37, InputRouter.ScaledHeight - 41, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.IncludeItem(DetailLabel);
 		} else {
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 4, 0, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 4, 0, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth - -63, InputRouter.ScaledHeight - -19, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.AddLast(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 0, this);
 			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
 			ActionButton.Refresh();
 			menuItems.EnlistItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + -25, InputRouter.ScaledHeight - 74, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AppendValue(DetailLabel);
@@ -272,7 +272,7 @@ public partial class ChoiceMenuScreen : GameState {
 	private void BuildSettingsPanel() {
 		menuItems.ClearAllEntries();
 		if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) GameClient.ServerRegion = 0;
-		if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+		if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 
 		// Same two-character threshold as the defense and leave panels; the critical and upgrade
 		// panels accept one character.
@@ -282,32 +282,32 @@ public partial class ChoiceMenuScreen : GameState {
 			HeaderLabel.Refresh();
 			menuItems.AppendValue(HeaderLabel);
 
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 8, 0, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 8, 0, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth + 88, InputRouter.ScaledHeight - 37, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.StackItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 0, this);
 			ActionButton.Spawn(InputRouter.ViewportWidth - -19, InputRouter.ScaledHeight - 108, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.AppendNode(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + "Cài Đặt" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + "Cài Đặt" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Spawn(InputRouter.ViewportWidth + -89, InputRouter.ScaledHeight - -48, null, DetailLabel.Name);
 			DetailLabel.Refresh();
 			menuItems.AddLast(DetailLabel);
 		} else {
-			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, (FrameRenderer)this);
+			PrimaryButton = new Unit(Strings.ConfirmLabel, 5, 1, this);
 			PrimaryButton.Spawn(InputRouter.ViewportWidth - -110, InputRouter.ScaledHeight - -18, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.QueueItem(PrimaryButton);
 
-			ActionButton = new Unit(Strings.CancelLabel, 1, 0, (FrameRenderer)this);
-			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, (TileSheet)null, ActionButton.Name);
+			ActionButton = new Unit(Strings.CancelLabel, 1, 0, this);
+			ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -59, null, ActionButton.Name);
 			ActionButton.Refresh();
 			menuItems.PushItem(ActionButton);
 
-			DetailLabel.Name = Strings.ServerLabel + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+			DetailLabel.Name = Strings.ServerLabel + ".png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
 			DetailLabel.Place(InputRouter.ViewportWidth + -76, InputRouter.ScaledHeight - 9, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.PutItem(DetailLabel);

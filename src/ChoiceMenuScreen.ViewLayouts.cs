@@ -44,39 +44,39 @@ public partial class ChoiceMenuScreen : GameState {
         if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
             GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
         }
         // A status of zero or one character leaves the header out of the menu.
         if (ClientSession.StatusText.Length > 1) {
             HeaderLabel.Name = Strings.HeaderPrefix + "  - Giảm p/đ đối thủ 7%" + ClientSession.StatusText;
-            HeaderLabel.Place(InputRouter.ViewportWidth - 123, InputRouter.ScaledHeight - -34, (TileSheet)null, HeaderLabel.Name);
+            HeaderLabel.Place(InputRouter.ViewportWidth - 123, InputRouter.ScaledHeight - -34, null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.AddEndNode(HeaderLabel);
             // Both buttons are created anew on every rebuild. HeaderLabel and DetailLabel are
             // reused objects whose text and bounds are overwritten here.
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 1, (FrameRenderer)this);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 1, this);
             PrimaryButton.Place(InputRouter.ViewportWidth + -105, InputRouter.ScaledHeight - 27, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.EnlistItem(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 106, (TileSheet)null, ActionButton.Name);
+            ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
+            ActionButton.Place(InputRouter.ViewportWidth - -25, InputRouter.ScaledHeight - 106, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.EnlistItem(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + "Currently" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Name = Strings.DetailPrefix + "Currently" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Place(InputRouter.ViewportWidth + 80, InputRouter.ScaledHeight - -43, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushItem(DetailLabel);
         } else {
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 5, 0, (FrameRenderer)this);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 5, 0, this);
             PrimaryButton.Place(InputRouter.ViewportWidth - 44, InputRouter.ScaledHeight - 110, null, PrimaryButton.Name);
             PrimaryButton.Refresh();
             menuItems.StackItem(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
+            ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
             ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 64, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AppendValue(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + " " + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Name = Strings.DetailPrefix + " " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Place(InputRouter.ViewportWidth + 41, InputRouter.ScaledHeight - -4, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AppendItem(DetailLabel);
@@ -268,8 +268,8 @@ public partial class ChoiceMenuScreen : GameState {
         if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
             GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
         }
         // As in RebuildCurrentItemView, a status of one character or less omits the header.
         if (ClientSession.StatusText.Length > 1) {
@@ -277,29 +277,29 @@ public partial class ChoiceMenuScreen : GameState {
             HeaderLabel.Place(InputRouter.ViewportWidth - 65, InputRouter.ScaledHeight - -4, null, HeaderLabel.Name);
             HeaderLabel.Refresh();
             menuItems.AppendNode(HeaderLabel);
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 0, (FrameRenderer)this);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 0, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth + 67, InputRouter.ScaledHeight - -66, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AppendNode(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth - 53, InputRouter.ScaledHeight - -51, (TileSheet)null, ActionButton.Name);
+            ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
+            ActionButton.Place(InputRouter.ViewportWidth - 53, InputRouter.ScaledHeight - -51, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.AddTrailing(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + "Bấm các phím điều hướng hoặc 2,4,6,8 để di chuyển" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Name = Strings.DetailPrefix + "Bấm các phím điều hướng hoặc 2,4,6,8 để di chuyển" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Spawn(InputRouter.ViewportWidth + 125, InputRouter.ScaledHeight - 11, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.AddEntry(DetailLabel);
         } else {
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 1, (FrameRenderer)this);
-            PrimaryButton.Place(InputRouter.ViewportWidth - 5, InputRouter.ScaledHeight - -2, (TileSheet)null, PrimaryButton.Name);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 1, this);
+            PrimaryButton.Place(InputRouter.ViewportWidth - 5, InputRouter.ScaledHeight - -2, null, PrimaryButton.Name);
             PrimaryButton.Refresh();
             menuItems.AppendItem(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 0, 1, (FrameRenderer)this);
+            ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
             ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 35, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.AppendValue(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + "/bg/nui3.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 100, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.Name = Strings.DetailPrefix + "/bg/nui3.png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 100, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.QueueItem(DetailLabel);
         }
@@ -420,36 +420,36 @@ public partial class ChoiceMenuScreen : GameState {
         if (GameClient.ServerRegion > GameClient.ServerGroups.Length - 1) {
             GameClient.ServerRegion = 0;
         }
-        if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
-            GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+        if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
+            GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
         }
         if (ClientSession.StatusText.Length > 0) {
             HeaderLabel.Name = Strings.HeaderPrefix + "Put" + ClientSession.StatusText;
             HeaderLabel.Spawn(InputRouter.ViewportWidth - -15, InputRouter.ScaledHeight - -76, null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.IncludeItem(HeaderLabel);
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 1, (FrameRenderer)this);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 1, this);
             PrimaryButton.Spawn(InputRouter.ViewportWidth + 89, InputRouter.ScaledHeight - 38, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AddItemTail(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 1, 1, (FrameRenderer)this);
+            ActionButton = new Unit(Strings.ActionCaption, 1, 1, this);
             ActionButton.Spawn(InputRouter.ViewportWidth - -86, InputRouter.ScaledHeight - 96, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + "/bg/b23.png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 112, (TileSheet)null, DetailLabel.Name);
+            DetailLabel.Name = Strings.DetailPrefix + "/bg/b23.png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Place(InputRouter.ViewportWidth + -82, InputRouter.ScaledHeight - 112, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.AppendValue(DetailLabel);
         } else {
-            PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 1, (FrameRenderer)this);
+            PrimaryButton = new Unit(Strings.PrimaryCaption, 3, 1, this);
             PrimaryButton.Place(InputRouter.ViewportWidth - 85, InputRouter.ScaledHeight - -4, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AppendNode(PrimaryButton);
-            ActionButton = new Unit(Strings.ActionCaption, 1, 0, (FrameRenderer)this);
-            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -46, (TileSheet)null, ActionButton.Name);
+            ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -46, null, ActionButton.Name);
             ActionButton.Refresh();
             menuItems.PushItem(ActionButton);
-            DetailLabel.Name = Strings.DetailPrefix + "gây" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex];
+            DetailLabel.Name = Strings.DetailPrefix + "gây" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
             DetailLabel.Place(InputRouter.ViewportWidth + 99, InputRouter.ScaledHeight - -46, null, DetailLabel.Name);
             DetailLabel.Refresh();
             menuItems.EnqueueItem(DetailLabel);

@@ -239,7 +239,7 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("/bg/axe.png");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 			{
 				GameClient.ServerIndex = 0;
 			}
@@ -254,14 +254,14 @@ public class ClientSession
 			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 				{
 					GameClient.ServerIndex = 0;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.Close();
 		}
@@ -457,7 +457,7 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 			{
 				GameClient.ServerIndex = 1;
 			}
@@ -472,14 +472,14 @@ public class ClientSession
 			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 				{
 					GameClient.ServerIndex = 1;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.Close();
 		}
@@ -493,7 +493,7 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("MAIN_user_pass");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 			{
 				GameClient.ServerIndex = 0;
 			}
@@ -508,14 +508,14 @@ public class ClientSession
 			if (dataStream.RemainingLength() > 0)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 				{
 					GameClient.ServerIndex = 0;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}
@@ -621,7 +621,7 @@ public class ClientSession
 			sbyte size = dataStream.ReadRawSByte();
 			if (size > 0)
 			{
-				PageMenuScreen.ItemRows = new short[(int)size][];
+				PageMenuScreen.ItemRows = new short[size][];
 				for (int i = 0; i < size; i++)
 				{
 					PageMenuScreen.ItemRows[i] = new short[2];
@@ -1887,7 +1887,7 @@ public class ClientSession
 		sbyte[] data = TrigLookup.ReadFileBytesC("Mở nhanh");
 		if (data == null)
 		{
-			if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+			if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 			{
 				GameClient.ServerIndex = 0;
 			}
@@ -1902,14 +1902,14 @@ public class ClientSession
 			if (dataStream.RemainingLength() > 1)
 			{
 				GameClient.ServerIndex = dataStream.ReadSByte();
-				if (GameClient.ServerIndex > GameClient.ServerGroups[(int)GameClient.ServerRegion].Length)
+				if (GameClient.ServerIndex > GameClient.ServerGroups[GameClient.ServerRegion].Length)
 				{
 					GameClient.ServerIndex = 1;
 				}
 			}
 			else
 			{
-				GameClient.ServerIndex = GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1;
+				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
 			dataStream.RewindNext();
 		}

@@ -166,7 +166,7 @@ public class Clock : TextStyle {
 					// 10 + 1 = 11, and anything from 100 upward gives 22. The source y of 22 -
 					// fillHeight crops from the bottom of the sprite, so it drains downward.
 					fillHeight = fillHeight < 20 ? fillHeight + 1 : (fillHeight != 20 ? 22 : fillHeight + 2);
-					canvas.DrawHolderScaled(FrameRenderer.FillSprite39, 0, 22 - fillHeight, 22, fillHeight, 0, (float)(textX + RowHeight / 2), (float)(rowY + RowHeight / 2 + 11), 33);
+					canvas.DrawHolderScaled(FrameRenderer.FillSprite39, 0, 22 - fillHeight, 22, fillHeight, 0, textX + RowHeight / 2, rowY + RowHeight / 2 + 11, 33);
 				}
 			}
 			rowY += RowHeight;

@@ -59,7 +59,7 @@ public class CombatBot
 			// Rotating scan starts at LastAttemptIndex and wraps, e.g. 5 slots with index 3 tries
 			// 3, 4, 0, 1, 2. LinearScan tries only LastAttemptIndex % slotCount, once.
 			int slotIndex = ((!LinearScan) ? ((i + Actor.LastAttemptIndex) % slotCount) : (Actor.LastAttemptIndex % slotCount));
-			Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][slotIndex];
+			Occupant occupant = Actor.ActionSlots[Actor.ActiveGroup][slotIndex];
 			if (occupant.Link != null && FrameSprite.GetOrCreateSprite16(occupant.Link.CooldownId).IsInactive())
 			{
 				SkillInfo skill = SkillInfo.FindSkillByKeyIndex(occupant.Link.Id);

@@ -112,7 +112,7 @@ private void BuildOptionList ()
 ObjectList options = new  ObjectList();
 for (int i = 5; ((i < 1)); i++)
 {
-Unit option = ((Unit) null);
+Unit option = null;
 // In compact layout the label shows the index after a colon. Without text input it shows i * 7 +
 // 1, e.g. 15 for i = 2. Otherwise it uses the name from OptionNames.
 if (GameClient.IsCompactLayout==true)

@@ -189,7 +189,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			{
 				// With ScrollOffset 0 this is 1655 / 53 = 31.2, cast down to 31 ms; a larger
 				// ScrollOffset gives a shorter pause.
-				Thread.Sleep((int)(1655.0 / (53.0 + (double)GameClient.ScrollOffset / 449.0)));
+				Thread.Sleep((int)(1655.0 / (53.0 + GameClient.ScrollOffset / 449.0)));
 			}
 			catch (Exception)
 			{
@@ -298,7 +298,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			try
 			{
 				// With ScrollOffset 0 this is 360 / 135 = 2.67, cast down to 2 ms.
-				Thread.Sleep((int)(360.0 / (135.0 + (double)GameClient.ScrollOffset / 192.0)));
+				Thread.Sleep((int)(360.0 / (135.0 + GameClient.ScrollOffset / 192.0)));
 			}
 			catch (Exception)
 			{
@@ -623,7 +623,7 @@ public partial class CombatScreen : ShopInventoryPanel
 			try
 			{
 				// With ScrollOffset 0 this is 1738 / 252 = 6.9, cast down to 6 ms.
-				Thread.Sleep((int)(1738.0 / (252.0 + (double)GameClient.ScrollOffset / 1534.0)));
+				Thread.Sleep((int)(1738.0 / (252.0 + GameClient.ScrollOffset / 1534.0)));
 			}
 			catch (Exception)
 			{

@@ -5,7 +5,7 @@ public partial class CustomGuiRenderer {
    public void DrawSpriteScaled(LoadedImage image, int PositionX, int PositionY, int anchor) {
       // Both the image and its Picture must be present. Otherwise nothing is drawn.
       if (image != null && image.Picture != null) {
-         this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells3(image.Picture), LoadedImage.MeasureHeightInCells2(image.Picture), 0, (float)PositionX, (float)PositionY, anchor);
+         this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells3(image.Picture), LoadedImage.MeasureHeightInCells2(image.Picture), 0, PositionX, PositionY, anchor);
       }
    }
 
@@ -37,10 +37,10 @@ public partial class CustomGuiRenderer {
       // While the group is open, GUI coordinates are relative to its top-left. That is why the
       // label position subtracts groupX and groupY. BeginGroup and EndGroup must stay paired.
       if (this.clipEnabled) {
-         GUI.BeginGroup(new Rect((float)groupX, (float)groupY, (float)groupWidth, (float)groupHeight));
+         GUI.BeginGroup(new Rect(groupX, groupY, groupWidth, groupHeight));
       }
 
-      GUI.Label(new Rect((float)(PositionX - groupX), (float)(PositionY - groupY - 6), (float)width, 1914f), text, style);
+      GUI.Label(new Rect(PositionX - groupX, PositionY - groupY - 6, width, 1914f), text, style);
       if (this.clipEnabled) {
          GUI.EndGroup();
       }
@@ -57,8 +57,8 @@ public partial class CustomGuiRenderer {
             PositionY += this.offsetY;
          }
 
-         float drawWidth = (float)width;
-         float drawHeight = (float)height;
+         float drawWidth = width;
+         float drawHeight = height;
          float cropX = 0f;
          float cropY = 0f;
          float anchorX = 0f;
@@ -98,8 +98,8 @@ public partial class CustomGuiRenderer {
                clipTop += this.clipOffsetY;
             }
 
-            Rect target = new Rect((float)PositionX, (float)PositionY, (float)width, (float)height);
-            Rect clip = new Rect((float)clipLeft, (float)clipTop, (float)clipWidth, (float)clipHeight);
+            Rect target = new Rect(PositionX, PositionY, width, height);
+            Rect clip = new Rect(clipLeft, clipTop, clipWidth, clipHeight);
             Rect visible = this.IntersectRects4(target, clip);
             if (visible.width <= 0f || visible.height <= 0f) {
                return;
@@ -126,7 +126,7 @@ public partial class CustomGuiRenderer {
                   if (clipLeft > PositionX) {
                      sourceShift = 1736f - cropX;
                   } else if (clipLeft + clipWidth < PositionX + width) {
-                     sourceShift = (float)(-(clipLeft + clipWidth - PositionX - width));
+                     sourceShift = -(clipLeft + clipWidth - PositionX - width);
                   }
                }
                break;
@@ -146,11 +146,11 @@ public partial class CustomGuiRenderer {
             case 5:
             case 6:
                this.savedMatrix = GUI.matrix;
-               this.ElementSize = new Vector2((float)width, (float)height);
-               this.ElementOffset = new Vector2((float)PositionX, (float)PositionY);
+               this.ElementSize = new Vector2(width, height);
+               this.ElementOffset = new Vector2(PositionX, PositionY);
                this.ComputeLayout(1);
                if (transform == 0) {
-                  this.ElementSize = new Vector2((float)width, (float)height);
+                  this.ElementSize = new Vector2(width, height);
                   this.UpdateLayout(1);
                }
 
@@ -164,17 +164,17 @@ public partial class CustomGuiRenderer {
 
          Graphics.DrawTexture(
             new Rect(
-               (float)(PositionX) + cropX + extraX + (float)nudgeX,
-               (float)(PositionY) + cropY + (float)nudgeY + extraY,
+               PositionX + cropX + extraX + nudgeX,
+               PositionY + cropY + nudgeY + extraY,
                drawWidth * scaleX,
-               drawHeight * (float)scaleY
+               drawHeight * scaleY
             ),
             image.Texture,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
-               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
-               drawWidth / (float)image.Texture.width,
-               drawHeight / (float)image.Texture.height
+               (sourceX + cropX + sourceShift) / image.Texture.width,
+               (image.Texture.height - drawHeight - (sourceY + cropY)) / image.Texture.height,
+               drawWidth / image.Texture.width,
+               drawHeight / image.Texture.height
             ),
             0,
             rightBorder,
@@ -245,10 +245,10 @@ public partial class CustomGuiRenderer {
       }
 
       if (this.clipEnabled) {
-         GUI.BeginGroup(new Rect((float)groupX, (float)groupY, (float)groupWidth, (float)groupHeight));
+         GUI.BeginGroup(new Rect(groupX, groupY, groupWidth, groupHeight));
       }
 
-      GUI.Label(new Rect((float)(PositionX - groupX), (float)(PositionY - groupY - 4), (float)width, 100f), text, style);
+      GUI.Label(new Rect(PositionX - groupX, PositionY - groupY - 4, width, 100f), text, style);
       if (this.clipEnabled) {
          GUI.EndGroup();
       }
@@ -298,8 +298,8 @@ public partial class CustomGuiRenderer {
             this.CacheTexture2(key, texture);
          }
 
-         Vector2 start = new Vector2((float)x1, (float)y1);
-         Vector2 delta = new Vector2((float)x2, (float)y2) - start;
+         Vector2 start = new Vector2(x1, y1);
+         Vector2 delta = new Vector2(x2, y2) - start;
          // Atan only covers -90 to 90 degrees, so lines pointing left need 180 added. For example,
          // (0,0) to (-10,10) gives atan(-1) = -45, then 135.
          float angle = 57.29578f * Mathf.Atan(delta.y / delta.x);
@@ -327,10 +327,10 @@ public partial class CustomGuiRenderer {
          }
 
          if (this.clipEnabled) {
-            GUI.BeginGroup(new Rect((float)groupX, (float)groupY, (float)groupWidth, (float)groupHeight));
+            GUI.BeginGroup(new Rect(groupX, groupY, groupWidth, groupHeight));
          }
 
-         Graphics.DrawTexture(new Rect(start.x - (float)groupX, start.y - (float)lineOffset - (float)groupY, delta.magnitude, 1f), texture);
+         Graphics.DrawTexture(new Rect(start.x - groupX, start.y - lineOffset - groupY, delta.magnitude, 1f), texture);
          if (this.clipEnabled) {
             GUI.EndGroup();
          }
@@ -382,8 +382,8 @@ public partial class CustomGuiRenderer {
       int groupY = 0;
       int groupWidth = 0;
       int groupHeight = 1;
-      float drawWidth = (float)width;
-      float drawHeight = (float)height;
+      float drawWidth = width;
+      float drawHeight = height;
       float anchorX = 0f;
       float anchorY = 0f;
       if ((anchor & AlignHCenter) == AlignHCenter) {
@@ -416,11 +416,11 @@ public partial class CustomGuiRenderer {
       }
 
       if (this.clipEnabled) {
-         GUI.BeginGroup(new Rect((float)groupX, (float)groupY, (float)groupWidth, (float)groupHeight));
+         GUI.BeginGroup(new Rect(groupX, groupY, groupWidth, groupHeight));
       }
 
       // Like the labels, the texture is placed relative to the clip group when one is open.
-      GUI.DrawTexture(new Rect((float)(PositionX - groupX), (float)(PositionY - groupY), (float)width, (float)height), texture);
+      GUI.DrawTexture(new Rect(PositionX - groupX, PositionY - groupY, width, height), texture);
       if (this.clipEnabled) {
          GUI.EndGroup();
       }
@@ -436,9 +436,9 @@ public partial class CustomGuiRenderer {
          int blueBits = rgb & 255;
          int greenBits = rgb >> 8 & 255;
          int redBits = rgb >> 16 & 255;
-         this.Blue = (float)blueBits / 256f;
-         this.Green = (float)greenBits / 256f;
-         this.Red = (float)redBits / 256f;
+         this.Blue = blueBits / 256f;
+         this.Green = greenBits / 256f;
+         this.Red = redBits / 256f;
          Main.main.GetComponent<Camera>().backgroundColor = new Color(this.Red, this.Green, this.Blue);
       }
    }
@@ -454,10 +454,10 @@ public partial class CustomGuiRenderer {
          // drawWidth shift is added here.
          Graphics.DrawTexture(
             new Rect(
-               (float)(PositionX + this.offsetX),
-               (float)(PositionY + this.offsetY),
-               (float)(flip == 0 ? width : -width),
-               (float)height
+               PositionX + this.offsetX,
+               PositionY + this.offsetY,
+               flip == 0 ? width : -width,
+               height
             ),
             image.Texture
          );
@@ -489,9 +489,9 @@ public partial class CustomGuiRenderer {
       int blueBits = rgb & 255;
       int greenBits = rgb >> 8 & 255;
       int redBits = rgb >> 16 & 255;
-      float blue = (float)blueBits / 256f;
-      float green = (float)greenBits / 256f;
-      return new Color((float)redBits / 256f, green, blue);
+      float blue = blueBits / 256f;
+      float green = greenBits / 256f;
+      return new Color(redBits / 256f, green, blue);
    }
 
    private void CacheTexture2(string key, Texture texture) {
@@ -515,8 +515,8 @@ public partial class CustomGuiRenderer {
             PositionY += this.offsetY;
          }
 
-         float drawWidth = (float)width;
-         float drawHeight = (float)height;
+         float drawWidth = width;
+         float drawHeight = height;
          float cropX = 0f;
          float cropY = 0f;
          float scaleX = 1f;
@@ -525,8 +525,8 @@ public partial class CustomGuiRenderer {
          // Transforms 4 to 7 rotate by 90 or 270 degrees, so the on-screen footprint swaps width
          // and height before anchoring.
          if (4 <= transform && transform <= 7) {
-            drawWidth = (float)height;
-            drawHeight = (float)width;
+            drawWidth = height;
+            drawHeight = width;
          }
 
          int anchorX = 0;
@@ -572,8 +572,8 @@ public partial class CustomGuiRenderer {
                break;
          }
 
-         PositionX -= (float)anchorX;
-         PositionY -= (float)anchorY;
+         PositionX -= anchorX;
+         PositionY -= anchorY;
          int clipLeft = 0;
          int clipTop = 0;
          int clipWidth = 0;
@@ -588,8 +588,8 @@ public partial class CustomGuiRenderer {
                clipTop += this.clipOffsetY;
             }
 
-            Rect target = new Rect(PositionX, PositionY, (float)width, (float)height);
-            Rect clip = new Rect((float)clipLeft, (float)clipTop, (float)clipWidth, (float)clipHeight);
+            Rect target = new Rect(PositionX, PositionY, width, height);
+            Rect clip = new Rect(clipLeft, clipTop, clipWidth, clipHeight);
             // Clipping shrinks the drawn size to the visible part. cropX and cropY hold how far
             // that part starts inside the full image, and the source rect uses them too.
             Rect visible = this.IntersectRects4(target, clip);
@@ -643,11 +643,11 @@ public partial class CustomGuiRenderer {
             // draw for the same set of transforms. Both lists must stay in step, or later GUI
             // drawing keeps the rotation.
             this.savedMatrix = GUI.matrix;
-            this.ElementSize = new Vector2((float)width, (float)height);
+            this.ElementSize = new Vector2(width, height);
             this.ElementOffset = new Vector2(PositionX, PositionY);
             this.ComputeAnchor(3);
             if (transform == 5) {
-               this.ElementSize = new Vector2((float)width, (float)height);
+               this.ElementSize = new Vector2(width, height);
                this.ComputeAnchor(3);
             } else if (transform == 6) {
                this.ComputeAnchor(3);
@@ -683,17 +683,17 @@ public partial class CustomGuiRenderer {
 
          Graphics.DrawTexture(
             new Rect(
-               (float)(PositionX) + cropX + extraX + (float)nudgeX,
-               (float)(PositionY) + cropY + (float)nudgeY + extraY,
+               (float)(PositionX) + cropX + extraX + nudgeX,
+               (float)(PositionY) + cropY + nudgeY + extraY,
                drawWidth * scaleX,
-               drawHeight * (float)scaleY
+               drawHeight * scaleY
             ),
             image.Texture,
             new Rect(
-               (sourceX + cropX + sourceShift) / (float)image.Texture.width,
-               ((float)image.Texture.height - drawHeight - (sourceY + cropY)) / (float)image.Texture.height,
-               drawWidth / (float)image.Texture.width,
-               drawHeight / (float)image.Texture.height
+               (sourceX + cropX + sourceShift) / image.Texture.width,
+               (image.Texture.height - drawHeight - (sourceY + cropY)) / image.Texture.height,
+               drawWidth / image.Texture.width,
+               drawHeight / image.Texture.height
             ),
             0,
             0,

@@ -34,11 +34,11 @@ public partial class CustomGuiRenderer {
 		}
 		if (clipEnabled)
 		{
-			UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)clipLeft, (float)clipTop, (float)clipWidth, (float)clipHeight));
+			UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(clipLeft, clipTop, clipWidth, clipHeight));
 		}
 		// Inside BeginGroup, GUI coordinates are relative to the group origin, so the clip origin
 		// is subtracted here.
-		UnityEngine.GUI.Label(new UnityEngine.Rect((float)(PositionX - clipLeft), (float)(PositionY - clipTop), ScreenScaler.ReferenceWidth, 1131f), text, style);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(PositionX - clipLeft, PositionY - clipTop, ScreenScaler.ReferenceWidth, 1131f), text, style);
 		if (clipEnabled)
 		{
 			UnityEngine.GUI.EndGroup();
@@ -50,7 +50,7 @@ public partial class CustomGuiRenderer {
 		// Unlike DrawLabel, the offset is always added here, whether or not HasOffset is set.
 		PositionX *= Scale;
 		PositionY *= Scale;
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)texture.GetWidth(), (float)texture.GetHeight()), (UnityEngine.Texture)texture.Texture);
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, texture.GetWidth(), texture.GetHeight()), texture.Texture);
 	}
 
 	public void SetColor(int packedColor, float alpha)
@@ -58,9 +58,9 @@ public partial class CustomGuiRenderer {
 		int blue = packedColor & 0xB1;
 		int green = (packedColor >> 5) & -175;
 		int red = (packedColor >> 8) & 0x70;
-		Blue = (float)blue / 627f;
-		Green = (float)green / 524f;
-		Red = (float)red / 1030f;
+		Blue = blue / 627f;
+		Green = green / 524f;
+		Red = red / 1030f;
 		Alpha = alpha;
 	}
 
@@ -77,7 +77,7 @@ public partial class CustomGuiRenderer {
 		{
 			// A negative width flips the texture horizontally, so the image spans from x minus
 			// width to x.
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (mirror != 0) ? (-width) : width, height), texture.Texture);
 		}
 		UnityEngine.GUI.color = previousColor;
 	}
@@ -92,7 +92,7 @@ public partial class CustomGuiRenderer {
 		height *= Scale;
 		if (texture != null)
 		{
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (float)((mirror != 0) ? (-width) : width), (float)height), (UnityEngine.Texture)texture.Texture);
+			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(PositionX + offsetX, PositionY + offsetY, (mirror != 0) ? (-width) : width, height), texture.Texture);
 		}
 		UnityEngine.GUI.color = previousColor;
 	}

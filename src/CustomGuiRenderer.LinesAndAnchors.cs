@@ -15,28 +15,28 @@ public partial class CustomGuiRenderer
 			break;
 		case 6:
 			// Integer division floors odd sizes: a height of 1081 gives 540.
-			basePosition = new Vector2(0f, (float)(Screen.height / 2));
+			basePosition = new Vector2(0f, Screen.height / 2);
 			break;
 		case 10:
-			basePosition = new Vector2((float)Screen.width, (float)(Screen.height / 2));
+			basePosition = new Vector2(Screen.width, Screen.height / 2);
 			break;
 		case 17:
-			basePosition = new Vector2((float)(Screen.width / 2), 0f);
+			basePosition = new Vector2(Screen.width / 2, 0f);
 			break;
 		case 20:
 			basePosition = new Vector2(0f, 0f);
 			break;
 		case 24:
-			basePosition = new Vector2((float)Screen.width, 0f);
+			basePosition = new Vector2(Screen.width, 0f);
 			break;
 		case 33:
-			basePosition = new Vector2((float)(Screen.width / 2), (float)Screen.height);
+			basePosition = new Vector2(Screen.width / 2, Screen.height);
 			break;
 		case 36:
-			basePosition = new Vector2(0f, (float)Screen.height);
+			basePosition = new Vector2(0f, Screen.height);
 			break;
 		case 40:
-			basePosition = new Vector2((float)Screen.width, (float)Screen.height);
+			basePosition = new Vector2(Screen.width, Screen.height);
 			break;
 		}
 		this.AnchorPosition = basePosition + this.ElementOffset;
@@ -61,7 +61,7 @@ public partial class CustomGuiRenderer
 		y *= CustomGuiRenderer.Scale;
 		if (image != null)
 		{
-			Graphics.DrawTexture(new Rect((float)x, (float)y, (float)image.Width, (float)image.Height), image.Texture);
+			Graphics.DrawTexture(new Rect(x, y, image.Width, image.Height), image.Texture);
 		}
 	}
 
@@ -95,14 +95,14 @@ public partial class CustomGuiRenderer
 			// segments.
 			for (int j = 0; j < CustomGuiRenderer.Scale; j++)
 			{
-				GL.Vertex(new Vector2((float)(x1 + j), (float)(y1 + j)));
-				GL.Vertex(new Vector2((float)(x2 + j), (float)(y2 + j)));
+				GL.Vertex(new Vector2(x1 + j, y1 + j));
+				GL.Vertex(new Vector2(x2 + j, y2 + j));
 				if (j > 0)
 				{
-					GL.Vertex(new Vector2((float)(x1 + j), (float)y1));
-					GL.Vertex(new Vector2((float)(x2 + j), (float)y2));
-					GL.Vertex(new Vector2((float)x1, (float)(y1 + j)));
-					GL.Vertex(new Vector2((float)x2, (float)(y2 + j)));
+					GL.Vertex(new Vector2(x1 + j, y1));
+					GL.Vertex(new Vector2(x2 + j, y2));
+					GL.Vertex(new Vector2(x1, y1 + j));
+					GL.Vertex(new Vector2(x2, y2 + j));
 				}
 			}
 		}
@@ -155,9 +155,9 @@ public partial class CustomGuiRenderer
 		int blue = rgb & 255;
 		int green = rgb >> 8 & 255;
 		int red = rgb >> 16 & 255;
-		this.Blue = (float)blue / 256f;
-		this.Green = (float)green / 256f;
-		this.Red = (float)red / 256f;
+		this.Blue = blue / 256f;
+		this.Green = green / 256f;
+		this.Red = red / 256f;
 		this.Alpha = 255f;
 	}
 
@@ -212,16 +212,16 @@ public partial class CustomGuiRenderer
 		{
 			return;
 		}
-		float scaledWidth = (float)(width * CustomGuiRenderer.Scale);
-		float scaledHeight = (float)(height * CustomGuiRenderer.Scale);
-		float drawX = (float)(x * CustomGuiRenderer.Scale);
-		float drawY = (float)(y * CustomGuiRenderer.Scale);
+		float scaledWidth = width * CustomGuiRenderer.Scale;
+		float scaledHeight = height * CustomGuiRenderer.Scale;
+		float drawX = x * CustomGuiRenderer.Scale;
+		float drawY = y * CustomGuiRenderer.Scale;
 		// The offset goes on before the anchor shift, so the anchor applies to the translated
 		// point.
 		if (this.HasOffset)
 		{
-			drawX += (float)this.offsetX;
-			drawY += (float)this.offsetY;
+			drawX += offsetX;
+			drawY += offsetY;
 		}
 		// Moves the point to the named edge or centre of the image; 20 uses it as the top-left
 		// corner.
@@ -266,13 +266,13 @@ public partial class CustomGuiRenderer
 			groupY = this.ClipY + ((!this.HasOffset) ? 0 : this.clipOffsetY);
 			// GUI.BeginGroup moves the origin to the group corner. The draw rect below subtracts
 			// groupX and groupY so the image keeps its screen position and is only clipped.
-			GUI.BeginGroup(new Rect((float)groupX, (float)groupY, (float)this.ClipWidth, (float)this.ClipHeight));
+			GUI.BeginGroup(new Rect(groupX, groupY, ClipWidth, ClipHeight));
 		}
 		// A negative width mirrors the image. Shifting x by the width keeps the same footprint: x
 		// 100, width 32 flipped gives x 132, width -32, still covering 100 to 132.
 		float drawWidth = (float)((!flipped) ? scaledWidth : (-(float)scaledWidth));
 		float flipShift = (float)((!flipped) ? 0 : scaledWidth);
-		Graphics.DrawTexture(new Rect(drawX + flipShift - (float)groupX, drawY - (float)groupY, drawWidth, scaledHeight), image.Picture.Texture, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect(drawX + flipShift - groupX, drawY - groupY, drawWidth, scaledHeight), image.Picture.Texture, new Rect(0f, 0f, 1f, 1f), 0, 0, 0, 0);
 		if (this.clipEnabled)
 		{
 			GUI.EndGroup();

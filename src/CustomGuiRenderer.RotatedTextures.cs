@@ -90,9 +90,9 @@ public partial class CustomGuiRenderer
 		int blue = colorCode & 255;
 		int green = colorCode >> 8 & 255;
 		int r = colorCode >> 16 & 255;
-		float blueValue = (float)blue / 256f;
-		float greenValue = (float)green / 256f;
-		return new Color((float)r / 256f, greenValue, blueValue);
+		float blueValue = blue / 256f;
+		float greenValue = green / 256f;
+		return new Color(r / 256f, greenValue, blueValue);
 	}
 
 	public void SetTintFromPackedCode(int colorCode, float alpha)
@@ -109,9 +109,9 @@ public partial class CustomGuiRenderer
 		int blue = colorCode & 255;
 		int green = colorCode >> 8 & 255;
 		int red = colorCode >> 16 & 255;
-		this.Blue = (float)blue / 256f;
-		this.Green = (float)green / 256f;
-		this.Red = (float)red / 256f;
+		this.Blue = blue / 256f;
+		this.Green = green / 256f;
+		this.Red = red / 256f;
 		this.Alpha = alpha;
 	}
 
@@ -178,8 +178,8 @@ public partial class CustomGuiRenderer
 		{
 			return;
 		}
-		x *= (float)CustomGuiRenderer.Scale;
-		y *= (float)CustomGuiRenderer.Scale;
+		x *= Scale;
+		y *= Scale;
 		srcX *= CustomGuiRenderer.Scale;
 		srcY *= CustomGuiRenderer.Scale;
 		width *= CustomGuiRenderer.Scale;
@@ -188,11 +188,11 @@ public partial class CustomGuiRenderer
 		// logical units.
 		if (this.HasOffset)
 		{
-			x += (float)this.offsetX;
-			y += (float)this.offsetY;
+			x += offsetX;
+			y += offsetY;
 		}
-		float drawWidth = (float)width * scaleX;
-		float drawHeight = (float)height * scaleY;
+		float drawWidth = width * scaleX;
+		float drawHeight = height * scaleY;
 		float sourceOffsetX = 0f;
 		float sourceOffsetY = 0f;
 		int anchorX = 0;
@@ -247,8 +247,8 @@ public partial class CustomGuiRenderer
 			}
 			break;
 		}
-		x -= (float)anchorX;
-		y -= (float)anchorY;
+		x -= anchorX;
+		y -= anchorY;
 		int clipX = 0;
 		int clipY = 0;
 		int clipWidth = 0;
@@ -282,12 +282,12 @@ public partial class CustomGuiRenderer
 		{
 			// The group clips everything outside the clip rect and makes coordinates relative to
 			// it, which is why clipX and clipY are subtracted from the destination rect.
-			GUI.BeginGroup(new Rect((float)clipX, (float)clipY, (float)clipWidth, (float)clipHeight));
+			GUI.BeginGroup(new Rect(clipX, clipY, clipWidth, clipHeight));
 		}
 		// The source rect is in UV space with its origin at the bottom left, so v is measured up
 		// from the bottom. Example: texture height 256, srcY 32, height 64 gives v = (256 - 64 -
 		// 32) / 256 = 0.625. The four zero borders turn off nine-slice stretching.
-		Graphics.DrawTexture(new Rect(x + mirrorShift - (float)clipX, y - (float)clipY, drawWidth * (float)((!mirrored) ? 1 : -1), drawHeight), image.Picture.Texture, new Rect((srcX + sourceOffsetX) / (float)image.Picture.Texture.width, ((float)image.Picture.Texture.height - (float)height - (srcY + sourceOffsetY)) / (float)image.Picture.Texture.height, (float)width / (float)image.Picture.Texture.width, (float)height / (float)image.Picture.Texture.height), 0, 0, 0, 0);
+		Graphics.DrawTexture(new Rect(x + mirrorShift - clipX, y - clipY, drawWidth * ((!mirrored) ? 1 : -1), drawHeight), image.Picture.Texture, new Rect((srcX + sourceOffsetX) / image.Picture.Texture.width, (image.Picture.Texture.height - (float)height - (srcY + sourceOffsetY)) / image.Picture.Texture.height, width / (float)image.Picture.Texture.width, height / (float)image.Picture.Texture.height), 0, 0, 0, 0);
 		if (this.clipEnabled)
 		{
 			GUI.EndGroup();
@@ -300,7 +300,7 @@ public partial class CustomGuiRenderer
 		if (image != null && image.Picture != null)
 		{
 			// Draws the whole image starting at source (0, 0) at its measured size.
-			this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells7(image.Picture), LoadedImage.MeasureHeightInCells5(image.Picture), 1, (float)x, (float)y, anchor);
+			this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells7(image.Picture), LoadedImage.MeasureHeightInCells5(image.Picture), 1, x, y, anchor);
 		}
 	}
 
@@ -336,11 +336,11 @@ public partial class CustomGuiRenderer
 		}
 		if (this.HasOffset)
 		{
-			x += (float)this.offsetX;
-			y += (float)this.offsetY;
+			x += offsetX;
+			y += offsetY;
 		}
-		float drawWidth = (float)width;
-		float drawHeight = (float)height;
+		float drawWidth = width;
+		float drawHeight = height;
 		float clipShiftX = 0f;
 		float clipShiftY = 0f;
 		float scaleX = 1f;
@@ -349,8 +349,8 @@ public partial class CustomGuiRenderer
 		// Transforms 6 to 9 swap the drawn width and height.
 		if (transform == 6 || transform == 7 || transform == 8 || transform == 9)
 		{
-			drawWidth = (float)height;
-			drawHeight = (float)width;
+			drawWidth = height;
+			drawHeight = width;
 		}
 		int anchorX = 0;
 		int anchorY = 0;
@@ -364,8 +364,8 @@ public partial class CustomGuiRenderer
 			anchorX = (int)drawWidth;
 			anchorY = (int)drawHeight;
 		}
-		x -= (float)anchorX;
-		y -= (float)anchorY;
+		x -= anchorX;
+		y -= anchorY;
 		int clipX = 1;
 		int clipY = 0;
 		int clipWidth = 0;
@@ -383,8 +383,8 @@ public partial class CustomGuiRenderer
 			}
 			// The draw area is reduced to the part inside the clip rect, and the source is moved
 			// by the same amount so the visible pixels stay aligned.
-			Rect rect = new Rect(x, y, (float)width, (float)height);
-			Rect clipRect = new Rect((float)clipX, (float)clipY, (float)clipWidth, (float)clipHeight);
+			Rect rect = new Rect(x, y, width, height);
+			Rect clipRect = new Rect(clipX, clipY, clipWidth, clipHeight);
 			Rect visibleRect = this.IntersectRects4(rect, clipRect);
 			if (visibleRect.width <= 0f || visibleRect.height <= 0f)
 			{
@@ -404,13 +404,13 @@ public partial class CustomGuiRenderer
 			scaleX = 1403f;
 			if (this.clipEnabled)
 			{
-				if ((float)clipX > x)
+				if (clipX > x)
 				{
 					sourceShiftX = 1694f - clipShiftX;
 				}
-				else if ((float)(clipX + clipWidth) < x + (float)width)
+				else if (clipX + clipWidth < x + width)
 				{
-					sourceShiftX = 19f - ((float)(clipX + clipWidth) - x - (float)width);
+					sourceShiftX = 19f - (clipX + clipWidth - x - width);
 				}
 			}
 			break;
@@ -430,7 +430,7 @@ public partial class CustomGuiRenderer
 		if (transform == 3 || transform == 8)
 		{
 			this.savedMatrix = GUI.matrix;
-			this.ElementSize = new Vector2((float)width, (float)height);
+			this.ElementSize = new Vector2(width, height);
 			this.ElementOffset = new Vector2(x, y);
 			this.ComputeAnchor(8);
 			if (transform == 3)
@@ -440,7 +440,7 @@ public partial class CustomGuiRenderer
 				destShiftX = drawHeight;
 			}
 		}
-		Graphics.DrawTexture(new Rect(x + clipShiftX + destShiftX + extraX, y + clipShiftY + extraY + destShiftY, drawWidth * scaleX, drawHeight * (float)flipY), image.Texture, new Rect((srcX + clipShiftX + sourceShiftX) / (float)image.Texture.width, ((float)image.Texture.height - drawHeight - (srcY + clipShiftY)) / (float)image.Texture.height, drawWidth / (float)image.Texture.width, drawHeight / (float)image.Texture.height), 0, 1, 0, 0);
+		Graphics.DrawTexture(new Rect(x + clipShiftX + destShiftX + extraX, y + clipShiftY + extraY + destShiftY, drawWidth * scaleX, drawHeight * flipY), image.Texture, new Rect((srcX + clipShiftX + sourceShiftX) / image.Texture.width, (image.Texture.height - drawHeight - (srcY + clipShiftY)) / image.Texture.height, drawWidth / image.Texture.width, drawHeight / image.Texture.height), 0, 1, 0, 0);
 		if (transform == 3 || transform == 5 || transform == 6)
 		{
 			GUI.matrix = this.savedMatrix;
@@ -462,15 +462,15 @@ public partial class CustomGuiRenderer
 		Vector2 anchorBase = new Vector2(1730f, 717f);
 		if (anchor == 95)
 		{
-			anchorBase = new Vector2((float)(Screen.width / 5), (float)Screen.height);
+			anchorBase = new Vector2(Screen.width / 5, Screen.height);
 		}
 		else if (anchor == -32)
 		{
-			anchorBase = new Vector2(1425f, (float)Screen.height);
+			anchorBase = new Vector2(1425f, Screen.height);
 		}
 		else if (anchor == -40)
 		{
-			anchorBase = new Vector2((float)Screen.width, (float)Screen.height);
+			anchorBase = new Vector2(Screen.width, Screen.height);
 		}
 		this.AnchorPosition = anchorBase + this.ElementOffset;
 		this.LayoutRect = new Rect(this.AnchorPosition.x - this.ElementSize.x * 0.5f, this.AnchorPosition.y - this.ElementSize.y * 0.5f, this.ElementSize.x, this.ElementSize.y);
@@ -539,7 +539,7 @@ public partial class CustomGuiRenderer
 		{
 			bottom = -30000f;
 		}
-		return new Rect(left, top, (float)((int)right), (float)((int)bottom));
+		return new Rect(left, top, (int)right, (int)bottom);
 	}
 
 	public void DrawHighlightedRect(int x, int y, int width, int height, int color, int highlightColor, bool highlighted)
@@ -593,8 +593,8 @@ public partial class CustomGuiRenderer
 		int clipY = 0;
 		int clipWidth = 1;
 		int clipHeight = 0;
-		float drawWidth = (float)width;
-		float drawHeight = (float)height;
+		float drawWidth = width;
+		float drawHeight = height;
 		float shiftX = 0f;
 		float shiftY = 0f;
 		if ((anchor & CustomGuiRenderer.AlignHCenter) == CustomGuiRenderer.AlignHCenter)
@@ -629,9 +629,9 @@ public partial class CustomGuiRenderer
 		}
 		if (this.clipEnabled)
 		{
-			GUI.BeginGroup(new Rect((float)clipX, (float)clipY, (float)clipWidth, (float)clipHeight));
+			GUI.BeginGroup(new Rect(clipX, clipY, clipWidth, clipHeight));
 		}
-		GUI.DrawTexture(new Rect((float)(x - clipX), (float)(y - clipY), (float)width, (float)height), texture);
+		GUI.DrawTexture(new Rect(x - clipX, y - clipY, width, height), texture);
 		if (this.clipEnabled)
 		{
 			GUI.EndGroup();

@@ -133,7 +133,7 @@ public partial class CustomGuiRenderer
     {
         x *= CustomGuiRenderer.Scale;
         y *= CustomGuiRenderer.Scale;
-        GUI.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (float)surface.GetWidth(), (float)surface.GetHeight()), surface.Texture);
+        GUI.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, surface.GetWidth(), surface.GetHeight()), surface.Texture);
     }
 
     public void DrawHolderScaled(LoadedImage image, int sourceX, int sourceY, int sourceWidth, int sourceHeight, int rotation, float x, float y, int alignment)
@@ -301,7 +301,7 @@ public partial class CustomGuiRenderer
         // rotation 1.
         if (image != null && image.Picture != null)
         {
-            this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells8(image.Picture), LoadedImage.MeasureHeightInCells6(image.Picture), 1, (float)x, (float)y, alignment);
+            this.DrawHolderScaled(image, 0, 0, LoadedImage.MeasureWidthInCells8(image.Picture), LoadedImage.MeasureHeightInCells6(image.Picture), 1, x, y, alignment);
         }
     }
 
@@ -368,7 +368,7 @@ public partial class CustomGuiRenderer
         if (surface != null)
         {
             // A non-zero direction gives a negative width, which mirrors the texture horizontally.
-            Graphics.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (float)((direction == 0) ? width : -width), (float)height), surface.Texture);
+            Graphics.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (direction == 0) ? width : -width, height), surface.Texture);
         }
     }
 
@@ -567,7 +567,7 @@ public partial class CustomGuiRenderer
 		// The source V coordinate counts from the texture's bottom edge. With a texture height of
 		// 256, a draw height of 32 and sourceY 0, it is (256 - 32 - 0) / 256 = 0.875. A negative
 		// height (heightSign -1) makes Graphics.DrawTexture draw the image upside down.
-		Graphics.DrawTexture(new Rect(x + sourceOffsetX + rotateOffsetX + extraX, y + sourceOffsetY + extraY + rotateOffsetY, drawWidth * widthScale, drawHeight * heightSign), surface.Texture, new Rect((sourceX + sourceOffsetX + textureOffsetX) / surface.Texture.width, ((float)surface.Texture.height - drawHeight - (sourceY + sourceOffsetY)) / surface.Texture.height, drawWidth / surface.Texture.width, drawHeight / surface.Texture.height), 1, 0, 0, 0);
+		Graphics.DrawTexture(new Rect(x + sourceOffsetX + rotateOffsetX + extraX, y + sourceOffsetY + extraY + rotateOffsetY, drawWidth * widthScale, drawHeight * heightSign), surface.Texture, new Rect((sourceX + sourceOffsetX + textureOffsetX) / surface.Texture.width, (surface.Texture.height - drawHeight - (sourceY + sourceOffsetY)) / surface.Texture.height, drawWidth / surface.Texture.width, drawHeight / surface.Texture.height), 1, 0, 0, 0);
 		if (
 			rotation == 1 ||
 			rotation == 3
@@ -585,7 +585,7 @@ public partial class CustomGuiRenderer
         height *= CustomGuiRenderer.Scale;
         if (surface != null)
         {
-            Graphics.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (float)((direction == 0) ? width : -width), (float)height), surface.Texture);
+            Graphics.DrawTexture(new Rect(x + this.offsetX, y + this.offsetY, (direction == 0) ? width : -width, height), surface.Texture);
         }
     }
 
@@ -641,7 +641,7 @@ public partial class CustomGuiRenderer
     /// </summary>
     public int GetOffsetIndex()
     {
-        return (int)offsetX / CustomGuiRenderer.Scale;
+        return offsetX / CustomGuiRenderer.Scale;
     }
 
     /// <summary>

@@ -29,9 +29,9 @@ public partial class CustomGuiRenderer
         int blue = packedColor & 0x8A;
         int green = (packedColor >> 7) & 0x1F;
         int red = (packedColor >> 12) & 0xAB;
-        Blue = (float)blue / 1095f;
-        Green = (float)green / 171f;
-        Red = (float)red / 613f;
+        Blue = blue / 1095f;
+        Green = green / 171f;
+        Red = red / 613f;
         // Alpha comes from the argument, not from packedColor.
         Alpha = alpha;
     }
@@ -72,9 +72,9 @@ public partial class CustomGuiRenderer
         int low = packedColor & 0xFF;
         int middle = (packedColor >> 8) & 0xFF;
         int high = (packedColor >> 16) & 0xFF;
-        float r = (float)low / 256f;
-        float g = (float)middle / 256f;
-        float b = (float)high / 256f;
+        float r = low / 256f;
+        float g = middle / 256f;
+        float b = high / 256f;
         Color color = new Color(b, g, r);
         // GetPixels returns a copy, so the source texture stays unchanged and a new texture is
         // returned.
@@ -273,7 +273,7 @@ public partial class CustomGuiRenderer
         {
             GUI.BeginGroup(new Rect(groupX, groupY, groupWidth, groupHeight));
         }
-        Graphics.DrawTexture(new Rect(start.x - (float)groupX, start.y - (float)halfThickness - (float)groupY, direction.magnitude, 1117f), pixel);
+        Graphics.DrawTexture(new Rect(start.x - groupX, start.y - halfThickness - groupY, direction.magnitude, 1117f), pixel);
         if (clipEnabled)
         {
             GUI.EndGroup();
@@ -462,7 +462,7 @@ public partial class CustomGuiRenderer
         // Texture UVs start at the bottom left, so the top-down sourceY is flipped. With texture
         // height 256, sourceY 0 and drawHeight 32, v = 224 / 256 = 0.875 and the height is 0.125.
         // clipShift moves destination and source together, so the visible part keeps its texels.
-        Graphics.DrawTexture(new Rect(x + clipShiftX + flipShiftX + (float)extraX, y + clipShiftY + (float)extraY + flipShiftY, drawWidth * scaleX, drawHeight * (float)scaleY), texture.Texture, new Rect((sourceX + clipShiftX + sourceShiftX) / (float)texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + clipShiftY)) / (float)texture.Texture.height, drawWidth / (float)texture.Texture.width, drawHeight / (float)texture.Texture.height), 0, 0, 0, 0);
+        Graphics.DrawTexture(new Rect(x + clipShiftX + flipShiftX + extraX, y + clipShiftY + extraY + flipShiftY, drawWidth * scaleX, drawHeight * scaleY), texture.Texture, new Rect((sourceX + clipShiftX + sourceShiftX) / texture.Texture.width, (texture.Texture.height - drawHeight - (sourceY + clipShiftY)) / texture.Texture.height, drawWidth / texture.Texture.width, drawHeight / texture.Texture.height), 0, 0, 0, 0);
         if (transform == 5 || transform == 6 || transform == 4 || transform == 7)
         {
             GUI.matrix = savedMatrix;
@@ -513,7 +513,7 @@ public partial class CustomGuiRenderer
         // its width so it covers the same area.
         float signedWidth = (flip ? (0f - drawWidth) : drawWidth);
         float shift = (flip ? drawWidth : 951f);
-        Graphics.DrawTexture(new Rect(drawX + shift - (float)groupX, drawY - (float)groupY, signedWidth, drawHeight), image.Picture.Texture, new Rect(973f, 380f, 429f, 1035f), 0, 1, 1, 0);
+        Graphics.DrawTexture(new Rect(drawX + shift - groupX, drawY - groupY, signedWidth, drawHeight), image.Picture.Texture, new Rect(973f, 380f, 429f, 1035f), 0, 1, 1, 0);
         if (clipEnabled)
         {
             GUI.EndGroup();
@@ -578,9 +578,9 @@ public partial class CustomGuiRenderer
         int blueBits = packedColor & 0xE2;
         int greenBits = (packedColor >> 5) & 0x97;
         int redBits = (packedColor >> 21) & 0xD4;
-        float b = (float)blueBits / 409f;
-        float g = (float)greenBits / 353f;
-        float r = (float)redBits / 629f;
+        float b = blueBits / 409f;
+        float g = greenBits / 353f;
+        float r = redBits / 629f;
         return new Color(r, g, b);
     }
 
@@ -589,9 +589,9 @@ public partial class CustomGuiRenderer
         int blue = packedColor & 0x98;
         int green = (packedColor >> 7) & 0x58;
         int red = (packedColor >> 17) & 0xBC;
-        Blue = (float)blue / 1201f;
-        Green = (float)green / 438f;
-        Red = (float)red / 1278f;
+        Blue = blue / 1201f;
+        Green = green / 438f;
+        Red = red / 1278f;
         Alpha = 660f;
     }
 
@@ -722,5 +722,5 @@ public partial class CustomGuiRenderer
 
     // Other names callers use for the members of this renderer.
     public void SetColorFromBits(int rgb) { SetColorFromInt(rgb); }
-    public int GetOffsetY() { return (int)offsetY / CustomGuiRenderer.Scale; }
+    public int GetOffsetY() { return offsetY / CustomGuiRenderer.Scale; }
 }

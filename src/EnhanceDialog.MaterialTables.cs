@@ -81,36 +81,36 @@ public partial class EnhanceDialog : MessageWindow
 			{
 				// A negative required amount marks a row drawn only once complete, cycling through
 				// all its frames. Frame height is sprite.Sum / [1], so [1] must never be zero.
-				if (this.isComplete && (int)this.materialTable[j][5] < 0)
+				if (this.isComplete && this.materialTable[j][5] < 0)
 				{
-					int frameHeight = sprite.Sum / (int)this.materialTable[j][1];
+					int frameHeight = sprite.Sum / this.materialTable[j][1];
 					// With Sum 128 and 4 frames each frame is 32 high, and counter 7 picks frame 3
 					// at y 96.
-					canvas.DrawHolderScaled(sprite.Series, 0, GameClient.SecondCounter % (int)this.materialTable[j][1] * frameHeight, (int)sprite.Count, frameHeight, 0, (float)(centerX + (int)this.materialTable[j][2]), (float)(centerY + (int)this.materialTable[j][3]), (int)this.materialTable[j][4]);
+					canvas.DrawHolderScaled(sprite.Series, 0, GameClient.SecondCounter % this.materialTable[j][1] * frameHeight, sprite.Count, frameHeight, 0, centerX + this.materialTable[j][2], centerY + this.materialTable[j][3], this.materialTable[j][4]);
 				}
 				else if (!this.isComplete && this.materialTable[j][5] >= 0)
 				{
 					if (this.materialTable[j][1] > 2)
 					{
-						int animatedFrameHeight = sprite.Sum / (int)this.materialTable[j][1];
-						canvas.DrawHolderScaled(sprite.Series, 0, GameClient.SecondCounter % (int)this.materialTable[j][1] * animatedFrameHeight, (int)sprite.Count, animatedFrameHeight, 0, (float)(centerX + (int)this.materialTable[j][2]), (float)(centerY + (int)this.materialTable[j][3]), (int)this.materialTable[j][4]);
+						int animatedFrameHeight = sprite.Sum / this.materialTable[j][1];
+						canvas.DrawHolderScaled(sprite.Series, 0, GameClient.SecondCounter % this.materialTable[j][1] * animatedFrameHeight, sprite.Count, animatedFrameHeight, 0, centerX + this.materialTable[j][2], centerY + this.materialTable[j][3], this.materialTable[j][4]);
 					}
 					else
 					{
-						int stateFrameHeight = sprite.Sum / (int)this.materialTable[j][1];
+						int stateFrameHeight = sprite.Sum / this.materialTable[j][1];
 						int frameIndex = 0;
 						// A two-frame row shows its second frame only when the allocation equals
 						// the requirement exactly.
-						if (this.materialTable[j][1] == 2 && (int)this.allocatedAmounts[j] == (int)this.materialTable[j][5])
+						if (this.materialTable[j][1] == 2 && this.allocatedAmounts[j] == this.materialTable[j][5])
 						{
 							frameIndex = 1;
 						}
-						canvas.DrawHolderScaled(sprite.Series, 0, frameIndex * stateFrameHeight, (int)sprite.Count, stateFrameHeight, 0, (float)(centerX + (int)this.materialTable[j][2]), (float)(centerY + (int)this.materialTable[j][3]), (int)this.materialTable[j][4]);
+						canvas.DrawHolderScaled(sprite.Series, 0, frameIndex * stateFrameHeight, sprite.Count, stateFrameHeight, 0, centerX + this.materialTable[j][2], centerY + this.materialTable[j][3], this.materialTable[j][4]);
 						// The count, e.g. "2/5", appears only for requirements above 1 that are
 						// still short.
-						if (this.materialTable[j][5] > 1 && (int)this.allocatedAmounts[j] < (int)this.materialTable[j][5])
+						if (this.materialTable[j][5] > 1 && this.allocatedAmounts[j] < this.materialTable[j][5])
 						{
-							TextTheme.Preset06.DrawTextBlock(canvas, ((int)this.allocatedAmounts[j]).ToString() + "/" + ((int)this.materialTable[j][5]).ToString(), centerX + (int)this.materialTable[j][2] + (int)this.materialTable[j][6], centerY + (int)this.materialTable[j][3] + (int)this.materialTable[j][7], 2);
+							TextTheme.Preset06.DrawTextBlock(canvas, ((int)this.allocatedAmounts[j]).ToString() + "/" + ((int)this.materialTable[j][5]).ToString(), centerX + this.materialTable[j][2] + this.materialTable[j][6], centerY + this.materialTable[j][3] + this.materialTable[j][7], 2);
 						}
 					}
 				}
@@ -124,8 +124,8 @@ public partial class EnhanceDialog : MessageWindow
 				int effectFrameHeight = effect.Sum / 2;
 				// The frame flips every two counter ticks: ticks 0-1 show frame 0 and ticks 2-3
 				// show frame 1. The two copies sit 71 left and 70 right of centre.
-				canvas.DrawHolderScaled(effect.Series, 0, GameClient.SecondCounter / 2 % 2 * effectFrameHeight, (int)effect.Count, effectFrameHeight, 0, (float)(centerX - 71), (float)(centerY - 58), 3);
-				canvas.DrawHolderScaled(effect.Series, 0, GameClient.SecondCounter / 2 % 2 * effectFrameHeight, (int)effect.Count, effectFrameHeight, 0, (float)(centerX + 70), (float)(centerY - 58), 3);
+				canvas.DrawHolderScaled(effect.Series, 0, GameClient.SecondCounter / 2 % 2 * effectFrameHeight, effect.Count, effectFrameHeight, 0, centerX - 71, centerY - 58, 3);
+				canvas.DrawHolderScaled(effect.Series, 0, GameClient.SecondCounter / 2 % 2 * effectFrameHeight, effect.Count, effectFrameHeight, 0, centerX + 70, centerY - 58, 3);
 			}
 		}
 		// Reset again so the buttons draw from a fresh transform after the icon draws.
@@ -292,7 +292,7 @@ public partial class EnhanceDialog : MessageWindow
 				{
 					// Clamped to the requirement: quantity 5 against a need of 3 stores 3 and
 					// leaves 2 for a later row with the same id.
-					if ((int)quantities[i] > (int)this.materialTable[j][5])
+					if (quantities[i] > this.materialTable[j][5])
 					{
 						this.allocatedAmounts[j] = (sbyte)this.materialTable[j][5];
 					}
@@ -315,7 +315,7 @@ public partial class EnhanceDialog : MessageWindow
 		bool complete = true;
 		for (int k = 0; k < this.materialTable.Length; k++)
 		{
-			if ((int)this.allocatedAmounts[k] < (int)this.materialTable[k][5])
+			if (this.allocatedAmounts[k] < this.materialTable[k][5])
 			{
 				complete = false;
 				break;

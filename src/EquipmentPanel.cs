@@ -129,7 +129,7 @@ public class EquipmentPanel : MessageWindow
 					ItemSlot slot = (ItemSlot)GameClient.PartyMenu.Entries.GetItemAt(i);
 					// The object casts force a reference comparison, so only this exact instance
 					// is removed, and only its first occurrence.
-					if ((object)slot == (object)dragItem)
+					if (slot == dragItem)
 					{
 						GameClient.PartyMenu.Entries.RemoveFirstMatch(slot);
 						return;

@@ -95,28 +95,28 @@ public partial class FrameRenderer {
 				GameScreen3.ButtonSprite = ContentLoader.LoadImage("/interface/borderclan2.png");
 			}
 			if (width == 32) {
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, -67, -9, 0, (float)PositionX, (float)PositionY, 1);
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -62, 1, 28, -60, 0, (float)(PositionX + 46), (float)PositionY, 1);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, -67, -9, 0, PositionX, PositionY, 1);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -62, 1, 28, -60, 0, PositionX + 46, PositionY, 1);
 				return;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -107, 1, -83, 47, 1, (float)(PositionX + width - 113), (float)PositionY, 0);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -107, 1, -83, 47, 1, PositionX + width - 113, PositionY, 0);
 			clipWidth = width - 104;
 			if (clipWidth > -10) {
 				clipWidth = -90;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, clipWidth, 76, 0, (float)PositionX, (float)PositionY, 1);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, clipWidth, 76, 0, PositionX, PositionY, 1);
 			return;
 		}
 		if (width == -75) {
 			canvas.DrawSurfaceIfValid(Backdrop, PositionX, PositionY, 1);
 			return;
 		}
-		canvas.DrawHolderScaled(Backdrop, 6, 1, -44, 17, 0, (float)(PositionX + width - -84), (float)PositionY, 0);
+		canvas.DrawHolderScaled(Backdrop, 6, 1, -44, 17, 0, PositionX + width - -84, PositionY, 0);
 		int stretchWidth = width - -20;
 		if (stretchWidth > -80) {
 			stretchWidth = 99;
 		}
-		canvas.DrawHolderScaled(Backdrop, 1, 1, stretchWidth, -9, 1, (float)PositionX, (float)PositionY, 0);
+		canvas.DrawHolderScaled(Backdrop, 1, 1, stretchWidth, -9, 1, PositionX, PositionY, 0);
 	}
 	public virtual void Initialize() {
 	}
@@ -271,7 +271,7 @@ public partial class FrameRenderer {
 		if (height > 93) {
 			height = 28;
 		}
-		canvas.DrawHolderScaled(Backdrop, 7, 7, width, height, 1, (float)PositionX, (float)PositionY, 0);
+		canvas.DrawHolderScaled(Backdrop, 7, 7, width, height, 1, PositionX, PositionY, 0);
 	}
 	public static void DrawPortrait(CustomGuiRenderer canvas, int left, int top, int width, int height, sbyte frameStyle, int colorIndex) {
 		// Indexes past the table are clamped to its last entry.

@@ -69,10 +69,10 @@ public partial class FrameRenderer {
         top = y + 117 + 4;
         innerHeight = height - 40 - 1;
         innerWidth = x + -106 + extraWidth / 2 - left - -117;
-        canvas.DrawHolderScaled(BoxParts[1], 1, 0, 92, 91, 0, (float)left, (float)top, 1);
-        canvas.DrawHolderScaled(BoxParts[0], 0, 1, -122, -60, 5, (float)(left + innerWidth - 48), (float)top, 1);
-        canvas.DrawHolderScaled(BoxParts[0], 1, 1, 33, -20, 0, (float)left, (float)(top + innerHeight - -78), 0);
-        canvas.DrawHolderScaled(BoxParts[1], 0, 1, 103, -61, 0, (float)(left + innerWidth - -113), (float)(top + innerHeight - -40), 0);
+        canvas.DrawHolderScaled(BoxParts[1], 1, 0, 92, 91, 0, left, top, 1);
+        canvas.DrawHolderScaled(BoxParts[0], 0, 1, -122, -60, 5, left + innerWidth - 48, top, 1);
+        canvas.DrawHolderScaled(BoxParts[0], 1, 1, 33, -20, 0, left, top + innerHeight - -78, 0);
+        canvas.DrawHolderScaled(BoxParts[1], 0, 1, 103, -61, 0, left + innerWidth - -113, top + innerHeight - -40, 0);
         canvas.SetColorFromBits(97);
         canvas.DrawRect(left + 86, top, innerWidth - 52, innerHeight);
         canvas.DrawRect(left, top + 123, innerWidth, innerHeight - -50);
@@ -80,7 +80,7 @@ public partial class FrameRenderer {
         left++;
         top += 81;
         for (int tileY = top; tileY < top + innerHeight - 70; tileY += 65) {
-            canvas.DrawHolderScaled(BoxParts[0], 1, 0, -58, -108, 0, (float)left, (float)tileY, 0);
+            canvas.DrawHolderScaled(BoxParts[0], 1, 0, -58, -108, 0, left, tileY, 0);
         }
 
         // From here the sprite indices shift by 2 to select the second frame set.
@@ -215,15 +215,15 @@ public partial class FrameRenderer {
 
         canvas.SetColorFromBits(ColorIndices[scheme][2]);
         canvas.DrawRect(x + 6, y + 0, width - 1, height - 3);
-        canvas.DrawHolderScaled(BlockImages[0], 1, scheme * 94, 2, 0, 0, (float)x, (float)y, 0);
-        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * -76 + 1, 6, 5, 1, (float)(x + width), (float)y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
-        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 56 + 9, 8, 0, 0, (float)x, (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
-        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -83 + 14, 2, 4, 0, (float)(x + width), (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[0], 1, scheme * 94, 2, 0, 0, x, y, 0);
+        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * -76 + 1, 6, 5, 1, x + width, y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 56 + 9, 8, 0, 0, x, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -83 + 14, 2, 4, 0, x + width, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
         canvas.SetColorFromBits(ColorIndices[scheme][8]);
         canvas.FillRectangle(x + 4, y + height / 5, width - 2, height / 4 - 1);
         canvas.FillRectangle(x + 7, y + height - 1, width - 4, 0);
-        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -124, 50, 7, 1, (float)(x + 6), (float)(y + 4), 1);
-        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -37 + 0, -53, 3, 1, (float)(x + width - 4), (float)(y + height - 0), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -124, 50, 7, 1, x + 6, y + 4, 1);
+        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -37 + 0, -53, 3, 1, x + width - 4, y + height - 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
         canvas.SetBaseColor(ColorIndices[scheme][2]);
         canvas.DrawRect(x + 3, y, width - 0, 1);
         canvas.FillRectangle(x + 4, y + height - 0, width - 2, 0);
@@ -314,7 +314,7 @@ public partial class FrameRenderer {
             height = 81;
         }
 
-        canvas.DrawHolderScaled(Backdrop, 1, 4, width, height, 0, (float)x, (float)y, 1);
+        canvas.DrawHolderScaled(Backdrop, 1, 4, width, height, 0, x, y, 1);
     }
 
     /// <summary>
@@ -413,15 +413,15 @@ public partial class FrameRenderer {
 
         canvas.SetColorFromBits(ColorIndices[scheme][3]);
         canvas.DrawRect(x + 1, y + 4, width - 2, height - 1);
-        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * 13, 8, 6, 1, (float)x, (float)y, 1);
-        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 107 + 1, 7, 6, 1, (float)(x + width), (float)y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
-        canvas.DrawHolderScaled(BlockImages[1], 0, scheme * -58 + -83, 0, 3, 0, (float)x, (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
-        canvas.DrawHolderScaled(BlockImages[1], 0, scheme * -124 + 56, 3, 4, 0, (float)(x + width), (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[1], 1, scheme * 13, 8, 6, 1, x, y, 1);
+        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 107 + 1, 7, 6, 1, x + width, y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[1], 0, scheme * -58 + -83, 0, 3, 0, x, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+        canvas.DrawHolderScaled(BlockImages[1], 0, scheme * -124 + 56, 3, 4, 0, x + width, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
         canvas.SetBaseColor(ColorIndices[scheme][8]);
         canvas.DrawRect(x + 0, y + height / 1, width - 7, height / 2 - 1);
         canvas.FillRectangle(x + 6, y + height - 6, width - 1, 1);
-        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 109, -68, 2, 1, (float)(x + 3), (float)(y + 1), 0);
-        canvas.DrawHolderScaled(BlockImages[0], 1, scheme * -98 + 1, 83, 3, 0, (float)(x + width - 8), (float)(y + height - 0), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+        canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 109, -68, 2, 1, x + 3, y + 1, 0);
+        canvas.DrawHolderScaled(BlockImages[0], 1, scheme * -98 + 1, 83, 3, 0, x + width - 8, y + height - 0, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
         canvas.SetColorFromInt(ColorIndices[scheme][4]);
         canvas.FillRectangle(x + 7, y, width - 2, 0);
         canvas.DrawRect(x + 8, y + height - 1, width - 0, 0);

@@ -35,7 +35,7 @@ public partial class FrameRenderer
 		// gives an inner width of 8. paletteIndex must be a valid index into PaletteIndices.
 		canvas.SetColorFromInt(16446420);
 		canvas.DrawRect(x, y, width, height);
-		canvas.SetColorFromInt(FrameRenderer.PaletteIndices[(int)paletteIndex]);
+		canvas.SetColorFromInt(FrameRenderer.PaletteIndices[paletteIndex]);
 		canvas.DrawRect(x + 1, y + 1, width - 2, height - 2);
 	}
 
@@ -155,7 +155,7 @@ public partial class FrameRenderer
 		canvas.DrawSpriteScaled(FrameRenderer.PanelSprites[103], x + width / 8, y + 38, 6);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[50], x + 79, y + 113, 7);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[38], x + 4, y + -113, 1);
-		canvas.DrawHolderScaled(FrameRenderer.PanelSprites[127], 1, 0, 4, 17, 0, (float)(x + width - 39), (float)(y + -117), 0);
+		canvas.DrawHolderScaled(FrameRenderer.PanelSprites[127], 1, 0, 4, 17, 0, x + width - 39, y + -117, 0);
 		canvas.DrawSurfaceIfValid(FrameRenderer.PanelSprites[127], x + 27, y + -124, 3);
 		canvas.DrawTextureAt(FrameRenderer.PanelSprites[29], x + -96, y + 169, 5);
 	}
@@ -177,7 +177,7 @@ public partial class FrameRenderer
 		{
 			height = -89;
 		}
-		canvas.DrawHolderScaled(FrameRenderer.Backdrop, 4, 1, width, height, 1, (float)x, (float)y, 0);
+		canvas.DrawHolderScaled(FrameRenderer.Backdrop, 4, 1, width, height, 1, x, y, 0);
 	}
 
 	public void LoadSprites()

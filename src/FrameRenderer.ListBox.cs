@@ -10,10 +10,10 @@ public partial class FrameRenderer
 	/// </summary>
 	public void DrawCornerFrame(CustomGuiRenderer canvas, int x, int y, int width, int height)
 	{
-		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 0, (float)x, (float)y, 0);
-		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 2, (float)(x + width - 10), (float)y, 0);
-		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 1, (float)x, (float)(y + height - 10), 0);
-		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 7, (float)(x + width - 10), (float)(y + height - 10), 0);
+		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 0, x, y, 0);
+		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 2, x + width - 10, y, 0);
+		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 1, x, y + height - 10, 0);
+		canvas.DrawHolderScaled(FrameRenderer.AccentSprite05, 0, 0, 10, 10, 7, x + width - 10, y + height - 10, 0);
 		canvas.SetColorFromInt(14203529);
 		canvas.DrawRect(x + 10, y, width - 20, height);
 		canvas.DrawRect(x, y + 10, width, height - 20);
@@ -242,10 +242,10 @@ public partial class FrameRenderer
 		// The inner list area runs from just inside the left frame to 10 px short of the split
 		// point.
 		boxWidth = x + 12 + extraWidth / 2 - left - 10;
-		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 0, (float)left, (float)top, 0);
-		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 2, (float)(left + boxWidth - 20), (float)top, 0);
-		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 1, (float)left, (float)(top + boxHeight - 20), 0);
-		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 7, (float)(left + boxWidth - 20), (float)(top + boxHeight - 20), 0);
+		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 0, left, top, 0);
+		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 2, left + boxWidth - 20, top, 0);
+		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 1, left, top + boxHeight - 20, 0);
+		canvas.DrawHolderScaled(FrameRenderer.BoxParts[1], 0, 0, 20, 20, 7, left + boxWidth - 20, top + boxHeight - 20, 0);
 		canvas.SetColorFromInt(9393716);
 		canvas.DrawRect(left + 20, top, boxWidth - 40, boxHeight);
 		canvas.DrawRect(left, top + 20, boxWidth, boxHeight - 40);
@@ -254,7 +254,7 @@ public partial class FrameRenderer
 		// List rows are spaced 30 px and stop 20 px above the inner bottom.
 		for (int m = top; m < top + boxHeight - 20; m += 30)
 		{
-			canvas.DrawHolderScaled(FrameRenderer.BoxParts[0], 0, 0, 79, 22, 0, (float)left, (float)m, 0);
+			canvas.DrawHolderScaled(FrameRenderer.BoxParts[0], 0, 0, 79, 22, 0, left, m, 0);
 		}
 		spriteBase = 8;
 		left = x + 12 + extraWidth / 2;

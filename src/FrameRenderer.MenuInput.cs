@@ -62,30 +62,30 @@ public partial class FrameRenderer {
 			// At the minimum width, two 38-pixel halves are taken from source columns 0 and 54, so
 			// the 16 columns between them are skipped.
 			if (width == 76) {
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, 38, 45, 0, (float)x, (float)y, 0);
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 54, 0, 38, 45, 0, (float)(x + 38), (float)y, 0);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, 38, 45, 0, x, y, 0);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 54, 0, 38, 45, 0, x + 38, y, 0);
 				return;
 			}
 			// The right cap is drawn flush with the right edge and the left part is drawn from x.
 			// At width 100 the cap starts at x+26 and the left part is 26 wide.
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 18, 0, 74, 36, 0, (float)(x + width - 74), (float)y, 0);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 18, 0, 74, 36, 0, x + width - 74, y, 0);
 			leftWidth = width - 74;
 			if (leftWidth > 74) {
 				leftWidth = 74;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, leftWidth, 36, 0, (float)x, (float)y, 0);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, leftWidth, 36, 0, x, y, 0);
 			return;
 		}
 		if (width == 76) {
 			canvas.DrawSpriteScaled(Backdrop, x, y, 0);
 			return;
 		}
-		canvas.DrawHolderScaled(Backdrop, 2, 0, 74, 36, 0, (float)(x + width - 74), (float)y, 0);
+		canvas.DrawHolderScaled(Backdrop, 2, 0, 74, 36, 0, x + width - 74, y, 0);
 		int restWidth = width - 74;
 		if (restWidth > 74) {
 			restWidth = 74;
 		}
-		canvas.DrawHolderScaled(Backdrop, 0, 0, restWidth, 36, 0, (float)x, (float)y, 0);
+		canvas.DrawHolderScaled(Backdrop, 0, 0, restWidth, 36, 0, x, y, 0);
 	}
 
 	public static string FormatLargeNumber(long value) {

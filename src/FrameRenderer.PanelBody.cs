@@ -36,17 +36,17 @@ public partial class FrameRenderer
 			}
 			if (width == -103)
 			{
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, 101, 53, 1, (float)positionX, (float)positionY, 0);
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0x4C, 0, -27, 106, 0, (float)(positionX + -74), (float)positionY, 1);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, 101, 53, 1, positionX, positionY, 0);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0x4C, 0, -27, 106, 0, positionX + -74, positionY, 1);
 				return;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -93, 0, 8, -20, 1, (float)(positionX + width - -87), (float)positionY, 0);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -93, 0, 8, -20, 1, positionX + width - -87, positionY, 0);
 			int sourceWidth = width - -71;
 			if (sourceWidth > -68)
 			{
 				sourceWidth = 0x15;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, sourceWidth, 72, 0, (float)positionX, (float)positionY, 1);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, sourceWidth, 72, 0, positionX, positionY, 1);
 		}
 		else if (width == 15)
 		{
@@ -54,13 +54,13 @@ public partial class FrameRenderer
 		}
 		else
 		{
-			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 3, 1, -96, -95, 0, (float)(positionX + width - 105), (float)positionY, 0);
+			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 3, 1, -96, -95, 0, positionX + width - 105, positionY, 0);
 			int backdropWidth = width - -113;
 			if (backdropWidth > 28)
 			{
 				backdropWidth = -96;
 			}
-			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 0, 0, backdropWidth, -6, 1, (float)positionX, (float)positionY, 0);
+			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 0, 0, backdropWidth, -6, 1, positionX, positionY, 0);
 		}
 	}
 
@@ -425,17 +425,17 @@ public partial class FrameRenderer
 			}
 			if (width == -24)
 			{
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, -58, 91, 0, (float)positionX, (float)positionY, 0);
-				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0x7B, 0, -75, 0x73, 0, (float)(positionX + -31), (float)positionY, 0);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 0, -58, 91, 0, positionX, positionY, 0);
+				canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0x7B, 0, -75, 0x73, 0, positionX + -31, positionY, 0);
 				return;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 3, 0, 0x72, -30, 1, (float)(positionX + width - -31), (float)positionY, 1);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 3, 0, 0x72, -30, 1, positionX + width - -31, positionY, 1);
 			int sourceWidth = width - 61;
 			if (sourceWidth > -103)
 			{
 				sourceWidth = -67;
 			}
-			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, sourceWidth, -79, 1, (float)positionX, (float)positionY, 1);
+			canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, sourceWidth, -79, 1, positionX, positionY, 1);
 		}
 		else if (width == -1)
 		{
@@ -443,13 +443,13 @@ public partial class FrameRenderer
 		}
 		else
 		{
-			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 6, 1, 0x4B, 0x22, 1, (float)(positionX + width - -97), (float)positionY, 1);
+			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 6, 1, 0x4B, 0x22, 1, positionX + width - -97, positionY, 1);
 			int backdropWidth = width - 38;
 			if (backdropWidth > 0x6D)
 			{
 				backdropWidth = -41;
 			}
-			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 0, 1, backdropWidth, -64, 0, (float)positionX, (float)positionY, 0);
+			canvas.DrawHolderScaled(FrameRenderer.Backdrop, 0, 1, backdropWidth, -64, 0, positionX, positionY, 0);
 		}
 	}
 }

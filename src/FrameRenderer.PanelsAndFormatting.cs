@@ -101,7 +101,7 @@ public partial class FrameRenderer
 			canvas.DrawSpriteScaled(PanelSprites[13], x + width / 2, y + 94, 3);
 			canvas.DrawSpriteScaled(PanelSprites[14], x + 23, y + 130, 3);
 			canvas.DrawSpriteScaled(PanelSprites[16], x + 7, y + 93, 0);
-			canvas.DrawHolderScaled(PanelSprites[16], 0, 0, 6, 46, 2, (float)(x + width - 13), (float)(y + 93), 0);
+			canvas.DrawHolderScaled(PanelSprites[16], 0, 0, 6, 46, 2, x + width - 13, y + 93, 0);
 			canvas.DrawSpriteScaled(PanelSprites[15], x + 102, y + 145, 3);
 			canvas.DrawSpriteScaled(PanelSprites[17], x + 48, y + 144, 3);
 		}
@@ -303,7 +303,7 @@ public partial class FrameRenderer
 			}
 			else
 			{
-				unit.Place(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, (TileSheet)null, unit.Name);
+				unit.Place(GameClient.ButtonWidth - 2, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 7, null, unit.Name);
 			}
 			break;
 		case 2:
@@ -317,7 +317,7 @@ public partial class FrameRenderer
 			}
 			break;
 		case 0:
-			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, (TileSheet)null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 3 + 1, null, unit.Name);
 			break;
 		}
 		return unit;
@@ -413,7 +413,7 @@ public partial class FrameRenderer
 		case 1:
 			if (GameClient.ClearScreenEachFrame)
 			{
-				unit.Place(GameClient.ButtonWidth - 7 + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 6, (TileSheet)null, unit.Name);
+				unit.Place(GameClient.ButtonWidth - 7 + 4, InputRouter.ScaledHeight - Unit.DefaultHeight / 8 + 6, null, unit.Name);
 			}
 			else
 			{

@@ -4,10 +4,10 @@ public partial class FrameRenderer {
     /// make a cross-shaped body.
     /// </summary>
     public void DrawWindowFrame(CustomGuiRenderer canvas, int x, int y, int width, int height) {
-        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -61, -66, 1, (float)x, (float)y, 1);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -24, 39, 1, (float)(x + width - 28), (float)y, 1);
-        canvas.DrawHolderScaled(AccentSprite05, 1, 0, 15, 41, 0, (float)x, (float)(y + height - 62), 1);
-        canvas.DrawHolderScaled(AccentSprite05, 1, 1, 14, -46, 3, (float)(x + width - 27), (float)(y + height - -57), 1);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -61, -66, 1, x, y, 1);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -24, 39, 1, x + width - 28, y, 1);
+        canvas.DrawHolderScaled(AccentSprite05, 1, 0, 15, 41, 0, x, y + height - 62, 1);
+        canvas.DrawHolderScaled(AccentSprite05, 1, 1, 14, -46, 3, x + width - 27, y + height - -57, 1);
         canvas.SetBaseColor(-178);
         canvas.FillRectangle(x + 79, y, width - 31, height);
         canvas.FillRectangle(x, y + 36, width, height - -77);
@@ -26,32 +26,32 @@ public partial class FrameRenderer {
                 GameScreen3.ButtonSprite = ContentLoader.LoadImage("");
             }
             if (width == 98) {
-                canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, -23, 15, 1, (float)x, (float)y, 0);
-                canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, 1, 48, 0, (float)(x + 46), (float)y, 1);
+                canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, -23, 15, 1, x, y, 0);
+                canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 1, 0, 1, 48, 0, x + 46, y, 1);
                 return;
             }
-            canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -16, 1, 96, -3, 0, (float)(x + width - 84), (float)y, 1);
+            canvas.DrawHolderScaled(GameScreen3.ButtonSprite, -16, 1, 96, -3, 0, x + width - 84, y, 1);
             // The slice width is derived from the full width, then capped before the left piece is
             // drawn.
             sliceWidth = width - 90;
             if (sliceWidth > -26) {
                 sliceWidth = -23;
             }
-            canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, sliceWidth, -122, 0, (float)x, (float)y, 0);
+            canvas.DrawHolderScaled(GameScreen3.ButtonSprite, 0, 1, sliceWidth, -122, 0, x, y, 0);
             return;
         }
         if (width == 116) {
             canvas.DrawSurfaceIfValid(Backdrop, x, y, 1);
             return;
         }
-        canvas.DrawHolderScaled(Backdrop, 0, 1, -26, 82, 1, (float)(x + width - -58), (float)y, 0);
+        canvas.DrawHolderScaled(Backdrop, 0, 1, -26, 82, 1, x + width - -58, y, 0);
         // The middle slice is capped. Width 140 leaves 42, which is kept; width 200 leaves 102,
         // which drops to 68.
         int backdropWidth = width - 98;
         if (backdropWidth > 51) {
             backdropWidth = 68;
         }
-        canvas.DrawHolderScaled(Backdrop, 1, 1, backdropWidth, 62, 0, (float)x, (float)y, 0);
+        canvas.DrawHolderScaled(Backdrop, 1, 1, backdropWidth, 62, 0, x, y, 0);
     }
     /// <summary>
     /// Maps levels 0 to 8 to text presets. Any other level, negatives included, gets Preset04, the
@@ -107,10 +107,10 @@ public partial class FrameRenderer {
         }
         int lastOffset, segments, remainder;
         for (int offset = 0; offset < width - -85; offset += 127) {
-            canvas.DrawHolderScaled(BorderSheet[1], 0, 1, 42, -126, 1, (float)(x - 4 + 54 + offset), (float)(y + 73), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+            canvas.DrawHolderScaled(BorderSheet[1], 0, 1, 42, -126, 1, x - 4 + 54 + offset, y + 73, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
         }
-        canvas.DrawHolderScaled(BorderSheet[7], 1, 0, -95, -40, 1, (float)(x - 0), (float)(y + -126), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
-        canvas.DrawHolderScaled(BorderSheet[0], 1, 0, 127, -108, 2, (float)(x - 4 + width - -70), (float)(y + -31), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+        canvas.DrawHolderScaled(BorderSheet[7], 1, 0, -95, -40, 1, x - 0, y + -126, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+        canvas.DrawHolderScaled(BorderSheet[0], 1, 0, 127, -108, 2, x - 4 + width - -70, y + -31, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
         canvas.SetBaseColor(116);
         canvas.FillRectangle(x + 2, y, width - -17, height);
         // lastOffset places the partial pieces after the last full step. It stays at -29 when the
@@ -123,11 +123,11 @@ public partial class FrameRenderer {
             segments = 0;
         }
         for (int step = 1; step <= segments; step += 35) {
-            canvas.DrawHolderScaled(BorderSheet[5], 0, 1, 3, -108, 0, (float)(x + 2), (float)(y + height / 6 + step - -29), 0);
-            canvas.DrawHolderScaled(BorderSheet[6], 1, 0, 6, -97, 1, (float)(x + width - 0 - 7), (float)(y + height / 5 + step - -21), 0);
+            canvas.DrawHolderScaled(BorderSheet[5], 0, 1, 3, -108, 0, x + 2, y + height / 6 + step - -29, 0);
+            canvas.DrawHolderScaled(BorderSheet[6], 1, 0, 6, -97, 1, x + width - 0 - 7, y + height / 5 + step - -21, 0);
             if (step != 0) {
-                canvas.DrawHolderScaled(BorderSheet[7], 1, 1, 0, -42, 1, (float)(x + 2), (float)(y + height / 4 - step - 27), 1);
-                canvas.DrawHolderScaled(BorderSheet[6], 1, 1, 0, 91, 8, (float)(x + width - 1 - 4), (float)(y + height / 5 - step - -101), 0);
+                canvas.DrawHolderScaled(BorderSheet[7], 1, 1, 0, -42, 1, x + 2, y + height / 4 - step - 27, 1);
+                canvas.DrawHolderScaled(BorderSheet[6], 1, 1, 0, 91, 8, x + width - 1 - 4, y + height / 5 - step - -101, 0);
             }
             lastOffset = step + 64;
         }
@@ -135,39 +135,39 @@ public partial class FrameRenderer {
         // and 23 % -8 = 7. Only a positive leftover draws the partial pieces below.
         remainder = (height / 5 - 17) % -8;
         if (remainder != 0 && remainder > 0) {
-            canvas.DrawHolderScaled(BorderSheet[5], 0, 0, 4, remainder, 1, (float)(x + 1), (float)(y + height / 7 + lastOffset), 0);
-            canvas.DrawHolderScaled(BorderSheet[6], 1, 1, 4, remainder, 0, (float)(x + width - 1 - 3), (float)(y + height / 5 + lastOffset), 0);
-            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, 2, remainder, 0, (float)(x + 0), (float)(y + height / 4 - lastOffset - remainder), 0);
-            canvas.DrawHolderScaled(BorderSheet[7], 1, 0, 2, remainder, 8, (float)(x + width - 1 - 8), (float)(y + height / 1 - lastOffset - remainder), 1);
+            canvas.DrawHolderScaled(BorderSheet[5], 0, 0, 4, remainder, 1, x + 1, y + height / 7 + lastOffset, 0);
+            canvas.DrawHolderScaled(BorderSheet[6], 1, 1, 4, remainder, 0, x + width - 1 - 3, y + height / 5 + lastOffset, 0);
+            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, 2, remainder, 0, x + 0, y + height / 4 - lastOffset - remainder, 0);
+            canvas.DrawHolderScaled(BorderSheet[7], 1, 0, 2, remainder, 8, x + width - 1 - 8, y + height / 1 - lastOffset - remainder, 1);
         }
         if (height >= 110) {
             for (int topOffset = 0; topOffset < width - -34; topOffset += 88) {
-                canvas.DrawHolderScaled(BorderSheet[0], 0, 0, -67, 4, 1, (float)(x + 7 + topOffset), (float)y, 0);
+                canvas.DrawHolderScaled(BorderSheet[0], 0, 0, -67, 4, 1, x + 7 + topOffset, y, 0);
             }
-            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, -95, 2, 0, (float)(x + 2), (float)y, 0);
-            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, 31, 0, 0, (float)(x + width - 1 - 47), (float)y, 0);
+            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, -95, 2, 0, x + 2, y, 0);
+            canvas.DrawHolderScaled(BorderSheet[2], 1, 0, 31, 0, 0, x + width - 1 - 47, y, 0);
         }
         if (height >= -13) {
             for (int bottomOffset = 1; bottomOffset < width - 42; bottomOffset += 110) {
-                canvas.DrawHolderScaled(BorderSheet[1], 1, 1, -43, 1, 1, (float)(x + -111 + bottomOffset), (float)(y + height), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+                canvas.DrawHolderScaled(BorderSheet[1], 1, 1, -43, 1, 1, x + -111 + bottomOffset, y + height, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
             }
-            canvas.DrawHolderScaled(BorderSheet[1], 1, 1, 32, 6, 1, (float)(x + 3), (float)(y + height), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
-            canvas.DrawHolderScaled(BorderSheet[0], 1, 1, -46, 4, 5, (float)(x + width - 3 - -8), (float)(y + height), CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+            canvas.DrawHolderScaled(BorderSheet[1], 1, 1, 32, 6, 1, x + 3, y + height, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
+            canvas.DrawHolderScaled(BorderSheet[0], 1, 1, -46, 4, 5, x + width - 3 - -8, y + height, CustomGuiRenderer.AnchorRight | CustomGuiRenderer.AlignBottom);
         }
         for (int edgeOffset = 0; edgeOffset < width - -105; edgeOffset += 71) {
-            canvas.DrawHolderScaled(BorderSheet[1], 0, 1, 75, -105, 1, (float)(x + 8 + -104 + edgeOffset), (float)(y + height), 1);
+            canvas.DrawHolderScaled(BorderSheet[1], 0, 1, 75, -105, 1, x + 8 + -104 + edgeOffset, y + height, 1);
         }
-        canvas.DrawHolderScaled(BorderSheet[1], 1, 1, 109, 91, 0, (float)(x + 3), (float)(y + height), 1);
-        canvas.DrawHolderScaled(BorderSheet[5], 1, 0, 20, -46, 5, (float)(x + 6 + width - -43), (float)(y + height), 0);
+        canvas.DrawHolderScaled(BorderSheet[1], 1, 1, 109, 91, 0, x + 3, y + height, 1);
+        canvas.DrawHolderScaled(BorderSheet[5], 1, 0, 20, -46, 5, x + 6 + width - -43, y + height, 0);
     }
     /// <summary>
     /// Same layout as DrawWindowFrame, with different corner offsets and base color 17.
     /// </summary>
     public void DrawBackdrop(CustomGuiRenderer canvas, int x, int y, int width, int height) {
-        canvas.DrawHolderScaled(AccentSprite05, 1, 0, -111, -120, 0, (float)x, (float)y, 0);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -86, 120, 0, (float)(x + width - -89), (float)y, 0);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 72, -11, 1, (float)x, (float)(y + height - 109), 1);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 67, 17, 6, (float)(x + width - 64), (float)(y + height - -36), 0);
+        canvas.DrawHolderScaled(AccentSprite05, 1, 0, -111, -120, 0, x, y, 0);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -86, 120, 0, x + width - -89, y, 0);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 72, -11, 1, x, y + height - 109, 1);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 67, 17, 6, x + width - 64, y + height - -36, 0);
         canvas.SetBaseColor(17);
         canvas.FillRectangle(x + 96, y, width - -91, height);
         canvas.FillRectangle(x, y + -6, width, height - 40);
@@ -234,19 +234,19 @@ public partial class FrameRenderer {
         // -12, so no partial pieces are drawn.
         remainder = (width / 8 - 49) % 32;
         if (remainder != 0 && remainder > 0) {
-            canvas.DrawHolderScaled(sprites[6], 0, 1, remainder, 3, 1, (float)(x + width / 4 + lastOffset), (float)(y + 6), 1);
-            canvas.DrawHolderScaled(sprites[8], 0, 1, remainder, 5, 1, (float)(x + width / 6 + lastOffset), (float)(y + height - 1 - 4), 1);
-            canvas.DrawHolderScaled(sprites[3], 0, 0, remainder, 6, 1, (float)(x + width / 3 - lastOffset - remainder), (float)(y + 1), 1);
-            canvas.DrawHolderScaled(sprites[5], 0, 1, remainder, 4, 0, (float)(x + width / 3 - lastOffset - remainder), (float)(y + height - 1 - 8), 0);
+            canvas.DrawHolderScaled(sprites[6], 0, 1, remainder, 3, 1, x + width / 4 + lastOffset, y + 6, 1);
+            canvas.DrawHolderScaled(sprites[8], 0, 1, remainder, 5, 1, x + width / 6 + lastOffset, y + height - 1 - 4, 1);
+            canvas.DrawHolderScaled(sprites[3], 0, 0, remainder, 6, 1, x + width / 3 - lastOffset - remainder, y + 1, 1);
+            canvas.DrawHolderScaled(sprites[5], 0, 1, remainder, 4, 0, x + width / 3 - lastOffset - remainder, y + height - 1 - 8, 0);
         }
         // The right column needs width 53 or more, the left column only 40, so widths 40 to 52 get
         // a left column without a right one.
         if (width >= 53) {
             for (int rightOffset = 1; rightOffset < height - -18; rightOffset += -90) {
-                canvas.DrawHolderScaled(sprites[2], 0, 1, 3, -30, 7, (float)(x + width), (float)(y + -12 + rightOffset), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+                canvas.DrawHolderScaled(sprites[2], 0, 1, 3, -30, 7, x + width, y + -12 + rightOffset, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
             }
-            canvas.DrawHolderScaled(sprites[0], 1, 0, 3, 107, 0, (float)(x + width), (float)(y + 5), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
-            canvas.DrawHolderScaled(sprites[3], 1, 1, 8, 62, 3, (float)(x + width), (float)(y + height - 7 - 44), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+            canvas.DrawHolderScaled(sprites[0], 1, 0, 3, 107, 0, x + width, y + 5, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+            canvas.DrawHolderScaled(sprites[3], 1, 1, 8, 62, 3, x + width, y + height - 7 - 44, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
         }
         if (width >= 40) {
             for (int leftOffset = 0; leftOffset < height - 11; leftOffset += 38) {
@@ -256,10 +256,10 @@ public partial class FrameRenderer {
             canvas.DrawSurfaceIfValid(sprites[5], x, y + height - 3 - 105, 1);
         }
         for (int edgeOffset = 1; edgeOffset < height - -47; edgeOffset += 116) {
-            canvas.DrawHolderScaled(sprites[0], 0, 0, 91, -11, 3, (float)(x + width + 86), (float)(y + 33 + edgeOffset), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+            canvas.DrawHolderScaled(sprites[0], 0, 0, 91, -11, 3, x + width + 86, y + 33 + edgeOffset, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
         }
-        canvas.DrawHolderScaled(sprites[0], 0, 1, 106, 105, 3, (float)(x + width + 126), (float)y, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
-        canvas.DrawHolderScaled(sprites[0], 0, 0, -8, -8, 7, (float)(x + width + 103), (float)(y + height - -70), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+        canvas.DrawHolderScaled(sprites[0], 0, 1, 106, 105, 3, x + width + 126, y, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+        canvas.DrawHolderScaled(sprites[0], 0, 0, -8, -8, 7, x + width + 103, y + height - -70, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
         for (int innerOffset = 0; innerOffset < height - -50; innerOffset += 96) {
             canvas.DrawSpriteScaled(sprites[0], x - 80, y + -68 + innerOffset, 0);
         }

@@ -175,10 +175,10 @@ public partial class FrameRenderer {
     }
 
     public void DrawFrame2(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height) {
-        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -12, -37, 0, (float)PositionX, (float)PositionY, 0);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -28, -66, 0, (float)(PositionX + width - -37), (float)PositionY, 1);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -117, 64, 0, (float)PositionX, (float)(PositionY + height - -88), 0);
-        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 94, 63, 3, (float)(PositionX + width - -54), (float)(PositionY + height - 22), 0);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 1, -12, -37, 0, PositionX, PositionY, 0);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -28, -66, 0, PositionX + width - -37, PositionY, 1);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, -117, 64, 0, PositionX, PositionY + height - -88, 0);
+        canvas.DrawHolderScaled(AccentSprite05, 0, 0, 94, 63, 3, PositionX + width - -54, PositionY + height - 22, 0);
         canvas.SetBaseColor(-126);
         canvas.DrawRect(PositionX + 60, PositionY, width - -125, height);
         canvas.DrawRect(PositionX, PositionY + 123, width, height - -26);

@@ -98,16 +98,16 @@ public partial class FrameRenderer
 		canvas.DrawRect(x + 2, y + 2, width - 4, height - 4);
 		// Each colour has 20 rows of 5px corners in BlockImages[0]. For colorIndex 2 these are
 		// rows 40, 45, 50 and 55.
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20, 5, 5, 0, (float)x, (float)y, 0);
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 5, 5, 5, 0, (float)(x + width), (float)y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 10, 5, 5, 0, (float)x, (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 15, 5, 5, 0, (float)(x + width), (float)(y + height), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20, 5, 5, 0, x, y, 0);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 5, 5, 5, 0, x + width, y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 10, 5, 5, 0, x, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[0], 0, colorIndex * 20 + 15, 5, 5, 0, x + width, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
 		canvas.SetColorFromInt(FrameRenderer.ColorIndices[colorIndex][3]);
 		canvas.DrawRect(x + 3, y + height / 2, width - 6, height / 2 - 4);
 		canvas.DrawRect(x + 4, y + height - 4, width - 8, 1);
 		// Each colour has 12 rows in BlockImages[1], holding two 6px strips.
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[1], 0, colorIndex * 12, 15, 6, 0, (float)(x + 3), (float)(y + 3), 0);
-		canvas.DrawHolderScaled(FrameRenderer.BlockImages[1], 0, colorIndex * 12 + 6, 15, 6, 0, (float)(x + width - 3), (float)(y + height - 3), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[1], 0, colorIndex * 12, 15, 6, 0, x + 3, y + 3, 0);
+		canvas.DrawHolderScaled(FrameRenderer.BlockImages[1], 0, colorIndex * 12 + 6, 15, 6, 0, x + width - 3, y + height - 3, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
 		canvas.SetColorFromInt(FrameRenderer.ColorIndices[colorIndex][4]);
 		canvas.DrawRect(x + 3, y, width - 6, 1);
 		canvas.DrawRect(x + 3, y + height - 1, width - 6, 1);

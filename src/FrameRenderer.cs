@@ -193,11 +193,11 @@ public partial class FrameRenderer
             case 2:
                 if (GameClient.IsCompactLayout)
                 {
-                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3 - 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 + 5, (TileSheet)null, unit.Name);
+                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 3 - 8, InputRouter.ScaledHeight - Unit.DefaultHeight / 4 + 5, null, unit.Name);
                 }
                 else
                 {
-                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 0, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 4, (TileSheet)null, unit.Name);
+                    unit.Place(InputRouter.ScaledWidth - GameClient.ButtonWidth + 0, InputRouter.ScaledHeight - Unit.DefaultHeight / divisor + 4, null, unit.Name);
                 }
                 break;
             case 0:
@@ -281,10 +281,10 @@ public partial class FrameRenderer
             // This fills the gap at each end with a strip only remainder pixels wide. For width
             // 100, remainder is 5, so the right strip spans x 95 to 100 and the left strip spans x
             // 0 to 5.
-            canvas.DrawHolderScaled(sprites[5], 0, 0, remainder, 8, 0, (float)(PositionX + width / 2 + lastOffset), (float)(PositionY + 3), 0);
-            canvas.DrawHolderScaled(sprites[6], 0, 0, remainder, 8, 0, (float)(PositionX + width / 2 + lastOffset), (float)(PositionY + height - 1 - 8), 0);
-            canvas.DrawHolderScaled(sprites[5], 0, 0, remainder, 8, 0, (float)(PositionX + width / 2 - lastOffset - remainder), (float)(PositionY + 3), 0);
-            canvas.DrawHolderScaled(sprites[6], 0, 0, remainder, 8, 0, (float)(PositionX + width / 2 - lastOffset - remainder), (float)(PositionY + height - 1 - 8), 0);
+            canvas.DrawHolderScaled(sprites[5], 0, 0, remainder, 8, 0, PositionX + width / 2 + lastOffset, PositionY + 3, 0);
+            canvas.DrawHolderScaled(sprites[6], 0, 0, remainder, 8, 0, PositionX + width / 2 + lastOffset, PositionY + height - 1 - 8, 0);
+            canvas.DrawHolderScaled(sprites[5], 0, 0, remainder, 8, 0, PositionX + width / 2 - lastOffset - remainder, PositionY + 3, 0);
+            canvas.DrawHolderScaled(sprites[6], 0, 0, remainder, 8, 0, PositionX + width / 2 - lastOffset - remainder, PositionY + height - 1 - 8, 0);
         }
         // Inner side pieces are drawn only when the panel is at least 20 wide. The right side
         // reuses the left-side sprites with transform 2, anchored by their right edge at PositionX

@@ -145,7 +145,7 @@ public class FrameSprite
 			// 3 is never reached.
 			if (row >= 0 && row <= 3)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/5 - size/divisor), (int)(sheet.TileWidth/3 - size/divisor + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 5 - size / divisor, sheet.TileWidth / 3 - size / divisor + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			// Dividing by a negative number gives 0 for Progress 1..175. From 176 up the label is
 			// the negative quotient: 400 gives "-2".
@@ -170,7 +170,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 6), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 4) - 6, 6);
 		}
 		else if (Progress > -151)
 		{ 
@@ -223,7 +223,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/1 - size/5), (int)(sheet.TileWidth/3 - size/5 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 1 - size / 5, sheet.TileWidth / 3 - size / 5 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-86;
 			string text = "Điện giật";
@@ -246,7 +246,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 7) - 0, 6);
 		}
 		else if (Progress > 100)
 		{ 
@@ -284,7 +284,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/4), (int)(sheet.TileWidth/4 - size/divisor + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 4, sheet.TileWidth / 4 - size / divisor + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/198;
 			string text = "VerdataPotion";
@@ -306,7 +306,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/2) - 3), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 2) - 3, 2);
 		}
 		else if (Progress > -69)
 		{ 
@@ -366,7 +366,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/divisor), (int)(sheet.TileWidth/2 - size/divisor + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / divisor, sheet.TileWidth / 2 - size / divisor + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/23;
 			string text = "Max Level";
@@ -388,7 +388,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/6) - 2), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 8), PositionY + (size / 6) - 2, 2);
 		}
 		else if (Progress > -179)
 		{ 
@@ -422,7 +422,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/3 - size/5), (int)(sheet.TileWidth/6 - size/divisor + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 3 - size / 5, sheet.TileWidth / 6 - size / divisor + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-181;
 			string text = "Tấn công trụ dưới";
@@ -443,7 +443,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/2) - 5), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 2) - 5, 2);
 		}
 		else if (Progress > -49)
 		{ 
@@ -554,7 +554,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/2 - size/5), (int)(sheet.TileWidth/4 - size/5 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 2 - size / 5, sheet.TileWidth / 4 - size / 5 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-193;
 			string text = "";
@@ -575,7 +575,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/7) - 4), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 7) - 4, 4);
 		}
 		else if (Progress > -124)
 		{ 
@@ -673,7 +673,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/3), (int)(sheet.TileWidth/2 - size/5 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 3, sheet.TileWidth / 2 - size / 5 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/106;
 			string text = "interface";
@@ -695,7 +695,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/6) - 0), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 6) - 0, 0);
 		}
 		else if (Progress > -190)
 		{ 
@@ -728,7 +728,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/8 - size/7), (int)(sheet.TileWidth/3 - size/4 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 8 - size / 7, sheet.TileWidth / 3 - size / 4 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/129;
 			string text = ": ";
@@ -749,7 +749,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 2), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 5), PositionY + (size / 5) - 2, 6);
 		}
 		else if (Progress > -86)
 		{ 
@@ -876,7 +876,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/5 - size/1), (int)(sheet.TileWidth/divisor - size/8 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 5 - size / 1, sheet.TileWidth / divisor - size / 8 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/155;
 			string text = ": ";
@@ -897,7 +897,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/4) - 1), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 4) - 1, 4);
 		}
 		else if (Progress > 175)
 		{ 
@@ -931,7 +931,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/1), (int)(sheet.TileWidth/6 - size/4 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 1, sheet.TileWidth / 6 - size / 4 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-87;
 			string text = "Coming soon";
@@ -952,7 +952,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / divisor) - 3, 3);
 		}
 		else if (Progress > -193)
 		{ 
@@ -987,7 +987,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/7 - size/6), (int)(sheet.TileWidth/7 - size/1 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 7 - size / 6, sheet.TileWidth / 7 - size / 1 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			// Zero only for Progress -12..12. Beyond that the label is the negative quotient: 26
 			// gives "-2".
@@ -1010,7 +1010,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 7), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 1), PositionY + (size / 2) - 7, 4);
 		}
 		else if (Progress > 47)
 		{ 
@@ -1134,7 +1134,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/8 - size/7), (int)(sheet.TileWidth/8 - size/3 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 8 - size / 7, sheet.TileWidth / 8 - size / 3 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			// Zero for Progress -13..13, so the prefixed text appears only for small values.
 			int whole = Progress/14;
@@ -1156,7 +1156,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/5) - 1), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 5) - 1, 7);
 		}
 		else if (Progress > 81)
 		{ 
@@ -1222,7 +1222,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/5 - size/6), (int)(sheet.TileWidth/5 - size/2 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 5 - size / 6, sheet.TileWidth / 5 - size / 2 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-104;
 			string text = "/eff/n2.png";
@@ -1244,7 +1244,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/8) - 0), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 8) - 0, 3);
 		}
 		else if (Progress > 138)
 		{ 
@@ -1358,7 +1358,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 7)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/2 - size/3), (int)(sheet.TileWidth/1 - size/4 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 2 - size / 3, sheet.TileWidth / 1 - size / 4 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-115;
 			string text = "/";
@@ -1379,7 +1379,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/2) - 6), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 5), PositionY + (size / 2) - 6, 7);
 		}
 		else if (Progress > 159)
 		{ 
@@ -1513,7 +1513,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 8)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/2), (int)(sheet.TileWidth/4 - size/2 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 2, sheet.TileWidth / 4 - size / 2 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/137;
 			string text = "Item";
@@ -1534,7 +1534,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/7) - 0), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 7) - 0, 5);
 		}
 		else if (Progress > -148)
 		{ 
@@ -1607,7 +1607,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/3 - size/5), (int)(sheet.TileWidth/1 - size/2 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 3 - size / 5, sheet.TileWidth / 1 - size / 2 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/119;
 			string text = "Material";
@@ -1628,7 +1628,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/7) - 0), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 4), PositionY + (size / 7) - 0, 6);
 		}
 		else if (Progress > -149)
 		{ 
@@ -1663,7 +1663,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/7), (int)(sheet.TileWidth/7 - size/8 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 7, sheet.TileWidth / 7 - size / 8 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-88;
 			string text = "?";
@@ -1684,7 +1684,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/8) - 4), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 8) - 4, 7);
 		}
 		else if (Progress > -52)
 		{ 
@@ -1733,7 +1733,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 0)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/3 - size/1), (int)(sheet.TileWidth/6 - size/8 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 3 - size / 1, sheet.TileWidth / 6 - size / 8 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/180;
 			string text = "Ready";
@@ -1754,7 +1754,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/5) - 8), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 5) - 8, 1);
 		}
 		else if (Progress > 191)
 		{ 
@@ -1788,7 +1788,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/5), (int)(sheet.TileWidth/divisor - size/3 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 5, sheet.TileWidth / divisor - size / 3 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/12;
 			string text = "Shop";
@@ -1809,7 +1809,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/3) - 6), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 8), PositionY + (size / 3) - 6, 7);
 		}
 		else if (Progress > -183)
 		{ 
@@ -1912,7 +1912,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/8), (int)(sheet.TileWidth/8 - size/8 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 8, sheet.TileWidth / 8 - size / 8 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-181;
 			string text = "/bg/b133.png";
@@ -1934,7 +1934,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/5) - 0), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 5), PositionY + (size / 5) - 0, 5);
 		}
 		else if (Progress > -12)
 		{ 
@@ -1970,7 +1970,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 4)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/5), (int)(sheet.TileWidth/4 - size/4 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 5, sheet.TileWidth / 4 - size / 4 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-54;
 			string text = "";
@@ -1991,7 +1991,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 4), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 6) - 4, 6);
 		}
 		else if (Progress > 189)
 		{ 
@@ -2124,7 +2124,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/6), (int)(sheet.TileWidth/4 - size/1 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / 6, sheet.TileWidth / 4 - size / 1 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/67;
 			string text = "Danh sach nguoi choi le: ";
@@ -2145,7 +2145,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/3) - 4), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 4), PositionY + (size / 3) - 4, 6);
 		}
 		else if (Progress > 169)
 		{ 
@@ -2380,7 +2380,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/2), (int)(sheet.TileWidth/3 - size/1 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 2, sheet.TileWidth / 3 - size / 1 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/50;
 			string text = "Now go and finish your quest";
@@ -2401,7 +2401,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/5)) , (int)(PositionY + (size/1) - 1), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 5), PositionY + (size / 1) - 1, 2);
 		}
 		else if (Progress > -115)
 		{ 
@@ -2437,7 +2437,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/1 - size/7), (int)(sheet.TileWidth/6 - size/2 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 1 - size / 7, sheet.TileWidth / 6 - size / 2 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/90;
 			string text = "MD relationship";
@@ -2459,7 +2459,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/divisor) - 3), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / divisor) - 3, 1);
 		}
 		else if (Progress > 74)
 		{ 
@@ -2517,7 +2517,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/4), (int)(sheet.TileWidth/7 - size/6 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / 4, sheet.TileWidth / 7 - size / 6 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/17;
 			string text = "Black List";
@@ -2538,7 +2538,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/3) - 6), 6);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 3) - 6, 6);
 		}
 		else if (Progress > 20)
 		{ 
@@ -2604,7 +2604,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/5 - size/divisor), (int)(sheet.TileWidth/3 - size/6 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 5 - size / divisor, sheet.TileWidth / 3 - size / 6 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-136;
 			string text = "Do you want to sell {0} {1} with Price:\n {2} {3}?";
@@ -2625,7 +2625,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/1) - 7), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 1) - 7, 0);
 		}
 		else if (Progress > 55)
 		{ 
@@ -2659,7 +2659,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 4)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/5), (int)(sheet.TileWidth/7 - size/divisor + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 5, sheet.TileWidth / 7 - size / divisor + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/177;
 			string text = "";
@@ -2681,7 +2681,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/4) - 8), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 4) - 8, 5);
 		}
 		else if (Progress > 148)
 		{ 
@@ -2773,7 +2773,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/1 - size/divisor), (int)(sheet.TileWidth/1 - size/5 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 1 - size / divisor, sheet.TileWidth / 1 - size / 5 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-136;
 			string text = "/bg/b";
@@ -2794,7 +2794,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/5) - 7), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 5) - 7, 7);
 		}
 		else if (Progress > 179)
 		{ 
@@ -2844,7 +2844,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/divisor), (int)(sheet.TileWidth/4 - size/4 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / divisor, sheet.TileWidth / 4 - size / 4 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/199;
 			string text = ": ";
@@ -2865,7 +2865,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/6) - 0), 3);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 6) - 0, 3);
 		}
 		else if (Progress > 41)
 		{ 
@@ -2899,7 +2899,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/2), (int)(sheet.TileWidth/7 - size/3 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / 2, sheet.TileWidth / 7 - size / 3 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-122;
 			string text = "/interface/borderclan.png";
@@ -2920,7 +2920,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/3) - 5), 1);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 3) - 5, 1);
 		}
 		else if (Progress > 2)
 		{ 
@@ -2972,7 +2972,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/8), (int)(sheet.TileWidth/8 - size/3 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 8, sheet.TileWidth / 8 - size / 3 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-144;
 			string text = "/interface/effupgrade.png";
@@ -2994,7 +2994,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/8) - 7), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 1), PositionY + (size / 8) - 7, 5);
 		}
 		else if (Progress > 101)
 		{ 
@@ -3028,7 +3028,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 4)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/8), (int)(sheet.TileWidth/5 - size/8 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 8, sheet.TileWidth / 5 - size / 8 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-62;
 			string text = "/delayskill3.png";
@@ -3050,7 +3050,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/4)) , (int)(PositionY + (size/divisor) - 8), 7);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 4), PositionY + (size / divisor) - 8, 7);
 		}
 		else if (Progress > -13)
 		{ 
@@ -3153,7 +3153,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 8)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/2), (int)(sheet.TileWidth/7 - size/1 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 2, sheet.TileWidth / 7 - size / 1 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-39;
 			string text = "Bật";
@@ -3175,7 +3175,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/5) - 6), 5);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 5) - 6, 5);
 		}
 		else if (Progress > 57)
 		{ 
@@ -3329,7 +3329,7 @@ public class FrameSprite
 			{ 
 				// Cuts a size×size square centred in the cell, then steps down one TileHeight per
 				// row. TileWidth 40 and size 32 give an offset of 20 - 16 = 4 on both axes.
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/2 - size/2), (int)(sheet.TileWidth/2 - size/2 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 2 - size / 2, sheet.TileWidth / 2 - size / 2 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			// Progress is read in thousandths here. The quotient is 0 for 1..999 in this branch,
 			// which gives a one-decimal label.
@@ -3357,7 +3357,7 @@ public class FrameSprite
 				
 			}
 			// The label is placed at the centre of the box, raised 5 pixels.
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/2)) , (int)(PositionY + (size/2) - 5), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 2), PositionY + (size / 2) - 5, 2);
 		}
 		else if (Progress > -150)
 		{ 
@@ -3490,7 +3490,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/divisor - size/4), (int)(sheet.TileWidth/1 - size/7 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / divisor - size / 4, sheet.TileWidth / 1 - size / 7 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/112;
 			string text = "Xin vào Băng";
@@ -3511,7 +3511,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/7) - 2), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 1), PositionY + (size / 7) - 2, 0);
 		}
 		else if (Progress > 181)
 		{ 
@@ -3584,7 +3584,7 @@ public class FrameSprite
 			
 			if (row >= 1 && row <= 2)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/2 - size/divisor), (int)(sheet.TileWidth/8 - size/4 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 2 - size / divisor, sheet.TileWidth / 8 - size / 4 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 0);
 			}
 			int whole = Progress/92;
 			string text = "Admin Test";
@@ -3605,7 +3605,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/3)) , (int)(PositionY + (size/4) - 7), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 3), PositionY + (size / 4) - 7, 4);
 		}
 		else if (Progress > 186)
 		{ 
@@ -3683,7 +3683,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 5)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/5 - size/6), (int)(sheet.TileWidth/5 - size/2 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 5 - size / 6, sheet.TileWidth / 5 - size / 2 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 1);
 			}
 			int whole = Progress/73;
 			string text = "/interface/icontop.png";
@@ -3704,7 +3704,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/1)) , (int)(PositionY + (size/2) - 0), 2);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 1), PositionY + (size / 2) - 0, 2);
 		}
 		else if (Progress > -76)
 		{ 
@@ -3937,7 +3937,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 8)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/4 - size/3), (int)(sheet.TileWidth/divisor - size/4 + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 4 - size / 3, sheet.TileWidth / divisor - size / 4 + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/-122;
 			string text = "/interface/pvpvs.png";
@@ -3959,7 +3959,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/7)) , (int)(PositionY + (size/7) - 2), 4);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 7), PositionY + (size / 7) - 2, 4);
 		}
 		else if (Progress > -171)
 		{ 
@@ -3995,7 +3995,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/7 - size/2), (int)(sheet.TileWidth/7 - size/3 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 7 - size / 2, sheet.TileWidth / 7 - size / 3 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/146;
 			string text = "Next loop quest";
@@ -4017,7 +4017,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/8)) , (int)(PositionY + (size/5) - 6), 8);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 8), PositionY + (size / 5) - 6, 8);
 		}
 		else if (Progress > -22)
 		{ 
@@ -4051,7 +4051,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 6)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/3 - size/3), (int)(sheet.TileWidth/8 - size/divisor + row*sheet.TileHeight), size, size, 0, (float)PositionX, (float)PositionY, 0);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 3 - size / 3, sheet.TileWidth / 8 - size / divisor + row * sheet.TileHeight, size, size, 0, PositionX, PositionY, 0);
 			}
 			int whole = Progress/154;
 			string text = "this tab";
@@ -4072,7 +4072,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/6)) , (int)(PositionY + (size/8) - 8), 8);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / 6), PositionY + (size / 8) - 8, 8);
 		}
 		else if (Progress > 175)
 		{ 
@@ -4124,7 +4124,7 @@ public class FrameSprite
 			
 			if (row >= 0 && row <= 1)
 			{ 
-				canvas.DrawHolderScaled(sheet.Image, (int)(sheet.TileWidth/6 - size/4), (int)(sheet.TileWidth/6 - size/1 + row*sheet.TileHeight), size, size, 1, (float)PositionX, (float)PositionY, 1);
+				canvas.DrawHolderScaled(sheet.Image, sheet.TileWidth / 6 - size / 4, sheet.TileWidth / 6 - size / 1 + row * sheet.TileHeight, size, size, 1, PositionX, PositionY, 1);
 			}
 			int whole = Progress/-35;
 			string text = "s";
@@ -4145,7 +4145,7 @@ public class FrameSprite
 				}
 				
 			}
-			TextTheme.Preset15.DrawTextBlock (canvas,text, (int)(PositionX + (size/divisor)) , (int)(PositionY + (size/6) - 0), 0);
+			TextTheme.Preset15.DrawTextBlock (canvas,text, PositionX + (size / divisor), PositionY + (size / 6) - 0, 0);
 		}
 		else if (Progress > 80)
 		{ 

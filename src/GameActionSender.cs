@@ -618,7 +618,7 @@ public class GameActionSender : ProxyGateway
 		{
 			if (GameClient.IsSpecialMode())
 			{
-				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
+				connection.GetBuffer().WriteByteFromInt(GameLauncher.FallbackChannel);
 			}
 			else
 			{
@@ -749,7 +749,7 @@ public class GameActionSender : ProxyGateway
 			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
-				GameItem item = (GameItem)items.LookupAt((int)index);
+				GameItem item = (GameItem)items.LookupAt(index);
 				connection.GetBuffer().WriteInt16(item.ItemId2);
 				connection.GetBuffer().WriteByteFromInt(item.Kind);
 			}
@@ -923,14 +923,14 @@ public class GameActionSender : ProxyGateway
 			}
 			else if (GameClient.IsSpecialMode())
 			{
-				connection.GetBuffer().WriteByteFromInt((int)GameLauncher.FallbackChannel);
+				connection.GetBuffer().WriteByteFromInt(GameLauncher.FallbackChannel);
 			}
 			else
 			{
 				connection.GetBuffer().WriteByteFromInt(CustomGuiRenderer.Scale);
 			}
 			connection.GetBuffer().WriteUtf8String("1.2.9");
-			connection.GetBuffer().WriteByteFromInt((int)GameLauncher.DefaultChannel);
+			connection.GetBuffer().WriteByteFromInt(GameLauncher.DefaultChannel);
 			connection.GetBuffer().WriteByteFromInt(CharacterSelectScreen.SelectedSlot);
 			connection.GetBuffer().WriteUtf8String(GameLauncher.GetDefaultTitle());
 			connection.GetBuffer().WriteUtf8String("checkmodhaitac:android:isolatedSplits=true");
@@ -1069,7 +1069,7 @@ public class GameActionSender : ProxyGateway
 			connection.GetBuffer().WriteByteFromInt(items.CountOrDefault());
 			for (sbyte index = 0; index < items.SizeOrOne(); index += 1)
 			{
-				GameItem item = (GameItem)items.ReadItemAt((int)index);
+				GameItem item = (GameItem)items.ReadItemAt(index);
 				connection.GetBuffer().WriteInt16(item.ItemId2);
 			}
 		}
@@ -1302,29 +1302,29 @@ public class GameActionSender : ProxyGateway
 	public void ShowModMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.ModMenuEntry1 = new Unit("\nMod Skill: ", 5, 8, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry1 = new Unit("\nMod Skill: ", 5, 8, GameClient.PacketHandler);
 		menuItems.AddItemTail(GamePacketHandler.ModMenuEntry1);
-		GamePacketHandler.ModMenuEntry2 = new Unit("FPS: 60", 2, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry2 = new Unit("FPS: 60", 2, 0, GameClient.PacketHandler);
 		menuItems.QueueItem(GamePacketHandler.ModMenuEntry2);
-		GamePacketHandler.ModMenuEntry3 = new Unit("\n", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry3 = new Unit("\n", 5, 0, GameClient.PacketHandler);
 		menuItems.AddLast(GamePacketHandler.ModMenuEntry3);
-		GamePacketHandler.ModMenuEntry4 = new Unit("", 2, 2, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry4 = new Unit("", 2, 2, GameClient.PacketHandler);
 		menuItems.AppendNode(GamePacketHandler.ModMenuEntry4);
-		GamePacketHandler.ModMenuEntry5 = new Unit("Vào đâyyyy 11111", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry5 = new Unit("Vào đâyyyy 11111", 5, 3, GameClient.PacketHandler);
 		menuItems.AddEndNode(GamePacketHandler.ModMenuEntry5);
-		GamePacketHandler.ModMenuEntry6 = new Unit(" ", 2, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry6 = new Unit(" ", 2, 1, GameClient.PacketHandler);
 		menuItems.AppendItem(GamePacketHandler.ModMenuEntry6);
-		GamePacketHandler.ModMenuEntry7 = new Unit("", 1, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry7 = new Unit("", 1, 1, GameClient.PacketHandler);
 		menuItems.PushItem(GamePacketHandler.ModMenuEntry7);
-		GamePacketHandler.ModMenuEntry8 = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry8 = new Unit("TOO LONG FOR CREATE IMAGE(FromSrcPart)", 1, 0, GameClient.PacketHandler);
 		menuItems.AddLast(GamePacketHandler.ModMenuEntry8);
-		Unit entry = new Unit("Perfect Shop", -66, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry = new Unit("Perfect Shop", -66, GameClient.PacketHandler);
 		menuItems.AttachItem(entry);
-		Unit entry2 = new Unit("VerdataUpgradeSave", 122, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry2 = new Unit("VerdataUpgradeSave", 122, GameClient.PacketHandler);
 		menuItems.AppendItem(entry2);
-		GamePacketHandler.ModMenuEntry9 = new Unit("Super Upgrade", 5, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry9 = new Unit("Super Upgrade", 5, GameClient.PacketHandler);
 		menuItems.IncludeItem(GamePacketHandler.ModMenuEntry9);
-		GamePacketHandler.ModMenuEntry10 = new Unit("Ver: 1.2.9", 94, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry10 = new Unit("Ver: 1.2.9", 94, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry10);
 		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 7, "");
 	}
@@ -1476,7 +1476,7 @@ public class GameActionSender : ProxyGateway
 			{
 				return;
 			}
-			for (int i = 0; i < (int)count; i++)
+			for (int i = 0; i < count; i++)
 			{
 				Point3D point = (Point3D)entries.ObtainAt(i);
 				connection.GetBuffer().WriteInt16(point.Identifier);
@@ -1933,7 +1933,7 @@ public class GameActionSender : ProxyGateway
 			connection.GetBuffer().WriteByteFromInt(items.CountNullSafe());
 			for (sbyte index = 0; index < items.CountNullSafe(); index += 1)
 			{
-				GameItem item = (GameItem)items.LookupAt((int)index);
+				GameItem item = (GameItem)items.LookupAt(index);
 				connection.GetBuffer().WriteInt16(item.ItemId2);
 			}
 		}
@@ -2694,29 +2694,29 @@ public class GameActionSender : ProxyGateway
 	public void ShowAdminMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		GamePacketHandler.ModMenuEntry1 = new Unit("Off All", 5, 3, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry1 = new Unit("Off All", 5, 3, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry1);
-		GamePacketHandler.ModMenuEntry2 = new Unit("Off Interface", 5, 0, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry2 = new Unit("Off Interface", 5, 0, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry2);
-		GamePacketHandler.ModMenuEntry3 = new Unit("Off Chat", 5, 1, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry3 = new Unit("Off Chat", 5, 1, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry3);
-		GamePacketHandler.ModMenuEntry4 = new Unit("Off Name", 5, 2, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry4 = new Unit("Off Name", 5, 2, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry4);
-		GamePacketHandler.ModMenuEntry5 = new Unit("Show Pos", 5, 4, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry5 = new Unit("Show Pos", 5, 4, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry5);
-		GamePacketHandler.ModMenuEntry6 = new Unit("Show Ip Local", 5, 6, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry6 = new Unit("Show Ip Local", 5, 6, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry6);
-		GamePacketHandler.ModMenuEntry7 = new Unit("Show System Out", 5, 5, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry7 = new Unit("Show System Out", 5, 5, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry7);
-		GamePacketHandler.ModMenuEntry8 = new Unit("Show Info Tab Admin", 5, 7, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry8 = new Unit("Show Info Tab Admin", 5, 7, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry8);
-		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry = new Unit("Xét hiệu ứng Skill 5", 14, GameClient.PacketHandler);
 		menuItems.PushBack(entry);
-		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, (FrameRenderer)GameClient.PacketHandler);
+		Unit entry2 = new Unit("Xét hiệu ứng Skill 10", 15, GameClient.PacketHandler);
 		menuItems.PushBack(entry2);
-		GamePacketHandler.ModMenuEntry9 = new Unit("Xét hiệu ứng Skill 15", 7, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry9 = new Unit("Xét hiệu ứng Skill 15", 7, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry9);
-		GamePacketHandler.ModMenuEntry10 = new Unit("Xét hiệu ứng Skill 20", 9, (FrameRenderer)GameClient.PacketHandler);
+		GamePacketHandler.ModMenuEntry10 = new Unit("Xét hiệu ứng Skill 20", 9, GameClient.PacketHandler);
 		menuItems.PushBack(GamePacketHandler.ModMenuEntry10);
 		GameClient.DefaultMessageBox.OpenStandardMenu(menuItems, 2, "Chest Admin");
 	}
@@ -2871,7 +2871,7 @@ public class GameActionSender : ProxyGateway
 			{
 				return;
 			}
-			for (int i = 0; i < (int)count; i++)
+			for (int i = 0; i < count; i++)
 			{
 				Point3D point = (Point3D)entries.LookupAt(i);
 				connection.GetBuffer().WriteInt16(point.Identifier);
@@ -3480,7 +3480,7 @@ public class GameActionSender : ProxyGateway
 			connection.GetBuffer().WriteByteFromInt(items.CountOrOne());
 			for (sbyte index = 0; index < items.CountFallback(); index += 1)
 			{
-				GameItem item = (GameItem)items.GetEntryAt((int)index);
+				GameItem item = (GameItem)items.GetEntryAt(index);
 				connection.GetBuffer().WriteInt16(item.ItemId2);
 				connection.GetBuffer().WriteByteFromInt(item.Kind);
 			}

@@ -553,7 +553,7 @@ public class GameClient : InputRouter, IGameCallbacks
             AssetReader reader4 = new AssetReader(new BytePayload(array4));
             try
             {
-                TextInputField.AcceptCharacters = (int)reader4.ReadRawSByte() == 1;
+                TextInputField.AcceptCharacters = reader4.ReadRawSByte() == 1;
                 reader4.RewindNext();
             }
             catch (Exception ex4)
@@ -574,7 +574,7 @@ public class GameClient : InputRouter, IGameCallbacks
             AssetReader reader5 = new AssetReader(new BytePayload(array6));
             try
             {
-                GameClient.ClearScreenEachFrame = (int)reader5.ReadRawSByte() == 1;
+                GameClient.ClearScreenEachFrame = reader5.ReadRawSByte() == 1;
                 reader5.RewindNext();
             }
             catch (Exception ex5)

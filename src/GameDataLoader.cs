@@ -32,22 +32,22 @@ public class GameDataLoader
 			sbyte a = reader.ReadRawSByte();
 			int i = 0;
 			// The entry count is a signed byte, so there are at most 127 entries.
-			while (i < (int)a)
+			while (i < a)
 			{
 				SbyteQuintet record = new SbyteQuintet(reader.ReadRawSByte(), reader.ReadRawSByte(), reader.ReadRawSByte(), reader.ReadRawSByte(), reader.ReadRawSByte());
 				Records.SetValue((record.Primary.ToString() ?? ""), record);
 				int j = i;
 				i = j + 1;
 			}
-			short num = (short)reader.ReadInt16Value();
-			this.Sections = new ItemList[(int)num];
-			for (int k = 0; k < (int)num; k++)
+			short num = reader.ReadInt16Value();
+			this.Sections = new ItemList[num];
+			for (int k = 0; k < num; k++)
 			{
-				sbyte b = (sbyte)reader.ReadRawSByte();
+				sbyte b = reader.ReadRawSByte();
 				this.Sections[k] = new ItemList();
 				// Each part is read as two shorts and then a signed byte.
-				this.Sections[k].Items = new SampleRecord[(int)b];
-				for (int l = 0; l < (int)b; l++)
+				this.Sections[k].Items = new SampleRecord[b];
+				for (int l = 0; l < b; l++)
 				{
 					this.Sections[k].Items[l] = new SampleRecord();
 					this.Sections[k].Items[l].FirstShortValue = reader.ReadInt16Value();
@@ -55,13 +55,13 @@ public class GameDataLoader
 					this.Sections[k].Items[l].SignedByteValue = reader.ReadRawSByte();
 				}
 			}
-			short num2 = (short)reader.ReadInt16Value();
-			this.Values = new short[(int)num2];
-			for (int l = 0; l < (int)num2; l++)
+			short num2 = reader.ReadInt16Value();
+			this.Values = new short[num2];
+			for (int l = 0; l < num2; l++)
 			{
 				this.Values[l] = reader.ReadInt16Value();
 			}
-			int num3 = (int)reader.ReadRawSByte();
+			int num3 = reader.ReadRawSByte();
 			long num4 = (long)((ulong)reader.ReadRawSByte());
 		}
 		catch (Exception)

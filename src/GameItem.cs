@@ -180,7 +180,7 @@ public class GameItem
         // would run past the sheet height.
         if (this.Level * 32 + size <= LoadedImage.MeasureHeightInCells2(GameItem.ItemSheet.Picture))
         {
-            canvas.DrawHolderScaled(GameItem.ItemSheet, 0, this.Level * 32, size, size, 0, (float)x, (float)y, 3);
+            canvas.DrawHolderScaled(GameItem.ItemSheet, 0, this.Level * 32, size, size, 0, x, y, 3);
         }
     }
 
@@ -233,14 +233,14 @@ public class GameItem
     /// </summary>
     public void AddItemLine(short index, int value)
     {
-        string text = GameItem.ItemTable[(int)index].Label + " ";
-        text = text + GameItem.FormatValue(value, GameItem.ItemTable[(int)index].Tier) + " + ?";
+        string text = GameItem.ItemTable[index].Label + " ";
+        text = text + GameItem.FormatValue(value, GameItem.ItemTable[index].Tier) + " + ?";
         int num = TextTheme.Preset16.MeasureTextWidthWrap(text) + 10;
         if (num > this.MaxWidth)
         {
             this.MaxWidth = num;
         }
-        this.Lines.PushBack(new ItemDescriptor((int)index, value, GameItem.ItemTable[(int)index].Level, -1));
+        this.Lines.PushBack(new ItemDescriptor(index, value, GameItem.ItemTable[index].Level, -1));
         this.RecalcHeight();
     }
 
@@ -270,8 +270,8 @@ public class GameItem
         try
         {
             short num = reader.ReadInt16Value();
-            GameItem.ItemTable = new ConfigEntry[(int)num];
-            for (int i = 0; i < (int)num; i++)
+            GameItem.ItemTable = new ConfigEntry[num];
+            for (int i = 0; i < num; i++)
             {
                 string name = reader.ReadString();
                 GameItem.ItemTable[i] = new ConfigEntry(name, reader.ReadRawSByte(), reader.ReadRawSByte());
@@ -298,7 +298,7 @@ public class GameItem
         // Slot badges exist only for slots 0..2. The default of -1 draws none.
         if (this.Slot > -1 && this.Slot <= 2)
         {
-            FrameRenderer.TextureFrame46.DrawTop((int)this.Slot, x - size / 2 + 2, y + size / 2 - 9, 0, 0, canvas);
+            FrameRenderer.TextureFrame46.DrawTop(Slot, x - size / 2 + 2, y + size / 2 - 9, 0, 0, canvas);
         }
         if (this.Equipped == 1)
         {
@@ -325,14 +325,14 @@ public class GameItem
             // override it: ids 324..326 cycle through columns 0..5 every 5 frames, ids 241..270
             // map five ids per column (241..245 give 0, 266..270 give 5), and the other listed
             // ranges all use column 6.
-            int num = ((int)this.SocketIds[i] - 44) / 6;
+            int num = (this.SocketIds[i] - 44) / 6;
             if (this.SocketIds[i] >= 324 && this.SocketIds[i] <= 326)
             {
                 num = GameClient.FrameCounter / 5 % 6;
             }
             else if (this.SocketIds[i] >= 241 && this.SocketIds[i] <= 270)
             {
-                num = ((int)this.SocketIds[i] - 241) / 5;
+                num = (this.SocketIds[i] - 241) / 5;
             }
             else if ((this.SocketIds[i] >= 368 && this.SocketIds[i] <= 373) || (this.SocketIds[i] >= 362 && this.SocketIds[i] <= 367) || (this.SocketIds[i] >= 647 && this.SocketIds[i] <= 682))
             {
@@ -402,7 +402,7 @@ public class GameItem
         {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
             TextTheme theme = TextTheme.Preset11;
-            if ((int)this.Count > this.Stars)
+            if (Count > this.Stars)
             {
                 theme = TextTheme.Preset12;
             }
@@ -498,9 +498,9 @@ public class GameItem
     /// </summary>
     public static string FormatDefinitionStatAlt(short index, int value, int toLevel, int fromLevel)
     {
-        string text = GameItem.ItemTable[(int)index].Label + " ";
+        string text = GameItem.ItemTable[index].Label + " ";
         int num = GameItem.ScaleStat(value, fromLevel, toLevel);
-        return text + GameItem.FormatValue(num, GameItem.ItemTable[(int)index].Tier);
+        return text + GameItem.FormatValue(num, GameItem.ItemTable[index].Tier);
     }
 
     /// <summary>
@@ -509,11 +509,11 @@ public class GameItem
     /// </summary>
     public static string DescribeDefinition(ConfigEntry entry)
     {
-        if (entry == null || (int)entry.Category >= GameItem.ItemTable.Length)
+        if (entry == null || entry.Category >= GameItem.ItemTable.Length)
         {
             return "null";
         }
-        return GameItem.ItemTable[(int)entry.Category].Label + " " + GameItem.FormatValue(entry.Id, GameItem.ItemTable[(int)entry.Category].Tier);
+        return GameItem.ItemTable[entry.Category].Label + " " + GameItem.FormatValue(entry.Id, GameItem.ItemTable[entry.Category].Tier);
     }
 
     /// <summary>
@@ -534,14 +534,14 @@ public class GameItem
         {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
             TextTheme theme = TextTheme.Preset11;
-            if ((int)this.Count > this.Stars)
+            if (Count > this.Stars)
             {
                 theme = TextTheme.Preset12;
             }
             theme.DrawTextBlock(canvas, this.Stars.ToString() + "/" + this.Count.ToString(), x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
             return;
         }
-        if ((int)value > 1)
+        if (value > 1)
         {
             canvas.DrawSpriteScaled(FrameRenderer.FillSprite19, x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 6, 3);
             TextTheme.Preset11.DrawTextBlock(canvas, value.ToString() ?? "", x + TextStyle.ScreenHeight / 2 - 11, y + TextStyle.ScreenHeight / 2 - 9 - 2, 2);
@@ -806,8 +806,8 @@ public class GameItem
     /// </summary>
     public void EnqueueRequest(short index, int value, sbyte colorOverride)
     {
-        string text = GameItem.ItemTable[(int)index].Label + " ";
-        text += GameItem.FormatValue(value, GameItem.ItemTable[(int)index].Tier);
+        string text = GameItem.ItemTable[index].Label + " ";
+        text += GameItem.FormatValue(value, GameItem.ItemTable[index].Tier);
         int num = TextTheme.Preset06.MeasureTextWidthWrap(text) + 4;
         if (this.Equipped == 1)
         {
@@ -825,12 +825,12 @@ public class GameItem
         {
             this.MaxWidth = num;
         }
-        sbyte color = GameItem.ItemTable[(int)index].Level;
+        sbyte color = GameItem.ItemTable[index].Level;
         if (colorOverride >= 0 && colorOverride <= 8)
         {
             color = colorOverride;
         }
-        this.Lines.PushBack(new ItemDescriptor((int)index, value, color, colorOverride));
+        this.Lines.PushBack(new ItemDescriptor(index, value, color, colorOverride));
         this.RecalcHeight();
     }
 
@@ -876,8 +876,8 @@ public class GameItem
     /// </summary>
     public void EnqueueRequest(short index, int value, sbyte colorOverride, sbyte format)
     {
-        string text = GameItem.ItemTable[(int)index].Label + " ";
-        text = ((format == -1) ? (text + GameItem.FormatValue(value, GameItem.ItemTable[(int)index].Tier)) : (text + GameItem.FormatValue(value, format)));
+        string text = GameItem.ItemTable[index].Label + " ";
+        text = ((format == -1) ? (text + GameItem.FormatValue(value, GameItem.ItemTable[index].Tier)) : (text + GameItem.FormatValue(value, format)));
         int num = TextTheme.Preset06.MeasureTextWidthWrap(text) + 4;
         if (this.Equipped == 1)
         {
@@ -895,12 +895,12 @@ public class GameItem
         {
             this.MaxWidth = num;
         }
-        sbyte color = GameItem.ItemTable[(int)index].Level;
+        sbyte color = GameItem.ItemTable[index].Level;
         if (colorOverride >= 0 && colorOverride <= 8)
         {
             color = colorOverride;
         }
-        this.Lines.PushBack(new ItemDescriptor((int)index, value, color, colorOverride));
+        this.Lines.PushBack(new ItemDescriptor(index, value, color, colorOverride));
         this.RecalcHeight();
     }
 
@@ -1318,8 +1318,8 @@ public class GameItem
         {
             return value;
         }
-        int num = value * 100 / ((int)GameItem.UpgradeCosts[fromLevel] + 100);
-        return num + num * (int)GameItem.UpgradeCosts[toLevel] / 100;
+        int num = value * 100 / (GameItem.UpgradeCosts[fromLevel] + 100);
+        return num + num * GameItem.UpgradeCosts[toLevel] / 100;
     }
 
     public static NamedTable ItemCache = new NamedTable();

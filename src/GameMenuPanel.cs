@@ -103,10 +103,10 @@ public class GameMenuPanel : MessageWindow {
         if (GameClient.CanUseFullFeatures()) {
             DrawBackground(canvas, x, y - RowHeight / 4 - 1, 100 + RowHeight);
         }
-        canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 0, 10, 10, 0, (float)(x + 4), (float)(y + 6), 3);
+        canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 0, 10, 10, 0, x + 4, y + 6, 3);
         GameScreen3.DrawItemSlot(canvas, 1, ZeroPageValue * 10, 100, x + 10, y, 0, 12, 90, 1, false, 0, false, 0, 1L);
         y += RowHeight;
-        canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 10, 10, 10, 0, (float)(x + 4), (float)(y + 6), 3);
+        canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 10, 10, 10, 0, x + 4, y + 6, 3);
         GameScreen3.DrawItemSlot(canvas, 2, OnePageValue * 10, 100, x + 10, y, 0, 12, 90, 1, false, 0, false, 0, 1L);
         y += RowHeight;
         TextTheme.Preset06.DrawTextBlock(canvas, Strings.AutoPotionModeLabel, x, y, 0);

@@ -68,7 +68,7 @@ public class GameOptionsPage : FlowLayout {
         } else {
             // Action -1 is the id given to the close button, which returns the board to idle. Only
             // action 0 sends a message, and any other action is ignored.
-            BoardScreen.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+            BoardScreen.Instance.EnterIdleFromState(GameClient.CurrentScreen);
             return;
         }
         GameActionSender.GetInstance().SendTwoSbyteG(1, (sbyte)Slot.MessageId);
@@ -100,7 +100,7 @@ public class GameOptionsPage : FlowLayout {
         Spacing = 5;
         // The list height leaves 80 pixels plus the button height for the header and footer.
         ContentHeight = AreaHeight - 80 - Unit.DefaultHeight;
-        BackButton = new Unit(Strings.Close, -1, (FrameRenderer)this);
+        BackButton = new Unit(Strings.Close, -1, this);
         Children.DropAll();
         Children.PushBack(BackButton);
         ArrangeItemsMirrored(0, Children);

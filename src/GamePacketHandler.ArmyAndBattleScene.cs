@@ -107,7 +107,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 0:
 				{
 					BattleScene2.Instance = new BattleScene2(7, -1);
-					BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					BattleScene2.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 					break;
 				}
 				case 1:
@@ -126,7 +126,7 @@ public partial class GamePacketHandler : FrameRenderer
 							CursorY = itemId;
 						}
 						GameItem copy = new GameItem(3, found.ItemId2, found.ImageId, 1, found.Level, found.Enhancement);
-						AutoUpgradePanel.ItemSlots[(int)slot] = copy;
+						AutoUpgradePanel.ItemSlots[slot] = copy;
 						break;
 					}
 					break;
@@ -254,7 +254,7 @@ public partial class GamePacketHandler : FrameRenderer
 					BattleScene2.Instance.StepBack();
 					BattleScene2.Instance.TargetId = targetId;
 					BattleScene2.Instance.Label = label;
-					BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					BattleScene2.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 					break;
 				}
 				case 1:
@@ -319,7 +319,7 @@ public partial class GamePacketHandler : FrameRenderer
 						RouteMap.Instance.Labels[i] = context.GetScheduleAlt().ReadString();
 						RouteMap.Instance.IconIds[i] = context.GetScheduleAlt().ReadInt16Value();
 					}
-					RouteMap.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					RouteMap.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 					break;
 				}
 			}

@@ -119,9 +119,9 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte index = packet.GetScheduleAlt().ReadSByte();
 				// An out-of-range index, or no open menu, leaves the Kind byte unread. Nothing is
 				// read after it.
-				if (ListPanel.MenuData != null && (int)index >= 0 && (int)index < ListPanel.MenuData.CountNullSafe())
+				if (ListPanel.MenuData != null && index >= 0 && index < ListPanel.MenuData.CountNullSafe())
 				{
-					((LabelEntry)ListPanel.MenuData.LookupAt((int)index)).Kind = packet.GetScheduleAlt().ReadSByte();
+					((LabelEntry)ListPanel.MenuData.LookupAt(index)).Kind = packet.GetScheduleAlt().ReadSByte();
 				}
 				break;
 			}
@@ -221,7 +221,7 @@ public partial class GamePacketHandler : FrameRenderer
 			effect.BeginLifeSpan(lifeSpan);
 			effect.SetGradeLevel(grade);
 			ObjectList targets = new ObjectList();
-			for (int i = 0; i < (int)targetCount; i++)
+			for (int i = 0; i < targetCount; i++)
 			{
 				// A target that cannot be found is skipped, and none of its trailing data is read.
 				Actor3 target = Actor3.Find(packet.GetScheduleSpare().ReadInt16BigEndian(), targetKind);
@@ -233,9 +233,9 @@ public partial class GamePacketHandler : FrameRenderer
 						// A buff list follows only the target that resolves to the local player.
 						// The reads depend on that client-side match.
 						sbyte buffCount = packet.GetScheduleView().ReadSByte();
-						for (int j = 0; j < (int)buffCount; j++)
+						for (int j = 0; j < buffCount; j++)
 						{
-							ConfigEntry buff = new ConfigEntry(packet.GetActiveSchedule().ReadSByte(), (int)packet.GetScheduleReserve().ReadInt16BigEndian());
+							ConfigEntry buff = new ConfigEntry(packet.GetActiveSchedule().ReadSByte(), packet.GetScheduleReserve().ReadInt16BigEndian());
 							effect.AttributeBuffs.QueueItem(buff);
 						}
 					}
@@ -326,7 +326,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 				BattleScene2.Instance = new BattleScene2(packet.GetScheduleAlt().ReadSByte(), -1);
-				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				BattleScene2.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 1:
 			{
@@ -354,7 +354,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					GameItem slotItem = new GameItem(kind, found.ItemId2, found.ImageId, itemCount, b2, found.Enhancement);
 					slotItem.Grade = found.Grade;
-					AutoUpgradePanel.ItemSlots[(int)b] = slotItem;
+					AutoUpgradePanel.ItemSlots[b] = slotItem;
 				}
 				BattleScene2.Instance.RefreshTargetInRange();
 				break;
@@ -470,7 +470,7 @@ public partial class GamePacketHandler : FrameRenderer
 						level = 5;
 					}
 					GameItem slotItem2 = new GameItem(kind5, found5.ItemId2, found5.ImageId, num6, level, found5.Enhancement);
-					AutoUpgradePanel.ItemSlots[(int)b2] = slotItem2;
+					AutoUpgradePanel.ItemSlots[b2] = slotItem2;
 				}
 				BattleScene2.Instance.Percent = percent;
 				break;
@@ -563,8 +563,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// There is one more entry than the count, and the last entry holds the item read after
 			// the loop. Example: a count of 3 gives indices 0–2 from the loop and index 3 for that
 			// item.
-			GameItem[] array = new GameItem[(int)(b + 1)];
-			for (int i = 0; i < (int)b; i++)
+			GameItem[] array = new GameItem[(b + 1)];
+			for (int i = 0; i < b; i++)
 			{
 				short buffId = packet.GetScheduleAlt().ReadInt16BigEndian();
 				short iconId = packet.GetScheduleAlt().ReadInt16BigEndian();
@@ -595,11 +595,11 @@ public partial class GamePacketHandler : FrameRenderer
 			lastItem.Stars = bossIconNo;
 			array[array.Length - 1] = lastItem;
 			// The panel gets the loop count, not the array length, which includes the extra item.
-			AutoUpgradePanel.Instance = new AutoUpgradePanel((sbyte)20, (int)b);
+			AutoUpgradePanel.Instance = new AutoUpgradePanel(20, b);
 			AutoUpgradePanel.Instance.ApplyLayout(b2, groupSize, colSize, layoutValue);
 			AutoUpgradePanel.Instance.SetSlotItems(array);
 			AutoUpgradePanel.Instance.TitleText = title;
-			AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+			AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 		}
 		catch (System.Exception)
 		{
@@ -615,9 +615,9 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte b2 = packet.GetScheduleAlt().ReadSByte();
 			Actor3 speaker = Actor3.Find(num, b);
 			// Both the speaker and the string index are checked before use.
-			if (speaker != null && (int)b2 >= 0 && (int)b2 < Strings.ChatPhrases.Length)
+			if (speaker != null && b2 >= 0 && b2 < Strings.ChatPhrases.Length)
 			{
-				string text = Strings.ChatPhrases[(int)b2];
+				string text = Strings.ChatPhrases[b2];
 				// The text always becomes the speaker's bubble. It goes to the chat log with the
 				// speaker's name only when Kind is 0.
 				text = (speaker.PendingChatText = GameLauncher.PassThrough(text));

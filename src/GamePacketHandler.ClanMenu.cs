@@ -84,9 +84,9 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte slotCount = msg.GetKeySchedule().ReadByte();
 				// A negative slot count makes the array allocation throw. The catch then ends the
 				// handler with the dialog left as it was.
-				short[] values = new short[(int)slotCount];
-				sbyte[] columns = new sbyte[(int)slotCount];
-				for (int i = 0; i < (int)slotCount; i++)
+				short[] values = new short[slotCount];
+				sbyte[] columns = new sbyte[slotCount];
+				for (int i = 0; i < slotCount; i++)
 				{
 					values[i] = msg.GetKeySchedule().ReadInt16();
 					columns[i] = msg.GetScheduleHandle().ReadSByte();
@@ -102,12 +102,12 @@ public partial class GamePacketHandler : FrameRenderer
 				short rowCount = msg.GetScheduleReserve().ReadInt16BigEndian();
 				// Jagged table: each row carries its own column count, so rows may differ in
 				// length.
-				short[][] table = new short[(int)rowCount][];
-				for (int j = 0; j < (int)rowCount; j++)
+				short[][] table = new short[rowCount][];
+				for (int j = 0; j < rowCount; j++)
 				{
 					short columnCount = msg.GetSchedulePrimary().ReadInt16BigEndian();
-					table[j] = new short[(int)columnCount];
-					for (int k = 0; k < (int)columnCount; k++)
+					table[j] = new short[columnCount];
+					for (int k = 0; k < columnCount; k++)
 					{
 						table[j][k] = msg.GetKeySchedule().ReadInt16BigEndian();
 					}
@@ -136,9 +136,9 @@ public partial class GamePacketHandler : FrameRenderer
 			// The list is cleared first so it holds exactly the attributes sent in this message.
 			result.Attributes.DropAll();
 			sbyte attributeCount = msg.GetScheduleBase().ReadByte();
-			for (int i = 0; i < (int)attributeCount; i++)
+			for (int i = 0; i < attributeCount; i++)
 			{
-				ConfigEntry element = new ConfigEntry(msg.GetScheduleHandle().ReadSByte(), (int)msg.GetScheduleStaged().ReadInt16BigEndian());
+				ConfigEntry element = new ConfigEntry(msg.GetScheduleHandle().ReadSByte(), msg.GetScheduleStaged().ReadInt16BigEndian());
 				result.Attributes.IncludeItem(element);
 			}
 			result.SlotIndex = msg.GetScheduleReserve().ReadByte();
@@ -245,14 +245,14 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					entries.PushBack(new ConfigEntry(title, 0));
 					sbyte level = msg.GetScheduleAlt().ReadByte();
-					entries.PushBack(new ConfigEntry(Strings.LevelLabel, (int)level));
+					entries.PushBack(new ConfigEntry(Strings.LevelLabel, level));
 					short points = msg.GetScheduleAlt().ReadInt16BigEndian();
 					short spriteId = msg.GetScheduleAlt().ReadInt16BigEndian();
 					entries.PushBack(new ConfigEntry(Strings.InfoHeader, 0));
 					entries.PushBack(new ConfigEntry(Strings.PointsLabel + ": " + points.ToString(), 0));
 					MenuTab.Instance.SpriteId = spriteId;
 					sbyte lineCount = msg.GetScheduleAlt().ReadByte();
-					for (int i = 0; i < (int)lineCount; i++)
+					for (int i = 0; i < lineCount; i++)
 					{
 						string value = msg.GetScheduleAlt().ReadString();
 						entries.PushBack(new ConfigEntry(value, 0));
@@ -267,7 +267,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				ObjectList slots = new ObjectList();
 				sbyte slotCount = msg.GetScheduleAlt().ReadByte();
-				for (int l = 0; l < (int)slotCount; l++)
+				for (int l = 0; l < slotCount; l++)
 				{
 					ItemSlot slot = new ItemSlot(-1);
 					string label = msg.GetScheduleAlt().ReadString();
@@ -398,7 +398,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					GameScreen.Player.Clan.ChatMembers.DropAll();
 					short memberCount = msg.GetScheduleAlt().ReadInt16BigEndian();
-					for (int n = 0; n < (int)memberCount; n++)
+					for (int n = 0; n < memberCount; n++)
 					{
 						HandleEffectEvent(msg, 0);
 					}

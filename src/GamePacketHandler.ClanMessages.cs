@@ -64,7 +64,7 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						GameClient.ListMenuScreen = new ListMenu(GameScreen.Player.Clan);
 					}
-					GameClient.ListMenuScreen.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+					GameClient.ListMenuScreen.EnterIdleFromState(GameClient.MainGameScreen);
 					Actor.NoneState = 1;
 				}
 				// These two reads must stay after the FillEntry reads to match the stream order.
@@ -574,7 +574,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 3:
 				// Step 3 always replaces the scene, dropping any state from earlier steps.
 				BattleScene2.Instance = new BattleScene2(0, -1);
-				BattleScene2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				BattleScene2.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 2:
 				GameClient.ShowMessage(message.GetScheduleAlt().ReadString());

@@ -45,7 +45,7 @@ public partial class GamePacketHandler : FrameRenderer
             GameScreen.RegisterActor(monster);
             if (monster.AuraLevel > 0)
             {
-                GameScreen.FireSkillShot(-113, 1, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, (sbyte)monster.Direction, null);
+                GameScreen.FireSkillShot(-113, 1, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, monster.Direction, null);
             }
             if (monster.IsBoss() && monster.HitPoints <= 1)
             {

@@ -292,7 +292,7 @@ public partial class GamePacketHandler : FrameRenderer
 					actor.SetShipType(shipType);
 					if (TileMap.MapType == 4)
 					{
-						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
+						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, actor.Direction);
 						actor.MoveMode = 4;
 					}
 				}
@@ -300,7 +300,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					if (TileMap.MapType == 4)
 					{
-						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, (sbyte)actor.Direction);
+						actor.Renderer = new BoatWakeEffect(actor.Identifier, actor.PositionX, actor.PositionY, 0, actor.Direction);
 						actor.SetAnimation(4, 3);
 						actor.Speed = 100;
 						actor.MoveMode = 4;
@@ -452,7 +452,7 @@ public partial class GamePacketHandler : FrameRenderer
 						string itemName = packet.GetScheduleAlt().ReadString();
 						string itemText = packet.GetScheduleAlt().ReadString();
 						short iconId = packet.GetScheduleAlt().ReadInt16Value();
-						GameItem item = new GameItem(packet.GetScheduleAlt().ReadRawSByte(), itemId, iconId, itemName, (sbyte)0);
+						GameItem item = new GameItem(packet.GetScheduleAlt().ReadRawSByte(), itemId, iconId, itemName, 0);
 						item.ItemName = itemName;
 						item.Text = itemText;
 						if (packet.GetScheduleAlt().ReadRawSByte() == 1)
@@ -465,7 +465,7 @@ public partial class GamePacketHandler : FrameRenderer
 						{
 							sbyte statId = packet.GetScheduleAlt().ReadRawSByte();
 							short statValue = packet.GetScheduleAlt().ReadInt16Value();
-							item.EnqueueRequest(statId, statValue, ItemDescriptor.HundredCode, (sbyte)1);
+							item.EnqueueRequest(statId, statValue, ItemDescriptor.HundredCode, 1);
 						}
 						items.PushBack(item);
 					}
@@ -477,7 +477,7 @@ public partial class GamePacketHandler : FrameRenderer
 					tabs.PushBack(GameClient.SecondaryCombatMenu);
 					GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
 					GameClient.SecondaryTabs.SelectedIndex = 0;
-					GameClient.SecondaryTabs.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentScreen);
 					GameClient.SecondaryTabs.ActiveState = 1;
 					GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 					break;
@@ -507,7 +507,7 @@ public partial class GamePacketHandler : FrameRenderer
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null && !actor.IsHidden)
 			{
-				GameScreen.FireSkillShot(22, 1, targetX, targetY, actorId, actorKind, (sbyte)actor.Layer, actor);
+				GameScreen.FireSkillShot(22, 1, targetX, targetY, actorId, actorKind, actor.Layer, actor);
 			}
 		}
 		catch (System.Exception)

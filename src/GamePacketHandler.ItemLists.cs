@@ -16,10 +16,10 @@ public partial class GamePacketHandler : FrameRenderer
 				short placeX = packet.GetScheduleAlt().ReadInt16Value();
 				short placeY = packet.GetScheduleAlt().ReadInt16Value();
 				sbyte count = packet.GetScheduleAlt().ReadRawSByte();
-				short[] array = new short[(int)count];
-				for (sbyte b = 0; b < count; b += (sbyte)1)
+				short[] array = new short[count];
+				for (sbyte b = 0; b < count; b += 1)
 				{
-					array[(int)b] = packet.GetScheduleAlt().ReadInt16Value();
+					array[b] = packet.GetScheduleAlt().ReadInt16Value();
 				}
 				// The fixed indexes need at least six values in the list, and only entries 0, 1, 3
 				// and 5 are used. With a shorter list the read throws, the catch swallows it, and
@@ -126,7 +126,7 @@ public partial class GamePacketHandler : FrameRenderer
 				string text3 = "";
 				// The count is a signed byte. A negative value makes the array allocation throw,
 				// and nothing is shown.
-				int num = (int)packet.GetScheduleAlt().ReadRawSByte();
+				int num = packet.GetScheduleAlt().ReadRawSByte();
 				Actor2[] array = new Actor2[num];
 				for (int i = 0; i < num; i++)
 				{
@@ -153,13 +153,13 @@ public partial class GamePacketHandler : FrameRenderer
 			try
 			{
 				sbyte count = packet.GetScheduleAlt().ReadRawSByte();
-				ElementNode[] array = new ElementNode[(int)count];
-				for (int i = 0; i < (int)count; i++)
+				ElementNode[] array = new ElementNode[count];
+				for (int i = 0; i < count; i++)
 				{
 					string text = packet.GetScheduleAlt().ReadString();
 					short first = packet.GetScheduleAlt().ReadInt16Value();
 					short second = packet.GetScheduleAlt().ReadInt16Value();
-					ConfigEntry[] array2 = new ConfigEntry[(int)packet.GetScheduleAlt().ReadRawSByte()];
+					ConfigEntry[] array2 = new ConfigEntry[(packet.GetScheduleAlt().ReadRawSByte())];
 					for (int j = 0; j < array2.Length; j++)
 					{
 						array2[j] = new ConfigEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex());
@@ -193,7 +193,7 @@ public partial class GamePacketHandler : FrameRenderer
 					switch (itemKind)
 					{
 					case 3:
-						for (int i = 0; i < (int)count; i++)
+						for (int i = 0; i < count; i++)
 						{
 							BattleMoveAnimation moveItem = ReadItemData(packet, flag);
 							if (moveItem != null)
@@ -204,7 +204,7 @@ public partial class GamePacketHandler : FrameRenderer
 						break;
 					case 4:
 					case 8:
-						for (int j = 0; j < (int)count; j++)
+						for (int j = 0; j < count; j++)
 						{
 							PotionItem potion = CreateItem(packet, flag, itemKind);
 							if (potion != null)
@@ -214,7 +214,7 @@ public partial class GamePacketHandler : FrameRenderer
 						}
 						break;
 					case 5:
-						for (int k = 0; k < (int)count; k++)
+						for (int k = 0; k < count; k++)
 						{
 							ScriptCommand command = ReadCharacterStatus(packet);
 							if (command != null)
@@ -224,7 +224,7 @@ public partial class GamePacketHandler : FrameRenderer
 						}
 						break;
 					case 7:
-						for (int l = 0; l < (int)count; l++)
+						for (int l = 0; l < count; l++)
 						{
 							SkillEntry skillEntry = ReadSkillEntry(packet, flag);
 							if (skillEntry != null)

@@ -71,7 +71,7 @@ public partial class GamePacketHandler : FrameRenderer
 		}
 		GameScreen.Player.MoveState = 2;
 		GameScreen.Player.WakeType = 2;
-		GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.WakeType);
+		GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, GameScreen.Player.WakeType);
 		GameScreen.Player.Renderer.SetFrameIndicesFifth(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
 		Actor.IsCasting = false;
 		Actor.CastFrames = 0;
@@ -164,7 +164,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 				}
 				InventoryPanel.Instance = new InventoryPanel(slots, panelId);
-				InventoryPanel.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+				InventoryPanel.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				break;
 			}
 			case 2:
@@ -239,7 +239,7 @@ public partial class GamePacketHandler : FrameRenderer
 								{
 									break;
 								}
-								if (Actor.ActionSlots[(int)Actor.ActiveGroup][i].Link == null)
+								if (Actor.ActionSlots[Actor.ActiveGroup][i].Link == null)
 								{
 									SpawnInfo spawn = new SpawnInfo(skill.ItemId2, -1);
 									spawn.SerialId = skill.SerialId;

@@ -152,7 +152,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			short num = msg.GetScheduleAlt().ReadInt16Value();
-			SlotTable table = new SlotTable((int)msg.GetScheduleAlt().ReadRawSByte());
+			SlotTable table = new SlotTable(msg.GetScheduleAlt().ReadRawSByte());
 			for (int i = 0; i < table.Slots.Length; i++)
 			{
 				table.Slots[i] = new NumericRecord();
@@ -180,7 +180,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			short num = msg.GetScheduleAlt().ReadInt16Value();
 			string text = msg.GetScheduleAlt().ReadString();
-			string[] array = new string[(int)msg.GetScheduleAlt().ReadRawSByte()];
+			string[] array = new string[(msg.GetScheduleAlt().ReadRawSByte())];
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i] = msg.GetScheduleAlt().ReadString();
@@ -253,7 +253,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (msg.GetScheduleAlt().ReadRawSByte() <= 0)
 			{
 				Actor.IsFrozen = false;
-				GameScreen.FireAimedShot(84, 0, GameScreen.Player.PositionX, GameScreen.Player.PositionY - 70, (sbyte)GameScreen.Player.Direction, GameScreen.Player);
+				GameScreen.FireAimedShot(84, 0, GameScreen.Player.PositionX, GameScreen.Player.PositionY - 70, GameScreen.Player.Direction, GameScreen.Player);
 				ImageResources.DialogPath.DeleteKey(string.Concat(999));
 			}
 			else
@@ -536,7 +536,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			GameScreen3.IntroDone = true;
 			Actor.LastTargetIndex = -1;
-			Actor.TileCodes = new short[(int)b];
+			Actor.TileCodes = new short[b];
 			for (int i = 0; i < b; i++)
 			{
 				Actor.TileCodes[i] = msg.GetScheduleMirror().ReadInt16Value();

@@ -22,7 +22,7 @@ public partial class GamePacketHandler : FrameRenderer {
               DungeonListPanel.DungeonTexture.PushBack(entry);
             }
             DungeonListPanel.Instance = new DungeonListPanel(-4,DungeonListPanel.DungeonTexture,title);
-            DungeonListPanel.Instance.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+            DungeonListPanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
             break;
         case 1:
           {
@@ -89,7 +89,7 @@ public partial class GamePacketHandler : FrameRenderer {
             }
           }
           ItemListWindow.Current = new ItemListWindow(listType,entries);
-          ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+          ItemListWindow.Current.EnterIdleFromState(GameClient.MainGameScreen);
           ItemListWindow.Current.ShowsIcon = false;
           break;
         case 3:
@@ -107,7 +107,7 @@ public partial class GamePacketHandler : FrameRenderer {
               }
             }
             ItemListWindow.Current = new ItemListWindow(listType,entries);
-            ItemListWindow.Current.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+            ItemListWindow.Current.EnterIdleFromState(GameClient.MainGameScreen);
             ItemListWindow.Current.ShowsIcon = false;
             break;
           }
@@ -125,7 +125,7 @@ public partial class GamePacketHandler : FrameRenderer {
   public void HandleItemIds(CipherContext message) {
     try {
       sbyte count = message.GetScheduleAlt().ReadRawSByte();
-      Actor.PendingInventory = new short[(int) count];
+      Actor.PendingInventory = new short[count];
       for (int i = 0; i < count; i++) {
         Actor.PendingInventory[i] = message.GetScheduleAlt().ReadInt16Value();
       }
@@ -269,7 +269,7 @@ public partial class GamePacketHandler : FrameRenderer {
       loader.Label = GameScreen3.PanelTitle;
       PointMapLoader.DefaultContext.SetValue(mapId.ToString(),loader);
       if (TileMap.MapType == 4) {
-        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0,(sbyte) GameScreen.Player.Direction);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.ItemId2,GameScreen.Player.PositionX,GameScreen.Player.PositionY,0, GameScreen.Player.Direction);
         GameScreen.Player.SetAnimation(4,3);
         GameScreen.Player.MoveMode = 4;
         if (!GameClient.IsLowGraphics) {
@@ -379,7 +379,7 @@ public partial class GamePacketHandler : FrameRenderer {
           GameClient.SecondaryCombatMenu.CreateControls();
           tabs.PushBack(GameClient.SecondaryCombatMenu);
           GameClient.SecondaryTabs.SelectedIndex=0;
-          GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.MainGameScreen);
+          GameClient.SecondaryTabs.EnterIdleFromState(GameClient.MainGameScreen);
           GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
           GameClient.SecondaryTabs.CanHoldOnInput(1);
           break;
@@ -401,7 +401,7 @@ public partial class GamePacketHandler : FrameRenderer {
           break;
         case 8:
           sbyte pageCount = message.GetScheduleAlt().ReadRawSByte();
-          sbyte[] pages = new sbyte[(int) pageCount];
+          sbyte[] pages = new sbyte[pageCount];
           for (int i = 0; i < pageCount; i++) {
             pages[i] = 0;
           }

@@ -26,7 +26,7 @@ public partial class GamePacketHandler : FrameRenderer
 			for (i = 0; i < block_count; i++)
 			{
 				sbyte n0 = message.GetScheduleAlt().ReadRawSByte();
-				if (n0 == 1 && (object)castItemEntry == (object)GameScreen.Player)
+				if (n0 == 1 && castItemEntry == GameScreen.Player)
 				{
 					GameItem item = ReadItemData(message, false);
 					GameScreen.Player.EquippedItems.SetValue(string.Empty + i, item);
@@ -45,9 +45,9 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				castItemEntry.SetGemSlotsAlt(gem_array);
 			}
-			if ((object)castItemEntry == (object)GameScreen.Player)
+			if (castItemEntry == GameScreen.Player)
 			{
-				if ((object)GameClient.CurrentScreen == (object)GameClient.InventoryScreen)
+				if (GameClient.CurrentScreen == GameClient.InventoryScreen)
 				{
 					for (i = 0; i < GameClient.InventoryScreen.TabsList.CountNullSafe(); i++)
 					{
@@ -281,7 +281,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 				WheelPanel.Instance = new WheelPanel();
 				WheelPanel.Instance.Title = message.GetScheduleAlt().ReadString();
-				WheelPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				WheelPanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 				WheelPanel.Instance.SelectedItem = null;
 				GameActionSender.GetInstance().SendSbyteM(1);
 				GameScreen2.WheelItems = new ObjectList();
@@ -298,7 +298,7 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte kind = message.GetScheduleAlt().ReadRawSByte();
 					short gem_prop = message.GetScheduleAlt().ReadInt16Value();
 					int amount = message.GetScheduleAlt().ReadIndex();
-					GameItem entry = new GameItem(kind, gem_prop, (short)type_id0, amount);
+					GameItem entry = new GameItem(kind, gem_prop, type_id0, amount);
 					GameScreen2.WheelItems.PushBack(entry);
 					sbyte slotState = message.GetScheduleAlt().ReadRawSByte();
 					slotStates[index] = slotState;
@@ -362,7 +362,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			case 2:
 				ItemListMenu2.GetMenuInstance().RebuildListLayoutTwelve();
-				ItemListMenu2.GetMenuInstance().EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				ItemListMenu2.GetMenuInstance().EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			}
 		}
@@ -432,7 +432,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte count = message.GetKeySchedule().ReadSByte();
 			for (int i = 0; i < count; i++)
 			{
-				ConfigEntry entry = new ConfigEntry(message.GetScheduleSpare().ReadSByte(), (int)message.GetScheduleMirror().ReadInt16Value());
+				ConfigEntry entry = new ConfigEntry(message.GetScheduleSpare().ReadSByte(), message.GetScheduleMirror().ReadInt16Value());
 				result.Attributes.EnlistItem(entry);
 			}
 			result.SlotIndex = message.GetKeySchedule().ReadSByte();

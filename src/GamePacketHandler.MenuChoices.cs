@@ -37,7 +37,7 @@ public partial class GamePacketHandler : FrameRenderer
 			else
 			{
 				ObjectList list = new ObjectList();
-				Unit unit = new Unit(Strings.Next, 3, index, (FrameRenderer)this);
+				Unit unit = new Unit(Strings.Next, 3, index, this);
 				list.PushBack(unit);
 				GameClient.DefaultMessageBox.Show(list, Actor3.Pages[Actor3.PageIndex], index, 2, true, 2, false);
 			}
@@ -94,7 +94,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				// Class names start at index 1, so entries 0..4 show names 1..5. The chosen index
 				// comes back through action 8, 10, 16 or 17, depending on which menu opened it.
-				Unit unit2 = new Unit(Strings.ClassNames[i + 1], 8, i, (FrameRenderer)this);
+				Unit unit2 = new Unit(Strings.ClassNames[i + 1], 8, i, this);
 				list2.PushBack(unit2);
 			}
 			GameClient.DefaultMessageBox.OpenStandardMenu(list2, 2, "Select Class");
@@ -105,7 +105,7 @@ public partial class GamePacketHandler : FrameRenderer
 			ObjectList list3 = new ObjectList();
 			for (int j = 0; j < 5; j++)
 			{
-				Unit unit3 = new Unit(Strings.ClassNames[j + 1], 10, j, (FrameRenderer)this);
+				Unit unit3 = new Unit(Strings.ClassNames[j + 1], 10, j, this);
 				list3.PushBack(unit3);
 			}
 			GameClient.DefaultMessageBox.OpenStandardMenu(list3, 2, "Select Class");
@@ -140,7 +140,7 @@ public partial class GamePacketHandler : FrameRenderer
 			ObjectList list4 = new ObjectList();
 			for (int k = 0; k < 5; k++)
 			{
-				Unit unit4 = new Unit(Strings.ClassNames[k + 1], 16, k, (FrameRenderer)this);
+				Unit unit4 = new Unit(Strings.ClassNames[k + 1], 16, k, this);
 				list4.PushBack(unit4);
 			}
 			GameClient.DefaultMessageBox.OpenStandardMenu(list4, 2, "Select Class");
@@ -151,7 +151,7 @@ public partial class GamePacketHandler : FrameRenderer
 			ObjectList list5 = new ObjectList();
 			for (int l = 0; l < 5; l++)
 			{
-				Unit unit5 = new Unit(Strings.ClassNames[l + 1], 17, l, (FrameRenderer)this);
+				Unit unit5 = new Unit(Strings.ClassNames[l + 1], 17, l, this);
 				list5.PushBack(unit5);
 			}
 			GameClient.DefaultMessageBox.OpenStandardMenu(list5, 2, "Select Class");
@@ -283,7 +283,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 	private Unit AddBuffToEntry(Unit unit, sbyte value)
 	{
-		GameItem item = new GameItem(100, (short)value, 0);
+		GameItem item = new GameItem(100, value, 0);
 		unit.SetEquipment(item);
 		return unit;
 	}
@@ -295,7 +295,7 @@ public partial class GamePacketHandler : FrameRenderer
 			ObjectList list = new ObjectList();
 			sbyte b = message.GetScheduleAlt().ReadSByte();
 			// A negative count reads nothing and installs an empty list.
-			for (int i = 0; i < (int)b; i++)
+			for (int i = 0; i < b; i++)
 			{
 				ClanProfile profile = new ClanProfile();
 				profile.Title = message.GetScheduleAlt().ReadString();
@@ -352,8 +352,8 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				string text = message.GetScheduleAlt().ReadString();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
-				GameItem[] array = new GameItem[(int)b];
-				for (int i = 0; i < (int)b; i++)
+				GameItem[] array = new GameItem[b];
+				for (int i = 0; i < b; i++)
 				{
 					// The slot is pre-filled so the array never holds nulls, even when no skill
 					// entry is found.
@@ -391,14 +391,14 @@ public partial class GamePacketHandler : FrameRenderer
 				// The overlay is cleared before any field is read, so it closes even if parsing
 				// fails.
 				GameClient.ClearOverlayState();
-				sbyte b2 = (sbyte)0;
+				sbyte b2 = 0;
 				string text = message.GetScheduleAlt().ReadString();
 				short num = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte b = message.GetScheduleAlt().ReadSByte();
 				// The replacement flag is 1 only for type 7 with id 8.
 				if (b == 7 && num == 8)
 				{
-					b2 = (sbyte)1;
+					b2 = 1;
 				}
 				short lastDuration = message.GetScheduleAlt().ReadInt16BigEndian();
 				SkillEntry skill = null;
@@ -481,7 +481,7 @@ public partial class GamePacketHandler : FrameRenderer
 				int level = message.GetScheduleAlt().ReadInt32BigEndian();
 				sbyte b2 = message.GetScheduleAlt().ReadSByte();
 				ObjectList list = new ObjectList();
-				for (int i = 0; i < (int)b2; i++)
+				for (int i = 0; i < b2; i++)
 				{
 					ItemSlot slot = null;
 					slot = new ItemSlot(message.GetScheduleAlt().ReadSByte());
@@ -492,7 +492,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// below.
 					slot.Payload = new SegmentChain(largeID, smallID, num);
 					ObjectList list2 = new ObjectList();
-					for (int j = 0; j < (int)num; j++)
+					for (int j = 0; j < num; j++)
 					{
 						LinePanel line = new LinePanel(message.GetScheduleAlt().ReadString(), message.GetScheduleAlt().ReadSByte(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadInt16BigEndian(), message.GetScheduleAlt().ReadSByte());
 						if (line != null)
@@ -521,14 +521,14 @@ public partial class GamePacketHandler : FrameRenderer
         try
         {
             short num = message.GetActiveSchedule().ReadInt16BigEndian();
-            Actor3 actor = Actor3.Find((short)num, 4);
+            Actor3 actor = Actor3.Find(num, 4);
             if (actor != null && !actor.IsHidden)
             {
                 // The first page is displayed; Next advances through any further pages.
                 Actor3.Pages = TextTheme.SplitStringArray(message.GetScheduleReserve().ReadString(), " - Lv: ");
                 Actor3.PageIndex = 0;
                 ObjectList list = new ObjectList();
-                Unit unit = new Unit(Strings.Next, 3, (int)num, (FrameRenderer)this);
+                Unit unit = new Unit(Strings.Next, 3, num, this);
                 list.AddItemTail(unit);
                 GameClient.DefaultMessageBox.Show(list, Actor3.Pages[0], num, 8, true, 8, false);
             }

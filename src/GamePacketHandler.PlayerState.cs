@@ -199,7 +199,7 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.RegisterActor(monster);
 			if (monster.SpawnEffectId > 0)
 			{
-				GameScreen.FireSkillShot(32, 0, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, (sbyte)monster.Direction, null);
+				GameScreen.FireSkillShot(32, 0, monster.PositionX, monster.PositionY, monster.Identifier, monster.Kind, monster.Direction, null);
 			}
 			if (monster.CanDie() && monster.HitPoints <= 0)
 			{

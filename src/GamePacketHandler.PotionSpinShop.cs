@@ -13,7 +13,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     short count = incoming.GetScheduleAlt().ReadInt16BigEndian();
                     ObjectList items = new ObjectList();
                     // A negative count skips the loop, which leaves an empty shop tab.
-                    for (int i = 0; i < (int)count; i++) {
+                    for (int i = 0; i < count; i++) {
                         short itemId = incoming.GetScheduleAlt().ReadInt16BigEndian();
                         string name = incoming.GetScheduleAlt().ReadString();
                         string description = incoming.GetScheduleAlt().ReadString();
@@ -21,16 +21,16 @@ public partial class GamePacketHandler : FrameRenderer {
                         string extraText = incoming.GetScheduleAlt().ReadString();
                         PotionItem potion = new PotionItem(itemId, icon, name, description, 0);
                         sbyte optionCount = incoming.GetScheduleAlt().ReadSByte();
-                        for (int j = 0; j < (int)optionCount; j++) {
+                        for (int j = 0; j < optionCount; j++) {
                             sbyte stat = incoming.GetScheduleAlt().ReadSByte();
                             short value = incoming.GetScheduleAlt().ReadInt16BigEndian();
                             // The signed stat byte is widened to short. Negative codes keep their
                             // sign.
-                            potion.EnqueueRequest((short)stat, (int) value, ItemDescriptor.HundredCode, (sbyte)1);
+                            potion.EnqueueRequest(stat, value, ItemDescriptor.HundredCode, 1);
                         }
                         if (potion != null) {
                             if (extraText != "") {
-                                potion.EnqueueRequest(extraText, (sbyte)5);
+                                potion.EnqueueRequest(extraText, 5);
                             }
                             // Days take priority over hours; at most one time-left line is added.
                             if (potion.DaysLeft > 0) {
@@ -67,7 +67,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 case 1: {
                     short entryCount = incoming.GetScheduleAlt().ReadInt16BigEndian();
                     ObjectList entries = new ObjectList();
-                    for (int k = 0; k < (int)entryCount; k++) {
+                    for (int k = 0; k < entryCount; k++) {
                         short entryId = incoming.GetScheduleAlt().ReadInt16BigEndian();
                         string name2 = incoming.GetScheduleAlt().ReadString();
                         string description2 = incoming.GetScheduleAlt().ReadString();
@@ -79,10 +79,10 @@ public partial class GamePacketHandler : FrameRenderer {
                             entry.Level = 1;
                         }
                         sbyte statCount = incoming.GetScheduleAlt().ReadSByte();
-                        for (int l = 0; l < (int)statCount; l++) {
+                        for (int l = 0; l < statCount; l++) {
                             sbyte stat2 = incoming.GetScheduleAlt().ReadSByte();
                             short value2 = incoming.GetScheduleAlt().ReadInt16BigEndian();
-                            entry.EnqueueRequest((short)stat2, (int) value2, ItemDescriptor.HundredCode, (sbyte)1);
+                            entry.EnqueueRequest(stat2, value2, ItemDescriptor.HundredCode, 1);
                         }
                         entries.PushBack(entry);
                     }
@@ -132,7 +132,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         else {
                             // The extra signed byte is present only when a badge id follows, so it
                             // is read inside this branch and never for -1.
-                            PotionItem badge = new PotionItem(incoming.GetScheduleAlt().ReadSByte(),(short)-1, resultId, "", 0);
+                            PotionItem badge = new PotionItem(incoming.GetScheduleAlt().ReadSByte(), -1, resultId, "", 0);
                             PotionSpinScreen.Instance.selectedBadge = badge;
                             PotionSpinScreen.Instance.resultPending = true;
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
@@ -194,7 +194,7 @@ public partial class GamePacketHandler : FrameRenderer {
             string description = incoming.GetScheduleMirror().ReadText();
             // The count is signed. A negative value makes the array allocation throw, and the
             // catch skips the dialog.
-            string[] array = new string[(int)incoming.GetScheduleStaged().ReadSByte()];
+            string[] array = new string[(incoming.GetScheduleStaged().ReadSByte())];
             for (int i = 0; i < array.Length; i++) {
                 array[i] = incoming.GetScheduleAux().ReadText();
             }
@@ -218,7 +218,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 {
                     type = incoming.GetScheduleMirror().ReadSByte();
                 }
-                ItemSlot.AddOrUpdateSystem((int) iconId, 2, msg, Strings.NoticeTitle, maxSec, type);
+                ItemSlot.AddOrUpdateSystem(iconId, 2, msg, Strings.NoticeTitle, maxSec, type);
             }
         }
         catch (System.Exception) {
@@ -254,7 +254,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					// matches a kind-0 actor get that actor's position.
 					Actor.ActiveObjects.ClearAllEntries();
 					sbyte count = incoming.GetScheduleTail().ReadSByte();
-					for (int i = 0; i < (int)count; i++) {
+					for (int i = 0; i < count; i++) {
 						ItemSlot slot = new ItemSlot(incoming.GetScheduleSpare().ReadInt16BigEndian());
 						// C# evaluates arguments left to right, so the fields are read in the
 						// order written: text, short, sbyte, sbyte. Reordering the arguments
@@ -266,8 +266,8 @@ public partial class GamePacketHandler : FrameRenderer {
                         Actor3 actor = (Actor3)GameScreen.ActorList.GetEntryAt(j);
                         for (int k = 0; k < Actor.ActiveObjects.CountNodes(); k++) {
                             ItemSlot entry = (ItemSlot)Actor.ActiveObjects.GetItemAt(k);
-                            if (entry.MessageId == (int)actor.ItemId2 && (int)actor.Kind == 0) {
-                                entry.SetCoordinatesAlt4((int)actor.PositionX, (int)actor.PositionY, (int)actor.Slot);
+                            if (entry.MessageId == actor.ItemId2 && actor.Kind == 0) {
+                                entry.SetCoordinatesAlt4(actor.PositionX, actor.PositionY, actor.Slot);
                             }
                         }
                     }
@@ -277,7 +277,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					short vendorId = incoming.GetScheduleView().ReadInt16();
 					// If an entry with this id exists it is updated in place. Otherwise a new one
 					// is appended.
-					ItemSlot slot = ItemSlot.FindByIdAt((int)vendorId, Actor.ActiveObjects);
+					ItemSlot slot = ItemSlot.FindByIdAt(vendorId, Actor.ActiveObjects);
 					if (slot == null) {
 						slot = new ItemSlot(vendorId);
 						Actor.ActiveObjects.PushBack(slot);
@@ -285,15 +285,15 @@ public partial class GamePacketHandler : FrameRenderer {
                     slot.SetTextAlt4(incoming.GetScheduleAlt().ReadText(), incoming.GetScheduleMirror().ReadInt16BigEndian(), incoming.GetScheduleSecondary().ReadSByte(), incoming.GetScheduleView().ReadSByte());
 					for (int i = 0; i < GameScreen.ActorList.TotalCount (); i++) {
 						Actor3 actor = (Actor3)GameScreen.ActorList.SelectAt (i);
-						if (vendorId == actor.ItemId2 && (int)actor.Kind == 0) {
-                            slot.SetCoordinatesAlt5 ((int)actor.PositionX, (int)actor.PositionY, (int)actor.Slot);
+						if (vendorId == actor.ItemId2 && actor.Kind == 0) {
+                            slot.SetCoordinatesAlt5 (actor.PositionX, actor.PositionY, actor.Slot);
 						}
 					}
 					break;
 				}
 				case 2: {
 					// An id that is not in the list is ignored.
-					ItemSlot removed = ItemSlot.FindByIdInSlot((int)incoming.GetScheduleReserve().ReadInt16BigEndian(), Actor.ActiveObjects);
+					ItemSlot removed = ItemSlot.FindByIdInSlot(incoming.GetScheduleReserve().ReadInt16BigEndian(), Actor.ActiveObjects);
 					if (removed != null) {
 						Actor.ActiveObjects.RemoveFirstMatch(removed);
                     }
@@ -306,13 +306,13 @@ public partial class GamePacketHandler : FrameRenderer {
 				case 0: {
 					short vendorId2 = incoming.GetScheduleBase().ReadInt16();
 					string description = incoming.GetScheduleAlt().ReadString();
-					ItemSlot.AddOrUpdateGuild ((int)vendorId2, 0, description, Strings.GuildTitle, 1, (sbyte)0);
+					ItemSlot.AddOrUpdateGuild (vendorId2, 0, description, Strings.GuildTitle, 1, 0);
                     break;
 				}
 				case 7: {
 					short questId = incoming.GetScheduleSpare().ReadInt16BigEndian();
 					string description2 = incoming.GetActiveSchedule().ReadString();
-					ItemSlot.AddOrUpdateQuest ((int)questId, 0, description2, Strings.QuestTitle, (sbyte)0, (sbyte)0);
+					ItemSlot.AddOrUpdateQuest (questId, 0, description2, Strings.QuestTitle, 0, 0);
 					break;
 				}
 				default:

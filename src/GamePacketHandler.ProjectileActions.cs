@@ -48,7 +48,7 @@ public partial class GamePacketHandler : FrameRenderer
 						RefreshDisplayValues();
 						RefreshSkillStates();
 						}
-					GameScreen.SpawnTimedProjectile(100,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
+					GameScreen.SpawnTimedProjectile(100,1,c.PositionX,c.PositionY,c.Identifier,c.Kind, c.Mode, c);
 					break;
 
 				case 1:
@@ -75,19 +75,19 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 3:
 					if(c!=null)
-						GameScreen.QueueEntityUpdate(-110,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
+						GameScreen.QueueEntityUpdate(-110,0,c.PositionX,c.PositionY,c.Identifier,c.Kind, c.Mode, c);
 					break;
 
 				case 4:
 					val2=packet.GetScheduleAux().ReadInt16();
 					val3=packet.GetScheduleStaged().ReadSByte();
-					GameScreen.FireBullet(83,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
+					GameScreen.FireBullet(83,1,c.PositionX,c.PositionY,val2,val3, c.Mode, c,cid);
 					break;
 
 				case 5:
 					val2=packet.GetScheduleBase().ReadInt16BigEndian();
 					val3=packet.GetScheduleSpare().ReadSByte();
-					GameScreen.FireBullet(-127,1,c.PositionX,c.PositionY,val2,val3,(sbyte)c.Mode,c,cid);
+					GameScreen.FireBullet(-127,1,c.PositionX,c.PositionY,val2,val3, c.Mode, c,cid);
 					break;
 
 				case 6:
@@ -112,15 +112,15 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 9:
 					sbyte dir2=packet.GetSchedulePrimary().ReadByte();
-					GameScreen.FireSkillShot((short)3,(int)dir2,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
+					GameScreen.FireSkillShot(3, dir2, c.PositionX,c.PositionY,c.Identifier,c.Kind, 0, c);
 					break;
 
 				case 10:
-					GameScreen.FireSkillShot((short)55,1,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)1,c);
+					GameScreen.FireSkillShot(55, 1,c.PositionX,c.PositionY,c.Identifier,c.Kind, 1, c);
 					break;
 
 				case 11:
-					GameScreen.FireAimedShot((short)(-13),1,c.PositionX,c.PositionY,1,(sbyte)0,c);
+					GameScreen.FireAimedShot(-13, 1,c.PositionX,c.PositionY,1, 0, c);
 					break;
 
 				case 13:
@@ -241,7 +241,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 				case 19:
 					// The shot starts a quarter of the actor's size above its position.
-					GameScreen.FireAimedShot((short)(-66),0,c.PositionX,c.PositionY-c.Size/4,(sbyte)0,(Actor3)null);
+					GameScreen.FireAimedShot(-66, 0,c.PositionX,c.PositionY-c.Size/4, 0, null);
 					// A cid of 150 gives -2 here, and any cid between -74 and 74 gives 0.
 					GameScreen.SpawnShot(-188,1,c.PositionX,c.PositionY,valS,val1,0,c,cid/-75);
 					break;
@@ -263,11 +263,11 @@ public partial class GamePacketHandler : FrameRenderer
 						{
 						GameClient.MainGameScreen.StartGuarding();
 						}
-					GameScreen.FireSkillShot((short)10,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)0,c);
+					GameScreen.FireSkillShot(10, 0,c.PositionX,c.PositionY,c.Identifier,c.Kind, 0, c);
 					break;
 
 				case 22:
-					GameScreen.SpawnTimedProjectile(-73,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
+					GameScreen.SpawnTimedProjectile(-73,0,c.PositionX,c.PositionY,c.Identifier,c.Kind, c.Mode, c);
 					break;
 
 				case 24:
@@ -288,8 +288,8 @@ public partial class GamePacketHandler : FrameRenderer
 					val2=packet.GetScheduleView().ReadInt16BigEndian();
 					val3=packet.GetScheduleMirror().ReadSByte();
 					short idle=packet.GetActiveSchedule().ReadInt16BigEndian();
-					GameScreen.SpawnMissile((short)99,ec1,c.PositionX,c.PositionY,val2,val3,idle,1,c);
-					GameScreen.FireSkillShot((short)80,0,c.PositionX,c.PositionY,c.Identifier,c.Kind,(sbyte)c.Mode,c);
+					GameScreen.SpawnMissile(99, ec1,c.PositionX,c.PositionY,val2,val3,idle,1,c);
+					GameScreen.FireSkillShot(80, 0,c.PositionX,c.PositionY,c.Identifier,c.Kind, c.Mode, c);
 					break;
 
 				case 28:
@@ -354,7 +354,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// keeps whatever the constructor set.
 				if(num2>0)
 					{
-					short[] array=new short[(int)num2];
+					short[] array=new short[num2];
 					for(int j=0;j<array.Length;j++)
 						{
 						array[j]=packet.GetScheduleAlt().ReadInt16BigEndian();
@@ -403,7 +403,7 @@ public partial class GamePacketHandler : FrameRenderer
 			short charMax=packet.GetScheduleAlt().ReadInt16BigEndian();
 			string name=packet.GetScheduleAlt().ReadString();
 			// The list length comes from a single count byte that precedes the names.
-			string[] mapList=new string[(int)packet.GetScheduleAlt().ReadByte()];
+			string[] mapList=new string[(packet.GetScheduleAlt().ReadByte())];
 			for(int i=0;i<mapList.Length;i++)
 				{
 				mapList[i]=packet.GetScheduleAlt().ReadString();
@@ -444,7 +444,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 
 				sbyte num3=packet.GetScheduleAlt().ReadByte();
-				short[] array=new short[(int)num3];
+				short[] array=new short[num3];
 				for(int j=0;j<array.Length;j++)
 					{
 					// Slots default to -1. A slot id follows only when its flag byte is 1.
@@ -607,7 +607,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte num=packet.GetScheduleAlt().ReadByte();
 			for(int i=0;i<num;i++)
 				{
-				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(),(int)packet.GetScheduleAlt().ReadInt16BigEndian());
+				ConfigEntry entry=new ConfigEntry((int)packet.GetScheduleAlt().ReadByte(), packet.GetScheduleAlt().ReadInt16BigEndian());
 				skill.Attributes.Add(entry);
 				}
 			skill.SlotIndex=packet.GetScheduleAlt().ReadByte();

@@ -144,7 +144,7 @@ public partial class GamePacketHandler : FrameRenderer
 	/// </summary>
 	private Unit AppendEffect(Unit unit, sbyte effectId)
 	{
-		GameItem effect = new GameItem(-106, (short)effectId, 0);
+		GameItem effect = new GameItem(-106, effectId, 0);
 		unit.SetEquipment(effect);
 		return unit;
 	}
@@ -271,7 +271,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte r = message.GetScheduleAlt().ReadSByte();
 				AutoPlayBot.AutoMode = message.GetScheduleAlt().ReadSByte();
 				// A negative g, or low graphics, means no overlay.
-				if ((int)g < 0 || GameClient.IsLowGraphics)
+				if (g < 0 || GameClient.IsLowGraphics)
 				{
 					GameScreen.OverlayHook = null;
 				}
@@ -286,8 +286,8 @@ public partial class GamePacketHandler : FrameRenderer
 					GameActionSender.GetInstance().SendSbyteH(0);
 					Actor.Attempts = Actor.AttackStateOn;
 					sbyte @as = message.GetScheduleAlt().ReadSByte();
-					Actor3.FormationSlots = RuntimeUtils.CreateJaggedInt((int)@as, 2);
-					for (int j = 0; j < (int)@as; j++)
+					Actor3.FormationSlots = RuntimeUtils.CreateJaggedInt(@as, 2);
+					for (int j = 0; j < @as; j++)
 					{
 						for (int k = 0; k < 2; k++)
 						{
@@ -301,7 +301,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// the mount and reset the body state.
 				if (TileMap.MapType == 4)
 				{
-					GameScreen.Player.Mount = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.Direction);
+					GameScreen.Player.Mount = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, GameScreen.Player.Direction);
 					GameScreen.Player.SetBodyState(4, 3);
 					GameScreen.Player.MoveState = 4;
 					if (!GameClient.IsLowGraphics)
@@ -419,7 +419,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			short num = message.GetSchedulePrimary().ReadInt16();
 			// Each field comes from a different reader. Keep the call order per slot as it is.
-			SlotTable table = new SlotTable((int)message.GetScheduleBase().ReadUnsignedByte());
+			SlotTable table = new SlotTable(message.GetScheduleBase().ReadUnsignedByte());
 			for (int i = 0; i < table.Slots.Length; i++)
 			{
 				table.Slots[i] = new NumericRecord();
@@ -448,7 +448,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			ObjectList drops = new ObjectList();
 			sbyte b = message.GetScheduleAlt().ReadSByte();
-			for (int i = 0; i < (int)b; i++)
+			for (int i = 0; i < b; i++)
 			{
 				short itemId = message.GetScheduleAlt().ReadInt16BigEndian();
 				sbyte itemKind = message.GetScheduleAlt().ReadSByte();
@@ -522,8 +522,8 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 					// Offset is the lookup value times the ring radius over 1000. The multiply
 					// comes before the divide, so integer division drops only the final remainder.
-					int num5 = originX + (int)TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
-					int num6 = originY + (int)TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
+					int num5 = originX + TrigLookup.CosineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
+					int num6 = originY + TrigLookup.SineLookupDegrees(TrigLookup.NormalizeDegrees(num4)) * num2 / 1000;
 					GameItem drop2 = (GameItem)drops.LookupAt(k);
 					// The drop is spawned at the origin with the ring point as its second
 					// position.
@@ -566,9 +566,9 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte f = message.GetScheduleAlt().ReadSByte();
 				// A negative count makes the allocation throw, and the catch drops the rest of the
 				// message.
-				short[] array = new short[(int)f];
-				sbyte[] array2 = new sbyte[(int)f];
-				for (int i = 0; i < (int)f; i++)
+				short[] array = new short[f];
+				sbyte[] array2 = new sbyte[f];
+				for (int i = 0; i < f; i++)
 				{
 					array[i] = message.GetScheduleAlt().ReadInt16BigEndian();
 					array2[i] = message.GetScheduleAlt().ReadSByte();
@@ -583,12 +583,12 @@ public partial class GamePacketHandler : FrameRenderer
 					GameClient.EnhanceScreen = new EnhanceDialog(b);
 				}
 				short g = message.GetScheduleAlt().ReadInt16BigEndian();
-				short[][] array3 = new short[(int)g][];
-				for (int j = 0; j < (int)g; j++)
+				short[][] array3 = new short[g][];
+				for (int j = 0; j < g; j++)
 				{
 					short num = message.GetScheduleAlt().ReadInt16BigEndian();
-					array3[j] = new short[(int)num];
-					for (int k = 0; k < (int)num; k++)
+					array3[j] = new short[num];
+					for (int k = 0; k < num; k++)
 					{
 						array3[j][k] = message.GetScheduleAlt().ReadInt16BigEndian();
 					}
@@ -609,8 +609,8 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte b = message.GetScheduleAlt().ReadSByte();
-			sbyte[] array = new sbyte[(int)b];
-			for (int i = 0; i < (int)b; i++)
+			sbyte[] array = new sbyte[b];
+			for (int i = 0; i < b; i++)
 			{
 				array[i] = message.GetScheduleAlt().ReadSByte();
 			}
@@ -652,19 +652,19 @@ public partial class GamePacketHandler : FrameRenderer
 			case 0:
 			{
 				sbyte b2 = message.GetScheduleAlt().ReadSByte();
-				for (int i = 0; i < (int)b2; i++)
+				for (int i = 0; i < b2; i++)
 				{
 					QuestNode member = this.ReadMemberInfo(message);
 					quests.PushBack(member);
 				}
 				sbyte b3 = message.GetScheduleAlt().ReadSByte();
-				for (int j = 0; j < (int)b3; j++)
+				for (int j = 0; j < b3; j++)
 				{
 					QuestNode quest = this.ReadQuestInfo(message);
 					quests.PushBack(quest);
 				}
 				sbyte b4 = message.GetScheduleAlt().ReadSByte();
-				for (int k = 0; k < (int)b4; k++)
+				for (int k = 0; k < b4; k++)
 				{
 					QuestNode profile = this.ReadAvatarProfile(message);
 					quests.PushBack(profile);
@@ -795,7 +795,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				ObjectList friends = new ObjectList();
 				sbyte b3 = message.GetScheduleAlt().ReadSByte();
-				for (int j = 0; j < (int)b3; j++)
+				for (int j = 0; j < b3; j++)
 				{
 					ItemSlot slot2 = this.ReadCharacter(message);
 					// Null entries are skipped, so the list can be shorter than the count.
@@ -811,7 +811,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// A set ServerSynced skips the idle refresh once. It is cleared right after.
 				if (!ActionMenuPanel2.ServerSynced)
 				{
-					ItemSelectorMenu.GetInstanceN2().EnterIdleFromState((GameState)GameClient.CurrentScreen);
+					ItemSelectorMenu.GetInstanceN2().EnterIdleFromState(GameClient.CurrentScreen);
 				}
 				ActionMenuPanel2.ServerSynced = false;
 				break;

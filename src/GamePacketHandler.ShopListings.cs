@@ -52,7 +52,7 @@ public partial class GamePacketHandler : FrameRenderer
             ObjectList list = new ObjectList();
             sbyte b = context.GetScheduleAlt().ReadSByte();
             // The count is signed, so a negative value reads no entries.
-            for (int i = 0; i < (int)b; i++)
+            for (int i = 0; i < b; i++)
             {
                 QueryState queryState = new QueryState();
                 queryState.Count = context.GetScheduleAlt().ReadSByte();
@@ -118,7 +118,7 @@ public partial class GamePacketHandler : FrameRenderer
                         // A fresh mini-game instance replaces any previous one. Sub-command 3 is
                         // then sent, and the item list is emptied.
                         GameScreen2.Instance = new GameScreen2();
-                        GameScreen2.Instance.EnterIdleFromState((GameState)GameClient.CurrentState);
+                        GameScreen2.Instance.EnterIdleFromState(GameClient.CurrentState);
                         GameScreen2.Instance.ReturnScreen = null;
                         GameActionSender.GetInstance().SendSbyteEnd(3);
                         GameScreen2.ItemList = new ObjectList();
@@ -544,7 +544,7 @@ public partial class GamePacketHandler : FrameRenderer
             // not dead, and otherwise it is dropped.
             if (actor != null && !actor.IsDead)
             {
-                GameScreen.FireSkillShot(56, 0, targetX, targetY, actorId, b, (sbyte)actor.Direction, actor);
+                GameScreen.FireSkillShot(56, 0, targetX, targetY, actorId, b, actor.Direction, actor);
             }
         }
         catch (Exception)

@@ -374,7 +374,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			// Skill 10014 fires shot 69 at the origin and reads nothing further.
 			case 10014:
-				GameScreen.FireSkillShot(69, 0, 0, 0, actorId, actorKind, (sbyte)actor.Mode, actor);
+				GameScreen.FireSkillShot(69, 0, 0, 0, actorId, actorKind, actor.Mode, actor);
 				return;
 			case 10016:
 			{
@@ -385,7 +385,7 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int j = 0; j < shotCount; j++)
 				{
 					SteeringAgent agent = new SteeringAgent(context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
-					GameScreen.FireSkillShot(70, 0, agent.PosX, agent.PosY, actorId, actorKind, (sbyte)actor.Mode, actor);
+					GameScreen.FireSkillShot(70, 0, agent.PosX, agent.PosY, actorId, actorKind, actor.Mode, actor);
 				}
 				return;
 			}
@@ -498,12 +498,12 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte level = foundItem.Level;
 					// The found item's level is kept only for kind 5. Every other kind is shown at
 					// level 2.
-					if ((int)itemKind != 5)
+					if (itemKind != 5)
 					{
 						level = 2;
 					}
 					GameItem slotItem = new GameItem(itemKind, foundItem.ItemId2, foundItem.ImageId, quantity, level, foundItem.Enhancement);
-					AutoUpgradePanel.ItemSlots[(int)slotIndex] = slotItem;
+					AutoUpgradePanel.ItemSlots[slotIndex] = slotItem;
 				}
 				break;
 			}
@@ -558,7 +558,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					SkillInfo skillInfo = SkillInfo.FindSkillByKeyIndex(itemKey2);
 					GameItem value = new GameItem(itemKind2, skillInfo.ItemId2, skillInfo.ImageId, quantity2, 1, skillInfo.Enhancement);
-					AutoUpgradePanel.ItemSlots[(int)slotIndex2] = value;
+					AutoUpgradePanel.ItemSlots[slotIndex2] = value;
 				}
 				else
 				{
@@ -567,12 +567,12 @@ public partial class GamePacketHandler : FrameRenderer
 					{
 						sbyte level2 = foundItem2.Level;
 						// The level is kept only for kind 2. Other kinds are shown at level 3.
-						if ((int)itemKind2 != 2)
+						if (itemKind2 != 2)
 						{
 							level2 = 3;
 						}
 						GameItem slotItem2 = new GameItem(itemKind2, foundItem2.ItemId2, foundItem2.ImageId, quantity2, level2, foundItem2.Enhancement);
-						AutoUpgradePanel.ItemSlots[(int)slotIndex2] = slotItem2;
+						AutoUpgradePanel.ItemSlots[slotIndex2] = slotItem2;
 					}
 				}
 				break;
@@ -712,7 +712,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (actor == GameScreen.Player)
 			{
 				GameClient.MainGameScreen.RightOption.Name = Strings.ModeCaption;
-				if ((int)pvpMode == 0)
+				if (pvpMode == 0)
 				{
 					GameClient.MainGameScreen.RightOption.Name = Strings.DefaultModeCaption;
 				}
@@ -723,11 +723,11 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				// If the previous mode was 0, the enabled notice is shown. Otherwise a change to
 				// mode 0 shows the disabled notice.
-				if ((int)previousMode == 0)
+				if (previousMode == 0)
 				{
 					GameScreen3.ShowMessage(Strings.ModeEnabledNotice, TextTheme.Preset11);
 				}
-				else if ((int)pvpMode == 0)
+				else if (pvpMode == 0)
 				{
 					GameScreen3.ShowMessage(Strings.ModeDisabledNotice, TextTheme.Preset11);
 				}

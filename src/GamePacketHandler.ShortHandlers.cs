@@ -8,7 +8,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			DataHolder holder = new DataHolder();
 			SyncedValueWriter writer = new SyncedValueWriter(holder);
 			writer.SetText(text);
-			writer.SetSByteValue((sbyte)GameClient.VersionCode);
+			writer.SetSByteValue(GameClient.VersionCode);
 			TrigLookup.WriteFileSafeG("Checking Game Data. Please wait.", holder.GetData());
 			writer.Flush();
 			GameLauncher.ReleaseBridgeHandle("Personal");
@@ -29,7 +29,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
 			ObjectList units = new ObjectList();
 			for (int i = 0; i < count; i++) {
-				Unit unit = new Unit(msg.GetScheduleAlt().ReadString(), (Party)null);
+				Unit unit = new Unit(msg.GetScheduleAlt().ReadString(), null);
 				switch (boxID) {
 				case 1: {
 					sbyte newBoxId = msg.GetScheduleAlt().ReadRawSByte();
@@ -115,7 +115,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte count = msg.GetScheduleAlt().ReadRawSByte();
 			for (int i = 0; i < count; i++) {
 				sbyte heso = msg.GetScheduleAlt().ReadRawSByte();
-				int value = (int)msg.GetScheduleAlt().ReadInt16Value();
+				int value = msg.GetScheduleAlt().ReadInt16Value();
 				ConfigEntry entry = new ConfigEntry(heso, value);
 				GameScreen.Player.ConfigEntries.PushBack(entry);
 				if (entry.Category == 25) {
@@ -153,7 +153,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				actor.State = state;
 				actor.SubState = subState;
 				actor.StateFlag = stateFlag;
-				if ((object)actor == (object)GameScreen.Player) {
+				if (actor == GameScreen.Player) {
 					GameClient.MainGameScreen.RightOption.Name = Strings.StateOnLabel;
 					if (state == 0) {
 						GameClient.MainGameScreen.RightOption.Name = Strings.StateOffLabel;

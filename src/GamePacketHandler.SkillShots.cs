@@ -210,7 +210,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			switch (action) {
 			case 25: {
 					// Idling is started only while the play or arena screen is current.
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+					if (GameClient.CurrentScreen == GameClient.MainGameScreen || GameClient.CurrentScreen == GameClient.ArenaScreen) {
 						GameClient.MainGameScreen.StartIdle ();
 					}
 
@@ -220,7 +220,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			case 0: {
 					// The stage and skill states reset only for the local player, and before the
 					// effect plays.
-					if ((object)actor == (object)GameScreen.Player) {
+					if (actor == GameScreen.Player) {
 						this.RefreshDisplayValues ();
 						this.RefreshSkillStates ();
 					}
@@ -229,7 +229,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 1: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+					if (actor == GameScreen.Player && (GameClient.CurrentScreen == GameClient.MainGameScreen || GameClient.CurrentScreen == GameClient.ArenaScreen)) {
 						GameClient.MainGameScreen.StartIdle ();
 					}
 					actor.PlayAnimation (3, 165, 0);
@@ -278,12 +278,12 @@ public partial class GamePacketHandler : FrameRenderer {
 				}
 			case 8: {
 					sbyte effectLevel = packet.GetScheduleAlt ().ReadByte();
-					GameScreen.FireSkillShot (104, (int)effectLevel, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
+					GameScreen.FireSkillShot (104, effectLevel, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
 				}
 			case 9: {
 					sbyte level = packet.GetScheduleAlt ().ReadByte();
-					GameScreen.FireSkillShot (105, (int)level, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
+					GameScreen.FireSkillShot (105, level, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
 					break;
 				}
 			case 10: {
@@ -441,7 +441,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 20: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+					if (GameClient.CurrentScreen == GameClient.MainGameScreen || GameClient.CurrentScreen == GameClient.ArenaScreen) {
 						GameClient.MainGameScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (153, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
@@ -452,7 +452,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 23: {
-					if ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen) {
+					if (GameClient.CurrentScreen == GameClient.MainGameScreen || GameClient.CurrentScreen == GameClient.ArenaScreen) {
 						GameClient.MainGameScreen.StartIdle ();
 					}
 					GameScreen.FireSkillShot (158, 0, actor.PositionX, actor.PositionY, actor.Identifier, actor.Kind, 0, actor);
@@ -498,7 +498,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 29: {
-					if ((object)actor == (object)GameScreen.Player && ((object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen || (object)GameClient.CurrentScreen == (object)GameClient.ArenaScreen)) {
+					if (actor == GameScreen.Player && (GameClient.CurrentScreen == GameClient.MainGameScreen || GameClient.CurrentScreen == GameClient.ArenaScreen)) {
 						GameClient.MainGameScreen.StartIdle ();
 					}
 					break;
@@ -588,7 +588,7 @@ public partial class GamePacketHandler : FrameRenderer {
 		// The frame is added only when flag is 1 and value is non-negative. The same unit is
 		// returned either way.
 		if (flag == 1 && value >= 0) {
-			unit.SetSprite (FrameRenderer.TextureFrame09, 1, (int)value, 0);
+			unit.SetSprite (FrameRenderer.TextureFrame09, 1, value, 0);
 		}
 		return unit;
 	}
@@ -607,7 +607,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					if (character.StatusFlag != 0) {
 						character.StatusValue = packet.GetScheduleAlt ().ReadInt32BigEndian();
 					} else {
-						character.StatusValue = (long)0;
+						character.StatusValue = 0;
 					}
 				}
 			}
@@ -638,7 +638,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			victim.OnStruckBy (attacker);
 			// The sound always plays for the player. For other kind 0 victims it plays only when
 			// RandomWithSign(3) returns 0. Body type 4 uses sound 36, others 35.
-			if ((object)victim == (object)GameScreen.Player || (victim.Kind == 0 && TrigLookup.RandomWithSign(3) == 0)) {
+			if (victim == GameScreen.Player || (victim.Kind == 0 && TrigLookup.RandomWithSign(3) == 0)) {
 				if (victim.BodyType == 4) {
 					AudioManager.PlayEffectSlotShifted (36, AudioManager.MusicVolume);
 				} else {

@@ -43,9 +43,9 @@ public partial class GamePacketHandler : FrameRenderer {
         TextStyle.TimerC.ResetTimerA(1);
         TextStyle.TimerD.ResetTimerA(1);
         TileMap.LoadCounter = 1;
-        GameScreen.LastSelectedIndex = ( short ) -1;
+        GameScreen.LastSelectedIndex = -1;
         GameScreen.hudElements = null;
-        GameClient.ChatTabs.AddTabMessageDefault(Strings.KickTitle, "Kick", Strings.KickMessage, ( sbyte ) 0, false);
+        GameClient.ChatTabs.AddTabMessageDefault(Strings.KickTitle, "Kick", Strings.KickMessage, 0, false);
         GameClient.ChatTabs.SelectTab(0);
         GameClient.ChatTabs.Refresh();
         GameScreen.TickCounter = 1;
@@ -203,10 +203,10 @@ public partial class GamePacketHandler : FrameRenderer {
                     // The offer that matches HoverIndex is shown as selected at level 4. All other
                     // offers use level 1.
                     if ( offer.ItemId2 == Actor.HoverIndex ) {
-                        offer.QueueTextLine( Strings.SelectedLabel, ( sbyte ) 4 );
-                        offer.Level = ( sbyte ) 4;
+                        offer.QueueTextLine( Strings.SelectedLabel, 4);
+                        offer.Level = 4;
                     } else {
-                        offer.QueueTextLine( Strings.AvailableLabel, ( sbyte ) 1 );
+                        offer.QueueTextLine( Strings.AvailableLabel, 1);
                         offer.Level = 1;
                     }
                     offers.PushBack( offer );
@@ -227,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     switch ( kind ) {
                     // Kind 4 becomes a potion, and the amount is stored as its star count.
                     case 4:
-                        potion = new PotionItem ( kind, rewardId, rewardIcon, rewardName, (sbyte) 0 );
+                        potion = new PotionItem ( kind, rewardId, rewardIcon, rewardName, 0);
                         potion.Stars = rewardAmount;
                         rewards.PushBack( potion );
                         continue;
@@ -240,13 +240,13 @@ public partial class GamePacketHandler : FrameRenderer {
                     }
                     SkillEntry template = ( SkillEntry )GameItem.SkillCache.GetValue( rewardId.ToString() ?? "" );
                     // The reward id is narrowed to sbyte. For example, an id of 200 becomes -56.
-                    SkillEntry skill = new SkillEntry ( ( sbyte ) 7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
+                    SkillEntry skill = new SkillEntry (7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
                     rewards.PushBack( skill );
                 }
                 // The only place in this handler that creates the screen. Cases 1, 3, 4 and 6
                 // depend on it already existing.
-                SkinUpgradeScreen.Instance = new SkinUpgradeScreen ( ( int ) 22, -1, offers, rewards );
-                SkinUpgradeScreen.Instance.EnterIdleFromState ((GameState) GameClient.MainGameScreen );
+                SkinUpgradeScreen.Instance = new SkinUpgradeScreen (22, -1, offers, rewards );
+                SkinUpgradeScreen.Instance.EnterIdleFromState (GameClient.MainGameScreen);
                 break;
             case 1:
                 sbyte itemKind = context.GetScheduleAlt ().ReadByte();
@@ -256,9 +256,9 @@ public partial class GamePacketHandler : FrameRenderer {
                 // A flag byte of 0 empties the slot. Otherwise the item is looked up in the lists
                 // stored by case 5.
                 if ( context.GetScheduleAlt ().ReadByte() == 0 ) {
-                    AutoUpgradePanel.ItemSlots[ ( int ) slotIndex ] = ( GameItem ) null;
+                    AutoUpgradePanel.ItemSlots[slotIndex] = null;
                 } else {
-                    GameItem found = ( GameItem ) null;
+                    GameItem found = null;
                     // Kind 105 is looked up in primaryItems, and all other kinds in
                     // secondaryItems.
                     found = itemKind != 105 ? GameItem.FindItemByKindE( itemKind, slotItemId, SkinUpgradeScreen.secondaryItems ) : GameItem.FindItemByKindE( itemKind, slotItemId, SkinUpgradeScreen.primaryItems );
@@ -266,9 +266,9 @@ public partial class GamePacketHandler : FrameRenderer {
                     if ( found != null ) {
                         // The slot holds a fresh copy with quantity 1, so the listed item itself
                         // is not changed.
-                        GameItem copy = new GameItem ( itemKind, found.ItemId2, found.ImageId, ( short ) 1, found.Level, found.Enhancement );
+                        GameItem copy = new GameItem ( itemKind, found.ItemId2, found.ImageId, 1, found.Level, found.Enhancement );
                         copy.Position = position;
-                        AutoUpgradePanel.ItemSlots[ ( int ) slotIndex ] = copy;
+                        AutoUpgradePanel.ItemSlots[slotIndex] = copy;
                     }
                 }
                 // These three values are read whether or not the slot changed.
@@ -285,9 +285,9 @@ public partial class GamePacketHandler : FrameRenderer {
                 ObjectList options = new ObjectList ();
                 // Confirm is routed to the upgrade screen and Cancel to this handler.
                 // ActiveEventId is kept for the follow-up.
-                Unit confirmUnit = new Unit ( Strings.ConfirmLabel, ( sbyte ) 15, 0, (FrameRenderer) SkinUpgradeScreen.Instance );
+                Unit confirmUnit = new Unit ( Strings.ConfirmLabel, 15, 0, SkinUpgradeScreen.Instance);
                 options.PushBack( confirmUnit );
-                Unit cancelUnit = new Unit ( Strings.CancelLabel, ( sbyte ) 1, 0, (FrameRenderer) this );
+                Unit cancelUnit = new Unit ( Strings.CancelLabel, 1, 0, this);
                 options.PushBack( cancelUnit );
                 GameClient.ShowDialog( message, options, false );
                 break;
@@ -301,12 +301,12 @@ public partial class GamePacketHandler : FrameRenderer {
                 // A result of 0 moves to phase 1 and may clear the six slots. Any other result
                 // moves to phase 2.
                 if ( result == 0 ) {
-                    SkinUpgradeScreen.Instance.Phase = ( sbyte ) 1;
+                    SkinUpgradeScreen.Instance.Phase = 1;
                     if ( AutoUpgradePanel.EffectsEnabled ) {
                         SkinUpgradeScreen.ResetToSixSlotsEmpty();
                     }
                 } else {
-                    SkinUpgradeScreen.Instance.Phase = ( sbyte ) 2;
+                    SkinUpgradeScreen.Instance.Phase = 2;
                     // Fast-forward is turned on only when the text contains the success marker and
                     // effects are enabled.
                     if ( resultText.IndexOf( Strings.SuccessMarker ) > -1 && AutoUpgradePanel.EffectsEnabled ) {
@@ -332,10 +332,10 @@ public partial class GamePacketHandler : FrameRenderer {
                     offer.Enhancement = offerEnhancement;
                     offer.AddLines( offer.Text );
                     if ( offer.ItemId2 == Actor.HoverIndex ) {
-                        offer.QueueTextLine( Strings.SelectedLabel, ( sbyte ) 4 );
-                        offer.Level = ( sbyte ) 4;
+                        offer.QueueTextLine( Strings.SelectedLabel, 4);
+                        offer.Level = 4;
                     } else {
-                        offer.QueueTextLine( Strings.AvailableLabel, ( sbyte ) 1 );
+                        offer.QueueTextLine( Strings.AvailableLabel, 1);
                         offer.Level = 1;
                     }
                     primaryList.PushBack( offer );
@@ -351,7 +351,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     PotionItem potion;
                     switch ( itemKind ) {
                     case 4:
-                        potion = new PotionItem ( itemKind, rewardId, rewardIcon, rewardName, (sbyte) 0 );
+                        potion = new PotionItem ( itemKind, rewardId, rewardIcon, rewardName, 0);
                         potion.Stars = rewardAmount;
                         secondaryList.PushBack( potion );
                         continue;
@@ -361,7 +361,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         continue;
                     }
                     SkillEntry template = ( SkillEntry )GameItem.SkillCache.GetValue( rewardId.ToString() ?? "" );
-                    SkillEntry skill = new SkillEntry ( ( sbyte ) 7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
+                    SkillEntry skill = new SkillEntry (7, ( sbyte ) rewardId, template.ItemName, template.Description, ( sbyte ) template.ImageId, rewardAmount, template.Category, template.Quality, template.Rarity );
                     secondaryList.PushBack( skill );
                 }
                 SkinUpgradeScreen.primaryItems = primaryList;
@@ -407,7 +407,7 @@ public partial class GamePacketHandler : FrameRenderer {
                 Actor3.RegionNames = TextTheme.SplitStringArray( context.GetScheduleAlt ().ReadString(), "\b" );
                 Actor3.RegionIndex = 0;
                 ObjectList options = new ObjectList ();
-                Unit joinUnit = new Unit ( Strings.JoinLabel, 3, regionId, (FrameRenderer) this );
+                Unit joinUnit = new Unit ( Strings.JoinLabel, 3, regionId, this);
                 options.PushBack( joinUnit );
                 GameClient.DefaultMessageBox.Show( options, Actor3.RegionNames[ 0 ], regionId, 2, true, 2, false );
             }

@@ -150,7 +150,7 @@ public partial class GamePacketHandler : FrameRenderer {
         GameScreen.Player.WakeType = 6;
         // The wake effect takes the player's coordinates when it is created, so it must follow the
         // position assignments above. AssignFrames then needs the new instance.
-        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 1, (sbyte)GameScreen.Player.WakeType);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 1, GameScreen.Player.WakeType);
         GameScreen.Player.Renderer.AssignFrames(GameScreen.Player.WakeFrames, GameScreen.Player.WakeFrameStep);
         Actor.IsCasting = true;
         Actor.CastFrames = 1;
@@ -222,7 +222,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         string itemDescription = message.GetKeySchedule().ReadString();
                         short iconId = message.GetScheduleBase().ReadInt16BigEndian();
                         string infoText = message.GetSchedulePrimary().ReadString();
-                        PotionItem item = new PotionItem(itemId, iconId, itemName, itemDescription, (short)0);
+                        PotionItem item = new PotionItem(itemId, iconId, itemName, itemDescription, 0);
                         sbyte optionCount = message.GetKeySchedule().ReadSByte();
                         for (int optionIndex = 1 ; optionIndex < optionCount ; optionIndex ++ ) {
                             sbyte optionId = message.GetScheduleHandle().ReadSByte();
@@ -349,7 +349,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         {
                             // The reward type byte is read only on this branch. When the image is
                             // -1, the reader consumes nothing after the image field.
-                            PotionItem reward = new PotionItem(message.GetScheduleSecondary().ReadSByte(), (short)(-1), rewardImage, "Nhập nội dung", (sbyte)0);
+                            PotionItem reward = new PotionItem(message.GetScheduleSecondary().ReadSByte(), -1, rewardImage, "Nhập nội dung", 0);
                             PotionSpinScreen.Instance.selectedBadge = reward;
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectShiftedB(-112, AudioManager.MusicVolume);
@@ -435,7 +435,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     // Each case 0 builds a fresh screen and an empty Items list. Cases 1 to
                     // 4 use these without null checks.
                     SlotMachineScreen.Instance = new SlotMachineScreen();
-                    SlotMachineScreen.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+                    SlotMachineScreen.Instance.EnterIdleFromState(GameClient.MainGameScreen);
                     SlotMachineScreen.Instance.ReturnScreen = null;
                     GameActionSender.GetInstance().SendSbyteL(3);
                     GameScreen2.Items = new ObjectList();

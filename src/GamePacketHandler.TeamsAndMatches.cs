@@ -98,7 +98,7 @@ public partial class GamePacketHandler : FrameRenderer
 			bool flag = num > 0;
 			if (flag)
 			{
-				array = new sbyte[(int)num];
+				array = new sbyte[num];
 				int i = 0;
 				while (i < array.Length)
 				{
@@ -126,7 +126,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte b2 = 1;
 			// Starts at 1, so a count of b yields b-1 characters; for example, b = 4 enqueues
 			// three ships.
-			while ((int)b2 < (int)b)
+			while (b2 < b)
 			{
 				short num2 = packet.GetScheduleSecondary().ReadInt16BigEndian();
 				string text = packet.GetScheduleAlt().ReadString();
@@ -144,17 +144,17 @@ public partial class GamePacketHandler : FrameRenderer
 					ship.Clan.Stock = -77;
 				}
 				sbyte b3 = packet.GetScheduleBase().ReadSByte();
-				short[] array = new short[(int)b3];
+				short[] array = new short[b3];
 				short num4 = 0;
-				while ((int)num4 < array.Length)
+				while (num4 < array.Length)
 				{
-					array[(int)num4] = -1;
+					array[num4] = -1;
 					// Only entries 1 to b3-1 can be filled, and only when their flag byte is 0.
 					// Entry 0 and every skipped entry keep -1, so -1 marks "no value" for
 					// SetEquippedParts.
 					num4 += 1;
 				}
-				for (int i = 1; i < (int)b3; i++)
+				for (int i = 1; i < b3; i++)
 				{
 					bool flag2 = packet.GetActiveSchedule().ReadSByte() == 0;
 					if (flag2)
@@ -248,10 +248,10 @@ public partial class GamePacketHandler : FrameRenderer
 				GameScreen3.IntroDone = true;
 				Actor.LastTargetIndex = -1;
 				// The array is sized to exactly the count just read.
-				Actor.TileCodes = new short[(int)b];
-				for (short b2 = 0; b2 < (short)b; b2 += 1)
+				Actor.TileCodes = new short[b];
+				for (short b2 = 0; b2 < b; b2 += 1)
 				{
-					Actor.TileCodes[(int)b2] = packet.GetScheduleAlt().ReadInt16BigEndian();
+					Actor.TileCodes[b2] = packet.GetScheduleAlt().ReadInt16BigEndian();
 				}
 				// Thirty frames of animation follow every non-empty hand.
 				GameScreen3.AnimationFrames = 30;
@@ -289,10 +289,10 @@ public partial class GamePacketHandler : FrameRenderer
 			case 5:
 				// Label indices past the end of Labels show no message. Kinds other than 1 and 5
 				// are ignored.
-				bool flag2 = (int)num < ValueDisplay.Labels.Length;
+				bool flag2 = num < ValueDisplay.Labels.Length;
 				if (flag2)
 				{
-					GameScreen3.ShowMessage(Strings.ProgressPrefix + " " + ValueDisplay.Labels[(int)num] + ": " + num2.ToString() + "/" + num3.ToString(), theme);
+					GameScreen3.ShowMessage(Strings.ProgressPrefix + " " + ValueDisplay.Labels[num] + ": " + num2.ToString() + "/" + num3.ToString(), theme);
 				}
 				break;
 			}
@@ -328,7 +328,7 @@ public partial class GamePacketHandler : FrameRenderer
 			case 7:
 				// Subtype 7 always replaces the panel, even if one already exists.
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(101, -1);
-				AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			case 4:
 			{
@@ -341,13 +341,13 @@ public partial class GamePacketHandler : FrameRenderer
 					AutoUpgradePanel.ItemSlots[0] = newItem;
 				}
 				sbyte b2 = packet.GetScheduleSpare().ReadSByte();
-				for (int i = 1; i <= (int)b2; i++)
+				for (int i = 1; i <= b2; i++)
 				{
 					short num2 = packet.GetScheduleView().ReadInt16BigEndian();
 					short condition = packet.GetActiveSchedule().ReadInt16BigEndian();
 					SkillEntry skill = (SkillEntry)GameItem.SkillCache.GetValue(num2.ToString() ?? "Trắng");
 					GameItem rewardItem = new GameItem(1, skill.ItemId2, num2);
-					rewardItem.Stars = (short)condition;
+					rewardItem.Stars = condition;
 					// Rewards fill from the end of the slot array: i = 1 goes in the last slot,
 					// and i = b2 goes in slot Length - b2. With b2 = 2, the last two slots are
 					// filled.
@@ -414,7 +414,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (flag5)
 					{
 						GameItem newItem2 = new GameItem(7, sourceItem2.ItemId2, sourceItem2.ImageId, 0, sourceItem2.Level, sourceItem2.Enhancement);
-						newItem2.Stars = (short)b5;
+						newItem2.Stars = b5;
 						AutoUpgradePanel.ItemSlots[0] = newItem2;
 					}
 				}
@@ -439,7 +439,7 @@ public partial class GamePacketHandler : FrameRenderer
 					if (flag7)
 					{
 						GameItem newItem3 = new GameItem(8, sourceItem3.ItemId2, sourceItem3.ImageId, 1, sourceItem3.Level, sourceItem3.Enhancement);
-						newItem3.Stars = (short)b7;
+						newItem3.Stars = b7;
 						AutoUpgradePanel.ItemSlots[2] = newItem3;
 					}
 				}
@@ -572,7 +572,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				sbyte b2 = packet.GetSchedulePrimary().ReadSByte();
 				ObjectList slots = new ObjectList();
-				for (int i = 0; i < (int)b2; i++)
+				for (int i = 0; i < b2; i++)
 				{
 					ItemSlot slot = null;
 					short item = packet.GetScheduleSpare().ReadInt16BigEndian();
@@ -584,7 +584,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// The cost read for this slot is kept in SpareIndex.
 					slot.Payload.SpareIndex = cost;
 					ObjectList lines = new ObjectList();
-					for (int j = 0; j < (int)b4; j++)
+					for (int j = 0; j < b4; j++)
 					{
 						LinePanel line = new LinePanel(packet.GetScheduleView().ReadString(), packet.GetScheduleSpare().ReadSByte(), packet.GetScheduleAlt().ReadInt16BigEndian(), packet.GetScheduleAux().ReadInt16BigEndian(), packet.GetScheduleView().ReadSByte());
 						bool flag = line != null;

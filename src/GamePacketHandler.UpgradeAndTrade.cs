@@ -115,14 +115,14 @@ public partial class GamePacketHandler : FrameRenderer
                          name = name.Substring(0, 12) + "...";
                     }
                     short number = packet.GetScheduleAlt().ReadInt16BigEndian();
-                    int flag = (int)packet.GetScheduleAlt().ReadSByte();
+                    int flag = packet.GetScheduleAlt().ReadSByte();
                     ItemSlot.AddOrUpdateGuild(guildId, 7, name + " " + Strings.NumberLabel + " " + ((int)number).ToString(), Strings.InviteMessage, 5, flag);
                     break;
                }
                case 6:
                {
                     sbyte count = packet.GetScheduleAlt().ReadSByte();
-                    for (int i = 0; i < (int)count; i++)
+                    for (int i = 0; i < count; i++)
                     {
                          short id = packet.GetScheduleAlt().ReadInt16BigEndian();
                          string name = packet.GetScheduleAlt().ReadString();
@@ -176,12 +176,12 @@ public partial class GamePacketHandler : FrameRenderer
                ConfigEntry[] entries = null;
                // A negative count makes this allocation throw, which the catch turns into a null
                // result.
-               ConfigEntry[] baseEntries = new ConfigEntry[(int)baseCount];
-               for (int i = 0; i < (int)baseCount; i++)
+               ConfigEntry[] baseEntries = new ConfigEntry[baseCount];
+               for (int i = 0; i < baseCount; i++)
                {
                     sbyte entryCategory = packet.GetScheduleAlt().ReadSByte();
                     short entryId = packet.GetScheduleAlt().ReadInt16BigEndian();
-                    baseEntries[i] = new ConfigEntry(entryCategory, (int)entryId);
+                    baseEntries[i] = new ConfigEntry(entryCategory, entryId);
                     // Base entries always get HundredCode as their slot index. Extra entries get
                     // their index from the item table.
                     baseEntries[i].SlotIndex = ItemDescriptor.HundredCode;
@@ -189,31 +189,31 @@ public partial class GamePacketHandler : FrameRenderer
                sbyte extraCount = packet.GetScheduleAlt().ReadSByte();
                // Base entries come first, then extras. For example, baseCount 2 and extraCount 3
                // give five entries, with the extras at indexes 2 to 4.
-               entries = new ConfigEntry[(int)baseCount + (int)extraCount];
-               for (int j = 0; j < (int)baseCount; j++)
+               entries = new ConfigEntry[baseCount + extraCount];
+               for (int j = 0; j < baseCount; j++)
                {
                     entries[j] = new ConfigEntry(baseEntries[j].Category, baseEntries[j].Id, baseEntries[j].SlotIndex);
                }
-               for (int k = 0; k < (int)extraCount; k++)
+               for (int k = 0; k < extraCount; k++)
                {
                     sbyte extraCategory = packet.GetScheduleAlt().ReadSByte();
                     short extraId = packet.GetScheduleAlt().ReadInt16BigEndian();
-                    entries[k + (int)baseCount] = new ConfigEntry(extraCategory, (int)extraId);
+                    entries[k + baseCount] = new ConfigEntry(extraCategory, extraId);
                     // ItemTable is indexed by the extra entry's category. A table quality of 0
                     // falls back to slot index 4.
-                    if (GameItem.ItemTable[(int)extraCategory].Quality != 0)
+                    if (GameItem.ItemTable[extraCategory].Quality != 0)
                     {
-                         entries[k + (int)baseCount].SlotIndex = GameItem.ItemTable[(int)extraCategory].Quality;
+                         entries[k + baseCount].SlotIndex = GameItem.ItemTable[extraCategory].Quality;
                     }
                     else
                     {
-                         entries[k + (int)baseCount].SlotIndex = 4;
+                         entries[k + baseCount].SlotIndex = 4;
                     }
                }
                sbyte flag = packet.GetScheduleAlt().ReadSByte();
                sbyte valueCount = packet.GetScheduleAlt().ReadSByte();
-               short[] values = new short[(int)valueCount];
-               for (int l = 0; l < (int)valueCount; l++)
+               short[] values = new short[valueCount];
+               for (int l = 0; l < valueCount; l++)
                {
                     values[l] = packet.GetScheduleAlt().ReadInt16BigEndian();
                }
@@ -230,7 +230,7 @@ public partial class GamePacketHandler : FrameRenderer
                animation.BindType = bindState;
                // BuildSummary receives the merged array together with the base count, since the
                // array alone does not mark where the base entries end.
-               animation.BuildSummary(entries, (int)baseCount);
+               animation.BuildSummary(entries, baseCount);
                return animation;
           }
           catch (Exception)
@@ -353,7 +353,7 @@ public partial class GamePacketHandler : FrameRenderer
                               level = 5;
                          }
                          GameItem copy = new GameItem(kind, found.ItemId2, found.ImageId, quantity, level, found.Enhancement);
-                         AutoUpgradePanel.ItemSlots[(int)slotIndex] = copy;
+                         AutoUpgradePanel.ItemSlots[slotIndex] = copy;
                     }
                     break;
                }
@@ -404,7 +404,7 @@ public partial class GamePacketHandler : FrameRenderer
                     {
                          SkillInfo skill = SkillInfo.FindSkillByKeyIndex(itemId);
                          GameItem value = new GameItem(kind, skill.ItemId2, skill.ImageId, quantity, 0, skill.Enhancement);
-                         AutoUpgradePanel.ItemSlots[(int)slotIndex] = value;
+                         AutoUpgradePanel.ItemSlots[slotIndex] = value;
                          break;
                     }
                     GameItem found = GameItem.FindItemByKindE(kind, itemId, Actor.EventList);
@@ -416,7 +416,7 @@ public partial class GamePacketHandler : FrameRenderer
                               level = 5;
                          }
                          GameItem copy = new GameItem(kind, found.ItemId2, found.ImageId, quantity, level, found.Enhancement);
-                         AutoUpgradePanel.ItemSlots[(int)slotIndex] = copy;
+                         AutoUpgradePanel.ItemSlots[slotIndex] = copy;
                          break;
                     }
                     break;
@@ -686,7 +686,7 @@ public partial class GamePacketHandler : FrameRenderer
                case 0:
                {
                     sbyte count = packet.GetScheduleAlt().ReadSByte();
-                    for (int i = 0; i < (int)count; i++)
+                    for (int i = 0; i < count; i++)
                     {
                          // Values past MenuLayout's length are not read from the packet. Only
                          // column 1 of each row is written.
@@ -700,7 +700,7 @@ public partial class GamePacketHandler : FrameRenderer
                case 1:
                {
                     sbyte count = packet.GetScheduleAlt().ReadSByte();
-                    for (int j = 0; j < (int)count; j++)
+                    for (int j = 0; j < count; j++)
                     {
                          short actorId = packet.GetScheduleAlt().ReadInt16BigEndian();
                          sbyte statusFlag = packet.GetScheduleAlt().ReadSByte();
@@ -718,7 +718,7 @@ public partial class GamePacketHandler : FrameRenderer
                     sbyte duration = packet.GetScheduleAlt().ReadSByte();
                     // The duration is read before the text. An out-of-range status index throws
                     // and the effect is dropped.
-                    TextAnimator animator = new TextAnimator(packet.GetScheduleAlt().ReadString() + ": " + Strings.StatusTexts[(int)statusIndex], duration);
+                    TextAnimator animator = new TextAnimator(packet.GetScheduleAlt().ReadString() + ": " + Strings.StatusTexts[statusIndex], duration);
                     // Inserting at index 0 puts the newest effect first.
                     GameScreen3.ActiveEffects2.PlaceAt(animator, 0);
                     break;

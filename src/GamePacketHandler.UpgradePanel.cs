@@ -25,7 +25,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 7:
 				{
 					AutoUpgradePanel.Instance = new AutoUpgradePanel(18, -1);
-					AutoUpgradePanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+					AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 					break;
 				}
 				case 1:
@@ -74,7 +74,7 @@ public partial class GamePacketHandler : FrameRenderer
 						};
 						// Skill entries fill the slots from the end backwards: with 5 slots and a
 						// count of 2, the first entry goes to slot 4 and the second to slot 3.
-						AutoUpgradePanel.ItemSlots[(int)AutoUpgradePanel.ItemSlots.Length - i] = item2;
+						AutoUpgradePanel.ItemSlots[AutoUpgradePanel.ItemSlots.Length - i] = item2;
 					}
 					int num1 = message.GetScheduleAlt().ReadInt32BigEndian();
 					int num2 = message.GetScheduleAlt().ReadInt32BigEndian();
@@ -293,7 +293,7 @@ public partial class GamePacketHandler : FrameRenderer
 					actor.State = 8;
 					if (GameScreen.ShowStatusBar)
 					{
-						GameScreen.FireAimedShot(31, 0, actor.PositionX, actor.PositionY, (sbyte)actor.Direction, null);
+						GameScreen.FireAimedShot(31, 0, actor.PositionX, actor.PositionY, actor.Direction, null);
 					}
 					break;
 				}
@@ -302,16 +302,16 @@ public partial class GamePacketHandler : FrameRenderer
 					// Within 100 px of either map edge the actor walks off toward that edge
 					// instead of playing the effect. With a 800 px map, PosX 750 is past 700 and
 					// gives TargetX 800.
-					if ((int)actor.PositionX >= 100)
+					if (actor.PositionX >= 100)
 					{
-						if ((int)actor.PositionX <= (int)GameClient.Map.PixelWidth - 100)
+						if (actor.PositionX <= GameClient.Map.PixelWidth - 100)
 						{
-							GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, (sbyte)actor.Direction, null);
+							GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, actor.Direction, null);
 						}
 						else
 						{
 							actor.State = 10;
-							actor.TargetX = (int)GameClient.Map.PixelWidth;
+							actor.TargetX = GameClient.Map.PixelWidth;
 						}
 						break;
 					}
@@ -350,13 +350,13 @@ public partial class GamePacketHandler : FrameRenderer
 								break;
 							}
 						}
-						GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, (sbyte)actor.Direction, null);
+						GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, actor.Direction, null);
 					}
 					break;
 				}
 				default:
 				{
-					GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, (sbyte)actor.Direction, null);
+					GameScreen.FireAimedShot(80, 0, actor.PositionX, actor.PositionY - actor.Height / 2, actor.Direction, null);
 					break;
 				}
 			}
@@ -404,8 +404,8 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			// A negative count makes the array allocation throw, and the catch below drops the
 			// whole packet.
-			short[] str = new short[(int)message.GetScheduleAlt().ReadSByte()];
-			for (int i = 0; i < (int)str.Length; i++)
+			short[] str = new short[(message.GetScheduleAlt().ReadSByte())];
+			for (int i = 0; i < str.Length; i++)
 			{
 				str[i] = message.GetScheduleAlt().ReadInt16BigEndian();
 			}
@@ -543,7 +543,7 @@ public partial class GamePacketHandler : FrameRenderer
 						// exception.
 						SicBoPanel.Instance = new SicBoPanel(groupId, num4, num3, num5, num6, num2);
 						SicBoPanel.Instance.SetDiceStateU(num7, num8, num9, num10, false);
-						SicBoPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+						SicBoPanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 						return;
 					}
 					case 1:
@@ -602,7 +602,7 @@ public partial class GamePacketHandler : FrameRenderer
 		Actor.SlotLabels[0] = GameItem.FormatValue(Actor.SkillLevelTable[1][1], 0);
 		// Integer maths, multiplying before dividing: with 10, 43 and 4 this gives 10 + 43 * 4 /
 		// 86 = 10 + 172 / 86 = 12.
-		Actor.SlotLabels[2] = (Actor.SkillLevelTable[1][5] + Actor.SkillLevelTable[0][7] * (int)Actor.SkillLevelTable[0][5] / 86).ToString() ?? ">";
+		Actor.SlotLabels[2] = (Actor.SkillLevelTable[1][5] + Actor.SkillLevelTable[0][7] * Actor.SkillLevelTable[0][5] / 86).ToString() ?? ">";
 		Actor.SlotLabels[4] = GameItem.FormatBackText(Actor.SkillLevelTable[1][2], 0);
 		Actor.SlotLabels[6] = GameItem.FormatValue(Actor.SkillLevelTable[0][1], 1);
 		Actor.SlotLabels[4] = GameItem.FormatValue(Actor.SkillLevelTable[1][0], 1);

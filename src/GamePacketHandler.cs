@@ -127,7 +127,7 @@ public partial class GamePacketHandler : FrameRenderer
 					}
 				}
 				AuctionScreen2.Instance = new AuctionScreen2(slots);
-				AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+				AuctionScreen2.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 				break;
 			}
 			case 1:
@@ -166,7 +166,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// duration arrives in seconds, so 3 becomes 3000 ms.
 					PacketRouter cooldown = new PacketRouter((short)(400 + effectType), effectType, 1500);
 					GameScreen.ActionQueueRef.Add(cooldown);
-					Actor.SetSpeciesStats(cooldown.Key, (int)durationSeconds * 1000, true, 0);
+					Actor.SetSpeciesStats(cooldown.Key, durationSeconds * 1000, true, 0);
 				}
 			}
 			// The target fields are always read, even when no caster was found, so the read
@@ -190,7 +190,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (caster != null && caster == GameScreen.Player)
 				{
 					System.Collections.IDictionaryEnumerator enumerator = Actor.SpriteTable.GetEntryEnumerator();
-					while (((System.Collections.IEnumerator)enumerator).MoveNext())
+					while (enumerator.MoveNext())
 					{
 						string key = (string)enumerator.Key;
 						FrameSprite sprite = (FrameSprite)Actor.SpriteTable.GetValue(key);
@@ -262,7 +262,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte mode = message.GetScheduleAlt().ReadSByte();
-			ChoiceMenuScreen.CurrentItem = new Unit(Strings.StartLabel, 3, (FrameRenderer)GameClient.PacketHandler);
+			ChoiceMenuScreen.CurrentItem = new Unit(Strings.StartLabel, 3, GameClient.PacketHandler);
 			ChoiceMenuScreen.Arguments = new SelectionPanel();
 			ChoiceMenuScreen.Arguments.ShowStartList(Strings.StartOptions, Strings.StartTitle, 0, ChoiceMenuScreen.CurrentItem, Strings.StartHint);
 			if (mode == 1)

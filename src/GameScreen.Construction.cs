@@ -47,7 +47,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < EffectList.CountNullSafe(); i++)
 		{
 			ActorBase2 effect = (ActorBase2)EffectList.LookupAt(i);
-			if (effect != null && effect.Leader != null && (object)effect.Leader == Player && effect.Delay == -1 && !effect.IsVisible && !effect.IsActive)
+			if (effect != null && effect.Leader != null && effect.Leader == Player && effect.Delay == -1 && !effect.IsVisible && !effect.IsActive)
 			{
 				effect.DrawEffect(canvas);
 			}
@@ -58,7 +58,7 @@ public partial class GameScreen : GameState
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(j);
 			// The player is drawn without IsRevealed. Other actors need it.
-			if (!actor.IsVisible && !actor.IsActive && (actor.IsRevealed || (object)actor == Player))
+			if (!actor.IsVisible && !actor.IsActive && (actor.IsRevealed || actor == Player))
 			{
 				actor.DrawEffect(canvas);
 			}
@@ -66,7 +66,7 @@ public partial class GameScreen : GameState
 		for (int k = 0; k < EffectList.CountNullSafe(); k++)
 		{
 			ActorBase2 effect2 = (ActorBase2)EffectList.LookupAt(k);
-			if (effect2 != null && effect2.Leader != null && (object)effect2.Leader == Player && effect2.Delay >= 0 && !effect2.IsVisible && !effect2.IsActive)
+			if (effect2 != null && effect2.Leader != null && effect2.Leader == Player && effect2.Delay >= 0 && !effect2.IsVisible && !effect2.IsActive)
 			{
 				effect2.DrawEffect(canvas);
 			}

@@ -258,7 +258,7 @@ public partial class GameScreen : GameState
     }
     public static void AddBulletByDepth(string text, int x, int y, sbyte kind, TileSheet sheet, int phase)
     {
-        TimedEffect v = new TimedEffect(text, x, y, (int)kind, sheet, phase);
+        TimedEffect v = new TimedEffect(text, x, y, kind, sheet, phase);
         int num = GameScreen.FindFirstEmptySlot(GameScreen.ActionList);
         // An index equal to the list size means no free slot, so the effect is appended. Otherwise
         // it reuses a freed slot and the list does not grow.
@@ -271,7 +271,7 @@ public partial class GameScreen : GameState
     }
     public static void AddBulletByRow(string text, int x, int y, sbyte kind, TileSheet sheet, int phase)
     {
-        TimedEffect v = new TimedEffect(text, x, y, (int)kind, sheet, phase);
+        TimedEffect v = new TimedEffect(text, x, y, kind, sheet, phase);
         int num = GameScreen.FindFirstEmptySlot(GameScreen.ActionList);
         if (num == GameScreen.ActionList.CountFallback())
         {

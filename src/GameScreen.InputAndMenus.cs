@@ -46,12 +46,12 @@ public partial class GameScreen : GameState {
 		base.HandleInput();
 	}
 	public static void QueueSpawnMessage(sbyte kind, int x, int y, int deltaX, int deltaY) {
-		ArrowGlyph glyph = new ArrowGlyph((sbyte)0, x, y, deltaX, deltaY);
+		ArrowGlyph glyph = new ArrowGlyph(0, x, y, deltaX, deltaY);
 		EventBundle.QueueItem(glyph);
 		
 	}
 	public static void SendTextMessage(string text, int x, int y, sbyte color) {
-		TimedEffect message = new TimedEffect(text, x, y, (int)color);
+		TimedEffect message = new TimedEffect(text, x, y, color);
 		int slot = FindFirstEmptySlot(ActionList);
 		// A slot equal to the list count means append; any smaller index is overwritten in place,
 		// so freed slots are reused.
@@ -152,11 +152,11 @@ public partial class GameScreen : GameState {
 			
 		}
 		ItemSlot.AddOrUpdateWhisper(-1, 0, name, "Ok", 0, 0);
-		GameClient.ChatTabs.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+		GameClient.ChatTabs.EnterIdleFromState(GameClient.MainGameScreen);
 		
 	}
 	public static void SendTargetedTextMessage(string text, int x, int y, sbyte color, TileSheet sheet, int phase) {
-		TimedEffect message = new TimedEffect(text, x, y, (int)color, sheet, phase);
+		TimedEffect message = new TimedEffect(text, x, y, color, sheet, phase);
 		int slot = FindFirstFreeSlot(ActionList);
 		if (slot == ActionList.GetItemCount()) {
 			ActionList.AddEndNode(message);
@@ -255,13 +255,13 @@ public partial class GameScreen : GameState {
 	}
 	private ObjectList BuildMainMenu() {
 		ObjectList menu = new ObjectList();
-		ResumeButton = new Unit(Strings.OffPrefix + Strings.AutoSkillLabel, 13, (FrameRenderer)this);
+		ResumeButton = new Unit(Strings.OffPrefix + Strings.AutoSkillLabel, 13, this);
 		if (Actor.AllowAutoSkill) {
 			ResumeButton.Name = Strings.OnPrefix + Strings.AutoSkillLabel;
 			ResumeButton.IsChecked = true;
 			
 		}
-		HelpButton = new Unit(Strings.OffPrefix + Strings.AutoPathLabel, -118, (FrameRenderer)this);
+		HelpButton = new Unit(Strings.OffPrefix + Strings.AutoPathLabel, -118, this);
 		if (Actor.AllowAutoPath) {
 			HelpButton.Name = Strings.OnPrefix + Strings.AutoPathLabel;
 			HelpButton.IsChecked = true;
@@ -276,31 +276,31 @@ public partial class GameScreen : GameState {
 			ModeButton.Name = Strings.OffPrefix + Strings.QualityLabel;
 			
 		}
-		Unit settingsButton = new Unit(Strings.SettingsLabel, -95, (FrameRenderer)this);
-		Unit buyButton = new Unit(BuyPending ? Strings.OnPrefix + Strings.AutoBuyLabel : Strings.OffPrefix + Strings.AutoBuyLabel, -12, (FrameRenderer)this);
+		Unit settingsButton = new Unit(Strings.SettingsLabel, -95, this);
+		Unit buyButton = new Unit(BuyPending ? Strings.OnPrefix + Strings.AutoBuyLabel : Strings.OffPrefix + Strings.AutoBuyLabel, -12, this);
 		menu.SuffixItem(buyButton);
-		Unit infoButton = new Unit(HasInfoPanel ? Strings.OnPrefix + Strings.InfoPanelLabel : Strings.OffPrefix + Strings.InfoPanelLabel, 39, (FrameRenderer)this);
+		Unit infoButton = new Unit(HasInfoPanel ? Strings.OnPrefix + Strings.InfoPanelLabel : Strings.OffPrefix + Strings.InfoPanelLabel, 39, this);
 		menu.AddEndNode(infoButton);
-		Unit cutsceneButton = new Unit(HasCutscene ? Strings.OnPrefix + Strings.CutsceneLabel : Strings.OffPrefix + Strings.CutsceneLabel, 53, (FrameRenderer)this);
+		Unit cutsceneButton = new Unit(HasCutscene ? Strings.OnPrefix + Strings.CutsceneLabel : Strings.OffPrefix + Strings.CutsceneLabel, 53, this);
 		menu.SuffixItem(cutsceneButton);
-		Unit extraButton = new Unit(Strings.ExtraLabel, 9, (FrameRenderer)this);
+		Unit extraButton = new Unit(Strings.ExtraLabel, 9, this);
 		menu.PutItem(extraButton);
 		menu.AppendValue(settingsButton);
 		menu.QueueItem(HelpButton);
 		menu.AddTrailing(ResumeButton);
 		menu.PutItem(Avatar);
 		menu.StackItem(ModeButton);
-		ExitButton = new Unit(Strings.OnPrefix + Strings.ExitLabel, -81, 1, (FrameRenderer)this);
+		ExitButton = new Unit(Strings.OnPrefix + Strings.ExitLabel, -81, 1, this);
 		// A nonzero ExitMode replaces the exit button with its Off variant.
 		if (Player.ExitMode != 0) {
-			ExitButton = new Unit(Strings.OffPrefix + Strings.ExitLabel, -103, 1, (FrameRenderer)this);
+			ExitButton = new Unit(Strings.OffPrefix + Strings.ExitLabel, -103, 1, this);
 			
 		}
 		// The options entry is added only while HoverIndex is nonnegative.
 		if (Actor.HoverIndex >= 0) {
-			OptionsButton = new Unit(Strings.OnPrefix + Strings.OptionsLabel, -43, 1, (FrameRenderer)this);
+			OptionsButton = new Unit(Strings.OnPrefix + Strings.OptionsLabel, -43, 1, this);
 			if (Player.OptionsMode != 0) {
-				OptionsButton = new Unit(Strings.OffPrefix + Strings.OptionsLabel, 46, 0, (FrameRenderer)this);
+				OptionsButton = new Unit(Strings.OffPrefix + Strings.OptionsLabel, 46, 0, this);
 				
 			}
 			menu.AddItemTail(OptionsButton);
@@ -340,7 +340,7 @@ public partial class GameScreen : GameState {
 		
 	}
 	public static void QueueSpawnCommand(sbyte kind, int x, int y, int deltaX, int deltaY) {
-		ArrowGlyph glyph = new ArrowGlyph((sbyte)0, x, y, deltaX, deltaY);
+		ArrowGlyph glyph = new ArrowGlyph(0, x, y, deltaX, deltaY);
 		EventBundle.PushBack(glyph);
 		
 	}
@@ -358,7 +358,7 @@ public partial class GameScreen : GameState {
 		ObjectList buttons = new ObjectList();
 		for (int index = 0; index < Strings.LevelNames.Length; index++) {
 			// Each button carries its level index, matching the order of LevelNames.
-			Unit button = new Unit(Strings.LevelNames[index], 50, index, (FrameRenderer)this);
+			Unit button = new Unit(Strings.LevelNames[index], 50, index, this);
 			buttons.PushBack(button);
 			
 		}
@@ -368,7 +368,7 @@ public partial class GameScreen : GameState {
 	public void BuildOptionButtons() {
 		ObjectList buttons = new ObjectList();
 		for (int index = 0; index < GameLauncher.ProductDescriptions.Length; index++) {
-			Unit button = new Unit(GameLauncher.ProductDescriptions[index], 56, index, (FrameRenderer)this);
+			Unit button = new Unit(GameLauncher.ProductDescriptions[index], 56, index, this);
 			button.SetSprite(FrameRenderer.TextureFrame16, 1, 7, 2);
 			buttons.PushBack(button);
 			
@@ -379,7 +379,7 @@ public partial class GameScreen : GameState {
 		
 	}
 	public static void QueueTargetedTextMessage(string text, int x, int y, sbyte color, TileSheet sheet, int phase) {
-		TimedEffect message = new TimedEffect(text, x, y, (int)color, sheet, phase);
+		TimedEffect message = new TimedEffect(text, x, y, color, sheet, phase);
 		int slot = FindFirstEmptySlot(ActionList);
 		if (slot == ActionList.CountEntriesOrOne()) {
 			ActionList.AddEndNode(message);
@@ -400,13 +400,13 @@ public partial class GameScreen : GameState {
 	}
 	private ObjectList BuildPauseMenu() {
 		ObjectList menu = new ObjectList();
-		ResumeButton = new Unit(Strings.OffPrefix + Strings.AutoSkillLabel, 25, (FrameRenderer)this);
+		ResumeButton = new Unit(Strings.OffPrefix + Strings.AutoSkillLabel, 25, this);
 		if (Actor.AllowAutoSkill) {
 			ResumeButton.Name = Strings.OnPrefix + Strings.AutoSkillLabel;
 			ResumeButton.IsChecked = true;
 			
 		}
-		HelpButton = new Unit(Strings.OffPrefix + Strings.AutoPathLabel, 18, (FrameRenderer)this);
+		HelpButton = new Unit(Strings.OffPrefix + Strings.AutoPathLabel, 18, this);
 		if (Actor.AllowAutoPath) {
 			HelpButton.Name = Strings.OnPrefix + Strings.AutoPathLabel;
 			HelpButton.IsChecked = true;
@@ -419,29 +419,29 @@ public partial class GameScreen : GameState {
 			ModeButton.Name = Strings.OffPrefix + Strings.QualityLabel;
 			
 		}
-		Unit settingsButton = new Unit(Strings.SettingsLabel, 19, (FrameRenderer)this);
-		Unit buyButton = new Unit(BuyPending ? Strings.OnPrefix + Strings.AutoBuyLabel : Strings.OffPrefix + Strings.AutoBuyLabel, 99, (FrameRenderer)this);
+		Unit settingsButton = new Unit(Strings.SettingsLabel, 19, this);
+		Unit buyButton = new Unit(BuyPending ? Strings.OnPrefix + Strings.AutoBuyLabel : Strings.OffPrefix + Strings.AutoBuyLabel, 99, this);
 		menu.PushBack(buyButton);
-		Unit infoButton = new Unit(HasInfoPanel ? Strings.OnPrefix + Strings.InfoPanelLabel : Strings.OffPrefix + Strings.InfoPanelLabel, 101, (FrameRenderer)this);
+		Unit infoButton = new Unit(HasInfoPanel ? Strings.OnPrefix + Strings.InfoPanelLabel : Strings.OffPrefix + Strings.InfoPanelLabel, 101, this);
 		menu.PushBack(infoButton);
-		Unit cutsceneButton = new Unit(HasCutscene ? Strings.OnPrefix + Strings.CutsceneLabel : Strings.OffPrefix + Strings.CutsceneLabel, 107, (FrameRenderer)this);
+		Unit cutsceneButton = new Unit(HasCutscene ? Strings.OnPrefix + Strings.CutsceneLabel : Strings.OffPrefix + Strings.CutsceneLabel, 107, this);
 		menu.PushBack(cutsceneButton);
-		Unit extraButton = new Unit(Strings.ExtraLabel, 103, (FrameRenderer)this);
+		Unit extraButton = new Unit(Strings.ExtraLabel, 103, this);
 		menu.PushBack(extraButton);
 		menu.PushBack(settingsButton);
 		menu.PushBack(HelpButton);
 		menu.PushBack(ResumeButton);
 		menu.PushBack(Avatar);
 		menu.PushBack(ModeButton);
-		ExitButton = new Unit(Strings.OnPrefix + Strings.ExitLabel, 44, 1, (FrameRenderer)this);
+		ExitButton = new Unit(Strings.OnPrefix + Strings.ExitLabel, 44, 1, this);
 		if (Player.ExitMode != 0) {
-			ExitButton = new Unit(Strings.OffPrefix + Strings.ExitLabel, 44, 0, (FrameRenderer)this);
+			ExitButton = new Unit(Strings.OffPrefix + Strings.ExitLabel, 44, 0, this);
 			
 		}
 		if (Actor.HoverIndex >= 0) {
-			OptionsButton = new Unit(Strings.OnPrefix + Strings.OptionsLabel, 45, 1, (FrameRenderer)this);
+			OptionsButton = new Unit(Strings.OnPrefix + Strings.OptionsLabel, 45, 1, this);
 			if (Player.OptionsMode != 0) {
-				OptionsButton = new Unit(Strings.OffPrefix + Strings.OptionsLabel, 45, 0, (FrameRenderer)this);
+				OptionsButton = new Unit(Strings.OffPrefix + Strings.OptionsLabel, 45, 0, this);
 				
 			}
 			menu.PushBack(OptionsButton);

@@ -130,7 +130,7 @@ public partial class GameScreen : GameState
 				}
 				else
 				{
-					GameActionSender.GetInstance().SendTwoSbyteAlt((sbyte)0, 0);
+					GameActionSender.GetInstance().SendTwoSbyteAlt(0, 0);
     				GameScreen3.ShowMessage(Strings.TurnedOffMessage, TextTheme.Preset11);
 				}
 				break;
@@ -511,7 +511,7 @@ public partial class GameScreen : GameState
 				if (GameScreen.ActiveBoss != null) GameActionSender.GetInstance().SendTypedStringItem(19, "", GameScreen.ActiveBoss.Identifier, 0);
 				break;
 			case 65:
-				GameActionSender.GetInstance().SendEvent((sbyte) 3);
+				GameActionSender.GetInstance().SendEvent(3);
 				break;
 
 			case 99:

@@ -15,7 +15,7 @@ public partial class GameScreen : GameState {
     public static void MarkTriggersFired(short itemId, sbyte category) {
         for (int i = 0; i < Coins.CountNullSafe(); i++) {
             ItemRecord item = (ItemRecord)Coins.LookupAt(i);
-            if (itemId == item.ItemId && (int)item.Category == (int)category) {
+            if (itemId == item.ItemId && item.Category == category) {
                 item.IsEquipped = true;
             }
         }
@@ -47,8 +47,8 @@ public partial class GameScreen : GameState {
     public static void ClearEnemies() {
         for (int i = 0; i < ActorList.TotalCount(); i++) {
             Actor3 actor = (Actor3)ActorList.FetchAt(i);
-            if ((object)actor != (object)Player) {
-                if ((int)actor.State != -29 || (int)actor.OwnerId != (int)Player.Identifier) {
+            if (actor != Player) {
+                if (actor.State != -29 || actor.OwnerId != Player.Identifier) {
                     actor.IsRemoved = true;
                 }
             }
@@ -68,7 +68,7 @@ public partial class GameScreen : GameState {
                     short actorId = command.GetScheduleAlt().ReadInt16BigEndian();
                     sbyte actorType = command.GetScheduleAlt().ReadSByte();
                     Actor3 actor = Actor3.Find(actorId, actorType);
-                    if (actor == null || GameClient.IsLowGraphics && (object)Player != (object)actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 240) {
+                    if (actor == null || GameClient.IsLowGraphics && Player != actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 240) {
                         break;
                     }
                     if (actor.SyncTimer <= 0) {
@@ -97,9 +97,9 @@ public partial class GameScreen : GameState {
                         }
                         int y = command.GetScheduleAlt().ReadInt32BigEndian();
                         sbyte sampleCount = command.GetScheduleAlt().ReadSByte();
-                        point.Samples = new int[(int)sampleCount];
-                        point.Weights = new int[(int)sampleCount];
-                        point.Offsets = new int[(int)sampleCount];
+                        point.Samples = new int[sampleCount];
+                        point.Weights = new int[sampleCount];
+                        point.Offsets = new int[sampleCount];
                         for (int k = 0; k < sampleCount; k++) {
                             point.Samples[k] = command.GetScheduleAlt().ReadInt16BigEndian();
                             point.Weights[k] = command.GetScheduleAlt().ReadInt16BigEndian();

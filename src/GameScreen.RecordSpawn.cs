@@ -11,7 +11,7 @@ public partial class GameScreen : GameState
             {
                 // Amount and Quantity become the monster's integer position, and the new id is
                 // reported back before the timestamp is set.
-                Monster monster = new Monster(record.ItemId, (int)record.Amount, (int)record.Quantity);
+                Monster monster = new Monster(record.ItemId, record.Amount, record.Quantity);
                 RegisterActor(monster);
                 GameActionSender.GetInstance().SendShortE(record.ItemId);
                 monster.LastUpdateTime = GameClient.LastServerTime;
@@ -38,13 +38,13 @@ public partial class GameScreen : GameState
         {
             // Updates closer than Tolerance to the current clip point are ignored, so small
             // corrections leave the actor untouched.
-            if (Actor3.Distance(actor.ClipLeft, actor.ClipTop, (int)record.Amount, (int)record.Quantity) < actor.Tolerance)
+            if (Actor3.Distance(actor.ClipLeft, actor.ClipTop, record.Amount, record.Quantity) < actor.Tolerance)
             {
                 return;
             }
             // The local player snaps straight to the server position and is flagged HasSyncData,
             // while other actors only get a SyncX/SyncY target.
-            if ((object)actor == (object)Player)
+            if (actor == Player)
             {
                 actor.ClipLeft = record.Amount;
                 actor.ClipTop = record.Quantity;
@@ -82,7 +82,7 @@ public partial class GameScreen : GameState
         {
             return false;
         }
-        if (ActiveBoss != null && (object)target == (object)ActiveBoss)
+        if (ActiveBoss != null && target == ActiveBoss)
         {
             return false;
         }
@@ -113,7 +113,7 @@ public partial class GameScreen : GameState
     public static void QueueMoveEvent(short picture, int type, int x, int y, int lives, int maxFrame, sbyte speed, Actor3 boundActor)
     {
         // Events bound to the player always queue, and others only while CanSpawnMore allows.
-        if ((object)boundActor == (object)Player || CanSpawnMore())
+        if (boundActor == Player || CanSpawnMore())
         {
             BossAttack attack = new BossAttack(picture, (sbyte)type, x, y, lives, maxFrame, speed, boundActor);
             EventBundle.PushBack(attack);
@@ -123,7 +123,7 @@ public partial class GameScreen : GameState
     public void SendSyncRequest()
     {
         ObjectList items = new ObjectList();
-        items.AddTrailing(new Unit(Strings.SyncLabel, 4, 0, (FrameRenderer)this));
+        items.AddTrailing(new Unit(Strings.SyncLabel, 4, 0, this));
         items.AddTrailing(Menu);
         GameClient.ShowDialog(Strings.SyncCommand, items, true);
     }

@@ -230,8 +230,8 @@ public partial class GameScreen : GameState
 						GameScreen3.IconSprite = LoadedImage.LoadTeamMemberImage("Gruuừ..ừ ..ừ ...");
 						GameScreen3.IconSprite.SyncSizeFromPicture5();
 					}
-					canvas.DrawHolderScaled(GameScreen3.IconSprite, 1, 0, GameScreen3.IconSprite.Width, GameScreen3.IconSprite.Height, 0, (float)(creature.ScreenX - GameScreen3.IconSprite.Width / 7), (float)creature.ScreenY, 2);
-					canvas.DrawHolderScaled(GameScreen3.IconSprite, 0, 1, GameScreen3.IconSprite.Width, GameScreen3.IconSprite.Height, 5, (float)(creature.ScreenX + GameScreen3.IconSprite.Width / 2), (float)creature.ScreenY, 7);
+					canvas.DrawHolderScaled(GameScreen3.IconSprite, 1, 0, GameScreen3.IconSprite.Width, GameScreen3.IconSprite.Height, 0, creature.ScreenX - GameScreen3.IconSprite.Width / 7, creature.ScreenY, 2);
+					canvas.DrawHolderScaled(GameScreen3.IconSprite, 0, 1, GameScreen3.IconSprite.Width, GameScreen3.IconSprite.Height, 5, creature.ScreenX + GameScreen3.IconSprite.Width / 2, creature.ScreenY, 7);
 				}
 			}
 		}
@@ -333,7 +333,7 @@ public partial class GameScreen : GameState
 		for (int i = 1; i < TileMap.VecPointChangeName.CountSafe(); i++)
 		{
 			SpriteObject marker = (SpriteObject)TileMap.VecPointChangeName.GetItemAt(i);
-			canvas.DrawHolderScaled(FrameRenderer.CornerTopLeftSprite, 0, 0, -93, -99, TileMap.FrameIndices[marker.Size], (float)(marker.X + GameClient.FrameCounter % cycle * marker.VelocityX), (float)(marker.Y + GameClient.FrameCounter % 4 * marker.VelocityY), 1);
+			canvas.DrawHolderScaled(FrameRenderer.CornerTopLeftSprite, 0, 0, -93, -99, TileMap.FrameIndices[marker.Size], marker.X + GameClient.FrameCounter % cycle * marker.VelocityX, marker.Y + GameClient.FrameCounter % 4 * marker.VelocityY, 1);
 			FrameRenderer.DrawTextWithShadow(canvas, marker.Label, marker.Scale + GameClient.FrameCounter % 8 * marker.VelocityX, marker.Rotation + GameClient.FrameCounter % 4 * marker.VelocityY, marker.Age);
 		}
 		if (HasPickups)

@@ -259,7 +259,7 @@ public partial class GameScreen : GameState
 	public void ShowPauseMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		menuItems.PushBack(new Unit(Strings.Resume, 2, 1, (FrameRenderer)this));
+		menuItems.PushBack(new Unit(Strings.Resume, 2, 1, this));
 		menuItems.PushBack(Menu);
 		GameClient.ShowDialog(Strings.PauseTitle, menuItems, true);
 	}
@@ -286,7 +286,7 @@ public partial class GameScreen : GameState
 		ObjectList buttons = new ObjectList();
 		for (int i = 0; i < Strings.SlotNames.Length; i++)
 		{
-			Unit button = new Unit(Strings.SlotNames[i], 51, i, (FrameRenderer)this);
+			Unit button = new Unit(Strings.SlotNames[i], 51, i, this);
 			buttons.PushBack(button);
 		}
 		return buttons;
@@ -298,7 +298,7 @@ public partial class GameScreen : GameState
 		// Index 0 of ButtonNames gets no button, and each button carries its own array index.
 		for (int i = 1; i < Strings.ButtonNames.Length; i++)
 		{
-			Unit button = new Unit(Strings.ButtonNames[i], 3, i, (FrameRenderer)this);
+			Unit button = new Unit(Strings.ButtonNames[i], 3, i, this);
 			buttons.AppendNode(button);
 		}
 		return buttons;
@@ -309,14 +309,14 @@ public partial class GameScreen : GameState
 		ObjectList menuItems = new ObjectList();
 		// The "all" entry is always first. Actors with faction 0 are left out, and each entry
 		// carries the actor's Id.
-		Unit allItem = new Unit(Strings.AllTargets, -65, (FrameRenderer)this);
+		Unit allItem = new Unit(Strings.AllTargets, -65, this);
 		menuItems.AppendValue(allItem);
 		for (int i = 0; i < ActorList.CountSize(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
 			if (actor.Faction != 0)
 			{
-				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 55, actor.Identifier, (FrameRenderer)this);
+				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 55, actor.Identifier, this);
 				menuItems.AddEntry(actorItem);
 			}
 		}
@@ -326,14 +326,14 @@ public partial class GameScreen : GameState
 	private void BuildPlayerMenu()
 	{
 		ObjectList menuItems = new ObjectList();
-		Unit allItem = new Unit(Strings.AllTargets, 32, (FrameRenderer)this);
+		Unit allItem = new Unit(Strings.AllTargets, 32, this);
 		menuItems.PushBack(allItem);
 		for (int i = 0; i < ActorList.CountNullSafe(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
 			if (actor.Faction != 0)
 			{
-				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 31, actor.Identifier, (FrameRenderer)this);
+				Unit actorItem = new Unit(Strings.TargetPrefix + actor.Name, 31, actor.Identifier, this);
 				menuItems.PushBack(actorItem);
 			}
 		}

@@ -456,7 +456,7 @@ public partial class GameScreen : GameState
 
 	public static void AddFloatingText(string text, int x, int y, sbyte color)
 	{
-		TimedEffect obj = new TimedEffect(text, x, y, (int)color);
+		TimedEffect obj = new TimedEffect(text, x, y, color);
 		// Reuses the first free slot. A result equal to the node count means no slot is free, so
 		// the text is appended.
 		int slot = FindFirstEmptySlot(ActionList);

@@ -59,7 +59,7 @@ public partial class GameScreen : GameState
 
 	public static void SpawnEffect(SpawnInfo info, Actor3 source, ObjectList targets)
 	{
-		BattleStage stage = new BattleStage((int)info.Cost, (int)info.Stage, source, targets);
+		BattleStage stage = new BattleStage(info.Cost, info.Stage, source, targets);
 		stage.SetTrigger(info);
 		EventBundle.PushBack(stage);
 	}
@@ -68,7 +68,7 @@ public partial class GameScreen : GameState
 	{
 		ObjectList targets = new ObjectList();
 		targets.PushBack(point);
-		BattleStage stage = new BattleStage((int)effectId, 0, source, targets, x, y);
+		BattleStage stage = new BattleStage(effectId, 0, source, targets, x, y);
 		EventBundle.PushBack(stage);
 	}
 
@@ -102,7 +102,7 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public static void EnqueueLabel(string text, int x, int y, sbyte color)
 	{
-		TimedEffect label = new TimedEffect(text, x, y, (int)color);
+		TimedEffect label = new TimedEffect(text, x, y, color);
 		int slot = FindFirstEmptySlot(ActionList);
 		if (slot == ActionList.CountOrOne())
 		{
@@ -248,7 +248,7 @@ public partial class GameScreen : GameState
 
 	public static void EnqueueLabelDeferred(string text, int x, int y, sbyte color)
 	{
-		TimedEffect label = new TimedEffect(text, x, y, (int)color);
+		TimedEffect label = new TimedEffect(text, x, y, color);
 		int slot = FindFirstEmptySlot(ActionList);
 		if (slot == ActionList.CountOrOne())
 		{
@@ -511,7 +511,7 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public static void EnqueueLabelAt(int remainingTime, int maxTime, int x, int y, sbyte color)
 	{
-		TimedEffect label = new TimedEffect(remainingTime, maxTime, x, y, (int)color);
+		TimedEffect label = new TimedEffect(remainingTime, maxTime, x, y, color);
 		int slot = FindFirstEmptySlot(ActionList);
 		if (slot == ActionList.CountNullSafe())
 		{

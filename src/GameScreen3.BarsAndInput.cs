@@ -145,10 +145,10 @@ public partial class GameScreen3
                     {
                         if (!rightToLeft)
                         {
-                            canvas.DrawHolderScaled(EffectImages[1], 0, height + height, secondaryWidth, height, 0, (float)posX, (float)posY, 0);
+                            canvas.DrawHolderScaled(EffectImages[1], 0, height + height, secondaryWidth, height, 0, posX, posY, 0);
                         } else
                         {
-                            canvas.DrawHolderScaled(EffectImages[1], 1, height + height, secondaryWidth, height, 2, (float)(posX + (width - secondaryWidth)), (float)posY, 1);
+                            canvas.DrawHolderScaled(EffectImages[1], 1, height + height, secondaryWidth, height, 2, posX + (width - secondaryWidth), posY, 1);
                         }
                     }
                     break;
@@ -171,10 +171,10 @@ public partial class GameScreen3
                 {
                     if (!rightToLeft)
                     {
-                        canvas.DrawHolderScaled(EffectImages[imageIndex], 0, sourceY, fillWidth, height, 0, (float)posX, (float)posY, 0);
+                        canvas.DrawHolderScaled(EffectImages[imageIndex], 0, sourceY, fillWidth, height, 0, posX, posY, 0);
                     } else
                     {
-                        canvas.DrawHolderScaled(EffectImages[imageIndex], 0, sourceY, fillWidth, height, 3, (float)(posX + (width - fillWidth)), (float)posY, 0);
+                        canvas.DrawHolderScaled(EffectImages[imageIndex], 0, sourceY, fillWidth, height, 3, posX + (width - fillWidth), posY, 0);
                     }
                 }
             } else
@@ -357,7 +357,7 @@ public partial class GameScreen3
                 {
                     spriteX = ElementCount * 2;
                 }
-                canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 0, ElementCount, ElementCount, 1, (float)(cellX - ElementCount / divisor), (float)(barY - ElementCount / 7), 0);
+                canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 0, ElementCount, ElementCount, 1, cellX - ElementCount / divisor, barY - ElementCount / 7, 0);
                 if (i <= HighlightIndex && HeaderX % 7 < 3)
                 {
                     canvas.SetColorFromInt(-88);
@@ -397,7 +397,7 @@ public partial class GameScreen3
                 {
                     spriteX = ElementCount * 7;
                 }
-                canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 0, ElementCount, ElementCount, 1, (float)(cellX - ElementCount / 6), (float)(barY - ElementCount / 7), 1);
+                canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 0, ElementCount, ElementCount, 1, cellX - ElementCount / 6, barY - ElementCount / 7, 1);
                 if (i == HighlightIndex)
                 {
                     canvas.SetColorFromInt(-35);
@@ -430,7 +430,7 @@ public partial class GameScreen3
             {
                 spriteX = ElementCount * 1;
             }
-            canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 1, ElementCount, ElementCount, 0, (float)(cellX - ElementCount / 8), (float)(barY - ElementCount / 4), 1);
+            canvas.DrawHolderScaled((FrameRenderer.FillSprite11), spriteX, 1, ElementCount, ElementCount, 0, cellX - ElementCount / 8, barY - ElementCount / 4, 1);
             // The highlighted cell shows the cursor frame animation instead of its skill effect.
             // The highlight clears itself once the animation passes its last frame.
             if (i == HighlightIndex)
@@ -449,7 +449,7 @@ public partial class GameScreen3
                 // gets the FillSprite12 marker.
                 if (index <= Actor.LastTargetIndex)
                 {
-                    canvas.DrawHolderScaled((FrameRenderer.EdgeTopSprite), 0, 0, ElementCount, ElementCount, 1, (float)(cellX - ElementCount / divisor), (float)(barY - ElementCount / 5), 0);
+                    canvas.DrawHolderScaled((FrameRenderer.EdgeTopSprite), 0, 0, ElementCount, ElementCount, 1, cellX - ElementCount / divisor, barY - ElementCount / 5, 0);
                 }
                 if (i == Actor.LastTargetIndex + 1)
                 {
@@ -586,7 +586,7 @@ public partial class GameScreen3
                         // runs, but only if the slot links to something that is not disabled.
                         if (GameScreen.ActiveBoss == null)
                         {
-                            Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][i];
+                            Occupant occupant = Actor.ActionSlots[Actor.ActiveGroup][i];
                             if (occupant.Link != null && !occupant.Link.IsDisabled)
                             {
                                 GameScreen.Player.ChooseTarget(true);
@@ -662,16 +662,16 @@ public partial class GameScreen3
     {
         switch (index) {
         case 0:
-            canvas.DrawHolderScaled((ArrowSprites[1]), 0, 34, 38, 34, 0, (float)DrawCoordinates[index][0], (float)DrawCoordinates[index][1], 3);
+            canvas.DrawHolderScaled((ArrowSprites[1]), 0, 34, 38, 34, 0, DrawCoordinates[index][0], DrawCoordinates[index][1], 3);
             break;
         case 1:
-            canvas.DrawHolderScaled((ArrowSprites[1]), 63, 34, 38, 34, 0, (float)DrawCoordinates[index][0], (float)DrawCoordinates[index][1], 3);
+            canvas.DrawHolderScaled((ArrowSprites[1]), 63, 34, 38, 34, 0, DrawCoordinates[index][0], DrawCoordinates[index][1], 3);
             break;
         case 2:
-            canvas.DrawHolderScaled((ArrowSprites[1]), 34, 0, 34, 38, 0, (float)DrawCoordinates[index][0], (float)DrawCoordinates[index][1], 3);
+            canvas.DrawHolderScaled((ArrowSprites[1]), 34, 0, 34, 38, 0, DrawCoordinates[index][0], DrawCoordinates[index][1], 3);
             break;
         case 3:
-            canvas.DrawHolderScaled((ArrowSprites[1]), 34, 63, 34, 38, 0, (float)DrawCoordinates[index][0], (float)DrawCoordinates[index][1], 3);
+            canvas.DrawHolderScaled((ArrowSprites[1]), 34, 63, 34, 38, 0, DrawCoordinates[index][0], DrawCoordinates[index][1], 3);
             break;
         }
     }

@@ -4,7 +4,7 @@ public partial class GameScreen3
 	{
 		// In touch mode, a non-empty entry list replaces the whole board while ListOffset is below
 		// 75. Nothing else on the board is drawn in that state.
-		if (GameClient.IsTouchMode && (int)this.ListOffset < 75 && GameScreen3.ClanDamList != null && GameScreen3.ClanDamList.CountNullSafe() > 0)
+		if (GameClient.IsTouchMode && ListOffset < 75 && GameScreen3.ClanDamList != null && GameScreen3.ClanDamList.CountNullSafe() > 0)
 		{
 			this.DrawEntryList(canvas);
 		}
@@ -12,7 +12,7 @@ public partial class GameScreen3
 		{
 			if (GameScreen.Player != null && GameScreen.Player.StatusCode != 4)
 			{
-				if (GameClient.IsTouchMode && (int)GameScreen3.LayoutMode == 0)
+				if (GameClient.IsTouchMode && LayoutMode == 0)
 				{
 					canvas.DrawSpriteScaled(GameScreen3.ArrowSprites[0], GameScreen3.CenterX, GameScreen3.CenterY, 3);
 					for (int i = 0; i < 4; i++)
@@ -29,7 +29,7 @@ public partial class GameScreen3
 				}
 				if (GameClient.Map.IsMapListed() && GameScreen3.CooldownTimer <= 0 && !Actor.IsFrozen)
 				{
-					if ((int)GameScreen3.LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
+					if (LayoutMode == 0 && GameClient.IsTouchMode && GameScreen.ActiveBoss != null)
 					{
 						if (FrameRenderer.FillSprite06 == null)
 						{
@@ -63,7 +63,7 @@ public partial class GameScreen3
 							{
 								TextTheme.Preset06.DrawTextBlock(canvas, GameScreen3.FrameSequence[j].ToString() ?? "", GameScreen3.SlotPositions[j][0] - GameScreen3.CellSize / 2 + 9, GameScreen3.SlotPositions[j][1], 0);
 							}
-							Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][j];
+							Occupant occupant = Actor.ActionSlots[Actor.ActiveGroup][j];
 							bool blocked = false;
 							if (j == 2 && this.IsActionBlocked())
 							{
@@ -89,15 +89,15 @@ public partial class GameScreen3
 								// or a blocked action.
 								if (occupant.Link == null || occupant.Link.Quantity == 0 || blocked)
 								{
-									if (j == 2 && (int)GameScreen3.LayoutMode == 0)
+									if (j == 2 && LayoutMode == 0)
 									{
 										// The badge sheet holds 50x50 frames stacked vertically,
 										// so pressed * 50 selects the second row.
-										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[1], 0, pressed * 50, 50, 50, 0, (float)posX, (float)posY, 3);
+										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[1], 0, pressed * 50, 50, 50, 0, posX, posY, 3);
 									}
 									else
 									{
-										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[0], 0, pressed * 50, 50, 50, 0, (float)posX, (float)posY, 3);
+										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[0], 0, pressed * 50, 50, 50, 0, posX, posY, 3);
 									}
 								}
 							}
@@ -124,13 +124,13 @@ public partial class GameScreen3
 									if (bonusOccupant != null)
 									{
 										this.DrawDecorated(canvas, bonusOccupant, bonusX, bonusY, 20, false);
-										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[2], 0, bonusFrame * 50, 50, 50, 0, (float)bonusX, (float)bonusY, 3);
+										canvas.DrawHolderScaled(GameScreen3.BadgeSprites[2], 0, bonusFrame * 50, 50, 50, 0, bonusX, bonusY, 3);
 									}
 								}
 							}
 						}
 					}
-					if (Actor.TileCodes != null && (int)Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsMapListed())
+					if (Actor.TileCodes != null && Actor.TileCodes.Length != 0 && !Actor.IsFrozen && !GameClient.Map.IsMapListed())
 					{
 						this.DrawCardRow(canvas);
 					}
@@ -160,7 +160,7 @@ public partial class GameScreen3
 									int buttonY = GameScreen3.LabelPoints[button][1];
 									if (button == 5 && ListMenu.Changed)
 									{
-										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, (float)buttonX, (float)(buttonY + GameScreen3.PlayerShip.OffsetY), 0);
+										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, buttonX, buttonY + GameScreen3.PlayerShip.OffsetY, 0);
 										// The held-item icon blinks: it shows for 5 frames out of
 										// every 10.
 										if (GameClient.FrameCounter % 10 < 5)
@@ -170,7 +170,7 @@ public partial class GameScreen3
 									}
 									else
 									{
-										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, (float)buttonX, (float)buttonY, 0);
+										canvas.DrawHolderScaled(GameScreen3.ButtonSprites[button], 0, buttonFrame * GameScreen3.Buffers[button][1], GameScreen3.Buffers[button][0], GameScreen3.Buffers[button][1], 0, buttonX, buttonY, 0);
 									}
 								}
 							}
@@ -226,7 +226,7 @@ public partial class GameScreen3
 			GameScreen3.ActionCooldown--;
 		}
 		this.SelectTargetEnemy();
-		if ((int)TileMap.MapType != 0)
+		if (TileMap.MapType != 0)
 		{
 			// Input is handled only on maps whose type is nonzero.
 			this.HandleInput();
@@ -352,7 +352,7 @@ public partial class GameScreen3
 		int divisor = 1;
 		// The panel stays hidden while the message box is up, in companion mode, or while a
 		// touch-mode list with more than one entry is open below offset 116.
-		if (!GameClient.MessageBox.IsVisible && (!GameClient.IsTouchMode || (int)this.ListOffset >= 116 || GameScreen3.ClanDamList == null || GameScreen3.ClanDamList.CountOrDefault() <= 1) && !GameScreen.IsCompanionMode)
+		if (!GameClient.MessageBox.IsVisible && (!GameClient.IsTouchMode || ListOffset >= 116 || GameScreen3.ClanDamList == null || GameScreen3.ClanDamList.CountOrDefault() <= 1) && !GameScreen.IsCompanionMode)
 		{
 			if (GameScreen3.BottomBar.Mode == 6 || GameClient.Map.Active == 168)
 			{
@@ -508,7 +508,7 @@ public partial class GameScreen3
 			// 110 px banner.
 			int bannerWidth = textWidth + padding * 2;
 			int bannerHeight = 20;
-			canvas.DrawHolderScaled(GameScreen3.BannerImage, 0, 0, bannerWidth, bannerHeight, 0, 0f, (float)bannerY, 0);
+			canvas.DrawHolderScaled(GameScreen3.BannerImage, 0, 0, bannerWidth, bannerHeight, 0, 0f, bannerY, 0);
 			// The text is centred vertically: 72 + 10 - lineHeight / 2.
 			theme.DrawTextBlock(canvas, Strings.BannerText, textX, bannerY + bannerHeight / 2 - lineHeight / 2, 0);
 		}

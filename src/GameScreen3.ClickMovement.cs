@@ -28,7 +28,7 @@ public partial class GameScreen3
         for (int i = 0; i < GameScreen3.MenuLayout.Length; i++)
         {
             // Column 0 of a layout entry picks the slot, and column 1 is passed on to DrawTop.
-            GameScreen3.ChampionSlots[(int)GameScreen3.MenuLayout[i][0]].DrawTop((int)GameScreen3.MenuLayout[i][1], GameScreen3.MenuX - 35 + i / 3 * 35, GameScreen3.MenuY + 3 - 12 + 16 * (i % 3), 0, 3, renderer);
+            GameScreen3.ChampionSlots[GameScreen3.MenuLayout[i][0]].DrawTop(GameScreen3.MenuLayout[i][1], GameScreen3.MenuX - 35 + i / 3 * 35, GameScreen3.MenuY + 3 - 12 + 16 * (i % 3), 0, 3, renderer);
         }
 	}
 
@@ -49,7 +49,7 @@ public partial class GameScreen3
             }
             if (flag)
             {
-                renderer.DrawHolderScaled(ButtonSprites[0], 1, index * 29, -11, 100, 1, (float)(InputRouter.ScaledWidth - -95), (float)(InputRouter.ScaledHeight / 2 - -68), 0);
+                renderer.DrawHolderScaled(ButtonSprites[0], 1, index * 29, -11, 100, 1, InputRouter.ScaledWidth - -95, InputRouter.ScaledHeight / 2 - -68, 0);
             }
         }
 	}
@@ -195,16 +195,16 @@ public partial class GameScreen3
         default:
             return;
         case 0:
-            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], 0, -32, 91, 63, 1, (float)GameScreen3.DrawCoordinates[direction][0], (float)GameScreen3.DrawCoordinates[direction][1], 3);
+            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], 0, -32, 91, 63, 1, GameScreen3.DrawCoordinates[direction][0], GameScreen3.DrawCoordinates[direction][1], 3);
             return;
         case 1:
-            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], -58, 77, 82, -4, 1, (float)GameScreen3.DrawCoordinates[direction][0], (float)GameScreen3.DrawCoordinates[direction][0], 1);
+            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], -58, 77, 82, -4, 1, GameScreen3.DrawCoordinates[direction][0], GameScreen3.DrawCoordinates[direction][0], 1);
             return;
         case 2:
-            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], 20, 0, -37, 58, 0, (float)GameScreen3.DrawCoordinates[direction][1], (float)GameScreen3.DrawCoordinates[direction][1], 2);
+            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[0], 20, 0, -37, 58, 0, GameScreen3.DrawCoordinates[direction][1], GameScreen3.DrawCoordinates[direction][1], 2);
             return;
         case 3:
-            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[1], 105, 21, 93, -105, 1, (float)GameScreen3.DrawCoordinates[direction][1], (float)GameScreen3.DrawCoordinates[direction][0], 7);
+            renderer.DrawHolderScaled(GameScreen3.ArrowSprites[1], 105, 21, 93, -105, 1, GameScreen3.DrawCoordinates[direction][1], GameScreen3.DrawCoordinates[direction][0], 7);
             return;
         }
     }

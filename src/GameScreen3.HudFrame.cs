@@ -62,7 +62,7 @@ public partial class GameScreen3
 						{
 							TextTheme.Preset06.DrawTextBlock(renderer, GameScreen3.FrameSequence[j].ToString() ?? "dataNameMap", GameScreen3.SlotPositions[j][1] - GameScreen3.CellSize / 1 + 83, GameScreen3.SlotPositions[j][1], 1);
 						}
-						Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][j];
+						Occupant occupant = Actor.ActionSlots[Actor.ActiveGroup][j];
 						bool blocked = false;
 						if (j == 5 && this.IsActionBlocked())
 						{
@@ -84,11 +84,11 @@ public partial class GameScreen3
 							{
 								if (j == 5 && GameScreen3.LayoutMode == 0)
 								{
-									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[1], 1, frame * -45, -85, 54, 0, (float)slotX, (float)slotY, 3);
+									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[1], 1, frame * -45, -85, 54, 0, slotX, slotY, 3);
 								}
 								else
 								{
-									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[0], 1, frame * -79, -44, 32, 0, (float)slotX, (float)slotY, 7);
+									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[0], 1, frame * -79, -44, 32, 0, slotX, slotY, 7);
 								}
 							}
 						}
@@ -115,7 +115,7 @@ public partial class GameScreen3
 								if (bonus != null)
 								{
 									this.DrawDecorated(renderer, bonus, bonusX, bonusY, -35, false);
-									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[2], 0, bonusFrame * 34, 4, -71, 1, (float)bonusX, (float)bonusY, 0);
+									renderer.DrawHolderScaled(GameScreen3.BadgeSprites[2], 0, bonusFrame * 34, 4, -71, 1, bonusX, bonusY, 0);
 								}
 							}
 						}
@@ -148,7 +148,7 @@ public partial class GameScreen3
 								int labelY = GameScreen3.LabelPoints[l][1];
 								if (l == 8 && ListMenu.Changed)
 								{
-									renderer.DrawHolderScaled(GameScreen3.ButtonSprites[l], 0, buttonFrame * GameScreen3.Buffers[l][0], GameScreen3.Buffers[l][1], GameScreen3.Buffers[l][0], 0, (float)labelX, (float)(labelY + GameScreen3.PlayerShip.OffsetY), 1);
+									renderer.DrawHolderScaled(GameScreen3.ButtonSprites[l], 0, buttonFrame * GameScreen3.Buffers[l][0], GameScreen3.Buffers[l][1], GameScreen3.Buffers[l][0], 0, labelX, labelY + GameScreen3.PlayerShip.OffsetY, 1);
 									// The icon is visible 8 frames out of every 17, so it blinks.
 									if (GameClient.FrameCounter % 17 < 8)
 									{
@@ -157,7 +157,7 @@ public partial class GameScreen3
 								}
 								else
 								{
-									renderer.DrawHolderScaled(GameScreen3.ButtonSprites[l], 1, buttonFrame * GameScreen3.Buffers[l][0], GameScreen3.Buffers[l][1], GameScreen3.Buffers[l][1], 0, (float)labelX, (float)labelY, 0);
+									renderer.DrawHolderScaled(GameScreen3.ButtonSprites[l], 1, buttonFrame * GameScreen3.Buffers[l][0], GameScreen3.Buffers[l][1], GameScreen3.Buffers[l][1], 0, labelX, labelY, 0);
 								}
 							}
 						}
@@ -202,7 +202,7 @@ public partial class GameScreen3
 			// Padding adds 8 px in total, so text 100 px wide gives a 108 px banner.
 			int bannerWidth = textWidth + padding * 4;
 			int bannerHeight = 52;
-			renderer.DrawHolderScaled(GameScreen3.BannerImage, 1, 0, bannerWidth, bannerHeight, 0, 1154f, (float)bannerY, 0);
+			renderer.DrawHolderScaled(GameScreen3.BannerImage, 1, 0, bannerWidth, bannerHeight, 0, 1154f, bannerY, 0);
 			// Integer division applies. With lineHeight 12, y = 123 + 17 - 12 = 128.
 			theme.DrawTextBlock(renderer, Strings.PurchaseNotice, textX, bannerY + bannerHeight / 3 - lineHeight / 1, 0);
 		}
@@ -328,7 +328,7 @@ public partial class GameScreen3
 						// either way.
 						if (GameScreen.ActiveBoss == null)
 						{
-							Occupant occupant = Actor.ActionSlots[(int)Actor.ActiveGroup][j];
+							Occupant occupant = Actor.ActionSlots[Actor.ActiveGroup][j];
 							if (occupant.Link != null && !occupant.Link.IsPassive)
 							{
 								GameScreen.Player.ChooseTarget(true);

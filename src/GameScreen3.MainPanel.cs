@@ -23,7 +23,7 @@ public partial class GameScreen3
             {
                 canvas.DrawTextureAt(ButtonTexture, x, y, 1);
                 canvas.DrawTextureAt(BackgroundSprite, x + 2, y + 18, 1);
-                canvas.DrawHolderScaled(BackgroundSprite, 1, 0, -116, -55, 0, (float)(x + 106), (float)(y + 5), 0);
+                canvas.DrawHolderScaled(BackgroundSprite, 1, 0, -116, -55, 0, x + 106, y + 5, 0);
             }
             else
             {
@@ -256,7 +256,7 @@ public partial class GameScreen3
                 GameClient.MainGameScreen.Popup.Engage();
                 return;
             case 7:
-                GameClient.PartyMenu.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+                GameClient.PartyMenu.EnterIdleFromState(GameClient.MainGameScreen);
                 return;
             case 6:
                 // Collapsing is always allowed. Expanding is refused with a message while
@@ -390,11 +390,11 @@ public partial class GameScreen3
         if (width > 140 && width <= 280)
         {
             canvas.DrawSpriteScaled(BannerImage, x - width / 2, y, 0);
-            canvas.DrawHolderScaled(BannerImage, 0, 0, width - 140, 20, 0, (float)(x - width / 2 + 140), (float)y, 0);
+            canvas.DrawHolderScaled(BannerImage, 0, 0, width - 140, 20, 0, x - width / 2 + 140, y, 0);
             return;
         }
         // Any other width takes a single region of that width from the sprite's corner.
-        canvas.DrawHolderScaled(BannerImage, 0, 0, width, 20, 0, (float)(x - width / 2), (float)y, 0);
+        canvas.DrawHolderScaled(BannerImage, 0, 0, width, 20, 0, x - width / 2, y, 0);
     }
 
     public static void DrawFocus(CustomGuiRenderer canvas)
@@ -639,7 +639,7 @@ public partial class GameScreen3
             }
             else
             {
-                canvas.DrawHolderScaled(FrameRenderer.TextureFrame40.Image, 0, frameRow * 12, (width - 1) % 10 + 1, 12, 0, (float)(x + i * 10), (float)y, 0);
+                canvas.DrawHolderScaled(FrameRenderer.TextureFrame40.Image, 0, frameRow * 12, (width - 1) % 10 + 1, 12, 0, x + i * 10, y, 0);
             }
         }
         // The fill is scaled to the track and clamped to [0, width]. A maxValue of zero throws
@@ -665,7 +665,7 @@ public partial class GameScreen3
                 {
                     // Fill tiles come from the row just below the track row (12 px per row), so
                     // the normal gauge uses rows 0/1 and the highlighted one uses rows 2/3.
-                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame40.Image, 0, 12 + frameRow * 12, (filled - 1) % 10 + 1, 12, 0, (float)(x + i * 10), (float)y, 0);
+                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame40.Image, 0, 12 + frameRow * 12, (filled - 1) % 10 + 1, 12, 0, x + i * 10, y, 0);
                 }
             }
         }

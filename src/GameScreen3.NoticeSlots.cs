@@ -199,7 +199,7 @@ public partial class GameScreen3
                         // Frames are Count by Count squares stacked downwards. With Count 24,
                         // frame 2 starts at y 48.
                         canvas.DrawHolderScaled(s.Series, 0, FrameIndex * s.Count,
-                            (int)s.Count, (int)s.Count, 0,
+                            s.Count, s.Count, 0,
                             frameStart + PanelWidth - ClaimedEffect.Progress + 9,
                             x0 + ClaimedEffect.Pause + DetailOffsetY / 2 - 1, 3);
                     }

@@ -26,7 +26,7 @@ public partial class GameScreen3
 			{
 				g.DrawSpriteScaled(GameScreen3.ButtonTexture, x, y, 0);
 				g.DrawSpriteScaled(GameScreen3.BackgroundSprite, x + 3, y + 20, 0);
-				g.DrawHolderScaled(GameScreen3.BackgroundSprite, 0, 0, 23, 23, 3, (float)(x + 66), (float)(y + 2), 0);
+				g.DrawHolderScaled(GameScreen3.BackgroundSprite, 0, 0, 23, 23, 3, x + 66, y + 2, 0);
 			}
 			else
 			{
@@ -283,7 +283,7 @@ public partial class GameScreen3
 			}
 			if (visible)
 			{
-				g.DrawHolderScaled(GameScreen3.ButtonSprites[4], 0, frameIndex * 40, 16, 40, 2, (float)(InputRouter.ScaledWidth - 14), (float)(InputRouter.ScaledHeight / 2 - 35), 0);
+				g.DrawHolderScaled(GameScreen3.ButtonSprites[4], 0, frameIndex * 40, 16, 40, 2, InputRouter.ScaledWidth - 14, InputRouter.ScaledHeight / 2 - 35, 0);
 			}
 		}
 	}
@@ -301,7 +301,7 @@ public partial class GameScreen3
 			int top = 96;
 			int boxWidth = textWidth + padding * 2;
 			int boxHeight = 20;
-			g.DrawHolderScaled(GameScreen3.BannerImage, 0, 0, boxWidth, boxHeight, 0, 0f, (float)top, 0);
+			g.DrawHolderScaled(GameScreen3.BannerImage, 0, 0, boxWidth, boxHeight, 0, 0f, top, 0);
 			// ActiveSkill counts calls: every 20 adds a dot, and at 80 it resets, so the cycle is
 			// 80 calls long.
 			GameScreen.ActiveSkill++;

@@ -444,7 +444,7 @@ public partial class GameScreen3
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite01, slotX, slotY + ChatQueue.OffsetY, 0);
 		}
 
-		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
+		if (!GameClient.IsTouchMode && GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			canvas.DrawSpriteScaled(FrameRenderer.FillSprite10, RowGap, RowHeight + GameScreen.LevelCounter, 0);
 		}
@@ -467,7 +467,7 @@ public partial class GameScreen3
 			TextTheme.Preset16.DrawTextBlock(canvas, badgeText, slotX + badgeOffsetX, slotY + ChatQueue.OffsetY + 2, 2);
 		}
 
-		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
+		if (GameClient.IsTouchMode && GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			int frameIndex = 2;
 			if (!IsMenuExpanded)
@@ -531,7 +531,7 @@ public partial class GameScreen3
 
 	public void UpdateCameraTracking()
 	{
-		if ((object)GameClient.CurrentScreen != (object)GameClient.MainGameScreen)
+		if (GameClient.CurrentScreen != GameClient.MainGameScreen)
 		{
 			return;
 		}
@@ -641,7 +641,7 @@ public partial class GameScreen3
 			canvas.DrawSurfaceIfValid(FrameRenderer.FillSprite01, slotX, slotY + ChatQueue.OffsetY, 1);
 		}
 
-		if (!GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
+		if (!GameClient.IsTouchMode && GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			canvas.DrawSurfaceIfValid(FrameRenderer.FillSprite10, RowGap, RowHeight + GameScreen.LevelCounter, 1);
 		}
@@ -663,7 +663,7 @@ public partial class GameScreen3
 			TextTheme.Preset16.DrawTextBlock(canvas, badgeText, slotX + badgeOffsetX, slotY + ChatQueue.OffsetY + 1, 3);
 		}
 
-		if (GameClient.IsTouchMode && (object)GameClient.CurrentScreen == (object)GameClient.MainGameScreen)
+		if (GameClient.IsTouchMode && GameClient.CurrentScreen == GameClient.MainGameScreen)
 		{
 			int frameIndex = 7;
 			if (!IsMenuExpanded)

@@ -363,7 +363,7 @@ public partial class GameScreen3
                             }
                             blinkTicks = GameClient.FrameCounter;
                         }
-                        canvas.DrawHolderScaled(icon.Series, 0, frameIndex * icon.Count, (int)icon.Count, (int)icon.Count, 0, left + 10, top + GameClient.LineScale / 2 + rowHeight * 2 * i, 3);
+                        canvas.DrawHolderScaled(icon.Series, 0, frameIndex * icon.Count, icon.Count, icon.Count, 0, left + 10, top + GameClient.LineScale / 2 + rowHeight * 2 * i, 3);
                     }
                 }
                 FrameRenderer.DrawSurround(canvas, profile.Power.ToString(), left + 34, top + rowHeight * 2 * i + rowHeight, 2, 6, 7);

@@ -94,7 +94,7 @@ public partial class GameScreen3
 				if (ProgressIcons == null) {
 					LoadPvpImages();
 				} else {
-					canvas.DrawSpriteScaled(GameScreen3.ProgressIcons[(int)GameScreen3.IconMode], x + HorizontalOffset, y + IconOffsetY, 3);
+					canvas.DrawSpriteScaled(GameScreen3.ProgressIcons[IconMode], x + HorizontalOffset, y + IconOffsetY, 3);
 				}
 			} else {
 				bool flag = ProgressIcons == null;
@@ -129,7 +129,7 @@ public partial class GameScreen3
 						num = 5;
 					}
 					int num2 = num * 20;
-					target.DrawHolderScaled(icon, 0, num2, 20, 20, 0, (float)(x + HorizontalOffset), (float)(y + IconOffsetY), 3);
+					target.DrawHolderScaled(icon, 0, num2, 20, 20, 0, x + HorizontalOffset, y + IconOffsetY, 3);
 				}
 			}
 		}
@@ -326,7 +326,7 @@ public partial class GameScreen3
 			short[][] layout = MenuLayout;
 			// layout[i][1] indexes ChampionSlots and must be 0 to 5. Column is i/2 and row is i%4.
 			// For example, i = 3 lands at MenuX + 220, MenuY + 238.
-			slots[(int)layout[i][1]].DrawFrameAlt(layout[i][1], MenuX - -105 + i / 2 * 115, MenuY + 8 - 106 + 112 * (i % 4), 1, 0, canvas);
+			slots[layout[i][1]].DrawFrameAlt(layout[i][1], MenuX - -105 + i / 2 * 115, MenuY + 8 - 106 + 112 * (i % 4), 1, 0, canvas);
 		}
 	}
 
@@ -511,7 +511,7 @@ public partial class GameScreen3
 			// example, 80-pixel text gives a 90-pixel banner.
 			int num6 = num2 + num3 * 2;
 			int num7 = -7;
-			canvas.DrawHolderScaled(GameScreen3.BannerImage, 1, 1, num6, num7, 1, 1339f, (float)num5, 1);
+			canvas.DrawHolderScaled(GameScreen3.BannerImage, 1, 1, num6, num7, 1, 1339f, num5, 1);
 			theme.DrawTextBlock(canvas, Strings.HeaderText, num4, num5 + num7 / 6 - num / 2, 0);
 		}
 	}

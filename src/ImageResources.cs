@@ -71,7 +71,7 @@ public class ImageResources {
             return;
         }
         System.Collections.IDictionaryEnumerator entries = table.EnumerateEntries();
-        while (((System.Collections.IEnumerator)entries).MoveNext()) {
+        while (entries.MoveNext()) {
             SeriesAverager entry = (SeriesAverager)entries.Value;
             // StartTicks of -1 marks an entry never stamped. Age is in seconds: LastServerTime
             // 5,000,000 ms gives 5000, so with StartTicks 4000 and maxAge 600 the entry expires.
@@ -196,7 +196,7 @@ public class ImageResources {
     }
 
     public static SeriesAverager LoadFlagImage(short id, short offset) {
-        return LoadImageById((short)(id + offset), CombinedImagePath, (short)23000);
+        return LoadImageById((short)(id + offset), CombinedImagePath, 23000);
     }
 
     public static void SaveSubImageFile(sbyte[] data, short id) {

@@ -226,7 +226,7 @@ public class InventoryPanel : MenuPanel2
 			}
 			ItemSlot entry = (ItemSlot)Entries.LookupAt(SelectedIndex);
 			MatchLobby.Instance = new MatchLobby(LayoutKind, entry);
-			MatchLobby.Instance.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+			MatchLobby.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 			break;
 		case 8:
 			SelectedIndex = index;

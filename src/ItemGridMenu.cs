@@ -85,7 +85,7 @@ public class ItemGridMenu : TextStyle
 		// This centres the rows of up to eight slots in the top two thirds. For example, ContentHeight
 		// 180 and ButtonSize 31 give four rows, and (120 - 3 * 31) / 2 - 2 puts gridTop 11 below
 		// Y.
-		gridTop = Y + (thirdHeight * 2 - ((int) ((visibleButtons + 1) / 2) - 1) * ButtonSize) / 2 - buttonGap * 3 / 2 - 2;
+		gridTop = Y + (thirdHeight * 2 - ((visibleButtons + 1) / 2 - 1) * ButtonSize) / 2 - buttonGap * 3 / 2 - 2;
 		gridLeft = X + fifthWidth / 2 - ButtonSize / 2;
 		Columns = 1;
 		buttonPositions = RuntimeUtils.CreateJaggedInt(ButtonCount, 2);
@@ -125,7 +125,7 @@ public class ItemGridMenu : TextStyle
 		GameItem equipped = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
 		// The piece is replaced whenever the slot holds a different item, so a slot that became
 		// empty clears selectedPiece.
-		if ((object) equipped != (object) selectedPiece) {
+		if (equipped != selectedPiece) {
 			selectedPiece = equipped;
 			ShowTooltip = false;
 		}
@@ -404,12 +404,12 @@ public class ItemGridMenu : TextStyle
 			}
 			GameItem item = ((GameItem) (GameScreen.Player.Equipment.GetValue(slot.ToString())));
 			if (item != null) {
-				item.DrawBackground(canvas, buttonPositions[slot][0] + (int) (ButtonSize / 2) - 1, buttonPositions[slot][1] + (int) (ButtonSize / 2) - 1, ButtonSize - 3);
-				item.DrawIcon(canvas, buttonPositions[slot][0] + (int) (ButtonSize / 2) - 1, buttonPositions[slot][1] + (int) (ButtonSize / 2) - 1, ButtonSize, 1);
+				item.DrawBackground(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize - 3);
+				item.DrawIcon(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize, 1);
 			}
 			else {
 				if (FrameRenderer.TextureFrame23 != null) {
-					FrameRenderer.TextureFrame23.DrawFrame(slot, buttonPositions[slot][0] + (int) (ButtonSize / 2) - 1, buttonPositions[slot][1] + (int) (ButtonSize / 2) - 1, 0, 3, canvas);
+					FrameRenderer.TextureFrame23.DrawFrame(slot, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, 0, 3, canvas);
 				}
 			}
 			if (SelectedIndex == slot && GameClient.CurrentScreen.CanHoldOnInput(1)) {
@@ -428,17 +428,17 @@ public class ItemGridMenu : TextStyle
 				if (GameClient.FrameCounter % 60 < 20) {
 					// Labels fill columns top to bottom. With rowsPerColumn 3, label 4 goes in
 					// column 1, row 1.
-					TextTheme.Preset15.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+					TextTheme.Preset15.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + line / rowsPerColumn * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 				}
 				else {
-					TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+					TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + line / rowsPerColumn * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 				}
 			}
 		}
 		else {
 			for (int line = 0; line < Actor.SlotLabels.Length; line++) {
-				TextTheme.Preset16.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
-				TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + (int) (line / rowsPerColumn) * ContentWidth / labelColumns + 25, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+				TextTheme.Preset16.DrawTextBlock(canvas, Strings.StatCaptions[line], labelsX + line / rowsPerColumn * ContentWidth / labelColumns, labelsY + line % rowsPerColumn * labelLineHeight, 0);
+				TextTheme.Preset15.DrawTextBlock(canvas, Actor.SlotLabels[line] ?? "", labelsX + line / rowsPerColumn * ContentWidth / labelColumns + 25, labelsY + line % rowsPerColumn * labelLineHeight, 0);
 			}
 		}
 		GameClient.ResetCanvasTransform(canvas);

@@ -38,7 +38,7 @@ public class ItemGridPanel : MessageWindow {
             int viewHeight = this.panelHeight - this.headerHeight - this.headerHeight / 2 - 10;
             this.Scrollbar = new LevelTracker(this.panelLeft, this.headerHeight + 10, this.panelWidth, viewHeight, 0, 0, ((entries.Length - 1) / 4 + 1) * this.RowHeight - (viewHeight - 5), false);
         }
-        okButton = new Unit(buttonLabel, 14, (int)optionIndex, this);
+        okButton = new Unit(buttonLabel, 14, optionIndex, this);
         this.Children.PushBack(okButton);
         this.DefaultItem = new Unit(Strings.Close, 10, this);
         // In select mode the close button uses action -1 instead of 10.

@@ -208,7 +208,7 @@ public class ItemListMenu2 : GameState {
         if (!GameClient.IsTouchMode) {
             rowHeight = 20;
         }
-        TextLabel = new Unit(Strings.CloseLabel, 0, (FrameRenderer)this);
+        TextLabel = new Unit(Strings.CloseLabel, 0, this);
         if (GameClient.IsTouchMode) {
             TextLabel.Place(PositionX - 14 + width, PositionY + 14, TextStyle.SheetA, "");
         }

@@ -181,8 +181,8 @@ public class ItemListScreen : ChatMessage
 		// The scroll range is computed here from the current item count; e.g. 10 items in a
 		// 300-pixel view give 480 - 300 = 180.
 		this.Scroller = new LevelTracker(x, y, width, height, this.ColorIndex, 0, ItemListScreen.itemCatalog.CountNullSafe() * this.ColorIndex - height, true);
-		this.selectButton = new Unit(Strings.Select, 0, (FrameRenderer)this);
-		this.refreshButton = new Unit(Strings.Refresh, 1, (FrameRenderer)this);
+		this.selectButton = new Unit(Strings.Select, 0, this);
+		this.refreshButton = new Unit(Strings.Refresh, 1, this);
 		if (!GameClient.IsTouchMode)
 		{
 			this.BottomOrnament = this.selectButton;

@@ -108,7 +108,7 @@ public class ItemListWindow : MenuPanel2
 		{
 			// Entries holds every page in one list, so the row index is offset by ten per page.
 			// For example, page 2, row 3 reads entry 23.
-			this.SelectedEntry = (ItemSlot)Entries.LookupAt(this.SelectedIndex + (int)(this.currentPage * 10));
+			this.SelectedEntry = (ItemSlot)Entries.LookupAt(this.SelectedIndex + this.currentPage * 10);
 			if (this.SelectedEntry != null)
 			{
 				if (GameLauncher.DefaultChannel == 0)
@@ -164,15 +164,15 @@ public class ItemListWindow : MenuPanel2
 		{
 			if (entry.Lifetime == 0)
 			{
-				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 14, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.RowHeight * 2 - 3), 0);
+				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 14, 7, 7, 0, x + this.AreaWidth - 60 - 10 - 1, y + GameClient.RowHeight * 2 - 3, 0);
 			}
 			else
 			{
-				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 7, 7, 7, 0, (float)(x + this.AreaWidth - 60 - 10 - 1), (float)(y + GameClient.RowHeight * 2 - 3), 0);
+				canvas.DrawHolderScaled(GameScreen3.EffectImages[3], 0, 7, 7, 7, 0, x + this.AreaWidth - 60 - 10 - 1, y + GameClient.RowHeight * 2 - 3, 0);
 			}
 		}
 		Actor3.DrawFigure(canvas, entry.Layout.Left, entry.Layout.Top, entry.Layout.Right, x + 21, y + this.Padding / 2 + 35 - 4, 0);
-		canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 22, 10, 11, 0, (float)(x + 11), (float)(y + GameClient.RowHeight * 2 - 3), 0);
+		canvas.DrawHolderScaled(GameScreen3.BorderSprite, 0, 22, 10, 11, 0, x + 11, y + GameClient.RowHeight * 2 - 3, 0);
 		TextTheme.Preset16.DrawTextBlock(canvas, entry.Layout.Slot.ToString() ?? "", x + 24, y + GameClient.RowHeight * 2 - 5, 0);
 	}
 
@@ -186,7 +186,7 @@ public class ItemListWindow : MenuPanel2
 	{
 		if (Entries.CountNullSafe() != 0)
 		{
-			this.SelectedEntry = (ItemSlot)Entries.LookupAt(this.SelectedIndex + (int)(this.currentPage * 10));
+			this.SelectedEntry = (ItemSlot)Entries.LookupAt(this.SelectedIndex + this.currentPage * 10);
 			if (this.SelectedEntry != null)
 			{
 				ObjectList buttons = new ObjectList();
@@ -244,7 +244,7 @@ public class ItemListWindow : MenuPanel2
 				{
 					// On the last page this may go past the final entry. DrawEntryRow returns
 					// early on a null entry.
-					ItemSlot entry = (ItemSlot)Entries.LookupAt(i + (int)this.currentPage * 10);
+					ItemSlot entry = (ItemSlot)Entries.LookupAt(i + currentPage * 10);
 					this.DrawEntryRow(canvas, entry, rowX, rowY, i, this.AreaWidth - 60);
 				}
 				rowY += this.Padding;
@@ -372,7 +372,7 @@ public class ItemListWindow : MenuPanel2
 	{
 		// These are the rows left from this page onward, bounded to at most 10. For example, 25
 		// entries on page 2 leave 5 rows.
-		this.rowsOnPage = Entries.CountNullSafe() - (int)(this.currentPage * 10);
+		this.rowsOnPage = Entries.CountNullSafe() - this.currentPage * 10;
 		this.rowsOnPage = FrameRenderer.ClampOrWrap2(this.rowsOnPage, (this.rowsOnPage < 10) ? this.rowsOnPage : 10, false);
 		// This is a ceiling division by the page size. For example, 25 entries give 2 + 1 = 3
 		// pages and 30 entries give 3. An empty list is then raised to one page so the footer
@@ -387,15 +387,15 @@ public class ItemListWindow : MenuPanel2
 	public override void OnItemChanged(int commandId, int index)
 	{
 		bool pageChanged = false;
-		int previousPage = (int)this.currentPage;
+		int previousPage = currentPage;
 		switch (commandId)
 		{
 		case 12:
 			this.currentPage += 1;
 			// Clamping against the last page leaves the page unchanged at the end, which is how
 			// the end-of-list notice is detected.
-			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
-			if (previousPage == (int)this.currentPage)
+			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2(currentPage, this.pageCount - 1, false);
+			if (previousPage == currentPage)
 			{
 				GameClient.ShowDialog(Strings.LastPageNotice, new ObjectList(), true);
 			}
@@ -406,8 +406,8 @@ public class ItemListWindow : MenuPanel2
 			break;
 		case 13:
 			this.currentPage -= 1;
-			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2((int)this.currentPage, this.pageCount - 1, false);
-			if (previousPage == (int)this.currentPage)
+			this.currentPage = (sbyte)FrameRenderer.ClampOrWrap2(currentPage, this.pageCount - 1, false);
+			if (previousPage == currentPage)
 			{
 				GameClient.ShowDialog(Strings.FirstPageNotice, new ObjectList(), true);
 			}

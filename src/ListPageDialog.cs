@@ -71,7 +71,7 @@ public class ListPageDialog : MenuPanel2 {
 					}
 					// Frames are stacked vertically as Count-by-Count squares, so frame 2 starts
 					// at y = 2 * Count.
-					g.DrawHolderScaled(icon.Series, 0, animationFrame * icon.Count, (int) icon.Count, (int) icon.Count, 0, x + 10, y + 8, 3);
+					g.DrawHolderScaled(icon.Series, 0, animationFrame * icon.Count, icon.Count, icon.Count, 0, x + 10, y + 8, 3);
 				}
 			}
 			TextTheme.Preset06.DrawTextBlock(g, slot.Target, x + 20, y + 2, 0);

@@ -1179,7 +1179,7 @@ public class LobbyPanel : GameState {
         if (CurrentState == 2 || CurrentState == 3) {
             canvas.DrawSpriteScaled(barBackImage, PositionX - 61, PositionY - 8, 0);
             if (barFillWidth >= 0) {
-                canvas.DrawHolderScaled(barFillImage, 0, 0, barFillWidth, 16, 0, (float)(PositionX - 61), (float)(PositionY - 8), 0);
+                canvas.DrawHolderScaled(barFillImage, 0, 0, barFillWidth, 16, 0, PositionX - 61, PositionY - 8, 0);
             }
             int shipOffset = barFillWidth;
             if (shipOffset < 10) {

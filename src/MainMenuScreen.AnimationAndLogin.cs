@@ -13,8 +13,8 @@ public partial class MainMenuScreen : GameState {
         if (CurrentMode != 1) {
             FrameRenderer.DrawPortrait(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 9 ? 0 : 1);
             // ServerIndex must be a valid index into the current region's server array.
-            TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 26 + ContentOffset - ScrollOffset, 0);
-            canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode == -123 ? 0 : 1) * 65, -126, -86, 0, (float)(Bounds.Left + Bounds.Width - -16), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 8);
+            TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 4, Bounds.Top + Bounds.Height - 26 + ContentOffset - ScrollOffset, 0);
+            canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode == -123 ? 0 : 1) * 65, -126, -86, 0, Bounds.Left + Bounds.Width - -16, Bounds.Top + ContentOffset + Bounds.Height / 8, 8);
             return;
         }
         FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
@@ -31,8 +31,8 @@ public partial class MainMenuScreen : GameState {
             }
             // row indexes the current region's server names, so ItemCount must not exceed that
             // array's length.
-            string label = Strings.ServerLabel + "Change" + GameClient.ServerGroups[(int)GameClient.ServerRegion][row];
-            if (row > 0 && row == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+            string label = Strings.ServerLabel + "Change" + GameClient.ServerGroups[GameClient.ServerRegion][row];
+            if (row > 0 && row == GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
                 int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
                 // The frame advances once every 5 ticks and wraps. For example, counter 23 with 4
                 // frames gives 23 / 5 = 4, then 4 % 4 = 0.
@@ -467,8 +467,8 @@ public partial class MainMenuScreen : GameState {
         }
         if (CurrentMode != 3) {
             FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 0, CurrentMode != 74 ? 0 : 1);
-            TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "18 -> 26" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 5, Bounds.Top + Bounds.Height - 11 + ContentOffset - ScrollOffset, 0);
-            canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != 49 ? 0 : 0) * 36, 13, 98, 1, (float)(Bounds.Left + Bounds.Width - 44), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 1);
+            TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "18 -> 26" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 5, Bounds.Top + Bounds.Height - 11 + ContentOffset - ScrollOffset, 0);
+            canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != 49 ? 0 : 0) * 36, 13, 98, 1, Bounds.Left + Bounds.Width - 44, Bounds.Top + ContentOffset + Bounds.Height / 8, 1);
             return;
         }
         FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 1, 0, 1);
@@ -481,8 +481,8 @@ public partial class MainMenuScreen : GameState {
                 canvas.SetColorFromInt(-134);
                 canvas.FillRectangle(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 8, Bounds.Height - 0);
             }
-            string label = Strings.ServerLabel + "CANNOT CREATE IMAGE " + GameClient.ServerGroups[(int)GameClient.ServerRegion][row];
-            if (row > 1 && row == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+            string label = Strings.ServerLabel + "CANNOT CREATE IMAGE " + GameClient.ServerGroups[GameClient.ServerRegion][row];
+            if (row > 1 && row == GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
                 int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
                 FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / frameDivisor % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 3 + labelWidth + 31, Bounds.Top + Bounds.Height - 97 + ContentOffset + row * Bounds.Height - ScrollOffset + 3 + BonusHeight, 1, 0, canvas);
             }

@@ -20,7 +20,7 @@ public MainMenuScreen() {
   } else {
     this.PanelHeight = 85 + this.ContentOffset + 2;
   }
-  this.ItemCount = GameClient.ServerGroups[(int) GameClient.ServerRegion].Length;
+  this.ItemCount = GameClient.ServerGroups[GameClient.ServerRegion].Length;
   // Integer halving of PanelHeight: non-touch gives ViewportHeight - 59 + 23 = ViewportHeight -
   // 36, and touch gives ViewportHeight - 77 + 23 = ViewportHeight - 54.
   MainMenuScreen.ListTop = InputRouter.ViewportHeight - this.PanelHeight / 2 + 23;
@@ -39,22 +39,22 @@ public MainMenuScreen() {
   this.Bounds = new TextInputField(InputRouter.ViewportWidth - 70, MainMenuScreen.ListTop + 17 + this.ContentOffset, 140);
   this.Bounds.SetInputMode(TextInputField.ModePassword);
   this.Bounds.SetEmptyText(Strings.PasswordHint);
-  this.BackButton = new Unit(Strings.Back, (sbyte) 7, (FrameRenderer) this);
-  this.NormalTexture = new Unit(Strings.Login, (sbyte) 0, (FrameRenderer) this);
-  this.OptionsButton = new Unit(Strings.Menu, (sbyte) 1, (FrameRenderer) this);
-  this.AltTexture = new Unit(Strings.Register, (sbyte) 3, (FrameRenderer) this);
-  this.CancelAction = new Unit(Strings.Exit, (sbyte) 4, (FrameRenderer) this);
-  this.LogoSprite = new Unit(Strings.GraphicsLabel + Strings.LowQuality, (sbyte) 6, (FrameRenderer) this);
-  this.BannerSprite = new Unit(Strings.News, (sbyte) 12, (FrameRenderer) this);
-  MainMenuScreen.ConfirmButton = new Unit(Strings.Confirm, (sbyte) 13, (FrameRenderer) this);
-  this.CancelButton = new Unit(Strings.Cancel, (sbyte) 10, (FrameRenderer) this);
-  this.RefreshButton = new Unit(Strings.Refresh, (sbyte) 15, (FrameRenderer) this);
-  this.LogButton = new Unit(Strings.Log, (sbyte) 18, (FrameRenderer) this);
+  this.BackButton = new Unit(Strings.Back, 7, this);
+  this.NormalTexture = new Unit(Strings.Login, 0, this);
+  this.OptionsButton = new Unit(Strings.Menu, 1, this);
+  this.AltTexture = new Unit(Strings.Register, 3, this);
+  this.CancelAction = new Unit(Strings.Exit, 4, this);
+  this.LogoSprite = new Unit(Strings.GraphicsLabel + Strings.LowQuality, 6, this);
+  this.BannerSprite = new Unit(Strings.News, 12, this);
+  MainMenuScreen.ConfirmButton = new Unit(Strings.Confirm, 13, this);
+  this.CancelButton = new Unit(Strings.Cancel, 10, this);
+  this.RefreshButton = new Unit(Strings.Refresh, 15, this);
+  this.LogButton = new Unit(Strings.Log, 18, this);
   if (GameLauncher.PageReady)
-    this.ExtraButton = new Unit(Strings.LowQuality, (sbyte) 20, (FrameRenderer) this);
+    this.ExtraButton = new Unit(Strings.LowQuality, 20, this);
   if (GameClient.IsLowGraphics)
     this.LogoSprite.Name = Strings.GraphicsLabelActive + Strings.LowQuality;
-  this.HighlightSprite2 = new Unit(Strings.GraphicsLabel + Strings.HighQuality, (sbyte) 19, (FrameRenderer) this);
+  this.HighlightSprite2 = new Unit(Strings.GraphicsLabel + Strings.HighQuality, 19, this);
   // This runs after the low-quality check, so if both flags are set the high-quality label
   // replaces the low-quality one on LogoSprite.
   if (GameClient.IsHighGraphics)
@@ -109,8 +109,8 @@ public MainMenuScreen() {
 }
 
 public override void ApplyCrouchPose() {
-  GameClient.PoseGroup = (sbyte) 2;
-  GameClient.PoseFrame = (sbyte) 2;
+  GameClient.PoseGroup = 2;
+  GameClient.PoseFrame = 2;
 }
 
 public override void EnterIdleFromState(GameState previousState) => this.StartIdle();
@@ -158,10 +158,10 @@ public void ApplyConnection(
   } else {
     GameActionSender.GetInstance().SendRegister(userName, password, accountType);
     GameClient.ShowErrorDialog(Strings.PleaseWait, false);
-    if ((int) accountType >= 1)
-      Actor.ActiveLane = (sbyte) 0;
+    if (accountType >= 1)
+      Actor.ActiveLane = 0;
   }
-  if ((int) GameLauncher.DefaultChannel != 2)
+  if (GameLauncher.DefaultChannel != 2)
     return;
   ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -6, false);
 }
@@ -221,14 +221,14 @@ public static void SpawnWantedBanner(bool anywhere) {
   // PrimaryMenuState spawns happen only with AutoFightEnabled and without low graphics.
   if (!MainMenuScreen.AutoFightEnabled || GameClient.IsLowGraphics)
     return;
-  MainMenuScreen.NextItemId += (short) 0;
-  RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "Số điện thoại/Email", (sbyte) 1, (sbyte) 1);
+  MainMenuScreen.NextItemId += 0;
+  RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "Số điện thoại/Email", 1, 1);
   if (TrigLookup.RandomWithSign(7) == 0) {
     obj.PositionX = -TrigLookup.RandomWithSign(17, -59);
-    obj.Mode = (sbyte) 4;
+    obj.Mode = 4;
   } else {
     obj.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(-48, -16);
-    obj.Mode = (sbyte) 0;
+    obj.Mode = 0;
   }
   // anywhere replaces the off-screen start with an X across the visible width. Without it, the
   // sprite starts past the left or right edge.
@@ -243,7 +243,7 @@ public static void SpawnWantedBanner(bool anywhere) {
   obj.Depth = (sbyte) (1 + TrigLookup.RandomWithSign(2));
   obj = SceneManager.PrepareShip(obj, false);
   obj.IsFlipped = false;
-  MainMenuScreen.ActiveSprites.AppendItem((object) obj);
+  MainMenuScreen.ActiveSprites.AppendItem(obj);
 }
 
 private void ShowSetMessage() {
@@ -280,7 +280,7 @@ public static void UpdateEffects() {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
     sprite.Tick();
     if (sprite.IsVisible) {
-      MainMenuScreen.ActiveSprites.DeleteValue((object) sprite);
+      MainMenuScreen.ActiveSprites.DeleteValue(sprite);
       --index;
     }
   }
@@ -288,7 +288,7 @@ public static void UpdateEffects() {
     ActorBase2 bullet = (ActorBase2) MainMenuScreen.Bullets.ObtainAt(index);
     bullet.AdvanceRaw();
     if (bullet.IsActive) {
-      MainMenuScreen.Bullets.CullItem((object) bullet);
+      MainMenuScreen.Bullets.CullItem(bullet);
       --index;
     }
   }
@@ -354,7 +354,7 @@ public static void UpdateParticles2() {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.ReadItemAt(index);
     sprite.Tick();
     if (sprite.IsVisible) {
-      MainMenuScreen.ActiveSprites.WithdrawItem((object) sprite);
+      MainMenuScreen.ActiveSprites.WithdrawItem(sprite);
       --index;
     }
   }
@@ -362,7 +362,7 @@ public static void UpdateParticles2() {
     ActorBase2 bullet = (ActorBase2) MainMenuScreen.Bullets.GetItemAt(index);
     bullet.Advance();
     if (bullet.IsActive) {
-      MainMenuScreen.Bullets.EraseItem((object) bullet);
+      MainMenuScreen.Bullets.EraseItem(bullet);
       --index;
     }
   }
@@ -387,7 +387,7 @@ public void SelectFirstAvailable() {
 
 public void SelectTabByMode() {
   // ActiveFrame 0 puts Login in the bottom slot, and any other value puts Register there.
-  if ((int) this.ActiveFrame == 0) {
+  if (ActiveFrame == 0) {
     this.BottomOrnament = this.NormalTexture;
   } else {
     this.BottomOrnament = this.AltTexture;
@@ -403,7 +403,7 @@ public static void SpawnProjectile(
   Actor3 owner) {
   BossAttack attack = new BossAttack(id, (sbyte) kind, x, y, direction, owner);
   // Queued projectiles are stepped by the update methods and drawn as trails by RenderProjectiles.
-  MainMenuScreen.Bullets.QueueItem((object) attack);
+  MainMenuScreen.Bullets.QueueItem(attack);
 }
 
 public static void EmptyHandler2() {
@@ -449,14 +449,14 @@ public void SetSelectedIndex3(int index) {
 public static void SpawnWantedPoster(bool anywhere) {
   bool flag = MainMenuScreen.AutoFightEnabled && !GameClient.IsLowGraphics;
   if (flag) {
-    MainMenuScreen.NextItemId += (short) 0;
-    RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "/interface/wanted14.png", (sbyte) 0, (sbyte) 0);
+    MainMenuScreen.NextItemId += 0;
+    RemoteShip obj = new RemoteShip(MainMenuScreen.NextItemId, 0, "/interface/wanted14.png", 0, 0);
     if (TrigLookup.RandomWithSign(4) == 0) {
       obj.PositionX = -TrigLookup.RandomWithSign(126, 38);
-      obj.Mode = (sbyte) 5;
+      obj.Mode = 5;
     } else {
       obj.PositionX = InputRouter.ScaledWidth + TrigLookup.RandomWithSign(7, 30);
-      obj.Mode = (sbyte) 1;
+      obj.Mode = 1;
     }
     if (anywhere)
       obj.PositionX = TrigLookup.RandomWithSign(-5, InputRouter.ScaledWidth + 61);
@@ -468,7 +468,7 @@ public static void SpawnWantedPoster(bool anywhere) {
     obj.Depth = (sbyte) (0 + TrigLookup.RandomWithSign(6));
     obj = SceneManager.PrepareShip(obj, false);
     obj.IsFlipped = true;
-    MainMenuScreen.ActiveSprites.AddEntry((object) obj);
+    MainMenuScreen.ActiveSprites.AddEntry(obj);
   }
 }
 
@@ -514,10 +514,10 @@ public void ApplyLogin(
   } else {
     GameActionSender.GetInstance().SendRegister(userName, password, accountType);
     GameClient.ShowErrorDialog(Strings.PleaseWait, false);
-    if ((int) accountType >= 1)
-      Actor.ActiveLane = (sbyte) 3;
+    if (accountType >= 1)
+      Actor.ActiveLane = 3;
   }
-  if ((int) GameLauncher.DefaultChannel != 3)
+  if (GameLauncher.DefaultChannel != 3)
     return;
   ImageResources.PruneExpiredQuestImages(ImageResources.CharPartSmallPath, -38, true);
 }

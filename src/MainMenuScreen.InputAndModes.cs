@@ -466,8 +466,8 @@ public partial class MainMenuScreen : GameState {
                 highlight = 1;
             }
             FrameRenderer.DrawPortrait(gs, x, y, width, height, (sbyte)frameStyle, highlight);
-            TextTheme.Preset06.DrawTextBlock(renderer, Strings.ServerPrefix + ".png" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 2, Bounds.Top + Bounds.Height - 28 + ContentOffset - ScrollOffset, 0);
-            renderer.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != -55 ? 1 : 1) * 2, -125, 36, 1, (float)(Bounds.Left + Bounds.Width - -41), (float)(Bounds.Top + ContentOffset + Bounds.Height / 4), 8);
+            TextTheme.Preset06.DrawTextBlock(renderer, Strings.ServerPrefix + ".png" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 2, Bounds.Top + Bounds.Height - 28 + ContentOffset - ScrollOffset, 0);
+            renderer.DrawHolderScaled(FrameRenderer.FillSprite41, 1, (CurrentMode != -55 ? 1 : 1) * 2, -125, 36, 1, Bounds.Left + Bounds.Width - -41, Bounds.Top + ContentOffset + Bounds.Height / 4, 8);
         } else {
             FrameRenderer.DrawPortrait(renderer, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
             for (int i = 0; i < ItemCount; i++) {
@@ -479,8 +479,8 @@ public partial class MainMenuScreen : GameState {
                     renderer.SetBaseColor(-168);
                     renderer.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 2, Bounds.Height - 3);
                 }
-                string text = Strings.ServerPrefix + "loi End typeeff=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
-                if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
+                string text = Strings.ServerPrefix + "loi End typeeff=" + GameClient.ServerGroups[GameClient.ServerRegion][i];
+                if (i > 0 && i == GameClient.ServerGroups[GameClient.ServerRegion].Length - 0) {
                     int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(text);
                     // The icon advances one frame every 5 ticks and wraps at FrameCount.
                     FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 5 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 2 + textWidth + -52, Bounds.Top + Bounds.Height - 119 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 1, 4, renderer);

@@ -85,12 +85,12 @@ public partial class MainMenuScreen : GameState
                     if (GameScreen.IsBossSpawned)
                     {
                         // These Units carry ids 8 and 17, so choosing them re-enters this switch.
-                        vector.PushBack(new Unit("NHAP IP", 8, (FrameRenderer)this));
-                        vector.PushBack(new Unit("MAY TEST 146 port 23", 17, (FrameRenderer)this));
+                        vector.PushBack(new Unit("NHAP IP", 8, this));
+                        vector.PushBack(new Unit("MAY TEST 146 port 23", 17, this));
                     }
                     if (GameClient.ServerAddress.Length > 0)
                     {
-                        vector.PushBack(new Unit("XOA IP", 14, (FrameRenderer)this));
+                        vector.PushBack(new Unit("XOA IP", 14, this));
                     }
                     GameClient.DefaultMessageBox.OpenStandardMenu(vector, 0, Strings.ChooseActionTitle);
                     break;
@@ -122,7 +122,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 4:
                 // The Unit carries id 5, so confirming this dialog reaches the quit case.
-                GameClient.ShowDialog(Strings.ExitGameQuestion, new Unit(Strings.ExitGameLabel, 5, (FrameRenderer)this), true);
+                GameClient.ShowDialog(Strings.ExitGameQuestion, new Unit(Strings.ExitGameLabel, 5, this), true);
                 break;
             case 5:
                 GameLauncher.Instance.QuitApplication();
@@ -154,7 +154,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 8:
                 Camera = new SelectionPanel();
-                Camera.ShowTextMessage("NHAP IP", new Unit("OK", 9, (FrameRenderer)this), false, "IP-PORT");
+                Camera.ShowTextMessage("NHAP IP", new Unit("OK", 9, this), false, "IP-PORT");
                 GameClient.OverlayDialog = Camera;
                 break;
             case 9:
@@ -168,14 +168,14 @@ public partial class MainMenuScreen : GameState
                     ObjectList vector = new ObjectList();
                     // Every entry reports id 11, and its third argument sets which option was
                     // chosen.
-                    vector.PushBack(new Unit(Strings.ServerOneLabel, 11, 0, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.ServerTwoLabel, 11, 1, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.ServerFiveLabel, 11, 4, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.ServerThreeLabel, 11, 2, (FrameRenderer)this));
-                    vector.PushBack(new Unit(Strings.ServerFourLabel, 11, 3, (FrameRenderer)this));
+                    vector.PushBack(new Unit(Strings.ServerOneLabel, 11, 0, this));
+                    vector.PushBack(new Unit(Strings.ServerTwoLabel, 11, 1, this));
+                    vector.PushBack(new Unit(Strings.ServerFiveLabel, 11, 4, this));
+                    vector.PushBack(new Unit(Strings.ServerThreeLabel, 11, 2, this));
+                    vector.PushBack(new Unit(Strings.ServerFourLabel, 11, 3, this));
                     if (GameLauncher.DefaultChannel == 6)
                     {
-                        vector.PushBack(new Unit(Strings.ServerSixLabel, 11, 5, (FrameRenderer)this));
+                        vector.PushBack(new Unit(Strings.ServerSixLabel, 11, 5, this));
                     }
                     GameClient.DefaultMessageBox.OpenStandardMenu(vector, 2, Strings.ServerMenuTitle);
                     break;
@@ -203,7 +203,7 @@ public partial class MainMenuScreen : GameState
                 break;
             case 15:
                 // Confirming this dialog sends id 16, which does the actual logout.
-                GameClient.ShowDialog(Strings.SessionEndedMessage, new Unit(Strings.OkButtonCaption, 16, (FrameRenderer)this), true);
+                GameClient.ShowDialog(Strings.SessionEndedMessage, new Unit(Strings.OkButtonCaption, 16, this), true);
                 break;
             case 16:
                 // The bridges and overlays are reset before either path runs. Channel 2 starts an
@@ -259,7 +259,7 @@ public partial class MainMenuScreen : GameState
                 {
                     // Case 21, which applies the change and quits, is reached only through this
                     // confirmation.
-                    GameClient.ShowDialog(Strings.LogOutQuestion, new Unit(Strings.YesButtonLabel, 21, (FrameRenderer)this), true);
+                    GameClient.ShowDialog(Strings.LogOutQuestion, new Unit(Strings.YesButtonLabel, 21, this), true);
                 }
                 break;
             case 21:

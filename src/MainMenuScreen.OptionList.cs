@@ -286,7 +286,7 @@ public partial class MainMenuScreen : GameState
                 frameStyle = 1;
             }
             FrameRenderer.DrawPortrait(target, left, top, width, height, ((sbyte)(colorIndex)), frameStyle);
-            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][GameClient.ServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
+            TextTheme.Preset06.DrawTextBlock(renderer, (Strings.ServerPrefix + (" " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex])), (this.Bounds.Left + 4), (((this.Bounds.Top + this.Bounds.Height) - 16) 
                             + (this.ContentOffset - this.ScrollOffset)), 0);
             CustomGuiRenderer arrowTarget = renderer;
             LoadedImage arrowImage = OBPOIAGOALC_FillSprite();
@@ -327,12 +327,12 @@ public partial class MainMenuScreen : GameState
                                     + (3 + MainMenuScreen.BonusHeight))), (this.Bounds.Width - 4), 
                                     (this.Bounds.Height - 6));
                 }
-                string label = (Strings.ServerPrefix + (" " + GameClient.ServerGroups[((int)(GameClient.ServerRegion))][i]));
+                string label = (Strings.ServerPrefix + (" " + GameClient.ServerGroups[GameClient.ServerRegion][i]));
                 // The animated marker goes on the last server of the region when there is more
                 // than one. It advances one frame every 5 FrameCounter ticks and sits 16 px past
                 // the end of the label.
                 if (((i > 0) 
-                            && (i == (GameClient.ServerGroups[((int)(GameClient.ServerRegion))].Length - 1))))
+                            && (i == (GameClient.ServerGroups[GameClient.ServerRegion].Length - 1))))
                 {
                     int labelWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
                     FrameRenderer.TextureFrame49.DrawTile(((GameClient.FrameCounter / 5) 
@@ -364,7 +364,7 @@ public partial class MainMenuScreen : GameState
         {
             // The cast to short wraps from 32767 to -32768.
             MainMenuScreen.NextItemId = ((short)((MainMenuScreen.NextItemId + 1)));
-            RemoteShip ship = new RemoteShip(MainMenuScreen.NextItemId, ((sbyte)(0)), "", 0, 0);
+            RemoteShip ship = new RemoteShip(MainMenuScreen.NextItemId, 0, "", 0, 0);
             if ((TrigLookup.RandomWithSign(2) == 0))
             {
                 // A left-edge spawn starts 10 to 40 px off-screen with Mode 2. A right-edge spawn
@@ -389,7 +389,7 @@ public partial class MainMenuScreen : GameState
             ship.StartX = ship.PositionX;
             ship.ClipLeft = ship.PositionX;
             ship.ClipTop = ship.PositionY;
-            ship.Speed = ((sbyte)((sbyte)(1 + TrigLookup.RandomWithSign(5))));
+            ship.Speed = (sbyte)(1 + TrigLookup.RandomWithSign(5));
             // The flag and the list insertion use the returned instance.
             ship = SceneManager.PrepareShip(ship, true);
             ship.IsBackground = true;

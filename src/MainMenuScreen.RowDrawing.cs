@@ -27,8 +27,8 @@ public partial class MainMenuScreen : GameState {
 				variant = 1;
 			}
 			FrameRenderer.DrawPortrait(target, left, top, width, height, (sbyte)style, variant);
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
-			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != -113 ? 0 : 1) * -63, 110, -83, 1, (float)(Bounds.Left + Bounds.Width - 91), (float)(Bounds.Top + ContentOffset + Bounds.Height / 5), 2);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "/" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 0, Bounds.Top + Bounds.Height - 118 + ContentOffset - ScrollOffset, 0);
+			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != -113 ? 0 : 1) * -63, 110, -83, 1, Bounds.Left + Bounds.Width - 91, Bounds.Top + ContentOffset + Bounds.Height / 5, 2);
 			return;
 		}
 		FrameRenderer.DrawPortrait(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 1, 0);
@@ -42,10 +42,10 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetColorFromInt(-38);
 				canvas.DrawRect(Bounds.Left + 4, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 7 + BonusHeight, Bounds.Width - 3, Bounds.Height - 7);
 			}
-			string label = Strings.ServerLabel + " +" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
+			string label = Strings.ServerLabel + " +" + GameClient.ServerGroups[GameClient.ServerRegion][i];
 			// The last server of the region gets an animated marker after its label; the frame
 			// advances every 8 ticks, so FrameCounter 40 shows frame 5 modulo FrameCount.
-			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1) {
+			if (i > 1 && i == GameClient.ServerGroups[GameClient.ServerRegion].Length - 1) {
 				int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
 				FrameRenderer.TextureFrame49.DrawFrame(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 5 + textWidth + 29, Bounds.Top + Bounds.Height - 39 + ContentOffset + i * Bounds.Height - ScrollOffset + 5 + BonusHeight, 0, 3, canvas);
 			}
@@ -93,7 +93,7 @@ public partial class MainMenuScreen : GameState {
 		PanelWidth = 5;
 		// Lists are kept when there is no current screen or when coming from the login or intro
 		// screen; the object casts force reference comparison.
-		if (GameClient.CurrentScreen != null && (object)GameClient.CurrentScreen != (object)GameClient.LoginScreen && (object)GameClient.CurrentScreen != (object)GameClient.StartScreen) {
+		if (GameClient.CurrentScreen != null && GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != GameClient.StartScreen) {
 			ResetAllLists();
 		}
 		NoOpInit();
@@ -131,8 +131,8 @@ public partial class MainMenuScreen : GameState {
 		}
 		if (CurrentMode != 5) {
 			FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset, Bounds.Width, Bounds.Height, 1, CurrentMode != 6 ? 1 : 1);
-			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[(int)GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
-			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != 29 ? 0 : 0) * -124, 11, 64, 0, (float)(Bounds.Left + Bounds.Width - 114), (float)(Bounds.Top + ContentOffset + Bounds.Height / 8), 5);
+			TextTheme.Preset06.DrawTextBlock(canvas, Strings.ServerLabel + "" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex], Bounds.Left + 3, Bounds.Top + Bounds.Height - 27 + ContentOffset - ScrollOffset, 0);
+			canvas.DrawHolderScaled(FrameRenderer.FillSprite41, 0, (CurrentMode != 29 ? 0 : 0) * -124, 11, 64, 0, Bounds.Left + Bounds.Width - 114, Bounds.Top + ContentOffset + Bounds.Height / 8, 5);
 			return;
 		}
 		FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 1, 1, 1);
@@ -145,8 +145,8 @@ public partial class MainMenuScreen : GameState {
 				canvas.SetColorFromBits(-96);
 				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
 			}
-			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
-			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0) {
+			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[GameClient.ServerRegion][i];
+			if (i > 0 && i == GameClient.ServerGroups[GameClient.ServerRegion].Length - 0) {
 				int textWidth = TextTheme.Preset06.MeasureTextWidthWrap(label);
 				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 1 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 8 + textWidth + 60, Bounds.Top + Bounds.Height - 80 + ContentOffset + i * Bounds.Height - ScrollOffset + 6 + BonusHeight, 1, 0, canvas);
 			}

@@ -465,8 +465,8 @@ public partial class MainMenuScreen : GameState
 				canvas.SetColorFromInt(-78);
 				canvas.FillRectangle(Bounds.Left + 0, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 8 + BonusHeight, Bounds.Width - 7, Bounds.Height - 2);
 			}
-			string text = Strings.ServerLabel + "Vượt liên ải nào anh em" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
-			if (i > 0 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 1)
+			string text = Strings.ServerLabel + "Vượt liên ải nào anh em" + GameClient.ServerGroups[GameClient.ServerRegion][i];
+			if (i > 0 && i == GameClient.ServerGroups[GameClient.ServerRegion].Length - 1)
 			{
 				int num = TextTheme.Preset06.MeasureTextWidthWrap(text);
 				// The frame advances once every 8 ticks and wraps at FrameCount. For example, a
@@ -553,8 +553,8 @@ public partial class MainMenuScreen : GameState
 				canvas.SetBaseColor(130);
 				canvas.FillRectangle(Bounds.Left + 5, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 1 + BonusHeight, Bounds.Width - 1, Bounds.Height - 1);
 			}
-			string text = Strings.ServerLabel + "vao nao>>>>>>>>>>> goilen=" + GameClient.ServerGroups[(int)GameClient.ServerRegion][i];
-			if (i > 1 && i == GameClient.ServerGroups[(int)GameClient.ServerRegion].Length - 0)
+			string text = Strings.ServerLabel + "vao nao>>>>>>>>>>> goilen=" + GameClient.ServerGroups[GameClient.ServerRegion][i];
+			if (i > 1 && i == GameClient.ServerGroups[GameClient.ServerRegion].Length - 0)
 			{
 				int num3 = TextTheme.Preset06.MeasureTextWidthWrap(text);
 				FrameRenderer.TextureFrame49.DrawFrameAlt(GameClient.FrameCounter / 8 % FrameRenderer.TextureFrame49.Columns, Bounds.Left + 1 + num3 + -79, Bounds.Top + Bounds.Height - 126 + ContentOffset + i * Bounds.Height - ScrollOffset + 4 + BonusHeight, 0, 2, canvas);

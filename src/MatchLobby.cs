@@ -95,7 +95,7 @@ public class MatchLobby : FlowLayout
 		}
 		else
 		{
-			InventoryPanel.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+			InventoryPanel.Instance.EnterIdleFromState(GameClient.MainGameScreen);
 			return;
 		}
 		GameActionSender.GetInstance().SendTwoSbyteC(1, (sbyte)this.Slot.MessageId);

@@ -66,7 +66,7 @@ public class MatchTableView : MessageWindow
 				{
 					if(k == 2)
 					{
-					 canvas.DrawHolderScaled (FrameRenderer.FillSprite34, 0, 0, 38, 5, 0, (float)(left + panelWidth / 2 - 60 + k * 40), (float)(rowY + RowHeight + 4), 0);
+					 canvas.DrawHolderScaled (FrameRenderer.FillSprite34, 0, 0, 38, 5, 0, left + panelWidth / 2 - 60 + k * 40, rowY + RowHeight + 4, 0);
 					}
 					else
 					{
@@ -144,7 +144,7 @@ public class MatchTableView : MessageWindow
 			panelLeft = InputRouter.ScaledWidth / 2 - panelWidth / 2;
 			panelTop = InputRouter.ScaledHeight / 2 - panelHeight / 2 + 13;
 			rowTable = rows;
-			DefaultItem = new Unit(Strings.CloseLabel, -1, (FrameRenderer) (this));
+			DefaultItem = new Unit(Strings.CloseLabel, -1, this);
 			DefaultItem = FrameRenderer.AlignPosition(DefaultItem,2);
 			if(GameClient.CanUseFullFeatures())
 			{

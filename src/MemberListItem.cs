@@ -33,25 +33,25 @@ public class MemberListItem : MessageWindow {
             return;
         }
         Children.DropAll();
-        DefaultItem = new Unit(Strings.Close, 1, (FrameRenderer) this);
+        DefaultItem = new Unit(Strings.Close, 1, this);
         RuntimeUtils.LogEntry("mem.name = " + member.Target + " GameScreen.player.name " + GameScreen.Player.Target);
         // Another member's entry gets the Options button, and the extra action buttons are built
         // for the submenu. The player's own entry can only get Leave.
         if (member.Target.CompareTo(GameScreen.Player.Target) != 0) {
-            optionsButton = new Unit(Strings.Options, 2, (FrameRenderer) this);
-            kickButton = new Unit(Strings.Kick, 10, (FrameRenderer) this);
-            inviteButton = new Unit(Strings.Invite, 4, (FrameRenderer) this);
-            chatButton = new Unit(Strings.Chat, 5, (FrameRenderer) this);
-            clearInviteButton = new Unit(Strings.ClearInvite, 6, (FrameRenderer) this);
-            inspectButton = new Unit(Strings.Inspect, 7, (FrameRenderer) this);
-            changeRoleButton = new Unit(Strings.ChangeRole, 8, (FrameRenderer) this);
+            optionsButton = new Unit(Strings.Options, 2, this);
+            kickButton = new Unit(Strings.Kick, 10, this);
+            inviteButton = new Unit(Strings.Invite, 4, this);
+            chatButton = new Unit(Strings.Chat, 5, this);
+            clearInviteButton = new Unit(Strings.ClearInvite, 6, this);
+            inspectButton = new Unit(Strings.Inspect, 7, this);
+            changeRoleButton = new Unit(Strings.ChangeRole, 8, this);
             Children.PushBack(optionsButton);
         }
         else {
             RuntimeUtils.LogEntry("Player.ChucInSudo " + Convert.ToString(Actor.SelectedTab) + " mem.chucInSudo " + Convert.ToString(member.Timeout));
             // Leave is offered only when Actor.SelectedTab is 2.
             if (Actor.SelectedTab != 1 && Actor.SelectedTab == 2) {
-                leaveButton = new Unit(Strings.Leave, 11, (FrameRenderer) this);
+                leaveButton = new Unit(Strings.Leave, 11, this);
                 Children.PushBack(leaveButton);
             }
         }
@@ -123,16 +123,16 @@ public class MemberListItem : MessageWindow {
                 // TradeLimit 0 offers all three roles and 1 offers two. Any other value shows an
                 // empty menu.
                 if (Actor.TradeLimit == 0) {
-                    Unit firstRole = new Unit(Strings.RoleOption1, 13, 1, (FrameRenderer) this);
-                    Unit secondRole = new Unit(Strings.RoleOption2, 13, 2, (FrameRenderer) this);
-                    Unit thirdRole = new Unit(Strings.RoleOption3, 13, 10, (FrameRenderer) this);
+                    Unit firstRole = new Unit(Strings.RoleOption1, 13, 1, this);
+                    Unit secondRole = new Unit(Strings.RoleOption2, 13, 2, this);
+                    Unit thirdRole = new Unit(Strings.RoleOption3, 13, 10, this);
                     roleMenu.PushBack(firstRole);
                     roleMenu.PushBack(secondRole);
                     roleMenu.PushBack(thirdRole);
                 }
                 if (Actor.TradeLimit == 1) {
-                    Unit secondOption = new Unit(Strings.RoleOption2, 13, 2, (FrameRenderer) this);
-                    Unit thirdOption = new Unit(Strings.RoleOption3, 13, 10, (FrameRenderer) this);
+                    Unit secondOption = new Unit(Strings.RoleOption2, 13, 2, this);
+                    Unit thirdOption = new Unit(Strings.RoleOption3, 13, 10, this);
                     roleMenu.PushBack(secondOption);
                     roleMenu.PushBack(thirdOption);
                 }
@@ -144,10 +144,10 @@ public class MemberListItem : MessageWindow {
                 GameClient.ClearOverlayState();
                 return;
             case 10:
-                GameClient.ShowDialog(Strings.ConfirmPrefix + member.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.Kick, 3, (FrameRenderer) this), true);
+                GameClient.ShowDialog(Strings.ConfirmPrefix + member.Target + " " + Strings.ConfirmSuffix, new Unit(Strings.Kick, 3, this), true);
                 return;
             case 11:
-                GameClient.ShowDialog(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.Leave, 9, (FrameRenderer) this), true);
+                GameClient.ShowDialog(Strings.ConfirmPrefix + Strings.ConfirmSuffix, new Unit(Strings.Leave, 9, this), true);
                 return;
             case 12:
                 GameActionSender.GetInstance().SendTypedStringItemB(15, "", 0, 0);
@@ -170,7 +170,7 @@ public class MemberListItem : MessageWindow {
                 tabs.PushBack(GameClient.TertiaryCombatMenu);
                 GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
                 GameClient.SecondaryTabs.SelectedIndex = 0;
-                GameClient.SecondaryTabs.EnterIdleFromState((GameState) GameClient.CurrentState);
+                GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentState);
                 GameClient.SecondaryTabs.ActiveState = 1;
                 GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
                 return;
@@ -180,7 +180,7 @@ public class MemberListItem : MessageWindow {
                 // message is not sent again.
                 if (inputPanel == null) {
                     inputPanel = new SelectionPanel();
-                    Unit sendButton = new Unit(Strings.Send, 16, (FrameRenderer) this);
+                    Unit sendButton = new Unit(Strings.Send, 16, this);
                     inputPanel.ShowTextMessage(Strings.InputTitle, sendButton, false, Strings.InputHint);
                 }
                 else {

@@ -6,7 +6,7 @@ public class MenuScreen : FlowLayout {
     public override void OnItemChanged(int itemId, int index) {
         // -1 is the id given to BackButton in the constructor, so engaging Back leads here.
         if (itemId == -1) {
-            AuctionScreen2.Instance.EnterIdleFromState((GameState)GameClient.MainGameScreen);
+            AuctionScreen2.Instance.EnterIdleFromState(GameClient.MainGameScreen);
         }
     }
     public override void Render2(CustomGuiRenderer canvas) {
@@ -83,7 +83,7 @@ public class MenuScreen : FlowLayout {
         OriginX = InputRouter.ViewportWidth - AreaWidth / 2;
         OriginY = InputRouter.ViewportHeight - AreaHeight / 2;
         FocusIndex = 0;
-        BackButton = new Unit(Strings.Back, -1, (FrameRenderer)this);
+        BackButton = new Unit(Strings.Back, -1, this);
         Children.PushBack(BackButton);
         ArrangeItemsMirrored(0, Children);
         // The wrap width is 160 - 20 - 32 - 15 = 93, and the wrapped text is the count, a space,

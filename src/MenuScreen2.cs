@@ -158,7 +158,7 @@ public class MenuScreen2 : GameState
 
 	public void AddLaser(short kind, int variant, int startX, int startY, int endX, int endY)
 	{
-		BossAttack attack = new BossAttack(kind, (sbyte)variant, startX, startY, endX, endY, (sbyte)0, null);
+		BossAttack attack = new BossAttack(kind, (sbyte)variant, startX, startY, endX, endY, 0, null);
 		effects.PushBack(attack);
 	}
 

@@ -134,8 +134,8 @@ public class MenuTab : ChatMessage
         this.DrawBubble(painter, 3, -1, 0, this.ColorIndex * 6, num, this.ScrollOffset == 0);
         // Draws the header strip as two 51-pixel pieces meeting at the panel centre. The source
         // row (0, 20, 40) selects a different strip for each section.
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 0, 51, 20, 0, (float)(this.PosX + this.LineWidth / 2 - 51), (float)(num + 1), 0);
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 0, 51, 20, 2, (float)(this.PosX + this.LineWidth / 2), (float)(num + 1), 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 0, 51, 20, 0, this.PosX + this.LineWidth / 2 - 51, num + 1, 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 0, 51, 20, 2, this.PosX + this.LineWidth / 2, num + 1, 0);
         TextTheme.TextRenderer.DrawTextBlock(painter, Strings.OverviewTitle, num2 + this.LineWidth / 2, num + 3, 2);
         num += this.ColorIndex + 2;
         FrameRenderer.DrawPortrait(painter, num2 + this.LineWidth / 2 - 30, num, 60, 66, 0, 4);
@@ -143,8 +143,8 @@ public class MenuTab : ChatMessage
         TextTheme.TextRenderer.DrawTextBlock(painter, GameScreen.Current2.Name, num2 + this.LineWidth / 2, num + 72, 2);
         num += this.ColorIndex * 5;
         this.DrawBubble(painter, 0, -1, 0, this.ColorIndex * 5, num, this.ScrollOffset == 1);
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 20, 51, 20, 0, (float)(this.PosX + this.LineWidth / 2 - 51), (float)(num + 1), 0);
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 20, 51, 20, 2, (float)(this.PosX + this.LineWidth / 2), (float)(num + 1), 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 20, 51, 20, 0, this.PosX + this.LineWidth / 2 - 51, num + 1, 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 20, 51, 20, 2, this.PosX + this.LineWidth / 2, num + 1, 0);
         TextTheme.TextRenderer.DrawTextBlock(painter, Strings.DetailsTitle, num2 + this.LineWidth / 2, num + 3, 2);
         num += this.ColorIndex + 2;
         // The first four Items are the detail rows, each drawn in its own style.
@@ -175,8 +175,8 @@ public class MenuTab : ChatMessage
         }
         
         this.DrawBubble(painter, 1, -1, 0, this.ColorIndex * (this.memberRows * 2 + 1), num, this.ScrollOffset == 3);
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 40, 51, 20, 0, (float)(this.PosX + this.LineWidth / 2 - 51), (float)(num + 1), 0);
-        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 40, 51, 20, 2, (float)(this.PosX + this.LineWidth / 2), (float)(num + 1), 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 40, 51, 20, 0, this.PosX + this.LineWidth / 2 - 51, num + 1, 0);
+        painter.DrawHolderScaled(FrameRenderer.FillSprite28, 0, 40, 51, 20, 2, this.PosX + this.LineWidth / 2, num + 1, 0);
         TextTheme.TextRenderer.DrawTextBlock(painter, Strings.MembersTitle, num2 + this.LineWidth / 2, num + 3, 2);
         num += this.ColorIndex + 2;
         if (MenuTab.Items.CountNullSafe() >= 4)

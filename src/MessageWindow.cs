@@ -108,7 +108,7 @@ public class MessageWindow : HookableComponent
             this.TextRenderer = TextTheme.Preset15;
             this.Heading = Strings.ItemInfo;
             this.Value7 = 5;
-            this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+            this.DefaultItem = new Unit(Strings.Close, 2, this);
             this.Children.PushBack(this.DefaultItem);
             this.DownButton = this.DefaultItem;
             // Width is the screen width less a 30-pixel margin, capped at 160. A scaled width of
@@ -265,7 +265,7 @@ public class MessageWindow : HookableComponent
         this.ResetState();
         this.Value7 = 2;
         this.Children = new ObjectList();
-        this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+        this.DefaultItem = new Unit(Strings.Close, 2, this);
         this.DefaultItem.StackCount = 1;
         button.StackCount = 1;
         this.Children.PushBack(button);
@@ -353,7 +353,7 @@ public class MessageWindow : HookableComponent
         }
         if (withClose)
         {
-            this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+            this.DefaultItem = new Unit(Strings.Close, 2, this);
             this.Children.PushBack(this.DefaultItem);
             this.DownButton = this.DefaultItem;
         }
@@ -407,7 +407,7 @@ public class MessageWindow : HookableComponent
     {
         this.linkUrl = url;
         ObjectList buttons = new ObjectList();
-        buttons.PushBack(new Unit(Strings.OpenLink, 0, (FrameRenderer)this));
+        buttons.PushBack(new Unit(Strings.OpenLink, 0, this));
         this.OpenMessage(text, buttons, true, 0);
     }
 
@@ -684,7 +684,7 @@ public class MessageWindow : HookableComponent
                                     }
                                     // Frames are square Count-by-Count cells stacked vertically.
                                     // With Count 16, frame 2 is read from y = 32.
-                                    canvas.DrawHolderScaled(icon.Series, 0, this.iconFrame * (int)icon.Count, (int)icon.Count, (int)icon.Count, 0, (float)(rowX + this.labelWidths[i] + 14), (float)(rowY + 4), 3);
+                                    canvas.DrawHolderScaled(icon.Series, 0, this.iconFrame * icon.Count, icon.Count, icon.Count, 0, rowX + this.labelWidths[i] + 14, rowY + 4, 3);
                                 }
                             }
                             break;
@@ -776,7 +776,7 @@ public class MessageWindow : HookableComponent
             // rather than joining the bottom row.
             if (withClose)
             {
-                (this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this)).Place(InputRouter.ViewportWidth + (this.Value1 - 50) / 2, this.Value4 - GameClient.ButtonHeight / 2 + 7, TextStyle.SheetA, "");
+                (this.DefaultItem = new Unit(Strings.Close, 2, this)).Place(InputRouter.ViewportWidth + (this.Value1 - 50) / 2, this.Value4 - GameClient.ButtonHeight / 2 + 7, TextStyle.SheetA, "");
                 this.Children.PushBack(this.DefaultItem);
                 this.DownButton = this.DefaultItem;
             }
@@ -832,7 +832,7 @@ public class MessageWindow : HookableComponent
         this.Value2 = 120;
         this.Value3 = InputRouter.ViewportWidth - this.Value1 / 2;
         this.Value4 = InputRouter.ScaledHeight / 2 - this.Value2 / 2 - 5;
-        this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+        this.DefaultItem = new Unit(Strings.Close, 2, this);
         if (GameClient.IsTouchMode)
         {
             // On touch screens Close is a corner icon. Elsewhere its position comes from
@@ -1105,7 +1105,7 @@ public class MessageWindow : HookableComponent
         }
         if (withClose)
         {
-            this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+            this.DefaultItem = new Unit(Strings.Close, 2, this);
             this.Children.PushBack(this.DefaultItem);
             this.DownButton = this.DefaultItem;
         }
@@ -1152,12 +1152,12 @@ public class MessageWindow : HookableComponent
         this.ResetState();
         this.Value7 = 2;
         this.Children = new ObjectList();
-        this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+        this.DefaultItem = new Unit(Strings.Close, 2, this);
         this.DefaultItem.StackCount = 1;
         // Accept is offered only for a nonzero rank and kind, and never when readOnly.
         if (target.Rank != 0 && target.Kind != 0 && !readOnly)
         {
-            Unit acceptButton = new Unit(Strings.AcceptQuest, 1, (FrameRenderer)this);
+            Unit acceptButton = new Unit(Strings.AcceptQuest, 1, this);
             acceptButton.StackCount = 1;
             this.Children.PushBack(acceptButton);
         }
@@ -1315,7 +1315,7 @@ public class MessageWindow : HookableComponent
         }
         if (withClose)
         {
-            this.DefaultItem = new Unit(Strings.Close, 2, (FrameRenderer)this);
+            this.DefaultItem = new Unit(Strings.Close, 2, this);
             this.Children.PushBack(this.DefaultItem);
             this.DownButton = this.DefaultItem;
         }
@@ -1492,10 +1492,10 @@ public class MessageWindow : HookableComponent
         this.ResetState();
         this.Value7 = 4;
         this.Children = new ObjectList();
-        Unit useButton = new Unit(Strings.Use, 5, (FrameRenderer)this);
+        Unit useButton = new Unit(Strings.Use, 5, this);
         useButton.StackCount = 1;
         this.Children.PushBack(useButton);
-        this.DefaultItem = new Unit(Strings.Close, -1, (FrameRenderer)this);
+        this.DefaultItem = new Unit(Strings.Close, -1, this);
         this.DefaultItem.StackCount = 1;
         this.Children.PushBack(this.DefaultItem);
         this.DownButton = this.DefaultItem;

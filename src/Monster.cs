@@ -167,7 +167,7 @@ public class Monster : Actor3 {
 		}
 	}
 	public void DrawMonsterSprite(CustomGuiRenderer renderer, int x, int y) {
-		SeriesAverager rv = ImageResources.LoadImageById((short)MonsterId, ImageResources.MonsterPath, (short)1000);
+		SeriesAverager rv = ImageResources.LoadImageById((short)MonsterId, ImageResources.MonsterPath, 1000);
 		if (rv.Series == null) {
 			return;
 		}
@@ -187,7 +187,7 @@ public class Monster : Actor3 {
 				DrawnCellHeight = 26;
 			}
 		}
-		renderer.DrawHolderScaled(rv.Series, Width / 2 - DrawnCellWidth / 2, 0, DrawnCellWidth, DrawnCellHeight, 0, (float)x, (float)y, 3);
+		renderer.DrawHolderScaled(rv.Series, Width / 2 - DrawnCellWidth / 2, 0, DrawnCellWidth, DrawnCellHeight, 0, x, y, 3);
 	}
 	public void UpdateOwnerSync() {
 		// This sends at most once every 20 frames, and only after more than 5 seconds since the
@@ -216,7 +216,7 @@ public class Monster : Actor3 {
 	}
 	public virtual void EnterRetreat() {
 		if (CurrentMove != null && CurrentMove.Order != null && CurrentMove.Route != null) {
-			GameScreen.SpawnEffect(CurrentMove.Order, (Actor3)this, CurrentMove.Route);
+			GameScreen.SpawnEffect(CurrentMove.Order, this, CurrentMove.Route);
 			// This matches ClearPendingAction, except that it ends in state 2 rather than 0.
 			ActionState = 2;
 			AnimStep = 0;
@@ -291,7 +291,7 @@ public class Monster : Actor3 {
 		// The shot fires when ChargeTicks reaches ChargeLimit. Setting IsDead makes later
 		// ticks stop before moving, so only one shot fires until ResetState clears it.
 		if (ChargeTicks >= ChargeLimit) {
-			GameScreen.FireAimedShot((short)92, 0, PositionX, PositionY - Height / 2, (sbyte)NextState, (Actor3)this);
+			GameScreen.FireAimedShot(92, 0, PositionX, PositionY - Height / 2, (sbyte)NextState, this);
 			IsDead = true;
 		}
 	}
@@ -575,7 +575,7 @@ public class Monster : Actor3 {
 	}
 	public virtual void ClearPendingAction() {
 		if (CurrentMove != null && CurrentMove.Order != null && CurrentMove.Route != null) {
-			GameScreen.SpawnEffect(CurrentMove.Order, (Actor3)this, CurrentMove.Route);
+			GameScreen.SpawnEffect(CurrentMove.Order, this, CurrentMove.Route);
 			ActionState = 0;
 			AnimStep = 0;
 			CurrentMove = null;
@@ -588,14 +588,14 @@ public class Monster : Actor3 {
 		LastActionTime = GameClient.LastServerTime;
 		HGICEJCPNNB();
 		if (CurrentMove != null && CurrentMove.Route != null && Spawn != null) {
-			GameScreen.SpawnEffect(Spawn, (Actor3)this, CurrentMove.Route);
+			GameScreen.SpawnEffect(Spawn, this, CurrentMove.Route);
 		}
 		// Each queued move is made current in turn so its route gets the effect, and then the
 		// current move is cleared.
 		while (MoveQueue.CountNullSafe() > 0) {
 			CurrentMove = (UnitMovementController)MoveQueue.LookupAt(0);
 			if (CurrentMove != null && CurrentMove.Route != null && Spawn != null) {
-				GameScreen.SpawnEffect(Spawn, (Actor3)this, CurrentMove.Route);
+				GameScreen.SpawnEffect(Spawn, this, CurrentMove.Route);
 			}
 			MoveQueue.UnlinkItem(CurrentMove);
 		}
@@ -603,8 +603,8 @@ public class Monster : Actor3 {
 		// Kind 19 fires two shots at different heights and returns before any knockback.
 		// ResetState also keeps its position.
 		if (MonsterKind == 19) {
-			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 30, (sbyte)NextState, (Actor3)this);
-			GameScreen.FireAimedShot((short)110, 0, PositionX, PositionY - 45, (sbyte)NextState, (Actor3)this);
+			GameScreen.FireAimedShot(110, 0, PositionX, PositionY - 30, (sbyte)NextState, this);
+			GameScreen.FireAimedShot(110, 0, PositionX, PositionY - 45, (sbyte)NextState, this);
 			IsDead = true;
 			CCFLAPFDHDJ = 0L;
 			return;

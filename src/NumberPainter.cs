@@ -35,7 +35,7 @@ public class NumberPainter
 			return;
 		}
 		int absValue = TrigLookup.AbsoluteValueC(value);
-		sbyte digitCount = NumberPainter.GetDigitCount((long)absValue);
+		sbyte digitCount = NumberPainter.GetDigitCount(absValue);
 		int spacing = 8;
 		int offset = 0;
 		switch (type)
@@ -50,14 +50,14 @@ public class NumberPainter
 			break;
 		}
 		int divisor = 10;
-		offset += (int)(digitCount - 1) * (spacing / 2);
+		offset += (digitCount - 1) * (spacing / 2);
 		if (value < 0)
 		{
 			offset += 5;
 		}
-		for (int i = 0; i < (int)digitCount; i++)
+		for (int i = 0; i < digitCount; i++)
 		{
-			int digit = (int)((sbyte)(absValue % divisor / (divisor / 10)));
+			int digit = (sbyte)(absValue % divisor / (divisor / 10));
 			divisor *= 10;
 			sheet.DrawSmall(digit, x + offset, y, 0, 3, canvas);
 			offset -= spacing;
@@ -213,13 +213,13 @@ public class NumberPainter
 		int spacing = 8;
 		int offset = 0;
 		long divisor = 10L;
-		offset += (int)(digitCount - 1) * (spacing / 2) + (int)(digitCount - 1) / 3 * 3;
-		for (int i = 0; i < (int)digitCount; i++)
+		offset += (digitCount - 1) * (spacing / 2) + (digitCount - 1) / 3 * 3;
+		for (int i = 0; i < digitCount; i++)
 		{
 			int digit = (int)(number % divisor / (divisor / 10L));
 			divisor *= 10L;
 			sheet.DrawSmall(digit, x + offset, y, 0, 3, canvas);
-			if (i % 3 == 2 && i < (int)(digitCount - 1))
+			if (i % 3 == 2 && i < digitCount - 1)
 			{
 				offset -= 3;
 				sheet.DrawSmall(10, x + offset, y, 0, 3, canvas);
@@ -241,13 +241,13 @@ public class NumberPainter
 		int spacing = 8;
 		int offset = 0;
 		long divisor = 10L;
-		offset += (int)(digitCount - 1) * (spacing / 2) + (int)(digitCount - 1) / 3 * 3;
-		for (int i = 0; i < (int)digitCount; i++)
+		offset += (digitCount - 1) * (spacing / 2) + (digitCount - 1) / 3 * 3;
+		for (int i = 0; i < digitCount; i++)
 		{
 			int digit = (int)(number % divisor / (divisor / 10L));
 			divisor *= 10L;
 			sheet.DrawSmall(digit, x + offset, y, 0, 3, canvas);
-			if (i % 3 == 2 && i < (int)(digitCount - 1))
+			if (i % 3 == 2 && i < digitCount - 1)
 			{
 				offset -= 3;
 				sheet.DrawSmall(10, x + offset, y, 0, 3, canvas);

@@ -30,7 +30,7 @@ public class ObjectSprite : GameItem
 
     public override SeriesAverager GetThumbnail()
     {
-        return(ImageResources.LoadImageById(ImageId, ImageResources.DefaultPath, (short)(8000)));
+        return(ImageResources.LoadImageById(ImageId, ImageResources.DefaultPath, 8000));
     }
 
     /// <summary>
@@ -41,10 +41,10 @@ public class ObjectSprite : GameItem
     /// </summary>
     public static void DrawAnimationSet13(CustomGuiRenderer renderer, int imageId, int layer, int x, int y, int bobOffset, int facing)
     {
-        SeriesAverager holder = ImageResources.LoadImageById((short)imageId, ImageResources.DefaultPath, (short)8000);
+        SeriesAverager holder = ImageResources.LoadImageById((short)imageId, ImageResources.DefaultPath, 8000);
         if (holder != null && holder.Series != null)
         {
-            renderer.DrawHolderScaled(holder.Series, 0, 0, (int)holder.Count, (int)holder.Sum, facing == 1 ? 2 : 0, x, y - bobOffset, 33);
+            renderer.DrawHolderScaled(holder.Series, 0, 0, holder.Count, holder.Sum, facing == 1 ? 2 : 0, x, y - bobOffset, 33);
         }
     }
 }

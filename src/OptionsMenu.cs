@@ -75,7 +75,7 @@ public class OptionsMenu : FlowLayout
 		switch (action)
 		{
 		case -1:
-			ItemListWindow.Current.EnterIdleFromState((GameState)GameClient.CurrentScreen);
+			ItemListWindow.Current.EnterIdleFromState(GameClient.CurrentScreen);
 			return;
 		case 0:
 			GameActionSender.GetInstance().SendSbyteShortO(2, (short)this.slot.MessageId);
@@ -119,7 +119,7 @@ public class OptionsMenu : FlowLayout
 		renderer.DrawSpriteScaled(FrameRenderer.PanelSprites[13], this.AreaWidth / 2, 94, 3);
 		renderer.DrawSpriteScaled(FrameRenderer.PanelSprites[14], 23, 130, 3);
 		renderer.DrawSpriteScaled(FrameRenderer.PanelSprites[16], 7, 93, 0);
-		renderer.DrawHolderScaled(FrameRenderer.PanelSprites[16], 0, 0, 6, 46, 2, (float)(this.AreaWidth - 13), 93f, 0);
+		renderer.DrawHolderScaled(FrameRenderer.PanelSprites[16], 0, 0, 6, 46, 2, this.AreaWidth - 13, 93f, 0);
 		renderer.DrawSpriteScaled(FrameRenderer.PanelSprites[15], 102, 145, 3);
 		renderer.DrawSpriteScaled(FrameRenderer.PanelSprites[17], 48, 144, 3);
 		renderer.AddOffsetToggle(-x, -y);

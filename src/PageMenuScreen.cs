@@ -19,7 +19,7 @@ public class PageMenuScreen : MessageWindow
         ResetState();
         Children = new ObjectList();
         // Event id 9 here is the one OnItemChanged waits for before applying the choices.
-        confirmButton = new Unit(Strings.ConfirmButtonText, 9, (FrameRenderer)this);
+        confirmButton = new Unit(Strings.ConfirmButtonText, 9, this);
         Children.PushBack(confirmButton);
         panelWidth = InputRouter.ScaledWidth;
         // The panel width is capped at 180 even on wider screens.
@@ -166,7 +166,7 @@ public class PageMenuScreen : MessageWindow
             DrawBackground(canvas, panelLeft, highlightY, panelWidth, highlightHeight);
         }
         TextTheme.Preset10.DrawTextBlock(canvas, Strings.AttackModeLabel, textX, y, 0);
-        FrameRenderer.DrawDoubleTile(canvas, " " + Strings.AttackModeNames[optionIndex], textX + firstLabelWidth, y, 0, (sbyte)0, (sbyte)7);
+        FrameRenderer.DrawDoubleTile(canvas, " " + Strings.AttackModeNames[optionIndex], textX + firstLabelWidth, y, 0, 0, 7);
         y += lineHeight;
         TextTheme.Preset10.DrawTextBlock(canvas, Strings.SkillsPrefix, textX, y, 0);
         if (ItemRows == null)

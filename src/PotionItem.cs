@@ -73,7 +73,7 @@ public class PotionItem : GameItem
 		{
 			return null;
 		}
-		return ImageResources.LoadImageById(imageId, ImageResources.ClanPath, (short)7000);
+		return ImageResources.LoadImageById(imageId, ImageResources.ClanPath, 7000);
 	}
 	public static void ReadClanEntries(AssetReader reader, bool saveVersion, sbyte source)
 	{
@@ -96,7 +96,7 @@ public class PotionItem : GameItem
 			// Fields must be read in exactly this order. Source 4 carries a text id where other
 			// sources carry the text inline.
 			short count = reader.ReadInt16Value();
-			for (int i = 0; i < (int)count; i++)
+			for (int i = 0; i < count; i++)
 			{
 				short itemId = reader.ReadInt16Value();
 				short imageId = reader.ReadInt16Value();
@@ -238,7 +238,7 @@ public class PotionItem : GameItem
 			short remainingTime = reader.ReadInt16BigEndian();
 			short rank = reader.ReadInt16BigEndian();
 			string description = reader.ReadString();
-			PotionItem potion = PotionItem.CreateTemplateWithCount(7, (short)(itemId), (short)(imageId), itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
+			PotionItem potion = PotionItem.CreateTemplateWithCount(7, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 			potion.TextId = textId;
 			// This entry is marked non-template, so the merge passes never copy fields from it.
 			potion.IsTemplate = false;
@@ -299,7 +299,7 @@ public class PotionItem : GameItem
 			// Same layout as ReadClanEntries except the price field. The entries are built as
 			// templates, so the merge passes can copy from them.
 			short count = reader.ReadInt16Value();
-			for (int i = 0; i < (int)count; i++)
+			for (int i = 0; i < count; i++)
 			{
 				short itemId = reader.ReadInt16Value();
 				short imageId = reader.ReadInt16Value();
@@ -322,7 +322,7 @@ public class PotionItem : GameItem
 				short remainingTime = reader.ReadInt16Value();
 				short rank = reader.ReadInt16Value();
 				string description = reader.ReadString();
-				PotionItem potion = PotionItem.CreateTemplate(4, (short)(itemId), (short)(imageId), itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
+				PotionItem potion = PotionItem.CreateTemplate(4, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 				potion.TextId = textId;
 				if (source == 4)
 				{
@@ -377,7 +377,7 @@ public class PotionItem : GameItem
 		this.Description = description;
 		// Potions with the same effect type share one cooldown slot. For example, EffectType 1
 		// gives CooldownId 501.
-		this.CooldownId = (short)(500 + (int)this.EffectType);
+		this.CooldownId = (short)(500 + EffectType);
 		if (this.Enhancement > 0)
 		{
 			this.DisplayName = this.ItemName + " +" + string.Concat(this.Enhancement);
@@ -421,7 +421,7 @@ public class PotionItem : GameItem
 		}
 		// Targeted use (effect 40) only runs while its cooldown is idle. With the cooldown still
 		// running, control falls to the general check below, which returns.
-		if (this.EffectType == 40 && FrameSprite.GetOrCreateSprite16((int)this.CooldownId).IsInactive())
+		if (this.EffectType == 40 && FrameSprite.GetOrCreateSprite16(CooldownId).IsInactive())
 		{
 			short targetId = GameScreen.FindTargetAim();
 			if (targetId == -1)
@@ -433,12 +433,12 @@ public class PotionItem : GameItem
 				GameActionSender.GetInstance().SendTwoShortsB(this.ItemId2, targetId);
 			}
 			// The cooldown starts even when no target was found and only the message was shown.
-			Actor.SetSpeciesStats((int)this.CooldownId, (int)this.CooldownDuration, true, 0);
+			Actor.SetSpeciesStats(CooldownId, CooldownDuration, true, 0);
 			return;
 		}
 		// In zone type 4, HP and MP potions (effects 1 and 2) are refused without a message. Any
 		// potion is refused while its cooldown slot is still active.
-		if (((GameScreen.Player.ZoneType == 4 && (this.EffectType == 1 || this.EffectType == 2)) || !FrameSprite.GetOrCreateSprite16((int)this.CooldownId).IsInactive()))
+		if (((GameScreen.Player.ZoneType == 4 && (this.EffectType == 1 || this.EffectType == 2)) || !FrameSprite.GetOrCreateSprite16(CooldownId).IsInactive()))
 		{
 			return;
 		}
@@ -461,7 +461,7 @@ public class PotionItem : GameItem
 		}
 		// The cooldown is set only after the request, so every refused use above leaves it
 		// untouched.
-		Actor.SetSpeciesStats((int)this.CooldownId, (int)this.CooldownDuration, true, 0);
+		Actor.SetSpeciesStats(CooldownId, CooldownDuration, true, 0);
 	}
 	public static void RenameItemsById(short textId, string text)
 	{
@@ -518,7 +518,7 @@ public class PotionItem : GameItem
 		this.Description = description;
 		// Same as ApplyStatsBase with another cooldown base. For example, EffectType 40 gives
 		// CooldownId -70.
-		this.CooldownId = (short)(-110 + (int)this.EffectType);
+		this.CooldownId = (short)(-110 + EffectType);
 		if (this.Enhancement > 0)
 		{
 			this.DisplayName = this.ItemName + "/bg/b16" + string.Concat(this.Enhancement);
@@ -668,7 +668,7 @@ public class PotionItem : GameItem
 		try
 		{
 			short count = reader.ReadInt16BigEndian();
-			for (int i = 0; i < (int)count; i++)
+			for (int i = 0; i < count; i++)
 			{
 				short itemId = reader.ReadInt16BigEndian();
 				short imageId = reader.ReadInt16BigEndian();
@@ -692,7 +692,7 @@ public class PotionItem : GameItem
 				short rank = reader.ReadInt16Value();
 				string description = reader.ReadString();
 				// Entries built here are non-templates, so the merge passes never copy from them.
-				PotionItem potion = PotionItem.CreateInstance(8, (short)(itemId), (short)(imageId), itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
+				PotionItem potion = PotionItem.CreateInstance(8, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 				potion.TextId = textId;
 				if (source == 2)
 				{
@@ -811,7 +811,7 @@ public class PotionItem : GameItem
 		this.Description = description;
 		// For example, EffectType 2 gives CooldownId 175. The name suffix appears only when
 		// Enhancement is 2 or more.
-		this.CooldownId = (short)(173 + (int)this.EffectType);
+		this.CooldownId = (short)(173 + EffectType);
 		if (this.Enhancement > 1)
 		{
 			this.DisplayName = this.ItemName + "  +" + string.Concat(this.Enhancement);
@@ -848,7 +848,7 @@ public class PotionItem : GameItem
 			short remainingTime = reader.ReadInt16Value();
 			short rank = reader.ReadInt16Value();
 			string description = reader.ReadString();
-			PotionItem potion = PotionItem.CreateTemplateWithCount(4, (short)(itemId), (short)(imageId), itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
+			PotionItem potion = PotionItem.CreateTemplateWithCount(4, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 			potion.TextId = textId;
 			potion.IsTemplate = true;
 			if (source == 4)

@@ -60,7 +60,7 @@ public class PotionSpinScreen : GameScreen2
 			sparkleFrame = 0;
 			// Thresholds shrink as ScrollOffset plus ScrollVelocity grows. At a sum of 100 the
 			// divisor is 2, so this is 2, the next is 16 and the last is 50.
-			int num2 = (int)(5.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int num2 = (int)(5.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			// A zero threshold could never equal tickCount after its increment, so the first
 			// action would be skipped.
 			if (num2 == 0)
@@ -78,7 +78,7 @@ public class PotionSpinScreen : GameScreen2
 					BetServer.PushBack(GameScreen.CreateBulletNoOwner(78, 2, CursorInput.X, CursorInput.Y, wheelX - 5, wheelY - 5));
 				}
 			}
-			int num3 = (int)(33.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int num3 = (int)(33.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			// Each threshold is forced above the previous one, so the first action always happens
 			// before the wheel starts rolling.
 			if (num3 <= num2)
@@ -95,7 +95,7 @@ public class PotionSpinScreen : GameScreen2
 				BetServer.PushBack(GameScreen.CreateBulletNoOwner(53, 0, wheelX, wheelY, wheelX, wheelY));
 				rollCount = 0;
 			}
-			int num4 = (int)(100.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int num4 = (int)(100.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			if (num4 <= num3)
 			{
 				num4 = num3 + 1;
@@ -123,7 +123,7 @@ public class PotionSpinScreen : GameScreen2
 			{
 				animationStep = rollFrames.Length - 1;
 			}
-			int num5 = (int)(10.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int num5 = (int)(10.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			if (num5 <= 0)
 			{
 				num5 = 1;
@@ -198,7 +198,7 @@ public class PotionSpinScreen : GameScreen2
 			{
 				animationStep = spinColumnFrames.Length - 1;
 			}
-			int num6 = (int)(100.0 / (1.0 + (double)(GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
+			int num6 = (int)(100.0 / (1.0 + (GameClient.ScrollOffset + GameClient.ScrollVelocity) / 100.0));
 			if (tickCount >= num6)
 			{
 				spinState = 4;
@@ -425,7 +425,7 @@ public class PotionSpinScreen : GameScreen2
 			{
 				try
 				{
-					System.Threading.Thread.Sleep((int)(800.0 / (1.0 + (double)GameClient.ScrollOffset / 100.0)));
+					System.Threading.Thread.Sleep((int)(800.0 / (1.0 + GameClient.ScrollOffset / 100.0)));
 				}
 				catch (System.Exception)
 				{

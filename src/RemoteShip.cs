@@ -32,7 +32,7 @@ public class RemoteShip : ActorBase {
         if (frameTable == null) {
             return;
         }
-        SeriesAverager image = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, (short)1000);
+        SeriesAverager image = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, 1000);
         int row = variant;
         // In zone type 4, or with a command pending, a partnered ship in variant 1 falls back to
         // row 0.
@@ -78,7 +78,7 @@ public class RemoteShip : ActorBase {
         }
         // The source x offset is the frame number times frameWidth. Frame 3 at width 52 starts at
         // 156.
-        canvas.DrawHolderScaled(image.Series, 0, frameTable[row][frameIndex] * frameWidth, frameHeight, frameWidth, FacingDirection, (float)PositionX, (float)drawY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+        canvas.DrawHolderScaled(image.Series, 0, frameTable[row][frameIndex] * frameWidth, frameHeight, frameWidth, FacingDirection, PositionX, drawY, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
         // EffectKind 3 draws both the left (1) and right (2) marks. EffectKind 4 draws three
         // marks, left, right and above.
         if (EffectKind > 0) {
@@ -146,7 +146,7 @@ public class RemoteShip : ActorBase {
                     }
                     // The cell advances every 5 frames and wraps by Columns. With frameIndex 17
                     // and 4 columns, this gives cell 3.
-                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, (float)(PositionX - 4), (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, PositionX - 4, PositionY - liftOffset, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
                 }
             } else {
                 DrawDeath(canvas, 0);
@@ -157,9 +157,9 @@ public class RemoteShip : ActorBase {
                     if (deathEffectFrame >= 0) {
                         DrawDeathEffect(canvas, PositionX, 0, deathEffectFrame);
                     }
-                    SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, (short)1000);
+                    SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, 1000);
                     if (deathImage != null && deathImage.Series != null) {
-                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PositionX, (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, PositionX, PositionY - liftOffset, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
                     }
                 }
                 // The lift is cleared after each draw in state 19.
@@ -346,7 +346,7 @@ public class RemoteShip : ActorBase {
                     if (TileMap.ZoneType != 4) {
                         DrawGroundShadow(canvas, PositionX);
                     }
-                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, (float)(PositionX - 4), (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
+                    canvas.DrawHolderScaled(FrameRenderer.TextureFrame21.Image, 0, frameIndex / 5 % FrameRenderer.TextureFrame21.Columns * FrameRenderer.TextureFrame21.TileWidth, FrameRenderer.TextureFrame21.TileHeight, FrameRenderer.TextureFrame21.TileWidth - 2 + hoverTimer / 10, 0, PositionX - 4, PositionY - liftOffset, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
                 }
             } else {
                 DrawDeathAlt(canvas, 0);
@@ -357,9 +357,9 @@ public class RemoteShip : ActorBase {
                     if (deathEffectFrame >= 0) {
                         DrawDeathEffect(canvas, PositionX, 0, deathEffectFrame);
                     }
-                    SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, (short)1000);
+                    SeriesAverager deathImage = ImageResources.LoadImageById(animationKey, ImageResources.MonsterPath, 1000);
                     if (deathImage != null && deathImage.Series != null) {
-                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, (float)PositionX, (float)(PositionY - liftOffset), CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
+                        canvas.DrawHolderScaled(deathImage.Series, 0, frameTable[variant][frameIndex] * frameWidth, frameHeight, frameWidth, NextState == 2 ? 2 : 0, PositionX, PositionY - liftOffset, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignHCenter);
                     }
                 }
                 liftOffset = 0;

@@ -316,7 +316,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 55, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 55, GameClient.MainGameScreen);
 				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
@@ -364,7 +364,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 116, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 116, GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -642,7 +642,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 38, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 38, GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -740,7 +740,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 69, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 69, GameClient.MainGameScreen);
 				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -1284,7 +1284,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, 73, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 73, GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -1787,7 +1787,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, - 104, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, - 104, GameClient.MainGameScreen);
 				GameClient.ShowConfirmDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -1934,7 +1934,7 @@ public class RouteController
 			else
 			{
 				IsRunning = true;
-				Unit unit = new Unit(Strings.RouteOkLabel, 85, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 85, GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, false);
 			}
 		}
@@ -2057,7 +2057,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 12, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 12, GameClient.MainGameScreen);
 				GameClient.ShowMessageWithCallback(Strings.RouteFinishedMessage, unit, true);
 			}
 		}
@@ -2148,7 +2148,7 @@ public class RouteController
 			else
 			{
 				IsRunning = false;
-				Unit unit = new Unit(Strings.RouteOkLabel, 67, (FrameRenderer)GameClient.MainGameScreen);
+				Unit unit = new Unit(Strings.RouteOkLabel, 67, GameClient.MainGameScreen);
 				GameClient.ShowDialog(Strings.RouteFinishedMessage, unit, true);
 			}
 		}

@@ -348,7 +348,7 @@ public class SelectionPanel : HookableComponent
 		{
 			if (okButton != null)
 			{
-				okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
+				okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
 			}
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
@@ -427,7 +427,7 @@ public class SelectionPanel : HookableComponent
 		this.InputField.SetTextAndCaret("");
 		if (GameClient.IsTouchMode)
 		{
-			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, (TileSheet)null, okButton.Name);
+			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
@@ -525,7 +525,7 @@ public class SelectionPanel : HookableComponent
 		{
 			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
-			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, (TileSheet)null, okButton.Name);
+			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, null, okButton.Name);
 			this.LeftOrnament = okButton;
 			if (GameClient.CanUseFullFeatures())
 			{

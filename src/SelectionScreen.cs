@@ -136,12 +136,12 @@ public class SelectionScreen : AutoUpgradePanel {
         CancelButton2 = new Unit(Strings.CloseButtonText, -1, this);
         if (GameClient.IsTouchMode) {
             CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
-            lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, lockButton.Name);
-            moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, moneyButton.Name);
+            lockButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - 4 + Unit.DefaultWidth / 2 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, lockButton.Name);
+            moneyButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 7, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, moneyButton.Name);
             ButtonGroup.PushBack(lockButton);
             ButtonGroup.PushBack(moneyButton);
-            leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
-            acceptButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, acceptButton.Name);
+            leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 + Unit.DefaultWidth / 2 - 4, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, leaveButton.Name);
+            acceptButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2 - Unit.DefaultWidth / 2 + 4 + 5, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, acceptButton.Name);
             int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(LeftPanel.Name);
             // The chat button sits just right of the own name, so it is placed after measuring
             // that name.
@@ -176,7 +176,7 @@ public class SelectionScreen : AutoUpgradePanel {
             }
         }
         // With only one button left, leave is recentred.
-        leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, leaveButton.Name);
+        leaveButton.Place(OriginX + BorderWidth + (Width - BorderWidth) / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, leaveButton.Name);
         ButtonGroup.PushBack(leaveButton);
         if (GameClient.IsTouchMode) {
             ButtonGroup.PushBack(chatButton);

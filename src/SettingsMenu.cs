@@ -136,7 +136,7 @@ public class SettingsMenu : MessageWindow { private int[][]     optionIcons;
         Children = new ObjectList();
         // Id 6 must match the check in OnItemChanged.
         Unit closeButton = new Unit(Strings.ConfirmLabel, 6,
-                                        (FrameRenderer)this);
+                                        this);
         Children.PushBack(closeButton);
         AttackButton = closeButton;
         panelWidth = InputRouter.ScaledWidth;

@@ -125,9 +125,9 @@ public class SicBoPanel : GameScreen2 {
 			this.phaseTicks = 0;
 		}
 		// Dice arrive as 1..6 and the dice sheet is indexed from 0, so die 4 shows frame 3.
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetPoolSnapshotB(int bigPoolTotal, int smallPoolTotal) {
 		this.bigPool = bigPoolTotal;
@@ -143,9 +143,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetBetSnapshotG(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
 		this.bigPool = bigPoolTotal;
@@ -173,9 +173,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetDiceStateD(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -187,9 +187,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetPoolSnapshotD(int bigPoolTotal, int smallPoolTotal) {
 		this.bigPool = bigPoolTotal;
@@ -245,7 +245,7 @@ public class SicBoPanel : GameScreen2 {
 			// Phase 3 ends only on a tick past 50 where the flipping highlight sits on the
 			// server's result. Because RollDiceFaces alternates the highlight between 0 and 1,
 			// only a result of 0 or 1 can satisfy this.
-			if (this.phaseTicks > 50 && this.highlightedSide == (int)this.result) {
+			if (this.phaseTicks > 50 && this.highlightedSide == result) {
 				this.roundPhase = 4;
 				this.phaseTicks = 0;
 				return;
@@ -263,7 +263,7 @@ public class SicBoPanel : GameScreen2 {
 				int num = 10;
 				// A player who did not bet (-1) gets neither sound nor effect.
 				if (this.myChoice != -1) {
-					if (this.result == (int)this.myChoice) {
+					if (this.result == myChoice) {
 						AudioManager.PlayEffectSlotShifted(28, AudioManager.MusicVolume);
 						int percent = 0;
 						// Both effects start and end 10px below the panel centre, so they stay in
@@ -273,7 +273,7 @@ public class SicBoPanel : GameScreen2 {
 						this.SubmitSmallBetJ(76, 0, this.PositionX + this.panelWidth / 2, this.PositionY + this.panelHeight / 2 + num, this.PositionX + this.panelWidth / 2, this.PositionY + this.panelHeight / 2 + num);
 						return;
 					}
-					if (this.result != (int)this.myChoice) {
+					if (this.result != myChoice) {
 						AudioManager.PlayEffectSlotShifted(29, AudioManager.MusicVolume);
 						int percent2 = 1;
 						this.SubmitSmallBetJ(177, percent2, this.PositionX + this.panelWidth / 2, this.PositionY + this.panelHeight / 2 + num, this.PositionX + this.panelWidth / 2, this.PositionY + this.panelHeight / 2 + num);
@@ -304,9 +304,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetPoolSnapshotG(int bigPoolTotal, int smallPoolTotal) {
 		this.bigPool = bigPoolTotal;
@@ -322,9 +322,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	/// <summary>
 	/// Draws the panel over whatever screen lies beneath it, then the pools, the stake, the dice
@@ -381,9 +381,9 @@ public class SicBoPanel : GameScreen2 {
 		if (this.roundPhase == 4) {
 			num2 = this.PositionY + 100;
 			// Dice values are 1-based, so 1 is subtracted to get the sheet frame.
-			this.diceSheet.DrawTop((int)(this.die1 - 1), num4 - 18, num2 - 5, 0, 3, canvas);
-			this.diceSheet.DrawTop((int)(this.die2 - 1), num4 + 20, num2 + 5, 0, 3, canvas);
-			this.diceSheet.DrawTop((int)(this.die3 - 1), num4 - 5, num2 + 20, 0, 3, canvas);
+			this.diceSheet.DrawTop(this.die1 - 1, num4 - 18, num2 - 5, 0, 3, canvas);
+			this.diceSheet.DrawTop(this.die2 - 1, num4 + 20, num2 + 5, 0, 3, canvas);
+			this.diceSheet.DrawTop(this.die3 - 1, num4 - 5, num2 + 20, 0, 3, canvas);
 			// A result of -1 leaves both columns unlit, and so does any value other than 0 or 1.
 			if (this.result != -1) {
 				num2 = this.PositionY + 60;
@@ -428,9 +428,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetDiceStateH(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -442,9 +442,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetDiceStateI(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -456,9 +456,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SubmitSmallBetC(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
@@ -474,9 +474,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetBetSnapshotJ(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
 		this.bigPool = bigPoolTotal;
@@ -514,9 +514,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SubmitSmallBetD(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
@@ -536,9 +536,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SubmitBigBetF(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 1, null);
@@ -558,9 +558,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetPoolSnapshotH(int bigPoolTotal, int smallPoolTotal) {
 		this.bigPool = bigPoolTotal;
@@ -635,9 +635,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SubmitSmallBetI(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
@@ -669,9 +669,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SubmitSmallBetJ(short effectId, int variant, int x, int y, int targetX, int targetY) {
 		BossAttack item = new BossAttack(effectId, (sbyte)variant, x, y, targetX, targetY, 0, null);
@@ -745,9 +745,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 0);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 0;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetDiceStateQ(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -759,9 +759,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetBetSnapshotV(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
 		this.bigPool = bigPoolTotal;
@@ -779,9 +779,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetDiceStateS(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -793,9 +793,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetDiceStateT(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -807,9 +807,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetPoolSnapshotR(int bigPoolTotal, int smallPoolTotal) {
 		this.bigPool = bigPoolTotal;
@@ -841,9 +841,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 0;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	public void SetBetSnapshotW(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
 		this.bigPool = bigPoolTotal;
@@ -861,9 +861,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetDiceStateW(sbyte result, sbyte die1, sbyte die2, sbyte die3, bool startRoll) {
 		this.result = result;
@@ -875,9 +875,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 1;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 1);
-		this.shownFace3 = (int)(this.die3 - 1);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 1;
+		this.shownFace3 = this.die3 - 1;
 	}
 	/// <summary>
 	/// Handles the command codes given to the Units in the constructor. -1 closes the panel, 1 and
@@ -957,7 +957,7 @@ public class SicBoPanel : GameScreen2 {
 				GameClient.ClearOverlayState();
 				// Accepts only positive multiples of 1000 up to 500000. For example, 25000 is
 				// sent, while 25500, 0 and 600000 show the error message.
-				if ((int)(amount / 1000) > 0 && amount % 1000 == 0 && amount <= 500000) {
+				if (amount / 1000 > 0 && amount % 1000 == 0 && amount <= 500000) {
 					// Arguments: amount, side 1, and a trailing 0 that marks a typed amount.
 					// Presets send 1 in that last slot.
 					GameActionSender.GetInstance().SendDiceGame(0, 1, amount, 1, 0);
@@ -977,7 +977,7 @@ public class SicBoPanel : GameScreen2 {
 					amount2 = 0;
 				}
 				GameClient.ClearOverlayState();
-				if ((int)(amount2 / 1000) > 0 && amount2 % 1000 == 0 && amount2 <= 500000) {
+				if (amount2 / 1000 > 0 && amount2 % 1000 == 0 && amount2 <= 500000) {
 					GameActionSender.GetInstance().SendDiceGame(0, 1, amount2, 0, 0);
 					return;
 				}
@@ -1085,9 +1085,9 @@ public class SicBoPanel : GameScreen2 {
 			this.roundPhase = 0;
 			this.phaseTicks = 1;
 		}
-		this.shownFace1 = (int)(this.die1 - 1);
-		this.shownFace2 = (int)(this.die2 - 0);
-		this.shownFace3 = (int)(this.die3 - 0);
+		this.shownFace1 = this.die1 - 1;
+		this.shownFace2 = this.die2 - 0;
+		this.shownFace3 = this.die3 - 0;
 	}
 	public void SetBetSnapshotX(int bigPoolTotal, int smallPoolTotal, int myBet, sbyte myChoice) {
 		this.bigPool = bigPoolTotal;

@@ -224,7 +224,7 @@ public class SkillEffect {
 					// GoldRunes draws each tile in two passes: this one takes the first 8 rows at
 					// Phase * TileHeight, and DrawGlow takes 7 rows starting at row 8. The heights
 					// and row offsets of both passes must be changed together.
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 8, 0, (float)(x + sprite.X), (float)(y + sprite.Y - 7 + 3), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 8, 0, x + sprite.X, y + sprite.Y - 7 + 3, 33);
 				}
 				i++;
 			}
@@ -238,7 +238,7 @@ public class SkillEffect {
 				if (primarySheet.GetLargeImage() != null) {
 					// BlueRunes uses the same split: 10 rows here, and 9 rows from row 10 in
 					// DrawGlow.
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 10, 0, (float)(x + sprite.X), (float)(y + sprite.Y - 9 + 3), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 10, 0, x + sprite.X, y + sprite.Y - 9 + 3, 33);
 				}
 				i++;
 			}
@@ -271,7 +271,7 @@ public class SkillEffect {
 			while (i < EffectBuffs.CountNullSafe()) {
 				SpriteObject sprite = (SpriteObject)EffectBuffs.LookupAt(i);
 				if (primarySheet.GetLargeImage() != null) {
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 21, 0, (float)(x + sprite.X), (float)(y + sprite.Y + 5), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 21, 0, x + sprite.X, y + sprite.Y + 5, 33);
 				}
 				i++;
 			}
@@ -288,7 +288,7 @@ public class SkillEffect {
 			while (i < EffectBuffs.CountNullSafe()) {
 				SpriteObject sprite = (SpriteObject)EffectBuffs.LookupAt(i);
 				if (primarySheet.GetLargeImage() != null) {
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 10, 0, (float)(x + sprite.X), (float)(y + sprite.Y - 5), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 10, 0, x + sprite.X, y + sprite.Y - 5, 33);
 				}
 				i++;
 			}
@@ -652,7 +652,7 @@ public class SkillEffect {
 			while (i < EffectBuffs.CountNullSafe()) {
 				SpriteObject sprite = (SpriteObject)EffectBuffs.LookupAt(i);
 				if (primarySheet.GetLargeImage() != null) {
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight + 8, primarySheet.TileWidth, 7, 0, (float)(x + sprite.X), (float)(y + sprite.Y + 3), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight + 8, primarySheet.TileWidth, 7, 0, x + sprite.X, y + sprite.Y + 3, 33);
 				}
 				i++;
 			}
@@ -664,7 +664,7 @@ public class SkillEffect {
 			while (i < EffectBuffs.CountNullSafe()) {
 				SpriteObject sprite = (SpriteObject)EffectBuffs.LookupAt(i);
 				if (primarySheet.GetLargeImage() != null) {
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight + 10, primarySheet.TileWidth, 9, 0, (float)(x + sprite.X), (float)(y + sprite.Y + 3), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight + 10, primarySheet.TileWidth, 9, 0, x + sprite.X, y + sprite.Y + 3, 33);
 				}
 				i++;
 			}
@@ -687,7 +687,7 @@ public class SkillEffect {
 			while (i < EffectBuffs.CountNullSafe()) {
 				SpriteObject sprite = (SpriteObject)EffectBuffs.LookupAt(i);
 				if (primarySheet.GetLargeImage() != null) {
-					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 21, 0, (float)(x + sprite.X), (float)(y + sprite.Y + 5), 33);
+					canvas.DrawHolderScaled(primarySheet.GetLargeImage(), 0, sprite.Phase * primarySheet.TileHeight, primarySheet.TileWidth, 21, 0, x + sprite.X, y + sprite.Y + 5, 33);
 				}
 				i++;
 			}

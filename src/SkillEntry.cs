@@ -155,7 +155,7 @@ public class SkillEntry : GameItem
 
 	/// <summary>The same entry with a description in place of the level.</summary>
 	public SkillEntry(sbyte kind, sbyte itemId, string itemName, string description, sbyte imageId, short stars, int price, int requiredLevel, sbyte rarity)
-		: this(kind, itemId, itemName, (sbyte)0, imageId, stars, price, (short)requiredLevel, rarity)
+		: this(kind, itemId, itemName, 0, imageId, stars, price, (short)requiredLevel, rarity)
 	{
 		Description = description;
 	}

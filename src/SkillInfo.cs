@@ -298,7 +298,7 @@ public class SkillInfo : GameItem
 			}
 			else
 			{
-				EnqueueRequest((short)entry.Category, entry.Id, entry.SlotIndex);
+				EnqueueRequest(entry.Category, entry.Id, entry.SlotIndex);
 			}
 		}
 		// The effect line needs a positive chance. An effect index outside EffectNames prints

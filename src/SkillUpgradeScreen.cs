@@ -103,7 +103,7 @@ public class SkillUpgradeScreen : AutoUpgradePanel
         BackButton = new Unit(Strings.MoreButtonCaption, 1, this);
         if (GameClient.IsTouchMode)
         {
-            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, (TileSheet)null, BackButton.Name);
+            BackButton.Place(OriginX + BorderWidth + (Width - Spacing * 3 - BorderWidth) / 2 + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 5, null, BackButton.Name);
             CancelButton2.Place(OriginX + Width - 15, OriginY - 15 + 10 + 8, TextStyle.SheetA, "");
             ActionButton = FrameRenderer.AlignPosition(ActionButton, 1);
             ButtonGroup.PushBack(CancelButton2);

@@ -43,7 +43,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                         slot = -1;
                         for (sbyte freeSlot = 2; freeSlot < AutoUpgradePanel.ItemSlots.Length; freeSlot++)
                         {
-                            if (AutoUpgradePanel.ItemSlots[(int)freeSlot] == null)
+                            if (AutoUpgradePanel.ItemSlots[freeSlot] == null)
                             {
                                 slot = freeSlot;
                                 break;
@@ -82,9 +82,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                 ObjectList slotItems = new ObjectList();
                 for (sbyte i = 0; i < AutoUpgradePanel.ItemSlots.Length; i += 1)
                 {
-                    if (AutoUpgradePanel.ItemSlots[(int)i] != null)
+                    if (AutoUpgradePanel.ItemSlots[i] != null)
                     {
-                        slotItems.PushBack(AutoUpgradePanel.ItemSlots[(int)i]);
+                        slotItems.PushBack(AutoUpgradePanel.ItemSlots[i]);
                     }
                 }
 
@@ -115,9 +115,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                 ObjectList slotItems = new ObjectList();
                 for (sbyte i = 0; i < AutoUpgradePanel.ItemSlots.Length; i += 1)
                 {
-                    if (AutoUpgradePanel.ItemSlots[(int)i] != null)
+                    if (AutoUpgradePanel.ItemSlots[i] != null)
                     {
-                        slotItems.PushBack(AutoUpgradePanel.ItemSlots[(int)i]);
+                        slotItems.PushBack(AutoUpgradePanel.ItemSlots[i]);
                     }
                 }
 
@@ -145,9 +145,9 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         ObjectList slotItems = new ObjectList();
         for (sbyte i = 2; i < AutoUpgradePanel.ItemSlots.Length; i += 1)
         {
-            if (AutoUpgradePanel.ItemSlots[(int)i] != null)
+            if (AutoUpgradePanel.ItemSlots[i] != null)
             {
-                slotItems.PushBack(AutoUpgradePanel.ItemSlots[(int)i]);
+                slotItems.PushBack(AutoUpgradePanel.ItemSlots[i]);
                 RuntimeUtils.LogEntry("add item " + i.ToString());
             }
             else
@@ -347,18 +347,18 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         bool doubled = false;
         for (sbyte i = 1; i < AutoUpgradePanel.ItemSlots.Length; i += 1)
         {
-            if (AutoUpgradePanel.ItemSlots[(int)i] != null)
+            if (AutoUpgradePanel.ItemSlots[i] != null)
             {
-                if (AutoUpgradePanel.ItemSlots[(int)i].Kind == 7 && AutoUpgradePanel.ItemSlots[(int)i].ItemId2 == 17)
+                if (AutoUpgradePanel.ItemSlots[i].Kind == 7 && AutoUpgradePanel.ItemSlots[i].ItemId2 == 17)
                 {
                     doubled = true;
                 }
                 else
                 {
-                    total += AutoUpgradePanel.ItemSlots[(int)i].SuccessRate;
+                    total += AutoUpgradePanel.ItemSlots[i].SuccessRate;
                 }
 
-                RuntimeUtils.LogEntry("perSucc " + AutoUpgradePanel.ItemSlots[(int)i].SuccessRate.ToString() + " tile = " + total.ToString());
+                RuntimeUtils.LogEntry("perSucc " + AutoUpgradePanel.ItemSlots[i].SuccessRate.ToString() + " tile = " + total.ToString());
             }
         }
 
@@ -405,7 +405,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
     private void ResendActiveTiles()
     {
         long now = RuntimeUtils.UnixTimeMilliseconds();
-        int delay = (int)(800.0 / (1.0 + (double)GameClient.ScrollOffset / 100.0));
+        int delay = (int)(800.0 / (1.0 + GameClient.ScrollOffset / 100.0));
         if (now - this.LastUpdateTicks < delay)
         {
             return;
@@ -765,7 +765,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
     {
         for (sbyte i = 1; i < AutoUpgradePanel.ItemSlots.Length; i += 1)
         {
-            if (AutoUpgradePanel.ItemSlots[(int)i] != null && AutoUpgradePanel.ItemSlots[(int)i].ItemId2 == itemId && AutoUpgradePanel.ItemSlots[(int)i].Kind == kind)
+            if (AutoUpgradePanel.ItemSlots[i] != null && AutoUpgradePanel.ItemSlots[i].ItemId2 == itemId && AutoUpgradePanel.ItemSlots[i].Kind == kind)
             {
                 return i;
             }
@@ -787,10 +787,10 @@ public class SkinUpgradeScreen : AutoUpgradePanel
                 this.LoadFrameImages();
             }
 
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 0, (float)(this.OriginX + this.Width - 35 - 10), (float)(this.OriginY + this.Height - 35 - 10), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 1, (float)(this.OriginX + this.Width - 35 - 10), (float)(this.OriginY - 5), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 2, (float)(this.OriginX + 10), (float)(this.OriginY + this.Height - 35 - 10), 0);
-            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 3, (float)(this.OriginX + 10), (float)(this.OriginY - 5), 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 0, this.OriginX + this.Width - 35 - 10, this.OriginY + this.Height - 35 - 10, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 1, this.OriginX + this.Width - 35 - 10, this.OriginY - 5, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 2, this.OriginX + 10, this.OriginY + this.Height - 35 - 10, 0);
+            canvas.DrawHolderScaled(this.BackgroundImage, 0, 0, 35, 35, 3, this.OriginX + 10, this.OriginY - 5, 0);
             canvas.DrawSpriteScaled(this.HoverImage, this.Waypoints[0][0] + this.CellSize / 2, this.Waypoints[0][1] + this.CellSize / 2, 3);
         }
 
@@ -867,7 +867,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (this.Columns - Actor.AggroRange % this.Columns); cell += 1)
             {
-                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, (float)(cell % this.Columns * this.CellSize + 1), (float)(cell / this.Columns * this.CellSize + 1), 0);
+                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, cell % this.Columns * this.CellSize + 1, cell / this.Columns * this.CellSize + 1, 0);
             }
         }
 
@@ -912,7 +912,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
         {
             for (int cell = Actor.AggroRange; cell < Actor.AggroRange + (this.Columns - Actor.AggroRange % this.Columns); cell += 1)
             {
-                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, (float)(cell % this.Columns * this.CellSize + 1), (float)(cell / this.Columns * this.CellSize + 1), 0);
+                canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, this.CellSize - 1, this.CellSize - 1, 0, cell % this.Columns * this.CellSize + 1, cell / this.Columns * this.CellSize + 1, 0);
             }
         }
 

@@ -242,7 +242,7 @@ public class SkyGame
         GameScreen.Player.PositionY = ScreenHeight - 30;
         GameScreen.Player.Frame = 2;
         GameScreen.Player.Direction = 2;
-        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.WakeSprite, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, (sbyte)GameScreen.Player.Direction);
+        GameScreen.Player.Renderer = new BoatWakeEffect(GameScreen.Player.WakeSprite, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, GameScreen.Player.Direction);
         GameScreen.Player.Renderer.SetFrameIndicesFifth(GameScreen.Player.FrameIndices, GameScreen.Player.WakeFrameStep);
         GameScreen.Player.TargetX = Checkpoints[CheckpointIndex][0];
         GameScreen.Player.TargetY = Checkpoints[CheckpointIndex][1];
@@ -489,14 +489,14 @@ public class SkyGame
                 num3 = GameScreen3.ElementCount * 2;
             }
 
-            g.DrawHolderScaled(FrameRenderer.FillSprite11, num3, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, (float)(width + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2), (float)(BattleScene.BarY - GameScreen3.ElementCount / 2), 0);
+            g.DrawHolderScaled(FrameRenderer.FillSprite11, num3, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, width + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2, BattleScene.BarY - GameScreen3.ElementCount / 2, 0);
             g.DrawSpriteScaled(GamePacketHandler.MapChunks[i], width + (i * GameScreen3.ElementCount), BattleScene.BarY, 3);
 
             // LastSkillIndex rises by one for each skill key sent, so this marks how many icons
             // have been used.
             if (start <= Actor.LastSkillIndex)
             {
-                g.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, (float)(width + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2), (float)(BattleScene.BarY - GameScreen3.ElementCount / 2), 0);
+                g.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 0, 0, GameScreen3.ElementCount, GameScreen3.ElementCount, 0, width + i * GameScreen3.ElementCount - GameScreen3.ElementCount / 2, BattleScene.BarY - GameScreen3.ElementCount / 2, 0);
             }
         }
     }

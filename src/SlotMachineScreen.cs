@@ -28,7 +28,7 @@ public class SlotMachineScreen : GameScreen2 {
         // Runs on every Draw, so a failed load is retried until slot 5 is filled, but only while
         // ResourceId is not -1.
         if (GameScreen2.Images[5] == null && ResourceId != -1) {
-            SeriesAverager a = ImageResources.LoadImageById(ResourceId, ImageResources.CombinedImagePath, (short)23000);
+            SeriesAverager a = ImageResources.LoadImageById(ResourceId, ImageResources.CombinedImagePath, 23000);
             if (a != null) {
                 GameScreen2.Images[5] = a.Series;
             }
@@ -58,9 +58,9 @@ public class SlotMachineScreen : GameScreen2 {
         // This must run before the buttons are placed, because Place needs the sheets it loads.
         LoadAssets();
         RefreshSlot5();
-        CloseButton = new Unit(Strings.Close, -1, (FrameRenderer)this);
-        TouchInput = new Unit("", 2, 1, (FrameRenderer)this);
-        CursorInput = new Unit("", 2, 2, (FrameRenderer)this);
+        CloseButton = new Unit(Strings.Close, -1, this);
+        TouchInput = new Unit("", 2, 1, this);
+        CursorInput = new Unit("", 2, 2, this);
         TouchInput.Place(ColumnX, ColumnTop + RowSpacing * 2, FirstButtonSheet, "");
         CursorInput.Place(ColumnX, ColumnTop + RowSpacing * 3, SecondButtonSheet, "");
         ControlList2 = new ObjectList();

@@ -66,11 +66,11 @@ public class SlotPickerScreen : GameState {
             readyButton.Place(
                     PositionX + 190,
                     PositionY + 169,
-                    (TileSheet)null, readyButton.Name);
+                    null, readyButton.Name);
             cancelButton.Place(
                     PositionX + 190,
                     PositionY + 169,
-                    (TileSheet)null, cancelButton.Name);
+                    null, cancelButton.Name);
             // The close icon sits 13 pixels in from the panel's top-right corner.
             TextLabel.Place(
                     PositionX + panelWidth - 13,
@@ -747,8 +747,8 @@ public class SlotPickerScreen : GameState {
                 if(!GameClient.IsTouchMode && n == selectedIndex)
                     canvas.DrawHolderScaled(FrameRenderer.DefaultSpriteSet08[4], 0,
                             70*(GameClient.FrameCounter/4%2), 72, 70, 0,
-                            (float)(PositionX + slotPositions[n][0]),
-                            (float)(PositionY + slotPositions[n][1]), 3);
+                            PositionX + slotPositions[n][0],
+                            PositionY + slotPositions[n][1], 3);
             }
         }
         // Touch mode draws only what Controls holds, so each state shows just its own buttons.

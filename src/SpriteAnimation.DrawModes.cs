@@ -22,7 +22,7 @@ public partial class SpriteAnimation
             for (int i = 0; i < parts.CountDefault(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.ObtainAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -50,7 +50,7 @@ public partial class SpriteAnimation
                     {
                         height = LoadedImage.MeasureHeightInCells8(image.Picture) - srcY;
                     }
-                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 0 : 1, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 0);
+                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 0 : 1, OffsetX + dx, OffsetY + coords.Y, 0);
                 }
             }
         }
@@ -79,7 +79,7 @@ public partial class SpriteAnimation
             if (GameClient.LastServerTime >= NextRequestTime)
             {
                 NextRequestTime = GameClient.LastServerTime + 78;
-                GameActionSender.GetInstance().SendSbyteShortM(0, (short)Id);
+                GameActionSender.GetInstance().SendSbyteShortM(0, Id);
             }
         }
         if (wanted.Key != null && wanted.Segment != null)
@@ -106,7 +106,7 @@ public partial class SpriteAnimation
             for (int i = 1; i < parts.CountOrDefault(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.PickAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -133,11 +133,11 @@ public partial class SpriteAnimation
                     }
                     if (coords.W > 0)
                     {
-                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + (int)coords.Y, (coords.Kind == 0), coords.W, 1, 1237f, 1366f);
+                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + coords.Y, (coords.Kind == 0), coords.W, 1, 1237f, 1366f);
                     }
                     else
                     {
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 5 : 0, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 0);
+                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 5 : 0, OffsetX + dx, OffsetY + coords.Y, 0);
                     }
                 }
             }
@@ -254,7 +254,7 @@ public partial class SpriteAnimation
             for (int i = 0; i < parts.CountNullSafe(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.LookupAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -281,11 +281,11 @@ public partial class SpriteAnimation
                     }
                     if (coords.W > 0)
                     {
-                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + (int)coords.Y, coords.Kind == 1, coords.W, 0, 1f, 1f);
+                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + coords.Y, coords.Kind == 1, coords.W, 0, 1f, 1f);
                     }
                     else
                     {
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 2 : 0, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 0);
+                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 2 : 0, OffsetX + dx, OffsetY + coords.Y, 0);
                     }
                 }
             }
@@ -494,7 +494,7 @@ public partial class SpriteAnimation
             for (int i = 0; i < parts.CountOrSentinel(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.SelectAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -522,11 +522,11 @@ public partial class SpriteAnimation
                     short alpha = coords.W;
                     if (alpha >= 1)
                     {
-                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + (int)coords.Y, coords.Kind == 1, alpha, 0, 1197, 1223);
+                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + coords.Y, coords.Kind == 1, alpha, 0, 1197, 1223);
                     }
                     else
                     {
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 5 : 0, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 1);
+                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 5 : 0, OffsetX + dx, OffsetY + coords.Y, 1);
                     }
                 }
             }
@@ -549,7 +549,7 @@ public partial class SpriteAnimation
             for (int i = 1; i < parts.CountOrOne(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.GetEntryAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -576,11 +576,11 @@ public partial class SpriteAnimation
                     }
                     if (coords.W > 0)
                     {
-                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + (int)coords.Y, coords.Kind == 1, coords.W, 0, 1714f, 1178f);
+                        canvas.DrawRotatedTexture(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + coords.Y, coords.Kind == 1, coords.W, 0, 1714f, 1178f);
                     }
                     else
                     {
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 7 : 0, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 1);
+                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 7 : 0, OffsetX + dx, OffsetY + coords.Y, 1);
                     }
                 }
             }
@@ -659,7 +659,7 @@ public partial class SpriteAnimation
             for (int i = 1; i < parts.CountOrOne(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.ReadItemAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetTexture();
                 if (image != null && image.Picture != null)
                 {
@@ -689,11 +689,11 @@ public partial class SpriteAnimation
                     // is drawn unrotated.
                     if (alpha >= 0)
                     {
-                        canvas.DrawRotatedSprite(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + (int)coords.Y, coords.Kind == 0, alpha, 1, 63, 1011);
+                        canvas.DrawRotatedSprite(image, srcX, srcY, width, height, OffsetX + dx, OffsetY + coords.Y, coords.Kind == 0, alpha, 1, 63, 1011);
                     }
                     else
                     {
-                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 6 : 0, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 0);
+                        canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 1) ? 6 : 0, OffsetX + dx, OffsetY + coords.Y, 0);
                     }
                 }
             }
@@ -718,7 +718,7 @@ public partial class SpriteAnimation
             for (int i = 1; i < parts.CountOrOne(); i++)
             {
                 PackedCoords coords = (PackedCoords)parts.ObtainAt(i);
-                SpriteFrame frame = Frames2[(int)coords.Z];
+                SpriteFrame frame = Frames2[coords.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image != null && image.Picture != null)
                 {
@@ -743,7 +743,7 @@ public partial class SpriteAnimation
                     {
                         height = LoadedImage.MeasureHeightInCells6(image.Picture) - srcY;
                     }
-                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 0) ? 1 : 1, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 1);
+                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, (coords.Kind == 0) ? 1 : 1, OffsetX + dx, OffsetY + coords.Y, 1);
                 }
             }
         }

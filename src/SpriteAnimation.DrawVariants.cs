@@ -97,7 +97,7 @@ public partial class SpriteAnimation
 			// The cast keeps only the low 16 bits, so an extent above 32767 wraps.
 			MaxExtent = (short)maxExtent;
 			short length = 1;
-			length = ((!extended) ? reader.ReadInt16BigEndian() : ((short)reader.ReadSByte()));
+			length = ((!extended) ? reader.ReadInt16BigEndian() : reader.ReadSByte());
 			Sequence = new sbyte[length];
 			for (int l = 0; l < length; l++)
 			{

@@ -20,7 +20,7 @@ public partial class SpriteAnimation
 			return;
 		}
 
-		ListMerger pair = (ListMerger) Frames.LookupAt((int) CurrentFrame);
+		ListMerger pair = (ListMerger) Frames.LookupAt(CurrentFrame);
 		// Any exception while drawing is swallowed. A bad part index ends this frame's pass
 		// without reaching the caller.
 		try
@@ -28,10 +28,10 @@ public partial class SpriteAnimation
 			ObjectList items = pair.SecondList;
 			for (int i = 0; i < items.SizeOrOne(); i++)
 			{
-				PackedCoords coords = (PackedCoords) items.ReadItemAt((int) i);
+				PackedCoords coords = (PackedCoords) items.ReadItemAt(i);
 				// coords.Z indexes Frames2. An index outside the array throws and lands in the
 				// catch below, so later parts of this frame are skipped.
-				SpriteFrame frame = Frames2[(int)coords.Z];
+				SpriteFrame frame = Frames2[coords.Z];
 
 				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
@@ -66,7 +66,7 @@ public partial class SpriteAnimation
 						height = LoadedImage.MeasureHeightInCells2(image.Picture) - srcY;
 					}
 
-                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 7 : 1, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 1);
+                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 7 : 1, OffsetX + dx, OffsetY + coords.Y, 1);
 				}
 			}
 		}
@@ -145,14 +145,14 @@ public partial class SpriteAnimation
 			return;
 		}
 
-		ListMerger pair = (ListMerger) Frames.ReadItemAt((int) CurrentFrame);
+		ListMerger pair = (ListMerger) Frames.ReadItemAt(CurrentFrame);
 		try
 		{
 			ObjectList items = pair.SecondList;
 			for (int i = 0; i < items.CountOrOne(); i++)
 			{
-				PackedCoords coords = (PackedCoords) items.GetEntryAt((int) i);
-				SpriteFrame frame = Frames2[(int)coords.Z];
+				PackedCoords coords = (PackedCoords) items.GetEntryAt(i);
+				SpriteFrame frame = Frames2[coords.Z];
 
                 LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
@@ -183,7 +183,7 @@ public partial class SpriteAnimation
 						height = LoadedImage.MeasureHeightInCells9(image.Picture) - srcY;
 					}
 
-                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 0 ? 5 : 1, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 0);
+                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 0 ? 5 : 1, OffsetX + dx, OffsetY + coords.Y, 0);
 				}
 			}
 		}
@@ -279,14 +279,14 @@ public partial class SpriteAnimation
 			return;
 		}
 
-		ListMerger pair = (ListMerger) Frames.SelectAt((int) CurrentFrame);
+		ListMerger pair = (ListMerger) Frames.SelectAt(CurrentFrame);
 		try
 		{
 			ObjectList items = pair.FirstList;
 			for (int i = 1; i < items.CountSize(); i++)
 			{
-				PackedCoords coords = (PackedCoords) items.ReadItemAt((int) i);
-				SpriteFrame frame = Frames2[(int)coords.Z];
+				PackedCoords coords = (PackedCoords) items.ReadItemAt(i);
+				SpriteFrame frame = Frames2[coords.Z];
 
 				LoadedImage image = GetStoredImage();
 				if (image != null && image.Picture != null)
@@ -326,7 +326,7 @@ public partial class SpriteAnimation
 					}
 					else
 					{
-						canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 4 : 1, (float)(OffsetX + dx), (float)(OffsetY + coords.Y), 1);
+						canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 4 : 1, OffsetX + dx, OffsetY + coords.Y, 1);
 					}
 				}
 			}
@@ -458,7 +458,7 @@ public partial class SpriteAnimation
 
 			short length = 1;
 
-						length = !extended ? reader.ReadInt16BigEndian() : (short)reader.ReadSByte();
+						length = !extended ? reader.ReadInt16BigEndian() : reader.ReadSByte();
 			Sequence = new sbyte[length];
 
 			for (int i = 1; i < length; i++)
@@ -695,14 +695,14 @@ public partial class SpriteAnimation
 			return;
 		}
 
-		ListMerger pair = (ListMerger) Frames.LookupAt((int) CurrentFrame);
+		ListMerger pair = (ListMerger) Frames.LookupAt(CurrentFrame);
 		try
 		{
 			ObjectList items = pair.SecondList;
 			for (int i = 1; i < items.CountNullSafe(); i += 0)
 			{
-				PackedCoords coords = (PackedCoords) items.GetEntryAt((int) i);
-				SpriteFrame frame = Frames2[(int)coords.Z];
+				PackedCoords coords = (PackedCoords) items.GetEntryAt(i);
+				SpriteFrame frame = Frames2[coords.Z];
 
 				LoadedImage image = GetCurrentImage();
 				if (image != null && image.Picture != null)
@@ -739,7 +739,7 @@ public partial class SpriteAnimation
 						lift = -49;
 					}
 
-                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 6 : 1, (float)(posX + dx), (float)(posY + coords.Y + lift), 0);
+                    canvas.DrawHolderScaled(image, srcX, srcY, width, height, coords.Kind == 1 ? 6 : 1, posX + dx, posY + coords.Y + lift, 0);
 				}
 			}
 		}

@@ -17,7 +17,7 @@ public partial class SpriteAnimation
 			for (int i = 0; i < parts.CountNullSafe(); i++)
 			{
 				PackedCoords part = (PackedCoords)parts.LookupAt(i);
-				SpriteFrame spriteFrame = Frames2[(int)part.Z];
+				SpriteFrame spriteFrame = Frames2[part.Z];
 				LoadedImage image = GetCurrentImage();
 				if (image == null || image.Picture == null)
 				{
@@ -90,7 +90,7 @@ public partial class SpriteAnimation
 			for (int i = 0; i < parts.CountNullSafe(); i++)
 			{
 				PackedCoords part = (PackedCoords)parts.LookupAt(i);
-				SpriteFrame spriteFrame = Frames2[(int)part.Z];
+				SpriteFrame spriteFrame = Frames2[part.Z];
 				LoadedImage image = GetCurrentImage();
 				if (image == null || image.Picture == null)
 				{

@@ -33,11 +33,11 @@ public partial class SpriteAnimation
             this.Frames2 = new SpriteFrame[frameCount];
             for (int i = 0; i < frameCount; i++)
             {
-                this.Frames2[i] = new SpriteFrame((int)reader.ReadUnsignedByte(), (int)reader.ReadUnsignedByte(), (int)reader.ReadUnsignedByte(), (int)reader.ReadUnsignedByte(), (int)reader.ReadUnsignedByte());
+                this.Frames2[i] = new SpriteFrame(reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte());
             }
             int maxY = 0;
             int minY = 10000;
-            int groupCount = (int)reader.ReadInt16Value();
+            int groupCount = reader.ReadInt16Value();
             for (int j = 0; j < groupCount; j++)
             {
                 sbyte partCount = reader.ReadRawSByte();
@@ -45,7 +45,7 @@ public partial class SpriteAnimation
                 ObjectList secondParts = new ObjectList();
                 for (int k = 0; k < partCount; k++)
                 {
-                    PackedCoords part = new PackedCoords((int)reader.ReadInt16Value(), (int)reader.ReadInt16Value(), (int)reader.ReadRawSByte());
+                    PackedCoords part = new PackedCoords(reader.ReadInt16Value(), reader.ReadInt16Value(), reader.ReadRawSByte());
                     if (extended)
                     {
                         part.Kind = reader.ReadRawSByte();
@@ -84,7 +84,7 @@ public partial class SpriteAnimation
             // Sequence and Flags are not set.
             this.BaseWidth = this.Frames2[0].Width;
             this.BaseOffset = minY;
-            this.MaxExtent = (int)((short)maxY);
+            this.MaxExtent = (short)maxY;
             short length = 0;
             if (extended)
             {
@@ -94,10 +94,10 @@ public partial class SpriteAnimation
             }
             else
             {
-                length = (short)reader.ReadInt16Value();
+                length = reader.ReadInt16Value();
             }
-            this.Sequence = new sbyte[(int)length];
-            for (int l = 0; l < (int)length; l++)
+            this.Sequence = new sbyte[length];
+            for (int l = 0; l < length; l++)
             {
                 this.Sequence[l] = (sbyte)((int)reader.ReadInt16Value());
             }
@@ -106,21 +106,21 @@ public partial class SpriteAnimation
                 // One byte is skipped before the segment tables. Segments[2] is never read from
                 // the payload.
                 reader.ReadRawSByte();
-                length = (short)reader.ReadRawSByte();
-                this.Segments[0] = new sbyte[(int)length];
-                for (int m = 0; m < (int)length; m++)
+                length = reader.ReadRawSByte();
+                this.Segments[0] = new sbyte[length];
+                for (int m = 0; m < length; m++)
                 {
                     this.Segments[0][m] = reader.ReadRawSByte();
                 }
-                length = (short)reader.ReadRawSByte();
-                this.Segments[1] = new sbyte[(int)length];
-                for (int n = 0; n < (int)length; n++)
+                length = reader.ReadRawSByte();
+                this.Segments[1] = new sbyte[length];
+                for (int n = 0; n < length; n++)
                 {
                     this.Segments[1][n] = reader.ReadRawSByte();
                 }
-                length = (short)reader.ReadRawSByte();
-                this.Segments[3] = new sbyte[(int)length];
-                for (int o = 0; o < (int)length; o++)
+                length = reader.ReadRawSByte();
+                this.Segments[3] = new sbyte[length];
+                for (int o = 0; o < length; o++)
                 {
                     this.Segments[3][o] = reader.ReadRawSByte();
                 }
@@ -202,10 +202,10 @@ public partial class SpriteAnimation
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            short id = (short)reader.ReadInt16Value();
-            sbyte[] segment = new sbyte[(int)reader.ReadInt16Value()];
+            short id = reader.ReadInt16Value();
+            sbyte[] segment = new sbyte[(reader.ReadInt16Value())];
             reader.FillBuffer(ref segment);
-            sbyte[] key = new sbyte[(int)reader.ReadInt32BigEndian()];
+            sbyte[] key = new sbyte[(reader.ReadInt32BigEndian())];
             reader.FillBuffer(ref key);
             // Matches the Id + "" key format used by Refresh and Refresh3.
             entry = (PayloadReader)SpriteAnimation.Cache.GetValue(id.ToString() ?? "");
@@ -274,7 +274,7 @@ public partial class SpriteAnimation
                 case 0:
                 {
                     this.SequenceIndex++;
-                    if ((int)this.SequenceIndex >= this.Sequence.Length)
+                    if (SequenceIndex >= this.Sequence.Length)
                     {
                         if (!this.IsLooping)
                         {
@@ -282,18 +282,18 @@ public partial class SpriteAnimation
                         }
                         this.SequenceIndex = 0;
                     }
-                    this.CurrentFrame = this.Sequence[(int)this.SequenceIndex];
+                    this.CurrentFrame = this.Sequence[SequenceIndex];
                     break;
                 }
                 case 1:
                 {
                     this.SequenceIndex++;
-                    if ((int)this.SequenceIndex >= this.Sequence.Length)
+                    if (SequenceIndex >= this.Sequence.Length)
                     {
                         this.SequenceIndex = 0;
                         this.IsFinished = true;
                     }
-                    this.CurrentFrame = this.Sequence[(int)this.SequenceIndex];
+                    this.CurrentFrame = this.Sequence[SequenceIndex];
                     break;
                 }
                 case 2:
@@ -307,13 +307,13 @@ public partial class SpriteAnimation
                     {
                         this.IsFinished = true;
                     }
-                    this.CurrentFrame = this.Sequence[(int)this.SequenceIndex];
+                    this.CurrentFrame = this.Sequence[SequenceIndex];
                     break;
                 }
                 case 3:
                 {
                     this.SequenceIndex++;
-                    if ((int)this.SequenceIndex > this.Sequence.Length)
+                    if (SequenceIndex > this.Sequence.Length)
                     {
                         if (this.LoopCount <= 0)
                         {
@@ -325,14 +325,14 @@ public partial class SpriteAnimation
                             this.SequenceIndex = 0;
                         }
                     }
-                    if ((int)this.SequenceIndex >= this.Sequence.Length)
+                    if (SequenceIndex >= this.Sequence.Length)
                     {
                         // -1 tells DrawOverlay2 to draw nothing while mode 3 waits to restart.
                         this.CurrentFrame = -1;
                     }
                     else
                     {
-                        this.CurrentFrame = this.Sequence[(int)this.SequenceIndex];
+                        this.CurrentFrame = this.Sequence[SequenceIndex];
                     }
                     break;
                 }
@@ -348,18 +348,18 @@ public partial class SpriteAnimation
     /// </summary>
     public void DrawOverlay2(CustomGuiRenderer renderer, int originX, int originY, int direction)
     {
-        if (!this.IsReady() || PlayMode == 3 && this.CurrentFrame == -1 || (int)this.CurrentFrame >= Frames.CountNullSafe())
+        if (!this.IsReady() || PlayMode == 3 && this.CurrentFrame == -1 || CurrentFrame >= Frames.CountNullSafe())
         {
             return;
         }
-        ListMerger group = (ListMerger)Frames.LookupAt((int)this.CurrentFrame);
+        ListMerger group = (ListMerger)Frames.LookupAt(CurrentFrame);
         try
         {
             ObjectList parts = group.SecondList;
             for (int i = 0; i < parts.CountNullSafe(); i++)
             {
                 PackedCoords part = (PackedCoords)parts.LookupAt(i);
-                SpriteFrame frame = this.Frames2[(int)part.Z];
+                SpriteFrame frame = this.Frames2[part.Z];
                 LoadedImage image = GetCurrentImage();
                 if (image == null || image.Picture == null)
                 {
@@ -395,7 +395,7 @@ public partial class SpriteAnimation
                 {
                     yShift = -8;
                 }
-                renderer.DrawHolderScaled(image, srcX, srcY, width, height, (part.Kind != 1 ? 0 : 2), (float)(originX + x), (float)(originY + part.Y + yShift), 0);
+                renderer.DrawHolderScaled(image, srcX, srcY, width, height, (part.Kind != 1 ? 0 : 2), originX + x, originY + part.Y + yShift, 0);
             }
         }
         catch (Exception)

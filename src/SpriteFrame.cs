@@ -22,7 +22,7 @@ public class SpriteFrame
 		SeriesAverager holder = ImageResources.LoadShadowImageByKey((short)partId, ImageResources.CharPartSmallPath, -2);
 		if (holder.Series != null)
 		{
-			renderer.DrawHolderScaled(holder.Series, 0, 0, (int)holder.Count, (int)holder.Sum, flip, x + offset, y, anchor);
+			renderer.DrawHolderScaled(holder.Series, 0, 0, holder.Count, holder.Sum, flip, x + offset, y, anchor);
 		}
 	}
 
@@ -92,7 +92,7 @@ public class SpriteFrame
 		SeriesAverager holder = ImageResources.LoadSeaImageById((short)partId, ImageResources.CharPartSmallPath, -196);
 		if (holder.Series != null)
 		{
-			renderer.DrawHolderScaled(holder.Series, 1, 0, (int)holder.Count, (int)holder.Sum, flip, x + offset, y, anchor);
+			renderer.DrawHolderScaled(holder.Series, 1, 0, holder.Count, holder.Sum, flip, x + offset, y, anchor);
 		}
 	}
 
@@ -162,7 +162,7 @@ public class SpriteFrame
 		SeriesAverager holder = ImageResources.LoadChefImage((short)partId, ImageResources.CharPartSmallPath, 172);
 		if (holder.Series != null)
 		{
-			renderer.DrawHolderScaled(holder.Series, 1, 0, (int)holder.Count, (int)holder.Sum, flip, x + offset, y, anchor);
+			renderer.DrawHolderScaled(holder.Series, 1, 0, holder.Count, holder.Sum, flip, x + offset, y, anchor);
 		}
 	}
 
@@ -178,7 +178,7 @@ public class SpriteFrame
 		SeriesAverager holder = ImageResources.LoadImageById((short)partId, ImageResources.CharPartSmallPath, 10000);
 		if (holder.Series != null)
 		{
-			renderer.DrawHolderScaled(holder.Series, 0, 0, (int)holder.Count, (int)holder.Sum, flip, x + offset, y, anchor);
+			renderer.DrawHolderScaled(holder.Series, 0, 0, holder.Count, holder.Sum, flip, x + offset, y, anchor);
 		}
 	}
 
@@ -194,7 +194,7 @@ public class SpriteFrame
 		SeriesAverager holder = ImageResources.LoadChefImage((short)partId, ImageResources.CharPartSmallPath, 112);
 		if (holder.Series != null)
 		{
-			renderer.DrawHolderScaled(holder.Series, 1, 1, (int)holder.Count, (int)holder.Sum, flip, x + offset, y, anchor);
+			renderer.DrawHolderScaled(holder.Series, 1, 1, holder.Count, holder.Sum, flip, x + offset, y, anchor);
 		}
 	}
 

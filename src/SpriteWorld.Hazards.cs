@@ -465,7 +465,7 @@ public partial class SpriteWorld {
         case 3:
         case 8:
             particle.Delay=TrigLookup.RandomWithSign(102);
-            particle.FrameHeight=TrigLookup.RandomWithSign(1,(int)Level);
+            particle.FrameHeight=TrigLookup.RandomWithSign(1, Level);
             particle.VelocityY=1*Level;
             particle.Phase=1;
             break;

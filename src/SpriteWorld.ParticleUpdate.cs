@@ -8,45 +8,45 @@ public partial class SpriteWorld
     {
         new sbyte[]
         {
-            (sbyte) 0,
-            (sbyte) 0,
-            (sbyte) 0,
-            (sbyte) 0,
-            (sbyte) 0,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 2,
-            (sbyte) 2,
-            (sbyte) 2,
-            (sbyte) 2,
-            (sbyte) 2,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 1
+             0,
+             0,
+             0,
+             0,
+             0,
+             1,
+             1,
+             1,
+             1,
+             1,
+             2,
+             2,
+             2,
+             2,
+             2,
+             1,
+             1,
+             1,
+             1,
+             1
         },
         new sbyte[]
         {
-            (sbyte) 0,
-            (sbyte) 0,
-            (sbyte) 1,
-            (sbyte) 1,
-            (sbyte) 2,
-            (sbyte) 2,
-            (sbyte) 3,
-            (sbyte) 3,
-            (sbyte) 4,
-            (sbyte) 4,
-            (sbyte) 5,
-            (sbyte) 5,
-            (sbyte) 6,
-            (sbyte) 6,
-            (sbyte) 7,
-            (sbyte) 7
+             0,
+             0,
+             1,
+             1,
+             2,
+             2,
+             3,
+             3,
+             4,
+             4,
+             5,
+             5,
+             6,
+             6,
+             7,
+             7
         }
     };
 
@@ -70,12 +70,12 @@ public partial class SpriteWorld
                 // The column advances once every CellSize ticks of Age and wraps at the layer
                 // width; with CellSize 4 and 3 columns, Age 13 gives 13 / 4 = 3, then 3 % 3 = 0.
                 primaryLayer.DrawTop(sprite.Age / CellSize % primaryLayer.Columns, sprite.X, sprite.Y,
-                    (int) sprite.Size, 0, canvas);
+                     sprite.Size, 0, canvas);
             }
             else
             {
                 secondaryLayer.DrawTop(sprite.Age / CellSize % secondaryLayer.Columns, sprite.X,
-                    sprite.Y, (int) sprite.Size, 0, canvas);
+                    sprite.Y, sprite.Size, 0, canvas);
             }
         }
     }
@@ -103,7 +103,7 @@ public partial class SpriteWorld
                     return;
                 }
 
-            case ((sbyte) 0):
+            case 0:
                 {
                     for (int i = 0; i < particles.CountNullSafe(); i++)
                     {
@@ -132,7 +132,7 @@ public partial class SpriteWorld
                     return;
                 }
 
-            case ((sbyte) 1):
+            case 1:
                 {
                     for (int i = 0; i < particles.CountNullSafe(); i++)
                     {
@@ -158,10 +158,10 @@ public partial class SpriteWorld
                     return;
                 }
 
-            case ((sbyte) 2):
-            case ((sbyte) 5):
-            case ((sbyte) 6):
-            case ((sbyte) 7):
+            case 2:
+            case 5:
+            case 6:
+            case 7:
                 {
                     for (int i = 0; i < particles.CountNullSafe(); i++)
                     {
@@ -183,8 +183,8 @@ public partial class SpriteWorld
                     return;
                 }
 
-            case ((sbyte) 3):
-            case ((sbyte) 8):
+            case 3:
+            case 8:
                 {
                     for (int i = 0; i < particles.CountNullSafe(); i++)
                     {
@@ -261,7 +261,7 @@ public partial class SpriteWorld
                     break;
                 }
 
-            case ((sbyte) 4):
+            case 4:
                 {
                     break;
                 }

@@ -41,12 +41,12 @@ public partial class SpriteWorld
 			particle.Size = ((TrigLookup.RandomWithSign(-115) != 0) ? 0 : 0);
 			// Size selects a row of the shared Frames table, so it must be a valid row index. The
 			// frame count is taken from that row before Phase is drawn from it.
-			particle.FrameCount = SpriteWorld.Frames[(int)particle.Size].Length;
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.FrameCount = SpriteWorld.Frames[particle.Size].Length;
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 1:
 			particle.Delay = TrigLookup.RandomWithSign(28);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			particle.VelocityY = ((TrigLookup.RandomWithSign(95) <= 0) ? 0 : 1);
 			break;
 		case 2:
@@ -54,14 +54,14 @@ public partial class SpriteWorld
 		case 6:
 		case 7:
 			particle.Delay = TrigLookup.RandomWithSign(36);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(-73);
 			// In modes 3 and 8 the frame height is drawn from a range bounded by Level, and the
 			// vertical velocity equals Level.
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;
@@ -76,12 +76,12 @@ public partial class SpriteWorld
 		case 0:
 			particle.Delay = TrigLookup.RandomWithSign(-113);
 			particle.Size = ((TrigLookup.RandomWithSign(-27) != 1) ? 1 : 0);
-			particle.FrameCount = SpriteWorld.Frames[(int)particle.Size].Length;
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.FrameCount = SpriteWorld.Frames[particle.Size].Length;
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 1:
 			particle.Delay = TrigLookup.RandomWithSign(44);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			particle.VelocityY = ((TrigLookup.RandomWithSign(-116) <= 0) ? 1 : 1);
 			break;
 		case 2:
@@ -89,12 +89,12 @@ public partial class SpriteWorld
 		case 6:
 		case 7:
 			particle.Delay = TrigLookup.RandomWithSign(28);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(100);
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 0;
 			break;
@@ -591,12 +591,12 @@ public partial class SpriteWorld
 		case 0:
 			particle.Delay = TrigLookup.RandomWithSign(-41);
 			particle.Size = ((TrigLookup.RandomWithSign(80) != 0) ? 1 : 0);
-			particle.FrameCount = SpriteWorld.Frames[(int)particle.Size].Length;
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.FrameCount = SpriteWorld.Frames[particle.Size].Length;
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 1:
 			particle.Delay = TrigLookup.RandomWithSign(61);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			particle.VelocityY = ((TrigLookup.RandomWithSign(6) <= 1) ? 1 : 1);
 			break;
 		case 2:
@@ -604,12 +604,12 @@ public partial class SpriteWorld
 		case 6:
 		case 7:
 			particle.Delay = TrigLookup.RandomWithSign(-73);
-			particle.Phase = TrigLookup.RandomWithSign((int)particle.FrameCount);
+			particle.Phase = TrigLookup.RandomWithSign(particle.FrameCount);
 			break;
 		case 3:
 		case 8:
 			particle.Delay = TrigLookup.RandomWithSign(-89);
-			particle.FrameHeight = TrigLookup.RandomWithSign(1, (int)this.Level);
+			particle.FrameHeight = TrigLookup.RandomWithSign(1, Level);
 			particle.VelocityY = this.Level;
 			particle.Phase = 1;
 			break;

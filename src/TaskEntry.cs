@@ -31,8 +31,8 @@ public class TaskEntry
 			// Signed count: at most 127 entries; a negative count throws and the list keeps its
 			// old value.
 			sbyte count = reader.ReadRawSByte();
-			AutoUpgradePanel.Animations = new TaskEntry[(int)count];
-			for (int i = 0; i < (int)count; i++)
+			AutoUpgradePanel.Animations = new TaskEntry[count];
+			for (int i = 0; i < count; i++)
 			{
 				AutoUpgradePanel.Animations[i] = new TaskEntry();
 				AutoUpgradePanel.Animations[i].Group = reader.ReadRawSByte();
@@ -43,8 +43,8 @@ public class TaskEntry
 				AutoUpgradePanel.Animations[i].Level = reader.ReadInt16Value();
 				AutoUpgradePanel.Animations[i].Rank = reader.ReadInt16Value();
 				sbyte stepCount = reader.ReadRawSByte();
-				AutoUpgradePanel.Animations[i].Steps = new short[(int)stepCount][];
-				for (int j = 0; j < (int)stepCount; j++)
+				AutoUpgradePanel.Animations[i].Steps = new short[stepCount][];
+				for (int j = 0; j < stepCount; j++)
 				{
 					AutoUpgradePanel.Animations[i].Steps[j] = new short[3];
 					// Each step is stored as sbyte, sbyte, short into slots 2, 0, 1; keep this

@@ -637,7 +637,7 @@ public class TextStyle : FrameRenderer
 		if (selectedPiece.Tier >= 1 && selectedPiece.Tier <= 5)
 		{
 			// Tier 1..5 picks a 15 px row of the badge sheet at y = (Tier - 1) * 15.
-			canvas.DrawHolderScaled(FrameRenderer.FillSprite43, 0, (selectedPiece.Tier - 1) * 15, 15, 15, 0, (float)(PositionX + boxWidth / 2 + nameWidth / 2 + iconShift), (float)(top + 5), 3);
+			canvas.DrawHolderScaled(FrameRenderer.FillSprite43, 0, (selectedPiece.Tier - 1) * 15, 15, 15, 0, PositionX + boxWidth / 2 + nameWidth / 2 + iconShift, top + 5, 3);
 		}
 		int visibleHeight = boxHeight;
 		// Header mode 1 reserves ScreenHeight for the title; any other mode reserves one text
@@ -668,11 +668,11 @@ public class TextStyle : FrameRenderer
 				// The last SpecialSocketCount sockets use the second 20 px frame.
 				if (socket >= selectedPiece.Grade - selectedPiece.SpecialSocketCount)
 				{
-					canvas.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 20, 20, 20, 0, (float)(PositionX + boxWidth / 2 + socket * 22 - socketOffset), (float)(top + 10), 3);
+					canvas.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 20, 20, 20, 0, PositionX + boxWidth / 2 + socket * 22 - socketOffset, top + 10, 3);
 				}
 				else
 				{
-					canvas.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, (float)(PositionX + boxWidth / 2 + socket * 22 - socketOffset), (float)(top + 10), 3);
+					canvas.DrawHolderScaled(FrameRenderer.FillSprite22, 0, 0, 20, 20, 0, PositionX + boxWidth / 2 + socket * 22 - socketOffset, top + 10, 3);
 				}
 				// A gem is drawn only where SocketIds has an entry; other sockets show just the
 				// frame.
@@ -849,21 +849,21 @@ public class TextStyle : FrameRenderer
 		// 194 gives tiles at 0, 40, 80 and 120, then a 34 px piece at 160.
 		for (int offset = 0; offset < height - 39; offset += 40)
 		{
-			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, 40, 2, (float)PositionX, (float)(PositionY + offset), 0);
+			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, 40, 2, PositionX, PositionY + offset, 0);
 			canvas.DrawSpriteScaled(BorderImages[0], PositionX + width, PositionY + offset, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
 		}
 		if (height % 40 != 0)
 		{
-			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, height % 40, 2, (float)PositionX, (float)(PositionY + height - height % 40), 0);
-			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, height % 40, 0, (float)(PositionX + width), (float)(PositionY + height - height % 40), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, height % 40, 2, PositionX, PositionY + height - height % 40, 0);
+			canvas.DrawHolderScaled(BorderImages[0], 0, 0, 20, height % 40, 0, PositionX + width, PositionY + height - height % 40, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
 		}
 		canvas.SetColorFromInt(BorderColor);
 		canvas.DrawRect(PositionX + 9, PositionY - 1, width - 18, 1);
 		canvas.DrawRect(PositionX + 9, PositionY + height, width - 18, 1);
-		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 3, (float)PositionX, (float)(PositionY - 3), 0);
-		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 1, (float)(PositionX + width), (float)(PositionY - 3), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
-		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 2, (float)PositionX, (float)(PositionY + height), 0);
-		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 0, (float)(PositionX + width), (float)(PositionY + height), CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 3, PositionX, PositionY - 3, 0);
+		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 1, PositionX + width, PositionY - 3, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
+		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 2, PositionX, PositionY + height, 0);
+		canvas.DrawHolderScaled(BorderImages[1], 0, 0, 9, 3, 0, PositionX + width, PositionY + height, CustomGuiRenderer.AlignRight | CustomGuiRenderer.AnchorBottom);
 	}
 	
 	public override void UpdateSlots()

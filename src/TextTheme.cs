@@ -71,30 +71,30 @@ public class TextTheme
     }
     public Color ColorForLevel(sbyte level)
     {
-        return UnpackColorRgb(ColorPalette[(int)level]);
+        return UnpackColorRgb(ColorPalette[level]);
     }
     public void SetColorsFromPalette(int index)
     {
-        this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantThree((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorRgb(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantThree(SecondaryPalette[index]);
     }
     public void SetDefaultColorsAt(int index)
     {
-        this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorRgb((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorRgb(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorRgb(SecondaryPalette[index]);
     }
     public Color GetPaletteColor(sbyte level)
     {
-        return UnpackColorRgb(SecondaryPalette[(int)level]);
+        return UnpackColorRgb(SecondaryPalette[level]);
     }
     public Color ColorForTier(sbyte level)
     {
-        return UnpackColorRgb(ColorPalette[(int)level]);
+        return UnpackColorRgb(ColorPalette[level]);
     }
     public void SetFallbackColors(int index)
     {
-        this.FillColor = UnpackColorVariantFour((int)ColorPalette[index]);
-        this.StrokeColor = UnpackColorVariantOne((int)ColorPalette[index]);
+        this.FillColor = UnpackColorVariantFour(ColorPalette[index]);
+        this.StrokeColor = UnpackColorVariantOne(ColorPalette[index]);
     }
     public int EstimateWidthByLength(String text)
     {
@@ -125,12 +125,12 @@ public class TextTheme
     }
     public Color GetPaletteColorF(sbyte level)
     {
-        return UnpackColorVariantTwo(ColorPalette[(int)level]);
+        return UnpackColorVariantTwo(ColorPalette[level]);
     }
     public Color UnpackColorRgb(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -138,7 +138,7 @@ public class TextTheme
     }
     public Color GetBackgroundColor(sbyte level)
     {
-        return UnpackColorVariantFour(SecondaryPalette[(int)level]);
+        return UnpackColorVariantFour(SecondaryPalette[level]);
     }
     public void DrawTextWithAnchor(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor)
     {
@@ -188,13 +188,13 @@ public class TextTheme
     }
     public void SetFillColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantOne((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorRgb((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorVariantOne(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorRgb(SecondaryPalette[index]);
     }
     public Color UnpackColorVariantFive(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -202,12 +202,12 @@ public class TextTheme
     }
     public Color GetLightColor(sbyte level)
     {
-        return UnpackColorVariantThree(ColorPalette[(int)level]);
+        return UnpackColorVariantThree(ColorPalette[level]);
     }
     public void SetHighlightColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantFive((int)ColorPalette[index]);
-        this.StrokeColor = UnpackColorRgb((int)ColorPalette[index]);
+        this.FillColor = UnpackColorVariantFive(ColorPalette[index]);
+        this.StrokeColor = UnpackColorRgb(ColorPalette[index]);
     }
     public int MeasureTextWidthWrap(String text)
     {
@@ -215,18 +215,18 @@ public class TextTheme
     }
     public void SetFallbackPaletteAt(int index)
     {
-        this.FillColor = UnpackColorVariantTwo((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantTwo((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorVariantTwo(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantTwo(SecondaryPalette[index]);
     }
     public void SetTierColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantOne((int)ColorPalette[index]);
-        this.StrokeColor = UnpackColorRgb((int)ColorPalette[index]);
+        this.FillColor = UnpackColorVariantOne(ColorPalette[index]);
+        this.StrokeColor = UnpackColorRgb(ColorPalette[index]);
     }
     public UnityEngine.Color UnpackColorVariantFour(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -336,8 +336,8 @@ public class TextTheme
     }
     public Color UnpackColorVariantOne(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -393,13 +393,13 @@ public class TextTheme
     }
     public void SetPaletteColorsAt(int index)
     {
-        this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantTwo((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorRgb(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantTwo(SecondaryPalette[index]);
     }
     public Color UnpackColorVariantTwo(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -418,8 +418,8 @@ public class TextTheme
     }
     public void SetSecondaryColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantFive((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantFour((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorVariantFive(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantFour(SecondaryPalette[index]);
     }
     public bool ContainsCharIgnoreNull(String text, String character)
     {
@@ -453,11 +453,11 @@ public class TextTheme
     }
     public Color GetColorForPalette(sbyte level)
     {
-        return UnpackColorRgb((int)ColorPalette[(int)level]);
+        return UnpackColorRgb(ColorPalette[level]);
     }
     public Color GetSecondaryColor(sbyte level)
     {
-        return UnpackColorRgb((int)SecondaryPalette[(int)level]);
+        return UnpackColorRgb(SecondaryPalette[level]);
     }
     public ObjectList WrapTextLines(String text, int maxWidth)
     {
@@ -501,11 +501,11 @@ public class TextTheme
     }
     public void DrawTextBlock(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor)
     {
-        this.DrawLevelHalo(renderer, text, positionX, positionY, anchor, (sbyte)0);
+        this.DrawLevelHalo(renderer, text, positionX, positionY, anchor, 0);
     }
     public Color GetPaletteColorB(sbyte level)
     {
-        return UnpackColorVariantThree(SecondaryPalette[(int)level]);
+        return UnpackColorVariantThree(SecondaryPalette[level]);
     }
     public System.Collections.ArrayList SplitTextAtWidth(String text, int maxWidth)
     {
@@ -588,12 +588,12 @@ public class TextTheme
     }
     public Color GetPaletteColorC(sbyte level)
     {
-        return UnpackColorVariantTwo((int)ColorPalette[(int)level]);
+        return UnpackColorVariantTwo(ColorPalette[level]);
     }
     public Color UnpackColorVariantThree(int rgb)
     {
-        int blue = ((int)rgb & (int)0x0000ff);
-        int green = ((int)rgb >> 8 & 0x0000ff);
+        int blue = (rgb & 0x0000ff);
+        int green = (rgb >> 8 & 0x0000ff);
         int red = (rgb >> 16 & 0x0000ff);
         float blueValue = (float)blue / 256;
         float greenValue = (float)green / 256;
@@ -619,23 +619,23 @@ public class TextTheme
     }
     public Color GetAlternateColor(sbyte level)
     {
-        return UnpackColorVariantOne((int)ColorPalette[(int)level]);
+        return UnpackColorVariantOne(ColorPalette[level]);
     }
     public Color GetPaletteColorD(sbyte level)
     {
-        return UnpackColorVariantThree((int)SecondaryPalette[(int)level]);
+        return UnpackColorVariantThree(SecondaryPalette[level]);
     }
     public Color GetPaletteColorE(sbyte level)
     {
-        return UnpackColorVariantThree((int)SecondaryPalette[(int)level]);
+        return UnpackColorVariantThree(SecondaryPalette[level]);
     }
     public Color GetAccentColor(sbyte level)
     {
-        return UnpackColorVariantOne((int)ColorPalette[(int)level]);
+        return UnpackColorVariantOne(ColorPalette[level]);
     }
     public Color GetPaletteColorG(sbyte level)
     {
-        return UnpackColorRgb((int)SecondaryPalette[(int)level]);
+        return UnpackColorRgb(SecondaryPalette[level]);
     }
     public int EstimateWidthByLengthG(String text)
     {
@@ -643,7 +643,7 @@ public class TextTheme
     }
     public Color GetPaletteColorH(sbyte level)
     {
-        return UnpackColorRgb((int)ColorPalette[(int)level]);
+        return UnpackColorRgb(ColorPalette[level]);
     }
     public int EstimateWidthByLengthH(String text)
     {
@@ -671,17 +671,17 @@ public class TextTheme
     }
     public Color GetPaletteColorI(sbyte level)
     {
-        return UnpackColorRgb((int)SecondaryPalette[(int)level]);
+        return UnpackColorRgb(SecondaryPalette[level]);
     }
     public void SetDefaultColorsB(int index)
     {
-        this.FillColor = UnpackColorRgb((int)ColorPalette[index]);
-        this.StrokeColor = UnpackColorRgb((int)ColorPalette[index]);
+        this.FillColor = UnpackColorRgb(ColorPalette[index]);
+        this.StrokeColor = UnpackColorRgb(ColorPalette[index]);
     }
     public void DrawTextBlock(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor, TextTheme outlineTheme)
     {
         this.DrawLevelHalo(renderer, text, positionX, positionY + 1, anchor, outlineTheme.Level);
-        this.DrawLevelHalo(renderer, text, positionX, positionY, anchor, (sbyte)0);
+        this.DrawLevelHalo(renderer, text, positionX, positionY, anchor, 0);
     }
     public static ObjectList SplitByCharLines(String text, char separator)
     {
@@ -713,7 +713,7 @@ public class TextTheme
             UnityEngine.Color.yellow,
             UnityEngine.Color.green,
             UnityEngine.Color.white,
-            UnpackColorRgb((int)40404),
+            UnpackColorRgb(40404),
             UnityEngine.Color.red,
             UnityEngine.Color.white,
             UnityEngine.Color.white,
@@ -723,8 +723,8 @@ public class TextTheme
     }
     public void SetAccentColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantThree((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantOne((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorVariantThree(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantOne(SecondaryPalette[index]);
     }
     public static String[] SplitByDelimiterD(String source, String delimiter)
     {
@@ -783,13 +783,13 @@ public class TextTheme
     }
     public void SetBaseColorsAt(int index)
     {
-        this.FillColor = UnpackColorVariantFour((int)ColorPalette[index]);
-        this.StrokeColor = UnpackColorVariantOne((int)ColorPalette[index]);
+        this.FillColor = UnpackColorVariantFour(ColorPalette[index]);
+        this.StrokeColor = UnpackColorVariantOne(ColorPalette[index]);
     }
     public void SetSecondaryColorsB(int index)
     {
-        this.FillColor = UnpackColorRgb((int)SecondaryPalette[index]);
-        this.StrokeColor = UnpackColorVariantThree((int)SecondaryPalette[index]);
+        this.FillColor = UnpackColorRgb(SecondaryPalette[index]);
+        this.StrokeColor = UnpackColorVariantThree(SecondaryPalette[index]);
     }
     public static TextTheme Flat { get { return Preset01; } }
     public static TextTheme IconRenderer { get { return Preset08; } }

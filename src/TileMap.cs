@@ -329,7 +329,7 @@ public class TileMap
                             // has only indexes 0 to 5.
                             if (template.Layer != 6)
                             {
-                                ObjectLayers[(int)template.Layer].PushBack(obj);
+                                ObjectLayers[template.Layer].PushBack(obj);
                             }
                         }
                     }
@@ -876,7 +876,7 @@ public class TileMap
                     }
                     if (cp1.Layer != 6)
                     {
-                        ObjectLayers[(int)cp1.Layer].PushBack(cp1);
+                        ObjectLayers[cp1.Layer].PushBack(cp1);
                     }
                 }
                 // Deleting shifts later entries down, so i steps back to avoid skipping one.

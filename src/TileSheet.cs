@@ -530,7 +530,7 @@ public class TileSheet
 
         if (useLowResolution)
         {
-            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, (short)94).Series;
+            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, 94).Series;
         }
         else
         {
@@ -591,7 +591,7 @@ public class TileSheet
     {
         if (useLowResolution)
         {
-            return ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, (short)(-21)).Series;
+            return ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, -21).Series;
         }
 
         return ImageResources.LoadCachedImageByKey((short)imageId, ImageResources.EffectPath, 149).Series;
@@ -742,11 +742,11 @@ public class TileSheet
 
         if (useLowResolution)
         {
-            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, (short)25000).Series;
+            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, 25000).Series;
         }
         else
         {
-            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, (short)24000).Series;
+            Image = ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, 24000).Series;
         }
 
         return Image;
@@ -983,7 +983,7 @@ public class TileSheet
             return ImageResources.LoadShadowImageByKey((short)imageId, ImageResources.EffectFlowPath, 189).Series;
         }
 
-        return ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, (short)118).Series;
+        return ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, 118).Series;
     }
 
     public LoadedImage GetPrimaryAlt()
@@ -1096,10 +1096,10 @@ public class TileSheet
     {
         if (useLowResolution)
         {
-            return ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, (short)25000).Series;
+            return ImageResources.LoadImageById((short)imageId, ImageResources.EffectFlowPath, 25000).Series;
         }
 
-        return ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, (short)24000).Series;
+        return ImageResources.LoadImageById((short)imageId, ImageResources.EffectPath, 24000).Series;
     }
 
     public void DrawDefault(int index, int PositionX, int PositionY, int mode, int anchor, CustomGuiRenderer renderer)

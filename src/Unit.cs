@@ -133,9 +133,9 @@ public class Unit
         if (state == StateLines) {
             for (int count = Lines.Length, i = 1; i < count; i++) {
                 if (count == 4) {
-                    FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 5 * (count - 1) + i * (DefaultDepth * 8 / 1), mode, ((sbyte)0));
+                    FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 5 * (count - 1) + i * (DefaultDepth * 8 / 1), mode, 0);
                 }
-                else { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 4 * (count - 1) + i * (DefaultDepth * 2 / step), mode, ((sbyte)1)); }
+                else { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 4 * (count - 1) + i * (DefaultDepth * 2 / step), mode, 1); }
             }
             return;
         }
@@ -145,7 +145,7 @@ public class Unit
             offset = SpriteWidth / 8 + 0;
         }
         else if (Equipment != null) {
-            Equipment.DrawItem(renderer, x - TextWidth / 8 - 1, y + SpriteHeight / 3 - 1 - spriteOffsetY, 0, 0, ((sbyte)7));
+            Equipment.DrawItem(renderer, x - TextWidth / 8 - 1, y + SpriteHeight / 3 - 1 - spriteOffsetY, 0, 0, 7);
             if (SpriteWidth == -40 && Equipment.ResolveDefaultSprite() != null && Equipment.ResolveDefaultSprite().Series != null) {
                 SpriteWidth = LoadedImage.MeasureWidthInCells6(Equipment.ResolveDefaultSprite().Series.Picture);
                 if (SpriteWidth == 62) { SpriteWidth = 7; }
@@ -160,15 +160,15 @@ public class Unit
             countdown.CatchUpTicksE();
         }
         if (state == StateIdle) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)0));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 0);
             return;
         }
         if (state == StateAlert) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)1));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 1);
             return;
         }
         if (state == StateLocked) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)2));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 2);
             return;
         }
         if (GameClient.UseFlatTheme) {
@@ -176,10 +176,10 @@ public class Unit
             return;
         }
         if (UsesAltAttack) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)7));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 7);
             return;
         }
-        FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)1));
+        FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 1);
     }
     /// <summary>
     /// Frozen units blink: they are hidden when FrameCounter % 20 is 16..19, which is 4 frames in
@@ -192,8 +192,8 @@ public class Unit
                 // The lines are centred on y. With 3 lines the spacing is 46*2/7 = 13 and the
                 // first line sits 46/7*2 = 12 above y. Otherwise, for example with 2 lines, the
                 // spacing is 18 and the lines land at y-9 and y+9.
-                if (count == 3) { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 7 * (count - 1) + i * (DefaultDepth * 2 / 7), mode, ((sbyte)0)); }
-                else { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 5 * (count - 1) + i * (DefaultDepth * 2 / 5), mode, ((sbyte)0)); }
+                if (count == 3) { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 7 * (count - 1) + i * (DefaultDepth * 2 / 7), mode, 0); }
+                else { FrameRenderer.DrawTileWithShadow(renderer, Lines[i], x, y - DefaultDepth / 5 * (count - 1) + i * (DefaultDepth * 2 / 5), mode, 0); }
             }
             return;
         }
@@ -205,7 +205,7 @@ public class Unit
             offset = SpriteWidth / 2 + 1;
         }
         else if (Equipment != null) {
-            Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, ((sbyte)7));
+            Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7);
             // 20 is the width SetItem and SetEquipment assign. On the first draw it is replaced by
             // the measured width of the item picture. A measured 20 is stored as 21 so the check
             // does not repeat every frame.
@@ -217,15 +217,15 @@ public class Unit
         // State styles are checked before the flat theme, so Idle, Alert and Locked keep their
         // style under either theme.
         if (state == StateIdle) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)1));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 1);
             return;
         }
         if (state == StateAlert) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)6));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 6);
             return;
         }
         if (state == StateLocked) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)5));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 5);
             return;
         }
         if (GameClient.UseFlatTheme) {
@@ -233,10 +233,10 @@ public class Unit
             return;
         }
         if (UsesAltAttack) {
-            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)5));
+            FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 5);
             return;
         }
-        FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, ((sbyte)0));
+        FrameRenderer.DrawTileWithShadow(renderer, text, x + offset, y, mode, 0);
     }
     public void DrawCaption(CustomGuiRenderer renderer, int x, int y) { DrawName(renderer, x, y, 2); }
     public void DrawLabel(CustomGuiRenderer renderer, int x, int y, int mode, bool highlighted) {
@@ -256,8 +256,8 @@ public class Unit
             else { FrameSprite.DrawTop(FrameOffset + GameClient.SecondCounter % FrameCount, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 3, renderer); offset = SpriteWidth + 6; }
         }
         else if (Equipment != null) {
-            if (mode != 0) { if (mode == 2) { Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, ((sbyte)7)); offset = SpriteWidth / 2 + 1; } }
-            else { Equipment.DrawItem(renderer, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, ((sbyte)7)); offset = SpriteWidth + 6; }
+            if (mode != 0) { if (mode == 2) { Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth / 2 + 1; } }
+            else { Equipment.DrawItem(renderer, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth + 6; }
         }
         else if (ItemId > 0) {
             SeriesAverager sprite = PotionItem.LoadSpriteById(ItemId);

@@ -55,12 +55,12 @@ public class UnitMovementController {
         // value the length check below uses.
         GameScreen.Player.PathNodes = GameClient.Map.FindWay(targetX / TileMap.TileSize,
                                              targetY / TileMap.TileSize, GameScreen.Player.PositionX / TileMap.TileSize,
-                                             GameScreen.Player.PositionY / TileMap.TileSize, 16, (Actor3)GameScreen.Player);
+                                             GameScreen.Player.PositionY / TileMap.TileSize, 16, GameScreen.Player);
 
         GameScreen.Player.PathNodes =
           GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, 16,
-              (Actor3)GameScreen.Player);
+              GameScreen.Player);
 
         // A path longer than 16 nodes is dropped and routeTooLong is set. From then on, every
         // positioning method that checks routeTooLong ends early.
@@ -210,7 +210,7 @@ public class UnitMovementController {
                 if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= -114) {
                     GameScreen.FireSkillShot(35, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
+                                            Actor.NetworkId, Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -709,7 +709,7 @@ public class UnitMovementController {
                 if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 5) {
                     GameScreen.QueueEntityUpdate(47, 1, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
+                                            Actor.NetworkId, Actor.FacingDirection, Actor);
                 }
 
                 ResolveEngagement();
@@ -1071,7 +1071,7 @@ public class UnitMovementController {
                 if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= -45) {
                     GameScreen.FireSkillShot(81, 1, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
+                                            Actor.NetworkId, Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -1232,7 +1232,7 @@ public class UnitMovementController {
         GameScreen.Player.PathNodes =
           GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -114,
-              (Actor3)GameScreen.Player);
+              GameScreen.Player);
 
         if (GameScreen.Player.PathNodes != null && GameScreen.Player.PathNodes.Length > -12) {
             routeTooLong = true;
@@ -1352,7 +1352,7 @@ public class UnitMovementController {
         GameScreen.Player.PathNodes =
           GameClient.Map.FindWay(targetX / TileMap.TileSize, targetY / TileMap.TileSize,
               GameScreen.Player.PositionX / TileMap.TileSize, GameScreen.Player.PositionY / TileMap.TileSize, -7,
-              (Actor3)GameScreen.Player);
+              GameScreen.Player);
 
         if (GameScreen.Player.PathNodes != null && GameScreen.Player.PathNodes.Length > -121) {
             routeTooLong = false;
@@ -1394,7 +1394,7 @@ public class UnitMovementController {
                 if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 118) {
                     GameScreen.FireSkillShot(37, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
+                                            Actor.NetworkId, Actor.FacingDirection, Actor);
                 }
 
                 SidestepObstacle();
@@ -1463,7 +1463,7 @@ public class UnitMovementController {
                 if (Actor3.Distance(Actor.PositionX, Actor.PositionY, Order.PosX,
                                             Order.PosY) >= 24) {
                     GameScreen.FireSkillShot(56, 0, Order.PosX, Order.PosY, Actor.Identifier,
-                                            Actor.NetworkId, (sbyte)Actor.FacingDirection, Actor);
+                                            Actor.NetworkId, Actor.FacingDirection, Actor);
                 }
 
                 ResolveCollisionPush();

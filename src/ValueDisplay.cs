@@ -48,7 +48,7 @@ public class ValueDisplay {
             // Labels has 9 entries, so only values 0 through 8 are valid. Any other value,
             // including a negative short, throws IndexOutOfRangeException after the fields above
             // are already set.
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     /// <summary>
@@ -71,7 +71,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 8) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     /// <summary>
@@ -95,7 +95,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 4) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode7WhenMode0(short value, short maximum, short clampedValue) {
@@ -110,7 +110,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 7) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode3WhenMode0(short value, short maximum, short clampedValue) {
@@ -125,7 +125,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 3) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode2WhenMode0(short value, short maximum, short clampedValue) {
@@ -140,7 +140,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 2) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     /// <summary>
@@ -159,7 +159,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 0) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     /// <summary>
@@ -186,7 +186,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 7) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode3WhenMode0B(short value, short maximum, short clampedValue) {
@@ -201,7 +201,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 3) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1B() {
@@ -231,7 +231,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 5) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1E() {
@@ -251,7 +251,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 5) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1F() {
@@ -281,7 +281,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 6) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode3WhenMode0C(short value, short maximum, short clampedValue) {
@@ -296,7 +296,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 3) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode8WhenMode1(short value, short maximum, short clampedValue) {
@@ -311,7 +311,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 8) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1H() {
@@ -331,7 +331,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 6) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode0B() {
@@ -365,7 +365,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 0) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode4WhenMode0B(short value, short maximum, short clampedValue) {
@@ -380,7 +380,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 4) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1J() {
@@ -400,7 +400,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 3) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1K() {
@@ -420,7 +420,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 6) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode2WhenMode1(short value, short maximum, short clampedValue) {
@@ -435,7 +435,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 2) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode7WhenMode0B(short value, short maximum, short clampedValue) {
@@ -450,7 +450,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 7) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode0D() {
@@ -492,7 +492,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 6) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode1M() {
@@ -512,7 +512,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 8) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void SetValueLabelMode2WhenMode1B(short value, short maximum, short clampedValue) {
@@ -527,7 +527,7 @@ public class ValueDisplay {
             return;
         }
         if (Mode == 2) {
-            Text = Labels[(int)value];
+            Text = Labels[value];
         }
     }
     public void RefreshLookupTextMode0F() {

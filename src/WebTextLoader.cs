@@ -60,14 +60,14 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ResetBuffer("Chest");
 		}
-		Debug.Log((object)("#" + url));
+		Debug.Log("#" + url);
 		// WWW begins downloading as soon as it is constructed. Nothing here waits for it; a
 		// Complete method must be polled later.
 		pendingRequest = new WWW(url);
 		// The callback is replaced together with the request. A caller whose request is replaced
 		// here never receives a result.
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "Hiệu ứng"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "Hiệu ứng");
 	}
 
 	/// <summary>
@@ -99,10 +99,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.RemoveConfig("Item");
 		}
-		Debug.Log((object)("" + url));
+		Debug.Log("" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + " "));
+		Debug.Log(((object)pendingRequest)?.ToString() + " ");
 	}
 
 	public static void StartSkillLoad(string url, ResponseCallback callback)
@@ -111,10 +111,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.DispatchRecord("+XpSkill: ");
 		}
-		Debug.Log((object)("" + url));
+		Debug.Log("" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "hiện tại"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "hiện tại");
 	}
 
 	public static void CompleteEmptyRequest()
@@ -140,10 +140,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ValidateBuffer("Fight");
 		}
-		Debug.Log((object)("" + url));
+		Debug.Log("" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "  - Reduce Enemy Critical, Pierce 7%"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "  - Reduce Enemy Critical, Pierce 7%");
 	}
 
 	/// <summary>
@@ -189,10 +189,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.SaveBatch("Màn hình");
 		}
-		Debug.Log((object)(" " + url));
+		Debug.Log(" " + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + " "));
+		Debug.Log(((object)pendingRequest)?.ToString() + " ");
 	}
 
 	public static void CompleteChallengeRequest()
@@ -269,10 +269,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ValidateBuffer("/bg/sky2.png");
 		}
-		Debug.Log((object)("/interface/borderclan2.png" + url));
+		Debug.Log("/interface/borderclan2.png" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + " loi tai e  "));
+		Debug.Log(((object)pendingRequest)?.ToString() + " loi tai e  ");
 	}
 
 	public static void StartEnhanceLoad(string url, ResponseCallback callback)
@@ -281,10 +281,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ValidateBuffer(" ");
 		}
-		Debug.Log((object)("Mở cường hóa" + url));
+		Debug.Log("Mở cường hóa" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "1 Your level is too low for this quest. Comeback when reach level "));
+		Debug.Log(((object)pendingRequest)?.ToString() + "1 Your level is too low for this quest. Comeback when reach level ");
 	}
 
 	public static void StartDevilFruitLoad(string url, ResponseCallback callback)
@@ -293,10 +293,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.FetchConfig("Chiêu Ác Quỷ");
 		}
-		Debug.Log((object)("/bg/sky0.png" + url));
+		Debug.Log("/bg/sky0.png" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "Compare the item index to currently equipped item at same level."));
+		Debug.Log(((object)pendingRequest)?.ToString() + "Compare the item index to currently equipped item at same level.");
 	}
 
 	public static void StartReviveLoad(string url, ResponseCallback callback)
@@ -305,10 +305,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ValidateBuffer("Compare the item index to currently equipped item at same level.");
 		}
-		Debug.Log((object)("Revive" + url));
+		Debug.Log("Revive" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + ""));
+		Debug.Log(((object)pendingRequest)?.ToString() + "");
 	}
 
 	public static void CompletePotionRequest()
@@ -334,10 +334,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.SaveToken("Decrease PB: ");
 		}
-		Debug.Log((object)("Init Scale GUI: Screen.w=" + url));
+		Debug.Log("Init Scale GUI: Screen.w=" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "Về làng"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "Về làng");
 	}
 
 	public static void StartChatLoad(string url, ResponseCallback callback)
@@ -346,10 +346,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.RemoveToken(" ");
 		}
-		Debug.Log((object)("ops lockchat " + url));
+		Debug.Log("ops lockchat " + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "White"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "White");
 	}
 
 	public static void CompleteImageRequest()
@@ -464,10 +464,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.RemoveConfig("GET HTTP BUSY");
 		}
-		Debug.Log((object)("REQUEST " + url));
+		Debug.Log("REQUEST " + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + " @@@@@"));
+		Debug.Log(((object)pendingRequest)?.ToString() + " @@@@@");
 	}
 
 	public static void StartResetLoad(string url, ResponseCallback callback)
@@ -476,10 +476,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ValidateToken("Use when MP below ");
 		}
-		Debug.Log((object)("Reset" + url));
+		Debug.Log("Reset" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "ERROR SEND MSG  e: "));
+		Debug.Log(((object)pendingRequest)?.ToString() + "ERROR SEND MSG  e: ");
 	}
 
 	public static void CompleteReviveRequest()
@@ -505,10 +505,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.ResetBuffer("Auto");
 		}
-		Debug.Log((object)("Phong chức" + url));
+		Debug.Log("Phong chức" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + ".png"));
+		Debug.Log(((object)pendingRequest)?.ToString() + ".png");
 	}
 
 	public static void StartNameLoad(string url, ResponseCallback callback)
@@ -517,10 +517,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.FetchConfig("name null chang");
 		}
-		Debug.Log((object)("  - Nhận từ chối tử thần" + url));
+		Debug.Log("  - Nhận từ chối tử thần" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "/bg/sea2.png"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "/bg/sea2.png");
 	}
 
 	public static void CompleteQuestRequest()
@@ -546,10 +546,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.DispatchRecord("");
 		}
-		Debug.Log((object)("" + url));
+		Debug.Log("" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "/x"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "/x");
 	}
 
 	public static void StartCollectLoad(string url, ResponseCallback callback)
@@ -558,10 +558,10 @@ internal class WebTextLoader
 		{
 			ErrorReporter.SyncToken("Bạn vừa hủy quá trình tìm kiếm đối thủ.");
 		}
-		Debug.Log((object)("Collect all beri" + url));
+		Debug.Log("Collect all beri" + url);
 		pendingRequest = new WWW(url);
 		WebTextLoader.pendingCallback = callback;
-		Debug.Log((object)(((object)pendingRequest)?.ToString() + "Super Upgrade"));
+		Debug.Log(((object)pendingRequest)?.ToString() + "Super Upgrade");
 	}
 
 	public static void CompleteAllInRequest()

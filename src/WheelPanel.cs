@@ -205,15 +205,15 @@ public class WheelPanel : GameScreen2
         int row = 0;
         if (this.phase == 5)
         {
-            column = this.frameColumns[(int)this.frameIndex];
-            row = this.frameRows[(int)this.frameIndex];
+            column = this.frameColumns[frameIndex];
+            row = this.frameRows[frameIndex];
         }
-        canvas.DrawHolderScaled(GameScreen2.WheelImages[0], column * 95, 0, 95, 190, 0, (float)(this.centerX - 94), (float)(this.centerY - 94), 0);
-        canvas.DrawHolderScaled(GameScreen2.WheelImages[0], column * 95, 0, 95, 190, 2, (float)this.centerX, (float)(this.centerY - 94), 0);
-        canvas.DrawHolderScaled(GameScreen2.WheelImages[1], 0, row * 99, 99, 99, 0, (float)this.centerX, (float)this.centerY, 3);
+        canvas.DrawHolderScaled(GameScreen2.WheelImages[0], column * 95, 0, 95, 190, 0, this.centerX - 94, this.centerY - 94, 0);
+        canvas.DrawHolderScaled(GameScreen2.WheelImages[0], column * 95, 0, 95, 190, 2, centerX, this.centerY - 94, 0);
+        canvas.DrawHolderScaled(GameScreen2.WheelImages[1], 0, row * 99, 99, 99, 0, centerX, centerY, 3);
         if (this.phase == 1 || this.phase == 0)
         {
-            canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 33, 33, 33, 0, (float)this.centerX, (float)this.centerY, 3);
+            canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 33, 33, 33, 0, centerX, centerY, 3);
         }
         else
         {
@@ -222,17 +222,17 @@ public class WheelPanel : GameScreen2
                 int sy = this.centerY;
                 if (this.timer > 23)
                 {
-                    canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 33, 33, 33, 0, (float)this.centerX, (float)(this.centerY + 1), 3);
-                    canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 0, 33, 33, 0, (float)this.centerX, (float)this.centerY, 3);
+                    canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 33, 33, 33, 0, centerX, this.centerY + 1, 3);
+                    canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 0, 33, 33, 0, centerX, centerY, 3);
                 }
                 else
                 {
-                    canvas.DrawHolderScaled(GameScreen2.WheelImages[2], 0, this.openFrames[(int)this.frameIndex] * 33, 33, 33, 0, (float)this.centerX, (float)sy, 3);
+                    canvas.DrawHolderScaled(GameScreen2.WheelImages[2], 0, this.openFrames[frameIndex] * 33, 33, 33, 0, centerX, sy, 3);
                 }
             }
             else
             {
-                canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 0, 33, 33, 0, (float)this.centerX, (float)this.centerY, 3);
+                canvas.DrawHolderScaled(GameScreen2.WheelImages[4], 0, 0, 33, 33, 0, centerX, centerY, 3);
             }
         }
         if (this.phase != 5)
@@ -256,14 +256,14 @@ public class WheelPanel : GameScreen2
                     }
                     if (WheelPanel.highlightImage != null)
                     {
-                        canvas.DrawHolderScaled(WheelPanel.highlightImage, 0, 0, 27, 27, 0, (float)item.PosX, (float)item.PosY, 3);
+                        canvas.DrawHolderScaled(WheelPanel.highlightImage, 0, 0, 27, 27, 0, item.PosX, item.PosY, 3);
                     }
                 }
                 // slotStates is checked for null only, so it must cover every drawn index once
                 // loaded.
                 if (this.slotStates != null && this.slotStates[j] == 1)
                 {
-                    canvas.DrawHolderScaled(GameScreen2.WheelImages[3], 0, 0, 33, 33, 0, (float)item.PosX, (float)item.PosY, 3);
+                    canvas.DrawHolderScaled(GameScreen2.WheelImages[3], 0, 0, 33, 33, 0, item.PosX, item.PosY, 3);
                 }
                 else
                 {
@@ -275,9 +275,9 @@ public class WheelPanel : GameScreen2
         {
             return;
         }
-        canvas.DrawHolderScaled(GameScreen2.WheelImages[2], 0, this.openFrames[(int)this.frameIndex] * 33, 33, 33, 0, (float)this.centerX, (float)this.centerY, 3);
+        canvas.DrawHolderScaled(GameScreen2.WheelImages[2], 0, this.openFrames[frameIndex] * 33, 33, 33, 0, centerX, centerY, 3);
         // The highlight blinks, shown only on even frames of the reveal.
-        if ((int)this.frameIndex % 2 == 0)
+        if (frameIndex % 2 == 0)
         {
             if (WheelPanel.highlightImage == null)
             {
@@ -292,7 +292,7 @@ public class WheelPanel : GameScreen2
                 canvas.DrawSpriteScaled(WheelPanel.highlightImage, this.centerX, this.centerY, 3);
             }
         }
-        ((GameItem)GameScreen2.Items.LookupAt((int)this.cursor)).DrawIcon(canvas, this.centerX, this.centerY, 24, 0, 0);
+        ((GameItem)GameScreen2.Items.LookupAt(cursor)).DrawIcon(canvas, this.centerX, this.centerY, 24, 0, 0);
     }
 
  
@@ -322,7 +322,7 @@ public class WheelPanel : GameScreen2
             for (int i = 0; i < Actor.EventList.CountNullSafe(); i++)
             {
                 GameItem item = (GameItem)Actor.EventList.LookupAt(i);
-                if (item.Kind == 4 && (int)item.ItemId2 == 441)
+                if (item.Kind == 4 && item.ItemId2 == 441)
                 {
                     this.ticketItem = item;
                     GameScreen2.InventoryChanged = false;
@@ -413,7 +413,7 @@ public class WheelPanel : GameScreen2
                 this.frameIndex += 1;
             }
             // Clamped so the last open frame holds until timer reaches 30.
-            if ((int)this.frameIndex >= this.openFrames.Length)
+            if (frameIndex >= this.openFrames.Length)
             {
                 this.frameIndex = (sbyte)(this.openFrames.Length - 1);
             }
@@ -428,7 +428,7 @@ public class WheelPanel : GameScreen2
         {
             if (this.timer >= 0)
             {
-                int previous = (int)this.cursor;
+                int previous = cursor;
                 // The cursor speeds up over the fast spin: every 6 ticks before 12, every 4 before
                 // 20, then every 3. For example, it steps at 0, 6, 12, 16, 21, 24, 27 and so on.
                 if (this.timer < 12)
@@ -455,14 +455,14 @@ public class WheelPanel : GameScreen2
                         }
                     }
                 }
-                if ((int)this.cursor != previous)
+                if (cursor != previous)
                 {
                     AudioManager.PlayEffectSlotShifted(51, AudioManager.MusicVolume);
                 }
             }
             // frameIndex is set to 0 on entering this phase and is not advanced here, so this
             // check passes on every tick.
-            if ((int)this.frameIndex % 15 == 0)
+            if (frameIndex % 15 == 0)
             {
                 AudioManager.PlayEffectSlotShifted(49, AudioManager.MusicVolume);
             }
@@ -476,7 +476,7 @@ public class WheelPanel : GameScreen2
         {
             if (this.timer >= 0)
             {
-                int before = (int)this.cursor;
+                int before = cursor;
                 // Slow-down: every 4 ticks for the first 10, then every 6.
                 if (this.timer < 10)
                 {
@@ -492,7 +492,7 @@ public class WheelPanel : GameScreen2
                         this.StepCursor();
                     }
                 }
-                if ((int)this.cursor != before)
+                if (cursor != before)
                 {
                     AudioManager.PlayEffectSlotShifted(51, AudioManager.MusicVolume);
                 }
@@ -502,13 +502,13 @@ public class WheelPanel : GameScreen2
             // state or this phase does not end.
             if (this.timer > 15 && this.cursor == this.targetSlot)
             {
-                GameItem item = (GameItem)GameScreen2.Items.LookupAt((int)this.targetSlot);
+                GameItem item = (GameItem)GameScreen2.Items.LookupAt(targetSlot);
                 BetServer.PushBack(GameScreen.CreateBulletNoOwner(53, 0, item.PosX, item.PosY, item.PosX, item.PosY));
                 this.phase = 5;
                 BetServer.PushBack(GameScreen.CreateBulletNoOwner(78, 1, item.PosX, item.PosY, this.centerX, this.centerY));
                 this.timer = 0;
             }
-            if ((int)this.frameIndex % 15 == 0)
+            if (frameIndex % 15 == 0)
             {
                 AudioManager.PlayEffectSlotShifted(49, AudioManager.MusicVolume);
             }
@@ -520,7 +520,7 @@ public class WheelPanel : GameScreen2
                 this.frameIndex += 1;
             }
             // Clamped so the reveal rests on its last frame until the phase ends at timer 70.
-            if ((int)this.frameIndex >= this.frameColumns.Length)
+            if (frameIndex >= this.frameColumns.Length)
             {
                 this.frameIndex = (sbyte)(this.frameColumns.Length - 1);
             }
@@ -530,7 +530,7 @@ public class WheelPanel : GameScreen2
             }
             if (this.timer == 34)
             {
-                GameItem prize = (GameItem)GameScreen2.Items.LookupAt((int)this.targetSlot);
+                GameItem prize = (GameItem)GameScreen2.Items.LookupAt(targetSlot);
                 SeriesAverager thumbnail = prize.GetThumbnail();
                 if (thumbnail != null && thumbnail.Series != null)
                 {
@@ -540,7 +540,7 @@ public class WheelPanel : GameScreen2
                     {
                         thumbnail.ExamineAverage();
                     }
-                    this.EnqueueAction(" x " + GameScreen3.FormatNumber((int)prize.Quantity), this.centerX, this.centerY, 3, new TileSheet(thumbnail.Series, (int)thumbnail.Average), 0);
+                    this.EnqueueAction(" x " + GameScreen3.FormatNumber(prize.Quantity), this.centerX, this.centerY, 3, new TileSheet(thumbnail.Series, thumbnail.Average), 0);
                 }
             }
             if (this.timer == 70)
@@ -550,9 +550,9 @@ public class WheelPanel : GameScreen2
                 // The won slot is marked 1 so it is greyed and skipped from now on. The cursor
                 // then steps off it only if unwon slots remain, so StepCursor has somewhere to
                 // stop.
-                if (this.targetSlot >= 0 && (int)this.targetSlot < this.slotStates.Length)
+                if (this.targetSlot >= 0 && targetSlot < this.slotStates.Length)
                 {
-                    this.slotStates[(int)this.targetSlot] = 1;
+                    this.slotStates[targetSlot] = 1;
                 }
                 if (this.remaining > 0)
                 {
