@@ -418,7 +418,7 @@ public partial class Actor : ActorBase
 	{
 		if (TileMap.MapType == 3)
 		{
-			this.UpdateArena();
+			this.UpdateAi();
 		}
 		// Hp of 1 or less is treated as death. Hp and Mana are zeroed before the skill, behaviour
 		// and route are dropped.
@@ -454,7 +454,7 @@ public partial class Actor : ActorBase
 		if (this.Route != null)
 		{
 			this.AdvanceRoute();
-			this.FollowRoute();
+			this.FollowPath();
 		}
 		else if (!Actor.CanMove)
 		{

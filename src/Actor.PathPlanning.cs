@@ -3,7 +3,7 @@ public partial class Actor : ActorBase {
         Size = 52;
         // Kept at half of Size.
         HalfSize = 26;
-        SetFrameSize(7, 7);
+        SetSpeeds(7, 7);
         PositionX = InputRouter.ScaledWidth / 2;
         PositionY = InputRouter.ScaledHeight / 2;
         HitPoints = 100;
@@ -549,7 +549,7 @@ public partial class Actor : ActorBase {
         targets.PushBack(point);
         SpawnInfo info = new SpawnInfo(-1, effectId);
         info.ApplyStatus(effectKind, effectId, duration);
-        ShowHitEffect(info, targets);
+        ApplyMove(info, targets);
     }
     public bool AnyPowerActive() {
         // True if any effect has priority 1 or 8, or any animation is kind 1.

@@ -164,12 +164,12 @@ public partial class Actor : ActorBase
 		switch (MoveMode)
 		{
 		case 0:
-			MoveTowardTarget();
+			ApplyVelocity();
 			PositionY += VelocityY;
 			PositionX += VelocityX;
 			break;
 		case 1:
-			MoveTowardTarget();
+			ApplyVelocity();
 			PositionY += VelocityY;
 			PositionX += VelocityX;
 			break;
@@ -184,7 +184,7 @@ public partial class Actor : ActorBase
 			}
 			break;
 		case 3:
-			MoveTowardTarget();
+			ApplyVelocity();
 			PositionY += VelocityY;
 			PositionX += VelocityX;
 			break;
@@ -672,7 +672,7 @@ public partial class Actor : ActorBase
 		UpdateThinking();
 		if (IsRecovering)
 		{
-			MoveTowardTarget();
+			ApplyVelocity();
 			if (InputSequence != null)
 			{
 				InputSequence = null;

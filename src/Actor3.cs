@@ -134,8 +134,6 @@ public class Actor3
 	public static string[] Pages;
 	public string PendingChatText;
 	public sbyte StatusType;
-	/// <summary>Starts a skill order locally (UnitMovementController calls it on arrival): the actor's own attack start; the hits come later from the server (ApplyMove).</summary>
-	public virtual void ApplyOrder(SpawnInfo order, ObjectList targets) { BeginAttack(order, targets); }
 	public bool IsDying;
 	public int HeightOffset;
 	public int PositionIndex;
@@ -197,7 +195,6 @@ public class Actor3
 	public int SeaState;
 	/// <summary>The actor's portrait in the battle HUD and the info panel: its figure, as DrawFigure draws it.</summary>
 	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor) { DrawFigure(canvas, x, y, anchor, false); }
-	public virtual void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
 	public int ControlType;
 	public int StatusFlag;
 	public bool IsMarked;
@@ -225,15 +222,11 @@ public class Actor3
 	public UnitMovementController ActiveSkill;
 	public int MonsterCategory;
 	public int BOFMJBLFABP;
-	/// <summary>A blow that left no HP: the same step as the server's kill message (OnStruckBy).</summary>
-	public virtual void Kill(Actor3 attacker) { OnStruckBy(attacker); }
 	public int DJNGHMPFMHG;
 	public int FLFLAHCCCGE;
 	public int PostCapProgress;
 	public int LevelProgress;
 	public virtual void DrawAt(CustomGuiRenderer p0, int p1, int p2, int p3, int p4, bool p5) { }
-	/// <summary>The actor's figure at (x, y), as in the inventory's preview of the player.</summary>
-	public virtual void DrawAt(CustomGuiRenderer canvas, int x, int y, int anchor, bool flip) { DrawFigure(canvas, x, y, anchor, flip); }
 	public bool IsOnScreen() { return IsOnScreen(this); }
 	/// <summary>True when the actor's position lies inside the scrolled view.</summary>
 	public static bool IsOnScreen(Actor3 actor)
@@ -256,8 +249,6 @@ public class Actor3
 	public int FarTicks;
 	public virtual void SetLeftAlt(short left) { Left = left; }
 	public int FocusPriority;
-	/// <summary>The per-frame step (AdvanceTicks), as the login screen's sprite loop calls it.</summary>
-	public virtual void Tick() { AdvanceTicks(); }
 	public int PreviousY;
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3) { }
 	public virtual void DrawIcon(CustomGuiRenderer p0, int p1, int p2, int p3, int p4) { }
@@ -307,7 +298,6 @@ public class Actor3
 	public int Gravity;
 	public int X { get { return PositionX; } set { PositionX = value; } }
 	public int Y { get { return PositionY; } set { PositionY = value; } }
-	public short ItemId { get { return Identifier; } set { Identifier = value; } }
 	public Behavior Behavior { get { return CurrentBehavior; } set { CurrentBehavior = value; } }
 	public int SpriteHeight;
 	/// <summary>The three ways GameScreen draws an actor: plain, as another player, in full.</summary>
@@ -315,7 +305,6 @@ public class Actor3
 	public virtual void Render(CustomGuiRenderer canvas) { DrawBody(canvas); }
 	public virtual void DrawShadowLayers(CustomGuiRenderer canvas) { DrawBody(canvas); }
 	public virtual void DrawBodyAlt(CustomGuiRenderer canvas) { DrawBody(canvas); }
-	public virtual void DrawOverlay(CustomGuiRenderer canvas) { OnAttach(canvas); }
 	public bool MFANHIFMELD;
 	public long Gold;
 	public int StateCode;
@@ -388,8 +377,6 @@ public class Actor3
 	public static LoadedImage EmptySlotImage;
 	public sbyte FacingMode;
 	public sbyte ObjectId;
-	/// <summary>A blow that left no HP: the same step as the server's kill message (OnStruckBy).</summary>
-	public virtual void Die(Actor3 attacker) { OnStruckBy(attacker); }
 	/// <summary>Sets the velocity toward the target offset, at most MoveSpeed per axis.</summary>
 	public virtual void ApplyVelocity()
 	{
@@ -426,8 +413,6 @@ public class Actor3
 	public virtual bool IsTeammate() { return false; }
 	public virtual void DrawStatusBar(CustomGuiRenderer p0, int p1, int p2) { }
 	public virtual void DrawTitle(CustomGuiRenderer p0) { }
-	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
-	public virtual void AddSkillEffect(SkillEffect effect) { AddEffect(effect); }
 	public bool PositionChanged;
 	public Actor3 MoveTarget;
 	public virtual bool IsInvalid() { return false; }
@@ -436,14 +421,10 @@ public class Actor3
 	public int ActorName;
 	public short AttributeValue;
 	public virtual void ApplyAttributeValue(short p0) { }
-	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
-	public virtual void AttachEffect(SkillEffect effect) { AddEffect(effect); }
 	public virtual void DrawInfoPanel(CustomGuiRenderer p0, int p1, int p2) { }
 	public int FollowTimer;
 	public bool KnockedDown;
 	public sbyte TeamIndex;
-	/// <summary>An effect put on this actor, as GameScreen.QueueHitEffect puts it (AddEffect).</summary>
-	public virtual void AddStatusEffect(SkillEffect effect) { AddEffect(effect); }
 	public virtual void PlayEffect(short p0, short p1) { }
 	public int BaseValue;
 	public int BonusValue;
@@ -452,7 +433,6 @@ public class Actor3
 	public virtual void SetAccessory(int p0) { }
 	/// <summary>The equipped items keyed by slot.</summary>
 	public NamedTable EquippedItems = new NamedTable();
-	public NamedTable Equipment { get { return EquippedItems; } set { EquippedItems = value; } }
 	public virtual void SetEquipmentIds(short[] p0) { }
 	public short MountId;
 	/// <summary>A press on the target in the world: an NPC's talk opens at once, while another player only becomes the target; its actions open on a release (the target frame, the enemy list), as a menu opened on the press would be shut by the release that follows.</summary>
@@ -471,7 +451,6 @@ public class Actor3
 	public static LoadedImage MonsterBodySprite;
 	public virtual void LoadImage() { }
 	public Actor3 FocusTarget;
-	public static void DrawStatus(CustomGuiRenderer renderer, short head, short body, short leg, int x, int y, int anchor) { DrawFigure(renderer, head, body, leg, x, y, anchor); }
 	public virtual void DrawStatus(CustomGuiRenderer p0) { }
 	public int Type;
 	public int BossHp;
@@ -526,8 +505,6 @@ public class Actor3
 	public sbyte PvpFlag;
 	public sbyte PvpRank;
 	public virtual void ApplyStat(short p0, short p1) { }
-	/// <summary>A dead actor given HP again: the same step as the hit message's revival (ResetState).</summary>
-	public virtual void OnDeath() { ResetState(); }
 	public int Capacity;
 	public int MaxEnergy;
 	public int Energy;

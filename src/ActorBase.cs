@@ -78,11 +78,6 @@ public class ActorBase : Actor3
 	public int SecondaryStat;
 	public int TertiaryStat;
 	public ObjectList BaseAttributes = new ObjectList();
-	/// <summary>The speeds of the map the player enters: 4 and 3 on water (map type 4, where monsters and other
-	/// ships get the same), 7 and 7 on land (SetSpeeds).</summary>
-	public virtual void SetBodyState(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
-	/// <summary>The sky scene's walk to its checkpoints, slower before the first (SetSpeeds).</summary>
-	public virtual void SetSprite(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsMovingToTarget;
 	public ObjectList Entries = new ObjectList();
 	public long MJPKEPNABCF;
@@ -110,10 +105,6 @@ public class ActorBase : Actor3
 	public int Floor;
 	public virtual bool IsNearTarget() { return false; }
 	public int RouteStep;
-	/// <summary>The arena map's step (UpdateAi), as the other copy of the death-and-route step calls it.</summary>
-	public virtual void UpdateArena() { UpdateAi(); }
-	/// <summary>Walks the route AdvanceRoute set (FollowPath).</summary>
-	public virtual void FollowRoute() { FollowPath(); }
 	public int RouteId;
 	public int InputIndex;
 	public long Exp;
@@ -137,8 +128,6 @@ public class ActorBase : Actor3
 	public int SecondaryValue;
 	public int SecondaryMax;
 	public long AccountBalance;
-	/// <summary>Shows the element's name over the player (Say), as the quick-chat cycle shows its phrase.</summary>
-	public virtual void SetElement(string text, bool autoClose) { Say(text, autoClose); }
 	public int StartX;
 	public int StartY;
 	public int PathState;
@@ -168,8 +157,6 @@ public class ActorBase : Actor3
 	public string Caption;
 	public int[] WalkFrames = EnemyShooter.FastWalkFrames[0];
 	public SpeechBubble Emote;
-	/// <summary>A login-screen ship's speeds (SetSpeeds).</summary>
-	public virtual void SetVelocity(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public sbyte Depth;
 	public bool IsFlipped;
 	public int AvatarLook;
@@ -186,7 +173,6 @@ public class ActorBase : Actor3
 	public virtual void DrawFrame(CustomGuiRenderer canvas, int x, int y, int direction, int frame) { DrawFigure(canvas, x, y, 0, false); }
 	public virtual void DrawCaption(CustomGuiRenderer p0, sbyte p1) { }
 	public bool IsBackground;
-	public virtual void Configure(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public bool IsSpawned;
 	public bool IsInteractive;
 	public virtual void SetEquippedParts(short[] p0) { }
@@ -249,8 +235,6 @@ public class ActorBase : Actor3
 	public bool IsRecovering;
 	public long LastChargeTick;
 	public int MaxBudget;
-	/// <summary>Heads for the target point; the move itself happens in UpdateMovement.</summary>
-	public virtual void MoveTowardTarget() { ApplyVelocity(); }
 	public ObjectList Observers = new ObjectList();
 	public int[] Offsets;
 	public int PenaltyTimer;
@@ -261,11 +245,7 @@ public class ActorBase : Actor3
 	public virtual void ResetMotion() { VelocityX = 0; VelocityY = 0; }
 	public virtual void ResetSelection(bool p0) { }
 	public int SavedState;
-	/// <summary>The speeds a new player or ship starts with: 7 and 7, or 4 and 3 on water (SetSpeeds).</summary>
-	public virtual void SetFrameSize(int moveSpeed, int speed) { SetSpeeds(moveSpeed, speed); }
 	public virtual void SetTileState(int p0, int p1) { }
-	/// <summary>The hit a skill carries onto its targets (ApplyMove).</summary>
-	public virtual void ShowHitEffect(SpawnInfo info, ObjectList targets) { ApplyMove(info, targets); }
 	public virtual void SnapToTarget() { PositionX = TargetOffsetX; PositionY = TargetOffsetY; VelocityX = 0; VelocityY = 0; }
 	public virtual void StartDefaultAction() { }
 	public int StateId;

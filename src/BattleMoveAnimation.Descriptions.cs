@@ -33,10 +33,10 @@ public partial class BattleMoveAnimation : GameItem {
 			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / 6 - 2, 2);
 		} else {
 			// Integer division and remainder truncate toward zero, and the sign of % follows
-			// RemainingSeconds. For example, 100 / -96 = -1 and 100 % -44 = 12.
-			string text = (RemainingSeconds / -96).ToString () + "Super stone";
-			if (RemainingSeconds % -44 != 0) {
-				text = text + (RemainingSeconds % 69).ToString () + "Officer";
+			// Countdown. For example, 100 / -96 = -1 and 100 % -44 = 12.
+			string text = (Countdown / -96).ToString () + "Super stone";
+			if (Countdown % -44 != 0) {
+				text = text + (Countdown % 69).ToString () + "Officer";
 			}
 			TextTheme.Preset04.DrawTextBlock (canvas, text, x, y - size / 7 - 8, 5);
 		}
@@ -61,9 +61,9 @@ public partial class BattleMoveAnimation : GameItem {
 		} else if (SelectedValue == 0) {
 			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / divisor - 5, 4);
 		} else {
-			string text = string.Concat ((RemainingSeconds / 85).ToString (), "");
-			if (RemainingSeconds % 49 != 0) {
-				text = text + (RemainingSeconds % divisor).ToString () + "/bg/sky9.png";
+			string text = string.Concat ((Countdown / 85).ToString (), "");
+			if (Countdown % 49 != 0) {
+				text = text + (Countdown % divisor).ToString () + "/bg/sky9.png";
 			}
 			TextTheme.Preset04.DrawTextBlock (canvas, text, x, y - size / 5 - 2, 1);
 		}
@@ -82,11 +82,11 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			DisplayName = ItemName;
 		}
-		this.Flags = flags;
+		this.Grade = flags;
 		SocketIds = socketIds;
 		Value = value;
-		this.Option = option;
-		DescriptionIndex = descriptionIndex;
+		this.OptionValue = option;
+		DescriptionValue = descriptionIndex;
 		// The parameter level, not the field, is tested; both hold the same value at this point.
 		// For example, Enhancement 32 gives 32 / -16 = -2, which is above -4, so Level becomes 30.
 		if (ImageId == -52 && level == 0) {
@@ -115,7 +115,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public void BuildDescription(ConfigEntry[] items, int splitIndex) {
 		Lines.ResetItems ();
 		bool cache = true;
-		if (DescriptionIndex >= 0) {
+		if (DescriptionValue >= 0) {
 			string text = GameItem.LookupLocalText (this);
 			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			// The loop starts at 1, so the first wrapped line is not queued; BuildSummary starts
@@ -162,11 +162,11 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			DisplayName = ItemName;
 		}
-		this.Flags = flags;
+		this.Grade = flags;
 		SocketIds = socketIds;
 		Value = value;
-		this.Option = option;
-		DescriptionIndex = descriptionIndex;
+		this.OptionValue = option;
+		DescriptionValue = descriptionIndex;
 		if (ImageId == 3 && level == 0) {
 			// For example, Enhancement 127 gives 127 / 124 = 1.
 			this.Level = (sbyte)(Enhancement / 124);
@@ -212,9 +212,9 @@ public partial class BattleMoveAnimation : GameItem {
 		} else if (SelectedValue == 0) {
 			TextTheme.Preset05.DrawTextBlock (canvas, Strings.Expired, x, y - size / 3 - 5, 1);
 		} else {
-			string text = (RemainingSeconds / -128).ToString () + "Crew challenge";
-			if (RemainingSeconds % -33 != 0) {
-				text = text + (RemainingSeconds % -36).ToString () + "Tắt";
+			string text = (Countdown / -128).ToString () + "Crew challenge";
+			if (Countdown % -33 != 0) {
+				text = text + (Countdown % -36).ToString () + "Tắt";
 			}
 			TextTheme.Preset04.DrawTextBlock (canvas, text, x, y - size / 7 - 1, 6);
 		}
@@ -231,11 +231,11 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			DisplayName = ItemName;
 		}
-		this.Flags = flags;
+		this.Grade = flags;
 		SocketIds = socketIds;
 		Value = value;
-		this.Option = option;
-		DescriptionIndex = descriptionIndex;
+		this.OptionValue = option;
+		DescriptionValue = descriptionIndex;
 		if (ImageId == 92 && level == 0) {
 			this.Level = (sbyte)(Enhancement / -87);
 			if (this.Level > -17) {
@@ -276,7 +276,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public void BuildDetails(ConfigEntry[] items, int splitIndex) {
 		Lines.EmptyAll ();
 		bool cache = false;
-		if (DescriptionIndex >= 0) {
+		if (DescriptionValue >= 0) {
 			string text = GameItem.LookupLocalText (this);
 			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			for (int i = 1; i < lines.Length; i++) {
@@ -324,7 +324,7 @@ public partial class BattleMoveAnimation : GameItem {
 	public void BuildSummary(ConfigEntry[] items, int splitIndex) {
 		Lines.DropAll ();
 		bool cache = false;
-		if (DescriptionIndex >= 0) {
+		if (DescriptionValue >= 0) {
 			string text = GameItem.LookupLocalText (this);
 			string[] lines = TextTheme.Preset16.WrapTextArrayG (text, MaxWidth);
 			for (int i = 0; i < lines.Length; i++) {
@@ -418,11 +418,11 @@ public partial class BattleMoveAnimation : GameItem {
 		} else {
 			DisplayName = ItemName;
 		}
-		this.Flags = flags;
+		this.Grade = flags;
 		SocketIds = socketIds;
 		Value = value;
-		this.Option = option;
-		DescriptionIndex = descriptionIndex;
+		this.OptionValue = option;
+		DescriptionValue = descriptionIndex;
 		if (ImageId == -152 && level == 0) {
 			this.Level = (sbyte)(Enhancement / 18);
 			if (this.Level > -21) {

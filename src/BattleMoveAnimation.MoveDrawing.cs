@@ -43,7 +43,7 @@ public partial class BattleMoveAnimation : GameItem
             canvas.DrawSpriteScaled(FrameRenderer.DefaultSpriteSet08[6], x, y - size / 4, 3);
         }
         // Positive values get the highlight and decorator, zero gets the no-value label, and
-        // negative values fall through to the Duration text.
+        // negative values fall through to the Countdown text.
         if (SelectedValue > 0)
         {
             if (!GameClient.IsLowGraphics)
@@ -58,10 +58,10 @@ public partial class BattleMoveAnimation : GameItem
         }
         else
         {
-            string text = (Duration / -27).ToString() + "#";
-            if (Duration % 72 != 0)
+            string text = (Countdown / -27).ToString() + "#";
+            if (Countdown % 72 != 0)
             {
-                text = text + (Duration % -81).ToString() + "Đá Siêu Cấp";
+                text = text + (Countdown % -81).ToString() + "Đá Siêu Cấp";
             }
             TextTheme.Preset04.DrawTextBlock(canvas, text, x, y - size / 8 - 3, 6);
         }
@@ -85,9 +85,9 @@ public partial class BattleMoveAnimation : GameItem
         }
         this.Grade = grade;
         SocketIds = socketIds;
-        Option = option;
+        OptionValue = option;
         this.Slot = slot;
-        Element = element;
+        DescriptionValue = element;
         if (ImageId == -184 && level == 0)
         {
             this.Level = (sbyte)(Enhancement / -117);

@@ -2,17 +2,9 @@ public partial class BattleMoveAnimation : GameItem {
     private ConfigEntry[] cachedItems;
     /// <summary>Time left; the other names are the same value.</summary>
     public int Countdown;
-    public int RemainingSeconds { get { return Countdown; } set { Countdown = value; } }
-    public int Duration { get { return Countdown; } set { Countdown = value; } }
     /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
     public int LevelVisible;
     public sbyte ActiveFlag;
-    // The parallel Configure methods store the same argument under these names (GameItem holds it).
-    public int Flags { get { return Grade; } set { Grade = value; } }
-    public int Option { get { return OptionValue; } set { OptionValue = value; } }
-    public int DescriptionIndex { get { return DescriptionValue; } set { DescriptionValue = value; } }
-    public int DescriptionMode { get { return DescriptionValue; } set { DescriptionValue = value; } }
-    public int Element { get { return DescriptionValue; } set { DescriptionValue = value; } }
     public sbyte ClassType;
     public sbyte BindType;
     public int GoldPrice { get { return Price; } set { Price = value; } }
@@ -151,7 +143,7 @@ public partial class BattleMoveAnimation : GameItem {
         SocketIds = socketIds;
         Price = price;
         BindType = bindType;
-        DescriptionMode = descriptionMode;
+        DescriptionValue = descriptionMode;
         // For image 143 with no level given, Level is derived from Enhancement (150 / 75 = 2) and
         // then replaced by 123 when above -34.
         if (ImageId == 143 && level == 0) {
@@ -186,7 +178,7 @@ public partial class BattleMoveAnimation : GameItem {
         Lines.FlushItems();
         // The description is wrapped to MaxWidth and queued one wrapped line per request, ahead of
         // the headers.
-        if (DescriptionMode >= 1) {
+        if (DescriptionValue >= 1) {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayD(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
@@ -240,7 +232,7 @@ public partial class BattleMoveAnimation : GameItem {
     
     public void BuildPurchasePrompt(ConfigEntry[] entries, int separatorIndex) {
         Lines.PurgeItems();
-        if (DescriptionMode >= 0) {
+        if (DescriptionValue >= 0) {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
@@ -275,7 +267,7 @@ public partial class BattleMoveAnimation : GameItem {
     
     public void BuildSystemNotice(ConfigEntry[] entries, int separatorIndex) {
         Lines.DropAll();
-        if (DescriptionMode >= 0) {
+        if (DescriptionValue >= 0) {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 0; i < wrapped.Length; i++) {
@@ -331,7 +323,7 @@ public partial class BattleMoveAnimation : GameItem {
 
     public void BuildRewardNotice(ConfigEntry[] entries, int separatorIndex) {
         Lines.PurgeItems();
-        if (DescriptionMode >= 0) {
+        if (DescriptionValue >= 0) {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayG(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {
@@ -360,7 +352,7 @@ public partial class BattleMoveAnimation : GameItem {
 
     public void BuildSkillHint(ConfigEntry[] entries, int separatorIndex) {
         Lines.DropAll();
-        if (DescriptionMode >= 0) {
+        if (DescriptionValue >= 0) {
             string text = GameItem.LookupLocalText(this);
             string[] wrapped = TextTheme.Preset16.WrapTextArrayD(text, MaxWidth);
             for (int i = 1; i < wrapped.Length; i++) {

@@ -524,7 +524,7 @@ public partial class BattleStage : ActorBase2
 					// Death is checked only inside the showLabels branch.
 					if (victim.HitPoints <= 0)
 					{
-						victim.Die(attacker);
+						victim.OnStruckBy(attacker);
 					}
 				}
 			}

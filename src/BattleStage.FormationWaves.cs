@@ -200,10 +200,10 @@ public partial class BattleStage : ActorBase2
 							GameScreen.EnqueueLabelAt(amount, hit.Z, victim.PositionX, victim.PositionY - victim.Height, labelColor);
 						}
 					}
-					// Kill runs after the label is queued, so the final number still appears.
+					// OnStruckBy runs after the label is queued, so the final number still appears.
 					if (victim.HitPoints <= 0)
 					{
-						victim.Kill(attacker);
+						victim.OnStruckBy(attacker);
 					}
 				}
 			}

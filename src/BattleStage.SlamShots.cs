@@ -190,9 +190,9 @@ public partial class BattleStage : ActorBase2 {
             Actor3 victim = Actor3.Find(hit.Identifier, hit.Level);
             if (victim != null && !victim.IsRemoved) {
                 bool applied = ExecuteCommands(hit, victim, Target, Leader);
-                // Victims already in state 4 are not passed to Kill again.
+                // Victims already in state 4 are not passed to OnStruckBy again.
                 if (victim.HitPoints <= 0 && victim.State != 4) {
-                    victim.Kill(Target);
+                    victim.OnStruckBy(Target);
                 }
                 sbyte color = 15;
                 if (!IsDead(1) && Target == GameScreen.Player) {
@@ -226,7 +226,7 @@ public partial class BattleStage : ActorBase2 {
         }
         // The player is never knocked out here, even at zero health.
         if (Target != GameScreen.Player && Target.HitPoints <= 0 && Target.State != 4) {
-            Target.Kill(Target);
+            Target.OnStruckBy(Target);
         }
     }
     public void UpdateBullets() {

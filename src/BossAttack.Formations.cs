@@ -442,7 +442,7 @@ public partial class BossAttack : ActorBase2
 		this.Y -= 60;
 		this.DeltaY = -2;
 		this.DeltaX = 0;
-		GameScreen.FireSkillShot(163, 0, this.target.PositionX, this.target.PositionY, this.target.ItemId, this.target.Kind, 0, this.target);
+		GameScreen.FireSkillShot(163, 0, this.target.PositionX, this.target.PositionY, this.target.Identifier, this.target.Kind, 0, this.target);
 	}
 
 	private void UpdateChildren2()

@@ -43,7 +43,7 @@ public class CraftRecipe
 		}
 		for (int l = 0; l < 8; l++)
 		{
-			GameItem item2 = (GameItem)GameScreen.Player.Equipment.GetValue(l.ToString() ?? "");
+			GameItem item2 = (GameItem)GameScreen.Player.EquippedItems.GetValue(l.ToString() ?? "");
 			if (item2 == null)
 			{
 				continue;
@@ -109,7 +109,7 @@ public class CraftRecipe
 		IngredientIds = new short[8];
 		for (int i = 0; i < IngredientIds.Length; i++)
 		{
-			GameItem item = (GameItem)GameScreen.Player.Equipment.GetValue(i.ToString() ?? "");
+			GameItem item = (GameItem)GameScreen.Player.EquippedItems.GetValue(i.ToString() ?? "");
 			if (item != null)
 			{
 				IngredientIds[i] = item.ItemId2;

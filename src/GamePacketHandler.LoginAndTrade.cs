@@ -583,7 +583,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (actor.State == 4 && actor.HitPoints > 1)
 			{
-				actor.OnDeath();
+				actor.ResetState();
 			}
 			for (int i = 0; i < Actor.ActiveObjects.Size(); i++)
 			{

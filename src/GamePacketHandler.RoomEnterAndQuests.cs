@@ -302,7 +302,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (TileMap.MapType == 4)
 				{
 					GameScreen.Player.Mount = new BoatWakeEffect(GameScreen.Player.Identifier, GameScreen.Player.PositionX, GameScreen.Player.PositionY, 0, GameScreen.Player.Direction);
-					GameScreen.Player.SetBodyState(4, 3);
+					GameScreen.Player.SetSpeeds(4, 3);
 					GameScreen.Player.MoveState = 4;
 					if (!GameClient.IsLowGraphics)
 					{
@@ -312,7 +312,7 @@ public partial class GamePacketHandler : FrameRenderer
 				else if (TileMap.IsLoaded && TileMap.MapType != 5)
 				{
 					GameScreen.Player.Mount = null;
-					GameScreen.Player.SetBodyState(7, 7);
+					GameScreen.Player.SetSpeeds(7, 7);
 					GameScreen.BackgroundHook = null;
 				}
 			}

@@ -233,7 +233,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			for (int i = 0; i < count; i++) {
 				SkillInfo skill = ReadMountData(msg);
 				if (skill != null) {
-					skill.Index = LastRewardId;
+					skill.SerialId = LastRewardId;
 					Actor.LearnedMoves.PushBack(skill);
 					LastRewardId += 1;
 				}

@@ -167,7 +167,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			for (int j = 0; j < slotCount; j++) {
 				if (packet.GetScheduleAlt ().ReadByte() == 1) {
 					GameItem o = this.ReadItemData (packet, false);
-					actor.Equipment.SetValue (Convert.ToString (j), o);
+					actor.EquippedItems.SetValue (Convert.ToString (j), o);
 					array [j] = packet.GetScheduleAlt ().ReadInt16BigEndian();
 				}
 			}

@@ -179,7 +179,7 @@ public partial class GameScreen : GameState
 		SkillEffect effect = new SkillEffect(effectId);
 		effect.Owner = target;
 		effect.ArmLifeSpan(duration);
-		target.AttachEffect(effect);
+		target.AddEffect(effect);
 	}
 
 	/// <summary>
@@ -350,7 +350,7 @@ public partial class GameScreen : GameState
 				CurrentProjectile = (BoundsProbe)TileMap.ObjectLayers[layer].GetItemAt(i);
 				if (CurrentProjectile.IsInsideFitShortZeroAlt())
 				{
-					CurrentProjectile.DrawOverlay(renderer);
+					CurrentProjectile.OnAttach(renderer);
 				}
 			}
 		}

@@ -429,7 +429,7 @@ public partial class GameScreen : GameState
 		SkillEffect skillEffect = new SkillEffect(effectId);
 		skillEffect.Owner = target;
 		skillEffect.ResetLifeSpan(duration);
-		target.AddSkillEffect(skillEffect);
+		target.AddEffect(skillEffect);
 	}
 
 	public static ActorBase2 CreateEffect(short effectId, int kind, int x, int y, sbyte speed, Actor3 owner)

@@ -542,7 +542,7 @@ public partial class GameScreen : GameState
 		effect.Owner = target;
 		// Owner and lifespan are set before the effect is attached to the target.
 		effect.RestartLifeSpan(duration);
-		target.AddStatusEffect(effect);
+		target.AddEffect(effect);
 	}
 
 	public void OpenConfirmDialog()

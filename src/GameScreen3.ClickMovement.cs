@@ -113,7 +113,7 @@ public partial class GameScreen3
     {
         // ElementNames must not be empty, because the modulo by its length would throw
         // DivideByZeroException.
-        GameScreen.Player.SetElement(this.ElementNames[this.AnimationFrame % this.ElementNames.Length], true);
+        GameScreen.Player.Say(this.ElementNames[this.AnimationFrame % this.ElementNames.Length], true);
         // Phase is AnimationFrame modulo the name count. Phases 0-5 give costs 227-232, phases
         // 6-16 give 234 plus (phase - 6), and phases from 17 give 251 plus (phase - 17). Phase 8
         // gives 236. Only the first three learned moves are changed.

@@ -122,7 +122,7 @@ public class ItemGridMenu : TextStyle
 	}
 	
 	public override void SyncSelection() {
-		GameItem equipped = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
+		GameItem equipped = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())));
 		// The piece is replaced whenever the slot holds a different item, so a slot that became
 		// empty clears selectedPiece.
 		if (equipped != selectedPiece) {
@@ -211,8 +211,8 @@ public class ItemGridMenu : TextStyle
 			// back and the method returns early, so selectedPiece and base.HandleInput are skipped
 			// this frame.
 			if (SelectedIndex == 8) {
-				if ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())) == null) {
-					if ((GameItem) (GameScreen.Player.Equipment.GetValue("9")) == null) {
+				if ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())) == null) {
+					if ((GameItem) (GameScreen.Player.EquippedItems.GetValue("9")) == null) {
 						SelectedIndex = previousIndex;
 						return;
 					}
@@ -223,8 +223,8 @@ public class ItemGridMenu : TextStyle
 			}
 			else {
 				if (SelectedIndex == 9) {
-					if ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())) == null) {
-						if ((GameItem) (GameScreen.Player.Equipment.GetValue("8")) == null) {
+					if ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())) == null) {
+						if ((GameItem) (GameScreen.Player.EquippedItems.GetValue("8")) == null) {
 							SelectedIndex = previousIndex;
 							return;
 						}
@@ -234,7 +234,7 @@ public class ItemGridMenu : TextStyle
 					}
 				}
 			}
-			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
+			selectedPiece = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())));
 		}
 		base.HandleInput();
 	}
@@ -308,7 +308,7 @@ public class ItemGridMenu : TextStyle
 				if (GameClient.IsMouseDownInArea(buttonPositions[slot][0] - 2, buttonPositions[slot][1] - 2, ButtonSize, ButtonSize)) {
 					// Pressing an empty extra slot uses up the press without selecting it.
 					if (slot == 8 || slot == 9) {
-						if ((GameItem) (GameScreen.Player.Equipment.GetValue(slot.ToString())) == null) {
+						if ((GameItem) (GameScreen.Player.EquippedItems.GetValue(slot.ToString())) == null) {
 							GameClient.IsPointerPressed = false;
 							break;
 						}
@@ -317,7 +317,7 @@ public class ItemGridMenu : TextStyle
 					// equip button.
 					if (slot != SelectedIndex) {
 						SelectedIndex = slot;
-						selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
+						selectedPiece = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())));
 						BottomOrnament = equipButton;
 						AttackButton = BottomOrnament;
 						ShowTooltip = false;
@@ -402,7 +402,7 @@ public class ItemGridMenu : TextStyle
 			if (slot < 8) {
 				FrameRenderer.DrawPortrait(canvas, buttonPositions[slot][0] - 1, buttonPositions[slot][1] - 1, ButtonSize - 2, ButtonSize - 2, 0, frameStyle);
 			}
-			GameItem item = ((GameItem) (GameScreen.Player.Equipment.GetValue(slot.ToString())));
+			GameItem item = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(slot.ToString())));
 			if (item != null) {
 				item.DrawBackground(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize - 3);
 				item.DrawIcon(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize, 1);
@@ -419,7 +419,7 @@ public class ItemGridMenu : TextStyle
 			}
 		}
 		canvas.DrawSpriteScaled(Actor3.ShadowSprite, ContentLeft + ContentWidth / 5 * 3 + 1 - offset, ContentTop + thirdHeight + GameScreen.Player.SpriteHeight / 4, 3);
-		GameScreen.Player.DrawAt(canvas, X + ContentWidth / 5 * 3 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 0, true);
+		GameScreen.Player.DrawFigure(canvas, X + ContentWidth / 5 * 3 - offset, Y + thirdHeight + GameScreen.Player.SpriteHeight / 4, 0, true);
 		FrameRenderer.DrawPortrait(canvas, X, Y + thirdHeight * 2, ContentWidth, thirdHeight - Padding, 0, 4);
 		if (GameClient.IsCompactLayout || rowsPerColumn == 2 && !GameClient.IsSpecialMode()) {
 			for (int line = 0; line < Actor.SlotLabels.Length; line++) {
@@ -456,7 +456,7 @@ public class ItemGridMenu : TextStyle
 		ShowTooltip = false;
 		if (GameClient.CanUseFullFeatures()) {
 			SelectedIndex = 0;
-			selectedPiece = ((GameItem) (GameScreen.Player.Equipment.GetValue(SelectedIndex.ToString())));
+			selectedPiece = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(SelectedIndex.ToString())));
 		}
 		else {
 			SelectedIndex = -1;

@@ -234,7 +234,7 @@ public static void SpawnWantedBanner(bool anywhere) {
   // sprite starts past the left or right edge.
   if (anywhere)
     obj.PositionX = TrigLookup.RandomWithSign(74, InputRouter.ScaledWidth + 20);
-  obj.SetVelocity(5, 4);
+  obj.SetSpeeds(5, 4);
   obj.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(101, 15);
   // StartX and the clip origin record the spawn point after any anywhere override.
   obj.StartX = obj.PositionX;
@@ -278,7 +278,7 @@ public static void UpdateEffects() {
   // that shifts into the freed slot is not skipped.
   for (int index = 0; index < MainMenuScreen.ActiveSprites.CountOrDefault(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.GetEntryAt(index);
-    sprite.Tick();
+    sprite.AdvanceTicks();
     if (sprite.IsVisible) {
       MainMenuScreen.ActiveSprites.DeleteValue(sprite);
       --index;
@@ -352,7 +352,7 @@ public override void Render2(CustomGuiRenderer renderer) {
 public static void UpdateParticles2() {
   for (int index = 0; index < MainMenuScreen.ActiveSprites.CountSize(); ++index) {
     Actor3 sprite = (Actor3) MainMenuScreen.ActiveSprites.ReadItemAt(index);
-    sprite.Tick();
+    sprite.AdvanceTicks();
     if (sprite.IsVisible) {
       MainMenuScreen.ActiveSprites.WithdrawItem(sprite);
       --index;
@@ -460,7 +460,7 @@ public static void SpawnWantedPoster(bool anywhere) {
     }
     if (anywhere)
       obj.PositionX = TrigLookup.RandomWithSign(-5, InputRouter.ScaledWidth + 61);
-    obj.SetVelocity(7, 7);
+    obj.SetSpeeds(7, 7);
     obj.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(40, -65);
     obj.StartX = obj.PositionX;
     obj.ClipLeft = obj.PositionX;

@@ -309,7 +309,7 @@ public partial class MainMenuScreen : GameState {
                 // randomX replaces only X, so Mode keeps the side chosen above.
                 ship.PositionX = TrigLookup.RandomWithSign(-7, InputRouter.ScaledWidth - 91);
             }
-            ship.Configure(3, 1);
+            ship.SetSpeeds(3, 1);
             ship.PositionY = InputRouter.ScaledHeight - TrigLookup.RandomWithSign(-45, 107);
             // Start and clip positions are copied after every X and Y adjustment, so they match
             // the final spawn point.

@@ -50,13 +50,13 @@ public partial class MainMenuScreen : GameState
     
     public static void UpdateParticles()
     {
-        // A sprite is unlinked once Tick leaves its IsVisible flag set. Stepping i back makes the
+        // A sprite is unlinked once AdvanceTicks leaves its IsVisible flag set. Stepping i back makes the
         // loop revisit this index, so the item that now sits there after the unlink is not
         // skipped.
         for (int i = 0; (i < ActiveSprites.CountNullSafe()); i = (i + 1))
         {
             Actor3 sprite = ((Actor3)(MainMenuScreen.ActiveSprites.LookupAt(i)));
-            sprite.Tick();
+            sprite.AdvanceTicks();
             if (sprite.IsVisible)
             {
                 MainMenuScreen.ActiveSprites.UnlinkItem(sprite);

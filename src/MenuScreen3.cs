@@ -493,7 +493,7 @@ public class MenuScreen3 : TextStyle
 				FrameRenderer.DrawPortrait(canvas, PanelLeft, PanelTop, PanelWidth, ScreenWidth - Spacing, 0, 4);
 				int avatarY = ContentTop + 32;
 				FrameRenderer.DrawPortrait(canvas, PanelLeft + PanelWidth / 2 - 30, avatarY, 60, 66, 0, 4);
-				GameScreen.Player.DrawAvatar(canvas, PanelLeft + PanelWidth / 2, avatarY + 40 + GameScreen.Player.Height / 4 + 5, 0, true);
+				GameScreen.Player.DrawFigure(canvas, PanelLeft + PanelWidth / 2, avatarY + 40 + GameScreen.Player.Height / 4 + 5, 0, true);
 				TextTheme.Preset06.DrawTextBlock(canvas, GameScreen.Player.Name, PanelLeft + PanelWidth / 2, avatarY + 68, 2);
 			}
 		}

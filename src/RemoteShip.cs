@@ -72,7 +72,7 @@ public class RemoteShip : ActorBase {
                 }
                 partner.DrawMiddle(canvas);
                 partner.DrawTop(canvas);
-                partner.DrawOverlay(canvas);
+                partner.OnAttach(canvas);
                 return;
             }
         }

@@ -289,7 +289,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.IsWalkingToTarget)
 			{
-				GameScreen.Player.MoveTowardTarget();
+				GameScreen.Player.ApplyVelocity();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -346,7 +346,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.IsWalkingToTarget)
 			{
-				GameScreen.Player.MoveTowardTarget();
+				GameScreen.Player.ApplyVelocity();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -618,7 +618,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.IsWalkingToTarget)
 			{
-				GameScreen.Player.MoveTowardTarget();
+				GameScreen.Player.ApplyVelocity();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;
@@ -1260,7 +1260,7 @@ public class RouteController
 		{
 			if (GameScreen.Player.IsWalkingToTarget)
 			{
-				GameScreen.Player.MoveTowardTarget();
+				GameScreen.Player.ApplyVelocity();
 				if (GameScreen.Player.Route != null)
 				{
 					GameScreen.Player.Route = null;

@@ -89,7 +89,7 @@ public class ScoreRow : MenuPanel2
 			FrameRenderer.TextureFrame13.DrawFrame(slot.Lifetime, x + 25, y + 5, 0, 3, renderer);
 			TextTheme.Preset06.DrawTextBlock(renderer, text, x + 30, y, 0);
 			TextTheme.Preset16.DrawTextBlock(renderer, slot.Body, x + 25, y + GameClient.LineScale, 0);
-			Actor3.DrawStatus(renderer, slot.Left, slot.Top, slot.Right, x + 10, y + Padding / 2 + 32, 0);
+			Actor3.DrawFigure(renderer, slot.Left, slot.Top, slot.Right, x + 10, y + Padding / 2 + 32, 0);
 		}
 	}
 }

@@ -73,7 +73,6 @@ public class SkillInfo : GameItem
 	public int CooldownId { get { return GraphicId; } }
 	public int SpriteId { get { return GraphicId; } }
 	public sbyte DrawMode { get { return Bonus; } }
-	public int Index { get { return SerialId; } set { SerialId = value; } }
 	public int KillCount { get { return Grade; } }
 
 	public static SkillInfo FindSkillById(int key)

@@ -235,7 +235,7 @@ public class SkyGame
         }
         GameClient.ServerSelectScreen.PendingPayload = null;
         CheckpointIndex = 0;
-        GameScreen.Player.SetSprite(2, 2);
+        GameScreen.Player.SetSpeeds(2, 2);
         GameScreen.Player.PositionX = 50;
         // The player starts at the ground line (50, 670) and walks toward checkpoint 0 at (180,
         // 580).
@@ -605,7 +605,7 @@ public class SkyGame
             if (CheckpointIndex == 1)
             {
                 HasCheckpoint = true;
-                GameScreen.Player.SetSprite(4, 4);
+                GameScreen.Player.SetSpeeds(4, 4);
                 return;
             }
         }

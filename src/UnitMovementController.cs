@@ -539,7 +539,7 @@ public class UnitMovementController {
         }
 
         if (Order.OrderType == 3) {
-            Actor.ApplyOrder(Order, Route);
+            Actor.BeginAttack(Order, Route);
             IsDone = false;
             return;
         }
@@ -597,7 +597,7 @@ public class UnitMovementController {
             }
         }
 
-        Actor.ApplyOrder(Order, Route);
+        Actor.BeginAttack(Order, Route);
         IsDone = true;
     }
 
@@ -614,7 +614,7 @@ public class UnitMovementController {
 
         // Order type 3 bypasses separation, mana and server reporting entirely.
         if (Order.OrderType == 3) {
-            Actor.ApplyOrder(Order, Route);
+            Actor.BeginAttack(Order, Route);
             IsDone = true;
             return;
         }
@@ -658,7 +658,7 @@ public class UnitMovementController {
         }
 
         // Only the local player pays mana and reports to the server, and not in map mode 3. Other
-        // actors only get ApplyOrder below.
+        // actors only get BeginAttack below.
         if (Actor == GameScreen.Player && TileMap.MapType != 3) {
             GameScreen.Player.ConsumeMana(Order.ManaCost);
             global::Actor.SetSpeciesStats(Order.SpeciesId, Order.SpeciesLevel, Order.IsElite, 1);
@@ -687,7 +687,7 @@ public class UnitMovementController {
 
         // Reached for player and non-player actors alike by every path except the null-actor and
         // order-type-3 returns.
-        Actor.ApplyOrder(Order, Route);
+        Actor.BeginAttack(Order, Route);
         IsDone = true;
     }
 
@@ -890,7 +890,7 @@ public class UnitMovementController {
         }
 
         if (Order.OrderType == 8) {
-            Actor.ApplyOrder(Order, Route);
+            Actor.BeginAttack(Order, Route);
             IsDone = false;
             return;
         }
@@ -948,7 +948,7 @@ public class UnitMovementController {
             }
         }
 
-        Actor.ApplyOrder(Order, Route);
+        Actor.BeginAttack(Order, Route);
         IsDone = false;
     }
 
