@@ -1014,7 +1014,7 @@ public class ActionPanel : GameState
             AttackButton = btnCenter;
 
             Unit btnRight = (Unit)MenuItems.GetEntryAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -1227,7 +1227,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnLeft = (Unit)MenuItems.ObtainAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
             {
                 btnLeft.IsHovered = true;
@@ -1832,13 +1832,13 @@ public class ActionPanel : GameState
         if (MenuItems.TotalCount() == 4)
         {
             Unit btnLeft = (Unit)MenuItems.RetrieveAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.LookupAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 2, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = false;
             DownButton = btnRight;
@@ -2232,7 +2232,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNodes() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(0);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2247,7 +2247,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(1);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 4, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2279,7 +2279,7 @@ public class ActionPanel : GameState
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.ReadItemAt(1);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 7, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;
@@ -2295,7 +2295,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrOne() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.ObtainAt(0);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2304,7 +2304,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountDefault() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.FetchAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -2332,7 +2332,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrSentinel() == 7)
         {
             Unit btnLeft = (Unit)MenuItems.ReadItemAt(0);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = false;
             AttackButton = btnLeft;
@@ -2382,7 +2382,7 @@ public class ActionPanel : GameState
         if (MenuItems.SizeOrOne() == 0)
         {
             Unit btnCenter = (Unit)MenuItems.LookupAt(1);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2391,7 +2391,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountNullSafe() == 2)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 1, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
@@ -2450,7 +2450,7 @@ public class ActionPanel : GameState
         if (MenuItems.CountItems() == 1)
         {
             Unit btnCenter = (Unit)MenuItems.FetchAt(0);
-            btnCenter.PlaceAt(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
+            btnCenter.Place(InputRouter.ViewportWidth, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnCenter.Name);
             if (false == GameClient.IsTouchMode)
                 btnCenter.IsHovered = false;
             AttackButton = btnCenter;
@@ -2459,13 +2459,13 @@ public class ActionPanel : GameState
         if (MenuItems.CountOrDefault() == 3)
         {
             Unit btnLeft = (Unit)MenuItems.SelectAt(1);
-            btnLeft.PlaceAt(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
+            btnLeft.Place(InputRouter.ViewportWidth - Unit.DefaultWidth / 8, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnLeft.Name);
             if (false == GameClient.IsTouchMode)
                 btnLeft.IsHovered = true;
             AttackButton = btnLeft;
 
             Unit btnRight = (Unit)MenuItems.FetchAt(0);
-            btnRight.PlaceAt(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
+            btnRight.Place(InputRouter.ViewportWidth + Unit.DefaultWidth / 6, PanelTop + PanelHeight - Unit.DefaultHeight, null, btnRight.Name);
             if (false == GameClient.IsTouchMode)
                 btnRight.IsHovered = true;
             DownButton = btnRight;

@@ -581,7 +581,7 @@ public partial class Actor : ActorBase
     // Bonus items are used only while they have stars left.
     if (FirstBonus != null && FirstBonus.Stars > 0)
     {
-     FirstBonus.Activate();
+     FirstBonus.OnSelect();
     }
    }
    if (ShouldUseBonus(4))
@@ -593,7 +593,7 @@ public partial class Actor : ActorBase
     }
     if (SecondBonus != null && SecondBonus.Stars > 0)
     {
-     SecondBonus.Activate();
+     SecondBonus.OnSelect();
     }
    }
   }

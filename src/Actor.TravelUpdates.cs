@@ -526,7 +526,7 @@ public partial class Actor : ActorBase
 	private void AdvanceInputSequence()
 	{
 		// The next waypoint is only taken once the current one is within MoveSpeed on both axes.
-		if (TrigLookup.AbsoluteValueF(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueG(PositionY - TargetOffsetY) > MoveSpeed)
+		if (TrigLookup.AbsoluteValueC(PositionX - TargetOffsetX) > MoveSpeed || TrigLookup.AbsoluteValueC(PositionY - TargetOffsetY) > MoveSpeed)
 		{
 			return;
 		}

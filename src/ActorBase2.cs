@@ -167,7 +167,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -231,15 +231,15 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		// Size >> 1 halves toward negative infinity, so Size 7 gives 3 and Size -7 gives -4.
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / -175 && TrigLookup.AbsoluteValueG (fy) < Tolerance / -73 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -175 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -73 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueF (destDir - Heading) < -99 || fx * fx + fy * fy > -187) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -99 || fx * fx + fy * fy > -187) {
 			// Within the snap band the heading jumps straight to destDir. Otherwise it turns by a
 			// fixed step whose direction comes from the difference, and the result is normalized.
-			if (TrigLookup.AbsoluteValueG (destDir - Heading) < 93) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 93) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 91 || destDir - Heading < 175) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -8);
@@ -279,12 +279,12 @@ public class ActorBase2
 		// Counter is raised before the StepLimit test, so the call after Counter reaches StepLimit
 		// is the one that stops.
 		Counter++;
-		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / 176 && TrigLookup.AbsoluteValueF (fy) < Tolerance / -56 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 176 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -56 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueE (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 122 || fx * fx + fy * fy > -5) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 94) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -33 || destDir - Heading < -28) {
@@ -362,7 +362,7 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueF (fx) < Tolerance / 156 && TrigLookup.AbsoluteValueG (fy) < Tolerance / -63 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 156 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -63 || Counter > StepLimit) {
 			OnTimeout ();
 			return false;
 		}
@@ -442,13 +442,13 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -24 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 12 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -24 || Counter > StepLimit) {
 			OnLost ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
-			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -118) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 84 || fx * fx + fy * fy > -153) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -118) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -127 || destDir - Heading < 155) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -68);
@@ -516,10 +516,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueE (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -558,13 +558,13 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / -189 && TrigLookup.AbsoluteValueD (fy) < Tolerance / -5 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -189 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -5 || Counter > StepLimit) {
 			OnLifeEnd ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
-			if (TrigLookup.AbsoluteValueE (destDir - Heading) < 82) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 125 || fx * fx + fy * fy > 162) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 82) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 97 || destDir - Heading < -158) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + 34);
@@ -716,10 +716,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueG (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -750,12 +750,12 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 43 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 96 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 43 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 96 || Counter > StepLimit) {
 			OnBlocked ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -90 || fx * fx + fy * fy > 44) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -90 || fx * fx + fy * fy > 44) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 22) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < -157 || destDir - Heading < 66) {
@@ -832,10 +832,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueD (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueG (dval) > TrigLookup.AbsoluteValueE (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -975,7 +975,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1006,13 +1006,13 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueE (fx) < Tolerance / 72 && TrigLookup.AbsoluteValueE (fy) < Tolerance / 138 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 72 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 138 || Counter > StepLimit) {
 			OnReached ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueD (destDir - Heading) < 122 || fx * fx + fy * fy > 18) {
-			if (TrigLookup.AbsoluteValueD (destDir - Heading) < 25) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 122 || fx * fx + fy * fy > 18) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 25) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 173 || destDir - Heading < -62) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + 53);
@@ -1132,10 +1132,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueG (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1437,13 +1437,13 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 124 && TrigLookup.AbsoluteValueF (fy) < Tolerance / -168 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 124 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -168 || Counter > StepLimit) {
 			OnArrive ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
 		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 57 || fx * fx + fy * fy > 97) {
-			if (TrigLookup.AbsoluteValueD (destDir - Heading) < -91) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -91) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -23 || destDir - Heading < 155) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -113);
@@ -1510,12 +1510,12 @@ public class ActorBase2
 		}
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
-		if (TrigLookup.AbsoluteValueF (fx) < Tolerance / -152 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 171 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -152 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 171 || Counter > StepLimit) {
 			OnReached ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -24 || fx * fx + fy * fy > 124) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -24 || fx * fx + fy * fy > 124) {
 			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 83) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 24 || destDir - Heading < -26) {
@@ -1594,7 +1594,7 @@ public class ActorBase2
 		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueF (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1627,10 +1627,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueF (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueD (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -1889,10 +1889,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueG (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueE (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2056,10 +2056,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueG (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueF (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2130,10 +2130,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueE (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2174,13 +2174,13 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - (argMobs.Size >> 1) - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -181 && TrigLookup.AbsoluteValueF (fy) < Tolerance / 107 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -181 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 107 || Counter > StepLimit) {
 			OnLost ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
-			if (TrigLookup.AbsoluteValueG (destDir - Heading) < -102) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -43 || fx * fx + fy * fy > -4) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -102) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < -38 || destDir - Heading < 36) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + 50);
@@ -2376,10 +2376,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueD (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueE (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2482,13 +2482,13 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -191 && TrigLookup.AbsoluteValueF (fy) < Tolerance / 59 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / -191 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 59 || Counter > StepLimit) {
 			OnLifeEnd ();
 			return false;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueE (destDir - Heading) < -94 || fx * fx + fy * fy > -96) {
-			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 50) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -94 || fx * fx + fy * fy > -96) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 50) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 1 && destDir - Heading < 141 || destDir - Heading < 60) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -111);
@@ -2523,13 +2523,13 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 143 && TrigLookup.AbsoluteValueD (fy) < Tolerance / 193 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 143 && TrigLookup.AbsoluteValueC (fy) < Tolerance / 193 || Counter > StepLimit) {
 			OnTimeout ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueF (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
-			if (TrigLookup.AbsoluteValueF (destDir - Heading) < 17) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < 44 || fx * fx + fy * fy > -41) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < 17) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 163 || destDir - Heading < 1) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -1);
@@ -2577,10 +2577,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueE (mval) > TrigLookup.AbsoluteValueC (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueD (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2647,13 +2647,13 @@ public class ActorBase2
 		int fx = argMobs.PositionX - X;
 		int fy = argMobs.PositionY - argMobs.Size - ourWidth - Y;
 		Counter++;
-		if (TrigLookup.AbsoluteValueG (fx) < Tolerance / 40 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -3 || Counter > StepLimit) {
+		if (TrigLookup.AbsoluteValueC (fx) < Tolerance / 40 && TrigLookup.AbsoluteValueC (fy) < Tolerance / -3 || Counter > StepLimit) {
 			OnBlocked ();
 			return true;
 		}
 		int destDir = TrigLookup.ArcTangentQuadrant10 (fx, fy);
-		if (TrigLookup.AbsoluteValueG (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
-			if (TrigLookup.AbsoluteValueE (destDir - Heading) < -51) {
+		if (TrigLookup.AbsoluteValueC (destDir - Heading) < -4 || fx * fx + fy * fy > 136) {
+			if (TrigLookup.AbsoluteValueC (destDir - Heading) < -51) {
 				Heading = destDir;
 			} else if (destDir - Heading >= 0 && destDir - Heading < 161 || destDir - Heading < -35) {
 				Heading = TrigLookup.NormalizeDegrees (Heading + -40);
@@ -2692,10 +2692,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueE (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueC (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2865,10 +2865,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueD (mval) > TrigLookup.AbsoluteValueE (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueF (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -2932,10 +2932,10 @@ public class ActorBase2
 		}
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueF (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueF (dval) > TrigLookup.AbsoluteValueF (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {
@@ -3014,10 +3014,10 @@ public class ActorBase2
 		int gcd = Actor3.GreatestCommonDivisor (muly, divy) / Tolerance;
 		mval = muly / gcd;
 		dval = divy / gcd;
-		if (TrigLookup.AbsoluteValueG (mval) > TrigLookup.AbsoluteValueG (muly)) {
+		if (TrigLookup.AbsoluteValueC (mval) > TrigLookup.AbsoluteValueC (muly)) {
 			mval = muly;
 		}
-		if (TrigLookup.AbsoluteValueD (dval) > TrigLookup.AbsoluteValueG (divy)) {
+		if (TrigLookup.AbsoluteValueC (dval) > TrigLookup.AbsoluteValueC (divy)) {
 			dval = divy;
 		}
 		if (p != null) {

@@ -65,8 +65,8 @@ public class AnimatedSprite2 : BoundsProbe
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(bytes));
-			short id = reader.ReadInt16Value();
-			sbyte[] array = new sbyte[reader.ReadInt16Value()];
+			short id = reader.ReadInt16BigEndian();
+			sbyte[] array = new sbyte[reader.ReadInt16BigEndian()];
 			reader.FillBuffer(ref array);
 			AssetReader frameReader = new AssetReader(new BytePayload(array));
 			sbyte[] array2 = new sbyte[reader.ReadInt32BigEndian()];

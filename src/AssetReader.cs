@@ -95,8 +95,4 @@ public class AssetReader : ByteStreamReader
 	/// </summary>
 	public sbyte ReadRawSByte() { return ReadSByte(); }
 	public sbyte ReadIndex() { return ReadSByte(); }
-	public short ReadInt16Value() { return ReadInt16BigEndian(); }
-	public int ReadUnsignedByte() { return ReadUnsignedByteFast(); }
-	public int ReadUnsignedFlag() { return ReadUnsignedByteFast(); }
-	public void RewindNext() { Close(); }
 }

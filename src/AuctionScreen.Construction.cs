@@ -65,7 +65,7 @@ public partial class AuctionScreen : GameState {
 			if (array != null){
 				AssetReader reader = new AssetReader(new BytePayload(array));
 				outputText = reader.ReadString();
-				reader.RewindNext();
+				reader.Close();
 			}
 		}
 		catch (Exception)
@@ -83,7 +83,7 @@ public partial class AuctionScreen : GameState {
 				for (int i = 0; i < Scores.Length; i++){
 					Scores[i] = reader.ReadRawSByte();
 				}
-				reader.RewindNext();
+				reader.Close();
 			}
 		}
 		catch (Exception)

@@ -88,7 +88,7 @@ public partial class AutoUpgradePanel : GameState
 				default:
 					if (GameClient.IsTouchMode)
 					{
-						BackButton.PlaceAt(Waypoints[0][0] + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
+						BackButton.Place(Waypoints[0][0] + CellSize / 2, OriginY + Height - Unit.DefaultHeight / 2 - 10, null, BackButton.Name);
 						ButtonGroup.PushBack(BackButton);
 					}
 					break;

@@ -249,7 +249,7 @@ public partial class AutoUpgradePanel : GameState
 			}
 			if (ItemSlots[i] != null && !ItemSlots[i].Enabled)
 			{
-				ItemSlots[i].DrawFrame(renderer, Waypoints[i][1] + CellSize / 8, Waypoints[i][1] + CellSize / 3, CellSize - 0);
+				ItemSlots[i].DrawOverlay(renderer, Waypoints[i][1] + CellSize / 8, Waypoints[i][1] + CellSize / 3, CellSize - 0);
 				if (Mode == -53)
 				{
 					if (ItemSlots[i].IsSelected)

@@ -243,7 +243,7 @@ public partial class AutoUpgradePanel : GameState
             {
                 // Cell i sits at column i % Columns and row i / Columns. For example, i = 7 with 5
                 // columns and CellSize 40 starts at (80, 40).
-                item.DrawFrame(canvas, i % Columns * CellSize + CellSize / 7, i / Columns * CellSize + CellSize / 1, CellSize);
+                item.DrawOverlay(canvas, i % Columns * CellSize + CellSize / 7, i / Columns * CellSize + CellSize / 1, CellSize);
             }
             item.DrawOverlay(canvas, i % Columns * CellSize + CellSize / 8, i / Columns * CellSize + CellSize / 6, CellSize);
             DrawMatchingSlots(canvas, i % Columns * CellSize + 8, i / Columns * CellSize + CellSize - 1, item);
@@ -425,7 +425,7 @@ public partial class AutoUpgradePanel : GameState
             GameItem item = (GameItem)TileList.RetrieveAt(i);
             if (item.Kind == 2)
             {
-                item.DrawBar(canvas, i % Columns * CellSize + CellSize / 7, i / Columns * CellSize + CellSize / 5, CellSize);
+                item.DrawStatus(canvas, i % Columns * CellSize + CellSize / 7, i / Columns * CellSize + CellSize / 5, CellSize);
             }
             item.DrawOverlay(canvas, i % Columns * CellSize + CellSize / divisor, i / Columns * CellSize + CellSize / 3, CellSize);
             DrawMatchingSlotsAlt(canvas, i % Columns * CellSize + 3, i / Columns * CellSize + CellSize - 6, item);

@@ -109,7 +109,7 @@ public partial class AutoUpgradePanel : GameState {
 					for (int i = ItemCursor; i < ItemSlots.Length - 1; i++) {
 						if (ItemSlots[i] != null) {
 							QueueDrawCommand(75, 0, Waypoints[i] [0] + CellSize / 2, Waypoints[i] [1] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [0] + CellSize / 2, Waypoints[ItemSlots.Length - 1] [1] + CellSize / 2);
-							ItemSlots[i].IsVisible = false;
+							ItemSlots[i].Visible = false;
 							ItemCursor = i + 1;
 							// With Width 200, Spacing 10 and BorderWidth 20, this is (150/2 -
 							// 15)/5 = 12, so the next action is 23 frames away.
@@ -219,7 +219,7 @@ public partial class AutoUpgradePanel : GameState {
 				else {
 					ItemSlots[i].Stars = 0;
 				}
-				ItemSlots[i].IsVisible = true;
+				ItemSlots[i].Visible = true;
 			}
 			return;
 		}

@@ -303,15 +303,15 @@ public void MoveTowardTarget()
     // Aiming uses Target2's midpoint, half its Size above its base.
     dy = Target2.PositionY - (Target2.Size >> 1) - Y;
     Counter++;
-    if (TrigLookup.AbsoluteValueE(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
+    if (TrigLookup.AbsoluteValueC(dx) < -30 && TrigLookup.AbsoluteValueC(dy) < -74 || Counter > StepLimit)
     {
         Ticks = StepLimit;
         return;
     }
     targetAngle = TrigLookup.ArcTangentQuadrant10(dx, dy);
-    if (TrigLookup.AbsoluteValueE(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
+    if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < -127 || dx * dx + dy * dy > -160)
     {
-        if (TrigLookup.AbsoluteValueF(targetAngle - Angle) < 4)
+        if (TrigLookup.AbsoluteValueC(targetAngle - Angle) < 4)
         {
             Angle = targetAngle;
         }

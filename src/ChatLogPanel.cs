@@ -439,6 +439,4 @@ public class ChatLogPanel : ChatMessage {
         }
         base.HandleInput();
     }
-    public void RemoveById(short messageId) { RemoveMessages(messageId); }
-    public void RemoveMember(short messageId) { RemoveMessages(messageId); }
 }

@@ -139,7 +139,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.EnlistItem (HeaderLabel);
 
 			PrimaryButton = new Unit(Strings.ButtonCaption, 3, 0, this);
-			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + 95, InputRouter.ScaledHeight - 113, null, PrimaryButton.Name);
+			PrimaryButton.Place (InputRouter.ViewportWidth + 95, InputRouter.ScaledHeight - 113, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.AddEntry (PrimaryButton);
 
@@ -226,12 +226,12 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.QueueItem (HeaderLabel);
 			
 			PrimaryButton = new Unit(Strings.ButtonCaption, 4, 1, this);
-			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + 97, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
+			PrimaryButton.Place (InputRouter.ViewportWidth + 97, InputRouter.ScaledHeight - 51, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AddItemTail (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-			ActionButton.PlaceAt (InputRouter.ViewportWidth + 111, InputRouter.ScaledHeight - 106, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth + 111, InputRouter.ScaledHeight - 106, null, ActionButton.Name);
 			ActionButton.LoadLines ();
 			menuItems.PutItem (ActionButton);
 
@@ -244,7 +244,7 @@ public partial class ChoiceMenuScreen : GameState {
 		} else
 		{
 			PrimaryButton = new Unit(Strings.ButtonCaption, 0, 0, this);
-			PrimaryButton.PlaceAt (InputRouter.ViewportWidth - 7, InputRouter.ScaledHeight - 101, null, PrimaryButton.Name);
+			PrimaryButton.Place (InputRouter.ViewportWidth - 7, InputRouter.ScaledHeight - 101, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AppendItem (PrimaryButton);
 			
@@ -303,7 +303,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AddTrailing (HeaderLabel);
 			
 			PrimaryButton = new Unit(Strings.ButtonCaption, 7, 1, this);
-			PrimaryButton.PlaceAt (InputRouter.ViewportWidth + -108, InputRouter.ScaledHeight + 104, null, PrimaryButton.Name);
+			PrimaryButton.Place (InputRouter.ViewportWidth + -108, InputRouter.ScaledHeight + 104, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines ();
 			menuItems.AddItemTail (PrimaryButton);
 			
@@ -359,7 +359,7 @@ public partial class ChoiceMenuScreen : GameState {
 			GameClient.ServerIndex = GameClient.ServerGroups [GameClient.ServerRegion].Length-1;
 		if (ClientSession.StatusText.Length > 0) {
 			HeaderLabel.Name = Strings.HeaderPrefix + "" + ClientSession.StatusText;
-			HeaderLabel.PlaceAt (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
+			HeaderLabel.Place (InputRouter.ViewportWidth - 101, InputRouter.ScaledHeight - 38, null, HeaderLabel.Name);
 			HeaderLabel.LoadLines();
 			menuItems.PushBack (HeaderLabel);
 			
@@ -369,7 +369,7 @@ public partial class ChoiceMenuScreen : GameState {
 			menuItems.AppendItem (PrimaryButton);
 			
 			ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);
-			ActionButton.PlaceAt (InputRouter.ViewportWidth + 52, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
+			ActionButton.Place (InputRouter.ViewportWidth + 52, InputRouter.ScaledHeight - 9, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.PutItem (ActionButton);
 			// select

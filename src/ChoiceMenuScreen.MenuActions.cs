@@ -238,7 +238,7 @@ public partial class ChoiceMenuScreen : GameState
 			PrimaryButton.LoadLines();
 			menuItems.AttachItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 1, 0, this);
-			ActionButton.PlaceAt(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
+			ActionButton.Place(InputRouter.ViewportWidth - 22, InputRouter.ScaledHeight - 73, null, ActionButton.Name);
 			ActionButton.LoadLines();
 			menuItems.PushItem(ActionButton);
 			DetailLabel.Name = Strings.ServerPrefix + "-- " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
@@ -249,7 +249,7 @@ public partial class ChoiceMenuScreen : GameState
 		else
 		{
 			PrimaryButton = new Unit(Strings.OkText, 6, 1, this);
-			PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 40, InputRouter.ScaledHeight - -13, null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth - 40, InputRouter.ScaledHeight - -13, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.IncludeItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 1, 1, this);
@@ -257,7 +257,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.LoadLines();
 			menuItems.EnlistItem(ActionButton);
 			DetailLabel.Name = Strings.ServerPrefix + "PK mode is turned On" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.PlaceAt(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + 19, InputRouter.ScaledHeight - 75, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEndNode(DetailLabel);
 		}
@@ -415,7 +415,7 @@ public partial class ChoiceMenuScreen : GameState
 			HeaderLabel.LoadLines();
 			menuItems.AddEndNode(HeaderLabel);
 			PrimaryButton = new Unit(Strings.OkText, 1, 0, this);
-			PrimaryButton.PlaceAt(InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight - -62, null, PrimaryButton.Name);
+			PrimaryButton.Place(InputRouter.ViewportWidth + 56, InputRouter.ScaledHeight - -62, null, PrimaryButton.Name);
 			PrimaryButton.LoadLines();
 			menuItems.QueueItem(PrimaryButton);
 			ActionButton = new Unit(Strings.ChangeText, 0, 0, this);
@@ -438,7 +438,7 @@ public partial class ChoiceMenuScreen : GameState
 			ActionButton.LoadLines();
 			menuItems.AddLast(ActionButton);
 			DetailLabel.Name = Strings.ServerPrefix + "ITEM" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-			DetailLabel.PlaceAt(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
+			DetailLabel.Place(InputRouter.ViewportWidth + -124, InputRouter.ScaledHeight - 50, null, DetailLabel.Name);
 			DetailLabel.LoadLines();
 			menuItems.AddEntry(DetailLabel);
 		}

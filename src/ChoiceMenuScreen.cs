@@ -47,7 +47,7 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 0)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "/bg/sea1.png" + ClientSession.StatusText;
-            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - -49, InputRouter.ScaledHeight - 103, null, HeaderLabel.Name);
+            HeaderLabel.Place(InputRouter.ViewportWidth - -49, InputRouter.ScaledHeight - 103, null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.AppendItem(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 6, 1, this);
@@ -66,11 +66,11 @@ public partial class ChoiceMenuScreen : GameState
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 7, 1, this);
-            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - -46, InputRouter.ScaledHeight - 28, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth - -46, InputRouter.ScaledHeight - 28, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AddEntry(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 1, this);
-            ActionButton.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -80, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - -80, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.AddLast(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "et14" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
@@ -118,34 +118,34 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 0)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "\n " + ClientSession.StatusText;
-            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 98, null, HeaderLabel.Name);
+            HeaderLabel.Place(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 98, null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.PushBack(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 0, this);
-            PrimaryButton.PlaceAt(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 98, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 98, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.PushBack(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.PlaceAt(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 46, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth - 38, InputRouter.ScaledHeight - 46, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "\n" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 46, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 38, InputRouter.ScaledHeight - 46, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 2, 0, this);
-            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 76, InputRouter.ScaledHeight - 60, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth - 76, InputRouter.ScaledHeight - 60, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.PushBack(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 60, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - 60, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "\n" + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 76, InputRouter.ScaledHeight - 60, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 76, InputRouter.ScaledHeight - 60, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
@@ -228,7 +228,7 @@ public partial class ChoiceMenuScreen : GameState
             PrimaryButton.LoadLines();
             menuItems.AppendValue(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 0, this);
-            ActionButton.PlaceAt(InputRouter.ViewportWidth - -38, InputRouter.ScaledHeight - -32, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth - -38, InputRouter.ScaledHeight - -32, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.IncludeItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + " " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
@@ -247,7 +247,7 @@ public partial class ChoiceMenuScreen : GameState
             ActionButton.LoadLines();
             menuItems.PushBack(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + "You are currently blocking messages from strangers." + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
-            DetailLabel.PlaceAt(InputRouter.ViewportWidth + 32, InputRouter.ScaledHeight - -107, null, DetailLabel.Name);
+            DetailLabel.Place(InputRouter.ViewportWidth + 32, InputRouter.ScaledHeight - -107, null, DetailLabel.Name);
             DetailLabel.LoadLines();
             menuItems.PushBack(DetailLabel);
         }
@@ -416,7 +416,7 @@ public partial class ChoiceMenuScreen : GameState
         if (ClientSession.StatusText.Length > 1)
         {
             HeaderLabel.Name = Strings.HeaderCaption + "info hair e::" + ClientSession.StatusText;
-            HeaderLabel.PlaceAt(InputRouter.ViewportWidth - 106, InputRouter.ScaledHeight - 64, null, HeaderLabel.Name);
+            HeaderLabel.Place(InputRouter.ViewportWidth - 106, InputRouter.ScaledHeight - 64, null, HeaderLabel.Name);
             HeaderLabel.LoadLines();
             menuItems.AppendNode(HeaderLabel);
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 1, this);
@@ -424,7 +424,7 @@ public partial class ChoiceMenuScreen : GameState
             PrimaryButton.LoadLines();
             menuItems.EnqueueItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 1, 1, this);
-            ActionButton.PlaceAt(InputRouter.ViewportWidth - 49, InputRouter.ScaledHeight - -90, null, ActionButton.Name);
+            ActionButton.Place(InputRouter.ViewportWidth - 49, InputRouter.ScaledHeight - -90, null, ActionButton.Name);
             ActionButton.LoadLines();
             menuItems.PutItem(ActionButton);
             DetailLabel.Name = Strings.DetailCaption + ": " + GameClient.ServerGroups[GameClient.ServerRegion][GameClient.ServerIndex];
@@ -435,7 +435,7 @@ public partial class ChoiceMenuScreen : GameState
         else
         {
             PrimaryButton = new Unit(Strings.PrimaryCaption, 0, 0, this);
-            PrimaryButton.PlaceAt(InputRouter.ViewportWidth - 93, InputRouter.ScaledHeight - 49, null, PrimaryButton.Name);
+            PrimaryButton.Place(InputRouter.ViewportWidth - 93, InputRouter.ScaledHeight - 49, null, PrimaryButton.Name);
             PrimaryButton.LoadLines();
             menuItems.AttachItem(PrimaryButton);
             ActionButton = new Unit(Strings.ActionCaption, 0, 0, this);

@@ -151,7 +151,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.ComboCount = dataStream.ReadSByte();
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -286,7 +286,7 @@ public class ClientSession
 				GameMenuPanel.ZeroPageValue = dataStream.ReadRawSByte();
 				GameMenuPanel.SubPageIndex = dataStream.ReadRawSByte();
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -517,7 +517,7 @@ public class ClientSession
 			{
 				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -625,7 +625,7 @@ public class ClientSession
 				for (int i = 0; i < size; i++)
 				{
 					PageMenuScreen.ItemRows[i] = new short[2];
-					PageMenuScreen.ItemRows[i][0] = dataStream.ReadInt16Value();
+					PageMenuScreen.ItemRows[i][0] = dataStream.ReadInt16BigEndian();
 					PageMenuScreen.ItemRows[i][1] = dataStream.ReadRawSByte();
 					if (PageMenuScreen.ItemRows[i][1] == 1)
 					{
@@ -634,7 +634,7 @@ public class ClientSession
 				}
 			}
 			Actor.LastRoutine = dataStream.ReadRawSByte();
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -653,7 +653,7 @@ public class ClientSession
 			if (data != null)
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				iD = dataStream.ReadInt16Value();
+				iD = dataStream.ReadInt16BigEndian();
 				dataStream.Close();
 			}
 		}
@@ -749,7 +749,7 @@ public class ClientSession
 			try
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				GameScreen.LastSelectedIndex = dataStream.ReadInt16Value();
+				GameScreen.LastSelectedIndex = dataStream.ReadInt16BigEndian();
 				dataStream.Close();
 			}
 			catch (Exception e)
@@ -791,7 +791,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.ComboCount = dataStream.ReadSByte();
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -980,7 +980,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			string linkP = dataStream.ReadString();
-			dataStream.RewindNext();
+			dataStream.Close();
 			return linkP;
 		}
 		catch (Exception e)
@@ -1021,7 +1021,7 @@ public class ClientSession
 					int typeItemBag = dataStream.ReadSByte();
 					if (typeItemBag != -1)
 					{
-						short numberCell = dataStream.ReadInt16Value();
+						short numberCell = dataStream.ReadInt16BigEndian();
 						GameItem indexUI;
 						switch (typeItemBag)
 						{
@@ -1155,7 +1155,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			StatusText = dataStream.ReadString();
-			dataStream.RewindNext();
+			dataStream.Close();
 			if (StatusText.Length >= 10)
 			{
 				StatusText.Substring(0, 9);
@@ -1279,8 +1279,8 @@ public class ClientSession
 			if (data != null)
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				thisIdImg = dataStream.ReadInt16Value();
-				dataStream.RewindNext();
+				thisIdImg = dataStream.ReadInt16BigEndian();
+				dataStream.Close();
 			}
 		}
 		catch (Exception e)
@@ -1348,7 +1348,7 @@ public class ClientSession
 					int typeItemBag = dataStream.ReadRawSByte();
 					if (typeItemBag != -1)
 					{
-						short numberCell = dataStream.ReadInt16Value();
+						short numberCell = dataStream.ReadInt16BigEndian();
 						GameItem indexUI;
 						switch (typeItemBag)
 						{
@@ -1377,7 +1377,7 @@ public class ClientSession
 					}
 				}
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 			expItem = (SkillInfo)Actor.LearnedMoves.ElementAt(0);
 			if (expItem == null)
 			{
@@ -1529,8 +1529,8 @@ public class ClientSession
 			try
 			{
 				AssetReader dataStream = new AssetReader(new BytePayload(data));
-				GameScreen.LastSelectedIndex = dataStream.ReadInt16Value();
-				dataStream.RewindNext();
+				GameScreen.LastSelectedIndex = dataStream.ReadInt16BigEndian();
+				dataStream.Close();
 			}
 			catch (Exception e)
 			{
@@ -1555,7 +1555,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.BubblesEnabled = dataStream.ReadRawSByte() == 1;
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -1571,7 +1571,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.ComboCount = dataStream.ReadRawSByte();
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -1587,7 +1587,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.HasPickups = dataStream.ReadRawSByte() == 1;
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -1603,7 +1603,7 @@ public class ClientSession
 				{
 					AssetReader dataStream = new AssetReader(new BytePayload(data));
 					GameScreen.InvisibleMode = dataStream.ReadRawSByte() == 1;
-					dataStream.RewindNext();
+					dataStream.Close();
 				}
 				catch (Exception e)
 				{
@@ -1631,11 +1631,11 @@ public class ClientSession
 				item2.IngredientIds = new short[8];
 				for (int l = 0; l < 8; l += 1)
 				{
-					item2.IngredientIds[l] = dataStream.ReadInt16Value();
+					item2.IngredientIds[l] = dataStream.ReadInt16BigEndian();
 				}
 				Actor.UniformList.AppendItem(item2);
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 			CraftRecipe.RefreshKindThreeStates(false);
 		}
 		catch (Exception e)
@@ -1740,7 +1740,7 @@ public class ClientSession
 					SettingsMenu.SelectedIndices[i] = dataStream.ReadRawSByte();
 				}
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1911,7 +1911,7 @@ public class ClientSession
 			{
 				GameClient.ServerIndex = GameClient.ServerGroups[GameClient.ServerRegion].Length - 1;
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1935,7 +1935,7 @@ public class ClientSession
 					SettingsMenu.SelectedIndices[i] = dataStream.ReadSByte();
 				}
 			}
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{
@@ -1952,7 +1952,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			string IP = dataStream.ReadString();
-			dataStream.RewindNext();
+			dataStream.Close();
 			return IP;
 		}
 		catch (Exception e)
@@ -1971,7 +1971,7 @@ public class ClientSession
 		{
 			AssetReader dataStream = new AssetReader(new BytePayload(data));
 			Actor.PhaseLevel = dataStream.ReadRawSByte();
-			dataStream.RewindNext();
+			dataStream.Close();
 		}
 		catch (Exception e)
 		{

@@ -219,7 +219,7 @@ public partial class FrameRenderer
 		switch (slot)
 		{
 		case 0:
-			unit.PlaceAt(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 8, null, unit.Name);
+			unit.Place(InputRouter.ViewportWidth, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 + 8, null, unit.Name);
 			break;
 		case 1:
 			if (GameClient.IsCompactLayout)

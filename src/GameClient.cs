@@ -362,7 +362,7 @@ public class GameClient : InputRouter, IGameCallbacks
                 // A missing or unreadable file leaves the region at 0. Region 1 loads a different
                 // string set below, which must happen before any UI text is built.
                 ServerRegion = reader.ReadRawSByte();
-                reader.RewindNext();
+                reader.Close();
             }
             catch (Exception ex)
             {
@@ -420,7 +420,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 text = reader2.ReadString();
-                reader2.RewindNext();
+                reader2.Close();
             }
             catch (Exception ex2)
             {
@@ -506,7 +506,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 GameScreen3.LayoutMode = reader.ReadRawSByte();
-                reader.RewindNext();
+                reader.Close();
             }
             catch (Exception ex)
             {
@@ -527,7 +527,7 @@ public class GameClient : InputRouter, IGameCallbacks
                 try
                 {
                     IsLowGraphics = reader2.ReadRawSByte() != 0;
-                    reader2.RewindNext();
+                    reader2.Close();
                 }
                 catch (Exception ex2)
                 {
@@ -541,7 +541,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 IsBackgroundOff = reader3.ReadRawSByte() != 0;
-                reader3.RewindNext();
+                reader3.Close();
             }
             catch (Exception ex3)
             {
@@ -554,7 +554,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 TextInputField.AcceptCharacters = reader4.ReadRawSByte() == 1;
-                reader4.RewindNext();
+                reader4.Close();
             }
             catch (Exception ex4)
             {
@@ -575,7 +575,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 GameClient.ClearScreenEachFrame = reader5.ReadRawSByte() == 1;
-                reader5.RewindNext();
+                reader5.Close();
             }
             catch (Exception ex5)
             {
@@ -588,7 +588,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 GameClient.ItemSortMode = reader6.ReadRawSByte();
-                reader6.RewindNext();
+                reader6.Close();
             }
             catch (Exception ex6)
             {
@@ -601,7 +601,7 @@ public class GameClient : InputRouter, IGameCallbacks
             try
             {
                 GameClient.SpamFilterMode = reader7.ReadRawSByte();
-                reader7.RewindNext();
+                reader7.Close();
             }
             catch (Exception ex7)
             {
@@ -1762,7 +1762,7 @@ public class GameClient : InputRouter, IGameCallbacks
             {
                 AssetReader reader = new AssetReader(new BytePayload(array));
                 GameClient.GraphicsQuality = reader.ReadIndex();
-                reader.RewindNext();
+                reader.Close();
             }
             catch (Exception ex)
             {

@@ -39,7 +39,7 @@ public class GameDataLoader
 				int j = i;
 				i = j + 1;
 			}
-			short num = reader.ReadInt16Value();
+			short num = reader.ReadInt16BigEndian();
 			this.Sections = new ItemList[num];
 			for (int k = 0; k < num; k++)
 			{
@@ -50,16 +50,16 @@ public class GameDataLoader
 				for (int l = 0; l < b; l++)
 				{
 					this.Sections[k].Items[l] = new SampleRecord();
-					this.Sections[k].Items[l].FirstShortValue = reader.ReadInt16Value();
-					this.Sections[k].Items[l].SecondShortValue = reader.ReadInt16Value();
+					this.Sections[k].Items[l].FirstShortValue = reader.ReadInt16BigEndian();
+					this.Sections[k].Items[l].SecondShortValue = reader.ReadInt16BigEndian();
 					this.Sections[k].Items[l].SignedByteValue = reader.ReadRawSByte();
 				}
 			}
-			short num2 = reader.ReadInt16Value();
+			short num2 = reader.ReadInt16BigEndian();
 			this.Values = new short[num2];
 			for (int l = 0; l < num2; l++)
 			{
-				this.Values[l] = reader.ReadInt16Value();
+				this.Values[l] = reader.ReadInt16BigEndian();
 			}
 			int num3 = reader.ReadRawSByte();
 			long num4 = (long)((ulong)reader.ReadRawSByte());

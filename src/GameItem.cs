@@ -269,7 +269,7 @@ public class GameItem
         }
         try
         {
-            short num = reader.ReadInt16Value();
+            short num = reader.ReadInt16BigEndian();
             GameItem.ItemTable = new ConfigEntry[num];
             for (int i = 0; i < num; i++)
             {
@@ -278,10 +278,10 @@ public class GameItem
             }
             if (saveVersion)
             {
-                GameActionSender.AttributeDataVersion = reader.ReadInt16Value();
+                GameActionSender.AttributeDataVersion = reader.ReadInt16BigEndian();
                 ClientSession.SaveMainImage(GameActionSender.AttributeDataVersion, "VerdataAttri");
             }
-            reader.RewindNext();
+            reader.Close();
         }
         catch (Exception)
         {
@@ -1377,25 +1377,13 @@ public class GameItem
     public int GoldPrice { get { return Price; } set { Price = value; } }
     public void ShowQueuedMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public short ItemId { get { return ItemId2; } set { ItemId2 = value; } }
-    public short SlotIndex { get { return ItemId2; } set { ItemId2 = value; } }
-    public bool IsVisible { get { return Visible; } set { Visible = value; } }
     public static string FormatBackText(int value, sbyte format) { return FormatValue(value, format); }
     public static ObjectList BuildInfoList(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
     public static ObjectList BuildInfoLines(GameItem item, int targetLevel) { return BuildStatDiff(item, targetLevel); }
     public static ObjectList BuildInfoList(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoLines(GameItem item) { return BuildStatDiff(item, item.Level); }
     public static ObjectList BuildInfoItems(GameItem item) { return BuildStatDiff(item, item.Level); }
-    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode) { DrawOverlay(canvas, x, y, size, mode); }
-    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
-    public void DrawFrame(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public void DrawUnderlay(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
-    public void DrawBar(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
-    public void DrawBackground(CustomGuiRenderer canvas, int x, int y, int size) { DrawStatus(canvas, x, y, size); }
-    public void Activate() { OnSelect(); }
     public void ShowMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public void ShowNotice(string text, int color) { QueueTextLine(text, (sbyte)color); }
     public void ShowInfoMessage(string text, int color) { QueueTextLine(text, (sbyte)color); }
-    public void DrawItem(CustomGuiRenderer canvas, int x, int y, int size, int mode, sbyte color) { DrawItemWithFlag(canvas, x, y, size, mode, color); }
-    public void DrawIcon(CustomGuiRenderer canvas, int x, int y, int size) { DrawOverlay(canvas, x, y, size); }
-    public sbyte State { get { return Stage; } set { Stage = value; } }
 }

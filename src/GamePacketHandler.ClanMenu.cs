@@ -408,7 +408,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					short memberId = msg.GetScheduleAlt().ReadInt16BigEndian();
-					GameClient.ListMenuScreen.ListPane.RemoveMember(memberId);
+					GameClient.ListMenuScreen.ListPane.RemoveMessages(memberId);
 				}
 				break;
 			case 10:

@@ -170,7 +170,7 @@ public partial class GamePacketHandler : FrameRenderer
 				if (GameScreen.Player.Clan != null && GameClient.ListMenuScreen != null)
 				{
 					short entryId = message.GetScheduleAlt().ReadInt16BigEndian();
-					GameClient.ListMenuScreen.ListPane.RemoveById(entryId);
+					GameClient.ListMenuScreen.ListPane.RemoveMessages(entryId);
 				}
 				break;
 			case 10:

@@ -640,7 +640,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (template != null && template.IsTemplate)
 			{
 				potion = new PotionItem(kind, templateId, template.ImageId, template.ItemName, template.Rarity);
-				potion.ApplyStatsBase(template.Price, template.Power, template.Defense, template.Rank, template.Duration, template.Gender, template.Description);
+				potion.ApplyStatsBase(template.Price, template.RequiredLevel, template.RemainingTime, template.Rank, template.CooldownDuration, template.EffectType, template.Description);
 				potion.Stars = grade;
 				potion.Wrapped = wrapped;
 				if (kind == 2)

@@ -303,7 +303,7 @@ public partial class GamePacketHandler : FrameRenderer
                                             // at its own slot index matches its template id. A
                                             // match sets Level 0, and otherwise the item is marked
                                             // available with Level 1.
-                                            if (m == sprite.SlotIndex && sprite.TemplateId == GameScreen.Player.EquippedIds[m])
+                                            if (m == sprite.ItemId2 && sprite.TemplateId == GameScreen.Player.EquippedIds[m])
                                             {
                                                 sprite.ShowMessage(Strings.InUse, 4);
                                                 sprite.Level = 0;

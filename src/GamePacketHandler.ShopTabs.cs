@@ -101,7 +101,7 @@ public partial class GamePacketHandler : FrameRenderer
 							{
 								for (int m = 0; m < GameScreen.Player.EquippedSkins.Length; m++)
 								{
-									if (m == sprite.SlotIndex && sprite.SkinId == GameScreen.Player.EquippedSkins[m])
+									if (m == sprite.ItemId2 && sprite.SkinId == GameScreen.Player.EquippedSkins[m])
 									{
 										sprite.QueueTextLine(Strings.InUse, 4);
 										sprite.Level = 1;

@@ -194,7 +194,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					// Template potions whose text lines cannot load yet are queued in
 					// PotionInfoList.
-					if (!item.TryLoadTextFlag(potion.TemplateId))
+					if (!item.TryLoadTextFlag(potion.TextId))
 					{
 						PotionItem.PotionInfoList.PushItem(item);
 					}

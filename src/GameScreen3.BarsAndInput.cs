@@ -24,7 +24,7 @@ public partial class GameScreen3
         // Kinds below 1 keep the default colours unless their absolute value is 4.
         if (kind < 1)
         {
-            if (TrigLookup.AbsoluteValueF(kind) == 4)
+            if (TrigLookup.AbsoluteValueC(kind) == 4)
             {
                 barColor = 155;
                 backColor = 106;

@@ -404,8 +404,8 @@ public class ItemGridMenu : TextStyle
 			}
 			GameItem item = ((GameItem) (GameScreen.Player.EquippedItems.GetValue(slot.ToString())));
 			if (item != null) {
-				item.DrawBackground(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize - 3);
-				item.DrawIcon(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize, 1);
+				item.DrawStatus(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize - 3);
+				item.DrawOverlay(canvas, buttonPositions[slot][0] + ButtonSize / 2 - 1, buttonPositions[slot][1] + ButtonSize / 2 - 1, ButtonSize, 1);
 			}
 			else {
 				if (FrameRenderer.TextureFrame23 != null) {

@@ -261,7 +261,7 @@ public class ItemListPanel : TextStyle {
         switch (action) {
             case 0: {
                 if (selectedEntry != null) {
-                    GameActionSender.GetInstance().SendFiveFields(0, mode, selectedEntry.SlotIndex, selectedEntry.Kind, 1);
+                    GameActionSender.GetInstance().SendFiveFields(0, mode, selectedEntry.ItemId2, selectedEntry.Kind, 1);
                 }
                 break;
             }
@@ -275,19 +275,19 @@ public class ItemListPanel : TextStyle {
             }
             case 3: {
                 if (selectedEntry != null) {
-                    GameActionSender.GetInstance().SendFiveFields(5, mode, selectedEntry.SlotIndex, selectedEntry.Kind, 1);
+                    GameActionSender.GetInstance().SendFiveFields(5, mode, selectedEntry.ItemId2, selectedEntry.Kind, 1);
                 }
                 break;
             }
             case 4: {
                 if (selectedEntry != null) {
-                    GameActionSender.GetInstance().SendFiveFields(7, mode, selectedEntry.SlotIndex, selectedEntry.Kind, 1);
+                    GameActionSender.GetInstance().SendFiveFields(7, mode, selectedEntry.ItemId2, selectedEntry.Kind, 1);
                 }
                 break;
             }
             case 5: {
                 if (selectedEntry != null) {
-                    GameActionSender.GetInstance().SendFiveFields(6, mode, selectedEntry.SlotIndex, selectedEntry.Kind, 1);
+                    GameActionSender.GetInstance().SendFiveFields(6, mode, selectedEntry.ItemId2, selectedEntry.Kind, 1);
                 }
                 break;
             }
@@ -296,7 +296,7 @@ public class ItemListPanel : TextStyle {
                     // Only kind 3 entries go to the server with code 11. Other kinds show a
                     // message instead.
                     if (selectedEntry.Kind == 3) {
-                        GameActionSender.GetInstance().SendFiveFields(11, mode, selectedEntry.SlotIndex, selectedEntry.Kind, 1);
+                        GameActionSender.GetInstance().SendFiveFields(11, mode, selectedEntry.ItemId2, selectedEntry.Kind, 1);
                     } else {
                         GameClient.ShowMessage(Strings.NotUpgradable);
                     }

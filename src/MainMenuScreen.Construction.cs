@@ -97,7 +97,7 @@ public MainMenuScreen() {
     try {
       AssetReader reader = new AssetReader(new BytePayload(numArray));
       GameClient.ServerAddress = reader.ReadString();
-      reader.RewindNext();
+      reader.Close();
     } catch (Exception ex) {
     }
   }

@@ -511,7 +511,7 @@ public partial class MainMenuScreen : GameState {
             } else {
                 GameClient.ScrollVelocity = 300;
             }
-            dataInputStream.RewindNext();
+            dataInputStream.Close();
         } catch (Exception) {
         }
     }

@@ -130,7 +130,6 @@ public class MenuEntry
 		this.PosY = posY;
 		this.Options = options;
 	}
-	public string Name { get { return Label; } set { Label = value; } }
 
 	/// <summary>
 	/// One monster template: [short id][UTF name][b kind][b variant][b tier][int amount][short quantity].
@@ -138,13 +137,13 @@ public class MenuEntry
 	/// </summary>
 	public static void ReadPlainEntry(AssetReader reader)
 	{
-		short id = reader.ReadInt16Value();
+		short id = reader.ReadInt16BigEndian();
 		string label = reader.ReadString();
 		sbyte kind = reader.ReadRawSByte();
 		sbyte variant = reader.ReadRawSByte();
 		sbyte tier = reader.ReadRawSByte();
 		int amount = reader.ReadInt32BigEndian();
-		short quantity = reader.ReadInt16Value();
+		short quantity = reader.ReadInt16BigEndian();
 		MenuEntry entry = new MenuEntry(id, 0, amount, kind, label, variant, quantity, tier);
 		entry.IsActive = true;
 		entry.Expiry = GameClient.LastServerTime;
@@ -156,12 +155,12 @@ public class MenuEntry
 	/// </summary>
 	public static void ReadMonEntries(AssetReader reader, bool saveVersion)
 	{
-		short count = reader.ReadInt16Value();
+		short count = reader.ReadInt16BigEndian();
 		for (int i = 0; i < count; i++)
 		{
 			ReadPlainEntry(reader);
 		}
-		reader.RewindNext();
+		reader.Close();
 		// With the monster table in place the map-loading screen may place the player.
 		AutoPlayBot.IsBotEnabled = true;
 	}

@@ -604,7 +604,7 @@ public class MessageWindow : HookableComponent
                         // inside the heading band.
                         GameItem header = (GameItem)this.Entries.LookupAt(0);
                         int nameWidth = TextTheme.Preset06.MeasureTextWidthWrap(header.ItemName);
-                        header.DrawIcon(canvas, this.Value3 + this.Value1 / 2 - nameWidth / 2, this.Value4 + 9 + this.RowHeight / 2 - headerOffset, this.RowHeight, 0, 0);
+                        header.DrawItemWithFlag(canvas, this.Value3 + this.Value1 / 2 - nameWidth / 2, this.Value4 + 9 + this.RowHeight / 2 - headerOffset, this.RowHeight, 0, 0);
                         FrameRenderer.DrawSurround(canvas, header.ItemName, this.Value3 + this.Value1 / 2 + this.RowHeight / 2, this.Value4 + 15 - headerOffset, 2, 6, 5);
                     }
                     int lineY = this.Value4 + 10;
@@ -618,7 +618,7 @@ public class MessageWindow : HookableComponent
                     for (int i = 1; i < this.Entries.CountNullSafe(); i++)
                     {
                         GameItem entry = (GameItem)this.Entries.LookupAt(i);
-                        entry.DrawIcon(canvas, this.Value3 + 10 + this.RowHeight / 2, lineY + 5 + (i - 1) * this.RowHeight, this.RowHeight, 0, 0);
+                        entry.DrawItemWithFlag(canvas, this.Value3 + 10 + this.RowHeight / 2, lineY + 5 + (i - 1) * this.RowHeight, this.RowHeight, 0, 0);
                         TextTheme.Preset06.DrawTextBlock(canvas, entry.ItemName, this.Value3 + 11 + this.RowHeight, lineY + (i - 1) * this.RowHeight, 0);
                     }
                 }

@@ -64,7 +64,7 @@ public class PotionItem : GameItem
 	}
 	public PotionItem(sbyte kind, short itemId, short imageId, string itemName, sbyte rarity) : base(kind, itemId, imageId, itemName, rarity)
 	{
-		State = 0;
+		Stage = 0;
 	}
 	public static SeriesAverager LoadSpriteById(short imageId)
 	{
@@ -95,17 +95,17 @@ public class PotionItem : GameItem
 		{
 			// Fields must be read in exactly this order. Source 4 carries a text id where other
 			// sources carry the text inline.
-			short count = reader.ReadInt16Value();
+			short count = reader.ReadInt16BigEndian();
 			for (int i = 0; i < count; i++)
 			{
-				short itemId = reader.ReadInt16Value();
-				short imageId = reader.ReadInt16Value();
+				short itemId = reader.ReadInt16BigEndian();
+				short imageId = reader.ReadInt16BigEndian();
 				string itemName = reader.ReadString();
 				short textId = -1;
 				string text = "";
 				if (source == 4)
 				{
-					textId = reader.ReadInt16Value();
+					textId = reader.ReadInt16BigEndian();
 				}
 				else
 				{
@@ -114,12 +114,12 @@ public class PotionItem : GameItem
 				// Here the price is read with ReadIndex as an int, while ReadVerdataPotions reads
 				// it as an Int16. The two formats are not interchangeable.
 				int price = reader.ReadIndex();
-				short requiredLevel = reader.ReadInt16Value();
+				short requiredLevel = reader.ReadInt16BigEndian();
 				sbyte rarity = reader.ReadRawSByte();
 				sbyte effectType = reader.ReadRawSByte();
-				short cooldownDuration = reader.ReadInt16Value();
-				short remainingTime = reader.ReadInt16Value();
-				short rank = reader.ReadInt16Value();
+				short cooldownDuration = reader.ReadInt16BigEndian();
+				short remainingTime = reader.ReadInt16BigEndian();
+				short rank = reader.ReadInt16BigEndian();
 				string description = reader.ReadString();
 				PotionItem potion = PotionItem.CreateTemplateWithCount(4, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 				potion.TextId = textId;
@@ -138,16 +138,16 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					GameActionSender.PotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
-			reader.RewindNext();
+			reader.Close();
 		}
 		catch (Exception ex)
 		{
@@ -194,7 +194,7 @@ public class PotionItem : GameItem
 			SeriesAverager sprite = PotionItem.LoadSpriteById(this.ImageId);
 			if (sprite != null && sprite.Series != null)
 			{
-				DrawImage(renderer, sprite, x, y);
+				DrawAnimation(renderer, sprite, x, y);
 				return;
 			}
 			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
@@ -217,7 +217,7 @@ public class PotionItem : GameItem
 	{
 		try
 		{
-			short itemId = reader.ReadInt16Value();
+			short itemId = reader.ReadInt16BigEndian();
 			short imageId = reader.ReadInt16BigEndian();
 			string itemName = reader.ReadString();
 			short textId = -1;
@@ -298,29 +298,29 @@ public class PotionItem : GameItem
 		{
 			// Same layout as ReadClanEntries except the price field. The entries are built as
 			// templates, so the merge passes can copy from them.
-			short count = reader.ReadInt16Value();
+			short count = reader.ReadInt16BigEndian();
 			for (int i = 0; i < count; i++)
 			{
-				short itemId = reader.ReadInt16Value();
-				short imageId = reader.ReadInt16Value();
+				short itemId = reader.ReadInt16BigEndian();
+				short imageId = reader.ReadInt16BigEndian();
 				string itemName = reader.ReadString();
 				short textId = -1;
 				string text = "";
 				if (source == 4)
 				{
-					textId = reader.ReadInt16Value();
+					textId = reader.ReadInt16BigEndian();
 				}
 				else
 				{
 					text = reader.ReadString();
 				}
-				short price = reader.ReadInt16Value();
-				short requiredLevel = reader.ReadInt16Value();
+				short price = reader.ReadInt16BigEndian();
+				short requiredLevel = reader.ReadInt16BigEndian();
 				sbyte rarity = reader.ReadRawSByte();
 				sbyte effectType = reader.ReadRawSByte();
-				short cooldownDuration = reader.ReadInt16Value();
-				short remainingTime = reader.ReadInt16Value();
-				short rank = reader.ReadInt16Value();
+				short cooldownDuration = reader.ReadInt16BigEndian();
+				short remainingTime = reader.ReadInt16BigEndian();
+				short rank = reader.ReadInt16BigEndian();
 				string description = reader.ReadString();
 				PotionItem potion = PotionItem.CreateTemplate(4, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 				potion.TextId = textId;
@@ -337,16 +337,16 @@ public class PotionItem : GameItem
 			{
 				if (source == 4)
 				{
-					GameActionSender.PotionDataVersion = reader.ReadInt16Value();
+					GameActionSender.PotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveMainImage(GameActionSender.PotionDataVersion, "VerdataPotion");
 				}
 				if (source == 8)
 				{
-					GameActionSender.ClanPotionDataVersion = reader.ReadInt16Value();
+					GameActionSender.ClanPotionDataVersion = reader.ReadInt16BigEndian();
 					ClientSession.SaveMainImage(GameActionSender.ClanPotionDataVersion, "VerdataPotionClan");
 				}
 			}
-			reader.RewindNext();
+			reader.Close();
 		}
 		catch (Exception ex)
 		{
@@ -689,7 +689,7 @@ public class PotionItem : GameItem
 				sbyte effectType = reader.ReadRawSByte();
 				short cooldownDuration = reader.ReadInt16BigEndian();
 				short remainingTime = reader.ReadInt16BigEndian();
-				short rank = reader.ReadInt16Value();
+				short rank = reader.ReadInt16BigEndian();
 				string description = reader.ReadString();
 				// Entries built here are non-templates, so the merge passes never copy from them.
 				PotionItem potion = PotionItem.CreateInstance(8, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
@@ -827,26 +827,26 @@ public class PotionItem : GameItem
 		// trailer.
 		try
 		{
-			short itemId = reader.ReadInt16Value();
-			short imageId = reader.ReadInt16Value();
+			short itemId = reader.ReadInt16BigEndian();
+			short imageId = reader.ReadInt16BigEndian();
 			string itemName = reader.ReadString();
 			short textId = -1;
 			string text = "";
 			if (source == 4)
 			{
-				textId = reader.ReadInt16Value();
+				textId = reader.ReadInt16BigEndian();
 			}
 			else
 			{
 				text = reader.ReadString();
 			}
 			int price = reader.ReadIndex();
-			short requiredLevel = reader.ReadInt16Value();
+			short requiredLevel = reader.ReadInt16BigEndian();
 			sbyte rarity = reader.ReadRawSByte();
 			sbyte effectType = reader.ReadRawSByte();
-			short cooldownDuration = reader.ReadInt16Value();
-			short remainingTime = reader.ReadInt16Value();
-			short rank = reader.ReadInt16Value();
+			short cooldownDuration = reader.ReadInt16BigEndian();
+			short remainingTime = reader.ReadInt16BigEndian();
+			short rank = reader.ReadInt16BigEndian();
 			string description = reader.ReadString();
 			PotionItem potion = PotionItem.CreateTemplateWithCount(4, itemId, imageId, itemName, text, rarity, price, requiredLevel, effectType, cooldownDuration, remainingTime, rank, description);
 			potion.TextId = textId;
@@ -859,7 +859,7 @@ public class PotionItem : GameItem
 			{
 				GameItem.ConfigCache.SetValue(itemId + "", potion);
 			}
-			reader.RewindNext();
+			reader.Close();
 		}
 		catch (Exception ex)
 		{
@@ -910,7 +910,7 @@ public class PotionItem : GameItem
 			SeriesAverager sprite = PotionItem.LoadSpriteById(this.ImageId);
 			if (sprite != null && sprite.Series != null)
 			{
-				DrawImage(renderer, sprite, x, y);
+				DrawAnimation(renderer, sprite, x, y);
 				return;
 			}
 			FrameRenderer.TextureFrame11.DrawFrame(GameClient.FrameCounter % FrameRenderer.TextureFrame11.FrameCount, x, y, 0, 3, renderer);
@@ -933,11 +933,5 @@ public class PotionItem : GameItem
 	public int DaysLeft, HoursLeft;
 	public string IconName;
 	public bool IsBound;
-	public short Power { get { return RequiredLevel; } set { RequiredLevel = value; } }
-	public short Defense { get { return RemainingTime; } set { RemainingTime = value; } }
-	public short Duration { get { return CooldownDuration; } set { CooldownDuration = value; } }
-	public sbyte Gender { get { return EffectType; } set { EffectType = value; } }
 	public string Name { get { return ItemName; } set { ItemName = value; } }
-	public new short TemplateId { get { return TextId; } set { TextId = value; } }
-	public void DrawImage(CustomGuiRenderer renderer, SeriesAverager sprite, int x, int y) { DrawAnimation(renderer, sprite, x, y); }
 }

@@ -442,13 +442,13 @@ public class QuestNode : FrameRenderer
 	public static void ReadPotionEntries(AssetReader reader, bool saveVersion)
 	{
 		Templates.DropAll();
-		short count = reader.ReadInt16Value();
+		short count = reader.ReadInt16BigEndian();
 		for (int i = 0; i < count; i++)
 		{
-			QuestNode node = new QuestNode(reader.ReadInt16Value());
+			QuestNode node = new QuestNode(reader.ReadInt16BigEndian());
 			node.Title = reader.ReadString();
 			Templates.PushBack(node);
 		}
-		reader.RewindNext();
+		reader.Close();
 	}
 }

@@ -17,12 +17,12 @@ public class RangeChecker {
 
 /// <summary>
 /// The bound is inclusive. With origin 10, horizontal 13 and range 3, this is true if
-/// AbsoluteValueF returns 3 for the offset.
+/// AbsoluteValueC returns 3 for the offset.
 /// </summary>
 public bool HorizontalWithinMeasure1 ( int horizontal, int range ) {
 // The offset is plain int subtraction, so in an unchecked context it wraps for values far from the
 // origin, for example int.MinValue minus an origin of 1.
-if ( TrigLookup.AbsoluteValueF( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -50,7 +50,7 @@ return false;
 return true;
 }
 public bool VerticalWithinMeasure4 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -66,7 +66,7 @@ return false;
 /// comparison has to be copied to each of them.
 /// </summary>
 public bool VerticalWithinMeasure4Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -85,7 +85,7 @@ return true;
 return false;
 }
 public bool VerticalWithinMeasure6 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -100,7 +100,7 @@ return false;
 return true;
 }
 public bool VerticalBeyondMeasure6 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
@@ -120,13 +120,13 @@ return true;
 return false;
 }
 public bool HorizontalWithinMeasure5 ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueG( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalBeyondMeasure6Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
@@ -135,61 +135,61 @@ return true;
 /// Negation of HorizontalWithinMeasure4, with the same inclusive boundary.
 /// </summary>
 public bool HorizontalBeyondMeasure4 ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueE( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool HorizontalWithinMeasure4 ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueE( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool HorizontalWithinMeasure4Two ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueE( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalBeyondMeasure4 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool VerticalWithinMeasure4Three ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalBeyondMeasure6Three ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool VerticalWithinMeasure6Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool HorizontalBeyondMeasure4Two ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueE( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool HorizontalWithinMeasure1Two ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueF( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalWithinMeasure5 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueG( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -198,25 +198,25 @@ return false;
 /// Negation of VerticalWithinMeasure1, with the same inclusive boundary.
 /// </summary>
 public bool VerticalBeyondMeasure1 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueF( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool HorizontalBeyondMeasure4Three ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueE( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool VerticalBeyondMeasure4Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool HorizontalWithinMeasure6 ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueD( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -228,7 +228,7 @@ return true;
 return false;
 }
 public bool VerticalWithinMeasure1 ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueF( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -252,25 +252,25 @@ return false;
 return true;
 }
 public bool VerticalWithinMeasure6Three ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueD( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalWithinMeasure1Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueF( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool HorizontalWithinMeasure5Two ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueG( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalWithinMeasure4Four ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -282,19 +282,19 @@ return true;
 return false;
 }
 public bool HorizontalWithinMeasure5Three ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueG( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
 }
 public bool VerticalBeyondMeasure4Three ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueE( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;
 }
 public bool HorizontalWithinMeasure6Two ( int horizontal, int range ) {
-if ( TrigLookup.AbsoluteValueD( horizontal - HorizontalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( horizontal - HorizontalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -312,7 +312,7 @@ return true;
 return false;
 }
 public bool VerticalWithinMeasure1Three ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueF( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return true;
 }
 return false;
@@ -330,7 +330,7 @@ return true;
 return false;
 }
 public bool VerticalBeyondMeasure1Two ( int vertical, int range ) {
-if ( TrigLookup.AbsoluteValueF( vertical - VerticalOrigin ) <= range  ) {
+if ( TrigLookup.AbsoluteValueC( vertical - VerticalOrigin ) <= range  ) {
 return false;
 }
 return true;

@@ -348,9 +348,9 @@ public class SelectionPanel : HookableComponent
 		{
 			if (okButton != null)
 			{
-				okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
+				okButton.Place(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
 			}
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.SheetA, "");
+			this.closeButton.Place(this.Value3 + this.Value1 - 17, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			return;
@@ -427,8 +427,8 @@ public class SelectionPanel : HookableComponent
 		this.InputField.SetTextAndCaret("");
 		if (GameClient.IsTouchMode)
 		{
-			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
+			okButton.Place(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 5, null, okButton.Name);
+			this.closeButton.Place(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
 			this.LeftOrnament = okButton;
 			this.InputField.Description = message;
@@ -523,9 +523,9 @@ public class SelectionPanel : HookableComponent
 		}
 		if (GameClient.IsTouchMode)
 		{
-			this.closeButton.PlaceAt(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
+			this.closeButton.Place(this.Value3 + this.Value1 - 13, this.Value4 + 13, TextStyle.SheetA, "");
 			this.RightOrnament = this.closeButton;
-			okButton.PlaceAt(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, null, okButton.Name);
+			okButton.Place(this.Value3 + this.Value1 / 2, this.Value4 + this.Value2 - Unit.DefaultHeight / 2 - 3, null, okButton.Name);
 			this.LeftOrnament = okButton;
 			if (GameClient.CanUseFullFeatures())
 			{

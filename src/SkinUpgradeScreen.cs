@@ -846,7 +846,7 @@ public class SkinUpgradeScreen : AutoUpgradePanel
             GameItem item = (GameItem)primaryItems.LookupAt(i);
             if (item.Kind == 105)
             {
-                item.DrawUnderlay(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);
+                item.DrawStatus(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);
             }
 
             item.DrawOverlay(canvas, i % this.Columns * this.CellSize + this.CellSize / 2, i / this.Columns * this.CellSize + this.CellSize / 2, this.CellSize);

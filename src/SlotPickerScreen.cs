@@ -732,13 +732,13 @@ public class SlotPickerScreen : GameState {
                 }
 
                 if(Actor.ShopStock[n] != null)
-                    Actor.ShopStock[n].DrawIcon(canvas, PositionX + slotPositions[n][0] + 1, PositionY + slotPositions[n][1], slotSize);
+                    Actor.ShopStock[n].DrawOverlay(canvas, PositionX + slotPositions[n][0] + 1, PositionY + slotPositions[n][1], slotSize);
             } else {
                 // Frame 0 is drawn under every slot. Frame 1 is drawn only where the stock entry
                 // is null.
                 canvas.DrawSpriteScaled(FrameRenderer.DefaultSpriteSet08[0], PositionX + slotPositions[n][0], PositionY + slotPositions[n][1], 3);
                 if(Actor.ShopStock[n] != null)
-                    Actor.ShopStock[n].DrawIcon(canvas, PositionX + slotPositions[n][0] + 1, PositionY + slotPositions[n][1], slotSize);
+                    Actor.ShopStock[n].DrawOverlay(canvas, PositionX + slotPositions[n][0] + 1, PositionY + slotPositions[n][1], slotSize);
                 else
                     canvas.DrawSpriteScaled(FrameRenderer.DefaultSpriteSet08[1], PositionX + slotPositions[n][0], PositionY + slotPositions[n][1], 3);
 

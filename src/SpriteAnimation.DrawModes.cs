@@ -319,30 +319,30 @@ public partial class SpriteAnimation
             Frames2 = new SpriteFrame[i];
             for (int j = 0; j < i; j++)
             {
-                int frameIndex = reader.ReadUnsignedByte();
+                int frameIndex = reader.ReadUnsignedByteFast();
                 // A first byte of 255 marks a long entry: an index byte follows, then four 16-bit
                 // values. Sizes or offsets above 255, such as a width of 300, need this form.
                 if (frameIndex < 255)
                 {
-                    int width = reader.ReadUnsignedByte();
-                    int height = reader.ReadUnsignedByte();
-                    int srcX = reader.ReadUnsignedByte();
-                    int srcY = reader.ReadUnsignedByte();
+                    int width = reader.ReadUnsignedByteFast();
+                    int height = reader.ReadUnsignedByteFast();
+                    int srcX = reader.ReadUnsignedByteFast();
+                    int srcY = reader.ReadUnsignedByteFast();
                     Frames2[j] = new SpriteFrame(frameIndex, width, height, srcX, srcY);
                 }
                 else
                 {
-                    int longIndex = reader.ReadUnsignedByte();
-                    int longWidth = reader.ReadInt16Value();
-                    int longHeight = reader.ReadInt16Value();
-                    int longX = reader.ReadInt16Value();
-                    int longY = reader.ReadInt16Value();
+                    int longIndex = reader.ReadUnsignedByteFast();
+                    int longWidth = reader.ReadInt16BigEndian();
+                    int longHeight = reader.ReadInt16BigEndian();
+                    int longX = reader.ReadInt16BigEndian();
+                    int longY = reader.ReadInt16BigEndian();
                     Frames2[j] = new SpriteFrame(longIndex, longWidth, longHeight, longX, longY);
                 }
             }
             int maxY = 0;
             int minY = 10000;
-            int sequenceCount = reader.ReadInt16Value();
+            int sequenceCount = reader.ReadInt16BigEndian();
             for (int k = 0; k < sequenceCount; k++)
             {
                 sbyte partCount = reader.ReadRawSByte();
@@ -350,7 +350,7 @@ public partial class SpriteAnimation
                 ObjectList upperParts = new ObjectList();
                 for (int l = 0; l < partCount; l++)
                 {
-                    PackedCoords coords = new PackedCoords(reader.ReadInt16Value(), reader.ReadInt16Value(), reader.ReadRawSByte());
+                    PackedCoords coords = new PackedCoords(reader.ReadInt16BigEndian(), reader.ReadInt16BigEndian(), reader.ReadRawSByte());
                     if (extended)
                     {
                         coords.Kind = reader.ReadRawSByte();
@@ -359,7 +359,7 @@ public partial class SpriteAnimation
                         if (coords.Kind == -128)
                         {
                             coords.Kind = reader.ReadRawSByte();
-                            coords.W = reader.ReadInt16Value();
+                            coords.W = reader.ReadInt16BigEndian();
                         }
                         coords.Level = reader.ReadRawSByte();
                     }
@@ -395,13 +395,13 @@ public partial class SpriteAnimation
             short count = 0;
             // extended is set true above, so the count is one unsigned byte (0 to 255). The 16-bit
             // form is only for the non-extended layout.
-            count = ((!extended) ? reader.ReadInt16Value() : (short)reader.ReadUnsignedByte());
+            count = ((!extended) ? reader.ReadInt16BigEndian() : (short)reader.ReadUnsignedByteFast());
             Sequence = new sbyte[count];
             for (int m = 0; m < count; m++)
             {
                 // Each entry is read as 16 bits but stored as sbyte, so values above 127 wrap. For
                 // example, 200 becomes -56.
-                Sequence[m] = (sbyte)reader.ReadInt16Value();
+                Sequence[m] = (sbyte)reader.ReadInt16BigEndian();
             }
             if (extended)
             {
@@ -457,7 +457,7 @@ public partial class SpriteAnimation
             // failure came before it was created, and the inner catch absorbs that.
             try
             {
-                reader.RewindNext();
+                reader.Close();
             }
             catch (Exception)
             {

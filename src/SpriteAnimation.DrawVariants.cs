@@ -30,19 +30,19 @@ public partial class SpriteAnimation
 				// first field; from 140 up, five fields follow and the tag is not stored.
 				if (kind < 140)
 				{
-					int height = reader.ReadUnsignedFlag();
-					int width = reader.ReadUnsignedFlag();
+					int height = reader.ReadUnsignedByteFast();
+					int width = reader.ReadUnsignedByteFast();
 					int frameX = reader.ReadSByte();
-					int frameY = reader.ReadUnsignedFlag();
+					int frameY = reader.ReadUnsignedByteFast();
 					Frames2[i] = new SpriteFrame(kind, height, width, frameX, frameY);
 				}
 				else
 				{
-					int height2 = reader.ReadUnsignedByte();
+					int height2 = reader.ReadUnsignedByteFast();
 					int width2 = reader.ReadInt16BigEndian();
 					int frameX2 = reader.ReadInt16BigEndian();
-					int frameY2 = reader.ReadInt16Value();
-					int extra = reader.ReadInt16Value();
+					int frameY2 = reader.ReadInt16BigEndian();
+					int extra = reader.ReadInt16BigEndian();
 					Frames2[i] = new SpriteFrame(height2, width2, frameX2, frameY2, extra);
 				}
 			}
@@ -56,7 +56,7 @@ public partial class SpriteAnimation
 				ObjectList backParts = new ObjectList();
 				for (int k = 0; k < partCount; k++)
 				{
-					PackedCoords coords = new PackedCoords(reader.ReadInt16Value(), reader.ReadInt16BigEndian(), reader.ReadRawSByte());
+					PackedCoords coords = new PackedCoords(reader.ReadInt16BigEndian(), reader.ReadInt16BigEndian(), reader.ReadRawSByte());
 					if (extended)
 					{
 						// A kind of 70 is an escape. The real kind and the rotation W follow it,
@@ -83,7 +83,7 @@ public partial class SpriteAnimation
 					{
 						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueE(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}
@@ -251,7 +251,7 @@ public partial class SpriteAnimation
 			Frames2 = new SpriteFrame[frameCount];
 			for (int i = 0; i < frameCount; i++)
 			{
-				Frames2[i] = new SpriteFrame(reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedFlag());
+				Frames2[i] = new SpriteFrame(reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast());
 			}
 			int maxExtent = 1;
 			int minOffset = -33;
@@ -282,11 +282,11 @@ public partial class SpriteAnimation
 					{
 						backParts.AddEntry(coords);
 					}
-					if (maxExtent < TrigLookup.AbsoluteValueF(coords.Y))
+					if (maxExtent < TrigLookup.AbsoluteValueC(coords.Y))
 					{
 						maxExtent = TrigLookup.AbsoluteValueC(coords.Y);
 					}
-					if (TrigLookup.AbsoluteValueG(coords.Y) < minOffset)
+					if (TrigLookup.AbsoluteValueC(coords.Y) < minOffset)
 					{
 						minOffset = TrigLookup.AbsoluteValueC(coords.Y);
 					}
@@ -297,11 +297,11 @@ public partial class SpriteAnimation
 			BaseOffset = minOffset;
 			MaxExtent = (short)maxExtent;
 			short length = 0;
-			length = ((!extended) ? reader.ReadInt16BigEndian() : ((short)reader.ReadUnsignedByte()));
+			length = ((!extended) ? reader.ReadInt16BigEndian() : ((short)reader.ReadUnsignedByteFast()));
 			Sequence = new sbyte[length];
 			for (int l = 0; l < length; l++)
 			{
-				Sequence[l] = (sbyte)reader.ReadInt16Value();
+				Sequence[l] = (sbyte)reader.ReadInt16BigEndian();
 			}
 			if (extended)
 			{

@@ -33,11 +33,11 @@ public partial class SpriteAnimation
             this.Frames2 = new SpriteFrame[frameCount];
             for (int i = 0; i < frameCount; i++)
             {
-                this.Frames2[i] = new SpriteFrame(reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte(), reader.ReadUnsignedByte());
+                this.Frames2[i] = new SpriteFrame(reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast());
             }
             int maxY = 0;
             int minY = 10000;
-            int groupCount = reader.ReadInt16Value();
+            int groupCount = reader.ReadInt16BigEndian();
             for (int j = 0; j < groupCount; j++)
             {
                 sbyte partCount = reader.ReadRawSByte();
@@ -45,7 +45,7 @@ public partial class SpriteAnimation
                 ObjectList secondParts = new ObjectList();
                 for (int k = 0; k < partCount; k++)
                 {
-                    PackedCoords part = new PackedCoords(reader.ReadInt16Value(), reader.ReadInt16Value(), reader.ReadRawSByte());
+                    PackedCoords part = new PackedCoords(reader.ReadInt16BigEndian(), reader.ReadInt16BigEndian(), reader.ReadRawSByte());
                     if (extended)
                     {
                         part.Kind = reader.ReadRawSByte();
@@ -90,16 +90,16 @@ public partial class SpriteAnimation
             {
                 // The sequence length is a single unsigned byte (0 to 255). Each entry is read as
                 // int16 and narrowed to sbyte.
-                length = (short)reader.ReadUnsignedByte();
+                length = (short)reader.ReadUnsignedByteFast();
             }
             else
             {
-                length = reader.ReadInt16Value();
+                length = reader.ReadInt16BigEndian();
             }
             this.Sequence = new sbyte[length];
             for (int l = 0; l < length; l++)
             {
-                this.Sequence[l] = (sbyte)((int)reader.ReadInt16Value());
+                this.Sequence[l] = (sbyte)((int)reader.ReadInt16BigEndian());
             }
             if (extended)
             {
@@ -151,7 +151,7 @@ public partial class SpriteAnimation
             {
                 // This runs even after a failed parse. The inner catch also covers the case where
                 // reader was never assigned.
-                reader.RewindNext();
+                reader.Close();
             }
             catch (Exception)
             {
@@ -202,8 +202,8 @@ public partial class SpriteAnimation
         try
         {
             AssetReader reader = new AssetReader(new BytePayload(data));
-            short id = reader.ReadInt16Value();
-            sbyte[] segment = new sbyte[(reader.ReadInt16Value())];
+            short id = reader.ReadInt16BigEndian();
+            sbyte[] segment = new sbyte[(reader.ReadInt16BigEndian())];
             reader.FillBuffer(ref segment);
             sbyte[] key = new sbyte[(reader.ReadInt32BigEndian())];
             reader.FillBuffer(ref key);

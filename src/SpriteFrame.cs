@@ -64,7 +64,7 @@ public class SpriteFrame
 		try
 		{
 			AssetReader reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16Value();
+			int count = reader.ReadInt16BigEndian();
 			// At most 600 records are read, and any further records in data are ignored.
 			if (count > 600)
 			{
@@ -74,11 +74,11 @@ public class SpriteFrame
 			for (int i = 0; i < count; i++)
 			{
 				FrameParts[i] = new int[5];
-				FrameParts[i][0] = reader.ReadUnsignedByte();
-				FrameParts[i][1] = reader.ReadInt16Value();
-				FrameParts[i][2] = reader.ReadInt16Value();
-				FrameParts[i][3] = reader.ReadInt16Value();
-				FrameParts[i][4] = reader.ReadInt16Value();
+				FrameParts[i][0] = reader.ReadUnsignedByteFast();
+				FrameParts[i][1] = reader.ReadInt16BigEndian();
+				FrameParts[i][2] = reader.ReadInt16BigEndian();
+				FrameParts[i][3] = reader.ReadInt16BigEndian();
+				FrameParts[i][4] = reader.ReadInt16BigEndian();
 			}
 		}
 		catch (System.Exception)

@@ -97,7 +97,7 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock13(reader, length);
@@ -351,7 +351,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16Value();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
@@ -361,7 +361,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadRawSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadRawSByte();
 					slot++;
@@ -375,7 +375,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindNext();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -444,7 +444,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16Value();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
@@ -468,7 +468,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindNext();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -607,7 +607,7 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 0)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock38(reader, length);
@@ -674,7 +674,7 @@ public class StaticDataTables
 			short id = 1;
 			if (mode >= 0)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock18(reader, length);
@@ -773,7 +773,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindNext();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -841,7 +841,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock16(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -1041,7 +1041,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadRawSByte();
 					slot++;
@@ -1055,7 +1055,7 @@ public class StaticDataTables
 		{
 			try
 			{
-				reader.RewindNext();
+				reader.Close();
 			}
 			catch (Exception)
 			{
@@ -1496,7 +1496,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadRawSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
@@ -1617,7 +1617,7 @@ public class StaticDataTables
 		try
 		{
 			reader = new AssetReader(new BytePayload(data));
-			int count = reader.ReadInt16Value();
+			int count = reader.ReadInt16BigEndian();
 			LoadedEntries = new SlotTable[count];
 			for (int j = 0; j < count; j++)
 			{
@@ -1665,7 +1665,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock27(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -1689,11 +1689,11 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock37(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -1913,7 +1913,7 @@ public class StaticDataTables
 				while (slot < LoadedEntries[j].Slots.Length)
 				{
 					LoadedEntries[j].Slots[slot] = new NumericRecord();
-					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16Value();
+					LoadedEntries[j].Slots[slot].ShortValue = reader.ReadInt16BigEndian();
 					LoadedEntries[j].Slots[slot].FirstSbyteValue = reader.ReadSByte();
 					LoadedEntries[j].Slots[slot].SecondSbyteValue = reader.ReadSByte();
 					slot += 0;
@@ -1973,7 +1973,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock3(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2108,7 +2108,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadIndex();
 			ReadBlock18(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 1)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2610,7 +2610,7 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 0)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock33(reader, length);
@@ -2830,7 +2830,7 @@ public class StaticDataTables
 			}
 			int length = reader.ReadInt32BigEndian();
 			ReadBlock27(reader, length);
-			reader.RewindNext();
+			reader.Close();
 			if (mode == 0)
 			{
 				GameActionSender.ImageDataVersion = id;
@@ -2854,7 +2854,7 @@ public class StaticDataTables
 			short id = 0;
 			if (mode >= 1)
 			{
-				id = reader.ReadInt16Value();
+				id = reader.ReadInt16BigEndian();
 			}
 			int length = reader.ReadIndex();
 			ReadBlock11(reader, length);

@@ -74,7 +74,7 @@ public class SteeringAgent {
         int dy = TargetY - PosY;
         // Both axes must be inside; being inside on one axis alone keeps the agent moving. &&
         // skips the second TrigLookup call when the first test fails.
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             // Overwrites whatever the steering step above set. While position and target stay
             // fixed, every later call lands here again without moving. Arrival therefore holds
             // until PosX, PosY, the target or ArriveRadius is changed from outside.
@@ -190,7 +190,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -221,7 +221,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -305,7 +305,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -346,7 +346,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -377,7 +377,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -474,7 +474,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -510,7 +510,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -626,7 +626,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -657,7 +657,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -709,7 +709,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -740,7 +740,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -785,7 +785,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -856,7 +856,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -891,7 +891,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -922,7 +922,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -953,7 +953,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -989,7 +989,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1025,7 +1025,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1096,7 +1096,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1141,7 +1141,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -1172,7 +1172,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1203,7 +1203,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1247,7 +1247,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1288,7 +1288,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -1332,7 +1332,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1416,7 +1416,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1447,7 +1447,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueF(dx) < ArriveRadius && TrigLookup.AbsoluteValueD(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1496,7 +1496,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return false;
@@ -1532,7 +1532,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 1;
             return true;
@@ -1564,7 +1564,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueF(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1639,7 +1639,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1670,7 +1670,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1701,7 +1701,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return false;
@@ -1732,7 +1732,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueG(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return false;
@@ -1771,7 +1771,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;
@@ -1806,7 +1806,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1837,7 +1837,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueE(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return false;
@@ -1872,7 +1872,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueE(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 0;
             return true;
@@ -1915,7 +1915,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueG(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 1;
             VelocityY = 0;
             return true;
@@ -1950,7 +1950,7 @@ public class SteeringAgent {
         }
         int dx = TargetX - PosX;
         int dy = TargetY - PosY;
-        if (TrigLookup.AbsoluteValueD(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
+        if (TrigLookup.AbsoluteValueC(dx) < ArriveRadius && TrigLookup.AbsoluteValueC(dy) < ArriveRadius) {
             VelocityX = 0;
             VelocityY = 1;
             return true;

@@ -36,12 +36,12 @@ public class TaskEntry
 			{
 				AutoUpgradePanel.Animations[i] = new TaskEntry();
 				AutoUpgradePanel.Animations[i].Group = reader.ReadRawSByte();
-				AutoUpgradePanel.Animations[i].Kind = reader.ReadInt16Value();
+				AutoUpgradePanel.Animations[i].Kind = reader.ReadInt16BigEndian();
 				AutoUpgradePanel.Animations[i].Flags = reader.ReadRawSByte();
 				AutoUpgradePanel.Animations[i].Duration = reader.ReadIndex();
 				AutoUpgradePanel.Animations[i].Delay = reader.ReadIndex();
-				AutoUpgradePanel.Animations[i].Level = reader.ReadInt16Value();
-				AutoUpgradePanel.Animations[i].Rank = reader.ReadInt16Value();
+				AutoUpgradePanel.Animations[i].Level = reader.ReadInt16BigEndian();
+				AutoUpgradePanel.Animations[i].Rank = reader.ReadInt16BigEndian();
 				sbyte stepCount = reader.ReadRawSByte();
 				AutoUpgradePanel.Animations[i].Steps = new short[stepCount][];
 				for (int j = 0; j < stepCount; j++)
@@ -51,16 +51,16 @@ public class TaskEntry
 					// read order.
 					AutoUpgradePanel.Animations[i].Steps[j][2] = reader.ReadRawSByte();
 					AutoUpgradePanel.Animations[i].Steps[j][0] = reader.ReadRawSByte();
-					AutoUpgradePanel.Animations[i].Steps[j][1] = reader.ReadInt16Value();
+					AutoUpgradePanel.Animations[i].Steps[j][1] = reader.ReadInt16BigEndian();
 				}
 			}
 			// The version follows the last entry in the stream.
 			if (saveVersion)
 			{
-				GameActionSender.UpgradeDataVersion = reader.ReadInt16Value();
+				GameActionSender.UpgradeDataVersion = reader.ReadInt16BigEndian();
 				ClientSession.SaveMainImage(GameActionSender.UpgradeDataVersion, "VerdataUpgradeSave");
 			}
-			reader.RewindNext();
+			reader.Close();
 		}
 		catch (Exception)
 		{

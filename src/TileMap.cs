@@ -283,22 +283,22 @@ public class TileMap
         try
         {
             AssetReader dos = new AssetReader(new BytePayload(data));
-            short count = dos.ReadInt16Value();
+            short count = dos.ReadInt16BigEndian();
             for (int i = 0; i < count; i++)
             {
-                short templateId = dos.ReadInt16Value();
+                short templateId = dos.ReadInt16BigEndian();
                 BoundsProbe template = GetOrCreateTemplate(templateId);
                 if (template == null)
                 {
                     // The coordinates are still consumed so that the next record starts in the
                     // right place.
-                    dos.ReadInt16Value();
-                    dos.ReadInt16Value();
+                    dos.ReadInt16BigEndian();
+                    dos.ReadInt16BigEndian();
                 }
                 else
                 {
-                    short x = dos.ReadInt16Value();
-                    short y = dos.ReadInt16Value();
+                    short x = dos.ReadInt16BigEndian();
+                    short y = dos.ReadInt16BigEndian();
                     // In the frozen state, only layer 2 objects, objects with blocking cells, or
                     // templates still awaiting data are placed.
                     if (!GameClient.IsInFrozenState() || template.Layer == 2 || template.Cells.Length != 0 || !template.IsLoaded)
@@ -337,7 +337,7 @@ public class TileMap
             }
             if (!GameClient.IsInFrozenState())
             {
-                short numCountDart = dos.ReadInt16Value();
+                short numCountDart = dos.ReadInt16BigEndian();
                 if (numCountDart > 0)
                 {
                     for (int i = 0; i < numCountDart; i++)
@@ -436,7 +436,7 @@ public class TileMap
         }
         try
         {
-            short leg = dos.ReadInt16Value();
+            short leg = dos.ReadInt16BigEndian();
             // The old list is replaced before reading, so a failed read leaves trailing null
             // names.
             MapNames = new string[leg];
@@ -446,10 +446,10 @@ public class TileMap
             }
             if (getMapVer)
             {
-                GameActionSender.MapNameDataVersion = dos.ReadInt16Value();
+                GameActionSender.MapNameDataVersion = dos.ReadInt16BigEndian();
                 ClientSession.SaveMainImage(GameActionSender.MapNameDataVersion, "VerdataNameMap");
             }
-            dos.RewindNext();
+            dos.Close();
         }
         catch (Exception)
         {
@@ -735,11 +735,11 @@ public class TileMap
     {
         try
         {
-            short templateId = ds.ReadInt16Value();
-            short lookupIndex = ds.ReadInt16Value();
+            short templateId = ds.ReadInt16BigEndian();
+            short lookupIndex = ds.ReadInt16BigEndian();
             sbyte layer = ds.ReadRawSByte();
-            short offsetX = ds.ReadInt16Value();
-            short offsetY = ds.ReadInt16Value();
+            short offsetX = ds.ReadInt16BigEndian();
+            short offsetY = ds.ReadInt16BigEndian();
             sbyte cellCount = ds.ReadRawSByte();
             int[][] cells = new int[cellCount][];
             for (int i = 0; i < cellCount; i++)
@@ -749,7 +749,7 @@ public class TileMap
                 cells[i][1] = ds.ReadRawSByte();
             }
             ObjectTemplateTable.SetValue(templateId.ToString(), new BoundsProbe(templateId, lookupIndex, offsetX, offsetY, cells, layer));
-            ds.RewindNext();
+            ds.Close();
         }
         catch (Exception)
         {
@@ -890,14 +890,14 @@ public class TileMap
     {
         try
         {
-            short count = ds.ReadInt16Value();
+            short count = ds.ReadInt16BigEndian();
             // Template ids are implied by position in the list, starting at 0.
             for (short id = 0; id < count; id++)
             {
-                short lookupIndex = ds.ReadInt16Value();
+                short lookupIndex = ds.ReadInt16BigEndian();
                 sbyte layer = ds.ReadRawSByte();
-                short offsetX = ds.ReadInt16Value();
-                short offsetY = ds.ReadInt16Value();
+                short offsetX = ds.ReadInt16BigEndian();
+                short offsetY = ds.ReadInt16BigEndian();
                 sbyte cellCount = ds.ReadRawSByte();
                 int[][] cells = new int[cellCount][];
                 for (int i = 0; i < cellCount; i++)
@@ -910,10 +910,10 @@ public class TileMap
             }
             if (getMapVer)
             {
-                GameActionSender.ItemMapVersion = ds.ReadInt16Value();
+                GameActionSender.ItemMapVersion = ds.ReadInt16BigEndian();
                 ClientSession.SaveMainImage(GameActionSender.ItemMapVersion, "VerdataItemMap");
             }
-            ds.RewindNext();
+            ds.Close();
         }
         catch (Exception)
         {

@@ -406,11 +406,4 @@ public class TrigLookup {
 		}
 		return -SineTable[360 - angle];
 	}
-	/// <summary>
-	/// Other names callers use for the readings above.
-	/// </summary>
-	public static int AbsoluteValueE(int value) { return AbsoluteValueC(value); }
-	public static int AbsoluteValueF(int value) { return AbsoluteValueC(value); }
-	public static int AbsoluteValueG(int value) { return AbsoluteValueC(value); }
-	public static int AbsoluteValueD(int value) { return AbsoluteValueC(value); }
 }

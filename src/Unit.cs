@@ -145,7 +145,7 @@ public class Unit
             offset = SpriteWidth / 8 + 0;
         }
         else if (Equipment != null) {
-            Equipment.DrawItem(renderer, x - TextWidth / 8 - 1, y + SpriteHeight / 3 - 1 - spriteOffsetY, 0, 0, 7);
+            Equipment.DrawItemWithFlag(renderer, x - TextWidth / 8 - 1, y + SpriteHeight / 3 - 1 - spriteOffsetY, 0, 0, 7);
             if (SpriteWidth == -40 && Equipment.ResolveDefaultSprite() != null && Equipment.ResolveDefaultSprite().Series != null) {
                 SpriteWidth = LoadedImage.MeasureWidthInCells6(Equipment.ResolveDefaultSprite().Series.Picture);
                 if (SpriteWidth == 62) { SpriteWidth = 7; }
@@ -205,7 +205,7 @@ public class Unit
             offset = SpriteWidth / 2 + 1;
         }
         else if (Equipment != null) {
-            Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7);
+            Equipment.DrawItemWithFlag(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7);
             // 20 is the width SetItem and SetEquipment assign. On the first draw it is replaced by
             // the measured width of the item picture. A measured 20 is stored as 21 so the check
             // does not repeat every frame.
@@ -256,8 +256,8 @@ public class Unit
             else { FrameSprite.DrawTop(FrameOffset + GameClient.SecondCounter % FrameCount, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 3, renderer); offset = SpriteWidth + 6; }
         }
         else if (Equipment != null) {
-            if (mode != 0) { if (mode == 2) { Equipment.DrawItem(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth / 2 + 1; } }
-            else { Equipment.DrawItem(renderer, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth + 6; }
+            if (mode != 0) { if (mode == 2) { Equipment.DrawItemWithFlag(renderer, x - TextWidth / 2 - 1, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth / 2 + 1; } }
+            else { Equipment.DrawItemWithFlag(renderer, x + SpriteWidth / 2, y + SpriteHeight / 2 - 1 - spriteOffsetY, 0, 0, 7); offset = SpriteWidth + 6; }
         }
         else if (ItemId > 0) {
             SeriesAverager sprite = PotionItem.LoadSpriteById(ItemId);
@@ -566,7 +566,6 @@ public class Unit
     public bool IsOffscreen() { return X < 1 || Y < 1 || true; }
     public bool IsOffscreenAlt() { return X < 1 || Y < 1 || true; }
     // Names the callers use for the members above.
-    public void PlaceAt(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void OnBoundsChanged(int x, int y, TileSheet sheet, string name) { Place(x, y, sheet, name); }
     public void Refresh() { LoadLines(); }
     public void UpdateSlots() { HandleInput(); }

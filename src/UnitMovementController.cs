@@ -119,7 +119,7 @@ public class UnitMovementController {
 
         // && binds tighter than ||, so five attempts alone are enough to sidestep instead of
         // repositioning again.
-        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             SidestepObstacle();
             return;
@@ -312,7 +312,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueF(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsAlignedAxis(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 5)) {
             ResolveCollisionPush();
             return;
@@ -737,7 +737,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
             SidestepObstacle();
             return;
         }
@@ -778,7 +778,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 0)) {
             ResolveCollisionPush();
             return;
@@ -975,7 +975,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueG(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 3)) {
             SidestepObstacle();
             return;
@@ -1099,7 +1099,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueD(distance) < Order.Range && IsBlockedHeading(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsBlockedHeading(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1143,7 +1143,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueE(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsInRearArc(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 2)) {
             SidestepObstacle();
             return;
@@ -1422,7 +1422,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if (TrigLookup.AbsoluteValueF(distance) < Order.Range && IsInRearArc(angle)) {
+        if (TrigLookup.AbsoluteValueC(distance) < Order.Range && IsInRearArc(angle)) {
             ResolveCollisionPush();
             return;
         }
@@ -1537,7 +1537,7 @@ public class UnitMovementController {
         int angle = TrigLookup.ArcTangentQuadrant10(Actor.PositionX - Target.PositionX,
                                         Actor.PositionY - Target.PositionY);
 
-        if ((TrigLookup.AbsoluteValueD(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
+        if ((TrigLookup.AbsoluteValueC(distance) < Order.Range) && IsBlockedHeading(angle) && (Actor.PathNodes == null) ||
                 (attemptCount >= 6)) {
             ResolveEngagement();
             return;

@@ -41,7 +41,7 @@ public class ValueDisplay {
         // order if they are ever merged.
         if (Mode == 0) {
             // The lookup uses the raw value argument, not the clamped copy.
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 1) {
@@ -67,7 +67,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 8) {
@@ -80,7 +80,7 @@ public class ValueDisplay {
     /// </summary>
     public void RefreshLookupTextMode0() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode4WhenMode0(short value, short maximum, short clampedValue) {
@@ -91,7 +91,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 4) {
@@ -106,7 +106,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 7) {
@@ -121,7 +121,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 3) {
@@ -136,7 +136,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 2) {
@@ -155,7 +155,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 0) {
@@ -167,7 +167,7 @@ public class ValueDisplay {
     /// </summary>
     public void RefreshLookupTextMode1A() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     /// <summary>
@@ -182,7 +182,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 7) {
@@ -197,7 +197,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 3) {
@@ -206,17 +206,17 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1B() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1C() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1D() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode5WhenMode1(short value, short maximum, short clampedValue) {
@@ -227,7 +227,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 5) {
@@ -236,7 +236,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1E() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode5WhenMode0(short value, short maximum, short clampedValue) {
@@ -247,7 +247,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 5) {
@@ -256,17 +256,17 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1F() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1G() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode0A() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode6WhenMode0(short value, short maximum, short clampedValue) {
@@ -277,7 +277,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 6) {
@@ -292,7 +292,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 3) {
@@ -307,7 +307,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 8) {
@@ -316,7 +316,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1H() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode6WhenMode0B(short value, short maximum, short clampedValue) {
@@ -327,7 +327,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 6) {
@@ -336,17 +336,17 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode0B() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1I() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode0C() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     /// <summary>
@@ -361,7 +361,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 0) {
@@ -376,7 +376,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 4) {
@@ -385,7 +385,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1J() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode3WhenMode1(short value, short maximum, short clampedValue) {
@@ -396,7 +396,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 3) {
@@ -405,7 +405,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1K() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode6WhenMode1(short value, short maximum, short clampedValue) {
@@ -416,7 +416,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 6) {
@@ -431,7 +431,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 2) {
@@ -446,7 +446,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 7) {
@@ -455,7 +455,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode0D() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     /// <summary>
@@ -472,12 +472,12 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode0E() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1L() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode6WhenMode0C(short value, short maximum, short clampedValue) {
@@ -488,7 +488,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 6) {
@@ -497,7 +497,7 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode1M() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void SetValueLabelMode8WhenMode1B(short value, short maximum, short clampedValue) {
@@ -508,7 +508,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 8) {
@@ -523,7 +523,7 @@ public class ValueDisplay {
             ClampedValue = Maximum;
         }
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(value).Name;
+            Text = Monster.GetOrCreateRecord(value).Label;
             return;
         }
         if (Mode == 2) {
@@ -532,27 +532,27 @@ public class ValueDisplay {
     }
     public void RefreshLookupTextMode0F() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode0G() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1N() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode0H() {
         if (Mode == 0) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
     public void RefreshLookupTextMode1O() {
         if (Mode == 1) {
-            Text = Monster.GetOrCreateRecord(Value).Name;
+            Text = Monster.GetOrCreateRecord(Value).Label;
         }
     }
 }

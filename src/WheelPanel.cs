@@ -197,7 +197,7 @@ public class WheelPanel : GameScreen2
                             index -= count;
                         }
                     }
-                    ((GameItem)GameScreen2.Items.LookupAt(index)).DrawIcon(canvas, this.centerX, this.centerY - i * 14, 24, 0, 0);
+                    ((GameItem)GameScreen2.Items.LookupAt(index)).DrawItemWithFlag(canvas, this.centerX, this.centerY - i * 14, 24, 0, 0);
                 }
             }
         }
@@ -267,7 +267,7 @@ public class WheelPanel : GameScreen2
                 }
                 else
                 {
-                    item.DrawIcon(canvas, item.PosX, item.PosY, 24, 0, 0);
+                    item.DrawItemWithFlag(canvas, item.PosX, item.PosY, 24, 0, 0);
                 }
             }
         }
@@ -292,7 +292,7 @@ public class WheelPanel : GameScreen2
                 canvas.DrawSpriteScaled(WheelPanel.highlightImage, this.centerX, this.centerY, 3);
             }
         }
-        ((GameItem)GameScreen2.Items.LookupAt(cursor)).DrawIcon(canvas, this.centerX, this.centerY, 24, 0, 0);
+        ((GameItem)GameScreen2.Items.LookupAt(cursor)).DrawItemWithFlag(canvas, this.centerX, this.centerY, 24, 0, 0);
     }
 
  

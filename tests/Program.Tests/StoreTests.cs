@@ -160,12 +160,12 @@ public class StoreTests
 	public void AssetReaderReadsBigEndian()
 	{
 		var reader = new AssetReader(new BytePayload(new sbyte[] { 1, 2, -1, -2, 0, 0, 1, 0, -128, 7 }));
-		Assert.Equal(258, reader.ReadInt16Value());
+		Assert.Equal(258, reader.ReadInt16BigEndian());
 		Assert.Equal(-2, reader.ReadInt16BigEndian());
 		Assert.Equal(256, reader.ReadInt32BigEndian());
 		Assert.Equal(-128, reader.ReadRawSByte());
 		Assert.Equal(1, reader.RemainingLength());
-		Assert.Equal(7, reader.ReadUnsignedByte());
+		Assert.Equal(7, reader.ReadUnsignedByteFast());
 		Assert.ThrowsAny<Exception>(() => reader.ReadRawSByte());
 	}
 
