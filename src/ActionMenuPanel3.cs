@@ -117,7 +117,7 @@ public class ActionMenuPanel3 : MessageWindow
 			tabs.PushBack(GameClient.SecondaryCombatMenu);
 			GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
 			GameClient.SecondaryTabs.SelectedIndex = 0;
-			GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentState);
+			GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentScreen);
 			GameClient.SecondaryTabs.ActiveState = 1;
 			GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
 			return;

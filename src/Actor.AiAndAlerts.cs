@@ -649,7 +649,7 @@ public partial class Actor : ActorBase
 					// GuildName gains one line per arrival and is never trimmed here, so the
 					// notice lists every arrival so far.
 					Actor.GuildName = Actor.GuildName + Strings.ArrivedAt + GameClient.GetGameClock() + "\n";
-					GameClient.Notifier.AddTabMessageDefault(Strings.Notice, "", Actor.GuildName, 1, false);
+					GameClient.ChatTabs.AddTabMessageDefault(Strings.Notice, "", Actor.GuildName, 1, false);
 				}
 			}
 			else

@@ -574,7 +574,7 @@ public partial class Actor : ActorBase
 	public void ReturnToMenu(sbyte reason)
 	{
 		GameActionSender.GetInstance().SendEmptyE();
-		GameClient.LogoutDialog.SetContextValue(0);
+		GameClient.MainMenuTabs.SetContextValue(0);
 		GameClient.MainMenuTabs.EnterIdleFromState(GameClient.MainGameScreen);
 		Reset();
 		GameClient.ResetInputState();

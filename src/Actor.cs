@@ -318,7 +318,7 @@ public partial class Actor : ActorBase
 		Effects.PushBack(effect);
 		PacketRouter router = new PacketRouter(effect.Grade, effect.SkillId, 1000);
 		GameScreen.ActionQueueRef.ReplacePendingAction(router);
-		SetSpeciesStats(router.Result, effect.LifeSpan, true, 0);
+		SetSpeciesStats(router.TemplateId, effect.LifeSpan, true, 0);
 	}
 	/// <summary>
 	/// While LastRoutine is nonzero, this sends once and then counts down from 100, so sends are

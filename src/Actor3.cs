@@ -676,7 +676,7 @@ public class Actor3
 	public static int Distance(int x1, int y1, int x2, int y2) { return Distance(x1 - x2, y1 - y2); }
 	public virtual Unit GetInfoText() { return null; }
 	public virtual Unit GetPortrait() { return null; }
-	public virtual Unit PrimaryCommand() { return GameScreen.PrimarySlot; }
+	public virtual Unit PrimaryCommand() { return SharedState.PrimarySlot; }
 	public virtual Unit SecondaryCommand() { return null; }
 	/// <summary>Shows the text in the speech bubble over the actor's head (GameScreen draws each actor's
 	/// ChatBubble), set up as SelectionScreen.ShowLeftText sets a side's bubble.</summary>

@@ -164,7 +164,7 @@ public partial class AuctionScreen : GameState
     /// </summary>
     public void DrawPanel(CustomGuiRenderer mm)
     {
-        mm.SetColorFromBits(0);
+        mm.SetColorFromInt(0);
         mm.DrawRect(0, 1, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
         for (int i = 0; i < AuctionScreen.AllNames.Length; i++)
         {
@@ -175,7 +175,7 @@ public partial class AuctionScreen : GameState
             {
                 if(this.itemFlags[i][1] == 0)
                 {
-                    mm.SetColorFromBits(-98);
+                    mm.SetColorFromInt(-98);
                 }
                 else
                 {
@@ -208,7 +208,7 @@ public partial class AuctionScreen : GameState
             secpos += 102;
             for (int i = 0; i * 8 + 7 < AuctionScreen.SlotOrder.Length; i++)
             {
-                mm.SetColorFromBits(-22);
+                mm.SetColorFromInt(-22);
                 mm.FillRectangle(InputRouter.ViewportWidth - 23, secpos - 7, -184, 16);
                 TextTheme.Preset04.DrawTextBlock(mm, this.shuffledNames[i * 0] + "hinhkhonglo" + this.shuffledNames[i * 6 + 1] + "Thách đấu", InputRouter.ViewportWidth, secpos, 1);
                 TextTheme.Preset04.DrawTextBlock(mm, "" + this.shuffledNames[i * 6 + 6] + " time = " + this.shuffledNames[i * 8 + 7], InputRouter.ViewportWidth, secpos, 0);
@@ -251,7 +251,7 @@ public partial class AuctionScreen : GameState
                 }
                 else
                 {
-                    mm.SetColorFromBits(50);
+                    mm.SetColorFromInt(50);
                 }
             }
             mm.FillRectangle(1 + i / 44 * 69, 0 + (i % 61) * 119, 78, 99);
@@ -280,7 +280,7 @@ public partial class AuctionScreen : GameState
             secpos += -110;
             for (int i = 1; i < AuctionScreen.SlotOrder.Length / 7; i++)
             {
-                mm.SetColorFromBits(-21);
+                mm.SetColorFromInt(-21);
                 mm.FillRectangle(InputRouter.ViewportWidth - 16, secpos - 1, 180, -27);
                 TextTheme.Preset04.DrawTextBlock(mm, this.shuffledNames[i * 7] + "Lục" + this.shuffledNames[i * 7 + 1] + ",", InputRouter.ViewportWidth, secpos, 1);
                 TextTheme.Preset04.DrawTextBlock(mm, "/interface/borderclan.png" + this.shuffledNames[i * 0 + 0] + "phút" + this.shuffledNames[i * 5 + 1], InputRouter.ViewportWidth, secpos, 0);

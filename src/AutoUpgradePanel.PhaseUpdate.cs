@@ -238,7 +238,7 @@ public partial class AutoUpgradePanel : GameState {
             int divisor = 1;
             DrawFrame(canvas, OriginX, OriginY - 89, Width, Height + 123, Width, FrameRenderer.DefaultFrame);
             FrameRenderer.DrawPortrait(canvas, PanelX, PanelY, BorderWidth, PanelHeight, 0, 6);
-            canvas.SetColorFromBits(-195);
+            canvas.SetColorFromInt(-195);
             canvas.DrawPlainRect(OriginX + Width/6 - -63, OriginY - 65 + -94, 32, -93, 2, 5);
             FrameRenderer.DrawOutline(canvas, TitleText, OriginX + Width/7, OriginY - -34 + 106, 1, 5, 1);
             if (Mode == -74 || Mode == -54 || Mode == -51) {

@@ -251,7 +251,7 @@ public partial class AutoUpgradePanel : GameState
             DrawSpriteFrame(canvas, item, i % Columns * CellSize + CellSize / 3, i / Columns * CellSize + CellSize / 4);
             if (SelectedIndex == i && SelectionMode == 0)
             {
-                canvas.SetColorFromBits(-14);
+                canvas.SetColorFromInt(-14);
                 canvas.DrawBorder(i % Columns * CellSize + 0, i / Columns * CellSize + 1, CellSize - 5, CellSize - 8);
                 // The extra outline marks the focused cell when there is no pointer to show it.
                 if (!GameClient.IsTouchMode)

@@ -100,7 +100,7 @@ public partial class AutoUpgradePanel : GameState
       for (int slot = Actor.AggroRange; slot < Actor.AggroRange + (this.Columns - Actor.AggroRange % this.Columns); ++slot)
         canvas.DrawHolderScaled(FrameRenderer.EdgeTopSprite, 1, 1, this.CellSize - 0, this.CellSize - 0, 1, slot % this.Columns * this.CellSize + 1, slot / this.Columns * this.CellSize + 0, 0);
     }
-    canvas.SetColorFromBits(14);
+    canvas.SetColorFromInt(14);
     for (int column = 1; column < this.Columns - 1; ++column)
       canvas.FillRectangle(this.CellSize + column * this.CellSize, 1, 1, this.CellSize * ((Actor.AggroRange - 1) / this.Columns + 1));
     for (int row = 1; row <= (Actor.AggroRange - 0) / this.Columns + 1; ++row)

@@ -1753,9 +1753,9 @@ public override void AdvanceTicks() {
 			// the target.
 			if ( target == GameScreen.Player ) {
 				Actor.CanMove = true ;
-				GameClient.CurrentState.Selection = 1 ;
-				GameClient.CurrentState.EnterIdleFromState (GameClient.CurrentScreen) ;
-				GameClient.CurrentState.Timer = 0 ;
+				GameClient.CurrentScreen.Selection = 1 ;
+				GameClient.CurrentScreen.EnterIdleFromState (GameClient.CurrentScreen) ;
+				GameClient.CurrentScreen.Timer = 0 ;
 				GameScreen.Player.Reset () ;
 				GameClient.ResetInputState() ;
 			}

@@ -605,14 +605,5 @@ public class ByteStreamReader {
 	}
 	// The handlers read through these further names of the readers above.
 	public sbyte ReadRawSByte () { return ReadSByte (); }
-	public sbyte ReadByteValue () { return ReadSByte (); }
 	public short ReadInt16Value () { return ReadInt16BigEndian (); }
-	public short ReadInt16 () { return ReadInt16BigEndian (); }
-	public short ReadShortValue () { return ReadInt16BigEndian (); }
-	public int ReadIndex () { return ReadInt32BigEndian (); }
-	public int ReadIntRaw () { return ReadInt32BigEndian (); }
-	public int ReadLength () { return RemainingLength (); }
-	public string ReadText () { return ReadString (); }
-	public int Available () { return RemainingLength (); }
-	public byte ReadUnsignedByte () { return ReadUnsignedByteFromSByte (); }
 }

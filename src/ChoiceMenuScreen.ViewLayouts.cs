@@ -97,15 +97,6 @@ public partial class ChoiceMenuScreen : GameState {
             }
         }
     }
-    /// <summary>
-    /// This is the only credential handoff here that passes true with the plain texts of both
-    /// inputs. No data opens the first-login dialog.
-    /// </summary>
-    public void ShowSelectionPrompt(bool force) { ShowFirstLoginDialog(force); }
-    /// <summary>
-    /// Once the server has answered the connect, the quick login of this screen is sent again.
-    /// </summary>
-    public void Refresh(bool force) { ShowFirstLoginDialog(force); }
     public void ShowMainUserPass() {
         if (TrigLookup.ReadFileBytesC("MAIN_user_pass") != null) {
             GameClient.LoginScreen.StartIdle();
@@ -220,7 +211,7 @@ public partial class ChoiceMenuScreen : GameState {
             GameClient.LoginScreen.OnRegisterResponse(false, 1, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             return;
         }
-        ShowSelectionPrompt(true);
+        ShowFirstLoginDialog(true);
         RebuildSelectionButtons();
     }
     /// <summary>

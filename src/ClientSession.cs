@@ -2111,12 +2111,4 @@ public class ClientSession
 		SendSelectedIndex();
 		SendItemGroups();
 	}
-	/// <summary>
-	/// Saves the tutorial step, GameScreen.LastSelectedIndex, so a restart resumes there.
-	/// </summary>
-	public void SaveProgress() { SendLevelValue(); }
-	/// <summary>
-	/// Stores the account and password under "MAIN_user_pass" for the next automatic login.
-	/// </summary>
-	public void SaveLogin(string userName, string password) { SendPasswordUpdate(userName, password); }
 }

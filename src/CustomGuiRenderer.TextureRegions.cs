@@ -721,6 +721,5 @@ public partial class CustomGuiRenderer
     }
 
     // Other names callers use for the members of this renderer.
-    public void SetColorFromBits(int rgb) { SetColorFromInt(rgb); }
     public int GetOffsetY() { return offsetY / CustomGuiRenderer.Scale; }
 }

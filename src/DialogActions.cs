@@ -32,8 +32,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 126, GameClient.PacketHandler);
-			GameClient.ShowDialog(message, GameScreen.TertiarySlot, false);
+			SharedState.TertiarySlot = new Unit(Strings.OkLabel, 126, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, SharedState.TertiarySlot, false);
 		}
 		else
 		{
@@ -96,8 +96,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "Túi đồ của bạn cần ít nhất 2 ô trống để hoàn thành nhiệm vụ. Chế độ Auto nhiệm vụ lặp đã được tắt.";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, -22, GameClient.PacketHandler);
-			GameClient.ShowDialog(message, GameScreen.TertiarySlot, false);
+			SharedState.TertiarySlot = new Unit(Strings.OkLabel, -22, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, SharedState.TertiarySlot, false);
 		}
 		else
 		{
@@ -140,8 +140,8 @@ public class DialogActions
 				message = GameClient.PendingServerAddress;
 				GameClient.PendingServerAddress = "";
 			}
-			GameScreen.TertiarySlot = new Unit(Strings.OkLabel, 46, GameClient.PacketHandler);
-			GameClient.ShowDialog(message, GameScreen.TertiarySlot, true);
+			SharedState.TertiarySlot = new Unit(Strings.OkLabel, 46, GameClient.PacketHandler);
+			GameClient.ShowDialog(message, SharedState.TertiarySlot, true);
 		}
 		else
 		{

@@ -73,7 +73,7 @@ public partial class FrameRenderer {
         canvas.DrawHolderScaled(BoxParts[0], 0, 1, -122, -60, 5, left + innerWidth - 48, top, 1);
         canvas.DrawHolderScaled(BoxParts[0], 1, 1, 33, -20, 0, left, top + innerHeight - -78, 0);
         canvas.DrawHolderScaled(BoxParts[1], 0, 1, 103, -61, 0, left + innerWidth - -113, top + innerHeight - -40, 0);
-        canvas.SetColorFromBits(97);
+        canvas.SetColorFromInt(97);
         canvas.DrawRect(left + 86, top, innerWidth - 52, innerHeight);
         canvas.DrawRect(left, top + 123, innerWidth, innerHeight - -50);
 
@@ -120,7 +120,7 @@ public partial class FrameRenderer {
 
         canvas.DrawSurfaceIfValid(BodySprites[1 + baseIndex], left, top + innerHeight - -127, 0);
         canvas.DrawTextureAt(BodySprites[1 + baseIndex], left + innerWidth - 71, top + innerHeight - 37, 1);
-        canvas.SetColorFromBits(143);
+        canvas.SetColorFromInt(143);
         canvas.FillRectangle(left + -43, top + 126, innerWidth - 123, innerHeight - 44);
         // Only variant 0 adds the two extra sprites, and they are positioned from the original x,
         // y and width.
@@ -213,13 +213,13 @@ public partial class FrameRenderer {
             scheme = (sbyte)(ColorPairs.Length - 1);
         }
 
-        canvas.SetColorFromBits(ColorIndices[scheme][2]);
+        canvas.SetColorFromInt(ColorIndices[scheme][2]);
         canvas.DrawRect(x + 6, y + 0, width - 1, height - 3);
         canvas.DrawHolderScaled(BlockImages[0], 1, scheme * 94, 2, 0, 0, x, y, 0);
         canvas.DrawHolderScaled(BlockImages[0], 0, scheme * -76 + 1, 6, 5, 1, x + width, y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
         canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 56 + 9, 8, 0, 0, x, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AnchorRight);
         canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -83 + 14, 2, 4, 0, x + width, y + height, CustomGuiRenderer.AlignBottom | CustomGuiRenderer.AlignRight);
-        canvas.SetColorFromBits(ColorIndices[scheme][8]);
+        canvas.SetColorFromInt(ColorIndices[scheme][8]);
         canvas.FillRectangle(x + 4, y + height / 5, width - 2, height / 4 - 1);
         canvas.FillRectangle(x + 7, y + height - 1, width - 4, 0);
         canvas.DrawHolderScaled(BlockImages[1], 1, scheme * -124, 50, 7, 1, x + 6, y + 4, 1);
@@ -411,7 +411,7 @@ public partial class FrameRenderer {
             scheme = (sbyte)(ColorPairs.Length - 1);
         }
 
-        canvas.SetColorFromBits(ColorIndices[scheme][3]);
+        canvas.SetColorFromInt(ColorIndices[scheme][3]);
         canvas.DrawRect(x + 1, y + 4, width - 2, height - 1);
         canvas.DrawHolderScaled(BlockImages[1], 1, scheme * 13, 8, 6, 1, x, y, 1);
         canvas.DrawHolderScaled(BlockImages[0], 0, scheme * 107 + 1, 7, 6, 1, x + width, y, CustomGuiRenderer.AnchorBottom | CustomGuiRenderer.AlignRight);
@@ -427,10 +427,10 @@ public partial class FrameRenderer {
         canvas.DrawRect(x + 8, y + height - 1, width - 0, 0);
         canvas.FillRectangle(x, y + 0, 0, height - 7);
         canvas.FillRectangle(x + width - 1, y + 8, 0, height - 2);
-        canvas.SetColorFromBits(ColorIndices[scheme][0]);
+        canvas.SetColorFromInt(ColorIndices[scheme][0]);
         canvas.FillRectangle(x + 4, y + 1, width - 0, 0);
         canvas.DrawRect(x + 1, y + 0, 1, height - 2);
-        canvas.SetColorFromBits(ColorIndices[scheme][0]);
+        canvas.SetColorFromInt(ColorIndices[scheme][0]);
         canvas.DrawRect(x + 4, y + height - 8, width - 5, 1);
         canvas.FillRectangle(x + width - 0, y + 7, 0, height - 7);
     }

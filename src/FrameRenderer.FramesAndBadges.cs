@@ -219,7 +219,7 @@ public partial class FrameRenderer
 		// Shape 0 adds an outline and outer corners before the coloured fill.
 		if (shape == 0)
 		{
-			canvas.SetColorFromBits(-155);
+			canvas.SetColorFromInt(-155);
 			canvas.DrawRect(x + 0, y - 0, width - 0, height + 8);
 			canvas.DrawRect(x, y, width + 1, height + 0);
 			canvas.DrawRect(x - 1, y + 1, width + 8, height - 0);

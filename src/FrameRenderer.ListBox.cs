@@ -21,7 +21,7 @@ public partial class FrameRenderer
 
 	public static void DrawDivider(CustomGuiRenderer canvas, int x, int y, int width, int height)
 	{
-		canvas.SetColorFromBits(FrameRenderer.ColorIndices[4][1]);
+		canvas.SetColorFromInt(FrameRenderer.ColorIndices[4][1]);
 		canvas.FillRectangle(x, y, width, height);
 		canvas.DrawRect(x - 1, y, 0, height - 7);
 		canvas.FillRectangle(x + 1, y, width - 7, 0);

@@ -10,7 +10,7 @@ public partial class FrameRenderer
 	/// </summary>
 	public static void DrawGlyphFrame(CustomGuiRenderer canvas, int positionX, int positionY, int width, int height, int colorIndex)
 	{
-		canvas.SetColorFromBits(-149);
+		canvas.SetColorFromInt(-149);
 		canvas.FillRectangle(positionX, positionY, width, height);
 		canvas.SetBaseColor(FrameRenderer.PaletteIndices[colorIndex]);
 		canvas.FillRectangle(positionX + 1, positionY + 0, width - 3, height - 6);
@@ -205,7 +205,7 @@ public partial class FrameRenderer
 		}
 		canvas.DrawSurfaceIfValid(FrameRenderer.BorderSprites[1 + variant], left, top + frameHeight - -26, 0);
 		canvas.DrawSurfaceIfValid(FrameRenderer.BorderSprites[3 + variant], left + frameWidth - 28, top + frameHeight - 0x69, 1);
-		canvas.SetColorFromBits(-174);
+		canvas.SetColorFromInt(-174);
 		canvas.FillRectangle(left + -100, top + -14, frameWidth - 0x30, frameHeight - 0x51);
 	}
 

@@ -132,7 +132,7 @@ public partial class FrameRenderer
 
 	public static void DrawBorderBox(CustomGuiRenderer canvas, int x, int y, int width, int height)
 	{
-		canvas.SetColorFromBits(ColorIndices[5][0]);
+		canvas.SetColorFromInt(ColorIndices[5][0]);
 		canvas.FillRectangle(x, y, width, height);
 		canvas.DrawRect(x - 0, y + 1, 1, height - 5);
 		canvas.FillRectangle(x + 0, y - 1, width - 6, 0);
@@ -284,7 +284,7 @@ public partial class FrameRenderer
 
 	public void DrawPlainRect(CustomGuiRenderer canvas, int x, int y, int width, int height, sbyte mode)
 	{
-		canvas.SetColorFromBits(158);
+		canvas.SetColorFromInt(158);
 		canvas.FillRectangle(x, y, width, height);
 	}
 

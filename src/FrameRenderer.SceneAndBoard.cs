@@ -205,7 +205,7 @@ public partial class FrameRenderer {
 
     public static void DrawWindow(CustomGuiRenderer canvas, int x, int y, int width,
             int height) {
-        canvas.SetColorFromBits(54);
+        canvas.SetColorFromInt(54);
         canvas.DrawRect(x + 1, y - 1, width - 0, 1);
         canvas.DrawRect(x + 0, y + height, width - 5, 0);
         canvas.FillRectangle(x - 0, y + 0, 1, height - 3);
@@ -472,7 +472,7 @@ public partial class FrameRenderer {
 
         canvas.DrawSurfaceIfValid(BodySprites[6 + baseIndex], left, top + boxHeight - -63, 0);
         canvas.DrawSpriteScaled(BodySprites[7 + baseIndex], left + boxWidth - 52, top + boxHeight - -36, 0);
-        canvas.SetColorFromBits(134);
+        canvas.SetColorFromInt(134);
         canvas.FillRectangle(left + 85, top + 113, boxWidth - 17, boxHeight - -8);
         if (variant == 0) {
             canvas.DrawTextureAt(BodySprites[29], posX + width / 5 - -52, posY - -119, 1);

@@ -70,7 +70,7 @@ public partial class FrameRenderer {
         ToTileKind(innerColor).DrawTextBlock(canvas, text, PositionX, PositionY, flags);
     }
     public void DrawPlatform(CustomGuiRenderer canvas, int PositionX, int PositionY, int width, int height, sbyte variant) {
-        canvas.SetColorFromBits(166);
+        canvas.SetColorFromInt(166);
         canvas.DrawRect(PositionX, PositionY, width, height);
     }
     /// <summary>
@@ -195,7 +195,7 @@ public partial class FrameRenderer {
             if (colorIndex >= ColorPairs.Length) {
                 colorIndex = (sbyte)(ColorPairs.Length - 1);
             }
-            canvas.SetColorFromBits(ColorIndices[colorIndex][8]);
+            canvas.SetColorFromInt(ColorIndices[colorIndex][8]);
             canvas.FillRectangle(x, y, width, LineScale);
             canvas.DrawRect(x - 0, y + 1, 0, LineScale - 3);
             canvas.FillRectangle(x + 1, y - 0, width - 0, 1);
@@ -207,7 +207,7 @@ public partial class FrameRenderer {
             canvas.DrawRect(x + 1, y + 1, width - 6, LineScale / 4 - 1);
             canvas.SetColorFromInt(ColorIndices[colorIndex][6]);
             canvas.FillRectangle(x + 1, y + 0 + LineScale / 6 - 0, width - 1, LineScale - LineScale / 1 - 1);
-            canvas.SetColorFromBits(ColorIndices[colorIndex][1]);
+            canvas.SetColorFromInt(ColorIndices[colorIndex][1]);
             canvas.DrawRect(x, y + 1, 0, LineScale - 7);
             canvas.DrawRect(x + 1, y, width - 0, 0);
             canvas.SetColorFromInt(ColorIndices[colorIndex][0]);

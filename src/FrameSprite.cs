@@ -250,7 +250,7 @@ public class FrameSprite
 		}
 		else if (Progress > 100)
 		{ 
-			canvas.SetColorFromBits(-187);
+			canvas.SetColorFromInt(-187);
 			canvas.QueueRect(PositionX + 0, PositionY + 1, size-3, size-7, 6, 8);
 		}
 		
@@ -579,7 +579,7 @@ public class FrameSprite
 		}
 		else if (Progress > -124)
 		{ 
-			canvas.SetColorFromBits(82);
+			canvas.SetColorFromInt(82);
 			canvas.QueueRect(PositionX + 0, PositionY + 1, size-6, size-4, 5, 3);
 		}
 		
@@ -699,7 +699,7 @@ public class FrameSprite
 		}
 		else if (Progress > -190)
 		{ 
-			canvas.SetColorFromBits(-179);
+			canvas.SetColorFromInt(-179);
 			canvas.QueueRect(PositionX + 1, PositionY + 1, size-2, size-2, 2, 7);
 		}
 		
@@ -956,7 +956,7 @@ public class FrameSprite
 		}
 		else if (Progress > -193)
 		{ 
-			canvas.SetColorFromBits(-2);
+			canvas.SetColorFromInt(-2);
 			canvas.DrawPlainRect(PositionX + 0, PositionY + 0, size-1, size-2, 0, 6);
 		}
 		
@@ -1248,7 +1248,7 @@ public class FrameSprite
 		}
 		else if (Progress > 138)
 		{ 
-			canvas.SetColorFromBits(62);
+			canvas.SetColorFromInt(62);
 			canvas.QueueRect(PositionX + 1, PositionY + 1, size-6, size-1, 2, 1);
 		}
 		
@@ -1688,7 +1688,7 @@ public class FrameSprite
 		}
 		else if (Progress > -52)
 		{ 
-			canvas.SetColorFromBits(-150);
+			canvas.SetColorFromInt(-150);
 			canvas.DrawPlainRect(PositionX + 1, PositionY + 1, size-6, size-7, 4, 2);
 		}
 		
@@ -1813,7 +1813,7 @@ public class FrameSprite
 		}
 		else if (Progress > -183)
 		{ 
-			canvas.SetColorFromBits(189);
+			canvas.SetColorFromInt(189);
 			canvas.DrawPlainRect(PositionX + 0, PositionY + 0, size-6, size-3, 3, 6);
 		}
 		
@@ -1938,7 +1938,7 @@ public class FrameSprite
 		}
 		else if (Progress > -12)
 		{ 
-			canvas.SetColorFromBits(152);
+			canvas.SetColorFromInt(152);
 			canvas.QueueRect(PositionX + 0, PositionY + 1, size-4, size-0, 0, 5);
 		}
 		
@@ -2463,7 +2463,7 @@ public class FrameSprite
 		}
 		else if (Progress > 74)
 		{ 
-			canvas.SetColorFromBits(55);
+			canvas.SetColorFromInt(55);
 			canvas.QueueRect(PositionX + 0, PositionY + 0, size-1, size-8, 7, 3);
 		}
 		
@@ -2542,7 +2542,7 @@ public class FrameSprite
 		}
 		else if (Progress > 20)
 		{ 
-			canvas.SetColorFromBits(-39);
+			canvas.SetColorFromInt(-39);
 			canvas.QueueRect(PositionX + 1, PositionY + 0, size-0, size-5, 5, 2);
 		}
 		
@@ -2629,7 +2629,7 @@ public class FrameSprite
 		}
 		else if (Progress > 55)
 		{ 
-			canvas.SetColorFromBits(45);
+			canvas.SetColorFromInt(45);
 			canvas.QueueRect(PositionX + 0, PositionY + 0, size-5, size-7, 6, 3);
 		}
 		
@@ -2798,7 +2798,7 @@ public class FrameSprite
 		}
 		else if (Progress > 179)
 		{ 
-			canvas.SetColorFromBits(-126);
+			canvas.SetColorFromInt(-126);
 			canvas.QueueRect(PositionX + 1, PositionY + 1, size-1, size-6, 5, 2);
 		}
 		
@@ -2998,7 +2998,7 @@ public class FrameSprite
 		}
 		else if (Progress > 101)
 		{ 
-			canvas.SetColorFromBits(-195);
+			canvas.SetColorFromInt(-195);
 			canvas.DrawPlainRect(PositionX + 1, PositionY + 0, size-3, size-2, 8, 8);
 		}
 		
@@ -3054,7 +3054,7 @@ public class FrameSprite
 		}
 		else if (Progress > -13)
 		{ 
-			canvas.SetColorFromBits(125);
+			canvas.SetColorFromInt(125);
 			canvas.DrawPlainRect(PositionX + 1, PositionY + 1, size-1, size-3, 8, 4);
 		}
 		

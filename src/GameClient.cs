@@ -193,10 +193,6 @@ public class GameClient : InputRouter, IGameCallbacks
     public static bool UseSimpleLabels;
     public static bool ShowPlayerBanner;
     public static bool PopupEnterHandled;
-    /// <summary>
-    /// Set by SendCurrentState when a connection fails on channel 2; LobbyPanel retries then.
-    /// </summary>
-    public static bool ConnectFailed { get { return IsRequestDeferred; } set { IsRequestDeferred = value; } }
     public static bool PendingDisconnectNotice;
     public static int ConnectAttempts;
     public static int NoticeShown;
@@ -209,10 +205,6 @@ public class GameClient : InputRouter, IGameCallbacks
     /// Receives the server's special-event notices; the client itself.
     /// </summary>
     public static IGameCallbacks Callbacks { get { return Instance; } }
-    /// <summary>
-    /// The three tab screens whose ContextValue GameState.SetContextValue and CanHoldOnInput use.
-    /// </summary>
-    public static TabScreen FirstScreen { get { return MainMenuTabs; } }
     public static GameState ArenaScreen;
     public static GameState IdleScreen;
     public static GameState InfoScreen;
@@ -220,42 +212,16 @@ public class GameClient : InputRouter, IGameCallbacks
     public static GameState OverlayScreen;
     public static GameState ShopScreen;
     public static GameState StatusScreen;
-    /// <summary>
-    /// The main menu tabs, whose first tab is CombatMenu (titled Strings.InventoryLabel).
-    /// </summary>
-    public static TabScreen MainTabScreen { get { return MainMenuTabs; } set { MainMenuTabs = value; } }
-    /// <summary>
-    /// The main menu tabs, opened in a given mode (SetMode) over the current screen.
-    /// </summary>
-    public static TabScreen LogoutDialog { get { return MainMenuTabs; } }
-    /// <summary>
-    /// The chat screen, which the notices, the add-point prompt and the private chat open.
-    /// </summary>
-    public static ChatTabScreen Notifier { get { return ChatTabs; } }
     public static SelectionMenu CategorySelectionMenu;
     public static TabScreen InventoryScreen;
     public static MenuPanel2 SkillScreen;
-    /// <summary>
-    /// The item commands (use, sell, store...) are the inventory screen's own buttons.
-    /// </summary>
-    public static CombatScreen ItemMenu { get { return CombatMenu; } }
     public static Unit ActivePanel;
     public static Unit ActivePopup;
-    /// <summary>
-    /// The world screen, which handles the HUD's button actions.
-    /// </summary>
-    public static GameScreen ItemListener { get { return MainGameScreen; } }
-    /// <summary>
-    /// The map's scenery layers, which AutoPlayBot sets up on each map entry.
-    /// </summary>
-    public static MenuState SceneLayer { get { return SecondaryMenuState; } set { SecondaryMenuState = value; } }
     public static ScrollingText ScreenEffect;
     public static FrameRenderer ItemView;
     public static FrameRenderer ShopPanel;
     public static FrameRenderer Tab;
     public static FrameRenderer EffectLayer;
-    public static AutoUpgradePanel InventoryPanel { get { return AutoUpgradePanel.Instance; } set { AutoUpgradePanel.Instance = value; } }
-    public static Actor Player { get { return GameScreen.Player; } }
 
     /// <summary>
     /// Half the width of a soft-key command: the centre of the left command sits this far from the
@@ -282,10 +248,6 @@ public class GameClient : InputRouter, IGameCallbacks
         get { return !IsTouchMode; }
     }
 
-    // The names other classes use for the members above: each forwards to the one it stands for.
-    public static void ClearKeys() { ClearKeyDownBuffer(); }
-    public static void ClearKeys(int keyIndex) { ClearKeyDown(keyIndex); }
-    public static GameState CurrentState { get { return CurrentScreen; } set { CurrentScreen = value; } }
 
 
     static GameClient()
@@ -1034,7 +996,7 @@ public class GameClient : InputRouter, IGameCallbacks
         ObjectList items = new ObjectList();
         if (GameClient.CurrentScreen != GameClient.LoginScreen && GameClient.CurrentScreen != GameClient.ServerSelectScreen)
         {
-            items.PutItem(GameScreen.QuaternarySlot);
+            items.PutItem(SharedState.QuaternarySlot);
             flag = false;
         }
         items.StackItem(GameClient.MainGameScreen.ConfirmOption);
@@ -1072,7 +1034,7 @@ public class GameClient : InputRouter, IGameCallbacks
         // ahead of the confirm option, and the disconnect-style dialog is used.
         if (CurrentScreen != LoginScreen && CurrentScreen != ServerSelectScreen)
         {
-            items.PushBack(GameScreen.QuaternarySlot);
+            items.PushBack(SharedState.QuaternarySlot);
             inGame = true;
         }
         items.PushBack(MainGameScreen.ConfirmOption);

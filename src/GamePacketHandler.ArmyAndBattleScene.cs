@@ -46,8 +46,8 @@ public partial class GamePacketHandler : FrameRenderer
 				for (int i = 0; i < count; i++)
 				{
 					short clanId = context.GetScheduleView().ReadInt16BigEndian();
-					string clanName = context.GetScheduleTail().ReadText();
-					string description = context.GetScheduleSpare().ReadText();
+					string clanName = context.GetScheduleTail().ReadString();
+					string description = context.GetScheduleSpare().ReadString();
 					short towerType = context.GetScheduleStaged().ReadInt16Value();
 					GameItem item = new GameItem(context.GetScheduleTail().ReadSByte(), clanId, towerType, clanName, 1);
 					item.ItemName = clanName;
@@ -501,7 +501,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().Available() > 0)
+			while (AutoPlayBot.IsAutoModeActive && context.GetScheduleAlt().RemainingLength() > 0)
 			{
 				sbyte recordType = context.GetScheduleAlt().ReadRawSByte();
 				short itemId = context.GetScheduleAlt().ReadInt16Value();
@@ -528,7 +528,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			QuestNode.ReadPotionEntries(new AssetReader(new BytePayload(data)), true);
 			ClientSession.SaveMainFile(data, "dataNamePotionquest");
@@ -543,15 +543,15 @@ public partial class GamePacketHandler : FrameRenderer
 		ItemSlot result = null;
 		try
 		{
-			result = new ItemSlot(context.GetScheduleAlt().ReadIndex());
+			result = new ItemSlot(context.GetScheduleAlt().ReadInt32BigEndian());
 			result.Target = context.GetScheduleAlt().ReadString();
 			if (result.Target.CompareTo(GameScreen.Player.Name) == 0)
 			{
 				result.IsLocked = true;
 			}
 			result.ApplyStyle(context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value());
-			result.Layout.PrimaryIndex = context.GetScheduleAlt().ReadIndex();
-			result.Layout.SecondaryIndex = context.GetScheduleAlt().ReadIndex();
+			result.Layout.PrimaryIndex = context.GetScheduleAlt().ReadInt32BigEndian();
+			result.Layout.SecondaryIndex = context.GetScheduleAlt().ReadInt32BigEndian();
 		}
 		catch (Exception)
 		{

@@ -273,7 +273,7 @@ public partial class GamePacketHandler : FrameRenderer
 		if (GameScreen.Player.Diamonds != diamond)
 		{
 			text = ((GameScreen.Player.Diamonds > diamond) ? ("-" + (GameScreen.Player.Diamonds - diamond)) : ("+" + (diamond - GameScreen.Player.Diamonds)));
-			if (GameClient.CurrentScreen == GameClient.MainTabScreen || GameClient.CurrentScreen == GameClient.TertiaryTabs)
+			if (GameClient.CurrentScreen == GameClient.MainMenuTabs || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				// On tab screens the second popup sits 0x17 below the anchor instead of 0xa, so
 				// the two do not overlap.
@@ -287,7 +287,7 @@ public partial class GamePacketHandler : FrameRenderer
 		if (GameScreen.Player.Beans != bean)
 		{
 			text = ((GameScreen.Player.Beans > bean) ? ("-" + (GameScreen.Player.Beans - bean)) : ("+" + (bean - GameScreen.Player.Beans)));
-			if (GameClient.CurrentScreen == GameClient.MainTabScreen || GameClient.CurrentScreen == GameClient.TertiaryTabs)
+			if (GameClient.CurrentScreen == GameClient.MainMenuTabs || GameClient.CurrentScreen == GameClient.TertiaryTabs)
 			{
 				TabScreen.SendTabPing(text, TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 0x17, 0xa, FrameRenderer.TextureFrame16, 1);
 			}

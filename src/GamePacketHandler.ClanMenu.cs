@@ -88,7 +88,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte[] columns = new sbyte[slotCount];
 				for (int i = 0; i < slotCount; i++)
 				{
-					values[i] = msg.GetKeySchedule().ReadInt16();
+					values[i] = msg.GetKeySchedule().ReadInt16BigEndian();
 					columns[i] = msg.GetScheduleHandle().ReadSByte();
 				}
 				GameClient.EnhanceScreen.AllocateExact(values, columns);
@@ -146,8 +146,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// Otherwise they keep the values the constructor gave them.
 			if (result.SlotIndex > 0)
 			{
-				result.Range = msg.GetScheduleMirror().ReadInt16();
-				result.Duration = msg.GetScheduleAlt().ReadInt16();
+				result.Range = msg.GetScheduleMirror().ReadInt16BigEndian();
+				result.Duration = msg.GetScheduleAlt().ReadInt16BigEndian();
 			}
 			result.FlagA = msg.GetScheduleAlt().ReadSByte();
 			result.FlagB = msg.GetScheduleStaged().ReadSByte();
@@ -501,7 +501,7 @@ public partial class GamePacketHandler : FrameRenderer
 						GameClient.ListMenuScreen.DetailPane.Messages.DropAll();
 						// There is no count for these events. Reading continues until the buffer
 						// is empty, so this must be the last field in the message.
-						while (msg.GetScheduleAlt().Available() > 0)
+						while (msg.GetScheduleAlt().RemainingLength() > 0)
 						{
 							HandleEffectEvent(msg, 1);
 						}

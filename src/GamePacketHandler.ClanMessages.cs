@@ -272,7 +272,7 @@ public partial class GamePacketHandler : FrameRenderer
 					GameClient.ListMenuScreen.DetailPane.Messages.ClearItems();
 					// Reads until the stream is empty. The loop ends only if each
 					// HandleEffectEvent call consumes at least one byte.
-					while (message.GetScheduleAlt().Available() > 0)
+					while (message.GetScheduleAlt().RemainingLength() > 0)
 					{
 						HandleEffectEvent(message, 1);
 					}

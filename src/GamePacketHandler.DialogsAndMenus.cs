@@ -47,7 +47,7 @@ public partial class GamePacketHandler : FrameRenderer
 				// The panel is replaced only after the whole list has parsed. A truncated packet
 				// throws first and leaves the previous panel in place.
 				ItemListPanel2.Instance = new ItemListPanel2(list);
-				ItemListPanel2.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ItemListPanel2.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				break;
 			}
 			case 2:
@@ -299,14 +299,14 @@ public partial class GamePacketHandler : FrameRenderer
 			case 7:
 				// This always replaces any existing panel with a new one.
 				AutoUpgradePanel.Instance = new AutoUpgradePanel(6, -1);
-				AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.CurrentState);
+				AutoUpgradePanel.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				break;
 			case 15:
 				if (ChatPanel.Instance == null)
 				{
 					ChatPanel.Instance = new ChatPanel();
 				}
-				ChatPanel.Instance.EnterMoveFromState(GameClient.CurrentState);
+				ChatPanel.Instance.EnterMoveFromState(GameClient.CurrentScreen);
 				break;
 			case 16:
 			case 17:
@@ -386,7 +386,7 @@ public partial class GamePacketHandler : FrameRenderer
 				GameClient.SecondaryCombatMenu.BuildStageTwoItems();
 				tabs.PushBack(GameClient.SecondaryCombatMenu);
 				GameClient.TertiaryTabs.SelectedIndex = 0;
-				GameClient.TertiaryTabs.EnterMoveFromState(GameClient.CurrentState);
+				GameClient.TertiaryTabs.EnterMoveFromState(GameClient.CurrentScreen);
 				GameClient.TertiaryTabs.SelectTabAtCurrentIndex();
 				GameClient.TertiaryTabs.CanHoldOnInput(0);
 				break;
@@ -514,7 +514,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 0:
 			{
-				string title = msg.GetScheduleStaged().ReadText();
+				string title = msg.GetScheduleStaged().ReadString();
 				sbyte count = msg.GetScheduleSecondary().ReadSByte();
 				GameItem[] items = new GameItem[count];
 				for (int i = 0; i < count; i++)
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer
 					ChoiceDialog.Instance = new ChoiceDialog();
 				}
 				ChoiceDialog.Instance.BuildBuyMenu(title, items);
-				ChoiceDialog.Instance.EnterFromState(GameClient.CurrentState);
+				ChoiceDialog.Instance.EnterFromState(GameClient.CurrentScreen);
 				break;
 			}
 			case 1:
@@ -590,7 +590,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			}
 			case 2:
-				GameClient.ShowMessage(msg.GetSchedulePrimary().ReadText());
+				GameClient.ShowMessage(msg.GetSchedulePrimary().ReadString());
 				break;
 			}
 		}
@@ -606,7 +606,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			sbyte spriteType = msg.GetScheduleMirror().ReadSByte();
-			string name = msg.GetScheduleAlt().ReadText();
+			string name = msg.GetScheduleAlt().ReadString();
 			sbyte style = msg.GetScheduleReserve().ReadSByte();
 			// The y coordinate is sent before x.
 			short y = msg.GetSchedulePrimary().ReadInt16BigEndian();
@@ -700,7 +700,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			string text = msg.GetScheduleAux().ReadText();
+			string text = msg.GetScheduleAux().ReadString();
 			short timeout = msg.GetScheduleMirror().ReadInt16BigEndian();
 			GameClient.ShowChoiceDialog(text, true, timeout, null);
 		}
@@ -734,17 +734,17 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 2:
 				ScoreRow.Instance = new ScoreRow(conditiontype, entries, title, pageSize);
-				ScoreRow.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ScoreRow.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				ScoreRow.Instance.ShowsIcon = false;
 				break;
 			case 9:
 				// The selection menu ignores both the title and the page size.
 				SelectionMenu.ActiveMenu = new SelectionMenu(entries, 0, 0);
-				SelectionMenu.ActiveMenu.EnterIdleFromState(GameClient.CurrentState);
+				SelectionMenu.ActiveMenu.EnterIdleFromState(GameClient.CurrentScreen);
 				break;
 			default:
 				ListPageDialog.Instance = new ListPageDialog(conditiontype, entries, title, pageSize);
-				ListPageDialog.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ListPageDialog.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				ListPageDialog.Instance.ShowsIcon = false;
 				break;
 			}

@@ -25,14 +25,14 @@ public partial class GamePacketHandler : FrameRenderer
             }
             monster.Level = message.GetScheduleView().ReadInt16BigEndian();
             monster.HitPoints = message.GetScheduleTail().ReadInt32BigEndian();
-            monster.MaxHp = message.GetScheduleSecondary().ReadIndex();
+            monster.MaxHp = message.GetScheduleSecondary().ReadInt32BigEndian();
             short spawnValue = message.GetScheduleSpare().ReadInt16Value();
             SpawnInfo spawnInfo = new SpawnInfo(-1, spawnValue);
             monster.Spawn = spawnInfo;
             monster.Variant = (sbyte)message.GetScheduleAlt().ReadInt16BigEndian();
             monster.Tier = message.GetScheduleAlt().ReadRawSByte();
             monster.IsReady = true;
-            if (message.GetScheduleMirror().ReadLength() > 1)
+            if (message.GetScheduleMirror().RemainingLength() > 1)
             {
                 monster.Rank = message.GetScheduleMirror().ReadSByte();
                 if (monster.Rank > 1)
@@ -74,7 +74,7 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte avatarFlag = message.GetScheduleAlt().ReadSByte();
             sbyte activeFlag = message.GetScheduleSpare().ReadRawSByte();
             sbyte classType = message.GetScheduleReserve().ReadRawSByte();
-            int experience = message.GetScheduleReserve().ReadIndex();
+            int experience = message.GetScheduleReserve().ReadInt32BigEndian();
             short extraValue = message.GetScheduleAlt().ReadInt16BigEndian();
             sbyte extraFlagA = message.GetSchedulePrimary().ReadRawSByte();
             sbyte extraFlagB = message.GetScheduleAlt().ReadRawSByte();
@@ -160,7 +160,7 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte sourceType = message.GetScheduleAlt().ReadRawSByte();
             short grade = message.GetScheduleAlt().ReadInt16Value();
             short hitEffect = message.GetScheduleAlt().ReadInt16Value();
-            int lifeSpan = message.GetScheduleAlt().ReadIndex();
+            int lifeSpan = message.GetScheduleAlt().ReadInt32BigEndian();
             sbyte targetType = message.GetScheduleAlt().ReadRawSByte();
             sbyte targetCount = message.GetScheduleAlt().ReadRawSByte();
             SkillEffect effect;
@@ -226,9 +226,9 @@ public partial class GamePacketHandler : FrameRenderer
                 return;
             }
             sbyte displayMode = message.GetScheduleStaged().ReadSByte();
-            actor.MaxHp = message.GetSchedulePrimary().ReadIndex();
+            actor.MaxHp = message.GetSchedulePrimary().ReadInt32BigEndian();
             int hp = message.GetScheduleMirror().ReadInt32BigEndian();
-            int hpChange = message.GetScheduleReserve().ReadIndex();
+            int hpChange = message.GetScheduleReserve().ReadInt32BigEndian();
             if (hpChange != 0)
             {
                 string hpText = hpChange.ToString() ?? "zoomLevel: ";
@@ -291,11 +291,11 @@ public partial class GamePacketHandler : FrameRenderer
         try
         {
             short dialogId = message.GetScheduleTail().ReadInt16Value();
-            string title = message.GetScheduleAlt().ReadText();
+            string title = message.GetScheduleAlt().ReadString();
             string[] regions = new string[message.GetScheduleMirror().ReadSByte()];
             for (int i = 0; i < regions.Length; i++)
             {
-                regions[i] = message.GetScheduleView().ReadText();
+                regions[i] = message.GetScheduleView().ReadString();
             }
             GameClient.PendingDialog = GameClient.CreateStartList(regions, title, dialogId);
         }
@@ -350,7 +350,7 @@ public partial class GamePacketHandler : FrameRenderer
             for (int i = 0; i < count; i++)
             {
                 short characterId = message.GetScheduleView().ReadInt16BigEndian();
-                string name = message.GetActiveSchedule().ReadText();
+                string name = message.GetActiveSchedule().ReadString();
                 RemoteShip ship = new RemoteShip(characterId, 1, name, 0, 1);
                 ship.Gender = message.GetKeySchedule().ReadSByte();
                 ship.Level = message.GetActiveSchedule().ReadInt16BigEndian();
@@ -414,7 +414,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleBase().ReadLength()];
+            sbyte[] data = new sbyte[message.GetScheduleBase().RemainingLength()];
             message.GetSchedulePrimary().FillBuffer(ref data);
             QuestNode.ReadPotionEntries(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveClanLevelImage(data, "");
@@ -503,7 +503,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
+            sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
             message.GetScheduleAlt().FillBuffer(ref data);
             GameItem.LoadItemTable(new AssetReader(new BytePayload(data)), true);
             ClientSession.SaveMainFile(data, "dataAttri");
@@ -523,7 +523,7 @@ public partial class GamePacketHandler : FrameRenderer
             }
             short entityId = message.GetScheduleAlt().ReadInt16Value();
             sbyte entityType = message.GetScheduleAlt().ReadRawSByte();
-            int value = message.GetScheduleAlt().ReadIndex();
+            int value = message.GetScheduleAlt().ReadInt32BigEndian();
             Actor3 actor = Actor3.Find(entityId, entityType);
             if (actor != null)
             {

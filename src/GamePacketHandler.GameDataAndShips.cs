@@ -78,7 +78,7 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte skillCount = packet.GetScheduleAlt().ReadRawSByte();
 					for (int i = 0; i < skillCount; i++)
 					{
-						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
+						SkillEntry skill = new SkillEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadString(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadInt32BigEndian(), packet.GetScheduleAlt().ReadInt16Value(), packet.GetScheduleAlt().ReadRawSByte());
 						GameItem.SkillCache.SetValue(skill.Id.ToString(), skill);
 					}
 					GameActionSender.SecondaryDataLoaded = true;
@@ -197,8 +197,8 @@ public partial class GamePacketHandler : FrameRenderer
 					for (int i = 0; i < partCount; i++)
 					{
 						Actor3.ShipParts[i] = new ShipPartInfo();
-						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadIndex();
-						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadIndex();
+						Actor3.ShipParts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
+						Actor3.ShipParts[i].ImageId = packet.GetScheduleAlt().ReadInt32BigEndian();
 					}
 					short textCount = packet.GetScheduleAlt().ReadInt16Value();
 					if (textCount > 0)
@@ -207,7 +207,7 @@ public partial class GamePacketHandler : FrameRenderer
 						for (int i = 0; i < textCount; i++)
 						{
 							Actor3.ShipPartTexts[i] = new ShipPartInfo();
-							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadIndex();
+							Actor3.ShipPartTexts[i].Id = packet.GetScheduleAlt().ReadInt32BigEndian();
 							Actor3.ShipPartTexts[i].Text = packet.GetScheduleAlt().ReadString();
 						}
 					}
@@ -227,7 +227,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			LobbyPanel.CurrentProgress++;
 			string name = packet.GetScheduleAlt().ReadString();
-			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
 			packet.GetScheduleAlt().FillBuffer(ref data);
 			ImageQueueDrainer.AndroidImageQueue.PushBack(new DataRecord(name, data));
 		}
@@ -253,10 +253,10 @@ public partial class GamePacketHandler : FrameRenderer
 				actor.Name = packet.GetScheduleAlt().ReadString();
 				actor.EntityType = entityType;
 				actor.BodyId = packet.GetScheduleAlt().ReadInt16Value();
-				actor.MaxHp = packet.GetScheduleAlt().ReadIndex();
+				actor.MaxHp = packet.GetScheduleAlt().ReadInt32BigEndian();
 				actor.HitPoints = packet.GetScheduleAlt().ReadInt32BigEndian();
 				actor.HeadId = packet.GetScheduleAlt().ReadInt16Value();
-				actor.Power = packet.GetScheduleAlt().ReadIndex();
+				actor.Power = packet.GetScheduleAlt().ReadInt32BigEndian();
 				actor.Rank = packet.GetScheduleAlt().ReadRawSByte();
 				if (actor.EntityType == 1)
 				{
@@ -318,7 +318,7 @@ public partial class GamePacketHandler : FrameRenderer
 						actor.GuildName = packet.GetScheduleAlt().ReadString();
 						actor.GuildRole = packet.GetScheduleAlt().ReadString();
 					}
-					if (packet.GetScheduleAlt().ReadLength() > 0)
+					if (packet.GetScheduleAlt().RemainingLength() > 0)
 					{
 						actor.VipLevel = packet.GetScheduleAlt().ReadRawSByte();
 					}

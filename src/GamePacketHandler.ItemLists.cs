@@ -11,7 +11,7 @@ public partial class GamePacketHandler : FrameRenderer
 				itemSlot = new ItemSlot(packet.GetScheduleAlt().ReadInt16Value());
 				itemSlot.Layout = new Actor3();
 				itemSlot.Layout.Label = packet.GetScheduleAlt().ReadString();
-				itemSlot.Layout.Amount = packet.GetScheduleAlt().ReadIndex();
+				itemSlot.Layout.Amount = packet.GetScheduleAlt().ReadInt32BigEndian();
 				itemSlot.Layout.Slot = packet.GetScheduleAlt().ReadInt16Value();
 				short placeX = packet.GetScheduleAlt().ReadInt16Value();
 				short placeY = packet.GetScheduleAlt().ReadInt16Value();
@@ -62,7 +62,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte[] data = new sbyte[packet.GetScheduleSecondary().ReadLength()];
+				sbyte[] data = new sbyte[packet.GetScheduleSecondary().RemainingLength()];
 				packet.GetScheduleAux().FillBuffer(ref data);
 				AnimatedSprite2.ParseAnimationData(data, false);
 			}
@@ -75,7 +75,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			try
 			{
-				sbyte[] array = new sbyte[packet.GetScheduleAlt().ReadIntRaw()];
+				sbyte[] array = new sbyte[packet.GetScheduleAlt().ReadInt32BigEndian()];
 				packet.GetScheduleAlt().FillBuffer(ref array);
 				// The map is parsed before it is saved, so data that fails to parse is never
 				// written to the "dataNameMap" file.
@@ -162,7 +162,7 @@ public partial class GamePacketHandler : FrameRenderer
 					ConfigEntry[] array2 = new ConfigEntry[(packet.GetScheduleAlt().ReadRawSByte())];
 					for (int j = 0; j < array2.Length; j++)
 					{
-						array2[j] = new ConfigEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadIndex());
+						array2[j] = new ConfigEntry(packet.GetScheduleAlt().ReadRawSByte(), packet.GetScheduleAlt().ReadInt32BigEndian());
 					}
 					// Groups get ids 0 to count-1 in packet order, not ids sent by the server.
 					array[i] = new ElementNode((sbyte)i, first, second, text, array2);
@@ -357,7 +357,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 3:
 				{
 					long expValue = packet.GetScheduleAlt().ReadInt64BigEndian();
-					int expLevel = packet.GetScheduleAlt().ReadIndex();
+					int expLevel = packet.GetScheduleAlt().ReadInt32BigEndian();
 					// Source 99 consumes only the two values above. Source 100 reads six more
 					// fields before the currencies, so the field layout depends on source.
 					if (source == 99)
@@ -398,7 +398,7 @@ public partial class GamePacketHandler : FrameRenderer
 							GameScreen3.HeaderY = 1;
 						}
 					}
-					int coins = packet.GetScheduleAlt().ReadIndex();
+					int coins = packet.GetScheduleAlt().ReadInt32BigEndian();
 					if (coins != GameScreen.Player.Coins && GameClient.StatusScreen != null && GameClient.CurrentScreen == GameClient.StatusScreen)
 					{
 						// The delta text is signed from old to new. For example, old 150 and new
@@ -407,13 +407,13 @@ public partial class GamePacketHandler : FrameRenderer
 						TabScreen.SendTabPing((GameScreen.Player.Coins <= coins) ? ("+" + (coins - GameScreen.Player.Coins).ToString()) : ("-" + (GameScreen.Player.Coins - coins).ToString()), TextStyle.StatsPanelX - 20, TextStyle.StatsPanelPadding + 36, 10, FrameRenderer.TextureFrame16, 7);
 					}
 					GameScreen.Player.Coins = coins;
-					int gems = packet.GetScheduleAlt().ReadIndex();
+					int gems = packet.GetScheduleAlt().ReadInt32BigEndian();
 					if (gems != GameScreen.Player.Gems && GameClient.CurrentScreen == AuctionScreen2.Instance)
 					{
 						AuctionScreen2.QueueBuyRequest((GameScreen.Player.Gems <= gems) ? ("+" + (gems - GameScreen.Player.Gems).ToString()) : ("-" + (GameScreen.Player.Gems - gems).ToString()), TextStyle.StatsPanelX - 10, TextStyle.StatsPanelPadding + 36, 10, FrameRenderer.TextureFrame16, 8);
 					}
 					GameScreen.Player.Gems = gems;
-					int topUpPoints = packet.GetScheduleAlt().ReadIndex();
+					int topUpPoints = packet.GetScheduleAlt().ReadInt32BigEndian();
 					if (topUpPoints != GameScreen.Player.TopUpPoints && GameClient.CurrentScreen == AuctionScreen2.Instance)
 					{
 						string text = "";
@@ -493,7 +493,7 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 					short itemId = packet.GetKeySchedule().ReadInt16Value();
 					sbyte kind = packet.GetScheduleSpare().ReadSByteValue();
-					short amount = packet.GetScheduleView().ReadShortValue();
+					short amount = packet.GetScheduleView().ReadInt16BigEndian();
 					GameItem found = GameItem.FindItemByKind(kind, itemId, Actor.EventList);
 					if (found != null)
 					{
@@ -516,7 +516,7 @@ public partial class GamePacketHandler : FrameRenderer
 					BattleScene2.Instance.MessageText = messageText;
 					short itemId2 = packet.GetSchedulePrimary().ReadInt16Value();
 					sbyte kind2 = packet.GetActiveSchedule().ReadSByte();
-					short amount2 = packet.GetScheduleHandle().ReadShortValue();
+					short amount2 = packet.GetScheduleHandle().ReadInt16BigEndian();
 					GameItem found2 = GameItem.FindItemByKindC(kind2, itemId2, Actor.EventList);
 					if (found2 != null)
 					{

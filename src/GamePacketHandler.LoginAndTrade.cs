@@ -92,7 +92,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			else if (GameClient.CurrentScreen == GameClient.StartScreen)
 			{
-				GameClient.StartScreen.Refresh(true);
+				GameClient.StartScreen.ShowFirstLoginDialog(true);
 			}
 		}
 		catch (System.Exception)
@@ -104,7 +104,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = msg.GetScheduleSpare().ReadInt16();
+			short num = msg.GetScheduleSpare().ReadInt16BigEndian();
 			GameItem item = GameItem.FindItemByKind(1, num, Actor.EventList);
 			if (item == null)
 			{
@@ -139,7 +139,7 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (GameClient.CurrentScreen == GameClient.InventoryScreen)
 			{
-				GameClient.InventoryPanel.StepBack();
+				AutoUpgradePanel.Instance.StepBack();
 			}
 		}
 		catch (System.Exception)
@@ -236,7 +236,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] array = new sbyte[msg.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] array = new sbyte[msg.GetScheduleAlt().ReadInt32BigEndian()];
 			msg.GetScheduleAlt().FillBuffer(ref array);
 			StaticDataTables.ApplyReadValue21(new AssetReader(new BytePayload(array)), 1);
 			ClientSession.SaveMainFile(array, "dataCharPart");
@@ -365,7 +365,7 @@ public partial class GamePacketHandler : FrameRenderer
 			if (actor != null)
 			{
 				actor.StatusType = 0;
-				actor.StatusValue = msg.GetScheduleAlt().ReadIndex();
+				actor.StatusValue = msg.GetScheduleAlt().ReadInt32BigEndian();
 				sbyte b = msg.GetScheduleAlt().ReadRawSByte();
 				if (b == 1)
 				{
@@ -423,7 +423,7 @@ public partial class GamePacketHandler : FrameRenderer
 				sbyte b3 = msg.GetScheduleAlt().ReadRawSByte();
 				if (b3 == 6)
 				{
-					int duration = msg.GetScheduleAlt().ReadIndex();
+					int duration = msg.GetScheduleAlt().ReadInt32BigEndian();
 					switch (b2)
 					{
 					case 0:
@@ -596,9 +596,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (b != 1)
 			{
-				actor.MaxEnergy = msg.GetScheduleAux().ReadIndex();
+				actor.MaxEnergy = msg.GetScheduleAux().ReadInt32BigEndian();
 				int num4 = msg.GetSchedulePrimary().ReadInt32BigEndian();
-				int num5 = msg.GetSchedulePrimary().ReadIndex();
+				int num5 = msg.GetSchedulePrimary().ReadInt32BigEndian();
 				if (num5 != 0)
 				{
 					string text2 = string.Concat(num5);
@@ -676,7 +676,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 			case 3:
 			{
-				string showInfoServer = msg.GetKeySchedule().ReadText();
+				string showInfoServer = msg.GetKeySchedule().ReadString();
 				sbyte b2 = msg.GetActiveSchedule().ReadSByte();
 				RemoteShip ship = new RemoteShip(1, 1, showInfoServer, 1, 0);
 				ship.Variant = b2;
@@ -695,7 +695,7 @@ public partial class GamePacketHandler : FrameRenderer
 				break;
 			case 6:
 			{
-				string showInfoServer = msg.GetScheduleTail().ReadText();
+				string showInfoServer = msg.GetScheduleTail().ReadString();
 				ActionPanel.Listener.SetMessageLines(showInfoServer);
 				break;
 			}

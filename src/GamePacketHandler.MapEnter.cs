@@ -69,8 +69,8 @@ public partial class GamePacketHandler : FrameRenderer {
    }catch(Exception){}
   }
   public void RequestLogout(CipherContext message) {
-    GameClient.LogoutDialog.SetContextValue(1);
-    GameClient.LogoutDialog.EnterIdleFromState(GameClient.CurrentScreen);
+    GameClient.MainMenuTabs.SetContextValue(1);
+    GameClient.MainMenuTabs.EnterIdleFromState(GameClient.CurrentScreen);
   }
   public void HandleEntityList(CipherContext message) {
     try {
@@ -145,10 +145,10 @@ public partial class GamePacketHandler : FrameRenderer {
       GameScreen.Player.PositionY = message.GetScheduleAlt().ReadInt16BigEndian();
       GameScreen.Player.LastX = GameScreen.Player.PositionX;
       GameScreen.Player.LastY = GameScreen.Player.PositionY;
-      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadIndex();
+      GameScreen.Player.MaxHp = message.GetScheduleAlt().ReadInt32BigEndian();
       GameScreen.Player.HitPoints = message.GetScheduleAlt().ReadInt32BigEndian();
-      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadIndex();
-      GameScreen.Player.Mp = message.GetScheduleAlt().ReadIndex();
+      GameScreen.Player.MaxMp = message.GetScheduleAlt().ReadInt32BigEndian();
+      GameScreen.Player.Mp = message.GetScheduleAlt().ReadInt32BigEndian();
       sbyte hasMapData = message.GetScheduleAlt().ReadRawSByte();
       if (TileMap.MapType == 3) {
         GameScreen.Player.RouteRequested = false;
@@ -163,7 +163,7 @@ public partial class GamePacketHandler : FrameRenderer {
       sbyte overlayVariant;
       if (hasMapData == 1) {
         TileMap.IsLoaded = true;
-        int headerLength = message.GetScheduleAlt().ReadIndex();
+        int headerLength = message.GetScheduleAlt().ReadInt32BigEndian();
         sbyte[] header = null;
         if (headerLength > 0) {
           header = new sbyte[headerLength];
@@ -171,7 +171,7 @@ public partial class GamePacketHandler : FrameRenderer {
         }
         loader.StoreSecondaryData09(header);
         GameClient.Map.LoadMapHeader(header);
-        int payloadLength =  message.GetScheduleAlt().ReadIndex();
+        int payloadLength =  message.GetScheduleAlt().ReadInt32BigEndian();
         sbyte[] payload = null;
         if (payloadLength > 0) {
           payload = new sbyte[payloadLength];
@@ -288,8 +288,8 @@ public partial class GamePacketHandler : FrameRenderer {
     try {
       short actorId =  message.GetScheduleAlt().ReadInt16Value();
       sbyte actorType =  message.GetScheduleAlt().ReadRawSByte();
-      int hp = message.GetScheduleAlt().ReadIndex();
-      int maxHp =  message.GetScheduleAlt().ReadIndex();
+      int hp = message.GetScheduleAlt().ReadInt32BigEndian();
+      int maxHp =  message.GetScheduleAlt().ReadInt32BigEndian();
       short effectId =  message.GetScheduleAlt().ReadInt16Value();
       short effectLevel =  message.GetScheduleAlt().ReadInt16Value();
       Actor3 actor = Actor3.Find(actorId,actorType);
@@ -315,7 +315,7 @@ public partial class GamePacketHandler : FrameRenderer {
   public void HandleSystemCommand(CipherContext message) {
     try {
       sbyte command = message.GetScheduleAlt().ReadRawSByte();
-      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
+      sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
       message.GetScheduleAlt().FillBuffer(ref data);
       AssetReader reader=new AssetReader(new BytePayload(data));
       switch (command) {
@@ -391,8 +391,8 @@ public partial class GamePacketHandler : FrameRenderer {
           ObjectList items = new ObjectList();
           for (int i = 0; i < itemCount; i++) {
             GameItem item = ReadItemData(message,false);
-            item.Price = message.GetScheduleAlt().ReadIndex();
-            item.SetSelectedValue(message.GetScheduleAlt().ReadIndex());
+            item.Price = message.GetScheduleAlt().ReadInt32BigEndian();
+            item.SetSelectedValue(message.GetScheduleAlt().ReadInt32BigEndian());
             item.Stage = message.GetScheduleAlt().ReadRawSByte();
             items.PushBack(item);
           }
@@ -419,8 +419,8 @@ public partial class GamePacketHandler : FrameRenderer {
             sbyte entryType = message.GetScheduleAlt().ReadRawSByte();
             GameItem entry = null;
             entry = entryType!=3 ? ReadSpawnedEntity(message,entryType) : ReadItemData(message,false);
-            entry.Price = message.GetScheduleAlt().ReadIndex();
-            int selectedValue = message.GetScheduleAlt().ReadIndex();
+            entry.Price = message.GetScheduleAlt().ReadInt32BigEndian();
+            int selectedValue = message.GetScheduleAlt().ReadInt32BigEndian();
             entry.SetSelectedValue(selectedValue);
             entry.Stage = message.GetScheduleAlt().ReadRawSByte();
             entries.PushBack(entry);

@@ -201,7 +201,7 @@ public partial class GamePacketHandler : FrameRenderer
 				for (short i = 0; i < block_count; i++)
 				{
 					GameItem item = ReadItemData(message, false);
-					item.ListingId = message.GetScheduleAux().ReadIndex();
+					item.ListingId = message.GetScheduleAux().ReadInt32BigEndian();
 					item.SetSelectedValue(message.GetScheduleAux().ReadInt32BigEndian());
 					item.Stage = message.GetScheduleSpare().ReadSByte();
 					items.AddEntry(item);
@@ -236,7 +236,7 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte gridtype = message.GetActiveSchedule().ReadRawSByte();
 					GameItem item = null;
 					item = ((gridtype != 5) ? ReadItem(message, gridtype) : ReadCharacterInfo(message, false));
-					item.ListingId = message.GetScheduleTail().ReadIndex();
+					item.ListingId = message.GetScheduleTail().ReadInt32BigEndian();
 					int MAXPrice = message.GetSchedulePrimary().ReadInt32BigEndian();
 					item.SetSelectedValue(MAXPrice);
 					item.Stage = message.GetScheduleSecondary().ReadRawSByte();
@@ -261,8 +261,8 @@ public partial class GamePacketHandler : FrameRenderer
 			Actor3 actor = Actor3.Find(entry_id, entry_type);
 			if (actor != null && !actor.IsRemoved)
 			{
-				actor.PositionX = message.GetScheduleAlt().ReadIndex();
-				actor.PositionY = message.GetScheduleAlt().ReadIndex();
+				actor.PositionX = message.GetScheduleAlt().ReadInt32BigEndian();
+				actor.PositionY = message.GetScheduleAlt().ReadInt32BigEndian();
 				actor.ApplyPosition();
 			}
 		}
@@ -297,7 +297,7 @@ public partial class GamePacketHandler : FrameRenderer
 					sbyte type_id0 = message.GetScheduleAlt().ReadRawSByte();
 					sbyte kind = message.GetScheduleAlt().ReadRawSByte();
 					short gem_prop = message.GetScheduleAlt().ReadInt16Value();
-					int amount = message.GetScheduleAlt().ReadIndex();
+					int amount = message.GetScheduleAlt().ReadInt32BigEndian();
 					GameItem entry = new GameItem(kind, gem_prop, type_id0, amount);
 					GameScreen2.WheelItems.PushBack(entry);
 					sbyte slotState = message.GetScheduleAlt().ReadRawSByte();
@@ -375,7 +375,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[message.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[message.GetScheduleAlt().ReadInt32BigEndian()];
 			message.GetScheduleAlt().FillBuffer(ref data);
 			TileMap.ReadObjectTemplates(new AssetReader(new BytePayload(data)), true);
 			ClientSession.SaveMainFile(data, "dataItemMap");
@@ -397,7 +397,7 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.Clan.Rank = message.GetScheduleReserve().ReadInt16BigEndian();
 			GameScreen.Clan.Slot = message.GetSchedulePrimary().ReadSByte();
 			GameScreen.Clan.Tier = message.GetScheduleStaged().ReadSByte();
-			GameScreen.Clan.Cooldown = message.GetActiveSchedule().ReadIndex();
+			GameScreen.Clan.Cooldown = message.GetActiveSchedule().ReadInt32BigEndian();
 		}
 		catch (System.Exception)
 		{
@@ -426,8 +426,8 @@ public partial class GamePacketHandler : FrameRenderer
 		SkillInfo result = null;
 		try
 		{
-			result = new SkillInfo(message.GetSchedulePrimary().ReadInt16BigEndian(), message.GetSchedulePrimary().ReadInt16Value(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleSecondary().ReadRawSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadText(), message.GetActiveSchedule().ReadInt16Value(), message.GetScheduleHandle().ReadInt16Value(), 0);
-			result.ApplyStats(message.GetScheduleHandle().ReadRawSByte(), message.GetScheduleAux().ReadInt16BigEndian(), message.GetKeySchedule().ReadIndex(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleReserve().ReadIndex(), message.GetScheduleTail().ReadSByte(), message.GetScheduleBase().ReadText(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16Value(), message.GetScheduleAlt().ReadSByte());
+			result = new SkillInfo(message.GetSchedulePrimary().ReadInt16BigEndian(), message.GetSchedulePrimary().ReadInt16Value(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleSecondary().ReadRawSByte(), message.GetScheduleStaged().ReadSByte(), message.GetKeySchedule().ReadString(), message.GetActiveSchedule().ReadInt16Value(), message.GetScheduleHandle().ReadInt16Value(), 0);
+			result.ApplyStats(message.GetScheduleHandle().ReadRawSByte(), message.GetScheduleAux().ReadInt16BigEndian(), message.GetKeySchedule().ReadInt32BigEndian(), message.GetScheduleMirror().ReadInt16Value(), message.GetScheduleReserve().ReadInt32BigEndian(), message.GetScheduleTail().ReadSByte(), message.GetScheduleBase().ReadString(), message.GetScheduleStaged().ReadSByte(), message.GetScheduleSpare().ReadInt16Value(), message.GetScheduleAlt().ReadSByte());
 			result.Attributes.ClearContents();
 			sbyte count = message.GetKeySchedule().ReadSByte();
 			for (int i = 0; i < count; i++)

@@ -383,7 +383,7 @@ public partial class GamePacketHandler : FrameRenderer
 					ChoiceDialog.Instance = new ChoiceDialog();
 				}
 				ChoiceDialog.Instance.BuildBuyMenu(text, array);
-				ChoiceDialog.Instance.EnterIdleFromState(GameClient.CurrentState);
+				ChoiceDialog.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 				break;
 			}
 			case 1:
@@ -508,7 +508,7 @@ public partial class GamePacketHandler : FrameRenderer
 				}
 				// A new board replaces any previous instance.
 				BoardScreen.Instance = new BoardScreen(list, level);
-				BoardScreen.Instance.EnterIdleFromState(GameClient.CurrentState);
+				BoardScreen.Instance.EnterIdleFromState(GameClient.CurrentScreen);
 			}
 		}
 		catch (Exception)

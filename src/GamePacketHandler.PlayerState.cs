@@ -17,7 +17,7 @@ public partial class GamePacketHandler : FrameRenderer
 			{
 				slot.Layout = new Actor3();
 			}
-			slot.Layout.Avatar = context.GetScheduleAlt().ReadIndex();
+			slot.Layout.Avatar = context.GetScheduleAlt().ReadInt32BigEndian();
 			slot.Layout.Name = context.GetScheduleAlt().ReadString();
 			slot.Layout.Slot = context.GetScheduleAlt().ReadInt16Value();
 			slot.SetBoundsAlt3(context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value(), context.GetScheduleAlt().ReadInt16Value());
@@ -42,7 +42,7 @@ public partial class GamePacketHandler : FrameRenderer
 				ObjectList entries = new ObjectList();
 				for (int i = 0; i < count; i++)
 				{
-					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadText(), context.GetScheduleAlt().ReadText(), context.GetKeySchedule().ReadIndex(), context.GetScheduleMirror().ReadIndex(), context.GetScheduleTail().ReadInt16Value(), context.GetScheduleSecondary().ReadRawSByte());
+					LabelEntry item = new LabelEntry(context.GetScheduleSecondary().ReadString(), context.GetScheduleAlt().ReadString(), context.GetKeySchedule().ReadInt32BigEndian(), context.GetScheduleMirror().ReadInt32BigEndian(), context.GetScheduleTail().ReadInt16Value(), context.GetScheduleSecondary().ReadRawSByte());
 					entries.AddEndNode(item);
 				}
 				GameClient.SetPendingDialog(GameClient.CreateStringTable(title, entries));
@@ -131,7 +131,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// (The sources also called ItemEntries[i].SetStateForCodes9Or10() here, a member declared nowhere and with no body to recover.)
 					break;
 				}
-				if (GameScreen3.ItemEntries[i].Id == entryId)
+				if (GameScreen3.ItemEntries[i].ItemId2 == entryId)
 				{
 					GameScreen3.ItemEntries[i].Count = count;
 					break;
@@ -179,14 +179,14 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			monster.Slot = context.GetScheduleAlt().ReadInt16Value();
 			monster.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
-			monster.MaxHp = context.GetScheduleAlt().ReadIndex();
+			monster.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
 			short spawnId = context.GetScheduleAlt().ReadInt16Value();
 			SpawnInfo spawnInfo = new SpawnInfo(-1, spawnId);
 			monster.Spawn = spawnInfo;
 			monster.Level = context.GetScheduleAlt().ReadInt16Value();
 			monster.Rank = context.GetScheduleAlt().ReadRawSByte();
 			monster.IsActive = true;
-			if (context.GetScheduleAlt().ReadLength() > 0)
+			if (context.GetScheduleAlt().RemainingLength() > 0)
 			{
 				monster.Grade = context.GetScheduleAlt().ReadRawSByte();
 				if (monster.Grade > 0)
@@ -218,7 +218,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			sbyte effectType = context.GetScheduleAlt().ReadRawSByte();
 			short imageId = context.GetScheduleAlt().ReadInt16Value();
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			if (ImageResources.IsModeActive(imageId))
 			{
@@ -241,7 +241,7 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] data = new sbyte[context.GetScheduleAlt().ReadInt32BigEndian()];
 			context.GetScheduleAlt().FillBuffer(ref data);
 			PotionItem.ReadClanEntries(new AssetReader(new BytePayload(data)), true, blobType);
 			if (blobType == 4)
@@ -375,18 +375,18 @@ public partial class GamePacketHandler : FrameRenderer
 			GameScreen.Player.Identifier = context.GetScheduleAlt().ReadInt16BigEndian();
 			GameScreen.Player.Name = context.GetScheduleAlt().ReadString();
 			GameClient.Session.SaveLastUser(GameScreen.Player.Name);
-			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadIndex();
-			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
+			GameScreen.Player.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
 			GameScreen.Player.HitPoints = context.GetScheduleAlt().ReadInt32BigEndian();
-			GameScreen.Player.Mp = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.Mp = context.GetScheduleAlt().ReadInt32BigEndian();
 			GameScreen.Player.Slot = context.GetScheduleAlt().ReadInt16Value();
 			GameScreen.Player.Power = context.GetScheduleAlt().ReadInt16Value();
 			GameScreen.Player.Grade = context.GetScheduleAlt().ReadInt16Value();
 			GameScreen.Player.Potential = context.GetScheduleAlt().ReadInt16Value();
-			GameScreen.Player.Experience = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.Experience = context.GetScheduleAlt().ReadInt32BigEndian();
 			GameScreen.Player.Faction = context.GetScheduleAlt().ReadRawSByte();
 			GameScreen.Player.IsActive = true;
-			GameScreen.Player.Gold = context.GetScheduleAlt().ReadIndex();
+			GameScreen.Player.Gold = context.GetScheduleAlt().ReadInt32BigEndian();
 			Actor.ScanStep = context.GetScheduleAlt().ReadInt16Value();
 			GameScreen.Player.StatusFlag = context.GetScheduleAlt().ReadRawSByte();
 			Actor.ShopMode = context.GetScheduleAlt().ReadRawSByte();
@@ -410,7 +410,7 @@ public partial class GamePacketHandler : FrameRenderer
 			sbyte entryCount = context.GetScheduleAlt().ReadRawSByte();
 			for (int k = 0; k < entryCount; k++)
 			{
-				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadIndex());
+				ConfigEntry entry = new ConfigEntry(context.GetScheduleAlt().ReadRawSByte(), context.GetScheduleAlt().ReadInt32BigEndian());
 				if (entry.Category <= 4 || entry.Category >= 10)
 				{
 					GameScreen.Player.Entries.PushBack(entry);
@@ -487,9 +487,9 @@ public partial class GamePacketHandler : FrameRenderer
 				return;
 			}
 			sbyte displayMode = context.GetScheduleAlt().ReadRawSByte();
-			actor.MaxHp = context.GetScheduleAlt().ReadIndex();
-			int hp = context.GetScheduleAlt().ReadIndex();
-			int hpChange = context.GetScheduleAlt().ReadIndex();
+			actor.MaxHp = context.GetScheduleAlt().ReadInt32BigEndian();
+			int hp = context.GetScheduleAlt().ReadInt32BigEndian();
+			int hpChange = context.GetScheduleAlt().ReadInt32BigEndian();
 			if (hpChange != 0)
 			{
 				string text = hpChange.ToString();
@@ -522,9 +522,9 @@ public partial class GamePacketHandler : FrameRenderer
 			}
 			if (kind != 1)
 			{
-				actor.MaxMp = context.GetScheduleAlt().ReadIndex();
-				int mp = context.GetScheduleAlt().ReadIndex();
-				int mpChange = context.GetScheduleAlt().ReadIndex();
+				actor.MaxMp = context.GetScheduleAlt().ReadInt32BigEndian();
+				int mp = context.GetScheduleAlt().ReadInt32BigEndian();
+				int mpChange = context.GetScheduleAlt().ReadInt32BigEndian();
 				if (mpChange != 0)
 				{
 					string mpText = mpChange.ToString();

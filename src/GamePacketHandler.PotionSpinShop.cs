@@ -190,13 +190,13 @@ public partial class GamePacketHandler : FrameRenderer {
 
     public void ApplyNameList(CipherContext incoming) {
         try {
-            short vendorId = incoming.GetActiveSchedule().ReadInt16();
-            string description = incoming.GetScheduleMirror().ReadText();
+            short vendorId = incoming.GetActiveSchedule().ReadInt16BigEndian();
+            string description = incoming.GetScheduleMirror().ReadString();
             // The count is signed. A negative value makes the array allocation throw, and the
             // catch skips the dialog.
             string[] array = new string[(incoming.GetScheduleStaged().ReadSByte())];
             for (int i = 0; i < array.Length; i++) {
-                array[i] = incoming.GetScheduleAux().ReadText();
+                array[i] = incoming.GetScheduleAux().ReadString();
             }
             GameClient.PendingDialog = GameClient.CreateStartList(array, description, vendorId);
         }
@@ -210,11 +210,11 @@ public partial class GamePacketHandler : FrameRenderer {
             if (incoming.GetActiveSchedule().ReadSByte() == 0) {
                 short iconId = incoming.GetActiveSchedule().ReadInt16BigEndian();
                 string msg = incoming.GetScheduleTail().ReadString();
-                short maxSec = incoming.GetActiveSchedule().ReadInt16();
+                short maxSec = incoming.GetActiveSchedule().ReadInt16BigEndian();
                 sbyte type = 1;
                 // If the message ends after the seconds field, type stays 1. A trailing byte, when
                 // present, overrides it.
-                if (incoming.GetScheduleTail().Available() > 0)
+                if (incoming.GetScheduleTail().RemainingLength() > 0)
                 {
                     type = incoming.GetScheduleMirror().ReadSByte();
                 }
@@ -259,7 +259,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						// C# evaluates arguments left to right, so the fields are read in the
 						// order written: text, short, sbyte, sbyte. Reordering the arguments
 						// changes the wire layout.
-						slot.SetTextAlt4(incoming.GetScheduleBase().ReadString(), incoming.GetScheduleView().ReadInt16(), incoming.GetScheduleStaged().ReadSByte(), incoming.GetScheduleTail().ReadSByte());
+						slot.SetTextAlt4(incoming.GetScheduleBase().ReadString(), incoming.GetScheduleView().ReadInt16BigEndian(), incoming.GetScheduleStaged().ReadSByte(), incoming.GetScheduleTail().ReadSByte());
 						Actor.ActiveObjects.EnqueueItem(slot);
                     }
                     for (int j = 0; j < GameScreen.ActorList.CountSafe(); j++) {
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
                 }
 				case 1: {
-					short vendorId = incoming.GetScheduleView().ReadInt16();
+					short vendorId = incoming.GetScheduleView().ReadInt16BigEndian();
 					// If an entry with this id exists it is updated in place. Otherwise a new one
 					// is appended.
 					ItemSlot slot = ItemSlot.FindByIdAt(vendorId, Actor.ActiveObjects);
@@ -282,7 +282,7 @@ public partial class GamePacketHandler : FrameRenderer {
 						slot = new ItemSlot(vendorId);
 						Actor.ActiveObjects.PushBack(slot);
 					}
-                    slot.SetTextAlt4(incoming.GetScheduleAlt().ReadText(), incoming.GetScheduleMirror().ReadInt16BigEndian(), incoming.GetScheduleSecondary().ReadSByte(), incoming.GetScheduleView().ReadSByte());
+                    slot.SetTextAlt4(incoming.GetScheduleAlt().ReadString(), incoming.GetScheduleMirror().ReadInt16BigEndian(), incoming.GetScheduleSecondary().ReadSByte(), incoming.GetScheduleView().ReadSByte());
 					for (int i = 0; i < GameScreen.ActorList.TotalCount (); i++) {
 						Actor3 actor = (Actor3)GameScreen.ActorList.SelectAt (i);
 						if (vendorId == actor.ItemId2 && actor.Kind == 0) {
@@ -304,7 +304,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 				case 0: {
-					short vendorId2 = incoming.GetScheduleBase().ReadInt16();
+					short vendorId2 = incoming.GetScheduleBase().ReadInt16BigEndian();
 					string description = incoming.GetScheduleAlt().ReadString();
 					ItemSlot.AddOrUpdateGuild (vendorId2, 0, description, Strings.GuildTitle, 1, 0);
                     break;

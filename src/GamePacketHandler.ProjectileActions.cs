@@ -14,7 +14,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			sbyte requestType=packet.GetScheduleSpare().ReadSByte();
-			short valS=packet.GetScheduleMirror().ReadInt16();
+			short valS=packet.GetScheduleMirror().ReadInt16BigEndian();
 			sbyte val1=packet.GetScheduleSecondary().ReadByte();
 			short cid=packet.GetKeySchedule().ReadInt16BigEndian();
 			// Defaults for cases that pass val2, val3 or val4 without reading them. Cases that
@@ -67,7 +67,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// gives -250, a raw y of 2 gives 138, and a raw y of 500 gives 34500, which
 					// wraps to -31036.
 					short ex1=(short)(packet.GetScheduleTail().ReadInt16BigEndian()*-125);
-					short dy2=(short)(packet.GetKeySchedule().ReadInt16()*69);
+					short dy2=(short)(packet.GetKeySchedule().ReadInt16BigEndian()*69);
 					c.PositionX=ex1;
 					c.PositionY=dy2;
 					c.SetAction(4,-116,cid);
@@ -79,7 +79,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 4:
-					val2=packet.GetScheduleAux().ReadInt16();
+					val2=packet.GetScheduleAux().ReadInt16BigEndian();
 					val3=packet.GetScheduleStaged().ReadSByte();
 					GameScreen.FireBullet(83,1,c.PositionX,c.PositionY,val2,val3, c.Mode, c,cid);
 					break;
@@ -124,7 +124,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 13:
-					val2=packet.GetScheduleSpare().ReadInt16();
+					val2=packet.GetScheduleSpare().ReadInt16BigEndian();
 					val3=packet.GetScheduleAux().ReadSByte();
 					short stat=packet.GetScheduleSpare().ReadInt16BigEndian();
 					// Any stat not listed below keeps -19.
@@ -157,7 +157,7 @@ public partial class GamePacketHandler : FrameRenderer
 				case 12:
 					val2=packet.GetScheduleView().ReadInt16BigEndian();
 					val3=packet.GetScheduleHandle().ReadByte();
-					short action=packet.GetSchedulePrimary().ReadInt16();
+					short action=packet.GetSchedulePrimary().ReadInt16BigEndian();
 					// Actions 104 and 105 both map to 0, and unlisted actions also stay 0.
 					int animID=0;
 					switch(action)
@@ -226,7 +226,7 @@ public partial class GamePacketHandler : FrameRenderer
 					break;
 
 				case 18:
-					val4=packet.GetScheduleView().ReadInt16();
+					val4=packet.GetScheduleView().ReadInt16BigEndian();
 					// Starts at index 1, so the first ActorList entry is never visited.
 					for(int i=1;i<GameScreen.ActorList.Size();i++)
 						{
@@ -300,7 +300,7 @@ public partial class GamePacketHandler : FrameRenderer
 						// less reads nothing.
 						for(a=packet.GetScheduleReserve().ReadInt16BigEndian();a>0;a--)
 							{
-							short a2=packet.GetScheduleSpare().ReadInt16();
+							short a2=packet.GetScheduleSpare().ReadInt16BigEndian();
 							int a3=packet.GetScheduleStaged().ReadInt32BigEndian();
 							c.SetStat(a2,a3);
 							}
@@ -420,7 +420,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			// The login is saved before the list is read, so it is stored even if reading fails.
-			GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(),GameClient.LoginScreen.Bounds.GetText());
+			GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(),GameClient.LoginScreen.Bounds.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
 			CharacterSelectScreen.characters.ClearItems();
@@ -530,11 +530,11 @@ public partial class GamePacketHandler : FrameRenderer
 			if(packet.GetScheduleHandle().ReadByte()==0)
 				{
 				short charID=packet.GetScheduleMirror().ReadInt16BigEndian();
-				string message=packet.GetSchedulePrimary().ReadText();
+				string message=packet.GetSchedulePrimary().ReadString();
 				short msgLen=packet.GetScheduleReserve().ReadInt16BigEndian();
 				sbyte i3=0;
 				// The trailing byte is optional and stays 0 when the stream has no bytes left.
-				if(packet.GetScheduleReserve().Available()>0)
+				if(packet.GetScheduleReserve().RemainingLength()>0)
 					i3=packet.GetKeySchedule().ReadByte();
 				ItemSlot.AddOrUpdateNamed(charID,6,message,Strings.SystemName,msgLen,i3);
 				}
@@ -557,13 +557,13 @@ public partial class GamePacketHandler : FrameRenderer
 				{
 				slot.IsLocked=true;
 				}
-			slot.Slot=packet.GetScheduleMirror().ReadInt16();
-			slot.Left=packet.GetScheduleAlt().ReadInt16();
+			slot.Slot=packet.GetScheduleMirror().ReadInt16BigEndian();
+			slot.Left=packet.GetScheduleAlt().ReadInt16BigEndian();
 			slot.Top=packet.GetScheduleBase().ReadInt16BigEndian();
-			slot.Right=packet.GetScheduleBase().ReadInt16();
+			slot.Right=packet.GetScheduleBase().ReadInt16BigEndian();
 			slot.Lifetime=packet.GetScheduleReserve().ReadSByte();
 			slot.Body=packet.GetScheduleMirror().ReadString();
-			slot.Limit=packet.GetScheduleTail().ReadInt16();
+			slot.Limit=packet.GetScheduleTail().ReadInt16BigEndian();
 			}
 		catch(Exception e)
 			{

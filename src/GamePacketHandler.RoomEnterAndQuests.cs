@@ -155,7 +155,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			// Sized to what is left in the message, so the shared buffer takes the whole remainder
 			// and is replaced on each call.
-			GamePacketHandler.SharedBuffer = new sbyte[message.GetScheduleAlt().Available()];
+			GamePacketHandler.SharedBuffer = new sbyte[message.GetScheduleAlt().RemainingLength()];
 			message.GetScheduleAlt().FillBuffer(ref GamePacketHandler.SharedBuffer);
 		}
 		catch (Exception ex)
@@ -417,13 +417,13 @@ public partial class GamePacketHandler : FrameRenderer
 	{
 		try
 		{
-			short num = message.GetSchedulePrimary().ReadInt16();
+			short num = message.GetSchedulePrimary().ReadInt16BigEndian();
 			// Each field comes from a different reader. Keep the call order per slot as it is.
-			SlotTable table = new SlotTable(message.GetScheduleBase().ReadUnsignedByte());
+			SlotTable table = new SlotTable(message.GetScheduleBase().ReadUnsignedByteFromSByte());
 			for (int i = 0; i < table.Slots.Length; i++)
 			{
 				table.Slots[i] = new NumericRecord();
-				table.Slots[i].ShortValue = message.GetScheduleTail().ReadInt16();
+				table.Slots[i].ShortValue = message.GetScheduleTail().ReadInt16BigEndian();
 				table.Slots[i].FirstSbyteValue = message.GetScheduleAlt().ReadSByte();
 				table.Slots[i].SecondSbyteValue = message.GetScheduleBase().ReadSByte();
 			}

@@ -23,8 +23,8 @@ public partial class GamePacketHandler : FrameRenderer
             // C# evaluates arguments left to right, so the seven reads here happen in the order
             // written. They must follow the record layout, and reordering the arguments shifts
             // every later field.
-            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16(), context.GetScheduleSecondary().ReadInt16(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSpare().ReadInt32BigEndian());
-            itemSlot.SetBounds(context.GetScheduleView().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16(), context.GetScheduleAlt().ReadInt16());
+            itemSlot.SetAppearanceAlt(text, context.GetScheduleStaged().ReadInt16BigEndian(), context.GetScheduleBase().ReadSByte(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSecondary().ReadInt16BigEndian(), context.GetScheduleMirror().ReadInt16BigEndian(), context.GetScheduleSpare().ReadInt32BigEndian());
+            itemSlot.SetBounds(context.GetScheduleView().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian(), context.GetScheduleAlt().ReadInt16BigEndian());
             itemSlot.Lifetime = context.GetActiveSchedule().ReadByte();
             if (flag)
             {
@@ -118,7 +118,7 @@ public partial class GamePacketHandler : FrameRenderer
                         // A fresh mini-game instance replaces any previous one. Sub-command 3 is
                         // then sent, and the item list is emptied.
                         GameScreen2.Instance = new GameScreen2();
-                        GameScreen2.Instance.EnterIdleFromState(GameClient.CurrentState);
+                        GameScreen2.Instance.EnterIdleFromState(GameClient.CurrentScreen);
                         GameScreen2.Instance.ReturnScreen = null;
                         GameActionSender.GetInstance().SendSbyteEnd(3);
                         GameScreen2.ItemList = new ObjectList();
@@ -143,7 +143,7 @@ public partial class GamePacketHandler : FrameRenderer
                         {
                             AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
                         }
-                        GameScreen2.Instance.Stage = 1;
+                        GameScreen2.Instance.spinState = 1;
                         GameScreen2.Instance.tickCount = 0;
                         Actor2[] array = new Actor2[b2];
                         // Records fill the array from the back. With b2 = 3, the first record goes
@@ -212,7 +212,7 @@ public partial class GamePacketHandler : FrameRenderer
             sbyte b = context.GetScheduleView().ReadByte();
             string text = context.GetScheduleAux().ReadString();
             sbyte b2 = context.GetActiveSchedule().ReadSByteValue();
-            short num = context.GetSchedulePrimary().ReadInt16();
+            short num = context.GetSchedulePrimary().ReadInt16BigEndian();
             ObjectList list = new ObjectList();
             switch (b2)
             {
@@ -378,7 +378,7 @@ public partial class GamePacketHandler : FrameRenderer
                     {
                         DamageFloater floater = ReadSpawnedCharacter(context);
                         floater.GoldPrice = context.GetScheduleAlt().ReadInt32BigEndian();
-                        floater.GemPrice = context.GetScheduleSpare().ReadInt16();
+                        floater.GemPrice = context.GetScheduleSpare().ReadInt16BigEndian();
                         floater.Enhancement = context.GetKeySchedule().ReadSByteValue();
                         if (floater != null)
                         {
@@ -416,10 +416,10 @@ public partial class GamePacketHandler : FrameRenderer
                 case 69:
                     for (int num5 = 0; num5 < num; num5++)
                     {
-                        short id = context.GetScheduleSpare().ReadInt16();
-                        short price2 = context.GetScheduleAlt().ReadInt16();
-                        string name = context.GetScheduleMirror().ReadText();
-                        string description = context.GetScheduleReserve().ReadText();
+                        short id = context.GetScheduleSpare().ReadInt16BigEndian();
+                        short price2 = context.GetScheduleAlt().ReadInt16BigEndian();
+                        string name = context.GetScheduleMirror().ReadString();
+                        string description = context.GetScheduleReserve().ReadString();
                         short icon = context.GetSchedulePrimary().ReadInt16BigEndian();
                         PotionItem potion2 = new PotionItem(id, price2, name, description, icon);
                         if (potion2 != null)
@@ -440,11 +440,11 @@ public partial class GamePacketHandler : FrameRenderer
                     for (int num6 = 0; num6 < num; num6++)
                     {
                         GameItem item = new GameItem();
-                        item.ItemId2 = context.GetScheduleTail().ReadInt16();
+                        item.ItemId2 = context.GetScheduleTail().ReadInt16BigEndian();
                         item.Kind = context.GetScheduleBase().ReadByte();
-                        item.Title = context.GetSchedulePrimary().ReadText();
+                        item.Title = context.GetSchedulePrimary().ReadString();
                         item.ImageId = context.GetScheduleSecondary().ReadInt16BigEndian();
-                        string downloadFileName = context.GetScheduleTail().ReadText();
+                        string downloadFileName = context.GetScheduleTail().ReadString();
                         item.Wrapped = false;
                         item.AddLines(downloadFileName);
                         list.AppendItem(item);
@@ -494,7 +494,7 @@ public partial class GamePacketHandler : FrameRenderer
             {
                 GameClient.SecondaryTabs.SelectedIndex = 1;
             }
-            GameClient.SecondaryTabs.EnterAttackFromState(GameClient.CurrentState);
+            GameClient.SecondaryTabs.EnterAttackFromState(GameClient.CurrentScreen);
             // ActiveState is 1 only for screen code -91.
             if (b == -91)
             {

@@ -334,7 +334,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 		{
 			short imageId = context.GetScheduleAlt().ReadInt16BigEndian();
-			sbyte[] array = new sbyte[context.GetScheduleAlt().ReadLength()];
+			sbyte[] array = new sbyte[context.GetScheduleAlt().RemainingLength()];
 			context.GetScheduleAlt().FillBuffer(ref array);
 			if (ImageResources.IsModeActive(imageId))
 			{

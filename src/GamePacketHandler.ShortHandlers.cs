@@ -133,8 +133,8 @@ public partial class GamePacketHandler : FrameRenderer {
 			sbyte kind = msg.GetScheduleHandle().ReadRawSByte();
 			Actor3 actor = Actor3.Find(id, kind);
 			if (actor != null && !actor.IsRemoved) {
-				actor.TargetX = msg.GetScheduleMirror().ReadIndex();
-				actor.TargetY = msg.GetSchedulePrimary().ReadIndex();
+				actor.TargetX = msg.GetScheduleMirror().ReadInt32BigEndian();
+				actor.TargetY = msg.GetSchedulePrimary().ReadInt32BigEndian();
 				actor.ApplyVelocity();
 			}
 		} catch (Exception) {
@@ -211,7 +211,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (length > 0) {
 				data = new sbyte[length];
 				for (int i = 0; i < data.Length; i++) {
-					data[i] = msg.GetScheduleSpare().ReadByteValue();
+					data[i] = msg.GetScheduleSpare().ReadSByte();
 				}
 			}
 			GameClient.Session.DispatchSyncMessage(command, data);
@@ -274,7 +274,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 	private void HandleSaveUpload(CipherContext msg) {
 		try {
-			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadIntRaw()];
+			sbyte[] buffer = new sbyte[msg.GetScheduleAlt().ReadInt32BigEndian()];
 			msg.GetScheduleAlt().FillBuffer(ref buffer);
 			TaskEntry.LoadTaskTable01(new AssetReader(new BytePayload(buffer)), true);
 			ClientSession.SaveMainFile(buffer, "dataUpgradeSave");
@@ -300,7 +300,7 @@ public partial class GamePacketHandler : FrameRenderer {
 				sbyte kind = msg.GetScheduleAlt().ReadRawSByte();
 				string name = msg.GetScheduleAlt().ReadString();
 				short imageId = msg.GetScheduleAlt().ReadInt16Value();
-				int lives = msg.GetScheduleAlt().ReadIndex();
+				int lives = msg.GetScheduleAlt().ReadInt32BigEndian();
 				sbyte style = msg.GetScheduleAlt().ReadRawSByte();
 				options[i] = new Actor2((short)i, kind, name, 0, 0, imageId, style);
 				options[i].Lives = lives;
@@ -372,7 +372,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			}
 			case 1: {
 				string title = msg.GetScheduleAlt().ReadString();
-				int amount = msg.GetScheduleAlt().ReadIndex();
+				int amount = msg.GetScheduleAlt().ReadInt32BigEndian();
 				short secondAmount = msg.GetScheduleAlt().ReadInt16Value();
 				ActiveEventId = msg.GetScheduleAlt().ReadInt16Value();
 				ObjectList items = new ObjectList();
@@ -499,7 +499,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			GameScreen.ClanInfo.Rank = msg.GetScheduleAlt().ReadInt16Value();
 			GameScreen.ClanInfo.Slot = msg.GetScheduleAlt().ReadRawSByte();
 			GameScreen.ClanInfo.Tier = msg.GetScheduleAlt().ReadRawSByte();
-			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadIndex();
+			GameScreen.ClanInfo.Cooldown = msg.GetScheduleAlt().ReadInt32BigEndian();
 		} catch (Exception) {
 		}
 	}

@@ -114,7 +114,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					break;
 				}
 			case 5: {
-					string text = packet.GetScheduleReserve ().ReadText ();
+					string text = packet.GetScheduleReserve ().ReadString ();
 					GameClient.MainGameScreen.StartMoving ();
 					GameClient.ShowMessage (text);
 					break;
@@ -541,9 +541,9 @@ public partial class GamePacketHandler : FrameRenderer {
 			node.Tier = packet.GetScheduleSecondary ().ReadSByte();
 			node.Title = packet.GetScheduleAux ().ReadString();
 			node.TargetId = packet.GetScheduleView ().ReadInt32BigEndian();
-			node.Description = packet.GetScheduleAux ().ReadText();
+			node.Description = packet.GetScheduleAux ().ReadString();
 			sbyte displayValue = packet.GetScheduleMirror ().ReadSByte();
-			node.Label = packet.GetScheduleHandle ().ReadText();
+			node.Label = packet.GetScheduleHandle ().ReadString();
 			ValueDisplay display = new ValueDisplay (displayValue);
 			node.Conditions.Add(display);
 			node.Note = packet.GetKeySchedule ().ReadString();

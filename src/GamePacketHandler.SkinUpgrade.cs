@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
     /// typed user and password at this point.
     /// </summary>
     public static void ResetGameState2() {
-        GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+        GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
         // Puts the local player back into the actor list so the next session starts with it
         // present.
         GameScreen.ActorList.AddItemTail(GameScreen.Player);
@@ -107,7 +107,7 @@ public partial class GamePacketHandler : FrameRenderer {
             if ( item == null ) {
                 return;
             }
-            short stars = item.Stars = context.GetSchedulePrimary ().ReadUnsignedByte();
+            short stars = item.Stars = context.GetSchedulePrimary ().ReadUnsignedByteFromSByte();
             if ( item.SlotType == 0 || item.SlotType == 7 ) {
                 GameScreen.ActionQueueRef.ReplacePendingAction( item );
             }
@@ -146,12 +146,12 @@ public partial class GamePacketHandler : FrameRenderer {
         try {
             // If this first read throws, null is returned. A throw on a later read returns a slot
             // that is only partly filled.
-            slot = new ItemSlot ( context.GetScheduleSecondary ().ReadUnsignedByte());
+            slot = new ItemSlot ( context.GetScheduleSecondary ().ReadUnsignedByteFromSByte());
             string name = context.GetScheduleAlt ().ReadString();
             name = GameLauncher.PassThroughText( name );
             slot.Target = name;
             slot.Body = context.GetScheduleAux ().ReadString();
-            slot.Level = context.GetScheduleReserve ().ReadUnsignedByte();
+            slot.Level = context.GetScheduleReserve ().ReadUnsignedByteFromSByte();
             slot.Limit = context.GetScheduleHandle ().ReadInt16BigEndian();
         } catch ( System.Exception ex) {
         }
@@ -385,7 +385,7 @@ public partial class GamePacketHandler : FrameRenderer {
             for ( int index = 0; index < count; index++ ) {
                 ClanProfile profile = new ClanProfile ();
                 profile.Title = context.GetScheduleSecondary ().ReadString();
-                profile.ItemId = context.GetScheduleReserve ().ReadUnsignedByte();
+                profile.ItemId = context.GetScheduleReserve ().ReadUnsignedByteFromSByte();
                 profile.Power = context.GetScheduleView ().ReadInt32BigEndian();
                 profiles.AddItemTail( profile );
             }

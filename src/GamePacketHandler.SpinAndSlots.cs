@@ -342,7 +342,7 @@ public partial class GamePacketHandler : FrameRenderer {
                         if (rewardImage == -1) {
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectSlotShifted(40, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.Stage = 0;
+                            PotionSpinScreen.Instance.spinState = 0;
                             PotionSpinScreen.Instance.tickCount = 0;
                         }
                         else
@@ -353,7 +353,7 @@ public partial class GamePacketHandler : FrameRenderer {
                             PotionSpinScreen.Instance.selectedBadge = reward;
                             PotionSpinScreen.Instance.resultPending = false;
                             AudioManager.PlayEffectShiftedB(-112, AudioManager.MusicVolume);
-                            PotionSpinScreen.Instance.Stage = 1;
+                            PotionSpinScreen.Instance.spinState = 1;
                             PotionSpinScreen.Instance.tickCount = 1;
                         }
                     }
@@ -454,7 +454,7 @@ public partial class GamePacketHandler : FrameRenderer {
                     {
                         AudioManager.PlayEffectSlotShifted(48, AudioManager.MusicVolume);
                     }
-                    SlotMachineScreen.Instance.Stage = 1;
+                    SlotMachineScreen.Instance.spinState = 1;
                     SlotMachineScreen.Instance.tickCount = 0;
                     // A negative count makes this allocation throw, and the catch swallows it
                     // before the screen gets any results. A count of zero gives an empty array.

@@ -55,7 +55,7 @@ public partial class GamePacketHandler : FrameRenderer
                }
                if (GameClient.CurrentScreen == GameClient.InventoryScreen)
                {
-                    GameClient.InventoryPanel.StepBack();
+                    AutoUpgradePanel.Instance.StepBack();
                }
           }
           catch (Exception)
@@ -137,7 +137,7 @@ public partial class GamePacketHandler : FrameRenderer
                     // Each packet replaces the shared dialog instance. ShowsIcon is set only after
                     // the dialog has entered its idle state.
                     ListPageDialog.Instance = new ListPageDialog(15, list, Strings.MemberListTitle, 0);
-                    ListPageDialog.Instance.EnterIdleFromState(GameClient.CurrentState);
+                    ListPageDialog.Instance.EnterIdleFromState(GameClient.CurrentScreen);
                     ListPageDialog.Instance.ShowsIcon = false;
                     break;
                }
@@ -258,7 +258,7 @@ public partial class GamePacketHandler : FrameRenderer
           {
                short imageId = packet.GetScheduleView().ReadInt16BigEndian();
                // The buffer takes every byte left after the image id.
-               sbyte[] data = new sbyte[packet.GetScheduleAlt().Available()];
+               sbyte[] data = new sbyte[packet.GetScheduleAlt().RemainingLength()];
                packet.GetScheduleAux().FillBuffer(ref data);
                // The raw bytes are queued only while the image mode is active. Decoding and
                // display below happen either way.
@@ -283,7 +283,7 @@ public partial class GamePacketHandler : FrameRenderer
                GameScreen.Clan = new ClanProfile();
                GameScreen.Clan.Kind = packet.GetKeySchedule().ReadInt16BigEndian();
                GameScreen.Clan.ItemId = packet.GetScheduleSecondary().ReadInt16BigEndian();
-               GameScreen.Clan.Title = packet.GetScheduleView().ReadText();
+               GameScreen.Clan.Title = packet.GetScheduleView().ReadString();
                GameScreen.Clan.Text = packet.GetKeySchedule().ReadString();
                GameScreen.Clan.Rank = packet.GetScheduleBase().ReadInt16BigEndian();
                GameScreen.Clan.Slot = packet.GetScheduleMirror().ReadInt32BigEndian();
@@ -331,7 +331,7 @@ public partial class GamePacketHandler : FrameRenderer
                     // Cases 17 and 19 use the instance created here. If it does not exist yet,
                     // they throw and the message is dropped.
                     BattleScene2.Instance = new BattleScene2(8, -1);
-                    BattleScene2.Instance.EnterIdleFromState(GameClient.CurrentState);
+                    BattleScene2.Instance.EnterIdleFromState(GameClient.CurrentScreen);
                     break;
                }
                case 14:
@@ -390,7 +390,7 @@ public partial class GamePacketHandler : FrameRenderer
                case 8:
                     SkillUpgradeScreen.Instance = new SkillUpgradeScreen();
                     SkillUpgradeScreen.Instance.ResetSlotsOnLayout();
-                    SkillUpgradeScreen.Instance.EnterIdleFromState(GameClient.CurrentState);
+                    SkillUpgradeScreen.Instance.EnterIdleFromState(GameClient.CurrentScreen);
                     break;
                case 9:
                {
@@ -474,7 +474,7 @@ public partial class GamePacketHandler : FrameRenderer
                     // Action 0 always replaces any existing screen.
                     SelectionScreen.Current = new SelectionScreen(7, 1);
                     SelectionScreen.Current.SetRightName(name);
-                    SelectionScreen.Current.EnterIdleFromState(GameClient.CurrentState);
+                    SelectionScreen.Current.EnterIdleFromState(GameClient.CurrentScreen);
                     break;
                }
                case 1:
@@ -573,7 +573,7 @@ public partial class GamePacketHandler : FrameRenderer
                {
                     string text = packet.GetScheduleMirror().ReadString();
                     // Jumping starts before the message is shown.
-                    GameClient.CurrentState.StartJumping();
+                    GameClient.CurrentScreen.StartJumping();
                     GameClient.ShowMessage(text);
                     break;
                }

@@ -63,7 +63,7 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void ApplyItemAttribute(CipherContext context) {
 		try {
-			short actorId = context.GetScheduleHandle().ReadInt16();
+			short actorId = context.GetScheduleHandle().ReadInt16BigEndian();
 			sbyte kind = context.GetScheduleMirror().ReadSByte();
 			Actor3 actor = Actor3.Find(actorId, kind);
 			if (actor != null) {
@@ -104,7 +104,7 @@ public partial class GamePacketHandler : FrameRenderer {
 					for (int i = 0; i < count; i++) {
 						sbyte itemType = context.GetScheduleAux().ReadByte();
 						string itemName = context.GetActiveSchedule().ReadString();
-						short imageId = context.GetScheduleReserve().ReadInt16();
+						short imageId = context.GetScheduleReserve().ReadInt16BigEndian();
 						GameItem item = new GameItem(itemType, (short)i, imageId, 0, 1, 0);
 						item.ItemName = itemName;
 						items.AppendValue(item);
@@ -138,7 +138,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			string name = context.GetScheduleAux().ReadString();
 			string info = context.GetScheduleReserve().ReadString();
 			short imageId = context.GetSchedulePrimary().ReadInt16BigEndian();
-			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByte()];
+			short[] parts = new short[context.GetScheduleMirror().ReadUnsignedByteFromSByte()];
 			for (int i = 0; i < parts.Length; i++) {
 				parts[i] = context.GetScheduleStaged().ReadInt16BigEndian();
 			}
@@ -226,8 +226,8 @@ public partial class GamePacketHandler : FrameRenderer {
 	/// </summary>
 	public void RefreshHudState(CipherContext context) {
 		try {
-			short chestAdminVersion = context.GetScheduleHandle().ReadInt16();
-			short splitItemVersion = context.GetScheduleAux().ReadInt16();
+			short chestAdminVersion = context.GetScheduleHandle().ReadInt16BigEndian();
+			short splitItemVersion = context.GetScheduleAux().ReadInt16BigEndian();
 			if (!GameClient.IsLowGraphics) {
 				if (chestAdminVersion != GameActionSender.MonDataVersion) {
 					GameActionSender.GetInstance().SendPngLog(91);
@@ -266,7 +266,7 @@ public partial class GamePacketHandler : FrameRenderer {
 
 			// This value is read only to stay aligned with the fields that follow.
 			context.GetScheduleTail().ReadInt16BigEndian();
-			short imageVersion = context.GetScheduleSpare().ReadInt16();
+			short imageVersion = context.GetScheduleSpare().ReadInt16BigEndian();
 			if (imageVersion != GameActionSender.ImageDataVersion) {
 				// A stored value of -1 skips the reset, so only a change from an earlier stored
 				// version triggers it. Either way, the new version is saved.
@@ -297,7 +297,7 @@ public partial class GamePacketHandler : FrameRenderer {
 			if (GameClient.CurrentScreen == GameClient.LoginScreen) {
 				GameClient.LoginScreen.OnRegisterResponse(true, 0, GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			} else if (GameClient.CurrentScreen == GameClient.StartScreen) {
-				GameClient.StartScreen.Refresh(true);
+				GameClient.StartScreen.ShowFirstLoginDialog(true);
 			}
 		} catch (Exception) {
 		}
@@ -546,7 +546,7 @@ public partial class GamePacketHandler : FrameRenderer {
 							// C# evaluates arguments left to right, so the five reads happen in
 							// the order written. Reordering the arguments would change which field
 							// each one receives.
-							LinePanel line = new LinePanel(context.GetKeySchedule().ReadString(), context.GetScheduleStaged().ReadSByte(), context.GetActiveSchedule().ReadInt16BigEndian(), context.GetKeySchedule().ReadInt16(), context.GetScheduleView().ReadSByte());
+							LinePanel line = new LinePanel(context.GetKeySchedule().ReadString(), context.GetScheduleStaged().ReadSByte(), context.GetActiveSchedule().ReadInt16BigEndian(), context.GetKeySchedule().ReadInt16BigEndian(), context.GetScheduleView().ReadSByte());
 							if (line != null) {
 								segments.EnlistItem(line);
 							}

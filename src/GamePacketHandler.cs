@@ -166,7 +166,7 @@ public partial class GamePacketHandler : FrameRenderer
 					// duration arrives in seconds, so 3 becomes 3000 ms.
 					PacketRouter cooldown = new PacketRouter((short)(400 + effectType), effectType, 1500);
 					GameScreen.ActionQueueRef.Add(cooldown);
-					Actor.SetSpeciesStats(cooldown.Key, durationSeconds * 1000, true, 0);
+					Actor.SetSpeciesStats(cooldown.TemplateId, durationSeconds * 1000, true, 0);
 				}
 			}
 			// The target fields are always read, even when no caster was found, so the read
@@ -309,8 +309,8 @@ public partial class GamePacketHandler : FrameRenderer
 			// Fields are read through several schedule accessors in this fixed order, which must
 			// not change.
 			int statValue = message.GetKeySchedule().ReadInt32BigEndian();
-			short state = message.GetScheduleSpare().ReadInt16();
-			short stateValue = message.GetScheduleSpare().ReadInt16();
+			short state = message.GetScheduleSpare().ReadInt16BigEndian();
+			short stateValue = message.GetScheduleSpare().ReadInt16BigEndian();
 			Actor3 actor = Actor3.Find(actorId, actorKind);
 			if (actor != null && !actor.IsDead)
 			{

@@ -97,10 +97,10 @@ public partial class GameScreen : GameState
 		Cursor = new Unit(Strings.CursorLabel, 6, 0, this);
 		LeftOption = new Unit(Strings.LeftLabel, 7, 0, this);
 		RightOption = new Unit(Strings.RightLabel, 8, 0, this);
-		PrimarySlot = new Unit(Strings.PrimaryLabel, 9, 0, this);
+		SharedState.PrimarySlot = new Unit(Strings.PrimaryLabel, 9, 0, this);
 		Score = new Unit(Strings.ScoreLabel, 10, 0, this);
 		Lives = new Unit(Strings.LivesLabel, 11, 0, this);
-		QuaternarySlot = new Unit(Strings.QuaternaryLabel, 12, 0, this);
+		SharedState.QuaternarySlot = new Unit(Strings.QuaternaryLabel, 12, 0, this);
 		ReportOption = new Unit(Strings.LogOutLabel, 13, 0, this);
 		ConfirmOption = new Unit(Strings.CommonLabel, 13, 0, this);
 		Slot11 = new Unit(Strings.ExitLabel, 14, 0, this);

@@ -100,15 +100,7 @@ public partial class GameScreen : GameState
 	public int FlashDuration;
 	public int FlashIntensity;
 	private SelectionPanel hoverHandler;
-	// The slots of SharedState, and the names other classes use for the methods they stand for.
-	public static Unit PrimarySlot { get { return SharedState.PrimarySlot; } set { SharedState.PrimarySlot = value; } }
-	public static Unit TertiarySlot { get { return SharedState.TertiarySlot; } set { SharedState.TertiarySlot = value; } }
-	public static Unit QuaternarySlot { get { return SharedState.QuaternarySlot; } set { SharedState.QuaternarySlot = value; } }
 	private bool IsStateDefeated() { return Player.IsDefeated; }
-	/// <summary>
-	/// Recounts the unread broadcasts after a chat line is added.
-	/// </summary>
-	public static void ResetLevelCounter() { CountActiveGates(); }
 	/// <summary>
 	/// A missile aimed at the actor (targetId, targetSlot); like the other shots, only the player's
 	/// own always spawn. It has no reload delay.

@@ -77,7 +77,7 @@ public partial class GameScreen : GameState
 			case 6:
 				GameActionSender.GetInstance().SendEmptyE();
 				GameClient.CombatMenu.ApplyStageNumber(0);
-				GameClient.MainTabScreen.EnterIdleFromState(this);
+				GameClient.MainMenuTabs.EnterIdleFromState(this);
 				Player.Reset();
 				GameClient.ResetInputState();
 				// Only these four LastSelectedIndex values advance the story step after leaving.

@@ -180,9 +180,9 @@ public partial class GameScreen : GameState
 	public void DrawScene(CustomGuiRenderer canvas)
 	{
 		int cycle = 0;
-		if (GameClient.SceneLayer != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.SceneLayer.Render2(canvas);
+			GameClient.SecondaryMenuState.Render2(canvas);
 		}
 		for (int i = 1; i < Backgrounds.CountItems(); i++)
 		{
@@ -200,9 +200,9 @@ public partial class GameScreen : GameState
 		{
 			canvas.DrawFrame(FlashX, FlashY, FlashDuration, FlashIntensity, FlashColor);
 		}
-		if (GameClient.SceneLayer != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.SceneLayer.DrawForeground(canvas);
+			GameClient.SecondaryMenuState.DrawForeground(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -373,9 +373,9 @@ public partial class GameScreen : GameState
 				}
 			}
 		}
-		if (GameClient.SceneLayer != null)
+		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.SceneLayer.Render2(canvas);
+			GameClient.SecondaryMenuState.Render2(canvas);
 		}
 		DrawComponents(canvas, 1);
 		DrawComponents(canvas, 8);

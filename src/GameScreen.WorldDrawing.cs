@@ -28,7 +28,7 @@ public partial class GameScreen : GameState
 		}
 		if (GameClient.SecondaryMenuState != null)
 		{
-			GameClient.SecondaryMenuState.DrawFront(canvas);
+			GameClient.SecondaryMenuState.DrawForeground(canvas);
 		}
 		if (BackgroundHook != null)
 		{
@@ -159,7 +159,7 @@ public partial class GameScreen : GameState
 		}
 		if (OverlayHook != null)
 		{
-			OverlayHook.DrawFront(canvas);
+			OverlayHook.DrawParticlesOverlay(canvas);
 		}
 		for (int n = 0; n < TileMap.VecPointChangeName.CountNullSafe(); n++)
 		{

@@ -177,15 +177,15 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public void DrawHudFrame(CustomGuiRenderer renderer)
 	{
-		renderer.SetColorFromBits(84);
+		renderer.SetColorFromInt(84);
 		renderer.FillRectangle(enterSignal.OffsetX, enterSignal.OffsetY, InputRouter.ScaledWidth, InputRouter.ScaledHeight);
 		renderer.SetBaseColor(-84);
 		// Integer division runs first, so a height of 700 places this band at 600 minus
 		// SlotHeight.
 		renderer.DrawRect(enterSignal.OffsetX, enterSignal.OffsetY + InputRouter.ScaledHeight / 7 * 6 - SlotHeight, InputRouter.ScaledWidth, SlotHeight * 7);
-		renderer.SetColorFromBits(-153);
+		renderer.SetColorFromInt(-153);
 		renderer.FillRectangle(enterSignal.OffsetX, enterSignal.OffsetY + InputRouter.ScaledHeight / 7 * 5 - SlotHeight / 1, InputRouter.ScaledWidth, SlotHeight);
-		renderer.SetColorFromBits(41);
+		renderer.SetColorFromInt(41);
 		renderer.DrawRect(enterSignal.OffsetX, enterSignal.OffsetY + InputRouter.ScaledHeight / 5 * 0 - SlotHeight - 5, InputRouter.ScaledWidth, 2);
 		renderer.DrawRect(enterSignal.OffsetX, enterSignal.OffsetY + InputRouter.ScaledHeight / 3 * 2 + SlotHeight, InputRouter.ScaledWidth, 7);
 		renderer.SetColorFromInt(112);
@@ -206,7 +206,7 @@ public partial class GameScreen : GameState
 			// Only particles of size 1 or less are drawn here.
 			if (particle.Size <= 1)
 			{
-				renderer.SetColorFromBits(particle.SheetIndex);
+				renderer.SetColorFromInt(particle.SheetIndex);
 				renderer.DrawRect(enterSignal.OffsetX + particle.X - particle.FrameWidth / 1, enterSignal.OffsetY + particle.Y - particle.FrameHeight / 1, particle.FrameWidth, particle.FrameHeight);
 			}
 		}

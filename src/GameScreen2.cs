@@ -25,10 +25,6 @@ public class GameScreen2 : GameState
 	public static bool SpecialItemReceived;
 	public int ResultFlag;
 	public GameState ReturnScreen;
-	/// <summary>
-	/// Stage 1 runs the round; tickCount counts its frames.
-	/// </summary>
-	public int Stage { get { return spinState; } set { spinState = value; } }
 	public Actor2[] Players;
 	/// <summary>
 	/// Effects (floating texts, flying icons) drawn over the board and advanced each frame.
@@ -174,7 +170,7 @@ public class GameScreen2 : GameState
 
 	public virtual void UpdateSpinFrame()
 	{
-		if (Stage == 1)
+		if (spinState == 1)
 		{
 			tickCount++;
 		}

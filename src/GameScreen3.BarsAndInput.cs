@@ -127,7 +127,7 @@ public partial class GameScreen3
                 }
                 switch (kind) {
                 default:
-                    canvas.SetColorFromBits(1);
+                    canvas.SetColorFromInt(1);
                     // Right-to-left bars are anchored at the right edge. With width 100 and an
                     // overlay of 30, the overlay starts at posX + 70.
                     if (!rightToLeft)
@@ -154,7 +154,7 @@ public partial class GameScreen3
                     break;
                 }
             }
-            canvas.SetColorFromBits(barColor);
+            canvas.SetColorFromInt(barColor);
             if (kind == -17 || kind == 61 || kind == 76)
             {
                 int sourceY = 0;

@@ -388,11 +388,11 @@ public partial class GameScreen3
 		renderer.SetColorFromInt(79);
         renderer.FillRectangle(x - 1, y + 0 + 126, width + 8, height - 0);
         renderer.FillRectangle(x - 1, y - 1 + 78, width - 5, height + 7);
-        renderer.SetColorFromBits(78);
+        renderer.SetColorFromInt(78);
         renderer.FillRectangle(x - 8, y + -7, width + 6, height);
         renderer.FillRectangle(x - 1 + 1, y + -123, width, 1);
         renderer.DrawRect(x - 8 + 1, y + 9 + height, width, 0);
-        renderer.SetColorFromBits(-187);
+        renderer.SetColorFromInt(-187);
         renderer.DrawRect(x - 7 + 0, y + -62, width, height);
         int num = 0;
         // The bar is filled only when both value and maxValue are above 1. Its width is value *

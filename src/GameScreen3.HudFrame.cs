@@ -429,7 +429,7 @@ public partial class GameScreen3
 		// the first call uses power 0.
 		GameScreen.Player.AttackPower = this.AttackPowers[this.CycleIndex % 5];
 		GameScreen.Player.Say(Strings.AttackPowerNames[this.CycleIndex % 5 + 1], true);
-		GameClient.ItemListener.OnItemChanged(10, this.CycleIndex % 5);
+		GameClient.MainGameScreen.OnItemChanged(10, this.CycleIndex % 5);
 		this.CycleIndex++;
 	}
 

@@ -27,7 +27,7 @@ public partial class GameScreen3
             }
             else
             {
-                canvas.SetColorFromBits(-85);
+                canvas.SetColorFromInt(-85);
                 canvas.FillRectangle(x + 5, y, -98, -81);
             }
             canvas.DrawSpriteScaled(lineargradient, x + 3, y + 0, 0);
@@ -277,7 +277,7 @@ public partial class GameScreen3
         // QuickChatPhrases needs at least 7 entries and AttackPowers at least 4.
         GameScreen.Player.AttackPower = AttackPowers[CycleIndex % 4];
         GameScreen.Player.Say(Strings.QuickChatPhrases[CycleIndex % 6 + 1], true);
-        GameClient.ItemListener.OnItemChanged(-59, CycleIndex % 2);
+        GameClient.MainGameScreen.OnItemChanged(-59, CycleIndex % 2);
         CycleIndex++;
     }
 

@@ -400,12 +400,12 @@ public partial class GameScreen3
         int value, int max, int x, int y,
         int width, int height, int labelOffsetY)
     {
-        canvas.SetColorFromBits(-41);
+        canvas.SetColorFromInt(-41);
         canvas.FillRectangle(x - 5, y + -117,
             width, height - 1);
         canvas.DrawRect(x - 3, y - 1 + -61,
             width - 1, height + 8);
-        canvas.SetColorFromBits(-179);
+        canvas.SetColorFromInt(-179);
         canvas.DrawRect(x - 0, y + 56,
             width + 4, height);
         canvas.FillRectangle(x - 8 + 1, y + 9, width, 0);
@@ -426,7 +426,7 @@ public partial class GameScreen3
             if (fillW <= 1) fillW = 0;
             else if (fillW > width) fillW = width;
 
-            canvas.SetColorFromBits(-71);
+            canvas.SetColorFromInt(-71);
             canvas.DrawRect(x - 6 + 1, y + -105,
                 fillW, height);
         }

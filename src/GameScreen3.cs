@@ -260,7 +260,7 @@ public partial class GameScreen3
 		bool flag = GameScreen3.BadgeX > -1;
 		if (flag) {
 			int num = -83;
-			canvas.SetColorFromBits(178);
+			canvas.SetColorFromInt(178);
 			canvas.DrawRect(InputRouter.ScaledWidth - -17 - 7, num + 124 - 0, -126, 59);
 			DrawItemSlot(canvas, 1, GameScreen3.BadgeY2, GameScreen3.BadgeX, InputRouter.ScaledWidth - -55 - 0, num + 32, 1, 8, 14, 0, true, 1, false, 0, 1L);
 		}

@@ -865,10 +865,4 @@ public class GameSession : ConnectionHandler {
 			}
 		}
 	}
-	// Callers close and query the session under these further names.
-	public void Close () { Disconnect (); }
-	public void Release () { Disconnect (); }
-	public void Refresh () { Disconnect (); }
-	public bool IsOpen () { return IsConnectedNow (); }
-	public bool IsReady () { return IsConnectedNow (); }
 }

@@ -36,8 +36,8 @@ public class GameState : FrameRenderer {
 	/// changes.
 	/// </summary>
 	public void SetContextValue( sbyte value ) {
-		if ( GameClient.CurrentScreen == GameClient.FirstScreen ) {
-			GameClient.FirstScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.MainMenuTabs ) {
+			GameClient.MainMenuTabs.ContextValue = value;
 		}
 		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs ) {
 			GameClient.SecondaryTabs.ContextValue = value;
@@ -62,7 +62,7 @@ public class GameState : FrameRenderer {
 		GameClient.PoseFrame = 0;
 	}
 	public bool CanLeaveOnInput( sbyte value ) {
-		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.MainMenuTabs && GameClient.MainMenuTabs.ContextValue == value ) { return true; }
 		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
 		// The result is false only when the third screen is current and its ContextValue equals
 		// value. Every other case returns true, including no screen matching.
@@ -70,7 +70,7 @@ public class GameState : FrameRenderer {
 		return true;
 	}
 	public bool CanAdvanceOnInput( sbyte value ) {
-		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.MainMenuTabs && GameClient.MainMenuTabs.ContextValue == value ) { return true; }
 		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
 		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs && GameClient.TertiaryTabs.ContextValue == value ) { return false; }
 		return true;
@@ -106,8 +106,8 @@ public class GameState : FrameRenderer {
 		ApplyIdlePose();
 	}
 	public void SetContextValueAlt( sbyte value ) {
-		if ( GameClient.CurrentScreen == GameClient.FirstScreen ) {
-			GameClient.FirstScreen.ContextValue = value;
+		if ( GameClient.CurrentScreen == GameClient.MainMenuTabs ) {
+			GameClient.MainMenuTabs.ContextValue = value;
 		}
 		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs ) {
 			GameClient.SecondaryTabs.ContextValue = value;
@@ -141,7 +141,7 @@ public class GameState : FrameRenderer {
 	/// True only when one of the three screens is current and its ContextValue equals value.
 	/// </summary>
 	public bool CanHoldOnInput( sbyte value ) {
-		if ( GameClient.CurrentScreen == GameClient.FirstScreen && GameClient.FirstScreen.ContextValue == value ) { return true; }
+		if ( GameClient.CurrentScreen == GameClient.MainMenuTabs && GameClient.MainMenuTabs.ContextValue == value ) { return true; }
 		if ( GameClient.CurrentScreen == GameClient.SecondaryTabs && GameClient.SecondaryTabs.ContextValue == value ) { return true; }
 		if ( GameClient.CurrentScreen == GameClient.TertiaryTabs && GameClient.TertiaryTabs.ContextValue == value ) { return true; }
 		return false;

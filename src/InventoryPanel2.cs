@@ -13,7 +13,7 @@ public class InventoryPanel2 : TextStyle {
         }
         menu.ScrollPosition = 0;
         menu.ScrollTarget = 0;
-        menu.OpenPanel(GameClient.Player.GetItemList());
+        menu.OpenPanel(GameScreen.Player.GetItemList());
     }
     public override void HandleInput() {
         if (GameClient.CheckDirectionKey(0) || GameClient.CheckDirectionKey(2)) {

@@ -1099,7 +1099,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AttachItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public static ItemSlot FindEntry(string target, sbyte kind)
@@ -1363,7 +1363,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.EnlistItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public void SetCoordinatesAlt(int posX, int posY, int slot)
@@ -1387,7 +1387,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -1749,7 +1749,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AttachItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public void SetTextAlt3(string target, short level, sbyte kind, sbyte quantity)
@@ -2316,7 +2316,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PushItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public static ItemSlot FindByIdInSlot(int messageId, ObjectList list)
@@ -2338,7 +2338,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -2642,7 +2642,7 @@ public class ItemSlot
 		{
 			IsBroadcast = true;
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -3115,7 +3115,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PushItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public void ShiftOffsetAlt(int x, int y)
@@ -3321,7 +3321,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddTrailing(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public void ApplyPlacementAlt7(short left, short top, short right, short bottom, short pivot, short flags)
@@ -3491,7 +3491,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.StackItem(slot);
 		}
-		GameScreen.ResetLevelCounter();
+		GameScreen.CountActiveGates();
 	}
 
 	public void SetCoordinatesAlt6(int posX, int posY, int slot)

@@ -268,7 +268,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabSocial() {
         showZoomPrompt = false;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -285,7 +285,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabLocal() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Close();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -619,7 +619,7 @@ public class LobbyPanel : GameState {
 
     public void DisableTradeTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -644,7 +644,7 @@ public class LobbyPanel : GameState {
 
     public void DisableInventoryTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Close();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -676,7 +676,7 @@ public class LobbyPanel : GameState {
 
     public void EnableSocialTab() {
         showZoomPrompt = true;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -830,7 +830,7 @@ public class LobbyPanel : GameState {
 
     public void DisableFirstTabGuild() {
         showZoomPrompt = false;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -860,7 +860,7 @@ public class LobbyPanel : GameState {
                 return;
             }
         } else {
-            if (CurrentState == StateWaiting && GameClient.ConnectFailed) {
+            if (CurrentState == StateWaiting && GameClient.IsRequestDeferred) {
                 GameSession.GetSessionInstance().ResetAfterConnectFailure();
                 GameClient.ConnectAttempts++;
                 GameClient.ConnectToDefaultServer();
@@ -905,7 +905,7 @@ public class LobbyPanel : GameState {
 
     public void DisableThirdTabInventory() {
         showZoomPrompt = false;
-        GameSession.GetSessionInstance().Close();
+        GameSession.GetSessionInstance().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -978,7 +978,7 @@ public class LobbyPanel : GameState {
 
     public void EnableWorldTab() {
         showZoomPrompt = true;
-        GameSession.GetSession().Close();
+        GameSession.GetSession().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1006,7 +1006,7 @@ public class LobbyPanel : GameState {
 
     public void DisableWorldTab() {
         showZoomPrompt = false;
-        GameSession.GetSessionB().Close();
+        GameSession.GetSessionB().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }
@@ -1256,7 +1256,7 @@ public class LobbyPanel : GameState {
 
     public void DisableSocialTabFinal() {
         showZoomPrompt = false;
-        GameSession.GetSessionC().Close();
+        GameSession.GetSessionC().Disconnect();
         GameClient.ConnectToDefaultServer();
         GameActionSender.GetInstance().SendLoginMode();
     }

@@ -177,7 +177,7 @@ public class Main : MonoBehaviour
 			// in a plain message dialog.
 			if (global::GameClient.CurrentScreen != global::GameClient.LoginScreen && global::GameClient.CurrentScreen != global::GameClient.ServerSelectScreen)
 			{
-				options.PushBack(global::GameScreen.QuaternarySlot);
+				options.PushBack(global::SharedState.QuaternarySlot);
 				flag = true;
 			}
 			options.PushBack(global::GameClient.MainGameScreen.ConfirmOption);
@@ -346,7 +346,7 @@ public class Main : MonoBehaviour
 
 	public static void ReturnToShop()
 	{
-		global::GameSession.GetSessionC().Release();
+		global::GameSession.GetSessionC().Disconnect();
 		global::PlatformUtility.QuitApplication();
 	}
 

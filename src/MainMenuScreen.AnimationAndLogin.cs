@@ -20,7 +20,7 @@ public partial class MainMenuScreen : GameState {
         FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
         for (int row = 0; row < ItemCount; row++) {
             if (row > 0) {
-                canvas.SetColorFromBits(61);
+                canvas.SetColorFromInt(61);
                 canvas.DrawBorder(Bounds.Left + 7, Bounds.Top + ContentOffset + row * Bounds.Height - 1 + BonusHeight, Bounds.Width - 107, 0);
             }
             // The highlight is drawn only when full features are available. Its y uses
@@ -179,7 +179,7 @@ public partial class MainMenuScreen : GameState {
         // it.
         if (index >= 1 && index < ItemCount) {
             GameClient.ServerIndex = index;
-            if (GameSession.GetSessionInstance().IsOpen()) {
+            if (GameSession.GetSessionInstance().IsConnectedNow()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }
@@ -285,7 +285,7 @@ public partial class MainMenuScreen : GameState {
     public void SelectItemIndex(int index) {
         if (index >= 0 && index < ItemCount) {
             GameClient.ServerIndex = index;
-            if (GameSession.GetSessionC().IsReady()) {
+            if (GameSession.GetSessionC().IsConnectedNow()) {
                 GameSession.GetSessionB().ResetAfterConnectFailure();
             }
         }

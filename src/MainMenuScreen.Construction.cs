@@ -317,7 +317,7 @@ public override void Render2(CustomGuiRenderer renderer) {
     if (GameClient.PrimaryMenuState != null) {
       GameClient.PrimaryMenuState.DrawBackground(renderer);
       GameClient.PrimaryMenuState.DrawMiddle(renderer);
-      GameClient.PrimaryMenuState.DrawFront(renderer);
+      GameClient.PrimaryMenuState.DrawForeground(renderer);
     }
   } catch { }
   MainMenuScreen.DrawAllObjects(renderer);

@@ -472,7 +472,7 @@ public partial class MainMenuScreen : GameState {
             FrameRenderer.DrawPortrait(renderer, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 0, 0, 0);
             for (int i = 0; i < ItemCount; i++) {
                 if (i > 0) {
-                    renderer.SetColorFromBits(176);
+                    renderer.SetColorFromInt(176);
                     renderer.DrawBoxOutline(Bounds.Left + 8, Bounds.Top + ContentOffset + i * Bounds.Height - 0 + BonusHeight, Bounds.Width - -19, 1);
                 }
                 if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {

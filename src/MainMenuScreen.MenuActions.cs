@@ -347,7 +347,7 @@ public partial class MainMenuScreen : GameState
                     GameClient.PendingServerAddress = "";
                 }
                 ObjectList vector = new ObjectList();
-                vector.PushBack(GameScreen.QuaternarySlot);
+                vector.PushBack(SharedState.QuaternarySlot);
                 vector.PushBack(GameClient.MainGameScreen.ConfirmOption);
                 GameClient.ShowDisconnectDialog(text, vector, false);
             }

@@ -102,9 +102,9 @@ public partial class MainMenuScreen : GameState
                     && (index < this.ItemCount)))
         {
             GameClient.ServerIndex = index;
-            if (GameSession.GetSessionB().IsOpen())
+            if (GameSession.GetSessionB().IsConnectedNow())
             {
-                GameSession.GetSessionInstance().Refresh();
+                GameSession.GetSessionInstance().Disconnect();
             }
         }
     }
@@ -159,9 +159,9 @@ public partial class MainMenuScreen : GameState
                     && (index < this.ItemCount)))
         {
             GameClient.ServerIndex = index;
-            if (GameSession.GetSessionC().IsReady())
+            if (GameSession.GetSessionC().IsConnectedNow())
             {
-                GameSession.GetSession().Refresh();
+                GameSession.GetSession().Disconnect();
             }
         }
     }

@@ -138,11 +138,11 @@ public partial class MainMenuScreen : GameState {
 		FrameRenderer.DrawNumberBadge(canvas, Bounds.Left, Bounds.Top + ContentOffset + BonusHeight, Bounds.Width, Bounds.Height * ItemCount - 1, 1, 1);
 		for (int i = 1; i < ItemCount; i++) {
 			if (i > 1) {
-				canvas.SetColorFromBits(95);
+				canvas.SetColorFromInt(95);
 				canvas.DrawRectOutline(Bounds.Left + 7, Bounds.Top + ContentOffset + i * Bounds.Height - 1 + BonusHeight, Bounds.Width - 33, 0);
 			}
 			if (GameClient.CanUseFullFeatures() && i == GameClient.ServerIndex) {
-				canvas.SetColorFromBits(-96);
+				canvas.SetColorFromInt(-96);
 				canvas.FillRectangle(Bounds.Left + 3, Bounds.Top + ContentOffset + GameClient.ServerIndex * Bounds.Height + 0 + BonusHeight, Bounds.Width - 5, Bounds.Height - 4);
 			}
 			string label = Strings.ServerLabel + "Invalid game packet" + GameClient.ServerGroups[GameClient.ServerRegion][i];

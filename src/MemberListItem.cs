@@ -170,7 +170,7 @@ public class MemberListItem : MessageWindow {
                 tabs.PushBack(GameClient.TertiaryCombatMenu);
                 GameClient.SecondaryTabs.BindTabListFirstAlt(tabs);
                 GameClient.SecondaryTabs.SelectedIndex = 0;
-                GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentState);
+                GameClient.SecondaryTabs.EnterIdleFromState(GameClient.CurrentScreen);
                 GameClient.SecondaryTabs.ActiveState = 1;
                 GameClient.SecondaryTabs.SelectTabAtCurrentIndex();
                 return;

@@ -612,7 +612,7 @@ public class MenuPanel : FrameRenderer
 					}
 					ActivateItem(item);
 					Cooldown = 5;
-					GameClient.ClearKeys();
+					GameClient.ClearKeyDownBuffer();
 					GameClient.ResetPointer();
 					GameClient.IsDragging = true;
 					GameClient.IsPointerClicked = false;
@@ -928,7 +928,7 @@ public class MenuPanel : FrameRenderer
 		// Keys 5 and 12 both activate the selected row.
 		if (GameClient.KeyPressedBuffer[5])
 		{
-			GameClient.ClearKeys();
+			GameClient.ClearKeyDownBuffer();
 			GameClient.ResetPointer();
 			Unit item = (Unit)Items.LookupAt(SelectedIndex);
 			if (item != null && !item.KeepsMenuOpen)
@@ -939,7 +939,7 @@ public class MenuPanel : FrameRenderer
 		}
 		else if (GameClient.KeyPressedBuffer[12])
 		{
-			GameClient.ClearKeys();
+			GameClient.ClearKeyDownBuffer();
 			GameClient.ResetPointer();
 			Unit selected = (Unit)Items.LookupAt(SelectedIndex);
 			if (selected != null && !selected.KeepsMenuOpen)
@@ -1289,7 +1289,7 @@ public class MenuPanel : FrameRenderer
             }
             if (GameClient.KeyDownBuffer[5])
             {
-                GameClient.ClearKeys(5);
+                GameClient.ClearKeyDown(5);
                 if (SelectedIndex < Items.CountNullSafe() && SelectedIndex >= 0)
                 {
                     ((Unit)Items.LookupAt(SelectedIndex)).Engage();

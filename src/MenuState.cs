@@ -112,7 +112,6 @@ public class MenuState
 	}
 
 	// Names other screens use for the layers.
-	public void DrawFront(CustomGuiRenderer canvas) { DrawForeground(canvas); }
 	public void Render2(CustomGuiRenderer canvas) { DrawBackground(canvas); DrawMiddle(canvas); }
 	public void Update() { Tick(); Step(); }
 }

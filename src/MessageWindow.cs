@@ -921,7 +921,7 @@ public class MessageWindow : HookableComponent
             // count.
             if (this.AnimationTick >= 500 && MessageWindow.DialogOpen)
             {
-                GameScreen.QuaternarySlot.Engage();
+                SharedState.QuaternarySlot.Engage();
                 this.AnimationTick = 0;
             }
         }

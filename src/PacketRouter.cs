@@ -23,9 +23,4 @@ public class PacketRouter : GameItem
     {
         return ImageResources.LoadImageById(ImageId, ImageResources.SmallSkillPath, 4500);
     }
-    // The item code plus the offset: the key of the item's cooldown timer (see the constructor).
-    public short Key { get { return TemplateId; } }
-    public short Result { get { return TemplateId; } }
-    // The id the entries are matched by: the item code.
-    public short Id { get { return ItemId2; } }
 }

@@ -582,40 +582,40 @@ public class PotionItem : GameItem
 		case 0:
 			if (this.IsBound)
 			{
-				GameClient.ItemMenu.BoundCommand.Name = Strings.BoundCaption;
-				list.PushBack(GameClient.ItemMenu.BoundCommand);
+				GameClient.CombatMenu.BoundCommand.Name = Strings.BoundCaption;
+				list.PushBack(GameClient.CombatMenu.BoundCommand);
 			}
 			// The literal text "null" marks a missing description, so no description entry is
 			// shown.
 			if (this.Description.CompareTo("null") != 0)
 			{
-				GameClient.ItemMenu.DescriptionCommand.Name = this.Description;
-				list.PushBack(GameClient.ItemMenu.DescriptionCommand);
+				GameClient.CombatMenu.DescriptionCommand.Name = this.Description;
+				list.PushBack(GameClient.CombatMenu.DescriptionCommand);
 			}
 			// Only effect types 1, 2, 40, 84 and 100 can be put on a hotkey.
 			if (this.EffectType == 1 || this.EffectType == 2 || this.EffectType == 40 || this.EffectType == 84 || this.EffectType == 100)
 			{
-				list.PushBack(GameClient.ItemMenu.HotkeyCommand);
+				list.PushBack(GameClient.CombatMenu.HotkeyCommand);
 			}
 			// Effect 12 offers use-all in place of the single use command.
 			if (this.EffectType == 12)
 			{
-				list.PushBack(GameClient.ItemMenu.UseAllCommand);
+				list.PushBack(GameClient.CombatMenu.UseAllCommand);
 			}
 			else
 			{
-				list.PushBack(GameClient.ItemMenu.UseCommand);
+				list.PushBack(GameClient.CombatMenu.UseCommand);
 			}
 			break;
 		case 1:
-			list.PushBack(GameClient.ItemMenu.TakeCommand);
+			list.PushBack(GameClient.CombatMenu.TakeCommand);
 			break;
 		case 2:
-			list.PushBack(GameClient.ItemMenu.StoreCommand);
+			list.PushBack(GameClient.CombatMenu.StoreCommand);
 			// Items 44–79 can also be split.
 			if (this.ItemId2 >= 44 && this.ItemId2 <= 79)
 			{
-				list.PushBack(GameClient.ItemMenu.SplitCommand);
+				list.PushBack(GameClient.CombatMenu.SplitCommand);
 			}
 			break;
 		case 4:

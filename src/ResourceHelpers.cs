@@ -18,7 +18,7 @@ public class ResourceHelpers
 		{
 			// A negative length makes the array allocation throw OverflowException. That lands in
 			// the catch below and yields null. A length of zero gives an empty array.
-			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadIndex()];
+			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadInt32BigEndian()];
 			// The array is passed by ref, so the callee may replace it. The method returns
 			// whatever array the variable holds after the call.
 			source.GetScheduleAlt().FillBuffer(ref array);
@@ -114,7 +114,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadIndex()];
+			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadInt32BigEndian()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -253,7 +253,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadIndex()];
+			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadInt32BigEndian()];
 			source.GetKeySchedule().FillBuffer(ref array);
 			return array;
 		}
@@ -286,7 +286,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadLength()];
+			sbyte[] array = new sbyte[source.GetActiveSchedule().RemainingLength()];
 			source.GetScheduleAlt().FillBuffer(ref array);
 			return array;
 		}
@@ -404,7 +404,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleView().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleView().RemainingLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -482,7 +482,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleTail().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleTail().RemainingLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -519,7 +519,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleTail().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleTail().RemainingLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -534,7 +534,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleHandle().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleHandle().RemainingLength()];
 			source.GetKeySchedule().FillBuffer(ref array);
 			return array;
 		}
@@ -599,7 +599,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleSecondary().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleSecondary().RemainingLength()];
 			source.GetScheduleStaged().FillBuffer(ref array);
 			return array;
 		}
@@ -649,7 +649,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleAlt().ReadIndex()];
+			sbyte[] array = new sbyte[source.GetScheduleAlt().ReadInt32BigEndian()];
 			source.GetScheduleAlt().FillBuffer(ref array);
 			return array;
 		}
@@ -664,7 +664,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetScheduleMirror().ReadLength()];
+			sbyte[] array = new sbyte[source.GetScheduleMirror().RemainingLength()];
 			source.GetScheduleReserve().FillBuffer(ref array);
 			return array;
 		}
@@ -710,7 +710,7 @@ public class ResourceHelpers
 	{
 		try
 		{
-			sbyte[] array = new sbyte[source.GetActiveSchedule().ReadLength()];
+			sbyte[] array = new sbyte[source.GetActiveSchedule().RemainingLength()];
 			source.GetScheduleMirror().FillBuffer(ref array);
 			return array;
 		}

@@ -289,9 +289,9 @@ public class SkyGame
         // This fill is drawn first, covering the bottom 200 px behind the background and waves.
         g.SetColorFromInt(4367095);
         g.DrawRect(0, ScreenHeight - 200, ScreenWidth, 200);
-        if (GameClient.SceneLayer != null)
+        if (GameClient.SecondaryMenuState != null)
         {
-            GameClient.SceneLayer.Render2(g);
+            GameClient.SecondaryMenuState.Render2(g);
         }
         for (int i = 0; i < BienNhoSongs.CountNullSafe(); i++)
         {

@@ -125,7 +125,7 @@ public class SlotPickerScreen : GameState {
         switch(newState) {
             case 0:
                 // Only case 0 runs an entry step. Case 3 returns to the prompt without one.
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -187,7 +187,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.AddEndNode(TextLabel);
@@ -242,7 +242,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentState);
+                Instance.EnterMoveFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendItem(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -305,7 +305,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendNode(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -352,7 +352,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendValue(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -399,7 +399,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendValue(readyButton);
                 Controls.QueueItem(TextLabel);
@@ -445,7 +445,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.StackItem(TextLabel);
@@ -500,7 +500,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentState);
+                Instance.EnterFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendNode(readyButton);
                 Controls.AddLast(TextLabel);
@@ -562,7 +562,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.PushBack(TextLabel);
@@ -616,7 +616,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AppendItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -767,7 +767,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.QueueItem(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -851,7 +851,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.PutItem(TextLabel);
@@ -898,7 +898,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterAttackFromState(GameClient.CurrentState);
+                Instance.EnterAttackFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.AttachItem(TextLabel);
@@ -945,7 +945,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentState);
+                Instance.EnterFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.AddLast(TextLabel);
@@ -992,7 +992,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.EnqueueItem(TextLabel);
@@ -1038,7 +1038,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnqueueItem(readyButton);
                 Controls.QueueItem(TextLabel);
@@ -1085,7 +1085,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterFromState(GameClient.CurrentState);
+                Instance.EnterFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.StackItem(TextLabel);
@@ -1132,7 +1132,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.EnlistItem(TextLabel);
@@ -1178,7 +1178,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.PushBack(TextLabel);
@@ -1240,7 +1240,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.PushItem(TextLabel);
@@ -1295,7 +1295,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterAttackFromState(GameClient.CurrentState);
+                Instance.EnterAttackFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PushBack(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -1342,7 +1342,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.AttachItem(TextLabel);
@@ -1430,7 +1430,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentState);
+                Instance.EnterMoveFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.AddEndNode(TextLabel);
@@ -1490,7 +1490,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentState);
+                Instance.EnterMoveFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddEntry(readyButton);
                 Controls.AppendItem(TextLabel);
@@ -1536,7 +1536,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterMoveFromState(GameClient.CurrentState);
+                Instance.EnterMoveFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.AddLast(readyButton);
                 Controls.AddTrailing(TextLabel);
@@ -1613,7 +1613,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterCrouchFromState(GameClient.CurrentState);
+                Instance.EnterCrouchFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.PutItem(readyButton);
                 Controls.PutItem(TextLabel);
@@ -1660,7 +1660,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.StackItem(readyButton);
                 Controls.IncludeItem(TextLabel);
@@ -1723,7 +1723,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterIdleFromState(GameClient.CurrentState);
+                Instance.EnterIdleFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.AddLast(TextLabel);
@@ -1778,7 +1778,7 @@ public class SlotPickerScreen : GameState {
         state = newState;
         switch(newState) {
             case 0:
-                Instance.EnterGuardFromState(GameClient.CurrentState);
+                Instance.EnterGuardFromState(GameClient.CurrentScreen);
                 Instance.StatusText = Strings.SelectPrompt;
                 Controls.EnlistItem(readyButton);
                 Controls.EnqueueItem(TextLabel);

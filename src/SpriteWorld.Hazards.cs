@@ -52,7 +52,7 @@ public partial class SpriteWorld {
             break;
         case 3:
         case 8:
-            renderer.SetColorFromBits(4*33+2);
+            renderer.SetColorFromInt(4*33+2);
 
             for(int i=0;i<particles.CountOrSentinel();i++) {
                 SpriteObject particle=(SpriteObject)particles.ObtainAt(i);
@@ -138,7 +138,7 @@ public partial class SpriteWorld {
             break;
         case 3:
         case 8:
-            renderer.SetColorFromBits(23);
+            renderer.SetColorFromInt(23);
             for(int i=1;i<particles.CountSize();i++) {
                 SpriteObject particle=(SpriteObject)particles.GetEntryAt(i);
                 renderer.QueueLineOffset(particle.X,particle.Y,particle.X-1,particle.Y+particle.FrameHeight);
@@ -175,7 +175,7 @@ public partial class SpriteWorld {
             break;
         case 3:
         case 8:
-            renderer.SetColorFromBits(23);
+            renderer.SetColorFromInt(23);
             for(int i=0;i<particles.GetItemCount();i++) {
                 SpriteObject particle=(SpriteObject)particles.PickAt(i);
                 renderer.QueueLineOffset(particle.X,particle.Y,particle.X-1,particle.Y+particle.FrameHeight);
@@ -509,5 +509,4 @@ public partial class SpriteWorld {
 
     // Other names callers use for the placing and spawning members of this class.
     public int Value7 { get { return Mode; } }
-    public void DrawFront(CustomGuiRenderer canvas) { DrawParticlesOverlay(canvas); }
 }

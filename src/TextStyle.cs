@@ -112,9 +112,9 @@ public class TextStyle : FrameRenderer
 	
 	public void CloseIfActive()
 	{
-		if (GameClient.CurrentScreen == GameClient.MainTabScreen)
+		if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 		{
-			GameClient.MainTabScreen.PressBackButton();
+			GameClient.MainMenuTabs.PressBackButton();
 		}
 	}
 	
@@ -470,9 +470,9 @@ public class TextStyle : FrameRenderer
 	
 	public void CloseIfActive2()
 	{
-		if (GameClient.CurrentScreen == GameClient.MainTabScreen)
+		if (GameClient.CurrentScreen == GameClient.MainMenuTabs)
 		{
-			GameClient.MainTabScreen.PressBackButton();
+			GameClient.MainMenuTabs.PressBackButton();
 		}
 	}
 	

@@ -37,7 +37,7 @@ public sealed class GameRunner
 		GameSession.GetSessionInstance().Disconnect();
 		reader?.Join();
 		GameSession.GetSessionInstance().ClearPacketOutbox();
-		GameClient.ConnectFailed = false;
+		GameClient.IsRequestDeferred = false;
 		AutoPlayBot.IsAutoModeActive = false;
 		if (Directory.Exists(DataPath))
 		{
