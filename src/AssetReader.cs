@@ -90,8 +90,7 @@ public class AssetReader : ByteStreamReader
 	}
 
 	/// <summary>
-	/// Other names callers use for the ByteStreamReader readings: a signed byte, a short, an
-	/// unsigned byte, an int, the bytes still unread, a UTF string, a full buffer, and close.
+	/// Other names callers use for ByteStreamReader's signed-byte reading.
 	/// </summary>
 	public sbyte ReadRawSByte() { return ReadSByte(); }
 	public sbyte ReadIndex() { return ReadSByte(); }

@@ -1,6 +1,6 @@
 public partial class BattleMoveAnimation : GameItem {
     private ConfigEntry[] cachedItems;
-    /// <summary>Time left; the other names are the same value.</summary>
+    /// <summary>Time left.</summary>
     public int Countdown;
     /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
     public int LevelVisible;

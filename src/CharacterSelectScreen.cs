@@ -251,7 +251,7 @@ public class CharacterSelectScreen : GameState {
                     GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 1, selected.Identifier);
                     GameActionSender.GetInstance().GetData(3);
                     GameClient.ShowNotice(Strings.PleaseWait, false);
-                    GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+                    GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
                 }
             }
             break;
@@ -292,7 +292,7 @@ public class CharacterSelectScreen : GameState {
         case 5:
             GameActionSender.GetInstance().SendWithCooldown(SelectedCharId, 0, 0);
             GameActionSender.GetInstance().GetData(3);
-            GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+            GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             break;
         }
         base.OnItemChanged(action, index);

@@ -544,7 +544,7 @@ public class ClientSession
 		{
 		}
 	}
-	public void SendPasswordUpdate(string namePath, string content)
+	public void SaveLogin(string namePath, string content)
 	{
 		if (namePath.Length == 0 || content.Length == 0)
 		{
@@ -833,7 +833,7 @@ public class ClientSession
 		}
 		}
 	}
-	public void SendLevelValue()
+	public void SaveProgress()
 	{
 		DataHolder dos = new DataHolder();
 		SyncedValueWriter dataStream = new SyncedValueWriter(dos);

@@ -395,7 +395,7 @@ public partial class GamePacketHandler : FrameRenderer
 
 	public static void ResetGameState()
 	{
-		GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+		GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 		GameScreen.ActorList.PushBack(GameScreen.Player);
 		GameClient.ChatTabs.Messages.DropAll();
 		Actor.ActiveObjects.DropAll();

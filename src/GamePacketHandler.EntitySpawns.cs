@@ -344,7 +344,7 @@ public partial class GamePacketHandler : FrameRenderer
     {
         try
         {
-            GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+            GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
             CharacterSelectScreen.characters.ResetItems();
             sbyte count = message.GetScheduleAux().ReadRawSByte();
             for (int i = 0; i < count; i++)

@@ -392,7 +392,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			string text = msg.GetScheduleAlt().ReadString();
 			string text2 = msg.GetScheduleAlt().ReadString();
-			GameClient.Session.SendPasswordUpdate(text, text2);
+			GameClient.Session.SaveLogin(text, text2);
 			GameLauncher.ReleaseBridgeHandle("MAIN_frist_login");
 			GameClient.ShowMessage(Strings.RegisterSuccessText + "\n" + Strings.AccountLabel + ": " + text + "\n" + Strings.PasswordLabel + ": " + text2);
 		}

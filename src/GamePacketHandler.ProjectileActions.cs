@@ -420,7 +420,7 @@ public partial class GamePacketHandler : FrameRenderer
 		try
 			{
 			// The login is saved before the list is read, so it is stored even if reading fails.
-			GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(),GameClient.LoginScreen.Bounds.GetText());
+			GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(),GameClient.LoginScreen.Bounds.GetText());
 			// The list is cleared first, so a read that fails partway leaves only the characters
 			// added so far.
 			CharacterSelectScreen.characters.ClearItems();

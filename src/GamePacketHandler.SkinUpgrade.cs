@@ -9,7 +9,7 @@ public partial class GamePacketHandler : FrameRenderer {
     /// typed user and password at this point.
     /// </summary>
     public static void ResetGameState2() {
-        GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+        GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
         // Puts the local player back into the actor list so the next session starts with it
         // present.
         GameScreen.ActorList.AddItemTail(GameScreen.Player);

@@ -119,7 +119,7 @@ public partial class GamePacketHandler : FrameRenderer
 		short num = 0;
 		try
 		{
-			GameClient.Session.SendPasswordUpdate(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
+			GameClient.Session.SaveLogin(GameClient.LoginScreen.LeftMenuButton.GetText(), GameClient.LoginScreen.Bounds.GetText());
 			// Cleared first so the list holds only the characters from this packet.
 			CharacterSelectScreen.characters.PurgeItems();
 			b = packet.GetScheduleBase().ReadSByte();
@@ -498,7 +498,7 @@ public partial class GamePacketHandler : FrameRenderer
 		{
 			string itemname = packet.GetScheduleSpare().ReadString();
 			string nameNotHK = packet.GetScheduleMirror().ReadString();
-			GameClient.Session.SendPasswordUpdate(itemname, nameNotHK);
+			GameClient.Session.SaveLogin(itemname, nameNotHK);
 			GameLauncher.ReleaseBridgeHandle("/bg/b21.png");
 			GameClient.ShowMessage(string.Concat(new string[]
 			{

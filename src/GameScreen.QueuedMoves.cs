@@ -39,7 +39,7 @@ public partial class GameScreen : GameState {
             }
         }
         ArrowButton = null;
-        CountActiveGates();
+        CountBroadcasts();
         ListMenu.Changed = false;
         CheckAchievement();
     }

@@ -385,7 +385,7 @@ public partial class GameScreen : GameState
 		}
 	}
 
-	public static void CountActiveGates()
+	public static void CountBroadcasts()
 	{
 		// The counter is cleared before the null checks, so a missing panel or slot list yields 0.
 		TickCounter = 0;

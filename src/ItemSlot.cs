@@ -248,7 +248,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddLast(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SendPrimaryAction()
@@ -257,7 +257,7 @@ public class ItemSlot
 		{
 			IsBroadcast = true;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -486,7 +486,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -652,7 +652,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddLast(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public string GetPrimaryText(sbyte kind)
@@ -764,7 +764,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddEntry(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetContent(string target, short level, sbyte kind, sbyte quantity)
@@ -814,7 +814,7 @@ public class ItemSlot
 		{
 			IsBroadcast = true;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -1099,7 +1099,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AttachItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public static ItemSlot FindEntry(string target, sbyte kind)
@@ -1215,7 +1215,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AppendValue(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetCoordinates(int posX, int posY, int slot)
@@ -1363,7 +1363,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.EnlistItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetCoordinatesAlt(int posX, int posY, int slot)
@@ -1387,7 +1387,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -1749,7 +1749,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AttachItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetTextAlt3(string target, short level, sbyte kind, sbyte quantity)
@@ -1977,7 +1977,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PutItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetProfileAlt4(string target, short slot, sbyte mode, short stock, short frame, short cost, int tint)
@@ -2180,7 +2180,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PushBack(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public static ItemSlot FindByIdAt(int messageId, ObjectList list)
@@ -2316,7 +2316,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PushItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public static ItemSlot FindByIdInSlot(int messageId, ObjectList list)
@@ -2338,7 +2338,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -2553,7 +2553,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddEndNode(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetProfileAlt7(string target, short slot, sbyte mode, short stock, short frame, short cost, int tint)
@@ -2642,7 +2642,7 @@ public class ItemSlot
 		{
 			IsBroadcast = true;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -2770,7 +2770,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -2853,7 +2853,7 @@ public class ItemSlot
 		{
 			IsBroadcast = false;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{
@@ -3115,7 +3115,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.PushItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void ShiftOffsetAlt(int x, int y)
@@ -3321,7 +3321,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.AddTrailing(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void ApplyPlacementAlt7(short left, short top, short right, short bottom, short pivot, short flags)
@@ -3491,7 +3491,7 @@ public class ItemSlot
 		{
 			Actor.EventList2.StackItem(slot);
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 	}
 
 	public void SetCoordinatesAlt6(int posX, int posY, int slot)
@@ -3507,7 +3507,7 @@ public class ItemSlot
 		{
 			IsBroadcast = true;
 		}
-		GameScreen.CountActiveGates();
+		GameScreen.CountBroadcasts();
 		ObjectList menu = new ObjectList();
 		switch (Channel)
 		{

@@ -109,7 +109,7 @@ public class PartyMenuPanel : MenuPanel2
         switch (itemId)
         {
             case 2:
-                GameScreen.CountActiveGates();
+                GameScreen.CountBroadcasts();
                 // Go back to the chained state when one exists. Otherwise drop to the main
                 // screen's idle.
                 if (nextState != null)
@@ -252,7 +252,7 @@ public class PartyMenuPanel : MenuPanel2
                 // When the list is now empty, the upper bound passed here is -1.
                 SelectedIndex = FrameRenderer.ClampOrWrap2(SelectedIndex, Entries.CountNullSafe() - 1, false);
             }
-            GameScreen.CountActiveGates();
+            GameScreen.CountBroadcasts();
         }
     }
 

@@ -126,7 +126,7 @@ public class StoryStep : FrameRenderer
         }
         // Saves this step's id so a restart resumes here.
         GameScreen.LastSelectedIndex = stepId;
-        GameClient.Session.SendLevelValue();
+        GameClient.Session.SaveProgress();
     }
 
     private void SetupCenterHint()
@@ -161,7 +161,7 @@ public class StoryStep : FrameRenderer
             anchorMode = 33;
         }
         GameScreen.LastSelectedIndex = stepId;
-        GameClient.Session.SendLevelValue();
+        GameClient.Session.SaveProgress();
     }
 
     /// <summary>
@@ -193,14 +193,14 @@ public class StoryStep : FrameRenderer
             {
                 GameScreen.LastSelectedIndex = -1;
             }
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 2:
             GameClient.ClearOverlayState();
             // Saving 18 before the connection reset means the next ProcessStepTransition queues
             // step 18, which shows the skip dialog again.
             GameScreen.LastSelectedIndex = 18;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             GameActionSender.GetInstance().ResetConnection();
             break;
         }
@@ -430,7 +430,7 @@ public class StoryStep : FrameRenderer
             anchorMode = 0;
             StartSlideTween(anchorX, anchorY + 20, 0);
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 2:
             SetupSlotHint();
@@ -465,7 +465,7 @@ public class StoryStep : FrameRenderer
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 5:
             if (GameClient.IsTouchMode)
@@ -484,7 +484,7 @@ public class StoryStep : FrameRenderer
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 6:
             if (GameClient.IsTouchMode)
@@ -503,7 +503,7 @@ public class StoryStep : FrameRenderer
                 anchorMode = 33;
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 7:
             if (GameClient.IsTouchMode)
@@ -523,7 +523,7 @@ public class StoryStep : FrameRenderer
                 StartSlideTween(anchorX, anchorY + 15, 0);
             }
             GameScreen.LastSelectedIndex = stepId;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 8:
             if (GameClient.IsTouchMode)
@@ -551,7 +551,7 @@ public class StoryStep : FrameRenderer
             }
             // Saves 9 rather than 8, so a resume after this point continues with the next step.
             GameScreen.LastSelectedIndex = 9;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 9:
             if (GameClient.IsTouchMode)
@@ -572,7 +572,7 @@ public class StoryStep : FrameRenderer
             }
             // Saves 10, the next step, as the resume point, not this step's own id.
             GameScreen.LastSelectedIndex = 10;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             break;
         case 10:
             anchorX = InputRouter.ViewportWidth;
@@ -584,7 +584,7 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[23];
                 GameScreen.LastSelectedIndex = 10;
-                GameClient.Session.SendLevelValue();
+                GameClient.Session.SaveProgress();
                 StartSlideTween(TextStyle.PanelLeft + 22 + 20, TextStyle.PanelTop + 36, 0);
                 break;
             case 1:
@@ -646,7 +646,7 @@ public class StoryStep : FrameRenderer
                 boxWidth = 140;
                 message = Strings.TutorialTexts[28];
                 GameScreen.LastSelectedIndex = 14;
-                GameClient.Session.SendLevelValue();
+                GameClient.Session.SaveProgress();
                 break;
             case 1:
                 message = Strings.TutorialTexts[29];
@@ -738,7 +738,7 @@ public class StoryStep : FrameRenderer
             anchorMode = 33;
             // Saves 17 as soon as step 16 opens, before either substep is shown.
             GameScreen.LastSelectedIndex = 17;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             switch (subStep)
             {
             case 0:
@@ -1019,7 +1019,7 @@ public class StoryStep : FrameRenderer
             // Step 7 queues no further step. It only saves 8 as the resume point for
             // ProcessStepTransition.
             GameScreen.LastSelectedIndex = 8;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             return;
         case 9:
             IsCompleted = true;
@@ -1058,7 +1058,7 @@ public class StoryStep : FrameRenderer
             // The chain of resume points runs from step 11 to 14, then 13, 15, 12, 16 and 17. Each
             // last substep saves the next id instead of queuing it.
             GameScreen.LastSelectedIndex = 14;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 14:
@@ -1083,7 +1083,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 13;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 13:
@@ -1092,7 +1092,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 15;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 15:
@@ -1134,7 +1134,7 @@ public class StoryStep : FrameRenderer
                 return;
             }
             GameScreen.LastSelectedIndex = 16;
-            GameClient.Session.SendLevelValue();
+            GameClient.Session.SaveProgress();
             IsCompleted = true;
             return;
         case 16:
