@@ -249,7 +249,6 @@ public class GameClient : InputRouter, IGameCallbacks
     }
 
 
-
     static GameClient()
     {
         // Starts the server list load as soon as the type is first used, before any instance
