@@ -174,8 +174,8 @@ public class ScrollingText
     }
 
     /// <summary>
-    /// In the non-8 branch, finished lines use DrawLabelSimple and the current prefix uses
-    /// DrawTextBlock. Both are drawn from OriginX.
+    /// In the non-8 branch, finished lines (anchor 1) and the current prefix (anchor 0) are both
+    /// drawn from OriginX.
     /// </summary>
     public void DrawWithEffect(CustomGuiRenderer canvas, int alignment) {
         int y = -1;
@@ -671,8 +671,7 @@ public class ScrollingText
     }
 
     /// <summary>
-    /// Completed lines are drawn with DrawLabelSimple and the line still being revealed with
-    /// DrawShadowText. This lets the two look different.
+    /// Completed lines are drawn with anchor 0 and the line still being revealed with anchor 1.
     /// </summary>
     public void DrawBasic(CustomGuiRenderer canvas) {
         int y = -1;
