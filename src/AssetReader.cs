@@ -90,8 +90,7 @@ public class AssetReader : ByteStreamReader
 	}
 
 	/// <summary>
-	/// Other names callers use for ByteStreamReader's signed-byte reading.
+	/// Another name callers use for ByteStreamReader's signed-byte reading.
 	/// </summary>
-	public sbyte ReadRawSByte() { return ReadSByte(); }
 	public sbyte ReadIndex() { return ReadSByte(); }
 }

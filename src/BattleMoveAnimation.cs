@@ -2,7 +2,7 @@ public partial class BattleMoveAnimation : GameItem {
     private ConfigEntry[] cachedItems;
     /// <summary>Time left.</summary>
     public int Countdown;
-    /// <summary>Non-zero while the required-level line is shown; the other names are the same value.</summary>
+    /// <summary>Non-zero while the required-level line is shown.</summary>
     public int LevelVisible;
     public sbyte ActiveFlag;
     public sbyte ClassType;

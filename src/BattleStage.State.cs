@@ -138,8 +138,6 @@ public partial class BattleStage : ActorBase2
         ArrowFrames, ExplosionFrames, PlaneSheet, BombSheet, FlameFrames, SmokeSheet, CloudSheet, BlinkFrames, EnemySprites, CoinSprites,
         BulletSprite, EnemySprite, FrameSetE;
 
-    // The setup and update dispatches (BattleStage.SetupDispatch.cs, BattleStage.TickDispatch.cs) name some steps otherwise
-    // than their bodies; each name below is the step whose state and drawing match that Priority.
     private void BuildStage() { Setup(this); }
     private void BindOwner(BattleStage stage) { Setup(stage); }
 

@@ -720,6 +720,5 @@ public partial class CustomGuiRenderer
         return redBits | greenBits | blueBits;
     }
 
-    // Other names callers use for the members of this renderer.
     public int GetOffsetY() { return offsetY / CustomGuiRenderer.Scale; }
 }

@@ -507,6 +507,6 @@ public partial class SpriteWorld {
         return particle;
     }
 
-    // Other names callers use for the placing and spawning members of this class.
+    // Another name callers use for Mode.
     public int Value7 { get { return Mode; } }
 }

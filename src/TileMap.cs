@@ -967,7 +967,7 @@ public class TileMap
     public static sbyte CurrentMode { get { return MapType; } }
     public static sbyte DisplayMode { get { return MapType; } }
     /// <summary>
-    /// Ticks the screen still shakes for (GameScreen counts it down); the other names set the same.
+    /// Ticks the screen still shakes for (GameScreen counts it down).
     /// </summary>
     public static int ShakeTicks;
     /// <summary>
