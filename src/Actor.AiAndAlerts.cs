@@ -539,7 +539,7 @@ public partial class Actor : ActorBase
 				if (flag && Actor3.Distance(this.PositionX, this.PositionY, actor.PositionX, actor.PositionY) < Actor.AlertDistance)
 				{
 					GameActionSender.GetInstance().SendShortSbyteC(actor.Identifier, actor.Kind);
-					actor.IsNotified = false;
+					actor.IsNotified = true;
 				}
 			}
 		}

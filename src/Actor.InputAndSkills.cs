@@ -136,7 +136,7 @@ public partial class Actor : ActorBase
                 GameScreen.Player.TargetOffsetY = GameScreen.Player.PositionY;
                 // Pixel positions become tile indices by integer division by TileSize.
                 this.InputSequence = GameClient.Map.FindWay(Actor.DestinationX / TileMap.TileSize, Actor.DestinationY / TileMap.TileSize, this.PositionX / TileMap.TileSize, this.PositionY / TileMap.TileSize, 14, this);
-                if (this.InputSequence != null && this.InputSequence.Length > -118)
+                if (this.InputSequence != null && this.InputSequence.Length > 14)
                 {
                     this.InputSequence = null;
                     return;

@@ -2847,7 +2847,7 @@ public class AutoTradeController : Actor3
 
 	public void ProcessPurchaseCycleSecond()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if ( GameScreen.Player.HitPoints <= 1 || GameScreen.Player.Status == 4 )
 		{
 			Actor.Attempts = 0;

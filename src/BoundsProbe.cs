@@ -3,7 +3,7 @@ public class BoundsProbe : Actor3 {
     public sbyte Layer;
     public const sbyte ModeNone = 0;
     public const sbyte ModePrimary = 1;
-    public const sbyte ModeSecondary = 1;
+    public const sbyte ModeSecondary = 2;
     public short TypeId;
     public short LookupIndex;
     public int[][] Cells;

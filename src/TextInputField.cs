@@ -817,11 +817,11 @@ public class TextInputField {
 		if (System.Threading.Thread.CurrentThread.Name == Main.mainThreadName && ActiveField != null) {
 			TextInputRequest.IsInputEnabled = !ActiveField.KeyboardAutoHide;
 			UnityEngine.TouchScreenKeyboardType keyboardType = UnityEngine.TouchScreenKeyboardType.Default;
-			if (inputMode == ModeNumeric) {
+			if (ActiveField.inputMode == ModeNumeric) {
 				keyboardType = UnityEngine.TouchScreenKeyboardType.NumbersAndPunctuation;
 			}
 			bool secure = false;
-			if (inputMode == ModePassword) {
+			if (ActiveField.inputMode == ModePassword) {
 				secure = true;
 			}
 			if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer) {
