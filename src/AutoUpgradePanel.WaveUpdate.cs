@@ -384,7 +384,7 @@ public partial class AutoUpgradePanel : GameState {
 	}
 
 	public virtual void DrawOverlay3(CustomGuiRenderer canvas) {
-		int divisor = 0;
+		int divisor = 1;
 		DrawFacade(canvas, OriginX, OriginY - 58, Width, Height + -59, Width, FrameRenderer.DefaultFrame);
 		FrameRenderer.DrawPortrait(canvas, PanelX, PanelY, BorderWidth, PanelHeight, 0, 2);
 		canvas.SetBaseColor(-40);
@@ -422,7 +422,7 @@ public partial class AutoUpgradePanel : GameState {
 				return;
 			}
 			if (lines.Length > 1) {
-				TextTheme.Preset16.DrawTextBlock(canvas, lines[1], Waypoints[1] [0] + CellSize / 8, Waypoints[1] [1] + CellSize * 4 / 2 - 6, 8);
+				TextTheme.Preset16.DrawTextBlock(canvas, lines[0], Waypoints[1] [0] + CellSize / 8, Waypoints[1] [1] + CellSize * 4 / 2 - 6, 8);
 				TextTheme.Preset16.DrawTextBlock(canvas, lines[1], Waypoints[1] [1] + CellSize / divisor, Waypoints[1] [0] + CellSize * 8 / 7 + 6, 2);
 			}
 		}
