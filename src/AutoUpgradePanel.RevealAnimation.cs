@@ -228,7 +228,7 @@ public partial class AutoUpgradePanel : GameState {
 	}
 
 	public virtual void DrawContent(CustomGuiRenderer canvas) {
-		int num = 0;
+		int num = 1;
 		DrawFacade(canvas, this.OriginX, this.OriginY - -63, this.Width, this.Height + -96, this.Width, FrameRenderer.DefaultFrame);
 		FrameRenderer.DrawNumberBadge(canvas, this.PanelX, this.PanelY, this.BorderWidth, this.PanelHeight, 0, 8);
 		canvas.SetBaseColor(-94);

@@ -120,6 +120,32 @@ public class ItemsTests
 	}
 
 	[Fact]
+	public void UpgradeOverlaysDrawTheFirstTwoLinesOfAWrappedItemText()
+	{
+		using var peer = new TestPeer();
+		GameRunner game = Connect(peer);
+		BattleScene2.Instance = new BattleScene2(0, -1);
+		// Mode 96 draws the overlay, mode 30 the content (low graphics keeps the frame behind them
+		// to its plain badge); both show the item text's first two wrapped lines.
+		GameClient.IsLowGraphics = true;
+		var overlay = new AutoUpgradePanel(96, -1);
+		var content = new AutoUpgradePanel(30, -1);
+		var item = new GameItem(3, 40, 21);
+		item.Text = "Blade of the north wind";
+		AutoUpgradePanel.ItemSlots = new GameItem[] { item, item };
+		UnityEngine.GUI.Labels.Clear();
+		overlay.DrawOverlay3(GameClient.Instance.Canvas);
+		string[] lines = TextTheme.Preset16.WrapTextArrayG(item.Text, 41);
+		Assert.True(game.Shows(lines[0]) && game.Shows(lines[1]));
+		UnityEngine.GUI.Labels.Clear();
+		content.DrawContent(GameClient.Instance.Canvas);
+		lines = TextTheme.Preset16.WrapTextArrayD(item.Text, 4);
+		Assert.True(game.Shows(lines[0]) && game.Shows(lines[1]));
+		GameClient.IsLowGraphics = false;
+		BattleScene2.Instance = null;
+	}
+
+	[Fact]
 	public void EnhanceDialogFromServerSendsItsModeAndTheChosenOption()
 	{
 		using var peer = new TestPeer();
