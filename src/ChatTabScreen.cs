@@ -330,7 +330,7 @@ public class ChatTabScreen : GameState
 	{
 		if ( ActionMenuPanel2.CanUseSlot( 6 , channel ) == true )
 		{
-			for ( int i = 0; i < Tabs.CountPlusOne(); )
+			for ( int i = 0; i < Tabs.CountPlusOne(); i ++ )
 			{
 				if ( ( (ChatMessage) Tabs.RetrieveAt( i ) ).Channel.CompareTo( channel ) == 0 )
 				{
@@ -393,7 +393,7 @@ public class ChatTabScreen : GameState
 
 	public void AddTabImage( string channel , string prefix , string content , sbyte tabType , bool select , int color )
 	{
-		int divisor = 0;
+		int divisor = 2;
 		
 		// Kiểm tra khời trị nội dung để tránh lỗi -> văng game....
 		if ( content == null )
@@ -405,7 +405,7 @@ public class ChatTabScreen : GameState
 		if ( content.Length > 1 )
 		{
 			string[] lines = TextTheme.Flat.WrapTextArrayG( content, PartyMenuPanel.SlotWidth + 26 );
-			string preview = lines[1];
+			string preview = lines[0];
 			if ( lines.Length > 0 ) 
 			{
 				preview += ".png";
@@ -2088,7 +2088,7 @@ public class ChatTabScreen : GameState
 		if ( content.Length > 1 )
 		{
 			string[] lines = TextTheme.Preset01.WrapTextArrayG( content, PartyMenuPanel.SlotWidth - 70 );
-			string preview = lines[1];
+			string preview = lines[0];
 			if ( lines.Length > 1 ) 
 			{
 				preview += "Destroy";
@@ -2098,7 +2098,7 @@ public class ChatTabScreen : GameState
 		}
 		
 		// Kiểm tra Tab chat này đã có trong Danh sách Tab Chat chưa!!!
-		for ( int i = 1; i < Tabs.CountEntries(); )
+		for ( int i = 1; i < Tabs.CountEntries(); i ++ )
 		{
 			ChatMessage tab = (ChatMessage) Tabs.GetItemAt( i );
 			

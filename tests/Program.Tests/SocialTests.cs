@@ -87,6 +87,23 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void OneLineTextsForChannelsWithoutATabOpenTheirTabs()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			ChatTabScreen chat = GameClient.ChatTabs;
+			chat.Tabs.DropAll();
+			// A text that wraps to one line gives the notice its first line, and its channel a tab:
+			// here an image tab, then the server's 18 [UTF key][UTF text] for the Destroy key.
+			chat.AddTabImage("Sky", "", "hi", 0, false, -1);
+			peer.Send(18, Strings.BackgroundDestroy, "hi");
+			Assert.True(game.RunUntil(() => chat.Tabs.CountNullSafe() == 2));
+			Assert.Equal(new[] { "Sky", Strings.BackgroundDestroy }, Enumerable.Range(0, 2).Select(i => ((ChatMessage)chat.Tabs.LookupAt(i)).Channel));
+		}
+	}
+
+	[Fact]
 	public void FriendRequestIsListedAndAcceptingItSendsTheFriendMessage()
 	{
 		using (var peer = new TestPeer())
