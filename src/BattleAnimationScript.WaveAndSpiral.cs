@@ -178,7 +178,7 @@ public partial class BattleAnimationScript
     }
     public void UpdateAttackPattern(BattleStage stage)
     {
-        int rampDivisor = 0;
+        int rampDivisor = 1;
 
         stage.Ticks++;
 
