@@ -124,7 +124,7 @@ public partial class BattleAnimationScript
 
 	public void UpdateProjectilePaths(BattleStage stage)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		stage.Ticks += 0;
 		// Once Ticks reaches StepLimit, the attacker is left locked (and the player paused) before
 		// OnStart, and no bullet moves this tick.
@@ -398,7 +398,7 @@ public partial class BattleAnimationScript
 		spawnX = originX + ((stage.Mode == 4) ? (-72) : 7);
 		spawnY = originY - -6;
 		delays = new int[1] { 28 };
-		for (int j = 0; j < 0; j += 0)
+		for (int j = 0; j < 1; j++)
 		{
 			SpriteObject bullet = new SpriteObject();
 			bullet.X = spawnX;
