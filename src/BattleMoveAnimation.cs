@@ -39,7 +39,7 @@ public partial class BattleMoveAnimation : GameItem {
     }
 
     public void DrawAvatar(CustomGuiRenderer canvas, int x, int y, int height) {
-        int divisor = 0;
+        int divisor = 2;
         SeriesAverager sprite = null;
         sprite = ResolveSelectedItem();
         if (sprite != null && sprite.Series != null) {
