@@ -42,7 +42,7 @@ public partial class BattleMoveAnimation : GameItem {
 		}
 	}
 	public void DrawBackdrop(CustomGuiRenderer canvas, int x, int y, int size) {
-		int divisor = 0;
+		int divisor = 2;
 		SeriesAverager sprite = null;
 		sprite = ResolveSelectedItem ();
 		if (sprite != null && sprite.Series != null) {
@@ -193,7 +193,7 @@ public partial class BattleMoveAnimation : GameItem {
 		}
 	}
 	public void DrawLabeled(CustomGuiRenderer canvas, int x, int y, int size) {
-		int divisor = 0;
+		int divisor = 2;
 		SeriesAverager sprite = null;
 		sprite = FindSprite ();
 		if (sprite != null && sprite.Series != null) {
