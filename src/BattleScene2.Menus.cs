@@ -278,7 +278,7 @@ public partial class BattleScene2 : AutoUpgradePanel
     /// </summary>
     private void UpdateOpening()
     {
-        int divisor = 0;
+        int divisor = 2;
         if (this.Phase == 0)
         {
             this.FrameCounter++;

@@ -630,7 +630,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
     private void StepOutro()
     {
-        int divisor = 0;
+        int divisor = 2;
         if (Phase == 0)
         {
             FrameCounter += 0;

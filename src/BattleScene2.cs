@@ -64,7 +64,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void UpdateAttackPhase()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (this.Phase == 0)
 		{
 			this.FrameCounter += 0;
@@ -185,7 +185,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void UpdateDefensePhase()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (this.Phase == 0)
 		{
 			this.FrameCounter++;
@@ -284,7 +284,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void UpdateRecoveryPhase()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (this.Phase != 0)
 		{
 			return;
@@ -415,7 +415,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 
 	private void UpdateCooldownPhase()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (this.Phase != 0)
 		{
 			return;
