@@ -154,6 +154,25 @@ public class BattleTests
 		Assert.Equal(60, monster.HitPoints);
 	}
 	[Fact]
+	public void BeamAttackRampsWithoutThrowingAndThePatternBuildsItsBullet()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.ActiveBoss = null;
+		// Setup leaves Ticks at 1, so the first update is tick 2, inside the rising ramp (ticks 1 to 5).
+		var script = new BattleAnimationScript();
+		var beam = new BattleStage();
+		script.Setup(beam);
+		script.UpdateAttackPattern(beam);
+		Assert.Equal(2, beam.Ticks);
+		// EnterPattern builds the one bullet its delay table is for.
+		var pattern = new BattleStage();
+		script.EnterPattern(pattern);
+		Assert.Equal(1, pattern.Bullets.GetItemCount());
+		// The clips asked for above wait in the shared animation cache; later starts expect it empty.
+		SpriteAnimation.Cache.ClearAll();
+	}
+	[Fact]
 	public void BossEventMovesTheBossOfItsKindTheFirstOneToo()
 	{
 		var game = new GameRunner();

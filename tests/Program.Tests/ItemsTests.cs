@@ -2,6 +2,7 @@
 // stat points. Each drives the screen's own action against the test peer and checks the message it
 // sends, field by field; the server messages go through the client's own dispatch.
 using System;
+using UnityEngine;
 using Xunit;
 using static TestPeer;
 
@@ -143,6 +144,49 @@ public class ItemsTests
 		Assert.True(game.Shows(lines[0]) && game.Shows(lines[1]));
 		GameClient.IsLowGraphics = false;
 		BattleScene2.Instance = null;
+	}
+
+	[Fact]
+	public void UpgradeSceneStartStepQueuesItsEffectsAndSetsItsDeadline()
+	{
+		using var peer = new TestPeer();
+		Connect(peer);
+		// Mode 1 (as the server's scene message makes it) runs the defense phase; its start step (phase 0, no deadline yet) sets one.
+		var scene = new BattleScene2(1, -1) { PendingTarget = new GameItem(3, 40, 21) };
+		AutoUpgradePanel.ItemSlots[1] = new GameItem(3, 40, 22);
+		scene.UpdateWave();
+		Assert.NotEqual(0, scene.NextActionFrame);
+		// The attack phase has the same start step.
+		var attack = new BattleScene2(0, -1) { PendingTarget = new GameItem(3, 40, 21) };
+		AutoUpgradePanel.ItemSlots[0] = new GameItem(3, 40, 21);
+		typeof(BattleScene2).GetMethod("UpdateAttackPhase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(attack, null);
+		Assert.NotEqual(0, attack.NextActionFrame);
+		// Mode 2 runs the cooldown phase, whose start step comes on the second (even) frame.
+		var cooldown = new BattleScene2(2, -1);
+		AutoUpgradePanel.ItemSlots[0] = new GameItem(3, 40, 21);
+		cooldown.UpdateWave();
+		cooldown.UpdateWave();
+		Assert.NotEqual(0, cooldown.NextActionFrame);
+		AutoUpgradePanel.ItemSlots[0] = null;
+		AutoUpgradePanel.ItemSlots[1] = null;
+	}
+
+	[Fact]
+	public void SkillItemDrawsItsCooldownAndItsExpiredLabel()
+	{
+		using var peer = new TestPeer();
+		Connect(peer);
+		var canvas = new CustomGuiRenderer();
+		// Without its picture an item draws the placeholder strip, which nothing here loads: one empty frame.
+		TileSheet placeholder = FrameRenderer.TextureFrame11;
+		FrameRenderer.TextureFrame11 = new TileSheet(new LoadedImage[1]);
+		// Selected value 5 starts a 300 cooldown; the avatar draws the running clock.
+		new BattleMoveAnimation(3, 40, 21, "Bolt", 5, 0, 0).DrawAvatar(canvas, 100, 100, 24);
+		// Selected value 0: the backdrop shows the expired label.
+		GUI.Labels.Clear();
+		new BattleMoveAnimation(3, 40, 21, "Bolt", 0, 0, 0).DrawBackdrop(canvas, 100, 100, 24);
+		Assert.Contains(GUI.Labels, l => l.text == Strings.Expired);
+		FrameRenderer.TextureFrame11 = placeholder;
 	}
 
 	[Fact]
