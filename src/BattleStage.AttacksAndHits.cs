@@ -102,7 +102,7 @@ public partial class BattleStage : ActorBase2
 
 	public void UpdateMotion2()
 	{
-		int num = 0;
+		int num = 2;
 		// When the motion ends and Target is the player, the game is paused.
 		if (this.Ticks >= this.StepLimit || this.IsDead(1))
 		{
