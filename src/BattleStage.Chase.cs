@@ -293,7 +293,7 @@ public partial class BattleStage : ActorBase2 {
 					Actor3 hit = Actor3.Find(point.Identifier, point.Level);
 					if (hit != null) {
 						int deltaX = hit.PositionX - X;
-						int deltaY = hit.PositionY - Target.Height / 2 - Y;
+						int deltaY = hit.PositionY - hit.Height / 2 - Y;
 						SteeringAgent agent = new SteeringAgent();
 						agent = ComputeFractionK(deltaX, deltaY, agent);
 						agent.Phase = TrigLookup.RandomWithSign(6);
