@@ -172,6 +172,28 @@ public class BattleTests
 		// The clips asked for above wait in the shared animation cache; later starts expect it empty.
 		SpriteAnimation.Cache.ClearAll();
 	}
+
+	[Fact]
+	public void StageShotsAimAtTheMiddleOfTheActorTheyHit()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.ActorList.DropAll();
+		// Tick 1 of this motion ends with a shot 2 below the middle of Target (height 40): y 300 - 20 + 2.
+		var stage = new BattleStage { Ticks = 1, StepLimit = 40, Target = new Actor3 { PositionX = 300, PositionY = 300, Size = 40 }, Target2 = new Actor3 { PositionX = 330, PositionY = 300, Size = 40 } };
+		GameScreen.EventBundle.DropAll();
+		stage.UpdateMotion2();
+		Assert.Equal(282, ((BossAttack)GameScreen.EventBundle.LookupAt(GameScreen.EventBundle.CountNullSafe() - 1)).Y);
+		GameScreen.EventBundle.DropAll();
+		// A hit actor is aimed at by its own height, also when the stage has no Target.
+		var hit = new Actor3 { Identifier = 5, Kind = 1, PositionX = 400, PositionY = 300, Height = 40 };
+		GameScreen.ActorList.PushBack(hit);
+		var spawner = new BattleStage { Ticks = 4, StepLimit = 40, Tolerance = 12, LastCollision = new ObjectList() };
+		spawner.LastCollision.PushBack(new Point3D(5, 1));
+		spawner.UpdateSpawning2();
+		Assert.Equal(1, spawner.Bullets.CountNullSafe());
+		GameScreen.ActorList.DropAll();
+	}
 	[Fact]
 	public void BossEventMovesTheBossOfItsKindTheFirstOneToo()
 	{
