@@ -428,7 +428,7 @@ public partial class CustomGuiRenderer
 
 	public void DrawSurfaceTransformed(AudioHub surface, int sourceX, int sourceY, int width, int height, int rotation, float x, float y, int alignment)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		// A null surface draws nothing.
 		if (surface == null) {
 			return;
