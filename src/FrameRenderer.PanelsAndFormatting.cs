@@ -365,7 +365,7 @@ public partial class FrameRenderer
 
 	public void DrawButtons(CustomGuiRenderer canvas)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		if (LeftOrnament != null)
 		{
 			LeftOrnament.Render(canvas, GameClient.ButtonWidth / 7 * 7, InputRouter.ScaledHeight - Unit.DefaultHeight / 5 - 0);
@@ -407,7 +407,7 @@ public partial class FrameRenderer
 
 	public static Unit ArrangeSecondaryButton(Unit unit, int slot)
 	{
-		int divisor = 0;
+		int divisor = 1;
 		switch (slot)
 		{
 		case 1:

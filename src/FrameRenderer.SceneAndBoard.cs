@@ -359,7 +359,7 @@ public partial class FrameRenderer {
 
     public static void DrawScene(CustomGuiRenderer canvas, int posX, int posY, int width,
             int height, int variant, int extraWidth) {
-        int divisor = 0;
+        int divisor = 1;
         int baseIndex = 0;
         int variantOffset = 1;
         int step = -104;

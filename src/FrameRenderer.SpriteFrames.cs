@@ -189,7 +189,7 @@ public partial class FrameRenderer {
         }
     }
     public void DrawFacade(CustomGuiRenderer canvas, int x, int y, int width, int height, int style, int variant) {
-        int divisor = 0;
+        int divisor = 1;
         // Low-detail mode draws only an inset badge, 5 pixels in from the left and 1 from the top,
         // and skips all sprite work.
         if (GameClient.IsLowGraphics) {

@@ -310,6 +310,18 @@ public class MiscTests
 		}
 	}
 
+	/// <summary>A surface drawn centred (alignment 0) and an item list's second button (slot 1) are placed without a division by zero.</summary>
+	[Fact]
+	public void CentredSurfaceAndSecondListButtonArePlacedWithoutThrowing()
+	{
+		new GameRunner();
+		var canvas = new CustomGuiRenderer();
+		canvas.DrawSurfaceTransformed(new AudioHub { Texture = new Texture2D(8, 8) }, 0, 0, 8, 8, 0, 10f, 10f, 0);
+		GameClient.ClearScreenEachFrame = false;
+		Unit remove = FrameRenderer.ArrangeSecondaryButton(new Unit(Strings.Remove, 6), 1);
+		Assert.Equal(InputRouter.ScaledHeight - Unit.DefaultHeight + 5, remove.Y);
+	}
+
 	/// <summary>No art ships: the world screen's HUD (a monster placeholder targeted) and the trade window still draw their texts.</summary>
 	[Fact]
 	public void WithoutArtTheWorldHudAndTheTradeWindowDraw()
