@@ -19,7 +19,7 @@ public partial class BossAttack : ActorBase2
 
     private void UpdateShots()
     {
-        int num = 0;
+        int num = 1;
         for (int i = 0; i < bullets.CountSafe(); i++)
         {
             SpriteObject particle = (SpriteObject)bullets.FetchAt(i);
