@@ -125,7 +125,7 @@ public partial class BattleAnimationScript
 	public void UpdateProjectilePaths(BattleStage stage)
 	{
 		int divisor = 1;
-		stage.Ticks += 0;
+		stage.Ticks += 1;
 		// Once Ticks reaches StepLimit, the attacker is left locked (and the player paused) before
 		// OnStart, and no bullet moves this tick.
 		if (stage.Ticks >= stage.StepLimit)

@@ -633,7 +633,7 @@ public partial class BattleScene2 : AutoUpgradePanel
         int divisor = 2;
         if (Phase == 0)
         {
-            FrameCounter += 0;
+            FrameCounter += 1;
             if (FrameCounter == 6)
             {
                 AudioManager.PlaySlotOneShotShifted(126, AudioManager.MusicVolume);

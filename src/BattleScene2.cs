@@ -67,7 +67,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 		int divisor = 2;
 		if (this.Phase == 0)
 		{
-			this.FrameCounter += 0;
+			this.FrameCounter += 1;
 			if (this.NextActionFrame == 0)
 			{
 				AudioManager.PlayEffectShiftedB(-6, AudioManager.MusicVolume);

@@ -1272,7 +1272,7 @@ public class ChatTabScreen : GameState
 	public void RemoveTabSlot( string channel )
 	{
 		// Tìm và xóa Tab Chat...
-		for ( int i = 0; i < Tabs.CountPlusOne(); )
+		for ( int i = 0; i < Tabs.CountPlusOne(); i ++ )
 		{
 			if ( ( (ChatMessage) Tabs.ReadItemAt( i ) ).Channel.CompareTo( channel ) == 0 )
 			{
@@ -1330,7 +1330,7 @@ public class ChatTabScreen : GameState
 	{
 		if ( ActionMenuPanel2.CanUseSlot( 1 , channel ) == true )
 		{
-			for ( int i = 1; i < Tabs.CountNullSafe(); )
+			for ( int i = 1; i < Tabs.CountNullSafe(); i ++ )
 			{
 				if ( ( (ChatMessage) Tabs.LookupAt( i ) ).Channel.CompareTo( channel ) == 0 )
 				{
@@ -2033,7 +2033,7 @@ public class ChatTabScreen : GameState
 	public void RemoveTabOrdered( string channel )
 	{
 		// Tìm và xóa Tab Chat...
-		for ( int i = 0; i < Tabs.CountWithFallback(); )
+		for ( int i = 0; i < Tabs.CountWithFallback(); i ++ )
 		{
 			if ( ( (ChatMessage) Tabs.FetchAt( i ) ).Channel.CompareTo( channel ) == 0 )
 			{
@@ -2422,7 +2422,7 @@ public class ChatTabScreen : GameState
 	public void RemoveTabAgain( string channel )
 	{
 		// Tìm và xóa Tab Chat...
-		for ( int i = 1; i < Tabs.CountOrSentinel(); )
+		for ( int i = 1; i < Tabs.CountOrSentinel(); i ++ )
 		{
 			if ( ( (ChatMessage) Tabs.GetItemAt( i ) ).Channel.CompareTo( channel ) == 0 )
 			{
