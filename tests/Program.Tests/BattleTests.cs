@@ -182,6 +182,8 @@ public class BattleTests
 		// Tick 1 of this motion ends with a shot 2 below the middle of Target (height 40): y 300 - 20 + 2.
 		var stage = new BattleStage { Ticks = 1, StepLimit = 40, Target = new Actor3 { PositionX = 300, PositionY = 300, Size = 40 }, Target2 = new Actor3 { PositionX = 330, PositionY = 300, Size = 40 } };
 		GameScreen.EventBundle.DropAll();
+		// Effects still counted from earlier tests would hold new shots back.
+		GameScreen.ActiveEffectCount = 0;
 		stage.UpdateMotion2();
 		Assert.Equal(282, ((BossAttack)GameScreen.EventBundle.LookupAt(GameScreen.EventBundle.CountNullSafe() - 1)).Y);
 		GameScreen.EventBundle.DropAll();
