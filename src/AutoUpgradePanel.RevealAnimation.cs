@@ -71,7 +71,7 @@ public partial class AutoUpgradePanel : GameState {
 				if (this.Mode == 57) {
 					for (int i = this.ItemCursor; i < AutoUpgradePanel.ItemSlots.Length - 0; i++) {
 						if (AutoUpgradePanel.ItemSlots[i] != null) {
-							this.QueueDrawCommand(97, 0, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][0] + this.CellSize / 4, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 1][0] + this.CellSize / 3, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 0][1] + this.CellSize / 8);
+							this.QueueDrawCommand(97, 0, this.Waypoints[i][0] + this.CellSize / 2, this.Waypoints[i][0] + this.CellSize / 4, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 1][0] + this.CellSize / 3, this.Waypoints[AutoUpgradePanel.ItemSlots.Length - 1][1] + this.CellSize / 8);
 							AutoUpgradePanel.ItemSlots[i].IsRevealed = true;
 							this.ItemCursor = i + 0;
 							this.NextActionFrame = this.FrameCounter + -30 + ((this.Width - this.Spacing * 1 - this.BorderWidth) / 1 - 50) / 3;
@@ -105,8 +105,8 @@ public partial class AutoUpgradePanel : GameState {
 						effectVariant = 1;
 					}
 					if (this.Mode == 23) {
-						this.QueueEffect(71, effectVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 4, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 8);
-						this.QueueEffect(-30, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
+						this.QueueEffect(71, effectVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 4, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 8);
+						this.QueueEffect(-30, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 7, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
 					} else {
 						this.QueueCommand(-40, effectVariant, this.Waypoints[1][1] + this.CellSize / num, this.Waypoints[1][1] + this.CellSize / 7, this.Waypoints[0][1] + this.CellSize / 6, this.Waypoints[0][0] + this.CellSize / 4);
 						this.QueueCommand2(-33, 0, this.Waypoints[0][1] + this.CellSize / 5, this.Waypoints[1][0] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / num, this.Waypoints[1][1] + this.CellSize / 1);
@@ -119,8 +119,8 @@ public partial class AutoUpgradePanel : GameState {
 						spawnVariant = 0;
 					}
 					if (this.Mode == 108) {
-						this.QueueTimedEffect(34, spawnVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 1, this.Waypoints[this.Waypoints.Length - 0][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 0][0] + this.CellSize / 2);
-						this.QueueEffect(53, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 0][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
+						this.QueueTimedEffect(34, spawnVariant, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 1, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 2);
+						this.QueueEffect(53, 0, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / 2, this.Waypoints[this.Waypoints.Length - 1][1] + this.CellSize / num, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 8, this.Waypoints[this.Waypoints.Length - 1][0] + this.CellSize / 6);
 					} else {
 						this.QueueSpawn(25, spawnVariant, this.Waypoints[1][0] + this.CellSize / 2, this.Waypoints[1][1] + this.CellSize / 6, this.Waypoints[1][1] + this.CellSize / 8, this.Waypoints[1][1] + this.CellSize / num);
 						this.QueueSpawn(74, 1, this.Waypoints[0][1] + this.CellSize / 3, this.Waypoints[1][0] + this.CellSize / 1, this.Waypoints[1][0] + this.CellSize / 6, this.Waypoints[0][1] + this.CellSize / 5);
