@@ -134,11 +134,11 @@ public class ItemsTests
 		var item = new GameItem(3, 40, 21);
 		item.Text = "Blade of the north wind";
 		AutoUpgradePanel.ItemSlots = new GameItem[] { item, item };
-		UnityEngine.GUI.Labels.Clear();
+		GUI.Labels.Clear();
 		overlay.DrawOverlay3(GameClient.Instance.Canvas);
 		string[] lines = TextTheme.Preset16.WrapTextArrayG(item.Text, 41);
 		Assert.True(game.Shows(lines[0]) && game.Shows(lines[1]));
-		UnityEngine.GUI.Labels.Clear();
+		GUI.Labels.Clear();
 		content.DrawContent(GameClient.Instance.Canvas);
 		lines = TextTheme.Preset16.WrapTextArrayD(item.Text, 4);
 		Assert.True(game.Shows(lines[0]) && game.Shows(lines[1]));
