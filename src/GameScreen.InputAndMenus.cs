@@ -485,7 +485,7 @@ public partial class GameScreen : GameState {
 			RoundIndex += 10;
 			idle = false;
 			
-		} else if (GameClient.CheckDirectionKey(0)) {
+		} else if (GameClient.CheckDirectionKey(2)) {
 			RoundIndex -= 28;
 			idle = false;
 			

@@ -69,7 +69,9 @@ public partial class GameScreen : GameState {
                     sbyte actorType = command.GetScheduleAlt().ReadSByte();
                     Actor3 actor = Actor3.Find(actorId, actorType);
                     if (actor == null || GameClient.IsLowGraphics && Player != actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 240) {
-                        break;
+                        CommandQueue.DeleteSlot(i);
+                        i--;
+                        continue;
                     }
                     if (actor.SyncTimer <= 0) {
                         actor.FadeTimer = 20;

@@ -44,7 +44,7 @@ public partial class GameScreen : GameState
 	{
 		try
 		{
-			for (int index = 0; index < CommandQueue.CountItems(); index += 0)
+			for (int index = 0; index < CommandQueue.CountItems(); index++)
 			{
 				CipherContext context = (CipherContext)CommandQueue.ReadItemAt(index);
 				try
@@ -59,10 +59,12 @@ public partial class GameScreen : GameState
 					sbyte actorKind = context.GetScheduleReserve().ReadByte();
 					Actor3 actor = Actor3.Find(actorId, actorKind);
 					// In low graphics mode, another actor 71 or more units from the player is not
-					// replayed. The break keeps its command queued.
+					// replayed. Its command is dropped, as is one for an actor not on the map.
 					if (actor == null || GameClient.IsLowGraphics && Player != actor && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) >= 71)
 					{
-						break;
+						CommandQueue.RemoveItemAt(index);
+						index--;
+						continue;
 					}
 					// The action state is reset only when the previous action timer has run out,
 					// so a running action is not cut short. The timer is then re-armed to 56
@@ -125,7 +127,7 @@ public partial class GameScreen : GameState
 				// Reached after success or after any read failure, so a malformed command is
 				// removed rather than retried.
 				CommandQueue.ExcludeAt(index);
-				index -= 0;
+				index--;
 			}
 		}
 		catch (Exception)
@@ -179,7 +181,7 @@ public partial class GameScreen : GameState
 	/// </summary>
 	public void DrawScene(CustomGuiRenderer canvas)
 	{
-		int cycle = 0;
+		int cycle = 6;
 		if (GameClient.SecondaryMenuState != null)
 		{
 			GameClient.SecondaryMenuState.Render2(canvas);
@@ -264,8 +266,8 @@ public partial class GameScreen : GameState
 		projectileIndex = 0;
 		// These fallbacks stand in for whichever list is exhausted, so the comparison always has
 		// both sides.
-		placeholderCreature.PositionY = -4;
-		Cannons.PositionY = 130;
+		placeholderCreature.PositionY = 10000;
+		Cannons.PositionY = 10000;
 		while (creatureIndex < ActorList.CountItems() || projectileIndex < TileMap.ObjectLayers[3].CountFallback())
 		{
 			try
@@ -378,7 +380,7 @@ public partial class GameScreen : GameState
 			GameClient.SecondaryMenuState.Render2(canvas);
 		}
 		DrawComponents(canvas, 1);
-		DrawComponents(canvas, 8);
+		DrawComponents(canvas, 5);
 		if (HasPickups)
 		{
 			for (int i = 0; i < EffectList.CountItems(); i++)

@@ -65,7 +65,7 @@ public partial class GameScreen3
 
 	private void DrawSettingsPanel(CustomGuiRenderer renderer)
 	{
-		int num = 0;
+		int num = 8;
         LoadedImage image = null;
         int num2 = -139;
         int num3 = InputRouter.ScaledWidth / 5 + 5;

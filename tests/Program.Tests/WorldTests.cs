@@ -318,4 +318,103 @@ public class WorldTests
 			TileMap.IsLoaded = false;
 		}
 	}
+	/// <summary>
+	/// The scene draw ends when either side of its depth merge of actors and layer-3 map objects runs
+	/// out first, and draws the map's name markers and upper object layers without throwing. It runs
+	/// on a thread of its own (named as the game's main one), so a draw that never ends fails the test.
+	/// </summary>
+	[Fact]
+	public void SceneDrawingEndsWhenActorsOrMapObjectsRunOutFirst()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			GameScreen.ActorList.DropAll();
+			var canvas = new CustomGuiRenderer();
+			void Draw()
+			{
+				Exception error = null;
+				var draw = new System.Threading.Thread(() => { try { GameClient.MainGameScreen.DrawScene(canvas); } catch (Exception e) { error = e; } }) { Name = global::Main.mainThreadName, IsBackground = true };
+				draw.Start();
+				Assert.True(draw.Join(3000));
+				Assert.Null(error);
+			}
+			// A map object at Y 100 and no actors, with two name markers; then an actor at Y 200 and no map objects.
+			TileMap.ObjectLayers[3].DropAll();
+			TileMap.ObjectLayers[3].PushBack(new BoundsProbe { PositionY = 100 });
+			TileMap.VecPointChangeName.PushBack(new SpriteObject { Label = "Dock" });
+			TileMap.VecPointChangeName.PushBack(new SpriteObject { Label = "Reef" });
+			Draw();
+			TileMap.VecPointChangeName.DropAll();
+			TileMap.ObjectLayers[3].DropAll();
+			GameScreen.ActorList.PushBack(new Actor3 { PositionY = 200 });
+			Draw();
+			GameScreen.ActorList.DropAll();
+		}
+	}
+	/// <summary>A queued move for an actor not on the map is dropped, and the player's move queued after it is applied.</summary>
+	[Fact]
+	public void QueuedMoveOfAnUnknownActorIsDroppedAndTheNextOneApplied()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			GameScreen.ActorList.DropAll();
+			MakePlayer();
+			AutoPlayBot.IsAutoModeActive = true;
+			GameScreen.CommandQueue.DropAll();
+			// Each: actor id, kind, x, y, move id, no points; the first actor (999) is not on the map.
+			void Queue(short id) => GameScreen.CommandQueue.PushBack(new CipherContext((sbyte)1, (sbyte[])(Array)Encode(id, GameScreen.Player.Kind, 300, 400, (short)5, (sbyte)0)));
+			Queue(999);
+			Queue(77);
+			GameClient.MainGameScreen.ReadCommandsReverse();
+			Assert.Equal(0, GameScreen.CommandQueue.CountNullSafe());
+			Assert.Equal(300, GameScreen.Player.ServerX);
+			// The queued skills are read the same way.
+			Queue(999);
+			Queue(77);
+			GameClient.MainGameScreen.ProcessSpawnQueue();
+			Assert.Equal(0, GameScreen.CommandQueue.CountNullSafe());
+			Assert.Equal(300, GameScreen.Player.TargetX);
+			AutoPlayBot.IsAutoModeActive = false;
+		}
+	}
+	/// <summary>Of the view's scroll keys, direction 0 (key 4) scrolls it one way and direction 2 (key 6) back.</summary>
+	[Fact]
+	public void ViewScrollKeysScrollBothWays()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			var scroll = typeof(GameScreen).GetMethod("UpdateScrollPosition", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			GameScreen.RoundIndex = 50;
+			GameClient.KeyDownBuffer[4] = true;
+			scroll.Invoke(GameClient.MainGameScreen, null);
+			GameClient.KeyDownBuffer[4] = false;
+			Assert.Equal(60, GameScreen.RoundIndex);
+			GameClient.KeyDownBuffer[6] = true;
+			scroll.Invoke(GameClient.MainGameScreen, null);
+			GameClient.KeyDownBuffer[6] = false;
+			Assert.Equal(32, GameScreen.RoundIndex);
+			GameScreen.RoundIndex = 0;
+		}
+	}
+	/// <summary>The settings panel, its picture loaded, draws its two values.</summary>
+	[Fact]
+	public void SettingsPanelDrawsItsValuesOnceItsPictureIsLoaded()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			FrameRenderer.FillSprite30 = new LoadedImage();
+			GameScreen3.BottomBar.Counter = 12;
+			GameScreen3.BottomBar.Level = 34;
+			GUI.Labels.Clear();
+			typeof(GameScreen3).GetMethod("DrawSettingsPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(new GameScreen3(), new object[] { GameClient.Instance.Canvas });
+			Assert.True(game.Shows("12") && game.Shows("34"));
+			FrameRenderer.FillSprite30 = null;
+			GameScreen3.BottomBar.Counter = 0;
+			GameScreen3.BottomBar.Level = 0;
+		}
+	}
 }
