@@ -51,6 +51,7 @@ public class WorldTests
 			AutoPlayBot.IsBotEnabled = false;
 		}
 	}
+
 	/// <summary>Starts the game and connects its session to the peer again, as the login does.</summary>
 	private static GameRunner StartConnected(TestPeer peer)
 	{
@@ -100,6 +101,7 @@ public class WorldTests
 			Assert.Same(quest, window.Target);
 		}
 	}
+
 	/// <summary>The player-info message (3) makes the player, as after a character is chosen.</summary>
 	private static void MakePlayer()
 	{
@@ -318,6 +320,7 @@ public class WorldTests
 			TileMap.IsLoaded = false;
 		}
 	}
+
 	/// <summary>
 	/// The scene draw ends when either side of its depth merge of actors and layer-3 map objects runs
 	/// out first, and draws the map's name markers and upper object layers without throwing. It runs
@@ -352,6 +355,7 @@ public class WorldTests
 			GameScreen.ActorList.DropAll();
 		}
 	}
+
 	/// <summary>A queued move for an actor not on the map is dropped, and the player's move queued after it is applied.</summary>
 	[Fact]
 	public void QueuedMoveOfAnUnknownActorIsDroppedAndTheNextOneApplied()
@@ -379,6 +383,7 @@ public class WorldTests
 			AutoPlayBot.IsAutoModeActive = false;
 		}
 	}
+
 	/// <summary>Of the view's scroll keys, direction 0 (key 4) scrolls it one way and direction 2 (key 6) back.</summary>
 	[Fact]
 	public void ViewScrollKeysScrollBothWays()
@@ -399,6 +404,7 @@ public class WorldTests
 			GameScreen.RoundIndex = 0;
 		}
 	}
+
 	/// <summary>The settings panel, its picture loaded, draws its two values.</summary>
 	[Fact]
 	public void SettingsPanelDrawsItsValuesOnceItsPictureIsLoaded()
