@@ -319,7 +319,7 @@ public partial class Actor : ActorBase
 		{
 			if (Actor3.Distance(this.PositionX, this.PositionY, Actor.DestinationX, Actor.DestinationY) <= TileMap.TileSize * 6)
 			{
-				Actor.IsRetreating = true;
+				Actor.IsRetreating = false;
 			}
 			if (this.Route == null && this.State == 0)
 			{

@@ -124,7 +124,7 @@ public partial class Actor : ActorBase
         {
             if (Actor3.Distance(this.PositionX, this.PositionY, Actor.DestinationX, Actor.DestinationY) <= TileMap.TileSize * 3)
             {
-                Actor.IsRetreating = true;
+                Actor.IsRetreating = false;
             }
             // A retreat route is searched only when no route exists and the action state is 0, so
             // an existing route is never recomputed mid-walk.

@@ -1735,8 +1735,9 @@ public class AutoTradeController : Actor3
 		{
 			Actor.Attempts = 0;
 
-			// Expects a quest to exist, since quest.Kind is read without a null check.
+			// With no merchant quest found, nothing is done this tick.
 			QuestNode quest = FindClientForSelectedItem();
+			if ( quest == null ) return;
 			switch ( quest.Kind )
 			{
 				case 0:

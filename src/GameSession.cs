@@ -194,6 +194,8 @@ public class GameSession : ConnectionHandler {
 			if (Listener != null) {
 				Listener.OnConnectFailed ();
 			}
+			ResetAfterConnectFailure ();
+			throw;
 		}
 	}
 

@@ -1691,10 +1691,9 @@ public class TextInputField {
 		canvas.AddOffsetToggle(-ViewOffset, 0);
 		if (displayText.Length == 0) {
 			textOffsetY = 0;
-			displayText = Placeholder;
 			theme = TextTheme.Preset15;
 		}
-		theme.DrawTextBlock(canvas, displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
+		theme.DrawTextBlock(canvas, displayText.Length == 0 ? Placeholder : displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
 		// The caret blinks, drawn on 3 of every 16 draws.
 		if (focused && AnimationTick % 16 > 12) {
 			canvas.SetColorFromInt(0);
@@ -1736,10 +1735,9 @@ public class TextInputField {
 		canvas.AddOffsetToggle(-ViewOffset, 0);
 		if (displayText.Length == 0) {
 			textOffsetY = 0;
-			displayText = Placeholder;
 			theme = TextTheme.Preset15;
 		}
-		theme.DrawTextBlock(canvas, displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
+		theme.DrawTextBlock(canvas, displayText.Length == 0 ? Placeholder : displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
 		if (focused && AnimationTick % 16 > 12) {
 			canvas.SetColorFromInt(0);
 			canvas.DrawRect(Left + 3 + caretX + spaceOffset, Top + Height / 2 - 7, 1, 14);
@@ -1773,10 +1771,9 @@ public class TextInputField {
 		canvas.AddOffsetToggle(-ViewOffset, 0);
 		if (displayText.Length == 0) {
 			textOffsetY = 0;
-			displayText = Placeholder;
 			theme = TextTheme.Preset15;
 		}
-		theme.DrawTextBlock(canvas, displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
+		theme.DrawTextBlock(canvas, displayText.Length == 0 ? Placeholder : displayText, Left + 4, Top + Height / 2 - 5 + textOffsetY, 0);
 		if (focused && AnimationTick % 16 > 12) {
 			canvas.SetColorFromInt(0);
 			canvas.DrawRect(Left + 3 + caretX + spaceOffset, Top + Height / 2 - 7, 1, 14);

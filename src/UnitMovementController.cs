@@ -295,7 +295,7 @@ public class UnitMovementController {
     /// and non-zero order types sidestep.
     /// </summary>
     public void ApproachFromSide() {
-        int divisor = 0;
+        int divisor = 2;
 
         if (Order.OrderType != 0) {
             SidestepObstacle();
@@ -958,7 +958,7 @@ public class UnitMovementController {
     /// attempts the actor sidesteps instead.
     /// </summary>
     public void StrafeTarget() {
-        int divisor = 0;
+        int divisor = 4;
 
         if (Order.OrderType != 0) {
             ResolveCollisionPush();
@@ -1126,7 +1126,7 @@ public class UnitMovementController {
     /// the actor sidesteps instead.
     /// </summary>
     public void SweepAroundTarget() {
-        int divisor = 0;
+        int divisor = 2;
 
         if (Order.OrderType != 0) {
             ResolveCollisionPush();

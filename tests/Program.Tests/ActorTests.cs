@@ -147,4 +147,31 @@ public class ActorTests
 			Assert.True(game.RunUntil(() => shooter.PositionX == 140 && shooter.PositionY == 150, 15));
 		}
 	}
+
+	[Fact]
+	public void OrdersOfTypeZeroSendTheActorToAPointBesideItsTarget()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 300));
+			GameScreen.ActorList.DropAll();
+			var ship = new Actor3 { Identifier = 8, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 200, PositionY = 300 };
+			var target = new Actor3 { Identifier = 5, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = 330, PositionY = 300 };
+			GameScreen.ActorList.PushBack(ship);
+			GameScreen.ActorList.PushBack(target);
+			var route = new ObjectList();
+			route.PushBack(new Point3D(5, 1));
+			// Range 0: the ship is never close enough to engage, so each move probes for a point near the target.
+			var moves = new Action<UnitMovementController>[] { m => m.ApproachFromSide(), m => m.StrafeTarget(), m => m.SweepAroundTarget() };
+			foreach (Action<UnitMovementController> move in moves)
+			{
+				ship.TargetOffsetX = ship.PositionX;
+				ship.TargetOffsetY = ship.PositionY;
+				move(new UnitMovementController(ship, route, new SpawnInfo(7, 1)));
+				Assert.NotEqual((200, 300), (ship.TargetOffsetX, ship.TargetOffsetY));
+			}
+			GameScreen.ActorList.DropAll();
+		}
+	}
 }

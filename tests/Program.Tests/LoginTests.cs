@@ -194,4 +194,21 @@ public class LoginTests
 			Assert.Equal(new sbyte[] { 1, 2, 3 }, DialogService.LoadBytes("Main_Image_x.png"));
 		}
 	}
+
+	[Fact]
+	public void RefusedConnectLeavesTheSessionClosedSoTheNextConnectReachesTheServer()
+	{
+		// Nothing listens on port 9, so the start's connect is refused.
+		Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
+		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", "9");
+		System.Threading.Thread before = GameSession.ConnectThread;
+		var game = new GameRunner();
+		Assert.True(game.RunUntil(() => GameSession.ConnectThread != before && !GameSession.ConnectThread.IsAlive));
+		Assert.False(GameSession.GetSessionInstance().IsConnectedNow());
+		using (var peer = Peer())
+		{
+			GameClient.ConnectToServer();
+			Assert.True(game.RunUntil(() => peer.Connections == 1 && GameSession.GetSessionInstance().IsConnectedNow(), 300));
+		}
+	}
 }

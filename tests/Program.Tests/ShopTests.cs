@@ -239,4 +239,19 @@ public class ShopTests
 	}
 
 	private static float PageLabelY(string page) => System.Linq.Enumerable.First(GUI.Labels, l => l.text == page).y;
+
+	[Fact]
+	public void BuyingTickWithNoMerchantQuestLeavesTheTradeAsItIs()
+	{
+		GameRunner runner = new GameRunner();
+		runner.Frames(5);
+		GameScreen.ActorList.DropAll();
+		Actor player = GameScreen.Player;
+		GameScreen.Player = new Actor { HitPoints = 100 };
+		AutoTradeController.IsSellingPhase = false;
+		// No merchant is on the map, so no quest is found for the tick.
+		new AutoTradeController().ProcessCurrentClient();
+		Assert.False(AutoTradeController.IsSellingPhase);
+		GameScreen.Player = player;
+	}
 }
