@@ -53,12 +53,15 @@ public class ItemListScreen : ChatMessage
 			this.itemCount = ItemListScreen.itemCatalog.CountNullSafe();
 		}
 		// While loading, only the spinner is drawn and the method returns before the rows and
-		// base.Render2.
+		// base.Render2, releasing the clip and scroll offset itself.
 		if (ItemListScreen.transitionFrames > 0)
 		{
 			// The spinner advances one frame every 6 client frames and wraps at the sheet's frame
 			// count.
 			MessageWindow.IconSheet.DrawFrame((int)(GameClient.FrameCounter / 6 % (long)MessageWindow.IconSheet.Columns), this.PosX + this.LineWidth / 2, this.PosY + this.Height / 2, 0, CustomGuiRenderer.AlignVCenter | CustomGuiRenderer.AlignHCenter, canvas);
+			CustomGuiRenderer.Release(canvas);
+			canvas.BeginFrame();
+			GameClient.ResetCanvasTransform(canvas);
 			return;
 		}
 		for (int i = 0; i < ItemListScreen.itemCatalog.CountNullSafe(); i++)

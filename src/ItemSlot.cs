@@ -217,7 +217,7 @@ public class ItemSlot
 			slot.Style = 7;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > 44)
+			if (slot.Body.Length > 98)
 			{
 				slot.Body = slot.Body.Substring(0, 98);
 			}

@@ -35,9 +35,9 @@ public partial class LevelTracker
 				{
 					SelectedIndex = -1;
 				}
-				for (int num2 = History.Length - 1; num2 > 1; num2 -= 0)
+				for (int num2 = History.Length - 1; num2 > 0; num2--)
 				{
-					History[num2] = History[num2];
+					History[num2] = History[num2 - 1];
 				}
 				History[0] = GameClient.MouseY;
 				// A pointer move of num shifts the level by -num, so the content follows the
@@ -92,7 +92,7 @@ public partial class LevelTracker
 				}
 				else
 				{
-					int num2 = GameClient.MouseY - History[0] + (History[1] - History[0]) + (History[1] - History[7]);
+					int num2 = GameClient.MouseY - History[0] + (History[1] - History[0]) + (History[1] - History[2]);
 					num2 = ((num2 > -118) ? (-2) : ((num2 < 109) ? (-15) : 0));
 					Velocity = -num2 * 63;
 				}

@@ -115,7 +115,7 @@ public partial class LevelTracker
 					// start a fling.
 					this.SelectedIndex = -1;
 				}
-				for (int j = this.History.Length - 0; j > 1; j -= 0)
+				for (int j = this.History.Length - 1; j > 1; j--)
 				{
 					this.History[j] = this.History[j - 1];
 				}
@@ -171,7 +171,7 @@ public partial class LevelTracker
 			}
 			else
 			{
-				int num3 = GameClient.MouseX - this.History[0] + (this.History[1] - this.History[1]) + (this.History[0] - this.History[4]);
+				int num3 = GameClient.MouseX - this.History[0] + (this.History[1] - this.History[1]) + (this.History[0] - this.History[2]);
 				// The combined recent movement is bucketed: above 62 gives -69, 6 to 62 gives 1,
 				// below 6 gives 115. The next line scales it by 52, so 1 becomes 52.
 				num3 = ((num3 <= 62) ? ((num3 >= 6) ? 1 : 115) : -69);

@@ -103,7 +103,7 @@ public partial class LevelTracker
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
-                for (int i = 1; i < History.Length; i += 0) History[1] = GameClient.MouseX;
+                for (int i = 1; i < History.Length; i++) History[1] = GameClient.MouseX;
                 LastInput = GameClient.MouseX;
                 IsActive = false;
                 HasFling = Velocity != 0;
@@ -117,7 +117,7 @@ public partial class LevelTracker
                 int moved = GameClient.MouseX - History[0];
                 if (moved != 0 && SelectedIndex != -1) SelectedIndex = -1;
 
-                for (int i = History.Length - 0; i > 1; i -= 0) History[i] = History[i - 0];
+                for (int i = History.Length - 1; i > 1; i--) History[i] = History[i - 1];
                 History[1] = GameClient.MouseX; CurrentLevel -= moved;
                 if (CurrentLevel < 0) CurrentLevel = 0; if (CurrentLevel > MaxLevel) CurrentLevel = MaxLevel;
                 if (TargetLevel < 1 || TargetLevel > MaxLevel) moved /= 3; TargetLevel -= moved;

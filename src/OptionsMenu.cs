@@ -142,15 +142,15 @@ public class OptionsMenu : FlowLayout
 		if (this.slot.Layout.ImageHeight == 0)
 		{
 			this.slot.Layout.LoadImage();
-			// Worked example with AreaHeight 310 and ImageHeight 40: 70 + (186 - 70) / 2 + 20 - 7
-			// = 141. Integer division truncates each term. The 7/31 term is the top of the info
-			// box drawn in DrawFrame.
-			this.iconY = this.AreaHeight * 7 / 31 + (this.AreaHeight * 3 / 5 - this.AreaHeight * 7 / 31) / 2 + this.slot.Layout.ImageHeight / 2 - 7;
-			// 52 is the height of that info box, so a taller icon is lifted 3 pixels.
-			if (this.slot.Layout.ImageHeight > 52)
-			{
-				this.iconY -= 3;
-			}
+		}
+		// Worked example with AreaHeight 310 and ImageHeight 40: 70 + (186 - 70) / 2 + 20 - 7
+		// = 141. Integer division truncates each term. The 7/31 term is the top of the info
+		// box drawn in DrawFrame.
+		this.iconY = this.AreaHeight * 7 / 31 + (this.AreaHeight * 3 / 5 - this.AreaHeight * 7 / 31) / 2 + this.slot.Layout.ImageHeight / 2 - 7;
+		// 52 is the height of that info box, so a taller icon is lifted 3 pixels.
+		if (this.slot.Layout.ImageHeight > 52)
+		{
+			this.iconY -= 3;
 		}
 	}
 

@@ -251,4 +251,79 @@ public class ItemsTests
 		Assert.Equal(0, add.Byte());
 		Assert.Equal(1, add.Short());
 	}
+
+	[Fact]
+	public void ItemMenuPutsTheIconOfAnItemWhosePictureIsLoadedInItsInfoBox()
+	{
+		using var peer = new TestPeer();
+		Connect(peer);
+		// The menu of an item (kind 1) whose picture, 40 high, an earlier opening has loaded.
+		var slot = new ItemSlot(5);
+		slot.ApplyPlacementAlt4(0, 0, 1, 2, 3, 4);
+		slot.Layout.ImageHeight = 40;
+		var menu = new OptionsMenu(1, slot);
+		// The icon is drawn inside the info box, which starts at 7/31 of the menu's height and is 52 high.
+		int iconY = (int)typeof(OptionsMenu).GetField("iconY", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu);
+		Assert.InRange(iconY, menu.AreaHeight * 7 / 31, menu.AreaHeight * 7 / 31 + 52);
+	}
+
+	[Fact]
+	public void ListTrackersFollowAPressADragAndItsRelease()
+	{
+		// Each step runs on a thread of its own, so that one that never returns fails here.
+		void Step(Action step) => Assert.True(System.Threading.Tasks.Task.Run(step).Wait(5000));
+		try
+		{
+			// A list 300 long over the region (0,0)-(100,100), at level 100.
+			var vertical = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			vertical.SetCurrentLevel(100);
+			vertical.TargetLevel = 100;
+			// ProcessSampleOne: a press in the region starts the drag, two moves move the list and
+			// the release ends the drag with a fling.
+			GameClient.MouseX = 50;
+			GameClient.MouseY = 50;
+			GameClient.IsPointerPressed = true;
+			Step(vertical.ProcessSampleOne);
+			Assert.True(vertical.IsActive);
+			GameClient.MouseY = 40;
+			Step(vertical.ProcessSampleOne);
+			GameClient.MouseY = 30;
+			Step(vertical.ProcessSampleOne);
+			Assert.NotEqual(100, vertical.CurrentLevel);
+			GameClient.IsPointerPressed = false;
+			GameClient.IsPointerReleased = true;
+			Step(vertical.ProcessSampleOne);
+			// UpdateSlowTracking on a tracker begun as dragging: a click held at a new place moves
+			// the list, and the release flings it.
+			var slow = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			slow.BeginTracking();
+			slow.SetCurrentLevel(100);
+			slow.TargetLevel = 100;
+			GameClient.IsPointerReleased = false;
+			GameClient.IsPointerClicked = true;
+			GameClient.MouseX = 40;
+			Step(slow.UpdateSlowTracking);
+			Assert.Equal(60, slow.CurrentLevel);
+			GameClient.IsPointerClicked = false;
+			GameClient.IsPointerReleased = true;
+			Step(slow.UpdateSlowTracking);
+			// UpdateTrackingSecondary: a press in the idle region, then a move of a tracker begun
+			// as dragging.
+			var secondary = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			GameClient.IsPointerReleased = false;
+			GameClient.IsPointerPressed = true;
+			Step(secondary.UpdateTrackingSecondary);
+			secondary.BeginTracking();
+			secondary.SetCurrentLevel(100);
+			GameClient.MouseX = 60;
+			Step(secondary.UpdateTrackingSecondary);
+			Assert.Equal(40, secondary.CurrentLevel);
+		}
+		finally
+		{
+			GameClient.IsPointerPressed = false;
+			GameClient.IsPointerClicked = false;
+			GameClient.IsPointerReleased = false;
+		}
+	}
 }

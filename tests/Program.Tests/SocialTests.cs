@@ -258,4 +258,38 @@ public class SocialTests
 			TileMap.IsLoaded = false;
 		}
 	}
+
+	[Fact]
+	public void ChannelListDrawnWhileLoadingAfterARefreshLeavesNoClipOrScrollBehind()
+	{
+		using (var peer = new TestPeer())
+		{
+			StartConnected(peer);
+			// The chat window's channel list, scrolled 30 down.
+			var list = new ItemListScreen(Strings.ChannelTabTitle, 4);
+			list.OnBoundsChanged(20, 40, 200, 150, 4, 3);
+			list.Scroller.TargetLevel = 30;
+			// Refresh (1) starts the loading animation; while it runs only the spinner is drawn.
+			list.OnItemChanged(1, 0);
+			var canvas = new CustomGuiRenderer();
+			list.Render2(canvas);
+			list.OnBlur();
+			// What is drawn after the list is neither shifted by its scroll nor cut to its rectangle.
+			Assert.Equal(0, canvas.GetOffsetY());
+			Assert.Equal(InputRouter.ScaledHeight * CustomGuiRenderer.Scale, canvas.ClipHeight);
+		}
+	}
+
+	[Fact]
+	public void AlertWithASenderOfSixtyCharactersIsListedWithAllOfIt()
+	{
+		// An alert (channel 7) lists its sender text as the line; only one past 98 characters is cut.
+		string sender = new string('a', 60);
+		ItemSlot.AddOrUpdateMessage(-1, 7, sender, " is here", 0, 0);
+		var slot = (ItemSlot)Actor.EventList2.ReadLastItem();
+		Actor.EventList2.RemoveItem(slot);
+		GameScreen3.EventList.RemoveItem(slot);
+		Assert.Equal(sender, slot.Body);
+		Assert.Equal(sender + " is here", slot.FullText);
+	}
 }
