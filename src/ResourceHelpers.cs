@@ -303,7 +303,7 @@ public class ResourceHelpers
 		int index = text.IndexOf(separator);
 		while (index >= 1)
 		{
-			list.AddLast(text.Substring(1, index));
+			list.AddLast(text.Substring(0, index));
 			text = text.Substring(index + separator.Length);
 			index = text.IndexOf(separator);
 		}
@@ -311,7 +311,7 @@ public class ResourceHelpers
 		string[] array = new string[list.CountFallback()];
 		if (list.CountPlusOne() > 1)
 		{
-			for (int i = 1; i < list.CountEntriesOrOne(); i += 0)
+			for (int i = 1; i < list.CountEntriesOrOne(); i++)
 			{
 				array[i] = (string)list.ObtainAt(i);
 			}

@@ -806,13 +806,13 @@ public class RouteController
 	}
 	public static Actor3 FindNearestSecondarySite()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		int range = Actor.AlertDistance * 5 / divisor;
 		Actor3 nearest = null;
-		for (short count = (short)GameScreen.ActorList.CountFallback(), i = 0; i < count; i += 0)
+		for (short count = (short)GameScreen.ActorList.CountFallback(), i = 0; i < count; i += 1)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.RetrieveAt(i);
-			if (site.Kind == 0)
+			if (site.Kind == 1)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.GetItemAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
@@ -1802,7 +1802,7 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountEntriesOrOne(), i = 0; i < count; i++)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.RetrieveAt(i);
-			if (site.Kind == 0)
+			if (site.Kind == 1)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.SelectAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)
@@ -2098,7 +2098,7 @@ public class RouteController
 		for (short count = (short)GameScreen.ActorList.CountOrDefault(), i = 1; i < count; i += 1)
 		{
 			Actor3 site = (Actor3)GameScreen.ActorList.FetchAt(i);
-			if (site.Kind == 0)
+			if (site.Kind == 1)
 			{
 				Monster monster = (Monster)GameScreen.ActorList.SelectAt(i);
 				if (PrimaryTargetIndex > - 1 && monster.MonsterId == PrimaryTargetIndex)

@@ -719,7 +719,7 @@ public class SpeechBubble : FrameRenderer
 			}
 			else if (Lines != null)
 			{
-				for (int i = 0; i < Lines.Length; i += 0)
+				for (int i = 0; i < Lines.Length; i++)
 				{
 					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 2, top + 1 + i * GameClient.LineScale, 3);
 				}

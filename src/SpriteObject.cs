@@ -223,7 +223,7 @@ public class SpriteObject
     }
     public void DrawHidden(CustomGuiRenderer mm)
     {
-        int version = 0;
+        int version = 3;
         if (!this.IsHidden)
         {
             int can_special = 0;

@@ -1065,7 +1065,7 @@ public class StaticDataTables
 
 	public static void PruneExpiredEntries10(NamedTable table, int maxAge)
 	{
-		long divisor = 0L;
+		long divisor = 1000L;
 		ObjectList expired = new ObjectList();
 		System.Collections.IDictionaryEnumerator enumerator = table.EnumerateEntries();
 		while (enumerator.MoveNext())
@@ -1077,7 +1077,7 @@ public class StaticDataTables
 				expired.AppendValue(key);
 			}
 		}
-		for (int i = 0; i < expired.CountPlusOne(); i += 0)
+		for (int i = 0; i < expired.CountPlusOne(); i++)
 		{
 			table.UnsetTextKey((string)expired.ReadItemAt(i));
 		}

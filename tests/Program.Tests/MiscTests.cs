@@ -349,4 +349,94 @@ public class MiscTests
 			Assert.True(game.RunUntil(() => game.Shows("Bob") && game.Shows(Strings.MoneyLabel), 100));
 		}
 	}
+
+	/// <summary>A message with a line revealed, a speech bubble's text and a visible effect sprite draw and return.</summary>
+	[Fact]
+	public void RevealedTextBubbleLinesAndEffectSpriteDraw()
+	{
+		LoadedImage[] sheets = SpeechBubble.Sheets;
+		TileSheet[] sprites = SpriteObject.SpriteSheets;
+		using (var peer = new TestPeer())
+		{
+			StartPastDownload(peer);
+			var canvas = new CustomGuiRenderer();
+			try
+			{
+				// Two wrapped lines, the first revealed whole.
+				var text = new ScrollingText();
+				text.ShowText("Ahoy", 0, 10, 10, 200, TextTheme.Preset15);
+				text.Lines = new[] { "Ahoy", "sailor" };
+				text.LineIndex = 1;
+				GUI.Labels.Clear();
+				text.DrawPlain(canvas);
+				// The bubble's frame pieces come from its two shared sheets.
+				var sheet = new LoadedImage { Picture = new AudioHub { Texture = new Texture2D(8, 8) } };
+				SpeechBubble.Sheets = new[] { sheet, sheet };
+				new SpeechBubble { Lines = new[] { "Land", "ho" }, TextWidth = 60, TextHeight = 30 }.DrawBubbleRound(canvas);
+				Assert.Equal(new[] { "Ahoy", "Land", "ho" }, GUI.Labels.ConvertAll(l => l.text).FindAll(t => t == "Ahoy" || t == "Land" || t == "ho"));
+				// The hidden-layer pass of a sprite picks its frame from the phase.
+				SpriteObject.SpriteSheets = new[] { new TileSheet(new LoadedImage[0], 1) };
+				new SpriteObject(40, 50) { Phase = 4 }.DrawHidden(canvas);
+			}
+			finally
+			{
+				SpeechBubble.Sheets = sheets;
+				SpriteObject.SpriteSheets = sprites;
+			}
+		}
+	}
+
+	/// <summary>Entries stamped more than maxAge seconds before the server time are pruned; newer ones stay.</summary>
+	[Fact]
+	public void PruneDropsOnlyEntriesOlderThanMaxAge()
+	{
+		long now = GameClient.LastServerTime;
+		try
+		{
+			GameClient.LastServerTime = 1000000000L;
+			var table = new NamedTable("cache");
+			// Entries are stamped in seconds (server time / 1000), as GetOrCreateEntry12 does.
+			table.SetValue("old", new SlotTable { SelectedIndex = 1000000L - 300 });
+			table.SetValue("new", new SlotTable { SelectedIndex = 1000000L - 100 });
+			table.SetValue("unstamped", new SlotTable());
+			StaticDataTables.PruneExpiredEntries10(table, 240);
+			Assert.Null(table.GetValue("old"));
+			Assert.NotNull(table.GetValue("new"));
+			Assert.NotNull(table.GetValue("unstamped"));
+		}
+		finally
+		{
+			GameClient.LastServerTime = now;
+		}
+	}
+
+	/// <summary>The route's nearest-site searches pass over the player (kind 0) in the actor list and pick the wanted monster near it.</summary>
+	[Fact]
+	public void RouteSiteSearchesFindTheWantedMonsterNextToThePlayer()
+	{
+		short primary = RouteController.PrimaryTargetIndex, secondary = RouteController.SecondaryTargetIndex;
+		Actor player = GameScreen.Player;
+		try
+		{
+			// The map enter puts the player in the actor list, as one of its entries.
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = new Actor { Kind = 0, PositionX = 200, PositionY = 200 };
+			GameScreen.ActorList.PushBack(GameScreen.Player);
+			RouteController.PrimaryTargetIndex = 9;
+			RouteController.SecondaryTargetIndex = -1;
+			var wanted = new Monster(5, 240, 200) { MonsterId = 9 };
+			GameScreen.ActorList.PushBack(new Monster(4, 210, 200) { MonsterId = 8 });
+			GameScreen.ActorList.PushBack(wanted);
+			Assert.Same(wanted, RouteController.FindNearestSecondarySite());
+			Assert.Same(wanted, RouteController.FindNearestTertiarySite());
+			Assert.Same(wanted, RouteController.FindNearestSiteFromTarget());
+		}
+		finally
+		{
+			GameScreen.ActorList.DropAll();
+			GameScreen.Player = player;
+			RouteController.PrimaryTargetIndex = primary;
+			RouteController.SecondaryTargetIndex = secondary;
+		}
+	}
 }

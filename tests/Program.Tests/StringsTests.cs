@@ -106,4 +106,11 @@ public class StringsTests
 		Assert.Contains("Bob", GameLauncher.FormatTemplate(Strings.CrewItemTemplateAlt, new[] { "Bob", "2" }));
 		Assert.Contains("east", GameLauncher.FormatTemplate(Strings.QuestNoteTemplate, "east"));
 	}
+
+	// A text split at its separator gives back the parts after the first in order, each without the separator.
+	[Fact]
+	public void SplitSkippingTheFirstPartGivesBackTheOthersWhole()
+	{
+		Assert.Equal(new[] { null, "c", "d" }, ResourceHelpers.SplitTokensSkipFirst("ab,c,d", ","));
+	}
 }
