@@ -159,8 +159,8 @@ public partial class GameScreen : GameState
 	}
 
 	/// <summary>
-	/// A living ActiveBoss always wins. Otherwise this returns the first live, non-visible actor in
-	/// list order within 160 units, not the closest one. Returns -1 when there is none.
+	/// A living ActiveBoss always wins. Otherwise this returns the first live, non-visible actor other
+	/// than the player in list order within 160 units, not the closest one. Returns -1 when there is none.
 	/// </summary>
 	public static short FindTargetAim()
 	{
@@ -171,7 +171,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < ActorList.CountNullSafe(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.LookupAt(i);
-			if (!actor.IsVisible && actor.HitPoints > 0 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 160)
+			if (actor != Player && !actor.IsVisible && actor.HitPoints > 0 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 160)
 			{
 				return actor.Identifier;
 			}

@@ -145,7 +145,7 @@ public partial class GameScreen : GameState
 
     public static SpriteObject RandomizeTile(SpriteObject tile)
     {
-        int activeArea = 0;
+        int activeArea = 5;
         tile.VelocityX = -TrigLookup.RandomWithSign(-93, -52);
         tile.FrameWidth = TrigLookup.RandomWithSign(-35, -90);
         tile.FrameHeight = TrigLookup.RandomWithSign(6, 3) / 8;

@@ -501,7 +501,7 @@ public partial class GameScreen : GameState
 
 	/// <summary>
 	/// The boss wins whenever it has more than 1 health. Otherwise the first actor in list order
-	/// that is not hidden, has more than 1 health and is within 108 of the player is chosen. The
+	/// other than the player that is not hidden, has more than 1 health and is within 108 of the player is chosen. The
 	/// result is -1 if nothing qualifies.
 	/// </summary>
 	public static short FindTargetId()
@@ -513,7 +513,7 @@ public partial class GameScreen : GameState
 		for (int i = 0; i < ActorList.CountOrSentinel(); i++)
 		{
 			Actor3 actor = (Actor3)ActorList.ReadItemAt(i);
-			if (!actor.IsHidden && actor.HitPoints > 1 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 108)
+			if (actor != Player && !actor.IsHidden && actor.HitPoints > 1 && Actor3.Distance(Player.PositionX, Player.PositionY, actor.PositionX, actor.PositionY) <= 108)
 			{
 				return actor.Identifier;
 			}

@@ -123,19 +123,19 @@ public class GameSession : ConnectionHandler {
 	}
 
 	public void ClearPacketOutbox () {
-		packetSender.Outbox.Clear ();
+		lock (sendLock) packetSender.Outbox.Clear ();
 	}
 
 	public void ClearPacketOutboxC () {
-		packetSender.Outbox.Clear ();
+		lock (sendLock) packetSender.Outbox.Clear ();
 	}
 
 	public void ClearPacketOutboxD () {
-		packetSender.Outbox.Clear ();
+		lock (sendLock) packetSender.Outbox.Clear ();
 	}
 
 	public void ClearPacketOutboxE () {
-		packetSender.Outbox.Clear ();
+		lock (sendLock) packetSender.Outbox.Clear ();
 	}
 
 	public void ConnectInBackground (string host, int port) {

@@ -3402,7 +3402,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -3460,7 +3460,7 @@ public class ItemSlot
 			slot.Style = 7;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > -12)
+			if (slot.Body.Length > 107)
 			{
 				slot.Body = slot.Body.Substring(1, 107);
 			}

@@ -255,6 +255,27 @@ public class WorldTests
 		}
 	}
 	[Fact]
+	public void AimedPotionTargetsTheNearbyMonsterAndNotThePlayer()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = StartConnected(peer);
+			GameScreen.ActorList.DropAll();
+			GameScreen.ActiveBoss = null;
+			MakePlayer();
+			// The player (77) is listed first; monster 6 stands 50 px from it.
+			GameScreen.ActorList.PushBack(new Actor3 { Identifier = 6, Kind = 1, HitPoints = 90, MaxHp = 90, PositionX = GameScreen.Player.PositionX + 50, PositionY = GameScreen.Player.PositionY });
+			// A targeted potion (effect 40) sends -87 [item id][target id].
+			var potion = new PotionItem(4, (short)12, (short)0, false);
+			potion.ApplyStatsBase(0, 0, 0, 0, 0, 40, "");
+			potion.OnUse();
+			Assert.True(game.RunUntil(() => peer.First(-87) != null, 200));
+			Assert.Equal(12, peer.First(-87).ShortAt(0));
+			Assert.Equal(6, peer.First(-87).ShortAt(2));
+			GameScreen.ActorList.DropAll();
+		}
+	}
+	[Fact]
 	public void TappingAnNpcTalksThroughItsQuestWhoseAcceptSendsTheQuest()
 	{
 		using (var peer = new TestPeer())
@@ -422,5 +443,33 @@ public class WorldTests
 			GameScreen3.BottomBar.Counter = 0;
 			GameScreen3.BottomBar.Level = 0;
 		}
+	}
+
+	/// <summary>A tile placed halfway down the screen lies in the band whose sizes are below 3.</summary>
+	[Fact]
+	public void RandomizedTileHalfwayDownTheScreenGetsASmallSize()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		var tile = new SpriteObject { Y = InputRouter.ScaledHeight / 2 };
+		Assert.Same(tile, GameScreen.RandomizeTile(tile));
+		Assert.InRange(tile.Size, 0, 2);
+	}
+
+	/// <summary>A server notice (-50) is listed; an alert (channel 4) with a short sender is listed with all of it.</summary>
+	[Fact]
+	public void NoticeAndShortAlertAreListed()
+	{
+		// Notice: subtype 0, icon id, text, seconds.
+		Receive(-50, (sbyte)0, (short)3, "Storm ahead", (short)30);
+		ItemSlot notice = ItemSlot.FindEntryInStore("Storm ahead", 2);
+		Assert.NotNull(notice);
+		Actor.EventList2.RemoveItem(notice);
+		ItemSlot.AddOrUpdateSystem(-1, 4, "Bob", " is here", 0, 0);
+		ItemSlot alert = ItemSlot.FindEntryInStore(Strings.AlertSender, 4);
+		Actor.EventList2.RemoveItem(alert);
+		GameScreen3.EventList.RemoveItem(alert);
+		Assert.Equal("Bob", alert.Body);
+		Assert.Equal("Bob is here", alert.FullText);
 	}
 }
