@@ -366,12 +366,12 @@ public partial class FrameRenderer {
         int tailOffset = 91;
         switch (variant) {
             case 1:
-                variantOffset = -118;
+                variantOffset = 22;
                 step = 126;
                 tailOffset = 19;
                 break;
             case 2:
-                variantOffset = -14;
+                variantOffset = 19;
                 step = 54;
                 tailOffset = -43;
                 break;

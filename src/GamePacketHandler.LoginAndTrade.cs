@@ -581,7 +581,7 @@ public partial class GamePacketHandler : FrameRenderer
 					GameScreen.EnqueueLabel(text, actor.PositionX - -76, actor.PositionY - actor.Height / 5 * 1 - scrollOffset, 5);
 				}
 			}
-			if (actor.State == 4 && actor.HitPoints > 1)
+			if (actor.State == 4 && actor.HitPoints > 0)
 			{
 				actor.ResetState();
 			}

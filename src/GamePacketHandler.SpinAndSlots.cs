@@ -124,7 +124,7 @@ public partial class GamePacketHandler : FrameRenderer {
     }
 
     public void BuildScene(bool alternateView) {
-        int heightDivisor = 0;
+        int heightDivisor = 5;
         BattleScene.Reset(0);
         GameClient.ServerSelectScreen.PendingPayload = null;
         GameState.enterSignal.X = 0;
