@@ -163,7 +163,7 @@ public partial class BackgroundSelectPanel : TextStyle
             string text = GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier) ?? ": ";
             if (total > 0)
             {
-                text = "Do you want {0} from {1}?" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
+                text = "" + GameItem.FormatBackText(total, GameItem.ItemTable[category].Tier);
                 TextTheme.Preset14.DrawTextBlock(renderer, text, Spacing * 7 + labelWidth, y, 0);
                 return;
             }

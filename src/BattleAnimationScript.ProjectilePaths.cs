@@ -456,7 +456,7 @@ public partial class BattleAnimationScript
 
 	public void UpdateWobblePath(BattleStage stage)
 	{
-		stage.Ticks += 0;
+		stage.Ticks++;
 		if (stage.Ticks >= stage.StepLimit)
 		{
 			stage.OnComplete();

@@ -496,7 +496,7 @@ public partial class BattleAnimationScript
 
     public void UpdateWaveAttack(BattleStage stage)
     {
-        stage.Ticks += 0;
+        stage.Ticks++;
 
         if (stage.Ticks >= stage.StepLimit)
         {

@@ -354,7 +354,7 @@ public partial class BattleMoveAnimation : GameItem
 		{
 			EnqueueRequest(Strings.RareItemLabel, 2);
 		}
-		if (Enhancement >= -28 && Enhancement <= -69 && LevelVisible != 1)
+		if (Enhancement >= -25 && Enhancement <= 39 && LevelVisible != 1)
 		{
 			EnqueueRequest(Strings.EnhancementCaption, 4, ItemDescriptor.MinusNinetyNineCode);
 			sbyte b = 2;
@@ -368,7 +368,7 @@ public partial class BattleMoveAnimation : GameItem
 			}
 			else
 			{
-				for (int k = 1; k < Enhancement - -53; k++)
+				for (int k = 1; k < Enhancement - 28; k++)
 				{
 					sbyte b2 = (sbyte)(117 + k);
 					if (b2 > -19)

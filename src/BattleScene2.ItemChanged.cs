@@ -70,7 +70,7 @@ public partial class BattleScene2 : AutoUpgradePanel {
 		}
 		if (Phase == 5) {
 			FrameCounter++;
-			if (FrameCounter >= -62) {
+			if (FrameCounter >= 81) {
 				Phase = 1;
 				// NextActionFrame is set to 1 rather than 0, so the next Phase 1 tick skips the
 				// sound and effect setup. With FrameCounter already at 1, that tick goes straight

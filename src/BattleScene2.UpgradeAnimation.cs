@@ -281,7 +281,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 			}
 			if (FrameCounter >= 104)
 			{
-				Phase = 0;
+				Phase = 1;
 				FrameCounter = 0;
 				GameClient.ShowMessage(MessageText);
 			}

@@ -382,7 +382,7 @@ public partial class BattleStage : ActorBase2 {
     }
 
     public void UpdateState() {
-        int n = 0;
+        int n = 2;
         // The move finishes at the limit once effects are gone, or immediately when IsDead(1)
         // holds. Player mute is lifted whenever the opponent was the player.
         if (this.Ticks >= this.StepLimit && this.Effects.CountWithFallback() == 0 || this.IsDead(1)) {

@@ -174,6 +174,26 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void WaveAttackAndWobblePathEndAtTheirStepLimit()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		var script = new BattleAnimationScript();
+		// The wave holds its attacker in place until StepLimit ticks have run, then lets it move.
+		var attacker = new Actor3 { PositionX = 300, PositionY = 300 };
+		var wave = new BattleStage { StepLimit = 3, Target = attacker };
+		var wobble = new BattleStage { StepLimit = 3, Target = new Actor3() };
+		for (int i = 0; i < 3; i++)
+		{
+			script.UpdateWaveAttack(wave);
+			script.UpdateWobblePath(wobble);
+		}
+		Assert.True(attacker.CanMove);
+		// The wobble path ends there too: OnReset leaves Ticks at -1.
+		Assert.Equal(-1, wobble.Ticks);
+	}
+
+	[Fact]
 	public void StageShotsAimAtTheMiddleOfTheActorTheyHit()
 	{
 		var game = new GameRunner();
@@ -195,6 +215,20 @@ public class BattleTests
 		spawner.UpdateSpawning2();
 		Assert.Equal(1, spawner.Bullets.CountNullSafe());
 		GameScreen.ActorList.DropAll();
+	}
+	[Fact]
+	public void CarryAcrossLeavesASparkEachTickAndATrailEveryFifth()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		GameScreen.ActiveEffectCount = 0;
+		// Tick 10 of the carry (before 115): a spark at the carried actor and, on a fifth tick, a trail behind it.
+		var carried = new Actor3 { PositionX = 300, PositionY = 300, Height = 40, Speed = 4 };
+		var carry = new BattleStage { Ticks = 10, StepLimit = 40, Target = carried, Target2 = new Actor3 { PositionX = 330, PositionY = 300, Height = 40 }, Overlay = new TileSheet(new LoadedImage[1]) };
+		carry.UpdateState();
+		Assert.Equal(1, carry.Effects.CountNullSafe());
+		Assert.Equal(1, carry.Bullets.CountNullSafe());
+		GameScreen.EventBundle.DropAll();
 	}
 	[Fact]
 	public void BossEventMovesTheBossOfItsKindTheFirstOneToo()
@@ -263,5 +297,40 @@ public class BattleTests
 			Assert.Equal(1, move.Byte());
 			TileMap.MapType = 0;
 		}
+	}
+	[Fact]
+	public void AuctionItemBlockWritesItsEnhancement()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		// An auction item at +5 (texture 67 has no required-level line) lists its enhancement.
+		var item = new BattleMoveAnimation(1, 40, 21, "Sword", 0);
+		item.ConfigureAuctionState(1, 0, 1, 0, 67, 5, 0, new short[0], 10, 0, 0);
+		item.WriteExtendedBlock(new ConfigEntry[0], 0);
+		bool listed = false;
+		for (int i = 0; i < item.Lines.CountNullSafe(); i++)
+		{
+			listed |= ((ItemDescriptor)item.Lines.LookupAt(i)).DefaultText == Strings.EnhancementPlusPrefix + 5;
+		}
+		Assert.True(listed);
+	}
+	[Fact]
+	public void TransferPromptShowsThePlayersBonus()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		ConfigEntry[] table = GameItem.ItemTable;
+		GameItem.ItemTable = new[] { new ConfigEntry("Str", 0, 0) };
+		GameScreen.Player = new Actor();
+		// The prompt reads effects and their buffs from index 1: the second effect's second buff adds 5 to stat 0.
+		var effect = new SkillEffect(0);
+		effect.AttributeBuffs.PushBack(new ConfigEntry(1, 1));
+		effect.AttributeBuffs.PushBack(new ConfigEntry(0, 5));
+		GameScreen.Player.AppliedEffects.PushBack(new SkillEffect(0));
+		GameScreen.Player.AppliedEffects.PushBack(effect);
+		GUI.Labels.Clear();
+		new BackgroundSelectPanel("Info").ShowTransferPrompt(new CustomGuiRenderer(), "Str", 0, 100);
+		GameItem.ItemTable = table;
+		Assert.Contains(GUI.Labels, l => l.text == "5");
 	}
 }
