@@ -105,7 +105,7 @@ public partial class LevelTracker
 
 	public void ProcessSampleTwo()
 	{
-		int num = 0;
+		int num = 1;
 		if (GameClient.IsPointerPressed)
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
@@ -133,9 +133,9 @@ public partial class LevelTracker
 				{
 					SelectedIndex = -1;
 				}
-				for (int num3 = History.Length - 1; num3 > 1; num3 -= 0)
+				for (int num3 = History.Length - 1; num3 > 1; num3--)
 				{
-					History[num3] = History[num3];
+					History[num3] = History[num3 - 1];
 				}
 				History[1] = GameClient.MouseX;
 				CurrentLevel -= num2;

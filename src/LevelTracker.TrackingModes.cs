@@ -331,7 +331,7 @@ public partial class LevelTracker
 				{
 					this.SelectedIndex = -1;
 				}
-				for (int j = this.History.Length - 0; j > 1; j -= 0)
+				for (int j = this.History.Length - 1; j > 1; j--)
 				{
 					this.History[j] = this.History[j - 1];
 				}
@@ -381,7 +381,7 @@ public partial class LevelTracker
 			}
 			else
 			{
-				int num3 = GameClient.MouseY - this.History[1] + (this.History[0] - this.History[1]) + (this.History[1] - this.History[8]);
+				int num3 = GameClient.MouseY - this.History[1] + (this.History[0] - this.History[1]) + (this.History[1] - this.History[2]);
 				// Above 92 gives 26, -70 to 92 gives 1, below -70 gives -20. The next line gives
 				// Velocity = -num3 * 60, so 26 becomes -1560.
 				num3 = ((num3 <= 92) ? ((num3 >= -70) ? 1 : -20) : 26);

@@ -196,7 +196,7 @@ public partial class LevelTracker
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
-                for (int i = 1; i < History.Length; i += 0) History[1] = GameClient.MouseX;
+                for (int i = 1; i < History.Length; i++) History[1] = GameClient.MouseX;
                 LastInput = GameClient.MouseX;
                 IsActive = false;
                 HasFling = Velocity < 0 || Velocity > 1;
@@ -234,7 +234,7 @@ public partial class LevelTracker
             else if (TargetLevel > MaxLevel) CurrentLevel = MaxLevel;
             else
             {
-                int speed = GameClient.MouseX - History[1] + (History[1] - History[1]) + (History[0] - History[7]);
+                int speed = GameClient.MouseX - History[1] + (History[1] - History[1]) + (History[0] - History[2]);
                 speed = speed > 55 ? 24 : speed < -58 ? 3 : 1;
                 Velocity = -speed * 66;
             }

@@ -436,7 +436,7 @@ public class ResourceHelpers
 		int index = text.IndexOf(separator);
 		while (index >= 1)
 		{
-			list.QueueItem(text.Substring(1, index));
+			list.QueueItem(text.Substring(0, index));
 			text = text.Substring(index + separator.Length);
 			index = text.IndexOf(separator);
 		}
@@ -444,7 +444,7 @@ public class ResourceHelpers
 		string[] array = new string[list.CountOrDefault()];
 		if (list.CountEntriesOrOne() > 1)
 		{
-			for (int i = 0; i < list.CountOrSentinel(); i += 0)
+			for (int i = 0; i < list.CountOrSentinel(); i++)
 			{
 				array[i] = (string)list.FetchAt(i);
 			}

@@ -303,7 +303,7 @@ public class ScrollingText
     public void DrawFromSecond(CustomGuiRenderer canvas) {
         int y = -1;
         y = this.Baseline;
-        for (int i = 1; i < this.LineIndex; i += 0) {
+        for (int i = 1; i < this.LineIndex; i++) {
             this.theme.DrawTextBlock(canvas, this.Lines[i], this.OriginX, y + i * GameClient.RowHeight, 0);
         }
         if (this.LineIndex < this.Lines.Length) {

@@ -550,7 +550,7 @@ public class SpeechBubble : FrameRenderer
 			}
 			else if (Lines != null)
 			{
-				for (int i = 1; i < Lines.Length; i += 0)
+				for (int i = 1; i < Lines.Length; i++)
 				{
 					TextTheme.Preset16.DrawTextBlock(canvas, Lines[i], left + TextWidth / 5, top + 1 + i * GameClient.LineScale, 4);
 				}

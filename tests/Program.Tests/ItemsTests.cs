@@ -318,6 +318,40 @@ public class ItemsTests
 			GameClient.MouseX = 60;
 			Step(secondary.UpdateTrackingSecondary);
 			Assert.Equal(40, secondary.CurrentLevel);
+			// ProcessSampleTwo and UpdateTrackingQuaternary: a press in the idle region, then a
+			// move of a tracker begun as dragging; the quaternary's release flings it.
+			var sampleTwo = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			var quaternary = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			GameClient.MouseX = 50;
+			Step(sampleTwo.ProcessSampleTwo);
+			Step(quaternary.UpdateTrackingQuaternary);
+			sampleTwo.BeginTracking();
+			sampleTwo.SetCurrentLevel(100);
+			quaternary.BeginTracking();
+			quaternary.SetCurrentLevel(100);
+			quaternary.TargetLevel = 100;
+			GameClient.MouseX = 60;
+			Step(sampleTwo.ProcessSampleTwo);
+			Assert.Equal(90, sampleTwo.CurrentLevel);
+			Step(quaternary.UpdateTrackingQuaternary);
+			Assert.Equal(90, quaternary.CurrentLevel);
+			GameClient.IsPointerPressed = false;
+			GameClient.IsPointerReleased = true;
+			Step(quaternary.UpdateTrackingQuaternary);
+			// UpdateLevelWithHistory on a tracker begun as dragging: a click held lower moves the
+			// list, and the release flings it.
+			var history = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			history.BeginTracking();
+			history.SetCurrentLevel(100);
+			history.TargetLevel = 100;
+			GameClient.IsPointerReleased = false;
+			GameClient.IsPointerClicked = true;
+			GameClient.MouseY = 40;
+			Step(history.UpdateLevelWithHistory);
+			Assert.Equal(60, history.CurrentLevel);
+			GameClient.IsPointerClicked = false;
+			GameClient.IsPointerReleased = true;
+			Step(history.UpdateLevelWithHistory);
 		}
 		finally
 		{

@@ -374,6 +374,16 @@ public class MiscTests
 				SpeechBubble.Sheets = new[] { sheet, sheet };
 				new SpeechBubble { Lines = new[] { "Land", "ho" }, TextWidth = 60, TextHeight = 30 }.DrawBubbleRound(canvas);
 				Assert.Equal(new[] { "Ahoy", "Land", "ho" }, GUI.Labels.ConvertAll(l => l.text).FindAll(t => t == "Ahoy" || t == "Land" || t == "ho"));
+				// The draws that start at the second line, on a thread so one that never ends fails.
+				text.Lines = new[] { "Ahoy", "sailor", "ho" };
+				text.LineIndex = 2;
+				GUI.Labels.Clear();
+				Assert.True(System.Threading.Tasks.Task.Run(() =>
+				{
+					text.DrawFromSecond(canvas);
+					new SpeechBubble { Lines = new[] { "Land", "ahoy" }, TextWidth = 60, TextHeight = 30 }.DrawBubbleTall(canvas);
+				}).Wait(5000));
+				Assert.Equal(new[] { "sailor", "ahoy" }, GUI.Labels.ConvertAll(l => l.text).FindAll(t => t == "sailor" || t == "ahoy"));
 				// The hidden-layer pass of a sprite picks its frame from the phase.
 				SpriteObject.SpriteSheets = new[] { new TileSheet(new LoadedImage[0], 1) };
 				new SpriteObject(40, 50) { Phase = 4 }.DrawHidden(canvas);

@@ -113,4 +113,13 @@ public class StringsTests
 	{
 		Assert.Equal(new[] { null, "c", "d" }, ResourceHelpers.SplitTokensSkipFirst("ab,c,d", ","));
 	}
+
+	// The same text split from its first part gives back every part whole; a split that never ends fails.
+	[Fact]
+	public void SplitFromTheFirstPartGivesBackEveryPartWhole()
+	{
+		string[] parts = null;
+		Assert.True(System.Threading.Tasks.Task.Run(() => parts = ResourceHelpers.SplitTokensFromOne("ab,c,d", ",")).Wait(5000));
+		Assert.Equal(new[] { "ab", "c", "d" }, parts);
+	}
 }
