@@ -272,10 +272,30 @@ public class ItemsTests
 	{
 		// Each step runs on a thread of its own, so that one that never returns fails here.
 		void Step(Action step) => Assert.True(System.Threading.Tasks.Task.Run(step).Wait(5000));
+		// A list 300 long over the region (0,0)-(100,100).
+		LevelTracker NewTracker() => new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+		// Begun as dragging, at level 100.
+		LevelTracker BeginAt100(LevelTracker tracker)
+		{
+			tracker.BeginTracking();
+			tracker.SetCurrentLevel(100);
+			tracker.TargetLevel = 100;
+			return tracker;
+		}
+		// A click held at the place set moves the list from 100 to 60, and the release flings it.
+		void HoldClickThenRelease(LevelTracker tracker, Action step)
+		{
+			GameClient.IsPointerReleased = false;
+			GameClient.IsPointerClicked = true;
+			Step(step);
+			Assert.Equal(60, tracker.CurrentLevel);
+			GameClient.IsPointerClicked = false;
+			GameClient.IsPointerReleased = true;
+			Step(step);
+		}
 		try
 		{
-			// A list 300 long over the region (0,0)-(100,100), at level 100.
-			var vertical = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			var vertical = NewTracker();
 			vertical.SetCurrentLevel(100);
 			vertical.TargetLevel = 100;
 			// ProcessSampleOne: a press in the region starts the drag, two moves move the list and
@@ -295,21 +315,12 @@ public class ItemsTests
 			Step(vertical.ProcessSampleOne);
 			// UpdateSlowTracking on a tracker begun as dragging: a click held at a new place moves
 			// the list, and the release flings it.
-			var slow = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
-			slow.BeginTracking();
-			slow.SetCurrentLevel(100);
-			slow.TargetLevel = 100;
-			GameClient.IsPointerReleased = false;
-			GameClient.IsPointerClicked = true;
+			var slow = BeginAt100(NewTracker());
 			GameClient.MouseX = 40;
-			Step(slow.UpdateSlowTracking);
-			Assert.Equal(60, slow.CurrentLevel);
-			GameClient.IsPointerClicked = false;
-			GameClient.IsPointerReleased = true;
-			Step(slow.UpdateSlowTracking);
+			HoldClickThenRelease(slow, slow.UpdateSlowTracking);
 			// UpdateTrackingSecondary: a press in the idle region, then a move of a tracker begun
 			// as dragging.
-			var secondary = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			var secondary = NewTracker();
 			GameClient.IsPointerReleased = false;
 			GameClient.IsPointerPressed = true;
 			Step(secondary.UpdateTrackingSecondary);
@@ -320,16 +331,14 @@ public class ItemsTests
 			Assert.Equal(40, secondary.CurrentLevel);
 			// ProcessSampleTwo and UpdateTrackingQuaternary: a press in the idle region, then a
 			// move of a tracker begun as dragging; the quaternary's release flings it.
-			var sampleTwo = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
-			var quaternary = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
+			var sampleTwo = NewTracker();
+			var quaternary = NewTracker();
 			GameClient.MouseX = 50;
 			Step(sampleTwo.ProcessSampleTwo);
 			Step(quaternary.UpdateTrackingQuaternary);
 			sampleTwo.BeginTracking();
 			sampleTwo.SetCurrentLevel(100);
-			quaternary.BeginTracking();
-			quaternary.SetCurrentLevel(100);
-			quaternary.TargetLevel = 100;
+			BeginAt100(quaternary);
 			GameClient.MouseX = 60;
 			Step(sampleTwo.ProcessSampleTwo);
 			Assert.Equal(90, sampleTwo.CurrentLevel);
@@ -340,18 +349,9 @@ public class ItemsTests
 			Step(quaternary.UpdateTrackingQuaternary);
 			// UpdateLevelWithHistory on a tracker begun as dragging: a click held lower moves the
 			// list, and the release flings it.
-			var history = new LevelTracker(0, 0, 100, 100, 20, 10, 300, true);
-			history.BeginTracking();
-			history.SetCurrentLevel(100);
-			history.TargetLevel = 100;
-			GameClient.IsPointerReleased = false;
-			GameClient.IsPointerClicked = true;
+			var history = BeginAt100(NewTracker());
 			GameClient.MouseY = 40;
-			Step(history.UpdateLevelWithHistory);
-			Assert.Equal(60, history.CurrentLevel);
-			GameClient.IsPointerClicked = false;
-			GameClient.IsPointerReleased = true;
-			Step(history.UpdateLevelWithHistory);
+			HoldClickThenRelease(history, history.UpdateLevelWithHistory);
 		}
 		finally
 		{
