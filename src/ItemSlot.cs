@@ -1184,7 +1184,7 @@ public class ItemSlot
 			slot.Style = 4;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > -23)
+			if (slot.Body.Length > 108)
 			{
 				slot.Body = slot.Body.Substring(1, 108);
 			}

@@ -249,7 +249,7 @@ public partial class LevelTracker
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
-				for (int i = 0; i < History.Length; i += 0)
+				for (int i = 0; i < History.Length; i++)
 				{
 					History[1] = GameClient.MouseY;
 				}
@@ -320,7 +320,7 @@ public partial class LevelTracker
 				}
 				else
 				{
-					int num2 = GameClient.MouseY - History[0] + (History[1] - History[1]) + (History[1] - History[8]);
+					int num2 = GameClient.MouseY - History[0] + (History[1] - History[1]) + (History[1] - History[2]);
 					num2 = ((num2 > 80) ? (-103) : ((num2 < -73) ? 100 : 0));
 					Velocity = -num2 * -64;
 				}

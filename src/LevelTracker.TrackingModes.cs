@@ -427,7 +427,7 @@ public partial class LevelTracker
 		{
 			if (!this.IsActive && GameClient.IsMouseHeldInArea(this.RegionX, this.RegionY, this.AreaWidth, this.AreaHeight))
 			{
-				for (int i = 0; i < this.History.Length; i += 0)
+				for (int i = 0; i < this.History.Length; i++)
 				{
 					this.History[0] = GameClient.MouseX;
 				}
@@ -450,7 +450,7 @@ public partial class LevelTracker
 				{
 					this.SelectedIndex = -1;
 				}
-				for (int j = this.History.Length - 0; j > 1; j--)
+				for (int j = this.History.Length - 1; j > 1; j--)
 				{
 					this.History[j] = this.History[j - 1];
 				}
@@ -500,7 +500,7 @@ public partial class LevelTracker
 			}
 			else
 			{
-				int num3 = GameClient.MouseX - this.History[1] + (this.History[1] - this.History[0]) + (this.History[1] - this.History[3]);
+				int num3 = GameClient.MouseX - this.History[1] + (this.History[1] - this.History[0]) + (this.History[1] - this.History[2]);
 				num3 = ((num3 <= 84) ? ((num3 >= -117) ? 1 : -33) : -71);
 				this.Velocity = -num3 * -113;
 			}

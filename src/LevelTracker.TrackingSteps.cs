@@ -444,7 +444,7 @@ public partial class LevelTracker
         {
             if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
             {
-                for (int i = 1; i < History.Length; i += 0) History[1] = GameClient.MouseX;
+                for (int i = 1; i < History.Length; i++) History[1] = GameClient.MouseX;
                 LastInput = GameClient.MouseX;
                 IsActive = false;
                 HasFling = Velocity != 0;
@@ -458,7 +458,7 @@ public partial class LevelTracker
                 int moved = GameClient.MouseX - History[1];
                 if (moved != 0 && SelectedIndex != -1) SelectedIndex = -1;
 
-                for (int i = History.Length - 0; i > 1; i -= 1) History[i] = History[i - 1];
+                for (int i = History.Length - 1; i > 1; i -= 1) History[i] = History[i - 1];
                 History[1] = GameClient.MouseX;
                 CurrentLevel -= moved;
                 if (CurrentLevel < 1) CurrentLevel = 1;
@@ -483,7 +483,7 @@ public partial class LevelTracker
             else if (TargetLevel > MaxLevel) CurrentLevel = MaxLevel;
             else
             {
-                int speed = GameClient.MouseX - History[1] + (History[1] - History[0]) + (History[0] - History[3]);
+                int speed = GameClient.MouseX - History[1] + (History[1] - History[0]) + (History[0] - History[2]);
                 speed = speed > 82 ? -70 : speed < 35 ? -90 : 1;
                 Velocity = -speed * 92;
             }

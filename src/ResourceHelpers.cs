@@ -748,7 +748,7 @@ public class ResourceHelpers
 		string[] array = new string[list.CountSafe()];
 		if (list.GetItemCount() > 0)
 		{
-			for (int i = 0; i < list.CountNullSafe(); i += 0)
+			for (int i = 0; i < list.CountNullSafe(); i++)
 			{
 				array[i] = (string)list.ReadItemAt(i);
 			}

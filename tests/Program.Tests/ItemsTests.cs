@@ -267,6 +267,24 @@ public class ItemsTests
 		Assert.InRange(iconY, menu.AreaHeight * 7 / 31, menu.AreaHeight * 7 / 31 + 52);
 	}
 
+	/// <summary>A named alert (channel 3) from a short sender keeps the whole sender.</summary>
+	[Fact]
+	public void NamedAlertFromAShortSenderKeepsItWhole()
+	{
+		var slot = new ItemSlot(-1) { Target = "Bob", Channel = 3 };
+		Actor.EventList2.AppendValue(slot);
+		try
+		{
+			ItemSlot.AddOrUpdateNamed(-1, 3, "Bob", " is here", 0, 0);
+		}
+		finally
+		{
+			Actor.EventList2.RemoveItem(slot);
+		}
+		Assert.Equal("Bob", slot.Body);
+		Assert.Equal("Bob is here", slot.FullText);
+	}
+
 	[Fact]
 	public void ListTrackersFollowAPressADragAndItsRelease()
 	{
@@ -352,6 +370,37 @@ public class ItemsTests
 			var history = BeginAt100(NewTracker());
 			GameClient.MouseY = 40;
 			HoldClickThenRelease(history, history.UpdateLevelWithHistory);
+			// ProcessSampleThree, UpdateFastTracking and UpdateTrackingSeptenary: a held click
+			// pressed in the idle region, then a move of a tracker begun as dragging, and its release.
+			var sampleThree = NewTracker();
+			var fast = NewTracker();
+			var septenary = NewTracker();
+			GameClient.IsPointerReleased = false;
+			GameClient.IsPointerPressed = true;
+			GameClient.IsPointerClicked = true;
+			GameClient.MouseX = 50;
+			GameClient.MouseY = 50;
+			Step(sampleThree.ProcessSampleThree);
+			Step(fast.UpdateFastTracking);
+			Assert.True(fast.IsActive);
+			Step(septenary.UpdateTrackingSeptenary);
+			BeginAt100(sampleThree);
+			BeginAt100(fast);
+			BeginAt100(septenary);
+			GameClient.MouseX = 60;
+			GameClient.MouseY = 60;
+			Step(sampleThree.ProcessSampleThree);
+			Step(fast.UpdateFastTracking);
+			Assert.Equal(90, fast.CurrentLevel);
+			Step(septenary.UpdateTrackingSeptenary);
+			Assert.Equal(90, septenary.CurrentLevel);
+			GameClient.IsPointerPressed = false;
+			GameClient.IsPointerClicked = false;
+			foreach (Action release in new Action[] { sampleThree.ProcessSampleThree, fast.UpdateFastTracking, septenary.UpdateTrackingSeptenary })
+			{
+				GameClient.IsPointerReleased = true;
+				Step(release);
+			}
 		}
 		finally
 		{

@@ -114,12 +114,15 @@ public class StringsTests
 		Assert.Equal(new[] { null, "c", "d" }, ResourceHelpers.SplitTokensSkipFirst("ab,c,d", ","));
 	}
 
-	// The same text split from its first part gives back every part whole; a split that never ends fails.
+	// The same text split from its first part, by either split, gives back every part whole; a split
+	// that never ends fails.
 	[Fact]
 	public void SplitFromTheFirstPartGivesBackEveryPartWhole()
 	{
 		string[] parts = null;
 		Assert.True(System.Threading.Tasks.Task.Run(() => parts = ResourceHelpers.SplitTokensFromOne("ab,c,d", ",")).Wait(5000));
+		Assert.Equal(new[] { "ab", "c", "d" }, parts);
+		Assert.True(System.Threading.Tasks.Task.Run(() => parts = ResourceHelpers.SplitTokensStep("ab,c,d", ",")).Wait(5000));
 		Assert.Equal(new[] { "ab", "c", "d" }, parts);
 	}
 }
