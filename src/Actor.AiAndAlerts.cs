@@ -296,7 +296,7 @@ public partial class Actor : ActorBase
 				return;
 			}
 		}
-		else if (GameScreen.MapState == 0)
+		else if (GameScreen.MapState == 1)
 		{
 			if (GameClient.MainGameScreen.LeftOrnament != GameClient.MainGameScreen.Panel)
 			{

@@ -17,13 +17,13 @@ public partial class GameScreen : GameState
 			case -52:
 				if (GameLauncher.ResourcesLoaded)
 				{
-					GameLauncher.RetryAttempts = 2;
+					if (GameLauncher.RetryAttempts > 2) GameLauncher.RetryAttempts = 0;
 					switch (GameLauncher.RetryAttempts)
 					{
 						case 0:
 							SpawnInfo tmp = new SpawnInfo(1999, 1999);
 							if (GameScreen.ActiveBoss != null) GameScreen.QueueTargetedAction(tmp, GameScreen.ActiveBoss);
-							// Sets RetryAttempts to 2 before the switch and then advances it,
+							// Each choice runs the case of RetryAttempts and then advances it,
 							// wrapping to 0 after 2.
 							break;
 						case 1:

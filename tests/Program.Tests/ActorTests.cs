@@ -174,4 +174,25 @@ public class ActorTests
 			GameScreen.ActorList.DropAll();
 		}
 	}
+
+	/// <summary>On map state 1 the ornament update puts the panel and map keys on the sides and clears the bottom one.</summary>
+	[Fact]
+	public void OrnamentUpdateOnMapStateOneShowsThePanelAndTheMap()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			Assert.True(game.RunUntil(() => GameClient.MainGameScreen != null, 300));
+			GameScreen screen = GameClient.MainGameScreen;
+			screen.LeftOrnament = null;
+			screen.RightOrnament = null;
+			screen.BottomOrnament = screen.Menu;
+			GameScreen.MapState = 1;
+			new Actor().UpdateMovement3();
+			GameScreen.MapState = 0;
+			Assert.Same(screen.Panel, screen.LeftOrnament);
+			Assert.Same(screen.Map, screen.RightOrnament);
+			Assert.Null(screen.BottomOrnament);
+		}
+	}
 }

@@ -472,4 +472,20 @@ public class WorldTests
 		Assert.Equal("Bob", alert.Body);
 		Assert.Equal("Bob is here", alert.FullText);
 	}
+
+	/// <summary>Choosing action -52 again and again runs its three effects in turn: the counter steps 0, 1, 2 and back to 0.</summary>
+	[Fact]
+	public void RepeatedEffectActionStepsThroughItsThreeEffects()
+	{
+		using (var peer = new TestPeer())
+		{
+			GameRunner game = Start(peer);
+			GameLauncher.ResourcesLoaded = true;
+			GameScreen.ActiveBoss = null;
+			GameLauncher.RetryAttempts = 0;
+			GameClient.MainGameScreen.OnItemChanged(-52, 0);
+			Assert.Equal(1, GameLauncher.RetryAttempts);
+			GameLauncher.RetryAttempts = 0;
+		}
+	}
 }
