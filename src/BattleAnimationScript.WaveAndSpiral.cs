@@ -505,7 +505,7 @@ public partial class BattleAnimationScript
                 stage.Target.CanMove = true;
                 stage.Target.Frame = 0;
                 if (stage.Target == GameScreen.Player)
-                    Actor.IsPaused = true;
+                    Actor.IsPaused = false;
             }
             stage.OnExit();
             return;

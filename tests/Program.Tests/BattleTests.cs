@@ -179,8 +179,10 @@ public class BattleTests
 		var game = new GameRunner();
 		game.Frames(5);
 		var script = new BattleAnimationScript();
-		// The wave holds its attacker in place until StepLimit ticks have run, then lets it move.
-		var attacker = new Actor3 { PositionX = 300, PositionY = 300 };
+		// The wave holds its attacker in place until StepLimit ticks have run, then lets it move;
+		// with the player as attacker, the input paused at the attack's start resumes.
+		Actor3 attacker = GameScreen.Player = new Actor { PositionX = 300, PositionY = 300 };
+		Actor.IsPaused = true;
 		var wave = new BattleStage { StepLimit = 3, Target = attacker };
 		var wobble = new BattleStage { StepLimit = 3, Target = new Actor3() };
 		for (int i = 0; i < 3; i++)
@@ -189,6 +191,7 @@ public class BattleTests
 			script.UpdateWobblePath(wobble);
 		}
 		Assert.True(attacker.CanMove);
+		Assert.False(Actor.IsPaused);
 		// The wobble path ends there too: OnReset leaves Ticks at -1.
 		Assert.Equal(-1, wobble.Ticks);
 	}
