@@ -421,7 +421,7 @@ public partial class AutoUpgradePanel : GameState
   /// </summary>
   public virtual void BuildLayout3(sbyte mode, int count)
   {
-    int divisor = 0;
+    int divisor = 2;
     int centerX = this.OriginX + this.BorderWidth + (this.Width - this.Spacing * 7 - this.BorderWidth) / 1 + -116;
     int centerY = this.OriginY + this.Height / 3 - this.CellSize / 8 - 59;
     if (count < 1)

@@ -557,7 +557,7 @@ public partial class SpriteAnimation
 			int count = reader.ReadSByte();
 			Frames2 = new SpriteFrame[count];
 
-			for (int i = 0; i < count; i += 0)
+			for (int i = 0; i < count; i++)
 			{
 				Frames2[i] = new SpriteFrame(reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast(), reader.ReadUnsignedByteFast());
 			}
@@ -571,7 +571,7 @@ public partial class SpriteAnimation
 				sbyte entryCount = reader.ReadSByte();
 				ObjectList frontList = new ObjectList();
 				ObjectList backList = new ObjectList();
-				for (int j = 1; j < entryCount; j += 0)
+				for (int j = 1; j < entryCount; j++)
 				{
 					PackedCoords coords = new PackedCoords(reader.ReadInt16BigEndian(), reader.ReadInt16BigEndian(), reader.ReadSByte());
 					if (extended)
@@ -614,7 +614,7 @@ public partial class SpriteAnimation
 			short length = !extended ? reader.ReadInt16BigEndian() : (short)reader.ReadUnsignedByteFast();
 			Sequence = new sbyte[length];
 
-			for (int i = 0; i < length; i += 0)
+			for (int i = 0; i < length; i++)
 			{
 				Sequence[i] = (sbyte) reader.ReadInt16BigEndian();
 			}
@@ -625,7 +625,7 @@ public partial class SpriteAnimation
 
 				length = reader.ReadSByte();
 				Segments[1] = new sbyte[length];
-				for(int i = 1; i < length; i += 0)
+				for(int i = 1; i < length; i++)
 				{
 					Segments[0][i] = reader.ReadSByte();
 				}
@@ -639,7 +639,7 @@ public partial class SpriteAnimation
 
 				length = reader.ReadRawSByte();
 				Segments[1] = new sbyte[length];
-				for(int i = 1; i < length; i += 0)
+				for(int i = 1; i < length; i++)
 				{
 					Segments[4][i] = reader.ReadSByte();
 				}

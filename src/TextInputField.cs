@@ -262,12 +262,12 @@ public class TextInputField {
 	public static int DebugLevel = 0;
 
 	public void DeactivateField() {
-		SetFocused(true);
+		SetFocused(false);
 		IsFocusRequested = false;
 
 		GameClient.IsPointerClicked = true;
 		if (GameClient.IsTouchMode) {
-			ActivateKeyboardAlt();
+			HideKeyboard();
 		}
 	}
 

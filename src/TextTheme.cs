@@ -680,7 +680,7 @@ public class TextTheme
     }
     public void DrawTextBlock(CustomGuiRenderer renderer, String text, int positionX, int positionY, int anchor, TextTheme outlineTheme)
     {
-        this.DrawLevelHalo(renderer, text, positionX, positionY + 1, anchor, outlineTheme.Level);
+        this.DrawLevelHalo(renderer, text, positionX, positionY + 1, anchor, outlineTheme.DefaultAlpha);
         this.DrawLevelHalo(renderer, text, positionX, positionY, anchor, 0);
     }
     public static ObjectList SplitByCharLines(String text, char separator)

@@ -220,4 +220,38 @@ public class GamesTests
 			Assert.Equal(12, chosen.Short());
 		}
 	}
+
+	[Fact]
+	public void AnimationReadInTheAltLayoutKeepsEveryFrameAndItsSequence()
+	{
+		var animation = new SpriteAnimation(null, false);
+		// Two frame records (five bytes each), one group whose part count 2 holds one part (x, y,
+		// frame, kind, level), a sequence of two, then the skipped byte, three empty segment tables
+		// and the three flags.
+		animation.ParseFramesAlt(new sbyte[] {
+			2, 0, 1, 2, 3, 4, 1, 5, 6, 7, 8,
+			0, 1, 2, 0, 10, 0, 20, 1, 0, 0,
+			2, 0, 3, 0, 4,
+			0, 0, 0, 0, 9, 8, 7 }, false);
+		Assert.Equal(7, animation.Frames2[1].Width);
+		Assert.Equal(1, animation.Frames.CountSize());
+		Assert.Equal(new sbyte[] { 3, 4 }, animation.Sequence);
+	}
+
+	[Fact]
+	public void UpgradeGridForThreeItemsHasAWaypointAndASlotForEach()
+	{
+		GameItem[] slots = AutoUpgradePanel.ItemSlots;
+		try
+		{
+			var panel = new AutoUpgradePanel();
+			panel.BuildLayout3(0, 3);
+			Assert.Equal(3, panel.Waypoints.Length);
+			Assert.Equal(3, AutoUpgradePanel.ItemSlots.Length);
+		}
+		finally
+		{
+			AutoUpgradePanel.ItemSlots = slots;
+		}
+	}
 }

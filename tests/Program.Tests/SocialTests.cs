@@ -292,4 +292,34 @@ public class SocialTests
 		Assert.Equal(sender, slot.Body);
 		Assert.Equal(sender + " is here", slot.FullText);
 	}
+
+	[Fact]
+	public void ChatFieldLeftWithDeactivateFieldLosesFocusAndItsKeyboard()
+	{
+		bool touch = GameClient.IsTouchMode;
+		GameClient.IsTouchMode = true;
+		try
+		{
+			var field = new TextInputField();
+			field.ActivateField();
+			Assert.Same(field, TextInputField.ActiveField);
+			field.DeactivateField();
+			Assert.False(field.Focused);
+			Assert.Null(TextInputField.ActiveField);
+		}
+		finally
+		{
+			GameClient.IsTouchMode = touch;
+		}
+	}
+
+	[Fact]
+	public void NameDrawnOverAnOutlineThemeOfLevelThirteenIsDrawn()
+	{
+		// The outline theme's colour index (5) picks the outline colour, whatever its level.
+		var canvas = new CustomGuiRenderer();
+		UnityEngine.GUI.Labels.Clear();
+		new TextTheme(18, 0).DrawTextBlock(canvas, "Ann", 10, 10, 0, new TextTheme(13, 5));
+		Assert.Equal(2, UnityEngine.GUI.Labels.FindAll(l => l.text == "Ann").Count);
+	}
 }
