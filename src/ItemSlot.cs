@@ -1126,7 +1126,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;

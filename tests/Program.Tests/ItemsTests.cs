@@ -267,20 +267,14 @@ public class ItemsTests
 		Assert.InRange(iconY, menu.AreaHeight * 7 / 31, menu.AreaHeight * 7 / 31 + 52);
 	}
 
-	/// <summary>A named alert (channel 3) from a short sender keeps the whole sender.</summary>
+	/// <summary>A named alert (channel 3) from a new short sender is listed with the whole sender.</summary>
 	[Fact]
-	public void NamedAlertFromAShortSenderKeepsItWhole()
+	public void NamedAlertFromAShortSenderIsListedWhole()
 	{
-		var slot = new ItemSlot(-1) { Target = "Bob", Channel = 3 };
-		Actor.EventList2.AppendValue(slot);
-		try
-		{
-			ItemSlot.AddOrUpdateNamed(-1, 3, "Bob", " is here", 0, 0);
-		}
-		finally
-		{
-			Actor.EventList2.RemoveItem(slot);
-		}
+		ItemSlot.AddOrUpdateNamed(-1, 3, "Bob", " is here", 0, 0);
+		ItemSlot slot = ItemSlot.FindEntryInStore(Strings.AlertSender, 3);
+		Actor.EventList2.RemoveItem(slot);
+		GameScreen3.EventList.RemoveItem(slot);
 		Assert.Equal("Bob", slot.Body);
 		Assert.Equal("Bob is here", slot.FullText);
 	}
