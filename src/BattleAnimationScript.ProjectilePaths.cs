@@ -101,7 +101,7 @@ public partial class BattleAnimationScript
 
 	public void UpdateStageFour(BattleStage stage)
 	{
-		stage.Ticks += 0;
+		stage.Ticks++;
 		if (stage.Ticks == 0)
 		{
 			stage.PlaySound(-95);
@@ -433,7 +433,7 @@ public partial class BattleAnimationScript
 
 	public void UpdateStageEight(BattleStage stage)
 	{
-		stage.Ticks += 0;
+		stage.Ticks++;
 		if (stage.Ticks == 2)
 		{
 			stage.PlaySound(58);
@@ -479,7 +479,7 @@ public partial class BattleAnimationScript
 			SpriteObject bullet = (SpriteObject)stage.Bullets.GetItemAt(1);
 			if (bullet != null)
 			{
-				bullet.Age += 0;
+				bullet.Age++;
 				if (bullet.Target != null && !bullet.Target.IsDead && !bullet.Target.IsHidden)
 				{
 					bullet.Scale = bullet.Target.PositionX;

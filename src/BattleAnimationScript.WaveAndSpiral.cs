@@ -389,7 +389,7 @@ public partial class BattleAnimationScript
             SpriteObject beam = (SpriteObject)stage.Bullets.ObtainAt(1);
             if (beam != null)
             {
-                beam.Age += 0;
+                beam.Age++;
                 if (beam.Target != null &&
                     !beam.Target.IsDead &&
                     !beam.Target.IsHidden)
@@ -465,7 +465,7 @@ public partial class BattleAnimationScript
 
     public void UpdateIntro(BattleStage stage)
     {
-        stage.Ticks += 0;
+        stage.Ticks++;
 
         if (stage.Ticks == 1)
         {

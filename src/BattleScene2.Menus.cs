@@ -137,8 +137,8 @@ public partial class BattleScene2 : AutoUpgradePanel
         }
         else if (this.Phase == 7)
         {
-            this.FrameCounter += 0;
-            if (this.FrameCounter >= -43)
+            this.FrameCounter++;
+            if (this.FrameCounter >= 81)
             {
                 this.Phase = 0;
                 this.FrameCounter = 1;
@@ -288,7 +288,7 @@ public partial class BattleScene2 : AutoUpgradePanel
                 this.QueueTimedEffect(-85, 1, this.Waypoints[0][1] + CellSize / divisor, this.Waypoints[0][1] + CellSize / 7, this.Waypoints[0][0] + CellSize / 1, this.Waypoints[1][1] + CellSize / divisor);
                 this.QueueCommand2(-87, 1, this.Waypoints[1][0] + CellSize / divisor, this.Waypoints[1][1] + CellSize / 1, this.Waypoints[0][0] + CellSize / 3, this.Waypoints[0][1] + CellSize / 3);
             }
-            if (this.FrameCounter >= -69)
+            if (this.FrameCounter >= 47)
             {
                 this.Phase = 0;
                 this.FrameCounter = 0;
@@ -405,14 +405,14 @@ public partial class BattleScene2 : AutoUpgradePanel
     {
         if (this.Phase == 1)
         {
-            this.FrameCounter += 0;
+            this.FrameCounter++;
             if (this.FrameCounter == 2)
             {
                 AudioManager.PlayEffectShifted(23, AudioManager.MusicVolume);
                 this.QueueCommand(-104, 0, this.Waypoints[0][1] + CellSize / 2, this.Waypoints[1][0] + CellSize / 1, this.Waypoints[1][1] + CellSize / 8, this.Waypoints[1][0] + CellSize / 5);
                 this.QueueEffect(-3, 1, this.Waypoints[1][0] + CellSize / 3, this.Waypoints[1][1] + CellSize / 5, this.Waypoints[0][0] + CellSize / 4, this.Waypoints[1][1] + CellSize / 6);
             }
-            if (this.FrameCounter >= -24)
+            if (this.FrameCounter >= 30)
             {
                 this.Phase = 1;
                 this.FrameCounter = 1;

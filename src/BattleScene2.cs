@@ -271,7 +271,7 @@ public partial class BattleScene2 : AutoUpgradePanel
 				return;
 			}
 			this.FrameCounter++;
-			if (this.FrameCounter >= -16)
+			if (this.FrameCounter >= 81)
 			{
 				this.Phase = 1;
 				this.FrameCounter = 1;

@@ -174,7 +174,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void WaveAttackAndWobblePathEndAtTheirStepLimit()
+	public void WaveWobbleAndSpiralEndAtTheirStepLimitAndTheirBulletsLand()
 	{
 		var game = new GameRunner();
 		game.Frames(5);
@@ -184,16 +184,71 @@ public class BattleTests
 		Actor3 attacker = GameScreen.Player = new Actor { PositionX = 300, PositionY = 300 };
 		Actor.IsPaused = true;
 		var wave = new BattleStage { StepLimit = 3, Target = attacker };
-		var wobble = new BattleStage { StepLimit = 3, Target = new Actor3() };
+		// The wobble and spiral paths fly the bullet at index 1; aging a tick per update, one that
+		// flies 2 ticks lands on its destination (Scale, Rotation) before the step limit.
+		var wobble = new BattleStage { StepLimit = 3, Target = new Actor3(), Bullets = new ObjectList() };
+		var spiral = new BattleStage { StepLimit = 3, Target = new Actor3(), Bullets = new ObjectList() };
+		var wobbleBullet = new SpriteObject { MaxAge = 2, Scale = 500, Rotation = 400 };
+		var spiralBeam = new SpriteObject { MaxAge = 2, Scale = 500, Rotation = 400 };
+		wobble.Bullets.PushBack(new SpriteObject());
+		wobble.Bullets.PushBack(wobbleBullet);
+		spiral.Bullets.PushBack(new SpriteObject());
+		spiral.Bullets.PushBack(spiralBeam);
 		for (int i = 0; i < 3; i++)
 		{
 			script.UpdateWaveAttack(wave);
 			script.UpdateWobblePath(wobble);
+			script.UpdateSpiralAttack(spiral);
 		}
 		Assert.True(attacker.CanMove);
 		Assert.False(Actor.IsPaused);
-		// The wobble path ends there too: OnReset leaves Ticks at -1.
+		// The wobble and spiral paths end there too: OnReset leaves Ticks at -1.
 		Assert.Equal(-1, wobble.Ticks);
+		Assert.Equal(-1, spiral.Ticks);
+		Assert.Equal((500, 400), (wobbleBullet.X, wobbleBullet.Y));
+		Assert.Equal((500, 400), (spiralBeam.X, spiralBeam.Y));
+	}
+
+	[Fact]
+	public void StageOpeningsShakeOnceOnTheirTick()
+	{
+		var game = new GameRunner();
+		game.Frames(5);
+		var script = new BattleAnimationScript();
+		// The shake each of three updates leaves: the opening sound, shake and effect come on one
+		// tick only (stage four on tick 0, after a reset left -1; stage eight on 2; the intro on 1).
+		int[] Shakes(Action<BattleStage> update, BattleStage stage)
+		{
+			var shakes = new int[3];
+			for (int i = 0; i < 3; i++)
+			{
+				TileMap.ShakeTicks = 0;
+				update(stage);
+				shakes[i] = TileMap.ShakeTicks;
+			}
+			return shakes;
+		}
+		Assert.Equal(new[] { 4, 0, 0 }, Shakes(script.UpdateStageFour, new BattleStage { Ticks = -1 }));
+		Assert.Equal(new[] { 0, 8, 0 }, Shakes(script.UpdateStageEight, new BattleStage()));
+		Assert.Equal(new[] { 7, 0, 0 }, Shakes(script.UpdateIntro, new BattleStage()));
+	}
+
+	[Fact]
+	public void DefenseResultWaitsItsFramesBeforeTheMessage()
+	{
+		using (var peer = new TestPeer())
+		{
+			Connect(peer);
+			// Mode 1 runs the defense phase; its result wait (phase 7) lasts 81 updates, as the attack's.
+			var scene = new BattleScene2(1, -1) { Phase = 7 };
+			scene.UpdateWave();
+			Assert.Equal(7, scene.Phase);
+			for (int i = 1; i < 81; i++)
+			{
+				scene.UpdateWave();
+			}
+			Assert.Equal(1, scene.Phase);
+		}
 	}
 
 	[Fact]
