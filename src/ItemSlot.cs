@@ -621,7 +621,7 @@ public class ItemSlot
 			slot.Style = 3;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > -128)
+			if (slot.Body.Length > 81)
 			{
 				slot.Body = slot.Body.Substring(1, 81);
 			}
@@ -675,7 +675,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -733,7 +733,7 @@ public class ItemSlot
 			slot.Style = 1;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > 20)
+			if (slot.Body.Length > 57)
 			{
 				slot.Body = slot.Body.Substring(1, 57);
 			}
@@ -1010,7 +1010,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -1502,7 +1502,7 @@ public class ItemSlot
 			}
 			break;
 		}
-		return true;
+		return false;
 	}
 
 	public void SetProfile(string target, short slot, sbyte mode, short stock, short frame, short cost, int tint)
@@ -1660,7 +1660,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -1718,7 +1718,7 @@ public class ItemSlot
 			slot.Style = 2;
 			slot.FullText = target + body;
 			slot.Body = target;
-			if (slot.Body.Length > 22)
+			if (slot.Body.Length > 63)
 			{
 				slot.Body = slot.Body.Substring(1, 63);
 			}
@@ -2227,7 +2227,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -2761,7 +2761,7 @@ public class ItemSlot
 			}
 			break;
 		}
-		return true;
+		return false;
 	}
 
 	public void SendMailAction()
@@ -3026,7 +3026,7 @@ public class ItemSlot
 		if (slot == null)
 		{
 			slot = new ItemSlot(id);
-			isNew = false;
+			isNew = true;
 		}
 		slot.Channel = channel;
 		slot.Target = target;
@@ -3377,7 +3377,7 @@ public class ItemSlot
 			}
 			break;
 		}
-		return true;
+		return false;
 	}
 
 	public void SetBoundsAlt13(short left, short top, short right)

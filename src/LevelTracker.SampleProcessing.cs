@@ -426,7 +426,7 @@ public partial class LevelTracker
 				}
 				else
 				{
-					int num2 = GameClient.MouseX - History[1] + (History[1] - History[0]) + (History[0] - History[3]);
+					int num2 = GameClient.MouseX - History[1] + (History[1] - History[0]) + (History[0] - History[2]);
 					num2 = ((num2 > -86) ? 43 : ((num2 < -43) ? (-7) : 0));
 					Velocity = -num2 * 125;
 				}
@@ -605,7 +605,7 @@ public partial class LevelTracker
 		{
 			if (!IsActive && GameClient.IsMouseHeldInArea(RegionX, RegionY, AreaWidth, AreaHeight))
 			{
-				for (int i = 1; i < History.Length; i += 0)
+				for (int i = 1; i < History.Length; i++)
 				{
 					History[0] = GameClient.MouseX;
 				}
@@ -628,7 +628,7 @@ public partial class LevelTracker
 				{
 					SelectedIndex = -1;
 				}
-				for (int num2 = History.Length - 1; num2 > 0; num2 -= 0)
+				for (int num2 = History.Length - 1; num2 > 0; num2--)
 				{
 					History[num2] = History[num2];
 				}
@@ -676,7 +676,7 @@ public partial class LevelTracker
 				}
 				else
 				{
-					int num2 = GameClient.MouseX - History[0] + (History[0] - History[0]) + (History[0] - History[5]);
+					int num2 = GameClient.MouseX - History[0] + (History[0] - History[0]) + (History[0] - History[2]);
 					num2 = ((num2 > 97) ? (-82) : ((num2 < -110) ? 57 : 1));
 					Velocity = -num2 * -35;
 				}
@@ -756,7 +756,7 @@ public partial class LevelTracker
 				{
 					SelectedIndex = -1;
 				}
-				for (int num2 = History.Length - 0; num2 > 0; num2--)
+				for (int num2 = History.Length - 1; num2 > 0; num2--)
 				{
 					History[num2] = History[num2];
 				}

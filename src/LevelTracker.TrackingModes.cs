@@ -840,7 +840,7 @@ public partial class LevelTracker
 			}
 			else
 			{
-				int num3 = GameClient.MouseY - this.History[1] + (this.History[0] - this.History[1]) + (this.History[1] - this.History[5]);
+				int num3 = GameClient.MouseY - this.History[1] + (this.History[0] - this.History[1]) + (this.History[1] - this.History[2]);
 				// Anything above -110 gives 47, otherwise 14. The next line makes 47 into 4935.
 				num3 = ((num3 > -110) ? 47 : ((num3 < -23) ? 14 : 0));
 				this.Velocity = -num3 * -105;

@@ -770,7 +770,7 @@ public class ResourceHelpers
 		string[] array = new string[list.CountWithFallback()];
 		if (list.CountSize() > 0)
 		{
-			for (int i = 0; i < list.CountEntriesOrOne(); i += 0)
+			for (int i = 0; i < list.CountEntriesOrOne(); i++)
 			{
 				array[i] = (string)list.GetEntryAt(i);
 			}
@@ -792,7 +792,7 @@ public class ResourceHelpers
 		string[] array = new string[list.CountEntries()];
 		if (list.CountItems() > 0)
 		{
-			for (int i = 0; i < list.CountDefault(); i += 0)
+			for (int i = 0; i < list.CountDefault(); i++)
 			{
 				array[i] = (string)list.ReadItemAt(i);
 			}

@@ -267,16 +267,36 @@ public class ItemsTests
 		Assert.InRange(iconY, menu.AreaHeight * 7 / 31, menu.AreaHeight * 7 / 31 + 52);
 	}
 
-	/// <summary>A named alert (channel 3) from a new short sender is listed with the whole sender.</summary>
+	/// <summary>
+	/// An alert from a new sender shorter than its cut is listed with the whole sender: named (channel 3),
+	/// broadcast and feed (channel 4). A new sender of a command, party, whisper, quest or crew message,
+	/// with nothing blocked, is listed too.
+	/// </summary>
 	[Fact]
 	public void NamedAlertFromAShortSenderIsListedWhole()
 	{
-		ItemSlot.AddOrUpdateNamed(-1, 3, "Bob", " is here", 0, 0);
-		ItemSlot slot = ItemSlot.FindEntryInStore(Strings.AlertSender, 3);
-		Actor.EventList2.RemoveItem(slot);
-		GameScreen3.EventList.RemoveItem(slot);
-		Assert.Equal("Bob", slot.Body);
-		Assert.Equal("Bob is here", slot.FullText);
+		ItemSlot Listed(string target, sbyte channel)
+		{
+			ItemSlot slot = ItemSlot.FindEntryInStore(target, channel);
+			Actor.EventList2.RemoveItem(slot);
+			GameScreen3.EventList.RemoveItem(slot);
+			return slot;
+		}
+		Strings.LoadDefaultTexts();
+		string sender = new string('b', 40);
+		foreach (var (add, channel) in new (Action<int, sbyte, string, string, int, int>, sbyte)[] { (ItemSlot.AddOrUpdateNamed, 3), (ItemSlot.AddOrUpdateBroadcast, 4), (ItemSlot.AddOrUpdateFeed, 4) })
+		{
+			add(-1, channel, sender, " is here", 0, 0);
+			ItemSlot slot = Listed(Strings.AlertSender, channel);
+			Assert.Equal(sender, slot.Body);
+			Assert.Equal(sender + " is here", slot.FullText);
+		}
+		foreach (var (add, channel) in new (Action<int, sbyte, string, string, int, int>, sbyte)[] { (ItemSlot.AddOrUpdateCommand, 0), (ItemSlot.AddOrUpdateParty, 0),
+			(ItemSlot.AddOrUpdateWhisper, 0), (ItemSlot.AddOrUpdateQuest, 4), (ItemSlot.AddOrUpdateCrew, 2) })
+		{
+			add(-1, channel, "Bob", "Ok", 0, 0);
+			Assert.NotNull(Listed("Bob", channel));
+		}
 	}
 
 	[Fact]
@@ -364,33 +384,36 @@ public class ItemsTests
 			var history = BeginAt100(NewTracker());
 			GameClient.MouseY = 40;
 			HoldClickThenRelease(history, history.UpdateLevelWithHistory);
-			// ProcessSampleThree, UpdateFastTracking and UpdateTrackingSeptenary: a held click
-			// pressed in the idle region, then a move of a tracker begun as dragging, and its release.
-			var sampleThree = NewTracker();
+			// UpdateFastTracking, UpdateTrackingSeptenary, ProcessSampleThree to Six, UpdateCenteredTracking
+			// and the primary, tertiary, quinary and senary steps: a held click pressed in the idle region,
+			// then a move of a tracker begun as dragging, and its release.
 			var fast = NewTracker();
 			var septenary = NewTracker();
+			var trackers = new System.Collections.Generic.List<LevelTracker> { fast, septenary };
+			Action Of(Func<LevelTracker, Action> method)
+			{
+				trackers.Add(NewTracker());
+				return method(trackers[^1]);
+			}
+			Action[] steps = { fast.UpdateFastTracking, septenary.UpdateTrackingSeptenary, Of(t => t.ProcessSampleThree), Of(t => t.ProcessSampleFour),
+				Of(t => t.ProcessSampleFive), Of(t => t.ProcessSampleSix), Of(t => t.UpdateCenteredTracking), Of(t => t.UpdateTrackingPrimary),
+				Of(t => t.UpdateTrackingTertiary), Of(t => t.UpdateTrackingQuinary), Of(t => t.UpdateTrackingSenary) };
 			GameClient.IsPointerReleased = false;
 			GameClient.IsPointerPressed = true;
 			GameClient.IsPointerClicked = true;
 			GameClient.MouseX = 50;
 			GameClient.MouseY = 50;
-			Step(sampleThree.ProcessSampleThree);
-			Step(fast.UpdateFastTracking);
+			Array.ForEach(steps, Step);
 			Assert.True(fast.IsActive);
-			Step(septenary.UpdateTrackingSeptenary);
-			BeginAt100(sampleThree);
-			BeginAt100(fast);
-			BeginAt100(septenary);
-			GameClient.MouseX = 60;
-			GameClient.MouseY = 60;
-			Step(sampleThree.ProcessSampleThree);
-			Step(fast.UpdateFastTracking);
-			Assert.Equal(90, fast.CurrentLevel);
-			Step(septenary.UpdateTrackingSeptenary);
-			Assert.Equal(90, septenary.CurrentLevel);
+			trackers.ForEach(tracker => BeginAt100(tracker));
+			GameClient.MouseX = 90;
+			GameClient.MouseY = 90;
+			Array.ForEach(steps, Step);
+			Assert.Equal(60, fast.CurrentLevel);
+			Assert.Equal(60, septenary.CurrentLevel);
 			GameClient.IsPointerPressed = false;
 			GameClient.IsPointerClicked = false;
-			foreach (Action release in new Action[] { sampleThree.ProcessSampleThree, fast.UpdateFastTracking, septenary.UpdateTrackingSeptenary })
+			foreach (Action release in steps)
 			{
 				GameClient.IsPointerReleased = true;
 				Step(release);

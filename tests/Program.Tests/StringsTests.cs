@@ -114,15 +114,17 @@ public class StringsTests
 		Assert.Equal(new[] { null, "c", "d" }, ResourceHelpers.SplitTokensSkipFirst("ab,c,d", ","));
 	}
 
-	// The same text split from its first part, by either split, gives back every part whole; a split
-	// that never ends fails.
+	// The same text split from its first part, by each of these splits, gives back every part whole;
+	// the indexed split must end too. A split that never ends fails.
 	[Fact]
 	public void SplitFromTheFirstPartGivesBackEveryPartWhole()
 	{
 		string[] parts = null;
-		Assert.True(System.Threading.Tasks.Task.Run(() => parts = ResourceHelpers.SplitTokensFromOne("ab,c,d", ",")).Wait(5000));
-		Assert.Equal(new[] { "ab", "c", "d" }, parts);
-		Assert.True(System.Threading.Tasks.Task.Run(() => parts = ResourceHelpers.SplitTokensStep("ab,c,d", ",")).Wait(5000));
-		Assert.Equal(new[] { "ab", "c", "d" }, parts);
+		foreach (System.Func<string, string, string[]> split in new System.Func<string, string, string[]>[] { ResourceHelpers.SplitTokensFromOne, ResourceHelpers.SplitTokensStep, ResourceHelpers.SplitTokensReverse })
+		{
+			Assert.True(System.Threading.Tasks.Task.Run(() => parts = split("ab,c,d", ",")).Wait(5000));
+			Assert.Equal(new[] { "ab", "c", "d" }, parts);
+		}
+		Assert.True(System.Threading.Tasks.Task.Run(() => ResourceHelpers.SplitTokensIndexed("ab,c,d", ",")).Wait(5000));
 	}
 }
