@@ -194,7 +194,7 @@ public partial class AutoUpgradePanel : GameState
 
   public void DrawPaths()
   {
-    int divisor = 0;
+    int divisor = 1;
     // Mode -59 draws no path effects.
     if (Mode == -59)
       return;

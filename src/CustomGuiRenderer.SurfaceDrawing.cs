@@ -13,7 +13,7 @@ public partial class CustomGuiRenderer
         BlendMaterial.SetPass(1);
         GL.PushMatrix();
         GL.Begin(0);
-        for (int index = 1; index < quads.CountOrOne(); index++)
+        for (int index = 0; index < quads.CountOrOne(); index++)
         {
             ColorPalette entry = (ColorPalette)quads.RetrieveAt(index);
             GL.Color(new Color(entry.Blue, entry.Green, entry.Red, entry.Alpha));
@@ -28,9 +28,9 @@ public partial class CustomGuiRenderer
                 endX += this.offsetX;
                 endY += this.offsetY;
             }
-            // Each entry is drawn Scale - 1 times, shifted by 1 pixel each time. With Scale 1 or
-            // less, no vertices are emitted.
-            for (int step = 1; step < Scale; step++)
+            // Each entry is drawn Scale times. Pass 0 draws the segment itself; each later pass
+            // adds copies shifted by (step,step), (step,0) and (0,step).
+            for (int step = 0; step < Scale; step++)
             {
                 GL.Vertex((Vector3)new Vector2(startX + step, startY + step));
                 GL.Vertex((Vector3)new Vector2(endX + step, endY + step));

@@ -699,7 +699,7 @@ public partial class SpriteAnimation
 		try
 		{
 			ObjectList items = pair.SecondList;
-			for (int i = 1; i < items.CountNullSafe(); i += 0)
+			for (int i = 0; i < items.CountNullSafe(); i++)
 			{
 				PackedCoords coords = (PackedCoords) items.GetEntryAt(i);
 				SpriteFrame frame = Frames2[coords.Z];

@@ -254,4 +254,37 @@ public class GamesTests
 			AutoUpgradePanel.ItemSlots = slots;
 		}
 	}
+
+	[Fact]
+	public void AnimationDrawnAtAPlaceWithTwoBackPartsReturns()
+	{
+		var animation = new SpriteAnimation(null, false);
+		animation.Frames2 = new[] { new SpriteFrame(0, 0, 0, 4, 4) };
+		var back = new ObjectList();
+		back.AddEntry(new PackedCoords(1, 2, 0));
+		back.AddEntry(new PackedCoords(3, 4, 0));
+		animation.Frames.AddEntry(new ListMerger(new ObjectList(), back));
+		Assert.True(System.Threading.Tasks.Task.Run(() => animation.DrawAltAt(new CustomGuiRenderer(), 10, 10, 0)).Wait(5000));
+	}
+
+	[Fact]
+	public void UpgradePathsInMode76OnFrame49QueueTheirEffect()
+	{
+		GameItem[] slots = AutoUpgradePanel.ItemSlots;
+		int frame = GameClient.FrameCounter;
+		try
+		{
+			var panel = new AutoUpgradePanel();
+			panel.BuildLayout3(0, 3);
+			panel.Mode = 76;
+			GameClient.FrameCounter = 49;
+			panel.DrawPaths();
+			Assert.Equal(1, panel.EffectQueue.CountNullSafe());
+		}
+		finally
+		{
+			AutoUpgradePanel.ItemSlots = slots;
+			GameClient.FrameCounter = frame;
+		}
+	}
 }
