@@ -207,6 +207,10 @@ public class BattleTests
 		Assert.Equal(-1, spiral.Ticks);
 		Assert.Equal((500, 400), (wobbleBullet.X, wobbleBullet.Y));
 		Assert.Equal((500, 400), (spiralBeam.X, spiralBeam.Y));
+		// The landing effects, and the clips they ask for in the shared animation cache, are dropped:
+		// later starts expect the cache empty.
+		GameScreen.Effects.DropAll();
+		SpriteAnimation.Cache.ClearAll();
 	}
 
 	[Fact]
@@ -248,6 +252,8 @@ public class BattleTests
 				scene.UpdateWave();
 			}
 			Assert.Equal(1, scene.Phase);
+			// The message it shows would hold the input of the tests after this one.
+			GameClient.ClearOverlayState();
 		}
 	}
 

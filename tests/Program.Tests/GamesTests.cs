@@ -264,7 +264,19 @@ public class GamesTests
 		back.AddEntry(new PackedCoords(1, 2, 0));
 		back.AddEntry(new PackedCoords(3, 4, 0));
 		animation.Frames.AddEntry(new ListMerger(new ObjectList(), back));
-		Assert.True(System.Threading.Tasks.Task.Run(() => animation.DrawAltAt(new CustomGuiRenderer(), 10, 10, 0)).Wait(5000));
+		// A server time before the first request time keeps the draw from asking the server for the picture;
+		// the entry it leaves in the shared animation cache is dropped, as later starts expect it empty.
+		long time = GameClient.LastServerTime;
+		GameClient.LastServerTime = -1;
+		try
+		{
+			Assert.True(System.Threading.Tasks.Task.Run(() => animation.DrawAltAt(new CustomGuiRenderer(), 10, 10, 0)).Wait(5000));
+		}
+		finally
+		{
+			GameClient.LastServerTime = time;
+			SpriteAnimation.Cache.ClearAll();
+		}
 	}
 
 	[Fact]
