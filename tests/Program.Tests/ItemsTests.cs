@@ -356,8 +356,7 @@ public class ItemsTests
 			GameClient.IsPointerReleased = false;
 			GameClient.IsPointerPressed = true;
 			Step(secondary.UpdateTrackingSecondary);
-			secondary.BeginTracking();
-			secondary.SetCurrentLevel(100);
+			BeginAt100(secondary);
 			GameClient.MouseX = 60;
 			Step(secondary.UpdateTrackingSecondary);
 			Assert.Equal(40, secondary.CurrentLevel);
@@ -368,8 +367,7 @@ public class ItemsTests
 			GameClient.MouseX = 50;
 			Step(sampleTwo.ProcessSampleTwo);
 			Step(quaternary.UpdateTrackingQuaternary);
-			sampleTwo.BeginTracking();
-			sampleTwo.SetCurrentLevel(100);
+			BeginAt100(sampleTwo);
 			BeginAt100(quaternary);
 			GameClient.MouseX = 60;
 			Step(sampleTwo.ProcessSampleTwo);
